@@ -1,0 +1,13 @@
+namespace QUAVORIX.Core.CommonLogic.Licensing
+{
+    /// <summary>
+    /// Kinds of licence that may be issued.
+    /// </summary>
+    public enum LicenseTypes
+    {
+        Productive = 0,
+        Internal = 1,
+        Demo = 2,
+        None = 3
+    }
+}

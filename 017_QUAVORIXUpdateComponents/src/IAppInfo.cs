@@ -1,0 +1,11 @@
+using System;
+
+namespace QUAVORIX.Update.Components
+{
+    public interface IAppInfo
+    {
+        string ExeName { get; }
+        
+        Boolean SupportBackup { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace QUAVORIX.Update.Components
+{
+    public interface IDbUpdate
+    { 
+        String[] GetTsxsStrings();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Plugin.AdvancedFrontendLog.Frontend
+{
+    using QUAVORIX.FrontEnd.BusinessLogic;
+    using QUAVORIX.FrontEnd.SharedClasses;
+    using QUAVORIX.FrontEnd.DataClasses;
+    using QUAVORIX.Translation;
+    using QUAVORIX.Debug;
+
+    //in order to make sortable
+    public enum LogMode { NoLog = 1, OnlyLog, LogAndPrint };
+}

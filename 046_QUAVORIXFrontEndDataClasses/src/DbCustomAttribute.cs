@@ -1,0 +1,93 @@
+namespace QUAVORIX.FrontEnd.DataClasses
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Runtime.CompilerServices;
+    using System.Xml.Serialization;
+    using QUAVORIX.DbHelper;
+    using QUAVORIX.Translation;
+
+    /// <summary>
+    /// A custom attribute value of a category. The raw value is kept as an object and read back as
+    /// text by Type.
+    /// </summary>
+    [Serializable()]
+    public class DbCustomAttribute : LocalDBClassBase
+    {
+        [DbField("category_id")]
+        public int CategoryID;
+        [DbField("category_code")]
+        public string CategoryCode;
+        [DbField("category_desc")]
+        public string CategoryDescription;
+        [DbField("attribute_name")]
+        public string Name;
+        [DbField("attribute_type")]
+        public CustomAttributeTypes Type;
+        [DbField("attribute_value")]
+        private object _value;
+        /// <summary>
+        /// The setter stores the text as given; the getter always formats it by Type.
+        /// </summary>
+        public string Value 
+        {
+            get {
+                return GetFinalValue();
+            }
+            set {
+                this._value = value;
+            }
+        }
+
+        //777b - Se non è di tipo string, lo converte nel formato corretto
+        private string GetFinalValue()
+        {
+            // Float and List are not listed, so they fall to the default and come back as plain
+            // text.
+            switch (Type)
+            {
+                case CustomAttributeTypes.Int:
+                    return SafeConvert.ToInt32(_value).ToString();
+                case CustomAttributeTypes.Currency:
+                    return SafeConvert.ToDecimal(_value, null).ToString(Trl.LocalFormat);
+                case CustomAttributeTypes.Bool:
+                    // Yes and No are translated, so the result depends on the language.
+                    return SafeConvert.ToBoolean(_value) ? Trl.T("Yes") : Trl.T("No");
+                case CustomAttributeTypes.Date:
+                    return SafeConvert.ToDate(_value, DateTime.MinValue).ToShortDateString();
+                case CustomAttributeTypes.DateTime:
+                    // DateTime uses a fixed format, while Date follows the short date format of
+                    // the culture.
+                    return SafeConvert.ToDate(_value, DateTime.MinValue).ToString("dd.MM.yyyy HH:mm:ss");
+                default:
+                    return SafeConvert.ToString(_value);
+            }
+        }
+
+        /// <summary>
+        /// Numbers follow member order, so reordering changes stored values.
+        /// </summary>
+        public enum CustomAttributeTypes
+        {
+            String,
+            Int,
+            Currency,
+            Bool,
+            Date,
+            DateTime,
+            Float,
+            List
+        }
+    }
+
+    /// <summary>
+    /// One choice of a list attribute.
+    /// </summary>
+    public class DbCustomAttributeListItem : LocalDBClassBase
+    {
+        [DbField("id")]
+        public int ID;
+        [DbField("list_item_value")]
+        public string ListValue;
+    }
+}

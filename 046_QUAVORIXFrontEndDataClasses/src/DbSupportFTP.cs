@@ -1,0 +1,22 @@
+namespace QUAVORIX.FrontEnd.DataClasses
+{
+    using System.CodeDom.Compiler;
+    using System.Runtime.CompilerServices;
+    using System.Xml.Serialization;
+    using QUAVORIX.DbHelper;
+
+    /// <summary>
+    /// Server and login used for support uploads.
+    /// </summary>
+    public class DbSupportFTP : LocalDBClassBase
+    {
+        [DbField("id")]
+        public int ID;
+        [DbField("ftp_server")]
+        public string FTPServer;
+        [DbField("ftp_username")]
+        public string FTPUserName;
+        [DbField("ftp_password")]
+        public string FTPPassword;
+    }
+}

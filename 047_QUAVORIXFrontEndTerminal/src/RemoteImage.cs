@@ -1,0 +1,28 @@
+using System.Drawing;
+
+namespace QUAVORIX.FrontEnd.Terminal
+{
+	public class RemoteImage : RemoteControl
+	{
+		public RemoteImage() : base()
+		{
+			BackColor = Color.Transparent;
+		}
+
+		public Bitmap Image;
+		public override void Paint()
+		{
+			if (Visible)
+			{
+				FillBackground();
+				if (Image != null)
+				{
+					G.DrawImage(Image, ClientRectangle);
+				}
+				// The image is composed into the owner's buffer here. Owner must be set before
+				// painting.
+				Owner.PaintControl(Bounds.Location, FrameBuffer);
+			}
+		}
+	}
+}

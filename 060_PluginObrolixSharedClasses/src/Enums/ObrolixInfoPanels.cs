@@ -1,0 +1,7 @@
+namespace Plugin.Obrolix.SharedClasses.Enums
+{
+    public enum ObrolixInfoPanels
+    {
+        EngineStatus = 50020
+    }
+}

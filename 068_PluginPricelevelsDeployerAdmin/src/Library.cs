@@ -1,0 +1,6 @@
+namespace Plugin.PricelevelsDeployer.Admin
+{
+    public class Library
+    {
+    }
+}

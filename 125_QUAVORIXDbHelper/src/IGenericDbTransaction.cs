@@ -1,0 +1,12 @@
+using System.Data;
+
+namespace QUAVORIX.DbHelper
+{
+    /// <summary>
+    /// Gives access to the GenericDbConnection that owns the transaction.
+    /// </summary>
+    public interface IGenericDbTransaction : IDbTransaction
+    {
+        GenericDbConnection Connection { get; }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+
+namespace QUAVORIX.DbUpdate.Shared.Models
+{
+    /// <summary>
+    /// Identifies a component by name and version, and carries the dependencies that kept it from
+    /// being installed.
+    /// </summary>
+    [Serializable]
+    public class ComponentVersion
+    {
+        public readonly string Name;
+        public readonly Version Version;
+        /// <summary>
+        /// This is always non-null after construction, which GetErrorMessage relies on when it
+        /// calls Any().
+        /// </summary>
+        public List<ComponentVersion> MissingDependencies;
+
+        public ComponentVersion(string name, Version version)
+        {
+            Name = name;
+            Version = version;
+            MissingDependencies = new List<ComponentVersion>();
+        }
+
+        public override bool Equals(object obj)
+        {
+            var compare = obj as ComponentVersion;
+            if (compare == null)
+            {
+                return false;
+            }
+
+            if (Name != compare.Name)
+            {
+                return false;
+            }
+
+            if (Version != compare.Version)
+            {
+                return false;
+            }
+
+            // List.Equals compares references, so two instances with separately built lists are
+            // never equal.
+            if (!MissingDependencies.Equals(compare.MissingDependencies))
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        public override int GetHashCode()
+        {
+            // MissingDependencies is left out of the hash. Equal objects still hash the same.
+            return ((Name != null ? Name.GetHashCode() : 0) * 397) ^ (Version != null ? Version.GetHashCode() : 0);
+        }
+    }
+}

@@ -1,0 +1,568 @@
+using System;
+using System.ComponentModel;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using System.Runtime.Remoting.Messaging;
+
+using BasicUI = QUAVORIX.FrontEnd.UserInterface.BasicUI;
+using MouseButtons = QUAVORIX.FrontEnd.UserInterface.MouseButtons;
+
+using QUAVORIX.Core.Debug;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.Core.DataClasses.CfSupport;
+using QUAVORIX.Core.CommonLogic;
+using QUAVORIX.FrontEnd.SharedClasses;
+
+using QUAVORIX.Persist.Base.Definition.Query.CustomPersistOperations;
+using QUAVORIX.Persist.Base.Interfaces;
+using QUAVORIX.Persist.Base.Definition;
+using QUAVORIX.Persist.Base.Interfaces.Shop;
+
+using QUAVORIX.Promotion;
+using QUAVORIX.Promotion.Config;
+using QUAVORIX.Promotion.Interop;
+
+using QUAVORIX.Serialization;
+using QUAVORIX.SharedLogic;
+using QUAVORIX.Utilities;
+using QUAVORIX.Utilities.Linq;
+using QUAVORIX.Utilities.Win;
+
+using QUAVORIX.Update.Components;
+using QUAVORIX.Update.Components.Structures;
+using QUAVORIX.Update.Components.Enums;
+
+using QUAVORIX.FrontEnd.Server;
+
+using QUAVORIX.Translation;
+using QUAVORIX.Messaging;
+using QUAVORIX.DbUpdate.Shared;
+
+using Sales = QUAVORIX.FrontEnd.BusinessLogic.Managers.Sales;
+using Drawer = QUAVORIX.FrontEnd.BusinessLogic.Managers.Drawer;
+
+using QUAVORIX.GraphicsHelper;
+using System.ServiceProcess;
+using QUAVORIX.FrontEnd.Server.FrontEndServerClient;
+using QUAVORIX.Utilities.Diagnostics;
+using QUAVORIX.FrontEnd.UserInterface.Extensions;
+using QUAVORIX.SharedData;
+using QUAVORIX.Core.DataClasses.Operator;
+using QUAVORIX.Core.DataClasses.Journal;
+using QUAVORIX.Core.DataClasses.Abc;
+using QUAVORIX.Core.DataClasses.SuggestedSale;
+using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
+using QUAVORIX.FrontEnd.BusinessLogic.Adapters.CustomConfiguration;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.CustomConfiguration;
+using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
+using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Fidelity;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Cmd;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers.MsgBoxManager;
+using QUAVORIX.Core.DataClasses.CfSupport.PosEr;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.PosEr.Parameters;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers.QRCode;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Messaging.Senders.Interfaces;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Messaging;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Cmd.Strategies;
+using QUAVORIX.Core.DataClasses.BasicKeyboard;
+using QUAVORIX.FrontEnd.BusinessLogic.Configuration;
+using QUAVORIX.Core.Configuration.CountryCode;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Keyboard.Exceptions;
+using QUAVORIX.FrontEnd.BusinessLogic.FrontEndServerWrapper;
+using QUAVORIX.Core.DataClasses.Operator.Permissions;
+using QUAVORIX.Core.DataClasses.SharedClasses;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.EFT.Strategies;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.EFT;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.EFT.Adapters;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.FiscalInfo;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.PrintJobs;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers.Printer.Interfaces;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers.Printer;
+using QUAVORIX.FrontEnd.BusinessLogic.Pagination.Interfaces;
+using QUAVORIX.Core.DataClasses.Translation;
+using QUAVORIX.Core.Configuration;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers.MbOperations;
+using QUAVORIX.FrontEnd.BusinessLogic.Helpers.LockMode;
+using QUAVORIX.FrontEnd.BusinessLogic.Enums.LockMode;
+
+namespace QUAVORIX.FrontEnd.BusinessLogic
+{
+    public partial class BLogic : MarshalByRefObject, IDisposable, IArticleLogic, IBarcodeLogic, ITransactionLogic, IVersionRepository
+    {
+        public static bool IsLicenseProductive = true;
+
+        public delegate void SimpleMethodDelegate();
+
+        private delegate void BooleanDelegate(bool value);
+
+        public enum HeaderListTypes
+        {
+            Transactions,
+            Tables
+        }
+
+        public enum CloseTransactionStatus
+        {
+            OK,
+            Suspended,
+            AbortedByPlugin,
+            ConsistencyCheckFailed,
+            CommitOperationFailed,
+            Exception,
+            CustomerCalculateBalanceOperationFailed
+        }
+
+        public enum PrintTypeEnum
+        {
+            /// <summary>
+            /// The numbers in the trailing comments are the stored integer values; adding a member
+            /// anywhere but the end would shift them.
+            /// </summary>
+            Unknown,                            // 0
+            PrintBill,                          // 1
+            PrintInvoiceWithoutTaxableAmount,   // 2
+            RePrintTransactionBill,             // 3
+            RePrintTransactionInvoice,           // 4
+            PrintBillDeleteTransaction,         // 5
+            PrintExpenseNote,                   // 6 
+            PrintCreditNote                     // 7
+        }
+
+        /// <summary>
+        /// Members are passed by value through the BLogicEvent delegate, so reordering or removing
+        /// entries changes the numbers every handler switches on; obsolete ones stay as
+        /// placeholders.
+        /// </summary>
+        public enum BLogicEvents
+        {
+            DataAvailable,
+            ChangeKeyboardLayer,
+            OpenPopupLayer,
+            CloseAllForms,
+            CloseAllPopupLayers,
+            CloseCurrentPopupLayer,
+            CloseTableForm,
+            SaveMousePosition,
+            RefreshWindows,
+            DisableStandardForms,
+            RefreshStatusbar,
+            [Obsolete]
+            _Obsolete_ShowKeyBuffer,
+            RefreshTransactionItems,
+            EnableScale,
+            DisableScale,
+            EjectCard,
+            WriteCard,
+            EnableNoteAcceptors,
+            DisableNoteAcceptors,
+            StackNote,
+            EjectNote,
+            GetAvailableDrinkDispensers,
+            EnableDrinkDispensers,
+            SendDrinkDispenserCredit,
+            Login,
+            Logout,
+            GetWaiterKey,
+            DiscardingOldTransaction,
+            NewTransactionInitialized,
+            CloseApp,
+            CloseAppWhenIdle,
+            Shutdown,
+            Reboot,
+            SelectPrinter,
+            IsPrinterSelected,
+            IsFiscalPrinterPresent,
+            IsSlipPrinterPresent,
+            IsPrinterPresent,
+            IsTicketPrinterPresent,
+            IsScalePresent,
+            IsScaleTareBarcodeSet,
+            SetPrintButtonsByKey,
+            PrintJobOnPrinter,
+            PrintFiscalJobOnPrinter,
+            PrintBill,
+            PrintBillSyncronous,
+            PreviewBill,
+            PrintInvoiceReceipt,
+            PrintFiscalBill,
+            PrintTicket,
+            CloseFiscalPrinter,
+            PrintJournal,
+            PrintEJByDate,
+            PrintEJByNumber,
+            PrintFiscalReportByDate,
+            PrintFiscalReportByNumber,
+            GetAvailableDrawers,
+            OpenDrawer,
+            IsDrawerOpen,
+            EditReportParameters,
+            PromptDate,
+            GetEFTTerminals,
+            EFTTerminalPresent,
+            EftTerminalLogin,
+            EftTerminalLogout,
+            EftTerminalEndOfDay,
+            EftTerminalInit,
+            EFTAuthorization,
+            VoidEFTAuthorization,
+            CommitEFTAuthorization,
+            IsInputFormOpen,
+            EnterDrawerContents,
+            SafeDoEvents,
+            SuspendedTablesChanged,
+            GiveCashChange,
+            RemoveWaiterKey,
+            ReinsertWaiterKey,
+            [Obsolete("Remove, kept as placeholder")]
+            DummyOK,
+            [Obsolete]
+            RefreshSplitTransactionItems,
+            RefreshMultiSplitTransaction,
+            TestScaleDllCrc,
+            EnableRestrictedLogoForm,
+            LogConfiguration,
+            GetIniFileName,
+            RegisterExtraControl,
+            UnregisterExtraControl,
+            RegisterInformationReceiver,
+            UnregisterInformationReceiver,
+            InvalidateWindows,
+            InvokeMethod,
+            NoteAcceptorPresent,
+            CoinDispenserPresent,
+            PrinterNearPaperEnd,
+            PrinterIsReady,
+            ChangeOperatorLanguage,
+            ForceClosing,
+            GetAutoUpdateComponent,
+            AutoUpdateDownloadComplete,
+            ClearPopupCache,
+            IsEFTCashbackSupported,
+            GetDisplayedLayerNumber,
+            CustomerAdded,
+            ArticleSold,
+            MenuSold,
+            PaymentAdded,
+            FiscalPrinterReturnTransactionsDigits,
+            FiscalPrinterManageNotCollectedPayHigherTotal,
+            FiscalPrinterManageFiscalInvoices, //manages fiscal invoices (when they're used, otherwise replaced by FiscalPrinterReturnTransactionsDigits)
+            FiscalPrinterManageFiscalInvoicesDirect, //manages fiscal invoices (even when ui parameters M361(25) Digits of numbering system for valid receipts, 
+            //M362(25) Digits of numbering system for credit notes and void M343(24) Digits of numbering system for invoices) are not set
+            AbortEFTAuthorization,
+            RollbackEFTAuthorization,
+            RepaintTablesScreen,
+            EnableWLAN,
+            DisableWLAN,
+            DistributionSetNeeded,
+            SuspendedTablesSynchronizationEnd, //use individual events if the table is suspending (sync with server) and when is done
+            GetLogoForm,
+            IsPopupLayerOpen,
+            DownloadDistributionSetsAsync,
+            DownloadDistributionSetsSync,
+            StorePrinterBitmaps,
+            UpdateInfoReceivers,
+            SetFiscalInvoiceNumber,
+            RefreshSplitDivideInfo,
+            RegisterOperatorDisplay,
+            UnregisterOperatorDisplay,
+            DisableCardReaders,
+            EnableCardReaders,
+            MakeKeyBlink,
+            TicketPrinterStatus,
+            StoreTransactionInSwedishFiscalUnit,
+            GetMerchantAndUnitCodeSwedishFiscalUnit,
+            ItemSelectionStateChanged,
+            CheckCustomerAge,
+            InitializeOperatorDrawerCounter,
+            BarcodeReaderCommand,
+            RefreshGenericListBox,
+            SearchCustomerByFiscalInfo,
+            SendPagerMessage,
+            IsPagerDevicePresent,
+            InvokeRequired,
+            PrintFiscalDepositOrWithdrawCash,
+            InternalOperation,
+            InvokeMethodAsync,
+            ChangeAbcOnArea,
+            ResetAbcAreas,
+            SetCurrentHall,
+            EFTExecuteCommand,
+            GetLogConfiguration,
+            PrintJobOnSlipPrinter,
+            RefreshAbcAreas,
+            RefreshKeyboardKeys,
+            RefreshP2PInfos,
+            CertificationInfo,
+            ScaleResetTare,
+            ChangeOperator,
+            MinimizeApplication,
+            ApplicationIsMinimized,
+            IsPrinterEnabled,
+            FiscalPrinterManagesFunction,
+            FiscalPrinterManagesDeleteMode,
+            WorkingMode,
+            QRCodeSetup,
+            DeviceReadCheque,
+            DeviceExecuteCommand,
+            DeviceExecuteBroadcastCommand,
+            CheckDevicesHealth,
+            DownloadDistributionGroupAsync,
+            DownloadDistributionGroupSync,
+            EnableStandardForms,
+            AreStandardFormsEnabled,
+            SetApplicationCanBeUsed,
+            StoreSharedPrinterBitmaps,
+            ReplaceIniFileConnection,
+            InvalidateAbcAreas,
+        };
+
+        public enum AddCustomerResult
+        {
+            Ok,
+            CustomerNotFound,
+            OperatorFound,
+            CustomerFoundButRemoved,
+        }
+        public enum DrawerCountType
+        {
+            Initial,
+            Final,
+            PrintOnly,
+            PrintOnlyAndCheck
+        }
+
+        public enum CallingDrawerCount
+        {
+            ByLogin,
+            ByClosing,
+            ByFunction,
+            BackGround
+        }
+
+        public enum ResetPermissionTypes
+        {
+            NextTransaction,
+            NextKey,
+            NextLogout
+        };
+
+        public enum ResetPromoActions
+        {
+            /// <summary>
+            /// Values are not consecutive, so they are presumably combined or compared as flags
+            /// rather than used as indexes.
+            /// </summary>
+            ReadOnly = 1,
+            RemovePromotionsMarkers = 3
+        }
+
+        public enum ReprintTransDocType
+        {
+            Bill,
+            Receipt,
+            Invoice
+        };
+
+        public enum GetOperatorLoginResult
+        {
+            OperationCanceled,
+            ManualLogin,
+            WaiterKeyLogin,
+            WaiterKeyRemoved
+        }
+
+        /// <summary>
+        /// Handlers receive two untyped parameters and return an untyped result, whose meaning
+        /// depends on the event.
+        /// </summary>
+        public delegate object BLogicEvent(BLogicEvents e, object param, object param2);
+
+        public enum RefreshSplitTransactionLists
+        {
+            Left,
+            Right
+        }
+
+        public class BusinessLogicException : Exception
+        {
+            public BusinessLogicException() { }
+            public BusinessLogicException(string message) : base(message) { }
+            public BusinessLogicException(string message, Exception inner) : base(message, inner) { }
+        }
+
+        public delegate void AbortTransactionDelegate(string errorMessage);
+
+        private delegate IPrinterManager01 PrinterManagerCreateDelegate(BLogic BL, DbSystemParameters.CountryCodes cc);
+        private delegate void MergeTransactionDelegate(string transactionData, bool keepSuspendedPricelevel);
+
+        private class SuspensionInfoComparer : IComparer<TransItem>
+        {
+            public int Compare(TransItem x, TransItem y)
+            {
+                // The sign of the time difference is taken so sub-second gaps still order
+                // correctly instead of truncating to zero, e.g. 0.4 s gives 1.
+                int result = System.Math.Sign((x.CreationTimestamp - y.CreationTimestamp).TotalSeconds);
+
+                if (result == 0)
+                    result = x.OperatorID - y.OperatorID;
+
+                return result;
+            }
+        }
+
+        private struct PermissionOverride
+        {
+            public int OperatorID;
+            public string FunctionCode;
+            public bool Permitted;
+        };
+
+        private enum OverrideResult
+        {
+            Permitted,
+            Negated,
+            NotSet
+        }
+
+        // attribute to control how to select the set of items that are suspended together when more than
+        // the pre-selected is available for suspension
+        private enum ItemsSetSelectLogics
+        {
+            NotAvailable = -1,
+            SubItems = 0,
+            DependantItems = 1
+        }
+
+        public enum MacroState
+        {
+            NotRunning,
+            RunningAndCannotBeInterrupted,
+            RunningAndCanBeInterrupted
+        }
+
+        // Status for Show Article Price on Chosen
+        internal enum ShowArticlePriceStatus
+        {
+            None,
+            ToShow,
+            Shown
+        }
+
+        private class transactionToJournalInfo
+        {
+            internal string XmlTransaction { get; set; }
+            internal string JrnEntryHeader { get; set; }
+        }
+
+        private enum TableOwnershipAcceptResult
+        {
+            /// <summary>
+            /// The numeric values mirror a boolean accept plus a can-retry flag: repeat means not
+            /// accepted but retry allowed, refused means no retry.
+            /// </summary>
+            repeat = 0/*false canRetry=true*/,
+            accepted = 1/*true*/,
+            refused = 2/*false canRetry=false*/
+        }
+
+        private enum LogItemOperationType
+        {
+            DeleteItem,
+            VoidItem,
+            ResumeVoidItem,
+            OfferItem,
+            ResumeOfferItem,
+            DiscardItem,
+            ResumeDiscardItem
+        }
+
+        private enum ShowIndicatorsStates
+        {
+            Default,
+            ForceShow,
+            ForceHide
+        }
+
+        private class JoinCheckSubitem : IComparable<JoinCheckSubitem>
+        {
+            public readonly int CheckItemID;
+            public readonly TransItem CheckTransItem;
+
+            public JoinCheckSubitem(TransItem item)
+            {
+                // Only articles and article comments carry a Data.ID usable for comparison; any
+                // other item type is rejected here.
+                if (item.ItemType == TransItem.ItemTypes.TransArticle)
+                {
+                    CheckItemID = ((TransArticle)item).Data.ID;
+                }
+                else if (item.ItemType == TransItem.ItemTypes.TransArticleComment)
+                {
+                    CheckItemID = ((TransArticleComment)item).Data.ID;
+                }
+                else
+                {
+                    throw new ArgumentException("Invalid TransItem type for sub items comparison");
+                }
+
+                CheckTransItem = item;
+            }
+
+            public int CompareTo(JoinCheckSubitem other)
+            {
+                // Items of different kinds order by item type first, so articles and article
+                // comments never interleave when the subitem lists are compared.
+                if (other.CheckTransItem.ItemType != CheckTransItem.ItemType)
+                    return (int)CheckTransItem.ItemType - (int)other.CheckTransItem.ItemType;
+                // Subtraction of IDs is used as the ordering key; it relies on IDs staying well
+                // below int range so the difference cannot overflow.
+                return CheckItemID - other.CheckItemID;
+            }
+        }
+
+        public interface IProcessCustomerInfoKeyFilter
+        {
+            void Filter(DbCustomer customer, int filterMode);
+        }
+
+        public class ProcessCustomerInfoKeyFilter : IProcessCustomerInfoKeyFilter
+        {
+            protected enum ProcessCustomerInfoKeyFilterEnum
+            {
+                None = 0,
+                PointsBalance = 1
+            };
+
+            public void Filter(DbCustomer customer, int filterMode)
+            {
+                // A null customer is ignored rather than reported, so callers may pass a lookup
+                // result straight through.
+                if (customer == null)
+                    return;
+
+                // Any mode other than PointsBalance, including None and unknown values, leaves the
+                // customer untouched.
+                if (filterMode == (int)ProcessCustomerInfoKeyFilterEnum.PointsBalance)
+                {
+                    // In points-balance mode every identifying field is cleared so only the
+                    // balance-related data stays on the customer object; the object is changed in
+                    // place.
+                    customer.Title = customer.Description = null;
+                    customer.VatNumber = customer.PIN = customer.FiscalCode = null;
+                    customer.C_o = customer.City = customer.Country = customer.State = customer.Street = customer.ZipCode = null;
+                    customer.Fax = customer.Phone = customer.Url = customer.Email = null;
+                }
+            }
+        }
+        /// <summary>
+        /// Fiscal monitoring threshold amounts are held in whole currency units as decimals to
+        /// avoid rounding drift.
+        /// </summary>
+        private static readonly decimal FiscalMonitoringItLimitAmt = 3600M;
+        public static readonly decimal FiscalMonitoringPtAddressLimitAmt = 1000M;
+    }
+}

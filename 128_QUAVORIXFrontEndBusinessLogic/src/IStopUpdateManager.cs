@@ -1,0 +1,10 @@
+namespace QUAVORIX.FrontEnd.BusinessLogic
+{
+    public interface IStopUpdateManager
+    {
+        /// <summary>
+        /// Returns whether the save succeeded.
+        /// </summary>
+        bool Save();
+    }
+}

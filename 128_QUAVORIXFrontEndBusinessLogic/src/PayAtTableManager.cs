@@ -1,0 +1,674 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.Core.Debug;
+using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
+using QUAVORIX.FrontEnd.LocalDatabase;
+using QUAVORIX.SharedData;
+using QUAVORIX.Translation;
+
+namespace QUAVORIX.FrontEnd.BusinessLogic
+{
+    public class PayAtTableManager
+    {
+        public static string PrefixLockAdditionalKey = "payattable";
+        private readonly BLogic BL;
+        private const int currentHall = 0;
+        private Transaction toVoidTransaction;
+
+        public PayAtTableManager(BLogic bl) 
+        {
+            this.BL = bl;
+        }
+
+        public object ExecuteCommand(Transaction transaction, PayAtTableCommands command, string terminalID, string operatorCode, params object[] p)
+        {
+            switch (command)
+            {
+                case PayAtTableCommands.CheckOperator:
+                    return this.CheckOperator(terminalID, operatorCode, Convert.ToString(p[0]));
+                case PayAtTableCommands.GetTableData:
+                    return this.GetTableData(transaction, terminalID, operatorCode, Convert.ToString(p[0]));
+                case PayAtTableCommands.GetTableList:
+                    return this.GetTableList(transaction, terminalID, operatorCode);
+                case PayAtTableCommands.LockTable:
+                    return this.LockTable(terminalID, operatorCode, Convert.ToString(p[0]), Convert.ToInt32(p[1]));
+                case PayAtTableCommands.UnlockTable:
+                    return this.UnlockTable(terminalID, operatorCode, Convert.ToString(p[0]), Convert.ToInt32(p[1]));
+                case PayAtTableCommands.GetTestReceipt:
+                    return this.GetTestReceipt(operatorCode, Convert.ToString(p[0]), Convert.ToInt32(p[1]));
+                case PayAtTableCommands.PayTransaction:
+                    return p.Length > 5 ? this.PayTransaction(terminalID, operatorCode, Convert.ToString(p[0]), Convert.ToInt32(p[1]), Convert.ToDecimal(p[2]), Convert.ToDecimal(p[3]), (CreditCardAuthorization)p[4], (int)p[5]) : this.PayTransaction(terminalID, operatorCode, Convert.ToString(p[0]), Convert.ToInt32(p[1]), Convert.ToDecimal(p[2]), Convert.ToDecimal(p[3]), (CreditCardAuthorization)p[4], 0);
+                case PayAtTableCommands.PrepareVoidTransaction:
+                    return this.PrepareVoidTransaction(terminalID, operatorCode, Convert.ToString(p[0]), Convert.ToString(p[1]));
+                case PayAtTableCommands.VoidTransaction:
+                    return this.VoidTransaction(terminalID, operatorCode);
+                default:
+                    return (object)null;
+            }
+        }
+
+        public static string GetTerminalIdFromLockAdditionalKey(string additionalKey)
+        {
+            return !additionalKey.StartsWith(PayAtTableManager.PrefixLockAdditionalKey) ? additionalKey : additionalKey.Remove(0, PayAtTableManager.PrefixLockAdditionalKey.Length);
+        }
+
+        public static string GetLockAdditionalKeyFromTerminalId(string terminalId)
+        {
+            return PayAtTableManager.PrefixLockAdditionalKey + terminalId;
+        }
+
+        private PayAtTableResult CheckOperatorTable(string operatorCode, string tableCode, out DbOperator op, out DbTable table)
+        {
+            table = (DbTable)null;
+            op = this.BL.DB.GetOperatorByCode(operatorCode);
+            if (op == null)
+                return PayAtTableResult.Unauthorized;
+            if (this.BL.DBM.Suspensions.WaitSyncTables(""))
+                return PayAtTableResult.TableLocked;
+            DbTable[] tablesByCode = this.BL.DB.GetTablesByCode(tableCode, 0);
+            if (tablesByCode.Length == 0)
+                return PayAtTableResult.TableNotFound;
+            table = tablesByCode[0];
+            return !this.BL.DBM.Suspensions.CanOperatorWorkOnTable(table.ID, op.ID) ? PayAtTableResult.NotOperatorTable : PayAtTableResult.OK;
+        }
+
+        private PayAtTableResult CheckOperator(string terminalID, string operatorCode, string operatorPassword)
+        {
+            this.BL.DBM.Suspensions.UnlockAllTables(PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID));
+            DbOperator dbOperator = string.IsNullOrEmpty(operatorPassword) ? this.BL.DB.GetOperatorByCode(operatorCode) : this.BL.DB.GetOperatorByCodePassword(operatorCode, operatorPassword);
+            if (dbOperator == null)
+                return PayAtTableResult.Unauthorized;
+            if (!this.BL.DB.GetPermissionByProfileFunction(dbOperator.PermissionProfileID, "Login"))
+                return PayAtTableResult.Forbidden;
+            if (!this.BL.DB.GetPermissionByProfileFunction(dbOperator.PermissionProfileID, "PayTransaction") || this.BL.CheckTillIsOrderTakingOnly(false, false))
+                return PayAtTableResult.Forbidden;
+            if (this.BL.DB.Shop.PrimaryShiftType != DbShift.ClosingType.Timestamp)
+            {
+                bool flag1 = false;
+                bool flag2 = false;
+                bool flag3 = false;
+                DbShift[] shifts;
+                DbShift shiftOut;
+                this.BL.DB.GetShifts(out shifts, out shiftOut);
+                foreach (DbShift dbShift in shifts)
+                {
+                    if (dbShift.Open)
+                    {
+                        if (dbShift.OperatorID == dbOperator.ID)
+                            flag3 = true;
+                        if (dbShift.Level == DbShift.ShiftLevel.Primary)
+                            flag1 = true;
+                        if (dbShift.Level == DbShift.ShiftLevel.Secondary)
+                            flag2 = true;
+                    }
+                }
+                bool shiftOpen;
+                if (this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Operator || this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Till || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Till)
+                    shiftOpen = flag3;
+                else if (this.BL.DB.Shop.SecondaryShiftType != DbShift.ClosingType.Timestamp)
+                    shiftOpen = flag2;
+                else
+                    shiftOpen = flag1;
+                if (!shiftOpen)
+                    return PayAtTableResult.CashBoxNotOpened;
+            }
+            return PayAtTableResult.OK;
+        }
+
+        private object GetTableData(Transaction trans, string terminalID, string operatorCode, string tableCode)
+        {
+            PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
+            string selectedTableSuspensionGuid = (string)null;
+            if (this.BL.DBM.Suspensions.GetSuspendedTables(false, out DbSuspendedTable[] allSuspendedTables))
+                selectedTableSuspensionGuid = ((IEnumerable<string>)((IEnumerable<DbSuspendedTable>)allSuspendedTables).Where<DbSuspendedTable>((Func<DbSuspendedTable, bool>)(t => t.TableID == table.ID)).Select<DbSuspendedTable, string>((Func<DbSuspendedTable, string>)(t => t.GUID))).FirstOrDefault<string>();
+            string transactionLockId = PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID);
+            this.BL.DBM.Suspensions.UnlockAllTables(transactionLockId, selectedTableSuspensionGuid);
+            if (payAtTableResult != PayAtTableResult.OK)
+            {
+                Trace.TrcFull("The operator is not valid or can not work at the specified table");
+                return (object)payAtTableResult;
+            }
+            if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
+                return (object)PayAtTableResult.NotTableFound;
+            List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
+            bool flag1 = false;
+            bool flag2 = false;
+            foreach (DbSuspendedTable suspendedTable1 in suspendedTables)
+            {
+                if (suspendedTable1.TableID == table.ID)
+                {
+                    if (!this.BL.DBM.Suspensions.CanOperatorWorkOnTable(table.ID, op.ID, suspendedTable1))
+                        flag1 = true;
+                    else if (this.BL.DBM.Suspensions.IsTableLocked(suspendedTable1.GUID, transactionLockId, this.BL.DB.Till.ID, out SuspensionsManager.TableLockedInformation _))
+                        flag2 = true;
+                    else
+                        suspendedTableList.Add(suspendedTable1);
+                }
+            }
+            if (suspendedTableList.Count == 0)
+                return (object)(flag1 ? PayAtTableResult.NotOperatorTable : (flag2 ? PayAtTableResult.TableLocked : PayAtTableResult.NotTableFound));
+            List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
+            foreach (DbSuspendedTable suspendedTable2 in suspendedTableList)
+            {
+                Transaction transaction = new Transaction(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, this.BL);
+                if (this.BL.DBM.Suspensions.RetrieveTable(ref transaction, suspendedTable2.TableID, suspendedTable2.BillNum, false, false, true, op.ID))
+                {
+                    if (suspendedTable2.ConfirmClosing)
+                    {
+                        Trace.TrcFull("A suspended transaction is already closed.\nThe transaction is not valid for the PayAtTable management.");
+                    }
+                    else if (!this.IsTableOpen(trans, suspendedTable2))
+                    {
+                        if (transaction.Pricelevel == null)
+                        {
+                            Trace.TrcFull("A suspended transaction pricelevel is null.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        if (!transaction.GetHasSaleItemsDefined(this.BL))
+                        {
+                            Trace.TrcFull("A suspended transaction not contains items.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        if (!transaction.GetMenuFullySpecified(this.BL))
+                        {
+                            Trace.TrcFull("A suspended transaction contains a menu not complete.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        if (!transaction.CheckVoucherDifference(this.BL))
+                        {
+                            Trace.TrcFull("A suspended transaction contains a voucher difference.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        if (transaction.AmountToPay() <= 0.0M)
+                        {
+                            Trace.TrcFull("A suspended transaction has an amount to pay <= 0.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.IdentificationOnly)
+                        {
+                            Trace.TrcFull("A suspended transaction contains a customer type different from 'identification only'.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        if (transaction.IsTransCausalMissing())
+                        {
+                            Trace.TrcFull("A suspended transaction not contains the transaction causal.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        transaction.SetCalculateAllPromotions(this.BL, true);
+                        bool flag3 = false;
+                        foreach (TransPayment transPayment in transaction.GetPayments(this.BL))
+                        {
+                            if (transPayment.Data.CommentRequired)
+                                flag3 = true;
+                            if (transPayment.IsCreditCard && transPayment.CreditCardAuthorization == null)
+                                flag3 = true;
+                        }
+                        if (flag3)
+                        {
+                            Trace.TrcFull("A suspended transaction contains payments that require comments or not authorized credit card payments.\nThe transaction is not valid for the PayAtTable management.");
+                            continue;
+                        }
+                        PayAtTableTransaction atTableTransaction1 = new PayAtTableTransaction();
+                        atTableTransaction1.TotalAmount = transaction.Total;
+                        atTableTransaction1.AmountToPay = transaction.AmountToPay();
+                        atTableTransaction1.TableNum = tableCode;
+                        atTableTransaction1.BillNum = suspendedTable2.BillNum;
+                        atTableTransaction1.Guests = suspendedTable2.GuestsNum;
+                        atTableTransaction1.HasTip = ((System.Collections.IEnumerable)transaction.GetTransactionItems<TransArticle>(true, (List<TransItem>)null)).Cast<TransArticle>().Where<TransArticle>((Func<TransArticle, bool>)(ta => ta.Entered == TransItem.EnterMode.Tip)).Any<TransArticle>();
+                        foreach (TransItem transItem in transaction.GetItems(typeof(TransItem), true))
+                        {
+                            string text1 = transItem.GetQuantityDescription(this.BL);
+                            if (text1 != "")
+                                text1 += "\n";
+                            string text2 = text1 + transItem.GetDescription(this.BL);
+                            string text3 = transItem.GetAmountDescription(this.BL);
+                            switch (transItem.ItemType)
+                            {
+                                case TransItem.ItemTypes.TransArticle:
+                                    TransArticle transArticle = (TransArticle)transItem;
+                                    if (transArticle.Excluded)
+                                    {
+                                        text3 = transArticle.Offered ? Trl.T("off.") : (transArticle.Discarded ? Trl.T("disc.") : text3);
+                                        break;
+                                    }
+                                    text3 = transArticle.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    break;
+                                case TransItem.ItemTypes.TransMenu:
+                                    TransMenu transMenu = (TransMenu)transItem;
+                                    if (transMenu.Excluded)
+                                    {
+                                        text3 = transMenu.Offered ? Trl.T("off.") : (transMenu.Discarded ? Trl.T("disc.") : text3);
+                                        break;
+                                    }
+                                    text3 = transMenu.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    break;
+                                case TransItem.ItemTypes.TransTable:
+                                    text2 = "";
+                                    break;
+                                case TransItem.ItemTypes.TransDiscount:
+                                    text3 = ((TransDiscount)transItem).TotalDiscount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    break;
+                                case TransItem.ItemTypes.TransPayment:
+                                    text3 = ((TransPayment)transItem).Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    break;
+                                case TransItem.ItemTypes.TransPromotion:
+                                    TransPromotion transPromotion = (TransPromotion)transItem;
+                                    if (transPromotion.Amount != 0M)
+                                    {
+                                        text3 = transPromotion.Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                        break;
+                                    }
+                                    break;
+                                case TransItem.ItemTypes.TransServiceSupplement:
+                                    text3 = ((TransServiceSupplement)transItem).ServiceAmount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    break;
+                            }
+                            bool flag4 = true;
+                            bool insertSeparator = true;
+                            Font font = (Font)null;
+                            Color color = Color.Black;
+                            this.BL.PM.OverrideListBoxParameters(transItem, ref flag4, ref text2, ref text3, ref font, ref color, ref insertSeparator);
+                            if (flag4 && text2 != "")
+                                atTableTransaction1.Items.Add(new PayAtTableTransaction.Item(text2, text3));
+                        }
+                        atTableTransactionList.Add(atTableTransaction1);
+                    }
+                }
+            }
+            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.NoInvalidTransactions;
+        }
+
+        private object GetTableList(Transaction trans, string terminalID, string operatorCode)
+        {
+            string transactionLockId = PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID);
+            this.BL.DBM.Suspensions.UnlockAllTables(transactionLockId);
+            DbOperator operatorByCode = this.BL.DB.GetOperatorByCode(operatorCode);
+            if (operatorByCode == null)
+                return (object)PayAtTableResult.Unauthorized;
+            if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
+                return (object)PayAtTableResult.NotTableFound;
+            List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
+            foreach (DbSuspendedTable suspendedTable in suspendedTables)
+            {
+                if (this.BL.DBM.Suspensions.CanOperatorWorkOnTable(suspendedTable.TableID, operatorByCode.ID, suspendedTable) && !this.BL.DBM.Suspensions.IsTableLocked(suspendedTable.GUID, transactionLockId, this.BL.DB.Till.ID, out SuspensionsManager.TableLockedInformation _) && !suspendedTable.ConfirmClosing)
+                    suspendedTableList.Add(suspendedTable);
+            }
+            if (suspendedTableList.Count == 0)
+                return (object)PayAtTableResult.NotTableFound;
+            List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
+            foreach (DbSuspendedTable suspendedTable in suspendedTableList)
+            {
+                Transaction transaction = new Transaction(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, this.BL);
+                if (this.BL.DBM.Suspensions.RetrieveTable(ref transaction, suspendedTable.TableID, suspendedTable.BillNum, false, false, true, operatorByCode.ID) && !this.IsTableOpen(trans, suspendedTable))
+                {
+                    if (transaction.Pricelevel == null)
+                    {
+                        Trace.TrcFull("A suspended transaction pricelevel is null.\nThe transaction is not valid for the PayAtTable management.");
+                    }
+                    else if (!transaction.GetHasSaleItemsDefined(this.BL))
+                    {
+                        Trace.TrcFull("A suspended transaction not contains items.\nThe transaction is not valid for the PayAtTable management.");
+                    }
+                    else if (!transaction.GetMenuFullySpecified(this.BL))
+                    {
+                        Trace.TrcFull("A suspended transaction contains a menu not complete.\nThe transaction is not valid for the PayAtTable management.");
+                    }
+                    else if (!transaction.CheckVoucherDifference(this.BL))
+                    {
+                        Trace.TrcFull("A suspended transaction contains a voucher difference.\nThe transaction is not valid for the PayAtTable management.");
+                    }
+                    else if (transaction.AmountToPay() <= 0.0M)
+                    {
+                        Trace.TrcFull("A suspended transaction has an amount to pay <= 0.\nThe transaction is not valid for the PayAtTable management.");
+                    }
+                    else
+                    {
+                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.IdentificationOnly)
+                        {
+                            Trace.TrcFull("A suspended transaction contains a customer type different from 'identification only'.\nThe transaction is not valid for the PayAtTable management.");
+                        }
+                        else
+                        {
+                            if (transaction.IsTransCausalMissing())
+                            {
+                                Trace.TrcFull("A suspended transaction not contains the transaction causal.\nThe transaction is not valid for the PayAtTable management.");
+                            }
+                            else
+                            {
+                                bool flag = false;
+                                foreach (TransPayment transPayment in transaction.GetPayments(this.BL))
+                                {
+                                    if (transPayment.Data.CommentRequired)
+                                        flag = true;
+                                    if (transPayment.IsCreditCard && transPayment.CreditCardAuthorization == null)
+                                        flag = true;
+                                }
+                                if (flag)
+                                {
+                                    Trace.TrcFull("A suspended transaction contains payments that require comments or not authorized credit card payments.\nThe transaction is not valid for the PayAtTable management.");
+                                }
+                                else
+                                {
+                                    PayAtTableTransaction atTableTransaction = new PayAtTableTransaction()
+                                    {
+                                        TotalAmount = transaction.Total,
+                                        AmountToPay = transaction.AmountToPay(),
+                                        TableNum = this.BL.DB.GetTableByID(suspendedTable.TableID).Code,
+                                        BillNum = suspendedTable.BillNum,
+                                        Guests = suspendedTable.GuestsNum
+                                    };
+                                    atTableTransactionList.Add(atTableTransaction);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.NoInvalidTransactions;
+        }
+
+        private bool IsTableOpen(Transaction transaction, DbSuspendedTable suspendedTable)
+        {
+            try
+            {
+                if (transaction?.Table != null)
+                {
+                    if (transaction.Table.Data.GUID == suspendedTable.GUID)
+                        return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.LogException(ex);
+            }
+            return false;
+        }
+
+        private PayAtTableResult LockTable(string terminalID, string operatorCode, string tableCode, int billNum)
+        {
+            this.BL.DBM.Suspensions.UnlockAllTables(PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID));
+            PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
+            if (payAtTableResult != PayAtTableResult.OK)
+                return payAtTableResult;
+            Transaction transaction = new Transaction();
+            transaction.Init(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID);
+            return !this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID) ? PayAtTableResult.NotTableFound : (this.BL.DBM.Suspensions.LockSuspendedTable(transaction.Table.Data.GUID, PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID), op, new int?(table.HallID)).IsLocked ? PayAtTableResult.TableLocked : PayAtTableResult.OK);
+        }
+
+        private PayAtTableResult UnlockTable(string terminalID, string operatorCode, string tableCode, int billNum)
+        {
+            this.BL.DBM.Suspensions.UnlockAllTables(PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID));
+            PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
+            if (payAtTableResult != PayAtTableResult.OK)
+                return payAtTableResult;
+            PayAtTableResult suspendedTable = this.CheckSuspendedTable(table.ID, op.ID, terminalID);
+            if (suspendedTable != PayAtTableResult.OK)
+                return suspendedTable;
+            Transaction transaction = new Transaction();
+            transaction.Init(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID);
+            if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
+                return PayAtTableResult.NotTableFound;
+            this.BL.DBM.Suspensions.UnlockSuspendedTable(transaction.Table, true);
+            return PayAtTableResult.OK;
+        }
+
+        private object GetTestReceipt(string operatorCode, string tableCode, int billNum)
+        {
+            PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
+            if (payAtTableResult != PayAtTableResult.OK)
+                return (object)payAtTableResult;
+            if (!this.BL.DB.GetPermissionByProfileFunction(op.PermissionProfileID, "PreprintTransaction"))
+                return (object)PayAtTableResult.Forbidden;
+            PayAtTableResult suspendedTable = this.CheckSuspendedTable(table.ID, 0, (string)null);
+            if (suspendedTable != PayAtTableResult.OK)
+                return (object)suspendedTable;
+            Transaction transaction = new Transaction();
+            transaction.Init(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID);
+            if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
+                return (object)PayAtTableResult.NotTableFound;
+            string xmlData = this.BL.SerializeToPrinter(transaction);
+            string templateByIdOrFile = this.BL.DB.GetTemplateByIDOrFile(this.BL.DB.PayAtTablePreprintTemplateID, "");
+            string data = "";
+            if (templateByIdOrFile != "")
+                data = this.BL.TransformXmlData(xmlData, templateByIdOrFile);
+            return (object)data;
+        }
+
+        private object PayTransaction(
+          string terminalID,
+          string operatorCode,
+          string tableCode,
+          int billNum,
+          decimal paymentAmount,
+          decimal tipAmount,
+          CreditCardAuthorization creditCardData,
+          int countAlreadyPrintedReceipts = 0)
+        {
+            PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
+            if (payAtTableResult != PayAtTableResult.OK)
+                return (object)payAtTableResult;
+            PayAtTableResult suspendedTable = this.CheckSuspendedTable(table.ID, op.ID, terminalID);
+            if (suspendedTable != PayAtTableResult.OK)
+                return (object)suspendedTable;
+            Transaction transaction = new Transaction(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, this.BL);
+            if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
+                return (object)PayAtTableResult.NotTableFound;
+            transaction.SetCalculateAllPromotions(this.BL, true);
+            if (tipAmount != 0M)
+            {
+                transaction.AddArticle(this.BL, this.BL.SelectArticleByCode(this.BL.DB.GetArticleCodeByID(this.BL.DB.CreditCardTipArticleID), transaction.Pricelevel?.ID, true), new DbPrice[1]
+                {
+          new DbPrice() { Price = tipAmount }
+                }, (BarcodeInfo)null, TransItem.EnterMode.Tip).OperatorID = op.ID;
+                transaction.CalculateTransTotal(this.BL);
+            }
+            TransPayment transPayment;
+            if (creditCardData == null)
+            {
+                transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
+                transPayment.Amount = paymentAmount + tipAmount;
+                transaction.AddItem(this.BL, (TransItem)transPayment);
+            }
+            else
+            {
+                transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCreditCardPaymentID));
+                this.BL.CCM.AssignCreditCardIssuer(creditCardData);
+                transPayment.CreditCardAuthorization = creditCardData;
+                transPayment.Amount = paymentAmount + tipAmount;
+                transPayment.PayAtTableTerminalID = terminalID;
+                transaction.AddItem(this.BL, (TransItem)transPayment);
+            }
+            decimal num = transaction.AmountToPay();
+            if (num < 0M)
+            {
+                TransPayment transPayment1 = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
+                transPayment1.Amount = num;
+                transaction.AddItem(this.BL, (TransItem)transPayment1);
+                num = 0M;
+            }
+            if (num == 0M)
+            {
+                if (transaction.TransNum == 0)
+                    transaction.SetDocumentNumbers(this.BL, this.BL.DB.Counters);
+                transaction.CashierID = op.ID;
+                transaction.SetTransDate(this.BL.GetTransactionTimestamp());
+                transaction.BookkeepingDate = this.BL.BookkeepingDate;
+                if (countAlreadyPrintedReceipts > 0)
+                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.FiscalReceipt, (TransMaster)transaction), countAlreadyPrintedReceipts);
+                if (this.CloseTransaction(transaction))
+                {
+                    string xml = this.BL.SerializeToPrinter(transaction);
+                    if (xml != null)
+                    {
+                        Trace.Trc("\n\n******************************************************************\n");
+                        Trace.Trc(xml);
+                        Trace.Trc("\n\n******************************************************************\n");
+                        transaction.PrintJob = xml;
+                        Trace.Trc("\n\n******************************************************************\n");
+                        this.BL.XmlTransactionToJournal(xml, Trl.TS("Transaction closed from PayAtTable"));
+                        Trace.Trc("\n\n******************************************************************\n");
+                    }
+                    string templateByIdOrFile = this.BL.DB.GetTemplateByIDOrFile(this.BL.DB.PayAtTableBillTemplateID, "");
+                    transaction.PrintImage = string.IsNullOrEmpty(templateByIdOrFile) ? "" : this.BL.TransformXmlData(xml, templateByIdOrFile);
+                    return (object)transaction.PrintImage;
+                }
+            }
+            this.BL.DBM.Suspensions.SuspendTable((TransMaster)transaction, false);
+            this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object)true);
+            return (object)num;
+        }
+
+        private object VoidTransaction(string terminalID, string operatorCode)
+        {
+            if (this.toVoidTransaction != null)
+            {
+                DbOperator operatorByCode = this.BL.DB.GetOperatorByCode(operatorCode);
+                int num = 0;
+                if (operatorByCode != null)
+                    num = operatorByCode.ID;
+                if (num == 0)
+                    num = this.toVoidTransaction.OperatorID;
+                Transaction transaction = this.BL.DeleteTransaction(this.toVoidTransaction.TransNum, num, DateTime.Now, this.toVoidTransaction.GetTransDate(this.BL), TransactionResumeData.DeleteTypes.StornoTransaction, false);
+                string xml = this.BL.SerializeToPrinter(transaction);
+                if (xml != null)
+                {
+                    Trace.Trc("\n\n******************************************************************\n");
+                    Trace.Trc(xml);
+                    Trace.Trc("\n\n******************************************************************\n");
+                    transaction.PrintJob = xml;
+                    Trace.Trc("\n\n******************************************************************\n");
+                    this.BL.XmlTransactionToJournal(xml, Trl.TS("Transaction closed from PayAtTable"));
+                    Trace.Trc("\n\n******************************************************************\n");
+                }
+                string templateByIdOrFile = this.BL.DB.GetTemplateByIDOrFile(this.BL.DB.PayAtTableBillTemplateID, "");
+                transaction.PrintImage = string.IsNullOrEmpty(templateByIdOrFile) ? "" : this.BL.TransformXmlData(xml, templateByIdOrFile);
+                this.BL.DB.SaveTransaction(transaction, true, this.BL.Training);
+                return (object)transaction.PrintImage;
+            }
+            return (object)"";
+        }
+
+        private object PrepareVoidTransaction(
+          string terminalID,
+          string operatorCode,
+          string authorizationNumber,
+          string referenceNumber)
+        {
+            Trace.Log("Deleting transaction via PayAtTableManager. Authorization number:{0}, reference number:{1}", new object[2]
+            {
+        (object) authorizationNumber,
+        (object) referenceNumber
+            });
+            DbOperator operatorByCode = this.BL.DB.GetOperatorByCode(operatorCode);
+            int num = 0;
+            if (operatorByCode != null)
+                num = operatorByCode.ID;
+            if (num > 0 && !this.BL.CheckPermission(num, 40.ToString()))
+                return (object)false;
+            this.toVoidTransaction = (Transaction)null;
+            string path = this.BL.DB.TransactionsBaseDir + this.BL.BookkeepingDate.ToString("yyyy-MM-dd");
+            if (Directory.Exists(path))
+            {
+                string searchPattern = this.BL.Training ? "*Training*#*.xml" : "*Trn*#*.xml";
+                foreach (string file in Directory.GetFiles(path, searchPattern))
+                {
+                    Transaction transaction = this.BL.DB.DeserializeTransactionFromFile(file);
+                    foreach (TransPayment transPayment in transaction.GetPayments(this.BL))
+                    {
+                        if (transPayment.IsCreditCard && transPayment.CreditCardAuthorization != null && (string.IsNullOrEmpty(authorizationNumber) || transPayment.CreditCardAuthorization.AuthorizationNumber == authorizationNumber) && (string.IsNullOrEmpty(referenceNumber) || transPayment.CreditCardAuthorization.ReferenceNumber == referenceNumber))
+                        {
+                            this.toVoidTransaction = transaction;
+                            break;
+                        }
+                    }
+                    if (this.toVoidTransaction != null)
+                        break;
+                }
+            }
+            if (this.toVoidTransaction == null)
+            {
+                Trace.Log("Transaction to delete via pay at table manager not found");
+                return (object)false;
+            }
+            if (this.toVoidTransaction.Deleted)
+                return (object)false;
+            return (object)true;
+        }
+
+        private PayAtTableResult CheckSuspendedTable(
+          int tableID,
+          int operatorID,
+          string terminalID)
+        {
+            if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
+                return PayAtTableResult.NotTableFound;
+            foreach (DbSuspendedTable suspendedTable in suspendedTables)
+            {
+                if (suspendedTable.TableID == tableID)
+                {
+                    if (suspendedTable.ConfirmClosing)
+                    {
+                        Trace.Trc("CheckSuspendedTable: OnlyInvalidTransactionsPresent");
+                        return PayAtTableResult.NoInvalidTransactions;
+                    }
+                    if (operatorID != 0 && !this.BL.DBM.Suspensions.CanOperatorWorkOnTable(tableID, operatorID, suspendedTable))
+                    {
+                        Trace.Trc("CheckSuspendedTable: NoTablePermissions");
+                        return PayAtTableResult.NotOperatorTable;
+                    }
+                    if (terminalID != null && this.BL.DBM.Suspensions.IsTableLocked(suspendedTable.GUID, PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID), this.BL.DB.Till.ID, out SuspensionsManager.TableLockedInformation _))
+                    {
+                        Trace.Trc("CheckSuspendedTable: TableLocked");
+                        return PayAtTableResult.TableLocked;
+                    }
+                    return PayAtTableResult.OK;
+                }
+            }
+            return PayAtTableResult.NotTableFound;
+        }
+
+        private bool CloseTransaction(Transaction transaction)
+        {
+            Trace.Trc("Start CloseTransaction from PayAtTable");
+            if (!this.BL.PM.AllowCloseTransaction(transaction))
+                return false;
+            Trace.Trc("CloseTransaction from PayAtTable: after BeforeCloseTransaction");
+            if (transaction.Table != null)
+            {
+                Transaction m = transaction;
+                if (m.Table.Hall.ConfirmTableClosing)
+                {
+                    m.Table.Data.ConfirmClosing = true;
+                    Trace.Trc("CloseTransaction from PayAtTable: before SuspendTable");
+                    if (!this.BL.DBM.Suspensions.SuspendTable(m, true))
+                    {
+                        bool val = false;
+                        for (int index = 0; !val && index < 3; ++index)
+                            val = this.BL.DBM.Suspensions.SuspendTable(m, false);
+                        if (!val)
+                            Trace.Trc("Unable to suspend the confirm closing");
+                    }
+                }
+                else
+                {
+                    this.BL.DBM.Suspensions.ClearSuspendTable(m.Table.Data, false, "CloseTransaction1");
+                }
+                Trace.Trc("CloseTransaction from PayAtTable: before SuspendedTablesChanged event");
+                this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object)true);
+            }
+            while (!this.BL.MC.SendTransactionToFiscalUnit(this.BL, transaction, FiscalUnitTransactionData.TransactionTypes.Transaction))
+        ;
+            Trace.Trc("CloseTransaction from PayAtTable: before SaveTransaction");
+            this.BL.DB.SaveTransaction(transaction, true, false);
+            Trace.Trc("CloseTransaction from PayAtTable: after SaveTransaction");
+            this.BL.PM.AfterCloseTransaction(transaction);
+            this.BL.SupplementsManager.CleanTransactionMenusCache(transaction);
+            return true;
+        }
+    }
+}

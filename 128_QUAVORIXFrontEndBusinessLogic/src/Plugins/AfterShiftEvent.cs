@@ -1,0 +1,7 @@
+namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
+{
+    /// <summary>
+    /// externalRequest is true when the shift change was requested from outside the terminal.
+    /// </summary>
+    public delegate void AfterShiftEvent(DbShift shift, bool externalRequest);
+}

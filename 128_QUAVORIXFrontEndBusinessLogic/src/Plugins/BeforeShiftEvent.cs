@@ -1,0 +1,7 @@
+namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
+{
+    /// <summary>
+    /// Setting abort to true cancels the shift operation.
+    /// </summary>
+    public delegate void BeforeShiftEvent(DbShift shift, bool isForced, bool skipMessages, ref bool abort);
+}

@@ -1,0 +1,7 @@
+namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
+{
+    /// <summary>
+    /// Setting processed to true skips standard withdrawal handling.
+    /// </summary>
+    public delegate void BeforeWithdrawalTransactionEvent(DbWithdrawalTransaction trans, ref bool processed);
+}

@@ -1,0 +1,20 @@
+namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
+	/// <summary>
+	/// State shown for one device in the status area.
+	/// </summary>
+	public enum DeviceAreaItemStatus {
+		Ok,
+		Warning,
+		Error,
+		Disabled
+	}
+	public enum DeviceAreaItemTypes {
+		Printer,
+		FiscalPrinter,
+		EFT,
+		Drawer,
+		DbConnection,
+		Peer2Peer,
+		Persistence
+	}
+}

@@ -1,0 +1,11 @@
+namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
+	/// <summary>
+	/// Scroll step of a list box
+	/// </summary>
+	public enum ListBoxScrollDirection {
+		LineUp,
+		PageUp,
+		LineDown,
+		PageDown
+	}
+}

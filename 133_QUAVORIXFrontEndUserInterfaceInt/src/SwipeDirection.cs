@@ -1,0 +1,6 @@
+namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
+	public enum SwipeDirection {
+		Right,
+		Left
+	}
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.Messaging.Tables;
+using System.Xml;
+using QUAVORIX.Messaging.DrinkDispensers;
+
+namespace QUAVORIX.Messaging;
+
+public interface ITableMessagingService
+{
+    bool Ping(MSPNodeType nodeType, bool pingFirst, bool onlyCompatibleServer);
+    string NotifyTableLock(string GUID, string additionalLockKey, DbOperator op, int? hallID = null);
+    void NotifyTableUnlock(DbSuspendedTable table);
+    bool NotifyTableModification(DbSuspendedTable table, long previousTransactionCrc, bool deleted, bool forcedRescan, string destinationIpAddress, List<string> excludedIpAddresses, int timeout);
+    long? IsTablePresent(string guid);
+    bool CheckTableLock(int? lockTillID, string tableGUID, int? hallID, ref TableLockedInformation lockResult);
+    string RequestAllTablesData(bool getFullInformation);
+    bool RequestSuspendedTable(int tableID, int billNum, out DbSuspendedTable table, int? hallID = null);
+    void NotifySlaveLockStatus(bool isLocked, string destinationIpAddress, string GUID);
+    XmlDocument RequestAllTables(string destinationIP);
+    string RequestTableData(DbSuspendedTable table, string destinationIP);
+    void OverrideP2POnlineState(ref bool p2pOnlineState);
+    void SendDrinkDispenserCredit(DrinkDispenserCredit credit, string gatewayAddress);
+}
