@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Builds the solution and runs the tests under Mono; the last line is "N passed, N failed".
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build QUAVORIX.sln -nologo -v q -clp:ErrorsOnly
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+mkdir -p tests/results
+set +e
+MONO_IOMAP=all xvfb-run -a mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
+    -noshadow -parallel none -xml tests/results/results.xml
+code=$?
+set -e
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse("tests/results/results.xml").getroot().find("assembly")
+total, failed = int(a.get("total")), int(a.get("failed")) + int(a.get("errors", 0))
+print(f"{total - failed - int(a.get('skipped'))} passed, {failed} failed, {a.get('skipped')} skipped")
+PY
+exit $code
