@@ -52,9 +52,9 @@ namespace QUAVORIX.SqlScriptBuilder.XmlDataClasses
 			{
 				// Returns the first primary-key field only, or "" when there is none; composite
 				// keys are not covered.
-				foreach (var @field in Fields.Where(@field => @field.IsPrimaryKey))
+				foreach (var field in Fields.Where(field => field.IsPrimaryKey))
 				{
-					return @field.Name;
+					return field.Name;
 				}
 				return "";
 			}
