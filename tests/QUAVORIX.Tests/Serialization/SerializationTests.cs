@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using QUAVORIX.Serialization;
+using QUAVORIX.Serialization.JSONs;
+using QUAVORIX.Serialization.XMLs;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+    public class SerializationSample
+    {
+        public int ID;
+        public string Description;
+        public decimal Price;
+        public DateTime Created;
+        public List<string> Tags = new List<string>();
+    }
+
+    public class SerializationTests
+    {
+        [Fact]
+        public void XmlRoundTrip()
+        {
+            var sample = new SerializationSample { ID = 42, Description = "Caffè <b>&amp;</b>", Price = 2.5m, Created = new DateTime(2024, 1, 5, 10, 30, 15) };
+            sample.Tags.Add("bar");
+
+            string xml = Serializator.SerializeString(sample);
+            Assert.Contains("a7ac7e18-7a81-4a04-ba57-30e60aa5f368", xml);
+
+            DeserializationResult info;
+            var back = Serializator.DeserializeString<SerializationSample>(xml, out info);
+            Assert.Equal(DeserializationResult.OK, info);
+            Assert.Equal(42, back.ID);
+            Assert.Equal(sample.Description, back.Description);
+            Assert.Equal(2.5m, back.Price);
+            Assert.Equal(sample.Created, back.Created);
+            Assert.Equal(new[] { "bar" }, back.Tags);
+
+            var plain = sample.ToStringXML().FromStringXMLToObject<SerializationSample>();
+            Assert.Equal(sample.Description, plain.Description);
+        }
+
+        [Fact]
+        public void JsonRoundTrip()
+        {
+            var inner = new JsonObject();
+            inner["ok"] = true;
+            var obj = new JsonObject();
+            obj["name"] = "say \"hi\"\n";
+            obj["count"] = 3;
+            obj["price"] = 12.75m;
+            obj["when"] = new DateTime(2024, 1, 5, 10, 30, 0);
+            obj["inner"] = inner;
+            obj["list"] = new JsonArray { 1, "a" };
+            obj["none"] = DBNull.Value;
+
+            JsonObject back = JsonParser.Parse(obj.ToString());
+            Assert.Equal("say \"hi\"\n", back.GetString("name"));
+            Assert.Equal(3, back.GetInt("count"));
+            Assert.Equal(12.75m, back.GetDecimal("price"));
+            Assert.Equal(new DateTime(2024, 1, 5, 10, 30, 0), back.GetDateTime("when"));
+            Assert.True(back.GetObject("inner").GetBool("ok"));
+            Assert.Equal(new[] { "1", "a" }, back.GetStringArray("list"));
+            Assert.Null(back.GetString("none"));
+
+            var answer = new JsonSerializer();
+            answer.WriteObjectPairs("result", "result", true, "data", new byte[] { 1, 2, 3 }, "ids", new List<int> { 4, 5 });
+            JsonObject result = answer.Close().FromStringToJsonObject().GetObject("result");
+            Assert.True(result.GetBool("result"));
+            Assert.Equal(new byte[] { 1, 2, 3 }, result.GetBytes("data"));
+            Assert.Equal(new[] { "4", "5" }, result.GetStringArray("ids"));
+        }
+    }
+}
