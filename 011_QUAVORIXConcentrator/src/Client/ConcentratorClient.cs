@@ -540,7 +540,7 @@ namespace QUAVORIX.Concentrator.Client
         public bool GetServerStatus(int timeoutMilliseconds, out ServerStatuses serverStatus, out string errorMessage)
         {
             errorMessage = "";
-            serverStatus = ServerStatuses.Unknown;
+            serverStatus = ServerStatuses.Undefined;
             var request = new RequestObject("GetServerStatus");
 
             if (!GetResponse(request, timeoutMilliseconds, out var resp, out errorMessage))
