@@ -649,7 +649,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             Trace.Log(isRdy1 + isRdy2);
 
             var msg = new MessageBoxParameters(Trl.T("Printer {0} is not ready.\nCheck paper, cover and cables.", Name));
-            msg.ErrorCode = Util.GetErrorCode("OPOSPrinter", 1u);
+            msg.ErrorCode = QUAVORIX.SharedData.ErrorMessage.GetErrorCode("OPOSPrinter", 1u);
             msg.ButtonsText.Clear();
             msg.ButtonsText.Add(reprint ? Trl.T("Print again") : Trl.T("Retry"));
             if (canDisable)
