@@ -421,8 +421,8 @@ namespace QUAVORIX.Core.CommonLogic.Licensing
                     // Only the exact text "true" counts. "True" or "1" gives a full license.
                     // Internal is checked only for non-demo licenses, so demo wins when both are
                     // set.
-                    licenseType = (doc.DocumentElement["Demo"] != null && doc.DocumentElement["Demo"].InnerText == "true") ? LicenseTypes.Demo : LicenseTypes.Full;
-                    if (licenseType.Value == LicenseTypes.Full)
+                    licenseType = (doc.DocumentElement["Demo"] != null && doc.DocumentElement["Demo"].InnerText == "true") ? LicenseTypes.Demo : LicenseTypes.Productive;
+                    if (licenseType.Value == LicenseTypes.Productive)
                     {
                         if (doc.DocumentElement["InternalLicense"] != null && doc.DocumentElement["InternalLicense"].InnerText == "true")
                         {
