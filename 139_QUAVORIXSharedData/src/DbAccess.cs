@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization;
-using QUAVORIX.Utilities.General;
 using System.Drawing;
 using QUAVORIX.DbHelper;
 using System.ServiceModel;
