@@ -72,7 +72,7 @@ namespace DevExpress.XtraReports.UI
         public string EvenStyleName { get; set; }
         public string OddStyleName { get; set; }
         public bool LockedInUserDesigner { get; set; }
-        public float SnapLineMargin { get; set; }
+        public PaddingInfo SnapLineMargin { get; set; }
         public string TextFormatString { get; set; }
         public ValueSuppressType ProcessNullValues { get; set; }
         public ValueSuppressType ProcessDuplicatesMode { get; set; }

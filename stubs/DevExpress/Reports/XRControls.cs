@@ -120,10 +120,8 @@ namespace DevExpress.XtraReports.UI
 
     public class XRCheckBox : XRControl
     {
-        public CheckState CheckState { get; set; }
-        public bool Checked { get { return CheckState == CheckState.Checked; } set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; } }
+        public bool Checked { get; set; }
     }
-    public enum CheckState { Unchecked, Checked, Indeterminate }
 
     /// <summary>Prints another report in place of this control.</summary>
     public class XRSubreport : XRControl
