@@ -226,7 +226,7 @@ namespace DevExpress.XtraEditors
         public override void BeginInit() { IsLoading = true; Properties.BeginInit(); }
         public override void EndInit() { Properties.EndInit(); IsLoading = false; UpdateDisplay(); }
 
-        public ViewInfo.BaseEditViewInfo GetViewInfo() => new ViewInfo.BaseEditViewInfo(Properties) { Bounds = ClientRectangle, EditValue = EditValue, DisplayText = DisplayText };
+        public virtual ViewInfo.BaseEditViewInfo GetViewInfo() => new ViewInfo.BaseEditViewInfo(Properties) { Bounds = ClientRectangle, EditValue = EditValue, DisplayText = DisplayText };
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); UpdateDisplay(); }
 
