@@ -33,7 +33,7 @@ namespace DevExpress.XtraWaitForm
         public int ImageHorzOffset { get; set; } = 20;
         public int BarAnimationElementThickness { get; set; } = 5;
         public WaitingAnimatorType WaitAnimationType { get; set; }
-        public HorzAlignment ContentAlignment { get; set; }
+        public ContentAlignment ContentAlignment { get; set; }
         public bool AutoHeight { get { return autoHeight; } set { autoHeight = value; AdjustHeight(); } }
 
         Font CaptionFont { get { return AppearanceCaption.Font ?? new Font(Font.FontFamily, 12f); } }
