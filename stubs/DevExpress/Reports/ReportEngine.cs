@@ -47,9 +47,10 @@ namespace DevExpress.XtraReports.UI
             {
                 if (measure == null)
                 {
-                    measure = Graphics.FromImage(new Bitmap(1, 1));
-                    measure.PageUnit = GraphicsUnit.Inch;
-                    measure.PageScale = 0.01f;
+                    var bmp = new Bitmap(1, 1);
+                    bmp.SetResolution(100f, 100f);
+                    measure = Graphics.FromImage(bmp);
+                    measure.PageUnit = GraphicsUnit.Pixel;
                 }
                 return measure;
             }

@@ -45,16 +45,17 @@ namespace DevExpress.XtraReports.UI
             return pd;
         }
 
-        /// <summary>A picture of one page at a resolution.</summary>
+        /// <summary>A picture of one page at a resolution; pixels are hundredths of an inch scaled by dpi/100.</summary>
         public static Bitmap RenderPage(ReportPage page, float dpi)
         {
-            var bmp = new Bitmap(Math.Max(1, (int)(page.Size.Width * dpi / 100f)), Math.Max(1, (int)(page.Size.Height * dpi / 100f)));
-            bmp.SetResolution(dpi, dpi);
+            float zoom = dpi / 100f;
+            var bmp = new Bitmap(Math.Max(1, (int)(page.Size.Width * zoom)), Math.Max(1, (int)(page.Size.Height * zoom)));
+            bmp.SetResolution(100f, 100f);
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.White);
-                g.PageUnit = GraphicsUnit.Inch;
-                g.PageScale = 0.01f;
+                g.PageUnit = GraphicsUnit.Pixel;
+                g.ScaleTransform(zoom, zoom);
                 ReportDocument.DrawPage(g, page);
             }
             return bmp;
