@@ -164,9 +164,9 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             Form parent = Manager?.MdiParent;
             if (parent == null || strip != null) return;
             strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, Visible = false };
-            MdiClient client = parent.Controls.OfType<MdiClient>().FirstOrDefault();
+            // Docked last, the strip sits below the ribbon and other bars, right above the documents.
             parent.Controls.Add(strip);
-            if (client != null) parent.Controls.SetChildIndex(strip, parent.Controls.GetChildIndex(client));
+            parent.Controls.SetChildIndex(strip, 0);
             Synchronize();
         }
 

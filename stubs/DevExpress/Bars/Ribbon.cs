@@ -230,7 +230,7 @@ namespace DevExpress.XtraBars.Ribbon
             int x = 2;
             foreach (RibbonPageGroup group in page.Groups.Where(g => g.Visible))
             {
-                var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, CanOverflow = false, AutoSize = true, Location = new Point(0, 2), BackColor = Color.Transparent, RenderMode = ToolStripRenderMode.System };
+                var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.None, CanOverflow = false, AutoSize = true, Location = new Point(0, 2), RenderMode = ToolStripRenderMode.System };
                 foreach (BarItemLink link in group.ItemLinks)
                 {
                     if (link.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
