@@ -383,6 +383,7 @@ namespace DevExpress.XtraBars.Ribbon
         public GalleryDropDown() { }
         public GalleryDropDown(IContainer container) { container?.Add(this); }
         public InDropDownGallery Gallery { get; } = new InDropDownGallery();
+        public string Name { get; set; }
         public BarManager Manager { get; set; }
         public RibbonControl Ribbon { get; set; }
         public void BeginInit() { }

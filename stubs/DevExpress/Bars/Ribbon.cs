@@ -62,6 +62,7 @@ namespace DevExpress.XtraBars.Ribbon
         public bool Enabled { get { return enabled; } set { enabled = value; Changed(); } }
         public Image Glyph { get; set; }
         public bool ShowCaptionButton { get; set; } = true;
+        public bool AllowTextClipping { get; set; } = true;
         public DefaultBoolean CaptionButtonVisible { get; set; }
         public SuperToolTip SuperTip { get; set; }
         public object Tag { get; set; }
