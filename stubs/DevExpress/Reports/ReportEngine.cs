@@ -15,7 +15,7 @@ namespace DevExpress.XtraReports.UI
     {
         public float Height;
         public readonly List<PageItem> Items = new List<PageItem>();
-        public bool BreakBefore, BreakAfter, KeepWithNext;
+        public bool BreakBefore, BreakAfter, KeepWithNext, BeforePageHeader;
         public GroupHeaderBand RepeatHeader, EndRepeat;
         public List<object> Rows;
     }
@@ -95,7 +95,10 @@ namespace DevExpress.XtraReports.UI
             level.CurrentRow = rows.Count > 0 ? rows[0] : null;
 
             var all = new RowRange { GroupStart = 0, GroupEnd = rows.Count, ReportEnd = rows.Count };
-            Emit(RenderBand(level.Bands.GetBandByType(BandKind.ReportHeader), all, -1));
+            Block rh = RenderBand(level.Bands.GetBandByType(BandKind.ReportHeader), all, -1);
+            // The main report header opens the first page, above the page header.
+            if (rh != null && level == report && stream.Count == 0) rh.BeforePageHeader = true;
+            Emit(rh);
             var headers = level.Bands.OfType<GroupHeaderBand>().OrderByDescending(h => h.Level).ToList();
             ProcessGroups(level, rows, headers, 0, 0, rows.Count);
             if (rows.Count > 0) { level.CurrentRowIndex = rows.Count - 1; level.CurrentRow = rows[rows.Count - 1]; }
@@ -642,6 +645,8 @@ namespace DevExpress.XtraReports.UI
             float y = 0, contentStart = 0;
             var pageRows = new List<object>();
 
+            Block first = stream.Count > 0 && stream[0].BeforePageHeader ? stream[0] : null;
+            if (first != null) stream.RemoveAt(0);
             Action startPage = () =>
             {
                 page = new ReportPage { Size = new SizeF(pw, ph) };
@@ -649,6 +654,7 @@ namespace DevExpress.XtraReports.UI
                 pageRows = new List<object>();
                 Place(page, RenderPageBand(topBand, null), left, 0);
                 y = top;
+                if (first != null) { Place(page, first, left, y); y += first.Height; first = null; }
                 Block hb = RenderPageBand(pageHeader, null);
                 if (hb != null) { Place(page, hb, left, y); y += hb.Height; }
                 foreach (Block rb in repeating) { Place(page, rb, left, y); y += rb.Height; }
