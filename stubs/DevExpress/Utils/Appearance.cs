@@ -75,9 +75,12 @@ namespace DevExpress.Utils
         public Color ForeColor { get => foreColor; set { foreColor = value; Options.UseForeColor = !value.IsEmpty; OnChanged(); } }
         public Color BorderColor { get => borderColor; set { borderColor = value; Options.UseBorderColor = !value.IsEmpty; OnChanged(); } }
         public Font Font { get => font ?? Control.DefaultFont; set { font = value; Options.UseFont = value != null; OnChanged(); } }
+        FontStyle fontStyleDelta;
+        /// <summary>Styles added to the font (bold, italic ...) on top of Font.</summary>
+        public FontStyle FontStyleDelta { get => fontStyleDelta; set { fontStyleDelta = value; Options.UseFont = true; OnChanged(); } }
         public Image Image { get => image; set { image = value; Options.UseImage = value != null; OnChanged(); } }
 
-        public Font GetFont() => Font;
+        public Font GetFont() => fontStyleDelta == FontStyle.Regular ? Font : new Font(Font, Font.Style | fontStyleDelta);
         public Color GetBackColor(Color fallback) => Options.UseBackColor && !backColor.IsEmpty ? backColor : fallback;
         public Color GetForeColor(Color fallback) => Options.UseForeColor && !foreColor.IsEmpty ? foreColor : fallback;
         public StringFormat GetStringFormat() => TextOptions.GetStringFormat();
@@ -87,13 +90,13 @@ namespace DevExpress.Utils
         public virtual void Assign(AppearanceObject source)
         {
             backColor = source.backColor; backColor2 = source.backColor2; foreColor = source.foreColor; borderColor = source.borderColor;
-            font = source.font; image = source.image; GradientMode = source.GradientMode;
+            font = source.font; image = source.image; fontStyleDelta = source.fontStyleDelta; GradientMode = source.GradientMode;
             Options.Assign(source.Options); TextOptions.Assign(source.TextOptions); OnChanged();
         }
 
         public virtual void Reset()
         {
-            backColor = backColor2 = foreColor = borderColor = Color.Empty; font = null; image = null;
+            backColor = backColor2 = foreColor = borderColor = Color.Empty; font = null; image = null; fontStyleDelta = FontStyle.Regular;
             Options.Assign(new AppearanceOptions()); TextOptions.Assign(new TextOptions()); OnChanged();
         }
 
@@ -105,7 +108,7 @@ namespace DevExpress.Utils
             if (Options.UseBackColor && !backColor.IsEmpty)
                 try { c.BackColor = backColor; } catch (ArgumentException) { c.BackColor = Color.FromArgb(255, backColor); }
             if (Options.UseForeColor && !foreColor.IsEmpty) c.ForeColor = foreColor;
-            if (Options.UseFont && font != null) c.Font = font;
+            if (Options.UseFont && (font != null || fontStyleDelta != FontStyle.Regular)) c.Font = font != null ? GetFont() : new Font(c.Font, c.Font.Style | fontStyleDelta);
         }
 
         public void DrawString(Graphics g, string text, Rectangle bounds, Color defaultFore)
