@@ -193,7 +193,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             foreach (CustomHeaderButton b in DocumentGroupProperties.CustomHeaderButtons)
             {
                 CustomHeaderButton button = b;
-                var t = new ToolStripButton(b.Caption) { Alignment = ToolStripItemAlignment.Right, Visible = b.Visible, Enabled = b.Enabled, Image = b.Image };
+                var t = new ToolStripButton(b.Caption) { Alignment = ToolStripItemAlignment.Right, Visible = b.Visible, Enabled = b.Enabled, Image = b.ImageOptions.Image };
                 t.Click += (s, e) => CustomHeaderButtonClick?.Invoke(this, new CustomHeaderButtonEventArgs(button, ActiveDocument));
                 strip.Items.Add(t);
             }
