@@ -7,6 +7,7 @@ using System.Runtime.Remoting.Channels.Tcp;
 using System.Text;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.DbHelper;
+using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.RemotingHelper;
 using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.JSONs;
