@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 
-using QUAVORIX.Core.Debug.Extensions;
 
 using QUAVORIX.Utilities;
 using QUAVORIX.Translation;

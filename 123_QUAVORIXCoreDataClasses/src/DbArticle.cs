@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.Serialization.OBJs;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.Core.DataClasses

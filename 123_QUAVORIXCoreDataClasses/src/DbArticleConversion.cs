@@ -1,6 +1,5 @@
 using System;
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.Serialization.OBJs;
 
 namespace QUAVORIX.Core.DataClasses
 {

@@ -1,6 +1,6 @@
-using QUAVORIX.Debug;
+using QUAVORIX.Core.Debug;
 
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
   /// <summary>
   /// One row of the credit_cards table; the identifiers hold newline-separated patterns used by

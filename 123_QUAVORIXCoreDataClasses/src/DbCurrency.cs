@@ -1,6 +1,6 @@
 using QUAVORIX.Utilities;
 
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
   /// <summary>
   /// One row of the currencies table, unique by Code together with its payment.

@@ -1,4 +1,4 @@
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
   /// <summary>
   /// One note or coin value available for a currency.

@@ -1,4 +1,4 @@
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
   /// <summary>
   /// Per-shop override of a currency's bill, change and second-drawer flags; ids here are kept as

@@ -1,6 +1,6 @@
 using System;
 
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
   /// <summary>
   /// One exchange rate row, unique per currency and visibility criteria; ValidFrom tells from when

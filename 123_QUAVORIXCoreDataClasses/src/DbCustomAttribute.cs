@@ -1,10 +1,9 @@
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
     using System;
     using System.CodeDom.Compiler;
     using System.Runtime.CompilerServices;
     using System.Xml.Serialization;
-    using QUAVORIX.DbHelper;
     using QUAVORIX.Translation;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 
 using QUAVORIX.Utilities;
 
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
     /// <summary>
     /// One row of the discounts table; Code alone forms the unique key, and the threshold/value

@@ -1,5 +1,4 @@
 using QUAVORIX.Utilities;
-using QUAVORIX.Core.DataTypeTable;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization.XMLs;
 

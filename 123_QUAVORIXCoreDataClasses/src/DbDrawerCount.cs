@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QUAVORIX.Utilities;
-using QUAVORIX.Core.DataTypeTable;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization.XMLs;
 

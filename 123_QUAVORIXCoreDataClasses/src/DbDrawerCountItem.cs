@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QUAVORIX.Core.DataTypeTable;
 using QUAVORIX.Utilities;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization.XMLs;

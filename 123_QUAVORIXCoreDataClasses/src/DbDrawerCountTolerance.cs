@@ -1,6 +1,5 @@
 using System;
 using QUAVORIX.Utilities;
-using QUAVORIX.Core.DataTypeTable;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization.XMLs;
 

@@ -1,4 +1,3 @@
-using QUAVORIX.Core.DataTypeTable;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization.XMLs;
 

@@ -1,5 +1,4 @@
 using System;
-using QUAVORIX.Core.DataTypeTable;
 using QUAVORIX.Utilities;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization.XMLs;

@@ -7,7 +7,6 @@ using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using QUAVORIX.Common.Utilities;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Serialization;

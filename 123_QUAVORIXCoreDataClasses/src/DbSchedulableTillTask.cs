@@ -3,9 +3,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using QUAVORIX.Common.Utilities;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Common.DataClasses;
 using QUAVORIX.Core.Debug;
 
 using QUAVORIX.Serialization.XMLs;

@@ -2,7 +2,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using QUAVORIX.Common.Utilities;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 

@@ -1,7 +1,6 @@
 using System;
-using QUAVORIX.DbHelper;
 
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
     [DbTable("subsidies")]
     public class DbSubsidy : LocalDBClassBase
@@ -411,17 +410,4 @@ namespace QUAVORIX.FrontEnd.DataClasses
 		[DbField("subsidized_percent")]
 		public decimal SubsidizedPercent;
 	}
-
-    [DbTable("note_amounts")]
-    public class DbNoteAmount : LocalDBClassBase
-    {
-        [DbField("id")]
-        public int ID;
-        [DbField("amount")]
-        public decimal Amount;
-        [DbField("is_coin")]
-        public bool IsCoin;
-        [DbField("region_id")]
-        public int RegionId;
-    }
 }

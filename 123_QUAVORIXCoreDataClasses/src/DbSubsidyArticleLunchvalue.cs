@@ -1,6 +1,6 @@
 using System;
 
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
     /// <summary>
     /// Article and menu map 0 to NULL and, with the subsidy, form the unique key, so a row

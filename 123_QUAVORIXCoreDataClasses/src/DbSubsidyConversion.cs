@@ -1,6 +1,6 @@
 using System;
 
-namespace QUAVORIX.FrontEnd.DataClasses
+namespace QUAVORIX.Core.DataClasses
 {
     /// <summary>
     /// Maps one subsidy to another for a weekday and a time window; the unit of StartTime and
@@ -18,22 +18,5 @@ namespace QUAVORIX.FrontEnd.DataClasses
         public int FromSubsidyID;
         [DbField("to_subsidy_id")]
         public int ToSubsidyID;
-    }
-
-    /// <summary>
-    /// Same window rule as DbSubsidyConversion, applied to ABC ids instead of subsidy ids.
-    /// </summary>
-    public class DbAbcConversion: LocalDBClassBase
-    {
-        [DbField("day_of_week")]
-        public Days DayOfWeek;
-        [DbField("start_time")]
-        public int StartTime;
-        [DbField("end_time")]
-        public int EndTime;
-        [DbField("from_abc_id")]
-        public int FromAbcID;
-        [DbField("to_abc_id")]
-        public int ToAbcID;
     }
 }

@@ -4,9 +4,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("till_permissions")]
 	[SerializationMap("DbTillPermission-1ab7e288-c3c4-4fc9-8343-af5af5e6b1c3")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTillPermission")]

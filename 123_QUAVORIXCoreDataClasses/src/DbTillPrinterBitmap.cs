@@ -2,9 +2,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("till_printer_bitmaps")]
 	[SerializationMap("DbTillPrinterBitmap-d0743eb3-6eef-48b9-aa58-b46398df176a")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTillPrinterBitmap")]

@@ -3,8 +3,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[SerializationMap("DbTillProductionCenterOverride-722bee13-813d-491c-87f3-8915cb381617")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTillProductionCenterOverride")]
 	public class DbTillProductionCenterOverride : LocalDBClassBase

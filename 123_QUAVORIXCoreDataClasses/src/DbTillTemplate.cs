@@ -4,9 +4,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("till_templates")]
 	[SerializationMap("DbTillTemplate-2ea54afc-9b18-48fb-8ee5-53b41354691f")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTillTemplate")]

@@ -2,9 +2,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[SerializationMap("DbTillTemplateItemColumns-82b2a14f-2341-4ce9-a35a-dc8d943ec2ea")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTillTemplateItemColumns")]
 	public class DbTillTemplateItemColumns : DbItemColumns

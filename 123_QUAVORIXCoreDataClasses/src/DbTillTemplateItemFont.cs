@@ -2,9 +2,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[SerializationMap("DbTillTemplateItemFont-713ca973-d1ce-464b-b122-89ee39476701")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTillTemplateItemFont")]
 	public class DbTillTemplateItemFont : DbItemFont

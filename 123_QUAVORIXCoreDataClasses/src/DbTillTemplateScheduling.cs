@@ -4,9 +4,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("till_template_scheduling")]
 	[SerializationMap("DbTillTemplateScheduling-07b34b1f-2ac1-44c7-892a-05fa11bf3a60")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTillTemplateScheduling")]

@@ -3,9 +3,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("time_zone_dst")]
 	[SerializationMap("DbTimeZoneDST-3c391d0f-53cb-4151-aad9-58e979b97c0a")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTimeZoneDST")]

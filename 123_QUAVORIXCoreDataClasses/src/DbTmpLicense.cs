@@ -7,8 +7,6 @@ namespace QUAVORIX.Core.DataClasses
     using System.Xml.Serialization;
     using QUAVORIX.Serialization.XMLs;
 
-    using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-    using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
 
     /// <summary>
     /// [Serializable] opts this record into runtime binary serialization in addition to the mapped

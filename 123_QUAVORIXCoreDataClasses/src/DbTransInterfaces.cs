@@ -4,9 +4,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-    using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-    using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[Serializable]
 	[DbTableAttribute("trans_interfaces")]
 	[SerializationMap("DbTransInterfaces-03b0767a-86aa-4b2e-8750-115053ea9cee")]

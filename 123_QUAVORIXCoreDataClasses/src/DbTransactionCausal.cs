@@ -3,9 +3,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("transaction_causals")]
 	[SerializationMap("DbTransactionCausal-61e6bf20-7801-4671-a956-1f4758d2844b")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbTransactionCausal")]

@@ -2,9 +2,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("uom_groups")]
 	[SerializationMap("DbUOMGroup-54d63d28-3533-4b81-9843-dcec29faa88c")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbUOMGroup")]

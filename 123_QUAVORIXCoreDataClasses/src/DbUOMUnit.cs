@@ -2,9 +2,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("uom_units")]
 	[SerializationMap("DbUOMUnit-bd454fb0-0987-4cdb-9736-8286bf7ce04d")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbUOMUnit")]

@@ -5,9 +5,6 @@ using static QUAVORIX.Utilities.VATModificationBase;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("vats")]
 	[SerializationMap("DbVat-90789205-49e1-4930-a813-afbe2351f655")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbVat")]

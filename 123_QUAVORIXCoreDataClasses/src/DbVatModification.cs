@@ -5,9 +5,6 @@ using static QUAVORIX.Utilities.VATModificationBase;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("vat_modifications")]
 	[SerializationMap("DbVatModification-3eae5e44-7055-43df-bc60-7381697f5eba")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbVatModification")]

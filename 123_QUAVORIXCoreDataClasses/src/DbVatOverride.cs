@@ -6,9 +6,6 @@ using static QUAVORIX.Utilities.VATModificationBase;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("vat_overrides")]
 	[SerializationMap("DbVatOverride-9876424c-efb6-4458-b1f3-4d74212ed55a")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbVatOverride")]

@@ -3,9 +3,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-    using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-    using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
     [DbTableAttribute(DbVisibilityCriterium.TblName)]
 	[SerializationMap("DbVisibilityCriterium-315f9549-9bac-4ca1-bd0a-9c610f4b6033")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbVisibilityCriterium")]

@@ -4,9 +4,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("vouchers")]
 	[SerializationMap("DbVoucher-9f1f93df-b0a5-4d12-b43d-84b4a97c2f14")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbVoucher")]

@@ -3,8 +3,6 @@ using QUAVORIX.Serialization.XMLs;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[SerializationMap("DbVoucherArticles-f5078dad-40ab-4cfc-a389-bf20f2379619")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbVoucherArticles")]
 	public class DbVoucherArticles : LocalDBClassBase

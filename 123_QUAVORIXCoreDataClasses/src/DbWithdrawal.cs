@@ -5,9 +5,6 @@ using QUAVORIX.Translation;
 
 namespace QUAVORIX.Core.DataClasses
 {
-	using DbTableAttribute = QUAVORIX.Serialization.Adapters.DbTableAttribute;
-	using DbField = QUAVORIX.Serialization.Adapters.DbFieldAttribute;
-
 	[DbTableAttribute("withdrawals")]
 	[SerializationMap("DbWithdrawal-01faffe5-5b6a-4ff5-b5bc-cb1f4eb05aeb")]
 	[SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbWithdrawal")]
