@@ -2,9 +2,11 @@ namespace QUAVORIX.Core.DataClasses
 {
     using System;
     using System.CodeDom.Compiler;
+    using System.Linq;
     using System.Runtime.CompilerServices;
     using System.Xml.Serialization;
     using QUAVORIX.Translation;
+    using QUAVORIX.Utilities;
 
     /// <summary>
     /// A custom attribute value of a category. The raw value is kept as an object and read back as
@@ -13,6 +15,8 @@ namespace QUAVORIX.Core.DataClasses
     [Serializable()]
     public class DbCustomAttribute : LocalDBClassBase
     {
+        [DbField("id")]
+        public int ID;
         [DbField("category_id")]
         public int CategoryID;
         [DbField("category_code")]
@@ -60,6 +64,34 @@ namespace QUAVORIX.Core.DataClasses
                     return SafeConvert.ToDate(_value, DateTime.MinValue).ToString("dd.MM.yyyy HH:mm:ss");
                 default:
                     return SafeConvert.ToString(_value);
+            }
+        }
+
+        /// <summary>
+        /// True when other is the same attribute with an equal value, compared by Type; a list
+        /// value matches when the two comma-separated lists share an element.
+        /// </summary>
+        public bool Match(DbCustomAttribute other)
+        {
+            if (other == null || other.ID != ID)
+                return false;
+            switch (Type)
+            {
+                case CustomAttributeTypes.Int:
+                    return SafeConvert.ToInt32(_value) == SafeConvert.ToInt32(other._value);
+                case CustomAttributeTypes.Currency:
+                case CustomAttributeTypes.Float:
+                    return SafeConvert.ToDecimal(_value, null) == SafeConvert.ToDecimal(other._value, null);
+                case CustomAttributeTypes.Bool:
+                    return SafeConvert.ToBoolean(_value) == SafeConvert.ToBoolean(other._value);
+                case CustomAttributeTypes.Date:
+                case CustomAttributeTypes.DateTime:
+                    DateTime date = SafeConvert.ToDate(_value, DateTime.MinValue);
+                    return date != DateTime.MinValue && date == SafeConvert.ToDate(other._value, DateTime.MinValue);
+                case CustomAttributeTypes.List:
+                    return SafeConvert.ToString(_value).Split(',').Intersect(SafeConvert.ToString(other._value).Split(',')).Any();
+                default:
+                    return SafeConvert.ToString(_value) == SafeConvert.ToString(other._value);
             }
         }
 

@@ -429,9 +429,9 @@ namespace QUAVORIX.Core.DataClasses
                             accumulated = operatorGroup[i];
                             // Example: with a Day period and an offset of 0.25, a shift that opens
                             // on the 3rd gives a period that ends at 06:00 on the 4th.
-                            var startOfPeriodOfAccumulatedShift = DbSubsidy.ScalingPeriodStart(accumulated.OpeningDate.Date, countingPeriod);
+                            var startOfPeriodOfAccumulatedShift = DbSubsidy.ScalingPeriodStart(accumulated.OpeningDate.Date, countingPeriod, null, null);
                             endOfPeriodOfAccumulatedShift =
-                                DbSubsidy.ScalingPeriodEnd(accumulated.OpeningDate.Date, countingPeriod).AddDays(1 + EndOfDayOffset); //End of period + jump to next day + offset
+                                DbSubsidy.ScalingPeriodEnd(accumulated.OpeningDate.Date, countingPeriod, null).AddDays(1 + EndOfDayOffset); //End of period + jump to next day + offset
                             if (!flagTimeOverlap || !flagSelfAccumulate)
                                 Trace.TrcFull("Defragmenting shifts for operator id = " + operatorGroup[i].OperatorID + " and shop id = " + operatorGroup[i].ShopID + 
                                     " in interval [" + startOfPeriodOfAccumulatedShift + ", " + endOfPeriodOfAccumulatedShift + "]");

@@ -205,7 +205,7 @@ namespace QUAVORIX.Core.DataClasses {
 		/// <param name="pricelevel">Target convention</param>
 		/// <returns>True if the tax should be added to the amount, False if it should be subtracted from the amount.</returns>
 		public static bool AddTaxes(CountryCodes country, DbPricelevel pricelevel) {
-			if(pricelevel != null && pricelevel.TaxMode == DbPricelevel.TaxingMode.Unset) {
+			if(pricelevel != null && pricelevel.TaxMode == DbPricelevel.TaxingMode.NotAvailable) {
 				pricelevel.TaxMode = DbPricelevel.TaxingMode.Any; //DB accepts unset, set to any to not break legacy code
 			}
 			return ((pricelevel == null) || (pricelevel.TaxMode == DbPricelevel.TaxingMode.Any)) ? 
@@ -220,7 +220,7 @@ namespace QUAVORIX.Core.DataClasses {
 		
 		public static StringCollection GetCompliantTaxingModes(CountryCodes country, DbPricelevel.TaxingMode taxMode, out List<DbPricelevel.TaxingMode> compliantTaxingModes) {
 			DbPricelevel.TaxingMode defaultMode = (AddTaxes(country,null) 
-				 ? DbPricelevel.TaxingMode.AddedVAT 
+				 ? DbPricelevel.TaxingMode.ExcludedGST 
 				: DbPricelevel.TaxingMode.IncludedVAT);
 			compliantTaxingModes = new List<DbPricelevel.TaxingMode>() { DbPricelevel.TaxingMode.Any };
 			if(country == CountryCodes.Default) { //Accept any if Context is Any & TaxingMode is specific
