@@ -186,6 +186,14 @@ namespace QUAVORIX.Core.DataClasses
         }
 
         /// <summary>
+        /// True when the customer already carries a fiscal code or a VAT number.
+        /// </summary>
+        public bool HasFiscalDataDefined
+        {
+            get { return !string.IsNullOrWhiteSpace(FiscalCode) || !string.IsNullOrWhiteSpace(VatNumber); }
+        }
+
+        /// <summary>
         /// Cash, voucher and bonus balances together.
         /// </summary>
         public decimal PrepayBalance
