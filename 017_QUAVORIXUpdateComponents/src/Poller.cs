@@ -104,7 +104,7 @@ namespace QUAVORIX.Update.Components
                     OnUpdateAvailable(ref abortDownload, ref restartPoller);
 					if (!abortDownload)
 					{
-						updater.StartDownloader();
+						updater.DownloadNewVersionSync();
 					}
 				}
 			}

@@ -1,0 +1,4 @@
+namespace QUAVORIX.Update.Components
+{
+    public delegate void NotifyPackageInformationEvent(PackageInformation package);
+}
