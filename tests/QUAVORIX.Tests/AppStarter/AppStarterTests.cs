@@ -26,7 +26,7 @@ namespace QUAVORIX.Tests
             // The AppStarter's own output folder: <repo>/010_QUAVORIXAppStarter/bin/<configuration>.
             string starterBin = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", "..", "..", "010_QUAVORIXAppStarter", "bin", Path.GetFileName(BinFolder)));
             Directory.CreateDirectory(root);
-            foreach (string file in Directory.GetFiles(starterBin))
+            foreach (string file in Directory.GetFiles(starterBin).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".exe.config")))
                 File.Copy(file, Path.Combine(root, Path.GetFileName(file)));
         }
 
