@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Reflection;
 using System.Text;
-using QUAVORIX.DbHelper.Providers.Oracle;
 
 namespace QUAVORIX.DbHelper
 {

@@ -9,6 +9,7 @@ using QUAVORIX.DbUpdate.Shared.Utils;
 using QUAVORIX.SqlScriptBuilder;
 using QUAVORIX.SqlScriptBuilder.XmlDataClasses;
 using QUAVORIX.Utilities;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.DbUpdate.Engine
 {
@@ -260,14 +261,10 @@ namespace QUAVORIX.DbUpdate.Engine
         {
             switch (cmd.Connection.Provider)
             {
-                case ProviderType.OdbcFirebird:
-                    return DbTypes.Firebird;
-                case ProviderType.OdbcPostgre:
-                    return DbTypes.Postgre;
+                case ProviderType.Postgres:
+                    return DbTypes.Postgres;
                 case ProviderType.SqlServer:
-                    return DbTypes.SQLServer;
-                case ProviderType.MariaDB:
-                    return DbTypes.MariaDB;
+                    return DbTypes.SqlServer;
                 // Any provider not listed is treated as Oracle.
                 default:
                     return DbTypes.Oracle;

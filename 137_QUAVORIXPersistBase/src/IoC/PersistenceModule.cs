@@ -1,6 +1,7 @@
 using System.Reflection;
 using Autofac;
 using Autofac.Core.Registration;
+using Module = Autofac.Module;
 using QUAVORIX.Persist.Base.Interfaces;
 using QUAVORIX.Persist.Base.Mock;
 
