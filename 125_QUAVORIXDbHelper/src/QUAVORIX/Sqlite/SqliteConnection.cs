@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Common;
+using System.Linq;
+using System.Text;
+using Microsoft.Data.Sqlite;
 
 namespace QUAVORIX.Sqlite
 {
@@ -8,7 +12,8 @@ namespace QUAVORIX.Sqlite
 	/// A Microsoft.Data.Sqlite connection that takes the connection-string keywords the code
 	/// writes: Data Source, Password and Mode go to the driver; Synchronous, Journal Mode and
 	/// Cache Size become PRAGMAs run at each Open; Version, Create and Pooling are dropped (a
-	/// missing file is always created).
+	/// missing file is always created). Its commands take positional "?" parameters, as the
+	/// older driver did.
 	/// </summary>
 	public class SqliteConnection : Microsoft.Data.Sqlite.SqliteConnection
 	{
@@ -60,6 +65,63 @@ namespace QUAVORIX.Sqlite
 				}
 				pragmas = statements;
 				base.ConnectionString = driver.ConnectionString;
+			}
+		}
+
+		public override Microsoft.Data.Sqlite.SqliteCommand CreateCommand()
+		{
+			var template = base.CreateCommand();
+			return new PositionalCommand { Connection = this, CommandTimeout = template.CommandTimeout, Transaction = template.Transaction };
+		}
+
+		/// <summary>
+		/// Binds parameters named "?" by position: before each run the n-th bare ? of the text
+		/// (outside literals and comments) becomes ?n and the n-th "?" parameter is named ?n.
+		/// </summary>
+		private sealed class PositionalCommand : Microsoft.Data.Sqlite.SqliteCommand
+		{
+			public override SqliteDataReader ExecuteReader(CommandBehavior behavior)
+			{
+				var positional = Parameters.Cast<SqliteParameter>().Where(p => p.ParameterName == "?").ToList();
+				if (positional.Count > 0)
+				{
+					string text = CommandText;
+					var sql = new StringBuilder(text.Length + 16);
+					int number = 0;
+					char close = '\0';
+					for (int i = 0; i < text.Length; i++)
+					{
+						char c = text[i];
+						char next = i + 1 < text.Length ? text[i + 1] : '\0';
+						if (close != '\0')
+						{
+							if (c == close && (close != '*' || next == '/'))
+								close = '\0';
+						}
+						else if (c == '\'' || c == '"' || c == '`')
+							close = c;
+						else if (c == '[')
+							close = ']';
+						else if (c == '-' && next == '-')
+							close = '\n';
+						else if (c == '/' && next == '*')
+						{
+							sql.Append(c);
+							c = text[++i];
+							close = '*';
+						}
+						else if (c == '?' && !char.IsDigit(next))
+						{
+							sql.Append('?').Append(++number);
+							continue;
+						}
+						sql.Append(c);
+					}
+					CommandText = sql.ToString();
+					for (int i = 0; i < positional.Count; i++)
+						positional[i].ParameterName = "?" + (i + 1);
+				}
+				return base.ExecuteReader(behavior);
 			}
 		}
 
