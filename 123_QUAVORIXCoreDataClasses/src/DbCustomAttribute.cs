@@ -109,6 +109,19 @@ namespace QUAVORIX.Core.DataClasses
             Float,
             List
         }
+
+        /// <summary>
+        /// The kind of an attribute category: user defined, or one of the dietary categories
+        /// named in the system parameters.
+        /// </summary>
+        public enum CustomAttributeCategoryTypes
+        {
+            UserTypeToArticle,
+            Allergens,
+            DietaryProperties,
+            NutritiveValues,
+            OtherDietaryInformation
+        }
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ namespace QUAVORIX.DbHelper
             return retVal;
         }
 
-        public static T SelectRecord<T>(IDataReader reader)
+        public static T SelectRecord<T>(this IDataReader reader)
         where T:LocalDBClassBase,new()
         {
             T retVal = null;
@@ -94,18 +94,18 @@ namespace QUAVORIX.DbHelper
 
             return retVal;
         }
-        public static T[] SelectRecordArray<T>(GenericDbCommand cmd)
+        public static T[] SelectRecordArray<T>(this GenericDbCommand cmd)
             where T : LocalDBClassBase, new()
         {
             return SelectRecordArray<T>(cmd, null);
         }
-        public static T[] SelectRecordArray<T>(GenericDbCommand cmd, string sql )
+        public static T[] SelectRecordArray<T>(this GenericDbCommand cmd, string sql )
             where T : LocalDBClassBase, new()
         {
             return SelectRecordArray<T>(cmd, sql, int.MaxValue);
         }
 
-        public static T[] SelectRecordArray<T>(GenericDbCommand cmd, string sql, int maxRecords )
+        public static T[] SelectRecordArray<T>(this GenericDbCommand cmd, string sql, int maxRecords )
         where T:LocalDBClassBase,new()
         {
             if (sql != null)
@@ -143,12 +143,12 @@ namespace QUAVORIX.DbHelper
 
             }
         }
-        public static T SelectRecord<T>(GenericDbCommand cmd)
+        public static T SelectRecord<T>(this GenericDbCommand cmd)
         where T : LocalDBClassBase, new()
         {
             return SelectRecord<T>(cmd, null);
         }
-        public static T SelectRecord<T>(GenericDbCommand cmd, string sql)
+        public static T SelectRecord<T>(this GenericDbCommand cmd, string sql)
         where T:LocalDBClassBase,new()
         {
             if (sql != null)
@@ -160,7 +160,7 @@ namespace QUAVORIX.DbHelper
                 return SelectRecord<T>(reader);
             }
         }
-        public static void InsertRecord(GenericDbCommand cmd, LocalDBClassBase record, bool insertNonStandardFields, bool getID = true)
+        public static void InsertRecord(this GenericDbCommand cmd, LocalDBClassBase record, bool insertNonStandardFields, bool getID = true)
         {
             FieldInfo[] fields = record.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
             DbFieldAttribute[] attributes = LocalDBClassBase.GetDbAttributes(fields);
@@ -309,7 +309,7 @@ namespace QUAVORIX.DbHelper
             return true;
         }
 
-        public static bool UpdateRecord(GenericDbCommand cmd, LocalDBClassBase record, bool updateNonStandardFields, bool usePrimaryKey = true)
+        public static bool UpdateRecord(this GenericDbCommand cmd, LocalDBClassBase record, bool updateNonStandardFields, bool usePrimaryKey = true)
         {
             FieldInfo[] fields = record.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
             DbFieldAttribute[] attributes = LocalDBClassBase.GetDbAttributes(fields);
@@ -411,11 +411,11 @@ namespace QUAVORIX.DbHelper
             InsertRecord(cmd, record, true);
             return false;
         }
-        public static bool DeleteRecord(GenericDbCommand cmd, LocalDBClassBase record)
+        public static bool DeleteRecord(this GenericDbCommand cmd, LocalDBClassBase record)
         {
             return DeleteRecord(cmd, record, true);
         }
-        public static bool DeleteRecord(GenericDbCommand cmd, LocalDBClassBase record, bool usePrimaryKey)
+        public static bool DeleteRecord(this GenericDbCommand cmd, LocalDBClassBase record, bool usePrimaryKey)
         {
             FieldInfo[] fields = record.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
             DbFieldAttribute[] attributes = LocalDBClassBase.GetDbAttributes(fields);
@@ -546,7 +546,7 @@ namespace QUAVORIX.DbHelper
 
             foreach (DbRegion reg in listRegion)
             {
-                if (reg.Country >= 0 && reg.Country != DbSystemParameters.CountryCodes.UserDefined)
+                if (reg.Country >= 0 && reg.Country != DbSystemParameters.CountryCodes.Default)
                 {
                     CountryCode = (int)reg.Country;
                     break;
@@ -595,7 +595,7 @@ namespace QUAVORIX.DbHelper
                     VATModificationBase.Method myMethod = VATModificationBase.GetModificationMethod(myModification);
                     switch (myMethod)
                     {
-                        case VATModificationBase.Method.Postpone:
+                        case VATModificationBase.Method.ReplacingVat:
                             DbVat myNewVat = DataMgr.SelectRecord<DbVat>(myDataAccess, (int)myModification.NewVATId);
                             if (myNewVat != null)
                             {
@@ -603,7 +603,7 @@ namespace QUAVORIX.DbHelper
                                          $"VAT '{myNewVat.Code}: {myNewVat.Description}' [{myNewVat.Percent}%]";
                             }
                             break;
-                        case VATModificationBase.Method.UpdatePercent:
+                        case VATModificationBase.Method.ModifiesExistingVat:
                             result = $"VAT '{myVat.Code}: {myVat.Description}' [{myVat.Percent}%] modified to\r\n" +
                                      $"VAT '{myVat.Code}: {(string.IsNullOrEmpty(myModification.NewVATDescription) ? myVat.Description : myModification.NewVATDescription)}' [{myModification.NewVATPercent.Value}%]";
                             break;

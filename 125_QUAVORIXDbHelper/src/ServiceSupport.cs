@@ -16,7 +16,7 @@ namespace QUAVORIX.DbHelper {
     /// Static helpers that run the entry assembly as a Windows service or console program, install
     /// or uninstall it, and read its settings from the config file.
     /// </summary>
-    public static class ServiceSupport {
+    public class ServiceSupport : IServiceSupport {
         #region Fields and Properties
 
         /// <summary>
@@ -241,6 +241,14 @@ namespace QUAVORIX.DbHelper {
         /// a console application and a non-interactive one starts as a service. Three or more
         /// arguments fall through the same way.
         /// </summary>
+        /// <summary>
+        /// InitService for the entry assembly's own service, its first ServiceBase class.
+        /// </summary>
+        public int InitializeService(string[] args) {
+            Type serviceType = Array.Find(Assembly.GetEntryAssembly().GetTypes(), t => typeof(ServiceBase).IsAssignableFrom(t) && !t.IsAbstract);
+            return InitService(args, serviceType);
+        }
+
         public static int InitService(string[] args, Type serviceType) {
             string arg1 = "";
             string arg2 = null;

@@ -593,7 +593,7 @@ namespace QUAVORIX.DbHelper
             var sb = new StringBuilder();
             // The major version is compared as text, which is right only while both versions have
             // the same number of digits.
-            if (((dbProviderType == ProviderType.SqlServer) && (String.Compare(vers[0], "11", StringComparison.Ordinal) >= 0)) || ((dbProviderType == ProviderType.ANSI) && (String.Compare(vers[0], "12", StringComparison.Ordinal) >= 0)))
+            if (((dbProviderType == ProviderType.SqlServer) && (String.Compare(vers[0], "11", StringComparison.Ordinal) >= 0)) || ((dbProviderType == ProviderType.Oracle) && (String.Compare(vers[0], "12", StringComparison.Ordinal) >= 0)))
                 // if SQl Server 2012 or Oracle 12c or newer use this type of paging
                 return ToString() +
                     String.Format("\nOFFSET {0} ROWS FETCH NEXT {1} ROWS ONLY",
