@@ -506,6 +506,9 @@ namespace QUAVORIX.DbHelper
 		{
 			if (postgresConnection == null)
 			{
+				// DateTime parameters (DbType.DateTime) are local times for timestamp columns, as
+				// with the older Npgsql; set before Npgsql is first used.
+				AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
 				postgresConnection = typeof(Npgsql.NpgsqlConnection);
 				postgresDataAdapter = typeof(Npgsql.NpgsqlDataAdapter);
 			}

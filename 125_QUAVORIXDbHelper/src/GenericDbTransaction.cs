@@ -20,11 +20,13 @@ namespace QUAVORIX.DbHelper
 		public void Rollback()
 		{
 			iTransaction.Rollback();
+			_completed = true;
 		}
 
 		public void Commit()
 		{
 			iTransaction.Commit();
+			_completed = true;
 		}
 
 		public IsolationLevel IsolationLevel
@@ -33,6 +35,8 @@ namespace QUAVORIX.DbHelper
 		}
 
         private bool _disposed = false;
+        // Npgsql keeps Connection set after Commit or Rollback, so completion is also noted here.
+        private bool _completed;
 
         public void Dispose()
         {
@@ -51,7 +55,7 @@ namespace QUAVORIX.DbHelper
                         // An uncommitted transaction is rolled back on Dispose. After Commit or
                         // Rollback the provider clears Connection, so no second rollback is
                         // attempted.
-                        if (iTransaction.Connection != null)
+                        if (!_completed && iTransaction.Connection != null)
                             iTransaction.Rollback();
                         iTransaction.Dispose();
                     }

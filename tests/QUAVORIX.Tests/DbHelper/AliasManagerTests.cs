@@ -75,8 +75,8 @@ namespace QUAVORIX.Tests
 				Assert.Equal(new[] { "QUAVORIX" }, AliasManager.GetAllAliases());
 				var alias = AliasManager.AliasResolution("quavorix");
 				Assert.Equal(ProviderType.Postgres, alias.Provider);
-				Assert.Contains("Host=127.0.0.1", alias.ConnectionString);
-				Assert.Contains("Database=quavorix", alias.ConnectionString);
+				Assert.Contains("host=127.0.0.1", alias.ConnectionString, StringComparison.OrdinalIgnoreCase);
+				Assert.Contains("database=quavorix", alias.ConnectionString, StringComparison.OrdinalIgnoreCase);
 			}
 			finally
 			{

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using QUAVORIX.DbHelper;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	public class DialectTests
+	{
+		private const string Statement =
+			"SELECT SUBSTR(code,1,3) || '-' || UPPER(a.description) FROM articles a " +
+			"WHERE a.created > TO_DATE('2024-01-02 10:00:00','yyyy-mm-dd hh24:mi:ss') AND ROWNUM <= 5";
+
+		/// <summary>
+		/// The statement as GenericDbCommand sends it; run it too when the connection can open.
+		/// </summary>
+		private static string Convert(GenericDbConnection connection, bool run)
+		{
+			using (connection)
+			using (var cmd = connection.CreateCommand())
+			{
+				if (run)
+				{
+					connection.Open();
+					cmd.CommandText = "CREATE TABLE articles (code VARCHAR(20), description VARCHAR(40), created TIMESTAMP)";
+					cmd.ExecuteNonQuery();
+					cmd.CommandText = "INSERT INTO articles (code, description, created) VALUES ('ESP01', 'espresso', TO_DATE('2024-02-01 08:00:00','yyyy-mm-dd hh24:mi:ss'))";
+					cmd.ExecuteNonQuery();
+				}
+				cmd.CommandText = Statement;
+				if (run)
+					Assert.Equal("ESP-ESPRESSO", cmd.ExecuteScalar());
+				return cmd.CommandText;
+			}
+		}
+
+		[Fact]
+		public void StatementConvertedForEachEngine()
+		{
+			Assert.Equal("SELECT TOP 5 SUBSTRING(code,1,3) + '-' + UPPER(a.description) FROM articles a WHERE a.created > {ts '2024-01-02 10:00:00'} ",
+				Convert(new GenericDbConnection(ProviderType.SqlServer, "Server=127.0.0.1;Database=quavorix;User Id=quavorix;Password=quavorix"), false));
+
+			var postgres = TestDatabases.OpenPostgresSchema(out string schema);
+			try
+			{
+				Assert.Equal("SELECT SUBSTR(code,1,3) || '-' || UPPER(CAST(a.description AS VARCHAR)) FROM articles a WHERE a.created > TIMESTAMP '2024-01-02 10:00:00'   LIMIT 5",
+					Convert(postgres, true));
+			}
+			finally
+			{
+				TestDatabases.DropPostgresSchema(schema);
+			}
+
+			string file = TestDatabases.NewSqliteFile();
+			try
+			{
+				Assert.Equal("SELECT SUBSTR(code,1,3) || '-' || UPPER(a.description) FROM articles a WHERE a.created > '2024-01-02 10:00:00'  LIMIT 5",
+					Convert(new GenericDbConnection(ProviderType.SQLite, "Data Source=" + file), true));
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+	}
+}
