@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using QUAVORIX.Debug;
-using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses.Interfaces;
-using QUAVORIX.FrontEnd.DataClasses.Interfaces.SuperClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 using System.Globalization;
 

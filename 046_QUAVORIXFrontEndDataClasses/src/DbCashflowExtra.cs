@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses.Interfaces;
+using QUAVORIX.Core.DataClasses;
 
 namespace QUAVORIX.FrontEnd.DataClasses
 {

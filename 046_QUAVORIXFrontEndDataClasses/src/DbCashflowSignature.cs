@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
-using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses.Interfaces;
-using QUAVORIX.FrontEnd.DataClasses.Utilities;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.DataClasses

@@ -1,7 +1,6 @@
 using System;
 using QUAVORIX.Debug;
-using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses.Interfaces;
+using QUAVORIX.Core.DataClasses;
 using System.Data.SqlClient;
 
 namespace QUAVORIX.FrontEnd.DataClasses

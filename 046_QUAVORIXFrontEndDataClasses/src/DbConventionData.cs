@@ -1,5 +1,5 @@
 using System;
-using QUAVORIX.DbHelper;
+using QUAVORIX.Core.DataClasses;
 
 namespace QUAVORIX.FrontEnd.DataClasses
 {

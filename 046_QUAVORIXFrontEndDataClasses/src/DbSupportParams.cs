@@ -3,7 +3,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
     using System.CodeDom.Compiler;
     using System.Runtime.CompilerServices;
     using System.Xml.Serialization;
-    using QUAVORIX.DbHelper;
+    using QUAVORIX.Core.DataClasses;
 
     /// <summary>
     /// Mail settings for support messages. The password is held as read from the row.

@@ -1,4 +1,4 @@
-using QUAVORIX.DbHelper;
+using QUAVORIX.Core.DataClasses;
 
 namespace QUAVORIX.FrontEnd.DataClasses
 {

@@ -9,8 +9,9 @@ using System.Xml;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.ComponentModel;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities;
+using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Debug;
 
 using TraceLib = QUAVORIX.Debug.Trace;
@@ -1400,7 +1401,7 @@ namespace QUAVORIX.Serialization
 			public static Exception DeserializeException(string xml)
 			{
                 if (!String.IsNullOrEmpty(xml)) {
-                    ExceptionSerializer es = QUAVORIX.Utilities.ExtensionsRepository.FromStringXMLToObject<ExceptionSerializer>(xml);
+                    ExceptionSerializer es = QUAVORIX.Serialization.XMLs.XmlExtensions.FromStringXMLToObject<ExceptionSerializer>(xml);
                     JsonException je = new JsonException(es);
                     Exception e = ConvertSerialized(es, je);
 				    return e;
