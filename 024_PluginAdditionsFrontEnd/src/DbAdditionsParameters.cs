@@ -1,4 +1,4 @@
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.Additions.FrontEnd {
     [DbTable("additions_parameters")]

@@ -5,7 +5,7 @@ using System.Reflection;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using System.Linq;

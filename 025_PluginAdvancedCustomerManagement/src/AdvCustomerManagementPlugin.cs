@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using System.Reflection;
 using QUAVORIX.FrontEnd;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
@@ -473,7 +473,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             return p;
         }
 
-        public bool SearchCustomer(string message, StringMatchingMode searchMode, out CardInfo info, out QUAVORIX.FrontEnd.DataClasses.DbCustomer customer)
+        public bool SearchCustomer(string message, StringMatchingMode searchMode, out CardInfo info, out QUAVORIX.Core.DataClasses.DbCustomer customer)
         {
             customer = null;
             info = null;

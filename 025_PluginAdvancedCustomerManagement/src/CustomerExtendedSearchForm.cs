@@ -10,7 +10,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 #endregion

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using QUAVORIX.FrontEnd;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 
 namespace Plugin.AdvancedCustomerManagement.FrontEnd

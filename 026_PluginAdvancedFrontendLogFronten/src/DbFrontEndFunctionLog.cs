@@ -1,7 +1,7 @@
 using System;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Database;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.LocalDatabase;
 
 namespace Plugin.AdvancedFrontendLog.Frontend

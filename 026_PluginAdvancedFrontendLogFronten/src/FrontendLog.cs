@@ -1,5 +1,5 @@
 using System;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Database;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.Translation;

@@ -2,7 +2,7 @@ namespace Plugin.AdvancedFrontendLog.Frontend
 {
     using QUAVORIX.FrontEnd.BusinessLogic;
     using QUAVORIX.FrontEnd.SharedClasses;
-    using QUAVORIX.FrontEnd.DataClasses;
+    using QUAVORIX.Core.DataClasses;
     using QUAVORIX.Translation;
     using QUAVORIX.Debug;
 

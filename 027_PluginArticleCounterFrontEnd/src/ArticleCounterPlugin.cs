@@ -7,7 +7,7 @@ using QUAVORIX.Debug;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 
 namespace Plugin.ArticleCounter.FrontEnd

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.Assortments.FrontEnd
 {

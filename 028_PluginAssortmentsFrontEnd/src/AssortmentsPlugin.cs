@@ -3,7 +3,7 @@ using System.Drawing;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;

@@ -1,6 +1,6 @@
 using Plugin.SyneTra.SharedClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Serialization;
 using System;

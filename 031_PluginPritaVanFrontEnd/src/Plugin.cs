@@ -4,7 +4,7 @@ using System.Data;
 using System.Collections.Generic;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Debug;

@@ -8,7 +8,7 @@ using QUAVORIX.FrontEnd.UserInterface.Controls;
 using RestaurationPlugin;
 using Plugin.ArticleCounter.FrontEnd;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Translation;
 

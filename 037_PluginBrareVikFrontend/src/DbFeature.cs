@@ -4,8 +4,7 @@ using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.DbHelper.Exceptions;
 using QUAVORIX.DbHelper.Transactions;
-using QUAVORIX.FrontEnd.DataClasses;
-using QUAVORIX.FrontEnd.DataClasses.Utilities;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Translation;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.BrareVik.Frontend
 {

@@ -10,7 +10,7 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
-using DataClasses = QUAVORIX.FrontEnd.DataClasses;
+using DataClasses = QUAVORIX.Core.DataClasses;
 
 namespace Plugin.BrareVik.Frontend
 {

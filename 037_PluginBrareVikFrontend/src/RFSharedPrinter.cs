@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using QUAVORIX.Debug;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 
 namespace Plugin.BrareVik.Frontend

@@ -6,7 +6,7 @@ using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.DataLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;

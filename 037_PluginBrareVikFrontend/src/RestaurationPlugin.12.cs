@@ -11,7 +11,7 @@ using QUAVORIX.FrontEnd;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Translation;
 using QUAVORIX.SharedClasses;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Messages;
@@ -302,21 +302,21 @@ namespace Plugin.BrareVik.Frontend
     }
 
     [DbTable("rest_pricelevels_layers")]
-    public class DbPriceLevelsLayers : QUAVORIX.FrontEnd.DataClasses.LocalDBClassBase
+    public class DbPriceLevelsLayers : QUAVORIX.Core.DataClasses.LocalDBClassBase
     {
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("ID")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("ID")]
         public int ID;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("till_id")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("till_id")]
         public int DbTillId;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("pricelevel_id")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("pricelevel_id")]
         public int DbPriceLevelId;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("till_layer")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("till_layer")]
         public int DbLayerNum;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("plevel_action")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("plevel_action")]
         public int DbPriceLevelAction;    
     }
 }

@@ -10,7 +10,7 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Journals;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Forms;
@@ -31,7 +31,7 @@ namespace Plugin.BrareVik.Frontend
 	{
 		#region IPlugin Membri di
 
-		private void PM_OnBeforeKeyPress(QUAVORIX.FrontEnd.DataClasses.KeyData key, ref bool processed)
+		private void PM_OnBeforeKeyPress(QUAVORIX.Core.DataClasses.KeyData key, ref bool processed)
 		{
 			// This is recorded before any early return, so it always holds the most recent key,
 			// including keys the articles manager consumes.

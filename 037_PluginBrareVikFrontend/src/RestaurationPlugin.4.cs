@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using QUAVORIX.Serialization;
 using QUAVORIX.Debug;
 
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.PluginFramework;
@@ -572,7 +572,7 @@ namespace Plugin.BrareVik.Frontend {
          if (originalOperator != null) {
             // The log text reads CurrentOperator before its null check, so the current operator
             // must be set when an original operator is stored.
-            _bl.AuditLogManager.Log(null, null, null, QUAVORIX.FrontEnd.DataClasses.LogActivityType.Change, QUAVORIX.FrontEnd.DataClasses.LogActivity.ChangeOperator,
+            _bl.AuditLogManager.Log(null, null, null, QUAVORIX.Core.DataClasses.LogActivityType.Change, QUAVORIX.Core.DataClasses.LogActivity.ChangeOperator,
                string.Format("Reset operator from : {0} {1} to : {2} {3}.",
                      _bl.CurrentOperator.Code,
                      _bl.CurrentOperator.Description,

@@ -6,9 +6,9 @@ using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using KeyData = QUAVORIX.FrontEnd.DataClasses.KeyData;
+using KeyData = QUAVORIX.Core.DataClasses.KeyData;
 using Trl = QUAVORIX.Translation.Trl;
 using QUAVORIX.Serialization;
 

@@ -16,7 +16,7 @@ using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic.TransItem;
 using QUAVORIX.FrontEnd.Common;
 using QUAVORIX.FrontEnd.Customers;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.SharedClasses;

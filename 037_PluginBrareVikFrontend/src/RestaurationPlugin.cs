@@ -22,7 +22,7 @@ using QUAVORIX.FrontEnd.Setup;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Forms;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins.SharedClasses;
@@ -46,7 +46,7 @@ namespace Plugin.BrareVik.Frontend
             List<TableBillSelection> rv = new List<TableBillSelection>();
             if (_bl.DB.Suspensions != null)
             {
-                QUAVORIX.FrontEnd.DataClasses.DbSuspendedTable[] suspTables;
+                QUAVORIX.Core.DataClasses.DbSuspendedTable[] suspTables;
                 _bl.DB.Suspensions.GetSuspendedTables(true, out suspTables);
                 if (suspTables != null)
                 {

@@ -8,7 +8,7 @@ namespace Plugin.BrareVik.Frontend
     using System.Xml;
     using System.Xml.Serialization;
     using QUAVORIX.FrontEnd.BusinessLogic;
-    using QUAVORIX.FrontEnd.DataClasses;
+    using QUAVORIX.Core.DataClasses;
     using QUAVORIX.Serialization;
     using QUAVORIX.FrontEnd.UserInterface.Interfaces;
     using QUAVORIX.DbHelper;

@@ -7,7 +7,7 @@ using System.Drawing;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.UserInterface;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 
@@ -235,55 +235,55 @@ namespace Plugin.BrareVik.Frontend
     }
 
     [DbTable("rest_fr_shop_services")]
-    public class DbShopService : QUAVORIX.FrontEnd.DataClasses.LocalDBClassBase
+    public class DbShopService : QUAVORIX.Core.DataClasses.LocalDBClassBase
     {
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("ID")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("ID")]
         public int ID;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("shop_id")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("shop_id")]
         public int DbShopId;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("service_tag")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("service_tag")]
         public int DbServiceTag;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("description")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("description")]
         public string DbServiceDescription;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("is_active")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("is_active")]
         public int DbIsActive;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("is_available")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("is_available")]
         public int DbIsAvailable;
     }
 
     [DbTable("restauration_fr_services")]
-    public class DbServiceClosing : QUAVORIX.FrontEnd.DataClasses.LocalDBClassBase
+    public class DbServiceClosing : QUAVORIX.Core.DataClasses.LocalDBClassBase
     {
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("ID")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("ID")]
         public int ID;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("shop_id")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("shop_id")]
         public int DbShopId;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("closing_till_id")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("closing_till_id")]
         public int DbClosingTillId;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("reporting_till_id")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("reporting_till_id")]
         public int DbReportingTillId;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("operator_id")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("operator_id")]
         public int DbOperatorId;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("service_tag")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("service_tag")]
         public int DbServiceTag;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("bookkeeping_date")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("bookkeeping_date")]
         public DateTime DbBookkeepingDate;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("solar_date")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("solar_date")]
         public DateTime DbSolarDate;
 
-        [QUAVORIX.FrontEnd.DataClasses.DbFieldAttribute("online_closing")]
+        [QUAVORIX.Core.DataClasses.DbFieldAttribute("online_closing")]
         public int DbOnlineClosing;
     }
 }

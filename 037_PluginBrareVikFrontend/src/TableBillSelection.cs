@@ -4,7 +4,7 @@ using QUAVORIX.Debug;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.DbHelper.Exceptions;
 using QUAVORIX.FrontEnd.SharedClasses;

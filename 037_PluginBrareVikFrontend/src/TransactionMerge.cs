@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.BrareVik.Frontend
 {

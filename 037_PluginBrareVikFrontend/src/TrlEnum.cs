@@ -1,4 +1,4 @@
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 
 namespace Plugin.BrareVik.Frontend

@@ -14,7 +14,7 @@ using System.Globalization;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using System.Drawing;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.RestoFlash.FrontEnd
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Net;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using System.IO;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;

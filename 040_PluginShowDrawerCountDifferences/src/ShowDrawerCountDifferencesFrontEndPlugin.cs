@@ -1,4 +1,4 @@
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.DbHelper;

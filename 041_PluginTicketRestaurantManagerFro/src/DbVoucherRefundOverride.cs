@@ -1,6 +1,6 @@
 using System;
 
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.TicketRestaurantManager.FrontEnd
 {

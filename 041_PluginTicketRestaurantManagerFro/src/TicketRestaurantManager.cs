@@ -13,7 +13,7 @@ using QUAVORIX.DbHelper;
 
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;

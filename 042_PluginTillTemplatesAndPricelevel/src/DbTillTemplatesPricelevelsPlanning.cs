@@ -1,5 +1,5 @@
 using System;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.TillTemplatesAndPricelevelsChange.Frontend
 {

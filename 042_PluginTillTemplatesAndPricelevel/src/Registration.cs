@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Debug;
 

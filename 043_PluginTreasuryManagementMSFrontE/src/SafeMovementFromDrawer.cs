@@ -1,5 +1,5 @@
 using QUAVORIX.FrontEnd.BusinessLogic.BLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.TreasuryManagement.MS.FrontEnd 
 {

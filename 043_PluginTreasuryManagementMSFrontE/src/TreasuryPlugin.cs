@@ -9,7 +9,7 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Serialization;
 using QUAVORIX.Translation;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 
 namespace Plugin.TreasuryManagement.MS.FrontEnd

@@ -3,7 +3,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using System.Xml.Serialization;
 using QUAVORIX.FrontEnd.UserInterface.Controls;

@@ -1,5 +1,5 @@
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.TerminalServer;
 

@@ -7,7 +7,7 @@ using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Utilities;
 using UserInterfaceDllStruct = QUAVORIX.FrontEnd.UserInterface.DllStruct;
 using System.Media;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;

@@ -10,7 +10,7 @@ using System.Globalization;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.Devices;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using UI = QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using T = QUAVORIX.FrontEnd.UserInterface.Interfaces;

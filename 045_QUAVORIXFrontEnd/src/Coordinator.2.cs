@@ -21,7 +21,7 @@ using QUAVORIX.Devices.SDD;
 using QUAVORIX.Devices.ALIPAY;
 using QUAVORIX.Devices.Liquor;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.Printers;
 using QUAVORIX.FrontEnd.Devices.Scales;

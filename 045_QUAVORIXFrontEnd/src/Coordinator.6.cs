@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 using QUAVORIX.FrontEnd;
 using QUAVORIX.FrontEnd.UserInterface;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;

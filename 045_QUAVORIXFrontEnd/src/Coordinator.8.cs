@@ -8,7 +8,7 @@ using System.Threading;
 using System.Windows.Interop;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.LocalDatabase;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;

@@ -8,6 +8,7 @@ using QUAVORIX.Debug;
 
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 

@@ -1,6 +1,6 @@
 using System.Windows;
 using QUAVORIX.Debug;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
@@ -12,7 +12,7 @@ namespace QUAVORIX.FrontEnd
 {
   using Colors = System.Windows.Media.Colors;
   using Color = System.Windows.Media.Color;
-  using TableTextTypes = QUAVORIX.FrontEnd.DataClasses.DbTableText.TableTextTypes;
+  using TableTextTypes = QUAVORIX.Core.DataClasses.DbTableText.TableTextTypes;
   using QUAVORIX.FrontEnd.SharedClasses;
   using System.Windows.Media.Imaging;
   using QUAVORIX.FrontEnd.BusinessLogic.Plugins;

@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 
 namespace QUAVORIX.FrontEnd.Terminal

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using System.Xml;
 using QUAVORIX.Common.Extension;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Messaging;

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Debug;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Server;

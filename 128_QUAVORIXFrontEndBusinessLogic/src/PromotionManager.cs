@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using QUAVORIX.Debug;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.SharedLogic;

@@ -4,7 +4,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 	using System.Collections.Generic;
 	using System.Windows.Forms;
 	using QUAVORIX.Debug;
-	using QUAVORIX.FrontEnd.DataClasses;
+	using QUAVORIX.Core.DataClasses;
 	using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 	using QUAVORIX.Messaging;
 	using QUAVORIX.Serialization;

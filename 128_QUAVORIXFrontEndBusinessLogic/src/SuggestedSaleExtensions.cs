@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

@@ -3,7 +3,6 @@ using System;
 using QUAVORIX.Common;
 using QUAVORIX.Common.BusinessLogic;
 using QUAVORIX.Common.Model;
-using QUAVORIX.FrontEnd.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.PersistenceAdapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;

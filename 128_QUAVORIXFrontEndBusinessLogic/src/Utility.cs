@@ -8,7 +8,7 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using TP = QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using System.Linq;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

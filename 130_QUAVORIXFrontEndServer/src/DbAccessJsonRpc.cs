@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using QUAVORIX.Common.Server;
 using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Serialization.JSON;
 
 namespace QUAVORIX.FrontEnd.Server

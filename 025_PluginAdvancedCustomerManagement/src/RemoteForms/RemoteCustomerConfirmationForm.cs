@@ -7,7 +7,7 @@ using QUAVORIX.FrontEnd.TerminalServer;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 using Plugin.AdvancedCustomerManagement.FrontEnd;
 

@@ -8,7 +8,7 @@ using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 
 using  Plugin.AdvancedCustomerManagement.FrontEnd;
 using QUAVORIX.Translation;

@@ -1,7 +1,7 @@
 using System;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Translation;

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd;
@@ -349,7 +349,7 @@ namespace Plugin.VoucherManager.FrontEnd
         /// Shows an error to the user and returns null when the sale article cannot be found, so
         /// callers must check for null.
         /// </summary>
-        public QUAVORIX.FrontEnd.DataClasses.DbArticle GetSaleArticle(QUAVORIX.FrontEnd.BusinessLogic.BLogic BL)
+        public QUAVORIX.Core.DataClasses.DbArticle GetSaleArticle(QUAVORIX.FrontEnd.BusinessLogic.BLogic BL)
         {
             string code = BL.DB.GetArticleCodeByID(SaleArticleID);
             DbArticle da = BL.DB.GetArticleByCode(code);

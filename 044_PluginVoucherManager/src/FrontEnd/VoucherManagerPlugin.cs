@@ -16,7 +16,7 @@ using System.Xml.Xsl;
 
 using QUAVORIX;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;

@@ -7,7 +7,7 @@ using QUAVORIX.Messaging;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System.Drawing;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.DrawerContentsLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Drawing;
 using System.ComponentModel;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using System.Windows;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 using WPF = System.Windows.Controls;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Terminal;
 

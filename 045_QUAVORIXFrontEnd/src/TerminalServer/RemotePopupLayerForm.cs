@@ -6,7 +6,8 @@ using System.Drawing;
 using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.SharedData;
 
 namespace QUAVORIX.FrontEnd.TerminalServer
 {

@@ -4,7 +4,8 @@ using QUAVORIX.FrontEnd.Terminal;
 using System.Drawing;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.SharedData;
 using System.Windows.Forms;
 
 namespace QUAVORIX.FrontEnd.TerminalServer

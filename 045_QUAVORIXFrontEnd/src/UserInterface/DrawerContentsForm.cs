@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using QUAVORIX.Common;
 using QUAVORIX.FrontEnd;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.ServerDataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.TerminalServer;

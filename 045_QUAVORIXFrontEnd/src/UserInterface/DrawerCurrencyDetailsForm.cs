@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using QUAVORIX.FrontEnd.Server.CodeReference;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using System.Data.SqlClient;
 using QUAVORIX.DbHelper;

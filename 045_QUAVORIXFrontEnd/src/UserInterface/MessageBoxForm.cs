@@ -5,7 +5,7 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Debug;
 using QUAVORIX.GraphicsHelper;
 

@@ -6,7 +6,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using Debug = QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.UserInterface;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Translation;

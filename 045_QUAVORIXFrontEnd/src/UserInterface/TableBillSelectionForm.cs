@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Drawing;
 
 using QUAVORIX.FrontEnd;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Translation;
 using Image = System.Drawing.Image;

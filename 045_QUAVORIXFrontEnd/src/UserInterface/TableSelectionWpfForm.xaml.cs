@@ -11,7 +11,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
     using System.Windows.Shapes;
     using System.Windows.Threading;
     using QUAVORIX.Debug;
-    using QUAVORIX.FrontEnd.DataClasses;
+    using QUAVORIX.Core.DataClasses;
     using QUAVORIX.FrontEnd.SharedClasses;
     using QUAVORIX.FrontEnd.UserInterface.Interfaces;
     using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
@@ -40,7 +40,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         private bool online;
         private bool? p2pOnline;
         private SelectTableResult chosenTable;
-        private static QUAVORIX.FrontEnd.DataClasses.DbTill.TablesFormUIModes tablesFormUIMode = QUAVORIX.FrontEnd.DataClasses.DbTill.TablesFormUIModes.Automatic;
+        private static QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes tablesFormUIMode = QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.Automatic;
 
         private readonly Dictionary<int, Line> tableJoinLines = new Dictionary<int, Line>();
 
@@ -68,7 +68,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         /// </summary>
         /// <param name="tablesFormMode">Mode of table layout form</param>
         /// <returns>Table selection form</returns>
-        internal static TableSelectionWpfForm CreateForm(QUAVORIX.FrontEnd.DataClasses.DbTill.TablesFormUIModes tablesFormMode)
+        internal static TableSelectionWpfForm CreateForm(QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes tablesFormMode)
         {
             tablesFormUIMode = tablesFormMode;
 
@@ -158,12 +158,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 // The forced modes win over any detection, so a configured setting overrides the
                 // hardware that is found.
-                if (tablesFormUIMode == QUAVORIX.FrontEnd.DataClasses.DbTill.TablesFormUIModes.ForceUINonTouch)
+                if (tablesFormUIMode == QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.ForceUINonTouch)
                 {
                     return false;
                 }
 
-                if (tablesFormUIMode == QUAVORIX.FrontEnd.DataClasses.DbTill.TablesFormUIModes.ForceUITouch)
+                if (tablesFormUIMode == QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.ForceUITouch)
                 {
                     return true;
                 }
@@ -466,7 +466,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     }
 
                     // Create all decorations in hall
-                    foreach (QUAVORIX.FrontEnd.DataClasses.DbDecorativeElement decoration in decorativeElements)
+                    foreach (QUAVORIX.Core.DataClasses.DbDecorativeElement decoration in decorativeElements)
                     {
                         if (decoration.HallID == hall.ID)
                         {

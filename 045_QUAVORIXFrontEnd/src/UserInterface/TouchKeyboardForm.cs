@@ -4,7 +4,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using QUAVORIX.FrontEnd.DataClasses;
+    using QUAVORIX.Core.DataClasses;
+    using QUAVORIX.SharedData;
     using QUAVORIX.FrontEnd.UserInterface.Controls;
     using QUAVORIX.FrontEnd.SharedClasses;
     using QUAVORIX.FrontEnd.UserInterface.Interfaces;

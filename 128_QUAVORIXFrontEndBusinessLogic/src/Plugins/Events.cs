@@ -1,5 +1,5 @@
 using QUAVORIX.Common;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Server;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.SwapManagement

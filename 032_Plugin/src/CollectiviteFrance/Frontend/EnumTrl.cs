@@ -1,6 +1,6 @@
 namespace Plugin.CollectiviteFrance.Frontend
 {
-	using QUAVORIX.FrontEnd.DataClasses;
+	using QUAVORIX.Core.DataClasses;
 	using QUAVORIX.FrontEnd.SharedClasses;
 	using QUAVORIX.FrontEnd.BusinessLogic;
 	using QUAVORIX.Translation;

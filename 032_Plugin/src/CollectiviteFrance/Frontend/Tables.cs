@@ -1,7 +1,7 @@
 namespace Plugin.CollectiviteFrance.Frontend
 {
 	using System;
-	using QUAVORIX.FrontEnd.DataClasses;
+	using QUAVORIX.Core.DataClasses;
 	using QUAVORIX.FrontEnd.SharedClasses;
 	using QUAVORIX.FrontEnd.BusinessLogic;
 
