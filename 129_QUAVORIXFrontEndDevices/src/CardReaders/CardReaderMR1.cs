@@ -4,6 +4,7 @@ using System.Threading;
 
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.Configuration;
+using QUAVORIX.Utilities;
 using QUAVORIX.Translation;
 
 using QUAVORIX.FrontEnd.IO.Ports;

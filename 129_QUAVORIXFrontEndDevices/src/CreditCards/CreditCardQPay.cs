@@ -35,7 +35,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
         /// Result used for local rejections, such as a negative amount or a void of anything but
         /// the last sale.
         /// </summary>
-        private const AuthorizationResult terminalNotActiveResult = AuthorizationResult.Failed;
+        private const AuthorizationResult terminalNotActiveResult = AuthorizationResult.NotOk;
         /// <summary>
         /// Counters is stored in a file, so the message number and the last amount survive a
         /// restart of the till.
@@ -414,7 +414,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             {
                 // Errore di comunicazione
                 this.owner.MsgError("Errore di comunicazione col server QPay:\n" + answer.ErrorMsg);
-                return AuthorizationResult.Failed;
+                return AuthorizationResult.NotOk;
             }
 
             if (!answer.OK)
@@ -422,7 +422,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                 // Autorizzazione negata
                 this.owner.PrintTextFile(answer.ReceiptLines, true);
                 this.owner.MsgError(answer.ResultDescription);
-                return AuthorizationResult.Failed;
+                return AuthorizationResult.NotOk;
             }
 
             authData.CardType = "CC";

@@ -31,7 +31,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
         BackgroundAuthorizationTerminatedEvent.ToString();
 			}
 
-    public void Login(int operatorCode) // Operation before start of transaction
+    public void Login(string operatorCode) // Operation before start of transaction
       {
       }
 
