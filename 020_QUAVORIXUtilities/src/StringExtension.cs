@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text;
+using System.Xml;
 
 
 namespace QUAVORIX.Utilities
@@ -47,6 +50,40 @@ namespace QUAVORIX.Utilities
         {
             return string.IsNullOrEmpty(value) ? value :
                 value.Length <= maxLength ? value : value.Substring(0, maxLength);
+        }
+
+        /// <summary>True when the text is not empty and holds only the digits 0-9.</summary>
+        public static bool IsDigitsOnly(this string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return false;
+            foreach (char c in value)
+            {
+                if (c < '0' || c > '9')
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>The characters of the text with every one that is not a digit 0-9 turned into '0'.</summary>
+        public static IEnumerable<char> ReplaceNoDigitByZero(this string value)
+        {
+            foreach (char c in value)
+                yield return c >= '0' && c <= '9' ? c : '0';
+        }
+
+        /// <summary>The text without the characters that XML 1.0 cannot hold.</summary>
+        public static string RemoveInvalidXmlChars(this string value)
+        {
+            if (value == null)
+                return null;
+            var result = new StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                if (XmlConvert.IsXmlChar(c) || char.IsSurrogate(c))
+                    result.Append(c);
+            }
+            return result.ToString();
         }
     }
 }

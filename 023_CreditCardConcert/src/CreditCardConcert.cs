@@ -117,7 +117,7 @@ namespace CreditCardConcert
             Enum.TryParse( param.ValueOf( "DeviceName", "Concert" ), true, out _deviceType );
             _terminalName = _deviceType.ToString();
 
-            _authTimeout = QUAVORIX.DbHelper.SafeConvert.ToInt32( param.ValueOf( "Timeout", "300" ) );
+            _authTimeout = SafeConvert.ToInt32( param.ValueOf( "Timeout", "300" ) );
 
             _readTimeout = SafeConvert.ToNullableInt32( param.ValueOf( "ReadTimeout" ) );
 
@@ -131,7 +131,7 @@ namespace CreditCardConcert
             }
             else
             {
-                terminalNotActive = AuthorizationResult.Failed;
+                terminalNotActive = AuthorizationResult.NotOk;
             }
 
             String portNumberString = param.ValueOf( "Port", string.Empty );
@@ -216,7 +216,7 @@ namespace CreditCardConcert
             }
         }
 
-        public void Login( int operatorCode )
+        public void Login( string operatorCode )
         {
             // Nothing to do
         }
@@ -229,7 +229,7 @@ namespace CreditCardConcert
         private void GetErrorMessage( string errorCode, out AuthorizationResult result, out string errorMessage )
         {
             // Default failure
-            result = AuthorizationResult.Failed;
+            result = AuthorizationResult.NotOk;
 
             // "0" and "1" both count as success; negative codes are raised here locally for send,
             // timeout and short-answer failures.
@@ -237,7 +237,7 @@ namespace CreditCardConcert
             {
                 case "0":
                 case "1":
-                    result = AuthorizationResult.Success;
+                    result = AuthorizationResult.Ok;
                     errorMessage = null;
                     break;
 
@@ -405,7 +405,7 @@ namespace CreditCardConcert
                 AuthorizationResult result;
                 GetErrorMessage( returnCode, out result, out _authorizationErrorMessage );
 
-                if( result == AuthorizationResult.Success )
+                if( result == AuthorizationResult.Ok )
                 {
                     // On success the card brand is the character at offset 11 of the answer;
                     // ProcessCalling has already rejected answers shorter than 20 characters.
@@ -420,12 +420,12 @@ namespace CreditCardConcert
                     // Authorization terminated in foreground.
                     switch( result )
                     {
-                    case AuthorizationResult.Success:
+                    case AuthorizationResult.Ok:
                         // Setting DialogResult closes the modal dialog; Authorization reads this
                         // value to pick its return.
                         _dialog.DialogResult = DialogResult.Yes;
                         break;
-                    case AuthorizationResult.Failed:
+                    case AuthorizationResult.NotOk:
                         _dialog.DialogResult = DialogResult.No;
                         break;
                     case AuthorizationResult.TerminalNotActive:
@@ -436,7 +436,7 @@ namespace CreditCardConcert
                 }
                 else
                 {
-                    if( result == AuthorizationResult.Success )
+                    if( result == AuthorizationResult.Ok )
                     {
                         _pendingAuthorization.CardIdentifier = _authorizationCardIdentifier;
                         _pendingAuthorization.Committed = true;
@@ -715,7 +715,7 @@ namespace CreditCardConcert
             // Check for a pending authorization
             if( _pendingAuthorization != null )
             {
-                return AuthorizationResult.DenyReentrance;
+                return AuthorizationResult.PendingBackgroundAuthorization;
             }
 
             decimal totalValue = authData.Amount;
@@ -782,7 +782,7 @@ namespace CreditCardConcert
                     if( _dialog.DialogResult == DialogResult.No )
                     {
                         _owner.MsgError(Trl.T("Authorization not possible.\n{0}", _authorizationErrorMessage));
-                        return AuthorizationResult.Failed;
+                        return AuthorizationResult.NotOk;
                     }
 
                     if( _dialog.DialogResult == DialogResult.Abort )
@@ -800,7 +800,7 @@ namespace CreditCardConcert
 
                 authData.CardIdentifier = _authorizationCardIdentifier;
                 authData.OpenDrawer = true;
-                return AuthorizationResult.Success;
+                return AuthorizationResult.Ok;
             }
             finally
             {

@@ -62,7 +62,7 @@ namespace CreditCardConcert
             // FirstChild is the ticket just built, since a new PrintManager is created for each
             // ticket.
             var xmlResult = TransFormXmlXsltTicket( this._xmlRoot.FirstChild );
-            _device.ActionEvent?.Invoke( DevManager.ActionRequests.PRINT_TICKET, xmlResult );
+            _device.ActionEvent?.Invoke( DevManager.ActionRequests.PrintBill, xmlResult );
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace CreditCardConcert
             // stylesheet.
             if( XMLTransformer.IsPageParagraphTemplate( XML_XSL_FILE_NAME ) )
             {
-                xmlResult = xmlTransformer.TransformXmlDataParagraphProcess( xmlL_messageText, XML_XSL_FILE_NAME );
+                xmlResult = xmlTransformer.TransformXmlDataParagraphProcess( xmlL_messageText, XML_XSL_FILE_NAME, false );
             }
             else
             {

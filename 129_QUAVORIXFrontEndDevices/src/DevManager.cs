@@ -73,6 +73,8 @@ namespace QUAVORIX.FrontEnd.Devices
             PrintOnPrinter = 2,
             PrintOnJournal = 3,
             PrintBill = 4,
+            SendToTerminal = 5,
+            SendToTerminalSync = 6,
         }
 
         public delegate DataTable QueryLocalDB(string sql);
@@ -185,32 +187,32 @@ namespace QUAVORIX.FrontEnd.Devices
             if (status != null)
             {
                 DeviceHealth(status);
-                var subModule = QUAVORIXDeviceManagerSubModules.Generic;
+                var subModule = QUAVORIXDeviceManagerSubModules.NONEX;
                 if (status.Device is IFiscalPrinter)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.FiscalPrinter;
+                    subModule = QUAVORIXDeviceManagerSubModules.FIPTR;
                 }
                 else if (status.Device is ICreditCard)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.CreditCard;
+                    subModule = QUAVORIXDeviceManagerSubModules.EFTXX;
                 }
                 else if (status.Device is IPrinter)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.Printer;
+                    subModule = QUAVORIXDeviceManagerSubModules.PTRXX;
                 }
                 else if (status.Device is IDrawer)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.Drawer;
+                    subModule = QUAVORIXDeviceManagerSubModules.DRAWX;
                 }
                 else if (status.Device is ICardReader)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.CardReader;
+                    subModule = QUAVORIXDeviceManagerSubModules.CARDX;
                 }
                 else if (status.Device is IBarcodeReader)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.BarcodeReader;
+                    subModule = QUAVORIXDeviceManagerSubModules.BARCO;
                 }
-                parameters.ErrorCode = ErrorMessage.GetErrorCode(QUAVORIXModules.DeviceManager, subModule, (uint)status.StatusCode);
+                parameters.ErrorCode = ErrorMessage.GetErrorCode(QUAVORIXModules.FE_DM, subModule, (uint)status.StatusCode);
                 // status.Device must not be null, or this line throws.
                 Trace.Trc(string.Format("QUAVORIX.DeviceManager - Source: {0} - Device: {1} - Code: {2}", subModule.ToString(), status.Device.DeviceName, (int)status.StatusCode));
             }
