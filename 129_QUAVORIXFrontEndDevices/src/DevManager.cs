@@ -3380,7 +3380,7 @@ namespace QUAVORIX.FrontEnd.Devices
             // ICreditCard.Index. Out-of-range indexes return OtherError instead of throwing.
             if (authData.TerminalIndex < 0 || authData.TerminalIndex >= creditCards.Count)
             {
-                return CreditCardAuthorization.AuthorizationResult.OtherError;
+                return CreditCardAuthorization.AuthorizationResult.NotOk;
             }
             return creditCards[authData.TerminalIndex].Authorization(authData, voidTransaction);
         }

@@ -8,10 +8,8 @@ using QUAVORIX.Utilities;
 using QUAVORIX.Translation;
 
 using QUAVORIX.FrontEnd.IO.Ports;
-using QUAVORIX.FrontEnd.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.Devices.Interfaces;
-using QUAVORIX.FrontEnd.Devices.Printer;
 
 namespace QUAVORIX.FrontEnd.Devices.CardReaders
 {

@@ -1,12 +1,9 @@
 using QUAVORIX.FrontEnd.Devices.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.Devices.Printer;
 
 using QUAVORIX.Utilities;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.SharedData.DALC;
-using QUAVORIX.SharedData.Entities;
 
 namespace QUAVORIX.FrontEnd.Devices.CardReaders
 {

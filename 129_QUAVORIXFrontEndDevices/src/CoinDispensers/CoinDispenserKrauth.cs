@@ -3,7 +3,6 @@ using System.Globalization;
 
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Text;
 using QUAVORIX.Translation;
 
 using QUAVORIX.FrontEnd.Devices;

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.IO;
 using QUAVORIX.FrontEnd.IO.Ports;
-using QUAVORIX.FrontEnd.Services.Output;
-using QUAVORIX.SharedData.Caching;
 using QUAVORIX.Utilities;
 using Interfaces =  QUAVORIX.FrontEnd.Devices.Interfaces;
 

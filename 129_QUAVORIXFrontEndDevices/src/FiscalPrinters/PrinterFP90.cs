@@ -15,7 +15,6 @@ using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.Devices.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.IO.Ports;
-using QUAVORIX.FrontEnd.DeviceManager.Resources;
 using QUAVORIX.Utilities;
 using System.IO;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Xml;
-using QUAVORIX.Components;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;

@@ -7,10 +7,6 @@ using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 
 using QUAVORIX.Core.Debug;
-using QUAVORIX.SharedData.Records;
-using QUAVORIX.Utilities.Text;
-using QUAVORIX.FrontEnd.Client;
-using QUAVORIX.FrontEnd.SharedClasses.Serialization;
 using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.Devices.Pagers {

@@ -18,7 +18,6 @@ using QUAVORIX.FrontEnd.Devices.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using Microsoft.Win32;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.FrontEnd.Templates;
 using System.Resources;
 
 namespace QUAVORIX.FrontEnd.Devices.Printers

@@ -9,9 +9,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 	using System.Diagnostics;
 	using FrontEnd.Devices.Interfaces;
 	using FrontEnd.Devices.SharedInterfaces;
-	using Configuration;
 	using Utilities;
-	using SharedClasses.Devices;
 
 	/// <summary>
 	/// Line printer driver that tracks the ESC ! print mode in one byte and, when configured, also

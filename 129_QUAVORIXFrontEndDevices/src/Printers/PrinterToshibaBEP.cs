@@ -2,7 +2,6 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 {
 	using System;
 	using System.Text;
-	using Configuration;
 	using Utilities;
 
 	/// <summary>

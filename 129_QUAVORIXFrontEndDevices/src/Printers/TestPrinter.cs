@@ -6,7 +6,6 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 	using System.Text;
 	using FrontEnd.Devices.Interfaces;
 	using FrontEnd.Devices.SharedInterfaces;
-	using SharedClasses.Devices;
 
 	/// <summary>
 	/// Writes each receipt as plain text to a temporary file, with one column per character.
