@@ -3029,8 +3029,8 @@ namespace QUAVORIX.FrontEnd.Devices
             // of throwing.
             if (info.CardReaderHandle < 0 || info.CardReaderHandle >= cardReaders.Count)
             {
-                info.WriteContinueResult = CardInfo.WriteContinue.Reprogram;
-                info.WriteCardResult = CardInfo.WriteResult.OtherError;
+                info.WriteContinueResult = CardInfo.WriteContinue.Choose;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
             }
             else
             {

@@ -193,8 +193,8 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 
 		public void CardWrite(CardInfo info)
 		{
-			info.WriteContinueResult = CardInfo.WriteContinue.Continue;
-			info.WriteCardResult = CardInfo.WriteResult.WriteError;
+			info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+			info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 		}
 
 		bool ManageKeyboardHook(Message messageRaised)

@@ -51,7 +51,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 		public void CardWrite(CardInfo info)
 		{
 			info.WriteContinueResult=CardInfo.WriteContinue.Abort;
-			info.WriteCardResult=CardInfo.WriteResult.Fail_Read_Only;
+			info.WriteCardResult=CardInfo.WriteResult.ReadOnly;
 		} 
 		#endregion
 

@@ -280,8 +280,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 		/// <param name="info"></param>
 		public void CardWrite(CardInfo info)
 		{
-			info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
-			info.WriteCardResult = CardInfo.WriteResult.Wrong;
+			info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+			info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
 		}
 
 		private void PollReader(object state)

@@ -153,23 +153,23 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             try
             {
-                info.WriteContinueResult = CardInfo.WriteContinue.CheckResult;
+                info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                 if (!timer.Stop())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Busy;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
                 if (this.lastCardNumber == null)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Fail;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
                 Int16 rc = Action("101", out var answer);
                 if (rc != UDCS32_OK)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Fail;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
@@ -177,7 +177,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 // before returning.
                 if (answer[2] != info.CardID)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.InvalidCardID;
+                    info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     Action("2", out _);
                     return;
                 }
@@ -189,17 +189,17 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 switch (rc)
                 {
                     case UDCS32_OK:
-                        info.WriteCardResult = CardInfo.WriteResult.OK;
+                        info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                         break;
                     case UDCS32_WRITE_FAILED:
-                        info.WriteCardResult = CardInfo.WriteResult.InvalidData;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         if (answer.Length > 1)
                             info.WriteErrorMessage = answer[1];
                         else
                             info.WriteErrorMessage = string.Join(",", answer);
                         break;
                     default:
-                        info.WriteCardResult = CardInfo.WriteResult.InvalidData;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         info.WriteErrorMessage = string.Join(",", answer);
                         break;
                 }

@@ -143,8 +143,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         // Write data on magnetic card
         public void CardWrite(CardInfo info)
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.WriteContinueNotExecuted;
-            info.WriteCardResult = CardInfo.WriteResult.WriteNotImplemented;
+            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
+            info.WriteCardResult = CardInfo.WriteResult.DoNotWriteAgain;
         }
 
         // Receiver of the next frame. If Frame start is detected then

@@ -79,8 +79,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         // Write data on magnetic card
         public void CardWrite(CardInfo info)
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.WriteContinueNotExecuted;
-            info.WriteCardResult = CardInfo.WriteResult.WriteNotImplemented;
+            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
+            info.WriteCardResult = CardInfo.WriteResult.DoNotWriteAgain;
         }
 
         // Used for keyboard filtering

@@ -644,21 +644,21 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             // No card present?
             if (lastCardNumber == NoCard)
             {
-                info.WriteCardResult = CardInfo.WriteResult.WriteNoCardPresent;
+                info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                 return;
             }
 
             // Card identifier is different?
             if (lastCardNumber.ToString() != info.CardID)
             {
-                info.WriteCardResult = CardInfo.WriteResult.WriteCardMissmatch;
+                info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                 return;
             }
 
             // Stop polling
             if (!timer.Stop())
             {
-                info.WriteCardResult = CardInfo.WriteResult.WriteDeviceError;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
 
@@ -667,7 +667,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 // Check for state
                 if (state != ReaderState.PollingRead)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.WriteNoCardPresent;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
 
@@ -686,7 +686,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
                 if (SendCommand(write, out answer, LT_NEWSALDO))
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.WriteSuccess;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                     Trace.Trc("EuroLegic: New Balance written on the card: {0}", saldo);
                     // After a write, the next poll runs in the Read state and reads the balance
                     // again before polling resumes.
@@ -695,7 +695,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 else
                 {
                     state = ReaderState.Start;
-                    info.WriteCardResult = CardInfo.WriteResult.WriteFail;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 }
             }
             finally

@@ -331,7 +331,7 @@ public class CardReaderEvis : ICardReader
     public void CardWrite(CardInfo info)
     {
         // The default is Stop. Only specific failures below change it to Cancel or TryAgain.
-        info.WriteContinueResult = CardInfo.WriteContinue.Stop;
+        info.WriteContinueResult = CardInfo.WriteContinue.Abort;
         try
         {
             // Polling is paused so that poll frames cannot interleave with the write sequence. The
@@ -339,13 +339,13 @@ public class CardReaderEvis : ICardReader
             if (!this.timer.Stop())
             {
                 // polling timer stop timeout!
-                info.WriteCardResult = CardInfo.WriteResult.Timeout;
+                info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                 return; // leave try ... finally
             }
 
             if (this.lastCardNumber == NoCard)
             {
-                info.WriteCardResult = CardInfo.WriteResult.Error;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return; // leave try ... finally
             }
 
@@ -358,7 +358,7 @@ public class CardReaderEvis : ICardReader
             if (!this.SendCommand(frame, out answer))
             {
                 // error getting serial number
-                info.WriteCardResult = CardInfo.WriteResult.Error;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return; // leave try ... finally
             }
 
@@ -384,7 +384,7 @@ public class CardReaderEvis : ICardReader
                     uint answerFormatted = answer.GetInt(1, 4);
                     if (infoCardID != answerFormatted.ToString())
                     {
-                        info.WriteCardResult = CardInfo.WriteResult.BadCard;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         return; // Wrong card!
                     }
                     break;
@@ -402,7 +402,7 @@ public class CardReaderEvis : ICardReader
                     string infoCardIDStr = serialNumberFormatted.ToString();
                     if (info.CardID != infoCardIDStr)
                     {
-                        info.WriteCardResult = CardInfo.WriteResult.BadCard;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         return; // Wrong card!
                     }
                     break;
@@ -414,7 +414,7 @@ public class CardReaderEvis : ICardReader
             if (!this.SendCommand(new Frame(CmdGetCredit), out answer))
             {
                 // Error getting current balance
-                info.WriteCardResult = CardInfo.WriteResult.Error;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return; // leave try ... finally
             }
 
@@ -429,8 +429,8 @@ public class CardReaderEvis : ICardReader
                 // Amount was changed mnore often than only at polling cycle
                 // Sales was corrected -> Reload Card!
                 Trace.Trc("ERROR in WriteCard: the balance of the card was changed from " + info.Balance.ToString("N") + " to " + actBalance.ToString("N") + " somewhere else!");
-                info.WriteCardResult = CardInfo.WriteResult.Changed; // Sales value changed!
-                info.WriteContinueResult = CardInfo.WriteContinue.Cancel;
+                info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent; // Sales value changed!
+                info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                 this._forceReload = true;
                 return; // leave try ... finally
             }
@@ -455,8 +455,8 @@ public class CardReaderEvis : ICardReader
                     if (!this.SendCommand(new Frame(CmdGetCredit), out answer))
                     {
                         // Error getting current balance
-                        info.WriteCardResult = CardInfo.WriteResult.Error;
-                        info.WriteContinueResult = CardInfo.WriteContinue.TryAgain;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                         return; // leave try ... finally
                     }
                     // The written value is confirmed by reading it back. A mismatch is reported as
@@ -464,11 +464,11 @@ public class CardReaderEvis : ICardReader
                     if (answer.GetInt(0, 3) != Convert.ToInt32(info.NewBalance * 100))
                     {
                         // Wrong value when reading back
-                        info.WriteCardResult = CardInfo.WriteResult.Verify;
-                        info.WriteContinueResult = CardInfo.WriteContinue.TryAgain;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                         return; // leave try ... finally
                     }
-                    info.WriteCardResult = CardInfo.WriteResult.Ok;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                 }
                 else if (answer.Command == 0x7E && answer.Length == 2
                          && answer.Data[0] == CmdSetCredit)
@@ -476,43 +476,43 @@ public class CardReaderEvis : ICardReader
                     switch (answer.Data[1])
                     {
                         case 0xFF: // command was received before the closing command
-                            info.WriteCardResult = CardInfo.WriteResult.Rejected;
-                            info.WriteContinueResult = CardInfo.WriteContinue.Cancel;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             info.WriteErrorMessage = Trl.T("Evis defect (System error)");
                             break;
                         case 0xFE: // Evis is not in sales entry mode
-                            info.WriteCardResult = CardInfo.WriteResult.Rejected;
-                            info.WriteContinueResult = CardInfo.WriteContinue.Cancel;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             info.WriteErrorMessage = Trl.T("Evis passive"); 
                             break;
                         case 0xFD: // upload process of new value not possible
-                            info.WriteCardResult = CardInfo.WriteResult.Error;
-                            info.WriteContinueResult = CardInfo.WriteContinue.TryAgain;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                             break;
                         case 0xFC: // upload process of old value not possible
-                            info.WriteCardResult = CardInfo.WriteResult.Error;
-                            info.WriteContinueResult = CardInfo.WriteContinue.TryAgain;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                             break;
                         // Only the result is set here. The continuation stays Stop.
                         case 0xF6: // data range for own values outside valid for modification
-                            info.WriteCardResult = CardInfo.WriteResult.Error;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             break;
                         default:
-                            info.WriteCardResult = CardInfo.WriteResult.Rejected;
-                            info.WriteContinueResult = CardInfo.WriteContinue.Cancel;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             info.WriteErrorMessage = Trl.T("Unknown Evis Write error {0:X2}", answer.Data[1]);
                             break;
                     }
                 }
                 else
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Rejected;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     info.WriteErrorMessage = Trl.T("Unknown Evis Write error\nReceived data is {0}", answer.ToString());
                 }
             }
             else
             {
-                info.WriteCardResult = CardInfo.WriteResult.Timeout;
+                info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
             }
         }
         finally

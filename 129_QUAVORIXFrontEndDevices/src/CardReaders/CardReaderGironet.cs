@@ -116,44 +116,44 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             if(readOnly)
             {
-                info.WriteCardResult = CardInfo.WriteResult.wcrWriteError;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
             try
             {
-                info.WriteContinueResult = CardInfo.WriteContinue.wcrContinueAndReread;
+                info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
                 // Polling is stopped before the card is touched so PollReader cannot read or raise
                 // events in the middle of the write; if the timer cannot be stopped the write is
                 // not attempted. The finally block restarts it on every path.
                 if (!timer.Stop())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.wcrNeverStarted;
+                    info.WriteCardResult = CardInfo.WriteResult.NoOperation;
                     return;
                 }
                 if (lastCardData.CardID == NoCard)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.wcrNoCardPresent;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
                 TIPCGiroNetCard cardData;
                 int rc = Status();
                 if (rc != 1)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.wcrNoCardPresent;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
                 int block = 0x3F;
                 rc = ReadGiroNetCard(ref block, out cardData);
                 if (rc != 0)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.wcrNoCardPresent;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
                 // The card on the reader must be the one the balance was read from; a swapped card
                 // is refused before any credit changes.
                 if (info.CardID != cardData.CardID.ToString())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.wcrDifferentCard;
+                    info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     return;
                 }
                 //write
@@ -175,8 +175,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     rc = ReadGiroNetCard(ref block, out cardData);
                     if (rc != 0)
                     {
-                        info.WriteContinueResult = CardInfo.WriteContinue.wcrContinue;
-                        info.WriteCardResult = CardInfo.WriteResult.wcrNoCardPresent;
+                        info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+                        info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                         return;
                     }
                     // The card is read back after the write and its credit is compared with the
@@ -184,12 +184,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     // still reports an error.
                     if (info.NewBalance != cardData.Credit)
                     {
-                        info.WriteContinueResult = CardInfo.WriteContinue.wcrContinue;
-                        info.WriteCardResult = CardInfo.WriteResult.wcrWriteError;
+                        info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         info.WriteErrorMessage = Trl.T("GIRONET Reader: The new balance {0:N} was not correctly written.\nPut the card on the reader and try again", info.NewBalance);
                         return;
                     }
-                    info.WriteCardResult = CardInfo.WriteResult.wcrOk;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                     // The card's cash counter after the write becomes the operation number, or the
                     // delete operation number when one is already set.
                     if (info.OperationNum == 0)
@@ -203,7 +203,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 }
                 else
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.wcrWriteError;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     info.WriteErrorMessage = Trl.T("GIRONET Reader: Cannot write on card.\nError code #{0}", rc);
                 }
             }

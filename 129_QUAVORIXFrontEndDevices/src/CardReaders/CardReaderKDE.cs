@@ -65,8 +65,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             // This reader cannot write; every write reports an error and the caller goes on
             // without a reread.
-            info.WriteContinueResult = CardInfo.WriteContinue.wcrContinueWithoutReread;
-            info.WriteCardResult = CardInfo.WriteResult.wcrWriteError;
+            info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
         }
 
         private void PollReader(object state)

@@ -235,26 +235,26 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
 		public void CardWrite(CardInfo info)
 		{
-			info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+			info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 			try
 			{
 				if (!timer.Stop())
 				{
 					// Timer not stopped, we cannot write. Try again later!
-					info.WriteCardResult = CardInfo.WriteResult.EmpError;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 				//read data
 				Chipcard chipcard = GetCardData();
 				if (chipcard == null)
 				{
-					info.WriteCardResult = CardInfo.WriteResult.EmpNoCard;
+					info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
 					return;
 				}
 				// Check card id
 				if (info.CardID != chipcard.CardID)
 				{
-					info.WriteCardResult = CardInfo.WriteResult.EmpInvalidCard;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 
@@ -268,8 +268,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				chipcard.PrepayMode = (PrepayMode)Convert.ToInt16(info["PREPAY_MODE"]);
 				if (info["PIN"] == null)
 				{
-					info.WriteCardResult = CardInfo.WriteResult.EmpError;			// card read error (different Pin)
-					info.WriteContinueResult = CardInfo.WriteContinue.NotContinue;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;			// card read error (different Pin)
+					info.WriteContinueResult = CardInfo.WriteContinue.Abort;
 					info.WriteErrorMessage = "PIN non definito: scrittura non possibile";
 				}
 				else
@@ -309,12 +309,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					else
 						answer = "ATLKCC";
 					// Starts as canceled with no retry; each case below changes only what differs.
-					info.WriteCardResult = CardInfo.WriteResult.EmpOperationCanceled;			// card read error (different Pin)
-					info.WriteContinueResult = CardInfo.WriteContinue.NotContinue;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;			// card read error (different Pin)
+					info.WriteContinueResult = CardInfo.WriteContinue.Abort;
 					switch (answer.Substring(4, 2))
 					{
 						case "00":
-							info.WriteCardResult = CardInfo.WriteResult.EmpOk;
+							info.WriteCardResult = CardInfo.WriteResult.WriteOk;
 							break;
 						case "01":
 							info.WriteErrorMessage = "Errore di sintassi nel comando";
@@ -329,16 +329,16 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 							info.WriteErrorMessage = "Carta Bloccata: numero tentativi invio PIN esauriti";
 							break;
 						case "05":
-							info.WriteCardResult = CardInfo.WriteResult.EmpError;			// card read error (different Pin)
-							info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+							info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;			// card read error (different Pin)
+							info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 							break;
 						case "06":
 							info.WriteErrorMessage = "Carta estratta durante scrittura dati";
-							info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+							info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 							break;
 						case "07":
 							info.WriteErrorMessage = "Carta inserita non correttamente";
-							info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+							info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 							break;
 						case "08":
 							info.WriteErrorMessage = "Offset dati errato";
@@ -348,14 +348,14 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 							break;
 						case "BB":
 							info.WriteErrorMessage = "Errore verifica dati carta";
-							info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+							info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 							break;
 						case "AA":
-							info.WriteCardResult = CardInfo.WriteResult.EmpError;			// card read error (different Pin)
-							info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+							info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;			// card read error (different Pin)
+							info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 							break;
 						default:
-							info.WriteCardResult = CardInfo.WriteResult.EmpOperationCanceled;			// card read error (different Pin)
+							info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;			// card read error (different Pin)
 							break;
 					}
 				}

@@ -113,26 +113,26 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 		/// <param name="info">Contains all balance data</param>
 		public void CardWrite(CardInfo info)
 		{if (readOnly)
-			{	info.WriteCardResult=CardInfo.WriteResult.Fail_Read_Only;
+			{	info.WriteCardResult=CardInfo.WriteResult.ReadOnly;
 				return;
 			}
 
 			try
-			{	info.WriteContinueResult=CardInfo.WriteContinue.WriteNow;
+			{	info.WriteContinueResult=CardInfo.WriteContinue.MustContinue;
 				// The poll timer is stopped so PollReader cannot use the DLL during the write. The
 				// finally block restarts it on every path, including the early returns.
 				if (!timer.Stop())
-				{	info.WriteCardResult=CardInfo.WriteResult.Fail_DeviceBusy;
+				{	info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 				if (!LinkDetected())
-				{	info.WriteCardResult=CardInfo.WriteResult.Fail_CardMissing;
+				{	info.WriteCardResult=CardInfo.WriteResult.CardNotPresent;
 					return;
 				}
 				// Only the card that was read may be written. The serial number is compared as a
 				// decimal string with the CardID set in PollReader.
 				if (info.CardID!=LinkSerialNumber(1).ToString())
-				{	info.WriteCardResult=CardInfo.WriteResult.Fail_CardDifferent;
+				{	info.WriteCardResult=CardInfo.WriteResult.CardIsDifferent;
 					return;
 				}
 
@@ -148,7 +148,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				// Three words are written: cash, voucher/bonus and the operation number. The first
 				// argument asks the DLL to verify the write.
 				if (LinkWriteWords(1, 3, newCashBalance, voucherBonus, operationNum, 0, 0))
-				{	info.WriteCardResult=CardInfo.WriteResult.Success;
+				{	info.WriteCardResult=CardInfo.WriteResult.WriteOk;
 					// The counter is written back to whichever field produced it, so the caller
 					// sees the number now on the card.
 					if (info.DeleteOperationNum!=0)
@@ -157,7 +157,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 						info.OperationNum=operationNum;
 				}
 				else
-					info.WriteCardResult=CardInfo.WriteResult.Fail_WriteFail;
+					info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
 			}
 			finally
 			{	timer.Start();

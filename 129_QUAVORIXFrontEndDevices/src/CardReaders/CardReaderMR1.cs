@@ -461,15 +461,15 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         public void CardWrite(CardInfo info)
         {
             // Default result, which every failing step below may raise to Abort or FatalAbort.
-            info.WriteContinueResult = CardInfo.WriteContinue.NoAbort;
+            info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
             if (readerErrors > 10)
             {
-                info.WriteCardResult = CardInfo.WriteResult.ReaderBusy;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
             if (!lastCardNumber.HasValue)
             {
-                info.WriteCardResult = CardInfo.WriteResult.ManyCardsInUse;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
 
@@ -480,7 +480,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 if (!timer.Stop())
                 {
                     // Stop polling and wait for polling to stop
-                    info.WriteCardResult = CardInfo.WriteResult.ReaderBusy;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
                 if (WriteValue(info, absoluteAccessBaseBlock, info.NewBalance) && WriteSubsidyData(info))
@@ -492,7 +492,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     cmd.SetInt(0, 1760, 2);
                     cmd.SetInt(2, 800, 2);
                     SendCommand(cmd, out resp);
-                    info.WriteCardResult = CardInfo.WriteResult.Success;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                 }
             }
             finally
@@ -568,47 +568,47 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     switch (err)
                     {
                         case ErrReaderError:
-                            info.WriteCardResult = CardInfo.WriteResult.SeeErrorText;
+                            info.WriteCardResult = CardInfo.WriteResult.CustomError;
                             info.WriteErrorMessage = Trl.T("Reader error");
                             break;
                         // No card in range is shown the same as when several cards are in range.
                         case ErrNoTagInProximity:
-                            info.WriteCardResult = CardInfo.WriteResult.ManyCardsInUse;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             break;
                         case ErrTagCouldNotBeWritten:
-                            info.WriteCardResult = CardInfo.WriteResult.SeeErrorText;
+                            info.WriteCardResult = CardInfo.WriteResult.CustomError;
                             info.WriteErrorMessage = Trl.T("Tag could not be written");
                             break;
                         case ErrTagCouldNotBeRead:
-                            info.WriteCardResult = CardInfo.WriteResult.SeeErrorText;
+                            info.WriteCardResult = CardInfo.WriteResult.CustomError;
                             info.WriteErrorMessage = Trl.T("Tag could not be read");
                             break;
                         case ErrCommandError:
-                            info.WriteCardResult = CardInfo.WriteResult.SeeErrorText;
+                            info.WriteCardResult = CardInfo.WriteResult.CustomError;
                             info.WriteErrorMessage = Trl.T("Command error");
-                            info.WriteContinueResult = CardInfo.WriteContinue.FatalAbort;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case ErrCommandUnknown:
-                            info.WriteCardResult = CardInfo.WriteResult.SeeErrorText;
+                            info.WriteCardResult = CardInfo.WriteResult.CustomError;
                             info.WriteErrorMessage = Trl.T("Unknown command error");
-                            info.WriteContinueResult = CardInfo.WriteContinue.FatalAbort;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         default:
-                            info.WriteCardResult = CardInfo.WriteResult.SeeErrorText;
-                            info.WriteContinueResult = CardInfo.WriteContinue.FatalAbort;
+                            info.WriteCardResult = CardInfo.WriteResult.CustomError;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             info.WriteErrorMessage = Trl.T("Unknown MR1 Write error {0:X4}", err);
                             break;
                     }
                 }
                 else
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.SeeErrorText;
+                    info.WriteCardResult = CardInfo.WriteResult.CustomError;
                     info.WriteErrorMessage = Trl.T("Unknown MR1 Write error\nReceived data is {0}", resp.ToString());
                 }
             }
             else
             {
-                info.WriteCardResult = CardInfo.WriteResult.ReaderBusy;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
             }
 
             return false;
@@ -624,13 +624,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             uint ubalance;
             if (!GetBalance(baseBlock, out uid, out ubalance))
             {
-                info.WriteCardResult = CardInfo.WriteResult.ManyCardsInUse;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return false;
             }
 
             if (info.CardID != uid.ToString())
             {
-                info.WriteCardResult = CardInfo.WriteResult.CardDenied;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return false;
             }
 
@@ -676,7 +676,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     Frame resp;
                     if (!SendCommand(read, out resp))
                     {
-                        info.WriteCardResult = CardInfo.WriteResult.ManyCardsInUse;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                         return false;
                     }
@@ -690,11 +690,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     // balance.
                     if (newBalance == checkBalance && uid == checkUid)
                         return true;
-                    info.WriteCardResult = CardInfo.WriteResult.BalanceChanged;
+                    info.WriteCardResult = CardInfo.WriteResult.BalanceOverwritten;
                 }
                 else
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.ManyCardsInUse;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 }
             }
             return false;
@@ -728,7 +728,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 cmd.SetInt(0, subsidyBaseBlock, 1);
                 if (!SendCommand(cmd, out resp))
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.ManyCardsInUse;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return false;
                 }
 

@@ -410,34 +410,34 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         /// </summary>
         public void CardWrite(CardInfo info)
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+            info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
             try
             {
                 // The timer is restarted in the finally block even on this early return.
                 if (!timer.Stop())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Timeout;
+                    info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                     return;
                 }
                 if (lastCardNumber == NoCard)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.NoCard;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
                 if (lastCardNumber.ToString() != info.CardID)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.CardWithoutCredit;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
                 if (!SendCommand(Frame.CmdBalanceBlock, out Frame answer, false))
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Timeout;
+                    info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                     return;
                 }
                 if (answer.Command != Frame.AnswBalance || answer.DataLength < 4)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Timeout;
-                    info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                    info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
+                    info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                     return;
                 }
                 // Difference in cents between the current balance and the requested one. For
@@ -445,12 +445,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 int amount = answer.GetBalance(2) - Convert.ToInt32(info.NewBalance * 100);
                 if (amount == 0)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Written;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                     return;
                 }
                 if (!SendCommand(Frame.CmdConfirmCard, out answer, false))
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Timeout;
+                    info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                     return;
                 }
                 Trace.Trc("MAAS: Deducting money from card. Amount: {0}", amount);
@@ -464,7 +464,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 Frame frame = new Frame(Frame.CmdDeductMoney, data);
                 if (!SendFrame(frame, out answer, false, 10000))
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Timeout;
+                    info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                     return;
                 }
                 // Data[0] is the unit's result code. An unlisted code or a different reply leaves
@@ -474,81 +474,81 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     switch (answer.Data[0])
                     {
                         case 0x00:
-                            info.WriteCardResult = CardInfo.WriteResult.Written;
+                            info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                             break;
                         case 0x01:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Read/Write Error because of hardware defect");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x02:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Read-motor run to fast or to slow");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x03:
-                            info.WriteCardResult = CardInfo.WriteResult.NoCard;
-                            info.WriteContinueResult = CardInfo.WriteContinue.Continue;
+                            info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
+                            info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
                             break;
                         case 0x04:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Magnetic card has been incorreclty insered / bad communication with Chip card");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x05:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Track 2 is not decoded / Identification data of Chip card are undecoded");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x06:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Track 3 is not decoded / variable data of Chip card (credit, extra data, reception data) are undecoded");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x07:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("MAAS Identification data are not allowed (invalid card)");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x08:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Write identification data are not allowed");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x09:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Reading or writing of amount are limited by the card");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x0A:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Deducting (write a smaller amount) not allowed");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x0B:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Reading or writing of amount are limited by the card");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x0C:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Loding (writing a bigger amount) are not allowed");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x0D:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("The writing of 24 Data Byte are not allowd on the track 3");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x0E:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("The writing of external data in Saldoblock are not allowed");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         case 0x0F:
-                            info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteErrorMessage = Trl.T("Invalid product");
-                            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                             break;
                         default:
                             break;

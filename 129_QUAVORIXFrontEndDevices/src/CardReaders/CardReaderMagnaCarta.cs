@@ -286,29 +286,29 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 		{
 			if (readOnly)
 			{
-				info.WriteCardResult = CardInfo.WriteResult.Wrong;
+				info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
 				return;
 			}
 
-			info.WriteContinueResult = CardInfo.WriteContinue.End;
+			info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 			try
 			{
 				// Polling stops for the whole write so no status poll can interleave with this
 				// exchange. The finally block restarts it on every path.
 				if (!timer.Stop())
 				{
-					info.WriteCardResult = CardInfo.WriteResult.Not;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 				if (!connected)
 				{
-					info.WriteCardResult = CardInfo.WriteResult.Not;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 				if (!lastCardNumber.HasValue)
 				// the card is'nt here anymore
 				{
-					info.WriteCardResult = CardInfo.WriteResult.Error;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 
@@ -325,13 +325,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
 				if (!GetCardAndBalance(out t, out chip, out b))
 				{
-					info.WriteCardResult = CardInfo.WriteResult.Error;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 				if (t != cardNumber || chip != chipId)
 				{
 					// Wrong card
-					info.WriteCardResult = CardInfo.WriteResult.WrongCard;
+					info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
 					return;
 				}
 
@@ -343,7 +343,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				int balanceChange = newBalance - b;
 				if (balanceChange == 0)
 				{
-					info.WriteCardResult = CardInfo.WriteResult.Success;
+					info.WriteCardResult = CardInfo.WriteResult.WriteOk;
 					return;
 				}
 
@@ -396,7 +396,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					{ // AOP charge card OK
 						if (SendCommand(new byte[]{ 0x01 }, out frame))
 						{
-							info.WriteCardResult = CardInfo.WriteResult.Success;
+							info.WriteCardResult = CardInfo.WriteResult.WriteOk;
 							return;
 						}
 					}
@@ -405,7 +405,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				// No answer from the reader
 				if (frame == null)
 				{
-					info.WriteCardResult = CardInfo.WriteResult.Error;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 
@@ -413,48 +413,48 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				switch (frame[0])
 				{
 					case 0x90: // invalid PIN
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Invalid pin entered");
 						break;
 					case 0x91: // operation not allowed into card
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Balance overflow or underflow");
-						info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 					case 0x92: // card error
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Card error (h{0:X2}-h{1:X2})",
 							frame[1], frame[2]);
-						info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 					case 0x93: // anomaly
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Card malfunction");
-						info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 					case 0x94: // Annullamento remoto scrittura
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Card write cancelled by the user");
-						info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 					case 0x95: // Annullamento immissione PIN
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Pin input cancelled by the customer");
-						info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 					case 0x96: // Card error operation corrected
-						info.WriteCardResult = CardInfo.WriteResult.Error;
-						info.WriteContinueResult = CardInfo.WriteContinue.RewriteContinue;
+						info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 					case 0x98: // token underflow (?)
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Token underflow");
-						info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 					case 0x9b: // Token index not valid
-						info.WriteCardResult = CardInfo.WriteResult.Default;
+						info.WriteCardResult = CardInfo.WriteResult.NoOperation;
 						info.WriteErrorMessage = Trl.T("Invalid token index");
-						info.WriteContinueResult = CardInfo.WriteContinue.ContinueSale;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						break;
 				}
 			}

@@ -69,8 +69,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void CardWrite(CardInfo info)
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.NoWrite;
-            info.WriteCardResult = CardInfo.WriteResult.DeviceDoesNotSupport;
+            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+            info.WriteCardResult = CardInfo.WriteResult.DoNotWriteAgain;
         }
 
         /// <summary>

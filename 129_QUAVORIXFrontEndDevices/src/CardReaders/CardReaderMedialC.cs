@@ -120,8 +120,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
 		public void CardWrite(CardInfo info)
 		{
-			info.WriteContinueResult = CardInfo.WriteContinue.NotContinue;
-			info.WriteCardResult = CardInfo.WriteResult.EmpDontSupport;
+			info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+			info.WriteCardResult = CardInfo.WriteResult.DoNotWriteAgain;
 		}
 
 		void PollReader(object state)

@@ -477,7 +477,7 @@ public class CardReaderMicrotronic : ICardReader
     {
         if (readOnly)
         {
-            info.WriteCardResult = CardInfo.WriteResult.CardReadOnly;
+            info.WriteCardResult = CardInfo.WriteResult.ReadOnly;
             return;
         }
 
@@ -486,18 +486,18 @@ public class CardReaderMicrotronic : ICardReader
         // returns.
         try
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.DoNotRetry;
+            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
             // A false result from Stop is treated as a poll still running, reported as ReaderBusy.
             if (!timer.Stop())
             {
-                info.WriteCardResult = CardInfo.WriteResult.ReaderBusy;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
 
             uint errorCode = DoPoll(out byte flags, out uint keySernum);
             if (errorCode != 0)
             {
-                info.WriteCardResult = CardInfo.WriteResult.CardError;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 info.WriteErrorMessage = GetErrorMessage(errorCode, true);
                 return;
             }
@@ -506,7 +506,7 @@ public class CardReaderMicrotronic : ICardReader
             if ((flags & 0x03) != 0x03)
             {
                 Display(Trl.TC("Card not present"), Trl.TC("Insert card!"));
-                info.WriteCardResult = CardInfo.WriteResult.CardMissing;
+                info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                 return;
             }
 
@@ -514,7 +514,7 @@ public class CardReaderMicrotronic : ICardReader
             // decimal serial string.
             if (keySernum.ToString() != info.CardID)
             {
-                info.WriteCardResult = CardInfo.WriteResult.CardMismatch;
+                info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                 return;
             }
 
@@ -529,18 +529,18 @@ public class CardReaderMicrotronic : ICardReader
             {
                 case 0x0000:
                     lastCardBalance = info.NewBalance;
-                    info.WriteCardResult = CardInfo.WriteResult.CardWritten;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                     Beep();
                     break;
                 // No tag inserted means the card left between the poll and the write, so the
                 // caller may retry at once.
                 case 0x1200:
                     Display(Trl.TC("Card removed!"), Trl.TC("Insert card!"));
-                    info.WriteCardResult = CardInfo.WriteResult.CardMissing;
-                    info.WriteContinueResult = CardInfo.WriteContinue.RetryImmediately;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
+                    info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                     break;
                 default:
-                    info.WriteCardResult = CardInfo.WriteResult.CardError;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     info.WriteErrorMessage = GetErrorMessage(errorCode, true);
                     break;
             }

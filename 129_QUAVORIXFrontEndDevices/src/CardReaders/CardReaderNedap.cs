@@ -93,8 +93,8 @@ public class CardReaderNedap : ICardReader
     public void CardWrite(CardInfo info)
     {
         // Writing is never possible on this reader.
-        info.WriteContinueResult = CardInfo.WriteContinue.WaitAndRetry;
-        info.WriteCardResult = CardInfo.WriteResult.CardReadOnly;
+        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
+        info.WriteCardResult = CardInfo.WriteResult.ReadOnly;
     }
 
     /// <summary>

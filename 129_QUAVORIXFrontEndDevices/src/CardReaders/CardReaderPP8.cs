@@ -327,7 +327,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             if (readOnly)
             {
-                info.WriteCardResult = CardInfo.WriteResult.UnrecoverableError;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
 
@@ -338,7 +338,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             {
                 if (!timer.Stop())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.RetryableError;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
@@ -349,14 +349,14 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 Chipcard chipcard = ReadChipcardData();
                 if (chipcard == null)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.HardwareError;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
                 // The card in the slot must be the one the transaction was made for.
                 if (info.CardID != chipcard.CardID)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.WrongCard;
+                    info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     return;
                 }
 
@@ -374,8 +374,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
                 if (info["PIN"] == null)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.UnrecoverableError;
-                    info.WriteContinueResult = CardInfo.WriteContinue.WriteNotPossible;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                    info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                     info.WriteErrorMessage = "PIN non definito: scrittura non possibile";
                     return;
                 }
@@ -436,13 +436,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 }
 
                 // Defaults for the error codes; each case below overrides only what differs.
-                info.WriteCardResult = CardInfo.WriteResult.UnrecoverableError;
-                info.WriteContinueResult = CardInfo.WriteContinue.WriteNotPossible;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                info.WriteContinueResult = CardInfo.WriteContinue.Abort;
 
                 switch (c)
                 {
                     case '0': // OK
-                        info.WriteCardResult = CardInfo.WriteResult.Success;
+                        info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                         break;
                     case '1':
                         info.WriteErrorMessage = "Comando formalmente errato";
@@ -458,25 +458,25 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         break;
                     case '5':
                     case '6':
-                        info.WriteCardResult = CardInfo.WriteResult.RetryableError;
-                        info.WriteContinueResult = CardInfo.WriteContinue.Retry;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                         break;
                     case '7':
                         info.WriteErrorMessage = "Avaria carta";
                         break;
                     case '8':
                         info.WriteErrorMessage = "Carta estratta e reinserita";
-                        info.WriteContinueResult = CardInfo.WriteContinue.Retry;
+                        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                         break;
                     case '9':
                         info.WriteErrorMessage = "PSC assente";
                         break;
                     case 'K':
                         info.WriteErrorMessage = "Errore verifica dati carta";
-                        info.WriteContinueResult = CardInfo.WriteContinue.Retry;
+                        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                         break;
                     default:
-                        info.WriteCardResult = CardInfo.WriteResult.RetryableError;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         break;
                 }
             }

@@ -206,7 +206,7 @@ public class CardReaderPar : ICardReader
 
     public void CardWrite(CardInfo info)
 	{
-		info.WriteCardResult = CardInfo.WriteResult.CardReadOnly;
+		info.WriteCardResult = CardInfo.WriteResult.ReadOnly;
 	}
 
 	#endregion ICardReader Members

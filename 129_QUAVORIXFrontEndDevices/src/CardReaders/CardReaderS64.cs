@@ -41,8 +41,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void CardWrite(CardInfo info)
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.WriteNotPossible;
-            info.WriteCardResult = CardInfo.WriteResult.UnrecoverableError;
+            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
         }
 
         public int Index

@@ -481,10 +481,10 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             {
                 // Abort is the default, so every path that does not set another result tells the
                 // caller not to retry.
-                info.WriteContinueResult = CardInfo.WriteContinue.eAbort;
+                info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                 // Polling is stopped so the write does not overlap a poll call into the DLL; if it
                 // cannot stop in time, a timeout is reported.
-                if (!timer.Stop()) info.WriteCardResult = CardInfo.WriteResult.eTimeout;
+                if (!timer.Stop()) info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                 else
                 {
                     UInt32 cardID;
@@ -493,10 +493,10 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
                     Int32 rc = PCTAPI_IsCardInField(out cardID, out userCode, out userFlag);
                     if (rc != PCTAPI_OK)
-                        info.WriteCardResult = CardInfo.WriteResult.eNoCard;
+                        info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     else
                     if (info.CardID != cardID.ToString())
-                        info.WriteCardResult = CardInfo.WriteResult.eWrongCard;
+                        info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     else
                     {
                         // Converting to UInt32 throws on a negative or too-large balance; the
@@ -515,22 +515,22 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         switch (rc)
                         {
                             case PCTAPI_OK:
-                                info.WriteCardResult = CardInfo.WriteResult.eSuccess;
+                                info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                                 // Keeps the cached credit in step, so Eject shows the new balance.
                                 lastCardData.Credit = newCredit;
                                 PCTAPI_SetBuzzer(PCTAPI_Buzzer_Beep);
                                 break;
                             case PCTAPI_ERROR_NoCardInField:
-                                info.WriteCardResult = CardInfo.WriteResult.eNoCard;
+                                info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                                 // Only a card missing during the write is marked for retry; every
                                 // other failure keeps Abort.
-                                info.WriteContinueResult = CardInfo.WriteContinue.eRetry;
+                                info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                                 break;
                             case PCTAPI_ERROR_WrongTarget:
-                                info.WriteCardResult = CardInfo.WriteResult.eWrongCard;
+                                info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                                 break;
                             default:
-                                info.WriteCardResult = CardInfo.WriteResult.eUnknown;
+                                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                                 info.WriteErrorMessage = ErrorCodeText(rc);
                                 break;
                         }

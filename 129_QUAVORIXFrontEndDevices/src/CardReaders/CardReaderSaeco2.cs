@@ -490,20 +490,20 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
             if ( readOnly )
             {
-                info.WriteCardResult = CardInfo.WriteResult.WriteNotAllowed;
+                info.WriteCardResult = CardInfo.WriteResult.ReadOnly;
                 return;
             }
 
             try 
             {
-                info.WriteContinueResult = CardInfo.WriteContinue.WriteOK;
+                info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
             
                 // Polling must be halted so the poll thread does not talk to the reader during the
                 // write. If it cannot be stopped, the write is refused. The finally block restarts
                 // the timer in every case, including this early return.
                 if ( ! timer.Stop() )
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.NoAccess;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
@@ -511,7 +511,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 int d1 = PCTAPI2_ReadCardData( out cardData );
                 if( d1 != PCTAPI2_OK )
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Retry;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
                 // The card is read again just before writing. This ensures the balance goes to the
@@ -519,7 +519,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 // string.
                 if (info.CardID != cardData.CardID.ToString()) 
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.CardChanged;
+                    info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     return;
                 }
 
@@ -541,7 +541,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 switch ( d2 )
                 {
                     case PCTAPI2_OK :
-                        info.WriteCardResult = CardInfo.WriteResult.WriteOK;
+                        info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                         // The first write of an operation stores its transaction number in
                         // OperationNum. A later write, when OperationNum is already set, records
                         // it as DeleteOperationNum.
@@ -555,16 +555,16 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         PCTAPI2_SetBuzzer( PCTAPI2_Buzzer_Beep );
                         break;
                     case PCTAPI2_ERROR_CardNotInField :
-                        info.WriteCardResult = CardInfo.WriteResult.Retry;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         // Only a card that left the field asks the caller to retry the whole
                         // write.
-                        info.WriteContinueResult = CardInfo.WriteContinue.Retry;
+                        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                         break;
                     case PCTAPI2_ERROR_WrongTarget :
-                        info.WriteCardResult = CardInfo.WriteResult.CardChanged;
+                        info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                         break;
                     default :
-                        info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         info.WriteErrorMessage = ErrorCodeText( d2 );
                         break;
                 }

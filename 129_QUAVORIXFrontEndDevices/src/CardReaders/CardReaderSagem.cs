@@ -324,7 +324,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         /// </summary>
         public void CardWrite(CardInfo info)
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.CheckResult;
+            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
 
             try
             {
@@ -332,21 +332,21 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 // the port.
                 if (!timer.Stop())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Busy;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
                 Chipcard cardRead = ReadChipcardData();
                 if (cardRead == null)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.Fail;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
                 // Guards against a different card having been inserted since the sale started.
                 if (info.CardID != cardRead.CardID)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.InvalidCardID;
+                    info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     return;
                 }
 
@@ -361,8 +361,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 cardRead.PrepayMode = (PrepayMode)Convert.ToInt16(info["PREPAY_MODE"]);
                 if (info["PIN"] == null)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.InvalidData;
-                    info.WriteContinueResult = CardInfo.WriteContinue.No;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                    info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                     info.WriteErrorMessage = "PIN non definito: scrittura non possibile";
                     return;
                 }
@@ -410,13 +410,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 }
 
                 // Defaults for every non-"00" status; the cases only override what differs.
-                info.WriteCardResult = CardInfo.WriteResult.InvalidData;
-                info.WriteContinueResult = CardInfo.WriteContinue.No;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                info.WriteContinueResult = CardInfo.WriteContinue.Abort;
 
                 switch (status)
                 {
                     case "00":
-                        info.WriteCardResult = CardInfo.WriteResult.OK;
+                        info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                         break;
 
                     case "01":
@@ -428,8 +428,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         break;
 
                     case "03":
-                        info.WriteCardResult = CardInfo.WriteResult.Fail;
-                        info.WriteContinueResult = CardInfo.WriteContinue.Yes;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                        info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
                         break;
 
                     case "04":
@@ -450,7 +450,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
                     case "08":
                         info.WriteErrorMessage = "Scrittura parziale dei dati";
-                        info.WriteContinueResult = CardInfo.WriteContinue.Yes;
+                        info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
                         break;
 
                     case "09":
@@ -459,17 +459,17 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
                     case "KO1":
                         info.WriteErrorMessage = "Errore verifica dati carta";
-                        info.WriteContinueResult = CardInfo.WriteContinue.Yes;
+                        info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
                         break;
 
                     case "KO2":
-                        info.WriteCardResult = CardInfo.WriteResult.Fail;
-                        info.WriteContinueResult = CardInfo.WriteContinue.Yes;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                        info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
                         break;
 
                     // Covers "??" from a failed ReadFrame and any unknown status code.
                     default:
-                        info.WriteCardResult = CardInfo.WriteResult.Busy;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         break;
                 }
             }

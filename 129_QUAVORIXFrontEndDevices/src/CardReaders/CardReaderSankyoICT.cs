@@ -213,8 +213,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
 		public void CardWrite(CardInfo info)
 		{
-			info.WriteContinueResult = CardInfo.WriteContinue.NotContinue;
-			info.WriteCardResult = CardInfo.WriteResult.EmpDontSupport;
+			info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+			info.WriteCardResult = CardInfo.WriteResult.DoNotWriteAgain;
 		}
 
 		private COMMAND cmd;

@@ -86,8 +86,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             // Done with a write error: these cards cannot be written, so the caller should not
             // retry.
-            info.WriteContinueResult = CardInfo.WriteContinue.eDone;
-            info.WriteCardResult = CardInfo.WriteResult.eWriteError;
+            info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
         }
 
         /// <summary>

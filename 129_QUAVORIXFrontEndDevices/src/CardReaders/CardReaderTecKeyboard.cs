@@ -59,8 +59,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void CardWrite(CardInfo info)
         {
-            info.WriteContinueResult = CardInfo.WriteContinue.No;
-            info.WriteCardResult = CardInfo.WriteResult.NotSupported;
+            info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+            info.WriteCardResult = CardInfo.WriteResult.DoNotWriteAgain;
         }
 
         public bool PreFilterMessage(ref Message m)

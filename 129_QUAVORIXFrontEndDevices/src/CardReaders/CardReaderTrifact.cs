@@ -198,27 +198,27 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             // In read-only mode no CardID is set when a card is read, so writes are refused here
             // at once.
-            if (readOnly) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardInvalid; return; }
-            info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.WriteCanceldByUser;
-            if (lastCardNumber == "") { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardRemoved; return; }
-            if (lastCardNumber != info.CardID) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.OtherCard; return; }
+            if (readOnly) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError; return; }
+            info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.Abort;
+            if (lastCardNumber == "") { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardNotPresent; return; }
+            if (lastCardNumber != info.CardID) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardIsDifferent; return; }
             try
             {
                 // Polling is stopped so its frames cannot interleave with the write exchange; it
                 // is restarted in the finally block.
                 if (!timer.Stop()) 
                 {
-                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteError;
+                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
                 // The card is read again because it may have been swapped since the last poll.
-                if (!GetCardNumber(out string newCard)) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardRemoved; return; }
-                if (newCard != info.CardID) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.OtherCard; return; }
+                if (!GetCardNumber(out string newCard)) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardNotPresent; return; }
+                if (newCard != info.CardID) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardIsDifferent; return; }
                 // Example: a new balance of 12.34 becomes 1234 cents.
                 var newBalance = Convert.ToInt32(info.NewBalance * 100);
-                if (!GetBalance(out int prevBalance)) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardRemoved; return; }
+                if (!GetBalance(out int prevBalance)) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardNotPresent; return; }
                 var credit = newBalance - prevBalance;
-                if (credit == 0) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteSuccess; return; }
+                if (credit == 0) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteOk; return; }
                 if (credit > 0) 
                 { 
                     // The amount is sent as ten digits after a colon, e.g. 250 cents becomes
@@ -239,28 +239,28 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         // to proceed instead of retrying.
                         if (!GetBalance(out int balance)) 
                         { 
-                            info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardRemoved;
-                            info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.ProceedWithWrite;
+                            info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardNotPresent;
+                            info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.MustContinue;
                             return; 
                         }
                         if (balance != newBalance) 
                         { 
-                            info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.LowerAmountWrited;
-                            info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.ProceedWithWrite;
+                            info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.BalanceOverwritten;
+                            info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.MustContinue;
                             return; 
                         }
-                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteSuccess;
+                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteOk;
                         return;
                     }
                     else
                     {
-                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteError;
+                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
                         info.WriteErrorMessage = "triCard: Unable to write on card - " + resp;
-                        info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.ProceedWithWrite;
+                        info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.MustContinue;
                         return;
                     }
                 }
-                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteError;
+                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
             }
             finally
             {

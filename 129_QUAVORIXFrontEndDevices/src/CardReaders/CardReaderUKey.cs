@@ -533,14 +533,14 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             {
                 if (!timer.Stop()) 
                 {
-                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteError;
+                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
                 Frame answer;
                 var cmd_status = new Frame(CMD_STATUS);
                 if (!SendCommand(cmd_status, out answer, CMD_STATUS)) 
                 {
-                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteError;
+                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
                 if ((answer.Data[0] & 0x20) > 0) // Inserted
@@ -550,7 +550,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     var cmd_balance = new Frame(1, 2);
                     if (!GetDataBlock(1, out answer))
                     {
-                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteError;
+                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
                         return;
                     }
                     // The key number read now is compared as text with CardID, which PollReader
@@ -565,34 +565,34 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         {
                             if (answer.Command == CMD_OK)
                             {
-                                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteSuccess;
+                                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteOk;
                             }
                             else if (answer.Command == CMD_ERROR)
                             {
                                 // An error reply is reported as a short write, leaving the caller
                                 // to decide how to go on.
-                                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.LowerAmountWrited;
+                                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.BalanceOverwritten;
                                 info.WriteErrorMessage = Trl.T("Ukey error {0}", answer.Data[0]);
                             }
                             else
                             {
-                                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.LowerAmountWrited;
+                                info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.BalanceOverwritten;
                                 info.WriteErrorMessage = Trl.T("Invalid answer {0} received", answer.ToString());
                             }
                         }
                         else
                         {
-                            info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.WriteError;
+                            info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
                         }
                     }
                     else
                     {
-                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.OtherCard;
+                        info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardIsDifferent;
                     }
                 }
                 else
                 {
-                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardRemoved;
+                    info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardNotPresent;
                 }
             }
             finally

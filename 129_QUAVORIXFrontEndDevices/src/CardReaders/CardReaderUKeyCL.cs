@@ -597,8 +597,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             SendFrame(command);
             if (!GetFrame(out var frame, 3000))
             {
-                info.WriteCardResult = CardInfo.WriteResult.CommunicationError;
-                info.WriteContinueResult = CardInfo.WriteContinue.RetryNotPossible;
+                info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
+                info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                 return false;
             }
             if (frame.Command == CMD_WRITE)
@@ -609,18 +609,18 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 // to the caller as text.
                 if (frame.Data[0] == 0x18 && frame.Data[1] == 0x00)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.NoCardFound;
-                    info.WriteContinueResult = CardInfo.WriteContinue.RetryNotPossible;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
+                    info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                 }
                 else
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.WriteError;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     info.WriteErrorMessage = Trl.T("Ukey error {0:X2}-{1:X2}", frame.Data[0], frame.Data[1]);
                 }
             }
             else  // Announce error
             {
-                info.WriteCardResult = CardInfo.WriteResult.VerificationError;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 info.WriteErrorMessage = Trl.T("Invalid answer {0} received", frame.ToString());
             }
             return false;
@@ -640,42 +640,42 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             if (readOnly)
             {
-                info.WriteCardResult = CardInfo.WriteResult.ReadOnlyCard;
+                info.WriteCardResult = CardInfo.WriteResult.ReadOnly;
                 return;
             }
             if (lastCardNumber == NoCard)
             {
-                info.WriteCardResult = CardInfo.WriteResult.NoCardFound;
+                info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                 return;
             }
             if (info.CardID != lastCardNumber.ToString())
             {
-                info.WriteCardResult = CardInfo.WriteResult.CardIdChanged;
+                info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                 return;
             }
             try
             {
                 if (!timer.Stop())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.CommunicationError;
+                    info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                     return;
                 }
                 // Check, if card is still there
                 uint cardNumber = ReadCardNum();
                 if (cardNumber == NoCard)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.NoCardFound;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
                 if (cardNumber.ToString() != info.CardID)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.CardIdChanged;
+                    info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     return;
                 }
                 // Get old read block
                 if (!ReadDataBlock(balanceBlock, out var oldReadBlock))
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.NoCardFound;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
 
@@ -687,7 +687,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     // Enable/Disable negative balance (Peugeot)
                     if (!ReadDataBlock(6, out block6Read))
                     {
-                        info.WriteCardResult = CardInfo.WriteResult.NoCardFound;
+                        info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                         return;
                     }
                     // The flag in block 6 is changed only when the sign changes. block6Read is set
@@ -726,16 +726,16 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 // Read block 1
                 if (!ReadDataBlock(balanceBlock, out var newReadBlock))
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.NoCardFound;
-                    info.WriteContinueResult = CardInfo.WriteContinue.RetryNotPossible;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
+                    info.WriteContinueResult = CardInfo.WriteContinue.Abort;
                     return;
                 }
                 // The balance is read back and compared, so that a write the reader acknowledged
                 // but did not store is reported as a verification error.
                 if ((uint)cashBalance != newReadBlock.GetUintFromByteSeq(5, 3))
                 {
-                    info.WriteContinueResult = CardInfo.WriteContinue.RetryNotPossible;
-                    info.WriteCardResult = CardInfo.WriteResult.VerificationError;
+                    info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                     return;
                 }
 
@@ -753,7 +753,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     if (!WriteBlock(command, info))
                         return;
                 }
-                info.WriteCardResult = CardInfo.WriteResult.WriteSuccessful;
+                info.WriteCardResult = CardInfo.WriteResult.WriteOk;
             }
             finally
             {

@@ -333,41 +333,41 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             if (o != null)
             {
                 if (SendPulse(Convert.ToByte(o), Convert.ToInt32(info["timeout"])))
-                    info.WriteCardResult = CardInfo.WriteResult.Ok;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                 else
-                    info.WriteCardResult = CardInfo.WriteResult.IncorrectPhase;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
             o = info["new-pricelevel"];
             if (o != null)
             {
                 if (WriteNewPricelevel(Convert.ToByte(o)))
-                    info.WriteCardResult = CardInfo.WriteResult.Ok;
+                    info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                 else
-                    info.WriteCardResult = CardInfo.WriteResult.IncorrectPhase;
+                    info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
             // WriteContinueResult tells the caller how far the write got. It becomes New1 once the
             // cash balance has been written and the bonus write starts.
-            info.WriteContinueResult = CardInfo.WriteContinue.Ready;
+            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
 
             try
             {
                 // If the poll timer cannot be stopped, nothing is sent.
                 if (!timer.Stop())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.TimeoutError;
+                    info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
                     return;
                 }
                 if (!lastCardNumber.HasValue)
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.NoCard;
+                    info.WriteCardResult = CardInfo.WriteResult.CardNotPresent;
                     return;
                 }
                 // Balances are written only to the card whose number was last reported.
                 if (info.CardID != lastCardNumber.ToString())
                 {
-                    info.WriteCardResult = CardInfo.WriteResult.WrongCard;
+                    info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                     return;
                 }
                 // The bonus balance is written only after the cash write succeeds, and only when
@@ -376,7 +376,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     if (bonusBalance)
                         if (info.BonusBalance != info.NewBonusBalance)
                         {
-                            info.WriteContinueResult = CardInfo.WriteContinue.New1;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                             WriteCredit(Commands.READ_WRITE_CREDIT2, info.NewBonusBalance, info);
                         }
             }
@@ -408,8 +408,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         DebugTrace.Trc("VALI: New balance {0} written.", nb);
                         if (nb != val)
                         {
-                            info.WriteCardResult = CardInfo.WriteResult.PhaseError;
-                            info.WriteContinueResult = CardInfo.WriteContinue.New1;
+                            info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+                            info.WriteContinueResult = CardInfo.WriteContinue.Choose;
                             info.WriteErrorMessage = Trl.T("The new balance ({0:N}) is not the expected one ({1:N})", (decimal)nb / balanceDivisor, credit);
                             approved = false;
                             lastCardNumber = null;
@@ -423,7 +423,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         send.Data[2] = 0xff;
                         SendFrame(send);
                         GetFrame(out answer, 2000);
-                        info.WriteCardResult = CardInfo.WriteResult.Ok;
+                        info.WriteCardResult = CardInfo.WriteResult.WriteOk;
                         break;
                     case Commands.READER_ERROR:
                         string msg;
@@ -460,7 +460,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                                 msg = Trl.T("Reader error {0:X2}", answer.Data[0]);
                                 break;
                         }
-                        info.WriteCardResult = CardInfo.WriteResult.PhaseError;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         info.WriteErrorMessage = Trl.T("Valilegic Error\n{0}", msg);
                         break;
                     case Commands.CREDIT1_DENIED:
@@ -468,18 +468,18 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         approved = false;
                         lastCardNumber = null;
                         info.WriteErrorMessage = Trl.T("Valilegic Write Error");
-                        info.WriteCardResult = CardInfo.WriteResult.PhaseError;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         break;
                     default:
                         approved = false;
                         lastCardNumber = null;
-                        info.WriteCardResult = CardInfo.WriteResult.IncorrectPhase;
+                        info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                         break;
                 }
             }
             else
-                info.WriteCardResult = CardInfo.WriteResult.TimeoutError;
-            return (info.WriteCardResult == CardInfo.WriteResult.Ok);
+                info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
+            return (info.WriteCardResult == CardInfo.WriteResult.WriteOk);
         }
 
         private bool SendPulse(byte pulseCode, int timeout)

@@ -359,25 +359,25 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 		}
 		public void CardWrite(CardInfo info) {
 			if(readOnly) {
-				info.WriteContinueResult = CardInfo.WriteContinue.ABORT;
-				info.WriteCardResult = CardInfo.WriteResult.NotSupported;
+				info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+				info.WriteCardResult = CardInfo.WriteResult.DoNotWriteAgain;
 				return;
 			}
 
 			Trace.Trc("CardWrite: NewBalance={0}, NewBonus={1}, PL={2}, CashBalance={3}, NewCashBalance={4}", info.NewBalance, info.BonusBalance, info.CardPricelevelCode, info.CashBalance, info.NewCashBalance);
 
-			info.WriteContinueResult = CardInfo.WriteContinue.INIT;
+			info.WriteContinueResult = CardInfo.WriteContinue.Choose;
 
 			try {
 				// The poll timer is stopped so that PollReader does not interleave frames on the
 				// port. The finally block always restarts it.
 				if(!timer.Stop()) {
-					info.WriteCardResult = CardInfo.WriteResult.Busy;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
 				}
 
 				if(lastCardNumber == NoCard) {
-					info.WriteCardResult = CardInfo.WriteResult.WaitingForCustomer;
+					info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
 					return;
 				}
 
@@ -389,11 +389,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 						break;
 
 				if(f.CardNum == NoCard) {
-					info.WriteCardResult = CardInfo.WriteResult.WaitingForCustomer;
+					info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
 					return;
 				}
 				if(info.CardID != f.CardNum.ToString()) {
-					info.WriteCardResult = CardInfo.WriteResult.OtherCard;
+					info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
 					return;
 				}
 
@@ -438,7 +438,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 				else
 				{
 					// No change in balance sends nothing to the card.
-					info.WriteCardResult = CardInfo.WriteResult.Complete;
+					info.WriteCardResult = CardInfo.WriteResult.WriteOk;
 					return;
 				}
 
@@ -460,25 +460,25 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 							// BalanceDivisor units before comparing with NewCashBalance.
 							if ((f.Balance * 100 / _balanceDivisor == info.NewCashBalance) && readerMode == ReaderMode.VALI_SEG)
 							{
-								info.WriteCardResult = CardInfo.WriteResult.Complete;
+								info.WriteCardResult = CardInfo.WriteResult.WriteOk;
 								Trace.Trc("VISION: New balance {0:N} written. AC={1}", amount, f.AC);
 							}
 							else if ((f.Balance == info.NewBalance) && readerMode != ReaderMode.VALI_SEG)
 							{
-								info.WriteCardResult = CardInfo.WriteResult.Complete;
+								info.WriteCardResult = CardInfo.WriteResult.WriteOk;
 								Trace.Trc("VISION: New balance {0:N} written. AC={1}", info.NewBalance, f.AC);
 							}
 							else
 							{
-								info.WriteCardResult = CardInfo.WriteResult.Error;
-								info.WriteContinueResult = CardInfo.WriteContinue.CONTINUE;
+								info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+								info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 								info.WriteErrorMessage = Trl.T("The new balance ({0:N}) is not the expected one ({1:N})", f.Balance, readerMode == ReaderMode.VALI_SEG ? info.NewCashBalance : info.NewBalance);
 							}
 						}
 						else if(f.AC == AC_CASHABORT) {
 							Trace.Trc("Cash-Abort");
-							info.WriteCardResult = CardInfo.WriteResult.WaitingForCustomer;
-							info.WriteContinueResult = CardInfo.WriteContinue.CONTINUE;
+							info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
+							info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 						}
 						else {
 							string err;
@@ -495,19 +495,19 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 
 							Trace.Trc("Card write error: err={0}", f.AC);
 							info.WriteErrorMessage = string.Format(Trl.T("Vision error {0}" + "\n" + "{1}", f.AC, err));
-							info.WriteCardResult = CardInfo.WriteResult.LocalError;
-							info.WriteContinueResult = CardInfo.WriteContinue.ABORT;
+							info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+							info.WriteContinueResult = CardInfo.WriteContinue.Abort;
 						}
 					}
 					else {
 						//waiting for customer/card insertion or wrong frame transmit back
-						info.WriteCardResult = CardInfo.WriteResult.WaitingForCustomer;
-						info.WriteContinueResult = CardInfo.WriteContinue.CONTINUE;
+						info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
+						info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 					}
 				}
 				else {
-					info.WriteCardResult = CardInfo.WriteResult.Busy;
-					info.WriteContinueResult = CardInfo.WriteContinue.CONTINUE;
+					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
+					info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 				}
 			} finally {
 				timer.Start();

@@ -66,7 +66,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
     public void CardWrite(CardInfo info)
     {
-      info.WriteCardResult=CardInfo.WriteResult.Device;
+      info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
     }
 
     public bool Eject()
@@ -676,20 +676,20 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
     public void CardWrite(CardInfo info)
     {
-      info.WriteContinueResult=CardInfo.WriteContinue.Finish;
+      info.WriteContinueResult=CardInfo.WriteContinue.MustContinue;
       try
       {
         // Stop returning false is treated as the poll being busy. The finally block still restarts
         // the timer.
         if(!timer.Stop())
         {
-          info.WriteCardResult=CardInfo.WriteResult.ErrorBusy;
+          info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
           return;
         }
 
         if(!lastCardNumber.HasValue)
         {
-          info.WriteCardResult=CardInfo.WriteResult.ErrorNoCard;
+          info.WriteCardResult=CardInfo.WriteResult.CardNotPresent;
           return;
         }
 
@@ -697,7 +697,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         // refused.
         if(info.CardID!=lastCardNumber.ToString())
         {
-          info.WriteCardResult=CardInfo.WriteResult.ErrorInvalidCard;
+          info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
           return;
         }
 
@@ -710,7 +710,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         switch(SendCommand("WW", param, out rxData))
         {
           case CommandResult.ACK:
-            info.WriteCardResult=CardInfo.WriteResult.Success;
+            info.WriteCardResult=CardInfo.WriteResult.WriteOk;
             break;
           case CommandResult.ERROR:
             string s=Encoding.ASCII.GetString(rxData);
@@ -719,23 +719,23 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
               // E028 ends as no card, but the caller is allowed to approve the cash load. E027 and
               // E031 need a confirmation.
               case "E028":
-                info.WriteCardResult=CardInfo.WriteResult.ErrorNoCard;
-                info.WriteContinueResult=CardInfo.WriteContinue.OkApproveCashLoad;
+                info.WriteCardResult=CardInfo.WriteResult.CardNotPresent;
+                info.WriteContinueResult=CardInfo.WriteContinue.MustContinue;
                 break;
               case "E027":     // Storno oder Vorauszahlung nicht möglich
               case "E031":     
-                info.WriteCardResult=CardInfo.WriteResult.ErrorProcessing;
+                info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
                 info.WriteErrorMessage="Storno oder Vorauszahlung nicht möglich";
-                info.WriteContinueResult=CardInfo.WriteContinue.ConfirmOk;
+                info.WriteContinueResult=CardInfo.WriteContinue.MustContinue;
                 break;
               default:
-                info.WriteCardResult=CardInfo.WriteResult.ErrorProcessing;
+                info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
                 info.WriteErrorMessage="Intercard leser fehler "+s;
                 break;
             }
             break;
           default:
-            info.WriteCardResult=CardInfo.WriteResult.ErrorTimeout;
+            info.WriteCardResult=CardInfo.WriteResult.NoAnswer;
             break;
         }
       }
