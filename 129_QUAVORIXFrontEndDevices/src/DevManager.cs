@@ -222,14 +222,14 @@ namespace QUAVORIX.FrontEnd.Devices
         public void WarningError(string message)
         {
             var parameters = new WarningFormParameters(message);
-            parameters.BackColor = WarningFormParameters.Color.Red;
+            parameters.BackColor = WarningFormParameters.Color.Error;
             WarningForm(parameters, false);
         }
 
         public void WarningInformation(string message)
         {
             var parameters = new WarningFormParameters(message);
-            parameters.BackColor = WarningFormParameters.Color.Yellow;
+            parameters.BackColor = WarningFormParameters.Color.Warning;
             WarningForm(parameters, false);
         }
 
@@ -504,7 +504,7 @@ namespace QUAVORIX.FrontEnd.Devices
                     // printed.
                     data.Total = 0;
                     data.TotalTaxableAmount = 0;
-                    data.Type = SlipPrinterPrinterData.PrintType.Normal;
+                    data.Type = SlipPrinterPrinterData.PrintType.Receipt;
                     if (!slipPrinter.Print(data))
                     {
                         throw new ArgumentException(Trl.T("Error while printing on slip printer {0}", deviceNameUpper));

@@ -1073,13 +1073,13 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             if (!loggedIn)
             {
                 owner.MsgError(Trl.T("Terminal is not opened!"));
-                return CreditCardAuthorization.AuthorizationResult.authError;
+                return CreditCardAuthorization.AuthorizationResult.NotOk;
             }
 
-            if (termType == TERM_APSS && (authData.Type == CreditCardAuthorization.AuthorizationType.cauTip))
+            if (termType == TERM_APSS && (authData.Type == CreditCardAuthorization.AuthorizationType.Tip))
             {
                 owner.MsgError(Trl.T("TIP is not allowed with APSS terminals!"));
-                return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                return CreditCardAuthorization.AuthorizationResult.NotOk;
             }
 
             // The same transaction number as the last attempt means a retry. On BAXI, a card left
@@ -1116,7 +1116,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     else if (authData.CardType == "EC" || authData.CardType == "CASH")
                     {
                         owner.MsgError(Trl.T("It is not possible to void Maestro or CASH transactions"));
-                        return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                        return CreditCardAuthorization.AuthorizationResult.NotOk;
                     }
                     else
                     {
@@ -1128,7 +1128,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                         }
                         else
                         {
-                            return CreditCardAuthorization.AuthorizationResult.authNotPossible; // abort if cancel           
+                            return CreditCardAuthorization.AuthorizationResult.NotOk; // abort if cancel           
                         }
                     }
                 }
@@ -1171,7 +1171,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     else
                     {                    
                         DevManager.EFTManualCreditCardData res = owner.AskCreditCardNumToOperator();
-                        if (res.IsError) return CreditCardAuthorization.AuthorizationResult.authNotPossible; // abort if there has been any problem
+                        if (res.IsError) return CreditCardAuthorization.AuthorizationResult.NotOk; // abort if there has been any problem
 
                         cardNum   = res.CardNumber;
                         cardExpir = res.ExpiryDate;
@@ -1191,7 +1191,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     }
                     else
                     {
-                        return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                        return CreditCardAuthorization.AuthorizationResult.NotOk;
                     }
                 }
                 else
@@ -1255,7 +1255,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                             // terminal is polled again.
                             case "0":
                                 break;
-                            case "1": return CreditCardAuthorization.AuthorizationResult.authNotPossible; // abort if cancel         
+                            case "1": return CreditCardAuthorization.AuthorizationResult.NotOk; // abort if cancel         
 
                             case "2":
                                 DevManager.EFTManualCreditCardData res = owner.AskCreditCardNumToOperator();
@@ -1320,7 +1320,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                             // authorisation is reported as not possible.
                             if (DateTime.Now > activityStart.AddSeconds(10))
                             {
-                                return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                                return CreditCardAuthorization.AuthorizationResult.NotOk;
                             }
 
                             //Blink every two cycles
@@ -1379,7 +1379,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     {
                         if (!owner.MsgQuestion(Trl.T("{0}\n{1}\nDo you want to continue?", authResult.ReferralText, authResult.DisplayText)))
                         {
-                            return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                            return CreditCardAuthorization.AuthorizationResult.NotOk;
                         }
                     }
                     else
@@ -1389,7 +1389,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                         {
                             if (authResult.DisplayText == "") authResult.DisplayText = Trl.T("Authorization error");
                             owner.MsgError(authResult.DisplayText);
-                            return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                            return CreditCardAuthorization.AuthorizationResult.NotOk;
                         }
                         else if (termType == TERM_APSS && authResult.RC == ERROR_EFT_TIMEOUT)
                         {
@@ -1402,7 +1402,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                             }
                             else
                             {
-                                return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                                return CreditCardAuthorization.AuthorizationResult.NotOk;
                             }
                         }
                         else
@@ -1411,7 +1411,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                             mbp.ButtonsText.Clear();
                             mbp.ButtonsText.Add(Trl.T("Yes"));
                             mbp.ButtonsText.Add(Trl.T("No"));
-                            if (owner.MessageBox(mbp).ToString() != "0") return CreditCardAuthorization.AuthorizationResult.authNotPossible;
+                            if (owner.MessageBox(mbp).ToString() != "0") return CreditCardAuthorization.AuthorizationResult.NotOk;
                         }
                     }
                 }
@@ -1461,7 +1461,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     break;
             }
 
-            return CreditCardAuthorization.AuthorizationResult.authOK;
+            return CreditCardAuthorization.AuthorizationResult.Ok;
         }
 
         /// <summary>

@@ -442,7 +442,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             // Only approved transactions update the amount that a later void must match.
             this.counters.LastTransactionAmount = authData.Amount;
 
-            return AuthorizationResult.OK;
+            return AuthorizationResult.Ok;
         }
 
         public bool AbortAuthorization()

@@ -87,7 +87,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
       XmlDocument terminalResult = (XmlDocument)Owner.ActionEvent(DevManager.ActionRequests.SendToTerminalSync, args);
 
       if (terminalResult == null)
-        return CreditCardAuthorization.AuthorizationResult.CommunicationError;
+        return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
       
       XmlNode result = terminalResult.DocumentElement;
       string resultCode = result.SelectSingleNode("result").InnerText;
@@ -106,9 +106,9 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             }
           break;
         case "comm-error":
-          return CreditCardAuthorization.AuthorizationResult.CommunicationError;
+          return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
         default:
-          return CreditCardAuthorization.AuthorizationResult.GenericError;
+          return CreditCardAuthorization.AuthorizationResult.NotOk;
         }
       // From here on only the "ok" path runs.
       copyBlock = result.SelectSingleNode("receipt-copy");

@@ -393,13 +393,13 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 			if (clientHandle == 0)
 			{
 				owner.MsgError(Trl.T("Terminal is not opened!"));
-				return CreditCardAuthorization.AuthorizationResult.Error;
+				return CreditCardAuthorization.AuthorizationResult.NotOk;
 			}
 
 			authData.ReceiptCopy.Clear();
 			authData.MerchantCopy.Clear();
 
-			if (authData.Type == CreditCardAuthorization.AuthorizationType.Sale)
+			if (authData.Type == CreditCardAuthorization.AuthorizationType.Purchase)
 			{
 				if (voidTransaction)
 				{
@@ -408,7 +408,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 					{
 						owner.MsgWarning(Trl.T("It is possible only to void the last transaction done with the EFT"));
 
-						return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+						return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 					}
 
 					Trace.Trc("NCR WinEpts - Void transaction *");
@@ -422,7 +422,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 					{
 						pVoid = new NcrClVoid();
 						if (!SetSupervisor(ref pVoid))
-							return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+							return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 					}
 
 					try
@@ -437,7 +437,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 							else
 								owner.MsgError(Trl.T("EFT Error - ") + ErrorMsg(voidResult));
 							Trace.Log("NCR WinEpts - NCRCLVoid error:{0} {1}", voidResult.result.ToString("X4"), ErrorMsg(voidResult));
-							return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+							return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 						}
 
 						ResultHandlingLoop(ref voidResult, Trl.T("Void Transaction Info"), 0);
@@ -445,7 +445,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 						{   // Transaction not allowed
 							owner.Journal("Void transaction not authorized.", true);
 							owner.Journal(ErrorMsg(voidResult) + "\n", true);
-							return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+							return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 						}
 
 						Trace.Log("NCR WinEpts - Result OK");
@@ -453,7 +453,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 						DumpWinEptsResult(voidResult);
 
 						if (!ConfirmTransaction(authData))
-							return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+							return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 
 						owner.Journal(string.Join("\n", this.CStringToStrings(voidResult.extra, 513)), true);
 						if (voidResult.fVoucher == 1)
@@ -468,7 +468,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 						owner.WarningClose();
 					}
 
-					return CreditCardAuthorization.AuthorizationResult.Authorized;
+					return CreditCardAuthorization.AuthorizationResult.Ok;
 				}
                 NcrClInput pIn = new NcrClInput();
                 NcrClResult pOut = new NcrClResult();
@@ -490,7 +490,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                             isManual = true;
                             break;
                         case "1":
-                            return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+                            return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
                         case "2":
                             {
                                 DevManager.EFTManualCreditCardData ccd = owner.AskCreditCardNumToOperator(false, null, DateTime.MinValue);
@@ -524,7 +524,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                 if (authData.Amount < 0)
                 {
                     owner.MsgError(QUAVORIX.Translation.Trl.T("Payment amount cannot be negative"));
-                    return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+                    return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
                 }
                 else
                 {
@@ -540,7 +540,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                         {   // Transaction not allowed
                             owner.MsgError(Trl.T("EFT Error - ") + ErrorMsg(pOut));
                             Trace.Log("NCR WinEpts - NCRCLPayment error:{0} {1}", pOut.result.ToString("X4"), ErrorMsg(pOut));
-                            return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+                            return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
                         }
 
                         ResultHandlingLoop(ref pOut, "Select an option", pIn.amount);	// Here options from EFT are handled
@@ -548,14 +548,14 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                         {   // Transaction not authorized
                             owner.Journal("Credit card transaction not authorized.", true);
                             owner.Journal(ErrorMsg(pOut) + "\n", true);
-                            return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+                            return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
                         }
                         Trace.Log("NCR WinEpts - Result OK");
 
                         DumpWinEptsResult(pOut);
 
                         if (!ConfirmTransaction(authData))
-                            return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+                            return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 
                         owner.Journal(string.Join("\n", this.CStringToStrings(pOut.extra, 513)), true);
                         if (pOut.fVoucher == 1)
@@ -601,7 +601,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                         lastTransAmount = authData.Amount;
                         lastAuthNum = authData.AuthorizationNumber;
 
-                        return CreditCardAuthorization.AuthorizationResult.Authorized;
+                        return CreditCardAuthorization.AuthorizationResult.Ok;
                     }
                     finally
                     {
@@ -615,9 +615,9 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                 // The tip should be managed directly by the EFT/POS but in the current version only my be given by the 
                 // client reader
 				owner.MsgWarning(Trl.T("The tip on credit card is not managed by the EFT NCR WinEpts."));
-				return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+				return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 			}
-			return CreditCardAuthorization.AuthorizationResult.NoCommTryAgain;
+			return CreditCardAuthorization.AuthorizationResult.TerminalNotActive;
 		}
 
 		private bool CardNumExpValid(string cardNumber, DateTime expirationDate)

@@ -258,7 +258,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             {
                 // Errore di comunicazione
                 this.owner.MsgError(string.Format("Communication error with YesPay server:\n{0}", answer.ErrorMsg));
-                return AuthorizationResult.CommunicationError;
+                return AuthorizationResult.TerminalNotActive;
             }
 
             // Autorizzazione negata
@@ -273,7 +273,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                 {
                     this.owner.PrintTextFile(answer.CustomerReceipt, true);
                 }
-                return AuthorizationResult.Failed;
+                return AuthorizationResult.NotOk;
             }
 
             // Both the reference number and the authorization number come from answer field 4.
@@ -349,7 +349,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             authData.CardType = "CC";
 
             // Autorizzazione riuscita
-            return AuthorizationResult.OK;
+            return AuthorizationResult.Ok;
         }
 
         public bool AbortAuthorization()

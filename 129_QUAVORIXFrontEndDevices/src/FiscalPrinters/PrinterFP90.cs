@@ -1148,11 +1148,11 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
             // Size code: 1 normal, 2 double width, 3 double height, 4 both.
             int mult = 1;
-            if( ( attributes & FontAttributes.DoubleWidth ) > 0 )
+            if( ( attributes & FontAttributes.Wide ) > 0 )
             {
                 mult += 1;
             }
-            if( ( attributes & FontAttributes.DoubleHeight ) > 0 )
+            if( ( attributes & FontAttributes.High ) > 0 )
             {
                 mult += 2;
             }

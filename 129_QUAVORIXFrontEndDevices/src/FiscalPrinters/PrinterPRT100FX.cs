@@ -682,7 +682,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             // Bold maps to 0x02 and double height to 0x08. Both together give attribute 10.
             if (((int)attributes & (int)FontAttributes.Bold) > 0)
                 att += 0x02;
-            if (((int)attributes & (int)FontAttributes.DoubleHeight) > 0)
+            if (((int)attributes & (int)FontAttributes.High) > 0)
                 att += 0x08;
 
             // Text is cut or padded to exactly CharsPerLine (36) characters, so each call prints

@@ -190,7 +190,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                 // until a reply comes back.
                 if (commErrors > 50)
                 {
-                    ScaleEvent(new WeightInfo(WeightInfo.ScaleState.CommunicationError,""));
+                    ScaleEvent(new WeightInfo(WeightInfo.ScaleState.ScaleNotResponding,""));
                 }
                 return;
             }
@@ -219,7 +219,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                     {
                         if (netWeight == lastSavedWeight)
                         {
-                            ScaleEvent(new WeightInfo(WeightInfo.ScaleState.UnStable, ""));
+                            ScaleEvent(new WeightInfo(WeightInfo.ScaleState.RemoveItem, ""));
                             return;
                         }
                         lastWeight = netWeight;

@@ -475,7 +475,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                             // been sent in this Enable cycle.
                             if (!this.weightSent)
                             {
-                                ScaleEvent(new WeightInfo(WeightInfo.ScaleState.UnStable, ""));
+                                ScaleEvent(new WeightInfo(WeightInfo.ScaleState.RemoveItem, ""));
                             }
                             break;
                         case 11:
@@ -502,7 +502,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                     resetInProgress = false;
                     this.timer.Stop(true);
                 }
-                ScaleEvent(new WeightInfo(WeightInfo.ScaleState.CommunicationError,""));
+                ScaleEvent(new WeightInfo(WeightInfo.ScaleState.ScaleNotResponding,""));
             }
         }
 

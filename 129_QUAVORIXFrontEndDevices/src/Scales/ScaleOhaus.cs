@@ -184,7 +184,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                     // Only every 20th missed reply raises a communication error.
                     if (this.commErrors % 20 == 0)
                     {
-                        this.ScaleEvent(new WeightInfo(WeightInfo.ScaleState.CommunicationError, ""));
+                        this.ScaleEvent(new WeightInfo(WeightInfo.ScaleState.ScaleNotResponding, ""));
                     }
                     return;
                 }
@@ -258,7 +258,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                 {
                     if (netWeight == lastSavedWeight)
                     {
-                        ScaleEvent(new WeightInfo(WeightInfo.ScaleState.UnStable, ""));
+                        ScaleEvent(new WeightInfo(WeightInfo.ScaleState.RemoveItem, ""));
                         return;
                     }
                     lastWeight = netWeight;

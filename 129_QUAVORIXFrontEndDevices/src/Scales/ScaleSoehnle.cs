@@ -129,7 +129,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                 // While enabled, an error is raised on every 50th empty poll, and not on each one.
                 if (pollDevice && commErrors % 50 == 0)
                 {
-                    ScaleEvent(new WeightInfo(WeightInfo.ScaleState.CommunicationError,""));
+                    ScaleEvent(new WeightInfo(WeightInfo.ScaleState.ScaleNotResponding,""));
                 }
                 return;
             }
@@ -160,7 +160,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                             {
                                 if (netWeight == lastSavedWeight)
                                 {
-                                    ScaleEvent(new WeightInfo(WeightInfo.ScaleState.UnStable, ""));
+                                    ScaleEvent(new WeightInfo(WeightInfo.ScaleState.RemoveItem, ""));
                                     return;
                                 }
                                 lastWeight = netWeight;
