@@ -1,0 +1,24 @@
+namespace QUAVORIX.Core.DataClasses
+{
+  /// <summary>
+  /// Per-shop override of a currency's bill, change and second-drawer flags; ids here are kept as
+  /// strings.
+  /// </summary>
+  [DbTable("currency_params_overrides")]
+  public class DbCurrencyParametersOverride : LocalDBClassBase
+  {
+    [DbField("id")]
+    public int ID;
+    [DbField("currency_id")]
+    public string CurrencyID;
+    [DbField("shop_id")]
+    public string ShopID;
+    [DbField("print_on_bill")]
+    public bool PrintOnBill;
+    [DbField("change_given")]
+    public bool ChangeGiven;
+    [DbField("use_second_drawer")]
+    public bool UseSecondDrawer;
+  }
+
+}
