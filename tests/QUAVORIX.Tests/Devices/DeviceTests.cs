@@ -1,3 +1,6 @@
+// Compiled once 129 QUAVORIX.FrontEnd.Devices, 023 CreditCardConcert and stubs/ConcertTerminal
+// are referenced by the test project, which then defines DEVICE_TESTS.
+#if DEVICE_TESTS
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -108,3 +111,4 @@ namespace QUAVORIX.Tests
         }
     }
 }
+#endif
