@@ -15,7 +15,6 @@ using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.Devices.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.IO.Ports;
-using QUAVORIX.FrontEnd.DeviceManager.Resources;
 using QUAVORIX.Utilities;
 using System.IO;
 
@@ -1149,11 +1148,11 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
             // Size code: 1 normal, 2 double width, 3 double height, 4 both.
             int mult = 1;
-            if( ( attributes & FontAttributes.DoubleWidth ) > 0 )
+            if( ( attributes & FontAttributes.Wide ) > 0 )
             {
                 mult += 1;
             }
-            if( ( attributes & FontAttributes.DoubleHeight ) > 0 )
+            if( ( attributes & FontAttributes.High ) > 0 )
             {
                 mult += 2;
             }

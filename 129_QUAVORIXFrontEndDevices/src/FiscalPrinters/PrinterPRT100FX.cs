@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Xml;
-using QUAVORIX.Components;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
@@ -683,7 +682,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             // Bold maps to 0x02 and double height to 0x08. Both together give attribute 10.
             if (((int)attributes & (int)FontAttributes.Bold) > 0)
                 att += 0x02;
-            if (((int)attributes & (int)FontAttributes.DoubleHeight) > 0)
+            if (((int)attributes & (int)FontAttributes.High) > 0)
                 att += 0x08;
 
             // Text is cut or padded to exactly CharsPerLine (36) characters, so each call prints
