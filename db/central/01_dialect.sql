@@ -38,11 +38,13 @@ DECLARE
   t text := lower(table_name);
   maxid bigint;
 BEGIN
-  EXECUTE format('CREATE SEQUENCE IF NOT EXISTS %I', 'seq_' || t);
+  IF to_regclass(quote_ident('seq_' || t)) IS NULL THEN
+    EXECUTE format('CREATE SEQUENCE %I', 'seq_' || t);
+  END IF;
   IF EXISTS (SELECT 1 FROM information_schema.columns c
              WHERE c.table_schema = current_schema() AND c.table_name = t AND c.column_name = 'id') THEN
     EXECUTE format('SELECT MAX(id) FROM %I', t) INTO maxid;
-    IF maxid IS NOT NULL THEN
+    IF maxid IS NOT NULL AND maxid > 0 THEN
       PERFORM setval('seq_' || t, GREATEST(maxid, (SELECT last_value FROM pg_sequences
         WHERE schemaname = current_schema() AND sequencename = 'seq_' || t AND last_value IS NOT NULL)));
     END IF;

@@ -466,7 +466,7 @@ CREATE TABLE admin_usage_log (
 );
 CREATE TABLE all_tills (
   id integer,
-  code varchar(255),
+  code integer,
   description text,
   shop_id integer,
   PRIMARY KEY (id)
@@ -2097,7 +2097,7 @@ CREATE TABLE location_criteria (
 );
 CREATE TABLE locations (
   id integer,
-  code varchar(255),
+  code integer,
   description text,
   region_id integer,
   PRIMARY KEY (id)
@@ -2563,11 +2563,10 @@ CREATE TABLE operators (
   id integer,
   can_fast_login numeric(1),
   card_num varchar(50),
-  code varchar(255),
+  code integer,
   description text,
   enabled numeric(1),
   first_name varchar(255),
-  full_access_visibility varchar(255),
   language integer,
   last_passwd_failure_date timestamp,
   list_on_left numeric(1),
@@ -2622,7 +2621,7 @@ CREATE TABLE payments (
   ask_signature numeric(1),
   authorization_immediate numeric(1),
   causal_required numeric(1),
-  code varchar(255),
+  code integer,
   comment_required numeric(1),
   description text,
   is_valid numeric(1),
@@ -2674,8 +2673,6 @@ CREATE TABLE persistences (
   port_httpd varchar(255),
   service_ip varchar(255),
   service_port varchar(255),
-  shop_id integer,
-  till_id integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE pfc_promo_profitcenters (
@@ -3029,7 +3026,7 @@ CREATE TABLE pricelevels (
   id integer,
   apply_vat integer,
   calculated_price_percent numeric(18,6),
-  code varchar(255),
+  code integer,
   delivery_partner_id integer,
   delivery_type_id integer,
   description text,
@@ -3272,20 +3269,13 @@ CREATE TABLE promotion_items (
   id integer,
   article_id integer,
   excluded numeric(1),
-  from_quantity integer,
-  group_code varchar(255),
   group_id integer,
   group_letter integer,
   item_complex_filter_id integer,
   menu_id integer,
-  min_group_amount numeric(15,3),
   multiplier integer,
-  no_item_mix numeric(1),
-  promo_group_id integer,
-  promotion_id integer,
   promotion_item_group_id integer,
   quantity integer,
-  to_quantity integer,
   uom_unit_id integer,
   use_weight numeric(1),
   PRIMARY KEY (id)
@@ -3456,7 +3446,7 @@ CREATE TABLE region_taxes (
 CREATE TABLE regions (
   id integer,
   cashback_payment_id integer,
-  code varchar(255),
+  code integer,
   country integer,
   currency_ratio_denumerator numeric(18,6),
   currency_ratio_numerator numeric(18,6),
@@ -4352,7 +4342,7 @@ CREATE TABLE shops (
   cashflow_time integer,
   cashflow_weekly_day integer,
   city varchar(255),
-  code varchar(255),
+  code integer,
   company_name varchar(255),
   country varchar(255),
   cover_article_id integer,
@@ -4969,7 +4959,7 @@ CREATE TABLE tills (
   cardloader_closing_template_id integer,
   cardloader_printmode integer,
   cardloader_withdrawal_id integer,
-  code varchar(255),
+  code integer,
   concept_store_id integer,
   course_display_mode numeric(1),
   credit_card_tip_article_id integer,
@@ -5729,7 +5719,7 @@ CREATE TABLE transactions (
 );
 CREATE TABLE uom_groups (
   id integer,
-  code varchar(255),
+  code integer,
   description text,
   PRIMARY KEY (id)
 );
@@ -5771,7 +5761,7 @@ CREATE TABLE vat_overrides (
 );
 CREATE TABLE vats (
   id integer,
-  code varchar(255),
+  code integer,
   description text,
   notes text,
   rt_vat_id integer,
@@ -6102,4 +6092,3 @@ CREATE TABLE zws_settings_profiles (
 );
 
 SELECT sync_sequences();
-CREATE SEQUENCE IF NOT EXISTS seq_transactions;

@@ -1,1 +1,67 @@
-SELECT 1;
+-- Seed data, plainest working form: what the Admin, the front-end server and the till read at
+-- their start, and enough sale items for a sale. No licence row or key (ad_license_* stay empty).
+-- Operator 1, password 1234: passwd holds Encryption.ComputeHash("1234", 1,
+-- PBKDF2WithHmacSHA256_610000), i.e. Base64 of PBKDF2-HMAC-SHA256("1234" + U+0001 + "1", 16 salt
+-- bytes 01..0F 11, 610000 rounds, 32 bytes) followed by the salt bytes.
+
+INSERT INTO visibility_criteria (id, code, description) VALUES (1, 1, 'All');
+
+-- language_id is Trl's hash of the language code: 'e'*256+'n' = 25966 (English).
+INSERT INTO system_languages (language_id, enabled, main_language) VALUES (25966, 1, 1);
+
+INSERT INTO system_parameters (id, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
+  decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
+  local_currency_description, system_currency_symbol, transaction_days, journal_days, ahead_download_days)
+VALUES (0, 2, 0, 0.01, 0.01, 1, '.', ',', 0, '.', 0, ':', 'EUR', '€', 365, 365, 7);
+
+INSERT INTO regions (id, code, description, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
+  decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
+  local_currency_description, local_currency_symbol, currency_ratio_numerator, currency_ratio_denumerator)
+VALUES (1, 1, 'Region 1', 2, 0, 0.01, 0.01, 1, '.', ',', 0, '.', 0, ':', 'EUR', '€', 1, 1);
+
+INSERT INTO locations (id, code, description, region_id) VALUES (1, 1, 'Location 1', 1);
+
+INSERT INTO vats (id, code, description, vat_percent, visibility_criteria_id) VALUES
+  (1, 1, 'VAT 22%', 22, 1),
+  (2, 2, 'VAT 10%', 10, 1);
+
+INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open) VALUES (1, 1, 'Shop 1', 1, 1, 1);
+
+INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id) VALUES (1, 1, 'Standard', 1, 1);
+
+-- till_type 1: touch screen till.
+INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1);
+
+INSERT INTO permission_profiles (id, code, description, access_level, visibility_criteria_id) VALUES (1, 1, 'Administrator', 0, 1);
+-- A missing permission row allows the function; ADMINACCESS is given explicitly.
+INSERT INTO admin_permissions (id, permission_profile_id, function_name, permission) VALUES (1, 1, 'ADMINACCESS', 1);
+
+INSERT INTO operators (id, code, description, passwd, permission_profile_id, enabled, language, visibility_criteria_id)
+VALUES (1, 1, 'Administrator', 'CY4RbugXjnARK3uKxoQP+vwUxA6yBR6qkkLCjPKVHJcBAgMEBQYHCAkKCwwNDg8R', 1, 1, 25966, 1);
+
+-- measure unit 1: pieces (DbArticle.StdMeasureUnitIds.Pieces).
+INSERT INTO measure_units (id, code, description, num_decimals, is_valid) VALUES (1, '1', 'Pieces', 0, 1);
+
+-- payment_type 1: cash.
+INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer) VALUES (1, 1, 'Cash', 1, 1, 1);
+
+INSERT INTO currencies (id, code, description, decimals, round_factor, payment_id) VALUES (1, 'EUR', 'Euro', 2, 0.01, 1);
+
+INSERT INTO groups (id, code, description, visibility_criteria_id) VALUES
+  (1, '1', 'Drinks', 1),
+  (2, '2', 'Food', 1);
+
+-- article_type 1: drawer and turnover.
+INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id) VALUES
+  (1, '1', 'Water', 1, 1, 1, 1, 1, 1, 1, 1, 1),
+  (2, '2', 'Coffee', 1, 2, 2, 2, 2, 1, 1, 1, 1),
+  (3, '3', 'Sandwich', 2, 2, 2, 2, 2, 1, 1, 1, 1),
+  (4, '4', 'Salad', 2, 2, 2, 2, 2, 1, 1, 1, 1);
+
+INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES
+  (1, 1, 1, 1.50),
+  (2, 2, 1, 1.20),
+  (3, 3, 1, 4.50),
+  (4, 4, 1, 6.00);
+
+SELECT sync_sequences();
