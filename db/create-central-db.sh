@@ -11,6 +11,7 @@ NAME=${QUAVORIX_DB_NAME:-quavorix}
 DBUSER=${QUAVORIX_DB_USER:-quavorix}
 PASSWORD=${QUAVORIX_DB_PASSWORD:-quavorix}
 DIR=$(cd "$(dirname "$0")" && pwd)/central
+export PGOPTIONS="${PGOPTIONS:-} -c client_min_messages=warning"
 
 admin_psql() {
   if [ "$(id -u)" = 0 ] && id postgres >/dev/null 2>&1; then

@@ -9,7 +9,7 @@ CREATE TABLE abc (
   buttons_grid_y integer,
   code varchar(255),
   default_key_properties_id integer,
-  description text,
+  description varchar(255),
   disabled_items_behavior integer,
   order_by integer,
   visibility_criteria_id integer,
@@ -20,7 +20,7 @@ CREATE TABLE abc_areas (
   background_color integer,
   code varchar(255),
   default_abc_id integer,
-  description text,
+  description varchar(255),
   draw_borders numeric(1),
   margin varchar(255),
   scroll_mode integer,
@@ -52,7 +52,7 @@ CREATE TABLE abc_items (
   id integer,
   abc_id integer,
   data_id integer,
-  data_id_lookup varchar(255),
+  data_id_lookup text,
   function_num integer,
   group_id integer,
   item_order integer,
@@ -97,7 +97,7 @@ CREATE TABLE ad_admins (
   date_registration varchar(255),
   date_submission varchar(255),
   date_update varchar(255),
-  description text,
+  description varchar(255),
   domain varchar(255),
   enabled varchar(255),
   fingerprint varchar(255),
@@ -159,7 +159,7 @@ CREATE TABLE ad_interface_checks (
 );
 CREATE TABLE ad_item_types (
   id integer,
-  description text,
+  description varchar(255),
   field_name varchar(255),
   table_name varchar(255),
   PRIMARY KEY (id)
@@ -210,7 +210,7 @@ CREATE TABLE ad_license_details (
   global_active numeric(1),
   is_global numeric(1),
   license_mode integer,
-  module_description text,
+  module_description varchar(255),
   module_id varchar(255),
   num_tills integer,
   show_extra_number numeric(1),
@@ -223,7 +223,7 @@ CREATE TABLE ad_license_details46 (
   global_active numeric(1),
   is_global numeric(1),
   license_mode integer,
-  module_description text,
+  module_description varchar(255),
   module_id integer,
   num_tills integer,
   show_extra_number numeric(1),
@@ -298,7 +298,7 @@ CREATE TABLE ad_license_info46 (
 CREATE TABLE ad_ls_commands (
   id integer,
   command_code varchar(255),
-  command_description text,
+  command_description varchar(255),
   command_enabled numeric(1),
   PRIMARY KEY (id)
 );
@@ -310,7 +310,7 @@ CREATE TABLE ad_media_type (
 );
 CREATE TABLE ad_report_parameters (
   id integer,
-  description text,
+  description varchar(255),
   operator_id integer,
   report_name varchar(255),
   PRIMARY KEY (id)
@@ -467,7 +467,7 @@ CREATE TABLE admin_usage_log (
 CREATE TABLE all_tills (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   shop_id integer,
   PRIMARY KEY (id)
 );
@@ -504,7 +504,7 @@ CREATE TABLE app_orders (
   payment_code integer,
   payment_date timestamp,
   payment_transaction_id varchar(255),
-  paypal_token varchar(255),
+  paypal_token text,
   print_invoice numeric(1),
   shop_id integer,
   table_num integer,
@@ -515,7 +515,7 @@ CREATE TABLE app_orders (
 );
 CREATE TABLE app_parameters (
   id integer,
-  ancard_card_description text,
+  ancard_card_description varchar(255),
   ancard_company_id integer,
   ancard_custype_id integer,
   app_help_text text,
@@ -578,7 +578,7 @@ CREATE TABLE article_causals (
   id integer,
   causal_type integer,
   code integer,
-  description text,
+  description varchar(255),
   in_vat_report numeric(1),
   print_coupon numeric(1),
   send_to_prodcenter numeric(1),
@@ -664,7 +664,7 @@ CREATE TABLE articles (
   can_swap numeric(1),
   code varchar(255),
   course_id integer,
-  description text,
+  description varchar(255),
   discount_supplement_behaviour integer,
   enable_barcode_price_qty numeric(1),
   fastcode varchar(255),
@@ -704,7 +704,7 @@ CREATE TABLE articles (
   reference_formula varchar(255),
   reference_price numeric(15,3),
   rf_substitution_group_id integer,
-  short_description text,
+  short_description varchar(255),
   show_image_in_keys numeric(1),
   subsidy_group_id integer,
   tare numeric(15,3),
@@ -717,7 +717,7 @@ CREATE TABLE articles (
   vat4_id integer,
   visibility_criteria_id integer,
   zensaro_article_order integer,
-  zensaro_description text,
+  zensaro_description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE articles_art_containers (
@@ -730,7 +730,7 @@ CREATE TABLE articles_featureslists (
 CREATE TABLE articles_impexp_map (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   has_header numeric(1),
   PRIMARY KEY (id)
 );
@@ -777,7 +777,7 @@ CREATE TABLE ast_shop_assortments (
 CREATE TABLE audit_log (
   id integer,
   activity_code varchar(255),
-  activity_description text,
+  activity_description varchar(255),
   activity_note varchar(255),
   activity_type varchar(255),
   authenticated_user varchar(255),
@@ -789,7 +789,7 @@ CREATE TABLE audit_log (
   previous_signature text,
   signature text,
   signature_extract text,
-  signed_token varchar(255),
+  signed_token text,
   software_version varchar(255),
   till_id integer,
   trans_date timestamp,
@@ -802,7 +802,7 @@ CREATE TABLE badge_decodes (
   barcode_card numeric(1),
   code varchar(255),
   decoding_description text,
-  description text,
+  description varchar(255),
   id1_start varchar(255),
   id1_string varchar(255),
   id2_start varchar(255),
@@ -835,7 +835,7 @@ CREATE TABLE bitmaps (
   bitmap_file text,
   button_image numeric(1),
   code varchar(255),
-  description text,
+  description varchar(255),
   file_crc varchar(255),
   force_transmission numeric(1),
   layer_image numeric(1),
@@ -864,7 +864,7 @@ CREATE TABLE cashflow_signatures (
   previous_signature text,
   previous_signature_id integer,
   signature text,
-  signed_token varchar(255),
+  signed_token text,
   PRIMARY KEY (id)
 );
 CREATE TABLE cashflow_vats (
@@ -904,7 +904,7 @@ CREATE TABLE cc_loyalty_barcodes (
 );
 CREATE TABLE cheques (
   id integer,
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE closings (
@@ -942,7 +942,7 @@ CREATE TABLE comments (
   id integer,
   abc_group_id integer,
   code integer,
-  description text,
+  description varchar(255),
   editable numeric(1),
   print_text numeric(1),
   save_comment numeric(1),
@@ -955,7 +955,7 @@ CREATE TABLE companies (
   address2 varchar(255),
   address3 varchar(255),
   code varchar(255),
-  description text,
+  description varchar(255),
   email_address varchar(255),
   fiscal_code varchar(255),
   fiscal_vat_number integer,
@@ -969,7 +969,7 @@ CREATE TABLE companies (
 CREATE TABLE concept_stores (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   obrolix_channel_group varchar(255),
   obrolix_gift_causal_id integer,
   obrolix_ws_profiles integer,
@@ -990,7 +990,7 @@ CREATE TABLE consolidated_cust_balances (
 CREATE TABLE cost_centers (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   is_valid numeric(1),
   notes1 text,
   visibility_criteria_id integer,
@@ -1017,10 +1017,10 @@ CREATE TABLE courses (
 CREATE TABLE credit_cards (
   id integer,
   card_name_ident varchar(255),
-  card_number_ident varchar(50),
+  card_number_ident varchar(255),
   code integer,
   commission_percent numeric(18,6),
-  description text,
+  description varchar(255),
   is_debit_card numeric(1),
   manual_authorization numeric(1),
   visibility_criteria_id integer,
@@ -1035,7 +1035,7 @@ CREATE TABLE currencies (
   change_given numeric(1),
   code varchar(255),
   decimals integer,
-  description text,
+  description varchar(255),
   payment_id integer,
   prepay_value1 integer,
   prepay_value2 integer,
@@ -1078,12 +1078,12 @@ CREATE TABLE currency_rates (
 );
 CREATE TABLE custextsearch_fieldnames (
   id integer,
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE custextsearch_fieldstoshow (
   id integer,
-  field_description text,
+  field_description varchar(255),
   field_identifier varchar(255),
   mandatory_search numeric(1),
   order_num integer,
@@ -1096,7 +1096,7 @@ CREATE TABLE custextsearch_fieldstoshow (
 CREATE TABLE custom_attr_cases (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE custom_attr_cases_data (
@@ -1107,7 +1107,7 @@ CREATE TABLE custom_attr_cases_data (
 CREATE TABLE custom_attr_categories (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   is_printable numeric(1),
   is_system numeric(1),
   PRIMARY KEY (id)
@@ -1146,17 +1146,17 @@ CREATE TABLE custom_attributes (
   attribute_name varchar(255),
   attribute_type integer,
   attribute_value varchar(255),
-  bigimage text,
+  bigimage varchar(255),
   category_id integer,
-  medimage text,
+  medimage varchar(255),
   short_attribute_name varchar(255),
-  smallimage text,
+  smallimage varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE custom_labels (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE customer_additional_cards (
@@ -1174,12 +1174,12 @@ CREATE TABLE customer_links (
 );
 CREATE TABLE customer_search_fields (
   id integer,
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE customer_show_fields (
   id integer,
-  field_description text,
+  field_description varchar(255),
   order_num integer,
   search_field_name_id integer,
   PRIMARY KEY (id)
@@ -1193,13 +1193,13 @@ CREATE TABLE customer_subsidies (
 );
 CREATE TABLE customer_types (
   id integer,
-  ancard_card_description text,
+  ancard_card_description varchar(255),
   ancard_company_id integer,
   ancard_message text,
   ancard_show_length integer,
   ancard_validity_days integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   is_ancard_enable numeric(1),
   PRIMARY KEY (id)
 );
@@ -1210,7 +1210,7 @@ CREATE TABLE customers (
   balance_on_card numeric(1),
   billing_address varchar(255),
   billing_city varchar(255),
-  billing_description text,
+  billing_description varchar(255),
   billing_zip_code varchar(255),
   c_o varchar(255),
   card_num varchar(50),
@@ -1225,7 +1225,7 @@ CREATE TABLE customers (
   credit_limit numeric(15,3),
   credit_payment_id integer,
   credit_pricelevel_id integer,
-  description text,
+  description varchar(255),
   email varchar(255),
   fax varchar(255),
   first_name varchar(255),
@@ -1282,7 +1282,7 @@ CREATE TABLE customers_usage (
 );
 CREATE TABLE customized_reports (
   id integer,
-  description text,
+  description varchar(255),
   report varchar(255),
   report_name varchar(255),
   PRIMARY KEY (id)
@@ -1323,7 +1323,7 @@ CREATE TABLE device_health_status_log (
 CREATE TABLE digital_payments (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   payment_id integer,
   prepay_recharge_behav integer,
   visibility_criteria_id integer,
@@ -1344,7 +1344,7 @@ CREATE TABLE discounts (
   apply_after_promotions numeric(1),
   apply_on_subsidized_articles integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   discount_type integer,
   group_a_id integer,
   is_valid numeric(1),
@@ -1370,7 +1370,7 @@ CREATE TABLE distribution_groups (
   id integer,
   ad_media_type_id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   height integer,
   is_valid numeric(1),
   size_max integer,
@@ -1403,7 +1403,7 @@ CREATE TABLE distribution_items (
 CREATE TABLE distribution_sets (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   disable_fade numeric(1),
   subdirectory varchar(255),
   PRIMARY KEY (id)
@@ -1509,13 +1509,13 @@ CREATE TABLE drink_dispensers (
   id integer,
   can_disable numeric(1),
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE duplicate_print_requests (
   id integer,
   action_type integer,
-  error_code varchar(255),
+  error_code text,
   operation_type integer,
   print_num numeric(1),
   till_id integer,
@@ -1579,7 +1579,7 @@ CREATE TABLE eula_data (
 );
 CREATE TABLE export_single_cashflow (
   id integer,
-  data_file varchar(255),
+  data_file text,
   export_date timestamp,
   exported integer,
   file_name varchar(255),
@@ -1589,7 +1589,7 @@ CREATE TABLE export_single_cashflow (
 CREATE TABLE external_programs (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   program_arguments varchar(255),
   program_path varchar(255),
   wait_closing numeric(1),
@@ -1608,7 +1608,7 @@ CREATE TABLE failed_card_loads (
 CREATE TABLE features (
   id integer,
   comment_id integer,
-  description text,
+  description varchar(255),
   featureslist_id integer,
   price numeric(15,3),
   print_order integer,
@@ -1636,7 +1636,7 @@ CREATE TABLE frontend_function_log (
 CREATE TABLE group_categories (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE group_images (
@@ -1648,7 +1648,7 @@ CREATE TABLE group_images (
 CREATE TABLE groups (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   group_category_id integer,
   is_for_renranix numeric(1),
   minimum_customer_age integer,
@@ -1664,7 +1664,7 @@ CREATE TABLE groups (
 CREATE TABLE groups_halls (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   notes1 text,
   notes2 text,
   notes3 text,
@@ -1702,7 +1702,7 @@ CREATE TABLE info_text_details (
 CREATE TABLE info_texts (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE invoice_transactions (
@@ -1720,7 +1720,7 @@ CREATE TABLE jolly_customers (
 CREATE TABLE key_placeholders (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   visibility_criteria_id integer,
   PRIMARY KEY (id)
 );
@@ -1766,7 +1766,7 @@ CREATE TABLE keyboard_keys2 (
 CREATE TABLE keyboard_layouts2 (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE kiosk_item_display (
@@ -2098,7 +2098,7 @@ CREATE TABLE location_criteria (
 CREATE TABLE locations (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   region_id integer,
   PRIMARY KEY (id)
 );
@@ -2116,7 +2116,7 @@ CREATE TABLE macro_keys (
 CREATE TABLE macros (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   stop_on_cancel numeric(1),
   use_first_quantity numeric(1),
   visibility_criteria_id integer,
@@ -2126,26 +2126,26 @@ CREATE TABLE manual_taxes (
   id integer,
   amount numeric(15,3),
   code integer,
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE measure_units (
   id integer,
   code varchar(255),
-  description text,
-  input_description text,
+  description varchar(255),
+  input_description varchar(255),
   input_factor numeric(18,6),
   is_valid numeric(1),
   max_value integer,
   measure_unit_type integer,
   num_decimals integer,
-  short_description text,
+  short_description varchar(255),
   use_decimal_separator numeric(1),
   PRIMARY KEY (id)
 );
 CREATE TABLE menu_barcodes (
   barcode varchar(255),
-  description text,
+  description varchar(255),
   menu_id integer
 );
 CREATE TABLE menu_distributed_group (
@@ -2259,7 +2259,7 @@ CREATE TABLE menus (
   block_menu_deconstruction integer,
   can_swap numeric(1),
   code varchar(255),
-  description text,
+  description varchar(255),
   discount_supplement_behaviour integer,
   group_a_id integer,
   group_b_id integer,
@@ -2308,7 +2308,7 @@ CREATE TABLE obrolix_logs (
   processing_date timestamp,
   sending_status integer,
   transaction_id integer,
-  webservice_response varchar(255),
+  webservice_response text,
   PRIMARY KEY (id)
 );
 CREATE TABLE obrolix_settings (
@@ -2327,7 +2327,7 @@ CREATE TABLE obrolix_ws_profiles (
   client_id integer,
   client_secret varchar(255),
   code varchar(255),
-  description text,
+  description varchar(255),
   security_protocol integer,
   training_client_id integer,
   training_client_secret varchar(255),
@@ -2339,7 +2339,7 @@ CREATE TABLE obrolix_ws_profiles (
 CREATE TABLE ond_area_zones (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE ond_change_status_effects (
@@ -2402,7 +2402,7 @@ CREATE TABLE ond_order_addresses (
 CREATE TABLE ond_order_filters (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   number_of_days integer,
   sort_by_field integer,
   sort_number integer,
@@ -2411,7 +2411,7 @@ CREATE TABLE ond_order_filters (
 CREATE TABLE ond_order_types (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE ond_parameters (
@@ -2482,7 +2482,7 @@ CREATE TABLE ond_time_slot_prodcenters (
 CREATE TABLE ond_time_slot_sets (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE ond_time_slot_values (
@@ -2564,7 +2564,7 @@ CREATE TABLE operators (
   can_fast_login numeric(1),
   card_num varchar(50),
   code integer,
-  description text,
+  description varchar(255),
   enabled numeric(1),
   first_name varchar(255),
   language integer,
@@ -2603,7 +2603,7 @@ CREATE TABLE password_histories (
 CREATE TABLE password_policies (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   failed_login_attempts integer,
   number_alpha_characters integer,
   number_numeric_characters integer,
@@ -2623,7 +2623,7 @@ CREATE TABLE payments (
   causal_required numeric(1),
   code integer,
   comment_required numeric(1),
-  description text,
+  description varchar(255),
   is_valid numeric(1),
   is_vat_exempted numeric(1),
   max_amount numeric(15,3),
@@ -2640,7 +2640,7 @@ CREATE TABLE permission_profiles (
   id integer,
   access_level integer,
   code integer,
-  description text,
+  description varchar(255),
   password_policy_id integer,
   visibility_criteria_id integer,
   PRIMARY KEY (id)
@@ -2667,7 +2667,7 @@ CREATE TABLE persistences (
   id integer,
   application_path varchar(255),
   code varchar(255),
-  description text,
+  description varchar(255),
   instance_name varchar(255),
   owner_till_id integer,
   port_httpd varchar(255),
@@ -2723,13 +2723,13 @@ CREATE TABLE placeholder_conversions (
 CREATE TABLE plugin_sets (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE pluginset_functions (
   id integer,
   enabled numeric(1),
-  function_description text,
+  function_description varchar(255),
   function_name varchar(255),
   pluginset_plugin_id integer,
   PRIMARY KEY (id)
@@ -2737,7 +2737,7 @@ CREATE TABLE pluginset_functions (
 CREATE TABLE pluginset_plugins (
   id integer,
   enabled numeric(1),
-  plugin_description text,
+  plugin_description varchar(255),
   plugin_name varchar(255),
   plugin_set_id integer,
   PRIMARY KEY (id)
@@ -2758,7 +2758,7 @@ CREATE TABLE point_campaign_prizes (
 CREATE TABLE point_campaigns (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   is_valid numeric(1),
   point_acquisition_from timestamp,
   point_acquisition_to timestamp,
@@ -2837,7 +2837,7 @@ CREATE TABLE popup_device_areas (
   disabled_color integer,
   disabled_color_opacity varchar(255),
   error_color integer,
-  error_color_opacity varchar(255),
+  error_color_opacity text,
   fg_color integer,
   font_attributes varchar(255),
   font_name varchar(255),
@@ -2936,7 +2936,7 @@ CREATE TABLE popup_layers (
   auto_closing numeric(1),
   close_by_item_type numeric(1),
   code integer,
-  description text,
+  description varchar(255),
   full_screen numeric(1),
   modal_window numeric(1),
   popup_type integer,
@@ -2978,7 +2978,7 @@ CREATE TABLE price_change_approvals (
 CREATE TABLE price_modification_causals (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   priority numeric(15,3),
   PRIMARY KEY (id)
 );
@@ -3001,7 +3001,7 @@ CREATE TABLE price_modifications (
 CREATE TABLE pricelevel_channels (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE pricelevel_conversions (
@@ -3029,7 +3029,7 @@ CREATE TABLE pricelevels (
   code integer,
   delivery_partner_id integer,
   delivery_type_id integer,
-  description text,
+  description varchar(255),
   global_pricelevel numeric(1),
   group_id integer,
   is_next_pricelevel numeric(1),
@@ -3059,9 +3059,9 @@ CREATE TABLE prices (
 CREATE TABLE printout_templates (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   increment_printcount numeric(1),
-  template varchar(255),
+  template text,
   template_type integer,
   visibility_criteria_id integer,
   PRIMARY KEY (id)
@@ -3077,7 +3077,7 @@ CREATE TABLE production_centers (
   article_creation_behavior integer,
   code integer,
   course_call_behavior integer,
-  description text,
+  description varchar(255),
   drink_dispenser_id integer,
   join_comments numeric(1),
   last_order_num integer,
@@ -3109,13 +3109,13 @@ CREATE TABLE profit_actischeddetails (
 CREATE TABLE profit_actischeds (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE profit_activities (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE profit_center_sched (
@@ -3132,7 +3132,7 @@ CREATE TABLE profit_centers (
   a varchar(255),
   activityschedulation_id integer,
   code integer,
-  description text,
+  description varchar(255),
   lock_multisplit varchar(255),
   obrolix_channel varchar(255),
   pc_group_id integer,
@@ -3157,7 +3157,7 @@ CREATE TABLE profit_lan_activities (
 CREATE TABLE profitcenter_groups (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE promo_complex_filter_abc (
@@ -3176,7 +3176,7 @@ CREATE TABLE promo_items_complex_filter (
   id integer,
   code varchar(255),
   complex_filter_type integer,
-  description text,
+  description varchar(255),
   group_a_id integer,
   group_b_id integer,
   group_c_id integer,
@@ -3194,7 +3194,7 @@ CREATE TABLE promo_picture_details (
 CREATE TABLE promo_pictures (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE promotion_actions (
@@ -3215,7 +3215,7 @@ CREATE TABLE promotion_actions (
 CREATE TABLE promotion_barcodes (
   activation_barcode varchar(255),
   date_to timestamp,
-  description text,
+  description varchar(255),
   promotion_id integer
 );
 CREATE TABLE promotion_companies (
@@ -3354,7 +3354,7 @@ CREATE TABLE promotions (
   code varchar(255),
   companies_excluded numeric(1),
   cost_centers_excluded numeric(1),
-  description text,
+  description varchar(255),
   discount_in_barcode numeric(1),
   display_message text,
   from_guests integer,
@@ -3386,13 +3386,13 @@ CREATE TABLE promotions (
 CREATE TABLE qsra_categories (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE qsra_destinations (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE region_criteria (
@@ -3453,13 +3453,13 @@ CREATE TABLE regions (
   date_format integer,
   date_separator varchar(255),
   decimal_separator varchar(255),
-  description text,
+  description varchar(255),
   display_currency_symbol integer,
   expense_note_article_id integer,
   incomplete_menu_article_id integer,
   journal_days integer,
   keyboardlayout2_id integer,
-  local_currency_description text,
+  local_currency_description varchar(255),
   local_currency_symbol varchar(255),
   num_decimals integer,
   optional_decimals integer,
@@ -3492,12 +3492,12 @@ CREATE TABLE regions (
 CREATE TABLE renranix_delivery_partners (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE renranix_hall_delivery_type (
   id integer,
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE renranix_payments (
@@ -3509,7 +3509,7 @@ CREATE TABLE renranix_payments (
 CREATE TABLE renranix_pl_del_types (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE renranix_setup (
@@ -3556,7 +3556,7 @@ CREATE TABLE report_scheduling (
   operator_id integer
 );
 CREATE TABLE report_scheduling_details (
-  parameters_set varchar(255),
+  parameters_set text,
   report_name varchar(255),
   report_scheduling_id integer,
   report_type integer
@@ -3586,13 +3586,13 @@ CREATE TABLE report_ss_recip_details (
 CREATE TABLE report_ss_recip_groups (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE report_ss_sched_groups (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   time_lower_bound varchar(255),
   time_unit integer,
   time_unit_ub integer,
@@ -3603,13 +3603,13 @@ CREATE TABLE report_templates (
   id integer,
   can_edit_dates numeric(1),
   code integer,
-  description text,
+  description varchar(255),
   operator_filter numeric(1),
   print_mode integer,
   report_template_week integer,
   shop_filter numeric(1),
   start_date integer,
-  template varchar(255),
+  template text,
   till_filter numeric(1),
   use_local_db numeric(1),
   PRIMARY KEY (id)
@@ -3651,7 +3651,7 @@ CREATE TABLE rest_fr_plfallbackscheduling (
 );
 CREATE TABLE rest_fr_shop_services (
   id integer,
-  description text,
+  description varchar(255),
   exported numeric(1),
   is_active integer,
   is_available integer,
@@ -3676,7 +3676,7 @@ CREATE TABLE restaurant_halls (
   concept_store_id integer,
   confirm_table_closing numeric(1),
   delivery_type integer,
-  description text,
+  description varchar(255),
   fill_occupied_table numeric(1),
   floor_bitmap_id integer,
   floor_bitmap_zoom integer,
@@ -3709,7 +3709,7 @@ CREATE TABLE restaurant_tables (
   id integer,
   code varchar(255),
   default_bills_num integer,
-  description text,
+  description varchar(255),
   hall_id integer,
   lock_used_table numeric(1),
   shared_table numeric(1),
@@ -3835,7 +3835,7 @@ CREATE TABLE rt_vats (
   rt_date timestamp,
   rt_sale_types varchar(255),
   rt_snd_vat numeric(15,3),
-  vat_description text,
+  vat_description varchar(255),
   vat_percent numeric(18,6),
   PRIMARY KEY (id)
 );
@@ -3876,7 +3876,7 @@ CREATE TABLE scheduler_actionset (
   id integer,
   attachment_name varchar(255),
   code varchar(255),
-  description text,
+  description varchar(255),
   email_subject varchar(255),
   on_error numeric(1),
   on_warning numeric(1),
@@ -3887,7 +3887,7 @@ CREATE TABLE scheduler_dll_params (
   id integer,
   combo_fill_sql text,
   default_value varchar(255),
-  description text,
+  description varchar(255),
   dll_id integer,
   list_values varchar(255),
   multi_select varchar(255),
@@ -3899,7 +3899,7 @@ CREATE TABLE scheduler_dll_params (
 CREATE TABLE scheduler_dlls (
   id integer,
   class varchar(255),
-  description text,
+  description varchar(255),
   path varchar(255),
   scheduler_id integer,
   status integer,
@@ -3929,7 +3929,7 @@ CREATE TABLE scheduler_jobset_details (
 CREATE TABLE scheduler_jobsets (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   scheduler_id integer,
   silence_emails numeric(1),
   status numeric(1),
@@ -3938,7 +3938,7 @@ CREATE TABLE scheduler_jobsets (
 CREATE TABLE scheduler_paramset (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   dll_id integer,
   scheduler_id integer,
   status integer,
@@ -3956,7 +3956,7 @@ CREATE TABLE scheduler_recip_details (
 CREATE TABLE scheduler_recip_groups (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE scheduler_report_params (
@@ -3975,7 +3975,7 @@ CREATE TABLE scheduler_report_params (
 CREATE TABLE scheduler_timetables (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   status integer,
   type integer,
   PRIMARY KEY (id)
@@ -4163,7 +4163,7 @@ CREATE TABLE second_displays (
   id integer,
   aspect_ratio integer,
   code integer,
-  description text,
+  description varchar(255),
   idle_distrset_id integer,
   idle_timeout integer,
   logout_distrset_id integer,
@@ -4184,7 +4184,7 @@ CREATE TABLE shared_counters (
   code integer,
   confirm_offline_values numeric(1),
   cyclic_reset_value integer,
-  description text,
+  description varchar(255),
   last_reset_date timestamp,
   last_value integer,
   max_value integer,
@@ -4207,7 +4207,7 @@ CREATE TABLE shared_printers (
   id integer,
   additional_parameters text,
   code integer,
-  description text,
+  description varchar(255),
   job_despool_interval integer,
   job_despool_timeout integer,
   printer_model integer,
@@ -4263,7 +4263,7 @@ CREATE TABLE shop_owners (
   city varchar(255),
   code varchar(255),
   country varchar(255),
-  description text,
+  description varchar(255),
   email varchar(255),
   fax varchar(255),
   invoice_infos text,
@@ -4317,7 +4317,7 @@ CREATE TABLE shop_type_criteria (
 CREATE TABLE shop_types (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE shop_visibility_filter (
@@ -4348,7 +4348,7 @@ CREATE TABLE shops (
   cover_article_id integer,
   default_vat_id integer,
   deny_modification_template numeric(1),
-  description text,
+  description varchar(255),
   dietary_disable_buttons numeric(1),
   drawer_cash_mode integer,
   drawer_cheques_details numeric(1),
@@ -4373,7 +4373,7 @@ CREATE TABLE shops (
   kiosk_mnu_picsize_height integer,
   kiosk_mnu_picsize_width integer,
   kiosk_operator_id integer,
-  local_db_encryption_key varchar(255),
+  local_db_encryption_key text,
   location_id integer,
   max_cash_difference numeric(15,3),
   mobile_devices_send_db numeric(1),
@@ -4441,14 +4441,14 @@ CREATE TABLE skins (
   id integer,
   borderless_dialogs numeric(1),
   code varchar(255),
-  description text,
+  description varchar(255),
   sellinglist_font_name varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE smtp_settings (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   enable_ssl numeric(1),
   enable_ssl_backup numeric(1),
   mail_sender varchar(255),
@@ -4479,7 +4479,7 @@ CREATE TABLE sp_tokens (
   assigned_dt timestamp,
   assigned_to_till_id integer,
   shop_id integer,
-  token varchar(255),
+  token text,
   PRIMARY KEY (id)
 );
 CREATE TABLE ss_client_keys (
@@ -4519,7 +4519,7 @@ CREATE TABLE subsidies (
   check_period integer,
   code integer,
   credit_cards numeric(1),
-  description text,
+  description varchar(255),
   discount_id integer,
   fixed_share_amount numeric(15,3),
   fixed_share_article_id integer,
@@ -4675,7 +4675,7 @@ CREATE TABLE system_parameters (
   incomplete_menu_article_id integer,
   journal_days integer,
   keyboardlayout2_id integer,
-  local_currency_description text,
+  local_currency_description varchar(255),
   local_setup_examples varchar(255),
   log_active_operators numeric(1),
   log_login_logout numeric(1),
@@ -4720,7 +4720,7 @@ CREATE TABLE system_parameters (
 CREATE TABLE table_groups (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   visibility_criteria_id integer,
   PRIMARY KEY (id)
 );
@@ -4728,7 +4728,7 @@ CREATE TABLE table_icons (
   id integer,
   bitmap_file bytea,
   code integer,
-  description text,
+  description varchar(255),
   file_crc integer,
   icon_type integer,
   transparent numeric(1),
@@ -4779,7 +4779,7 @@ CREATE TABLE tax_override_items (
 CREATE TABLE tax_overrides (
   id integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   from_tax_id integer,
   max_amount numeric(15,3),
   min_quantity integer,
@@ -4798,7 +4798,7 @@ CREATE TABLE taxfree_list_details (
 CREATE TABLE taxfree_lists (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   trigger_qty integer,
   vat_id integer,
   PRIMARY KEY (id)
@@ -4924,7 +4924,7 @@ CREATE TABLE till_templates (
   id integer,
   aspect_ratio integer,
   code integer,
-  description text,
+  description varchar(255),
   is_owner_template numeric(1),
   owner_template_id integer,
   show_currency_on_selling_list numeric(1),
@@ -4969,7 +4969,7 @@ CREATE TABLE tills (
   default_layer_return integer,
   default_pricelevel_id integer,
   default_profit_center_id integer,
-  description text,
+  description varchar(255),
   dev_health_check_enabled numeric(1),
   display_customer_closed1 varchar(255),
   display_customer_closed2 varchar(255),
@@ -4994,7 +4994,7 @@ CREATE TABLE tills (
   is_order_taking_only numeric(1),
   job_template_id integer,
   journal_template_id integer,
-  last_qrcode varchar(255),
+  last_qrcode text,
   local_db_articles numeric(1),
   local_db_cards numeric(1),
   local_db_transactions numeric(1),
@@ -5030,13 +5030,13 @@ CREATE TABLE tills (
   print_joined numeric(1),
   printout_mandatory numeric(1),
   production_centers_counter_id integer,
-  qrcode_apply_network_param varchar(255),
-  qrcode_computer_name varchar(255),
-  qrcode_connection_string varchar(255),
-  qrcode_default_gateway varchar(255),
-  qrcode_dns_server varchar(255),
-  qrcode_ip_address varchar(255),
-  qrcode_subnet_mask varchar(255),
+  qrcode_apply_network_param text,
+  qrcode_computer_name text,
+  qrcode_connection_string text,
+  qrcode_default_gateway text,
+  qrcode_dns_server text,
+  qrcode_ip_address text,
+  qrcode_subnet_mask text,
   receipt_counter_id integer,
   receipt_template_id integer,
   save_item_pricelevel numeric(1),
@@ -5090,7 +5090,7 @@ CREATE TABLE tilltpl_device_areas (
   disabled_color integer,
   disabled_color_opacity varchar(255),
   error_color integer,
-  error_color_opacity varchar(255),
+  error_color_opacity text,
   fg_color integer,
   font_attributes varchar(255),
   font_name varchar(255),
@@ -5259,7 +5259,7 @@ CREATE TABLE time_zone_dst (
 CREATE TABLE time_zones (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   time_zone_offset numeric(15,3),
   PRIMARY KEY (id)
 );
@@ -5387,7 +5387,7 @@ CREATE TABLE trans_frontend_logs (
   article_id integer,
   card_num varchar(50),
   currency_id integer,
-  description text,
+  description varchar(255),
   discount_id integer,
   function_name varchar(255),
   hall_id integer,
@@ -5651,7 +5651,7 @@ CREATE TABLE transaction_causals (
   id integer,
   code integer,
   comment_required numeric(1),
-  description text,
+  description varchar(255),
   in_statistics numeric(1),
   PRIMARY KEY (id)
 );
@@ -5720,13 +5720,13 @@ CREATE TABLE transactions (
 CREATE TABLE uom_groups (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE uom_units (
   id integer,
-  description text,
-  display_description text,
+  description varchar(255),
+  display_description varchar(255),
   factor numeric(18,6),
   formula varchar(255),
   is_default numeric(1),
@@ -5739,7 +5739,7 @@ CREATE TABLE user_admin_parameters (
 CREATE TABLE vat_modifications (
   id integer,
   country integer,
-  description text,
+  description varchar(255),
   modification_date timestamp,
   new_vat_id integer,
   region_id integer,
@@ -5751,7 +5751,7 @@ CREATE TABLE vat_modifications (
 CREATE TABLE vat_overrides (
   id integer,
   country integer,
-  description text,
+  description varchar(255),
   new_vat_id integer,
   region_id integer,
   state integer,
@@ -5762,7 +5762,7 @@ CREATE TABLE vat_overrides (
 CREATE TABLE vats (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   notes text,
   rt_vat_id integer,
   tax_rebate_percent numeric(18,6),
@@ -5788,13 +5788,13 @@ CREATE TABLE visibility_categories (
   apply_shoptills numeric(1),
   apply_tables numeric(1),
   code varchar(255),
-  description text,
+  description varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE visibility_criteria (
   id integer,
   code integer,
-  description text,
+  description varchar(255),
   visibility_category_id integer,
   PRIMARY KEY (id)
 );
@@ -5828,7 +5828,7 @@ CREATE TABLE vouchers (
   id integer,
   abc_group_id integer,
   code integer,
-  description text,
+  description varchar(255),
   discount_id integer,
   invoice_company_id integer,
   is_valid numeric(1),
@@ -5864,7 +5864,7 @@ CREATE TABLE web_payments (
 CREATE TABLE wildcard_promotion_barcodes (
   activation_barcode varchar(255),
   date_to timestamp,
-  description text,
+  description varchar(255),
   promotion_id integer
 );
 CREATE TABLE withdrawal_items (
@@ -5927,7 +5927,7 @@ CREATE TABLE withdrawals (
   id integer,
   code integer,
   comment_required numeric(1),
-  description text,
+  description varchar(255),
   safe_as_counterpart varchar(255),
   template_id integer,
   withdrawal_type integer,
@@ -5937,7 +5937,7 @@ CREATE TABLE wonds_definitions (
   id integer,
   check_shops_minutes integer,
   code varchar(255),
-  description text,
+  description varchar(255),
   http_server_address varchar(255),
   http_server_port integer,
   inv_sup_tokens_timeout integer,
@@ -6057,7 +6057,7 @@ CREATE TABLE zensaro_push_config (
   title varchar(255)
 );
 CREATE TABLE zensaro_push_notif_param (
-  fmc_auth_token varchar(255),
+  fmc_auth_token text,
   polling_seconds integer
 );
 CREATE TABLE zensaro_push_notifications (
@@ -6084,7 +6084,7 @@ CREATE TABLE zws_settings_profiles (
   client_id integer,
   client_secret varchar(255),
   code varchar(255),
-  description text,
+  description varchar(255),
   password varchar(255),
   url varchar(255),
   username varchar(255),
