@@ -237,11 +237,6 @@ namespace QUAVORIX.DbHelper {
         }
 
         /// <summary>
-        /// Picks the run mode from the arguments. With no arguments, an interactive session runs as
-        /// a console application and a non-interactive one starts as a service. Three or more
-        /// arguments fall through the same way.
-        /// </summary>
-        /// <summary>
         /// InitService for the entry assembly's own service, its first ServiceBase class.
         /// </summary>
         public int InitializeService(string[] args) {
@@ -249,6 +244,11 @@ namespace QUAVORIX.DbHelper {
             return InitService(args, serviceType);
         }
 
+        /// <summary>
+        /// Picks the run mode from the arguments. With no arguments, an interactive session runs as
+        /// a console application and a non-interactive one starts as a service. Three or more
+        /// arguments fall through the same way.
+        /// </summary>
         public static int InitService(string[] args, Type serviceType) {
             string arg1 = "";
             string arg2 = null;
