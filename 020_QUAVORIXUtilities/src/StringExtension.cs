@@ -85,5 +85,12 @@ namespace QUAVORIX.Utilities
             }
             return result.ToString();
         }
+
+        /// <summary>Base64 of the HMAC-SHA256 of the text (UTF-8) keyed with key; the same text and key always give the same value.</summary>
+        public static string HashBase64(this string value, string key)
+        {
+            using (var hmac = new System.Security.Cryptography.HMACSHA256(Encoding.UTF8.GetBytes(key ?? string.Empty)))
+                return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(value ?? string.Empty)));
+        }
     }
 }
