@@ -123,13 +123,13 @@ CREATE TABLE ad_connections_changes (
 );
 CREATE TABLE ad_db_versions (
   id integer,
-  component varchar(255),
+  component varchar(100),
   execution_date_time timestamp,
-  execution_error integer,
-  skip_stmt numeric(1),
+  execution_error integer DEFAULT 0,
+  skip_stmt integer DEFAULT 0,
   sql_chunk text,
   sql_execution_result text,
-  version integer,
+  version varchar(20),
   PRIMARY KEY (id)
 );
 CREATE TABLE ad_delta_modification_log (
@@ -387,9 +387,9 @@ CREATE TABLE ad_trans_deleted (
   transaction_id integer
 );
 CREATE TABLE ad_versions (
-  terminal_version integer,
+  terminal_version varchar(20),
   till_id integer,
-  version integer
+  version varchar(20)
 );
 CREATE TABLE ad_visibility_filter (
   filter varchar(255),
