@@ -404,6 +404,8 @@ namespace QUAVORIX.Core.DataClasses
             NotSpecified,
             FunctionKeys,
             PromotionEngine,
+            TransactionRemove,
+            Normal,
         }
 
         /// <summary>

@@ -5,8 +5,6 @@ using System.Runtime.CompilerServices;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.Promotion.Interop.Enrichments;
-using QUAVORIX.Serialization.Interop;
 using QUAVORIX.Utilities;
 using static QUAVORIX.Core.DataClasses.DbPromotionAction;
 
@@ -43,7 +41,7 @@ namespace QUAVORIX.Promotion.Interop
                                 decimal vouchersAmount = 0;
                                 foreach (var action in this.Actions)
                                 {
-                                        if (action.Action.Action == ActivationActions.SellVoucher)
+                                        if (action.Action.Action == ActivationActions.SellArticle)
                                         {
                                                 simpleActionAmount += action.PromotionAmount;
                                         }
@@ -133,17 +131,17 @@ namespace QUAVORIX.Promotion.Interop
                                         {
                                                 switch (action.Action.Action)
                                                 {
-                                                        case ActivationActions.Refund:
+                                                        case ActivationActions.PrintBarcodeVoucher:
                                                                 {
                                                                         // A refund cannot activate on a returned promotion.
                                                                         return !this.Returned;
                                                                 }
 
-                                                        case ActivationActions.PrintMessage:
+                                                        case ActivationActions.PrintText:
                                                                 return true;
 
-                                                        case ActivationActions.SellItems:
-                                                        case ActivationActions.ForceInsertItems:
+                                                        case ActivationActions.OfferCheapest:
+                                                        case ActivationActions.OfferExpensive:
                                                                 // Without offered items this action does not decide,
                                                                 // and the scan moves on to the next action.
                                                                 if (action.OfferedItems != null && action.OfferedItems.Count > 0)

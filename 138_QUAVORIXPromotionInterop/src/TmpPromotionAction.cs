@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Promotion.Interop.Enrichments;
 
 namespace QUAVORIX.Promotion.Interop
 {
