@@ -1,38 +1,45 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
-using System.Linq.Expressions;
 using QUAVORIX.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.UserInterface;
-using QUAVORIX.SharedLogic;
+using QUAVORIX.Core.DataClasses.SuggestedSale;
+using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Utilities;
 using System.Diagnostics;
 using QUAVORIX.Translation;
-using QUAVORIX.Compression;
-using QUAVORIX.Messaging;
-using System.Windows.Forms;
 using Trace = QUAVORIX.Debug.Trace;
 
 
-namespace QUAVORIX.FrontEnd.BusinessLogic
+namespace QUAVORIX.Promotion
 {
-    public class PromotionManager
+    /// <summary>
+    /// The promotion engine behind IPromotionManager. It reaches the till only through the
+    /// adapter (items, master data, rounding, messages) and the notifier (plug-in hooks).
+    /// Without the promotions licence it calculates nothing.
+    /// </summary>
+    public class PromotionManager : IPromotionManager
     {
 
         #region Variables
 
-        private readonly BLogic BL;
+        private readonly IPromotionAdapter _adapter;
+        private readonly IPromotionNotifier _notifier;
+        private readonly bool _licensed;
 
-        public DbPromotion[] Promotions;
-        public bool SecondLevelPromotionsPresent;
-        public bool SuggestedSalePresent;
+        // IItem.Entered and IItem.Positioning values (the till's IItem.EnterMode and ItemPositioning)
+        private const int EnterManually = 0, EnterAutomatic = 2, EnterDrinkDispenser = 6, EnterPromotion = 9;
+        private const int PositionTop = 1;
 
-        public DbPromotion[] MenuPromotions;
+        public DbPromotion[] Promotions { get; set; }
+        public bool SecondLevelPromotionsPresent { get; set; }
+        public bool SuggestedSalePresent { get; set; }
 
-        public List<int> MenusSubjectToOfferPromotion;
+        public DbPromotion[] MenuPromotions { get; set; }
+
+        public List<int> MenusSubjectToOfferPromotion { get; set; }
+
+        public bool ConsiderSeatNumber { get; set; }
 
         private int calculatePromotionsInProgressLevel;
 
@@ -40,16 +47,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public bool WeightInvariantDiscount { get; set; }
 
-        Dictionary<int, TransMenu> _transMenusInMemory = new Dictionary<int, TransMenu>();
+        Dictionary<int, IMenu> _transMenusInMemory = new Dictionary<int, IMenu>();
+
+        private object BLObj => _adapter.GetBLObj();
         #endregion
 
         #region Helper methods
 
         #region Member methods
 
-        public PromotionManager(BLogic bl)
+        public PromotionManager(IPromotionAdapter adapter, IPromotionNotifier notifier, bool licensed)
         {
-            BL = bl;
+            _adapter = adapter;
+            _notifier = notifier;
+            _licensed = licensed;
             WeightInvariantDiscount = false;
         }
 
@@ -57,7 +68,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         #region Static methods
 
-        private bool ValidWhoAndWhen(DbPromotion promotion, int tableGuests, bool registeredCustomer, bool subsidized, Transaction transaction)
+        private bool ValidWhoAndWhen(DbPromotion promotion, int tableGuests, bool registeredCustomer, bool subsidized, ITransaction transaction)
         {
             //Who:
             if (tableGuests < promotion.FromGuests || tableGuests > promotion.ToGuests)
@@ -66,7 +77,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             }
 
-            if (!BL.DB.IsValidVisibility(promotion.VisibilityCriteriaID))
+            if (!_adapter.IsValidVisibility(promotion.VisibilityCriteriaID))
             {
                 return false;
             }
@@ -133,16 +144,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             DateTime transactionDateTime;
             // A validity override for this shop, or for shop 0, replaces both the promotion's date
             // range and its day/time table.
-            if (promotion.PromotionValiditiesOverride != null && promotion.PromotionValiditiesOverride.Where(x => x.shopID == BL.DB.Shop.ID || x.shopID == 0).Count() > 0)
+            if (promotion.PromotionValiditiesOverride != null && promotion.PromotionValiditiesOverride.Where(x => x.shopID == _adapter.GetShop().ID || x.shopID == 0).Count() > 0)
             {
-                DateTime nowDateTime = BL.SystemTime;
+                DateTime nowDateTime = _adapter.GetSysTime();
                 int secondsFromTransactionStart = nowDateTime.Hour * 3600 + nowDateTime.Minute * 60 + nowDateTime.Second;
                 // The time of day comes from the system clock but is placed on the bookkeeping
                 // date. A sale booked on the previous business day is therefore checked against
                 // that day's weekday.
                 DateTime promoDateTime = transaction.BookkeepingDate.AddSeconds(secondsFromTransactionStart);
                 bool matchingValidityFound = false;
-                foreach (var val in promotion.PromotionValiditiesOverride.Where(x => x.shopID == BL.DB.Shop.ID || x.shopID == 0))
+                foreach (var val in promotion.PromotionValiditiesOverride.Where(x => x.shopID == _adapter.GetShop().ID || x.shopID == 0))
                 {
                     if (val.ValidFrom <= transaction.BookkeepingDate && val.ValidTo >= transaction.BookkeepingDate)
                     {
@@ -154,7 +165,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         }
                         else
                         {
-                            matchingValidityFound |= BL.IsDateTimeInPeriod(promoDateTime, val.DayOfWeek, val.StartTime, val.EndTime);
+                            matchingValidityFound |= _adapter.IsDateTimeInPeriod(promoDateTime, val);
                         }
                     }
                 }
@@ -178,10 +189,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return true;
                 }
             }
-            return transaction.IsDayTimeValid(promotion.DayTimeValidities);
+            return transaction.GetIsDayTimeValid(BLObj, promotion.DayTimeValidities);
         }
 
-        private static bool ValidCostCenterAndCompany(DbPromotion promotion, TransCustomer customer)
+        private static bool ValidCostCenterAndCompany(DbPromotion promotion, ICustomer customer)
         {
             // CostCenters
             if (promotion.CostCenters != null && promotion.CostCenters.Length != 0)
@@ -244,7 +255,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return true;
         }
 
-        private static bool ValidSubsidy(DbPromotion promotion, TransCustomer customer)
+        private static bool ValidSubsidy(DbPromotion promotion, ICustomer customer)
         {
             if (promotion.Subsidies != null && promotion.Subsidies.Length != 0)
             {
@@ -277,40 +288,40 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return true;
         }
 
-        private List<TransManualPromotion> GetManualPromotions(Transaction transaction, bool barcodePromotionsOnly)
+        private List<IManualPromotion> GetManualPromotions(ITransaction transaction, bool barcodePromotionsOnly)
         {
-            List<TransManualPromotion> manualPromotions = new List<TransManualPromotion>();
+            List<IManualPromotion> manualPromotions = new List<IManualPromotion>();
             // The scan runs backwards from the end and stops at the first closed position, so only
             // activations entered after the last closed block are returned, newest first.
             for (int itemIdx = transaction.SubItemsCount - 1; itemIdx >= 0; itemIdx--)
             {
-                TransItem item = transaction[itemIdx];
-                if (item.Positioning <= TransItem.PosTypeFlags.Closed)
+                IItem item = transaction.GetItemAt(itemIdx);
+                if (item.Positioning <= PositionTop)
                 {
                     break;
                 }
 
-                if (item.ItemType == TransItem.ItemTypes.TransManualPromotion)
+                if (item is IManualPromotion)
                 {
-                    TransManualPromotion actManualPromo = item as TransManualPromotion;
+                    IManualPromotion actManualPromo = item as IManualPromotion;
                     if (barcodePromotionsOnly)
                     {
                         if (!String.IsNullOrEmpty(actManualPromo.ActivationBarcode) ||
                             !String.IsNullOrEmpty(actManualPromo.ActivationVariableBarcode))
                         {
-                            manualPromotions.Add((TransManualPromotion)item);
+                            manualPromotions.Add((IManualPromotion)item);
                         }
                     }
                     else
                     {
-                        manualPromotions.Add((TransManualPromotion)item);
+                        manualPromotions.Add((IManualPromotion)item);
                     }
                 }
             }
             return manualPromotions;
         }
 
-        private List<TmpPromotion> CheckWhoAndWhen(Transaction transaction, bool singleItemOnly, bool secondLevelPromotions, bool suggestedSale, List<int> excludedPromotions)
+        private List<TmpPromotion> CheckWhoAndWhen(ITransaction transaction, bool singleItemOnly, bool secondLevelPromotions, bool suggestedSale, List<int> excludedPromotions)
         {
             //Who:
             bool registeredCustomer = false;
@@ -331,7 +342,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 
             //When:
-            List<TransManualPromotion> manualPromotions = GetManualPromotions(transaction, false);
+            List<IManualPromotion> manualPromotions = GetManualPromotions(transaction, false);
 
             //Amount
             decimal? transAmount = null;
@@ -413,15 +424,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         if (!transAmount.HasValue)
                         {
                             transAmount = 0;
-                            foreach (TransArticle art in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
+                            foreach (IArticle art in transaction.GetArticles(true))
                             {
                                 if (!art.Excluded && !art.Deleted)
                                 {
-                                    transAmount += art.TotalPrice;
+                                    transAmount += art.GetTotalPrice(BLObj);
                                 }
                             }
                             decimal grossAmount = transAmount.Value;
-                            BL.PM.CalculatePromoTransactionGrossAmount(promo, transaction, ref grossAmount);
+                            grossAmount = _notifier.CalculatePromoTransactionGrossAmount(promo, transaction, grossAmount);
                             transAmount = grossAmount;
                         }
                         // The absolute value is compared so that a return transaction with a
@@ -434,19 +445,19 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     if (promo.ActivationMode == DbPromotion.ActivationModes.Automatic)
                     {
-                        validPromotions.Add(new TmpPromotion(BL, promo));
+                        validPromotions.Add(new TmpPromotion(_adapter, _notifier, promo));
                         continue;
                     }
 
                     //Manual check Id and number of activations:
                     if (manualPromotions.Any(mp => mp.Data.ID == promo.ID))
                     {
-                        TransManualPromotion lastManual = null;
+                        IManualPromotion lastManual = null;
                         // A copy is used because MaxPromotions is rewritten from the activations.
                         // The shared Promotions entry must keep its configured limit.
                         DbPromotion dbPromo = (DbPromotion)promo.GetACopy();
                         dbPromo.MaxPromotions = 0;
-                        foreach (TransManualPromotion actManual in manualPromotions)
+                        foreach (IManualPromotion actManual in manualPromotions)
                         {
                             if (actManual.Data.ID == promo.ID)
                             {
@@ -464,11 +475,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 lastManual = actManual;
                             }
                         }
-                        TmpPromotion tmpProm = new TmpPromotion(BL, dbPromo);
+                        TmpPromotion tmpProm = new TmpPromotion(_adapter, _notifier, dbPromo);
                         if (lastManual != null)
                         {
                             tmpProm.OperatorId = lastManual.OperatorID;
-                            tmpProm.SupervisorId = lastManual.SupervisorId;
+                            tmpProm.SupervisorId = lastManual.SupervisorID;
                             tmpProm.Timestamp = lastManual.Timestamp;
                             if (!String.IsNullOrWhiteSpace(lastManual.ActivationBarcode) || !String.IsNullOrWhiteSpace(lastManual.ActivationVariableBarcode))
                             {
@@ -478,8 +489,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
 
                             int nOfActions = tmpProm.Promotion.Actions.Count();
-                            int nOfArtActions = tmpProm.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted);
-                            int nOfVoucherActions = tmpProm.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.VoucherPromotion || p.Action == DbPromotionAction.ActivationActions.PrintText);
+                            int nOfArtActions = tmpProm.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.DiscountAllArticles);
+                            int nOfVoucherActions = tmpProm.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.PrintBarcodeVoucher || p.Action == DbPromotionAction.ActivationActions.PrintText);
                             // When the only item actions are DiscountAllArticlesOfPromoted,
                             // optionally with vouchers or texts, the instance count is capped at
                             // the configured MaxPromotions and not at the summed limit.
@@ -509,15 +520,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         continue;
                     }
 
-                    validPromotions.Add(new TmpPromotion(BL, promo));
+                    validPromotions.Add(new TmpPromotion(_adapter, _notifier, promo));
                 }
             }
 
-            BL.PM.PromoCheckWhoAndWhen(transaction, singleItemOnly, suggestedSale, validPromotions);
+            _notifier.PromoCheckWhoAndWhen(transaction, singleItemOnly, suggestedSale, validPromotions);
             return validPromotions;
         }
 
-        private bool DistributeArticlesAndMenus(List<TmpPromotion> validPromotions, List<TransArticle> articles, List<TransMenu> menus)
+        private bool DistributeArticlesAndMenus(List<TmpPromotion> validPromotions, List<IArticle> articles, List<IMenu> menus)
         {
             if (validPromotions.Count == 0)
             {
@@ -525,21 +536,21 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             bool commonItems = false;
 
-            List<TransItem> items = new List<TransItem>();
-            foreach (TransArticle art in articles)
+            List<IItem> items = new List<IItem>();
+            foreach (IArticle art in articles)
             {
                 items.Add(art);
             }
             if (menus != null)
             {
-                foreach (TransMenu menu in menus)
+                foreach (IMenu menu in menus)
                 {
                     items.Add(menu);
                 }
             }
 
             // Identify valid groups for each item, accounting for the promotion validity
-            foreach (TransItem item in items)
+            foreach (IItem item in items)
             {
                 int itemsCounter = 0;
                 foreach (TmpPromotion promo in validPromotions)
@@ -550,10 +561,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     bool useWeight = false;
                     int itemGroupID = 0;
 
-                    if (item.ItemType == TransItem.ItemTypes.TransArticle)
+                    if (item is IArticle)
                     {
-                        TransArticle art = item as TransArticle;
-                        if (art.ExcludedFromPromotions || (art.BelongsToMenu && !BL.PM.PromotionAllowExcludedItem(art, promo)))
+                        IArticle art = item as IArticle;
+                        if (art.ExcludedFromPromotions || (art.BelongsToMenu && !_notifier.PromotionAllowExcludedItem(art, promo)))
                         {
                             continue;
                         }
@@ -575,12 +586,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             allowAppliedToPromotedItems = false;
                         }
-                        if (!BL.PM.PromotionAllowItem(art, promo, allowAppliedToPromotedItems))
+                        if (!_notifier.PromotionAllowItem(art, promo, allowAppliedToPromotedItems))
                         {
                             continue;
                         }
 
-                        if (promo.Promotion.PricelevelIDs != null && Array.IndexOf(promo.Promotion.PricelevelIDs, art.PricelevelID) < 0)
+                        if (promo.Promotion.PricelevelIDs != null && Array.IndexOf(promo.Promotion.PricelevelIDs, art.GetPricelevelID(BLObj)) < 0)
                         {
                             continue;
                         }
@@ -607,8 +618,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 bool discountByDiscount = false;
                                 foreach (DiscountValue discount in art.DiscountValues)
                                 {
-                                    if (art.GetItem(discount.TransDiscountItemID) is TransDiscount &&
-                                        (art.GetItem(discount.TransDiscountItemID) as TransDiscount).Data.AppliedOn == DbDiscount.ApplicationType.Gross)
+                                    if (art.GetDiscount(discount.TransDiscountItemID) != null &&
+                                        art.GetDiscount(discount.TransDiscountItemID).Data.AppliedOn == DbDiscount.ApplicationType.WholeTransaction)
                                     {
                                         discountByDiscount = true;
                                     }
@@ -635,7 +646,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 {
                                     UOMUnitId = art.UOM.ID;
                                 }
-                                if (promo.Promotion.ItemGroups[groupIdx].ContainsArticle(art.Data, UOMUnitId, ref itemFactor, ref itemGroupID, ref useWeight))
+                                if (promo.Promotion.ItemGroups[groupIdx].ContainsArticle(art.Data, UOMUnitId, out itemFactor, out itemGroupID, out useWeight))
                                 {
                                     itemIsUsed = true;
                                     usedGroup = promo.Promotion.ItemGroups[groupIdx];
@@ -643,14 +654,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 }
                             }
 
-                            BL.PM.PromotionDistributeItem(art, null, null, null, usedGroup, ref itemFactor, ref itemGroupID, ref itemIsUsed);
+                            _notifier.PromotionDistributeItem(art, null, null, null, usedGroup, ref itemFactor, ref itemGroupID, ref itemIsUsed);
                         }
                     }
-                    else if (item.ItemType == TransItem.ItemTypes.TransMenu)
+                    else if (item is IMenu)
                     {
-                        TransMenu menu = item as TransMenu;
+                        IMenu menu = item as IMenu;
 
-                        if (menu.ExcludedFromPromotions && !BL.PM.PromotionAllowExcludedItem(menu, promo))
+                        if (menu.ExcludedFromPromotions && !_notifier.PromotionAllowExcludedItem(menu, promo))
                         {
                             continue;
                         }
@@ -664,12 +675,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             allowAppliedToPromotedItems = false;
                         }
-                        if (!BL.PM.PromotionAllowItem(menu, promo, allowAppliedToPromotedItems))
+                        if (!_notifier.PromotionAllowItem(menu, promo, allowAppliedToPromotedItems))
                         {
                             continue;
                         }
 
-                        if (promo.Promotion.PricelevelIDs != null && Array.IndexOf(promo.Promotion.PricelevelIDs, menu.PricelevelID) < 0)
+                        if (promo.Promotion.PricelevelIDs != null && Array.IndexOf(promo.Promotion.PricelevelIDs, menu.GetPricelevelID(BLObj)) < 0)
                         {
                             continue;
                         }
@@ -691,14 +702,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             itemGroupID = 0;
                             for (int groupIdx = 0; groupIdx < promo.Promotion.ItemGroups.Length; groupIdx++)
                             {
-                                if (promo.Promotion.ItemGroups[groupIdx].ContainsMenu(menu.Data, ref itemFactor, ref itemGroupID))
+                                if (promo.Promotion.ItemGroups[groupIdx].ContainsMenu(menu.Data, out itemFactor, out itemGroupID))
                                 {
                                     itemIsUsed = true;
                                     usedGroup = promo.Promotion.ItemGroups[groupIdx];
                                     break;
                                 }
                             }
-                            BL.PM.PromotionDistributeItem(menu, null, null, null, usedGroup, ref itemFactor, ref itemGroupID, ref itemIsUsed);
+                            _notifier.PromotionDistributeItem(menu, null, null, null, usedGroup, ref itemFactor, ref itemGroupID, ref itemIsUsed);
                         }
                     }
 
@@ -717,7 +728,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             // The plugin may add competing items. Its result is combined with OR so that it cannot
             // clear an overlap found here.
-            commonItems = BL.PM.AfterPromotionsDistributeItems(validPromotions, items) || commonItems;
+            commonItems = _notifier.AfterPromotionsDistributeItems(validPromotions, items) || commonItems;
             return commonItems;
         }
 
@@ -777,7 +788,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             // DiscountAllArticlesOfPromoted reaches beyond the promotion's own
                             // items, so its outcome depends on order as well.
-                            if (action.Action == DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted)
+                            if (action.Action == DbPromotionAction.ActivationActions.DiscountAllArticles)
                             {
                                 tryAllPermutations = true;
                                 break;
@@ -790,7 +801,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        private void EstimatePromotions(List<TmpPromotion> validPromotions, Transaction transaction, Transaction promotedTransaction, bool secondLevelPromotions)
+        private void EstimatePromotions(List<TmpPromotion> validPromotions, ITransaction transaction, ITransaction promotedTransaction, bool secondLevelPromotions)
         {
             int i = 0;
             while (i < validPromotions.Count)
@@ -832,27 +843,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
 
-            List<TransItem> items = new List<TransItem>();
+            List<IItem> items = new List<IItem>();
 
-            foreach (TransArticle art in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
+            foreach (IArticle art in transaction.GetArticles(true))
             {
                 items.Add(art);
                 art.ClearDiscountValues(true, secondLevelPromotions);
                 // Each article gets one temporary slot per started unit, so a quantity of 2.5 gets
                 // 3 slots. These slots record how much earlier promotions already took from each
                 // unit.
-                art.TmpPromosAmount = new TmpPromosAmountContainer((int)Math.Ceiling(Math.Abs(art.SafeQuantity)));
+                art.TmpPromosAmount = new TmpPromosAmountContainer((int)Math.Ceiling(Math.Abs(art.GetSafeQuantity(BLObj))));
             }
 
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, false))
+            foreach (IMenu menu in transaction.GetMenus(false))
             {
                 items.Add(menu);
                 menu.ClearDiscountValues(true, secondLevelPromotions);
-                menu.TmpPromosAmount = new TmpPromosAmountContainer((int)Math.Ceiling(Math.Abs((double)menu.Quantity)));
+                menu.TmpPromosAmount = new TmpPromosAmountContainer((int)Math.Ceiling(Math.Abs((double)menu.GetQuantity(BLObj))));
             }
             // Sorting must happen after the expansion so that copies are ordered together with the
             // other promotions.
-            BL.PM.SortPromotions(validPromotions, true);
+            _notifier.SortPromotions(transaction, validPromotions, true);
 
             i = 0;
             while (i < validPromotions.Count)
@@ -879,7 +890,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 for (int j = 0; j < promo.Promotion.SimpleActions.Length; j++)
                                 {
                                     DbPromotionSimpleAction tmpSimpleAction = promo.Promotion.SimpleActions[j];
-                                    if (BL.PM.PromoCheckSimpleAction(tmpSimpleAction, item))
+                                    if (_notifier.PromoCheckSimpleAction(tmpSimpleAction, item))
                                     {
                                         simpleAction = tmpSimpleAction;
                                         break;
@@ -888,38 +899,38 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 if (simpleAction != null)
                                 {
                                     DbPromotionAction action = new DbPromotionAction();
-                                    action.Action = DbPromotionAction.ActivationActions.ForceTransactionTotal;
+                                    action.Action = DbPromotionAction.ActivationActions.ForceAmount;
                                     switch (simpleAction.Action)
                                     {
-                                        case DbPromotionSimpleAction.SimpleActivationActions.ArticlePrice:
-                                            if (item.IsArticle && !item.GetArticle().IsCountedArticle)
+                                        case DbPromotionSimpleAction.SimpleActivationActions.ForceAmount:
+                                            if (item.IsArticle && !item.GetArticle().GetIsCountedArticle(BLObj))
                                             {
                                                 // For a weighed article, the simple action price is
                                                 // given per weight unit. For example, 0.5 kg at 12
                                                 // becomes 6.
-                                                action.PromotedAmount = Util.Round(Math.Abs(item.GetArticle().NotCountedQty) * simpleAction.ActionAmount, BL.DB.SystemParameters.RoundFactor);
+                                                action.PromotedAmount = Util.Round(Math.Abs(item.GetArticle().GetNotCountedQty(BLObj)) * simpleAction.ActionAmount, _adapter.GetRoundFactor());
                                             }
                                             else
                                             {
                                                 action.PromotedAmount = simpleAction.ActionAmount;
                                             }
                                             break;
-                                        case DbPromotionSimpleAction.SimpleActivationActions.AwayAmount:
+                                        case DbPromotionSimpleAction.SimpleActivationActions.DiscountAmount:
                                             // PromotedAmount holds the target price. An amount off
                                             // of 3 on a 20 total becomes a forced total of 17.
                                             action.PromotedAmount = Math.Abs(promo.PromotedItemsAmount) - simpleAction.ActionAmount;
                                             break;
-                                        case DbPromotionSimpleAction.SimpleActivationActions.Percentage:
+                                        case DbPromotionSimpleAction.SimpleActivationActions.DiscountPercent:
                                             // A percentage off becomes the remaining price. For
                                             // example, 25% of 40 leaves 30.
                                             action.PromotedAmount = Math.Abs(promo.PromotedItemsAmount - promo.PromotedItemsAmount * simpleAction.ActionAmount / 100);
                                             break;
                                     }
-                                    TmpPromotionAction tmp = new TmpPromotionAction(action, promo);
+                                    TmpPromotionAction tmp = new TmpPromotionAction(_adapter, action, promo);
                                     tmp.SimpleAction = simpleAction;
 
                                     EstimateForceAmount(promo, tmp);
-                                    BL.PM.AfterEstimatePromotionAction(validPromotions, promo, tmp, transaction);
+                                    _notifier.AfterEstimatePromotionAction(validPromotions, promo, tmp, transaction);
                                     // The plugin hook may remove this instance from the list. The
                                     // instance is then dropped, and the loop index must not
                                     // advance.
@@ -944,37 +955,37 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         for (int j = 0; j < promo.Promotion.Actions.Length; j++)
                         {
-                            TmpPromotionAction tmp = new TmpPromotionAction(promo.Promotion.Actions[j], promo);
+                            TmpPromotionAction tmp = new TmpPromotionAction(_adapter, promo.Promotion.Actions[j], promo);
 
-                            if (!BL.PM.BeforeEstimatePromotionAction(validPromotions, promo, tmp, transaction, promotedTransaction))
+                            if (!_notifier.BeforeEstimatePromotionAction(validPromotions, promo, tmp, transaction, promotedTransaction))
                             {
                                 switch (tmp.Action.Action)
                                 {
-                                    case DbPromotionAction.ActivationActions.ForceTransactionTotal:
+                                    case DbPromotionAction.ActivationActions.ForceAmount:
                                         EstimateForceAmount(promo, tmp);
                                         break;
-                                    case DbPromotionAction.ActivationActions.DiscountDeunitedArticles:
-                                    case DbPromotionAction.ActivationActions.DiscountUnitedArticles:
+                                    case DbPromotionAction.ActivationActions.DiscountExpensive:
+                                    case DbPromotionAction.ActivationActions.DiscountCheapest:
                                         EstimateDiscountArticles(validPromotions, i, promo, tmp, transaction);
                                         break;
-                                    case DbPromotionAction.ActivationActions.OfferUnitedArticles:
-                                    case DbPromotionAction.ActivationActions.OfferDeunitedArticles:
+                                    case DbPromotionAction.ActivationActions.OfferCheapest:
+                                    case DbPromotionAction.ActivationActions.OfferExpensive:
                                         EstimateOfferArticles(promo, tmp);
                                         break;
-                                    case DbPromotionAction.ActivationActions.DiscountAllUnitedArticlesOfPromoted:
+                                    case DbPromotionAction.ActivationActions.DiscountPromotedArticles:
                                         EstimateDiscountPromoted(validPromotions, i, promo, tmp, transaction, false);
                                         break;
-                                    case DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted:
+                                    case DbPromotionAction.ActivationActions.DiscountAllArticles:
                                         EstimateDiscountPromoted(validPromotions, i, promo, tmp, transaction, true);
                                         break;
-                                    case DbPromotionAction.ActivationActions.AddArticle:
+                                    case DbPromotionAction.ActivationActions.SellArticle:
                                         EstimateSellArticle(promo, tmp, transaction);
                                         break;
-                                    case DbPromotionAction.ActivationActions.ProposeMenu:
+                                    case DbPromotionAction.ActivationActions.CreateMenu:
                                         EstimateMenuCreation(promo, tmp, transaction);
                                         break;
                                 }
-                                BL.PM.AfterEstimatePromotionAction(validPromotions, promo, tmp, transaction);
+                                _notifier.AfterEstimatePromotionAction(validPromotions, promo, tmp, transaction);
                             }
                             if (!validPromotions.Contains(promo))
                             {
@@ -982,15 +993,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 break;
                             }
 
-                            if (tmp.Action.Action == DbPromotionAction.ActivationActions.VoucherPromotion && !promo.Returned)
+                            if (tmp.Action.Action == DbPromotionAction.ActivationActions.PrintBarcodeVoucher && !promo.Returned)
                             {
                                 bool barcodeAvailable = false;
-                                var voucherPromo = BL.DB.GetPromotionByID(tmp.Action.VoucherPromotionID);
+                                var voucherPromo = _adapter.GetPromotionByID(tmp.Action.VoucherPromotionID);
                                 if (voucherPromo != null && voucherPromo.GenerateVariableBarcode && !String.IsNullOrEmpty(voucherPromo.VariableBarcodeFixedPart))
                                 {
                                     barcodeAvailable = true;
                                 }
-                                else if (BL.DB.GetFirstPromotionActivationRecordNoWildcard(tmp.Action.VoucherPromotionID) != null)
+                                else if (_adapter.GetFirstPromotionActivationRecordNoWildcard(tmp.Action.VoucherPromotionID) != null)
                                 {
                                     barcodeAvailable = true;
                                 }
@@ -1011,7 +1022,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     int discountId = 0;
                                     foreach (DbPromotionAction voucherAction in voucherPromo.Actions)
                                     {
-                                        if (voucherAction.Action == DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted || voucherAction.Action == DbPromotionAction.ActivationActions.DiscountAllUnitedArticlesOfPromoted)
+                                        if (voucherAction.Action == DbPromotionAction.ActivationActions.DiscountAllArticles || voucherAction.Action == DbPromotionAction.ActivationActions.DiscountPromotedArticles)
                                         {
                                             discountId = voucherAction.DiscountID;
                                             break;
@@ -1023,32 +1034,32 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         promo.ForcedDisabled = true;
                                         break;
                                     }
-                                    if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.ArticlePercentage
-                                        || voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.ArticleAmount)
+                                    if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.PercentOnTransaction
+                                        || voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.PercentOnPromotedItems)
                                     {
                                         DbPromotionAction dbVoucherAction = new DbPromotionAction();
-                                        if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.ArticlePercentage)
+                                        if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.PercentOnTransaction)
                                         {
-                                            dbVoucherAction.Action = DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted;
+                                            dbVoucherAction.Action = DbPromotionAction.ActivationActions.DiscountAllArticles;
                                         }
                                         else
                                         {
-                                            dbVoucherAction.Action = DbPromotionAction.ActivationActions.DiscountAllUnitedArticlesOfPromoted;
+                                            dbVoucherAction.Action = DbPromotionAction.ActivationActions.DiscountPromotedArticles;
                                         }
                                         dbVoucherAction.DiscountID = discountId;
                                         dbVoucherAction.PromotionID = promo.Promotion.ID;
-                                        DbDiscount voucherDiscount = BL.DB.GetDiscountByID(discountId, true);
+                                        DbDiscount voucherDiscount = _adapter.GetDiscountByID(discountId, true);
                                         // Percentage types are turned into their separated form
                                         // and all other types into AmountSeparated, so the
                                         // estimated voucher discount stays apart from other
                                         // discounts.
-                                        if (voucherDiscount.Type == DbDiscount.DiscountType.Percentage || voucherDiscount.Type == DbDiscount.DiscountType.PercentageSeparated)
+                                        if (voucherDiscount.Type == DbDiscount.DiscountType.PercentDiscount || voucherDiscount.Type == DbDiscount.DiscountType.PercentSupplement)
                                         {
-                                            voucherDiscount.Type = DbDiscount.DiscountType.PercentageSeparated;
+                                            voucherDiscount.Type = DbDiscount.DiscountType.PercentDiscount;
                                         }
                                         else
                                         {
-                                            voucherDiscount.Type = DbDiscount.DiscountType.AmountSeparated;
+                                            voucherDiscount.Type = DbDiscount.DiscountType.AmountDiscount;
                                         }
                                         // The single cached value with a high threshold makes the
                                         // barcode value apply whatever the discountable amount is.
@@ -1059,8 +1070,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                             DiscountID = discountId,
                                             Threshold = 99999,
                                         };
-                                        TmpPromotionAction voucherTmp = new TmpPromotionAction(dbVoucherAction, promo);
-                                        EstimateDiscountPromoted(validPromotions, i, promo, voucherTmp, transaction, voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.ArticlePercentage, voucherDiscount);
+                                        TmpPromotionAction voucherTmp = new TmpPromotionAction(_adapter, dbVoucherAction, promo);
+                                        EstimateDiscountPromoted(validPromotions, i, promo, voucherTmp, transaction, voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.PercentOnTransaction, voucherDiscount);
                                         //the voucher value derives from the discount that the referenced promotion would apply
                                         if (voucherTmp.Discount != null && voucherTmp.Discount.TotalDiscount != 0)
                                         {
@@ -1073,11 +1084,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                             break;
                                         }
                                     }
-                                    else if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.AmountFixed)
+                                    else if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.Amount)
                                     {
                                         tmp.VoucherPromotionValue = voucherPromo.BarcodeDiscountValue;
                                     }
-                                    else if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.AmountMultiple
+                                    else if (voucherPromo.BarcodeDiscountType == DbPromotion.BarcodeDiscountTypes.TresholdAmount
                                         && (voucherPromo.BarcodeDiscountThreshold ?? 0) > 0)
                                     {
                                         int repetition = voucherPromo.BarcodeDiscountRepetition ?? int.MaxValue;
@@ -1098,7 +1109,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             // Actions that change no amount still count if they add an article,
                             // print text, issue a voucher on a sale, or offer items.
-                            if (tmp.PromotionAmount != 0 || tmp.PromotionDiscount != 0 || tmp.PluginAmount != 0 || tmp.Action.Action == DbPromotionAction.ActivationActions.AddArticle || (tmp.Action.Action == DbPromotionAction.ActivationActions.VoucherPromotion && !promo.Returned) || tmp.Action.Action == DbPromotionAction.ActivationActions.PrintText || ((tmp.Action.Action == DbPromotionAction.ActivationActions.OfferUnitedArticles || tmp.Action.Action == DbPromotionAction.ActivationActions.OfferDeunitedArticles) && (tmp.OfferedItems != null && tmp.OfferedItems.Count > 0)))
+                            if (tmp.PromotionAmount != 0 || tmp.PromotionDiscount != 0 || tmp.PluginAmount != 0 || tmp.Action.Action == DbPromotionAction.ActivationActions.SellArticle || (tmp.Action.Action == DbPromotionAction.ActivationActions.PrintBarcodeVoucher && !promo.Returned) || tmp.Action.Action == DbPromotionAction.ActivationActions.PrintText || ((tmp.Action.Action == DbPromotionAction.ActivationActions.OfferCheapest || tmp.Action.Action == DbPromotionAction.ActivationActions.OfferExpensive) && (tmp.OfferedItems != null && tmp.OfferedItems.Count > 0)))
                             {
                                 DistributeTemporaryDiscounts(tmp);
                                 promo.Actions.Add(tmp);
@@ -1147,7 +1158,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // A blocked promotion is either removed completely or kept without
                                 // giving up the items it shares. This depends on the configured
                                 // exclusion behaviour.
-                                if (promo.Promotion.BlockedPromotions[chkpromo.Promotion.ID] == DbPromotion.ExclusionBehavior.RemovePromo)
+                                if (promo.Promotion.BlockedPromotions[chkpromo.Promotion.ID] == DbPromotion.ExclusionBehavior.BlockPromotion)
                                 {
                                     validPromotions.RemoveAt(j);
                                     continue;
@@ -1165,7 +1176,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // same promotion would discount the same articles again, so they are
                             // removed.
                             if (deductArticles && chkpromo.Promotion.ID == promo.Promotion.ID && promo.Actions.Count > 0
-                                && promo.Actions.Any(c => c != null && c.Action?.Action == DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted))
+                                && promo.Actions.Any(c => c != null && c.Action?.Action == DbPromotionAction.ActivationActions.DiscountAllArticles))
                             {
                                 validPromotions.RemoveAt(j);
                                 continue;
@@ -1173,7 +1184,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                             // A promotion that only proposes a menu leaves its items available,
                             // because the menu is built from them later.
-                            if (promo.Promotion.Actions.Length == 1 && promo.Promotion.Actions[0].Action == DbPromotionAction.ActivationActions.ProposeMenu)
+                            if (promo.Promotion.Actions.Length == 1 && promo.Promotion.Actions[0].Action == DbPromotionAction.ActivationActions.CreateMenu)
                             {
                                 deductArticles = false;
                             }
@@ -1222,20 +1233,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // cannot affect later pricing.
             for (int j = 0; j < items.Count; j++)
             {
-                if (items[j].ItemType == TransItem.ItemTypes.TransArticle)
+                if (items[j] is IArticle)
                 {
-                    ((TransArticle)items[j]).TmpPromosAmount = null;
+                    ((IArticle)items[j]).TmpPromosAmount = null;
                 }
                 else
                 {
-                    ((TransMenu)items[j]).TmpPromosAmount = null;
+                    ((IMenu)items[j]).TmpPromosAmount = null;
                 }
             }
         }
 
         private void DistributeTemporaryDiscounts(TmpPromotionAction action)
         {
-            if (action.Action.Action != DbPromotionAction.ActivationActions.ProposeMenu)
+            if (action.Action.Action != DbPromotionAction.ActivationActions.CreateMenu)
             {
 
                 if (action.OfferedItems != null)
@@ -1244,25 +1255,25 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         if (item.IsArticle)
                         {
-                            if (!item.GetArticle().IsCountedArticle)
+                            if (!item.GetArticle().GetIsCountedArticle(BLObj))
                             {
                                 // Offered items lose their full price for the offered quantity. A
                                 // weighed article uses its total price, and other items use the
                                 // unit price.
-                                item.PreviousPromosAmount -= item.GetArticle().TotalPrice * item.OfferedQuantity * item.ItemSign;
+                                item.PreviousPromosAmount -= item.GetArticle().GetTotalPrice(BLObj) * item.OfferedQuantity * item.ItemSign;
                             }
                             else
                             {
-                                item.PreviousPromosAmount -= item.GetArticle().UnitPrice * item.OfferedQuantity * item.ItemSign;
+                                item.PreviousPromosAmount -= item.GetArticle().GetUnitPrice(BLObj) * item.OfferedQuantity * item.ItemSign;
                             }
                         }
                         else
                         {
-                            item.PreviousPromosAmount -= item.GetMenu().TotalPrice / item.GetMenu().Quantity * item.OfferedQuantity * item.ItemSign;
+                            item.PreviousPromosAmount -= item.GetMenu().GetTotalPrice(BLObj) / item.GetMenu().GetQuantity(BLObj) * item.OfferedQuantity * item.ItemSign;
                         }
                     }
                 }
-                else if (action.Action.Action == DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted)
+                else if (action.Action.Action == DbPromotionAction.ActivationActions.DiscountAllArticles)
                 {
                     decimal totalDiscount = action.PromotionDiscount;
                     decimal discountableAmount = 0;
@@ -1270,14 +1281,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         discountableAmount = action.Discount.ForcedDiscountableAmount.Value;
                     }
-                    foreach (TransItem item in action.Discount.GetCurrentDiscountedArticles())
+                    foreach (IItem item in action.Discount.GetCurrentDiscountedArticles())
                     {
-                        TransArticle art = item as TransArticle;
-                        TransMenu menu = item as TransMenu;
+                        IArticle art = item as IArticle;
+                        IMenu menu = item as IMenu;
                         if (art != null)
                         {
                             decimal removedDiscount = 0;
-                            decimal articleDiscountableAmount = art.DiscountedAmount;
+                            decimal articleDiscountableAmount = art.GetTotalDiscountedPrice(BLObj);
                             articleDiscountableAmount += art.TmpPromosAmount.GetAllPreviousPromosAmount();
                             if (discountableAmount != 0)
                             {
@@ -1285,7 +1296,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // amount, and the last item takes the rounding remainder. For
                                 // example, 3.00 over amounts of 10 and 20 gives 1.00 and then 2.00
                                 // / 20 × 20 = 2.00.
-                                removedDiscount = Util.Round((totalDiscount * articleDiscountableAmount) / discountableAmount, BL.CentFactor);
+                                removedDiscount = Util.Round((totalDiscount * articleDiscountableAmount) / discountableAmount, _adapter.GetCentFactor());
                             }
                             art.TmpPromosAmount.SetPreviousPromosAmount(1, removedDiscount,
                                                                         action.Owner.Promotion.ApplyToPromotedArticles);
@@ -1295,11 +1306,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         else if (menu != null)
                         {
                             decimal removedDiscount = 0;
-                            decimal menuDiscountableAmount = menu.DiscountedAmount;
+                            decimal menuDiscountableAmount = menu.GetTotalDiscountedPrice(BLObj);
                             menuDiscountableAmount += menu.TmpPromosAmount.GetAllPreviousPromosAmount();
                             if (discountableAmount != 0)
                             {
-                                removedDiscount = Util.Round((totalDiscount * menuDiscountableAmount) / discountableAmount, BL.CentFactor);
+                                removedDiscount = Util.Round((totalDiscount * menuDiscountableAmount) / discountableAmount, _adapter.GetCentFactor());
                             }
                             menu.TmpPromosAmount.SetPreviousPromosAmount(1, removedDiscount,
                                                                         action.Owner.Promotion.ApplyToPromotedArticles);
@@ -1322,7 +1333,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         decimal itemDiscountableAmount = item.DiscountedAmount + item.PreviousPromosAmount;
                         if (discountableAmount != 0)
                         {
-                            removedDiscount = Util.Round((totalDiscount * itemDiscountableAmount) / discountableAmount, BL.CentFactor);
+                            removedDiscount = Util.Round((totalDiscount * itemDiscountableAmount) / discountableAmount, _adapter.GetCentFactor());
                         }
 
                         // The share is written into as many slots as the promoted quantity covers,
@@ -1336,9 +1347,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        private void EstimateMenuCreation(TmpPromotion promo, TmpPromotionAction action, Transaction transaction)
+        private void EstimateMenuCreation(TmpPromotion promo, TmpPromotionAction action, ITransaction transaction)
         {
-            TransMenu discMenu;
+            IMenu discMenu;
             if (_transMenusInMemory.ContainsKey(action.Action.ArticleID))
             {
                 discMenu = _transMenusInMemory[action.Action.ArticleID];
@@ -1347,7 +1358,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The probe menu is cached per menu ID for one estimation run, so permutations do
                 // not rebuild it.
-                discMenu = new TransMenu(transaction, BL.DB.GetMenuByID(action.Action.ArticleID), 1);
+                discMenu = _adapter.CreateTransMenu(transaction, _adapter.GetMenuByID(action.Action.ArticleID), 1);
                 _transMenusInMemory.Add(action.Action.ArticleID, discMenu);
             }
             discMenu.GeneratedAutomatically = true;
@@ -1358,12 +1369,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             try
             {
-                if (!transaction.PropagatePricelevel(discMenu))
+                if (!transaction.PropagatePricelevel(BLObj, discMenu))
                 {
                     promo.ForcedDisabled = true;
                     Trace.Trc("The menu '{0}' has not been created in automatic, because could not force its pricelevel as required.", discMenu.Data.Description);
                 }
-                if (discMenu.Data.PriceType != DbMenu.Prices.priceOnMenu && discMenu.MenuPrice == 0)
+                if (discMenu.Data.PriceType != DbMenu.Prices.FromMenuPrice && discMenu.GetMenuPrice(BLObj) == 0)
                 {
                     promo.ForcedDisabled = true;
 
@@ -1375,7 +1386,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // For a returned instance the amounts are negative, so the saving is the menu
                     // price plus the promoted amount, clamped at zero when positive is wrong.
-                    action.PromotionAmount = -(discMenu.MenuPrice + promo.PromotedItemsAmount);
+                    action.PromotionAmount = -(discMenu.GetMenuPrice(BLObj) + promo.PromotedItemsAmount);
                     if (action.PromotionAmount < 0)
                     {
                         action.PromotionAmount = 0;
@@ -1385,7 +1396,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // The saving is the menu price minus the price of the separate items. A menu
                     // that costs more than the items gives 0.
-                    action.PromotionAmount = discMenu.MenuPrice - promo.PromotedItemsAmount;
+                    action.PromotionAmount = discMenu.GetMenuPrice(BLObj) - promo.PromotedItemsAmount;
                     if (action.PromotionAmount > 0)
                     {
                         action.PromotionAmount = 0;
@@ -1395,7 +1406,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // If the prices applied by the menu are dinamic, consider the minimum plugin amount, otherwise
                     // if there is not any different application of prices the menu turns out utterly useless
-                    if (discMenu.Data.PriceType == DbMenu.Prices.priceOnMenuMi || discMenu.MenuPrice == promo.PromotedItemsAmount)
+                    if (discMenu.Data.PriceType == DbMenu.Prices.FromArticlePrice || discMenu.GetMenuPrice(BLObj) == promo.PromotedItemsAmount)
                     {
                         // A 0.01 plugin amount keeps the instance activable when the menu saves
                         // nothing, either because its price is dynamic or because it costs exactly
@@ -1406,7 +1417,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             finally
             {
-                transaction.DeleteItem(discMenu);
+                transaction.DeleteItem(BLObj, discMenu);
             }
         }
 
@@ -1427,7 +1438,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             action.ActivatedItems.AddRange(promo.PromotedItems);
         }
 
-        private void EstimateDiscountArticles(List<TmpPromotion> validPromotions, int promoIndex, TmpPromotion promo, TmpPromotionAction action, Transaction transaction)
+        private void EstimateDiscountArticles(List<TmpPromotion> validPromotions, int promoIndex, TmpPromotion promo, TmpPromotionAction action, ITransaction transaction)
         {
             decimal usedQuantity = action.Action.FreeArticles;
             decimal discountableAmount = 0;
@@ -1436,21 +1447,21 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             List<TmpPromoItem> intermediateActivatedItems = new List<TmpPromoItem>();
             List<TmpPromoItem> tempPromotedItems = new List<TmpPromoItem>(promo.PromotedItems);
 
-            if (action.Action.Action == DbPromotionAction.ActivationActions.DiscountDeunitedArticles)
+            if (action.Action.Action == DbPromotionAction.ActivationActions.DiscountExpensive)
             {
                 // Deunited discounts take the most expensive items first, and united discounts
                 // take the cheapest first.
-                TmpPromoItem.SortItemsByPrice(tempPromotedItems, false);
+                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, false);
             }
             else
             {
-                TmpPromoItem.SortItemsByPrice(tempPromotedItems, true);
+                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, true);
             }
 
             bool useGrossAmount = false;
             if (action.Action.DiscountID != 0)
             {
-                DbDiscount tmpDiscount = BL.DB.GetDiscountByID(action.Action.DiscountID, true);
+                DbDiscount tmpDiscount = _adapter.GetDiscountByID(action.Action.DiscountID, true);
                 if (tmpDiscount != null)
                 {
                     useGrossAmount = tmpDiscount.UseGrossAmount;
@@ -1478,29 +1489,29 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 decimal itemAmount;
                 if (item.IsArticle)
                 {
-                    if (!item.GetArticle().IsCountedArticle)
+                    if (!item.GetArticle().GetIsCountedArticle(BLObj))
                     {
-                        itemAmount = item.GetArticle().TotalPrice * item.ItemSign * usedItemQuantity;
+                        itemAmount = item.GetArticle().GetTotalPrice(BLObj) * item.ItemSign * usedItemQuantity;
                     }
                     else
                     {
-                        itemAmount = item.GetArticle().UnitPrice * item.ItemSign * usedItemQuantity;
+                        itemAmount = item.GetArticle().GetUnitPrice(BLObj) * item.ItemSign * usedItemQuantity;
                     }
                     if (!useGrossAmount)
                     {
                         // Without gross amounts, the item's own discount share and earlier
                         // promotion amounts are added, so the discount is calculated on the net
                         // value.
-                        itemAmount += item.ItemSign * (item.GetArticle().Discount / item.GetArticle().SafeQuantity * usedItemQuantity)
+                        itemAmount += item.ItemSign * (item.GetArticle().Discount / item.GetArticle().GetSafeQuantity(BLObj) * usedItemQuantity)
                                     + item.PreviousPromosAmount * usedItemQuantity;
                     }
                 }
                 else
                 {
-                    itemAmount = item.GetMenu().TotalPrice / item.GetMenu().Quantity * item.ItemSign * usedItemQuantity;
+                    itemAmount = item.GetMenu().GetTotalPrice(BLObj) / item.GetMenu().GetQuantity(BLObj) * item.ItemSign * usedItemQuantity;
                     if (!useGrossAmount)
                     {
-                        itemAmount += item.ItemSign * (item.GetMenu().Discount / item.GetMenu().Quantity * usedItemQuantity)
+                        itemAmount += item.ItemSign * (item.GetMenu().Discount / item.GetMenu().GetQuantity(BLObj) * usedItemQuantity)
                                     + item.PreviousPromosAmount * usedItemQuantity;
                     }
                 }
@@ -1535,20 +1546,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             decimal samePromoSoldAmount, samePromoReturnedAmount;
             CalculateSamePromoQuantityAmount(validPromotions, promo, 0, promoIndex - 1, out samePromoSoldQuantity, out samePromoReturnedQuantity, out samePromoSoldAmount, out samePromoReturnedAmount);
 
-            DbDiscount discountData = BL.DB.GetDiscountByID(action.Action.DiscountID, true);
+            DbDiscount discountData = _adapter.GetDiscountByID(action.Action.DiscountID, true);
             if (discountData != null)
             {
                 // The record comes fresh from GetDiscountByID, so forcing this flag affects only
                 // this estimate.
                 discountData.ApplyAfterPromotions = false; // force promotional discounts to be directly applied regardless of the setup in the POS GUI
                 decimal? manualDiscount = GetManualDiscount(discountData, promo, action, validPromotions, promoIndex, transaction);
-                action.Discount = transaction.CreateTransDiscount(discountData, intermediateDiscountedItems.ToArray(), true, manualDiscount, null);
+                action.Discount = transaction.CreateTransDiscount(BLObj, discountData, intermediateDiscountedItems.ToArray(), true, manualDiscount, null);
                 if (action.Discount == null)
                 {
                     return;
                 }
             }
-            action.Discount.Owner = new TransPromotion(transaction, promo.Promotion);
+            action.Discount.Owner = _adapter.CreateTransPromotion(transaction, promo.Promotion);
             if (promo.Promotion.MaxPromotionAmount < decimal.MaxValue)
             {
                 if (promo.Returned)
@@ -1572,13 +1583,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             List<TmpPromoItem> intermediateFreeItems = new List<TmpPromoItem>();
             List<TmpPromoItem> tempPromotedItems = new List<TmpPromoItem>(promo.PromotedItems);
 
-            if (action.Action.Action == DbPromotionAction.ActivationActions.OfferUnitedArticles)
+            if (action.Action.Action == DbPromotionAction.ActivationActions.OfferCheapest)
             {
-                TmpPromoItem.SortItemsByPrice(tempPromotedItems, true, (int)action.Action.FreeArticles);
+                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, true, (int)action.Action.FreeArticles);
             }
             else
             {
-                TmpPromoItem.SortItemsByPrice(tempPromotedItems, false, (int)action.Action.FreeArticles);
+                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, false, (int)action.Action.FreeArticles);
             }
 
             foreach (TmpPromoItem item in tempPromotedItems)
@@ -1606,18 +1617,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 if (item.IsArticle)
                 {
-                    if (!item.GetArticle().IsCountedArticle)
+                    if (!item.GetArticle().GetIsCountedArticle(BLObj))
                     {
-                        offeredAmount -= item.GetArticle().TotalPrice * item.ItemSign * usedItemQuantity;
+                        offeredAmount -= item.GetArticle().GetTotalPrice(BLObj) * item.ItemSign * usedItemQuantity;
                     }
                     else
                     {
-                        offeredAmount -= item.GetArticle().UnitPrice * item.ItemSign * usedItemQuantity;
+                        offeredAmount -= item.GetArticle().GetUnitPrice(BLObj) * item.ItemSign * usedItemQuantity;
                     }
                 }
                 else
                 {
-                    offeredAmount -= item.GetMenu().TotalPrice / item.GetMenu().Quantity * item.ItemSign * usedItemQuantity;
+                    offeredAmount -= item.GetMenu().GetTotalPrice(BLObj) / item.GetMenu().GetQuantity(BLObj) * item.ItemSign * usedItemQuantity;
                 }
 
                 usedQuantity -= usedItemQuantity;
@@ -1633,7 +1644,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             action.OfferedItems = intermediateFreeItems;
         }
 
-        private void EstimateDiscountPromoted(List<TmpPromotion> validPromotions, int promoIndex, TmpPromotion promo, TmpPromotionAction action, Transaction transaction, bool allArticles, DbDiscount overrideDiscountData = null)
+        private void EstimateDiscountPromoted(List<TmpPromotion> validPromotions, int promoIndex, TmpPromotion promo, TmpPromotionAction action, ITransaction transaction, bool allArticles, DbDiscount overrideDiscountData = null)
         {
             if (action.Action.DiscountID == 0)
             {
@@ -1657,7 +1668,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             DbDiscount discountData = overrideDiscountData;
             if (discountData == null)
             {
-                discountData = BL.DB.GetDiscountByID(action.Action.DiscountID, true);
+                discountData = _adapter.GetDiscountByID(action.Action.DiscountID, true);
                 if (discountData == null)
                 {
                     Trace.Trc("Unable to estimate promotion {0} {1} because the associated discount with ID {2} was not found",
@@ -1673,9 +1684,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 for (int i = 0; i < transaction.SubItemsCount; i++)
                 {
-                    TransItem transItem = transaction[i];
-                    TransArticle art = transaction[i] as TransArticle;
-                    TransMenu menu = transaction[i] as TransMenu;
+                    IItem transItem = transaction.GetItemAt(i);
+                    IArticle art = transaction.GetItemAt(i) as IArticle;
+                    IMenu menu = transaction.GetItemAt(i) as IMenu;
                     if (art != null && !art.ExcludedFromPromotions)
                     {
                         // The second-level exclusion applies to top-level articles and to their
@@ -1687,11 +1698,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // If the article is a menu, search through its subarticles
                         for (int j = 0; j < art.SubItemsCount; j++)
                         {
-                            TransArticle item = art[j] as TransArticle;
+                            IArticle item = art.GetItemAt(j) as IArticle;
                             if (item != null && !item.ExcludedFromPromotions && !promo.ExcludeArticleOnSecondLevelPromotion(item) && item.Data.DiscountsAllowed)
                             {
                                 discountableAmount += GetDiscountedItemAmount(item, discountData.UseGrossAmount);
-                                discountableQuantity += item.SafeQuantity;
+                                discountableQuantity += item.GetSafeQuantity(BLObj);
                                 discountedItems.Add(new DiscountedItem(item.ID, null));
                             }
                         }
@@ -1702,13 +1713,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             continue;
                         }
                         discountableAmount += GetDiscountedItemAmount(art, discountData.UseGrossAmount);
-                        discountableQuantity += art.SafeQuantity;
+                        discountableQuantity += art.GetSafeQuantity(BLObj);
                     }
                     else if (menu != null && !menu.ExcludedFromPromotions && !promo.ExcludeMenuOnSecondLevelPromotion(menu)
                         && menu.Data.DiscountsAllowed && (promo.Promotion.ApplyToDiscountedArticles || menu.Discount == 0))
                     {
                         discountableAmount += GetDiscountedItemAmount(menu, discountData.UseGrossAmount);
-                        discountableQuantity += menu.Quantity;
+                        discountableQuantity += menu.GetQuantity(BLObj);
                     }
                     else
                     {
@@ -1735,12 +1746,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         if (item.IsArticle)
                         {
-                            itemAmount += (item.GetArticle().GetDiscount(false) / item.GetArticle().SafeQuantity) * item.PromotionQuantity * (promo.Returned ? -1 : 1)
+                            itemAmount += (item.GetArticle().GetDiscount(false) / item.GetArticle().GetSafeQuantity(BLObj)) * item.PromotionQuantity * (promo.Returned ? -1 : 1)
                                 + item.GetPreviousPromosAmountOverMultipleSlots(item.PromotionQuantity * item.ItemFactor);
                         }
                         else
                         {
-                            itemAmount += (item.GetMenu().Discount / item.GetMenu().Quantity) * item.PromotionQuantity * (promo.Returned ? -1 : 1)
+                            itemAmount += (item.GetMenu().Discount / item.GetMenu().GetQuantity(BLObj)) * item.PromotionQuantity * (promo.Returned ? -1 : 1)
                                 + item.GetPreviousPromosAmountOverMultipleSlots(item.PromotionQuantity * item.ItemFactor);
                         }
                     }
@@ -1763,7 +1774,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             decimal samePromoSoldAmount, samePromoReturnedAmount;
             CalculateSamePromoQuantityAmount(validPromotions, promo, 0, promoIndex - 1, out samePromoSoldQuantity, out samePromoReturnedQuantity, out samePromoSoldAmount, out samePromoReturnedAmount);
 
-            DbDiscount newDiscount = overrideDiscountData ?? BL.DB.GetDiscountByID(action.Action.DiscountID, true);
+            DbDiscount newDiscount = overrideDiscountData ?? _adapter.GetDiscountByID(action.Action.DiscountID, true);
             if (newDiscount != null)
             {
                 newDiscount.ApplyAfterPromotions = false; // force promotional discounts to be directly applied regardless of the setup in the POS GUI
@@ -1780,7 +1791,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     && promo.Promotion.GenerateVariableBarcode && promo.Promotion.DiscountInBarcode && overrideDiscountData == null)
                 {
                     //the fact that the discount orignally was a percentual discount is ignored here!
-                    newDiscount.Type = DbDiscount.DiscountType.Amount;
+                    newDiscount.Type = DbDiscount.DiscountType.AmountDiscount;
                     cachedDiscountValues = new DbDiscountValue[1];
                     cachedDiscountValues[0] = new DbDiscountValue()
                     {
@@ -1790,7 +1801,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     };
                 }
 
-                action.Discount = transaction.CreateTransDiscount(newDiscount, discountedItems.ToArray(), true,
+                action.Discount = transaction.CreateTransDiscount(BLObj, newDiscount, discountedItems.ToArray(), true,
                                                                         manualDiscount, cachedDiscountValues);
             }
 
@@ -1798,7 +1809,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 return;
             }
-            action.Discount.Owner = new TransPromotion(transaction, promo.Promotion);
+            action.Discount.Owner = _adapter.CreateTransPromotion(transaction, promo.Promotion);
 
             if (promo.Promotion.MaxPromotionAmount < decimal.MaxValue)
             {
@@ -1815,7 +1826,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             action.CalculateDiscount(discountableAmount, discountableQuantity);
         }
 
-        private decimal? GetManualDiscount(DbDiscount discount, TmpPromotion promo, TmpPromotionAction action, List<TmpPromotion> validPromotions, int promoIndex, Transaction transaction)
+        private decimal? GetManualDiscount(DbDiscount discount, TmpPromotion promo, TmpPromotionAction action, List<TmpPromotion> validPromotions, int promoIndex, ITransaction transaction)
         {
             if (!discount.IsVariable
                 && !(promo.Promotion.ActivationMode == DbPromotion.ActivationModes.Barcode
@@ -1824,7 +1835,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return null;
             }
 
-            List<TransManualPromotion> manualPromotions = GetManualPromotions(transaction, false);
+            List<IManualPromotion> manualPromotions = GetManualPromotions(transaction, false);
             for (int i = manualPromotions.Count - 1; i >= 0; i--)
             {
                 if (manualPromotions[i].Data.ID != promo.Promotion.ID)
@@ -1885,12 +1896,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <returns>The total price of the item eventually corrected considering the discounts applied to it.</returns>
         /// <example>Let's suppose an article has an amount of -5.00€ (because a prior discount of 3€ has been applied): 
         /// if the useGrossAmount is set to false, the total amount calculated will be -5.00€-3€=-8.00€, otherwise it wil be -5€</example>
-        private decimal GetDiscountedItemAmount(TransItem item, bool useGrossAmount)
+        private decimal GetDiscountedItemAmount(IItem item, bool useGrossAmount)
         {
-            if (item.ItemType == TransItem.ItemTypes.TransArticle)
+            if (item is IArticle)
             {
-                TransArticle article = (TransArticle)item;
-                decimal itemAmount = article.TotalPrice;
+                IArticle article = (IArticle)item;
+                decimal itemAmount = article.GetTotalPrice(BLObj);
                 if (!useGrossAmount)
                 {
                     itemAmount += article.Discount;
@@ -1901,10 +1912,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 return itemAmount;
             }
-            if (item.ItemType == TransItem.ItemTypes.TransMenu)
+            if (item is IMenu)
             {
-                TransMenu menu = (TransMenu)item;
-                decimal menuAmount = menu.TotalPrice;
+                IMenu menu = (IMenu)item;
+                decimal menuAmount = menu.GetTotalPrice(BLObj);
                 if (!useGrossAmount)
                 {
                     menuAmount += menu.Discount;
@@ -1921,7 +1932,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <summary>
         /// Returns the activation barcode data of the manual barcode activation matching the promotion instance.
         /// </summary>
-        private void GetActivationBarcode(TmpPromotion promo, List<TmpPromotion> validPromotions, Transaction transaction, out string activationBarcode, out string activationVariableBarcode, out DbPromotionBarcode activationBarcodeRecord)
+        private void GetActivationBarcode(TmpPromotion promo, List<TmpPromotion> validPromotions, ITransaction transaction, out string activationBarcode, out string activationVariableBarcode, out DbPromotionBarcode activationBarcodeRecord)
         {
             activationBarcode = "";
             activationVariableBarcode = "";
@@ -1931,7 +1942,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return;
             }
 
-            List<TransManualPromotion> manualPromotions = GetManualPromotions(transaction, true);
+            List<IManualPromotion> manualPromotions = GetManualPromotions(transaction, true);
             // Remove from the manual promotions collection the activation that are not responding to the correct promotion id
             for (int i = manualPromotions.Count - 1; i >= 0; i--)
             {
@@ -1982,7 +1993,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        private void EstimateSellArticle(TmpPromotion promo, TmpPromotionAction action, Transaction transaction)
+        private void EstimateSellArticle(TmpPromotion promo, TmpPromotionAction action, ITransaction transaction)
         {
             if (promo.PromotedItems.Count == 0)
             {
@@ -1997,7 +2008,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return;
             }
 
-            string articleCode = BL.DB.GetArticleCodeByID(action.Action.ArticleID);
+            string articleCode = _adapter.GetArticleCodeByID(action.Action.ArticleID);
             if (articleCode == null)
             {
                 action.PromotionAmount = 0;
@@ -2006,10 +2017,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             DbArticle article;
             DbPrice[] prices;
-            BL.DB.GetArticleAndPricesByCode(articleCode, transaction, out article, out prices, BL.DB.SystemParameters.PriceChangeByBookkeepingDate ? transaction.BookkeepingDate : transaction.TransDate.Date);
+            _adapter.GetArticleAndPricesByCode(transaction, articleCode, out article, out prices);
 
-            TransArticle newArticle = new TransArticle(transaction, article, prices);
-            if (!newArticle.IsCountedArticle || newArticle.UnitPrice == decimal.MaxValue)
+            IArticle newArticle = _adapter.CreateTransArticle(transaction, article, prices);
+            if (!newArticle.GetIsCountedArticle(BLObj) || newArticle.GetUnitPrice(BLObj) == decimal.MaxValue)
             {
                 return;
             }
@@ -2018,23 +2029,23 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 action.Action.FreeArticles = 1;
             }
-            newArticle.Quantity = action.Action.FreeArticles * sign;
-            newArticle.AssignUOM(null, true);
+            newArticle.SetQuantity(BLObj, action.Action.FreeArticles * sign);
+            newArticle.AssignUOM(BLObj, null, true);
             if (newArticle.Data.UOMGroupID != 0 && newArticle.UOM == null)
             {
                 Trace.Trc("Article default UOM is missing, the article can not be added. Article {0} - {1}", newArticle.Data.Code, newArticle.Data.Description);
                 return;
             }
 
-            action.PromotionAmount = action.Action.PromotedAmount * sign - newArticle.TotalPrice;
-            foreach (TransArticle subArticle in newArticle.GetItems(TransItem.ItemTypes.TransArticle, false))
+            action.PromotionAmount = action.Action.PromotedAmount * sign - newArticle.GetTotalPrice(BLObj);
+            foreach (IArticle subArticle in newArticle.GetArticles(false))
             {
                 if (subArticle.Data.IsAutomaticAddition)
                 {
-                    action.PromotionAmount -= subArticle.TotalPrice;
+                    action.PromotionAmount -= subArticle.GetTotalPrice(BLObj);
                 }
             }
-            action.PromotionAutomaticAmount = newArticle.TotalPrice;
+            action.PromotionAutomaticAmount = newArticle.GetTotalPrice(BLObj);
 
             if (action.PromotionAmount == 0 && action.PluginAmount == 0)
             {
@@ -2050,7 +2061,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 TmpPromotion promo = validPromotions[i];
 
                 bool allowComparison = promo.Promotion.IsGenerateMenuPromotion;
-                BL.PM.BeforeJoinPromotion(validPromotions, promo, ref allowComparison);
+                allowComparison = _notifier.BeforeJoinPromotion(validPromotions, promo, allowComparison);
 
                 //Special case: if we are dealing with menu creation promotions, two menus should be compared taking into account ONLY 
                 //the promotion ID and the pricelevel of the associated menu/articles. So we should not consider the article/menus of the promotion!
@@ -2082,14 +2093,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         {
                                             if (promo.PromotedItems[s].IsArticle && compare.PromotedItems[s].IsArticle)
                                             {
-                                                if (promo.PromotedItems[s].GetArticle().PricelevelID != compare.PromotedItems[s].GetArticle().PricelevelID)
+                                                if (promo.PromotedItems[s].GetArticle().GetPricelevelID(BLObj) != compare.PromotedItems[s].GetArticle().GetPricelevelID(BLObj))
                                                 {
                                                     promosAreEqual = false;
                                                 }
                                             }
                                             else
                                             {
-                                                if (promo.PromotedItems[s].GetMenu().PricelevelID != compare.PromotedItems[s].GetMenu().PricelevelID)
+                                                if (promo.PromotedItems[s].GetMenu().GetPricelevelID(BLObj) != compare.PromotedItems[s].GetMenu().GetPricelevelID(BLObj))
                                                 {
                                                     promosAreEqual = false;
                                                 }
@@ -2167,7 +2178,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                                  && compareAction.ActivatedItems.Count == promoAction.ActivatedItems.Count
                                                  && compareAction.Discount.UnitDiscount == promoAction.Discount.UnitDiscount)
                                             {
-                                                compareAction.Discount.Quantity += promoAction.Discount.Quantity;
+                                                compareAction.Discount.SetQuantity(BLObj, compareAction.Discount.Quantity + promoAction.Discount.Quantity);
                                                 compareAction.Discount.ForcedDiscountableAmount += promoAction.Discount.ForcedDiscountableAmount;
                                                 compareAction.Discount.ForcedDiscountableQuantity += promoAction.Discount.ForcedDiscountableQuantity;
                                                 compareAction.Discount.ForcedUnitDiscount = promoAction.Discount.UnitDiscount;
@@ -2188,7 +2199,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                                     }
                                                 }
                                                 actionIsMerged = true;
-                                                BL.PM.JoiningPromotionActions(promo, compare, promoAction, compareAction);
+                                                _notifier.JoiningPromotionActions(promo, compare, promoAction, compareAction);
                                             }
                                         }
                                     }
@@ -2214,7 +2225,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                                 {
                                                     compareAction.PromotionAmount += promoAction.PromotionAmount;
                                                     actionIsMerged = true;
-                                                    BL.PM.JoiningPromotionActions(promo, compare, promoAction, compareAction);
+                                                    _notifier.JoiningPromotionActions(promo, compare, promoAction, compareAction);
                                                 }
                                             }
                                         }
@@ -2245,13 +2256,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                                         compareAction.PromotionAmount += promoAction.PromotionAmount;
                                                     }
                                                     actionIsMerged = true;
-                                                    BL.PM.JoiningPromotionActions(promo, compare, promoAction, compareAction);
+                                                    _notifier.JoiningPromotionActions(promo, compare, promoAction, compareAction);
                                                 }
                                             }
                                         }
                                     }
                                 }
-                                else if (promoAction.Action.Action == DbPromotionAction.ActivationActions.ProposeMenu)
+                                else if (promoAction.Action.Action == DbPromotionAction.ActivationActions.CreateMenu)
                                 {
                                     actionIsMerged = true;
                                 }
@@ -2270,7 +2281,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        private void ApplyPromotions(List<TmpPromotion> validPromotions, Transaction transaction)
+        private void ApplyPromotions(List<TmpPromotion> validPromotions, ITransaction transaction)
         {
             // The character used to refer to the legend
             char legendCounter = 'a';
@@ -2280,13 +2291,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 secondLevelPromotions = validPromotions[0].Promotion.SecondLevelPromotion;
             }
-            foreach (TransArticle art in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
+            foreach (IArticle art in transaction.GetArticles(true))
             {
                 // Remove the previous (temporary) discount values assigned by the promotion calculations
                 art.ClearDiscountValues(true, secondLevelPromotions);
             }
 
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, false))
+            foreach (IMenu menu in transaction.GetMenus(false))
             {
                 // Remove the previous (temporary) discount values assigned by the promotion calculations
                 menu.ClearDiscountValues(true, secondLevelPromotions);
@@ -2299,9 +2310,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     continue;
                 }
 
-                BL.DB.CheckItemMultiLanguage(tmpPromo.Promotion);
-                TransPromotion promo = new TransPromotion(transaction, tmpPromo.Promotion);
-                promo.Entered = TransItem.EnterMode.Automatic;
+                _adapter.CheckItemMultiLanguage(tmpPromo.Promotion);
+                IPromotion promo = _adapter.CreateTransPromotion(transaction, tmpPromo.Promotion);
+                promo.Entered = EnterAutomatic;
                 promo.Amount = tmpPromo.Amount;
                 promo.Quantity = tmpPromo.Quantity;
                 promo.Discount = tmpPromo.Discount;
@@ -2316,7 +2327,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 promo.ActivationVariableBarcode = activationVariableBarcode;
                 promo.ActivationBarcodeRecord = activationBarcodeRecord;
                 promo.OperatorID = tmpPromo.OperatorId;
-                promo.SupervisorId = tmpPromo.SupervisorId;
+                promo.SupervisorID = tmpPromo.SupervisorId;
                 promo.Timestamp = tmpPromo.Timestamp;
                 List<TmpPromoItem> eventuallyUsedItems = new List<TmpPromoItem>();
                 List<TmpPromoItem> activatedItems = new List<TmpPromoItem>();
@@ -2357,13 +2368,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 decimal fixedAmount = 0;
                 foreach (TmpPromotionAction action in tmpPromo.Actions)
                 {
-                    if (action.FreeItems == null && action.Action.Action != DbPromotionAction.ActivationActions.AddArticle
-                            && action.Action.Action != DbPromotionAction.ActivationActions.ProposeMenu)
+                    if (action.FreeItems == null && action.Action.Action != DbPromotionAction.ActivationActions.SellArticle
+                            && action.Action.Action != DbPromotionAction.ActivationActions.CreateMenu)
                     {
                         fixedAmount += action.PromotionAmount;
                     }
                 }
-                fixedAmount = BL.Round(fixedAmount);
+                fixedAmount = _adapter.Round(fixedAmount);
 
                 foreach (TmpPromoItem item in activatedItems)
                 {
@@ -2391,46 +2402,46 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     if (action.Discount != null)
                     {
-                        BL.DB.CheckItemMultiLanguage(action.Discount.Data);
+                        _adapter.CheckItemMultiLanguage(action.Discount.Data);
                         if (promo.Quantity != 1)
                         {
-                            action.Discount.Quantity = promo.Quantity;
+                            action.Discount.SetQuantity(BLObj, promo.Quantity);
                             action.Discount.ForcedUnitDiscount = action.Discount.UnitDiscount;
                         }
-                        promo.AddItem(action.Discount);
-                        action.Discount.Entered = TransItem.EnterMode.Promotion;
+                        promo.AddItem(BLObj, action.Discount);
+                        action.Discount.Entered = EnterPromotion;
                     }
 
                     if (!tmpPromo.Promotion.UseSimpleActions) // NON usa le azioni semplici
                     {
-                        if (action.Discount != null || ((action.Action.Action == DbPromotionAction.ActivationActions.ForceTransactionTotal
-                            || action.Action.Action == DbPromotionAction.ActivationActions.DiscountUnitedArticles
-                            || action.Action.Action == DbPromotionAction.ActivationActions.DiscountDeunitedArticles
-                            || action.Action.Action == DbPromotionAction.ActivationActions.DiscountAllUnitedArticlesOfPromoted) && action.PromotionAmount != 0))
+                        if (action.Discount != null || ((action.Action.Action == DbPromotionAction.ActivationActions.ForceAmount
+                            || action.Action.Action == DbPromotionAction.ActivationActions.DiscountCheapest
+                            || action.Action.Action == DbPromotionAction.ActivationActions.DiscountExpensive
+                            || action.Action.Action == DbPromotionAction.ActivationActions.DiscountPromotedArticles) && action.PromotionAmount != 0))
                         {
                             for (int j = 0; j < otherItems.Count; j++)
                             {
                                 TmpPromoItem item = otherItems[j];
                                 if (item.IsArticle)
                                 {
-                                    TransArticle art = item.GetArticle();
+                                    IArticle art = item.GetArticle();
                                     // Only whole, keyboard-entered counted articles are split. The
                                     // part not used by the promotion moves to a new line, so the
                                     // discount affects only the promoted units. For example, a
                                     // line of 5 where 2 are promoted leaves 2 and adds a new line
                                     // of 3.
-                                    if (art.Entered == TransItem.EnterMode.Keyboard
-                                        && art.IsCountedArticle
-                                        && (art.Quantity % 1) == 0
+                                    if (art.Entered == EnterManually
+                                        && art.GetIsCountedArticle(BLObj)
+                                        && (art.GetQuantity(BLObj) % 1) == 0
                                         && (Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M) % 1) == 0
-                                        && art.Quantity * item.ItemSign > Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M))
+                                        && art.GetQuantity(BLObj) * item.ItemSign > Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M))
                                     {
-                                        decimal restQuantity = art.Quantity - Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M) * item.ItemSign;
-                                        art = (TransArticle)item.GetArticle().GetACopy(true);
+                                        decimal restQuantity = art.GetQuantity(BLObj) - Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M) * item.ItemSign;
+                                        art = (IArticle)item.GetArticle().GetACopy(BLObj, true);
                                         SplitArticle(restQuantity, item.GetArticle(), art, action);
                                         item.GetArticle().PromotionValues.Clear();
 
-                                        transaction.InsertItem(transaction.IndexOf(item.GetArticle()) + 1, art);
+                                        transaction.InsertItem(BLObj, transaction.GetIndexOf(item.GetArticle()) + 1, art);
                                         otherItems[j].Item = art;
                                     }
                                 }
@@ -2441,29 +2452,29 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 TmpPromoItem item = action.ActivatedItems[j];
                                 if (item.IsArticle)
                                 {
-                                    TransArticle art = item.GetArticle();
-                                    if (art.Entered == TransItem.EnterMode.Keyboard
-                                        && art.IsCountedArticle
-                                        && (art.Quantity % 1) == 0
+                                    IArticle art = item.GetArticle();
+                                    if (art.Entered == EnterManually
+                                        && art.GetIsCountedArticle(BLObj)
+                                        && (art.GetQuantity(BLObj) % 1) == 0
                                         && (Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M) % 1) == 0)
                                     {
                                         decimal promotionQuantitySum = Math.Abs(Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M));
                                         // The article is not split if other promotions together
                                         // already claim more than its quantity. Splitting would
                                         // then take units that those promotions count on.
-                                        for (int x = 0; x < validPromotions.Count && promotionQuantitySum <= Math.Abs(art.Quantity); x++)
+                                        for (int x = 0; x < validPromotions.Count && promotionQuantitySum <= Math.Abs(art.GetQuantity(BLObj)); x++)
                                         {
                                             TmpPromotion checkPromo = validPromotions[x];
                                             if (!ReferenceEquals(checkPromo, tmpPromo))
                                             {
-                                                for (int y = 0; y < checkPromo.Actions.Count && promotionQuantitySum <= Math.Abs(art.Quantity); y++)
+                                                for (int y = 0; y < checkPromo.Actions.Count && promotionQuantitySum <= Math.Abs(art.GetQuantity(BLObj)); y++)
                                                 {
                                                     foreach (TmpPromoItem checkItem in checkPromo.Actions[y].ActivatedItems)
                                                     {
                                                         if (checkItem.IsArticle && ReferenceEquals(checkItem.GetArticle(), art))
                                                         {
                                                             promotionQuantitySum += Math.Abs(Util.Round(checkItem.PromotionQuantity * checkItem.ItemFactor, 0.01M));
-                                                            if (promotionQuantitySum > Math.Abs(art.Quantity))
+                                                            if (promotionQuantitySum > Math.Abs(art.GetQuantity(BLObj)))
                                                             {
                                                                 break;
                                                             }
@@ -2472,17 +2483,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                                 }
                                             }
                                         }
-                                        if (promotionQuantitySum > Math.Abs(art.Quantity))
+                                        if (promotionQuantitySum > Math.Abs(art.GetQuantity(BLObj)))
                                         {
                                             continue;
                                         }
-                                        if (art.Quantity * item.ItemSign > Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M))
+                                        if (art.GetQuantity(BLObj) * item.ItemSign > Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M))
                                         {
-                                            decimal restQuantity = art.Quantity - Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M) * item.ItemSign;
-                                            art = (TransArticle)item.GetArticle().GetACopy(true);
+                                            decimal restQuantity = art.GetQuantity(BLObj) - Util.Round(item.PromotionQuantity * item.ItemFactor, 0.01M) * item.ItemSign;
+                                            art = (IArticle)item.GetArticle().GetACopy(BLObj, true);
                                             SplitArticle(restQuantity, item.GetArticle(), art, action);
                                             item.GetArticle().PromotionValues.Clear();
-                                            foreach (TransArticle sub in item.GetArticle().GetItems<TransArticle>())
+                                            foreach (IArticle sub in item.GetArticle().GetArticles(true))
                                             {
                                                 for (int k = j + 1; k < action.ActivatedItems.Count; k++)
                                                 {
@@ -2491,16 +2502,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                                     // to the matching sub-articles of the copy.
                                                     if (action.ActivatedItems[k].GetArticle().ID == sub.ID)
                                                     {
-                                                        TransArticle subInArt = art[item.GetArticle().IndexOf(sub)] as TransArticle;
+                                                        IArticle subInArt = art.GetItemAt(item.GetArticle().GetIndexOf(sub)) as IArticle;
                                                         // WARNING: The subitems of art will have a NEW ID, instead the subitems at item.GetArticle() will maintain their original id!!
                                                         if (subInArt != null && subInArt.Data.ID == sub.Data.ID)
                                                         {
-                                                            action.ActivatedItems[k].Item = art[item.GetArticle().IndexOf(sub)] as TransArticle;
+                                                            action.ActivatedItems[k].Item = art.GetItemAt(item.GetArticle().GetIndexOf(sub)) as IArticle;
                                                         }
                                                     }
                                                 }
                                             }
-                                            transaction.InsertItem(transaction.IndexOf(item.GetArticle()) + 1, art);
+                                            transaction.InsertItem(BLObj, transaction.GetIndexOf(item.GetArticle()) + 1, art);
                                             action.ActivatedItems[j].Item = art;
                                         }
                                     }
@@ -2549,20 +2560,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             TmpPromoItem item = action.OfferedItems[j];
                             int replacementOperatorId = 0;
-                            if (BL.CurrentOperator != null)
+                            if (_adapter.IsCurrentOperatorAvailable())
                             {
-                                replacementOperatorId = BL.CurrentOperator.ID;
+                                replacementOperatorId = _adapter.GetCurrentOperatorID();
                             }
-                            DbArticleCausal causalData = BL.DB.GetArticleCausalByID(action.Action.ArticleCausalID);
+                            DbArticleCausal causalData = _adapter.GetArticleCausalByID(action.Action.ArticleCausalID);
                             if (causalData != null)
                             {
-                                TransItem ti = item.Item;
-                                if (ti.Entered == TransItem.EnterMode.Keyboard || ti.Entered == TransItem.EnterMode.DrinkDispenser)
+                                IItem ti = item.Item;
+                                if (ti.Entered == EnterManually || ti.Entered == EnterDrinkDispenser)
                                 {
-                                    if (!item.IsArticle || item.GetArticle().IsCountedArticle)
+                                    if (!item.IsArticle || item.GetArticle().GetIsCountedArticle(BLObj))
                                     {
                                         //if like 2.5x "Kaffee soluble" gets offered, the causal is not applied
-                                        decimal quantity = (item.IsArticle ? item.GetArticle().Quantity : item.GetMenu().Quantity);
+                                        decimal quantity = (item.IsArticle ? item.GetArticle().GetQuantity(BLObj) : item.GetMenu().GetQuantity(BLObj));
                                         // The causal marks whole units only. Fractional quantities
                                         // keep the offer without the causal.
                                         if ((quantity % 1) != 0 || (item.OfferedQuantity % 1) != 0)
@@ -2576,9 +2587,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                             {
                                                 throw new NotImplementedException("Cannot split menus");
                                             }
-                                            TransArticle originalArt = item.GetArticle();
-                                            decimal originalQuantity = originalArt.Quantity - item.OfferedQuantity * item.ItemSign;
-                                            originalArt = (TransArticle)item.GetArticle().GetACopy(true);
+                                            IArticle originalArt = item.GetArticle();
+                                            decimal originalQuantity = originalArt.GetQuantity(BLObj) - item.OfferedQuantity * item.ItemSign;
+                                            originalArt = (IArticle)item.GetArticle().GetACopy(BLObj, true);
                                             SplitArticle(originalQuantity, item.GetArticle(), originalArt, action);
                                             foreach (PromotionValue splitValue in item.PromotionValues)
                                             {
@@ -2594,22 +2605,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                                     splitValue.Quantity = item.OfferedQuantity * item.ItemSign;
                                                 }
                                             }
-                                            foreach (TransArticle sub in item.GetArticle().GetItems<TransArticle>())
+                                            foreach (IArticle sub in item.GetArticle().GetArticles(true))
                                             {
                                                 for (int k = j + 1; k < action.OfferedItems.Count; k++)
                                                 {
                                                     if (action.OfferedItems[k].Item.ID == sub.ID)
                                                     {
-                                                        TransArticle subInArt = originalArt[item.Item.IndexOf(sub)] as TransArticle;
+                                                        IArticle subInArt = originalArt.GetItemAt(item.Item.GetIndexOf(sub)) as IArticle;
                                                         // WARNING: The subitems of art will have a NEW ID, instead the subitems at item.GetArticle() will maintain their original id!!
                                                         if (subInArt != null && subInArt.Data.ID == sub.Data.ID)
                                                         {
-                                                            action.OfferedItems[k].Item = originalArt[item.Item.IndexOf(sub)] as TransArticle;
+                                                            action.OfferedItems[k].Item = originalArt.GetItemAt(item.Item.GetIndexOf(sub)) as IArticle;
                                                         }
                                                     }
                                                 }
                                             }
-                                            transaction.InsertItem(transaction.IndexOf(item.Item) + 1, originalArt);
+                                            transaction.InsertItem(BLObj, transaction.GetIndexOf(item.Item) + 1, originalArt);
                                             action.OfferedItems[j].Item = originalArt;
                                         }
                                         //end of split section
@@ -2620,11 +2631,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     causalDataNew.PromotionID = promo.ID;
                                     if (item.IsArticle)
                                     {
-                                        item.GetArticle().ArticleCausal = causalDataNew;
+                                        item.GetArticle().SetArticleCausal(BLObj, causalDataNew);
                                     }
                                     else
                                     {
-                                        item.GetMenu().ArticleCausal = causalDataNew;
+                                        item.GetMenu().SetArticleCausal(BLObj, causalDataNew);
                                     }
                                 }
                             }
@@ -2633,7 +2644,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     switch (action.Action.Action)
                     {
-                        case DbPromotionAction.ActivationActions.VoucherPromotion:
+                        case DbPromotionAction.ActivationActions.PrintBarcodeVoucher:
                             if (!tmpPromo.Returned)
                             {
                                 promo.AddVoucherPromotion(action.Action.VoucherPromotionID, action.Action.PromotionText, action.Action.PromoPictureID, action.VoucherPromotionValue);
@@ -2642,27 +2653,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         case DbPromotionAction.ActivationActions.PrintText:
                             promo.AddPromotionText(action.Action.PromotionText);
                             break;
-                        case DbPromotionAction.ActivationActions.AddArticle:
+                        case DbPromotionAction.ActivationActions.SellArticle:
                             AddArticle = true;
                             DbArticle article;
                             DbPrice[] prices;
-                            BL.DB.GetArticleAndPricesByCode(BL.DB.GetArticleCodeByID(action.Action.ArticleID), transaction, out article, out prices, BL.DB.SystemParameters.PriceChangeByBookkeepingDate ? transaction.BookkeepingDate : transaction.TransDate.Date);
-                            TransArticle newArticle = new TransArticle(promo, article, prices);
-                            newArticle.Entered = TransItem.EnterMode.Promotion;
+                            _adapter.GetArticleAndPricesByCode(transaction, action.Action.ArticleID, out article, out prices);
+                            IArticle newArticle = _adapter.CreateTransArticle(promo, article, prices);
+                            newArticle.Entered = EnterPromotion;
                             // The added quantity is per instance, and joined instances multiply
                             // it. It is negated for returns.
-                            newArticle.Quantity = action.Action.FreeArticles * tmpPromo.Quantity;
+                            newArticle.SetQuantity(BLObj, action.Action.FreeArticles * tmpPromo.Quantity);
                             if (tmpPromo.Returned)
                             {
-                                newArticle.Quantity = -newArticle.Quantity;
+                                newArticle.SetQuantity(BLObj, -newArticle.GetQuantity(BLObj));
                             }
-                            newArticle.AssignUOM(null, true);
+                            newArticle.AssignUOM(BLObj, null, true);
 
-                            newArticle.PromotionValues.Add(new PromotionValue(promo, action.PromotionAmount, newArticle.Quantity, 0));
-                            promo.AddItem(newArticle);
+                            newArticle.PromotionValues.Add(new PromotionValue(promo, action.PromotionAmount, newArticle.GetQuantity(BLObj), 0));
+                            promo.AddItem(BLObj, newArticle);
                             transaction.ArticlesAddedByPromotions = true;
                             break;
-                        case DbPromotionAction.ActivationActions.ProposeMenu:
+                        case DbPromotionAction.ActivationActions.CreateMenu:
                             GenerateMenu(tmpPromo, action, transaction);
                             break;
                     }
@@ -2686,7 +2697,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (tmpPromo.PromotedItems.Count == 1 && tmpPromo.Promotion.SingleItem && !AddArticle)
                     {
                         // Check that the item is not a subsidy, but a normal item (avoids subsidy + promotion crash)
-                        if (!(tmpPromo.PromotedItems[0].Item.Owner is TransSubsidy))
+                        if (!(tmpPromo.PromotedItems[0].Item.Owner is ISubsidy))
                         {
                             offerItem = tmpPromo.PromotedItems[0];
                         }
@@ -2699,43 +2710,43 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // a legend instead.
                     if (offerItem != null && (!offerItem.IsArticle || (offerItem.IsArticle && !offerItem.GetArticle().Data.IsAddition)))
                     {
-                        offerItem.Item.AddItem(promo);
+                        offerItem.Item.AddItem(BLObj, promo);
                     }
                     else
                     {
                         promo.LegendChar = legendCounter.ToString();
                         legendCounter++;
-                        transaction.AddItem(promo);
+                        transaction.AddItem(BLObj, promo);
                     }
-                    BL.PM.CopyTransPromotionValues(promo, tmpPromo);
+                    _notifier.CopyTransPromotionValues(promo, tmpPromo);
                 }
             }
         }
 
-        private void InsertEmptyMenuInTransactionMovingDistinctArticles(TransMenu menu, Transaction transaction, int menuIndex, TmpPromotion promo, bool estimatePromotion = false)
+        private void InsertEmptyMenuInTransactionMovingDistinctArticles(IMenu menu, ITransaction transaction, int menuIndex, TmpPromotion promo, bool estimatePromotion = false)
         {
             if (menuIndex == -1)
             {
-                transaction.AddItemNoCheck(menu);
+                transaction.AddItemNoCheck(BLObj, menu);
             }
             else
             {
-                transaction.InsertItem(menuIndex, menu);
+                transaction.InsertItem(BLObj, menuIndex, menu);
             }
 
-            foreach (TransMenuItem menuItem in menu.GetItems(TransItem.ItemTypes.TransMenuItem, false))
+            foreach (IMenuItem menuItem in menu.GetMenuItems(false))
             {
                 foreach (TmpPromoItem tmpItem in promo.PromotedItems)
                 {
                     if (tmpItem.ItemGroupID == menuItem.Data.ID && tmpItem.PromotionQuantity > 0)
                     {
-                        TransArticle art;
+                        IArticle art;
 
                         // if it's a promotion estimation, to avoid backreferences to transaction we need to clone the items of every menu
                         // and only at the end, after the transaction, we will place a reference to the original transaction items
                         if (estimatePromotion)
                         {
-                            art = tmpItem.GetArticle().GetACopy(true, true, true) as TransArticle;
+                            art = tmpItem.GetArticle().GetACopy(BLObj, true, true, true) as IArticle;
                         }
                         else
                         {
@@ -2759,22 +2770,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 }
                             }
 
-                            TransArticle newArt = null;
+                            IArticle newArt = null;
                             // The promoted quantity fits in the menu at most promo.Quantity ×
                             // ToQuantity. Anything more is split off, and only promo.Quantity
                             // moves into the menu.
                             if (tmpItem.PromotionQuantity <= promo.Quantity * grp.ToQuantity)
                             {
-                                if (tmpItem.PromotionQuantity < Math.Abs(art.SafeQuantity))
+                                if (tmpItem.PromotionQuantity < Math.Abs(art.GetSafeQuantity(BLObj)))
                                 {
                                     newArt = SplitArticleForMenuGeneration(tmpItem.PromotionQuantity * (promo.Returned ? -1 : 1), art);
                                     tmpItem.QuantityUsed += tmpItem.PromotionQuantity;
                                 }
                                 else
                                 {
-                                    if (art.IsCountedArticle)
+                                    if (art.GetIsCountedArticle(BLObj))
                                     {
-                                        art.Quantity = tmpItem.PromotionQuantity * (promo.Returned ? -1 : 1);
+                                        art.SetQuantity(BLObj, tmpItem.PromotionQuantity * (promo.Returned ? -1 : 1));
                                     }
                                     tmpItem.QuantityUsed += tmpItem.PromotionQuantity;
                                     newArt = art;
@@ -2784,7 +2795,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     // twice.
                                     if (art?.OwnerTransaction != null)
                                     {
-                                        art.OwnerTransaction.DeleteItem(art, false);
+                                        art.OwnerTransaction.DeleteItem(BLObj, art, false);
                                     }
                                 }
                             }
@@ -2793,25 +2804,25 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 newArt = SplitArticleForMenuGeneration(promo.Quantity, art);
                                 tmpItem.QuantityUsed += promo.Quantity;
                             }
-                            menuItem.AddItem(newArt);
+                            menuItem.AddItem(BLObj, newArt);
                             // The check is repeated until it accepts the article's unit price.
                             do
                             {
-                            } while (!transaction.CheckUnitPriceInitialization(art, art.Barcode, decimal.MinValue, true));
+                            } while (!transaction.CheckUnitPriceInitialization(BLObj, art, decimal.MinValue, true, true));
                         }
                     }
                 }
             }
             // Lines split while building the menu are joined again inside the menu.
-            BL.JoinSubItemsOfGiven(menu, true, false);
+            _adapter.JoinSubItemsOfGiven(menu, true, false);
         }
 
-        private TransArticle SplitArticleForMenuGeneration(decimal quantity, TransArticle originalArticle)
+        private IArticle SplitArticleForMenuGeneration(decimal quantity, IArticle originalArticle)
         {
-            TransArticle newArticle = null;
+            IArticle newArticle = null;
             if (originalArticle != null)
             {
-                newArticle = (TransArticle)originalArticle.GetACopy(true, true, true);
+                newArticle = (IArticle)originalArticle.GetACopy(BLObj, true, true, true);
                 SplitArticle(quantity, newArticle, originalArticle, null);
                 originalArticle.PromotionValues.RemoveAll(promotionValue => promotionValue.IsGenerateMenuPromotion);
             }
@@ -2819,26 +2830,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
 
 
-        private void GenerateMenu(TmpPromotion promo, TmpPromotionAction action, Transaction transaction)
+        private void GenerateMenu(TmpPromotion promo, TmpPromotionAction action, ITransaction transaction)
         {
-            DbMenu menu = BL.DB.GetMenuByID(action.Action.ArticleID);
+            DbMenu menu = _adapter.GetMenuByID(action.Action.ArticleID);
             bool menuAvailability = false;
             bool compositionAvailability = false;
 
             //Polish menu
-            if (!BL.IsPolandCompliantMenu(menu))
+            if (!_adapter.IsMenuAllowed(menu))
             {
                 return;
             }
 
-            if (!BL.PM.BeforeAddMenu(menu, null, ref menuAvailability, ref compositionAvailability))
+            if (!_notifier.BeforeAutoGenerateMenu(menu, transaction) || !_notifier.BeforeAddMenu(menu, ref menuAvailability, ref compositionAvailability, transaction))
             {
                 return;
             }
             transaction.NextArticleUOM = null;
 
             //prepare the menu so that it can be added to transaction by calling AddTransMenu
-            TransMenu discMenu = new TransMenu(transaction, menu, promo.Returned ? -promo.Quantity : promo.Quantity);
+            IMenu discMenu = _adapter.CreateTransMenu(transaction, menu, promo.Returned ? -promo.Quantity : promo.Quantity);
             // we need to set the GeneratedAutomatically flag to skip the order preparation receipt printout.
             discMenu.GeneratedAutomatically = true;
 
@@ -2851,11 +2862,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // The menu goes at the position of the first promoted article with the same
                     // price level and seat. If none matches, it goes at the end.
-                    if (transaction[i].Equals(promo.PromotedItems[j].GetArticle()))
+                    if (transaction.GetItemAt(i).Equals(promo.PromotedItems[j].GetArticle()))
                     {
-                        if (transaction[i].ItemType != TransItem.ItemTypes.TransArticle
-                            || (((TransArticle)transaction[i]).PricelevelID == discMenu.PricelevelID
-                                && ((TransArticle)transaction[i]).SeatNumber == discMenu.SeatNumber))
+                        if (!(transaction.GetItemAt(i) is IArticle)
+                            || (((IArticle)transaction.GetItemAt(i)).GetPricelevelID(BLObj) == discMenu.GetPricelevelID(BLObj)
+                                && ((IArticle)transaction.GetItemAt(i)).SeatNumber == discMenu.SeatNumber))
                         {
                             menuIndex = i;
                             break;
@@ -2870,71 +2881,71 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             InsertEmptyMenuInTransactionMovingDistinctArticles(discMenu, transaction, menuIndex, promo);
 
-            transaction.PropagatePricelevel(discMenu);
+            transaction.PropagatePricelevel(BLObj, discMenu);
 
             // If the menu cannot be filled, or its price cannot be set, the menu is taken apart
             // again, so the articles return to the transaction unchanged.
-            if (!discMenu.FullySpecified || !transaction.CheckUnitPriceInitialization(discMenu, decimal.MinValue, true))
+            if (!discMenu.GetFullySpecified(BLObj) || !transaction.CheckUnitPriceInitialization(BLObj, discMenu, decimal.MinValue, true, true))
             {
                 //menu was not filled with all the necessary article, the DbMenu is rolledback and no Trans- items are added (no article added to transaction items)
-                transaction.DeconstructMenu(discMenu);
+                transaction.DeconstructMenu(BLObj, discMenu);
                 return;
             }
 
-            if (!BL.PM.AfterAddMenu(discMenu))
+            if (!_notifier.AfterAddMenu(discMenu) || !_notifier.AfterAutoGenerateMenu(discMenu))
             {
-                transaction.DeconstructMenu(discMenu);
+                transaction.DeconstructMenu(BLObj, discMenu);
                 return;
             }
         }
 
-        private static void SplitArticle(decimal quantity, TransArticle original, TransArticle copy, TmpPromotionAction action)
+        private void SplitArticle(decimal quantity, IArticle original, IArticle copy, TmpPromotionAction action)
         {
-            original.Quantity = quantity;
+            original.SetQuantity(BLObj, quantity);
 
-            foreach (TransArticle sub in original.GetItems(TransItem.ItemTypes.TransArticle, false))
+            foreach (IArticle sub in original.GetArticles(false))
             {
                 // Sub-articles cannot exceed their parent's quantity after a split.
-                if (Math.Abs(sub.Quantity) > Math.Abs(original.Quantity))
+                if (Math.Abs(sub.GetQuantity(BLObj)) > Math.Abs(original.GetQuantity(BLObj)))
                 {
-                    sub.Quantity = original.Quantity;
+                    sub.SetQuantity(BLObj, original.GetQuantity(BLObj));
                 }
             }
 
             // copy starts with the full quantity, so it keeps the rest. For example, a copy of 5
             // with quantity 2 keeps 3.
-            copy.Quantity -= quantity;
+            copy.SetQuantity(BLObj, copy.GetQuantity(BLObj) - quantity);
 
-            foreach (TransArticle sub in copy.GetItems(TransItem.ItemTypes.TransArticle, false))
+            foreach (IArticle sub in copy.GetArticles(false))
             {
-                if (Math.Abs(sub.Quantity) > Math.Abs(copy.Quantity))
+                if (Math.Abs(sub.GetQuantity(BLObj)) > Math.Abs(copy.GetQuantity(BLObj)))
                 {
-                    sub.Quantity = copy.Quantity;
+                    sub.SetQuantity(BLObj, copy.GetQuantity(BLObj));
                 }
 
                 // Sub-articles left with no quantity are removed from the copy.
-                if (sub.Quantity == 0)
+                if (sub.GetQuantity(BLObj) == 0)
                 {
-                    copy.DeleteItem(sub);
+                    copy.DeleteItem(BLObj, sub);
                 }
             }
 
             // Move comments to newly splitted article
-            foreach (TransArticle art in new[] { original, copy })
+            foreach (IArticle art in new[] { original, copy })
             {
                 // Comments are removed and added again, so each split line holds its own comment
                 // items.
-                foreach (TransArticleComment comment in art.GetItems(TransItem.ItemTypes.TransArticleComment, false))
+                foreach (IArticleComment comment in art.GetArticleComments(false))
                 {
                     art.RemoveItem(comment);
-                    art.AddComment(comment.Data);
+                    art.AddArticleComment(BLObj, comment.Data);
                 }
             }
 
             // Delete promotions of the new article, because it has its own promotions
-            foreach (TransPromotion promo in copy.GetItems(TransItem.ItemTypes.TransPromotion, false))
+            foreach (IPromotion promo in copy.GetPromotions(false))
             {
-                copy.DeleteItem(promo);
+                copy.DeleteItem(BLObj, promo);
             }
 
             if (action != null && action.Discount != null && action.Discount.DiscountedItems.Length > 0)
@@ -2954,1386 +2965,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         #endregion
 
-        #region Nested types
-
-        public class TmpPromoItem
-        {
-            private readonly BLogic BL;
-
-            public readonly TmpItemGroup Owner;
-            public TransItem Item;
-
-            public decimal QuantityUsed;
-            public decimal PromotionQuantity;
-            public decimal FreeQuantity;
-            public decimal OfferedQuantity;
-
-            public readonly int ItemIndex;
-            public readonly decimal ItemFactor;
-            public readonly bool UseWeight;
-            public readonly int ItemGroupID;
-            public readonly int ItemSign;
-
-            public bool IsArticle
-            {
-                get { return Item != null && Item.ItemType == TransItem.ItemTypes.TransArticle; }
-            }
-
-            public TransArticle GetArticle()
-            {
-                if (Item != null && Item.ItemType == TransItem.ItemTypes.TransArticle)
-                {
-                    return Item as TransArticle;
-                }
-                throw new ApplicationException("Item not assigned or not TransArticle");
-            }
-
-            public TransMenu GetMenu()
-            {
-                if (Item != null && Item.ItemType == TransItem.ItemTypes.TransMenu)
-                {
-                    return Item as TransMenu;
-                }
-                throw new ApplicationException("Item not assigned or not TransMenu");
-
-            }
-
-            public DbPromoItemsComplexFilter[] GetItemComplexFilters()
-            {
-                return BL.DB.ItemComplexFilters;
-            }
-
-            /// <summary>
-            /// Return the total amount of the referenced item.
-            /// </summary>
-            /// <returns>the accumulated, actual amount of the referenced item.</returns>
-            public decimal DiscountedAmount
-            {
-                get
-                {
-                    if (IsArticle)
-                    {
-                        return GetArticle().DiscountedAmount;
-                    }
-                    return GetMenu().DiscountedAmount;
-                }
-            }
-
-            public TmpPromosAmountContainer TmpPromosAmount
-            {
-                get
-                {
-                    if (IsArticle)
-                    {
-                        return GetArticle().TmpPromosAmount;
-                    }
-                    return GetMenu().TmpPromosAmount;
-                }
-            }
-
-            public decimal PreviousPromosAmount
-            {
-                get
-                {
-                    if (TmpPromosAmount == null)
-                    {
-                        return 0;
-                    }
-                    return TmpPromosAmount.GetPreviousPromosAmount(Owner.Owner.Promotion.ApplyToPromotedArticles);
-                }
-                set
-                {
-                    TmpPromosAmount.SetPreviousPromosAmount(PromotionQuantity * ItemFactor, value,
-                                                            Owner.Owner.Promotion.ApplyToPromotedArticles);
-                }
-            }
-
-            public List<PromotionValue> PromotionValues
-            {
-                get
-                {
-                    if (IsArticle)
-                    {
-                        return GetArticle().PromotionValues;
-                    }
-                    return GetMenu().PromotionValues;
-                }
-            }
-
-
-            public decimal GetPreviousPromosAmountOverMultipleSlots(decimal quantityToCheck)
-            {
-                if (TmpPromosAmount == null)
-                {
-                    return 0;
-                }
-                return TmpPromosAmount.GetPreviousPromosAmount(quantityToCheck, Owner.Owner.Promotion.ApplyToPromotedArticles);
-            }
-
-            public decimal AllPreviousPromosAmount
-            {
-                get
-                {
-                    if (TmpPromosAmount == null)
-                    {
-                        return 0;
-                    }
-                    return TmpPromosAmount.GetAllPreviousPromosAmount();
-                }
-            }
-
-            public decimal ItemAmount
-            {
-                get
-                {
-                    decimal itemAmount;
-                    if (IsArticle)
-                    {
-                        if (!GetArticle().IsCountedArticle)
-                        {
-                            if (UseWeight)
-                            {
-                                itemAmount = Util.Round(PromotionQuantity * GetArticle().TotalPrice / GetArticle().NotCountedQty
-                                                        * ItemFactor * ItemSign, BL.CentFactor);
-                            }
-                            else
-                            {
-                                itemAmount = Util.Round(PromotionQuantity * GetArticle().TotalPrice * ItemFactor,
-                                                    BL.CentFactor);
-                            }
-                        }
-                        else
-                        {
-                            itemAmount = Util.Round(PromotionQuantity * GetArticle().UnitPrice * ItemFactor * ItemSign,
-                                                    BL.CentFactor);
-                        }
-                    }
-                    else
-                    {
-                        itemAmount = Util.Round(PromotionQuantity * GetMenu().TotalPrice / GetMenu().Quantity
-                                                * ItemFactor * ItemSign, BL.CentFactor);
-                    }
-                    return itemAmount;
-                }
-            }
-
-            public decimal QuantityAvailable
-            {
-                // The used quantity is stored in group units, and the sign turns it into the
-                // item's signed quantity.
-                get { return Quantity - QuantityUsed * ItemSign; }
-            }
-
-            public decimal Quantity
-            {
-                get
-                {
-                    decimal quantity;
-                    if (IsArticle)
-                    {
-                        TransArticle article = GetArticle();
-                        if (UseWeight)
-                        {
-                            quantity = Util.Round(article.NotCountedQty, 0.0001M);
-                        }
-                        else
-                        {
-                            quantity = article.SafeQuantity;
-                        }
-                    }
-                    else
-                    {
-                        quantity = GetMenu().Quantity;
-                    }
-                    // The quantity is given in units of ItemFactor. For example, 6 pieces with a
-                    // factor of 2 count as 3. Weighed quantities are rounded away from zero to
-                    // cents.
-                    if (!UseWeight)
-                    {
-                        return Util.Round(quantity / ItemFactor, 0.0001M);
-                    }
-                    return Util.Round(quantity / ItemFactor, 0.01M, Util.RoundingMethod.RoundAwayFromZero);
-                }
-            }
-
-            public TmpPromoItem(BLogic bl, TmpItemGroup owner, TransItem item, decimal factor, int itemIndex, int itemGroupID, bool useWeight)
-            {
-                BL = bl;
-                Owner = owner;
-                Item = item;
-                ItemFactor = factor;
-                UseWeight = useWeight;
-                ItemIndex = itemIndex;
-                ItemGroupID = itemGroupID;
-                if (item.ItemType == TransItem.ItemTypes.TransArticle)
-                {
-                    // Only a negative quantity at a non-negative price counts as a return. A
-                    // negative price with a negative quantity stays positive.
-                    ItemSign = (((((TransArticle)item).SafeQuantity < 0) && (((TransArticle)item).UnitPrice >= 0)) ? -1 : 1);
-                }
-                else if (item.ItemType == TransItem.ItemTypes.TransMenu)
-                {
-                    ItemSign = (((((TransMenu)item).Quantity < 0) && (((TransMenu)item).MenuPrice >= 0)) ? -1 : 1);
-                }
-                else
-                {
-                    throw new ApplicationException(String.Format("Error, the item type {0} not supported by TmpPromoItem", Item.ItemType));
-                }
-            }
-
-            public TmpPromoItem GetACopy()
-            {
-                return new TmpPromoItem(BL, Owner, Item, ItemFactor, ItemIndex, ItemGroupID, UseWeight);
-            }
-
-            public static void SortItemsByPrice(List<TmpPromoItem> items, bool cheaperFirst)
-            {
-                SortItemsByPrice(items, cheaperFirst, 0);
-            }
-
-            /// <summary>
-            /// This is a bubble sort, so items with equal prices keep their order. priorityQuantity
-            /// breaks ties in favour of an item whose available quantity exactly matches what is
-            /// needed.
-            /// </summary>
-            public static void SortItemsByPrice(List<TmpPromoItem> items, bool cheaperFirst, int priorityQuantity)
-            {
-                bool swapFlag;
-                do
-                {
-                    swapFlag = false;
-                    for (int i = 1; i < items.Count; i++)
-                    {
-                        TmpPromoItem item0 = items[i - 1];
-                        TmpPromoItem item1 = items[i];
-                        decimal sortResult = ComparePromoItems(item0, item1, cheaperFirst);
-                        //stretch for pick the item exactly with the priority quantity available
-                        if (sortResult == 0 && priorityQuantity != 0 && item0.QuantityAvailable != item1.QuantityAvailable)
-                        {
-                            if (item0.QuantityAvailable == priorityQuantity)
-                            {
-                                sortResult = -1;
-                            }
-                            else if (item1.QuantityAvailable == priorityQuantity)
-                            {
-                                sortResult = 1;
-                            }
-                        }
-
-                        if (sortResult > 0)
-                        {
-                            items[i - 1] = item1;
-                            items[i] = item0;
-                            swapFlag = true;
-                        }
-                    }
-                } while (swapFlag);
-            }
-
-            internal static decimal ComparePromoItems(TmpPromoItem item0, TmpPromoItem item1, bool cheaperFirst)
-            {
-                decimal price0;
-                if (item0.IsArticle)
-                {
-                    if (!item0.GetArticle().IsCountedArticle)
-                    {
-                        price0 = item0.GetArticle().TotalPrice * item0.ItemFactor;
-                    }
-                    else
-                    {
-                        price0 = item0.GetArticle().UnitPrice * item0.ItemFactor;
-                    }
-                }
-                else
-                {
-                    price0 = item0.GetMenu().TotalPrice / item0.GetMenu().Quantity * item0.ItemFactor;
-                }
-                decimal price1;
-                if (item1.IsArticle)
-                {
-                    if (!item1.GetArticle().IsCountedArticle)
-                    {
-                        price1 = item1.GetArticle().TotalPrice * item1.ItemFactor;
-                    }
-                    else
-                    {
-                        price1 = item1.GetArticle().UnitPrice * item1.ItemFactor;
-                    }
-                }
-                else
-                {
-                    price1 = item1.GetMenu().TotalPrice / item1.GetMenu().Quantity * item1.ItemFactor;
-                }
-                // The difference is rounded to 6 decimals, so tiny division remainders from menu
-                // prices do not count as a price difference.
-                decimal compareResult = Math.Round(price1 - price0, 6);
-                if (cheaperFirst)
-                {
-                    compareResult = -compareResult;
-                }
-                return compareResult;
-            }
-
-            public override string ToString()
-            {
-                if (Item == null)
-                {
-                    return base.ToString() + ": No item";
-                }
-                string desc = (IsArticle ? "Art.: " : "Menu: ");
-                desc += Item.Description + ", Qty " + Quantity + ", Avail. " + QuantityAvailable + ", Used " + QuantityUsed;
-                return desc;
-            }
-        }
-
-        public class TmpItemGroup
-        {
-            private readonly BLogic BL;
-
-            public readonly TmpPromotion Owner;
-            public readonly PromotionItemGroup Group;
-
-            private readonly List<TmpPromoItem> items;
-
-            public TmpItemGroup(BLogic bl, TmpPromotion owner, PromotionItemGroup group)
-            {
-                BL = bl;
-                Owner = owner;
-                Group = group;
-                items = new List<TmpPromoItem>();
-            }
-
-            public TmpItemGroup GetACopy()
-            {
-                TmpItemGroup newGroup = new TmpItemGroup(BL, Owner, Group);
-                foreach (TmpPromoItem item in items)
-                {
-                    newGroup.items.Add(item.GetACopy());
-                }
-                return newGroup;
-            }
-
-            public void AddItem(TransItem item, decimal itemFactor, int itemIndex, int itemGroupID, bool useWeight)
-            {
-                items.Add(new TmpPromoItem(BL, this, item, itemFactor, itemIndex, itemGroupID, useWeight));
-            }
-
-            /// <summary>
-            /// Counts the available sold (positive) and returned (negative) item quantities of the group,
-            /// handled separately per item index and per article/menu code.
-            /// </summary>
-            /// <param name="soldQuantity"></param>
-            /// <param name="returnedQuantity"></param>
-            public void GetItemsQuantity(out int soldQuantity, out int returnedQuantity)
-            {
-                int maxIndex = 0;
-                int minIndex = int.MaxValue;
-
-                for (int i = 0; i < items.Count; i++)
-                {
-                    TmpPromoItem item = items[i];
-                    if (item.ItemIndex > maxIndex)
-                    {
-                        maxIndex = item.ItemIndex;
-                    }
-                    if (item.ItemIndex < minIndex)
-                    {
-                        minIndex = item.ItemIndex;
-                    }
-                }
-
-                decimal multiplyFactor = 1;
-                if (BL.SM != null || (BL.CurrentTransaction != null && BL.CurrentTransaction.SplitNum > 0))
-                {
-                    // The 1.03 factor lets a quantity a few percent under a whole number still
-                    // count as that number before flooring. For example, 0.98 × 1.03 = 1.0094,
-                    // which floors to 1. Without the factor it would floor to 0. It is used only
-                    // when BL.SM is set or the current transaction has a split number above zero.
-                    multiplyFactor = 1.03M;
-                }
-                soldQuantity = 0;
-                returnedQuantity = 0;
-
-                for (int itemIndex = minIndex; itemIndex <= maxIndex; itemIndex++)
-                {
-                    decimal positiveItemsQty = 0;
-                    decimal negativeItemsQty = 0;
-                    // Items are grouped per item index and per code, so several lines of the same
-                    // article add up before sold and returned quantities cancel each other out.
-                    var articlesListByIndex = items.Where(c => c.ItemIndex == itemIndex && c.Item.ItemType == TransItem.ItemTypes.TransArticle).GroupBy(x => ((TransArticle)x.Item).Data.Code).Select(y => y.First()).ToList();
-                    articlesListByIndex.AddRange(items.Where(c => c.ItemIndex == itemIndex && c.Item.ItemType == TransItem.ItemTypes.TransMenu).GroupBy(x => ((TransMenu)x.Item).Data.Code).Select(y => y.First()).ToList());
-
-                    for (int j = 0; j < articlesListByIndex.Count; j++)
-                    {
-                        TmpPromoItem itemCounter = articlesListByIndex[j];
-                        decimal positiveItemTemporaryQty = 0;
-                        decimal negativeItemTemporaryQty = 0;
-
-                        if (itemCounter.Item.ItemType == TransItem.ItemTypes.TransArticle)
-                        {
-                            positiveItemTemporaryQty = items.Where(c => c.ItemIndex == itemIndex && c.ItemSign > 0 && c.Item.ItemType == TransItem.ItemTypes.TransArticle && ((TransArticle)c.Item).Data.Code == ((TransArticle)itemCounter.Item).Data.Code).Sum(y => y.QuantityAvailable);
-                            negativeItemTemporaryQty = items.Where(c => c.ItemIndex == itemIndex && c.ItemSign < 0 && c.Item.ItemType == TransItem.ItemTypes.TransArticle && ((TransArticle)c.Item).Data.Code == ((TransArticle)itemCounter.Item).Data.Code).Sum(y => Math.Abs(y.QuantityAvailable));
-                        }
-                        else if (itemCounter.Item.ItemType == TransItem.ItemTypes.TransMenu)
-                        {
-                            positiveItemTemporaryQty = items.Where(c => c.ItemIndex == itemIndex && c.ItemSign > 0 && c.Item.ItemType == TransItem.ItemTypes.TransMenu && ((TransMenu)c.Item).Data.Code == ((TransMenu)itemCounter.Item).Data.Code).Sum(y => y.QuantityAvailable);
-                            negativeItemTemporaryQty = items.Where(c => c.ItemIndex == itemIndex && c.ItemSign < 0 && c.Item.ItemType == TransItem.ItemTypes.TransMenu && ((TransMenu)c.Item).Data.Code == ((TransMenu)itemCounter.Item).Data.Code).Sum(y => Math.Abs(y.QuantityAvailable));
-                        }
-                        decimal tempQuantity = positiveItemTemporaryQty - negativeItemTemporaryQty;
-                        // A code where returns outweigh sales counts only toward returned
-                        // quantities, by the difference.
-                        if (Math.Sign(tempQuantity) > 0)
-                        {
-                            positiveItemsQty += Math.Abs(tempQuantity);
-                        }
-                        else
-                        {
-                            negativeItemsQty += Math.Abs(tempQuantity);
-                        }
-                    }
-
-                    if (positiveItemsQty != 0)
-                    {
-                        // Quantities are rounded up to cents before flooring, so a sum like 0.999
-                        // still counts as 1.
-                        positiveItemsQty = Util.Round(positiveItemsQty, 0.01M, Util.RoundingMethod.RoundToBigger);
-                        soldQuantity += Convert.ToInt32(decimal.Floor(positiveItemsQty * multiplyFactor));
-                    }
-
-                    if (negativeItemsQty != 0)
-                    {
-                        negativeItemsQty = Util.Round(negativeItemsQty, 0.01M, Util.RoundingMethod.RoundToBigger);
-                        returnedQuantity += Convert.ToInt32(decimal.Floor(negativeItemsQty * multiplyFactor));
-                    }
-                }
-            }
-
-            public void CheckPromoQuantity(out int soldPromos, out int returnedPromos)
-            {
-                int soldQuantity;
-                int returnedQuantity;
-                GetItemsQuantity(out soldQuantity, out returnedQuantity);
-                if (returnedQuantity == 0 && Group.FromQuantity == 0)
-                {
-                    returnedPromos = int.MaxValue;
-                }
-                else
-                {
-                    // Returned instances are counted like sold ones: full groups of ToQuantity,
-                    // plus one more if the remainder reaches FromQuantity.
-                    returnedPromos = returnedQuantity / Group.ToQuantity;
-                    returnedQuantity -= returnedPromos * Group.ToQuantity;
-                    if (returnedQuantity >= Group.FromQuantity)
-                    {
-                        returnedPromos++;
-                        returnedQuantity = 0;
-                    }
-                }
-                // A group with FromQuantity 0 and ToQuantity 999 or more is treated as unlimited.
-                // It reports int.MaxValue - 1 instead of int.MaxValue so that
-                // CalculatePromoQuantity can tell it apart from an absent optional group and turn
-                // it into exactly one instance.
-                if (Group.FromQuantity == 0 && Group.ToQuantity >= 999)
-                {
-                    soldPromos = int.MaxValue - 1;
-                    // The returned count is marked unlimited only when there really were returned
-                    // instances. 0 means nothing was returned, and int.MaxValue means returns were
-                    // never constrained.
-                    bool unlimited = returnedPromos != 0 && returnedPromos != int.MaxValue;
-                    if (unlimited)
-                    {
-                        returnedPromos = int.MaxValue - 1;
-                    }
-                    //in case of article group with minAmountFilter is defined, we should limit the soldPromos Num according to that amount!
-                    if (Group.MinGroupAmount != null)
-                    {
-                        //compute the article items of the group
-                        List<TmpPromoItem> tmpPromoItems = new List<TmpPromoItem>();
-                        GetPromotedItems(tmpPromoItems, unlimited, 1);
-                        decimal itemAmount = 0;
-                        for (int z = 0; z < tmpPromoItems.Count; z++)
-                        {
-                            itemAmount += tmpPromoItems[z].DiscountedAmount;
-                        }
-                        //calculate the division and floor it in order to get an integer
-                        int groupPromosBalance = Convert.ToInt32(Math.Floor((double)(Math.Abs(itemAmount) / (decimal)Group.MinGroupAmount)));
-                        //we update the numbers regarding the promotions accoring to the left amount and to its sign
-                        if (unlimited)
-                        {
-                            returnedPromos = Math.Min(returnedPromos, groupPromosBalance);
-                        }
-                        else
-                        {
-                            soldPromos = Math.Min(soldPromos, groupPromosBalance);
-                        }
-                    }
-                    return;
-                }
-                // An optional group with nothing sold must not limit the promotion, so it reports
-                // int.MaxValue. The caller then ignores it when taking the minimum.
-                if (soldQuantity == 0 && Group.FromQuantity == 0)
-                {
-                    soldPromos = int.MaxValue;
-                    return;
-                }
-                // Whole groups of ToQuantity each make one instance, and a remainder of at least
-                // FromQuantity makes one more. With From 2 and To 3, a quantity of 8 gives 8 / 3 =
-                // 2 with remainder 2, which is ≥ 2, so the result is 3.
-                soldPromos = soldQuantity / Group.ToQuantity;
-                soldQuantity -= soldPromos * Group.ToQuantity;
-                if (soldQuantity >= Group.FromQuantity)
-                {
-                    soldPromos++;
-                }
-            }
-
-            public void SortArticlesByPrice(bool cheaperFirst)
-            {
-                TmpPromoItem.SortItemsByPrice(items, cheaperFirst);
-            }
-
-            public void AddAllItems(List<TmpPromoItem> list)
-            {
-                list.AddRange(items);
-            }
-
-            public void GetPromotedItems(List<TmpPromoItem> promotedItems, bool returned, int numPromotions)
-            {
-                GetPromotedItems(promotedItems, returned, numPromotions, null);
-            }
-
-            public void GetPromotedItems(List<TmpPromoItem> promotedItems, bool returned, int numPromotions, List<int> filterPriceLevelIDs)
-            {
-                decimal consumedQty = 0;
-                int t = 0;
-                int startListCount = promotedItems.Count;
-                int groupToQuantity = Group.ToQuantity * numPromotions;
-                int min = Group.FromQuantity * numPromotions;
-
-                if (Owner.Promotion.ApplyToPromotedArticles)
-                {
-                    // Items with the least earlier promotion value are preferred, then items by
-                    // price, then items whose available quantity fills the group exactly. Code and
-                    // hash code make the order deterministic.
-                    items.Sort((i1, i2) =>
-                    {
-                        decimal compareResult = 0;
-                        if (Math.Abs(i1.QuantityAvailable) > 0)
-                        {
-                            compareResult = Math.Abs(i1.PreviousPromosAmount) - Math.Abs(i2.PreviousPromosAmount);
-                        }
-
-                        if (compareResult == 0)
-                        {
-                            compareResult = TmpPromoItem.ComparePromoItems(i1, i2, Owner.Promotion.ApplyToCheaperArticles);
-                        }
-
-                        if (compareResult == 0 && groupToQuantity >= 1)
-                        {
-                            compareResult = Math.Abs(i2.QuantityAvailable) - Math.Abs(i1.QuantityAvailable);
-
-                            if (compareResult != 0)
-                            {
-                                if (Math.Round(Math.Abs(i2.QuantityAvailable), 5) == Math.Abs(groupToQuantity))
-                                {
-                                    compareResult = 1;
-                                }
-
-                                if (Math.Round(Math.Abs(i1.QuantityAvailable), 5) == Math.Abs(groupToQuantity))
-                                {
-                                    compareResult = -1;
-                                }
-                            }
-                        }
-
-                        if (compareResult == 0)
-                        {
-                            compareResult = (int)i2.Item.ItemType - (int)i1.Item.ItemType;
-                        }
-                        if (compareResult == 0)
-                        {
-                            if (i2.IsArticle && i1.IsArticle)
-                            {
-                                compareResult = String.Compare((i2.GetArticle()).Data.Code, (i1.GetArticle()).Data.Code, false, System.Globalization.CultureInfo.InvariantCulture);
-                            }
-                            else if (!i2.IsArticle && !i1.IsArticle)
-                            {
-                                compareResult = (i2.GetMenu()).Data.Code - (i1.GetMenu()).Data.Code;
-                            }
-
-                            if (compareResult == 0)
-                            {
-                                compareResult = i2.Item.GetHashCode() - i1.Item.GetHashCode();
-                            }
-                        }
-
-                        if (compareResult > 0)
-                        {
-                            return 1;
-                        }
-                        return (compareResult < 0) ? -1 : 0;
-                    });
-                }
-                else
-                {
-
-                    items.Sort((i1, i2) =>
-                    {
-                        decimal compareResult = TmpPromoItem.ComparePromoItems(i1, i2, Owner.Promotion.ApplyToCheaperArticles);
-
-                        if (compareResult == 0 && groupToQuantity >= 1)
-                        {
-                            compareResult = Math.Abs(i2.QuantityAvailable) - Math.Abs(i1.QuantityAvailable);
-
-                            if (compareResult != 0)
-                            {
-                                if (Math.Round(Math.Abs(i2.QuantityAvailable), 5) == Math.Abs(groupToQuantity))
-                                {
-                                    compareResult = 1;
-                                }
-
-                                if (Math.Round(Math.Abs(i1.QuantityAvailable), 5) == Math.Abs(groupToQuantity))
-                                {
-                                    compareResult = -1;
-                                }
-                            }
-                        }
-
-                        if (compareResult == 0)
-                        {
-                            compareResult = (int)i2.Item.ItemType - (int)i1.Item.ItemType;
-                        }
-                        if (compareResult == 0)
-                        {
-                            if (i2.IsArticle && i1.IsArticle)
-                            {
-                                compareResult = String.Compare((i2.GetArticle()).Data.Code, (i1.GetArticle()).Data.Code, false, System.Globalization.CultureInfo.InvariantCulture);
-                            }
-                            else if (!i2.IsArticle && !i1.IsArticle)
-                            {
-                                compareResult = (i2.GetMenu()).Data.Code - (i1.GetMenu()).Data.Code;
-                            }
-
-                            if (compareResult == 0)
-                            {
-                                compareResult = i2.Item.GetHashCode() - i1.Item.GetHashCode();
-                            }
-                        }
-
-                        if (compareResult > 0)
-                        {
-                            return 1;
-                        }
-                        return (compareResult < 0) ? -1 : 0;
-                    });
-                }
-
-                // Items are consumed in sorted order until ToQuantity × instances is reached. Only
-                // items with the requested sign are taken.
-                while (Math.Round(consumedQty, 5) < groupToQuantity && t < items.Count)
-                {
-                    TmpPromoItem item = items[t++];
-                    if (item.ItemSign < 0 == returned)
-                    {
-                        if (filterPriceLevelIDs != null && filterPriceLevelIDs.Count > 0)
-                        {
-                            int itemPricelevelID = item.IsArticle ? item.GetArticle().PricelevelID : item.GetMenu().PricelevelID;
-                            if (!filterPriceLevelIDs.Contains(itemPricelevelID))
-                            {
-                                continue;
-                            }
-                        }
-                        decimal itemQty = Math.Abs(item.QuantityAvailable);
-                        decimal totalConsumedQty = Math.Truncate(Math.Round(consumedQty, 5));
-                        if (itemQty > groupToQuantity - totalConsumedQty)
-                        {
-                            item.PromotionQuantity = groupToQuantity - totalConsumedQty;
-                        }
-                        else
-                        {
-                            item.PromotionQuantity = itemQty;
-                        }
-                        if (item.PromotionQuantity > 0)
-                        {
-                            consumedQty += item.PromotionQuantity;
-                            promotedItems.Add(item);
-                        }
-                    }
-                }
-
-                // If the group minimum is not reached, nothing is taken for this call.
-                if ((int)Math.Round(consumedQty) < min)
-                {
-                    promotedItems.Clear();
-                    consumedQty = 0;
-                }
-
-                // Trailing items whose whole quantity is surplus are removed again, as long as
-                // enough remains.
-                if (consumedQty > groupToQuantity)
-                {
-                    t = promotedItems.Count - 1;
-                    while ((t >= startListCount) && (consumedQty > groupToQuantity))
-                    {
-                        TmpPromoItem item = promotedItems[t];
-                        if (((consumedQty - groupToQuantity) % item.PromotionQuantity == 0) && (consumedQty - item.PromotionQuantity >= groupToQuantity))
-                        {
-                            consumedQty -= item.PromotionQuantity;
-                            item.PromotionQuantity = 0;
-                            promotedItems.RemoveAt(t);
-                        }
-                        t--;
-                    }
-                }
-            }
-
-            public void DeductItem(TmpPromoItem item)
-            {
-                foreach (TmpPromoItem checkItem in items)
-                {
-                    if (checkItem.Item.ItemType != item.Item.ItemType || checkItem.Item.ID != item.Item.ID)
-                    {
-                        continue;
-                    }
-                    if (checkItem.UseWeight == item.UseWeight)
-                    {
-                        // Deduction applies only to an entry that still has enough available
-                        // quantity. Quantities are compared in base units, so different factors
-                        // match.
-                        bool matchingItems = Math.Abs(Util.Round(checkItem.QuantityAvailable * checkItem.ItemFactor, 0.001M))
-                                             >= Util.Round((item.PromotionQuantity * item.ItemFactor), 0.001M);
-                        if (!matchingItems)
-                        {
-                            continue;
-                        }
-                        bool allowItemDeduction = true;
-                        decimal itemFactor = checkItem.ItemFactor;
-                        int maxItemIndex = checkItem.ItemIndex;
-                        BL.PM.PromotionDistributeItem(checkItem.Item, item.Item, item, checkItem, null, ref itemFactor, ref maxItemIndex, ref allowItemDeduction);
-                        if (!allowItemDeduction)
-                        {
-                            continue;
-                        }
-                        checkItem.QuantityUsed += Util.Round(item.PromotionQuantity * item.ItemFactor / checkItem.ItemFactor, 0.001M);
-                        return;
-                    }
-
-                    // A weighed item used by another promotion counted in pieces is used up
-                    // completely.
-                    if (checkItem.UseWeight)
-                    {
-                        checkItem.QuantityUsed += Util.Round(checkItem.QuantityAvailable * checkItem.ItemFactor, 0.001M);
-                        return;
-                    }
-                    if (item.UseWeight)
-                    {
-                        // A piece-counted item used by a weighed promotion loses one unit.
-                        checkItem.QuantityUsed += 1;
-                    }
-                }
-            }
-        }
-
-        public class TmpPromotionAction
-        {
-            public TmpPromotion Owner;
-            public decimal PromotionAmount;
-            public decimal PluginAmount;
-            public decimal PromotionOfferedAmount;
-            public decimal PromotionAutomaticAmount;
-            public decimal? VoucherPromotionValue;
-            public TransDiscount Discount;
-
-            public readonly DbPromotionAction Action;
-            public DbPromotionSimpleAction SimpleAction;
-
-            //free or offered articles
-            public List<TmpPromoItem> FreeItems;
-            public List<TmpPromoItem> OfferedItems;
-
-            //must be preserved because we indicate priority order in the case of DiscountAllArticlesOfPromoted,
-            //while the transaction value would designate the article with any criteria
-            public readonly List<TmpPromoItem> ActivatedItems;
-
-            //Plugin values are used to overcome the problem of index misassociation, the plugin name
-            //is used as unique marker in place of the index used by actionIdx if present
-            public Dictionary<string, object> PluginValues = new Dictionary<string, object>();
-            public decimal PromotionDiscount
-            {
-                get
-                {
-                    if (Discount == null)
-                    {
-                        return 0;
-                    }
-                    return Discount.TotalDiscount;
-                }
-            }
-
-            public TmpPromotionAction(DbPromotionAction action, TmpPromotion owner)
-            {
-                Action = action;
-                Owner = owner;
-                ActivatedItems = new List<TmpPromoItem>();
-            }
-
-            internal void CalculateDiscount(decimal discountableAmount, decimal discountableQuantity)
-            {
-                if (Discount == null)
-                {
-                    return;
-                }
-
-                decimal removedDiscount = Discount.CalculateDiscountAmount(discountableAmount, discountableQuantity);
-                // The discount is stored per unit and rounded, and its total is capped at
-                // MaxDiscount with the sign kept.
-                removedDiscount = removedDiscount / Discount.Quantity;
-                removedDiscount = Discount.BL.Round(removedDiscount);
-
-                if (Math.Abs(removedDiscount * Discount.Quantity) > Discount.MaxDiscount)
-                {
-                    removedDiscount = Discount.MaxDiscount * Math.Sign(removedDiscount);
-                }
-
-                Discount.UnitDiscount = removedDiscount;
-                Discount.ForcedDiscountableAmount = discountableAmount;
-                Discount.ForcedDiscountableQuantity = discountableQuantity;
-            }
-        }
-
-        public class TmpPromotion
-        {
-            private readonly BLogic BL;
-
-            public readonly DbPromotion Promotion;
-            private readonly List<TmpItemGroup> itemGroups;
-            public List<TmpPromoItem> PromotedItems;
-
-            public int Quantity;
-            public List<TmpPromotionAction> Actions;
-            public bool Returned;
-            public bool ForcedDisabled;
-            public int OperatorId;
-            public int SupervisorId;
-            public DateTime Timestamp;
-
-            public decimal Amount
-            {
-                get
-                {
-                    if (Actions == null)
-                    {
-                        return 0;
-                    }
-
-                    decimal amount = 0;
-                    decimal amountCorrection = 0;
-
-                    foreach (TmpPromotionAction tmpAction in Actions)
-                    {
-                        if (tmpAction.Action.Action == DbPromotionAction.ActivationActions.AddArticle)
-                        {
-                            amount += tmpAction.PromotionAmount;
-                        }
-                        else
-                        {
-                            amountCorrection += tmpAction.PromotionAmount;
-                        }
-                    }
-
-                    // Only non-article amounts are rounded together. Added-article amounts stay
-                    // exact.
-                    amountCorrection = BL.Round(amountCorrection);
-
-                    return amount + amountCorrection;
-                }
-            }
-
-            public decimal PluginAmount
-            {
-                get
-                {
-                    if (Actions == null)
-                    {
-                        return 0;
-                    }
-
-                    decimal amount = 0;
-                    foreach (TmpPromotionAction tmpAction in Actions)
-                    {
-                        amount += tmpAction.PluginAmount;
-                    }
-
-                    return amount;
-                }
-            }
-
-            public decimal OfferedAmount
-            {
-                get
-                {
-                    if (Actions == null)
-                    {
-                        return 0;
-                    }
-
-                    decimal amount = 0;
-                    foreach (TmpPromotionAction tmpAction in Actions)
-                    {
-                        amount += tmpAction.PromotionOfferedAmount;
-                    }
-
-                    return amount;
-                }
-            }
-
-            public decimal AutomaticAmount
-            {
-                get
-                {
-                    if (Actions == null)
-                    {
-                        return 0;
-                    }
-
-                    decimal amount = 0;
-                    foreach (TmpPromotionAction tmpAction in Actions)
-                    {
-                        amount += tmpAction.PromotionAutomaticAmount;
-                    }
-
-                    return amount;
-                }
-            }
-
-            public decimal Discount
-            {
-                get
-                {
-                    if (Actions == null)
-                    {
-                        return 0;
-                    }
-
-                    decimal discount = 0;
-                    foreach (TmpPromotionAction tmpAction in Actions)
-                    {
-                        discount += tmpAction.PromotionDiscount;
-                    }
-
-                    return discount;
-                }
-            }
-
-            public bool Activable
-            {
-                get
-                {
-                    if (ForcedDisabled)
-                    {
-                        return false;
-                    }
-                    // An instance without any amount is still activable for simple actions, texts,
-                    // vouchers on sales, or offered items.
-                    if (Amount != 0 || Discount != 0 || PluginAmount != 0)
-                    {
-                        return true;
-                    }
-
-                    if (Promotion.UseSimpleActions)
-                    {
-                        return true;
-                    }
-
-                    foreach (TmpPromotionAction act in Actions)
-                    {
-                        switch (act.Action.Action)
-                        {
-                            case DbPromotionAction.ActivationActions.VoucherPromotion:
-                                return !Returned;
-
-                            case DbPromotionAction.ActivationActions.PrintText:
-                                return true;
-
-                            case DbPromotionAction.ActivationActions.OfferUnitedArticles:
-                            case DbPromotionAction.ActivationActions.OfferDeunitedArticles:
-                                if (act.OfferedItems != null && act.OfferedItems.Count > 0)
-                                {
-                                    return true;
-                                }
-                                break;
-                        }
-                    }
-                    return false;
-                }
-            }
-
-            /// <summary>
-            /// In following functions we determine if item, we are checking, should be excluded from promotion
-            /// because it has already been once applied to it, due to the fact that this is the promotion of second level.
-            /// We also check if such promotion is not be applied to articles which have status ApplyToPromotedArticles is true,
-            /// in that case we do not need to check if article has been applied to it.
-            /// </summary>
-            internal bool ExcludeArticleOnSecondLevelPromotion(TransArticle articleItem)
-            {
-                return Promotion.SecondLevelPromotion && !Promotion.ApplyToPromotedArticles &&
-                        articleItem.PromotionValues != null && articleItem.PromotionValues.Count > 0;
-            }
-
-            internal bool ExcludeMenuOnSecondLevelPromotion(TransMenu menuItem)
-            {
-                return Promotion.SecondLevelPromotion && !Promotion.ApplyToPromotedArticles &&
-                        menuItem.PromotionValues != null && menuItem.PromotionValues.Count > 0;
-            }
-
-            //Plugin values are used to overcome the problem of index misassociation, the plugin name
-            //is used as unique marker in place of the index used by actionIdx if present
-            public Dictionary<string, object> PluginValues = new Dictionary<string, object>();
-            public TmpPromotion(BLogic bl, DbPromotion promotion)
-            {
-                BL = bl;
-                Promotion = promotion;
-                itemGroups = new List<TmpItemGroup>();
-                Quantity = 1;
-            }
-
-            public TmpPromotion GetACopy()
-            {
-                // The copy takes the item groups but not the actions, quantity or returned flag.
-                // These are set during estimation.
-                TmpPromotion newPromo = new TmpPromotion(BL, Promotion);
-                foreach (TmpItemGroup item in itemGroups)
-                {
-                    newPromo.itemGroups.Add(item.GetACopy());
-                }
-
-                return newPromo;
-            }
-
-            public void FindPromotedItems(int numPromotions, List<int> filterPriceLevelIDs)
-            {
-                PromotedItems = new List<TmpPromoItem>();
-                foreach (TmpItemGroup gr in itemGroups)
-                {
-                    gr.GetPromotedItems(PromotedItems, Returned, numPromotions, filterPriceLevelIDs);
-                }
-                TmpPromoItem.SortItemsByPrice(PromotedItems, Promotion.ApplyToCheaperArticles);
-            }
-            public void FindPromotedItems()
-            {
-                if (Promotion.IsGenerateMenuPromotion)
-                {
-                    GenerateMenuPromotionFindPromotedItems(1);
-                }
-                else
-                {
-                    FindPromotedItems(1, Promotion.PricelevelIDs?.ToList());
-                }
-            }
-
-            /// <summary>
-            /// The method "GenerateMenuPromotionFindPromotedItems" is to be used for the generate menu promotions:
-            /// Each itemGroup in fact, Only relates to a menu item, but with the unfortunate aspect that to each item
-            /// corresponds a different pricelevel! In this way if more than one pricelevel is matched, it will be impossible
-            /// to build the menu.
-            /// This method adapt the selection of priceLevel to each itemGroup, by searching all the pricelevels matching,
-            /// selecting those in which each pricelevel satisfies all the itemgroups.
-            /// </summary>
-            /// <param name="numPromotions"></param>
-            public void GenerateMenuPromotionFindPromotedItems(int numPromotions)
-            {
-                List<int> pricelevelsCandidats = new List<int>();
-                foreach (TmpPromoItem itemData in GetAllItems())
-                {
-                    int pricelevelid = itemData.IsArticle ? itemData.GetArticle().PricelevelID : itemData.GetMenu().PricelevelID;
-                    if (!pricelevelsCandidats.Contains(pricelevelid))
-                    {
-                        pricelevelsCandidats.Add(pricelevelid);
-                    }
-                }
-
-                // The first price level that fills every group is used. If none does, the last one
-                // tried is kept.
-                foreach (int pricelevelid in pricelevelsCandidats)
-                {
-                    FindPromotedItems(1, new List<int>() { pricelevelid });
-                    if (PromotedItems.Count == Promotion.ItemGroups.Length)
-                    {
-                        break;
-                    }
-                }
-            }
-
-            public List<TmpPromoItem> GetAllItems()
-            {
-                List<TmpPromoItem> list = new List<TmpPromoItem>();
-                foreach (TmpItemGroup gr in itemGroups)
-                {
-                    gr.AddAllItems(list);
-                }
-                return list;
-            }
-
-            public decimal PromotedItemsAmount
-            {
-                get
-                {
-                    decimal amount = 0;
-                    foreach (TmpPromoItem item in PromotedItems)
-                    {
-                        amount += item.ItemAmount + item.PreviousPromosAmount;
-
-                        foreach (DiscountValue disc in item.IsArticle ? item.GetArticle().DiscountValues : item.GetMenu().DiscountValues)
-                        {
-                            decimal discAmount = disc.Amount;
-
-                            // Discounts created by this promotion's own actions are left out, so
-                            // the promotion does not count its own effect.
-                            foreach (TmpPromotionAction action in Actions)
-                            {
-                                if (action.Discount != null && disc.TransPromotionItemID == action.Discount.Owner.ID
-                                    && disc.TransDiscountItemID == action.Discount.ID)
-                                {
-                                    discAmount = 0;
-                                    break;
-                                }
-                            }
-
-                            if (disc.TransPromotionItemID > 0)
-                            {
-                                amount += discAmount;
-                            }
-                        }
-                    }
-                    return amount;
-                }
-            }
-
-            public void DeductItems(TmpPromotion master, bool allowAppliedToPromotedItems)
-            {
-                // A promotion that may reuse promoted articles keeps its items when deduction is
-                // allowed.
-                if (Promotion.ApplyToPromotedArticles & allowAppliedToPromotedItems)
-                {
-                    return;
-                }
-                foreach (TmpPromoItem masterItem in master.PromotedItems)
-                {
-                    foreach (TmpItemGroup group in itemGroups)
-                    {
-                        group.DeductItem(masterItem);
-                    }
-                }
-            }
-
-            public void AddItemInGroup(PromotionItemGroup group, TransItem item, decimal itemFactor, int itemIndex, bool useWeight)
-            {
-                TmpItemGroup dest = null;
-                foreach (TmpItemGroup g in itemGroups)
-                {
-                    if (g.Group.Code == group.Code)
-                    {
-                        dest = g;
-                        break;
-                    }
-                }
-                if (dest == null)
-                {
-                    dest = new TmpItemGroup(BL, this, group);
-                    itemGroups.Add(dest);
-                }
-                dest.AddItem(item, itemFactor, itemIndex, group.ID, useWeight);
-            }
-
-            /// <summary>
-            /// Compares the number of sold and returned promotions of the different item groups
-            /// and returns how many promotion instances can be activated.
-            /// </summary>
-            /// <param name="previousSoldQuantity"></param>
-            /// <param name="previousReturnedQuantity"></param>
-            /// <param name="soldQuantity"></param>
-            /// <param name="returnedQuantity"></param>
-            public void CalculatePromoQuantity(int previousSoldQuantity, int previousReturnedQuantity, out int soldQuantity, out int returnedQuantity)
-            {
-                soldQuantity = 0;
-                returnedQuantity = 0;
-
-                int[] soldList = new int[Promotion.ItemGroups.Length];
-                int[] returnedList = new int[Promotion.ItemGroups.Length];
-
-                for (int groupIdx = 0; groupIdx < Promotion.ItemGroups.Length; groupIdx++)
-                {
-                    TmpItemGroup tempGroup = null;
-                    for (int tmpItemIdx = 0; tmpItemIdx < itemGroups.Count; tmpItemIdx++)
-                    {
-                        TmpItemGroup tmpItGroup = itemGroups[tmpItemIdx];
-                        if (tmpItGroup.Group.Code == Promotion.ItemGroups[groupIdx].Code)
-                        {
-                            tempGroup = tmpItGroup;
-                            break;
-                        }
-                    }
-                    if (tempGroup == null)
-                    {
-                        // A missing group ends the calculation with zero instances if that group
-                        // needs a minimum quantity or a minimum amount. Otherwise it is optional
-                        // and does not limit the count.
-                        if (Promotion.ItemGroups[groupIdx].FromQuantity > 0)
-                        {
-                            return;
-                        }
-                        if (Promotion.ItemGroups[groupIdx].MinGroupAmount != null)
-                        {
-                            return;
-                        }
-                        soldList[groupIdx] = int.MaxValue;
-                        returnedList[groupIdx] = int.MaxValue;
-                    }
-                    else
-                    {
-                        int tmp1Sold, tmp1Returned;
-                        tempGroup.CheckPromoQuantity(out tmp1Sold, out tmp1Returned);
-                        // A group that yields no sold and no returned instance blocks the whole
-                        // promotion, because the out values stay at zero.
-                        if (tmp1Sold == 0 && tmp1Returned == 0)
-                        {
-                            return;
-                        }
-                        soldList[groupIdx] = tmp1Sold;
-                        returnedList[groupIdx] = tmp1Returned;
-                    }
-
-                }
-                returnedQuantity = int.MaxValue;
-                for (int groupIdx = 0; groupIdx < returnedList.Length; groupIdx++)
-                {
-                    if (returnedList[groupIdx] < returnedQuantity)
-                    {
-                        returnedQuantity = returnedList[groupIdx];
-                    }
-                }
-
-                //case in which the group has no From and To quantity
-                if (returnedQuantity == int.MaxValue)
-                {
-                    returnedQuantity = 0;
-                }
-                else if (returnedQuantity == int.MaxValue - 1)
-                {
-                    // The unlimited sentinel set by CheckPromoQuantity counts as a single
-                    // instance.
-                    returnedQuantity = 1;
-                }
-
-                soldQuantity = int.MaxValue;
-                for (int groupIdx = 0; groupIdx < soldList.Length; groupIdx++)
-                {
-                    if (soldList[groupIdx] != int.MaxValue && returnedList[groupIdx] != int.MaxValue)
-                    {
-                        // Each group's sold count is reduced by the returned instances it can
-                        // supply beyond the common returned count, so returns are not counted
-                        // twice. For example, if a group has sold 4 and returned 3 while the
-                        // common returned count is 1, its sold count becomes 4 - 2 = 2.
-                        soldList[groupIdx] -= (returnedList[groupIdx] - returnedQuantity);
-                    }
-                    if (soldList[groupIdx] < soldQuantity)
-                    {
-                        soldQuantity = soldList[groupIdx];
-                    }
-                }
-
-                //case in which the group has no from and to quantity
-                if (soldQuantity == int.MaxValue)
-                {
-                    soldQuantity = 0;
-                }
-                else if (soldQuantity == int.MaxValue - 1)
-                {
-                    soldQuantity = 1;
-                }
-
-                // Sold instances are capped by MaxPromotions before the instances already used by
-                // earlier copies are subtracted. The remainder is then clamped at zero.
-                soldQuantity = Math.Min(soldQuantity, Promotion.MaxPromotions);
-
-                soldQuantity = soldQuantity - previousSoldQuantity;
-                if (soldQuantity < 0)
-                {
-                    soldQuantity = 0;
-                }
-
-                returnedQuantity = returnedQuantity - previousReturnedQuantity;
-                if (returnedQuantity < 0)
-                {
-                    returnedQuantity = 0;
-                }
-            }
-
-            // Counts the number of missing articles to activate a suggested sale promotion
-            // If the return value is 0, there are no missing articles
-            internal int CalculateSuggestedSale(out List<PromotionItemGroup> missingArticleGroups, out List<int> missingQuantities)
-            {
-                missingArticleGroups = new List<PromotionItemGroup>();
-                missingQuantities = new List<int>();
-                int missingArticles = 0;
-
-                for (int groupIdx = 0; groupIdx < Promotion.ItemGroups.Length; groupIdx++)
-                {
-                    PromotionItemGroup group = Promotion.ItemGroups[groupIdx];
-                    int soldQuantity = 0;
-                    for (int i = 0; i < itemGroups.Count; i++)
-                    {
-                        TmpItemGroup itemGroup = itemGroups[i];
-                        if (itemGroup.Group.Code == group.Code)
-                        {
-                            int returnedQuantity;
-                            itemGroup.GetItemsQuantity(out soldQuantity, out returnedQuantity);
-                            break;
-                        }
-                    }
-                    if (soldQuantity < group.FromQuantity)
-                    {
-                        missingArticleGroups.Add(group);
-                        missingArticles += group.FromQuantity - soldQuantity;
-                        missingQuantities.Add(group.FromQuantity - soldQuantity);
-                    }
-                }
-                return missingArticles;
-            }
-
-            public void SortArticlesByPrice()
-            {
-                foreach (TmpItemGroup itemGroup in itemGroups)
-                {
-                    itemGroup.SortArticlesByPrice(Promotion.ApplyToCheaperArticles);
-                }
-            }
-
-            public override string ToString()
-            {
-                string desc = "No promotion";
-                if (Promotion != null)
-                {
-                    desc = "ID=" + Promotion.ID + ",Code=" + Promotion.Code
-                           + ",Order=" + Promotion.ActivationOrder + ":" + Promotion.Description;
-                }
-                if (Actions != null)
-                {
-                    desc += ",Actions=" + Actions.Count;
-                }
-                return desc;
-            }
-        }
-
-        private class TmpCheckPromoInstances
-        {
-            public DbPromotion Promotion;
-            public int NumInstances;
-            public int NumPromotions;
-        }
-
-        #endregion
-
         #endregion
 
 
@@ -4341,14 +2972,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// Calculates the promotions for a single article.
         /// </summary>
         /// <param name="article"></param>
-        public void CalculateArticlePromotion(TransArticle article)
+        public void CalculateArticlePromotion(IArticle article)
         {
-            if (Promotions == null)
+            if (Promotions == null || !_licensed)
             {
                 return;
             }
             // Only top-level articles are calculated individually. Additions are an exception.
-            if (article.Owner.ItemType != TransItem.ItemTypes.Transaction && !article.Data.IsAddition)
+            if (!(article.Owner is ITransaction) && !article.Data.IsAddition)
             {
                 return;
             }
@@ -4359,29 +2990,29 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             for (int i = article.SubItemsCount - 1; i >= 0; i--)
             {
-                if (article[i].ItemType == TransItem.ItemTypes.TransPromotion)
+                if (article.GetItemAt(i) is IPromotion)
                 {
-                    article.DeleteItemAt(i, false);
+                    article.DeleteItemAt(BLObj, i, false);
                 }
             }
 
             article.ClearDiscountValues(true, false);
             article.PromotionValues.Clear();
 
-            List<TransArticle> articles = new List<TransArticle>();
+            List<IArticle> articles = new List<IArticle>();
             articles.Add(article);
 
             CalculatePromotions(article.OwnerTransaction, null, articles, null, true, false);
             CalculateSuggestedSale(article.OwnerTransaction);
         }
 
-        public void CalculateMenuPromotion(TransMenu menu)
+        public void CalculateMenuPromotion(IMenu menu)
         {
-            if (Promotions == null)
+            if (Promotions == null || !_licensed)
             {
                 return;
             }
-            if (menu.Owner.ItemType != TransItem.ItemTypes.Transaction)
+            if (!(menu.Owner is ITransaction))
             {
                 return;
             }
@@ -4392,28 +3023,28 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             for (int i = menu.SubItemsCount - 1; i >= 0; i--)
             {
-                if (menu[i].ItemType == TransItem.ItemTypes.TransPromotion)
+                if (menu.GetItemAt(i) is IPromotion)
                 {
-                    menu.DeleteItemAt(i, false);
+                    menu.DeleteItemAt(BLObj, i, false);
                 }
             }
 
             menu.ClearDiscountValues(true, false);
             menu.PromotionValues.Clear();
 
-            List<TransMenu> menus = new List<TransMenu>();
+            List<IMenu> menus = new List<IMenu>();
             menus.Add(menu);
 
             CalculatePromotions(menu.OwnerTransaction, null, null, menus, true, false);
             CalculateSuggestedSale(menu.OwnerTransaction);
         }
 
-        public void CalculatePromotions(Transaction transaction)
+        public void CalculatePromotions(ITransaction transaction)
         {
             CalculatePromotions(transaction, !transaction.CalculateAllPromotions);
         }
 
-        public void CalculatePromotions(Transaction transaction, bool singleItemOnly)
+        public void CalculatePromotions(ITransaction transaction, bool singleItemOnly)
         {
             if (transaction.IsStornoTransaction)
             {
@@ -4425,7 +3056,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return;
             }
 
-            if (Promotions == null && MenuPromotions == null)
+            // Without the promotions licence nothing is calculated.
+            if (!_licensed || (Promotions == null && MenuPromotions == null))
             {
                 return;
             }
@@ -4435,8 +3067,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 calculatePromotionsInProgressLevel++;
                 // The copy is taken before the old promotions are removed. Estimation then sees
                 // the transaction as it was, with its promotions.
-                Transaction state = transaction.GetACopy(true, false, true) as Transaction;
-                RemovePromotions(transaction, DbMenu.DeconstructFromEnum.CalculatePromotions);
+                ITransaction state = transaction.GetACopy(BLObj, true, false, true) as ITransaction;
+                RemovePromotions(transaction, DbMenu.DeconstructionContext.PromotionEngine);
                 // Level 1 runs second-level promotions after the first level, and only in a full
                 // calculation.
                 for (int levelPromotions = 0; levelPromotions < 2; levelPromotions++)
@@ -4445,12 +3077,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         break;
                     }
-                    // Each seat is calculated on its own, so one promotion does not combine items
-                    // from different seats.
-                    foreach (string seatNumber in transaction.GetItems<TransItem>().Cast<TransItem>().GroupBy(p => p.SeatNumber).Select(y => y.First()).Select(t => t.SeatNumber).ToList())
+                    // With ConsiderSeatNumber each seat is calculated on its own, so one promotion
+                    // does not combine items from different seats.
+                    List<IArticle> allArticles = transaction.GetArticles(true);
+                    List<IMenu> allMenus = transaction.GetMenus(true);
+                    List<string> seatNumbers = ConsiderSeatNumber ? allArticles.Select(t => t.SeatNumber).Concat(allMenus.Select(t => t.SeatNumber)).Distinct().ToList() : new List<string> { null };
+                    foreach (string seatNumber in seatNumbers)
                     {
-                        List<TransArticle> articles = transaction.GetItems<TransArticle>().Cast<TransArticle>().Where(t => t.SeatNumber == seatNumber).ToList();
-                        List<TransMenu> menus = transaction.GetItems<TransMenu>().Cast<TransMenu>().Where(t => t.SeatNumber == seatNumber).ToList();
+                        List<IArticle> articles = allArticles.Where(t => !ConsiderSeatNumber || t.SeatNumber == seatNumber).ToList();
+                        List<IMenu> menus = allMenus.Where(t => !ConsiderSeatNumber || t.SeatNumber == seatNumber).ToList();
                         if (articles.Count > 0 || menus.Count > 0)
                         {
                             CalculatePromotions(transaction, state, articles, menus, singleItemOnly, levelPromotions == 1);
@@ -4468,7 +3103,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public bool CalculatePromotionsInProgress { get => calculatePromotionsInProgressLevel > 0; }
 
-        private void CalculatePromotions(Transaction transaction, Transaction promotedTransaction, List<TransArticle> articles, List<TransMenu> menus, bool singleItemOnly, bool secondLevelPromotions)
+        private void CalculatePromotions(ITransaction transaction, ITransaction promotedTransaction, List<IArticle> articles, List<IMenu> menus, bool singleItemOnly, bool secondLevelPromotions)
         {
             if (transaction.InhibitAllPromotions)
             {
@@ -4484,11 +3119,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             if (menus == null)
             {
-                menus = new List<TransMenu>();
+                menus = new List<IMenu>();
             }
             if (articles == null)
             {
-                articles = new List<TransArticle>();
+                articles = new List<IArticle>();
             }
 
             try
@@ -4498,26 +3133,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (Trace.Level == Trace.TraceLevel.Full)
                 {
                     Trace.Trc(true, "Articles:");
-                    foreach (TransArticle article in articles)
+                    foreach (IArticle article in articles)
                     {
-                        string articleDesc = article.QuantityDescription;
+                        string articleDesc = article.GetQuantityDescription(BLObj);
                         if (articleDesc != "")
                         {
                             articleDesc += " - ";
                         }
-                        articleDesc += article.Description;
+                        articleDesc += article.GetDescription(BLObj);
                         Trace.Trc(true, articleDesc);
                     }
                     Trace.Trc(true, "-------");
                     Trace.Trc(true, "Menus:");
-                    foreach (TransMenu menu in menus)
+                    foreach (IMenu menu in menus)
                     {
-                        string menuDesc = menu.QuantityDescription;
+                        string menuDesc = menu.GetQuantityDescription(BLObj);
                         if (menuDesc != "")
                         {
                             menuDesc += " - ";
                         }
-                        menuDesc += menu.Description;
+                        menuDesc += menu.GetDescription(BLObj);
                         Trace.Trc(true, menuDesc);
                     }
                     Trace.Trc(true, "-------");
@@ -4553,12 +3188,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 JoinPromotions(validPromotions);
                 Trace.TrcFull("Promotions joined to {0} in {1}ms", validPromotions.Count, stopWatch.ElapsedMilliseconds);
 
-                BL.PM.SortPromotions(validPromotions, false);
+                _notifier.SortPromotions(transaction, validPromotions, false);
 
                 ApplyPromotions(validPromotions, transaction);
                 if (validPromotions.Count > 0)
                 {
-                    transaction.CalculateTransTotal();
+                    transaction.CalculateTransTotal(BLObj);
                 }
             }
             finally
@@ -4568,7 +3203,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             Trace.Trc("Promotions total execution time {0}ms", totalStopWatch.ElapsedMilliseconds);
         }
 
-        private void EstimatePromotions(bool tryAllPermutations, ref List<TmpPromotion> validPromotions, Transaction transaction, Transaction promotedTransaction, bool secondLevelPromotions)
+        private void EstimatePromotions(bool tryAllPermutations, ref List<TmpPromotion> validPromotions, ITransaction transaction, ITransaction promotedTransaction, bool secondLevelPromotions)
         {
             if (validPromotions.Count == 0)
             {
@@ -4678,7 +3313,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
 
-                BL.PM.BeforeComputingPromotionPermutations(nonInterferingPromotions, interferingPromotions);
+                _notifier.BeforeComputingPromotionPermutations(transaction, nonInterferingPromotions, interferingPromotions);
 
                 List<List<TmpPromotion>> permutations = CalculatePermutationsByActivationOrder(interferingPromotions);
                 // The cross product of the activation-order groups may exceed the limit, so only
@@ -4738,7 +3373,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        private void CheckPromotionsToRecalculate(Transaction transaction, TransArticle article, TransMenu menu, bool recalculateOnAllArticlesAndMenus = false)
+        private void CheckPromotionsToRecalculate(ITransaction transaction, IArticle article, IMenu menu, bool recalculateOnAllArticlesAndMenus = false)
         {
             if (transaction.InhibitAllPromotions) { return; }
 
@@ -4748,14 +3383,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             else if (recalculateOnAllArticlesAndMenus)
             {
                 RemoveManualAndBarcodePromotions(transaction);
-                foreach (TransArticle artItem in transaction.GetItems<TransArticle>()) { CalculateArticlePromotion(artItem); }
-                foreach (TransMenu menuItem in transaction.GetItems<TransMenu>()) { CalculateMenuPromotion(menuItem); }
+                foreach (IArticle artItem in transaction.GetArticles(true)) { CalculateArticlePromotion(artItem); }
+                foreach (IMenu menuItem in transaction.GetMenus(true)) { CalculateMenuPromotion(menuItem); }
             }
         }
 
-        public void CheckPromotionsToRecalculate(Transaction transaction, TransArticle article) { CheckPromotionsToRecalculate(transaction, article, null); }
-        public void CheckPromotionsToRecalculate(Transaction transaction, TransMenu menu) { CheckPromotionsToRecalculate(transaction, null, menu); }
-        public void CheckPromotionsToRecalculate(Transaction transaction, bool recalculateOnAllArticlesAndMenus = false) { CheckPromotionsToRecalculate(transaction, null, null, recalculateOnAllArticlesAndMenus); }
+        public void CheckPromotionsToRecalculate(ITransaction transaction, IArticle article) { CheckPromotionsToRecalculate(transaction, article, null); }
+        public void CheckPromotionsToRecalculate(ITransaction transaction, IMenu menu) { CheckPromotionsToRecalculate(transaction, null, menu); }
+        public void CheckPromotionsToRecalculate(ITransaction transaction, bool recalculateOnAllArticlesAndMenus = false) { CheckPromotionsToRecalculate(transaction, null, null, recalculateOnAllArticlesAndMenus); }
 
         /// <summary>
         ///     This method splits the promotion group into subgroups based on their "ActivationOrder" value 
@@ -4884,7 +3519,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return permutations;
         }
 
-        private void CalculateSuggestedSale(Transaction transaction)
+        private void CalculateSuggestedSale(ITransaction transaction)
         {
             if (Promotions == null || !SuggestedSalePresent)
             {
@@ -4893,8 +3528,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             Stopwatch totalStopWatch = Stopwatch.StartNew();
             Trace.TrcFull("Promotion suggested sale started");
 
-            List<TransArticle> articles = new List<TransArticle>();
-            foreach (TransArticle art in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
+            List<IArticle> articles = new List<IArticle>();
+            foreach (IArticle art in transaction.GetArticles(true))
             {
                 if (art.OwnerMenuItem == null)
                 {
@@ -4902,8 +3537,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
 
-            List<TransMenu> menus = new List<TransMenu>();
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, false))
+            List<IMenu> menus = new List<IMenu>();
+            foreach (IMenu menu in transaction.GetMenus(false))
             {
                 menus.Add(menu);
             }
@@ -4911,10 +3546,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Items that already carry a promotion are not used for suggestions.
             for (int i = articles.Count - 1; i >= 0; i--)
             {
-                TransArticle art = articles[i];
+                IArticle art = articles[i];
                 for (int j = 0; j < art.SubItemsCount; j++)
                 {
-                    if (art[j].ItemType == TransItem.ItemTypes.TransPromotion)
+                    if (art.GetItemAt(j) is IPromotion)
                     {
                         articles.RemoveAt(i);
                         break;
@@ -4924,10 +3559,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             for (int i = menus.Count - 1; i >= 0; i--)
             {
-                TransMenu menu = menus[i];
+                IMenu menu = menus[i];
                 for (int j = 0; j < menu.SubItemsCount; j++)
                 {
-                    if (menu[j].ItemType == TransItem.ItemTypes.TransPromotion)
+                    if (menu.GetItemAt(j) is IPromotion)
                     {
                         menus.RemoveAt(i);
                         break;
@@ -4940,25 +3575,25 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 Trace.Trc(true, "Articles:");
                 for (int i = 0; i < articles.Count; i++)
                 {
-                    TransArticle article = articles[i];
-                    string articleDesc = article.QuantityDescription;
+                    IArticle article = articles[i];
+                    string articleDesc = article.GetQuantityDescription(BLObj);
                     if (articleDesc != "")
                     {
                         articleDesc += " - ";
                     }
-                    articleDesc += article.Description;
+                    articleDesc += article.GetDescription(BLObj);
                     Trace.Trc(true, articleDesc);
                 }
                 Trace.Trc(true, "-------");
                 Trace.Trc(true, "Menus:");
-                foreach (TransMenu menu in menus)
+                foreach (IMenu menu in menus)
                 {
-                    string menuDesc = menu.QuantityDescription;
+                    string menuDesc = menu.GetQuantityDescription(BLObj);
                     if (menuDesc != "")
                     {
                         menuDesc += " - ";
                     }
-                    menuDesc += menu.Description;
+                    menuDesc += menu.GetDescription(BLObj);
                     Trace.Trc(true, menuDesc);
                 }
                 Trace.Trc(true, "-------");
@@ -4983,7 +3618,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // within the configured number of remaining articles.
                 if (missingArticleGroups.Count > 0 && missingCount <= promo.Promotion.SuggestedSaleRemainingArticles)
                 {
-                    BL.RefreshTransactionItems();
+                    _adapter.RefreshTransactionItems();
                     SuggestedSaleInfo info = new SuggestedSaleInfo();
                     info.Promotion = promo.Promotion;
                     string operatorMsg = Trl.T("It is possible to activate the promotion\n\"{0}\"\nbuying the following items:\n\n", promo.Promotion.Description, missingCount);
@@ -5008,13 +3643,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             if (promoItem.ArticleID != 0)
                             {
-                                DbArticle article = BL.DB.GetArticleByCode(BL.DB.GetArticleCodeByID(promoItem.ArticleID));
+                                DbArticle article = _adapter.GetArticleByID(promoItem.ArticleID);
                                 suggestedSaleInfoItem.Article = article;
                                 if (article != null)
                                 {
                                     if (promoItem.UomUnitID != 0)
                                     {
-                                        DbUOMUnit uom = BL.DB.GetUOMByID(promoItem.UomUnitID);
+                                        DbUOMUnit uom = _adapter.GetUOMByID(promoItem.UomUnitID);
                                         suggestedSaleInfoItem.UOMUnit = uom;
                                         if (uom != null)
                                         {
@@ -5030,7 +3665,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             else if (promoItem.MenuID != 0)
                             {
-                                DbMenu menu = BL.DB.GetMenuByID(promoItem.MenuID);
+                                DbMenu menu = _adapter.GetMenuByID(promoItem.MenuID);
                                 suggestedSaleInfoItem.Menu = menu;
                                 if (menu != null)
                                 {
@@ -5040,14 +3675,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             else if (promoItem.GroupID == 0 && promoItem.ItemComplexFilter != null)
                             {
-                                DbPromoItemsComplexFilter filter = BL.DB.GetItemComplexFilterByID(promoItem.ItemComplexFilter.ID);
+                                DbPromoItemsComplexFilter filter = _adapter.GetItemComplexFilterByID(promoItem.ItemComplexFilter.ID);
                                 suggestedSaleInfoItem.PromoItemsComplexFilter = filter;
                                 if (filter != null)
                                 {
-                                    DbGroup grpA = BL.DB.GetGroupByID(filter.GroupAID);
-                                    DbGroup grpB = BL.DB.GetGroupByID(filter.GroupBID);
-                                    DbGroup grpC = BL.DB.GetGroupByID(filter.GroupCID);
-                                    DbGroup grpD = BL.DB.GetGroupByID(filter.GroupDID);
+                                    DbGroup grpA = _adapter.GetGroupByID(filter.GroupAID);
+                                    DbGroup grpB = _adapter.GetGroupByID(filter.GroupBID);
+                                    DbGroup grpC = _adapter.GetGroupByID(filter.GroupCID);
+                                    DbGroup grpD = _adapter.GetGroupByID(filter.GroupDID);
                                     string message = Trl.T("Items with only (");
                                     if (grpA != null)
                                     {
@@ -5084,24 +3719,24 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             else
                             {
-                                DbGroup grp = BL.DB.GetGroupByID(promoItem.GroupID);
+                                DbGroup grp = _adapter.GetGroupByID(promoItem.GroupID);
                                 suggestedSaleInfoItem.DBGroup = grp;
                                 if (grp != null)
                                 {
                                     string message = Trl.T("Items with (");
-                                    if (promoItem.GroupLetter == (int)PromotionItemGroup.GroupLetters.GroupA)
+                                    if (promoItem.Group == GroupFamily.A)
                                     {
                                         message += Trl.T(" Group A = \"{0}\" )", grp.Description);
                                     }
-                                    else if (promoItem.GroupLetter == (int)PromotionItemGroup.GroupLetters.GroupB)
+                                    else if (promoItem.Group == GroupFamily.B)
                                     {
                                         message += Trl.T(" Group B = \"{0}\" )", grp.Description);
                                     }
-                                    else if (promoItem.GroupLetter == (int)PromotionItemGroup.GroupLetters.GroupC)
+                                    else if (promoItem.Group == GroupFamily.C)
                                     {
                                         message += Trl.T(" Group C = \"{0}\" )", grp.Description);
                                     }
-                                    else if (promoItem.GroupLetter == (int)PromotionItemGroup.GroupLetters.GroupD)
+                                    else if (promoItem.Group == GroupFamily.D)
                                     {
                                         message += Trl.T(" Group D = \"{0}\" )", grp.Description);
                                     }
@@ -5115,12 +3750,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         operatorMsg += "\n";
                     }
                     info.OperatorMessage = operatorMsg;
-                    bool stopShowingSuggestedSaleMessages = BL.PM.BeforeSuggestedSale(info);
+                    bool stopShowingSuggestedSaleMessages = _notifier.BeforeSuggestedSale(info);
                     //send to plugin: the suggested sale got activated
-                    BL.CoordinEvent(BLogic.BLogicEvents.UpdateInfoReceivers, InformationIdentifiers.SuggestedSaleOperatorMessage, operatorMsg);
+                    _adapter.CoordinEventUpdateInfoReceivers(operatorMsg);
                     if (!stopShowingSuggestedSaleMessages && msgWarningRequired)
                     {
-                        BL.MsgInfo(operatorMsg, int.MaxValue);
+                        _adapter.MsgInfo(operatorMsg);
                     }
                     if (transaction.SuggestedPromotions == null)
                     {
@@ -5132,19 +3767,19 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             Trace.TrcFull("Suggested sale total execution time {0}ms", totalStopWatch.ElapsedMilliseconds);
         }
 
-        private void RemoveManualAndBarcodePromotions(Transaction transaction)
+        private void RemoveManualAndBarcodePromotions(ITransaction transaction)
         {
-            foreach (TransPromotion promo in transaction.GetItems(TransItem.ItemTypes.TransPromotion, false))
+            foreach (IPromotion promo in transaction.GetPromotions(false))
             {
                 if (promo.Data.ActivationMode == DbPromotion.ActivationModes.Manual || 
                     promo.Data.ActivationMode == DbPromotion.ActivationModes.Barcode)
                 {
-                    transaction.DeleteItem(promo);
+                    transaction.DeleteItem(BLObj, promo);
                 }
             }
         }
 
-        public void RemovePromotions(Transaction transaction, DbMenu.DeconstructFromEnum deconstructType = DbMenu.DeconstructFromEnum.Undefined)
+        public void RemovePromotions(ITransaction transaction, DbMenu.DeconstructionContext deconstructType = DbMenu.DeconstructionContext.TransactionRemove)
         {
             // The subtotal including promotions is saved before they are removed. This happens for
             // storno transactions as well.
@@ -5163,21 +3798,21 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 for (int i = transaction.SubItemsCount - 1; i >= 0; i--)
                 {
-                    if (transaction[i].ItemType == TransItem.ItemTypes.TransMenu)
+                    if (transaction.GetItemAt(i) is IMenu)
                     {
-                        TransMenu menu = (TransMenu)transaction[i];
+                        IMenu menu = (IMenu)transaction.GetItemAt(i);
 
                         // Only menus built by promotions are taken apart. Menus entered by the
                         // operator stay.
                         if (menu.GeneratedAutomatically)
                         {
-                            transaction.DeconstructMenu(menu, deconstructType);
+                            transaction.DeconstructMenu(BLObj, menu, deconstructType);
                         }
                     }
                 }
-                if (BL.DB.Till.PrintJoined && BL.MSM == null && BL.IsArticleJoinOnScreenAllowed)
+                if (!_adapter.IsMultiSplitManagerAvailable())
                 {
-                    BL.JoinSubItemsOfGiven(transaction, true, true);
+                    _adapter.JoinSubItemsOfGiven(transaction, true, true);
                 }
             }
 
@@ -5185,34 +3820,34 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 for (int i = transaction.SubItemsCount - 1; i >= 0; i--)
                 {
-                    TransItem item = transaction[i];
-                    switch (item.ItemType)
+                    IItem item = transaction.GetItemAt(i);
+                    switch (item)
                     {
-                        case TransItem.ItemTypes.TransMenu:
-                            TransMenu menu = (TransMenu)item;
+                        case IMenu _:
+                            IMenu menu = (IMenu)item;
 
                             for (int j = item.SubItemsCount - 1; j >= 0; j--)
                             {
-                                TransItem subItem = item[j];
+                                IItem subItem = item.GetItemAt(j);
 
-                                if (subItem.ItemType == TransItem.ItemTypes.TransPromotion)
+                                if (subItem is IPromotion)
                                 {
-                                    item.DeleteItemAt(j, false);
+                                    item.DeleteItemAt(BLObj, j, false);
                                 }
-                                else if (subItem.ItemType == TransItem.ItemTypes.TransArticle)
+                                else if (subItem is IArticle)
                                 {
-                                    TransArticle article = (TransArticle)subItem;
+                                    IArticle article = (IArticle)subItem;
                                     for (int k = subItem.SubItemsCount - 1; k >= 0; k--)
                                     {
-                                        if (subItem[k].ItemType == TransItem.ItemTypes.TransPromotion)
+                                        if (subItem.GetItemAt(k) is IPromotion)
                                         {
-                                            subItem.DeleteItemAt(k, false);
+                                            subItem.DeleteItemAt(BLObj, k, false);
                                         }
                                     }
                                     // Only causals set by a promotion are cleared.
                                     if (article.ArticleCausal != null && article.ArticleCausal.PromotionID != 0)
                                     {
-                                        article.ArticleCausal = null;
+                                        article.SetArticleCausal(BLObj, null);
                                     }
                                     article.ClearDiscountValues(true, false);
                                     article.PromotionValues.Clear();
@@ -5225,32 +3860,32 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                             if (menu.ArticleCausal != null && menu.ArticleCausal.PromotionID != 0)
                             {
-                                menu.ArticleCausal = null;
+                                menu.SetArticleCausal(BLObj, null);
                             }
                             break;
-                        case TransItem.ItemTypes.TransArticle:
-                            TransArticle art = (TransArticle)item;
+                        case IArticle _:
+                            IArticle art = (IArticle)item;
                             for (int j = item.SubItemsCount - 1; j >= 0; j--)
                             {
-                                TransItem subItem = item[j];
+                                IItem subItem = item.GetItemAt(j);
 
-                                if (subItem.ItemType == TransItem.ItemTypes.TransPromotion)
+                                if (subItem is IPromotion)
                                 {
-                                    item.DeleteItemAt(j, false);
+                                    item.DeleteItemAt(BLObj, j, false);
                                 }
-                                else if (subItem.ItemType == TransItem.ItemTypes.TransArticle)
+                                else if (subItem is IArticle)
                                 {
-                                    TransArticle article = (TransArticle)subItem;
+                                    IArticle article = (IArticle)subItem;
                                     for (int k = subItem.SubItemsCount - 1; k >= 0; k--)
                                     {
-                                        if (subItem[k].ItemType == TransItem.ItemTypes.TransPromotion)
+                                        if (subItem.GetItemAt(k) is IPromotion)
                                         {
-                                            subItem.DeleteItemAt(k, false);
+                                            subItem.DeleteItemAt(BLObj, k, false);
                                         }
                                     }
                                     if (article.ArticleCausal != null && article.ArticleCausal.PromotionID != 0)
                                     {
-                                        article.ArticleCausal = null;
+                                        article.SetArticleCausal(BLObj, null);
                                     }
                                     article.ClearDiscountValues(true, false);
                                     article.PromotionValues.Clear();
@@ -5263,12 +3898,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                             if (art.ArticleCausal != null && art.ArticleCausal.PromotionID != 0)
                             {
-                                art.ArticleCausal = null;
+                                art.SetArticleCausal(BLObj, null);
                             }
                             break;
 
-                        case TransItem.ItemTypes.TransPromotion:
-                            transaction.DeleteItemAt(i, false);
+                        case IPromotion _:
+                            transaction.DeleteItemAt(BLObj, i, false);
                             break;
                         default:
                             break;
@@ -5277,11 +3912,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             if (MenuPromotions != null || Promotions != null)
             {
-                transaction.CalculateTransTotal();
+                transaction.CalculateTransTotal(BLObj);
             }
         }
 
-        public void ShowPromotionAddedArticles(Transaction transaction)
+        public void ShowPromotionAddedArticles(ITransaction transaction)
         {
             if (!transaction.ArticlesAddedByPromotions)
             {
@@ -5293,13 +3928,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             for (int i = 0; i < transaction.SubItemsCount; i++)
             {
-                TransItem item = transaction[i];
-                if (item.ItemType == TransItem.ItemTypes.TransPromotion)
+                IItem item = transaction.GetItemAt(i);
+                if (item is IPromotion)
                 {
                     for (int j = 0; j < item.SubItemsCount; j++)
                     {
-                        TransArticle art = item[j] as TransArticle;
-                        if (art != null && art.Entered == TransItem.EnterMode.Promotion)
+                        IArticle art = item.GetItemAt(j) as IArticle;
+                        if (art != null && art.Entered == EnterPromotion)
                         {
                             bool found = false;
                             for (int k = 0; k < articles.Count; k++)
@@ -5307,14 +3942,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 if (articles[k].ID == art.Data.ID)
                                 {
                                     found = true;
-                                    quantities[k] += art.SafeQuantity;
+                                    quantities[k] += art.GetSafeQuantity(BLObj);
                                     break;
                                 }
                             }
                             if (!found)
                             {
                                 articles.Add(art.Data);
-                                quantities.Add(art.SafeQuantity);
+                                quantities.Add(art.GetSafeQuantity(BLObj));
                             }
                         }
                     }
@@ -5329,20 +3964,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     message += String.Format("\n{0} x {1}", quantities[i], articles[i].Description);
                 }
 
-                BL.MsgInfo(message, int.MaxValue);
+                _adapter.MsgInfo(message);
             }
         }
 
-        public void ShowUnusedManualActivations(Transaction transaction)
+        public void ShowUnusedManualActivations(ITransaction transaction)
         {
-            List<TransManualPromotion> manualActivations = GetManualPromotions(transaction, false);
+            List<IManualPromotion> manualActivations = GetManualPromotions(transaction, false);
             if (manualActivations.Count == 0)
             {
                 return;
             }
 
             List<TmpCheckPromoInstances> promoList = new List<TmpCheckPromoInstances>();
-            foreach (TransManualPromotion actManualPromo in manualActivations)
+            foreach (IManualPromotion actManualPromo in manualActivations)
             {
                 bool found = false;
                 foreach (TmpCheckPromoInstances checkPromo in promoList)
@@ -5360,7 +3995,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
 
-            foreach (TransPromotion promo in transaction.GetItems<TransPromotion>())
+            foreach (IPromotion promo in transaction.GetPromotions(true))
             {
                 foreach (TmpCheckPromoInstances checkPromo in promoList)
                 {
@@ -5388,8 +4023,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // with a limit of 2 use ceil(2.5) = 3 activations.
                     activatedInstanceCount = Convert.ToInt32(Math.Ceiling(checkPromo.NumPromotions / (double)checkPromo.Promotion.MaxPromotions));
                     int nOfActions = checkPromo.Promotion.Actions.Count();
-                    int nOfArtActions = checkPromo.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.DiscountAllArticlesOfPromoted);
-                    int nOfVoucherActions = checkPromo.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.VoucherPromotion || p.Action == DbPromotionAction.ActivationActions.PrintText);
+                    int nOfArtActions = checkPromo.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.DiscountAllArticles);
+                    int nOfVoucherActions = checkPromo.Promotion.Actions.Count(p => p.Action == DbPromotionAction.ActivationActions.PrintBarcodeVoucher || p.Action == DbPromotionAction.ActivationActions.PrintText);
                     if (nOfArtActions > 0 && nOfActions == nOfArtActions + nOfVoucherActions)
                     {
                         activatedInstanceCount = checkPromo.NumPromotions;
@@ -5426,222 +4061,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                     //send to plugin: the promotion is not activated succesfull
                     bool stopShowingUnusedManualActivationMessages = false;
-                    BL.PM.PromoNotActivated(checkPromo.Promotion, checkPromo.NumInstances, unusedInstanceCount, msgPanel, ref msgOperator, ref stopShowingUnusedManualActivationMessages);
+                    _notifier.PromoNotActivated(checkPromo, unusedInstanceCount, msgPanel, ref msgOperator, ref stopShowingUnusedManualActivationMessages);
                     if (!stopShowingUnusedManualActivationMessages)
                     {
-                        BL.MsgWarning(msgOperator, int.MaxValue);
+                        _adapter.MsgWarning(msgOperator);
                     }
                 }
             }
-        }
-
-        internal static void AddPrinterPromoLegend(TransItem item, XmlStringWriter writer, out List<TransPromotion> promotionMarkersStartToPrint, out List<TransPromotion> promotionMarkersEndToPrint)
-        {
-            promotionMarkersStartToPrint = new List<TransPromotion>();
-            promotionMarkersEndToPrint = new List<TransPromotion>();
-            if (item.ItemType != TransItem.ItemTypes.TransArticle && item.ItemType != TransItem.ItemTypes.TransMenu)
-            {
-                throw new ApplicationException(String.Format("AddPrinterPromoLegend does not support items of type {0}", item.ItemType));
-            }
-            // Items under a promotion line get no legend, because the promotion is printed with
-            // them.
-            if (item.OwnerTransaction != null && item.Owner.ItemType != TransItem.ItemTypes.TransPromotion)
-            {
-                string legend = "";
-                Transaction trans = item.OwnerTransaction;
-                List<long> promotionIDs = new List<long>();
-                List<DiscountValue> discountValues;
-                List<PromotionValue> promotionValues;
-                ArticleCausalData causal;
-                if (item.ItemType == TransItem.ItemTypes.TransArticle)
-                {
-                    discountValues = ((TransArticle)item).DiscountValues;
-                    promotionValues = ((TransArticle)item).PromotionValues;
-                    causal = ((TransArticle)item).ArticleCausal;
-                }
-                else
-                {
-                    discountValues = ((TransMenu)item).DiscountValues;
-                    promotionValues = ((TransMenu)item).PromotionValues;
-                    causal = ((TransMenu)item).ArticleCausal;
-                }
-
-                foreach (DiscountValue disc in discountValues)
-                {
-                    TransPromotion transDisc = trans.GetItem<TransPromotion>(disc.TransPromotionItemID);
-                    if (transDisc != null)
-                    {
-                        if (transDisc.LegendChar == null)
-                        {
-                            if (!promotionIDs.Contains(transDisc.ID))
-                            {
-                                promotionIDs.Add(transDisc.ID);
-                            }
-                            // A promotion without a legend letter is printed right under the item.
-                            transDisc.SerializeToPrinter(writer);
-                        }
-                        else
-                        {
-                            legend += transDisc.LegendChar;
-                        }
-                    }
-                }
-
-                foreach (PromotionValue value in promotionValues)
-                {
-                    TransPromotion transPromo = trans.GetItem<TransPromotion>(value.TransPromotionItemID);
-                    if (transPromo != null && promotionIDs.IndexOf(transPromo.ID) <= -1)
-                    {
-                        if (transPromo.LegendChar == null)
-                        {
-                            // A promotion value without an amount is printed only when a causal is
-                            // present.
-                            if ((value.Amount != null && value.Amount.Value != 0) || causal != null)
-                            {
-                                transPromo.SerializeToPrinter(writer);
-                            }
-                        }
-                        if (transPromo.LegendChar != null && !legend.Contains(transPromo.LegendChar) && value.Amount != null)
-                        {
-                            legend += transPromo.LegendChar;
-                        }
-                        if (!promotionIDs.Contains(transPromo.ID))
-                        {
-                            promotionIDs.Add(transPromo.ID);
-                        }
-                    }
-                }
-
-                writer.WriteElement("promotions-legend", legend);
-
-                if (promotionIDs.Count > 0)
-                {
-                    writer.WriteStartElement("promotion-ids");
-                    foreach (long pid in promotionIDs)
-                    {
-                        writer.WriteElement("promotion-id", pid);
-                    }
-                    writer.WriteEndElement();
-                }
-
-                if (item.Owner.ItemType == TransItem.ItemTypes.Transaction && promotionIDs.Count > 0)
-                {
-                    int itemIdx = trans.IndexOf(item);
-
-                    foreach (long promoID in promotionIDs)
-                    {
-                        bool printStart = true;
-                        // A start marker is printed when no earlier item in the transaction
-                        // belongs to this promotion. An end marker is printed when no later item
-                        // does.
-                        for (int i = itemIdx - 1; i >= 0; i--)
-                        {
-                            if (trans[i].ItemType == TransItem.ItemTypes.TransArticle || trans[i].ItemType == TransItem.ItemTypes.TransMenu)
-                            {
-                                List<DiscountValue> itDiscountValues = new List<DiscountValue>();
-                                List<PromotionValue> itPromotionValues = new List<PromotionValue>();
-
-                                if (trans[i].ItemType == TransItem.ItemTypes.TransArticle)
-                                {
-                                    itDiscountValues = ((TransArticle)trans[i]).DiscountValues;
-                                    itPromotionValues = ((TransArticle)trans[i]).PromotionValues;
-                                }
-                                else if (trans[i].ItemType == TransItem.ItemTypes.TransMenu)
-                                {
-                                    itDiscountValues = ((TransMenu)trans[i]).DiscountValues;
-                                    itPromotionValues = ((TransMenu)trans[i]).PromotionValues;
-                                }
-
-                                foreach (DiscountValue disc in itDiscountValues)
-                                {
-                                    if (disc.TransPromotionItemID == promoID)
-                                    {
-                                        printStart = false;
-                                        break;
-                                    }
-                                }
-                                if (!printStart)
-                                {
-                                    break;
-                                }
-
-                                foreach (PromotionValue value in itPromotionValues)
-                                {
-                                    if (value.TransPromotionItemID == promoID)
-                                    {
-                                        printStart = false;
-                                        break;
-                                    }
-                                }
-                                if (!printStart)
-                                {
-                                    break;
-                                }
-                            }
-                        }
-
-                        bool printEnd = true;
-                        for (int i = itemIdx + 1; i < trans.SubItemsCount; i++)
-                        {
-                            if (trans[i].ItemType == TransItem.ItemTypes.TransArticle || trans[i].ItemType == TransItem.ItemTypes.TransMenu)
-                            {
-                                List<DiscountValue> itDiscountValues = new List<DiscountValue>();
-                                List<PromotionValue> itPromotionValues = new List<PromotionValue>();
-
-                                if (trans[i].ItemType == TransItem.ItemTypes.TransArticle)
-                                {
-                                    itDiscountValues = ((TransArticle)trans[i]).DiscountValues;
-                                    itPromotionValues = ((TransArticle)trans[i]).PromotionValues;
-                                }
-                                else if (trans[i].ItemType == TransItem.ItemTypes.TransMenu)
-                                {
-                                    itDiscountValues = ((TransMenu)trans[i]).DiscountValues;
-                                    itPromotionValues = ((TransMenu)trans[i]).PromotionValues;
-                                }
-
-                                foreach (DiscountValue disc in itDiscountValues)
-                                {
-                                    if (disc.TransPromotionItemID == promoID)
-                                    {
-                                        printEnd = false;
-                                        break;
-                                    }
-                                }
-                                if (!printEnd)
-                                {
-                                    break;
-                                }
-
-                                foreach (PromotionValue value in itPromotionValues)
-                                {
-                                    if (value.TransPromotionItemID == promoID)
-                                    {
-                                        printEnd = false;
-                                        break;
-                                    }
-                                }
-                                if (!printEnd)
-                                {
-                                    break;
-                                }
-                            }
-                        }
-                        if (printEnd || printStart)
-                        {
-                            TransPromotion transPromo = (trans.GetItem(promoID)) as TransPromotion;
-                            if (printStart && transPromo != null && !(promotionMarkersStartToPrint.Contains(transPromo)))
-                            {
-                                promotionMarkersStartToPrint.Add(transPromo);
-                            }
-                            if (printEnd && transPromo != null && !(promotionMarkersEndToPrint.Contains(transPromo)))
-                            {
-                                promotionMarkersEndToPrint.Add(transPromo);
-                            }
-                        }
-                    }
-                }
-            }
-
         }
 
 
