@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using QUAVORIX.Core;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Utilities;
 
