@@ -1,6 +1,5 @@
 // Compiled once 138 QUAVORIX.Promotion.Interop and the Moq package are referenced by the test
 // project, which then defines PROMOTION_TESTS.
-#if PROMOTION_TESTS
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -121,4 +120,3 @@ namespace QUAVORIX.Tests
         }
     }
 }
-#endif
