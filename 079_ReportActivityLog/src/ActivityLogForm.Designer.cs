@@ -369,7 +369,7 @@ namespace Report.ActivityLog
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Menu;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(264, 20);
             this.cbVisibilityCriteria.TabIndex = 61;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
 using System.Collections.Generic;
 using System.Data;
-using DevExpress.XtraReports.Parameters;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 using QUAVORIX.SharedData.MailParameters;

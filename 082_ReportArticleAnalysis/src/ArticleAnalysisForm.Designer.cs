@@ -560,7 +560,7 @@ namespace Report.ArticleAnalysis
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(230, 20);
 			this.cbVisibilityCriteria.TabIndex = 4;
 			this.cbVisibilityCriteria.ToOpenFormName = null;

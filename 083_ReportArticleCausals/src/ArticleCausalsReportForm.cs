@@ -805,7 +805,7 @@ namespace Report.ArticleCausals
             cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Popup;
+            cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             cbVisibilityCriteria.Size = new System.Drawing.Size(217, 20);
             cbVisibilityCriteria.TabIndex = 19;
             cbVisibilityCriteria.ToOpenFormName = null;

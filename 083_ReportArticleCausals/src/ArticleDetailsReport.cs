@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.Windows.Forms;
-using DevExpress.Data.Filtering;
 
 namespace Report.ArticleCausals
 {

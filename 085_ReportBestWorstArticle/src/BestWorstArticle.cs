@@ -14,7 +14,6 @@ using QUAVORIX.SharedData;
 using System.Collections.Generic;
 using QUAVORIX.SharedData.MailParameters;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraReports.Parameters;
 
 using XRControl = DevExpress.XtraReports.UI.XRControl;
 
@@ -661,7 +660,7 @@ namespace Report.BestWorstArticle
 			// 
 			this.txtBestAmount.DbController = null;
 			this.txtBestAmount.DbFieldName = null;
-			this.txtBestAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.PositiveNumber;
+			this.txtBestAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtBestAmount.EditValue = "10";
 			this.txtBestAmount.Location = new System.Drawing.Point(248, 30);
 			this.txtBestAmount.Name = "txtBestAmount";
@@ -682,7 +681,7 @@ namespace Report.BestWorstArticle
 			// 
 			this.txtWorstQuantity.DbController = null;
 			this.txtWorstQuantity.DbFieldName = null;
-			this.txtWorstQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.PositiveNumber;
+			this.txtWorstQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtWorstQuantity.EditValue = "10";
 			this.txtWorstQuantity.Location = new System.Drawing.Point(248, 107);
 			this.txtWorstQuantity.Name = "txtWorstQuantity";
@@ -703,7 +702,7 @@ namespace Report.BestWorstArticle
 			// 
 			this.txtBestQuantity.DbController = null;
 			this.txtBestQuantity.DbFieldName = null;
-			this.txtBestQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.PositiveNumber;
+			this.txtBestQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtBestQuantity.EditValue = "10";
 			this.txtBestQuantity.Location = new System.Drawing.Point(248, 56);
 			this.txtBestQuantity.Name = "txtBestQuantity";
@@ -784,7 +783,7 @@ namespace Report.BestWorstArticle
 			// 
 			this.txtWorstAmount.DbController = null;
 			this.txtWorstAmount.DbFieldName = null;
-			this.txtWorstAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.PositiveNumber;
+			this.txtWorstAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtWorstAmount.EditValue = "10";
 			this.txtWorstAmount.Location = new System.Drawing.Point(248, 82);
 			this.txtWorstAmount.Name = "txtWorstAmount";
@@ -1050,7 +1049,7 @@ namespace Report.BestWorstArticle
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.DropDown;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(232, 20);
             this.cbVisibilityCriteria.TabIndex = 5;
             this.cbVisibilityCriteria.ToOpenFormName = null;

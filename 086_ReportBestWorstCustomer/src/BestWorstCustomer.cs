@@ -374,7 +374,7 @@ namespace Report.BestWorstCustomer {
 			// 
 			this.txtBestAmount.DbController = null;
 			this.txtBestAmount.DbFieldName = null;
-			this.txtBestAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Int32;
+			this.txtBestAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtBestAmount.EditValue = "10";
 			this.txtBestAmount.Location = new System.Drawing.Point(248, 28);
 			this.txtBestAmount.Name = "txtBestAmount";
@@ -392,7 +392,7 @@ namespace Report.BestWorstCustomer {
 			// 
 			this.txtWorstQuantity.DbController = null;
 			this.txtWorstQuantity.DbFieldName = null;
-			this.txtWorstQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Int32;
+			this.txtWorstQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtWorstQuantity.EditValue = "10";
 			this.txtWorstQuantity.Location = new System.Drawing.Point(248, 105);
 			this.txtWorstQuantity.Name = "txtWorstQuantity";
@@ -410,7 +410,7 @@ namespace Report.BestWorstCustomer {
 			// 
 			this.txtBestQuantity.DbController = null;
 			this.txtBestQuantity.DbFieldName = null;
-			this.txtBestQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Int32;
+			this.txtBestQuantity.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtBestQuantity.EditValue = "10";
 			this.txtBestQuantity.Location = new System.Drawing.Point(248, 54);
 			this.txtBestQuantity.Name = "txtBestQuantity";
@@ -488,7 +488,7 @@ namespace Report.BestWorstCustomer {
 			// 
 			this.txtWorstAmount.DbController = null;
 			this.txtWorstAmount.DbFieldName = null;
-			this.txtWorstAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Int32;
+			this.txtWorstAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
 			this.txtWorstAmount.EditValue = "10";
 			this.txtWorstAmount.Location = new System.Drawing.Point(248, 80);
 			this.txtWorstAmount.Name = "txtWorstAmount";
@@ -711,7 +711,7 @@ namespace Report.BestWorstCustomer {
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FromSqlBack;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(304, 20);
 			this.cbVisibilityCriteria.TabIndex = 12;
 			this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -9,7 +9,6 @@ using QUAVORIX.Admin.Components;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
 using DevExpress.XtraReports.UserDesigner;
-using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
@@ -17,8 +16,6 @@ using System.Linq;
 using QUAVORIX.Translation;
 using QUAVORIX.Admin;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbHelper.RegistryStorage;
-using QUAVORIX.SharedData.CurrencyData;
 using QUAVORIX.SharedData;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedData.MailParameters;
@@ -510,7 +507,7 @@ namespace Report.CreditCards
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ExplicitDb;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(268, 20);
             this.cbVisibilityCriteria.TabIndex = 32;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -597,7 +597,7 @@ namespace Report.DailyTurnover
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoComplete;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(352, 20);
 			this.cbVisibilityCriteria.TabIndex = 14;
 			this.cbVisibilityCriteria.ToOpenFormName = null;

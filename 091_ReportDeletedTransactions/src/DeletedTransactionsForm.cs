@@ -467,7 +467,7 @@ namespace Report.DeletedTransactions
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Dropdown;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(248, 20);
             this.cbVisibilityCriteria.TabIndex = 3;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -4,8 +4,6 @@ using DevExpress.XtraReports.UI;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData;
-using QUAVORIX.SharedData.Archiving;
-using QUAVORIX.SharedData.Localization;
 using QUAVORIX.Utilities;
 
 namespace Report.DrawerCount

@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Controls = QUAVORIX.Admin.Components.Controls;
-using QUAVORIX.Core.DataClasses.Model;
 using QUAVORIX.Utilities;
 
 namespace Report.DrawerCount

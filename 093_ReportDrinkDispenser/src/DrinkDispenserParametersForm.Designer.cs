@@ -321,7 +321,7 @@ namespace Report.DrinkDispenser {
             this.cbDrinkDispenser.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbDrinkDispenser.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.DefaultFirstRowToDropDown;
+            this.cbDrinkDispenser.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbDrinkDispenser.Size = new System.Drawing.Size(570, 20);
             this.cbDrinkDispenser.TabIndex = 75;
             this.cbDrinkDispenser.ToOpenFormName = null;

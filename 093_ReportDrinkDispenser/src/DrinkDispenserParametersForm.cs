@@ -16,7 +16,6 @@ using System.Data.Common;
 using DevExpress.XtraEditors.Controls;
 using QUAVORIX.SharedData;
 using QUAVORIX.DbHelper;
-using SYSSharedData.DataClasses;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using System.Data.SqlClient;

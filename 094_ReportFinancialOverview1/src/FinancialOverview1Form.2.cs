@@ -5,8 +5,6 @@ using DevExpress.XtraEditors.Repository;
 using QUAVORIX.Admin.StandardForms;
 using DevExpress.XtraEditors;
 using System.Linq;
-using QUAVORIX.Utilities.Views;
-using QUAVORIX.Utilities.Logic;
 
 namespace Report.FinancialOverview1
 {
@@ -520,7 +518,7 @@ namespace Report.FinancialOverview1
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoComplete;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(221, 20);
             this.cbVisibilityCriteria.TabIndex = 7;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -6,11 +6,8 @@ using DevExpress.XtraEditors.Controls;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Components.Extensions;
 using QUAVORIX.Admin.StandardForms;
-using QUAVORIX.Admin.StandardForms.Utility;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
-using QUAVORIX.SharedData.Admin;
-using QUAVORIX.SharedData.LocalConfig;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.VatCalculators;
 

@@ -2,7 +2,6 @@ using DevExpress.XtraReports.UI;
 using System.Data.SqlClient;
 using DevExpress.XtraPrinting;
 using System.Drawing.Printing;
-using DevExpress.XtraReports.Parameters;
 using System.Data.Common;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.SharedData;

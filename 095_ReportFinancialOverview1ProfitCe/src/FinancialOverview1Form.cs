@@ -427,7 +427,7 @@ namespace Report.FinancialOverview1.ProfitCenter
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartWithEachWord;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(366, 20);
 			this.cbVisibilityCriteria.TabIndex = 3;
 			this.cbVisibilityCriteria.ToOpenFormName = null;

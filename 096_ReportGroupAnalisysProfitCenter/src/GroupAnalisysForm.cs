@@ -1000,7 +1000,7 @@ namespace Report.GroupAnalisys.ProfitCenter
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InPlaceSearch;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(272, 20);
             this.cbVisibilityCriteria.TabIndex = 6;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -193,7 +193,7 @@ namespace Report.KeyPlaceHolders
         this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-        this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFieldItem;
+        this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
         this.cbVisibilityCriteria.Size = new System.Drawing.Size(374, 20);
         this.cbVisibilityCriteria.TabIndex = 4;
         this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -244,7 +244,7 @@ namespace Report.KeyPlaceHolders
         this.clbShops.Location = new System.Drawing.Point(268, 156);
         this.clbShops.Name = "clbShops";
         this.clbShops.Nullable = false;
-        this.clbShops.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFieldState;
+        this.clbShops.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
         this.clbShops.ShowSearchEdit = true;
         this.clbShops.Size = new System.Drawing.Size(239, 172);
         this.clbShops.TabIndex = 1;
@@ -264,7 +264,7 @@ namespace Report.KeyPlaceHolders
         this.clbPlaceholders.Location = new System.Drawing.Point(15, 334);
         this.clbPlaceholders.Name = "clbPlaceholders";
         this.clbPlaceholders.Nullable = false;
-        this.clbPlaceholders.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFieldState;
+        this.clbPlaceholders.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
         this.clbPlaceholders.ShowSearchEdit = true;
         this.clbPlaceholders.Size = new System.Drawing.Size(492, 175);
         this.clbPlaceholders.TabIndex = 2;
@@ -284,7 +284,7 @@ namespace Report.KeyPlaceHolders
         this.clbLocations.Location = new System.Drawing.Point(15, 156);
         this.clbLocations.Name = "clbLocations";
         this.clbLocations.Nullable = false;
-        this.clbLocations.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFieldState;
+        this.clbLocations.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
         this.clbLocations.ShowSearchEdit = true;
         this.clbLocations.Size = new System.Drawing.Size(247, 172);
         this.clbLocations.TabIndex = 0;

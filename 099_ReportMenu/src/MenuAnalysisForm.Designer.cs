@@ -410,7 +410,7 @@ namespace Report.Menu
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(280, 20);
             this.cbVisibilityCriteria.TabIndex = 12;
             this.cbVisibilityCriteria.ToOpenFormName = null;

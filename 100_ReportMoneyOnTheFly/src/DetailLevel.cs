@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using QUAVORIX.Admin.Components.UI;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.DbHelper;
-using QUAVORIX.SharedData.Base;
-using QUAVORIX.SharedData.Errors;
 using QUAVORIX.Utilities;
 
 namespace Report.MoneyOnTheFly

@@ -313,7 +313,7 @@ namespace Report.MoneyOnTheFly
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(238, 20);
 			this.cbVisibilityCriteria.TabIndex = 6;
 			this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -501,7 +501,7 @@ namespace Report.MoneyOnTheFly
 			this.cbVisibilityCriteriaCompany.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteriaCompany.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+			this.cbVisibilityCriteriaCompany.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteriaCompany.Size = new System.Drawing.Size(238, 20);
 			this.cbVisibilityCriteriaCompany.TabIndex = 9;
 			this.cbVisibilityCriteriaCompany.ToOpenFormName = null;

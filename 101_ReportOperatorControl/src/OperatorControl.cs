@@ -946,7 +946,7 @@ namespace Report.OperatorControl
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Normal;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(236, 20);
 			this.cbVisibilityCriteria.TabIndex = 12;
 			this.cbVisibilityCriteria.ToOpenFormName = null;

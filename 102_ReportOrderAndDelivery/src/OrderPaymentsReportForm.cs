@@ -598,7 +598,7 @@ ORDER BY
             this.scbCustomer.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.scbCustomer.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.scbCustomer.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.scbCustomer.Size = new System.Drawing.Size(550, 20);
             this.scbCustomer.TabIndex = 114;
             this.scbCustomer.ToOpenFormName = null;

@@ -230,7 +230,7 @@ namespace Report.OrderAndDelivery
             this.cbVisibilityCriteria.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbVisibilityCriteria.Properties.PopupSizeable = true;
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoComplete;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(217, 20);
             this.cbVisibilityCriteria.TabIndex = 107;
             this.cbVisibilityCriteria.SelectedIndexChanged += new System.EventHandler(this.cbVisibilityCriteria_SelectedIndexChanged);

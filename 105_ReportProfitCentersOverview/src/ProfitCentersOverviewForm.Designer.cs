@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.SharedData.Globalization;
 using QUAVORIX.Utilities;
 
 namespace Report.ProfitCentersOverview
@@ -314,7 +313,7 @@ namespace Report.ProfitCentersOverview
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Text;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(232, 20);
             this.cbVisibilityCriteria.TabIndex = 4;
             this.cbVisibilityCriteria.ToOpenFormName = null;

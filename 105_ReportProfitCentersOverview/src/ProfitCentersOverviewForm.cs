@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraReports.Parameters;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.DbHelper;
-using QUAVORIX.SharedData.Globalization; using QUAVORIX.Translation;
+using QUAVORIX.Translation;
 using System.Linq;
 using QUAVORIX.Utilities;
 

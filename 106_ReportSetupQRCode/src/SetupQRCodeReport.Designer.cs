@@ -1,4 +1,3 @@
-using DevExpress.XtraReports.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -766,7 +766,7 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.UseComboValueAsOrderFilter;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(272, 20);
             this.cbVisibilityCriteria.TabIndex = 10;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -370,7 +370,7 @@ namespace Report.SystemConfiguration
       this.cbLanguage.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
       this.cbLanguage.Properties.PopupSizeable = true;
-      this.cbLanguage.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.IdOrDescription;
+      this.cbLanguage.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.cbLanguage.Size = new System.Drawing.Size(264, 20);
       this.cbLanguage.TabIndex = 48;
       // 

@@ -344,7 +344,7 @@ namespace Report.Tables
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchThroughButton;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(236, 20);
             this.cbVisibilityCriteria.TabIndex = 59;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -277,7 +277,7 @@ namespace Report.TransactionList
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Prefix;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(275, 20);
             this.cbVisibilityCriteria.TabIndex = 16;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -591,7 +591,7 @@ namespace Report.TransactionList
             // 
             this.edTransNumTo.DbController = null;
             this.edTransNumTo.DbFieldName = null;
-            this.edTransNumTo.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Numeric;
+            this.edTransNumTo.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
             this.edTransNumTo.Location = new System.Drawing.Point(104, 58);
             this.edTransNumTo.Name = "edTransNumTo";
             this.edTransNumTo.Properties.Appearance.Options.UseTextOptions = true;
@@ -605,7 +605,7 @@ namespace Report.TransactionList
             // 
             this.edTransNumFrom.DbController = null;
             this.edTransNumFrom.DbFieldName = null;
-            this.edTransNumFrom.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Numeric;
+            this.edTransNumFrom.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
             this.edTransNumFrom.Location = new System.Drawing.Point(104, 28);
             this.edTransNumFrom.Name = "edTransNumFrom";
             this.edTransNumFrom.Properties.Appearance.Options.UseTextOptions = true;

@@ -760,7 +760,7 @@ namespace Report.TransactionTime
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = DbSearchMode.StartWithThenInside;
+            this.cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(222, 20);
             this.cbVisibilityCriteria.TabIndex = 6;
             this.cbVisibilityCriteria.ToOpenFormName = null;

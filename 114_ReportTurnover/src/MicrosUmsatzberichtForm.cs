@@ -479,7 +479,7 @@ namespace Report.Turnover
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = DbSearchMode.ContainsSearch;
+            this.cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(232, 20);
             this.cbVisibilityCriteria.TabIndex = 12;
             this.cbVisibilityCriteria.ToOpenFormName = null;

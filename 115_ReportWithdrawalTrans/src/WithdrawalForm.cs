@@ -437,7 +437,7 @@ namespace Report.WithdrawalTrans
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(236, 20);
             this.cbVisibilityCriteria.TabIndex = 8;
             this.cbVisibilityCriteria.ToOpenFormName = null;
