@@ -52,8 +52,8 @@ namespace Report.AuditLog
         {
             // The report run is logged before the query is executed, so the entry is written even
             // when data selection fails and no report is shown.
-            this.logger.Log(TerminalType: LogActivityType.System, activity: QUAVORIX.Core.DataClasses.LogActivity.AUDIT_LOG,
-                            activityNote: string.Empty, OperatorID: SafeConvert.ToInt32(Globals.Operator["id"]), 
+            this.logger.Log(transactionId: null, transNum: null, transDate: null, logActivityType: LogActivityType.Admin, activity: QUAVORIX.Core.DataClasses.LogActivity.LogAccess2021,
+                            activityNote: string.Empty, operatorId: SafeConvert.ToInt32(Globals.Operator["id"]), tillId: null,
                             softwareVersion: Globals.AdminVersion);
 
             // Moves the end date to 23:59:59 of its chosen day, so the BETWEEN filter includes

@@ -1,0 +1,17 @@
+// Stand-in for DevExpress members the report parts call that the other stand-in files lack.
+using System;
+
+namespace DevExpress.XtraEditors
+{
+    public static class ReportsExtraExtensions
+    {
+        /// <summary>Adds one item per value of the enum T, as ComboBoxItemCollection.AddEnum does.</summary>
+        public static void AddEnum<T>(this DevExpress.XtraEditors.Controls.ComboBoxItemCollection items) where T : struct
+        {
+            foreach (object value in Enum.GetValues(typeof(T)))
+            {
+                items.Add(value);
+            }
+        }
+    }
+}
