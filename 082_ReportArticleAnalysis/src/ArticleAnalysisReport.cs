@@ -1,24 +1,10 @@
-using Modules.Report.Admin.Enumeration;
-using Modules.Report.BackOffice.ReportControls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
-using QUAVORIX.Admin.Components.Report;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.SharedData;
-using QUAVORIX.Core.Utilities;
-using QUAVORIX.HG.Admin.StandardForms.BusinessReport.Reports.ReportClasses;
-using QUAVORIX.HG.Admin.StandardForms.BusinessReport.Reports.ReportItems;
-using QUAVORIX.HG.Admin.StandardForms.BusinessReport.Reports.ReportTotalsStatic;
-using QUAVORIX.HG.Admin.StandardForms.BusinessReport.Reports.Scripting;
-using QUAVORIX.HG.DbHelper;
-using QUAVORIX.HG.Translation;
-using QUAVORIX.WinForm.Controls;
-using Utilities.Report.BackOffice.ReportClasses;
-using static QUAVORIX.Core.Debug.Debug;
 
 namespace Report.ArticleAnalysis
 {
