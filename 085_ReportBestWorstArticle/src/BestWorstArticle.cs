@@ -1672,11 +1672,11 @@ namespace Report.BestWorstArticle
 			report.xrlOperators.Text = operators;
 			report.xrlDateRange.Text = edDateFrom.DateTime.ToString("d") + " - " + edDateTo.DateTime.ToString("d");
 			// Shows the criteria selected on the form, or the operator's own when none is chosen.
-			DbData.DbDataRecord visibilityCriteria = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", GetVisibilityCriteriaId()));
+			QUAVORIX.SharedData.DbData.DbDataRecord visibilityCriteria = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", GetVisibilityCriteriaId()));
 			report.xrlVisibilityCriteria.Text = visibilityCriteria["code"] + " " + visibilityCriteria["description"];
 			// This line shows the operator's own visibility criteria, not the one selected on the
 			// form.
-			DbData.DbDataRecord visibility = Globals.SelectRecord("SELECT * FROM visibility_criteria WHERE id = " + Globals.Operator["visibility_criteria_id"]);
+			QUAVORIX.SharedData.DbData.DbDataRecord visibility = Globals.SelectRecord("SELECT * FROM visibility_criteria WHERE id = " + Globals.Operator["visibility_criteria_id"]);
 			report.xrlVisibility.Text = Trl.TL("Visibility: {0} {1}", ReportLanguage, new object[] { visibility["code"], visibility["description"] }); ;
 			report.xrlTimeFrame.Text = edTimeFrom.Time.ToString("t") + " - " + edTimeTo.Time.ToString("t");
 			string groups = GetCodesFromIDs("groups", this.clbGroups.GetSelectedItemsIDs(), Trl.TL("All", this.ReportLanguage), true);

@@ -88,7 +88,7 @@ namespace Report.DrawerCount
  
                 if (isTreasuryPresent)
                 {
-                    DbData.DbDataTable treasuryShops;
+                    QUAVORIX.SharedData.DbData.DbDataTable treasuryShops;
                     treasuryShops = Globals.SelectTable(
                         "SELECT id FROM shops WHERE safe_id = " +
                         $"(SELECT safe_id FROM shops WHERE id = {Admin.Admin.GetAssociatedShop().ID})");
@@ -153,7 +153,7 @@ namespace Report.DrawerCount
         /// <summary>
         /// Prefers the local database when one exists, and otherwise queries through Globals.
         /// </summary>
-        protected DbData.DbDataTable SelectTable(string query)
+        protected QUAVORIX.SharedData.DbData.DbDataTable SelectTable(string query)
         {
             if (Admin.Admin.LocalDB != null)
                 return Admin.Admin.LocalDB.SelectTable(query);
@@ -293,7 +293,7 @@ namespace Report.DrawerCount
         {
             // (DRAWER_COUNT)
 
-            DbData.DbDataRecord dbDrawerCount = Globals.SelectRecord($"SELECT * FROM drawer_counts WHERE id = {countID} ");
+            QUAVORIX.SharedData.DbData.DbDataRecord dbDrawerCount = Globals.SelectRecord($"SELECT * FROM drawer_counts WHERE id = {countID} ");
             items = new ArrayList();
 
             // get drawer count
@@ -313,13 +313,13 @@ namespace Report.DrawerCount
             if (dbDrawerCountItems == null)
                 return false;
 
-            foreach (DbData.DbDataRecord record in dbDrawerCountItems)
+            foreach (QUAVORIX.SharedData.DbData.DbDataRecord record in dbDrawerCountItems)
             {
                 int countItemID = record.ID;
                 DbDrawerCountItem newItem = LocalDatabase.GetRecord<DbDrawerCountItem>(record);
 
                 // get currencies details
-                foreach (DbData.DbDataRecord currenciesRecord in Globals.SelectTable($"SELECT * FROM drawer_count_items_curr WHERE drawer_count_items_id = {countItemID} "))
+                foreach (QUAVORIX.SharedData.DbData.DbDataRecord currenciesRecord in Globals.SelectTable($"SELECT * FROM drawer_count_items_curr WHERE drawer_count_items_id = {countItemID} "))
                 {
                     newItem.CurrenciesDetails.Add(LocalDatabase.GetRecord<DbDrawerCountItemsCurrencies>(currenciesRecord));
                 }
@@ -338,7 +338,7 @@ namespace Report.DrawerCount
         /// Fills the report data set for the shift and prints either the initial or the final
         /// layout. A null shift prints nothing.
         /// </summary>
-        public void StartReport(DbShift shift, DrawerCountType currentType, DbData.DbDataRecord shopData)
+        public void StartReport(DbShift shift, DrawerCountType currentType, QUAVORIX.SharedData.DbData.DbDataRecord shopData)
         {
             if (shift == null)
                 return;
@@ -371,7 +371,7 @@ namespace Report.DrawerCount
             this.CurrenciesData(drawerSet, currentType == DrawerCountType.Initial);
             this.MakeTotal(drawerSet);
 
-            DbData.DbDataTable notesAndCoins =
+            QUAVORIX.SharedData.DbData.DbDataTable notesAndCoins =
                 Admin.Admin.LocalDB != null 
                     ? Admin.Admin.LocalDB.SelectTable("SELECT * FROM note_amounts WHERE is_coin = 1")
                     : Globals.SelectTable("SELECT * FROM note_amounts WHERE is_coin = 1");
@@ -684,7 +684,7 @@ namespace Report.DrawerCount
 
                         chequeRow["Amount"] = (countItem.NewValue * countItem.NewQuantity);
 
-                        DbData.DbDataRecord cheque;
+                        QUAVORIX.SharedData.DbData.DbDataRecord cheque;
  
                         // The local database is looked up in "cheques" and the server in
                         // "payments", both by the item's CountID.
@@ -799,7 +799,7 @@ namespace Report.DrawerCount
                     // A value with no match in note_amounts is treated as a note.
                     cashRow["IsCoin"] = false;
 
-                    DbData.DbDataTable coins = Admin.Admin.LocalDB != null
+                    QUAVORIX.SharedData.DbData.DbDataTable coins = Admin.Admin.LocalDB != null
                                                    ? Admin.Admin.LocalDB.SelectTable(
                                                        $"SELECT id, is_coin FROM note_amounts WHERE amount = {SqlHelper.ToCharNull(countItem.NewValue)} ORDER BY id")
                                                    : Globals.SelectTable(
@@ -811,11 +811,11 @@ namespace Report.DrawerCount
                     if (coins != null && coins.RecordCount > 0)
                     {
                         if (coins.RecordCount == 1)
-                            foreach (DbData.DbDataRecord record in coins)
+                            foreach (QUAVORIX.SharedData.DbData.DbDataRecord record in coins)
                                 cashRow["IsCoin"] = SafeConvert.ToBoolean(record["is_coin"]);
 
                         if (coins.RecordCount > 1)
-                            foreach (DbData.DbDataRecord record in coins)
+                            foreach (QUAVORIX.SharedData.DbData.DbDataRecord record in coins)
                                 if (SafeConvert.ToInt32(record["id"]) == countItem.CountID)
                                     cashRow["IsCoin"] = SafeConvert.ToBoolean(record["is_coin"]);
                     }
@@ -840,7 +840,7 @@ namespace Report.DrawerCount
         /// Fills the single GeneralData row: shop, till, operator, shift duration, tickets per hour
         /// and, for final counts, the sold and drawer amounts.
         /// </summary>
-        private void AddGeneralData(DrawerCountDataSet drawerSet, bool initalDrawerFlag, DbData.DbDataRecord shopData)
+        private void AddGeneralData(DrawerCountDataSet drawerSet, bool initalDrawerFlag, QUAVORIX.SharedData.DbData.DbDataRecord shopData)
         {
             DrawerCountDataSet.GeneralDataDataTable generalData = drawerSet.GeneralData;
             DrawerCountDataSet.GeneralDataRow dataRow = generalData.NewGeneralDataRow();
@@ -1103,7 +1103,7 @@ namespace Report.DrawerCount
                 return;
 
             // (TICKETS_HOURS)
-            DbData.DbDataRecord shopData;
+            QUAVORIX.SharedData.DbData.DbDataRecord shopData;
             // The associated shop's data is used when there is one. Otherwise the shop of the
             // selected row is read.
             if (Admin.Admin.GetAssociatedShop() != null)
@@ -1120,7 +1120,7 @@ namespace Report.DrawerCount
             bool countItems;
             // count_type is is_init_drawer_count, so 1 means initial and 0 means final.
             bool initialType = Convert.ToBoolean(itemRow["count_type"]);
-            DbData.DbDataRecord closing = Globals.SelectRecord("SELECT * FROM closings WHERE id = " + itemRow["closing_id"]);
+            QUAVORIX.SharedData.DbData.DbDataRecord closing = Globals.SelectRecord("SELECT * FROM closings WHERE id = " + itemRow["closing_id"]);
             DbShift shift = LocalDatabase.GetRecord<DbShift>(closing);
 
             if (initialType)
@@ -1133,7 +1133,7 @@ namespace Report.DrawerCount
             else
             {
                 currentType = DrawerCountType.Final;
-                DbData.DbDataRecord initialCount = Globals.SelectRecord(
+                QUAVORIX.SharedData.DbData.DbDataRecord initialCount = Globals.SelectRecord(
                     $"SELECT id FROM drawer_counts WHERE closing_id = {itemRow["closing_id"]} AND is_init_drawer_count = 1");
 
                 // The initial count is optional for a final report, and its result is not checked.
@@ -1223,7 +1223,7 @@ namespace Report.DrawerCount
                         "AND shops.id = " + SafeConvert.ToInt32(this.cbShop.DbValue)
                     };
 
-                DbData.DbDataRecord shopData = Globals.SelectRecord("SELECT * FROM shops WHERE id = " + SafeConvert.ToInt32(this.cbShop.DbValue));
+                QUAVORIX.SharedData.DbData.DbDataRecord shopData = Globals.SelectRecord("SELECT * FROM shops WHERE id = " + SafeConvert.ToInt32(this.cbShop.DbValue));
 
                 if (shopData != null)
                 {

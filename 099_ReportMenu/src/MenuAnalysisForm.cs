@@ -413,7 +413,7 @@ namespace Report.Menu
         /// </summary>
         private void GetMenuDetails(System.Data.DataSet dataSet, MenuAnalisysReport report)
         {
-            DbData.DbDataTable menuDetail = QUAVORIX.Admin.Components.Globals.SelectTable(new SqlParser(CreateMenuDetailsQuery()).ToString());
+            QUAVORIX.SharedData.DbData.DbDataTable menuDetail = QUAVORIX.Admin.Components.Globals.SelectTable(new SqlParser(CreateMenuDetailsQuery()).ToString());
             // Percent, Amount, Quantity
             DataTable table = dataSet.Tables[0];
             for (int i = 0; i < table.Rows.Count; i++)
@@ -432,7 +432,7 @@ namespace Report.Menu
             // The total is summed over every menu the menu query returned, including menus that
             // have no article row in table 0.
             report.ReportMenuQuantityTotal = 0;
-            foreach (DbData.DbDataRecord rec in menuDetail)
+            foreach (QUAVORIX.SharedData.DbData.DbDataRecord rec in menuDetail)
             {
                 report.ReportMenuQuantityTotal += ReportParameterForm.ObjectToDecimal(rec["menu_quantity"]);
             }
@@ -443,7 +443,7 @@ namespace Report.Menu
         /// </summary>
         private void GetMenuDetailsOffered(System.Data.DataSet dataSet, MenuAnalisysReport report)
         {
-            DbData.DbDataTable menuDetailOffer = QUAVORIX.Admin.Components.Globals.SelectTable(new SqlParser(CreateMenuDetailsQueryOffer()).ToString());
+            QUAVORIX.SharedData.DbData.DbDataTable menuDetailOffer = QUAVORIX.Admin.Components.Globals.SelectTable(new SqlParser(CreateMenuDetailsQueryOffer()).ToString());
             DataTable table = dataSet.Tables[0];
             for (int i = 0; i < table.Rows.Count; i++)
             {
@@ -463,7 +463,7 @@ namespace Report.Menu
         /// </summary>
         private void GetMenuDetailsDiscard(System.Data.DataSet dataSet, MenuAnalisysReport report)
         {
-            DbData.DbDataTable menuDetailDiscard = QUAVORIX.Admin.Components.Globals.SelectTable(new SqlParser(CreateMenuDetailsQueryDiscard()).ToString());
+            QUAVORIX.SharedData.DbData.DbDataTable menuDetailDiscard = QUAVORIX.Admin.Components.Globals.SelectTable(new SqlParser(CreateMenuDetailsQueryDiscard()).ToString());
             DataTable table = dataSet.Tables[0];
             for (int i = 0; i < table.Rows.Count; i++)
             {
@@ -595,10 +595,10 @@ namespace Report.Menu
 
             // This label shows the criteria chosen on the form, or the operator's own criteria
             // when none is chosen. The next label always shows the operator's own criteria.
-            DbData.DbDataRecord record = QUAVORIX.Admin.Components.Globals.SelectRecord("select code, description from visibility_criteria where id = " + GetVisibilityCriteriaId());
+            QUAVORIX.SharedData.DbData.DbDataRecord record = QUAVORIX.Admin.Components.Globals.SelectRecord("select code, description from visibility_criteria where id = " + GetVisibilityCriteriaId());
             report.xrlVisibilityCriteria.Text = String.Format("{0} {1}", record["code"], record["description"]);
 
-            DbData.DbDataRecord recordVisibility = QUAVORIX.Admin.Components.Globals.SelectRecord("SELECT code, description from visibility_criteria WHERE id = " + QUAVORIX.Admin.Components.Globals.Operator["visibility_criteria_id"]);
+            QUAVORIX.SharedData.DbData.DbDataRecord recordVisibility = QUAVORIX.Admin.Components.Globals.SelectRecord("SELECT code, description from visibility_criteria WHERE id = " + QUAVORIX.Admin.Components.Globals.Operator["visibility_criteria_id"]);
             report.xrlVisibility.Text = Trl.TL("Visibility: {0} {1}", ReportLanguage, recordVisibility["code"], recordVisibility["description"]);
 
 

@@ -29,7 +29,7 @@ namespace Report.OrderAndDelivery
             edDateTo.DbValue = DateTime.Now.Date;
             // The description falls back from the current language, to the main multilanguage
             // language, to the payments row itself.
-            DbData.DbDataTable dt = Globals.SelectTable("SELECT p.id, COALESCE(" +
+            QUAVORIX.SharedData.DbData.DbDataTable dt = Globals.SelectTable("SELECT p.id, COALESCE(" +
                 " (SELECT lan_payments.description FROM lan_payments WHERE (lan_payments.parent_id = p.id) AND " +
                 " (lan_payments.field_name = 'DESCRIPTION') AND " +
                 " (lan_payments.language_id = " + Trl.CurrentLanguageID.ToString() + ")), " +
@@ -41,7 +41,7 @@ namespace Report.OrderAndDelivery
             {
                 for (int i = 0; i < dt.RecordCount; i++)
                 {
-                    DbData.DbDataRecord dr = dt.GetRecord(i);
+                    QUAVORIX.SharedData.DbData.DbDataRecord dr = dt.GetRecord(i);
                     clbPayments.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(dr["id"].ToString(), dr["description"].ToString()));
                 }
             }

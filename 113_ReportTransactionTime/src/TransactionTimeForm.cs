@@ -413,10 +413,10 @@ namespace Report.TransactionTime
 
             report.xrlTableTimeOn.Text = this.rbOpening.Checked ? TranslateReport("Opening") : TranslateReport("Closing");
 
-            DbData.DbDataRecord visibilityRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", this.GetVisibilityCriteriaId()));
+            QUAVORIX.SharedData.DbData.DbDataRecord visibilityRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", this.GetVisibilityCriteriaId()));
             report.xrlVisibilityCriteria.Text = visibilityRecord["code"].ToString() + " " + visibilityRecord["description"].ToString();
 
-            DbData.DbDataRecord visibilityOperatorRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", Globals.Operator["visibility_criteria_id"]));
+            QUAVORIX.SharedData.DbData.DbDataRecord visibilityOperatorRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", Globals.Operator["visibility_criteria_id"]));
             report.xrlVisibility.Text = this.TranslateReport("Visibility: {0} ", visibilityOperatorRecord["description"].ToString());
         }
 

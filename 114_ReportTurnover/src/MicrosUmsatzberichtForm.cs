@@ -1260,13 +1260,13 @@ namespace Report.Turnover
             // Reads the chosen visibility criteria and the operator's own criteria as two separate
             // records. The first is the scope of the report; the second is printed as the user's
             // visibility.
-            DbData.DbDataRecord  drVisibilityCriteria = SelectRecord(
+            QUAVORIX.SharedData.DbData.DbDataRecord  drVisibilityCriteria = SelectRecord(
                 string.Format("select code, description from visibility_criteria where id = {0}"
                                ,GetVisibilityCriteriaId()));
             report.xrlVisibilityCriteriaTxt.Text = String.Format(" {0} {1}", drVisibilityCriteria["code"], drVisibilityCriteria["description"]);
 
 
-            DbData.DbDataRecord drUserVisibilityCriteria = SelectRecord(
+            QUAVORIX.SharedData.DbData.DbDataRecord drUserVisibilityCriteria = SelectRecord(
                 string.Format("select code, description from visibility_criteria where id = {0}"
                           ,Operator["visibility_criteria_id"])
                                );
