@@ -36,7 +36,7 @@ namespace Report.ArticleCausals
             detailRow.Cells.Add(Field("causals_data.value", 1.2, "{0:n2}", SummaryRunning.None));
             totalRow.Cells.Add(Field("causals_data.value", 1.2, "{0:n2}", SummaryRunning.Report));
             ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 22F };
-            pageHeader.Controls.Add(new XRTable { SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 0F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
             GroupHeaderBand group0 = new GroupHeaderBand { HeightF = 20F, Level = 0 };
             group0.GroupFields.Add(new GroupField("causal_type_code", XRColumnSortOrder.Ascending));
             XRLabel groupLabel0 = new XRLabel { LocationFloat = new PointFloat(0F, 2F), SizeF = new SizeF(727F, 18F), Font = new Font("Calibri", 9F, FontStyle.Bold) };

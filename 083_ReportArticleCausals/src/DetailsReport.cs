@@ -54,7 +54,7 @@ namespace Report.ArticleCausals
             detailRow.Cells.Add(Field("details_data.discard_amount", 1, "{0:n2}", SummaryRunning.None));
             totalRow.Cells.Add(Field("details_data.discard_amount", 1, "{0:n2}", SummaryRunning.Report));
             ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 22F };
-            pageHeader.Controls.Add(new XRTable { SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 0F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
             DetailBand detail = new DetailBand { HeightF = 18F };
             detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
             ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
