@@ -8,7 +8,6 @@ using DevExpress.XtraReports.UI;
 using DevExpress.Utils;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Utilities;
-using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.Translation;
 using QUAVORIX.Core.DataClasses;
 

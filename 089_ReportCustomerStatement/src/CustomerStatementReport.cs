@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Drawing.Printing;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData;
 using QUAVORIX.Translation;
