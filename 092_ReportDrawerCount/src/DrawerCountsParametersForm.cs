@@ -345,7 +345,7 @@ namespace Report.DrawerCount
 
             // An intermediate count reaches here without the form's normal load, so the load logic
             // is run explicitly first.
-            if (currentType == DrawerCountType.Intermediate)
+            if (currentType == DrawerCountType.PrintOnly)
                 this.OnLoad(new EventArgs());
 
             this.currentShift = shift;
@@ -475,7 +475,7 @@ namespace Report.DrawerCount
             {
                 DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                 if (countItem != null &&
-                    countItem.Type == DbDrawerCountItem.CountType.Currency)
+                    countItem.Type == DbDrawerCountItem.CountType.Currencies)
                 {
                     DbCurrency currency;
 
@@ -577,7 +577,7 @@ namespace Report.DrawerCount
                 {
                     DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                     if (countItem != null &&
-                        countItem.Type == DbDrawerCountItem.CountType.Voucher)
+                        countItem.Type == DbDrawerCountItem.CountType.Vouchers)
                     {
                         DataRow voucherRow = vouchersTable.NewRow();
 
@@ -620,7 +620,7 @@ namespace Report.DrawerCount
                 {
                     DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                     if (countItem != null &&
-                        countItem.Type == DbDrawerCountItem.CountType.Voucher)
+                        countItem.Type == DbDrawerCountItem.CountType.Vouchers)
                     {
                         // Accumulates value × quantity over all voucher items. For example, 2 × 10
                         // plus 1 × 5 gives 25.
@@ -678,7 +678,7 @@ namespace Report.DrawerCount
                 {
                     DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                     if (countItem != null &&
-                        countItem.Type == DbDrawerCountItem.CountType.Cheque)
+                        countItem.Type == DbDrawerCountItem.CountType.Cheques)
                     {
                         DataRow chequeRow = chequesTable.NewRow();
 
@@ -722,7 +722,7 @@ namespace Report.DrawerCount
                 {
                     DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                     if (countItem != null &&
-                        countItem.Type == DbDrawerCountItem.CountType.Cheque)
+                        countItem.Type == DbDrawerCountItem.CountType.Cheques)
                     {
                         chequeRow["Amount"] = SafeConvert.ToDecimal(chequeRow["Amount"]) +
                                               (countItem.NewValue * countItem.NewQuantity);
@@ -777,7 +777,7 @@ namespace Report.DrawerCount
             {
                 DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                 if (countItem != null &&
-                    countItem.Type == DbDrawerCountItem.CountType.MoneyValue)
+                    countItem.Type == DbDrawerCountItem.CountType.NotesCoins)
                 {
                     DataRow cashRow = cashTable.NewRow();
 
@@ -1002,7 +1002,7 @@ namespace Report.DrawerCount
                 {
                     DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                     if (countItem != null &&
-                        countItem.Type == DbDrawerCountItem.CountType.CreditCard)
+                        countItem.Type == DbDrawerCountItem.CountType.CreditCards)
                     {
                         DataRow cardRow = cardsTable.NewRow();
 
@@ -1045,7 +1045,7 @@ namespace Report.DrawerCount
                 {
                     DbDrawerCountItem countItem = (DbDrawerCountItem)countItems[i];
                     if (countItem != null &&
-                        countItem.Type == DbDrawerCountItem.CountType.CreditCard)
+                        countItem.Type == DbDrawerCountItem.CountType.CreditCards)
                     {
                         cardRow["Amount"] = SafeConvert.ToDecimal(cardRow["Amount"]) +
                                             SafeConvert.ToDecimal(countItem.NewValue) * SafeConvert.ToDecimal(countItem.NewQuantity);
@@ -1229,12 +1229,12 @@ namespace Report.DrawerCount
                 {
                     // An automatic secondary closing type defers to the primary type.
                     int closingType = Convert.ToInt32(shopData["secondary_closing_type"]);
-                    if (closingType == (int)DbShift.ClosingType.Automatic)
+                    if (closingType == (int)DbShift.ClosingType.EndOfDay)
                         closingType = Convert.ToInt32(shopData["primary_closing_type"]);
 
                     switch (closingType)
                     {
-                        case (int)DbShift.ClosingType.Till:
+                        case (int)DbShift.ClosingType.ByTill:
                             {
                                 this.cbTill.Enabled = true;
                                 this.cbOperator.Enabled = false;
@@ -1244,7 +1244,7 @@ namespace Report.DrawerCount
                             }
                             break;
 
-                        case (int)DbShift.ClosingType.Operator:
+                        case (int)DbShift.ClosingType.ByOperator:
                             {
                                 this.cbTill.Enabled = false;
                                 this.cbOperator.Enabled = true;

@@ -10,7 +10,6 @@ using QUAVORIX.DbHelper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Controls = QUAVORIX.Admin.Components.Controls;
 using QUAVORIX.Utilities;
 
 namespace Report.DrawerCount
