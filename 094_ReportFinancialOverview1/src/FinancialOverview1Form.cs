@@ -56,7 +56,6 @@ namespace Report.FinancialOverview1
         protected QUAVORIXLabelControl lblGroupBy;
         private DbComboBox cbGroupBy;
         private DbCheckEdit chkShopsReport;
-        private readonly System.ComponentModel.IContainer components;
         private SimpleButton btnClear;
         private DbCheckEdit chkGroupReport;
         private DbCheckEdit chkOperatorReport;
