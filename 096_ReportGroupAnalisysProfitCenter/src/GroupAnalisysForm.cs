@@ -328,7 +328,7 @@ namespace Report.GroupAnalisys.ProfitCenter
 					"NULL GroupAmountPercent, " +
 					"NULL PrevSoldAmount, " +
 					"NULL DiffGroupAmountPercent, " +
-					"NULL DiffTotalAmountPercent, " +
+					"NULL DiffTotalAmountPercent " +
                 "FROM trans_articles ta " +
                     "LEFT JOIN uom_units uom " +
                         "ON ta.uom_id = uom.id " +
