@@ -580,12 +580,12 @@ namespace Report.Invoices
 			Print(printer);
 		}
 
-		void IScheduledReport.SendByMail(MailParameters.SmtpData smtp, System.Collections.Generic.List<string> mailRecipients)
+		void IScheduledReport.SendByMail(QUAVORIX.SharedData.MailParameters.SmtpData smtp, System.Collections.Generic.List<string> mailRecipients)
 		{
 			SendByMail(smtp, mailRecipients);
 		}
 
-		void IScheduledReport.SendByMail(MailParameters.SmtpData smtp, System.Collections.Generic.List<string> mailRecipients, ReportExportFormat format)
+		void IScheduledReport.SendByMail(QUAVORIX.SharedData.MailParameters.SmtpData smtp, System.Collections.Generic.List<string> mailRecipients, ReportExportFormat format)
 		{
 			SendByMail(smtp, mailRecipients, format);
 		}

@@ -843,12 +843,12 @@ namespace Report.ProfilePermissions
             base.Print(printer);
         }
 
-        void IScheduledReport.SendByMail(MailParameters.SmtpData smtp, List<string> mailRecipients)
+        void IScheduledReport.SendByMail(QUAVORIX.SharedData.MailParameters.SmtpData smtp, List<string> mailRecipients)
         {
             base.SendByMail(smtp, mailRecipients);
         }
 
-        void IScheduledReport.SendByMail(MailParameters.SmtpData smtp, List<string> mailRecipients, ReportExportFormat format)
+        void IScheduledReport.SendByMail(QUAVORIX.SharedData.MailParameters.SmtpData smtp, List<string> mailRecipients, ReportExportFormat format)
         {
             base.SendByMail(smtp, mailRecipients, format);
         }
