@@ -327,9 +327,9 @@ namespace Report.KeyPlaceHolders
             from = SqlHelper.ToCharNull(SafeConvert.ToString(controlFrom.DbValue));
             to = SqlHelper.ToCharNull(SafeConvert.ToString(controlTo.DbValue));
             break;
-          case FieldTypes.Long:
-          case FieldTypes.Decimal:
-          case FieldTypes.Double:
+          case FieldTypes.Int:
+          case FieldTypes.Currency:
+          case FieldTypes.Float:
             from = SqlHelper.TO_NUMBER(SafeConvert.ToDecimal(controlFrom.DbValue));
             to = SqlHelper.TO_NUMBER(SafeConvert.ToDecimal(controlTo.DbValue));
             break;
