@@ -49,6 +49,7 @@ namespace Report.DrawerCount
             Font = new Font("Calibri", 9F);
 
             ReportHeaderBand header = new ReportHeaderBand { HeightF = 140F };
+            header.BeforePrint += Header_BeforePrint;
             header.Controls.Add(new XRLabel { Text = "Initial drawer count", Font = new Font("Calibri", 18F, FontStyle.Bold), SizeF = new SizeF(517F, 35F) });
             header.Controls.Add(xpbLogo = new XRPictureBox { LocationFloat = new PointFloat(527F, 0F), SizeF = new SizeF(200F, 60F), Sizing = ImageSizeMode.ZoomImage });
             string[] captions = { "Shop :", "Till :", "Operator :", "Count date :" };
@@ -103,11 +104,13 @@ namespace Report.DrawerCount
 
             Bands.AddRange(new Band[] { new TopMarginBand { HeightF = 50F }, header, new DetailBand { HeightF = 0F }, cash, currencies, footer, pageFooter, new BottomMarginBand { HeightF = 50F } });
             DataMember = "GeneralData";
-            BeforePrint += Report_BeforePrint;
         }
 
-        /// <summary>Notes and coins get their own group only when they are to be shown apart.</summary>
-        private void Report_BeforePrint(object sender, PrintEventArgs e)
+        /// <summary>
+        /// Notes and coins get their own group only when they are to be shown apart; set when the
+        /// header prints, before the cash rows are read.
+        /// </summary>
+        private void Header_BeforePrint(object sender, PrintEventArgs e)
         {
             coinsHeader.GroupFields.Clear();
             if (SeparateCoinsAndNotes)
