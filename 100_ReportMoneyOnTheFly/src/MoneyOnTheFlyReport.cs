@@ -44,6 +44,12 @@ namespace Report.MoneyOnTheFly
             Margins = new Margins(50, 50, 50, 50);
             Font = new Font("Calibri", 8F);
             ReportHeaderBand header = new ReportHeaderBand { HeightF = 248F };
+            // Set when the header prints, before the company and card bands are laid out.
+            header.BeforePrint += (sender, e) =>
+            {
+                companyHeader.Visible = companyFooter.Visible = Details != DetailLevel.GlobalTotal;
+                detailBand.Visible = Details == DetailLevel.Customer;
+            };
             header.Controls.Add(new XRLabel { Text = "Money on the fly", Font = new Font("Calibri", 18F, FontStyle.Bold), SizeF = new SizeF(517F, 35F) });
             header.Controls.Add(xpbLogo = new XRPictureBox { LocationFloat = new PointFloat(527F, 0F), SizeF = new SizeF(200F, 60F), Sizing = ImageSizeMode.ZoomImage });
             string[] captions = { "Reference date :", "Companies :", "Customer :", "Card number :", "Only cards not zero :", "Detail level :", "Customers :", "", "Visibility :" };
