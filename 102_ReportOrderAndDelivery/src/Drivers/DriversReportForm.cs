@@ -764,7 +764,7 @@ namespace Report.OrderAndDelivery.Drivers
             this.Controls.Add(this.gcOperators);
             this.MenuText = "Delivery Drivers";
             this.Name = "DriversReportForm";
-            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.Popup;
+            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.After;
             this.ReportName = "OrderAndDeliveryDriversReport";
             this.RibbonBigButton = true;
             this.Shown += new System.EventHandler(this.ParametersForm_Shown);

@@ -818,7 +818,7 @@ namespace Report.OrderAndDelivery.Turnover
             this.Controls.Add(this.gcOperators);
             this.MenuText = "Turnover Report";
             this.Name = "TurnoverReportForm";
-            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.DependingOfOrderInFile;
+            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.After;
             this.ReportName = "OrderAndDeliveryTurnoverReport";
             this.RibbonBigButton = true;
             this.Shown += new System.EventHandler(this.ParametersForm_Shown);

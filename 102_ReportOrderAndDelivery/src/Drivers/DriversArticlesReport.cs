@@ -1,0 +1,66 @@
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+
+namespace Report.OrderAndDelivery.Drivers
+{
+    /// <summary>
+    /// Subreport of the drivers report: the articles of one delivered transaction
+    /// (drivers_articles_data); the drivers report narrows it to the transaction being printed.
+    /// </summary>
+    public class DriversArticlesReport : XtraReport
+    {
+
+        public DriversArticlesReport()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            Font = new Font("Calibri", 8F);
+            XRTableRow titleRow = new XRTableRow();
+            XRTableRow detailRow = new XRTableRow();
+            XRTableRow totalRow = new XRTableRow();
+            titleRow.Cells.Add(Cell("Article", 3));
+            detailRow.Cells.Add(Field("drivers_articles_data.article_description", 3, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 3));
+            titleRow.Cells.Add(Cell("Quantity", 0.8));
+            detailRow.Cells.Add(Field("drivers_articles_data.article_quantity", 0.8, "{0:0.###}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.8));
+            titleRow.Cells.Add(Cell("Amount", 1));
+            detailRow.Cells.Add(Field("drivers_articles_data.article_price", 1, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("drivers_articles_data.article_price", 1, "{0:n2}", SummaryRunning.Report));
+            ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 22F };
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 0F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            DetailBand detail = new DetailBand { HeightF = 18F };
+            detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
+            ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
+            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            Bands.AddRange(new Band[] { pageHeader, detail, footer });
+            DataMember = "drivers_articles_data";
+        }
+
+        private static XRTableCell Cell(string text, double weight)
+        {
+            return new XRTableCell { Text = text, Weight = weight };
+        }
+
+        /// <summary>A cell bound to a field; a format aligns it right, a running value totals it.</summary>
+        private static XRTableCell Field(string field, double weight, string format, SummaryRunning running)
+        {
+            XRTableCell cell = new XRTableCell { Weight = weight };
+            cell.DataBindings.Add("Text", null, field, format);
+            if (format != null)
+            {
+                cell.TextAlignment = TextAlignment.TopRight;
+            }
+            if (running != SummaryRunning.None)
+            {
+                cell.Summary = new XRSummary(running, SummaryFunc.Sum, format);
+            }
+            return cell;
+        }
+    }
+}
