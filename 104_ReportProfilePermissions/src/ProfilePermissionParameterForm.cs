@@ -334,7 +334,7 @@ namespace Report.ProfilePermissions
                         rowToAdd["function_name"] = permission.FunctionName;
                         // A function with no stored permission is shown as read-write, which is
                         // the default access reported for operators.
-                        rowToAdd["permission"] = (int)Permissions.READ_WRITE;
+                        rowToAdd["permission"] = (int)Permissions.FullAccess;
                         rowToAdd["permission_desc"] = "";
                         rowToAdd["function_desc"] = "";
                         operatorData.operators.AddoperatorsRow(rowToAdd);
@@ -636,7 +636,7 @@ namespace Report.ProfilePermissions
             string valueToReturn;
             if (boolean)
             {
-                if (permission == Permissions.NONE)
+                if (permission == Permissions.NoAccess)
                 {
                     valueToReturn = TranslateReport("Denied");
                 }
@@ -649,10 +649,10 @@ namespace Report.ProfilePermissions
             {
                 switch (permission)
                 {
-                    case Permissions.NONE:
+                    case Permissions.NoAccess:
                         valueToReturn = TranslateReport("Denied");
                         break;
-                    case Permissions.READ_ONLY:
+                    case Permissions.ReadOnly:
                         valueToReturn = TranslateReport("Read only");
                         break;
                     default:
@@ -672,7 +672,7 @@ namespace Report.ProfilePermissions
             string valueToReturn;
             if (boolean)
             {
-                if (permission == (int)Permissions.NONE)
+                if (permission == (int)Permissions.NoAccess)
                 {
                     valueToReturn = TranslateReport("Denied");
                 }
@@ -685,10 +685,10 @@ namespace Report.ProfilePermissions
             {
                 switch (permission)
                 {
-                    case (int)Permissions.NONE:
+                    case (int)Permissions.NoAccess:
                         valueToReturn = TranslateReport("Denied");
                         break;
-                    case (int)Permissions.READ_ONLY:
+                    case (int)Permissions.ReadOnly:
                         valueToReturn = TranslateReport("Read only");
                         break;
                     default:

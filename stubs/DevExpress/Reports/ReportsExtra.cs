@@ -15,3 +15,16 @@ namespace DevExpress.XtraEditors
         }
     }
 }
+
+namespace DevExpress.XtraReports.Parameters
+{
+    /// <summary>A named value a report reads while it prints.</summary>
+    public class Parameter
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public Type Type { get; set; } = typeof(string);
+        public object Value { get; set; }
+        public bool Visible { get; set; } = true;
+    }
+}
