@@ -449,7 +449,7 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
             // Unknown enum values fall back to translating the enum name.
             switch (period)
             {
-                case DbSubsidy.ScalingPeriod.None:
+                case DbSubsidy.ScalingPeriod.Transaction:
                     tr = Trl.T("T"); break;
                 case DbSubsidy.ScalingPeriod.Day:
                     tr = Trl.T("D"); break;
@@ -463,7 +463,7 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
                     tr = Trl.T("S"); break;
                 case DbSubsidy.ScalingPeriod.Year:
                     tr = Trl.T("Y"); break;
-                case DbSubsidy.ScalingPeriod.UninterruptedDay:
+                case DbSubsidy.ScalingPeriod.UserDefined:
                     tr = Trl.T("UD"); break;
                 default:
                     tr = Trl.T(period.ToString()); break;
