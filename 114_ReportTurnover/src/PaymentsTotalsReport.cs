@@ -1,0 +1,76 @@
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+
+namespace Report.Turnover
+{
+    /// <summary>
+    /// Part of the turnover report (PaymentsDetailsTable): the totals of the payments: all, credit
+    /// cards, currencies, other payments and the amount to deposit.
+    /// </summary>
+    public class PaymentsTotalsReport : XtraReport
+    {
+        private XRLabel xrlTitle;
+
+        public PaymentsTotalsReport()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            Font = new Font("Calibri", 8F);
+            xrlTitle = new XRLabel { Text = "Payment totals" };
+            XRTableRow titleRow = new XRTableRow();
+            XRTableRow detailRow = new XRTableRow();
+            XRTableRow totalRow = new XRTableRow();
+            titleRow.Cells.Add(Cell("Payments", 1));
+            detailRow.Cells.Add(Field("PaymentsDetailsTable.TotalPayments", 1, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1));
+            titleRow.Cells.Add(Cell("Credit cards", 1));
+            detailRow.Cells.Add(Field("PaymentsDetailsTable.TotalCreditCards", 1, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1));
+            titleRow.Cells.Add(Cell("Currencies", 1));
+            detailRow.Cells.Add(Field("PaymentsDetailsTable.TotalCurrencies", 1, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1));
+            titleRow.Cells.Add(Cell("Other", 1));
+            detailRow.Cells.Add(Field("PaymentsDetailsTable.TotalOtherPayments", 1, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1));
+            titleRow.Cells.Add(Cell("To deposit", 1));
+            detailRow.Cells.Add(Field("PaymentsDetailsTable.TotalToDeposit", 1, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1));
+            ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 46F };
+            pageHeader.Controls.Add(xrlTitle);
+            xrlTitle.LocationFloat = new PointFloat(0F, 0F);
+            xrlTitle.SizeF = new SizeF(727F, 22F);
+            xrlTitle.Font = new Font("Calibri", 11F, FontStyle.Bold);
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 24F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            DetailBand detail = new DetailBand { HeightF = 18F };
+            detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
+            Bands.AddRange(new Band[] { pageHeader, detail });
+            DataMember = "PaymentsDetailsTable";
+        }
+
+        private static XRTableCell Cell(string text, double weight)
+        {
+            return new XRTableCell { Text = text, Weight = weight };
+        }
+
+        /// <summary>A cell bound to a field; a format aligns it right, a running value totals it.</summary>
+        private static XRTableCell Field(string field, double weight, string format, SummaryRunning running)
+        {
+            XRTableCell cell = new XRTableCell { Weight = weight };
+            cell.DataBindings.Add("Text", null, field, format);
+            if (format != null)
+            {
+                cell.TextAlignment = TextAlignment.TopRight;
+            }
+            if (running != SummaryRunning.None)
+            {
+                cell.Summary = new XRSummary(running, SummaryFunc.Sum, format);
+            }
+            return cell;
+        }
+    }
+}
