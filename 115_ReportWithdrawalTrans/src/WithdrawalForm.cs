@@ -637,7 +637,7 @@ namespace Report.WithdrawalTrans
                 "and ((wdt.operator_id is not null and wdt.operator_id = o.id) or wdt.operator_id is null) " +
                 "and wdt.shop_id = shops.id " +
                 "and wdt.delete_operator_id is null " +
-                "and wdt.bookkeeping_date BETWEEN " + edDateFrom.DbValue.ToChar() + " AND " + edDateTo.DbValue.ToChar() +
+                "and wdt.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
                 "!!ShopsFilter " +
                 VisibilityAnalyser.GetShopIDMacroFromVisibility(GetVisibilityCriteriaId().ToString()) +
                 SqlHelper.GetIdListSqlFilter("wdt.shop_id",clbShops.GetSelectedItemsIDs()) +
@@ -831,7 +831,7 @@ namespace Report.WithdrawalTrans
                 LEFT JOIN vouchers v on v.id = wti.voucher_id 
                 LEFT JOIN lan_vouchers lv ON lv.parent_id = v.id AND lv.field_name='DESCRIPTION' AND lv.language_id = {QUAVORIX.Translation.Trl.OperatorLanguageID}
                 LEFT JOIN credit_cards cc on cc.id = wti.credit_card_id 
-                WHERE wt.bookkeeping_date BETWEEN {edDateFrom.DbValue.ToChar()} AND {edDateTo.DbValue.ToChar()} AND wt.delete_operator_id IS null !!ShopsFilter ";
+                WHERE wt.bookkeeping_date BETWEEN {SqlHelper.ToChar(edDateFrom.DbValue)} AND {SqlHelper.ToChar(edDateTo.DbValue)} AND wt.delete_operator_id IS null !!ShopsFilter ";
 
             var timeFrom = Convert.ToInt32(edTimeFrom.DbValue);
             var timeTo = Convert.ToInt32(edTimeTo.DbValue);
