@@ -39,7 +39,7 @@ namespace QUAVORIX.Admin.Server
             {
                 AdminDbAccessFactory = null;
                 adminDbAccess = new DbAccess();
-                connectionType = ServerConnectionTypes.None;
+                connectionType = ServerConnectionTypes.Undefined;
                 return adminDbAccess != null;
             }
 
@@ -52,7 +52,7 @@ namespace QUAVORIX.Admin.Server
                 serverUrl = serverUrl + jsonRpcEndpointAddress;
                 AdminDbAccessFactory = null;
                 adminDbAccess = new JsonDbAccess(serverUrl, bufferTimeout, encrypted ? "password" : null, identity);
-                connectionType = ServerConnectionTypes.JsonRPC;
+                connectionType = ServerConnectionTypes.JSonConnection;
             }
 
             else if (serverUrl.StartsWith("tcp"))
@@ -61,7 +61,7 @@ namespace QUAVORIX.Admin.Server
                 _channel.GetHashCode();
                 AdminDbAccessFactory = null;
                 adminDbAccess = (QUAVORIX.Admin.Server.DbAccess)System.Activator.GetObject(typeof(QUAVORIX.Admin.Server.DbAccess), serverUrl + "/QUAVORIX.Admin.Server.DbAccess");
-                connectionType = ServerConnectionTypes.Tcp;
+                connectionType = ServerConnectionTypes.RemotingConnection;
             }
             else
             {
@@ -85,7 +85,7 @@ namespace QUAVORIX.Admin.Server
                 AdminDbAccessFactory.Endpoint.EndpointBehaviors.Add(new DebugValidationBehavior());
                 adminDbAccess = AdminDbAccessFactory.CreateChannel();
                 ((IContextChannel)adminDbAccess).OperationTimeout = TimeSpan.FromSeconds(bufferTimeout);
-                connectionType = ServerConnectionTypes.Wcf;
+                connectionType = ServerConnectionTypes.WCFConnection;
             }
             return adminDbAccess != null;
         }

@@ -7,6 +7,7 @@ using System.Runtime.Remoting.Channels.Tcp;
 using System.Text;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.DbHelper;
+using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.RemotingHelper;
 using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.JSONs;
@@ -299,6 +300,23 @@ namespace QUAVORIX.Admin.Server
         {
             InvokeMethod("UpdateTable",
                 new object[] { "dbAlias", dbAlias, "operatorID", operatorID, "terminalName", terminalName, "table", Serializator.SerializeString(table), "authenticatedUser", authenticatedUser });
+        }
+
+        public (bool ok, Guid handShake, string terminalName) IntroduceMyself(string dbAlias, string jsonBadgeId)
+        {
+            JsonObject jsonObject = InvokeMethod("IntroduceMyself",
+                new object[] { "dbAlias", dbAlias, "jsonBadgeId", jsonBadgeId });
+
+            string handShake = jsonObject.GetString("handShake");
+            return (jsonObject.GetBool("ok"), string.IsNullOrEmpty(handShake) ? Guid.Empty : new Guid(handShake), jsonObject.GetString("terminalName"));
+        }
+
+        public (bool canAccessDatadase, string dbAlias) Ping(string dbAlias)
+        {
+            JsonObject jsonObject = InvokeMethod("Ping",
+                new object[] { "dbAlias", dbAlias });
+
+            return (jsonObject.GetBool("canAccessDatadase"), jsonObject.GetString("dbAlias"));
         }
     }
 }
