@@ -359,7 +359,7 @@ namespace QUAVORIX.Translation
 			return message;
 		}
 
-		public static string T(string message)
+		public static string T(this string message)
 		{
 			return T(false, message);
 		}

@@ -48,5 +48,24 @@ namespace QUAVORIX.Utilities
             return string.IsNullOrEmpty(value) ? value :
                 value.Length <= maxLength ? value : value.Substring(0, maxLength);
         }
+
+        /// <summary>
+        /// How many of the four kinds of characters the password holds: lower case letters, upper
+        /// case letters, digits and others (e.g. "Abc1" gives 3).
+        /// </summary>
+        public static int CheckPasswordPolicy(this string password)
+        {
+            if (string.IsNullOrEmpty(password))
+                return 0;
+            bool lower = false, upper = false, digit = false, other = false;
+            foreach (char c in password)
+            {
+                lower |= char.IsLower(c);
+                upper |= char.IsUpper(c);
+                digit |= char.IsDigit(c);
+                other |= !char.IsLetterOrDigit(c);
+            }
+            return (lower ? 1 : 0) + (upper ? 1 : 0) + (digit ? 1 : 0) + (other ? 1 : 0);
+        }
     }
 }

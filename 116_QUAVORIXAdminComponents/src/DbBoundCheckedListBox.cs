@@ -241,7 +241,7 @@ namespace QUAVORIX.Admin.Components
         /// Re-entry guard shared with SyncChkItems: while either sync runs, the other returns at
         /// once, so a write to the db value and a check change cannot keep triggering each other.
         /// </summary>
-        private void SyncDbValue(object sender, ItemCheckEventArgs e)
+        private void SyncDbValue(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e)
         {
             if (syncStatus == SyncStatus.NotAvailable)
             {

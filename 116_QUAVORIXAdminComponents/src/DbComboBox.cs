@@ -26,11 +26,6 @@ using QUAVORIX.Serialization;
 
 namespace QUAVORIX.Admin.Components
 {
-	// OBSOLETE: Used in QUAVORIX 6 for backward compatibility   
-	public delegate void FieldChanged(string fieldName, object fieldValue);
-
-	public delegate void MissingComboItemEvent(object sender, MissingComboItemEventArgs e);
-
 	public class MissingComboItemEventArgs
 	{
 		public bool Handled = false;

@@ -142,14 +142,14 @@ namespace QUAVORIX.Admin.Components
         {
             switch (e.ErrorType)
             {
-                case QUAVORIX.DbHelper.DbException.ErrorTypes.Duplication:
+                case QUAVORIX.DbHelper.DbException.ErrorTypes.DuplicatedKey:
                     lblMessage.Text = Translation.Trl.T(
                         "Record is duplicated!\n" +
                         "Another record with the same values\n" +
                         "is already present in the database.");
                     ShowDetails(false);
                     break;
-                case QUAVORIX.DbHelper.DbException.ErrorTypes.CheckConstraint:
+                case QUAVORIX.DbHelper.DbException.ErrorTypes.ForeignKeyViolation:
                     // The statement kind is found by a case-sensitive search for "UPDATE" or
                     // "INSERT" in the text. Any other text is reported as a delete blocked by
                     // references.
@@ -173,7 +173,7 @@ namespace QUAVORIX.Admin.Components
                     }
                     ShowDetails(false);
                     break;
-                case QUAVORIX.DbHelper.DbException.ErrorTypes.UserDefined:
+                case QUAVORIX.DbHelper.DbException.ErrorTypes.ApplicationError:
 
                     // These codes are searched anywhere in the text, in this order, and the first
                     // match picks the message.

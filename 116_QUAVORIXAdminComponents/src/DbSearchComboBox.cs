@@ -8,7 +8,6 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using QUAVORIX.Admin.DbAccess;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.DbData;
@@ -629,7 +628,7 @@ namespace QUAVORIX.Admin.Components
                     parser.FirstTableNameOrAlias, id);
                 Globals.ModifyFillComboSQL(this, parser);
 
-                MemDataTable dt = new MemDataTable(Server.Globals.GetCompressedLookupValues(parser.ToString()), false);
+                MemDataTable dt = new MemDataTable(Globals.GetCompressedLookupValues(parser.ToString()), false);
                 if (dt.Rows.Count > 0)
                 {
                     DataRow row = dt.Rows[0];

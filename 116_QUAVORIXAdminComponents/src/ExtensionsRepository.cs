@@ -1,5 +1,4 @@
 using DevExpress.XtraLayout;
-using DevExpress.XtraLayout.Customization;
 using QUAVORIX.Core.Debug;
 using System;
 using System.Collections.Generic;

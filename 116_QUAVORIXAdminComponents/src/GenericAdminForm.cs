@@ -5,12 +5,9 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 
-using QUAVORIX.Admin.Server.Serialization.ModelClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.General;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Authorization;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 

@@ -20,11 +20,9 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.Design;
 using DevExpress.XtraReports.UI;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Admin.Server.Authentication;
-using QUAVORIX.Admin.Server.Json;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Compression;
 using QUAVORIX.DbHelper;
@@ -135,7 +133,7 @@ namespace QUAVORIX.Admin.Components {
       get {
         if (dbServerVersion == null) {
           switch (DbProviderType) {
-          case ProviderType.PostgreSql:
+          case ProviderType.Postgres:
             dbServerVersion = (string)Server.ExecuteScalar(dbAlias, "SHOW server_version");
             break;
           case ProviderType.SqlServer:
@@ -556,7 +554,7 @@ namespace QUAVORIX.Admin.Components {
             }
           } catch (Exception ex) {
             Trace.Trc("Read cache from file '" + fileName + "' failed: " + ex.Message + ". The cache will be recreated.");
-            if (Trace.Configuration.Level == QUAVORIX.Core.Debug.Trace.TraceLevel.Debug)
+            if (Trace.Configuration.Level == QUAVORIX.Core.Debug.Trace.TraceLevel.Verbose)
               Trace.LogException(ex);
           }
         }

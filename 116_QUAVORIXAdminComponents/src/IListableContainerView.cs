@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using DevExpress.XtraLayout;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.Compression.ResultCompression;
-using QUAVORIX.SharedData.Responses;
 using QUAVORIX.DbHelper;
 using System.Windows.Forms;
 using QUAVORIX.SharedData;

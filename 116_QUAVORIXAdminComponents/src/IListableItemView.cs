@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using QUAVORIX.Compression.ResultCompression;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.DbData;
 

@@ -217,7 +217,7 @@ namespace QUAVORIX.Admin.Components
                     ShowAuthenticationPanelOnly(frm);
                 }
                 // Anything other than true, including false, gives a numeric-only code editor.
-                frm.edCode.EditType = myParams.UsingAlphanumericOperatorCodes == true ? TextEditEditTypes.Text : TextEditEditTypes.Number;
+                frm.edCode.EditType = myParams.UsingAlphanumericOperatorCodes == true ? TextEditEditTypes.String : TextEditEditTypes.Integer;
                 if (frm.ShowDialog(myParams.Owner) == DialogResult.OK)
                 {
                     if (frm.edCode.DbValue == DBNull.Value)
@@ -542,7 +542,7 @@ namespace QUAVORIX.Admin.Components
             this.edUsername.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.edUsername.Properties.Appearance.Options.UseFont = true;
             this.edUsername.Properties.MaxLength = 9;
-            this.edUsername.SearchMode = QUAVORIX.DbHelper.DbSearchMode.Equal;
+            this.edUsername.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edUsername.Size = new System.Drawing.Size(215, 20);
             this.edUsername.TabIndex = 3;
             // 
@@ -611,7 +611,7 @@ namespace QUAVORIX.Admin.Components
             this.edCode.Properties.Appearance.Options.UseTextOptions = true;
             this.edCode.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
             this.edCode.Properties.MaxLength = 9;
-            this.edCode.SearchMode = QUAVORIX.DbHelper.DbSearchMode.Equal;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(96, 20);
             this.edCode.TabIndex = 2;
             // 

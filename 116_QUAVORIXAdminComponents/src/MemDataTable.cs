@@ -145,12 +145,12 @@ namespace QUAVORIX.Admin.Components
                 {
                     // FT_SHORT holds minutes since midnight and FT_LONG seconds, shown as a time
                     // on the fixed day 1 Jan 2000.
-                    case FieldTypes.FT_SHORT: c.DataType = typeof(DateTime); break;
-                    case FieldTypes.FT_LONG: c.DataType = typeof(DateTime); break;
-                    case FieldTypes.Boolean: c.DataType = typeof(Boolean); break;
-                    case FieldTypes.Integer: c.DataType = typeof(Int32); break;
+                    case FieldTypes.TimeMinutes: c.DataType = typeof(DateTime); break;
+                    case FieldTypes.TimeSeconds: c.DataType = typeof(DateTime); break;
+                    case FieldTypes.Bool: c.DataType = typeof(Boolean); break;
+                    case FieldTypes.Int: c.DataType = typeof(Int32); break;
                     // String1 columns are byte arrays in this table.
-                    case FieldTypes.String1: c.DataType = typeof(Byte[]); break;
+                    case FieldTypes.Image: c.DataType = typeof(Byte[]); break;
                     default: c.DataType = table.FieldType(i); break;
                 }
                 Columns.Add(c);
@@ -165,26 +165,26 @@ namespace QUAVORIX.Admin.Components
                     object val = rec.GetField(i).NewValue;
                     if (val == null || val is DBNull)
                         row[i] = DBNull.Value;
-                    else if (fieldTypes[i] == FieldTypes.FT_SHORT)
+                    else if (fieldTypes[i] == FieldTypes.TimeMinutes)
                     {
                         var min = Convert.ToInt32(val);
                         // E.g. 615 minutes becomes 10:15. Values of 1440 or more give hour 24 and
                         // throw.
                         row[i] = new DateTime(2000, 1, 1, min / 60, min % 60, 0);
                     }
-                    else if (fieldTypes[i] == FieldTypes.FT_LONG)
+                    else if (fieldTypes[i] == FieldTypes.TimeSeconds)
                     {
                         var sec = Convert.ToInt32(val);
                         // E.g. 3725 seconds becomes 01:02:05.
                         row[i] = new DateTime(2000, 1, 1, sec / 3600, (sec % 3600) / 60, sec % 60);
                     }
-                    else if (fieldTypes[i] == FieldTypes.Boolean)
+                    else if (fieldTypes[i] == FieldTypes.Bool)
                     {
                         var dVal = Convert.ToInt32(val);
                         // Any non-zero value reads as true.
                         row[i] = Convert.ToBoolean(dVal);
                     }
-                    else if (fieldTypes[i] == FieldTypes.Integer)
+                    else if (fieldTypes[i] == FieldTypes.Int)
                     {
                         row[i] = Convert.ToInt32(val);
                     }
@@ -303,14 +303,14 @@ namespace QUAVORIX.Admin.Components
                 {
                     var name = this.ownerTable.FieldName(i);
                     object val = row[name];
-                    if (this.fieldTypes[i] == FieldTypes.FT_SHORT && val is DateTime)
+                    if (this.fieldTypes[i] == FieldTypes.TimeMinutes && val is DateTime)
                     {
                         DateTime t = (DateTime)val;
                         // The reverse of the load: only the time of day is kept, e.g. 10:15
                         // becomes 615.
                         record[name] = t.Hour * 60 + t.Minute;
                     }
-                    else if (this.fieldTypes[i] == FieldTypes.FT_LONG && val is DateTime)
+                    else if (this.fieldTypes[i] == FieldTypes.TimeSeconds && val is DateTime)
                     {
                         DateTime t = (DateTime)val;
                         record[name] = t.Hour * 3600 + t.Minute * 60 + t.Second;

@@ -1,4 +1,3 @@
-using QUAVORIX.Admin.Classes;
 
 namespace QUAVORIX.Admin.Components
 {

@@ -1,10 +1,8 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraExport.Helpers;
 using DevExpress.XtraPrinting.BarCode;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Wizards.Templates;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using static QUAVORIX.Admin.Components.SpecificArea;

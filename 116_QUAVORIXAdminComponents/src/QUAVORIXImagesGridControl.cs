@@ -116,7 +116,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         private Dictionary<ImageType, bool> _showColumnImage = new Dictionary<ImageType, bool>
         {
-            {ImageType.Square, true }
+            {ImageType.Big, true }
         };
 
         /// <summary>
@@ -126,8 +126,8 @@ namespace QUAVORIX.Admin.Components
         static Dictionary<ImageType, Tuple<string, string>> ColumnInfo = new Dictionary<ImageType, Tuple<string, string>>
         {
             {ImageType.Small, Tuple.Create("SMALLIMAGE", T("Small Image")) },
-            {ImageType.Tablet, Tuple.Create("MEDIMAGE", T("Medium Image"))},
-            {ImageType.Square, Tuple.Create("BIGIMAGE", T("Default Image")) },
+            {ImageType.Medium, Tuple.Create("MEDIMAGE", T("Medium Image"))},
+            {ImageType.Big, Tuple.Create("BIGIMAGE", T("Default Image")) },
         };
 
         /// <summary>

@@ -141,7 +141,7 @@ namespace QUAVORIX.Admin.Components
                 }
                 // Save records
                 foreach (DbDataRecord record in this.DataTable.GetRecords().Where(x => x.ID < 0)
-                    .Concat(this.DataTable.GetRecords().Where(x => x.IsDataModified()))
+                    .Concat(this.DataTable.GetRecords().Where(x => x.IsDataModified(null)))
                     .Concat(this.DataTable.GetDeletedRecords())
                     .Distinct().ToList())
                 {

@@ -112,4 +112,10 @@ namespace DevExpress.XtraEditors.ColorPick.Picker
             }
         }
     }
+
+    /// <summary>Page of the colour picker with the RGB fields (here only a container).</summary>
+    public class RGBModelUserControl : UserControl { }
+
+    /// <summary>Page of the colour picker with the HSV fields (here only a container).</summary>
+    public class HSVModelUserControl : UserControl { }
 }

@@ -604,8 +604,8 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 case NavigatorButtonType.First: case NavigatorButtonType.Prev: case NavigatorButtonType.PrevPage: return FocusedRowHandle > 0;
                 case NavigatorButtonType.Last: case NavigatorButtonType.Next: case NavigatorButtonType.NextPage: return FocusedRowHandle >= 0 && FocusedRowHandle < rows.Count - 1;
-                case NavigatorButtonType.Append: return edit && OptionsBehavior.AllowAddRows && list != null;
-                case NavigatorButtonType.Remove: return edit && OptionsBehavior.AllowDeleteRows && IsValidRowHandle(FocusedRowHandle);
+                case NavigatorButtonType.Append: return edit && OptionsBehavior.AllowAddRows != DefaultBoolean.False && list != null;
+                case NavigatorButtonType.Remove: return edit && OptionsBehavior.AllowDeleteRows != DefaultBoolean.False && IsValidRowHandle(FocusedRowHandle);
                 case NavigatorButtonType.EndEdit: case NavigatorButtonType.CancelEdit: return rowModified || IsEditing;
                 default: return edit;
             }

@@ -120,6 +120,7 @@ namespace DevExpress.XtraGrid.Columns
         public void ClearAndAddRange(GridColumnSortInfo[] infos, int groupCount = 0) { Clear(); AddRange(infos); GroupCount = groupCount; view.RefreshData(); }
         public void AddRange(GridColumnSortInfo[] infos) { base.AddRange(infos); view.RefreshData(); }
         public new void Add(GridColumnSortInfo info) { RemoveAll(s => s.Column == info.Column); base.Add(info); view.RefreshData(); }
+        public void Add(GridColumn column, ColumnSortOrder sortOrder) => Add(new GridColumnSortInfo(column, sortOrder));
         public new void Clear() { base.Clear(); GroupCount = 0; view.RefreshData(); }
         public GridColumnSortInfo this[GridColumn column] => Find(s => s.Column == column);
     }

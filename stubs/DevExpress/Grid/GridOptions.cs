@@ -17,8 +17,8 @@ namespace DevExpress.XtraGrid.Views.Base
         bool editable = true, readOnly, allowAddRows = true, allowDeleteRows = true;
         public bool Editable { get => editable; set => Set(ref editable, value); }
         public bool ReadOnly { get => readOnly; set => Set(ref readOnly, value); }
-        public bool AllowAddRows { get => allowAddRows; set => Set(ref allowAddRows, value); }
-        public bool AllowDeleteRows { get => allowDeleteRows; set => Set(ref allowDeleteRows, value); }
+        public DefaultBoolean AllowAddRows { get => allowAddRows ? DefaultBoolean.Default : DefaultBoolean.False; set => Set(ref allowAddRows, value != DefaultBoolean.False); }
+        public DefaultBoolean AllowDeleteRows { get => allowDeleteRows ? DefaultBoolean.Default : DefaultBoolean.False; set => Set(ref allowDeleteRows, value != DefaultBoolean.False); }
         public bool AutoPopulateColumns { get; set; } = true;
         public bool AllowFixedGroups { get; set; }
         public bool AutoExpandAllGroups { get; set; }

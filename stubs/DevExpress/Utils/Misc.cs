@@ -1,4 +1,4 @@
-// Stand-in for small DevExpress.Utils types (PointFloat, KeyShortcut, ImageOptions, ImageCollection, DXMouseEventArgs) and Utils.Svg, Utils.Drawing, Utils.Behaviors.
+// Stand-in for small DevExpress.Utils types (PointFloat, KeyShortcut, ImageOptions, ImageCollection, DXMouseEventArgs) and Utils.Svg, Utils.Drawing, Utils.Behaviors, Utils.Extensions.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -182,5 +182,14 @@ namespace DevExpress.Utils.Behaviors
             foreach (var b in map[target]) b?.Attach(target);
         }
         public Behavior[] GetBehaviors(object target) => map.TryGetValue(target, out var b) ? b : new Behavior[0];
+    }
+}
+
+namespace DevExpress.Utils.Extensions
+{
+    public static class ControlExtensions
+    {
+        /// <summary>Adds the child to the control's controls.</summary>
+        public static void AddControl(this Control parent, Control child) => parent.Controls.Add(child);
     }
 }

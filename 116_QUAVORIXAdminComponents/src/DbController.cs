@@ -1,0 +1,556 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.ServiceModel;
+using System.Windows.Forms;
+using QUAVORIX.Core.Debug;
+using QUAVORIX.DbHelper;
+using QUAVORIX.SharedData.DbData;
+using QUAVORIX.Utilities;
+
+namespace QUAVORIX.Admin.Components
+{
+    /// <summary>
+    /// Binds the Db* editors of a form to the records of one table: it builds the search query from
+    /// the editors' search values, loads the selected records (with their language texts and the
+    /// tables of their grids), shows them in the editors, writes the editors back into the records
+    /// and saves them through the data server. The form's code takes part through the events.
+    /// </summary>
+    public class DbController : Component
+    {
+        /// <summary>
+        /// The colour of the labels of the fields that take part in a search.
+        /// </summary>
+        public static Color SearchLabelColor = Color.Navy;
+
+        private string dbTableName;
+        private string dbLanguageTableName;
+        private string dbPrimaryKeyFieldName = "ID";
+        private readonly Dictionary<IDbControl, object> assignedValues = new Dictionary<IDbControl, object>();
+        private readonly SortedList<string, List<int>> codeAddedRows = new SortedList<string, List<int>>();
+
+        public DbController()
+        {
+            SelectedRecords = new DbDataTable();
+        }
+
+        public DbController(IContainer container) : this()
+        {
+            container?.Add(this);
+        }
+
+        #region Properties
+        [Category("QUAVORIX Admin"), Description("The table whose records the form edits")]
+        public string DbTableName
+        {
+            get { return dbTableName; }
+            set { dbTableName = value?.ToUpper(); SelectedRecords = new DbDataTable(dbTableName ?? ""); }
+        }
+
+        [Category("QUAVORIX Admin"), Description("The table of the texts per language (parent_id, language_id, field_name, description)")]
+        public string DbLanguageTableName
+        {
+            get { return dbLanguageTableName; }
+            set { dbLanguageTableName = string.IsNullOrEmpty(value) ? null : value.ToUpper(); }
+        }
+
+        [Category("QUAVORIX Admin"), Description("The alias of the table in the search statement")]
+        public string DbSearchTableAlias { get; set; }
+
+        [Category("QUAVORIX Admin"), Description("The primary key of the table; empty when the table has none"), DefaultValue("ID")]
+        public string DbPrimaryKeyFieldName
+        {
+            get { return dbPrimaryKeyFieldName; }
+            set { dbPrimaryKeyFieldName = value == null ? "" : value.ToUpper(); }
+        }
+
+        [Category("QUAVORIX Admin"), Description("The search statement; its first field is the primary key")]
+        public string[] SearchStatement { get; set; }
+
+        [Category("QUAVORIX Admin"), Description("The captions of the search grid columns (from the second field on)")]
+        public string[] SearchColumnNames { get; set; }
+
+        [Category("QUAVORIX Admin"), DefaultValue(true)]
+        public bool MultipleSelection { get; set; } = true;
+
+        [Category("QUAVORIX Admin"), DefaultValue(1000)]
+        public int MaxSearchRecords { get; set; } = 1000;
+
+        /// <summary>
+        /// The form whose controls the controller binds.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Control OwnerForm { get; set; }
+
+        /// <summary>
+        /// The records shown in the form: loaded, or new ones not saved yet.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DbDataTable SelectedRecords { get; private set; }
+
+        /// <summary>
+        /// True while the records are being written into the editors.
+        /// </summary>
+        [Browsable(false)]
+        public bool AssignControlsInProgress { get; private set; }
+        #endregion
+
+        #region Events
+        public event CheckUserInputEvent CheckUserInput;
+        public event CheckUserInputEvent BeforeInsert;
+        public event CheckUserInputEvent BeforeUpdate;
+        public event CheckUserInputEvent BeforeDelete;
+        public event RecordHandlingEvent LoadExtraRecordData;
+        public event RecordHandlingEvent SaveExtraRecordData;
+        public event RecordHandlingEvent AfterInsert;
+        public event RecordHandlingEvent AfterUpdate;
+        public event TableHandlingEvent AssignUnboundedControls;
+        public event SimpleEvent ClearExtraControls;
+        public event SimpleEvent UndoExtraControls;
+        public event SimpleEvent AfterSetupControls;
+        public event CustomizeSearch CustomizeSearch;
+        public event TableModifiedEvent OnRefreshControls;
+        #endregion
+
+        #region Controls
+        /// <summary>
+        /// The editors bound to this controller, found in the form's controls (an editor made of
+        /// other editors counts once).
+        /// </summary>
+        public List<IDbControl> GetDbControls()
+        {
+            var result = new List<IDbControl>();
+            if (OwnerForm != null)
+                Collect(OwnerForm, result, c => c is IDbControl db && db.DbController == this, c => c is IDbControl || c is DbGrid);
+            return result.Cast<IDbControl>().ToList();
+        }
+
+        internal List<DbGrid> GetDbGrids()
+        {
+            var grids = new List<DbGrid>();
+            if (OwnerForm != null)
+                Collect(OwnerForm, grids, c => c is DbGrid g && g.DbController == this && !string.IsNullOrEmpty(g.DbTableName), c => c is IDbControl || c is DbGrid);
+            return grids;
+        }
+
+        private static void Collect<T>(Control parent, List<T> result, Func<Control, bool> take, Func<Control, bool> stop)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (take(c))
+                    result.Add((T)(object)c);
+                if (!stop(c))
+                    Collect(c, result, take, stop);
+            }
+        }
+
+        /// <summary>
+        /// Fills the combo boxes, colours the labels of the search fields and tells the form the
+        /// controls are ready (AfterSetupControls).
+        /// </summary>
+        public void SetupControls()
+        {
+            foreach (IDbControl control in GetDbControls())
+            {
+                if (control.SearchMode != DbSearchMode.None && control.LabelControl != null)
+                    control.LabelControl.ForeColor = SearchLabelColor;
+                try
+                {
+                    (control as IDbComboBox)?.FillComboBox();
+                }
+                catch (Exception ex)
+                {
+                    Trace.Trc("DbController: combo {0} not filled: {1}", control.DbFieldName, ex.Message);
+                }
+            }
+            foreach (DbGrid grid in GetDbGrids())
+                grid.Setup();
+            AfterSetupControls?.Invoke();
+        }
+
+        /// <summary>
+        /// Writes the selected records into the editors; a field that differs between the records
+        /// shows empty.
+        /// </summary>
+        public void AssignControls()
+        {
+            AssignControlsInProgress = true;
+            try
+            {
+                assignedValues.Clear();
+                foreach (IDbControl control in GetDbControls())
+                {
+                    if (string.IsNullOrEmpty(control.DbFieldName))
+                        continue;
+                    if (control is IMultiLanguageComponent multi)
+                        multi.MultilanguageTable = SelectedRecords.RecordCount == 1 && DbLanguageTableName != null ? SelectedRecords.GetRecord(0).GetTable(DbLanguageTableName) : null;
+                    if (SelectedRecords.RecordCount == 0 || !SelectedRecords.FieldPresent(control.DbFieldName))
+                        continue;
+                    object value = SelectedRecords[control.DbFieldName] ?? DBNull.Value;
+                    control.DbValue = value;
+                    assignedValues[control] = control.DbValue;
+                }
+                foreach (DbGrid grid in GetDbGrids())
+                    grid.ShowRecordTables(SelectedRecords);
+                foreach (DbDataRecord record in SelectedRecords)
+                    LoadExtraRecordData?.Invoke(record);
+                AssignUnboundedControls?.Invoke(SelectedRecords);
+            }
+            finally
+            {
+                AssignControlsInProgress = false;
+            }
+        }
+
+        /// <summary>
+        /// Empties the editors (and the search fields) and forgets the selected records.
+        /// </summary>
+        public void Clear()
+        {
+            SelectedRecords = new DbDataTable(DbTableName ?? "");
+            codeAddedRows.Clear();
+            assignedValues.Clear();
+            AssignControlsInProgress = true;
+            try
+            {
+                foreach (IDbControl control in GetDbControls())
+                {
+                    if (control is IMultiLanguageComponent multi)
+                        multi.MultilanguageTable = null;
+                    control.DbValue = null;
+                }
+                foreach (DbGrid grid in GetDbGrids())
+                    grid.ShowRecordTables(SelectedRecords);
+            }
+            finally
+            {
+                AssignControlsInProgress = false;
+            }
+            ClearExtraControls?.Invoke();
+        }
+
+        /// <summary>
+        /// Shows the records as they were loaded (or a new record as it was created).
+        /// </summary>
+        public void Undo()
+        {
+            SelectedRecords.Undo();
+            codeAddedRows.Clear();
+            AssignControls();
+            UndoExtraControls?.Invoke();
+        }
+
+        /// <summary>
+        /// The controls inside the container that are not bound to a field of the table get the
+        /// record's values of their fields.
+        /// </summary>
+        public void CopyToUnboundedControls(Control container, DbDataRecord record)
+        {
+            foreach (IDbControl control in Unbound(container))
+                if (record != null && record.FieldPresent(control.DbFieldName))
+                    control.DbValue = record[control.DbFieldName];
+        }
+
+        public void ClearUnboundedControls(Control container)
+        {
+            foreach (IDbControl control in Unbound(container))
+                control.DbValue = DBNull.Value;
+        }
+
+        private IEnumerable<IDbControl> Unbound(Control container)
+        {
+            var result = new List<IDbControl>();
+            Collect(container, result, c => c is IDbControl db && !string.IsNullOrEmpty(db.DbFieldName) && (db.DbController != this || !SelectedRecords.FieldPresent(db.DbFieldName)), c => c is IDbControl);
+            return result;
+        }
+
+        /// <summary>
+        /// Tells the form's parts that depend on these tables to refresh (OnRefreshControls).
+        /// </summary>
+        public void RefreshTableRelatedControls(StringCollection tableNames)
+        {
+            foreach (string tableName in tableNames)
+                OnRefreshControls?.Invoke(tableName);
+        }
+
+        /// <summary>
+        /// A row that the code (not the user) added to a child table of a record: it does not make
+        /// the record count as modified.
+        /// </summary>
+        public void AddCodeAddedRow(string tableName, int parentID, int rowID)
+        {
+            string key = tableName.ToUpper() + "_" + parentID;
+            if (!codeAddedRows.TryGetValue(key, out List<int> ids))
+                codeAddedRows.Add(key, ids = new List<int>());
+            ids.Add(rowID);
+        }
+        #endregion
+
+        #region Records
+        /// <summary>
+        /// Loads the records into SelectedRecords (their language texts and the tables of their
+        /// grids with them) and shows them.
+        /// </summary>
+        public void LoadRecords(IEnumerable<int> recordIDs)
+        {
+            SelectedRecords = ReadRecords(recordIDs);
+            codeAddedRows.Clear();
+            AssignControls();
+        }
+
+        /// <summary>
+        /// Adds a record to the selection: the record with this ID, or a new one for 0.
+        /// </summary>
+        public void AddRecord(int recordID)
+        {
+            if (SelectedRecords.RecordCount == 0 || SelectedRecords.DbTableName != DbTableName)
+                SelectedRecords = new DbDataTable(DbTableName);
+            if (recordID == 0)
+            {
+                SelectedRecords.AddRecord(NewRecord());
+                AssignControls();
+                foreach (IDbControl control in GetDbControls())
+                    if (control.DbDefaultValue != null && !(control.DbDefaultValue is DBNull) && !string.IsNullOrEmpty(control.DbFieldName))
+                        control.DbValue = control.DbDefaultValue;
+                return;
+            }
+            DbDataTable loaded = ReadRecords(new[] { recordID });
+            foreach (DbDataRecord record in loaded)
+                SelectedRecords.AddRecord(record);
+            AssignControls();
+        }
+
+        private DbDataTable ReadRecords(IEnumerable<int> recordIDs)
+        {
+            string ids = string.Join(",", recordIDs.Select(id => id.ToString()));
+            if (ids == "")
+                return new DbDataTable(DbTableName);
+            DbDataTable table = Globals.SelectTable(DbTableName, string.Format("SELECT * FROM {0} WHERE {1} IN ({2})", DbTableName, DbPrimaryKeyFieldName, ids));
+            table.PrimaryKeyFieldName = DbPrimaryKeyFieldName;
+            foreach (DbDataRecord record in table)
+            {
+                if (DbLanguageTableName != null)
+                {
+                    DbDataTable texts = Globals.SelectTable(DbLanguageTableName, string.Format("SELECT * FROM {0} WHERE parent_id = {1}", DbLanguageTableName, record.GetPrimaryKey(DbPrimaryKeyFieldName)));
+                    texts.ForeignKeyField = "PARENT_ID";
+                    record.AddOrReplaceTable(texts);
+                }
+                foreach (DbGrid grid in GetDbGrids())
+                    grid.LoadRecordTable(record);
+            }
+            return table;
+        }
+
+        /// <summary>
+        /// A new record of the table: every field NULL (so that setting a value counts as a change),
+        /// an empty language table and empty grid tables.
+        /// </summary>
+        public DbDataRecord NewRecord()
+        {
+            DbDataTable empty = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0");
+            DbDataRecord record = EmptyRecord(empty);
+            if (DbLanguageTableName != null)
+            {
+                DbDataTable texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE 1=0");
+                texts.ForeignKeyField = "PARENT_ID";
+                record.AddTable(texts);
+            }
+            foreach (DbGrid grid in GetDbGrids())
+                grid.LoadRecordTable(record);
+            return record;
+        }
+
+        /// <summary>
+        /// A record with the fields of the table, all NULL.
+        /// </summary>
+        public static DbDataRecord EmptyRecord(DbDataTable structure)
+        {
+            var record = new DbDataRecord(structure.DbTableName);
+            for (int i = 0; i < structure.FieldCount; i++)
+                record[structure.FieldName(i)] = DBNull.Value;
+            return record;
+        }
+
+        /// <summary>
+        /// True when a record is new, or its fields, language texts or grid rows were changed (rows
+        /// added by code do not count).
+        /// </summary>
+        public bool IsDataModified(StringCollection disabledFieldList)
+        {
+            CopyControlsToRecords();
+            foreach (DbDataRecord record in SelectedRecords)
+            {
+                if (IsNew(record))
+                    return true;
+                int? id = string.IsNullOrEmpty(DbPrimaryKeyFieldName) ? (int?)null : record.GetPrimaryKey(DbPrimaryKeyFieldName);
+                if (record.IsDataModified(disabledFieldList, codeAddedRows, id, true))
+                    return true;
+            }
+            return false;
+        }
+
+        private bool IsNew(DbDataRecord record)
+        {
+            return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName) && SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) <= 0;
+        }
+
+        /// <summary>
+        /// Writes the editors into the records. With several records only the editors the user
+        /// changed are written, so the other fields keep each record's own value.
+        /// </summary>
+        public void CopyControlsToRecords()
+        {
+            foreach (IDbControl control in GetDbControls())
+            {
+                if (string.IsNullOrEmpty(control.DbFieldName) || !SelectedRecords.FieldPresent(control.DbFieldName))
+                    continue;
+                object value = control.DbValue ?? DBNull.Value;
+                if (SelectedRecords.RecordCount > 1 && assignedValues.TryGetValue(control, out object assigned) && DbDataField.EqualValues(assigned ?? DBNull.Value, value))
+                    continue;
+                foreach (DbDataRecord record in SelectedRecords)
+                    if (!DbDataField.EqualValues(record[control.DbFieldName], value))
+                        record[control.DbFieldName] = value;
+            }
+        }
+
+        /// <summary>
+        /// Saves the selected records: the form checks the input (CheckUserInput), adds its own data
+        /// (SaveExtraRecordData) and may stop the save (BeforeInsert, BeforeUpdate); new records are
+        /// inserted, changed ones updated. Returns the IDs saved, none when the save was stopped or
+        /// failed.
+        /// </summary>
+        public int[] Update()
+        {
+            if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
+                return new int[0];
+            CopyControlsToRecords();
+            foreach (DbDataRecord record in SelectedRecords)
+                SaveExtraRecordData?.Invoke(record);
+            bool anyNew = Records(SelectedRecords).Any(IsNew);
+            bool anyOld = Records(SelectedRecords).Any(r => !IsNew(r));
+            if (anyNew && !Allowed(BeforeInsert) || anyOld && !Allowed(BeforeUpdate))
+                return new int[0];
+            var saved = new List<int>();
+            try
+            {
+                for (int i = 0; i < SelectedRecords.RecordCount; i++)
+                {
+                    DbDataRecord record = SelectedRecords.GetRecord(i);
+                    if (IsNew(record))
+                    {
+                        Globals.InsertRecord(ref record, true);
+                        SelectedRecords.SetRecord(i, record);
+                        AfterInsert?.Invoke(record);
+                    }
+                    else
+                    {
+                        Globals.UpdateRecord(ref record);
+                        SelectedRecords.SetRecord(i, record);
+                        AfterUpdate?.Invoke(record);
+                    }
+                    saved.Add(string.IsNullOrEmpty(DbPrimaryKeyFieldName) ? 0 : record.GetPrimaryKey(DbPrimaryKeyFieldName));
+                }
+            }
+            catch (Exception ex) when (ex is DbException || ex is DbRecordLockException || ex is FaultException<DbFaultRecordLockException> || ex is FaultException<DbFaultException>)
+            {
+                ShowException(ex);
+                return new int[0];
+            }
+            codeAddedRows.Clear();
+            AssignControls();
+            return saved.ToArray();
+        }
+
+        /// <summary>
+        /// Deletes the selected records from the database (after BeforeDelete); returns how many
+        /// were deleted.
+        /// </summary>
+        public int Delete()
+        {
+            if (!Allowed(BeforeDelete))
+                return 0;
+            int count = 0;
+            try
+            {
+                foreach (DbDataRecord record in SelectedRecords)
+                    if (!IsNew(record))
+                        count += Globals.DeleteRecord(record);
+            }
+            catch (Exception ex) when (ex is DbException || ex is FaultException<DbFaultException>)
+            {
+                ShowException(ex);
+            }
+            Clear();
+            return count;
+        }
+
+        /// <summary>
+        /// The records of a table.
+        /// </summary>
+        public static IEnumerable<DbDataRecord> Records(DbDataTable table)
+        {
+            return Enumerable.Range(0, table.RecordCount).Select(table.GetRecord);
+        }
+
+        private static bool Allowed(CheckUserInputEvent handlers)
+        {
+            return handlers == null || handlers.GetInvocationList().All(h => ((CheckUserInputEvent)h)());
+        }
+
+        private void ShowException(Exception ex)
+        {
+            Trace.Trc("DbController {0}: {1}", DbTableName, ex.Message);
+            if (Globals.BatchMode)
+                return;
+            var handling = new DbExceptionHandling(OwnerForm);
+            if (ex is DbRecordLockException lockException)
+                handling.DbRecordLockException(lockException);
+            else if (ex is FaultException<DbFaultRecordLockException> faultLock)
+                handling.DbFaultRecordLockException(faultLock.Detail);
+            else
+                handling.DbException(ex as DbException ?? new DbException(((FaultException<DbFaultException>)ex).Detail.Message));
+        }
+        #endregion
+
+        #region Search
+        /// <summary>
+        /// The search statement as designed, not yet completed by the search fields.
+        /// </summary>
+        public SqlParser ParsedSearch()
+        {
+            return new SqlParser(SearchStatement);
+        }
+
+        /// <summary>
+        /// The search query: the search statement with a condition for every search field that has
+        /// a value (Equal: the value, Like: contains it, case-insensitive; * and ? are wildcards),
+        /// what the form adds (CustomizeSearch) and at most MaxSearchRecords rows.
+        /// </summary>
+        public string Search()
+        {
+            SqlParser parser = ParsedSearch();
+            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? DbTableName : DbSearchTableAlias;
+            foreach (IDbControl control in GetDbControls())
+            {
+                string value = control.SearchMode == DbSearchMode.None || string.IsNullOrEmpty(control.DbFieldName) ? null : control.SearchValue;
+                if (value == null)
+                    continue;
+                string field = alias + "." + control.DbFieldName;
+                if (value == "")
+                    parser.AdditionalConditions += " AND " + field + " IS NULL";
+                else if (control.SearchMode == DbSearchMode.Like)
+                    parser.AdditionalConditions += " AND UPPER(" + field + ") LIKE " + SqlHelper.QuoteConvertWildcards("*" + value.Trim('\'').ToUpper() + "*");
+                else
+                    parser.AdditionalConditions += " AND " + field + " = " + (value.StartsWith("'") || value.StartsWith("TO_DATE(") ? value : SqlHelper.Quote(value));
+            }
+            CustomizeSearch?.Invoke(parser);
+            if (MaxSearchRecords > 0 && MaxSearchRecords < int.MaxValue)
+                parser.AdditionalConditions += " AND ROWNUM <= " + (MaxSearchRecords + 1);
+            return parser.ToString();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,439 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using QUAVORIX.DbHelper;
+using QUAVORIX.SharedData.DbData;
+using QUAVORIX.Translation;
+using QUAVORIX.Utilities;
+
+namespace QUAVORIX.Admin.Components
+{
+    /// <summary>
+    /// Grid of the rows of a child table of the form's record (DbTableName, joined to the record by
+    /// ForeignKeyField). The rows are loaded with the record into its child table and edited there:
+    /// added rows get negative IDs and are inserted when the record is saved, deleted ones deleted.
+    /// DbColumns gives the columns, their captions and editors (lookup combos, check boxes, dates,
+    /// numbers); ChildGrids are detail grids whose tables hang below each row.
+    /// </summary>
+    public class DbGrid : GridControl, IMultilanguageGridControl
+    {
+        public delegate void BeforeDeleteRowDelegate(GridView view, int focusedRowHandle, ref bool abort);
+
+        private string dbTableName;
+        private string foreignKeyField = "";
+        private string primaryKeyField = "ID";
+        private string dbLanguageTableName;
+        private DbDataTable shownTable;
+        private readonly List<int> codeAddedRows = new List<int>();
+
+        public DbGrid()
+        {
+            DbColumns = new GridColumnDataCollection();
+            ChildGrids = new DbGrid[0];
+        }
+
+        #region Properties
+        [Category("QUAVORIX Admin"), Description("The DbController object that owns the grid.")]
+        public DbController DbController { get; set; }
+
+        [Category("QUAVORIX Admin"), Description("The name of the table managed by the grid.")]
+        public string DbTableName
+        {
+            get { return dbTableName; }
+            set { dbTableName = value?.ToUpper(); }
+        }
+
+        [Category("QUAVORIX Admin"), Description("The field of the grid table that holds the ID of the master record."), DefaultValue("")]
+        public string ForeignKeyField
+        {
+            get { return foreignKeyField; }
+            set { foreignKeyField = value?.ToUpper() ?? ""; }
+        }
+
+        [Category("QUAVORIX Admin"), DefaultValue("ID")]
+        public string PrimaryKeyField
+        {
+            get { return primaryKeyField; }
+            set { primaryKeyField = value?.ToUpper() ?? ""; }
+        }
+
+        [Category("QUAVORIX Admin"), Description("The table of the texts per language of the grid rows")]
+        public string DbLanguageTableName
+        {
+            get { return dbLanguageTableName; }
+            set { dbLanguageTableName = string.IsNullOrEmpty(value) ? null : value.ToUpper(); }
+        }
+
+        [Category("QUAVORIX Admin"), Description("ORDER BY of the rows")]
+        public string OrderBy { get; set; }
+
+        [Category("QUAVORIX Admin"), Description("Conditions added to the query of the rows")]
+        public string[] ExtraFilter { get; set; }
+
+        [Category("QUAVORIX Admin"), Description("The list of columns handled in the grid"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public GridColumnDataCollection DbColumns { get; }
+
+        [Category("QUAVORIX Admin"), Description("Detail grids of the rows")]
+        public DbGrid[] ChildGrids { get; set; }
+
+        [Category("QUAVORIX Admin"), Description("With several records selected, show the rows of all of them"), DefaultValue(false)]
+        public bool CanMerge { get; set; }
+
+        /// <summary>
+        /// The rows shown with several records selected (CanMerge).
+        /// </summary>
+        [Browsable(false)]
+        public DataTable MergedData { get; private set; }
+
+        /// <summary>
+        /// The grid view showing the rows.
+        /// </summary>
+        public new GridView MainView
+        {
+            get { return base.MainView as GridView; }
+            set { base.MainView = value; }
+        }
+
+        public event BeforeDeleteRowDelegate BeforeDeleteRow;
+        public event CustomizeSearch CustomizeSearch;
+        #endregion
+
+        #region Loading
+        /// <summary>
+        /// The query of the grid's rows of a master record: the table's fields, the columns computed
+        /// by SQL (DbFieldSql), the lookup tables that ORDER BY or the extra filter name, then the
+        /// form's changes (CustomizeSearch).
+        /// </summary>
+        private string RowsQuery(object parentID)
+        {
+            var fields = new List<string> { DbTableName + ".*" };
+            fields.AddRange(DbColumns.Cast<GridColumnData>().Where(c => c.DbFieldSql != null).Select(c => string.Join("\n", c.DbFieldSql)));
+            string tables = DbTableName;
+            string extra = string.Join("\n", ExtraFilter ?? new string[0]);
+            foreach (GridColumnData column in DbColumns)
+            {
+                if (!column.IsLookup)
+                    continue;
+                string alias = column.ParsedLookup.FirstTableNameOrAlias;
+                string first = column.ParsedLookup.Tables.Split(new[] { " JOIN ", " join ", "," }, StringSplitOptions.None)[0].Trim();
+                string[] words = first.Split(new[] { ' ', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length > 2 && words[words.Length - 2].ToUpper() != "AS" || alias == DbTableName)
+                    continue;
+                if ((OrderBy ?? "").IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0 || extra.IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0)
+                    tables += " LEFT JOIN " + first + " ON " + alias + ".id = " + DbTableName + "." + column.DbFieldName;
+            }
+            var parser = new SqlParser("SELECT " + string.Join(",\n", fields) + "\nFROM " + tables + (string.IsNullOrEmpty(ForeignKeyField) ? "" : "\nWHERE " + DbTableName + "." + ForeignKeyField + " = " + SqlHelper.ToChar(parentID)) + (string.IsNullOrEmpty(OrderBy) ? "" : "\nORDER BY " + OrderBy));
+            if (extra.Trim() != "")
+                parser.AdditionalConditions += " " + extra;
+            CustomizeSearch?.Invoke(parser);
+            return parser.ToString();
+        }
+
+        private DbDataTable ReadRows(object parentID)
+        {
+            DbDataTable table = Globals.SelectTable(DbTableName, RowsQuery(parentID));
+            table.ForeignKeyField = ForeignKeyField;
+            table.PrimaryKeyFieldName = PrimaryKeyField;
+            foreach (DbDataRecord row in table)
+            {
+                foreach (GridColumnData column in DbColumns)
+                    if (column.Temporary && row.FieldPresent(column.DbFieldName))
+                        row.GetField(column.DbFieldName).Temporary = true;
+                foreach (DbGrid child in ChildGrids)
+                    child.LoadRecordTable(row);
+                if (DbLanguageTableName != null && row.FieldPresent(PrimaryKeyField))
+                {
+                    DbDataTable texts = Globals.SelectTable(DbLanguageTableName, string.Format("SELECT * FROM {0} WHERE parent_id = {1}", DbLanguageTableName, SafeConvert.ToInt32(row[PrimaryKeyField])));
+                    texts.ForeignKeyField = "PARENT_ID";
+                    row.AddOrReplaceTable(texts);
+                }
+            }
+            return table;
+        }
+
+        /// <summary>
+        /// Loads the rows of the master record into its child table (empty for a new record).
+        /// </summary>
+        public void LoadRecordTable(DbDataRecord master)
+        {
+            object id = master.FieldPresent(master.CurrentPrimaryKeyFieldName) ? master[master.CurrentPrimaryKeyFieldName] : DBNull.Value;
+            master.AddOrReplaceTable(ReadRows(id is DBNull ? (object)0 : id));
+        }
+
+        /// <summary>
+        /// The rows of a master record, for a grid shown without a controller.
+        /// </summary>
+        public DataTable SelectData(int parentID)
+        {
+            shownTable = ReadRows(parentID);
+            return new MemDataTable(shownTable, Structure(DbTableName));
+        }
+
+        private TableStructure Structure(string tableName)
+        {
+            TableStructure structure = Globals.GetTableStructure(tableName);
+            foreach (GridColumnData column in DbColumns)
+                if (structure.IndexOf(column.DbFieldName) < 0)
+                    structure.AddField(new FieldStructure { Name = column.DbFieldName, Type = ToFieldType(column.FieldType), Nullable = true });
+            return structure;
+        }
+
+        private static FieldTypes ToFieldType(GridColumnFieldTypes type)
+        {
+            switch (type)
+            {
+                case GridColumnFieldTypes.Int: return FieldTypes.Int;
+                case GridColumnFieldTypes.Currency: return FieldTypes.Currency;
+                case GridColumnFieldTypes.Bool: return FieldTypes.Bool;
+                case GridColumnFieldTypes.Date: return FieldTypes.Date;
+                case GridColumnFieldTypes.DateTime: return FieldTypes.DateTime;
+                case GridColumnFieldTypes.Float: return FieldTypes.Float;
+                case GridColumnFieldTypes.Image: return FieldTypes.Image;
+                default: return FieldTypes.String;
+            }
+        }
+
+        /// <summary>
+        /// Shows the grid table of the selected record; with several records the rows of all of
+        /// them when CanMerge (read only), else nothing.
+        /// </summary>
+        public void ShowRecordTables(DbDataTable selected)
+        {
+            codeAddedRows.Clear();
+            MergedData = null;
+            if (selected.RecordCount == 1 && selected.GetRecord(0).GetTable(DbTableName) != null)
+            {
+                shownTable = selected.GetRecord(0).GetTable(DbTableName);
+                object parentID = selected.GetRecord(0).FieldPresent(selected.PrimaryKeyFieldName) ? selected.GetRecord(0)[selected.PrimaryKeyFieldName] : null;
+                var structures = new List<TableStructure> { Structure(DbTableName) };
+                foreach (DbGrid child in ChildGrids)
+                {
+                    TableStructure childStructure = child.Structure(child.DbTableName);
+                    childStructure.ForeignKeyField = child.ForeignKeyField;
+                    structures.Add(childStructure);
+                }
+                var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
+                DataSource = dataSet.MasterTable;
+                return;
+            }
+            shownTable = null;
+            if (CanMerge && selected.RecordCount > 1)
+            {
+                MergedData = new DataTable(DbTableName);
+                foreach (DbDataRecord record in selected)
+                {
+                    DbDataTable table = record.GetTable(DbTableName);
+                    if (table == null)
+                        continue;
+                    DataTable rows = new MemDataTable(table.Copy(true), Structure(DbTableName));
+                    MergedData.Merge(rows, false, MissingSchemaAction.Add);
+                }
+                DataSource = MergedData;
+                return;
+            }
+            DataSource = null;
+        }
+
+        /// <summary>
+        /// Empties the grid.
+        /// </summary>
+        public void Clear()
+        {
+            shownTable = null;
+            DataSource = null;
+        }
+
+        /// <summary>
+        /// True when rows were added, changed or deleted (rows added by code do not count).
+        /// </summary>
+        public bool IsDataModified()
+        {
+            if (shownTable == null)
+                return false;
+            if (shownTable.DeletedRecordCount > 0)
+                return true;
+            foreach (DbDataRecord row in shownTable)
+            {
+                int id = row.FieldPresent(PrimaryKeyField) ? SafeConvert.ToInt32(row[PrimaryKeyField]) : 0;
+                if (codeAddedRows.Contains(id))
+                    continue;
+                if (id <= 0 && row.FieldPresent(PrimaryKeyField) || row.IsDataModified(null, true))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A row added by code: it does not count as a change of the grid.
+        /// </summary>
+        public void CodeAddedRowModified(int rowID)
+        {
+            if (!codeAddedRows.Contains(rowID))
+                codeAddedRows.Add(rowID);
+        }
+
+        /// <summary>
+        /// The language table of a row (created when the row has none yet).
+        /// </summary>
+        public DbDataTable GetLanguageTable(DataRow gridRow)
+        {
+            if (DbLanguageTableName == null || gridRow == null || shownTable == null)
+                return null;
+            DbDataRecord record = shownTable.GetRecordByID(PrimaryKeyField, SafeConvert.ToInt32(gridRow[PrimaryKeyField]));
+            if (record == null)
+                return null;
+            DbDataTable texts = record.GetTable(DbLanguageTableName);
+            if (texts == null)
+            {
+                texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE 1=0");
+                texts.ForeignKeyField = "PARENT_ID";
+                record.AddTable(texts);
+            }
+            return texts;
+        }
+
+        /// <summary>
+        /// Marks a cell of the row shown at the index as wrong.
+        /// </summary>
+        public void SetCellError(int rowIndex, string fieldName, string error)
+        {
+            if (MainView is GridView view && view.Columns.ColumnByFieldName(fieldName) is GridColumn column)
+            {
+                view.FocusedRowHandle = rowIndex;
+                view.FocusedColumn = column;
+                view.SetColumnError(column, error);
+            }
+        }
+        #endregion
+
+        #region Columns
+        /// <summary>
+        /// Makes the columns of DbColumns with their editors: fixed items, lookup combos (search or
+        /// tree combos when the column says so), check boxes, dates, memos and numbers after the
+        /// column's type; columns that mark rows colour them.
+        /// </summary>
+        public void Setup()
+        {
+            if (!(MainView is GridView view) || string.IsNullOrEmpty(DbTableName))
+                return;
+            TableStructure structure = Globals.Server == null ? null : Globals.GetTableStructure(DbTableName);
+            view.Columns.Clear();
+            RepositoryItems.Clear();
+            int index = 0;
+            foreach (GridColumnData data in DbColumns)
+            {
+                data.OwnerGrid = this;
+                GridColumn column = view.Columns.AddVisible(data.DbFieldName, Trl.T(data.ColumnCaption));
+                column.Visible = data.ColumnMode != ColumnModes.Hidden && data.ColumnMode != ColumnModes.HighlightHidden;
+                if (column.Visible)
+                    column.VisibleIndex = index++;
+                RepositoryItem editor = CreateEditor(data, view, structure == null || structure.IndexOf(data.DbFieldName) < 0 ? null : structure[data.DbFieldName]);
+                if (editor != null)
+                {
+                    editor.Name = data.DbFieldName;
+                    RepositoryItems.Add(editor);
+                    column.ColumnEdit = editor;
+                }
+            }
+            view.RowStyle -= HighlightRow;
+            view.RowStyle += HighlightRow;
+            view.KeyDown -= DeleteRowKey;
+            view.KeyDown += DeleteRowKey;
+            foreach (DbGrid child in ChildGrids)
+                child.Setup();
+        }
+
+        private RepositoryItem CreateEditor(GridColumnData data, GridView view, FieldStructure field)
+        {
+            if (data.ComboItems.Count > 0)
+            {
+                var combo = new RepositoryItemImageComboBox();
+                foreach (ComboItem item in data.ComboItems)
+                    combo.Items.Add(new ImageComboBoxItem(Trl.T(item.Description), item.ID, -1));
+                return combo;
+            }
+            if (data.IsLookup)
+            {
+                if (data.UseTreeSearchCombo)
+                    return new GridTreeSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
+                if (data.SearchColumnNames != null || data.PageSize < int.MaxValue)
+                    return new GridSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, PageSize = data.PageSize, Nullable = field == null || field.Nullable };
+                var lookup = new GridComboBox(this) { ComboFillSql = data.ParsedLookup, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
+                if (Globals.Server != null)
+                    lookup.FillComboBox();
+                return lookup;
+            }
+            FieldTypes type = field?.Type ?? ToFieldType(data.FieldType);
+            if (data.FieldType == GridColumnFieldTypes.Bool || type == FieldTypes.Bool)
+                return new GridBooleanEditor();
+            if (data.FieldType == GridColumnFieldTypes.Date || type == FieldTypes.Date)
+                return new GridDateEditor();
+            if (data.FieldType == GridColumnFieldTypes.DateTime || type == FieldTypes.DateTime)
+                return new GridDateTimeEditor();
+            if (data.FieldType == GridColumnFieldTypes.MemoString)
+                return new GridMemoEditor(this);
+            if (data.FieldType == GridColumnFieldTypes.Image || type == FieldTypes.Image)
+                return new RepositoryItemPictureEdit();
+            var text = new GridTextEditor(this) { Nullable = field == null || field.Nullable, Positive = field != null && field.Positive };
+            text.SetEditType(type == FieldTypes.Int ? TextEditEditTypes.Integer : type == FieldTypes.Currency ? TextEditEditTypes.Currency : type == FieldTypes.Float ? TextEditEditTypes.Float : TextEditEditTypes.String,
+                field?.NumericPrecision ?? 18, field?.NumericScale ?? 0, field?.StringSize > 0 ? field.StringSize : 0);
+            if (DbLanguageTableName != null && text.EditType == TextEditEditTypes.String && Globals.MultilanguageEnabled)
+                text.SetAsMultilanguage();
+            return text;
+        }
+
+        private void HighlightRow(object sender, RowStyleEventArgs e)
+        {
+            var view = (GridView)sender;
+            foreach (GridColumnData data in DbColumns)
+            {
+                if (data.ColumnMode != ColumnModes.HighlightHidden && data.ColumnMode != ColumnModes.HighlightShow)
+                    continue;
+                DataRow row = view.GetDataRow(e.RowHandle);
+                if (row != null && row.Table.Columns.Contains(data.DbFieldName) && SafeConvert.ToInt32(row[data.DbFieldName]) == 1)
+                    e.Appearance.BackColor = data.HighlightColor;
+            }
+        }
+
+        private void DeleteRowKey(object sender, System.Windows.Forms.KeyEventArgs e)
+        {
+            if (e.KeyCode != System.Windows.Forms.Keys.Delete || !(sender is GridView view) || view.FocusedRowHandle < 0 || !view.OptionsBehavior.Editable || view.IsEditing)
+                return;
+            bool abort = false;
+            BeforeDeleteRow?.Invoke(view, view.FocusedRowHandle, ref abort);
+            if (!abort)
+                view.DeleteRow(view.FocusedRowHandle);
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Reads the items of the lookup combos again.
+        /// </summary>
+        public void RefreshComboValues()
+        {
+            foreach (RepositoryItem item in RepositoryItems)
+                (item as GridComboBox)?.FillComboBox();
+        }
+
+        /// <summary>
+        /// Forgets the rows the search combos have read.
+        /// </summary>
+        public void ClearComboCache()
+        {
+            foreach (RepositoryItem item in RepositoryItems)
+            {
+                (item as GridSearchComboBox)?.Clear();
+                (item as GridTreeSearchComboBox)?.Clear();
+            }
+        }
+        #endregion
+    }
+}

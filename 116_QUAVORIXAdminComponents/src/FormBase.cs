@@ -1,0 +1,595 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using QUAVORIX.Core.Debug;
+using QUAVORIX.SharedData.DbData;
+using QUAVORIX.Translation;
+using QUAVORIX.Utilities;
+
+namespace QUAVORIX.Admin.Components
+{
+    /// <summary>
+    /// The base of the Admin's table forms: a search list of the table's records (beside or above
+    /// the editors, hidden with HideSearchGrid) and the panel of editors (pnlControls) bound to the
+    /// records through dbController. The actions search, insert, save (update), delete, undo and
+    /// clear work on the records shown; the derived form takes part through the controller's and
+    /// the form's events. A read-only form (no permission to write) only searches and shows.
+    /// </summary>
+    public class FormBase : GenericAdminForm
+    {
+        public delegate void FillSearchGridEvent(GridControl grdSearch, GridView vwSearch);
+        public delegate void SelectionChangedEvent();
+        public delegate void BeforeLeaveRowEvent(ref bool isDataModified);
+        public delegate void CustomizeSearchGridRowCellStyleEvent(DataRowView row, RowCellStyleEventArgs e, GridView vwSearch);
+
+        public DbController dbController;
+        protected PanelControl pnlControls;
+        protected GridControl grdSearch;
+        protected GridView vwSearch;
+        private readonly Splitter splitter;
+        private FormResizer resizer;
+        private readonly Container formComponents = new Container();
+        private bool hideSearchGrid;
+        private bool horizontalSearchGrid;
+        private bool loadingSelection;
+        private bool enableUpdate = true, enableInsert = true, enableDelete = true, enableUndo = true, enableClean = true, enableSearch = true;
+        private int[] columnWidths;
+
+        public FormBase()
+        {
+            dbController = new DbController { OwnerForm = this };
+            grdSearch = new GridControl { Name = "grdSearch", Dock = DockStyle.Left, Width = 250 };
+            vwSearch = new GridView { Name = "vwSearch" };
+            grdSearch.MainView = vwSearch;
+            vwSearch.OptionsBehavior.Editable = false;
+            vwSearch.OptionsSelection.MultiSelect = true;
+            vwSearch.OptionsView.ShowGroupPanel = false;
+            vwSearch.FocusedRowChanged += (sender, e) => SearchSelectionChanged();
+            vwSearch.SelectionChanged += (sender, e) => SearchSelectionChanged();
+            vwSearch.RowCellStyle += VwSearch_RowCellStyle;
+            splitter = new Splitter { Dock = DockStyle.Left, Width = 4 };
+            pnlControls = new PanelControl { Name = "pnlControls", Dock = DockStyle.Fill, BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder };
+            Controls.Add(pnlControls);
+            Controls.Add(splitter);
+            Controls.Add(grdSearch);
+        }
+
+        #region Events
+        public event FillSearchGridEvent FillingSearchGrid;
+        public event SelectionChangedEvent SelectionChanged;
+        public event BeforeLeaveRowEvent BeforeLeaveRow;
+        public event CustomizeSearchGridRowCellStyleEvent CustomizeSearchGridRowCellStyle;
+        public event CheckUserInputEvent BeforeActionSearch;
+        public event CheckUserInputEvent BeforeActionUpdate;
+        public event CheckUserInputEvent BeforeActionInsert;
+        public event CheckUserInputEvent BeforeActionDelete;
+        public event CheckUserInputEvent BeforeActionUndo;
+        public event CheckUserInputEvent BeforeActionClear;
+        public event TableModifiedEvent TableModified;
+        public event OpenMdiForm OpenMdiForm;
+        #endregion
+
+        #region Properties
+        [Category("QUAVORIX Admin"), DefaultValue(true)]
+        public bool EnableToolbarUpdate { get => enableUpdate && !ReadOnly; set => enableUpdate = value; }
+
+        [Category("QUAVORIX Admin"), DefaultValue(true)]
+        public bool EnableToolbarInsert { get => enableInsert && !ReadOnly; set => enableInsert = value; }
+
+        [Category("QUAVORIX Admin"), DefaultValue(true)]
+        public bool EnableToolbarDelete { get => enableDelete && !ReadOnly; set => enableDelete = value; }
+
+        [Category("QUAVORIX Admin"), DefaultValue(true)]
+        public bool EnableToolbarUndo { get => enableUndo; set => enableUndo = value; }
+
+        [Category("QUAVORIX Admin"), DefaultValue(true)]
+        public bool EnableToolbarClean { get => enableClean; set => enableClean = value; }
+
+        [Category("QUAVORIX Admin"), DefaultValue(true)]
+        public bool EnableToolbarSearch { get => enableSearch; set => enableSearch = value; }
+
+        /// <summary>
+        /// Without permission to write the form only searches and shows records.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool ReadOnly { get; set; }
+
+        [Category("QUAVORIX Admin"), DefaultValue(false)]
+        public bool HideSearchGrid
+        {
+            get { return hideSearchGrid; }
+            set { hideSearchGrid = value; grdSearch.Visible = splitter.Visible = !value; }
+        }
+
+        [Category("QUAVORIX Admin"), Description("The search list above the editors instead of beside them"), DefaultValue(false)]
+        public bool HorizontalSearchGrid
+        {
+            get { return horizontalSearchGrid; }
+            set
+            {
+                int size = ListSize;
+                horizontalSearchGrid = value;
+                grdSearch.Dock = splitter.Dock = value ? DockStyle.Top : DockStyle.Left;
+                ListSize = size;
+            }
+        }
+
+        /// <summary>
+        /// The width (or the height, above the editors) of the search list.
+        /// </summary>
+        [Category("QUAVORIX Admin"), DefaultValue(250)]
+        public int ListSize
+        {
+            get { return horizontalSearchGrid ? grdSearch.Height : grdSearch.Width; }
+            set { if (horizontalSearchGrid) grdSearch.Height = value; else grdSearch.Width = value; }
+        }
+
+        [Category("QUAVORIX Admin"), Description("The editors follow the size of the form"), DefaultValue(true)]
+        public bool AutoResize { get; set; } = true;
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Color ReadOnlyColor { get; set; } = Color.LightGray;
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Color DeletedColor { get; set; } = Color.FromArgb(210, 210, 210);
+
+        /// <summary>
+        /// Set while loading when the form found it cannot be used: the main form closes it.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool FormToClose { get; set; }
+
+        /// <summary>
+        /// The widths of the search list's columns (the ones kept in the user settings).
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int[] ColumnWidths
+        {
+            get { return vwSearch.Columns.Count > 0 ? vwSearch.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).Select(c => c.Width).ToArray() : columnWidths; }
+            set { columnWidths = value; ApplyColumnWidths(); }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool AutomaticColumnWidths { get; set; } = true;
+
+        /// <summary>
+        /// The main form the form belongs to.
+        /// </summary>
+        [Browsable(false)]
+        public Form ParentMainForm => MdiParent ?? Owner;
+        #endregion
+
+        #region Loading
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                formComponents.Dispose();
+            base.Dispose(disposing);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (DesignMode)
+                return;
+            try
+            {
+                Globals.TranslateForm(this);
+                if (Globals.Server != null)
+                    dbController.SetupControls();
+                ApplyFieldPermissions();
+                if (AutoResize)
+                    ReinitializeResizer();
+                new EnterKeyManagement().ManageENTERKeyAsSearchAction(this);
+                if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName))
+                    dbController.Clear();
+            }
+            catch (Exception ex)
+            {
+                Trace.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// The controls the operator's permission profile lists for this form (field_permissions)
+        /// cannot be changed.
+        /// </summary>
+        public void ApplyFieldPermissions()
+        {
+            foreach (DbDataRecord permission in Globals.GetFieldPermission(Name))
+            {
+                Control control = GetControlByName(SafeConvert.ToString(permission["control_name"]));
+                if (control is BaseEdit edit)
+                    edit.ReadOnly = true;
+                else if (control != null)
+                    control.Enabled = false;
+            }
+        }
+
+        public void ReinitializeResizer()
+        {
+            resizer?.Dispose();
+            resizer = new FormResizer(formComponents);
+            resizer.StartAutoResize(this);
+        }
+        #endregion
+
+        #region Actions
+        private static bool Allowed(CheckUserInputEvent handlers)
+        {
+            return handlers == null || handlers.GetInvocationList().All(h => ((CheckUserInputEvent)h)());
+        }
+
+        /// <summary>
+        /// Lists the records found by the search fields and shows the first.
+        /// </summary>
+        public virtual void ActionSearch()
+        {
+            if (!EnableToolbarSearch || !Allowed(BeforeActionSearch) || !DiscardModifiedFormData())
+                return;
+            Cursor = Cursors.WaitCursor;
+            try
+            {
+                var rows = new MemDataTable(Globals.GetCompressedLookupValues(dbController.Search()), false);
+                loadingSelection = true;
+                grdSearch.DataSource = rows;
+                vwSearch.PopulateColumns();
+                string[] captions = dbController.SearchColumnNames ?? new string[0];
+                for (int i = 0; i < vwSearch.Columns.Count; i++)
+                {
+                    var column = vwSearch.Columns[i];
+                    column.Visible = i > 0 && column.FieldName != "READONLY";
+                    if (i > 0 && i - 1 < captions.Length)
+                        column.Caption = Trl.T(captions[i - 1]);
+                }
+                ApplyColumnWidths();
+                FillingSearchGrid?.Invoke(grdSearch, vwSearch);
+                loadingSelection = false;
+                if (rows.Rows.Count > dbController.MaxSearchRecords && dbController.MaxSearchRecords > 0)
+                    Trace.Trc("{0}: more than {1} records found, the first are listed", Name, dbController.MaxSearchRecords);
+                if (vwSearch.RowCount > 0)
+                {
+                    vwSearch.FocusedRowHandle = 0;
+                    SearchSelectionChanged();
+                }
+                else
+                {
+                    dbController.Clear();
+                    SelectionChanged?.Invoke();
+                }
+            }
+            finally
+            {
+                loadingSelection = false;
+                Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Shows a new, empty record.
+        /// </summary>
+        public virtual void ActionInsert()
+        {
+            if (!EnableToolbarInsert || !Allowed(BeforeActionInsert) || !DiscardModifiedFormData())
+                return;
+            dbController.Clear();
+            dbController.AddRecord(0);
+            SelectionChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// Saves the records shown; false when nothing was saved.
+        /// </summary>
+        public virtual bool ActionUpdate()
+        {
+            if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !Allowed(BeforeActionUpdate))
+                return false;
+            Validate();
+            int[] saved = dbController.Update();
+            if (saved.Length == 0)
+                return false;
+            TableModified?.Invoke(dbController.DbTableName);
+            RefreshUpdatedRecords(saved);
+            SelectionChanged?.Invoke();
+            return true;
+        }
+
+        /// <summary>
+        /// Deletes the records shown after asking.
+        /// </summary>
+        public virtual void ActionDelete()
+        {
+            if (!EnableToolbarDelete || dbController.SelectedRecords.RecordCount == 0 || !Allowed(BeforeActionDelete))
+                return;
+            if (QUAVORIXMessageBox.Show(this, Trl.T("Do you want to delete the selected records?"), Trl.T("Delete"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+            var ids = DbController.Records(dbController.SelectedRecords).Where(r => r.FieldPresent(dbController.DbPrimaryKeyFieldName)).Select(r => SafeConvert.ToInt32(r[dbController.DbPrimaryKeyFieldName])).ToList();
+            if (dbController.Delete() == 0)
+                return;
+            TableModified?.Invoke(dbController.DbTableName);
+            if (grdSearch.DataSource is DataTable rows)
+            {
+                loadingSelection = true;
+                foreach (DataRow row in rows.Rows.Cast<DataRow>().Where(r => ids.Contains(SafeConvert.ToInt32(r[0]))).ToList())
+                    rows.Rows.Remove(row);
+                loadingSelection = false;
+            }
+            SelectionChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// Shows the records as they were loaded.
+        /// </summary>
+        public virtual void ActionUndo()
+        {
+            if (!EnableToolbarUndo || !Allowed(BeforeActionUndo))
+                return;
+            dbController.Undo();
+            SelectionChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// Empties the editors (to type search values) and the search list.
+        /// </summary>
+        public virtual void ActionClear()
+        {
+            if (!EnableToolbarClean || !Allowed(BeforeActionClear) || !DiscardModifiedFormData())
+                return;
+            loadingSelection = true;
+            grdSearch.DataSource = null;
+            loadingSelection = false;
+            dbController.Clear();
+            SelectionChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// The action of a header button the form adds itself; the base form has none.
+        /// </summary>
+        public virtual void ActionCustom(string action)
+        {
+            Trace.Trc("{0}: no action {1}", Name, action);
+        }
+
+        /// <summary>
+        /// Whether the header button of a form's own action is enabled; the base form has none.
+        /// </summary>
+        public virtual bool GetButtonEnabled(string action)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Called when the main form has refreshed its action buttons: the editors are drawn again
+        /// with the state the buttons show.
+        /// </summary>
+        public virtual void OnAfterRefreshActionButtonsRouted()
+        {
+            pnlControls.Invalidate(true);
+        }
+
+        /// <summary>
+        /// Before leaving the records shown: when they were changed, asks whether to save them.
+        /// False when the user cancels (or the save failed).
+        /// </summary>
+        public bool DiscardModifiedFormData()
+        {
+            bool modified = !ReadOnly && dbController.SelectedRecords.RecordCount > 0 && dbController.IsDataModified(null);
+            BeforeLeaveRow?.Invoke(ref modified);
+            if (!modified)
+                return true;
+            switch (QUAVORIXMessageBox.Show(this, Trl.T("The data was modified. Do you want to save the changes?"), Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+            {
+                case DialogResult.Yes:
+                    return ActionUpdate();
+                case DialogResult.No:
+                    dbController.Undo();
+                    return true;
+                default:
+                    return false;
+            }
+        }
+        #endregion
+
+        #region Search list
+        private void SearchSelectionChanged()
+        {
+            if (loadingSelection || !(grdSearch.DataSource is DataTable))
+                return;
+            loadingSelection = true;
+            try
+            {
+                var ids = SelectedSearchRows().Select(r => SafeConvert.ToInt32(r[0])).Distinct().ToList();
+                if (!dbController.MultipleSelection && ids.Count > 1)
+                    ids = ids.Take(1).ToList();
+                var shown = DbController.Records(dbController.SelectedRecords).Where(r => r.FieldPresent(dbController.DbPrimaryKeyFieldName)).Select(r => SafeConvert.ToInt32(r[dbController.DbPrimaryKeyFieldName])).ToList();
+                if (ids.SequenceEqual(shown))
+                    return;
+                if (!DiscardModifiedFormData())
+                    return;
+                dbController.LoadRecords(ids);
+                SelectionChanged?.Invoke();
+            }
+            finally
+            {
+                loadingSelection = false;
+            }
+        }
+
+        private List<DataRow> SelectedSearchRows()
+        {
+            var handles = vwSearch.GetSelectedRows().Where(h => h >= 0).ToList();
+            if (handles.Count == 0 && vwSearch.FocusedRowHandle >= 0)
+                handles.Add(vwSearch.FocusedRowHandle);
+            return handles.Select(h => vwSearch.GetDataRow(h)).Where(r => r != null).ToList();
+        }
+
+        /// <summary>
+        /// True when a record shown is read-only for the operator (its READONLY column in the search
+        /// list is 1).
+        /// </summary>
+        public bool IsSelectionReadOnly()
+        {
+            return SelectedSearchRows().Any(r => r.Table.Columns.Contains("READONLY") && SafeConvert.ToString(r["READONLY"]).Trim() == "1");
+        }
+
+        private void VwSearch_RowCellStyle(object sender, RowCellStyleEventArgs e)
+        {
+            DataRow row = vwSearch.GetDataRow(e.RowHandle);
+            if (row == null)
+                return;
+            if (row.Table.Columns.Contains("READONLY") && SafeConvert.ToString(row["READONLY"]).Trim() == "1")
+                e.Appearance.BackColor = ReadOnlyColor;
+            if (CustomizeSearchGridRowCellStyle != null)
+                CustomizeSearchGridRowCellStyle(row.Table.DefaultView.Cast<DataRowView>().FirstOrDefault(v => v.Row == row), e, vwSearch);
+        }
+
+        public GridView GetSearchGridView()
+        {
+            return vwSearch;
+        }
+
+        /// <summary>
+        /// Sorts the search list by the column, alphanumerically ("A2" before "A10").
+        /// </summary>
+        public void ApplySpecialSortToSearchGrid(string columnName, DbSortMode sortMode)
+        {
+            if (sortMode != DbSortMode.Alphanumeric || !(grdSearch.DataSource is DataTable rows) || !rows.Columns.Contains(columnName))
+                return;
+            var comparer = ItemDescriptionsComparer<string>.GetComparer(true);
+            var sorted = rows.Rows.Cast<DataRow>().OrderBy(r => SafeConvert.ToString(r[columnName]), comparer).Select(r => r.ItemArray).ToList();
+            loadingSelection = true;
+            rows.Rows.Clear();
+            foreach (object[] values in sorted)
+                rows.Rows.Add(values);
+            loadingSelection = false;
+        }
+
+        /// <summary>
+        /// Reads the saved records' rows of the search list again (new ones are added).
+        /// </summary>
+        public void RefreshUpdatedRecords(int[] recordIDs)
+        {
+            if (!(grdSearch.DataSource is DataTable rows) || recordIDs.Length == 0 || dbController.SearchStatement == null)
+                return;
+            var parser = dbController.ParsedSearch();
+            string alias = string.IsNullOrEmpty(dbController.DbSearchTableAlias) ? dbController.DbTableName : dbController.DbSearchTableAlias;
+            parser.AdditionalConditions += " AND " + alias + "." + dbController.DbPrimaryKeyFieldName + " IN (" + string.Join(",", recordIDs) + ")";
+            var fresh = new MemDataTable(Globals.GetCompressedLookupValues(parser.ToString()), false);
+            loadingSelection = true;
+            try
+            {
+                foreach (DataRow row in fresh.Rows)
+                {
+                    DataRow old = rows.Rows.Cast<DataRow>().FirstOrDefault(r => SafeConvert.ToInt32(r[0]) == SafeConvert.ToInt32(row[0]));
+                    if (old != null)
+                        old.ItemArray = row.ItemArray;
+                    else if (rows.Columns.Count == fresh.Columns.Count)
+                        rows.Rows.Add(row.ItemArray);
+                }
+            }
+            finally
+            {
+                loadingSelection = false;
+            }
+        }
+
+        private void ApplyColumnWidths()
+        {
+            if (columnWidths == null || AutomaticColumnWidths)
+                return;
+            var visible = vwSearch.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).ToList();
+            for (int i = 0; i < visible.Count && i < columnWidths.Length; i++)
+                visible[i].Width = columnWidths[i];
+        }
+        #endregion
+
+        #region Controls
+        /// <summary>
+        /// The control with this name anywhere in the form.
+        /// </summary>
+        public Control GetControlByName(string name)
+        {
+            return string.IsNullOrEmpty(name) ? null : Controls.Find(name, true).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Shows the tab pages holding the control and focuses it.
+        /// </summary>
+        public void FocusControl(Control control)
+        {
+            for (Control c = control; c != null; c = c.Parent)
+                if (c is XtraTabPage page && page.Parent is XtraTabControl tabs)
+                    tabs.SelectedTabPage = page;
+            control?.Focus();
+        }
+
+        /// <summary>
+        /// Asks the main form to open another form at a record.
+        /// </summary>
+        public void OpenForm(Type formType, int recordID)
+        {
+            OpenMdiForm?.Invoke(formType, recordID);
+        }
+
+        /// <summary>
+        /// Shows the wait form over the owner until this form is shown.
+        /// </summary>
+        public void ShowWaitForm(Form owner)
+        {
+            var wait = new WaitingForm();
+            wait.Show(owner);
+            Shown += (sender, e) => wait.Close();
+            FormClosed += (sender, e) => { if (!wait.IsDisposed) wait.Close(); };
+        }
+
+        /// <summary>
+        /// Puts a plug-in's tab into a form: the tab page tabName of a new T is moved into the
+        /// form's tab control tabControlName and its editors are bound to the form's controller.
+        /// </summary>
+        public static void InjectControl<T>(string tabName, FormBase form, string tabControlName) where T : FormBase, new()
+        {
+            T control = null;
+            InjectControl(tabName, form, tabControlName, ref control);
+        }
+
+        public static void InjectControl<T>(string tabName, FormBase form, string tabControlName, ref T control) where T : FormBase, new()
+        {
+            if (control == null)
+                control = new T();
+            var page = control.GetControlByName(tabName) as XtraTabPage;
+            var tabs = form.GetControlByName(tabControlName) as XtraTabControl;
+            if (page == null || tabs == null)
+            {
+                Trace.Trc("InjectControl: {0} or {1} not found", tabName, tabControlName);
+                return;
+            }
+            (page.Parent as XtraTabControl)?.TabPages.Remove(page);
+            tabs.TabPages.Add(page);
+            Rebind(page, control.dbController, form.dbController);
+            if (form.dbController.SelectedRecords.RecordCount > 0)
+                form.dbController.AssignControls();
+        }
+
+        private static void Rebind(Control parent, DbController from, DbController to)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is IDbControl db && (db.DbController == from || db.DbController == null && !string.IsNullOrEmpty(db.DbFieldName)))
+                    db.DbController = to;
+                if (c is DbGrid grid && grid.DbController == from)
+                    grid.DbController = to;
+                Rebind(c, from, to);
+            }
+        }
+        #endregion
+    }
+}
