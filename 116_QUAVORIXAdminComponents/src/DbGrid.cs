@@ -424,6 +424,16 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// Reads the items of the lookup combo of one column again.
+        /// </summary>
+        public void RefreshComboValues(string fieldName)
+        {
+            foreach (RepositoryItem item in RepositoryItems)
+                if (string.Equals(item.Name, fieldName, StringComparison.OrdinalIgnoreCase))
+                    (item as GridComboBox)?.FillComboBox();
+        }
+
+        /// <summary>
         /// Forgets the rows the search combos have read.
         /// </summary>
         public void ClearComboCache()
