@@ -9,10 +9,8 @@ using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.SharedData;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.SharedLogic.Extensions;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
-using QUAVORIX.FrontEnd.SharedClasses.Extensions;
 
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

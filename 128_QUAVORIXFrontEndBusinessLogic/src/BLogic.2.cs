@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using Autofac;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Configuration.ConfigBackup;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;

@@ -17,20 +17,15 @@ using QUAVORIX.DbHelper;
 using System.Threading;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.Core.BusinessLogic;
 using QUAVORIX.Messaging;
 using System.Xml.Serialization;
 using QUAVORIX.Serialization;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.FrontEnd.DataEntities;
-using QUAVORIX.ModuleManager.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Containers;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.RepositoryParameters;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

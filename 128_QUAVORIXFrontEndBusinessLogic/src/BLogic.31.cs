@@ -11,7 +11,6 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
-using QUAVORIX.FrontEnd.BusinessLogic.Controls.CustomListManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.Messaging;

@@ -11,28 +11,20 @@ using MouseButtons = QUAVORIX.FrontEnd.UserInterface.MouseButtons;
 
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.CfSupport;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.FrontEnd.SharedClasses;
 
-using QUAVORIX.Persist.Base.Definition.Query.CustomPersistOperations;
 using QUAVORIX.Persist.Base.Interfaces;
-using QUAVORIX.Persist.Base.Definition;
-using QUAVORIX.Persist.Base.Interfaces.Shop;
 
 using QUAVORIX.Promotion;
-using QUAVORIX.Promotion.Config;
 using QUAVORIX.Promotion.Interop;
 
 using QUAVORIX.Serialization;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Linq;
 using QUAVORIX.Utilities.Win;
 
 using QUAVORIX.Update.Components;
-using QUAVORIX.Update.Components.Structures;
-using QUAVORIX.Update.Components.Enums;
 
 using QUAVORIX.FrontEnd.Server;
 
@@ -45,49 +37,14 @@ using Drawer = QUAVORIX.FrontEnd.BusinessLogic.Managers.Drawer;
 
 using QUAVORIX.GraphicsHelper;
 using System.ServiceProcess;
-using QUAVORIX.FrontEnd.Server.FrontEndServerClient;
-using QUAVORIX.Utilities.Diagnostics;
-using QUAVORIX.FrontEnd.UserInterface.Extensions;
 using QUAVORIX.SharedData;
-using QUAVORIX.Core.DataClasses.Operator;
-using QUAVORIX.Core.DataClasses.Journal;
-using QUAVORIX.Core.DataClasses.Abc;
 using QUAVORIX.Core.DataClasses.SuggestedSale;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.CustomConfiguration;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.CustomConfiguration;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Fidelity;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Cmd;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.MsgBoxManager;
-using QUAVORIX.Core.DataClasses.CfSupport.PosEr;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.PosEr.Parameters;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.QRCode;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Messaging.Senders.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Messaging;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Cmd.Strategies;
-using QUAVORIX.Core.DataClasses.BasicKeyboard;
-using QUAVORIX.FrontEnd.BusinessLogic.Configuration;
-using QUAVORIX.Core.Configuration.CountryCode;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.Keyboard.Exceptions;
-using QUAVORIX.FrontEnd.BusinessLogic.FrontEndServerWrapper;
-using QUAVORIX.Core.DataClasses.Operator.Permissions;
-using QUAVORIX.Core.DataClasses.SharedClasses;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.EFT.Strategies;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.EFT;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.EFT.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.FiscalInfo;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.PrintJobs;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Printer.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Printer;
-using QUAVORIX.FrontEnd.BusinessLogic.Pagination.Interfaces;
-using QUAVORIX.Core.DataClasses.Translation;
 using QUAVORIX.Core.Configuration;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.MbOperations;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers.LockMode;
-using QUAVORIX.FrontEnd.BusinessLogic.Enums.LockMode;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -15,9 +15,7 @@ using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
 using System.Linq;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.OperatorManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.TransItemsManager;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -6,33 +6,26 @@ using System.Runtime.CompilerServices;
 using QUAVORIX.Compression;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ProductionCentersManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.MsgBoxManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.SuspensionsManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Models.GroupDiscountsCashing;
 using QUAVORIX.Messaging;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrinterManager;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.VoucherTourismSalesChannelManager;
 using QUAVORIX.Serialization;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager;
 using System.Windows.Forms;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Window;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -26,7 +26,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.OperatorManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.ResultManager;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;

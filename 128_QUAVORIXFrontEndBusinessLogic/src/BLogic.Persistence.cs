@@ -8,7 +8,6 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.Models;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.SharedClasses.Persistence;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
@@ -16,7 +15,6 @@ using QUAVORIX.Persist.Base;
 using QUAVORIX.Persist.Base.Extensions;
 using QUAVORIX.Persist.Base.Interfaces;
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.SharedData.Persistence;
 using QUAVORIX.Translation;
 using Trace = QUAVORIX.Core.Debug.Trace;
 

@@ -3,19 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.Database;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PromotionManager;
-using QUAVORIX.FrontEnd.BusinessLogic.MultiSplitClasses;
 using System.Security;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PromotionManager.Interfaces;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

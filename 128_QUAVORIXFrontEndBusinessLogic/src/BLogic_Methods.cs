@@ -1,11 +1,8 @@
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.Deposits;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Authentication;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.SigningProcessor;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System; 

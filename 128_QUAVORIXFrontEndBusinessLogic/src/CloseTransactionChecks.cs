@@ -3,9 +3,7 @@ using System.Linq;
 using System.Reflection;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.SharedClasses.Extensions;
 using QUAVORIX.Messaging;
-using QUAVORIX.SharedLogic.Extensions;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

@@ -16,7 +16,6 @@ using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.BusinessLogic.Transactions.Payments;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Events;
-using QUAVORIX.FrontEnd.BusinessLogic.StateMachines.MacroState;
 using QUAVORIX.FrontEnd.BusinessLogic.Functions;
 
 using QUAVORIX.FrontEnd.BusinessLogic.Result;

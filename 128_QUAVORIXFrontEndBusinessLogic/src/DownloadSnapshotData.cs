@@ -1,5 +1,4 @@
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.CommunicationClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.LocalDatabase;

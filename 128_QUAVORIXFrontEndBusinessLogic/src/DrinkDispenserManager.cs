@@ -8,7 +8,6 @@ using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Utilities;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.Core.CommonLogic.Modifiers;
 using QUAVORIX.Compression;
 using QUAVORIX.Update.Components;
 using QUAVORIX.DbUpdate.Shared;
@@ -16,20 +15,15 @@ using QUAVORIX.SharedData;
 using QUAVORIX.Persist;
 using QUAVORIX.Serialization;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.Providers;
 using System.IO;
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.FrontEnd.BusinessLogic.FiscalProviders;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.Utilities.Reflection;
-using QUAVORIX.Messaging.Tracking;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.GraphicsHelper.Interfaces;
 using PT = QUAVORIX.Promotion.Interop.ProcessingType;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

@@ -10,7 +10,6 @@ using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.UserInterface.Devices;
 using System.Collections.Specialized;
 using System.IO;
 

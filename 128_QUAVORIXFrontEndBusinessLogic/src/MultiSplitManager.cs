@@ -14,7 +14,6 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.DB;
 using QUAVORIX.Persist.Base.Interfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;

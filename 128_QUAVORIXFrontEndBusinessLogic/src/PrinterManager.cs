@@ -1,6 +1,5 @@
 using System;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Utilities.FormatCurrency;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -1,7 +1,5 @@
 using System.Linq;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.ClosingOperations;
-using QUAVORIX.FrontEnd.UserInterface.Dialogs;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedData;
 using QUAVORIX.Utilities;
@@ -14,16 +12,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     using System.Drawing.Imaging;
     using Adapters;
     using Adapters.Repositories;
-    using Authorization;
     using Autofac;
-    using Common.Serialization;
-    using Controllers;
     using Core.Configuration;
     using Core.Debug;
     using Managers.DatabaseManager;
     using Microsoft.Extensions.Configuration;
     using Promotion;
-    using SharedKernel.ReceiptPrint.Extensions;
     using Transactions;
     using Translation;
 

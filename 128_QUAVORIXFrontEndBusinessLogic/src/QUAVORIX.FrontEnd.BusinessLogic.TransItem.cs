@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Collections;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Serialization.Binary.Kinded;
 using System.Collections.Specialized;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SystemTimeManager;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.BusinessLogic.Events.DataChangingArguments;
 using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

@@ -5,7 +5,6 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.CommonLogic;
-using QUAVORIX.FrontEnd.Server.Database;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Utilities;
 using System.Linq;

@@ -1,9 +1,7 @@
 using System;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
-using QUAVORIX.FrontEnd.SharedClasses.Extensions;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.SharedLogic.Extensions;
 using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

@@ -1,6 +1,5 @@
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.BusinessLogic.Events.DataChangingArguments;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

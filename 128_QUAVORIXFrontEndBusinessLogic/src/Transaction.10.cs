@@ -10,7 +10,6 @@ using System.Linq;
 using System.Windows.Forms;
 using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.Serialization.XMLs.Hardware;
 using QUAVORIX.Utilities.Win;
 using Newtonsoft.Json;
 using QUAVORIX.Translation;

@@ -1,10 +1,6 @@
 using System.Linq;
 using System;
-using QUAVORIX.Common;
-using QUAVORIX.Common.BusinessLogic;
-using QUAVORIX.Common.Model;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.PersistenceAdapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
 using QUAVORIX.Promotion;
@@ -12,15 +8,10 @@ using QUAVORIX.Promotion;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 
-using QUAVORIX.FrontEnd.BusinessLogic.Payments;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.Pages.Transaction;
 
-using QUAVORIX.SharedLogic.Devices;
-using QUAVORIX.FrontEnd.ServiceInvokes;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Promotion.Interop;
 using System.Xml.Serialization;

@@ -10,7 +10,6 @@ using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using DbPayment = QUAVORIX.Core.DataClasses.DbPayment;
 using QUAVORIX.Utilities;
-using QUAVORIX.FrontEnd.SharedData;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;

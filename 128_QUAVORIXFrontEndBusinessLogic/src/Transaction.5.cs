@@ -10,7 +10,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.Core.DataClasses.PrepayCountrySpecialRules;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic {
   public partial class Transaction : TransItem, ITransaction {

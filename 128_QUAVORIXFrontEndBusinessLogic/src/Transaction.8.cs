@@ -15,7 +15,6 @@ using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Server;
 using TypeNameSerializationBinder = QUAVORIX.Serialization.TypeNameSerializationBinder;
-using WarningMessageException = QUAVORIX.DbHelper.Exceptions.WarningMessageException;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -1,6 +1,5 @@
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.VatCalculators;
 using static QUAVORIX.Core.DataClasses.DbSystemParameters;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

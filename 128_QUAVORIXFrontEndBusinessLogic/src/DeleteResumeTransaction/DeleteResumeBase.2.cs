@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Transactions.DataClasses;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Dal;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbHelper.Paging;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System.Data.SqlTypes;
 using QUAVORIX.Core.Debug;

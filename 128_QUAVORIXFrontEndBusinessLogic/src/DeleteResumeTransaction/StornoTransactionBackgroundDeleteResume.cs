@@ -1,4 +1,3 @@
-using QUAVORIX.FrontEnd.UserInterface.Login;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction{
     /// <summary>

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Functions

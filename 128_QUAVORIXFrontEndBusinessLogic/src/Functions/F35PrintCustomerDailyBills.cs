@@ -2,7 +2,7 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
 

@@ -1,8 +1,7 @@
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.BusinessLogic.Devices.Print;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.Translation;
 using System;
 using System.Diagnostics.CodeAnalysis;

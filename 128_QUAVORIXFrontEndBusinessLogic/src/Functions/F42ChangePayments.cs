@@ -5,10 +5,8 @@ using QUAVORIX.Core.DataClasses;
 
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Devices;
-using QUAVORIX.FrontEnd.BusinessLogic.WorkflowProcesses;
 using QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 
 
 

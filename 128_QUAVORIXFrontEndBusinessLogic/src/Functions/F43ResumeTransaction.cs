@@ -1,6 +1,5 @@
 using QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction;
-using QUAVORIX.FrontEnd.LocalDatabase.BalanceDB;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 {

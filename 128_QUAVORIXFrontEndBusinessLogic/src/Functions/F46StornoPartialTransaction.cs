@@ -1,8 +1,7 @@
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction;
-using QUAVORIX.FrontEnd.LocalDatabase.BalanceDB;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.Translation;
 using System;
 using System.Collections.Generic;

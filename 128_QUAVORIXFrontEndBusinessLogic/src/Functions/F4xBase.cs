@@ -2,7 +2,7 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Translation;
 using System;

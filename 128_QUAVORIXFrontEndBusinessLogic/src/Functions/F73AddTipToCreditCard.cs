@@ -3,9 +3,8 @@ using System.Linq;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 
-using QUAVORIX.FrontEnd.BusinessLogic.WorkflowProcesses;
 using QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 
 

@@ -1,6 +1,6 @@
 using System;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 {

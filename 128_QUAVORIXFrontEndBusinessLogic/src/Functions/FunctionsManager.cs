@@ -1,6 +1,6 @@
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.Translation;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Autofac;
 using Autofac.Extras.AggregateService;
-using QUAVORIX.Core.CommonLogic.Template;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Services;

@@ -4,17 +4,13 @@ using QUAVORIX.Core.DataClasses;
 using Trace = QUAVORIX.Core.Debug.Trace;
 using Trl = QUAVORIX.Translation.Trl;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.BusinessLogic.Formatter;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.Server;
-using QUAVORIX.FrontEnd.Server.Filters;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.CustomerCards;
 using QUAVORIX.SharedData;
 using QUAVORIX.Utilities;
 

@@ -4,10 +4,9 @@ using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 using Trace = QUAVORIX.Core.Debug.Trace;
 using Trl = QUAVORIX.Translation.Trl;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 {

@@ -1,15 +1,12 @@
 using QUAVORIX.Core.DataClasses;
 using Trace = QUAVORIX.Core.Debug.Trace;
 using Trl = QUAVORIX.Translation.Trl;
-using QUAVORIX.FrontEnd.BusinessLogic.Formatter;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.BusinessLogic.Transactions;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.SharedData;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.CustomerCards;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 {

@@ -6,7 +6,6 @@ using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server;
-using QUAVORIX.FrontEnd.Server.LicenseManager;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedData;
 using Trl = QUAVORIX.Translation.Trl;

@@ -1,6 +1,5 @@
 using QUAVORIX.Core.DataClasses;
 using Trl = QUAVORIX.Translation.Trl;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.FrontEnd.BusinessLogic.Transactions;
 using QUAVORIX.FrontEnd.SharedClasses;

@@ -1,5 +1,4 @@
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.BusinessLogic.Data;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.Translation;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 {

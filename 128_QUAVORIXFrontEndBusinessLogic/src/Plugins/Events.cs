@@ -1,4 +1,3 @@
-using QUAVORIX.Common;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 

@@ -1,5 +1,4 @@
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.Enum;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.Subsidies;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Events;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;

@@ -1,5 +1,4 @@
 using QUAVORIX.SharedLogic;
-using QUAVORIX.SharedLogic.Transfer;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories
 {

@@ -25,7 +25,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server.Authentication;
 using QUAVORIX.FrontEnd.Server.Authentication.Registration;
-using QUAVORIX.FrontEnd.SharedClasses.DataClasses;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;

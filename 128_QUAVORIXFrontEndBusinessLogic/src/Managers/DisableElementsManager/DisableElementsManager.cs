@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DisableElementsManager.DataClasses;

@@ -5,7 +5,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Results;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.MsgBoxManager;
-using QUAVORIX.FrontEnd.BusinessLogic.ViewModels;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 

@@ -5,19 +5,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
     using System.Linq;
     using System.Xml;
     using QUAVORIX.Core.DataClasses;
-    using QUAVORIX.Core.DataClasses.KeyData;
     using QUAVORIX.Core.Debug;
-    using QUAVORIX.Core.Logic;
-    using QUAVORIX.DB;
     using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
     using QUAVORIX.FrontEnd.BusinessLogic.Result;
     using QUAVORIX.FrontEnd.BusinessLogic.VATs;
-    using QUAVORIX.FrontEnd.Devices.Keyboard;
     using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
     using QUAVORIX.FrontEnd.SharedClasses;
     using QUAVORIX.FrontEnd.UserInterface.Controls;
     using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-    using QUAVORIX.SharedLogic.Enums;
     using QUAVORIX.Translation;
     using QUAVORIX.Utilities;
 

@@ -4,13 +4,11 @@ using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.DataClasses;
 using static QUAVORIX.Core.DataClasses.KeyData;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.BusinessLogic.Cultures;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.ResultManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.SharedData.Prepaid;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager

@@ -1,7 +1,6 @@
 using System;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.TreeView;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
 {

@@ -6,11 +6,9 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.TransPromotion;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.VATModificationBase;
 using CurrencyData = QUAVORIX.Core.DataClasses.DbCurrency;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase

@@ -18,28 +18,11 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Controls.CancelOrdersControl;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.CountryManagement;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.CurrencyManagement;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.MasterDetailConverterManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.MsgBoxManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ParameterDefaultsManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PaymentManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceCalcManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrinterManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PromoManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.RegionManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.StockManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.SyncManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.SystemManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.TicketSplitterManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.TillTemplateManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.TransactionManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.UpdateManager;
 
 using QUAVORIX.Serialization.XMLs;
 

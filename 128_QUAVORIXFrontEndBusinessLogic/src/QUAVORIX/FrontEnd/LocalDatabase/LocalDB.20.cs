@@ -8,24 +8,14 @@ using Newtonsoft.Json;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Domain.Models.Shared;
-using QUAVORIX.Core.Xml;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbHelper.Classes.DapperDbHelper.QueryBuilders;
-using QUAVORIX.DbHelper.Core.DatabaseModels;
-using QUAVORIX.DbHelper.Core.QueryBuilders;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories.Models;
-using QUAVORIX.FrontEnd.BusinessLogic.Configuration.Models;
-using QUAVORIX.FrontEnd.BusinessLogic.Events;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Services;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.Logic;
 using QUAVORIX.Promotion;
-using QUAVORIX.Utilities.Extensions.BaseTypes;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
 {

@@ -10,14 +10,10 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.BasketAdjusters.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.CacheManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SystemTimeManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.UnhandledExceptionMessageManager;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.Persist.Base.Resolution;
 using QUAVORIX.Promotion;
 using QUAVORIX.Serialization;
 using QUAVORIX.Translation;
@@ -26,8 +22,6 @@ using static QUAVORIX.FrontEnd.LocalDatabase.UpdateHelpers;
 using static QUAVORIX.FrontEnd.LocalDatabase.DbUpdates;
 using AppSettings = QUAVORIX.Core.Configuration.AppSettings;
 using Newtonsoft.Json;
-using QUAVORIX.FrontEnd.BusinessLogic.promotion;
-using QUAVORIX.Utilities.Crypto;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
 {

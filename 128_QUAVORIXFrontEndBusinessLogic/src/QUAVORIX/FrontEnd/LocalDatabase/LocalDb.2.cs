@@ -14,11 +14,8 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Server;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Updates;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.Helpers;
 using QUAVORIX.Messaging;
 using QUAVORIX.Persist.Base;
 using QUAVORIX.SharedLogic;
@@ -27,13 +24,8 @@ using QUAVORIX.Update.Components;
 using QUAVORIX.Serialization;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Identity;
-using QUAVORIX.Utilities.Repositories;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.Promotion.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Helpers;
-using QUAVORIX.FrontEnd.BusinessLogic.Databases;
-using QUAVORIX.Utilities.Licensing;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
 {

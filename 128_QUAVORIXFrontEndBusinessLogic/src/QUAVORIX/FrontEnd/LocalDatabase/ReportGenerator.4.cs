@@ -7,11 +7,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Core.DataClasses.Reporting;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Core.CommonLogic;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Core.DataClasses;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Reporting.XPrint;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
 

@@ -13,17 +13,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
     using QUAVORIX.Serialization.XMLs;
     using QUAVORIX.SharedData;
     using QUAVORIX.Messaging;
-    using QUAVORIX.FrontEnd.BusinessLogic.ValueChanged;
-    using QUAVORIX.FrontEnd.BusinessLogic.Dto;
     using static QUAVORIX.Core.DataClasses.DbSuspendedTable;
     using Newtonsoft.Json;
-    using QUAVORIX.Serialization.Json;
-    using QUAVORIX.Messaging.Core;
-    using QUAVORIX.FrontEnd.BusinessLogic.Dto.PayAtTable;
     using System.Windows.Forms;
-    using QUAVORIX.FrontEnd.BusinessLogic.Managers.AuthorizationManagerV2;
-    using QUAVORIX.FrontEnd.BusinessLogic.Managers.AuthorizationManagerV2.Dto;
-    using QUAVORIX.Core.Debug.Events;
 
     public partial class SuspensionsManager
     {

@@ -10,7 +10,6 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Messaging;
-using QUAVORIX.Messaging.Services;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Messaging.Tables;
 
