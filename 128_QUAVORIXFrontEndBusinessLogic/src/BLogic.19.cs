@@ -57,17 +57,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// </summary>
 		public bool DevicesDisabled { get => devicesDisabled || closingTransaction; set => devicesDisabled = value; }
 
-		enum CloseTransactionStatus
-		{
-			OK,
-			ConsistencyCheckFailed,
-			AbortedByPlugin,
-			Exception,
-			CommitOperationFailed,
-			CustomerCalculateBalanceOperationFailed,
-			Suspended
-		}
-
 		private CloseTransactionStatus InternalCloseTransaction(Transaction transaction, bool isForegroundTransaction, out bool transactionWritten)
 		{
 			decimal cashChange;

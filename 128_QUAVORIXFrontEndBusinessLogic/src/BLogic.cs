@@ -47,7 +47,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public MultiSplitMenuFormCallback OpenMultiSplitMenuForm;
         public PresenceOperationCallback PresenceOperationForm;
         public long LastOperatorActivity;
-        private bool? valueOfIsManualWeightInputAllowed;
         internal IPrinterManager01 printerManager;
         private bool useAlphanumericPassword;
         private bool useAlphanumericOperatorCode;
@@ -96,7 +95,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public List<int> ClosingsToBeForced;
         private int shiftCloseMessageCounter;
         public bool InitializeApplicationInProgress;
-        private bool ignoreOptionalDecimal;
         public PluginManager PM;
         private DbOperator originalOperator;
         private int forcedBillTemplateID;

@@ -829,7 +829,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         /// <summary>
         /// BeforeEstimatePromotionActionEvent
         /// </summary>
-        public delegate bool BeforeEstimatePromotionActionEvent(List<TmpPromotion> validPromotions, TmpPromotion promo, TmpPromotionAction action, Transaction transaction, Transaction promotedTransaction);
 
         /// <summary>
         /// OnBeforeEstimatePromotionAction
@@ -1030,7 +1029,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         #region OnGetCustomSubsidies
 
-        public delegate ISubsidyManagement GetCustomSubsidiesDelegate(int customerId);
 
         /// <summary>
         /// OnGetCustomSubsidiesEvent
@@ -1064,7 +1062,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
             InvokeDelegate(nameof(OnAfterAddModifySubsidyPayment), OnAfterAddModifySubsidyPayment, new object[] { payment });
         }
 
-        public delegate bool GetScalingPeriodDelegate(TransArticle scalingArticle, out DbScalingPeriod period);
 
         public event GetScalingPeriodDelegate OnGetScalingPeriod;
     }

@@ -58,7 +58,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         #region ======================================================= ON CHECK PERIOD ====
         #endregion
 
-        public delegate void GetCheckPeriodDelegate(object sender, EventArgs e ) ;
         public event PluginManager.GetCheckPeriodDelegate OnGetCheckPeriod ;
 
         internal void GetCheckPeriod(QUAVORIX.Core.DataClasses.DbSubsidy mySubsidy, QUAVORIX.Core.DataClasses.DbCustomer myCustomer, ref int passagesDone, ref decimal amountUsed)
@@ -119,12 +118,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         /// Returns true to stop the calculation. The total and balance can be changed through the
         /// ref parameters.
         /// </summary>
-        public delegate bool BeforeCalculateSubsidyAmountEvent(
-            TransSubsidy transSubsidy,
-            decimal subsidizedItems,
-            ref decimal subsidizedTotal,
-            ref decimal balanceValue
-        );
         public event BeforeCalculateSubsidyAmountEvent OnBeforeCalculateSubsidyAmount = null;
 
         internal bool BeforeCalculateSubsidyAmount(TransSubsidy transSubsidy, decimal subsidizedItems, ref decimal subsidizedTotal, ref decimal balanceValue)
@@ -158,7 +151,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
             return abortOperation;
         }
 
-        public delegate bool SetSubsidizedValueDelegate(Object transItem);
         public event PluginManager.SetSubsidizedValueDelegate OnBeforeSetSubsidizedValue = null;
         public bool SetCustomSubsidizedValue(TransItem myItem)
         {
@@ -208,7 +200,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         /// The order of the out values matters: the subsidy is read back from the fourth argument
         /// slot.
         /// </summary>
-        public delegate void ApplySubsidyDelegate(int numPassages, out bool allowPromptAmount, QUAVORIX.FrontEnd.BusinessLogic.Managers.Subsidies.ISubsidyManagement availableSubsidies, out TransSubsidy newSubsidy);
 
         public event AssignListBoxItemsEvent OnBeforeAssignListBoxItems = null;
 
@@ -246,7 +237,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         #region ====================================================== ON PRICE LEVEL ====
         #endregion
 
-        public delegate bool BeforePricelevelChange(object sender, EventArgs e);
         public delegate bool BeforePricelevelLoad(TransArticle transArticle, QUAVORIX.Core.DataClasses.DbArticle myArt, int pricelevelId);
         public delegate void AfterPricelevelLoadEvent(Transaction transaction);
 
@@ -319,7 +309,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         /// <summary>
         /// Returning true means the plugin chose the items to split.
         /// </summary>
-        public delegate bool SplitMoveItem(myArticle mySelectedArticle, out System.Collections.ArrayList itemsToSplit);
 
         public event SplitMoveItem OnSplitMoveItem = null;
 
@@ -350,7 +339,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         /// <summary>
         /// Only the articles out value is read back. The hook's bool result is not used.
         /// </summary>
-        public delegate bool BeforeGetArticlesByDescriptionEvent(string description, int searchType, out QUAVORIX.Core.DataClasses.DbArticle[] articles);
         public event BeforeGetArticlesByDescriptionEvent OnBeforeGetArticlesByDescription = null;
         internal bool BeforeGetArticlesByDescription(string description, int searchType, out QUAVORIX.Core.DataClasses.DbArticle[] articles)
         {
@@ -407,7 +395,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         /// <returns>False if no observer has processed the event, otherwise true</returns>
         /// <remarks>The member OnBeforeSearchCustomerByCardNum can be customized by an observer, the searched badge is referrenced from here to the observer, which doesn't need to and shouldn't modify this member,
         /// the observer can modify the customer record, assigning an actual customer record, which will be used as is, and for end.</remarks>
-        public delegate bool BeforeSearchCustomerByCardNumEvent(string badgeString, bool balanceOnCard, out DbCustomer customer, out byte[] suspendedTransaction, out int suspensionShopID);
         public event BeforeSearchCustomerByCardNumEvent OnBeforeSearchCustomerByCardNum = null;
         /// <summary>
         /// When this returns true, the customer from the plugin is used as is. The summary above
@@ -445,7 +432,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         #region ======================================================== ON CUSTOMER NAME SEARCH ====
         #endregion
 
-        public delegate bool BeforeSearchCustomerByDescriptionEvent(string description, bool includeNoManualInput, out DbCodeDescription[] customers);
         public event BeforeSearchCustomerByDescriptionEvent OnBeforeSearchCustomerByDescription = null;
         internal bool BeforeSearchCustomerByDescription(string description, bool includeNoManualInput, out DbCodeDescription[] customers)
         {
@@ -476,7 +462,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         /// <param name="transDate">transaction number associated date</param>
         /// <param name="shopCode">the shop code we are interested in</param>
         /// <param name="tillID">requested till id</param>
-        public delegate bool ValidateRequestedTransNumMultishopEvent(ref int transNum, ref DateTime transDate, ref string shopCode, ref int tillID);
         public event ValidateRequestedTransNumMultishopEvent OnValidateRequestedTransNumMultishop = null;
         /// <summary>
         /// The number, date, shop code and till id are all read back in the order they were packed:
@@ -688,7 +673,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         #region ========================== ON CHANGE ITEM PRICE  (SET FROM OUTSIDE WITH C#, NO USE OF F STORED FUNCTION TYPE==2) ====
         #endregion
 
-        public delegate bool ApproveArticlePricesEvent(TransArticle ta, QUAVORIX.Core.DataClasses.DbNewPriceApproval[] oldPrices, bool resumingOldPrice);
         public event ApproveArticlePricesEvent OnBeforeApproveArticlePrices = null;
 
         public bool BeforeApproveArticlePrices(TransArticle ta, QUAVORIX.Core.DataClasses.DbNewPriceApproval[] oldPrices, bool resumingOldPrice)
@@ -1010,7 +994,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
             InvokeDelegate("OnAfterMultiSplitMoveAmount", OnAfterMultiSplitMoveAmount, new object[] { itemsList, amountToMove });
         }
 
-        public delegate bool NotifyBeforeMultiSplitAddedCustomer(Transaction transaction, DbCustomer customer, QUAVORIX.FrontEnd.Devices.SharedInterfaces.CardInfo cardInfo);
         public event NotifyBeforeMultiSplitAddedCustomer OnBeforeMultiSplitAddedCustomer = null;
         internal bool BeforeMultiSplitAddedCustomer(Transaction transaction, DbCustomer customer, QUAVORIX.FrontEnd.Devices.SharedInterfaces.CardInfo cardInfo)
         {

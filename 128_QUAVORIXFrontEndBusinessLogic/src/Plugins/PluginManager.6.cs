@@ -109,7 +109,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         #region +++++ OnBeforeEnterDrawerCount +++++
 
-        public delegate bool EnterDrawerCountDelegate(DrawerContentsParameters drawerContentsParameters);
 
         public event EnterDrawerCountDelegate OnBeforeEnterDrawerCount;
 
@@ -436,7 +435,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         #region +++++ OnBeforeGetBarcodeData +++++
 
-        public delegate bool BeforeGetBarcodeDataEvent(string barcode, out DbBarcode barcodeData);
 
         public event BeforeGetBarcodeDataEvent OnBeforeGetBarcodeData;
 
@@ -462,7 +460,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         #region +++++ OnBeforeGetArticleData +++++
 
-        public delegate bool BeforeGetArticleDataEvent(int articleID, string articleCode, out DbArticle articleData);
 
         public event BeforeGetArticleDataEvent OnBeforeGetArticleData;
 
@@ -487,7 +484,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         #region +++++ OnLogCustomConfigurationData +++++
 
-        public delegate void LogCustomConfigurationDataEvent(out List<XmlConfigurationLog.ConfigurationLogData> customData);
 
         public event LogCustomConfigurationDataEvent OnLogCustomConfigurationData;
 
@@ -600,7 +596,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         #region +++++ OnBeforeMediaDistributionDownloadEvent +++++
 
-        public delegate bool BeforeMediaDistributionDownloadEvent();
 
         public event BeforeMediaDistributionDownloadEvent OnBeforeMediaDistributionDownloadEvent;
 

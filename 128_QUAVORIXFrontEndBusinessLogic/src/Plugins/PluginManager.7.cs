@@ -108,25 +108,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
 		}
 
-		public delegate void CopyTransPromotionValuesEvent(TransPromotion transPromo, TmpPromotion promo);
-		public delegate void PromotionPermutationsEvent(Transaction transaction,
-		List<TmpPromotion> notPermutated,
-		List<TmpPromotion> permutated);
 
 		public delegate void BeforeSearchCustomerByCardNumEvent(String cardNum, bool balanceOnCard, ref bool processed, out DbCustomer customer, out byte[] suspendedTransaction, out int suspensionShopID);
 		public delegate void BeforeSearchCustomerByDescriptionEvent(String description, bool includeNoManualInput, ref bool processed, out DbCodeDescription[] customers);
 
-		public delegate void AfterEstimatePromotionActionEvent(List<TmpPromotion> validPromotions, TmpPromotion promo, TmpPromotionAction action, Transaction transaction);
 		public delegate void BeforeEstimatePromotionActionEvent(List<TmpPromotion> validPromotions, TmpPromotion promo, TmpPromotionAction action, Transaction transaction, Transaction promotedTransaction, ref bool processed);
-		public delegate void LoadPromotionsEvent(List<DbPromotion> loadedPromotions, bool menuPromotions);
-		public delegate void LoadPromotionItemEvent(DbPromotionItem promoItem, ref PromotionItem item);
-		public delegate void ExplodePromoItemNoMixEvent(PromotionItem item, PromotionItemGroup itemGroup, ref Dictionary<Int32, List<PromotionItem>> explodedGroups, ref Dictionary<int, int> groupNumItems);
-		public delegate void SortPromotionsEvent(Transaction transaction, List<TmpPromotion> validPromotions, Boolean estimate);
-		public delegate void ValidatePasswordChangeEvent(int operatorID, String newPassword, ref bool isNewPasswordValid, ref DateTime? newPasswordExpiration);
 		public delegate void BeforeGetBarcodeDataEvent(string barcode, ref DbBarcode barcodeData, ref bool processed);
 		public delegate void BeforeGetArticleDataEvent(int articleID, string articleCode, ref DbArticle articleData, ref bool processed);
 		public delegate void BeforeGetArticlesByDescriptionEvent(string description, int searchType, ref DbArticle[] articles);
-		public delegate void CustomizeGetArticlesByDescriptionSqlEvent(ref string sql);
 
 		/// <summary>
 		/// Handlers receive a null sender and a shared argument object. After all handlers have
@@ -163,8 +152,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
 		public delegate bool SplitMoveItem(TransItem item, ref ArrayList itemsToSplit);
 
-		public delegate bool OnRequestTransNumEvent(ref int transNum, ref int splitNum, ref System.DateTime transDate, ref int tillID, bool filterOperator,
-																					bool hideDivideInto, bool evaluateItemPrinting, bool getStornoTransactions);
 
 		public delegate void ValidateRequestedTransNumMultishopEvent(ref int transNum, ref DateTime transDate, ref string shopCode, ref int tillID, ref bool isValid);
 
@@ -193,7 +180,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 			return !abortOperation;
 		}
 
-		public delegate bool DecodeBadge(CardInfo cardInfo);
 		public delegate void GetScalingPeriodDelegate(ScalingPeriodReferenceData dataIn, ScalingPeriodMutableData dataInOut);
 		public delegate void GetCheckPeriodDelegate(CheckPeriodReferenceData dataIn, CheckPeriodMutableData dataInOut);
 
@@ -201,10 +187,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 		public delegate void ApplySubsidyDelegate(int numPassages, Boolean allowPromptAmount, ISubsidyManagement availableSubsidies, ref TransSubsidy appliedSubsidy);
 		public delegate void SetSubsidizedValueDelegate(TransItem myItem, ref bool processed);
 		public delegate void BeforeCalculateSubsidyAmountEvent(TransSubsidy transSubsidy, decimal subsidizedItems, ref decimal subsidizedTotal, ref decimal balanceValue, ref bool processed);
-		public delegate void AbortSubsidyApplication(TransSubsidy transSubsidy);
-		public delegate int BeforeConvertSubsidyEvent(int idSubsidy, out bool abortOperation);
 
-		public delegate void SerializeWithdrawalTransItemEvent(XmlStringWriter writer, LocalDBClassBase item);
 		public event BeforePrintExpenseNote OnBeforePrintExpenseNote;
 		/// <summary>
 		/// Unlike the EventArgs-based hooks, the values are passed positionally. The array order
@@ -222,18 +205,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 			}
 		}
 
-		public delegate void AfterPrintTransactionEvent(Transaction transaction, PrinterManagerBase.PrintType printType, String printJob);
 
-		public delegate void NotifyAfterMultiSplitAddedCustomer(Transaction transaction, DbCustomer customer, CardInfo cardInfo);
 		public delegate void NotifyBeforeMultiSplitAddedCustomer(Transaction transaction, DbCustomer customer, CardInfo cardInfo, ref bool processed);
-		public delegate void NotifyAfterMultiSplitCreateTransaction(Transaction transaction);
-		public delegate void NotifyBeforeMultiSplitSelectItem(Transaction transaction, TransItem transItem, bool newSelectedValue, ref bool selectable);
-		public delegate void NotifyMultiSplitDivideOrFractionate(List<TransItem> itemsList, int numerator, int denominator);
-		public delegate void NotifyMultiSplitMove(Transaction sourceTransaction, Transaction destinationTransaction, List<TransItem> itemsToMove, int numerator, int denominator);
-		public delegate void NotifyMultiSplitMoveAmount(List<TransItem> itemsList, decimal amountToMove);
-		public delegate void NotifySplitSet(List<Transaction> splitSet, ref bool abortSplitOperation);
-		public delegate void AfterMergeTransactionsDelegate(ref Transaction destinationTransaction, Transaction sourceTransaction, ref bool abortMergeOperation);
-		public delegate void MergeTransactionsDelegate(ref Transaction mainTransaction, Transaction otherTransaction, bool applyOtherTransactionPricelevel, ref bool skipStandard);
 
 		/// <summary>
 		/// Executed before fractionating the items.
@@ -270,21 +243,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 			return !abortOperation;
 		}
 
-		public delegate void CustomizeArticleUnitPriceDelegate(DbPrice[] prices, decimal defaultUOMFactor, ref DbUOMUnit usedUOM, int referencePricelevelId, ref int usedPricelevelId, ref decimal usedUnitPrice, ref PriceModificationCausalData usedCausal);
-        public delegate void ForceMenuRecalculationEvent(ref bool isForced);
-		public delegate void ForceDrawerCloseEvent(int mSecOpen, out bool isClosed);
 		public delegate void ApproveArticlePricesEvent(TransArticle ta, DbNewPriceApproval[] oldPrices, bool resumingOldPrice, ref bool processed);
 
-		public delegate void CompletingPresenceControlOperation(DbPresenceOperation operation, DbPresenceOperation lastOperation, ref bool abort);
 		public delegate void EnterDrawerCountDelegate(DrawerContentsParameters drawerContentsParameters, ref bool abortDrawerCountDisplay);
 
 		public delegate bool BeforeShowChoiceListEvent(ChoiceListParameters p);
 		public delegate void BeforeMediaDistributionDownloadEvent(ref bool processed);
-		public delegate void MediaDistributionDownloadCompletedEvent(int downloadResult);
 
 		public delegate void LogCustomConfigurationDataEvent(List<QUAVORIX.Utilities.XmlConfigurationLog.ConfigurationLogData> customData);
-		public delegate void CustomEventDrivenTillTask(DbEventDrivenTillTask.TillEvent currentEvent, DbEventDrivenTillTask tillTask);
-		public delegate void CustomSchedulableTillTask(DbSchedulableTillTask tillTask);
 	}
 	
 }

@@ -339,14 +339,4 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager
         }
         #endregion
     }
-
-    internal interface IMenuPreconditions
-    {
-        bool ValidateMenu(TransMenu menu);
-    }
-
-    internal interface IArticlePreconditions
-    {
-        bool ValidateArticle(BLogic bl, TransArticle article);
-    }
 }

@@ -546,10 +546,5 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         }
         #endregion Commands
 
-        /// <summary>
-        /// The first part of each name is the central database result and the second is the local
-        /// one. There is no member for a central failure with a local success.
-        /// </summary>
-        public enum UpdateCustomerResult { CentralDbOkLocalDbOk, CentralDbOkLocalDbNok, CentralDbNokLocalDbNok };
     }
 }

@@ -277,7 +277,6 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         #region AbcConversions
 
-        private IAbcRepository _abcRepository;
 
         public IEnumerable<DbAbcConversion> AbcConversions
         {

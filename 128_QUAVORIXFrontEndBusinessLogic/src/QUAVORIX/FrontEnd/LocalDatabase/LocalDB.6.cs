@@ -15,10 +15,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 {
     public partial class LocalDB : IDisposable, IArticleRepository, IDiscountRepository, IPaymentRepository, IPricelevelRepository, IPriceRepository, IShopRepository, IVisibilityRepository, ICustomerRepository, ICurrencyRepository, IVoucherRepository, IDigitalPaymentRepository, ICreditCardRepository, IOperatorsRepository, ICausalRepository
     {
-        public LocalDbCache DbCache;
-        internal readonly BLogic BL;
 
-        public IEnumerable<DbAbc> Abc { get; }
 
         public void ApplyRegionSettings(int locationID, DbSystemParameters newSystemParameters)
         {

@@ -128,7 +128,6 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         private IP2PManager _p2pm;
         private IMsgBoxManager _mbm;
         private IJournalManager _jm;
-        private readonly Dictionary<string, string> _tracesStack;
         private DateTime _lastMaintenanceStack;
         private DateTime _lastCheckNetworkStack;
         private DateTime _lastAliveMessage;

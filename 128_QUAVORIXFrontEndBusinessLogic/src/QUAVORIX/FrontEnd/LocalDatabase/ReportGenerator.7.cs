@@ -17,7 +17,6 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 {
 public partial class ReportGenerator
 {
-    private readonly BLogic BL;
 
     /// <summary>
     /// When true, the report XML and the rendered result are written to the trace and journal.

@@ -732,7 +732,6 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         readonly VatCalculator vatCalculator;
 
-        public bool traceReportXML = true;
 
         /// <summary>
         /// Dates, till, shop and operator are formatted straight into the SQL. An id of zero means
