@@ -1,0 +1,7 @@
+namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
+{
+    /// <summary>
+    /// Notification without data.
+    /// </summary>
+    public delegate void NotificationEvent();
+}
