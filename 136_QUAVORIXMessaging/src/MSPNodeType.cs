@@ -9,5 +9,7 @@ public enum MSPNodeType
     Server = 1,
     MobileDevice = 2,
     Slave = 4,
-    Any = 7
+    Any = 7,
+    MasterOrClient = Server | MobileDevice,
+    BackOffice = 8
 }
