@@ -130,7 +130,7 @@ namespace Plugin.InteractiveQSR.SharedClasses
                 xws.WriteEndElement();
                 // Only queues marked as master are asked, and the first one answering "OK" wins;
                 // null means no master answered.
-                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.master))
+                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.Server))
                 {
                     string tmpres;
                     SendSyncMessage(xws.ToString(), q.DestinationIpAddress, out tmpres);
@@ -338,7 +338,7 @@ namespace Plugin.InteractiveQSR.SharedClasses
                 xws.WriteEndElement();
 
                 // Only master tills receive the pager request.
-                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.master))
+                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.Server))
                     SendAsyncMessage(xws.ToString(), q.DestinationIpAddress);
             }
             catch (Exception ex)

@@ -208,14 +208,14 @@ namespace Plugin.InteractiveQSR.SharedClasses
                 }
                 // A till that is already master keeps the role without re-checking. Only
                 // non-masters ping or search.
-                if (isMaster && BL.NodeType == MSPNodeType.Till)
+                if (isMaster && BL.NodeType == MSPNodeType.Server)
                     return;
                 // If the known master still answers a ping, the master search is skipped.
                 if (!string.IsNullOrEmpty(masterAddress) && BL.MSP != null && BL.MSP.Ping(masterAddress))
                     return;
 
                 masterAddress = Communicator.WhoIsMaster();
-                if (string.IsNullOrEmpty(masterAddress) && BL.NodeType == MSPNodeType.Till)
+                if (string.IsNullOrEmpty(masterAddress) && BL.NodeType == MSPNodeType.Server)
                 {
                     // This flag makes Communicator_OnNewMaster refuse announcements while the
                     // claim is in flight, so this till's own bid cannot demote it.
@@ -275,14 +275,14 @@ namespace Plugin.InteractiveQSR.SharedClasses
 
         private bool Communicator_OnIsMaster()
         {
-            return BL.NodeType == MSPNodeType.Till && isMaster;
+            return BL.NodeType == MSPNodeType.Server && isMaster;
         }
 
         private bool Communicator_OnNewMaster(string newMasterAddress)
         {
             if (takeMastershipInProgress)
                 return false;
-            if (isMaster && BL.NodeType == MSPNodeType.Till)
+            if (isMaster && BL.NodeType == MSPNodeType.Server)
                 return false;
             isMaster = false;
             masterAddress = newMasterAddress;

@@ -411,7 +411,7 @@ namespace Plugin.BrareVik.Frontend
 
             // A client till needs a reachable server to store the suspension; without one the
             // order is kept open.
-            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.Client)
+            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.MobileDevice)
             {
                 if (!_bl.MSP.Ping(QUAVORIX.Messaging.MSPNodeType.Server, false, true))
                 {
@@ -482,7 +482,7 @@ namespace Plugin.BrareVik.Frontend
                         {
                             // Only a client till shows this error; other tills just trace it, and
                             // in both cases the order stays on screen.
-                            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.Client)
+                            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.MobileDevice)
                             {
                                 _bl.MsgError(Trl.T("Failed suspending table, transaction still on screen"));
                             }

@@ -230,9 +230,9 @@ namespace Plugin.BrareVik.Frontend {
                // no answer.
                if (lockInfo.LockTillID != _bl.DB.Till.ID
                            && lockInfo.LockTillID != 0
-                           && _bl.NodeType != QUAVORIX.Messaging.MSPNodeType.NETSERVER) {
+                           && _bl.NodeType != QUAVORIX.Messaging.MSPNodeType.BackOffice) {
                   if (! _bl.MSP.CheckTableLock(lockInfo.LockTillID, suspendedTable.GUID, ref lockInfo)) {
-                     if (_bl.MSP.NodeType == QUAVORIX.Messaging.MSPNodeType.SERVER) {
+                     if (_bl.MSP.NodeType == QUAVORIX.Messaging.MSPNodeType.Server) {
                         _bl.MSP.CheckTableLock(null, suspendedTable.GUID, ref lockInfo);
                      }
                   }

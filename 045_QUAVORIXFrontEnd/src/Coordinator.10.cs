@@ -49,7 +49,7 @@ namespace QUAVORIX.FrontEnd
                 {
                     TableSelectionLogic.RefreshSuspendedTables(suspendedTables);
                 }
-                else if (BL.MSP.NodeType == MSPNodeType.CONTACT_POINT) // if this was an error in online mode we abort
+                else if (BL.MSP.NodeType == MSPNodeType.MobileDevice) // if this was an error in online mode we abort
                 {
                     BL.MsgError(Trl.T("Tables data not available, retry later."));
                     return;

@@ -164,7 +164,7 @@ namespace QUAVORIX.FrontEnd
                                     }
                                     else
                                     {
-                                        BL.NodeType = MSPNodeType.Master;
+                                        BL.NodeType = MSPNodeType.Server;
                                     }
                                 }
                                 else if (nodeType == "MOBILEDEVICE")
@@ -179,7 +179,7 @@ namespace QUAVORIX.FrontEnd
                                 }
                                 else
                                 {
-                                    BL.NodeType = MSPNodeType.Master;
+                                    BL.NodeType = MSPNodeType.Server;
                                 }
 
                                 this.screenGrabberInterval = Convert.ToInt32(v.ValueOf("ScreenGrabberInterval", "120"));

@@ -141,7 +141,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     tillIPAddress = mqm.DestinationIpAddress;
                                     break;
                                 }
-                            if (!string.IsNullOrEmpty(tillIPAddress) && NodeType != MSPNodeType.Client_Remote)
+                            if (!string.IsNullOrEmpty(tillIPAddress) && NodeType != MSPNodeType.MobileDevice)
                             {
                                 // The lock is resent to the owner before checking, so the table is
                                 // only cleared if this till does not still see it as locked.
@@ -607,7 +607,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             }
             // A remote client can only suspend while a server till answers the ping.
-            if (NodeType == MSPNodeType.Client_Remote && !TMS.Ping(MSPNodeType.Server_Remote, false, true))
+            if (NodeType == MSPNodeType.MobileDevice && !TMS.Ping(MSPNodeType.Server, false, true))
             {
                 MsgError(Trl.T("It's not possible to suspend the transaction\nbecause no Server till is reachable"));
                 return false;
@@ -675,7 +675,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             foreach (TransMenu tm in CurrentTransaction.GetItems(TransItem.ItemTypes.TransMenu, true))
                                 DB.RestoreCustomAttributes(tm);
 
-                            if (NodeType == MSPNodeType.Client_Remote)
+                            if (NodeType == MSPNodeType.MobileDevice)
                                 MsgError(Trl.T("Failed suspending table, transaction still on screen"));
                             else
                                 Trace.Trc("Failed suspending table, transaction still on screen");

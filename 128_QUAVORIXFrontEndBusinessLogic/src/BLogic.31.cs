@@ -489,7 +489,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// the table is already closed and the sale still has an amount to pay, when
 				// closing must be confirmed, or when the table is deleted. A failed lookup (bRet
 				// false) keeps the dump.
-				if (NodeType == MSPNodeType.Client)
+				if (NodeType == MSPNodeType.MobileDevice)
 				{
 					if (!bRet)
 					{

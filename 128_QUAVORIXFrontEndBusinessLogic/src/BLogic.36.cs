@@ -71,7 +71,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // open; the second part of the condition adds nothing once
                             // SuspendOperator is false.
                             if (!DB.Till.SuspendOperator
-                             && (NodeType != MSPNodeType.Backup
+                             && (NodeType != MSPNodeType.Slave
                             || !    DB.Till.SuspendOperator))
                                 ProcessSuspendTable(false, true);
                         }

@@ -740,7 +740,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       Display = new PosDisplay(this, false);
       UserDisplay = new PosDisplay(this, true);
       ClosingsToBeForced = new List<int>();
-      NodeType = QUAVORIX.Messaging.MSPNodeType.Till;
+      NodeType = QUAVORIX.Messaging.MSPNodeType.Server;
     }
 
     /// <summary>

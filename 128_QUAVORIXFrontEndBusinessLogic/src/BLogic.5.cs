@@ -447,7 +447,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // On a non-child node a table is suspended whatever the result. On a child
                         // node with operator suspension it is not suspended here, and when
                         // suspending fails on a child node the logout stops.
-                        if (NodeType != MSPNodeType.child)
+                        if (NodeType != MSPNodeType.Slave)
                         {
                             ProcessSuspendTable(false, true);
                         }

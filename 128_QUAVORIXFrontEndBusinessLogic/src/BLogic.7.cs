@@ -446,7 +446,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // perchè esco dalla transazione ma il tavolo rimane bloccato quindi anche gli altri sui nodi slave non
             // verranno sbloccati e quindi potrebbero subentrare gli stessi problemi citati.
             // Per questo si preferisce notificare all'utente che deve aspettare che il server sia riacceso prima di poter cancellare la transazione
-            if (NodeType == MSPNodeType.TreeNode && !TMS.Ping(MSPNodeType.RootNode, false, true))
+            if (NodeType == MSPNodeType.MobileDevice && !TMS.Ping(MSPNodeType.Server, false, true))
             {
                 // memorizzo che devo fare comunq sblocco al prossimo contatto con lo slave
                 DBM.Suspensions.LastTableUnlockedGUID = CurrentTransaction.Table.Data.GUID;

@@ -43,7 +43,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public void ProcessTableTransaction(Transaction transaction, XmlDocument doc, string transactionData, string ipAddress, bool isSyncMessage)
         {
-            MSPNodeType sourceType = MSPNodeType.Till;
+            MSPNodeType sourceType = MSPNodeType.Server;
             var table = new DbSuspendedTable();
             table.TransactionData = transactionData;
             var docElem = doc.DocumentElement;
@@ -118,7 +118,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             table.GUID = guidNode.InnerText;
 			int? hallID = null;
 
-			var nodeType = MSPNodeType.Till;
+			var nodeType = MSPNodeType.Server;
             var node = root.SelectSingleNode("node-type");
             if (node != null)
                 nodeType = (MSPNodeType) Enum.Parse(typeof (MSPNodeType), node.InnerText, true);
@@ -156,7 +156,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             var root = doc.DocumentElement;
             var guid = root.SelectSingleNode("guid").InnerText;
 
-            var nodeType = MSPNodeType.Till;
+            var nodeType = MSPNodeType.Server;
             var node = root.SelectSingleNode("node-type");
             if (node != null)
                 nodeType = (MSPNodeType)Enum.Parse(typeof(MSPNodeType), node.InnerText, true);
@@ -202,7 +202,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if (elem != null && Convert.ToInt32(elem.SelectSingleNode("till-id").InnerXml) != tillId)
 				{
 					// send back to requesting ip address
-					MS.SendMessage(elem.OuterXml, "Lock-" + guid, tablemodified, MSPNodeType.Backoffice, false);
+					MS.SendMessage(elem.OuterXml, "Lock-" + guid, tablemodified, MSPNodeType.BackOffice, false);
 				}
 			}
         }

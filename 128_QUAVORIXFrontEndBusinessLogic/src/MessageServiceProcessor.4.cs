@@ -35,7 +35,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // if there is a specific target IP address we send just to it
                     if (timeout == 0)
                     {
-                        MS.SendMessage(message, identifier, destinationIpAddress, MSPNodeType.Broadcast, false);
+                        MS.SendMessage(message, identifier, destinationIpAddress, MSPNodeType.Any, false);
                         return true;
                     }
                     else
@@ -55,7 +55,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
 
                 var t = NodeType == MSPNodeType.Slave;
-                targetNode = t ? MSPNodeType.Master : MSPNodeType.Broadcast;
+                targetNode = t ? MSPNodeType.Server : MSPNodeType.Any;
 
                 List<MessageQueueManager> queues = MS.GetQueues(targetNode, true, t, hallID);
 
@@ -82,7 +82,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // At most one Master that manages the hall gets the synchronous, timed send.
                     // Once one answers, the other matching Masters are skipped. If it does not
                     // answer, the message is queued for sending in the background instead.
-                    if (queue.NodeType == MSPNodeType.Master && queue.ManagesCompatibleHalls(hallID) && !messageWasSentSynchronously)
+                    if (queue.NodeType == MSPNodeType.Server && queue.ManagesCompatibleHalls(hallID) && !messageWasSentSynchronously)
                     {
                         // if we need to check tha target is up, let's try online
                         if (MS.SendSynchronousMessage(message, out string answer, queue.DestinationIpAddress, timeout, false))
@@ -269,7 +269,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // parallel, and the caller does not wait for the results.
             Task.Run(() => Parallel.ForEach(ActiveQueues, queue =>
             {
-                if (MS.SendSynchronousMessage(message, out _, queue.DestinationIpAddress, 2000, MSPNodeType.Broadcast))
+                if (MS.SendSynchronousMessage(message, out _, queue.DestinationIpAddress, 2000, MSPNodeType.Any))
                 {
                     Trace.Trc("SyncServerDate - Message <sync-server-date> sent to IP = {0} ", queue.DestinationIpAddress);
                 }
@@ -532,7 +532,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             var ipAddress = state as string;
             // Nothing is sent when a Slave is the sender, or a Client without MobiledevicesSendDB.
             // With no target address and no active queues, there is also nothing to do.
-            if ((string.IsNullOrEmpty(ipAddress) && ActiveQueues.Length == 0) || NodeType == MSPNodeType.Slave || (NodeType == MSPNodeType.Client && !BL.DB.Shop.MobiledevicesSendDB))
+            if ((string.IsNullOrEmpty(ipAddress) && ActiveQueues.Length == 0) || NodeType == MSPNodeType.Slave || (NodeType == MSPNodeType.MobileDevice && !BL.DB.Shop.MobiledevicesSendDB))
             {
                 Trace.Trc("Send Local DB Background skipped because the NodeType is Slave or\nMobile device (And flag Mobile device send DB is disabled) or there are not active queues");
                 return;
@@ -549,7 +549,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 foreach (var queue in ActiveQueues)
                 {
                     if (queue.NodeType == MSPNodeType.Slave) continue;
-                    if (!BL.DB.Shop.MobiledevicesSendDB && queue.NodeType == MSPNodeType.Client) continue;
+                    if (!BL.DB.Shop.MobiledevicesSendDB && queue.NodeType == MSPNodeType.MobileDevice) continue;
                     if (queue.ShopID != BL.DB.Shop.ID) continue;
                     if (sentQueue.Contains(queue.TillID)) continue;
                     // sentQueue receives a till's ID only when SendDBMessage returns false. Later

@@ -247,7 +247,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (queue.ShopID == BL.DB.Shop.ID)
                 {
                     var messageToSend = "<insert-dataset-in-localdb/>\n@<<< xml documents splitter >>>>@\n" + serializedmessage;
-                    MS.SendMessage(messageToSend, "", queue.DestinationIpAddress, QUAVORIX.Messaging.MSPNodeType.MSPSynchronizationClient, false);
+                    MS.SendMessage(messageToSend, "", queue.DestinationIpAddress, QUAVORIX.Messaging.MSPNodeType.Any, false);
                 }
             }
         }

@@ -181,7 +181,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public void SendNotification(string message, string identifier, string destinationIP)
         {
-            MS.SendMessage(message, identifier, destinationIP, MSPNodeType.All, false);
+            MS.SendMessage(message, identifier, destinationIP, MSPNodeType.Any, false);
         }
 
         public void QueryNodes()

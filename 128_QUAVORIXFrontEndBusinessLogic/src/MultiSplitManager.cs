@@ -3207,7 +3207,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (SourceTransaction != null)
                 {
                     SourceTransaction.AfterDeserialization(_bl, false);
-                    if (SourceTransaction.Table != null && _bl.NodeType == MSPNodeType.ClientTill)
+                    if (SourceTransaction.Table != null && _bl.NodeType == MSPNodeType.MobileDevice)
                     {
                         if (!_bl.DBM.Suspensions.GetSuspendedTable(SourceTransaction.Table.Data.TableID,
                             SourceTransaction.Table.Data.BillNum, true, out DbSuspendedTable suspTable))

@@ -1855,7 +1855,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             try {
                 if(SourceTransaction != null) {
                     SourceTransaction.AfterDeserialization(false);
-                    if(SourceTransaction.Table != null && BL.NodeType == MSPNodeType.Client) {
+                    if(SourceTransaction.Table != null && BL.NodeType == MSPNodeType.MobileDevice) {
                         DbSuspendedTable result;
                         if(!BL.DB.Suspensions.GetSuspendedTable(SourceTransaction.Table.Data.TableID, SourceTransaction.Table.Data.BillNum, true, out result)) {
                             Trace.Trc("Error retrieving table transaction from server till while loading split dump");

@@ -13,7 +13,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public bool IsSyncNotification { get; protected set; }
         public TableNotificationSource()
         {
-            NodeType = MSPNodeType.LOCAL;
+            NodeType = MSPNodeType.None;
             SourceAddress = "";
         }
         /// <summary>
@@ -28,7 +28,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         public bool IsLocal
         {
-            get { return NodeType == MSPNodeType.LOCAL; }
+            get { return NodeType == MSPNodeType.None; }
         }
         /// <summary>
         /// Any node type other than LOCAL counts as remote.

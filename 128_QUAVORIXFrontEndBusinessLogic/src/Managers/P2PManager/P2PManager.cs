@@ -57,7 +57,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager
         
         public bool RequestLocalDatabaseP2P(BLogic bl)
         {
-            if ((_cr.Till == null) || (_cr.Till.MaxDatabaseAge == 0) || (bl.NodeType == MSPNodeType.MSPClient))
+            if ((_cr.Till == null) || (_cr.Till.MaxDatabaseAge == 0) || (bl.NodeType == MSPNodeType.MobileDevice))
                 return false;
 
             // wait for the clock thread to create the MSP-Connection,
@@ -133,7 +133,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager
                 tillTransmittingP2P = 0;
             }
             
-            if (bl.NodeType == MSPNodeType.MSPQuerier) 
+            if (bl.NodeType == MSPNodeType.Server) 
                 bl.MSP.SendRegistrationMessageImmediate(); //Notify once about possible fallback of clients to database.sqlite
 
             return true;

@@ -239,7 +239,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 // The notification decision is kept apart from noMerge. A slave or slave-backup
                 // source that could not update its own copy must not cause a rebroadcast.
                 var noMergeForNotification = noMerge;
-                if ((source.NodeType == MSPNodeType.Slave || source.NodeType == MSPNodeType.SlaveBackup) && cannotUpdate)
+                if ((source.NodeType == MSPNodeType.Slave || source.NodeType == MSPNodeType.Slave) && cannotUpdate)
                     noMergeForNotification = true;
 
                 // OnlineCrc is captured before merging and serializing. If merging or serializing
@@ -305,7 +305,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     string newFile;
                     // if no merge must be performed (when slave scan the barcode of a remote table) we are at the safe to overwrite immediatly the current transaction file
                     // otherwise we have to 'simulate' a merge
-                    if (noMergeForNotification && !merged && source != null && source.IsRemote && (source.NodeType == MSPNodeType.Slave || source.NodeType == MSPNodeType.SlaveBackup))
+                    if (noMergeForNotification && !merged && source != null && source.IsRemote && (source.NodeType == MSPNodeType.Slave || source.NodeType == MSPNodeType.Slave))
                     {
                         // change file: if the 'master' table has been scanned, then (marking it a pseudo classical error situation) we save the suspended table at the original position,
                         // for the new table we have to delete an existing file

@@ -86,7 +86,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 					{
 						messError = Trl.T(msg, table.Code, billNum);
 					}
-					else if (BL.NodeType == MSPNodeType.MasterPc && inf.IsLockedByNotAvailableTill)
+					else if (BL.NodeType == MSPNodeType.Server && inf.IsLockedByNotAvailableTill)
 					{
 						messError = Trl.T(
 "Warning!!!\nThe table was locked at {0:HH:mm:ss}\nby the operator {1}-{2}\non till {3}-{4} that now is not available",
@@ -130,7 +130,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 							// nodes other than CompactTill and only when it is not empty.
 							BL.DBM.Suspensions.UnlockSuspendedTable(resumedTransaction.Table, true);
 							string notificationMsg = BL.TMS.NotifyTableLock(suspended.GUID, String.Empty, BL.CurrentOperator, table.HallID);
-							if (BL.NodeType != MSPNodeType.CompactTill && !String.IsNullOrEmpty(notificationMsg))
+							if (BL.NodeType != MSPNodeType.MobileDevice && !String.IsNullOrEmpty(notificationMsg))
 								BL.DBM.WriteFile(TablesLockFileName(suspended.GUID), notificationMsg);
 						}
 					}
@@ -156,7 +156,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 		/// </summary>
 		private Transaction ChooseTableToKeep(Transaction firstTransaction, Transaction secondTransaction, int operatorID, DbSuspendedTable firstTable, DbSuspendedTable secondTable)
 		{
-			if (BL.NodeType == MSPNodeType.CompactTill)
+			if (BL.NodeType == MSPNodeType.MobileDevice)
 				return null;
 
 			if (!ChecksAndLockTable(firstTransaction.Table.Table.ID, firstTransaction.Table.Data.BillNum, true, operatorID, firstTable, firstTransaction, BL.CurrentOperator.ID, firstTransaction.Table.Table))
@@ -313,7 +313,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 		private DbSuspendedTable ChoseRightTable(ref List<DbSuspendedTable> suspendedTables)
 		{
 			// A CompactTill has no other tills, so there are no duplicates to resolve.
-			if (BL.NodeType == MSPNodeType.CompactTill) //there are no other bills here
+			if (BL.NodeType == MSPNodeType.MobileDevice) //there are no other bills here
 			{
 				suspendedTables.Clear();
 				return null;

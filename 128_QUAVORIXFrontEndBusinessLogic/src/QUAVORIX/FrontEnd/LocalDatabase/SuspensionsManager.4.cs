@@ -323,8 +323,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
                             // A non-Master till syncs with a Master only when the Master manages
                             // compatible halls.
-                            if (BL.NodeType != MSPNodeType.Master
-                                && queue.NodeType == MSPNodeType.Master
+                            if (BL.NodeType != MSPNodeType.Server
+                                && queue.NodeType == MSPNodeType.Server
                                 && !queue.ManagesCompatibleHalls())
                             {
                                 Trace.Trc("Synchronization with remote till {0} skipped, because don't manages the same Halls", queue.TillCode);
@@ -335,9 +335,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                 continue;
                             }
 
-                            if (BL.NodeType == MSPNodeType.Mobile)
+                            if (BL.NodeType == MSPNodeType.MobileDevice)
                             {
-                                if (queue.NodeType != MSPNodeType.Master)
+                                if (queue.NodeType != MSPNodeType.Server)
                                 {
                                     Trace.Trc("Synchronization with mobile till {0} skipped", queue.TillCode);
 
@@ -482,8 +482,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                         // When this till is Master and the remote one is Mobile,
                                         // false is passed to ClearSuspendTable; for every other
                                         // pairing true is passed.
-                                        if ((queue.NodeType == MSPNodeType.Mobile)
-                                            && (BL.MSP.NodeType == MSPNodeType.Master))
+                                        if ((queue.NodeType == MSPNodeType.MobileDevice)
+                                            && (BL.MSP.NodeType == MSPNodeType.Server))
                                         {
                                             BL.DBM.Suspensions.ClearSuspendTable(remoteTable, false, "SyncronizeAllTablesBackground1");
                                         }
@@ -510,7 +510,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                 var writer = new XmlStringWriter();
                                 writer.WriteStartElement("deleted-tables-list");
                                 writer.WriteAttribute("node-type", BL.NodeType);
-                                writer.WriteAttribute("mobile-device", BL.NodeType == MSPNodeType.Mobile);
+                                writer.WriteAttribute("mobile-device", BL.NodeType == MSPNodeType.MobileDevice);
 
                                 foreach (var localTableName in localTables.Keys)
                                 {
@@ -678,7 +678,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                                     remoteTable.ConfirmClosing = trans.Table.Data.ConfirmClosing;
                                                 }
 
-                                                var source = new TableNotificationSource(MSPNodeType.Master, queue.DestinationIpAddress, true);
+                                                var source = new TableNotificationSource(MSPNodeType.Server, queue.DestinationIpAddress, true);
                                                 ProcessTableModifiedMessage(currentTransaction, remoteTable, source, -1, false, true);
                                             }
                                             else if (!BL.MSP.Ping(queue.DestinationIpAddress))
@@ -764,7 +764,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
                             Trace.Trc("*** Sync with IP {0}, time: {1}", queue.DestinationIpAddress, requestTime.ElapsedMilliseconds);
 
-                            if (queue.NodeType == MSPNodeType.Master && tillSyncronized == null)
+                            if (queue.NodeType == MSPNodeType.Server && tillSyncronized == null)
                             {
                                 tillSyncronized = queue;
                             }
@@ -794,7 +794,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     // This finally block runs even when the loop throws, so
                     // StopTableSynchronization and the end event are always raised once
                     // StartTableSynchronization returned "ok".
-                    if (tillSyncronized == null && BL.NodeType != MSPNodeType.Master)
+                    if (tillSyncronized == null && BL.NodeType != MSPNodeType.Server)
                     {
                         Trace.Trc("Compatible Server tills not found!\nTables synchronization not possible.");
                     }

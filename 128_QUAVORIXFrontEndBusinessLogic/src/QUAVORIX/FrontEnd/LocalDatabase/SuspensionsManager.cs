@@ -197,7 +197,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// </summary>
         public void CleanupUnusedTables()
         {
-            if (BL.NodeType == MSPNodeType.Configurator)
+            if (BL.NodeType == MSPNodeType.MobileDevice)
                 return;
             
             if (BL.DBM.Suspensions.GetSuspendedTables(false, out var suspendedTables))
@@ -331,7 +331,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// </summary>
         internal virtual void CleanEmptyTables()
         {
-            if (BL.DB == null || BL.NodeType == MSPNodeType.Configurator || BL.InitializeApplicationInProgress || !BL.DB.TablesDefined)
+            if (BL.DB == null || BL.NodeType == MSPNodeType.MobileDevice || BL.InitializeApplicationInProgress || !BL.DB.TablesDefined)
                 return;
             if (!Monitor.TryEnter(_lockDeleteEmptyTable))
                 return;
@@ -655,7 +655,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
             if (retTransaction != null)
             {
-                if (retTransaction.Table != null && BL.NodeType == MSPNodeType.Configurator && !isNotification)
+                if (retTransaction.Table != null && BL.NodeType == MSPNodeType.MobileDevice && !isNotification)
                 {
                     if (!BL.DBM.Suspensions.GetSuspendedTable(retTransaction.Table.Data.TableID, 
                         retTransaction.Table.Data.BillNum, true, out var suspTable))
