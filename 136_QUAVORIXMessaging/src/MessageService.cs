@@ -476,13 +476,6 @@ public class MessageService
             {
                 return false;
             }
-            if (queue != null)
-            {
-                lock (queues)
-                {
-                    nodeInfos.Remove(queue.DestinationIpAddress);
-                }
-            }
             ProcessRegistrationMessage("RegisterNode", queue?.DestinationIpAddress ?? ipAddress, answer, false);
             queue = GetQueueManager(ipAddress);
             if (queue == null || queue.Inactive)
