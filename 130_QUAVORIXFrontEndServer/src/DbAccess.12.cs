@@ -13,7 +13,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using System.IO;
-using QUAVORIX.FrontEnd.Common;
 using QUAVORIX.DbUpdate.Shared;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.SharedData.MailParameters;
@@ -21,7 +20,6 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Helpers;
 using Microsoft.IdentityModel.Tokens;
 
 namespace QUAVORIX.FrontEnd.Server
@@ -189,29 +187,6 @@ namespace QUAVORIX.FrontEnd.Server
             return status;
         }
 
-        #region class DeltaDbStatus
-        private class DeltaDbStatus
-        {
-            #region Properties
-            public int StartMinutes { get; set; }
-            public int StopMinutes { get; set; }
-            public bool Enabled { get; set; }
-            public bool Active
-            {
-                get
-                {
-                    if (StartMinutes == StopMinutes)
-                        return true;
-                    DateTime now = DateTime.Now;
-                    int minutes = now.Hour * 60 + now.Minute;
-                    if (StartMinutes < StopMinutes)
-                        return (StartMinutes <= minutes) && (minutes <= StopMinutes);
-                    return (StartMinutes <= minutes) || (minutes <= StopMinutes);
-                }
-            }
-            #endregion
-        }
-        #endregion
 
         public List<RecalcCustomer> GetRecalcCustomersList(string dbAlias, CalcBalanceTransactionTypes transType, string visibilityCriteria, string cardNum)
         {

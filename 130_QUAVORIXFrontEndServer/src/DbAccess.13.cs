@@ -13,11 +13,9 @@ using System.Xml;
 using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Distribution;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.Licensing;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.DbOperations;
 using QUAVORIX.FrontEnd.Server.FileDistributionManager;
 using QUAVORIX.FrontEnd.Server.Licensing;
 using static QUAVORIX.Core.DataClasses.DbSubsidy;
@@ -131,17 +129,6 @@ namespace QUAVORIX.FrontEnd.Server
         #endregion
 
         #region Mail
-        class MailServerData
-        {
-            public string SenderName;
-            public string SenderAddress;
-            public string SMTPServer;
-            public string SMTPUserName;
-            public string SMTPPassword;
-            public int SMTPPort;
-            public bool EnableSSL;
-        }
-
         /// <summary>
         /// Sends an email
         /// </summary>

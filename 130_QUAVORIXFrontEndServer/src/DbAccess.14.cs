@@ -13,13 +13,11 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.CommonLogic.Licensing;
-using QUAVORIX.Core.CommonLogic.FileSynchronizer;
 using QUAVORIX.Utilities;
 using QUAVORIX.DbUpdate.Shared;
 
 using QUAVORIX.DbUpdate.Engine;
 
-using DbUpdateProcessor = QUAVORIX.DbUpdate.Engine.DbUpdateProcessor;
 
 
 namespace QUAVORIX.FrontEnd.Server

@@ -12,25 +12,15 @@ using System.Xml;
 
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.Core.CommonLogic;
-using QUAVORIX.Core.CommonLogic.Sync;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.Dfc.Core;
-using QUAVORIX.Dfc.TillDataClasses;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.RemotingHelper;
-using QUAVORIX.RemotingHelper.Dfc;
 using QUAVORIX.Utilities;
 using QUAVORIX.Serialization;
 using QUAVORIX.Compression;
-using QUAVORIX.SharedData.BusinessLayer;
-using QUAVORIX.SharedData.DbLayer;
-using QUAVORIX.SharedData.DbLayer.Reports;
-using QUAVORIX.Core.BusinessLayer;
-using QUAVORIX.SharedData.DfcTablesRegeneration;
 using QUAVORIX.Sqlite;
-using QUAVORIX.SharedData.ComponentBehavior;
 
 namespace QUAVORIX.FrontEnd.Server
 {

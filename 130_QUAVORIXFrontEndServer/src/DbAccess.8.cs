@@ -17,7 +17,6 @@ using QUAVORIX.Serialization;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Utilities.Imaging;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.CommonLogic;
 
@@ -26,7 +25,6 @@ using System.Security.AccessControl;
 using System.Diagnostics;
 using System.Security.Principal;
 
-using QUAVORIX.FrontEnd.Server.GlobalData;
 
 using Trace = QUAVORIX.Core.Debug.Trace;
 #endregion

@@ -13,8 +13,6 @@ using QUAVORIX.Compression;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbUpdate.Engine.Context;
-using QUAVORIX.DbUpdate.Shared.SnapshotDeltas;
 using QUAVORIX.FrontEnd.Server.Authentication;
 using QUAVORIX.FrontEnd.Server.Licensing.LicenseServer;
 using QUAVORIX.Serialization;
@@ -23,15 +21,11 @@ using QUAVORIX.Utilities;
 using Microsoft.IdentityModel.Tokens;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities.Win;
-using Utility = QUAVORIX.DbHelper.Utility;
 using QUAVORIX.DbUpdate.Shared;
 using System.Security.Cryptography;
 using QUAVORIX.RemotingHelper;
-using QUAVORIX.RemotingHelper.Security;
 using System.Dynamic;
 using Microsoft.Win32;
-using QUAVORIX.Core.DataClasses.CoreObjects;
-using QUAVORIX.RemotingHelper.Security.Authentication_new;
 
 namespace QUAVORIX.FrontEnd.Server
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using QUAVORIX.Common.Server;
-using QUAVORIX.FrontEnd.DataClasses;
-using QUAVORIX.Serialization.JSON;
+using QUAVORIX.Serialization.JSONs;
 
 namespace QUAVORIX.FrontEnd.Server
 {

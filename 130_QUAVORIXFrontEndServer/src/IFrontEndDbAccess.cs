@@ -9,6 +9,7 @@ using QUAVORIX.DbUpdate.Shared.Models;
 using QUAVORIX.DbUpdate.Shared;
 using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.SharedData.Licensing;
+using QUAVORIX.FrontEnd.Server.FileDistributionManager;
 
 
 namespace QUAVORIX.FrontEnd.Server

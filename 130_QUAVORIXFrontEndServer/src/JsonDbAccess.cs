@@ -5,7 +5,7 @@ using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.DbUpdate.Shared.Models;
-using QUAVORIX.FrontEnd.Server.FileDistributionManager.DistributionServer;
+using static QUAVORIX.FrontEnd.Server.FileDistributionManager.DistributionServer;
 using QUAVORIX.FrontEnd.Server.Licensing;
 using QUAVORIX.Serialization.JSONs;
 using static System.Net.Mime.MediaTypeNames;

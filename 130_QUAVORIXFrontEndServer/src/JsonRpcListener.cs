@@ -104,7 +104,7 @@ namespace QUAVORIX.FrontEnd.Server
                 if (endp != null)
                     remoteIp = endp.Address.ToString();
 
-                QUAVORIX.Serialization.JSON.JsonObject jsonRequest = null;
+                QUAVORIX.Serialization.JSONs.JsonObject jsonRequest = null;
                 string clientId = null;
                 bool useEncryption = false;
                 if (request.HttpMethod == "PUT")
@@ -138,7 +138,7 @@ namespace QUAVORIX.FrontEnd.Server
 
                         Debug.Trace.TrcFull("JsonRequest from {0}: {1}", clientId, strJason);
 
-                        jsonRequest = new QUAVORIX.Serialization.JSON.JsonParser().Decode(strJason);
+                        jsonRequest = QUAVORIX.Serialization.JSONs.JsonParser.Parse(strJason);
                     }
                 }
 
@@ -155,9 +155,9 @@ namespace QUAVORIX.FrontEnd.Server
                 }
 
                 string methodName = jsonRequest.GetString("method");
-                QUAVORIX.Serialization.JSON.JsonObject parameters = jsonRequest.ContainsField("params") ? jsonRequest.GetJsonObject("params") : new QUAVORIX.Serialization.JSON.JsonObject();
+                QUAVORIX.Serialization.JSONs.JsonObject parameters = jsonRequest.ContainsField("params") ? jsonRequest.GetObject("params") : new QUAVORIX.Serialization.JSONs.JsonObject();
 
-                QUAVORIX.Serialization.JSON.JsonSerializer jsonAnswer;
+                QUAVORIX.Serialization.JSONs.JsonSerializer jsonAnswer;
                 byte[] binaryAnswer;
                 try
                 {
@@ -166,10 +166,10 @@ namespace QUAVORIX.FrontEnd.Server
                 catch (Exception ex)
                 {
                     string stException = null;
-                    try { stException = QUAVORIX.Serialization.Serializator.ExceptionSerializer.SerializeException(ex); }
+                    try { stException = QUAVORIX.Serialization.ExceptionSerializer.SerializeException(ex); }
                     catch (Exception ex2) { Debug.Trace.LogException(ex2); }
 
-                    jsonAnswer = new QUAVORIX.Serialization.JSON.JsonSerializer();
+                    jsonAnswer = new QUAVORIX.Serialization.JSONs.JsonSerializer();
                     jsonAnswer.WriteObjectPairs("error", new object[] { "message", ex.Message, "exception", stException });
                     binaryAnswer = null;
                 }
@@ -236,18 +236,18 @@ namespace QUAVORIX.FrontEnd.Server
             }
         }
 
-        protected abstract void ManageRequest(string methodName, QUAVORIX.Serialization.JSON.JsonObject parameters,
-            out QUAVORIX.Serialization.JSON.JsonSerializer jsonAnswer, out byte[] binaryAnswer);
+        protected abstract void ManageRequest(string methodName, QUAVORIX.Serialization.JSONs.JsonObject parameters,
+            out QUAVORIX.Serialization.JSONs.JsonSerializer jsonAnswer, out byte[] binaryAnswer);
 
         protected string Serialize(object obj)
         {
             if (obj == null) return null;
-            return QUAVORIX.Serialization.Serializator.SerializeString(obj);
+            return QUAVORIX.Serialization.XMLs.Serializator.SerializeString(obj);
         }
         protected T Deserialize<T>(string str)
         {
             if (string.IsNullOrEmpty(str)) return default(T);
-            return (T)QUAVORIX.Serialization.Serializator.DeserializeString(str);
+            return QUAVORIX.Serialization.XMLs.Serializator.DeserializeString<T>(str);
         }
 
         protected string[] SerializeArray(object[] objArray)
@@ -256,7 +256,7 @@ namespace QUAVORIX.FrontEnd.Server
 
             string[] xmlArray = new string[objArray.Length];
             for (int t = 0; t < objArray.Length; t++)
-                xmlArray[t] = QUAVORIX.Serialization.Serializator.SerializeString(objArray[t]);
+                xmlArray[t] = QUAVORIX.Serialization.XMLs.Serializator.SerializeString(objArray[t]);
             return xmlArray;
         }
         protected T[] DeserializeArray<T>(string[] xmlArray)
@@ -265,7 +265,7 @@ namespace QUAVORIX.FrontEnd.Server
 
             T[] objArray = new T[xmlArray.Length];
             for (int t = 0; t < xmlArray.Length; t++)
-                objArray[t] = (T)QUAVORIX.Serialization.Serializator.DeserializeString(xmlArray[t]);
+                objArray[t] = QUAVORIX.Serialization.XMLs.Serializator.DeserializeString<T>(xmlArray[t]);
             return objArray;
         }
     }

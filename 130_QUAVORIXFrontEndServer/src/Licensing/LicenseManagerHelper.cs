@@ -4,6 +4,7 @@ using QUAVORIX.Core.CommonLogic.Licensing.DbData;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.Licensing;
 using QUAVORIX.Utilities;
+using LicenseInfo = QUAVORIX.Core.CommonLogic.Licensing.DbData.LicenseInfo;
 
 namespace QUAVORIX.FrontEnd.Server.Licensing
 {
