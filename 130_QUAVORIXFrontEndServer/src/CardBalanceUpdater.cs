@@ -70,17 +70,17 @@ namespace QUAVORIX.FrontEnd.Server
         }
         else
         {
-          if (transType == CalcBalanceTransactionTypes.CreditPrepayment)
+          if (transType == CalcBalanceTransactionTypes.Credit)
           {
-            cmdText += string.Format(" WHERE card_type IN ({0},{1},{2})", (int)DbCustomer.Types.Account, (int)DbCustomer.Types.Generic, (int)DbCustomer.Types.Mixed);
+            cmdText += string.Format(" WHERE card_type IN ({0},{1},{2})", (int)DbCustomer.Types.Credit, (int)DbCustomer.Types.PrepaymentAndCredit, (int)DbCustomer.Types.CreditAndPrepayment);
           }
           else if (transType == CalcBalanceTransactionTypes.Prepayment)
           {
-            cmdText += string.Format(" WHERE card_type IN ({0},{1},{2})", (int)DbCustomer.Types.Prepayment, (int)DbCustomer.Types.Generic, (int)DbCustomer.Types.Mixed);
+            cmdText += string.Format(" WHERE card_type IN ({0},{1},{2})", (int)DbCustomer.Types.Prepayment, (int)DbCustomer.Types.PrepaymentAndCredit, (int)DbCustomer.Types.CreditAndPrepayment);
           }
           else
           {
-            cmdText += " WHERE card_type <> " + ((int)DbCustomer.Types.Standard).ToString();
+            cmdText += " WHERE card_type <> " + ((int)DbCustomer.Types.Identification).ToString();
           }
 
           if (visibilityCriteria != "")
@@ -173,7 +173,7 @@ namespace QUAVORIX.FrontEnd.Server
           Trace.Log("Start date {0}", startDate);
         }
         whereCriteria += string.Format(" AND t.card_num = {0} ", SqlHelper.Quote(customer.CardNum));
-        if (transType == CalcBalanceTransactionTypes.CreditPrepayment)
+        if (transType == CalcBalanceTransactionTypes.Credit)
         {
           // Credit-only recalculation reads only card_type 1 rows. Otherwise both 1 and 2 are
           // read.
@@ -328,7 +328,7 @@ namespace QUAVORIX.FrontEnd.Server
           decimal voucher_load = direction * SafeConvert.ToDecimal(currentTransRow["voucher_load"]);
           decimal bonus_load = direction * SafeConvert.ToDecimal(currentTransRow["bonus_load"]);
 
-          if (cardType == (int)DbCustomer.Types.Account)
+          if (cardType == (int)DbCustomer.Types.Credit)
           {
             // On an account card, amounts and loads both raise the credit balance. A load also
             // raises prepaid cash, except on the seeding row.
@@ -447,7 +447,7 @@ namespace QUAVORIX.FrontEnd.Server
 
       // With no transaction rows the stored balance is left alone, except for credit-only
       // recalculation, which still writes the credit balance (zero, or the consolidated value).
-      if (first && transType != CalcBalanceTransactionTypes.CreditPrepayment)
+      if (first && transType != CalcBalanceTransactionTypes.Credit)
       {
         Trace.Trc("No transactions data found, card balance was not changed!");
       }
@@ -578,7 +578,7 @@ WHERE
       }
 
       // Standard cards are never updated, even if they have history.
-      if (customer.Type != DbCustomer.Types.Standard)
+      if (customer.Type != DbCustomer.Types.Identification)
       {
         Trace.Log("Updating customer {0} - {1}", customer.CardNum, customer.Description);
 
@@ -587,7 +587,7 @@ WHERE
         {
           message += string.Format("Credit: {0} ", customer.CreditBalance);
         }
-        if (transType != CalcBalanceTransactionTypes.CreditPrepayment)
+        if (transType != CalcBalanceTransactionTypes.Credit)
         {
           message += string.Format("Prepayment cash: {0} ", customer.PrepayBalanceCash) +
                      string.Format("Prepayment voucher: {0} ", customer.PrepayBalanceVoucher) +
@@ -600,7 +600,7 @@ WHERE
         {
           message += string.Format("Credit: {0} ", creditBalance);
         }
-        if (transType != CalcBalanceTransactionTypes.CreditPrepayment)
+        if (transType != CalcBalanceTransactionTypes.Credit)
         {
           message += string.Format("Prepayment cash: {0} ", prepayBalanceCash) +
                      string.Format("Prepayment voucher: {0} ", prepayBalanceVoucher) +
@@ -624,9 +624,9 @@ WHERE
         //1)sluha credit/account salda
         if (transType != CalcBalanceTransactionTypes.Prepayment)
         {
-          if (customer.Type == DbCustomer.Types.Account ||
-              customer.Type == DbCustomer.Types.Generic ||
-              customer.Type == DbCustomer.Types.Mixed)
+          if (customer.Type == DbCustomer.Types.Credit ||
+              customer.Type == DbCustomer.Types.PrepaymentAndCredit ||
+              customer.Type == DbCustomer.Types.CreditAndPrepayment)
           {
             strBuilder.AppendFormat(" credit_balance = {0} ", SqlHelper.ToChar(creditBalance));
             valuesWritten = true;
@@ -635,11 +635,11 @@ WHERE
         }
 
         //2)sluha prepayment salda
-        if (transType != CalcBalanceTransactionTypes.CreditPrepayment && !customer.BalanceOnCard)
+        if (transType != CalcBalanceTransactionTypes.Credit && !customer.BalanceOnCard)
         {
           if (customer.Type == DbCustomer.Types.Prepayment ||
-              customer.Type == DbCustomer.Types.Generic ||
-              customer.Type == DbCustomer.Types.Mixed)
+              customer.Type == DbCustomer.Types.PrepaymentAndCredit ||
+              customer.Type == DbCustomer.Types.CreditAndPrepayment)
           {
             if (valuesWritten)
             {

@@ -695,7 +695,7 @@ namespace QUAVORIX.FrontEnd.Server
                                 allowExecution = (attr.Value == "sqlserver"); break;
                             case ProviderType.DB2:
                                 allowExecution = (attr.Value == "db2"); break;
-                            case ProviderType.PostgresSQL:
+                            case ProviderType.Postgres:
                                 allowExecution = (attr.Value == "postgres"); break;
                             default:
                                 break;
@@ -824,7 +824,7 @@ namespace QUAVORIX.FrontEnd.Server
                                     execute = (attr.Value == "sqlserver"); break;
                                 case ProviderType.DB2:
                                     execute = (attr.Value == "db2"); break;
-                                case ProviderType.PostgresSQL:
+                                case ProviderType.Postgres:
                                     execute = (attr.Value == "postgres"); break;
                                 default: break;
                             }

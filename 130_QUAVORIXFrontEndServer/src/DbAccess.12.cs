@@ -650,10 +650,10 @@ namespace QUAVORIX.FrontEnd.Server
             {
                 switch (dbProviderType)
                 {
-                    case ProviderType.PostgreSql:
+                    case ProviderType.Postgres:
                         dbVersion = (string)ExecuteScalar(dbAlias, "SHOW server_version");
                         break;
-                    case ProviderType.MSSql:
+                    case ProviderType.SqlServer:
                         dbVersion = (string)ExecuteScalar(dbAlias, "SELECT SERVERPROPERTY('productversion')");
                         break;
                     case ProviderType.Oracle:

@@ -38,41 +38,34 @@ namespace QUAVORIX.FrontEnd.Server
                 #region all predefined values
                 case "standard":
                     values = new DbTill.Types[] {
-                        DbTill.Types.TillClient,
-                        DbTill.Types.FRClient,
-                        DbTill.Types.Mini
+                        DbTill.Types.TouchScreen,
+                        DbTill.Types.EnhancedTouch
                     };
                     break;
                 case "standardPocket":
                     values = new DbTill.Types[] {
-                        DbTill.Types.TillClient,
-						DbTill.Types.FRClient,
-						DbTill.Types.PocketClient,
-                        DbTill.Types.MiniClient,
-                        DbTill.Types.Mini,
-						DbTill.Types.Scale
+                        DbTill.Types.TouchScreen,
+						DbTill.Types.EnhancedTouch,
+						DbTill.Types.PocketPC,
+                        DbTill.Types.EnhancedPocketPC
 					};
                     break;
                 case "all":
                     values = new DbTill.Types[] {
-						DbTill.Types.TillClient,
-						DbTill.Types.FRClient,
-						DbTill.Types.PocketClient,
-						DbTill.Types.MiniClient,
-						DbTill.Types.ExternalDisplay,
-						DbTill.Types.Mini
+						DbTill.Types.TouchScreen,
+						DbTill.Types.EnhancedTouch,
+						DbTill.Types.PocketPC,
+						DbTill.Types.EnhancedPocketPC,
+						DbTill.Types.Monitor
 					};
                     break;
                 case "allExtended":
                     values = new DbTill.Types[] {
-						DbTill.Types.TillClient,
-						DbTill.Types.FRClient,
-						DbTill.Types.PocketClient,
-						DbTill.Types.MiniClient,
-						DbTill.Types.ExternalDisplay,
-                        DbTill.Types.Bar,
-						DbTill.Types.Scale,
-						DbTill.Types.Mini
+						DbTill.Types.TouchScreen,
+						DbTill.Types.EnhancedTouch,
+						DbTill.Types.PocketPC,
+						DbTill.Types.EnhancedPocketPC,
+						DbTill.Types.Monitor
 					};
 
                     break;

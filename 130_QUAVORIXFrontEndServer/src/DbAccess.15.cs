@@ -788,7 +788,7 @@ namespace QUAVORIX.FrontEnd.Server
                             "SELECT NEXTVAL FOR seq_transactions FROM syscat.columns FETCH FIRST {0} ROW ONLY",
                             sequenceValues);
                     }
-                    else if (cmd.Connection.Provider == ProviderType.PostgreSql)
+                    else if (cmd.Connection.Provider == ProviderType.Postgres)
                     {
                         cmd.CommandText = string.Format("SELECT nextval('seq_transactions') FROM pg_type LIMIT {0}", sequenceValues);
                     }

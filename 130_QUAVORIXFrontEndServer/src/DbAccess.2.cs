@@ -449,7 +449,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
                             genericDbCommand.CommandText = "SELECT sys_context('USERENV', 'SESSION_USER') FROM dual";
                             dbUserName = SafeConvert.ToString(genericDbCommand.ExecuteScalar());
                             break;
-                        case ProviderType.SqlServer2008:
+                        case ProviderType.SqlServer:
                             try
                             {
                                 genericDbCommand.CommandText = "SELECT SERVERPROPERTY('ServerName')";

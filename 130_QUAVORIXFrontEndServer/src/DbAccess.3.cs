@@ -23,9 +23,9 @@ namespace QUAVORIX.FrontEnd.Server
          try
          {
             cm = CreateCommand(dbAlias);
-            if(cm.Connection.Provider == ProviderType.SqlClient)
+            if(cm.Connection.Provider == ProviderType.SqlServer)
                cm.CommandText = "SELECT GETUTCDATE(), GETDATE()";
-            else if (cm.Connection.Provider == ProviderType.PostgreSQL)
+            else if (cm.Connection.Provider == ProviderType.Postgres)
                cm.CommandText = "SELECT CAST(current_timestamp AT TIME ZONE 'UTC' AS TIMESTAMP), CAST(current_timestamp AS TIMESTAMP)";
             else
                cm.CommandText = "SELECT CAST(sys_extract_utc(SYSTIMESTAMP) AS DATE),  CAST(SYSTIMESTAMP AS DATE) FROM dual";
@@ -144,15 +144,15 @@ namespace QUAVORIX.FrontEnd.Server
                {
                   switch (db.Provider)
                   {
-                     case ProviderType.OracleODP:
+                     case ProviderType.Oracle:
                         {
                            cm.InitialLONGFetchSize = -1; // to avoid "long causes truncation" error
                            cm.CommandText = "SELECT column_name, data_default FROM user_tab_columns WHERE table_name = " + SqlHelper.Quote(data.TableName.ToUpper()) + " AND data_default IS NOT NULL";
                            columnData = cm.ExecuteDataTable();
                            break;
                         }
-                     case ProviderType.SqlClient:
-                     case ProviderType.PostgreSQL:
+                     case ProviderType.SqlServer:
+                     case ProviderType.Postgres:
                         {
                            cm.CommandText = "SELECT column_name, column_default AS data_default FROM INFORMATION_SCHEMA.COLUMNS WHERE table_name = " + SqlHelper.Quote(data.TableName) + " AND column_default IS NOT NULL";
                            columnData = cm.ExecuteDataTable();
@@ -379,17 +379,17 @@ namespace QUAVORIX.FrontEnd.Server
 
          switch (provider)
          {
-            case ProviderType.OracleODP:
+            case ProviderType.Oracle:
                {
                   returnValue = defaultValueString.Replace(" ", "").Replace("\n", "");
                   break;
                }
-            case ProviderType.SqlClient:
+            case ProviderType.SqlServer:
                {
                   returnValue = defaultValueString.Replace("(", "").Replace(")", "");
                   break;
                }
-            case ProviderType.PostgreSQL:
+            case ProviderType.Postgres:
                {
                   returnValue = defaultValueString.Replace("::character varying", "");
                   break;

@@ -852,9 +852,9 @@ namespace QUAVORIX.FrontEnd.Server
                 cmd = CreateCommand(dbAlias);
                 switch (cmd.Connection.Provider)
                 {
-                    case ProviderType.ODBC:
-                    case ProviderType.OraDirect:
-                    case ProviderType.MySQL:
+                    case ProviderType.Oracle:
+                    case ProviderType.DB2:
+                    case ProviderType.Postgres:
                         cmd.Transaction = cmd.Connection.BeginTransaction();
                         // FOR UPDATE locks the row until commit, so concurrent callers get
                         // different numbers. The value returned is last+1 before wrapping: with
@@ -866,7 +866,7 @@ namespace QUAVORIX.FrontEnd.Server
                         cmd.ExecuteNonQuery();
                         cmd.Transaction.Commit();
                         break;
-                    case ProviderType.MSSQL:
+                    case ProviderType.SqlServer:
                         cmd.CommandText = String.Format(
 "UPDATE production_centers SET last_order_num =(CASE WHEN last_order_num+1 < max_order_num THEN last_order_num+1 ELSE 0 END) "
 + " WHERE id={0}\n"

@@ -630,9 +630,9 @@ namespace QUAVORIX.FrontEnd.Server
 				// increment as a single batch. Any other provider returns null.
 				switch (cmd.Connection.Provider)
 				{
-					case ProviderType.MySql:
-					case ProviderType.MySqlApp:
-					case ProviderType.MularDB:
+					case ProviderType.Oracle:
+					case ProviderType.DB2:
+					case ProviderType.Postgres:
 						cmd.Transaction = cmd.Connection.BeginTransaction();
 						cmd.CommandText = "SELECT * FROM shared_counters WHERE id=" + counterID + " FOR UPDATE";
 						counter = cmd.SelectRecord<DbSharedCounter>();

@@ -47,14 +47,14 @@ namespace QUAVORIX.FrontEnd.Server
                         case ProviderType.Oracle:
                             function = String.Format("MOD((t.trans_date - t.bookkeeping_date) * {0}, {0})", DateTimeUtilities.SECONDS_IN_DAY);
                             break;
-                        case ProviderType.MsSQL:
+                        case ProviderType.SqlServer:
                             function = string.Format("DATEDIFF(second, t.bookkeeping_date, t.trans_date) % {0}", DateTimeUtilities.SECONDS_IN_DAY);
                             break;
                         case ProviderType.SQLite:
                             function = string.Format("(strftime('%s',t.trans_date) - strftime('%s',t.bookkeeping_date)) % {0}",
                                 DateTimeUtilities.SECONDS_IN_DAY);
                             break;
-                        case ProviderType.Postgre:
+                        case ProviderType.Postgres:
                             function = "(DATE_PART('hour', t.trans_date) * 60 + DATE_PART('minute', t.trans_date)) * 60 + DATE_PART('second', t.trans_date)";
                             break;
                         case ProviderType.DB2:
@@ -153,7 +153,7 @@ namespace QUAVORIX.FrontEnd.Server
             if (!_afterProcedures.TryGetValue(key, out procs))
             {
                 procs = new StringCollection();
-                if (cmd.Connection.Provider == ProviderType.MsSQL)
+                if (cmd.Connection.Provider == ProviderType.SqlServer)
                 {
                     cmd.CommandText = "SELECT routine_name FROM information_schema.routines WHERE UPPER(routine_name) LIKE '%"
                         + procedureFamily + "' AND UPPER(routine_type)='PROCEDURE'";
@@ -175,7 +175,7 @@ namespace QUAVORIX.FrontEnd.Server
                     }
                     rdr.Close();
                 }
-                else if (cmd.Connection.Provider == ProviderType.Postgre)
+                else if (cmd.Connection.Provider == ProviderType.Postgres)
                 {
                     cmd.CommandText = "SELECT routine_name FROM information_schema.routines WHERE routine_name LIKE '%"
                         + procedureFamily.ToLower() + "'";
@@ -246,7 +246,7 @@ namespace QUAVORIX.FrontEnd.Server
             bool insertIDField =
                 cmd.Connection.Provider == ProviderType.Oracle ||
                 cmd.Connection.Provider == ProviderType.DB2 ||
-                cmd.Connection.Provider == ProviderType.Postgre;
+                cmd.Connection.Provider == ProviderType.Postgres;
 
             if (isMasterRecord)
             {
@@ -346,7 +346,7 @@ namespace QUAVORIX.FrontEnd.Server
             // Insert the record into the db
             try
             {
-                if (isMasterRecord && cmd.Connection.Provider == ProviderType.MsSQL)
+                if (isMasterRecord && cmd.Connection.Provider == ProviderType.SqlServer)
                 {
                     cmd.CommandText += "\nSELECT SCOPE_IDENTITY()";
                     if (transactionID == 0)
@@ -386,7 +386,7 @@ namespace QUAVORIX.FrontEnd.Server
 
                             int result = cmd.ExecuteNonQuery();
 
-                            if (cmd.Connection.Provider == ProviderType.Postgre)
+                            if (cmd.Connection.Provider == ProviderType.Postgres)
                             {
                                 cmd.Transaction.Commit();
                                 cmd.Transaction = cmd.Connection.BeginTransaction();
@@ -575,7 +575,7 @@ namespace QUAVORIX.FrontEnd.Server
 
                         int result = cmd.ExecuteNonQuery();
 
-                        if (cmd.Connection.Provider == ProviderType.Postgre)
+                        if (cmd.Connection.Provider == ProviderType.Postgres)
                         {
                             cmd.Transaction.Commit();
                             cmd.Transaction = cmd.Connection.BeginTransaction();

@@ -49,7 +49,7 @@ namespace QUAVORIX.FrontEnd.Server
             foreach (TableSnapshotConfiguration snapshotConfiguration in _snapshotConfigurations)
             {
                   SqlHelper.SubstituteVisibilityList(ref snapshotConfiguration.SQLSelectStatement, visibilityList);
-                if (provider == ProviderType.MsSql && tillId.Length > 2000 && snapshotConfiguration.SQLSelectStatement.IndexOf(":TillID", StringComparison.Ordinal) > -1)
+                if (provider == ProviderType.SqlServer && tillId.Length > 2000 && snapshotConfiguration.SQLSelectStatement.IndexOf(":TillID", StringComparison.Ordinal) > -1)
                 {
                     int posTillClause;
                     while ((posTillClause = snapshotConfiguration.SQLSelectStatement.IndexOf(":TillID", StringComparison.Ordinal)) > -1)

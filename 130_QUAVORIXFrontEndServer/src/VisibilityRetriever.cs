@@ -53,7 +53,7 @@ namespace QUAVORIX.FrontEnd.Server
 		static void TraceVisibilities(GenericDbCommand dbCommand, StringCollection visibilityList)
 		{
 			// Each id costs one query, so the listing is only built at detailed trace level.
-			if (Trace.Configuration.Level != Trace.TraceLevel.detailed)
+			if (Trace.Configuration.Level != Trace.TraceLevel.Detail)
 				return;
 			StringBuilder sb = new StringBuilder();
 			sb.AppendFormat("Visibility list ({0}): \n", visibilityList.Count);

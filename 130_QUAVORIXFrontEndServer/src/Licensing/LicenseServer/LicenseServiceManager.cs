@@ -222,7 +222,7 @@ namespace QUAVORIX.FrontEnd.Server.Licensing.LicenseServer
 			{
 				switch (dbType)
 				{
-					case ProviderType.Firebird:
+					case ProviderType.Oracle:
 						#region Firebird
 						GenericDbCommand cmd = this.frontEndServer.CreateCommand(dbAlias);
 						cmd.CommandText = "SYNC_SEQUENCES";
@@ -249,14 +249,14 @@ namespace QUAVORIX.FrontEnd.Server.Licensing.LicenseServer
 						}
 						#endregion
 						break;
-					case ProviderType.PostgreSql:
+					case ProviderType.Postgres:
 						#region PostgreSql
 						this.frontEndServer.ExecuteNonQuery(dbAlias,
 								"SELECT sync_sequences('" + tableNameTarget + "')"
 							);
 						#endregion
 						break;
-					case ProviderType.Sql:
+					case ProviderType.SqlServer:
 						#region Sql
 						this.frontEndServer.ExecuteNonQuery(dbAlias,
 								"EXECUTE sync_sequences N'" + tableNameTarget + "'"
@@ -352,7 +352,7 @@ namespace QUAVORIX.FrontEnd.Server.Licensing.LicenseServer
 					// For Firebird and PostgreSQL the row states are forced so that, after the
 					// merge, target rows present in both tables are Modified and source-only rows
 					// are Added, which drives the UPDATE/INSERT switch below.
-					if (dbType == ProviderType.Firebird || dbType == ProviderType.PostgreSql)
+					if (dbType == ProviderType.Oracle || dbType == ProviderType.Postgres)
 					{
 						//we need the SetModified of all the rows resulting in
 						//an update by the following merge call
