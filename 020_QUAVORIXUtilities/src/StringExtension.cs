@@ -9,6 +9,25 @@ namespace QUAVORIX.Utilities
 {
     public static class StringExtension
     {
+        /// <summary>Base64 of the text's UTF-8 bytes.</summary>
+        public static string ToBase64UTF8(this string value)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(value ?? ""));
+        }
+
+        /// <summary>The text whose UTF-8 bytes the Base64 value holds.</summary>
+        public static string FromBase64UTF8(this string value)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(value ?? ""));
+        }
+
+        public static System.Collections.Specialized.StringCollection ToStringCollection(this string[] values)
+        {
+            var collection = new System.Collections.Specialized.StringCollection();
+            collection.AddRange(values);
+            return collection;
+        }
+
         public static string Escape(this string args)
         {
             // Doubled braces let the text pass through as a literal format string; null input

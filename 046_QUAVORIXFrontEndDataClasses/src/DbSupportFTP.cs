@@ -18,5 +18,9 @@ namespace QUAVORIX.FrontEnd.DataClasses
         public string FTPUserName;
         [DbField("ftp_password")]
         public string FTPPassword;
+        [DbField("ftp_port", Nullable = true)]
+        public int FTPPort;
+        [DbField("ftp_passwd", Nullable = true)]
+        public string FTPPasswd;
     }
 }

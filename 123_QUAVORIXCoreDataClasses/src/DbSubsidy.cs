@@ -298,6 +298,16 @@ namespace QUAVORIX.Core.DataClasses
             return returnValue;
         }
         /// <summary>
+        /// Last day of the subsidy's scaling period that holds the date; the date itself when there is
+        /// no subsidy or its period has no end (per transaction).
+        /// </summary>
+        public static DateTime PeriodEndFallback(DbSubsidy subsidy, DateTime date)
+        {
+            DateTime end = subsidy == null ? DateTime.MinValue : subsidy.ScalingPeriodEnd(date.Date);
+            return end == DateTime.MinValue ? date.Date : end;
+        }
+
+        /// <summary>
         /// Determines Scaling Period End Date
         /// </summary>
         /// <param name="activationBookkepingDate">Sales date - Cash registrar of activation</param>

@@ -385,8 +385,8 @@ namespace QUAVORIX.FrontEnd.Server
                             Trace.Trc("ERROR: Till is not registered");
                             signatureError = InsertSignatureError.TillIsNotRegistered;
                             return InsertResult.ErrorWithSignature;
-                        case DbSSClient.SecurityStatuses.WaitingToBeApproved:
-                        case DbSSClient.SecurityStatuses.WaitingToBeRegistered:
+                        case DbSSClient.SecurityStatuses.RegisterWithOTP:
+                        case DbSSClient.SecurityStatuses.RegisterAuto:
                             if (clientInfo.SecurityRegistrationLimit.HasValue)
                             {
                                 if (clientInfo.SecurityRegistrationLimit.Value >= DateTime.Today)

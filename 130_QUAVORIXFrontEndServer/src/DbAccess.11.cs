@@ -233,11 +233,11 @@ namespace QUAVORIX.FrontEnd.Server
 
                 Stopwatch sw = Stopwatch.StartNew();
 
-                if (shift.Type == DbShift.ClosingType.CashDrawer)
+                if (shift.Type == DbShift.ClosingType.ByOperator)
                 {
                     // Passing -1 as till ID makes GetShifts drop the till filter, so every cash
                     // drawer shift of the shop takes part in the merge.
-                    GetShifts(dbAlias, shift.ShopID, -1, DbShift.ClosingType.CashDrawer, out DbShift[] shifts);
+                    GetShifts(dbAlias, shift.ShopID, -1, DbShift.ClosingType.ByOperator, out DbShift[] shifts);
                     // The merge may replace shift with a new object or with null, and may shift
                     // its opening date; a false result means nothing is written for this cash
                     // drawer shift, though the transaction is still committed.

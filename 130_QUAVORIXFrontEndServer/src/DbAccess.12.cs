@@ -19,7 +19,9 @@ using QUAVORIX.SharedData.MailParameters;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.FrontEnd.DataClasses;
 using QUAVORIX.Utilities;
+using QUAVORIX.Utilities.Helpers;
 using Microsoft.IdentityModel.Tokens;
 
 namespace QUAVORIX.FrontEnd.Server
@@ -602,7 +604,7 @@ namespace QUAVORIX.FrontEnd.Server
                 else if (!string.IsNullOrEmpty(dbftp.FTPPasswd))
                 {
                     Exception ex;
-                    ftppwd = dbftp.FTPPasswd.DecryptString(out ex);
+                    ftppwd = Encryption.DecryptString(dbftp.FTPPasswd, out ex, null);
 
                     if (ex != null)
                     {

@@ -245,7 +245,7 @@ namespace QUAVORIX.FrontEnd.Server
                                 + "FROM shops ORDER BY operator_closings_period, end_of_day_offset";
                 DataTable dt = cmd.ExecuteDataTable();
 
-                ScalingPeriod currentACP = ScalingPeriod.DAY;
+                ScalingPeriod currentACP = ScalingPeriod.Day;
                 decimal currentEOD = 0;
 
                 StringCollection shopsToDefrag = new StringCollection();
@@ -258,7 +258,7 @@ namespace QUAVORIX.FrontEnd.Server
                         decimal eod = SafeConvert.ToDecimal(row["end_of_day_offset"]);
                         // A DAY row takes its own offset as the current one before the comparison
                         // below, so it never causes a flush by itself.
-                        if (acp == ScalingPeriod.DAY)
+                        if (acp == ScalingPeriod.Day)
                         {
                             currentACP = acp;
                             currentEOD = eod;
@@ -308,7 +308,7 @@ namespace QUAVORIX.FrontEnd.Server
                 // Select all relevant shifts from database
                 DbShift[] shifts = cmd.SelectRecordArray<DbShift>("SELECT * FROM closings " 
                                                                      + "WHERE opening_date >= "
-                                                                     + SqlHelper.TO_DATE(DbSubsidy.ScalingPeriodStart(DateTime.Today, countingPeriod), false)
+                                                                     + SqlHelper.TO_DATE(DbSubsidy.ScalingPeriodStart(DateTime.Today, countingPeriod, null, null), false)
                                                                      + SqlHelper.GetFilterList(defragShopIds, "shop_id"));
                 if (shifts != null)
                 {
@@ -672,7 +672,7 @@ namespace QUAVORIX.FrontEnd.Server
                 // loginData is replaced by the service's answer. A null answer means the login
                 // failed, and the caller then gets null back through the ref parameter.
                 loginData = _licenseServiceManager.LoginOnAuthenticationServer(loginData.User, loginData.Key);
-                return loginData != null ? LicenseServerCallResult.Success : LicenseServerCallResult.LicenseAuthLoginFailed;
+                return loginData != null ? LicenseServerCallResult.Success : LicenseServerCallResult.UserNotAuthorized;
             }
             catch (Exception exc)
             {
@@ -916,7 +916,7 @@ namespace QUAVORIX.FrontEnd.Server
 
                     // Success is OR-ed into result. When the checks above pass, result is still
                     // NoOperation at this point.
-                    result |= UpdateLicenseDataOnDbResult.Success;
+                    result |= UpdateLicenseDataOnDbResult.Saved;
                 }
                 catch (Exception except)
                 {

@@ -171,7 +171,7 @@ namespace QUAVORIX.FrontEnd.Server
                     tempLicenseData.ValidityDate = serverDate;
                     tempLicenseData.LicenseValid = true;
                     tmpLic.CheckCode = LicenseManager.GetTemporaryLicenseCode(tempLicenseData);
-                    UpdateRecord(dbAlias, tmpLic);
+                    UpdateRecord(dbAlias, tmpLic, false);
                     return true;
                 }
                 else
@@ -213,7 +213,7 @@ namespace QUAVORIX.FrontEnd.Server
                         tempLicenseData.ValidityDate = serverDate;
                         tempLicenseData.LicenseValid = false;
                         tmpLic.CheckCode = LicenseManager.GetTemporaryLicenseCode(tempLicenseData);
-                        UpdateRecord(dbAlias, tmpLic);
+                        UpdateRecord(dbAlias, tmpLic, false);
                         licenseDays = 10;
                         return true;
                     }

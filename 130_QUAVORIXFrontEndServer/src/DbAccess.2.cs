@@ -418,7 +418,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         }
         catch (Exception ex)
         {
-            Trace.LogException(ex, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex, "Database alias: " + dbAlias, false);
             throw;
         }
         finally
@@ -525,7 +525,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         }
         catch (Exception ex)
         {
-            Trace.LogException(ex, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex, "Database alias: " + dbAlias, false);
             throw;
         }
         finally
@@ -545,12 +545,12 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         }
         catch (DbException ex)
         {
-            Trace.LogException(ex, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex, "Database alias: " + dbAlias, false);
             throw;
         }
         catch (Exception ex2)
         {
-            Trace.LogException(ex2, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex2, "Database alias: " + dbAlias, false);
             throw new DbException(cmd, ex2);
         }
         finally
@@ -579,7 +579,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         {
             if (traceExceptions)
             {
-                Trace.LogException(ex, "Database alias: " + dbAlias, saveToJournal: false);
+                Trace.LogException(ex, "Database alias: " + dbAlias, false);
             }
             throw;
         }
@@ -630,7 +630,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         }
         catch (Exception ex2)
         {
-            Trace.LogException(ex2, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex2, "Database alias: " + dbAlias, false);
             throw;
         }
         finally
@@ -680,7 +680,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         }
         catch (Exception ex2)
         {
-            Trace.LogException(ex2, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex2, "Database alias: " + dbAlias, false);
             throw;
         }
         finally
@@ -741,7 +741,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         catch (DbException ex)
         {
             ID = 0;
-            if (ex.ErrorType == DbException.ErrorTypes.RecordAlreadyExists)
+            if (ex.ErrorType == DbException.ErrorTypes.DuplicatedKey)
             {
                 return false;
             }
@@ -767,7 +767,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         }
         catch (Exception ex)
         {
-            Trace.LogException(ex, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex, "Database alias: " + dbAlias, false);
             throw;
         }
         finally
@@ -789,7 +789,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         }
         catch (Exception ex)
         {
-            Trace.LogException(ex, "Database alias: " + dbAlias, saveToJournal: false);
+            Trace.LogException(ex, "Database alias: " + dbAlias, false);
             throw;
         }
         finally

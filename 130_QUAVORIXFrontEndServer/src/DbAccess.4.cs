@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData;
+using QUAVORIX.DbHelper.DataAccess;
 using System.ServiceModel;
 using QUAVORIX.Core.Debug;
 using System.Collections.Concurrent;

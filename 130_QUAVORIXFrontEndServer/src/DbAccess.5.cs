@@ -219,7 +219,7 @@ namespace QUAVORIX.FrontEnd.Server
 
         private DbSystemParameters.CountryCodes GetCountryByShopID(GenericDbCommand cmd, int shopID)
         {
-            return ((IDataAccess)new DbDataAccess(cmd)).GetCountryByShopID(shopID);
+            return DbExtensions.GetCountryByShopID(new DbDataAccess(cmd), shopID);
         }
 
         internal byte[] ProcessSnapshot(ProcessSnapshotRequest request)
@@ -343,7 +343,7 @@ namespace QUAVORIX.FrontEnd.Server
                         csrc.CommandText = @"SELECT id FROM tills WHERE enabled=1";
                         if (!string.IsNullOrWhiteSpace(shopIDs))
                         {
-                            csrc.CommandText = csrc.CommandText + @" AND " + shopIDs.Split(',').ToStringCollection().GetFilterList("shop_id");
+                            csrc.CommandText = csrc.CommandText + @" AND " + SqlHelper.GetFilterList(shopIDs.Split(',').ToStringCollection(), "shop_id");
                         }
                         tillTypes = "1, 3, 5, 6, 7, 11, 12, 13, 99";
                     }

@@ -407,7 +407,7 @@ namespace QUAVORIX.FrontEnd.Server
 				{
 					//All existing CTE pricelevels do not contain this field 
 					//in these cases the previous behaviour should be preserved
-					result = DbPricelevel.TaxingMode.NetGross;
+					result = DbPricelevel.TaxingMode.Any;
 					Trace.Log("Could not get taxing mode for pricelevel id={0}, assimung {1} ", pricelevelID, result);
 				}
 
@@ -743,7 +743,7 @@ namespace QUAVORIX.FrontEnd.Server
 			catch (DbException ex)
 			{
 				id = 0;
-				if (ex.ErrorType == DbException.ErrorTypes.RecordAlreadyExists)
+				if (ex.ErrorType == DbException.ErrorTypes.DuplicatedKey)
 					return false;
 				else
 				{

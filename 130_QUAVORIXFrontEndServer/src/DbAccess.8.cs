@@ -429,7 +429,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess {
 	/// <param name="amountSpent"></param>
 	[Obsolete("Please use GetSubsidyPassagesSpentInTimeSlot")]
 	public void GetSubsidyPassagesSpent(string dbAlias, int subsidyID, string cardNum, DateTime startDate, ref int numPassages, ref decimal amountSpent) {
-		GetSubsidyPassagesSpentInTimeSlot2(dbAlias, subsidyID, cardNum, startDate.Date, DbSubsidy.PeriodEndFallback(new DbDataAccess(CreateCommand(dbAlias)).SelectRecord<DbSubsidy>(subsidyID),startDate), (int)startDate.TimeOfDay.TotalSeconds, 0, ref numPassages, ref amountSpent);
+		GetSubsidyPassagesSpentInTimeSlot2(dbAlias, subsidyID, cardNum, startDate.Date, DbSubsidy.PeriodEndFallback(DataMgr.SelectRecord<DbSubsidy>(new DbDataAccess(CreateCommand(dbAlias)), subsidyID),startDate), (int)startDate.TimeOfDay.TotalSeconds, 0, ref numPassages, ref amountSpent);
 	}
 	/// <summary>
 	/// Obtains the spent passages and the the spent amount for the date order for the customer order
@@ -443,7 +443,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess {
 	/// <param name="amountSpent"></param>
 	[Obsolete("Please use overloaded version")]
 	public void GetSubsidyPassagesSpentInTimeSlot(string dbAlias, int subsidyID, string cardNum, DateTime startDate, int startTimeSeconds, int endTimeSeconds, ref int numPassages, ref decimal amountSpent) {
-		GetSubsidyPassagesSpentInTimeSlot2(dbAlias, subsidyID, cardNum, startDate, DbSubsidy.PeriodEndFallback(new DbDataAccess(CreateCommand(dbAlias)).SelectRecord<DbSubsidy>(subsidyID),startDate), startTimeSeconds, endTimeSeconds, ref numPassages, ref amountSpent);
+		GetSubsidyPassagesSpentInTimeSlot2(dbAlias, subsidyID, cardNum, startDate, DbSubsidy.PeriodEndFallback(DataMgr.SelectRecord<DbSubsidy>(new DbDataAccess(CreateCommand(dbAlias)), subsidyID),startDate), startTimeSeconds, endTimeSeconds, ref numPassages, ref amountSpent);
 	}
 }
 }

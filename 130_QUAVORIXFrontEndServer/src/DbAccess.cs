@@ -251,7 +251,7 @@ WHERE function_code = {AutoRegistrationFunctionCode}
 
             // A blocked till or a late registration first has any matching stored key deleted,
             // then the call fails. The revoke opens its own command on the same alias.
-            if (clientInfo.SecurityStatus == DbSSClient.SecurityStatuses.Blocked)
+            if (clientInfo.SecurityStatus == DbSSClient.SecurityStatuses.NotRegistered)
             {
                 Trace.Trc("The till is blocked. Refusing public key.");
                 RevokeClientKey(dbAlias, clientIdentifier, publicKey);
@@ -272,7 +272,7 @@ WHERE function_code = {AutoRegistrationFunctionCode}
         private void UpdateClientStatus(QUAVORIX.Core.DataClasses.DbSSClient clientInfo, GenericDbCommand cmd)
         {
             // update status
-            clientInfo.SecurityStatus = QUAVORIX.Core.DataClasses.DbSSClient.SecurityStatuses.Valid;
+            clientInfo.SecurityStatus = QUAVORIX.Core.DataClasses.DbSSClient.SecurityStatuses.Registered;
 
             // The grace limit is written back unchanged, or NULL when there is none.
             var grace = (clientInfo.SecurityRegistrationLimit.HasValue ? SqlHelper.TO_DATE(clientInfo.SecurityRegistrationLimit.Value, false) : "NULL");

@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
+using System.Collections.Specialized;
+using QUAVORIX.Core.CommonLogic.Licensing;
+using QUAVORIX.DbHelper;
+using QUAVORIX.DbUpdate.Shared.Models;
+using QUAVORIX.SharedData.Licensing;
 using QUAVORIX.FrontEnd.DataClasses;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Serialization.JSONs;
@@ -71,7 +76,7 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "GetServerPushEvents":
                 {
-                    DataSet ds = this.service.GetServerPushEvents(dbAlias, tillID, p.GetInt("numOfflineTransactions"), p.GetInt("numInvalidTransactions"));
+                    DataSet ds = this.service.GetServerPushEvents(dbAlias, tillID, p.GetInt("numOfflineTransactions"), p.GetInt("numInvalidTransactions"), p.GetDateTime("timestamp"));
                     jsonAnswer.WriteObjectPairs("result", "dataset", ds);
                     break;
                 }
@@ -87,28 +92,28 @@ namespace QUAVORIX.FrontEnd.Server
                     jsonAnswer.WriteObjectPairs("result", "inserted", inserted);
                     break;
                 }
-            case "InsertComplexRecord_S":
+            case "InsertComplexRecord":
                 {
-                    int[] inserted = this.service.InsertComplexRecord_S(dbAlias, p.GetString("serializedRecord"), p.GetBool("nonStandardFields"));
-                    jsonAnswer.WriteObjectPairs("result", "inserted", inserted);
+                    int[] inserted = this.service.InsertComplexRecord(dbAlias, this.Deserialize<DbComplexRecord>(p.GetString("serializedRecord")), p.GetBool("nonStandardFields"));
+                    jsonAnswer.WriteObjectPairs("result", "inserted", Array.ConvertAll(inserted, i => i.ToString()));
                     break;
                 }
-            case "InsertRecordCheckDuplicated_S":
+            case "InsertRecordCheckDuplicated":
                 {
                     int id;
-                    bool res = this.service.InsertRecordCheckDuplicated_S(dbAlias, p.GetString("serializedRecord"), out id);
+                    bool res = this.service.InsertRecordCheckDuplicated(dbAlias, this.Deserialize<LocalDBClassBase>(p.GetString("serializedRecord")), out id);
                     jsonAnswer.WriteObjectPairs("result", "result", res, "ID", id);
                     break;
                 }
-            case "UpdateRecord_S":
+            case "UpdateRecord":
                 {
-                    bool result = this.service.UpdateRecord_S(dbAlias, p.GetString("serializedRecord"), p.GetBool("nonStandardFields"));
+                    bool result = this.service.UpdateRecord(dbAlias, this.Deserialize<LocalDBClassBase>(p.GetString("serializedRecord")), p.GetBool("nonStandardFields"));
                     jsonAnswer.WriteObjectPairs("result", "result", result);
                     break;
                 }
-            case "DeleteRecord_S":
+            case "DeleteRecord":
                 {
-                    bool result = this.service.DeleteRecord_S(dbAlias, p.GetString("serializedRecord"));
+                    bool result = this.service.DeleteRecord(dbAlias, this.Deserialize<LocalDBClassBase>(p.GetString("serializedRecord")));
                     jsonAnswer.WriteObjectPairs("result", "result", result);
                     break;
                 }
@@ -120,7 +125,7 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "LoginOperator":
                 {
-                    this.service.LoginOperator(dbAlias, p.GetInt("operatorID"), tillID);
+                    this.service.LoginOperator(dbAlias, p.GetInt("operatorID"), tillID, p.GetDateTime("timestamp"));
                     jsonAnswer.WriteObjectPairs("result");
                     break;
                 }
@@ -132,41 +137,31 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "SaveConfigurationLog":
                 {
-                    this.service.SaveConfigurationLog(dbAlias, tillID, p.GetString("programVersion"), p.GetBytes("logData"));
+                    this.service.SaveConfigurationLog(dbAlias, tillID, p.GetString("programVersion"), p.GetBytes("logData"), p.GetDateTime("timestamp"));
                     jsonAnswer.WriteObjectPairs("result");
                     break;
                 }
-            case "GetShifts_S":
+            case "GetShifts":
                 {
-                    string[] shifts;
-                    this.service.GetShifts_S(dbAlias, p.GetInt("shopID"), tillID, p.GetString("primaryClosingType"), out shifts);
-                    jsonAnswer.WriteObjectPairs("result", "shifts", shifts);
+                    DbShift[] shifts;
+                    this.service.GetShifts(dbAlias, p.GetInt("shopID"), tillID, (DbShift.ClosingType)Enum.Parse(typeof(DbShift.ClosingType), p.GetString("primaryClosingType"), true), out shifts);
+                    jsonAnswer.WriteObjectPairs("result", "shifts", SerializeArray(shifts));
                     break;
                 }
-            case "InsertShift_S":
+            case "InsertShift":
                 {
-                    string shift = p.GetString("shift");
+                    DbShift shift = p.GetObject<DbShift>("shift");
                     bool openingDateUpdated;
-                    this.service.InsertShift_S(dbAlias, ref shift, out openingDateUpdated);
-                    jsonAnswer.WriteObjectPairs("result", "shift", shift, "openingDateUpdated", openingDateUpdated);
+                    this.service.InsertShift(dbAlias, ref shift, out openingDateUpdated);
+                    jsonAnswer.WriteObjectPairs("result", "shift", Serialize(shift), "openingDateUpdated", openingDateUpdated);
                     break;
                 }
-            case "UpdateShift_S":
+            case "UpdateShift":
                 {
-                    string shift = p.GetString("shift");
+                    DbShift shift = p.GetObject<DbShift>("shift");
                     bool openingDateUpdated;
-                    this.service.UpdateShift_S(dbAlias, ref shift, out openingDateUpdated);
-                    jsonAnswer.WriteObjectPairs("result", "shift", shift, "openingDateUpdated", openingDateUpdated);
-                    break;
-                }
-            case "CheckConvention44":
-                {
-                    ConventionManager.ConventionInfoData44 conventionData;
-                    int currentChildConventionsNum, currentAuxiliaryConventionsNum, currentMealConventionNum, currentValueConventionNum, currentChildLockedConventions, currentExtraConventions;
-                    ConventionManager.CheckConventionResult44 result = this.service.CheckConvention44(dbAlias, out conventionData, out currentChildConventionsNum, out currentAuxiliaryConventionsNum, out currentMealConventionNum, out currentValueConventionNum, out currentChildLockedConventions, out currentExtraConventions);
-                    jsonAnswer.WriteObjectPairs("result", "result", result, "data", Serialize((object)conventionData),
-                        "currentChildConventionsNum", currentChildConventionsNum, "currentAuxiliaryConventionsNum", currentAuxiliaryConventionsNum, "currentMealConventionNum", currentMealConventionNum, "currentValueConventionNum", currentValueConventionNum,
-                        "currentChildLockedConventions", currentChildLockedConventions, "currentExtraConventions", currentExtraConventions);
+                    this.service.UpdateShift(dbAlias, ref shift, out openingDateUpdated);
+                    jsonAnswer.WriteObjectPairs("result", "shift", Serialize(shift), "openingDateUpdated", openingDateUpdated);
                     break;
                 }
             case "SelectDataTable":
@@ -181,10 +176,10 @@ namespace QUAVORIX.FrontEnd.Server
                     jsonAnswer.WriteObjectPairs("result", "datatable", result);
                     break;
                 }
-            case "GetLastPresenceOperation_S":
+            case "GetLastPresenceOperation":
                 {
-                    string presenceOperation = this.service.GetLastPresenceOperation_S(dbAlias, p.GetInt("operatorID"));
-                    jsonAnswer.WriteObjectPairs("result", "presenceOperation", presenceOperation);
+                    DbPresenceOperation presenceOperation = this.service.GetLastPresenceOperation(dbAlias, p.GetInt("operatorID"));
+                    jsonAnswer.WriteObjectPairs("result", "presenceOperation", Serialize(presenceOperation));
                     break;
                 }
             case "GetLastCountersForTill":
@@ -194,25 +189,16 @@ namespace QUAVORIX.FrontEnd.Server
                     jsonAnswer.WriteObjectPairs("result", "result", result, "lastCounters", Serialize(lastCounters));
                     break;
                 }
-            case "CreateCreditCard_S":
+            case "CreateCreditCard":
                 {
-                    string creditCard = this.service.CreateCreditCard_S(dbAlias, p.GetString("cardIdentifier"), p.GetString("cardNumber"));
-                    jsonAnswer.WriteObjectPairs("result", "creditCard", creditCard);
+                    DbCreditCard creditCard = this.service.CreateCreditCard(dbAlias, p.GetString("cardIdentifier"), p.GetString("cardNumber"));
+                    jsonAnswer.WriteObjectPairs("result", "creditCard", Serialize(creditCard));
                     break;
                 }
             case "IncrementProductionCenterOrderNum":
                 {
                     string orderNum = this.service.IncrementProductionCenterOrderNum(dbAlias, p.GetInt("productionCenterID"));
                     jsonAnswer.WriteObjectPairs("result", "orderNum", orderNum);
-                    break;
-                }
-            case "GetArticleAndPrices":
-                {
-                    DbArticle article;
-                    DbPrice[] prices;
-                    bool result = this.service.GetArticleAndPrices(dbAlias, p.GetString("articleCode"), p.GetInt("pricelevelId"), p.GetInt("shopID"),
-                        p.GetString("visibilityList"), p.GetDateTime("currentBookkeepingDate"), p.GetInt("languageID"), p.GetObjectArray<DbRegion>("regionTree"), out article, out prices);
-                    jsonAnswer.WriteObjectPairs("result", "result", result, "article", Serialize(article), "prices", SerializeArray(prices));
                     break;
                 }
             case "GetPricesByArticleID":
@@ -224,7 +210,7 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "GetArticlesByCode":
                 {
-                    DbArticle[] articles = this.service.GetArticlesByCode(dbAlias, p.GetString("articleCode"), p.GetString("regionsList"), p.GetInt("shopID"), p.GetString("visibilityList"));
+                    DbArticle[] articles = this.service.GetArticlesByCode(dbAlias, p.GetString("articleCode"), p.GetString("regionsList"), p.GetInt("shopID"), p.GetString("visibilityList"), p.ContainsField("tillDate") ? p.GetDateTime("tillDate") : DateTime.Today);
                     jsonAnswer.WriteObjectPairs("result", "articles", SerializeArray(articles));
                     break;
                 }
@@ -252,16 +238,10 @@ namespace QUAVORIX.FrontEnd.Server
                     jsonAnswer.WriteObjectPairs("result", "regionID", regionID);
                     break;
                 }
-            case "GetRegionTree_S":
+            case "GetRegionTree":
                 {
-                    string[] regionTree = this.service.GetRegionTree_S(dbAlias, p.GetInt("regionID"));
-                    jsonAnswer.WriteObjectPairs("result", "regionTree", regionTree);
-                    break;
-                }
-            case "GetConventionData44":
-                {
-                    DbConventionData44 conventionData44 = this.service.GetConventionData44(dbAlias);
-                    jsonAnswer.WriteObjectPairs("result", "conventionData44", Serialize(conventionData44));
+                    DbRegion[] regionTree = this.service.GetRegionTree(dbAlias, p.GetInt("regionID"));
+                    jsonAnswer.WriteObjectPairs("result", "regionTree", SerializeArray(regionTree));
                     break;
                 }
             case "GetCustomerAndSuspensionByCardNum":
@@ -284,22 +264,22 @@ namespace QUAVORIX.FrontEnd.Server
                     jsonAnswer.WriteObjectPairs("result", "customer", Serialize(customer));
                     break;
                 }
-            case "GetCustomersByDescription_S":
+            case "GetCustomersByDescription":
                 {
-                    string[] codeDescriptions = this.service.GetCustomersByDescription_S(dbAlias, p.GetString("description"), p.GetBool("includeNoManualInput"), p.GetString("visibilityList"));
-                    jsonAnswer.WriteObjectPairs("result", "codeDescriptions", codeDescriptions);
+                    DbCodeDescription[] codeDescriptions = this.service.GetCustomersByDescription(dbAlias, p.GetString("description"), p.GetBool("includeNoManualInput"), p.GetString("visibilityList"));
+                    jsonAnswer.WriteObjectPairs("result", "codeDescriptions", SerializeArray(codeDescriptions));
                     break;
                 }
-            case "GetCustomerDetailsByDescription_S":
+            case "GetCustomerDetailsByDescription":
                 {
-                    string[] customers = this.service.GetCustomerDetailsByDescription_S(dbAlias, p.GetString("description"), p.GetBool("includeNoManualInput"), p.GetString("visibilityList"));
-                    jsonAnswer.WriteObjectPairs("result", "customers", customers);
+                    DbCustomer[] customers = this.service.GetCustomerDetailsByDescription(dbAlias, p.GetString("description"), p.GetBool("includeNoManualInput"), p.GetString("visibilityList"));
+                    jsonAnswer.WriteObjectPairs("result", "customers", SerializeArray(customers));
                     break;
                 }
-            case "GetCostCentersByDescription_S":
+            case "GetCostCentersByDescription":
                 {
-                    string[] codeDescriptions = this.service.GetCostCentersByDescription_S(dbAlias, p.GetString("description"));
-                    jsonAnswer.WriteObjectPairs("result", "codeDescriptions", codeDescriptions);
+                    DbCodeDescription[] codeDescriptions = this.service.GetCostCentersByDescription(dbAlias, p.GetString("description"), p.GetInt("shopId"));
+                    jsonAnswer.WriteObjectPairs("result", "codeDescriptions", SerializeArray(codeDescriptions));
                     break;
                 }
             case "GetSubsidyPassagesSpent":
@@ -330,10 +310,10 @@ namespace QUAVORIX.FrontEnd.Server
                     jsonAnswer.WriteObjectPairs("result");
                     break;
                 }
-            case "GetNotCountedShifts_S":
+            case "GetNotCountedShifts":
                 {
-                    string[] shifts = this.service.GetNotCountedShifts_S(dbAlias, p.GetString("level"), p.GetInt("operatorID"), p.GetInt("shopID"));
-                    jsonAnswer.WriteObjectPairs("result", "shifts", shifts);
+                    DbShift[] shifts = this.service.GetNotCountedShifts(dbAlias, (DbShift.ShiftLevel)Enum.Parse(typeof(DbShift.ShiftLevel), p.GetString("level"), true), p.GetInt("operatorID"), p.GetInt("shopID"));
+                    jsonAnswer.WriteObjectPairs("result", "shifts", SerializeArray(shifts));
                     break;
                 }
             case "CheckActiveOperatorsInShift":
@@ -357,7 +337,7 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "SuspendCustomerTransaction":
                 {
-                    this.service.SuspendCustomerTransaction(dbAlias, p.GetString("cardNum"), p.GetBytes("transData"), p.GetInt("shopID"));
+                    this.service.SuspendCustomerTransaction(dbAlias, p.GetString("cardNum"), p.GetBytes("transData"), p.GetInt("shopID"), p.GetDateTime("timestamp"));
                     jsonAnswer.WriteObjectPairs("result");
                     break;
                 }
@@ -468,15 +448,15 @@ namespace QUAVORIX.FrontEnd.Server
                     jsonAnswer.WriteObjectPairs("result");
                     break;
                 }
-            case "GetSharedCounterByID_S":
+            case "GetSharedCounterByID":
                 {
-                    string sharedCounter = this.service.GetSharedCounterByID_S(dbAlias, p.GetInt("counterID"));
-                    jsonAnswer.WriteObjectPairs("result", "sharedCounter", sharedCounter);
+                    DbSharedCounter sharedCounter = this.service.GetSharedCounterByID(dbAlias, p.GetInt("counterID"));
+                    jsonAnswer.WriteObjectPairs("result", "sharedCounter", Serialize(sharedCounter));
                     break;
                 }
             case "SaveAndSendSupportData":
                 {
-                    this.service.SaveAndSendSupportData(dbAlias, p.GetInt("shopCode"), p.GetInt("tillCode"), p.GetString("fileName"), p.GetBytes("data"));
+                    this.service.SaveAndSendSupportData(dbAlias, p.GetString("shopCode"), p.GetString("tillCode"), p.GetString("fileName"), p.GetBytes("data"));
                     jsonAnswer.WriteObjectPairs("result");
                     break;
                 }
@@ -518,15 +498,8 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "SendTillAlive":
                 {
-                    this.service.SendTillAlive(dbAlias, p.GetInt("p"), p.GetInt("numOfflineTransactions"), p.GetInt("numInvalidTransactions"));
+                    this.service.SendTillAlive(dbAlias, tillID, p.GetInt("numOfflineTransactions"), p.GetInt("numInvalidTransactions"), p.GetDateTime("timestamp"));
                     jsonAnswer.WriteObjectPairs("result");
-                    break;
-                }
-            case "CheckTemporaryConvention":
-                {
-                    int dummy;
-                    bool result = this.service.CheckTemporaryConvention(dbAlias, p.GetBool("p"), p.GetString("conventionCustomerCode"), out dummy);
-                    jsonAnswer.WriteObjectPairs("result", "result", result, "dummy", dummy);
                     break;
                 }
             case "ProcessSnapshot":
@@ -557,18 +530,6 @@ namespace QUAVORIX.FrontEnd.Server
                     int availableSnapshotSlotsCount;
                     float cpu = this.service.GetCPUUsage(out availableSnapshotSlotsCount);
                     jsonAnswer.WriteObjectPairs("result", "CPUUsage", cpu, "availableSnapshotSlotsCount", availableSnapshotSlotsCount);
-                    break;
-                }
-            case "GetCurrentConventionCustomerCode":
-                {
-                    string convention = this.service.GetCurrentConventionCustomerCode(dbAlias);
-                    jsonAnswer.WriteObjectPairs("result", "convention", convention);
-                    break;
-                }
-            case "GetConventionCollectionCustomerCode":
-                {
-                    string convention = this.service.GetConventionCollectionCustomerCode(p.GetObject<ConventionManager.ConventionInfoCollectionData>("data"));
-                    jsonAnswer.WriteObjectPairs("result", "convention", convention);
                     break;
                 }
             case "VerifyBetaKey":
@@ -618,7 +579,7 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "GetFileChunk":
                 {
-                    DistributionServer.GetFileResults result;
+                    FileDistributionManager.DistributionServer.GetFileResults result;
                     byte[] chunkData;
                     int chunkSize;
                     result = this.service.GetFileChunk(p.GetString("directoryName"), p.GetString("fileName"), p.GetInt("chunkNumber"), out chunkData, out chunkSize);
@@ -641,6 +602,330 @@ namespace QUAVORIX.FrontEnd.Server
                 {
                     DataSet ds = this.service.GetPartialDBCustomerData(dbAlias, p.GetString("cardNum"), p.GetString("visibilityList"), p.GetDateTime("tillDate"));
                     jsonAnswer.WriteObjectPairs("result", "dataset", ds);
+                    break;
+                }
+            case "SaveTransaction2":
+                {
+                    InsertSignatureError signatureError;
+                    InsertResult result = this.service.SaveTransaction2(dbAlias, p.GetBytes("data"), p.GetBool("isOffline"), out signatureError);
+                    jsonAnswer.WriteObjectPairs("result", "result", result, "signatureError", signatureError);
+                    break;
+                }
+            case "GetDatabaseUtcDate":
+                {
+                    DateTime utcTime, localTime;
+                    this.service.GetDatabaseUtcDate(dbAlias, out utcTime, out localTime);
+                    jsonAnswer.WriteObjectPairs("result", "utcTime", utcTime, "localTime", localTime);
+                    break;
+                }
+            case "GetServerUtcDate":
+                {
+                    DateTime utcTime, localTime;
+                    this.service.GetServerUtcDate(out utcTime, out localTime);
+                    jsonAnswer.WriteObjectPairs("result", "utcTime", utcTime, "localTime", localTime);
+                    break;
+                }
+            case "UpdateComplexRecord":
+                {
+                    int[] updated = this.service.UpdateComplexRecord(dbAlias, this.Deserialize<DbComplexRecord>(p.GetString("serializedRecord")), p.GetBool("nonStandardFields"));
+                    jsonAnswer.WriteObjectPairs("result", "updated", Array.ConvertAll(updated, i => i.ToString()));
+                    break;
+                }
+            case "InsertPresenceOperation":
+                {
+                    int id;
+                    bool result = this.service.InsertPresenceOperation(dbAlias, p.GetObject<DbPresenceOperation>("operation"), out id);
+                    jsonAnswer.WriteObjectPairs("result", "result", result, "id", id);
+                    break;
+                }
+            case "GetCustomersByDescriptionAndAdditionalConditions":
+                {
+                    DbCodeDescription[] codeDescriptions = this.service.GetCustomersByDescriptionAndAdditionalConditions(dbAlias, p.GetString("description"), p.GetBool("includeNoManualInput"), p.GetString("visibilityList"), p.GetString("additionalConditions"));
+                    jsonAnswer.WriteObjectPairs("result", "codeDescriptions", SerializeArray(codeDescriptions));
+                    break;
+                }
+            case "ExecuteParametrizedNonQuery":
+                {
+                    object[] pairs = p.GetObject<object[]>("dict") ?? new object[0];
+                    var parameters = new Dictionary<string, object>();
+                    for (int i = 0; i + 1 < pairs.Length; i += 2)
+                        parameters[(string)pairs[i]] = pairs[i + 1];
+                    int rowsNum = this.service.ExecuteParametrizedNonQuery(dbAlias, p.GetString("sql"), parameters);
+                    jsonAnswer.WriteObjectPairs("result", "rowsNum", rowsNum);
+                    break;
+                }
+            case "DefragmentOperatorShifts":
+                {
+                    this.service.DefragmentOperatorShifts(dbAlias);
+                    jsonAnswer.WriteObjectPairs("result");
+                    break;
+                }
+            case "GetProviderType":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetProviderType(dbAlias));
+                    break;
+                }
+            case "GetComponentsDbVersions":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "datatable", this.service.GetComponentsDbVersions(dbAlias));
+                    break;
+                }
+            case "UpdateDbStructure":
+                {
+                    ComponentVersion[] versions = this.service.UpdateDbStructure(dbAlias, p.GetStringArray("sqlXmls"));
+                    jsonAnswer.WriteObjectPairs("result", "result", SerializeArray(versions));
+                    break;
+                }
+            case "IsColumnIdentity":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "isIdentity", this.service.IsColumnIdentity(dbAlias, p.GetString("columnName"), p.GetString("tableName")));
+                    break;
+                }
+            case "GetRecalcCustomersList":
+                {
+                    CalcBalanceTransactionTypes transType = (CalcBalanceTransactionTypes)Enum.Parse(typeof(CalcBalanceTransactionTypes), p.GetString("transType"), true);
+                    List<RecalcCustomer> customers = this.service.GetRecalcCustomersList(dbAlias, transType, p.GetString("visibilityCriteria"), p.GetString("cardNum"));
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(customers));
+                    break;
+                }
+            case "GetRecalcData":
+                {
+                    int numCards, numDone, numThreads;
+                    this.service.GetRecalcData(p.GetBool("stopRecalculation"), out numCards, out numDone, out numThreads);
+                    jsonAnswer.WriteObjectPairs("result", "numCards", numCards, "numDone", numDone, "numThreads", numThreads);
+                    break;
+                }
+            case "ExistsRemoteFile":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.ExistsRemoteFile(p.GetString("directoryName"), p.GetString("fileName")));
+                    break;
+                }
+            case "DownloadFile":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.DownloadFile(p.GetString("sourceUrl"), p.GetString("destinationFileName")));
+                    break;
+                }
+            case "UploadFile":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.UploadFile(p.GetString("sourceFileName"), p.GetString("destinationUrl")));
+                    break;
+                }
+            case "GetFileNames":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetFileNames(p.GetString("remoteDirectory")));
+                    break;
+                }
+            case "GetFullVisibilityID":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetFullVisibilityID(dbAlias));
+                    break;
+                }
+            case "IsFullVisibility":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.IsFullVisibility(dbAlias, p.GetString("visibilityID")));
+                    break;
+                }
+            case "GetCompatibleVisibilities":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetCompatibleVisibilities(dbAlias, p.GetString("visibilityId")));
+                    break;
+                }
+            case "GetCompatibleVisibilitiesReadWrite":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetCompatibleVisibilitiesReadWrite(dbAlias, p.GetString("visibilityId")));
+                    break;
+                }
+            case "GetCompatibleVisibilitiesByIds":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetCompatibleVisibilitiesByIds(dbAlias, p.GetObject<List<string>>("visibilityIds")));
+                    break;
+                }
+            case "GetShopIDMacroFromVisibility":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetShopIDMacroFromVisibility(dbAlias, p.GetString("visibilityId")));
+                    break;
+                }
+            case "GetShopIDsVisibility":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "collection", Serialize(this.service.GetShopIDsVisibility(dbAlias, p.GetString("visibilityId"))));
+                    break;
+                }
+            case "GetShopVisibilityInfo":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(this.service.GetShopVisibilityInfo(dbAlias, p.GetString("shopID"))));
+                    break;
+                }
+            case "GetShopListVisibilityInfo":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(this.service.GetShopListVisibilityInfo(dbAlias, p.GetObject<List<string>>("shopIDs"))));
+                    break;
+                }
+            case "GetShopTypesAndOwnerVisibilityInfo":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(this.service.GetShopTypesAndOwnerVisibilityInfo(dbAlias, p.GetInt("locationID"), p.GetObject<StringCollection>("shopTypes"), p.GetObject<StringCollection>("shopOwners"))));
+                    break;
+                }
+            case "GetVisibilityInfo":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(this.service.GetVisibilityInfo(dbAlias, p.GetString("visibilityID"), p.GetBool("includeDerivedEntities"))));
+                    break;
+                }
+            case "GetVisibilityInfoAndEntities":
+                {
+                    StringCollection readOnlyPriclevelIDs = p.GetObject<StringCollection>("readOnlyPriclevelIDs");
+                    Dictionary<string, StringCollection> entities;
+                    StringDictionary info = this.service.GetVisibilityInfoAndEntities(dbAlias, p.GetString("visibilityID"), p.GetBool("includeDerivedEntities"), ref readOnlyPriclevelIDs, out entities);
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(info), "collection", Serialize(readOnlyPriclevelIDs));
+                    break;
+                }
+            case "VisibilityCompatibilityCheck":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.VisibilityCompatibilityCheck(dbAlias, p.GetInt("containedVisibilityID"), p.GetInt("containerVisibilityID")));
+                    break;
+                }
+            case "ShopVisibilityCompatibilityCheck":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.ShopVisibilityCompatibilityCheck(dbAlias, p.GetInt("locationID"), p.GetObject<StringCollection>("shopOwnerIDs"), p.GetObject<StringCollection>("shopTypeIDs"), p.GetInt("visibilityToCheckID")));
+                    break;
+                }
+            case "CheckTemporaryLicense":
+                {
+                    int licenseDays;
+                    bool result = this.service.CheckTemporaryLicense(dbAlias, p.GetBool("p"), p.GetString("codeB"), out licenseDays);
+                    jsonAnswer.WriteObjectPairs("result", "result", result, "dummy", licenseDays);
+                    break;
+                }
+            case "CheckLicense":
+                {
+                    CheckCurrentNumbers currentNumbers;
+                    CheckLicenseResult result = this.service.CheckLicense2(dbAlias, out currentNumbers);
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(result), "currentNumbers", Serialize(currentNumbers));
+                    break;
+                }
+            case "GetLicenseInfo":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "licenseInfo", Serialize(this.service.GetLicenseInfo2(dbAlias)));
+                    break;
+                }
+            case "GetLicenseData":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "licenseData", Serialize(this.service.GetLicenseData(dbAlias)));
+                    break;
+                }
+            case "GetCurrentCodeB":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "codeB", this.service.GetCurrentCodeB(dbAlias));
+                    break;
+                }
+            case "GetDemoLicenseNumeratorCheck":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetDemoLicenseNumeratorCheck(p.GetInt("n")));
+                    break;
+                }
+            case "CheckZMenuLicense":
+                {
+                    LicenseManager.ZMenuLicenseData licenseData;
+                    LicenseManager.CheckZMenuLicenseResult result = this.service.CheckZMenuLicense(dbAlias, p.GetBool("isItalianDB"), out licenseData);
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(result), "licenseData", Serialize(licenseData));
+                    break;
+                }
+            case "RenewLease3":
+                {
+                    string leaseUsername, leaseComputer;
+                    DateTime leaseExpiration;
+                    bool result = this.service.RenewLease3(dbAlias, p.GetString("franchiseeIdentifier"), p.GetString("computerID"), p.GetString("computerName"), p.GetString("userName"), p.GetBool("sessionEnded"), out leaseUsername, out leaseComputer, out leaseExpiration);
+                    jsonAnswer.WriteObjectPairs("result", "result", result, "leaseUsername", leaseUsername, "leaseComputer", leaseComputer, "leaseExpiration", leaseExpiration);
+                    break;
+                }
+            case "RemoveLease":
+                {
+                    this.service.RemoveLease(dbAlias, p.GetString("franchiseeIdentifier"), p.GetString("computerID"));
+                    jsonAnswer.WriteObjectPairs("result");
+                    break;
+                }
+            case "GetLeaseData":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", this.service.GetLeaseData(dbAlias));
+                    break;
+                }
+            case "RefreshLicenseData":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(this.service.RefreshLicenseData(dbAlias)));
+                    break;
+                }
+            case "LoginOnAuthorizationServer":
+                {
+                    AuthenticationLoginData loginData = p.GetObject<AuthenticationLoginData>("loginData");
+                    Licensing.LicenseServerCallResult result = this.service.LoginOnAuthorizationServer(ref loginData);
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(result), "loginData", Serialize(loginData));
+                    break;
+                }
+            case "ChangePassOnAuthenticationServer":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(this.service.ChangePassOnAuthenticationServer(p.GetString("user"), p.GetString("oldKey"), p.GetString("newKey"))));
+                    break;
+                }
+            case "RequestInternalLicense":
+                {
+                    string errorMessage;
+                    Licensing.LicenseServerCallResult result = this.service.RequestInternalLicense(dbAlias, p.GetString("user"), p.GetString("key"), p.GetObject<SortedList<string, int>>("requestedModules"), out errorMessage);
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(result), "errorMessage", errorMessage);
+                    break;
+                }
+            case "UpdateLicenseDataOnDb":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "result", Serialize(this.service.UpdateLicenseDataOnDb(p.GetObject<LicenseData>("licenseData"))));
+                    break;
+                }
+            case "PurgeCacheServerService":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "purgeCacheServerService", this.service.PurgeCacheServerService(dbAlias));
+                    break;
+                }
+            case "IsAuthenticationEnabled":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "isAuthenticationEnabled", this.service.IsAuthenticationEnabled());
+                    break;
+                }
+            case "GetUrlIdentityService":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "identityService", this.service.GetUrlIdentityService(dbAlias));
+                    break;
+                }
+            case "SetClientPublicKey":
+                {
+                    this.service.SetClientPublicKey(dbAlias, p.GetString("clientIdentifier"), p.GetString("payLoad"));
+                    jsonAnswer.WriteObjectPairs("result");
+                    break;
+                }
+            case "SetTillPublicKey":
+                {
+                    this.service.SetTillPublicKey(dbAlias, p.GetString("tillCode"), p.GetString("shopCode"), p.GetString("payLoad"));
+                    jsonAnswer.WriteObjectPairs("result");
+                    break;
+                }
+            case "RevokeTillClient":
+                {
+                    this.service.RevokeTillClient(dbAlias, p.GetInt("tillId"));
+                    jsonAnswer.WriteObjectPairs("result");
+                    break;
+                }
+            case "AddRegistrationRequest":
+                {
+                    DateTime gracePeriod = p.GetDateTime("gracePeriod");
+                    bool result = this.service.AddRegistrationRequest(dbAlias, p.GetInt("tillId"), p.GetInt("registrationStatus"), gracePeriod == DateTime.MinValue ? (DateTime?)null : gracePeriod);
+                    jsonAnswer.WriteObjectPairs("result", "addRegistrationResult", result);
+                    break;
+                }
+            case "AddAutoRegistrationRequest":
+                {
+                    this.service.AddAutoRegistrationRequest(dbAlias, p.GetInt("tillId"), p.GetString("oneTimePassword"));
+                    jsonAnswer.WriteObjectPairs("result");
+                    break;
+                }
+            case "GetPendingIdentityServiceRegistrationRequestOTP":
+                {
+                    jsonAnswer.WriteObjectPairs("result", "requestOTP", this.service.GetPendingIdentityServiceRegistrationRequestOTP(dbAlias, p.GetString("shopCode"), p.GetString("tillCode")));
                     break;
                 }
             default:

@@ -1149,7 +1149,7 @@ namespace QUAVORIX.FrontEnd.Server
             JsonObject result = InvokeMethod("CheckZMenuLicense",
                                              new object[] { "dbAlias", dbAlias, "isItalianDB", isItalianDB });
             licenseData = result.GetObject<LicenseManager.ZMenuLicenseData>("licenseData");
-            return result.GetObject<LicenseManager.CheckZMenuLicenseResult>("licenseData");
+            return result.GetObject<LicenseManager.CheckZMenuLicenseResult>("result");
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Xml;
 using QUAVORIX.Core.Debug;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.Server
 {

@@ -62,7 +62,8 @@ namespace QUAVORIX.FrontEnd.Server
         Duplicated = 1,
         TransDeleted = 2,
         Error = 3,
-        ErrorWithSignature = 4
+        ErrorWithSignature = 4,
+        Updated = 5
     }
 
     /// <summary>

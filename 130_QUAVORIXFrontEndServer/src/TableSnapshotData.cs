@@ -61,6 +61,14 @@ namespace QUAVORIX.FrontEnd.Server
         }
 
         /// <summary>
+        /// The select statement of the main configuration.
+        /// </summary>
+        public string SelectSQL
+        {
+            get { return _snapshotConfigurations[0].SQLSelectStatement; }
+        }
+
+        /// <summary>
         /// Adds an index statement to the main configuration.
         /// </summary>
         public void AddIndex(string createIndexSql)

@@ -31,7 +31,7 @@ namespace QUAVORIX.FrontEnd.Server.Authentication
         /// <summary>
         /// Create a http client with the base of the IdentityServer
         /// </summary>
-        public static HttpClient CreateClient(string baseUrlIdentityServer)
+        public static HttpClient CreateClient(this string baseUrlIdentityServer)
         {
             var httpClient = ClientFactory();
             httpClient.BaseAddress = new Uri(baseUrlIdentityServer);

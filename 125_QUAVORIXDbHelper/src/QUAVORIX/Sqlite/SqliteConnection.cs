@@ -125,6 +125,28 @@ namespace QUAVORIX.Sqlite
 			}
 		}
 
+		/// <summary>
+		/// The whole database as the bytes of a database file (written by VACUUM INTO, so an
+		/// in-memory database works too). The driver encrypts nothing, so the key is not applied.
+		/// </summary>
+		public byte[] GetDBBytes(string key)
+		{
+			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sqlite");
+			try
+			{
+				using (var command = CreateCommand())
+				{
+					command.CommandText = "VACUUM INTO '" + fileName.Replace("'", "''") + "'";
+					command.ExecuteNonQuery();
+				}
+				return System.IO.File.ReadAllBytes(fileName);
+			}
+			finally
+			{
+				System.IO.File.Delete(fileName);
+			}
+		}
+
 		public override void Open()
 		{
 			base.Open();

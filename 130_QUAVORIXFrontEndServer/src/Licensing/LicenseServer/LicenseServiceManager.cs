@@ -671,7 +671,7 @@ namespace QUAVORIX.FrontEnd.Server.Licensing.LicenseServer
 		private GetLicenseResult GetLicense(LicenseCompanyData companyData, bool skipCheckOnInternalLicense = false)
 		{
 			LicenseData licenseData = null;
-			var updateDbResult = UpdateLicenseDataOnDbResult.LicenseNoOperation;
+			var updateDbResult = UpdateLicenseDataOnDbResult.NoOperation;
 
 			// Server is contacted only for non-internal licenses, when system_parameters allows it
 			// and a server is configured.
@@ -705,7 +705,7 @@ namespace QUAVORIX.FrontEnd.Server.Licensing.LicenseServer
 				}
 				else
 				{
-					updateDbResult = UpdateLicenseDataOnDbResult.CANT_CONTACT_SERVER;
+					updateDbResult = UpdateLicenseDataOnDbResult.NoAccessToServer;
 				}
 			}
 
@@ -860,7 +860,7 @@ namespace QUAVORIX.FrontEnd.Server.Licensing.LicenseServer
 				Dictionary<string, string> requestedModuleVersions = requestedModules.ToDictionary(e => e.Key, e => e.Value.ToString());
 				LicenseData licenseData = quavorixLicenseServer != null ? quavorixLicenseServer.GetInternalLicense(user, key, requestedModuleVersions, companyData) : null;
 
-				UpdateLicenseDataOnDbResult dbResult = UpdateLicenseDataOnDbResult.LicenseNoOperation;
+				UpdateLicenseDataOnDbResult dbResult = UpdateLicenseDataOnDbResult.NoOperation;
 				if (licenseData != null && licenseData.CanConnectToServer && !licenseData.IsErrorOnServer)
 				{
 					dbResult = this.frontEndServer.UpdateLicenseDataOnDb(licenseData);
@@ -912,15 +912,15 @@ namespace QUAVORIX.FrontEnd.Server.Licensing.LicenseServer
 				// Viene usato l'id per identificare la causa dell'errore
 				switch (refreshRes.UpdateDbResult)
 				{
-					case UpdateLicenseDataOnDbResult.LICENSE_INVALID_CODEC:
+					case UpdateLicenseDataOnDbResult.InvalidCodeC:
 						return LicenseServerCallResult.LicenseInvalidCodeC;
-					case UpdateLicenseDataOnDbResult.LICENSE_INVALID_SIGNATURE:
+					case UpdateLicenseDataOnDbResult.InvalidSignature:
 						return LicenseServerCallResult.LicenseInvalidSignature;
-					case UpdateLicenseDataOnDbResult.LICENSE_DATA_NOT_OK:
+					case UpdateLicenseDataOnDbResult.LicenseDataNotOk:
 						return LicenseServerCallResult.LicenseLicenseDataNotOk;
-					case UpdateLicenseDataOnDbResult.LicenseNoOperation:
+					case UpdateLicenseDataOnDbResult.NoOperation:
 						return LicenseServerCallResult.LicenseNoOperation;
-					case UpdateLicenseDataOnDbResult.CANT_CONTACT_SERVER:
+					case UpdateLicenseDataOnDbResult.NoAccessToServer:
 						return LicenseServerCallResult.NoAccessToLicenseServer;
 					// Every other UpdateDbResult value is reported as success.
 					default: // Caso successo
