@@ -14,7 +14,7 @@ namespace QUAVORIX.SharedLogic
 {
 	public class AssemblyValidator
 	{
-		private const DbSystemParameters.SignatureCheckTypes SignatureOnly = DbSystemParameters.SignatureCheckTypes.BOTH & ~DbSystemParameters.SignatureCheckTypes.CERT;
+		private const DbSystemParameters.SignatureCheckTypes SignatureOnly = DbSystemParameters.SignatureCheckTypes.AllAuthorizedIssuers & ~DbSystemParameters.SignatureCheckTypes.QuavorixCertificate;
 
 		/// <summary>
 		/// To avoid double open in several DLLs using these files
@@ -64,12 +64,12 @@ namespace QUAVORIX.SharedLogic
 				{
 					return false;
 				}
-				checkSignaturePlugin = DbSystemParameters.SignatureCheckTypes.CERT;
+				checkSignaturePlugin = DbSystemParameters.SignatureCheckTypes.QuavorixCertificate;
 			}
 #endif
 			errorMessage = "";
 
-			if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.NONE)
+			if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.NoCheck)
 				return true;
 
 #if !DEBUG
@@ -103,7 +103,7 @@ namespace QUAVORIX.SharedLogic
 						return true;
 					}
 
-					if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.CERT || checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.BOTH)
+					if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.QuavorixCertificate || checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.AllAuthorizedIssuers)
 					{
 						bool serialNumberVerified = false;
 						foreach (string serialNumber in this._authorizedCertificates.Keys)
@@ -111,11 +111,11 @@ namespace QUAVORIX.SharedLogic
 							AssemblyValidator.CertificateType certType = this._authorizedCertificates[serialNumber];
 							if (serialNumber.Equals(cert2.SerialNumber))
 							{
-								if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.CERT && certType == CertificateType.QUAVORIX)
+								if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.QuavorixCertificate && certType == CertificateType.QUAVORIX)
 								{
 									serialNumberVerified = true;
 									break;
-								} else if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.BOTH)
+								} else if (checkSignaturePlugin == DbSystemParameters.SignatureCheckTypes.AllAuthorizedIssuers)
 								{
 									serialNumberVerified = true;
 									break;
@@ -193,7 +193,7 @@ namespace QUAVORIX.SharedLogic
 				DbSystemParameters.SignatureCheckTypes bothCheck = SignatureOnly;
 				if (header == "QUAVORIX.")
 				{
-					bothCheck = DbSystemParameters.SignatureCheckTypes.CERT;
+					bothCheck = DbSystemParameters.SignatureCheckTypes.QuavorixCertificate;
 				}
 
 				Assembly mainAssembly2 = Assembly.GetEntryAssembly();

@@ -46,7 +46,7 @@ namespace QUAVORIX.SharedLogic
         {
             // Only France requires the signed audit trail; for every other country nothing is read
             // or written.
-            if (countryCode != DbSystemParameters.CountryCodes.France)
+            if (countryCode != DbSystemParameters.CountryCodes.FR)
                 return;
 
             DateTime now = DateTime.Now;

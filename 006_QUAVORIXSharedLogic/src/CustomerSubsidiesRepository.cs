@@ -278,7 +278,7 @@ ORDER BY
         {
           _valueOfCustomerId =
             SafeConvert.ToInt32(this._dataMgr.ExecuteScalar(
-              "SELECT id FROM customers WHERE card_num = " + _customerCardNumber.Quote()));
+              "SELECT id FROM customers WHERE card_num = " + SqlHelper.Quote(_customerCardNumber)));
         }
         return _valueOfCustomerId.Value;
       }

@@ -14,11 +14,11 @@ namespace QUAVORIX.SharedLogic
 		/// set to true, in which case a plugin for that exact country must be found. An INTERNAL
 		/// license always returns true.
 		/// </summary>
-		public static bool IsFiscalPluginVerified(DbSystemParameters.CountryCodes country, IEnumerable<IFiscalPlugin> loadedPlugins, DbSystemParameters.SignatureCheckTypes assemblyValidateMethod = DbSystemParameters.SignatureCheckTypes.NONE, AssemblyValidator assemblyValidator = null, LicenseTypes licenseType = LicenseTypes.FINAL)
+		public static bool IsFiscalPluginVerified(DbSystemParameters.CountryCodes country, IEnumerable<IFiscalPlugin> loadedPlugins, DbSystemParameters.SignatureCheckTypes assemblyValidateMethod = DbSystemParameters.SignatureCheckTypes.NoCheck, AssemblyValidator assemblyValidator = null, LicenseTypes licenseType = LicenseTypes.Productive)
 		{
 			var pluginVerified = true;
 
-			if (licenseType != LicenseTypes.INTERNAL) {
+			if (licenseType != LicenseTypes.Internal) {
 				if (country.GetType()
 					.GetMember(country.ToString())
 					.FirstOrDefault()
@@ -44,7 +44,7 @@ namespace QUAVORIX.SharedLogic
 
 						// With a check type other than NONE and a null validator, the comparison
 						// with true fails, so every plugin is rejected.
-						if (assemblyValidateMethod != DbSystemParameters.SignatureCheckTypes.NONE &&
+						if (assemblyValidateMethod != DbSystemParameters.SignatureCheckTypes.NoCheck &&
 							assemblyValidator?.VerifyAssemblySignature(asm, out debugMessage, country, assemblyValidateMethod) != true)
 						{
 							debugMessage = $"Could not verify digital signature of Plugin {asm}";

@@ -25,8 +25,8 @@ namespace QUAVORIX.SharedLogic
                 return @"
 			  SELECT g.id, g.code, COALESCE(lol.description, lsl.description, g.description) AS description
         FROM groups g 
-          LEFT JOIN lan_groups lol ON (lol.field_name = " + "DESCRIPTION".ToChar() + @" AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = g.id)
-          LEFT JOIN lan_groups lsl ON (lsl.field_name = " + "DESCRIPTION".ToChar() + @" AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = g.id)
+          LEFT JOIN lan_groups lol ON (lol.field_name = " + SqlHelper.ToChar("DESCRIPTION") + @" AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = g.id)
+          LEFT JOIN lan_groups lsl ON (lsl.field_name = " + SqlHelper.ToChar("DESCRIPTION") + @" AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = g.id)
           LEFT JOIN group_categories gc ON gc.id = g.group_category_id
           LEFT JOIN grp_categories_item_types gcit ON gcit.group_category_id = gc.id
           LEFT JOIN ad_item_types ait ON ait.ID = gcit.item_type_id 
@@ -55,8 +55,8 @@ namespace QUAVORIX.SharedLogic
             sb.Append(@"
 			  SELECT g.id, g.code, COALESCE(lol.description, lsl.description, g.description) AS description
         FROM groups g 
-          LEFT JOIN lan_groups lol ON (lol.field_name = " + "DESCRIPTION".ToChar() + @" AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = g.id)
-          LEFT JOIN lan_groups lsl ON (lsl.field_name = " + "DESCRIPTION".ToChar() + @" AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = g.id)
+          LEFT JOIN lan_groups lol ON (lol.field_name = " + SqlHelper.ToChar("DESCRIPTION") + @" AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = g.id)
+          LEFT JOIN lan_groups lsl ON (lsl.field_name = " + SqlHelper.ToChar("DESCRIPTION") + @" AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = g.id)
           LEFT JOIN group_categories gc ON gc.id = g.group_category_id
           LEFT JOIN grp_categories_item_types gcit ON gcit.group_category_id = gc.id
           LEFT JOIN ad_item_types ait ON ait.ID = gcit.item_type_id 

@@ -105,14 +105,14 @@ namespace QUAVORIX.SharedLogic
 					if (region == null)
 						throw new RegionNotFoundException(regionId);
 
-					if (region.Country != DbSystemParameters.CountryCodes.NONE)
+					if (region.Country != DbSystemParameters.CountryCodes.Default)
 						regionInfos.Country = region.Country;
 
 					if (!string.IsNullOrEmpty(region.SystemCurrency))
 						regionInfos.SystemCurrency = region.SystemCurrency;
 
 					// State is never read from the region itself, only from its ancestors.
-					if (region.Country == DbSystemParameters.CountryCodes.NONE || string.IsNullOrEmpty(region.SystemCurrency))
+					if (region.Country == DbSystemParameters.CountryCodes.Default || string.IsNullOrEmpty(region.SystemCurrency))
 					{
 						var regions = myRegionTree.GetAncestors(regionId);
 						// Walks ancestors from the last entry back; each field keeps the first
@@ -123,7 +123,7 @@ namespace QUAVORIX.SharedLogic
 
 							if (region != null)
 							{
-								if (!regionInfos.Country.HasValue && region.Country != DbSystemParameters.CountryCodes.NONE)
+								if (!regionInfos.Country.HasValue && region.Country != DbSystemParameters.CountryCodes.Default)
 									regionInfos.Country = region.Country;
 
 								if (!regionInfos.State.HasValue && region.State != 0)
@@ -184,7 +184,7 @@ namespace QUAVORIX.SharedLogic
 					{
 						// Null countries are skipped; the rest are compared by their integer
 						// value.
-						if (row[0] != null && row[0] != DBNull.Value && row[0].ToInt32() == (int)countryCode)
+						if (row[0] != null && row[0] != DBNull.Value && SafeConvert.ToInt32(row[0]) == (int)countryCode)
 						{
 							returned = true;
 							break;

@@ -21,10 +21,12 @@ namespace QUAVORIX.Utilities
             return Encoding.UTF8.GetString(Convert.FromBase64String(value ?? ""));
         }
 
-        public static System.Collections.Specialized.StringCollection ToStringCollection(this string[] values)
+        /// <summary>The values as text (invariant culture), in order.</summary>
+        public static System.Collections.Specialized.StringCollection ToStringCollection<T>(this IEnumerable<T> values)
         {
             var collection = new System.Collections.Specialized.StringCollection();
-            collection.AddRange(values);
+            foreach (T value in values)
+                collection.Add(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
             return collection;
         }
 
