@@ -79,7 +79,7 @@ namespace QUAVORIX.RemotingHelper
         //             (1) Format
         //             (2) Compress, Encrypt
 
-        public static IChannel CreateServerChannel(int port, string protocol, string packetDumpFile)
+        public static IChannel CreateServerChannel(int port, string protocol, string packetDumpFile, string bindTo = null)
         {
             var sinks = new ArrayList();
             protocol = protocol.ToLower();
@@ -104,6 +104,11 @@ namespace QUAVORIX.RemotingHelper
             IDictionary dictionary = new Hashtable();
             dictionary["port"] = port;
             dictionary["name"] = protocol;
+            // The address to listen on; every address of the machine when none is given.
+            if (bindTo != null)
+            {
+                dictionary["bindTo"] = bindTo;
+            }
             if (protocol.StartsWith("http"))
             {
                 channel = new HttpChannel(dictionary, null, sinkProvider);
