@@ -18,26 +18,15 @@ using System.Xml.Serialization;
 using System.Globalization;
 using System.Runtime.Caching;
 using Microsoft.IdentityModel.Tokens;
-using TCDBUpdate;
-using QUAVORIX.Common;
-using QUAVORIX.Common.DbConnection;
-using QUAVORIX.Common.DbParallelInterface;
 using QUAVORIX.Core;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.Debug.Logstore.Client;
 using QUAVORIX.DbHelper;
-using QUAVORIX.InstallationHelper;
-using QUAVORIX.LockVerifier;
-using QUAVORIX.LogManager;
-using QUAVORIX.LogManager.Sqlite;
 using QUAVORIX.SharedData;
 using QUAVORIX.SharedData.MailParameters;
-using QUAVORIX.SharedData.Setting;
 using QUAVORIX.Sqlite;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Misc;
 using QUAVORIX.Utilities.Win;
 using Timer = System.Threading.Timer;
 using SqliteCommand = Microsoft.Data.Sqlite.SqliteCommand;
@@ -799,7 +788,7 @@ namespace QUAVORIX.FrontEnd.Server
                             "SELECT NEXTVAL FOR seq_transactions FROM syscat.columns FETCH FIRST {0} ROW ONLY",
                             sequenceValues);
                     }
-                    else if (cmd.Connection.Provider == ProviderType.PostgreSql)
+                    else if (cmd.Connection.Provider == ProviderType.Postgres)
                     {
                         cmd.CommandText = string.Format("SELECT nextval('seq_transactions') FROM pg_type LIMIT {0}", sequenceValues);
                     }
