@@ -5,7 +5,6 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using PopupDataClass = QUAVORIX.Core.DataClasses.DbPopup;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.Debug;

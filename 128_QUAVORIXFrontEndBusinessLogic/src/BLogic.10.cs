@@ -40,7 +40,6 @@ using System.Net.Security;
 using QUAVORIX.FrontEnd.BusinessLogic.Services;
 using Newtonsoft.Json;
 using static QUAVORIX.FrontEnd.BusinessLogic.BLogic;
-using static QUAVORIX.FrontEnd.UserInterface.Interfaces.Window;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

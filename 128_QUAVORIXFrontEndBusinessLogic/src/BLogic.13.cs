@@ -38,8 +38,6 @@ using QUAVORIX.GraphicsHelper;
 using QUAVORIX.Translation;
 using QUAVORIX.SharedLogic;
 
-using DlgReservationCollection = QUAVORIX.FrontEnd.UserInterface.Controls.DlgReservationCollection;
-using FormBackManager = QUAVORIX.FrontEnd.UserInterface.Controls.FormBackManager;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

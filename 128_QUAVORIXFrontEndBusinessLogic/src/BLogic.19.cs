@@ -36,10 +36,7 @@ using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Persist.Base;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Update.Components;
-using static QUAVORIX.FrontEnd.BusinessLogic.Adapters.Configuration.ConfigurationAdapter;
 using static QUAVORIX.FrontEnd.BusinessLogic.BLogic;
-using static QUAVORIX.FrontEnd.Devices.SharedInterfaces.FiscalDevice;
-using static QUAVORIX.FrontEnd.LocalDatabase.ExtendedMenu;
 using System.Runtime.CompilerServices;
 
 // Disable error: (non-asynchronous method...)

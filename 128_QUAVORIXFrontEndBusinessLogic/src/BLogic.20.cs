@@ -34,7 +34,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
 using Trace = QUAVORIX.Core.Debug.Trace;
-using SysOper = QUAVORIX.Utilities.SysOperations;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -533,7 +533,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             else                
                 joinedTrans = transaction;
            
-            joinedTrans.SerializeToPrinter(this, writer, new Transaction.SerializeToPrinterParameters(docType: docType));                            
+            joinedTrans.SerializeToPrinter(this, writer, new Transaction.SerializeToPrinterParameters(reprintTransDocType: docType));                            
                            
             String printJob = writer.ToString();
             // Plugins may rewrite the serialized print job before it is traced and returned.

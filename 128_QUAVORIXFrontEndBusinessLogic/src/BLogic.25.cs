@@ -25,7 +25,6 @@ using QUAVORIX.Promotion;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
-using static QUAVORIX.FrontEnd.Devices.UsbPortChecker;
 using System.Dynamic;
 using QUAVORIX.Persist.Base;
 

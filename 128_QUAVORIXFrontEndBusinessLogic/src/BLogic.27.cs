@@ -25,12 +25,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 	{
 		#region Private Methods
 
-		private void ProcessPromoForMarkedArticles(LocalDatabase.Classes.Transaction transaction)
+		private void ProcessPromoForMarkedArticles(Transaction transaction)
 		{
 			AddPromoForMarkedArticles(transaction);
 		}
 
-		private void AddPromoForMarkedArticles(LocalDatabase.Classes.Transaction transaction)
+		private void AddPromoForMarkedArticles(Transaction transaction)
 		{
 			if (transaction == null)
 			{
@@ -38,15 +38,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				return;
 			}
 
-			LocalDatabase.Classes.TransItem selectedItem = transaction.GetSelected();
+			TransItem selectedItem = transaction.GetSelected();
 
-			if (selectedItem == null || selectedItem.ItemType != LocalDatabase.Classes.TransItem.ItemTypes.TransArticle)
+			if (selectedItem == null || selectedItem.ItemType != TransItem.ItemTypes.TransArticle)
 			{
 				this.MsgInfo(Translation.Trl.T("No article selected"));
 				return;
 			}
 
-			LocalDatabase.Classes.TransArticle a = (LocalDatabase.Classes.TransArticle)selectedItem;
+			TransArticle a = (TransArticle)selectedItem;
 
 			// Each call toggles the mark, so calling twice on the same line restores it before
 			// promotions are recalculated.
@@ -99,7 +99,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			}
 		}
 
-		private void ResetNegativeQuantity(LocalDatabase.Classes.Transaction transaction)
+		private void ResetNegativeQuantity(Transaction transaction)
 		{
 			QUAVORIX.Core.Debug.Trace.Trc("Negative quantity flag reset");
 
@@ -121,7 +121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			PM.BeforePanelClick(panel);
 		}
 
-		public void ProcessListSwipe(LocalDatabase.Classes.TransItem item, SwipeDirection swipeDirection)
+		public void ProcessListSwipe(TransItem item, SwipeDirection swipeDirection)
 		{
 			// The swiped line becomes the only selection, so the key sent below acts on it.
 			item.OwnerTransaction.ClearSelection(this);
@@ -129,12 +129,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			switch (item.ItemType)
 			{
-				case LocalDatabase.Classes.TransItem.ItemTypes.TransArticle:
+				case TransItem.ItemTypes.TransArticle:
 					// Left swipe sends key 109 for both the void and the unvoid case. Right swipe
 					// sends 109 only to unvoid an already deleted line, and key 9 otherwise.
 					if (swipeDirection == SwipeDirection.Left)
 					{
-						if (((LocalDatabase.Classes.TransArticle)item).Deleted)
+						if (((TransArticle)item).Deleted)
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Article");
 						else
 							QUAVORIX.Core.Debug.Trace.Trc("Void Article");
@@ -143,7 +143,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					else if (swipeDirection == SwipeDirection.Right)
 					{
-						if (((LocalDatabase.Classes.TransArticle)item).Deleted)
+						if (((TransArticle)item).Deleted)
 						{
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Article");
 							this.ProcessKey(new KeyData(109));
@@ -156,10 +156,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					break;
 
-				case LocalDatabase.Classes.TransItem.ItemTypes.TransMenu:
+				case TransItem.ItemTypes.TransMenu:
 					if (swipeDirection == SwipeDirection.Left)
 					{
-						if (((LocalDatabase.Classes.TransMenu)item).Deleted)
+						if (((TransMenu)item).Deleted)
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Menu");
 						else
 							QUAVORIX.Core.Debug.Trace.Trc("Void Menu");
@@ -168,7 +168,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					else if (swipeDirection == SwipeDirection.Right)
 					{
-						if (((LocalDatabase.Classes.TransMenu)item).Deleted)
+						if (((TransMenu)item).Deleted)
 						{
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Menu");
 							this.ProcessKey(new KeyData(109));
@@ -181,10 +181,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					break;
 
-				case LocalDatabase.Classes.TransItem.ItemTypes.TransManualTax:
+				case TransItem.ItemTypes.TransManualTax:
 					if (swipeDirection == SwipeDirection.Left)
 					{
-						if (((LocalDatabase.Classes.TransManualTax)item).Deleted)
+						if (((TransManualTax)item).Deleted)
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Manual Tax");
 						else
 							QUAVORIX.Core.Debug.Trace.Trc("Void Manual Tax");
@@ -193,7 +193,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					else if (swipeDirection == SwipeDirection.Right)
 					{
-						if (((LocalDatabase.Classes.TransManualTax)item).Deleted)
+						if (((TransManualTax)item).Deleted)
 						{
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Manual Tax");
 							this.ProcessKey(new KeyData(109));
@@ -205,10 +205,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						return;
 					}
 					break;
-				case LocalDatabase.Classes.TransItem.ItemTypes.TransArticleComment:
+				case TransItem.ItemTypes.TransArticleComment:
 					if (swipeDirection == SwipeDirection.Left)
 					{
-						if (((LocalDatabase.Classes.TransArticleComment)item).Deleted)
+						if (((TransArticleComment)item).Deleted)
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Article Comment");
 						else
 							QUAVORIX.Core.Debug.Trace.Trc("Void Article Comment");
@@ -217,7 +217,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					else if (swipeDirection == SwipeDirection.Right)
 					{
-						if (((LocalDatabase.Classes.TransArticleComment)item).Deleted)
+						if (((TransArticleComment)item).Deleted)
 						{
 							QUAVORIX.Core.Debug.Trace.Trc("Unvoid Article Comment");
 							this.ProcessKey(new KeyData(109));
@@ -336,7 +336,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			return check;
 		}
 
-		public Result.IResult<bool> CheckUnitPriceInitialization(LocalDatabase.Classes.TransArticle transArticle, decimal manualPrice, bool interactive, bool canSetMissingPrices = true)
+		public Result.IResult<bool> CheckUnitPriceInitialization(TransArticle transArticle, decimal manualPrice, bool interactive, bool canSetMissingPrices = true)
 		{
 			var context = new Managers.PriceManager.ManualPriceContext
 			{
@@ -354,7 +354,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// The default manualPrice equals decimal.MinValue, which serves as the "no manual price"
 		/// marker compared below.
 		/// </summary>
-		public bool CheckUnitPriceInitialization(LocalDatabase.Classes.TransMenu transMenu, decimal manualPrice = -79228162514264337593543950335m, bool interactive = true, bool canSetMissingPrices = true)
+		public bool CheckUnitPriceInitialization(TransMenu transMenu, decimal manualPrice = -79228162514264337593543950335m, bool interactive = true, bool canSetMissingPrices = true)
 		{
 			// CalculateUnitPrice returning decimal.MaxValue means the menu has no price yet, so
 			// here true means "still needs a price".
@@ -404,7 +404,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			return !unitPriceInitializated;
 		}
 
-		public void InitializeUnitPrice(LocalDatabase.Classes.TransItem item, bool interactive = true, bool canSetMissingPrices = true, decimal manualPrice = -79228162514264337593543950335m)
+		public void InitializeUnitPrice(TransItem item, bool interactive = true, bool canSetMissingPrices = true, decimal manualPrice = -79228162514264337593543950335m)
 		{
 			// Interactive callers get repeated chances, for example after cancelling the price
 			// prompt. Non-interactive callers fail on the first attempt.
@@ -417,10 +417,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				switch (item)
 				{
-					case LocalDatabase.Classes.TransArticle transArticle:
+					case TransArticle transArticle:
 						unitPriceCalculated = this.CheckUnitPriceInitialization(transArticle, manualPrice, interactive, canSetMissingPrices).IsSuccessful;
 						break;
-					case LocalDatabase.Classes.TransMenu transMenu:
+					case TransMenu transMenu:
 						unitPriceCalculated = this.CheckUnitPriceInitialization(transMenu, manualPrice, interactive, canSetMissingPrices);
 						break;
 					default:
@@ -486,19 +486,19 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			}
 		}
 
-		public bool CheckMaxLineAmount(LocalDatabase.Classes.TransItem item)
+		public bool CheckMaxLineAmount(TransItem item)
 		{
-			LocalDatabase.Classes.TransArticle article = item as LocalDatabase.Classes.TransArticle;
-			LocalDatabase.Classes.TransMenu menu = item as LocalDatabase.Classes.TransMenu;
+			TransArticle article = item as TransArticle;
+			TransMenu menu = item as TransMenu;
 			
 			if (article != null)
 			{
 				// Only manual, set, drink-dispenser and tip lines are checked. All other entry
 				// modes pass without any quantity or amount check.
-				if(article.Entered != LocalDatabase.Classes.TransItem.EnterMode.Manual && 
-					article.Entered != LocalDatabase.Classes.TransItem.EnterMode.PartOfSet && 
-					article.Entered != LocalDatabase.Classes.TransItem.EnterMode.DrinkDispenser &&
-					article.Entered != LocalDatabase.Classes.TransItem.EnterMode.Tip)
+				if(article.Entered != TransItem.EnterMode.Manual && 
+					article.Entered != TransItem.EnterMode.PartOfSet && 
+					article.Entered != TransItem.EnterMode.DrinkDispenser &&
+					article.Entered != TransItem.EnterMode.Tip)
 				{
 					//Item isn't manually entered. Don't perform additional checks
 					return true;
@@ -1088,7 +1088,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			this.EjectCard(null, false, true);
 		}
 
-		public void EjectCard(LocalDatabase.Classes.TransCustomer customer, bool showBalance, bool showMessage)
+		public void EjectCard(TransCustomer customer, bool showBalance, bool showMessage)
 		{
 			this.EjectCard(customer, showBalance, showMessage, false);
 		}

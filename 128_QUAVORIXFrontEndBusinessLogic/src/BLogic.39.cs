@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Runtime.Remoting.Messaging;
 
-using BasicUI = QUAVORIX.FrontEnd.UserInterface.BasicUI;
-using MouseButtons = QUAVORIX.FrontEnd.UserInterface.MouseButtons;
 
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
@@ -32,8 +30,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.Messaging;
 using QUAVORIX.DbUpdate.Shared;
 
-using Sales = QUAVORIX.FrontEnd.BusinessLogic.Managers.Sales;
-using Drawer = QUAVORIX.FrontEnd.BusinessLogic.Managers.Drawer;
 
 using QUAVORIX.GraphicsHelper;
 using System.ServiceProcess;

@@ -11,7 +11,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public decimal Quantity;
         public long TransPromotionItemID;
         public bool PrepaymentBonus;
-        public DataClasses.DbDiscount.ApplicationType AppliedOn;
+        public QUAVORIX.Core.DataClasses.DbDiscount.ApplicationType AppliedOn;
         public bool ApplyAfterPromotions;
         public bool Promotion => TransPromotionItemID != 0;
 
@@ -21,7 +21,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             decimal quantity,
             long transPromotionItemID,
             TransItem.EnterMode enterMode,
-            DataClasses.DbDiscount.ApplicationType appliedOn,
+            QUAVORIX.Core.DataClasses.DbDiscount.ApplicationType appliedOn,
             bool applyAfterPromotions
         )
         {

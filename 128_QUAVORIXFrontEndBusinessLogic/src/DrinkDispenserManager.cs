@@ -24,7 +24,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.GraphicsHelper;
-using PT = QUAVORIX.Promotion.Interop.ProcessingType;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -1517,7 +1517,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			bl.DB.CheckItemMultiLanguage(GetData(bl));
 		}
 
-		public override void SerializeToDB(BLogic bl, QUAVORIX.SharedData.Serialization.XmlStringWriter writer)
+		public override void SerializeToDB(BLogic bl, XmlStringWriter writer)
 		{
 			bool validThresholdAmount = this.currentLunchValue >= GetData(bl).LunchValueFrom * NumPassages
 				&& (GetData(bl).LunchValueTo >= decimal.MaxValue || this.currentLunchValue <= GetData(bl).LunchValueTo * NumPassages);
@@ -1557,7 +1557,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			base.SerializeToDB(bl, writer);
 		}
 
-		public override void SerializeToPrinter(BLogic bl, SharedData.Serialization.XmlStringWriter writer)
+		public override void SerializeToPrinter(BLogic bl, XmlStringWriter writer)
 		{
 			decimal fixedShareAmount;
 			decimal mealAmount;
@@ -1579,7 +1579,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			base.SerializeToPrinter(bl, writer);
 		}
 
-		private void SerializeToPrinterSubsidyPeriodDetails(BLogic bl, SharedData.Serialization.XmlStringWriter writer, bool scaling)
+		private void SerializeToPrinterSubsidyPeriodDetails(BLogic bl, XmlStringWriter writer, bool scaling)
 		{
 			if (writer != null)
 			{

@@ -20,9 +20,6 @@ using System.Linq.Expressions;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
 using System.ServiceProcess;
-using static QUAVORIX.Persist.Interfaces.LocalPersistence.ILocalPersistenceServices;
-using static QUAVORIX.Serialization.Conversions.Utility.ConvertUtility;
-using static QUAVORIX.Serialization.XMLs.XmlStringWriter;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -51,7 +48,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       }
       if (MovePartiallyTransaction != null)
       {
-        if (MovePartiallyTransaction.MoveResult == SplitResult.TransactionMoved)
+        if (MovePartiallyTransaction.MoveResult == MovePartiallyResult.MoveDetail.MoveTransactionParent)
           writer.WriteElement("move-partially", "MoveTransactionParent");
         else
           writer.WriteElement("move-partially", "MoveTransactionChild");

@@ -14,7 +14,6 @@ using QUAVORIX.Serialization;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Server;
-using TypeNameSerializationBinder = QUAVORIX.Serialization.TypeNameSerializationBinder;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -6,7 +6,7 @@ using System.Xml;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using TP = QUAVORIX.SharedData.DbData;
+using TP = QUAVORIX.SharedData;
 using QUAVORIX.Translation;
 using QUAVORIX.Core.DataClasses;
 using System.Linq;

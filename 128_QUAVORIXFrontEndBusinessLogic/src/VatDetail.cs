@@ -1,5 +1,6 @@
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities;
+using QUAVORIX.Utilities.VatCalculators;
 using static QUAVORIX.Core.DataClasses.DbSystemParameters;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

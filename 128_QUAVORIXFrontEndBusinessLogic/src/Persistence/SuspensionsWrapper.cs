@@ -9,7 +9,6 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Persist.Base.Interfaces;
 using QUAVORIX.Persist.Base.Extensions;
-using static QUAVORIX.FrontEnd.BusinessLogic.Persistence.ConflictResolving.PersistenceConflictsResolver;
 using System.Collections.Concurrent;
 using QUAVORIX.FrontEnd.LocalDatabase;
 

@@ -1,3 +1,4 @@
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins

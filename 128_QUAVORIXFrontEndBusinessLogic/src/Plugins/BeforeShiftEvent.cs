@@ -1,3 +1,5 @@
+using QUAVORIX.Core.DataClasses;
+
 namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 {
     /// <summary>

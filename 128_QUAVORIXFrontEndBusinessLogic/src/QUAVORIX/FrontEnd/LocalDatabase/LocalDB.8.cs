@@ -26,7 +26,6 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using QUAVORIX.Update;
-using TileGroup = QUAVORIX.Core.DataClasses.TileGroup;
 using QUAVORIX.Update.Components;
 using Control = System.Windows.Forms.Control;
 

@@ -18,9 +18,6 @@ using QUAVORIX.Promotion;
 using QUAVORIX.Serialization;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using static QUAVORIX.FrontEnd.LocalDatabase.UpdateHelpers;
-using static QUAVORIX.FrontEnd.LocalDatabase.DbUpdates;
-using AppSettings = QUAVORIX.Core.Configuration.AppSettings;
 using Newtonsoft.Json;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase

@@ -5,6 +5,7 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities;
+using QUAVORIX.Utilities.VatCalculators;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase

@@ -11,6 +11,7 @@ using QUAVORIX.Serialization;
 using QUAVORIX.SharedData;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Utilities;
+using QUAVORIX.Utilities.VatCalculators;
 using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.Configuration;

@@ -13,7 +13,6 @@ using QUAVORIX.Messaging;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Messaging.Tables;
 
-using static QUAVORIX.FrontEnd.SharedClasses.CrudOperationEnumClass;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
 {
