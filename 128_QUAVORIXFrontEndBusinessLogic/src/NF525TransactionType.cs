@@ -4,11 +4,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 {
     public enum NF525TransactionType
     {
-        [Trl("Sale transaction")]
+        [Trl_T("Sale transaction")]
         SaleTicket = (byte)'T',
-        [Trl("Treasury movement")]
+        [Trl_T("Treasury movement")]
         TreasuryMovement = (byte)'M',
-        [Trl("None")]
+        [Trl_T("None")]
         None = (byte)'*'
     }
 }

@@ -19,11 +19,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution {
         public virtual string GetDistributionSubdirectory(string subDirectory) {
             return DB.GetDistributionSubdirectory(subDirectory);
         }
-        public FileDistributionManager.DistributionClient.GetFileResults GetFile(string localFileName, string remoteDirectory, string remoteFileName, int fileCRC, long fileSize) {
+        public QUAVORIX.FrontEnd.Server.FileDistributionManager.DistributionClient.GetFileResults GetFile(string localFileName, string remoteDirectory, string remoteFileName, int fileCRC, long fileSize) {
             return DB.GetFile(localFileName, remoteDirectory, remoteFileName, fileCRC, fileSize);
         }
         public bool FileCRCOK(string localFullFileName, int fileCRC) {
-            return FileDistributionManager.DistributionClient.FileCRCOK(localFullFileName, fileCRC);
+            return QUAVORIX.FrontEnd.Server.FileDistributionManager.DistributionClient.FileCRCOK(localFullFileName, fileCRC);
         }
     }
 }

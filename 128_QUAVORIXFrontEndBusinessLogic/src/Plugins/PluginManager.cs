@@ -7,6 +7,7 @@ using Autofac;
 using Microsoft.Extensions.Configuration; 
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.Debug;
+using QUAVORIX.Utilities.IoC;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 {

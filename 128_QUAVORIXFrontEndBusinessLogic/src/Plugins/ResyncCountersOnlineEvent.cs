@@ -1,4 +1,4 @@
-using QUAVORIX.FrontEnd.LocalDatabase;
+using QUAVORIX.FrontEnd.Server;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 {

@@ -34,6 +34,7 @@ using QUAVORIX.Utilities.Identity;
 using QUAVORIX.Win32Api;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using Trace = QUAVORIX.Core.Debug.Trace;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
 {

@@ -5,6 +5,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
     using System.Linq;
     using System.Xml;
     using QUAVORIX.Core.DataClasses;
+    using static QUAVORIX.Core.DataClasses.KeyData;
     using QUAVORIX.Core.Debug;
     using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
     using QUAVORIX.FrontEnd.BusinessLogic.Result;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using QUAVORIX.Core.DataClasses;
+using static QUAVORIX.Core.DataClasses.KeyData;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;

@@ -15,6 +15,7 @@ using QUAVORIX.Translation;
 using static QUAVORIX.Core.DataClasses.DbDiscount;
 using static QUAVORIX.Core.DataClasses.DbMenu;
 using static QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager.Data.Enums.DiscountOperation;
+using static QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager.Data.Enums;
 using static QUAVORIX.FrontEnd.BusinessLogic.TransArticle;
 using static QUAVORIX.FrontEnd.BusinessLogic.TransItem;
 using static QUAVORIX.FrontEnd.UserInterface.Interfaces.ListBoxScrollDirection;

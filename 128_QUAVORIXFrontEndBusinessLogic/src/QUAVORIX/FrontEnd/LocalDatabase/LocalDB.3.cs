@@ -18,6 +18,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.Server;
 using Trace = QUAVORIX.Core.Debug.Trace;
 
@@ -70,7 +71,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             _dbm.ActivityLogCreated += DBM_ActivityLogCreated;
         }
 
-        private void DBM_Loaded(object sender, DatabaseManager.LoadedArgs e)
+        private void DBM_Loaded(object sender, LoadedArgs e)
         {
             Transaction trx = e.Transaction;
             // The handler hands the transaction by ref and writes it back into the event args, so
@@ -87,7 +88,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             licenseValidityResult = -1;
         }
 
-        private void DBM_ActivityLogCreated(object sender, DatabaseManager.ActivityLogCreatedArgs e)
+        private void DBM_ActivityLogCreated(object sender, ActivityLogCreatedArgs e)
         {
             InsertActivityLog(e.Guid, e.ActivityLog);
         }
