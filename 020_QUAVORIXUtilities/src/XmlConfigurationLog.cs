@@ -48,6 +48,17 @@ namespace QUAVORIX.Utilities
             writer.WriteEndElement();
         }
 
+        /// <summary>
+        /// One line a plug-in adds to the configuration log.
+        /// </summary>
+        public class ConfigurationLogData
+        {
+            public string Section;
+            public string Name;
+            public string Value;
+            public string AdditionalInfo;
+        }
+
         public byte[] CloseAndGetArray()
         {
             writer.WriteEndDocument();

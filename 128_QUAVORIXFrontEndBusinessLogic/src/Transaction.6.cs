@@ -750,7 +750,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			bl.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems);
 		}
 		//------------------------------------------------------------------------------
-		public void DeconstructMenu(BLogic bl, TransMenu menu, DbMenu.DeconstructionContext context = DbMenu.DeconstructionContext.User)
+		public void DeconstructMenu(BLogic bl, TransMenu menu, DbMenu.DeconstructionContext context = DbMenu.DeconstructionContext.FunctionKeys)
 		{
 			if (menu == null)
 				return;

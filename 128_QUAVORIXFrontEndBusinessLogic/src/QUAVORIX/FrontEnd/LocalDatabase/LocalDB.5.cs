@@ -226,7 +226,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
 		#region Switch
 
-		public bool SwitchShopContext(int shopId, string shopCode, string tillCode = "", DbTill.Types tillType = DbTill.Types.Undefined)
+		public bool SwitchShopContext(int shopId, string shopCode, string tillCode = "", DbTill.Types tillType = default)
 		{
 			if (shopId == 0 && string.IsNullOrEmpty(shopCode))
 			{
@@ -327,7 +327,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 		}
 
 		//Should be called only from public SwitchShopContext method
-		private void SwitchTillContext(string tillCode = "", DbTill.Types tillType = DbTill.Types.Undefined)
+		private void SwitchTillContext(string tillCode = "", DbTill.Types tillType = default)
 		{
 			// Without a till code, the first enabled till of the given type in the shop is taken.
 			string q = string.Format("SELECT * FROM tills WHERE shop_id = {0} AND enabled = 1 AND till_type = {1} {2}",
