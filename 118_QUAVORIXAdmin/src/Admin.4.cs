@@ -430,7 +430,7 @@ namespace QUAVORIX.Admin
 				FullVisibilityOperator = VisibilityAnalyser.IsFullVisibility(Globals.Operator["visibility_criteria_id"].ToString());
 			}
 
-			this.SetCultureInfo();
+			SetCultureInfo();
 			this.SetEnvironmentVariables();
 
 			PM.OperatorLogin();
@@ -868,15 +868,15 @@ namespace QUAVORIX.Admin
 		private void appUpdater_DownloadComplete(UpdateResult returnCode)
 		{
 			string txt = "";
-			if (returnCode == UpdateResult.RestartApp) txt = "Application must be restarted";
-			else if (returnCode == UpdateResult.Reboot) txt = "Windows must be rebooted";
+			if (returnCode == UpdateResult.RestartRequired) txt = "Application must be restarted";
+			else if (returnCode == UpdateResult.RebootRequired) txt = "Windows must be rebooted";
 
 			Trace.Log("Update download complete.{0}", txt);
 
 			// The updater is dropped before prompting. The prompt is marshalled to the UI thread
 			// because this event is raised by the updater. If the user accepts, the process exits
 			// with the UpdateResult value as its exit code.
-			if (returnCode != UpdateResult.NoUpdate)
+			if (returnCode != UpdateResult.UpToDate)
 			{
 				appUpdater = null;
 				string exitMessage = Trl.T("New Admin version downloaded");

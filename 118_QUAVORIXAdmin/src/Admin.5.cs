@@ -61,7 +61,7 @@ namespace QUAVORIX.Admin
                     Trace.LogException(e, false);
                 }
 
-                if (ProcessIdToSessionId(GetCurrentProcessId(), out sessionID))
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && ProcessIdToSessionId(GetCurrentProcessId(), out sessionID))
                 {
                     if (sessionID > 0)
                     {
