@@ -699,7 +699,7 @@ namespace QUAVORIX.Admin
                 }
                 else
                 {
-                    _usingAlphanumericOperatorCodes = ts["CODE"]?.Type == FieldTypes.Varchar;
+                    _usingAlphanumericOperatorCodes = ts["CODE"]?.Type == FieldTypes.String;
                 }
             }
             return (bool)_usingAlphanumericOperatorCodes;

@@ -320,7 +320,8 @@ namespace QUAVORIX.Admin
 			try
 			{
 				Globals.ConnectionParameter = ConnectionParameter;
-				Globals.Server.Ping(Globals.DbAlias);
+				if (!Globals.Server.Ping(Globals.DbAlias).Item1)
+					throw new InvalidOperationException(Trl.T("The database {0} does not answer.", Globals.DbAlias));
 				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(ConnectionParameter.ConnectionString, out IFrontEndDbAccess feServer, out _))
 					FrontEndServer = feServer;
 				Trace.Trc("Connected to {0}", ConnectionParameter.Description);
