@@ -1,0 +1,182 @@
+using QUAVORIX.Admin.Components;
+
+namespace QUAVORIX.Admin
+{
+  /// <summary>
+  /// Table groups (table table_groups) that restaurant tables are assigned to.
+  /// </summary>
+  public class TableGroupsForm : FormBase
+  {
+    private QUAVORIXLabelControl lblCode;
+    private DbTextEdit edCode;
+    private QUAVORIXLabelControl lblDescription;
+    private DbTextEdit edDescription;
+    private QUAVORIXLabelControl lblVisibilityCriteria;
+    private DbSearchComboBox cbVisibilityCriteria;
+
+    /// <summary>
+    /// Required designer variable.
+    /// </summary>
+    private System.ComponentModel.IContainer components = null;
+
+    public TableGroupsForm()
+    {
+      InitializeComponent();
+    }
+
+    /// <summary>
+    /// Clean up any resources being used.
+    /// </summary>
+    /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && (components != null))
+      {
+        components.Dispose();
+      }
+      base.Dispose(disposing);
+    }
+
+    #region Windows Form Designer generated code
+
+    /// <summary>
+    /// Required method for Designer support - do not modify
+    /// the contents of this method with the code editor.
+    /// </summary>
+    private void InitializeComponent()
+    {
+      this.lblCode = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
+      this.edCode = new QUAVORIX.Admin.Components.DbTextEdit();
+      this.lblDescription = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
+      this.edDescription = new QUAVORIX.Admin.Components.DbTextEdit();
+      this.lblVisibilityCriteria = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
+      this.cbVisibilityCriteria = new QUAVORIX.Admin.Components.DbSearchComboBox();
+      ((System.ComponentModel.ISupportInitialize)(this.pnlControls)).BeginInit();
+      this.pnlControls.SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.edCode.Properties)).BeginInit();
+      ((System.ComponentModel.ISupportInitialize)(this.edDescription.Properties)).BeginInit();
+      ((System.ComponentModel.ISupportInitialize)(this.cbVisibilityCriteria.Properties)).BeginInit();
+      this.SuspendLayout();
+      //
+      // pnlControls
+      //
+      this.pnlControls.Controls.Add(this.lblCode);
+      this.pnlControls.Controls.Add(this.edCode);
+      this.pnlControls.Controls.Add(this.lblDescription);
+      this.pnlControls.Controls.Add(this.edDescription);
+      this.pnlControls.Controls.Add(this.lblVisibilityCriteria);
+      this.pnlControls.Controls.Add(this.cbVisibilityCriteria);
+      this.pnlControls.Size = new System.Drawing.Size(587, 484);
+      //
+      // dbController
+      //
+      this.dbController.DbTableName = "TABLE_GROUPS";
+      this.dbController.SearchColumnNames = new string[] {
+        "Code",
+        "Description"};
+      this.dbController.SearchStatement = new string[] {
+        "SELECT id, code, description, !!ReadOnlyVisibility(t.) ",
+        "FROM table_groups t ",
+        "WHERE 1=1 ",
+        "!!VisibilityChildFilter(t.) ",
+        "ORDER BY code"};
+      //
+      // lblCode
+      //
+      this.lblCode.Appearance.Options.UseTextOptions = true;
+      this.lblCode.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+      this.lblCode.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+      this.lblCode.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+      this.lblCode.Location = new System.Drawing.Point(17, 20);
+      this.lblCode.Name = "lblCode";
+      this.lblCode.Size = new System.Drawing.Size(150, 26);
+      this.lblCode.TabIndex = 0;
+      this.lblCode.Text = "Code";
+      //
+      // edCode
+      //
+      this.edCode.DbController = this.dbController;
+      this.edCode.DbFieldName = "CODE";
+      this.edCode.LabelControl = this.lblCode;
+      this.edCode.Location = new System.Drawing.Point(171, 24);
+      this.edCode.Name = "edCode";
+      this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+      this.edCode.Size = new System.Drawing.Size(120, 20);
+      this.edCode.TabIndex = 1;
+      //
+      // lblDescription
+      //
+      this.lblDescription.Appearance.Options.UseTextOptions = true;
+      this.lblDescription.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+      this.lblDescription.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+      this.lblDescription.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+      this.lblDescription.Location = new System.Drawing.Point(17, 50);
+      this.lblDescription.Name = "lblDescription";
+      this.lblDescription.Size = new System.Drawing.Size(150, 26);
+      this.lblDescription.TabIndex = 2;
+      this.lblDescription.Text = "Description";
+      //
+      // edDescription
+      //
+      this.edDescription.DbController = this.dbController;
+      this.edDescription.DbFieldName = "DESCRIPTION";
+      this.edDescription.LabelControl = this.lblDescription;
+      this.edDescription.Location = new System.Drawing.Point(171, 54);
+      this.edDescription.Name = "edDescription";
+      this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ContainsWord;
+      this.edDescription.Size = new System.Drawing.Size(260, 20);
+      this.edDescription.TabIndex = 3;
+      //
+      // lblVisibilityCriteria
+      //
+      this.lblVisibilityCriteria.Appearance.Options.UseTextOptions = true;
+      this.lblVisibilityCriteria.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+      this.lblVisibilityCriteria.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+      this.lblVisibilityCriteria.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+      this.lblVisibilityCriteria.Location = new System.Drawing.Point(17, 80);
+      this.lblVisibilityCriteria.Name = "lblVisibilityCriteria";
+      this.lblVisibilityCriteria.Size = new System.Drawing.Size(150, 26);
+      this.lblVisibilityCriteria.TabIndex = 4;
+      this.lblVisibilityCriteria.Text = "Visibility criteria";
+      //
+      // cbVisibilityCriteria
+      //
+      this.cbVisibilityCriteria.ComboFillSql = new string[] {
+        "SELECT visibility_criteria.id, visibility_criteria.code, visibility_criteria.description, !!ReadOnlyVisibilityTable",
+        "FROM visibility_criteria",
+        "WHERE 1=1",
+        "!!VisibilityTableFilter"};
+      this.cbVisibilityCriteria.SearchColumnNames = new string[] {
+        "Code",
+        "Description"};
+      this.cbVisibilityCriteria.ToOpenFormName = null;
+      this.cbVisibilityCriteria.EditWidth = 80;
+      this.cbVisibilityCriteria.DbController = this.dbController;
+      this.cbVisibilityCriteria.DbFieldName = "VISIBILITY_CRITERIA_ID";
+      this.cbVisibilityCriteria.LabelControl = this.lblVisibilityCriteria;
+      this.cbVisibilityCriteria.Location = new System.Drawing.Point(171, 84);
+      this.cbVisibilityCriteria.Name = "cbVisibilityCriteria";
+      this.cbVisibilityCriteria.Size = new System.Drawing.Size(260, 20);
+      this.cbVisibilityCriteria.TabIndex = 5;
+      //
+      // TableGroupsForm
+      //
+      this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+      this.ClientSize = new System.Drawing.Size(784, 484);
+      this.MenuText = "Table groups";
+      this.MinimumSize = new System.Drawing.Size(640, 516);
+      this.Name = "TableGroupsForm";
+      this.RibbonPageGroupName = "Table service";
+      this.RibbonPageName = "Shops";
+      this.Text = "Table groups definition";
+      ((System.ComponentModel.ISupportInitialize)(this.pnlControls)).EndInit();
+      this.pnlControls.ResumeLayout(false);
+      ((System.ComponentModel.ISupportInitialize)(this.edCode.Properties)).EndInit();
+      ((System.ComponentModel.ISupportInitialize)(this.edDescription.Properties)).EndInit();
+      ((System.ComponentModel.ISupportInitialize)(this.cbVisibilityCriteria.Properties)).EndInit();
+      this.ResumeLayout(false);
+    }
+
+    #endregion
+  }
+}
