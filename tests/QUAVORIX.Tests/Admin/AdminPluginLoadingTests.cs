@@ -1,0 +1,93 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using DevExpress.XtraBars;
+using Microsoft.CSharp;
+using QUAVORIX.Admin.Components;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// The Admin finds a plug-in in a Plugins folder (*Plugin*.dll: its event catcher registered,
+	/// its form in the ribbon) and a report in a Reports folder (*Report*.dll: the report form in
+	/// the ribbon), as CreateMainForm loads them. Both assemblies are compiled here.
+	/// </summary>
+	public class AdminPluginLoadingTests
+	{
+		private const string PluginSource = @"
+namespace Sample.Admin
+{
+	public class SamplePlugin : QUAVORIX.Admin.Plugins.IPlugin
+	{
+		public static bool Registered;
+		public bool Register(QUAVORIX.Admin.Plugins.PluginManager PM, QUAVORIX.Admin.MainForm mainForm)
+		{
+			Registered = true;
+			return false;
+		}
+	}
+
+	public class SamplePluginForm : QUAVORIX.Admin.Components.FormBase
+	{
+		public SamplePluginForm()
+		{
+			Name = ""SamplePluginForm"";
+			MenuText = ""Sample plug-in form"";
+			RibbonPageName = ""Sample"";
+			RibbonPageGroupName = ""Plug-ins"";
+		}
+	}
+}";
+
+		private const string ReportSource = @"
+namespace Sample.Reports
+{
+	public class SampleReport : QUAVORIX.Admin.Components.ReportParameterForm
+	{
+		public SampleReport()
+		{
+			Name = ""SampleReport"";
+			MenuText = ""Sample report"";
+			RibbonPageName = ""Reports"";
+			RibbonPageGroupName = ""Sales"";
+		}
+	}
+}";
+
+		private static void Compile(string source, string output)
+		{
+			string bin = AppDomain.CurrentDomain.BaseDirectory;
+			var parameters = new CompilerParameters(new[] { "System.dll", "System.Windows.Forms.dll", "System.Drawing.dll" }, output);
+			foreach (string reference in new[] { "QUAVORIX.Admin.dll", "QUAVORIX.Admin.Components.dll", "DevExpress.dll" })
+				parameters.ReferencedAssemblies.Add(Path.Combine(bin, reference));
+			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, source);
+			Assert.False(results.Errors.HasErrors, string.Join("\n", results.Errors.Cast<CompilerError>().Select(e => e.ToString())));
+		}
+
+		[Fact]
+		public void PluginAndReportAreFoundAndRegistered()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "quavorix-admin-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(root, "Plugins"));
+			Directory.CreateDirectory(Path.Combine(root, "Reports"));
+			Compile(PluginSource, Path.Combine(root, "Plugins", "Sample.Admin.Plugin.dll"));
+			Compile(ReportSource, Path.Combine(root, "Reports", "Sample.Report.dll"));
+
+			var items = AdminTestHost.Run(host =>
+			{
+				host.Call("LoadPlugins", new StringCollection { Path.Combine(root, "Plugins") + "/" }, "*Plugin*.dll");
+				host.Call("LoadReports", new StringCollection { Path.Combine(root, "Reports") + "/" });
+				return host.MainForm.rcMain.Items.Cast<BarItem>().Select(i => i.Name).ToList();
+			});
+
+			Assert.True(Globals.PluginInfos.ContainsKey("Sample.Admin.Plugin"));
+			Assert.True(Globals.PluginInfos.ContainsKey("Sample.Report"));
+			Assert.True((bool)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "Sample.Admin.Plugin").GetType("Sample.Admin.SamplePlugin").GetField("Registered").GetValue(null));
+			Assert.Contains("SamplePluginForm", items);
+			Assert.Contains("SampleReport", items);
+		}
+	}
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using QUAVORIX.Admin.Plugins;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// An Admin connected to the central database (the QUAVORIX_DB_* variables, through an alias
+	/// file in the temp folder) with its main window and plug-in manager, as ApplicationStart makes
+	/// them; and a driver that answers the Admin's dialogs while a call runs on a UI thread.
+	/// </summary>
+	internal sealed class AdminTestHost
+	{
+		private const BindingFlags Instance = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+		public readonly Admin.Admin Admin;
+		public readonly MainForm MainForm;
+
+		/// <summary>
+		/// Texts of the message boxes the driver closed.
+		/// </summary>
+		public readonly List<string> Messages = new List<string>();
+
+		private AdminTestHost(Admin.Admin admin, MainForm mainForm)
+		{
+			Admin = admin;
+			MainForm = mainForm;
+		}
+
+		public static void Connect()
+		{
+			string aliasFile = Path.Combine(Path.GetTempPath(), "quavorix-admin-test-aliases.config");
+			File.WriteAllText(aliasFile, "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
+			AliasManager.DbAliasesFilename = aliasFile;
+			Globals.ConnectionParameter = new ConnectionParameters("SERVER QUAVORIX");
+		}
+
+		/// <summary>
+		/// Runs the work on a new UI thread with the Admin (made there) and answers its dialogs:
+		/// the login form gets each pair of the logins in turn (code and password), and is
+		/// cancelled when none is left; every other window is closed with OK after its text is
+		/// kept in Messages.
+		/// </summary>
+		public static T Run<T>(Func<AdminTestHost, T> work, params string[][] logins)
+		{
+			T result = default(T);
+			Exception error = null;
+			var thread = new Thread(() =>
+			{
+				try
+				{
+					Connect();
+					var admin = new Admin.Admin(false) { ConnectionParameter = Globals.ConnectionParameter };
+					var mainForm = new MainForm(false);
+					typeof(Admin.Admin).GetField("mainForm", Instance).SetValue(admin, mainForm);
+					Admin.Admin.PM = new PluginManager();
+					var host = new AdminTestHost(admin, mainForm);
+					var pending = new Queue<string[]>(logins);
+					var timer = new System.Windows.Forms.Timer { Interval = 200 };
+					timer.Tick += (sender, e) => host.Answer(pending);
+					timer.Start();
+					result = work(host);
+					timer.Stop();
+					mainForm.Dispose();
+				}
+				catch (Exception ex)
+				{
+					error = ex;
+				}
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			if (!thread.Join(TimeSpan.FromMinutes(2)))
+				throw new TimeoutException("The Admin did not finish");
+			if (error != null)
+				throw new Exception("The Admin failed", error);
+			return result;
+		}
+
+		private void Answer(Queue<string[]> pending)
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+			{
+				if (form == MainForm || !form.Visible || !form.Modal)
+					continue;
+				if (form.GetType().Name == "LoginForm")
+				{
+					if (pending.Count == 0)
+					{
+						form.DialogResult = DialogResult.Cancel;
+						continue;
+					}
+					string[] login = pending.Dequeue();
+					var edits = AllControls(form).OfType<TextBox>().Where(t => t.Visible && !t.ReadOnly).ToList();
+					edits.First(t => t.PasswordChar == '\0' && !t.UseSystemPasswordChar).Text = login[0];
+					edits.First(t => t.PasswordChar != '\0' || t.UseSystemPasswordChar).Text = login[1];
+					if (form.AcceptButton != null)
+						form.AcceptButton.PerformClick();
+					else
+						form.DialogResult = DialogResult.OK;
+				}
+				else
+				{
+					Messages.Add(string.Join(" ", AllControls(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
+					form.DialogResult = DialogResult.OK;
+				}
+			}
+		}
+
+		private static IEnumerable<Control> AllControls(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				yield return control;
+				foreach (Control child in AllControls(control))
+					yield return child;
+			}
+		}
+
+		/// <summary>
+		/// A private method of the Admin.
+		/// </summary>
+		public object Call(string method, params object[] args)
+		{
+			return typeof(Admin.Admin).GetMethod(method, Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(Admin, args);
+		}
+
+		public static int Execute(string sql)
+		{
+			return Globals.Server.ExecuteSql(Globals.DbAlias, sql);
+		}
+	}
+}
