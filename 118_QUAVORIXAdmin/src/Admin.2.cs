@@ -8,17 +8,8 @@ using System.Timers;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.CommonLogic;
-using QUAVORIX.Core.SharedLogic;
-using QUAVORIX.Common;
-using QUAVORIX.Common.Reports;
 
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.UserInterface;
-using QUAVORIX.SharedData.CardManager;
-using QUAVORIX.SharedData.Bitmaps;
-using QUAVORIX.SharedData.Colors;
-using QUAVORIX.SharedData.Skin;
-using QUAVORIX.SharedData.Schedule;
 
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Plugins;
@@ -31,12 +22,8 @@ using DevExpress.Utils;
 using System.Reflection.Emit;
 using System.Windows.Forms;
 using FluentFTP.Helpers;
-using QUAVORIX.Common.Sys;
-using QUAVORIX.Admin.Scheduler.FiscalTasks;
-using QUAVORIX.Admin.Scheduler.Tasks;
 using System.Runtime.CompilerServices;
 using System.Linq;
-using QUAVORIX.Core.CommonLogic.MgmtReportsDataSource;
 using System.Linq.Expressions;
 
 using QUAVORIX.Admin.Scheduler;
@@ -44,8 +31,6 @@ using QUAVORIX.Admin.Scheduler;
 using QUAVORIX.Messaging;
 
 using DevExpress.XtraEditors;
-using QUAVORIX.Core.MobilityDataClasses;
-using QUAVORIX.Admin.StockMobile;
 
 using Microsoft.Win32;
 
@@ -53,7 +38,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 
 using QUAVORIX.Admin.StandardForms.Scheduler;
-using QUAVORIX.Admin.StandardForms.Integration;
 
 namespace QUAVORIX.Admin{
     public partial class Admin {

@@ -10,26 +10,19 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Components.DataExchange;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd;
-using QUAVORIX.FrontEnd.Common;
 using QUAVORIX.FrontEnd.Devices;
-using QUAVORIX.FrontEnd.Special;
-using QUAVORIX.FrontEnd.EFT;
-using QUAVORIX.FrontEnd.License;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.MetroColor;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.FrontEnd.Server;
 using System.Text;
 using QUAVORIX.Admin.Plugins;
-using QUAVORIX.Admin.Components.DataExchange.DataImport;
 
 namespace QUAVORIX.Admin
 {

@@ -1,11 +1,8 @@
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.QuavorixVatObjects;
-using QUAVORIX.FrontEnd.SharedClasses.QuavorixVatObjects.QuavorixDateFilters;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.Exceptions;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Utilities;

@@ -8,16 +8,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Drawing;
-using DevExpress.XtraEditors.Calendar;
 
 using QUAVORIX.Utilities;
 using QUAVORIX.SharedData;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.DbHelper;
-using QUAVORIX.SharedLogic.Security;
-using QUAVORIX.Admin.Components.Data;
-using QUAVORIX.SharedData.Articles;
-using QUAVORIX.Core.CommonLogic.SharedData;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -26,7 +21,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.Admin.StandardForms.Properties;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.GraphicsHelper;
 

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.ViewInfo;
@@ -15,7 +14,6 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.DbHelper;
 using QUAVORIX.DbUpdate;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.FrontendMessages;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 

@@ -1,11 +1,9 @@
 using System;
-using QUAVORIX.Admin.FormExtensions;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.XtraExtensions;
 using DevExpress.LookAndFeel;
 
 namespace QUAVORIX.Admin

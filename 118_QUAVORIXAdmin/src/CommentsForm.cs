@@ -4,11 +4,9 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraLayout.Utils;
 
 using QUAVORIX.Core.CommonLogic;
-using QUAVORIX.Core.CommonLogic.Extensions;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Dialogs;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Admin.Server;
 

@@ -3,7 +3,6 @@ namespace QUAVORIX.Admin
     using System.Windows.Forms;
     using DevExpress.XtraGrid.Columns;
     using QUAVORIX.Admin.Components;
-    using QUAVORIX.Admin.Customers;
 
     public partial class CustomersForm
     {

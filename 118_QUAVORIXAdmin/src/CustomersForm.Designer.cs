@@ -6,7 +6,6 @@ using QUAVORIX.Admin.Components;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraLayout;
 
 namespace QUAVORIX.Admin

@@ -21,8 +21,6 @@ using QUAVORIX.Admin.Properties;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Utilities;
-using QUAVORIX.DbHelper.QueryMaker;
-using QUAVORIX.Core.CommonLogic.ArticlesImport;
 using System.Linq;
 
 namespace QUAVORIX.Admin

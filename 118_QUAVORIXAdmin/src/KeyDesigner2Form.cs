@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
-using DevExpress.XtraDataLayout;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -16,23 +15,14 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraTreeList;
 
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Common;
-using QUAVORIX.Common.ClientInfo;
-using QUAVORIX.Common.Cryptography;
-using QUAVORIX.Common.Notifications;
-using QUAVORIX.Common.Server;
-using QUAVORIX.Common.Server.WCF;
 using QUAVORIX.Compression;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.Serialization;
 using QUAVORIX.SharedData;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.DbSchema;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
-using QUAVORIX.UserInterface;
-using QUAVORIX.UserInterface.AppSpecific;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
 

@@ -2,30 +2,17 @@ using System;
 
 using DevExpress.XtraEditors;
 
-using QUAVORIX.Common;
 using QUAVORIX.Core;
-using QUAVORIX.DataClasses;
 using QUAVORIX.DbUpdate;
-using QUAVORIX.Server;
-using QUAVORIX.Server.Update;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Repository;
 
-using static QUAVORIX.Admin.ButtonShapeHelper;
 using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraEditors.ButtonPanel;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
-using static QUAVORIX.DataClasses.CommonDataClassesHelper;
-using static QUAVORIX.Server.Converter;
 using DevExpress.XtraTab;
-using QUAVORIX.DbUpdate.ColumnExtensions;
 using System.Net.NetworkInformation;
-using QUAVORIX.Server.RezApi;
-using QUAVORIX.Server.RestaurantSoft.WorkFlow;
-using static QUAVORIX.Admin.ApplicatiosModifications;
 using DevExpress.XtraEditors.Repository;
 
 namespace QUAVORIX.Admin

@@ -1,7 +1,6 @@
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using DevExpress.XtraDialogs;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,12 +10,10 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.Server.Classes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Utils;
-using QUAVORIX.Core.CommonLogic.Services;
 
 namespace QUAVORIX.Admin
 {

@@ -20,7 +20,6 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
-using QUAVORIX.Utilities.SmartForm;
 
 namespace QUAVORIX.Admin
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Common;
 
 namespace QUAVORIX.Admin
 {

@@ -10,7 +10,6 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Server;
 using System.Collections.Generic;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.CommonLogic.DataSource;
 using System.Threading;
 
 namespace QUAVORIX.Admin

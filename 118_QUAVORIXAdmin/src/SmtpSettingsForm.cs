@@ -5,11 +5,8 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using DevExpress.XtraEditors.Controls;
-using QUAVORIX.Admin.Server.BlActions;
-using QUAVORIX.Core.CommonLogic.ConfigurationSection;
 using QUAVORIX.Admin.StandardForms;
 using DevExpress.Utils.Menu;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Views;
 using QUAVORIX.Admin.Server;
 
 namespace QUAVORIX.Admin

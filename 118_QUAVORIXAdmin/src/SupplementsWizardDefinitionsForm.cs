@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Utils.Extensions;
 using DevExpress.XtraEditors;
 
 using QUAVORIX.Admin.Components;

@@ -5,7 +5,6 @@ using QUAVORIX.Admin.Components;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using DevExpress.XtraBars.Docking;
 
 namespace QUAVORIX.Admin
 {

@@ -15,17 +15,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
-using QUAVORIX.Admin.Server.RWA;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper.SqlHelper;
-using QUAVORIX.FrontEnd.Server.RWA;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Enums;
-using QUAVORIX.FrontEnd.SharedClasses.Resources;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Buttons;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.SharedATL.Enums;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 

@@ -16,8 +16,6 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
-using QUAVORIX.Translation.Components;
-using QUAVORIX.Translation.Shared;
 using QUAVORIX.Utilities;
 
 namespace QUAVORIX.Admin {

@@ -5,15 +5,10 @@ namespace QUAVORIX.Admin
   using DevExpress.XtraGrid.Columns;
   using FluentFTP;
   using System.Windows.Forms;
-  using QUAVORIX.Admin.AnyDeskWrapper;
   using QUAVORIX.Admin.Components;
-  using QUAVORIX.Admin.Panels;
-  using QUAVORIX.FrontEnd.Components.LayoutControlExtender;
   using QUAVORIX.GraphicsHelper;
-  using QUAVORIX.SharedData.FormContentDescription;
   using QUAVORIX.Translation;
   using QUAVORIX.Utilities;
-  using QUAVORIX.Utilities.Debug;
   using QUAVORIX.Utilities.Win;
 
 

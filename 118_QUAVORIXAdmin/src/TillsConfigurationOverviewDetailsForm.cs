@@ -13,7 +13,6 @@ using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedData;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Converter;
 using QUAVORIX.Utilities.Win;
 
 namespace QUAVORIX.Admin

@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Data;
 using System.Collections.Generic;
 using QUAVORIX.SharedData;
-using QUAVORIX.SharedData.DbFilters;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin;

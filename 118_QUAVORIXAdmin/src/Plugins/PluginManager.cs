@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
-using QUAVORIX.Compression.DbDataFormat;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData;

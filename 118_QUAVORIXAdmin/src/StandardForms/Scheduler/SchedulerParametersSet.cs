@@ -17,7 +17,6 @@ using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Properties;
 using QUAVORIX.Admin.StandardForms.Extensions;
-using QUAVORIX.Admin.StandardForms.Scheduler.Helpers;
 using QUAVORIX.Admin.StandardForms.Scheduler.Validators;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.DbData;
