@@ -151,7 +151,7 @@ namespace QUAVORIX.Admin{
                 AddForm(typeof(VatsForm), true);
                 // The manual tax and tax override screens are registered only when taxes for the
                 // United States, Canada or Ecuador are configured.
-                if (CheckForCountryTaxes(DbSystemParameters.CountryCodes.USA) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.CANADA) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.ECUADOR))
+                if (CheckForCountryTaxes(DbSystemParameters.CountryCodes.US) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.CA) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.EC))
                 {
                     AddForm(typeof(ManualTaxesForm), true);
                     AddForm(typeof(TaxOverridesForm), true);
@@ -212,9 +212,9 @@ namespace QUAVORIX.Admin{
                 // The offline receipt form needs MS and is never offered for France. The
                 // France-only NF525 form below takes its place, so at most one of the two is
                 // registered.
-                if (MS != null && SystemParameters.Country != DbSystemParameters.CountryCodes.FRANCE)
+                if (MS != null && SystemParameters.Country != DbSystemParameters.CountryCodes.FR)
                     AddForm(typeof(PrintReceiptOfflineForm), true);
-                if (SystemParameters.Country == DbSystemParameters.CountryCodes.FRANCE)
+                if (SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     AddForm(typeof(NF525InfoForm), true);
                 AddForm(typeof(WithdrawalTransactionsForm), true);
                 AddForm(typeof(WithdrawalsForm), true);
@@ -260,7 +260,7 @@ namespace QUAVORIX.Admin{
                     AddRibbonPageGroup("Reports", "Tasks");
                 }
                 // The fiscally relevant event alert parameters are registered for France only.
-                if (SystemParameters != null && SystemParameters.Country == DbSystemParameters.CountryCodes.FRANCE)
+                if (SystemParameters != null && SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     AddForm(typeof(FiscallyRelevantEventAlertParameters), true);
 
                 AddForm(typeof(PriceModificationsForm), true);

@@ -208,25 +208,25 @@ namespace QUAVORIX.Admin
 							// null. That is why null is checked again in the Success branch.
 							switch (FrontEndServer.LoginOnAuthorizationServer(ref result.AuthenticatedUser))
 							{
-								case LicenseServerCallResult.ExceptionOccurred:
+								case LicenseServerCallResult.ExceptionOnAdmin:
 									{
 										QUAVORIXMessageBox.Show(Trl.T("An exception occurred while verifying credentials, please check traces"), Trl.T("Authentication Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 										return false;
 									}
 
-								case LicenseServerCallResult.ServiceCallFailed:
+								case LicenseServerCallResult.ExceptionOnServerService:
 									{
 										QUAVORIXMessageBox.Show(Trl.T("An exception occurred on Server Service while verifying credentials, please check traces"), Trl.T("Authentication Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 										return false;
 									}
 
-								case LicenseServerCallResult.InvalidServerID: //Error connecting to license Server
+								case LicenseServerCallResult.NoAccessToLicenseServer: //Error connecting to license Server
 									{
 										QUAVORIXMessageBox.Show(Trl.T("Could not contact Authentication Server to verify credentials"), Trl.T("Authentication Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 										return false;
 									}
 
-								case LicenseServerCallResult.LicenseServerBaseAddressException:
+								case LicenseServerCallResult.NoAccessToServerService:
 									{
 										QUAVORIXMessageBox.Show(Trl.T("Could not contact Server Service to verify credentials"), Trl.T("Authentication Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 										return false;
@@ -564,20 +564,20 @@ namespace QUAVORIX.Admin
 			string retVal = "";
 			switch (result.OperationResult)
 			{
-				case ChangePassOnAuthenticationServerOperationResult.Failed:
+				case ChangePassOnAuthenticationServerOperationResult.failed:
 					retVal = Trl.T("Could not change password");
 					break;
 
-				case ChangePassOnAuthenticationServerOperationResult.ExceptionOccurred:
+				case ChangePassOnAuthenticationServerOperationResult.exceptionOnAdmin:
 					retVal = Trl.T("An exception occurred while verifying credentials, please check traces");
 					break;
-				case ChangePassOnAuthenticationServerOperationResult.ServiceCallFailed:
+				case ChangePassOnAuthenticationServerOperationResult.exceptionOnServerService:
 					retVal = Trl.T("An exception occurred on Server Service while verifying credentials, please check traces");
 					break;
-				case ChangePassOnAuthenticationServerOperationResult.BaseAddressException:
+				case ChangePassOnAuthenticationServerOperationResult.noAccessToServerService:
 					retVal = Trl.T("Could not contact Server Service to verify credentials");
 					break;
-				case ChangePassOnAuthenticationServerOperationResult.NoServerAddress:
+				case ChangePassOnAuthenticationServerOperationResult.noAccessToLicenseServer:
 					retVal = Trl.T("Could not contact Authentication Server to verify credentials");
 					break;
 				// Any result not listed here, including success, reports a successful change.
@@ -601,7 +601,7 @@ namespace QUAVORIX.Admin
 			{
 				return new ChangePassOnAuthenticationServerResult
 				{
-					OperationResult = ChangePassOnAuthenticationServerOperationResult.BaseAddressException
+					OperationResult = ChangePassOnAuthenticationServerOperationResult.noAccessToServerService
 				};
 			}
 
@@ -615,7 +615,7 @@ namespace QUAVORIX.Admin
 
 				return new ChangePassOnAuthenticationServerResult
 				{
-					OperationResult = ChangePassOnAuthenticationServerOperationResult.ExceptionOccurred,
+					OperationResult = ChangePassOnAuthenticationServerOperationResult.exceptionOnAdmin,
 				};
 			}
 		}

@@ -11,6 +11,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Core.CommonLogic;
+using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
@@ -253,7 +254,7 @@ namespace QUAVORIX.Admin
                 // Check if data update must be performed after license changes
                 var singlecountry = SafeConvert.ToBoolean(SystemParameters.CheckMode);
 
-                if (!Globals.Offline && LicenseType != LicenseTypes.NoLicense)
+                if (!Globals.Offline && LicenseType != LicenseTypes.None)
                     singlecountry = LicenseType != LicenseTypes.MultiCountry;
 
                 // CheckModeEnabled to 0 value = Multicountry mode
@@ -481,15 +482,15 @@ namespace QUAVORIX.Admin
         {
             get
             {
-                return SystemParameters.Country == DbSystemParameters.CountryCodes.USA;
+                return SystemParameters.Country == DbSystemParameters.CountryCodes.US;
             }
         }
 
-        public static bool AddTaxes => SystemParameters != null && (SystemParameters.Country == DbSystemParameters.CountryCodes.Australia ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.Singapore ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.USA ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.Ecuador ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.Canada);
+        public static bool AddTaxes => SystemParameters != null && (SystemParameters.Country == DbSystemParameters.CountryCodes.AU ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.SG ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.US ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.EC ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.CA);
 
         public System.Collections.Specialized.StringCollection ReportsDirectories
         {
@@ -697,8 +698,6 @@ namespace QUAVORIX.Admin
             }
             return (bool)_usingAlphanumericOperatorCodes;
         }
-
-        private static bool? _usingAlphanumericOperatorCodes;
 
         private void FakeMessages()
         {

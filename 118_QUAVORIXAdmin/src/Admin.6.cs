@@ -486,7 +486,7 @@ namespace QUAVORIX.Admin
 					return SqlHelper.TO_DATE(value, false);
 				case ProviderType.SQLite:
 					return SqlHelper.Quote(value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
-				case ProviderType.PostgreSQL:
+				case ProviderType.Postgres:
 					return SqlHelper.Quote(value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
 				default:
 					return String.Empty;

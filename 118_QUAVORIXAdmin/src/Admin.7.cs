@@ -14,10 +14,10 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
+using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
-using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 namespace QUAVORIX.Admin
 {
@@ -322,7 +322,7 @@ namespace QUAVORIX.Admin
 				Globals.ConnectionParameter = ConnectionParameter;
 				if (!Globals.Server.Ping(Globals.DbAlias).Item1)
 					throw new InvalidOperationException(Trl.T("The database {0} does not answer.", Globals.DbAlias));
-				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(ConnectionParameter.ConnectionString, out IFrontEndDbAccess feServer, out _))
+				if (ConnectionHelper.CreateFrontEndServerObject(ConnectionParameter.ConnectionString, out IFrontEndDbAccess feServer, out _))
 					FrontEndServer = feServer;
 				Trace.Trc("Connected to {0}", ConnectionParameter.Description);
 				return true;

@@ -247,7 +247,7 @@ namespace QUAVORIX.Admin
                   // accepted but leaves the current country as it is.
                   if (Enum.IsDefined(typeof(DbSystemParameters.CountryCodes), region?.Country))
                   {
-                     if (region.Country != DbSystemParameters.CountryCodes._NotDefined)
+                     if (region.Country != DbSystemParameters.CountryCodes.Default)
                         SystemParameters.Country = region.Country;
                   }
                   else
@@ -281,7 +281,7 @@ namespace QUAVORIX.Admin
          foreach (var value in values)
          {
             var key = (DbSystemParameters.CountryCodes)value;
-            if (key == DbSystemParameters.CountryCodes._NotDefined) continue;
+            if (key == DbSystemParameters.CountryCodes.Default) continue;
             Countries[index++] = new CodeDescription((int)value, value + " - " + Trl.TrlEnum((Enum)value));
          }
       }
@@ -332,7 +332,7 @@ namespace QUAVORIX.Admin
          // _NotDefined is dropped and duplicates are removed, so each country appears once. The
          // first occurrence decides the order, so the system country comes first.
          ActiveCountries = countriesAvailables
-            .Where(i => i != DbSystemParameters.CountryCodes._NotDefined)
+            .Where(i => i != DbSystemParameters.CountryCodes.Default)
             .Distinct()
             .Select(i => new CodeDescription((int)i, $"{i} - {Trl.TrlEnum(i)}"))
             .ToArray();
@@ -627,7 +627,7 @@ namespace QUAVORIX.Admin
             catch (Exception)
             {
                Trace.Trc("Unable to get license. Set LicenseType to None.");
-               return LicenseTypes.NONE;
+               return LicenseTypes.None;
             }
          }
       }

@@ -231,7 +231,6 @@ namespace QUAVORIX.Admin
       this.edCode.LabelControl = this.lblCode;
       this.edCode.Location = new System.Drawing.Point(171, 24);
       this.edCode.Name = "edCode";
-      this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
       this.edCode.Size = new System.Drawing.Size(120, 20);
       this.edCode.TabIndex = 1;
       //
@@ -254,7 +253,6 @@ namespace QUAVORIX.Admin
       this.edDescription.LabelControl = this.lblDescription;
       this.edDescription.Location = new System.Drawing.Point(171, 54);
       this.edDescription.Name = "edDescription";
-      this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ContainsWord;
       this.edDescription.Size = new System.Drawing.Size(260, 20);
       this.edDescription.TabIndex = 3;
       //

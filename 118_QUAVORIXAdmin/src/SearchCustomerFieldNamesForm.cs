@@ -83,7 +83,6 @@ namespace QUAVORIX.Admin
       this.edDescription.LabelControl = this.lblDescription;
       this.edDescription.Location = new System.Drawing.Point(171, 24);
       this.edDescription.Name = "edDescription";
-      this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ContainsWord;
       this.edDescription.Size = new System.Drawing.Size(260, 20);
       this.edDescription.TabIndex = 1;
       //

@@ -8,6 +8,7 @@ namespace QUAVORIX.Core.CommonLogic.Licensing
         Productive = 0,
         Internal = 1,
         Demo = 2,
-        None = 3
+        None = 3,
+        MultiCountry = 4
     }
 }
