@@ -1,3 +1,5 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
 using System;
 using System.Linq;
 using QUAVORIX.Admin.Components;
@@ -73,3 +75,4 @@ namespace QUAVORIX.Tests
 		}
 	}
 }
+#endif

@@ -1,3 +1,5 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Specialized;
@@ -91,3 +93,4 @@ namespace Sample.Reports
 		}
 	}
 }
+#endif

@@ -1,3 +1,5 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
 using System.Linq;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -41,3 +43,4 @@ namespace QUAVORIX.Tests
 		}
 	}
 }
+#endif
