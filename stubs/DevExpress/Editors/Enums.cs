@@ -9,7 +9,6 @@ namespace DevExpress.XtraEditors
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
     public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
     public enum HighlightStyle { Default, Standard, Skinned }
-    public enum ProgressViewStyle { Broken, Solid }
     public enum TextEditAutoCompleteMode { Default, None, AutoComplete, AutoSuggest }
 }
 
@@ -23,11 +22,16 @@ namespace DevExpress.XtraEditors.Controls
     public enum ShowDropDown { SingleClick, DoubleClick, Never }
     public enum PictureSizeMode { Clip, Stretch, Zoom, StretchHorizontal, StretchVertical, Squeeze }
     public enum PictureStoreMode { Default, Image, ByteArray }
-    public enum EditValueTypeCollection { CSV, List }
+    public enum ProgressViewStyle { Broken, Solid }
     public enum PopupBorderStyles { Default, NoBorder, Simple, Flat, Style3D }
     public enum ScrollBarVisibility { Auto, Visible, Hidden }
     public enum BestFitMode { None, BestFit, BestFitResizePopup }
     public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public enum EditValueTypeCollection { CSV, List }
 }
 
 namespace DevExpress.XtraEditors.Mask

@@ -65,6 +65,7 @@ namespace DevExpress.XtraEditors
         public NavigatorCustomButton(int imageIndex) { ImageIndex = imageIndex; }
         public NavigatorCustomButton(int imageIndex, string hint) : this(imageIndex) { Hint = hint; }
         public NavigatorCustomButton(int index, int imageIndex, bool enabled, bool visible, string hint, object tag) { Index = index; ImageIndex = imageIndex; Enabled = enabled; Visible = visible; Hint = hint; Tag = tag; }
+        public NavigatorCustomButton(NavigatorButtonType type, int imageIndex, bool enabled, bool visible, string hint, object tag) : this(-1, imageIndex, enabled, visible, hint, tag) { }
         public int Index { get; set; } = -1;
         public override NavigatorButtonType ButtonType => NavigatorButtonType.Custom;
     }

@@ -45,7 +45,7 @@ namespace DevExpress.XtraEditors
 
         public virtual void ShowPopup()
         {
-            if (IsPopupOpen || (Properties.ReadOnly && !Properties.AllowDropDownWhenReadOnly) || !Enabled) return;
+            if (IsPopupOpen || (Properties.ReadOnly && Properties.AllowDropDownWhenReadOnly != DefaultBoolean.True) || !Enabled) return;
             var q = new CancelEventArgs();
             Properties.RaiseQueryPopUp(this, q);
             if (q.Cancel) return;
@@ -150,7 +150,7 @@ namespace DevExpress.XtraEditors
             var items = Properties.GetListItems();
             if (list == null)
             {
-                list = new ListBox { BorderStyle = BorderStyle.FixedSingle, IntegralHeight = false, DrawMode = DrawMode.OwnerDrawFixed };
+                list = new ListBox { BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle, IntegralHeight = false, DrawMode = DrawMode.OwnerDrawFixed };
                 list.DrawItem += DrawListItem;
                 list.MouseClick += (s, e) => { if (list.IndexFromPoint(e.Location) >= 0) ClosePopup(); };
                 list.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) ClosePopup(); else if (e.KeyCode == Keys.Escape) CancelPopup(); };
@@ -239,7 +239,7 @@ namespace DevExpress.XtraEditors
         protected override Control GetPopupControl()
         {
             Properties.ApplyEditValue(EditValue);
-            list = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.FixedSingle, IntegralHeight = false, Font = Font };
+            list = new CheckedListBox { CheckOnClick = true, BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle, IntegralHeight = false, Font = Font };
             foreach (var i in Properties.Items) list.Items.Add(i, i.CheckState);
             list.Size = new Size(Width, Math.Min(Math.Max(1, Properties.Items.Count), 10) * list.ItemHeight + 4);
             list.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) ClosePopup(); else if (e.KeyCode == Keys.Escape) CancelPopup(); };
@@ -454,7 +454,7 @@ namespace DevExpress.XtraEditors
         protected override Control GetPopupControl()
         {
             if (!Properties.AllowNodeDropDown) return null;
-            list = new ListBox { BorderStyle = BorderStyle.FixedSingle, IntegralHeight = false, Font = Font };
+            list = new ListBox { BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle, IntegralHeight = false, Font = Font };
             if (selectedNode?.Parent != null || selectedNode != null) list.Items.Add("..");
             foreach (var n in (selectedNode?.ChildNodes ?? (System.Collections.Generic.IEnumerable<BreadCrumbNode>)Properties.Nodes)) list.Items.Add(n);
             list.Size = new Size(Width, Math.Min(Math.Max(1, list.Items.Count), 10) * list.ItemHeight + 4);

@@ -98,7 +98,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "PopupBaseEdit";
         public bool PopupSizeable { get; set; } = true;
         public ShowDropDown ShowDropDown { get; set; }
-        public bool AllowDropDownWhenReadOnly { get; set; }
+        public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
         public bool ImmediatePopup { get; set; }
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public bool ShowPopupCloseButton { get; set; }

@@ -76,6 +76,25 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The WinForms control that shows the view.</summary>
         protected internal abstract Control ViewControl { get; }
         protected internal abstract void SetDataSource(object dataSource, string dataMember);
+
+        // Members callers reach through a BaseView (GridControl.MainView, casts to BaseView).
+        public GridViewAppearances Appearance { get; } = new GridViewAppearances();
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+        public ColumnViewOptionsView OptionsView { get; } = new ColumnViewOptionsView();
+        public abstract GridColumnCollection Columns { get; }
+        public abstract int FocusedRowHandle { get; set; }
+        public abstract GridColumn FocusedColumn { get; set; }
+        public abstract int DataRowCount { get; }
+        public abstract BaseEdit ActiveEditor { get; }
+        public abstract DataRow GetDataRow(int rowHandle);
+        public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
+        public abstract int LocateByValue(string fieldName, object value);
+        public abstract void SetColumnError(GridColumn column, string errorText);
+        public abstract bool UpdateCurrentRow();
+        public abstract bool CloseEditor();
+        public abstract void ShowEditor();
+        public abstract void AddNewRow();
+        public virtual void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand) { }
     }
 
     public class ViewFilter
@@ -108,7 +127,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public ColumnView()
         {
-            Columns = new GridColumnCollection(this);
+            columns = new GridColumnCollection(this);
             SortInfo = new GridColumnSortInfoCollection(this);
             ActiveFilter = new ViewFilter(this);
             OptionsBehavior.Changed += (s, e) => LayoutChanged();
@@ -116,10 +135,9 @@ namespace DevExpress.XtraGrid.Views.Base
             OptionsSelection.Changed += (s, e) => LayoutChanged();
         }
 
-        public GridColumnCollection Columns { get; }
+        readonly GridColumnCollection columns;
+        public override GridColumnCollection Columns => columns;
         public GridColumnSortInfoCollection SortInfo { get; }
-        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
-        public ColumnViewOptionsView OptionsView { get; } = new ColumnViewOptionsView();
         public ColumnViewOptionsSelection OptionsSelection { get; } = new ColumnViewOptionsSelection();
         public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
         public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
@@ -132,11 +150,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ActiveFilterEnabled { get => activeFilterEnabled; set { activeFilterEnabled = value; RefreshData(); } }
         public virtual object DataSource => list;
         public override int RowCount => rows.Count;
-        public int DataRowCount => rows.Count;
+        public override int DataRowCount => rows.Count;
         public IEnumerable<GridColumn> VisibleColumnsOrdered => Columns.Where(c => c.Visible).OrderBy(c => c.Fixed == FixedStyle.Left ? 0 : c.Fixed == FixedStyle.Right ? 2 : 1).ThenBy(c => c.VisibleIndex);
         public GridColumnReadOnlyCollection VisibleColumns => new GridColumnReadOnlyCollection(VisibleColumnsOrdered);
-        public virtual int FocusedRowHandle { get; set; } = GridControl.InvalidRowHandle;
-        public virtual GridColumn FocusedColumn { get; set; }
+        public override int FocusedRowHandle { get; set; } = GridControl.InvalidRowHandle;
+        public override GridColumn FocusedColumn { get; set; }
 
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor;
@@ -292,8 +310,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetRowHandle(int dataSourceIndex) { int i = rows.IndexOf(dataSourceIndex); return i >= 0 ? i : GridControl.InvalidRowHandle; }
         public override object GetRow(int rowHandle) => IsDataRow(rowHandle) ? list[rows[rowHandle]] : rowHandle == GridControl.NewItemRowHandle ? pendingNew : null;
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
-        public DataRow GetDataRow(int rowHandle) { var r = GetRow(rowHandle); return r as DataRow ?? (r as DataRowView)?.Row; }
-        public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
+        public override DataRow GetDataRow(int rowHandle) { var r = GetRow(rowHandle); return r as DataRow ?? (r as DataRowView)?.Row; }
         public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName });
         public object GetRowCellValue(int rowHandle, GridColumn column) => GetRowValue(GetRow(rowHandle), GetDataSourceRowIndex(rowHandle), column);
         public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
@@ -403,7 +420,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         RepositoryItem defaultCheck, defaultDate, defaultNumber, defaultText;
 
-        public int LocateByValue(string fieldName, object value) => LocateByValue(0, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName }, value);
+        public override int LocateByValue(string fieldName, object value) => LocateByValue(0, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName }, value);
         public int LocateByValue(int startRowHandle, GridColumn column, object value)
         {
             for (int h = Math.Max(0, startRowHandle); h < rows.Count; h++) if (ImageComboBoxItemCollection.ValueEquals(GetRowCellValue(h, column), value)) return h;
@@ -417,7 +434,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---- adding, committing and deleting rows ----
         /// <summary>Starts a new row (NewItemRowHandle), focuses it and raises InitNewRow.</summary>
-        public virtual void AddNewRow()
+        public override void AddNewRow()
         {
             if (!UpdateCurrentRow()) return;
             if (!AddNewRowCore()) return;
@@ -448,7 +465,7 @@ namespace DevExpress.XtraGrid.Views.Base
         protected virtual void FocusNewRow() => FocusedRowHandle = GridControl.NewItemRowHandle;
 
         /// <summary>Posts the editor, validates the focused row (ValidateRow) and commits it; false when it stays invalid.</summary>
-        public virtual bool UpdateCurrentRow() => CloseEditor() && CommitRow(FocusedRowHandle, true);
+        public override bool UpdateCurrentRow() => CloseEditor() && CommitRow(FocusedRowHandle, true);
 
         protected bool CommitRow(int rowHandle, bool refocus)
         {
@@ -556,7 +573,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearGrouping() { SortInfo.GroupCount = 0; foreach (var c in Columns) c.GroupIndex = -1; RefreshData(); }
 
         // ---- column errors ----
-        public void SetColumnError(GridColumn column, string errorText) => SetColumnError(column, errorText, XtraEditors.DXErrorProvider.ErrorType.Default);
+        public override void SetColumnError(GridColumn column, string errorText) => SetColumnError(column, errorText, XtraEditors.DXErrorProvider.ErrorType.Default);
         public void SetColumnError(GridColumn column, string errorText, XtraEditors.DXErrorProvider.ErrorType errorType)
         {
             string key = column?.FieldName ?? "";
@@ -573,13 +590,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnErrors() { columnErrors.Clear(); if (GetDataRow(FocusedRowHandle) is DataRow dr) dr.ClearErrors(); Invalidate(); }
 
         // ---- editor (shown by the display) ----
-        public virtual BaseEdit ActiveEditor => null;
+        public override BaseEdit ActiveEditor => null;
         public virtual object EditingValue { get => null; set { } }
         public bool IsEditing => ActiveEditor != null;
-        public virtual void ShowEditor() { }
+        public override void ShowEditor() { }
         public virtual void HideEditor() { }
         public virtual bool PostEditor() => true;
-        public virtual bool CloseEditor() => PostEditor();
+        public override bool CloseEditor() => PostEditor();
         public virtual void RefreshRow(int rowHandle) => InvalidateRow(rowHandle);
         public virtual void InvalidateRow(int rowHandle) => Invalidate();
         public virtual void BestFitColumns() { }
@@ -604,8 +621,8 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 case NavigatorButtonType.First: case NavigatorButtonType.Prev: case NavigatorButtonType.PrevPage: return FocusedRowHandle > 0;
                 case NavigatorButtonType.Last: case NavigatorButtonType.Next: case NavigatorButtonType.NextPage: return FocusedRowHandle >= 0 && FocusedRowHandle < rows.Count - 1;
-                case NavigatorButtonType.Append: return edit && OptionsBehavior.AllowAddRows && list != null;
-                case NavigatorButtonType.Remove: return edit && OptionsBehavior.AllowDeleteRows && IsValidRowHandle(FocusedRowHandle);
+                case NavigatorButtonType.Append: return edit && OptionsBehavior.AllowAddRows != DefaultBoolean.False && list != null;
+                case NavigatorButtonType.Remove: return edit && OptionsBehavior.AllowDeleteRows != DefaultBoolean.False && IsValidRowHandle(FocusedRowHandle);
                 case NavigatorButtonType.EndEdit: case NavigatorButtonType.CancelEdit: return rowModified || IsEditing;
                 default: return edit;
             }

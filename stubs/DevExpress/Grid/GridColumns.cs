@@ -81,6 +81,8 @@ namespace DevExpress.XtraGrid.Columns
 
         /// <summary>Makes the column as wide as its widest shown text.</summary>
         public void BestFit() => View?.BestFitColumn(this);
+        /// <summary>The width that shows the caption and every shown value.</summary>
+        public int GetBestWidth() { int w = width; View?.BestFitColumn(this); int best = width; if (View != null) { width = w; View.OnColumnChanged(this); } return best; }
         void Changed() => View?.OnColumnChanged(this);
     }
 
@@ -119,6 +121,7 @@ namespace DevExpress.XtraGrid.Columns
         public int GroupCount { get; set; }
         public void ClearAndAddRange(GridColumnSortInfo[] infos, int groupCount = 0) { Clear(); AddRange(infos); GroupCount = groupCount; view.RefreshData(); }
         public void AddRange(GridColumnSortInfo[] infos) { base.AddRange(infos); view.RefreshData(); }
+        public void Add(GridColumn column, ColumnSortOrder order) => Add(new GridColumnSortInfo(column, order));
         public new void Add(GridColumnSortInfo info) { RemoveAll(s => s.Column == info.Column); base.Add(info); view.RefreshData(); }
         public new void Clear() { base.Clear(); GroupCount = 0; view.RefreshData(); }
         public GridColumnSortInfo this[GridColumn column] => Find(s => s.Column == column);

@@ -181,6 +181,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem item) : base(rowHandle) { Column = column; RepositoryItem = item; }
         public GridColumn Column { get; }
         public RepositoryItem RepositoryItem { get; set; }
+        public object CellValue { get; internal set; }
     }
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
 

@@ -14,13 +14,15 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ColumnViewOptionsBehavior : ViewOptionsBase
     {
-        bool editable = true, readOnly, allowAddRows = true, allowDeleteRows = true;
+        bool editable = true, readOnly;
+        DefaultBoolean allowAddRows = DefaultBoolean.Default, allowDeleteRows = DefaultBoolean.Default;
         public bool Editable { get => editable; set => Set(ref editable, value); }
         public bool ReadOnly { get => readOnly; set => Set(ref readOnly, value); }
-        public bool AllowAddRows { get => allowAddRows; set => Set(ref allowAddRows, value); }
-        public bool AllowDeleteRows { get => allowDeleteRows; set => Set(ref allowDeleteRows, value); }
+        /// <summary>Rows may be added unless set to False.</summary>
+        public DefaultBoolean AllowAddRows { get => allowAddRows; set => Set(ref allowAddRows, value); }
+        public DefaultBoolean AllowDeleteRows { get => allowDeleteRows; set => Set(ref allowDeleteRows, value); }
         public bool AutoPopulateColumns { get; set; } = true;
-        public bool AllowFixedGroups { get; set; }
+        public DefaultBoolean AllowFixedGroups { get; set; }
         public bool AutoExpandAllGroups { get; set; }
         public bool ImmediateUpdateRowPosition { get; set; } = true;
         public bool FocusLeaveOnTab { get; set; }
@@ -58,8 +60,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool EnableAppearanceFocusedRow { get; set; } = true;
         public bool EnableAppearanceHideSelection { get; set; } = true;
-        public bool ShowCheckBoxSelectorInColumnHeader { get; set; }
-        public bool ShowCheckBoxSelectorInGroupRow { get; set; }
+        public DefaultBoolean ShowCheckBoxSelectorInColumnHeader { get; set; }
+        public DefaultBoolean ShowCheckBoxSelectorInGroupRow { get; set; }
         public bool UseIndicatorForSelection { get; set; } = true;
     }
 
@@ -72,7 +74,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public class ViewPrintOptions { public bool ExpandAllDetails { get; set; } public bool PrintDetails { get; set; } public bool AutoWidth { get; set; } = true; public bool PrintHeader { get; set; } = true; }
     public class OptionsCustomization { public bool AllowColumnMoving { get; set; } = true; public bool AllowColumnResizing { get; set; } = true; public bool AllowFilter { get; set; } = true; public bool AllowGroup { get; set; } = true; public bool AllowQuickHideColumns { get; set; } = true; public bool AllowSort { get; set; } = true; }
     public class OptionsDetail { public bool EnableMasterViewMode { get; set; } = true; public bool AllowExpandEmptyDetails { get; set; } public bool AllowOnlyOneMasterRowExpanded { get; set; } public bool AllowZoomDetail { get; set; } = true; public bool EnableDetailToolTip { get; set; } public bool ShowDetailTabs { get; set; } = true; public bool SmartDetailExpand { get; set; } = true; }
-    public class OptionsEditForm { public bool ShowUpdateCancelPanel { get; set; } = true; }
+    public class OptionsEditForm { public DefaultBoolean ShowUpdateCancelPanel { get; set; } }
 
     /// <summary>The appearances of a grid view's elements.</summary>
     public class GridViewAppearances

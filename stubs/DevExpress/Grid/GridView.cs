@@ -65,7 +65,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView(GridControl grid) : this() { GridControl = grid; }
 
         protected internal override Control ViewControl => dgv;
-        public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public GridViewAppearances AppearancePrint { get; } = new GridViewAppearances();
         public OptionsCustomization OptionsCustomization { get; } = new OptionsCustomization();
         public OptionsDetail OptionsDetail { get; } = new OptionsDetail();
@@ -109,7 +108,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         // ---- layout ----
         int RowToHandle(int rowIndex) => rowIndex < 0 ? GridControl.InvalidRowHandle : rowIndex < rows.Count ? rowIndex : rowIndex == rows.Count && ShowNewRow ? GridControl.NewItemRowHandle : GridControl.InvalidRowHandle;
         int HandleToRow(int h) => h >= 0 && h < rows.Count ? h : h == GridControl.NewItemRowHandle && ShowNewRow ? rows.Count : -1;
-        bool CanAddRows => OptionsBehavior.AllowAddRows && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && DataSource is IList l && (!l.IsFixedSize || l is IBindingList);
+        bool CanAddRows => OptionsBehavior.AllowAddRows != DefaultBoolean.False && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && DataSource is IList l && (!l.IsFixedSize || l is IBindingList);
         bool ShowNewRow => pendingNew != null || (OptionsView.NewItemRowPosition != NewItemRowPosition.None && CanAddRows);
         GridColumn ColumnAt(int columnIndex) => columnIndex >= 0 && columnIndex < dgv.Columns.Count ? dgv.Columns[columnIndex].Tag as GridColumn : null;
         int ColumnIndexOf(GridColumn c) { for (int i = 0; i < dgv.Columns.Count; i++) if (dgv.Columns[i].Tag == c) return i; return -1; }
@@ -463,7 +462,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.KeyCode == Keys.F2 || (e.KeyCode == Keys.Enter && editor == null && IsValidOrNewRow(focusedHandle))) { e.Handled = ShowEditor(null); if (e.KeyCode == Keys.Enter) e.Handled = true; }
             else if (e.KeyCode == Keys.Escape && rowModified) { CancelUpdateCurrentRow(); e.Handled = true; }
             else if (e.KeyCode == Keys.Space && GetEditItem(focusedHandle, focusedColumn, true) is RepositoryItemCheckEdit) { if (ShowEditor(null) && editor is CheckEdit chk) chk.Toggle(); e.Handled = true; }
-            else if (e.KeyCode == Keys.Delete && e.Control && OptionsBehavior.AllowDeleteRows && OptionsBehavior.Editable) { DeleteSelectedRows(); e.Handled = true; }
+            else if (e.KeyCode == Keys.Delete && e.Control && OptionsBehavior.AllowDeleteRows != DefaultBoolean.False && OptionsBehavior.Editable) { DeleteSelectedRows(); e.Handled = true; }
         }
         bool IsValidOrNewRow(int h) => IsValidRowHandle(h) || (h == GridControl.NewItemRowHandle && ShowNewRow);
 
@@ -482,8 +481,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (col == null) return null;
             var item = col.ColumnEdit ?? GetDefaultEditItem(col);
-            if (CustomRowCellEdit != null) { var e = new CustomRowCellEditEventArgs(h, col, item); CustomRowCellEdit(this, e); item = e.RepositoryItem ?? item; }
-            if (forEditing && CustomRowCellEditForEditing != null) { var e = new CustomRowCellEditEventArgs(h, col, item); CustomRowCellEditForEditing(this, e); item = e.RepositoryItem ?? item; }
+            if (CustomRowCellEdit != null) { var e = new CustomRowCellEditEventArgs(h, col, item) { CellValue = GetRowCellValue(h, col) }; CustomRowCellEdit(this, e); item = e.RepositoryItem ?? item; }
+            if (forEditing && CustomRowCellEditForEditing != null) { var e = new CustomRowCellEditEventArgs(h, col, item) { CellValue = GetRowCellValue(h, col) }; CustomRowCellEditForEditing(this, e); item = e.RepositoryItem ?? item; }
             return item;
         }
 
@@ -621,7 +620,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public BaseView GetVisibleDetailView(int rowHandle) => GetMasterRowExpanded(rowHandle) ? expandedDetail : null;
 
         /// <summary>Shows (or hides) the detail rows of a master row below the grid; only one master row is expanded at a time.</summary>
-        public void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand)
+        public override void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand)
         {
             if (!expand)
             {

@@ -241,7 +241,7 @@ namespace DevExpress.XtraTreeList
         public bool UseIndicatorForSelection { get; set; }
     }
     public class TreeListOptionsFind { public bool AlwaysVisible { get; set; } public bool ShowClearButton { get; set; } = true; public bool ShowCloseButton { get; set; } = true; public bool ShowFindButton { get; set; } = true; }
-    public class TreeListOptionsFilter { public bool AllowAutoFilterConditionChange { get; set; } = true; public bool AllowFilterEditor { get; set; } = true; }
+    public class TreeListOptionsFilter { public DefaultBoolean AllowAutoFilterConditionChange { get; set; } public bool AllowFilterEditor { get; set; } = true; }
     public class TreeListAppearanceCollection
     {
         public AppearanceObject Row { get; } = new AppearanceObject();

@@ -172,6 +172,7 @@ namespace DevExpress.XtraEditors
         public bool IsModified { get; set; }
         public bool IsLoading { get; private set; }
         public virtual bool ReadOnly { get => Properties.ReadOnly; set => Properties.ReadOnly = value; }
+        public BorderStyles BorderStyle { get => Properties.BorderStyle; set { Properties.BorderStyle = value; Invalidate(); } }
         public virtual bool IsEditorActive => ContainsFocus;
 
         public event EventHandler EditValueChanged { add => Properties.EditValueChanged += value; remove => Properties.EditValueChanged -= value; }

@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors.Drawing;
 
 namespace DevExpress.LookAndFeel
 {

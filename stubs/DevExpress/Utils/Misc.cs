@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -143,6 +144,12 @@ namespace DevExpress.Utils.Drawing
         public void Dispose() { foreach (var b in brushes.Values) b.Dispose(); brushes.Clear(); }
     }
 
+}
+
+namespace DevExpress.XtraEditors.Drawing
+{
+    using DevExpress.Utils.Drawing;
+
     /// <summary>Something that draws an ObjectInfoArgs onto a cache.</summary>
     public abstract class ObjectPainter
     {
@@ -157,6 +164,16 @@ namespace DevExpress.Utils.Drawing
         public GraphicsCache Cache { get; set; }
         public Rectangle Bounds { get; set; }
         public ObjectState State { get; set; }
+    }
+}
+
+namespace DevExpress.Utils
+{
+    public static class ControlUtils
+    {
+        /// <summary>True for fonts whose glyphs are symbols rather than letters (symbol character set or a known symbol face).</summary>
+        public static bool IsSymbolFont(System.Drawing.Font font)
+            => font != null && (font.GdiCharSet == 2 || new[] { "Symbol", "Wingdings", "Wingdings 2", "Wingdings 3", "Webdings", "Marlett", "MT Extra" }.Contains(font.FontFamily.Name, StringComparer.OrdinalIgnoreCase));
     }
 }
 
