@@ -166,6 +166,7 @@ namespace DevExpress.XtraEditors.Repository
             return base.GetDisplayText(item != null ? new FormatInfo() : format, item != null ? item.Description : editValue);
         }
 
+        public override string GetEditText(object editValue) => GetDisplayText(editValue);
         public ImageComboBoxItem GetItem(object value) => Items.GetItem(value);
         public Image GetItemImage(ImageComboBoxItem item) => item == null ? null : ImageCollection.GetImageListImage(SmallImages ?? LargeImages, item.ImageIndex);
     }
@@ -228,6 +229,7 @@ namespace DevExpress.XtraEditors.Repository
             foreach (var i in Items) i.CheckState = parts.Contains(Convert.ToString(i.Value)) ? CheckState.Checked : CheckState.Unchecked;
         }
 
+        public override string GetEditText(object editValue) => GetDisplayText(editValue);
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
             var parts = editValue is IEnumerable e && !(editValue is string) ? e.Cast<object>().Select(Convert.ToString).ToList()
@@ -237,13 +239,23 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    /// <summary>Reads rows and field values of a DataTable, DataView, list or IListSource.</summary>
+    /// <summary>Reads rows and field values of a DataTable, DataView, DataSet member, list or IListSource.</summary>
     public static class ListSourceHelper
     {
         public static IList GetRows(object dataSource, string dataMember = "")
         {
-            if (dataSource == null) return new object[0];
-            return ListBindingHelper.GetList(dataSource, dataMember ?? "") as IList ?? new object[0];
+            object src = dataSource;
+            if (src is System.Data.DataSet ds && !string.IsNullOrEmpty(dataMember))
+            {
+                var parts = dataMember.Split('.');
+                src = ds.Tables.Contains(parts[0]) ? ds.Tables[parts[0]] : null;
+                dataMember = string.Join(".", parts.Skip(1));
+            }
+            if (src is IListSource ls) src = ls.GetList();
+            if (!string.IsNullOrEmpty(dataMember) && src is IList l && l.Count > 0) src = GetValue(l[0], dataMember);
+            if (src is IList list) return list;
+            if (src is IEnumerable e && !(src is string)) return e.Cast<object>().ToList();
+            return new object[0];
         }
 
         public static object GetValue(object row, string field)
@@ -256,7 +268,22 @@ namespace DevExpress.XtraEditors.Repository
             return pd?.GetValue(row);
         }
 
-        public static PropertyDescriptorCollection GetFields(object dataSource, string dataMember = "") => ListBindingHelper.GetListItemProperties(dataSource, dataMember ?? "", null);
+        /// <summary>The fields of the rows: the typed list's properties, else the item type's (or first item's) properties.</summary>
+        public static PropertyDescriptorCollection GetFields(object dataSource, string dataMember = "")
+        {
+            var rows = GetRows(dataSource, dataMember);
+            if (rows is ITypedList tl) return tl.GetItemProperties(null);
+            var t = GetItemType(rows);
+            if (t != null && t != typeof(object)) return TypeDescriptor.GetProperties(t);
+            return rows.Count > 0 && rows[0] != null ? TypeDescriptor.GetProperties(rows[0]) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+        }
+
+        public static Type GetItemType(IList list)
+        {
+            var it = list.GetType().GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IList<>));
+            if (it != null) return it.GetGenericArguments()[0];
+            return list.GetType().IsArray ? list.GetType().GetElementType() : null;
+        }
     }
 
     public class RepositoryItemLookUpEditBase : RepositoryItemPopupBase
@@ -287,6 +314,7 @@ namespace DevExpress.XtraEditors.Repository
         public object GetDataSourceValue(string fieldName, int rowIndex) { var rows = GetRows(); return rowIndex >= 0 && rowIndex < rows.Count ? ListSourceHelper.GetValue(rows[rowIndex], fieldName) : null; }
         public int GetDataSourceRowIndex(string fieldName, object value) { var rows = GetRows(); for (int i = 0; i < rows.Count; i++) if (ImageComboBoxItemCollection.ValueEquals(ListSourceHelper.GetValue(rows[i], fieldName), value)) return i; return -1; }
         string DisplayField => displayMember.Length > 0 ? displayMember : valueMember;
+        public override string GetEditText(object editValue) => GetDisplayText(editValue);
 
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
@@ -431,6 +459,7 @@ namespace DevExpress.XtraEditors.Repository
         public event QueryResultValueEventHandler QueryResultValue;
         public event QueryDisplayTextEventHandler QueryDisplayText;
         protected internal void RaiseQueryResultValue(object sender, QueryResultValueEventArgs e) => QueryResultValue?.Invoke(sender, e);
+        public override string GetEditText(object editValue) => GetDisplayText(editValue);
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
             string text = base.GetDisplayText(format, editValue);

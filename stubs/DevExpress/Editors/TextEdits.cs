@@ -203,17 +203,45 @@ namespace DevExpress.XtraEditors
             foreach (var eb in wanted)
             {
                 var img = eb.ImageOptions.GetImage();
-                var b = new Button
-                {
-                    Tag = eb, TabStop = false, FlatStyle = FlatStyle.Flat, Enabled = eb.Enabled, Image = img, Text = img != null && eb.Kind == ButtonPredefines.Glyph ? "" : eb.GetDisplayCaption(),
-                    Font = new Font(Font.FontFamily, 7f), Padding = Padding.Empty, Margin = Padding.Empty, BackColor = SystemColors.Control, UseVisualStyleBackColor = false
-                };
-                b.FlatAppearance.BorderSize = 0;
-                b.Width = eb.Width > 0 ? eb.Width : Math.Max(18, img != null ? img.Width + 4 : TextRenderer.MeasureText(b.Text, b.Font).Width + 6);
+                var b = new SideButton(eb, img, IsSpin && (eb.Kind == ButtonPredefines.Combo || eb.Kind == ButtonPredefines.SpinUp));
+                b.Width = eb.Width > 0 ? eb.Width : Math.Max(18, img != null ? img.Width + 4 : TextRenderer.MeasureText(b.Text, Font).Width + 6);
                 if (!string.IsNullOrEmpty(eb.ToolTip)) ToolTipController.DefaultController.SetToolTip(b, eb.ToolTip);
                 b.Click += (s, e) => PerformButtonClick(eb);
                 buttons.Add(b);
                 Controls.Add(b);
+            }
+        }
+
+        protected virtual bool IsSpin => false;
+
+        /// <summary>A side button: flat background with the button's image, caption or arrow.</summary>
+        sealed class SideButton : Control
+        {
+            readonly EditorButton button; readonly Image image; readonly bool spin; bool pressed;
+            public SideButton(EditorButton button, Image image, bool spin)
+            {
+                this.button = button; this.image = image; this.spin = spin; Tag = button; Enabled = button.Enabled; TabStop = false;
+                Text = image != null && button.Kind == ButtonPredefines.Glyph ? "" : button.GetDisplayCaption();
+                SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+                SetStyle(ControlStyles.Selectable, false);
+            }
+            protected override void OnMouseDown(MouseEventArgs e) { pressed = true; Invalidate(); base.OnMouseDown(e); }
+            protected override void OnMouseUp(MouseEventArgs e) { pressed = false; Invalidate(); base.OnMouseUp(e); }
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                var g = e.Graphics; var r = ClientRectangle;
+                g.FillRectangle(pressed ? SystemBrushes.ControlDark : SystemBrushes.Control, r);
+                Color fore = Enabled ? SystemColors.ControlText : SystemColors.GrayText;
+                Point c = new Point(r.Width / 2, r.Height / 2);
+                Action<int, bool> tri = (cy, up) => { using (var br = new SolidBrush(fore)) g.FillPolygon(br, up ? new[] { new Point(c.X - 4, cy + 2), new Point(c.X + 4, cy + 2), new Point(c.X, cy - 2) } : new[] { new Point(c.X - 4, cy - 2), new Point(c.X + 4, cy - 2), new Point(c.X, cy + 2) }); };
+                if (spin) { tri(r.Height / 4, true); tri(r.Height * 3 / 4, false); return; }
+                switch (button.Kind)
+                {
+                    case ButtonPredefines.Combo: case ButtonPredefines.DropDown: case ButtonPredefines.Down: case ButtonPredefines.SpinDown: tri(c.Y, false); return;
+                    case ButtonPredefines.Up: case ButtonPredefines.SpinUp: tri(c.Y, true); return;
+                }
+                if (image != null) g.DrawImage(image, (r.Width - image.Width) / 2, (r.Height - image.Height) / 2, image.Width, image.Height);
+                if (Text.Length > 0) TextRenderer.DrawText(g, Text, Parent?.Font ?? Font, r, fore, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
             }
         }
 
@@ -250,6 +278,7 @@ namespace DevExpress.XtraEditors
     {
         protected BaseSpinEdit() { textBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) { Spin(e.KeyCode == Keys.Up); e.Handled = true; } }; textBox.MouseWheel += (s, e) => { if (textBox.Focused) Spin(e.Delta > 0); }; }
         protected abstract void Spin(bool up);
+        protected override bool IsSpin => true;
         protected override void PerformButtonClick(EditorButton button)
         {
             if (button.Kind == ButtonPredefines.Combo || button.Kind == ButtonPredefines.SpinUp || button.Kind == ButtonPredefines.SpinDown)

@@ -119,7 +119,9 @@ namespace DevExpress.XtraGrid.Views.Base
         HashSet<string> fields = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         protected readonly List<int> rows = new List<int>();
         protected object pendingNew;
-        protected bool rowModified;
+        /// <summary>The row (pending new row or an existing row in edit) whose changes are not committed yet.</summary>
+        protected object editingRow;
+        protected bool rowModified => editingRow != null;
         readonly Dictionary<object, Dictionary<string, object>> unbound = new Dictionary<object, Dictionary<string, object>>();
         readonly Dictionary<string, string> columnErrors = new Dictionary<string, string>();
         string activeFilterString = "";
@@ -190,7 +192,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (list is IBindingList old) old.ListChanged -= OnListChanged;
             dataSource = ds; dataMember = member ?? "";
-            pendingNew = null; rowModified = false; unbound.Clear();
+            pendingNew = null; editingRow = null; unbound.Clear();
             list = ds == null ? null : ListSourceHelper.GetRows(ds, dataMember);
             fields = new HashSet<string>(ds == null ? new string[0] : ListSourceHelper.GetFields(ds, dataMember).Cast<PropertyDescriptor>().Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
             if (list is IBindingList bl) bl.ListChanged += OnListChanged;
@@ -219,6 +221,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         /// <summary>Adds a visible column for every field of the data source.</summary>
         public void PopulateColumns()
+        {
+            BeginUpdate();
+            try { PopulateColumnsCore(); } finally { CancelUpdate(); }
+            LayoutChanged();
+        }
+
+        void PopulateColumnsCore()
         {
             Columns.Clear();
             if (dataSource == null) return;
@@ -356,12 +365,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 else
                 {
-                    if (rowHandle == FocusedRowHandle && !rowModified && row is IEditableObject eo && row != pendingNew) eo.BeginEdit();
+                    if (rowHandle == FocusedRowHandle && editingRow != row && row != pendingNew && row is IEditableObject eo) eo.BeginEdit();
                     SetField(row, column.FieldName, value);
                 }
             }
             finally { internalChange = false; }
-            if (rowHandle == FocusedRowHandle) rowModified = true;
+            if (rowHandle == FocusedRowHandle || row == pendingNew) editingRow = row;
             InvalidateRow(rowHandle);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
@@ -450,14 +459,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (list is IBindingList bl && bl.AllowNew) pendingNew = bl.AddNew();
                 else if (!list.IsFixedSize && !list.IsReadOnly)
                 {
-                    var t = ListBindingHelper.GetListItemType(list);
+                    var t = ListSourceHelper.GetItemType(list);
                     if (t == null || t.GetConstructor(Type.EmptyTypes) == null) return false;
                     pendingNew = Activator.CreateInstance(t);
                 }
             }
             finally { internalChange = false; }
             if (pendingNew == null) return false;
-            rowModified = true;
+            editingRow = pendingNew;
             OnDataRefreshed(null);
             InitNewRow?.Invoke(this, new Grid.InitNewRowEventArgs(GridControl.NewItemRowHandle));
             return true;
@@ -469,8 +478,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         protected bool CommitRow(int rowHandle, bool refocus)
         {
-            if (!rowModified || (rowHandle == GridControl.NewItemRowHandle ? pendingNew == null : !IsDataRow(rowHandle))) { rowModified = false; return true; }
             var row = GetRow(rowHandle);
+            if (row == null || row != editingRow) return true;
             var v = new ValidateRowEventArgs(rowHandle, row);
             ValidateRow?.Invoke(this, v);
             if (!v.Valid && !HandleInvalidRow(rowHandle, row, v.ErrorText)) return false;
@@ -488,7 +497,8 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             catch (Exception ex) { internalChange = false; return HandleInvalidRow(rowHandle, row, ex.Message) && false; }
             finally { internalChange = false; }
-            pendingNew = null; rowModified = false;
+            if (row == pendingNew) pendingNew = null;
+            editingRow = null;
             RefreshData();
             int h = list.IndexOf(row) >= 0 ? GetRowHandle(list.IndexOf(row)) : GridControl.InvalidRowHandle;
             if (refocus && h >= 0 && rowHandle == GridControl.NewItemRowHandle) FocusedRowHandle = h;
@@ -525,10 +535,10 @@ namespace DevExpress.XtraGrid.Views.Base
                     else if (pendingNew is IEditableObject eo) eo.CancelEdit();
                     pendingNew = null;
                 }
-                else if (GetRow(FocusedRowHandle) is IEditableObject eo) eo.CancelEdit();
+                else if (editingRow is IEditableObject eo) eo.CancelEdit();
             }
             finally { internalChange = false; }
-            rowModified = false;
+            editingRow = null;
             RefreshData();
         }
 
@@ -541,7 +551,7 @@ namespace DevExpress.XtraGrid.Views.Base
             RowDeleting?.Invoke(this, e);
             if (e.Cancel) return;
             HideEditor();
-            if (rowHandle == FocusedRowHandle) rowModified = false;
+            if (row == editingRow) editingRow = null;
             internalChange = true;
             try { if (row is DataRowView drv) drv.Delete(); else list.Remove(row); }
             finally { internalChange = false; }

@@ -177,7 +177,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         void SyncRowCount()
         {
             if (updateCount > 0) return;
-            int n = rows.Count + (ShowNewRow ? 1 : 0);
+            int n = dgv.Columns.Count == 0 ? 0 : rows.Count + (ShowNewRow ? 1 : 0);
             if (dgv.RowCount != n)
             {
                 syncing = true;
@@ -239,7 +239,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             int prev = focusedHandle;
             if (prev == h) return;
-            if (rowModified && prev != GridControl.InvalidRowHandle && !CommitRow(prev, false))
+            if (prev != GridControl.InvalidRowHandle && !CommitRow(prev, false))
             {
                 if (dgv.IsHandleCreated) dgv.BeginInvoke((Action)(() => FocusedRowHandle = prev));
                 return;
@@ -252,6 +252,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (syncing) return;
             var cell = dgv.CurrentCell;
+            if (cell == null && dgv.RowCount > 0) return;
             int h = cell == null ? GridControl.InvalidRowHandle : RowToHandle(cell.RowIndex);
             var col = cell == null ? focusedColumn : ColumnAt(cell.ColumnIndex);
             if (editor != null && (h != editorHandle || col != editorColumn)) CloseEditor();

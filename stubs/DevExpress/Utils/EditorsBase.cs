@@ -434,9 +434,13 @@ namespace DevExpress.XtraEditors.Registrator
 
         static Type Builtin(string fullName) => typeof(EditorRegistrationInfo).Assembly.GetType(fullName);
 
+        /// <summary>Built-in editors whose repository item is not named RepositoryItem + editor name.</summary>
+        static readonly Dictionary<string, string> itemNames = new Dictionary<string, string>
+        { ["ComboBoxEdit"] = "ComboBox", ["ImageComboBoxEdit"] = "ImageComboBox", ["ProgressBarControl"] = "ProgressBar", ["TrackBarControl"] = "TrackBar", ["ZoomTrackBarControl"] = "ZoomTrackBar", ["PopupBaseEdit"] = "PopupBase" };
+
         public RepositoryItem CreateRepositoryItem(string editorName)
         {
-            Type t = Editors.Contains(editorName) ? Editors[editorName].PropertiesType : Builtin("DevExpress.XtraEditors.Repository.RepositoryItem" + editorName);
+            Type t = Editors.Contains(editorName) ? Editors[editorName].PropertiesType : Builtin("DevExpress.XtraEditors.Repository.RepositoryItem" + (itemNames.TryGetValue(editorName, out var n) ? n : editorName));
             return t == null ? null : (RepositoryItem)Activator.CreateInstance(t);
         }
 

@@ -1,4 +1,6 @@
 // Stand-in for the DevExpress localizer base (DevExpress.Utils.Localization) and DevExpress.Utils.UI.Localization.
+using System;
+using System.Linq;
 using System.Text;
 
 namespace DevExpress.Utils.Localization
@@ -10,7 +12,13 @@ namespace DevExpress.Utils.Localization
     public class XtraLocalizer<T> where T : struct
     {
         static XtraLocalizer<T> active;
-        public static XtraLocalizer<T> Active { get => active ?? (active = new XtraLocalizer<T>()); set => active = value; }
+        /// <summary>The localizer in use; by default the library's own localizer class for these ids.</summary>
+        public static XtraLocalizer<T> Active { get => active ?? (active = CreateDefault()); set => active = value; }
+        static XtraLocalizer<T> CreateDefault()
+        {
+            var t = typeof(XtraLocalizer<T>).Assembly.GetTypes().FirstOrDefault(x => x.BaseType == typeof(XtraLocalizer<T>) && x.GetConstructor(Type.EmptyTypes) != null);
+            return t != null ? (XtraLocalizer<T>)Activator.CreateInstance(t) : new XtraLocalizer<T>();
+        }
         public static string GetString(T id) => Active.GetLocalizedString(id) ?? Active.GetDefaultString(id);
         public virtual string Language => "English";
         public virtual string GetLocalizedString(T id) => GetDefaultString(id);
