@@ -28,6 +28,8 @@ namespace DevExpress.XtraTreeList.Localization
 
 namespace DevExpress.XtraTreeList.Columns
 {
+    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith, EndsWith }
+
     public class TreeListOptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
@@ -45,7 +47,7 @@ namespace DevExpress.XtraTreeList.Columns
     {
         public bool AllowAutoFilter { get; set; } = true;
         public bool AllowFilter { get; set; } = true;
-        public XtraGrid.Columns.AutoFilterCondition AutoFilterCondition { get; set; }
+        public AutoFilterCondition AutoFilterCondition { get; set; }
         public bool ImmediateUpdateAutoFilter { get; set; } = true;
     }
 
@@ -158,7 +160,8 @@ namespace DevExpress.XtraTreeList
     public enum HitInfoType { None, Empty, Cell, Button, Check, SelectImage, StateImage, Column, ColumnPanel, RowIndicator, Row }
     public enum ScrollVisibility { Never, Always, Auto }
     public enum LineStyle { None, Percent50, Dark, Light, Solid, Wide, Large }
-    public enum TreeMultiSelectMode { RowSelect, CellSelect }
+    public enum TreeListMultiSelectMode { RowSelect, CellSelect }
+    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
 
     public class NodeEventArgs : EventArgs { public NodeEventArgs(TreeListNode node) { Node = node; } public TreeListNode Node { get; } }
     public delegate void NodeEventHandler(object sender, NodeEventArgs e);
@@ -225,7 +228,7 @@ namespace DevExpress.XtraTreeList
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
         public bool ShowAutoFilterRow { get; set; }
-        public XtraGrid.Views.Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+        public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public LineStyle TreeLineStyle { get; set; } = LineStyle.Percent50;
@@ -235,7 +238,7 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsSelection
     {
         public bool MultiSelect { get; set; }
-        public TreeMultiSelectMode MultiSelectMode { get; set; }
+        public TreeListMultiSelectMode MultiSelectMode { get; set; }
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool EnableAppearanceFocusedRow { get; set; } = true;
         public bool UseIndicatorForSelection { get; set; }
