@@ -47,6 +47,5 @@ namespace DevExpress.Data.Linq
             if (e.QueryableSource != null) foreach (var o in e.QueryableSource) list.Add(o);
             return list;
         }
-        public void Refresh() { }
     }
 }
