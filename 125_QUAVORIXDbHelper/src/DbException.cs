@@ -374,12 +374,13 @@ namespace QUAVORIX.DbHelper
 			{
 				databaseProvider = ProviderType.Postgres;
 
-				string code = e.GetType().InvokeMember(
-					"Code"
+				// Npgsql names the SQLSTATE SqlState (null when the server sent none).
+				string code = Convert.ToString( e.GetType().InvokeMember(
+					"SqlState"
 					, BindingFlags.GetProperty
 					, null
 					, e
-					, null ).ToString();
+					, null ) );
 
 				// SQLSTATE codes are five characters and may contain letters, as "P0001" does.
 				// That is why the switch compares the string itself, not the converted number.

@@ -94,10 +94,7 @@ namespace QUAVORIX.ServerService
         private static void Report(string message)
         {
             Trace.Trc(message);
-            if (Environment.UserInteractive)
-            {
-                Console.WriteLine(message);
-            }
+            Console.WriteLine(message);
         }
     }
 }

@@ -639,7 +639,8 @@ namespace QUAVORIX.FrontEnd.Server
 						// The stored reset date only gives month and day, so it is moved to the
 						// current year. A reset happens once a year, after that day, if the last
 						// reset came before it.
-						counter.ResetDate = new DateTime(DateTime.Now.Year, counter.ResetDate.Month, counter.ResetDate.Day);
+						if (counter.ResetDate != DateTime.MinValue)
+							counter.ResetDate = new DateTime(DateTime.Now.Year, counter.ResetDate.Month, counter.ResetDate.Day);
 						if ((counter.ResetDate != DateTime.MinValue) && (counter.ResetDate < DateTime.Now) && (counter.LastResetDate < counter.ResetDate))
 						{
 							// Reset del controllore alla data impostata

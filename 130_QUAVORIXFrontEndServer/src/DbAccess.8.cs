@@ -80,13 +80,13 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess {
 			}
 
 			if (lastCounters.LastTransactionSignature != "0") {
-				cmd.CommandText = @"SELECT MAX(ts.trans_num) FROM transactions t JOIN trans_signatures ts ON ts.transaction_id=t.id WHERE t.total_amount >= 0 and ts.operation_type='T' AND t.till_id=" + tillID.ToString() + "AND t.trans_date > " + SqlHelper.TO_DATE(DateTime.Today.AddDays(-400));
+				cmd.CommandText = @"SELECT MAX(ts.trans_num) FROM transactions t JOIN trans_signatures ts ON ts.transaction_id=t.id WHERE t.total_amount >= 0 and ts.operation_type='T' AND t.till_id=" + tillID.ToString() + " AND t.trans_date > " + SqlHelper.TO_DATE(DateTime.Today.AddDays(-400));
 				lastCounters.LastSignatureTransNum = SafeConvert.ToInt32(cmd.ExecuteScalar());
 
-				cmd.CommandText = @"SELECT MAX(ts.trans_num) FROM transactions t JOIN trans_signatures ts ON ts.transaction_id=t.id WHERE t.total_amount < 0 and ts.operation_type='T' AND t.till_id=" + tillID.ToString() + "AND t.trans_date > " + SqlHelper.TO_DATE(DateTime.Today.AddDays(-400));
+				cmd.CommandText = @"SELECT MAX(ts.trans_num) FROM transactions t JOIN trans_signatures ts ON ts.transaction_id=t.id WHERE t.total_amount < 0 and ts.operation_type='T' AND t.till_id=" + tillID.ToString() + " AND t.trans_date > " + SqlHelper.TO_DATE(DateTime.Today.AddDays(-400));
 				lastCounters.LastSignatureCreditNoteNum = SafeConvert.ToInt32(cmd.ExecuteScalar());
 
-				cmd.CommandText = @"SELECT MAX(ts.trans_num) FROM transactions t JOIN trans_signatures ts ON ts.transaction_id=t.id JOIN trans_payments tp on tp.transaction_id=t.id JOIN payments p on p.id = tp.payment_id WHERE p.payment_type=6 and ts.operation_type='T' AND t.till_id=" + tillID.ToString() + "AND t.trans_date > " + SqlHelper.TO_DATE(DateTime.Today.AddDays(-400));
+				cmd.CommandText = @"SELECT MAX(ts.trans_num) FROM transactions t JOIN trans_signatures ts ON ts.transaction_id=t.id JOIN trans_payments tp on tp.transaction_id=t.id JOIN payments p on p.id = tp.payment_id WHERE p.payment_type=6 and ts.operation_type='T' AND t.till_id=" + tillID.ToString() + " AND t.trans_date > " + SqlHelper.TO_DATE(DateTime.Today.AddDays(-400));
 				lastCounters.LastSignatureExtTransNum = SafeConvert.ToInt32(cmd.ExecuteScalar());
 			}
 

@@ -64,6 +64,8 @@ namespace QUAVORIX.FrontEnd.Server
         }
         public void Terminate()
         {
+            // Stop ends IsListening (Close alone leaves it set on Mono), so the listen loop ends.
+            listener.Stop();
             listener.Close();
         }
 

@@ -5566,7 +5566,7 @@ CREATE TABLE trans_serialized_data (
 CREATE TABLE trans_signatures (
   compressed_file varchar(255),
   operation_date timestamp,
-  operation_type integer,
+  operation_type varchar(1),
   print_num numeric(1),
   signature text,
   trans_num integer,
@@ -5684,7 +5684,7 @@ CREATE TABLE transactions (
   fiscal_return_id integer,
   fiscal_vat_code varchar(255),
   fr_document_number integer,
-  fr_document_type integer,
+  fr_document_type varchar(1),
   guests_num integer,
   guid varchar(255),
   invoice_date timestamp,

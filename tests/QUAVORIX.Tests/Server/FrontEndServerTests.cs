@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using Microsoft.Data.Sqlite;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.DbHelper;
+using QUAVORIX.FrontEnd.Server;
+using QUAVORIX.SharedLogic;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// A till talks to the running front-end server as the till does, through
+	/// ConnectionHelper.CreateFrontEndServerObject and the SERVER line of its ini file.
+	/// </summary>
+	public class FrontEndServerTests : IClassFixture<FrontEndServerFixture>
+	{
+		private readonly FrontEndServerFixture _server;
+
+		public FrontEndServerTests(FrontEndServerFixture server)
+		{
+			_server = server;
+		}
+
+		private static IFrontEndDbAccess Connect(string serverLine, out ServerConnectionTypes connectionType, out string dbAlias)
+		{
+			Assert.True(ConnectionHelper.CreateFrontEndServerObject(new ConnectionParameters(serverLine), null, out IFrontEndDbAccess server, out connectionType, out dbAlias));
+			return server;
+		}
+
+		private static List<object[]> Central(string sql)
+		{
+			var rows = new List<object[]>();
+			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+			{
+				connection.Open();
+				using (var cmd = connection.CreateCommand())
+				{
+					cmd.CommandText = sql;
+					using (var reader = cmd.ExecuteReader())
+					{
+						while (reader.Read())
+						{
+							var row = new object[reader.FieldCount];
+							reader.GetValues(row);
+							rows.Add(row);
+						}
+					}
+				}
+			}
+			return rows;
+		}
+
+		[Fact]
+		public void DatabaseUtcDateOverJsonRpc()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out ServerConnectionTypes type, out string dbAlias);
+			Assert.Equal(ServerConnectionTypes.JSonConnection, type);
+			Assert.Equal("quavorix", dbAlias);
+			server.GetDatabaseUtcDate(dbAlias, out DateTime utcTime, out DateTime localTime);
+			Assert.InRange((utcTime - DateTime.UtcNow).TotalMinutes, -5, 5);
+			Assert.InRange((localTime - DateTime.Now).TotalMinutes, -5, 5);
+		}
+
+		[Fact]
+		public void DatabaseUtcDateOverRemoting()
+		{
+			IFrontEndDbAccess server = Connect(_server.RemotingConnection, out ServerConnectionTypes type, out string dbAlias);
+			Assert.Equal(ServerConnectionTypes.RemotingConnection, type);
+			server.GetDatabaseUtcDate(dbAlias, out DateTime utcTime, out DateTime localTime);
+			Assert.InRange((utcTime - DateTime.UtcNow).TotalMinutes, -5, 5);
+		}
+
+		[Fact]
+		public void SnapshotOpensAsTheTillsLocalDatabase()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			string shopCode = Convert.ToString(Central("SELECT s.code FROM tills t JOIN shops s ON s.id = t.shop_id WHERE t.id = 1")[0][0]);
+			string tillCode = Convert.ToString(Central("SELECT code FROM tills WHERE id = 1")[0][0]);
+			byte[] snapshot = server.Snapshot(new SnapshotRequest { DbAlias = dbAlias, ShopCode = shopCode, TillCode = tillCode, TillDate = DateTime.Today });
+			Assert.True(snapshot.Length > 512);
+
+			// The compressed database is followed by the encryption key padded to 512 characters
+			// (empty: the shop's local database is not encrypted).
+			string file = TestDatabases.NewSqliteFile();
+			using (var gzip = new GZipStream(new MemoryStream(snapshot, 0, snapshot.Length - 512), CompressionMode.Decompress))
+			using (var target = File.Create(file))
+				gzip.CopyTo(target);
+			try
+			{
+				var expected = Central("SELECT code FROM articles WHERE is_valid = 1 ORDER BY code").Select(r => Convert.ToString(r[0])).ToList();
+				Assert.NotEmpty(expected);
+				var local = new List<string>();
+				using (var connection = new SqliteConnection("Data Source=" + file))
+				{
+					connection.Open();
+					using (var cmd = connection.CreateCommand())
+					{
+						cmd.CommandText = "SELECT CODE FROM ARTICLES ORDER BY CODE";
+						using (var reader = cmd.ExecuteReader())
+							while (reader.Read())
+								local.Add(Convert.ToString(reader[0]));
+						cmd.CommandText = "SELECT COUNT(*) FROM TILLS WHERE ID = 1";
+						Assert.Equal(1L, Convert.ToInt64(cmd.ExecuteScalar()));
+					}
+				}
+				Assert.Equal(expected, local);
+			}
+			finally
+			{
+				SqliteConnection.ClearAllPools();
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void TransactionSentOverJsonRpcIsStoredCentrally()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			int transNum = 700000 + new Random().Next(100000);
+			DateTime transDate = DateTime.Now.AddSeconds(1);
+			int articleId = Convert.ToInt32(Central("SELECT MIN(id) FROM articles")[0][0]);
+			string date = transDate.ToString("yyyyMMdd'T'HHmmss");
+			string xml = "<transaction><transactions>" +
+				"<till_id type=\"int\">1</till_id><shop_id type=\"int\">1</shop_id><operator_id type=\"int\">1</operator_id>" +
+				"<trans_num type=\"int\">" + transNum + "</trans_num><trans_date type=\"date\">" + date + "</trans_date>" +
+				"<bookkeeping_date type=\"date\">" + transDate.ToString("yyyyMMdd") + "</bookkeeping_date>" +
+				"<total_amount type=\"decimal\">4.5</total_amount>" +
+				"</transactions><trans_articles>" +
+				"<article_id type=\"int\">" + articleId + "</article_id><qty_weight type=\"decimal\">1</qty_weight><price type=\"decimal\">4.5</price>" +
+				"</trans_articles></transaction>";
+			try
+			{
+				InsertResult result = server.SaveTransaction2(dbAlias, Encoding.UTF8.GetBytes(xml), false, out InsertSignatureError signatureError);
+				Assert.Equal(InsertResult.Inserted, result);
+				Assert.Equal(InsertSignatureError.NoError, signatureError);
+
+				var stored = Central("SELECT id, total_amount FROM transactions WHERE till_id = 1 AND trans_num = " + transNum);
+				Assert.Single(stored);
+				Assert.Equal(4.5m, Convert.ToDecimal(stored[0][1]));
+				var articles = Central("SELECT article_id, price FROM trans_articles WHERE transaction_id = " + stored[0][0]);
+				Assert.Single(articles);
+				Assert.Equal(articleId, Convert.ToInt32(articles[0][0]));
+
+				// Sent again, the same transaction is recognised and not stored twice.
+				Assert.Equal(InsertResult.Duplicated, server.SaveTransaction2(dbAlias, Encoding.UTF8.GetBytes(xml), false, out _));
+				Assert.Single(Central("SELECT id FROM transactions WHERE till_id = 1 AND trans_num = " + transNum));
+
+				// The till rebuilds its counters from the central database.
+				var counters = new LocalCountersData();
+				Assert.True(server.GetLastCountersForTill(dbAlias, 1, ref counters));
+				Assert.Equal(transNum, counters.LastTransNum);
+			}
+			finally
+			{
+				Central("DELETE FROM trans_articles WHERE transaction_id IN (SELECT id FROM transactions WHERE till_id = 1 AND trans_num = " + transNum + ") RETURNING 1");
+				Central("DELETE FROM transactions WHERE till_id = 1 AND trans_num = " + transNum + " RETURNING 1");
+			}
+		}
+
+		[Fact]
+		public void SharedCounterOverJsonRpc()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			int id = 900000 + new Random().Next(10000);
+			Central("INSERT INTO shared_counters (id, code, description, last_value, max_value, cyclic_reset_value, reset_value) VALUES (" + id + ", " + id + ", 'test', 41, 43, 1, 0) RETURNING 1");
+			try
+			{
+				// Each call takes the next number; the counter wraps after its maximum.
+				Assert.Equal(41, server.GetSharedCounterByID(dbAlias, id).LastValue);
+				Assert.Equal(42, server.GetSharedCounterByID(dbAlias, id).LastValue);
+				Assert.Equal(0, server.GetSharedCounterByID(dbAlias, id).LastValue);
+				server.UpdateSharedCounterValue(dbAlias, id, 10);
+				Assert.Equal(10, Convert.ToInt32(Central("SELECT last_value FROM shared_counters WHERE id = " + id)[0][0]));
+			}
+			finally
+			{
+				Central("DELETE FROM shared_counters WHERE id = " + id + " RETURNING 1");
+			}
+		}
+	}
+}
