@@ -43,8 +43,9 @@ namespace QUAVORIX.FrontEnd.Server
         }
 
         /// <summary>
-        /// The name of the table in the local database; unless set, the first table of the main
-        /// configuration's FROM clause, in lower case.
+        /// The name of the table in the local database; unless set, the last word of the main
+        /// configuration's FROM clause (as SqlParser.TableName takes it: "FROM menus m, menu_prices"
+        /// gives menu_prices, "FROM tills all_tills" all_tills), in lower case.
         /// </summary>
         public string TableName
         {
@@ -52,8 +53,9 @@ namespace QUAVORIX.FrontEnd.Server
             {
                 if (_tableName == null)
                 {
-                    string tables = new SqlParser(_snapshotConfigurations[0].SQLSelectStatement).Tables;
-                    _tableName = tables.Trim().Split(new[] { ' ', '\t', '\r', '\n', ',' }, StringSplitOptions.RemoveEmptyEntries)[0].ToLower();
+                    string[] words = new SqlParser(_snapshotConfigurations[0].SQLSelectStatement).Tables.Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    string word = words[words.Length - 1];
+                    _tableName = (word.LastIndexOf('.') > 0 ? word.Substring(0, word.LastIndexOf('.')) : word).ToLower();
                 }
                 return _tableName;
             }

@@ -1129,7 +1129,8 @@ CREATE TABLE custom_attr_data_lists (
   PRIMARY KEY (id)
 );
 CREATE TABLE custom_attr_data_values (
-  custom_attr_data_id integer
+  custom_attr_data_id integer,
+  custom_attr_list_value_id integer
 );
 CREATE TABLE custom_attr_images (
   id integer,
