@@ -40,6 +40,24 @@ namespace QUAVORIX.FrontEnd.Server
             this.identity = identity;
         }
 
+        /// <summary>
+        /// The JSON web token of the client's last authentication; null until one is obtained.
+        /// </summary>
+        protected string ClientJwt;
+
+        public JsonObject InvokeMethod(string methodName)
+        {
+            return InvokeMethod(methodName, new object[0]);
+        }
+
+        /// <summary>
+        /// An object as the XML text that JsonObject.GetObject reads back.
+        /// </summary>
+        protected string Serialize(object obj)
+        {
+            return obj == null ? null : QUAVORIX.Serialization.XMLs.Serializator.SerializeString(obj);
+        }
+
         /// <param name="parameters">Alternating names and values: { "dbAlias", alias, "sql", sql, ... }.</param>
         public JsonObject InvokeMethod(string methodName, object[] parameters)
         {
@@ -115,7 +133,8 @@ namespace QUAVORIX.FrontEnd.Server
                     }
                     throw serverException ?? new ApplicationException(error.GetString("message", ""));
                 }
-                return answer;
+                // A JsonRpcListener answers {"result": {...}}; the members are those of the inner object.
+                return answer.ContainsField("result") && answer["result"] is JsonObject result ? result : answer;
             }
         }
 
