@@ -1,3 +1,5 @@
+// Compiled when the test project references 130, 006 and the host (see the README): FRONTEND_SERVER_TESTS.
+#if FRONTEND_SERVER_TESTS
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -130,3 +132,4 @@ namespace QUAVORIX.Tests
 		}
 	}
 }
+#endif

@@ -1,3 +1,5 @@
+// Compiled when the test project references 130, 006 and the host (see the README): FRONTEND_SERVER_TESTS.
+#if FRONTEND_SERVER_TESTS
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -184,3 +186,4 @@ namespace QUAVORIX.Tests
 		}
 	}
 }
+#endif
