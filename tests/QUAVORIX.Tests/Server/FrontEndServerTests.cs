@@ -1,5 +1,4 @@
 // Compiled when the test project references 130, 006 and the host (see the README): FRONTEND_SERVER_TESTS.
-#if FRONTEND_SERVER_TESTS
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -186,4 +185,3 @@ namespace QUAVORIX.Tests
 		}
 	}
 }
-#endif
