@@ -8,7 +8,7 @@ using System.Drawing;
 // Interfaces for access to frontend business logic
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 
@@ -411,7 +411,7 @@ namespace Plugin.BrareVik.Frontend
 
             // A client till needs a reachable server to store the suspension; without one the
             // order is kept open.
-            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.Client)
+            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.MobileDevice)
             {
                 if (!_bl.MSP.Ping(QUAVORIX.Messaging.MSPNodeType.Server, false, true))
                 {
@@ -482,7 +482,7 @@ namespace Plugin.BrareVik.Frontend
                         {
                             // Only a client till shows this error; other tills just trace it, and
                             // in both cases the order stays on screen.
-                            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.Client)
+                            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.MobileDevice)
                             {
                                 _bl.MsgError(Trl.T("Failed suspending table, transaction still on screen"));
                             }

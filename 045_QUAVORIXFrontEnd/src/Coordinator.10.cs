@@ -7,7 +7,7 @@ using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Utilities;
 using UserInterfaceDllStruct = QUAVORIX.FrontEnd.UserInterface.DllStruct;
 using System.Media;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
@@ -49,7 +49,7 @@ namespace QUAVORIX.FrontEnd
                 {
                     TableSelectionLogic.RefreshSuspendedTables(suspendedTables);
                 }
-                else if (BL.MSP.NodeType == MSPNodeType.CONTACT_POINT) // if this was an error in online mode we abort
+                else if (BL.MSP.NodeType == MSPNodeType.MobileDevice) // if this was an error in online mode we abort
                 {
                     BL.MsgError(Trl.T("Tables data not available, retry later."));
                     return;

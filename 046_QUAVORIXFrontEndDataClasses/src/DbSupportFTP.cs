@@ -3,7 +3,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
     using System.CodeDom.Compiler;
     using System.Runtime.CompilerServices;
     using System.Xml.Serialization;
-    using QUAVORIX.DbHelper;
+    using QUAVORIX.Core.DataClasses;
 
     /// <summary>
     /// Server and login used for support uploads.
@@ -18,5 +18,9 @@ namespace QUAVORIX.FrontEnd.DataClasses
         public string FTPUserName;
         [DbField("ftp_password")]
         public string FTPPassword;
+        [DbField("ftp_port", Nullable = true)]
+        public int FTPPort;
+        [DbField("ftp_passwd", Nullable = true)]
+        public string FTPPasswd;
     }
 }

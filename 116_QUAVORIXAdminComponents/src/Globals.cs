@@ -32,6 +32,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Trace = QUAVORIX.Core.Debug.Trace;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 //--------------------------------------------------------------------
 

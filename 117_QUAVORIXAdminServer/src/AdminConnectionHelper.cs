@@ -14,6 +14,7 @@ using QUAVORIX.Utilities.Identity;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.Utilities.Win.Dbg;
 using QUAVORIX.Utilities.Win.Soap;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 namespace QUAVORIX.Admin.Server
 {

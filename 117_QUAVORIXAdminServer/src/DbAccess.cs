@@ -48,13 +48,14 @@ namespace QUAVORIX.Admin.Server
         }
 
         /// <summary>
-        /// Runs the work in one transaction, committed when it returns, rolled back when it throws.
+        /// Runs the work in one transaction, committed when it returns, rolled back when it throws
+        /// (the transaction ends with the connection).
         /// </summary>
         private static T RunInTransaction<T>(string dbAlias, Func<GenericDbConnection, GenericDbTransaction, T> work)
         {
             using (var connection = Open(dbAlias))
-            using (var transaction = connection.BeginTransaction())
             {
+                GenericDbTransaction transaction = connection.BeginTransaction();
                 try
                 {
                     T result = work(connection, transaction);
@@ -82,8 +83,7 @@ namespace QUAVORIX.Admin.Server
             {
                 GenericDbDataParameter p = cmd.CreateParameter();
                 p.ParameterName = cmd.MakeParamName("p" + i);
-                if (values[i] == null || values[i] is DBNull)
-                    p.DbType = DbType.String;
+                // A null goes without a type: the server takes the column's.
                 p.Value = values[i];
                 cmd.AddParameter(p);
                 names[i] = p.ParameterName;

@@ -7,17 +7,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.Server.Clients;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.DbHelper.SimpleAccess;
 using QUAVORIX.Compression;
-using QUAVORIX.FrontEnd.BusinessLogic.DocumentService;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ConfigurationManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.Engine;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.SharedClasses.Exceptions;
 using QUAVORIX.Messaging;
 using QUAVORIX.Promotion;
 using QUAVORIX.SharedLogic;
@@ -26,25 +20,19 @@ using System.Linq.Expressions;
 using System.Reflection.Emit;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.Update.Components.Managers;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrintingManager.PrinterFactory;
-using QUAVORIX.Persist.Base.CouchDB;
 using QUAVORIX.Persist.Base.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrintingManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Serialization.XMLs;
-using App = QUAVORIX.Utilities.Windows.App;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager;
 using QUAVORIX.SharedData;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Modules.Barcode.Messages;
 using QUAVORIX.FrontEnd.BusinessLogic.Services;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -141,7 +129,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     tillIPAddress = mqm.DestinationIpAddress;
                                     break;
                                 }
-                            if (!string.IsNullOrEmpty(tillIPAddress) && NodeType != MSPNodeType.Client_Remote)
+                            if (!string.IsNullOrEmpty(tillIPAddress) && NodeType != MSPNodeType.MobileDevice)
                             {
                                 // The lock is resent to the owner before checking, so the table is
                                 // only cleared if this till does not still see it as locked.
@@ -607,7 +595,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             }
             // A remote client can only suspend while a server till answers the ping.
-            if (NodeType == MSPNodeType.Client_Remote && !TMS.Ping(MSPNodeType.Server_Remote, false, true))
+            if (NodeType == MSPNodeType.MobileDevice && !TMS.Ping(MSPNodeType.Server, false, true))
             {
                 MsgError(Trl.T("It's not possible to suspend the transaction\nbecause no Server till is reachable"));
                 return false;
@@ -675,7 +663,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             foreach (TransMenu tm in CurrentTransaction.GetItems(TransItem.ItemTypes.TransMenu, true))
                                 DB.RestoreCustomAttributes(tm);
 
-                            if (NodeType == MSPNodeType.Client_Remote)
+                            if (NodeType == MSPNodeType.MobileDevice)
                                 MsgError(Trl.T("Failed suspending table, transaction still on screen"));
                             else
                                 Trace.Trc("Failed suspending table, transaction still on screen");

@@ -11,7 +11,6 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
-using QUAVORIX.FrontEnd.BusinessLogic.Controls.CustomListManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.Messaging;
@@ -489,7 +488,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// the table is already closed and the sale still has an amount to pay, when
 				// closing must be confirmed, or when the table is deleted. A failed lookup (bRet
 				// false) keeps the dump.
-				if (NodeType == MSPNodeType.Client)
+				if (NodeType == MSPNodeType.MobileDevice)
 				{
 					if (!bRet)
 					{

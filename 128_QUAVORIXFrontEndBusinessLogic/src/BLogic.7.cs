@@ -26,7 +26,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.OperatorManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.ResultManager;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
@@ -446,7 +445,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // perchè esco dalla transazione ma il tavolo rimane bloccato quindi anche gli altri sui nodi slave non
             // verranno sbloccati e quindi potrebbero subentrare gli stessi problemi citati.
             // Per questo si preferisce notificare all'utente che deve aspettare che il server sia riacceso prima di poter cancellare la transazione
-            if (NodeType == MSPNodeType.TreeNode && !TMS.Ping(MSPNodeType.RootNode, false, true))
+            if (NodeType == MSPNodeType.MobileDevice && !TMS.Ping(MSPNodeType.Server, false, true))
             {
                 // memorizzo che devo fare comunq sblocco al prossimo contatto con lo slave
                 DBM.Suspensions.LastTableUnlockedGUID = CurrentTransaction.Table.Data.GUID;

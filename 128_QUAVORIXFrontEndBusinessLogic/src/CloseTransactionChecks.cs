@@ -3,9 +3,7 @@ using System.Linq;
 using System.Reflection;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.SharedClasses.Extensions;
 using QUAVORIX.Messaging;
-using QUAVORIX.SharedLogic.Extensions;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -239,7 +237,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private static bool CheckSlaveTill(BLogic bl, Transaction transaction)
         {
             // A client till can close a table sale only when a server till answers a ping.
-            if (bl.NodeType == MSPNodeType.Client && transaction.Table != null && !bl.TMS.Ping(MSPNodeType.Server))
+            if (bl.NodeType == MSPNodeType.MobileDevice && transaction.Table != null && !bl.TMS.Ping(MSPNodeType.Server))
             {
                 bl.MsgError(Trl.T("It's not possible to close the transaction\nbecause no Server till is reachable"), int.MaxValue);
                 return false;

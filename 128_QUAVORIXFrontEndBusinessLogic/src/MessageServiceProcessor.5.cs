@@ -7,10 +7,9 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml;
-using QUAVORIX.Common.Extension;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.DataClasses;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using QUAVORIX.Core.DataClasses;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Messaging;
 using QUAVORIX.Serialization.XMLs;
@@ -247,7 +246,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (queue.ShopID == BL.DB.Shop.ID)
                 {
                     var messageToSend = "<insert-dataset-in-localdb/>\n@<<< xml documents splitter >>>>@\n" + serializedmessage;
-                    MS.SendMessage(messageToSend, "", queue.DestinationIpAddress, QUAVORIX.Messaging.MSPNodeType.MSPSynchronizationClient, false);
+                    MS.SendMessage(messageToSend, "", queue.DestinationIpAddress, QUAVORIX.Messaging.MSPNodeType.Any, false);
                 }
             }
         }

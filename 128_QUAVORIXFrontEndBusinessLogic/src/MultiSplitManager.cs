@@ -14,7 +14,6 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.DB;
 using QUAVORIX.Persist.Base.Interfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
@@ -3207,7 +3206,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (SourceTransaction != null)
                 {
                     SourceTransaction.AfterDeserialization(_bl, false);
-                    if (SourceTransaction.Table != null && _bl.NodeType == MSPNodeType.ClientTill)
+                    if (SourceTransaction.Table != null && _bl.NodeType == MSPNodeType.MobileDevice)
                     {
                         if (!_bl.DBM.Suspensions.GetSuspendedTable(SourceTransaction.Table.Data.TableID,
                             SourceTransaction.Table.Data.BillNum, true, out DbSuspendedTable suspTable))

@@ -4,7 +4,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 	using System.Collections.Generic;
 	using System.Windows.Forms;
 	using QUAVORIX.Debug;
-	using QUAVORIX.FrontEnd.DataClasses;
+	using QUAVORIX.Core.DataClasses;
 	using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 	using QUAVORIX.Messaging;
 	using QUAVORIX.Serialization;
@@ -1855,7 +1855,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             try {
                 if(SourceTransaction != null) {
                     SourceTransaction.AfterDeserialization(false);
-                    if(SourceTransaction.Table != null && BL.NodeType == MSPNodeType.Client) {
+                    if(SourceTransaction.Table != null && BL.NodeType == MSPNodeType.MobileDevice) {
                         DbSuspendedTable result;
                         if(!BL.DB.Suspensions.GetSuspendedTable(SourceTransaction.Table.Data.TableID, SourceTransaction.Table.Data.BillNum, true, out result)) {
                             Trace.Trc("Error retrieving table transaction from server till while loading split dump");

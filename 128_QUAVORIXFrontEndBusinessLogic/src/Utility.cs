@@ -6,9 +6,9 @@ using System.Xml;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using TP = QUAVORIX.SharedData.DbData;
+using TP = QUAVORIX.SharedData;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.DataClasses;
+using QUAVORIX.Core.DataClasses;
 using System.Linq;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

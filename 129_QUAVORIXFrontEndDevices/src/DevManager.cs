@@ -73,6 +73,8 @@ namespace QUAVORIX.FrontEnd.Devices
             PrintOnPrinter = 2,
             PrintOnJournal = 3,
             PrintBill = 4,
+            SendToTerminal = 5,
+            SendToTerminalSync = 6,
         }
 
         public delegate DataTable QueryLocalDB(string sql);
@@ -185,32 +187,32 @@ namespace QUAVORIX.FrontEnd.Devices
             if (status != null)
             {
                 DeviceHealth(status);
-                var subModule = QUAVORIXDeviceManagerSubModules.Generic;
+                var subModule = QUAVORIXDeviceManagerSubModules.NONEX;
                 if (status.Device is IFiscalPrinter)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.FiscalPrinter;
+                    subModule = QUAVORIXDeviceManagerSubModules.FIPTR;
                 }
                 else if (status.Device is ICreditCard)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.CreditCard;
+                    subModule = QUAVORIXDeviceManagerSubModules.EFTXX;
                 }
                 else if (status.Device is IPrinter)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.Printer;
+                    subModule = QUAVORIXDeviceManagerSubModules.PTRXX;
                 }
                 else if (status.Device is IDrawer)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.Drawer;
+                    subModule = QUAVORIXDeviceManagerSubModules.DRAWX;
                 }
                 else if (status.Device is ICardReader)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.CardReader;
+                    subModule = QUAVORIXDeviceManagerSubModules.CARDX;
                 }
                 else if (status.Device is IBarcodeReader)
                 {
-                    subModule = QUAVORIXDeviceManagerSubModules.BarcodeReader;
+                    subModule = QUAVORIXDeviceManagerSubModules.BARCO;
                 }
-                parameters.ErrorCode = ErrorMessage.GetErrorCode(QUAVORIXModules.DeviceManager, subModule, (uint)status.StatusCode);
+                parameters.ErrorCode = ErrorMessage.GetErrorCode(QUAVORIXModules.FE_DM, subModule, (uint)status.StatusCode);
                 // status.Device must not be null, or this line throws.
                 Trace.Trc(string.Format("QUAVORIX.DeviceManager - Source: {0} - Device: {1} - Code: {2}", subModule.ToString(), status.Device.DeviceName, (int)status.StatusCode));
             }
@@ -220,14 +222,14 @@ namespace QUAVORIX.FrontEnd.Devices
         public void WarningError(string message)
         {
             var parameters = new WarningFormParameters(message);
-            parameters.BackColor = WarningFormParameters.Color.Red;
+            parameters.BackColor = WarningFormParameters.Color.Error;
             WarningForm(parameters, false);
         }
 
         public void WarningInformation(string message)
         {
             var parameters = new WarningFormParameters(message);
-            parameters.BackColor = WarningFormParameters.Color.Yellow;
+            parameters.BackColor = WarningFormParameters.Color.Warning;
             WarningForm(parameters, false);
         }
 
@@ -502,7 +504,7 @@ namespace QUAVORIX.FrontEnd.Devices
                     // printed.
                     data.Total = 0;
                     data.TotalTaxableAmount = 0;
-                    data.Type = SlipPrinterPrinterData.PrintType.Normal;
+                    data.Type = SlipPrinterPrinterData.PrintType.Receipt;
                     if (!slipPrinter.Print(data))
                     {
                         throw new ArgumentException(Trl.T("Error while printing on slip printer {0}", deviceNameUpper));
@@ -3027,8 +3029,8 @@ namespace QUAVORIX.FrontEnd.Devices
             // of throwing.
             if (info.CardReaderHandle < 0 || info.CardReaderHandle >= cardReaders.Count)
             {
-                info.WriteContinueResult = CardInfo.WriteContinue.Reprogram;
-                info.WriteCardResult = CardInfo.WriteResult.OtherError;
+                info.WriteContinueResult = CardInfo.WriteContinue.Choose;
+                info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
             }
             else
             {
@@ -3378,7 +3380,7 @@ namespace QUAVORIX.FrontEnd.Devices
             // ICreditCard.Index. Out-of-range indexes return OtherError instead of throwing.
             if (authData.TerminalIndex < 0 || authData.TerminalIndex >= creditCards.Count)
             {
-                return CreditCardAuthorization.AuthorizationResult.OtherError;
+                return CreditCardAuthorization.AuthorizationResult.NotOk;
             }
             return creditCards[authData.TerminalIndex].Authorization(authData, voidTransaction);
         }

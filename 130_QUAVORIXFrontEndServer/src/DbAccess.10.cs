@@ -13,12 +13,10 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using QUAVORIX.Compression;
-using QUAVORIX.Core.CommonLogic.BackOffice2FrontEnd;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.DbUpdate.Engine;
-using QUAVORIX.DbUpdate.Engine.Strategies;
 using QUAVORIX.DbUpdate.Shared;
 using QUAVORIX.Serialization;
 using QUAVORIX.SharedData;
@@ -387,8 +385,8 @@ namespace QUAVORIX.FrontEnd.Server
                             Trace.Trc("ERROR: Till is not registered");
                             signatureError = InsertSignatureError.TillIsNotRegistered;
                             return InsertResult.ErrorWithSignature;
-                        case DbSSClient.SecurityStatuses.WaitingToBeApproved:
-                        case DbSSClient.SecurityStatuses.WaitingToBeRegistered:
+                        case DbSSClient.SecurityStatuses.RegisterWithOTP:
+                        case DbSSClient.SecurityStatuses.RegisterAuto:
                             if (clientInfo.SecurityRegistrationLimit.HasValue)
                             {
                                 if (clientInfo.SecurityRegistrationLimit.Value >= DateTime.Today)
@@ -697,7 +695,7 @@ namespace QUAVORIX.FrontEnd.Server
                                 allowExecution = (attr.Value == "sqlserver"); break;
                             case ProviderType.DB2:
                                 allowExecution = (attr.Value == "db2"); break;
-                            case ProviderType.PostgresSQL:
+                            case ProviderType.Postgres:
                                 allowExecution = (attr.Value == "postgres"); break;
                             default:
                                 break;
@@ -826,7 +824,7 @@ namespace QUAVORIX.FrontEnd.Server
                                     execute = (attr.Value == "sqlserver"); break;
                                 case ProviderType.DB2:
                                     execute = (attr.Value == "db2"); break;
-                                case ProviderType.PostgresSQL:
+                                case ProviderType.Postgres:
                                     execute = (attr.Value == "postgres"); break;
                                 default: break;
                             }

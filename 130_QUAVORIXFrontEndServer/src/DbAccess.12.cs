@@ -13,13 +13,13 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using System.IO;
-using QUAVORIX.FrontEnd.Common;
 using QUAVORIX.DbUpdate.Shared;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.SharedData.MailParameters;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.FrontEnd.DataClasses;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Helpers;
 using Microsoft.IdentityModel.Tokens;
@@ -189,29 +189,6 @@ namespace QUAVORIX.FrontEnd.Server
             return status;
         }
 
-        #region class DeltaDbStatus
-        private class DeltaDbStatus
-        {
-            #region Properties
-            public int StartMinutes { get; set; }
-            public int StopMinutes { get; set; }
-            public bool Enabled { get; set; }
-            public bool Active
-            {
-                get
-                {
-                    if (StartMinutes == StopMinutes)
-                        return true;
-                    DateTime now = DateTime.Now;
-                    int minutes = now.Hour * 60 + now.Minute;
-                    if (StartMinutes < StopMinutes)
-                        return (StartMinutes <= minutes) && (minutes <= StopMinutes);
-                    return (StartMinutes <= minutes) || (minutes <= StopMinutes);
-                }
-            }
-            #endregion
-        }
-        #endregion
 
         public List<RecalcCustomer> GetRecalcCustomersList(string dbAlias, CalcBalanceTransactionTypes transType, string visibilityCriteria, string cardNum)
         {
@@ -627,7 +604,7 @@ namespace QUAVORIX.FrontEnd.Server
                 else if (!string.IsNullOrEmpty(dbftp.FTPPasswd))
                 {
                     Exception ex;
-                    ftppwd = dbftp.FTPPasswd.DecryptString(out ex);
+                    ftppwd = Encryption.DecryptString(dbftp.FTPPasswd, out ex, null);
 
                     if (ex != null)
                     {
@@ -675,10 +652,10 @@ namespace QUAVORIX.FrontEnd.Server
             {
                 switch (dbProviderType)
                 {
-                    case ProviderType.PostgreSql:
+                    case ProviderType.Postgres:
                         dbVersion = (string)ExecuteScalar(dbAlias, "SHOW server_version");
                         break;
-                    case ProviderType.MSSql:
+                    case ProviderType.SqlServer:
                         dbVersion = (string)ExecuteScalar(dbAlias, "SELECT SERVERPROPERTY('productversion')");
                         break;
                     case ProviderType.Oracle:

@@ -13,13 +13,11 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.CommonLogic.Licensing;
-using QUAVORIX.Core.CommonLogic.FileSynchronizer;
 using QUAVORIX.Utilities;
 using QUAVORIX.DbUpdate.Shared;
 
 using QUAVORIX.DbUpdate.Engine;
 
-using DbUpdateProcessor = QUAVORIX.DbUpdate.Engine.DbUpdateProcessor;
 
 
 namespace QUAVORIX.FrontEnd.Server
@@ -40,41 +38,34 @@ namespace QUAVORIX.FrontEnd.Server
                 #region all predefined values
                 case "standard":
                     values = new DbTill.Types[] {
-                        DbTill.Types.TillClient,
-                        DbTill.Types.FRClient,
-                        DbTill.Types.Mini
+                        DbTill.Types.TouchScreen,
+                        DbTill.Types.EnhancedTouch
                     };
                     break;
                 case "standardPocket":
                     values = new DbTill.Types[] {
-                        DbTill.Types.TillClient,
-						DbTill.Types.FRClient,
-						DbTill.Types.PocketClient,
-                        DbTill.Types.MiniClient,
-                        DbTill.Types.Mini,
-						DbTill.Types.Scale
+                        DbTill.Types.TouchScreen,
+						DbTill.Types.EnhancedTouch,
+						DbTill.Types.PocketPC,
+                        DbTill.Types.EnhancedPocketPC
 					};
                     break;
                 case "all":
                     values = new DbTill.Types[] {
-						DbTill.Types.TillClient,
-						DbTill.Types.FRClient,
-						DbTill.Types.PocketClient,
-						DbTill.Types.MiniClient,
-						DbTill.Types.ExternalDisplay,
-						DbTill.Types.Mini
+						DbTill.Types.TouchScreen,
+						DbTill.Types.EnhancedTouch,
+						DbTill.Types.PocketPC,
+						DbTill.Types.EnhancedPocketPC,
+						DbTill.Types.Monitor
 					};
                     break;
                 case "allExtended":
                     values = new DbTill.Types[] {
-						DbTill.Types.TillClient,
-						DbTill.Types.FRClient,
-						DbTill.Types.PocketClient,
-						DbTill.Types.MiniClient,
-						DbTill.Types.ExternalDisplay,
-                        DbTill.Types.Bar,
-						DbTill.Types.Scale,
-						DbTill.Types.Mini
+						DbTill.Types.TouchScreen,
+						DbTill.Types.EnhancedTouch,
+						DbTill.Types.PocketPC,
+						DbTill.Types.EnhancedPocketPC,
+						DbTill.Types.Monitor
 					};
 
                     break;
@@ -180,7 +171,7 @@ namespace QUAVORIX.FrontEnd.Server
                     tempLicenseData.ValidityDate = serverDate;
                     tempLicenseData.LicenseValid = true;
                     tmpLic.CheckCode = LicenseManager.GetTemporaryLicenseCode(tempLicenseData);
-                    UpdateRecord(dbAlias, tmpLic);
+                    UpdateRecord(dbAlias, tmpLic, false);
                     return true;
                 }
                 else
@@ -222,7 +213,7 @@ namespace QUAVORIX.FrontEnd.Server
                         tempLicenseData.ValidityDate = serverDate;
                         tempLicenseData.LicenseValid = false;
                         tmpLic.CheckCode = LicenseManager.GetTemporaryLicenseCode(tempLicenseData);
-                        UpdateRecord(dbAlias, tmpLic);
+                        UpdateRecord(dbAlias, tmpLic, false);
                         licenseDays = 10;
                         return true;
                     }
