@@ -187,7 +187,7 @@ namespace QUAVORIX.Admin.Components
                         continue;
                     if (control is IMultiLanguageComponent multi)
                         multi.MultilanguageTable = SelectedRecords.RecordCount == 1 && DbLanguageTableName != null ? SelectedRecords.GetRecord(0).GetTable(DbLanguageTableName) : null;
-                    if (SelectedRecords.RecordCount == 0 || !SelectedRecords.FieldPresent(control.DbFieldName))
+                    if (!HasField(control.DbFieldName))
                         continue;
                     object value = SelectedRecords[control.DbFieldName] ?? DBNull.Value;
                     control.DbValue = value;
@@ -263,7 +263,7 @@ namespace QUAVORIX.Admin.Components
         private IEnumerable<IDbControl> Unbound(Control container)
         {
             var result = new List<IDbControl>();
-            Collect(container, result, c => c is IDbControl db && !string.IsNullOrEmpty(db.DbFieldName) && (db.DbController != this || !SelectedRecords.FieldPresent(db.DbFieldName)), c => c is IDbControl);
+            Collect(container, result, c => c is IDbControl db && !string.IsNullOrEmpty(db.DbFieldName) && (db.DbController != this || !HasField(db.DbFieldName)), c => c is IDbControl);
             return result;
         }
 
@@ -392,6 +392,15 @@ namespace QUAVORIX.Admin.Components
             return false;
         }
 
+        /// <summary>
+        /// True when the selected records hold the field (a table filled record by record knows
+        /// its fields only through its records).
+        /// </summary>
+        private bool HasField(string fieldName)
+        {
+            return SelectedRecords.RecordCount > 0 && (SelectedRecords.FieldPresent(fieldName) || SelectedRecords.GetRecord(0).FieldPresent(fieldName));
+        }
+
         private bool IsNew(DbDataRecord record)
         {
             return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName) && SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) <= 0;
@@ -405,7 +414,7 @@ namespace QUAVORIX.Admin.Components
         {
             foreach (IDbControl control in GetDbControls())
             {
-                if (string.IsNullOrEmpty(control.DbFieldName) || !SelectedRecords.FieldPresent(control.DbFieldName))
+                if (string.IsNullOrEmpty(control.DbFieldName) || !HasField(control.DbFieldName))
                     continue;
                 object value = control.DbValue ?? DBNull.Value;
                 if (SelectedRecords.RecordCount > 1 && assignedValues.TryGetValue(control, out object assigned) && DbDataField.EqualValues(assigned ?? DBNull.Value, value))
