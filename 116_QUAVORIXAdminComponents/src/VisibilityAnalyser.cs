@@ -17,7 +17,10 @@ namespace QUAVORIX.Admin
     /// visibility: the filters are empty.
     /// Macros: VisibilityTableFilter, VisibilityChildFilter ({0} = table prefix),
     /// FullAccessVisibilityTableFilter/ChildFilter, ReadOnlyVisibilityTable, ReadOnlyVisibility,
-    /// ReadOnlyPricelevels, ReadOnlyPricelevelChildFilter and ShopsFilter.
+    /// ReadOnlyPricelevels, ReadOnlyPricelevelChildFilter and ShopsFilter; for the tables the
+    /// criteria are made of: RegionsFilter, ReadOnlyRegions, LocationsFilter, ReadOnlyLocations,
+    /// ShopTypesFilter, ShopOwnersFilter, and for the currencies (shared by every region)
+    /// CurrencyVisibilityFilter and ReadOnlyCurrency.
     /// </summary>
     public static class VisibilityAnalyser
     {
@@ -27,6 +30,15 @@ namespace QUAVORIX.Admin
             public StringCollection ReadOnly = new StringCollection();
             public StringCollection Shops = new StringCollection();
             public bool Full;
+
+            /// <summary>True when the criterion names regions, locations, shop types or owners.</summary>
+            public bool Restricted;
+
+            /// <summary>The regions, locations, shop types and owners seen (null: all of them).</summary>
+            public StringCollection Regions, Locations, ShopTypes, ShopOwners;
+
+            /// <summary>The regions and locations seen but not to be changed (null: all of them).</summary>
+            public StringCollection ReadOnlyRegions = new StringCollection(), ReadOnlyLocations = new StringCollection();
 
             public StringCollection FullAccess
             {
@@ -197,7 +209,56 @@ namespace QUAVORIX.Admin
                 (regions.Count > 0 || locations.Count > 0 ? SqlHelper.GetIdListSqlFilter("s.location_id", shopLocations) : "") +
                 SqlHelper.GetIdListSqlFilter("t.shop_type_id", shopTypes) +
                 SqlHelper.GetIdListSqlFilter("o.shop_owner_id", shopOwners));
+            AnalyseTables(visibility, regions, locations, shopTypes, shopOwners, shopLocations);
             return visibility;
+        }
+
+        /// <summary>
+        /// What the criterion sees of the tables criteria are made of. A criterion naming regions
+        /// sees them and the regions under them, and may change them; the regions above them, and
+        /// those of the locations it names, it sees read-only. It sees the locations it names and
+        /// those of its regions. Naming only shop types or owners, it sees every region read-only
+        /// and the locations of its shops read-only. Shop types and owners are filtered when
+        /// named.
+        /// </summary>
+        private static void AnalyseTables(Visibility visibility, StringCollection regions, StringCollection locations, StringCollection shopTypes, StringCollection shopOwners, StringCollection shopLocations)
+        {
+            visibility.Restricted = regions.Count > 0 || locations.Count > 0 || shopTypes.Count > 0 || shopOwners.Count > 0;
+            visibility.ShopTypes = shopTypes.Count > 0 ? shopTypes : null;
+            visibility.ShopOwners = shopOwners.Count > 0 ? shopOwners : null;
+            if (!visibility.Restricted)
+                return;
+            if (regions.Count == 0 && locations.Count == 0)
+            {
+                visibility.ReadOnlyRegions = null;
+                visibility.Locations = Ids("SELECT DISTINCT location_id FROM shops WHERE id IN (" + IdList(visibility.Shops.Cast<string>()) + ")");
+                visibility.ReadOnlyLocations = null;
+                return;
+            }
+            var subRegions = new StringCollection();
+            subRegions.AddRange(regions.Cast<string>().ToArray());
+            DataTable all = Globals.SelectDataTable("SELECT id, owner_region_id FROM regions");
+            for (int added = 1; added > 0;)
+            {
+                added = 0;
+                foreach (DataRow row in all.Rows)
+                    if (subRegions.Contains(Convert.ToString(row[1])) && !subRegions.Contains(Convert.ToString(row[0])))
+                    {
+                        subRegions.Add(Convert.ToString(row[0]));
+                        added++;
+                    }
+            }
+            var seen = new StringCollection();
+            AddParentRegions(regions, seen);
+            AddParentRegions(Ids("SELECT region_id FROM locations WHERE id IN (" + IdList(locations.Cast<string>()) + ")"), seen);
+            foreach (string region in subRegions)
+                if (!seen.Contains(region))
+                    seen.Add(region);
+            visibility.Regions = seen;
+            foreach (string region in seen)
+                if (!subRegions.Contains(region))
+                    visibility.ReadOnlyRegions.Add(region);
+            visibility.Locations = shopLocations;
         }
 
         private static string TableFilter(Visibility v) => v.Full ? "" : SqlHelper.GetFilterList(v.Visible, "visibility_criteria.id");
@@ -224,6 +285,14 @@ namespace QUAVORIX.Admin
             SqlParser.AddMacro("ReadOnlyPricelevels", PricelevelCase(v.ReadOnly, ""));
             SqlParser.AddMacro("ReadOnlyPricelevelChildFilter", PricelevelCase(v.ReadOnly, "pricelevels."));
             SqlParser.AddMacro("ShopsFilter", ShopsFilter(v));
+            SqlParser.AddMacro("RegionsFilter", IdFilter(v.Regions));
+            SqlParser.AddMacro("ReadOnlyRegions", ReadOnlyCase(v.ReadOnlyRegions));
+            SqlParser.AddMacro("LocationsFilter", IdFilter(v.Locations));
+            SqlParser.AddMacro("ReadOnlyLocations", ReadOnlyCase(v.ReadOnlyLocations));
+            SqlParser.AddMacro("ShopTypesFilter", IdFilter(v.ShopTypes));
+            SqlParser.AddMacro("ShopOwnersFilter", IdFilter(v.ShopOwners));
+            SqlParser.AddMacro("CurrencyVisibilityFilter", "");
+            SqlParser.AddMacro("ReadOnlyCurrency", ReadOnlyCase(v.Restricted ? null : new StringCollection()));
             if (readOnlyPricelevelIDs != null)
             {
                 readOnlyPricelevelIDs.Clear();
@@ -231,6 +300,16 @@ namespace QUAVORIX.Admin
                     readOnlyPricelevelIDs.Add(id);
             }
         }
+
+        /// <summary>
+        /// " AND (id IN (...)) " on the table the query reads; empty for no filter (null).
+        /// </summary>
+        private static string IdFilter(StringCollection ids) => ids == null ? "" : " " + SqlHelper.GetFilterList(ids, "id") + " ";
+
+        /// <summary>
+        /// The READONLY column: '1' for the listed IDs, for every row when the list is null.
+        /// </summary>
+        private static string ReadOnlyCase(StringCollection ids) => ids == null ? " CAST('1' AS VARCHAR(1)) AS READONLY " : SqlHelper.GetCaseFromIdList("id", ids);
 
         private static string PricelevelCase(StringCollection readOnly, string prefix)
         {

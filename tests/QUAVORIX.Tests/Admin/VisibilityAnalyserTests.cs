@@ -1,4 +1,8 @@
+using System;
+using System.Data;
+using System.Linq;
 using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
 using QUAVORIX.DbHelper;
 using Xunit;
 
@@ -32,9 +36,16 @@ namespace QUAVORIX.Tests
                 Assert.True(VisibilityAnalyser.VisibilityCompatibilityCheck(2, 3));
                 Assert.False(VisibilityAnalyser.VisibilityCompatibilityCheck(4, 3));
 
+                // The regions form's search: Italy and, read-only, Europe above it; Italy's location.
+                DataTable regionRows = Globals.SelectDataTable(new SqlParser("SELECT id,code,description, !!ReadOnlyRegions FROM regions !!RegionsFilter ORDER BY id").ToString());
+                Assert.Equal(new[] { "1:1", "2:0" }, regionRows.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"]) + ":" + r["READONLY"]));
+                DataTable locationRows = Globals.SelectDataTable(new SqlParser("SELECT id,code,description, !!ReadOnlyLocations FROM locations !!LocationsFilter").ToString());
+                Assert.Equal(new[] { "10:0" }, locationRows.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["ID"]) + ":" + r["READONLY"]));
+
                 VisibilityAnalyser.RefreshVisibilityMacros("1", null);
                 Assert.True(VisibilityAnalyser.IsFullVisibility("1"));
                 Assert.DoesNotContain("visibility_criteria_id", new SqlParser("SELECT id FROM articles a WHERE 1=1 !!VisibilityChildFilter(a.)").ToString());
+                Assert.Equal(3, Globals.SelectDataTable(new SqlParser("SELECT id,code,description, !!ReadOnlyRegions FROM regions !!RegionsFilter").ToString()).Rows.Count);
             }
         }
     }
