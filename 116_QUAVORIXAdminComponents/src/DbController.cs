@@ -95,7 +95,27 @@ namespace QUAVORIX.Admin.Components
         /// True while the records are being written into the editors.
         /// </summary>
         [Browsable(false)]
-        public bool AssignControlsInProgress { get; private set; }
+        public bool AssignControlsInProgress
+        {
+            get { return assignControlsInProgress; }
+            private set
+            {
+                if (value != assignControlsInProgress)
+                    routinesRunning += value ? 1 : -1;
+                assignControlsInProgress = value;
+            }
+        }
+
+        private bool assignControlsInProgress;
+
+        /// <summary>
+        /// How many controllers of the thread are writing their editors now (the editors' change
+        /// events then come from the program, not from the operator).
+        /// </summary>
+        [ThreadStatic]
+        private static int routinesRunning;
+
+        internal static bool RoutineRunning => routinesRunning > 0;
         #endregion
 
         #region Events

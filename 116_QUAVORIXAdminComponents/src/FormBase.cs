@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -42,7 +43,8 @@ namespace QUAVORIX.Admin.Components
         private bool horizontalSearchGrid;
         private bool loadingSelection;
         private bool enableUpdate = true, enableInsert = true, enableDelete = true, enableUndo = true, enableClean = true, enableSearch = true;
-        private int[] columnWidths;
+        private int[] columnWidths, calculatedColumnWidths;
+        private WaitingForm waitForm;
 
         public FormBase()
         {
@@ -149,13 +151,39 @@ namespace QUAVORIX.Admin.Components
         public bool FormToClose { get; set; }
 
         /// <summary>
-        /// The widths of the search list's columns (the ones kept in the user settings).
+        /// The widths of the search list's columns, one per column (the ones kept in the user
+        /// settings); the array may be written into and is applied when AutomaticColumnWidths is
+        /// false.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int[] ColumnWidths
         {
-            get { return vwSearch.Columns.Count > 0 ? vwSearch.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).Select(c => c.Width).ToArray() : columnWidths; }
+            get
+            {
+                if (vwSearch.Columns.Count > 0 && (columnWidths == null || columnWidths.Length != vwSearch.Columns.Count))
+                    columnWidths = CurrentColumnWidths();
+                return columnWidths ?? new int[0];
+            }
             set { columnWidths = value; ApplyColumnWidths(); }
+        }
+
+        /// <summary>
+        /// The widths the search list gave its columns by itself, one per column.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int[] CalculatedColumnWidths
+        {
+            get
+            {
+                if (calculatedColumnWidths == null || calculatedColumnWidths.Length != vwSearch.Columns.Count)
+                    calculatedColumnWidths = CurrentColumnWidths();
+                return calculatedColumnWidths;
+            }
+        }
+
+        private int[] CurrentColumnWidths()
+        {
+            return vwSearch.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.Width).ToArray();
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -251,6 +279,7 @@ namespace QUAVORIX.Admin.Components
                     if (i > 0 && i - 1 < captions.Length)
                         column.Caption = Trl.T(captions[i - 1]);
                 }
+                calculatedColumnWidths = CurrentColumnWidths();
                 ApplyColumnWidths();
                 FillingSearchGrid?.Invoke(grdSearch, vwSearch);
                 loadingSelection = false;
@@ -506,13 +535,112 @@ namespace QUAVORIX.Admin.Components
         {
             if (columnWidths == null || AutomaticColumnWidths)
                 return;
-            var visible = vwSearch.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).ToList();
-            for (int i = 0; i < visible.Count && i < columnWidths.Length; i++)
-                visible[i].Width = columnWidths[i];
+            for (int i = 0; i < vwSearch.Columns.Count && i < columnWidths.Length; i++)
+                if (columnWidths[i] > 0)
+                    vwSearch.Columns[i].Width = columnWidths[i];
         }
         #endregion
 
         #region Controls
+        /// <summary>
+        /// The tables other windows changed since this form last refreshed its lists; the lists
+        /// reading them are filled again when the form is activated.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public StringCollection ModifiedTables { get; } = new StringCollection();
+
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            if (ModifiedTables.Count == 0 || Globals.Server == null)
+                return;
+            var tables = new StringCollection();
+            foreach (string table in ModifiedTables)
+                tables.Add(table);
+            ModifiedTables.Clear();
+            try
+            {
+                dbController.RefreshTableRelatedControls(tables);
+            }
+            catch (Exception ex)
+            {
+                Trace.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// True while a form's controller writes its editors: the editors' change events then
+        /// come from the program, not from the operator.
+        /// </summary>
+        public static bool IsCalledByAQuavorixRoutine()
+        {
+            return DbController.RoutineRunning;
+        }
+
+        /// <summary>
+        /// Translates the form's texts again into the current language.
+        /// </summary>
+        public void Translate()
+        {
+            Globals.TranslateForm(this);
+        }
+
+        /// <summary>
+        /// Puts the focus on the list of the records found.
+        /// </summary>
+        public void FocusSearchList()
+        {
+            if (grdSearch.Visible)
+                grdSearch.Focus();
+        }
+
+        /// <summary>
+        /// Shows the next page of the form's first tab control (after the last, the first).
+        /// </summary>
+        public void SelectNextTab()
+        {
+            var tabs = Find<XtraTabControl>(pnlControls);
+            if (tabs == null || tabs.TabPages.Count == 0)
+                return;
+            int index = tabs.TabPages.IndexOf(tabs.SelectedTabPage);
+            for (int step = 1; step <= tabs.TabPages.Count; step++)
+            {
+                XtraTabPage page = tabs.TabPages[(index + step) % tabs.TabPages.Count];
+                if (page.PageVisible)
+                {
+                    tabs.SelectedTabPage = page;
+                    return;
+                }
+            }
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T found)
+                    return found;
+                if (Find<T>(child) is T inner)
+                    return inner;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The names of the controls under parent (all levels), added to names when given.
+        /// </summary>
+        public static List<string> GetNamesOfControls(Control parent, List<string> names)
+        {
+            names = names ?? new List<string>();
+            foreach (Control child in parent.Controls)
+            {
+                if (!string.IsNullOrEmpty(child.Name) && !names.Contains(child.Name))
+                    names.Add(child.Name);
+                GetNamesOfControls(child, names);
+            }
+            return names;
+        }
+
         /// <summary>
         /// The control with this name anywhere in the form.
         /// </summary>
@@ -545,10 +673,40 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public void ShowWaitForm(Form owner)
         {
-            var wait = new WaitingForm();
-            wait.Show(owner);
-            Shown += (sender, e) => wait.Close();
-            FormClosed += (sender, e) => { if (!wait.IsDisposed) wait.Close(); };
+            ShowWaitForm(owner, null);
+        }
+
+        /// <summary>
+        /// Shows the wait form with the caption over the owner until CloseWaitForm, or until this
+        /// form is shown or closed.
+        /// </summary>
+        public void ShowWaitForm(Form owner, string caption)
+        {
+            CloseWaitForm();
+            waitForm = new WaitingForm();
+            if (caption != null)
+                waitForm.SetCaption(caption);
+            waitForm.Show(owner);
+            waitForm.Refresh();
+        }
+
+        public void CloseWaitForm()
+        {
+            if (waitForm != null && !waitForm.IsDisposed)
+                waitForm.Close();
+            waitForm = null;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            CloseWaitForm();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            CloseWaitForm();
+            base.OnFormClosed(e);
         }
 
         /// <summary>

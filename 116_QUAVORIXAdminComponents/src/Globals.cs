@@ -59,6 +59,12 @@ namespace QUAVORIX.Admin.Components {
 
     [Obsolete("Temporary parameter for using the new persistence layer while still in development.")]
     public static bool UsePersistencePrototype { get; set; }
+
+    /// <summary>
+    /// True when report layouts may be designed in this Admin: report windows then show their
+    /// layout choice and page orientation. Off unless the start turns it on.
+    /// </summary>
+    public static bool ParamDesignReportEdit { get; set; }
     public static string IniFileName;
     public static string HelpFile;
     public static string ExternalHelpURL;

@@ -230,6 +230,20 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// Fills the combo with the languages the program is translated into (the language IDs
+        /// of Trl), sorted by name, and selects the current one.
+        /// </summary>
+        protected void FillLanguageCombo(DbComboBox combo)
+        {
+            combo.ComboFillSql = null;
+            combo.Properties.Items.Clear();
+            StringDictionary languages = Trl.GetAvailableLanguages();
+            foreach (string code in languages.Keys.Cast<string>().OrderBy(c => languages[c]))
+                combo.Properties.Items.Add(new ImageComboBoxItem(languages[code], Trl.LanguageCodeToHash(code), -1));
+            combo.DbValue = Trl.CurrentLanguageID;
+        }
+
+        /// <summary>
         /// Hides the controls of the base window the report does not use.
         /// </summary>
         public void RemoveUnusedControls(BaseControls controls)
@@ -467,7 +481,7 @@ namespace QUAVORIX.Admin.Components
         /// The codes of the records (comma separated, sorted alphanumerically when asked); allText
         /// when none is chosen.
         /// </summary>
-        public string GetCodesFromIDs(string tableName, StringCollection ids, string allText, bool sortAlphanumerically)
+        public static string GetCodesFromIDs(string tableName, StringCollection ids, string allText, bool sortAlphanumerically = false)
         {
             if (ids == null || ids.Count == 0)
                 return allText;

@@ -59,6 +59,8 @@ namespace QUAVORIX.Tests
                 Assert.Equal(1m, Convert.ToDecimal(saved["editable"]));
                 Assert.False(form.dbController.IsDataModified(null));
 
+                var changedByProgram = new System.Collections.Generic.List<bool>();
+                form.edCode.OnFieldChanged += (field, value) => changedByProgram.Add(FormBase.IsCalledByAQuavorixRoutine());
                 form.ActionClear();
                 Assert.Equal("", form.edCode.Text);
                 form.medDescription.Text = "cheese";
@@ -68,6 +70,10 @@ namespace QUAVORIX.Tests
                 Assert.Equal("42", form.edCode.Text);
                 Assert.Equal("Extra cheese", form.medDescription.Text);
 
+                Assert.True(changedByProgram.Count > 0 && changedByProgram.All(b => b));
+                form.edCode.Text = "43";
+                Assert.False(changedByProgram.Last());
+                form.edCode.Text = "42";
                 form.medDescription.Text = "Double cheese";
                 Assert.True(form.dbController.IsDataModified(null));
                 Assert.True(form.ActionUpdate());

@@ -55,7 +55,7 @@ namespace QUAVORIX.Tests
                 Assert.Equal("Three", rows.Rows[1]["Description"]);
                 Assert.Equal(true, rows.Rows[0]["Editable"]);
                 Assert.Equal(3L, Convert.ToInt64(form.Data.Tables["counts"].Rows[0][0]));
-                Assert.Equal("One, Three", form.GetCodesFromIDs("comments", new System.Collections.Specialized.StringCollection { "3", "1" }, "All", true).Replace("1", "One").Replace("3", "Three"));
+                Assert.Equal("One, Three", ReportParameterForm.GetCodesFromIDs("comments", new System.Collections.Specialized.StringCollection { "3", "1" }, "All", true).Replace("1", "One").Replace("3", "Three"));
                 Assert.Equal("SELECT SUM((ta.price)) FROM t", form.ApplyChangeRatio("SELECT SUM(€[ta.price]) FROM t", "t"));
             }
         }
