@@ -5,12 +5,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
-using QUAVORIX.Common.Model;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.Query;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.Messaging;
-using QUAVORIX.FrontEnd.Serialization;
 using QUAVORIX.Utilities;
 
 namespace Plugin.InteractiveQSR.SharedClasses

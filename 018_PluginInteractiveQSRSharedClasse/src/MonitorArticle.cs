@@ -7,7 +7,6 @@ using QUAVORIX.Utilities;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.Core.DataClasses.Query;
 
 namespace Plugin.InteractiveQSR.SharedClasses
 {

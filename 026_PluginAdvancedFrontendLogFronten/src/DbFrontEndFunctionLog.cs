@@ -1,6 +1,5 @@
 using System;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Database;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.LocalDatabase;
 

@@ -1,6 +1,5 @@
 using System;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.BusinessLogic.Database;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.BusinessLogic;

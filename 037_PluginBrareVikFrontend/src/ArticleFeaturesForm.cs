@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using RestaurationPlugin;
 using Plugin.ArticleCounter.FrontEnd;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;

@@ -2,8 +2,6 @@ using System;
 
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbHelper.Exceptions;
-using QUAVORIX.DbHelper.Transactions;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Translation;

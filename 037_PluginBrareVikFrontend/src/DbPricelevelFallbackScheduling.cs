@@ -4,8 +4,6 @@ using System.Collections.Specialized;
 
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbHelper.Exceptions;
-using QUAVORIX.DbHelper.Transactions;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;

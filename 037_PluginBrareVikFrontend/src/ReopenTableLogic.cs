@@ -7,7 +7,6 @@ using QUAVORIX.FrontEnd.DataClasses;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.DbHelper;
 using Trl = QUAVORIX.Translation.Trl;

@@ -15,8 +15,6 @@ using QUAVORIX.FrontEnd.UserInterface.Controls;
 // WPF Controls
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 
-using QUAVORIX.FrontEnd.BusinessLogic.BusinessModels;
-using QUAVORIX.FrontEnd.UserInterface.WPF.Controls.OrderMarker;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
 

@@ -4,7 +4,6 @@ using System.Linq;
 
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.DataLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface;

@@ -18,22 +18,10 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System.Data;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.MVVM.Services;
-using QUAVORIX.FrontEnd.BusinessLogic.MVVM.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.MVVM.ViewModels;
-using Plugin.BrareVik.Frontend.Views;
-using QUAVORIX.FrontEnd.BusinessLogic.MVVM.Views;
-using QUAVORIX.WPF;
-using WPFExtensions;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Collections.Concurrent;
-using QUAVORIX.Frontend.Hardware.Printing;
-using QUAVORIX.Frontend.Hardware.Printing.Actions;
-using QUAVORIX.FrontEnd.Hardware.Printing.MultiplePrinting.Interface;
-using QUAVORIX.FrontEnd.BusinessLogic.Printing.SharedClasses;
 using QUAVORIX.Translation;
-using QUAVORIX_FrontEnd;
 
 namespace Plugin.BrareVik.Frontend
 {

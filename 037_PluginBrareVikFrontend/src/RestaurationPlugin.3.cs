@@ -8,12 +8,10 @@ using System.Xml;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Journals;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface;
-using QUAVORIX.FrontEnd.UserInterface.Forms;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 using QUAVORIX.Messaging;
@@ -21,7 +19,6 @@ using QUAVORIX.FrontEnd.SharedClasses;
 using Messaging = QUAVORIX.Messaging;
 using QUAVORIX.Translation;
 using Utils = QUAVORIX.Utilities;
-using QUAVORIX.FrontEnd.DataClasses.Wpf.Controls;
 using System.Security.Cryptography;
 
 

@@ -14,10 +14,7 @@ using System.Windows.Media;
 using QUAVORIX.FrontEnd;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface;
-using QUAVORIX.FrontEnd.ScriptManagement;
-using QUAVORIX.FrontEnd.Update.CustomerService;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
-using QUAVORIX.FrontEnd.UserInterface.WPF.Classes;
 
 #region Ex: use as template
 namespace Plugin.BrareVik.Frontend

@@ -11,21 +11,17 @@ using System.Collections;
 using System.Collections.Generic;
 using Microsoft.Win32;
 
-using QUAVORIX.Common;
 using QUAVORIX.Debug;
 using QUAVORIX.Messaging;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
-using QUAVORIX.FrontEnd.Setup;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.UserInterface.WPF.Forms;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.SharedClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 
 using frontend = QUAVORIX.FrontEnd;

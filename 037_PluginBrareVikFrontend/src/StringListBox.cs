@@ -8,7 +8,6 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 
-using QUAVORIX.FrontEnd.UserInterface.Controls.Buttons;
 
 namespace Plugin.BrareVik.Frontend
 {

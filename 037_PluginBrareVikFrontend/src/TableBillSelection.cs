@@ -6,7 +6,6 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.DbHelper.Exceptions;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;

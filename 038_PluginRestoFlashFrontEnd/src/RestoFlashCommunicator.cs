@@ -6,7 +6,6 @@ using System.IO;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.Serialization.JSON;
 using QUAVORIX.Translation;
 using System.Collections.Generic;
 

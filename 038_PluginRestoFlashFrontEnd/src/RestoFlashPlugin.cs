@@ -7,7 +7,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.BusinessLogic.HWclasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Debug;

@@ -1,4 +1,3 @@
-using QUAVORIX.FrontEnd.BusinessLogic.BLogic;
 using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.TreasuryManagement.MS.FrontEnd 

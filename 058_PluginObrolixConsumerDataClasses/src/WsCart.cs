@@ -5,10 +5,8 @@ using Plugin.OrderAndDelivery.SharedClasses.Address;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QUAVORIX.Common.Utility.CommonLibrary.Utilities;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.CommonLib;
 using QUAVORIX.Promotion.Interop;
 
 namespace Plugin.Obrolix.Consumer.DataClasses

@@ -1,11 +1,8 @@
-using Plugin.Obrolix.FrontEnd.Client;
 using Plugin.Obrolix.SharedClasses;
-using Plugin.Obrolix.SharedClasses.Fees;
 using Plugin.OrderAndDelivery.SharedClasses;
 using System;
 using System.Text.RegularExpressions;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.TransactionResumeData;
 using QUAVORIX.Utilities;
 using Valnotia.Diagnostic;
 

@@ -1,4 +1,3 @@
-using Plugin.Obrolix.FrontEnd.Promotion;
 using Plugin.Obrolix.SharedClasses;
 using Plugin.Obrolix.SharedClasses.Enums;
 using System;

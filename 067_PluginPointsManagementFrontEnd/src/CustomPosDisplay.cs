@@ -4,7 +4,6 @@ using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Translation;
 
 using System;
-using Plugin.PointsManagement.SharedClasses;
 
 namespace Plugin.PointsManagement.FrontEnd
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using PointsManagementPlugin;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Utilities;
 using QUAVORIX.DbHelper;

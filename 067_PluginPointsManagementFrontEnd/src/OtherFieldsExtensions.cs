@@ -1,4 +1,3 @@
-using Plugin.PointsManagement.SharedClasses;
 using QUAVORIX.Core.DataClasses;
 using System.Collections.Generic;
 using System.Linq;

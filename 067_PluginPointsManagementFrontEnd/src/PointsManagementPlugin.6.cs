@@ -1,4 +1,3 @@
-using Plugin.PointsManagement.SharedClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +13,6 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Core.DataClasses.Login;
 
 namespace Plugin.PointsManagement.FrontEnd
 {

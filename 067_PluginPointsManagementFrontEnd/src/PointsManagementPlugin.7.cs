@@ -11,7 +11,6 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Translation;
 
-using Plugin.PointsManagement.SharedClasses;
 
 namespace Plugin.PointsManagement.FrontEnd
 {

@@ -6,7 +6,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.Exceptions;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface;
 using System.Drawing;

@@ -17,7 +17,6 @@ using System.Collections.Generic;
 using QUAVORIX.Promotion.Interop;
 using System.Data;
 using static QUAVORIX.FrontEnd.BusinessLogic.TransactionResumeData;
-using QUAVORIX.FrontEnd.BusinessLogic.DataClasses;
 using QUAVORIX.Translation;
 
 namespace Plugin.Obrolix.FrontEnd.Handler
