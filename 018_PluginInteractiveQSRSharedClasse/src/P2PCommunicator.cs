@@ -7,6 +7,7 @@ using System.Linq;
 using System.Xml;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
+using Trace = QUAVORIX.Core.Debug.Trace;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Messaging;
 using QUAVORIX.Serialization.XMLs;

@@ -63,7 +63,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
     public CustExtSearchField(DbCustExtSearchFieldToShow dbData, TextBox tbSearch, Label lbSearch, PosButton2 pbtnSearch)
     {
       // Only fields enabled for search may get an entry box; a SearchField of 0 is rejected here.
-      if (QUAVORIX.DbHelper.SafeConvert.ToInt32(dbData.SearchField) == 0)
+      if (QUAVORIX.Utilities.SafeConvert.ToInt32(dbData.SearchField) == 0)
         throw new ApplicationException("Error: Trying to create CustExtSearchField " +
                               "with DbData.SearchField = 0 that means field is not enabled for search");
 
@@ -82,7 +82,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
     /// </summary>
     public CustExtSearchField(DbCustExtSearchFieldToShow dbData, RemoteTextEdit tbSearch, RemoteLabel lbSearch, RemoteButton pbtnSearch)
     {
-      if (QUAVORIX.DbHelper.SafeConvert.ToInt32(dbData.SearchField) == 0)
+      if (QUAVORIX.Utilities.SafeConvert.ToInt32(dbData.SearchField) == 0)
         throw new ApplicationException("Error: Trying to create CustExtSearchField " +
                               "with DbData.SearchField = 0 that means field is not enabled for search");
 
@@ -145,7 +145,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
     /// </summary>
     public static StringMatchingMode GetMatchingMode(string searchField)
     {
-        int nSearchField = QUAVORIX.DbHelper.SafeConvert.ToInt32(searchField);        
+        int nSearchField = QUAVORIX.Utilities.SafeConvert.ToInt32(searchField);        
         return nSearchField == 2 ? StringMatchingMode.BeginsWith : StringMatchingMode.Like;
     }
 

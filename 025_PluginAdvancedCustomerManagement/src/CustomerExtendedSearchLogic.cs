@@ -11,6 +11,7 @@ using System.Drawing;
 using QUAVORIX.Translation;
 using System.Data;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.Debug;
 
 namespace Plugin.AdvancedCustomerManagement.FrontEnd

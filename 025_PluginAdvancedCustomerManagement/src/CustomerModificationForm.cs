@@ -12,6 +12,7 @@ using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.Translation;
 
 namespace Plugin.AdvancedCustomerManagement.FrontEnd

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;

@@ -7,6 +7,7 @@ using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.UserInterface;
 

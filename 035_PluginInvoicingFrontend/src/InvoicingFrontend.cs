@@ -131,7 +131,7 @@ namespace Plugin.Invoicing.Frontend
           // An empty result or a count of zero falls through to false.
           if (res.Rows.Count > 0)
           {
-            if (QUAVORIX.DbHelper.SafeConvert.ToInt32(res.Rows[0]["ex"]) > 0)
+            if (QUAVORIX.Utilities.SafeConvert.ToInt32(res.Rows[0]["ex"]) > 0)
             {
               return true;
             }

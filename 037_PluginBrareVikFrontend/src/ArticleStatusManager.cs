@@ -12,6 +12,7 @@ using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using System.Globalization;
 using System.IO;
 using QUAVORIX.Serialization;

@@ -15,6 +15,7 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using Translation = QUAVORIX.Translation;
 
 namespace Plugin.BrareVik.Frontend

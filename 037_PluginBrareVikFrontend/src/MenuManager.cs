@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;

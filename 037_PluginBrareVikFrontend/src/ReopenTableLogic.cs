@@ -9,6 +9,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using Trl = QUAVORIX.Translation.Trl;
 
 namespace Plugin.BrareVik.Frontend

@@ -17,6 +17,7 @@ using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 
 namespace Plugin.BrareVik.Frontend
 {

@@ -12,6 +12,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Messaging;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 
 using System.Data;
 using System.Windows.Forms;

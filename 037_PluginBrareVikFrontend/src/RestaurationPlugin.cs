@@ -30,6 +30,7 @@ using sharedinterfaces = QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using System.Globalization;
 using System.Resources;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 
 namespace Plugin.BrareVik.Frontend
 {

@@ -11,6 +11,7 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using System.Globalization;
 using System.Text;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Messaging;
 using QUAVORIX.FrontEnd.SharedClasses;

@@ -12,6 +12,7 @@ namespace Plugin.BrareVik.Frontend
     using QUAVORIX.Serialization;
     using QUAVORIX.FrontEnd.UserInterface.Interfaces;
     using QUAVORIX.DbHelper;
+    using QUAVORIX.Utilities;
     using QUAVORIX.Debug;
     using QUAVORIX.Messaging;
     using System.Collections.Specialized;

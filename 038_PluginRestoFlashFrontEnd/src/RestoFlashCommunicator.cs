@@ -5,7 +5,9 @@ using QUAVORIX.Core.DataClasses;
 using System.IO;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic;
+using QUAVORIX.Serialization.JSONs;
 using QUAVORIX.Translation;
 using System.Collections.Generic;
 

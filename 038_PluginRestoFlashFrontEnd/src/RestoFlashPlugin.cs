@@ -9,6 +9,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.Debug;
 
 

@@ -2,6 +2,7 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
 

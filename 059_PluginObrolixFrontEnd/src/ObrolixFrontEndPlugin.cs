@@ -18,6 +18,7 @@ using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Valnotia.Diagnostic;
+using Trace = Valnotia.Diagnostic.Trace;
 
 namespace Plugin.Obrolix.FrontEnd
 {
