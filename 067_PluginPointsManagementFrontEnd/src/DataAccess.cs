@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using static Plugin.PointsManagement.FrontEnd.PointsManagementPlugin;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Utilities;
 using QUAVORIX.DbHelper;

@@ -1,3 +1,4 @@
+using Plugin.PointsManagement.SharedClasses;
 using QUAVORIX.Core.DataClasses;
 using System.Collections.Generic;
 using System.Linq;

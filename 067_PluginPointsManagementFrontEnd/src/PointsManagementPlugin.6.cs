@@ -1,3 +1,4 @@
+using Plugin.PointsManagement.SharedClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;

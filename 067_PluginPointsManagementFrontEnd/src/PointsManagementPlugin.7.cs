@@ -11,6 +11,7 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Translation;
 
+using Plugin.PointsManagement.SharedClasses;
 
 namespace Plugin.PointsManagement.FrontEnd
 {
