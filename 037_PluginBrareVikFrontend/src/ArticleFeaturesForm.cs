@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
+using static Plugin.BrareVik.Frontend.RestaurationPlugin;
 using Plugin.ArticleCounter.FrontEnd;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;

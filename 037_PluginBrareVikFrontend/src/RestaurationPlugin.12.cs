@@ -89,6 +89,80 @@ namespace Plugin.BrareVik.Frontend
         private HashSet<int> animationsArticlesIds = new HashSet<int>();
 
         private EnablePromotionsMode _enablePromotionsMode = EnablePromotionsMode.currentTransaction;
+
+        // Custom fields the plug-in keeps on transaction items.
+        private const string fldNameFeatureId = "RESTAURATION_FEATURE_ID";
+        private const string fldNameFeatureOperation = "RESTAURATION_FEATURE_OPERATION";
+        private const string fldNameFeatureAmount = "RESTAURATION_FEATURE_AMOUNT";
+        private const string fldNameFeatureAdjustementArticle = "RESTAURATION_FEATURE_ADJUSTEMENT_ARTICLE";
+        private const string fldNameQuantityNotChangeableOriginalValue = "RESTAURATION_QUANTITY_NOT_CHANGEABLE_ORIGINAL_VALUE";
+        private const string fldNameDeletedAfterProductionCenterNotification = "RESTAURATION_DELETED_AFTER_PRODUCTION_CENTER_NOTIFICATION";
+
+        // Files under the local database folder that keep the shared printers' and production centres' states.
+        private const string _sharedPrintersStatusFileName = "SharedPrintersStatus.RestaurationPlugin";
+        private const string _productionCentersStatusFileName = "ProductionCentersStatus.RestaurationPlugin";
+
+        // Messages between tills about the suspended tables of a shift.
+        private const string msgQueryShiftSuspended = "query-shift-suspended";
+        private const string msgAnswerShiftSuspended = "answer-shift-suspended";
+        private const string elOpeningDate = "opening-date";
+        private const string elBookkeepingDate = "bookkeeping-date";
+        private const string elShopId = "shop-id";
+        private const string elTillId = "till-id";
+        private const string elOperatorId = "operator-id";
+        private const string elNumSuspensions = "num-suspensions";
+        private const string elAmtSuspensions = "amt-suspensions";
+
+        public event SaveSplittedTransactionEvent OnBeforeSaveSplittedTransaction;
+        public event ValidateDrawerCountDelegate OnValidateDrawerCount;
+        public event AfterUpsideConversionEvent OnAfterUpsideConversion;
+
+        private BLogic _bl;
+        private DbRestaurationFRParameters Parameters;
+        private DbArticleComment ArticleFeatureComment;
+        private ArticleStatusManager _articlesMgr;
+        private PermissionManager _permissionManager;
+        private ShiftReports _shiftReport;
+        private MenuManager _mm;
+        private InfoTableForm _infoForm;
+        private BasketCompositionForm form;
+        private DbSharedPrinter _defaultTillPrinter;
+        private DbPromotionBarcode[] _promotionBarcodes;
+        private DbTillLayerScheduling[] _storedLayerScheduling;
+        private DbOperator originalOperator;
+        private int originalPricelevelID;
+        private int _originalDefaultLayerID;
+        private int partialSplitNoteTemplateID;
+        private int _lastFunctionCode;
+        private bool _mandatoryTransactionComment;
+        private bool _promotionsForciblyEnabled;
+        private bool _transSuspended;
+        private BLogic.ResetPermissionTypes _resetPermissionType;
+        private System.Windows.Forms.Timer _tmrCheckRefreshTables;
+        private bool tcpMessageHandlerEventAssigned;
+        private bool _P2PSyncHandlerAssigned;
+        private bool _P2PAsyncHandlerAssigned;
+        private bool barCodeSuspendInitialized;
+        private bool barcodeProcessing;
+        private bool sharedPrintersStatusGot;
+        private bool sharedPrintersConfigRequested;
+        public bool MibelioPluginPresent;
+        private QUAVORIX.FrontEnd.BusinessLogic.Plugins.IPlugin advancedFELogPlugin;
+        private MethodInfo advancedFELogCreateLogMethod;
+        private DbArticle articleBeingAdded;
+        private QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeInfo barcodeBeingAdded;
+
+        // The tables form and its buttons while the plug-in shows them.
+        private QUAVORIX.FrontEnd.UserInterface.TableSelectionWpfForm tablesForm;
+        private QUAVORIX.FrontEnd.UserInterface.WPF.Controls.PosButton btnInfo;
+        private QUAVORIX.FrontEnd.UserInterface.WPF.Controls.PosButton btnMultiJoin;
+        private QUAVORIX.FrontEnd.UserInterface.WPF.Controls.PosButton btnTransferBillOwnership;
+        private System.Windows.Media.Color buttonBackColor;
+        private bool showInfo;
+        private TablePanel lastTableSelected;
+        private TablePanel multiJoinDestinationTable;
+        private MultiJoinModes multiJoinMode = MultiJoinModes.Unactive;
+        private DbSuspendedTable suspendedTable;
         #endregion
 
         public class DbShopPricelevelMenuValidity : LocalDBClassBase

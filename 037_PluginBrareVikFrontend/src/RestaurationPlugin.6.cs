@@ -631,7 +631,7 @@ namespace Plugin.BrareVik.Frontend
             cp.HeightPercent = UserInterfaceHelper.ApplicationArea.Height <= 1050 ? 200 : 180;
             // Printing from the preview is offered only outside France and only when a template ID
             // was given. That ID is kept for PreviewSplitNoteHandler.
-            if (_bl.DB.SystemParameters.Country != Country.siFR && templateID > 0)
+            if (_bl.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.FR && templateID > 0)
             {
                 cp.Printable = true;
                 cp.ListPrintHandler += new EventHandler(PreviewSplitNoteHandler);
