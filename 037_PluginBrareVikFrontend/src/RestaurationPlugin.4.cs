@@ -19,6 +19,7 @@ using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
+using QUAVORIX.SharedLogic;
 
 using QUAVORIX.DbHelper;
 using QUAVORIX.Translation;

@@ -12,6 +12,7 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using KeyData = QUAVORIX.Core.DataClasses.KeyData;
 using Trl = QUAVORIX.Translation.Trl;
 using QUAVORIX.Serialization;
+using QUAVORIX.SharedLogic;
 
 namespace Plugin.BrareVik.Frontend
 {

@@ -31,6 +31,7 @@ using System.Globalization;
 using System.Resources;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Utilities;
+using QUAVORIX.Promotion.Interop;
 
 namespace Plugin.BrareVik.Frontend
 {
@@ -404,10 +405,10 @@ namespace Plugin.BrareVik.Frontend
             showInfo = !showInfo;
         }
 
-        private void PM_OnBeforeEstimatePromotionAction(List<PromotionManager.TmpPromotion> validPromotions, PromotionManager.TmpPromotion promo, PromotionManager.TmpPromotionAction action, Transaction transaction, Transaction promotedTransaction, ref bool processed)
+        private void PM_OnBeforeEstimatePromotionAction(List<TmpPromotion> validPromotions, TmpPromotion promo, TmpPromotionAction action, Transaction transaction, Transaction promotedTransaction, ref bool processed)
         {
             // Only actions that generate a promotion, meaning menus, are checked here.
-            if ((PromotionManager.TmpPromotionAction.Actions)action.Action.Action != PromotionManager.TmpPromotionAction.Actions.GeneratesPromotion)
+            if ((TmpPromotionAction.Actions)action.Action.Action != TmpPromotionAction.Actions.GeneratesPromotion)
             {
                 return;
             }
@@ -418,7 +419,7 @@ namespace Plugin.BrareVik.Frontend
             int pricelevelID = 0;
             // The price level is taken from the first promoted item that is an article. If no
             // article is found, the level stays 0 and the check is skipped.
-            foreach (PromotionManager.TmpPromoItem pi in promo.PromotedItems)
+            foreach (TmpPromoItem pi in promo.PromotedItems)
             {
                 if (pi.IsArticle)
                 {
