@@ -1,4 +1,5 @@
 using QUAVORIX.Core.DataClasses;
+using DrawerCountType = QUAVORIX.FrontEnd.BusinessLogic.BLogic.DrawerCountType;
 
 namespace Plugin.TreasuryManagement.MS.FrontEnd 
 {
