@@ -43,7 +43,7 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
         {
 			get
             {
-				if (StatusCode == DeviceHealthStatusCodes.OK)
+				if (StatusCode == DeviceHealthStatusCodes.Ok)
                 {
 					return DeviceHealthStatusType.Ok;
                 }
@@ -51,7 +51,7 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
                 {
 					return DeviceHealthStatusType.Disabled;
                 }
-				else if (StatusCode < DeviceHealthStatusCodes.BeginError)
+				else if (StatusCode < DeviceHealthStatusCodes.FiscalPrinterFirmwareError)
                 {
 					return DeviceHealthStatusType.Warning;
                 }

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.SharedData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
@@ -284,7 +283,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         /// <summary>
         /// Top-up mode related with the card.
         /// </summary>
-        public PrepayMode PrepayMode = PrepayMode.NoRecharge;
+        public PrepayMode PrepayMode = PrepayMode.NotAvailable;
 
         /// <summary>
         /// The next automatic card number for the type of card selected.
@@ -1884,7 +1883,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
 
                     // Descending order is produced by swapping the arguments rather than negating
                     // the result.
-                    if (direction == SortDirection.Ascending)
+                    if (direction == SortDirection.Asc)
                     {
                         return Util.CompareObjectValues(first, second);                        
                     }
@@ -1893,7 +1892,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                 string first2 = s1.Cells[iIndex].Text;
                 string second2 = s2.Cells[iIndex].Text;
 
-                if (direction == SortDirection.Ascending)
+                if (direction == SortDirection.Asc)
                 {
                     return AlphanumComparer.Instance.Compare(first2, second2);
                 }

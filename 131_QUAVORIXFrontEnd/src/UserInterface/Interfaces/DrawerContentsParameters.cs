@@ -249,11 +249,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             DrawerCount.DifferenceVouchers = new Dictionary<int, decimal>();
             // Each FillItemDifference call may add difference items to DrawerCountItems, so
             // repeated calls only add an item for a type and ID that does not already have one.
-            FillItemDifference(DbDrawerCountItem.CountType.CreditCard);
+            FillItemDifference(DbDrawerCountItem.CountType.CreditCards);
             DrawerCount.DifferenceCreditCardsAmount = DrawerCount.CountedCreditCardsAmount + DrawerCount.WithdrawalsCreditCards - DrawerCount.SoldCreditCardsAmount - DrawerCount.PrepayCreditcardsAmount;
-            FillItemDifference(DbDrawerCountItem.CountType.Voucher);
+            FillItemDifference(DbDrawerCountItem.CountType.Vouchers);
             DrawerCount.DifferenceVouchersAmount = DrawerCount.CountedVouchersAmount + DrawerCount.WithdrawalsVouchers - DrawerCount.SoldVouchersAmount - DrawerCount.PrepayVouchersAmount;
-            FillItemDifference(DbDrawerCountItem.CountType.Currency); 
+            FillItemDifference(DbDrawerCountItem.CountType.Currencies); 
             DrawerCount.DifferenceChequesAmount = DrawerCount.CountedChequesAmount + DrawerCount.WithdrawalsCheques - DrawerCount.SoldChequesAmount - DrawerCount.PrepayChequesAmount;
             // Uses the field InitialDrawerCountAmount, not DrawerCount.InitialCashAmount.
             return -(DrawerCount.TotalAmountSold - DrawerCount.NewCashAmount + InitialDrawerCountAmount + DrawerCount.TotalDeposits - DrawerCount.TotalWithdrawals);
@@ -268,13 +268,13 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             Dictionary<int, decimal> dictionary = null;
             switch (type)
             {
-                case DbDrawerCountItem.CountType.CreditCard:
+                case DbDrawerCountItem.CountType.CreditCards:
                     dictionary = DrawerCount.CountedCreditCards;
                     break;
-                case DbDrawerCountItem.CountType.Voucher:
+                case DbDrawerCountItem.CountType.Vouchers:
                     dictionary = DrawerCount.CountedVouchers;
                     break;
-                case DbDrawerCountItem.CountType.Currency: 
+                case DbDrawerCountItem.CountType.Currencies: 
                     dictionary = DrawerCount.CountedCurrencies;
                     break;
 
@@ -293,7 +293,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                 decimal difference = 0;
                 switch (type)
                 {
-                    case DbDrawerCountItem.CountType.CreditCard:
+                    case DbDrawerCountItem.CountType.CreditCards:
                         DrawerCount.CountedCreditCards.TryGetValue(itemID, out counted);
                         DrawerCount.PrepayCreditCards.TryGetValue(itemID, out prepays);
                         DrawerCount.WithdrawalCreditCards.TryGetValue(itemID, out withdrawals);
@@ -303,7 +303,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                         difference = counted - withdrawals - prepays - sold;
                         DrawerCount.DifferenceCreditCards[itemID] = difference;
                         break;
-                    case DbDrawerCountItem.CountType.Voucher:
+                    case DbDrawerCountItem.CountType.Vouchers:
                         DrawerCount.CountedVouchers.TryGetValue(itemID, out counted);
                         DrawerCount.PrepayVouchers.TryGetValue(itemID, out prepays);
                         DrawerCount.WithdrawalVouchers.TryGetValue(itemID, out withdrawals);
@@ -311,7 +311,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                         difference = counted - withdrawals - prepays - sold;
                         DrawerCount.DifferenceVouchers[itemID] = difference;
                         break;
-                    case DbDrawerCountItem.CountType.Currency:
+                    case DbDrawerCountItem.CountType.Currencies:
                         DrawerCount.CountedCurrencies.TryGetValue(itemID, out counted);
                         DrawerCount.InitialCurrencies.TryGetValue(itemID, out init);
                         DrawerCount.DepositCurrencies.TryGetValue(itemID, out deposits);
@@ -345,13 +345,13 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                         DbDrawerCountItem diff = new DbDrawerCountItem() { NewQuantity = 0, NewValue = 0, CurrencyDifference = difference, Description = "Difference item", Type = type, DrawerCountID = DrawerCount.ID };
                         switch (type)
                         {
-                            case DbDrawerCountItem.CountType.CreditCard:
+                            case DbDrawerCountItem.CountType.CreditCards:
                                 diff.CreditCardID = itemID;
                                 // When the card is not in CreditCardsDC, the description ends
                                 // after "Difference ".
                                 diff.Description = "Difference " + this.CreditCardsDC.FirstOrDefault(x => x.ID == itemID)?.Description;
                                 break;
-                            case DbDrawerCountItem.CountType.Currency:
+                            case DbDrawerCountItem.CountType.Currencies:
                                 diff.CurrencyID = itemID;
                                 var targetCurrency = this.CurrenciesDC.FirstOrDefault(x => x.ID == itemID);
                                 // For currencies, NewValue holds the currency's Change value, or 0
@@ -359,7 +359,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                                 diff.NewValue = targetCurrency == null ? 0 : targetCurrency.Change;
                                 diff.Description = "Difference " + this.CurrenciesDC.FirstOrDefault(x => x.ID == itemID)?.Description;
                                 break;
-                            case DbDrawerCountItem.CountType.Voucher:
+                            case DbDrawerCountItem.CountType.Vouchers:
                                 diff.VoucherID = itemID;
                                 diff.Description = "Difference " + this.VouchersDC.FirstOrDefault(x => x.ID == itemID)?.Description;
                                 break;
@@ -394,7 +394,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             {
                 //when creating credit cards automatic count, check first if there is already a credit card item in the list, would mean it was counted manually and shouldn't be reset.
                 if (doCreditCardsCount && DrawerCount.CountedCreditCardsAmount == 0 || !DrawerCountItems.OfType<DbDrawerCountItem>().Any(item => 
-                        item.CreditCardID == dbCreditCards[0].ID && item.NewQuantity == 1 && item.Type == DbDrawerCountItem.CountType.CreditCard && !item.IsManual))
+                        item.CreditCardID == dbCreditCards[0].ID && item.NewQuantity == 1 && item.Type == DbDrawerCountItem.CountType.CreditCards && !item.IsManual))
                 {
                     if (DrawerCount.SoldCreditCardsAmount != 0 || DrawerCount.PrepayCreditcardsAmount != 0)
                     {
@@ -408,7 +408,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                             // does not add the same cards to NewCashAmount twice.
                             DrawerCount.NewCashAmount += DrawerCount.CountedCreditCardsAmount - oldCounted;
                             // Reuses the existing automatic item rather than adding a second one.
-                            DbDrawerCountItem ccitem = DrawerCountItems.OfType<DbDrawerCountItem>().Where(item => item.CreditCardID == dbCreditCards[0].ID && item.NewQuantity == 1 && item.Type == DbDrawerCountItem.CountType.CreditCard && !item.IsManual).FirstOrDefault();
+                            DbDrawerCountItem ccitem = DrawerCountItems.OfType<DbDrawerCountItem>().Where(item => item.CreditCardID == dbCreditCards[0].ID && item.NewQuantity == 1 && item.Type == DbDrawerCountItem.CountType.CreditCards && !item.IsManual).FirstOrDefault();
                             if (ccitem == null)
                             {
                                 ccitem = new DbDrawerCountItem();
@@ -418,7 +418,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                             ccitem.NewQuantity = 1;
                             ccitem.NewValue = DrawerCount.CountedCreditCardsAmount;
                             ccitem.Description = "Uncounted item";
-                            ccitem.Type = DbDrawerCountItem.CountType.CreditCard;
+                            ccitem.Type = DbDrawerCountItem.CountType.CreditCards;
                             ccitem.DrawerCountID = DrawerCount.ID;
                             Trace.Trc("Credit card Drawer count value computed automatically: counted {0}, sold {1}, prepay {2}", this.DrawerCount.CountedCreditCardsAmount, this.DrawerCount.SoldCreditCardsAmount, this.DrawerCount.PrepayCreditcardsAmount);
                         }
@@ -442,7 +442,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                         item.NewQuantity = 1;
                         item.NewValue = DrawerCount.CountedChequesAmount;
                         item.Description = "Uncounted item";
-                        item.Type = DbDrawerCountItem.CountType.Cheque;
+                        item.Type = DbDrawerCountItem.CountType.Cheques;
                         item.DrawerCountID = DrawerCount.ID;
                         DrawerCountItems.Add(item);
                         Trace.Trc("Cheques Drawer count value computed automatically: counted {0}, sold {1}, prepay {2}", DrawerCount.CountedChequesAmount, DrawerCount.SoldChequesAmount, DrawerCount.PrepayChequesAmount);
@@ -456,7 +456,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         public void AutomaticallyCount(DbDrawerCountTolerance[] tolerances, DbCreditCard[] dbCreditCards, DbPayment[] dbChequePayments)
         {
             // A disabled tolerance for a type turns automatic counting on for that type.
-            AutomaticallyCount(dbCreditCards, ShouldAutomaticalyCount(tolerances, DbDrawerCountItem.CountType.CreditCard), dbChequePayments, ShouldAutomaticalyCount(tolerances, DbDrawerCountItem.CountType.Cheque));
+            AutomaticallyCount(dbCreditCards, ShouldAutomaticalyCount(tolerances, DbDrawerCountItem.CountType.CreditCards), dbChequePayments, ShouldAutomaticalyCount(tolerances, DbDrawerCountItem.CountType.Cheques));
         }
         //for compatibility purposes: so that we can call clone on arrays
         internal static T[] ar<T>(T[] originalArray) where T:ICloneable

@@ -41,10 +41,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                     // below.
                     switch (dbDrawerCountTolerance.Type)
                     {
-                        case DbDrawerCountItem.CountType.All:
+                        case DbDrawerCountItem.CountType.TotalDrawer:
                             drawerCountTolerance.Difference = totalDifference;
                             break;
-                        case DbDrawerCountItem.CountType.Cash:
+                        case DbDrawerCountItem.CountType.NotesCoins:
                             drawerCountTolerance.Difference = drawerCount.DifferenceCashAmount;
                             break;
                         case DbDrawerCountItem.CountType.Currencies:
@@ -89,7 +89,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             else if (amount >= tolerance.WarningTolerance)
                 return DbDrawerCountTolerance.ToleranceLevel.Warning;
             else
-                return DbDrawerCountTolerance.ToleranceLevel.Success;
+                return DbDrawerCountTolerance.ToleranceLevel.Ok;
         }
     }
 }
