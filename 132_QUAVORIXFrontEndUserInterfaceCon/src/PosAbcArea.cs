@@ -233,7 +233,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 }
                 var btnSize = new Size(buttonWidth, buttonHeight);
 
-                btnPrevPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.AbcAreaNavigatePreviousPage, ControlHelper.GetIcon("NavigateLeft.ico").ToBitmap());
+                btnPrevPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Left, ControlHelper.GetIcon("NavigateLeft.ico").ToBitmap());
                 btnPrevPage.Size = btnSize;
                 // The three buttons each take a third of the width along the bottom edge.
                 btnPrevPage.Location = new Point(0, Size.Height - btnSize.Height);
@@ -241,7 +241,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 btnPageNum.Size = btnSize;
                 btnPageNum.Location = new Point(btnPrevPage.Right, Size.Height - btnSize.Height);
 
-                btnNextPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.AbcAreaNavigateNextPage, ControlHelper.GetIcon("NavigateRight.ico").ToBitmap());
+                btnNextPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Right, ControlHelper.GetIcon("NavigateRight.ico").ToBitmap());
                 btnNextPage.Size = btnSize;
                 btnNextPage.Location = new Point(btnPageNum.Right, Size.Height - btnSize.Height);
             }
@@ -264,7 +264,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
                 var btnSize = new Size(buttonWidth, buttonHeight);
 
-                btnPrevPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.AbcAreaNavigatePreviousPage, ControlHelper.GetIcon("LineUP.ico").ToBitmap());
+                btnPrevPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Left, ControlHelper.GetIcon("LineUP.ico").ToBitmap());
                 btnPrevPage.Size = btnSize;
                 // The three buttons each take a third of the height along the right edge.
                 btnPrevPage.Location = new Point(Size.Width - btnSize.Width, 0);
@@ -272,7 +272,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 btnPageNum.Size = btnSize;
                 btnPageNum.Location = new Point(Size.Width - btnSize.Width, btnPrevPage.Bottom);
 
-                btnNextPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.AbcAreaNavigateNextPage, ControlHelper.GetIcon("LineDN.ico").ToBitmap());
+                btnNextPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Right, ControlHelper.GetIcon("LineDN.ico").ToBitmap());
                 btnNextPage.Size = btnSize;
                 btnNextPage.Location = new Point(Size.Width - btnSize.Width, btnPageNum.Bottom);
             }
@@ -471,7 +471,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             {
                 btnPrevPage.BackColor = contentBackColor;
                 // The current image is passed to the skin lookup as its default.
-                btnPrevPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.AbcAreaNavigatePreviousPage, (Bitmap)btnPrevPage.Image);
+                btnPrevPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Left, (Bitmap)btnPrevPage.Image);
             }
 
             if (btnPageNum != null)
@@ -482,7 +482,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             if (btnNextPage != null)
             {
                 btnNextPage.BackColor = contentBackColor;
-                btnNextPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.AbcAreaNavigateNextPage, (Bitmap)btnNextPage.Image);
+                btnNextPage.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Right, (Bitmap)btnNextPage.Image);
             }
             Invalidate();
         }

@@ -12,7 +12,6 @@ using QUAVORIX.GraphicsHelper;
 using System.Linq;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Utilities;
-using static QUAVORIX.FrontEnd.UserInterface.Controls.CustomPanelColorControl;
 
 namespace QUAVORIX.FrontEnd.UserInterface.Controls
 {
@@ -239,7 +238,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         bool _cornerRoundedBottomRight = true;
         bool _cornerRoundedBottomLeft = true;
         byte _textArea = 35;
-        QUAVORIX.Core.DataClasses.SizeMode _imageSizeMode = Core.DataClasses.SizeMode.scaleToFit;
+        QUAVORIX.Core.DataClasses.SizeMode _imageSizeMode = Core.DataClasses.SizeMode.Fit;
         
         [Category("Appearance"), DefaultValue(true)]
         public bool DrawBorders
@@ -556,7 +555,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             }
         }
 
-        [Category("Appearance"), DefaultValue(Core.DataClasses.SizeMode.scaleToFit)]
+        [Category("Appearance"), DefaultValue(Core.DataClasses.SizeMode.Fit)]
         public Core.DataClasses.SizeMode ImageSizeMode {
             get { return _imageSizeMode; } 
             set { 
@@ -1627,11 +1626,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         {
             switch (imageSizeMode)
             {
-                case SizeMode.scaleToFit:
+                case SizeMode.Fit:
                     return ImageHelper.RescaleImageToFit(Image.Size, imageRect.Size);
-                case SizeMode.stretch:
+                case SizeMode.Stretch:
                     return imageRect.Size;
-                case SizeMode.scaleToCrop:
+                case SizeMode.Crop:
                     return ImageHelper.RescaleImageToCrop(Image, imageRect, buttonRect);
                 default:
                     return ImageHelper.ResizeImageForArea(Image, imageRect);

@@ -264,7 +264,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 secondPlus,
                 weekPlus
             };
-            Bitmap upImage = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineUP, ControlHelper.GetIcon("LineUP.ico").ToBitmap());
+            Bitmap upImage = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxUp, ControlHelper.GetIcon("LineUP.ico").ToBitmap());
             for (int i = 0; i < buttonCount; i++)
             {
                 plusButtons[i].Image = upImage;
@@ -283,7 +283,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 secondMinus,
                 weekMinus
             };
-            Bitmap downImage = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineDN, ControlHelper.GetIcon("LineDN.ico").ToBitmap());
+            Bitmap downImage = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxDown, ControlHelper.GetIcon("LineDN.ico").ToBitmap());
             for (int i = 0; i < buttonCount; i++)
             {
                 minusButtons[i].Image = downImage;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Threading;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Buttons;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls.UITestability;
@@ -124,10 +123,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         private Color _borderColor = Color.DimGray;
 
         private Image _image = null;
-        private InfoPanelImagePositions _imagePosition = InfoPanelImagePositions.Background;
+        private InfoPanelImagePositions _imagePosition = InfoPanelImagePositions.Center;
 
         private string[] _infoText = null;
-        private TextVerticalAlign _textVerticalAlign = TextVerticalAlign.Centered;
+        private TextVerticalAlign _textVerticalAlign = TextVerticalAlign.Center;
         private readonly List<TextHorizontalAlign> columnDefinitions = new List<TextHorizontalAlign>();
         private TextHorizontalAlign _textHorizontalAlign = TextHorizontalAlign.Left;
         private ScrollModes _scrollMode = ScrollModes.None;
@@ -425,7 +424,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             }
         }
 
-        [Category("Image"), DefaultValue(InfoPanelImagePositions.Background)]
+        [Category("Image"), DefaultValue(InfoPanelImagePositions.Center)]
         public InfoPanelImagePositions ImagePosition
         {
             get
@@ -509,9 +508,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 InfoPanelFunctions functionCode = (InfoPanelFunctions)Enum.Parse(typeof(InfoPanelFunctions), FunctionCode.ToString());
                 switch (functionCode)
                 {
-                    case InfoPanelFunctions.None:
+                    case InfoPanelFunctions.FixedText:
                         break;
-                    case InfoPanelFunctions.DisplayLinePrintout:
+                    case InfoPanelFunctions.InfoText:
                         sampleText = new string[] {
                  Trl.T("Info text line 1"),
                  Trl.T("Info text line 2"),
@@ -524,16 +523,16 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                  Trl.T("Info text line 9"),
                  Trl.T("Info text line 10")};
                         break;
-                    case InfoPanelFunctions.DisplayOperatorNumberAndName:
+                    case InfoPanelFunctions.CurrentOperator:
                         sampleText = new string[] { Trl.T("123 Sample Operator") };
                         break;
-                    case InfoPanelFunctions.DisplayOperatorAmount:
+                    case InfoPanelFunctions.Subtotal:
                         sampleText = new string[] { (1234.50M).ToString(Trl.AmountFormatString, Trl.LocalFormat) };
                         break;
-                    case InfoPanelFunctions.DisplayOrderIdentifier:
+                    case InfoPanelFunctions.ArticlesCount:
                         sampleText = new string[] { "123" };
                         break;
-                    case InfoPanelFunctions.DisplayDishColumn:
+                    case InfoPanelFunctions.CurrentCourse:
                         sampleText = new string[] { Trl.T("12 Sample Course") };
                         // Parameters 1 to 3 pick a sample format. Any other value keeps the first
                         // sample.
@@ -550,26 +549,26 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                             sampleText = new string[] { Trl.T("Sample Course [12]") };
                         }
                         break;
-                    case InfoPanelFunctions.DisplayDishTotal:
+                    case InfoPanelFunctions.AmountToPay:
                         sampleText = new string[] { (1234.50M).ToString(Trl.AmountFormatString, Trl.LocalFormat) };
                         break;
-                    case InfoPanelFunctions.DisplayTableTotal:
+                    case InfoPanelFunctions.PaymentsResume:
                         sampleText = new string[] {
                  Trl.T("Payment 1: {0:N}", 1234.50M),
                  Trl.T("Payment 2: {0:N}", 1234.50M),
                  Trl.T("Payment 3: {0:N}", 1234.50M),
                  Trl.T("To pay: {0:N}", 1234.50M)};
                         break;
-                    case InfoPanelFunctions.DisplayTableHallIdentifier:
+                    case InfoPanelFunctions.CurrentTable:
                         sampleText = new string[] { Trl.T("Hall {0} Table {1} Bill {2}", 1, 10, 1) };
                         break;
-                    case InfoPanelFunctions.DisplayTablePricelevel:
+                    case InfoPanelFunctions.CurrentPricelevel:
                         sampleText = new string[] { Trl.T("12 Sample Pricelevel")};
                         break;
-                    case InfoPanelFunctions.TableCustomerName:
+                    case InfoPanelFunctions.CustomerInfo:
                         sampleText = new string[] { Trl.T("123ABC Sample Customer Name") };
                         break;
-                    case InfoPanelFunctions.TableCustomerDetails:
+                    case InfoPanelFunctions.CustomerInfoExtended:
                         sampleText = new string[] {
                             Trl.T("123ABC Sample Customer Name"),
                             Trl.T("Address"),
@@ -583,22 +582,22 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     case InfoPanelFunctions.DistributionFiles:
                         sampleText = new string[] { Trl.T("[file set images"), Trl.T("and movies]") };
                         break;
-                    case InfoPanelFunctions.DialingState:
+                    case InfoPanelFunctions.ConnectAndSend:
                         sampleText = new string[] { Trl.T("Dialing...") };
                         break;
-                    case InfoPanelFunctions.OnlineState:
+                    case InfoPanelFunctions.OnlineOffline:
                         sampleText = new string[] { Trl.T("Online") };
                         break;
-                    case InfoPanelFunctions.ArticleQueryMessages:
+                    case InfoPanelFunctions.PromotionSuggestedSale:
                         sampleText = new string[] { Trl.T("Suggested sale"), Trl.T("message...") };
                         break;
-                    case InfoPanelFunctions.VATTotal:
+                    case InfoPanelFunctions.VATInfo:
                         sampleText = new string[] { Trl.T("Transaction VAT: n") };
                         break;
-                    case InfoPanelFunctions.DivideIntoInfoPanel:
+                    case InfoPanelFunctions.SplitDivideInfo:
                         sampleText = new string[] { Trl.T("Divide into in progress"), "", Trl.T("Split num.: 1 / 5"), Trl.T("Split global total: 4.00"), Trl.T("Split yet to pay: 2.00") };
                         break;
-                    case InfoPanelFunctions.SelectedArticleInformation:
+                    case InfoPanelFunctions.SelectedArticleInfo:
                         {
                             List<string> s = new List<string>();
                             s.Add(Trl.T("Selected article details"));
@@ -617,7 +616,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                                 case InfoPanelSelectedArticleParameters.PrintoutNotes:
                                     s.Add(Trl.T("Printout notes"));
                                     break;
-                                case InfoPanelSelectedArticleParameters.VAT_Percentage:
+                                case InfoPanelSelectedArticleParameters.CurrentVATPercent:
                                     s.Add(Trl.T("VAT %"));
                                     break;
                                 case InfoPanelSelectedArticleParameters.ShortDescription:
@@ -627,25 +626,25 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                             sampleText = s.ToArray();
                         }
                         break;
-                    case InfoPanelFunctions.ShopIdentifier:
+                    case InfoPanelFunctions.CurrentShop:
                         sampleText = new string[] { Trl.T("123 Sample Shop") };
                         break;
-                    case InfoPanelFunctions.TillIdentifier:
+                    case InfoPanelFunctions.CurrentTill:
                         sampleText = new string[] { Trl.T("123 Sample Till") };
                         break;
-                    case InfoPanelFunctions.SeatNumber:
+                    case InfoPanelFunctions.CurrentSeatNumber:
                         sampleText = new string[] { Trl.T("Seat 3") };
                         break;
-                    case InfoPanelFunctions.GuestNumber:
+                    case InfoPanelFunctions.CurrentGuestsNumber:
                         sampleText = new string[] { Trl.T("Guests: 1") };
                         break;
-                    case InfoPanelFunctions.Pagers:
+                    case InfoPanelFunctions.HandheldLevels:
                         sampleText = new string[] { Trl.T("Battery 70%"), Trl.T("Radio 60%") };
                         break;
                     case InfoPanelFunctions.ComputerName:
                         sampleText = new string[] { Trl.T("Computer name") };
                         break;
-                    case InfoPanelFunctions.DisplayCashAmount:
+                    case InfoPanelFunctions.SubtotalWithoutTax:
                         sampleText = new string[] {  (1234.50M).ToString(Trl.AmountFormatString, Trl.LocalFormat) };
                         break;
                     case InfoPanelFunctions.SoftwareVersion:
@@ -681,7 +680,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             }
         }
 
-        [Category("Text"), DefaultValue(TextVerticalAlign.Centered)]
+        [Category("Text"), DefaultValue(TextVerticalAlign.Center)]
         public TextVerticalAlign TextVerticalAlign
         {
             get
@@ -971,8 +970,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         }
 
         /// <summary>
-        /// Set to values from type InfoPanelDisplayDishColumnParameters (default: 0) depending on FunctionCode = InfoPanelFunctions.DisplayDishColumn
-        /// Set to values from type InfoPanelSelectedArticleParameters (default: 0) depending on FunctionCode = InfoPanelFunctions.SelectedArticleInformation
+        /// Set to values from type InfoPanelDisplayDishColumnParameters (default: 0) depending on FunctionCode = InfoPanelFunctions.CurrentCourse
+        /// Set to values from type InfoPanelSelectedArticleParameters (default: 0) depending on FunctionCode = InfoPanelFunctions.SelectedArticleInfo
         /// </summary>
         public int FunctionParameter
         {
@@ -1244,7 +1243,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                             }
                         }
 
-                        if (Image != null && ImagePosition == InfoPanelImagePositions.Background)
+                        if (Image != null && ImagePosition == InfoPanelImagePositions.Center)
                         {
                             // With a background image, the buffer's back colour becomes
                             // transparent so the image shows behind the text.
@@ -1342,7 +1341,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                         workRect = new RectangleF(_bodyTextRect.Right - size, _bodyTextRect.Y, size, _bodyTextRect.Height);
                         _bodyTextRect.Width -= size;
                     }
-                    else if (ImagePosition == InfoPanelImagePositions.Background)
+                    else if (ImagePosition == InfoPanelImagePositions.Center)
                     {
                         // A background image shares the body area, and the text is not moved.
                         workRect = new RectangleF(_bodyTextRect.X, _bodyTextRect.Y, _bodyTextRect.Width, _bodyTextRect.Height);
@@ -1387,7 +1386,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                         break;
                     case InfoPanelImagePositions.Top:
                     case InfoPanelImagePositions.Bottom:
-                    case InfoPanelImagePositions.Background:
+                    case InfoPanelImagePositions.Center:
                         _imageRect.X += distance / 2f;
                         break;
                 }

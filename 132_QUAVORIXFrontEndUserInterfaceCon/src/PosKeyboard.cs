@@ -399,12 +399,12 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         {
             switch (code)
             {
-                case DbSystemParameters.CountryCodes.DEU:
-                case DbSystemParameters.CountryCodes.CHE:
-                case DbSystemParameters.CountryCodes.AUT:
+                case DbSystemParameters.CountryCodes.DE:
+                case DbSystemParameters.CountryCodes.CH:
+                case DbSystemParameters.CountryCodes.AT:
                     KeybType = KeyboardType.Qwertz;
                     break;
-                case DbSystemParameters.CountryCodes.FRA:
+                case DbSystemParameters.CountryCodes.FR:
                     KeybType = KeyboardType.Azerty;
                     break;
                 default:
@@ -1303,7 +1303,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             btnCaps.Name = "btnCaps";
             btnCaps.Click += btnCaps_Click; ;
 
-            btnCaps.Image = SkinHelper.GetSkinImage(Interfaces.SkinIconIdentifiers.UpperCaseArrow, ControlHelper.GetIcon("ShiftUp.ico").ToBitmap());
+            btnCaps.Image = SkinHelper.GetSkinImage(Interfaces.SkinIconIdentifiers.ShiftUp, ControlHelper.GetIcon("ShiftUp.ico").ToBitmap());
 
             Controls.Add(btnCaps);
 
@@ -1312,7 +1312,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             btnEnter.Name = "btnEnter";
             btnEnter.Click += btnEnter_Click;
 
-            btnEnter.Image = SkinHelper.GetSkinImage(Interfaces.SkinIconIdentifiers.EnterArrow, ControlHelper.GetIcon("Enter.ico").ToBitmap());
+            btnEnter.Image = SkinHelper.GetSkinImage(Interfaces.SkinIconIdentifiers.Enter, ControlHelper.GetIcon("Enter.ico").ToBitmap());
 
             Controls.Add(btnEnter);
 

@@ -165,12 +165,12 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             btnClose.Click += new EventHandler(btnClose_Click);
             btnPrint.Click += new EventHandler(btnPrint_Click);
 
-            btnPageUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.arrow_up, (ControlHelper.GetIcon("PageUP.ico").ToBitmap()));
-            btnUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ivue, (ControlHelper.GetIcon("LineUP.ico").ToBitmap()));
-            btnDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.arrow_down, (ControlHelper.GetIcon("LineDN.ico").ToBitmap()));
-            btnPageDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.arrow_down2, (ControlHelper.GetIcon("PageDN.ico").ToBitmap()));
-            btnClose.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.close, (ControlHelper.GetIcon("Close.ico").ToBitmap()));
-            btnPrint.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.pend, (ControlHelper.GetIcon("Printer.ico").ToBitmap()));
+            btnPageUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxPageUp, (ControlHelper.GetIcon("PageUP.ico").ToBitmap()));
+            btnUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxUp, (ControlHelper.GetIcon("LineUP.ico").ToBitmap()));
+            btnDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxDown, (ControlHelper.GetIcon("LineDN.ico").ToBitmap()));
+            btnPageDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxPageDown, (ControlHelper.GetIcon("PageDN.ico").ToBitmap()));
+            btnClose.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Close, (ControlHelper.GetIcon("Close.ico").ToBitmap()));
+            btnPrint.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Printer, (ControlHelper.GetIcon("Printer.ico").ToBitmap()));
 
             this.Controls.Add(btnUp);
             this.Controls.Add(btnPageUp);
