@@ -28,7 +28,7 @@ namespace QUAVORIX.Utilities
 			return Color.FromArgb(alpha, r, g, b);
 		}
 
-		public static Color GetSavedOrDefault(object keyColor, Color defaultColor)
+		public static Color GetSavedOrDefault(this object keyColor, Color defaultColor)
 		{
 			if ((keyColor == System.DBNull.Value || keyColor == null))
 				return defaultColor;

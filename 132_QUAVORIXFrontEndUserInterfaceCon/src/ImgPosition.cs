@@ -10,6 +10,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         Bottom,
         Right,
         CenterResized,
-        Center
+        Center,
+        ImgHidden
     }
 }

@@ -14,7 +14,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
 		Left,
 		Bottom,
 		Right,
-		Center
+		Center,
+		ImgHidden
 	};
 
 	/// <summary>

@@ -353,6 +353,33 @@ public class PosButtonGrid : Panel, IPosButtonGrid
         SetButtonVisibility(functions, visibility: false);
     }
 
+    /// <summary>
+    /// True when filters are given but no key matches one of the primary filters, so the
+    /// filtered grid would leave no usable way out.
+    /// </summary>
+    public bool EvaluatePossibleDeadlock(PopupLayerKeyFilter[] filters)
+    {
+        if (filters == null || filters.Length == 0)
+        {
+            return false;
+        }
+        foreach (PopupLayerKeyFilter filter in filters)
+        {
+            if (filter.Relevance != PopupLayerKeyFilter.KeyRelevance.Primary)
+            {
+                continue;
+            }
+            for (int i = 0; i < this.Controls.Count; i++)
+            {
+                if (this.Controls[i] is PosButton posButton && posButton.FunctionCode == filter.KeyFunction && filter.CheckKey(posButton.FunctionParameter))
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
+    }
+
     public bool IsVisible()
     {
         return Visible;

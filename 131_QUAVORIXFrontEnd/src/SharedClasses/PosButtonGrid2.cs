@@ -348,7 +348,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           if (graphic != null)
           {
             Size bgGrSize;
-            if (storedLayerParameters.BitmapPosition == DbGenericLayerParameter.BitmapPositions.Expanded)
+            if (storedLayerParameters.BitmapPosition == DbGenericLayerParameter.BitmapPositions.FitToWindow)
               bgGrSize = Size;
             else
               bgGrSize = graphic.Size;
@@ -389,7 +389,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             }
             // Tiled ignores the size and position computed above and repeats the picture across
             // the whole panel from the top-left corner.
-            if (storedLayerParameters.BitmapPosition == DbGenericLayerParameter.BitmapPositions.Tiled)
+            if (storedLayerParameters.BitmapPosition == DbGenericLayerParameter.BitmapPositions.Tile)
             {
               using (var ia = new System.Drawing.Imaging.ImageAttributes())
               {
@@ -614,15 +614,15 @@ namespace QUAVORIX.FrontEnd.SharedClasses
 
         switch (forcedRatio.Value)
         {
-          case UserInterfaceHelper.ScreenAspectRatios.Normal43:
+          case UserInterfaceHelper.ScreenAspectRatios.Ratio4to3:
             fHeight = 480;
             fLength = 640;
             break;
-          case UserInterfaceHelper.ScreenAspectRatios.Widescreen169:
+          case UserInterfaceHelper.ScreenAspectRatios.Ratio16to9:
             fHeight = 480;
             fLength = 853;
             break;
-          case UserInterfaceHelper.ScreenAspectRatios.Widescreen1610:
+          case UserInterfaceHelper.ScreenAspectRatios.Ratio3to2:
             fHeight = 480;
             fLength = 720;
             break;
@@ -640,15 +640,15 @@ namespace QUAVORIX.FrontEnd.SharedClasses
 
         switch (forcedRatio.Value)
         {
-          case UserInterfaceHelper.ScreenAspectRatios.Normal43:
+          case UserInterfaceHelper.ScreenAspectRatios.Ratio4to3:
             fLength = 800;
             fHeight = 600;
             break;
-          case UserInterfaceHelper.ScreenAspectRatios.Widescreen169:
+          case UserInterfaceHelper.ScreenAspectRatios.Ratio16to9:
             fLength = 1066;
             fHeight = 600;
             break;
-          case UserInterfaceHelper.ScreenAspectRatios.Widescreen1610:
+          case UserInterfaceHelper.ScreenAspectRatios.Ratio3to2:
             fLength = 900;
             fHeight = 600;
             break;
@@ -770,7 +770,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
         button.ImagePosition = (ImgPosition)data.BitmapPosition;
         button.DisposeImage();
         button.Image = bm;
-        button.ImageSizeMode = data.BitmapSizemode == SizeMode.Null ? SizeMode.Null : data.BitmapSizemode;
+        button.ImageSizeMode = data.BitmapSizemode == SizeMode.Undefined ? SizeMode.Undefined : data.BitmapSizemode;
       }
 
       button.CornerRoundedTopLeft = data.CornerTopLeft;
@@ -791,23 +791,23 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       button.TextAreaPercent = data.TextArea == 0 ? (byte)35 : data.TextArea;
       switch (data.FillMode)
       {
-        case DbEnhancedKey.ButtonFillModes.None:
-          button.ButtonFillMode = PosButton2.FillModes.None;
+        case DbEnhancedKey.ButtonFillModes.Linear:
+          button.ButtonFillMode = PosButton2.FillModes.Linear;
           break;
-        case DbEnhancedKey.ButtonFillModes.Classic:
-          button.ButtonFillMode = PosButton2.FillModes.Classic;
+        case DbEnhancedKey.ButtonFillModes.Radial:
+          button.ButtonFillMode = PosButton2.FillModes.Radial;
           break;
-        case DbEnhancedKey.ButtonFillModes.Top:
-          button.ButtonFillMode = PosButton2.FillModes.Top;
+        case DbEnhancedKey.ButtonFillModes.Aqua:
+          button.ButtonFillMode = PosButton2.FillModes.LinearAqua;
           break;
-        case DbEnhancedKey.ButtonFillModes.TopBottom:
-          button.ButtonFillMode = PosButton2.FillModes.TopBottom;
+        case DbEnhancedKey.ButtonFillModes.ImageOnly:
+          button.ButtonFillMode = PosButton2.FillModes.ImageOnly;
           break;
-        case DbEnhancedKey.ButtonFillModes.Left:
-          button.ButtonFillMode = PosButton2.FillModes.Left;
+        case DbEnhancedKey.ButtonFillModes.Flat:
+          button.ButtonFillMode = PosButton2.FillModes.Flat;
           break;
-        case DbEnhancedKey.ButtonFillModes.LeftRight:
-          button.ButtonFillMode = PosButton2.FillModes.LeftRight;
+        case DbEnhancedKey.ButtonFillModes.Solid:
+          button.ButtonFillMode = PosButton2.FillModes.Solid;
           break;
       }
       if (data.ApplySkin)
@@ -829,6 +829,14 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       }
       return "ip" + name;
 
+    }
+
+    /// <summary>
+    /// Key names follow the panels' fallback form: function number, then the key's data id.
+    /// </summary>
+    private string ComputeButtonName(DbEnhancedKey data)
+    {
+      return "btnFunction" + data.FunctionNum.ToString() + "_" + data.DataID.ToString();
     }
 
     public void TranslateKeys(int languageID)
@@ -873,8 +881,8 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       switch (data.BorderStyle)
       {
         case DbTillInfoText.PanelBorderStyles.None: panel.PanelBorderStyle = PosInfoPanel.PanelBorderStyles.None; break;
-        case DbTillInfoText.PanelBorderStyles.Simple: panel.PanelBorderStyle = PosInfoPanel.PanelBorderStyles.Simple; break;
-        case DbTillInfoText.PanelBorderStyles.Metro: panel.PanelBorderStyle = PosInfoPanel.PanelBorderStyles.Metro; break;
+        case DbTillInfoText.PanelBorderStyles.Square: panel.PanelBorderStyle = PosInfoPanel.PanelBorderStyles.Square; break;
+        case DbTillInfoText.PanelBorderStyles.Rounded: panel.PanelBorderStyle = PosInfoPanel.PanelBorderStyles.Rounded; break;
       }
 
       if (data.TitleText != null && data.TitlePosition != DbTillInfoText.TitlePositions.None)
@@ -907,43 +915,43 @@ namespace QUAVORIX.FrontEnd.SharedClasses
 
       switch ((InfoPanelFunctions)data.FunctionNum)
       {
-        case InfoPanelFunctions.SubtotalAmount:
+        case InfoPanelFunctions.Subtotal:
         case InfoPanelFunctions.ArticlesCount:
         case InfoPanelFunctions.AmountToPay:
-        case InfoPanelFunctions.SubtotalAmountWithoutTax:
+        case InfoPanelFunctions.SubtotalWithoutTax:
           panel.TextHorizontalAlign = TextHorizontalAlign.Right;
           break;
-        case InfoPanelFunctions.PaymentFullDescription:
-        case InfoPanelFunctions.CustomerCode:
-        case InfoPanelFunctions.CustomerDesc:
+        case InfoPanelFunctions.PaymentsResume:
+        case InfoPanelFunctions.CustomerInfo:
+        case InfoPanelFunctions.CustomerInfoExtended:
         case InfoPanelFunctions.SplitDivideInfo:
-          panel.ScrollMode = PosInfoPanel.ScrollModes.Loop;
+          panel.ScrollMode = PosInfoPanel.ScrollModes.Scroll;
           panel.TextVerticalAlign = TextVerticalAlign.Top;
-          if (data.FunctionNum == (int)InfoPanelFunctions.PaymentFullDescription)
+          if (data.FunctionNum == (int)InfoPanelFunctions.PaymentsResume)
           {
             panel.ClearColumnDefinitions();
             panel.AddColumnDefinition(TextHorizontalAlign.Left);
             panel.AddColumnDefinition(TextHorizontalAlign.Right);
           }
           break;
-        case InfoPanelFunctions.Empty:
+        case InfoPanelFunctions.FixedText:
         case InfoPanelFunctions.PromotionSuggestedSale:
-        case InfoPanelFunctions.SelectedArticle:
-          panel.ScrollMode = PosInfoPanel.ScrollModes.Loop;
-          panel.TextVerticalAlign = TextVerticalAlign.Middle;
+        case InfoPanelFunctions.SelectedArticleInfo:
+          panel.ScrollMode = PosInfoPanel.ScrollModes.Scroll;
+          panel.TextVerticalAlign = TextVerticalAlign.Center;
           break;
-        case InfoPanelFunctions.OperatorName:
+        case InfoPanelFunctions.CurrentOperator:
         case InfoPanelFunctions.SoftwareVersion:
           panel.TextHorizontalAlign = TextHorizontalAlign.Center;
           break;
-        case InfoPanelFunctions.DistributionSetInfo:
+        case InfoPanelFunctions.DistributionFiles:
           panel.ScrollMode = PosInfoPanel.ScrollModes.None;
           // Distribution set panels ask the owner to fill them.
           OnDistributionSetNeeded?.Invoke(panel, data.DataID);
           break;
         default:
           // Unlisted functions numbered 100 or more loop their text. All others do not scroll.
-          panel.ScrollMode = Convert.ToInt32(data.FunctionNum) >= 100 ? PosInfoPanel.ScrollModes.Loop : PosInfoPanel.ScrollModes.None;
+          panel.ScrollMode = Convert.ToInt32(data.FunctionNum) >= 100 ? PosInfoPanel.ScrollModes.Scroll : PosInfoPanel.ScrollModes.None;
           break;
       }
 
@@ -999,8 +1007,8 @@ namespace QUAVORIX.FrontEnd.SharedClasses
         case DbTillGraphicControl.GraphicTypes.Line:
           graphic.GraphicType = PosGraphicControl.GraphicTypes.Line;
           break;
-        case DbTillGraphicControl.GraphicTypes.Ellipse:
-          graphic.GraphicType = PosGraphicControl.GraphicTypes.Ellipse;
+        case DbTillGraphicControl.GraphicTypes.Circle:
+          graphic.GraphicType = PosGraphicControl.GraphicTypes.Circle;
           break;
         case DbTillGraphicControl.GraphicTypes.Arrow:
           graphic.GraphicType = PosGraphicControl.GraphicTypes.Arrow;
@@ -1008,8 +1016,8 @@ namespace QUAVORIX.FrontEnd.SharedClasses
         case DbTillGraphicControl.GraphicTypes.Rectangle:
           graphic.GraphicType = PosGraphicControl.GraphicTypes.Rectangle;
           break;
-        case DbTillGraphicControl.GraphicTypes.Rounded:
-          graphic.GraphicType = PosGraphicControl.GraphicTypes.Rounded;
+        case DbTillGraphicControl.GraphicTypes.RoundRectangle:
+          graphic.GraphicType = PosGraphicControl.GraphicTypes.RoundRectangle;
           break;
       }
 
@@ -1325,7 +1333,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       {
 
         case InformationIdentifiers.CurrentOperator:
-          objs = GetPanelsByFunction(InfoPanelFunctions.Cashboy);
+          objs = GetPanelsByFunction(InfoPanelFunctions.CurrentOperator);
           foreach (PosInfoPanel infoPanel in objs)
           {
             infoPanel.InfoText = new string[] { String.Format("{0} {1}", info.GetInformation("code"), info.GetInformation("description")) };
@@ -1334,7 +1342,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           break;
 
         case InformationIdentifiers.Subtotal:
-          objs = GetPanelsByFunction(InfoPanelFunctions.SubtotalAmount);
+          objs = GetPanelsByFunction(InfoPanelFunctions.Subtotal);
           foreach (PosInfoPanel infoPanel in objs)
           {
             infoPanel.InfoText = new string[] { info.GetInformation("amount") };
@@ -1350,7 +1358,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           break;
 
         case InformationIdentifiers.CurrentCourse:
-          objs = GetPanelsByFunction(InfoPanelFunctions.SampleCourse);
+          objs = GetPanelsByFunction(InfoPanelFunctions.CurrentCourse);
           foreach (PosInfoPanel infoPanel in objs)
           {
             var functionParameter = (InfoPanelSampleCourseShowingStyle)infoPanel.FunctionParameter;
@@ -1358,13 +1366,13 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             string indicator = info.GetInformation("course-indicator");
             switch (functionParameter)
             {
-              case InfoPanelSampleCourseShowingStyle.CourseNumberIndicator:
+              case InfoPanelSampleCourseShowingStyle.ShowCodeAndDescription:
                 infoPanel.InfoText = new string[] { String.Format("{0} {1}", course, indicator) };
                 break;
-              case InfoPanelSampleCourseShowingStyle.IndicatorOnly:
+              case InfoPanelSampleCourseShowingStyle.ShowOnlyDescription:
                 infoPanel.InfoText = new string[] { String.Format("{0}", indicator) };
                 break;
-              case InfoPanelSampleCourseShowingStyle.IndicatorAndCourseNumber:
+              case InfoPanelSampleCourseShowingStyle.ShowDescriptionAndCode:
                 // The course number in brackets is shown only when it is not empty. Otherwise only
                 // the indicator is shown.
                 if (course.Length > 0)
@@ -1380,7 +1388,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           break;
 
         case InformationIdentifiers.CurrentSeatNumber:
-          objs = GetPanelsByFunction(InfoPanelFunctions.TableSeat);
+          objs = GetPanelsByFunction(InfoPanelFunctions.CurrentSeatNumber);
           foreach (PosInfoPanel infoPanel in objs)
           {
             infoPanel.InfoText = new string[] { String.Format("{0}", info.GetInformation("seat-number")) };
@@ -1399,7 +1407,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
 
         case InformationIdentifiers.CurrentTable:
 
-          objs = GetPanelsByFunction(InfoPanelFunctions.Tablename);
+          objs = GetPanelsByFunction(InfoPanelFunctions.CurrentTable);
           foreach (PosInfoPanel infoPanel in objs)
           {
             infoPanel.InfoText = new string[] { info.GetInformation("description") };
@@ -1409,7 +1417,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
 
         case InformationIdentifiers.CurrentPricelevel:
 
-          objs = GetPanelsByFunction(InfoPanelFunctions.PricelevelInfo);
+          objs = GetPanelsByFunction(InfoPanelFunctions.CurrentPricelevel);
           foreach (PosInfoPanel infoPanel in objs)
           {
             string line1 = String.Format("{0} {1}", info.GetInformation("code"), info.GetInformation("description"));
@@ -1428,7 +1436,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
 
         case InformationIdentifiers.Payments:
 
-          objs = GetPanelsByFunction(InfoPanelFunctions.PaymentFullDescription);
+          objs = GetPanelsByFunction(InfoPanelFunctions.PaymentsResume);
 
           if (objs.Count == 0)
           {
@@ -1563,7 +1571,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           break;
 
         case InformationIdentifiers.CustomerInfo:
-          objs = GetPanelsByFunction(InfoPanelFunctions.CustomerCode, InfoPanelFunctions.CustomerDesc);
+          objs = GetPanelsByFunction(InfoPanelFunctions.CustomerInfo, InfoPanelFunctions.CustomerInfoExtended);
 
           if (objs.Count == 0)
           {
@@ -1607,7 +1615,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           }
           foreach (var ip in objs)
           {
-            if (ip.FunctionCode == (int)InfoPanelFunctions.CustomerCode)
+            if (ip.FunctionCode == (int)InfoPanelFunctions.CustomerInfo)
             {
               // Customer code panels get only the card number, description and balance lines.
               // Description panels get those lines followed by the company, address and tax lines.
@@ -1636,14 +1644,14 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           break;
 
         case InformationIdentifiers.ConnectAndSend:
-          objs = GetPanelsByFunction(InfoPanelFunctions.ConnectAndSendStatus);
+          objs = GetPanelsByFunction(InfoPanelFunctions.ConnectAndSend);
           foreach(var ip in objs)
           {
             ip.InfoText = new string[] { info.GetInformation("ConnectAndSend") };
           }
           break;
         case InformationIdentifiers.OnlineOffline:
-          objs = GetPanelsByFunction(InfoPanelFunctions.OnlineOfflineStatus);
+          objs = GetPanelsByFunction(InfoPanelFunctions.OnlineOffline);
           objs.ForEach(ip =>
             ip.InfoText = new string[] { info.GetInformation("status") });
           break;
@@ -1689,7 +1697,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
               panel.InfoText = textToShow;
               if (textToShow.Length > 1)
               {
-                panel.ScrollMode = PosInfoPanel.ScrollModes.Loop;
+                panel.ScrollMode = PosInfoPanel.ScrollModes.Scroll;
                 panel.ResetVariables();
               }
               else
@@ -1870,7 +1878,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
 
 
         case InformationIdentifiers.SelectedArticleInfo:
-          objs = GetPanelsByFunction(InfoPanelFunctions.SelectedArticle);
+          objs = GetPanelsByFunction(InfoPanelFunctions.SelectedArticleInfo);
           foreach (var ip in objs)
           {
             string str;
@@ -1880,8 +1888,8 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             switch (typeArticleInfo)
             {
               case InfoPanelSelectedArticleParameters.Description: str = info.GetInformation("description"); break;
-              case InfoPanelSelectedArticleParameters.Notes: str = info.GetInformation("printout-notes"); break;
-              case InfoPanelSelectedArticleParameters.VAT:
+              case InfoPanelSelectedArticleParameters.PrintoutNotes: str = info.GetInformation("printout-notes"); break;
+              case InfoPanelSelectedArticleParameters.CurrentVATPercent:
                 str = info.GetInformation("vat-percent");
                 // " %" is appended only when a VAT value exists, so an empty value clears the
                 // panel instead of showing "%".
@@ -1925,7 +1933,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             ip.ResetVariables();
           }
 
-          objs = GetPanelsByFunction(InfoPanelFunctions.ArticlePrintedDescriptionAndValue);
+          objs = GetPanelsByFunction(InfoPanelFunctions.SelectedArticleExtendedInfo);
           foreach (var ip in objs)
           {
             string str = "";
@@ -1973,7 +1981,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           break;
 
         case InformationIdentifiers.CurrentGuestsNumber:
-          objs = GetPanelsByFunction(InfoPanelFunctions.GuestsNumber);
+          objs = GetPanelsByFunction(InfoPanelFunctions.CurrentGuestsNumber);
           foreach (PosInfoPanel infoPanel in objs)
           {
             infoPanel.InfoText = new string[] { info.GetInformation("guests-number") };
@@ -2000,7 +2008,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           break;
 
         case InformationIdentifiers.SubtotalWithoutTax:
-          objs = GetPanelsByFunction(InfoPanelFunctions.SubtotalAmountWithoutTax);
+          objs = GetPanelsByFunction(InfoPanelFunctions.SubtotalWithoutTax);
           foreach (PosInfoPanel infoPanel in objs)
           {
             infoPanel.InfoText = new string[] { info.GetInformation("amount-without-tax") };
