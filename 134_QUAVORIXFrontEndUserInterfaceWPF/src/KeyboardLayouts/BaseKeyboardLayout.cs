@@ -64,7 +64,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls.KeyboardLayouts
         /// </summary>
         public static IKeyboardLayout GetLayout(string layoutCode)
         {
-            if (_keyboardLayouts == null) _keyboardLayouts = ReflectionHelper.GetAllClassesInheritingFrom<IKeyboardLayout>(Assembly.GetExecutingAssembly());
+            if (_keyboardLayouts == null) _keyboardLayouts = ReflectionHelper.GetAllClassesInheritingFrom<IKeyboardLayout>(new[] { Assembly.GetExecutingAssembly() });
             // If two layouts share a code, the one enumerated first wins.
             IKeyboardLayout result = _keyboardLayouts.Where(l => l.Layout == layoutCode).FirstOrDefault();
             if (result == null) result = new DefaultLayout();
