@@ -16,7 +16,7 @@ namespace QUAVORIX.DbHelper {
     /// Static helpers that run the entry assembly as a Windows service or console program, install
     /// or uninstall it, and read its settings from the config file.
     /// </summary>
-    public static class ServiceSupport {
+    public class ServiceSupport : IServiceSupport {
         #region Fields and Properties
 
         /// <summary>
@@ -234,6 +234,14 @@ namespace QUAVORIX.DbHelper {
                 errorMessage = String.Format("QUAVORIX service: error while retrieving paramerer {0}:\n{1}", parameterName, e.Message);
                 return null;
             }
+        }
+
+        /// <summary>
+        /// InitService for the entry assembly's own service, its first ServiceBase class.
+        /// </summary>
+        public int InitializeService(string[] args) {
+            Type serviceType = Array.Find(Assembly.GetEntryAssembly().GetTypes(), t => typeof(ServiceBase).IsAssignableFrom(t) && !t.IsAbstract);
+            return InitService(args, serviceType);
         }
 
         /// <summary>
