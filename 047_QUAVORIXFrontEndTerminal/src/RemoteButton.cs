@@ -701,6 +701,27 @@ namespace QUAVORIX.FrontEnd.Terminal
             SetButtonVisibility(functions, false);
         }
 
+        /// <summary>
+        /// True when filters are given but no key matches a primary filter, so the filtered grid
+        /// would leave no usable way out.
+        /// </summary>
+        public bool EvaluatePossibleDeadlock(PopupLayerKeyFilter[] filters)
+        {
+            if (filters == null || filters.Length == 0)
+                return false;
+            foreach (PopupLayerKeyFilter filter in filters)
+            {
+                if (filter.Relevance != PopupLayerKeyFilter.KeyRelevance.Primary)
+                    continue;
+                foreach (var button in buttons)
+                {
+                    if (button != null && button.FunctionCode == filter.KeyFunction && filter.CheckKey(button.FunctionParameter))
+                        return false;
+                }
+            }
+            return true;
+        }
+
         public bool IsVisible()
         {
             return Visible;

@@ -191,7 +191,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 						return 2;
 					case BorderStyles.BorderThick:
 						return 3;
-					case BorderStyles.BorderNone:
+					case BorderStyles.None:
 					default:
 						return 0;
 				}
@@ -199,7 +199,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 		}
 		private Rectangle bounds;
 		private Rectangle rect;
-		public BorderStyles BorderStyle = BorderStyles.BorderNone;
+		public BorderStyles BorderStyle = BorderStyles.None;
 		private Color backColor = Color.Transparent;
 		private Color foreColor = Color.Black;
 		public List<RemoteControl> RemoteControls;

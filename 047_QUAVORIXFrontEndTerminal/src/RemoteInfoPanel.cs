@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.DataClasses.KeyFunctions;
 using QUAVORIX.FrontEnd.SharedClasses;
 
 namespace QUAVORIX.FrontEnd.Terminal
@@ -25,8 +24,8 @@ namespace QUAVORIX.FrontEnd.Terminal
         private InfoPanelTitlePositions _titlePosition;
         private Image _image = null;
         private String[] _infoText = null;
-        private InfoPanelImagePositions _imagePosition = InfoPanelImagePositions.left;
-        private TextVerticalAlign _textVerticalAlign = TextVerticalAlign.center;
+        private InfoPanelImagePositions _imagePosition = InfoPanelImagePositions.Left;
+        private TextVerticalAlign _textVerticalAlign = TextVerticalAlign.Center;
         private TextHorizontalAlign _textHorizontalAlign;
         private List<TextHorizontalAlign> columnDefinitions = new List<TextHorizontalAlign>();
 
@@ -333,7 +332,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 
                 #region calculate positions of title & text
 
-                if ((TitlePosition != InfoPanelTitlePositions.none) && (Title != null) && (Title != ""))
+                if ((TitlePosition != InfoPanelTitlePositions.None) && (Title != null) && (Title != ""))
                 {
 
                     if (titleRect.Width == 0 || titleRect.Height == 0)
@@ -347,24 +346,24 @@ namespace QUAVORIX.FrontEnd.Terminal
                             titleHeight = titleSize.Height;
                         switch (TitlePosition)
                         {
-                            case InfoPanelTitlePositions.top:
+                            case InfoPanelTitlePositions.Top:
                                 titleRect = new RectangleF(contentsRectangle.Left, contentsRectangle.Top, contentsRectangle.Width, titleHeight);
                                 // The text area shrinks by the title height; with contents 200x100
                                 // and a 15 px title on top, text gets y = title bottom and height
                                 // 85.
                                 textRect = new RectangleF(contentsRectangle.Left, titleRect.Bottom, contentsRectangle.Width, contentsRectangle.Height - titleHeight);
                                 break;
-                            case InfoPanelTitlePositions.bottom:
+                            case InfoPanelTitlePositions.Bottom:
                                 titleRect = new RectangleF(contentsRectangle.Left, contentsRectangle.Bottom - titleHeight, contentsRectangle.Width, titleSize.Height);
                                 textRect = new RectangleF(contentsRectangle.Left, contentsRectangle.Top, contentsRectangle.Width, contentsRectangle.Height - titleHeight);
                                 break;
-                            case InfoPanelTitlePositions.left:
+                            case InfoPanelTitlePositions.Left:
                                 // Left and right titles take only their measured width and are
                                 // centred vertically in the contents.
                                 titleRect = new RectangleF(contentsRectangle.Left, contentsRectangle.Top + (contentsRectangle.Height - titleHeight) / 2, titleSize.Width, titleSize.Height);
                                 textRect = new RectangleF(contentsRectangle.Left + titleRect.Width, contentsRectangle.Top, contentsRectangle.Width - titleRect.Width, contentsRectangle.Height);
                                 break;
-                            case InfoPanelTitlePositions.right:
+                            case InfoPanelTitlePositions.Right:
                                 titleRect = new RectangleF(contentsRectangle.Right - titleSize.Width, contentsRectangle.Top + (contentsRectangle.Height - titleHeight) / 2, titleSize.Width, titleSize.Height);
                                 textRect = new RectangleF(contentsRectangle.Left, contentsRectangle.Top, contentsRectangle.Width - titleRect.Width, contentsRectangle.Height);
                                 break;
@@ -392,7 +391,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                         RectangleF workingImageRect;
                         switch (ImagePosition)
                         {
-                            case InfoPanelImagePositions.top:
+                            case InfoPanelImagePositions.Top:
 
                                 {
                                     // Top and bottom images take at most 30% of the text height,
@@ -404,14 +403,14 @@ namespace QUAVORIX.FrontEnd.Terminal
                                     textRect.Height -= height;
                                     break;
                                 }
-                            case InfoPanelImagePositions.bottom:
+                            case InfoPanelImagePositions.Bottom:
                                 {
                                     float height = Math.Min(Image.Height, textRect.Height * .3f);
                                     workingImageRect = new RectangleF(textRect.X, textRect.Bottom - height, textRect.Width, height);
                                     textRect.Height -= height;
                                     break;
                                 }
-                            case InfoPanelImagePositions.left:
+                            case InfoPanelImagePositions.Left:
                                 {
                                     // Left and right images take at most 30% of the text width,
                                     // never more than the image's own width.
@@ -421,7 +420,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                                     textRect.Width -= width;
                                     break;
                                 }
-                            case InfoPanelImagePositions.right:
+                            case InfoPanelImagePositions.Right:
                                 {
                                     float width = Math.Min(Image.Width, textRect.Width * .3f);
                                     workingImageRect = new RectangleF(textRect.Right - width, textRect.Y, width, textRect.Height);
@@ -430,7 +429,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                                 }
                             // The fill image overlays the text area without shrinking it, so the
                             // text is drawn on top of the image.
-                            case InfoPanelImagePositions.fill:
+                            case InfoPanelImagePositions.Center:
                                 {
                                     workingImageRect = new RectangleF(textRect.X, textRect.Y, textRect.Width, textRect.Height);
                                     break;
@@ -455,15 +454,15 @@ namespace QUAVORIX.FrontEnd.Terminal
                             imageRect.Width -= emptyWidth;
                             switch (ImagePosition)
                             {
-                                case InfoPanelImagePositions.left:
+                                case InfoPanelImagePositions.Left:
                                     textRect.X -= emptyWidth;
                                     textRect.Width += emptyWidth;
                                     break;
-                                case InfoPanelImagePositions.right:
+                                case InfoPanelImagePositions.Right:
                                     imageRect.X += emptyWidth;
                                     break;
-                                case InfoPanelImagePositions.top:
-                                case InfoPanelImagePositions.bottom:
+                                case InfoPanelImagePositions.Top:
+                                case InfoPanelImagePositions.Bottom:
                                     imageRect.X += emptyWidth / 2;
                                     break;
                             }
@@ -488,16 +487,16 @@ namespace QUAVORIX.FrontEnd.Terminal
                     StringFormat sf = new StringFormat();
 
                     #region check text orientation
-                    if (TextVerticalAlign == TextVerticalAlign.top)
+                    if (TextVerticalAlign == TextVerticalAlign.Top)
                         sf.LineAlignment = StringAlignment.Near;
-                    else if (TextVerticalAlign == TextVerticalAlign.bottom)
+                    else if (TextVerticalAlign == TextVerticalAlign.Bottom)
                         sf.LineAlignment = StringAlignment.Far;
                     else
                         sf.LineAlignment = StringAlignment.Center;
 
-                    if (TextHorizontalAlign == TextHorizontalAlign.left)
+                    if (TextHorizontalAlign == TextHorizontalAlign.Left)
                         sf.Alignment = StringAlignment.Near;
-                    else if (TextHorizontalAlign == TextHorizontalAlign.center)
+                    else if (TextHorizontalAlign == TextHorizontalAlign.Center)
                         sf.Alignment = StringAlignment.Center;
                     else
                         sf.Alignment = StringAlignment.Far;
@@ -568,13 +567,13 @@ namespace QUAVORIX.FrontEnd.Terminal
                         }
                         switch (columnDefinitions[d])
                         {
-                            case TextHorizontalAlign.left:
+                            case TextHorizontalAlign.Left:
                                 sf.Alignment = StringAlignment.Near;
                                 break;
-                            case TextHorizontalAlign.center:
+                            case TextHorizontalAlign.Center:
                                 sf.Alignment = StringAlignment.Center;
                                 break;
-                            case TextHorizontalAlign.right:
+                            case TextHorizontalAlign.Right:
                                 sf.Alignment = StringAlignment.Far;
                                 break;
                         }

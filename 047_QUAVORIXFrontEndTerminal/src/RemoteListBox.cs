@@ -181,6 +181,12 @@ namespace QUAVORIX.FrontEnd.Terminal {
         private bool settingUp;
 
         public event ClickEvent ListClick;
+        /// <summary>
+        /// Raised when the same item is touched twice within the system's double-click time.
+        /// </summary>
+        public event ClickEvent ListDoubleClick;
+        private PosListBoxItem lastClickedItem;
+        private DateTime lastClickTime;
         public event ScrollEvent ListScroll;
         public event EventHandler ListClose;
         public event EventHandler ListPrint;
@@ -928,6 +934,12 @@ namespace QUAVORIX.FrontEnd.Terminal {
             }
             if (index >= 0) {
                 item = this[index];
+                bool doubleClick = ReferenceEquals(item, lastClickedItem) && (DateTime.Now - lastClickTime).TotalMilliseconds <= SystemInformation.DoubleClickTime;
+                lastClickedItem = doubleClick ? null : item;
+                lastClickTime = DateTime.Now;
+                if (doubleClick && ListDoubleClick != null) {
+                    ListDoubleClick(item);
+                }
                 // With a ListClick handler attached, the handler decides what happens and the
                 // selection is not changed here.
                 if (ListClick != null) {

@@ -4,9 +4,7 @@ using System.Drawing.Imaging;
 
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.Common.SharedClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.Debug.BlackboxCommunication;
 
 using PointF = System.Drawing.PointF;
 

@@ -2,12 +2,10 @@ using System.Drawing.Imaging;
 
 
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.Common.SharedClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.Debug.BlackboxCommunication;
 
 
 namespace QUAVORIX.FrontEnd.Terminal

@@ -93,62 +93,62 @@ namespace QUAVORIX.FrontEnd.Terminal
 
             switch (info.Identifier)
             {
-                case InformationIdentifiers.SelectedArticle:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowArticleIDDescription);
+                case InformationIdentifiers.CurrentOperator:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentOperator);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { string.Format("{0} {1}", info.GetInformation("code"), info.GetInformation("description")) };
                     }
                     break;
 
-                case InformationIdentifiers.SelectedAmount:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowSelectedAmount);
+                case InformationIdentifiers.Subtotal:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.Subtotal);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { info.GetInformation("amount") };
                     }
                     break;
 
-                case InformationIdentifiers.Count:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowCount);
+                case InformationIdentifiers.ArticlesCount:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ArticlesCount);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { string.Format("#: {0}", info.GetInformation("count-text")) };
                     }
                     break;
 
-                case InformationIdentifiers.CourseOrder:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowCourseOrderAndIndicator);
+                case InformationIdentifiers.CurrentCourse:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentCourse);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { string.Format("{0} {1}", info.GetInformation("course-order"), info.GetInformation("course-indicator")) };
                     }
                     break;
 
-                case InformationIdentifiers.GuestSeatNumberIndication:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowSeatNumber);
+                case InformationIdentifiers.CurrentSeatNumber:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentSeatNumber);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { string.Format("{0}", info.GetInformation("seat-number")) };
                     }
                     break;
 
-                case InformationIdentifiers.AccTotal:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowAccTotal);
+                case InformationIdentifiers.AmountToPay:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.AmountToPay);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { info.GetInformation("amount") };
                     }
                     break;
 
-                case InformationIdentifiers.MenuDescription:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowMenu);
+                case InformationIdentifiers.CurrentTable:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentTable);
                     foreach (var panel in panelsList)
                         panel.InfoText = new string[] { info.GetInformation("description") };
                     break;
 
-                case InformationIdentifiers.SelectedMenu:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowMenuArticle);
+                case InformationIdentifiers.CurrentPricelevel:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentPricelevel);
                     foreach (var panel in panelsList)
                     {
                         s = info.GetInformation("code") + " " + info.GetInformation("description");
@@ -165,8 +165,8 @@ namespace QUAVORIX.FrontEnd.Terminal
                     }
                     break;
 
-                case InformationIdentifiers.SelectedPayment:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowSelectedPayment);
+                case InformationIdentifiers.Payments:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.PaymentsResume);
                     // Returns before any strings are built when no panel shows payments.
                     if (panelsList.Count == 0)
                     {
@@ -266,11 +266,11 @@ namespace QUAVORIX.FrontEnd.Terminal
                     }
                     break;
 
-                case InformationIdentifiers.CardText:
+                case InformationIdentifiers.CustomerInfo:
                     // Both card panel kinds are filled in one pass. ShowCardInformation gets only
                     // the card lines, and ShowCardCustomerCompany gets the card lines followed by
                     // the company and address lines.
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowCardInformation, InfoPanelFunctions.ShowCardCustomerCompany);
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CustomerInfo, InfoPanelFunctions.CustomerInfoExtended);
                     if (panelsList.Count == 0)
                         break;
                     strings = new StringCollection();
@@ -313,7 +313,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                         // form. A number outside the enum still parses, so it simply matches no
                         // case.
                         InfoPanelFunctions panelFunction = (InfoPanelFunctions)Enum.Parse(typeof(InfoPanelFunctions), panel.FunctionCode.ToString());
-                        if (panelFunction == InfoPanelFunctions.ShowCardInformation)
+                        if (panelFunction == InfoPanelFunctions.CustomerInfo)
                         {
                             //Write only card info
                             panel.InfoText = new string[strings.Count];
@@ -340,9 +340,9 @@ namespace QUAVORIX.FrontEnd.Terminal
                     }
                     break;
 
-                case InformationIdentifiers.DivideInProgress:
+                case InformationIdentifiers.SplitDivideInfo:
                     {
-                        panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowSplitMessages);
+                        panelsList = GetPanelsByFunction(InfoPanelFunctions.SplitDivideInfo);
                         if (panelsList.Count <= 0)
                             break;
 
@@ -372,10 +372,10 @@ namespace QUAVORIX.FrontEnd.Terminal
                         break;
                     }
 
-                case InformationIdentifiers.AccountInformation:
-                case InformationIdentifiers.AccountStatus:
+                case InformationIdentifiers.ConnectAndSend:
+                case InformationIdentifiers.OnlineOffline:
                     {
-                        panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowAccountStatus);
+                        panelsList = GetPanelsByFunction(InfoPanelFunctions.OnlineOffline);
                         foreach (var panel in panelsList)
                         {
                             panel.InfoText = new string[] { info.GetInformation("status") };
@@ -383,7 +383,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                         break;
                     }
 
-                case InformationIdentifiers.ActiveButton:
+                case InformationIdentifiers.Button:
                     {
                         // "ButtonBlink" and "ButtonFunction" must be numeric. An empty or missing
                         // value makes Convert.ToInt32 return 0 for null but throw for "", so the
@@ -458,26 +458,26 @@ namespace QUAVORIX.FrontEnd.Terminal
                         break;
                     }
 
-                case InformationIdentifiers.SelectedArticleDetail:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowSelectedArticleDetail);
+                case InformationIdentifiers.SelectedArticleInfo:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.SelectedArticleInfo);
                     foreach (RemoteInfoPanel panel in panelsList)
                     {
                         string text;
                         InfoPanelSelectedArticleParameters infoParam = (InfoPanelSelectedArticleParameters)Enum.Parse(typeof(InfoPanelSelectedArticleParameters), panel.FunctionParameter.ToString());
                         switch (infoParam)
                         {
-                            case InfoPanelSelectedArticleParameters.ArticleDescription:
+                            case InfoPanelSelectedArticleParameters.Description:
                                 text = info.GetInformation("description");
                                 break;
-                            case InfoPanelSelectedArticleParameters.ArticleNotes:
+                            case InfoPanelSelectedArticleParameters.PrintoutNotes:
                                 text = info.GetInformation("printout-notes");
                                 break;
-                            case InfoPanelSelectedArticleParameters.ArticleVatPerc:
+                            case InfoPanelSelectedArticleParameters.CurrentVATPercent:
                                 text = info.GetInformation("vat-percent");
                                 if (!String.IsNullOrEmpty(text))
                                     text += " %";
                                 break;
-                            case InfoPanelSelectedArticleParameters.ArticleShortDescription:
+                            case InfoPanelSelectedArticleParameters.ShortDescription:
                                 text = info.GetInformation("short-description");
                                 break;
                             default:
@@ -509,24 +509,24 @@ namespace QUAVORIX.FrontEnd.Terminal
                     }
                     break;
 
-                case InformationIdentifiers.MealApplierID:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowMealApplier);
+                case InformationIdentifiers.CurrentShop:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentShop);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { string.Format("{0} {1}", info.GetInformation("code"), info.GetInformation("description")) };
                     }
                     break;
 
-                case InformationIdentifiers.EmployerApplierID:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowEmployerApplier);
+                case InformationIdentifiers.CurrentTill:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentTill);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { string.Format("{0} {1}", info.GetInformation("code"), info.GetInformation("description")) };
                     }
                     break;
 
-                case InformationIdentifiers.GuestsNumber:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowGuestNumber);
+                case InformationIdentifiers.CurrentGuestsNumber:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.CurrentGuestsNumber);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { info.GetInformation("guests-number") };
@@ -534,15 +534,15 @@ namespace QUAVORIX.FrontEnd.Terminal
                     break;
 
                 case InformationIdentifiers.HandheldLevels:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowHandheldInformation);
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.HandheldLevels);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { info.GetInformation("handheld-levels-battery"), info.GetInformation("handheld-levels-radio") };
                     }
                     break;
 
-                case InformationIdentifiers.SelectedAmountWithoutTax:
-                    panelsList = GetPanelsByFunction(InfoPanelFunctions.ShowSelectedAmountWithoutTax);
+                case InformationIdentifiers.SubtotalWithoutTax:
+                    panelsList = GetPanelsByFunction(InfoPanelFunctions.SubtotalWithoutTax);
                     foreach (var panel in panelsList)
                     {
                         panel.InfoText = new string[] { info.GetInformation("amount-without-tax") };
@@ -586,7 +586,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                 if (RemoteControls[i] is RemoteInfoPanel)
                 {
                     RemoteInfoPanel ctrlPanel = (RemoteInfoPanel)RemoteControls[i];
-                    if ((InfoPanelFunctions)Enum.Parse(typeof(InfoPanelFunctions), ctrlPanel.FunctionCode.ToString()) == InfoPanelFunctions.PanelText)
+                    if ((InfoPanelFunctions)Enum.Parse(typeof(InfoPanelFunctions), ctrlPanel.FunctionCode.ToString()) == InfoPanelFunctions.InfoText)
                     {
                         foreach (DbInfoTextDetail detail in detailsForEvent)
                         {
@@ -696,6 +696,27 @@ namespace QUAVORIX.FrontEnd.Terminal
             SetButtonVisibility(functions, false);
         }
 
+        /// <summary>
+        /// True when filters are given but no key matches a primary filter, so the filtered grid
+        /// would leave no usable way out.
+        /// </summary>
+        public bool EvaluatePossibleDeadlock(PopupLayerKeyFilter[] filters)
+        {
+            if (filters == null || filters.Length == 0)
+                return false;
+            foreach (PopupLayerKeyFilter filter in filters)
+            {
+                if (filter.Relevance != PopupLayerKeyFilter.KeyRelevance.Primary)
+                    continue;
+                for (int i = 0; i < RemoteControls.Count; i++)
+                {
+                    if (RemoteControls[i] is RemoteButton button && button.FunctionCode == filter.KeyFunction && filter.CheckKey(button.FunctionParameter))
+                        return false;
+                }
+            }
+            return true;
+        }
+
         public int VisibleButtonsCount()
         {
             int count = 0;
@@ -725,11 +746,11 @@ namespace QUAVORIX.FrontEnd.Terminal
             // The layout is designed for a fixed reference size: 480x640 portrait (480x853 wide),
             // 800x600 landscape (1066x600 wide). Everything is scaled by the actual size over
             // that. For example, at 1024x768 in landscape 4:3, resizeX = 1.28 and resizeY = 1.28.
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
             {
                 float portraitWidth = 480;
                 float portraitHeight = 640;
-                if (UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.Wide)
+                if (UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.Ratio16to9)
                 {
                     portraitWidth = 480;
                     portraitHeight = 853;
@@ -745,7 +766,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             {
                 float landscapeWidth = 800;
                 float landscapeHeight = 600;
-                if (UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.Wide)
+                if (UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.Ratio16to9)
                 {
                     landscapeWidth = 1066;
                     landscapeHeight = 600;
@@ -1121,16 +1142,16 @@ namespace QUAVORIX.FrontEnd.Terminal
                 switch (data.TitlePosition)
                 {
                     case DbTillInfoText.TitlePositions.Left:
-                        panel.TitlePosition = InfoPanelTitlePositions.TitleLeft;
+                        panel.TitlePosition = InfoPanelTitlePositions.Left;
                         break;
                     case DbTillInfoText.TitlePositions.Right:
-                        panel.TitlePosition = InfoPanelTitlePositions.TitleRight;
+                        panel.TitlePosition = InfoPanelTitlePositions.Right;
                         break;
                     case DbTillInfoText.TitlePositions.Top:
-                        panel.TitlePosition = InfoPanelTitlePositions.TitleTop;
+                        panel.TitlePosition = InfoPanelTitlePositions.Top;
                         break;
                     case DbTillInfoText.TitlePositions.Bottom:
-                        panel.TitlePosition = InfoPanelTitlePositions.TitleBottom;
+                        panel.TitlePosition = InfoPanelTitlePositions.Bottom;
                         break;
                 }
                 cl = data.TitleFGColor;
@@ -1153,7 +1174,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             if (data.BitmapFile == null)
             {
                 panel.Image = null;
-                panel.ImagePosition = InfoPanelImagePositions.NotSet;
+                panel.ImagePosition = InfoPanelImagePositions.ImgHidden;
             }
             else
             {
@@ -1163,33 +1184,33 @@ namespace QUAVORIX.FrontEnd.Terminal
 
             switch ((InfoPanelFunctions)data.FunctionNum)
             {
-                case InfoPanelFunctions.ShowSelectedAmount:
-                case InfoPanelFunctions.ShowCount:
-                case InfoPanelFunctions.ShowAccTotal:
+                case InfoPanelFunctions.Subtotal:
+                case InfoPanelFunctions.ArticlesCount:
+                case InfoPanelFunctions.AmountToPay:
                     panel.TextHorizontalAlign = TextHorizontalAlign.Right;
                     break;
-                case InfoPanelFunctions.ShowSelectedPayment:
-                case InfoPanelFunctions.ShowCardInformation:
-                case InfoPanelFunctions.ShowCardCustomerCompany:
-                case InfoPanelFunctions.ShowSplitMessages:
+                case InfoPanelFunctions.PaymentsResume:
+                case InfoPanelFunctions.CustomerInfo:
+                case InfoPanelFunctions.CustomerInfoExtended:
+                case InfoPanelFunctions.SplitDivideInfo:
                     panel.TextVerticalAlign = TextVerticalAlign.Top;
-                    if (data.FunctionNum == (int)InfoPanelFunctions.ShowSelectedPayment)
+                    if (data.FunctionNum == (int)InfoPanelFunctions.PaymentsResume)
                     {
                         panel.ClearColumnDefinitions();
                         panel.AddColumnDefinition(TextHorizontalAlign.Left);
                         panel.AddColumnDefinition(TextHorizontalAlign.Right);
                     }
                     break;
-                case InfoPanelFunctions.None:
-                case InfoPanelFunctions.ShowSelectedArticleDetail:
-                    panel.TextVerticalAlign = TextVerticalAlign.Middle;
+                case InfoPanelFunctions.FixedText:
+                case InfoPanelFunctions.SelectedArticleInfo:
+                    panel.TextVerticalAlign = TextVerticalAlign.Center;
                     break;
-                case InfoPanelFunctions.ShowSpliArtOrSplitBill:
+                case InfoPanelFunctions.SoftwareVersion:
                     panel.TextHorizontalAlign = TextHorizontalAlign.Center;
                     break;
-                case InfoPanelFunctions.ShowMealApplier:
+                case InfoPanelFunctions.CurrentShop:
                     break;
-                case InfoPanelFunctions.ShowEmployerApplier:
+                case InfoPanelFunctions.CurrentTill:
                     break;
                 default:
                     break;

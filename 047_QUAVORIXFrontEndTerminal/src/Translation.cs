@@ -1,6 +1,5 @@
 using System;
 
-using QUAVORIX.FrontEnd.UserInterface.Controls.PosInfoPanel;
 
 namespace QUAVORIX.FrontEnd.Terminal
 {
