@@ -42,7 +42,10 @@ namespace QUAVORIX.FrontEnd.Terminal
 				}
 			}
 		}
-		private const PixelFormat bitmapPixelFormat = PixelFormat.Format16bppRgb565;
+		/// <summary>
+		/// 16-bit frame buffers, except under Mono, whose GDI+ cannot draw into them.
+		/// </summary>
+		internal static readonly PixelFormat bitmapPixelFormat = Type.GetType("Mono.Runtime") == null ? PixelFormat.Format16bppRgb565 : PixelFormat.Format32bppRgb;
 		public Bitmap FrameBuffer;
 		public Rectangle Bounds
 		{

@@ -15,7 +15,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 
 		public void Setup()
 		{
-			bmp = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
+			bmp = new Bitmap(Width, Height, RemoteControl.bitmapPixelFormat);
 			g = Graphics.FromImage(bmp);
 			g.FillRectangle(Brushes.White, 0, 0, bmp.Width, bmp.Height);
 		}
