@@ -3971,7 +3971,7 @@ namespace QUAVORIX.FrontEnd.Devices
         {
                 {typeof(IPrinter),                      DeviceHealthType.Printer},
                 {typeof(IFiscalPrinter),                DeviceHealthType.FiscalPrinter},
-                {typeof(ICreditCard),                   DeviceHealthType.CreditCard},
+                {typeof(ICreditCard),                   DeviceHealthType.EFT},
                 {typeof(IDrawer),                       DeviceHealthType.Drawer},
                 {typeof(DbConnectionHealth),            DeviceHealthType.DbConnection},
                 {typeof(Peer2PeerHealth),               DeviceHealthType.Peer2Peer}

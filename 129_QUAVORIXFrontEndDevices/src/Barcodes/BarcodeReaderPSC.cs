@@ -139,27 +139,27 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 		{
 			switch (header)
 			{
-				case "A": return BarcodeType.EAN;
-				case "E": return BarcodeType.EAN128;
+				case "A": return BarcodeType.Ean13;
+				case "E": return BarcodeType.Code128;
 				case "F": return BarcodeType.Code128;
-				case "FF": return BarcodeType.Code128_GS1;
-				case "R4": return BarcodeType.GenomaR4;
-				case "RX": return BarcodeType.GenomaRX;
-				case "*": return BarcodeType.CodeGenericDataBar;
-				case "#": return BarcodeType.CodeGS1_128;
-				case "i": return BarcodeType.Code2of5CDA;
-				case "%": return BarcodeType.CodeAztec;
-				case "&": return BarcodeType.Code93_GS1;
-				case "@": return BarcodeType.CodeQR_GS1;
-				case "s": return BarcodeType.CodeDataMatrix_GS1;
-				case "P": return BarcodeType.CodeEAN;
-				case "mP": return BarcodeType.CodeMaxiCode;
-				case "Dm": return BarcodeType.CodeDataMatrix;
-				case "QR": return BarcodeType.CodeQR;
-				case "MC": return BarcodeType.CodeMicroPDF;
-				case "Az": return BarcodeType.CodeAztecRune;
-				case "RL": return BarcodeType.CodeRSSLimited;
-				default: return BarcodeType.Unknown;
+				case "FF": return BarcodeType.Code128;
+				case "R4": return BarcodeType.Gs1DataBarOmnidirectional;
+				case "RX": return BarcodeType.Gs1Expanded;
+				case "*": return BarcodeType.Gs1DataBarOmnidirectional;
+				case "#": return BarcodeType.Code128;
+				case "i": return BarcodeType.Interleaved2Of5;
+				case "%": return BarcodeType.Aztec;
+				case "&": return BarcodeType.Code93;
+				case "@": return BarcodeType.QrCode;
+				case "s": return BarcodeType.Datamatrix;
+				case "P": return BarcodeType.Ean13;
+				case "mP": return BarcodeType.Maxicode;
+				case "Dm": return BarcodeType.Datamatrix;
+				case "QR": return BarcodeType.QrCode;
+				case "MC": return BarcodeType.MicroPdf417;
+				case "Az": return BarcodeType.Aztec;
+				case "RL": return BarcodeType.Gs1DataBarLimited2DComposite;
+				default: return BarcodeType.Undefined;
 			}
 		}
 
@@ -174,7 +174,7 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 			{
 				switch (command)
 				{
-					case BarcodeReaderCommand.Unknown:
+					case BarcodeReaderCommand.Beep:
 						port.Send(0x01);	// GoodDecodeLED
 						break;
 						

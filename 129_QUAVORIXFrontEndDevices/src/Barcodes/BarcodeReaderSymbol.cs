@@ -137,7 +137,7 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 		{
 			switch (command)
 			{
-				case BarcodeReaderCommand.Unknown:
+				case BarcodeReaderCommand.Beep:
 					return false;
 					
 				case BarcodeReaderCommand.Disable:

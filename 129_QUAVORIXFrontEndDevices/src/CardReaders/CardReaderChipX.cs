@@ -126,7 +126,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 		{
 			frame = new Frame()
 			{
-				Command = 0
+				Command = '\0'
 			};
 
 			// Byte 6 (ACK) is skipped so the next byte starts the reply. Byte 21 (NAK) ends the

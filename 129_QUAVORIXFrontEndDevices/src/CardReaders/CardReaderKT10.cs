@@ -388,7 +388,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				{
 					CardInfo info = new CardInfo(index, true);
 
-					info.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.Default;
+					info.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.WildCardAccepted;
 					info.CardID = chipCard.CardID;
 					info.Tracks[0] = string.Format("{0}.{1}.{2}.{3}", chipCard.Issuer, chipCard.CardNumber, chipCard.CompanyCode, chipCard.EmployeeNum);
 					info.CashBalance = chipCard.CashBalance;
@@ -418,7 +418,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					{
 						info["APPLICATION_NAME"] = "QUAVORIX4";
 						info["VATPERCENT"] = -1;
-						info["PREPAY_MODE"] = PrepayMode.Detail;
+						info["PREPAY_MODE"] = PrepayMode.PreCollectedVAT;
 					}
 					else
 					{

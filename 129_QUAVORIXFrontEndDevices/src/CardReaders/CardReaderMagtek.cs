@@ -106,13 +106,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                             switch (buffer[0])
                             {
                                 case '%':
-                                    info.Tracks[(int)CardInfo.Track.Track1] = data;
+                                    info.Tracks[1] = data;
                                     break;
                                 case ';':
-                                    info.Tracks[(int)CardInfo.Track.Track2] = data;
+                                    info.Tracks[2] = data;
                                     break;
                                 case '+':
-                                    info.Tracks[(int)CardInfo.Track.Track3] = data;
+                                    info.Tracks[3] = data;
                                     break;
                                 default:
                                     // An unknown sentinel drops the whole swipe, including tracks

@@ -693,7 +693,7 @@ public class CardReaderMicrotronic : ICardReader
                                     lastCardBalance = info.CashBalance;
                                     Display(Trl.TC("Card-Nr.{0:########0}", number), Trl.TC("Balance {0:N}", info.CashBalance));
                                 }
-                                info.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.Maintain;
+                                info.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.WildCardAccepted;
                                 // Set before raising the event so a card is not reported twice
                                 // even if the handler is slow.
                                 lastKeyRead = keySernum;

@@ -588,7 +588,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                             if (chipcard != null)
                             {
                                 CardInfo info = new CardInfo(index, true);
-                                info.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.GiveChoice;
+                                info.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.WildCardAccepted;
                                 info.Tracks[0] = $@"{chipcard.Issuer}.{chipcard.CardNumber}.{chipcard.CompanyCode}.{chipcard.EmployeeNum}";
                                 // In read-only mode the ID and balances are left out, so the card
                                 // is not used for payment.
@@ -622,7 +622,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                                 {
                                     info["APPLICATION_NAME"] = "QUAVORIX4";
                                     info["VATPERCENT"] = -1;
-                                    info["PREPAY_MODE"] = Core.DataClasses.PrepayMode.Individual;
+                                    info["PREPAY_MODE"] = Core.DataClasses.PrepayMode.PreCollectedVAT;
                                 }
                                 else
                                 {

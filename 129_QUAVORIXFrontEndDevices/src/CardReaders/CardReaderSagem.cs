@@ -537,7 +537,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 						if (data != null)
 						{
 							CardInfo cardInfo = new CardInfo(index, true);
-							cardInfo.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.EnableFromCard;
+							cardInfo.EnableSpecialPrepayment = CardInfo.SpecialPrepaymentBehaviour.WildCardAccepted;
 							cardInfo.CardID = data.CardID;
 							cardInfo.Tracks[0] = string.Format("{0}.{1}.{2}.{3}", data.Issuer, data.CardNumber, data.CompanyCode, data.EmployeeNum);
 							cardInfo.CashBalance = data.CashBalance;
@@ -565,7 +565,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                             {
                                 cardInfo["APPLICATION_NAME"] = "QUAVORIX4";
                                 cardInfo["VATPERCENT"] = -1;
-                                cardInfo["PREPAY_MODE"] = PrepayMode.Cash;
+                                cardInfo["PREPAY_MODE"] = PrepayMode.PreCollectedVAT;
                             }
                             else
                             {

@@ -125,7 +125,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         public Core.DataClasses.PrepayMode PrepayMode
         {
             // Only raw values 0 and 2 map directly; any other byte reads as Individual.
-            get { return Data[0x73] == 0 || Data[0x73] == 2 ? (Core.DataClasses.PrepayMode)Data[0x73] : Core.DataClasses.PrepayMode.Individual; }
+            get { return Data[0x73] == 0 || Data[0x73] == 2 ? (Core.DataClasses.PrepayMode)Data[0x73] : Core.DataClasses.PrepayMode.PreCollectedVAT; }
             set { Data[0x73]=(byte)value;}
         }
 

@@ -349,7 +349,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
 						// On a BILLER1 till any NAK stops the sale, except for the serial-number
 						// and firmware queries sent during start-up.
-						if ((this.Owner.TillData.TillType == DbTill.Types.BILLER1) &&
+						if ((this.Owner.TillData.TillType == DbTill.Types.SelfOrdering) &&
 							(command != "1008") &&
 							(command != "1013"))
 						{
@@ -368,7 +368,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 				{
 					Trace.Trc("{0}->No answer (ACK/NAK)", fiscalPrinterName);
 					Owner.MsgError("Il registratore fiscale non risponde");
-					if ((this.Owner.TillData.TillType == DbTill.Types.BILLER1) &&
+					if ((this.Owner.TillData.TillType == DbTill.Types.SelfOrdering) &&
 						(command != "1008") &&
 						(command != "1013"))
 					{
@@ -472,7 +472,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 					else
 						if (action == '+') return;
 				}
-			} while (this.Owner.TillData.TillType != DbTill.Types.BILLER1 || (command == "1008") || (command == "1013"));
+			} while (this.Owner.TillData.TillType != DbTill.Types.SelfOrdering || (command == "1008") || (command == "1013"));
 			throw new UnrecoverableFiscalException();
 		}
 		private void SendFrame(string command, out string answ)
@@ -1847,7 +1847,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 					if (status[0] != '0')
 					{
 						Owner.MsgError("Fine carta scontrino");
-						if (Owner.TillData.TillType == DbTill.Types.BILLER1)
+						if (Owner.TillData.TillType == DbTill.Types.SelfOrdering)
 						{
 							throw new UnrecoverableFiscalException();
 						}
@@ -1857,7 +1857,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 						if (status[3] != '0')
 						{
 							Owner.MsgError("Carta scontrino inceppata");
-							if (Owner.TillData.TillType == DbTill.Types.BILLER1)
+							if (Owner.TillData.TillType == DbTill.Types.SelfOrdering)
 							{
 								throw new UnrecoverableFiscalException();
 							}

@@ -556,7 +556,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                     {
                         LogError("Carta scontrino terminata");
 
-                        if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.ae13)
+                        if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                             throw new UnrecoverableFiscalException();
                     }
                     else
@@ -566,7 +566,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                 }
                 else
                 {
-                    if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.ae13)
+                    if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                         throw new UnrecoverableFiscalException();
 
                     if (!outOfPaper)
@@ -1443,7 +1443,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             if (!CheckErrorState())
                 throw new UnrecoverableFiscalException();
             if (fiscalBarcodes.Count == 0)
-                if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.ae13)
+                if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                     SendFiscalCommand("bb", "ff2");
                 else
                     SendFiscalCommand("E");
@@ -1567,7 +1567,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
             if (th230)
             {
-                if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.ae13)
+                if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                 {
                     port.SendBytes(new byte[] { 0x1B, (byte)'m' });
                 }

@@ -562,7 +562,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 return true;
 
             // dump the request bytes when tracing in detail
-            if (Trace.Configuration.Level == Trace.TraceLevel.Level2)
+            if (Trace.Configuration.Level == Trace.TraceLevel.Full)
             {
                 string s = "";
                 foreach (byte b in printerCmd.cmdSequence)

@@ -76,6 +76,10 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			/// Tip authorization
 			/// </summary>
 			Tip = 1,
+			/// <summary>
+			/// Refund (credit) authorization
+			/// </summary>
+			Refund = 2,
 		}
 		/// <summary>
 		/// Get a copy of the instance

@@ -1069,6 +1069,15 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 		{
 			ManualResumeFailedPrint = 1
 		}
+		/// <summary>
+		/// Codes of the customer-data functions a fiscal printer may refuse; no key of the Admin
+		/// carries these numbers.
+		/// </summary>
+		public static class FunctionCodes
+		{
+			public const int BirthDate = 1001;
+			public const int SetRegistrationDate = 1002;
+		}
 	}
 	public class DeleteOperationsFiscalManagement:QUAVORIXFiscalManagement
 	{
@@ -1087,7 +1096,8 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			StornoTransactionBackground,
 			StornoTransactionChangePayment,
 			StornoPartialTransaction,
-			ReverseAndChangePayment
+			ReverseAndChangePayment,
+			FiscalCancel
 		}
 		
 		/// <summary>

@@ -30,7 +30,8 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
         Ok,
         Warning,
         Error,
-        Disabled
+        Disabled,
+        Unknown
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ namespace QUAVORIX.FrontEnd.DeviceManager
         /// </summary>
         public void SetStatusCode(bool online, bool onlineSend)
         {
-            StatusCode = online || onlineSend ? 0 : SharedInterfaces.DeviceHealthStatusCodes.CloudConnectionError;
+            StatusCode = online || onlineSend ? 0 : SharedInterfaces.DeviceHealthStatusCodes.DbConnectionError;
 
         }
 
