@@ -1,38 +1,29 @@
 using System;
 using System.IO;
-using System.Reflection;
 
 namespace QUAVORIX.Utilities.IoC
 {
     /// <summary>
-    /// Where the running program stands, and the folders beside it that the container is filled
-    /// from: Plugins (plug-ins) and ICore (core modules).
+    /// Where the running program keeps the assemblies it loads: its plug-ins ("Plugins") and its
+    /// core extensions ("ICore"), both beside the executable.
     /// </summary>
     public class ExecutableInfo
     {
-        private readonly string directory;
+        public string PluginDirectory { get; }
+
+        public string ICoreDirectory { get; }
+
+        public ExecutableInfo(string executableDirectory)
+        {
+            PluginDirectory = Path.Combine(executableDirectory, "Plugins");
+            ICoreDirectory = Path.Combine(executableDirectory, "ICore");
+        }
 
         /// <summary>
-        /// The entry assembly's folder (the application base folder when there is none).
+        /// The directories beside the running program.
         /// </summary>
-        public ExecutableInfo()
-            : this(Assembly.GetEntryAssembly()?.Location ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "x"))
+        public ExecutableInfo() : this(AppDomain.CurrentDomain.BaseDirectory)
         {
-        }
-
-        public ExecutableInfo(string executablePath)
-        {
-            directory = Path.GetDirectoryName(Path.GetFullPath(executablePath));
-        }
-
-        public string PluginDirectory
-        {
-            get { return Path.Combine(directory, "Plugins"); }
-        }
-
-        public string ICoreDirectory
-        {
-            get { return Path.Combine(directory, "ICore"); }
         }
     }
 }
