@@ -9,6 +9,27 @@ namespace QUAVORIX.Utilities
 {
     public static class StringExtension
     {
+        /// <summary>Base64 of the text's UTF-8 bytes.</summary>
+        public static string ToBase64UTF8(this string value)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(value ?? ""));
+        }
+
+        /// <summary>The text whose UTF-8 bytes the Base64 value holds.</summary>
+        public static string FromBase64UTF8(this string value)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(value ?? ""));
+        }
+
+        /// <summary>The values as text (invariant culture), in order.</summary>
+        public static System.Collections.Specialized.StringCollection ToStringCollection<T>(this IEnumerable<T> values)
+        {
+            var collection = new System.Collections.Specialized.StringCollection();
+            foreach (T value in values)
+                collection.Add(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+            return collection;
+        }
+
         public static string Escape(this string args)
         {
             // Doubled braces let the text pass through as a literal format string; null input

@@ -10,26 +10,20 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Components.DataExchange;
 using QUAVORIX.Core.CommonLogic;
+using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd;
-using QUAVORIX.FrontEnd.Common;
 using QUAVORIX.FrontEnd.Devices;
-using QUAVORIX.FrontEnd.Special;
-using QUAVORIX.FrontEnd.EFT;
-using QUAVORIX.FrontEnd.License;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.MetroColor;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.FrontEnd.Server;
 using System.Text;
 using QUAVORIX.Admin.Plugins;
-using QUAVORIX.Admin.Components.DataExchange.DataImport;
 
 namespace QUAVORIX.Admin
 {
@@ -61,7 +55,7 @@ namespace QUAVORIX.Admin
                     Trace.LogException(e, false);
                 }
 
-                if (ProcessIdToSessionId(GetCurrentProcessId(), out sessionID))
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && ProcessIdToSessionId(GetCurrentProcessId(), out sessionID))
                 {
                     if (sessionID > 0)
                     {
@@ -260,7 +254,7 @@ namespace QUAVORIX.Admin
                 // Check if data update must be performed after license changes
                 var singlecountry = SafeConvert.ToBoolean(SystemParameters.CheckMode);
 
-                if (!Globals.Offline && LicenseType != LicenseTypes.NoLicense)
+                if (!Globals.Offline && LicenseType != LicenseTypes.None)
                     singlecountry = LicenseType != LicenseTypes.MultiCountry;
 
                 // CheckModeEnabled to 0 value = Multicountry mode
@@ -488,15 +482,15 @@ namespace QUAVORIX.Admin
         {
             get
             {
-                return SystemParameters.Country == DbSystemParameters.CountryCodes.USA;
+                return SystemParameters.Country == DbSystemParameters.CountryCodes.US;
             }
         }
 
-        public static bool AddTaxes => SystemParameters != null && (SystemParameters.Country == DbSystemParameters.CountryCodes.Australia ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.Singapore ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.USA ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.Ecuador ||
-                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.Canada);
+        public static bool AddTaxes => SystemParameters != null && (SystemParameters.Country == DbSystemParameters.CountryCodes.AU ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.SG ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.US ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.EC ||
+                                                                    SystemParameters.Country == DbSystemParameters.CountryCodes.CA);
 
         public System.Collections.Specialized.StringCollection ReportsDirectories
         {
@@ -699,13 +693,11 @@ namespace QUAVORIX.Admin
                 }
                 else
                 {
-                    _usingAlphanumericOperatorCodes = ts["CODE"]?.Type == FieldTypes.Varchar;
+                    _usingAlphanumericOperatorCodes = ts["CODE"]?.Type == FieldTypes.String;
                 }
             }
             return (bool)_usingAlphanumericOperatorCodes;
         }
-
-        private static bool? _usingAlphanumericOperatorCodes;
 
         private void FakeMessages()
         {

@@ -22,8 +22,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Print;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Services;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -33,20 +31,13 @@ using QUAVORIX.Messaging;
 using QUAVORIX.Persist.Base;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.Serialization.Converters;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.FrontEnd.SharedClasses.Converters;
-using QUAVORIX.FrontEnd.UserInterface.Controls.ViewModels;
 using QUAVORIX.Translation;
-using QUAVORIX.SharedData.Debugging;
-using QUAVORIX.Core.Window;
 using QUAVORIX.SharedLogic;
 
-using DlgReservationCollection = QUAVORIX.FrontEnd.UserInterface.Controls.DlgReservationCollection;
-using FormBackManager = QUAVORIX.FrontEnd.UserInterface.Controls.FormBackManager;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -5,7 +5,7 @@ using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.DbUpdate.Shared.Models;
-using QUAVORIX.FrontEnd.Server.FileDistributionManager.DistributionServer;
+using static QUAVORIX.FrontEnd.Server.FileDistributionManager.DistributionServer;
 using QUAVORIX.FrontEnd.Server.Licensing;
 using QUAVORIX.Serialization.JSONs;
 using static System.Net.Mime.MediaTypeNames;
@@ -1149,7 +1149,7 @@ namespace QUAVORIX.FrontEnd.Server
             JsonObject result = InvokeMethod("CheckZMenuLicense",
                                              new object[] { "dbAlias", dbAlias, "isItalianDB", isItalianDB });
             licenseData = result.GetObject<LicenseManager.ZMenuLicenseData>("licenseData");
-            return result.GetObject<LicenseManager.CheckZMenuLicenseResult>("licenseData");
+            return result.GetObject<LicenseManager.CheckZMenuLicenseResult>("result");
         }
     }
 }
