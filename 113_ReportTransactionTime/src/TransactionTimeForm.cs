@@ -413,10 +413,10 @@ namespace Report.TransactionTime
 
             report.xrlTableTimeOn.Text = this.rbOpening.Checked ? TranslateReport("Opening") : TranslateReport("Closing");
 
-            DbData.DbDataRecord visibilityRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", this.GetVisibilityCriteriaId()));
+            QUAVORIX.SharedData.DbData.DbDataRecord visibilityRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", this.GetVisibilityCriteriaId()));
             report.xrlVisibilityCriteria.Text = visibilityRecord["code"].ToString() + " " + visibilityRecord["description"].ToString();
 
-            DbData.DbDataRecord visibilityOperatorRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", Globals.Operator["visibility_criteria_id"]));
+            QUAVORIX.SharedData.DbData.DbDataRecord visibilityOperatorRecord = Globals.SelectRecord(string.Format("select code, description from visibility_criteria where id = {0}", Globals.Operator["visibility_criteria_id"]));
             report.xrlVisibility.Text = this.TranslateReport("Visibility: {0} ", visibilityOperatorRecord["description"].ToString());
         }
 
@@ -760,7 +760,7 @@ namespace Report.TransactionTime
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = DbSearchMode.StartWithThenInside;
+            this.cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(222, 20);
             this.cbVisibilityCriteria.TabIndex = 6;
             this.cbVisibilityCriteria.ToOpenFormName = null;
