@@ -466,7 +466,7 @@ namespace Plugin.Renranix.SharedClasses
                                " AND pm.pricelevel_id = soa.pricelevel_id)," +
                                " p.price) AS price ";
                 }
-                else if (dbProviderType == ProviderType.Sql)
+                else if (dbProviderType == ProviderType.SqlServer)
                 {
                     sqlPrice = " COALESCE(  ( SELECT TOP (1) new_price" +
                                "  FROM price_modifications pm" +
