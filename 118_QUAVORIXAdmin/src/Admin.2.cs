@@ -8,17 +8,8 @@ using System.Timers;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.CommonLogic;
-using QUAVORIX.Core.SharedLogic;
-using QUAVORIX.Common;
-using QUAVORIX.Common.Reports;
 
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.UserInterface;
-using QUAVORIX.SharedData.CardManager;
-using QUAVORIX.SharedData.Bitmaps;
-using QUAVORIX.SharedData.Colors;
-using QUAVORIX.SharedData.Skin;
-using QUAVORIX.SharedData.Schedule;
 
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Plugins;
@@ -31,12 +22,8 @@ using DevExpress.Utils;
 using System.Reflection.Emit;
 using System.Windows.Forms;
 using FluentFTP.Helpers;
-using QUAVORIX.Common.Sys;
-using QUAVORIX.Admin.Scheduler.FiscalTasks;
-using QUAVORIX.Admin.Scheduler.Tasks;
 using System.Runtime.CompilerServices;
 using System.Linq;
-using QUAVORIX.Core.CommonLogic.MgmtReportsDataSource;
 using System.Linq.Expressions;
 
 using QUAVORIX.Admin.Scheduler;
@@ -44,8 +31,6 @@ using QUAVORIX.Admin.Scheduler;
 using QUAVORIX.Messaging;
 
 using DevExpress.XtraEditors;
-using QUAVORIX.Core.MobilityDataClasses;
-using QUAVORIX.Admin.StockMobile;
 
 using Microsoft.Win32;
 
@@ -53,7 +38,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 
 using QUAVORIX.Admin.StandardForms.Scheduler;
-using QUAVORIX.Admin.StandardForms.Integration;
 
 namespace QUAVORIX.Admin{
     public partial class Admin {
@@ -167,7 +151,7 @@ namespace QUAVORIX.Admin{
                 AddForm(typeof(VatsForm), true);
                 // The manual tax and tax override screens are registered only when taxes for the
                 // United States, Canada or Ecuador are configured.
-                if (CheckForCountryTaxes(DbSystemParameters.CountryCodes.USA) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.CANADA) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.ECUADOR))
+                if (CheckForCountryTaxes(DbSystemParameters.CountryCodes.US) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.CA) || CheckForCountryTaxes(DbSystemParameters.CountryCodes.EC))
                 {
                     AddForm(typeof(ManualTaxesForm), true);
                     AddForm(typeof(TaxOverridesForm), true);
@@ -228,9 +212,9 @@ namespace QUAVORIX.Admin{
                 // The offline receipt form needs MS and is never offered for France. The
                 // France-only NF525 form below takes its place, so at most one of the two is
                 // registered.
-                if (MS != null && SystemParameters.Country != DbSystemParameters.CountryCodes.FRANCE)
+                if (MS != null && SystemParameters.Country != DbSystemParameters.CountryCodes.FR)
                     AddForm(typeof(PrintReceiptOfflineForm), true);
-                if (SystemParameters.Country == DbSystemParameters.CountryCodes.FRANCE)
+                if (SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     AddForm(typeof(NF525InfoForm), true);
                 AddForm(typeof(WithdrawalTransactionsForm), true);
                 AddForm(typeof(WithdrawalsForm), true);
@@ -276,7 +260,7 @@ namespace QUAVORIX.Admin{
                     AddRibbonPageGroup("Reports", "Tasks");
                 }
                 // The fiscally relevant event alert parameters are registered for France only.
-                if (SystemParameters != null && SystemParameters.Country == DbSystemParameters.CountryCodes.FRANCE)
+                if (SystemParameters != null && SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     AddForm(typeof(FiscallyRelevantEventAlertParameters), true);
 
                 AddForm(typeof(PriceModificationsForm), true);
