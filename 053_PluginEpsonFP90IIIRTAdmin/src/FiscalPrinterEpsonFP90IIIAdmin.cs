@@ -19,6 +19,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
 using Translation = QUAVORIX.Translation;
+using DbDataRecord = QUAVORIX.SharedData.DbData.DbDataRecord;
 
 namespace Plugin.EpsonFP90IIIRT.Admin
 {

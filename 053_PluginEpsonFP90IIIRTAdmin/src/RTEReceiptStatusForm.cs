@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
-using QUAVORIX.SharedData.Data;
-using QUAVORIX.SharedData.Tables;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 

@@ -1,11 +1,6 @@
 using System;
 using System.Linq;
-using QUAVORIX.SharedData.Common;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.Draw;
-using QUAVORIX.SharedData.GraphObjects;
-using QUAVORIX.SharedData.GUI;
-using QUAVORIX.SharedData.RemoteAdmin;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
 using System.Data;

@@ -3,16 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using QUAVORIX.SharedData.Common;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.Draw;
-using QUAVORIX.SharedData.GraphObjects;
-using QUAVORIX.SharedData.RemoteAdmin;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.Utils.Controls;
 
 namespace Plugin.MelsaRix.Admin
 {

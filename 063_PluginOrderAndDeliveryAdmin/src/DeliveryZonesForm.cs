@@ -8,7 +8,6 @@ using DevExpress.Data;
 
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIXCore;
 
 namespace Plugin.OrderAndDelivery.Admin
 {

@@ -12,10 +12,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.Data.Common;
 
 using QUAVORIX.Admin.Components;
-using QUAVORIXCore;
 using DevExpress.XtraTab;
 using DevExpress.XtraEditors.Repository;
-using TCPTranslations;
 using DevExpress.XtraGrid.Columns;
 
 namespace Plugin.OrderAndDelivery.Admin

@@ -20,7 +20,6 @@ using QUAVORIX.Admin.Plugins;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.DbHelper.Utilities;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using FormsBase = QUAVORIX.Admin.Components.FormBase;

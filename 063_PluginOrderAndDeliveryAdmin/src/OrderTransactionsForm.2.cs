@@ -11,6 +11,7 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.SharedData;
+using DbData = QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Plugin.OrderAndDelivery.SharedClasses;

@@ -2,7 +2,6 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.SharedClasses.OrderAndDelivery;
 
 namespace Plugin.OrderAndDelivery.Admin
 {

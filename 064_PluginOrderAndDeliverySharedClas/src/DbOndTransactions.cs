@@ -1,6 +1,5 @@
 using System;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Utilities.Crypt;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.SharedClasses;

@@ -1,5 +1,4 @@
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.SharedData.DataCollections;
 
 namespace Plugin.OrderAndDelivery.SharedClasses
 {

@@ -7,14 +7,11 @@ using QUAVORIX.Concentrator;
 using QUAVORIX.Concentrator.Client;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Translation;
-using QUAVORIX.Serialization.TCP;
 using QUAVORIX.SharedData;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.BusinessClasses;
-using QUAVORIX.FrontEnd.BusinessLogic.PromotionClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 
 namespace Plugin.OrderAndDelivery.SharedClasses

@@ -12,7 +12,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
 using System.ComponentModel;
-using QUAVORIX.Admin.TemplateFormShared;
 using Plugin.Renranix.SharedClasses;
 
 namespace Plugin.Renranix.Admin

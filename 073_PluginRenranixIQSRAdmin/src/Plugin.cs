@@ -1,8 +1,8 @@
 using System.Linq;
 using QUAVORIX.Admin;
-using QUAVORIX.Admin.Components.Globals;
+using static QUAVORIX.Admin.Components.Globals;
 using QUAVORIX.Admin.Plugins;
-using QUAVORIX.Core.DataClasses.DbTill;
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 using Plugin.InteractiveQSR.SharedClasses.PluginExtensions;
 using Plugin.Renranix.SharedClasses.Enums;

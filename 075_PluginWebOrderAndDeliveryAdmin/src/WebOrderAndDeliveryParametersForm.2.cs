@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Net.Http;
 using QUAVORIX.SharedData;
 using QUAVORIX.Update.Components;
-using QUAVORIX.Admin.StandardForms.Login;
 using DevExpress.XtraGrid.Columns;
 using QUAVORIX.Utilities;
 using QUAVORIX.Translation;

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Handlers;
 using QUAVORIX.Admin.Plugins;
 using QUAVORIX.App.Plugin.Admin.Helpers;
 using QUAVORIX.SharedData.DbData;

@@ -3,7 +3,6 @@ using DevExpress.XtraEditors;
 using System;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
-using QUAVORIX.Core.DataClasses.Services;
 using QUAVORIX.DbHelper;
 namespace Plugin.ProfitCenters.Admin
 {

@@ -1,6 +1,5 @@
 using System;
 using Plugin.CALRAFEN.App.SharedClasses.Enums;
-using QUAVORIX.Core.Common.Helpers;
 using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.CALRAFEN.App.SharedClasses.DbObjects

@@ -1,5 +1,4 @@
 using System;
-using QUAVORIX.Core.Common.Helpers;
 using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.CALRAFEN.App.SharedClasses.DbObjects

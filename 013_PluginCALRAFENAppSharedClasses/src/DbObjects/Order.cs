@@ -2,10 +2,7 @@ using Plugin.CALRAFEN.App.SharedClasses.Enums;
 using Plugin.CALRAFEN.App.SharedClasses.Extensions;
 using System;
 using System.Collections.Generic;
-using QUAVORIX.Core.Common.BusinessRules.Commands.Base;
-using QUAVORIX.Core.Common.Data;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Translation;
 

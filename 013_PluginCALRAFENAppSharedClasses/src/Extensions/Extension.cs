@@ -1,6 +1,5 @@
 using Plugin.CALRAFEN.App.SharedClasses.DbObjects;
 using Plugin.CALRAFEN.App.SharedClasses.Enums;
-using Plugin.CALRAFEN.App.Plugin.FrontEnd;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,7 +9,6 @@ using System.Security.Policy;
 using QUAVORIX.SharedData;
 using System.Runtime.Remoting.Messaging;
 using QUAVORIX.Utilities;
-using Plugin.Obrolix.SharedClasses.Model;
 
 namespace Plugin.Obrolix.Admin.Forms
 {

@@ -4,7 +4,6 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.StringUtilities;
 
 namespace Plugin.OrderAndDelivery.SharedClasses.Address
 {

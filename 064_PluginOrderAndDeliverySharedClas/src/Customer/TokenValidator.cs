@@ -2,8 +2,6 @@ using QUAVORIX.Utilities;
 using QUAVORIX.Core;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.Server.Debug;
-using QUAVORIX.Utilities.Encryption;
 
 namespace Plugin.OrderAndDelivery.SharedClasses.Customer
 {

@@ -14,7 +14,6 @@ using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Valnotia.Diagnostic;
-using Valnotia.Utility.Extensions;
 using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace Plugin.PricelevelsDeployer.Admin.Helpers

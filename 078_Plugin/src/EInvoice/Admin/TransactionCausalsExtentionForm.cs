@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Common.Entity;
 namespace Plugin.EInvoice.Admin;
 
 /// <summary>

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTab;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Common.Entity;
 namespace Plugin.ZZensaroQsrAutomation.Admin;
 
 /// <summary>

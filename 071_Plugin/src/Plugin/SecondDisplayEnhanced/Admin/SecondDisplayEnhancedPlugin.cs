@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.XtraTab;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.KeyboardConfig;
 using QUAVORIX.Admin.Plugins;
 using QUAVORIX.Compression;
 using QUAVORIX.Compression.Checksums;
