@@ -1,4 +1,5 @@
 using DevExpress.XtraReports.UI;
+using DevExpress.XtraEditors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
