@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System;
+using QUAVORIX.Core.DataClasses;
 
 namespace Plugin.OrderAndDelivery.SharedClasses
 {
