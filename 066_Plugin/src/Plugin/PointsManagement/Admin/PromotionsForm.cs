@@ -21,7 +21,6 @@ using QUAVORIX.SharedData;
 using QUAVORIX.Translation;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Update.Components;
-using DbHelper = QUAVORIX.Admin.Components.DbHelper;
 using ComboItem = QUAVORIX.Admin.Components.ComboItem;
 using QUAVORIX.Admin.StandardForms;
 
