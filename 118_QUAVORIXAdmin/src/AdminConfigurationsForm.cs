@@ -19,7 +19,7 @@ namespace QUAVORIX.Admin
 		private DevExpress.XtraGrid.Views.Grid.GridView vwConfiguration;
 		private DevExpress.XtraGrid.GridControl grdConfiguration;
 		private QUAVORIXLabelControl lblLastUpdate;
-		private Admin.Components.DbTextEdit edTerminalName;
+		private Components.DbTextEdit edTerminalName;
 		private DevExpress.XtraEditors.SimpleButton btnClipboard;
 
 		private System.ComponentModel.IContainer components;
@@ -31,7 +31,7 @@ namespace QUAVORIX.Admin
 			this.grdConfiguration = new DevExpress.XtraGrid.GridControl();
 			this.vwConfiguration = new DevExpress.XtraGrid.Views.Grid.GridView();
 			this.lblLastUpdate = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
-			this.edTerminalName = new Admin.Components.DbTextEdit();
+			this.edTerminalName = new Components.DbTextEdit();
 			this.btnClipboard = new DevExpress.XtraEditors.SimpleButton();
 			((System.ComponentModel.ISupportInitialize)(this.pnlControls)).BeginInit();
 			this.pnlControls.SuspendLayout();
@@ -104,7 +104,7 @@ namespace QUAVORIX.Admin
 			this.edTerminalName.Location = new System.Drawing.Point(118, 39);
 			this.edTerminalName.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
 			this.edTerminalName.Name = "edTerminalName";
-			this.edTerminalName.SearchMode = Admin.Components.DbSearchMode.KeyUp;
+			this.edTerminalName.SearchMode = Components.DbSearchMode.KeyUp;
 			this.edTerminalName.Size = new System.Drawing.Size(235, 22);
 			this.edTerminalName.TabIndex = 53;
 			this.btnClipboard.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));

@@ -29,7 +29,6 @@ using QUAVORIX.Update.Utils;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win.ContextMenu;
 using QUAVORIX.Utilities.Win.Extensions;
-using DbData = QUAVORIX.SharedData.DbData;
 
 namespace QUAVORIX.Admin
 {

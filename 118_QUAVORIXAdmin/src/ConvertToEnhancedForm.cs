@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using DbData = QUAVORIX.SharedData.DbData;
 
 namespace QUAVORIX.Admin
 {

@@ -15,10 +15,8 @@ namespace QUAVORIX.Admin
     /// optional confirmation email, visibility default on insert and dietary edits tracked as
     /// unsaved changes.
     /// </summary>
-    public class CustomersForm : FormBase
+    public partial class CustomersForm : FormBase
     {
-        protected DbSearchComboBox cbVisibilityCriteria;
-        DietaryGridControl grdDietary;
 
 
         private void btnChangePassword_Click(object sender, EventArgs e)

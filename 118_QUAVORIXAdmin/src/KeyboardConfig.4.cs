@@ -430,14 +430,14 @@ namespace QUAVORIX.Admin
             }
         }
 
-        public void CreateKeys(Admin.ButtonGrid grid, int rows, int columns, int buttonDistance, int startNumFrom)
+        public void CreateKeys(ButtonGrid grid, int rows, int columns, int buttonDistance, int startNumFrom)
         {
             grid.CreateKeys(rows, columns, buttonDistance, startNumFrom);
             grid.KeyClick += grid_KeyClick;
             grid.KeyDragDrop += grid_DragDrop;
         }
 
-        public void AssignGridKeys(Admin.ButtonGrid grid)
+        public void AssignGridKeys(ButtonGrid grid)
         {
             DbDataRecord def = new DbDataRecord("");
             CleanKeyParameters(def);      // Clean parameter lists stored in the data record

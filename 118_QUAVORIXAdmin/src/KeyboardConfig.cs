@@ -204,6 +204,40 @@ namespace QUAVORIX.Admin
             }
         }
 
+        /// <summary>
+        /// Loads the shared bitmaps table when it is not loaded: every row of bitmaps with its
+        /// picture decoded into IMAGE (transparent where TRANSPARENT is set).
+        /// </summary>
+        private static void LoadBitmaps()
+        {
+            if (bitmapsCache != null) return;
+            DbDataTable bitmaps = Globals.SelectTable("SELECT * FROM bitmaps ORDER BY description");
+            foreach (DbDataRecord rec in bitmaps.GetRecords())
+            {
+                if (rec["BITMAP_FILE"] is byte[] bytes)
+                {
+                    Bitmap bitmap = new Bitmap(new System.IO.MemoryStream(bytes));
+                    if (Convert.ToBoolean(rec["TRANSPARENT"]))
+                        bitmap.MakeTransparent();
+                    rec["IMAGE"] = bitmap;
+                }
+                rec["BITMAP_FILE"] = null;
+            }
+            bitmapsCache = new BitmapsCache(bitmaps);
+        }
+
+        /// <summary>
+        /// Closes the windows this configurator opened and frees the print image.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (Form form in new Form[] { ConfigForm, designerForm, enhancedDesignerForm, enhancedInfoDefinitionForm,
+                enhancedGraphicDefinitionForm, enhancedAbcAreaDefinitionForm, enhancedDevDefinitionForm })
+                form?.Dispose();
+            memoryImage?.Dispose();
+            memoryImage = null;
+        }
+
         #region methods for defining the available key types
 		public bool AddKeyTypeCheck(int type, string functionCategory, int functionNum, string functionDescription, string comboFillSql)
 		{

@@ -16,7 +16,6 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using DbData = QUAVORIX.SharedData.DbData;
 
 namespace QUAVORIX.Admin
 {

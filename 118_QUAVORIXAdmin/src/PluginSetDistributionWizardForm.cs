@@ -15,6 +15,7 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using ConverterResult = QUAVORIX.Admin.ExcelWriter.ConverterResult;
 
 namespace QUAVORIX.Admin
 {

@@ -22,7 +22,6 @@ using QUAVORIX.Serialization;
 using QUAVORIX.Utilities;
 using System.Data;
 using QUAVORIX.Core.DataClasses;
-using Admin;
 
 namespace QUAVORIX.Admin {
     /// <summary>
@@ -30,8 +29,8 @@ namespace QUAVORIX.Admin {
     /// actions are turned off in InitializeComponent.
     /// </summary>
     public class TillsStatusForm: FormBase {
-        private Admin.Components.GridDateTimeEditor datetimeEditor;
-        private Admin.Components.GridDateEditor dateEditor;
+        private Components.GridDateTimeEditor datetimeEditor;
+        private Components.GridDateEditor dateEditor;
         private DevExpress.XtraGrid.Views.Grid.GridView vwData;
         private DevExpress.XtraGrid.GridControl grdData;
         private System.Windows.Forms.ImageList imlImages;
@@ -158,7 +157,7 @@ ORDER BY shops.{0}, t.code";
             // BeginUpdate and EndUpdate wrap the rebinding and all column setup, so the grid
             // repaints once rather than after each change.
             grdData.BeginUpdate();
-            DataTable TillsData = Admin.Components.Globals.SelectDataTable(querySelect);
+            DataTable TillsData = Components.Globals.SelectDataTable(querySelect);
             grdData.DataSource = TillsData;
             vwData.Columns["SHOP"].Caption = Trl.T("Shop");
             vwData.Columns["SHOP"].Fixed = FixedStyle.Left;
@@ -241,7 +240,7 @@ ORDER BY shops.{0}, t.code";
         /// </summary>
         private void SetDateTimeColumn(GridControl grid, string columnName) {
             if(datetimeEditor == null) {
-                datetimeEditor = new Admin.Components.GridDateTimeEditor();
+                datetimeEditor = new Components.GridDateTimeEditor();
                 datetimeEditor.Name = columnName;
                 grid.RepositoryItems.Add(datetimeEditor);
             }
@@ -253,7 +252,7 @@ ORDER BY shops.{0}, t.code";
         /// </summary>
         private void SetDateColumn(GridControl grid, string columnName) {
             if(dateEditor == null) {
-                dateEditor = new Admin.Components.GridDateEditor();
+                dateEditor = new Components.GridDateEditor();
                 dateEditor.Name = columnName;
                 grdData.RepositoryItems.Add(dateEditor);
             }
@@ -269,7 +268,7 @@ ORDER BY shops.{0}, t.code";
                 return;
 
             if(e.Column.FieldName == "LASTVERSION") {
-                string sAdminVersion = Admin.Components.Globals.AdminVersion;
+                string sAdminVersion = Components.Globals.AdminVersion;
                 if (String.IsNullOrEmpty(sAdminVersion))
                     return;
 
@@ -332,7 +331,7 @@ ORDER BY shops.{0}, t.code";
         private void FillAdminStatus() {
             // The join with the per-terminal MAX(login_timestamp) keeps one row per terminal, its
             // latest login. Two logs sharing that exact timestamp would both appear.
-            DataTable AdminData = Admin.Components.Globals.SelectDataTable("SELECT a1.login_timestamp AS last_login, " +
+            DataTable AdminData = Components.Globals.SelectDataTable("SELECT a1.login_timestamp AS last_login, " +
                                                                            "a1.terminal_name AS terminal_name, " +
                                                                            "a1.version AS lastversion FROM admin_usage_log a1, " +
                                                                            "(SELECT MAX(login_timestamp) login_timestamp, terminal_name FROM admin_usage_log GROUP BY terminal_name) a2 " +
@@ -350,7 +349,7 @@ ORDER BY shops.{0}, t.code";
 
         private void vwAdminStatus_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e) {
             if(e.Column.FieldName == "LASTVERSION") {
-                if(Admin.Components.Globals.AdminVersion == "")
+                if(Components.Globals.AdminVersion == "")
                     return;
 
                 string sVersion = ((GridView)sender).GetDataRow(e.RowHandle)["LASTVERSION"].ToString();
@@ -363,8 +362,8 @@ ORDER BY shops.{0}, t.code";
                 Bitmap icon;
                 // Release-candidate versions are compared in full; all other versions are compared
                 // on their first three parts only.
-                string sAdminVersion = Admin.Components.Globals.SoftwareVersion.IsRCVersion ? Admin.Components.Globals.SoftwareVersion.ToString()
-                    : Admin.Components.Globals.SoftwareVersion.ToString(3, true);
+                string sAdminVersion = Components.Globals.SoftwareVersion.IsRCVersion ? Components.Globals.SoftwareVersion.ToString()
+                    : Components.Globals.SoftwareVersion.ToString(3, true);
 
                 if(sVersion != sAdminVersion)
                     icon = new Bitmap(imlImages.Images[3]);
@@ -385,7 +384,7 @@ ORDER BY shops.{0}, t.code";
         /// the SQL queries used elsewhere on this form.
         /// </summary>
         private void FillAdminLease() {
-            DataTable LeaseData = FrontEndServer.GetLeaseData(Admin.Components.Globals.DbAlias);
+            DataTable LeaseData = FrontEndServer.GetLeaseData(Components.Globals.DbAlias);
             grdAdminLeaseStatus.DataSource = LeaseData;
 
             vwAdminLeaseStatus.Columns["COMPUTER_NAME"].Caption = Trl.T("Computer name");
