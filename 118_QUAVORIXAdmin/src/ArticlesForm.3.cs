@@ -1,4 +1,3 @@
-using DevExpress.Data.Helpers;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Columns;
@@ -13,34 +12,19 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Resources;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.Admin.StandardForms.SwapManager;
-using QUAVORIX.Common;
-using QUAVORIX.Common.Compression;
-using QUAVORIX.Common.Naming;
-using QUAVORIX.Common.Performance;
-using QUAVORIX.Common.SharedLogic;
-using QUAVORIX.Core.CommonLogic.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Grids;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
-using QUAVORIX.UpdateComponents.Common;
-using QUAVORIX.UpdateComponents.DbUpdateHelper;
-using QUAVORIX.UpdateComponents.DTOs;
-using QUAVORIX.UpdateComponents.UpdateController;
-using QUAVORIX.UpdateComponents.UpdateController.Helpers;
-using QUAVORIX.UpdateComponents.Updating;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Extensions;
-using QUAVORIX.Utilities.WinForms;
 
 namespace QUAVORIX.Admin
 {

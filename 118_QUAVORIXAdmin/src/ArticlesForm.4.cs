@@ -22,7 +22,6 @@ using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbUpdate.Shared.Utilities;
 using QUAVORIX.GraphicsHelper;
 using QUAVORIX.Serialization;
 using QUAVORIX.SharedData;

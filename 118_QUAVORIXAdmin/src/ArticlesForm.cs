@@ -16,19 +16,10 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraTab;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Components.Controls;
-using QUAVORIX.Admin.Components.Controls.Interfaces;
-using QUAVORIX.Admin.Components.Events;
 using QUAVORIX.Admin.Components.Extensions;
-using QUAVORIX.Admin.LaunchForms; //HELPER CLASS: AutoNumber
 using QUAVORIX.Admin.StandardForms.Extensions;
-using QUAVORIX.Common.XtraReportsA4;
-using QUAVORIX.SharedData.ClientServer;
 using QUAVORIX.Translation;
-using QUAVORIX.Update.Utils;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Win.ContextMenu;
-using QUAVORIX.Utilities.Win.Extensions;
 
 namespace QUAVORIX.Admin
 {

@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraEditors.DXErrorProvider.Helpers;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
@@ -10,15 +9,11 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Common;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Serialization;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.AnonymizeData;
-using QUAVORIX.Utilities.Converters;
-using QUAVORIX.Utilities.Dictionaries;
 
 namespace QUAVORIX.Admin {
     public partial class CustomersForm : FormBase {

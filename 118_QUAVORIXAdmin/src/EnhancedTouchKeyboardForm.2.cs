@@ -7,11 +7,9 @@ using System.Drawing;
 
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using System.ComponentModel;
-using QUAVORIX.FrontEnd.UserInterface.Other;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedData.DbData;
 
-using QUAVORIX.Core.Server;
 using QUAVORIX.Admin;
 
 using DevExpress.XtraEditors;
@@ -24,14 +22,12 @@ using Localizer = QUAVORIX.Translation.Trl;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Renderes;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Localization;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData;
-using QUAVORIX.Admin.Other;
 
 #endregion
 

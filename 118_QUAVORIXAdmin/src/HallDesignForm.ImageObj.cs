@@ -1,4 +1,3 @@
-using DevExpress.XtraBars.Docking2010.Customization;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

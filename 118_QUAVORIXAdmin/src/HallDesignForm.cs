@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.DXErrorProvider;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;

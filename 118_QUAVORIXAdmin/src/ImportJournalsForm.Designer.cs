@@ -7,7 +7,6 @@ using System.Data;
 using System.Windows.Forms;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Compression;
-using QUAVORIX.Utilities.Tasks;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Utilities;

@@ -12,7 +12,6 @@ using QUAVORIX.Utilities;
 using QUAVORIX.Admin.Extensions;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.CommonDataStructures;
 using DevExpress.XtraEditors;
 
 namespace QUAVORIX.Admin

@@ -9,6 +9,7 @@ namespace QUAVORIX.Admin
 		/// </summary>
 		public enum KeyboardTypes
 		{
+			UnInitialized = 0,
 			Touch = 1,
 			VendingMachine = 2,
 			CardLoader = 3,

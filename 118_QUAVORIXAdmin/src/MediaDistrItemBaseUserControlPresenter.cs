@@ -7,13 +7,10 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.KioskMediaFiles;
 using QUAVORIX.Admin.Properties;
-using QUAVORIX.Common;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Dialogs;
 using QUAVORIX.Utilities.Win;
 
 namespace QUAVORIX.Admin

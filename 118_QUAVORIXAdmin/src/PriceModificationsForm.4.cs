@@ -5,19 +5,12 @@ using System.Collections.Generic;
 
 using DevExpress.XtraEditors;
 
-using QUAVORIX.SharedData.Globals;
-using QUAVORIX.SharedData.Structures;
 using QUAVORIX.SharedData.DbData;
 
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Components.AdminControls.LookUpEdits;
-using RichEdits = QUAVORIX.Admin.Components.AdminControls.RichEdits;
 
-using DbHelper;
 using QUAVORIX.Utilities;
-using Utils = QUAVORIX.Utilities.Globals;
 
-using QueryUtils = QUAVORIX.Core.CommonLogic.Utilities.DatabaseRelated.QueryUtils;
 
 using SqlCommand = System.Data.SqlClient.SqlCommand;
 using SqlConnection = System.Data.SqlClient.SqlConnection;

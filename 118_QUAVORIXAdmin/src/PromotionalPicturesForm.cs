@@ -30,14 +30,11 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Compression.Checksums;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.SharedData.Compression;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedLogic;
-using XmlQueryHideDataType = QUAVORIX.Admin.Components.XmlQuery.Constants.XmlQueryHideDataType;
 using QUAVORIX.SharedData;
 using QUAVORIX.Translation;
 using QUAVORIX.Serialization;
-using DSTools = QUAVORIX.Admin.Components.DSTools;
 #endregion
 
 namespace QUAVORIX.Admin

@@ -12,7 +12,6 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Utilities;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.Synchronization;
 using QUAVORIX.Translation;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.CommonLogic.Licensing;

@@ -30,7 +30,6 @@ using QUAVORIX.Compression;
 using QUAVORIX.DbHelper;
 using System.Reflection;
 using System.Data.SqlTypes;
-using DevExpress.Utils.Frames;
 using System.Data.Common;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.Debug;

@@ -9,7 +9,6 @@ using QUAVORIX.Utilities;
 using System.Drawing;
 using QUAVORIX.Translation;
 using DbShop = QUAVORIX.Core.DataClasses.DbShop;
-using QUAVORIX.Core.DataClasses.Other;
 
 namespace QUAVORIX.Admin
 {

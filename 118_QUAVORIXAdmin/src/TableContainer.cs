@@ -9,14 +9,11 @@ namespace QUAVORIX.Admin
   using System.Windows.Forms;
   using QUAVORIX.Admin.Components;
   using QUAVORIX.Admin.Properties;
-  using QUAVORIX.Admin.Utilities;
   using QUAVORIX.GraphicsHelper;
   using QUAVORIX.SharedData;
   using QUAVORIX.SharedData.DbData;
-  using QUAVORIX.SharedData.FormContentDescription;
   using QUAVORIX.Translation;
   using QUAVORIX.Utilities;
-  using QUAVORIX.Utilities.Debug;
   using QUAVORIX.Utilities.Extensions;
   using QUAVORIX.Utilities.Win;
 

@@ -1,4 +1,3 @@
-using DevExpress.Data.Mask;
 using QUAVORIX.Admin.Components;
 
 namespace QUAVORIX.Admin

@@ -13,8 +13,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Components.TableManagement;
-using QUAVORIX.Admin.Entities.DataIntegrityCheck;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;

@@ -15,8 +15,6 @@ using DevExpress.XtraEditors;
 using QUAVORIX.Translation;
 using DevExpress.Utils;
 using DevExpress.Data;
-using DevExpress.XtraGrid.Drawing;
-using DevExpress.XtraGrid.TreeList;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Serialization;
 using QUAVORIX.Utilities;

@@ -14,14 +14,12 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Compression;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.SharedData;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Messaging;
 using QUAVORIX.Serialization;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.DbSerializable;
 
 namespace QUAVORIX.Admin
 {

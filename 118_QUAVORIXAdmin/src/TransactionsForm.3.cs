@@ -8,7 +8,6 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.Interfaces;
 using QUAVORIX.SharedData;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
@@ -21,11 +20,9 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.Server.Authorization;
 using System.Globalization;
 using System.Xml;
 using QUAVORIX.Compression;
-using static QUAVORIX.FrontEnd.UserInterface.Controls.PrintReceiptForm.FiscalPrinterHelper;
 using QUAVORIX.Admin.Server;
 
 namespace QUAVORIX.Admin
