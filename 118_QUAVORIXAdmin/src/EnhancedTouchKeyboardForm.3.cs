@@ -469,8 +469,6 @@ namespace QUAVORIX.Admin
             return res;
         }
 
-        private static System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter;
-
         private static void AddDbRecordToStream(FileStream fs, byte[] identifier, DbDataRecord rec)
         {
             stream = new MemoryStream();

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.FrontEnd.Server.LicenseManager;
+using static QUAVORIX.FrontEnd.Server.LicenseManager;
 using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using System.Windows.Forms;

@@ -31,6 +31,7 @@ using QUAVORIX.DbHelper;
 using System.Reflection;
 using System.Data.SqlTypes;
 using System.Data.Common;
+using DbDataRecord = QUAVORIX.SharedData.DbData.DbDataRecord;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;

@@ -17,7 +17,6 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.DbHelper.SqlHelper;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
