@@ -10,7 +10,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
-using QUAVORIX.FrontEnd.UserInterface.WPF.Controls.TouchKeyboard;
+using static QUAVORIX.FrontEnd.UserInterface.WPF.Controls.TouchKeyboard;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 
