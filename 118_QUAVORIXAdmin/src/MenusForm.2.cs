@@ -1,0 +1,12 @@
+using QUAVORIX.Admin.Components;
+
+namespace QUAVORIX.Admin
+{
+    public partial class MenusForm : FormBase
+    {
+        public MenusForm()
+        {
+            InitializeComponent();
+        }
+    }
+}
