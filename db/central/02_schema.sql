@@ -466,7 +466,7 @@ CREATE TABLE admin_usage_log (
 );
 CREATE TABLE all_tills (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   shop_id integer,
   PRIMARY KEY (id)
@@ -2098,7 +2098,7 @@ CREATE TABLE location_criteria (
 );
 CREATE TABLE locations (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   region_id integer,
   PRIMARY KEY (id)
@@ -2622,7 +2622,7 @@ CREATE TABLE payments (
   ask_signature numeric(1),
   authorization_immediate numeric(1),
   causal_required numeric(1),
-  code integer,
+  code varchar(20),
   comment_required numeric(1),
   description varchar(255),
   is_valid numeric(1),
@@ -3027,7 +3027,7 @@ CREATE TABLE pricelevels (
   id integer,
   apply_vat integer,
   calculated_price_percent numeric(18,6),
-  code integer,
+  code varchar(20),
   delivery_partner_id integer,
   delivery_type_id integer,
   description varchar(255),
@@ -3447,7 +3447,7 @@ CREATE TABLE region_taxes (
 CREATE TABLE regions (
   id integer,
   cashback_payment_id integer,
-  code integer,
+  code varchar(20),
   country integer,
   currency_ratio_denumerator numeric(18,6),
   currency_ratio_numerator numeric(18,6),
@@ -4343,7 +4343,7 @@ CREATE TABLE shops (
   cashflow_time integer,
   cashflow_weekly_day integer,
   city varchar(255),
-  code integer,
+  code varchar(20),
   company_name varchar(255),
   country varchar(255),
   cover_article_id integer,
@@ -4960,7 +4960,7 @@ CREATE TABLE tills (
   cardloader_closing_template_id integer,
   cardloader_printmode integer,
   cardloader_withdrawal_id integer,
-  code integer,
+  code varchar(20),
   concept_store_id integer,
   course_display_mode numeric(1),
   credit_card_tip_article_id integer,
@@ -5720,7 +5720,7 @@ CREATE TABLE transactions (
 );
 CREATE TABLE uom_groups (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   PRIMARY KEY (id)
 );
@@ -5762,7 +5762,7 @@ CREATE TABLE vat_overrides (
 );
 CREATE TABLE vats (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   notes text,
   rt_vat_id integer,
