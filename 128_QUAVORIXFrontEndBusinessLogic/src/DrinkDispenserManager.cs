@@ -182,7 +182,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (article.Entered != TransItem.EnterMode.DrinkDispenser) //Ignore deleted items not sent to the drink dispenser
                         continue;
                 }
-                else if (article.PrintedStatus != TransItem.PrintedStatuses.Waiting || article.Deleted || article.Entered == TransItem.EnterMode.DrinkDispenser)
+                else if (article.PrintedStatus != TransArticle.PrintedStatuses.Waiting || article.Deleted || article.Entered == TransItem.EnterMode.DrinkDispenser)
                 {
                     continue;
                 }

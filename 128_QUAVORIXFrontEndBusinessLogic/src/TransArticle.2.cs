@@ -209,7 +209,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 ?? (pricelevelId == 0 ? prices.FirstOrDefault() : null);
         }
 
-        public bool GetIsPriceValid(BLogic bl) => ManualPrice || barcodeUnitPrice.HasValue || forcedTotalPrice.HasValue || ShouldDelegateUnitPriceCalculationToMenu || FindPrice(GetPricelevelID(bl)) != null;
+        public bool GetIsPriceValid(BLogic bl) => ManualPrice || barcodePrice != 0 || forcedTotalPrice.HasValue || ShouldDelegateUnitPriceCalculationToMenu || FindPrice(GetPricelevelID(bl)) != null;
 
         /// <summary>
         /// The list price of one unit on the item's level, converted to its unit of measure.
@@ -222,9 +222,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 return manualUnitPrice.Value;
             }
-            if (!ignoreManualPrice && barcodeUnitPrice.HasValue)
+            if (!ignoreManualPrice && barcodePrice != 0)
             {
-                return barcodeUnitPrice.Value;
+                return barcodePrice;
             }
             DbPrice price = FindPrice(GetPricelevelID(bl));
             if (price == null)
@@ -303,7 +303,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public void SetBarcodePrice(BLogic bl, decimal price, decimal quantity)
         {
-            barcodeUnitPrice = price;
+            barcodePrice = price;
         }
 
         public void SetBarcodePrice(BLogic bl, decimal amount)
@@ -312,13 +312,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             decimal unitPrice = CalculateUnitPrice(bl, true);
             if (unitPrice == 0)
             {
-                barcodeUnitPrice = amount;
+                barcodePrice = amount;
                 return;
             }
             if (GetIsCountedArticle(bl))
             {
                 SetQuantity(bl, Util.Round(amount / unitPrice, 1M));
-                barcodeUnitPrice = quantity == 0 ? unitPrice : amount / quantity;
+                barcodePrice = quantity == 0 ? unitPrice : amount / quantity;
             }
             else
             {
@@ -335,7 +335,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 existing.Price = price;
                 return;
             }
-            DbPrice added = new DbPrice(Data.ID, price, null, pricelevelId, UOM?.ID ?? 0);
+            DbPrice added = new DbPrice { ArticleID = Data.ID, Price = price, PricelevelID = pricelevelId, UomUnitID = UOM?.ID ?? 0 };
             prices = (prices ?? new DbPrice[0]).Concat(new[] { added }).ToArray();
         }
 
@@ -402,7 +402,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 return 0;
             }
-            int index = forcedVATIndex != 0 ? forcedVATIndex : (OwnerTransaction?.VATIndex ?? 1);
+            int index = forcedVATIndex != 0 ? forcedVATIndex : (OwnerTransaction?.VatIndex ?? 1);
             int vat = Data.GetVAT(index);
             return vat != 0 ? vat : Data.Vat1ID;
         }
@@ -600,7 +600,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             if (Course != null)
             {
-                writer.WriteElement("course", Course.Description);
+                writer.WriteElement("course", Course.IndicatorText);
             }
             if (articleCausal?.Causal != null)
             {

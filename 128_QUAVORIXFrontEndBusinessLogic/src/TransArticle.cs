@@ -49,7 +49,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         decimal originalQuantity = decimal.MinValue;
         decimal menuPrice;
         decimal? manualUnitPrice;
-        decimal? barcodeUnitPrice;
+        /// <summary>
+        /// Unit price read from a barcode; 0 when none.
+        /// </summary>
+        public decimal barcodePrice;
         decimal? forcedTotalPrice;
         int forcedPricelevelID;
         int forcedVATIndex;
@@ -96,7 +99,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             this.prices = prices;
             if (data != null)
             {
-                discountSupplementBehaviour = data.CanApplyDiscountOrSupplement;
+                discountSupplementBehaviour = (DiscountsSupplementsBehaviour)(int)data.CanApplyDiscountOrSupplement;
                 excludedFromPromotions = data.ExcludeFromPromotions;
                 if (bl != null && data.CourseID > 0)
                 {
@@ -116,7 +119,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// when the article is added to its owner.
         /// </summary>
         public TransArticle(TransItem owner, DbArticle data, DbPrice[] prices)
-            : this(0, 0, null, 0, owner?.OwnerTransaction?.BL, owner, data, prices)
+            : this(0, 0, null, 0, null, owner, data, prices)
         {
         }
 

@@ -83,7 +83,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             this.quantity = quantity;
             if (data != null)
             {
-                discountSupplementBehaviour = data.CanApplyDiscountOrSupplement;
+                discountSupplementBehaviour = (DiscountsSupplementsBehaviour)(int)data.CanApplyDiscountOrSupplement;
                 excludedFromPromotions = data.ExcludeFromPromotions;
             }
             if (bl != null && data != null)
@@ -103,10 +103,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
 
         /// <summary>
-        /// Used by plug-ins: builds the menu for the given transaction with new IDs.
+        /// Used by plug-ins that fill the slots themselves; the ID is given when the menu is added
+        /// to the transaction.
         /// </summary>
         public TransMenu(Transaction owner, DbMenu data, decimal quantity)
-            : this(owner.BL.DB.Counters.GetNextTransItemID(), owner.BL.DB.Till.ID, owner.BL.CurrentOperator, owner.BL.DB.Till.ID, owner.BL, owner, data, quantity)
+            : this(0, 0, null, 0, null, owner, data, quantity)
         {
         }
 
