@@ -160,7 +160,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public bool IsAddition => Data != null && Data.IsAddition;
 
-        public bool IsMarkedForPromotion => promotionValues.Count > 0;
+        /// <summary>
+        /// Set by the operator to ask promotions for this line.
+        /// </summary>
+        public bool IsMarkedForPromotion { get; set; }
 
         #endregion
 
@@ -170,7 +173,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public int DeleteOperatorID => deleteOperatorID;
 
-        public bool DeletedInThisSession => deletedInThisSession;
+        public bool DeletedInThisSession
+        {
+            get { return deletedInThisSession; }
+            set { deletedInThisSession = value; }
+        }
 
         public void SetDeleteOperatorID(BLogic bl, int value)
         {

@@ -74,7 +74,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <summary>
         /// Builds the menu with one slot per menu item of its definition.
         /// </summary>
-        public TransMenu(int itemID, int tillID, DbOperator dbOperator, int creationTillID, BLogic bl, TransItem owner, DbMenu data, decimal quantity)
+        public TransMenu(int itemID, int tillID, DbOperator dbOperator, int creationTillID, BLogic bl, TransItem owner, DbMenu data, decimal quantity = 1)
             : this()
         {
             Init(itemID, tillID, dbOperator, creationTillID);
@@ -298,11 +298,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             set { prices = value; }
         }
 
-        public bool ManualPrice => manualPrice.HasValue;
+        bool manualPriceActive;
+
+        /// <summary>
+        /// Switching it off lets the menu price be recalculated while the manual price is kept for
+        /// switching it on again.
+        /// </summary>
+        public bool ManualPrice
+        {
+            get { return manualPriceActive && manualPrice.HasValue; }
+            set { manualPriceActive = value; }
+        }
 
         public void SetManualPrice(BLogic bl, decimal unitPrice)
         {
             manualPrice = unitPrice;
+            manualPriceActive = true;
             forcedTotalPrice = null;
             DistributeMenuPrice(bl);
         }
@@ -362,7 +373,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public decimal CalculateUnitPrice(BLogic bl)
         {
-            if (manualPrice.HasValue)
+            if (ManualPrice)
             {
                 return manualPrice.Value;
             }

@@ -30,5 +30,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Extensions
 			   !subItem.Data.IsAddition
 			).ToList();
 		}
+
+		/// <summary>
+		/// Appends one formatted line per article, e.g. for journal entries listing the articles.
+		/// </summary>
+		public static System.Text.StringBuilder FillStringBuilder(this IEnumerable<TransArticle> articles, System.Func<TransArticle, string> format)
+		{
+			var builder = new System.Text.StringBuilder();
+			foreach (TransArticle article in articles)
+			{
+				builder.Append(format(article));
+			}
+			return builder;
+		}
 	}
 }

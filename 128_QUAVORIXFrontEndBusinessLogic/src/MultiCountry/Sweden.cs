@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
+using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
