@@ -388,7 +388,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     // remaing products and set MSG mode off.
                                     ProcessMultisplit(
                                         CurrentTransaction,
-                                        Core.DataClasses.MultiSplitParameters.Pay);
+                                        Core.DataClasses.MultiSplitParameters.ProcessClosing);
                                 }
                                 else
                                 {
@@ -510,7 +510,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// Starts or continues a multisplit. Ask shows a mode choice only for table transactions;
         /// without a table it always uses Pay. ByPosition and Dynamic require a table.
         /// </summary>
-        private void ProcessMultisplit(Transaction transaction, MultiSplitParameters parameter = MultiSplitParameters.Ask)
+        private void ProcessMultisplit(Transaction transaction, MultiSplitParameters parameter = MultiSplitParameters.ChooseAction)
         {
             if (!transaction.GetHasSaleItemsDefined(this))
             {
@@ -546,8 +546,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             switch (parameter)
             {
-                case MultiSplitParameters.ByPosition:
-                case MultiSplitParameters.Dynamic:
+                case MultiSplitParameters.Suspend:
+                case MultiSplitParameters.SuspendAndPreprint:
                     if (transaction.Table == null)
                     {
                         MsgWarning(Translation.Trl.T("Is not possible execute the Multi split with the '{0}' parameter\n on a transaction without a table related.", Translation.Trl.TrlEnum(parameter)));
@@ -558,10 +558,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         mode = (MultiSplitModes)parameter;
                     }
                     break;
-                case MultiSplitParameters.Pay:
+                case MultiSplitParameters.ProcessClosing:
                     mode = (MultiSplitModes)parameter;
                     break;
-                case MultiSplitParameters.Ask:
+                case MultiSplitParameters.ChooseAction:
                     var grid = new ChoiceGridParameters(Translation.Trl.T("Multi split modes"), false, false);
                     if (transaction.Table != null)
                     {
@@ -736,7 +736,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     var templateOutput = TransformXmlData(outputXml.InnerXml, templateString);
                                     PrintBill01(templateOutput);
 
-                                    tempSrc.AccountPrintOperation(this, TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.PrintDocumentAt, tempSrc), 1);
+                                    tempSrc.AccountPrintOperation(this, TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.TransactionBill, tempSrc), 1);
                                 }
 
                                 // Save the transaction on this till (if it is the original one)

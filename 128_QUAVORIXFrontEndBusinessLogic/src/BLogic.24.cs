@@ -80,7 +80,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <param name="templateCustomerID">ID of the template customer</param>
         /// <param name="hasTransactionCustomerAssigned">Information about state of assigned transaction - used to validate operation</param>
         /// <param name="cardType">Type of card used in operation</param>
-        private void InsertCustomer(int templateCustomerID, bool hasTransactionCustomerAssigned, CustomerInputResult.CardTypes cardType = CustomerInputResult.CardTypes.AccountCustomer)
+        private void InsertCustomer(int templateCustomerID, bool hasTransactionCustomerAssigned, CustomerInputResult.CardTypes cardType = CustomerInputResult.CardTypes.Credit)
         {
             InsertCustomer(templateCustomerID, null, hasTransactionCustomerAssigned, cardType);
         }
@@ -118,7 +118,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <param name="transaction">Transaction on which the customer will be inserted (can be null)</param>
         /// <param name="hasTransactionCustomerAssigned">Information about state of assigned transaction - used to validate operation</param>
         /// <param name="cardType">Type of card used in operation</param>
-        public void InsertCustomer(int templateCustomerID, Transaction transaction, bool hasTransactionCustomerAssigned, CustomerInputResult.CardTypes cardType = CustomerInputResult.CardTypes.AccountCustomer)
+        public void InsertCustomer(int templateCustomerID, Transaction transaction, bool hasTransactionCustomerAssigned, CustomerInputResult.CardTypes cardType = CustomerInputResult.CardTypes.Credit)
         {
             if (!CheckPermission(nameof(InsertCustomer))) {
                 return;
@@ -156,17 +156,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 switch (customer.Type)
                 {
                     case DbCustomer.Types.Credit:
-                        param.CardType = CustomerInputResult.CardTypes.AccountCustomer;
+                        param.CardType = CustomerInputResult.CardTypes.Credit;
                         param.PaymentID = customer.CreditPaymentID;
                         param.PricelevelID = customer.CreditPricelevelID;
                         break;
                     case DbCustomer.Types.Prepaid:
-                        param.CardType = CustomerInputResult.CardTypes.PrepaidCard;
+                        param.CardType = CustomerInputResult.CardTypes.Prepayment;
                         param.PaymentID = customer.PrepayPaymentID;
                         param.PricelevelID = customer.PrepayPricelevelID;
                         break;
                     case DbCustomer.Types.Guest:
-                        param.CardType = CustomerInputResult.CardTypes.GuestCard;
+                        param.CardType = CustomerInputResult.CardTypes.Identification;
                         param.PricelevelID = customer.IdentificationPricelevelID;
                         break;
                 }
@@ -433,7 +433,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             if(transaction != null)
             {
-                PrintDocType printDocTypeCreditNote = PrintDocType.CreditNote;
+                PrintDocType printDocTypeCreditNote = PrintDocType.Invoice;
 
                 transaction.AccountPrintOperation(
                     this, 

@@ -582,7 +582,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             //Multisplit count
                             Trace.Trc("Key: Multi split");
 
-                            ProcessMultisplit(CurrentTransaction, MultiSplitParameters.SplitCount);
+                            ProcessMultisplit(CurrentTransaction, MultiSplitParameters.ChooseAction);
                             break;
 
                         case KeyData.Function.DivideInto:

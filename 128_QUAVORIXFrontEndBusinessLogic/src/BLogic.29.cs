@@ -471,7 +471,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (transaction != null)
       {
         DbActivityLog activityLog = new DbActivityLog(DB.Till.ID, CurrentOperator);
-        activityLog.SetDataFunctionKey(functionCode, transaction.ReceiptNum, transaction.GetPrintCounter(this, this.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Bill, transaction)));
+        activityLog.SetDataFunctionKey(functionCode, transaction.ReceiptNum, transaction.GetPrintCounter(this, this.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.TransactionBill, transaction)));
         DB.InsertActivityLog(GetCurrentTransactionGUID(), activityLog);
       }
       else

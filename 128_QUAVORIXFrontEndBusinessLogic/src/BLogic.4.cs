@@ -724,6 +724,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     protected internal BLogic(IBLogicServices blogicServices)
     {
       Services = blogicServices;
+      CreateManagers();
+    }
+
+    /// <summary>
+    /// The till's own start (the Coordinator) creates the business logic this way: a container
+    /// with BusinessLogicModule is built, this instance stands in it as BLogic and as its adapter
+    /// interfaces, and the services are resolved from it, so the real managers are created.
+    /// </summary>
+    public BLogic()
+    {
+      var builder = new Autofac.ContainerBuilder();
+      Autofac.ModuleRegistrationExtensions.RegisterModule<IoC.BusinessLogicModule>(builder);
+      Autofac.RegistrationExtensions.RegisterInstance(builder, this).As<IArticleLogic>().As<IBarcodeLogic>().As<ITransactionLogic>()
+        .As<Adapters.Repositories.IVersionRepository>().AsSelf().ExternallyOwned();
+      Services = Autofac.ResolutionExtensions.Resolve<IBLogicServices>(builder.Build());
+      CreateManagers();
+    }
+
+    private void CreateManagers()
+    {
       DB = new QUAVORIX.FrontEnd.LocalDatabase.LocalDB(this, () => CurrentTransaction);
       CCM = new CreditCardManager(this);
       _prm = null;

@@ -206,9 +206,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				list.Add(string.Format("{0}{1}", BL.DB.Till.Code, transaction.SignatureTransNum));
 				list.Add(value);
 				QUAVORIX.SharedData.PrintDocType printDocType = BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(docType, transaction);
-				// Unknown and UnknownGiftReceipt share one count: 2 plain plus 1 gift prints gives
-				// 3.
-				int num = (printDocType == PrintDocType.Unknown || printDocType == PrintDocType.UnknownGiftReceipt) ? (transaction.GetPrintCounter(BL, PrintDocType.Unknown) + transaction.GetPrintCounter(BL, PrintDocType.UnknownGiftReceipt)) : transaction.GetPrintCounter(BL, printDocType);
+				// Plain and gift prints of an undefined type share the one Undefined count.
+				int num = transaction.GetPrintCounter(BL, printDocType);
 				list.Add(string.Format("{0}", num));
 				DbOperator dbOperator = null;
 				// The signing operator wins; zero or an unknown ID falls back to the current

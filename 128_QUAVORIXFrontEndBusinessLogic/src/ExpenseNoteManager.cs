@@ -205,7 +205,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			transaction.AddArticle(this.BL, article, bprices, null, TransItem.EnterMode.Automatic);
 			// The print operation is recorded on the original receipt before signing, so the
 			// signature covers the updated print count.
-			originalTransaction.AccountPrintOperation(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.EXPENSENOTE, originalTransaction), 1);
+			originalTransaction.AccountPrintOperation(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.ExpenseNote, originalTransaction), 1);
 			if (this.BL.DSM != null)
 			{
 				this.BL.DSM.CalculateExpenseNoteSignature(originalTransaction, amount);
@@ -268,7 +268,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 				select p).ToArray<DbPrice>();
 				transaction.AddArticle(this.BL, article, bprices, null, TransItem.EnterMode.Automatic);
-				originalTransaction.AccountPrintOperation(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.EXPENSENOTE, originalTransaction), 1);
+				originalTransaction.AccountPrintOperation(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.ExpenseNote, originalTransaction), 1);
 				if (this.BL.DSM != null)
 				{
 					this.BL.DSM.CalculateExpenseNoteSignature(originalTransaction, num);

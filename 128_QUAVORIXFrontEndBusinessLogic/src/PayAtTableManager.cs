@@ -499,7 +499,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 transaction.SetTransDate(this.BL.GetTransactionTimestamp());
                 transaction.BookkeepingDate = this.BL.BookkeepingDate;
                 if (countAlreadyPrintedReceipts > 0)
-                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.FiscalReceipt, (TransMaster)transaction), countAlreadyPrintedReceipts);
+                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Receipt, (TransMaster)transaction), countAlreadyPrintedReceipts);
                 if (this.CloseTransaction(transaction))
                 {
                     string xml = this.BL.SerializeToPrinter(transaction);

@@ -14,11 +14,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (isReceipt)
                 printDocType = PrintDocType.Receipt;
             else if (isExpNote)
-                printDocType = PrintDocType.CreditNote;
+                printDocType = PrintDocType.ExpenseNote;
             else if (isInvoice)
                 printDocType = PrintDocType.Invoice;
             else
-                printDocType = PrintDocType.Bill;
+                printDocType = PrintDocType.TransactionBill;
 
             return printDocType;
         }
@@ -43,7 +43,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             switch (reprintType)
             {
                 case ReprintTransDocType.Bill:
-                    ans = PrintDocType.Bill;
+                    ans = PrintDocType.TransactionBill;
                     break;
                 case ReprintTransDocType.Invoice:
                     ans = PrintDocType.Invoice;

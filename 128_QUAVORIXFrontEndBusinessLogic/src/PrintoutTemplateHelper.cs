@@ -213,16 +213,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 switch (doctype)
                 {
-                    case PrintDocType.None:
+                    case PrintDocType.Undefined:
                         break;
-                    case PrintDocType.Bill:
+                    case PrintDocType.TransactionBill:
                     default:
                         template = GetTemplate(FrenchBillTemplateName);
                         break;
                     case PrintDocType.Receipt:
                         template = GetTemplate(FrenchReceiptTemplateName);
                         break;
-                    case PrintDocType.ExpensesNote:
+                    case PrintDocType.ExpenseNote:
                         template = GetTemplate(FrenchExpensesNoteTemplateName);
                         break;
                     case PrintDocType.Invoice:
@@ -283,7 +283,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // The document type is always passed as Bill, so docType never turns off the fiscal
             // part in this overload.
-            return ProcessPrint(xmlTransaction, xslCustomTemplate, GetTemplate(PrintDocTypeHelper.GetPrintDocType(isReceipt, isExpNote, false), false), forceNotNF525Fiscal, PrintDocType.Bill);
+            return ProcessPrint(xmlTransaction, xslCustomTemplate, GetTemplate(PrintDocTypeHelper.GetPrintDocType(isReceipt, isExpNote, false), false), forceNotNF525Fiscal, PrintDocType.TransactionBill);
         }
 
         [Obsolete("Use overloaded versions of this method")]
@@ -292,7 +292,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return ProcessPrint(xmlTransaction, xslCustomTemplate, GetTemplate(doctype, isStarling), false, doctype);
         }
 
-        public string ProcessPrint(string xmlTransaction, string xslCustomTemplate, string xslNF525FiscalTemplate, bool forceNotFiscal = false, PrintDocType docType = PrintDocType.Bill)
+        public string ProcessPrint(string xmlTransaction, string xslCustomTemplate, string xslNF525FiscalTemplate, bool forceNotFiscal = false, PrintDocType docType = PrintDocType.TransactionBill)
         {
             string xmlRegTrx = "";
             bool isRegularFiscalParagraphPrint = false;
@@ -308,7 +308,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 
             //fiscal NF525 print
-            if (UseNF525 && !string.IsNullOrEmpty(xslNF525FiscalTemplate) && docType != PrintDocType.None)
+            if (UseNF525 && !string.IsNullOrEmpty(xslNF525FiscalTemplate) && docType != PrintDocType.Undefined)
             {
                 // The fiscal copy gets the full transaction XML, including signature and VAT data.
                 xmlFiscalTrx = TransformXMLDataTaggingNF525Fiscal(xmlTransaction, xslNF525FiscalTemplate, forceNotFiscal, out isNF525fiscalParagraphPrint);
@@ -353,7 +353,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // lines.
             xslCustomTemplate = ChangeLinesPerPageInXsl(xslCustomTemplate, 36);
             // A parse error in the template is not caught here and reaches the caller.
-            return ProcessPrint(xmlTransaction, xslCustomTemplate, GetTemplate(PrintDocTypeHelper.GetPrintDocType(isReceipt, isExpNote, isInvoice), false), false, PrintDocType.Bill);
+            return ProcessPrint(xmlTransaction, xslCustomTemplate, GetTemplate(PrintDocTypeHelper.GetPrintDocType(isReceipt, isExpNote, isInvoice), false), false, PrintDocType.TransactionBill);
         }
 
         private static string ChangeLinesPerPageInXsl(string xslTemplate, int linesPerPageValue)

@@ -207,18 +207,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (UseNF525)
                 switch (doctype)
                 {
-                    case TP.PrintDocType.BILL:
+                    case TP.PrintDocType.TransactionBill:
                         break;
 
-                    case TP.PrintDocType.RECEIPT:
+                    case TP.PrintDocType.Receipt:
                         template = GetTemplate(FrenchReceiptTemplateName);
                         break;
 
-                    case TP.PrintDocType.NOTE:
+                    case TP.PrintDocType.ExpenseNote:
                         template = GetTemplate(FrenchExpensesNoteTemplateName);
                         break;
 
-                    case TP.PrintDocType.INVOICE:
+                    case TP.PrintDocType.Invoice:
                         // When isStarling is set, invoices use the credit note template.
                         template = isStarling ? GetTemplate(FrenchCreditNoteTemplateName) : GetTemplate(FrenchInvoiceTemplateName);
                         break;
@@ -275,7 +275,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return ProcessPrint(xmlTransaction, xslCustomTemplate, GetTemplate(doctype, isStarling), docType: doctype);
         }
 
-        public string ProcessPrint(String xmlTransaction, String xslCustomTemplate, String xslNF525FiscalTemplate, bool forceNotFiscal = false, TP.PrintDocType docType = TP.PrintDocType.DEFAULT)
+        public string ProcessPrint(String xmlTransaction, String xslCustomTemplate, String xslNF525FiscalTemplate, bool forceNotFiscal = false, TP.PrintDocType docType = TP.PrintDocType.Undefined)
         {
             var processJob = "";
             var isCustomParagraphPrint = false;
@@ -295,7 +295,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             // Bills never get a fiscal copy here, even under NF525, and GetTemplate also returns
             // an empty template for them.
-            if (UseNF525 && !string.IsNullOrEmpty(xslNF525FiscalTemplate) && docType != TP.PrintDocType.BILL)
+            if (UseNF525 && !string.IsNullOrEmpty(xslNF525FiscalTemplate) && docType != TP.PrintDocType.TransactionBill)
                 fiscalJob = TransformXMLDataTaggingNF525Fiscal(
                     xmlTransaction,
                     xslNF525FiscalTemplate,
