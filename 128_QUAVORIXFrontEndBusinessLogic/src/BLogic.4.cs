@@ -737,7 +737,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       var builder = new Autofac.ContainerBuilder();
       Autofac.ModuleRegistrationExtensions.RegisterModule<IoC.BusinessLogicModule>(builder);
       Autofac.RegistrationExtensions.RegisterInstance(builder, this).As<IArticleLogic>().As<IBarcodeLogic>().As<ITransactionLogic>()
-        .As<Adapters.Repositories.IVersionRepository>().AsSelf().ExternallyOwned();
+        .As<Adapters.Repositories.IVersionRepository>().As<BLogic>().ExternallyOwned();
       Services = Autofac.ResolutionExtensions.Resolve<IBLogicServices>(builder.Build());
       CreateManagers();
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -24,6 +25,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             => MS.GetQueues(NodeType == MSPNodeType.Slave ? MSPNodeType.Server : MSPNodeType.Any, true, NodeType == MSPNodeType.Slave, hallID)
                 .Select(q => q.DestinationIpAddress);
 
+        private static string TableMessage(string rootName, params object[] namesAndValues)
+        {
+            var writer = new XmlStringWriter();
+            writer.WriteStartElement(rootName);
+            for (var i = 0; i + 1 < namesAndValues.Length; i += 2)
+                writer.WriteElement((string)namesAndValues[i], namesAndValues[i + 1]);
+            writer.WriteEndElement();
+            return writer.ToString();
+        }
+
         private XmlDocument AskTill(string message, string ipAddress, out string data)
         {
             data = null;
@@ -42,7 +53,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             try
             {
-                return AskTill(new XmlStringWriter().WriteStartElement("request-all-tables").WriteEndElement().ToString(), destinationIP, out _);
+                return AskTill(TableMessage("request-all-tables"), destinationIP, out _);
             }
             catch (Exception ex)
             {
@@ -56,26 +67,28 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private string TablesListAnswer(bool withData)
         {
             var sm = BL.DBM.Suspensions;
-            var writer = new XmlStringWriter().WriteStartElement("tables");
+            var writer = new XmlStringWriter();
+            writer.WriteStartElement("tables");
             foreach (var file in sm.GetSuspensionFiles(sm.tablesRoot, SuspensionsManager.TablesFilePattern("*")))
                 writer.WriteElement("active", Path.GetFileName(file));
             if (!withData)
                 foreach (var file in sm.GetSuspensionFiles(sm.tablesDeletedRoot, SuspensionsManager.TablesFilePattern("*")))
                     writer.WriteElement("deleted", Path.GetFileName(file));
-            return writer.WriteEndElement().ToString();
+            writer.WriteEndElement();
+            return writer.ToString();
         }
 
         /// <summary>The active tables of every till answering, one list without repeats.</summary>
         public string RequestAllTablesData(bool getFullInformation)
         {
             var names = new HashSet<string>();
-            var message = new XmlStringWriter().WriteStartElement("request-all-tables-data").WriteElement("full", getFullInformation).WriteEndElement().ToString();
+            var message = TableMessage("request-all-tables-data", "full", getFullInformation);
             foreach (var address in TableQueueAddresses())
             {
                 try
                 {
                     var doc = AskTill(message, address, out _);
-                    foreach (XmlNode node in doc?.DocumentElement?.SelectNodes("active") ?? (IEnumerable<XmlNode>)new XmlNode[0])
+                    foreach (XmlNode node in doc?.DocumentElement?.SelectNodes("active") ?? (IEnumerable)new XmlNode[0])
                         names.Add(node.InnerText);
                 }
                 catch (Exception ex)
@@ -83,10 +96,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     Trace.LogException(ex);
                 }
             }
-            var writer = new XmlStringWriter().WriteStartElement("tables");
+            var writer = new XmlStringWriter();
+            writer.WriteStartElement("tables");
             foreach (var name in names)
                 writer.WriteElement("active", name);
-            return writer.WriteEndElement().ToString();
+            writer.WriteEndElement();
+            return writer.ToString();
         }
 
         private void ProcessGetAllTablesData(XmlDocument doc, out string answer) => answer = TablesListAnswer(true);
@@ -95,7 +110,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             try
             {
-                var message = new XmlStringWriter().WriteStartElement("request-table-data").WriteElement("guid", table.GUID).WriteEndElement().ToString();
+                var message = TableMessage("request-table-data", "guid", table.GUID);
                 return MS.SendSynchronousMessage(message, out string answer, destinationIP, tableRequestTimeout, false) ? answer : "";
             }
             catch (Exception ex)
@@ -115,7 +130,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             table = null;
             var answered = false;
-            var message = new XmlStringWriter().WriteStartElement("request-suspended-table").WriteElement("table-id", tableID).WriteElement("bill-num", billNum).WriteEndElement().ToString();
+            var message = TableMessage("request-suspended-table", "table-id", tableID, "bill-num", billNum);
             foreach (var address in TableQueueAddresses(hallID))
             {
                 try
@@ -147,7 +162,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 Convert.ToInt32(root.SelectSingleNode("table-id").InnerText), Convert.ToInt32(root.SelectSingleNode("bill-num").InnerText)));
             var data = files.Length > 0 ? sm.ReadFile(files[0]) : null;
             answer = data == null ? "<table />"
-                : new XmlStringWriter().WriteStartElement("table").WriteElement("file", Path.GetFileName(files[0])).WriteEndElement().ToString()
+                : TableMessage("table", "file", Path.GetFileName(files[0]))
                   + xmlSplitter + System.Text.Encoding.UTF8.GetString(data, 0, data.Length);
         }
 
@@ -155,7 +170,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public long? IsTablePresent(string guid)
         {
             long? result = null;
-            var message = new XmlStringWriter().WriteStartElement("is-table-present").WriteElement("guid", guid).WriteEndElement().ToString();
+            var message = TableMessage("is-table-present", "guid", guid);
             foreach (var address in TableQueueAddresses())
             {
                 try
@@ -181,14 +196,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             var sm = BL.DBM.Suspensions;
             var files = sm.GetSuspensionFiles(sm.tablesRoot, SuspensionsManager.TablesFilePattern(doc.DocumentElement?.SelectSingleNode("guid")?.InnerText));
             var crc = files.Length > 0 ? sm.ConvertFileNameToSuspendedTable(files[0]).DataCrc : -1;
-            answer = new XmlStringWriter().WriteStartElement("table-present").WriteElement("crc", crc).WriteEndElement().ToString();
+            answer = TableMessage("table-present", "crc", crc);
         }
 
         /// <summary>True when a till reports the table locked for the given till; lockResult then holds the holder.</summary>
         public bool CheckTableLock(int? lockTillID, string tableGUID, int? hallID, ref TableLockedInformation lockResult)
         {
-            var message = new XmlStringWriter().WriteStartElement("check-table-lock").WriteElement("guid", tableGUID)
-                .WriteElement("till-id", lockTillID ?? BL.DB.Till.ID).WriteEndElement().ToString();
+            var message = TableMessage("check-table-lock", "guid", tableGUID, "till-id", lockTillID ?? BL.DB.Till.ID);
             foreach (var address in TableQueueAddresses(hallID))
             {
                 try
@@ -218,12 +232,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             var root = doc.DocumentElement;
             BL.DBM.Suspensions.IsTableLocked(root.SelectSingleNode("guid")?.InnerText, "", Convert.ToInt32(root.SelectSingleNode("till-id")?.InnerText ?? "0"), out var info);
-            return new XmlStringWriter().WriteStartElement("table-lock-info")
-                .WriteElement("locked", info.IsLocked).WriteElement("was-deleted", info.WasDeleted)
-                .WriteElement("lock-till-id", info.LockTillID).WriteElement("lock-till-code", info.LockTillCode)
-                .WriteElement("lock-till-description", info.LockTillDescription).WriteElement("lock-operator-code", info.LockOperatorCode)
-                .WriteElement("lock-operator-description", info.LockOperatorDescription).WriteElement("lock-additional-key", info.LockAdditionalKey)
-                .WriteEndElement().ToString();
+            return TableMessage("table-lock-info", "locked", info.IsLocked, "was-deleted", info.WasDeleted,
+                "lock-till-id", info.LockTillID, "lock-till-code", info.LockTillCode, "lock-till-description", info.LockTillDescription,
+                "lock-operator-code", info.LockOperatorCode, "lock-operator-description", info.LockOperatorDescription,
+                "lock-additional-key", info.LockAdditionalKey);
         }
     }
 }
