@@ -1,4 +1,3 @@
-// Compiled when the test project references 130, 006 and the host (see the README): FRONTEND_SERVER_TESTS.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -6,6 +5,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using Microsoft.Data.Sqlite;
+using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
@@ -65,6 +65,14 @@ namespace QUAVORIX.Tests
 			server.GetDatabaseUtcDate(dbAlias, out DateTime utcTime, out DateTime localTime);
 			Assert.InRange((utcTime - DateTime.UtcNow).TotalMinutes, -5, 5);
 			Assert.InRange((localTime - DateTime.Now).TotalMinutes, -5, 5);
+		}
+
+		[Fact]
+		public void LicenceCheckRefusesAnInstallationWithoutASignedLicence()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			CheckLicenseResult result = server.CheckLicense2(dbAlias, out CheckCurrentNumbers numbers);
+			Assert.NotEqual(CheckLicenseResult.LicenseOK, result);
 		}
 
 		[Fact]
