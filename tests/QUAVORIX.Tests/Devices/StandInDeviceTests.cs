@@ -1,5 +1,5 @@
-// Compiled with DEVICE_TESTS, once the test project references 129 and stubs/DeviceStandIns.
-#if DEVICE_TESTS
+// Compiled with DEVICE_STANDIN_TESTS, once the test project references 129 and stubs/DeviceStandIns.
+#if DEVICE_STANDIN_TESTS
 using System.Diagnostics;
 using System.Threading;
 using DeviceStandIns;
