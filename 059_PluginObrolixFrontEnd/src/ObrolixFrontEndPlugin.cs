@@ -1,13 +1,9 @@
 using Obrolix.Consumer;
 using Plugin.Calrafen.TransactionExtension.FrontEnd;
 using Plugin.Calrafen.TransactionExtension.FrontEnd.TransItems;
-using Plugin.Obrolix.FrontEnd.Cart;
 using Plugin.Obrolix.FrontEnd.Handler;
 using Plugin.Obrolix.FrontEnd.Handlers;
-using Plugin.Obrolix.FrontEnd.Promotion;
 using Plugin.Obrolix.SharedClasses;
-using Plugin.Obrolix.SharedClasses.Fees;
-using Plugin.Obrolix.SharedClasses.Promotions;
 using Plugin.OrderAndDelivery.SharedClasses;
 using Plugin.PointsManagement.FrontEnd;
 using System;
@@ -17,13 +13,12 @@ using System.Windows.Forms;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.TransactionResumeData;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Forms;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Valnotia.Diagnostic;
+using Trace = Valnotia.Diagnostic.Trace;
 
 namespace Plugin.Obrolix.FrontEnd
 {
