@@ -67,6 +67,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public int GuestsNum
         {
             get { return guestsNum; }
+            set { guestsNum = value; }
         }
 
         public void SetGuestsNum(BLogic bl, int guests)
@@ -266,6 +267,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public DbPricelevel Pricelevel
         {
             get { return pricelevel; }
+            set { pricelevel = value; }
         }
 
         /// <summary>
