@@ -23,6 +23,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             TransNum = counters.GetNextTransNum();
         }
 
+        public void SetDocumentNumbers(LocalCounters counters)
+        {
+            SetDocumentNumbers(BL, counters);
+        }
+
         /// <summary>
         /// Hands the transaction's numbers back to the counters and clears them.
         /// </summary>
@@ -60,6 +65,36 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             bl.DB.Counters.ReuseInvoiceNum(InvoiceNum);
             InvoiceNum = 0;
             return true;
+        }
+        #endregion
+
+        #region Print counters, fiscal VAT code, resume state
+        public void ResetPrintCounters(BLogic bl)
+        {
+            GetPrintCounters(bl).Clear();
+        }
+
+        /// <summary>
+        /// Takes over the other transaction's print counts where they are higher than its own.
+        /// </summary>
+        public void MergePrintCounters(BLogic bl, Transaction other)
+        {
+            if (other == null) return;
+            foreach (var counter in other.GetPrintCounters(bl))
+            {
+                if (counter.Value > GetPrintCounter(bl, counter.Key)) SetPrintCounter(bl, counter.Key, counter.Value);
+            }
+        }
+
+        public bool SetFiscalVATCode(BLogic bl, string code)
+        {
+            FiscalVATCode = code;
+            return true;
+        }
+
+        public bool IsResumed
+        {
+            get { return ResumeInformation != null && ResumeInformation.Count > 0; }
         }
         #endregion
 
