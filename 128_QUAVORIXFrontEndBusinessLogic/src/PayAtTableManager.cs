@@ -499,7 +499,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 transaction.SetTransDate(this.BL.GetTransactionTimestamp());
                 transaction.BookkeepingDate = this.BL.BookkeepingDate;
                 if (countAlreadyPrintedReceipts > 0)
-                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Receipt, (TransMaster)transaction), countAlreadyPrintedReceipts);
+                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Receipt, (Transaction)transaction), countAlreadyPrintedReceipts);
                 if (this.CloseTransaction(transaction))
                 {
                     string xml = this.BL.SerializeToPrinter(transaction);
@@ -518,7 +518,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return (object)transaction.PrintImage;
                 }
             }
-            this.BL.DBM.Suspensions.SuspendTable((TransMaster)transaction, false);
+            this.BL.DBM.Suspensions.SuspendTable((Transaction)transaction, false);
             this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object)true);
             return (object)num;
         }
