@@ -125,6 +125,13 @@ namespace QUAVORIX.Core.DataClasses
             [Trl_T("Recalc for current transaction except for articles without VAT")]
             CurrentTransactionExceptArticlesWithNoVat = 4
         }
+        /// <summary>How a list key shows its list: Hide, Show, or ShowHide to toggle it.</summary>
+        public enum ShowListMode
+        {
+            Hide = 0,
+            Show = 1,
+            ShowHide = 2
+        }
         public enum ResetPrepaymentMode
         {
             WithoutVoucher = 0,

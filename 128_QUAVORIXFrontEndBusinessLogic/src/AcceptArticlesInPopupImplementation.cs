@@ -143,13 +143,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // NoKey result is set.
                         if (article != null && AllowedArticleIds.Contains(article.ID))
                         {
-                            myKey = new KeyData(KeyData.CategoryTypes.Article, article.ID);
+                            myKey = new KeyData(KeyData.KeyArticle, article.ID);
                             myKey.ArticleCode = article.Code;
                         }
                         else
                         {
                             BL.MsgError(Trl.T("Article with code '{0}' not found into popup!", articleCode));
-                            myKey = new KeyData(KeyData.CategoryTypes.NoKey);
+                            myKey = new KeyData(KeyData.KeyNotUsed);
                         }
                     }
                 }
@@ -195,7 +195,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         [Obsolete ("From version 7: AllowedArticleIds must be used")]
         public SortedSet<int> InitArticles(int popupId)
         {
-            return GetItems(popupId, KeyData.CategoryTypes.Article);
+            return GetItems(popupId, KeyData.KeyArticle);
         }
 
         protected static bool clearEventRegistered = false;

@@ -112,11 +112,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         switch (key.FunctionCode)
                         {
-                            case KeyData.Function.Payment:
-                            case KeyData.Function.FunctionKey:
-                            case KeyData.Function.SubTotal:
-                            case KeyData.Function.Currency:
-                            case KeyData.Function.Voucher:
+                            case KeyData.KeyPayment:
+                            case KeyData.KeyFunction:
+                            case KeyData.KeySubTotal:
+                            case KeyData.KeyCurrency:
+                            case KeyData.KeyVoucher:
                                 ResetNegativeQuantity(CurrentTransaction);
                                 break;
                         }
@@ -124,13 +124,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     switch (key.FunctionCode)
                     {
-                        case KeyData.Function.Persistence:
+                        case KeyData.KeyPersistence:
                             {
                                 //Persistence
                                 ProcessPersistenceKey(key.FunctionParameter, CurrentTransaction);
                                 break;
                             }
-                        case KeyData.Function.Article:
+                        case KeyData.KeyArticle:
                             //Article
                             Trace.Trc("Key: Article '{0}'", key.ArticleCode);
                             if (string.IsNullOrEmpty(key.ArticleCode))
@@ -183,61 +183,61 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             break;
 
-                        case KeyData.Function.ArticleComment:
+                        case KeyData.KeyArticleComment:
                             Trace.Trc("Key: ArticleComment '{0}'", key.FunctionParameter);
                             CurrentTransaction.AddArticleComment(this, key.FunctionParameter, key.KeyItemID);
                             RefreshTransactionItems(false);
                             break;
 
-                        case KeyData.Function.Barcode:
+                        case KeyData.KeyBarcode:
                             //Barcode
                             Trace.Trc("Key: Barcode");
                             ProcessBarcodeKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ShowBarcodePicture:
+                        case KeyData.KeyBarcodeTrigger:
                             // Show barcode picture
                             Trace.Trc("Key: Barcode");
                             CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.ShowBarcodePicture, null);
                             break;
 
-                        case KeyData.Function.IncQuantity:
+                        case KeyData.KeyIncrementQuantity:
                             //Inc Qty of last item
                             Trace.Trc("Key: Increment Quantity");
                             ProcessIncrementDecrementQuantityKeys(true, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.DecQuantity:
+                        case KeyData.KeyDecrementQuantity:
                             //Dec Qty of last item
                             Trace.Trc("Key: Decrement Quantity");
                             ProcessIncrementDecrementQuantityKeys(false, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.Discount:
+                        case KeyData.KeyDiscount:
                             //Discount
                             Trace.Trc("Key: Discount, ID={0}", key.FunctionParameter);
                             ProcessDiscountKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.PromoKey:
+                        case KeyData.KeyPromotion:
                             //Promotion
                             Trace.Trc("Key: Promotion, ID={0}", key.FunctionParameter);
                             ProcessPromotionKey(DB.GetPromotionByID(key.FunctionParameter));
                             break;
 
-                        case KeyData.Function.ChangePopuplayer:
+                        case KeyData.KeyLayer:
                             //Change popuplayer
                             Trace.Trc("Key: Layer {0}", key.FunctionParameter);
                             ProcessLayerKey(key.FunctionParameter);
                             break;
 
-                        case KeyData.Function.BackPopupLayer:
+                        case KeyData.KeyPreviousLayer:
                             //Previous popuplayer
                             Trace.Trc("Key: Return to previous layer");
                             ProcessPreviousLayerKey();
                             break;
 
-                        case KeyData.Function.Char:
+                        case KeyData.KeyChar:
                             // Character
                             Trace.Trc("Key: Char '{0}'", key.Chars);
                             // The key buffer is capped at 20 characters. Further chars are dropped
@@ -250,7 +250,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             break;
 
-                        case KeyData.Function.BackSpace:
+                        case KeyData.KeyBackSpace:
                             // Backspace
                             if (CurrentTransaction.KeyBuffer.Length > 0)
                                 CurrentTransaction.KeyBuffer = CurrentTransaction.KeyBuffer.Substring(0, CurrentTransaction.KeyBuffer.Length - 1);
@@ -258,7 +258,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             UserDisplay.KeyBuffer(CurrentTransaction.KeyBuffer);
                             break;
 
-                        case KeyData.Function.Cancel:
+                        case KeyData.KeyCancel:
                             // Cancel; if string not empty => empty string; else => cancel transaction
                             Trace.Trc("Key: Cancel, String='{0}'", CurrentTransaction.KeyBuffer);
                             // Cancel works in two stages: a non-empty buffer is only cleared. The
@@ -274,26 +274,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             CancelTransaction();
                             break;
 
-                        case KeyData.Function.Enter:
+                        case KeyData.KeyEnter:
                             // Enter
                             Trace.Trc("Key: Enter, String='{0}', parameter={1}", CurrentTransaction == null ? "" : CurrentTransaction.KeyBuffer, key.FunctionParameter);
 
                             ProcessEnterKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.FindArticle:
+                        case KeyData.KeyFindArticle:
                             // Find article
                             Trace.Trc("Key: FindArticle, ShowPrice={0}, Search={1}", key.FunctionParameter, key.SecondaryFunctionParameter);
                             ProcessFindArticleKey(key.FunctionParameter, key.SecondaryFunctionParameter);
                             break;
 
-                        case KeyData.Function.ShowArticleNotes:
+                        case KeyData.KeyShowArticleNotes:
                             // Article notes
                             Trace.Trc("Key: ShowArticleNotes");
                             ProcessShowArticleNotesKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.PopupLayer:
+                        case KeyData.KeyPopupLayer:
                             // Popup layer
                             Trace.Trc("Key: PopupLayer, ID={0}", key.FunctionParameter);
 
@@ -315,13 +315,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             CoordinEvent(BLogicEvents.OpenPopupLayer, p, null);
                             break;
 
-                        case KeyData.Function.Pricelevel:
+                        case KeyData.KeyPricelevel:
                             // Price level
                             Trace.Trc("Key: Pricelevel, ID={0}", key.FunctionParameter);
                             ProcessPricelevelKey(key.FunctionParameter, key.SecondaryFunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.Payment:
+                        case KeyData.KeyPayment:
                             // Payment
                             if (!CheckPermission("PayTransaction")) break;
 
@@ -332,13 +332,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessPaymentKey(key.FunctionParameter, 0, 0);
                             break;
 
-                        case KeyData.Function.ResetPayments:
+                        case KeyData.KeyResetPayments:
                             //Reset payments
                             Trace.Trc("Key: ResetPayments");
                             ProcessResetPayments(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.Currency:
+                        case KeyData.KeyCurrency:
                             // Currency
                             if (!CheckPermission("PayTransaction")) break;
 
@@ -346,7 +346,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessPaymentKey(0, key.FunctionParameter, 0);
                             break;
 
-                        case KeyData.Function.Voucher:
+                        case KeyData.KeyVoucher:
                             // Voucher
                             if (!CheckPermission("PayTransaction")) break;
 
@@ -364,59 +364,59 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 ProcessPaymentKey(0, 0, key.FunctionParameter);
                             break;
 
-                        case KeyData.Function.UOM:
+                        case KeyData.KeyUnitOfMeasure:
                             // Unit of measure
                             Trace.Trc("Key: UnitOfMeasure, ID={0}", key.FunctionParameter);
 
                             ProcessUOMKey(key.FunctionParameter);
                             break;
 
-                        case KeyData.Function.TransComment:
+                        case KeyData.KeyTransComment:
                             // Transaction comment
                             Trace.Trc("Key: TransComment");
                             ProcessTransCommentKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.Quantity:
+                        case KeyData.KeyQuantity:
                             // Quantity
                             Trace.Trc("Key: Quantity");
                             ProcessQuantityKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ManualTare:
+                        case KeyData.KeyManualTare:
                             // Manual Tare
                             Trace.Trc("Key: Manual Tare");
 
                             ProcessManualTareKey();
                             break;
 
-                        case KeyData.Function.Price:
+                        case KeyData.KeyPrice:
                             // Price
                             Trace.Trc("Key: Price");
 
                             ProcessPriceKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ResumeOldPrice:
+                        case KeyData.KeyResumeOldPrice:
                             // Resume old price
                             Trace.Trc("Key: ResumeOldPrice");
 
                             ProcessResumeOldPriceKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ShowPrice:
+                        case KeyData.KeyShowPrice:
                             // Show price
                             Trace.Trc("Key: ShowPrice");
                             ProcessShowPriceKey();
                             break;
 
-                        case KeyData.Function.ShowCustomSuspensionInfo:
+                        case KeyData.KeyShowSuspensionInfo:
                             // Show Custom Suspension Info
                             Trace.Trc("Key: ShowSuspensionInfo");
                             ProcessShowSuspensionInfo(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.NegativeArticle:
+                        case KeyData.KeyNegativeArticle:
                             // Negative article
                             Trace.Trc("Key: NegativeArticle");
 
@@ -432,42 +432,42 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessNegativeArticleKey(Convert.ToBoolean(key.FunctionParameter));
                             break;
 
-                        case KeyData.Function.NegativeItem:
+                        case KeyData.KeyNegativeProcedure:
                             // Negative item
                             ProcessNegativeArticleKey(true);
                             break;
 
-                        case KeyData.Function.VoidArticle:
+                        case KeyData.KeyVoidArticle:
                             // Void article
                             Trace.Trc("Key: VoidArticle");
                             ProcessVoidArticleKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.VoidAll:
+                        case KeyData.KeyVoidAll:
                             // Void all articles
                             Trace.Trc("Key: VoidAll");
                             ProcessVoidAllArticles();
                             break;
 
-                        case KeyData.Function.VoidOnlyLast:
+                        case KeyData.KeyVoidOnlyLast:
                             // Void only last article
                             Trace.Trc("Key: VoidOnlyLast");
                             ProcessVoidOnlyLastKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.Delete:
+                        case KeyData.KeyDelete:
                             // Delete
                             Trace.Trc("Key: Delete item");
                             ProcessDeleteKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.DeleteOnlyLast:
+                        case KeyData.KeyDeleteOnlyLast:
                             // Delete only last article
                             Trace.Trc("Key: DeleteOnlyLast");
                             ProcessDeleteOnlyLastKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.OfferArticle:
+                        case KeyData.KeyOfferArticle:
                             //Offer article
                             if (SupplementsManager.ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Offer, false))
                                 break;
@@ -479,7 +479,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Offer, false, false);
                             break;
 
-                        case KeyData.Function.OfferLastArticle:
+                        case KeyData.KeyOfferLastArticle:
                             // Offer last article
                             if (SupplementsManager.ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Offer, true))
                                 break;
@@ -488,13 +488,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Offer, false, true);
                             break;
 
-                        case KeyData.Function.OfferTransaction:
+                        case KeyData.KeyOfferTransaction:
                             // Offer transaction
                             Trace.Trc("Key: OfferTransaction");
                             ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Offer, true, false);
                             break;
 
-                        case KeyData.Function.DiscardArticle:
+                        case KeyData.KeyDiscardArticle:
                             // Discard article
                             if (SupplementsManager.ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Discard, false))
                                 break;
@@ -503,7 +503,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Discard, false, false);
                             break;
 
-                        case KeyData.Function.DiscardLastArticle:
+                        case KeyData.KeyDiscardLastArticle:
                             // Discard last article
                             if (SupplementsManager.ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Discard, true))
                                 break;
@@ -512,57 +512,57 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Discard, false, true);
                             break;
 
-                        case KeyData.Function.DiscardTransaction:
+                        case KeyData.KeyDiscardTransaction:
                             // Discard transaction
                             Trace.Trc("Key: DiscardTransaction");
                             ProcessArticleCausal(CurrentTransaction, key.FunctionParameter, DbArticleCausal.Types.Discard, true, false);
                             break;
 
-                        case KeyData.Function.Menu:
+                        case KeyData.KeyMenu:
                             // Menu
                             Trace.Trc("Key: Menu, ID={0}", key.FunctionParameter);
 
                             ProcessMenuKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.SpecifyLaterItems:
+                        case KeyData.KeySpecifyLaterItem:
                             // Specify later items
                             Trace.Trc("Key: SpecifyLaterItems");
 
                             // The menu is shown only when the parameter equals
                             // AutoModeShowMenu.Show. Any other value passes false.
-                            CurrentTransaction.SpecifyMenuLaterItems(this, key.FunctionParameter == (int)KeyData.AutoModeShowMenu.Show);
+                            CurrentTransaction.SpecifyMenuLaterItems(this, key.FunctionParameter == (int)KeyData.ShowListMode.Show);
                             break;
 
-                        case KeyData.Function.ReplaceMenuSelectedItem:
+                        case KeyData.KeyReplaceMenuSelectedItem:
                             // Replace item in menu
                             Trace.Trc("Key: ReplaceMenuSelectedItem");
 
                             CurrentTransaction.ReplaceMenuSelectedItem(this);
                             break;
 
-                        case KeyData.Function.DeconstructMenu:
+                        case KeyData.KeyDeconstructMenu:
                             // Deconstruct menu
                             Trace.Trc("Key: Deconstruct menu");
 
                             CurrentTransaction.DeconstructMenu(this);
                             break;
 
-                        case KeyData.Function.CloneMenu:
+                        case KeyData.KeyCloneMenu:
                             // Clone menu
                             Trace.Trc("Key: Clone menu");
 
                             CurrentTransaction.CloneMenu(this);
                             break;
 
-                        case KeyData.Function.FunctionKey:
+                        case KeyData.KeyFunction:
                             // Function
                             Trace.Trc("Key: Function, Num={0} Description={1}", key.FunctionParameter, KeyData.GetFunctionDescription(key.FunctionParameter));
 
                             ProcessFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
                             break;
 
-                        case KeyData.Function.Total:
+                        case KeyData.KeyTotal:
                             // Total
                             if (!CheckPermission("PayTransaction")) break;
 
@@ -571,55 +571,55 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessTotalKey();
                             break;
 
-                        case KeyData.Function.SubTotal:
+                        case KeyData.KeySubTotal:
                             // SubTotal
                             Trace.Trc("Key: SubTotal");
 
                             ProcessSubTotal(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.MultiSplitCount:
+                        case KeyData.KeyMultiSplit:
                             //Multisplit count
                             Trace.Trc("Key: Multi split");
 
                             ProcessMultisplit(CurrentTransaction, MultiSplitParameters.ChooseAction);
                             break;
 
-                        case KeyData.Function.DivideInto:
+                        case KeyData.KeyDivideInto:
                             //Divide into
                             Trace.Trc("Key: Divide into");
 
                             ProcessDivideInto(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.MultiSplitAmount:
+                        case KeyData.KeySplit:
                             //Multisplit by amount
                             Trace.Trc("Key: Multi split");
 
                             ProcessMultisplit(CurrentTransaction, (MultiSplitParameters)key.FunctionParameter);
                             break;
 
-                        case KeyData.Function.ExpenseNote:
+                        case KeyData.KeyExpenseNote:
                             // ExpenseNote
                             Trace.Trc("Key: ExpenseNote, parameter={0} - {1}", key.FunctionParameter, key.SecondaryFunctionParameter);
 
                             ProcessExpenseNoteKeys(key.FunctionParameter, key.SecondaryFunctionParameter);
                             break;
 
-                        case KeyData.Function.CardNumber:
+                        case KeyData.KeyCardNumber:
                             // Card Number
                             Trace.Trc("Key: CardNumber");
                             ProcessCardNumberKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.FindCustomer:
+                        case KeyData.KeyFindCustomer:
                             // FindCustomer
                             Trace.Trc("Key: FindCustomer, parameter={0}", key.FunctionParameter);
 
                             ProcessFindCustomerKey((StringMatchingMode)key.FunctionParameter);
                             break;
 
-                        case KeyData.Function.Customer:
+                        case KeyData.KeyCustomer:
                             // Customer
                             Trace.Trc("Key: Customer, ID={0}", key.FunctionParameter);
 
@@ -645,7 +645,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             AddCustomer(null, customerNumber, true, true);
                             break;
 
-                        case KeyData.Function.Prepayment:
+                        case KeyData.KeyPrepayment:
                             // Prepayment
                             if (!CheckPermission("PayTransaction")) break;
 
@@ -653,7 +653,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             PPM.AddPrepayment(CurrentTransaction, key.FunctionParameter, (PrepayMode)key.SecondaryFunctionParameter);
                             break;
 
-                        case KeyData.Function.SuspendCustomer:
+                        case KeyData.KeySuspendCustomer:
                             // Suspend customer
                             if (CurrentTransaction.GetHasSaleItemsDefined(this))
                             {
@@ -672,19 +672,19 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 OperatorLogout();
                             break;
 
-                        case KeyData.Function.CustomerInfo:
+                        case KeyData.KeyCustomerInfo:
                             // CustomerInfo
                             Trace.Trc("Key: CustomerInfo");
                             ProcessCustomerInfoKey(key.FunctionParameter, key.SecondaryFunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ItemInfo:
+                        case KeyData.KeyItemsDietaryInfo:
                             // ItemInfo
                             Trace.Trc("Key: ItemInfo");
                             ProcessItemInfoKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ChangeVat1:
+                        case KeyData.KeyChangeVat:
                             // ChangeVat
                             if (!CheckPermission("ChangeVatRate"))
                             {
@@ -696,7 +696,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessChangeVat(key.FunctionParameter, (KeyData.ChangeVatMode)key.SecondaryFunctionParameter, key.KeyText, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ChangeVatWithRecalc:
+                        case KeyData.KeyChangeVATwithRecalc:
                             // ChangeVat
                             if (!CheckPermission("ChangeVatRate"))
                             {
@@ -708,7 +708,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessChangeVatWithRecalc(key.FunctionParameter, (KeyData.ChangeVatWithRecalcMode)key.SecondaryFunctionParameter, key.KeyText, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ResetVat:
+                        case KeyData.KeyResetVAT:
                             // ResetVat
                             if (!CheckPermission("ResetVatRate"))
                             {
@@ -720,7 +720,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessResetVat(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ResetVatWithRecalc:
+                        case KeyData.KeyResetVATwithRecalc:
                             // ResetVatWithRecalc
                             if (!CheckPermission("ResetVatRate"))
                             {
@@ -732,7 +732,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessResetVatWithRecalc();
                             break;
 
-                        case KeyData.Function.TaxExemption:
+                        case KeyData.KeyTaxExemption:
                             // Tax exemption
                             if (!CheckPermission("TaxExemption"))
                             {
@@ -744,61 +744,61 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             ProcessTaxExemption(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.PrepaymentToCredit:
+                        case KeyData.KeyPrepaymentToCredit:
                             // PrepaymentToCredit
                             Trace.Trc("Key: PrepaymentToCredit");
                             ProcessPrepaymentToCredit(Convert.ToBoolean(key.FunctionParameter), false);
                             break;
 
-                        case KeyData.Function.ForceIdentificationOnly:
+                        case KeyData.KeyForceIdentificationOnly:
                             // ForceIdentificationOnly
                             Trace.Trc("Key: ForceIdentificationOnly");
                             ProcessForceIdentificationOnly(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.SwapSubsidyFlag:
+                        case KeyData.KeySwapSubsidyFlag:
                             // Swap subsidy flag
                             Trace.Trc("Key: SwapSubsidyFlag");
                             ProcessSwapSubsidyFlag(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.Macro:
+                        case KeyData.KeyMacro:
                             // Macro
                             Trace.Trc("Key: Macro, ID={0}", key.FunctionParameter);
                             ProcessMacroKey(key.FunctionParameter, false, key.Sender);
                             break;
 
-                        case KeyData.Function.HiddenMacro:
+                        case KeyData.KeyHiddenMacro:
                             // Hidden Macro
                             Trace.Trc("Key: HiddenMacro, ID={0}", key.FunctionParameter);
                             ProcessHiddenMacroKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.StopMacro:
+                        case KeyData.KeyStopMacro:
                             // StopMacro
                             Trace.Trc("Key: StopMacro");
                             AbortMacro = true;
                             break;
 
-                        case KeyData.Function.TransCausal:
+                        case KeyData.KeyTransCausal:
                             // Transaction causal
                             Trace.Trc("Key: Transaction causal, ID={0}", key.FunctionParameter);
 
                             ProcessTransCausalKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ShowCourseOrderNumbers:
+                        case KeyData.KeyShowCourseOrderNums:
                             // Course order numbers
                             Trace.Trc("Key: Show course order numbers");
                             ProcessShowCourseOrderNums();
                             break;
 
-                        case KeyData.Function.Course:
+                        case KeyData.KeyToggleCurrentCourse:
                             // Course
                             ProcessCourseKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ShowCoursesList:
+                        case KeyData.KeySwitchCourseDisplayMode:
                             // ShowHide toggles the list. Otherwise the list is shown only for the
                             // Show value, and any other value hides it. ShowSeatList below works
                             // the same way.
@@ -808,55 +808,55 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 ShowCoursesList = key.FunctionParameter == (int)KeyData.ShowListMode.Show;
                             break;
 
-                        case KeyData.Function.CallCourse:
+                        case KeyData.KeyCallCourse:
                             // Call course
                             Trace.Trc("Key: Call course. ID={0}", key.FunctionParameter);
                             ProcessCallCourseKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.SelectCurrentSeatNumber:
+                        case KeyData.KeySelectCurrentSeatNumber:
                             // Select a seat
                             Trace.Trc("Key: Select current seat.");
                             ProcessSelectCurrentSeatNumber(key.FunctionParameter, key.KeyText, CurrentTransaction);
                             break;
-                        case KeyData.Function.ShowSeatNumbers:
+                        case KeyData.KeyShowSeatNumbers:
                             // Seat numbers
                             Trace.Trc("Key: Show seat numbers.");
                             ProcessShowSeatNumbers();
                             break;
 
-                        case KeyData.Function.ShowSeatList:
+                        case KeyData.KeySwitchSeatDisplayMode:
                             if (key.FunctionParameter == (int)KeyData.ShowListMode.ShowHide)
                                 ShowSeatsList = !ShowSeatsList;
                             else
                                 ShowSeatsList = key.FunctionParameter == (int)KeyData.ShowListMode.Show;
                             break;
 
-                        case KeyData.Function.PrintCourseAgain:
+                        case KeyData.KeyPrintCourseAgain:
                             // Print course again
                             Trace.Trc("Key: Print course again. ID={0}", key.FunctionParameter);
                             ProcessPrintCourseAgainKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.DontPrintCourse:
+                        case KeyData.KeyDontPrintCourse:
                             // Dont print course
                             Trace.Trc("Key: Dont print course. ID={0}", key.FunctionParameter);
                             ProcessDontPrintCourseKey(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.SendNowToProdCenters:
+                        case KeyData.KeySendNowToProductionCenters:
                             // Send now to production centers
                             Trace.Trc("Key: Print now course. ID={0}", key.FunctionParameter);
                             ProcessSendNowToProdCentersKey(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.Program:
+                        case KeyData.KeyExternalProgram:
                             // External program
                             Trace.Trc("Key: External program. ID={0}", key.FunctionParameter);
                             ProcessExternalProgramKey(key.FunctionParameter);
                             break;
 
-                        case KeyData.Function.Table:
+                        case KeyData.KeyTableByNumber:
                             // Select table
                             if (_lockDoubleKeyPress)
                                 return;
@@ -873,20 +873,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             break;
 
-                        case KeyData.Function.ChangeDefaultHall:
+                        case KeyData.KeyChangeDefaultHall:
                             // Select a hall
                             Trace.Trc("Key: ChangeDefaultHall");
                             ProcessChangeDefaultHallKey();
                             break;
 
-                        case KeyData.Function.GuestsCount:
+                        case KeyData.KeyGuestsNum:
                             // Guest number
                             Trace.Trc("Key: GuestsNum");
                             ProcessGuestsNumKey();
                             break;
 
-                        case KeyData.Function.ChangeToGlobalTables:
-                        case KeyData.Function.ChangeToLocalTables:
+                        case KeyData.KeyTablesOverview:
+                        case KeyData.KeyTables:
                             // Switch tables
                             if (_lockDoubleKeyPress)
                                 return;
@@ -897,7 +897,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 Trace.Trc("Key: Tables");
                                 // Local tables are chosen when the key is ChangeToLocalTables. The
                                 // global key passes false.
-                                ProcessTables(key.FunctionCode == KeyData.Function.ChangeToLocalTables);
+                                ProcessTables(key.FunctionCode == KeyData.KeyTables);
                             }
                             finally
                             {
@@ -905,7 +905,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             break;
 
-                        case KeyData.Function.SuspendedTransactionsByTable:
+                        case KeyData.KeySuspendedTransactionsByTable:
                             if (_lockDoubleKeyPress)
                                 return;
 
@@ -921,18 +921,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             break;
 
-                        case KeyData.Function.SuspendedTransactionsByCustomer:
+                        case KeyData.KeySuspendedTransactionsByCustomer:
                             Trace.Trc("Key: KeySuspendedTransactionsByCustomer");
                             ProcessSuspendedTransactionsByCustomer(CurrentTransaction);
                             break;
 
-                        case KeyData.Function.ReceiveMessage:
+                        case KeyData.KeyReadMessage:
                             // Read message
                             Trace.Trc("Key: KeyReceiveMessage");
                             ProcessReadMessage();
                             break;
 
-                        case KeyData.Function.OperatorLanguage:
+                        case KeyData.KeyOperatorLanguage:
                             {
                                 // Set Operator language
                                 string language = Trl.HashToLanguageCode(key.FunctionParameter);
@@ -942,7 +942,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 Display.OperatorLanguage();
                                 break;
                             }
-                        case KeyData.Function.CustomerLanguage:
+                        case KeyData.KeyCustomerLanguage:
                             {
                                 // Set Customer language
                                 string language = Trl.HashToLanguageCode(key.FunctionParameter);
@@ -951,7 +951,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 UpdateDisplays(display => display.CustomerLanguage());
                                 break;
                             }
-                        case KeyData.Function.JoinArticlesOnScreen:
+                        case KeyData.KeyJoinArticlesOnScreen:
                             // Join articles on screen
                             Trace.Trc("Key: JoinArticlesOnScreen");
                             // JoinArticlesOnScreen gets the transaction by ref and also returns
@@ -959,20 +959,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             CurrentTransaction = JoinArticlesOnScreen(ref CurrentTransaction);
                             break;
 
-                        case KeyData.Function.RemoveItemType:
+                        case KeyData.KeyRemoveItemType:
                             // Remove item type
                             Trace.Trc("Key: Remove item type {0}", key.FunctionParameter);
                             ProcessRemoveItemType(key.FunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.AddManualTaxes:
+                        case KeyData.KeyAddManualTaxes:
                             //Add manual tax by type 
                             Trace.Trc("Key: Add Manual Taxes item type {0}", key.FunctionParameter);
                             CurrentTransaction.AddManualTax(this, key.FunctionParameter);
                             RefreshTransactionItems(false);
                             break;
 
-                        case KeyData.Function.SelectLastAddedItem:
+                        case KeyData.KeySelectLastItem:
                             {
                                 // Select last added item
                                 if (CurrentTransaction.SubItemsCount <= 0)
@@ -984,7 +984,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 break;
                             }
 
-                        case KeyData.Function.RemoveSelectedItems:
+                        case KeyData.KeyClearSelection:
                             {
                                 // Remove selected items
                                 CurrentTransaction.ClearSelection(this);
@@ -992,77 +992,77 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 break;
                             }
 
-                        case KeyData.Function.CloseAllPopupLayers:
+                        case KeyData.KeyCloseAllPopupLayers:
                             // Closing popups by key takes effect only inside a macro. A manual
                             // press does nothing.
                             if (MacroRunning)
                                 CoordinEvent(BLogicEvents.CloseAllPopupLayers, null, null);
                             break;
 
-                        case KeyData.Function.CloseCurrentPopupLayer:
+                        case KeyData.KeyCloseLayer:
                             if (MacroRunning)
                                 CoordinEvent(BLogicEvents.CloseCurrentPopupLayer, null, null);
                             break;
 
-                        case KeyData.Function.ResetPromotions:
+                        case KeyData.KeyResetPromotions:
                             Trace.Trc("Key: Reset promotions, param= {0}", key.FunctionParameter);
                             ProcessResetPromotions((ResetPromoActions)key.FunctionParameter);
                             break;
 
-                        case KeyData.Function.ChangeAbcOnArea:
+                        case KeyData.KeyChangeAbc:
                             // Change abc on area
                             Trace.Trc("Key: Change abc, param= {0}", key.FunctionParameter);
                             CoordinEvent(BLogicEvents.ChangeAbcOnArea, key.FunctionParameter, key.SecondaryFunctionParameter);
                             break;
 
-                        case KeyData.Function.ShowArticleCustomAttributes:
+                        case KeyData.KeyShowArticleCustomAttributes:
                             // Show article custom attributes
                             Trace.Trc("Key: ShowArticleCustomAttributes");
                             ProcessShowArticleCustomAttributes(key.FunctionParameter, key.SecondaryFunctionParameter, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.EnableDisableKeys:
+                        case KeyData.KeyEnableDisableKeys:
                             Trace.Trc("Key: Enable/disable keys, param= {0}", key.FunctionParameter);
                             ProcessEnableDisableKeys(key, CurrentTransaction);
                             break;
 
-                        case KeyData.Function.CertificationInfo:
+                        case KeyData.KeyCertificationInfo:
                             //Certification informations
                             Trace.Trc("Key: KeyCertificationInfo");
                             CoordinEvent(BLogicEvents.CertificationInfo, key.FunctionParameter, key.SecondaryFunctionParameter);
                             break;
 
-                        case KeyData.Function.SwapItem:
+                        case KeyData.KeySwapItem:
                             {
                                 Trace.Trc("Key: KeySwapItem");
                                 ProcessSwapItem(key.FunctionParameter, CurrentTransaction);
                                 break;
                             }
-                        case KeyData.Function.KeyQRCodeSetup:
+                        case KeyData.KeyQRCodeSetup:
                             Trace.Trc("Key: KeyQRCodeSetup");
                             ProcessKeyQRCodeSetup();
                             break;
-                        case KeyData.Function.NotUsedType:
+                        case KeyData.KeyNotUsed:
                             Trace.Trc("Key: Not Used Type");
                             break;
-                        case KeyData.Function.ExtendedSearchCustomerByCompanyId:
+                        case KeyData.FuncSearchCustomerByCompany:
                             ProcessExtendedCustomerSearch("company_id", key.FunctionParameter, key.SecondaryFunctionParameter);
                             break;
-                        case KeyData.Function.ExtendedSearchCustomerByCostCenterId:
+                        case KeyData.FuncSearchCustomerByCostCenter:
                             ProcessExtendedCustomerSearch("cost_center_id", key.FunctionParameter, key.SecondaryFunctionParameter);
                             break;
-                        case KeyData.Function.SearchCustomerExtended:
+                        case KeyData.FuncSearchCustomerExtended:
                             ProcessSearchCustomerExtended(key.FunctionParameter);
                             break;
-                        case KeyData.Function.ActivateDietaryFilters:
+                        case KeyData.FuncActivateDietaryFilters:
                             Trace.Trc("Key: Activate Dietary Filters");
                             ProcessActivateDietaryFilters(CurrentTransaction);
                             break;
-                        case KeyData.Function.SearchItemsByDietary:
+                        case KeyData.FuncSearchItemsByDietary:
                             Trace.Trc("Key: Search Items By Dietary");
                             ProcessSearchItemsByDietary(CurrentTransaction);
                             break;
-                        case KeyData.Function.PromoForMarkedArticles:
+                        case KeyData.KeyPromoForMarkedArticles:
                             ProcessPromoForMarkedArticles(CurrentTransaction);
                             break;
                         default:

@@ -32,7 +32,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// The permission check runs before anything is journaled or executed. On refusal,
 			// AbortMacro is set so any macro driving these keys stops rather than running its
 			// remaining steps.
-			if (!new KeyData(KeyData.FType.Function, functionNum)
+			if (!new KeyData(KeyData.KeyFunction, functionNum)
 				{
 					SecondaryFunctionParameter = functionParameter
 				}.IsAllowed(this, CurrentTransaction, out errorMsg))
@@ -55,23 +55,23 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			switch (functionNum)
 			{
 				case 0:
-				case KeyData.CodeKeyLogoutOperator:
-				case KeyData.CodeKeyPermission:
-				case KeyData.CodeKeyPermissionMerge:
+				case KeyData.FuncLogout:
+				case KeyData.FuncOperatorPermissions:
+				case KeyData.FuncMergeOperatorPermissions:
 					break;
 				default:
 					JM.JournalTime(this, Trl.TS("Executed function: {0}", functionNum));
 
 					// The keys listed here are journaled but kept out of the activity log.
-					if (functionNum != KeyData.CodeKeyInsertCustomer && functionNum != 30
+					if (functionNum != KeyData.FuncInsertCustomer && functionNum != 30
 																 && functionNum != 37
 																 && functionNum != 31
 																 && functionNum != 32
 																 && functionNum != 38
 																 && functionNum != 39
-																 && functionNum != KeyData.CodeKeyPauseOperator
-																 && functionNum != KeyData.CodeKeyOpenDrawer
-																 && functionNum != KeyData.CodeKeyOpenDrawerAccounting)
+																 && functionNum != KeyData.FuncPause
+																 && functionNum != KeyData.FuncOpenDrawer
+																 && functionNum != KeyData.FuncOpenSecondDrawer)
 					{
 						DbActivityLog dbActivityLog = new DbActivityLog(DB.Till.ID, this.CurrentOperator);
 						dbActivityLog.SetDataFunctionKey(functionNum, functionParameter);
@@ -97,14 +97,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			switch (functionNum)
 			{
-				case KeyData.CodeKeyLogoutOperator:
+				case KeyData.FuncLogout:
 					OperatorLogout();
 					break;
-				case KeyData.CodeKeyPauseOperator:
+				case KeyData.FuncPause:
 					OperatorPause();
 					break;
-				case KeyData.CodeKeyPermission:
-				case KeyData.CodeKeyPermissionMerge:
+				case KeyData.FuncOperatorPermissions:
+				case KeyData.FuncMergeOperatorPermissions:
 					// Any parameter other than 1 or 2 falls back to NextTransaction. For example,
 					// 5 behaves like 0.
 					ResetPermissionTypes resetType;
@@ -123,7 +123,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							resetType = ResetPermissionTypes.NextTransaction;
 							break;
 					}
-					if (functionNum == KeyData.CodeKeyPermissionMerge)
+					if (functionNum == KeyData.FuncMergeOperatorPermissions)
 					{
 						// The audit entry is recorded even if OperatorPermissions ends up not
 						// changing anything.
@@ -133,9 +133,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "OperatorPermissions - ResetType: " + resetType.ToString());
 					}
-					OperatorPermissions(functionNum, functionNum == KeyData.CodeKeyPermissionMerge, resetType);
+					OperatorPermissions(functionNum, functionNum == KeyData.FuncMergeOperatorPermissions, resetType);
 					break;
-				case KeyData.CodeKeyChangeOperator:
+				case KeyData.FuncChangeOperator:
 					// The audit entry is added only after the permission check passes, so a
 					// refused change is not audited.
 					if (!CheckPermission("ChangeOperator"))
@@ -145,7 +145,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "ChangeOperator");
 					ChangeOperator(functionParameter, CurrentTransaction);
 					break;
-				case KeyData.CodeKeyResetPermissions:
+				case KeyData.FuncResetPermissionOverrides:
 					ResetPermissions();
 					// The audit entry is added after ResetPermissions returns and is kept whether
 					// or not an operator switch follows.
@@ -180,7 +180,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// display follows the permission reset.
 					RefreshTransactionItems();
 					break;
-				case KeyData.CodeKeyStornoWithdrawal:
+				case KeyData.FuncStornoWithdrawal:
 					if (!CheckPermission("StornoTransaction") || !CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
@@ -189,7 +189,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// matching member passes through as an unnamed enum value.
 					ProcessStornoWithdrawal((DbWithdrawal.Types)functionParameter);
 					break;
-				case KeyData.CodeKeyResetPrepaymentMediumCard:
+				case KeyData.FuncResetPrepaymentCardBalanceAlphanumerickeypad:
 					if (!CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
@@ -199,14 +199,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// small-card variant.
 					PPM.ResetPrepaymentCardBalance((KeyData.ResetPrepaymentMode)Enum.Parse(typeof(KeyData.ResetPrepaymentMode), functionParameter.ToString()), false, ref CurrentTransaction);
 					break;
-				case KeyData.CodeKeyResetPrepaymentSmallCard:
+				case KeyData.FuncResetPrepaymentCardBalanceNumerickeypad:
 					if (!CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
 					}
 					PPM.ResetPrepaymentCardBalance((KeyData.ResetPrepaymentMode)Enum.Parse(typeof(KeyData.ResetPrepaymentMode), functionParameter.ToString()), true, ref CurrentTransaction);
 					break;
-				case KeyData.CodeKeyResetPrepaymentSmallCardOthers:
+				case KeyData.FuncResetPrepaymentCardBalanceByCustomer:
 					if (!CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
@@ -215,13 +215,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// other cards.
 					PPM.ResetPrepaymentCardBalance((KeyData.ResetPrepaymentMode)Enum.Parse(typeof(KeyData.ResetPrepaymentMode), functionParameter.ToString()), true, ref CurrentTransaction, true);
 					break;
-				case KeyData.CodeKeyInsertCustomer:
+				case KeyData.FuncInsertCustomer:
 					Trace.Trc("Key: Insert customer, customer template ID={0}", functionParameter);
 					// The second argument tells InsertCustomer whether a customer is already
 					// attached to the transaction.
 					InsertCustomer(functionParameter, CurrentTransaction.Customer != null);
 					break;
-				case KeyData.CodeKeyUpdateCustomer:
+				case KeyData.FuncUpdateCustomer:
 					// Updating a customer needs the server, so it is refused while offline.
 					if (!DBM.Online)
 					{
@@ -231,27 +231,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					Trace.Trc("Key: Update customer");
 					ProcessUpdateCustomer(CurrentTransaction);
 					break;
-				case KeyData.CodeKeyAssignBarcode:
+				case KeyData.FuncAssociateBarcode:
 					Trace.Trc("Key: Assign barcode");
 					ProcessAssignBarcode(CurrentTransaction);
 					break;
-				case KeyData.CodeKeyAssignOperToTabGroup:
+				case KeyData.FuncAssignOperatorToTableGroups:
 					Trace.Trc("Key: Assign operator to table groups");
 					AssignOperatorToTableGroups();
 					break;
-				case KeyData.CodeKeyAssignTabGroupToOper:
+				case KeyData.FuncAssignTableGroupToOperators:
 					Trace.Trc("Key: Assign table group to operators");
 					AssignTableGroupToOperators();
 					break;
-				case KeyData.CodeKeyAssignOwnTablesToOper:
+				case KeyData.FuncAssignOwnTablesToOperators:
 					Trace.Trc("Key: Assign own tables to operators");
 					AssignOwnTablesToOperators();
 					break;
-				case KeyData.CodeKeyAssignOwnTablesToTableGroups:
+				case KeyData.FuncAssignOwnTablesToTableGroups:
 					Trace.Trc("Key: Assign own tables to table groups");
 					AssignOwnTablesToTableGroups();
 					break;
-				case KeyData.CodeKeyTransferOwnTablesOwnershipToOp:
+				case KeyData.FuncTransferOwnTablesOwnership:
 					if (!CheckPermission("TransferOwnTablesOwnershipToOp"))
 					{
 						break;
@@ -259,7 +259,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					Trace.Trc("Key: Transfer own tables ownership to operator : {0}", functionParameter);
 					TransferOwnTablesOwnership(functionParameter);
 					break;
-				case KeyData.CodeKeyGetTableOwnership:
+				case KeyData.FuncGetTableOwnership:
 					if (!CheckPermission("GetTableOwnership"))
 					{
 						break;
@@ -267,7 +267,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					Trace.Trc("Key: Get table ownership");
 					GetTableOwnership();
 					break;
-				case KeyData.CodeKeyGetAllTablesOwnershipsOfOperators:
+				case KeyData.FuncGetAllTablesOwnershipsOfOperators:
 					if (!CheckPermission("GetTableOwnership"))
 					{
 						break;
@@ -275,7 +275,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					Trace.Trc("Key: Get all tables ownerships of operator");
 					GetAllTablesOwnershipsOfOperators();
 					break;
-				case KeyData.CodeKeyMoveTableBill:
+				case KeyData.FuncMoveTableBill:
 					if (!CheckPermission("MoveTableBill"))
 					{
 						break;
@@ -283,7 +283,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					Trace.Trc("Key: Move table bill mode:{0}", functionParameter);
 					MoveTableBill(functionParameter);
 					break;
-				case KeyData.CodeKeyTransferSingleTableOwnershipToOp:
+				case KeyData.FuncAssignSingleTableOwnership:
 					if (!CheckPermission("TransferOwnTablesOwnershipToOp"))
 					{
 						break;
@@ -291,15 +291,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					Trace.Trc("Key: Transfer single table ownership to operator");
 					TransferSingleTableOwnership(functionParameter, CurrentTransaction);
 					break;
-				case KeyData.CodeKeyResumeDeletedTable:
+				case KeyData.FuncResumeDeletedTable:
 					Trace.Trc("Key: Resume a deleted table");
 					DBM.Suspensions.ResumeDeletedTable(CurrentTransaction);
 					break;
-				case KeyData.CodeKeyDisconnectServer:
+				case KeyData.FuncDisconnectServer:
 					DBM.DisconnectServer(this);
 					additionalLoggings.Add(LogActivity.Disconnect, "DisconnectServer");
 					break;
-				case KeyData.CodeKeySendDataFromTillAdmin:
+				case KeyData.FuncCopyJournalToDB:
 					if (DBM.Online)
 					{
 						// Sending runs on a thread-pool thread, so the key returns at once. Its
@@ -311,7 +311,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						MsgError(Trl.T("This function is not available when the till is offline"));
 					}
 					break;
-				case KeyData.CodeKeyCopyJournals:
+				case KeyData.FuncCopyJournalToFile:
 					WarningInformation(Trl.T("Exporting journal files..."));
 					// The finally block closes the progress warning even when the copy throws. In
 					// that case the audit entry is not added, because the exception leaves the
@@ -326,7 +326,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						WarningClose();
 					}
 					break;
-				case KeyData.CodeKeyConnectAndSendData:
+				case KeyData.FuncConnectAndSend:
 					// Parameter mapping: 0 = check version, 1 = no check, 2 = P2P with check, 3 =
 					// P2P without check. The first flag is true for 0 and 2, and the second is
 					// true for 2 and 3.
@@ -358,17 +358,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					additionalLoggings.Add(LogActivity.CopyJournalToFile, message + " - Data export");
 					additionalLoggings.Add(LogActivity.Disconnect, message + " - Disconnection");
 					break;
-				case KeyData.CodeKeyConnectServerIfForced:
+				case KeyData.FuncConnectServer:
 					DBM.ReconnectServerImmediate(this, ref CurrentTransaction);
 					additionalLoggings.Add(LogActivity.Connect, "ConnectServer");
 					break;
-				case KeyData.CodeKeySendDataToServerP2P:
+				case KeyData.FuncForceDisconnectionFromP2P:
 					P2PM.ForceDisconnectionFromP2P(false);
 					break;
-				case KeyData.CodeKeyConnectServerViaP2P:
+				case KeyData.FuncConnectToP2P:
 					P2PM.ConnectToP2P(false);
 					break;
-				case KeyData.CodeKeyShowP2pClient:
+				case KeyData.ListDevicesInP2P:
 					// The P2P list is shown only when MSP exists, has started and is not flagged
 					// as stopped in DB.
 					if (MSP != null && MSP.Started && !DB.MSPStopped)
@@ -380,13 +380,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						MsgInfo(Trl.T("The P2P is not active in this moment." + "\n" + "Please retry later."), 20);
 					}
 					break;
-				case KeyData.CodeKeyConnectAndUpdateSnapshot:
+				case KeyData.FuncDatabaseSnapshot:
 					DBM.DownloadSnapshotBackground(this, CurrentTransaction, DB.SystemParameters?.TimeZoneID, new DownloadSnapshotData { DownloadMode = SnapshotDownloadMode.CentralDB });
 					break;
-				case KeyData.CodeKeyUpdateSnapshotFromPOS:
+				case KeyData.FuncReadConfig:
 					DBM.RefreshSnapshotFromFile(this, ref CurrentTransaction, DB.SystemParameters?.TimeZoneID);
 					break;
-				case KeyData.CodeKeyHaveAllTransactionsSent:
+				case KeyData.FuncExportAllTransactions:
 					WarningInformation(Trl.T("Exporting transactions..."));
 
 					// Same pattern as the journal copy: the warning always closes, and the audit
@@ -401,7 +401,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						WarningClose();
 					}
 					break;
-				case KeyData.CodeKeyHaveOfflineTransactionsSent:
+				case KeyData.FuncExportOfflineTransactions:
 					WarningInformation(Trl.T("Exporting transactions..."));
 
 					try
@@ -417,7 +417,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						WarningClose();
 					}
 					break;
-				case KeyData.CodeKeyP2psendAllTransactionsServer:
+				case KeyData.FuncP2PExportAllTransactions:
 					WarningInformation(Trl.T("Exporting transactions..."));
 					try
 					{
@@ -429,7 +429,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						WarningClose();
 					}
 					break;
-				case KeyData.CodeKeyP2psendOfflineTransactionsServer:
+				case KeyData.FuncP2PExportOfflineTransactions:
 					WarningInformation(Trl.T("Exporting transactions..."));
 					try
 					{
@@ -442,7 +442,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						WarningClose();
 					}
 					break;
-				case KeyData.CodeKeyCloseAndShutdown:
+				case KeyData.FuncShutdownWindows:
 					// The operator must confirm before TerminateProgram runs. Declining does
 					// nothing except what is already logged.
 					if (!MsgQuestion(Trl.T("Do you want to close QUAVORIX" + "\n" + "and shutdown the till?")))
@@ -451,22 +451,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					TerminateProgram(BLogicEvents.Shutdown);
 					break;
-				case KeyData.CodeKeyCloseAndReboot:
+				case KeyData.FuncRebootWindows:
 					if (!MsgQuestion(Trl.T("Do you want to close QUAVORIX" + "\n" + "and reboot the till?")))
 					{
 						break;
 					}
 					TerminateProgram(BLogicEvents.Reboot);
 					break;
-				case KeyData.CodeKeyOpenDrawer:
+				case KeyData.FuncOpenDrawer:
 					// Parameter 0 passes true as the second argument. Any other value passes
 					// false.
 					ManuallyOpenDrawer(false, functionParameter == 0);
 					break;
-				case KeyData.CodeKeyOpenDrawerAccounting:
+				case KeyData.FuncOpenSecondDrawer:
 					ManuallyOpenDrawer(true, functionParameter == 0);
 					break;
-				case KeyData.CodeKeyPrintReport:
+				case KeyData.FuncReport:
 					if (!CheckPermission("TillReport"))
 					{
 						break;
@@ -492,7 +492,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						MsgError(Trl.T("Report template with ID={0} not found", functionParameter));
 					}
 					break;
-				case KeyData.CodeKeyFiscalPrintFromDate:
+				case KeyData.FuncPrintEJByDate:
 					{
 						// A missing fiscal printer uses break and still reaches the audit loop. A
 						// failed permission check, a failed date validation or a cancelled keypad
@@ -544,7 +544,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						CoordinEvent(BLogicEvents.PrintEJByDate, fiscPrintByDateData);
 						break;
 					}
-				case KeyData.CodeKeyFiscalPrintFromNumber:
+				case KeyData.FuncPrintEJByNumber:
 					{
 						if (!IsFiscalPrinterPresent())
 						{
@@ -582,7 +582,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						CoordinEvent(BLogicEvents.PrintEJByNumber, fiscPrintByNumData);
 						break;
 					}
-				case KeyData.CodeKeyFiscalReportFromDate:
+				case KeyData.FuncPrintFiscalRepByDate:
 					{
 						if (!IsFiscalPrinterPresent())
 						{
@@ -623,7 +623,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						CoordinEvent(BLogicEvents.PrintFiscalReportByDate, fiscRepByDateData);
 						break;
 					}
-				case KeyData.CodeKeyFiscalReportFromNumber:
+				case KeyData.FuncPrintFiscalRepByNumber:
 					{
 						if (!IsFiscalPrinterPresent())
 						{
@@ -656,7 +656,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						CoordinEvent(BLogicEvents.PrintFiscalReportByNumber, fiscRepByNumData);
 						break;
 					}
-				case KeyData.CodeKeyFiscalClosing:
+				case KeyData.FuncCloseFiscalPrinter:
 					if (!IsFiscalPrinterPresent())
 					{
 						break;
@@ -668,7 +668,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					CoordinEvent(BLogicEvents.CloseFiscalPrinter);
 					break;
-				case KeyData.CodeKeyFiscalInvoiceNumber:
+				case KeyData.FuncSetFiscalInvoiceNumber:
 					{
 						if (!IsFiscalPrinterPresent())
 						{
@@ -690,21 +690,21 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						}
 						break;
 					}
-				case KeyData.CodeKeyGenerateTillKeys:
+				case KeyData.FuncGenerateTillKeys:
 					if (!CheckPermission("GenerateTillKeys"))
 					{
 						return;
 					}
 					ProcessKeyGenerateTillKeys();
 					break;
-				case KeyData.CodeKeyRemoveTillKeys:
+				case KeyData.FuncRemoveTillKeys:
 					if (!CheckPermission("RemoveTillKeys"))
 					{
 						return;
 					}
 					ProcessKeyRemoveTillKeys();
 					break;
-				case KeyData.CodeKeyGenericCloseTill:
+				case KeyData.FuncPrimaryClosing:
 					// Personal close is refused when the permission is missing or when the till is
 					// order-taking only.
 					if (!CheckPermission("CloseTill") || CheckTillIsOrderTakingOnly(true, true))
@@ -713,84 +713,84 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					CloseTill(DbShift.ShiftLevel.Personal, functionParameter);
 					break;
-				case KeyData.CodeKeyGenericCloseCashpoint:
+				case KeyData.FuncSecondaryClosing:
 					if (!CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
 					}
 					CloseTill(DbShift.ShiftLevel.Cashpoint, functionParameter);
 					break;
-				case KeyData.CodeKeyGenericReprintShiftReport:
+				case KeyData.FuncReprintPrimaryShift:
 					if (!CheckPermission("GenericFunction") || CheckTillIsOrderTakingOnly(true, true))
 					{
 						break;
 					}
 					ReprintShiftReport(DbShift.ShiftLevel.Personal, functionParameter);
 					break;
-				case KeyData.CodeKeyGenericReprintCashpointShiftReport:
+				case KeyData.FuncReprintSecondaryShift:
 					if (!CheckPermission("GenericFunction") || !CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
 					}
 					ReprintShiftReport(DbShift.ShiftLevel.Cashpoint, functionParameter);
 					break;
-				case KeyData.CodeKeyEFTTerminalLogin:
+				case KeyData.FuncEFTReaderLogin:
 					CCM.EFTLogin(CurrentOperator);
 					break;
-				case KeyData.CodeKeyEFTTerminalLogout:
+				case KeyData.FuncEFTReaderLogout:
 					CCM.EFTLogout();
 					OperatorLogout();
 					break;
-				case KeyData.CodeKeyEFTTerminalDayReport:
+				case KeyData.FuncEFTReaderEndOfDay:
 					CoordinEvent(BLogicEvents.EftTerminalEndOfDay);
 					OperatorLogout();
 					break;
-				case KeyData.CodeKeyEFTTerminalInit:
+				case KeyData.FuncEFTReaderInit:
 					CCM.EFTTerminalInit();
 					OperatorLogout();
 					break;
-				case KeyData.CodeKeyEceive:
+				case KeyData.FuncEFTResumeBackground:
 					CCM.ResumeBackgroundTransaction(ref CurrentTransaction);
 					break;
-				case KeyData.CodeKeyAbortEFTAuthorization:
+				case KeyData.FuncAbortCreditCardOperation:
 					CoordinEvent(BLogicEvents.AbortEFTAuthorization);
 					break;
-				case KeyData.CodeKeyChangeNextTransactionNum:
+				case KeyData.FuncSetTransNum:
 					ChangeNextTransactionNum();
 					break;
-				case KeyData.CodeKeyChangeReceiptNum:
+				case KeyData.FuncSetReceiptNum:
 					ChangeNextReceiptNum();
 					break;
-				case KeyData.CodeKeyChangeInvoiceNum:
+				case KeyData.FuncSetInvoiceNum:
 					ChangeNextInvoiceNum();
 					break;
-				case KeyData.CodeKeyChangeOrderNum:
+				case KeyData.FuncSetOrderNum:
 					ChangeNextOrderNum();
 					break;
-				case KeyData.CodeKeySetTransFiscalCode:
+				case KeyData.FuncFiscalBillVATCode:
 					SetTransactionFiscalCode(CurrentTransaction);
 					break;
-				case KeyData.CodeKeyChangePricelevel:
+				case KeyData.FuncChangeDefaultPricelevelLogout:
 					SetNewPricelevel(functionParameter);
 					// The new price level is applied first. The default is then replaced with a
 					// fresh lookup by the same ID, which may be null if the ID is unknown.
 					DB.DefaultPricelevel = DB.GetPricelevelByID(functionParameter);
 					break;
-				case KeyData.CodeKeyShutdown:
+				case KeyData.FuncCloseApplication:
 					if (!CheckPermission("EndProgram") || !MsgQuestion(Trl.T("Do you want to close QUAVORIX and" + "\n" + "return to the Operating System?")))
 					{
 						break;
 					}
 					TerminateProgram(BLogicEvents.CloseApp);
 					break;
-				case KeyData.CodeKeyMinimize:
+				case KeyData.FuncMinimizeApplication:
 					if (!CheckPermission("MinimizeProgram"))
 					{
 						break;
 					}
 					CoordinEvent(BLogicEvents.MinimizeApplication);
 					break;
-				case KeyData.CodeKeyTogglePreview:
+				case KeyData.FuncTrainingModeOn:
 					if (!CheckPermission("Training"))
 					{
 						break;
@@ -805,7 +805,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// true selects preview and false selects training, both through SetTraining.
 					SetTraining(true, CurrentTransaction);
 					break;
-				case KeyData.CodeKeyToggleTraining:
+				case KeyData.FuncTrainingModeOff:
 					if (!CheckPermission("Training"))
 					{
 						break;
@@ -817,25 +817,25 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					SetTraining(false, CurrentTransaction);
 					break;
-				case KeyData.CodeKeyShowJournal:
+				case KeyData.FuncShowJournal:
 					// Convert.ToBoolean on an int gives false for 0 and true for any other value.
 					ProcessShowJournal(Convert.ToBoolean(functionParameter));
 					break;
-				case KeyData.CodeKeyPaidIn:
+				case KeyData.FuncDeposit:
 					if (!CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
 					}
 					ProcessWithdrawalDepositKey(true, functionParameter, CurrentTransaction);
 					break;
-				case KeyData.CodeKeyPaidOut:
+				case KeyData.FuncWithdrawal:
 					if (!CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
 					}
 					ProcessWithdrawalDepositKey(false, functionParameter, CurrentTransaction);
 					break;
-				case KeyData.CodeKeyInitialDrawerCount:
+				case KeyData.FuncInitialDrawerCount:
 					if (!CheckPermission("InitialDrawerCount") || !CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
@@ -844,7 +844,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					DbShift shiftForDrawerCount_Initial = null;
 					ProcessDrawerContents(DrawerCountType.Initial, CallingDrawerCount.ByFunction, ref shiftForDrawerCount_Initial);
 					break;
-				case KeyData.CodeKeyFinalDrawerCount:
+				case KeyData.FuncFinalDrawerCount:
 					if (!CheckPermission("FinalDrawerCount") || !CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
@@ -853,7 +853,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					DbShift shiftForDrawerCount_Final = null;
 					ProcessDrawerContents(DrawerCountType.Final, CallingDrawerCount.ByFunction, ref shiftForDrawerCount_Final);
 					break;
-				case KeyData.CodeKeyPrintOnlyDrawerCount:
+				case KeyData.FuncOnlyPrintDrawerCount:
 					if (!CheckPermission("OnlyPrintDrawerCount") || !CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
@@ -871,7 +871,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						ProcessDrawerContents(DrawerCountType.PrintOnlyAndCheck, CallingDrawerCount.ByFunction, ref shiftForDrawerCount_PrintOnly);
 					}
 					break;
-				case KeyData.CodeKeyFinalDrawerCountAnotherShift:
+				case KeyData.FuncFinalDrawerCountForAnotherShift:
 					if (!CheckPermission("FinalDrawerCountForAnotherShift") || CheckTillIsOrderTakingOnly(true, true))
 					{
 						break;
@@ -879,7 +879,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					JM.JournalTime(this, Trl.TS("Drawer count for another shift"));
 					ProcessDrawerCountForAnotherShift(functionParameter);
 					break;
-				case KeyData.CodeKeySetPrintoutType:
+				case KeyData.FuncSetPrintoutType:
 					if (!CheckPermission("SetPrintoutType"))
 					{
 						break;
@@ -910,13 +910,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					JM.JournalTime(this, Trl.TS("Set the printout type : {0} - {1}", functionParameter, pt));
 					SetPrintoutType(ptValue);
 					break;
-				case KeyData.CodeKeyPresenceControl:
+				case KeyData.FuncPresenceControl:
 					ProcessPresenceControl(functionParameter);
 					break;
-				case KeyData.CodeKeyTestScaleDllCrc:
+				case KeyData.FuncTestScaleDllCrc:
 					CoordinEvent(BLogicEvents.TestScaleDllCrc);
 					break;
-				case KeyData.CodeKeyForceBillTemplate:
+				case KeyData.FuncUseTemplateForNextBill:
 					Trace.Trc("Forced bill template for next print. ID: {0}", functionParameter);
 					// ID 0 clears the forced template. Any other ID forces that template.
 					if (functionParameter == 0)
@@ -930,7 +930,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// The forced template ID is held in a field for the next print.
 					forcedBillTemplateID = functionParameter;
 					break;
-				case KeyData.CodeKeyForceReceiptTemplate:
+				case KeyData.FuncUseTemplateForNextReceipt:
 					Trace.Trc("Forced receipt template for next print. ID: {0}", functionParameter);
 					if (functionParameter == 0)
 					{
@@ -942,28 +942,28 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					forcedReceiptTemplateID = functionParameter;
 					break;
-				case KeyData.CodeKeyChangeArticlePrice:
+				case KeyData.FuncChangeArticlePrice:
 					ProcessChangeArticlePrice(Convert.ToBoolean(functionParameter), CurrentTransaction);
 					break;
-				case KeyData.CodeKeyTransferPrepaymentBalance:
+				case KeyData.FuncTransferBalance:
 					if (!CheckPermission("PayTransaction"))
 					{
 						break;
 					}
 					PPM.ProcessTransferBalance((KeyData.TransferBalanceMode)Enum.Parse(typeof(KeyData.TransferBalanceMode), functionParameter.ToString()), ref CurrentTransaction);
 					break;
-				case KeyData.CodeKeyChangePassword:
+				case KeyData.FuncChangePassword:
 					additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "ChangePassword");
 					// Any positive parameter sets the second flag. Zero and negatives clear it.
 					ProcessChangePassword(false, (functionParameter > 0));
 					break;
-				case KeyData.CodeKeyUnlockLoginOtherOperator:
+				case KeyData.FuncUnlockLoginForAnotherOperator:
 					UnlockLoginForAnotherOperator();
 					break;
-				case KeyData.CodeKeyShowTillConfiguration:
+				case KeyData.FuncShowTillConfiguration:
 					ProcessShowTillConfiguration();
 					break;
-				case KeyData.CodeKeyPrintMeal:
+				case KeyData.FuncSplitMeal:
 					// The split-meal feature must be enabled in MC before the permission check is
 					// made.
 					if (!MC.IsAllowedFunctionSplitMeal || !CheckPermission("PrintMeal"))
@@ -972,10 +972,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					ProcessSplitMeal(functionParameter);
 					break;
-				case KeyData.CodeKeyDisplayTableTransactions:
+				case KeyData.FuncShowTransactionsFromTable:
 					SelectTransactionsTableFromScreen(true, functionParameter == 0);
 					break;
-				case KeyData.CodeKeyForceUpgradeAutoupdate:
+				case KeyData.FuncForceVersion:
 					if (CheckPermission("AutoupdateForceVersion"))
 					{
 						ProcessForceVersion(CurrentTransaction);
