@@ -594,9 +594,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             // Credit and CreditAndPrepay are labelled Credit, and every other payment type, Debtor
             // included, is labelled Prepayment.
-            if (customer.Type != DbCustomer.Types.NoPayment)
+            if (customer.Type != DbCustomer.Types.Identification)
             {
-                if (customer.Type == DbCustomer.Types.Credit || customer.Type == DbCustomer.Types.CreditAndPrepay)
+                if (customer.Type == DbCustomer.Types.Credit || customer.Type == DbCustomer.Types.CreditAndPrepayment)
                 {
                     param.AddItem(Trl.T("Card type: Credit"));
 
@@ -620,7 +620,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // Balance lines are chosen by exclusion: Prepay hides the credit balance and
                 // Credit hides the prepay balances. Every other type shows both.
-                if (customer.Type != DbCustomer.Types.Prepay)
+                if (customer.Type != DbCustomer.Types.Prepayment)
                 {
                     param.AddItem(Trl.T("Credit Balance: {0:N}", customer.CreditBalance));
                 }
@@ -636,7 +636,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 param.AddItem("*StrikeoutLine*");
             }
 
-            if (customer.Type == DbCustomer.Types.NoPayment && customer.IdentificationPricelevelID != 0)
+            if (customer.Type == DbCustomer.Types.Identification && customer.IdentificationPricelevelID != 0)
             {
                 // A non-zero price level ID is assumed to resolve, because a null price level
                 // would throw on pl.Code.
@@ -646,8 +646,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 
             if (customer.Type == DbCustomer.Types.Credit ||
-                customer.Type == DbCustomer.Types.CreditAndPrepay ||
-                customer.Type == DbCustomer.Types.Debtor)
+                customer.Type == DbCustomer.Types.CreditAndPrepayment ||
+                customer.Type == DbCustomer.Types.PrepaymentAndCredit)
             {
                 // A value of -1 or lower means no credit limit is set.
                 if (customer.CreditLimitHigh > -1)
@@ -673,9 +673,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 param.AddItem("*StrikeoutLine*");
             }
 
-            if (customer.Type == DbCustomer.Types.Prepay ||
-                customer.Type == DbCustomer.Types.CreditAndPrepay ||
-                customer.Type == DbCustomer.Types.Debtor)
+            if (customer.Type == DbCustomer.Types.Prepayment ||
+                customer.Type == DbCustomer.Types.CreditAndPrepayment ||
+                customer.Type == DbCustomer.Types.PrepaymentAndCredit)
             {
                 // Prepay limits equal to the defaults are treated as unset and hidden.
                 if (customer.PrepayLimitHigh < DbCustomer.DefaultLimitHigh)

@@ -385,7 +385,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 return true;
             }
 
-            if (customer.Data.Type == DbCustomer.Types.Subsidiary || customer.Data.Type == DbCustomer.Types.Counter) {
+            if (customer.Data.Type == DbCustomer.Types.Prepayment || customer.Data.Type == DbCustomer.Types.PrepaymentAndCredit) {
                 // Switching card type is refused while prepayments are open, because their payment
                 // items would be deleted below.
                 if (transaction.GetItems(typeof(TransPrepayment), true).Count > 0) {
@@ -476,7 +476,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 return;
 
             // Already identification-only: nothing is done and no message is shown.
-            if (customer.CardType == DbCustomer.Types.IdentificationOnly)
+            if (customer.CardType == DbCustomer.Types.Identification)
                 return;
 
             if (transaction.GetItems(typeof(TransPrepayment), true).Count > 0) {
@@ -488,7 +488,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             // deleting the item.
             transaction.DeleteItem(this, customer.Payment, true);
 
-            customer.CardType = DbCustomer.Types.IdentificationOnly;
+            customer.CardType = DbCustomer.Types.Identification;
 
             TransSubsidy subsidy = customer.Subsidy;
             // handle subsidy

@@ -309,7 +309,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     DBM.Suspensions.SuspendCustomer(cardNum, transaction, suspendCurrentShop);
 
                     JM.JournalTime(this, Translation.Trl.TS("Customer suspended: {0}-{1}, type {2}", customer.Data.CardNum, customer.Data.Description, customer.CardType));
-                    if (customer.CardType == DbCustomer.Types.Prepay)
+                    if (customer.CardType == DbCustomer.Types.Prepayment)
                     {
                         JM.JournalTime(this, Translation.Trl.TS("Prepay balance={0:N} (Cash={1:N}, Voucher={2:N}, Bonus={3:N})", customer.NewBalance, customer.NewCashBalance, customer.NewVoucherBalance, customer.NewBonusBalance));
                     }
@@ -510,7 +510,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             if (transaction != null && transaction.Customer != null)
             {
-                if (transaction.Customer.CardType == DbCustomer.Types.Prepay)
+                if (transaction.Customer.CardType == DbCustomer.Types.Prepayment)
                 {
                     // Applies only to prepay customers that already have a prepayment item. In
                     // every other case the result is true.

@@ -317,7 +317,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         if (!CheckSubsidyAmounts(CurrentTransaction))
                             return false;
                         if (!customer.Data.PrepayRechargeVat.HasValue 
-                            && customer.CardType == DbCustomer.Types.PrepayCard
+                            && customer.CardType == DbCustomer.Types.Prepayment
                             && customer.NewCashBalance != decimal.Zero)
                         {
                             PPM.CheckCustomerVatPrepayValue(customer);

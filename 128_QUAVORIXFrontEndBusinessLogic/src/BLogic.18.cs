@@ -42,11 +42,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (!customer.BalanceOnCard)
         return true;
 
-      if (customer.CardType == DbCustomer.Types.PergaDepositCollection)
+      if (customer.CardType == DbCustomer.Types.Identification)
         return true;
 
       // A deposit card with no prepayment cash has no balance change to write.
-      if (customer.CardType == DbCustomer.Types.Deposit && customer.GetPrepaymentCash(this) == 0M)
+      if (customer.CardType == DbCustomer.Types.Prepayment && customer.GetPrepaymentCash(this) == 0M)
         return true;
 
       // The customer asks for the balance on the card, but the card info does not support it. This

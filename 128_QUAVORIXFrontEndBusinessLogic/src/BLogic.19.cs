@@ -92,7 +92,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					// When the balance is kept on a credit-type card, it cannot be updated from a
 					// manually keyed card number.
-					if (transCustomer.ManualInput && transCustomer.Data.BalanceOnCard && transCustomer.CardType == DbCustomer.Types.CREDIT)
+					if (transCustomer.ManualInput && transCustomer.Data.BalanceOnCard && transCustomer.CardType == DbCustomer.Types.Credit)
 					{
 						MsgError(Translation.Trl.T("The balance of this customer is saved on his card:\nSwitch to credit mode if you want to use manual card input."));
 						return CloseTransactionStatus.ConsistencyCheckFailed;
@@ -102,11 +102,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						Trace.Log("Check balances ok, customer {0}-{1}, Type {2}", transCustomer.Data.CardNum, transCustomer.Data.Description, transCustomer.CardType);
 						// Prepay balances are logged only for credit cards or when prepayment cash
 						// is used.
-						if (transCustomer.CardType == DbCustomer.Types.CREDIT || transCustomer.GetPrepaymentCash(this) != 0)
+						if (transCustomer.CardType == DbCustomer.Types.Credit || transCustomer.GetPrepaymentCash(this) != 0)
 						{
 							Trace.Log("Old prepay balance={0:N} (Cash={1:N}, Voucher={2:N}, Bonus={3:N}", transCustomer.Data.PrepayBalance, transCustomer.Data.PrepayBalanceCash, transCustomer.Data.PrepayBalanceVoucher, transCustomer.Data.PrepayBalanceBonus);
 							string msg = string.Format("New prepay balance={0:N}", transCustomer.NewBalance);
-							if (transCustomer.CardType == DbCustomer.Types.CREDIT)
+							if (transCustomer.CardType == DbCustomer.Types.Credit)
 								msg += string.Format(" (Cash={0:N}, Voucher={1:N}, Bonus={2:N})", transCustomer.NewCashBalance, transCustomer.NewVoucherBalance, transCustomer.NewBonusBalance);
 							Trace.Log(msg);
 						}
@@ -114,7 +114,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						{
 							transCustomer.CheckPrepayWarningLimit(this);
 						}
-						if (transCustomer.CardType == DbCustomer.Types.PREPAY)
+						if (transCustomer.CardType == DbCustomer.Types.Prepayment)
 							Trace.Log("Old credit balance={0:N}, New={1:N}", transCustomer.Data.CreditBalance, transCustomer.NewBalance);
 
 						// If the customer is paid with credit card, the payment has to be authorized.

@@ -340,7 +340,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 Data = TransformXmlDataPageProcess(xmlTrans, xsltInvoiceFile),
                                 Type = SlipPrinterPrinterData.PrintType.Invoice,
-                                Total = PPM.UsePrepayCountrySpecialRules && transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepay
+                                Total = PPM.UsePrepayCountrySpecialRules && transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepayment
                                     ? transaction.Customer.GetPrepaymentCash(this) + transaction.PrintedTotal
                                     : transaction.PrintedTotal,
                                 TotalTaxableAmount = PPM.UsePrepayCountrySpecialRules

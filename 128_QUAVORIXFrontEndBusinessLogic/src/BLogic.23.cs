@@ -253,7 +253,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         // printed gives 50.
                                         if (MC.VATSystem.ComputeArticlesTaxableAmount(this, oTrans) >= 0)
                                         {
-                                            if (oTrans.Customer != null && oTrans.Customer.CardType == DbCustomer.Types.PrepaymentCardType)
+                                            if (oTrans.Customer != null && oTrans.Customer.CardType == DbCustomer.Types.Prepayment)
                                                 printerData.Total = oTrans.Customer.GetPrepaymentCash(this) + oTrans.PrintedTotal;
                                         }
                                         else 
@@ -611,7 +611,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 {
                                     // For prepayment-card customers the taxable amount is only
                                     // final at closing, so the operator must confirm the preprint.
-                                    if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.PrepaymentCardType
+                                    if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepayment
                                         && isCurrentlyEditedTransaction &&
                                         !MsgQuestion(Trl.T("If is present a prepayment card type, the invoice preprinted can be incorrect,\n because the Taxable Amount and then the amount to pay\ncan be calculated only when the transaction will be closed.\nDo you want to continue?")))
                                         return;

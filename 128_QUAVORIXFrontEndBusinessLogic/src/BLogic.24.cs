@@ -160,12 +160,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         param.PaymentID = customer.CreditPaymentID;
                         param.PricelevelID = customer.CreditPricelevelID;
                         break;
-                    case DbCustomer.Types.Prepaid:
+                    case DbCustomer.Types.Prepayment:
                         param.CardType = CustomerInputResult.CardTypes.Prepayment;
                         param.PaymentID = customer.PrepayPaymentID;
                         param.PricelevelID = customer.PrepayPricelevelID;
                         break;
-                    case DbCustomer.Types.Guest:
+                    case DbCustomer.Types.Identification:
                         param.CardType = CustomerInputResult.CardTypes.Identification;
                         param.PricelevelID = customer.IdentificationPricelevelID;
                         break;

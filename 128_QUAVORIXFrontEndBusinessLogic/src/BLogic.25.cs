@@ -63,13 +63,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			var customer = t.Customer;
 
 			if (customer != null && 
-				(customer.CardType == DbCustomer.Types.PrepaidCard || customer.CardType == DbCustomer.Types.LoyaltyCard) && 
+				(customer.CardType == DbCustomer.Types.Prepayment || customer.CardType == DbCustomer.Types.Identification) && 
 				customer.Info != null && customer.BalanceOnCard)
 			{
 				// Loyalty cards always block; prepaid cards block only when prepayment cash is
 				// non-zero.
-				if (customer.CardType == DbCustomer.Types.LoyaltyCard ||
-					(customer.CardType == DbCustomer.Types.PrepaidCard && customer.GetPrepaymentCash(this) != 0.0m))
+				if (customer.CardType == DbCustomer.Types.Identification ||
+					(customer.CardType == DbCustomer.Types.Prepayment && customer.GetPrepaymentCash(this) != 0.0m))
 				{
 					MsgWarning(Trl.T("The 'Delete transaction' operation cannot\nbe performed on a splitted transaction\n containing a customer with balance on card"), !interactive);
 					return false;

@@ -54,7 +54,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The caller's request to show the balance is narrowed by the system setting for
                 // the card type; other card types keep the caller's value.
-                if (customer.CardType == DbCustomer.Types.Prepay)
+                if (customer.CardType == DbCustomer.Types.Prepayment)
                     showBalance = DB.SystemParameters.ShowPrepayBalance;
                 else if (customer.CardType == DbCustomer.Types.Credit)
                     showBalance = DB.SystemParameters.ShowCreditBalance;

@@ -236,11 +236,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             // three leaves Type and all price levels unchanged.
             switch (result.CardType) {
                 case CustomerInputResult.CardTypes.Credit:
-                    customer.Type = DbCustomer.Types.CardOfCredit;
+                    customer.Type = DbCustomer.Types.Credit;
                     customer.CreditPricelevelID = result.PricelevelID;
                     break;
                 case CustomerInputResult.CardTypes.Prepay:
-                    customer.Type = DbCustomer.Types.Prepay;
+                    customer.Type = DbCustomer.Types.Prepayment;
                     customer.PrepayPricelevelID = result.PricelevelID;
                     customer.CurrentPrepayMode = result.PrepayMode;
                     break;

@@ -429,7 +429,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // the balance on a physical card.
                         if (ok && customer.IsWildcard)
                         {
-                            if (customer.Type == DbCustomer.Types.Prepayment || customer.Type == DbCustomer.Types.PrepaymentAndCredit || customer.Type == DbCustomer.Types.PrepaymentAndIdentification)
+                            if (customer.Type == DbCustomer.Types.Prepayment || customer.Type == DbCustomer.Types.PrepaymentAndCredit || customer.Type == DbCustomer.Types.CreditAndPrepayment)
                             {
                                 if (info == null || !info.BalanceOnCard)
                                 {

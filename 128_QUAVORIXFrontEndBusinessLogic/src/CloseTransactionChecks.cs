@@ -122,7 +122,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         private static bool CheckNoPrepayRechargeVatPresent(BLogic bl, Transaction transaction)
         {
-            if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.PrepayCard && bl.PPM.UsePrepayCountrySpecialRules && bl.DB.Shop.PrepayRechargeVatID == 0L)
+            if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepayment && bl.PPM.UsePrepayCountrySpecialRules && bl.DB.Shop.PrepayRechargeVatID == 0L)
             {
                 bl.MsgError(Trl.T("No vat found for shop prepay Recharge Vat.\nTransaction cannot be closed."), int.MaxValue);
                 return false;

@@ -659,7 +659,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             if (customer.CardType == DbCustomer.Types.Credit)
                 message.WriteElement("credit-balance", customer.NewBalance);
-            else if (customer.CardType == DbCustomer.Types.Prepay)
+            else if (customer.CardType == DbCustomer.Types.Prepayment)
             {
                 message.WriteElement("cash-balance", customer.NewCashBalance)
                     .WriteElement("voucher-balance", customer.NewVoucherBalance)

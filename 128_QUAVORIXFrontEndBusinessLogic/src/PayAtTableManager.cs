@@ -189,7 +189,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             Trace.TrcFull("A suspended transaction has an amount to pay <= 0.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
                         }
-                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.IdentificationOnly)
+                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.Identification)
                         {
                             Trace.TrcFull("A suspended transaction contains a customer type different from 'identification only'.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
@@ -328,7 +328,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                     else
                     {
-                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.IdentificationOnly)
+                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.Identification)
                         {
                             Trace.TrcFull("A suspended transaction contains a customer type different from 'identification only'.\nThe transaction is not valid for the PayAtTable management.");
                         }

@@ -332,7 +332,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// always show the card number.
 			switch (customer.CardType)
 			{
-				case DbCustomer.Types.credit:
+				case DbCustomer.Types.Credit:
 					if (isOperatorDisplay || BL.DB.SystemParameters.ShowCreditCardNum)
 						line1 = customer.Data.CardNum;
 					if (isOperatorDisplay || BL.DB.SystemParameters.ShowCreditBalance)
@@ -342,7 +342,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							line2 = customer.Data.CreditBalance.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
 					}
 					break;
-				case DbCustomer.Types.prepay:
+				case DbCustomer.Types.Prepayment:
 					if (isOperatorDisplay || BL.DB.SystemParameters.ShowPrepayCardNum)
 						line1 = customer.Data.CardNum;
 					if (isOperatorDisplay || BL.DB.SystemParameters.ShowPrepayBalance)
@@ -366,9 +366,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (!BL.IsCurrentTransaction(customer.OwnerTransaction))
                 return;
 
-			if (customer.CardType == DbCustomer.Types.credit)
+			if (customer.CardType == DbCustomer.Types.Credit)
 				this.DisplayCenter(Trl_T("New card type\nis credit"));
-			else if (customer.CardType == DbCustomer.Types.identification)
+			else if (customer.CardType == DbCustomer.Types.Identification)
 				this.DisplayCenter(Trl_T("New card type\nis identification"));
 			else
 				this.DisplayCenter(Trl_T("New card type\nis prepayment"));
@@ -448,14 +448,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				if (this.isOperatorDisplay)
 				{
-					if (customer.CardType == DbCustomer.Types.credit || customer.CardType == DbCustomer.Types.prepay)
+					if (customer.CardType == DbCustomer.Types.Credit || customer.CardType == DbCustomer.Types.Prepayment)
 						balance = customer.NewBalance.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
 				}
 				else
 				{
-					if (customer.CardType == DbCustomer.Types.credit && BL.DB.SystemParameters.ShowCreditBalance)
+					if (customer.CardType == DbCustomer.Types.Credit && BL.DB.SystemParameters.ShowCreditBalance)
 						balance = customer.NewBalance.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
-					else if (customer.CardType == DbCustomer.Types.prepay && BL.DB.SystemParameters.ShowPrepayBalance)
+					else if (customer.CardType == DbCustomer.Types.Prepayment && BL.DB.SystemParameters.ShowPrepayBalance)
 						balance = customer.NewBalance.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
 				}
 			}
@@ -588,7 +588,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			string balance = "";
 			// Identification cards carry no balance, so the second line stays empty for them.
-			if (customer.CardType != DbCustomer.Types.identification)
+			if (customer.CardType != DbCustomer.Types.Identification)
 				balance = PosDisplay.AlignLeftRight(Trl_T("New balance"), customer.NewBalance.ToString(Trl.CurrencyFormatString, Trl.LocalFormat));
 
 			Display(PosDisplay.AlignCenter(Trl_T("Remove the card")), balance);

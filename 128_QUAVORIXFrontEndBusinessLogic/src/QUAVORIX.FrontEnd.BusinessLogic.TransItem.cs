@@ -1777,9 +1777,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						var thisOwnerT = this.OwnerTransaction;
 						if (thisOwnerT?.Customer != null && bl.PPM.UsePrepayCountrySpecialRules)
 						{
-							if (thisOwnerT.Customer.CardType == DbCustomer.Types.FixedPrepayment
-								|| thisOwnerT.Customer.CardType == DbCustomer.Types.OpenPrepayment
-								|| thisOwnerT.Customer.CardType == DbCustomer.Types.BarcodePrepayment)
+							if (thisOwnerT.Customer.CardType == DbCustomer.Types.Prepayment
+								|| thisOwnerT.Customer.CardType == DbCustomer.Types.Prepayment
+								|| thisOwnerT.Customer.CardType == DbCustomer.Types.Prepayment)
 							{
 								// With the country rules and an only-cash prepay customer, the
 								// prepayment's children are left out of the total.

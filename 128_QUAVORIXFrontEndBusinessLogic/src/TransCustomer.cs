@@ -73,11 +73,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     public override string GetDescription(BLogic bl)
     {
       string s = string.Format("{0} {1} ", Data.CardNum, Data.Description);
-      if (CardType == DbCustomer.Types.CashLess && !Data.IsWildcard)
+      if (CardType == DbCustomer.Types.Credit && !Data.IsWildcard)
       {
         s += Data.CreditBalance.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
       }
-      else if (CardType == DbCustomer.Types.Prepaid)
+      else if (CardType == DbCustomer.Types.Prepayment)
       {
         s += Data.PrepayBalance.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
         if (bl.PPM.UsePrepayCountrySpecialRules)
@@ -117,10 +117,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
       // Only CashLess and Prepaid reach the balance logic. Every other type makes the balance
       // getters throw and makes CalculateBalances return true without doing anything.
-      if (data.Type == DbCustomer.Types.CreditLimit)
-        CardType = DbCustomer.Types.Prepaid;
-      else if (data.Type == DbCustomer.Types.POSPrepay)
-        CardType = DbCustomer.Types.CashLess;
+      if (data.Type == DbCustomer.Types.PrepaymentAndCredit)
+        CardType = DbCustomer.Types.Prepayment;
+      else if (data.Type == DbCustomer.Types.CreditAndPrepayment)
+        CardType = DbCustomer.Types.Credit;
       else
         CardType = data.Type;
 
@@ -181,7 +181,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
     public bool IsCashless
     {
-      get { return CardType == DbCustomer.Types.CashLess || CardType == DbCustomer.Types.Prepaid; }
+      get { return CardType == DbCustomer.Types.Credit || CardType == DbCustomer.Types.Prepayment; }
     }
 
     /// <summary>
@@ -313,14 +313,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       {
         switch (CardType)
         {
-          case DbCustomer.Types.CashLess:
+          case DbCustomer.Types.Credit:
             if (DeleteData == null || OwnerTransaction.DeleteType == TransactionResumeData.DeleteTypes.StornoPartialTransaction)
               return newCreditBalance;
             else if (newCreditBalanceAfterDelete.HasValue)
               return newCreditBalanceAfterDelete.Value;
             else
               return 0m;
-          case DbCustomer.Types.Prepaid:
+          case DbCustomer.Types.Prepayment:
             if (DeleteData == null || OwnerTransaction.DeleteType == TransactionResumeData.DeleteTypes.StornoPartialTransaction)
               return newCashBalance + newVoucherBalance + newBonusBalance;
             else
@@ -342,9 +342,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       {
         switch (Data.Type)
         {
-          case DbCustomer.Types.Prepaid:
-          case DbCustomer.Types.POSPrepay:
-          case DbCustomer.Types.CreditLimit:
+          case DbCustomer.Types.Prepayment:
+          case DbCustomer.Types.CreditAndPrepayment:
+          case DbCustomer.Types.PrepaymentAndCredit:
             if (DeleteData == null || OwnerTransaction.DeleteType == TransactionResumeData.DeleteTypes.StornoPartialTransaction)
               return newCashBalance;
             else if (newCashBalanceAfterDelete.HasValue)
@@ -362,9 +362,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       {
         switch (Data.Type)
         {
-          case DbCustomer.Types.Prepaid:
-          case DbCustomer.Types.POSPrepay:
-          case DbCustomer.Types.CreditLimit:
+          case DbCustomer.Types.Prepayment:
+          case DbCustomer.Types.CreditAndPrepayment:
+          case DbCustomer.Types.PrepaymentAndCredit:
             if (DeleteData == null || OwnerTransaction.DeleteType == TransactionResumeData.DeleteTypes.StornoPartialTransaction)
               return newVoucherBalance;
             else if (newVoucherBalanceAfterDelete.HasValue)
@@ -382,9 +382,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       {
         switch (Data.Type)
         {
-          case DbCustomer.Types.Prepaid:
-          case DbCustomer.Types.POSPrepay:
-          case DbCustomer.Types.CreditLimit:
+          case DbCustomer.Types.Prepayment:
+          case DbCustomer.Types.CreditAndPrepayment:
+          case DbCustomer.Types.PrepaymentAndCredit:
             if (DeleteData == null || OwnerTransaction.DeleteType == TransactionResumeData.DeleteTypes.StornoPartialTransaction)
               return newBonusBalance;
             else if (newBonusBalanceAfterDelete.HasValue)
@@ -407,10 +407,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       switch (CardType)
       {
-        case DbCustomer.Types.CashLess:
+        case DbCustomer.Types.Credit:
           // return balance modified to Xml for printing.
           return newCreditBalance - Data.CreditBalance - GetPrepaymentCash(bl);
-        case DbCustomer.Types.Prepaid:
+        case DbCustomer.Types.Prepayment:
           // return balance modified to Xml for printing.
           return Data.PrepayBalanceCash - newCashBalance + GetPrepaymentCash(bl);
         default:
@@ -419,7 +419,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     }
     public decimal GetAmountVoucher(BLogic bl)
     {
-      if (CardType == DbCustomer.Types.Prepaid)
+      if (CardType == DbCustomer.Types.Prepayment)
         // return balance modified to Xml for printing.
         return Data.PrepayBalanceVoucher - newVoucherBalance + GetPrepaymentVoucher(bl);
       throw new ApplicationException(exceptionMsg);
@@ -444,13 +444,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       get
       {
-        return CardType == DbCustomer.Types.Prepaid
+        return CardType == DbCustomer.Types.Prepayment
           && (Info == null || Info.VoucherBalanceSupported);
       }
     }
     public decimal GetAmountBonus(BLogic bl)
     {
-      if (CardType == DbCustomer.Types.Prepaid)
+      if (CardType == DbCustomer.Types.Prepayment)
         // return balance modified to Xml for printing.
         return Data.PrepayBalanceBonus - newBonusBalance + GetPrepaymentBonus(bl);
       throw new ApplicationException(exceptionMsg);
@@ -459,7 +459,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       get
       {
-        return CardType == DbCustomer.Types.Prepaid
+        return CardType == DbCustomer.Types.Prepayment
           && (Info == null || Info.BonusBalanceSupported);
       }
     }
@@ -558,7 +558,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     private bool CheckNewBalances(BLogic bl, decimal? creditBalance, decimal cashBalance, decimal voucherBalance, decimal bonusBalance, bool showMessages)
     {
       decimal cashPlusVoucherPlusBonusBalance = cashBalance + voucherBalance + bonusBalance;
-      if (CardType == DbCustomer.Types.CashLess)
+      if (CardType == DbCustomer.Types.Credit)
       {
         if (Data.CreditLimitHigh != DbCustomer.CreditLimitHighNullValue && creditBalance.HasValue && creditBalance.Value > Data.CreditLimitHigh)
         {
@@ -573,7 +573,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           return false;
         }
       }
-      else if (CardType == DbCustomer.Types.Prepaid)
+      else if (CardType == DbCustomer.Types.Prepayment)
       {
         // Balance on card: checked against both the reader limits (Info) and the database limits.
         // The order is total low, total high, cash high, voucher high, bonus high, cash low,
@@ -745,7 +745,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     /// </summary>
     public void CheckPrepayWarningLimit(BLogic bl)
     {
-      if (CardType == DbCustomer.Types.Prepaid && Data.PrepayWarningBalance != null
+      if (CardType == DbCustomer.Types.Prepayment && Data.PrepayWarningBalance != null
         && NewBalance < Data.PrepayWarningBalance)
       {
         bl.MsgWarning(Data.PrepayLimitLow != DbCustomer.PrepayLimitLowNullValue ?
@@ -766,11 +766,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       newCashBalanceAfterDelete = DeleteData.PrepayBalanceCash - GetPrepaymentCash(bl);
       newVoucherBalanceAfterDelete = DeleteData.PrepayBalanceVoucher - GetPrepaymentVoucher(bl);
       newBonusBalanceAfterDelete = DeleteData.PrepayBalanceBonus - GetPrepaymentBonus(bl);
-      if (CardType == DbCustomer.Types.CashLess)
+      if (CardType == DbCustomer.Types.Credit)
       {
         newCreditBalanceAfterDelete = DeleteData.CreditBalance - GetAmountCash(bl) - GetPrepaymentCash(bl);
       }
-      if (CardType == DbCustomer.Types.Prepaid)
+      if (CardType == DbCustomer.Types.Prepayment)
       {
         newCashBalanceAfterDelete += GetAmountCash(bl);
         newVoucherBalanceAfterDelete += GetAmountVoucher(bl);
@@ -802,7 +802,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       newCashBalanceAfterDelete = DeleteData.PrepayBalanceCash;
       newVoucherBalanceAfterDelete = DeleteData.PrepayBalanceVoucher;
       newBonusBalanceAfterDelete = DeleteData.PrepayBalanceBonus;
-      if (CardType == DbCustomer.Types.CashLess)
+      if (CardType == DbCustomer.Types.Credit)
         newCreditBalanceAfterDelete = DeleteData.CreditBalance;
     }
     
@@ -820,8 +820,8 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
       if (OwnerTransaction.Pricelevel == null)
         return true;
 
-      if (CardType != DbCustomer.Types.CashLess
-        && CardType != DbCustomer.Types.Prepaid)
+      if (CardType != DbCustomer.Types.Credit
+        && CardType != DbCustomer.Types.Prepayment)
         return true;
 
       // Any earlier bonus discount is removed first, so the amount to pay below does not include a
@@ -878,7 +878,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
 
           // Adds a card payment with amount 0. The payment logic is expected to fill in the
           // amount. A null result means the card cannot pay, and this returns false.
-          Payment = OwnerTransaction.AddPayment(bl, CardType == DbCustomer.Types.CashLess
+          Payment = OwnerTransaction.AddPayment(bl, CardType == DbCustomer.Types.Credit
             ? Data.CreditPaymentID : Data.PrepayPaymentID, 0m);
           if (Payment == null)
             return false;
@@ -895,7 +895,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
       
       // A negative cash load (a debit) with no voucher load is taken from voucher first. Example:
       // voucher 8 and cash load -10 gives voucher 0 and cash reduced by 2.
-      if (CardType == DbCustomer.Types.Prepaid && NewVoucherBalance > 0m && GetPrepaymentCash(bl) < 0m && GetPrepaymentVoucher(bl) == 0m && !ExcludeVoucherFromReset)
+      if (CardType == DbCustomer.Types.Prepayment && NewVoucherBalance > 0m && GetPrepaymentCash(bl) < 0m && GetPrepaymentVoucher(bl) == 0m && !ExcludeVoucherFromReset)
       {
         var cashBalanceTransfer = Math.Min(newVoucherBalance, Math.Abs(GetPrepaymentCash(bl)));
         var cashDeduction = Math.Abs(GetPrepaymentCash(bl)) - cashBalanceTransfer;
@@ -908,7 +908,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
         newVoucherBalance += GetPrepaymentVoucher(bl);
       }
       newBonusBalance += GetPrepaymentBonus(bl);
-      if (CardType == DbCustomer.Types.CashLess)
+      if (CardType == DbCustomer.Types.Credit)
       {
         newCreditBalance = Data.CreditBalance;
         // While a balance transfer is running, the cash load is not added to the credit balance.
@@ -917,7 +917,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
         if (cardPayment != null)
           newCreditBalance += cardPayment.Amount;
       }
-      else if (CardType == DbCustomer.Types.Prepaid)
+      else if (CardType == DbCustomer.Types.Prepayment)
       {
         // After a cash debit, a negative voucher balance is covered from cash as far as cash
         // allows. If cash then falls under PrepayLimitLow, some of it is moved back from voucher.
@@ -1027,7 +1027,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
         // Bonus-as-discount: the bonus spent becomes a discount, and the card payment is reduced
         // by the gross discount. For scale-only payments this happens only when the prepaid card
         // is going to be used.
-        if (addBonusDiscount && amountsOk && CardType == DbCustomer.Types.Prepaid
+        if (addBonusDiscount && amountsOk && CardType == DbCustomer.Types.Prepayment
           && GetBonusAsDiscount(bl.DB.SystemParameters.Country) && GetAmountBonus(bl) > 0 && cardPayment != null)
         {
           decimal discountInclVAT = GetAmountBonus(bl);
@@ -1067,10 +1067,10 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
     {
       bool amountsOk = true;
       decimal cashDebit = GetPrepaymentCash(bl);
-      decimal cashBalanceDelta = CardType == DbCustomer.Types.CashLess ? -cashDebit : GetAmountCash(bl) - GetPrepaymentCash(bl);
-      decimal voucherBalanceDelta = CardType == DbCustomer.Types.CashLess ? -cashDebit : GetAmountVoucher(bl) - GetPrepaymentVoucher(bl);
-      decimal bonusBalanceDelta = CardType == DbCustomer.Types.CashLess ? -cashDebit : GetAmountBonus(bl) - GetPrepaymentBonus(bl);
-      decimal newCredit = CardType == DbCustomer.Types.CashLess ? -cashDebit - (Payment != null ? Payment.Amount : 0m) : 0m;
+      decimal cashBalanceDelta = CardType == DbCustomer.Types.Credit ? -cashDebit : GetAmountCash(bl) - GetPrepaymentCash(bl);
+      decimal voucherBalanceDelta = CardType == DbCustomer.Types.Credit ? -cashDebit : GetAmountVoucher(bl) - GetPrepaymentVoucher(bl);
+      decimal bonusBalanceDelta = CardType == DbCustomer.Types.Credit ? -cashDebit : GetAmountBonus(bl) - GetPrepaymentBonus(bl);
+      decimal newCredit = CardType == DbCustomer.Types.Credit ? -cashDebit - (Payment != null ? Payment.Amount : 0m) : 0m;
 
       // Reloads the customer, and for a card that holds its own balance also takes the balances
       // and VAT from the reader, so the reversal applies to current values. Data is kept when
@@ -1121,7 +1121,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
       if (amountsOk)
       {
         Trace.Log("Check balances ok, customer {0}-{1}, Type {2}", Data.CardNum, Data.Description, CardType);
-        if (CardType == DbCustomer.Types.Prepaid
+        if (CardType == DbCustomer.Types.Prepayment
           || GetPrepaymentCash(bl) != 0)
         {
           Trace.Log("Old prepay balance={0:N} (Cash={1:N}, Voucher={2:N}, Bonus={3:N}",
@@ -1129,7 +1129,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
           Trace.Log("New prepay balance={0:N} (Cash={1:N}, Voucher={2:N}, Bonus={3:N}",
             NewBalance, NewCashBalance, NewVoucherBalance, NewBonusBalance);
         }
-        if (CardType == DbCustomer.Types.CashLess)
+        if (CardType == DbCustomer.Types.Credit)
         {
           Trace.Log("Old credit balance={0:N}, New={1:N}", Data.CreditBalance, NewBalance);
         }
@@ -1259,7 +1259,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
           bl.PRM.CalculatePromotions(OwnerTransaction);
         }
         TransPayment payment = Payment;
-        if (payment != null && CardType == DbCustomer.Types.Prepaid)
+        if (payment != null && CardType == DbCustomer.Types.Prepayment)
         {
           if (-discountBonusAmount != OwnerTransaction.AmountToPay())
           {
@@ -1284,15 +1284,15 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
         writer.WriteField("additional_card_num", Data.AdditionalCardNumber);
       writer.WriteField("card_type", (int)CardType);
 
-      if (CardType == DbCustomer.Types.Prepaid)
+      if (CardType == DbCustomer.Types.Prepayment)
         writer.WriteField("prepay_mode", (int)Data.CurrentPrepayMode);
       
-      if (CardType == DbCustomer.Types.CashLess || CardType == DbCustomer.Types.Prepaid)
+      if (CardType == DbCustomer.Types.Credit || CardType == DbCustomer.Types.Prepayment)
       {
         // A CashLess card always stores false here.
-        writer.WriteField("balance_on_card", CardType == DbCustomer.Types.CashLess ? false : BalanceOnCard);
+        writer.WriteField("balance_on_card", CardType == DbCustomer.Types.Credit ? false : BalanceOnCard);
         writer.WriteField("cash_amount", GetAmountCash(bl));
-        if (CardType == DbCustomer.Types.Prepaid)
+        if (CardType == DbCustomer.Types.Prepayment)
         {
           writer.WriteField("voucher_amount", GetAmountVoucher(bl), 0m);
           writer.WriteField("bonus_amount", GetAmountBonus(bl), 0m);
@@ -1363,7 +1363,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
       if (Data.AdditionalCardNumber != "")
         writer.WriteElement("additional-card-num", Data.AdditionalCardNumber);
       writer.WriteElement("type", CardType);
-      if (CardType == DbCustomer.Types.Prepaid)
+      if (CardType == DbCustomer.Types.Prepayment)
       {
         writer.WriteStartElement("prepay-mode");
         writer.WriteAttribute("value", (int)Data.CurrentPrepayMode);
@@ -1421,14 +1421,14 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
       bool showPrepayBalance = false;
       // Old and new credit balances are printed for a CashLess card unless it is a wildcard. The
       // prepay block is printed for a CashLess card only when it has a cash load.
-      if (CardType == DbCustomer.Types.CashLess)
+      if (CardType == DbCustomer.Types.Credit)
       {
         if (!Data.IsWildcard)
           showOldBalance = true;
         if (GetPrepaymentCash(bl) != 0)
           showPrepayBalance = true;
       }
-      else if (CardType == DbCustomer.Types.Prepaid)
+      else if (CardType == DbCustomer.Types.Prepayment)
       {
         showPrepayBalance = true;
       }
@@ -1529,7 +1529,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
     {
       get
       {
-        return CardType == DbCustomer.Types.Prepaid
+        return CardType == DbCustomer.Types.Prepayment
           && DbCustomer.CheckPrepayMode(Data.CurrentPrepayMode, PrepayMode.PreCollected);
       }
     }

@@ -263,7 +263,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				switch (OwnerCustomer.CardType)
 				{
-					case DbCustomer.Types.Prepay:
+					case DbCustomer.Types.Prepayment:
 						if (OwnerCustomer.Data.CreditPricelevelID != 0)
 						{
 							this.OwnerTransaction.SetPricelevel(bl, bl.DB.GetPricelevelByID(OwnerCustomer.Data.CreditPricelevelID));

@@ -99,7 +99,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
 
           if (transaction.Customer != null)
           {
-            if (transaction.Customer.Data.Type != DbCustomer.Types.Prized || transaction.Customer.Subsidy != null)
+            if (transaction.Customer.Data.Type != DbCustomer.Types.Identification || transaction.Customer.Subsidy != null)
             {
               TransCustomer newTransactionCustomer = transaction.Customer;
               bool removeCustomer = true;
@@ -513,7 +513,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
           // The bonus total adds the prepayment bonus, plus the amount bonus only for Prepaid
           // cards; both totals appear in the confirmation only when positive.
           totalPrepaidBonusAmount = transaction.Customer.GetPrepaymentBonus(_bl);
-          if (transaction.Customer.CardType == DbCustomer.Types.Prepaid)
+          if (transaction.Customer.CardType == DbCustomer.Types.Prepayment)
           {
             totalPrepaidBonusAmount += transaction.Customer.GetAmountBonus(_bl);
           }
@@ -585,10 +585,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
       TransCustomer customer = transaction.Customer;
       // Prepaid and Countess cards need their balances restored, and for a Countess card the bonus
       // discount is removed first.
-      if (customer != null && (customer.CardType == DbCustomer.Types.Prepaid || customer.CardType == DbCustomer.Types.Countess))
+      if (customer != null && (customer.CardType == DbCustomer.Types.Prepayment || customer.CardType == DbCustomer.Types.PrepaymentAndCredit))
       {
 
-        if (customer.CardType == DbCustomer.Types.Countess)
+        if (customer.CardType == DbCustomer.Types.PrepaymentAndCredit)
           customer.DeleteBonusDiscount(_bl);
 
         QUAVORIX.FrontEnd.Devices.SharedInterfaces.CardInfo cardInfo = null;
@@ -600,8 +600,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
           if (interactive)
           {
             // in interactive case, always request persentation of card at the terminal
-            bool isBalanceOnCard = (customer.CardType == DbCustomer.Types.Countess);
-            if (customer.CardType == DbCustomer.Types.Prepaid)
+            bool isBalanceOnCard = (customer.CardType == DbCustomer.Types.PrepaymentAndCredit);
+            if (customer.CardType == DbCustomer.Types.Prepayment)
             {
               List<TransPrepayment> transPrepaymentList = transaction.GetTransactionItems<TransPrepayment>(true);
               if (customer.BalanceOnCard)
@@ -638,8 +638,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
           else if (customer.BalanceOnCard)
           {
             // throw an exception only if there is some amount to be recredited on the card
-            if (customer.CardType == DbCustomer.Types.Countess
-              || (customer.CardType == DbCustomer.Types.Prepaid && customer.GetPrepaymentCash(_bl) != 0))
+            if (customer.CardType == DbCustomer.Types.PrepaymentAndCredit
+              || (customer.CardType == DbCustomer.Types.Prepayment && customer.GetPrepaymentCash(_bl) != 0))
             {
               throw new InvalidOperationException(Trl.T("A transaction with balance on card was deleted by Admin.\nTransaction date {0}, transaction number {1}", transaction.GetTransDate(_bl), transaction.TransNum));
             }
@@ -687,7 +687,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
             }
 
             // add back amount to bonus card if it was used
-            if (customer.CardType == DbCustomer.Types.Countess
+            if (customer.CardType == DbCustomer.Types.PrepaymentAndCredit
               && customer.GetBonusAsDiscount(_bl.DB.SystemParameters.Country)
               && customer.GetAmountBonus(_bl) > 0)
             {
@@ -1309,7 +1309,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
       // Prized cards are skipped, and so is a partial storno on a balance-on-card customer; a
       // failure in DoStornoAmounts makes the whole storno fail.
       if (storno.Customer != null
-        && storno.Customer.CardType != DbCustomer.Types.Prized
+        && storno.Customer.CardType != DbCustomer.Types.Identification
         && !(StornoType == TransactionResumeData.DeleteTypes.StornoPartialTransaction && storno.Customer.BalanceOnCard))
       {
         if (!storno.Customer.DoStornoAmounts(_bl))

@@ -466,19 +466,19 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 			var allowed = false;
 			switch (cardType)
 			{
-				case DbCustomer.Types.PrepaidCard:
+				case DbCustomer.Types.Prepayment:
 					allowed = mySubsidy.PrepaymentCardsAllowed;
 					break;
-				case DbCustomer.Types.CreditCard:
+				case DbCustomer.Types.Credit:
 					allowed = mySubsidy.CreditCardsAllowed;
 					break;
-				case DbCustomer.Types.IdentificationCard:
+				case DbCustomer.Types.Identification:
 					allowed = mySubsidy.IdentificationCardsAllowed;
 					break;
 
 				// this is quite a bit an overkill for now, but both segments will be used in the future
-				case DbCustomer.Types.UnknownCard:
-				case DbCustomer.Types.MultipurposeCard:
+				case DbCustomer.Types.PrepaymentAndCredit:
+				case DbCustomer.Types.CreditAndPrepayment:
 					// Unknown and multipurpose cards are allowed only when both prepaid and credit
 					// cards are allowed.
 					allowed = mySubsidy.PrepaymentCardsAllowed == mySubsidy.CreditCardsAllowed ? mySubsidy.PrepaymentCardsAllowed : false;

@@ -61,7 +61,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.VATs
             if (!useConfiguredMode && allPayments.Any(p => p.IsVoucher || p.IsDigitalVoucher)
                 || (allPayments.Any(p => p.IsCustomerCard)
                     && transaction.Customer != null
-                    && transaction.Customer.CardType == DbCustomer.Types.Card
+                    && transaction.Customer.CardType == DbCustomer.Types.Prepayment
                     && transaction.Customer.IsPreCollected))
             {
                 depositAmount = transaction.Customer?.GetPrepaymentCash(bl) ?? 0;

@@ -238,7 +238,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
             IResult<decimal> result = new SuccessResult<decimal>();
             decimal prepaidCustomerPayableAmount = decimal.MaxValue;
 
-            if (tc?.CardType == DbCustomer.Types.Prepay && transPayment.Data.Type == DbPayment.PaymentType.CustomPay && !transaction.Deleted)
+            if (tc?.CardType == DbCustomer.Types.Prepayment && transPayment.Data.Type == DbPayment.PaymentType.CustomPay && !transaction.Deleted)
             {
                 this.CalculateItemsAmountPartitions(transaction, out _, out _, out prepaidCustomerPayableAmount);
                 this.CalculatePrepaidVoucherPayableAmount(transaction, out var prepaidVoucherPayableAmount);
@@ -332,7 +332,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
                 if (subItem.ItemType == TransItem.ItemTypes.TransCustomer)
                 {
-                    if (((TransCustomer)subItem).CardType == DbCustomer.Types.Prepay)
+                    if (((TransCustomer)subItem).CardType == DbCustomer.Types.Prepayment)
                     {
                         this.AddExemption(VatExemptionType.PrepayCard);
                         IsSpecialVatExemption = true;
@@ -378,7 +378,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
         public virtual bool IsGoingToUseCustomerPrepaidCard(Transaction transaction)
         {
-            if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepay)
+            if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepayment)
             {
                 // A post-collected card with something left to pay is always used; otherwise it is
                 // used only if at least one article may be paid with it.
@@ -484,9 +484,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
             {
                 res = AddPrepaymentResult.ErrorNoCustomer;
             }
-            else if (customer.CardType == DbCustomer.Types.Prepay ||
-                customer.Data.Type == DbCustomer.Types.MoneyPrepay ||
-                customer.Data.Type == DbCustomer.Types.MoneyCredit)
+            else if (customer.CardType == DbCustomer.Types.Prepayment ||
+                customer.Data.Type == DbCustomer.Types.Prepayment ||
+                customer.Data.Type == DbCustomer.Types.Credit)
             {
                 var PrepayTrans = customer.GetTransactionItems<TransPrepayment>(true).ToArray();
                 if (PrepayTrans.Any(tp => ((TransPrepayment)tp).HasBeenProcessed))
@@ -822,7 +822,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
                     // Is a prepaid payment
                     if (aPayments[i].IsCustomerCard
-                        && aPayments[i].OwnerTransaction.Customer.CardType == DbCustomer.Types.Prepay)
+                        && aPayments[i].OwnerTransaction.Customer.CardType == DbCustomer.Types.Prepayment)
                     {
                         amtPrepaid += amount;
                         isPreCollected = transaction.Customer.IsPreCollected;
@@ -980,7 +980,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                     return;
                 }
 
-                if (tc.Data.Type == DbCustomer.Types.Buffer
+                if (tc.Data.Type == DbCustomer.Types.Identification
                     || tc.Data.Type == DbCustomer.Types.Credit)
                 {
                     this.BL.MsgError(Trl.T("This customer card is not prepayment!"));
@@ -1035,7 +1035,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 var paymentId = this.BL.DB.SystemParameters.CashbackPaymentID;
                 if (resetMode == ResetPrepaymentMode.OnlyVoucherBalance)
                 {
-                    if (tc.Data.Type != DbCustomer.Types.MoneyCredit && tc.Data.Type != DbCustomer.Types.MoneyPrepay)
+                    if (tc.Data.Type != DbCustomer.Types.Credit && tc.Data.Type != DbCustomer.Types.Prepayment)
                     {
                         this.BL.MsgError(Trl.T("This customer card is not credit and prepayment!"));
                         return;
@@ -1183,7 +1183,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                     return;
                 }
 
-                if (dbCustomerOrig.Type == DbCustomer.Types.Buffer || dbCustomerOrig.Type == DbCustomer.Types.Credit)
+                if (dbCustomerOrig.Type == DbCustomer.Types.Identification || dbCustomerOrig.Type == DbCustomer.Types.Credit)
                 {
                     this.BL.MsgError(Trl.T(
                         "The selected card type is not compatible.\nCard Number: {0}\nDescription: {1}\nChange the card with another one.",
@@ -1284,7 +1284,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             continue;
                         }
 
-                        if (dbCustomerDest.Type == DbCustomer.Types.Buffer || dbCustomerDest.Type == DbCustomer.Types.Credit)
+                        if (dbCustomerDest.Type == DbCustomer.Types.Identification || dbCustomerDest.Type == DbCustomer.Types.Credit)
                         {
                             this.BL.MsgError(Trl.T(
                                 "The destination card type is not compatible.\nCard Number: {0}\nDescription: {1}\nChange the destination card with another one.",

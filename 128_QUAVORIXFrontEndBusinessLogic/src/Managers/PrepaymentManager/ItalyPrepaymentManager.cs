@@ -236,8 +236,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 result = AddPrepaymentResult.ErrorNoCustomer;
             }
             else if (customer.CardType == DbCustomer.Types.Prepayment ||
-                          (customer.Data.Type == DbCustomer.Types.CreditCard) ||
-                          (customer.Data.Type == DbCustomer.Types.CompanyDebit))
+                          (customer.Data.Type == DbCustomer.Types.Credit) ||
+                          (customer.Data.Type == DbCustomer.Types.Credit))
             {
                 TransPrepayment[] preps = customer.GetTransactionItems<TransPrepayment>(true, null).ToArray();
                 // Only one processed prepayment per transaction. A second recharge is refused
@@ -397,7 +397,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 {
                     return;
                 }
-                else if (sourceCustomer.Data.Type == DbCustomer.Types.Normal || sourceCustomer.Data.Type == DbCustomer.Types.Credit)
+                else if (sourceCustomer.Data.Type == DbCustomer.Types.Identification || sourceCustomer.Data.Type == DbCustomer.Types.Credit)
                 {
                     BL.MsgError(Trl.T("This customer card is not prepayment!"), int.MaxValue);
                     return;
@@ -441,7 +441,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 // card's credit payment instead of cashback.
                 if (resetMode == ResetPrepaymentMode.BonusOnly)
                 {
-                    if (sourceCustomer.Data.Type != DbCustomer.Types.CreditCard && sourceCustomer.Data.Type != DbCustomer.Types.CompanyDebit)
+                    if (sourceCustomer.Data.Type != DbCustomer.Types.Credit && sourceCustomer.Data.Type != DbCustomer.Types.Credit)
                     {
                         BL.MsgError(Trl.T("This customer card is not credit and prepayment!"), int.MaxValue);
                         return;
@@ -564,7 +564,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 }
 
 
-                if (customer.Type == DbCustomer.Types.Normal || customer.Type == DbCustomer.Types.Credit)
+                if (customer.Type == DbCustomer.Types.Identification || customer.Type == DbCustomer.Types.Credit)
                 {
                     BL.MsgError(Trl.T("The selected card type is not compatible.\nCard Number: {0}\nDescription: {1}\nChange the card with another one.",
                         customer.CardNum,
@@ -676,7 +676,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             continue;
                         }
 
-                        if (customer.Type == DbCustomer.Types.Normal || customer.Type == DbCustomer.Types.Credit)
+                        if (customer.Type == DbCustomer.Types.Identification || customer.Type == DbCustomer.Types.Credit)
                         {
                             BL.MsgError(Trl.T("The destination card type is not compatible.\nCard Number: {0}\nDescription: {1}\nChange the destination card with another one.",
                                 customer.CardNum,

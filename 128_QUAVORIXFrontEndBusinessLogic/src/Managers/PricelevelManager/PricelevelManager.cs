@@ -44,7 +44,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                                     pmId = tCustomer.Data.CreditPricelevelID;
                                     break;
                                 }
-                            case QUAVORIX.Core.DataClasses.DbCustomer.Types.Prepay:
+                            case QUAVORIX.Core.DataClasses.DbCustomer.Types.Prepayment:
                                 {
                                     pmId = tCustomer.Data.PrepayPricelevelID;
                                     break;

@@ -447,7 +447,7 @@ menu_price_modifications mpm
 
             // if card not in local db we check again if type is creditbalance or subscription
             if (customer != null && _dbm.Online && cardOk && !balanceOnCard)
-                if (customer.Type == DbCustomer.Types.CreditBalance || customer.Type == DbCustomer.Types.Subscription || customer.Type == DbCustomer.Types.NonFiscalBalance)
+                if (customer.Type == DbCustomer.Types.Credit || customer.Type == DbCustomer.Types.Prepayment || customer.Type == DbCustomer.Types.Prepayment)
                 {
                     var tmpCardNum = string.IsNullOrWhiteSpace(customer.AdditionalCardNumber) ? cardNum : customer.AdditionalCardNumber;
                     SelectCustomerTimeout(tmpCardNum, out customer, out onlineSuspendedTransaction, out suspensionShopID, deleteSuspendedTransaction);

@@ -210,7 +210,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     {
                         // A card_type that cannot be parsed yields an "other" element instead of
                         // failing the whole report.
-                        if (paymentType == DbPayment.PaymentType.Credit && DbCustomer.Types.Prepay == (DbCustomer.Types)Enum.Parse(typeof(DbCustomer.Types), row["card_type"].ToString(), true))
+                        if (paymentType == DbPayment.PaymentType.Credit && DbCustomer.Types.Prepayment == (DbCustomer.Types)Enum.Parse(typeof(DbCustomer.Types), row["card_type"].ToString(), true))
                         {
                             writer.WriteStartElement("prepay");
                         }
