@@ -30,13 +30,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		{
 			this.BL = bl;
 			// France is the default until Init sets the country.
-			this.country = DbSystemParameters.CountryCodes.COUNTRY_CODE_FRANCE;
+			this.country = DbSystemParameters.CountryCodes.FR;
 		}
 
 		public void Init(DigitalSignatureManager digitalSignatureManager)
 		{
 			// Falls back to France when the business logic, database or parameters are missing.
-			this.Init(digitalSignatureManager, BL?.DB?.SystemParameters?.Country ?? DbSystemParameters.CountryCodes.COUNTRY_CODE_FRANCE);
+			this.Init(digitalSignatureManager, BL?.DB?.SystemParameters?.Country ?? DbSystemParameters.CountryCodes.FR);
 		}
 
 		public void Init(DigitalSignatureManager digitalSignatureManager, DbSystemParameters.CountryCodes countryCode)
@@ -96,7 +96,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		public virtual void Log(long? transactionid, int? transNum, DateTime? transDate, LogActivityType activityType, LogActivity activity, string activityNote, int? operatorId, string softwareVersion)
 		{
 			// No log entry is written while the till ID is still 0.
-			if (tillId != 0 && this.country == DbSystemParameters.CountryCodes.COUNTRY_CODE_FRANCE)
+			if (tillId != 0 && this.country == DbSystemParameters.CountryCodes.FR)
 			{
 				var timeStamp = DateTime.Now;
 				var lastLogSignature = this.BL.DB.Counters.LastLogSignature;
@@ -226,7 +226,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// </summary>
 		private void SyncLogCounters(DbSystemParameters.CountryCodes countryCode)
 		{
-			if (countryCode == DbSystemParameters.CountryCodes.COUNTRY_CODE_FRANCE)
+			if (countryCode == DbSystemParameters.CountryCodes.FR)
 			{
 				try
 				{
@@ -271,7 +271,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				return;
 
 			// Only France writes interface rows, and only when a writer is given.
-			if(this.country == DbSystemParameters.CountryCodes.COUNTRY_CODE_FRANCE && xmlWriter != null)
+			if(this.country == DbSystemParameters.CountryCodes.FR && xmlWriter != null)
 			{
 				xmlWriter.WriteStartElement("trans_interfaces");
 				if (ownerHashCode.HasValue)

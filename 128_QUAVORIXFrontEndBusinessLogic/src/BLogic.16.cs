@@ -706,7 +706,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         private bool IsTransactionCompletelyPaidByBonusDiscount(Transaction transaction, decimal sumOfAllPayments, int countItemsThatAreNotPayments)
         {
-            if (DB.SystemParameters.Country != DbSystemParameters.CountryCodes.Italy) return false;
+            if (DB.SystemParameters.Country != DbSystemParameters.CountryCodes.IT) return false;
 
             bool hasBonusDiscount = transaction.GetTransactionItems<TransDiscount>().ToArray().OfType<TransDiscount>().Any(d => d.Entered == TransItem.EnterMode.DiscountBonus);
             // Italy only: a zero-total sale with items, no payment amount and a bonus discount may
@@ -730,10 +730,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             switch (DB.SystemParameters.Country)
             {
-                case DbSystemParameters.CountryCodes.Italy:
+                case DbSystemParameters.CountryCodes.IT:
                     return CheckFiscalDataIt(transaction);
 
-                case DbSystemParameters.CountryCodes.Portugal:
+                case DbSystemParameters.CountryCodes.PT:
                     return CheckFiscalDataPt(transaction);
 
                 default:

@@ -75,7 +75,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // A shift closed by drawer decides which drawer opens, and the caller's choice is then
             // ignored. The secondary shift wins over the primary one when both exist.
-            secondaryDrawer = (SecondaryShift ?? PrimaryShift) is DbShift _cs && _cs.Type == DbShift.ClosingType.Drawer
+            secondaryDrawer = (SecondaryShift ?? PrimaryShift) is DbShift _cs && _cs.Type == DbShift.ClosingType.ByTill
                                   ? _cs.DrawerUsed == DbShift.DawerUsedType.Secondary
                                   : secondaryDrawer;
 

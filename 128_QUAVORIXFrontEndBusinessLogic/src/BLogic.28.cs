@@ -358,7 +358,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Any level other than primary uses the secondary closing type.
             if (shiftLevel == (int)DbShift.ShiftLevel.Primary) shiftClosingType = DB.Shop.PrimaryShiftType;
             else shiftClosingType = DB.Shop.SecondaryShiftType;
-            if (shiftClosingType == DbShift.ClosingType.NoShifts)
+            if (shiftClosingType == DbShift.ClosingType.EndOfDay)
             {
                 MsgError(Trl.T("This function is not supported in this shop"));
                 return;
@@ -382,7 +382,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Only per-operator closing types limit the shift list to this operator; 0 means all
             // operators.
             if (shiftClosingType == DbShift.ClosingType.ByOperator
-                || shiftClosingType == DbShift.ClosingType.ByOpAndTill)
+                || shiftClosingType == DbShift.ClosingType.ByTillOperator)
             {
                 operatorID = opr.ID;
             }
@@ -462,7 +462,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (shift.OperatorID != 0)
                 {
                     if (shift.Type == DbShift.ClosingType.ByOperator
-                        || shift.Type == DbShift.ClosingType.ByOpAndTill)
+                        || shift.Type == DbShift.ClosingType.ByTillOperator)
                     {
                         var closingStaff = DB.GetOperatorByID(shift.OperatorID);
                         if (closingStaff != null)

@@ -252,13 +252,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // 0. All others use one file per operator. A missing operator maps to ID 0.
                 dumpDrawerCountFileName = this.DBM.TemporaryObjectsDir + @"Op_" + (currentOperator != null ? currentOperator.ID : 0) + "_DumpDrawerCount_1.xml";
             }
-            else if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.CountryFull ||
-                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.Operator &&
-                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.CountryFull ||
-                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator)) ||
-                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.Restaurant &&
-                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.CountryFull ||
-                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator)))
+            else if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator ||
+                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator &&
+                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator ||
+                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator)) ||
+                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTillOperator &&
+                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator ||
+                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator)))
 
             {
                 dumpDrawerCountFileName = this.DBM.TemporaryObjectsDir + @"Op_0_DumpDrawerCount_0.xml";

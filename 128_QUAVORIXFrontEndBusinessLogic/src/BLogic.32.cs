@@ -552,10 +552,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             // With distributed or no-closing shifts, only operators that have their own open shift
             // can be chosen.
-            bool isPrimaryShiftIndependent = DB.Shop.PrimaryShiftType == DbShift.ClosingType.Distributed ||
-                    DB.Shop.PrimaryShiftType == DbShift.ClosingType.NoClosings
-                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.Distributed
-                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.NoClosings;
+            bool isPrimaryShiftIndependent = DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTillOperator ||
+                    DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay
+                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTillOperator
+                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay;
 
             DbShift[] shifts = new DbShift[] { };
             DbShift secondaryShift = null;

@@ -649,7 +649,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <param name="checkOperatorID">The operatorID to use while searching for suitable shift.</param>
         public void ShiftTillOperatorsID(DbShift.ClosingType closingType, int operatorID, out int checkTillID, out int checkOperatorID)
         {
-            if (closingType == DbShift.ClosingType.Shop)
+            if (closingType == DbShift.ClosingType.EndOfDay)
             {
                 checkTillID = 0;
             }
@@ -658,7 +658,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 checkTillID = DB.Till.ID;
             }
 
-            if (closingType == DbShift.ClosingType.Shop || closingType == DbShift.ClosingType.Till)
+            if (closingType == DbShift.ClosingType.EndOfDay || closingType == DbShift.ClosingType.ByTill)
             {
                 checkOperatorID = operatorID;
             }
@@ -680,7 +680,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             bool returnValue = true;
 
-            if (newShift.Type == DbShift.ClosingType.Till && Convert.ToInt32(CoordinEvent(BLogicEvents.GetAvailableDrawers)) > 1)
+            if (newShift.Type == DbShift.ClosingType.ByTill && Convert.ToInt32(CoordinEvent(BLogicEvents.GetAvailableDrawers)) > 1)
             {
                 var box = new MessageBoxParameters(Trl.T("Choose the desired drawer"), MessageBoxParameters.Icons.Question);
                 box.ButtonsText.Clear();
@@ -789,13 +789,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             shift = null;
 
             // Shops that never close need no shift. The method returns true with shift left null.
-            if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.Never)
+            if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay)
             {
                 return true;
             }
             // A shop-level primary shift cannot be opened without an operator, and neither can the
             // secondary that depends on it, so the till carries on with no shift.
-            if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.Shop && operatorID == 0)
+            if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay && operatorID == 0)
             {
                 // In this case if the operator ID is zero I can't open the primary shift and so I can't even open the secondary...
                 return true;
@@ -824,7 +824,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // Training is set on the primary shift only when no secondary shift exists.
                 // Otherwise it goes on the secondary shift.
-                if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.Never)
+                if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay)
                 {
                     shift.Training = Training;
                 }
@@ -839,7 +839,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return false;
                 }
 
-                if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.DayBreak)
+                if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay)
                 {
                     // Bookkeeping days start EndOfDayOffset days after midnight. With an offset of
                     // 0.25, 03:00 on the 5th still counts as the 4th.
@@ -918,7 +918,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             else if (!externalRequest)
             {
-                if (shift.Type == DbShift.ClosingType.DayBreak)
+                if (shift.Type == DbShift.ClosingType.EndOfDay)
                 {
                     // The force-closing window runs from the daybreak after the bookkeeping day
                     // for Force24HoursClosing minutes. Outside that window no prompt is shown.
@@ -950,10 +950,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             }
 
-            if (DB.Shop.SecondaryShiftType != DbShift.ClosingType.Never)
+            if (DB.Shop.SecondaryShiftType != DbShift.ClosingType.EndOfDay)
             {
                 // As with the primary shift, a shop-level secondary shift needs an operator.
-                if (DB.Shop.SecondaryShiftType != DbShift.ClosingType.Shop || operatorID != 0)
+                if (DB.Shop.SecondaryShiftType != DbShift.ClosingType.EndOfDay || operatorID != 0)
                 {
                     // Operators who cannot pay or close transactions skip the lookup and always
                     // get a new memory-only secondary shift.

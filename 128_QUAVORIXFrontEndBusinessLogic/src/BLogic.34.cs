@@ -79,7 +79,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
 
                     DateTime shiftOpenBookkeepingDate;
-                    if (primaryShift.Type == DbShift.ClosingType.Timed24Hours)
+                    if (primaryShift.Type == DbShift.ClosingType.ByTill24Hours)
                     {
                         shiftOpenBookkeepingDate = primaryShift.BookkeepingDate;
                     }
@@ -126,7 +126,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     DbShift shift = shifts[i];
                     // Timed secondary shifts belong to individual operators and are left open.
                     // Only Daily and Normal secondaries are closed here.
-                    if (shift.Level == DbShift.ShiftLevel.Secondary && shift.Open && shift.Type != DbShift.ClosingType.Timed)
+                    if (shift.Level == DbShift.ShiftLevel.Secondary && shift.Open && shift.Type != DbShift.ClosingType.ByTill24Hours)
                     {
                         //If there is a secondary shift on the secondary shift that I'm using, the forced closing will close it
                         //with my operator... to be avoided...
@@ -264,7 +264,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 {
                                     switch (DB.Shop.SecondaryShiftType)
                                     {
-                                        case DbShift.ClosingType.Daily:
+                                        case DbShift.ClosingType.EndOfDay:
                                             DbShift secondaryOnly = DB.LookForShift(shifts, DB.Shop.SecondaryShiftType, DbShift.ShiftLevel.Secondary, 0);
                                             if (!CloseShiftAndPrint(ref secondaryOnly, secondaryTillclosingReportTemplateID, true, true))
                                             {
@@ -273,7 +273,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                             }
                                             break;
 
-                                        case DbShift.ClosingType.Normal:
+                                        case DbShift.ClosingType.ByTill:
                                             //Close all the open secondary shifts in the list
                                             foreach (DbShift otherShift in shifts)
                                             {
@@ -289,7 +289,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                             }
                                             break;
 
-                                        case DbShift.ClosingType.Timed:
+                                        case DbShift.ClosingType.ByTill24Hours:
                                             Debug.Trace.Trc("Forced close cannot be performed on secondary shifts by operators. Only primary closing performed");
                                             break;
                                     }
@@ -379,7 +379,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     currentShift = SecondaryShift;
                 }
 
-                if (currentShift == null || currentShift.Type == DbShift.ClosingType.None)
+                if (currentShift == null || currentShift.Type == DbShift.ClosingType.EndOfDay)
                 {
                     MsgError(Translation.Trl.T("It is not possible to execute this kind of daily closing!"), int.MaxValue);
                     return false;
@@ -387,14 +387,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // Only the primary closing of the store needs the CloseTill permission. An
                 // operator may close their own Timed shift.
-                if (shiftLevel == DbShift.ShiftLevel.Primary && currentShift.Type != DbShift.ClosingType.Timed)
+                if (shiftLevel == DbShift.ShiftLevel.Primary && currentShift.Type != DbShift.ClosingType.ByTill24Hours)
                 {
                     //The daily closing of the store could be done only by privileged operators
                     if (!CheckPermission("CloseTill"))
                         return false;
                 }
 
-                if (currentShift.Type == DbShift.ClosingType.Timed24Hours)
+                if (currentShift.Type == DbShift.ClosingType.ByTill24Hours)
                 {
                     // For example, with a bookkeeping date of 04-04, an offset of 1 day and a
                     // minimum interval of 30 minutes, the till can close from 05-04 00:30.
@@ -407,14 +407,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
 
                 // Closing a Timed shift is refused while the last network check failed.
-                if (currentShift.Type == DbShift.ClosingType.Timed && !Utilities.IPAddressUtils.LastCheckIpAddressWasValid)
+                if (currentShift.Type == DbShift.ClosingType.ByTill24Hours && !Utilities.IPAddressUtils.LastCheckIpAddressWasValid)
                 {
                     MsgWarning(Translation.Trl.T("It is not possible to close your shift\nif the network is not available."), int.MaxValue);
                     return false;
                 }
 
                 string confirmationString = Translation.Trl.T("Do you want to close the till now?");
-                if (currentShift.Type == DbShift.ClosingType.Timed && currentShift.OperatorID != 0)
+                if (currentShift.Type == DbShift.ClosingType.ByTill24Hours && currentShift.OperatorID != 0)
                 {
                     DbOperator shiftOperator = DB.GetOperatorByID(currentShift.OperatorID);
                     confirmationString = Translation.Trl.T("Do you want to close operator\n{0} - {1}?", shiftOperator.Code, shiftOperator.Description);
@@ -463,7 +463,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
 
                 /*Handle Secondary shifts*/
-                if (shiftLevel == DbShift.ShiftLevel.Primary && DB.Shop.SecondaryShiftType != DbShift.ClosingType.None)
+                if (shiftLevel == DbShift.ShiftLevel.Primary && DB.Shop.SecondaryShiftType != DbShift.ClosingType.EndOfDay)
                 {
                     secondaryShiftsHandled = true;
                     DbShift[] shifts;
@@ -484,7 +484,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     switch (DB.Shop.SecondaryShiftType)
                     {
                         #region HandleSecondariesDaily
-                        case DbShift.ClosingType.Daily:
+                        case DbShift.ClosingType.EndOfDay:
                             // Manage secondary closing
                             DbShift secondaryOnly = DB.LookForShift(shifts, DB.Shop.SecondaryShiftType, DbShift.ShiftLevel.Secondary, 0);
                             // Interactive drawer count and messages stay on. The before-close
@@ -495,7 +495,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             break;
                         #endregion
                         #region HandleSecondariesNormal
-                        case DbShift.ClosingType.Normal:
+                        case DbShift.ClosingType.ByTill:
                             int numDrawers = 0;
                             foreach (DbShift shift in shifts)
                             {
@@ -529,7 +529,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             break;
                         #endregion
                         #region HandleSecondariesForced
-                        case DbShift.ClosingType.Timed:
+                        case DbShift.ClosingType.ByTill24Hours:
 
                             int nOtherOperatorsWorked = DB.CheckActiveOperatorsInShift(currentShift.OpeningDate);
 
@@ -645,9 +645,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // cash. That is the primary shift when the shop has no secondary shifts, and
                     // the secondary shift when it does, so a drawer is never counted twice.
                     if (shift.ShopID == DB.Shop.ID &&
-                        DB.Shop.PrimaryShiftType != DbShift.ClosingType.None &&
-                        ((DB.Shop.SecondaryShiftType == DbShift.ClosingType.None && shift.Level == DbShift.ShiftLevel.Primary) ||
-                          (DB.Shop.SecondaryShiftType != DbShift.ClosingType.None && shift.Level == DbShift.ShiftLevel.Secondary)))
+                        DB.Shop.PrimaryShiftType != DbShift.ClosingType.EndOfDay &&
+                        ((DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay && shift.Level == DbShift.ShiftLevel.Primary) ||
+                          (DB.Shop.SecondaryShiftType != DbShift.ClosingType.EndOfDay && shift.Level == DbShift.ShiftLevel.Secondary)))
                     {
                         ProcessDrawerContents(DrawerCountType.Final, CallingDrawerCount.ByClosing, ref shift, CurrentOperator, null, out forcedReturn);
                     }
@@ -667,7 +667,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // or Timed24Hours shift. The fiscal printer is skipped in training mode, so
                     // training shifts leave no fiscal data.
                     if (shift.Level == DbShift.ShiftLevel.Primary &&
-                        (shift.Type == DbShift.ClosingType.Daily || shift.Type == DbShift.ClosingType.Timed24Hours))
+                        (shift.Type == DbShift.ClosingType.EndOfDay || shift.Type == DbShift.ClosingType.ByTill24Hours))
                     {
                         CCM.EFTEndOfDay();
                         if (IsFiscalPrinterPresent() && !Training)
@@ -725,7 +725,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // A Timed shift belongs to one operator, so that operator's temporary
                             // table group is removed. It is removed locally only when online, and
                             // MSP is also told when present.
-                            if (shift.Type == DbShift.ClosingType.Timed)
+                            if (shift.Type == DbShift.ClosingType.ByTill24Hours)
                             {
                                 if (DBM.Online)
                                     DB.DeleteTemporaryOperatorTableGroup(shift.OperatorID, false);
@@ -843,7 +843,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 DbShift currentOtherShift = null;
                 if (shift.Level == DbShift.ShiftLevel.Primary)
                 {
-                    if (shift.Type == DbShift.ClosingType.Daily || shift.Type == DbShift.ClosingType.Timed24Hours)
+                    if (shift.Type == DbShift.ClosingType.EndOfDay || shift.Type == DbShift.ClosingType.ByTill24Hours)
                     {
                         DbShift[] shifts;
                         DB.GetShifts(out shifts, out currentOtherShift);

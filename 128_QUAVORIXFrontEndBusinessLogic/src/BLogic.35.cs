@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // Only shifts closed by an operator carry an owner whose access level has to be
                 // compared, so automatic closings skip the comparison below.
-                bool manualClosings = ds.Type == DbShift.ClosingType.IndependentWithOperatorClosing || ds.Type == DbShift.ClosingType.DependentWithOperatorClosing;
+                bool manualClosings = ds.Type == DbShift.ClosingType.ByTillOperator || ds.Type == DbShift.ClosingType.ByTillOperator;
                 if (ds.Level == shiftLevel && !ds.Open)
                 {
                     // Closed primary shifts are offered only to operators holding the "CloseTill"

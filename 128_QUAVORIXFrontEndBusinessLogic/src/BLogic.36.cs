@@ -422,16 +422,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // With both shift types set the secondary shift is counted; with no primary
                     // closing type there is no shift to count into.
-                    if (DB.Shop.PrimaryShiftType != DbShift.ClosingType.None) // No closing
+                    if (DB.Shop.PrimaryShiftType != DbShift.ClosingType.EndOfDay) // No closing
                     {
-                        if (DB.Shop.SecondaryShiftType != DbShift.ClosingType.None)
+                        if (DB.Shop.SecondaryShiftType != DbShift.ClosingType.EndOfDay)
                             currentShift = this.SecondaryShift;
                         else
                             currentShift = this.PrimaryShift;
                     }
                     else
                     {
-                        if ((DB.Shop.PrimaryShiftType == DbShift.ClosingType.None)
+                        if ((DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay)
                             && (callingDrawerCount == CallingDrawerCount.ByFunction))
                         {
                             string s = Trl.T("This function is not available\nwhen the closing type is End of day");

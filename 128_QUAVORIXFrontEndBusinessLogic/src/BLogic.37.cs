@@ -147,7 +147,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // Cached data is used when the server is offline, offline transaction files are
                 // still pending, sends failed within the shift window, or the shift is a Z-closing
                 // update, since server totals could then be incomplete.
-                bool loadDataFromCacheIfOffline = !DBM.Online || DB.OfflineTransactionsFilesCount > 0 || DB.FailedToSendTransactionsFilesPresent(currentShift.OpeningDate, (isClosedShift) ? currentShift.ClosingDate : DateTime.Now) || currentShift.Type == DbShift.ClosingType.ZClosingUpdateShift;
+                bool loadDataFromCacheIfOffline = !DBM.Online || DB.OfflineTransactionsFilesCount > 0 || DB.FailedToSendTransactionsFilesPresent(currentShift.OpeningDate, (isClosedShift) ? currentShift.ClosingDate : DateTime.Now) || currentShift.Type == DbShift.ClosingType.EndOfDay;
                 if (drawerCountType == DrawerCountType.Final || drawerCountType == DrawerCountType.PrintOnlyAndCheck)
                 {
                     GetPaymentsAmount(report, param, currentShift.OpeningDate, (!currentShift.Open ? currentShift.ClosingDate : SystemTime), currentShift.TillID, currentShift.OperatorID, Trl.OperatorLanguageID, loadDataFromCacheIfOffline, Training);

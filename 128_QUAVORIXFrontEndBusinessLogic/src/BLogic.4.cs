@@ -608,7 +608,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           : SystemTime.Date;
         if (PrimaryShift != null)
         {
-          if (PrimaryShift.Type == QUAVORIX.Core.DataClasses.DbShift.ClosingType.ShiftClose)
+          if (PrimaryShift.Type == QUAVORIX.Core.DataClasses.DbShift.ClosingType.EndOfDay)
           {
             d = PrimaryShift.BookkeepingDate;
           }

@@ -228,10 +228,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // 0, are listed. Otherwise every operator returned by GetOperators(false) is
                     // listed.
                     List<int> operatorUniqueList = new List<int>();
-                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.individual ||
-                        DB.Shop.SecondaryShiftType == DbShift.ClosingType.global ||
-                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.individual ||
-                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.global)
+                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTill ||
+                        DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay ||
+                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTill ||
+                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay)
                     {
                         DbShift[] shifts;
                         DbShift standardShift;
@@ -560,9 +560,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // none. Otherwise training stays on for the next shift and a warning is shown.
                 if (Training && !TrainingShift)
                 {
-                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.none &&
-                        (DB.Shop.PrimaryShiftType == DbShift.ClosingType.login ||
-                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.none))
+                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay &&
+                        (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator ||
+                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay))
                     {
                         msg = Trl.T("Warning!\nThe training mode was disabled by operator logout!");
                         SetTraining(false, CurrentTransaction);

@@ -673,7 +673,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     public bool CheckForcedTillClosing(ref bool forceNoShowTables)
     {
       bool flag = false;
-      if (this.PrimaryShift != null && this.PrimaryShift.Type == DbShift.ClosingType._24Hours)
+      if (this.PrimaryShift != null && this.PrimaryShift.Type == DbShift.ClosingType.ByTill24Hours)
       {
         if (this.IsCloseShiftInProgress)
           return true;

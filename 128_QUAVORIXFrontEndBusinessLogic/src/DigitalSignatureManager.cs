@@ -28,12 +28,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // Falls back to France when the logic object, its database or the country parameter is
             // null, so the built-in signer is then chosen.
-            Init((DbSystemParameters.CountryCodes)(BL?.DB?.SystemParameters?.Country ?? DbSystemParameters.CountryCodes.France));
+            Init((DbSystemParameters.CountryCodes)(BL?.DB?.SystemParameters?.Country ?? DbSystemParameters.CountryCodes.FR));
         }
 
         public void Init(DbSystemParameters.CountryCodes countryCode)
         {
-            if (countryCode == DbSystemParameters.CountryCodes.France)
+            if (countryCode == DbSystemParameters.CountryCodes.FR)
             {
                 digitalSignature = new DigitalSignatureFr(BL);
                 return;

@@ -86,13 +86,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // The drawer is shared by the whole till unless either shift closes by shop or by
             // operator; in that case each operator gets their own entry.
             uniqueDrawerContent = true;
-            if (BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Shop ||
-               BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Operator)
+            if (BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay ||
+               BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator)
             {
                 uniqueDrawerContent = false;
             }
-            if (BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Shop ||
-                BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator)
+            if (BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay ||
+                BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator)
             {
                 uniqueDrawerContent = false;
             }
@@ -209,8 +209,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // For an open shift the figures run from the shift's opening time up to now.
             // Otherwise, including year-end and not-closed shifts, the whole bookkeeping day is
             // used.
-            if ((shift != null) && (shift.Type != DbShift.ClosingType.YearEnd)
-                && (shift.Type != DbShift.ClosingType.NotClosed))
+            if ((shift != null) && (shift.Type != DbShift.ClosingType.EndOfDay)
+                && (shift.Type != DbShift.ClosingType.EndOfDay))
             {
                 rip.StartDate = shift.OpeningDate;
                 rip.EndDate = BL.SystemTime;

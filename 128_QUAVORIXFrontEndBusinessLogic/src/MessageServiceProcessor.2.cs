@@ -467,7 +467,7 @@ public partial class MessageServiceProcessor : ITableMessagingService
             if (shift.Equals(tr))
             {
                 bool doClose = true;
-                if (shift.Type == DbShift.ClosingType.BS)
+                if (shift.Type == DbShift.ClosingType.EndOfDay)
                 {
                     DateTime customTime;
                     customTime = BL.BookkeepingDate;

@@ -87,7 +87,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return PayAtTableResult.Forbidden;
             if (!this.BL.DB.GetPermissionByProfileFunction(dbOperator.PermissionProfileID, "PayTransaction") || this.BL.CheckTillIsOrderTakingOnly(false, false))
                 return PayAtTableResult.Forbidden;
-            if (this.BL.DB.Shop.PrimaryShiftType != DbShift.ClosingType.Timestamp)
+            if (this.BL.DB.Shop.PrimaryShiftType != DbShift.ClosingType.ByTill24Hours)
             {
                 bool flag1 = false;
                 bool flag2 = false;
@@ -108,9 +108,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
                 bool shiftOpen;
-                if (this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Operator || this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Till || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Till)
+                if (this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator || this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTill || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTill)
                     shiftOpen = flag3;
-                else if (this.BL.DB.Shop.SecondaryShiftType != DbShift.ClosingType.Timestamp)
+                else if (this.BL.DB.Shop.SecondaryShiftType != DbShift.ClosingType.ByTill24Hours)
                     shiftOpen = flag2;
                 else
                     shiftOpen = flag1;

@@ -205,7 +205,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
     public bool GetBonusAsDiscount(DbSystemParameters.CountryCodes country)
     {
-      return country == DbSystemParameters.CountryCodes.Italy;
+      return country == DbSystemParameters.CountryCodes.IT;
     }
 
     /// <summary>

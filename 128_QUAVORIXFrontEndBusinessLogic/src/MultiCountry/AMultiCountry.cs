@@ -22,7 +22,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 	/// subclass overrides only what differs and keeps the rest.
 	/// </summary>
 	public abstract class AMultiCountry {
-		public virtual DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.None; } }
+		public virtual DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.Other; } }
 		public virtual string Name { get { return Trl.T("None"); } }
 		public IVATSystem VATSystem { get; private set; }
 		public IPrepaymentManager PrepaymentManager { get; set; }

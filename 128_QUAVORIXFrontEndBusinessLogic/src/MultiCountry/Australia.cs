@@ -8,7 +8,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 	/// </summary>
 	public class Australia : AMultiCountry {
 		internal Australia(IVATSystem vatSystem) : base(vatSystem) { }
-		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.Australia; } }
+		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.AU; } }
 		public override string Name { get { return Trl.T("Australia"); } }
 		public override void DisplayArticleLines(BLogic bl, PosDisplay posDisplay, TransArticle article) {
 			if (!article.GetIsCountedArticle(bl)) {

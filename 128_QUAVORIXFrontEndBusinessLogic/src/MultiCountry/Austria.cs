@@ -18,7 +18,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 			else Trace.Log("ERROR AMultiCountry.Austria on MessageFailure with msgKey=" + msgKey);
 			return result;
 		}
-		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.Austria; } }
+		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.AT; } }
 		public override string Name { get { return Trl.T("Austria"); } }
 	}
 }

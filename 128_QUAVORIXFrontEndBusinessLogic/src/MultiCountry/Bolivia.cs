@@ -8,7 +8,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 	/// </summary>
 	public class Bolivia : AMultiCountry {
 		internal Bolivia(IVATSystem vatSystem) : base(vatSystem) { }
-		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.Bolivia; } }
+		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.BO; } }
 		public override string Name { get { return Trl.T("Bolivia"); } }
 	}
 }

@@ -10,7 +10,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 		internal Canada(IVATSystem vatSystem) : base(vatSystem) { }
 		public override bool IsManualWeightInputAllowed { get { return false; } }
 		public override bool IsTaxRoundIndividually { get { return true; } }
-		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.Canada; } }
+		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.CA; } }
 		public override string Name { get { return Trl.T("Canada"); } }
 	}
 }

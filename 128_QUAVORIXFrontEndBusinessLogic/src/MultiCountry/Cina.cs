@@ -9,7 +9,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 	/// </summary>
 	public class Cina : AMultiCountry {
 		internal Cina(IVATSystem vatSystem) : base(vatSystem) { }
-		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.Cina; } }
+		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.CN; } }
 		public override string Name { get { return Trl.T("China"); } }
 
 		public override bool IsTransactionAlreadyPaidAndCantAddNewPayment(Transaction transaction) {

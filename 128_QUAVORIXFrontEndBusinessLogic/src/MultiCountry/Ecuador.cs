@@ -8,7 +8,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 	/// </summary>
 	public class Ecuador : AMultiCountry {
 		internal Ecuador(IVATSystem vatSystem) : base(vatSystem) {}
-		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.Ecuador; } }
+		public override DbSystemParameters.CountryCodes Code { get { return DbSystemParameters.CountryCodes.EC; } }
 		public override string Name { get { return Trl.T("Ecuador"); } }
 	}
 }

@@ -85,7 +85,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
         {
 
             // Counters are only reset here when the primary shift closes at end of day.
-            if (bl.DB.Shop.PrimaryShiftType != DbShift.ClosingType.EOD)
+            if (bl.DB.Shop.PrimaryShiftType != DbShift.ClosingType.EndOfDay)
                 return;
 
             // Resets when the bookkeeping day changed, when the counters file was rebuilt, or when
@@ -617,7 +617,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
         {
             // Counters are reset only on the first start of a till, meaning no transactions yet,
             // and only with end-of-day shifts.
-            if (lastTransNum == 0 && primaryShiftType == DbShift.ClosingType.EOD)
+            if (lastTransNum == 0 && primaryShiftType == DbShift.ClosingType.EndOfDay)
                 bl.DB.ResetCounters();
         }
 
@@ -727,7 +727,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.France; }
+            get { return DbSystemParameters.CountryCodes.FR; }
         }
 
         public override string Name

@@ -53,7 +53,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Germany; }
+            get { return DbSystemParameters.CountryCodes.DE; }
         }
 
         public override string Name

@@ -24,7 +24,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Hungary; }
+            get { return DbSystemParameters.CountryCodes.HU; }
         }
 
         public override string Name

@@ -129,7 +129,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Italy; }
+            get { return DbSystemParameters.CountryCodes.IT; }
         }
 
         public override string Name

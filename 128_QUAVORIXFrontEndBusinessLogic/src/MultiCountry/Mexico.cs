@@ -47,7 +47,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Mexico; }
+            get { return DbSystemParameters.CountryCodes.MX; }
         }
 
         public override string Name

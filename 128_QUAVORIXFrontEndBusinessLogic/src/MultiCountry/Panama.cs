@@ -39,7 +39,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Panama; }
+            get { return DbSystemParameters.CountryCodes.PA; }
         }
 
         public override string Name

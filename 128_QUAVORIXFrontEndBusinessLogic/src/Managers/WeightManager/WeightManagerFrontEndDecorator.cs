@@ -140,7 +140,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.WeightManager
                             art.RawScaleInfo = info.RawScaleInfo;
                             // In Australia a negative net weight is rejected with a warning and
                             // set to zero, which makes the loop ask again.
-                            if (bl.DB.SystemParameters.Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.Australia)
+                            if (bl.DB.SystemParameters.Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.AU)
                             {
                                 if (info.NetWeight < decimal.Zero)
                                 {

@@ -811,7 +811,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         // A closed shift blocks the setup if it has no closing date, or if it
                         // closed fewer than ClosedShiftsMaxDays days ago. Older closed shifts are
                         // ignored.
-                        if (shift.Type == DbShift.ClosingType.Closed && (shift.ClosingDate == DateTime.MinValue || ((DateTime.Today - shift.ClosingDate).TotalDays < this.BL.DB.ClosedShiftsMaxDays)))
+                        if (shift.Type == DbShift.ClosingType.EndOfDay && (shift.ClosingDate == DateTime.MinValue || ((DateTime.Today - shift.ClosingDate).TotalDays < this.BL.DB.ClosedShiftsMaxDays)))
                         {
                             return true;
                         }

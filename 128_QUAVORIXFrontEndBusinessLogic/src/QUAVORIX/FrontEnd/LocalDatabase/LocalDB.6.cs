@@ -29,7 +29,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             // than NONE and other than the configured one, the method returns here. Regions, all
             // regional settings, the currency ratio and the payment overrides are then left
             // untouched.
-            if (!newSystemParameters.MultiCountry && regions.Select(r => r.Country).Where(c => c != DbSystemParameters.CountryCodes.NONE && c != newSystemParameters.Country).Count() > 0)
+            if (!newSystemParameters.MultiCountry && regions.Select(r => r.Country).Where(c => c != DbSystemParameters.CountryCodes.Other && c != newSystemParameters.Country).Count() > 0)
             {
                 Trace.Trc("**************************************************************************************");
                 Trace.Trc("WARNING - System is NOT multi-country while regions are defined on multiple countries.");
@@ -111,7 +111,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     newSystemParameters.DisplayCurrency = r.DisplayCurrency;
                 }
 
-                if (r.Country != DbSystemParameters.CountryCodes.NONE)
+                if (r.Country != DbSystemParameters.CountryCodes.Other)
                 {
                     newSystemParameters.Country = r.Country;
                 }

@@ -549,7 +549,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
                 //#bug 61215
                 //Beim Pressreport ein schönes Nullenanzeigen.
-                if (grossAmount == decimal.Zero && (int)BL.DB.SystemParameters.Country != (int)QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.se)
+                if (grossAmount == decimal.Zero && (int)BL.DB.SystemParameters.Country != (int)QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.SE)
                     continue;
                 // If row is fiscal, write vat amounts, otherwise just accumulate gross amount
                 if ("yes"/*no translation*/ == row["printed"].ToString() && "yes" == row["transaction_printed"].ToString())
@@ -742,7 +742,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 //Calculate the value of the tax:
                 //taxable_amount * tax_percent / 100;
                 decimal tax_amount = SafeConvert.ToDecimal(row["taxable_amount"]) * SafeConvert.ToDecimal(row["tax_percent"]) / 100;
-                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.ca)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.CA)
                 {
                     tax_amount = Utilities.Util.Round(tax_amount,BL.DB.SystemParameters.RoundFactor);
                     
