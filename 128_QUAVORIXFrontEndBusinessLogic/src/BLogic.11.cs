@@ -64,7 +64,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       {
         // Barcode input is held and card readers are disabled while the dialogs are open. The
         // finally block always restores them, even when an exception is logged.
-        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Hold, null);
+        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
         CoordinEvent(BLogicEvents.DisableCardReaders, null, null);
         var itemChoice = new ChoiceListParameters(Trl.T("Choose the dietary filters desired"), false, "ProcessSearchItemsByDietaryChooseFilter")
         {
@@ -203,7 +203,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       }
       finally
       {
-        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Restore, null);
+        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
         CoordinEvent(BLogicEvents.EnableCardReaders, null, null);
       }
     }
@@ -415,7 +415,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
               }
               showArticlePrice = false;
             }
-            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Hold, null);
+            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
 
             var list = new ChoiceListParameters(Trl.T("Choose article"), true, "ChooseArticleBusinessLogic")
             {
@@ -432,7 +432,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           }
           finally
           {
-            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Restore, null);
+            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
           }
         }
         if (article != null)
@@ -583,7 +583,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
           try
           {
-            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Hold, null);
+            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
 
             ChoiceListParameters dlg = new ChoiceListParameters(Trl.T("Choose a menu"), true)
             {
@@ -637,7 +637,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           }
           finally
           {
-            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Restore, null);
+            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
           }
         }
         if (menu != null)

@@ -449,7 +449,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                     }
                                 }
                                 if (discountID != 0) {
-                                    Promo.AddVariableDiscount(discountID, (decimal)vpd.Value, DbDiscount.DiscountType.Manual);
+                                    Promo.AddVariableDiscount(discountID, (decimal)vpd.Value, DbDiscount.DiscountType.AmountDiscount);
                                     DiscountAssigned = true;
                                 }
                             }
@@ -522,7 +522,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 }
                             }
                             if (discountID != 0) {
-                                Promo.AddVariableDiscount(discountID, amount, DbDiscount.DiscountType.Manual);
+                                Promo.AddVariableDiscount(discountID, amount, DbDiscount.DiscountType.AmountDiscount);
                                 DiscountAssigned = true;
                             }
                         }

@@ -68,13 +68,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The barcode reader is paused while the keypad is open and restarted in finally,
                 // even if the keypad throws, so scans do not reach the sale underneath.
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StopReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 
                 ok = AlphaKeypad(p, out result);
             }
             finally
             {
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StartReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
             }
 
             if (ok == false)
@@ -161,7 +161,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             object code;
             try
             {
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StopReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 
                 Trace.Trc("Open customers choice list");
 
@@ -169,7 +169,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             finally
             {
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StartReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
             }
 
             // A null result from the choice list means the operator closed it without choosing.

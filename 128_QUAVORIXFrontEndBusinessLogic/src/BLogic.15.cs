@@ -344,7 +344,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             // The barcode reader is paused while the question is shown and is
                             // always resumed in the finally block, even if the question throws.
-                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Stop);
+                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
                             // Declining restarts the loop at the counting step, with the drawer
                             // still open and the record not yet saved.
                             if (!MsgQuestion(Trl.T("{0}\nDo you want to proceed?", warning)))
@@ -352,7 +352,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         }
                         finally
                         {
-                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Resume);
+                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                         }
                     }
 

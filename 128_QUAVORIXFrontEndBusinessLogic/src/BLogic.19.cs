@@ -431,12 +431,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						try
 						{
-							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.HoldInput);
+							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 							MsgInfo(changeMsg);
 						}
 						finally
 						{
-							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.RestartFromMenu);
+							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
 						}
 					}
 				}
@@ -617,7 +617,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// restored in finally, together with the item list.
 				CriticalState = true;
 				CoordinEvent(BLogicEvents.DisableCardReaders);
-				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.HoldInput);
+				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 				result = CCM.AuthorizeCreditCardPayments(transaction, originalPayments, allowTipInAuth, out string errorMsg);
 				switch (result)
 				{
@@ -649,7 +649,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				CriticalState = false;
 				CoordinEvent(BLogicEvents.EnableCardReaders);
-				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.RestartFromMenu);
+				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
 				RefreshTransactionItems(false);
 			}
 			return result;

@@ -309,7 +309,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					// The scanner is set to NoAction while the list is open. The finally block
 					// always sends CloseUi, even on early returns.
-					CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.NoAction, null);
+					CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
 					int operatorId = 0;
 					if (filterOperator)
 						operatorId = CurrentOperator.ID;
@@ -386,7 +386,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 				finally
 				{
-					CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.CloseUi, null);
+					CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
 				}
 			}
 			else if (result.IntValue > 0)

@@ -265,13 +265,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						// The barcode reader is switched while the question is open and always
 						// restored, even when the operator declines.
-						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.SetFrontExt, null);
+						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
 						if (!MsgQuestion(Trl.T("{0}\nDo you want to proceed?", message), int.MaxValue))
 							return;
 					}
 					finally
 					{
-						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.SetFront, null);
+						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
 					}
 				}
 

@@ -198,7 +198,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         case KeyData.KeyBarcodeTrigger:
                             // Show barcode picture
                             Trace.Trc("Key: Barcode");
-                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.ShowBarcodePicture, null);
+                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.BarcodeTrigger, null);
                             break;
 
                         case KeyData.KeyIncrementQuantity:

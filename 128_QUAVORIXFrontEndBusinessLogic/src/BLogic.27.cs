@@ -386,7 +386,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						// The barcode reader is disabled while the amount dialog is open. The
 						// finally block re-enables it even if the dialog throws.
-						this.CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.TCPOSFRRD_Disable);
+						this.CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 
 						if (this.AmountInput(Translation.Trl.T("Enter price\n{0}", transMenu.GetDescription(this)), out price))
 						{
@@ -396,7 +396,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					}
 					finally
 					{
-						this.CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.TCPOSFRRD_Enable);
+						this.CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
 					}
 				}
 			}

@@ -446,13 +446,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 try
                 {
-                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.CloseAll, null);
+                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
                     MsgError(Trl.T("Invalid waiter key\n'{0}'", cardNum), int.MaxValue);
                     EjectCard();
                 }
                 finally
                 {
-                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Open, null);
+                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
                 }
                 return;
             }

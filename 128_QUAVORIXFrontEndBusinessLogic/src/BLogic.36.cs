@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     try
                     {
                         CoordinEvent(BLogicEvents.DisableCardReaders);
-                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOff);
+                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 
                         if (CurrentTransaction.Table != null)
                         {
@@ -107,7 +107,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     finally
                     {
                         CoordinEvent(BLogicEvents.EnableCardReaders);
-                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOn);
+                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                     }
                 }
 
@@ -163,18 +163,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         // swipe or scan during the message box is not taken as a
                                         // new unlock attempt.
                                         CoordinEvent(BLogicEvents.DisableCardReaders);
-                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOff);
+                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
                                         MsgError(Trl.T("Invalid usercode or password"));
                                         CoordinEvent(BLogicEvents.EnableCardReaders);
-                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOn);
+                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                                     }
                                     else
                                     {
                                         CoordinEvent(BLogicEvents.DisableCardReaders);
-                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOff);
+                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
                                         MsgError(Trl.T("Invalid waiter key\n{0}", res));
                                         CoordinEvent(BLogicEvents.EnableCardReaders);
-                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOn);
+                                        CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                                     }
                                 }
                             }
@@ -210,10 +210,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             if (op == null || !op.IsActive)
                             {
                                 CoordinEvent(BLogicEvents.DisableCardReaders);
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOff);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
                                 MsgError(Trl.T("Invalid waiter card\n'{0}'", ci.CardNum));
                                 CoordinEvent(BLogicEvents.EnableCardReaders);
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOn);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                                 EjectCard();
                             }
                         }
@@ -229,10 +229,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             if (op == null || !op.IsActive)
                             {
                                 CoordinEvent(BLogicEvents.DisableCardReaders);
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOff);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
                                 MsgError(Trl.T("Invalid waiter key\n'{0}'", wki.KeyNum));
                                 CoordinEvent(BLogicEvents.EnableCardReaders);
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOn);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                             }
                         }
                     }
@@ -245,10 +245,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             if (op == null || !op.IsActive)
                             {
                                 CoordinEvent(BLogicEvents.DisableCardReaders);
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOff);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
                                 MsgError(Trl.T("Invalid waiter key\n'{0}'", bi.Barcode));
                                 CoordinEvent(BLogicEvents.EnableCardReaders);
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOn);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                             }
                         }
                     }
@@ -276,10 +276,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             CoordinEvent(BLogicEvents.RemoveWaiterKey, Trl.T("Please remove your key"));
                             CoordinEvent(BLogicEvents.DisableCardReaders);
-                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOff);
+                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
                             MsgError(Trl.T("Till can be unlocked only by operator {0} or by a supervisor", CurrentOperator.Code));
                             CoordinEvent(BLogicEvents.EnableCardReaders);
-                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.VolatileOn);
+                            CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                             tillPaused = true;
                             // Skips the unpause log below; tillPaused stays true so the pause form
                             // is shown again.

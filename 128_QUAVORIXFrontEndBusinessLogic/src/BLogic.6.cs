@@ -555,7 +555,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         if (login || cancel)
           this.DiscardedBarcodes.Clear();
-        this.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, (object) BarcodeReaderCommand.ClearBuffer, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, (object) BarcodeReaderCommand.Enable, (object[]) null);
         Trace.Trc("End InitTransaction");
         Trace.Trc("\n____________________________________________________________\n");
         this.Services.PluginEventManager.ClearInvokeDelegateCalled();

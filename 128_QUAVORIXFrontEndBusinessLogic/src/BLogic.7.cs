@@ -567,7 +567,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 // The reader gets a negative signal while the error shows, and is
                                 // always reset in finally, even if the message throws.
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Negative);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Beep);
                                 // A GTIN that differs from the full barcode means the barcode
                                 // carried extra data. Both values are shown so the operator can
                                 // tell them apart.
@@ -589,7 +589,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             finally
                             {
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Reset);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Enable);
                             }
                         }
                     }

@@ -25,7 +25,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 // The barcode reader is paused while the search dialog is open so a scan cannot
                 // interleave with the manual search; it is restarted after the dialog whatever the
                 // outcome.
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StopReading, null);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
 
                 // functionParameter is cast straight to StringMatchingMode, so the key's parameter
                 // must hold a valid value of that enum.
@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     }
                 }
 
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StartReading, null);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
             }
         }
 

@@ -166,7 +166,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 			finally
 			{
-				BL.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Restore);
+				BL.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Enable);
 			}
 		}
 

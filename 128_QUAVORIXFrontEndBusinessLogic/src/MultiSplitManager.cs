@@ -447,7 +447,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             
             foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
             {
-                if (discount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && discount.Data.Type == DbDiscount.DiscountType.CalculationRule 
+                if (discount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && discount.Data.Type == DbDiscount.DiscountType.PercentDiscount 
                     && discount.Entered != TransItem.EnterMode.Promotion)
                 {
                     newTransaction.AddItemNoCheck(bl, discount.GetACopy(bl, false, false));
@@ -495,8 +495,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
                 {
                     if (discount.Data.AppliedOn != DbDiscount.ApplicationType.OnWholeTransaction
-                        || discount.Data.Type == DbDiscount.DiscountType.Fixed
-                        || discount.Data.Type == DbDiscount.DiscountType.AbsoluteFixed)
+                        || discount.Data.Type == DbDiscount.DiscountType.AmountDiscount
+                        || discount.Data.Type == DbDiscount.DiscountType.AmountDiscount)
                     {
                         onlyPercentTransaction = false;
                         break;
@@ -1669,7 +1669,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // Calculation-rule discounts on the whole transaction are already copied into
                     // every split by InitializeNewTransaction, so they are not moved again.
-                    if (!(sourceDiscount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && sourceDiscount.Data.Type == DbDiscount.DiscountType.CalculationRule && sourceDiscount.Entered != TransItem.EnterMode.Promotion))
+                    if (!(sourceDiscount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && sourceDiscount.Data.Type == DbDiscount.DiscountType.PercentDiscount && sourceDiscount.Entered != TransItem.EnterMode.Promotion))
                     {
                         TransDiscount destinationDiscount = (TransDiscount)sourceDiscount.GetACopy(_bl, true, true, true, articleIdMapping: articleIdMapping);
                         pairs.Add(sourceDiscount.ID, new SplitPair { Src = sourceDiscount, Dest = destinationDiscount });
@@ -1878,7 +1878,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         TransDiscount sourceDiscount = (TransDiscount)pair.Src;
                         TransDiscount destinationDiscount = (TransDiscount)pair.Dest;
 
-                        if (sourceDiscount.Data.Type == DbDiscount.DiscountType.Fixed || sourceDiscount.Data.Type == DbDiscount.DiscountType.AbsoluteFixed)
+                        if (sourceDiscount.Data.Type == DbDiscount.DiscountType.AmountDiscount || sourceDiscount.Data.Type == DbDiscount.DiscountType.AmountDiscount)
                         {
                             decimal totalDiscountToMove = sourceDiscount.TotalDiscount;
 
@@ -2973,8 +2973,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 TransDiscount newItem = (TransDiscount)disc.GetACopy(bl, true, false, true);
                                 destinationTransaction.AddItem(bl, newItem);
-                                if (disc.Data.Type == DbDiscount.DiscountType.Fixed ||
-                                    disc.Data.Type == DbDiscount.DiscountType.AbsoluteFixed)
+                                if (disc.Data.Type == DbDiscount.DiscountType.AmountDiscount ||
+                                    disc.Data.Type == DbDiscount.DiscountType.AmountDiscount)
                                 {
                                     sourceTransaction.DeleteItem(bl, disc);
                                 }

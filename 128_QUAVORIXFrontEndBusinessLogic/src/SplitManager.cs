@@ -973,8 +973,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransDiscount fullDiscount = (TransDiscount)p.src;
                         TransDiscount partialDiscount = (TransDiscount)p.dest;
 
-                        if(fullDiscount.Data.Type == DbDiscount.DiscountType.Value ||
-                           fullDiscount.Data.Type == DbDiscount.DiscountType.Percentage) {
+                        if(fullDiscount.Data.Type == DbDiscount.DiscountType.AmountDiscount ||
+                           fullDiscount.Data.Type == DbDiscount.DiscountType.PercentDiscount) {
 
                             decimal discountAbsoluteAmount = fullDiscount.TotalDiscount;
 
@@ -1735,7 +1735,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransDiscount fullDiscountSrc = (TransDiscount)tr.src;
                         TransDiscount partialDiscount = (TransDiscount)tr.dest;
 
-                        if(fullDiscount.Data.Type == DbDiscount.DiscountType.Value || fullDiscount.Data.Type == DbDiscount.DiscountType.Percentage) {
+                        if(fullDiscount.Data.Type == DbDiscount.DiscountType.AmountDiscount || fullDiscount.Data.Type == DbDiscount.DiscountType.PercentDiscount) {
                             decimal discountAbsoluteAmount = fullDiscount.TotalDiscount;
 
                             if(originalTransactionTotal == 0) {
@@ -1815,8 +1815,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             }
             else if(item.ItemType == TransItem.ItemTypes.TransDiscount) {
                 TransDiscount discount = item as TransDiscount;
-                if(discount.Data.Type == DbDiscount.DiscountType.Percentage
-                   || discount.Data.Type == DbDiscount.DiscountType.Value) {
+                if(discount.Data.Type == DbDiscount.DiscountType.PercentDiscount
+                   || discount.Data.Type == DbDiscount.DiscountType.AmountDiscount) {
                     total += Math.Abs(discount.TotalDiscount);
                 }
             }

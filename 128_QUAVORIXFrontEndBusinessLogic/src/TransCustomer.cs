@@ -1182,7 +1182,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
         return false;
       }
       discountData.AppliedOn = DbDiscount.ApplicationType.BonusDiscount;
-      discountData.Type = DbDiscount.DiscountType.FixedAmount;
+      discountData.Type = DbDiscount.DiscountType.AmountDiscount;
       discountData.discountSubsidized = DbDiscount.SubsidizedType.Subsidized;
       discountData.UseGrossAmount = true;
       discountData.IsVariable = false;

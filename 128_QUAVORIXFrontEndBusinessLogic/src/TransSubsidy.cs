@@ -1285,7 +1285,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				discount.Data.AppliedOn = DbDiscount.ApplicationType.Transaction;
 				discount.Data.WithSubsidiesAppliedOn = DbDiscount.SubsidizedType.NotSubsidized;
-				discount.Data.Type = DbDiscount.DiscountType.Discount;
+				discount.Data.Type = DbDiscount.DiscountType.AmountDiscount;
 				MarkAsSubsidySettlement(discount);
 			}
 		}

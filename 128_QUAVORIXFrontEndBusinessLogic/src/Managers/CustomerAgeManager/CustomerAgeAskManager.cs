@@ -47,7 +47,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CustomerAgeManager
                 var result = false;
                 try
                 {
-                    bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Lock, null);
+                    bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Disable, null);
 
                     bl.Display.DisplayCenter(Translation.Trl.T("Sale not allowed\nunder {0} years.", minimumAge));
 
@@ -93,7 +93,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CustomerAgeManager
                         Trace.Trc("Age check for first article fails");
                         bl.InitTransaction(false, false, false, "IsCustomerAgeValid");
                     }
-                    bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Unlock, null);
+                    bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Enable, null);
                 }
             }
 
@@ -106,14 +106,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CustomerAgeManager
 
             try
             {
-                bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Lock, null);
+                bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Disable, null);
 
                 bl.MsgWarning(Translation.Trl.T("Sale not allowed under {0} years.", minimumAge));
                 return new AgeValidityResult(currentCustomerAge, maxCheckAge, false);
             }
             finally
             {
-                bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Unlock, null);
+                bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Enable, null);
             }
         }
     }

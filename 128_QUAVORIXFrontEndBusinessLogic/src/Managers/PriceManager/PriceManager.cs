@@ -371,7 +371,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceManager
 
                 try
                 {
-                    manualPriceContext.BLogic.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.SuspendForAskPrice, null);
+                    manualPriceContext.BLogic.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
                     InputResult<decimal> askPriceResult = manualPriceContext.BLogic.InputAmount(manualPriceContext.Message);
                     manualPriceContext.Interactive = askPriceResult.IsInteractive;
                     if (manualPriceContext.Interactive && !askPriceResult.Aborted && askPriceResult.IsSuccessful)
@@ -383,7 +383,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceManager
                 }
                 finally
                 {
-                    manualPriceContext.BLogic.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.EnableReader, null);
+                    manualPriceContext.BLogic.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
                 }
             }
 
