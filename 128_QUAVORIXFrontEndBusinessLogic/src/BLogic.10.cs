@@ -90,18 +90,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // The first row has no payload and is not selectable; it acts as the column
                 // header. The widths 20 and 80 split the row.
                 ChoiceListLine line = new ChoiceListLine(null, false);
-                line.AddCell(20, Trl.T("Type"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
-                line.AddCell(80, Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
+                line.AddCell(20, Trl.T("Type"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
+                line.AddCell(80, Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
                 choLstParams.CellLines.Add(line);
 
                 line = new ChoiceListLine(article, true);
-                line.AddCell(20, Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
-                line.AddCell(80, article.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
+                line.AddCell(20, Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
+                line.AddCell(80, article.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
                 choLstParams.CellLines.Add(line);
 
                 line = new ChoiceListLine(menu, true);
-                line.AddCell(20, Trl.T("Menu"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
-                line.AddCell(80, menu.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
+                line.AddCell(20, Trl.T("Menu"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
+                line.AddCell(80, menu.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
                 choLstParams.CellLines.Add(line);
 
                 object sel = ChoiceList(choLstParams);

@@ -461,8 +461,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         if (useGraphic)
         {
           var line = new ChoiceListLine(articles[i], true);
-          line.AddCell(columnPercentages[0], articles[i].Code, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Inside);
-          line.AddCell(columnPercentages[1], articles[i].Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Inside);
+          line.AddCell(columnPercentages[0], articles[i].Code, ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
+          line.AddCell(columnPercentages[1], articles[i].Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
           if (isDisabled)
           {
             // Articles that DEM reports as disabled are still listed but are greyed out.
@@ -472,12 +472,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           {
             // A price of decimal.MaxValue means there is no price, and it is shown as an empty
             // cell.
-            line.AddCell(columnPercentages[2], (descriptions.Price == decimal.MaxValue ? "" : descriptions.Price.ToString(Trl.CurrencyFormatString, Trl.LocalFormat)), ContentAlignment.TopRight, ChoiceListLineCellGrid.Inside);
+            line.AddCell(columnPercentages[2], (descriptions.Price == decimal.MaxValue ? "" : descriptions.Price.ToString(Trl.CurrencyFormatString, Trl.LocalFormat)), ContentAlignment.TopRight, ChoiceListLineCellGrid.All);
           }
 
           if (showArticleVisibility)
           {
-            line.AddCell(columnPercentages[3], descriptions.VisibilityDescription, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Inside);
+            line.AddCell(columnPercentages[3], descriptions.VisibilityDescription, ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
           }
 
           list.CellLines.Add(line);
@@ -515,15 +515,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         listParams.PrintCaption = true;
 
         line = new ChoiceListLine(null, false);
-        line.AddCell(columnPercentages[0], Trl.T("Code"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.NorthWestCorner);
-        line.AddCell(columnPercentages[1], Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.NorthWestCorner);
+        line.AddCell(columnPercentages[0], Trl.T("Code"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.TopLeft);
+        line.AddCell(columnPercentages[1], Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.TopLeft);
         if (showArticlePrice)
         {
-          line.AddCell(columnPercentages[2], Trl.T("Price"), ContentAlignment.TopRight, ChoiceListLineCellGrid.NorthWestCorner);
+          line.AddCell(columnPercentages[2], Trl.T("Price"), ContentAlignment.TopRight, ChoiceListLineCellGrid.TopLeft);
         }
         if (showArticleVisibility)
         {
-          line.AddCell(columnPercentages[3], Trl.T("Visibility"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.NorthWestCorner);
+          line.AddCell(columnPercentages[3], Trl.T("Visibility"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.TopLeft);
         }
         listParams.CellLines.Add(line);
       }
@@ -614,8 +614,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
               dlg.PrintCaption = true;
 
               line = new ChoiceListLine(null, false);
-              line.AddCell(myColumnPercentages[0], Trl.T("Code"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.NorthWestCorner);
-              line.AddCell(myColumnPercentages[1], Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.NorthWestCorner);
+              line.AddCell(myColumnPercentages[0], Trl.T("Code"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.TopLeft);
+              line.AddCell(myColumnPercentages[1], Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.TopLeft);
               dlg.CellLines.Add(line);
             }
             for (int i = 0; i < menus.Length; i++)
@@ -623,8 +623,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
               if (useGraphic)
               {
                 line = new ChoiceListLine(menus[i], true);
-                line.AddCell(myColumnPercentages[0], menus[i].Code.ToString(), ContentAlignment.TopLeft, ChoiceListLineCellGrid.Inside);
-                line.AddCell(myColumnPercentages[1], menus[i].Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Inside);
+                line.AddCell(myColumnPercentages[0], menus[i].Code.ToString(), ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
+                line.AddCell(myColumnPercentages[1], menus[i].Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
                 dlg.CellLines.Add(line);
               }
               else

@@ -627,10 +627,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				                                            	Header = new ChoiceListLine(null, false),
 				                                            	ListFont = new Font("Arial", 11f, FontStyle.Regular)
 				                                            };
-				choiceListParameters.Header.AddCell(35, Trl.T("Date"), ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.Default);
-				choiceListParameters.Header.AddCell(12, Trl.T("Number"), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.Default);
-				choiceListParameters.Header.AddCell(21, Trl.T("Amount"), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.Default);
-				choiceListParameters.Header.AddCell(32, Trl.T("Operator"), ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.Small);
+				choiceListParameters.Header.AddCell(35, Trl.T("Date"), ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.None);
+				choiceListParameters.Header.AddCell(12, Trl.T("Number"), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.None);
+				choiceListParameters.Header.AddCell(21, Trl.T("Amount"), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.None);
+				choiceListParameters.Header.AddCell(32, Trl.T("Operator"), ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.None);
 				choiceListParameters.CellLines = new List<ChoiceListLine>();
 				Dictionary<string, DbWithdrawalTransaction> sortable = new Dictionary<string, DbWithdrawalTransaction>();
 				List<string> keys = new List<string>();
@@ -662,13 +662,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					DbWithdrawalTransaction transaction = sortable[key];
 					ChoiceListLine line = new ChoiceListLine(transaction, true);
 					choiceListParameters.CellLines.Add(line);
-					line.AddCell(35, transaction.WithdrawalDate.ToString("G"), ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.Default);
-					line.AddCell(12, transaction.WithdrawalNum.ToString(), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.Default);
+					line.AddCell(35, transaction.WithdrawalDate.ToString("G"), ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.None);
+					line.AddCell(12, transaction.WithdrawalNum.ToString(), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.None);
 					// The amount shows the configured number of decimals. NumDecimals = 2 gives
 					// format "f2".
-					line.AddCell(21, transaction.Amount.ToString(string.Format("f{0}", this.DB.SystemParameters.NumDecimals)), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.Default);
+					line.AddCell(21, transaction.Amount.ToString(string.Format("f{0}", this.DB.SystemParameters.NumDecimals)), ContentAlignment.MiddleRight, ChoiceListLineCellGrid.None);
 					DbOperator o = this.DB.GetOperatorByID(transaction.OperatorID);
-					line.AddCell(32, o == null ? "" : o.Description, ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.Small);
+					line.AddCell(32, o == null ? "" : o.Description, ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.None);
 				}
 				DbWithdrawalTransaction tran = this.ChoiceList(choiceListParameters) as DbWithdrawalTransaction;
 				if (tran != null)

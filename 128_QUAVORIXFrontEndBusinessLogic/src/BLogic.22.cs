@@ -60,7 +60,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // This empty full-width row is added after all sale rows, so the list always ends with
             // a blank line.
             ChoiceListLine line = new ChoiceListLine(null, false);
-            line.AddCell(100, "", ChoiceListLineCellGrid.none);
+            line.AddCell(100, "", ChoiceListLineCellGrid.None);
             choiceListF.CellLines.Add(line);
 
             object BillChoice = ChoiceList(choiceListF);
@@ -103,14 +103,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (DB.TablesDefined)
                     walkInWidth -= customerWidth;
                 ChoiceListLine firstLine = new ChoiceListLine(null, false);
-                firstLine.AddCell(walkInWidth, Trl.T("Transaction"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(walkInWidth, Trl.T("Transaction"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
                 if (DB.TablesDefined)
-                    firstLine.AddCell(customerWidth, Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                    firstLine.AddCell(customerWidth, Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
-                firstLine.AddCell(numWidth, Trl.T("Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.centerCentered
+                firstLine.AddCell(numWidth, Trl.T("Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.None
                     );
-                firstLine.AddCell(amountWidth, Trl.T("Amount"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(amountWidth, Trl.T("Amount"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
 
                 choiceListParameters.CellLines.Add(firstLine);
@@ -138,10 +138,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         Ftext += "\n" + Trl.T("Customer:") + tle.CustomerText;
                     }
-                    line.AddCell(walkInWidth, Ftext, ChoiceListLineCellGrid.upTop);
+                    line.AddCell(walkInWidth, Ftext, ChoiceListLineCellGrid.Top);
                     if (DB.TablesDefined)
-                        line.AddCell(customerWidth, tle.Table == null ? "" : tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                    line.AddCell(numWidth, num, num, ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
+                        line.AddCell(customerWidth, tle.Table == null ? "" : tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                    line.AddCell(numWidth, num, num, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                     line.AddCell(amountWidth, tle.Amount.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight);
 
                     choiceListParameters.CellLines.Add(line);
@@ -150,30 +150,30 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             else
             {
                 ChoiceListLine firstLine = new ChoiceListLine(null, false);
-                firstLine.AddCell(walkInWidth, Trl.T("Date"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(walkInWidth, Trl.T("Date"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
-                firstLine.AddCell(tableWidth, Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(tableWidth, Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
-                firstLine.AddCell(numWidth, Trl.T("Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(numWidth, Trl.T("Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
-                firstLine.AddCell(amountWidth, Trl.T("Amount"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(amountWidth, Trl.T("Amount"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
                 // When tables are defined, the table column's width is taken from the customer
                 // column (15 becomes 7), keeping the landscape total at 100.
                 if (DB.TablesDefined)
                 {
-                    firstLine.AddCell(customerWidth, Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                    firstLine.AddCell(customerWidth, Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                         );
                     operatorWidth -= customerWidth;
                 }
                 // The header texts are shifted against the width variables. "Customer" uses
                 // operatorWidth, "Operator" uses the first paymentWidth and "Payment" the second.
                 // The rows below follow the same order.
-                firstLine.AddCell(operatorWidth, Trl.T("Customer"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(operatorWidth, Trl.T("Customer"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
-                firstLine.AddCell(paymentWidth, Trl.T("Operator"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice
+                firstLine.AddCell(paymentWidth, Trl.T("Operator"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All
                     );
-                firstLine.AddCell(paymentWidth, Trl.T("Payment"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.centerCentered
+                firstLine.AddCell(paymentWidth, Trl.T("Payment"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.None
                     );
 
                 choiceListParameters.CellLines.Add(firstLine);
@@ -196,14 +196,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     // Date and amount cells are given the raw value as well as the text,
                     // presumably so the list can sort by the value rather than the text.
-                    line.AddCell(walkInWidth, tle.TransDate, tle.TransDate.ToString("G", Trl.LocalFormat), ChoiceListLineCellGrid.upTop);
-                    line.AddCell(tableWidth, tle.TillText, tle.TillText, ChoiceListLineCellGrid.upTop);
-                    line.AddCell(numWidth, num, ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                    line.AddCell(amountWidth, tle.Amount, tle.Amount.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
+                    line.AddCell(walkInWidth, tle.TransDate, tle.TransDate.ToString("G", Trl.LocalFormat), ChoiceListLineCellGrid.Top);
+                    line.AddCell(tableWidth, tle.TillText, tle.TillText, ChoiceListLineCellGrid.Top);
+                    line.AddCell(numWidth, num, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                    line.AddCell(amountWidth, tle.Amount, tle.Amount.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                     if (DB.TablesDefined)
-                        line.AddCell(customerWidth, tle.Table == null ? "" : tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                    line.AddCell(operatorWidth, tle.CustomerText, ChoiceListLineCellGrid.upTop);
-                    line.AddCell(paymentWidth, tle.OperatorText, ChoiceListLineCellGrid.upTop);
+                        line.AddCell(customerWidth, tle.Table == null ? "" : tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                    line.AddCell(operatorWidth, tle.CustomerText, ChoiceListLineCellGrid.Top);
+                    line.AddCell(paymentWidth, tle.OperatorText, ChoiceListLineCellGrid.Top);
                     line.AddCell(paymentWidth, tle.PaymentText);
 
                     choiceListParameters.CellLines.Add(line);
@@ -220,12 +220,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             int operatorWidth = 21;
 
             ChoiceListLine firstLine = new ChoiceListLine(null, false);
-            firstLine.AddCell(tableCodeWidth, Trl.T("Table Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice);
-            firstLine.AddCell(billNumWidth, Trl.T("Bill Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice);
-            firstLine.AddCell(dateWidth, Trl.T("Date"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice);
-            firstLine.AddCell(amountWidth, Trl.T("Amount"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice);
-            firstLine.AddCell(customerWidth, Trl.T("Customer"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice);
-            firstLine.AddCell(operatorWidth, Trl.T("Operator"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.choice);
+            firstLine.AddCell(tableCodeWidth, Trl.T("Table Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+            firstLine.AddCell(billNumWidth, Trl.T("Bill Num."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+            firstLine.AddCell(dateWidth, Trl.T("Date"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+            firstLine.AddCell(amountWidth, Trl.T("Amount"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+            firstLine.AddCell(customerWidth, Trl.T("Customer"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+            firstLine.AddCell(operatorWidth, Trl.T("Operator"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
 
             // The table list puts its header in Header instead of the first row, unlike
             // FillTransactionList. Every element must have a Table, since its Code is read without
@@ -234,12 +234,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             foreach (LocalDB.TransactionListElement tle in transactions)
             {
                 ChoiceListLine line = new ChoiceListLine(tle, true);
-                line.AddCell(tableCodeWidth, tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                line.AddCell(billNumWidth, tle.BillNum.ToString(), ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                line.AddCell(dateWidth, tle.TransDate, tle.TransDate.ToString("G", Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                line.AddCell(amountWidth, tle.Amount, tle.Amount.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                line.AddCell(customerWidth, tle.CustomerText, ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
-                line.AddCell(operatorWidth, tle.OperatorText, ContentAlignment.TopRight, ChoiceListLineCellGrid.upTop);
+                line.AddCell(tableCodeWidth, tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                line.AddCell(billNumWidth, tle.BillNum.ToString(), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                line.AddCell(dateWidth, tle.TransDate, tle.TransDate.ToString("G", Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                line.AddCell(amountWidth, tle.Amount, tle.Amount.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                line.AddCell(customerWidth, tle.CustomerText, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                line.AddCell(operatorWidth, tle.OperatorText, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
 
                 choiceListParameters.CellLines.Add(line);
             }

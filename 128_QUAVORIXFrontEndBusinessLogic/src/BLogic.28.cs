@@ -442,9 +442,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             cListParam.ListFont = new Font("Arial", 11, FontStyle.Regular);
 
             var headerLine = new ChoiceListLine(null, false);
-            headerLine.AddCell(widths[0], Trl.T("Open Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-            headerLine.AddCell(widths[1], Trl.T("Close Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-            headerLine.AddCell(widths[2], Trl.T("Operator / Till"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+            headerLine.AddCell(widths[0], Trl.T("Open Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+            headerLine.AddCell(widths[1], Trl.T("Close Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+            headerLine.AddCell(widths[2], Trl.T("Operator / Till"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
             cListParam.CellLines.Add(headerLine);
 
             for (int i = 0; i < shifts.Length; i++)
@@ -455,8 +455,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 var dataCell = new ChoiceListLine(shift, true);
 
-                dataCell.AddCell(widths[0], shift.OpeningDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-                dataCell.AddCell(widths[1], shift.ClosingDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+                dataCell.AddCell(widths[0], shift.OpeningDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+                dataCell.AddCell(widths[1], shift.ClosingDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
                 string text = "";
 
                 if (shift.OperatorID != 0)
@@ -479,7 +479,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         text += Trl.T("{0} - {1}", till.Code, till.Description);
                     }
                 }
-                dataCell.AddCell(widths[2], text, ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+                dataCell.AddCell(widths[2], text, ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
 
                 cListParam.CellLines.Add(dataCell);
             }

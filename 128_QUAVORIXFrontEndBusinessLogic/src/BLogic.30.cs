@@ -427,8 +427,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         rows.AddRange(new[] { 60, 15, 25 });
                     }
                     ChoiceListLine hline = new ChoiceListLine(null);
-                    hline.AddCell(rows[0], Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LineAfter);
-                    hline.AddCell(rows[1], Trl.T("Qty"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LineAfter);
+                    hline.AddCell(rows[0], Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom);
+                    hline.AddCell(rows[1], Trl.T("Qty"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom);
                     hline.AddCell(rows[2], Trl.T("Called on"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.None);
                     par.CellLines.Add(hline);
 
@@ -439,14 +439,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         if (article.PreparationStatus == ArticlePreparationStatuses.NotPrepared && !article.Data.IsAddition)
                         {
                             ChoiceListLine line = new ChoiceListLine(article);
-                            line.AddCell(rows[0], article.GetDescription(this), ChoiceListLineCellGrid.LineBefore);
-                            line.AddCell(rows[1], article.GetSafeQuantity(this).ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LineBefore);
-                            line.AddCell(rows[2], article.CalledTimestamp.ToString("T", Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.LineBefore);
+                            line.AddCell(rows[0], article.GetDescription(this), ChoiceListLineCellGrid.Top);
+                            line.AddCell(rows[1], article.GetSafeQuantity(this).ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Top);
+                            line.AddCell(rows[2], article.CalledTimestamp.ToString("T", Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                             par.CellLines.Add(line);
                         }
                     }
                     ChoiceListLine emptyline = new ChoiceListLine(null);
-                    emptyline.AddCell(100, "", ChoiceListLineCellGrid.LineAbove);
+                    emptyline.AddCell(100, "", ChoiceListLineCellGrid.Top);
                     par.CellLines.Add(emptyline);
                     // Confirming marks every listed article prepared and clears the table's dish
                     // flag, then other suspended tables are checked for ready dishes.

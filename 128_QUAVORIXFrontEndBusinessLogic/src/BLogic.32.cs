@@ -412,7 +412,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 readMessageDlg.CellLines = new List<ChoiceListLine>();
                 ChoiceListLine line2 = new ChoiceListLine(null, false);
-                line2.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.HighFont);
+                line2.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.None);
                 readMessageDlg.CellLines.Add(line2);
 
                 // An empty text is shown in no dialog and is not marked as read.

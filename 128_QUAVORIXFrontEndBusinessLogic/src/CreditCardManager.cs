@@ -834,11 +834,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     chosenTransParams.CellLines = new List<ChoiceListLine>();
 
                     var firstLine = new ChoiceListLine(null, false);
-                    firstLine.AddCell(15, Trl.T("Trans Num."), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(15, Trl.T("Total"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(20, Trl.T("Table/Bill"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(25, Trl.T("Operator"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(25, Trl.T("Status"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
+                    firstLine.AddCell(15, Trl.T("Trans Num."), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(15, Trl.T("Total"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(20, Trl.T("Table/Bill"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(25, Trl.T("Operator"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(25, Trl.T("Status"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     chosenTransParams.CellLines.Add(firstLine);
 
                     foreach (BackgroundTransaction backgroundTransaction in backgroundAuthorizations.Where(i => (i.AuthorizationStatus == BackgroundAuthorizationStatus.Suspended | showAll)))
@@ -846,18 +846,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         var line = new ChoiceListLine(backgroundTransaction, true);
                         var op = BL.DB.GetOperatorByID(backgroundTransaction.Transaction.OperatorID);
     
-                        line.AddCell(15, String.Format("{0}", backgroundTransaction.Transaction.TransNum), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.release_CloseBold);
-                        line.AddCell(15, String.Format("{0:N}", backgroundTransaction.Transaction.Total), System.Drawing.ContentAlignment.MiddleRight, ChoiceListLineCellGrid.release_CloseBold);
+                        line.AddCell(15, String.Format("{0}", backgroundTransaction.Transaction.TransNum), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.All);
+                        line.AddCell(15, String.Format("{0:N}", backgroundTransaction.Transaction.Total), System.Drawing.ContentAlignment.MiddleRight, ChoiceListLineCellGrid.All);
                         if (backgroundTransaction.Transaction.Table != null)
                         {
-                            line.AddCell(20, String.Format("{0}/{1}", backgroundTransaction.Transaction.Table.Table.Code, backgroundTransaction.Transaction.Table.Data.BillNum), System.Drawing.ContentAlignment.MiddleCenter, ChoiceListLineCellGrid.release_CloseBold);
+                            line.AddCell(20, String.Format("{0}/{1}", backgroundTransaction.Transaction.Table.Table.Code, backgroundTransaction.Transaction.Table.Data.BillNum), System.Drawing.ContentAlignment.MiddleCenter, ChoiceListLineCellGrid.All);
                         }
                         else
                         {
-                            line.AddCell(20, "", ChoiceListLineCellGrid.release_CloseBold);
+                            line.AddCell(20, "", ChoiceListLineCellGrid.All);
                         }
-                        line.AddCell(25, op?.Code + "-" + op?.Description, System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.release_CloseBold);
-                        line.AddCell(25, backgroundTransaction.AuthorizationStatus.ToString(), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.release_CloseBold);
+                        line.AddCell(25, op?.Code + "-" + op?.Description, System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.All);
+                        line.AddCell(25, backgroundTransaction.AuthorizationStatus.ToString(), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.All);
                         
                         if (backgroundTransaction.AuthorizationStatus != BackgroundAuthorizationStatus.Suspended)
                         {

@@ -164,7 +164,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 cl0.AddCell(widths[2], Trl.T("Total"), ContentAlignment.TopRight, ChoiceListLineCellGrid.Bottom | ChoiceListLineCellGrid.Right);
                 cl0.AddCell(widths[3], Trl.T("Operator"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom | ChoiceListLineCellGrid.Right);
                 if (dishToBeServedFound)
-                    cl0.AddCell(widths[4], Trl.T("R."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full | ChoiceListLineCellGrid.Bottom);
+                    cl0.AddCell(widths[4], Trl.T("R."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All | ChoiceListLineCellGrid.Bottom);
             }
             else
             {
@@ -192,9 +192,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 cl0.AddCell(widths[3], Trl.T("Guests"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom | ChoiceListLineCellGrid.Right);
                 cl0.AddCell(widths[4], Trl.T("Subtotal"), ContentAlignment.TopRight, ChoiceListLineCellGrid.Bottom | ChoiceListLineCellGrid.Right);
                 cl0.AddCell(widths[5], Trl.T("Last Update"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom | ChoiceListLineCellGrid.Right);
-                cl0.AddCell(widths[6], Trl.T("Operator"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full | ChoiceListLineCellGrid.Bottom);
+                cl0.AddCell(widths[6], Trl.T("Operator"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All | ChoiceListLineCellGrid.Bottom);
                 if (dishToBeServedFound)
-                    cl0.AddCell(widths[7], Trl.T("R."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full | ChoiceListLineCellGrid.Bottom);
+                    cl0.AddCell(widths[7], Trl.T("R."), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All | ChoiceListLineCellGrid.Bottom);
             }
 
             p.CellLines.Add(cl0);
@@ -219,22 +219,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         pz = Trl.T("Hall: {0} - Table: {1}", hall.Code, table.Code);
                     else
                         pz = table.Code;
-                    cl.AddCell(widths[0], pz, ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
-                    cl.AddCell(widths[1], s.BillNum + "/" + Guests, ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                    cl.AddCell(widths[0], pz, ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    cl.AddCell(widths[1], s.BillNum + "/" + Guests, ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     // The raw Subtotal is passed along with its formatted text, presumably so the
                     // cell keeps the value apart from its display form.
-                    cl.AddCell(widths[2], s.Subtotal, s.Subtotal.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Full);
+                    cl.AddCell(widths[2], s.Subtotal, s.Subtotal.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.All);
                     if (op != null)
-                        cl.AddCell(widths[3], string.Format("{0:8}", op.Description), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                        cl.AddCell(widths[3], string.Format("{0:8}", op.Description), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     else
-                        cl.AddCell(widths[3], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                        cl.AddCell(widths[3], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
 
                     if (dishToBeServedFound)
                     {
                         if (s.DishToBeServed)
-                            cl.AddCell(widths[4], "X", ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                            cl.AddCell(widths[4], "X", ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                         else
-                            cl.AddCell(widths[4], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                            cl.AddCell(widths[4], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     }
                 }
                 else
@@ -242,23 +242,23 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (hallVisibility == 1)
                     {
                         DbHall hall = DB.GetHallByID(table.HallID);
-                        cl.AddCell(widths[0], hall.Code.ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                        cl.AddCell(widths[0], hall.Code.ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     }
-                    cl.AddCell(widths[1], table.Code, ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
-                    cl.AddCell(widths[2], s.BillNum.ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
-                    cl.AddCell(widths[3], Guests, ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
-                    cl.AddCell(widths[4], s.Subtotal, s.Subtotal.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Full);
-                    cl.AddCell(widths[5], s.LastOperationTimestamp, s.LastOperationTimestamp.ToString("g", Trl.LocalFormat), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                    cl.AddCell(widths[1], table.Code, ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    cl.AddCell(widths[2], s.BillNum.ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    cl.AddCell(widths[3], Guests, ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    cl.AddCell(widths[4], s.Subtotal, s.Subtotal.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.All);
+                    cl.AddCell(widths[5], s.LastOperationTimestamp, s.LastOperationTimestamp.ToString("g", Trl.LocalFormat), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     if (op != null)
-                        cl.AddCell(widths[6], op.Description, ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                        cl.AddCell(widths[6], op.Description, ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     else
-                        cl.AddCell(widths[6], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                        cl.AddCell(widths[6], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     if (dishToBeServedFound)
                     {
                         if (s.DishToBeServed)
-                            cl.AddCell(widths[7], "X", ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                            cl.AddCell(widths[7], "X", ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                         else
-                            cl.AddCell(widths[7], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                            cl.AddCell(widths[7], "", ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     }
                 }
 
@@ -352,10 +352,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     continue;
 
                 ChoiceListLine cl = new ChoiceListLine(t, true);
-                cl.AddCell(widths[0], customer.CardNum, ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
-                cl.AddCell(widths[1], customer.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Full);
-                cl.AddCell(widths[2], t.Total.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Full);
-                cl.AddCell(widths[3], t.ModificationTimestamp.ToString("g", Trl.LocalFormat), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Full);
+                cl.AddCell(widths[0], customer.CardNum, ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                cl.AddCell(widths[1], customer.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
+                cl.AddCell(widths[2], t.Total.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.All);
+                cl.AddCell(widths[3], t.ModificationTimestamp.ToString("g", Trl.LocalFormat), ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
 
                 tot += t.Total;
 

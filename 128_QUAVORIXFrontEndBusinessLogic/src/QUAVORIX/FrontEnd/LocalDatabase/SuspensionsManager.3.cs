@@ -352,20 +352,20 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 			{
 				// Column widths add up to 100 in both layouts.
 				column.AddRange(new List<int>() { 22, 19, 24, 35 });
-				chLineH.AddCell(column[0], Trl.T("Hall/\nTable"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[1], Trl.T("Bill/\nGuest"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[2], Trl.T("Total"), ContentAlignment.TopRight, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[3], Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
+				chLineH.AddCell(column[0], Trl.T("Hall/\nTable"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[1], Trl.T("Bill/\nGuest"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[2], Trl.T("Total"), ContentAlignment.TopRight, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[3], Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
 			}
 			else
 			{
 				column.AddRange(new List<int>() { 10, 10, 8, 10, 15, 23, 24 });
-				chLineH.AddCell(column[0], Trl.T("Hall"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[1], Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[2], Trl.T("Bill"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[3], Trl.T("Guests"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[4], Trl.T("Subtotal"), ContentAlignment.TopRight, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[5], Trl.T("Last Update"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
+				chLineH.AddCell(column[0], Trl.T("Hall"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[1], Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[2], Trl.T("Bill"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[3], Trl.T("Guests"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[4], Trl.T("Subtotal"), ContentAlignment.TopRight, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[5], Trl.T("Last Update"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
 				chLineH.AddCell(column[6], Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left);
 			}
 			choiceParameters.CellLines.Add(chLineH);
