@@ -64,8 +64,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				// Goes through Log, so this entry itself takes the next ID in the chain just
 				// adopted.
-				BL.AuditLogManager.Log(null, null, null, LogActivityType.SystemActivity,
-									   LogActivity.CASH_LOG_COUNTERS_UPDATE, info, BL.CurrentOperator?.ID,
+				BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd,
+									   LogActivity.Accounting, info, BL.CurrentOperator?.ID,
 									   BL.GetVersion(Version.VersionFormat.VersionFull));
 			}
 		}

@@ -380,7 +380,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     string stateName = isWithdrawal ? "Withdrawal" : "Deposit";
 
                     AuditLogManager.Log(null, trans.WithdrawalNum, trans.WithdrawalDate,
-                        LogActivityType.WithdrawalsAndDeposits, LogActivity.NewWithdrawal, stateName, CurrentOperator?.ID, GetProductVersion());
+                        LogActivityType.FrontEnd, LogActivity.CashflowChanged, stateName, CurrentOperator?.ID, GetProductVersion());
                 }
                 else
                 {

@@ -457,7 +457,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					if (DB.SystemParameters.Country == TaxCountryTypes.France)
 						additionalData = Translation.Trl.TL(transaction.ResumeType.ToString(), "fr");
 					AuditLogManager.Log(
-						null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.Error, LogActivity.StornoOrVoidOperation, additionalData, CurrentOperator?.ID, GetProductVersion());
+						null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.FrontEnd, LogActivity.RefundedArticle, additionalData, CurrentOperator?.ID, GetProductVersion());
 				}
 
 				// save activity log for training mode
@@ -681,7 +681,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				var emittedInElectronicForm = result ? "Document emitted in electronic form" : "";
 				AuditLogManager.Log(
-					null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.Error, LogActivity.PrintDocumentError, $"Sale document not printed for transaction {transaction.TransNum}.{emittedInElectronicForm}", CurrentOperator?.ID, GetProductVersion());
+					null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.FrontEnd, LogActivity.SaleDocumentNotPrinted, $"Sale document not printed for transaction {transaction.TransNum}.{emittedInElectronicForm}", CurrentOperator?.ID, GetProductVersion());
 			}
 
 			return result;

@@ -789,13 +789,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// The audit message reads CurrentTransaction, not the transaction passed in; the two
 			// can differ.
 			string message = $"Transaction total: {CurrentTransaction?.Total}";
-			AuditLogManager.Log(activityType: LogActivityType.Warning, activity: LogActivity.VoidAll, message: message, activityGroup: CurrentOperator?.ID, productVersion: GetProductVersion());
+			AuditLogManager.Log(activityType: LogActivityType.FrontEnd, activity: LogActivity.VoidAllTransactionItems, message: message, activityGroup: CurrentOperator?.ID, productVersion: GetProductVersion());
 
 			// A void-all after a pre-print gets a second audit entry holding the last pre-print
 			// date.
 			if (transaction.PreprintCount > 0)
 			{
-				AuditLogManager.Log(transNum: transaction.TransNum, transBegin: transaction.LastPreprintDate, activityType: LogActivityType.Warning, activity: LogActivity.VoidAllAfterPrePrint, message: message, activityGroup: CurrentOperator?.ID, productVersion: GetProductVersion());
+				AuditLogManager.Log(transNum: transaction.TransNum, transBegin: transaction.LastPreprintDate, activityType: LogActivityType.FrontEnd, activity: LogActivity.VoidPreprintedTransaction, message: message, activityGroup: CurrentOperator?.ID, productVersion: GetProductVersion());
 			}
 
 			// void items deriving from total voiding

@@ -444,8 +444,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// This runs after the deleted state has been changed, so the label reflects the new
 			// state.
 			var unvoid = article.Deleted ? "Voided" : "Unvoided";
-			this.AuditLogManager.Log(default(long?), article.OwnerTransaction?.TransNum, article.OwnerTransaction?.GetTransDate(this), Core.DataClasses.LogActivityType.TransactionEvents,
-					article.GetWasPrinted(this) ? LogActivity.Void_Resume_item_on_printed_trans : LogActivity.Void_Resume_Item,
+			this.AuditLogManager.Log(default(long?), article.OwnerTransaction?.TransNum, article.OwnerTransaction?.GetTransDate(this), Core.DataClasses.LogActivityType.FrontEnd,
+					article.GetWasPrinted(this) ? LogActivity.VoidPrintedArticle : LogActivity.VoidNeverPrintedArticle,
 					 $"{unvoid} {article.GetSafeQuantity(this)} article {article.Code} {article.GetDescription(this)}, total:  {article.GetTotalDiscountedPrice(this)}",
 		        CurrentOperator?.ID ?? 0,
 					 GetProductVersion());

@@ -127,11 +127,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						// The audit entry is recorded even if OperatorPermissions ends up not
 						// changing anything.
-						additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "MergeOperatorPermissions - ResetType: " + resetType.ToString());
+						additionalLoggings.Add(LogActivity.UserEnabling, "MergeOperatorPermissions - ResetType: " + resetType.ToString());
 					}
 					else
 					{
-						additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "OperatorPermissions - ResetType: " + resetType.ToString());
+						additionalLoggings.Add(LogActivity.UserEnabling, "OperatorPermissions - ResetType: " + resetType.ToString());
 					}
 					OperatorPermissions(functionNum, functionNum == KeyData.FuncMergeOperatorPermissions, resetType);
 					break;
@@ -142,14 +142,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						break;
 					}
-					additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "ChangeOperator");
+					additionalLoggings.Add(LogActivity.UserEnabling, "ChangeOperator");
 					ChangeOperator(functionParameter, CurrentTransaction);
 					break;
 				case KeyData.FuncResetPermissionOverrides:
 					ResetPermissions();
 					// The audit entry is added after ResetPermissions returns and is kept whether
 					// or not an operator switch follows.
-					additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "ResetPermissionOverrides");
+					additionalLoggings.Add(LogActivity.UserEnabling, "ResetPermissionOverrides");
 
 					// OriginalOperator is non-null only while another operator's permissions are
 					// in effect. Only then is the suspended state cleared and the till switched
@@ -297,7 +297,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					break;
 				case KeyData.FuncDisconnectServer:
 					DBM.DisconnectServer(this);
-					additionalLoggings.Add(LogActivity.Disconnect, "DisconnectServer");
+					additionalLoggings.Add(LogActivity.Offline, "DisconnectServer");
 					break;
 				case KeyData.FuncCopyJournalToDB:
 					if (DBM.Online)
@@ -319,7 +319,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					try
 					{
 						DB.CopyJournalsToFile();
-						additionalLoggings.Add(LogActivity.CopyJournalToFile, "CopyJournalToFile");
+						additionalLoggings.Add(LogActivity.DataExport, "CopyJournalToFile");
 					}
 					finally
 					{
@@ -354,13 +354,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 					// Three different LogActivity keys are used, so the single action produces
 					// three audit rows without colliding in the dictionary.
-					additionalLoggings.Add(LogActivity.Connect, message + " - Connection");
-					additionalLoggings.Add(LogActivity.CopyJournalToFile, message + " - Data export");
-					additionalLoggings.Add(LogActivity.Disconnect, message + " - Disconnection");
+					additionalLoggings.Add(LogActivity.Online, message + " - Connection");
+					additionalLoggings.Add(LogActivity.DataExport, message + " - Data export");
+					additionalLoggings.Add(LogActivity.Offline, message + " - Disconnection");
 					break;
 				case KeyData.FuncConnectServer:
 					DBM.ReconnectServerImmediate(this, ref CurrentTransaction);
-					additionalLoggings.Add(LogActivity.Connect, "ConnectServer");
+					additionalLoggings.Add(LogActivity.Online, "ConnectServer");
 					break;
 				case KeyData.FuncForceDisconnectionFromP2P:
 					P2PM.ForceDisconnectionFromP2P(false);
@@ -394,7 +394,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					try
 					{
 						DB.ExportTransactionsToFile();
-						additionalLoggings.Add(LogActivity.ExportAllTransactions, "ExportAllTransactions");
+						additionalLoggings.Add(LogActivity.DataExport, "ExportAllTransactions");
 					}
 					finally
 					{
@@ -410,7 +410,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						// export is audited under CopyJournalToFile rather than
 						// ExportAllTransactions.
 						DB.ExportTransactionsToFile(exportCompletedTransactions: true);
-						additionalLoggings.Add(LogActivity.CopyJournalToFile, "ExportOfflineTransactions");
+						additionalLoggings.Add(LogActivity.DataExport, "ExportOfflineTransactions");
 					}
 					finally
 					{
@@ -422,7 +422,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					try
 					{
 						DB.ExportAllTransactionsToFile();
-						additionalLoggings.Add(LogActivity.ExportAllTransactions, "P2PExportAllTransactions");
+						additionalLoggings.Add(LogActivity.DataExport, "P2PExportAllTransactions");
 					}
 					finally
 					{
@@ -435,7 +435,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						DB.ExportAllTransactionsToFile(exportCompletedTransactions: true);
 						// As above, the offline P2P export is audited under CopyJournalToFile.
-						additionalLoggings.Add(LogActivity.CopyJournalToFile, "P2PExportOfflineTransactions");
+						additionalLoggings.Add(LogActivity.DataExport, "P2PExportOfflineTransactions");
 					}
 					finally
 					{
@@ -953,7 +953,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					PPM.ProcessTransferBalance((KeyData.TransferBalanceMode)Enum.Parse(typeof(KeyData.TransferBalanceMode), functionParameter.ToString()), ref CurrentTransaction);
 					break;
 				case KeyData.FuncChangePassword:
-					additionalLoggings.Add(LogActivity.ChangeOperatorPermissions, "ChangePassword");
+					additionalLoggings.Add(LogActivity.UserEnabling, "ChangePassword");
 					// Any positive parameter sets the second flag. Zero and negatives clear it.
 					ProcessChangePassword(false, (functionParameter > 0));
 					break;
@@ -993,7 +993,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// Each entry is written as "functionNum-message". For example, key 5 with
 				// "ChangeOperator" becomes "5-ChangeOperator".
 				AuditLogManager.Log(
-					actionType: LogActivityType.ClickFunction,
+					actionType: LogActivityType.FrontEnd,
 					log: key,
 					comment: $"{functionNum}-{message}",
 					operatorId: CurrentOperator?.ID,

@@ -112,8 +112,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 // The leading space lets the description read "to backup version" or "to version".
                 string rollbackText = isRollback ? " backup" : string.Empty;
                 this.AuditLogManager.Log(
-                    logActivityType: LogActivityType.Configuration,
-                    logActivity: fromVersion.Major != toVersion.Major ? LogActivity.VersionChange : LogActivity.MinorVersionChange,
+                    logActivityType: LogActivityType.FrontEnd,
+                    logActivity: fromVersion.Major != toVersion.Major ? LogActivity.SoftwareMajorVersionChange : LogActivity.SoftwareMinorVersionChange,
                     description: $"Switched from version {fromVersion} to{rollbackText} version {toVersion}",
                     operatorId: this.CurrentOperator?.ID,
                     outerVersion: GetProductVersion());

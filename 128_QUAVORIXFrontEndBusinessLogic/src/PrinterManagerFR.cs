@@ -35,7 +35,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             bool printerPresent = BL.IsPrinterPresent() || BL.IsSlipPrinterPresent();
             if (!printerPresent)
             {
-                BL.AuditLogManager.Log(null, null, null, LogActivityType.P, LogActivity.PrinterFailure, Trl.T("Printer not defined"), BL.CurrentOperator?.ID, BL.GetProductVersion());
+                BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.PrinterUnavailable, Trl.T("Printer not defined"), BL.CurrentOperator?.ID, BL.GetProductVersion());
                 BL.MsgWarning(Trl.T("ATTENTION!!!\nApplication cannot start because no printer is defined!"));
             }
             return printerPresent;
@@ -107,7 +107,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         public override void PrinterDisabledHandler()
         {
-            BL.AuditLogManager.Log(null, null, null, LogActivityType.P, LogActivity.PrinterFailure, Trl.T("Printer failure"), BL.CurrentOperator?.ID, BL.GetProductVersion());
+            BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.PrinterUnavailable, Trl.T("Printer failure"), BL.CurrentOperator?.ID, BL.GetProductVersion());
         }
         #endregion Bill & Receipt
     }

@@ -56,7 +56,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                 // The audit entry is written only after a successful print.
                 if (res)
                 {
-                    _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.Release, LogActivity.ReprintTransaction,
+                    _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.FrontEnd, LogActivity.PrintDuplicate,
                         "Printed bill by transaction number (F30)", _bl.CurrentOperator?.ID, _bl.GetProductVersion());
                 }
 

@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
             if (res)
             {
-                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.Release, LogActivity.ReprintTransaction,
+                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.FrontEnd, LogActivity.PrintDuplicate,
                     "Receipt printed by transaction number (F31)", _bl.CurrentOperator?.ID, _bl.GetProductVersion());
             }
 

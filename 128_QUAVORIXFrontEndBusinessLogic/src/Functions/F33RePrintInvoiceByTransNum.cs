@@ -40,7 +40,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 			bool result = PrintInvoice(asStornoTrans: true, filter, filterMethod, _functionParameter, out var transNum, out _);
 			if(result)
 			{
-				_bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.Release, LogActivity.ReprintTransaction,
+				_bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.FrontEnd, LogActivity.PrintDuplicate,
 					"Invoice reprinted by transaction number (F33)", _bl.CurrentOperator?.ID, _bl.GetProductVersion());
 			}
 			return result;

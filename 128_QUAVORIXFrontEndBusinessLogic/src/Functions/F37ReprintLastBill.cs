@@ -42,7 +42,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
             if (res)
             {
-                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.Release, LogActivity.ReprintTransaction,
+                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.FrontEnd, LogActivity.PrintDuplicate,
                 "Last bill reprinted (F37)", _bl.CurrentOperator?.ID, _bl.GetProductVersion());
             }
 

@@ -97,7 +97,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
                 if (_bl.DB.Till != null)
                 {
-                    _bl.AuditLogManager.Log(null, transactionToVoid.TransNum, transactionToVoid.GetTransDate(_bl), QUAVORIX.Core.DataClasses.LogActivityType.Till, QUAVORIX.Core.DataClasses.LogActivity.DeleteTransaction, logMessage, _bl.CurrentOperator?.ID, _bl.GetProductVersion());
+                    _bl.AuditLogManager.Log(null, transactionToVoid.TransNum, transactionToVoid.GetTransDate(_bl), QUAVORIX.Core.DataClasses.LogActivityType.FrontEnd, QUAVORIX.Core.DataClasses.LogActivity.DeleteTransation, logMessage, _bl.CurrentOperator?.ID, _bl.GetProductVersion());
                 }
             }
 

@@ -678,7 +678,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 bl.DSM.Init();
                 bl.AuditLogManager.Init(bl.DSM);
                 if (bl.DB != null)
-                    bl.AuditLogManager.Log(null, null, null, LogActivityType.Info, LogActivity.DownloadSnapshot, connectionParameter != null ? string.IsNullOrWhiteSpace(connectionParameter.ConnectionString) ? "" : "Connection: " + connectionParameter.ConnectionString : "No connection string", bl.CurrentOperator?.ID, bl.GetProductVersion());
+                    bl.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.DataImport, connectionParameter != null ? string.IsNullOrWhiteSpace(connectionParameter.ConnectionString) ? "" : "Connection: " + connectionParameter.ConnectionString : "No connection string", bl.CurrentOperator?.ID, bl.GetProductVersion());
                 if (data.DownloadMode != SnapshotDownloadMode.File)
                     bl.CoordinEvent(BLogic.BLogicEvents.RefreshStatusbar, null, null);
             }
@@ -2886,7 +2886,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                         bl.DB.DbCache.CacheArticlePrices.Clear();
                     }
 
-                    bl.AuditLogManager.Log(null, null, null, LogActivityType.Info, LogActivity.OnlineOffline, "Change status Online", bl.CurrentOperator?.ID, bl.GetProductVersion());
+                    bl.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.Online, "Change status Online", bl.CurrentOperator?.ID, bl.GetProductVersion());
                 }
             }
 
@@ -3121,7 +3121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             }
             if (bl.DB != null)
             {
-                bl.AuditLogManager.Log(null, null, null, LogActivityType.Info, LogActivity.GoOffline, string.Empty, bl.CurrentOperator?.ID, bl.GetProductVersion());
+                bl.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.Offline, string.Empty, bl.CurrentOperator?.ID, bl.GetProductVersion());
             }
 
             if (e is JWTRequestException)

@@ -422,8 +422,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     // CheckLocalCounters runs before the warning is logged, so the audit entry is
                     // written after the counters have been checked against the database.
                     BL.DB.CheckLocalCounters(transaction);
-                    BL.AuditLogManager.Log(null, null, null, LogActivityType.Warning,
-                                 LogActivity.WARNINGOUTSIDEAPPLICATION, "WARNING! The counters file has been modified outside QUAVORIX",
+                    BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd,
+                                 LogActivity.OtherSoftwareData, "WARNING! The counters file has been modified outside QUAVORIX",
                                      BL.CurrentOperator?.ID, BL.GetVersion(4, true));
                 }
             }

@@ -699,7 +699,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             if (!_dbm.Online)
                 return;
 
-            BL.AuditLogManager.Log(null, null, null, LogActivityType.INFORMATION, LogActivity.SEND_JOURNALS,
+            BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.DataExport,
                                         String.Format("Sending journals from {0} to {1} [requested by QUAVORIX.Admin]", startDate, endDate),
                                         null, BL.GetProductVersion());
 
@@ -740,7 +740,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     _jm.DeleteJournalFiles(_dbm.BackupDir + _jm.JournalDir, SystemParameters.JournalDays);
 
                 // Log send event
-                BL.AuditLogManager.Log(null, null, null, LogActivityType.INFORMATION, LogActivity.SEND_JOURNALS,
+                BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.DataExport,
                             "Sending journals",
                             (BL.CurrentOperator != null ? BL.CurrentOperator.ID : (int?)null),
                             BL.GetProductVersion());
