@@ -37,6 +37,7 @@ using QUAVORIX.Utilities.Win;
 using QUAVORIX.GraphicsHelper;
 using QUAVORIX.Translation;
 using QUAVORIX.SharedLogic;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

@@ -22,6 +22,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

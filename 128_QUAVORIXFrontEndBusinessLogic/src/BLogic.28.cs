@@ -26,6 +26,7 @@ using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -17,6 +17,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Messaging;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Utilities;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

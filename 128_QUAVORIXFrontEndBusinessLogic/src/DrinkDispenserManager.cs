@@ -24,6 +24,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.GraphicsHelper;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -22,6 +22,7 @@ using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 // ReSharper disable once CheckNamespace
 namespace QUAVORIX.FrontEnd.BusinessLogic;

@@ -18,6 +18,7 @@ using QUAVORIX.Core.Configuration;
 using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 
 namespace QUAVORIX.FrontEnd.BusinessLogic

@@ -12,6 +12,7 @@ using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Core.DataClasses;
 using System.Collections.Specialized;
 using System.IO;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -21,6 +21,7 @@ using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

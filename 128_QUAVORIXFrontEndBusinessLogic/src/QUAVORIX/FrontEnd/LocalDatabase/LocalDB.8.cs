@@ -28,6 +28,7 @@ using QUAVORIX.Utilities;
 using QUAVORIX.Update;
 using QUAVORIX.Update.Components;
 using Control = System.Windows.Forms.Control;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
 {
