@@ -688,7 +688,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 else
                     rem = "Only Print";
 
-                this.AuditLogManager.Log(null, null, null, Core.DataClasses.LogActivityType.FrontEnd, Core.DataClasses.LogActivity.DrawerCount
+                this.AuditLogManager.Log(null, null, null, Core.DataClasses.LogActivityType.FrontEnd, Core.DataClasses.LogActivity.DrawerCountOperation
                     , rem, (CurrentOperator ?? userCredentials)?.ID, GetProductVersion());
             }
 

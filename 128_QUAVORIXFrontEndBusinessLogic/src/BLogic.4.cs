@@ -406,7 +406,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       // Audit logs only real transitions, but the rest runs on every call so counters, the UI and
       // the transaction are resynced even when the value is unchanged.
       if (value != training)
-        AuditLogManager.Log(null, null, null, Core.DataClasses.LogActivityType.FrontEnd, value ? Core.DataClasses.LogActivity.EnterTraining : Core.DataClasses.LogActivity.ExitTraining, value ? "Entering Training Mode" : "Getting out Training Mode", CurrentOperator?.ID, GetProductVersion());
+        AuditLogManager.Log(null, null, null, Core.DataClasses.LogActivityType.FrontEnd, value ? Core.DataClasses.LogActivity.BeginSpecialFunction : Core.DataClasses.LogActivity.EndSpecialFunction, value ? "Entering Training Mode" : "Getting out Training Mode", CurrentOperator?.ID, GetProductVersion());
       training = value;
       DB.Counters.Training = value;
       CoordinEvent(BLogicEvents.RefreshStatusbar);

@@ -201,7 +201,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             if (Data.IsVariable)
             {
-                if (Data.Type == DiscountType.DiscountPerc || Data.Type == DiscountType.SupplementPerc)
+                if (Data.Type == DiscountType.PercentDiscount || Data.Type == DiscountType.PercentSupplement)
                     return Data.Description + " " + ManualDiscount + "%";
             }
 
@@ -393,25 +393,25 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             switch (discountType)
             {
-                case DiscountType.DiscountPerc:
+                case DiscountType.PercentDiscount:
 
                     input.Message = Trl.T("Discount percent");
 
                     return inputManager.ReadDecimal(input);
 
-                case DiscountType.SupplementPerc:
+                case DiscountType.PercentSupplement:
 
                     input.Message = Trl.T("Supplement percent");
 
                     return inputManager.ReadDecimal(input);
 
-                case DiscountType.DiscountAmount:
+                case DiscountType.AmountDiscount:
 
                     input.Message = Trl.T("Discount value");
 
                     return amountManager.ReadAmount(input);
 
-                case DiscountType.SupplementValue:
+                case DiscountType.AmountSupplement:
 
                     input.Message = Trl.T("Supplement value");
 
@@ -1228,13 +1228,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             decimal itemDiscount = new decimal();
             switch (Data.Type)
             {
-                case DiscountType.DiscountPerc:
+                case DiscountType.PercentDiscount:
                     itemDiscount = -amount * (discount / 100M);
                     break;
-                case DiscountType.SupplementPerc:
+                case DiscountType.PercentSupplement:
                     itemDiscount = amount * (discount / 100M);
                     break;
-                case DiscountType.DiscountAmount:
+                case DiscountType.AmountDiscount:
                     maximalDiscountAmount = discount;
 
                     // A fixed discount is capped at the slice amount unless negative amounts are
@@ -1245,12 +1245,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     itemDiscount = -discount;
                     break;
 
-                case DiscountType.SupplementValue:
+                case DiscountType.AmountSupplement:
                     //only add the discount, if it is not an ticket <0 
                     itemDiscount = amount > 0 ? discount : 0;
                     break;
             }
-            if (Data.Type != DiscountType.DiscountAmount)
+            if (Data.Type != DiscountType.AmountDiscount)
                 maximalDiscountAmount = itemDiscount;
             return itemDiscount;
         }
@@ -1311,7 +1311,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // For fixed amounts with a quantity threshold the row value is per unit.
                         // For example, 2.00 per unit on a quantity of 3 gives 6.00.
                         if (Data.ThresholdType == ThresholdType.Quantity)
-                            if (Data.Type == DiscountType.DiscountAmount || Data.Type == DiscountType.SupplementValue)
+                            if (Data.Type == DiscountType.AmountDiscount || Data.Type == DiscountType.AmountSupplement)
                                 appliedDiscount *= Math.Abs(discountableQuantity);
 
                         currentDiscount = PartialDiscount(discountableAmount, appliedDiscount);
@@ -1384,7 +1384,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             decimal discountValue = discounts[valueIndexStart].Discount;
 
                             if (Data.ThresholdType == ThresholdType.Quantity)
-                                if (Data.Type == DiscountType.DiscountAmount || Data.Type == DiscountType.SupplementValue)
+                                if (Data.Type == DiscountType.AmountDiscount || Data.Type == DiscountType.AmountSupplement)
                                     discountValue *= Math.Abs(quantity);
 
                             decimal discount = PartialDiscount(discountableAmount1, discountValue);
@@ -1407,7 +1407,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Unless negative results are allowed, a discount may not take the amount below zero.
             // With the gross amount, the discounts already applied are added first, so the cap
             // takes them into account.
-            if (Data.Type == DiscountType.DiscountAmount || Data.Type == DiscountType.DiscountPerc)
+            if (Data.Type == DiscountType.AmountDiscount || Data.Type == DiscountType.PercentDiscount)
             {
                 if (!AllowNegativeAmountDiscount)
                 {
@@ -1559,7 +1559,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 foreach (AppliedThresholdItem item in AppliedThresholds)
                 {
                     writer.WriteStartElement("threshold");
-                    writer.WriteElement("discount-type", Data.Type == DiscountType.DiscountPerc || Data.Type == DiscountType.SupplementPerc ? "percent" : "amount");
+                    writer.WriteElement("discount-type", Data.Type == DiscountType.PercentDiscount || Data.Type == DiscountType.PercentSupplement ? "percent" : "amount");
                     writer.WriteElement("amount-discounted", GetHideAmountInPrint(bl) ? 0.0m : item.AmountDiscounted);
                     writer.WriteElement("discount-percent", item.DiscountPercent);
                     writer.WriteElement("discount-amount", GetHideAmountInPrint(bl) ? 0.0m : item.DiscountAmount);
@@ -1594,7 +1594,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Promotion discounts are never split.
             if (Entered != EnterMode.Promotion)
             {
-                if ((Data.Type == DiscountType.DiscountPerc || Data.Type == DiscountType.SupplementPerc)
+                if ((Data.Type == DiscountType.PercentDiscount || Data.Type == DiscountType.PercentSupplement)
                     && (Data.AppliedOn == DbDiscount.ApplicationType.WholeTransaction
                     || Data.AppliedOn == DbDiscount.ApplicationType.NotDiscounted
                     || Data.AppliedOn == DbDiscount.ApplicationType.LastPosition))
@@ -1603,7 +1603,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // bill. A partial split (numerator not zero) makes exactly two copies.
                     items = CreateDiscountCopies(bl, numerator == 0 ? denominator : 2);
                 }
-                else if ((Data.Type == DiscountType.DiscountAmount || Data.Type == DiscountType.SupplementValue))
+                else if ((Data.Type == DiscountType.AmountDiscount || Data.Type == DiscountType.AmountSupplement))
                 {
                     items = FractionateDiscounts(bl, denominator, numerator);
                 }
@@ -1663,7 +1663,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // Only fixed amounts that are not from a promotion can move. Percentages return false.
             if (Entered != EnterMode.Promotion
-                && (Data.Type == DiscountType.DiscountAmount || Data.Type == DiscountType.SupplementValue))
+                && (Data.Type == DiscountType.AmountDiscount || Data.Type == DiscountType.AmountSupplement))
             {
                 sourceTransaction.DeleteItem(bl, this);
                 foreach (TransDiscount transDisc in destinationTransaction.GetItems(typeof(TransDiscount), false))
@@ -1705,7 +1705,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 AmountDiscounted = amountDiscounted;
 
-                if (discountData.Type == DiscountType.DiscountPerc || discountData.Type == DiscountType.SupplementPerc)
+                if (discountData.Type == DiscountType.PercentDiscount || discountData.Type == DiscountType.PercentSupplement)
                     DiscountPercent = discountPercent;
                 else
                     DiscountPercent = null;

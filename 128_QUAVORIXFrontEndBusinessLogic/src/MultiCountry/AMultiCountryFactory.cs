@@ -16,35 +16,35 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
         /// </summary>
         private static readonly Dictionary<CountryCodes, Func<AMultiCountry>> VatFactories = new Dictionary<CountryCodes, Func<AMultiCountry>>
         {
-            {CountryCodes.Austria,  () => new Austria(new DefaultVATSystem())},
-            {CountryCodes.Australia,  () => new Australia(new DefaultVATSystem())},
-            {CountryCodes.Bolivia,  () => new Bolivia(new DefaultVATSystem())},
-            {CountryCodes.Canada,  () => new Canada(new DefaultVATSystem())},
-            {CountryCodes.Switzerland,  () => new Switzerland(new DefaultVATSystem())},
-            {CountryCodes.China,  () => new Cina(new DefaultVATSystem())},
-            {CountryCodes.Germany,  () => new Germany(new DefaultVATSystem())},
-            {CountryCodes.Ecuador,  () => new Ecuador(new DefaultVATSystem())},
-            {CountryCodes.France,   () => new France(new DefaultVATSystem())},
-            {CountryCodes.UnitedKingdom,  () => new UnitedKingdom(new DefaultVATSystem())},
-            {CountryCodes.Hungary, () => new Hungary(new DefaultVATSystem())},
-            {CountryCodes.Italy,   () => new Italy(new ItalyVATSystem())},
-            {CountryCodes.Mexico, () => new Mexico(new DefaultVATSystem())},
-            {CountryCodes.Panama, () => new Panama(new DefaultVATSystem())},
-            {CountryCodes.Philippines, () => new Philippines(new DefaultVATSystem())},
-            {CountryCodes.Poland, () => new Poland(new DefaultVATSystem())},
-            {CountryCodes.Portugal, () => new Portugal(new DefaultVATSystem())},
-            {CountryCodes.Sweden, () => new Sweden(new DefaultVATSystem())},
-            {CountryCodes.Singapore, () => new Singapore(new DefaultVATSystem())},
-            {CountryCodes.Slovenia, () => new Slovenia(new DefaultVATSystem())},
-            {CountryCodes.Thailand, () => new Thailand(new DefaultVATSystem())},
-            {CountryCodes.UnitedStates,  () => new UnitedStates(new DefaultVATSystem())},
+            {CountryCodes.AT,  () => new Austria(new DefaultVATSystem())},
+            {CountryCodes.AU,  () => new Australia(new DefaultVATSystem())},
+            {CountryCodes.BO,  () => new Bolivia(new DefaultVATSystem())},
+            {CountryCodes.CA,  () => new Canada(new DefaultVATSystem())},
+            {CountryCodes.CH,  () => new Switzerland(new DefaultVATSystem())},
+            {CountryCodes.CN,  () => new Cina(new DefaultVATSystem())},
+            {CountryCodes.DE,  () => new Germany(new DefaultVATSystem())},
+            {CountryCodes.EC,  () => new Ecuador(new DefaultVATSystem())},
+            {CountryCodes.FR,   () => new France(new DefaultVATSystem())},
+            {CountryCodes.GB,  () => new UnitedKingdom(new DefaultVATSystem())},
+            {CountryCodes.HU, () => new Hungary(new DefaultVATSystem())},
+            {CountryCodes.IT,   () => new Italy(new ItalyVATSystem())},
+            {CountryCodes.MX, () => new Mexico(new DefaultVATSystem())},
+            {CountryCodes.PA, () => new Panama(new DefaultVATSystem())},
+            {CountryCodes.PH, () => new Philippines(new DefaultVATSystem())},
+            {CountryCodes.PL, () => new Poland(new DefaultVATSystem())},
+            {CountryCodes.PT, () => new Portugal(new DefaultVATSystem())},
+            {CountryCodes.SE, () => new Sweden(new DefaultVATSystem())},
+            {CountryCodes.SG, () => new Singapore(new DefaultVATSystem())},
+            {CountryCodes.SI, () => new Slovenia(new DefaultVATSystem())},
+            {CountryCodes.TH, () => new Thailand(new DefaultVATSystem())},
+            {CountryCodes.US,  () => new UnitedStates(new DefaultVATSystem())},
 
         };
 
         private static readonly Dictionary<CountryCodes, Func<IPrepaymentManager>> PrepaymentFactories =
             new Dictionary<CountryCodes, Func<IPrepaymentManager>>
         {
-            {CountryCodes.Italy, () => new ItalyPrepaymentManager()}
+            {CountryCodes.IT, () => new ItalyPrepaymentManager()}
         };
 
         internal static AMultiCountry FromCountryCode(CountryCodes? countryCode)

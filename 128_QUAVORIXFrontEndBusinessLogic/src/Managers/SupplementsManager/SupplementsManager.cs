@@ -1515,8 +1515,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
             List<TransArticle> supplementArticles = new List<TransArticle>();
             if (transDiscount != null && transDiscount.Owner != null)
             {
-                if (transDiscount.Data.Type == DiscountType.ArticleGroupDiscount ||
-                    transDiscount.Data.Type == DiscountType.ArticleGroupPercentage)
+                if (transDiscount.Data.Type == DiscountType.AmountDiscount ||
+                    transDiscount.Data.Type == DiscountType.PercentDiscount)
                 {
                     supplementArticles = transDiscount.Owner is TransArticle ? GetSupplementChildren((TransArticle)transDiscount.Owner)
                         : (transDiscount.Owner is TransMenu ? GetSupplementChildren((TransMenu)transDiscount.Owner) : null);
