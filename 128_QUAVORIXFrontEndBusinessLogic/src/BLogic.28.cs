@@ -26,6 +26,7 @@ using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -54,7 +55,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The caller's request to show the balance is narrowed by the system setting for
                 // the card type; other card types keep the caller's value.
-                if (customer.CardType == DbCustomer.Types.Prepay)
+                if (customer.CardType == DbCustomer.Types.Prepayment)
                     showBalance = DB.SystemParameters.ShowPrepayBalance;
                 else if (customer.CardType == DbCustomer.Types.Credit)
                     showBalance = DB.SystemParameters.ShowCreditBalance;
@@ -358,7 +359,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Any level other than primary uses the secondary closing type.
             if (shiftLevel == (int)DbShift.ShiftLevel.Primary) shiftClosingType = DB.Shop.PrimaryShiftType;
             else shiftClosingType = DB.Shop.SecondaryShiftType;
-            if (shiftClosingType == DbShift.ClosingType.NoShifts)
+            if (shiftClosingType == DbShift.ClosingType.EndOfDay)
             {
                 MsgError(Trl.T("This function is not supported in this shop"));
                 return;
@@ -382,7 +383,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Only per-operator closing types limit the shift list to this operator; 0 means all
             // operators.
             if (shiftClosingType == DbShift.ClosingType.ByOperator
-                || shiftClosingType == DbShift.ClosingType.ByOpAndTill)
+                || shiftClosingType == DbShift.ClosingType.ByTillOperator)
             {
                 operatorID = opr.ID;
             }
@@ -442,9 +443,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             cListParam.ListFont = new Font("Arial", 11, FontStyle.Regular);
 
             var headerLine = new ChoiceListLine(null, false);
-            headerLine.AddCell(widths[0], Trl.T("Open Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-            headerLine.AddCell(widths[1], Trl.T("Close Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-            headerLine.AddCell(widths[2], Trl.T("Operator / Till"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+            headerLine.AddCell(widths[0], Trl.T("Open Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+            headerLine.AddCell(widths[1], Trl.T("Close Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+            headerLine.AddCell(widths[2], Trl.T("Operator / Till"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
             cListParam.CellLines.Add(headerLine);
 
             for (int i = 0; i < shifts.Length; i++)
@@ -455,14 +456,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 var dataCell = new ChoiceListLine(shift, true);
 
-                dataCell.AddCell(widths[0], shift.OpeningDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-                dataCell.AddCell(widths[1], shift.ClosingDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+                dataCell.AddCell(widths[0], shift.OpeningDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+                dataCell.AddCell(widths[1], shift.ClosingDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
                 string text = "";
 
                 if (shift.OperatorID != 0)
                 {
                     if (shift.Type == DbShift.ClosingType.ByOperator
-                        || shift.Type == DbShift.ClosingType.ByOpAndTill)
+                        || shift.Type == DbShift.ClosingType.ByTillOperator)
                     {
                         var closingStaff = DB.GetOperatorByID(shift.OperatorID);
                         if (closingStaff != null)
@@ -479,7 +480,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         text += Trl.T("{0} - {1}", till.Code, till.Description);
                     }
                 }
-                dataCell.AddCell(widths[2], text, ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+                dataCell.AddCell(widths[2], text, ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
 
                 cListParam.CellLines.Add(dataCell);
             }

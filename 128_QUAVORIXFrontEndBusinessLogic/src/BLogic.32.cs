@@ -412,7 +412,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 readMessageDlg.CellLines = new List<ChoiceListLine>();
                 ChoiceListLine line2 = new ChoiceListLine(null, false);
-                line2.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.HighFont);
+                line2.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.None);
                 readMessageDlg.CellLines.Add(line2);
 
                 // An empty text is shown in no dialog and is not marked as read.
@@ -552,10 +552,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             // With distributed or no-closing shifts, only operators that have their own open shift
             // can be chosen.
-            bool isPrimaryShiftIndependent = DB.Shop.PrimaryShiftType == DbShift.ClosingType.Distributed ||
-                    DB.Shop.PrimaryShiftType == DbShift.ClosingType.NoClosings
-                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.Distributed
-                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.NoClosings;
+            bool isPrimaryShiftIndependent = DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTillOperator ||
+                    DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay
+                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTillOperator
+                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay;
 
             DbShift[] shifts = new DbShift[] { };
             DbShift secondaryShift = null;
