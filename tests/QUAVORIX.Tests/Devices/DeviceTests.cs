@@ -1,13 +1,14 @@
-// Compiled once 129 QUAVORIX.FrontEnd.Devices, 023 CreditCardConcert and stubs/ConcertTerminal
-// are referenced by the test project, which then defines DEVICE_TESTS.
-#if DEVICE_TESTS
+// The card-terminal test is compiled once 023 CreditCardConcert (which needs 128) builds and the test
+// project references it and stubs/ConcertTerminal, defining DEVICE_TESTS.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+#if DEVICE_TESTS
 using ConcertTerminal;
+#endif
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Utilities;
@@ -84,6 +85,7 @@ namespace QUAVORIX.Tests
             Assert.False(devManager.IsDrawerOpen());
         }
 
+#if DEVICE_TESTS
         [Fact]
         public void ConcertTerminalAuthorisesAnAmountAndRefusesOneEndingIn99()
         {
@@ -109,6 +111,6 @@ namespace QUAVORIX.Tests
                 Assert.Equal("978", terminal.Requests[0].Substring(13, 3));
             }
         }
+#endif
     }
 }
-#endif

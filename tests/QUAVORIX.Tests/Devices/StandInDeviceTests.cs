@@ -1,5 +1,4 @@
 // Compiled with DEVICE_STANDIN_TESTS, once the test project references 129 and stubs/DeviceStandIns.
-#if DEVICE_STANDIN_TESTS
 using System.Diagnostics;
 using System.Threading;
 using DeviceStandIns;
@@ -56,4 +55,3 @@ namespace QUAVORIX.Tests
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if TERMINAL_TESTS
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -74,4 +73,3 @@ namespace QUAVORIX.Tests.Till
         }
     }
 }
-#endif
