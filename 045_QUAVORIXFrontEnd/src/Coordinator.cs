@@ -473,7 +473,7 @@ namespace QUAVORIX.FrontEnd
             string response = "";
             // This waits up to 10000 ms for the remote reply. A failed send and a remote
             // "success=false" both return false, and answer explains the reason.
-            if (BL.MSP.SendCustomSynchronousMessage(writer.ToString(), address, 10000, ref response))
+            if (BL.MSP.SendCustomSynchronousMessage(writer.ToString(), address, 10000, out response))
             {
                 XmlDocument doc = new XmlDocument();
                 // With no resolver, the reply cannot pull in external DTDs or entities while it is

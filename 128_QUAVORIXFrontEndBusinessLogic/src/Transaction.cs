@@ -553,7 +553,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// </summary>
 		internal IResult<TransArticle> AddArticleManualViaBarcode(BLogic bl, string articleBarcode, string visibilityCode)
 		{
-			string articleCode = bl.DB.GetCodeByBarcode(articleBarcode);
+			string articleCode = ((IArticleRepository)bl.DB).GetCodeByBarcode(articleBarcode);
 			// A null or empty code from the barcode lookup means no article carries this barcode.
 			if (string.IsNullOrEmpty(articleCode))
 			{
@@ -581,7 +581,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			if (!string.IsNullOrEmpty(visibilityCode))
 			{
-				visId = bl.DB.ResolveId(visibilityCode);
+				visId = ((IVisibilityRepository)bl.DB).ResolveId(visibilityCode);
 				// Zero doubles as the "no filter" id, so it must be rejected here for a supplied
 				// code, or a mistyped code would show every article.
 				if (visId == 0)
@@ -590,7 +590,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 			}
 
-			DbArticle article = bl.DB.GetByCode(articleCode, visId);
+			DbArticle article = ((IArticleRepository)bl.DB).GetByCode(articleCode, visId);
 			if (article == null)
 			{
 				return new ErrorResult<DbArticle>(Trl.T("Article with code '{0}' not found", articleCode));
@@ -603,7 +603,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// Prices are looked up against the forced owner when one is given, otherwise against
 			// the ticket itself, so an article added under a menu or other line is priced in that
 			// line's context rather than the ticket's.
-			DbPrice[] prices = bl.DB.GetPricesByArticleId(article, forcedOwner ?? this, this);
+			DbPrice[] prices = ((IPriceRepository)bl.DB).GetPricesByArticleId(article, forcedOwner ?? this, this);
 			// This path always runs interactively; callers that need a non-interactive add must
 			// pass their own prices through the overload that takes the interactive flag.
 			return InternalAddArticle(bl, forcedOwner, article, prices, info, enterMode, true);

@@ -781,7 +781,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             // When an exception follows a successful start, synchronization is
                             // stopped so the remote till does not stay busy. The queue stays in
                             // the list.
-                            if (syncResult == MessageServiceProcessor.StartStopTableSynchronizationResults.Sucessful
+                            if (syncResult == MessageServiceProcessor.StartStopTableSynchronizationResults.SyncOK
                                 && BL.MSP != null)
                             {
                                 BL.MSP.StartStopTableSynchronization(queue.DestinationIpAddress, false, out strOp2);
