@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Text;
+using QUAVORIX.Core.DataClasses;
+using QUAVORIX.Core.Debug;
+using QUAVORIX.DbHelper;
+using QUAVORIX.FrontEnd.BusinessLogic;
+using QUAVORIX.FrontEnd.Server;
+using QUAVORIX.Serialization.XMLs;
+using QUAVORIX.Utilities;
+
+namespace QUAVORIX.FrontEnd.LocalDatabase
+{
+    /// <summary>
+    /// Records, card balances, withdrawals, event driven till tasks and local transaction files.
+    /// </summary>
+    public partial class LocalDB
+    {
+        #region Records
+
+        /// <summary>Inserts the record into the local database; a failure is traced when asked and passed on.</summary>
+        public void InsertRecord(LocalDBClassBase record, bool insertNonStandardFields, bool traceExceptions)
+        {
+            try
+            {
+                DataMgr.InsertRecord(LocalDBAccess, record, insertNonStandardFields);
+            }
+            catch (Exception ex)
+            {
+                if (traceExceptions)
+                    Trace.LogException(ex, "Local insert into " + record.GetType().Name, false);
+                throw;
+            }
+        }
+
+        /// <summary>Updates the record in the local database; false when no row was changed.</summary>
+        public bool UpdateLocalRecord(LocalDBClassBase record, bool updateNonStandardFields)
+        {
+            return DataMgr.UpdateRecord(LocalDBAccess, record, updateNonStandardFields);
+        }
+
+        /// <summary>Runs a statement with parameters: name/value pairs, names used as @name in the SQL.</summary>
+        private int ExecuteNonQueryWithParameters(string sql, params object[] namesAndValues)
+        {
+            GenericDbCommand cmd = CreateCommand();
+            try
+            {
+                for (int i = 0; i + 1 < namesAndValues.Length; i += 2)
+                {
+                    string name = cmd.MakeParamName((string)namesAndValues[i]);
+                    sql = sql.Replace("@" + namesAndValues[i], name);
+                    GenericDbDataParameter p = cmd.CreateParameter();
+                    p.ParameterName = name;
+                    p.Value = namesAndValues[i + 1] ?? DBNull.Value;
+                    cmd.AddParameter(p);
+                }
+                cmd.CommandText = sql;
+                return cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                CloseCommand(cmd);
+            }
+        }
+
+        #endregion
+
+        #region Card balance
+
+        /// <summary>Writes the card's balances into the local customer record.</summary>
+        public void UpdateCardBalance(DbCustomer customer)
+        {
+            if (customer == null || string.IsNullOrEmpty(customer.CardNum))
+                return;
+            if (customer.Type == DbCustomer.Types.Credit)
+                ExecuteNonQueryWithParameters("UPDATE customers SET credit_balance = @balance WHERE card_num = @card",
+                    "balance", customer.CreditBalance, "card", customer.CardNum);
+            else
+                ExecuteNonQueryWithParameters("UPDATE customers SET prepay_balance_cash = @cash, prepay_balance_voucher = @voucher, prepay_balance_bonus = @bonus, prepay_recharge_vat = COALESCE(@vat, prepay_recharge_vat) WHERE card_num = @card",
+                    "cash", customer.PrepayBalanceCash, "voucher", customer.PrepayBalanceVoucher, "bonus", customer.PrepayBalanceBonus,
+                    "vat", customer.PrepayRechargeVat, "card", customer.CardNum);
+            DbCache.ClearItem(customer);
+        }
+
+        /// <summary>
+        /// After a sale: the card's new balances go into the local customer record and to the other tills.
+        /// </summary>
+        public void UpdateCardBalance(TransCustomer customer)
+        {
+            if (customer?.Data == null || (customer.CardType != DbCustomer.Types.Credit && customer.CardType != DbCustomer.Types.Prepayment))
+                return;
+            DbCustomer data = customer.Data;
+            data.Type = customer.CardType;
+            if (customer.CardType == DbCustomer.Types.Credit)
+                data.CreditBalance = customer.NewBalance;
+            else
+            {
+                data.PrepayBalanceCash = customer.NewCashBalance;
+                data.PrepayBalanceVoucher = customer.NewVoucherBalance;
+                data.PrepayBalanceBonus = customer.NewBonusBalance;
+            }
+            UpdateCardBalance(data);
+            if (BL.MSP != null && BL.MSP.Started)
+                BL.MSP.SendNewCustomerBalance(customer);
+        }
+
+        #endregion
+
+        #region Withdrawals
+
+        /// <summary>
+        /// Saves the withdrawal: the local file, the central database when online, the offline
+        /// folder otherwise (sent at the next connection).
+        /// </summary>
+        public void SaveWithdrawalTransaction(DbWithdrawalTransaction withdrawal)
+        {
+            bool training = BL.Training;
+            string data = new Serializator().SerializeToString(withdrawal);
+            _dbm.WriteFile(DbTransactionsBaseDir + withdrawal.StorageFileName(true, training), data);
+            if (training)
+                return;
+            bool saved = false;
+            if (!Till.LocalDbTrans && _dbm.Online)
+            {
+                try
+                {
+                    saved = _dbm.Server.SaveWithdrawalTransaction(_dbm.DbAlias, Encoding.UTF8.GetBytes(data)) != InsertResult.Error;
+                }
+                catch (Exception ex)
+                {
+                    _dbm.GoOffline(BL, ex, true);
+                }
+            }
+            if (!saved)
+            {
+                _dbm.WriteFile(_dbm.OfflineTransactionsBaseDir + withdrawal.StorageFileName(true, false), data);
+                _dbm.LastTransactionTransmission = DateTime.MinValue;
+                _dbm.WriteBackupFile(withdrawal.StorageFileName(true, false), data, false);
+            }
+        }
+
+        #endregion
+
+        #region Offline and failed files
+
+        /// <summary>Number of transaction and withdrawal files waiting in the offline folder.</summary>
+        public int OfflineTransactionsFilesCount
+        {
+            get
+            {
+                string dir = _dbm.OfflineTransactionsBaseDir;
+                return Directory.Exists(dir) ? Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories).Count(f => f.IndexOf("FailedToSend", StringComparison.OrdinalIgnoreCase) < 0) : 0;
+            }
+        }
+
+        /// <summary>True when transactions of that period could not be sent and wait in a FailedToSend folder.</summary>
+        public bool FailedToSendTransactionsFilesPresent(DateTime from, DateTime to)
+        {
+            string dir = _dbm.OfflineTransactionsBaseDir;
+            if (!Directory.Exists(dir))
+                return false;
+            return Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories)
+                .Where(f => f.IndexOf("FailedToSend", StringComparison.OrdinalIgnoreCase) >= 0)
+                .Select(GetDateFromFilename)
+                .Any(d => d >= from && d <= to);
+        }
+
+        #endregion
+
+        #region Event driven till tasks
+
+        /// <summary>Runs the till's tasks configured for that event.</summary>
+        public void ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent tillEvent, Transaction transaction)
+        {
+            foreach (DbEventDrivenTillTask task in (EventDrivenTasks ?? new DbEventDrivenTillTask[0]).Where(t => t.Event == tillEvent))
+            {
+                try
+                {
+                    TasksManager.ManageEventDrivenTask(tillEvent, task, transaction);
+                }
+                catch (Exception ex)
+                {
+                    Trace.LogException(ex, "Event driven till task " + task.TaskID, false);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Local transaction files
+
+        /// <summary>
+        /// A reversed (storno) transaction goes into a list only when reversed transactions are
+        /// asked for.
+        /// </summary>
+        public static bool CanAddStornoTransactionToList(BLogic bl, Transaction transaction, bool getStornoTransactions)
+        {
+            return getStornoTransactions || !transaction.IsStornoTransaction;
+        }
+
+        /// <summary>The list elements of the transaction files named; unreadable files are left out.</summary>
+        public List<TransactionListElement> BuildTransactionsList(StringCollection transactionFileNames, bool getStornoTransactions)
+        {
+            var list = new List<TransactionListElement>();
+            foreach (string fileName in transactionFileNames)
+            {
+                Transaction transaction = DeserializeTransactionFromFile(fileName);
+                if (transaction != null && CanAddStornoTransactionToList(BL, transaction, getStornoTransactions))
+                    list.Add(new TransactionListElement(BL, transaction, fileName));
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The highest invoice number among the local transactions, with its bookkeeping date;
+        /// the newest day folder holding an invoice decides.
+        /// </summary>
+        public bool SearchLastInvoice(out int lastInvoiceNum, out DateTime lastInvoiceBookkeepingDate)
+        {
+            lastInvoiceNum = 0;
+            lastInvoiceBookkeepingDate = DateTime.MinValue;
+            if (!Directory.Exists(TransactionsBaseDir))
+                return false;
+            foreach (string dayDir in Directory.GetDirectories(TransactionsBaseDir).OrderByDescending(d => d, StringComparer.Ordinal))
+            {
+                foreach (string file in Directory.GetFiles(dayDir, "*Trn*#*.xml"))
+                {
+                    Transaction transaction = DeserializeTransactionFromFile(file);
+                    if (transaction != null && !transaction.Deleted && transaction.InvoiceNum > lastInvoiceNum)
+                    {
+                        lastInvoiceNum = transaction.InvoiceNum;
+                        lastInvoiceBookkeepingDate = transaction.BookkeepingDate;
+                    }
+                }
+                if (lastInvoiceNum > 0)
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>The bookkeeping date of the transaction in the file; with fallBackToFileDate, the file name's date when it cannot be read.</summary>
+        public DateTime GetBookkeepingDateFromTransactionFile(string fileName, bool fallBackToFileDate)
+        {
+            Transaction transaction = File.Exists(fileName) ? DeserializeTransactionFromFile(fileName) : null;
+            if (transaction != null)
+                return transaction.BookkeepingDate;
+            return fallBackToFileDate ? GetDateFromFilename(fileName).Date : DateTime.MinValue;
+        }
+
+        /// <summary>Deletes the day folders older than that many days.</summary>
+        private void DeleteOldTransactions(string baseDir, int days, bool alsoFailedToSend)
+        {
+            if (days <= 0 || string.IsNullOrEmpty(baseDir) || !Directory.Exists(baseDir))
+                return;
+            DateTime limit = DateTime.Today.AddDays(-days);
+            foreach (string dayDir in Directory.GetDirectories(baseDir))
+            {
+                DateTime day;
+                if (!DateTime.TryParseExact(Path.GetFileName(dayDir), "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out day))
+                {
+                    if (alsoFailedToSend && Path.GetFileName(dayDir).StartsWith("FailedToSend", StringComparison.OrdinalIgnoreCase))
+                        DeleteOldTransactions(dayDir, days, false);
+                    continue;
+                }
+                if (day >= limit)
+                    continue;
+                try
+                {
+                    Directory.Delete(dayDir, true);
+                }
+                catch (Exception ex)
+                {
+                    Trace.Trc("Old transactions folder {0} not deleted: {1}", dayDir, ex.Message);
+                }
+            }
+        }
+
+        #endregion
+    }
+}
