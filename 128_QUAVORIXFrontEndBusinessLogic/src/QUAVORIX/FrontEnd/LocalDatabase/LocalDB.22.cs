@@ -61,8 +61,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// <summary>True when the local table has that column.</summary>
         public bool FieldExists(string tableName, string fieldName)
         {
-            DataTableColumns(LocalDBAccess.SelectDataTable("PRAGMA table_info(" + QuoteIdentifier(tableName) + ")"), out List<string> columns);
-            return columns.Any(c => string.Equals(c, fieldName, StringComparison.OrdinalIgnoreCase));
+            return CachedFieldExists(tableName, fieldName, () =>
+            {
+                DataTableColumns(LocalDBAccess.SelectDataTable("PRAGMA table_info(" + QuoteIdentifier(tableName) + ")"), out List<string> columns);
+                return columns.Any(c => string.Equals(c, fieldName, StringComparison.OrdinalIgnoreCase));
+            });
         }
 
         /// <summary>True when the central table has that column; false when the central database is unreachable.</summary>

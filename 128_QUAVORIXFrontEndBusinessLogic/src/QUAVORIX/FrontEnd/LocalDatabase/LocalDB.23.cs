@@ -279,5 +279,111 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         }
 
         #endregion
+            #region Local database state
+
+        /// <summary>Column existence answers of FieldExists, until the local database is reloaded.</summary>
+        private readonly Dictionary<string, bool> fieldExistenceCache = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
+
+        private bool CachedFieldExists(string tableName, string fieldName, Func<bool> check)
+        {
+            string key = tableName + "." + fieldName;
+            lock (fieldExistenceCache)
+            {
+                if (fieldExistenceCache.TryGetValue(key, out bool exists))
+                    return exists;
+            }
+            bool result = check();
+            lock (fieldExistenceCache)
+                fieldExistenceCache[key] = result;
+            return result;
+        }
+
+        /// <summary>Forgets the cached table/column existence answers (the local database changed).</summary>
+        private void ResetExistenceCache()
+        {
+            lock (fieldExistenceCache)
+                fieldExistenceCache.Clear();
+        }
+
+        /// <summary>Writes what the local database holds in memory to its file before the file is read.</summary>
+        public void SQLite3Commit()
+        {
+            if (LocalDBAccess.IsOpenTransaction())
+                LocalDBAccess.Commit();
+            LocalDBAccess.ExecuteScalar("PRAGMA wal_checkpoint(FULL)");
+        }
+
+        public DbVisibilityCriterium GetVisiblityCriteriumById(int id)
+        {
+            return DbCache.GetItemById<DbVisibilityCriterium>(id);
+        }
+
+        /// <summary>The shop's visibility list and full visibility criterium, from the visibility filter table.</summary>
+        private void GetVisibilityParameters(int shopID)
+        {
+            GenericDbCommand cmd = CreateCommand();
+            try
+            {
+                string param = cmd.MakeParamName("shop");
+                cmd.CommandText = "SELECT filter, full_visibility_id FROM ad_visibility_filter WHERE shop_id = " + param;
+                GenericDbDataParameter p = cmd.CreateParameter();
+                p.ParameterName = param;
+                p.Value = shopID;
+                cmd.AddParameter(p);
+                System.Data.DataTable dt = new System.Data.DataTable();
+                using (System.Data.IDataReader reader = cmd.ExecuteReader())
+                    dt.Load(reader);
+                VisibilityList = dt.Rows.Count > 0 ? Convert.ToString(dt.Rows[0]["filter"]) : "";
+                fullVisibilityCriteriaID = dt.Rows.Count > 0 ? SafeConvert.ToInt32(dt.Rows[0]["full_visibility_id"]) : 0;
+            }
+            finally
+            {
+                CloseCommand(cmd);
+            }
+        }
+
+        /// <summary>Multilanguage is active when the local database has enabled languages; the main one is marked.</summary>
+        private void CheckMultiLanguageTables(out bool multiLanguageActive, out int mainLanguageID)
+        {
+            multiLanguageActive = TableExists("system_languages") && SafeConvert.ToInt32(ExecuteScalar("SELECT COUNT(*) FROM system_languages WHERE enabled = 1")) > 0;
+            mainLanguageID = multiLanguageActive ? SafeConvert.ToInt32(ExecuteScalar("SELECT language_id FROM system_languages WHERE main_language = 1 AND enabled = 1")) : 0;
+        }
+
+        #endregion
+
+        #region Failed transmissions
+
+        /// <summary>Send failures per queued file during this session.</summary>
+        private readonly Dictionary<string, int> failedTransmissions = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Counts one more failed send of the file; the file to park when it fails too often.</summary>
+        private int IncFailedTransmissionCounter(string fileName, out string failedFile)
+        {
+            failedFile = fileName;
+            lock (failedTransmissions)
+            {
+                failedTransmissions.TryGetValue(fileName, out int count);
+                failedTransmissions[fileName] = ++count;
+                return count;
+            }
+        }
+
+        /// <summary>
+        /// A record the central database refused: after more than three refusals the file moves to
+        /// the folder's FailedToSend directory, so it no longer blocks the others.
+        /// </summary>
+        private void ManageDBException(string transactionGuid, string directoryName, string fileName, Exception exception)
+        {
+            int count = IncFailedTransmissionCounter(fileName, out string failedFile);
+            Trace.Trc("Record {0} (transaction {1}) refused by the database ({2}), attempt {3}", Path.GetFileName(fileName), transactionGuid, exception.Message, count);
+            if (count > 3 && File.Exists(failedFile))
+            {
+                _dbm.MoveToFailedToSend(directoryName, failedFile);
+                lock (failedTransmissions)
+                    failedTransmissions.Remove(fileName);
+            }
+        }
+
+        #endregion
     }
 }
