@@ -449,7 +449,7 @@ namespace Plugin.BrareVik.Frontend
 						break;
 					}
 
-					if (_bl.DB.RefreshingLocalDB) {
+					if (_bl.DBM.RefreshingLocalDB) {
 						_bl.MsgWarning(Trl.T("The local database is refreshing."), AutoCloseTimes.Infinite);
 						break;
 					}

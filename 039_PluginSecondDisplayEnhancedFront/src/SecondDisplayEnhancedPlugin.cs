@@ -409,8 +409,8 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				return;
 			}
 
-			string fileRepository = Path.Combine(BL.DB.FilesPath, "FileRepository");
-			string zipFile = Path.Combine(BL.DB.ConfigurationPath, "s" + BL.DB.ShopCode + "_SecondDisplayFiles.exp");
+			string fileRepository = Path.Combine(BL.DBM.FilesPath, "FileRepository");
+			string zipFile = Path.Combine(BL.DBM.ConfigurationPath, "s" + BL.DB.ShopCode + "_SecondDisplayFiles.exp");
 			if (!File.Exists(zipFile))
 			{
 				// If the archive is missing, only an error is shown. abortOperation is left

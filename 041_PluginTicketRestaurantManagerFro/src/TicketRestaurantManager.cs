@@ -295,7 +295,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
 
             PM.OnCustomiseForm += new CustomiseFormEvent(PM_OnCustomiseForm);
 
-            this.BL.DB.ExtraDatabaseNames.Add("TicketRestaurant");
+            this.BL.DBM.ExtraDatabaseNames.Add("TicketRestaurant");
         }
 
         #region OnCustomiseForm

@@ -1548,7 +1548,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             try
             {
                 Serializator serializator = new Serializator();
-                string folder = BL.DB.DataToSendBaseDir + "SafeMovementsOffline";
+                string folder = BL.DBM.DataToSendBaseDir + "SafeMovementsOffline";
                 if (!Directory.Exists(folder))
                 {
                     Directory.CreateDirectory(folder);
@@ -1577,7 +1577,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             try
             {
                 Serializator serializator = new Serializator();
-                string folder = BL.DB.DataToSendBaseDir + "SafeMovementsOffline";
+                string folder = BL.DBM.DataToSendBaseDir + "SafeMovementsOffline";
                 if (!Directory.Exists(folder))
                 {
                     Directory.CreateDirectory(folder);
@@ -1622,7 +1622,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             if (!isConcentratorOnline || BL.DB.Online)
             {
 
-                string directory = BL.DB.DataToSendBaseDir + "SafeMovementsOffline";
+                string directory = BL.DBM.DataToSendBaseDir + "SafeMovementsOffline";
 
                 if (Directory.Exists(directory))
                 {

@@ -410,7 +410,7 @@ namespace QUAVORIX.FrontEnd
             }
             // Set before any reload work and always reset in finally, so other code can tell that
             // a configuration refresh is under way.
-            BL.DB.RefreshConfigurationInProgress = true;
+            BL.DBM.RefreshConfigurationInProgress = true;
             try
             {
                 Debug.Trace.Trc("BLogicEvent: new data available");
@@ -587,7 +587,7 @@ namespace QUAVORIX.FrontEnd
                 // Forces a collection after rebuilding all the UI objects. This runs even when a
                 // plugin returned early.
                 GC.Collect();
-                BL.DB.RefreshConfigurationInProgress = false;
+                BL.DBM.RefreshConfigurationInProgress = false;
             }
 
             Trace.Trc("BLogicEvent: data refreshed");

@@ -193,7 +193,7 @@ namespace QUAVORIX.FrontEnd
 
 					// The download bar is hidden and the configuration is logged only once, after
 					// the local DB has finished refreshing while online.
-					if(BL.DB.Online && !BL.DB.RefreshingLocalDB && !configurationLogged)
+					if(BL.DB.Online && !BL.DBM.RefreshingLocalDB && !configurationLogged)
 					{
 						logoForm.DownloadBarVisible = false;
 						BL.PM.DownloadBarVisibleChange(false);
@@ -208,22 +208,22 @@ namespace QUAVORIX.FrontEnd
 							return false;
 						}
 
-						if(BL.DB.FrontEndServerVersion != null)
+						if(BL.DBM.FrontEndServerVersion != null)
 						{
-							Trace.Log("FrontEnd Server version: {0}", BL.DB.FrontEndServerVersion);
+							Trace.Log("FrontEnd Server version: {0}", BL.DBM.FrontEndServerVersion);
 
 							// Compared with four version components, so both strings must use that
 							// same format to match.
 							string frontendVersion = Util.GetAssemblyCompleteVersion(Assembly.GetExecutingAssembly(), 4);
 							Trace.Log("Frontend Version " + frontendVersion);
-							if(BL.DB.FrontEndServerVersion != frontendVersion)
+							if(BL.DBM.FrontEndServerVersion != frontendVersion)
 							{
-								MessageBoxParameters mbParam = new MessageBoxParameters (Trl.T("Server version ({0}) and FrontEnd version ({1})\nare different. Malfunctioning is possible.\nPlease contact support",BL.DB.FrontEndServerVersion, frontendVersion),MessageBoxParameters.Icons.Information);
+								MessageBoxParameters mbParam = new MessageBoxParameters (Trl.T("Server version ({0}) and FrontEnd version ({1})\nare different. Malfunctioning is possible.\nPlease contact support",BL.DBM.FrontEndServerVersion, frontendVersion),MessageBoxParameters.Icons.Information);
 								// The version warning closes by itself after this timeout, so an
 								// unattended till is not left blocked.
 								mbParam.AutoCloseTimeout = 180;
 								MessageBoxHandler(mbParam);
-								Trace.Log("**** VERSION MISMATCH. Server version: {0}, FrontEnd version: {1}", BL.DB.FrontEndServerVersion, frontendVersion);
+								Trace.Log("**** VERSION MISMATCH. Server version: {0}, FrontEnd version: {1}", BL.DBM.FrontEndServerVersion, frontendVersion);
 							}
 						}
 					}
@@ -243,7 +243,7 @@ namespace QUAVORIX.FrontEnd
 				case BLogic.BLogicEvents.DownloadDistributionSets:
 					// Equivalent to "offline, or online and not refreshing the local DB".
 					// Distribution downloads do not start during a DB refresh.
-					if(BL.DB.Online && !BL.DB.RefreshingLocalDB || !BL.DB.Online)
+					if(BL.DB.Online && !BL.DBM.RefreshingLocalDB || !BL.DB.Online)
 					{
 						// All flags are reset, so every needed distribution is fetched again.
 						foreach (DistributionDownload dd in DistributionsNeeded)
@@ -513,7 +513,7 @@ namespace QUAVORIX.FrontEnd
 
 						salesForm.Training = BL.Training;
 						RefreshP2PInfo();
-						salesForm.RefreshingLocalDB = BL.DB.ServerCommunicationInProgress;
+						salesForm.RefreshingLocalDB = BL.DBM.ServerCommunicationInProgress;
 
 						InterfaceInformation shopInfo = new InterfaceInformation(InformationIdentifiers.Shop);
 						if (BL.DB.Shop != null)
@@ -533,12 +533,12 @@ namespace QUAVORIX.FrontEnd
 
 						// Receivers always get a ConnectAndSend value. It is empty when inactive,
 						// so a stale status is cleared.
-						if (BL.DB.ConnectSendActive)
+						if (BL.DBM.ConnectSendActive)
 						{
 							if (infoReceivers.Count > 0)
 							{
 								InterfaceInformation connectAndSend = new InterfaceInformation(InformationIdentifiers.ConnectSendStatus);
-								connectAndSend.AddInformation("ConnectAndSend",BL.DB.ConnectSendStatus);
+								connectAndSend.AddInformation("ConnectAndSend",BL.DBM.ConnectSendStatus);
 								UpdateInfoReceivers(connectAndSend);
 							}
 						}
@@ -563,8 +563,8 @@ namespace QUAVORIX.FrontEnd
 					if (terminalMode)
 						LogTerminalVersion();
 
-					logoForm.DownloadBarVisible = BL.DB.RefreshingLocalDB;
-					BL.PM.DownloadBarVisibleChange(BL.DB.RefreshingLocalDB);
+					logoForm.DownloadBarVisible = BL.DBM.RefreshingLocalDB;
+					BL.PM.DownloadBarVisibleChange(BL.DBM.RefreshingLocalDB);
 					break;
 
 				case BLogic.BLogicEvents.RefreshP2PInfo:

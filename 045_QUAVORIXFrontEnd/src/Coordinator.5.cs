@@ -46,7 +46,7 @@ namespace QUAVORIX.FrontEnd
             Boolean new_r2o_status = false;
 
             // Database & network status
-            Boolean on = BL.DB.Online || BL.DB.OnlineSend;
+            Boolean on = BL.DB.Online || BL.DBM.OnlineSend;
             // The first call always reports a change because lastOnlineState starts without a
             // value; a flip in table plan availability also counts as a change even when online
             // status is the same.
@@ -88,7 +88,7 @@ namespace QUAVORIX.FrontEnd
             }
             Boolean p2pStatus = false;
 
-            Boolean on = BL.DB.Online || BL.DB.OnlineSend;
+            Boolean on = BL.DB.Online || BL.DBM.OnlineSend;
             TableSelectionLogic.Online = on;
             this.salesForm.Online = on;
             this.logoForm.Online = on;

@@ -365,7 +365,7 @@ namespace QUAVORIX.FrontEnd
                 downloadingDistributionSets = false;
                 // Cleanup runs from finally, so it is queued even after a failed download. It is
                 // skipped when offline or while the local DB is refreshing.
-                if (BL.DB.Online && !BL.DB.RefreshingLocalDB)
+                if (BL.DB.Online && !BL.DBM.RefreshingLocalDB)
                 {
                     ThreadPool.QueueUserWorkItem(new WaitCallback(CleanupUnusedDistributionSetDirectories), null);
                 }
@@ -387,7 +387,7 @@ namespace QUAVORIX.FrontEnd
             {
                 return;
             }
-            string repos = Path.Combine(BL.DB.FilesPath, BL.DB.fileRepositoryDir);
+            string repos = Path.Combine(BL.DBM.FilesPath, BL.DB.fileRepositoryDir);
             if (!Directory.Exists(repos))
             {
                 return;

@@ -94,7 +94,7 @@ namespace QUAVORIX.FrontEnd
                                 // The first SERVER line wins, and so does a /db: switch if it was
                                 // parsed before the file. Later SERVER lines are cleared without
                                 // being applied.
-                                if (BL.DB.ConnectionParameter == null)
+                                if (BL.DBM.ConnectionParameter == null)
                                 {
                                     bool bIsCompressed = (v.ValueOf("Compressed", "NO").ToUpper() == "YES");
 									bool bIsEncrypted = (v.ValueOf("Encrypted", "NO").ToUpper() == "YES");
@@ -106,7 +106,7 @@ namespace QUAVORIX.FrontEnd
                                     // an invalid command.
                                     string sDbString = v.Parameters[0];
 
-									BL.DB.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(sDbString, sDbString, bIsCompressed, bIsEncrypted, sFallback, string.Empty);
+									BL.DBM.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(sDbString, sDbString, bIsCompressed, bIsEncrypted, sFallback, string.Empty);
                                 }
 
                                 v.Clear();
@@ -114,8 +114,8 @@ namespace QUAVORIX.FrontEnd
                             }
                         case "CONNECTANDSEND":
                             {
-                                BL.DB.RasDialString = v.ValueOf("RasDial", "");
-                                BL.DB.TryWLan = (v.ValueOf("WLAN", "NO").ToUpper() == "YES");
+                                BL.DBM.RasDialString = v.ValueOf("RasDial", "");
+                                BL.DBM.TryWLan = (v.ValueOf("WLAN", "NO").ToUpper() == "YES");
                                 break;
                             }
                         case "WEIGHTBARCODE":
@@ -188,7 +188,7 @@ namespace QUAVORIX.FrontEnd
                             }
                         case "CONFIGURATION":
                             {
-                                BL.DB.ConfigurationPath = v.ValueOf("Path", "");
+                                BL.DBM.ConfigurationPath = v.ValueOf("Path", "");
                                 v.Clear();
                                 break;
                             }
@@ -200,7 +200,7 @@ namespace QUAVORIX.FrontEnd
                             }
                         case "BACKUPPATH":
                             {
-                                BL.DB.BackupPath = v.ValueOf("Path");
+                                BL.DBM.BackupPath = v.ValueOf("Path");
                                 BL.DB.BackupJournals = v.ValueOf("Journals", "").ToUpper() == "YES";
                                 break;
                             }
@@ -660,7 +660,7 @@ namespace QUAVORIX.FrontEnd
                             }
                             break;
                         case "/db:":
-                            BL.DB.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(string.Empty,switchValue,false,false,string.Empty, string.Empty);
+                            BL.DBM.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(string.Empty,switchValue,false,false,string.Empty, string.Empty);
                             // The updater is updated only if /disableupdate: came earlier on the
                             // command line, since that switch is what creates it.
                             if (appUpdater != null)

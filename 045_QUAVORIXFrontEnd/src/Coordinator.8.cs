@@ -192,7 +192,7 @@ namespace QUAVORIX.FrontEnd
 						BL.AuditLogManager.Init(BL.DSM);
 					}
 					// Was the local database updated?
-					if (BL.DB.StopApplication)
+					if (BL.DBM.StopApplication)
 						return false;
 
 					// Activates the indicator in the lower right corner of the front end
@@ -255,7 +255,7 @@ namespace QUAVORIX.FrontEnd
 						appUpdater.ClientIdentification = string.Format("{0}-{1}", BL.DB.ShopCode, BL.DB.TillCode);
 					}
 
-					if (appUpdater != null && !string.IsNullOrEmpty(appUpdater.ClientIdentification) && BL.DB.RasDialString == null)
+					if (appUpdater != null && !string.IsNullOrEmpty(appUpdater.ClientIdentification) && BL.DBM.RasDialString == null)
 					{
 						appUpdater.ActivateUpdater(activate: true);
 					}
@@ -351,7 +351,7 @@ namespace QUAVORIX.FrontEnd
 		public bool CanKeepApplicationRunnig()
 		{
 			bool ret = true;
-			if (!BL.DB.RefreshingLocalDB && loadFromIniCompleted && BL.PrinterManager != null)
+			if (!BL.DBM.RefreshingLocalDB && loadFromIniCompleted && BL.PrinterManager != null)
 				ret = BL.PrinterManager.CanKeepApplicationRunnig();
 			return ret;
 		}

@@ -257,9 +257,9 @@ namespace QUAVORIX.FrontEnd
                     xmlLog.LogConfigurationLine("1.System", "IPv6 Address", ip.ToString());
             }
 
-            if (!string.IsNullOrEmpty(BL.DB.ConnectionParameter.FallbackServer))
+            if (!string.IsNullOrEmpty(BL.DBM.ConnectionParameter.FallbackServer))
             {
-                xmlLog.LogConfigurationLine("1.System", "Fallback server", BL.DB.ConnectionParameter.FallbackServer);
+                xmlLog.LogConfigurationLine("1.System", "Fallback server", BL.DBM.ConnectionParameter.FallbackServer);
             }
 
             int networkPort = BL.MspNetworkPort;
@@ -278,10 +278,10 @@ namespace QUAVORIX.FrontEnd
                 xmlLog.LogConfigurationLine("1.System", "Updater server", appUpdater.ServerUrl);
             }
 
-            if (!String.IsNullOrEmpty(BL.DB.ConnectionParameter.ConnectionString))
+            if (!String.IsNullOrEmpty(BL.DBM.ConnectionParameter.ConnectionString))
             {
                 xmlLog.LogConfigurationLine("1.System", "Server connection",
-                BL.DB.ConnectionParameter.ConnectionString);
+                BL.DBM.ConnectionParameter.ConnectionString);
             }
         }
 
@@ -438,11 +438,11 @@ namespace QUAVORIX.FrontEnd
             bool useSSL;
             int port;
             // Note that if an admin.ConnectionParameter.aliasName has been set explictly, use that value instead as alias name
-            if (BL.DB.ConnectionParameter != null && BL.DB.ConnectionParameter.ConnectionString != null)
+            if (BL.DBM.ConnectionParameter != null && BL.DBM.ConnectionParameter.ConnectionString != null)
             {
                 // The alias name is parsed from the connection string. It stays empty when there
                 // is no connection parameter or no connection string.
-                UriHelper.NomalizeConnectionString(BL.DB.ConnectionParameter.ConnectionString, out aliasName, out hostName, out useSSL, out port);
+                UriHelper.NomalizeConnectionString(BL.DBM.ConnectionParameter.ConnectionString, out aliasName, out hostName, out useSSL, out port);
             }
             appUpdater.AliasName = aliasName;
             appUpdater.ServerUrl = updateServerUrl;
@@ -663,7 +663,7 @@ namespace QUAVORIX.FrontEnd
         /// </summary>
         private void ValidateApplicationAsync(object state)
         {
-            if (BL.DB.Online && !BL.DB.RefreshingLocalDB)
+            if (BL.DB.Online && !BL.DBM.RefreshingLocalDB)
             {
                 string msgError;
                 string additionalMsgError;

@@ -547,7 +547,7 @@ namespace QUAVORIX.FrontEnd
             touchForm = new TouchKeyboardForm();
             // Connect-and-send mode is turned on whenever a RAS dial string is present, even an
             // empty one.
-            touchForm.ConnectAndSendMode = BL.DB.RasDialString != null;
+            touchForm.ConnectAndSendMode = BL.DBM.RasDialString != null;
             touchForm.Event += TouchKeyboardEvent;
             touchForm.AfterKeyPaint += AfterKeyPaintEvent;
             touchForm.AfterControlCreated += AfterControlCreated;

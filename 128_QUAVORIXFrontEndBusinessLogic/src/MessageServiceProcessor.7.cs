@@ -9,6 +9,7 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Messaging;
 using QUAVORIX.Serialization.XMLs;
+using QUAVORIX.SharedLogic;
 using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -158,6 +159,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (!SendCustomSynchronousMessage(Message("get-transactions-file", "offline", offlineTransactions), ipAddress, 5 * 60 * 1000, out string answer) || string.IsNullOrEmpty(answer))
                 return null;
             return Convert.FromBase64String(answer);
+        }
+
+        /// <summary>
+        /// The shifts of this till's shifts file together with those the tills of this shop
+        /// report; a shift known several times is listed once.
+        /// </summary>
+        public DbShift[] GetAllShifts()
+        {
+            var shifts = new List<DbShift>(BL.DB.LoadShiftFile(false).Shifts);
+            foreach (MessageQueueManager queue in ActiveQueues.Where(q => q.ShopID == BL.DB.Shop.ID))
+            {
+                if (!SendCustomSynchronousMessage(Message("get-all-shifts"), queue.DestinationIpAddress, 10000, out string answer) || string.IsNullOrEmpty(answer))
+                    continue;
+                ShiftInfos remote = Serializator.DeserializeString<ShiftInfos>(answer);
+                foreach (DbShift shift in remote?.Shifts ?? new DbShift[0])
+                {
+                    if (!shifts.Any(s => s.TillID == shift.TillID && s.ShopID == shift.ShopID && s.OperatorID == shift.OperatorID && s.Level == shift.Level && s.OpeningDate == shift.OpeningDate))
+                        shifts.Add(shift);
+                }
+            }
+            return shifts.ToArray();
         }
 
         #endregion

@@ -86,7 +86,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			PM.OnBeforeAddArticle += new BeforeAddArticleEvent(PM_OnBeforeAddArticle);
 			PM.OnBeforeChangeTransItemQuantity += new BeforeChangeTransItemQuantityEvent(PM_OnBeforeChangeTransItemQuantity);
 
-			BL.DB.ExtraDatabaseNames.Add("VoucherManager");
+			BL.DBM.ExtraDatabaseNames.Add("VoucherManager");
 		}
 		
 		void OnOverrideListBoxItem(List<PosListBoxItem> listBox, TransItem transItem, PosListBoxItem listItem, ref bool drawItem)
