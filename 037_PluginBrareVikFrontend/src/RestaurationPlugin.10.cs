@@ -493,7 +493,7 @@ namespace Plugin.BrareVik.Frontend
                             return;
                         }
 
-                        _bl.DB.JournalTime(Trl.TS("Table suspended: {0}/{1}/{2}", _bl.CurrentTransaction.Table.Table.Code, _bl.CurrentTransaction.Table.Hall.Code, _bl.CurrentTransaction.Table.Data.BillNum));
+                        _bl.JM.JournalTime(_bl, Trl.TS("Table suspended: {0}/{1}/{2}", _bl.CurrentTransaction.Table.Table.Code, _bl.CurrentTransaction.Table.Hall.Code, _bl.CurrentTransaction.Table.Data.BillNum));
                         _bl.CoordinEvent(BLogic.BLogicEvents.RefreshTransaction, false);
                         // The last argument is the opposite of showTables, so asking for the table
                         // list passes false here.

@@ -305,7 +305,7 @@ namespace Plugin.BrareVik.Frontend
 								processed = true;
 								break;
 							}
-							_bl.DB.JournalTime(Trl.TS("Executed function: {0}", key.FunctionParameter));
+							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
 							_bl.DB.InsertActivityLog(actLog);
@@ -338,7 +338,7 @@ namespace Plugin.BrareVik.Frontend
 								processed = true;
 								break;
 							}
-							_bl.DB.JournalTime(Trl.TS("Executed function: {0}", key.FunctionParameter));
+							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog_CSC = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog_CSC.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
 							_bl.DB.InsertActivityLog(actLog_CSC);

@@ -46,7 +46,7 @@ namespace Plugin.BrareVik.Frontend
 				{
 					// log operation
 					Trace.Trc("Change operator. From operator {0} - {1} to {2} - {3}", this._bl.CurrentOperator.Code, this._bl.CurrentOperator.Description, newOperator.Code, newOperator.Description);
-					this._bl.DB.JournalTime(Trl.TS("Change operator. From operator: {0} {1}, to operator: {2} {3}", this._bl.CurrentOperator.Code, this._bl.CurrentOperator.Description, newOperator.Code, newOperator.Description));
+					this._bl.JM.JournalTime(_bl, Trl.TS("Change operator. From operator: {0} {1}, to operator: {2} {3}", this._bl.CurrentOperator.Code, this._bl.CurrentOperator.Description, newOperator.Code, newOperator.Description));
 					this._bl.UserDisplay.Display(Trl.T("From op.: {0,10}", this._bl.CurrentOperator.Code),
 													Trl.T("To   op.: {0,10}", newOperator.Code));
 

@@ -564,15 +564,15 @@ namespace Plugin.BrareVik.Frontend
             // from normal transaction entries.
             if (printJob != null)
             {
-                _bl.DB.JournalTime(Trl.TS("Expense note printed"));
-                _bl.DB.JournalTime("----------->");
+                _bl.JM.JournalTime(_bl, Trl.TS("Expense note printed"));
+                _bl.JM.JournalTime(_bl, "----------->");
 
                 string journal = _bl.TransformXmlData(printJob, template.Template);
 
                 string fullJournalString = (string)_bl.CoordinEvent(BLogic.BLogicEvents.JournalCustomFormatNeeded, journal);
-                _bl.DB.Journal(fullJournalString);
+                _bl.JM.Journal(_bl, fullJournalString);
 
-                _bl.DB.JournalTime("<-----------");
+                _bl.JM.JournalTime(_bl, "<-----------");
             }
 
             // Only Bill and Receipt_invoice templates produce printed output. Other template types

@@ -168,7 +168,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
                 // These columns are added to the SELECT only when they exist, so the query also
                 // works on older database schemas that lack them.
-                if (BL.DB.FieldExistsInDb("secdisp_parameters", "selling_list_backcolor"))
+                if (BL.DB.FieldExists("secdisp_parameters", "selling_list_backcolor"))
                 {
                     selectBgColorStr = "secdisp_parameters.selling_list_backcolor,";
                 }
@@ -177,7 +177,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                     selectBgColorStr = "";
                 }
 
-                if (BL.DB.FieldExistsInDb("secdisp_parameters", "op_display_fgcolor"))
+                if (BL.DB.FieldExists("secdisp_parameters", "op_display_fgcolor"))
                 {
                     pStr = "secdisp_parameters.op_display_fgcolor, secdisp_parameters.op_display_bgcolor, ";
                 }
@@ -248,7 +248,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                 DbInfoTextDetail[] infoTextsDetails = BL.DB.GetAvailableInfoTexts();
 
                 DbTillGraphicControl[] dbGraphics;
-			    if (BL.DB.TableExistsInDB("secdisp_graphic_items")) 
+			    if (BL.DB.TableExists("secdisp_graphic_items")) 
                 {
 				    sqlStr = string.Format("SELECT\n" +
 					    "secdisp_graphic_items.id,\n" +

@@ -326,7 +326,7 @@ namespace QUAVORIX.FrontEnd
         /// <param name="writeTime">Writes the current time in the line</param>
         void JournalHandler(string line, bool writeTime)
         {
-            BL.DB.Journal(line, writeTime);
+            BL.JM.Journal(BL, line, writeTime);
         }
 
         /// <summary>

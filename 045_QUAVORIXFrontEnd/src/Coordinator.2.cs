@@ -404,7 +404,7 @@ namespace QUAVORIX.FrontEnd
         {
             // Polls every 500 ms until local database access finishes. There is no timeout, so a
             // flag that never clears blocks this call.
-            while (BL.DB.AccesToLocalDBInProgress)
+            while (BL.DBM.AccessToLocalDBInProgress)
             {
                 Thread.Sleep(500);
             }

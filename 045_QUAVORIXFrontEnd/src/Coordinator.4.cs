@@ -895,13 +895,13 @@ namespace QUAVORIX.FrontEnd
 					Trace.Trc("GC.WaitForPendingFinalizers");
 					GC.WaitForPendingFinalizers();
 
-					BL.DB.JournalTime();
-					BL.DB.JournalTime("*****************************");
-					BL.DB.JournalTime();
-					BL.DB.JournalTime(Trl.TS("Program terminated"));
-					BL.DB.JournalTime();
-					BL.DB.JournalTime("*****************************");
-					BL.DB.JournalTime();
+					BL.JM.JournalTime(BL);
+					BL.JM.JournalTime(BL, "*****************************");
+					BL.JM.JournalTime(BL);
+					BL.JM.JournalTime(BL, Trl.TS("Program terminated"));
+					BL.JM.JournalTime(BL);
+					BL.JM.JournalTime(BL, "*****************************");
+					BL.JM.JournalTime(BL);
 
 					Trace.Trc("DeleteStartupCheckFile");
 					BL.DeleteStartupCheckFile();

@@ -201,7 +201,7 @@ namespace QUAVORIX.FrontEnd
                         case "BACKUPPATH":
                             {
                                 BL.DBM.BackupPath = v.ValueOf("Path");
-                                BL.DB.BackupJournals = v.ValueOf("Journals", "").ToUpper() == "YES";
+                                BL.JM.BackupJournals = v.ValueOf("Journals", "").ToUpper() == "YES";
                                 break;
                             }
                         case "SHOP":
@@ -640,7 +640,7 @@ namespace QUAVORIX.FrontEnd
                                 UserInterface.Debug.TraceForm f = new UserInterface.Debug.TraceForm();
                                 f.Show();
                                 Trace.TraceOutput = f;
-                                BL.DB.JournalOutput = f;
+                                BL.JM.JournalOutput = f;
 
 								UserInterface.Debug.DebugPeripheralsForm df = new UserInterface.Debug.DebugPeripheralsForm();
                                 df.Show();

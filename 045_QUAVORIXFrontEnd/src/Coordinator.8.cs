@@ -103,13 +103,13 @@ namespace QUAVORIX.FrontEnd
 
 				BL.FilesPath = this.DataRoot;
 
-				BL.DB.JournalTime("*****************************");
-				BL.DB.JournalTime();
-				BL.DB.JournalTime(Trl.TS("Program started"));
-				BL.DB.JournalTime(Trl.TS("Program version {0}", BL.GetVersion(4)));
-				BL.DB.JournalTime();
-				BL.DB.JournalTime("*****************************");
-				BL.DB.JournalTime();
+				BL.JM.JournalTime(BL, "*****************************");
+				BL.JM.JournalTime(BL);
+				BL.JM.JournalTime(BL, Trl.TS("Program started"));
+				BL.JM.JournalTime(BL, Trl.TS("Program version {0}", BL.GetVersion(4)));
+				BL.JM.JournalTime(BL);
+				BL.JM.JournalTime(BL, "*****************************");
+				BL.JM.JournalTime(BL);
 
 				// Traces settings
 				Trace.TraceDays = 9999;

@@ -145,7 +145,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
                 this.innerDetails.Add(detail);
             }
 
-            denominations = BL.DB.GeCurrencyDenominations(currencyId);
+            denominations = BL.DB.GetCurrencyDenominations(currencyId);
             CreateDetailsList();
 
             this.tabCurrencies.Text = CurrencyDesc;
@@ -356,7 +356,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             if (BL.MsgQuestion(Trl.T("This will clear current tab: continue?"), int.MaxValue))
             {
                 this.innerDetails.Clear();
-                denominations = BL.DB.GeCurrencyDenominations(currencyId);
+                denominations = BL.DB.GetCurrencyDenominations(currencyId);
                 CreateDetailsList();
             }
         }

@@ -66,7 +66,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             // Fresh denomination rows are loaded from the database each time, and the quantity and
             // total columns are then filled from innerDetails.
-            denominationDetails = BL.DB.GeCurrencyDenominations(currencyId);
+            denominationDetails = BL.DB.GetCurrencyDenominations(currencyId);
             CreateDetailsList();
            
             tabDetails.Text = CurrencyDesc;
@@ -268,7 +268,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 // With innerDetails emptied, CreateDetailsList finds no matches, so the reloaded
                 // rows show the database values and the caller's earlier counts are not restored.
                 innerDetails.Clear();
-                denominationDetails = BL.DB.GeCurrencyDenominations(currencyId);
+                denominationDetails = BL.DB.GetCurrencyDenominations(currencyId);
                 CreateDetailsList();
 
 

@@ -351,6 +351,33 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         #endregion
 
+        #region Database manager shortcuts for plug-ins
+
+        /// <summary>The article of that code (visibility left to the repository rules), or null.</summary>
+        public DbArticle GetArticleByCode(string code)
+        {
+            return ((BusinessLogic.Adapters.Repositories.IArticleRepository)this).GetByCode(code);
+        }
+
+        /// <summary>Switches to the downloaded local database, for the current transaction.</summary>
+        public bool ActivateLocalDB()
+        {
+            return _dbm.ActivateLocalDB(BL, ref BL.CurrentTransaction, SystemParameters?.TimeZoneID);
+        }
+
+        public bool CheckServerConnection(bool showOfflineDialog, bool forceServerConnection)
+        {
+            return _dbm.CheckServerConnection(BL, ref BL.CurrentTransaction, showOfflineDialog, forceServerConnection);
+        }
+
+        /// <summary>Downloads the plug-in's extra database from the central database with these queries.</summary>
+        public void DownloadExtraDatabase(string databaseName, params string[] queries)
+        {
+            _dbm.DownloadExtraDatabase(databaseName, BL.SystemTime, queries);
+        }
+
+        #endregion
+
         #region Failed transmissions
 
         /// <summary>Send failures per queued file during this session.</summary>
