@@ -54,6 +54,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             this._p2pm = BL.Services.P2PManager;
             this._jm = BL.Services.JournalManager;
             this.TasksManager = new TillTasksManager(this.BL);
+            ShiftsLock = new object();
             // Both timers start ticking from the constructor, before the rest of the fields below
             // are set and before Init runs, so their callbacks may see a partly built object.
             networkStatusTimer = new Timer(CheckNetworkStatus, this, MaintenanceTimerDueTimeMs, NetworkCheckTimerPeriodMs);
