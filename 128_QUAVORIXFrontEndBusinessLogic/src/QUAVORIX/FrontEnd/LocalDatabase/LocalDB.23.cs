@@ -378,6 +378,59 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         #endregion
 
+        #region Offline transactions
+
+        /// <summary>
+        /// Sends the transactions and withdrawals that wait in the offline folder, oldest first.
+        /// A file the database refuses more than three times moves to FailedToSend; any other
+        /// failure takes the till offline and leaves the rest for the next connection.
+        /// </summary>
+        public void SendOfflineTransactions(string transactionGuid)
+        {
+            string dir = _dbm.OfflineTransactionsBaseDir;
+            if (sendofflineInProgress || !_dbm.Online || !Directory.Exists(dir))
+                return;
+            sendofflineInProgress = true;
+            try
+            {
+                string[] files = Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories)
+                    .Where(f => f.IndexOf("FailedToSend", StringComparison.OrdinalIgnoreCase) < 0)
+                    .OrderBy(f => f, StringComparer.Ordinal).ToArray();
+                foreach (string file in files)
+                {
+                    if (!_dbm.Online)
+                        return;
+                    if (!File.Exists(file))
+                        continue;
+                    InsertResult result;
+                    try
+                    {
+                        byte[] data = _dbm.ReadFileData(file, true);
+                        if (Path.GetFileName(file).StartsWith("Withdrawal", StringComparison.OrdinalIgnoreCase))
+                            result = _dbm.Server.SaveWithdrawalTransaction(_dbm.DbAlias, data);
+                        else
+                            result = _dbm.Server.SaveTransaction2(_dbm.DbAlias, data, true, out InsertSignatureError signatureError);
+                    }
+                    catch (Exception ex)
+                    {
+                        _dbm.GoOffline(BL, ex, true);
+                        return;
+                    }
+                    if (result == InsertResult.Error || result == InsertResult.ErrorWithSignature)
+                        ManageDBException(transactionGuid, Path.GetDirectoryName(file), file, new Exception("Offline transaction refused: " + result));
+                    else
+                        File.Delete(file);
+                }
+                _dbm.LastTransactionTransmission = BL.SystemTime;
+            }
+            finally
+            {
+                sendofflineInProgress = false;
+            }
+        }
+
+        #endregion
+
         #region Failed transmissions
 
         /// <summary>Send failures per queued file during this session.</summary>
