@@ -431,6 +431,49 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         #endregion
 
+        #region Maintenance
+
+        private bool maintenanceInProgress;
+
+        /// <summary>
+        /// Periodic work of the maintenance timer (its state gives the current transaction): print
+        /// jobs left from the start are despooled, offline transactions are sent while online, and
+        /// the shifts are sent to the tills once the network is back.
+        /// </summary>
+        private void MaintenanceProcedure(object state)
+        {
+            if (maintenanceInProgress)
+                return;
+            maintenanceInProgress = true;
+            try
+            {
+                Transaction transaction = (state as Func<Transaction>)?.Invoke();
+                if (despoolJob)
+                {
+                    despoolJob = false;
+                    DespoolJobsAsync(false);
+                }
+                if (_dbm.Online && OfflineTransactionsFilesCount > 0)
+                    SendOfflineTransactions(transaction?.GUID);
+                if (!shiftSyncronized && BL.MSP != null && BL.MSP.Started && !MSPStopped && BL.MSP.ActiveQueues.Length != 0)
+                {
+                    foreach (var queue in BL.MSP.ActiveQueues)
+                        NotifyShifts(queue.DestinationIpAddress);
+                    shiftSyncronized = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.LogException(ex);
+            }
+            finally
+            {
+                maintenanceInProgress = false;
+            }
+        }
+
+        #endregion
+
         #region Failed transmissions
 
         /// <summary>Send failures per queued file during this session.</summary>
