@@ -16,6 +16,7 @@ namespace QUAVORIX.Admin
 {
     partial class KeyDesignerForm
     {
+        // Controls that InitializeComponent creates.
         private BehaviorManager behaviorManager1;
         private SimpleButton btnAddScheduling;
         private SimpleButton btnClose;
@@ -55,7 +56,6 @@ namespace QUAVORIX.Admin
         private CheckEdit chkTahoma;
         private CheckEdit chkTimesNewRoman;
         private CheckEdit chkUnderline;
-        private Container components;
         private ColorPickEdit cpeBackgroundColor;
         private ColorPickEdit cpeForegroundColor;
         private DbTextEdit edAccessLevel;
@@ -72,7 +72,6 @@ namespace QUAVORIX.Admin
         private GroupControl grpParameter;
         private ListBoxControl lbFunctionCategories;
         private ListBoxControl lbFunctions;
-        private ListBoxControl lbParameters;
         private QUAVORIXLabelControl lblAccessLevel;
         private QUAVORIXLabelControl lblBackgroundColor;
         private QUAVORIXLabelControl lblButtonText;
@@ -91,6 +90,7 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblParameter;
         private QUAVORIXLabelControl lblParameter2;
         private QUAVORIXLabelControl lblParameterSearch;
+        private ListBoxControl lbParameters;
         private Panel panel1;
         private Panel pnlBitmapDetails;
         private Panel pnlBitmapPosition;

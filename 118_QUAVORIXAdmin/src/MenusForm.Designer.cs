@@ -14,7 +14,7 @@ namespace QUAVORIX.Admin
 {
     partial class MenusForm
     {
-        private DevExpress.XtraLayout.LayoutControlGroup Root;
+        // Controls that InitializeComponent creates.
         private SimpleButton btnCreateNewBarcode;
         private DbSearchComboBox cbAbcGroup;
         private DbComboBox cbBlockMenuDeconstruction;
@@ -88,6 +88,7 @@ namespace QUAVORIX.Admin
         private DbMultiLanguageEdit medDescription;
         private MediaDistrListMediaUserControlView mediaDistrListUserControlView;
         private PanelControl panel1;
+        private DevExpress.XtraLayout.LayoutControlGroup Root;
         private XtraTabControl tabControl;
         private XtraTabPage tabDietary;
         private XtraTabPage tabImage;
@@ -99,13 +100,13 @@ namespace QUAVORIX.Admin
         private XtraTabPage tabOtherParameters;
         private XtraTabPage tabPrices;
         private XtraTabPage tabSupplements;
-        private QUAVORIX.Admin.Components.QUAVORIXLayoutControl tlcImages;
+        private DevExpress.XtraLayout.LayoutControlItem tlcicbImagePosition;
         private DevExpress.XtraLayout.EmptySpaceItem tlciEmptySpace1;
         private DevExpress.XtraLayout.EmptySpaceItem tlciEmptySpace2;
         private DevExpress.XtraLayout.LayoutControlItem tlciHideDescriptionInABC;
-        private DevExpress.XtraLayout.LayoutControlItem tlciShowImagesInKeys;
-        private DevExpress.XtraLayout.LayoutControlItem tlcicbImagePosition;
         private DevExpress.XtraLayout.LayoutControlItem tlcilblImagePosition;
+        private QUAVORIX.Admin.Components.QUAVORIXLayoutControl tlcImages;
+        private DevExpress.XtraLayout.LayoutControlItem tlciShowImagesInKeys;
         private DevExpress.Utils.ToolTipController toolTipController;
         private GridView vwBarcodes;
         private QUAVORIXGridView vwDietary;

@@ -1,5 +1,10 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
+using QUAVORIX.Admin.Components;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
@@ -7,13 +12,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Spreadsheet;
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data.OleDb;
-using System.Drawing;
-using System.Windows.Forms;
-using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
@@ -26,6 +26,7 @@ namespace QUAVORIX.Admin
 {
     partial class SystemParametersForm
     {
+        // Controls that InitializeComponent creates.
         private DevExpress.XtraEditors.SimpleButton btLocalConfiguration;
         private DbComboBox cbBarcodeType;
         private DbComboBox cbCashbackPayment;
@@ -86,11 +87,11 @@ namespace QUAVORIX.Admin
         private DbTimeEdit edCashflowStart;
         private DbTextEdit edClosedShiftsKeepDays;
         private DbTextEdit edCouponWhitelistDays;
-        private DbTextEdit edDKCashRoundFactor;
         private DbTextEdit edDateSeparator;
-        private DbTextEdit edDecimalSymbol;
         private DbTextEdit edDecimals;
+        private DbTextEdit edDecimalSymbol;
         private DbTextEdit edDistrGrpPathPrefix;
+        private DbTextEdit edDKCashRoundFactor;
         private DbTextEdit edExpiredPlaceholderDays;
         private DbTextEdit edFiscalArchiviation;
         private DbTextEdit edJournalDays;
@@ -158,8 +159,8 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblCustomPalette;
         private QUAVORIXLabelControl lblDateFormats;
         private QUAVORIXLabelControl lblDateSeparator;
-        private QUAVORIXLabelControl lblDecimalSymbol;
         private QUAVORIXLabelControl lblDecimals;
+        private QUAVORIXLabelControl lblDecimalSymbol;
         private QUAVORIXLabelControl lblDeviceCheckInterval;
         private QUAVORIXLabelControl lblDisplayCurrency;
         private QUAVORIXLabelControl lblDistrGrpPathPrefix;
@@ -174,9 +175,9 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblMultiSplitRows;
         private QUAVORIXLabelControl lblNewBarcodeCounter;
         private QUAVORIXLabelControl lblOptionalDecimals;
-        private QUAVORIXLabelControl lblPayRoundFactor;
         private QUAVORIXLabelControl lblPaymentDifferenceArticle;
         private QUAVORIXLabelControl lblPaymentDifferenceDiscount;
+        private QUAVORIXLabelControl lblPayRoundFactor;
         private QUAVORIXLabelControl lblPluginCertificate;
         private QUAVORIXLabelControl lblPrintJobDays;
         private QUAVORIXLabelControl lblRoundFactor;
