@@ -53,7 +53,7 @@ namespace QUAVORIX.Admin
 			this.biUnderlined = new DevExpress.XtraBars.BarButtonItem();
 			this.biBold = new DevExpress.XtraBars.BarButtonItem();
 			this.biFont = new DevExpress.XtraBars.BarEditItem();
-			this.riFont = new QUAVORIX.Admin.Components.RepositoryItemFontExEdit();
+			this.riFont = new QUAVORIX.Admin.RepositoryItemFontExEdit();
 			this.biFontSize = new DevExpress.XtraBars.BarEditItem();
 			this.riFontSize = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
 			this.bbgFontStyles = new DevExpress.XtraBars.BarButtonGroup();

@@ -111,7 +111,7 @@ namespace QUAVORIX.Admin
         private DevExpress.XtraBars.RibbonGalleryBarItem rgbiImages;
         private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit riBorderWidth;
         private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit riCornerRadius;
-        private QUAVORIX.Admin.Components.RepositoryItemFontExEdit riFont;
+        private QUAVORIX.Admin.RepositoryItemFontExEdit riFont;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox riFontSize;
         private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit riOpacity;
         private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit riTextSpace;
