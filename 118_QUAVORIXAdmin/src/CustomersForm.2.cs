@@ -159,7 +159,7 @@ namespace QUAVORIX.Admin
             }
 
             // Italian tax and VAT problems are warnings. OK continues and Cancel aborts the save.
-            if (Admin.SystemParameters.Country == QUAVORIX.Admin.Components.Country.Italy)
+            if (Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.IT)
             {
                 var fiscalCodeMessage = DbCustomer.CheckItalianCF(edFiscalCode.Text);
                 if (fiscalCodeMessage != null && QUAVORIXMessageBox.Show(this, fiscalCodeMessage, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)

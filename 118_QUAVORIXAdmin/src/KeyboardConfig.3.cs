@@ -174,9 +174,9 @@ namespace QUAVORIX.Admin
 
             // Function 51 is offered only for Germany and France, with a fixed label that is not
             // passed through translation.
-            if (Admin.SystemParameters.Country == QUAVORIX.FrontEnd.SharedClasses.Country.Germany)
+            if (Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.DE)
                 ret.Add(new CodeDescription(this.catGeneric, 51, "51 Waage treiber CRC test"));
-            else if (Admin.SystemParameters.Country == QUAVORIX.FrontEnd.SharedClasses.Country.France)
+            else if (Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 ret.Add(new CodeDescription(this.catGeneric, 51, "51 Vérification CRC driver balance"));
 
             ret.Add(new CodeDescription(this.catPrint, 55, QUAVORIX.Translation.Trl.T("55 Use template for next bill"), "SELECT id, CAST(code AS VARCHAR(30))||' '||description descr FROM printout_templates WHERE template_type = 1 !!TillKeysFilter ORDER BY code", QUAVORIX.Translation.Trl.T("Use default template")));

@@ -28,7 +28,7 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void InitializeComponent()
         {
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(QUAVORIX.Admin.PersistenceDefinitionsForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(QUAVORIX.Admin.PersistenceDefinitionsForm));
             this.tabControl = new DevExpress.XtraTab.XtraTabControl();
             this.tabMainParameters = new DevExpress.XtraTab.XtraTabPage();
             this.lblTills = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();

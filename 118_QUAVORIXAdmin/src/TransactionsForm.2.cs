@@ -128,7 +128,7 @@ namespace QUAVORIX.Admin
 
             // For French shops the invoice box and print-status icon are disabled before the print
             // status is read; every other country gets them enabled.
-            if ((CountryCodes)PricelevelsForm.GetCountryByShopID((SafeConvert.ToInt32(table["shop_id"]))) == CountryCodes.FR)
+            if ((DbSystemParameters.CountryCodes)PricelevelsForm.GetCountryByShopID((SafeConvert.ToInt32(table["shop_id"]))) == DbSystemParameters.CountryCodes.FR)
             {
                 edInvoice.Enabled = false;
                 pbPrintAvailable.Enabled = false;
