@@ -117,7 +117,7 @@ namespace QUAVORIX.Admin
           
             DefineKeyTypes(allData, layerTableName);
        
-            PM.KeyboardDefined(KeyParameters);
+            Admin.PM.KeyboardDefined(KeyParameters);
 
             DeleteUnusedKeys();
 

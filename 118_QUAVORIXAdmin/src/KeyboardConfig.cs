@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -55,6 +56,33 @@ namespace QUAVORIX.Admin
         public PopupTypeEnum PopupType;
 
         public bool ShowSaveAll;
+
+        /// <summary>
+        /// Layer shown by the configurator window; set by the window when the layer changes.
+        /// </summary>
+        public int CurrentLayer;
+
+        /// <summary>
+        /// Layers that may not be changed; null when every layer may.
+        /// </summary>
+        private List<int> readOnlyLayers;
+
+        /// <summary>
+        /// Last temporary (negative) id given per table name by GetNewRecordID.
+        /// </summary>
+        private readonly System.Collections.Hashtable idTable = new System.Collections.Hashtable();
+
+        // Categories under which the key types are listed in the key designers.
+        private static string catGeneric => Trl.T("Generic");
+        private static string catItemSale => Trl.T("Item sale");
+        private static string catModifyItem => Trl.T("Modify item");
+        private static string catModifyTransaction => Trl.T("Modify transaction");
+        private static string catPayment => Trl.T("Payment");
+        private static string catCustomer => Trl.T("Customer");
+        private static string catTable => Trl.T("Table");
+        private static string catOperator => Trl.T("Operator");
+        private static string catPrint => Trl.T("Print");
+        private static string catInfo => Trl.T("Information");
 
         #region members not to be cloned
         /// <summary>
