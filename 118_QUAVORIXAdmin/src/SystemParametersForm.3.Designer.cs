@@ -1,10 +1,5 @@
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using QUAVORIX.Admin.Components;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
@@ -12,8 +7,13 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Spreadsheet;
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.OleDb;
+using System.Drawing;
+using System.Windows.Forms;
+using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
@@ -73,6 +73,8 @@ namespace QUAVORIX.Admin
         private GridColumn colLanguageDescription;
         private GridColumn colMainLanguage;
         private ColorPalette cpCustomPalette;
+        private QUAVORIX.Admin.Components.DbBoundCheckedListBox dbclbShops;
+        private QUAVORIX.Admin.Components.DbBoundCheckedListBox dbclbTills;
         private DbCheckEdit dbCustomerName;
         private DbCheckEdit dbEnableImagesReminders;
         private DbTextEdit edActivityLogDays;
@@ -90,6 +92,7 @@ namespace QUAVORIX.Admin
         private DbTextEdit edDateSeparator;
         private DbTextEdit edDecimals;
         private DbTextEdit edDecimalSymbol;
+        private QUAVORIX.Admin.Components.DbTextEdit edDeltaRetention;
         private DbTextEdit edDistrGrpPathPrefix;
         private DbTextEdit edDKCashRoundFactor;
         private DbTextEdit edExpiredPlaceholderDays;
@@ -123,6 +126,8 @@ namespace QUAVORIX.Admin
         private DevExpress.XtraEditors.GroupControl grpClientHousekeeping;
         private DevExpress.XtraEditors.GroupControl grpCustomPalette;
         private DevExpress.XtraEditors.GroupControl grpDefaults;
+        private DevExpress.XtraEditors.GroupControl grpDeltaDb;
+        private DevExpress.XtraEditors.GroupControl grpDeltaDbTills;
         private DevExpress.XtraEditors.GroupControl grpDisplaySettings;
         private DevExpress.XtraEditors.GroupControl grpFiscalArchiving;
         private DevExpress.XtraEditors.GroupControl grpFrontendHousekeeping;
@@ -161,9 +166,11 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblDateSeparator;
         private QUAVORIXLabelControl lblDecimals;
         private QUAVORIXLabelControl lblDecimalSymbol;
+        private QUAVORIX.Admin.Components.QUAVORIXLabelControl lblDeltaRetention;
         private QUAVORIXLabelControl lblDeviceCheckInterval;
         private QUAVORIXLabelControl lblDisplayCurrency;
         private QUAVORIXLabelControl lblDistrGrpPathPrefix;
+        private QUAVORIX.Admin.Components.QUAVORIXLabelControl lblEndTime;
         private QUAVORIXLabelControl lblExpenseNoteArticle;
         private QUAVORIXLabelControl lblExpiredPlaceholderDays;
         private QUAVORIXLabelControl lblFiscalArchiviation;
@@ -184,6 +191,7 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblRoundingMethod;
         private QUAVORIXLabelControl lblSerializedTransactionsDays;
         private QUAVORIXLabelControl lblSplitBalanceArticle;
+        private QUAVORIX.Admin.Components.QUAVORIXLabelControl lblStartTime;
         private QUAVORIXLabelControl lblSystemCurrency;
         private QUAVORIXLabelControl lblSystemCurrencySymbol;
         private QUAVORIXLabelControl lblThousandSeparator;
@@ -200,10 +208,13 @@ namespace QUAVORIX.Admin
         private DevExpress.XtraTab.XtraTabPage tabMainParameters;
         private DevExpress.XtraTab.XtraTabPage tabOtherParameters;
         private DevExpress.XtraTab.XtraTabPage tabSalesParameters;
+        private QUAVORIX.Admin.Components.DbTimeEdit tedEndTime;
         private DbTimeEdit teDeviceCheckInterval;
+        private QUAVORIX.Admin.Components.DbTimeEdit tedStartTime;
         private DbTimeEdit teHousekeepingTime;
         private GridView vwApplyForPayments;
         private GridView vwNoteAmounts;
         private GridView vwSystemLanguages;
+        private DevExpress.XtraTab.XtraTabPage xtpDeltaDb;
     }
 }

@@ -480,6 +480,42 @@ namespace QUAVORIX.Admin
         }
 
 
+        /// <summary>
+        /// Whether ad_delta_parameters exists, read once by IsDeltaDbEnabled.
+        /// </summary>
+        private bool? cachedValueIsDeltaDbEnabled;
+
+        /// <summary>
+        /// The languages offered in the languages grid (language_id, description, enabled,
+        /// main_language), filled by SetupLanguageTable.
+        /// </summary>
+        private readonly DataTable languageTable = new DataTable("languages");
+
+        /// <summary>
+        /// The start and stop time editors of the delta database tab.
+        /// </summary>
+        private DbTimeEdit[] deltaDbTimeEdits;
+
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Whether system_parameters has the empty_drawer_count_is_dummy field (older databases
+        /// lack it); read once.
+        /// </summary>
+        private bool? IsEmptyDrawerCountFlagAvailable
+        {
+            get
+            {
+                if (!isEmptyDrawerCountFlagAvailable.HasValue)
+                {
+                    QUAVORIX.SharedData.DbData.TableStructure structure = Globals.GetTableStructure("system_parameters");
+                    isEmptyDrawerCountFlagAvailable = structure != null && structure.IndexOf("empty_drawer_count_is_dummy") >= 0;
+                }
+                return isEmptyDrawerCountFlagAvailable;
+            }
+        }
+        private bool? isEmptyDrawerCountFlagAvailable;
+
         protected bool IsDeltaDbEnabled
         {
             get
