@@ -10,12 +10,12 @@ namespace QUAVORIX.Utilities
     /// </summary>
     public static class SafeConvert
     {
-        public static int ToInt32(object value, int iv = 0)
+        public static int ToInt32(this object value, int iv = 0)
         {
             return ToNullableInt32(value) ?? iv;
         }
 
-        public static int? ToNullableInt32(object value)
+        public static int? ToNullableInt32(this object value)
         {
             return TryConvert(value, v => System.Convert.ToInt32(v, CultureInfo.CurrentCulture));
         }
@@ -38,7 +38,7 @@ namespace QUAVORIX.Utilities
         /// <summary>
         /// Text is read as true/false or as a number, where any value but zero is true.
         /// </summary>
-        public static bool ToBoolean(object value, bool defaultValue = false)
+        public static bool ToBoolean(this object value, bool defaultValue = false)
         {
             return ToNullableBoolean(value) ?? defaultValue;
         }
@@ -53,7 +53,7 @@ namespace QUAVORIX.Utilities
             return TryConvert(value, v => System.Convert.ToBoolean(v, CultureInfo.InvariantCulture));
         }
 
-        public static DateTime ToDate(object value, DateTime defaultValue = default(DateTime), IFormatProvider provider = null)
+        public static DateTime ToDate(this object value, DateTime defaultValue = default(DateTime), IFormatProvider provider = null)
         {
             return ToNullableDate(value, provider) ?? defaultValue;
         }
