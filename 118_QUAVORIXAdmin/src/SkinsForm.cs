@@ -313,50 +313,50 @@ namespace QUAVORIX.Admin
             DbDataTable recIcons = rec.GetTable("skin_icons");
             if (recIcons != null)
             {
-                pbError.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ErrorIcon, imlMessageBoxIcons.Images[0]);
-                pbWarning.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.WarningIcon, imlMessageBoxIcons.Images[1]);
-                pbQuestion.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.QuestionIcon, imlMessageBoxIcons.Images[2]);
-                pbInfo.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.InformationIcon, imlMessageBoxIcons.Images[3]);
-                pbCloseProgram.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.CloseProgramIcon, imlMessageBoxIcons.Images[4]);
+                pbError.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MessageBoxError, imlMessageBoxIcons.Images[0]);
+                pbWarning.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MessageBoxWarning, imlMessageBoxIcons.Images[1]);
+                pbQuestion.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MessageBoxQuestion, imlMessageBoxIcons.Images[2]);
+                pbInfo.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MessageBoxInfo, imlMessageBoxIcons.Images[3]);
+                pbCloseProgram.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.CloseProgram, imlMessageBoxIcons.Images[4]);
 
                 // Listbox icons
-                pbPageUp.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_PageUP, imlListboxIcons.Images[0]);
-                pbUp.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_LineUP, imlListboxIcons.Images[1]);
-                pbPageDown.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_PageDN, imlListboxIcons.Images[2]);
-                pbDown.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_LineDN, imlListboxIcons.Images[3]);
-                pbPreview.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_Preview, imlListboxIcons.Images[4]);
-                pbPrinter.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_Printer, imlListboxIcons.Images[5]);
-                pbSmile.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_Smile, imlListboxIcons.Images[6]);
-                pbNotOwner.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_NotOwner, imlListboxIcons.Images[7]);
+                pbPageUp.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxPageUp, imlListboxIcons.Images[0]);
+                pbUp.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxUp, imlListboxIcons.Images[1]);
+                pbPageDown.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxPageDown, imlListboxIcons.Images[2]);
+                pbDown.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxDown, imlListboxIcons.Images[3]);
+                pbPreview.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Preview, imlListboxIcons.Images[4]);
+                pbPrinter.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Printer, imlListboxIcons.Images[5]);
+                pbSmile.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Smile, imlListboxIcons.Images[6]);
+                pbNotOwner.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.NotOwner, imlListboxIcons.Images[7]);
 
                 // Keyboard icons
-                pbBackspace.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.KeyboardIcon_Backspace, imlKeyboardIcons.Images[0]);
-                pbEnter.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.KeyboardIcon_Enter, imlKeyboardIcons.Images[1]);
-                pbEsc.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.KeyboardIcon_Esc, imlKeyboardIcons.Images[2]);
-                pbClose.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.KeyboardIcon_Close, imlKeyboardIcons.Images[3]);
-                pbShiftUp.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.KeyboardIcon_ShiftUpWithEditing, imlKeyboardIcons.Images[4]);
+                pbBackspace.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Backspace, imlKeyboardIcons.Images[0]);
+                pbEnter.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Enter, imlKeyboardIcons.Images[1]);
+                pbEsc.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Esc, imlKeyboardIcons.Images[2]);
+                pbClose.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Close, imlKeyboardIcons.Images[3]);
+                pbShiftUp.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.ShiftUp, imlKeyboardIcons.Images[4]);
 
                 // Split form icons
-                pbLeft.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MultiSplitFormIcon_Left, imlSplitFormIcons.Images[0]);
-                pbRight.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MultiSplitFormIcon_Right, imlSplitFormIcons.Images[1]);
-                pbRightAll.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MultiSplitFormIcon_RightAll, imlSplitFormIcons.Images[2]);
-                pbFractionate.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MultiSplitFormIcon_RightAmount, imlSplitFormIcons.Images[3]);
-                pbDivide.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.MultiSplitFormIcon_RightAmountPartially, imlSplitFormIcons.Images[4]);
+                pbLeft.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Left, imlSplitFormIcons.Images[0]);
+                pbRight.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Right, imlSplitFormIcons.Images[1]);
+                pbRightAll.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.RightAll, imlSplitFormIcons.Images[2]);
+                pbFractionate.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Divide, imlSplitFormIcons.Images[3]);
+                pbDivide.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Fractionate, imlSplitFormIcons.Images[4]);
 
                 // Online/offline icons
-                pbOnline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.OnlineOffline_Online, imlOnlineOfflineIcons.Images[0]);
-                pbOffline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.OnlineOffline_Offline, imlOnlineOfflineIcons.Images[1]);
-                pbDBOffline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.OnlineOffline_DBOffline, imlOnlineOfflineIcons.Images[2]);
-                pbP2POffline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.OnlineOffline_P2POffline, imlOnlineOfflineIcons.Images[3]);
-                pbRefresh1.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.OnlineOffline_Loading1, imlOnlineOfflineIcons.Images[4]);
-                pbRefresh2.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.OnlineOffline_Loading2, imlOnlineOfflineIcons.Images[5]);
+                pbOnline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Online, imlOnlineOfflineIcons.Images[0]);
+                pbOffline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Offline, imlOnlineOfflineIcons.Images[1]);
+                pbDBOffline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.DBOffline, imlOnlineOfflineIcons.Images[2]);
+                pbP2POffline.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.P2POffline, imlOnlineOfflineIcons.Images[3]);
+                pbRefresh1.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Refresh1, imlOnlineOfflineIcons.Images[4]);
+                pbRefresh2.Image = GetIconFromTable(recIcons, SkinIconIdentifiers.Refresh2, imlOnlineOfflineIcons.Images[5]);
 
                 // Also see if the skin defines different images for the listboxes (possible according to documentation)
-                lbSampleListbox.ForceButtonImages(GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_PageUP, null),
-                    GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_LineUP, null),
-                    GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_PageDN, null),
-                    GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_LineDN, null),
-                    GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxIcon_Printer, null));
+                lbSampleListbox.ForceButtonImages(GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxPageUp, null),
+                    GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxUp, null),
+                    GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxPageDown, null),
+                    GetIconFromTable(recIcons, SkinIconIdentifiers.ListboxDown, null),
+                    GetIconFromTable(recIcons, SkinIconIdentifiers.Printer, null));
             }
             pnlSample.Invalidate();
         }
@@ -859,36 +859,36 @@ namespace QUAVORIX.Admin
                 PictureBox currentPicture = sender as PictureBox;
                 currentPicture.Image = newImage;
                 // Insert image to the icons table
-                SkinIconIdentifiers identifier = SkinIconIdentifiers.ErrorIcon;
-                if (currentPicture == pbError) identifier = SkinIconIdentifiers.ErrorIcon;
-                else if (currentPicture == pbWarning) identifier = SkinIconIdentifiers.WarningIcon;
-                else if (currentPicture == pbQuestion) identifier = SkinIconIdentifiers.QuestionIcon;
-                else if (currentPicture == pbInfo) identifier = SkinIconIdentifiers.InformationIcon;
-                else if (currentPicture == pbCloseProgram) identifier = SkinIconIdentifiers.CloseProgramIcon;
-                else if (currentPicture == pbPageUp) identifier = SkinIconIdentifiers.ListboxIcon_PageUP;
-                else if (currentPicture == pbUp) identifier = SkinIconIdentifiers.ListboxIcon_LineUP;
-                else if (currentPicture == pbPageDown) identifier = SkinIconIdentifiers.ListboxIcon_PageDN;
-                else if (currentPicture == pbDown) identifier = SkinIconIdentifiers.ListboxIcon_LineDN;
-                else if (currentPicture == pbPreview) identifier = SkinIconIdentifiers.ListboxIcon_Preview;
-                else if (currentPicture == pbPrinter) identifier = SkinIconIdentifiers.ListboxIcon_Printer;
-                else if (currentPicture == pbSmile) identifier = SkinIconIdentifiers.ListboxIcon_Smile;
-                else if (currentPicture == pbNotOwner) identifier = SkinIconIdentifiers.ListboxIcon_NotOwner;
-                else if (currentPicture == pbBackspace) identifier = SkinIconIdentifiers.KeyboardIcon_Backspace;
-                else if (currentPicture == pbEnter) identifier = SkinIconIdentifiers.KeyboardIcon_Enter;
-                else if (currentPicture == pbEsc) identifier = SkinIconIdentifiers.KeyboardIcon_Esc;
-                else if (currentPicture == pbClose) identifier = SkinIconIdentifiers.KeyboardIcon_Close;
-                else if (currentPicture == pbShiftUp) identifier = SkinIconIdentifiers.KeyboardIcon_ShiftUpWithEditing;
-                else if (currentPicture == pbLeft) identifier = SkinIconIdentifiers.MultiSplitFormIcon_Left;
-                else if (currentPicture == pbRight) identifier = SkinIconIdentifiers.MultiSplitFormIcon_Right;
-                else if (currentPicture == pbRightAll) identifier = SkinIconIdentifiers.MultiSplitFormIcon_RightAll;
-                else if (currentPicture == pbFractionate) identifier = SkinIconIdentifiers.MultiSplitFormIcon_RightAmount;
-                else if (currentPicture == pbDivide) identifier = SkinIconIdentifiers.MultiSplitFormIcon_RightAmountPartially;
-                else if (currentPicture == pbOnline) identifier = SkinIconIdentifiers.OnlineOffline_Online;
-                else if (currentPicture == pbOffline) identifier = SkinIconIdentifiers.OnlineOffline_Offline;
-                else if (currentPicture == pbDBOffline) identifier = SkinIconIdentifiers.OnlineOffline_DBOffline;
-                else if (currentPicture == pbP2POffline) identifier = SkinIconIdentifiers.OnlineOffline_P2POffline;
-                else if (currentPicture == pbRefresh1) identifier = SkinIconIdentifiers.OnlineOffline_Loading1;
-                else if (currentPicture == pbRefresh2) identifier = SkinIconIdentifiers.OnlineOffline_Loading2;
+                SkinIconIdentifiers identifier = SkinIconIdentifiers.MessageBoxError;
+                if (currentPicture == pbError) identifier = SkinIconIdentifiers.MessageBoxError;
+                else if (currentPicture == pbWarning) identifier = SkinIconIdentifiers.MessageBoxWarning;
+                else if (currentPicture == pbQuestion) identifier = SkinIconIdentifiers.MessageBoxQuestion;
+                else if (currentPicture == pbInfo) identifier = SkinIconIdentifiers.MessageBoxInfo;
+                else if (currentPicture == pbCloseProgram) identifier = SkinIconIdentifiers.CloseProgram;
+                else if (currentPicture == pbPageUp) identifier = SkinIconIdentifiers.ListboxPageUp;
+                else if (currentPicture == pbUp) identifier = SkinIconIdentifiers.ListboxUp;
+                else if (currentPicture == pbPageDown) identifier = SkinIconIdentifiers.ListboxPageDown;
+                else if (currentPicture == pbDown) identifier = SkinIconIdentifiers.ListboxDown;
+                else if (currentPicture == pbPreview) identifier = SkinIconIdentifiers.Preview;
+                else if (currentPicture == pbPrinter) identifier = SkinIconIdentifiers.Printer;
+                else if (currentPicture == pbSmile) identifier = SkinIconIdentifiers.Smile;
+                else if (currentPicture == pbNotOwner) identifier = SkinIconIdentifiers.NotOwner;
+                else if (currentPicture == pbBackspace) identifier = SkinIconIdentifiers.Backspace;
+                else if (currentPicture == pbEnter) identifier = SkinIconIdentifiers.Enter;
+                else if (currentPicture == pbEsc) identifier = SkinIconIdentifiers.Esc;
+                else if (currentPicture == pbClose) identifier = SkinIconIdentifiers.Close;
+                else if (currentPicture == pbShiftUp) identifier = SkinIconIdentifiers.ShiftUp;
+                else if (currentPicture == pbLeft) identifier = SkinIconIdentifiers.Left;
+                else if (currentPicture == pbRight) identifier = SkinIconIdentifiers.Right;
+                else if (currentPicture == pbRightAll) identifier = SkinIconIdentifiers.RightAll;
+                else if (currentPicture == pbFractionate) identifier = SkinIconIdentifiers.Divide;
+                else if (currentPicture == pbDivide) identifier = SkinIconIdentifiers.Fractionate;
+                else if (currentPicture == pbOnline) identifier = SkinIconIdentifiers.Online;
+                else if (currentPicture == pbOffline) identifier = SkinIconIdentifiers.Offline;
+                else if (currentPicture == pbDBOffline) identifier = SkinIconIdentifiers.DBOffline;
+                else if (currentPicture == pbP2POffline) identifier = SkinIconIdentifiers.P2POffline;
+                else if (currentPicture == pbRefresh1) identifier = SkinIconIdentifiers.Refresh1;
+                else if (currentPicture == pbRefresh2) identifier = SkinIconIdentifiers.Refresh2;
 
                 DbDataTable skinIconsTable = rec.GetTable("skin_icons");
                 DbDataRecord currentSkinIconRec = skinIconsTable.GetRecordByFieldValue("icon_identifier", (int)identifier);
@@ -934,10 +934,10 @@ namespace QUAVORIX.Admin
         {
             if (dbController.SelectedRecords == null || dbController.SelectedRecords.RecordCount != 1) return;
             if (QUAVORIXMessageBox.Show(Trl.T("Are you sure you want to reset the icons to their defaults?"), Trl.T("Question"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-            ResetIcon(SkinIconIdentifiers.ErrorIcon);
-            ResetIcon(SkinIconIdentifiers.WarningIcon);
-            ResetIcon(SkinIconIdentifiers.QuestionIcon);
-            ResetIcon(SkinIconIdentifiers.InformationIcon);
+            ResetIcon(SkinIconIdentifiers.MessageBoxError);
+            ResetIcon(SkinIconIdentifiers.MessageBoxWarning);
+            ResetIcon(SkinIconIdentifiers.MessageBoxQuestion);
+            ResetIcon(SkinIconIdentifiers.MessageBoxInfo);
             SetupSampleComponents();
         }
         /// <summary>
@@ -947,14 +947,14 @@ namespace QUAVORIX.Admin
         {
             if (dbController.SelectedRecords == null || dbController.SelectedRecords.RecordCount != 1) return;
             if (QUAVORIXMessageBox.Show(Trl.T("Are you sure you want to reset the icons to their defaults?"), Trl.T("Question"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_PageUP);
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_LineUP);
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_PageDN);
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_LineDN);
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_Preview);
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_Printer);
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_Smile);
-            ResetIcon(SkinIconIdentifiers.ListboxIcon_NotOwner);
+            ResetIcon(SkinIconIdentifiers.ListboxPageUp);
+            ResetIcon(SkinIconIdentifiers.ListboxUp);
+            ResetIcon(SkinIconIdentifiers.ListboxPageDown);
+            ResetIcon(SkinIconIdentifiers.ListboxDown);
+            ResetIcon(SkinIconIdentifiers.Preview);
+            ResetIcon(SkinIconIdentifiers.Printer);
+            ResetIcon(SkinIconIdentifiers.Smile);
+            ResetIcon(SkinIconIdentifiers.NotOwner);
             SetupSampleComponents();
         }
         /// <summary>
@@ -964,11 +964,11 @@ namespace QUAVORIX.Admin
         {
             if (dbController.SelectedRecords == null || dbController.SelectedRecords.RecordCount != 1) return;
             if (QUAVORIXMessageBox.Show(Trl.T("Are you sure you want to reset the icons to their defaults?"), Trl.T("Question"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-            ResetIcon(SkinIconIdentifiers.KeyboardIcon_Backspace);
-            ResetIcon(SkinIconIdentifiers.KeyboardIcon_Enter);
-            ResetIcon(SkinIconIdentifiers.KeyboardIcon_Esc);
-            ResetIcon(SkinIconIdentifiers.KeyboardIcon_Close);
-            ResetIcon(SkinIconIdentifiers.KeyboardIcon_ShiftUpWithEditing);
+            ResetIcon(SkinIconIdentifiers.Backspace);
+            ResetIcon(SkinIconIdentifiers.Enter);
+            ResetIcon(SkinIconIdentifiers.Esc);
+            ResetIcon(SkinIconIdentifiers.Close);
+            ResetIcon(SkinIconIdentifiers.ShiftUp);
             SetupSampleComponents();
         }
         /// <summary>
@@ -978,11 +978,11 @@ namespace QUAVORIX.Admin
         {
             if (dbController.SelectedRecords == null || dbController.SelectedRecords.RecordCount != 1) return;
             if (QUAVORIXMessageBox.Show(Trl.T("Are you sure you want to reset the icons to their defaults?"), Trl.T("Question"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-            ResetIcon(SkinIconIdentifiers.MultiSplitFormIcon_Left);
-            ResetIcon(SkinIconIdentifiers.MultiSplitFormIcon_Right);
-            ResetIcon(SkinIconIdentifiers.MultiSplitFormIcon_RightAll);
-            ResetIcon(SkinIconIdentifiers.MultiSplitFormIcon_RightAmount);
-            ResetIcon(SkinIconIdentifiers.MultiSplitFormIcon_RightAmountPartially);
+            ResetIcon(SkinIconIdentifiers.Left);
+            ResetIcon(SkinIconIdentifiers.Right);
+            ResetIcon(SkinIconIdentifiers.RightAll);
+            ResetIcon(SkinIconIdentifiers.Divide);
+            ResetIcon(SkinIconIdentifiers.Fractionate);
             SetupSampleComponents();
         }
         /// <summary>
@@ -992,12 +992,12 @@ namespace QUAVORIX.Admin
         {
             if (dbController.SelectedRecords == null || dbController.SelectedRecords.RecordCount != 1) return;
             if (QUAVORIXMessageBox.Show(Trl.T("Are you sure you want to reset the icons to their defaults?"), Trl.T("Question"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-            ResetIcon(SkinIconIdentifiers.OnlineOffline_Online);
-            ResetIcon(SkinIconIdentifiers.OnlineOffline_Offline);
-            ResetIcon(SkinIconIdentifiers.OnlineOffline_DBOffline);
-            ResetIcon(SkinIconIdentifiers.OnlineOffline_P2POffline);
-            ResetIcon(SkinIconIdentifiers.OnlineOffline_Loading1);
-            ResetIcon(SkinIconIdentifiers.OnlineOffline_Loading2);
+            ResetIcon(SkinIconIdentifiers.Online);
+            ResetIcon(SkinIconIdentifiers.Offline);
+            ResetIcon(SkinIconIdentifiers.DBOffline);
+            ResetIcon(SkinIconIdentifiers.P2POffline);
+            ResetIcon(SkinIconIdentifiers.Refresh1);
+            ResetIcon(SkinIconIdentifiers.Refresh2);
             SetupSampleComponents();
         }
         #endregion
