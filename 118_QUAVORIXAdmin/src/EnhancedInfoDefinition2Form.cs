@@ -21,7 +21,6 @@ namespace QUAVORIX.Admin
     /// </summary>
     public class EnhancedInfoDefinition2Form : XtraForm
     {
-        private KeyboardConfig configurator;
         private ImageComboBoxEdit cbFunction, cbParameter, cbBorderStyle, cbTitlePosition, cbImagePosition, cbBitmap;
         private MemoEdit meText;
         private TextEdit edTitleText;
@@ -97,7 +96,6 @@ namespace QUAVORIX.Admin
 
         public void InitializeForm(KeyboardConfig configurator)
         {
-            this.configurator = configurator;
             cbBitmap.Properties.Items.Clear();
             cbBitmap.Properties.Items.Add(new ImageComboBoxItem(Trl.T("None"), DBNull.Value, -1));
             foreach (DbDataRecord bitmap in KeyboardConfig.Bitmaps.GetRecords())
