@@ -8,6 +8,7 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Compression;
 using QUAVORIX.Compression.Checksums;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Translation;
 
 namespace QUAVORIX.Admin
 {

@@ -73,16 +73,16 @@ namespace QUAVORIX.Admin
         private readonly System.Collections.Hashtable idTable = new System.Collections.Hashtable();
 
         // Categories under which the key types are listed in the key designers.
-        private static string catGeneric => Trl.T("Generic");
-        private static string catItemSale => Trl.T("Item sale");
-        private static string catModifyItem => Trl.T("Modify item");
-        private static string catModifyTransaction => Trl.T("Modify transaction");
-        private static string catPayment => Trl.T("Payment");
-        private static string catCustomer => Trl.T("Customer");
-        private static string catTable => Trl.T("Table");
-        private static string catOperator => Trl.T("Operator");
-        private static string catPrint => Trl.T("Print");
-        private static string catInfo => Trl.T("Information");
+        private string catGeneric => Trl.T("Generic");
+        private string catItemSale => Trl.T("Item sale");
+        private string catModifyItem => Trl.T("Modify item");
+        private string catModifyTransaction => Trl.T("Modify transaction");
+        private string catPayment => Trl.T("Payment");
+        private string catCustomer => Trl.T("Customer");
+        private string catTable => Trl.T("Table");
+        private string catOperator => Trl.T("Operator");
+        private string catPrint => Trl.T("Print");
+        private string catInfo => Trl.T("Information");
 
         #region members not to be cloned
         /// <summary>
