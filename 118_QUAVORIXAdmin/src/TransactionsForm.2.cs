@@ -20,6 +20,7 @@ using QUAVORIX.Serialization;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using QUAVORIX.Utilities.DbSerializable;
 
 namespace QUAVORIX.Admin
 {
