@@ -33,6 +33,7 @@ using System.Globalization;
 using System.Linq;
 using System.Management;
 using System.Windows.Forms;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

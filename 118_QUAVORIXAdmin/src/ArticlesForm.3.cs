@@ -25,6 +25,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Extensions;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

@@ -5,6 +5,7 @@ using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

@@ -17,6 +17,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using Admin = QUAVORIX.Admin;
 using System.Reflection;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

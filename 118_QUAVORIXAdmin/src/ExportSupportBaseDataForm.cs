@@ -4,6 +4,7 @@ using System.IO;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Translation;
 using System.Collections.Generic;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

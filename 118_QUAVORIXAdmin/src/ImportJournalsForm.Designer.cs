@@ -18,6 +18,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Admin;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin {
 	public class ImportJournalsForm : GenericAdminForm {

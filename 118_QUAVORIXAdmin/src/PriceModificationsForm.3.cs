@@ -10,6 +10,7 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Utilities;
 using QUAVORIX.Translation;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

@@ -11,6 +11,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.SharedData.DbData;
 using System.Drawing.Printing;
 using System.Windows.Forms;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

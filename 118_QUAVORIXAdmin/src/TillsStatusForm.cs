@@ -20,6 +20,7 @@ using QUAVORIX.Serialization;
 using QUAVORIX.Utilities;
 using System.Data;
 using QUAVORIX.Core.DataClasses;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin {
     /// <summary>

@@ -10,6 +10,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Admin;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Utilities;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin {
   /// <summary>
@@ -71,7 +72,7 @@ namespace QUAVORIX.Admin {
     /// VAT id, lets it through.
     /// </summary>
     private bool VouchersForm_BeforeActionInsert () {
-      if (QUAVORIX.Admin.SystemParameters.VoucherInvoiceVatID == 0 && QUAVORIX.Admin.SystemParameters.Country == Country.Croatia) {
+      if (Admin.SystemParameters.VoucherInvoiceVatID == 0 && Admin.SystemParameters.Country == Country.Croatia) {
         QUAVORIXMessageBox.Show (Trl.T ("The voucher invoice Vat, in system parameters is not specified, operation not possible"), Trl.T ("Warning"),
           MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return false;
