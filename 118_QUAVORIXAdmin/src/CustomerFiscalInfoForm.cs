@@ -214,7 +214,7 @@ namespace QUAVORIX.Admin
             DbSystemParameters.CountryCodes transactionCountryCode = GetCountryCode();
             // Outside Italy the fiscal code and VAT number are not checked at all, so even empty
             // fields pass.
-            if (transactionCountryCode != DbSystemParameters.CountryCodes.ITALIA)
+            if (transactionCountryCode != DbSystemParameters.CountryCodes.IT)
                 return true;
             return ValidateIT();
         }

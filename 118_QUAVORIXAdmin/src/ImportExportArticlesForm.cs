@@ -270,11 +270,11 @@ namespace QUAVORIX.Admin
             string safeTableName = tableName == null ? null : tableName.Replace("'", "''");
             // SQL Server and PostgreSQL both read information_schema. Any other provider falls
             // through to the user_tab_columns dictionary view, which compares names in upper case.
-            if (Globals.DbProviderType == ProviderType.MsSql)
+            if (Globals.DbProviderType == ProviderType.SqlServer)
             {
                 sql = string.Format("select LOWER(column_name) column_name from information_schema.columns where table_name='{0}' and column_name <> 'id' order by column_name", safeTableName);
             }
-            else if (Globals.DbProviderType == ProviderType.PostgreSql)
+            else if (Globals.DbProviderType == ProviderType.Postgres)
             {
                 sql = string.Format("select LOWER(column_name) column_name from information_schema.columns where table_name='{0}' and column_name <> 'id' order by column_name", safeTableName);
             }
@@ -297,11 +297,11 @@ namespace QUAVORIX.Admin
         void LoadMandatoryFields()
         {
             string sql = "";
-            if (Globals.DbProviderType == ProviderType.MsSql)
+            if (Globals.DbProviderType == ProviderType.SqlServer)
             {
                 sql = "select LOWER(column_name) column_name from information_schema.columns where table_name='articles' and is_nullable='NO' and column_name <> 'id' and column_default is null";
             }
-            else if (Globals.DbProviderType == ProviderType.PostgreSql)
+            else if (Globals.DbProviderType == ProviderType.Postgres)
             {
                 sql = "select LOWER(column_name) column_name from information_schema.columns where table_name='articles' and is_nullable='NO' and column_name <> 'id' and column_default is null";
             }

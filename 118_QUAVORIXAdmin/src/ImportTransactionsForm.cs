@@ -445,7 +445,7 @@ namespace QUAVORIX.Admin
 							// shop is in France. The archived comment gets an "IN " prefix, so
 							// "refund" becomes "IN refund" and a missing comment becomes "IN ".
 							// The document is then re-serialised for sending.
-							if ((int)Admin.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.France || (int)shopCountry == (int)DbSystemParameters.CountryCodes.France)
+							if ((int)Admin.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR || (int)shopCountry == (int)DbSystemParameters.CountryCodes.FR)
 							{
 								string val = "";
 								XmlNode commentNode = transactionsNode.SelectSingleNode("comment_text");

@@ -121,7 +121,7 @@ namespace QUAVORIX.Admin
                 string statusIconHint = Trl.T("License is not valid");
 
                 // expiry date
-                if (licenseCheck == CheckLicenseResult.Valid)
+                if (licenseCheck == CheckLicenseResult.LicenseOK)
                 {
                     DateTime vd = AdminLicInfo.ValidityDate;
                     // TotalDays is cut toward zero, so an expiry 7.9 days away counts as 7 and
@@ -210,7 +210,7 @@ namespace QUAVORIX.Admin
                     errText = Trl.T(GetString(3));
                 }
 
-                if (!errActive && licenseCheck == CheckLicenseResult.ExpiredLicense)
+                if (!errActive && licenseCheck == CheckLicenseResult.LicenseExpired)
                 {
                     errActive = true;
                     errText = Trl.T(GetString(4));
@@ -316,7 +316,7 @@ namespace QUAVORIX.Admin
                         ShowInformation(owner, errText, Trl.T("Warning"));
                 }
 
-                if (licenseCheck == CheckLicenseResult.Valid)
+                if (licenseCheck == CheckLicenseResult.LicenseOK)
                 {
                     MainForm frm = owner as MainForm;
                     if (frm != null)
@@ -357,9 +357,9 @@ namespace QUAVORIX.Admin
                     int day;
                     // TemporaryLicense changes only when the server reports a temporary licence;
                     // otherwise it keeps its earlier value.
-                    if (fe.CheckTemporaryLicense(Globals.DbAlias, licenseCheck == CheckLicenseResult.Valid, AdminLicInfo.CodeB, out day))
+                    if (fe.CheckTemporaryLicense(Globals.DbAlias, licenseCheck == CheckLicenseResult.LicenseOK, AdminLicInfo.CodeB, out day))
                     {
-                        if (licenseCheck != CheckLicenseResult.Valid)
+                        if (licenseCheck != CheckLicenseResult.LicenseOK)
                         {
                             Admin.LicenseData["TemporaryLicense"] = true;
                             if (errActive)
@@ -380,7 +380,7 @@ namespace QUAVORIX.Admin
 
                 // Admin.TemporaryLicense is read after the block above, so a temporary licence set
                 // there already enables plug-in checks in this same call.
-                if (licenseCheck == CheckLicenseResult.Valid || Admin.TemporaryLicense)
+                if (licenseCheck == CheckLicenseResult.LicenseOK || Admin.TemporaryLicense)
                 {
                     List<string> pluginsToRemove = new List<string>();
                     // check all other modules

@@ -1659,7 +1659,7 @@ namespace QUAVORIX.Admin
             string message = "";
             switch(callResult)
             {
-                case LicenseServerCallResult.OperationOk:
+                case LicenseServerCallResult.Success:
                     message = Trl.T("License data refreshed successfully");
                     break;
                 case LicenseServerCallResult.ServerDatabaseNotFound:
@@ -1691,7 +1691,7 @@ namespace QUAVORIX.Admin
                     break;
             }
             lblRefreshingStatus.Text = message;
-            if(callResult == LicenseServerCallResult.OperationOk)
+            if(callResult == LicenseServerCallResult.Success)
             {
                 // License data is reloaded before the update so the module records hold the new
                 // quantities. It is reloaded again afterwards so the screen shows what was saved.
@@ -1745,7 +1745,7 @@ namespace QUAVORIX.Admin
                 QUAVORIXMessageBox.Show(licenseServerResult + Trl.T(", please retry"), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (requestResultMessage != LicenseServerCallResult.OperationOk)
+            if (requestResultMessage != LicenseServerCallResult.Success)
             {
                 QUAVORIXMessageBox.Show(GetRequestResultMessage(requestResultMessage), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -1793,7 +1793,7 @@ namespace QUAVORIX.Admin
             this.btnRequestInternalLicense.Enabled = true;
             string message = GetRequestResultMessage(callResult);
             lblRefreshingStatus.Text = message;
-            if (callResult == LicenseServerCallResult.OperationOk)
+            if (callResult == LicenseServerCallResult.Success)
             {
                 ReloadLicenseData();
                 RestartCheckTimer();
@@ -1817,7 +1817,7 @@ namespace QUAVORIX.Admin
             string message = "";
             switch (res)
             {
-                case LicenseServerCallResult.OperationOk:
+                case LicenseServerCallResult.Success:
                     message = Trl.T("Internal license obtained successfully");
                     break;
                 case LicenseServerCallResult.ImportDataException:

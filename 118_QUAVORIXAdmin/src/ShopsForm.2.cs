@@ -450,8 +450,8 @@ LEFT JOIN discounts d on i.function_num = 55 AND i.data_id = d.id ");
 								cbVocherDiffRecharge.Visible = true;
 								lblVocherDiffRecharge.Visible = true;
 						}
-						else if (Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.FRANCE_250 ||
-							(record != null && GetCountry(record) == DbSystemParameters.CountryCodes.FRANCE_250))
+						else if (Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.FR ||
+							(record != null && GetCountry(record) == DbSystemParameters.CountryCodes.FR))
 						{
 								cbPrepayRechargeVAT.Enabled = true;
 								cbPrepayArticleMode.Enabled = false;
@@ -512,7 +512,7 @@ LEFT JOIN discounts d on i.function_num = 55 AND i.data_id = d.id ");
 
 				private void CheckVATExemptedEnabled(DbSystemParameters.CountryCodes country)
 				{
-						if (country == DbSystemParameters.CountryCodes.FRANCE_250)
+						if (country == DbSystemParameters.CountryCodes.FR)
 						{
 								// French shops get the default exemption priority and an empty
 								// prepayment article VAT, and both are locked.
@@ -558,7 +558,7 @@ LEFT JOIN discounts d on i.function_num = 55 AND i.data_id = d.id ");
 						{
 								if (Convert.ToBoolean(myRecord["cashflow_enabled"]))
 								{
-										result = GetCountry(myRecord) == DbSystemParameters.CountryCodes.FRANCE_250;
+										result = GetCountry(myRecord) == DbSystemParameters.CountryCodes.FR;
 								}
 						}
 

@@ -57,7 +57,7 @@ namespace QUAVORIX.Admin
 			Permissions permission;
 			bool readOnly;
 
-			if (country == DbSystemParameters.CountryCodes.France)
+			if (country == DbSystemParameters.CountryCodes.FR)
 			{
 				permission = Admin.GetPermission("admin_permissions", "ConfigurePeriodicCashflows");
 				readOnly = (permission == Permissions.ReadOnly);
@@ -90,12 +90,12 @@ namespace QUAVORIX.Admin
 				lblSiretNumber.Enabled =
 				edSiretNumber.Enabled =
 				lblNAFNumber.Enabled =
-				edNAFNumber.Enabled = grpCashFlows.Enabled = Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.France;
+				edNAFNumber.Enabled = grpCashFlows.Enabled = Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.FR;
                 // Each child control's Enabled state is also set one by one, so it follows the
                 // country check along with the group itself.
                 foreach (var control in grpCashFlows.Controls)
                 {
-                    ((Control)control).Enabled = Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.France;
+                    ((Control)control).Enabled = Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.FR;
                 }
 			}
 			else
@@ -425,7 +425,7 @@ namespace QUAVORIX.Admin
 				int prepayVatID = SafeConvert.ToInt32(shopRecord.GetField("PREPAY_ARTICLE_VAT_ID").NewValue);
 
 			    // only does stuff if Italy and VAT is set
-				if(Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.Italy
+				if(Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.IT
 				   && shopRecord.GetField("PREPAY_ARTICLE_VAT_ID").NewValue != DBNull.Value
 				   && Globals.Server.HasDataDefined(Globals.DbAlias, $"SELECT * FROM articles WHERE vat1_id = {prepayVatID} OR vat2_id = {prepayVatID} OR vat3_id = {prepayVatID} OR vat4_id = {prepayVatID}"))
 				{

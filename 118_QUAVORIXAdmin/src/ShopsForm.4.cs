@@ -144,7 +144,7 @@ namespace QUAVORIX.Admin
             // Only Portugal is checked for a fiscal plugin; any other country leaves ReadOnly
             // unchanged. Nothing in this method sets ReadOnly back to false, so it stays true
             // after selecting a shop in another country.
-            if (country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.Portugal && !Admin.PM.IsFiscalPluginVerified(country))
+            if (country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.PT && !Admin.PM.IsFiscalPluginVerified(country))
             {
                 // Inform the user about the missing plugin
                 QUAVORIXMessageBox.Show(
@@ -174,9 +174,9 @@ namespace QUAVORIX.Admin
             // When the system country is France, a shop with no resolved country (None) also
             // counts as French. Otherwise only a shop whose own country is France enables the
             // fields.
-            if (Admin.SystemParameters.Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.France)
+            if (Admin.SystemParameters.Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.FR)
             {
-                if (country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.None || country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.France)
+                if (country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.None || country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.FR)
                 {
                     enableSiretNaf = true;
                 }
@@ -185,7 +185,7 @@ namespace QUAVORIX.Admin
                     enableSiretNaf = false;
                 }
             }
-            else if(country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.France)
+            else if(country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.FR)
             {
                 enableSiretNaf = true;
             }

@@ -213,19 +213,19 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             // PostgreSQL uses LATERAL where the other providers use CROSS APPLY. The dialect
             // fragments place either TOP 1 or fetch first 1 row only, so that each variant picks
             // one history row per join.
-            if (DbProviderType == ProviderType.vrtPostgreSQL)
+            if (DbProviderType == ProviderType.Postgres)
             {
                 return SelectDataTable(@"SELECT job_history.id, job_history.jobset_id, dll.title, jbd.execution, jbd.result_message , jbd.result FROM scheduler_jobset_details job_history INNER JOIN scheduler_dlls dll ON (job_history.dll_id = dll.id) INNER JOIN LATERAL (SELECT execution, result, result_message, job_id FROM scheduler_job_history ORDER BY execution DESC LIMIT 1) as jbd ON jbd.job_id = job_history.id WHERE dll.status=1");
             }
             else
             {
 
-                return SelectDataTable(@"SELECT jbd.id, jbd.jobset_id, dll.title, job_history.execution, job_history.result_message , job_history.result FROM scheduler_jobset_details jbd INNER JOIN scheduler_dlls dll ON (jbd.dll_id = dll.id) CROSS APPLY (SELECT " + (DbProviderType == ProviderType.vrtMSSql ? "" : "TOP 1 ") + @"execution, result, result_message FROM scheduler_job_history WHERE job_id = jbd.id ORDER BY execution DESC " + (DbProviderType == ProviderType.vrtMSSql ? "fetch first 1 row only" : "") + @") job_history WHERE dll.status=1");
+                return SelectDataTable(@"SELECT jbd.id, jbd.jobset_id, dll.title, job_history.execution, job_history.result_message , job_history.result FROM scheduler_jobset_details jbd INNER JOIN scheduler_dlls dll ON (jbd.dll_id = dll.id) CROSS APPLY (SELECT " + (DbProviderType == ProviderType.SqlServer ? "" : "TOP 1 ") + @"execution, result, result_message FROM scheduler_job_history WHERE job_id = jbd.id ORDER BY execution DESC " + (DbProviderType == ProviderType.SqlServer ? "fetch first 1 row only" : "") + @") job_history WHERE dll.status=1");
             }
         }
         private DataTable GetJobData(object schedulerId)
         {
-            if (DbProviderType == ProviderType.vrtPostgreSQL)
+            if (DbProviderType == ProviderType.Postgres)
             {
                 // The selected columns must keep the names ID, CODE, DESCRIPTION, STATUS and
                 // RESULT, because PopulateJobSetsStatus and the cell styling look them up by those
@@ -235,7 +235,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             }
             else
             {
-                return SelectDataTable(@"SELECT sj.id, sj.code, sj.description, sj.status, jobs.result FROM scheduler_jobsets sj CROSS APPLY (SELECT " + (DbProviderType == ProviderType.vrtMSSql ? "" : "TOP 1 ") + @"execution, result, result_message FROM scheduler_job_history WHERE jobset_id = sj.id ORDER BY execution DESC " + (DbProviderType == ProviderType.vrtMSSql ? "fetch first 1 row only" : "") + @") jobs " +
+                return SelectDataTable(@"SELECT sj.id, sj.code, sj.description, sj.status, jobs.result FROM scheduler_jobsets sj CROSS APPLY (SELECT " + (DbProviderType == ProviderType.SqlServer ? "" : "TOP 1 ") + @"execution, result, result_message FROM scheduler_job_history WHERE jobset_id = sj.id ORDER BY execution DESC " + (DbProviderType == ProviderType.SqlServer ? "fetch first 1 row only" : "") + @") jobs " +
                 $"WHERE scheduler_id = {ToSqlId(schedulerId)}");
             }
         }
