@@ -4,7 +4,6 @@ using System.Linq;
 
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.DataLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface;
@@ -13,6 +12,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Messaging;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 
 using System.Data;
 using System.Windows.Forms;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
@@ -11,6 +12,7 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using KeyData = QUAVORIX.Core.DataClasses.KeyData;
 using Trl = QUAVORIX.Translation.Trl;
 using QUAVORIX.Serialization;
+using QUAVORIX.SharedLogic;
 
 namespace Plugin.BrareVik.Frontend
 {

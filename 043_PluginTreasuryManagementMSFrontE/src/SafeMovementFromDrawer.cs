@@ -1,5 +1,5 @@
-using QUAVORIX.FrontEnd.BusinessLogic.BLogic;
 using QUAVORIX.Core.DataClasses;
+using DrawerCountType = QUAVORIX.FrontEnd.BusinessLogic.BLogic.DrawerCountType;
 
 namespace Plugin.TreasuryManagement.MS.FrontEnd 
 {

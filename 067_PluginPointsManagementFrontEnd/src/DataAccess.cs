@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using PointsManagementPlugin;
+using static Plugin.PointsManagement.FrontEnd.PointsManagementPlugin;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Utilities;
 using QUAVORIX.DbHelper;

@@ -16,34 +16,19 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Caching;
-using QUAVORIX.FrontEnd.BusinessLogic.DataClasses;
-using QUAVORIX.FrontEnd.BusinessLogic.Macros;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.ResultManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.SynchronizationManager;
-using QUAVORIX.FrontEnd.BusinessLogic.MessageQueue;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Helpers;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Interfaces.ProductModeCommon;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Interfaces.ProductModeStandard;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
-using QUAVORIX.FrontEnd.BusinessLogic.Sounds;
-using QUAVORIX.FrontEnd.BusinessLogic.VR;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.ServerBusinessLogic.Services;
-using QUAVORIX.FrontEnd.ServerBusinessLogic.TransferData;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Lib;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.SharedData.Common.Interfaces;
 using QUAVORIX.Update.Components;
 
 
@@ -464,7 +449,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                     }
                                 }
                                 if (discountID != 0) {
-                                    Promo.AddVariableDiscount(discountID, (decimal)vpd.Value, DbDiscount.DiscountType.Manual);
+                                    Promo.AddVariableDiscount(discountID, (decimal)vpd.Value, DbDiscount.DiscountType.AmountDiscount);
                                     DiscountAssigned = true;
                                 }
                             }
@@ -537,7 +522,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 }
                             }
                             if (discountID != 0) {
-                                Promo.AddVariableDiscount(discountID, amount, DbDiscount.DiscountType.Manual);
+                                Promo.AddVariableDiscount(discountID, amount, DbDiscount.DiscountType.AmountDiscount);
                                 DiscountAssigned = true;
                             }
                         }

@@ -12,9 +12,7 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.Helpers;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.Devices.SharedInterfaces.Helper;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.Messaging;
 using QUAVORIX.Serialization;
@@ -22,14 +20,10 @@ using QUAVORIX.Translation;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.EventArguments;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
-using GrpcProxy;
 using Newtonsoft.Json;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.SharedData.Entities;
 using QUAVORIX.GraphicsHelper;
 using ChangeVatMode = QUAVORIX.Core.DataClasses.KeyData.ChangeVatMode;
 using ChangeVatWithRecalcMode = QUAVORIX.Core.DataClasses.KeyData.ChangeVatWithRecalcMode;
@@ -391,7 +385,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 return true;
             }
 
-            if (customer.Data.Type == DbCustomer.Types.Subsidiary || customer.Data.Type == DbCustomer.Types.Counter) {
+            if (customer.Data.Type == DbCustomer.Types.Prepayment || customer.Data.Type == DbCustomer.Types.PrepaymentAndCredit) {
                 // Switching card type is refused while prepayments are open, because their payment
                 // items would be deleted below.
                 if (transaction.GetItems(typeof(TransPrepayment), true).Count > 0) {
@@ -482,7 +476,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 return;
 
             // Already identification-only: nothing is done and no message is shown.
-            if (customer.CardType == DbCustomer.Types.IdentificationOnly)
+            if (customer.CardType == DbCustomer.Types.Identification)
                 return;
 
             if (transaction.GetItems(typeof(TransPrepayment), true).Count > 0) {
@@ -494,7 +488,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             // deleting the item.
             transaction.DeleteItem(this, customer.Payment, true);
 
-            customer.CardType = DbCustomer.Types.IdentificationOnly;
+            customer.CardType = DbCustomer.Types.Identification;
 
             TransSubsidy subsidy = customer.Subsidy;
             // handle subsidy

@@ -9,77 +9,35 @@ using System.Windows.Forms;
 using Autofac;
 using Autofac.Extras.AggregateService;
 using Newtonsoft.Json;
-using QUAVORIX.FrontEnd.BusinessLogic.Devices;
-using QUAVORIX.FrontEnd.BusinessLogic.Devices.SCD;
-using QUAVORIX.FrontEnd.BusinessLogic.EmbeddedCardReader;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.EftPaymentConfirmation;
-using QUAVORIX.FrontEnd.BusinessLogic.MultiCountryPerItemOnlineTransaction;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.ServerMethodParsing;
-using QUAVORIX.FrontEnd.BusinessLogic.Statistics;
-using QUAVORIX.FrontEnd.BusinessLogic.Transactions.PaymentHelpers;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Enumerators;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.Functions;
-using QUAVORIX.Core.DataClasses.Functions.Browsable;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.DebugReports.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Enumerators;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
-using QUAVORIX.FrontEnd.BusinessLogic.SrvConfigSettings;
-using QUAVORIX.FrontEnd.DataClasses.Functions.Browsable;
-using QUAVORIX.FrontEnd.DataClasses.Functions.Browsable.TransactionData;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.LocalDatabase.DataContexts.ModelData;
-using QUAVORIX.FrontEnd.LocalDatabase.Extensions;
-using QUAVORIX.FrontEnd.NetworkClient;
-using QUAVORIX.FrontEnd.SharedClasses.SystemMessages;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Messaging;
-using QUAVORIX.Messaging.MessagesClient;
-using QUAVORIX.Messaging.MessagesData;
-using QUAVORIX.NetworkClient;
 using QUAVORIX.Promotion;
 using QUAVORIX.SharedLogic;
 using Point = System.Drawing.Point;
 using Trace = QUAVORIX.Core.Debug.Trace;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Configuration;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ServerContextManager.DocumentAdapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Miscellaneous;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Persist.Base;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.SharedData.SeatReservations;
 using QUAVORIX.Update.Components;
-using static QUAVORIX.FrontEnd.BusinessLogic.Adapters.Configuration.ConfigurationAdapter;
 using static QUAVORIX.FrontEnd.BusinessLogic.BLogic;
-using static QUAVORIX.FrontEnd.Devices.SharedInterfaces.FiscalDevice;
-using ResumeTypes = QUAVORIX.Core.DataClasses.DbTransaction.ResumeTypes;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Sync;
-using static QUAVORIX.FrontEnd.LocalDatabase.ExtendedMenu;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Lucca;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrinterManagerRecalculator;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.KitchenDDR.MenuRecalculation;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.KitchenDDR;
-using QUAVORIX.NetworkMessages.SharedData;
-using QUAVORIX.FrontEnd.Server.ServerTransportObjects;
 using System.Runtime.CompilerServices;
-using QUAVORIX.FrontEnd.BusinessLogic.Interfaces.Functions;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Tickets;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrintCenters.Helpers;
 
 // Disable error: (non-asynchronous method...)
 #pragma warning disable 1998
@@ -95,17 +53,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// value was set.
 		/// </summary>
 		public bool DevicesDisabled { get => devicesDisabled || closingTransaction; set => devicesDisabled = value; }
-
-		enum CloseTransactionStatus
-		{
-			OK,
-			ConsistencyCheckFailed,
-			AbortedByPlugin,
-			Exception,
-			CommitOperationFailed,
-			CustomerCalculateBalanceOperationFailed,
-			Suspended
-		}
 
 		private CloseTransactionStatus InternalCloseTransaction(Transaction transaction, bool isForegroundTransaction, out bool transactionWritten)
 		{
@@ -145,7 +92,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					// When the balance is kept on a credit-type card, it cannot be updated from a
 					// manually keyed card number.
-					if (transCustomer.ManualInput && transCustomer.Data.BalanceOnCard && transCustomer.CardType == DbCustomer.Types.CREDIT)
+					if (transCustomer.ManualInput && transCustomer.Data.BalanceOnCard && transCustomer.CardType == DbCustomer.Types.Credit)
 					{
 						MsgError(Translation.Trl.T("The balance of this customer is saved on his card:\nSwitch to credit mode if you want to use manual card input."));
 						return CloseTransactionStatus.ConsistencyCheckFailed;
@@ -155,11 +102,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						Trace.Log("Check balances ok, customer {0}-{1}, Type {2}", transCustomer.Data.CardNum, transCustomer.Data.Description, transCustomer.CardType);
 						// Prepay balances are logged only for credit cards or when prepayment cash
 						// is used.
-						if (transCustomer.CardType == DbCustomer.Types.CREDIT || transCustomer.GetPrepaymentCash(this) != 0)
+						if (transCustomer.CardType == DbCustomer.Types.Credit || transCustomer.GetPrepaymentCash(this) != 0)
 						{
 							Trace.Log("Old prepay balance={0:N} (Cash={1:N}, Voucher={2:N}, Bonus={3:N}", transCustomer.Data.PrepayBalance, transCustomer.Data.PrepayBalanceCash, transCustomer.Data.PrepayBalanceVoucher, transCustomer.Data.PrepayBalanceBonus);
 							string msg = string.Format("New prepay balance={0:N}", transCustomer.NewBalance);
-							if (transCustomer.CardType == DbCustomer.Types.CREDIT)
+							if (transCustomer.CardType == DbCustomer.Types.Credit)
 								msg += string.Format(" (Cash={0:N}, Voucher={1:N}, Bonus={2:N})", transCustomer.NewCashBalance, transCustomer.NewVoucherBalance, transCustomer.NewBonusBalance);
 							Trace.Log(msg);
 						}
@@ -167,7 +114,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						{
 							transCustomer.CheckPrepayWarningLimit(this);
 						}
-						if (transCustomer.CardType == DbCustomer.Types.PREPAY)
+						if (transCustomer.CardType == DbCustomer.Types.Prepayment)
 							Trace.Log("Old credit balance={0:N}, New={1:N}", transCustomer.Data.CreditBalance, transCustomer.NewBalance);
 
 						// If the customer is paid with credit card, the payment has to be authorized.
@@ -484,12 +431,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						try
 						{
-							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.HoldInput);
+							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 							MsgInfo(changeMsg);
 						}
 						finally
 						{
-							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.RestartFromMenu);
+							CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
 						}
 					}
 				}
@@ -510,7 +457,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					if (DB.SystemParameters.Country == TaxCountryTypes.France)
 						additionalData = Translation.Trl.TL(transaction.ResumeType.ToString(), "fr");
 					AuditLogManager.Log(
-						null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.Error, LogActivity.StornoOrVoidOperation, additionalData, CurrentOperator?.ID, GetProductVersion());
+						null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.FrontEnd, LogActivity.RefundedArticle, additionalData, CurrentOperator?.ID, GetProductVersion());
 				}
 
 				// save activity log for training mode
@@ -670,7 +617,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// restored in finally, together with the item list.
 				CriticalState = true;
 				CoordinEvent(BLogicEvents.DisableCardReaders);
-				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.HoldInput);
+				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 				result = CCM.AuthorizeCreditCardPayments(transaction, originalPayments, allowTipInAuth, out string errorMsg);
 				switch (result)
 				{
@@ -702,7 +649,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				CriticalState = false;
 				CoordinEvent(BLogicEvents.EnableCardReaders);
-				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.RestartFromMenu);
+				CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
 				RefreshTransactionItems(false);
 			}
 			return result;
@@ -734,7 +681,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				var emittedInElectronicForm = result ? "Document emitted in electronic form" : "";
 				AuditLogManager.Log(
-					null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.Error, LogActivity.PrintDocumentError, $"Sale document not printed for transaction {transaction.TransNum}.{emittedInElectronicForm}", CurrentOperator?.ID, GetProductVersion());
+					null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.FrontEnd, LogActivity.SaleDocumentNotPrinted, $"Sale document not printed for transaction {transaction.TransNum}.{emittedInElectronicForm}", CurrentOperator?.ID, GetProductVersion());
 			}
 
 			return result;

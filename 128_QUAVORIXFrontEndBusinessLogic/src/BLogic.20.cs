@@ -15,13 +15,10 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.PluginInterop;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Controls.PosButtons;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.LocalDatabase.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.Utilities;
@@ -29,7 +26,6 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.Messaging;
 using QUAVORIX.Update.Components;
 using QUAVORIX.DbUpdate.Shared;
-using QUAVORIX.SharedData.FrontEnd;
 using QUAVORIX.Serialization;
 using QUAVORIX.Compression;
 using QUAVORIX.Persist;
@@ -37,9 +33,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.FrontEnd.LocalDatabase.APIClasses.PCCTriggers;
 using Trace = QUAVORIX.Core.Debug.Trace;
-using SysOper = QUAVORIX.Utilities.SysOperations;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -81,7 +75,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // A shift closed by drawer decides which drawer opens, and the caller's choice is then
             // ignored. The secondary shift wins over the primary one when both exist.
-            secondaryDrawer = (SecondaryShift ?? PrimaryShift) is DbShift _cs && _cs.Type == DbShift.ClosingType.Drawer
+            secondaryDrawer = (SecondaryShift ?? PrimaryShift) is DbShift _cs && _cs.Type == DbShift.ClosingType.ByTill
                                   ? _cs.DrawerUsed == DbShift.DawerUsedType.Secondary
                                   : secondaryDrawer;
 
@@ -346,7 +340,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 Data = TransformXmlDataPageProcess(xmlTrans, xsltInvoiceFile),
                                 Type = SlipPrinterPrinterData.PrintType.Invoice,
-                                Total = PPM.UsePrepayCountrySpecialRules && transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepay
+                                Total = PPM.UsePrepayCountrySpecialRules && transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepayment
                                     ? transaction.Customer.GetPrepaymentCash(this) + transaction.PrintedTotal
                                     : transaction.PrintedTotal,
                                 TotalTaxableAmount = PPM.UsePrepayCountrySpecialRules

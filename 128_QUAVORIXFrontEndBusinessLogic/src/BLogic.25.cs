@@ -6,56 +6,27 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.ServiceModel;
 using System.Windows.Forms;
-using QUAVORIX.DependencyInjection.Extensions;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.Utilities;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.FrontEnd.Devices;
-using QUAVORIX.FrontEnd.Devices.Abstraction;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.Devices.Ticket;
-using QUAVORIX.FrontEnd.BusinessLogic.Autofac;
-using QUAVORIX.FrontEnd.Notifier;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.Server;
-using QUAVORIX.FrontEnd.BusinessLogic.Server.ServerFunc;
 using QUAVORIX.FrontEnd.Devices.Printers;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.PosInterface;
-using QUAVORIX.FrontEnd.SharedClasses.LocaleData;
-using QUAVORIX.FrontEnd.Former;
 using QUAVORIX.Promotion;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
-using QUAVORIX.FrontEnd.SharedClasses.CreditCards;
 using QUAVORIX.Update.Components;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.OperatorSwitch;
-using static QUAVORIX.FrontEnd.Devices.UsbPortChecker;
-using QUAVORIX.FrontEnd.Shared;
-using QUAVORIX.BackEnd.ControllersCommunication;
-using QUAVORIX.FrontEnd.SharedClasses.Macros;
 using System.Dynamic;
-using QUAVORIX.FrontEnd.Converters.SharedClasses;
-using QUAVORIX.BackEnd.API.FrontEndHandler.FrontEndHelpers;
-using QUAVORIX.SharedData.SharedClasses;
-using QUAVORIX.Core.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.Former.Managers;
-using QUAVORIX.FrontEnd.Helpers;
-using QUAVORIX.Promotion.Interop.Plugins;
 using QUAVORIX.Persist.Base;
-using QUAVORIX.BackEnd.API;
-using QUAVORIX.BackEnd.API.DbOperations;
-using QUAVORIX.Promotion.Interop.Plugins.MR;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ApplicationManager;
-using QUAVORIX.FrontEnd.SharedClasses.TransactionResume;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Modals;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -92,13 +63,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			var customer = t.Customer;
 
 			if (customer != null && 
-				(customer.CardType == DbCustomer.Types.PrepaidCard || customer.CardType == DbCustomer.Types.LoyaltyCard) && 
+				(customer.CardType == DbCustomer.Types.Prepayment || customer.CardType == DbCustomer.Types.Identification) && 
 				customer.Info != null && customer.BalanceOnCard)
 			{
 				// Loyalty cards always block; prepaid cards block only when prepayment cash is
 				// non-zero.
-				if (customer.CardType == DbCustomer.Types.LoyaltyCard ||
-					(customer.CardType == DbCustomer.Types.PrepaidCard && customer.GetPrepaymentCash(this) != 0.0m))
+				if (customer.CardType == DbCustomer.Types.Identification ||
+					(customer.CardType == DbCustomer.Types.Prepayment && customer.GetPrepaymentCash(this) != 0.0m))
 				{
 					MsgWarning(Trl.T("The 'Delete transaction' operation cannot\nbe performed on a splitted transaction\n containing a customer with balance on card"), !interactive);
 					return false;
@@ -294,13 +265,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						// The barcode reader is switched while the question is open and always
 						// restored, even when the operator declines.
-						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.SetFrontExt, null);
+						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
 						if (!MsgQuestion(Trl.T("{0}\nDo you want to proceed?", message), int.MaxValue))
 							return;
 					}
 					finally
 					{
-						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.SetFront, null);
+						CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
 					}
 				}
 

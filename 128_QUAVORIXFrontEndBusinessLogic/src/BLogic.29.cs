@@ -5,10 +5,6 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Common;
-using QUAVORIX.FrontEnd.BusinessLogic.DataStructures;
-using QUAVORIX.FrontEnd.BusinessLogic.Exceptions;
-using QUAVORIX.FrontEnd.BusinessLogic.ExternalApplicationAPI;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
@@ -17,11 +13,8 @@ using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.Server.Services;
-using QUAVORIX.FrontEnd.SharedClasses.Common;
 using QUAVORIX.FrontEnd.Templates;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Grid;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Messaging;
 using QUAVORIX.Promotion;
@@ -37,7 +30,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Runtime.Remoting.Messaging;
 using System.ServiceProcess;
-using QUAVORIX.BusinessLogic;
 using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -479,7 +471,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (transaction != null)
       {
         DbActivityLog activityLog = new DbActivityLog(DB.Till.ID, CurrentOperator);
-        activityLog.SetDataFunctionKey(functionCode, transaction.ReceiptNum, transaction.GetPrintCounter(this, this.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Bill, transaction)));
+        activityLog.SetDataFunctionKey(functionCode, transaction.ReceiptNum, transaction.GetPrintCounter(this, this.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.TransactionBill, transaction)));
         DB.InsertActivityLog(GetCurrentTransactionGUID(), activityLog);
       }
       else

@@ -10,59 +10,28 @@ using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Translation;
-using QUAVORIX.FrontEnd.BusinessLogic.DataProvider;
-using QUAVORIX.FrontEnd.BusinessLogic.LogicBase;
-using QUAVORIX.FrontEnd.BusinessLogic.LogicBase.State;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.BarcodeManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.CompatibilityManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.DataCloudManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.DataCloudManager.DataCloudData;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DisableElementsManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.LocationManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ReportsManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.SignInManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.TransactionManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Events;
-using QUAVORIX.FrontEnd.Common.ServerObjects;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.Devices.SharedInterfaces.Barcode.Parameters;
-using QUAVORIX.FrontEnd.Devices.SharedInterfaces.ErrorHandling;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.Server.DataAccess;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.TransferObjects;
-using QUAVORIX.FrontEnd.Utilities;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.Messaging.Server;
 using QUAVORIX.Persist.Base;
-using QUAVORIX.SharedData.ObjectBuilders;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using System.Drawing;
-using QUAVORIX.Update.Common.FE;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Promotions;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.LicenceTrueMode;
-using QUAVORIX.FrontEnd.Server.Services_Règles_de_Gestion.Interfaces;
-using QUAVORIX.FrontEnd.Server.Services_Règles_de_Gestion;
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Printer;
-using QUAVORIX.Update.Components.FE;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Constants;
 using QUAVORIX.Promotion;
-using QUAVORIX.FrontEnd.BusinessLogic.Mappers;
 using QUAVORIX.Serialization;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Barcode;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Kitchen;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.Promotion.Interop;
 
@@ -443,7 +412,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 readMessageDlg.CellLines = new List<ChoiceListLine>();
                 ChoiceListLine line2 = new ChoiceListLine(null, false);
-                line2.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.HighFont);
+                line2.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.None);
                 readMessageDlg.CellLines.Add(line2);
 
                 // An empty text is shown in no dialog and is not marked as read.
@@ -583,10 +552,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             // With distributed or no-closing shifts, only operators that have their own open shift
             // can be chosen.
-            bool isPrimaryShiftIndependent = DB.Shop.PrimaryShiftType == DbShift.ClosingType.Distributed ||
-                    DB.Shop.PrimaryShiftType == DbShift.ClosingType.NoClosings
-                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.Distributed
-                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.NoClosings;
+            bool isPrimaryShiftIndependent = DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTillOperator ||
+                    DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay
+                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTillOperator
+                    || DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay;
 
             DbShift[] shifts = new DbShift[] { };
             DbShift secondaryShift = null;

@@ -5,9 +5,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using QUAVORIX.BusinessLogic;
 using QUAVORIX.Core.CommonLogic;
-using QUAVORIX.Core.CommonLogic.Naming;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
@@ -16,10 +14,10 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.Controls;
 using QUAVORIX.Messaging;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Utilities;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

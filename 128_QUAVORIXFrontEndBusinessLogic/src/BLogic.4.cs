@@ -15,9 +15,7 @@ using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
 using System.Linq;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.OperatorManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.TransItemsManager;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -408,7 +406,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       // Audit logs only real transitions, but the rest runs on every call so counters, the UI and
       // the transaction are resynced even when the value is unchanged.
       if (value != training)
-        AuditLogManager.Log(null, null, null, Core.DataClasses.LogActivityType.Operator, value ? Core.DataClasses.LogActivity.EnterTraining : Core.DataClasses.LogActivity.ExitTraining, value ? "Entering Training Mode" : "Getting out Training Mode", CurrentOperator?.ID, GetProductVersion());
+        AuditLogManager.Log(null, null, null, Core.DataClasses.LogActivityType.FrontEnd, value ? Core.DataClasses.LogActivity.BeginSpecialFunction : Core.DataClasses.LogActivity.EndSpecialFunction, value ? "Entering Training Mode" : "Getting out Training Mode", CurrentOperator?.ID, GetProductVersion());
       training = value;
       DB.Counters.Training = value;
       CoordinEvent(BLogicEvents.RefreshStatusbar);
@@ -610,7 +608,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           : SystemTime.Date;
         if (PrimaryShift != null)
         {
-          if (PrimaryShift.Type == QUAVORIX.Core.DataClasses.DbShift.ClosingType.ShiftClose)
+          if (PrimaryShift.Type == QUAVORIX.Core.DataClasses.DbShift.ClosingType.EndOfDay)
           {
             d = PrimaryShift.BookkeepingDate;
           }
@@ -726,6 +724,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     protected internal BLogic(IBLogicServices blogicServices)
     {
       Services = blogicServices;
+      CreateManagers();
+    }
+
+    /// <summary>
+    /// The till's own start (the Coordinator) creates the business logic this way: a container
+    /// with BusinessLogicModule is built, this instance stands in it as BLogic and as its adapter
+    /// interfaces, and the services are resolved from it, so the real managers are created.
+    /// </summary>
+    public BLogic()
+    {
+      var builder = new Autofac.ContainerBuilder();
+      Autofac.ModuleRegistrationExtensions.RegisterModule<IoC.BusinessLogicModule>(builder);
+      Autofac.RegistrationExtensions.RegisterInstance(builder, this).As<IArticleLogic>().As<IBarcodeLogic>().As<ITransactionLogic>()
+        .As<Adapters.Repositories.IVersionRepository>().As<BLogic>().ExternallyOwned();
+      Services = Autofac.ResolutionExtensions.Resolve<IBLogicServices>(builder.Build());
+      CreateManagers();
+    }
+
+    private void CreateManagers()
+    {
       DB = new QUAVORIX.FrontEnd.LocalDatabase.LocalDB(this, () => CurrentTransaction);
       CCM = new CreditCardManager(this);
       _prm = null;

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Reflection;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.FrontEnd.SharedClasses.Extensions;
 using QUAVORIX.Messaging;
-using QUAVORIX.SharedLogic.Extensions;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -124,7 +122,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         private static bool CheckNoPrepayRechargeVatPresent(BLogic bl, Transaction transaction)
         {
-            if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.PrepayCard && bl.PPM.UsePrepayCountrySpecialRules && bl.DB.Shop.PrepayRechargeVatID == 0L)
+            if (transaction.Customer != null && transaction.Customer.CardType == DbCustomer.Types.Prepayment && bl.PPM.UsePrepayCountrySpecialRules && bl.DB.Shop.PrepayRechargeVatID == 0L)
             {
                 bl.MsgError(Trl.T("No vat found for shop prepay Recharge Vat.\nTransaction cannot be closed."), int.MaxValue);
                 return false;

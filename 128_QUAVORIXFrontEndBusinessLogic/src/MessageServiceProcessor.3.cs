@@ -18,6 +18,7 @@ using QUAVORIX.Core.Configuration;
 using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -659,7 +660,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             if (customer.CardType == DbCustomer.Types.Credit)
                 message.WriteElement("credit-balance", customer.NewBalance);
-            else if (customer.CardType == DbCustomer.Types.Prepay)
+            else if (customer.CardType == DbCustomer.Types.Prepayment)
             {
                 message.WriteElement("cash-balance", customer.NewCashBalance)
                     .WriteElement("voucher-balance", customer.NewVoucherBalance)

@@ -10,9 +10,9 @@ using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.UserInterface.Devices;
 using System.Collections.Specialized;
 using System.IO;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

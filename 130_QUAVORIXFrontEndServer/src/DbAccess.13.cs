@@ -13,11 +13,9 @@ using System.Xml;
 using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Distribution;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.Licensing;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.DbOperations;
 using QUAVORIX.FrontEnd.Server.FileDistributionManager;
 using QUAVORIX.FrontEnd.Server.Licensing;
 using static QUAVORIX.Core.DataClasses.DbSubsidy;
@@ -131,17 +129,6 @@ namespace QUAVORIX.FrontEnd.Server
         #endregion
 
         #region Mail
-        class MailServerData
-        {
-            public string SenderName;
-            public string SenderAddress;
-            public string SMTPServer;
-            public string SMTPUserName;
-            public string SMTPPassword;
-            public int SMTPPort;
-            public bool EnableSSL;
-        }
-
         /// <summary>
         /// Sends an email
         /// </summary>
@@ -258,7 +245,7 @@ namespace QUAVORIX.FrontEnd.Server
                                 + "FROM shops ORDER BY operator_closings_period, end_of_day_offset";
                 DataTable dt = cmd.ExecuteDataTable();
 
-                ScalingPeriod currentACP = ScalingPeriod.DAY;
+                ScalingPeriod currentACP = ScalingPeriod.Day;
                 decimal currentEOD = 0;
 
                 StringCollection shopsToDefrag = new StringCollection();
@@ -271,7 +258,7 @@ namespace QUAVORIX.FrontEnd.Server
                         decimal eod = SafeConvert.ToDecimal(row["end_of_day_offset"]);
                         // A DAY row takes its own offset as the current one before the comparison
                         // below, so it never causes a flush by itself.
-                        if (acp == ScalingPeriod.DAY)
+                        if (acp == ScalingPeriod.Day)
                         {
                             currentACP = acp;
                             currentEOD = eod;
@@ -321,7 +308,7 @@ namespace QUAVORIX.FrontEnd.Server
                 // Select all relevant shifts from database
                 DbShift[] shifts = cmd.SelectRecordArray<DbShift>("SELECT * FROM closings " 
                                                                      + "WHERE opening_date >= "
-                                                                     + SqlHelper.TO_DATE(DbSubsidy.ScalingPeriodStart(DateTime.Today, countingPeriod), false)
+                                                                     + SqlHelper.TO_DATE(DbSubsidy.ScalingPeriodStart(DateTime.Today, countingPeriod, null, null), false)
                                                                      + SqlHelper.GetFilterList(defragShopIds, "shop_id"));
                 if (shifts != null)
                 {
@@ -685,7 +672,7 @@ namespace QUAVORIX.FrontEnd.Server
                 // loginData is replaced by the service's answer. A null answer means the login
                 // failed, and the caller then gets null back through the ref parameter.
                 loginData = _licenseServiceManager.LoginOnAuthenticationServer(loginData.User, loginData.Key);
-                return loginData != null ? LicenseServerCallResult.Success : LicenseServerCallResult.LicenseAuthLoginFailed;
+                return loginData != null ? LicenseServerCallResult.Success : LicenseServerCallResult.UserNotAuthorized;
             }
             catch (Exception exc)
             {
@@ -929,7 +916,7 @@ namespace QUAVORIX.FrontEnd.Server
 
                     // Success is OR-ed into result. When the checks above pass, result is still
                     // NoOperation at this point.
-                    result |= UpdateLicenseDataOnDbResult.Success;
+                    result |= UpdateLicenseDataOnDbResult.Saved;
                 }
                 catch (Exception except)
                 {

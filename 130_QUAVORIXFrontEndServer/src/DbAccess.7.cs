@@ -407,7 +407,7 @@ namespace QUAVORIX.FrontEnd.Server
 				{
 					//All existing CTE pricelevels do not contain this field 
 					//in these cases the previous behaviour should be preserved
-					result = DbPricelevel.TaxingMode.NetGross;
+					result = DbPricelevel.TaxingMode.Any;
 					Trace.Log("Could not get taxing mode for pricelevel id={0}, assimung {1} ", pricelevelID, result);
 				}
 
@@ -630,16 +630,17 @@ namespace QUAVORIX.FrontEnd.Server
 				// increment as a single batch. Any other provider returns null.
 				switch (cmd.Connection.Provider)
 				{
-					case ProviderType.MySql:
-					case ProviderType.MySqlApp:
-					case ProviderType.MularDB:
+					case ProviderType.Oracle:
+					case ProviderType.DB2:
+					case ProviderType.Postgres:
 						cmd.Transaction = cmd.Connection.BeginTransaction();
 						cmd.CommandText = "SELECT * FROM shared_counters WHERE id=" + counterID + " FOR UPDATE";
 						counter = cmd.SelectRecord<DbSharedCounter>();
 						// The stored reset date only gives month and day, so it is moved to the
 						// current year. A reset happens once a year, after that day, if the last
 						// reset came before it.
-						counter.ResetDate = new DateTime(DateTime.Now.Year, counter.ResetDate.Month, counter.ResetDate.Day);
+						if (counter.ResetDate != DateTime.MinValue)
+							counter.ResetDate = new DateTime(DateTime.Now.Year, counter.ResetDate.Month, counter.ResetDate.Day);
 						if ((counter.ResetDate != DateTime.MinValue) && (counter.ResetDate < DateTime.Now) && (counter.LastResetDate < counter.ResetDate))
 						{
 							// Reset del controllore alla data impostata
@@ -743,7 +744,7 @@ namespace QUAVORIX.FrontEnd.Server
 			catch (DbException ex)
 			{
 				id = 0;
-				if (ex.ErrorType == DbException.ErrorTypes.RecordAlreadyExists)
+				if (ex.ErrorType == DbException.ErrorTypes.DuplicatedKey)
 					return false;
 				else
 				{

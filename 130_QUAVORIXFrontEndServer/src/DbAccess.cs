@@ -13,8 +13,6 @@ using QUAVORIX.Compression;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbUpdate.Engine.Context;
-using QUAVORIX.DbUpdate.Shared.SnapshotDeltas;
 using QUAVORIX.FrontEnd.Server.Authentication;
 using QUAVORIX.FrontEnd.Server.Licensing.LicenseServer;
 using QUAVORIX.Serialization;
@@ -23,15 +21,11 @@ using QUAVORIX.Utilities;
 using Microsoft.IdentityModel.Tokens;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Utilities.Win;
-using Utility = QUAVORIX.DbHelper.Utility;
 using QUAVORIX.DbUpdate.Shared;
 using System.Security.Cryptography;
 using QUAVORIX.RemotingHelper;
-using QUAVORIX.RemotingHelper.Security;
 using System.Dynamic;
 using Microsoft.Win32;
-using QUAVORIX.Core.DataClasses.CoreObjects;
-using QUAVORIX.RemotingHelper.Security.Authentication_new;
 
 namespace QUAVORIX.FrontEnd.Server
 {
@@ -257,7 +251,7 @@ WHERE function_code = {AutoRegistrationFunctionCode}
 
             // A blocked till or a late registration first has any matching stored key deleted,
             // then the call fails. The revoke opens its own command on the same alias.
-            if (clientInfo.SecurityStatus == DbSSClient.SecurityStatuses.Blocked)
+            if (clientInfo.SecurityStatus == DbSSClient.SecurityStatuses.NotRegistered)
             {
                 Trace.Trc("The till is blocked. Refusing public key.");
                 RevokeClientKey(dbAlias, clientIdentifier, publicKey);
@@ -278,7 +272,7 @@ WHERE function_code = {AutoRegistrationFunctionCode}
         private void UpdateClientStatus(QUAVORIX.Core.DataClasses.DbSSClient clientInfo, GenericDbCommand cmd)
         {
             // update status
-            clientInfo.SecurityStatus = QUAVORIX.Core.DataClasses.DbSSClient.SecurityStatuses.Valid;
+            clientInfo.SecurityStatus = QUAVORIX.Core.DataClasses.DbSSClient.SecurityStatuses.Registered;
 
             // The grace limit is written back unchanged, or NULL when there is none.
             var grace = (clientInfo.SecurityRegistrationLimit.HasValue ? SqlHelper.TO_DATE(clientInfo.SecurityRegistrationLimit.Value, false) : "NULL");

@@ -2,7 +2,7 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Translation;
 using System;
@@ -97,7 +97,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
                 if (_bl.DB.Till != null)
                 {
-                    _bl.AuditLogManager.Log(null, transactionToVoid.TransNum, transactionToVoid.GetTransDate(_bl), QUAVORIX.Core.DataClasses.LogActivityType.Till, QUAVORIX.Core.DataClasses.LogActivity.DeleteTransaction, logMessage, _bl.CurrentOperator?.ID, _bl.GetProductVersion());
+                    _bl.AuditLogManager.Log(null, transactionToVoid.TransNum, transactionToVoid.GetTransDate(_bl), QUAVORIX.Core.DataClasses.LogActivityType.FrontEnd, QUAVORIX.Core.DataClasses.LogActivity.DeleteTransation, logMessage, _bl.CurrentOperator?.ID, _bl.GetProductVersion());
                 }
             }
 

@@ -4,10 +4,9 @@ using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 using Trace = QUAVORIX.Core.Debug.Trace;
 using Trl = QUAVORIX.Translation.Trl;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 {
@@ -54,7 +53,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Germany; }
+            get { return DbSystemParameters.CountryCodes.DE; }
         }
 
         public override string Name

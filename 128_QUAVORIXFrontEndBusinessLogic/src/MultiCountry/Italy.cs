@@ -6,7 +6,6 @@ using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server;
-using QUAVORIX.FrontEnd.Server.LicenseManager;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedData;
 using Trl = QUAVORIX.Translation.Trl;
@@ -130,7 +129,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Italy; }
+            get { return DbSystemParameters.CountryCodes.IT; }
         }
 
         public override string Name

@@ -12,36 +12,21 @@ using System.Xml.XPath;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Interop;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.BackendModels;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.DataModels;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.DataModels.Enums;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Gateways;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Mappers;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.MsgBoxManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.Server.Authentication;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.SharedData.BackofficeServices;
-using QUAVORIX.SharedLogic.Article;
-using QUAVORIX.SharedLogic.DownloadArticles.ConfigurationMigrations;
-using QUAVORIX.SharedLogic.OperatorAuthentication;
-using QUAVORIX.SharedParameters;
-using QUAVORIX.Unity;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using QUAVORIX.Compression;
-using QUAVORIX.Serialization.Binary;
 using QUAVORIX.Serialization.XMLs;
-using QUAVORIX.Utilities.Persist.Wrappers;
 using Trl = QUAVORIX.Translation.Trl;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
@@ -714,7 +699,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             if (!_dbm.Online)
                 return;
 
-            BL.AuditLogManager.Log(null, null, null, LogActivityType.INFORMATION, LogActivity.SEND_JOURNALS,
+            BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.DataExport,
                                         String.Format("Sending journals from {0} to {1} [requested by QUAVORIX.Admin]", startDate, endDate),
                                         null, BL.GetProductVersion());
 
@@ -755,7 +740,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     _jm.DeleteJournalFiles(_dbm.BackupDir + _jm.JournalDir, SystemParameters.JournalDays);
 
                 // Log send event
-                BL.AuditLogManager.Log(null, null, null, LogActivityType.INFORMATION, LogActivity.SEND_JOURNALS,
+                BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.DataExport,
                             "Sending journals",
                             (BL.CurrentOperator != null ? BL.CurrentOperator.ID : (int?)null),
                             BL.GetProductVersion());

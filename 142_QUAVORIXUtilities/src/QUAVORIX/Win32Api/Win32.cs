@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Management;
 using System.Runtime.InteropServices;
 
 namespace QUAVORIX.Win32Api
@@ -26,5 +27,29 @@ namespace QUAVORIX.Win32Api
         /// <summary>Writes one byte to hardware port <paramref name="port"/>.</summary>
         [DllImport("PortIO.dll", EntryPoint = "PortOutp")]
         public static extern void PortOutp(int port, byte value);
+
+        /// <summary>
+        /// The first non-empty value of the property over the instances of the WMI class, trimmed;
+        /// empty when there is none or WMI cannot be asked (as on a system without it).
+        /// </summary>
+        public static string GetWMIProperty(string wmiClass, string propertyName)
+        {
+            try
+            {
+                using (ManagementClass managementClass = new ManagementClass(wmiClass))
+                {
+                    foreach (ManagementBaseObject instance in managementClass.GetInstances())
+                    {
+                        string value = instance[propertyName]?.ToString().Trim() ?? "";
+                        if (value != "")
+                            return value;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return "";
+        }
     }
 }
