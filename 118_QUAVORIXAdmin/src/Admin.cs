@@ -28,6 +28,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 using DbSubsidy = QUAVORIX.Core.DataClasses.DbSubsidy;
 
 namespace QUAVORIX.Admin
