@@ -28,6 +28,7 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid.Localization;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData;
+using QUAVORIX.Admin.Components;
 
 #endregion
 

@@ -11,6 +11,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.GraphicsHelper;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities.Win;
+using QUAVORIX.Admin.Components;
 
 #endregion
 

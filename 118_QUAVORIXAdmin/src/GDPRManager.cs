@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.Admin.Components;
 
 namespace QUAVORIX.Admin
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using QUAVORIX.Utilities;
+using QUAVORIX.Admin.Components;
 
 namespace QUAVORIX.Admin
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 
 using QUAVORIX.SharedData.DbData;
+using QUAVORIX.Admin.Components;
 
 namespace QUAVORIX.Admin
 {
