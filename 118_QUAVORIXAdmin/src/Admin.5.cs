@@ -24,6 +24,7 @@ using QUAVORIX.Utilities.Win;
 using QUAVORIX.FrontEnd.Server;
 using System.Text;
 using QUAVORIX.Admin.Plugins;
+using LicenseManager = QUAVORIX.FrontEnd.Server.LicenseManager;
 
 namespace QUAVORIX.Admin
 {

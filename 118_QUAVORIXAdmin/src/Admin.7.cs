@@ -18,6 +18,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 namespace QUAVORIX.Admin
 {

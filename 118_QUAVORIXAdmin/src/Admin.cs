@@ -30,6 +30,7 @@ using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 using DbSubsidy = QUAVORIX.Core.DataClasses.DbSubsidy;
+using DataMgr = QUAVORIX.DbHelper.DataMgr;
 
 namespace QUAVORIX.Admin
 {

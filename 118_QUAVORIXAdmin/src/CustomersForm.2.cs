@@ -11,6 +11,7 @@ using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using DataMgr = QUAVORIX.DbHelper.DataMgr;
 
 namespace QUAVORIX.Admin
 {

@@ -17,6 +17,7 @@ using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
+using DataMgr = QUAVORIX.DbHelper.DataMgr;
 
 namespace QUAVORIX.Admin
 {

@@ -9,6 +9,7 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.DbHelper;
+using DataMgr = QUAVORIX.DbHelper.DataMgr;
 
 namespace QUAVORIX.Admin
 {

@@ -12,6 +12,7 @@ using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
+using Padding = System.Windows.Forms.Padding;
 
 namespace QUAVORIX.Admin
 {
