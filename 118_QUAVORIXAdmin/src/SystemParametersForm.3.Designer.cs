@@ -26,6 +26,7 @@ namespace QUAVORIX.Admin
 {
     partial class SystemParametersForm
     {
+        // Controls that InitializeComponent creates.
         private DevExpress.XtraEditors.SimpleButton btLocalConfiguration;
         private DbComboBox cbBarcodeType;
         private DbComboBox cbCashbackPayment;
@@ -72,6 +73,8 @@ namespace QUAVORIX.Admin
         private GridColumn colLanguageDescription;
         private GridColumn colMainLanguage;
         private ColorPalette cpCustomPalette;
+        private QUAVORIX.Admin.Components.DbBoundCheckedListBox dbclbShops;
+        private QUAVORIX.Admin.Components.DbBoundCheckedListBox dbclbTills;
         private DbCheckEdit dbCustomerName;
         private DbCheckEdit dbEnableImagesReminders;
         private DbTextEdit edActivityLogDays;
@@ -86,11 +89,12 @@ namespace QUAVORIX.Admin
         private DbTimeEdit edCashflowStart;
         private DbTextEdit edClosedShiftsKeepDays;
         private DbTextEdit edCouponWhitelistDays;
-        private DbTextEdit edDKCashRoundFactor;
         private DbTextEdit edDateSeparator;
-        private DbTextEdit edDecimalSymbol;
         private DbTextEdit edDecimals;
+        private DbTextEdit edDecimalSymbol;
+        private QUAVORIX.Admin.Components.DbTextEdit edDeltaRetention;
         private DbTextEdit edDistrGrpPathPrefix;
+        private DbTextEdit edDKCashRoundFactor;
         private DbTextEdit edExpiredPlaceholderDays;
         private DbTextEdit edFiscalArchiviation;
         private DbTextEdit edJournalDays;
@@ -122,6 +126,8 @@ namespace QUAVORIX.Admin
         private DevExpress.XtraEditors.GroupControl grpClientHousekeeping;
         private DevExpress.XtraEditors.GroupControl grpCustomPalette;
         private DevExpress.XtraEditors.GroupControl grpDefaults;
+        private DevExpress.XtraEditors.GroupControl grpDeltaDb;
+        private DevExpress.XtraEditors.GroupControl grpDeltaDbTills;
         private DevExpress.XtraEditors.GroupControl grpDisplaySettings;
         private DevExpress.XtraEditors.GroupControl grpFiscalArchiving;
         private DevExpress.XtraEditors.GroupControl grpFrontendHousekeeping;
@@ -158,11 +164,13 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblCustomPalette;
         private QUAVORIXLabelControl lblDateFormats;
         private QUAVORIXLabelControl lblDateSeparator;
-        private QUAVORIXLabelControl lblDecimalSymbol;
         private QUAVORIXLabelControl lblDecimals;
+        private QUAVORIXLabelControl lblDecimalSymbol;
+        private QUAVORIX.Admin.Components.QUAVORIXLabelControl lblDeltaRetention;
         private QUAVORIXLabelControl lblDeviceCheckInterval;
         private QUAVORIXLabelControl lblDisplayCurrency;
         private QUAVORIXLabelControl lblDistrGrpPathPrefix;
+        private QUAVORIX.Admin.Components.QUAVORIXLabelControl lblEndTime;
         private QUAVORIXLabelControl lblExpenseNoteArticle;
         private QUAVORIXLabelControl lblExpiredPlaceholderDays;
         private QUAVORIXLabelControl lblFiscalArchiviation;
@@ -174,15 +182,16 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblMultiSplitRows;
         private QUAVORIXLabelControl lblNewBarcodeCounter;
         private QUAVORIXLabelControl lblOptionalDecimals;
-        private QUAVORIXLabelControl lblPayRoundFactor;
         private QUAVORIXLabelControl lblPaymentDifferenceArticle;
         private QUAVORIXLabelControl lblPaymentDifferenceDiscount;
+        private QUAVORIXLabelControl lblPayRoundFactor;
         private QUAVORIXLabelControl lblPluginCertificate;
         private QUAVORIXLabelControl lblPrintJobDays;
         private QUAVORIXLabelControl lblRoundFactor;
         private QUAVORIXLabelControl lblRoundingMethod;
         private QUAVORIXLabelControl lblSerializedTransactionsDays;
         private QUAVORIXLabelControl lblSplitBalanceArticle;
+        private QUAVORIX.Admin.Components.QUAVORIXLabelControl lblStartTime;
         private QUAVORIXLabelControl lblSystemCurrency;
         private QUAVORIXLabelControl lblSystemCurrencySymbol;
         private QUAVORIXLabelControl lblThousandSeparator;
@@ -199,10 +208,13 @@ namespace QUAVORIX.Admin
         private DevExpress.XtraTab.XtraTabPage tabMainParameters;
         private DevExpress.XtraTab.XtraTabPage tabOtherParameters;
         private DevExpress.XtraTab.XtraTabPage tabSalesParameters;
+        private QUAVORIX.Admin.Components.DbTimeEdit tedEndTime;
         private DbTimeEdit teDeviceCheckInterval;
+        private QUAVORIX.Admin.Components.DbTimeEdit tedStartTime;
         private DbTimeEdit teHousekeepingTime;
         private GridView vwApplyForPayments;
         private GridView vwNoteAmounts;
         private GridView vwSystemLanguages;
+        private DevExpress.XtraTab.XtraTabPage xtpDeltaDb;
     }
 }
