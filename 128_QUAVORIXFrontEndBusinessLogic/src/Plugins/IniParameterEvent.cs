@@ -1,0 +1,6 @@
+using QUAVORIX.Utilities;
+
+namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
+{
+    public delegate void IniParameterEvent(IniValue param, ref bool processed);
+}

@@ -1,0 +1,6 @@
+using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
+
+namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
+{
+    public delegate void NoteReadEvent(NoteInfo info);
+}

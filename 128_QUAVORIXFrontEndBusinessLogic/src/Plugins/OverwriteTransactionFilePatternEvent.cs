@@ -1,0 +1,4 @@
+namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
+{
+    public delegate void OverwriteTransactionFilePatternEvent(ref string filePattern);
+}
