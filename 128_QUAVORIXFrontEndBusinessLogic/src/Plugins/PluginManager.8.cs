@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.SuggestedSale;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Events;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
@@ -286,7 +285,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         public event BeforeSuggestSaleEvent OnBeforeSuggestedSale;
 
-        public bool BeforeSuggestedSale(SuggestedSaleInfo saleInfo)
+        public bool BeforeSuggestedSale(Core.DataClasses.SuggestedSale.SuggestedSaleInfo saleInfo)
         {
             bool result = false;
             if (OnBeforeSuggestedSale != null)
