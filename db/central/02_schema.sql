@@ -1267,6 +1267,7 @@ CREATE TABLE customers (
   visibility_criteria_id integer,
   voucher_balance_vat_id integer,
   zip_code varchar(255),
+  password varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE customers_no_card (
@@ -1575,7 +1576,7 @@ CREATE TABLE eula_data (
   approval_date timestamp,
   approval_operator_id integer,
   managed_server_service varchar(255),
-  version integer,
+  version varchar(20),
   PRIMARY KEY (id)
 );
 CREATE TABLE export_single_cashflow (
@@ -3552,9 +3553,27 @@ CREATE TABLE renranix_vouchers (
   valid_to timestamp
 );
 CREATE TABLE report_scheduling (
-  code varchar(255),
+  id integer,
+  code integer,
+  description varchar(255),
+  enable_ssl numeric(1),
   host varchar(255),
-  operator_id integer
+  mail_sender varchar(255),
+  operator_id integer,
+  printer_name varchar(255),
+  schedule integer,
+  schedule_action integer,
+  schedule_time integer,
+  schedule_type integer,
+  smtp_password varchar(255),
+  smtp_port integer,
+  smtp_server varchar(255),
+  smtp_username varchar(255),
+  time_lower_bound integer,
+  time_unit integer,
+  time_unit_ub integer,
+  time_upper_bound integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE report_scheduling_details (
   parameters_set text,
@@ -3563,6 +3582,7 @@ CREATE TABLE report_scheduling_details (
   report_type integer
 );
 CREATE TABLE report_scheduling_recip (
+  mail_recipient varchar(255),
   report_scheduling_id integer
 );
 CREATE TABLE report_scheduling_services (
