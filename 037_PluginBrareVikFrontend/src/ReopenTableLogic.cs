@@ -7,9 +7,10 @@ using QUAVORIX.FrontEnd.DataClasses;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using Trl = QUAVORIX.Translation.Trl;
 
 namespace Plugin.BrareVik.Frontend

@@ -1,5 +1,4 @@
 using DevExpress.Utils;
-using DevExpress.Utils.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -10,20 +9,11 @@ using DevExpress.XtraGrid.Views.Grid;
 using Newtonsoft.Json;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Import;
-using QUAVORIX.Admin.ImportSettingsAPI;
-using QUAVORIX.Admin.LocalSettings;
-using QUAVORIX.Admin.PriceGroup;
-using QUAVORIX.Admin.Service;
 using QUAVORIX.Admin.StandardForms.Extensions;
-using QUAVORIX.Admin.StandardForms.HealthCheckTools;
-using QUAVORIX.Admin.StandardForms.MenuEditor;
 using QUAVORIX.Admin.StandardForms.SwapManager;
-using QUAVORIX.Admin.StandardForms.Treeview;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Debug.NetLogging;
 using QUAVORIX.DbHelper;
 using QUAVORIX.DbUpdate;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -43,6 +33,7 @@ using System.Globalization;
 using System.Linq;
 using System.Management;
 using System.Windows.Forms;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {

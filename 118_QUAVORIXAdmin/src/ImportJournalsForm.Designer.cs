@@ -7,7 +7,6 @@ using System.Data;
 using System.Windows.Forms;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Compression;
-using QUAVORIX.Utilities.Tasks;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Utilities;
@@ -19,6 +18,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Admin;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin {
 	public class ImportJournalsForm : GenericAdminForm {

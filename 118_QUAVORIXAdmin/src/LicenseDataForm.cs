@@ -20,17 +20,13 @@ using QUAVORIX.Admin.Properties;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.CommonLogic.Licensing;
 using QUAVORIX.Core.CommonLogic.Logging;
-using QUAVORIX.Core.Compression;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.Interfaces;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.Server.Licensing;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.SharedData.CommonEnums;
-using QUAVORIX.SharedData.DataClasses;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedData.Licensing;
 using QUAVORIX.Translation;
@@ -1663,7 +1659,7 @@ namespace QUAVORIX.Admin
             string message = "";
             switch(callResult)
             {
-                case LicenseServerCallResult.OperationOk:
+                case LicenseServerCallResult.Success:
                     message = Trl.T("License data refreshed successfully");
                     break;
                 case LicenseServerCallResult.ServerDatabaseNotFound:
@@ -1695,7 +1691,7 @@ namespace QUAVORIX.Admin
                     break;
             }
             lblRefreshingStatus.Text = message;
-            if(callResult == LicenseServerCallResult.OperationOk)
+            if(callResult == LicenseServerCallResult.Success)
             {
                 // License data is reloaded before the update so the module records hold the new
                 // quantities. It is reloaded again afterwards so the screen shows what was saved.
@@ -1749,7 +1745,7 @@ namespace QUAVORIX.Admin
                 QUAVORIXMessageBox.Show(licenseServerResult + Trl.T(", please retry"), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (requestResultMessage != LicenseServerCallResult.OperationOk)
+            if (requestResultMessage != LicenseServerCallResult.Success)
             {
                 QUAVORIXMessageBox.Show(GetRequestResultMessage(requestResultMessage), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -1797,7 +1793,7 @@ namespace QUAVORIX.Admin
             this.btnRequestInternalLicense.Enabled = true;
             string message = GetRequestResultMessage(callResult);
             lblRefreshingStatus.Text = message;
-            if (callResult == LicenseServerCallResult.OperationOk)
+            if (callResult == LicenseServerCallResult.Success)
             {
                 ReloadLicenseData();
                 RestartCheckTimer();
@@ -1821,7 +1817,7 @@ namespace QUAVORIX.Admin
             string message = "";
             switch (res)
             {
-                case LicenseServerCallResult.OperationOk:
+                case LicenseServerCallResult.Success:
                     message = Trl.T("Internal license obtained successfully");
                     break;
                 case LicenseServerCallResult.ImportDataException:

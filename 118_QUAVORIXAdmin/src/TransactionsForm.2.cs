@@ -14,7 +14,6 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Compression;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.SharedData;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Messaging;
 using QUAVORIX.Serialization;
@@ -130,7 +129,7 @@ namespace QUAVORIX.Admin
 
             // For French shops the invoice box and print-status icon are disabled before the print
             // status is read; every other country gets them enabled.
-            if ((CountryCodes)PricelevelsForm.GetCountryByShopID((SafeConvert.ToInt32(table["shop_id"]))) == CountryCodes.FR)
+            if ((DbSystemParameters.CountryCodes)PricelevelsForm.GetCountryByShopID((SafeConvert.ToInt32(table["shop_id"]))) == DbSystemParameters.CountryCodes.FR)
             {
                 edInvoice.Enabled = false;
                 pbPrintAvailable.Enabled = false;

@@ -228,10 +228,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // 0, are listed. Otherwise every operator returned by GetOperators(false) is
                     // listed.
                     List<int> operatorUniqueList = new List<int>();
-                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.individual ||
-                        DB.Shop.SecondaryShiftType == DbShift.ClosingType.global ||
-                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.individual ||
-                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.global)
+                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTill ||
+                        DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay ||
+                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTill ||
+                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay)
                     {
                         DbShift[] shifts;
                         DbShift standardShift;
@@ -560,9 +560,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // none. Otherwise training stays on for the next shift and a warning is shown.
                 if (Training && !TrainingShift)
                 {
-                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.none &&
-                        (DB.Shop.PrimaryShiftType == DbShift.ClosingType.login ||
-                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.none))
+                    if (DB.Shop.SecondaryShiftType == DbShift.ClosingType.EndOfDay &&
+                        (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator ||
+                        DB.Shop.PrimaryShiftType == DbShift.ClosingType.EndOfDay))
                     {
                         msg = Trl.T("Warning!\nThe training mode was disabled by operator logout!");
                         SetTraining(false, CurrentTransaction);
@@ -644,7 +644,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         try
                         {
-                            AuditLogManager.Log(null, null, null, LogActivityType.Exit, LogActivity.ApplicationTerminate, string.Empty, CurrentOperator != null ? CurrentOperator.ID : (int?)null, GetProductVersion());
+                            AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalShutDown, string.Empty, CurrentOperator != null ? CurrentOperator.ID : (int?)null, GetProductVersion());
                         }
                         catch (Exception e)
                         {
@@ -654,7 +654,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 if (DB != null && DB.Till != null)
                 {
-                    AuditLogManager.Log(null, null, null, LogActivityType.Exit, LogActivity.ApplicationTerminate, terminateMode.ToString(), CurrentOperator != null ? CurrentOperator.ID : (int?)null, GetProductVersion());
+                    AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalShutDown, terminateMode.ToString(), CurrentOperator != null ? CurrentOperator.ID : (int?)null, GetProductVersion());
                 }
                 // Shutdown continues even if the logout fails. Each following step is wrapped
                 // separately so that one failure does not skip the others, and the terminate event

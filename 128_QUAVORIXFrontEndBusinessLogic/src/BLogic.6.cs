@@ -555,7 +555,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         if (login || cancel)
           this.DiscardedBarcodes.Clear();
-        this.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, (object) BarcodeReaderCommand.ClearBuffer, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, (object) BarcodeReaderCommand.Enable, (object[]) null);
         Trace.Trc("End InitTransaction");
         Trace.Trc("\n____________________________________________________________\n");
         this.Services.PluginEventManager.ClearInvokeDelegateCalled();
@@ -673,7 +673,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     public bool CheckForcedTillClosing(ref bool forceNoShowTables)
     {
       bool flag = false;
-      if (this.PrimaryShift != null && this.PrimaryShift.Type == DbShift.ClosingType._24Hours)
+      if (this.PrimaryShift != null && this.PrimaryShift.Type == DbShift.ClosingType.ByTill24Hours)
       {
         if (this.IsCloseShiftInProgress)
           return true;

@@ -22,6 +22,7 @@ using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 // ReSharper disable once CheckNamespace
 namespace QUAVORIX.FrontEnd.BusinessLogic;
@@ -467,7 +468,7 @@ public partial class MessageServiceProcessor : ITableMessagingService
             if (shift.Equals(tr))
             {
                 bool doClose = true;
-                if (shift.Type == DbShift.ClosingType.BS)
+                if (shift.Type == DbShift.ClosingType.EndOfDay)
                 {
                     DateTime customTime;
                     customTime = BL.BookkeepingDate;

@@ -87,7 +87,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return PayAtTableResult.Forbidden;
             if (!this.BL.DB.GetPermissionByProfileFunction(dbOperator.PermissionProfileID, "PayTransaction") || this.BL.CheckTillIsOrderTakingOnly(false, false))
                 return PayAtTableResult.Forbidden;
-            if (this.BL.DB.Shop.PrimaryShiftType != DbShift.ClosingType.Timestamp)
+            if (this.BL.DB.Shop.PrimaryShiftType != DbShift.ClosingType.ByTill24Hours)
             {
                 bool flag1 = false;
                 bool flag2 = false;
@@ -108,9 +108,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
                 bool shiftOpen;
-                if (this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Operator || this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.Till || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.Till)
+                if (this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator || this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTill || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTill)
                     shiftOpen = flag3;
-                else if (this.BL.DB.Shop.SecondaryShiftType != DbShift.ClosingType.Timestamp)
+                else if (this.BL.DB.Shop.SecondaryShiftType != DbShift.ClosingType.ByTill24Hours)
                     shiftOpen = flag2;
                 else
                     shiftOpen = flag1;
@@ -189,7 +189,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             Trace.TrcFull("A suspended transaction has an amount to pay <= 0.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
                         }
-                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.IdentificationOnly)
+                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.Identification)
                         {
                             Trace.TrcFull("A suspended transaction contains a customer type different from 'identification only'.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
@@ -328,7 +328,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                     else
                     {
-                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.IdentificationOnly)
+                        if (transaction.Customer != null && transaction.Customer.Data.Type != DbCustomer.Types.Identification)
                         {
                             Trace.TrcFull("A suspended transaction contains a customer type different from 'identification only'.\nThe transaction is not valid for the PayAtTable management.");
                         }
@@ -499,7 +499,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 transaction.SetTransDate(this.BL.GetTransactionTimestamp());
                 transaction.BookkeepingDate = this.BL.BookkeepingDate;
                 if (countAlreadyPrintedReceipts > 0)
-                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.FiscalReceipt, (TransMaster)transaction), countAlreadyPrintedReceipts);
+                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Receipt, (Transaction)transaction), countAlreadyPrintedReceipts);
                 if (this.CloseTransaction(transaction))
                 {
                     string xml = this.BL.SerializeToPrinter(transaction);
@@ -518,7 +518,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return (object)transaction.PrintImage;
                 }
             }
-            this.BL.DBM.Suspensions.SuspendTable((TransMaster)transaction, false);
+            this.BL.DBM.Suspensions.SuspendTable((Transaction)transaction, false);
             this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object)true);
             return (object)num;
         }

@@ -466,7 +466,7 @@ CREATE TABLE admin_usage_log (
 );
 CREATE TABLE all_tills (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   shop_id integer,
   PRIMARY KEY (id)
@@ -1267,6 +1267,7 @@ CREATE TABLE customers (
   visibility_criteria_id integer,
   voucher_balance_vat_id integer,
   zip_code varchar(255),
+  password varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE customers_no_card (
@@ -1575,7 +1576,7 @@ CREATE TABLE eula_data (
   approval_date timestamp,
   approval_operator_id integer,
   managed_server_service varchar(255),
-  version integer,
+  version varchar(20),
   PRIMARY KEY (id)
 );
 CREATE TABLE export_single_cashflow (
@@ -2098,7 +2099,7 @@ CREATE TABLE location_criteria (
 );
 CREATE TABLE locations (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   region_id integer,
   PRIMARY KEY (id)
@@ -2622,7 +2623,7 @@ CREATE TABLE payments (
   ask_signature numeric(1),
   authorization_immediate numeric(1),
   causal_required numeric(1),
-  code integer,
+  code varchar(20),
   comment_required numeric(1),
   description varchar(255),
   is_valid numeric(1),
@@ -3027,7 +3028,7 @@ CREATE TABLE pricelevels (
   id integer,
   apply_vat integer,
   calculated_price_percent numeric(18,6),
-  code integer,
+  code varchar(20),
   delivery_partner_id integer,
   delivery_type_id integer,
   description varchar(255),
@@ -3447,7 +3448,7 @@ CREATE TABLE region_taxes (
 CREATE TABLE regions (
   id integer,
   cashback_payment_id integer,
-  code integer,
+  code varchar(20),
   country integer,
   currency_ratio_denumerator numeric(18,6),
   currency_ratio_numerator numeric(18,6),
@@ -3552,9 +3553,27 @@ CREATE TABLE renranix_vouchers (
   valid_to timestamp
 );
 CREATE TABLE report_scheduling (
-  code varchar(255),
+  id integer,
+  code integer,
+  description varchar(255),
+  enable_ssl numeric(1),
   host varchar(255),
-  operator_id integer
+  mail_sender varchar(255),
+  operator_id integer,
+  printer_name varchar(255),
+  schedule integer,
+  schedule_action integer,
+  schedule_time integer,
+  schedule_type integer,
+  smtp_password varchar(255),
+  smtp_port integer,
+  smtp_server varchar(255),
+  smtp_username varchar(255),
+  time_lower_bound integer,
+  time_unit integer,
+  time_unit_ub integer,
+  time_upper_bound integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE report_scheduling_details (
   parameters_set text,
@@ -3563,6 +3582,7 @@ CREATE TABLE report_scheduling_details (
   report_type integer
 );
 CREATE TABLE report_scheduling_recip (
+  mail_recipient varchar(255),
   report_scheduling_id integer
 );
 CREATE TABLE report_scheduling_services (
@@ -4343,7 +4363,7 @@ CREATE TABLE shops (
   cashflow_time integer,
   cashflow_weekly_day integer,
   city varchar(255),
-  code integer,
+  code varchar(20),
   company_name varchar(255),
   country varchar(255),
   cover_article_id integer,
@@ -4960,7 +4980,7 @@ CREATE TABLE tills (
   cardloader_closing_template_id integer,
   cardloader_printmode integer,
   cardloader_withdrawal_id integer,
-  code integer,
+  code varchar(20),
   concept_store_id integer,
   course_display_mode numeric(1),
   credit_card_tip_article_id integer,
@@ -5720,7 +5740,7 @@ CREATE TABLE transactions (
 );
 CREATE TABLE uom_groups (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   PRIMARY KEY (id)
 );
@@ -5762,7 +5782,7 @@ CREATE TABLE vat_overrides (
 );
 CREATE TABLE vats (
   id integer,
-  code integer,
+  code varchar(20),
   description varchar(255),
   notes text,
   rt_vat_id integer,
