@@ -44,6 +44,8 @@ namespace QUAVORIX.Admin.Components
         private bool loadingSelection;
         private bool enableUpdate = true, enableInsert = true, enableDelete = true, enableUndo = true, enableClean = true, enableSearch = true;
         private int[] columnWidths, calculatedColumnWidths;
+        private bool selectionReadOnly;
+        private readonly List<BaseEdit> lockedEditors = new List<BaseEdit>();
         private WaitingForm waitForm;
 
         public FormBase()
@@ -82,13 +84,13 @@ namespace QUAVORIX.Admin.Components
 
         #region Properties
         [Category("QUAVORIX Admin"), DefaultValue(true)]
-        public bool EnableToolbarUpdate { get => enableUpdate && !ReadOnly; set => enableUpdate = value; }
+        public bool EnableToolbarUpdate { get => enableUpdate && !ReadOnly && !SelectionLocked; set => enableUpdate = value; }
 
         [Category("QUAVORIX Admin"), DefaultValue(true)]
         public bool EnableToolbarInsert { get => enableInsert && !ReadOnly; set => enableInsert = value; }
 
         [Category("QUAVORIX Admin"), DefaultValue(true)]
-        public bool EnableToolbarDelete { get => enableDelete && !ReadOnly; set => enableDelete = value; }
+        public bool EnableToolbarDelete { get => enableDelete && !ReadOnly && !SelectionLocked; set => enableDelete = value; }
 
         [Category("QUAVORIX Admin"), DefaultValue(true)]
         public bool EnableToolbarUndo { get => enableUndo; set => enableUndo = value; }
@@ -104,6 +106,26 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool ReadOnly { get; set; }
+
+        /// <summary>
+        /// The records shown may be saved even when they are read-only for the operator (their
+        /// READONLY column in the search list); the form then guards the parts it must itself.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IgnoreReadOnlyForUpdate { get; set; }
+
+        /// <summary>
+        /// The fields of disabled editors are left out when the form checks whether the operator
+        /// changed the records (their values are the program's).
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool SkipDisabledControlsCheck { get; set; }
+
+        /// <summary>
+        /// True while the records shown are read-only for the operator and the form does not
+        /// ignore it: they cannot be saved or deleted and their editors are locked.
+        /// </summary>
+        private bool SelectionLocked => selectionReadOnly && !IgnoreReadOnlyForUpdate;
 
         [Category("QUAVORIX Admin"), DefaultValue(false)]
         public bool HideSearchGrid
@@ -311,6 +333,7 @@ namespace QUAVORIX.Admin.Components
             if (!EnableToolbarInsert || !Allowed(BeforeActionInsert) || !DiscardModifiedFormData())
                 return;
             dbController.Clear();
+            LockReadOnlySelection(false);
             dbController.AddRecord(0);
             SelectionChanged?.Invoke();
         }
@@ -377,6 +400,7 @@ namespace QUAVORIX.Admin.Components
             grdSearch.DataSource = null;
             loadingSelection = false;
             dbController.Clear();
+            LockReadOnlySelection(false);
             SelectionChanged?.Invoke();
         }
 
@@ -411,7 +435,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public bool DiscardModifiedFormData()
         {
-            bool modified = !ReadOnly && dbController.SelectedRecords.RecordCount > 0 && dbController.IsDataModified(null);
+            bool modified = !ReadOnly && !SelectionLocked && dbController.SelectedRecords.RecordCount > 0 && dbController.IsDataModified(SkipDisabledControlsCheck ? DisabledFieldNames() : null);
             BeforeLeaveRow?.Invoke(ref modified);
             if (!modified)
                 return true;
@@ -445,12 +469,42 @@ namespace QUAVORIX.Admin.Components
                 if (!DiscardModifiedFormData())
                     return;
                 dbController.LoadRecords(ids);
+                LockReadOnlySelection(IsSelectionReadOnly());
                 SelectionChanged?.Invoke();
             }
             finally
             {
                 loadingSelection = false;
             }
+        }
+
+        /// <summary>
+        /// Locks the editors of the records shown when they are read-only for the operator, and
+        /// unlocks those it locked when they are not.
+        /// </summary>
+        private void LockReadOnlySelection(bool readOnlySelection)
+        {
+            selectionReadOnly = readOnlySelection;
+            foreach (BaseEdit edit in lockedEditors)
+                edit.ReadOnly = false;
+            lockedEditors.Clear();
+            if (!SelectionLocked)
+                return;
+            foreach (IDbControl control in dbController.GetDbControls())
+                if (control.Control is BaseEdit edit && !edit.ReadOnly)
+                {
+                    edit.ReadOnly = true;
+                    lockedEditors.Add(edit);
+                }
+        }
+
+        private StringCollection DisabledFieldNames()
+        {
+            var names = new StringCollection();
+            foreach (IDbControl control in dbController.GetDbControls())
+                if (!string.IsNullOrEmpty(control.DbFieldName) && !control.Control.Enabled && !names.Contains(control.DbFieldName))
+                    names.Add(control.DbFieldName);
+            return names;
         }
 
         private List<DataRow> SelectedSearchRows()

@@ -35,6 +35,13 @@ namespace QUAVORIX.Tests
             }
 
             public DataTable SearchRows => (DataTable)grdSearch.DataSource;
+
+            public void ShowRow(int rowHandle)
+            {
+                vwSearch.ClearSelection();
+                vwSearch.FocusedRowHandle = rowHandle;
+                vwSearch.SelectRow(rowHandle);
+            }
         }
 
         [Fact]
@@ -95,6 +102,38 @@ namespace QUAVORIX.Tests
                 form.edCode.Text = "7";
                 Assert.False(form.ActionUpdate());
                 Assert.Equal(0L, Convert.ToInt64(Globals.Server.ExecuteScalar(db.Alias, "SELECT COUNT(*) FROM comments")));
+            }
+        }
+
+        [Fact]
+        public void RecordReadOnlyForTheOperatorIsLocked()
+        {
+            using (var db = new AdminDatabase("comments", "lan_comments"))
+            using (var form = new CommentsTestForm())
+            {
+                db.Execute("INSERT INTO comments (id, code, description, editable) VALUES (1, 7, 'Theirs', 1), (2, 8, 'Mine', 1)");
+                form.dbController.SearchStatement = new[] { "SELECT c.id, c.code, c.description, CASE WHEN c.code = 7 THEN '1' ELSE '0' END AS READONLY", "FROM comments c", "ORDER BY c.code" };
+                form.ActionSearch();
+                Assert.Equal("7", form.edCode.Text);
+                Assert.True(form.IsSelectionReadOnly());
+                Assert.False(form.EnableToolbarUpdate);
+                Assert.False(form.EnableToolbarDelete);
+                Assert.True(form.edCode.ReadOnly);
+                Assert.False(form.ActionUpdate());
+
+                form.ShowRow(1);
+                Assert.Equal("8", form.edCode.Text);
+                Assert.True(form.EnableToolbarUpdate);
+                Assert.False(form.edCode.ReadOnly);
+                form.medDescription.Text = "Still mine";
+                Assert.True(form.ActionUpdate());
+                Assert.Equal("Still mine", Globals.SelectRecord("comments", 2)["description"]);
+                Assert.Equal("Theirs", Globals.SelectRecord("comments", 1)["description"]);
+
+                form.IgnoreReadOnlyForUpdate = true;
+                form.ShowRow(0);
+                Assert.True(form.EnableToolbarUpdate);
+                Assert.False(form.edCode.ReadOnly);
             }
         }
 
