@@ -103,7 +103,7 @@ namespace Plugin.ProfitCenters.Admin
         {
             var control = sender as DbSearchComboBox;
 
-            LOG.Write(LogLvl.VERBOSE, "cbDefaultProfitCenter_EditValueChanged1");
+            Trace.TrcFull("cbDefaultProfitCenter_EditValueChanged1");
 
             // SafeConvert turns a missing value into an id the loader treats as "no profit
             // center".
@@ -121,7 +121,7 @@ namespace Plugin.ProfitCenters.Admin
         {
             var control = sender as DbSearchComboBox;
 
-            LOG.Write(LogLvl.VERBOSE, "cbDefaultProfitCenter_Enter1");
+            Trace.TrcFull("cbDefaultProfitCenter_Enter1");
 
             int value = SafeConvert.ToInt32((sender as DbSearchComboBox)?.DbValue);
             if (control != null)
