@@ -946,7 +946,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
         {
             DbTextEdit vatLab = LookForControl(sf, "edCustVat") as DbTextEdit;
 
-            if (QUAVORIX.Admin.Admin.SystemParameters.Country == Countries.Italy)
+            if (QUAVORIX.Admin.Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.IT)
             {
                 // The first two characters are skipped, so a value like "IT01234567890" is checked
                 // as "01234567890". A value shorter than two characters makes Substring throw.
@@ -1183,7 +1183,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
                 }
             }
 
-            if (QUAVORIX.Admin.Admin.SystemParameters.Country == Countries.Italy)
+            if (QUAVORIX.Admin.Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.IT)
             {
                 string valCF = DbCustomer.CheckItalianCF(fisCode.Text);
 

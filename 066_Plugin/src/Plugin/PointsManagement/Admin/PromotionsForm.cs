@@ -299,7 +299,7 @@ namespace Plugin.PointsManagement.Admin
                             // promotion is applied, so this action requires manual activation.
                             // This message sets no column error on the row.
                             if ((SafeConvert.ToInt32(r["ACTIVATION_ACTION"]) == actionGiveMoneyFromPoints) && 
-                                (SafeConvert.ToInt32(cbActivationMode.DbValue) != (int)PromotionActivationTypes.MANUAL))
+                                (SafeConvert.ToInt32(cbActivationMode.DbValue) != (int)DbPromotion.ActivationModes.Manual))
                             {
                                 msg = Trl.T("You must set the activation mode as manual");
                             }
