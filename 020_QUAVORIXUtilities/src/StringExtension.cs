@@ -9,6 +9,27 @@ namespace QUAVORIX.Utilities
 {
     public static class StringExtension
     {
+        /// <summary>Base64 of the text's UTF-8 bytes.</summary>
+        public static string ToBase64UTF8(this string value)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(value ?? ""));
+        }
+
+        /// <summary>The text whose UTF-8 bytes the Base64 value holds.</summary>
+        public static string FromBase64UTF8(this string value)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(value ?? ""));
+        }
+
+        /// <summary>The values as text (invariant culture), in order.</summary>
+        public static System.Collections.Specialized.StringCollection ToStringCollection<T>(this IEnumerable<T> values)
+        {
+            var collection = new System.Collections.Specialized.StringCollection();
+            foreach (T value in values)
+                collection.Add(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+            return collection;
+        }
+
         public static string Escape(this string args)
         {
             // Doubled braces let the text pass through as a literal format string; null input
@@ -50,6 +71,25 @@ namespace QUAVORIX.Utilities
         {
             return string.IsNullOrEmpty(value) ? value :
                 value.Length <= maxLength ? value : value.Substring(0, maxLength);
+        }
+
+        /// <summary>
+        /// How many of the four kinds of characters the password holds: lower case letters, upper
+        /// case letters, digits and others (e.g. "Abc1" gives 3).
+        /// </summary>
+        public static int CheckPasswordPolicy(this string password)
+        {
+            if (string.IsNullOrEmpty(password))
+                return 0;
+            bool lower = false, upper = false, digit = false, other = false;
+            foreach (char c in password)
+            {
+                lower |= char.IsLower(c);
+                upper |= char.IsUpper(c);
+                digit |= char.IsDigit(c);
+                other |= !char.IsLetterOrDigit(c);
+            }
+            return (lower ? 1 : 0) + (upper ? 1 : 0) + (digit ? 1 : 0) + (other ? 1 : 0);
         }
 
         /// <summary>True when the text is not empty and holds only the digits 0-9.</summary>

@@ -15,10 +15,9 @@ using QUAVORIX.FrontEnd.UserInterface.Controls;
 // WPF Controls
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 
-using QUAVORIX.FrontEnd.BusinessLogic.BusinessModels;
-using QUAVORIX.FrontEnd.UserInterface.WPF.Controls.OrderMarker;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 
 namespace Plugin.BrareVik.Frontend
 {

@@ -42,7 +42,10 @@ namespace QUAVORIX.FrontEnd.Terminal
 				}
 			}
 		}
-		private const PixelFormat bitmapPixelFormat = PixelFormat.Format16bppRgb565;
+		/// <summary>
+		/// 16-bit frame buffers, except under Mono, whose GDI+ cannot draw into them.
+		/// </summary>
+		internal static readonly PixelFormat bitmapPixelFormat = Type.GetType("Mono.Runtime") == null ? PixelFormat.Format16bppRgb565 : PixelFormat.Format32bppRgb;
 		public Bitmap FrameBuffer;
 		public Rectangle Bounds
 		{
@@ -191,7 +194,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 						return 2;
 					case BorderStyles.BorderThick:
 						return 3;
-					case BorderStyles.BorderNone:
+					case BorderStyles.None:
 					default:
 						return 0;
 				}
@@ -199,7 +202,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 		}
 		private Rectangle bounds;
 		private Rectangle rect;
-		public BorderStyles BorderStyle = BorderStyles.BorderNone;
+		public BorderStyles BorderStyle = BorderStyles.None;
 		private Color backColor = Color.Transparent;
 		private Color foreColor = Color.Black;
 		public List<RemoteControl> RemoteControls;

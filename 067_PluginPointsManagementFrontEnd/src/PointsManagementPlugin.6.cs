@@ -14,7 +14,6 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Core.DataClasses.Login;
 
 namespace Plugin.PointsManagement.FrontEnd
 {

@@ -9,77 +9,35 @@ using System.Windows.Forms;
 using Autofac;
 using Autofac.Extras.AggregateService;
 using Newtonsoft.Json;
-using QUAVORIX.FrontEnd.BusinessLogic.Devices;
-using QUAVORIX.FrontEnd.BusinessLogic.Devices.SCD;
-using QUAVORIX.FrontEnd.BusinessLogic.EmbeddedCardReader;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.EftPaymentConfirmation;
-using QUAVORIX.FrontEnd.BusinessLogic.MultiCountryPerItemOnlineTransaction;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.ServerMethodParsing;
-using QUAVORIX.FrontEnd.BusinessLogic.Statistics;
-using QUAVORIX.FrontEnd.BusinessLogic.Transactions.PaymentHelpers;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Enumerators;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.Functions;
-using QUAVORIX.Core.DataClasses.Functions.Browsable;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.DebugReports.Interfaces;
-using QUAVORIX.FrontEnd.BusinessLogic.Enumerators;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
-using QUAVORIX.FrontEnd.BusinessLogic.SrvConfigSettings;
-using QUAVORIX.FrontEnd.DataClasses.Functions.Browsable;
-using QUAVORIX.FrontEnd.DataClasses.Functions.Browsable.TransactionData;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.LocalDatabase.DataContexts.ModelData;
-using QUAVORIX.FrontEnd.LocalDatabase.Extensions;
-using QUAVORIX.FrontEnd.NetworkClient;
-using QUAVORIX.FrontEnd.SharedClasses.SystemMessages;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Messaging;
-using QUAVORIX.Messaging.MessagesClient;
-using QUAVORIX.Messaging.MessagesData;
-using QUAVORIX.NetworkClient;
 using QUAVORIX.Promotion;
 using QUAVORIX.SharedLogic;
 using Point = System.Drawing.Point;
 using Trace = QUAVORIX.Core.Debug.Trace;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Configuration;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ServerContextManager.DocumentAdapters;
-using QUAVORIX.FrontEnd.BusinessLogic.Miscellaneous;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Persist.Base;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.SharedData.SeatReservations;
 using QUAVORIX.Update.Components;
-using static QUAVORIX.FrontEnd.BusinessLogic.Adapters.Configuration.ConfigurationAdapter;
 using static QUAVORIX.FrontEnd.BusinessLogic.BLogic;
-using static QUAVORIX.FrontEnd.Devices.SharedInterfaces.FiscalDevice;
-using ResumeTypes = QUAVORIX.Core.DataClasses.DbTransaction.ResumeTypes;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Sync;
-using static QUAVORIX.FrontEnd.LocalDatabase.ExtendedMenu;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Lucca;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrinterManagerRecalculator;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.KitchenDDR.MenuRecalculation;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.KitchenDDR;
-using QUAVORIX.NetworkMessages.SharedData;
-using QUAVORIX.FrontEnd.Server.ServerTransportObjects;
 using System.Runtime.CompilerServices;
-using QUAVORIX.FrontEnd.BusinessLogic.Interfaces.Functions;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Tickets;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrintCenters.Helpers;
 
 // Disable error: (non-asynchronous method...)
 #pragma warning disable 1998
@@ -95,17 +53,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// value was set.
 		/// </summary>
 		public bool DevicesDisabled { get => devicesDisabled || closingTransaction; set => devicesDisabled = value; }
-
-		enum CloseTransactionStatus
-		{
-			OK,
-			ConsistencyCheckFailed,
-			AbortedByPlugin,
-			Exception,
-			CommitOperationFailed,
-			CustomerCalculateBalanceOperationFailed,
-			Suspended
-		}
 
 		private CloseTransactionStatus InternalCloseTransaction(Transaction transaction, bool isForegroundTransaction, out bool transactionWritten)
 		{

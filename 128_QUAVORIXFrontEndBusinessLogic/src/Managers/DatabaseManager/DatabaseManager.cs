@@ -25,7 +25,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server.Authentication;
 using QUAVORIX.FrontEnd.Server.Authentication.Registration;
-using QUAVORIX.FrontEnd.SharedClasses.DataClasses;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
@@ -35,6 +34,7 @@ using QUAVORIX.Utilities.Identity;
 using QUAVORIX.Win32Api;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using Trace = QUAVORIX.Core.Debug.Trace;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
 {

@@ -10,11 +10,9 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Messaging;
-using QUAVORIX.Messaging.Services;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Messaging.Tables;
 
-using static QUAVORIX.FrontEnd.SharedClasses.CrudOperationEnumClass;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
 {
