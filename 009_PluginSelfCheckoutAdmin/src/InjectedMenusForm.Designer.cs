@@ -93,8 +93,8 @@ namespace Plugin.SelfCheckout.Admin
             this.grdMenuSCOVisible.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 
             this.grdMenuSCOVisible.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("SHOP_ID", "Shop", new string[] { "SELECT shops.id,CAST(shops.code AS VARCHAR(30))||' '||shops.description", "FROM shops", "!!ShopsFilter", "ORDER BY shops.code" }, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.View, null, Color.Transparent, GridColumnFieldTypes.Both, false, DbSortMode.None),
-            new GridColumnData("SCO_VISIBLE", "Sold via SelfCheckout", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.View, null, Color.Red, GridColumnFieldTypes.Both, false, DbSortMode.None)});
+            new GridColumnData("SHOP_ID", "Shop", new string[] { "SELECT shops.id,CAST(shops.code AS VARCHAR(30))||' '||shops.description", "FROM shops", "!!ShopsFilter", "ORDER BY shops.code" }, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("SCO_VISIBLE", "Sold via SelfCheckout", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdMenuSCOVisible.DbController = this.dbController;
             this.grdMenuSCOVisible.DbTableName = "MENU_SCO_SHOPS";
             this.grdMenuSCOVisible.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -454,8 +454,8 @@ namespace Plugin.SelfCheckout.Admin
       this.grdSCOHelpPages.CanMerge = false;
       this.grdSCOHelpPages.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
       this.grdSCOHelpPages.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-        new QUAVORIX.Admin.Components.GridColumnData("PAGE_NAME", "Help page", null, QUAVORIX.Admin.Components.DbSearchMode.DontSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
-        new QUAVORIX.Admin.Components.GridColumnData("INTERNAL_PAGE", "Internal page", null, QUAVORIX.Admin.Components.DbSearchMode.DontSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Ascending)});
+        new QUAVORIX.Admin.Components.GridColumnData("PAGE_NAME", "Help page", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+        new QUAVORIX.Admin.Components.GridColumnData("INTERNAL_PAGE", "Internal page", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
       this.grdSCOHelpPages.DbController = this.dbController;
       this.grdSCOHelpPages.DbTableName = "SCO_HELP_PAGES";
       this.grdSCOHelpPages.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -537,14 +537,14 @@ namespace Plugin.SelfCheckout.Admin
       this.grdSCOAdminFunctions.CanMerge = false;
       this.grdSCOAdminFunctions.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
       this.grdSCOAdminFunctions.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-        new QUAVORIX.Admin.Components.GridColumnData("FUNCTION_CODE", "Function", null, QUAVORIX.Admin.Components.DbSearchMode.DontSearch, new QUAVORIX.Admin.Components.ComboItem[] {
+        new QUAVORIX.Admin.Components.GridColumnData("FUNCTION_CODE", "Function", null, QUAVORIX.Admin.Components.DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
         new QUAVORIX.Admin.Components.ComboItem(1, "Shutdown SelfCheckout"),
         new QUAVORIX.Admin.Components.ComboItem(2, "Till closing"),
         new QUAVORIX.Admin.Components.ComboItem(3, "Fiscal closing"),
         new QUAVORIX.Admin.Components.ComboItem(4, "Refresh database"),
         new QUAVORIX.Admin.Components.ComboItem(5, "Close program"),
         new QUAVORIX.Admin.Components.ComboItem(6, "Reboot"),
-        new QUAVORIX.Admin.Components.ComboItem(7, "Switch to FrontEnd")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Ascending)});
+        new QUAVORIX.Admin.Components.ComboItem(7, "Switch to FrontEnd")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
       this.grdSCOAdminFunctions.DbController = this.dbController;
       this.grdSCOAdminFunctions.DbTableName = "SCO_ADMIN_FUNCTIONS";
       this.grdSCOAdminFunctions.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -778,7 +778,7 @@ namespace Plugin.SelfCheckout.Admin
       // 
       this.edInactivityTimeout.DbController = this.dbController;
       this.edInactivityTimeout.DbFieldName = "INACTIVITY_TIMEOUT_SECS";
-      this.edInactivityTimeout.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Int;
+      this.edInactivityTimeout.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
       this.edInactivityTimeout.LabelControl = this.lblInactivityTimeout;
       this.edInactivityTimeout.Location = new System.Drawing.Point(205, 245);
       this.edInactivityTimeout.Name = "edInactivityTimeout";
@@ -989,8 +989,8 @@ namespace Plugin.SelfCheckout.Admin
       this.grdExposedFields.CanMerge = false;
       this.grdExposedFields.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
       this.grdExposedFields.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-        new QUAVORIX.Admin.Components.GridColumnData("TABLE_NAME", "Table name", null, QUAVORIX.Admin.Components.DbSearchMode.DontSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.ReadOnly, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
-        new QUAVORIX.Admin.Components.GridColumnData("FIELD_NAME", "Field name", null, QUAVORIX.Admin.Components.DbSearchMode.DontSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Ascending)});
+        new QUAVORIX.Admin.Components.GridColumnData("TABLE_NAME", "Table name", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+        new QUAVORIX.Admin.Components.GridColumnData("FIELD_NAME", "Field name", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
       this.grdExposedFields.DbController = this.dbController;
       this.grdExposedFields.DbTableName = "SCO_VISIBLE_FIELDS";
       this.grdExposedFields.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -45,7 +45,7 @@ namespace Plugin.QSRAutomations.Admin
             this.edCode.Label = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(122, 19);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.DbFill;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 9;
 

@@ -47,7 +47,7 @@ namespace Plugin.QSRAutomations.Admin
             this.edCode.Location = new System.Drawing.Point(94, 19);
             this.edCode.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.DbFill;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(83, 20);
             this.edCode.TabIndex = 13;
 

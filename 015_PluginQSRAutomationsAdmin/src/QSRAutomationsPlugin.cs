@@ -249,7 +249,7 @@ namespace Plugin.QSRAutomations.Admin
             // lines up.
             cboCategory.Location = new System.Drawing.Point(cboCookTime.Left, lblQSRACategory.Top);
             cboCategory.Size = cboCookTime.Size;
-            cboCategory.SearchMode = DbSearchMode.DbFill;
+            cboCategory.SearchMode = DbSearchMode.Like;
 
             lblArticleID.Name = "lblArticleID";
             lblArticleID.Size = lblQSRACookTime.Size;

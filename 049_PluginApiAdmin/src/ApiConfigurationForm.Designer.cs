@@ -202,7 +202,7 @@ namespace Plugin.Api.Admin
             this.cbPermissionProfile.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-            this.cbPermissionProfile.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByAll;
+            this.cbPermissionProfile.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbPermissionProfile.Size = new System.Drawing.Size(249, 20);
             this.cbPermissionProfile.TabIndex = 72;
             this.cbPermissionProfile.ToOpenFormName = null;
@@ -265,7 +265,7 @@ namespace Plugin.Api.Admin
             this.cbDebitorPaymentConfBehavior.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbDebitorPaymentConfBehavior.Properties.PopupSizeable = true;
-            this.cbDebitorPaymentConfBehavior.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByFirstChar;
+            this.cbDebitorPaymentConfBehavior.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbDebitorPaymentConfBehavior.Size = new System.Drawing.Size(242, 20);
             this.cbDebitorPaymentConfBehavior.TabIndex = 0;
             // 
@@ -323,7 +323,7 @@ namespace Plugin.Api.Admin
             this.cbCustomerConfCredit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbCustomerConfCredit.Properties.PopupSizeable = true;
-            this.cbCustomerConfCredit.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByFirstChar;
+            this.cbCustomerConfCredit.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbCustomerConfCredit.Size = new System.Drawing.Size(169, 20);
             this.cbCustomerConfCredit.TabIndex = 2;
             // 
@@ -368,7 +368,7 @@ namespace Plugin.Api.Admin
             this.cbCustomerConfPrepay.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbCustomerConfPrepay.Properties.PopupSizeable = true;
-            this.cbCustomerConfPrepay.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByFirstChar;
+            this.cbCustomerConfPrepay.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbCustomerConfPrepay.Size = new System.Drawing.Size(169, 20);
             this.cbCustomerConfPrepay.TabIndex = 0;
             // 
@@ -406,7 +406,7 @@ namespace Plugin.Api.Admin
             this.cbRegion.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-            this.cbRegion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByAll;
+            this.cbRegion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbRegion.Size = new System.Drawing.Size(248, 20);
             this.cbRegion.TabIndex = 73;
             this.cbRegion.ToOpenFormName = null;
@@ -444,7 +444,7 @@ namespace Plugin.Api.Admin
             this.cbShop.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByAll;
+            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbShop.Size = new System.Drawing.Size(249, 20);
             this.cbShop.TabIndex = 71;
             this.cbShop.ToOpenFormName = null;
@@ -473,7 +473,7 @@ namespace Plugin.Api.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByAll;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(248, 20);
             this.cbVisibilityCriteria.TabIndex = 68;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -547,7 +547,7 @@ namespace Plugin.Api.Admin
             this.cbCurrencyConfPayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbCurrencyConfPayment.Properties.PopupSizeable = true;
-            this.cbCurrencyConfPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchByFirstChar;
+            this.cbCurrencyConfPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbCurrencyConfPayment.Size = new System.Drawing.Size(169, 20);
             this.cbCurrencyConfPayment.TabIndex = 0;
 

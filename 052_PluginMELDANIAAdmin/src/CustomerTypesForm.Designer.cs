@@ -106,7 +106,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbCode.Label = this.lblCodice;
             this.dbCode.Location = new System.Drawing.Point(131, 58);
             this.dbCode.Name = "dbCode";
-            this.dbCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FirstCharEqual;
+            this.dbCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbCode.Size = new System.Drawing.Size(100, 20);
             this.dbCode.TabIndex = 1;
             // 
@@ -117,7 +117,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbDescrizione.Label = this.lblDescrizione;
             this.dbDescrizione.Location = new System.Drawing.Point(132, 96);
             this.dbDescrizione.Name = "dbDescrizione";
-            this.dbDescrizione.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FirstCharEqual;
+            this.dbDescrizione.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbDescrizione.Size = new System.Drawing.Size(312, 20);
             this.dbDescrizione.TabIndex = 3;
             this.dbDescrizione.EditValueChanged += new System.EventHandler(this.dbDescrizione_EditValueChanged);
@@ -160,7 +160,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbMessaggiocardAnonima.Label = this.lblCodice;
             this.dbMessaggiocardAnonima.Location = new System.Drawing.Point(131, 219);
             this.dbMessaggiocardAnonima.Name = "dbMessaggiocardAnonima";
-            this.dbMessaggiocardAnonima.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FirstCharEqual;
+            this.dbMessaggiocardAnonima.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbMessaggiocardAnonima.Size = new System.Drawing.Size(398, 20);
             this.dbMessaggiocardAnonima.TabIndex = 7;
             // 
@@ -181,7 +181,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbTextEdit1.Label = this.lblCodice;
             this.dbTextEdit1.Location = new System.Drawing.Point(132, 295);
             this.dbTextEdit1.Name = "dbTextEdit1";
-            this.dbTextEdit1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FirstCharEqual;
+            this.dbTextEdit1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbTextEdit1.Size = new System.Drawing.Size(398, 20);
             this.dbTextEdit1.TabIndex = 9;
             // 
@@ -193,7 +193,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbTextEdit2.Label = this.lblCodice;
             this.dbTextEdit2.Location = new System.Drawing.Point(132, 255);
             this.dbTextEdit2.Name = "dbTextEdit2";
-            this.dbTextEdit2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FirstCharEqual;
+            this.dbTextEdit2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbTextEdit2.Size = new System.Drawing.Size(100, 20);
             this.dbTextEdit2.TabIndex = 10;
             // 

@@ -98,7 +98,7 @@ namespace Plugin.MELDANIA.Admin
                     Size = new Size(250, 20),
                     Text = Trl.T("Enable anonymous card management"),
                     TabIndex = 1,
-                    SearchMode = DbSearchMode.NotSearchable,
+                    SearchMode = DbSearchMode.None,
                 };
                 tabPage.Controls.Add(cbAnonymousCardEnableOnShop);
             }
@@ -133,7 +133,7 @@ namespace Plugin.MELDANIA.Admin
                 customerPecCard.TabIndex = 1;
                 // AnySubstring lets searches match the e-mail anywhere in the text. The other
                 // added fields are not searchable.
-                customerPecCard.SearchMode = DbSearchMode.AnySubstring;
+                customerPecCard.SearchMode = DbSearchMode.Like;
                 tabPage.Controls.Add(customerPecCard);
 
                 // Codice Intermediario  
@@ -154,7 +154,7 @@ namespace Plugin.MELDANIA.Admin
                 cardCodeIntermediary.Location = new Point(160, 100);
                 cardCodeIntermediary.Label = lblcodeCardIntermediary;
                 cardCodeIntermediary.TabIndex = 2;
-                cardCodeIntermediary.SearchMode = DbSearchMode.NotSearchable;
+                cardCodeIntermediary.SearchMode = DbSearchMode.None;
                 tabPage.Controls.Add(cardCodeIntermediary);
 
                 Label lblCustomerTypeFattura = new Label();
@@ -194,7 +194,7 @@ namespace Plugin.MELDANIA.Admin
                 };
                 dbscbTipoClienteFattura.Size = new System.Drawing.Size(193, 20);
                 dbscbTipoClienteFattura.TabIndex = 1;
-                dbscbTipoClienteFattura.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.NotSearchable;
+                dbscbTipoClienteFattura.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.None;
                 tabPage.Controls.Add(dbscbTipoClienteFattura);
                 // Raises the combo in z-order so the label next to it cannot draw over it.
                 dbscbTipoClienteFattura.BringToFront();
@@ -296,7 +296,7 @@ namespace Plugin.MELDANIA.Admin
                 // same page.
                 codeInvoice.BackColor = Color.LightGray;
                 codeInvoice.TabIndex = 1;
-                codeInvoice.SearchMode = DbSearchMode.NotSearchable;
+                codeInvoice.SearchMode = DbSearchMode.None;
                 tabPage.Controls.Add(codeInvoice);
 
                 //Numero card
@@ -317,7 +317,7 @@ namespace Plugin.MELDANIA.Admin
                 cardnumInvoice.Label = lblcardnumInvoice;
                 cardnumInvoice.BackColor = Color.LightGray;
                 cardnumInvoice.TabIndex = 2;
-                cardnumInvoice.SearchMode = DbSearchMode.NotSearchable;
+                cardnumInvoice.SearchMode = DbSearchMode.None;
                 // The panel is driven entirely by this field's text changes. The handler is
                 // attached before the editor joins the page.
                 cardnumInvoice.TextChanged += new System.EventHandler(CardnumInvoice_TextChanged);

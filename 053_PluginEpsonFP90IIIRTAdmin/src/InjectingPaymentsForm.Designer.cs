@@ -101,7 +101,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("sconto a pagare", 4, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("sconto a pagare buono multiuso", 5, -1)});
             this.cbRTPaymentType.Properties.PopupSizeable = true;
-            this.cbRTPaymentType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Client;
+            this.cbRTPaymentType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbRTPaymentType.Size = new System.Drawing.Size(196, 20);
             this.cbRTPaymentType.TabIndex = 15;
             // 

@@ -152,7 +152,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTFiscalReturnID.Enabled = false;
             this.edRTFiscalReturnID.Location = new System.Drawing.Point(226, 198);
             this.edRTFiscalReturnID.Name = "edRTFiscalReturnID";
-            this.edRTFiscalReturnID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTFiscalReturnID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTFiscalReturnID.Size = new System.Drawing.Size(190, 20);
             this.edRTFiscalReturnID.TabIndex = 80;
             // 
@@ -181,7 +181,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTIP.Enabled = false;
             this.edRTIP.Location = new System.Drawing.Point(226, 166);
             this.edRTIP.Name = "edRTIP";
-            this.edRTIP.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTIP.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTIP.Size = new System.Drawing.Size(190, 20);
             this.edRTIP.TabIndex = 78;
             // 
@@ -210,7 +210,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTSerialNumber.Enabled = false;
             this.edRTSerialNumber.Location = new System.Drawing.Point(226, 134);
             this.edRTSerialNumber.Name = "edRTSerialNumber";
-            this.edRTSerialNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTSerialNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTSerialNumber.Size = new System.Drawing.Size(190, 20);
             this.edRTSerialNumber.TabIndex = 76;
             // 
@@ -239,7 +239,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTVoidBill.Enabled = false;
             this.edRTVoidBill.Location = new System.Drawing.Point(226, 100);
             this.edRTVoidBill.Name = "edRTVoidBill";
-            this.edRTVoidBill.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTVoidBill.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTVoidBill.Size = new System.Drawing.Size(190, 20);
             this.edRTVoidBill.TabIndex = 74;
             // 
@@ -251,7 +251,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTVoidClosing.Enabled = false;
             this.edRTVoidClosing.Location = new System.Drawing.Point(226, 68);
             this.edRTVoidClosing.Name = "edRTVoidClosing";
-            this.edRTVoidClosing.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTVoidClosing.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTVoidClosing.Size = new System.Drawing.Size(190, 20);
             this.edRTVoidClosing.TabIndex = 73;
             // 
@@ -263,7 +263,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTDocNum.Enabled = false;
             this.edRTDocNum.Location = new System.Drawing.Point(226, 36);
             this.edRTDocNum.Name = "edRTDocNum";
-            this.edRTDocNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTDocNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTDocNum.Size = new System.Drawing.Size(190, 20);
             this.edRTDocNum.TabIndex = 72;
             // 
@@ -326,7 +326,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTLotteryCodeCrypt.Enabled = false;
             this.edRTLotteryCodeCrypt.Location = new System.Drawing.Point(226, 228);
             this.edRTLotteryCodeCrypt.Name = "edRTLotteryCodeCrypt";
-            this.edRTLotteryCodeCrypt.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTLotteryCodeCrypt.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTLotteryCodeCrypt.Size = new System.Drawing.Size(190, 20);
             this.edRTLotteryCodeCrypt.TabIndex = 82;
             this.edRTLotteryCodeCrypt.TextChanged += new System.EventHandler(this.edRTLotteryCodeCrypt_TextChanged);
@@ -356,7 +356,7 @@ public class InjectingTransactionsForm : FormBase
             this.edRTLotteryCodeDeCrypt.Enabled = false;
             this.edRTLotteryCodeDeCrypt.Location = new System.Drawing.Point(226, 260);
             this.edRTLotteryCodeDeCrypt.Name = "edRTLotteryCodeDeCrypt";
-            this.edRTLotteryCodeDeCrypt.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchFromBeginning;
+            this.edRTLotteryCodeDeCrypt.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edRTLotteryCodeDeCrypt.Size = new System.Drawing.Size(190, 20);
             this.edRTLotteryCodeDeCrypt.TabIndex = 84;
             // 

@@ -95,7 +95,7 @@ namespace Plugin.TALTATOR.Iconic.Admin
                     SearchColumnNames = new string[] { "Code", "Description" },
                     Size = new System.Drawing.Size(280, 20),
                     TabIndex = 2,
-                    SearchMode = DbSearchMode.Default
+                    SearchMode = DbSearchMode.Like
                 };
 
                 tabPage.Controls.Add(dbsrcPrinterIconicID);

@@ -63,7 +63,7 @@ namespace Plugin.TALTATOR.X3.Admin
                     Location = new System.Drawing.Point(50, 50),
                     Text = Trl.T("Export to X3"),
                     TabIndex = 1,
-                    SearchMode = DbSearchMode.Allways
+                    SearchMode = DbSearchMode.Like
                 };
 
                 xtraTabPage.Controls.Add(cbExportToX3);

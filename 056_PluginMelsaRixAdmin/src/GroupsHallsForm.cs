@@ -79,7 +79,7 @@ namespace Plugin.MelsaRix.Admin
             {
                 new EditorButton()
             });
-            this.dbteCode.SearchMode = DbSearchMode.DbClickExact;
+            this.dbteCode.SearchMode = DbSearchMode.Equal;
             this.dbteCode.Size = new Size(138, 20);
             this.dbteCode.TabIndex = 1;
             this.dbteDescription.DbController = this.dbController;
@@ -90,7 +90,7 @@ namespace Plugin.MelsaRix.Admin
             {
                 new EditorButton()
             });
-            this.dbteDescription.SearchMode = DbSearchMode.DbClickExact;
+            this.dbteDescription.SearchMode = DbSearchMode.Equal;
             this.dbteDescription.Size = new Size(338, 20);
             this.dbteDescription.TabIndex = 2;
             this.dbteNotes3.DbController = this.dbController;

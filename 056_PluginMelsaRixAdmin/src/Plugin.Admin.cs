@@ -100,7 +100,7 @@ class Plugin : IPlugin {
             tabMain.Controls.Add(lblCodPopup);
             DbTextEdit tedCodPopup = new DbTextEdit() {
                 DbController = popuplayersForm.dbController,
-                SearchMode = DbSearchMode.SEARCH_EQUAL,
+                SearchMode = DbSearchMode.Equal,
                 DbFieldName = "BARCODE",
                 Name = "edBarcodePopupLayer",
                 Location = new Point(350, 150),
@@ -144,7 +144,7 @@ class Plugin : IPlugin {
                 SearchColumnNames = new string[] { "Code", "Description" },
                 Size = new System.Drawing.Size(193, 20),
                 TabIndex = 1,
-                SearchMode = DbSearchMode.SEARCH_EQUAL
+                SearchMode = DbSearchMode.Equal
             };
             dbCustomerTypeID.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             tab.Controls.Add(dbCustomerTypeID);
@@ -173,7 +173,7 @@ class Plugin : IPlugin {
                 Name = "dbscbDeliveryShopID",
                 Size = new Size(250, 20),
                 TabIndex = 2,
-                SearchMode = DbSearchMode.SEARCH_EQUAL
+                SearchMode = DbSearchMode.Equal
             };
             dbDeliveryShopID.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             tab.Controls.Add(dbDeliveryShopID);
@@ -199,7 +199,7 @@ class Plugin : IPlugin {
                 TabIndex = 3,
                 DefaultValue = 100,
                 SelectedIndex = -1,
-                SearchMode = DbSearchMode.SEARCH_EQUAL,
+                SearchMode = DbSearchMode.Equal,
             };
             // The stored value of ORIGINAL_CARD_TYPE is the numeric item value: 0, 1 or 99. Adding
             // items changes that mapping only if the existing values stay the same.
@@ -318,7 +318,7 @@ class Plugin : IPlugin {
 
             DbTextEdit tedGotolayer = new DbTextEdit() {
                 DbController = HallsForm.dbController,
-                SearchMode = DbSearchMode.SEARCH_SIMPLE,
+                SearchMode = DbSearchMode.Like,
                 DbFieldName = "go_to_layer",
                 Name = "edGotolayer",
                 Location = new Point(100, 120),
@@ -370,7 +370,7 @@ class Plugin : IPlugin {
                 SearchColumnNames = new string[] { "Code", "Description" },
                 Size = new System.Drawing.Size(193, 20),
                 TabIndex = 7,
-                SearchMode = DbSearchMode.SEARCH_EQUAL
+                SearchMode = DbSearchMode.Equal
             };
             dbsrcPromoSala.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             tab.Controls.Add(dbsrcPromoSala);
@@ -401,7 +401,7 @@ class Plugin : IPlugin {
                 SearchColumnNames = new string[] { "Code", "Description" },
                 Size = new System.Drawing.Size(193, 20),
                 TabIndex = 8,
-                SearchMode = DbSearchMode.SEARCH_EQUAL
+                SearchMode = DbSearchMode.Equal
             };
             dbsrcGrouppoSaleA.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             tab.Controls.Add(dbsrcGrouppoSaleA);
@@ -430,7 +430,7 @@ class Plugin : IPlugin {
                 SearchColumnNames = new string[] { "Code", "Description" },
                 Size = new System.Drawing.Size(193, 20),
                 TabIndex = 9,
-                SearchMode = DbSearchMode.SEARCH_EQUAL
+                SearchMode = DbSearchMode.Equal
             };
             dbsrcGrouppoSaleB.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             tab.Controls.Add(dbsrcGrouppoSaleB);
@@ -459,7 +459,7 @@ class Plugin : IPlugin {
                 SearchColumnNames = new string[] { "Code", "Description" },
                 Size = new System.Drawing.Size(193, 20),
                 TabIndex = 10,
-                SearchMode = DbSearchMode.SEARCH_EQUAL
+                SearchMode = DbSearchMode.Equal
             };
             dbsrcGrouppoSaleC.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             tab.Controls.Add(dbsrcGrouppoSaleC);
@@ -488,7 +488,7 @@ class Plugin : IPlugin {
                 SearchColumnNames = new string[] { "Code", "Description" },
                 Size = new System.Drawing.Size(193, 20),
                 TabIndex = 11,
-                SearchMode = DbSearchMode.SEARCH_EQUAL
+                SearchMode = DbSearchMode.Equal
             };
             dbsrcGrouppoSaleD.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             tab.Controls.Add(dbsrcGrouppoSaleD);
@@ -546,7 +546,7 @@ class Plugin : IPlugin {
                 Name = "dbsrcDestQSRsala",
                 Size = new System.Drawing.Size(193, 20),
                 TabIndex = 1,
-                SearchMode = DbSearchMode.SEARCH_EQUAL,
+                SearchMode = DbSearchMode.Equal,
                 SearchColumnNames = new string[] {"Code", "Description"}
             };
             dbsrcDestQSRsala.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });

@@ -117,7 +117,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(150, 23);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smLike;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(129, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -128,7 +128,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(150, 53);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smLike;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(544, 20);
             this.edDescription.TabIndex = 3;
             // 

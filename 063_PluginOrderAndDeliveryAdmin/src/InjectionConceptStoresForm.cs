@@ -137,17 +137,17 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdPlevelsPerOrderTypes.CanMerge = false;
             this.grdPlevelsPerOrderTypes.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdPlevelsPerOrderTypes.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("ORDER_TYPE", "Order Type", null, QUAVORIX.Admin.Components.DbSearchMode.smExact, new QUAVORIX.Admin.Components.ComboItem[] {
+            new QUAVORIX.Admin.Components.GridColumnData("ORDER_TYPE", "Order Type", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(0, "None"),
                         new QUAVORIX.Admin.Components.ComboItem(1, "Dine in"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "Take Away"),
-                        new QUAVORIX.Admin.Components.ComboItem(3, "Delivery")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ColumnUsedAsKeyField, false, QUAVORIX.Admin.Components.DbSortMode.SortNotDefined),
+                        new QUAVORIX.Admin.Components.ComboItem(3, "Delivery")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
 
             new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                 "SELECT pricelevels.id, pricelevels.code, pricelevels.description",
                 "FROM pricelevels",
                 "WHERE 1=1 !!VisibilityChildFilter",
-                "ORDER BY pricelevels.code"}, QUAVORIX.Admin.Components.DbSearchMode.smExact, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ColumnFieldUsedCurrentTable, false, QUAVORIX.Admin.Components.DbSortMode.SortNotDefined)});
+                "ORDER BY pricelevels.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 
             this.grdPlevelsPerOrderTypes.DbController = dbController;
             this.grdPlevelsPerOrderTypes.DbTableName = "OND_CSTORE_PRCLVL_OT";

@@ -494,7 +494,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.cbDepositDeleteOrder.Name = "cbDepositDeleteOrder";
             this.cbDepositDeleteOrder.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-            this.cbDepositDeleteOrder.SearchMode = DbSearchMode.StartsWith;
+            this.cbDepositDeleteOrder.SearchMode = DbSearchMode.Like;
             this.cbDepositDeleteOrder.Size = new System.Drawing.Size(289, 20);
             this.cbDepositDeleteOrder.TabIndex = 4;
             // 
@@ -527,7 +527,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.cbDepositPayment.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbDepositPayment.SearchMode = DbSearchMode.StartsWith;
+            this.cbDepositPayment.SearchMode = DbSearchMode.Like;
             this.cbDepositPayment.Size = new System.Drawing.Size(289, 20);
             this.cbDepositPayment.TabIndex = 3;
             this.cbDepositPayment.ToOpenFormName = null;
@@ -561,7 +561,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.cbDepositArticle.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbDepositArticle.SearchMode = DbSearchMode.StartsWith;
+            this.cbDepositArticle.SearchMode = DbSearchMode.Like;
             this.cbDepositArticle.Size = new System.Drawing.Size(289, 20);
             this.cbDepositArticle.TabIndex = 2;
             this.cbDepositArticle.ToOpenFormName = null;
@@ -584,7 +584,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edDepositPercent.LabelControl = this.lblDepositPercent;
             this.edDepositPercent.Location = new System.Drawing.Point(180, 40);
             this.edDepositPercent.Name = "edDepositPercent";
-            this.edDepositPercent.SearchMode = DbSearchMode.StartsWith;
+            this.edDepositPercent.SearchMode = DbSearchMode.Like;
             this.edDepositPercent.Size = new System.Drawing.Size(177, 20);
             this.edDepositPercent.TabIndex = 1;
             // 
@@ -669,7 +669,7 @@ namespace Plugin.OrderAndDelivery.Admin
             new GridColumnData("OND_AREA_ZONE_ID", "Area zone", new string[] {
                     "SELECT az.id, az.code, az.description",
                     "FROM ond_area_zones az",
-                    "WHERE 1 = 1"}, DbSearchMode.Contains, null, String.Empty, null, false, int.MaxValue, ColumnModes.NoFilters, null, Color.Red, GridColumnFieldTypes.SQL, false, DbSortMode.None)});
+                    "WHERE 1 = 1"}, DbSearchMode.Like, null, String.Empty, null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdAreaZones.DbController = this.dbController;
             this.grdAreaZones.DbTableName = "OND_SHOPS_AREA_ZONES";
             this.grdAreaZones.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -807,7 +807,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderEmail.LabelControl = this.lblOrderEmail;
             this.edOrderEmail.Location = new System.Drawing.Point(118, 143);
             this.edOrderEmail.Name = "edOrderEmail";
-            this.edOrderEmail.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderEmail.SearchMode = DbSearchMode.None;
             this.edOrderEmail.Size = new System.Drawing.Size(180, 20);
             this.edOrderEmail.TabIndex = 8;
             // 
@@ -835,7 +835,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderLatitude.LabelControl = this.lblOrderLatitude;
             this.edOrderLatitude.Location = new System.Drawing.Point(118, 168);
             this.edOrderLatitude.Name = "edOrderLatitude";
-            this.edOrderLatitude.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderLatitude.SearchMode = DbSearchMode.None;
             this.edOrderLatitude.Size = new System.Drawing.Size(180, 20);
             this.edOrderLatitude.TabIndex = 9;
             // 
@@ -863,7 +863,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderLongitude.LabelControl = this.lblOrderLongitude;
             this.edOrderLongitude.Location = new System.Drawing.Point(423, 168);
             this.edOrderLongitude.Name = "edOrderLongitude";
-            this.edOrderLongitude.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderLongitude.SearchMode = DbSearchMode.None;
             this.edOrderLongitude.Size = new System.Drawing.Size(229, 20);
             this.edOrderLongitude.TabIndex = 10;
             // 
@@ -875,7 +875,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderFax.LabelControl = this.lblOrderFax;
             this.edOrderFax.Location = new System.Drawing.Point(423, 118);
             this.edOrderFax.Name = "edOrderFax";
-            this.edOrderFax.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderFax.SearchMode = DbSearchMode.None;
             this.edOrderFax.Size = new System.Drawing.Size(229, 20);
             this.edOrderFax.TabIndex = 7;
             // 
@@ -903,7 +903,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderPhone.LabelControl = this.lblOrderPhone;
             this.edOrderPhone.Location = new System.Drawing.Point(118, 118);
             this.edOrderPhone.Name = "edOrderPhone";
-            this.edOrderPhone.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderPhone.SearchMode = DbSearchMode.None;
             this.edOrderPhone.Size = new System.Drawing.Size(180, 20);
             this.edOrderPhone.TabIndex = 6;
             // 
@@ -915,7 +915,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderState.LabelControl = this.lblOrderState;
             this.edOrderState.Location = new System.Drawing.Point(423, 93);
             this.edOrderState.Name = "edOrderState";
-            this.edOrderState.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderState.SearchMode = DbSearchMode.None;
             this.edOrderState.Size = new System.Drawing.Size(229, 20);
             this.edOrderState.TabIndex = 5;
             // 
@@ -943,7 +943,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderCounty.LabelControl = this.lblOrderCounty;
             this.edOrderCounty.Location = new System.Drawing.Point(118, 93);
             this.edOrderCounty.Name = "edOrderCounty";
-            this.edOrderCounty.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderCounty.SearchMode = DbSearchMode.None;
             this.edOrderCounty.Size = new System.Drawing.Size(180, 20);
             this.edOrderCounty.TabIndex = 4;
             // 
@@ -955,7 +955,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderCity.LabelControl = this.lblOrderCity;
             this.edOrderCity.Location = new System.Drawing.Point(307, 68);
             this.edOrderCity.Name = "edOrderCity";
-            this.edOrderCity.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderCity.SearchMode = DbSearchMode.None;
             this.edOrderCity.Size = new System.Drawing.Size(345, 20);
             this.edOrderCity.TabIndex = 3;
             // 
@@ -967,7 +967,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderZipCode.LabelControl = this.lblOrderZip;
             this.edOrderZipCode.Location = new System.Drawing.Point(118, 68);
             this.edOrderZipCode.Name = "edOrderZipCode";
-            this.edOrderZipCode.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderZipCode.SearchMode = DbSearchMode.None;
             this.edOrderZipCode.Size = new System.Drawing.Size(75, 20);
             this.edOrderZipCode.TabIndex = 2;
             // 
@@ -995,7 +995,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderStreet.LabelControl = this.lblOrderStreet;
             this.edOrderStreet.Location = new System.Drawing.Point(118, 18);
             this.edOrderStreet.Name = "edOrderStreet";
-            this.edOrderStreet.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderStreet.SearchMode = DbSearchMode.None;
             this.edOrderStreet.Size = new System.Drawing.Size(264, 20);
             this.edOrderStreet.TabIndex = 0;
             // 
@@ -1023,7 +1023,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOrderCO.LabelControl = this.lblOrderCO;
             this.edOrderCO.Location = new System.Drawing.Point(118, 43);
             this.edOrderCO.Name = "edOrderCO";
-            this.edOrderCO.SearchMode = DbSearchMode.NoSearch;
+            this.edOrderCO.SearchMode = DbSearchMode.None;
             this.edOrderCO.Size = new System.Drawing.Size(264, 20);
             this.edOrderCO.TabIndex = 1;
             // 
@@ -1178,14 +1178,14 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdOrderStatus.CanMerge = false;
             this.grdOrderStatus.ChildGrids = new DbGrid[0];
             this.grdOrderStatus.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Contains, null, String.Empty, null, false, int.MaxValue, ColumnModes.NoFilters, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.None),
-            new GridColumnData("BLINK_TIMEOUT", "Timeout Blink", null, DbSearchMode.Contains, null, String.Empty, null, false, int.MaxValue, ColumnModes.NoFilters, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.None),
-            new GridColumnData("SOUND_TIMEOUT", "Timeout Sound", null, DbSearchMode.Contains, null, String.Empty, null, false, int.MaxValue, ColumnModes.NoFilters, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.None),
-            new GridColumnData("KILL_ORDER_TIMEOUT", "Timeout Delete Order", null, DbSearchMode.Contains, null, String.Empty, null, false, int.MaxValue, ColumnModes.NoFilters, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.None),
+            new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Like, null, String.Empty, null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.Default),
+            new GridColumnData("BLINK_TIMEOUT", "Timeout Blink", null, DbSearchMode.Like, null, String.Empty, null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.Default),
+            new GridColumnData("SOUND_TIMEOUT", "Timeout Sound", null, DbSearchMode.Like, null, String.Empty, null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.Default),
+            new GridColumnData("KILL_ORDER_TIMEOUT", "Timeout Delete Order", null, DbSearchMode.Like, null, String.Empty, null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Int, false, DbSortMode.Default),
             new GridColumnData("FILTER_ID", "Filter", new string[] {
                     "select id, code, description ",
                     "from ond_order_filters",
-                    "order by code"}, DbSearchMode.Contains, null, String.Empty, null, false, int.MaxValue, ColumnModes.NoFilters, null, Color.Transparent, GridColumnFieldTypes.SQL, false, DbSortMode.None)});
+                    "order by code"}, DbSearchMode.Like, null, String.Empty, null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdOrderStatus.DbController = this.dbController;
             this.grdOrderStatus.DbTableName = "OND_CHANGE_STATUS_EFFECTS";
             this.grdOrderStatus.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -787,11 +787,11 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdPriceLevelsOrderType.CanMerge = false;
             this.grdPriceLevelsOrderType.ChildGrids = new DbGrid[0];
             this.grdPriceLevelsOrderType.DbColumns.AddRange(new GridColumnData[] {
-                new GridColumnData("ORDER_TYPE", "Order Type", null, DbSearchMode.Default, new ComboItem[] {
+                new GridColumnData("ORDER_TYPE", "Order Type", null, DbSearchMode.Like, new ComboItem[] {
                     new ComboItem(0, "None"),
                     new ComboItem(1, "Dine in"),
                     new ComboItem(2, "Take Away"),
-                    new ComboItem(3, "Delivery")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Normal, false, DbSortMode.Default),
+                    new ComboItem(3, "Delivery")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
                 new GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                     "SELECT ",
                     "pl.id,",
@@ -800,7 +800,7 @@ namespace Plugin.OrderAndDelivery.Admin
                     "LEFT JOIN lan_pricelevels lolplm ON (lolplm.field_name = 'DESCRIPTION' AND lolplm.language_id = !!CurrentLanguageID AND lolplm.parent_id = pl.id)",
                     "LEFT JOIN lan_pricelevels lslplm ON (lslplm.field_name = 'DESCRIPTION' AND lslplm.language_id = !!MainLanguageID AND lslplm.parent_id = pl.id)",
                     "WHERE 1=1",
-                    "ORDER BY pl.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Lookup, false, DbSortMode.Default)});
+                    "ORDER BY pl.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default)});
             this.grdPriceLevelsOrderType.DbController = this.dbController;
             this.grdPriceLevelsOrderType.DbTableName = "OND_TILL_PRCLVL_OT";
             this.grdPriceLevelsOrderType.Dock = DockStyle.Fill;
@@ -869,7 +869,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.cbTimeSlotSet.Properties.Buttons.AddRange(new EditorButton[] {
                 new EditorButton(ButtonPredefines.Combo)});
             this.cbTimeSlotSet.Properties.PopupSizeable = true;
-            this.cbTimeSlotSet.SearchMode = DbSearchMode.Exact;
+            this.cbTimeSlotSet.SearchMode = DbSearchMode.Equal;
             this.cbTimeSlotSet.Size = new Size(198, 20);
             this.cbTimeSlotSet.TabIndex = 14;
             // 
@@ -1102,7 +1102,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOndDefaultTill.Location = new Point(349, 11);
             this.edOndDefaultTill.Name = "edOndDefaultTill";
             this.edOndDefaultTill.Properties.Caption = "Default OrderAndDelivery till";
-            this.edOndDefaultTill.SearchMode = DbSearchMode.Exact;
+            this.edOndDefaultTill.SearchMode = DbSearchMode.Equal;
             this.edOndDefaultTill.Size = new Size(196, 19);
             this.edOndDefaultTill.TabIndex = 19;
             this.edOndDefaultTill.Visible = false;
@@ -1114,7 +1114,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOndTillStatusMonitoring.Location = new Point(160, 11);
             this.edOndTillStatusMonitoring.Name = "edOndTillStatusMonitoring";
             this.edOndTillStatusMonitoring.Properties.Caption = "Till status monitoring";
-            this.edOndTillStatusMonitoring.SearchMode = DbSearchMode.Exact;
+            this.edOndTillStatusMonitoring.SearchMode = DbSearchMode.Equal;
             this.edOndTillStatusMonitoring.Size = new Size(143, 19);
             this.edOndTillStatusMonitoring.TabIndex = 31;
             // 
@@ -1125,7 +1125,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOndBillPrinterAutoTill.Location = new Point(13, 130);
             this.edOndBillPrinterAutoTill.Name = "edOndBillPrinterAutoTill";
             this.edOndBillPrinterAutoTill.Properties.Caption = "OND Bill printer Auto on till";
-            this.edOndBillPrinterAutoTill.SearchMode = DbSearchMode.Exact;
+            this.edOndBillPrinterAutoTill.SearchMode = DbSearchMode.Equal;
             this.edOndBillPrinterAutoTill.Size = new Size(198, 19);
             this.edOndBillPrinterAutoTill.TabIndex = 20;
             // 
@@ -1136,7 +1136,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edOndPrintInvoice.Location = new Point(13, 190);
             this.edOndPrintInvoice.Name = "edOndPrintInvoice";
             this.edOndPrintInvoice.Properties.Caption = "print the invoice";
-            this.edOndPrintInvoice.SearchMode = DbSearchMode.Exact;
+            this.edOndPrintInvoice.SearchMode = DbSearchMode.Equal;
             this.edOndPrintInvoice.Size = new Size(160, 19);
             this.edOndPrintInvoice.TabIndex = 30;
             // 
@@ -1188,14 +1188,14 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdOrderStatus.CanMerge = false;
             this.grdOrderStatus.ChildGrids = new DbGrid[0];
             this.grdOrderStatus.DbColumns.AddRange(new GridColumnData[] {
-                new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Normal, false, DbSortMode.Default),
-                new GridColumnData("BLINK_TIMEOUT", "Timeout Blink", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Normal, false, DbSortMode.Default),
-                new GridColumnData("SOUND_TIMEOUT", "Timeout Sound", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Normal, false, DbSortMode.Default),
-                new GridColumnData("KILL_ORDER_TIMEOUT", "Timeout Delete Order", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Normal, false, DbSortMode.Default),
+                new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("BLINK_TIMEOUT", "Timeout Blink", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("SOUND_TIMEOUT", "Timeout Sound", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("KILL_ORDER_TIMEOUT", "Timeout Delete Order", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
                 new GridColumnData("FILTER_ID", "Filter", new string[] {
                     "select id, code, description ",
                     "from ond_order_filters",
-                    "order by code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Lookup, false, DbSortMode.Default)});
+                    "order by code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.List, false, DbSortMode.Default)});
             this.grdOrderStatus.DbController = this.dbController;
             this.grdOrderStatus.DbTableName = "OND_CHANGE_STATUS_EFFECTS";
             this.grdOrderStatus.Dock = DockStyle.Fill;
@@ -1250,7 +1250,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.cbPrintPaymentConfirmations.Location = new Point(13, 100);
             this.cbPrintPaymentConfirmations.Name = "cbPrintPaymentConfirmations";
             this.cbPrintPaymentConfirmations.Properties.Caption = "Print online dine-in payments";
-            this.cbPrintPaymentConfirmations.SearchMode = DbSearchMode.Exact;
+            this.cbPrintPaymentConfirmations.SearchMode = DbSearchMode.Equal;
             this.cbPrintPaymentConfirmations.Size = new Size(320, 20);
             this.cbPrintPaymentConfirmations.TabIndex = 20;
             // 

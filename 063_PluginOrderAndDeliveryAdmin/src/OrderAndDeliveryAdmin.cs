@@ -421,17 +421,17 @@ namespace Plugin.OrderAndDelivery.Admin
                         "FROM ond_area_zones oaz",
                         "WHERE 1 = 1",
                         "ORDER BY code"
-                    }, DbSearchMode.SelectOnly),
-                    new GridColumnData("STREET", "Street", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("ZIP_CODE", "Zip code", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("CITY", "City", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("STATE", "State", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("COUNTRY", "Country", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("LANDMARK", "Landmark", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("PHONE", "Phone", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("OTHER_INFOS1", "Other info 1", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("OTHER_INFOS2", "Other info 2", null, DbSearchMode.SelectOnly),
-                    new GridColumnData("OTHER_INFOS3", "Other info 3", null, DbSearchMode.SelectOnly)
+                    }, DbSearchMode.Like),
+                    new GridColumnData("STREET", "Street", null, DbSearchMode.Like),
+                    new GridColumnData("ZIP_CODE", "Zip code", null, DbSearchMode.Like),
+                    new GridColumnData("CITY", "City", null, DbSearchMode.Like),
+                    new GridColumnData("STATE", "State", null, DbSearchMode.Like),
+                    new GridColumnData("COUNTRY", "Country", null, DbSearchMode.Like),
+                    new GridColumnData("LANDMARK", "Landmark", null, DbSearchMode.Like),
+                    new GridColumnData("PHONE", "Phone", null, DbSearchMode.Like),
+                    new GridColumnData("OTHER_INFOS1", "Other info 1", null, DbSearchMode.Like),
+                    new GridColumnData("OTHER_INFOS2", "Other info 2", null, DbSearchMode.Like),
+                    new GridColumnData("OTHER_INFOS3", "Other info 3", null, DbSearchMode.Like)
                 });
                 // Shares the form's controller. The grid then loads the ond_customer_addresses
                 // rows linked through CUSTOMER_ID to the selected customer.
@@ -494,7 +494,7 @@ namespace Plugin.OrderAndDelivery.Admin
                     LabelControl = lblFirstName,
                     Location = new Point(lblFirstName.Right, edNotes1.Top + 2),
                     Name = "edFirstName",
-                    SearchMode = DbSearchMode.SearchAll,
+                    SearchMode = DbSearchMode.Like,
                     Size = new Size(200, 22),
                     TabIndex = 13
                 };
@@ -519,7 +519,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edLastName.LabelControl = lblLastName;
                 edLastName.Location = new Point(lblLastName.Right, edNotes2.Top + 2);
                 edLastName.Name = "edLastName";
-                edLastName.SearchMode = DbSearchMode.SearchAll;
+                edLastName.SearchMode = DbSearchMode.Like;
                 edLastName.Size = new Size(200, 22);
 
                 tabAddress.Controls.Add(lblLastName);
@@ -545,7 +545,7 @@ namespace Plugin.OrderAndDelivery.Admin
                     DbFieldName = "GENDER",
                     LabelControl = lblGender,
                     Location = new Point(lblGender.Right, edNotes3.Top + 2),
-                    SearchMode = DbSearchMode.SelectOnly,
+                    SearchMode = DbSearchMode.Like,
                     Name = "cbGender",
                     Size = new Size(200, 22)
                 };
@@ -577,7 +577,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edPlaceOfBirth.LabelControl = lblPlaceOfBirth;
                 edPlaceOfBirth.Location = new Point(lblPlaceOfBirth.Right, edNotes4.Top + 2);
                 edPlaceOfBirth.Name = "edPlaceOfBirth";
-                edPlaceOfBirth.SearchMode = DbSearchMode.SearchAll;
+                edPlaceOfBirth.SearchMode = DbSearchMode.Like;
                 edPlaceOfBirth.Size = new Size(200, 22);
                 edPlaceOfBirth.TabIndex = 13;
 
@@ -633,7 +633,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edIsDineIn.DefaultValue = false;
                 edIsDineIn.Location = new Point(20, 14);
                 edIsDineIn.Name = "edIsDineIn";
-                edIsDineIn.SearchMode = DbSearchMode.SearchAll;
+                edIsDineIn.SearchMode = DbSearchMode.Like;
                 edIsDineIn.Size = new Size(120, 22);
                 edIsDineIn.Text = Trl.T("Article for dine-in");
                 edIsDineIn.TabIndex = 11;
@@ -644,7 +644,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edIsTakeAway.DefaultValue = false;
                 edIsTakeAway.Location = new Point(150, 14);
                 edIsTakeAway.Name = "edIsTakeAway";
-                edIsTakeAway.SearchMode = DbSearchMode.SearchAll;
+                edIsTakeAway.SearchMode = DbSearchMode.Like;
                 edIsTakeAway.Size = new Size(120, 22);
                 edIsTakeAway.Text = Trl.T("Article for take-away");
                 edIsTakeAway.TabIndex = 11;
@@ -655,7 +655,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edIsDelivery.DefaultValue = false;
                 edIsDelivery.Location = new Point(280, 14);
                 edIsDelivery.Name = "edIsDelivery";
-                edIsDelivery.SearchMode = DbSearchMode.SearchAll;
+                edIsDelivery.SearchMode = DbSearchMode.Like;
                 edIsDelivery.Size = new Size(120, 22);
                 edIsDelivery.Text = Trl.T("Article for delivery");
                 edIsDelivery.TabIndex = 11;
@@ -666,7 +666,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edPreparationTime.LabelControl = lblPreparationTime;
                 edPreparationTime.Location = new Point(207, 42);
                 edPreparationTime.Name = "edPreparationTime";
-                edPreparationTime.SearchMode = DbSearchMode.SearchAll;
+                edPreparationTime.SearchMode = DbSearchMode.Like;
                 edPreparationTime.Size = new Size(73, 22);
                 edPreparationTime.TabIndex = 13;
 
@@ -684,7 +684,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edPreparationWeight.LabelControl = lblPreparationWeight;
                 edPreparationWeight.Location = new Point(207, 70);
                 edPreparationWeight.Name = "edPreparationWeight";
-                edPreparationWeight.SearchMode = DbSearchMode.SearchAll;
+                edPreparationWeight.SearchMode = DbSearchMode.Like;
                 edPreparationWeight.Size = new Size(73, 22);
                 edPreparationWeight.TabIndex = 13;
 
@@ -702,7 +702,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edBoxesCount.LabelControl = lblBoxesCount;
                 edBoxesCount.Location = new Point(207, 98);
                 edBoxesCount.Name = "edBoxescount";
-                edBoxesCount.SearchMode = DbSearchMode.SearchAll;
+                edBoxesCount.SearchMode = DbSearchMode.Like;
                 edBoxesCount.Size = new Size(73, 22);
                 edBoxesCount.TabIndex = 31;
 
@@ -758,10 +758,10 @@ namespace Plugin.OrderAndDelivery.Admin
             // long overload so it can set its extra options, such as the red colour and the
             // Identity field type.
             grdShopAvailability.DbColumns.AddRange(new GridColumnData[] {
-                new GridColumnData("SHOP_ID", "Shop", new[] { "SELECT id, code, description", "FROM shops", "WHERE 1=1", "ORDER BY code"}, DbSearchMode.SelectOnly),
+                new GridColumnData("SHOP_ID", "Shop", new[] { "SELECT id, code, description", "FROM shops", "WHERE 1=1", "ORDER BY code"}, DbSearchMode.Like),
                 new GridColumnData("OND_IS_FOR_DINE_IN", Trl.T("{0} for dine in", objectName)),
                 new GridColumnData("OND_IS_FOR_TAKE_AWAY", Trl.T("{0} for take away", objectName)),
-                new GridColumnData("OND_IS_FOR_DELIVERY", Trl.T("{0} for delivery", objectName), null, DbSearchMode.SelectOnly, null, "", null, false, int.MaxValue, default(ColumnModes), null, Color.Red, GridColumnFieldTypes.Identity, false)
+                new GridColumnData("OND_IS_FOR_DELIVERY", Trl.T("{0} for delivery", objectName), null, DbSearchMode.Like, null, "", null, false, int.MaxValue, default(ColumnModes), null, Color.Red, GridColumnFieldTypes.String, false)
             });
             grdShopAvailability.DbController = form.dbController;
             grdShopAvailability.DbTableName = tableName;
@@ -825,7 +825,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edIsDineIn.DefaultValue = false;
                 edIsDineIn.Location = new Point(20, 14);
                 edIsDineIn.Name = "edIsDineIn";
-                edIsDineIn.SearchMode = DbSearchMode.SearchAll;
+                edIsDineIn.SearchMode = DbSearchMode.Like;
                 edIsDineIn.Size = new Size(120, 22);
                 edIsDineIn.Text = Trl.T("Menu for dine-in");
                 edIsDineIn.TabIndex = 11;
@@ -836,7 +836,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edIsTakeAway.DefaultValue = false;
                 edIsTakeAway.Location = new Point(150, 14);
                 edIsTakeAway.Name = "edIsTakeAway";
-                edIsTakeAway.SearchMode = DbSearchMode.SearchAll;
+                edIsTakeAway.SearchMode = DbSearchMode.Like;
                 edIsTakeAway.Size = new Size(120, 22);
                 edIsTakeAway.Text = Trl.T("Menu for take-away");
                 edIsTakeAway.TabIndex = 11;
@@ -847,7 +847,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edIsDelivery.DefaultValue = false;
                 edIsDelivery.Location = new Point(280, 14);
                 edIsDelivery.Name = "edIsDelivery";
-                edIsDelivery.SearchMode = DbSearchMode.SearchAll;
+                edIsDelivery.SearchMode = DbSearchMode.Like;
                 edIsDelivery.Size = new Size(120, 22);
                 edIsDelivery.Text = Trl.T("Menu for delivery");
                 edIsDelivery.TabIndex = 11;
@@ -858,7 +858,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edPreparationTime.LabelControl = lblPreparationTime;
                 edPreparationTime.Location = new Point(207, 42);
                 edPreparationTime.Name = "edPreparationTime";
-                edPreparationTime.SearchMode = DbSearchMode.SearchAll;
+                edPreparationTime.SearchMode = DbSearchMode.Like;
                 edPreparationTime.Size = new Size(73, 22);
                 edPreparationTime.TabIndex = 13;
 
@@ -876,7 +876,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 edPreparationWeight.LabelControl = lblPreparationWeight;
                 edPreparationWeight.Location = new Point(207, 70);
                 edPreparationWeight.Name = "edPreparationWeight";
-                edPreparationWeight.SearchMode = DbSearchMode.SearchAll;
+                edPreparationWeight.SearchMode = DbSearchMode.Like;
                 edPreparationWeight.Size = new Size(73, 22);
                 edPreparationWeight.TabIndex = 13;
 

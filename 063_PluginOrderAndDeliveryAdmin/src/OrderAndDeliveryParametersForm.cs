@@ -531,7 +531,7 @@ namespace Plugin.OrderAndDelivery.Admin
         new EditorButton(ButtonPredefines.Combo)
             });
             this.edPopupLayerTakeAway.Properties.PopupSizeable = true;
-            this.edPopupLayerTakeAway.SearchMode = DbSearchMode.FastTabMode;
+            this.edPopupLayerTakeAway.SearchMode = DbSearchMode.Like;
             this.edPopupLayerTakeAway.Size = new Size(229, 20);
             this.edPopupLayerTakeAway.TabIndex = 29;
             // 
@@ -566,7 +566,7 @@ namespace Plugin.OrderAndDelivery.Admin
         new EditorButton(ButtonPredefines.Combo)
             });
             this.edPopupLayerOnd.Properties.PopupSizeable = true;
-            this.edPopupLayerOnd.SearchMode = DbSearchMode.FastTabMode;
+            this.edPopupLayerOnd.SearchMode = DbSearchMode.Like;
             this.edPopupLayerOnd.Size = new Size(229, 20);
             this.edPopupLayerOnd.TabIndex = 27;
             // 
@@ -601,7 +601,7 @@ namespace Plugin.OrderAndDelivery.Admin
         new EditorButton(ButtonPredefines.Combo)
             });
             this.edPopupLayerDineIn.Properties.PopupSizeable = true;
-            this.edPopupLayerDineIn.SearchMode = DbSearchMode.FastTabMode;
+            this.edPopupLayerDineIn.SearchMode = DbSearchMode.Like;
             this.edPopupLayerDineIn.Size = new Size(229, 20);
             this.edPopupLayerDineIn.TabIndex = 25;
             // 
@@ -707,7 +707,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdPriceLevelsOrderType.DbColumns.AddRange(new GridColumnData[]
             {
 
-        new GridColumnData("ORDER_TYPE", "Order Type",  null, DbSearchMode.Auto, new ComboItem[] {
+        new GridColumnData("ORDER_TYPE", "Order Type",  null, DbSearchMode.Like, new ComboItem[] {
 
             new ComboItem(0, "None"),
 
@@ -715,10 +715,10 @@ namespace Plugin.OrderAndDelivery.Admin
 
             new ComboItem(2, "Take Away"),
 
-            new ComboItem(3, "Delivery")}, "",  null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.Text),
+            new ComboItem(3, "Delivery")}, "",  null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String),
 
         new GridColumnData("PRICELEVEL_ID", "Pricelevel",  new string[]{"SELECT ", "pl.id," ,"pl.code, COALESCE(lolplm.description, lslplm.description, pl.description) ", "FROM pricelevels pl", "LEFT JOIN lan_pricelevels lolplm ON (lolplm.field_name = 'DESCRIPTION' AND lolplm.language_id = !!CurrentLanguageID AND lolplm.parent_id = pl.id)", "LEFT JOIN lan_pricelevels lslplm ON (lslplm.field_name = 'DESCRIPTION' AND lslplm.language_id = !!MainLanguageID AND lslplm.parent_id = pl.id)",
-          "WHERE 1=1","ORDER BY pl.code"}, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.Default)
+          "WHERE 1=1","ORDER BY pl.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String)
             });
             this.grdPriceLevelsOrderType.DbController = dbController;
             this.grdPriceLevelsOrderType.DbTableName = "OND_PRICELVL_OTYPE";
@@ -1093,15 +1093,15 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdOrderStatus.ChildGrids = new DbGrid[0];
             this.grdOrderStatus.DbColumns.AddRange(new GridColumnData[] {
 
-                new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Transparent, GridColumnFieldTypes.Text),
-                new GridColumnData("BLINK_TIMEOUT", "Timeout Blink", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Transparent, GridColumnFieldTypes.Text),
-                new GridColumnData("SOUND_TIMEOUT", "Timeout Sound", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Transparent, GridColumnFieldTypes.Text),
-                new GridColumnData("KILL_ORDER_TIMEOUT", "Timeout Delete Order", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Transparent, GridColumnFieldTypes.Text),
+                new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String),
+                new GridColumnData("BLINK_TIMEOUT", "Timeout Blink", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String),
+                new GridColumnData("SOUND_TIMEOUT", "Timeout Sound", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String),
+                new GridColumnData("KILL_ORDER_TIMEOUT", "Timeout Delete Order", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String),
                 new GridColumnData("FILTER_ID", "Filter", 
             new string[] { 
             "select id, code, description ",
             "from ond_order_filters",
-            "order by code"}, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Transparent, GridColumnFieldTypes.Default)
+            "order by code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String)
             });
             this.grdOrderStatus.DbController = this.dbController;
             this.grdOrderStatus.DbTableName = "OND_CHANGE_STATUS_EFFECTS";
@@ -1153,8 +1153,8 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdExcludeStatus.ChildGrids = new DbGrid[0];
             this.grdExcludeStatus.DbColumns.AddRange(new GridColumnData[]
             {
-        new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Transparent, GridColumnFieldTypes.Text),
-        new GridColumnData("EXCLUDE_STATUS", "Exclude status", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Transparent, GridColumnFieldTypes.CheckBox)
+        new GridColumnData("CHANGE_STATUS", "Order Status", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String),
+        new GridColumnData("EXCLUDE_STATUS", "Exclude status", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.Bool)
             });
             this.grdExcludeStatus.DbController = this.dbController;
             this.grdExcludeStatus.DbTableName = "OND_EXCL_STATUS_TSLOTMGR";
@@ -1305,9 +1305,9 @@ namespace Plugin.OrderAndDelivery.Admin
                       "SELECT shops.id, shops.code, shops.description",
                       "FROM shops",
                       "WHERE",
-                      "!!ShopsFilter"}, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.Default),
+                      "!!ShopsFilter"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String),
 
-            new GridColumnData("DPST_SHOP_PRCNTAMT", "Percent Amount", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.Percent),
+            new GridColumnData("DPST_SHOP_PRCNTAMT", "Percent Amount", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Float),
 
             new GridColumnData("DPST_SHOP_ARTID", "Deposit Article"
              ,new string[]{
@@ -1322,7 +1322,7 @@ namespace Plugin.OrderAndDelivery.Admin
                     "AND a.article_type IN (2,3) ",
                     "!!VisibilityChildFilter",
                     "ORDER BY a.code"
-            }, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.Default),
+            }, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String),
             new GridColumnData("DPST_SHOP_PAYID", "Deposit Payment",
                new string[]{
                    "SELECT ",
@@ -1334,15 +1334,15 @@ namespace Plugin.OrderAndDelivery.Admin
                     "LEFT JOIN lan_payments lolp ON (lolp.field_name = 'DESCRIPTION' AND lolp.language_id = !!CurrentLanguageID AND lolp.parent_id = pay.id)",
                     "LEFT JOIN lan_payments lslp ON (lslp.field_name = 'DESCRIPTION' AND lslp.language_id = !!MainLanguageID AND lslp.parent_id = pay.id)",
                    "WHERE pay.payment_type = 6",
-                   "ORDER BY pay.code"}, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.Text),
+                   "ORDER BY pay.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String),
 
             new GridColumnData("DPST_SHOP_DELORDER", "Delete Order"
-             , null, DbSearchMode.Auto, new ComboItem[] {
+             , null, DbSearchMode.Like, new ComboItem[] {
                  new ComboItem(0, "Do not return the deposit"),
                  new ComboItem(1, "Void deposit transaction")
-            }, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.Text),
-                        new GridColumnData("DPST_SHOP_IS_MNDTRY", "Mandatory" , null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.CheckBox),
-            new GridColumnData("DPST_SHOP_IS_MDFBL", "Modifiable", null, DbSearchMode.Auto, null, "", null, false, int.MaxValue, ColumnModes.Avg, null, Color.Red, GridColumnFieldTypes.CheckBox)
+            }, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String),
+                        new GridColumnData("DPST_SHOP_IS_MNDTRY", "Mandatory" , null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Bool),
+            new GridColumnData("DPST_SHOP_IS_MDFBL", "Modifiable", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Bool)
            });
             this.gdDepositShops.DbController = this.dbController;
             this.gdDepositShops.DbTableName = "ORDER_SHOP_DEPOSIT";

@@ -71,7 +71,7 @@ namespace Plugin.OrderAndDelivery.Admin {
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(157, 83);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(544, 20);
             this.edDescription.TabIndex = 2;
             // 
@@ -93,7 +93,7 @@ namespace Plugin.OrderAndDelivery.Admin {
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(157, 23);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(129, 20);
             this.edCode.TabIndex = 0;
             // 
@@ -120,7 +120,7 @@ namespace Plugin.OrderAndDelivery.Admin {
             this.edSortNumber.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
             this.edSortNumber.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.edSortNumber.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.edSortNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.edSortNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edSortNumber.Size = new System.Drawing.Size(129, 20);
             this.edSortNumber.TabIndex = 1;
             // 
@@ -177,7 +177,7 @@ namespace Plugin.OrderAndDelivery.Admin {
             this.edNumberOfDays.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
             this.edNumberOfDays.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.edNumberOfDays.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.edNumberOfDays.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.edNumberOfDays.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edNumberOfDays.Size = new System.Drawing.Size(129, 20);
             this.edNumberOfDays.TabIndex = 4;
             // 

@@ -115,7 +115,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdHolidayDates.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[] {
             };
             this.grdHolidayDates.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("HOLIDAY_DATE", "Closed date", null, QUAVORIX.Admin.Components.DbSearchMode.Auto, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Date, false, QUAVORIX.Admin.Components.DbSortMode.Auto)});
+            new QUAVORIX.Admin.Components.GridColumnData("HOLIDAY_DATE", "Closed date", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Date, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdHolidayDates.DbController = this.dbController;
             this.grdHolidayDates.DbTableName = "OND_TIME_SLOT_HOLIDAYS";
             this.grdHolidayDates.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -170,7 +170,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdTimeSlots.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[] {
         this.grdTimeSlotProdCenters};
             this.grdTimeSlots.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Auto, new QUAVORIX.Admin.Components.ComboItem[] {
+            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
                         new QUAVORIX.Admin.Components.ComboItem(3, "Wednesday"),
@@ -181,16 +181,16 @@ namespace Plugin.OrderAndDelivery.Admin
                         new QUAVORIX.Admin.Components.ComboItem(8, "Monday-Friday"),
                         new QUAVORIX.Admin.Components.ComboItem(9, "Weekend"),
                         new QUAVORIX.Admin.Components.ComboItem(10, "Everyday")
-                    }, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Auto),
-            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "Start time", null, QUAVORIX.Admin.Components.DbSearchMode.Auto, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Date, false, QUAVORIX.Admin.Components.DbSortMode.Auto),
-            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "End time", null, QUAVORIX.Admin.Components.DbSearchMode.Auto, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Auto),
-            new QUAVORIX.Admin.Components.GridColumnData("ORDER_TYPE", "Order Type", null, QUAVORIX.Admin.Components.DbSearchMode.Auto, new QUAVORIX.Admin.Components.ComboItem[] {
+                    }, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "Start time", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Date, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "End time", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ORDER_TYPE", "Order Type", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(0, "None"),
                         new QUAVORIX.Admin.Components.ComboItem(1, "Dine in"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "Take Away"),
                         new QUAVORIX.Admin.Components.ComboItem(3, "Delivery")
-                    }, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Combobox, false, QUAVORIX.Admin.Components.DbSortMode.Auto),
-            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Production capacity", null, QUAVORIX.Admin.Components.DbSearchMode.Auto, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Money, false, QUAVORIX.Admin.Components.DbSortMode.Auto)});
+                    }, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Production capacity", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Currency, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdTimeSlots.DbController = this.dbController;
             this.grdTimeSlots.DbTableName = "OND_TIME_SLOTS";
             this.grdTimeSlots.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -227,8 +227,8 @@ namespace Plugin.OrderAndDelivery.Admin
                 "  SELECT DISTINCT apc.production_center_id ", 
                 "  FROM articles_prod_centers apc JOIN articles a ON apc.article_id = a.id", 
                 "  WHERE a.ond_is_for_dine_in=1 OR a.ond_is_for_take_away=1 OR a.ond_is_for_delivery=1)",
-                "ORDER BY code" }, QUAVORIX.Admin.Components.DbSearchMode.Auto, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Combobox, false, QUAVORIX.Admin.Components.DbSortMode.Auto),
-            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Production Capacity", null, QUAVORIX.Admin.Components.DbSearchMode.Auto, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Auto, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Money, false, QUAVORIX.Admin.Components.DbSortMode.Auto)});
+                "ORDER BY code" }, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Production Capacity", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Currency, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdTimeSlotProdCenters.DbController = null;
             this.grdTimeSlotProdCenters.DbTableName = "OND_TIME_SLOT_PRODCENTERS";
             this.grdTimeSlotProdCenters.EmbeddedNavigator.CustomButtons.AddRange(new DevExpress.XtraEditors.NavigatorCustomButton[] {
@@ -280,7 +280,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(127, 49);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Manual;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(345, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -305,7 +305,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(127, 18);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Always;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 

@@ -228,9 +228,9 @@ namespace Plugin.PB.TALTATOR.Admin
 			// and an exact-match search mode, while the dates use a contains search. The value
 			// 2147483647 is int.MaxValue, passed in the same slot for every column.
 			grdPayBack.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-				new GridColumnData("CARD_PAYBACK", "Card PayBack", null, DbSearchMode.EqualTo, null, "", null, false, 2147483647, ColumnModes.Default, null, Color.Red, GridColumnFieldTypes.Default, false),
-				new GridColumnData("DATE_EXTRACT", "Data invio PayBack", null, DbSearchMode.Contains, null, "", null, false, 2147483647, ColumnModes.Default, null, Color.Red, GridColumnFieldTypes.Date, false),
-				new GridColumnData("DATE_UNDO", "Data invio annullo", null, DbSearchMode.Contains, null, "", null, false, 2147483647, ColumnModes.Default, null, Color.Red, GridColumnFieldTypes.Date, false)
+				new GridColumnData("CARD_PAYBACK", "Card PayBack", null, DbSearchMode.Equal, null, "", null, false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+				new GridColumnData("DATE_EXTRACT", "Data invio PayBack", null, DbSearchMode.Like, null, "", null, false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false),
+				new GridColumnData("DATE_UNDO", "Data invio annullo", null, DbSearchMode.Like, null, "", null, false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false)
 			});
 			// Reuses the transactions form's database controller, so the grid reads through the
 			// same connection as the rest of the form.

@@ -103,7 +103,7 @@ namespace Plugin.PricelevelsDeployer.Admin
 			};
 
 			cmbViewPricelevel.Label = lbl;
-			cmbViewPricelevel.SearchMode = DbSearchMode.CODE_DESCRIPTION;
+			cmbViewPricelevel.SearchMode = DbSearchMode.Like;
 
 			destinationControl.Controls.Add(lbl);
 			destinationControl.Controls.Add(cmbViewPricelevel);

@@ -84,25 +84,25 @@ namespace Plugin.Satispay.Admin
 			{
 				dgTokensSatispay.DbColumns.AddRange(new GridColumnData[3]
 				{
-					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, insertOnly: false, int.MaxValue, ColumnModes.ReadOnly, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
 					new GridColumnData("ASSIGNED_TO_TILL_ID", "ASSIGNED TO TILL", new string[4]
 					{
 						"SELECT",
 						"id,code,description",
 						"FROM tills",
 						"WHERE 1=1"
-					}, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.NotAllowNewValues, null, Color.Red, GridColumnFieldTypes.Combo, false),
-					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.NotAllowNewValues, null, Color.Red, GridColumnFieldTypes.DateTime, false)
+					}, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.List, false),
+					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.DateTime, false)
 				});
 			}
 			if (dbGridTokensTills != null)
 			{
 				dbGridTokensTills.DbColumns.AddRange(new GridColumnData[4]
 				{
-					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, insertOnly: false, int.MaxValue, ColumnModes.ReadOnly, null, Color.Red, GridColumnFieldTypes.String, false),
-					new GridColumnData("ASSIGNED_TO_TILL_ID", "", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.NotAllowNewValues, null, Color.Red, GridColumnFieldTypes.String, false),
-					new GridColumnData("SHOP_ID", "", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.NotAllowNewValues, null, Color.Red, GridColumnFieldTypes.String, false),
-					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.NotAllowNewValues, null, Color.Red, GridColumnFieldTypes.DateTime, false)
+					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("ASSIGNED_TO_TILL_ID", "", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("SHOP_ID", "", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.DateTime, false)
 				});
 				// The group is shown only when the box is fully checked, so the indeterminate
 				// state hides it.
@@ -388,7 +388,7 @@ namespace Plugin.Satispay.Admin
 			checkUseTillToken.Location = new System.Drawing.Point(13, 148);
 			checkUseTillToken.Name = "checkUseTillToken";
 			checkUseTillToken.Properties.Caption = "Use Tokens For Till ( this setting override the tokens for shops)";
-			checkUseTillToken.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.NoAutomaticSearch;
+			checkUseTillToken.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.None;
 			checkUseTillToken.Size = new System.Drawing.Size(432, 19);
 			checkUseTillToken.TabIndex = 12;
 			checkUseTillToken.CheckedChanged += new System.EventHandler(checkUseTillToken_CheckedChanged);
@@ -434,7 +434,7 @@ namespace Plugin.Satispay.Admin
 			chkEnabledSatispay.Location = new System.Drawing.Point(13, 17);
 			chkEnabledSatispay.Name = "chkEnabledSatispay";
 			chkEnabledSatispay.Properties.Caption = "Enabled to use Satispay";
-			chkEnabledSatispay.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.NoAutomaticSearch;
+			chkEnabledSatispay.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.None;
 			chkEnabledSatispay.Size = new System.Drawing.Size(217, 19);
 			chkEnabledSatispay.TabIndex = 7;
 			tabShopsSatispay.Controls.Add(grpTokensSatispay);

@@ -92,7 +92,7 @@ namespace Plugin.Satispay.Admin
             this.cbPayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbPayment.Properties.PopupSizeable = true;
-            this.cbPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoFilter;
+            this.cbPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbPayment.Size = new System.Drawing.Size(326, 20);
             this.cbPayment.TabIndex = 4;
             // 
@@ -130,7 +130,7 @@ namespace Plugin.Satispay.Admin
             this.cbCreditCard.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbCreditCard.Properties.PopupSizeable = true;
-            this.cbCreditCard.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoFilter;
+            this.cbCreditCard.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbCreditCard.Size = new System.Drawing.Size(326, 20);
             this.cbCreditCard.TabIndex = 10;
             // 
@@ -215,7 +215,7 @@ namespace Plugin.Satispay.Admin
             this.cbMealVoucher.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbMealVoucher.Properties.PopupSizeable = true;
-            this.cbMealVoucher.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoFilter;
+            this.cbMealVoucher.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbMealVoucher.Size = new System.Drawing.Size(312, 20);
             this.cbMealVoucher.TabIndex = 93;
             // 
@@ -246,7 +246,7 @@ namespace Plugin.Satispay.Admin
             this.cbMealVoucherPayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbMealVoucherPayment.Properties.PopupSizeable = true;
-            this.cbMealVoucherPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoFilter;
+            this.cbMealVoucherPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbMealVoucherPayment.Size = new System.Drawing.Size(312, 20);
             this.cbMealVoucherPayment.TabIndex = 73;
             this.cbMealVoucherPayment.EditValueChanged += new System.EventHandler(this.cbMealVoucherPayment_EditValueChanged);

@@ -131,7 +131,7 @@ public class SPTokensForm : FormBase
         edToken.Label = lblCode;
         edToken.Location = new System.Drawing.Point(160, 45);
         edToken.Name = "edToken";
-        edToken.SearchMode = DbSearchMode.SearchStartWith;
+        edToken.SearchMode = DbSearchMode.Like;
         edToken.Size = new System.Drawing.Size(136, 20);
         edToken.TabIndex = 3;
         // 

@@ -501,8 +501,8 @@ namespace Plugin.Renranix.Admin
             this.gridTransRenranixVouchers.CanMerge = false;
             this.gridTransRenranixVouchers.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.gridTransRenranixVouchers.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Amount", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.IntegerNumber, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("EXPORTED", "Exported", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Boolean, false, DbSortMode.Ascending)});
+            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Amount", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("EXPORTED", "Exported", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, false, DbSortMode.Default)});
             this.gridTransRenranixVouchers.DbController = this.dbController;
             this.gridTransRenranixVouchers.DbTableName = "TRANS_RENRANIX_VOUCHERS";
             this.gridTransRenranixVouchers.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -685,12 +685,12 @@ namespace Plugin.Renranix.Admin
             this.gridTransSrookaOrders.CanMerge = false;
             this.gridTransSrookaOrders.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.gridTransSrookaOrders.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("ORDER_ID", "ID Ordine", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_ID", "ID Renranix", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("DELIVERY_DATE", "Delivery Date", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Amount", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.IntegerNumber, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("COVERS", "Coperti", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("DELIVERY_TYPE", "Delivery type", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Ascending)});
+            new QUAVORIX.Admin.Components.GridColumnData("ORDER_ID", "ID Ordine", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_ID", "ID Renranix", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DELIVERY_DATE", "Delivery Date", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Amount", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("COVERS", "Coperti", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DELIVERY_TYPE", "Delivery type", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.gridTransSrookaOrders.DbController = this.dbController;
             this.gridTransSrookaOrders.DbTableName = "TRANS_RENRANIX_ORDERS";
             this.gridTransSrookaOrders.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -873,12 +873,12 @@ namespace Plugin.Renranix.Admin
             this.gridSrookaVouchers.CanMerge = false;
             this.gridSrookaVouchers.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.gridSrookaVouchers.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_BARCODE", "Barcode", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Amount", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.IntegerNumber, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.ClosedRange, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTimeNoTime, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("VALID_TO", "Valid To", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTimeNoTime, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_ID", "Renranix Id", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("IS_USED", "Is Used", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Boolean, false, DbSortMode.Ascending)});
+            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_BARCODE", "Barcode", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Amount", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.Like, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Date, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALID_TO", "Valid To", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Date, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_ID", "Renranix Id", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("IS_USED", "Is Used", null, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, false, DbSortMode.Default)});
             this.gridSrookaVouchers.DbController = this.dbController;
             this.gridSrookaVouchers.DbTableName = "RENRANIX_VOUCHERS";
             this.gridSrookaVouchers.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1064,7 +1064,7 @@ namespace Plugin.Renranix.Admin
             new QUAVORIX.Admin.Components.GridColumnData("STK_PL_DEL_TYPE_ID", "Delivery Type", new string[] {
                         "SELECT id, code, description",
                         "FROM renranix_pl_del_types",
-                        "ORDER BY description"}, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Ascending)});
+                        "ORDER BY description"}, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.dbGrid2.DbController = this.dbController;
             this.dbGrid2.DbTableName = "PL_DELIVERY_TYPES";
             this.dbGrid2.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1105,7 +1105,7 @@ namespace Plugin.Renranix.Admin
             new QUAVORIX.Admin.Components.GridColumnData("STK_DEL_PARTNER_ID", "Partner", new string[] {
                         "SELECT id, description",
                         "FROM renranix_delivery_partners",
-                        "ORDER BY description"}, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.ColumnModeText, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Ascending)});
+                        "ORDER BY description"}, DbSearchMode.None, null, "", null, false, 2147483647, ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdDeliveryPartners.DbController = this.dbController;
             this.grdDeliveryPartners.DbTableName = "PL_DELIVERY_PARTNERS";
             this.grdDeliveryPartners.EmbeddedNavigator.Buttons.Append.Visible = false;

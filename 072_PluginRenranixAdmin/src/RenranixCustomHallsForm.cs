@@ -279,7 +279,7 @@ namespace Plugin.Renranix.Admin
             this.chkNotifySeparateThread.Properties.Appearance.Options.UseFont = true;
             this.chkNotifySeparateThread.Properties.AutoWidth = true;
             this.chkNotifySeparateThread.Properties.Caption = "Send notify in separate thread";
-            this.chkNotifySeparateThread.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchFromFirst;
+            this.chkNotifySeparateThread.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkNotifySeparateThread.Size = new System.Drawing.Size(169, 19);
             this.chkNotifySeparateThread.TabIndex = 101;
             // 
@@ -329,7 +329,7 @@ namespace Plugin.Renranix.Admin
             this.dbCheckEdit_PermitAutoClose.Properties.Appearance.Options.UseFont = true;
             this.dbCheckEdit_PermitAutoClose.Properties.AutoWidth = true;
             this.dbCheckEdit_PermitAutoClose.Properties.Caption = "Allow automatic closing of orders already paid";
-            this.dbCheckEdit_PermitAutoClose.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchFromFirst;
+            this.dbCheckEdit_PermitAutoClose.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbCheckEdit_PermitAutoClose.Size = new System.Drawing.Size(241, 19);
             this.dbCheckEdit_PermitAutoClose.TabIndex = 86;
             // 

@@ -129,9 +129,9 @@ namespace Plugin.Renranix.Admin
             gridSrookaVouchers.ChildGrids = new DbGrid[0];
             gridSrookaVouchers.DbColumns.AddRange(new GridColumnData[]
             {
-                new GridColumnData("RENRANIX_BARCODE", "Barcode", null, DbSearchMode.Normal, null, "", null, false, int.MaxValue,
-                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-                new GridColumnData("TRANSACTION_ID", "Transaction", null, DbSearchMode.Normal, null, "", null, false, int.MaxValue,
+                new GridColumnData("RENRANIX_BARCODE", "Barcode", null, DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("TRANSACTION_ID", "Transaction", null, DbSearchMode.Like, null, "", null, false, int.MaxValue,
                     ColumnModes.Normal,
                     new string[]
                     {
@@ -139,17 +139,17 @@ namespace Plugin.Renranix.Admin
                         "FROM transactions t ",
                         "where t.id = RENRANIX_VOUCHERS.transaction_id) AS TRANSACTION_ID"
                     },
-                    Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-                new GridColumnData("AMOUNT", "Amount", null, DbSearchMode.Normal, null, "", null, false, int.MaxValue,
-                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Currency, false, DbSortMode.None),
-                new GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.Range, null, "", null, false, int.MaxValue,
-                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.None),
-                new GridColumnData("VALID_TO", "Valid to", null, DbSearchMode.Normal, null, "", null, false, int.MaxValue,
-                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.None),
-                new GridColumnData("RENRANIX_ID", "Renranix Id", null, DbSearchMode.Normal, null, "", null, false, int.MaxValue,
-                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-                new GridColumnData("IS_USED", "Burned", null, DbSearchMode.Normal, null, "", null, false, int.MaxValue,
-                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Boolean, false, DbSortMode.None)
+                    Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("AMOUNT", "Amount", null, DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Currency, false, DbSortMode.Default),
+                new GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.Default),
+                new GridColumnData("VALID_TO", "Valid to", null, DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.Default),
+                new GridColumnData("RENRANIX_ID", "Renranix Id", null, DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("IS_USED", "Burned", null, DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Bool, false, DbSortMode.Default)
             });
             gridSrookaVouchers.DbController = dbController;
             gridSrookaVouchers.DbTableName = "RENRANIX_VOUCHERS";

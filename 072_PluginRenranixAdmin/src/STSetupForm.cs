@@ -753,7 +753,7 @@ namespace Plugin.Renranix.Admin
             this.dbSearchComboBox2.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.dbSearchComboBox2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.dbSearchComboBox2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbSearchComboBox2.Size = new System.Drawing.Size(267, 20);
             this.dbSearchComboBox2.TabIndex = 93;
             this.dbSearchComboBox2.ToOpenFormName = null;
@@ -791,7 +791,7 @@ namespace Plugin.Renranix.Admin
             this.dbSearchComboBox1.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.dbSearchComboBox1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.dbSearchComboBox1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbSearchComboBox1.Size = new System.Drawing.Size(267, 20);
             this.dbSearchComboBox1.TabIndex = 91;
             this.dbSearchComboBox1.ToOpenFormName = null;
@@ -837,7 +837,7 @@ namespace Plugin.Renranix.Admin
             this.dbSearchComboBox_ArtComment.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.dbSearchComboBox_ArtComment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.dbSearchComboBox_ArtComment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbSearchComboBox_ArtComment.Size = new System.Drawing.Size(267, 20);
             this.dbSearchComboBox_ArtComment.TabIndex = 88;
             this.dbSearchComboBox_ArtComment.ToOpenFormName = null;
@@ -896,7 +896,7 @@ namespace Plugin.Renranix.Admin
             this.cbServiceArticle.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbServiceArticle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.cbServiceArticle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbServiceArticle.Size = new System.Drawing.Size(267, 20);
             this.cbServiceArticle.TabIndex = 84;
             this.cbServiceArticle.ToOpenFormName = null;
@@ -985,7 +985,7 @@ namespace Plugin.Renranix.Admin
             this.cbOperatorHidden.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbOperatorHidden.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.cbOperatorHidden.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbOperatorHidden.Size = new System.Drawing.Size(267, 20);
             this.cbOperatorHidden.TabIndex = 76;
             this.cbOperatorHidden.ToOpenFormName = null;
@@ -1065,7 +1065,7 @@ namespace Plugin.Renranix.Admin
             this.cbComboDeliveryArticle.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbComboDeliveryArticle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.cbComboDeliveryArticle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbComboDeliveryArticle.Size = new System.Drawing.Size(267, 20);
             this.cbComboDeliveryArticle.TabIndex = 78;
             this.cbComboDeliveryArticle.ToOpenFormName = null;
@@ -1119,7 +1119,7 @@ namespace Plugin.Renranix.Admin
             this.cbClosePayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbClosePayment.Properties.PopupSizeable = true;
-            this.cbClosePayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.cbClosePayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbClosePayment.Size = new System.Drawing.Size(312, 20);
             this.cbClosePayment.TabIndex = 71;
             this.cbClosePayment.SelectedIndexChanged += new System.EventHandler(this.cbClosePayment_SelectedIndexChanged);
@@ -1150,7 +1150,7 @@ namespace Plugin.Renranix.Admin
             this.cbCreditCard.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbCreditCard.Properties.PopupSizeable = true;
-            this.cbCreditCard.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Search;
+            this.cbCreditCard.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbCreditCard.Size = new System.Drawing.Size(312, 20);
             this.cbCreditCard.TabIndex = 80;
             // 
@@ -1167,9 +1167,9 @@ namespace Plugin.Renranix.Admin
             this.grdMultipleEndPoints.CanMerge = true;
             this.grdMultipleEndPoints.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdMultipleEndPoints.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("WEBORDER_CODE", "Provider", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("WEBORDER_URL", "URL", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("IS_ENABLED", "Enabled", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Boolean, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new QUAVORIX.Admin.Components.GridColumnData("WEBORDER_CODE", "Provider", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("WEBORDER_URL", "URL", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("IS_ENABLED", "Enabled", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdMultipleEndPoints.DbController = this.dbController;
             this.grdMultipleEndPoints.DbTableName = "RENRANIX_SETUP_PROVIDERS";
             this.grdMultipleEndPoints.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -142,14 +142,14 @@ namespace Plugin.Renranix.Admin
             new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_ID", "Payment", new string[] {
                     "SELECT p.id, CAST(p.code as VARCHAR(30))||\' \'||p.description",
                     "FROM payments p " +
-                        " where p.payment_type in (1,3,4,5,6) ORDER BY p.code"}, QUAVORIX.Admin.Components.DbSearchMode.ssId, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Read, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Asc),
+                        " where p.payment_type in (1,3,4,5,6) ORDER BY p.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("CREDIT_CARD_ID", "CreditCard", new string[] {
                     "SELECT c.id, CAST(c.code as VARCHAR(30))||\' \'||c.description",
-                    "FROM credit_cards c ORDER BY c.code"}, QUAVORIX.Admin.Components.DbSearchMode.ssId, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Read, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Asc),
+                    "FROM credit_cards c ORDER BY c.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("VOUCHER_ID", "Voucher", new string[] {
                     "SELECT v.id, CAST(v.code as VARCHAR(30))||\' \'||v.description",
-                    "FROM vouchers v ORDER BY v.code"}, QUAVORIX.Admin.Components.DbSearchMode.ssId, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Read, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_PAYMENT_ID", "RenranixPayment", null, QUAVORIX.Admin.Components.DbSearchMode.ssText, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Read, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                    "FROM vouchers v ORDER BY v.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("RENRANIX_PAYMENT_ID", "RenranixPayment", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.gridPaymentConfig.DbController = this.dbController;
             this.gridPaymentConfig.DbTableName = "RENRANIX_PAYMENTS";
             this.gridPaymentConfig.EmbeddedNavigator.Buttons.Append.Visible = false;

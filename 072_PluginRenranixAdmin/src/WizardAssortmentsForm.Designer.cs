@@ -56,7 +56,7 @@ namespace Plugin.Renranix.Admin
             this.ckAssortmentArticles.Location = new System.Drawing.Point(12, 88);
             this.ckAssortmentArticles.Name = "ckAssortmentArticles";
             this.ckAssortmentArticles.Nullable = false;
-            this.ckAssortmentArticles.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BeginsWith;
+            this.ckAssortmentArticles.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.ckAssortmentArticles.ShowSearchEdit = true;
             this.ckAssortmentArticles.Size = new System.Drawing.Size(347, 396);
             this.ckAssortmentArticles.TabIndex = 23;

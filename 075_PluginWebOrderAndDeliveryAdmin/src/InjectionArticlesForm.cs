@@ -103,10 +103,10 @@ namespace Plugin.WebOrderAndDelivery.Admin
 			this.grdWebValidities.CanMerge = false;
 			this.grdWebValidities.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdWebValidities.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("DATE_FROM", "Date from", null, QUAVORIX.Admin.Components.DbSearchMode.SearchContains, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.RightToLeft),
-            new QUAVORIX.Admin.Components.GridColumnData("DATE_TO", "Date to", null, QUAVORIX.Admin.Components.DbSearchMode.SearchContains, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.RightToLeft),
-            new QUAVORIX.Admin.Components.GridColumnData("TIME_FROM", "Time from", null, QUAVORIX.Admin.Components.DbSearchMode.SearchContains, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Time, false, QUAVORIX.Admin.Components.DbSortMode.RightToLeft),
-            new QUAVORIX.Admin.Components.GridColumnData("TIME_TO", "Time to", null, QUAVORIX.Admin.Components.DbSearchMode.SearchContains, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Time, false, QUAVORIX.Admin.Components.DbSortMode.RightToLeft)});
+            new QUAVORIX.Admin.Components.GridColumnData("DATE_FROM", "Date from", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DATE_TO", "Date to", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TIME_FROM", "Time from", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TIME_TO", "Time to", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdWebValidities.DbController = this.dbController;
 			this.grdWebValidities.DbTableName = "ZENSARO_ARTICLE_VALIDITITES";
 			this.grdWebValidities.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -239,7 +239,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
 			this.cbGroupE.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbGroupE.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchStartOfWord;
+			this.cbGroupE.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbGroupE.Size = new System.Drawing.Size(270, 20);
 			this.cbGroupE.TabIndex = 32;
 			this.cbGroupE.ToOpenFormName = "GroupsForm";
@@ -286,7 +286,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
 			this.cbGroupF.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbGroupF.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchStartOfWord;
+			this.cbGroupF.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbGroupF.Size = new System.Drawing.Size(270, 20);
 			this.cbGroupF.TabIndex = 33;
 			this.cbGroupF.ToOpenFormName = "GroupsForm";

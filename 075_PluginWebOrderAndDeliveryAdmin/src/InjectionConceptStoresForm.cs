@@ -147,7 +147,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
          this.cbZensaroCashPayment.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-         this.cbZensaroCashPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SQLiteInMemory;
+         this.cbZensaroCashPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
          this.cbZensaroCashPayment.Size = new System.Drawing.Size(289, 22);
          this.cbZensaroCashPayment.TabIndex = 36;
          this.cbZensaroCashPayment.ToOpenFormName = null;
@@ -192,7 +192,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
          this.cbZensaroCCardPayment.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-         this.cbZensaroCCardPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SQLiteInMemory;
+         this.cbZensaroCCardPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
          this.cbZensaroCCardPayment.Size = new System.Drawing.Size(289, 22);
          this.cbZensaroCCardPayment.TabIndex = 36;
          this.cbZensaroCCardPayment.ToOpenFormName = null;
@@ -226,7 +226,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
          this.cbZensaroVoucherPayment.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-         this.cbZensaroVoucherPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SQLiteInMemory;
+         this.cbZensaroVoucherPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
          this.cbZensaroVoucherPayment.Size = new System.Drawing.Size(289, 22);
          this.cbZensaroVoucherPayment.TabIndex = 36;
          this.cbZensaroVoucherPayment.ToOpenFormName = null;
@@ -260,7 +260,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
          this.cbZensaroChequePayment.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-         this.cbZensaroChequePayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SQLiteInMemory;
+         this.cbZensaroChequePayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
          this.cbZensaroChequePayment.Size = new System.Drawing.Size(289, 22);
          this.cbZensaroChequePayment.TabIndex = 36;
          this.cbZensaroChequePayment.ToOpenFormName = null;
@@ -294,7 +294,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
          this.cbZensaroDebitorPayment.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-         this.cbZensaroDebitorPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SQLiteInMemory;
+         this.cbZensaroDebitorPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
          this.cbZensaroDebitorPayment.Size = new System.Drawing.Size(289, 22);
          this.cbZensaroDebitorPayment.TabIndex = 36;
          this.cbZensaroDebitorPayment.ToOpenFormName = null;
@@ -327,7 +327,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
          this.cbZensaroCreditCard.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-         this.cbZensaroCreditCard.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SQLiteInMemory;
+         this.cbZensaroCreditCard.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
          this.cbZensaroCreditCard.Size = new System.Drawing.Size(289, 22);
          this.cbZensaroCreditCard.TabIndex = 36;
          this.cbZensaroCreditCard.ToOpenFormName = null;
@@ -361,7 +361,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
          this.cbZensaroVoucher.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-         this.cbZensaroVoucher.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SQLiteInMemory;
+         this.cbZensaroVoucher.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
          this.cbZensaroVoucher.Size = new System.Drawing.Size(289, 22);
          this.cbZensaroVoucher.TabIndex = 36;
          this.cbZensaroVoucher.ToOpenFormName = null;

@@ -78,7 +78,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             // 
             this.edWebGroupOrder.DbController = this.dbController;
             this.edWebGroupOrder.DbFieldName = "ZENSARO_GROUP_ORDER";
-            this.edWebGroupOrder.EditType = TextEditEditTypes.Int;
+            this.edWebGroupOrder.EditType = TextEditEditTypes.Integer;
             this.edWebGroupOrder.EditValue = "";
             this.edWebGroupOrder.LabelControl = this.lblWebGroupOrder;
             this.edWebGroupOrder.Location = new Point ( 128 , 36 );

@@ -337,7 +337,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.edPrepStatusTransparencyTable.DbController = this.dbController;
             this.edPrepStatusTransparencyTable.DbFieldName = "WND_APPR_FILL_CLR_ALPH";
             this.edPrepStatusTransparencyTable.DefaultValue = "130";
-            this.edPrepStatusTransparencyTable.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.edPrepStatusTransparencyTable.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edPrepStatusTransparencyTable.EditValue = "";
             this.edPrepStatusTransparencyTable.LabelControl = this.lblTransparencyTable;
             this.edPrepStatusTransparencyTable.Location = new System.Drawing.Point(458, 59);
@@ -448,7 +448,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.edTrasparencyLockedTableUnlock.DbController = this.dbController;
             this.edTrasparencyLockedTableUnlock.DbFieldName = "WND_LCK_FILL_CLRALPH";
             this.edTrasparencyLockedTableUnlock.DefaultValue = "130";
-            this.edTrasparencyLockedTableUnlock.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.edTrasparencyLockedTableUnlock.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edTrasparencyLockedTableUnlock.EditValue = "";
             this.edTrasparencyLockedTableUnlock.LabelControl = this.lblTrasparencyLockedTableUnlock;
             this.edTrasparencyLockedTableUnlock.Location = new System.Drawing.Point(458, 59);
@@ -531,7 +531,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.edMaxLockTimeTable.DbController = this.dbController;
             this.edMaxLockTimeTable.DbFieldName = "WND_BLCK_LCKTIME";
             this.edMaxLockTimeTable.DefaultValue = "130";
-            this.edMaxLockTimeTable.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.edMaxLockTimeTable.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edMaxLockTimeTable.EditValue = "";
             this.edMaxLockTimeTable.LabelControl = this.lblMaxLockTimeTable;
             this.edMaxLockTimeTable.Location = new System.Drawing.Point(128, 20);
@@ -580,7 +580,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.edTrasparencyLockedTableNotUnlock.DbController = this.dbController;
             this.edTrasparencyLockedTableNotUnlock.DbFieldName = "WND_LCKNT_FILL_CLRALPH";
             this.edTrasparencyLockedTableNotUnlock.DefaultValue = "130";
-            this.edTrasparencyLockedTableNotUnlock.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.edTrasparencyLockedTableNotUnlock.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edTrasparencyLockedTableNotUnlock.EditValue = "";
             this.edTrasparencyLockedTableNotUnlock.LabelControl = this.lblTrasparencyLockedTableNotUnlock;
             this.edTrasparencyLockedTableNotUnlock.Location = new System.Drawing.Point(458, 59);

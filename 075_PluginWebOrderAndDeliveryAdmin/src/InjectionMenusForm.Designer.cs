@@ -107,7 +107,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             // 
             this.edWebMenuOrder.DbController = this.dbController;
             this.edWebMenuOrder.DbFieldName = "ZENSARO_MENU_ORDER";
-            this.edWebMenuOrder.EditType = TextEditEditTypes.Int;
+            this.edWebMenuOrder.EditType = TextEditEditTypes.Integer;
             this.edWebMenuOrder.EditValue = "";
             this.edWebMenuOrder.LabelControl = this.lblWebMenuOrder;
             this.edWebMenuOrder.Location = new Point ( 128 , 31 );
@@ -133,10 +133,10 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.grdWebValidities.CanMerge = false;
             this.grdWebValidities.ChildGrids = new DbGrid[0];
             this.grdWebValidities.DbColumns.AddRange ( new GridColumnData[] {
-            new GridColumnData ( "DATE_FROM","Date from",null,DbSearchMode.False,null,"",null,false,int.MaxValue,ColumnModes.Default,null,Color.Red, GridColumnFieldTypes.Date ),
-            new GridColumnData ( "DATE_TO", "Date to", null, DbSearchMode.False, null, "", null, false, int.MaxValue, ColumnModes.Default,null,Color.Red, GridColumnFieldTypes.Date ),
-            new GridColumnData ( "TIME_FROM", "Time from", null, DbSearchMode.False, null, "", null, false, int.MaxValue, ColumnModes.Default,null,Color.Red, GridColumnFieldTypes.Time ),
-            new GridColumnData ( "TIME_TO", "Time to", null, DbSearchMode.False, null, "", null, false, int.MaxValue, ColumnModes.Default,null, Color.Red, GridColumnFieldTypes.Time )} );
+            new GridColumnData ( "DATE_FROM","Date from",null,DbSearchMode.None,null,"",null,false,int.MaxValue,ColumnModes.Normal,null,Color.Red, GridColumnFieldTypes.Date ),
+            new GridColumnData ( "DATE_TO", "Date to", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal,null,Color.Red, GridColumnFieldTypes.Date ),
+            new GridColumnData ( "TIME_FROM", "Time from", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal,null,Color.Red, GridColumnFieldTypes.DateTime ),
+            new GridColumnData ( "TIME_TO", "Time to", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal,null, Color.Red, GridColumnFieldTypes.DateTime )} );
             this.grdWebValidities.DbController = this.dbController;
             this.grdWebValidities.DbTableName = "ZENSARO_MENU_VALIDITITES";
             this.grdWebValidities.Dock = DockStyle.Bottom;
@@ -215,7 +215,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.cbGroupE.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroupE.SearchMode = DbSearchMode.Start;
+            this.cbGroupE.SearchMode = DbSearchMode.Like;
             this.cbGroupE.Size = new Size ( 270 , 20 );
             this.cbGroupE.TabIndex = 32;
             this.cbGroupE.ToOpenFormName = "GroupsForm";
@@ -260,7 +260,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.cbGroupF.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroupF.SearchMode = DbSearchMode.Start;
+            this.cbGroupF.SearchMode = DbSearchMode.Like;
             this.cbGroupF.Size = new Size ( 270 , 20 );
             this.cbGroupF.TabIndex = 33;
             this.cbGroupF.ToOpenFormName = "GroupsForm";

@@ -235,7 +235,7 @@ namespace Plugin.WebOrderAndDelivery.Admin {
             this.cbNewsVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbNewsVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Strict;
+            this.cbNewsVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbNewsVisibilityCriteria.Size = new System.Drawing.Size(409, 20);
             this.cbNewsVisibilityCriteria.TabIndex = 25;
             this.cbNewsVisibilityCriteria.ToOpenFormName = null;
@@ -293,7 +293,7 @@ namespace Plugin.WebOrderAndDelivery.Admin {
             this.medNewsTitle.Location = new System.Drawing.Point(120, 125);
             this.medNewsTitle.Name = "medNewsTitle";
             this.medNewsTitle.Properties.MaxLength = 40;
-            this.medNewsTitle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Medium;
+            this.medNewsTitle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medNewsTitle.Size = new System.Drawing.Size(409, 20);
             this.medNewsTitle.TabIndex = 22;
             // 
@@ -337,7 +337,7 @@ namespace Plugin.WebOrderAndDelivery.Admin {
             new DevExpress.XtraEditors.Controls.EditorButton()});
             this.edNewsValidUpTo.Properties.Mask.BeepOnError = true;
             this.edNewsValidUpTo.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
-            this.edNewsValidUpTo.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Strict;
+            this.edNewsValidUpTo.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edNewsValidUpTo.Size = new System.Drawing.Size(126, 20);
             this.edNewsValidUpTo.TabIndex = 16;
             // 
@@ -369,7 +369,7 @@ namespace Plugin.WebOrderAndDelivery.Admin {
             new DevExpress.XtraEditors.Controls.EditorButton()});
             this.edNewsValidFrom.Properties.Mask.BeepOnError = true;
             this.edNewsValidFrom.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
-            this.edNewsValidFrom.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Strict;
+            this.edNewsValidFrom.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edNewsValidFrom.Size = new System.Drawing.Size(126, 20);
             this.edNewsValidFrom.TabIndex = 7;
             // 

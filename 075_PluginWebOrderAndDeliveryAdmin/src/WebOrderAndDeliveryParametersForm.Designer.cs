@@ -328,7 +328,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
                     "Code",
                     "Description"
                 };
-            this.cbPrepaymentPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.OnEveryKeystroke;
+            this.cbPrepaymentPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbPrepaymentPayment.Size = new System.Drawing.Size(211, 20);
             this.cbPrepaymentPayment.TabIndex = 3;
             this.cbPrepaymentPayment.ToOpenFormName = null;
@@ -1191,18 +1191,18 @@ namespace Plugin.WebOrderAndDelivery.Admin
                 {
                     new QUAVORIX.Admin.Components.GridColumnData(
                         "QUAVORIX_LAN_ID", "QUAVORIX Language Code", 
-                        null, QUAVORIX.Admin.Components.DbSearchMode.OnEveryKeystrokeAfterNChars,
+                        null, QUAVORIX.Admin.Components.DbSearchMode.Like,
                         null, "", null, false, int.MaxValue,
-                            QUAVORIX.Admin.Components.ColumnModes.Undefined, null, System.Drawing.Color.Red, 
-                            QUAVORIX.Admin.Components.GridColumnFieldTypes.Undefined, false, 
-                            QUAVORIX.Admin.Components.DbSortMode.Undefined),
+                            QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, 
+                            QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, 
+                            QUAVORIX.Admin.Components.DbSortMode.Default),
                     new QUAVORIX.Admin.Components.GridColumnData(
                         "ISO_CODE", "ISO Language Code", null, 
-                        QUAVORIX.Admin.Components.DbSearchMode.OnEveryKeystrokeAfterNChars,
+                        QUAVORIX.Admin.Components.DbSearchMode.Like,
                         null, "", null, false, int.MaxValue, 
-                        QUAVORIX.Admin.Components.ColumnModes.Undefined, null, System.Drawing.Color.Red, 
-                        QUAVORIX.Admin.Components.GridColumnFieldTypes.Undefined, false, 
-                        QUAVORIX.Admin.Components.DbSortMode.Undefined)
+                        QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, 
+                        QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, 
+                        QUAVORIX.Admin.Components.DbSortMode.Default)
                 });
             this.grdLanguageMapping.DbController = this.dbController;
             this.grdLanguageMapping.DbTableName = "ZENSARO_LAN_MAPPING";
@@ -1341,52 +1341,52 @@ namespace Plugin.WebOrderAndDelivery.Admin
                 {
                     new QUAVORIX.Admin.Components.GridColumnData(
                         "TRANS_TYPE", "Transaction Type", null, 
-                        QUAVORIX.Admin.Components.DbSearchMode.OnEnter,
+                        QUAVORIX.Admin.Components.DbSearchMode.Like,
                         new QUAVORIX.Admin.Components.ComboItem[]
                         {
                             new QUAVORIX.Admin.Components.ComboItem(0, "Sale Transaction"),
                             new QUAVORIX.Admin.Components.ComboItem(1, "Deposit transaction"),
                             new QUAVORIX.Admin.Components.ComboItem(2, "Prepayment transaction")
-                        }, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Undefined, null, System.Drawing.Color.Red, 
-                        QUAVORIX.Admin.Components.GridColumnFieldTypes.Undefined, false, 
-                        QUAVORIX.Admin.Components.DbSortMode.Undefined),
+                        }, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, 
+                        QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, 
+                        QUAVORIX.Admin.Components.DbSortMode.Default),
                     new QUAVORIX.Admin.Components.GridColumnData(
                         "TEMPLATE_ID", "Template Pdf",
                         new string[]
                         {
                             "SELECT ptt.id,", "CAST(ptt.code AS VARCHAR(30))||' '|| ptt.description",
                             "FROM printout_templates ptt", "WHERE ptt.template_type=4", "ORDER BY ptt.code"
-                        }, QUAVORIX.Admin.Components.DbSearchMode.OnEveryKeystroke,
+                        }, QUAVORIX.Admin.Components.DbSearchMode.Like,
                         null, "", null, false, int.MaxValue, 
-                        QUAVORIX.Admin.Components.ColumnModes.Undefined, null, 
+                        QUAVORIX.Admin.Components.ColumnModes.Normal, null, 
                         System.Drawing.Color.Red, 
-                        QUAVORIX.Admin.Components.GridColumnFieldTypes.Undefined, false, 
-                        QUAVORIX.Admin.Components.DbSortMode.Undefined),
+                        QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, 
+                        QUAVORIX.Admin.Components.DbSortMode.Default),
                     new QUAVORIX.Admin.Components.GridColumnData(
                         "TEMPLATE_MAIL_ID", "Template Body",
                         new string[]
                         {
                             "SELECT ptb.id,", "CAST(ptb.code AS VARCHAR(30))||' '|| ptb.description",
                             "FROM printout_templates ptb", "WHERE ptb.template_type=6", "ORDER BY ptb.code"
-                        }, QUAVORIX.Admin.Components.DbSearchMode.OnEveryKeystroke,
+                        }, QUAVORIX.Admin.Components.DbSearchMode.Like,
                         null, "", null, false, int.MaxValue,
-                        QUAVORIX.Admin.Components.ColumnModes.Undefined, null, System.Drawing.Color.Red, 
-                        QUAVORIX.Admin.Components.GridColumnFieldTypes.Undefined, false, 
-                        QUAVORIX.Admin.Components.DbSortMode.Undefined),
+                        QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, 
+                        QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, 
+                        QUAVORIX.Admin.Components.DbSortMode.Default),
                     new QUAVORIX.Admin.Components.GridColumnData(
                         "MAIL_SUBJECT", "Mail Subject", null,
-                        QUAVORIX.Admin.Components.DbSearchMode.OnEnter,
+                        QUAVORIX.Admin.Components.DbSearchMode.Like,
                         null, "", null, false, int.MaxValue,
-                        QUAVORIX.Admin.Components.ColumnModes.Undefined, null, System.Drawing.Color.Red, 
-                        QUAVORIX.Admin.Components.GridColumnFieldTypes.MemoExEdit, false, 
-                        QUAVORIX.Admin.Components.DbSortMode.Undefined),
+                        QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, 
+                        QUAVORIX.Admin.Components.GridColumnFieldTypes.MemoString, false, 
+                        QUAVORIX.Admin.Components.DbSortMode.Default),
                     new QUAVORIX.Admin.Components.GridColumnData(
                         "MESSAGE_BODY", "Message Body", null,
-                        QUAVORIX.Admin.Components.DbSearchMode.OnEnter,
+                        QUAVORIX.Admin.Components.DbSearchMode.Like,
                         null, "", null, false, int.MaxValue,
-                        QUAVORIX.Admin.Components.ColumnModes.Undefined, null, System.Drawing.Color.Red, 
-                        QUAVORIX.Admin.Components.GridColumnFieldTypes.MemoExEdit, false,
-                        QUAVORIX.Admin.Components.DbSortMode.Undefined)
+                        QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, 
+                        QUAVORIX.Admin.Components.GridColumnFieldTypes.MemoString, false,
+                        QUAVORIX.Admin.Components.DbSortMode.Default)
                 });
             this.gdZensaroEmailParameters.DbController = this.dbController;
             this.gdZensaroEmailParameters.DbLanguageTableName = "LAN_ZENSARO_EMAIL_PARAMS";
@@ -1542,7 +1542,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
                         DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
                 });
             this.cbMailBodyTemplate.Properties.PopupSizeable = true;
-            this.cbMailBodyTemplate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.OnEveryKeystroke;
+            this.cbMailBodyTemplate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbMailBodyTemplate.Size = new System.Drawing.Size(234, 20);
             this.cbMailBodyTemplate.TabIndex = 25;
             // 

@@ -199,7 +199,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             comboBoxShopOwner.Location = new System.Drawing.Point(490, 18);
             comboBoxShopOwner.Name = "cbInvoiceShopOwner";
             comboBoxShopOwner.Properties.PopupSizeable = true;
-            comboBoxShopOwner.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ignorecase;
+            comboBoxShopOwner.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             comboBoxShopOwner.Size = new System.Drawing.Size(160, 20);
             comboBoxShopOwner.TabIndex = 35;
 
@@ -257,7 +257,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
                     return dbGridArticlePopupLayers;
                 }
 
-                gridColumn = new GridColumnData("ZENSARO_PATTERN_CODE", Trl.T("Web pattern"), null, DbSearchMode.ContainsIgnoreCase, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, color: Color.Red, fieldType: GridColumnFieldTypes.Text, forceOldStyle: false); 
+                gridColumn = new GridColumnData("ZENSARO_PATTERN_CODE", Trl.T("Web pattern"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, color: Color.Red, fieldType: GridColumnFieldTypes.String, forceOldStyle: false); 
                 // The web pattern column goes just before ORDER_NUM, or at the end if there is no
                 // ORDER_NUM column. For example, with ORDER_NUM at index 2, the new column takes
                 // index 2 and ORDER_NUM moves to 3.

@@ -618,7 +618,7 @@ namespace QUAVORIX.App.Plugin.Admin
             gridColumnData1.NullDescription = "";
             gridColumnData1.PageSize = 2147483647;
             gridColumnData1.SearchColumnNames = null;
-            gridColumnData1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Normal;
+            gridColumnData1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             gridColumnData1.UseTreeSearchCombo = false;
             this.grdExtraEmail.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
             gridColumnData1});

@@ -112,7 +112,7 @@ namespace QUAVORIX.App.Plugin.Admin
                 };
 
             cmbChannels.Label = lblChannel;
-            cmbChannels.SearchMode = DbSearchMode.Filter;
+            cmbChannels.SearchMode = DbSearchMode.Like;
 
             tabToAdd.Controls.Add(lblChannel);
             tabToAdd.Controls.Add(cmbChannels);
@@ -174,7 +174,7 @@ namespace QUAVORIX.App.Plugin.Admin
                     DbController = form.dbController,
                     DbFieldName = "is_for_web_order",
                     Size = new System.Drawing.Size(200, 20),
-                    SearchMode = DbSearchMode.Filter,
+                    SearchMode = DbSearchMode.Like,
                 };
                 tp.Controls.Add(cbForWebOrder);
             }

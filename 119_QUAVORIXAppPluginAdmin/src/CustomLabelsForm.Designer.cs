@@ -64,13 +64,13 @@ namespace QUAVORIX.App.Plugin.Admin
             // 
             this.tbCode.DbController = this.dbController;
             this.tbCode.DbFieldName = "CODE";
-            this.tbCode.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Numeric;
+            this.tbCode.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.tbCode.Label = this.lblCode;
             this.tbCode.Location = new System.Drawing.Point(170, 51);
             this.tbCode.Name = "tbCode";
             this.tbCode.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.tbCode.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.tbCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.startsWithIndex;
+            this.tbCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.tbCode.Size = new System.Drawing.Size(227, 20);
             this.tbCode.TabIndex = 1;
             // 
@@ -90,7 +90,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbDescription.Label = this.lblDescription;
             this.tbDescription.Location = new System.Drawing.Point(170, 93);
             this.tbDescription.Name = "tbDescription";
-            this.tbDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.containsWordsIgnoreOrder;
+            this.tbDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.tbDescription.Size = new System.Drawing.Size(227, 20);
             this.tbDescription.TabIndex = 2;
             // 

@@ -52,7 +52,7 @@ namespace QUAVORIX.App.Plugin.Admin
                 visibilityComboBox.DbFieldName = "visibility_criteria_id";
                 visibilityComboBox.LabelControl = visibilityCriteriaLabel;
                 visibilityComboBox.ComboFillSql = visibilitySQL.ToArray();
-                visibilityComboBox.SearchMode = DbSearchMode.AutoFilter;
+                visibilityComboBox.SearchMode = DbSearchMode.Like;
 
                 tabControl.TabPages[0].Controls.Add(visibilityCriteriaLabel);
                 tabControl.TabPages[0].Controls.Add(visibilityComboBox);

@@ -224,7 +224,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.gdCustomLabels.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
 			new QUAVORIX.Admin.Components.GridColumnData("LABEL_ID", "Custom Label", new string[] {
 			"select id, code ||\' \'||description",
-			"from custom_labels"}, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE)});
+			"from custom_labels"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.gdCustomLabels.DbController = this.dbController;
 			this.gdCustomLabels.DbTableName = "ARTICLE_CUSTOM_LABELS";
 			this.gdCustomLabels.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -431,13 +431,13 @@ namespace QUAVORIX.App.Plugin.Admin
 			new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Shop", new string[] {
 			"SELECT shops.id,CAST(shops.code AS VARCHAR(30))||\' \'||shops.description",
 			"FROM shops",
-			"ORDER BY shops.code"}, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("VISIBLE_TO_APP", "Visible to App", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, new QUAVORIX.Admin.Components.ComboItem[] {
+			"ORDER BY shops.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("VISIBLE_TO_APP", "Visible to App", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
 			new QUAVORIX.Admin.Components.ComboItem(1, "Not visible"),
-			new QUAVORIX.Admin.Components.ComboItem(0, "Visible")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("VISIBLE_TO_APP_TA", "Visible for Take-Away", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, new QUAVORIX.Admin.Components.ComboItem[] {
+			new QUAVORIX.Admin.Components.ComboItem(0, "Visible")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("VISIBLE_TO_APP_TA", "Visible for Take-Away", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
 			new QUAVORIX.Admin.Components.ComboItem(1, "Not visible"),
-			new QUAVORIX.Admin.Components.ComboItem(0, "Visible")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE)});
+			new QUAVORIX.Admin.Components.ComboItem(0, "Visible")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.gdShopVisibility.DbController = this.dbController;
 			this.gdShopVisibility.DbTableName = "APP_ART_PER_SHOP_VISIBLE";
 			this.gdShopVisibility.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -636,9 +636,9 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.grdGroupImages.CanMerge = false;
 			this.grdGroupImages.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdGroupImages.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-			new QUAVORIX.Admin.Components.GridColumnData("IMAGE_NUMBER", "ImageNumber", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("FILE_CRC", "FileCRC", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("BITMAP_FILE", "BitmapFile", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE)});
+			new QUAVORIX.Admin.Components.GridColumnData("IMAGE_NUMBER", "ImageNumber", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("FILE_CRC", "FileCRC", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("BITMAP_FILE", "BitmapFile", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdGroupImages.DbController = this.dbController;
 			this.grdGroupImages.DbTableName = "GROUP_IMAGES";
 			this.grdGroupImages.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -861,7 +861,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.tbGroupAppOrder.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
 			this.tbGroupAppOrder.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			this.tbGroupAppOrder.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-			this.tbGroupAppOrder.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Optional;
+			this.tbGroupAppOrder.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.tbGroupAppOrder.Size = new System.Drawing.Size(100, 20);
 			this.tbGroupAppOrder.TabIndex = 33;
 			// 
@@ -881,7 +881,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.cbVisibleToApp.Location = new System.Drawing.Point(6, 20);
 			this.cbVisibleToApp.Name = "cbVisibleToApp";
 			this.cbVisibleToApp.Properties.Caption = "Group is visible to app";
-			this.cbVisibleToApp.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Optional;
+			this.cbVisibleToApp.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibleToApp.Size = new System.Drawing.Size(155, 20);
 			this.cbVisibleToApp.TabIndex = 13;
 			// 
@@ -892,7 +892,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.cbVisibleToAppTA.Location = new System.Drawing.Point(6, 51);
 			this.cbVisibleToAppTA.Name = "cbVisibleToAppTA";
 			this.cbVisibleToAppTA.Properties.Caption = "Group is visible to app (Take Away)";
-			this.cbVisibleToAppTA.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Optional;
+			this.cbVisibleToAppTA.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibleToAppTA.Size = new System.Drawing.Size(253, 20);
 			this.cbVisibleToAppTA.TabIndex = 31;
 			// 
@@ -934,7 +934,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.dbCheckEditEnableExport.Location = new System.Drawing.Point(416, 81);
 			this.dbCheckEditEnableExport.Name = "dbCheckEditEnableExport";
 			this.dbCheckEditEnableExport.Properties.Caption = "Enable for Export";
-			this.dbCheckEditEnableExport.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Optional;
+			this.dbCheckEditEnableExport.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.dbCheckEditEnableExport.Size = new System.Drawing.Size(281, 20);
 			this.dbCheckEditEnableExport.TabIndex = 74;
 			// 
@@ -1022,7 +1022,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.grdOpenings.CanMerge = true;
 			this.grdOpenings.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdOpenings.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-			new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Optional, new QUAVORIX.Admin.Components.ComboItem[] {
+			new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
 			new QUAVORIX.Admin.Components.ComboItem(10, "Everyday"),
 			new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
 			new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
@@ -1033,9 +1033,9 @@ namespace QUAVORIX.App.Plugin.Admin
 			new QUAVORIX.Admin.Components.ComboItem(7, "Sunday"),
 			new QUAVORIX.Admin.Components.ComboItem(8, "Monday/Friday"),
 			new QUAVORIX.Admin.Components.ComboItem(9, "Weekend"),
-			new QUAVORIX.Admin.Components.ComboItem(11, "Monday/Thursday")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE)});
+			new QUAVORIX.Admin.Components.ComboItem(11, "Monday/Thursday")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdOpenings.DbController = this.dbController;
 			this.grdOpenings.DbTableName = "SHOP_OPENINGS";
 			this.grdOpenings.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1318,7 +1318,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			// 
 			this.tbLongitude.DbController = this.dbController;
 			this.tbLongitude.DbFieldName = "LONGITUDE";
-			this.tbLongitude.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.GeoCoordinate;
+			this.tbLongitude.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
 			this.tbLongitude.Location = new System.Drawing.Point(153, 222);
 			this.tbLongitude.Name = "tbLongitude";
 			this.tbLongitude.Properties.Appearance.Options.UseTextOptions = true;
@@ -1335,7 +1335,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			// 
 			this.tbLatitude.DbController = this.dbController;
 			this.tbLatitude.DbFieldName = "LATITUDE";
-			this.tbLatitude.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.GeoCoordinate;
+			this.tbLatitude.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
 			this.tbLatitude.Location = new System.Drawing.Point(153, 196);
 			this.tbLatitude.Name = "tbLatitude";
 			this.tbLatitude.Properties.Appearance.Options.UseTextOptions = true;
@@ -1629,7 +1629,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.gdTAOpenings.CanMerge = true;
 			this.gdTAOpenings.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.gdTAOpenings.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-			new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Optional, new QUAVORIX.Admin.Components.ComboItem[] {
+			new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
 			new QUAVORIX.Admin.Components.ComboItem(10, "Everyday"),
 			new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
 			new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
@@ -1640,9 +1640,9 @@ namespace QUAVORIX.App.Plugin.Admin
 			new QUAVORIX.Admin.Components.ComboItem(7, "Sunday"),
 			new QUAVORIX.Admin.Components.ComboItem(8, "Monday/Friday"),
 			new QUAVORIX.Admin.Components.ComboItem(9, "Weekend"),
-			new QUAVORIX.Admin.Components.ComboItem(11, "Monday/Thursday")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE)});
+			new QUAVORIX.Admin.Components.ComboItem(11, "Monday/Thursday")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.gdTAOpenings.DbController = this.dbController;
 			this.gdTAOpenings.DbTableName = "TAKEAWAY_OPENINGS";
 			this.gdTAOpenings.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1921,8 +1921,8 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.grdShopMenus.CanMerge = false;
 			this.grdShopMenus.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdShopMenus.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-			new QUAVORIX.Admin.Components.GridColumnData("IMAGE_DATA", "BitmapFile", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE),
-			new QUAVORIX.Admin.Components.GridColumnData("CODE", "Code", null, QUAVORIX.Admin.Components.DbSearchMode.OnlyChoice, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnExists, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.NONE)});
+			new QUAVORIX.Admin.Components.GridColumnData("IMAGE_DATA", "BitmapFile", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("CODE", "Code", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdShopMenus.DbController = this.dbController;
 			this.grdShopMenus.DbTableName = "APP_SHOP_MENUS";
 			this.grdShopMenus.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -2112,7 +2112,7 @@ namespace QUAVORIX.App.Plugin.Admin
 			this.chkVoiceOrderEnableApp.Location = new System.Drawing.Point(139, 61);
 			this.chkVoiceOrderEnableApp.Name = "chkVoiceOrderEnableApp";
 			this.chkVoiceOrderEnableApp.Properties.Caption = "Enable Voice Order";
-			this.chkVoiceOrderEnableApp.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Optional;
+			this.chkVoiceOrderEnableApp.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.chkVoiceOrderEnableApp.Size = new System.Drawing.Size(152, 20);
 			this.chkVoiceOrderEnableApp.TabIndex = 4;
 			// 

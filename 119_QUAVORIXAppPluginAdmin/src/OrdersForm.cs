@@ -1142,7 +1142,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.chkPrintInvoice.Location = new System.Drawing.Point(54, 12);
             this.chkPrintInvoice.Name = "chkPrintInvoice";
             this.chkPrintInvoice.Properties.Caption = "Print Invoice";
-            this.chkPrintInvoice.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.chkPrintInvoice.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.chkPrintInvoice.Size = new System.Drawing.Size(168, 19);
             this.chkPrintInvoice.TabIndex = 93;
             // 
@@ -1184,7 +1184,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbVerificationCode.Properties.Appearance.Options.UseTextOptions = true;
             this.tbVerificationCode.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.tbVerificationCode.Properties.ReadOnly = true;
-            this.tbVerificationCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.tbVerificationCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.tbVerificationCode.Size = new System.Drawing.Size(88, 20);
             this.tbVerificationCode.TabIndex = 90;
             // 
@@ -1210,7 +1210,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbOrderID.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.tbOrderID.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.tbOrderID.Properties.ReadOnly = true;
-            this.tbOrderID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.tbOrderID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.tbOrderID.Size = new System.Drawing.Size(88, 20);
             this.tbOrderID.TabIndex = 88;
             // 
@@ -1245,7 +1245,7 @@ namespace QUAVORIX.App.Plugin.Admin
             // 
             this.edTotalAmount.DbController = this.dbController;
             this.edTotalAmount.DbFieldName = "TOTAL_AMOUNT";
-            this.edTotalAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.edTotalAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edTotalAmount.Label = this.label11;
             this.edTotalAmount.Location = new System.Drawing.Point(445, 266);
             this.edTotalAmount.Name = "edTotalAmount";
@@ -1254,7 +1254,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.edTotalAmount.Properties.DisplayFormat.FormatString = "N";
             this.edTotalAmount.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.edTotalAmount.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.edTotalAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.edTotalAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edTotalAmount.Size = new System.Drawing.Size(130, 20);
             this.edTotalAmount.TabIndex = 84;
             // 
@@ -1347,7 +1347,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbPaymentID.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
             this.tbPaymentID.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.tbPaymentID.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.tbPaymentID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.tbPaymentID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.tbPaymentID.Size = new System.Drawing.Size(162, 20);
             this.tbPaymentID.TabIndex = 78;
             // 
@@ -1358,7 +1358,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.cePaid.Location = new System.Drawing.Point(52, 241);
             this.cePaid.Name = "cePaid";
             this.cePaid.Properties.Caption = "Order already paid";
-            this.cePaid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.cePaid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cePaid.Size = new System.Drawing.Size(168, 19);
             this.cePaid.TabIndex = 77;
             // 
@@ -1414,7 +1414,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbTable.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
             this.tbTable.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.tbTable.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.tbTable.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.tbTable.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.tbTable.Size = new System.Drawing.Size(100, 20);
             this.tbTable.TabIndex = 73;
             // 
@@ -1430,7 +1430,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbHall.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
             this.tbHall.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.tbHall.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.tbHall.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.tbHall.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.tbHall.Size = new System.Drawing.Size(88, 20);
             this.tbHall.TabIndex = 71;
             // 
@@ -1451,7 +1451,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.cbCustomer.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbCustomer.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.cbCustomer.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbCustomer.Size = new System.Drawing.Size(410, 20);
             this.cbCustomer.TabIndex = 70;
             this.cbCustomer.ToOpenFormName = null;
@@ -1559,7 +1559,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.cbShop.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbShop.Size = new System.Drawing.Size(410, 20);
             this.cbShop.TabIndex = 64;
             this.cbShop.ToOpenFormName = null;
@@ -1591,7 +1591,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.txtPromotion.Name = "txtPromotion";
             this.txtPromotion.Properties.Appearance.Options.UseTextOptions = true;
             this.txtPromotion.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-            this.txtPromotion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.txtPromotion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.txtPromotion.Size = new System.Drawing.Size(408, 20);
             this.txtPromotion.TabIndex = 99;
             // 
@@ -1617,7 +1617,7 @@ namespace QUAVORIX.App.Plugin.Admin
             // 
             this.txtDiscountPercent.DbController = null;
             this.txtDiscountPercent.DbFieldName = "";
-            this.txtDiscountPercent.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.txtDiscountPercent.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.txtDiscountPercent.Label = this.lblDiscountPercent;
             this.txtDiscountPercent.Location = new System.Drawing.Point(423, 39);
             this.txtDiscountPercent.Name = "txtDiscountPercent";
@@ -1626,7 +1626,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.txtDiscountPercent.Properties.DisplayFormat.FormatString = "###,###,###,##0.00";
             this.txtDiscountPercent.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.txtDiscountPercent.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.txtDiscountPercent.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.txtDiscountPercent.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.txtDiscountPercent.Size = new System.Drawing.Size(100, 20);
             this.txtDiscountPercent.TabIndex = 97;
             // 
@@ -1634,7 +1634,7 @@ namespace QUAVORIX.App.Plugin.Admin
             // 
             this.txtDiscountAmount.DbController = null;
             this.txtDiscountAmount.DbFieldName = "";
-            this.txtDiscountAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.txtDiscountAmount.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.txtDiscountAmount.Label = this.lblDiscountAmount;
             this.txtDiscountAmount.Location = new System.Drawing.Point(115, 38);
             this.txtDiscountAmount.Name = "txtDiscountAmount";
@@ -1643,7 +1643,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.txtDiscountAmount.Properties.DisplayFormat.FormatString = "###,###,###,##0.00";
             this.txtDiscountAmount.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.txtDiscountAmount.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            this.txtDiscountAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.txtDiscountAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.txtDiscountAmount.Size = new System.Drawing.Size(100, 20);
             this.txtDiscountAmount.TabIndex = 95;
             // 
@@ -1684,7 +1684,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.txtCouponCode.Name = "txtCouponCode";
             this.txtCouponCode.Properties.Appearance.Options.UseTextOptions = true;
             this.txtCouponCode.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-            this.txtCouponCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.txtCouponCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.txtCouponCode.Size = new System.Drawing.Size(408, 20);
             this.txtCouponCode.TabIndex = 101;
             // 
@@ -1706,7 +1706,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.txtBarcode.Name = "txtBarcode";
             this.txtBarcode.Properties.Appearance.Options.UseTextOptions = true;
             this.txtBarcode.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-            this.txtBarcode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualTo;
+            this.txtBarcode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.txtBarcode.Size = new System.Drawing.Size(408, 20);
             this.txtBarcode.TabIndex = 103;
             // 

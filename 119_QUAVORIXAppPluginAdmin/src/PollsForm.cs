@@ -268,7 +268,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbCode.Label = this.label1;
             this.tbCode.Location = new System.Drawing.Point(157, 6);
             this.tbCode.Name = "tbCode";
-            this.tbCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByCode;
+            this.tbCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.tbCode.Size = new System.Drawing.Size(271, 20);
             this.tbCode.TabIndex = 2;
             // 
@@ -279,7 +279,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.tbTitle.Label = this.label2;
             this.tbTitle.Location = new System.Drawing.Point(157, 32);
             this.tbTitle.Name = "tbTitle";
-            this.tbTitle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByCode;
+            this.tbTitle.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.tbTitle.Size = new System.Drawing.Size(271, 20);
             this.tbTitle.TabIndex = 3;
             // 
@@ -380,7 +380,7 @@ namespace QUAVORIX.App.Plugin.Admin
             // 
             this.tbEarnedPoints.DbController = this.dbController;
             this.tbEarnedPoints.DbFieldName = "EARNED_POINTS";
-            this.tbEarnedPoints.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.DecimalNumber;
+            this.tbEarnedPoints.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.tbEarnedPoints.Label = this.label6;
             this.tbEarnedPoints.Location = new System.Drawing.Point(157, 212);
             this.tbEarnedPoints.Name = "tbEarnedPoints";
@@ -473,7 +473,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.grdChoices.CanMerge = false;
             this.grdChoices.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdChoices.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("CHOICE_TEXT", "Choice Text", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Always, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.PlainStringFieldType, false)});
+            new QUAVORIX.Admin.Components.GridColumnData("CHOICE_TEXT", "Choice Text", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false)});
             this.grdChoices.DbController = this.dbController;
             this.grdChoices.DbTableName = "POLL_CHOICES";
             this.grdChoices.ForeignKeyField = "POLL_ID";

@@ -104,7 +104,7 @@ namespace QUAVORIX.App.Plugin.Admin
       this.cbPromotion.SearchColumnNames = new string[] {
       "Code",
       "Description"};
-      this.cbPromotion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.OnlyOnFiltered;
+      this.cbPromotion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.cbPromotion.Size = new System.Drawing.Size(428, 20);
       this.cbPromotion.TabIndex = 2;
       // 
@@ -121,7 +121,7 @@ namespace QUAVORIX.App.Plugin.Admin
       // 
       this.tbPointsNeeded.DbController = this.dbController;
       this.tbPointsNeeded.DbFieldName = "POINTS_NEEDED";
-      this.tbPointsNeeded.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.NumericInteger;
+      this.tbPointsNeeded.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
       this.tbPointsNeeded.Label = this.lblPointsNeeded;
       this.tbPointsNeeded.Location = new System.Drawing.Point(107, 100);
       this.tbPointsNeeded.Name = "tbPointsNeeded";
@@ -129,7 +129,7 @@ namespace QUAVORIX.App.Plugin.Admin
       this.tbPointsNeeded.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
       this.tbPointsNeeded.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
       this.tbPointsNeeded.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-      this.tbPointsNeeded.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.OnlyOnFiltered;
+      this.tbPointsNeeded.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.tbPointsNeeded.Size = new System.Drawing.Size(100, 20);
       this.tbPointsNeeded.TabIndex = 4;
       // 

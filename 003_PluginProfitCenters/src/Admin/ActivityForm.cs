@@ -115,7 +115,7 @@ namespace Plugin.ProfitCenters.Admin
             this.edDescription.Name = "edDescription";
             this.edDescription.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.edDescription.SearchMode = DbSearchMode.searchInMainLanguage;
+            this.edDescription.SearchMode = DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(623, 20);
             this.edDescription.TabIndex = 4;
             // 
@@ -127,7 +127,7 @@ namespace Plugin.ProfitCenters.Admin
             this.edCode.DbFieldName = "CODE";
             this.edCode.Location = new System.Drawing.Point(113, 19);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = DbSearchMode.searchInMainLanguage;
+            this.edCode.SearchMode = DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(623, 20);
             this.edCode.TabIndex = 2;
             // 

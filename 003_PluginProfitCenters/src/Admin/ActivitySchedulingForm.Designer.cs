@@ -81,7 +81,7 @@ namespace Plugin.ProfitCenters.Admin
             this.dbMultiLanguageEdit1.Name = "dbMultiLanguageEdit1";
             this.dbMultiLanguageEdit1.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.dbMultiLanguageEdit1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Both;
+            this.dbMultiLanguageEdit1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbMultiLanguageEdit1.Size = new System.Drawing.Size(655, 20);
             this.dbMultiLanguageEdit1.TabIndex = 1;
             // 
@@ -124,7 +124,7 @@ namespace Plugin.ProfitCenters.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(112, 16);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Both;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(655, 20);
             this.edCode.TabIndex = 0;
             // 
@@ -157,9 +157,9 @@ namespace Plugin.ProfitCenters.Admin
                         "LEFT JOIN profit_lan_activities lsa ON (lsa.field_name = \'DESCRIPTION\' AND l" +
                             "sa.language_id = !!mainlanguageid AND lsa.parent_id = a.id)",
                         "WHERE 1=1",
-                        "ORDER BY a.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.ReadWrite, null, System.Drawing.Color.Red, GridColumnFieldTypes.ComboWithID, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("TIME_FROM", "Start time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.ReadWrite, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("TIME_TO", "End time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.ReadWrite, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
+                        "ORDER BY a.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TIME_FROM", "Start time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TIME_TO", "End time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                         "SELECT ",
                         "pricelevels.id,",
@@ -171,9 +171,9 @@ namespace Plugin.ProfitCenters.Admin
                         "LEFT JOIN lan_pricelevels lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.la" +
                             "nguage_id = !!MainLanguageID AND lsl.parent_id = pricelevels.id)",
                         "WHERE 1=1",
-                        "ORDER BY pricelevels.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.ReadWrite, null, System.Drawing.Color.Red, GridColumnFieldTypes.ComboWithID, false, DbSortMode.Ascending),
+                        "ORDER BY pricelevels.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
-            new QUAVORIX.Admin.Components.ComboItem(0, "[placeholder]")}, "", null, false, int.MaxValue, ColumnModes.ReadWrite, null, System.Drawing.Color.Red, GridColumnFieldTypes.ComboWithID, false, DbSortMode.Ascending)});
+            new QUAVORIX.Admin.Components.ComboItem(0, "[placeholder]")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default)});
             this.GrdScheduling.DbController = this.dbController;
             this.GrdScheduling.DbTableName = "PROFIT_ACTISCHEDDETAILS";
             this.GrdScheduling.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -231,9 +231,9 @@ namespace Plugin.ProfitCenters.Admin
                         "LEFT JOIN profit_lan_activities loa ON (loa.field_name = 'DESCRIPTION' AND loa.language_id = !!currentlanguageid AND loa.parent_id = a.id)",
                         "LEFT JOIN profit_lan_activities lsa ON (lsa.field_name = 'DESCRIPTION' AND lsa.language_id = !!mainlanguageid AND lsa.parent_id = a.id)",
                         "WHERE 1=1",
-                        "ORDER BY a.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.ComboBox, false, DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("TIME_FROM", "Start time", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Time, false, DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("TIME_TO", "End time", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Time, false, DbSortMode.Default),
+                        "ORDER BY a.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TIME_FROM", "Start time", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.DateTime, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TIME_TO", "End time", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.DateTime, false, DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                         "SELECT ",
                         "pricelevels.id,",
@@ -243,9 +243,9 @@ namespace Plugin.ProfitCenters.Admin
                         "LEFT JOIN lan_pricelevels lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pricelevels.id)",
                         "LEFT JOIN lan_pricelevels lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pricelevels.id)",
                         "WHERE 1=1",
-                        "ORDER BY pricelevels.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.ComboBox, false, DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, DbSearchMode.Default, new QUAVORIX.Admin.Components.ComboItem[] {
-                        new QUAVORIX.Admin.Components.ComboItem(0, "[placeholder]")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.ComboBox, false, DbSortMode.Default)});
+                        "ORDER BY pricelevels.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
+                        new QUAVORIX.Admin.Components.ComboItem(0, "[placeholder]")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default)});
             this.grdScheduling.DbController = this.dbController;
             this.grdScheduling.DbTableName = "PROFIT_ACTISCHEDDETAILS";
             this.grdScheduling.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -283,13 +283,13 @@ namespace Plugin.ProfitCenters.Admin
             this.grdProfitCentersScheduling.CanMerge = true;
             this.grdProfitCentersScheduling.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdProfitCentersScheduling.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Time, false, DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Time, false, DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.ComboBox, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.DateTime, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.DateTime, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PROFIT_CENTER_ID", "Profit center", new string[] {
                         "SELECT ID, profit_centers.code, profit_centers.description",
                         "FROM profit_centers",
-                        "ORDER BY profit_centers.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.DisplayText)});
+                        "ORDER BY profit_centers.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdProfitCentersScheduling.DbController = this.dbController;
             this.grdProfitCentersScheduling.DbTableName = "PROFIT_CENTER_SCHED";
             this.grdProfitCentersScheduling.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -380,7 +380,7 @@ namespace Plugin.ProfitCenters.Admin
                         "SELECT pf.id,CAST(pf.code AS VARCHAR(30))||' '||pf.description",
                         "FROM profit_centers pf",
                         "!!VisibilityChildFilter(pf.)",
-                        "ORDER BY pf.code"}, DbSearchMode.Default, null, "No profit center", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Default)});
+                        "ORDER BY pf.code"}, DbSearchMode.Like, null, "No profit center", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdPromotionsProfitCenters.DbController = this.dbController;
             this.grdPromotionsProfitCenters.DbTableName = "PFC_PROMO_PROFITCENTERS";
             this.grdPromotionsProfitCenters.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -420,7 +420,7 @@ namespace Plugin.ProfitCenters.Admin
             new QUAVORIX.Admin.Components.GridColumnData("PC_GROUP_ID", "Profit Center Groups", new string[] {
                         "SELECT pfg.id,CAST(pfg.code AS VARCHAR(30))||' '||pfg.description",
                         "FROM profitcenter_groups pfg",
-                        "ORDER BY pfg.code"}, DbSearchMode.Default, null, "No profit center group", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Default)});
+                        "ORDER BY pfg.code"}, DbSearchMode.Like, null, "No profit center group", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdPromotionProfitCenterGroups.DbController = this.dbController;
             this.grdPromotionProfitCenterGroups.DbTableName = "PFC_PROMO_PROFITCENTERS_GROUP";
             this.grdPromotionProfitCenterGroups.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -23,7 +23,7 @@ namespace Plugin.ProfitCenters.Admin
         /// </summary>
         private void ProfitCenterGroupsForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
         {
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Ascending);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
     }
 }

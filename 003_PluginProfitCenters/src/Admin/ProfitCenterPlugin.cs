@@ -195,7 +195,7 @@ null, functionDomains));
             cbProfitCenterId.SearchColumnNames = new string[] {
                 "Code",
                 "Description"};
-            cbProfitCenterId.SearchMode = DbSearchMode.FromMasterColumn;
+            cbProfitCenterId.SearchMode = DbSearchMode.Like;
             cbProfitCenterId.Size = new Size(239, 20);
             cbProfitCenterId.TabIndex = 0;
 

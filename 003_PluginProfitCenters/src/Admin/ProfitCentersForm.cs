@@ -152,7 +152,7 @@ namespace Plugin.ProfitCenters.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(121, 8);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(449, 20);
             this.edCode.TabIndex = 2;
             // 
@@ -177,7 +177,7 @@ namespace Plugin.ProfitCenters.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(121, 34);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchInWords;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(449, 20);
             this.edDescription.TabIndex = 4;
             // 
@@ -249,7 +249,7 @@ namespace Plugin.ProfitCenters.Admin
             this.cbProfitCenterGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbProfitCenterGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.cbProfitCenterGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbProfitCenterGroup.Size = new System.Drawing.Size(449, 20);
             this.cbProfitCenterGroup.TabIndex = 8;
             this.cbProfitCenterGroup.ToOpenFormName = null;
@@ -294,7 +294,7 @@ namespace Plugin.ProfitCenters.Admin
             this.scbActivitySchedule.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.scbActivitySchedule.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.scbActivitySchedule.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.scbActivitySchedule.Size = new System.Drawing.Size(449, 20);
             this.scbActivitySchedule.TabIndex = 10;
             this.scbActivitySchedule.ToOpenFormName = null;

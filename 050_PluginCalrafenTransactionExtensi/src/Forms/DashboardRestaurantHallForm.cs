@@ -651,26 +651,26 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             this.grdDashboard.CanMerge = true;
             this.grdDashboard.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdDashboard.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-                new QUAVORIX.Admin.Components.GridColumnData("SHOP", "Shop", null, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, new string[] {
+                new QUAVORIX.Admin.Components.GridColumnData("SHOP", "Shop", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
                             "(SELECT MAX(shop) ",
                             "FROM (SELECT DISTINCT ss.id, CONCAT(cast(ss.code as varchar(8)), CONCAT(\' - \', ss.description)) as shop, th.hall_id  ",
                             "FROM shops ss INNER JOIN tills tt ON tt.shop_id = ss.id ",
                             "INNER JOIN till_halls th ON th.till_id = tt.id) t ",
                             "WHERE t.hall_id = RESTAURANT_HALLS.id ",
-                            "GROUP BY t.hall_id) shop"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Customized, false, QUAVORIX.Admin.Components.DbSortMode.None),
-                new QUAVORIX.Admin.Components.GridColumnData("RESTAURANT_HALL", "Hall", null, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, new string[] {
+                            "GROUP BY t.hall_id) shop"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                new QUAVORIX.Admin.Components.GridColumnData("RESTAURANT_HALL", "Hall", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
                             "(SELECT MAX(restaurant_hall) ",
                             "FROM (SELECT rh.id, CONCAT(cast(rh.code as varchar(8)), CONCAT(\' - \', rh.description)) as restaurant_hall FROM restaurant_halls rh) t WHERE t.id = RESTAURANT_HALLS.id  ",
-                            "GROUP BY t.id) restaurant_hall"}, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.None),
+                            "GROUP BY t.id) restaurant_hall"}, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.Default),
                 new QUAVORIX.Admin.Components.GridColumnData("CONCEPT_STORE_ID", "Concept Store", new string[] {
                             "SELECT concept_stores.id, CASE WHEN concept_stores.id IS NULL THEN NULL ELSE CONCAT(cast(concept_stores.code as varchar(8)), CONCAT(\' - \', concept_stores.description)) END FROM concept_stores ",
-                            "ORDER BY concept_stores.code"}, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "(select a value)", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.None),
+                            "ORDER BY concept_stores.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "(select a value)", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.Default),
                 new QUAVORIX.Admin.Components.GridColumnData("PROFIT_CENTER_ID", "Profit Center", new string[] {
                             "SELECT profit_centers.id, CASE WHEN profit_centers.id IS NULL THEN NULL ELSE CONCAT(cast(profit_centers.code as varchar(8)), CONCAT(\' - \', profit_centers.description)) END FROM profit_centers ",
-                            "ORDER BY profit_centers.code"}, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "(select a value)", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.None),
+                            "ORDER BY profit_centers.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "(select a value)", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.Default),
                 new QUAVORIX.Admin.Components.GridColumnData("BUSINESS_CHANNEL", "Business Channel", new string[] {
                             resources.GetString("grdDashboard.DbColumns"),
-                            "ORDER BY business_channel.id"}, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                            "ORDER BY business_channel.id"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdDashboard.DbController = this.dbController;
             this.grdDashboard.DbTableName = "RESTAURANT_HALLS";
             this.grdDashboard.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -144,7 +144,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             this.dbSearchCBProfitCenter.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.dbSearchCBProfitCenter.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Filtered;
+            this.dbSearchCBProfitCenter.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbSearchCBProfitCenter.Size = new System.Drawing.Size(243, 20);
             this.dbSearchCBProfitCenter.TabIndex = 69;
             this.dbSearchCBProfitCenter.ToOpenFormName = null;
@@ -192,7 +192,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             this.dbSearchCBConceptStore.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.dbSearchCBConceptStore.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Filtered;
+            this.dbSearchCBConceptStore.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbSearchCBConceptStore.Size = new System.Drawing.Size(243, 20);
             this.dbSearchCBConceptStore.TabIndex = 65;
             this.dbSearchCBConceptStore.ToOpenFormName = null;

@@ -144,7 +144,7 @@ namespace Plugin.Obrolix.Admin.Forms
       this.dbTextEditCode.LabelControl = this.quavorixLabelControlCode;
       this.dbTextEditCode.Location = new System.Drawing.Point(126, 26);
       this.dbTextEditCode.Name = "dbTextEditCode";
-      this.dbTextEditCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BEGIN;
+      this.dbTextEditCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.dbTextEditCode.Size = new System.Drawing.Size(188, 20);
       this.dbTextEditCode.TabIndex = 1;
       // 
@@ -319,7 +319,7 @@ namespace Plugin.Obrolix.Admin.Forms
       this.dbTextEditTimeout.LabelControl = this.quavorixLabelControlCode;
       this.dbTextEditTimeout.Location = new System.Drawing.Point(126, 263);
       this.dbTextEditTimeout.Name = "dbTextEditTimeout";
-      this.dbTextEditTimeout.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BEGIN;
+      this.dbTextEditTimeout.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.dbTextEditTimeout.Size = new System.Drawing.Size(188, 20);
       this.dbTextEditTimeout.TabIndex = 21;
       // 

@@ -750,7 +750,7 @@ namespace Plugin.Alleria.Admin.Forms
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Sent", 1, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Not to Send", 2, -1)});
             this.cmbLoyaltySendStatus.Properties.PopupSizeable = true;
-            this.cmbLoyaltySendStatus.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.complete;
+            this.cmbLoyaltySendStatus.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cmbLoyaltySendStatus.Size = new System.Drawing.Size(267, 22);
             this.cmbLoyaltySendStatus.TabIndex = 1;
             this.cmbLoyaltySendStatus.SelectedIndexChanged += new System.EventHandler(this.cmbLoyaltySendStatus_SelectedIndexChanged);

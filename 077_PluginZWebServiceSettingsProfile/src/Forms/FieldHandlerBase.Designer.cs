@@ -81,7 +81,7 @@ namespace Plugin.ZWebServiceSettingsProfiles.Admin.Forms
             this.cmbWsProfile2.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cmbWsProfile2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.modeIdAndOneMoreColumn;
+            this.cmbWsProfile2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cmbWsProfile2.Size = new System.Drawing.Size(336, 22);
             this.cmbWsProfile2.TabIndex = 18;
             this.cmbWsProfile2.ToOpenFormName = null;

@@ -80,7 +80,7 @@ namespace Plugin.ZWebServiceSettingsProfiles.Admin.Forms
             this.dbTextEditCode.LabelControl = this.quavorixLabelControlCode;
             this.dbTextEditCode.Location = new System.Drawing.Point(129, 24);
             this.dbTextEditCode.Name = "dbTextEditCode";
-            this.dbTextEditCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.OnlyOnDropDown;
+            this.dbTextEditCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbTextEditCode.Size = new System.Drawing.Size(133, 20);
             this.dbTextEditCode.TabIndex = 1;
             // 

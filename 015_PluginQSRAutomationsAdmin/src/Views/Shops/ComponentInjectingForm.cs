@@ -297,7 +297,7 @@ namespace Plugin.QSRAutomations.Admin.Views.Shops
             this.dbCheckEdit1.Name = "dbCheckEdit1";
             this.dbCheckEdit1.Properties.Caption = "Send Check Number";
             this.dbCheckEdit1.Properties.GlyphAlignment = HorzAlignment.Far;
-            this.dbCheckEdit1.SearchMode = DbSearchMode.Folder;
+            this.dbCheckEdit1.SearchMode = DbSearchMode.Like;
             this.dbCheckEdit1.Size = new System.Drawing.Size(200, 24);
             this.dbCheckEdit1.TabIndex = 12;
             // 

@@ -63,9 +63,9 @@ namespace Plugin.PointsManagement.Admin
             this.grdExpiredCampaigns.CanMerge = false;
             this.grdExpiredCampaigns.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdExpiredCampaigns.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("CODE", "Code", null, QUAVORIX.Admin.Components.DbSearchMode.Equals, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Edit, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.GridColumnFieldTypeSTRING, false),
-            new QUAVORIX.Admin.Components.GridColumnData("DESCRIPTION", "Description", null, QUAVORIX.Admin.Components.DbSearchMode.Equals, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Edit, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.GridColumnFieldTypeSTRING, false),
-            new QUAVORIX.Admin.Components.GridColumnData("POINT_USAGE_TO", "Points Exp Date", null, QUAVORIX.Admin.Components.DbSearchMode.Equals, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Edit, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.GridColumnFieldTypeDATE, false)});
+            new QUAVORIX.Admin.Components.GridColumnData("CODE", "Code", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false),
+            new QUAVORIX.Admin.Components.GridColumnData("DESCRIPTION", "Description", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false),
+            new QUAVORIX.Admin.Components.GridColumnData("POINT_USAGE_TO", "Points Exp Date", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Date, false)});
             this.grdExpiredCampaigns.DbController = dbController;
             this.grdExpiredCampaigns.DbTableName = "POINT_CAMPAIGNS";
             this.grdExpiredCampaigns.Location = new System.Drawing.Point(3, 3);

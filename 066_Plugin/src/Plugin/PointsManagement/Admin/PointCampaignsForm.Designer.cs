@@ -339,7 +339,7 @@ namespace Plugin.PointsManagement.Admin
             this.edDescription.Label = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(153, 44);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(276, 20);
             this.edDescription.TabIndex = 21;
             // 
@@ -360,7 +360,7 @@ namespace Plugin.PointsManagement.Admin
             this.edCode.Label = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(153, 14);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(88, 20);
             this.edCode.TabIndex = 19;
             // 
@@ -390,7 +390,7 @@ namespace Plugin.PointsManagement.Admin
                         "SELECT articles.id, articles.code, articles.description",
                         "FROM articles",
                         "WHERE articles.is_valid=1",
-                        "ORDER BY articles.code"}, QUAVORIX.Admin.Components.DbSearchMode.StartsWith, null),
+                        "ORDER BY articles.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null),
             new QUAVORIX.Admin.Components.GridColumnData("POINTS_PRICE", "Points"),
             new QUAVORIX.Admin.Components.GridColumnData("PRICE", "Amount to pay")});
             this.grdPrizes.DbController = this.dbController;

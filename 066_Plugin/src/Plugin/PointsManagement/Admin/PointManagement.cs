@@ -237,10 +237,10 @@ namespace Plugin.PointsManagement.Admin
                         "FROM point_campaigns camp",
                         "ORDER BY camp.code"
                     },
-                    DbSearchMode.lsmComboBox, null, "", null, false, int.MaxValue,
-                    ColumnModes.cmDisplay, null, Color.Transparent),
+                    DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Transparent),
                 new GridColumnData(
-                    "USED_POINTS", Trl.T("Used points"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red)
+                    "USED_POINTS", Trl.T("Used points"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red)
             });
 
             DbGrid grdPromos = (DbGrid)form.GetControlByName("grdPromotions");
@@ -252,14 +252,14 @@ namespace Plugin.PointsManagement.Admin
                         "FROM point_campaigns camp",
                         "ORDER BY camp.code"
                     },
-                    DbSearchMode.lsmComboBox, null, "", null, false, int.MaxValue,
-                    ColumnModes.cmDisplay, null, Color.Transparent),
+                    DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Transparent),
                 new GridColumnData(
-                    "AMOUNT_POINTS", Trl.T("Amount points"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red),
+                    "AMOUNT_POINTS", Trl.T("Amount points"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "ARTICLE_POINTS", Trl.T("Article points"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red),
+                    "ARTICLE_POINTS", Trl.T("Article points"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "USED_POINTS", Trl.T("Used points"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red)
+                    "USED_POINTS", Trl.T("Used points"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red)
             });
 
             // #38629 - Aggiunta campagna punti usata per pagare nella tab delle campagne punti.
@@ -281,22 +281,22 @@ namespace Plugin.PointsManagement.Admin
                         "FROM point_campaigns camp",
                         "ORDER BY camp.code"
                     },
-                    DbSearchMode.lsmComboBox, null, "", null, false, int.MaxValue,
-                    ColumnModes.cmDisplay, null, Color.Red),
+                    DbSearchMode.Like, null, "", null, false, int.MaxValue,
+                    ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "POINTS_GAINED", Trl.T("Points gained"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red),
+                    "POINTS_GAINED", Trl.T("Points gained"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "POINTS_EXPIRATION_DATE", Trl.T("Expiration"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red),
+                    "POINTS_EXPIRATION_DATE", Trl.T("Expiration"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "POINTS_SPENT", Trl.T("Already spent"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red),
+                    "POINTS_SPENT", Trl.T("Already spent"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "POINTS_USED", Trl.T("Points used"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red),
+                    "POINTS_USED", Trl.T("Points used"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "ADDED_DISCOUNT", Trl.T("Bonus added"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, new string[]{"CASE WHEN remaining_discount > 0 THEN remaining_discount ELSE null END AS added_discount"}, Color.Red, GridColumnFieldTypes.ftDecimal, virtualColumn : true),
+                    "ADDED_DISCOUNT", Trl.T("Bonus added"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[]{"CASE WHEN remaining_discount > 0 THEN remaining_discount ELSE null END AS added_discount"}, Color.Red, GridColumnFieldTypes.Float, virtualColumn : true),
                 new GridColumnData(
-                    "USED_DISCOUNT", Trl.T("Bonus used"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, new string[]{"CASE WHEN remaining_discount < 0 THEN -remaining_discount ELSE null END AS used_discount"}, Color.Red, GridColumnFieldTypes.ftDecimal, virtualColumn : true),
+                    "USED_DISCOUNT", Trl.T("Bonus used"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[]{"CASE WHEN remaining_discount < 0 THEN -remaining_discount ELSE null END AS used_discount"}, Color.Red, GridColumnFieldTypes.Float, virtualColumn : true),
                 new GridColumnData(
-                    "POINTS_BALANCE", Trl.T("Balance"), null, DbSearchMode.lsmNone, null, "", null, false, int.MaxValue, ColumnModes.cmDisplay, null, Color.Red)
+                    "POINTS_BALANCE", Trl.T("Balance"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red)
             });
 
             grdPointCampaigns.DbController = form.dbController;

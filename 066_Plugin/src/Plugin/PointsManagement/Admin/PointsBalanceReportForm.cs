@@ -305,7 +305,7 @@ namespace Plugin.PointsManagement.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(272, 20);
             this.cbVisibilityCriteria.TabIndex = 56;
             this.cbVisibilityCriteria.ToOpenFormName = null;

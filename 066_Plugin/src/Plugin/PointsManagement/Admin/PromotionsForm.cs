@@ -56,8 +56,8 @@ namespace Plugin.PointsManagement.Admin
             InitializeComponent();
 
             // configure columns
-            grdPromotionActions.DbColumns.Add(new QUAVORIX.Admin.Components.GridColumnData("ASSIGNED_POINTS", "Points", null, DbSearchMode.MODE_EQUAL, null, "", null, false, int.MaxValue, ColumnModes.MODE_NORMAL, null, Color.Red, GridColumnFieldTypes.FieldTypeDecimal, false));
-            grdPromotionActions.DbColumns.Add(new QUAVORIX.Admin.Components.GridColumnData("POINTS_BASE_AMOUNT", "Unit amount", null, DbSearchMode.MODE_EQUAL, null, "", null, false, int.MaxValue, ColumnModes.MODE_NORMAL, null, Color.Red, GridColumnFieldTypes.FieldTypeCurrency, false));
+            grdPromotionActions.DbColumns.Add(new QUAVORIX.Admin.Components.GridColumnData("ASSIGNED_POINTS", "Points", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Float, false));
+            grdPromotionActions.DbColumns.Add(new QUAVORIX.Admin.Components.GridColumnData("POINTS_BASE_AMOUNT", "Unit amount", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Currency, false));
             // The point actions are appended to the existing action combo. The loop stops at the
             // first column named ACTIVATION_ACTION.
             foreach (QUAVORIX.Admin.Components.GridColumnData cd in grdPromotionActions.DbColumns)
@@ -1076,7 +1076,7 @@ namespace Plugin.PointsManagement.Admin
             this.cbPointCampaign.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
                         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbPointCampaign.Properties.PopupSizeable = true;
-            this.cbPointCampaign.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.MODE_FIRSTSTART;
+            this.cbPointCampaign.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbPointCampaign.Size = new System.Drawing.Size(447, 20);
             this.cbPointCampaign.TabIndex = 9;
             // 

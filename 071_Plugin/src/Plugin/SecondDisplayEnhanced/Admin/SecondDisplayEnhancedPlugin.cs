@@ -66,7 +66,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                 grdSecondDisplayScheduling.ChildGrids = new DbGrid[0];
                 grdSecondDisplayScheduling.DbColumns.AddRange(new GridColumnData[]
                 {
-                    new GridColumnData("DAY_OF_WEEK", Trl.T("Day of week"), null, DbSearchMode.SearchStartsWith, new ComboItem[]
+                    new GridColumnData("DAY_OF_WEEK", Trl.T("Day of week"), null, DbSearchMode.Like, new ComboItem[]
                         {
                             new ComboItem(10, Trl.T("Everyday")),
                             new ComboItem(1, Trl.T("Monday")),
@@ -80,12 +80,12 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                             new ComboItem(9, Trl.T("Weekend"))
                         }
                     ),
-                    new GridColumnData("START_TIME", Trl.T("From time"), null, DbSearchMode.SearchContains, null),
-                    new GridColumnData("END_TIME", Trl.T("To time"), null, DbSearchMode.SearchContains, null),
-                    new GridColumnData("VALID_FROM", Trl.T("From date"), null, DbSearchMode.SearchContains, null, "", null, false, Int32.MaxValue, ColumnModes.Default, null, Color.Red),
-                    new GridColumnData("VALID_TO", Trl.T("To date"), null, DbSearchMode.SearchContains, null, "", null, false, Int32.MaxValue, ColumnModes.Default, null, Color.Red),
+                    new GridColumnData("START_TIME", Trl.T("From time"), null, DbSearchMode.Like, null),
+                    new GridColumnData("END_TIME", Trl.T("To time"), null, DbSearchMode.Like, null),
+                    new GridColumnData("VALID_FROM", Trl.T("From date"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, Color.Red),
+                    new GridColumnData("VALID_TO", Trl.T("To date"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, Color.Red),
                     new GridColumnData("SECOND_DISPLAY_ID", Trl.T("Template"), new string[] { "SELECT id,CAST(code AS VARCHAR(30))||' '||description", "FROM second_displays", "ORDER BY code" },
-                        DbSearchMode.SearchContains, null, "", null, false, Int32.MaxValue, ColumnModes.Default, null, Color.Red)
+                        DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, Color.Red)
                 });
                 grdSecondDisplayScheduling.DbController = form.dbController;
                 grdSecondDisplayScheduling.DbTableName = "SECOND_DISPLAY_SCHEDULING";

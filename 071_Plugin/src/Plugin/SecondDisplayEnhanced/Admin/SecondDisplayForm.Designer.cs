@@ -422,7 +422,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
       this.edDescription.LabelControl = this.lblDescription;
       this.edDescription.Location = new System.Drawing.Point(141, 44);
       this.edDescription.Name = "edDescription";
-      this.edDescription.SearchMode = DbSearchMode.StartsWith;
+      this.edDescription.SearchMode = DbSearchMode.Like;
       this.edDescription.Size = new System.Drawing.Size(296, 20);
       this.edDescription.TabIndex = 3;
       // 
@@ -433,7 +433,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
       this.edCode.LabelControl = this.lblCode;
       this.edCode.Location = new System.Drawing.Point(141, 18);
       this.edCode.Name = "edCode";
-      this.edCode.SearchMode = DbSearchMode.Exact;
+      this.edCode.SearchMode = DbSearchMode.Equal;
       this.edCode.Size = new System.Drawing.Size(152, 20);
       this.edCode.TabIndex = 1;
       // 
@@ -485,7 +485,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("16:9", 2, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("3:2", 3, -1)});
       this.cbAspectRatio.Properties.PopupSizeable = true;
-      this.cbAspectRatio.SearchMode = DbSearchMode.Exact;
+      this.cbAspectRatio.SearchMode = DbSearchMode.Equal;
       this.cbAspectRatio.Size = new System.Drawing.Size(96, 20);
       this.cbAspectRatio.TabIndex = 5;
       // 
@@ -551,7 +551,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
       this.cbIdleDistributionSet.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbIdleDistributionSet.SearchMode = DbSearchMode.Exact;
+      this.cbIdleDistributionSet.SearchMode = DbSearchMode.Equal;
       this.cbIdleDistributionSet.Size = new System.Drawing.Size(296, 20);
       this.cbIdleDistributionSet.TabIndex = 9;
       this.cbIdleDistributionSet.ToOpenFormName = null;
@@ -588,7 +588,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
       this.cbLogoutDistributionSet.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbLogoutDistributionSet.SearchMode = DbSearchMode.Exact;
+      this.cbLogoutDistributionSet.SearchMode = DbSearchMode.Equal;
       this.cbLogoutDistributionSet.Size = new System.Drawing.Size(296, 20);
       this.cbLogoutDistributionSet.TabIndex = 7;
       this.cbLogoutDistributionSet.ToOpenFormName = null;
@@ -629,12 +629,12 @@ namespace Plugin.SecondDisplayEnhanced.Admin
       this.grdItemFonts.CanMerge = true;
       this.grdItemFonts.ChildGrids = new DbGrid[0];
       this.grdItemFonts.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("ITEM_CODE", "", null, DbSearchMode.Contains, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Not_Updateable_Col, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TypeString, false, DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_NAME", "Item font", null, DbSearchMode.Contains, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Not_Updateable_Col, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TypeString, false, DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_SIZE", "", null, DbSearchMode.Contains, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Not_Updateable_Col, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TypeString, false, DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_ATTRIBUTES", "", null, DbSearchMode.Contains, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Not_Updateable_Col, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TypeString, false, DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_COLOR", "", null, DbSearchMode.Contains, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Not_Updateable_Col, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TypeString, false, DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("HIDE_LINE", "Hide line", null, DbSearchMode.Contains, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Not_Updateable_Col, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TypeString, false, DbSortMode.NotSortable)});
+            new QUAVORIX.Admin.Components.GridColumnData("ITEM_CODE", "", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_NAME", "Item font", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_SIZE", "", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_ATTRIBUTES", "", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_COLOR", "", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("HIDE_LINE", "Hide line", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, DbSortMode.Default)});
       this.grdItemFonts.DbController = this.dbController;
       this.grdItemFonts.DbTableName = "SECDISP_ITEM_FONTS";
       // 

@@ -148,7 +148,7 @@ namespace Report.PointsManagement.Admin.Reports
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.All;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(269, 20);
             this.cbVisibilityCriteria.TabIndex = 26;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -359,7 +359,7 @@ namespace Report.PointsManagement.Admin.Reports
             this.cbCardFilter.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbCardFilter.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.All;
+            this.cbCardFilter.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbCardFilter.Size = new System.Drawing.Size(269, 20);
             this.cbCardFilter.TabIndex = 33;
             this.cbCardFilter.ToOpenFormName = "GroupsForm";
