@@ -10,7 +10,7 @@ namespace QUAVORIX.Utilities
     /// </summary>
     public static class SafeConvert
     {
-        public static int ToInt32(object value, int iv = 0)
+        public static int ToInt32(this object value, int iv = 0)
         {
             return ToNullableInt32(value) ?? iv;
         }
@@ -25,7 +25,7 @@ namespace QUAVORIX.Utilities
             return TryConvert(value, v => System.Convert.ToInt64(v, CultureInfo.CurrentCulture)) ?? 0L;
         }
 
-        public static decimal ToDecimal(object value, IFormatProvider provider = null)
+        public static decimal ToDecimal(this object value, IFormatProvider provider = null)
         {
             return ToNullableDecimal(value, provider) ?? 0m;
         }

@@ -18,6 +18,7 @@ using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Valnotia.Diagnostic;
+using Valnotia.Utility.Extensions;
 using Trace = Valnotia.Diagnostic.Trace;
 
 namespace Plugin.PricelevelsDeployer.Admin.Forms

@@ -9,6 +9,7 @@ using System.Reflection;
 using Plugin.PricelevelsDeployer.Admin.Helpers;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Translation;
+using Valnotia.Utility.Extensions;
 
 
 namespace Plugin.PricelevelsDeployer.Admin.Forms

@@ -14,6 +14,7 @@ using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Valnotia.Diagnostic;
+using Valnotia.Utility.Extensions;
 using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace Plugin.PricelevelsDeployer.Admin.Helpers
@@ -95,7 +96,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 FROM pricelevels 
                 WHERE id = {0}", pricelevelID);
 
-            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
             if (table != null && table.RecordCount != 0)
                 record = table.GetRecord(0);
             return record;
@@ -109,7 +110,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 FROM pricelevels 
                 WHERE code = {0}", SqlHelper.ToChar(pricelevelCode));
 
-            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
             if (table != null && table.RecordCount != 0)
                 record = table.GetRecord(0);
             return record;
@@ -135,7 +136,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                     LEFT JOIN restaurant_halls rh ON th.hall_id = rh.id
                     WHERE tt.shop_id = {0}
                 ) ", shopId, string.Join(",", notPriceLevel));
-            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
         }
 
         internal DbDataTable GetNextPricelevelsPerShop(int shopId)
@@ -159,7 +160,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                         WHERE tt.shop_id = {0}
                     ) 
                 )", shopId);
-            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
         }
 
         internal int GetPricelevelsQuantityPerShops(int[] shopIds)
@@ -211,7 +212,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                     )
                 )", string.Join(",", pricelevelIds));
 
-            return _dbAccess.SelectTable(_dbAlias, strSql, "shops");
+            return _dbAccess.SelectTable(_dbAlias, strSql, "shops", false);
         }
 
         /// <summary>
@@ -269,7 +270,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 }
                 else
                 {
-                    _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record);
+                    _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record, true);
                     retValue.ID = record.ID;
                 }
                 // update the source pricelevel to link to the newly created price level
@@ -536,7 +537,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 LEFT JOIN measure_units mu ON aa.measure_unit = mu.id
                 WHERE pl.id = {0}
                 ORDER BY aa.code", pricelevel.ID);
-            DbDataTable articles = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevel_articles");
+            DbDataTable articles = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevel_articles", false);
             if (articles == null || articles.RecordCount == 0)
             {
                 return null;
@@ -584,7 +585,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
         ) aa
         LEFT JOIN shop_pricelevel_schedules sps ON aa.shop_id = sps.shop_id AND aa.pricelevel_id = sps.pricelevel_id
 ", pricelevel.ID);
-            DbDataTable shops = _dbAccess.SelectTable(_dbAlias, strSql, "shop_scheduling");
+            DbDataTable shops = _dbAccess.SelectTable(_dbAlias, strSql, "shop_scheduling", false);
             if (shops != null)
             {
                 retValue.Add(shops);
@@ -596,7 +597,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 UNION ALL
                 SELECT * FROM pricelevels WHERE next_pricelevel_id = {0}
                 ", pricelevel.ID);
-            DbDataTable pricelevels = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            DbDataTable pricelevels = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
             if (pricelevels != null)
             {
                 retValue.Add(pricelevels);
@@ -761,7 +762,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                         {
                             try
                             {
-                                _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record);
+                                _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record, true);
                                 Trace.Trc(methodName, "Added a new record in shop_pricelevel_schedules with id {0} for shop_id {1} and pricelevel_id {2}", record.ID, vTmpShopId, pricelevelId);
                             }
                             catch (Exception ex)
@@ -1088,7 +1089,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                         newPricelevel["pricelevel_id"] = pricelevelId;
                         newPricelevel["price"] = newPrice;
 
-                        _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref newPricelevel);
+                        _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref newPricelevel, true);
                         // The id of the new price is written back into column 0, so a later import
                         // of the _IMPORT copy updates this row instead of inserting it again.
                         if (row.GetCell(0) == null)
