@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.SharedData;
+using QUAVORIX.SharedData.Globals;
 using QUAVORIX.SharedData.DbData;
 using System.Data;
 using DevExpress.Utils;
