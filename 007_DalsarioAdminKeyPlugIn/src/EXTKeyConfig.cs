@@ -9,6 +9,7 @@ using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Plugins;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.Server;
+using IPlugin = QUAVORIX.Admin.Plugins.IPlugin;
 using DevExpress.XtraEditors;
 using System.Runtime.Remoting.Services;
 using System.Runtime.Remoting;

@@ -445,5 +445,17 @@ namespace QUAVORIX.Admin.Components
             }
         }
         #endregion
+
+        /// <summary>
+        /// The shown records (deleted ones left out), each as a T whose DbField fields are read from it.
+        /// </summary>
+        public List<T> GetRecords<T>() where T : class, new()
+        {
+            DbDataTable table = (DataSource as MemDataTable)?.DbDataTable ?? shownTable;
+            var records = new List<T>();
+            for (int i = 0; table != null && i < table.RecordCount; i++)
+                records.Add(DataMgr.GetRecord<T>(table.GetRecord(i)));
+            return records;
+        }
     }
 }

@@ -249,7 +249,7 @@ ORDER BY
                 int shopsId = SafeConvert.ToInt32(this.dbController.SelectedRecords["shop_id"]);
                 // The shop flag is read only for value 2, so the query runs only when the till
                 // inherits from its shop.
-                DataRow dataRow = Globals.SelectRecord( $"SELECT {"profit_center_mandatory"} FROM shops WHERE id = {shopsId}" );
+                DbDataRecord dataRow = Globals.SelectRecord( $"SELECT {"profit_center_mandatory"} FROM shops WHERE id = {shopsId}" );
                 profitcenterMandatory = SafeConvert.ToBoolean(dataRow["profit_center_mandatory"]);
             }
             // & binds tighter than ||, so this reads as "== 1 || (== 2 && shop mandatory)".

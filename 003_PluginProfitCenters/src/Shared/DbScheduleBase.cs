@@ -82,12 +82,12 @@ namespace Plugin.ProfitCenters.Shared
         /// </summary>
         public bool IsDayOfWeekOverlapping(DbScheduleBase otherSlot)
         {
-            return (Day == Days.Alle
-                    || otherSlot.Day == Days.Alle
-                    || (Day == Days.Wekente && (otherSlot.Day == Days.Samstag || otherSlot.Day == Days.Sonntag))
-                    || (otherSlot.Day == Days.Wekente && (Day == Days.Samstag || Day == Days.Sonntag))
-                    || (Day == Days.Arbeitstage && (otherSlot.Day == Days.Arbeitstage || otherSlot.Day == Days.Montag || otherSlot.Day == Days.Dienstag || otherSlot.Day == Days.Mittwoch || otherSlot.Day == Days.Donnerstag || otherSlot.Day == Days.Freitag))
-                    || (otherSlot.Day == Days.Arbeitstage && (Day == Days.Montag || Day == Days.Arbeitstage || Day == Days.Dienstag || Day == Days.Mittwoch || Day == Days.Donnerstag || Day == Days.Freitag))
+            return (Day == Days.Everyday
+                    || otherSlot.Day == Days.Everyday
+                    || (Day == Days.Weekend && (otherSlot.Day == Days.Saturday || otherSlot.Day == Days.Sunday))
+                    || (otherSlot.Day == Days.Weekend && (Day == Days.Saturday || Day == Days.Sunday))
+                    || (Day == Days.MondayToFriday && (otherSlot.Day == Days.MondayToFriday || otherSlot.Day == Days.Monday || otherSlot.Day == Days.Tuesday || otherSlot.Day == Days.Wednesday || otherSlot.Day == Days.Thursday || otherSlot.Day == Days.Friday))
+                    || (otherSlot.Day == Days.MondayToFriday && (Day == Days.Monday || Day == Days.MondayToFriday || Day == Days.Tuesday || Day == Days.Wednesday || Day == Days.Thursday || Day == Days.Friday))
                     || Day == otherSlot.Day);
         }
     }

@@ -15,6 +15,7 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.Server.FileDistributionManager;
+using IPlugin = QUAVORIX.Admin.Plugins.IPlugin;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
