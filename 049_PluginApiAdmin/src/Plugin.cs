@@ -61,7 +61,7 @@ namespace Plugin.Api.Admin
             // The behaviour can only be edited for on-account payments; a null or unconvertible
             // payment type goes through SafeConvert and leaves the combo disabled. If the
             // behaviour combo was not found, _cbDebitBehavior is null here.
-            _cbDebitBehavior.Enabled = (paymentType == DbPayment.PaymentType.OnAccountPayment);
+            _cbDebitBehavior.Enabled = (paymentType == DbPayment.PaymentType.Debitor);
         }
     }
 }

@@ -12,6 +12,10 @@ namespace Plugin.Renranix.SharedClasses.Enums
         [Trl_T("Order Delivery Date")]
         OrderDeliverydate,
         [Trl_T("Delivery Time")]
-        DeliveryTime
+        DeliveryTime,
+        [Trl_T("Info Button")]
+        InfoButton,
+        [Trl_T("Call Button")]
+        CallButton
     }
 }

@@ -69,7 +69,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 Permissions permAccess = QUAVORIX.Admin.Admin.GetPermission("admin_permissions", "DashboardRestaurantHallAccessPermissions");
                 // Only Allowed and AllowedByAll grant access. Without access the grid is hidden
                 // and search and clean are disabled, and the update check is never reached.
-                if (permAccess != Permissions.Allowed && permAccess != Permissions.AllowedByAll) // if user has no access
+                if (permAccess != Permissions.Allowed && permAccess != Permissions.AuthorizedNotInPermissionTable) // if user has no access
                 {
                     this.grdDashboard.Visible = false;
                     base.EnableToolbarClean = false;
@@ -80,7 +80,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 this.dashboardAccessPermissions = true;
 
                 Permissions permUpdate = QUAVORIX.Admin.Admin.GetPermission("admin_permissions", "DashboardRestaurantHallUpdatePermissions");
-                if (permUpdate == Permissions.Allowed || permUpdate == Permissions.AllowedByAll) // if user has access to update
+                if (permUpdate == Permissions.Allowed || permUpdate == Permissions.AuthorizedNotInPermissionTable) // if user has access to update
                 {
                     this.dashboardUpdatePermissions = true;
                 }

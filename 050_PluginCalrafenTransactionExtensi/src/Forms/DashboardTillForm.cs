@@ -62,11 +62,11 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             try
             {
                 // Get Access Permission rule
-                var accessPermission = Admin.GetPermission("admin_permissions", "DashboardTillAccessPermissions");
+                var accessPermission = QUAVORIX.Admin.Admin.GetPermission("admin_permissions", "DashboardTillAccessPermissions");
                 // Any permission other than ReadOnly or ReadAndWrite hides the grid and disables
                 // search; the form still opens with an "access denied" title.
                 if (accessPermission != Permissions.ReadOnly &&
-                    accessPermission != Permissions.ReadAndWrite)
+                    accessPermission != Permissions.FullAccess)
                 {
                     this.grdDashboard.Visible = false;
                     this.EnableToolbarClean = false;
@@ -78,10 +78,10 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                     this.dashboardAccessPermissions = true;
 
                     // Get Update Permission rule
-                    var updatePermission = Admin.GetPermission("admin_permissions", "DashboardTillUpdatePermissions");
+                    var updatePermission = QUAVORIX.Admin.Admin.GetPermission("admin_permissions", "DashboardTillUpdatePermissions");
                     // Edits are allowed only with ReadAndWrite; ReadOnly shows the data but
                     // RowUpdated returns at once.
-                    if (updatePermission == Permissions.ReadAndWrite)
+                    if (updatePermission == Permissions.FullAccess)
                     {
                         this.dashboardUpdatePermissions = true;
                     }

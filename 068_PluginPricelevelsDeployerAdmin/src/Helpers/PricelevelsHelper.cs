@@ -245,7 +245,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
 
                 if (retValue.Description.Length > 40)
                 {
-                    DialogResult res = InputDialogForm.InputDialog("Pricelevel Next Description".T(), "New description (max. 40) - Current: {0}".T(retValue.Description.Length), retValue.Description, out string newPricelevelDescription);
+                    DialogResult res = InputDialogForm.InputDialog("Pricelevel Next Description".T(), Trl.T("New description (max. 40) - Current: {0}", retValue.Description.Length), retValue.Description, out string newPricelevelDescription);
                     if (res == DialogResult.OK || res == DialogResult.Yes)
                         retValue.Description = newPricelevelDescription;
                     else
@@ -320,7 +320,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 if (dataTable != null)
                 {
                     if (string.IsNullOrEmpty(fileName))
-                        fileName = "PRICELEVEL_CODE-{0}_DESCR-{1}_TIMESTAMP-{2:yyyyMMddHHmmss}.xlsx".T(pricelevel.Code, pricelevel.Description, DateTime.Now);
+                        fileName = Trl.T("PRICELEVEL_CODE-{0}_DESCR-{1}_TIMESTAMP-{2:yyyyMMddHHmmss}.xlsx", pricelevel.Code, pricelevel.Description, DateTime.Now);
 
                     // FileMode.Create truncates an existing file before the article check, so when
                     // the articles are missing the file is left empty.
