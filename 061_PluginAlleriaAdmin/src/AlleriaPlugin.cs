@@ -49,22 +49,26 @@ namespace Plugin.Alleria.Admin
             }
             if (form is TillsForm)
             {
-                FormBase.InjectControl("tabAlleria", form, "tabControl", out TillsCustomizationForm alleria);
+                TillsCustomizationForm alleria = null;
+                FormBase.InjectControl("tabAlleria", form, "tabControl", ref alleria);
                 return;
             }
             if (form is PromotionsForm)
             {
-                FormBase.InjectControl("tabAlleria", form, "tabControl", out PromotionsCustomizationForm alleria);
+                PromotionsCustomizationForm alleria = null;
+                FormBase.InjectControl("tabAlleria", form, "tabControl", ref alleria);
                 return;
             }
             if (form is CustomersForm)
             {
-                FormBase.InjectControl("tabAlleria", form, "tabControl", out CustomersCustomizationForm alleria);
+                CustomersCustomizationForm alleria = null;
+                FormBase.InjectControl("tabAlleria", form, "tabControl", ref alleria);
                 return;
             }
             if (form is TransactionsForm)
             {
-                FormBase.InjectControl("tabAlleria", form, "tabControl", out AlleriaTransactionForm alleria);
+                AlleriaTransactionForm alleria = null;
+                FormBase.InjectControl("tabAlleria", form, "tabControl", ref alleria);
                 // The transaction tab loads and saves through the form's own controller, so its
                 // extra-data handlers are wired only when injection produced the control.
                 if (alleria != null)

@@ -84,25 +84,25 @@ namespace Plugin.Satispay.Admin
 			{
 				dgTokensSatispay.DbColumns.AddRange(new GridColumnData[3]
 				{
-					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, useTreeSearch: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
 					new GridColumnData("ASSIGNED_TO_TILL_ID", "ASSIGNED TO TILL", new string[4]
 					{
 						"SELECT",
 						"id,code,description",
 						"FROM tills",
 						"WHERE 1=1"
-					}, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.List, false),
-					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.DateTime, false)
+					}, DbSearchMode.Like, null, "NULL", null, useTreeSearch: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.List, false),
+					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, useTreeSearch: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.DateTime, false)
 				});
 			}
 			if (dbGridTokensTills != null)
 			{
 				dbGridTokensTills.DbColumns.AddRange(new GridColumnData[4]
 				{
-					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
-					new GridColumnData("ASSIGNED_TO_TILL_ID", "", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
-					new GridColumnData("SHOP_ID", "", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
-					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, insertOnly: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.DateTime, false)
+					new GridColumnData("TOKEN", "", null, DbSearchMode.Like, null, "", null, useTreeSearch: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("ASSIGNED_TO_TILL_ID", "", null, DbSearchMode.Like, null, "NULL", null, useTreeSearch: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("SHOP_ID", "", null, DbSearchMode.Like, null, "NULL", null, useTreeSearch: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
+					new GridColumnData("ASSIGNED_DT", "ASSIGNED DATE", null, DbSearchMode.Like, null, "NULL", null, useTreeSearch: false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.DateTime, false)
 				});
 				// The group is shown only when the box is fully checked, so the indeterminate
 				// state hides it.

@@ -151,7 +151,7 @@ namespace Plugin.Renranix.Admin
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(800, 471);
             this.Name = "RenranixCustomGroupsForm";
-            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.Above;
+            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.Before;
             this.RelativeItemTypeName = "GroupsForm";
             this.Text = "Groups";
             ((System.ComponentModel.ISupportInitialize)(this.edCode.Properties)).EndInit();

@@ -380,7 +380,7 @@ namespace Plugin.Renranix.Admin
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(800, 478);
             this.Name = "RenranixCustomHallsForm";
-            this.RelativeItemPosition =  QUAVORIX.Admin.Components.RelativeItemPositionStyle.AfterAll;
+            this.RelativeItemPosition =  QUAVORIX.Admin.Components.RelativeItemPositionStyle.After;
             this.RelativeItemTypeName = "HallsForm";
             this.Text = "Halls";
             ((System.ComponentModel.ISupportInitialize)(this.tabControl)).EndInit();

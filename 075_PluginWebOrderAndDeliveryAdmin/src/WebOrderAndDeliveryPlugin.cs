@@ -203,10 +203,10 @@ namespace Plugin.WebOrderAndDelivery.Admin
             comboBoxShopOwner.Size = new System.Drawing.Size(160, 20);
             comboBoxShopOwner.TabIndex = 35;
 
-            InjectionShopsForm shopTabPage;
+            InjectionShopsForm shopTabPage = null;
             // The injected shop page shares the shops form's controller so its fields load and
             // save with the same record.
-            FormBase.InjectControl<InjectionShopsForm>("pgZensaroShops", shopsForm, "tabControl", out shopTabPage);
+            FormBase.InjectControl<InjectionShopsForm>("pgZensaroShops", shopsForm, "tabControl", ref shopTabPage);
             shopTabPage.dbController = shopsForm.dbController;
         }
 
@@ -302,8 +302,8 @@ namespace Plugin.WebOrderAndDelivery.Admin
 
         private void SetupCustomersForm(CustomersForm customersForm)
         {
-            InjectionCustomerForm customerTabPage;
-            FormBase.InjectControl<InjectionCustomerForm>("pgZensaroCustomer", customersForm, "tabControl", out customerTabPage);
+            InjectionCustomerForm customerTabPage = null;
+            FormBase.InjectControl<InjectionCustomerForm>("pgZensaroCustomer", customersForm, "tabControl", ref customerTabPage);
             customerTabPage?.InitForm(customersForm);
         }
 
@@ -387,8 +387,8 @@ namespace Plugin.WebOrderAndDelivery.Admin
 
         private void SetupHallsForm(HallsForm hallsForm)
         {
-            InjectionHallsForm hallsTabPage;
-            FormBase.InjectControl<InjectionHallsForm>("pgZensaroHalls", hallsForm, "tabControl", out hallsTabPage);
+            InjectionHallsForm hallsTabPage = null;
+            FormBase.InjectControl<InjectionHallsForm>("pgZensaroHalls", hallsForm, "tabControl", ref hallsTabPage);
             hallsTabPage?.InitForm(hallsForm);
         }
 

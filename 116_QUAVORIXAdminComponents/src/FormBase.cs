@@ -561,7 +561,11 @@ namespace QUAVORIX.Admin.Components
             InjectControl(tabName, form, tabControlName, ref control);
         }
 
-        public static void InjectControl<T>(string tabName, FormBase form, string tabControlName, ref T control) where T : FormBase, new()
+        /// <summary>
+        /// Moves the tab page tabName of control (a new T when null) into the tab control of form and
+        /// binds its editors to form's controller; gives the page, or null when either is missing.
+        /// </summary>
+        public static Control InjectControl<T>(string tabName, FormBase form, string tabControlName, ref T control) where T : FormBase, new()
         {
             if (control == null)
                 control = new T();
@@ -570,13 +574,14 @@ namespace QUAVORIX.Admin.Components
             if (page == null || tabs == null)
             {
                 Trace.Trc("InjectControl: {0} or {1} not found", tabName, tabControlName);
-                return;
+                return null;
             }
             (page.Parent as XtraTabControl)?.TabPages.Remove(page);
             tabs.TabPages.Add(page);
             Rebind(page, control.dbController, form.dbController);
             if (form.dbController.SelectedRecords.RecordCount > 0)
                 form.dbController.AssignControls();
+            return page;
         }
 
         private static void Rebind(Control parent, DbController from, DbController to)

@@ -334,7 +334,7 @@ namespace Plugin.Obrolix.Admin.Forms
             this.HideSearchGrid = true;
             this.MenuText = "General Settings";
             this.Name = "ObrolixSettingsForm";
-            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.None;
+            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.Before;
             this.RibbonBigButton = true;
             this.RibbonPageGroupName = "Settings";
             this.RibbonPageName = "Obrolix";

@@ -422,7 +422,7 @@ namespace Plugin.Obrolix.Admin.Forms
       this.ClientSize = new System.Drawing.Size(884, 561);
       this.MenuText = "Web Services Profiles";
       this.Name = "ObrolixWebServiceProfilesForm";
-      this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.AFTER;
+      this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.After;
       this.RibbonBigButton = true;
       this.RibbonPageGroupName = "Settings";
       this.RibbonPageName = "Obrolix";

@@ -44,9 +44,10 @@ namespace Plugin.ZWebServiceSettingsProfiles.Admin.Forms
             string zWsProfileFieldName,
             out FieldHandlerBase injectingForm)
         {
+            injectingForm = null;
             var controlToBeInjected = FormBase.InjectControl<FieldHandlerBase>(
                 controlToBeInjectedName,
-                receivingForm, receivingControlName, out injectingForm);
+                receivingForm, receivingControlName, ref injectingForm);
 
             // Injection may yield no form; the field name is then not set.
             if (injectingForm != null)

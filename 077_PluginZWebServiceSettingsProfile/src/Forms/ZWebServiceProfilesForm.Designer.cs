@@ -346,7 +346,7 @@ namespace Plugin.ZWebServiceSettingsProfiles.Admin.Forms
             this.ClientSize = new System.Drawing.Size(884, 561);
             this.MenuText = "Web Services Profiles";
             this.Name = "ZWebServiceProfilesForm";
-            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.Right;
+            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.After;
             this.RibbonBigButton = true;
             this.RibbonPageGroupName = "Web Service profiles";
             this.RibbonPageName = "System";

@@ -1136,7 +1136,7 @@ namespace Plugin.PointsManagement.Admin
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.ClientSize = new System.Drawing.Size(974, 601);
             this.Name = "PromotionsForm";
-            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.CentreBottom;
+            this.RelativeItemPosition = QUAVORIX.Admin.Components.RelativeItemPositionStyle.After;
             this.RelativeItemTypeName = "PromotionsForm";
             this.Text = "Promotions and Points definitions";
             ((System.ComponentModel.ISupportInitialize)(this.tabControl)).EndInit();
