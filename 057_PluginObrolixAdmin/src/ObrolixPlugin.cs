@@ -30,7 +30,7 @@ namespace Plugin.Obrolix.Admin
             PM.OnFormBaseInitialized += PM_OnFormBaseInitialized;
             PM.OnKeyboardDefined += PM_OnKeyboardDefined;
             // Registers "Obrolix" as a plugin that can be switched off.
-            Admin.AddDeactivablePlugin("Obrolix", "Obrolix", null);
+            QUAVORIX.Admin.Admin.AddDeactivablePlugin("Obrolix", "Obrolix", null);
             // Always returns false after wiring the handlers.
             return false;
         }

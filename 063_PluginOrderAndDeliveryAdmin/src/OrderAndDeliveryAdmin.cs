@@ -65,7 +65,7 @@ namespace Plugin.OrderAndDelivery.Admin
         {
             // Registers the plugin under the key "orderanddelivery" so it can be deactivated from
             // the admin application.
-            Admin.AddDeactivablePlugin("orderanddelivery", "OrderAndDelivery plugin");
+            QUAVORIX.Admin.Admin.AddDeactivablePlugin("orderanddelivery", "OrderAndDelivery plugin");
             PM.OnKeyboardDefined += PM_OnKeyboardDefined;
             PM.OnPermissionsDefined += PM_OnPermissionsDefined;
             PM.OnFormBaseInitialized += PM_OnFormBaseInitialized;

@@ -236,25 +236,25 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.grdPopupItems.ChildGrids = new DbGrid[0];
             this.grdPopupItems.DbColumns.AddRange(new GridColumnData[4]
             {
-            new GridColumnData("LINE_NUM", "Line num", null, DbSearchMode.Like, null, "", null, readOnly: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, valueSensitive: false, DbSortMode.Default),
+            new GridColumnData("LINE_NUM", "Line num", null, DbSearchMode.Like, null, "", null, useTreeSearch: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, temporary: false, DbSortMode.Default),
             new GridColumnData("COMMENT_ID", "Comment", new string[2]
             {
                 "SELECT c.id, c.code, c.description",
                 "FROM comments c"
-            }, DbSearchMode.Like, null, "", null, readOnly: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, valueSensitive: false, DbSortMode.Default),
+            }, DbSearchMode.Like, null, "", null, useTreeSearch: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, temporary: false, DbSortMode.Default),
             new GridColumnData("ARTICLE_ID", "Article", new string[4]
             {
                 "SELECT a.id, a.code, a.description",
                 "FROM articles a",
                 "WHERE ond_is_for_take_away = 1",
                 "!!VisibilityChildFilter"
-            }, DbSearchMode.Like, null, "", null, readOnly: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, valueSensitive: false, DbSortMode.Default),
+            }, DbSearchMode.Like, null, "", null, useTreeSearch: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, temporary: false, DbSortMode.Default),
             new GridColumnData("ABC_AREA_ID", "ABC Area", new string[3]
             {
                 "SELECT abc.id, abc.code, abc.description",
                 "FROM abc_areas abc",
                 "!!VisibilityChildFilter"
-            }, DbSearchMode.Like, null, "", null, readOnly: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, valueSensitive: false, DbSortMode.Default)
+            }, DbSearchMode.Like, null, "", null, useTreeSearch: false, 2147483647, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, temporary: false, DbSortMode.Default)
             });
             this.grdPopupItems.DbController = this.dbController;
             this.grdPopupItems.DbTableName = "ZENSARO_POPUP_ITEMS";

@@ -257,7 +257,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
                     return dbGridArticlePopupLayers;
                 }
 
-                gridColumn = new GridColumnData("ZENSARO_PATTERN_CODE", Trl.T("Web pattern"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, color: Color.Red, fieldType: GridColumnFieldTypes.String, forceOldStyle: false); 
+                gridColumn = new GridColumnData("ZENSARO_PATTERN_CODE", Trl.T("Web pattern"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, highlightColor: Color.Red, fType: GridColumnFieldTypes.String, temporary: false); 
                 // The web pattern column goes just before ORDER_NUM, or at the end if there is no
                 // ORDER_NUM column. For example, with ORDER_NUM at index 2, the new column takes
                 // index 2 and ORDER_NUM moves to 3.

@@ -30,8 +30,16 @@ namespace QUAVORIX.Admin.Components
             initialize(dbFieldName, columnCaption, lookupSql, searchMode, comboItems, nullDescription, searchColumnNames, pageSize, colMode, dbFieldSQL, highlightColor, fType, useTreeSearch, temporary, sortMode);
 		}
 
-        public GridColumnData(string dbFieldName, string columnCaption, string[] lookupSql, DbSearchMode searchMode, ComboItem[] comboItems, string nullDescription, string[] searchColumnNames, bool useTreeSearch, int pageSize, ColumnModes colMode, string[] dbFieldSQL, Color highlightColor, GridColumnFieldTypes fType, bool temporary)
+        public GridColumnData(string dbFieldName, string columnCaption, string[] lookupSql, DbSearchMode searchMode, ComboItem[] comboItems, string nullDescription, string[] searchColumnNames, bool useTreeSearch, int pageSize, ColumnModes colMode, string[] dbFieldSQL, Color highlightColor, GridColumnFieldTypes fType = GridColumnFieldTypes.String, bool temporary = false)
 			: this(dbFieldName, columnCaption, lookupSql, searchMode, comboItems, nullDescription, searchColumnNames, useTreeSearch, pageSize, colMode, dbFieldSQL, highlightColor, fType, temporary, DbSortMode.Default)
+		{
+		}
+
+        /// <summary>
+        /// A column with no lookup texts, highlight or paging (all rows): a text column of the field.
+        /// </summary>
+        public GridColumnData(string dbFieldName, string columnCaption, string[] lookupSql = null, DbSearchMode searchMode = DbSearchMode.None, ComboItem[] comboItems = null)
+			: this(dbFieldName, columnCaption, lookupSql, searchMode, comboItems, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)
 		{
 		}
 

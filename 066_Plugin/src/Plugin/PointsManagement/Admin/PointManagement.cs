@@ -292,9 +292,9 @@ namespace Plugin.PointsManagement.Admin
                 new GridColumnData(
                     "POINTS_USED", Trl.T("Points used"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red),
                 new GridColumnData(
-                    "ADDED_DISCOUNT", Trl.T("Bonus added"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[]{"CASE WHEN remaining_discount > 0 THEN remaining_discount ELSE null END AS added_discount"}, Color.Red, GridColumnFieldTypes.Float, virtualColumn : true),
+                    "ADDED_DISCOUNT", Trl.T("Bonus added"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[]{"CASE WHEN remaining_discount > 0 THEN remaining_discount ELSE null END AS added_discount"}, Color.Red, GridColumnFieldTypes.Float, temporary : true),
                 new GridColumnData(
-                    "USED_DISCOUNT", Trl.T("Bonus used"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[]{"CASE WHEN remaining_discount < 0 THEN -remaining_discount ELSE null END AS used_discount"}, Color.Red, GridColumnFieldTypes.Float, virtualColumn : true),
+                    "USED_DISCOUNT", Trl.T("Bonus used"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[]{"CASE WHEN remaining_discount < 0 THEN -remaining_discount ELSE null END AS used_discount"}, Color.Red, GridColumnFieldTypes.Float, temporary : true),
                 new GridColumnData(
                     "POINTS_BALANCE", Trl.T("Balance"), null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red)
             });

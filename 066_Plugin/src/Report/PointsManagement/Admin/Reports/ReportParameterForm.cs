@@ -254,14 +254,14 @@ namespace Report.PointsManagement.Admin.Reports
             // operator's scope again.
             VisibilityAnalyser.RefreshVisibilityMacros(
                 this.GetVisibilityCriteriaId().ToString(),
-                Admin.ReadOnlyPricelevelIDs);
+                QUAVORIX.Admin.Admin.ReadOnlyPricelevelIDs);
             clbCampaign.FillListBox();
             clbShops.FillListBox();
             clbOperators.FillListBox();
 
             VisibilityAnalyser.RefreshVisibilityMacros(
                 Globals.Operator["visibility_criteria_id"].ToString(),
-                Admin.ReadOnlyPricelevelIDs);
+                QUAVORIX.Admin.Admin.ReadOnlyPricelevelIDs);
         }
 
 
