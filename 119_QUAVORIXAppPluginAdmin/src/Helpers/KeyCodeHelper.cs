@@ -18,7 +18,7 @@ internal static class KeyCodeHelper
             // The double cast unboxes, so an enum whose underlying type is not int throws here;
             // that failure is traced and the entry skipped.
             parametersList.Add(new KeyType(keyCode.GetTranslatedEnumCategory(), (int)(object)keyCode,
-                keyCode.TrlEnum(), null, null, null));
+                Trl.TrlEnum(keyCode), null, null, null));
         }
         catch (Exception ex)
         {

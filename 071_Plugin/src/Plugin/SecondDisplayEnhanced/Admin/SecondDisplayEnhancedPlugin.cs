@@ -258,7 +258,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
 
                         // A failed download is counted but does not stop the loop; the move below
                         // is still attempted in case an earlier copy of the file is present.
-                        if (result != DistributionClient.GetFileResults.Ok)
+                        if (result != DistributionClient.GetFileResults.OK)
                         {
                             missingFiles.Add(assignedFile);
                             Trace.Trc("OnExportAdditionalData, SecondDisplayEnhanced plugin: unable to findremote file {0}", assignedFile);
