@@ -28,7 +28,9 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 using DbSubsidy = QUAVORIX.Core.DataClasses.DbSubsidy;
+using DataMgr = QUAVORIX.DbHelper.DataMgr;
 
 namespace QUAVORIX.Admin
 {

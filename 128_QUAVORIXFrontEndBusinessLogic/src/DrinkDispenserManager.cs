@@ -24,6 +24,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.GraphicsHelper;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -182,7 +183,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (article.Entered != TransItem.EnterMode.DrinkDispenser) //Ignore deleted items not sent to the drink dispenser
                         continue;
                 }
-                else if (article.PrintedStatus != TransItem.PrintedStatuses.Waiting || article.Deleted || article.Entered == TransItem.EnterMode.DrinkDispenser)
+                else if (article.PrintedStatus != TransArticle.PrintedStatuses.Waiting || article.Deleted || article.Entered == TransItem.EnterMode.DrinkDispenser)
                 {
                     continue;
                 }

@@ -54,6 +54,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             this._p2pm = BL.Services.P2PManager;
             this._jm = BL.Services.JournalManager;
             this.TasksManager = new TillTasksManager(this.BL);
+            ShiftsLock = new object();
             // Both timers start ticking from the constructor, before the rest of the fields below
             // are set and before Init runs, so their callbacks may see a partly built object.
             networkStatusTimer = new Timer(CheckNetworkStatus, this, MaintenanceTimerDueTimeMs, NetworkCheckTimerPeriodMs);
@@ -811,7 +812,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         // A closed shift blocks the setup if it has no closing date, or if it
                         // closed fewer than ClosedShiftsMaxDays days ago. Older closed shifts are
                         // ignored.
-                        if (shift.Type == DbShift.ClosingType.Closed && (shift.ClosingDate == DateTime.MinValue || ((DateTime.Today - shift.ClosingDate).TotalDays < this.BL.DB.ClosedShiftsMaxDays)))
+                        if (shift.Type == DbShift.ClosingType.EndOfDay && (shift.ClosingDate == DateTime.MinValue || ((DateTime.Today - shift.ClosingDate).TotalDays < this.BL.DB.ClosedShiftsMaxDays)))
                         {
                             return true;
                         }
