@@ -1863,19 +1863,19 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 {
                     switch (BL.DB.ServerProviderType)
                     {
-                        case ProviderType.ORACLE:
+                        case ProviderType.Oracle:
                             timeFilter = $"MOD((ot.order_datetime - TRUNC(ot.order_datetime)) * {24 * 60 * 60}, {24 * 60 * 60})";
                             break;
-                        case ProviderType.MSSQL:
+                        case ProviderType.SqlServer:
                             timeFilter = $"DATEDIFF(second, CONVERT(date, ot.order_datetime), ot.order_datetime) % {24 * 60 * 60}";
                             break;
-                        case ProviderType.SQLITE:
+                        case ProviderType.SQLite:
                             timeFilter = $"(strftime('%s', ot.order_datetime) - strftime('%s', ot.order_datetime)) % {24 * 60 * 60}";
                             break;
-                        case ProviderType.POSTGRESQL:
+                        case ProviderType.Postgres:
                             timeFilter = $@"(DATE_PART('hour', ot.order_datetime) * 60 + DATE_PART('minute', ot.order_datetime)) * 60 + DATE_PART('second', ot.order_datetime)";
                             break;
-                        case ProviderType.FIREBIRD:
+                        case ProviderType.Firebird:
                             timeFilter = $@"MIDNIGHT_SECONDS(ot.order_datetime)";
                             break;
                         default:

@@ -9,6 +9,7 @@ namespace QUAVORIX.DbHelper
 		SqlServer,
 		SQLite,
 		DB2,
-        Postgres
+        Postgres,
+		Firebird
 	}
 }
