@@ -25,7 +25,7 @@ namespace QUAVORIX.Utilities
             return TryConvert(value, v => System.Convert.ToInt64(v, CultureInfo.CurrentCulture)) ?? 0L;
         }
 
-        public static decimal ToDecimal(object value, IFormatProvider provider = null)
+        public static decimal ToDecimal(this object value, IFormatProvider provider = null)
         {
             return ToNullableDecimal(value, provider) ?? 0m;
         }

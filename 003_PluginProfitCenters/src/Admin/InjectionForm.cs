@@ -103,7 +103,7 @@ namespace Plugin.ProfitCenters.Admin
         {
             var control = sender as DbSearchComboBox;
 
-            LOG.Write(LogLvl.VERBOSE, "cbDefaultProfitCenter_EditValueChanged1");
+            Trace.TrcFull("cbDefaultProfitCenter_EditValueChanged1");
 
             // SafeConvert turns a missing value into an id the loader treats as "no profit
             // center".
@@ -121,7 +121,7 @@ namespace Plugin.ProfitCenters.Admin
         {
             var control = sender as DbSearchComboBox;
 
-            LOG.Write(LogLvl.VERBOSE, "cbDefaultProfitCenter_Enter1");
+            Trace.TrcFull("cbDefaultProfitCenter_Enter1");
 
             int value = SafeConvert.ToInt32((sender as DbSearchComboBox)?.DbValue);
             if (control != null)
@@ -249,7 +249,7 @@ ORDER BY
                 int shopsId = SafeConvert.ToInt32(this.dbController.SelectedRecords["shop_id"]);
                 // The shop flag is read only for value 2, so the query runs only when the till
                 // inherits from its shop.
-                DataRow dataRow = Globals.SelectRecord( $"SELECT {"profit_center_mandatory"} FROM shops WHERE id = {shopsId}" );
+                DbDataRecord dataRow = Globals.SelectRecord( $"SELECT {"profit_center_mandatory"} FROM shops WHERE id = {shopsId}" );
                 profitcenterMandatory = SafeConvert.ToBoolean(dataRow["profit_center_mandatory"]);
             }
             // & binds tighter than ||, so this reads as "== 1 || (== 2 && shop mandatory)".
