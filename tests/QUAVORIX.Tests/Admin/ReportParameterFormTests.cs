@@ -59,5 +59,42 @@ namespace QUAVORIX.Tests
                 Assert.Equal("SELECT SUM((ta.price)) FROM t", form.ApplyChangeRatio("SELECT SUM(€[ta.price]) FROM t", "t"));
             }
         }
+            private class SavedParametersForm : ReportParameterForm
+        {
+            public readonly DbTextEdit edCode = new DbTextEdit { Name = "edCode", EditType = TextEditEditTypes.Integer };
+            public readonly DbCheckEdit chkEditable = new DbCheckEdit { Name = "chkEditable" };
+            public readonly DbReportParameterSaver saver = new DbReportParameterSaver { Name = "cbSavedParameters" };
+
+            public SavedParametersForm()
+            {
+                ReportName = "SavedParametersTest";
+                Controls.AddRange(new System.Windows.Forms.Control[] { edCode, chkEditable, saver });
+            }
+        }
+
+        [Fact]
+        public void ParameterSetIsSavedAndChosenAgain()
+        {
+            using (var db = new AdminDatabase("ad_report_parameters"))
+            using (var form = new SavedParametersForm())
+            {
+                // The set's values stand in the column parameters (text).
+                db.Execute("ALTER TABLE ad_report_parameters ADD COLUMN IF NOT EXISTS parameters text");
+                form.edCode.Text = "12";
+                form.chkEditable.Checked = true;
+                form.saver.Save("Twelve");
+                Assert.Equal("Twelve", form.ReportParameters);
+
+                form.edCode.Text = "5";
+                form.chkEditable.Checked = false;
+                form.saver.Save("Five");
+                Assert.Equal(new[] { "Five", "Twelve" }, form.saver.Properties.Items.Cast<object>().Select(i => i.ToString()));
+
+                form.ReportParameters = "Twelve";
+                Assert.Equal("12", form.edCode.Text);
+                Assert.True(form.chkEditable.Checked);
+                Assert.Equal(2L, Convert.ToInt64(Globals.Server.ExecuteScalar(db.Alias, "SELECT COUNT(*) FROM ad_report_parameters WHERE report_name = 'SavedParametersTest'")));
+            }
+        }
     }
 }
