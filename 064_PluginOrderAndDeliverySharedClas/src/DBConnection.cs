@@ -1875,9 +1875,6 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                         case ProviderType.Postgres:
                             timeFilter = $@"(DATE_PART('hour', ot.order_datetime) * 60 + DATE_PART('minute', ot.order_datetime)) * 60 + DATE_PART('second', ot.order_datetime)";
                             break;
-                        case ProviderType.Firebird:
-                            timeFilter = $@"MIDNIGHT_SECONDS(ot.order_datetime)";
-                            break;
                         default:
                             timeFilter = null;
                             Trace.TrcFull($"Warning: time constraint not applied to subsidy usage calculation");

@@ -52,7 +52,7 @@ namespace Plugin.Renranix.Admin
             ProviderType providerType = QUAVORIX.Admin.Components.Globals.Server.GetProviderType(QUAVORIX.Admin.Components.Globals.DbAlias);
 
             string sql = string.Empty;
-            if (providerType == ProviderType.Firebird || providerType == ProviderType.Firebird)
+            if (providerType == ProviderType.InterBase || providerType == ProviderType.InterBaseFirebird)
             {
                 sql = " SELECT soa.id, CAST(s.code AS VARCHAR(30))||' '||s.description Shop, soa.is_valid as IsValid, CAST(pl.code AS VARCHAR(30))||' '|| pl.description as Pricelevel, p.price as Price";
 
@@ -74,7 +74,7 @@ namespace Plugin.Renranix.Admin
                     + " ORDER BY s.code";
 
             DataTable dsDati = Globals.SelectDataTable(string.Format(sql, shopId));
-            if (providerType == ProviderType.Firebird || providerType == ProviderType.Firebird)
+            if (providerType == ProviderType.InterBase || providerType == ProviderType.InterBaseFirebird)
             {
                 // InterBase and Firebird return is_valid as an integer. A DataColumn's type can
                 // only change while the table is empty, so the schema is cloned empty, ISVALID is
@@ -188,7 +188,7 @@ namespace Plugin.Renranix.Admin
             ProviderType providerType = QUAVORIX.Admin.Components.Globals.Server.GetProviderType(QUAVORIX.Admin.Components.Globals.DbAlias);
 
             string sql = string.Empty;
-            if (providerType == ProviderType.Firebird || providerType == ProviderType.Firebird)
+            if (providerType == ProviderType.InterBase || providerType == ProviderType.InterBaseFirebird)
             {
                 sql = "SELECT soa.id, CAST(a.code AS VARCHAR(30))||' '|| a.description as Article, soa.is_valid as IsValid, CAST(pl.code AS VARCHAR(30))||' '|| pl.description as Pricelevel, p.price as Price";
 
@@ -206,7 +206,7 @@ namespace Plugin.Renranix.Admin
                 + " AND shop_id = {0}";
 
             DataTable dsDati = Globals.SelectDataTable(string.Format(sql, shopId));
-            if (providerType == ProviderType.Firebird || providerType == ProviderType.Firebird)
+            if (providerType == ProviderType.InterBase || providerType == ProviderType.InterBaseFirebird)
             {
                 DataTable dtIBFB = dsDati.Clone();
                 dtIBFB.Columns["ISVALID"].DataType = typeof(bool);

@@ -9,7 +9,6 @@ namespace QUAVORIX.DbHelper
 		SqlServer,
 		SQLite,
 		DB2,
-        Postgres,
-		Firebird
+        Postgres
 	}
 }
