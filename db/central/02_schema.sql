@@ -312,6 +312,7 @@ CREATE TABLE ad_report_parameters (
   id integer,
   description varchar(255),
   operator_id integer,
+  parameters text,
   report_name varchar(255),
   PRIMARY KEY (id)
 );
@@ -436,8 +437,8 @@ CREATE TABLE admin_configuration_log (
 CREATE TABLE admin_modification_fields (
   admin_modification_log_id integer,
   field_name varchar(255),
-  new_value numeric(15,3),
-  old_value numeric(15,3)
+  new_value text,
+  old_value text
 );
 CREATE TABLE admin_modification_log (
   id integer,
