@@ -83,7 +83,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 // price. Nothing has been changed at this point, so returning here leaves the
                 // transaction untouched.
                 foreach (TransMenu transMenu in transaction.GetTransactionItems<TransMenu>(true)) {
-                    if (transMenu.Data.PriceType != DbMenu.Prices.ArticlePrices) {
+                    if (transMenu.Data.PriceType != DbMenu.Prices.FromArticlePrice) {
                         MsgWarning(Trl.T("This operation is currently supported only for menu\nwith price calculated from the articles prices. Operation aborted"));
                         return;
                     }
@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     return;
                 } else if (selectedItem is TransArticle) {
                     TransArticle selectedArticle = (TransArticle)selectedItem;
-                    if (selectedArticle.OwnerMenu != null && selectedArticle.OwnerMenu.Data.PriceType != DbMenu.Prices.ArticlePrices) {
+                    if (selectedArticle.OwnerMenu != null && selectedArticle.OwnerMenu.Data.PriceType != DbMenu.Prices.FromArticlePrice) {
                         MsgWarning(Trl.T("This operation is currently supported only for menu\nwith price calculated from the articles prices. Operation aborted"));
                         return;
                     }
@@ -232,7 +232,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     return;
                 }
 
-                if (selectedArticle.OwnerMenu != null && selectedArticle.OwnerMenu.Data.PriceType != DbMenu.Prices.ArticlePrices) {
+                if (selectedArticle.OwnerMenu != null && selectedArticle.OwnerMenu.Data.PriceType != DbMenu.Prices.FromArticlePrice) {
                     MsgWarning(Trl.T("This operation is currently supported only for menu\nwith price calculated from the articles prices. Operation aborted"));
                     return;
                 }

@@ -561,7 +561,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     DbWithdrawalTransItem item = new DbWithdrawalTransItem
                     {
-                        PaymentType = DbWithdrawalTransItem.PaymentTypes.Cash,
+                        PaymentType = DbWithdrawalTransItem.PaymentTypes.NotesCoins,
                         Value = param.DrawerCount.CountedCashAmount,
                         PaymentID = cashID,
                         Quantity = 1,
@@ -575,29 +575,29 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // Worked example: a note of 20 counted 3 times gives 60 as the row total.
                 decimal value = dc.NewValue * dc.NewQuantity;        // total amount expressed in the system default currency
-                DbWithdrawalTransItem.PaymentTypes pt = DbWithdrawalTransItem.PaymentTypes.Cash;
+                DbWithdrawalTransItem.PaymentTypes pt = DbWithdrawalTransItem.PaymentTypes.NotesCoins;
                 DbWithdrawalTransItem item = new DbWithdrawalTransItem();
                 switch (dc.Type)
                 {
                     case DbDrawerCountItem.CountType.Payment:
                         item.PaymentID = cashID;
-                        pt = DbWithdrawalTransItem.PaymentTypes.Cash;
+                        pt = DbWithdrawalTransItem.PaymentTypes.NotesCoins;
                         break;
                     case DbDrawerCountItem.CountType.CreditCard:
                         item.CreditCardID = dc.CreditCardID;
-                        pt = DbWithdrawalTransItem.PaymentTypes.CreditCard;
+                        pt = DbWithdrawalTransItem.PaymentTypes.CreditCards;
                         break;
                     case DbDrawerCountItem.CountType.Voucher:
                         item.VoucherID = dc.VoucherID;
-                        pt = DbWithdrawalTransItem.PaymentTypes.Voucher;
+                        pt = DbWithdrawalTransItem.PaymentTypes.Vouchers;
                         break;
                     case DbDrawerCountItem.CountType.Cheque:
                         item.PaymentID = dc.CountID;
-                        pt = DbWithdrawalTransItem.PaymentTypes.Cheque;
+                        pt = DbWithdrawalTransItem.PaymentTypes.Cheques;
                         break;
                     case DbDrawerCountItem.CountType.Currency:
                         item.CurrencyID = dc.CurrencyID;
-                        pt = DbWithdrawalTransItem.PaymentTypes.Currency;
+                        pt = DbWithdrawalTransItem.PaymentTypes.Currencies;
                         // Currency rows keep their own counted value as the total instead of value
                         // times quantity, so this total is in the currency itself and not in the
                         // system default currency.
@@ -680,7 +680,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // shorten the description so that it is displayed correctly with a total width of 18 on all printers
                 string desc = item.Description;
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currency && desc.Length > 10)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currencies && desc.Length > 10)
                 {
                     desc = desc.Substring(0, 10);
                 }
@@ -691,10 +691,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 xsw.WriteElement("description", desc);
                 // The ID element written depends on the payment type; cheque and other rows write
                 // none.
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Cash) xsw.WriteElement("payment_id", item.PaymentID);
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.CreditCard) xsw.WriteElement("creditcard_id", item.CreditCardID);
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Voucher) xsw.WriteElement("voucher_id", item.VoucherID);
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currency)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.NotesCoins) xsw.WriteElement("payment_id", item.PaymentID);
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.CreditCards) xsw.WriteElement("creditcard_id", item.CreditCardID);
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Vouchers) xsw.WriteElement("voucher_id", item.VoucherID);
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currencies)
                 {
                     xsw.WriteElement("currency_id", item.CurrencyID);
                     // Currency quantities keep their decimals; other quantities are written as

@@ -123,7 +123,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						{
 							string authorizeMsg2;
 							var result = CCM.AuthorizeCreditCardPayments(CurrentTransaction, null, false, out authorizeMsg2);
-							if (result != CreditCardAuthorization.AuthorizationResult.Successful)
+							if (result != CreditCardAuthorization.AuthorizationResult.Ok)
 								return CloseTransactionStatus.CommitOperationFailed;
 						}
 						// If the card write fails, the bonus discount and the customer payment are
@@ -164,16 +164,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					switch (ManageAuthorizeCreditCardPayments(transaction, null))
 					{
-						case CreditCardAuthorization.AuthorizationResult.Refused:
+						case CreditCardAuthorization.AuthorizationResult.NotOk:
 						{
 							return CloseTransactionStatus.CommitOperationFailed;
 						}
-						case CreditCardAuthorization.AuthorizationResult.Aborted:
+						case CreditCardAuthorization.AuthorizationResult.OperationAborted:
 						{
 							return CloseTransactionStatus.CommitOperationFailed;
 						}
-						case CreditCardAuthorization.AuthorizationResult.Background:
-						case CreditCardAuthorization.AuthorizationResult.Queued:
+						case CreditCardAuthorization.AuthorizationResult.BackgroundAuthorization:
+						case CreditCardAuthorization.AuthorizationResult.QueueBackgroundAuthorization:
 						{
 							// The authorization goes on outside this call. The transaction must
 							// not be treated as failed, so the card rollback in finally is
@@ -610,7 +610,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// A tip may be added during authorization only for plain sales: no storno, no table,
 			// and no balance kept on the card.
 			var allowTipInAuth = transaction.StornoDetails == null && transaction.Table == null && (transaction.Customer == null || !transaction.Customer.BalanceOnCard);
-			CreditCardAuthorization.AuthorizationResult result = CreditCardAuthorization.AuthorizationResult.Refused;
+			CreditCardAuthorization.AuthorizationResult result = CreditCardAuthorization.AuthorizationResult.NotOk;
 			try
 			{
 				// Card readers and barcode input are paused during authorization and always
@@ -621,7 +621,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				result = CCM.AuthorizeCreditCardPayments(transaction, originalPayments, allowTipInAuth, out string errorMsg);
 				switch (result)
 				{
-					case CreditCardAuthorization.AuthorizationResult.Refused:
+					case CreditCardAuthorization.AuthorizationResult.NotOk:
 						UpdateDisplays(display =>
 						{
 							display.PaymentRequestAmount(transaction.Total, transaction.AmountToPay());
@@ -630,11 +630,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// For a background or queued result, the transaction is handed off: the dump
 					// is cleared, the card is ejected, a new transaction starts and any running
 					// macro is aborted.
-					case CreditCardAuthorization.AuthorizationResult.Background:
-					case CreditCardAuthorization.AuthorizationResult.Queued:
-						if (result == CreditCardAuthorization.AuthorizationResult.Background)
+					case CreditCardAuthorization.AuthorizationResult.BackgroundAuthorization:
+					case CreditCardAuthorization.AuthorizationResult.QueueBackgroundAuthorization:
+						if (result == CreditCardAuthorization.AuthorizationResult.BackgroundAuthorization)
 							UserDisplay.DisplayCenter("EFT authorization\nin background...");
-						else if (result == CreditCardAuthorization.AuthorizationResult.Queued)
+						else if (result == CreditCardAuthorization.AuthorizationResult.QueueBackgroundAuthorization)
 							UserDisplay.DisplayCenter("EFT authorization\nqueued...");
 						CleanDumpTransaction();
 						Trace.TrcFull("ManageAuthorizeCreditCardPayments method => CLEAN dump transaction.");

@@ -305,7 +305,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private void AddPayments(CustomerInputParameters param)
         {
             // Payments
-            DbPayment[] payments = DB.GetPayments(DbPayment.PaymentType.AccountCustomer);
+            DbPayment[] payments = DB.GetPayments(DbPayment.PaymentType.Debitor);
             foreach (DbPayment payment in payments)
                 param.AddPaymentItem(string.Format("{0} {1}", payment.Code, payment.Description), payment.ID);
         }

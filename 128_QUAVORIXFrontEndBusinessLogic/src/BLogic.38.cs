@@ -100,7 +100,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						param.DrawerCount.PrepayCashAmount += Convert.ToDecimal(dr["sum_amounts"]);
 						param.DrawerCount.PrepayCashAmountPreCollected += Convert.ToDecimal(dr["sum_amounts_precollected"]);
 						break;
-					case DbPayment.PaymentType.Creditcard:
+					case DbPayment.PaymentType.CreditCard:
 						// Prepaid cards also go into soldCreditCardPayments. That dictionary is
 						// the key set that drives the per-card reports at the end, so the prepay
 						// amounts are only reported for cards listed in it.
@@ -237,7 +237,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						}
 
                         break;
-					case DbPayment.PaymentType.Creditcard:
+					case DbPayment.PaymentType.CreditCard:
 						if (soldCreditCardPayments.ContainsKey(SafeConvert.ToInt32(dr["credit_card_code"])))
 						{
 							// Each card row counts as one use no matter how much it carries.
@@ -312,13 +312,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							param.DrawerCount.UsedCheques.Add(Convert.ToString(dr["payment_code"]));
 						}
 						break;
-					case DbPayment.PaymentType.Debitors:
+					case DbPayment.PaymentType.Debitor:
 						param.DrawerCount.SoldDebitorsAmount += Convert.ToDecimal(dr["sum_amounts"]);
 						break;
-					case DbPayment.PaymentType.Subsidies:
+					case DbPayment.PaymentType.Subsidy:
 						param.DrawerCount.SoldSubsidiesAmount += Convert.ToDecimal(dr["sum_amounts"]);
 						break;
-					case DbPayment.PaymentType.Customercard:
+					case DbPayment.PaymentType.CustomerCard:
 						param.DrawerCount.SoldCustomercardsAmount += Convert.ToDecimal(dr["sum_amounts"]);
 						param.DrawerCount.SoldCustomercardsAmountPreCollected += Convert.ToDecimal(dr["sum_amounts_precollected"]);
 						break;
@@ -339,7 +339,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 				switch (paymentType)
 				{
-					case DbWithdrawalTransItem.PaymentTypes.Cash:
+					case DbWithdrawalTransItem.PaymentTypes.NotesCoins:
 						if (isWithdrawal)
 						{
 							param.DrawerCount.WithdrawalsTotal += Convert.ToDecimal(dr["sum_amounts"]);
@@ -349,7 +349,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							param.DrawerCount.DepositsTotal += Convert.ToDecimal(dr["sum_amounts"]);
 						}
 						break;
-					case DbWithdrawalTransItem.PaymentTypes.Currency:
+					case DbWithdrawalTransItem.PaymentTypes.Currencies:
 						// Withdrawals and deposits both add positively into soldCurrencyPayments,
 						// so the rate at the end uses all foreign movements. The separate
 						// withdrawal and deposit dictionaries keep the amounts that are reported.
@@ -416,7 +416,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							}
 						}
 						break;
-					case DbWithdrawalTransItem.PaymentTypes.Creditcard:
+					case DbWithdrawalTransItem.PaymentTypes.CreditCards:
 						// Card, voucher, cheque and debitor rows are only counted when they are
 						// withdrawals.
 						if (isWithdrawal)
@@ -454,7 +454,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							}
 						}
 						break;
-					case DbWithdrawalTransItem.PaymentTypes.Voucher:
+					case DbWithdrawalTransItem.PaymentTypes.Vouchers:
 						if (isWithdrawal)
 						{
 							if (soldVoucherPayments.ContainsKey(SafeConvert.ToInt32(dr["voucher_code"])))
@@ -492,7 +492,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							}
 						}
 						break;
-					case DbWithdrawalTransItem.PaymentTypes.Cheque:
+					case DbWithdrawalTransItem.PaymentTypes.Cheques:
 						if (isWithdrawal)
 						{
 							param.DrawerCount.WithdrawalsCheques += Convert.ToDecimal(dr["sum_amounts"]);

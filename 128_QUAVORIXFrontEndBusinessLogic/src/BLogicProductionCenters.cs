@@ -79,8 +79,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (SafeConvert.ToInt32(art1.UOM?.ID) != SafeConvert.ToInt32(art2.UOM?.ID))
                 return false;
 
-            bool art1InPriceMenu = art1.OwnerMenu?.Data.PriceType == DbMenu.Prices.PriceMenu;
-            bool art2InPriceMenu = art2.OwnerMenu?.Data.PriceType == DbMenu.Prices.PriceMenu;
+            bool art1InPriceMenu = art1.OwnerMenu?.Data.PriceType == DbMenu.Prices.FromMenuPrice;
+            bool art2InPriceMenu = art2.OwnerMenu?.Data.PriceType == DbMenu.Prices.FromMenuPrice;
 
 
             // Different unit prices block the join, except inside non-price menus; when MSM is

@@ -107,7 +107,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // Background is allowed here, so the terminal may answer with another background
                 // result and the transaction stays in the list.
                 var result = AuthorizeCreditCardPayments(bt.Transaction, null, true, out errorMessage, bt.TerminalIndex);
-                if (result == CreditCardAuthorization.AuthorizationResult.error || result == CreditCardAuthorization.AuthorizationResult.cardRefused)
+                if (result == CreditCardAuthorization.AuthorizationResult.error || result == CreditCardAuthorization.AuthorizationResult.NotOk)
                 {
                     // A failed queued item is set to Suspended so it is not picked up again by the
                     // caller's retry loop.
@@ -386,7 +386,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         [Obsolete("Use the other overloaded version instead")]
         public bool AuthorizeCreditCardPayments(Transaction transaction, TransPayment[] originalPayments, out string errorMessage)
         {
-            return (AuthorizeCreditCardPayments(transaction, originalPayments, false, out errorMessage, false) == CreditCardAuthorization.AuthorizationResult.authorized);
+            return (AuthorizeCreditCardPayments(transaction, originalPayments, false, out errorMessage, false) == CreditCardAuthorization.AuthorizationResult.Ok);
         }
 
         /// <summary>
@@ -550,7 +550,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                         switch (result)
                         {
-                            case CreditCardAuthorization.AuthorizationResult.authorized:
+                            case CreditCardAuthorization.AuthorizationResult.Ok:
                                 success &= PostAuthorizationProcedures(transaction, payment, authorization);
                                 if (BL.DB.Till.DumpTransaction)
                                 {
@@ -571,7 +571,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 authorization = null;
                                 break;
 
-                            case CreditCardAuthorization.AuthorizationResult.cardRefused:
+                            case CreditCardAuthorization.AuthorizationResult.NotOk:
                                 // On refusal the operator is forced to pick an issuer manually,
                                 // even when only one card is defined. If an issuer is chosen, the
                                 // payment is accepted as a manual authorization and the drawer
@@ -588,8 +588,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // A background or queued authorization ends this method at once. Later
                             // payments in the loop are not processed, and the transaction is
                             // parked until ProcessBackgroundAuthorization reports the outcome.
-                            case CreditCardAuthorization.AuthorizationResult.backgroundAuthorization:
-                            case CreditCardAuthorization.AuthorizationResult.queuedAuthorization:
+                            case CreditCardAuthorization.AuthorizationResult.BackgroundAuthorization:
+                            case CreditCardAuthorization.AuthorizationResult.QueueBackgroundAuthorization:
 
                                 Trace.Trc("Adding background payment with ID={0}, ItemID={1}", payment.ID, payment.ItemID);
                                 // Suspend the transaction with its items and payments
@@ -598,11 +598,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     this.BL.DBM.Suspensions.SuspendTable(transaction, false, true);
                                     this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, false);
                                 }
-                                if (result == CreditCardAuthorization.AuthorizationResult.backgroundAuthorization)
+                                if (result == CreditCardAuthorization.AuthorizationResult.BackgroundAuthorization)
                                 {
                                     AddBackgroundAuthorization(transaction, BackgroundAuthorizationStatus.InProgress, authorization?.TerminalIndex ?? -1);
                                 }
-                                else if (result == CreditCardAuthorization.AuthorizationResult.queuedAuthorization)
+                                else if (result == CreditCardAuthorization.AuthorizationResult.QueueBackgroundAuthorization)
                                 {
                                     AddBackgroundAuthorization(transaction, BackgroundAuthorizationStatus.Enqueued, authorization?.TerminalIndex ?? -1);
                                 }
@@ -669,7 +669,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // success is false when PostAuthorizationProcedures found that the terminal changed
             // the amount. In that case the result is error even though every payment was
             // authorized.
-            return (success ? CreditCardAuthorization.AuthorizationResult.authorized : CreditCardAuthorization.AuthorizationResult.error);
+            return (success ? CreditCardAuthorization.AuthorizationResult.Ok : CreditCardAuthorization.AuthorizationResult.error);
         }
 
         private bool PostAuthorizationProcedures(Transaction transaction, TransPayment payment, CreditCardAuthorization authorization)
@@ -1206,14 +1206,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 					switch(result)
 					{
-						case CreditCardAuthorization.AuthorizationResult.authorized:
+						case CreditCardAuthorization.AuthorizationResult.Ok:
                             numVoided++;
 							break;
 
 						case CreditCardAuthorization.AuthorizationResult.error:
 							return false;
 
-                        case CreditCardAuthorization.AuthorizationResult.cardRefused:
+                        case CreditCardAuthorization.AuthorizationResult.NotOk:
                             return false;
 
                         default:
@@ -1344,7 +1344,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (response == "0")
                     {
                         Trace.Log("MsgResponse : Try Again");
-                        if ((CreditCardAuthorization.AuthorizationResult)BL.CoordinEvent(BLogic.BLogicEvents.EFTAuthorization, originalAuthorization, payment) == CreditCardAuthorization.AuthorizationResult.authorized)
+                        if ((CreditCardAuthorization.AuthorizationResult)BL.CoordinEvent(BLogic.BLogicEvents.EFTAuthorization, originalAuthorization, payment) == CreditCardAuthorization.AuthorizationResult.Ok)
                         {
                             PostAuthorizationProcedures(transaction, payment, originalAuthorization);
                             if (BL.DB.Till.DumpTransaction)

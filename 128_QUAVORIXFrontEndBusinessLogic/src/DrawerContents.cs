@@ -313,15 +313,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 bool isWithdrawal = (w["withdrawal_type"].ToString().ToLower() == "withdrawal");
                 DbWithdrawalTransItem.PaymentTypes paymentType = (DbWithdrawalTransItem.PaymentTypes)Enum.Parse(typeof(DbWithdrawalTransItem.PaymentTypes), w["payment_type"].ToString(), true);
 
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Cash && isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.NotesCoins && isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.Cash, 0, -SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Cash && !isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.NotesCoins && !isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.Cash, 0, SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Currency && isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Currencies && isWithdrawal)
                 {
                     DbCurrency currency = BL.DB.GetCurrencyByID((BL.DB.GetCurrencyIdByCode(w["curr_code"].ToString())));
                     if (currency != null)
@@ -329,7 +329,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         IncreaseDrawerContents(DrawerContentTypes.Currency, currency.ID, -SafeConvert.ToDecimal(w["curr_amount"]), SafeConvert.ToDecimal(w["sum_amounts"]));
                     }
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Currency && !isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Currencies && !isWithdrawal)
                 {
                     DbCurrency currency = BL.DB.GetCurrencyByID((BL.DB.GetCurrencyIdByCode(w["curr_code"].ToString())));
                     if (currency != null)
@@ -337,27 +337,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         IncreaseDrawerContents(DrawerContentTypes.Currency, currency.ID, SafeConvert.ToDecimal(w["curr_amount"]), SafeConvert.ToDecimal(w["sum_amounts"]));
                     }
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Voucher && isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Vouchers && isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.Voucher, 0, -SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Voucher && !isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Vouchers && !isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.Voucher, 0, SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Cheque && isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Cheques && isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.Cheque, 0, -SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Cheque && !isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.Cheques && !isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.Cheque, 0, SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.CreditCard && isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.CreditCards && isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.CreditCard, 0, -SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
-                if (paymentType == DbWithdrawalTransItem.PaymentTypes.CreditCard && !isWithdrawal)
+                if (paymentType == DbWithdrawalTransItem.PaymentTypes.CreditCards && !isWithdrawal)
                 {
                     IncreaseDrawerContents(DrawerContentTypes.CreditCard, 0, SafeConvert.ToDecimal(w["sum_amounts"]), 0);
                 }
@@ -574,28 +574,28 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             foreach (DbWithdrawalTransItem item in data.Items)
             {
                 currencyId = 0;
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Cash)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.NotesCoins)
                 {
                     type = DrawerContentTypes.Cash;
                     isPayment = true;
                 }
-                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currency)
+                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currencies)
                 {
                     type = DrawerContentTypes.Currency;
                     currencyId = item.CurrencyID;
                     isPayment = true;
                 }
-                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Voucher)
+                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Vouchers)
                 {
                     type = DrawerContentTypes.Voucher;
                     isPayment = true;
                 }
-                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Cheque)
+                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Cheques)
                 {
                     type = DrawerContentTypes.Cheque;
                     isPayment = true;
                 }
-                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.CreditCard)
+                else if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.CreditCards)
                 {
                     type = DrawerContentTypes.CreditCard;
                     isPayment = true;
@@ -778,16 +778,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // Each line counts value times quantity. For example, 4 notes of 50 make 200. The
                 // totals are taken as absolute values afterwards, so negative quantities are
                 // compared by their size.
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Cash)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.NotesCoins)
                     cashAmount = cashAmount + (item.Value * item.Quantity);
                 else
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Voucher)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Vouchers)
                     voucherAmount = voucherAmount + item.Value * item.Quantity;
                 else
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Cheque)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Cheques)
                     chequeAmount = chequeAmount + item.Value * item.Quantity;
                 else
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.CreditCard)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.CreditCards)
                     creditCardAmount = creditCardAmount + item.Value * item.Quantity;
             }
             cashAmount = Math.Abs(cashAmount);
@@ -827,7 +827,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             foreach (DbWithdrawalTransItem item in withdrawal.Items)
             {
-                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currency)
+                if (item.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currencies)
                 {
                     if (shopDrawerContent.CurrencyCounter.TryGetValue(item.CurrencyID, out CurrencyAmountAndWarning currency))
                     {

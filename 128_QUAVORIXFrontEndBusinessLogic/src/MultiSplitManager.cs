@@ -447,7 +447,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             
             foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
             {
-                if (discount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && discount.Data.Type == DbDiscount.DiscountType.PercentDiscount 
+                if (discount.Data.AppliedOn == DbDiscount.ApplicationType.WholeTransaction && discount.Data.Type == DbDiscount.DiscountType.PercentDiscount 
                     && discount.Entered != TransItem.EnterMode.Promotion)
                 {
                     newTransaction.AddItemNoCheck(bl, discount.GetACopy(bl, false, false));
@@ -494,7 +494,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 bool onlyPercentTransaction = true;
                 foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
                 {
-                    if (discount.Data.AppliedOn != DbDiscount.ApplicationType.OnWholeTransaction
+                    if (discount.Data.AppliedOn != DbDiscount.ApplicationType.WholeTransaction
                         || discount.Data.Type == DbDiscount.DiscountType.AmountDiscount
                         || discount.Data.Type == DbDiscount.DiscountType.AmountDiscount)
                     {
@@ -1048,7 +1048,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // are already redistributed.
                 if (itemToBeDivided is TransDiscount disc)
                 {
-                    if (disc.Entered != TransItem.EnterMode.Promotion && (disc.Data.AppliedOn == DbDiscount.ApplicationType.PrecedingItems
+                    if (disc.Entered != TransItem.EnterMode.Promotion && (disc.Data.AppliedOn == DbDiscount.ApplicationType.AllPreviousArticles
                         || disc.Data.AppliedOn == DbDiscount.ApplicationType.ItemsToTotal
                         || disc.Data.AppliedOn == DbDiscount.ApplicationType.Total))
                     {
@@ -1669,7 +1669,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // Calculation-rule discounts on the whole transaction are already copied into
                     // every split by InitializeNewTransaction, so they are not moved again.
-                    if (!(sourceDiscount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && sourceDiscount.Data.Type == DbDiscount.DiscountType.PercentDiscount && sourceDiscount.Entered != TransItem.EnterMode.Promotion))
+                    if (!(sourceDiscount.Data.AppliedOn == DbDiscount.ApplicationType.WholeTransaction && sourceDiscount.Data.Type == DbDiscount.DiscountType.PercentDiscount && sourceDiscount.Entered != TransItem.EnterMode.Promotion))
                     {
                         TransDiscount destinationDiscount = (TransDiscount)sourceDiscount.GetACopy(_bl, true, true, true, articleIdMapping: articleIdMapping);
                         pairs.Add(sourceDiscount.ID, new SplitPair { Src = sourceDiscount, Dest = destinationDiscount });
@@ -2919,7 +2919,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
             {
-                if (discount.Entered != TransItem.EnterMode.Promotion && discount.Data.AppliedOn != DbDiscount.ApplicationType.OnWholeTransaction && discount.TotalDiscount == 0)
+                if (discount.Entered != TransItem.EnterMode.Promotion && discount.Data.AppliedOn != DbDiscount.ApplicationType.WholeTransaction && discount.TotalDiscount == 0)
                 {
                     transaction.RemoveItem(discount);
                 }
@@ -2966,7 +2966,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     TransDiscount disc = sourceTransaction.GetItem<TransDiscount>(dv.TransDiscountItemID);
                     if (disc != null && disc.Entered != TransItem.EnterMode.Promotion)
                     {
-                        if (disc.Data.AppliedOn == DbDiscount.ApplicationType.PrecedingItems || disc.Data.AppliedOn == DbDiscount.ApplicationType.ItemsToTotal || disc.Data.AppliedOn == DbDiscount.ApplicationType.Total)
+                        if (disc.Data.AppliedOn == DbDiscount.ApplicationType.AllPreviousArticles || disc.Data.AppliedOn == DbDiscount.ApplicationType.ItemsToTotal || disc.Data.AppliedOn == DbDiscount.ApplicationType.Total)
                         {
                             TransDiscount dest = (TransDiscount)destinationTransaction.GetItem(disc.TillID, disc.ItemID);
                             if (dest == null)

@@ -67,14 +67,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             table = (DbTable)null;
             op = this.BL.DB.GetOperatorByCode(operatorCode);
             if (op == null)
-                return PayAtTableResult.Unauthorized;
+                return PayAtTableResult.InvalidOperator;
             if (this.BL.DBM.Suspensions.WaitSyncTables(""))
                 return PayAtTableResult.TableLocked;
             DbTable[] tablesByCode = this.BL.DB.GetTablesByCode(tableCode, 0);
             if (tablesByCode.Length == 0)
-                return PayAtTableResult.TableNotFound;
+                return PayAtTableResult.InvalidTable;
             table = tablesByCode[0];
-            return !this.BL.DBM.Suspensions.CanOperatorWorkOnTable(table.ID, op.ID) ? PayAtTableResult.NotOperatorTable : PayAtTableResult.OK;
+            return !this.BL.DBM.Suspensions.CanOperatorWorkOnTable(table.ID, op.ID) ? PayAtTableResult.NoTablePermissions : PayAtTableResult.OK;
         }
 
         private PayAtTableResult CheckOperator(string terminalID, string operatorCode, string operatorPassword)
@@ -82,11 +82,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             this.BL.DBM.Suspensions.UnlockAllTables(PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID));
             DbOperator dbOperator = string.IsNullOrEmpty(operatorPassword) ? this.BL.DB.GetOperatorByCode(operatorCode) : this.BL.DB.GetOperatorByCodePassword(operatorCode, operatorPassword);
             if (dbOperator == null)
-                return PayAtTableResult.Unauthorized;
+                return PayAtTableResult.InvalidOperator;
             if (!this.BL.DB.GetPermissionByProfileFunction(dbOperator.PermissionProfileID, "Login"))
-                return PayAtTableResult.Forbidden;
+                return PayAtTableResult.NoPermission;
             if (!this.BL.DB.GetPermissionByProfileFunction(dbOperator.PermissionProfileID, "PayTransaction") || this.BL.CheckTillIsOrderTakingOnly(false, false))
-                return PayAtTableResult.Forbidden;
+                return PayAtTableResult.NoPermission;
             if (this.BL.DB.Shop.PrimaryShiftType != DbShift.ClosingType.ByTill24Hours)
             {
                 bool flag1 = false;
@@ -115,7 +115,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 else
                     shiftOpen = flag1;
                 if (!shiftOpen)
-                    return PayAtTableResult.CashBoxNotOpened;
+                    return PayAtTableResult.ShiftNotOpen;
             }
             return PayAtTableResult.OK;
         }
@@ -134,7 +134,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return (object)payAtTableResult;
             }
             if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
-                return (object)PayAtTableResult.NotTableFound;
+                return (object)PayAtTableResult.InvalidTable;
             List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
             bool flag1 = false;
             bool flag2 = false;
@@ -151,7 +151,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
             if (suspendedTableList.Count == 0)
-                return (object)(flag1 ? PayAtTableResult.NotOperatorTable : (flag2 ? PayAtTableResult.TableLocked : PayAtTableResult.NotTableFound));
+                return (object)(flag1 ? PayAtTableResult.NoTablePermissions : (flag2 ? PayAtTableResult.TableLocked : PayAtTableResult.InvalidTable));
             List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
             foreach (DbSuspendedTable suspendedTable2 in suspendedTableList)
             {
@@ -280,7 +280,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
             }
-            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.NoInvalidTransactions;
+            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.OnlyInvalidTransactionsPresent;
         }
 
         private object GetTableList(Transaction trans, string terminalID, string operatorCode)
@@ -289,9 +289,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             this.BL.DBM.Suspensions.UnlockAllTables(transactionLockId);
             DbOperator operatorByCode = this.BL.DB.GetOperatorByCode(operatorCode);
             if (operatorByCode == null)
-                return (object)PayAtTableResult.Unauthorized;
+                return (object)PayAtTableResult.InvalidOperator;
             if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
-                return (object)PayAtTableResult.NotTableFound;
+                return (object)PayAtTableResult.InvalidTable;
             List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
             foreach (DbSuspendedTable suspendedTable in suspendedTables)
             {
@@ -299,7 +299,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     suspendedTableList.Add(suspendedTable);
             }
             if (suspendedTableList.Count == 0)
-                return (object)PayAtTableResult.NotTableFound;
+                return (object)PayAtTableResult.InvalidTable;
             List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
             foreach (DbSuspendedTable suspendedTable in suspendedTableList)
             {
@@ -369,7 +369,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
             }
-            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.NoInvalidTransactions;
+            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.OnlyInvalidTransactionsPresent;
         }
 
         private bool IsTableOpen(Transaction transaction, DbSuspendedTable suspendedTable)
@@ -397,7 +397,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return payAtTableResult;
             Transaction transaction = new Transaction();
             transaction.Init(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID);
-            return !this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID) ? PayAtTableResult.NotTableFound : (this.BL.DBM.Suspensions.LockSuspendedTable(transaction.Table.Data.GUID, PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID), op, new int?(table.HallID)).IsLocked ? PayAtTableResult.TableLocked : PayAtTableResult.OK);
+            return !this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID) ? PayAtTableResult.InvalidTable : (this.BL.DBM.Suspensions.LockSuspendedTable(transaction.Table.Data.GUID, PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID), op, new int?(table.HallID)).IsLocked ? PayAtTableResult.TableLocked : PayAtTableResult.OK);
         }
 
         private PayAtTableResult UnlockTable(string terminalID, string operatorCode, string tableCode, int billNum)
@@ -412,7 +412,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             Transaction transaction = new Transaction();
             transaction.Init(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID);
             if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
-                return PayAtTableResult.NotTableFound;
+                return PayAtTableResult.InvalidTable;
             this.BL.DBM.Suspensions.UnlockSuspendedTable(transaction.Table, true);
             return PayAtTableResult.OK;
         }
@@ -423,14 +423,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (payAtTableResult != PayAtTableResult.OK)
                 return (object)payAtTableResult;
             if (!this.BL.DB.GetPermissionByProfileFunction(op.PermissionProfileID, "PreprintTransaction"))
-                return (object)PayAtTableResult.Forbidden;
+                return (object)PayAtTableResult.NoPermission;
             PayAtTableResult suspendedTable = this.CheckSuspendedTable(table.ID, 0, (string)null);
             if (suspendedTable != PayAtTableResult.OK)
                 return (object)suspendedTable;
             Transaction transaction = new Transaction();
             transaction.Init(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID);
             if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
-                return (object)PayAtTableResult.NotTableFound;
+                return (object)PayAtTableResult.InvalidTable;
             string xmlData = this.BL.SerializeToPrinter(transaction);
             string templateByIdOrFile = this.BL.DB.GetTemplateByIDOrFile(this.BL.DB.PayAtTablePreprintTemplateID, "");
             string data = "";
@@ -457,7 +457,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return (object)suspendedTable;
             Transaction transaction = new Transaction(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, this.BL);
             if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
-                return (object)PayAtTableResult.NotTableFound;
+                return (object)PayAtTableResult.InvalidTable;
             transaction.SetCalculateAllPromotions(this.BL, true);
             if (tipAmount != 0M)
             {
@@ -606,7 +606,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           string terminalID)
         {
             if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
-                return PayAtTableResult.NotTableFound;
+                return PayAtTableResult.InvalidTable;
             foreach (DbSuspendedTable suspendedTable in suspendedTables)
             {
                 if (suspendedTable.TableID == tableID)
@@ -614,12 +614,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (suspendedTable.ConfirmClosing)
                     {
                         Trace.Trc("CheckSuspendedTable: OnlyInvalidTransactionsPresent");
-                        return PayAtTableResult.NoInvalidTransactions;
+                        return PayAtTableResult.OnlyInvalidTransactionsPresent;
                     }
                     if (operatorID != 0 && !this.BL.DBM.Suspensions.CanOperatorWorkOnTable(tableID, operatorID, suspendedTable))
                     {
                         Trace.Trc("CheckSuspendedTable: NoTablePermissions");
-                        return PayAtTableResult.NotOperatorTable;
+                        return PayAtTableResult.NoTablePermissions;
                     }
                     if (terminalID != null && this.BL.DBM.Suspensions.IsTableLocked(suspendedTable.GUID, PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID), this.BL.DB.Till.ID, out SuspensionsManager.TableLockedInformation _))
                     {
@@ -629,7 +629,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return PayAtTableResult.OK;
                 }
             }
-            return PayAtTableResult.NotTableFound;
+            return PayAtTableResult.InvalidTable;
         }
 
         private bool CloseTransaction(Transaction transaction)

@@ -482,7 +482,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (ta.Data.DiscountsAllowed && !ta.Deleted && !ta.Excluded
                     && (ta.Data.IsAddition || ta.Data.IsContainer)
                     && Data.DiscountSubsidized(article.Subsidized)
-                    && (Data.AppliedOn != DbDiscount.ApplicationType.NotDiscounted || ta.Discount == 0))
+                    && (Data.AppliedOn != DbDiscount.ApplicationType.NonDiscounted || ta.Discount == 0))
                     list.Add(ta);
             }
         }
@@ -535,7 +535,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 
             List<TransItem> list = new List<TransItem>();
-            if (Data.AppliedOn == DbDiscount.ApplicationType.LastPosition)
+            if (Data.AppliedOn == DbDiscount.ApplicationType.LastArticle)
             {
                 if (Owner is TransArticle)
                 {
@@ -619,7 +619,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                             // For NotDiscounted, a menu already discounted by another
                             // non-supplement is left out, except for supplements and bonuses.
-                            if (Data.AppliedOn != DbDiscount.ApplicationType.NotDiscounted ||
+                            if (Data.AppliedOn != DbDiscount.ApplicationType.NonDiscounted ||
                                 !alreadyDiscounted ||
                                 ((Data.IsSupplement && tm.Data.SupplementsAllowed) || Entered == EnterMode.DiscountBonus))
                             {
@@ -647,7 +647,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         if (ta.Data.DiscountsAllowed
                             && !ta.Deleted && !ta.Excluded
                             && Data.DiscountSubsidized(ta.Subsidized)
-                            && (Data.AppliedOn != DbDiscount.ApplicationType.NotDiscounted || ta.Discount == 0))
+                            && (Data.AppliedOn != DbDiscount.ApplicationType.NonDiscounted || ta.Discount == 0))
                             list.Add(ta);
                         // If it has dangling additions we have to discount them too
                         AddAdditionArticles(list, ta);
@@ -717,7 +717,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // Same rule as for menus: NotDiscounted leaves out articles that already have
                 // another discount.
-                if (Data.AppliedOn != DbDiscount.ApplicationType.NotDiscounted ||
+                if (Data.AppliedOn != DbDiscount.ApplicationType.NonDiscounted ||
                     !alreadyDiscounted ||
                     ((Data.IsSupplement && article.Data.SupplementsAllowed) || Entered == EnterMode.DiscountBonus))
                 {
@@ -1534,11 +1534,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     appliedOn = Trl.T("All previous articles");
                     break;
 
-                case DbDiscount.ApplicationType.LastPosition:
+                case DbDiscount.ApplicationType.LastArticle:
                     appliedOn = Trl.T("Last article");
                     break;
 
-                case DbDiscount.ApplicationType.NotDiscounted:
+                case DbDiscount.ApplicationType.NonDiscounted:
                     appliedOn = Trl.T("Non discounted");
                     break;
 
@@ -1596,8 +1596,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 if ((Data.Type == DiscountType.PercentDiscount || Data.Type == DiscountType.PercentSupplement)
                     && (Data.AppliedOn == DbDiscount.ApplicationType.WholeTransaction
-                    || Data.AppliedOn == DbDiscount.ApplicationType.NotDiscounted
-                    || Data.AppliedOn == DbDiscount.ApplicationType.LastPosition))
+                    || Data.AppliedOn == DbDiscount.ApplicationType.NonDiscounted
+                    || Data.AppliedOn == DbDiscount.ApplicationType.LastArticle))
                 {
                     // Percentages are copied whole, because each copy recalculates on its own
                     // bill. A partial split (numerator not zero) makes exactly two copies.

@@ -697,7 +697,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             get
             {
-                return Data.Type == DbPayment.PaymentType.Customer;
+                return Data.Type == DbPayment.PaymentType.CustomerCard;
             }
         }
         public bool IsSubsidy
@@ -711,7 +711,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             get
             {
-                return Data.Type == DbPayment.PaymentType.Debtor;
+                return Data.Type == DbPayment.PaymentType.Debitor;
             }
         }
         public bool IsCollected
@@ -1010,7 +1010,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 writer.WriteField("credit_card_manual_input", CreditCardAuthorization.ManualAuthorization);
                 writer.WriteField("pay_at_table_terminal_id", PayAtTableTerminalID);
             }
-            if ((this.Data.Type == DbPayment.PaymentType.Customer) && (this.OwnerTransaction.Customer != null))
+            if ((this.Data.Type == DbPayment.PaymentType.CustomerCard) && (this.OwnerTransaction.Customer != null))
             {
                 writer.WriteInfo("card_type", (int)this.OwnerTransaction.Customer.CardType);
             }

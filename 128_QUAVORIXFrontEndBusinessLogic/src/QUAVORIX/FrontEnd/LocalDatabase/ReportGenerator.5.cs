@@ -166,7 +166,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         writer.WriteElement("num-operations", qty);
                         writer.WriteElement("amount", amount);
                     }
-                    else if (paymentType != DbPayment.PaymentType.Coupons && paymentType != DbPayment.PaymentType.Credit && (row["curr_code"] is System.DBNull))
+                    else if (paymentType != DbPayment.PaymentType.Voucher && paymentType != DbPayment.PaymentType.Credit && (row["curr_code"] is System.DBNull))
                     {
                         writer.WriteElement("num-operations", Convert.ToInt32(row["num_ops"]));
                         writer.WriteElement("amount", row["sum_amounts"]);
@@ -195,7 +195,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     writer.WriteElement("creditcard-amount", row["sum_amounts"]);
                     writer.WriteEndElement();
                 }
-                else if (paymentType == DbPayment.PaymentType.Coupons)
+                else if (paymentType == DbPayment.PaymentType.Voucher)
                 {
                     writer.WriteStartElement("voucher");
                     writer.WriteElement("code", row["voucher_code"].ToString());
@@ -331,7 +331,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         writer.WriteElement("amount", amount);
                         writer.WriteElement("card-loads", cardLoads);
                     }
-                    else if (paymentType != DbPayment.PaymentType.Coupons && row["curr_code"] == System.DBNull.Value)
+                    else if (paymentType != DbPayment.PaymentType.Voucher && row["curr_code"] == System.DBNull.Value)
                     {
                         writer.WriteElement("num-operations", Convert.ToInt32(row["num_ops"]));
                         writer.WriteElement("amount", row["sum_amounts"]);
@@ -366,7 +366,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     writer.WriteElement("creditcard-amount", row["sum_amounts"]);
                     writer.WriteEndElement();
                 }
-                else if (paymentType == DbPayment.PaymentType.Coupons)
+                else if (paymentType == DbPayment.PaymentType.Voucher)
                 {
                     writer.WriteStartElement("voucher");
                     writer.WriteElement("code", row["voucher_code"].ToString());
