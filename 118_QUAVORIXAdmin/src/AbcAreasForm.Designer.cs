@@ -173,7 +173,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoComplete;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(321, 20);
             this.cbVisibilityCriteria.TabIndex = 37;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -319,7 +319,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.EditorButton(((DevExpress.XtraEditors.Controls.ButtonPredefines)(-5)), "", -1, false, true, false, DevExpress.XtraEditors.ImageLocation.MiddleCenter, ((System.Drawing.Image)(resources.GetObject("cbDefaultAbc.Properties.Buttons")))),
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbDefaultAbc.Properties.PopupSizeable = true;
-            this.cbDefaultAbc.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoComplete;
+            this.cbDefaultAbc.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbDefaultAbc.Size = new System.Drawing.Size(320, 20);
             this.cbDefaultAbc.TabIndex = 4;
             // 
@@ -349,7 +349,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(118, 42);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualsTo;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edDescription.Size = new System.Drawing.Size(320, 20);
             this.edDescription.TabIndex = 2;
             // 
@@ -377,7 +377,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(118, 13);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualsTo;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(206, 20);
             this.edCode.TabIndex = 0;
             // 

@@ -144,7 +144,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchInStartsOrContainsCase;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(309, 20);
             this.cbVisibilityCriteria.TabIndex = 16;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -295,10 +295,10 @@ namespace QUAVORIX.Admin
             this.grdAbcItems.CanMerge = false;
             this.grdAbcItems.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdAbcItems.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("FUNCTION_NUM", "Function", null, QUAVORIX.Admin.Components.DbSearchMode.SearchInStartsOrContainsCase,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.UseLookupCode, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("DATA_ID", "Item", null, QUAVORIX.Admin.Components.DbSearchMode.SearchInStartsOrContainsCase,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("DATA_ID_LOOKUP", "Item lookup", null, QUAVORIX.Admin.Components.DbSearchMode.NotSearchable,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Calculated, new string[] {
-        "'' DATA_ID_LOOKUP"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FUNCTION_NUM", "Function", null, QUAVORIX.Admin.Components.DbSearchMode.Like,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DATA_ID", "Item", null, QUAVORIX.Admin.Components.DbSearchMode.Like,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DATA_ID_LOOKUP", "Item lookup", null, QUAVORIX.Admin.Components.DbSearchMode.None,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+        "'' DATA_ID_LOOKUP"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("GROUP_ID", "Group", new string[] {
         "SELECT ",
         "groups.id,",
@@ -309,11 +309,11 @@ namespace QUAVORIX.Admin
         "LEFT JOIN lan_groups lslg2 ON (lslg2.field_name = \'DESCRIPTION\' AND lslg2.language_id = !!MainLanguageID AND lslg2.parent_id = groups.id)",
         "WHERE 1=1",
         "!!VisibilityChildFilter",
-        "!!AbcAreasVisibilityFilter"}, QUAVORIX.Admin.Components.DbSearchMode.SearchInStartsOrContainsCase,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.UseLookupCode, false, QUAVORIX.Admin.Components.DbSortMode.NumeralAndAlphanumeral),
-            new QUAVORIX.Admin.Components.GridColumnData("ITEM_ORDER", "Order", null, QUAVORIX.Admin.Components.DbSearchMode.NotSearchable,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.UseLookupCode, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, QUAVORIX.Admin.Components.DbSearchMode.NotSearchable,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.UseDateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("VALID_TO", "Valid to", null, QUAVORIX.Admin.Components.DbSearchMode.NotSearchable,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.UseDateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("KEY_PROPERTIES_ID", "Key properties", null, QUAVORIX.Admin.Components.DbSearchMode.NotSearchable,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.UseLookupCode, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
+        "!!AbcAreasVisibilityFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
+            new QUAVORIX.Admin.Components.GridColumnData("ITEM_ORDER", "Order", null, QUAVORIX.Admin.Components.DbSearchMode.None,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, QUAVORIX.Admin.Components.DbSearchMode.None,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALID_TO", "Valid to", null, QUAVORIX.Admin.Components.DbSearchMode.None,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DateTime, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("KEY_PROPERTIES_ID", "Key properties", null, QUAVORIX.Admin.Components.DbSearchMode.None,  null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdAbcItems.DbController = this.dbController;
             this.grdAbcItems.DbTableName = "ABC_ITEMS";
             // 
@@ -416,7 +416,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(118, 39);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchInStartsWithCase;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(308, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -444,7 +444,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(118, 13);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchInStartsWithCase;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(206, 20);
             this.edCode.TabIndex = 1;
             // 

@@ -104,7 +104,7 @@ namespace QUAVORIX.Admin
 			this.edTerminalName.Location = new System.Drawing.Point(118, 39);
 			this.edTerminalName.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
 			this.edTerminalName.Name = "edTerminalName";
-			this.edTerminalName.SearchMode = Components.DbSearchMode.KeyUp;
+			this.edTerminalName.SearchMode = Components.DbSearchMode.Like;
 			this.edTerminalName.Size = new System.Drawing.Size(235, 22);
 			this.edTerminalName.TabIndex = 53;
 			this.btnClipboard.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));

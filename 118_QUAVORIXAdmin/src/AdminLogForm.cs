@@ -130,7 +130,7 @@ namespace QUAVORIX.Admin
                             , grdAdminModificationFields.ForeignKeyField
                             , grdAdminModificationFields.DbTableName);
 
-                        if (column.SearchMode == DbSearchMode.Exact)
+                        if (column.SearchMode == DbSearchMode.Equal)
                         {
                             query += string.Format("{0}={1}", column.DbFieldName, SqlHelper.ToChar(oValue));
                         }
@@ -333,7 +333,7 @@ namespace QUAVORIX.Admin
             this.cbOperator.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbOperator.Properties.PopupSizeable = true;
-            this.cbOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbOperator.Size = new System.Drawing.Size(198, 20);
             this.cbOperator.TabIndex = 1;
             // 
@@ -362,7 +362,7 @@ namespace QUAVORIX.Admin
             this.edTableName.LabelControl = this.lblTableName;
             this.edTableName.Location = new System.Drawing.Point(110, 15);
             this.edTableName.Name = "edTableName";
-            this.edTableName.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.edTableName.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edTableName.Size = new System.Drawing.Size(463, 20);
             this.edTableName.TabIndex = 0;
             // 
@@ -441,9 +441,9 @@ namespace QUAVORIX.Admin
             this.grdAdminModificationFields.CanMerge = false;
             this.grdAdminModificationFields.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdAdminModificationFields.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("FIELD_NAME", "Field name", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("OLD_VALUE", "Old value", null, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("NEW_VALUE", "New value", null, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.Ascending)});
+            new QUAVORIX.Admin.Components.GridColumnData("FIELD_NAME", "Field name", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("OLD_VALUE", "Old value", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NEW_VALUE", "New value", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdAdminModificationFields.DbController = this.dbController;
             this.grdAdminModificationFields.DbTableName = "ADMIN_MODIFICATION_FIELDS";
             // 
@@ -518,7 +518,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Update", 2, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Delete", 3, -1)});
             this.cbOperation.Properties.PopupSizeable = true;
-            this.cbOperation.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbOperation.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbOperation.Size = new System.Drawing.Size(152, 20);
             this.cbOperation.TabIndex = 2;
             // 
@@ -588,7 +588,7 @@ namespace QUAVORIX.Admin
             this.edAuthenticatedUser.LabelControl = this.lblAuthenticatedUser;
             this.edAuthenticatedUser.Location = new System.Drawing.Point(421, 105);
             this.edAuthenticatedUser.Name = "edAuthenticatedUser";
-            this.edAuthenticatedUser.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.edAuthenticatedUser.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edAuthenticatedUser.Size = new System.Drawing.Size(152, 20);
             this.edAuthenticatedUser.TabIndex = 70;
             // 

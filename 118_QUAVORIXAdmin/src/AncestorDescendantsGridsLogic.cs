@@ -217,7 +217,7 @@ WHERE
             grdAncestors.CanMerge = false;
             grdAncestors.ChildGrids = new DbGrid[] { };
             grdAncestors.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("ANCESTOR_ID", Trl.T("Ancestor"), null, DbSearchMode.ContainsAnywhere, null, "", new string[] { Trl.T("Code"), Trl.T("Description") })});
+            new GridColumnData("ANCESTOR_ID", Trl.T("Ancestor"), null, DbSearchMode.Like, null, "", new string[] { Trl.T("Code"), Trl.T("Description") })});
             grdAncestors.DbController = null;
             grdAncestors.DbTableName = "CUSTOMER_LINKS";
             grdAncestors.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -261,7 +261,7 @@ WHERE
             grdDescendants.CanMerge = false;
             grdDescendants.ChildGrids = new DbGrid[] { };
             grdDescendants.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("DESCENDANT_ID", Trl.T("Descendant"), null, DbSearchMode.ContainsAnywhere, null, "", new string[] { Trl.T("Code"), Trl.T("Description") })});
+            new GridColumnData("DESCENDANT_ID", Trl.T("Descendant"), null, DbSearchMode.Like, null, "", new string[] { Trl.T("Code"), Trl.T("Description") })});
             grdDescendants.DbController = null;
             grdDescendants.DbTableName = "CUSTOMER_LINKS";
             grdDescendants.Dock = System.Windows.Forms.DockStyle.Fill;

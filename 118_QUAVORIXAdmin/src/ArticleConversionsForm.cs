@@ -95,12 +95,12 @@ namespace QUAVORIX.Admin
             this.grdArticleConversions.CanMerge = false;
             this.grdArticleConversions.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdArticleConversions.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-                new QUAVORIX.Admin.Components.GridColumnData("CONVERSION_DATE", "Conversion date", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), ((string)(null)), ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                new QUAVORIX.Admin.Components.GridColumnData("CONVERSION_DATE", "Conversion date", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), ((string)(null)), ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
                 new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Shop", new string[] {
                         "SELECT shops.id, shops.code, shops.description",
                         "FROM shops",
                         "WHERE",
-                        "!!ShopsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All shops", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
+                        "!!ShopsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All shops", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
                 new QUAVORIX.Admin.Components.GridColumnData("FROM_ARTICLE_ID", "Convert from", new string[] {
                         "SELECT ",
                         "af.id,",
@@ -115,7 +115,7 @@ namespace QUAVORIX.Admin
                         "!!VisibilityChildFilter",
                         "ORDER BY af.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "None", new string[] {
                         "Code",
-                        "Description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
+                        "Description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
                 new QUAVORIX.Admin.Components.GridColumnData("TO_ARTICLE_ID", "Convert to", new string[] {
                         "SELECT ",
                         "at.id,",
@@ -130,8 +130,8 @@ namespace QUAVORIX.Admin
                         "!!VisibilityChildFilter",
                         "ORDER BY at.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "None", new string[] {
                         "Code",
-                        "Description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
-                new QUAVORIX.Admin.Components.GridColumnData("TOUCH_KEY_TEXT", "Key text", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), ((string)(null)), ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        "Description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                new QUAVORIX.Admin.Components.GridColumnData("TOUCH_KEY_TEXT", "Key text", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), ((string)(null)), ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdArticleConversions.DbController = this.dbController;
             this.grdArticleConversions.DbTableName = "ARTICLE_CONVERSIONS";
             this.grdArticleConversions.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -80,7 +80,7 @@ namespace QUAVORIX.Admin
                 {
                     switch ((GridColumnFieldTypes)SafeConvert.ToInt32(r["attribute_type"]))
                     {
-                        case GridColumnFieldTypes.Numeric:
+                        case GridColumnFieldTypes.Float:
                             if (r["CUSTOM_ATTRIBUTE_VALUE"] != DBNull.Value)
                             {
                                 // Numeric values are stored in invariant culture and shown in the
@@ -97,12 +97,12 @@ namespace QUAVORIX.Admin
                             DateTime dta = SafeConvert.ToDate(dt, DateTime.MinValue);
                             r["CUSTOM_ATTRIBUTE_VALUE"] = dta.ToString();
                             break;
-                        case GridColumnFieldTypes.Datetime:
+                        case GridColumnFieldTypes.DateTime:
                             dt = Convert.ToString(r["CUSTOM_ATTRIBUTE_VALUE"]);
                             dta = SafeConvert.ToDate(dt, DateTime.MinValue);
                             r["CUSTOM_ATTRIBUTE_VALUE"] = dta.ToString();
                             break;
-                        case GridColumnFieldTypes.Alphanumeric:
+                        case GridColumnFieldTypes.String:
                             dt = SafeConvert.ToString(r["CUSTOM_ATTRIBUTE_VALUE"]);
                             r["CUSTOM_ATTRIBUTE_VALUE"] = dt;
                             break;
@@ -131,7 +131,7 @@ namespace QUAVORIX.Admin
                 // The bitwise | evaluates both sides; with bools the result is the same as ||.
                 if (SafeConvert.ToBoolean(r["useDecimalSeparator"]) | isContainer)
                 {
-                    edTare.EditType = TextEditEditTypes.Numeric;
+                    edTare.EditType = TextEditEditTypes.Float;
                     edTare.Properties.EditFormat.FormatString = "0.000";
                     edTare.Properties.DisplayFormat.FormatString = "0.000";
                 }
@@ -413,8 +413,8 @@ namespace QUAVORIX.Admin
                     {
                         GridColumnData c = grdPrices.DbColumns[j];
                         newGrid.DbColumns.Add(c);
-                        if (c.ColumnMode == ColumnModes.Cell
-                            || c.ColumnMode == ColumnModes.CellWithReset)
+                        if (c.ColumnMode == ColumnModes.Normal
+                            || c.ColumnMode == ColumnModes.Normal)
                         {
                             newGrid.SetCellStyle(c);
                         }

@@ -242,7 +242,7 @@ namespace QUAVORIX.Admin
 		private void chkExtendedSearch_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if (chkExtendedSearch.Checked)
-				cbVisibilityCriteria.SearchMode = DbSearchMode.SearchIfEmpty;
+				cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
 			else
 				cbVisibilityCriteria.SearchMode = DbSearchMode.None;
 		}

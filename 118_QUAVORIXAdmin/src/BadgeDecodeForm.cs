@@ -259,7 +259,7 @@ namespace QUAVORIX.Admin
       this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+      this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
       this.cbVisibilityCriteria.Size = new System.Drawing.Size(264, 20);
       this.cbVisibilityCriteria.TabIndex = 5;
       this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -321,7 +321,7 @@ namespace QUAVORIX.Admin
       this.edCode.LabelControl = this.lblCode;
       this.edCode.Location = new System.Drawing.Point(125, 21);
       this.edCode.Name = "edCode";
-      this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+      this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
       this.edCode.Size = new System.Drawing.Size(136, 20);
       this.edCode.TabIndex = 1;
       // 
@@ -407,16 +407,16 @@ namespace QUAVORIX.Admin
       this.grdPricelevelConversions.CanMerge = false;
       this.grdPricelevelConversions.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
       this.grdPricelevelConversions.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-        new QUAVORIX.Admin.Components.GridColumnData("CARD_PRICELEVEL_CODE", "Card pricelevel", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
+        new QUAVORIX.Admin.Components.GridColumnData("CARD_PRICELEVEL_CODE", "Card pricelevel", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
         new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
               "SELECT pricelevels.id, pricelevels.code, pricelevels.description",
               "FROM pricelevels",
               "WHERE pricelevels.global_pricelevel = 1",
-              "ORDER BY pricelevels.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
+              "ORDER BY pricelevels.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
         new QUAVORIX.Admin.Components.GridColumnData("COMPANY_ID", "Company", new string[] {
               "SELECT companies.id,CAST(companies.code AS VARCHAR(30))||\' \'||companies.description",
               "FROM companies",
-              "ORDER BY companies.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+              "ORDER BY companies.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "", ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
       this.grdPricelevelConversions.DbController = this.dbController;
       this.grdPricelevelConversions.DbTableName = "CARD_PLEVEL_CONVERSIONS";
       this.grdPricelevelConversions.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -290,7 +290,7 @@ namespace QUAVORIX.Admin
             this.edCode.Location = new System.Drawing.Point(140, 14);
             this.edCode.Margin = new System.Windows.Forms.Padding(2);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByEqual;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(117, 20);
             this.edCode.TabIndex = 0;
             // 
@@ -316,7 +316,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Location = new System.Drawing.Point(140, 44);
             this.edDescription.Margin = new System.Windows.Forms.Padding(2);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByLike;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(286, 20);
             this.edDescription.TabIndex = 1;
             // 

@@ -91,7 +91,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(122, 11);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FullTable;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -163,7 +163,7 @@ namespace QUAVORIX.Admin
             this.medDescription.LabelControl = this.lblDescription;
             this.medDescription.Location = new System.Drawing.Point(122, 41);
             this.medDescription.Name = "medDescription";
-            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ActiveAndPassiveRecords;
+            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medDescription.Size = new System.Drawing.Size(232, 20);
             this.medDescription.TabIndex = 3;
             // 
@@ -222,7 +222,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FullTable;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(309, 20);
             this.cbVisibilityCriteria.TabIndex = 53;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -271,7 +271,7 @@ namespace QUAVORIX.Admin
             this.cbAbcGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbAbcGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FullTable;
+            this.cbAbcGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbAbcGroup.Size = new System.Drawing.Size(232, 20);
             this.cbAbcGroup.TabIndex = 5;
             this.cbAbcGroup.ToOpenFormName = "GroupsForm";

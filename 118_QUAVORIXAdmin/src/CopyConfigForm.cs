@@ -2184,7 +2184,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteriaSearch.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbVisibilityCriteriaSearch.Properties.PopupSizeable = true;
-            this.cbVisibilityCriteriaSearch.SearchMode = DbSearchMode.AutoSpaceComplete;
+            this.cbVisibilityCriteriaSearch.SearchMode = DbSearchMode.Like;
             this.cbVisibilityCriteriaSearch.Size = new System.Drawing.Size(276, 20);
             this.cbVisibilityCriteriaSearch.TabIndex = 1;
             this.cbVisibilityCriteriaSearch.EditValueChanged += new System.EventHandler(this.cbVisibilityCriteriaSearch_EditValueChanged);

@@ -100,7 +100,7 @@ namespace QUAVORIX.Admin
       this.edCode.LabelControl = this.lblCode;
       this.edCode.Location = new System.Drawing.Point(121, 24);
       this.edCode.Name = "edCode";
-      this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+      this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.edCode.Size = new System.Drawing.Size(104, 20);
       this.edCode.TabIndex = 1;
       // 
@@ -126,7 +126,7 @@ namespace QUAVORIX.Admin
       this.edDescription.LabelControl = this.lblDescription;
       this.edDescription.Location = new System.Drawing.Point(121, 68);
       this.edDescription.Name = "edDescription";
-      this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ContainsWord;
+      this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.edDescription.Size = new System.Drawing.Size(248, 20);
       this.edDescription.TabIndex = 3;
       // 
@@ -207,7 +207,7 @@ namespace QUAVORIX.Admin
       this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+      this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
       this.cbVisibilityCriteria.Size = new System.Drawing.Size(248, 20);
       this.cbVisibilityCriteria.TabIndex = 12;
       this.cbVisibilityCriteria.ToOpenFormName = null;

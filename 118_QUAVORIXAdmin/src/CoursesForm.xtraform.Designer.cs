@@ -118,7 +118,7 @@ namespace QUAVORIX.Admin
             this.edCourseOrder.LabelControl = this.lblCourseOrder;
             this.edCourseOrder.Location = new System.Drawing.Point(117, 18);
             this.edCourseOrder.Name = "edCourseOrder";
-            this.edCourseOrder.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.NumericCellParser;
+            this.edCourseOrder.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCourseOrder.Size = new System.Drawing.Size(104, 20);
             this.edCourseOrder.TabIndex = 1;
             // 
@@ -155,7 +155,7 @@ namespace QUAVORIX.Admin
             this.medIndicatorText.LabelControl = this.lblIndicatorText;
             this.medIndicatorText.Location = new System.Drawing.Point(117, 61);
             this.medIndicatorText.Name = "medIndicatorText";
-            this.medIndicatorText.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AllTableCellParser;
+            this.medIndicatorText.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medIndicatorText.Size = new System.Drawing.Size(248, 20);
             this.medIndicatorText.TabIndex = 3;
             // 
@@ -167,7 +167,7 @@ namespace QUAVORIX.Admin
             this.medCallerText.LabelControl = this.lblCallerText;
             this.medCallerText.Location = new System.Drawing.Point(117, 104);
             this.medCallerText.Name = "medCallerText";
-            this.medCallerText.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AllTableCellParser;
+            this.medCallerText.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medCallerText.Size = new System.Drawing.Size(248, 20);
             this.medCallerText.TabIndex = 5;
             // 

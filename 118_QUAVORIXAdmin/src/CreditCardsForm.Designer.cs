@@ -115,7 +115,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(125, 22);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InMiddle;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(128, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -141,7 +141,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(125, 55);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutomaticInMiddle;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(333, 20);
             this.edDescription.TabIndex = 4;
             // 
@@ -245,7 +245,7 @@ namespace QUAVORIX.Admin
             this.chkIsDebit.Location = new System.Drawing.Point(277, 22);
             this.chkIsDebit.Name = "chkIsDebit";
             this.chkIsDebit.Properties.Caption = "Debit card";
-            this.chkIsDebit.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InMiddle;
+            this.chkIsDebit.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkIsDebit.Size = new System.Drawing.Size(139, 19);
             this.chkIsDebit.TabIndex = 2;
             // 
@@ -276,7 +276,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InMiddle;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(333, 20);
             this.cbVisibilityCriteria.TabIndex = 6;
             this.cbVisibilityCriteria.ToOpenFormName = null;

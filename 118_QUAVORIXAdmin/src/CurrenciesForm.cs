@@ -224,7 +224,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("RoundUp", 2, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Round down", 3, -1)});
             this.cbRoundingMethod.Properties.PopupSizeable = true;
-            this.cbRoundingMethod.SearchMode = DbSearchMode.NumericOrString;
+            this.cbRoundingMethod.SearchMode = DbSearchMode.Like;
             this.cbRoundingMethod.Size = new System.Drawing.Size(104, 20);
             this.cbRoundingMethod.TabIndex = 15;
             // 
@@ -253,10 +253,10 @@ namespace QUAVORIX.Admin
                         "!!ReadOnlyVisibilityTable",
                         "FROM visibility_criteria",
                         "!!VisibilityTableFilter",
-                        (QUAVORIX.Admin.Admin.FullVisibilityOperator==false?"AND id <> 1":"")}, QUAVORIX.Admin.Components.DbSearchMode.NumericOrString, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.NumericOrString),
-            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("LOCAL_VALUE", "Local value", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("CHANGE", "Change", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        (QUAVORIX.Admin.Admin.FullVisibilityOperator==false?"AND id <> 1":"")}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
+            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("LOCAL_VALUE", "Local value", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("CHANGE", "Change", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdCurrencyRates.DbController = this.dbController;
             this.grdCurrencyRates.DbTableName = "CURRENCY_RATES";
             this.grdCurrencyRates.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -350,7 +350,7 @@ namespace QUAVORIX.Admin
             this.cbPayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbPayment.Properties.PopupSizeable = true;
-            this.cbPayment.SearchMode = DbSearchMode.NumericOrString;
+            this.cbPayment.SearchMode = DbSearchMode.Like;
             this.cbPayment.Size = new System.Drawing.Size(104, 20);
             this.cbPayment.TabIndex = 9;
             // 
@@ -458,7 +458,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(116, 41);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = DbSearchMode.String;
+            this.edDescription.SearchMode = DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(248, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -469,7 +469,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(116, 12);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = DbSearchMode.NumericOrString;
+            this.edCode.SearchMode = DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -497,13 +497,13 @@ namespace QUAVORIX.Admin
             new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Shop", new string[] {
                         "SELECT shops.id, shops.code, shops.description",
                         "FROM shops",
-                        "!!ShopsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.NumericOrString),
+                        "!!ShopsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
             new QUAVORIX.Admin.Components.GridColumnData("REGION_ID", "Regions", new string[] {
                         "SELECT regions.ID, regions.code, regions.description, ",
                         "FROM regions",
-                        "!!RegionsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.NumericOrString),
-            new QUAVORIX.Admin.Components.GridColumnData("ROUND_FACTOR", "Round factor", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("DECIMALS", "Decimals", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        "!!RegionsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
+            new QUAVORIX.Admin.Components.GridColumnData("ROUND_FACTOR", "Round factor", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DECIMALS", "Decimals", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_ID", "Payment", new string[] {
                         "SELECT ",
                         "pay.id, pay.code, COALESCE(lol.description, lsl.description, pay.description)",
@@ -511,15 +511,15 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_payments lol ON (lol.field_name = \'DESCRIPTION\' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pay.id)",
                         "LEFT JOIN lan_payments lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",
                         "WHERE pay.payment_type=1",
-                        "ORDER BY pay.code\t\t\t\t"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.NumericOrString),
+                        "ORDER BY pay.code\t\t\t\t"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
             new QUAVORIX.Admin.Components.GridColumnData("ROUNDING_METHOD", "Rounding method", null, QUAVORIX.Admin.Components.DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(0, ""),
                         new QUAVORIX.Admin.Components.ComboItem(1, "Mathematical"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "RoundUp"),
-                        new QUAVORIX.Admin.Components.ComboItem(3, "Round Down")}, "No override", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("PRINT_ON_BILL", "Print On Bill", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Boolean, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("CHANGE_GIVEN", "Change Given", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Boolean, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("USE_SECOND_DRAWER", "Use Second Drawer", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Boolean, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        new QUAVORIX.Admin.Components.ComboItem(3, "Round Down")}, "No override", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("PRINT_ON_BILL", "Print On Bill", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("CHANGE_GIVEN", "Change Given", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("USE_SECOND_DRAWER", "Use Second Drawer", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.dbgShopsOverrides.DbController = this.dbController;
             this.dbgShopsOverrides.DbTableName = "CURRENCY_PARAMS_OVERRIDES";
             this.dbgShopsOverrides.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -576,7 +576,7 @@ namespace QUAVORIX.Admin
             this.grdDenominations.CanMerge = false;
             this.grdDenominations.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[] {};
             this.grdDenominations.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Denominations", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Denominations", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, System.Int32.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdDenominations.DbController = this.dbController;
             this.grdDenominations.DbTableName = "CURRENCY_DENOMINATIONS";
             this.grdDenominations.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1131,7 +1131,7 @@ namespace QUAVORIX.Admin
 		{
 			// Codes are sorted numeric-or-string, so numeric codes order by value, matching the
 			// search setting on the code editor.
-			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.NumericOrString);
+			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
 		}
 	}
 }

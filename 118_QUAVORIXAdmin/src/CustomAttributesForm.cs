@@ -99,7 +99,7 @@ namespace QUAVORIX.Admin
         {
             object attrType = vwCustomAttributes.GetRowCellValue(this.vwCustomAttributes.FocusedRowHandle, "ATTRIBUTE_TYPE");
             // A null type, as on a new row, does not block editing. Any other type than List does.
-            return attrType != null && SafeConvert.ToInt32(attrType) != (int)Admin.Components.GridColumnFieldTypes.ListFieldFormat;
+            return attrType != null && SafeConvert.ToInt32(attrType) != (int)Admin.Components.GridColumnFieldTypes.List;
         }
 
         private bool DenyAttributeTypeEditing()
@@ -115,7 +115,7 @@ namespace QUAVORIX.Admin
             // Create  the editor control which is specific for List type
             var customAttrListValueRepo = new RepositoryItemButtonEdit
             {
-                Name = CustomAttributesForm.ColumnEditBaseName + Admin.Components.GridColumnFieldTypes.ListFieldFormat.ToString()
+                Name = CustomAttributesForm.ColumnEditBaseName + Admin.Components.GridColumnFieldTypes.List.ToString()
             };
             // Parsing the edit value is where the multilingual list-values dialog is opened,
             // rather than a button click.
@@ -180,12 +180,12 @@ namespace QUAVORIX.Admin
 
             GridColumnFieldTypes columnFieldType = (GridColumnFieldTypes)SafeConvert.ToInt32(row["ATTRIBUTE_TYPE"]);
 
-            if (columnFieldType == GridColumnFieldTypes.IntegerFieldFormat
-                || columnFieldType == GridColumnFieldTypes.FloatingPointNumberFieldFormat
-                || columnFieldType == GridColumnFieldTypes.BoolFieldFormat
-                || columnFieldType == GridColumnFieldTypes.DateTimeFieldFormat
-                || columnFieldType == GridColumnFieldTypes.DateFieldFormat
-                || columnFieldType == GridColumnFieldTypes.ListFieldFormat)
+            if (columnFieldType == GridColumnFieldTypes.Int
+                || columnFieldType == GridColumnFieldTypes.Float
+                || columnFieldType == GridColumnFieldTypes.Bool
+                || columnFieldType == GridColumnFieldTypes.DateTime
+                || columnFieldType == GridColumnFieldTypes.Date
+                || columnFieldType == GridColumnFieldTypes.List)
             {
                 // Each listed type must have a repository item registered under ColumnEditBaseName
                 // plus the type name, or this indexer finds nothing. Text attributes keep the
@@ -240,12 +240,12 @@ namespace QUAVORIX.Admin
             // A List attribute must have a value, and any other type must have none. When neither
             // rule is broken, only this column's error is cleared, leaving other column errors in
             // place.
-            if (SafeConvert.ToInt32(row["ATTRIBUTE_TYPE"]) == (int)GridColumnFieldTypes.ListFieldFormat && string.IsNullOrEmpty(row["ATTRIBUTE_VALUE"] as string))
+            if (SafeConvert.ToInt32(row["ATTRIBUTE_TYPE"]) == (int)GridColumnFieldTypes.List && string.IsNullOrEmpty(row["ATTRIBUTE_VALUE"] as string))
             {
                 row.SetColumnError("ATTRIBUTE_VALUE", Trl.T("The field '{0}' is mandatory!", row.Table.Columns["ATTRIBUTE_VALUE"].Caption));
             }
 
-            else if (SafeConvert.ToInt32(row["ATTRIBUTE_TYPE"]) != (int)GridColumnFieldTypes.ListFieldFormat && !string.IsNullOrEmpty(row["ATTRIBUTE_VALUE"] as string))
+            else if (SafeConvert.ToInt32(row["ATTRIBUTE_TYPE"]) != (int)GridColumnFieldTypes.List && !string.IsNullOrEmpty(row["ATTRIBUTE_VALUE"] as string))
             {
                 row.SetColumnError("ATTRIBUTE_VALUE", Trl.T("The field '{0}' has to be filled only for List attributes.", row.Table.Columns["ATTRIBUTE_VALUE"].Caption));
             }
@@ -304,7 +304,7 @@ namespace QUAVORIX.Admin
             if (attributes != null)
             {
                 var attributesWithList = new List<DbDataRecord>();
-                attributesWithList.AddRange(GetRecords(attributes).Where(i=>i.FieldPresent("ATTRIBUTE_TYPE")).Where(i => SafeConvert.ToInt32(i["ATTRIBUTE_TYPE"]) == (int)GridColumnFieldTypes.ListFieldFormat));
+                attributesWithList.AddRange(GetRecords(attributes).Where(i=>i.FieldPresent("ATTRIBUTE_TYPE")).Where(i => SafeConvert.ToInt32(i["ATTRIBUTE_TYPE"]) == (int)GridColumnFieldTypes.List));
 
                 if (attributesWithList.Any())
                 {
@@ -542,17 +542,17 @@ namespace QUAVORIX.Admin
             this.grdCustomAttributes.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdCustomAttributes.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[]
             {
-                new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_NAME","Attribute name",null,QUAVORIX.Admin.Components.DbSearchMode.kNoSearch,null,"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.kDefaultColumn,null,System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.TextFieldFormat,false,QUAVORIX.Admin.Components.DbSortMode.kNoSort),
-                new QUAVORIX.Admin.Components.GridColumnData("SHORT_ATTRIBUTE_NAME","Short name",null,QUAVORIX.Admin.Components.DbSearchMode.kNoSearch,null,"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.kDefaultColumn,null,System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.TextFieldFormat,false,QUAVORIX.Admin.Components.DbSortMode.kNoSort),
-                new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_TYPE","Type",null,QUAVORIX.Admin.Components.DbSearchMode.kNoSearch,new QUAVORIX.Admin.Components.ComboItem[] {
+                new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_NAME","Attribute name",null,QUAVORIX.Admin.Components.DbSearchMode.None,null,"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.Normal,null,System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.String,false,QUAVORIX.Admin.Components.DbSortMode.Default),
+                new QUAVORIX.Admin.Components.GridColumnData("SHORT_ATTRIBUTE_NAME","Short name",null,QUAVORIX.Admin.Components.DbSearchMode.None,null,"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.Normal,null,System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.String,false,QUAVORIX.Admin.Components.DbSortMode.Default),
+                new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_TYPE","Type",null,QUAVORIX.Admin.Components.DbSearchMode.None,new QUAVORIX.Admin.Components.ComboItem[] {
                             new QUAVORIX.Admin.Components.ComboItem(0, "Text"),
                             new QUAVORIX.Admin.Components.ComboItem(1, "Integer"),
                             new QUAVORIX.Admin.Components.ComboItem(2, "Decimal number"),
                             new QUAVORIX.Admin.Components.ComboItem(3, "Yes / No"),
                             new QUAVORIX.Admin.Components.ComboItem(4, "Date"),
                             new QUAVORIX.Admin.Components.ComboItem(5, "Date and time"),
-                            new QUAVORIX.Admin.Components.ComboItem(7, "List")},"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.kDefaultColumn,null,System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.IntegerFieldFormat,false,QUAVORIX.Admin.Components.DbSortMode.kNoSort),
-                new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_VALUE","Value",null,QUAVORIX.Admin.Components.DbSearchMode.kNoSearch,null,"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.kDefaultColumn,new string[] {"'' AS ATTRIBUTE_VALUE"},System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.TextFieldFormat,true,QUAVORIX.Admin.Components.DbSortMode.kNoSort)
+                            new QUAVORIX.Admin.Components.ComboItem(7, "List")},"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.Normal,null,System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.Int,false,QUAVORIX.Admin.Components.DbSortMode.Default),
+                new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_VALUE","Value",null,QUAVORIX.Admin.Components.DbSearchMode.None,null,"",null,false,int.MaxValue,QUAVORIX.Admin.Components.ColumnModes.Normal,new string[] {"'' AS ATTRIBUTE_VALUE"},System.Drawing.Color.Red,QUAVORIX.Admin.Components.GridColumnFieldTypes.String,true,QUAVORIX.Admin.Components.DbSortMode.Default)
             });
             this.grdCustomAttributes.DbController = this.dbController;
             this.grdCustomAttributes.DbLanguageTableName = "LAN_CUSTOM_ATTRIBUTES";
@@ -623,7 +623,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Location = new System.Drawing.Point(127, 51);
             this.edDescription.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.kSearchAnyPart;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(345, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -651,7 +651,7 @@ namespace QUAVORIX.Admin
             this.edCode.Location = new System.Drawing.Point(127, 18);
             this.edCode.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.kSearchFromBeginning;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 

@@ -145,7 +145,7 @@ namespace QUAVORIX.Admin
             this.edCategory.LabelControl = this.lblCategory;
             this.edCategory.Location = new System.Drawing.Point(110, 335);
             this.edCategory.Name = "edCategory";
-            this.edCategory.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edCategory.SearchMode = Components.DbSearchMode.Like;
             this.edCategory.Size = new System.Drawing.Size(180, 20);
             this.edCategory.TabIndex = 37;
             // 
@@ -174,7 +174,7 @@ namespace QUAVORIX.Admin
             this.edFiscalCode.LabelControl = this.lblFiscalCode;
             this.edFiscalCode.Location = new System.Drawing.Point(110, 308);
             this.edFiscalCode.Name = "edFiscalCode";
-            this.edFiscalCode.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edFiscalCode.SearchMode = Components.DbSearchMode.Like;
             this.edFiscalCode.Size = new System.Drawing.Size(180, 20);
             this.edFiscalCode.TabIndex = 33;
             // 
@@ -186,7 +186,7 @@ namespace QUAVORIX.Admin
             this.edUrl.LabelControl = this.lblUrl;
             this.edUrl.Location = new System.Drawing.Point(399, 281);
             this.edUrl.Name = "edUrl";
-            this.edUrl.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edUrl.SearchMode = Components.DbSearchMode.Like;
             this.edUrl.Size = new System.Drawing.Size(175, 20);
             this.edUrl.TabIndex = 31;
             // 
@@ -215,7 +215,7 @@ namespace QUAVORIX.Admin
             this.edEmail.LabelControl = this.lblEmail;
             this.edEmail.Location = new System.Drawing.Point(110, 281);
             this.edEmail.Name = "edEmail";
-            this.edEmail.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edEmail.SearchMode = Components.DbSearchMode.Like;
             this.edEmail.Size = new System.Drawing.Size(180, 20);
             this.edEmail.TabIndex = 29;
             // 
@@ -238,7 +238,7 @@ namespace QUAVORIX.Admin
             this.edFax.LabelControl = this.lblFax;
             this.edFax.Location = new System.Drawing.Point(399, 254);
             this.edFax.Name = "edFax";
-            this.edFax.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edFax.SearchMode = Components.DbSearchMode.Like;
             this.edFax.Size = new System.Drawing.Size(175, 20);
             this.edFax.TabIndex = 27;
             // 
@@ -267,7 +267,7 @@ namespace QUAVORIX.Admin
             this.edPhone.LabelControl = this.lblPhone;
             this.edPhone.Location = new System.Drawing.Point(110, 254);
             this.edPhone.Name = "edPhone";
-            this.edPhone.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edPhone.SearchMode = Components.DbSearchMode.Like;
             this.edPhone.Size = new System.Drawing.Size(180, 20);
             this.edPhone.TabIndex = 25;
             // 
@@ -279,7 +279,7 @@ namespace QUAVORIX.Admin
             this.edNation.LabelControl = this.lblNation;
             this.edNation.Location = new System.Drawing.Point(399, 227);
             this.edNation.Name = "edNation";
-            this.edNation.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edNation.SearchMode = Components.DbSearchMode.Like;
             this.edNation.Size = new System.Drawing.Size(175, 20);
             this.edNation.TabIndex = 23;
             // 
@@ -308,7 +308,7 @@ namespace QUAVORIX.Admin
             this.edCounty.LabelControl = this.lblCounty;
             this.edCounty.Location = new System.Drawing.Point(110, 227);
             this.edCounty.Name = "edCounty";
-            this.edCounty.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edCounty.SearchMode = Components.DbSearchMode.Like;
             this.edCounty.Size = new System.Drawing.Size(180, 20);
             this.edCounty.TabIndex = 21;
             // 
@@ -320,7 +320,7 @@ namespace QUAVORIX.Admin
             this.edCity.LabelControl = this.lblCity;
             this.edCity.Location = new System.Drawing.Point(299, 200);
             this.edCity.Name = "edCity";
-            this.edCity.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edCity.SearchMode = Components.DbSearchMode.Like;
             this.edCity.Size = new System.Drawing.Size(275, 20);
             this.edCity.TabIndex = 19;
             // 
@@ -332,7 +332,7 @@ namespace QUAVORIX.Admin
             this.edZipCode.LabelControl = this.lblZip;
             this.edZipCode.Location = new System.Drawing.Point(110, 200);
             this.edZipCode.Name = "edZipCode";
-            this.edZipCode.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edZipCode.SearchMode = Components.DbSearchMode.Like;
             this.edZipCode.Size = new System.Drawing.Size(75, 20);
             this.edZipCode.TabIndex = 17;
             // 
@@ -361,7 +361,7 @@ namespace QUAVORIX.Admin
             this.edStreet.LabelControl = this.lblStreet;
             this.edStreet.Location = new System.Drawing.Point(110, 174);
             this.edStreet.Name = "edStreet";
-            this.edStreet.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edStreet.SearchMode = Components.DbSearchMode.Like;
             this.edStreet.Size = new System.Drawing.Size(270, 20);
             this.edStreet.TabIndex = 15;
             // 
@@ -390,7 +390,7 @@ namespace QUAVORIX.Admin
             this.edCO.LabelControl = this.lblCO;
             this.edCO.Location = new System.Drawing.Point(110, 147);
             this.edCO.Name = "edCO";
-            this.edCO.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edCO.SearchMode = Components.DbSearchMode.Like;
             this.edCO.Size = new System.Drawing.Size(270, 20);
             this.edCO.TabIndex = 13;
             // 
@@ -419,7 +419,7 @@ namespace QUAVORIX.Admin
             this.edTitle.LabelControl = this.lblTitle_;
             this.edTitle.Location = new System.Drawing.Point(110, 120);
             this.edTitle.Name = "edTitle";
-            this.edTitle.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edTitle.SearchMode = Components.DbSearchMode.Like;
             this.edTitle.Size = new System.Drawing.Size(75, 20);
             this.edTitle.TabIndex = 9;
             // 
@@ -448,7 +448,7 @@ namespace QUAVORIX.Admin
             this.edNotes4.LabelControl = this.lblCustNotes4;
             this.edNotes4.Location = new System.Drawing.Point(110, 86);
             this.edNotes4.Name = "edNotes4";
-            this.edNotes4.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edNotes4.SearchMode = Components.DbSearchMode.Like;
             this.edNotes4.Size = new System.Drawing.Size(270, 20);
             this.edNotes4.TabIndex = 7;
             // 
@@ -460,7 +460,7 @@ namespace QUAVORIX.Admin
             this.edNotes3.LabelControl = this.lblCustNotes3;
             this.edNotes3.Location = new System.Drawing.Point(110, 61);
             this.edNotes3.Name = "edNotes3";
-            this.edNotes3.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edNotes3.SearchMode = Components.DbSearchMode.Like;
             this.edNotes3.Size = new System.Drawing.Size(270, 20);
             this.edNotes3.TabIndex = 5;
             // 
@@ -472,7 +472,7 @@ namespace QUAVORIX.Admin
             this.edNotes2.LabelControl = this.lblCustNotes2;
             this.edNotes2.Location = new System.Drawing.Point(110, 36);
             this.edNotes2.Name = "edNotes2";
-            this.edNotes2.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edNotes2.SearchMode = Components.DbSearchMode.Like;
             this.edNotes2.Size = new System.Drawing.Size(270, 20);
             this.edNotes2.TabIndex = 3;
             // 
@@ -501,7 +501,7 @@ namespace QUAVORIX.Admin
             this.edNotes1.LabelControl = this.lblNotes;
             this.edNotes1.Location = new System.Drawing.Point(110, 11);
             this.edNotes1.Name = "edNotes1";
-            this.edNotes1.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edNotes1.SearchMode = Components.DbSearchMode.Like;
             this.edNotes1.Size = new System.Drawing.Size(270, 20);
             this.edNotes1.TabIndex = 1;
             // 
@@ -537,7 +537,7 @@ namespace QUAVORIX.Admin
             this.edBillingZipCode.LabelControl = this.lblBillingZipCode;
             this.edBillingZipCode.Location = new System.Drawing.Point(148, 96);
             this.edBillingZipCode.Name = "edBillingZipCode";
-            this.edBillingZipCode.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edBillingZipCode.SearchMode = Components.DbSearchMode.Like;
             this.edBillingZipCode.Size = new System.Drawing.Size(459, 20);
             this.edBillingZipCode.StyleController = this.lcBillingInfo;
             this.edBillingZipCode.TabIndex = 7;
@@ -588,7 +588,7 @@ namespace QUAVORIX.Admin
             this.edBillingCity.LabelControl = this.lblBillingCity;
             this.edBillingCity.Location = new System.Drawing.Point(148, 68);
             this.edBillingCity.Name = "edBillingCity";
-            this.edBillingCity.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edBillingCity.SearchMode = Components.DbSearchMode.Like;
             this.edBillingCity.Size = new System.Drawing.Size(459, 20);
             this.edBillingCity.StyleController = this.lcBillingInfo;
             this.edBillingCity.TabIndex = 5;
@@ -620,7 +620,7 @@ namespace QUAVORIX.Admin
             this.edBillingAddress.LabelControl = this.lblBillingAddress;
             this.edBillingAddress.Location = new System.Drawing.Point(148, 40);
             this.edBillingAddress.Name = "edBillingAddress";
-            this.edBillingAddress.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edBillingAddress.SearchMode = Components.DbSearchMode.Like;
             this.edBillingAddress.Size = new System.Drawing.Size(459, 20);
             this.edBillingAddress.StyleController = this.lcBillingInfo;
             this.edBillingAddress.TabIndex = 3;
@@ -652,7 +652,7 @@ namespace QUAVORIX.Admin
             this.edBillingDescription.LabelControl = this.lblBillingDescription;
             this.edBillingDescription.Location = new System.Drawing.Point(148, 12);
             this.edBillingDescription.Name = "edBillingDescription";
-            this.edBillingDescription.SearchMode = Components.DbSearchMode.BeginsWith;
+            this.edBillingDescription.SearchMode = Components.DbSearchMode.Like;
             this.edBillingDescription.Size = new System.Drawing.Size(459, 20);
             this.edBillingDescription.StyleController = this.lcBillingInfo;
             this.edBillingDescription.TabIndex = 1;

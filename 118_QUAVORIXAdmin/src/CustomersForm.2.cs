@@ -479,11 +479,11 @@ namespace QUAVORIX.Admin
             {
                 // Extended search matches the visibility exactly, because compatible visibilities
                 // are added as a separate condition. The normal search matches by prefix.
-                cbVisibilityCriteria.SearchMode = DbSearchMode.Equals;
+                cbVisibilityCriteria.SearchMode = DbSearchMode.Equal;
             }
             else
             {
-                cbVisibilityCriteria.SearchMode = DbSearchMode.Starts;
+                cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
             }
         }
         /// <summary>

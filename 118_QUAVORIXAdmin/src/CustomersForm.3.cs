@@ -128,7 +128,7 @@ namespace QUAVORIX.Admin
                     {
                         // The prompt is prefilled with the address read before anonymization,
                         // because the stored email has already been cleared by now.
-                        InputDialogForm.InputDialog(Trl.T("Enter email"), Trl.T("Please enter the customers email"), customerMailAddress, false, TextEditEditTypes.Plain, out string mailAddress);
+                        InputDialogForm.InputDialog(Trl.T("Enter email"), Trl.T("Please enter the customers email"), customerMailAddress, false, TextEditEditTypes.String, out string mailAddress);
                         if (Email.IsValidEmail(mailAddress))
                         {
                             askAgain = true;
@@ -204,7 +204,7 @@ namespace QUAVORIX.Admin
         private void CustomersForm_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
         {
             // sort grid by especial fields BEFORE filling (for large database performance)
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Integer);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
         }
     }
 }

@@ -503,7 +503,7 @@ namespace QUAVORIX.Admin
 				new ImageComboBoxItem("Credit and prepayment", 5, -1),
 				new ImageComboBoxItem("Identification only", 4, -1) });
 			cbCardType.Properties.PopupSizeable = true;
-			cbCardType.SearchMode = DbSearchMode.Exact;
+			cbCardType.SearchMode = DbSearchMode.Equal;
 			cbCardType.Size = new Size(150, 20);
 			cbCardType.TabIndex = 15;
 			cbCardType.SelectedIndexChanged += new EventHandler(cbCardType_SelectedIndexChanged);
@@ -700,7 +700,7 @@ namespace QUAVORIX.Admin
 			cbVisibilityCriteria.Properties.Buttons.AddRange(new EditorButton[] {
 				new EditorButton(ButtonPredefines.Combo) });
 			cbVisibilityCriteria.SearchColumnNames = new string[] { "Code", "Description" };
-			cbVisibilityCriteria.SearchMode = DbSearchMode.Exact;
+			cbVisibilityCriteria.SearchMode = DbSearchMode.Equal;
 			cbVisibilityCriteria.Size = new Size(386, 20);
 			cbVisibilityCriteria.TabIndex = 12;
 			cbVisibilityCriteria.ToOpenFormName = null;

@@ -80,7 +80,7 @@ namespace QUAVORIX.Admin
             this.cbIdentPricelevel.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbIdentPricelevel.SearchMode = DbSearchMode.Contains;
+            this.cbIdentPricelevel.SearchMode = DbSearchMode.Like;
             this.cbIdentPricelevel.Size = new System.Drawing.Size(206, 20);
             superTipIdentPricelevel.Items.Add(toolTipTitleItemIdentPricelevel);
             superTipIdentPricelevel.Items.Add(toolTipItemIdentPricelevel);
@@ -216,7 +216,7 @@ namespace QUAVORIX.Admin
             this.cbCreditPricelevel.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbCreditPricelevel.SearchMode = DbSearchMode.Contains;
+            this.cbCreditPricelevel.SearchMode = DbSearchMode.Like;
             this.cbCreditPricelevel.Size = new System.Drawing.Size(206, 20);
             this.cbCreditPricelevel.SuperTip = superTipIdentPricelevel;
             this.cbCreditPricelevel.TabIndex = 2;
@@ -263,7 +263,7 @@ namespace QUAVORIX.Admin
             this.cbCreditPayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbCreditPayment.Properties.PopupSizeable = true;
-            this.cbCreditPayment.SearchMode = DbSearchMode.Contains;
+            this.cbCreditPayment.SearchMode = DbSearchMode.Like;
             this.cbCreditPayment.Size = new System.Drawing.Size(169, 20);
             superTipCreditPayment.Items.Add(toolTipTitleItemCreditPayment);
             superTipCreditPayment.Items.Add(toolTipItemCreditPayment);
@@ -342,7 +342,7 @@ namespace QUAVORIX.Admin
             this.cbVoucherPrepayBalanceVat.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbVoucherPrepayBalanceVat.Properties.PopupSizeable = true;
-            this.cbVoucherPrepayBalanceVat.SearchMode = DbSearchMode.Contains;
+            this.cbVoucherPrepayBalanceVat.SearchMode = DbSearchMode.Like;
             this.cbVoucherPrepayBalanceVat.Size = new System.Drawing.Size(170, 20);
             superTipToolTipTitleItemVoucherBalanceVat.Appearance.Image = ((System.Drawing.Image)(resources.GetObject("resource.Image")));
             superTipToolTipTitleItemVoucherBalanceVat.Appearance.Options.UseImage = true;
@@ -588,7 +588,7 @@ namespace QUAVORIX.Admin
             this.cbPrepayMode.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] {
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Filled in constructor", null, -1)});
             this.cbPrepayMode.Properties.PopupSizeable = true;
-            this.cbPrepayMode.SearchMode = DbSearchMode.Contains;
+            this.cbPrepayMode.SearchMode = DbSearchMode.Like;
             this.cbPrepayMode.Size = new System.Drawing.Size(206, 20);
             this.cbPrepayMode.TabIndex = 6;
             // 
@@ -619,7 +619,7 @@ namespace QUAVORIX.Admin
             this.cbPrepayPricelevel.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbPrepayPricelevel.SearchMode = DbSearchMode.Contains;
+            this.cbPrepayPricelevel.SearchMode = DbSearchMode.Like;
             this.cbPrepayPricelevel.Size = new System.Drawing.Size(206, 20);
             this.cbPrepayPricelevel.SuperTip = superTipVoucherPricelevel;
             this.cbPrepayPricelevel.TabIndex = 3;
@@ -666,7 +666,7 @@ namespace QUAVORIX.Admin
             this.cbPrepayPayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbPrepayPayment.Properties.PopupSizeable = true;
-            this.cbPrepayPayment.SearchMode = DbSearchMode.Contains;
+            this.cbPrepayPayment.SearchMode = DbSearchMode.Like;
             this.cbPrepayPayment.Size = new System.Drawing.Size(170, 20);
             superTipToolTipTitleItemPrepayment.Appearance.Image = ((System.Drawing.Image)(resources.GetObject("resource.Image1")));
             superTipToolTipTitleItemPrepayment.Appearance.Options.UseImage = true;
@@ -685,7 +685,7 @@ namespace QUAVORIX.Admin
             this.chkNoManualInput.Location = new System.Drawing.Point(527, 33);
             this.chkNoManualInput.Name = "chkNoManualInput";
             this.chkNoManualInput.Properties.Caption = "Manual input not allowed";
-            this.chkNoManualInput.SearchMode = DbSearchMode.Contains;
+            this.chkNoManualInput.SearchMode = DbSearchMode.Like;
             this.chkNoManualInput.Size = new System.Drawing.Size(158, 20);
             this.chkNoManualInput.TabIndex = 5;
             // 
@@ -697,7 +697,7 @@ namespace QUAVORIX.Admin
             this.chkIsValid.Location = new System.Drawing.Point(527, 6);
             this.chkIsValid.Name = "chkIsValid";
             this.chkIsValid.Properties.Caption = "Card valid";
-            this.chkIsValid.SearchMode = DbSearchMode.Contains;
+            this.chkIsValid.SearchMode = DbSearchMode.Like;
             this.chkIsValid.Size = new System.Drawing.Size(158, 20);
             this.chkIsValid.TabIndex = 2;
             // 
@@ -734,7 +734,7 @@ namespace QUAVORIX.Admin
             this.edValidTo.Properties.Mask.BeepOnError = true;
             this.edValidTo.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             this.edValidTo.Properties.NullDate = "";
-            this.edValidTo.SearchMode = DbSearchMode.Contains;
+            this.edValidTo.SearchMode = DbSearchMode.Like;
         }
 
         #endregion

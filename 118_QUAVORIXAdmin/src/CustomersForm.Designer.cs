@@ -57,7 +57,7 @@ namespace QUAVORIX.Admin
             edValidFrom.Properties.Mask.BeepOnError = true;
             edValidFrom.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             edValidFrom.Properties.NullDate = "";
-            edValidFrom.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Matched;
+            edValidFrom.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             edValidFrom.Size = new System.Drawing.Size(150, 20);
             edValidFrom.TabIndex = 20;
             // 
@@ -86,7 +86,7 @@ namespace QUAVORIX.Admin
             edCardNum.LabelControl = lblCardNum;
             edCardNum.Location = new System.Drawing.Point(130, 32);
             edCardNum.Name = "edCardNum";
-            edCardNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BeginsWith;
+            edCardNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             edCardNum.Size = new System.Drawing.Size(152, 20);
             edCardNum.TabIndex = 4;
             edCardNum.EditValueChanged += new System.EventHandler(this.edCardNum_EditValueChanged);
@@ -121,8 +121,8 @@ namespace QUAVORIX.Admin
             // grdSubsidies
             // 
             grdSubsidies.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("SUBSIDY_ID","Subsidy", new[] { "SELECT id, code, description","FROM subsidies","WHERE 1=1 !!VisibilityChildFilter","ORDER BY code"}, QUAVORIX.Admin.Components.DbSearchMode.Default, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.LOV, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new GridColumnData("PRIORITY","", null, QUAVORIX.Admin.Components.DbSearchMode.Default, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.ReadOnly, null, System.Drawing.Color.Red, GridColumnFieldTypes.LOV, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new GridColumnData("SUBSIDY_ID","Subsidy", new[] { "SELECT id, code, description","FROM subsidies","WHERE 1=1 !!VisibilityChildFilter","ORDER BY code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new GridColumnData("PRIORITY","", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             grdSubsidies.DbController = dbController;
             grdSubsidies.DbTableName = "CUSTOMER_SUBSIDIES";
             grdSubsidies.FldNamePriority = "PRIORITY";
@@ -148,7 +148,7 @@ namespace QUAVORIX.Admin
             scbAbcGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            scbAbcGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Matched;
+            scbAbcGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             scbAbcGroup.Size = new System.Drawing.Size(388, 20);
             scbAbcGroup.StyleController = lcAdditionalInformation;
             scbAbcGroup.TabIndex = 10;
@@ -189,8 +189,8 @@ namespace QUAVORIX.Admin
             grdAdditionalCards.CanMerge = false;
             grdAdditionalCards.ChildGrids = new DbGrid[0];
             grdAdditionalCards.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("CARD_NUM","Card number", null, QUAVORIX.Admin.Components.DbSearchMode.BeginsWith, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.TEXTMAYUSC, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new GridColumnData("VALID_TO","Valid to", null, QUAVORIX.Admin.Components.DbSearchMode.Default, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.DATE, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new GridColumnData("CARD_NUM","Card number", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new GridColumnData("VALID_TO","Valid to", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Date, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             grdAdditionalCards.DbController = dbController;
             grdAdditionalCards.DbTableName = "CUSTOMER_ADDITIONAL_CARDS";
             grdAdditionalCards.Dock = DockStyle.Fill;
@@ -243,7 +243,7 @@ namespace QUAVORIX.Admin
             scbMacro.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            scbMacro.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Matched;
+            scbMacro.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             scbMacro.Size = new System.Drawing.Size(388, 20);
             scbMacro.StyleController = lcAdditionalInformation;
             scbMacro.TabIndex = 7;
@@ -282,7 +282,7 @@ namespace QUAVORIX.Admin
             scbCompany.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            scbCompany.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Matched;
+            scbCompany.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             scbCompany.Size = new System.Drawing.Size(388, 20);
             scbCompany.StyleController = lcAdditionalInformation;
             scbCompany.TabIndex = 3;
@@ -324,7 +324,7 @@ namespace QUAVORIX.Admin
             scbCostCenter.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            scbCostCenter.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Matched;
+            scbCostCenter.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             scbCostCenter.Size = new System.Drawing.Size(388, 20);
             scbCostCenter.StyleController = lcAdditionalInformation;
             scbCostCenter.TabIndex = 1;
@@ -652,7 +652,7 @@ namespace QUAVORIX.Admin
             deDateAnniversary.Properties.Mask.BeepOnError = true;
             deDateAnniversary.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             deDateAnniversary.Properties.NullDate = "";
-            deDateAnniversary.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Matched;
+            deDateAnniversary.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             deDateAnniversary.Size = new System.Drawing.Size(175, 20);
             deDateAnniversary.TabIndex = 39;
             // 
@@ -678,7 +678,7 @@ namespace QUAVORIX.Admin
             edVatNumber.LabelControl = lblVatNumber;
             edVatNumber.Location = new System.Drawing.Point(399, 308);
             edVatNumber.Name = "edVatNumber";
-            edVatNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BeginsWith;
+            edVatNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             edVatNumber.Size = new System.Drawing.Size(175, 20);
             edVatNumber.TabIndex = 35;
             // 

@@ -127,13 +127,13 @@ namespace QUAVORIX.Admin
             this.grdDietary.CanMerge = false;
             this.grdDietary.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdDietary.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_NAME", "Attribute name", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("SMALLIMAGE", "Small Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, new string[] {
-                        "null SMALLIMAGE"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Image, true, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("MEDIMAGE", "Medium Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, new string[] {
-                        "null MEDIMAGE"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Image, true, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("BIGIMAGE", "Big Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.None, new string[] {
-                        "null BIGIMAGE"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Image, true, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new QUAVORIX.Admin.Components.GridColumnData("ATTRIBUTE_NAME", "Attribute name", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("SMALLIMAGE", "Small Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "null SMALLIMAGE"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Image, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MEDIMAGE", "Medium Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "null MEDIMAGE"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Image, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("BIGIMAGE", "Big Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "null BIGIMAGE"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Image, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdDietary.DbController = this.dbController;
             this.grdDietary.DbLanguageTableName = "LAN_CUSTOM_ATTRIBUTES";
             this.grdDietary.DbTableName = "CUSTOM_ATTRIBUTES";
@@ -209,7 +209,7 @@ namespace QUAVORIX.Admin
             this.medDescriptionAllergens.LabelControl = this.lblDescriptionAllergens;
             this.medDescriptionAllergens.Location = new System.Drawing.Point(126, 60);
             this.medDescriptionAllergens.Name = "medDescriptionAllergens";
-            this.medDescriptionAllergens.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.medDescriptionAllergens.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medDescriptionAllergens.Size = new System.Drawing.Size(566, 20);
             this.medDescriptionAllergens.TabIndex = 7;
             // 
@@ -221,7 +221,7 @@ namespace QUAVORIX.Admin
             this.edCodeAllergens.LabelControl = this.lblCodeAllergens;
             this.edCodeAllergens.Location = new System.Drawing.Point(126, 31);
             this.edCodeAllergens.Name = "edCodeAllergens";
-            this.edCodeAllergens.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Normal;
+            this.edCodeAllergens.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCodeAllergens.Size = new System.Drawing.Size(248, 20);
             this.edCodeAllergens.TabIndex = 5;
             // 

@@ -190,9 +190,9 @@ namespace QUAVORIX.Admin
 		private void chkExtendedSearch_CheckedChanged(object sender, EventArgs e)
 		{
 			if(chkExtendedSearch.Checked)
-				this.cbVisibilityCriteria.SearchMode = DbSearchMode.smContains;
+				this.cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
 			else
-				this.cbVisibilityCriteria.SearchMode = DbSearchMode.smStartWith;
+				this.cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
 		}
 
 
@@ -218,7 +218,7 @@ namespace QUAVORIX.Admin
 		{
             // Codes in the search grid are sorted as numbers, so code 10 follows code 9 rather
             // than code 1.
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.smNumbers);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
 		}
 
 
@@ -362,9 +362,9 @@ namespace QUAVORIX.Admin
                             "_id = !!MainLanguageID AND lsl.parent_id = pl.id)",
                         "WHERE 1 = 1",
                         "!!DiscountItemsFilter",
-                        "!!VisibilityChildFilter"}, QUAVORIX.Admin.Components.DbSearchMode.smContains, (QUAVORIX.Admin.Components.ComboItem[])null, "All pricelevels", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Value, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.smNumbers),
-            new QUAVORIX.Admin.Components.GridColumnData("THRESHOLD", "Threshold", null, QUAVORIX.Admin.Components.DbSearchMode.smContains, (QUAVORIX.Admin.Components.ComboItem[])null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Value, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.smNone),
-            new QUAVORIX.Admin.Components.GridColumnData("DISCOUNT", "Discount", null, QUAVORIX.Admin.Components.DbSearchMode.smContains, (QUAVORIX.Admin.Components.ComboItem[])null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Value, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.smNone)});
+                        "!!VisibilityChildFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like, (QUAVORIX.Admin.Components.ComboItem[])null, "All pricelevels", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
+            new QUAVORIX.Admin.Components.GridColumnData("THRESHOLD", "Threshold", null, QUAVORIX.Admin.Components.DbSearchMode.Like, (QUAVORIX.Admin.Components.ComboItem[])null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DISCOUNT", "Discount", null, QUAVORIX.Admin.Components.DbSearchMode.Like, (QUAVORIX.Admin.Components.ComboItem[])null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdDiscountValues.DbController = this.dbController;
             this.grdDiscountValues.DbTableName = "DISCOUNT_VALUES";
             this.grdDiscountValues.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -480,7 +480,7 @@ namespace QUAVORIX.Admin
             this.cbAbcGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbAbcGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.cbAbcGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbAbcGroup.Size = new System.Drawing.Size(264, 20);
             this.cbAbcGroup.TabIndex = 15;
             this.cbAbcGroup.ToOpenFormName = "GroupsForm";
@@ -507,7 +507,7 @@ namespace QUAVORIX.Admin
             this.chkNonPromotedItems.Location = new System.Drawing.Point(402, 215);
             this.chkNonPromotedItems.Name = "chkNonPromotedItems";
             this.chkNonPromotedItems.Properties.Caption = "Non promoted items only";
-            this.chkNonPromotedItems.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.chkNonPromotedItems.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkNonPromotedItems.Size = new System.Drawing.Size(174, 19);
             this.chkNonPromotedItems.TabIndex = 27;
             this.chkNonPromotedItems.ToolTip = "This flag can be enabled only if the flag \"Apply after promotions\" is active. It " +
@@ -591,7 +591,7 @@ namespace QUAVORIX.Admin
             this.chkApplyAfterPromotions.Location = new System.Drawing.Point(402, 189);
             this.chkApplyAfterPromotions.Name = "chkApplyAfterPromotions";
             this.chkApplyAfterPromotions.Properties.Caption = "Apply after promotions";
-            this.chkApplyAfterPromotions.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.chkApplyAfterPromotions.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkApplyAfterPromotions.Size = new System.Drawing.Size(174, 19);
             this.chkApplyAfterPromotions.TabIndex = 26;
             this.chkApplyAfterPromotions.ToolTip = "If the flag \"use gross amount\" is enabled, and a promotion applies a discount to" +
@@ -606,7 +606,7 @@ namespace QUAVORIX.Admin
             this.chkStopPromotions.Location = new System.Drawing.Point(402, 319);
             this.chkStopPromotions.Name = "chkStopPromotions";
             this.chkStopPromotions.Properties.Caption = "Stop promotions";
-            this.chkStopPromotions.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.chkStopPromotions.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkStopPromotions.Size = new System.Drawing.Size(174, 19);
             this.chkStopPromotions.TabIndex = 31;
             // 
@@ -653,7 +653,7 @@ namespace QUAVORIX.Admin
             this.medDescription.LabelControl = this.lblDescription;
             this.medDescription.Location = new System.Drawing.Point(132, 38);
             this.medDescription.Name = "medDescription";
-            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smAnywhere;
+            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medDescription.Size = new System.Drawing.Size(265, 20);
             this.medDescription.TabIndex = 4;
             // 
@@ -688,7 +688,7 @@ namespace QUAVORIX.Admin
             this.chkUseGrossAmount.Location = new System.Drawing.Point(402, 293);
             this.chkUseGrossAmount.Name = "chkUseGrossAmount";
             this.chkUseGrossAmount.Properties.Caption = "Use gross amount";
-            this.chkUseGrossAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.chkUseGrossAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkUseGrossAmount.Size = new System.Drawing.Size(174, 19);
             this.chkUseGrossAmount.TabIndex = 30;
             // 
@@ -699,7 +699,7 @@ namespace QUAVORIX.Admin
             this.chkVariable.Location = new System.Drawing.Point(402, 267);
             this.chkVariable.Name = "chkVariable";
             this.chkVariable.Properties.Caption = "Variable discount";
-            this.chkVariable.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.chkVariable.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkVariable.Size = new System.Drawing.Size(174, 19);
             this.chkVariable.TabIndex = 29;
             // 
@@ -720,7 +720,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Preceding articles", 3, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Whole transaction", 4, -1)});
             this.cbAppliedOn.Properties.PopupSizeable = true;
-            this.cbAppliedOn.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.cbAppliedOn.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbAppliedOn.Size = new System.Drawing.Size(208, 20);
             this.cbAppliedOn.TabIndex = 19;
             // 
@@ -756,7 +756,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Value discount", 1, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Value supplement", 2, -1)});
             this.cbDiscountType.Properties.PopupSizeable = true;
-            this.cbDiscountType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.cbDiscountType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbDiscountType.Size = new System.Drawing.Size(208, 20);
             this.cbDiscountType.TabIndex = 17;
             // 
@@ -837,7 +837,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(264, 20);
             this.cbVisibilityCriteria.TabIndex = 6;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -865,7 +865,7 @@ namespace QUAVORIX.Admin
             this.chkUseLastThreshold.Location = new System.Drawing.Point(402, 241);
             this.chkUseLastThreshold.Name = "chkUseLastThreshold";
             this.chkUseLastThreshold.Properties.Caption = "Use last threshold";
-            this.chkUseLastThreshold.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.chkUseLastThreshold.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkUseLastThreshold.Size = new System.Drawing.Size(174, 19);
             this.chkUseLastThreshold.TabIndex = 28;
             // 
@@ -877,7 +877,7 @@ namespace QUAVORIX.Admin
             this.chkValid.Location = new System.Drawing.Point(274, 12);
             this.chkValid.Name = "chkValid";
             this.chkValid.Properties.Caption = "Discount valid";
-            this.chkValid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.chkValid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkValid.Size = new System.Drawing.Size(184, 19);
             this.chkValid.TabIndex = 2;
             // 
@@ -917,7 +917,7 @@ namespace QUAVORIX.Admin
             this.cbGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.cbGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbGroup.Size = new System.Drawing.Size(264, 20);
             this.cbGroup.TabIndex = 13;
             this.cbGroup.ToOpenFormName = "GroupsForm";
@@ -944,7 +944,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(132, 11);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStartWith;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(136, 20);
             this.edCode.TabIndex = 1;
             // 

@@ -307,7 +307,7 @@ namespace QUAVORIX.Admin
         // SaveExtraRecordData finds this editor by this name, so the two must stay the same.
         edInterval.Name = "edInterval";
         edInterval.DbValue = det["show_interval"];
-        edInterval.EditType = TextEditEditTypes.Numeric;
+        edInterval.EditType = TextEditEditTypes.Float;
         edInterval.Location = new System.Drawing.Point(lblInterval.Right + 5, lblInterval.Top);
         edInterval.Size = new System.Drawing.Size(rightButtonsWidth, 20);
         edInterval.Properties.Buttons.Clear();
@@ -597,7 +597,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(131, 87);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.LikeString;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(256, 20);
             this.edDescription.TabIndex = 4;
             // 
@@ -608,7 +608,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(131, 44);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Label;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.None;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 

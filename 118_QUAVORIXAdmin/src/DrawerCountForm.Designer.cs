@@ -289,7 +289,7 @@ namespace QUAVORIX.Admin
             this.edTotCashAmt.Cursor = System.Windows.Forms.Cursors.Default;
             this.edTotCashAmt.DbController = null;
             this.edTotCashAmt.DbFieldName = null;
-            this.edTotCashAmt.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.edTotCashAmt.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edTotCashAmt.EditValue = "0.00";
             this.edTotCashAmt.Location = new System.Drawing.Point(171, 47);
             this.edTotCashAmt.MinimumSize = new System.Drawing.Size(84, 26);

@@ -219,7 +219,7 @@ namespace QUAVORIX.Admin
             // to 9 digits with no negative values, so amounts cannot be entered below zero.
             decimalEdit = new GridTextEditor();
             decimalEdit.Name = "AmountDecimalEdit";
-            decimalEdit.SetEditType(TextEditEditTypes.Decimal, 9, 0, 0);
+            decimalEdit.SetEditType(TextEditEditTypes.Float, 9, 0, 0);
             decimalEdit.Positive = true;
         }
 

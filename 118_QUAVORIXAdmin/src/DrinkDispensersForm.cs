@@ -120,7 +120,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(128, 27);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -146,7 +146,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(128, 60);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByPrefix;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(248, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -170,13 +170,13 @@ namespace QUAVORIX.Admin
             this.grdDrinkDispenserArticles.CanMerge = false;
             this.grdDrinkDispenserArticles.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdDrinkDispenserArticles.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("DISPENSER_ARTICLE_CODE", "Dispenser article code", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.ComboEdit, false, default(QUAVORIX.Admin.Components.DbSortMode)),
+            new QUAVORIX.Admin.Components.GridColumnData("DISPENSER_ARTICLE_CODE", "Dispenser article code", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, default(QUAVORIX.Admin.Components.DbSortMode)),
             new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_ID", "Converted article", new string[] {
                         "SELECT af.id, af.code, af.description",
                         "FROM articles af",
                         "!!VisibilityChildFilter",
-                        "ORDER BY af.code"}, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.ComboEdit, false, QUAVORIX.Admin.Components.DbSortMode.Ordered),
-            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY_FACTOR", "Factor", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ComboEdit, false, default(QUAVORIX.Admin.Components.DbSortMode))});
+                        "ORDER BY af.code"}, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY_FACTOR", "Factor", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, default(QUAVORIX.Admin.Components.DbSortMode))});
             this.grdDrinkDispenserArticles.DbController = this.dbController;
             this.grdDrinkDispenserArticles.DbTableName = "DRINK_DISPENSER_ARTICLES";
             this.grdDrinkDispenserArticles.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -222,8 +222,8 @@ namespace QUAVORIX.Admin
             new QUAVORIX.Admin.Components.GridColumnData("OPERATOR_ID", "Operator", new string[] {
                         "SELECT operators.id,CAST(operators.code AS VARCHAR(30))||' '||operators.description",
                         "FROM operators",
-                        "ORDER BY operators.code"}, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ComboEdit, false, QUAVORIX.Admin.Components.DbSortMode.Ordered),
-            new QUAVORIX.Admin.Components.GridColumnData("DISPENSER_OP_CODE", "Dispenser Code", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ComboEdit, false, default(QUAVORIX.Admin.Components.DbSortMode))});
+                        "ORDER BY operators.code"}, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DISPENSER_OP_CODE", "Dispenser Code", null, default(QUAVORIX.Admin.Components.DbSearchMode), null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, default(QUAVORIX.Admin.Components.DbSortMode))});
             this.grdDrinkDispenserOperatorCodes.DbController = this.dbController;
             this.grdDrinkDispenserOperatorCodes.DbTableName = "DISPENSER_OP_CODES";
             this.grdDrinkDispenserOperatorCodes.EmbeddedNavigator.Buttons.Append.Visible = false;

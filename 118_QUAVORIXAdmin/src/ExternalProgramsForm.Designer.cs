@@ -146,7 +146,7 @@ namespace QUAVORIX.Admin
 			this.edProgramPath.Location = new System.Drawing.Point(150, 138);
 			this.edProgramPath.Margin = new System.Windows.Forms.Padding(4);
 			this.edProgramPath.Name = "edProgramPath";
-			this.edProgramPath.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchBeginsCaseInsensitive;
+			this.edProgramPath.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edProgramPath.Size = new System.Drawing.Size(570, 22);
 			this.edProgramPath.TabIndex = 5;
 			// 
@@ -158,7 +158,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.Location = new System.Drawing.Point(150, 84);
 			this.edDescription.Margin = new System.Windows.Forms.Padding(4);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchBeginsCaseInsensitive;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(310, 22);
 			this.edDescription.TabIndex = 3;
             //
@@ -170,7 +170,7 @@ namespace QUAVORIX.Admin
 			this.edCode.Location = new System.Drawing.Point(150, 31);
 			this.edCode.Margin = new System.Windows.Forms.Padding(4);
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchWholeFieldCaseSensitive;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
 			this.edCode.Size = new System.Drawing.Size(130, 22);
 			this.edCode.TabIndex = 1;
 			

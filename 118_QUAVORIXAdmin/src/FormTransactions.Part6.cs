@@ -121,7 +121,7 @@ namespace QUAVORIX.Admin
         "Code",
         "Description"
       };
-      this.cbParentTillID.SearchMode = DbSearchMode.searchInCode;
+      this.cbParentTillID.SearchMode = DbSearchMode.Equal;
       this.cbParentTillID.Size = new Size(185, 20);
       this.cbParentTillID.TabIndex = 3;
       this.cbParentTillID.ToOpenFormName = "TillsForm";

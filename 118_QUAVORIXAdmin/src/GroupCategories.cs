@@ -57,7 +57,7 @@ namespace QUAVORIX.Admin
 
         private void GroupCategories_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
         {
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Ascending);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace QUAVORIX.Admin
             this.edCode.Location = new System.Drawing.Point(182, 27);
             this.edCode.Margin = new System.Windows.Forms.Padding(2);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchExact;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(116, 20);
             this.edCode.TabIndex = 3;
             // 
@@ -163,7 +163,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Location = new System.Drawing.Point(182, 64);
             this.edDescription.Margin = new System.Windows.Forms.Padding(2);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchContains;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(330, 20);
             this.edDescription.TabIndex = 4;
             // 
@@ -188,7 +188,7 @@ namespace QUAVORIX.Admin
             this.grdAssociations.CanMerge = true;
             this.grdAssociations.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdAssociations.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[]{new QUAVORIX.Admin.Components.GridColumnData("ITEM_TYPE_ID", "Item types", new string[]{"SELECT id, ait.description",
-        "FROM ad_item_types ait","ORDER BY ait.description"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Editable, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Other, false, QUAVORIX.Admin.Components.DbSortMode.Ascending)});
+        "FROM ad_item_types ait","ORDER BY ait.description"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdAssociations.DbController = this.dbController;
             this.grdAssociations.DbTableName = "GRP_CATEGORIES_ITEM_TYPES";
             // 

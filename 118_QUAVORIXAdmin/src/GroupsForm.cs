@@ -198,7 +198,7 @@ namespace QUAVORIX.Admin
             this.edCode.Name = "edCode";
             this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
             this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartOfPattern;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(116, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -226,7 +226,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Location = new System.Drawing.Point(183, 44);
             this.edDescription.Margin = new System.Windows.Forms.Padding(2);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InPattern;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(330, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -254,7 +254,7 @@ namespace QUAVORIX.Admin
             this.edNotes1.Location = new System.Drawing.Point(183, 100);
             this.edNotes1.Margin = new System.Windows.Forms.Padding(2);
             this.edNotes1.Name = "edNotes1";
-            this.edNotes1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InPattern;
+            this.edNotes1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edNotes1.Size = new System.Drawing.Size(330, 20);
             this.edNotes1.TabIndex = 7;
             // 
@@ -298,7 +298,7 @@ namespace QUAVORIX.Admin
             this.cbOwnerGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbOwnerGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartOfPattern;
+            this.cbOwnerGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbOwnerGroup.Size = new System.Drawing.Size(330, 20);
             this.cbOwnerGroup.TabIndex = 5;
             this.cbOwnerGroup.ToOpenFormName = null;
@@ -327,7 +327,7 @@ namespace QUAVORIX.Admin
             this.edNotes2.Location = new System.Drawing.Point(183, 124);
             this.edNotes2.Margin = new System.Windows.Forms.Padding(2);
             this.edNotes2.Name = "edNotes2";
-            this.edNotes2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InPattern;
+            this.edNotes2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edNotes2.Size = new System.Drawing.Size(330, 20);
             this.edNotes2.TabIndex = 8;
             // 
@@ -339,7 +339,7 @@ namespace QUAVORIX.Admin
             this.edNotes3.Location = new System.Drawing.Point(183, 148);
             this.edNotes3.Margin = new System.Windows.Forms.Padding(2);
             this.edNotes3.Name = "edNotes3";
-            this.edNotes3.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.InPattern;
+            this.edNotes3.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edNotes3.Size = new System.Drawing.Size(330, 20);
             this.edNotes3.TabIndex = 9;
             // 
@@ -424,7 +424,7 @@ namespace QUAVORIX.Admin
             this.cbGroupCategory.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroupCategory.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartOfPattern;
+            this.cbGroupCategory.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbGroupCategory.Size = new System.Drawing.Size(330, 20);
             this.cbGroupCategory.TabIndex = 16;
             this.cbGroupCategory.ToOpenFormName = null;
@@ -473,7 +473,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartOfPattern;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(330, 20);
             this.cbVisibilityCriteria.TabIndex = 13;
             this.cbVisibilityCriteria.ToOpenFormName = null;

@@ -895,7 +895,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(125, 56);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Combined;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(264, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -932,12 +932,12 @@ namespace QUAVORIX.Admin
                             "SELECT pfrom.id,CAST(pfrom.code AS VARCHAR(30))||' '||pfrom.description",
                             "FROM production_centers pfrom",
                             "!!VisibilityChildFilter",
-                            "ORDER BY pfrom.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Both, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.LookupField, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                            "ORDER BY pfrom.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("TO_PROD_CENTER_ID", "To production center", new string[] {
                             "SELECT pto.id,CAST(pto.code AS VARCHAR(30))||' '||pto.description",
                             "FROM production_centers pto",
                             "!!VisibilityChildFilter",
-                            "ORDER BY pto.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "None", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Both, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.LookupField, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                            "ORDER BY pto.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "None", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.vwProductionCenterOverride.DbController = this.dbController;
             this.vwProductionCenterOverride.DbTableName = "HALL_PRODCENTER_OVERRIDES";
             // 

@@ -585,7 +585,7 @@ namespace QUAVORIX.Admin
         private void ImportExportArticlesForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
         {
             // Default order: CODE ascending
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Ascending);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         /// <summary>
@@ -704,7 +704,7 @@ namespace QUAVORIX.Admin
             this.chkHasHeader.Properties.Appearance.Options.UseBackColor = true;
             this.chkHasHeader.Properties.Appearance.Options.UseFont = true;
             this.chkHasHeader.Properties.Caption = "Has columns header";
-            this.chkHasHeader.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchEqual;
+            this.chkHasHeader.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.chkHasHeader.Size = new System.Drawing.Size(195, 19);
             this.chkHasHeader.TabIndex = 2;
             // 
@@ -715,7 +715,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(128, 48);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchLike;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(386, 20);
             this.edDescription.TabIndex = 4;
             // 
@@ -743,7 +743,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(128, 18);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchLike;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(161, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -772,13 +772,13 @@ namespace QUAVORIX.Admin
             this.grdMapping.CanMerge = false;
             this.grdMapping.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdMapping.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("SRC_COLUMN", "Excel source column", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("DEST_TABLE_NAME", "QUAVORIX table", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("DEST_FIELD_NAME", "QUAVORIX field", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("REFERENCE_TABLE", "Reference table", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("REFERENCE_FIELD", "Reference field", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("REFERENCE_VALUE", "Export reference value", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("DEFAULT_VALUE", "Import default value", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new QUAVORIX.Admin.Components.GridColumnData("SRC_COLUMN", "Excel source column", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DEST_TABLE_NAME", "QUAVORIX table", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DEST_FIELD_NAME", "QUAVORIX field", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("REFERENCE_TABLE", "Reference table", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("REFERENCE_FIELD", "Reference field", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("REFERENCE_VALUE", "Export reference value", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DEFAULT_VALUE", "Import default value", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, ((QUAVORIX.Admin.Components.ColumnModes)(0)), null, System.Drawing.Color.Red, ((QUAVORIX.Admin.Components.GridColumnFieldTypes)(0)), false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdMapping.DbController = this.dbController;
             this.grdMapping.DbTableName = "ARTICLES_IMPEXP_MAP_FIELDS";
             this.grdMapping.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -481,7 +481,7 @@ namespace QUAVORIX.Admin
             this.cbImpExpConfiguration.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbImpExpConfiguration.Properties.PopupSizeable = true;
-            this.cbImpExpConfiguration.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AutoComplete;
+            this.cbImpExpConfiguration.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbImpExpConfiguration.Size = new System.Drawing.Size(414, 20);
             this.cbImpExpConfiguration.TabIndex = 73;
             // 

@@ -638,7 +638,7 @@ namespace QUAVORIX.Admin
    scbArticles.SearchColumnNames = new string[] {
     "Code",
     "Description"};
-   scbArticles.SearchMode = DbSearchMode.Extended;
+   scbArticles.SearchMode = DbSearchMode.Like;
    scbArticles.Size = new Size(203, 20);
    scbArticles.TabIndex = 1;
    scbArticles.ToOpenFormName = null;
@@ -815,18 +815,18 @@ namespace QUAVORIX.Admin
    grdArticles.ChildGrids = new DbGrid[0];
    grdArticles.DbColumns.AddRange(new GridColumnData[] {
     new GridColumnData("ARTICLE_CODE", "Article code", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
-     "articles.code article_code"}, Color.Red, GridColumnFieldTypes.Standard, false, DbSortMode.Default),
+     "articles.code article_code"}, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
     new GridColumnData("ARTICLE_DESC", "Article description", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
-     "articles.description article_desc"}, Color.Red, GridColumnFieldTypes.Standard, false, DbSortMode.Default),
+     "articles.description article_desc"}, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
     new GridColumnData("MEASURE_UNIT", "Measure unit", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
-     "null measure_unit"}, Color.Red, GridColumnFieldTypes.Standard, false, DbSortMode.Default),
+     "null measure_unit"}, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
     new GridColumnData("ARTICLE_GROUP", "Group", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
-     "null article_group"}, Color.Red, GridColumnFieldTypes.Standard, false, DbSortMode.Default),
-    new GridColumnData("ARTICLE_TYPE", "Type", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.FromArgb(243, 199, 137), GridColumnFieldTypes.Combo, true, DbSortMode.Default),
+     "null article_group"}, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+    new GridColumnData("ARTICLE_TYPE", "Type", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.FromArgb(243, 199, 137), GridColumnFieldTypes.List, true, DbSortMode.Default),
     new GridColumnData("SELECTED", "Selected", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
-     "CAST(0 as NUMERIC(1)) selected"}, Color.Red, GridColumnFieldTypes.CheckBox, false, DbSortMode.Default),
+     "CAST(0 as NUMERIC(1)) selected"}, Color.Red, GridColumnFieldTypes.Bool, false, DbSortMode.Default),
     new GridColumnData("READONLY", "", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, new string[] {
-     "0 READONLY"}, Color.LightGray, GridColumnFieldTypes.Standard, false, DbSortMode.Default)});
+     "0 READONLY"}, Color.LightGray, GridColumnFieldTypes.String, false, DbSortMode.Default)});
    grdArticles.DbController = dbController;
    grdArticles.DbTableName = "ARTICLES";
    grdArticles.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -911,7 +911,7 @@ namespace QUAVORIX.Admin
    // 
    edDefaultQuantity.DbController = null;
    edDefaultQuantity.DbFieldName = null;
-   edDefaultQuantity.EditType = TextEditEditTypes.Numeric;
+   edDefaultQuantity.EditType = TextEditEditTypes.Float;
    edDefaultQuantity.LabelControl = lblDefaultQuantity;
    edDefaultQuantity.Location = new Point(112, 32);
    edDefaultQuantity.Name = "edDefaultQuantity";

@@ -505,7 +505,7 @@ namespace QUAVORIX.Admin
 			this.cbTill.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbTill.SearchMode = DbSearchMode.inComboFill;
+			this.cbTill.SearchMode = DbSearchMode.Like;
 			this.cbTill.Size = new System.Drawing.Size(136, 20);
 			this.cbTill.TabIndex = 46;
 			this.cbTill.ToOpenFormName = null;
@@ -546,7 +546,7 @@ namespace QUAVORIX.Admin
 			this.cbShop.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbShop.SearchMode = DbSearchMode.inComboFill;
+			this.cbShop.SearchMode = DbSearchMode.Like;
 			this.cbShop.Size = new System.Drawing.Size(136, 20);
 			this.cbShop.TabIndex = 44;
 			this.cbShop.ToOpenFormName = null;

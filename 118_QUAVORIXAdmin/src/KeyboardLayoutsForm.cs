@@ -486,7 +486,7 @@ public class KeyboardLayoutsForm : FormBase
 		this.edCode.Location = new System.Drawing.Point(156, 19);
 		this.edCode.Margin = new System.Windows.Forms.Padding(4);
 		this.edCode.Name = "edCode";
-		this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contained;
+		this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 		this.edCode.Size = new System.Drawing.Size(125, 22);
 		this.edCode.TabIndex = 1;
 		this.lblCode.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
@@ -507,7 +507,7 @@ public class KeyboardLayoutsForm : FormBase
 		this.edDescription.Location = new System.Drawing.Point(156, 56);
 		this.edDescription.Margin = new System.Windows.Forms.Padding(4);
 		this.edDescription.Name = "edDescription";
-		this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contained;
+		this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 		this.edDescription.Size = new System.Drawing.Size(374, 22);
 		this.edDescription.TabIndex = 2;
 		this.lblDescription.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
@@ -526,14 +526,14 @@ public class KeyboardLayoutsForm : FormBase
 		this.grdKeys.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[1] { this.dbGridDiacritics };
 		this.grdKeys.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[3]
 		{
-			new QUAVORIX.Admin.Components.GridColumnData("LAYER", "Layer", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, new QUAVORIX.Admin.Components.ComboItem[3]
+			new QUAVORIX.Admin.Components.GridColumnData("LAYER", "Layer", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, new QUAVORIX.Admin.Components.ComboItem[3]
 			{
 				new QUAVORIX.Admin.Components.ComboItem(1, "Letters"),
 				new QUAVORIX.Admin.Components.ComboItem(2, "Symbols page 1"),
 				new QUAVORIX.Admin.Components.ComboItem(3, "Symbols page 2")
-			}, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.ViewValidate, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, notVisible: false),
-			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Key", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.ViewValidate, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, notVisible: false),
-			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.ViewValidate, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, notVisible: false)
+			}, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, notVisible: false),
+			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Key", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, notVisible: false),
+			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, notVisible: false)
 		});
 		this.grdKeys.DbController = this.dbController;
 		this.grdKeys.DbTableName = "KEYBOARD_KEYS2";
@@ -553,8 +553,8 @@ public class KeyboardLayoutsForm : FormBase
 		this.dbGridDiacritics.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 		this.dbGridDiacritics.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[2]
 		{
-			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Position", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.View, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, notVisible: false),
-			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Variant", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.ViewValidate, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, notVisible: false)
+			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Position", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, notVisible: false),
+			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Variant", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, notVisible: false)
 		});
 		this.dbGridDiacritics.DbController = this.dbController;
 		this.dbGridDiacritics.DbTableName = "KEYBOARD_KEY_DIACRITICS2";

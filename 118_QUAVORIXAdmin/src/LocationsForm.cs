@@ -144,7 +144,7 @@ namespace QUAVORIX.Admin
 			this.edCode.Name = "edCode";
 			this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
 			this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-			this.edCode.SearchMode = DbSearchMode.StartsWith;
+			this.edCode.SearchMode = DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(104, 20);
 			this.edCode.TabIndex = 1;
 			// 
@@ -170,7 +170,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point(119, 57);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = DbSearchMode.ContainsWords;
+			this.edDescription.SearchMode = DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(248, 20);
 			this.edDescription.TabIndex = 3;
 			// 
@@ -222,7 +222,7 @@ namespace QUAVORIX.Admin
 			this.cbRegion.SearchColumnNames = new string[] {
 				"Code",
 				"Description"};
-			this.cbRegion.SearchMode = DbSearchMode.StartsWith;
+			this.cbRegion.SearchMode = DbSearchMode.Like;
 			this.cbRegion.Size = new System.Drawing.Size(248, 20);
 			this.cbRegion.TabIndex = 5;
 			this.cbRegion.ToOpenFormName = null;

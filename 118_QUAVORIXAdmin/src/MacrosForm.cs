@@ -138,7 +138,7 @@ namespace QUAVORIX.Admin
 			edCode.LabelControl = lblCode;
 			edCode.Location = new System.Drawing.Point(120, 52);
 			edCode.Name = "edCode";
-			edCode.SearchMode = DbSearchMode.NumericOnly;
+			edCode.SearchMode = DbSearchMode.Equal;
 			edCode.Size = new System.Drawing.Size(104, 20);
 			edCode.TabIndex = 1;
 			lblCode.Appearance.Options.UseTextOptions = true;
@@ -158,7 +158,7 @@ namespace QUAVORIX.Admin
 			edDescription.LabelControl = lblDescription;
 			edDescription.Location = new System.Drawing.Point(120, 95);
 			edDescription.Name = "edDescription";
-			edDescription.SearchMode = DbSearchMode.ContainsText;
+			edDescription.SearchMode = DbSearchMode.Like;
 			edDescription.Size = new System.Drawing.Size(248, 20);
 			edDescription.TabIndex = 2;
 			lblDescription.Appearance.Options.UseTextOptions = true;
@@ -220,7 +220,7 @@ namespace QUAVORIX.Admin
 			cbVisibilityCriteria.Name = "cbVisibilityCriteria";
 			cbVisibilityCriteria.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
 			cbVisibilityCriteria.SearchColumnNames = new string[] { "Code", "Description" };
-			cbVisibilityCriteria.SearchMode = DbSearchMode.NumericOnly;
+			cbVisibilityCriteria.SearchMode = DbSearchMode.Equal;
 			cbVisibilityCriteria.Size = new System.Drawing.Size(248, 20);
 			cbVisibilityCriteria.TabIndex = 57;
 			cbVisibilityCriteria.ToOpenFormName = null;

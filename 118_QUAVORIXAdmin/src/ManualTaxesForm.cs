@@ -96,7 +96,7 @@ namespace QUAVORIX.Admin {
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(161, 29);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Default;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(100, 20);
             this.edCode.TabIndex = 2;
             // 
@@ -122,7 +122,7 @@ namespace QUAVORIX.Admin {
             ((QUAVORIX.Admin.Components.DbTextEdit)(this.dbMultiLanguageEdit1)).LabelControl = this.lblDescription;
             this.dbMultiLanguageEdit1.Location = new System.Drawing.Point(161, 64);
             this.dbMultiLanguageEdit1.Name = "dbMultiLanguageEdit1";
-            ((QUAVORIX.Admin.Components.DbTextEdit)(this.dbMultiLanguageEdit1)).SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Default;
+            ((QUAVORIX.Admin.Components.DbTextEdit)(this.dbMultiLanguageEdit1)).SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbMultiLanguageEdit1.Size = new System.Drawing.Size(382, 20);
             this.dbMultiLanguageEdit1.TabIndex = 4;
             // 
@@ -148,7 +148,7 @@ namespace QUAVORIX.Admin {
             this.edAmount.LabelControl = this.lblAmount;
             this.edAmount.Location = new System.Drawing.Point(161, 99);
             this.edAmount.Name = "edAmount";
-            this.edAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Default;
+            this.edAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edAmount.Size = new System.Drawing.Size(175, 20);
             this.edAmount.TabIndex = 6;
             // 

@@ -233,7 +233,7 @@ namespace QUAVORIX.Admin
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point(124, 14);
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStandard;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(104, 20);
 			this.edCode.TabIndex = 2;
 			this.lblCode.Appearance.Options.UseTextOptions = true;
@@ -273,7 +273,7 @@ namespace QUAVORIX.Admin
 			this.medDescription.LabelControl = this.lblDescription;
 			this.medDescription.Location = new System.Drawing.Point(124, 72);
 			this.medDescription.Name = "medDescription";
-			this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smBegins;
+			this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.medDescription.Size = new System.Drawing.Size(263, 20);
 			this.medDescription.TabIndex = 7;
 			this.lblMaxValue.Appearance.Options.UseTextOptions = true;
@@ -293,7 +293,7 @@ namespace QUAVORIX.Admin
 			this.edMaxValue.LabelControl = this.lblMaxValue;
 			this.edMaxValue.Location = new System.Drawing.Point(124, 218);
 			this.edMaxValue.Name = "edMaxValue";
-			this.edMaxValue.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStandard;
+			this.edMaxValue.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edMaxValue.Size = new System.Drawing.Size(104, 20);
 			this.edMaxValue.TabIndex = 17;
 			this.lblInputFactor.Appearance.Options.UseTextOptions = true;
@@ -313,7 +313,7 @@ namespace QUAVORIX.Admin
 			this.edInputFactor.LabelControl = this.lblInputFactor;
 			this.edInputFactor.Location = new System.Drawing.Point(124, 189);
 			this.edInputFactor.Name = "edInputFactor";
-			this.edInputFactor.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStandard;
+			this.edInputFactor.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edInputFactor.Size = new System.Drawing.Size(104, 20);
 			this.edInputFactor.TabIndex = 15;
 			this.lblInputDescription.Appearance.Options.UseTextOptions = true;
@@ -334,7 +334,7 @@ namespace QUAVORIX.Admin
 			this.medInputDescription.LabelControl = this.lblInputDescription;
 			this.medInputDescription.Location = new System.Drawing.Point(124, 160);
 			this.medInputDescription.Name = "medInputDescription";
-			this.medInputDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStandard;
+			this.medInputDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.medInputDescription.Size = new System.Drawing.Size(104, 20);
 			this.medInputDescription.TabIndex = 13;
 			this.lblNumberOfDecimals.Appearance.Options.UseTextOptions = true;
@@ -354,7 +354,7 @@ namespace QUAVORIX.Admin
 			this.edNumberOfDecimals.LabelControl = this.lblNumberOfDecimals;
 			this.edNumberOfDecimals.Location = new System.Drawing.Point(124, 131);
 			this.edNumberOfDecimals.Name = "edNumberOfDecimals";
-			this.edNumberOfDecimals.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStandard;
+			this.edNumberOfDecimals.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edNumberOfDecimals.Size = new System.Drawing.Size(72, 20);
 			this.edNumberOfDecimals.TabIndex = 11;
 			this.medShortDescription.DbController = this.dbController;
@@ -363,7 +363,7 @@ namespace QUAVORIX.Admin
 			this.medShortDescription.LabelControl = this.lblShortDescription;
 			this.medShortDescription.Location = new System.Drawing.Point(124, 43);
 			this.medShortDescription.Name = "medShortDescription";
-			this.medShortDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smBegins;
+			this.medShortDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.medShortDescription.Size = new System.Drawing.Size(263, 20);
 			this.medShortDescription.TabIndex = 5;
 			this.lblShortDescription.Appearance.Options.UseTextOptions = true;
@@ -413,7 +413,7 @@ namespace QUAVORIX.Admin
 				new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Time", 6, -1)
 			});
 			this.cbMeasureUnitType.Properties.PopupSizeable = true;
-			this.cbMeasureUnitType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smStandard;
+			this.cbMeasureUnitType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbMeasureUnitType.Size = new System.Drawing.Size(151, 20);
 			this.cbMeasureUnitType.TabIndex = 9;
 			this.cbMeasureUnitType.SelectedIndexChanged += new System.EventHandler(cbMeasureUnitType_SelectedIndexChanged);

@@ -223,7 +223,7 @@ namespace QUAVORIX.Admin
 			this.cbUsedByMediaType.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
 			this.cbUsedByMediaType.Properties.PopupSizeable = true;
-			this.cbUsedByMediaType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Multiple;
+			this.cbUsedByMediaType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbUsedByMediaType.Size = new System.Drawing.Size(104, 20);
 			this.cbUsedByMediaType.TabIndex = 1;
 			// 
@@ -255,12 +255,12 @@ namespace QUAVORIX.Admin
             new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Shop", new string[] {
                         "SELECT s.id, s.code, s.description ",
                         "FROM shops s",
-                        "ORDER BY s.code"}, QUAVORIX.Admin.Components.DbSearchMode.Single, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All", ((string[])(null)), ((bool)(false)), 2147483647, QUAVORIX.Admin.Components.ColumnModes.FkLookup, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ForeignKey, false, QUAVORIX.Admin.Components.DbSortMode.Asc),
-            new QUAVORIX.Admin.Components.GridColumnData("TILL_TYPE", "Till Type", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.Single, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All", ((string[])(null)), ((bool)(false)), 2147483647, QUAVORIX.Admin.Components.ColumnModes.FkLookup, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ForeignKey, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        "ORDER BY s.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All", ((string[])(null)), ((bool)(false)), 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TILL_TYPE", "Till Type", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.Like, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All", ((string[])(null)), ((bool)(false)), 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("TILL_ID", "Till", new string[] {
                         "SELECT t.id, t.code , t.description",
                         "FROM tills t",
-                        "ORDER BY t.code"}, QUAVORIX.Admin.Components.DbSearchMode.Single, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All", ((string[])(null)), ((bool)(false)), 2147483647, QUAVORIX.Admin.Components.ColumnModes.FkLookup, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ForeignKey, false, QUAVORIX.Admin.Components.DbSortMode.Asc)});
+                        "ORDER BY t.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, ((QUAVORIX.Admin.Components.ComboItem[])(null)), "All", ((string[])(null)), ((bool)(false)), 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdItems.DbController = this.dbController;
 			this.grdItems.DbTableName = "DISTRIBUTION_GROUPS_ITEMS";
 			// 
@@ -339,7 +339,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point(116, 41);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Wild;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(248, 20);
 			this.edDescription.TabIndex = 3;
 			// 
@@ -350,7 +350,7 @@ namespace QUAVORIX.Admin
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point(116, 12);
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Multiple;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(104, 20);
 			this.edCode.TabIndex = 1;
 			// 

@@ -60,7 +60,7 @@ namespace QUAVORIX.Admin
         private void MediaDistrGroupsForm_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
         {
             // Keeps the search grid sorted by code, matching the ORDER BY in the search statement.
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Asc);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
     }
 }

@@ -92,7 +92,7 @@ namespace QUAVORIX.Admin
             this.edUrl.DbFieldName = "URL";
             this.edUrl.Location = new System.Drawing.Point(94, 11);
             this.edUrl.Name = "edUrl";
-            this.edUrl.SearchMode = DbSearchMode.LikeCheckNull;
+            this.edUrl.SearchMode = DbSearchMode.Like;
             this.edUrl.Size = new System.Drawing.Size(325, 20);
             this.edUrl.TabIndex = 14;
             // 
@@ -119,7 +119,7 @@ namespace QUAVORIX.Admin
             this.edOriginalFileName.DbFieldName = "ORIGINAL_FILENAME";
             this.edOriginalFileName.Location = new System.Drawing.Point(94, 35);
             this.edOriginalFileName.Name = "edOriginalFileName";
-            this.edOriginalFileName.SearchMode = DbSearchMode.LikeCheckNull;
+            this.edOriginalFileName.SearchMode = DbSearchMode.Like;
             this.edOriginalFileName.Size = new System.Drawing.Size(325, 20);
             this.edOriginalFileName.TabIndex = 16;
             // 

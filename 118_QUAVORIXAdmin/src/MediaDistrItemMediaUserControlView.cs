@@ -112,7 +112,7 @@ namespace QUAVORIX.Admin
 			this.cbDistrGrp.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbDistrGrp.SearchMode = DbSearchMode.ExactMatchContains;
+			this.cbDistrGrp.SearchMode = DbSearchMode.Like;
 			this.cbDistrGrp.Size = new System.Drawing.Size(290, 20);
 			this.cbDistrGrp.TabIndex = 1;
 			this.cbDistrGrp.ToOpenFormName = "GroupsForm";

@@ -127,7 +127,7 @@ namespace QUAVORIX.Admin
 			this.cbDistrGrp.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbDistrGrp.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ExactMatchContains;
+			this.cbDistrGrp.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbDistrGrp.Size = new System.Drawing.Size(189, 20);
 			this.cbDistrGrp.TabIndex = 1;
 			this.cbDistrGrp.ToOpenFormName = "GroupsForm";

@@ -439,11 +439,11 @@ namespace QUAVORIX.Admin
                 "!!MenuItemsFilter",
                 "AND a.is_addition=0",
                 "AND a.is_supplement=0",
-                "ORDER BY a.code"}, DbSearchMode.None, null, "", null, false, 10023, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
+                "ORDER BY a.code"}, DbSearchMode.None, null, "", null, false, 10023, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("UOM_UNIT_ID", "Unit of measure", new string[] {
                 "SELECT uom_units.id, uom_units.display_description",
                 "FROM uom_units",
-                "ORDER BY uom_units.is_default, uom_units.factor"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.None),
+                "ORDER BY uom_units.is_default, uom_units.factor"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("POPUP_LAYER_ID", "PopupLayer", new string[] {
                 "SELECT pop.id, ",
                 "pop.code,",
@@ -453,11 +453,11 @@ namespace QUAVORIX.Admin
                 "LEFT JOIN lan_popup_layers lslpop ON (lslpop.field_name = 'DESCRIPTION' AND lslpop.language_id = !!MainLanguageID AND lslpop.parent_id = pop.id) ",
                 "WHERE 1=1 ",
                 "!!MenuItemsFilter",
-                "ORDER BY pop.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("PRICE", "Article price", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
+                "ORDER BY pop.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("PRICE", "Article price", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("LINE_TYPE", "Price type", null, DbSearchMode.None, new ComboItem[] {
                 new ComboItem(1, "Price from item price"),
-                new ComboItem(2, "Price from menu pricelevel")}, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
+                new ComboItem(2, "Price from menu pricelevel")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("COURSE_ID", "Default course", new string[] {
                 "SELECT c.id, ",
                 "CAST(c.course_order AS VARCHAR(30))||' '||COALESCE(lolc.description, lslc.description, c.indicator_text)",
@@ -465,10 +465,10 @@ namespace QUAVORIX.Admin
                 "LEFT JOIN lan_courses lolc ON (lolc.field_name = 'INDICATOR_TEXT' AND lolc.language_id = !!CurrentLanguageID AND lolc.parent_id = c.id)",
                 "LEFT JOIN lan_courses lslc ON (lslc.field_name = 'INDICATOR_TEXT' AND lslc.language_id = !!MainLanguageID AND lslc.parent_id = c.id)",
                 "WHERE 1=1",
-                "ORDER BY c.course_order"}, DbSearchMode.None, null, "None", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("ORDER_NUM", "", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.FromArgb(243, 199, 137), GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("POPUP_MIN_QTY", "Min.popup qty", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("POPUP_MAX_QTY", "Max.popup qty", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.None)});
+                "ORDER BY c.course_order"}, DbSearchMode.None, null, "None", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("ORDER_NUM", "", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.FromArgb(243, 199, 137), GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("POPUP_MIN_QTY", "Min.popup qty", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("POPUP_MAX_QTY", "Max.popup qty", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             grdMenuItems.DbController = dbController;
             grdMenuItems.DbTableName = "MENU_ITEMS";
             grdMenuItems.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -508,7 +508,7 @@ namespace QUAVORIX.Admin
                 "WHERE 1=1 ",
                 "!!MenuItemsFilter",
                 "AND a.is_addition=1",
-                "ORDER BY a.code"}, DbSearchMode.None, null, "", null, false, 10023, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
+                "ORDER BY a.code"}, DbSearchMode.None, null, "", null, false, 10023, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("POPUP_LAYER_ID", "Popup layer for additions/comments", new string[] {
                 "SELECT pop.id, ",
                 "pop.code,",
@@ -518,8 +518,8 @@ namespace QUAVORIX.Admin
                 "LEFT JOIN lan_popup_layers lslpopad ON (lslpopad.field_name = 'DESCRIPTION' AND lslpopad.language_id = !!MainLanguageID AND lslpopad.parent_id = pop.id) ",
                 "WHERE 1=1 ",
                 "!!MenuItemsFilter",
-                "ORDER BY pop.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Integer, false, DbSortMode.None),
-            new GridColumnData("ORDER_NUM", "", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, null, System.Drawing.Color.Red, GridColumnFieldTypes.Integer, false, DbSortMode.None)});
+                "ORDER BY pop.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Int, false, DbSortMode.Default),
+            new GridColumnData("ORDER_NUM", "", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, null, System.Drawing.Color.Red, GridColumnFieldTypes.Int, false, DbSortMode.Default)});
             grpMenuSecItems.DbController = null;
             grpMenuSecItems.DbTableName = "MENU_SECONDARY_ITEMS";
             grpMenuSecItems.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -779,9 +779,9 @@ namespace QUAVORIX.Admin
                 new ComboItem(6, "Saturday"),
                 new ComboItem(7, "Sunday"),
                 new ComboItem(8, "Monday/Friday"),
-                new ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("START_TIME", "From time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("END_TIME", "To time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None)});
+                new ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("START_TIME", "From time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("END_TIME", "To time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             grdMenuValidities.DbController = dbController;
             grdMenuValidities.DbTableName = "MENU_VALIDITIES";
             grdMenuValidities.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -824,8 +824,8 @@ namespace QUAVORIX.Admin
             grdBarcodes.CanMerge = false;
             grdBarcodes.ChildGrids = new DbGrid[0];
             grdBarcodes.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("BARCODE", "Barcode", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("DESCRIPTION", "Label", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.None)});
+            new GridColumnData("BARCODE", "Barcode", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("DESCRIPTION", "Label", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             grdBarcodes.DbController = dbController;
             grdBarcodes.DbTableName = "MENU_BARCODES";
             grdBarcodes.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -967,7 +967,7 @@ namespace QUAVORIX.Admin
             //
             edLunchValue.DbController = dbController;
             edLunchValue.DbFieldName = "LUNCH_VALUE";
-            edLunchValue.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            edLunchValue.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             edLunchValue.LabelControl = lblLunchValue;
             edLunchValue.Location = new System.Drawing.Point(131, 174);
             edLunchValue.Name = "edLunchValue";
@@ -1421,11 +1421,11 @@ namespace QUAVORIX.Admin
                 "LEFT JOIN lan_pricelevels lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pricelevels.id)",
                 "LEFT JOIN lan_pricelevels lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pricelevels.id)",
                 "WHERE 1=1",
-                "ORDER BY pricelevels.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
-            new GridColumnData("PRICE", "Price", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("FORMULA", "Formula", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("READONLY", "Read Only", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Calculated, new string[] {
-                "!!ReadOnlyPricelevelChildFilter"}, System.Drawing.Color.PeachPuff, GridColumnFieldTypes.Boolean, false, DbSortMode.None)});
+                "ORDER BY pricelevels.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("PRICE", "Price", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("FORMULA", "Formula", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("READONLY", "Read Only", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
+                "!!ReadOnlyPricelevelChildFilter"}, System.Drawing.Color.PeachPuff, GridColumnFieldTypes.Bool, false, DbSortMode.Default)});
             grdPrices.DbController = dbController;
             grdPrices.DbTableName = "MENU_PRICES";
             grdPrices.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1715,9 +1715,9 @@ namespace QUAVORIX.Admin
                 new ComboItem(6, "Saturday"),
                 new ComboItem(7, "Sunday"),
                 new ComboItem(8, "Monday/Friday"),
-                new ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("START_TIME", "From time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("END_TIME", "To time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Text, false, DbSortMode.None)});
+                new ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("START_TIME", "From time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("END_TIME", "To time", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             grdMenuGenerationValidities.DbController = dbController;
             grdMenuGenerationValidities.DbTableName = "MENU_GEN_VALIDITIES";
             grdMenuGenerationValidities.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -2003,7 +2003,7 @@ namespace QUAVORIX.Admin
             "LEFT JOIN lan_menus lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = m.id)",
             "LEFT JOIN lan_menus lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = m.id)",
             "WHERE can_swap=1",
-            "!!VisibilityChildFilter"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.Ascending)});
+            "!!VisibilityChildFilter"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             grdMenuSwaps.DbController = dbController;
             grdMenuSwaps.DbTableName = "MENU_SWAPS";
             grdMenuSwaps.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -2116,21 +2116,21 @@ namespace QUAVORIX.Admin
                 "FROM articles a1",
                 "WHERE 1 = 1",
                 "!!VisibilityChildFilter(a1.)",
-                "ORDER BY a1.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
+                "ORDER BY a1.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                 "SELECT pricelevels.id, pricelevels.code, pricelevels.description",
                 "FROM pricelevels",
-                "ORDER BY pricelevels.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
+                "ORDER BY pricelevels.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("SUPPLEMENT_ID", "Supplement", new string[] {
                 "SELECT a2.id, a2.code, a2.description",
                 "FROM articles a2",
                 "WHERE 1 = 1",
                 "  AND a2.is_supplement = 1",
                 "!!VisibilityChildFilter(a2.)",
-                "ORDER BY a2.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.Ascending),
-            new GridColumnData("PRICE", "Price", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.None),
-            new GridColumnData("VALID_TO", "Valid To", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Nothing, null, System.Drawing.Color.Red, GridColumnFieldTypes.Text, false, DbSortMode.None)});
+                "ORDER BY a2.code"}, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("PRICE", "Price", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("VALID_TO", "Valid To", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             grdSupplements.DbController = dbController;
             grdSupplements.DbTableName = "SUPPLEMENTS";
             grdSupplements.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -126,7 +126,7 @@ namespace QUAVORIX.Admin
             // 
             this.edPassword.DbController = null;
             this.edPassword.DbFieldName = null;
-            this.edPassword.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Password;
+            this.edPassword.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.String;
             this.edPassword.LabelControl = this.lblPassword;
             this.edPassword.Location = new System.Drawing.Point(95, 59);
             this.edPassword.Name = "edPassword";

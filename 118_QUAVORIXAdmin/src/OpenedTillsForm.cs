@@ -272,34 +272,34 @@ namespace QUAVORIX.Admin
 			this.grdOpenedTills.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
             new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Shop", new string[] {
                         "SELECT shops.id, CAST(shops.code AS VARCHAR(30))||\' \'||shops.description",
-                        "FROM shops"}, QUAVORIX.Admin.Components.DbSearchMode.Inline, null, "", new string[] {
+                        "FROM shops"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", new string[] {
                         "Code",
-                        "Description"}, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.DisplayText),
+                        "Description"}, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("TILL_ID", "Till", new string[] {
                         "SELECT tills.id, CAST(tills.code as VARCHAR(30))||\' \'||tills.description",
-                        "FROM tills"}, QUAVORIX.Admin.Components.DbSearchMode.Inline, null, "", new string[] {
+                        "FROM tills"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", new string[] {
                         "Code",
-                        "Description"}, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.DisplayText),
+                        "Description"}, false, int.MaxValue, default(QUAVORIX.Admin.Components.ColumnModes), null, System.Drawing.Color.Red, default(QUAVORIX.Admin.Components.GridColumnFieldTypes), false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("OPENING_DATE", "Opening date"),
             new QUAVORIX.Admin.Components.GridColumnData("BOOKKEEPING_DATE", "Bookkeeping date"),
             new QUAVORIX.Admin.Components.GridColumnData("OPERATOR_ID", "Operator", new string[] {
                         "SELECT op.id, CAST(op.code AS VARCHAR(30))||\' \'||op.description",
                         "FROM operators op",
                         "!!VisibilityChildFilter",
-                        "ORDER BY op.code"}, QUAVORIX.Admin.Components.DbSearchMode.Inline, null, "", new string[] {
+                        "ORDER BY op.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", new string[] {
                         "Code",
                         "Description"}),
-            new QUAVORIX.Admin.Components.GridColumnData("CLOSING_LEVEL", "Closing level", null, QUAVORIX.Admin.Components.DbSearchMode.Inline, new QUAVORIX.Admin.Components.ComboItem[] {
+            new QUAVORIX.Admin.Components.GridColumnData("CLOSING_LEVEL", "Closing level", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(1, "Primary"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "Secondary")}),
-            new QUAVORIX.Admin.Components.GridColumnData("CLOSING_TYPE", "Closing type", null, QUAVORIX.Admin.Components.DbSearchMode.Inline, new QUAVORIX.Admin.Components.ComboItem[] {
+            new QUAVORIX.Admin.Components.GridColumnData("CLOSING_TYPE", "Closing type", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(0, "End of day"),
                         new QUAVORIX.Admin.Components.ComboItem(1, "By till"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "By till and operator"),
                         new QUAVORIX.Admin.Components.ComboItem(3, "By operator and shop"),
                         new QUAVORIX.Admin.Components.ComboItem(4, "24 hours")}),
             new QUAVORIX.Admin.Components.GridColumnData("DRAWER_USED", "Drawer"),
-            new QUAVORIX.Admin.Components.GridColumnData("FORCED", "Forced close", null, QUAVORIX.Admin.Components.DbSearchMode.Inline, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Select, new string[] {
+            new QUAVORIX.Admin.Components.GridColumnData("FORCED", "Forced close", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
                         "(SELECT COUNT(*) ",
                         "FROM ad_till_execfunction",
                         "WHERE till_id = closings.till_id",

@@ -128,9 +128,9 @@ namespace QUAVORIX.Admin
         private void chkExtendedSearch_CheckedChanged(object sender, System.EventArgs e)
         {
             if (chkExtendedSearch.Checked)
-                cbVisibilityCriteria.SearchMode = Components.DbSearchMode.NoSearch;
+                cbVisibilityCriteria.SearchMode = Components.DbSearchMode.None;
             else
-                cbVisibilityCriteria.SearchMode = Components.DbSearchMode.StartsWith;
+                cbVisibilityCriteria.SearchMode = Components.DbSearchMode.Like;
         }
 
         private void dbController_CustomizeSearch(DbHelper.SqlParser sql)
@@ -469,7 +469,7 @@ namespace QUAVORIX.Admin
             edFirstName.LabelControl = lblFirstName;
             edFirstName.Location = new System.Drawing.Point(125, 95);
             edFirstName.Name = "edFirstName";
-            edFirstName.SearchMode = Components.DbSearchMode.Contains;
+            edFirstName.SearchMode = Components.DbSearchMode.Like;
             edFirstName.Size = new System.Drawing.Size(343, 20);
             edFirstName.TabIndex = 26;
             // 
@@ -682,7 +682,7 @@ namespace QUAVORIX.Admin
             cbVisibilityCriteria.Name = "cbVisibilityCriteria";
             cbVisibilityCriteria.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             cbVisibilityCriteria.SearchColumnNames = new[] { "Code", "Description" };
-            cbVisibilityCriteria.SearchMode = Components.DbSearchMode.StartsWith;
+            cbVisibilityCriteria.SearchMode = Components.DbSearchMode.Like;
             cbVisibilityCriteria.Size = new System.Drawing.Size(264, 20);
             cbVisibilityCriteria.TabIndex = 19;
             cbVisibilityCriteria.ToOpenFormName = null;
@@ -729,7 +729,7 @@ namespace QUAVORIX.Admin
             edCardNum.LabelControl = lblCardNum;
             edCardNum.Location = new System.Drawing.Point(125, 179);
             edCardNum.Name = "edCardNum";
-            edCardNum.SearchMode = Components.DbSearchMode.Contains;
+            edCardNum.SearchMode = Components.DbSearchMode.Like;
             edCardNum.Size = new System.Drawing.Size(136, 20);
             edCardNum.TabIndex = 13;
             // 
@@ -757,7 +757,7 @@ namespace QUAVORIX.Admin
             cbService.Name = "cbService";
             cbService.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             cbService.Properties.PopupSizeable = true;
-            cbService.SearchMode = Components.DbSearchMode.StartsWith;
+            cbService.SearchMode = Components.DbSearchMode.Like;
             cbService.Size = new System.Drawing.Size(264, 20);
             cbService.TabIndex = 17;
             // 
@@ -782,7 +782,7 @@ namespace QUAVORIX.Admin
             edCode.LabelControl = lblCode;
             edCode.Location = new System.Drawing.Point(125, 11);
             edCode.Name = "edCode";
-            edCode.SearchMode = Components.DbSearchMode.Contains;
+            edCode.SearchMode = Components.DbSearchMode.Like;
             edCode.Size = new System.Drawing.Size(136, 20);
             edCode.TabIndex = 1;
             // 
@@ -807,7 +807,7 @@ namespace QUAVORIX.Admin
             edDescription.LabelControl = lblDescription;
             edDescription.Location = new System.Drawing.Point(125, 53);
             edDescription.Name = "edDescription";
-            edDescription.SearchMode = Components.DbSearchMode.Contains;
+            edDescription.SearchMode = Components.DbSearchMode.Like;
             edDescription.Size = new System.Drawing.Size(343, 20);
             edDescription.TabIndex = 4;
             // 
@@ -856,8 +856,8 @@ namespace QUAVORIX.Admin
             // 
             grdOperatorTableGroups.CanMerge = true;
             grdOperatorTableGroups.ChildGrids = new Components.DbGrid[] { };
-            grdOperatorTableGroups.DbColumns.AddRange(new Components.GridColumnData[] { new Components.GridColumnData("TABLE_GROUP_ID", "Group", new[] { "SELECT groups.id, CAST(groups.code AS VARCHAR(30))||' '||groups.description", "FROM table_groups groups", "!!VisibilityChildFilter", "ORDER BY groups.code" }, Components.DbSearchMode.StartsWith),
-                                                               new Components.GridColumnData("TEMPORARY_OPERGROUP", "Temp.", null, Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, default(Components.ColumnModes), null, System.Drawing.Color.Red) });
+            grdOperatorTableGroups.DbColumns.AddRange(new Components.GridColumnData[] { new Components.GridColumnData("TABLE_GROUP_ID", "Group", new[] { "SELECT groups.id, CAST(groups.code AS VARCHAR(30))||' '||groups.description", "FROM table_groups groups", "!!VisibilityChildFilter", "ORDER BY groups.code" }, Components.DbSearchMode.Like),
+                                                               new Components.GridColumnData("TEMPORARY_OPERGROUP", "Temp.", null, Components.DbSearchMode.None, null, "", null, false, int.MaxValue, default(Components.ColumnModes), null, System.Drawing.Color.Red) });
             grdOperatorTableGroups.DbController = dbController;
             grdOperatorTableGroups.DbTableName = "OPERATOR_TABLEGROUPS";
             grdOperatorTableGroups.EmbeddedNavigator.CustomButtons.AddRange(new DevExpress.XtraEditors.NavigatorCustomButton[] { new DevExpress.XtraEditors.NavigatorCustomButton(-1, 12, true, true, "Export grid data", "export") });
@@ -934,7 +934,7 @@ namespace QUAVORIX.Admin
 
         private void OperatorsForm_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
         {
-            ApplySpecialSortToSearchGrid("CODE", Components.DbSortMode.ByNumber);
+            ApplySpecialSortToSearchGrid("CODE", Components.DbSortMode.Alphanumeric);
         }
     }
 }

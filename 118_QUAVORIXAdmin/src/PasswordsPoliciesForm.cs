@@ -188,7 +188,7 @@ namespace QUAVORIX.Admin
         {
             // Replaces the search statement's ascending ORDER BY code with descending order by
             // CODE in the grid.
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Descending);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         #region Component Designer generated code
@@ -314,7 +314,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(166, 71);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByFirstCharacterCaseInsensitive;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(331, 20);
             this.edDescription.TabIndex = 2;
             // 
@@ -342,7 +342,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(166, 32);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByFirstCharacterCaseInsensitive;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 

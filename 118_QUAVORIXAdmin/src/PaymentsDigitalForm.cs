@@ -156,7 +156,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point(152, 60);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EqualsText;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
 			this.edDescription.Size = new System.Drawing.Size(330, 20);
 			this.edDescription.TabIndex = 3;
 			// 
@@ -167,7 +167,7 @@ namespace QUAVORIX.Admin
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point(152, 30);
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BeginsWith;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(88, 20);
 			this.edCode.TabIndex = 1;
 			// 
@@ -197,7 +197,7 @@ namespace QUAVORIX.Admin
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BeginsWith;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(330, 20);
 			this.cbVisibilityCriteria.TabIndex = 5;
 			this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -256,7 +256,7 @@ namespace QUAVORIX.Admin
 			this.cbPayment.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.BeginsWith;
+			this.cbPayment.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbPayment.Size = new System.Drawing.Size(330, 20);
 			this.cbPayment.TabIndex = 8;
 			this.cbPayment.ToOpenFormName = null;
@@ -327,7 +327,7 @@ namespace QUAVORIX.Admin
 		{
 			// Sorts the search grid's CODE column as text, so codes keep the same text order as
 			// the ORDER BY defs.code in the search statement.
-			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.ByText);
+			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
 		}
 
 		#endregion

@@ -266,7 +266,7 @@ SELECT count(*) num_entries FROM withdrawal_items WHERE payment_id = {record.ID}
         private void PaymentsForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
         {
             // Codes are sorted as text, so "10" sorts before "9".
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.NONNUMERICAL);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         protected override void Dispose(bool disposing)
@@ -405,7 +405,7 @@ SELECT count(*) num_entries FROM withdrawal_items WHERE payment_id = {record.ID}
             this.edCode.Name = "edCode";
             this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
             this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.STARTS;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(136, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -416,7 +416,7 @@ SELECT count(*) num_entries FROM withdrawal_items WHERE payment_id = {record.ID}
             this.edNotes.LabelControl = this.lblNotes;
             this.edNotes.Location = new System.Drawing.Point(125, 75);
             this.edNotes.Name = "edNotes";
-            this.edNotes.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.STARTS;
+            this.edNotes.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edNotes.Size = new System.Drawing.Size(264, 20);
             this.edNotes.TabIndex = 6;
             // 
@@ -447,7 +447,7 @@ SELECT count(*) num_entries FROM withdrawal_items WHERE payment_id = {record.ID}
             this.chkIsValid.Properties.Appearance.Options.UseBackColor = true;
             this.chkIsValid.Properties.Appearance.Options.UseFont = true;
             this.chkIsValid.Properties.Caption = "Valid";
-            this.chkIsValid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.FULL;
+            this.chkIsValid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkIsValid.Size = new System.Drawing.Size(108, 20);
             this.chkIsValid.TabIndex = 2;
             // 
@@ -637,7 +637,7 @@ SELECT count(*) num_entries FROM withdrawal_items WHERE payment_id = {record.ID}
             this.medDescription.LabelControl = this.lblDescription;
             this.medDescription.Location = new System.Drawing.Point(125, 45);
             this.medDescription.Name = "medDescription";
-            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.STARTS;
+            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medDescription.Size = new System.Drawing.Size(264, 20);
             this.medDescription.TabIndex = 4;
             // 

@@ -138,7 +138,7 @@ namespace QUAVORIX.Admin
             new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Shop", new string[] {
                         "SELECT s.id, s.code, s.description ",
                         "FROM shops s",
-                        "ORDER BY s.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, false, QUAVORIX.Admin.Components.DbSortMode.Descending),
+                        "ORDER BY s.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("TILL_ID", "Till", new string[] {
                         "SELECT tl.id, tl.code, tl.description",
                         "FROM tills tl",
@@ -146,7 +146,7 @@ namespace QUAVORIX.Admin
                         "Till code",
                         "Till description",
                         "Shop code",
-                        "Shop description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, false, QUAVORIX.Admin.Components.DbSortMode.Descending)});
+                        "Shop description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdTills.DbController = this.dbController;
             this.grdTills.DbTableName = "PERSISTENCE_TILLS";
             this.grdTills.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -196,7 +196,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Location = new System.Drawing.Point(169, 98);
             this.edDescription.Margin = new System.Windows.Forms.Padding(2);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(507, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -224,7 +224,7 @@ namespace QUAVORIX.Admin
             this.edCode.Location = new System.Drawing.Point(169, 36);
             this.edCode.Margin = new System.Windows.Forms.Padding(2);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(205, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -266,17 +266,17 @@ namespace QUAVORIX.Admin
             this.grdCouchDb.CanMerge = false;
             this.grdCouchDb.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdCouchDb.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("SERVICE_IP", "IP Address", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("SERVICE_PORT", "Port", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("INSTANCE_NAME", "Instance name", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("PORT_HTTPD", "Port (secondary)", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, false, QUAVORIX.Admin.Components.DbSortMode.None),
+            new QUAVORIX.Admin.Components.GridColumnData("SERVICE_IP", "IP Address", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("SERVICE_PORT", "Port", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("INSTANCE_NAME", "Instance name", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("PORT_HTTPD", "Port (secondary)", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("OWNER_TILL_ID", "Owner till", new string[] {
                         "SELECT t9.id, t9.code, t9.description",
                         "FROM tills t9",
-                        "ORDER BY t9.code"}, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", new string[] {
+                        "ORDER BY t9.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", new string[] {
                         "Till code",
-                        "Till description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, false, QUAVORIX.Admin.Components.DbSortMode.Descending),
-            new QUAVORIX.Admin.Components.GridColumnData("APPLICATION_PATH", "Application path", null, QUAVORIX.Admin.Components.DbSearchMode.Contains, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EditableValue, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        "Till description"}, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("APPLICATION_PATH", "Application path", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdCouchDb.DbController = this.dbController;
             this.grdCouchDb.DbTableName = "PERSISTENCE_COUCHDB";
             this.grdCouchDb.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -232,7 +232,7 @@ namespace QUAVORIX.Admin
         private void PersistenceDefinitionsForm_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, GridView vwSearch)
         {
             // The search grid lists definitions by code, newest codes first.
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Descending);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         #endregion

@@ -543,7 +543,7 @@ namespace QUAVORIX.Admin
             this.cbPluginSet.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbPluginSet.Properties.PopupSizeable = true;
-            this.cbPluginSet.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchInAll;
+            this.cbPluginSet.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbPluginSet.Size = new System.Drawing.Size(285, 20);
             this.cbPluginSet.TabIndex = 33;
             // 

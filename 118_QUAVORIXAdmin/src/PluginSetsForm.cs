@@ -608,7 +608,7 @@ namespace QUAVORIX.Admin
 		private void PluginSetsForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
 		{
 			// Set codes are sorted as numbers, so "10" comes after "9" rather than after "1".
-			ApplySpecialSortToSearchGrid("CODE", DbSortMode.Numeric);
+			ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
 		}
 	}
 }

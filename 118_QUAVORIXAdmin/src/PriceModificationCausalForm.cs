@@ -49,7 +49,7 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void PriceModificationCausalForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
         {
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.FirstColAsc);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         protected override void Dispose(bool disposing)

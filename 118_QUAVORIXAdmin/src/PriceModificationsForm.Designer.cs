@@ -162,8 +162,8 @@ namespace QUAVORIX.Admin
             this.grdArticlePriceModifications.CanMerge = false;
             this.grdArticlePriceModifications.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdArticlePriceModifications.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE", "Modification date", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE_TO", "Modification date to", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE", "Modification date", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE_TO", "Modification date to", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_ID", "Article", new string[] {
                         "SELECT a.id,",
                         "a.code, ",
@@ -179,11 +179,11 @@ namespace QUAVORIX.Admin
                             "parent_id = a.id)",
                         "WHERE 1 = 1",
                         "!!VisibilityChildFilter",
-                        "ORDER BY a.code"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
+                        "ORDER BY a.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("UOM_UNIT_ID", "Unit of measure", new string[] {
                         "SELECT uom_units.id, uom_units.display_description",
                         "FROM uom_units",
-                        "ORDER BY uom_units.is_default, uom_units.factor"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                        "ORDER BY uom_units.is_default, uom_units.factor"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                         "SELECT pl.id,",
                         "pl.code,",
@@ -194,13 +194,13 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_pricelevels lslpl ON (lslpl.field_name = \'DESCRIPTION\' AND lslpl.language_id = !!MainLanguageID AND lsl" +
                             "pl.parent_id = pl.id)",
                         "WHERE 1=1",
-                        "!!VisibilityChildFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "Reference price", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
-            new QUAVORIX.Admin.Components.GridColumnData("CURRPRICE", "Current price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, new string[] {
+                        "!!VisibilityChildFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "Reference price", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("CURRPRICE", "Current price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
                         "(select prices.price from prices where prices.article_id = a.id",
                         "and prices.pricelevel_id = price_modifications.pricelevel_id and COALESCE(prices.uom_unit_id, 0) = COALESCE(price_m" +
-                            "odifications.uom_unit_id, 0)) currprice"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, true, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("NEW_FORMULA", "New formula", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                            "odifications.uom_unit_id, 0)) currprice"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NEW_FORMULA", "New formula", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICE_MOD_CAUSAL_ID", "Modification causal", new string[] {
                         "SELECT ",
                         "pmc.id,",
@@ -212,11 +212,11 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_price_mod_causals lslpc ON (lslpc.field_name = \'DESCRIPTION\' AND lslpc.language_id = !!MainLanguageID AN" +
                             "D lslpc.parent_id = pmc.id)",
                         "WHERE 1=1",
-                        "ORDER BY pmc.code"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
-            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
-                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Virtual, true, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("READONLY_PRICELEVEL", "", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
-                        "READONLY_PRICELEVEL"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Virtual, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                        "ORDER BY pmc.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
+                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("READONLY_PRICELEVEL", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
+                        "READONLY_PRICELEVEL"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdArticlePriceModifications.DbController = this.dbController;
             this.grdArticlePriceModifications.DbTableName = "PRICE_MODIFICATIONS";
             this.grdArticlePriceModifications.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -284,8 +284,8 @@ namespace QUAVORIX.Admin
             this.grdMenuPriceModifications.CanMerge = false;
             this.grdMenuPriceModifications.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdMenuPriceModifications.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE", "Modification date", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE_TO", "Modification date to", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE", "Modification date", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MODIFICATION_DATE_TO", "Modification date to", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("MENU_ID", "Menu", new string[] {
                         "SELECT m.id,",
                         "m.code,",
@@ -298,7 +298,7 @@ namespace QUAVORIX.Admin
                         "WHERE m.menu_type in (1,3)",
                         "AND m.is_valid=1 ",
                         "!!VisibilityChildFilter",
-                        "ORDER BY m.code"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
+                        "ORDER BY m.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                         "SELECT pl.id,",
                         "pl.code,",
@@ -309,15 +309,15 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_pricelevels lslplm ON (lslplm.field_name = \'DESCRIPTION\' AND lslplm.language_id = !!MainLanguageID AND " +
                             "lslplm.parent_id = pl.id)",
                         "WHERE 1=1",
-                        "!!VisibilityChildFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "Reference price", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
-            new QUAVORIX.Admin.Components.GridColumnData("CURRPRICE", "Current Price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, new string[] {
+                        "!!VisibilityChildFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "Reference price", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("CURRPRICE", "Current Price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
                         "(select menu_prices.price from menu_prices where menu_prices.menu_id = m.id",
-                        "and menu_prices.pricelevel_id = menu_price_modifications.pricelevel_id) currprice"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, true, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
-                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Virtual, true, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("READONLY_PRICELEVEL", "", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
-                        "READONLY_PRICELEVEL"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Virtual, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                        "and menu_prices.pricelevel_id = menu_price_modifications.pricelevel_id) currprice"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
+                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("READONLY_PRICELEVEL", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
+                        "READONLY_PRICELEVEL"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdMenuPriceModifications.DbController = this.dbController;
             this.grdMenuPriceModifications.DbTableName = "MENU_PRICE_MODIFICATIONS";
             this.grdMenuPriceModifications.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -736,7 +736,7 @@ namespace QUAVORIX.Admin
             this.clbPriceLevel.Location = new System.Drawing.Point(2, 131);
             this.clbPriceLevel.Name = "clbPriceLevel";
             this.clbPriceLevel.Nullable = false;
-            this.clbPriceLevel.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Local;
+            this.clbPriceLevel.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.clbPriceLevel.ShowSearchEdit = true;
             this.clbPriceLevel.Size = new System.Drawing.Size(313, 169);
             this.clbPriceLevel.TabIndex = 10;
@@ -825,7 +825,7 @@ namespace QUAVORIX.Admin
             | System.Windows.Forms.AnchorStyles.Right)));
             this.edRoundFactor.DbController = null;
             this.edRoundFactor.DbFieldName = null;
-            this.edRoundFactor.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Number2DigitForFloats;
+            this.edRoundFactor.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edRoundFactor.EditValue = "";
             this.edRoundFactor.Location = new System.Drawing.Point(113, 54);
             this.edRoundFactor.Name = "edRoundFactor";
@@ -909,7 +909,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_menus lslm ON (lslm.field_name = \'DESCRIPTION\' AND lslm.language_id = !!MainLanguageID AND lslm.parent_i" +
                             "d = m.id)",
                         "WHERE 1 = 1",
-                        "ORDER BY m.code"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
+                        "ORDER BY m.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                         "SELECT ",
                         "pl.id,",
@@ -919,13 +919,13 @@ namespace QUAVORIX.Admin
                             " lolplm.parent_id = pl.id)",
                         "LEFT JOIN lan_pricelevels lslplm ON (lslplm.field_name = \'DESCRIPTION\' AND lslplm.language_id = !!MainLanguageID AND l" +
                             "slplm.parent_id = pl.id)",
-                        "WHERE 1=1"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
-            new QUAVORIX.Admin.Components.GridColumnData("CURRENT_PRICE", "Current price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, new string[] {
-                        "null current_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, new string[] {
-                        "CAST(null AS NUMERIC(10,2)) new_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
-                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Virtual, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                        "WHERE 1=1"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("CURRENT_PRICE", "Current price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "null current_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "CAST(null AS NUMERIC(10,2)) new_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
+                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdMenuPriceWizard.DbController = null;
             this.grdMenuPriceWizard.DbTableName = "MENU_PRICE_MODIFICATIONS";
             this.grdMenuPriceWizard.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -992,7 +992,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_articles lssa ON (lssa.field_name = \'SHORT_DESCRIPTION\'  AND lssa.language_id = !!MainLanguageID AND lssa" +
                             ".parent_id = a.id)",
                         "WHERE 1 = 1",
-                        "ORDER BY a.code"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
+                        "ORDER BY a.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
                         "SELECT ",
                         "pl.id,",
@@ -1002,13 +1002,13 @@ namespace QUAVORIX.Admin
                             "pl.parent_id = pl.id)",
                         "LEFT JOIN lan_pricelevels lslpl ON (lslpl.field_name = \'DESCRIPTION\' AND lslpl.language_id = !!MainLanguageID AND lslpl" +
                             ".parent_id = pl.id)",
-                        "WHERE 1=1"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
-            new QUAVORIX.Admin.Components.GridColumnData("CURRENT_PRICE", "Current price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, new string[] {
-                        "null current_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, new string[] {
-                        "CAST(null AS NUMERIC(10,2)) new_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Calculated, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("NEW_FORMULA", "New formula", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, new string[] {
-                        "\' \' new_formula"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                        "WHERE 1=1"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("CURRENT_PRICE", "Current price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "null current_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NEW_PRICE", "New price", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "CAST(null AS NUMERIC(10,2)) new_price"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NEW_FORMULA", "New formula", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "\' \' new_formula"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PRICE_MOD_CAUSAL_ID", "Modification causal", new string[] {
                         "SELECT ",
                         "pmc.id,",
@@ -1020,10 +1020,10 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_price_mod_causals lslpc ON (lslpc.field_name = \'DESCRIPTION\' AND lslpc.language_id = !!MainLanguageID AN" +
                             "D lslpc.parent_id = pmc.id)",
                         "WHERE 1=1",
-                        "ORDER BY pmc.code"}, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Public, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Common, false, QUAVORIX.Admin.Components.DbSortMode.Custom),
-            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
-                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Virtual, true, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("UOM_UNIT_ID", "", null, QUAVORIX.Admin.Components.DbSearchMode.Local, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Virtual, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                        "ORDER BY pmc.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("READONLY", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, new string[] {
+                        "READONLY"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("UOM_UNIT_ID", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdArticlePriceWizard.DbController = null;
             this.grdArticlePriceWizard.DbTableName = "PRICE_MODIFICATIONS";
             this.grdArticlePriceWizard.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -157,7 +157,7 @@ namespace QUAVORIX.Admin
             this.edCode.Name = "edCode";
             this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
             this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-            this.edCode.SearchMode = DbSearchMode.StandardSearch;
+            this.edCode.SearchMode = DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(136, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -168,7 +168,7 @@ namespace QUAVORIX.Admin
             this.edNotes.LabelControl = this.lblNotes;
             this.edNotes.Location = new System.Drawing.Point(138, 140);
             this.edNotes.Name = "edNotes";
-            this.edNotes.SearchMode = DbSearchMode.ExtendedSearch;
+            this.edNotes.SearchMode = DbSearchMode.Like;
             this.edNotes.Size = new System.Drawing.Size(264, 20);
             this.edNotes.TabIndex = 9;
             // 
@@ -275,7 +275,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = DbSearchMode.StandardSearch;
+            this.cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(264, 20);
             this.cbVisibilityCriteria.TabIndex = 5;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -343,7 +343,7 @@ namespace QUAVORIX.Admin
             this.medDescription.LabelControl = this.lblDescription;
             this.medDescription.Location = new System.Drawing.Point(138, 51);
             this.medDescription.Name = "medDescription";
-            this.medDescription.SearchMode = DbSearchMode.ExtendedSearch;
+            this.medDescription.SearchMode = DbSearchMode.Like;
             this.medDescription.Size = new System.Drawing.Size(264, 20);
             this.medDescription.TabIndex = 3;
             // 
@@ -433,7 +433,7 @@ namespace QUAVORIX.Admin
             this.cbGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroup.SearchMode = DbSearchMode.StandardSearch;
+            this.cbGroup.SearchMode = DbSearchMode.Like;
             this.cbGroup.Size = new System.Drawing.Size(264, 20);
             this.cbGroup.TabIndex = 21;
             this.cbGroup.ToOpenFormName = "GroupsForm";

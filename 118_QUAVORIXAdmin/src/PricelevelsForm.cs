@@ -99,8 +99,8 @@ namespace QUAVORIX.Admin
             // dbController_CustomizeSearch adds its own condition for compatible visibilities
             // instead.
             cbVisibilityCriteria.SearchMode = chkExtendedSearch.Checked
-                                                  ? DbSearchMode.NoSearch
-                                                  : DbSearchMode.StandardSearch;
+                                                  ? DbSearchMode.None
+                                                  : DbSearchMode.Like;
         }       
 
         private void dbController_CustomizeSearch(SqlParser sql)

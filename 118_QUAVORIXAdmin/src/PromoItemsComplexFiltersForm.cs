@@ -432,7 +432,7 @@ namespace QUAVORIX.Admin
             this.edCode.Location = new System.Drawing.Point(142, 16);
             this.edCode.Margin = new System.Windows.Forms.Padding(2);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(116, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -460,7 +460,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Location = new System.Drawing.Point(142, 43);
             this.edDescription.Margin = new System.Windows.Forms.Padding(2);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Match;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edDescription.Size = new System.Drawing.Size(330, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -618,7 +618,7 @@ namespace QUAVORIX.Admin
             this.cbGroupD.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroupD.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbGroupD.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbGroupD.Size = new System.Drawing.Size(278, 20);
             this.cbGroupD.TabIndex = 11;
             this.cbGroupD.ToOpenFormName = null;
@@ -662,7 +662,7 @@ namespace QUAVORIX.Admin
             this.cbGroupC.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroupC.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbGroupC.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbGroupC.Size = new System.Drawing.Size(278, 20);
             this.cbGroupC.TabIndex = 9;
             this.cbGroupC.ToOpenFormName = null;
@@ -706,7 +706,7 @@ namespace QUAVORIX.Admin
             this.cbGroupB.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroupB.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbGroupB.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbGroupB.Size = new System.Drawing.Size(278, 20);
             this.cbGroupB.TabIndex = 7;
             this.cbGroupB.ToOpenFormName = null;
@@ -750,7 +750,7 @@ namespace QUAVORIX.Admin
             this.cbGroupA.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbGroupA.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbGroupA.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbGroupA.Size = new System.Drawing.Size(278, 20);
             this.cbGroupA.TabIndex = 5;
             this.cbGroupA.ToOpenFormName = null;
@@ -789,7 +789,7 @@ namespace QUAVORIX.Admin
                         "a.code, ",
                         "a.description AS description",
                         "FROM custom_attr_cases a  ",
-                        "ORDER BY a.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.FixedWidth, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DatabaseType, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric)});
+                        "ORDER BY a.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric)});
             this.grdItemFilterAttributes.DbController = this.dbController;
             this.grdItemFilterAttributes.DbTableName = "PROMO_COMPLEX_FILTER_CASES";
             this.grdItemFilterAttributes.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -836,7 +836,7 @@ namespace QUAVORIX.Admin
                         "abc.id,",
                         "abc.code,",
                         "abc.description from abc ",
-                        "WHERE 1=1 ORDER BY abc.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.FixedWidth, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.DatabaseType, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric)});
+                        "WHERE 1=1 ORDER BY abc.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric)});
             this.grdItemFilterAbc.DbController = this.dbController;
             this.grdItemFilterAbc.DbTableName = "PROMO_COMPLEX_FILTER_ABC";
             this.grdItemFilterAbc.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -908,7 +908,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Custom attributes", 2, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Abc", 3, -1)});
             this.cbPromoItemComplexFilterType.Properties.PopupSizeable = true;
-            this.cbPromoItemComplexFilterType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbPromoItemComplexFilterType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbPromoItemComplexFilterType.Size = new System.Drawing.Size(330, 20);
             this.cbPromoItemComplexFilterType.TabIndex = 8;
             this.cbPromoItemComplexFilterType.EditValueChanged += new System.EventHandler(this.cbPromoItemComplexFilterType_EditValueChanged);

@@ -117,7 +117,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point(141, 59);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(206, 20);
 			this.edDescription.TabIndex = 3;
 			// 
@@ -143,7 +143,7 @@ namespace QUAVORIX.Admin
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point(141, 29);
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(206, 20);
 			this.edCode.TabIndex = 1;
 			// 
@@ -187,11 +187,11 @@ namespace QUAVORIX.Admin
 			this.grdPromotionImage.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdPromotionImage.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
 				new QUAVORIX.Admin.Components.GridColumnData("LANGUAGE", "Language", null, QUAVORIX.Admin.Components.DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
-							new QUAVORIX.Admin.Components.ComboItem(0, "Temp")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false),
-				new QUAVORIX.Admin.Components.GridColumnData("BITMAP_FILE", "Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false),
-				new QUAVORIX.Admin.Components.GridColumnData("PROMO_PICTURE_HEADER", "Header", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false),
-				new QUAVORIX.Admin.Components.GridColumnData("PROMO_PICTURE_FOOTER", "Footer", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false),
-				new QUAVORIX.Admin.Components.GridColumnData("FILE_CRC", "Actions", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false)});
+							new QUAVORIX.Admin.Components.ComboItem(0, "Temp")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false),
+				new QUAVORIX.Admin.Components.GridColumnData("BITMAP_FILE", "Image", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false),
+				new QUAVORIX.Admin.Components.GridColumnData("PROMO_PICTURE_HEADER", "Header", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false),
+				new QUAVORIX.Admin.Components.GridColumnData("PROMO_PICTURE_FOOTER", "Footer", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false),
+				new QUAVORIX.Admin.Components.GridColumnData("FILE_CRC", "Actions", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false)});
 			this.grdPromotionImage.DbController = this.dbController;
 			this.grdPromotionImage.DbTableName = "PROMO_PICTURE_DETAILS";
 			this.grdPromotionImage.ForeignKeyField = "PROMO_PICTURE_ID";

@@ -484,7 +484,7 @@ namespace QUAVORIX.Admin
 		private void PromotionsForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
 		{
 			// CODE sorts alphanumerically in the search grid.
-			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.AlphaNumeric);
+			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
 		}
 		#endregion
 

@@ -46,7 +46,7 @@ namespace QUAVORIX.Admin
             this.edVariableBarcodeFixedPart.LabelControl = this.lblVariableBarcodeFixedPart;
             this.edVariableBarcodeFixedPart.Location = new System.Drawing.Point(208, 30);
             this.edVariableBarcodeFixedPart.Name = "edVariableBarcodeFixedPart";
-            this.edVariableBarcodeFixedPart.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Digits;
+            this.edVariableBarcodeFixedPart.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edVariableBarcodeFixedPart.Size = new System.Drawing.Size(146, 20);
             this.edVariableBarcodeFixedPart.TabIndex = 3;
             this.chkVariableBarcode.DbController = this.dbController;
@@ -65,7 +65,7 @@ namespace QUAVORIX.Admin
             this.grpBarcodes.Text = "Promotion barcodes";
             this.grdActivationBarcodes.CanMerge = false;
             this.grdActivationBarcodes.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
-            this.grdActivationBarcodes.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] { new QUAVORIX.Admin.Components.GridColumnData("ACTIVATION_BARCODE", "Barcode", null, QUAVORIX.Admin.Components.DbSearchMode.ExactMatch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.DateTime), new QUAVORIX.Admin.Components.GridColumnData("DESCRIPTION", "Label", null, QUAVORIX.Admin.Components.DbSearchMode.SearchContains, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.DateTime) });
+            this.grdActivationBarcodes.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] { new QUAVORIX.Admin.Components.GridColumnData("ACTIVATION_BARCODE", "Barcode", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default), new QUAVORIX.Admin.Components.GridColumnData("DESCRIPTION", "Label", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default) });
             this.grdActivationBarcodes.DbController = this.dbController;
             this.grdActivationBarcodes.DbTableName = "PROMOTION_BARCODES";
             this.grdActivationBarcodes.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -131,7 +131,7 @@ namespace QUAVORIX.Admin
 			this.cbGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+			this.cbGroup.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
 			this.cbGroup.Size = new System.Drawing.Size(347, 20);
 			this.cbGroup.TabIndex = 15;
 			this.cbGroup.ToOpenFormName = "GroupsForm";
@@ -187,7 +187,7 @@ namespace QUAVORIX.Admin
 			this.medDescription.LabelControl = this.lblDescription;
 			this.medDescription.Location = new System.Drawing.Point(120, 43);
 			this.medDescription.Name = "medDescription";
-			this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.WhileTyping;
+			this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.medDescription.Size = new System.Drawing.Size(347, 20);
 			this.medDescription.TabIndex = 4;
 			// 
@@ -216,7 +216,7 @@ namespace QUAVORIX.Admin
 			this.chkIsValid.Location = new System.Drawing.Point(305, 13);
 			this.chkIsValid.Name = "chkIsValid";
 			this.chkIsValid.Properties.Caption = "Promotion valid";
-			this.chkIsValid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+			this.chkIsValid.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
 			this.chkIsValid.Size = new System.Drawing.Size(176, 20);
 			this.chkIsValid.TabIndex = 2;
 			// 
@@ -227,7 +227,7 @@ namespace QUAVORIX.Admin
 			this.edNotes2.LabelControl = this.lblNotes;
 			this.edNotes2.Location = new System.Drawing.Point(120, 103);
 			this.edNotes2.Name = "edNotes2";
-			this.edNotes2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.WhileTyping;
+			this.edNotes2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edNotes2.Size = new System.Drawing.Size(347, 20);
 			this.edNotes2.TabIndex = 7;
 			// 
@@ -255,7 +255,7 @@ namespace QUAVORIX.Admin
 			this.edNotes3.LabelControl = this.lblNotes;
 			this.edNotes3.Location = new System.Drawing.Point(120, 129);
 			this.edNotes3.Name = "edNotes3";
-			this.edNotes3.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.WhileTyping;
+			this.edNotes3.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edNotes3.Size = new System.Drawing.Size(347, 20);
 			this.edNotes3.TabIndex = 8;
 			// 
@@ -266,7 +266,7 @@ namespace QUAVORIX.Admin
 			this.edNotes1.LabelControl = this.lblNotes;
 			this.edNotes1.Location = new System.Drawing.Point(120, 78);
 			this.edNotes1.Name = "edNotes1";
-			this.edNotes1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.WhileTyping;
+			this.edNotes1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edNotes1.Size = new System.Drawing.Size(347, 20);
 			this.edNotes1.TabIndex = 6;
 			// 
@@ -277,7 +277,7 @@ namespace QUAVORIX.Admin
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point(120, 13);
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.WhileTyping;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(160, 20);
 			this.edCode.TabIndex = 1;
 			// 
@@ -339,7 +339,7 @@ namespace QUAVORIX.Admin
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(358, 20);
 			this.cbVisibilityCriteria.TabIndex = 1;
 			this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -371,9 +371,9 @@ namespace QUAVORIX.Admin
             new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Override date for shop", new string[] {
                         "SELECT shops.id,shops.code, shops.description",
                         "FROM shops",
-                        "!!ShopsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.DisplayText),
-            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value),
-            new QUAVORIX.Admin.Components.GridColumnData("VALID_TO", "Valid to", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value)});
+                        "!!ShopsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALID_TO", "Valid to", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdPromotionShopValidities.DbController = this.dbController;
 			this.grdPromotionShopValidities.DbTableName = "PROMOTION_SHOP_VALIDITIES";
 			this.grdPromotionShopValidities.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -411,9 +411,9 @@ namespace QUAVORIX.Admin
                 new QUAVORIX.Admin.Components.ComboItem(6, "Saturday"),
                 new QUAVORIX.Admin.Components.ComboItem(7, "Sunday"),
                 new QUAVORIX.Admin.Components.ComboItem(8, "Monday/Friday"),
-                new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value),
-            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "Start time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value),
-            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "End time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value)});
+                new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "Start time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "End time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdPromotionShopTimeVals.DbController = null;
 			this.grdPromotionShopTimeVals.DbTableName = "PROMOTION_SHOP_TIMEVALS";
 			this.grdPromotionShopTimeVals.EmbeddedNavigator.CustomButtons.AddRange(new DevExpress.XtraEditors.NavigatorCustomButton[] {
@@ -465,9 +465,9 @@ namespace QUAVORIX.Admin
                 new QUAVORIX.Admin.Components.ComboItem(6, "Saturday"),
                 new QUAVORIX.Admin.Components.ComboItem(7, "Sunday"),
                 new QUAVORIX.Admin.Components.ComboItem(8, "Monday/Friday"),
-                new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value),
-            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "Start time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value),
-            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "End time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.Value)});
+                new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "Start time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "End time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdPromotionDayValidities.DbController = this.dbController;
 			this.grdPromotionDayValidities.DbTableName = "PROMOTION_TIME_VALIDITIES";
 			this.grdPromotionDayValidities.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -673,7 +673,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_pricelevels lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.langu" +
                             "age_id = !!MainLanguageID AND lsl.parent_id = pl.id)",
                         "WHERE 1=1",
-                        "ORDER BY pl.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Auto, false, QUAVORIX.Admin.Components.DbSortMode.DisplayText)});
+                        "ORDER BY pl.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdPromotionPricelevelList.DbController = this.dbController;
 			this.grdPromotionPricelevelList.DbTableName = "PROMOTION_PRICELEVELS";
 			this.grdPromotionPricelevelList.Dock = System.Windows.Forms.DockStyle.Fill;

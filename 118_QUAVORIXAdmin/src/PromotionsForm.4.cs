@@ -63,7 +63,7 @@ namespace QUAVORIX.Admin
                                     "_category_id = grp_ctg.id",
                                 "  WHERE grp_ctg.id = g.group_category_id ",
                                 "      AND grp_ctg_itemtype.item_type_id = 17)",
-                                "ORDER BY g.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                                "ORDER BY g.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdPromotionGrpPriceLevelList.DbController = this.dbController;
             this.grdPromotionGrpPriceLevelList.DbTableName = "PROMOTION_GRPPRICELEVELS";
             this.grdPromotionGrpPriceLevelList.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -177,7 +177,7 @@ namespace QUAVORIX.Admin
                                     "uage_id = !!MainLanguageID AND lssa2.parent_id = articles.id)",
                                 "WHERE articles.is_valid=1",
                                 "!!VisibilityChildFilter",
-                                "ORDER BY articles.code"}, DbSearchMode.Lookup, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                                "ORDER BY articles.code"}, DbSearchMode.Like, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("MENU_ID", "Menu", new string[] {
                                 "SELECT ",
                                 "menus.id,",
@@ -190,7 +190,7 @@ namespace QUAVORIX.Admin
                                     "!!MainLanguageID AND lslm2.parent_id = menus.id)",
                                 "WHERE menus.is_valid=1",
                                 "!!VisibilityChildFilter",
-                                "ORDER BY menus.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                                "ORDER BY menus.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("GROUP_ID", "Group", new string[] {
                                 "SELECT ",
                                 "groups.id,",
@@ -201,12 +201,12 @@ namespace QUAVORIX.Admin
                                     "= !!CurrentLanguageID AND lolg2.parent_id = groups.id)",
                                 "LEFT JOIN lan_groups lslg2 ON (lslg2.field_name = \'DESCRIPTION\' AND lslg2.language_id = " +
                                     "!!MainLanguageID AND lslg2.parent_id = groups.id)",
-                                "WHERE 1=1"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("GROUP_LETTER", "abcd", null, DbSearchMode.Lookup, new QUAVORIX.Admin.Components.ComboItem[] {
+                                "WHERE 1=1"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("GROUP_LETTER", "abcd", null, DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                                 new QUAVORIX.Admin.Components.ComboItem(1, "A"),
                                 new QUAVORIX.Admin.Components.ComboItem(2, "B"),
                                 new QUAVORIX.Admin.Components.ComboItem(3, "C"),
-                                new QUAVORIX.Admin.Components.ComboItem(4, "D")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                                new QUAVORIX.Admin.Components.ComboItem(4, "D")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ITEM_COMPLEX_FILTER_ID", "Complex Filter", new string[] {
                                 "SELECT ",
                                 "filters.id,",
@@ -217,12 +217,12 @@ namespace QUAVORIX.Admin
                                     "1 .language_id = !!CurrentLanguageID AND lpcf1 .parent_id = filters.id)",
                                 "LEFT JOIN lan_promo_complex_filter lpcf2 ON (lpcf2.field_name = \'DESCRIPTION\' AND lpcf" +
                                     "2.language_id = !!MainLanguageID AND lpcf2.parent_id = filters.id)",
-                                "WHERE 1=1"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("ACTIVATION_ACTION", "Action", null, DbSearchMode.Lookup, new QUAVORIX.Admin.Components.ComboItem[] {
+                                "WHERE 1=1"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ACTIVATION_ACTION", "Action", null, DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                                 new QUAVORIX.Admin.Components.ComboItem(1, "New price"),
                                 new QUAVORIX.Admin.Components.ComboItem(2, "Amount discount"),
-                                new QUAVORIX.Admin.Components.ComboItem(3, "Percent discount")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("ACTION_AMOUNT", "Amount/Discount", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                                new QUAVORIX.Admin.Components.ComboItem(3, "Percent discount")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ACTION_AMOUNT", "Amount/Discount", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdPromotionSimpleActions.DbController = this.dbController;
             this.grdPromotionSimpleActions.DbTableName = "PROMOTION_SIMPLE_ACTIONS";
             this.grdPromotionSimpleActions.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -368,11 +368,11 @@ namespace QUAVORIX.Admin
             this.grdPromotionItemGroups.CanMerge = false;
             this.grdPromotionItemGroups.ChildGrids = new DbGrid[] { this.grdPromotionItems };
             this.grdPromotionItemGroups.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("CODE", "Item group ", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("NO_ITEM_MIX", "No item mix", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("FROM_QUANTITY", "From quantity", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("TO_QUANTITY", "To quantity", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("MIN_GROUP_AMOUNT", "Min.amount", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new QUAVORIX.Admin.Components.GridColumnData("CODE", "Item group ", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("NO_ITEM_MIX", "No item mix", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FROM_QUANTITY", "From quantity", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TO_QUANTITY", "To quantity", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MIN_GROUP_AMOUNT", "Min.amount", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdPromotionItemGroups.DbController = this.dbController;
             this.grdPromotionItemGroups.DbTableName = "PROMOTION_ITEM_GROUPS";
             this.grdPromotionItemGroups.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -399,9 +399,9 @@ namespace QUAVORIX.Admin
             this.grdPromotionItems.CanMerge = false;
             this.grdPromotionItems.ChildGrids = new DbGrid[] { };
             this.grdPromotionItems.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("EXCLUDED", "Excluded", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("MULTIPLIER", "Multiplier", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY", "Divisor", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+            new QUAVORIX.Admin.Components.GridColumnData("EXCLUDED", "Excluded", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MULTIPLIER", "Multiplier", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY", "Divisor", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_ID", "Article", new string[] {
                                 "SELECT ",
                                 "articles.id,",
@@ -419,12 +419,12 @@ namespace QUAVORIX.Admin
                                     "uage_id = !!MainLanguageID AND lssa1.parent_id = articles.id)",
                                 "WHERE articles.is_valid=1",
                                 "!!VisibilityChildFilter",
-                                "ORDER BY articles.code"}, DbSearchMode.Lookup, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("USE_WEIGHT", "Use weight", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                                "ORDER BY articles.code"}, DbSearchMode.Like, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("USE_WEIGHT", "Use weight", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("UOM_UNIT_ID", "UOM", new string[] {
                                 "SELECT uom_units.id, uom_units.display_description",
                                 "FROM uom_units",
-                                "ORDER BY uom_units.is_default, uom_units.factor"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                                "ORDER BY uom_units.is_default, uom_units.factor"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("MENU_ID", "Menu", new string[] {
                                 "SELECT ",
                                 "menus.id,",
@@ -437,7 +437,7 @@ namespace QUAVORIX.Admin
                                     "!!MainLanguageID AND lslm1.parent_id = menus.id)",
                                 "WHERE menus.is_valid=1",
                                 "!!VisibilityChildFilter",
-                                "ORDER BY menus.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                                "ORDER BY menus.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("GROUP_ID", "Group", new string[] {
                                 "SELECT ",
                                 "groups.id,",
@@ -449,12 +449,12 @@ namespace QUAVORIX.Admin
                                 "LEFT JOIN lan_groups lslg1 ON (lslg1.field_name = \'DESCRIPTION\' AND lslg1.language_id = " +
                                     "!!MainLanguageID AND lslg1.parent_id = groups.id)",
                                 "WHERE 1=1",
-                                "ORDER BY groups.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("GROUP_LETTER", "abcd", null, DbSearchMode.Lookup, new QUAVORIX.Admin.Components.ComboItem[] {
+                                "ORDER BY groups.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("GROUP_LETTER", "abcd", null, DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                                 new QUAVORIX.Admin.Components.ComboItem(1, "A"),
                                 new QUAVORIX.Admin.Components.ComboItem(2, "B"),
                                 new QUAVORIX.Admin.Components.ComboItem(3, "C"),
-                                new QUAVORIX.Admin.Components.ComboItem(4, "D")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                                new QUAVORIX.Admin.Components.ComboItem(4, "D")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ITEM_COMPLEX_FILTER_ID", "Complex Filter", new string[] {
                                 "SELECT ",
                                 "filters.id,",
@@ -465,7 +465,7 @@ namespace QUAVORIX.Admin
                                     "1 .language_id = !!CurrentLanguageID AND lpcf1 .parent_id = filters.id)",
                                 "LEFT JOIN lan_promo_complex_filter lpcf2 ON (lpcf2.field_name = \'DESCRIPTION\' AND lpcf" +
                                     "2.language_id = !!MainLanguageID AND lpcf2.parent_id = filters.id)",
-                                "WHERE 1=1"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                                "WHERE 1=1"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdPromotionItems.DbController = null;
             this.grdPromotionItems.DbTableName = "PROMOTION_ITEMS";
             this.grdPromotionItems.EmbeddedNavigator.CustomButtons.AddRange(new DevExpress.XtraEditors.NavigatorCustomButton[] {
@@ -525,7 +525,7 @@ namespace QUAVORIX.Admin
             this.grdPromotionActions.ChildGrids = new DbGrid[] {
                 };
             this.grdPromotionActions.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("ACTIVATION_ACTION", "Promotion action", null, DbSearchMode.Lookup, new QUAVORIX.Admin.Components.ComboItem[] {
+            new QUAVORIX.Admin.Components.GridColumnData("ACTIVATION_ACTION", "Promotion action", null, DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                                 new QUAVORIX.Admin.Components.ComboItem(1, "Force the given amount to items sold"),
                                 new QUAVORIX.Admin.Components.ComboItem(2, "Sell the cheapest item(s) at price or apply discount"),
                                 new QUAVORIX.Admin.Components.ComboItem(3, "Sell the most expensive item(s) at price or apply discount"),
@@ -535,9 +535,9 @@ namespace QUAVORIX.Admin
                                 new QUAVORIX.Admin.Components.ComboItem(7, "Offer the cheapest item(s)"),
                                 new QUAVORIX.Admin.Components.ComboItem(8, "Offer the most expensive item(s)"),
                                 new QUAVORIX.Admin.Components.ComboItem(9, "Print a promotion voucher"),
-                                new QUAVORIX.Admin.Components.ComboItem(actionPrintText, "Print a text")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("PROMOTED_AMOUNT", "Forced amount", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("FREE_ARTICLES", "Free items", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                                new QUAVORIX.Admin.Components.ComboItem(actionPrintText, "Print a text")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("PROMOTED_AMOUNT", "Forced amount", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FREE_ARTICLES", "Free items", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("DISCOUNT_ID", "Discount", new string[] {
                                 "SELECT ",
                                 "discounts.id,",
@@ -551,7 +551,7 @@ namespace QUAVORIX.Admin
                                 "WHERE discounts.is_valid=1",
                                 "AND discounts.stop_promotions=0",
                                 "!!VisibilityChildFilter",
-                                "ORDER BY discounts.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                                "ORDER BY discounts.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_ID", "Article", new string[] {
                                 "SELECT ",
                                 "articles.id,",
@@ -570,11 +570,11 @@ namespace QUAVORIX.Admin
                                 "WHERE articles.is_valid=1",
                                 "  AND articles.is_supplement=0",
                                 "!!VisibilityChildFilter",
-                                "ORDER BY articles.code"}, DbSearchMode.Lookup, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                                "ORDER BY articles.code"}, DbSearchMode.Like, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PROMOTION_ITEM_GROUP_ID", "Promo group", new string[] {
                                 "SELECT promotion_item_groups.id, promotion_item_groups.code",
                                 "FROM promotion_item_groups",
-                                "WHERE promotion_item_groups.promotion_id=0"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                                "WHERE promotion_item_groups.promotion_id=0"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_CAUSAL_ID", "Offer causal", new string[] {
                                 "SELECT ",
                                 "article_causals.id,",
@@ -585,19 +585,19 @@ namespace QUAVORIX.Admin
                                 "LEFT JOIN lan_article_causals lslac1 ON (lslac1.field_name = \'DESCRIPTION\' AND lslac1.lan" +
                                     "guage_id = !!MainLanguageID AND lslac1.parent_id = article_causals.id)",
                                 "WHERE article_causals.causal_type=1",
-                                "ORDER BY article_causals.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                                "ORDER BY article_causals.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("VOUCHER_PROMOTION_ID", "Barcode promo", new string[] {
                                 "SELECT promotions.id, promotions.code, promotions.description",
                                 "FROM promotions",
                                 "WHERE promotions.is_valid=1 ",
                                 "AND promotions.activation_mode=3",
                                 "!!VisibilityChildFilter",
-                                "ORDER BY promotions.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.Default),
-            new QUAVORIX.Admin.Components.GridColumnData("PROMOTION_TEXT", "Promotion text", null, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.SuggestedMemo, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                                "ORDER BY promotions.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("PROMOTION_TEXT", "Promotion text", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.MemoString, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PROMO_PICTURE_ID", "Picture", new string[] {
                                 "SELECT promo_pictures.id, promo_pictures.code, promo_pictures.description",
                                 "FROM promo_pictures",
-                                "ORDER BY promo_pictures.code"}, DbSearchMode.Lookup, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.None, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                                "ORDER BY promo_pictures.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdPromotionActions.DbController = this.dbController;
             this.grdPromotionActions.DbLanguageTableName = "LAN_PROMOTION_ACTIONS";
             this.grdPromotionActions.DbTableName = "PROMOTION_ACTIONS";

@@ -365,7 +365,7 @@ namespace QUAVORIX.Admin
                             "SELECT c.id,CAST(c.code AS VARCHAR(30))||\' \'||c.description",
                             "FROM companies c",
                             "!!VisibilityChildFilter",
-                            "ORDER BY c.code"}, QUAVORIX.Admin.Components.DbSearchMode.List, null, "No company", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                            "ORDER BY c.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "No company", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdCompanies.DbController = this.dbController;
             this.grdCompanies.DbTableName = "PROMOTION_COMPANIES";
             this.grdCompanies.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -412,10 +412,10 @@ namespace QUAVORIX.Admin
                             "LEFT JOIN lan_promotions lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = px.id)",
                             "WHERE px.is_valid=1",
                             "!!VisibilityChildFilter",
-                            "ORDER BY px.code"}, QUAVORIX.Admin.Components.DbSearchMode.ListWithSearch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.List),
-            new QUAVORIX.Admin.Components.GridColumnData("EXCLUSION_BEHAVIOR", "Behavior", null, QUAVORIX.Admin.Components.DbSearchMode.List, new QUAVORIX.Admin.Components.ComboItem[] {
+                            "ORDER BY px.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("EXCLUSION_BEHAVIOR", "Behavior", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                             new QUAVORIX.Admin.Components.ComboItem(1, "Exclude articles and menus"),
-                            new QUAVORIX.Admin.Components.ComboItem(2, "Block promotion")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.ComboBox, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                            new QUAVORIX.Admin.Components.ComboItem(2, "Block promotion")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdPromotionExclusions.DbController = this.dbController;
             this.grdPromotionExclusions.DbTableName = "PROMOTION_EXCLUSIONS";
             this.grdPromotionExclusions.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -465,7 +465,7 @@ namespace QUAVORIX.Admin
             new QUAVORIX.Admin.Components.GridColumnData("CONCEPT_STORE_ID", "ConceptStore", new string[] {
                             "SELECT CS.id, CS.code||\' \'||CS.description",
                             "FROM concept_stores CS",
-                            "ORDER BY CS.code"}, QUAVORIX.Admin.Components.DbSearchMode.List, null, "No concept store", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.List)});
+                            "ORDER BY CS.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "No concept store", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.PromotionConceptStoreList.DbController = this.dbController;
             this.PromotionConceptStoreList.DbTableName = "PROMOTION_CONCEPTSTORES";
             this.PromotionConceptStoreList.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -524,7 +524,7 @@ namespace QUAVORIX.Admin
             this.edActivationOrder.LabelControl = this.lblActivationOrder;
             this.edActivationOrder.Location = new System.Drawing.Point(487, 13);
             this.edActivationOrder.Name = "edActivationOrder";
-            this.edActivationOrder.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ListWithSearch;
+            this.edActivationOrder.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edActivationOrder.Size = new System.Drawing.Size(80, 20);
             this.edActivationOrder.TabIndex = 3;
             // 
@@ -560,7 +560,7 @@ namespace QUAVORIX.Admin
                             "LEFT JOIN lan_subsidies lol ON (lol.field_name = \'DESCRIPTION\' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = s.id)",
                             "LEFT JOIN lan_subsidies lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = s.id)",
                             "WHERE s.is_valid = 1 !!VisibilityChildFilter",
-                            "ORDER BY s.code"}, QUAVORIX.Admin.Components.DbSearchMode.List, null, "No subsidy", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
+                            "ORDER BY s.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "No subsidy", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdSubsidies.DbController = this.dbController;
             this.grdSubsidies.DbTableName = "PROMOTION_SUBSIDIES";
             this.grdSubsidies.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -602,7 +602,7 @@ namespace QUAVORIX.Admin
                             "SELECT c.id,c.code||\' \'||c.description",
                             "FROM cost_centers c",
                             "WHERE !!VisibilityChildFilter",
-                            "ORDER BY c.code"}, QUAVORIX.Admin.Components.DbSearchMode.List, null, "No cost center", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.List)});
+                            "ORDER BY c.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "No cost center", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdCostCenters.DbController = this.dbController;
             this.grdCostCenters.DbTableName = "PROMOTION_COST_CENTERS";
             this.grdCostCenters.EmbeddedNavigator.Buttons.Append.Visible = false;

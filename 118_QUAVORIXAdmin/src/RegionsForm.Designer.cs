@@ -847,8 +847,8 @@ namespace QUAVORIX.Admin
 			this.grdNoteAmounts.CanMerge = false;
 			this.grdNoteAmounts.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdNoteAmounts.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-			new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Note amount", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.None),
-			new QUAVORIX.Admin.Components.GridColumnData("IS_COIN", "Is coin", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Combination, false, DbSortMode.None)});
+			new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Note amount", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("IS_COIN", "Is coin", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
 			this.grdNoteAmounts.DbController = this.dbController;
 			this.grdNoteAmounts.DbTableName = "NOTE_AMOUNTS";
 			this.grdNoteAmounts.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1298,7 +1298,7 @@ namespace QUAVORIX.Admin
           "LEFT JOIN lan_payments lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pay.id)",
           "LEFT JOIN lan_payments lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",
           "WHERE pay.is_valid = 1",
-          "ORDER BY pay.code"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None)});
+          "ORDER BY pay.code"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
 			this.grdApplyForPayments.DbController = this.dbController;
 			this.grdApplyForPayments.DbTableName = "REGION_ROUNDED_PAYMENTS";
 			this.grdApplyForPayments.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1412,9 +1412,9 @@ namespace QUAVORIX.Admin
 			this.grdCurrencyRates.CanMerge = false;
 			this.grdCurrencyRates.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdCurrencyRates.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-			new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.None),
-			new QUAVORIX.Admin.Components.GridColumnData("LOCAL_VALUE", "Local value", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.None),
-			new QUAVORIX.Admin.Components.GridColumnData("CHANGE", "Change", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.None)});
+			new QUAVORIX.Admin.Components.GridColumnData("VALID_FROM", "Valid from", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("LOCAL_VALUE", "Local value", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+			new QUAVORIX.Admin.Components.GridColumnData("CHANGE", "Change", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
 			this.grdCurrencyRates.DbController = this.dbController;
 			this.grdCurrencyRates.DbTableName = "REGION_CURRENCY_RATES";
 			this.grdCurrencyRates.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1489,7 +1489,7 @@ namespace QUAVORIX.Admin
 					"LEFT JOIN lan_discounts lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = discounts.id)",
 					"LEFT JOIN lan_discounts lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = discounts.id)",
 					"WHERE 1= 1 ",
-					"ORDER BY discounts.code"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.Ascending)});
+					"ORDER BY discounts.code"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
 			this.grdRegionDiscountsOnNetPH.DbController = this.dbController;
 			this.grdRegionDiscountsOnNetPH.DbTableName = "REGION_DISCOUNTS";
 			this.grdRegionDiscountsOnNetPH.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1546,7 +1546,7 @@ namespace QUAVORIX.Admin
 					"tax_overrides.code,",
 					"tax_overrides.description",
           "FROM tax_overrides ",
-          "WHERE 1=1"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.Ascending)});
+          "WHERE 1=1"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
 			this.grdTaxesOverride.DbController = this.dbController;
 			this.grdTaxesOverride.DbTableName = "REGION_TAX_OVERRIDES";
 			this.grdTaxesOverride.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1599,7 +1599,7 @@ namespace QUAVORIX.Admin
           "FROM vats ",
           "LEFT JOIN lan_vats lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = vats.id)",
           "LEFT JOIN lan_vats lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = vats.id)",
-          "WHERE 1=1"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.Ascending)});
+          "WHERE 1=1"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
 			this.grdRegionTaxes.DbController = this.dbController;
 			this.grdRegionTaxes.DbTableName = "REGION_TAXES";
 			this.grdRegionTaxes.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1658,26 +1658,26 @@ namespace QUAVORIX.Admin
           "LEFT JOIN lan_payments lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",
           "WHERE 1 = 1 ",
           "AND pay.is_valid = 1",
-          "ORDER BY pay.code"}, DbSearchMode.AndLeadingAndTrailing, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT_INPUT", "Amount input", null, DbSearchMode.Exact, new ComboItem[] {
+          "ORDER BY pay.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT_INPUT", "Amount input", null, DbSearchMode.Equal, new ComboItem[] {
 				new ComboItem(1, "Calculate automatically"),
 				new ComboItem(2, "Ask with default"),
-				new ComboItem(3, "Ask without default")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("MIN_AMOUNT", "Minimum amount", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("MAX_AMOUNT", "Maximum amount", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_USE_MODE", "Payment use", null, DbSearchMode.Exact, new ComboItem[] {
+				new ComboItem(3, "Ask without default")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MIN_AMOUNT", "Minimum amount", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MAX_AMOUNT", "Maximum amount", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_USE_MODE", "Payment use", null, DbSearchMode.Equal, new ComboItem[] {
 				new ComboItem(0, "Multiple times and payments"),
 				new ComboItem(1, "One per transaction"),
-				new ComboItem(2, "Only this payment in transaction")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("OPEN_DRAWER", "Drawer management", null, DbSearchMode.Exact, new ComboItem[] {
+				new ComboItem(2, "Only this payment in transaction")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("OPEN_DRAWER", "Drawer management", null, DbSearchMode.Equal, new ComboItem[] {
 				new ComboItem(0, "Don't override drawer management"),
 				new ComboItem(1, "Force drawer opening"),
-				new ComboItem(2, "Don't open the drawer")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("ASK_SIGNATURE", "Ask signature", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("OVERTENDERING_ALLOWED", "Overtendering allowed", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("AUTHORIZATION_IMMEDIATE", "Authorization immediate", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("CAUSAL_REQUIRED", "Causal required", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("COMMENT_REQUIRED", "Comment required", null, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.None)});
+				new ComboItem(2, "Don't open the drawer")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ASK_SIGNATURE", "Ask signature", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("OVERTENDERING_ALLOWED", "Overtendering allowed", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("AUTHORIZATION_IMMEDIATE", "Authorization immediate", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("CAUSAL_REQUIRED", "Causal required", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("COMMENT_REQUIRED", "Comment required", null, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
 			this.grdRegionPaymentsOverride.DbController = this.dbController;
 			this.grdRegionPaymentsOverride.DbTableName = "REGION_PAYMENT_PARAMETERS";
 			this.grdRegionPaymentsOverride.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1871,7 +1871,7 @@ namespace QUAVORIX.Admin
 			this.chkPriceChangeByBookkeepingDate.Properties.Caption = "Use bookkeeping date for price changes";
 			this.chkPriceChangeByBookkeepingDate.Properties.GlyphAlignment = DevExpress.Utils.HorzAlignment.Default;
 			this.chkPriceChangeByBookkeepingDate.Properties.ValueGrayed = resources.GetObject("chkPriceChangeByBookkeepingDate.Properties.ValueGrayed");
-			this.chkPriceChangeByBookkeepingDate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AndLeadingAndTrailing;
+			this.chkPriceChangeByBookkeepingDate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.chkPriceChangeByBookkeepingDate.Size = new System.Drawing.Size(299, 20);
 			this.chkPriceChangeByBookkeepingDate.TabIndex = 2;
 			this.chkPriceChangeByBookkeepingDate.ToolTip = "The undefined state means that the system parameters value is used";
@@ -1887,7 +1887,7 @@ namespace QUAVORIX.Admin
 			this.chkDeleteAndResumeMultishop.Properties.AllowGrayed = true;
 			this.chkDeleteAndResumeMultishop.Properties.Caption = "Enable delete and resume functions multishop";
 			this.chkDeleteAndResumeMultishop.Properties.ValueGrayed = resources.GetObject("chkDeleteAndResumeMultishop.Properties.ValueGrayed");
-			this.chkDeleteAndResumeMultishop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AndLeadingAndTrailing;
+			this.chkDeleteAndResumeMultishop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.chkDeleteAndResumeMultishop.Size = new System.Drawing.Size(314, 20);
 			this.chkDeleteAndResumeMultishop.TabIndex = 1;
 			this.chkDeleteAndResumeMultishop.ToolTip = "The undefined state means that the system parameters value is used";
@@ -1902,7 +1902,7 @@ namespace QUAVORIX.Admin
 			this.chkSaveSerializedTrans.Properties.AllowGrayed = true;
 			this.chkSaveSerializedTrans.Properties.Caption = "Save serialized transactions";
 			this.chkSaveSerializedTrans.Properties.ValueGrayed = resources.GetObject("chkSaveSerializedTrans.Properties.ValueGrayed");
-			this.chkSaveSerializedTrans.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AndLeadingAndTrailing;
+			this.chkSaveSerializedTrans.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.chkSaveSerializedTrans.Size = new System.Drawing.Size(225, 20);
 			this.chkSaveSerializedTrans.TabIndex = 0;
 			this.chkSaveSerializedTrans.ToolTip = "The undefined state means that the system parameters value is used";
@@ -1939,7 +1939,7 @@ namespace QUAVORIX.Admin
 			this.cbTaxfreeList.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
 			this.cbTaxfreeList.Properties.PopupSizeable = true;
-			this.cbTaxfreeList.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AndLeadingAndTrailing;
+			this.cbTaxfreeList.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbTaxfreeList.Size = new System.Drawing.Size(230, 20);
 			this.cbTaxfreeList.TabIndex = 2;
 			// 
@@ -1952,7 +1952,7 @@ namespace QUAVORIX.Admin
 			this.edCode.Name = "edCode";
 			this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
 			this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AndLeadingAndTrailing;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(104, 20);
 			this.edCode.TabIndex = 1;
 			// 
@@ -1978,7 +1978,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point(123, 41);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AndLeading;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(248, 20);
 			this.edDescription.TabIndex = 3;
 			// 
@@ -2013,7 +2013,7 @@ namespace QUAVORIX.Admin
 			this.cbOwnerRegion.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbOwnerRegion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.AndLeadingAndTrailing;
+			this.cbOwnerRegion.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.cbOwnerRegion.Size = new System.Drawing.Size(248, 20);
 			this.cbOwnerRegion.TabIndex = 5;
 			this.cbOwnerRegion.ToOpenFormName = null;

@@ -321,32 +321,32 @@ namespace QUAVORIX.Admin
                         "SELECT report_ss_recip_groups.id, report_ss_recip_groups.code, report_ss_recip_groups.description",
                         "FROM report_ss_recip_groups",
                         "WHERE",
-                        "ORDER BY report_ss_recip_groups.code"}, DbSearchMode.Combo, null, "", new string[] {
+                        "ORDER BY report_ss_recip_groups.code"}, DbSearchMode.Like, null, "", new string[] {
                         "code",
-                        "description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Default),
+                        "description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
                 new GridColumnData("SCHED_GROUP_ID", "Scheduling", new string[] {
                         "SELECT report_ss_sched_groups.id, report_ss_sched_groups.code, report_ss_sched_groups.description",
                         "FROM report_ss_sched_groups",
                         "WHERE",
-                        "ORDER BY report_ss_sched_groups.code"}, DbSearchMode.Combo, null, "", new string[] {
+                        "ORDER BY report_ss_sched_groups.code"}, DbSearchMode.Like, null, "", new string[] {
                         "code",
-                        "description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Default),
-                new GridColumnData("REPORT_NAME", "Report name", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.Default),
-                new GridColumnData("REPORT_TYPE", "Report type", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.ReadOnly, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Default, false, DbSortMode.Default),
+                        "description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("REPORT_NAME", "Report name", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("REPORT_TYPE", "Report type", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
                 new GridColumnData("PARAMETERS_ID", "Parameter Set", new string[] {
                         "SELECT ad_report_parameters.id, ad_report_parameters.description",
                         "FROM ad_report_parameters",
                         "WHERE",
-                        "ORDER BY ad_report_parameters.description"}, DbSearchMode.Combo, null, "", new string[] {
-                        "description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Default),
-                new GridColumnData("IS_FILTERED", "Additional filter shop", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.CheckBox, false, DbSortMode.Default),
+                        "ORDER BY ad_report_parameters.description"}, DbSearchMode.Like, null, "", new string[] {
+                        "description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("IS_FILTERED", "Additional filter shop", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Bool, false, DbSortMode.Default),
                 new GridColumnData("OPERATOR_ID", "Created by", new string[] {
                         "SELECT op.id, CAST(op.code AS VARCHAR(30))||\' \'||op.description",
                         "FROM operators op",
                         "!!VisibilityChildFilter",
-                        "ORDER BY op.code"}, DbSearchMode.Combo, null, "", new string[] {
+                        "ORDER BY op.code"}, DbSearchMode.Like, null, "", new string[] {
                         "Code",
-                        "Description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.DisplayText)});
+                        "Description"}, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdServices.DbController = this.dbController;
             this.grdServices.DbTableName = "REPORT_SCHEDULING_SERVICES";
             this.grdServices.Dock = DockStyle.Fill;

@@ -201,7 +201,7 @@ namespace QUAVORIX.Admin
             // 
             this.edToDate.DbController = this.dbController;
             this.edToDate.DbFieldName = "TIME_UPPER_BOUND";
-            this.edToDate.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.INTEGER;
+            this.edToDate.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
             this.edToDate.LabelControl = this.lblToDate;
             this.edToDate.Location = new System.Drawing.Point(108, 62);
             this.edToDate.Name = "edToDate";

@@ -105,7 +105,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Properties.Appearance.Options.UseTextOptions = true;
             this.edDescription.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.edDescription.Properties.MaxLength = 40;
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(259, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -135,7 +135,7 @@ namespace QUAVORIX.Admin
             this.edCode.Properties.Appearance.Options.UseTextOptions = true;
             this.edCode.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.edCode.Properties.MaxLength = 40;
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(259, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -153,12 +153,12 @@ namespace QUAVORIX.Admin
             this.grdRecipients.CanMerge = false;
             this.grdRecipients.ChildGrids = new DbGrid[] {};
             this.grdRecipients.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("EMAIL", "Email", null, QUAVORIX.Admin.Components.DbSearchMode.DoesNotContain, null, "", null, false, int.MaxValue, default(ColumnModes), null, System.Drawing.Color.Transparent, default(GridColumnFieldTypes), false, default(DbSortMode)),
+            new GridColumnData("EMAIL", "Email", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, default(ColumnModes), null, System.Drawing.Color.Transparent, default(GridColumnFieldTypes), false, default(DbSortMode)),
             new GridColumnData("SHOP_ID", "Shop", new string[] {
                         "SELECT shops.id, shops.code, shops.description",
                         "FROM shops",
                         "WHERE",
-                        "!!ShopsFilter"}, default(DbSearchMode), null, "", null, false, int.MaxValue, default(ColumnModes), null, System.Drawing.Color.Red, default(GridColumnFieldTypes), false, DbSortMode.Ascending)});
+                        "!!ShopsFilter"}, default(DbSearchMode), null, "", null, false, int.MaxValue, default(ColumnModes), null, System.Drawing.Color.Red, default(GridColumnFieldTypes), false, DbSortMode.Default)});
             this.grdRecipients.DbController = dbController;
             this.grdRecipients.DbTableName = "REPORT_SS_RECIP_DETAILS";
             this.grdRecipients.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -232,7 +232,7 @@ string a = "<test></test>";
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point(120, 35);
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Code;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
 			this.edCode.Size = new System.Drawing.Size(88, 20);
 			this.edCode.TabIndex = 1;
 			// 
@@ -258,7 +258,7 @@ string a = "<test></test>";
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point(120, 70);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Text;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(224, 20);
 			this.edDescription.TabIndex = 6;
 			// 

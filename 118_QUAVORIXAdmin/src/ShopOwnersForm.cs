@@ -139,7 +139,7 @@ namespace QUAVORIX.Admin
             edCode.Name = "edCode";
             edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
             edCode.Properties.Mask.MaskType = MaskType.RegEx;
-            edCode.SearchMode = DbSearchMode.Exact;
+            edCode.SearchMode = DbSearchMode.Equal;
             edCode.Size = new Size(142, 20);
             edCode.TabIndex = 1;
             // 
@@ -165,7 +165,7 @@ namespace QUAVORIX.Admin
             edDescription.LabelControl = lblDescription;
             edDescription.Location = new Point(120, 64);
             edDescription.Name = "edDescription";
-            edDescription.SearchMode = DbSearchMode.Contains;
+            edDescription.SearchMode = DbSearchMode.Like;
             edDescription.Size = new Size(334, 20);
             edDescription.TabIndex = 3;
             // 
@@ -201,7 +201,7 @@ namespace QUAVORIX.Admin
                 new GridColumnData("VISIBILITY_CRITERIA_ID", "Visibility criteria",
                     new string[] { "SELECT id,CAST(code AS VARCHAR(30))||' '||description", "FROM visibility_criteria" },
                     DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null,
-                    Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Ascending)
+                    Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)
             });
             grdUsagesInVisibilities.DbController = dbController;
             grdUsagesInVisibilities.DbTableName = "SHOP_OWNER_CRITERIA";
@@ -243,7 +243,7 @@ namespace QUAVORIX.Admin
                 new GridColumnData("SHOP_ID", "Shops",
                     new string[] { "SELECT id,CAST(shops.code AS VARCHAR(30))||' '||description", "FROM shops" },
                     DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null,
-                    Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Ascending)
+                    Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)
             });
             grdUsagesInShops.DbController = dbController;
             grdUsagesInShops.DbTableName = "SHOPS_SHOP_OWNERS";

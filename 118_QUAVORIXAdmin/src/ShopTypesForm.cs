@@ -161,7 +161,7 @@ namespace QUAVORIX.Admin
             // 
             this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
             this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smFromBegin;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(140, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -187,7 +187,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(118, 59);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.smFromAnyWhere;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(328, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -213,7 +213,7 @@ namespace QUAVORIX.Admin
             this.grdUsagesInVisibilities.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
             new QUAVORIX.Admin.Components.GridColumnData("VISIBILITY_CRITERIA_ID", "Visibility criteria", new string[] {
                         "SELECT id,CAST(code AS VARCHAR(30))||' '||description",
-                        "FROM visibility_criteria"}, QUAVORIX.Admin.Components.DbSearchMode.smFullTextSearch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Unknown, false, QUAVORIX.Admin.Components.DbSortMode.Value)});
+                        "FROM visibility_criteria"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdUsagesInVisibilities.DbController = this.dbController;
             this.grdUsagesInVisibilities.DbTableName = "SHOP_TYPE_CRITERIA";
             this.grdUsagesInVisibilities.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -251,7 +251,7 @@ namespace QUAVORIX.Admin
             this.grdUsagesInShops.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
             new QUAVORIX.Admin.Components.GridColumnData("SHOP_ID", "Shops", new string[] {
                         "SELECT id,CAST(shops.code AS VARCHAR(30))||' '||description",
-                        "FROM shops"}, QUAVORIX.Admin.Components.DbSearchMode.smFullTextSearch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Default, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Unknown, false, QUAVORIX.Admin.Components.DbSortMode.Value)});
+                        "FROM shops"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdUsagesInShops.DbController = this.dbController;
             this.grdUsagesInShops.DbTableName = "SHOPS_SHOP_TYPES";
             this.grdUsagesInShops.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -155,7 +155,7 @@ namespace QUAVORIX.Admin
             this.chkEncryptLocalDB.Name = "chkEncryptLocalDB";
             this.chkEncryptLocalDB.Properties.AutoHeight = false;
             this.chkEncryptLocalDB.Properties.Caption = "Encrypt Local DB";
-            this.chkEncryptLocalDB.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.chkEncryptLocalDB.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.chkEncryptLocalDB.Size = new System.Drawing.Size(218, 26);
             this.chkEncryptLocalDB.TabIndex = 2;
             this.chkEncryptLocalDB.CheckedChanged += new System.EventHandler(this.chkEncryptLocalDB_CheckedChanged);
@@ -377,7 +377,7 @@ namespace QUAVORIX.Admin
             this.edTCPConnectionTimeout.DbController = this.dbController;
             this.edTCPConnectionTimeout.DbFieldName = "TCP_CONNECTION_TIMEOUT";
             this.edTCPConnectionTimeout.DefaultValue = "5";
-            this.edTCPConnectionTimeout.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Int;
+            this.edTCPConnectionTimeout.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
             this.edTCPConnectionTimeout.LabelControl = this.lblTCPConnectionTimeout;
             this.edTCPConnectionTimeout.Location = new System.Drawing.Point(419, 25);
             this.edTCPConnectionTimeout.Name = "edTCPConnectionTimeout";
@@ -625,7 +625,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_pricelevels lslfc2a ON (lslfc2a.field_name = \'DESCRIPTION\' AND lslfc" +
                             "2a.language_id = !!MainLanguageID AND lslfc2a.parent_id = p1.id)",
                         "WHERE 1=1",
-                        "!!ShopPricelevelFilter"}, DbSearchMode.BeginsWith, null, "", null, false, int.MaxValue, ColumnModes.None, null, System.Drawing.Color.Red, GridColumnFieldTypes.Id, false, DbSortMode.Asc),
+                        "!!ShopPricelevelFilter"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Int, false, DbSortMode.Default),
         new QUAVORIX.Admin.Components.GridColumnData("ALT_PRICELEVEL_ID", "Alternative pricelevel", new string[] {
                         "SELECT ",
                         "p2.id,",
@@ -636,8 +636,8 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_pricelevels lslfc2 ON (lslfc2.field_name = \'DESCRIPTION\' AND lslfc2.langu" +
                             "age_id = !!MainLanguageID AND lslfc2.parent_id = p2.id)",
                         "WHERE 1=1",
-                        "!!ShopPricelevelFilter"}, DbSearchMode.BeginsWith, null, "", null, false, int.MaxValue, ColumnModes.None, null, System.Drawing.Color.Red, GridColumnFieldTypes.Id, false, DbSortMode.Asc),
-        new QUAVORIX.Admin.Components.GridColumnData(FldNamePriority, "Priority", null, DbSearchMode.BeginsWith, null, "", null, false, int.MaxValue, ColumnModes.NotVisible, null, System.Drawing.Color.Red, GridColumnFieldTypes.Int, false, DbSortMode.None)});
+                        "!!ShopPricelevelFilter"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Int, false, DbSortMode.Default),
+        new QUAVORIX.Admin.Components.GridColumnData(FldNamePriority, "Priority", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Hidden, null, System.Drawing.Color.Red, GridColumnFieldTypes.Int, false, DbSortMode.Default)});
             this.grdPLChain.DbController = this.dbController;
             this.grdPLChain.DbTableName = TblNamePLFallbacks;
             this.grdPLChain.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -41,7 +41,7 @@ namespace QUAVORIX.Admin
         private void ShopsForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
         {
             // The shop code is sorted with the database string sort.
-            ApplySpecialSortToSearchGrid("CODE", DbSortMode.DbStringSort);
+            ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         private void chkEncryptLocalDB_CheckedChanged(object sender, EventArgs e)

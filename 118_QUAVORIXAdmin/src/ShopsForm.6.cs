@@ -67,19 +67,19 @@ namespace QUAVORIX.Admin
             this.grdAbcItemsOverrides.CanMerge = false;
             this.grdAbcItemsOverrides.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdAbcItemsOverrides.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("ABC_DESC", "Abc", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.NONE, new string[] {
-                        "\'\' AS ABC_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.CHAR, true, QUAVORIX.Admin.Components.DbSortMode.No),
-            new QUAVORIX.Admin.Components.GridColumnData("FUNCTION_DESC", "Function", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.NONE, new string[] {
-                        "\'\' AS FUNCTION_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.CHAR, true, QUAVORIX.Admin.Components.DbSortMode.No),
-            new QUAVORIX.Admin.Components.GridColumnData("ITEM_DESC", "Item", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.NONE, new string[] {
-                        "\'\' AS ITEM_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.CHAR, true, QUAVORIX.Admin.Components.DbSortMode.No),
-            new QUAVORIX.Admin.Components.GridColumnData("GROUP_DESC", "Group", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.NONE, new string[] {
-                        "\'\' AS GROUP_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.CHAR, true, QUAVORIX.Admin.Components.DbSortMode.No),
-            new QUAVORIX.Admin.Components.GridColumnData("BASE_ITEM_ORDER", "Base order", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.DISPLAY, new string[] {
-                        "NULL AS BASE_ITEM_ORDER"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.INTEGER, true, QUAVORIX.Admin.Components.DbSortMode.No),
-            new QUAVORIX.Admin.Components.GridColumnData("ITEM_ORDER", "Order", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.NONE, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.INTEGER, false, QUAVORIX.Admin.Components.DbSortMode.No),
-            new QUAVORIX.Admin.Components.GridColumnData("DEFAULT_ORDER", "Default order", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.EDITABLE, new string[] {
-                        "0 AS DEFAULT_ORDER"}, System.Drawing.Color.Gold, QUAVORIX.Admin.Components.GridColumnFieldTypes.BOOLEAN_COLORED, true, QUAVORIX.Admin.Components.DbSortMode.No)});
+            new QUAVORIX.Admin.Components.GridColumnData("ABC_DESC", "Abc", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "\'\' AS ABC_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FUNCTION_DESC", "Function", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "\'\' AS FUNCTION_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ITEM_DESC", "Item", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "\'\' AS ITEM_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("GROUP_DESC", "Group", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "\'\' AS GROUP_DESC"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("BASE_ITEM_ORDER", "Base order", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "NULL AS BASE_ITEM_ORDER"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ITEM_ORDER", "Order", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DEFAULT_ORDER", "Default order", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "0 AS DEFAULT_ORDER"}, System.Drawing.Color.Gold, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdAbcItemsOverrides.DbController = this.dbController;
             this.grdAbcItemsOverrides.DbTableName = "ABC_ITEM_OVERRIDES";
             this.grdAbcItemsOverrides.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -395,7 +395,7 @@ namespace QUAVORIX.Admin
             this.edNAFNumber.LabelControl = this.lblNAFNumber;
             this.edNAFNumber.Location = new System.Drawing.Point(110, 292);
             this.edNAFNumber.Name = "edNAFNumber";
-            this.edNAFNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Normal;
+            this.edNAFNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edNAFNumber.Size = new System.Drawing.Size(83, 20);
             this.edNAFNumber.TabIndex = 9;
             // 
@@ -457,7 +457,7 @@ namespace QUAVORIX.Admin
             this.edTVANumber.LabelControl = this.lblTVANumber;
             this.edTVANumber.Location = new System.Drawing.Point(109, 47);
             this.edTVANumber.Name = "edTVANumber";
-            this.edTVANumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Wide;
+            this.edTVANumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edTVANumber.Size = new System.Drawing.Size(237, 20);
             this.edTVANumber.TabIndex = 2;
             // 
@@ -468,7 +468,7 @@ namespace QUAVORIX.Admin
             this.edSiretNumber.LabelControl = this.lblSiretNumber;
             this.edSiretNumber.Location = new System.Drawing.Point(110, 257);
             this.edSiretNumber.Name = "edSiretNumber";
-            this.edSiretNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Wide;
+            this.edSiretNumber.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edSiretNumber.Size = new System.Drawing.Size(236, 20);
             this.edSiretNumber.TabIndex = 8;
             // 
@@ -479,7 +479,7 @@ namespace QUAVORIX.Admin
             this.edCompany.LabelControl = this.lblCompany;
             this.edCompany.Location = new System.Drawing.Point(109, 12);
             this.edCompany.Name = "edCompany";
-            this.edCompany.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Normal;
+            this.edCompany.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCompany.Size = new System.Drawing.Size(237, 20);
             this.edCompany.TabIndex = 1;
             // 
@@ -505,7 +505,7 @@ namespace QUAVORIX.Admin
             this.edCountry.LabelControl = this.lblCountry;
             this.edCountry.Location = new System.Drawing.Point(110, 187);
             this.edCountry.Name = "edCountry";
-            this.edCountry.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Normal;
+            this.edCountry.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCountry.Size = new System.Drawing.Size(236, 20);
             this.edCountry.TabIndex = 6;
             // 
@@ -531,7 +531,7 @@ namespace QUAVORIX.Admin
             this.edZipCode.LabelControl = this.lblZipCode;
             this.edZipCode.Location = new System.Drawing.Point(110, 152);
             this.edZipCode.Name = "edZipCode";
-            this.edZipCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Normal;
+            this.edZipCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edZipCode.Size = new System.Drawing.Size(83, 20);
             this.edZipCode.TabIndex = 5;
             // 
@@ -557,7 +557,7 @@ namespace QUAVORIX.Admin
             this.edCity.LabelControl = this.lblCity;
             this.edCity.Location = new System.Drawing.Point(110, 117);
             this.edCity.Name = "edCity";
-            this.edCity.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Wide;
+            this.edCity.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCity.Size = new System.Drawing.Size(236, 20);
             this.edCity.TabIndex = 4;
             // 
@@ -583,7 +583,7 @@ namespace QUAVORIX.Admin
             this.edAddress.LabelControl = this.lblAddress;
             this.edAddress.Location = new System.Drawing.Point(109, 82);
             this.edAddress.Name = "edAddress";
-            this.edAddress.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Wide;
+            this.edAddress.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edAddress.Size = new System.Drawing.Size(237, 20);
             this.edAddress.TabIndex = 3;
             // 

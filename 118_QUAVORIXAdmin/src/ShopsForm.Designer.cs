@@ -200,7 +200,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(122, 32);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = DbSearchMode.FromStart;
+            this.edDescription.SearchMode = DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(222, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -228,7 +228,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(122, 9);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = DbSearchMode.Exact;
+            this.edCode.SearchMode = DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(134, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -258,7 +258,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteriaSearch.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteriaSearch.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbVisibilityCriteriaSearch.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbVisibilityCriteriaSearch.Size = new System.Drawing.Size(206, 20);
             this.cbVisibilityCriteriaSearch.TabIndex = 27;
             this.cbVisibilityCriteriaSearch.ToOpenFormName = null;
@@ -304,7 +304,7 @@ namespace QUAVORIX.Admin
             this.edNotes.LabelControl = this.lblNotes;
             this.edNotes.Location = new System.Drawing.Point(122, 56);
             this.edNotes.Name = "edNotes";
-            this.edNotes.SearchMode = DbSearchMode.FromStart;
+            this.edNotes.SearchMode = DbSearchMode.Like;
             this.edNotes.Size = new System.Drawing.Size(222, 20);
             this.edNotes.TabIndex = 5;
             //
@@ -315,7 +315,7 @@ namespace QUAVORIX.Admin
             this.edNotes2.LabelControl = this.lblNotes;
             this.edNotes2.Location = new System.Drawing.Point(122, 79);
             this.edNotes2.Name = "edNotes2";
-            this.edNotes2.SearchMode = DbSearchMode.FromStart;
+            this.edNotes2.SearchMode = DbSearchMode.Like;
             this.edNotes2.Size = new System.Drawing.Size(222, 20);
             this.edNotes2.TabIndex = 6;
             // 
@@ -387,7 +387,7 @@ namespace QUAVORIX.Admin
             this.cbLocation.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbLocation.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbLocation.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbLocation.Size = new System.Drawing.Size(576, 20);
             this.cbLocation.StyleController = this.lcShopTypes;
             this.cbLocation.TabIndex = 1;
@@ -402,7 +402,7 @@ namespace QUAVORIX.Admin
             new GridColumnData("SHOP_OWNER_ID", "Shop owners", new string[] {
             "SELECT id,CAST(shop_owners.code AS VARCHAR(30))||' '||description",
             "FROM shop_owners",
-            "ORDER BY code"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Ascending)});
+            "ORDER BY code"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdShopOwners.DbController = this.dbController;
             this.grdShopOwners.DbTableName = "SHOPS_SHOP_OWNERS";
             this.grdShopOwners.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -447,7 +447,7 @@ namespace QUAVORIX.Admin
             this.grdShopTypes.DbColumns.AddRange(new GridColumnData[] {
             new GridColumnData("SHOP_TYPE_ID", "Shop types", new string[] {
             "SELECT id, CAST(shop_types.code AS VARCHAR(30))||' '||description",
-            "FROM shop_types"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Ascending)});
+            "FROM shop_types"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdShopTypes.DbController = this.dbController;
             this.grdShopTypes.DbTableName = "SHOPS_SHOP_TYPES";
             this.grdShopTypes.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -573,7 +573,7 @@ namespace QUAVORIX.Admin
             this.grdAbcConversions.CanMerge = true;
             this.grdAbcConversions.ChildGrids = new DbGrid[0];
             this.grdAbcConversions.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, new QUAVORIX.Admin.Components.ComboItem[] {
+            new GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, new QUAVORIX.Admin.Components.ComboItem[] {
                     new QUAVORIX.Admin.Components.ComboItem(10, "Everyday"),
                     new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
                     new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
@@ -583,9 +583,9 @@ namespace QUAVORIX.Admin
                     new QUAVORIX.Admin.Components.ComboItem(6, "Saturday"),
                     new QUAVORIX.Admin.Components.ComboItem(7, "Sunday"),
                     new QUAVORIX.Admin.Components.ComboItem(8, "Monday/Friday"),
-                    new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.None),
-            new GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.None),
+                    new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("FROM_ABC_ID", "From abc", new string[] {
                 "SELECT ",
                 "abc_fr.id,",
@@ -593,7 +593,7 @@ namespace QUAVORIX.Admin
                 "FROM abc abc_fr",
                 "WHERE 1=1",
                 "!!ShopAbcAreasFilter",
-                "ORDER BY abc_fr.code"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.None),
+                "ORDER BY abc_fr.code"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
             new GridColumnData("TO_ABC_ID", "To abc", new string[] {
                 "SELECT ",
                 "abc_to.id,",
@@ -601,7 +601,7 @@ namespace QUAVORIX.Admin
                 "FROM abc abc_to",
                 "WHERE 1 = 1 ",
                 "!!ShopAbcAreasFilter",
-                "ORDER BY abc_to.code"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.None)});
+                "ORDER BY abc_to.code"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdAbcConversions.DbController = this.dbController;
             this.grdAbcConversions.DbTableName = "ABC_CONVERSIONS";
             this.grdAbcConversions.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -643,7 +643,7 @@ namespace QUAVORIX.Admin
             this.grdPricelevelConversions.CanMerge = true;
             this.grdPricelevelConversions.ChildGrids = new DbGrid[0];
             this.grdPricelevelConversions.DbColumns.AddRange(new GridColumnData[] {
-                new GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Exact, new QUAVORIX.Admin.Components.ComboItem[] {
+                new GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(10, "Everyday"),
                         new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
@@ -653,9 +653,9 @@ namespace QUAVORIX.Admin
                         new QUAVORIX.Admin.Components.ComboItem(6, "Saturday"),
                         new QUAVORIX.Admin.Components.ComboItem(7, "Sunday"),
                         new QUAVORIX.Admin.Components.ComboItem(8, "Monday/Friday"),
-                        new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.None),
-                new GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.None),
-                new GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.None),
+                        new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+                new GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+                new GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
                 new GridColumnData("FROM_PRICELEVEL_ID", "From pricelevel", new string[] {
                     "SELECT ",
                     "pricelevel_fr.id,",
@@ -665,7 +665,7 @@ namespace QUAVORIX.Admin
                     "LEFT JOIN lan_pricelevels lolfr1 ON (lolfr1.field_name = 'DESCRIPTION' AND lolfr1.language_id = !!CurrentLanguageID AND lolfr1.parent_id = pricelevel_fr.id)",
                     "LEFT JOIN lan_pricelevels lslfr1 ON (lslfr1.field_name = 'DESCRIPTION' AND lslfr1.language_id = !!MainLanguageID AND lslfr1.parent_id = pricelevel_fr.id)",
                     "WHERE 1=1",
-                    "!!ShopPricelevelFilter"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Ascending),
+                    "!!ShopPricelevelFilter"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
                 new GridColumnData("TO_PRICELEVEL_ID", "To pricelevel", new string[] {
                     "SELECT ",
                     "pricelevel_to.id,",
@@ -676,7 +676,7 @@ namespace QUAVORIX.Admin
                     "LEFT JOIN lan_pricelevels lslto1 ON (lslto1.field_name = 'DESCRIPTION' AND lslto1.language_id = !!MainLanguageID AND lslto1.parent_id = pricelevel_to.id)",
                     "WHERE 1 = 1 ",
                     "!!ShopPricelevelFilter",
-                    "ORDER BY pricelevel_to.code"}, DbSearchMode.Exact, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Ascending)});
+                    "ORDER BY pricelevel_to.code"}, DbSearchMode.Equal, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdPricelevelConversions.DbController = this.dbController;
             this.grdPricelevelConversions.DbTableName = "PRICELEVEL_CONVERSIONS";
             this.grdPricelevelConversions.EmbeddedNavigator.Buttons.Append.Visible = false;

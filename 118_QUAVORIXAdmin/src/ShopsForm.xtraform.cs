@@ -35,7 +35,7 @@ namespace QUAVORIX.Admin
             this.grdSubsidyConversions.CanMerge = true;
             this.grdSubsidyConversions.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdSubsidyConversions.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.ExactMatch, new QUAVORIX.Admin.Components.ComboItem[] {
+            new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(10, "Everyday"),
                         new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
                         new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
@@ -45,9 +45,9 @@ namespace QUAVORIX.Admin
                         new QUAVORIX.Admin.Components.ComboItem(6, "Saturday"),
                         new QUAVORIX.Admin.Components.ComboItem(7, "Sunday"),
                         new QUAVORIX.Admin.Components.ComboItem(8, "Monday/Friday"),
-                        new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        new QUAVORIX.Admin.Components.ComboItem(9, "Weekend")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("START_TIME", "From time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("END_TIME", "To time", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("FROM_SUBSIDY_ID", "From subsidy", new string[] {
                         "SELECT ",
                         "subsidy_fr.id,",
@@ -58,7 +58,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_subsidies lsls1 ON (lsls1.field_name = \'DESCRIPTION\' AND lsls1.language_id = !!MainLanguageID AND lsls1.parent_id = subsidy_fr.id)",
                         "WHERE is_valid = 1",
                         "!!ShopSubsidyFilter",
-                        "ORDER BY subsidy_fr.code"}, QUAVORIX.Admin.Components.DbSearchMode.ExactMatch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        "ORDER BY subsidy_fr.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("TO_SUBSIDY_ID", "To subsidy", new string[] {
                         "SELECT ",
                         "subsidy_to.id,",
@@ -69,7 +69,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_subsidies lsls2 ON (lsls2.field_name = \'DESCRIPTION\' AND lsls2.language_id = !!MainLanguageID AND lsls2.parent_id = subsidy_to.id)",
                         "WHERE is_valid = 1",
                         "!!ShopSubsidyFilter",
-                        "ORDER BY subsidy_to.code"}, QUAVORIX.Admin.Components.DbSearchMode.ExactMatch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        "ORDER BY subsidy_to.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdSubsidyConversions.DbController = this.dbController;
             this.grdSubsidyConversions.DbTableName = "SUBSIDY_CONVERSIONS";
             this.grdSubsidyConversions.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -166,7 +166,7 @@ namespace QUAVORIX.Admin
             this.chkApprovePriceChange.Location = new System.Drawing.Point(5, 195);
             this.chkApprovePriceChange.Name = "chkApprovePriceChange";
             this.chkApprovePriceChange.Properties.Caption = "Approve price change";
-            this.chkApprovePriceChange.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ExactMatch;
+            this.chkApprovePriceChange.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.chkApprovePriceChange.Size = new System.Drawing.Size(132, 20);
             this.chkApprovePriceChange.TabIndex = 1;
             //
@@ -184,7 +184,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_pricelevels lolfr2 ON (lolfr2.field_name = \'DESCRIPTION\' AND lolfr2.language_id = !!CurrentLanguageID AND lolfr2.parent_id = pricelevel_fr.id)",
                         "LEFT JOIN lan_pricelevels lslfr2 ON (lslfr2.field_name = \'DESCRIPTION\' AND lslfr2.language_id = !!MainLanguageID AND lslfr2.parent_id = pricelevel_fr.id)",
                         "WHERE 1=1",
-                        "!!ShopPricelevelFilter"}, QUAVORIX.Admin.Components.DbSearchMode.ExactMatch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
+                        "!!ShopPricelevelFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("TO_PRICELEVEL_ID", "To pricelevel", new string[] {
                         "SELECT ",
                         "pricelevel_to.id,",
@@ -194,7 +194,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_pricelevels lolto2 ON (lolto2.field_name = \'DESCRIPTION\' AND lolto2.language_id = !!CurrentLanguageID AND lolto2.parent_id = pricelevel_to.id)",
                         "LEFT JOIN lan_pricelevels lslto2 ON (lslto2.field_name = \'DESCRIPTION\' AND lslto2.language_id = !!MainLanguageID AND lslto2.parent_id = pricelevel_to.id)",
                         "WHERE 1=1",
-                        "!!ShopPricelevelFilter"}, QUAVORIX.Admin.Components.DbSearchMode.ExactMatch, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.Ascending)});
+                        "!!ShopPricelevelFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdShopPricelevelConversions.DbController = this.dbController;
             this.grdShopPricelevelConversions.DbTableName = "SHOP_PLEVEL_CONVERSIONS";
             this.grdShopPricelevelConversions.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -412,12 +412,12 @@ namespace QUAVORIX.Admin
                         new QUAVORIX.Admin.Components.ComboItem(2, "Cheques"),
                         new QUAVORIX.Admin.Components.ComboItem(3, "Credit Cards"),
                         new QUAVORIX.Admin.Components.ComboItem(4, "Vouchers"),
-                        new QUAVORIX.Admin.Components.ComboItem(9, "Global")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        new QUAVORIX.Admin.Components.ComboItem(9, "Global")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("CURRENCY_ID", "Currency", new string[] {
                         "select  c.id,CAST(c.code AS VARCHAR(30))||\' \'||c.description ",
                         "from currencies c",
-                        "order by c.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ComboBoxEditable, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("WARNING_AMOUNT", "Warning Amount", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        "order by c.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("WARNING_AMOUNT", "Warning Amount", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.dbgShopCounters.DbController = this.dbController;
             this.dbgShopCounters.DbTableName = "SHOP_DRAWER_WARNINGS";
             this.dbgShopCounters.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -550,16 +550,16 @@ namespace QUAVORIX.Admin
                         new QUAVORIX.Admin.Components.ComboItem(4, "Vouchers"),
                         new QUAVORIX.Admin.Components.ComboItem(5, "Cheques"),
                         new QUAVORIX.Admin.Components.ComboItem(8, "Foreign currencies"),
-                        new QUAVORIX.Admin.Components.ComboItem(0, "Drawer total")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        new QUAVORIX.Admin.Components.ComboItem(0, "Drawer total")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("CURRENCY_ID", "Currency", new string[] {
                         "SELECT c.id, c.code||\' \'||c.description ",
                         "FROM currencies c",
-                        "ORDER by c.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ComboBoxEditable, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
+                        "ORDER by c.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ENABLED", "Enabled", null, QUAVORIX.Admin.Components.DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(1, "Yes"),
-                        new QUAVORIX.Admin.Components.ComboItem(0, "No")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.BooleanCB, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("WARNING_TOLERANCE", "Warning", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("ERROR_TOLERANCE", "Error", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.TextBox, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        new QUAVORIX.Admin.Components.ComboItem(0, "No")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Bool, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("WARNING_TOLERANCE", "Warning", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ERROR_TOLERANCE", "Error", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdTolerances.DbController = this.dbController;
             this.grdTolerances.DbTableName = "DRAWER_COUNT_TOLERANCES";
             this.grdTolerances.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -1209,7 +1209,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(116, 9);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -1220,7 +1220,7 @@ namespace QUAVORIX.Admin
             this.dbTextEdit1.LabelControl = this.lblDescription;
             this.dbTextEdit1.Location = new System.Drawing.Point(116, 35);
             this.dbTextEdit1.Name = "dbTextEdit1";
-            this.dbTextEdit1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Contains;
+            this.dbTextEdit1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbTextEdit1.Size = new System.Drawing.Size(249, 20);
             this.dbTextEdit1.TabIndex = 3;
             // 

@@ -620,7 +620,7 @@ namespace QUAVORIX.Admin
 					"AND m1.is_valid = 1",
 					"AND m1.menu_type != 2 ",
 					"!!VisibilityChildFilter(m1.)",
-					"ORDER BY m1.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.None, null, Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Alphanumeric),
+					"ORDER BY m1.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Alphanumeric),
 				new GridColumnData("ARTICLE_ID", "Article", new string[] {
 					"SELECT a1.id, a1.code, a1.description",
 					"FROM articles a1",
@@ -628,29 +628,29 @@ namespace QUAVORIX.Admin
 					" AND a1.is_addition = 0",
 					" AND a1.is_supplement = 0",
 					"!!VisibilityChildFilter(a1.)",
-					"ORDER BY a1.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.None, null, Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Alphanumeric),
+					"ORDER BY a1.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Alphanumeric),
 				new GridColumnData("PRICELEVEL_ID", "Pricelevel", new string[] {
 					"SELECT pricelevels.id, pricelevels.code, pricelevels.description, !!ReadOnlyVisibility(pricelevels.)",
 					"FROM pricelevels",
 					"WHERE 1 = 1",
 					"!!VisibilityChildFilter(pricelevels.)",
-					"ORDER BY pricelevels.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.None, null, Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Alphanumeric),
+					"ORDER BY pricelevels.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Alphanumeric),
 				new GridColumnData("SUPPLEMENT_ID", "Supplement article", new string[] {
 					"SELECT a2.id, a2.code, a2.description",
 					"FROM articles a2",
 					"WHERE 1 = 1",
 					"  AND a2.is_supplement = 1",
 					"!!VisibilityChildFilter(a2.)",
-					"ORDER BY a2.code"}, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.None, null, Color.Red, GridColumnFieldTypes.Default, false, DbSortMode.Alphanumeric),
-				new GridColumnData("PRICE", "Price", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.None, null, Color.Red, GridColumnFieldTypes.Decimal, false, DbSortMode.None),
-				new GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.Default, null, "\"\"", null, false, int.MaxValue, ColumnModes.None, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.None),
-				new GridColumnData("VALID_TO", "Valid To", null, DbSearchMode.Default, null, "\"\"", null, false, int.MaxValue, ColumnModes.None, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.None),
-				new GridColumnData("IS_INVALID_MENU", "Is Invalid Menu", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Calculated, new string[] {
-					"CASE WHEN m1.menu_type = 2 THEN 1 ELSE 0 END as IS_INVALID_MENU"}, Color.Red, GridColumnFieldTypes.Default, true, DbSortMode.None),
-				new GridColumnData("IS_INVALID_SUPPLEMENT", "Is Invalid Supplement", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Calculated, new string[] {
-					"CASE WHEN a2.is_supplement = 0 THEN 1 ELSE 0 END IS_INVALID_SUPPLEMENT"}, Color.Red, GridColumnFieldTypes.Default, true, DbSortMode.None),
-				new GridColumnData("READONLY", "Read Only", null, DbSearchMode.Default, null, "", null, false, int.MaxValue, ColumnModes.Calculated | ColumnModes.ReadOnly, new string[] {
-					"!!ReadOnlyVisibility(m1.)"}, Color.Red, GridColumnFieldTypes.CheckBox, true, DbSortMode.None)});
+					"ORDER BY a2.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Alphanumeric),
+				new GridColumnData("PRICE", "Price", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Float, false, DbSortMode.Default),
+				new GridColumnData("VALID_FROM", "Valid From", null, DbSearchMode.Like, null, "\"\"", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.Default),
+				new GridColumnData("VALID_TO", "Valid To", null, DbSearchMode.Like, null, "\"\"", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Date, false, DbSortMode.Default),
+				new GridColumnData("IS_INVALID_MENU", "Is Invalid Menu", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
+					"CASE WHEN m1.menu_type = 2 THEN 1 ELSE 0 END as IS_INVALID_MENU"}, Color.Red, GridColumnFieldTypes.String, true, DbSortMode.Default),
+				new GridColumnData("IS_INVALID_SUPPLEMENT", "Is Invalid Supplement", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, new string[] {
+					"CASE WHEN a2.is_supplement = 0 THEN 1 ELSE 0 END IS_INVALID_SUPPLEMENT"}, Color.Red, GridColumnFieldTypes.String, true, DbSortMode.Default),
+				new GridColumnData("READONLY", "Read Only", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal | ColumnModes.Normal, new string[] {
+					"!!ReadOnlyVisibility(m1.)"}, Color.Red, GridColumnFieldTypes.Bool, true, DbSortMode.Default)});
 			grdSupplements.DbController = dbController;
 			grdSupplements.DbTableName = "SUPPLEMENTS";
 			grdSupplements.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -150,7 +150,7 @@ namespace QUAVORIX.Admin
             // 
             this.edPrice.DbController = null;
             this.edPrice.DbFieldName = null;
-            this.edPrice.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Decimal;
+            this.edPrice.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Float;
             this.edPrice.Location = new System.Drawing.Point(493, 255);
             this.edPrice.Name = "edPrice";
             this.edPrice.Properties.Appearance.Options.UseTextOptions = true;
@@ -194,7 +194,7 @@ namespace QUAVORIX.Admin
             this.ckListMenu.Margin = new System.Windows.Forms.Padding(4);
             this.ckListMenu.Name = "ckListMenu";
             this.ckListMenu.Nullable = false;
-            this.ckListMenu.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Default;
+            this.ckListMenu.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.ckListMenu.ShowSearchEdit = true;
             this.ckListMenu.Size = new System.Drawing.Size(251, 193);
             this.ckListMenu.TabIndex = 0;
@@ -215,7 +215,7 @@ namespace QUAVORIX.Admin
             this.ckListArticles.Margin = new System.Windows.Forms.Padding(4);
             this.ckListArticles.Name = "ckListArticles";
             this.ckListArticles.Nullable = false;
-            this.ckListArticles.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Default;
+            this.ckListArticles.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.ckListArticles.ShowSearchEdit = true;
             this.ckListArticles.Size = new System.Drawing.Size(240, 193);
             this.ckListArticles.TabIndex = 1;
@@ -235,7 +235,7 @@ namespace QUAVORIX.Admin
             this.ckListPriceLevels.Margin = new System.Windows.Forms.Padding(4);
             this.ckListPriceLevels.Name = "ckListPriceLevels";
             this.ckListPriceLevels.Nullable = false;
-            this.ckListPriceLevels.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Default;
+            this.ckListPriceLevels.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.ckListPriceLevels.ShowSearchEdit = true;
             this.ckListPriceLevels.Size = new System.Drawing.Size(250, 193);
             this.ckListPriceLevels.TabIndex = 2;

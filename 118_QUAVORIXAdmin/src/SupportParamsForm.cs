@@ -214,7 +214,7 @@ namespace QUAVORIX.Admin
             this.grdSupportMailReceivers.CanMerge = false;
             this.grdSupportMailReceivers.ChildGrids = new DbGrid[0];
             this.grdSupportMailReceivers.DbColumns.AddRange(new GridColumnData[] {
-            new GridColumnData("MAIL_ADDRESS", "Email address", null, DbSearchMode.smNone, null, "", null, false, int.MaxValue, ColumnModes.cmNone, null, Color.Red, GridColumnFieldTypes.ftString, false, DbSortMode.NONE)});
+            new GridColumnData("MAIL_ADDRESS", "Email address", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdSupportMailReceivers.DbController = this.dbController;
             this.grdSupportMailReceivers.DbTableName = "SUPPORT_MAIL_RECEIVERS";
             this.grdSupportMailReceivers.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -302,7 +302,7 @@ namespace QUAVORIX.Admin
             // 
             this.edFTPPort.DbController = null;
             this.edFTPPort.DbFieldName = "";
-            this.edFTPPort.EditType = TextEditEditTypes.Numeric;
+            this.edFTPPort.EditType = TextEditEditTypes.Float;
             this.edFTPPort.LabelControl = this.lblFTPPassword;
             this.edFTPPort.Location = new System.Drawing.Point(534, 34);
             this.edFTPPort.Margin = new System.Windows.Forms.Padding(4);

@@ -35,7 +35,7 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_payments lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.language_i" +
                             "d = !!MainLanguageID AND lsl.parent_id = pay.id)",
                         "WHERE pay.is_valid = 1",
-                        "ORDER BY pay.code"}, DbSearchMode.searchLocal, null, "", null, false, int.MaxValue, ColumnModes.Editable, null, System.Drawing.Color.Red, GridColumnFieldTypes.Normal, false, DbSortMode.none)});
+                        "ORDER BY pay.code"}, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.String, false, DbSortMode.Default)});
             this.grdApplyForPayments.DbController = this.dbController;
             this.grdApplyForPayments.DbTableName = "SYSPARAM_ROUNDED_PAYMENTS";
             this.grdApplyForPayments.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -272,8 +272,8 @@ namespace QUAVORIX.Admin
             this.grdNoteAmounts.CanMerge = false;
             this.grdNoteAmounts.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdNoteAmounts.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Note amount", null, DbSearchMode.searchLocal, null, "", null, false, int.MaxValue, ColumnModes.Editable, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.Normal, false, DbSortMode.none),
-            new QUAVORIX.Admin.Components.GridColumnData("IS_COIN", "Is coin", null, DbSearchMode.searchLocal, null, "", null, false, int.MaxValue, ColumnModes.Editable, null, System.Drawing.Color.Red, GridColumnFieldTypes.Boolean, false, DbSortMode.none)});
+            new QUAVORIX.Admin.Components.GridColumnData("AMOUNT", "Note amount", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("IS_COIN", "Is coin", null, DbSearchMode.Like, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, System.Drawing.Color.Red, GridColumnFieldTypes.Bool, false, DbSortMode.Default)});
             this.grdNoteAmounts.DbController = this.dbController;
             this.grdNoteAmounts.DbTableName = "NOTE_AMOUNTS";
             this.grdNoteAmounts.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -674,7 +674,7 @@ namespace QUAVORIX.Admin
             // 
             this.edArticleGroupLength.DbController = null;
             this.edArticleGroupLength.DbFieldName = null;
-            this.edArticleGroupLength.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.etWholeNumber;
+            this.edArticleGroupLength.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
             this.edArticleGroupLength.Enabled = false;
             this.edArticleGroupLength.Location = new System.Drawing.Point(148, 93);
             this.edArticleGroupLength.Name = "edArticleGroupLength";
@@ -702,7 +702,7 @@ namespace QUAVORIX.Admin
             // 
             this.edArticleDigits.DbController = null;
             this.edArticleDigits.DbFieldName = null;
-            this.edArticleDigits.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.etWholeNumber;
+            this.edArticleDigits.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
             this.edArticleDigits.LabelControl = this.lblArticleDigits;
             this.edArticleDigits.Location = new System.Drawing.Point(148, 30);
             this.edArticleDigits.Name = "edArticleDigits";

@@ -92,7 +92,7 @@ namespace QUAVORIX.Admin
             this.dbclbTills.Location = new System.Drawing.Point(12 + lboxWidth, 25);
             this.dbclbTills.Name = "dbclbTills";
             this.dbclbTills.Nullable = false;
-            this.dbclbTills.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.dbclbTills.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbclbTills.ShowSearchEdit = true;
             this.dbclbTills.Size = new System.Drawing.Size(lboxWidth, lboxHeight);
             this.dbclbTills.TabIndex = 17;
@@ -110,7 +110,7 @@ namespace QUAVORIX.Admin
             this.dbclbShops.Location = new System.Drawing.Point(6, 25);
             this.dbclbShops.Name = "dbclbShops";
             this.dbclbShops.Nullable = false;
-            this.dbclbShops.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWith;
+            this.dbclbShops.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.dbclbShops.ShowSearchEdit = true;
             this.dbclbShops.Size = new System.Drawing.Size(lboxWidth, lboxHeight);
             this.dbclbShops.TabIndex = 16;

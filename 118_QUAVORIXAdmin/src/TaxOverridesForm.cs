@@ -126,7 +126,7 @@ namespace QUAVORIX.Admin
 		private void TaxOverridesForm_FillingSearchGrid( DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch )
 		{
 			// Rule codes are sorted alphanumerically in the search grid.
-			ApplySpecialSortToSearchGrid( "CODE", DbSortMode.AlphaNum );
+			ApplySpecialSortToSearchGrid( "CODE", DbSortMode.Alphanumeric );
 		}
         
 		protected override void Dispose( bool disposing )
@@ -265,7 +265,7 @@ namespace QUAVORIX.Admin
 			this.cbCompany.SearchColumnNames = new string[] {
 				"Code",
 				"Description"};
-			this.cbCompany.SearchMode = DbSearchMode.NoWildcards;
+			this.cbCompany.SearchMode = DbSearchMode.Equal;
 			this.cbCompany.Size = new System.Drawing.Size( 389, 20 );
 			this.cbCompany.TabIndex = 11;
 			this.cbCompany.ToolTip = "Customer company that must be present inside the transction to activate rule of o" +
@@ -305,7 +305,7 @@ namespace QUAVORIX.Admin
 			this.cbToTax.SearchColumnNames = new string[] {
 				"Code",
 				"Description"};
-			this.cbToTax.SearchMode = DbSearchMode.NoWildcards;
+			this.cbToTax.SearchMode = DbSearchMode.Equal;
 			this.cbToTax.Size = new System.Drawing.Size( 389, 20 );
 			this.cbToTax.TabIndex = 17;
 			this.cbToTax.ToolTip = "When rule must be applied this is the final tax applied to the article";
@@ -344,7 +344,7 @@ namespace QUAVORIX.Admin
 			this.cbPricelevel.SearchColumnNames = new string[] {
 				"Code",
 				"Description"};
-			this.cbPricelevel.SearchMode = DbSearchMode.NoWildcards;
+			this.cbPricelevel.SearchMode = DbSearchMode.Equal;
 			this.cbPricelevel.Size = new System.Drawing.Size( 389, 20 );
 			this.cbPricelevel.TabIndex = 13;
 			this.cbPricelevel.ToolTip = "Transaction pricelevel that enable the override rule";
@@ -400,7 +400,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point( 158, 43 );
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = DbSearchMode.NoWildcards;
+			this.edDescription.SearchMode = DbSearchMode.Equal;
 			this.edDescription.Size = new System.Drawing.Size( 389, 20 );
 			this.edDescription.TabIndex = 3;
 			// 
@@ -409,7 +409,7 @@ namespace QUAVORIX.Admin
 			this.grdOverrideItems.CanMerge = true;
 			this.grdOverrideItems.ChildGrids = new DbGrid[0];
 			this.grdOverrideItems.DbColumns.AddRange( new QUAVORIX.Admin.Components.GridColumnData[] {
-				new QUAVORIX.Admin.Components.GridColumnData("EXCLUDED", "Excluded", null, QUAVORIX.Admin.Components.DbSearchMode.Off, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.None),
+				new QUAVORIX.Admin.Components.GridColumnData("EXCLUDED", "Excluded", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
 				new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_ID", "Article", new string[] {
 					"SELECT ",
 					"articles.id,",
@@ -422,7 +422,7 @@ namespace QUAVORIX.Admin
 					"LEFT JOIN lan_articles lssa1 ON (lssa1.field_name = \'SHORT_DESCRIPTION\'  AND lssa1.language_id = !!MainLanguageID AND lssa1.parent_id = articles.id)",
 					"WHERE articles.is_valid=1",
 					"!!VisibilityChildFilter",
-					"ORDER BY articles.code"}, QUAVORIX.Admin.Components.DbSearchMode.Off, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.AlphaNum),
+					"ORDER BY articles.code"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, 10023, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
 				new QUAVORIX.Admin.Components.GridColumnData("GROUP_ID", "Group", new string[] {
 					"SELECT ",
 					"groups.id,",
@@ -431,13 +431,13 @@ namespace QUAVORIX.Admin
 					"FROM groups ",
 					"LEFT JOIN lan_groups lolg1 ON (lolg1.field_name = \'DESCRIPTION\' AND lolg1.language_id = !!CurrentLanguageID AND lolg1.parent_id = groups.id)",
 					"LEFT JOIN lan_groups lslg1 ON (lslg1.field_name = \'DESCRIPTION\' AND lslg1.language_id = !!MainLanguageID AND lslg1.parent_id = groups.id)",
-					"WHERE 1=1"}, QUAVORIX.Admin.Components.DbSearchMode.Off, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.AlphaNum),
-				new QUAVORIX.Admin.Components.GridColumnData("GROUP_LETTER", "abcd", null, QUAVORIX.Admin.Components.DbSearchMode.Off, new QUAVORIX.Admin.Components.ComboItem[] {
+					"WHERE 1=1"}, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Alphanumeric),
+				new QUAVORIX.Admin.Components.GridColumnData("GROUP_LETTER", "abcd", null, QUAVORIX.Admin.Components.DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
 					new QUAVORIX.Admin.Components.ComboItem(1, "A"),
 					new QUAVORIX.Admin.Components.ComboItem(2, "B"),
 					new QUAVORIX.Admin.Components.ComboItem(3, "C"),
-					new QUAVORIX.Admin.Components.ComboItem(4, "D")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.None),
-				new QUAVORIX.Admin.Components.GridColumnData("OPTIONAL", "Optional", null, QUAVORIX.Admin.Components.DbSearchMode.Off, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.None)} );
+					new QUAVORIX.Admin.Components.ComboItem(4, "D")}, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+				new QUAVORIX.Admin.Components.GridColumnData("OPTIONAL", "Optional", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)} );
 			this.grdOverrideItems.DbController = this.dbController;
 			this.grdOverrideItems.DbTableName = "TAX_OVERRIDE_ITEMS";
 			this.grdOverrideItems.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -561,7 +561,7 @@ namespace QUAVORIX.Admin
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point( 158, 17 );
 			this.edCode.Name = "edCode";
-			this.edCode.SearchMode = DbSearchMode.NoWildcards;
+			this.edCode.SearchMode = DbSearchMode.Equal;
 			this.edCode.Size = new System.Drawing.Size( 177, 20 );
 			this.edCode.TabIndex = 1;
 			// 
@@ -585,7 +585,7 @@ namespace QUAVORIX.Admin
 			this.cbFromTax.SearchColumnNames = new string[] {
 				"Code",
 				"Description"};
-			this.cbFromTax.SearchMode = DbSearchMode.NoWildcards;
+			this.cbFromTax.SearchMode = DbSearchMode.Equal;
 			this.cbFromTax.Size = new System.Drawing.Size( 389, 20 );
 			this.cbFromTax.TabIndex = 15;
 			this.cbFromTax.ToolTip = "Rule is applied only to article with this tax";

@@ -136,7 +136,7 @@ namespace QUAVORIX.Admin
             this.medDescription.LabelControl = this.lblDescription;
             this.medDescription.Location = new System.Drawing.Point(125, 45);
             this.medDescription.Name = "medDescription";
-            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.noSearch;
+            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.None;
             this.medDescription.Size = new System.Drawing.Size(420, 20);
             this.medDescription.TabIndex = 3;
             // 
@@ -193,7 +193,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchOnKeyPress;
+            this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCriteria.Size = new System.Drawing.Size(233, 20);
             this.cbVisibilityCriteria.TabIndex = 5;
             this.cbVisibilityCriteria.ToOpenFormName = null;
@@ -245,7 +245,7 @@ namespace QUAVORIX.Admin
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(125, 15);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchOnKeyPress;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(104, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -301,7 +301,7 @@ namespace QUAVORIX.Admin
             this.cbOwnerTemplate.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbOwnerTemplate.Properties.PopupSizeable = true;
-            this.cbOwnerTemplate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchOnKeyPress;
+            this.cbOwnerTemplate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbOwnerTemplate.Size = new System.Drawing.Size(248, 20);
             this.cbOwnerTemplate.TabIndex = 2;
             this.cbOwnerTemplate.SelectedIndexChanged += new System.EventHandler(this.cbOwnerTemplate_SelectedIndexChanged);
@@ -410,7 +410,7 @@ namespace QUAVORIX.Admin
             this.cbSkin.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbSkin.Properties.PopupSizeable = true;
-            this.cbSkin.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchOnKeyPress;
+            this.cbSkin.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbSkin.Size = new System.Drawing.Size(233, 20);
             this.cbSkin.TabIndex = 11;
             this.cbSkin.SelectedIndexChanged += new System.EventHandler(this.cbSkin_SelectedIndexChanged);
@@ -503,7 +503,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Touchscreen", 7, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Handheld", 9, -1)});
             this.cbTemplateType.Properties.PopupSizeable = true;
-            this.cbTemplateType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchOnKeyPress;
+            this.cbTemplateType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbTemplateType.Size = new System.Drawing.Size(233, 20);
             this.cbTemplateType.TabIndex = 9;
             // 
@@ -522,7 +522,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("4:3", 1, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("16:9", 2, -1)});
             this.cbAspectRatio.Properties.PopupSizeable = true;
-            this.cbAspectRatio.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.searchOnKeyPress;
+            this.cbAspectRatio.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbAspectRatio.Size = new System.Drawing.Size(96, 20);
             this.cbAspectRatio.TabIndex = 7;
             this.cbAspectRatio.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.cbAspectRatio_EditValueChanging);
@@ -564,12 +564,12 @@ namespace QUAVORIX.Admin
             this.grdItemFonts.CanMerge = true;
             this.grdItemFonts.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdItemFonts.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("ITEM_CODE", "", null, QUAVORIX.Admin.Components.DbSearchMode.normal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Character, false, QUAVORIX.Admin.Components.DbSortMode.ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_NAME", "Item font", null, QUAVORIX.Admin.Components.DbSearchMode.normal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Character, false, QUAVORIX.Admin.Components.DbSortMode.ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_SIZE", "", null, QUAVORIX.Admin.Components.DbSearchMode.normal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Character, false, QUAVORIX.Admin.Components.DbSortMode.ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_ATTRIBUTES", "", null, QUAVORIX.Admin.Components.DbSearchMode.normal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Character, false, QUAVORIX.Admin.Components.DbSortMode.ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("FONT_COLOR", "", null, QUAVORIX.Admin.Components.DbSearchMode.normal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Character, false, QUAVORIX.Admin.Components.DbSortMode.ascending),
-            new QUAVORIX.Admin.Components.GridColumnData("USE_SKIN_FONT", "Use skin font", null, QUAVORIX.Admin.Components.DbSearchMode.normal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.None, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Character, false, QUAVORIX.Admin.Components.DbSortMode.ascending)});
+            new QUAVORIX.Admin.Components.GridColumnData("ITEM_CODE", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_NAME", "Item font", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_SIZE", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_ATTRIBUTES", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FONT_COLOR", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("USE_SKIN_FONT", "Use skin font", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdItemFonts.DbController = this.dbController;
             this.grdItemFonts.DbTableName = "TEMPLATE_ITEM_FONTS";
             this.grdItemFonts.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -386,7 +386,7 @@ namespace QUAVORIX.Admin
             this.cbShop.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbShop.Properties.PopupSizeable = true;
-            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.RestoreLastSelectedValue;
+            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbShop.Size = new System.Drawing.Size(236, 20);
             this.cbShop.TabIndex = 62;
             this.cbShop.SelectedValueChanged += new System.EventHandler(this.cbShops_SelectedValueChanged);

@@ -146,7 +146,7 @@ namespace QUAVORIX.Admin
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = DbSearchMode.ByBothSearchValues;
+			this.cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(272, 20);
 			this.cbVisibilityCriteria.TabIndex = 57;
 			this.cbVisibilityCriteria.ToOpenFormName = null;

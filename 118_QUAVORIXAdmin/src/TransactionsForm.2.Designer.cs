@@ -70,7 +70,7 @@ namespace QUAVORIX.Admin
             scbTableOperator.SearchColumnNames = new string[] {
                 "Code",
                 "Description"};
-            scbTableOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchPartFromStart;
+            scbTableOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             scbTableOperator.Size = new System.Drawing.Size(339, 20);
             scbTableOperator.TabIndex = 9;
             scbTableOperator.ToOpenFormName = "OperatorsForm";
@@ -104,7 +104,7 @@ namespace QUAVORIX.Admin
             cbHallNum.SearchColumnNames = new string[] {
                 "Code",
                 "Description"};
-            cbHallNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchPartFromStart;
+            cbHallNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             cbHallNum.Size = new System.Drawing.Size(339, 20);
             cbHallNum.TabIndex = 1;
             cbHallNum.ToOpenFormName = "HallsForm";
@@ -157,7 +157,7 @@ namespace QUAVORIX.Admin
             edTableNum.Name = "edTableNum";
             (edTableNum.Properties as DevExpress.XtraEditors.Repository.RepositoryItem).Appearance.Options.UseTextOptions = true;
             (edTableNum.Properties as DevExpress.XtraEditors.Repository.RepositoryItem).Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
-            edTableNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchPartFromStart;
+            edTableNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             edTableNum.Size = new System.Drawing.Size(82, 20);
             edTableNum.TabIndex = 3;
             lblBillNum.Appearance.BackColor = System.Drawing.Color.Transparent;
@@ -185,7 +185,7 @@ namespace QUAVORIX.Admin
             (edBillNum.Properties as DevExpress.XtraEditors.Repository.RepositoryItem).Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             (edBillNum.Properties as DevExpress.XtraEditors.Repository.RepositoryItem).DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
             (edBillNum.Properties as DevExpress.XtraEditors.Repository.RepositoryItem).EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            edBillNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchPartFromStart;
+            edBillNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             edBillNum.Size = new System.Drawing.Size(82, 20);
             edBillNum.TabIndex = 5;
             tabAdditionalInfo.AutoScroll = true;
@@ -254,7 +254,7 @@ namespace QUAVORIX.Admin
             cbOriginalOperator.SearchColumnNames = new string[] {
                 "Code",
                 "Description"};
-            cbOriginalOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchPartFromStart;
+            cbOriginalOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             cbOriginalOperator.Size = new System.Drawing.Size(250, 20);
             cbOriginalOperator.TabIndex = 10;
             cbOriginalOperator.ToOpenFormName = "OperatorsForm";
@@ -288,7 +288,7 @@ namespace QUAVORIX.Admin
             lblDeletePrepaymentBalance.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             edCreditBalanceDelete.DbController = null;
             edCreditBalanceDelete.DbFieldName = "CREDIT_BALANCE_DELETE";
-            edCreditBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Money;
+            edCreditBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Currency;
             edCreditBalanceDelete.EditValue = "";
             edCreditBalanceDelete.Location = new System.Drawing.Point(112, 70);
             edCreditBalanceDelete.Name = "edCreditBalanceDelete";
@@ -340,7 +340,7 @@ namespace QUAVORIX.Admin
             lblDeleteCashBalance.TextAlign = System.Drawing.ContentAlignment.BottomRight;
             edBonusBalanceDelete.DbController = null;
             edBonusBalanceDelete.DbFieldName = "BONUS_BALANCE_DELETE";
-            edBonusBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Money;
+            edBonusBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Currency;
             edBonusBalanceDelete.EditValue = "";
             edBonusBalanceDelete.Location = new System.Drawing.Point(384, 43);
             edBonusBalanceDelete.Name = "edBonusBalanceDelete";
@@ -353,7 +353,7 @@ namespace QUAVORIX.Admin
             edBonusBalanceDelete.TabIndex = 6;
             edVoucherBalanceDelete.DbController = null;
             edVoucherBalanceDelete.DbFieldName = "VOUCHER_BALANCE_DELETE";
-            edVoucherBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Money;
+            edVoucherBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Currency;
             edVoucherBalanceDelete.EditValue = "";
             edVoucherBalanceDelete.Location = new System.Drawing.Point(248, 43);
             edVoucherBalanceDelete.Name = "edVoucherBalanceDelete";
@@ -366,7 +366,7 @@ namespace QUAVORIX.Admin
             edVoucherBalanceDelete.TabIndex = 5;
             edCashBalanceDelete.DbController = null;
             edCashBalanceDelete.DbFieldName = "CASH_BALANCE_DELETE";
-            edCashBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Money;
+            edCashBalanceDelete.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Currency;
             edCashBalanceDelete.EditValue = "";
             edCashBalanceDelete.Location = new System.Drawing.Point(112, 43);
             edCashBalanceDelete.Name = "edCashBalanceDelete";

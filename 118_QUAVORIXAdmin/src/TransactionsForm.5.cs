@@ -48,7 +48,7 @@ namespace QUAVORIX.Admin
 			this.edBookkeepingDate.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTime;
 			this.edBookkeepingDate.Properties.MinValue = new System.DateTime(1753, 1, 1, 0, 0, 0, 0);
 			this.edBookkeepingDate.Properties.NullDate = "";
-			this.edBookkeepingDate.SearchMode = DbSearchMode.EQUAL;
+			this.edBookkeepingDate.SearchMode = DbSearchMode.Equal;
 			this.edBookkeepingDate.Size = new System.Drawing.Size(208, 20);
 			this.edBookkeepingDate.TabIndex = 1;
 			//
@@ -93,7 +93,7 @@ namespace QUAVORIX.Admin
 						 fieldName: "PAYMENT_ID",
 						 caption: "Payment",
 						 fillSql: new String[] { "SELECT ", "pay.id,", "pay.code, ", "COALESCE(lolp.description, lslp.description, pay.description) ", "FROM ", "payments pay", "LEFT JOIN lan_payments lolp ON (lolp.field_name = 'DESCRIPTION' AND lolp.language_id = !!CurrentLanguageID AND lolp.parent_id = pay.id)", "LEFT JOIN lan_payments lslp ON (lslp.field_name = 'DESCRIPTION' AND lslp.language_id = !!MainLanguageID AND lslp.parent_id = pay.id)",  "WHERE 1=1", "ORDER BY pay.code" },
-						 searchMode: DbSearchMode.EQUAL,
+						 searchMode: DbSearchMode.Equal,
 						 comboItems: null,
 						 emptyValueText: "All pricelevels",
 						 color: System.Drawing.Color.Transparent
@@ -103,7 +103,7 @@ namespace QUAVORIX.Admin
 						 fieldName: "AMOUNT",
 						 caption: "Amount",
 						 fillSql: null,
-						 searchMode: DbSearchMode.EQUAL,
+						 searchMode: DbSearchMode.Equal,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Transparent
@@ -113,7 +113,7 @@ namespace QUAVORIX.Admin
 						 fieldName: "VOUCHER_ID",
 						 caption: "Voucher",
 						 fillSql: new String[] { "SELECT ", "v.id,", "v.code,", "COALESCE(lolv.description, lslv.description, v.description)", "FROM vouchers v ", "LEFT JOIN lan_vouchers lolv ON (lolv.field_name = 'DESCRIPTION' AND lolv.language_id = !!CurrentLanguageID AND lolv.parent_id = v.id)", "LEFT JOIN lan_vouchers lslv ON (lslv.field_name = 'DESCRIPTION' AND lslv.language_id = !!MainLanguageID AND lslv.parent_id = v.id)", "WHERE 1=1 " ,"ORDER BY v.code" },
-						 searchMode: DbSearchMode.EQUAL,
+						 searchMode: DbSearchMode.Equal,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Transparent
@@ -123,7 +123,7 @@ namespace QUAVORIX.Admin
 						 fieldName: "CREDIT_CARD_ID",
 						 caption: "Cred.card",
 						 fillSql: new String[] { "SELECT cc.id, cc.code, cc.description ", "FROM credit_cards cc", "ORDER BY cc.code" },
-						 searchMode: DbSearchMode.EQUAL,
+						 searchMode: DbSearchMode.Equal,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Transparent
@@ -133,18 +133,18 @@ namespace QUAVORIX.Admin
 						 fieldName: "CURRENCY_ID",
 						 caption: "Currency",
 						 fillSql: new String[] { "SELECT cu.id, cu.code", "FROM currencies cu", "ORDER BY cu.code" },
-						 searchMode: DbSearchMode.EQUAL,
+						 searchMode: DbSearchMode.Equal,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Transparent,
-						 sortMode: DbSortMode.ASCENDING
+						 sortMode: DbSortMode.Default
 					),
 					new GridColumnData
 					(
 						 fieldName: "CURRENCY_AMOUNT",
 						 caption: "Curr.Amount",
 						 fillSql: null,
-						 searchMode: DbSearchMode.NONE,
+						 searchMode: DbSearchMode.None,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Red
@@ -154,7 +154,7 @@ namespace QUAVORIX.Admin
 						 fieldName: "IS_PREPAYMENT",
 						 caption: "Is Prepayment",
 						 fillSql: null,
-						 searchMode: DbSearchMode.NONE,
+						 searchMode: DbSearchMode.None,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Transparent
@@ -164,7 +164,7 @@ namespace QUAVORIX.Admin
 						 fieldName: "CREDIT_CARD_NUM",
 						 caption: "Cred.card.num.",
 						 fillSql: null,
-						 searchMode: DbSearchMode.CONTAINS,
+						 searchMode: DbSearchMode.Like,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Red
@@ -174,7 +174,7 @@ namespace QUAVORIX.Admin
 						 fieldName: "CREDIT_CARD_AUTHORIZATION_NUM",
 						 caption: "Cred.card.auth.",
 						 fillSql: null,
-						 searchMode: DbSearchMode.CONTAINS,
+						 searchMode: DbSearchMode.Like,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Red
@@ -184,18 +184,18 @@ namespace QUAVORIX.Admin
 						 fieldName: "DIGITAL_PAYMENT_ID",
 						 caption: "Digital payment",
 						 fillSql: new String[] { "SELECT dp.id, dp.code", "FROM digital_payments dp", "ORDER BY dp.code" },
-						 searchMode: DbSearchMode.EQUAL,
+						 searchMode: DbSearchMode.Equal,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Transparent,
-						 sortMode: DbSortMode.ASCENDING
+						 sortMode: DbSortMode.Default
 					),
 					new GridColumnData
 					(
 						 fieldName: "DIGITAL_AUTHORIZATION_NUM",
 						 caption: "Dig.pay.auth.",
 						 fillSql: null,
-						 searchMode: DbSearchMode.CONTAINS,
+						 searchMode: DbSearchMode.Like,
 						 comboItems: null,
 						 emptyValueText: "",
 						 color: System.Drawing.Color.Red
@@ -204,11 +204,11 @@ namespace QUAVORIX.Admin
 					(
 						 fieldName: "IS_VAT_EXEMPTED",
 						 caption: "Is VAT exempted",
-						 searchMode: DbSearchMode.NONE,
+						 searchMode: DbSearchMode.None,
 						 columnModes: (new ColumnModes()),
 						 sqlPrefix: new String[] { "pay.is_vat_exempted" },
 						 color: System.Drawing.Color.Red,
-						 fieldType: GridColumnFieldTypes.BOOLEAN,
+						 fieldType: GridColumnFieldTypes.Bool,
 						 innerJoinSql: true
 					)
 				}
@@ -296,22 +296,22 @@ namespace QUAVORIX.Admin
 						fieldName: "PROMOTION_ID",
 						caption: "Promotion",
 						fillSql: new String[] { "SELECT ", "promo.id,", "promo.code,", "COALESCE(lolp.description, lslp.description, promo.description)", "FROM promotions promo", "LEFT JOIN lan_promotions lolp ON (lolp.field_name = 'DESCRIPTION' AND lolp.language_id = !!CurrentLanguageID AND lolp.parent_id = promo.id)", "LEFT JOIN lan_promotions lslp ON (lslp.field_name = 'DESCRIPTION' AND lslp.language_id = !!MainLanguageID AND lslp.parent_id = promo.id)", "WHERE 1=1", "ORDER BY promo.code" },
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						color: System.Drawing.Color.Transparent,
-						sortMode: DbSortMode.ASCENDING
+						sortMode: DbSortMode.Default
 					),
 					new GridColumnData
 					(
 						fieldName: "QUANTITY",
 						caption: "Quantity",
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						color: System.Drawing.Color.Red
 					),
 					new GridColumnData
 					(
 						fieldName: "AMOUNT",
 						caption: "Amount",
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						emptyValueText: "",
 						color: System.Drawing.Color.Transparent
 					),					
@@ -319,7 +319,7 @@ namespace QUAVORIX.Admin
 					(
 						fieldName: "ACTIVATION_BARCODE",
 						caption: "Barcode",
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						emptyValueText: "",
 						color: System.Drawing.Color.Transparent
 					)
@@ -385,15 +385,15 @@ namespace QUAVORIX.Admin
 						fieldName: "DISCOUNT_ID",
 						caption: "Discount",
 						fillSql: new String[] { "SELECT ", "discounts.id,", "discounts.code,", "COALESCE(lold.description, lsld.description, discounts.description)", "FROM discounts", "LEFT JOIN lan_discounts lold ON (lold.field_name = 'DESCRIPTION' AND lold.language_id = !!CurrentLanguageID AND lold.parent_id = discounts.id)", "LEFT JOIN lan_discounts lsld ON (lsld.field_name = 'DESCRIPTION' AND lsld.language_id = !!MainLanguageID AND lsld.parent_id = discounts.id)", "WHERE 1 = 1", "ORDER BY discounts.code" },
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						color: System.Drawing.Color.Transparent,
-						sortMode: DbSortMode.ASCENDING
+						sortMode: DbSortMode.Default
 					),
 					new GridColumnData
 					(
 						fieldName: "AMOUNT",
 						caption: "Amount",
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						color: System.Drawing.Color.Transparent
 					),
 					new GridColumnData
@@ -401,9 +401,9 @@ namespace QUAVORIX.Admin
 						fieldName: "PROMOTION_ID",
 						caption: "Promotion",
 						fillSql: new String[] { "SELECT ", "p.id,", "p.code,", "COALESCE(lolp.description, lslp.description, p.description)", "FROM promotions p", "LEFT JOIN lan_promotions lolp ON (lolp.field_name = 'DESCRIPTION' AND lolp.language_id = !!CurrentLanguageID AND lolp.parent_id = p.id)", "LEFT JOIN lan_promotions lslp ON (lslp.field_name = 'DESCRIPTION' AND lslp.language_id = !!MainLanguageID AND lslp.parent_id = p.id)", "WHERE 1=1", "ORDER BY p.code" },
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						color: System.Drawing.Color.Red,
-						sortMode: DbSortMode.ASCENDING
+						sortMode: DbSortMode.Default
 					)
 				}
 			);
@@ -476,23 +476,23 @@ namespace QUAVORIX.Admin
 							  "LEFT JOIN lan_articles lslart ON (lslart.field_name = 'DESCRIPTION'  AND lslart.language_id = !!MainLanguageID AND lslart.parent_id = a.id)",
 							  "LEFT JOIN lan_articles lssart ON (lssart.field_name = 'SHORT_DESCRIPTION'  AND lssart.language_id = !!MainLanguageID AND lssart.parent_id = a.id)",
 							"WHERE is_valid = 1", "ORDER BY a.code" },
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						columnWidth: 10023,
 						color: System.Drawing.Color.Transparent,
-						sortMode: DbSortMode.ASCENDING
+						sortMode: DbSortMode.Default
 					), // ARTICLE_ID
 					new GridColumnData
 					(
 						fieldName: "QTY_WEIGHT",
 						caption: "Quantity",
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						color: System.Drawing.Color.Transparent
 					),
 					new GridColumnData
 					(
                         fieldName: "PRICE",
                         caption: "Price", 
-						searchMode: DbSearchMode.EQUAL,
+						searchMode: DbSearchMode.Equal,
 						emptyValueText: "",
 						color: System.Drawing.Color.Transparent
 					),
@@ -500,21 +500,21 @@ namespace QUAVORIX.Admin
 					(
 						fieldName: "DISCOUNT",
 						caption: "Discount",
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						color: System.Drawing.Color.Red
 					), // DISCOUNT
 					new GridColumnData
 					(
 						fieldName: "PROMOTION_DISCOUNT",
 						caption: "Promotion",
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						color: System.Drawing.Color.Red
 					), // PROMOTION_DISCOUNT
 					new GridColumnData	
 					(
 						fieldName: "VAT_PERCENT",
 						caption: "Vat %",
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						color: System.Drawing.Color.Transparent
 					),
 					new GridColumnData
@@ -522,26 +522,26 @@ namespace QUAVORIX.Admin
 						fieldName: "CONCEPT_STORE_ID",
 						caption: "Concept Store",
 						fillSql: new String[] { "SELECT CS.id, CS.code||' '||CS.description", "FROM concept_stores CS", "ORDER BY CS.code" },
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						color: System.Drawing.Color.Transparent,
-						sortMode: DbSortMode.ASCENDING
+						sortMode: DbSortMode.Default
 					),
 					new GridColumnData
 					(
 						fieldName: "MENU_ID",
 						caption: "Menu",
 						fillSql: new String[] { "SELECT ", "m.id,", "m.code,", "COALESCE(lolm.description, lslm.description, m.description) ", "FROM menus m ", "LEFT JOIN lan_menus lolm ON (lolm.field_name = 'DESCRIPTION' AND lolm.language_id = !!CurrentLanguageID AND lolm.parent_id = m.id)", "LEFT JOIN lan_menus lslm ON (lslm.field_name = 'DESCRIPTION' AND lslm.language_id = !!MainLanguageID AND lslm.parent_id = m.id)", "WHERE 1=1", "ORDER BY m.code" },
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						emptyValueText: "",
 						color: System.Drawing.Color.Transparent,
-						sortMode: DbSortMode.ASCENDING
+						sortMode: DbSortMode.Default
 					),
 					new GridColumnData
 					(
 						fieldName: "UOM_ID",
 						caption: "UOM",
 						fillSql: new String[] { "SELECT uom.id, uom.description", "FROM uom_units uom" },
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						color: System.Drawing.Color.Transparent
 					),
 					new GridColumnData
@@ -549,17 +549,17 @@ namespace QUAVORIX.Admin
 						fieldName: "PRICELEVEL_ID",
 						caption: "Pricelevel",
 						fillSql: new String[] { "SELECT ", "pl.id,", "pl.code,", "COALESCE(lolpl.description, lslpl.description, pl.description) ", "FROM pricelevels pl", "LEFT JOIN lan_pricelevels lolpl ON (lolpl.field_name = 'DESCRIPTION' AND lolpl.language_id = !!CurrentLanguageID AND lolpl.parent_id = pl.id)", "LEFT JOIN lan_pricelevels lslpl ON (lslpl.field_name = 'DESCRIPTION' AND lslpl.language_id = !!MainLanguageID AND lslpl.parent_id = pl.id)", "WHERE 1=1", "ORDER BY pl.code" },
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						emptyValueText: "Default",
 						color: System.Drawing.Color.Red,
-						sortMode: DbSortMode.ASCENDING
+						sortMode: DbSortMode.Default
 					),
 					new GridColumnData
 					(
 						fieldName: "DELETE_OPERATOR_ID", 
 						caption: "Deleted",
-						searchMode: DbSearchMode.NONE,
-						columnModes: ColumnModes.READONLY, 
+						searchMode: DbSearchMode.None,
+						columnModes: ColumnModes.Normal, 
 						sqlPrefix: new String[] { "CAST ((case when delete_operator_id is null",
 						"then '0' else '1' end)",
 						"as varchar(1)) delete_operator_id" }, 
@@ -569,8 +569,8 @@ namespace QUAVORIX.Admin
 					(
 						fieldName: "CAUSAL_OPERATOR_ID", 
 						caption: "Off.Disc.",
-						searchMode: DbSearchMode.NONE,
-						columnModes: ColumnModes.READONLY, 
+						searchMode: DbSearchMode.None,
+						columnModes: ColumnModes.Normal, 
 						sqlPrefix: new String[] { "CAST ((case when causal_operator_id is null",
 						"then '0' else '1' end)",
 						"as varchar(1)) causal_operator_id" },
@@ -580,7 +580,7 @@ namespace QUAVORIX.Admin
 					(
 						fieldName: "VAT_EXEMPT", 
 						caption: "VAT Exempt",
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						sqlPrefix: new String[] { resources.GetString("grdArticles.DbColumns") },
 						color: System.Drawing.Color.DarkOrange
 					),
@@ -588,8 +588,8 @@ namespace QUAVORIX.Admin
 					(
 						fieldName: "SERVICE",
 						caption: "Service (hidden)",
-						searchMode: DbSearchMode.NONE,
-						columnModes: ColumnModes.HIDDEN,
+						searchMode: DbSearchMode.None,
+						columnModes: ColumnModes.Hidden,
 						color: System.Drawing.Color.Red
 					),
 					new GridColumnData
@@ -597,7 +597,7 @@ namespace QUAVORIX.Admin
 						fieldName: "ARTICLE_INPUT_MODE",
 						caption: "Article input mode",
 						fillSql: null,
-						searchMode: DbSearchMode.NONE,
+						searchMode: DbSearchMode.None,
 						comboItems: new ComboItem[]
 							{
 								new ComboItem(0, "Scale"),
@@ -774,7 +774,7 @@ namespace QUAVORIX.Admin
 			this.cbSubsidy.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
 			this.cbSubsidy.SearchColumnNames = new String[] { "Code", "Description" };
-			this.cbSubsidy.SearchMode = DbSearchMode.EQUAL;
+			this.cbSubsidy.SearchMode = DbSearchMode.Equal;
 			this.cbSubsidy.Size = new System.Drawing.Size(240, 20);
 			this.cbSubsidy.TabIndex = 1;
 			this.cbSubsidy.ToOpenFormName = "SubsidiesForm";
@@ -783,7 +783,7 @@ namespace QUAVORIX.Admin
 			//
 			this.edSubsidyAmount.DbController = null;
 			this.edSubsidyAmount.DbFieldName = "SUBSIDY_AMOUNT";
-			this.edSubsidyAmount.EditType = TextEditEditTypes.AMOUNT;
+			this.edSubsidyAmount.EditType = TextEditEditTypes.Currency;
 			this.edSubsidyAmount.EditValue = "";
 			this.edSubsidyAmount.LabelControl = this.lblSubsidyAmount;
 			this.edSubsidyAmount.Location = new System.Drawing.Point(125, 90);
@@ -817,7 +817,7 @@ namespace QUAVORIX.Admin
 			//
 			this.edFixedShare.DbController = null;
 			this.edFixedShare.DbFieldName = "FIXED_SHARE";
-			this.edFixedShare.EditType = TextEditEditTypes.AMOUNT;
+			this.edFixedShare.EditType = TextEditEditTypes.Currency;
 			this.edFixedShare.EditValue = "";
 			this.edFixedShare.LabelControl = this.lblFixedShare;
 			this.edFixedShare.Location = new System.Drawing.Point(125, 120);

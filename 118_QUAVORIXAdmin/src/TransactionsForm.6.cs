@@ -98,7 +98,7 @@ namespace QUAVORIX.Admin
 
             edCashAmount.DbController = null;
             edCashAmount.DbFieldName = "CASH_AMOUNT";
-            edCashAmount.EditType = TextEditEditTypes.NumericReadOnly;
+            edCashAmount.EditType = TextEditEditTypes.Float;
             edCashAmount.EditValue = "";
             edCashAmount.Location = new System.Drawing.Point(126, 51);
             edCashAmount.Name = "edCashAmount";
@@ -112,7 +112,7 @@ namespace QUAVORIX.Admin
 
             edVoucherAmount.DbController = null;
             edVoucherAmount.DbFieldName = "VOUCHER_AMOUNT";
-            edVoucherAmount.EditType = TextEditEditTypes.NumericReadOnly;
+            edVoucherAmount.EditType = TextEditEditTypes.Float;
             edVoucherAmount.EditValue = "";
             edVoucherAmount.Location = new System.Drawing.Point(263, 51);
             edVoucherAmount.Name = "edVoucherAmount";
@@ -126,7 +126,7 @@ namespace QUAVORIX.Admin
 
             edBonusAmount.DbController = null;
             edBonusAmount.DbFieldName = "BONUS_AMOUNT";
-            edBonusAmount.EditType = TextEditEditTypes.NumericReadOnly;
+            edBonusAmount.EditType = TextEditEditTypes.Float;
             edBonusAmount.EditValue = "";
             edBonusAmount.Location = new System.Drawing.Point(400, 51);
             edBonusAmount.Name = "edBonusAmount";
@@ -140,7 +140,7 @@ namespace QUAVORIX.Admin
 
             edCashLoad.DbController = null;
             edCashLoad.DbFieldName = "CASH_LOAD";
-            edCashLoad.EditType = TextEditEditTypes.NumericReadOnly;
+            edCashLoad.EditType = TextEditEditTypes.Float;
             edCashLoad.EditValue = "";
             edCashLoad.Location = new System.Drawing.Point(126, 78);
             edCashLoad.Name = "edCashLoad";
@@ -154,7 +154,7 @@ namespace QUAVORIX.Admin
 
             edVoucherLoad.DbController = null;
             edVoucherLoad.DbFieldName = "VOUCHER_LOAD";
-            edVoucherLoad.EditType = TextEditEditTypes.NumericReadOnly;
+            edVoucherLoad.EditType = TextEditEditTypes.Float;
             edVoucherLoad.EditValue = "";
             edVoucherLoad.Location = new System.Drawing.Point(263, 78);
             edVoucherLoad.Name = "edVoucherLoad";
@@ -183,7 +183,7 @@ namespace QUAVORIX.Admin
 
             edBonusLoad.DbController = null;
             edBonusLoad.DbFieldName = "BONUS_LOAD";
-            edBonusLoad.EditType = TextEditEditTypes.NumericReadOnly;
+            edBonusLoad.EditType = TextEditEditTypes.Float;
             edBonusLoad.EditValue = "";
             edBonusLoad.Location = new System.Drawing.Point(400, 78);
             edBonusLoad.Name = "edBonusLoad";
@@ -197,7 +197,7 @@ namespace QUAVORIX.Admin
 
             edCreditBalance.DbController = null;
             edCreditBalance.DbFieldName = "CREDIT_BALANCE";
-            edCreditBalance.EditType = TextEditEditTypes.NumericReadOnly;
+            edCreditBalance.EditType = TextEditEditTypes.Float;
             edCreditBalance.EditValue = "";
             edCreditBalance.Location = new System.Drawing.Point(126, 143);
             edCreditBalance.Name = "edCreditBalance";
@@ -211,7 +211,7 @@ namespace QUAVORIX.Admin
 
             edCashBalance.DbController = null;
             edCashBalance.DbFieldName = "CASH_BALANCE";
-            edCashBalance.EditType = TextEditEditTypes.NumericReadOnly;
+            edCashBalance.EditType = TextEditEditTypes.Float;
             edCashBalance.EditValue = "";
             edCashBalance.Location = new System.Drawing.Point(126, 107);
             edCashBalance.Name = "edCashBalance";
@@ -240,7 +240,7 @@ namespace QUAVORIX.Admin
 
             edVoucherBalance.DbController = null;
             edVoucherBalance.DbFieldName = "VOUCHER_BALANCE";
-            edVoucherBalance.EditType = TextEditEditTypes.NumericReadOnly;
+            edVoucherBalance.EditType = TextEditEditTypes.Float;
             edVoucherBalance.EditValue = "";
             edVoucherBalance.Location = new System.Drawing.Point(263, 107);
             edVoucherBalance.Name = "edVoucherBalance";
@@ -271,7 +271,7 @@ namespace QUAVORIX.Admin
 
             edBonusBalance.DbController = null;
             edBonusBalance.DbFieldName = "BONUS_BALANCE";
-            edBonusBalance.EditType = TextEditEditTypes.NumericReadOnly;
+            edBonusBalance.EditType = TextEditEditTypes.Float;
             edBonusBalance.EditValue = "";
             edBonusBalance.Location = new System.Drawing.Point(400, 107);
             edBonusBalance.Name = "edBonusBalance";
@@ -390,7 +390,7 @@ namespace QUAVORIX.Admin
             "Card number",
             "Code",
             "Description"};
-            cbCustomer.SearchMode = DbSearchMode.SearchAllColumns;
+            cbCustomer.SearchMode = DbSearchMode.Like;
             cbCustomer.Size = new System.Drawing.Size(228, 20);
             cbCustomer.TabIndex = 1;
             cbCustomer.ToOpenFormName = "CustomersForm";
@@ -452,7 +452,7 @@ namespace QUAVORIX.Admin
             edAdditionlCardNum.Name = "edAdditionlCardNum";
             edAdditionlCardNum.Properties.Appearance.Options.UseTextOptions = true;
             edAdditionlCardNum.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-            edAdditionlCardNum.SearchMode = DbSearchMode.SearchAllColumns;
+            edAdditionlCardNum.SearchMode = DbSearchMode.Like;
             edAdditionlCardNum.Size = new System.Drawing.Size(93, 20);
             edAdditionlCardNum.TabIndex = 3;
 
@@ -482,7 +482,7 @@ namespace QUAVORIX.Admin
             cbCostCenter.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-            cbCostCenter.SearchMode = DbSearchMode.SearchFirstColumn;
+            cbCostCenter.SearchMode = DbSearchMode.Like;
             cbCostCenter.Size = new System.Drawing.Size(228, 20);
             cbCostCenter.TabIndex = 8;
             cbCostCenter.ToOpenFormName = "CostCentersForm";
@@ -580,7 +580,7 @@ namespace QUAVORIX.Admin
             scbTableOwnerOperator.SearchColumnNames = new string[] {
             "Code",
             "Description"};
-            scbTableOwnerOperator.SearchMode = DbSearchMode.SearchFirstColumn;
+            scbTableOwnerOperator.SearchMode = DbSearchMode.Like;
             scbTableOwnerOperator.Size = new System.Drawing.Size(339, 20);
             scbTableOwnerOperator.TabIndex = 13;
             scbTableOwnerOperator.ToOpenFormName = "OperatorsForm";

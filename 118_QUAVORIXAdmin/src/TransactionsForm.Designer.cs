@@ -117,7 +117,7 @@ namespace QUAVORIX.Admin
       this.edTransNum.LabelControl = this.lblTransNum;
       this.edTransNum.Location = new System.Drawing.Point(83, 37);
       this.edTransNum.Name = "edTransNum";
-      this.edTransNum.SearchMode = DbSearchMode.DbSearch;
+      this.edTransNum.SearchMode = DbSearchMode.Like;
       this.edTransNum.Size = new System.Drawing.Size(60, 20);
       this.edTransNum.TabIndex = 1;
       // 
@@ -145,7 +145,7 @@ namespace QUAVORIX.Admin
       this.edSplitNum.EditValue = "";
       this.edSplitNum.Location = new System.Drawing.Point(167, 37);
       this.edSplitNum.Name = "edSplitNum";
-      this.edSplitNum.SearchMode = DbSearchMode.DbSearch;
+      this.edSplitNum.SearchMode = DbSearchMode.Like;
       this.edSplitNum.Size = new System.Drawing.Size(38, 20);
       this.edSplitNum.TabIndex = 4;
       // 
@@ -159,7 +159,7 @@ namespace QUAVORIX.Admin
       this.edInvoice.Name = "edInvoice";
       this.edInvoice.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "", -1, true, true, false, new DevExpress.XtraEditors.Controls.EditorButtonImageOptions() { Image = QUAVORIX.Admin.Properties.Resources.print16x16, Location = DevExpress.XtraEditors.ImageLocation.MiddleCenter}, new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None), serializableAppearanceObject1, serializableAppearanceObject2, serializableAppearanceObject3, serializableAppearanceObject4, "Print invoice", null, null, DevExpress.Utils.ToolTipAnchor.Default)});
-      this.edInvoice.SearchMode = DbSearchMode.DbSearch;
+      this.edInvoice.SearchMode = DbSearchMode.Like;
       this.edInvoice.Size = new System.Drawing.Size(76, 24);
       this.edInvoice.TabIndex = 9;
       this.edInvoice.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.edInvoice_PrintButtonClick);
@@ -189,7 +189,7 @@ namespace QUAVORIX.Admin
       this.edReceipt.LabelControl = this.lblReceipt;
       this.edReceipt.Location = new System.Drawing.Point(454, 37);
       this.edReceipt.Name = "edReceipt";
-      this.edReceipt.SearchMode = DbSearchMode.DbSearch;
+      this.edReceipt.SearchMode = DbSearchMode.Like;
       this.edReceipt.Size = new System.Drawing.Size(60, 20);
       this.edReceipt.TabIndex = 7;
       // 
@@ -201,7 +201,7 @@ namespace QUAVORIX.Admin
       this.edFiscalBill.LabelControl = this.lblFiscalBill;
       this.edFiscalBill.Location = new System.Drawing.Point(291, 37);
       this.edFiscalBill.Name = "edFiscalBill";
-      this.edFiscalBill.SearchMode = DbSearchMode.DbSearch;
+      this.edFiscalBill.SearchMode = DbSearchMode.Like;
       this.edFiscalBill.Size = new System.Drawing.Size(60, 20);
       this.edFiscalBill.TabIndex = 5;
       // 
@@ -344,7 +344,7 @@ namespace QUAVORIX.Admin
       this.cbShop.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbShop.SearchMode = DbSearchMode.DbSearch;
+      this.cbShop.SearchMode = DbSearchMode.Like;
       this.cbShop.Size = new System.Drawing.Size(203, 20);
       this.cbShop.TabIndex = 1;
       this.cbShop.ToOpenFormName = "ShopsForm";
@@ -370,7 +370,7 @@ namespace QUAVORIX.Admin
       this.cbOperator.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbOperator.SearchMode = DbSearchMode.DbSearch;
+      this.cbOperator.SearchMode = DbSearchMode.Like;
       this.cbOperator.Size = new System.Drawing.Size(202, 20);
       this.cbOperator.TabIndex = 6;
       this.cbOperator.ToOpenFormName = "OperatorsForm";
@@ -397,7 +397,7 @@ namespace QUAVORIX.Admin
       this.cbDeleteOperator.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbDeleteOperator.SearchMode = DbSearchMode.DbSearch;
+      this.cbDeleteOperator.SearchMode = DbSearchMode.Like;
       this.cbDeleteOperator.Size = new System.Drawing.Size(202, 20);
       this.cbDeleteOperator.TabIndex = 8;
       this.cbDeleteOperator.ToOpenFormName = "OperatorsForm";
@@ -441,7 +441,7 @@ namespace QUAVORIX.Admin
       this.cbTill.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbTill.SearchMode = DbSearchMode.DbSearch;
+      this.cbTill.SearchMode = DbSearchMode.Like;
       this.cbTill.Size = new System.Drawing.Size(203, 20);
       this.cbTill.TabIndex = 3;
       this.cbTill.ToOpenFormName = "TillsForm";
@@ -473,7 +473,7 @@ namespace QUAVORIX.Admin
       this.cbTransactionCausal.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbTransactionCausal.SearchMode = DbSearchMode.DbSearch;
+      this.cbTransactionCausal.SearchMode = DbSearchMode.Like;
       this.cbTransactionCausal.Size = new System.Drawing.Size(202, 20);
       this.cbTransactionCausal.TabIndex = 15;
       this.cbTransactionCausal.ToOpenFormName = "TransactionCausalsForm";
@@ -515,7 +515,7 @@ namespace QUAVORIX.Admin
       this.cbPricelevel.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      this.cbPricelevel.SearchMode = DbSearchMode.DbSearch;
+      this.cbPricelevel.SearchMode = DbSearchMode.Like;
       this.cbPricelevel.Size = new System.Drawing.Size(202, 20);
       this.cbPricelevel.TabIndex = 13;
       this.cbPricelevel.ToOpenFormName = "PricelevelsForm";
@@ -548,7 +548,7 @@ namespace QUAVORIX.Admin
       this.chkOfflineTransaction.Properties.Appearance.Options.UseBackColor = true;
       this.chkOfflineTransaction.Properties.Appearance.Options.UseFont = true;
       this.chkOfflineTransaction.Properties.Caption = "Offline transaction";
-      this.chkOfflineTransaction.SearchMode = DbSearchMode.DbSearch;
+      this.chkOfflineTransaction.SearchMode = DbSearchMode.Like;
       this.chkOfflineTransaction.Size = new System.Drawing.Size(186, 20);
       this.chkOfflineTransaction.TabIndex = 18;
       // 
@@ -585,7 +585,7 @@ namespace QUAVORIX.Admin
       this.edCommentText.LabelControl = this.lblCommentText;
       this.edCommentText.Location = new System.Drawing.Point(120, 361);
       this.edCommentText.Name = "edCommentText";
-      this.edCommentText.SearchMode = DbSearchMode.DbSearchInside;
+      this.edCommentText.SearchMode = DbSearchMode.Like;
       this.edCommentText.Size = new System.Drawing.Size(641, 20);
       this.edCommentText.TabIndex = 4;
       // 

@@ -111,7 +111,7 @@ namespace QUAVORIX.Admin
 		/// </summary>
 		private void UOMsForm_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
 		{
-			ApplySpecialSortToSearchGrid("CODE", DbSortMode.ASC);
+			ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
 		}
 		/// <summary> 
 		/// Clean up any resources being used.
@@ -178,7 +178,7 @@ namespace QUAVORIX.Admin
 			this.edCode.Name = "edCode";
 			this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
 			this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWithSearch;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(135, 20);
 			this.edCode.TabIndex = 1;
 			// 
@@ -206,7 +206,7 @@ namespace QUAVORIX.Admin
 			this.edDescription.Location = new System.Drawing.Point(134, 92);
 			this.edDescription.Margin = new System.Windows.Forms.Padding(2);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.StartsWithSearch;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(278, 20);
 			this.edDescription.TabIndex = 2;
 			// 
@@ -231,11 +231,11 @@ namespace QUAVORIX.Admin
 			this.grdUOMUnits.CanMerge = false;
 			this.grdUOMUnits.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdUOMUnits.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("DESCRIPTION", "Description", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.AllModes, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("DISPLAY_DESCRIPTION", "Printed description", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.AllModes, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("FACTOR", "Factor", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.AllModes, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("FORMULA", "Formula", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.AllModes, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("IS_DEFAULT", "Default", null, QUAVORIX.Admin.Components.DbSearchMode.NoSearch, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.AllModes, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Normal, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable)});
+            new QUAVORIX.Admin.Components.GridColumnData("DESCRIPTION", "Description", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("DISPLAY_DESCRIPTION", "Printed description", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FACTOR", "Factor", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("FORMULA", "Formula", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("IS_DEFAULT", "Default", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdUOMUnits.DbController = this.dbController;
 			this.grdUOMUnits.DbLanguageTableName = "LAN_UOM_UNITS";
 			this.grdUOMUnits.DbTableName = "UOM_UNITS";

@@ -207,7 +207,7 @@ namespace QUAVORIX.Admin
             this.edCode.Name = "edCode";
             this.edCode.Properties.Mask.EditMask = "[a-zA-Z0-9_/-]*";
             this.edCode.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.STARTING_WITH;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(132, 20);
             this.edCode.TabIndex = 1;
             //
@@ -233,7 +233,7 @@ namespace QUAVORIX.Admin
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(141, 58);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.CONTAINING_THE_WORD;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(264, 20);
             this.edDescription.TabIndex = 3;
             //
@@ -260,7 +260,7 @@ namespace QUAVORIX.Admin
             new GridColumnData("LOCATION_ID", "Locations", new string[] {
                         "SELECT id, locations.code, locations.description", 
                         "FROM locations ", 
-                        "!!LocationsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.STARTING_WITH, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, 0, false, QUAVORIX.Admin.Components.DbSortMode.VALUE)});
+                        "!!LocationsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, 0, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdLocations.DbController = this.dbController;
             this.grdLocations.DbTableName = "LOCATION_CRITERIA";
             this.grdLocations.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -302,7 +302,7 @@ namespace QUAVORIX.Admin
             new GridColumnData("REGION_ID", "Regions", new string[] {
                         "SELECT id, regions.code, regions.description", 
                         "FROM regions ", 
-                        "!!RegionsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.STARTING_WITH, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.STRING, false, QUAVORIX.Admin.Components.DbSortMode.VALUE)});
+                        "!!RegionsFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdRegions.DbController = this.dbController;
             this.grdRegions.DbTableName = "REGION_CRITERIA";
             this.grdRegions.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -344,7 +344,7 @@ namespace QUAVORIX.Admin
             new GridColumnData("SHOP_TYPE_ID", "Shop types", new string[] {
                         "SELECT id, shop_types.code, shop_types.description", 
                         "FROM shop_types ", 
-                        "!!ShopTypesFilter"}, QUAVORIX.Admin.Components.DbSearchMode.STARTING_WITH, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, 0, false, QUAVORIX.Admin.Components.DbSortMode.VALUE)});
+                        "!!ShopTypesFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, 0, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdShopTypes.DbController = this.dbController;
             this.grdShopTypes.DbTableName = "SHOP_TYPE_CRITERIA";
             this.grdShopTypes.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -386,7 +386,7 @@ namespace QUAVORIX.Admin
             new GridColumnData("SHOP_OWNER_ID", "Shop owner", new string[] {
                         "SELECT id, shop_owners.code, shop_owners.description", 
                         "FROM shop_owners ", 
-                        "!!ShopOwnersFilter"}, QUAVORIX.Admin.Components.DbSearchMode.STARTING_WITH, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, 0, false, QUAVORIX.Admin.Components.DbSortMode.VALUE)});
+                        "!!ShopOwnersFilter"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, 0, null, System.Drawing.Color.Transparent, 0, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdShopOwners.DbController = this.dbController;
             this.grdShopOwners.DbTableName = "SHOP_OWNER_CRITERIA";
             this.grdShopOwners.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -435,7 +435,7 @@ namespace QUAVORIX.Admin
             this.cbVisibilityCategory.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
                                                                                                                            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Clear)});
             this.cbVisibilityCategory.Properties.PopupSizeable = true;
-            this.cbVisibilityCategory.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.STARTING_WITH;
+            this.cbVisibilityCategory.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbVisibilityCategory.Size = new System.Drawing.Size(264, 20);
             this.cbVisibilityCategory.TabIndex = 5;
             //

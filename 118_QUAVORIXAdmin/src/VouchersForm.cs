@@ -395,7 +395,7 @@ namespace QUAVORIX.Admin {
       cbAbcGroup.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      cbAbcGroup.SearchMode = DbSearchMode.Exact;
+      cbAbcGroup.SearchMode = DbSearchMode.Equal;
       cbAbcGroup.Size = new System.Drawing.Size (295, 20);
       cbAbcGroup.TabIndex = 27;
       cbAbcGroup.ToOpenFormName = "GroupsForm";
@@ -410,7 +410,7 @@ namespace QUAVORIX.Admin {
       chkValid.Location = new System.Drawing.Point (291, 17);
       chkValid.Name = "chkValid";
       chkValid.Properties.Caption = "Valid";
-      chkValid.SearchMode = DbSearchMode.Exact;
+      chkValid.SearchMode = DbSearchMode.Equal;
       chkValid.Size = new System.Drawing.Size (140, 19);
       chkValid.TabIndex = 2;
       // 
@@ -439,7 +439,7 @@ namespace QUAVORIX.Admin {
       cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-      cbVisibilityCriteria.SearchMode = DbSearchMode.Exact;
+      cbVisibilityCriteria.SearchMode = DbSearchMode.Equal;
       cbVisibilityCriteria.Size = new System.Drawing.Size (295, 20);
       cbVisibilityCriteria.TabIndex = 6;
       // No form opens from this combo, unlike the discount and group combos.
@@ -677,7 +677,7 @@ namespace QUAVORIX.Admin {
       cbInvoiceCompany.Properties.Buttons.AddRange (new DevExpress.XtraEditors.Controls.EditorButton[] {
         new DevExpress.XtraEditors.Controls.EditorButton (DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
       cbInvoiceCompany.Properties.PopupSizeable = true;
-      cbInvoiceCompany.SearchMode = DbSearchMode.Exact;
+      cbInvoiceCompany.SearchMode = DbSearchMode.Equal;
       cbInvoiceCompany.Size = new System.Drawing.Size (295, 20);
       cbInvoiceCompany.TabIndex = 20;
       // 
@@ -787,7 +787,7 @@ namespace QUAVORIX.Admin {
       edCode.LabelControl = lblCode;
       edCode.Location = new System.Drawing.Point (136, 16);
       edCode.Name = "edCode";
-      edCode.SearchMode = DbSearchMode.Exact;
+      edCode.SearchMode = DbSearchMode.Equal;
       edCode.Size = new System.Drawing.Size (136, 20);
       edCode.TabIndex = 1;
       // 

@@ -355,7 +355,7 @@ namespace QUAVORIX.Admin
             this.cbTill.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbTill.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbTill.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbTill.Size = new System.Drawing.Size(375, 20);
             this.cbTill.TabIndex = 3;
             this.cbTill.ToOpenFormName = null;
@@ -413,7 +413,7 @@ namespace QUAVORIX.Admin
             this.cbDeleteOperator.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbDeleteOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbDeleteOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbDeleteOperator.Size = new System.Drawing.Size(375, 20);
             this.cbDeleteOperator.TabIndex = 7;
             this.cbDeleteOperator.ToOpenFormName = null;
@@ -438,7 +438,7 @@ namespace QUAVORIX.Admin
             this.cbOperator.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbOperator.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbOperator.Size = new System.Drawing.Size(375, 20);
             this.cbOperator.TabIndex = 5;
             this.cbOperator.ToOpenFormName = null;
@@ -461,7 +461,7 @@ namespace QUAVORIX.Admin
             this.cbShop.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbShop.Size = new System.Drawing.Size(375, 20);
             this.cbShop.TabIndex = 1;
             this.cbShop.ToOpenFormName = null;
@@ -480,8 +480,8 @@ namespace QUAVORIX.Admin
             this.grdWithdrawalTransCurr.CanMerge = false;
             this.grdWithdrawalTransCurr.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdWithdrawalTransCurr.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY", "Quantity", null, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Integer, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY", "Quantity", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdWithdrawalTransCurr.DbController = this.dbController;
             this.grdWithdrawalTransCurr.DbTableName = "WITHDRAWAL_TRANS_CURR";
             this.grdWithdrawalTransCurr.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -652,7 +652,7 @@ namespace QUAVORIX.Admin
             this.edBookkeepingDate.Properties.Mask.BeepOnError = true;
             this.edBookkeepingDate.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             this.edBookkeepingDate.Properties.NullDate = "";
-            this.edBookkeepingDate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.edBookkeepingDate.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edBookkeepingDate.Size = new System.Drawing.Size(151, 20);
             this.edBookkeepingDate.TabIndex = 1;
             // 
@@ -670,13 +670,13 @@ namespace QUAVORIX.Admin
             this.grdWithdrawalTransItems.CanMerge = false;
             this.grdWithdrawalTransItems.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdWithdrawalTransItems.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_TYPE", "Payment type", null, QUAVORIX.Admin.Components.DbSearchMode.Normal, new QUAVORIX.Admin.Components.ComboItem[] {
+            new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_TYPE", "Payment type", null, QUAVORIX.Admin.Components.DbSearchMode.Like, new QUAVORIX.Admin.Components.ComboItem[] {
                         new QUAVORIX.Admin.Components.ComboItem(1, "Notes/Coins"),
                         new QUAVORIX.Admin.Components.ComboItem(3, "Credit cards"),
                         new QUAVORIX.Admin.Components.ComboItem(4, "Vouchers"),
                         new QUAVORIX.Admin.Components.ComboItem(5, "Cheques"),
                         new QUAVORIX.Admin.Components.ComboItem(6, "Debitors"),
-                        new QUAVORIX.Admin.Components.ComboItem(8, "Currencies")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        new QUAVORIX.Admin.Components.ComboItem(8, "Currencies")}, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_ID", "Payment", new string[] {
                         "SELECT ",
                         "pay.id,",
@@ -686,11 +686,11 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_payments lol ON (lol.field_name = \'DESCRIPTION\' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pay.id)",
                         "LEFT JOIN lan_payments lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",
                         "WHERE 1=1",
-                        "ORDER BY pay.code"}, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        "ORDER BY pay.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("CURRENCY_ID", "Currency", new string[] {
                         "SELECT cu.id, cu.code, cu.description",
                         "FROM currencies cu",
-                        "ORDER BY cu.code"}, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.Ascending),
+                        "ORDER BY cu.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("VOUCHER_ID", "Voucher", new string[] {
                         "SELECT ",
                         "v.id,",
@@ -700,14 +700,14 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_vouchers lolv ON (lolv.field_name = \'DESCRIPTION\' AND lolv.language_id = !!CurrentLanguageID AND lolv.parent_id = v.id)",
                         "LEFT JOIN lan_vouchers lslv ON (lslv.field_name = \'DESCRIPTION\' AND lslv.language_id = !!MainLanguageID AND lslv.parent_id = v.id)",
                         "WHERE 1=1 ",
-                        "ORDER BY v.code"}, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        "ORDER BY v.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("CREDIT_CARD_ID", "Credit card", new string[] {
                         "SELECT cc.id, cc.code, cc.description ",
                         "FROM credit_cards cc",
-                        "ORDER BY cc.code"}, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY", "Quantity", null, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None),
-            new QUAVORIX.Admin.Components.GridColumnData("HASH_CODE", "hash_code", null, QUAVORIX.Admin.Components.DbSearchMode.Normal, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Default, false, QUAVORIX.Admin.Components.DbSortMode.None)});
+                        "ORDER BY cc.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("QUANTITY", "Quantity", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("HASH_CODE", "hash_code", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Hidden, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdWithdrawalTransItems.DbController = this.dbController;
             this.grdWithdrawalTransItems.DbTableName = "WITHDRAWAL_TRANS_ITEMS";
             this.grdWithdrawalTransItems.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -772,7 +772,7 @@ namespace QUAVORIX.Admin
             this.edAmount.LabelControl = this.lblAmount;
             this.edAmount.Location = new System.Drawing.Point(132, 36);
             this.edAmount.Name = "edAmount";
-            this.edAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.edAmount.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edAmount.Size = new System.Drawing.Size(151, 20);
             this.edAmount.TabIndex = 1;
             // 
@@ -809,7 +809,7 @@ namespace QUAVORIX.Admin
             this.edWithdrawalNum.LabelControl = this.lblWithdrawalNum;
             this.edWithdrawalNum.Location = new System.Drawing.Point(82, 30);
             this.edWithdrawalNum.Name = "edWithdrawalNum";
-            this.edWithdrawalNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.edWithdrawalNum.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edWithdrawalNum.Size = new System.Drawing.Size(92, 20);
             this.edWithdrawalNum.TabIndex = 1;
             // 
@@ -840,7 +840,7 @@ namespace QUAVORIX.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Withdrawal", 1, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Deposit", 2, -1)});
             this.cbWithdrawalType.Properties.PopupSizeable = true;
-            this.cbWithdrawalType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbWithdrawalType.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbWithdrawalType.Size = new System.Drawing.Size(135, 20);
             this.cbWithdrawalType.TabIndex = 3;
             // 
@@ -878,7 +878,7 @@ namespace QUAVORIX.Admin
             this.cbWithdrawalDeposit.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbWithdrawalDeposit.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbWithdrawalDeposit.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbWithdrawalDeposit.Size = new System.Drawing.Size(375, 20);
             this.cbWithdrawalDeposit.TabIndex = 5;
             this.cbWithdrawalDeposit.ToOpenFormName = null;
@@ -1029,7 +1029,7 @@ namespace QUAVORIX.Admin
             this.cbParentTillID.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-            this.cbParentTillID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Exact;
+            this.cbParentTillID.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.cbParentTillID.Size = new System.Drawing.Size(189, 20);
             this.cbParentTillID.TabIndex = 1;
             this.cbParentTillID.ToOpenFormName = null;

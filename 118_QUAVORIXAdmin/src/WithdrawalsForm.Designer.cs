@@ -210,7 +210,7 @@ namespace QUAVORIX.Admin
             this.medDescription.LabelControl = this.lblDescription;
             this.medDescription.Location = new System.Drawing.Point(140, 59);
             this.medDescription.Name = "medDescription";
-            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.RightLike;
+            this.medDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.medDescription.Size = new System.Drawing.Size(248, 20);
             this.medDescription.TabIndex = 3;
             // 
@@ -228,11 +228,11 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_payments lslp ON (lslp.field_name = \'DESCRIPTION\' AND lslp.language_id = !!MainLanguageID AND lslp.parent_id = payments.id)",
                         "WHERE payments.payment_type IN (1,3,4,5,6)",
                         "AND payments.is_valid = 1",
-                        "ORDER BY payments.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Standard, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Generic, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable),
+                        "ORDER BY payments.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("CURRENCY_ID", "Currency", new string[] {
                         "SELECT currencies.ID,CAST(currencies.code AS VARCHAR(30))||\' \'||currencies.description,",
                         "FROM currencies",
-                        "ORDER BY currencies.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Standard, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Generic, false, QUAVORIX.Admin.Components.DbSortMode.Standard),
+                        "ORDER BY currencies.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("VOUCHER_ID", "Voucher", new string[] {
                         "SELECT ",
                         "vouchers.id,",
@@ -242,13 +242,13 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_vouchers lslv ON (lslv.field_name = \'DESCRIPTION\' AND lslv.language_id = !!MainLanguageID AND lslv.parent_id = vouchers.id)",
                         "WHERE 1=1",
                         "!!VisibilityChildFilter",
-                        "ORDER BY vouchers.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Standard, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Generic, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("INSERT_DETAILS", "Details", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Standard, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Generic, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable),
-            new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_TYPE", "Payment Type", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.ExternalFieldForeignKey, new string[] {
+                        "ORDER BY vouchers.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("INSERT_DETAILS", "Details", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_TYPE", "Payment Type", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
                         "(SELECT p.payment_type",
                         "FROM payments p",
                         "WHERE p.id = withdrawal_items.payment_id",
-                        "AND p.is_valid = 1) AS payment_type"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Generic, true, QUAVORIX.Admin.Components.DbSortMode.NotSortable)});
+                        "AND p.is_valid = 1) AS payment_type"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdWithdrawalItems.DbController = this.dbController;
             this.grdWithdrawalItems.DbTableName = "WITHDRAWAL_ITEMS";
             this.grdWithdrawalItems.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -325,8 +325,8 @@ namespace QUAVORIX.Admin
 		private void ArticlesForm_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
 		{
 			// Group and article codes use the Iso sort mode in the search grid.
-			ApplySpecialSortToSearchGrid("GROUP_CODE", DbSortMode.Iso);
-			ApplySpecialSortToSearchGrid("ARTICLE_CODE", DbSortMode.Iso);
+			ApplySpecialSortToSearchGrid("GROUP_CODE", DbSortMode.Default);
+			ApplySpecialSortToSearchGrid("ARTICLE_CODE", DbSortMode.Default);
 		}
 		#endregion
 

@@ -258,7 +258,7 @@ public class SchedulerActionSets : FormBase
     private void SchedulerActionSets_FillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
     {
         // Sorts codes alphanumerically in the search grid.
-        ApplySpecialSortToSearchGrid("CODE", DbSortMode.AlphaNumerical);
+        ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
     }
 
     protected override void Dispose(bool disposing)
@@ -363,7 +363,7 @@ public class SchedulerActionSets : FormBase
         edCode.LabelControl = lblCode;
         edCode.Location = new System.Drawing.Point(137, 24);
         edCode.Name = "edCode";
-        edCode.SearchMode = DbSearchMode.Contains;
+        edCode.SearchMode = DbSearchMode.Like;
         edCode.Size = new System.Drawing.Size(219, 20);
         edCode.TabIndex = 1;
         // 
@@ -391,7 +391,7 @@ public class SchedulerActionSets : FormBase
         edDescription.LabelControl = lblDescription;
         edDescription.Location = new System.Drawing.Point(137, 56);
         edDescription.Name = "edDescription";
-        edDescription.SearchMode = DbSearchMode.Contains;
+        edDescription.SearchMode = DbSearchMode.Like;
         edDescription.Size = new System.Drawing.Size(334, 20);
         edDescription.TabIndex = 3;
         // 

@@ -981,7 +981,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             // 
             edIp.DbController = dbController;
             edIp.DbFieldName = "IP";
-            edIp.EditType = TextEditEditTypes.Numeric;
+            edIp.EditType = TextEditEditTypes.Float;
             edIp.Enabled = false;
             edIp.LabelControl = lblIp;
             edIp.Location = new System.Drawing.Point(355, 24);
@@ -1079,7 +1079,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             // 
             edPort.DbController = dbController;
             edPort.DbFieldName = "PORT";
-            edPort.EditType = TextEditEditTypes.Numeric;
+            edPort.EditType = TextEditEditTypes.Float;
             edPort.Enabled = false;
             edPort.LabelControl = lblPort;
             edPort.Location = new System.Drawing.Point(104, 24);

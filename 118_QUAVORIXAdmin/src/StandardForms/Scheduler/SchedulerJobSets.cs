@@ -253,7 +253,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 		/// </summary>
 		private void SchedulerJobSets_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
 		{
-			ApplySpecialSortToSearchGrid("CODE", DbSortMode.Asc);
+			ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
 		}
 		
 		protected override void Dispose(bool disposing)
@@ -388,41 +388,41 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 			this.grdJobs.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdJobs.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
             new QUAVORIX.Admin.Components.GridColumnData("DLL_ID", "Job name", new string[] {
-                        "SELECT sd.id, sd.title FROM scheduler_dlls sd WHERE sd.status=-1"}, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", new string[] {
-                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        "SELECT sd.id, sd.title FROM scheduler_dlls sd WHERE sd.status=-1"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", new string[] {
+                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("ACTION_ID", "Action set", new string[] {
                         "SELECT sa.id, sa.code, sa.description",
                         "FROM scheduler_actionset sa",
-                        "WHERE sa.id=-1"}, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", new string[] {
+                        "WHERE sa.id=-1"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", new string[] {
                         "Code",
-                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.Asc),
+                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("RECIP_GROUP_ID", "Recipient", new string[] {
                         "SELECT srg.id, srg.code, srg.description",
                         "FROM scheduler_recip_groups srg",
-                        "ORDER BY srg.code"}, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", new string[] {
+                        "ORDER BY srg.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", new string[] {
                         "Code",
-                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.Asc),
+                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("TIMETABLE_ID", "Timetable", new string[] {
                         "SELECT st.id, st.code, st.description",
                         "FROM scheduler_timetables st",
                         "WHERE st.status = 1",
-                        "ORDER BY st.code"}, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", new string[] {
+                        "ORDER BY st.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", new string[] {
                         "Code",
-                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.Asc),
+                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("JOB_ID", "Depends on", new string[] {
                         "SELECT sjd.id, CAST(sjd.id AS VARCHAR(5)) ||' - '|| ''",
                         "FROM scheduler_jobset_details sjd",
                         "WHERE sjd.id=-1",
-                        "ORDER BY sjd.id"}, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", new string[] {
+                        "ORDER BY sjd.id"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", new string[] {
                         "Code",
-                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.None),
+                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("PARAMS_ID", "Parameter Set", new string[] {
                         "SELECT sp.id, sp.description",
                         "FROM scheduler_paramset sp",
                         "WHERE sp.status = -1",
-                        "ORDER BY sp.code"}, QUAVORIX.Admin.Components.DbSearchMode.Exact, null, "", new string[] {
+                        "ORDER BY sp.code"}, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", new string[] {
                         "Code",
-                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Text, false, QUAVORIX.Admin.Components.DbSortMode.Asc)});
+                        "Description"}, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
 			this.grdJobs.DbController = this.dbController;
 			this.grdJobs.DbTableName = "SCHEDULER_JOBSET_DETAILS";
 			this.grdJobs.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -516,7 +516,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 			this.edDescription.LabelControl = this.lblDescription;
 			this.edDescription.Location = new System.Drawing.Point(83, 51);
 			this.edDescription.Name = "edDescription";
-			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Free;
+			this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edDescription.Size = new System.Drawing.Size(334, 20);
 			this.edDescription.TabIndex = 32;
 			// 
@@ -558,7 +558,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 			// 
 			this.edCode.DbController = this.dbController;
 			this.edCode.DbFieldName = "CODE";
-			this.edCode.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Uppercase;
+			this.edCode.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.String;
 			this.edCode.LabelControl = this.lblCode;
 			this.edCode.Location = new System.Drawing.Point(83, 19);
 			this.edCode.Name = "edCode";
@@ -566,7 +566,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 			this.edCode.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
 			this.edCode.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			this.edCode.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Free;
+			this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
 			this.edCode.Size = new System.Drawing.Size(219, 20);
 			this.edCode.TabIndex = 30;
 			// 

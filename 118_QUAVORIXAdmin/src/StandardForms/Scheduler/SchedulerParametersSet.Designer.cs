@@ -155,7 +155,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             this.edCode.LabelControl = this.lblCode;
             this.edCode.Location = new System.Drawing.Point(123, 24);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EndsWith;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(219, 20);
             this.edCode.TabIndex = 1;
             //
@@ -183,7 +183,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             this.edDescription.LabelControl = this.lblDescription;
             this.edDescription.Location = new System.Drawing.Point(123, 56);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.EndsWith;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(334, 20);
             this.edDescription.TabIndex = 3;
             //

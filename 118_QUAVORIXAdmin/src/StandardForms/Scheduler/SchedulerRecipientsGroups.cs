@@ -34,7 +34,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
         {
             // Puts the list in ascending CODE order to match the search statement's ORDER BY code,
             // description; dropping this call leaves the order to the grid.
-            this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.Ascending);
+            this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.Default);
         }
 
         #region Component Designer generated code
@@ -127,7 +127,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             this.edDescription.Properties.Appearance.Options.UseTextOptions = true;
             this.edDescription.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.edDescription.Properties.MaxLength = 40;
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.DescriptionOnly;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(259, 20);
             this.edDescription.TabIndex = 3;
             // 
@@ -158,7 +158,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             this.edCode.Properties.Appearance.Options.UseTextOptions = true;
             this.edCode.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.edCode.Properties.MaxLength = 40;
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.DescriptionOnly;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edCode.Size = new System.Drawing.Size(259, 20);
             this.edCode.TabIndex = 1;
             // 
@@ -176,7 +176,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             this.grdRecipients.CanMerge = false;
             this.grdRecipients.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdRecipients.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("EMAIL", "Email", null, QUAVORIX.Admin.Components.DbSearchMode.StartOfString, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Standard, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.Standard, false, QUAVORIX.Admin.Components.DbSortMode.NotSortable)});
+            new QUAVORIX.Admin.Components.GridColumnData("EMAIL", "Email", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdRecipients.DbController = this.dbController;
             this.grdRecipients.DbTableName = "SCHEDULER_RECIP_DETAILS";
             this.grdRecipients.Dock = System.Windows.Forms.DockStyle.Fill;
