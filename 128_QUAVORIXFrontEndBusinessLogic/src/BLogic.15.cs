@@ -583,19 +583,19 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         item.PaymentID = cashID;
                         pt = DbWithdrawalTransItem.PaymentTypes.NotesCoins;
                         break;
-                    case DbDrawerCountItem.CountType.CreditCard:
+                    case DbDrawerCountItem.CountType.CreditCards:
                         item.CreditCardID = dc.CreditCardID;
                         pt = DbWithdrawalTransItem.PaymentTypes.CreditCards;
                         break;
-                    case DbDrawerCountItem.CountType.Voucher:
+                    case DbDrawerCountItem.CountType.Vouchers:
                         item.VoucherID = dc.VoucherID;
                         pt = DbWithdrawalTransItem.PaymentTypes.Vouchers;
                         break;
-                    case DbDrawerCountItem.CountType.Cheque:
+                    case DbDrawerCountItem.CountType.Cheques:
                         item.PaymentID = dc.CountID;
                         pt = DbWithdrawalTransItem.PaymentTypes.Cheques;
                         break;
-                    case DbDrawerCountItem.CountType.Currency:
+                    case DbDrawerCountItem.CountType.Currencies:
                         item.CurrencyID = dc.CurrencyID;
                         pt = DbWithdrawalTransItem.PaymentTypes.Currencies;
                         // Currency rows keep their own counted value as the total instead of value

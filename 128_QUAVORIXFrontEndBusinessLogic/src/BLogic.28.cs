@@ -253,11 +253,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         //PutDown
         public DbPayment.PrintoutType GetCurrentPrintout(Transaction transaction)
         {
-            DbPayment.PrintoutType printoutType = DbPayment.PrintoutType.NoPrint;
+            DbPayment.PrintoutType printoutType = DbPayment.PrintoutType.NoPrintout;
             if (transaction != null)
             {
                 // A printout chosen by hand overrides everything derived from the payments.
-                if (transaction.ManualPrintoutSelected != DbPayment.PrintoutType.NoPrint)
+                if (transaction.ManualPrintoutSelected != DbPayment.PrintoutType.NoPrintout)
                     return transaction.ManualPrintoutSelected;
 
                 TransPayment[] payments = transaction.GetPayments(this, null);
@@ -279,7 +279,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             // With no payment deciding, a Receipt is printed unless printout is optional and the
             // transaction is empty enough to skip, in which case a Bill is returned.
-            if (printoutType == DbPayment.PrintoutType.NoPrint)
+            if (printoutType == DbPayment.PrintoutType.NoPrintout)
             {
                 bool dontPrintIsOk = DontPrintEmpyTransaction(transaction);
                 printoutType = (DB.Till.PrintoutMandatory || !dontPrintIsOk) ? DbPayment.PrintoutType.Receipt : DbPayment.PrintoutType.Bill;
@@ -305,8 +305,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             switch (printType)
             {
-                case DbPayment.PrintoutType.NoPrint:
-                    CurrentTransaction.ManualPrintoutSelected = DbPayment.PrintoutType.NoPrint;
+                case DbPayment.PrintoutType.NoPrintout:
+                    CurrentTransaction.ManualPrintoutSelected = DbPayment.PrintoutType.NoPrintout;
                     break;
                 case DbPayment.PrintoutType.Bill:
                     // A Bill cannot be chosen by hand while printout is mandatory; the request is

@@ -551,7 +551,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 CoordinEvent(BLogicEvents.CloseTableForm, null, null);
                 originalOperator = null;
 
-                DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.Logout, CurrentTransaction);
+                DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterLogout, CurrentTransaction);
 
                 string msg = string.Empty;
 

@@ -885,8 +885,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						break;
 					}
 					string pt = Trl.TS("KeepDefault");
-					DbPayment.PrintoutType ptValue = DbPayment.PrintoutType.Default;
-					// Parameters outside 1 to 4 keep PrintoutType.Default with the "KeepDefault"
+					DbPayment.PrintoutType ptValue = DbPayment.PrintoutType.KeepDefault;
+					// Parameters outside 1 to 4 keep PrintoutType.KeepDefault with the "KeepDefault"
 					// label.
 					switch (functionParameter)
 					{

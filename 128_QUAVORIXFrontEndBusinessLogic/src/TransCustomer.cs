@@ -1530,7 +1530,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
       get
       {
         return CardType == DbCustomer.Types.Prepayment
-          && DbCustomer.CheckPrepayMode(Data.CurrentPrepayMode, PrepayMode.PreCollected);
+          && DbCustomer.CheckPrepayMode(Data.CurrentPrepayMode, PrepayMode.PreCollectedVAT);
       }
     }
 

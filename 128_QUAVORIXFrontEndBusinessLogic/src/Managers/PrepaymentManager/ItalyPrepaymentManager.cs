@@ -250,7 +250,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 // An undefined mode is handled as PreCollected.
                 if (prepayVATMode == PrepayMode.Undefined)
                 {
-                    prepayVATMode = PrepayMode.PreCollected;
+                    prepayVATMode = PrepayMode.PreCollectedVAT;
                 }
                 decimal amount,
                     forcedAmount =
@@ -309,7 +309,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
                         // Only precollected prepaid cards get the technical VAT collection
                         // article.
-                        if (customer.CardType == DbCustomer.Types.Prepayment && prepayVATMode == PrepayMode.PreCollected)
+                        if (customer.CardType == DbCustomer.Types.Prepayment && prepayVATMode == PrepayMode.PreCollectedVAT)
                         {
                             try
                             {
@@ -747,7 +747,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             Trl.TrlEnum(myCustomer.PrepayMode), Trl.TrlEnum(destinationTransCustomer.PrepayMode));
                             incompatibleCards = true;
                         }
-                        else if (destinationTransCustomer.PrepayMode == PrepayMode.PreCollected)
+                        else if (destinationTransCustomer.PrepayMode == PrepayMode.PreCollectedVAT)
                         {
                             //modifica: anche se prepay mode pulito (uguale a PreCollected) rimangono i valori del prepay recharge vat
                             //Ora obbligo che siano anche dello stesso valore
@@ -854,7 +854,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
             bool result = false;
             TransCustomer customer = myTransPrepayment.OwnerTransaction.Customer;
 
-            if (myTransPrepayment != null && customer != null && customer.Data.CurrentPrepayMode == PrepayMode.PreCollected)
+            if (myTransPrepayment != null && customer != null && customer.Data.CurrentPrepayMode == PrepayMode.PreCollectedVAT)
             {
                 try
                 {

@@ -91,7 +91,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         // presumably so the fixed-width printout lines fit. The else branch also
                         // catches currency items of 11-18 characters, but those are already at
                         // most 10 by then.
-                        if (itm.Type == DbDrawerCountItem.CountType.Currency && descr.Length > 10)
+                        if (itm.Type == DbDrawerCountItem.CountType.Currencies && descr.Length > 10)
                             descr = descr.Substring(0, 10);
                         else if (descr.Length > 18)
                             descr = descr.Substring(0, 18);
@@ -108,7 +108,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             }
                         }
 
-                        if (itm.Type == DbDrawerCountItem.CountType.CreditCard)
+                        if (itm.Type == DbDrawerCountItem.CountType.CreditCards)
                         {
                             documentWriter.WriteElement("creditcard_id", itm.CreditCardID);
                             dbCreditCard = BL.DB.GetCreditCardByID(itm.CreditCardID);
@@ -120,7 +120,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             documentWriter.WriteElement("creditcard_sold", param.DrawerCount.SoldCreditCards.ContainsKey(itm.CreditCardID) ? param.DrawerCount.SoldCreditCards[itm.CreditCardID] : 0);
                         }
 
-                        if (itm.Type == DbDrawerCountItem.CountType.Voucher)
+                        if (itm.Type == DbDrawerCountItem.CountType.Vouchers)
                         {
                             documentWriter.WriteElement("voucher_id", itm.VoucherID);
                             DbVoucher dbVoucher = BL.DB.GetVoucherByID(itm.VoucherID);
@@ -142,7 +142,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             }
                         }
 
-                        if (itm.Type == DbDrawerCountItem.CountType.Currency)
+                        if (itm.Type == DbDrawerCountItem.CountType.Currencies)
                         {
                             documentWriter.WriteElement("currency_id", itm.CurrencyID);
                             documentWriter.WriteElement("new_quantity", itm.NewQuantity);
@@ -165,7 +165,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         }
 
                         documentWriter.WriteElement("new_value", itm.NewValue);
-                        if (itm.Type == DbDrawerCountItem.CountType.Currency)
+                        if (itm.Type == DbDrawerCountItem.CountType.Currencies)
                         {
                             documentWriter.WriteElement("currency_value", itm.CurrencyValue);
                         }
