@@ -860,7 +860,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             else if ((OwnerTransaction != null) &&
                          (!IsPrepayment) &&
                          bl.PPM.UsePrepayCountrySpecialRules &&
-                         ((OwnerTransaction.Customer != null) && (OwnerTransaction.Customer.CardType == DbCustomer.Types.Prepay)) &&
+                         ((OwnerTransaction.Customer != null) && (OwnerTransaction.Customer.CardType == DbCustomer.Types.Prepayment)) &&
                          (OwnerTransaction.Customer.PrepayMode == PrepayMode.Accumulated) &&
                          (Data.ID == OwnerTransaction.Customer.Data.PrepayPaymentID))
             {

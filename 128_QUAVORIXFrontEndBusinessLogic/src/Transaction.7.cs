@@ -267,7 +267,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         SetPricelevel(bl, bl.DB.GetPricelevelByID(customer.IdentificationPricelevelID));
                     }
                     break;
-                case DbCustomer.Types.Prepay:
+                case DbCustomer.Types.Prepayment:
                     if (customer.PrepayPricelevelID != 0)
                     {
                         SetPricelevel(bl, bl.DB.GetPricelevelByID(customer.PrepayPricelevelID));
@@ -284,7 +284,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 
             Trace.Log("Customer {0}-{1}, type {2} assigned to transaction", customer.CardNum, customer.Description, cus.CardType);
-            if (cus.CardType == DbCustomer.Types.Prepay)
+            if (cus.CardType == DbCustomer.Types.Prepayment)
             {
                 Trace.Log("Prepay balance={0:N} (Cash={1:N}, Voucher={2:N}, Bonus={3:N})", customer.PrepayBalance, customer.PrepayBalanceCash, customer.PrepayBalanceVoucher, customer.PrepayBalanceBonus);
             }

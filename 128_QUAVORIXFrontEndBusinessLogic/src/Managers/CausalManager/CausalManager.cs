@@ -33,7 +33,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 			}
 			if (item.IsFrozen())
 			{
-				return new ErrorResult<bool>((causalType == DbArticleCausal.Types.Discarded) ? Trl.T("Cannot discard a frozen item") : Trl.T("Cannot offer a frozen item"), true);
+				return new ErrorResult<bool>((causalType == DbArticleCausal.Types.Discard) ? Trl.T("Cannot discard a frozen item") : Trl.T("Cannot offer a frozen item"), true);
 			}
 			{
 				var article = item as TransArticle;
@@ -46,7 +46,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 			}
 			if (item.IsFrozen())
 			{
-				return new ErrorResult<bool>((causalType == DbArticleCausal.Types.Discarded) ? Trl.T("Cannot discard a frozen article") : Trl.T("Cannot offer a frozen article"), true);
+				return new ErrorResult<bool>((causalType == DbArticleCausal.Types.Discard) ? Trl.T("Cannot discard a frozen article") : Trl.T("Cannot offer a frozen article"), true);
 			}
 
 			return new SuccessResult<bool>(true);
@@ -206,7 +206,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 		public string GetCausalPermission(DbArticleCausal.Types causalType, bool wholeTransaction)
 		{
 			var requiredPermission = "OfferArticle";
-			if (causalType == DbArticleCausal.Types.Discarded)
+			if (causalType == DbArticleCausal.Types.Discard)
 			{
 				requiredPermission = "DiscardArticle";
 				if (wholeTransaction)
@@ -297,7 +297,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 		/// </summary>
 		private IResult<DbArticleCausal> GetArticleCausalFromGrid(BLogic bl, DbArticleCausal.Types causalType)
 		{
-			var dialogTitle = causalType == DbArticleCausal.Types.Discarded ? Trl.T("Discard causal") : Trl.T("Offer causal");
+			var dialogTitle = causalType == DbArticleCausal.Types.Discard ? Trl.T("Discard causal") : Trl.T("Offer causal");
 			var parameters = new ChoiceGridParameters(dialogTitle, true, bl.CurrentMacroState == BLogic.MacroState.RunningAndCanBeInterrupted);
             var causals = bl.DB.GetArticleCausals(causalType);
             if (causals.Length != 0)
@@ -363,7 +363,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 				}
 				if (article.Entered != TransItem.EnterMode.Manual && article.Entered != TransItem.EnterMode.DrinkDispenser)
 				{
-					return new ErrorResult<bool>((causal.CausalType == DbArticleCausal.Types.Offered) ? Trl.T("Only articles manually entered can be offered") : Trl.T("Only articles manually entered can be discarded"), MessageTypes.Error, true);
+					return new ErrorResult<bool>((causal.CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Only articles manually entered can be offered") : Trl.T("Only articles manually entered can be discarded"), MessageTypes.Error, true);
 				}
 
 				bool articleWasUpdated = false;
@@ -381,7 +381,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 				if (article.GetIsCountedArticle(bl) && Math.Abs(article.GetQuantity(bl)) > 1 && !article.BelongsToMenu)
 				{
 					var questionValue = article.GetQuantity(bl);
-					var parms = new KeypadParameters((causal.CausalType == DbArticleCausal.Types.Offered) ? Trl.T("Quantity to offer") : Trl.T("Quantity to discard"), 20)
+					var parms = new KeypadParameters((causal.CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Quantity to offer") : Trl.T("Quantity to discard"), 20)
 					{
 						Decimals = 0,
 						DefaultValue = questionValue.ToString()

@@ -115,7 +115,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
         /// </summary>
         internal bool CanBeAlignSupplement(TransArticle transArticle, ArticleCausalData causal)
         {
-            if (transArticle.IsSupplement && causal != null && causal.Causal.CausalType == DbArticleCausal.Types.Discarded)
+            if (transArticle.IsSupplement && causal != null && causal.Causal.CausalType == DbArticleCausal.Types.Discard)
             {
                 _bl.MsgWarning(T("Supplement cannot be discarded"));
                 return false;

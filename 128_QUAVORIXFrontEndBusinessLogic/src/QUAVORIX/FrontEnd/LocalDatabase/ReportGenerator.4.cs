@@ -400,7 +400,7 @@ w.code, w.description, lw.description, c.code, c.description, v.code, v.descript
             string strTableName;
             string strXMLTableName;
             // Any causal type other than Offered is reported as discarded.
-            if (causalType == DbArticleCausal.Types.Offered)
+            if (causalType == DbArticleCausal.Types.Offer)
             {
                 strTableName = "StatOfferedArticles";
                 strXMLTableName = "offered-articles";

@@ -244,8 +244,8 @@ public partial class ReportGenerator
             AddMenus(dataset, xmlWriter);
             AddDeletedArticles(dataset, xmlWriter);
             AddDeletedMenus(dataset, xmlWriter);
-            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Offered);
-            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Discarded);
+            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Offer);
+            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Discard);
             AddNumBills(dataset, xmlWriter);
             AddDiscounts(dataset, xmlWriter);
             AddPromotions(dataset, xmlWriter);
