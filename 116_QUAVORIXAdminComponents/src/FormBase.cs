@@ -543,7 +543,7 @@ namespace QUAVORIX.Admin.Components
         /// <summary>
         /// Sorts the search list by the column, alphanumerically ("A2" before "A10").
         /// </summary>
-        public void ApplySpecialSortToSearchGrid(string columnName, DbSortMode sortMode)
+        public void ApplySpecialSortToSearchGrid(string columnName, DbSortMode sortMode = DbSortMode.Alphanumeric)
         {
             if (sortMode != DbSortMode.Alphanumeric || !(grdSearch.DataSource is DataTable rows) || !rows.Columns.Contains(columnName))
                 return;

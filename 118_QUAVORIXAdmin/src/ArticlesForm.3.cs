@@ -653,7 +653,7 @@ namespace QUAVORIX.Admin
                 {
                     // A container must use a piece unit. Any other unit, or no unit, is replaced
                     // by 1. Otherwise the unit handler is rerun so dependent controls refresh.
-                    if (cbMeasureUnit.DbValue == DBNull.Value || !this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Piece))
+                    if (cbMeasureUnit.DbValue == DBNull.Value || !this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Count))
                     {
                         cbMeasureUnit.DbValue = 1;
                     }
@@ -693,11 +693,11 @@ namespace QUAVORIX.Admin
         private void SetUnitMeasureToPieces()
         {
             // MeasureUnit control of type PIECES
-            bool mUnitMatchPiece = cbMeasureUnit.DbValue != DBNull.Value && this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Piece);
+            bool mUnitMatchPiece = cbMeasureUnit.DbValue != DBNull.Value && this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Count);
 
             if (!mUnitMatchPiece)
             {
-                cbMeasureUnit.DbValue = DbMeasureUnit.MeasureUnitTypes.Piece;
+                cbMeasureUnit.DbValue = DbMeasureUnit.MeasureUnitTypes.Count;
             }
             else
             {

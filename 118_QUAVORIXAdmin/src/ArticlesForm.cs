@@ -575,7 +575,7 @@ namespace QUAVORIX.Admin
                 if (Globals.PluginInfos.TryGetValue("Plugin.StockControl.Admin", out Globals.PluginInfo value))
                 {
                     var permStockDataForm = Admin.GetPermission("admin_permissions", "StockArticlesForm");
-                    btnStockArticle.Visible = permStockDataForm == Permissions.ReadWrite;
+                    btnStockArticle.Visible = permStockDataForm == Permissions.FullAccess;
                 }
                 else
                 {

@@ -245,7 +245,7 @@ namespace QUAVORIX.Admin {
             var permission = Admin.GetPermission("admin_permissions", Name);
             // Change password is enabled only for ReadWrite permission on this form's name. Any
             // other permission level leaves the button disabled.
-            btnChangePassword.Enabled = permission == Permissions.ReadWrite;
+            btnChangePassword.Enabled = permission == Permissions.FullAccess;
             // Sets the default strategy for filling prepay and credit values. It is kept as a
             // delegate so it can be replaced later.
             this._setPrepayAndCreditValuesStrategy = new Func<bool>(SetPrepayAndCreditDefaultValues);

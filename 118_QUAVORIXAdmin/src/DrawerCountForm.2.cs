@@ -187,7 +187,7 @@ namespace QUAVORIX.Admin
             Closing += DrawerCountForm_Closing;
 
             Permissions permission = Admin.GetPermission("admin_permissions", "PrintOnlyDrawerCount");
-            btnPrintOnly.Enabled = permission == Permissions.Granted || permission == Permissions.NotDefined;
+            btnPrintOnly.Enabled = permission == Permissions.FullAccess || permission == Permissions.AuthorizedNotInPermissionTable;
 
             RefreshDrawersList();
         }		
@@ -539,7 +539,7 @@ namespace QUAVORIX.Admin
             decimal total = 0.0M;
             decimal quantity = 0.0M;
 
-            if (tabVouchers.PageVisible && item.Type == DbDrawerCountItem.CountType.Voucher)
+            if (tabVouchers.PageVisible && item.Type == DbDrawerCountItem.CountType.Vouchers)
             {
                 DataTable dt = grdVouchers.DataSource as DataTable;
                 if (dt == null)
@@ -577,7 +577,7 @@ namespace QUAVORIX.Admin
                     total = item.NewQuantity * item.NewValue;
                 }
             }
-            else if (tabCreditCards.PageVisible && item.Type == DbDrawerCountItem.CountType.CreditCard)
+            else if (tabCreditCards.PageVisible && item.Type == DbDrawerCountItem.CountType.CreditCards)
             {
                 DataTable dt = grdCreditCards.DataSource as DataTable;
                 if (dt == null)

@@ -227,7 +227,7 @@ namespace QUAVORIX.Admin
                 {
                     drawerCountItems.AddRange(ItemDetails(vwCreditCards, DbDrawerCountItem.CountType.Card));
                     drawerCountItems.AddRange(ItemDetails(vwCheques, DbDrawerCountItem.CountType.Cheque));
-                    drawerCountItems.AddRange(ItemDetails(vwVouchers, DbDrawerCountItem.CountType.Voucher));
+                    drawerCountItems.AddRange(ItemDetails(vwVouchers, DbDrawerCountItem.CountType.Vouchers));
                 }
                 catch (DataException dataEx)
                 {

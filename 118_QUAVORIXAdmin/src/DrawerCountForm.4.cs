@@ -40,7 +40,7 @@ namespace QUAVORIX.Admin
                     if (!Convert.ToBoolean(row["ALLOWS_DETAILS"]))
                     {
                         string column;
-                        if (itemType == DbDrawerCountItem.CountType.Count)
+                        if (itemType == DbDrawerCountItem.CountType.NotesCoins)
                         {
                             column = "TOTAL";
                         }
@@ -56,17 +56,17 @@ namespace QUAVORIX.Admin
                             };
                             switch (itemType)
                             {
-                                case DbDrawerCountItem.CountType.CreditCard:
+                                case DbDrawerCountItem.CountType.CreditCards:
                                     item.CreditCardID = Convert.ToInt32(row["ID"]);
                                     break;
-                                case DbDrawerCountItem.CountType.Voucher:
+                                case DbDrawerCountItem.CountType.Vouchers:
                                     item.VoucherID = Convert.ToInt32(row["ID"]);
                                     break;
-                                case DbDrawerCountItem.CountType.Count:
+                                case DbDrawerCountItem.CountType.NotesCoins:
                                     item.CountID = Convert.ToInt32(row["ID"]);
                                     break;
                             }
-                            if (itemType != DbDrawerCountItem.CountType.Count)
+                            if (itemType != DbDrawerCountItem.CountType.NotesCoins)
                             {
                                 // A row with no decimal AMOUNT is skipped rather than saved with a
                                 // zero value.
@@ -139,13 +139,13 @@ namespace QUAVORIX.Admin
             };
             switch (itemType)
             {
-                case DbDrawerCountItem.CountType.CreditCard:
+                case DbDrawerCountItem.CountType.CreditCards:
                     item.CreditCardID = Convert.ToInt32(row["ID"]);
                     break;
-                case DbDrawerCountItem.CountType.Voucher:
+                case DbDrawerCountItem.CountType.Vouchers:
                     item.VoucherID = Convert.ToInt32(row["ID"]);
                     break;
-                case DbDrawerCountItem.CountType.Count:
+                case DbDrawerCountItem.CountType.NotesCoins:
                     item.CountID = Convert.ToInt32(row["ID"]);
                     break;
             }

@@ -91,10 +91,10 @@ namespace QUAVORIX.Admin
                         case DbDrawerCountItem.CountType.Currency:
                             lbl = lblCurrencies;
                             break;
-                        case DbDrawerCountItem.CountType.CreditCard:
+                        case DbDrawerCountItem.CountType.CreditCards:
                             lbl = lblCreditCards;
                             break;
-                        case DbDrawerCountItem.CountType.Voucher:
+                        case DbDrawerCountItem.CountType.Vouchers:
                             lbl = lblVouchers;
                             break;
                         case DbDrawerCountItem.CountType.Cheque:

@@ -470,7 +470,7 @@ namespace QUAVORIX.Admin
               index = rcMain.Pages.IndexOf(page);
               if (adminForm.RelativeRibbonPagePosition == RelativeItemPositionStyle.After)
                 index++;
-              else if (adminForm.RelativeRibbonPagePosition == RelativeItemPositionStyle.InsteadOf)
+              else if (adminForm.RelativeRibbonPagePosition == RelativeItemPositionStyle.Instead)
                 rcMain.Pages.Remove(page);
               break;
             }
@@ -503,7 +503,7 @@ namespace QUAVORIX.Admin
               index = ribbonPage.Groups.IndexOf(pageGroup);
               if (adminForm.RelativeRibbonPageGroupPosition == RelativeItemPositionStyle.After)
                 index++;
-              else if (adminForm.RelativeRibbonPageGroupPosition == RelativeItemPositionStyle.InsteadOf)
+              else if (adminForm.RelativeRibbonPageGroupPosition == RelativeItemPositionStyle.Instead)
                 ribbonPage.Groups.Remove(pageGroup);
               break;
             }
@@ -577,7 +577,7 @@ namespace QUAVORIX.Admin
             index1 = ribbonPageGroup.ItemLinks.IndexOf(barItemLink);
             if (adminForm.RelativeItemPosition == RelativeItemPositionStyle.After)
               index1++;
-            else if (adminForm.RelativeItemPosition == RelativeItemPositionStyle.InsteadOf)
+            else if (adminForm.RelativeItemPosition == RelativeItemPositionStyle.Instead)
               ribbonPageGroup.ItemLinks.Remove(barItemLink);
             break;
           }
@@ -658,7 +658,7 @@ namespace QUAVORIX.Admin
     {
       var form = (FormBase)Activator.CreateInstance(formType);
 
-      if (form.RelativeItemPosition == RelativeItemPositionStyle.InsteadOf &&
+      if (form.RelativeItemPosition == RelativeItemPositionStyle.Instead &&
         !string.IsNullOrEmpty(form.RelativeItemTypeName))
       {
 

@@ -200,7 +200,7 @@ namespace QUAVORIX.Admin
             if (isLocal && (!isDeleted))
             {
                 var fullFileName = Path.Combine(dataRecord.GetFieldValue<string>(FilePath), dataRecord.GetFieldValue<string>(DbFieldNameOriginalFileName));
-                DistributionClient.SendFileResults retVal = DistributionClient.SendFileResults.Ok;
+                DistributionClient.SendFileResults retVal = DistributionClient.SendFileResults.OK;
 
                 if (!string.IsNullOrEmpty(fileName))
                 {
@@ -208,13 +208,13 @@ namespace QUAVORIX.Admin
                     retVal = DistributionClient.SendFile(Admin.FrontEndServer, fullFileName, path, fileName);
                 }
 
-                if ((retVal == DistributionClient.SendFileResults.Ok) && dataRecord.FieldPresent(DbFieldNameIsValid))
+                if ((retVal == DistributionClient.SendFileResults.OK) && dataRecord.FieldPresent(DbFieldNameIsValid))
                 {
                     dataRecord[DbFieldNameIsValid] = 1;
 
                 }
 
-                if (retVal != DistributionClient.SendFileResults.Ok)
+                if (retVal != DistributionClient.SendFileResults.OK)
                 {
                     NotifyEvent(new NotifyMessage(Trl.T("Warning"), Trl.T("Unble to save file {0}, error {1}", fileName, retVal)));
                 }

@@ -109,7 +109,7 @@ namespace QUAVORIX.Admin
     {
       if (boolean)
       {
-        if (permission == Permissions.None)
+        if (permission == Permissions.NoAccess)
         {
           return Trl.T("Denied");
         }
@@ -120,7 +120,7 @@ namespace QUAVORIX.Admin
       }
       switch (permission)
       {
-        case Permissions.None:
+        case Permissions.NoAccess:
           return Trl.T("No access");
         case Permissions.ReadOnly:
           return Trl.T("Read only");
@@ -162,7 +162,7 @@ namespace QUAVORIX.Admin
         // above it.
         if (adminProfileLevel == Admin.AdministratorPermissionProfileLevel)
         {
-          permission = Permissions.Granted;
+          permission = Permissions.FullAccess;
         }
         else
         {
@@ -173,7 +173,7 @@ namespace QUAVORIX.Admin
         // A yes/no function reads Allowed at ReadOnly, so a Granted ceiling is lowered to
         // ReadOnly. The click cycle then only moves between Denied and Allowed, because Granted is
         // above the ceiling and drops back to None.
-        if (p.Boolean && permission == Permissions.Granted)
+        if (p.Boolean && permission == Permissions.FullAccess)
         {
           permission = Permissions.ReadOnly;
         }
@@ -455,24 +455,24 @@ namespace QUAVORIX.Admin
       Permissions permission = (Permissions)row["permission"];
       bool boolean = (bool)row["boolean"];
 
-      if (permission == Permissions.None)
+      if (permission == Permissions.NoAccess)
       {
         permission = Permissions.ReadOnly;
       }
       else if (permission == Permissions.ReadOnly)
       {
-        permission = Permissions.Granted;
+        permission = Permissions.FullAccess;
       }
       else
       {
-        permission = Permissions.None;
+        permission = Permissions.NoAccess;
       }
       // This relies on the enum order None < ReadOnly < Granted. For example, with a ReadOnly
       // ceiling, a click on ReadOnly gives Granted, which is above the ceiling, so the value wraps
       // to None.
       if (permission > max_permission)
       {
-        permission = Permissions.None;
+        permission = Permissions.NoAccess;
       }
 
       row["permission"] = permission;

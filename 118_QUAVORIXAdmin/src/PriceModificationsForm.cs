@@ -97,7 +97,7 @@ namespace QUAVORIX.Admin
       this.clbPriceLevel.CLB.ItemCheck += new DevExpress.XtraEditors.Controls.ItemCheckEventHandler(this.cbsFilter_SelectedIndexChanged);
       // Without read-write permission, every grid is made read-only, the apply button is hidden,
       // and the calculation tab is removed.
-      if (Admin.GetPermission("admin_permissions", nameof (PriceModificationsForm)) != Permissions.ReadWrite)
+      if (Admin.GetPermission("admin_permissions", nameof (PriceModificationsForm)) != Permissions.FullAccess)
       {
         this.btnApplyModifications.Visible = false;
         this.vwArticlePriceModifications.OptionsBehavior.Editable = false;

@@ -41,7 +41,7 @@ namespace QUAVORIX.Admin
 
 		private List<int> _priceLevels;
 		private List<int> _menus;
-		private Permissions _opPermission = Permissions.ReadWrite;
+		private Permissions _opPermission = Permissions.FullAccess;
 		#endregion
 
 		#region Constructors
@@ -67,7 +67,7 @@ namespace QUAVORIX.Admin
 			}
 
 			_opPermission = Admin.GetPermission("admin_permissions", Name);
-			if(_opPermission != Permissions.ReadWrite)
+			if(_opPermission != Permissions.FullAccess)
 			{
 				vwSupplements.OptionsView.NewItemRowPosition = NewItemRowPosition.None;
 				btnWizard.Enabled = false;
@@ -390,7 +390,7 @@ namespace QUAVORIX.Admin
 
 		private void vwSupplements_ShowingEditor(object sender, CancelEventArgs e)
 		{
-			if(_opPermission != Permissions.ReadWrite)
+			if(_opPermission != Permissions.FullAccess)
 			{
 				e.Cancel = true;
 				return;
