@@ -351,7 +351,7 @@ namespace QUAVORIX.Admin
                     string otherPricelevelCode;
                     decimal addAmount;
                     bool addAmountPercent;
-                    DbAccess.ParsePriceFormula(formula, out addAmount, out addAmountPercent, out otherPricelevelCode);
+                    DbPrice.ParsePriceFormula(formula, out addAmount, out addAmountPercent, out otherPricelevelCode);
                     decimal? mainPrice = null;
                     // The base price is read only from the named level's own row in its fallback
                     // chain.
@@ -378,7 +378,7 @@ namespace QUAVORIX.Admin
                     if (mainPrice != null)
                     {
                         // The result is rounded with Admin.RoundFactor.
-                        row["PRICE"] = DbAccess.GetPriceFromFormula((decimal)mainPrice, addAmount, addAmountPercent, Admin.RoundFactor);
+                        row["PRICE"] = DbPrice.GetPriceFromFormula((decimal)mainPrice, addAmount, addAmountPercent, Admin.RoundFactor);
                         recalculated = true;
                     }
                     else

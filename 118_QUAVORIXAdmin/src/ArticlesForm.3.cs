@@ -274,7 +274,7 @@ namespace QUAVORIX.Admin
                                     decimal rate = Convert.ToDecimal(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FACTOR"]);
                                     string rateFormula = Convert.ToString(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FORMULA"]);
 
-                                    if (rateFormula.Length > 0 && DbAccess.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
+                                    if (rateFormula.Length > 0 && DbPrice.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
                                     {
                                         if (isPercent)
                                         {
@@ -315,7 +315,7 @@ namespace QUAVORIX.Admin
                                     decimal rate = Convert.ToDecimal(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FACTOR"]);
                                     string rateFormula = Convert.ToString(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FORMULA"]);
 
-                                    if (rateFormula.Length > 0 && DbAccess.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
+                                    if (rateFormula.Length > 0 && DbPrice.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
                                     {
                                         if (isPercent)
                                         {

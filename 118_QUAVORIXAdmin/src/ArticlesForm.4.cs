@@ -641,7 +641,7 @@ namespace QUAVORIX.Admin
 				bool skipCondition;
 				decimal multiplier;
 
-				DbAccess.ParsePriceFormula(formula, out multiplier, out skipCondition, out string newPlevelCode);
+				DbPrice.ParsePriceFormula(formula, out multiplier, out skipCondition, out string newPlevelCode);
 				while (!string.IsNullOrEmpty(formula) && newPlevelCode != null && res)
 				{
 					// The contains check runs before the add, so the repeated level appears twice
@@ -695,7 +695,7 @@ namespace QUAVORIX.Admin
 							formula = formulaTargetPlevel;
 							plevelCode = priceLevelCode;
 							currentFormulaIndex = j2;
-							DbAccess.ParsePriceFormula(formula, out multiplier, out skipCondition, out newPlevelCode);
+							DbPrice.ParsePriceFormula(formula, out multiplier, out skipCondition, out newPlevelCode);
 						}
 						currentRowModified = true;
 					}

@@ -99,7 +99,7 @@ namespace QUAVORIX.Admin
         {
             object attrType = vwCustomAttributes.GetRowCellValue(this.vwCustomAttributes.FocusedRowHandle, "ATTRIBUTE_TYPE");
             // A null type, as on a new row, does not block editing. Any other type than List does.
-            return attrType != null && SafeConvert.ToInt32(attrType) != (int)Admin.Components.GridColumnFieldTypes.List;
+            return attrType != null && SafeConvert.ToInt32(attrType) != (int)QUAVORIX.Admin.Components.GridColumnFieldTypes.List;
         }
 
         private bool DenyAttributeTypeEditing()
@@ -115,7 +115,7 @@ namespace QUAVORIX.Admin
             // Create  the editor control which is specific for List type
             var customAttrListValueRepo = new RepositoryItemButtonEdit
             {
-                Name = CustomAttributesForm.ColumnEditBaseName + Admin.Components.GridColumnFieldTypes.List.ToString()
+                Name = CustomAttributesForm.ColumnEditBaseName + QUAVORIX.Admin.Components.GridColumnFieldTypes.List.ToString()
             };
             // Parsing the edit value is where the multilingual list-values dialog is opened,
             // rather than a button click.

@@ -36,7 +36,7 @@ namespace QUAVORIX.Admin
             decimal priceModification;
             bool isPercentageModification;
             string plCode;
-            if(!DbAccess.ParsePriceFormula(formula, out priceModification, out isPercentageModification, out plCode))
+            if(!QUAVORIX.Core.DataClasses.DbPrice.ParsePriceFormula(formula, out priceModification, out isPercentageModification, out plCode))
             {
                 QUAVORIXMessageBox.Show(Trl.T("Invalid formula: '{0}'", formula), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -89,7 +89,7 @@ namespace QUAVORIX.Admin
                             }
                             if (basePrice.HasValue)
                             {
-                                row["new_price"] = DbAccess.GetPriceFromFormula(basePrice.Value, priceModification, isPercentageModification, roundFactor);
+                                row["new_price"] = QUAVORIX.Core.DataClasses.DbPrice.GetPriceFromFormula(basePrice.Value, priceModification, isPercentageModification, roundFactor);
                                 // A computed price replaces any formula on the row, so the row
                                 // never holds both a new price and a new formula, which the save
                                 // check refuses.
@@ -149,7 +149,7 @@ namespace QUAVORIX.Admin
                                 }
                                 if (basePrice.HasValue)
                                 {
-                                    row["new_price"] = DbAccess.GetPriceFromFormula(basePrice.Value, priceModification, isPercentageModification, roundFactor);
+                                    row["new_price"] = QUAVORIX.Core.DataClasses.DbPrice.GetPriceFromFormula(basePrice.Value, priceModification, isPercentageModification, roundFactor);
                                     UpdateMenuGrid(row);
                                 }
                                 else

@@ -332,7 +332,7 @@ namespace QUAVORIX.Admin
                         decimal formulaPrice;
                         bool formulaGross;
                         string formulaPricelevelCode;
-                        DbAccess.ParsePriceFormula(formula, out formulaPrice, out formulaGross, out formulaPricelevelCode);
+                        QUAVORIX.Core.DataClasses.DbPrice.ParsePriceFormula(formula, out formulaPrice, out formulaGross, out formulaPricelevelCode);
 
                         foreach (DataRow pricesRow in prices.Rows)
                         {
@@ -345,7 +345,7 @@ namespace QUAVORIX.Admin
                                     // A failed calculation is swallowed, and the row keeps
                                     // whatever price the change set, which is 0 when it had only a
                                     // formula.
-                                    priceRow["price"] = DbAccess.GetPriceFromFormula(SafeConvert.ToDecimal(pricesRow["price"]), formulaPrice, formulaGross, SystemParameters.RoundFactor);
+                                    priceRow["price"] = QUAVORIX.Core.DataClasses.DbPrice.GetPriceFromFormula(SafeConvert.ToDecimal(pricesRow["price"]), formulaPrice, formulaGross, SystemParameters.RoundFactor);
                                 }
                                 catch {}
                                 break;

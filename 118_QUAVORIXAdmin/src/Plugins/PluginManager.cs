@@ -195,7 +195,7 @@ namespace QUAVORIX.Admin.Plugins
 		{
 			return FiscalPluginValidator.IsFiscalPluginVerified(
 				country,
-				Admin.Components.Globals.PluginInfos.Select(keyValue => keyValue.Value.RegisteredEventCatchers.OfType<IFiscalPlugin>().FirstOrDefault()),
+				QUAVORIX.Admin.Components.Globals.PluginInfos.Select(keyValue => keyValue.Value.RegisteredEventCatchers.OfType<IFiscalPlugin>().FirstOrDefault()),
 				Admin.SystemParameters.CheckSignaturePlugin,
 				QUAVORIX.Admin.Components.Globals.AV,
 				Admin.LicenseType);
