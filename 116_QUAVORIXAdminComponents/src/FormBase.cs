@@ -717,7 +717,7 @@ namespace QUAVORIX.Admin.Components
         /// <summary>
         /// Asks the main form to open another form at a record.
         /// </summary>
-        public void OpenForm(Type formType, int recordID)
+        public void OpenForm(Type formType, int recordID = 0)
         {
             OpenMdiForm?.Invoke(formType, recordID);
         }

@@ -326,10 +326,10 @@ namespace QUAVORIX.Admin
 
                 filterPaymentItems = false;
 
-                this.FilterGridViewData(filterPaymentItems, this.vwCurrencies);
-                this.FilterGridViewData(filterPaymentItems, this.vwCreditCards);
-                this.FilterGridViewData(filterPaymentItems, this.vwVouchers);
-                this.FilterGridViewData(filterPaymentItems, this.vwCheques);
+                FilterGridViewData(filterPaymentItems, this.vwCurrencies);
+                FilterGridViewData(filterPaymentItems, this.vwCreditCards);
+                FilterGridViewData(filterPaymentItems, this.vwVouchers);
+                FilterGridViewData(filterPaymentItems, this.vwCheques);
             }
             else
                 if (IsMissingDrawerCount(shift.InitialDrawerCount))
@@ -345,10 +345,10 @@ namespace QUAVORIX.Admin
                     // all items can be entered; the final count leaves the filter state as it is.
                     filterPaymentItems = false;
 
-                    this.FilterGridViewData(filterPaymentItems, this.vwCurrencies);
-                    this.FilterGridViewData(filterPaymentItems, this.vwCreditCards);
-                    this.FilterGridViewData(filterPaymentItems, this.vwVouchers);
-                    this.FilterGridViewData(filterPaymentItems, this.vwCheques);
+                    FilterGridViewData(filterPaymentItems, this.vwCurrencies);
+                    FilterGridViewData(filterPaymentItems, this.vwCreditCards);
+                    FilterGridViewData(filterPaymentItems, this.vwVouchers);
+                    FilterGridViewData(filterPaymentItems, this.vwCheques);
                 }
                 else
                 {
