@@ -110,7 +110,7 @@ namespace QUAVORIX.Admin
                     }
                     catch (DbException dbEx)
                     {
-                        if (dbEx.ErrorType != DbException.ErrorTypes.DbTTEntryAlreadyExists) throw;
+                        if (dbEx.ErrorType != DbException.ErrorTypes.DuplicatedKey) throw;
                     }
                 }
             }

@@ -111,12 +111,12 @@ namespace QUAVORIX.Admin
                         }
                         catch (DbException dbEx)
                         {
-                            if (dbEx.ErrorType != DbException.ErrorTypes.DbTTEntryAlreadyExists) throw;
+                            if (dbEx.ErrorType != DbException.ErrorTypes.DuplicatedKey) throw;
                         }
                         catch (System.ServiceModel.FaultException<DbFaultException> dbEx)
                         {
                             DbException dbException = new DbException(dbEx.Detail);
-                            if (dbException.ErrorType != DbException.ErrorTypes.DbTTEntryAlreadyExists) throw dbException;
+                            if (dbException.ErrorType != DbException.ErrorTypes.DuplicatedKey) throw dbException;
                         }
                     }
                 }
