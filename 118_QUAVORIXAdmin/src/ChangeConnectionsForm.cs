@@ -52,7 +52,7 @@ namespace QUAVORIX.Admin
         private void ChangeConnectionsProtocolsForm_Load(object sender, System.EventArgs e)
         {
             // Permission check
-            if (Admin.GetPermission("admin_permissions", "ChangeConnectionsProtocolsForm") != Permissions.WRITE || Admin.OperatorProfile.AccessLevel <= 9000)
+            if (Admin.GetPermission("admin_permissions", "ChangeConnectionsProtocolsForm") != Permissions.FullAccess || Admin.OperatorProfile.AccessLevel <= 9000)
             {
                 this.EnableToolbarUpdate = false;
 

@@ -349,7 +349,7 @@ namespace QUAVORIX.Admin
 
         protected void btnOpenShift_Click(object sender, EventArgs e)
         {
-            if (Admin.GetPermission("admin_permissions", "AllowOpenNewShift") == Permissions.Deny)
+            if (Admin.GetPermission("admin_permissions", "AllowOpenNewShift") == Permissions.Denied)
             {
                 QUAVORIXMessageBox.Show(Trl.T("Opening a new shift is not allowed"));
                 return;

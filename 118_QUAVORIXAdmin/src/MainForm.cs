@@ -1194,7 +1194,7 @@ namespace QUAVORIX.Admin
       this.ceDeletedColor.Properties.CustomColors[0] = Admin.ConfigParameters.DeletedColor;
       this.ceDeletedColor.Color = Admin.ConfigParameters.DeletedColor;
 
-      Permissions imgSetPermissions = Permissions.Full;
+      Permissions imgSetPermissions = Permissions.FullAccess;
 
       if (GetPermission != null)
       {

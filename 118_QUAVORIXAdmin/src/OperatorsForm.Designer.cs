@@ -51,7 +51,7 @@ namespace QUAVORIX.Admin
         {
             InitializeComponent();
 
-            var canModify = Admin.GetPermission("admin_permissions", Name) == Components.Permissions.Modify;
+            var canModify = Admin.GetPermission("admin_permissions", Name) == Components.Permissions.FullAccess;
 
             btnChangePassword.Enabled = canModify;
             var profileId = SafeConvert.ToInt32(Components.Globals.Operator?["PERMISSION_PROFILE_ID"]);

@@ -76,7 +76,7 @@ namespace QUAVORIX.Admin
 					chkCashFlowsEnabled.ReadOnly = chkCashFlowsEnabled.ReadOnly || blockEnableCheck.Value;
 				}
 
-                grpCashFlows.Visible = (permission == Permissions.Enabled) || (permission == Permissions.ReadOnly);
+                grpCashFlows.Visible = (permission == Permissions.FullAccess) || (permission == Permissions.ReadOnly);
 
 				lblDefaultVat.Visible =
 				cbDefaultVat.Visible =
