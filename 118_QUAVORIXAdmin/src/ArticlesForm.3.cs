@@ -274,7 +274,7 @@ namespace QUAVORIX.Admin
                                     decimal rate = Convert.ToDecimal(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FACTOR"]);
                                     string rateFormula = Convert.ToString(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FORMULA"]);
 
-                                    if (rateFormula.Length > 0 && DbAccess.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
+                                    if (rateFormula.Length > 0 && DbPrice.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
                                     {
                                         if (isPercent)
                                         {
@@ -315,7 +315,7 @@ namespace QUAVORIX.Admin
                                     decimal rate = Convert.ToDecimal(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FACTOR"]);
                                     string rateFormula = Convert.ToString(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FORMULA"]);
 
-                                    if (rateFormula.Length > 0 && DbAccess.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
+                                    if (rateFormula.Length > 0 && DbPrice.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
                                     {
                                         if (isPercent)
                                         {
@@ -653,7 +653,7 @@ namespace QUAVORIX.Admin
                 {
                     // A container must use a piece unit. Any other unit, or no unit, is replaced
                     // by 1. Otherwise the unit handler is rerun so dependent controls refresh.
-                    if (cbMeasureUnit.DbValue == DBNull.Value || !this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Piece))
+                    if (cbMeasureUnit.DbValue == DBNull.Value || !this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Count))
                     {
                         cbMeasureUnit.DbValue = 1;
                     }
@@ -693,11 +693,11 @@ namespace QUAVORIX.Admin
         private void SetUnitMeasureToPieces()
         {
             // MeasureUnit control of type PIECES
-            bool mUnitMatchPiece = cbMeasureUnit.DbValue != DBNull.Value && this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Piece);
+            bool mUnitMatchPiece = cbMeasureUnit.DbValue != DBNull.Value && this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Count);
 
             if (!mUnitMatchPiece)
             {
-                cbMeasureUnit.DbValue = DbMeasureUnit.MeasureUnitTypes.Piece;
+                cbMeasureUnit.DbValue = DbMeasureUnit.MeasureUnitTypes.Count;
             }
             else
             {
