@@ -7,6 +7,7 @@ using System.Linq;
 using System.Xml;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
+using Trace = QUAVORIX.Core.Debug.Trace;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Messaging;
 using QUAVORIX.Serialization.XMLs;
@@ -130,7 +131,7 @@ namespace Plugin.InteractiveQSR.SharedClasses
                 xws.WriteEndElement();
                 // Only queues marked as master are asked, and the first one answering "OK" wins;
                 // null means no master answered.
-                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.master))
+                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.Server))
                 {
                     string tmpres;
                     SendSyncMessage(xws.ToString(), q.DestinationIpAddress, out tmpres);
@@ -338,7 +339,7 @@ namespace Plugin.InteractiveQSR.SharedClasses
                 xws.WriteEndElement();
 
                 // Only master tills receive the pager request.
-                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.master))
+                foreach (MessageQueueManager q in DestinationQueues.Where((q) => q.NodeType == MSPNodeType.Server))
                     SendAsyncMessage(xws.ToString(), q.DestinationIpAddress);
             }
             catch (Exception ex)

@@ -15,10 +15,9 @@ using QUAVORIX.FrontEnd.UserInterface.Controls;
 // WPF Controls
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 
-using QUAVORIX.FrontEnd.BusinessLogic.BusinessModels;
-using QUAVORIX.FrontEnd.UserInterface.WPF.Controls.OrderMarker;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 
 namespace Plugin.BrareVik.Frontend
 {
@@ -411,7 +410,7 @@ namespace Plugin.BrareVik.Frontend
 
             // A client till needs a reachable server to store the suspension; without one the
             // order is kept open.
-            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.Client)
+            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.MobileDevice)
             {
                 if (!_bl.MSP.Ping(QUAVORIX.Messaging.MSPNodeType.Server, false, true))
                 {
@@ -482,7 +481,7 @@ namespace Plugin.BrareVik.Frontend
                         {
                             // Only a client till shows this error; other tills just trace it, and
                             // in both cases the order stays on screen.
-                            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.Client)
+                            if (_bl.NodeType == QUAVORIX.Messaging.MSPNodeType.MobileDevice)
                             {
                                 _bl.MsgError(Trl.T("Failed suspending table, transaction still on screen"));
                             }
@@ -494,7 +493,7 @@ namespace Plugin.BrareVik.Frontend
                             return;
                         }
 
-                        _bl.DB.JournalTime(Trl.TS("Table suspended: {0}/{1}/{2}", _bl.CurrentTransaction.Table.Table.Code, _bl.CurrentTransaction.Table.Hall.Code, _bl.CurrentTransaction.Table.Data.BillNum));
+                        _bl.JM.JournalTime(_bl, Trl.TS("Table suspended: {0}/{1}/{2}", _bl.CurrentTransaction.Table.Table.Code, _bl.CurrentTransaction.Table.Hall.Code, _bl.CurrentTransaction.Table.Data.BillNum));
                         _bl.CoordinEvent(BLogic.BLogicEvents.RefreshTransaction, false);
                         // The last argument is the opposite of showTables, so asking for the table
                         // list passes false here.

@@ -7,13 +7,12 @@ using System.Windows.Forms;
 using System.Xml;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Journals;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface;
-using QUAVORIX.FrontEnd.UserInterface.Forms;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.WPF.Controls;
 using QUAVORIX.Messaging;
@@ -21,7 +20,6 @@ using QUAVORIX.FrontEnd.SharedClasses;
 using Messaging = QUAVORIX.Messaging;
 using QUAVORIX.Translation;
 using Utils = QUAVORIX.Utilities;
-using QUAVORIX.FrontEnd.DataClasses.Wpf.Controls;
 using System.Security.Cryptography;
 
 
@@ -307,7 +305,7 @@ namespace Plugin.BrareVik.Frontend
 								processed = true;
 								break;
 							}
-							_bl.DB.JournalTime(Trl.TS("Executed function: {0}", key.FunctionParameter));
+							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
 							_bl.DB.InsertActivityLog(actLog);
@@ -340,7 +338,7 @@ namespace Plugin.BrareVik.Frontend
 								processed = true;
 								break;
 							}
-							_bl.DB.JournalTime(Trl.TS("Executed function: {0}", key.FunctionParameter));
+							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog_CSC = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog_CSC.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
 							_bl.DB.InsertActivityLog(actLog_CSC);
@@ -451,7 +449,7 @@ namespace Plugin.BrareVik.Frontend
 						break;
 					}
 
-					if (_bl.DB.RefreshingLocalDB) {
+					if (_bl.DBM.RefreshingLocalDB) {
 						_bl.MsgWarning(Trl.T("The local database is refreshing."), AutoCloseTimes.Infinite);
 						break;
 					}

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.Core.DataClasses;
@@ -11,6 +12,7 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using KeyData = QUAVORIX.Core.DataClasses.KeyData;
 using Trl = QUAVORIX.Translation.Trl;
 using QUAVORIX.Serialization;
+using QUAVORIX.SharedLogic;
 
 namespace Plugin.BrareVik.Frontend
 {
@@ -44,7 +46,7 @@ namespace Plugin.BrareVik.Frontend
 				{
 					// log operation
 					Trace.Trc("Change operator. From operator {0} - {1} to {2} - {3}", this._bl.CurrentOperator.Code, this._bl.CurrentOperator.Description, newOperator.Code, newOperator.Description);
-					this._bl.DB.JournalTime(Trl.TS("Change operator. From operator: {0} {1}, to operator: {2} {3}", this._bl.CurrentOperator.Code, this._bl.CurrentOperator.Description, newOperator.Code, newOperator.Description));
+					this._bl.JM.JournalTime(_bl, Trl.TS("Change operator. From operator: {0} {1}, to operator: {2} {3}", this._bl.CurrentOperator.Code, this._bl.CurrentOperator.Description, newOperator.Code, newOperator.Description));
 					this._bl.UserDisplay.Display(Trl.T("From op.: {0,10}", this._bl.CurrentOperator.Code),
 													Trl.T("To   op.: {0,10}", newOperator.Code));
 

@@ -14,9 +14,6 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.UiComponents;
-using QUAVORIX.FrontEnd.UserInterface.UiControllers.Plugins;
-using QUAVORIX.FrontEnd.UserInterface.UserControls;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.UserInterface;
@@ -171,7 +168,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
                 // These columns are added to the SELECT only when they exist, so the query also
                 // works on older database schemas that lack them.
-                if (BL.DB.FieldExistsInDb("secdisp_parameters", "selling_list_backcolor"))
+                if (BL.DB.FieldExists("secdisp_parameters", "selling_list_backcolor"))
                 {
                     selectBgColorStr = "secdisp_parameters.selling_list_backcolor,";
                 }
@@ -180,7 +177,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                     selectBgColorStr = "";
                 }
 
-                if (BL.DB.FieldExistsInDb("secdisp_parameters", "op_display_fgcolor"))
+                if (BL.DB.FieldExists("secdisp_parameters", "op_display_fgcolor"))
                 {
                     pStr = "secdisp_parameters.op_display_fgcolor, secdisp_parameters.op_display_bgcolor, ";
                 }
@@ -251,7 +248,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                 DbInfoTextDetail[] infoTextsDetails = BL.DB.GetAvailableInfoTexts();
 
                 DbTillGraphicControl[] dbGraphics;
-			    if (BL.DB.TableExistsInDB("secdisp_graphic_items")) 
+			    if (BL.DB.TableExists("secdisp_graphic_items")) 
                 {
 				    sqlStr = string.Format("SELECT\n" +
 					    "secdisp_graphic_items.id,\n" +
@@ -412,8 +409,8 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				return;
 			}
 
-			string fileRepository = Path.Combine(BL.DB.FilesPath, "FileRepository");
-			string zipFile = Path.Combine(BL.DB.ConfigurationPath, "s" + BL.DB.ShopCode + "_SecondDisplayFiles.exp");
+			string fileRepository = Path.Combine(BL.DBM.FilesPath, "FileRepository");
+			string zipFile = Path.Combine(BL.DBM.ConfigurationPath, "s" + BL.DB.ShopCode + "_SecondDisplayFiles.exp");
 			if (!File.Exists(zipFile))
 			{
 				// If the archive is missing, only an error is shown. abortOperation is left

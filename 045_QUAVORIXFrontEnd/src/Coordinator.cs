@@ -473,7 +473,7 @@ namespace QUAVORIX.FrontEnd
             string response = "";
             // This waits up to 10000 ms for the remote reply. A failed send and a remote
             // "success=false" both return false, and answer explains the reason.
-            if (BL.MSP.SendCustomSynchronousMessage(writer.ToString(), address, 10000, ref response))
+            if (BL.MSP.SendCustomSynchronousMessage(writer.ToString(), address, 10000, out response))
             {
                 XmlDocument doc = new XmlDocument();
                 // With no resolver, the reply cannot pull in external DTDs or entities while it is
@@ -547,7 +547,7 @@ namespace QUAVORIX.FrontEnd
             touchForm = new TouchKeyboardForm();
             // Connect-and-send mode is turned on whenever a RAS dial string is present, even an
             // empty one.
-            touchForm.ConnectAndSendMode = BL.DB.RasDialString != null;
+            touchForm.ConnectAndSendMode = BL.DBM.RasDialString != null;
             touchForm.Event += TouchKeyboardEvent;
             touchForm.AfterKeyPaint += AfterKeyPaintEvent;
             touchForm.AfterControlCreated += AfterControlCreated;

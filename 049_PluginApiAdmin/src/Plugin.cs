@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Get;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData.Licensing;
-using QUAVORIX.SharedData.Trans;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using static QUAVORIX.Admin.Plugins.PluginManager;
@@ -63,7 +61,7 @@ namespace Plugin.Api.Admin
             // The behaviour can only be edited for on-account payments; a null or unconvertible
             // payment type goes through SafeConvert and leaves the combo disabled. If the
             // behaviour combo was not found, _cbDebitBehavior is null here.
-            _cbDebitBehavior.Enabled = (paymentType == DbPayment.PaymentType.OnAccountPayment);
+            _cbDebitBehavior.Enabled = (paymentType == DbPayment.PaymentType.Debitor);
         }
     }
 }

@@ -3,16 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using QUAVORIX.SharedData.Common;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.Draw;
-using QUAVORIX.SharedData.GraphObjects;
-using QUAVORIX.SharedData.RemoteAdmin;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.Utils.Controls;
 
 namespace Plugin.MelsaRix.Admin
 {
@@ -84,7 +79,7 @@ namespace Plugin.MelsaRix.Admin
             {
                 new EditorButton()
             });
-            this.dbteCode.SearchMode = DbSearchMode.DbClickExact;
+            this.dbteCode.SearchMode = DbSearchMode.Equal;
             this.dbteCode.Size = new Size(138, 20);
             this.dbteCode.TabIndex = 1;
             this.dbteDescription.DbController = this.dbController;
@@ -95,7 +90,7 @@ namespace Plugin.MelsaRix.Admin
             {
                 new EditorButton()
             });
-            this.dbteDescription.SearchMode = DbSearchMode.DbClickExact;
+            this.dbteDescription.SearchMode = DbSearchMode.Equal;
             this.dbteDescription.Size = new Size(338, 20);
             this.dbteDescription.TabIndex = 2;
             this.dbteNotes3.DbController = this.dbController;

@@ -57,7 +57,7 @@ namespace Plugin.Renranix.Admin
                 sql = " SELECT soa.id, CAST(s.code AS VARCHAR(30))||' '||s.description Shop, soa.is_valid as IsValid, CAST(pl.code AS VARCHAR(30))||' '|| pl.description as Pricelevel, p.price as Price";
 
             }
-            else if (providerType == ProviderType.PostgreSQL)
+            else if (providerType == ProviderType.Postgres)
             {
                 sql = " SELECT soa.id, CAST(s.code AS VARCHAR(30))||' '||s.description Shop, CAST( soa.is_valid as Bit) as IsValid, CAST(pl.code AS VARCHAR(30))||' '|| pl.description as Pricelevel, p.price as Price";
             }
@@ -193,7 +193,7 @@ namespace Plugin.Renranix.Admin
                 sql = "SELECT soa.id, CAST(a.code AS VARCHAR(30))||' '|| a.description as Article, soa.is_valid as IsValid, CAST(pl.code AS VARCHAR(30))||' '|| pl.description as Pricelevel, p.price as Price";
 
             }
-            else if (providerType == ProviderType.PostgreSQL)
+            else if (providerType == ProviderType.Postgres)
             {
                 sql = "SELECT soa.id, CAST(a.code AS VARCHAR(30))||' '|| a.description as Article, CAST( soa.is_valid as Bit) as IsValid, CAST(pl.code AS VARCHAR(30))||' '|| pl.description as Pricelevel, p.price as Price";
             }

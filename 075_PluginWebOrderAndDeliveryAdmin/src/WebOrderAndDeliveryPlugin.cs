@@ -199,14 +199,14 @@ namespace Plugin.WebOrderAndDelivery.Admin
             comboBoxShopOwner.Location = new System.Drawing.Point(490, 18);
             comboBoxShopOwner.Name = "cbInvoiceShopOwner";
             comboBoxShopOwner.Properties.PopupSizeable = true;
-            comboBoxShopOwner.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ignorecase;
+            comboBoxShopOwner.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             comboBoxShopOwner.Size = new System.Drawing.Size(160, 20);
             comboBoxShopOwner.TabIndex = 35;
 
-            InjectionShopsForm shopTabPage;
+            InjectionShopsForm shopTabPage = null;
             // The injected shop page shares the shops form's controller so its fields load and
             // save with the same record.
-            FormBase.InjectControl<InjectionShopsForm>("pgZensaroShops", shopsForm, "tabControl", out shopTabPage);
+            FormBase.InjectControl<InjectionShopsForm>("pgZensaroShops", shopsForm, "tabControl", ref shopTabPage);
             shopTabPage.dbController = shopsForm.dbController;
         }
 
@@ -257,7 +257,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
                     return dbGridArticlePopupLayers;
                 }
 
-                gridColumn = new GridColumnData("ZENSARO_PATTERN_CODE", Trl.T("Web pattern"), null, DbSearchMode.ContainsIgnoreCase, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, color: Color.Red, fieldType: GridColumnFieldTypes.Text, forceOldStyle: false); 
+                gridColumn = new GridColumnData("ZENSARO_PATTERN_CODE", Trl.T("Web pattern"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, highlightColor: Color.Red, fType: GridColumnFieldTypes.String, temporary: false); 
                 // The web pattern column goes just before ORDER_NUM, or at the end if there is no
                 // ORDER_NUM column. For example, with ORDER_NUM at index 2, the new column takes
                 // index 2 and ORDER_NUM moves to 3.
@@ -302,8 +302,8 @@ namespace Plugin.WebOrderAndDelivery.Admin
 
         private void SetupCustomersForm(CustomersForm customersForm)
         {
-            InjectionCustomerForm customerTabPage;
-            FormBase.InjectControl<InjectionCustomerForm>("pgZensaroCustomer", customersForm, "tabControl", out customerTabPage);
+            InjectionCustomerForm customerTabPage = null;
+            FormBase.InjectControl<InjectionCustomerForm>("pgZensaroCustomer", customersForm, "tabControl", ref customerTabPage);
             customerTabPage?.InitForm(customersForm);
         }
 
@@ -387,8 +387,8 @@ namespace Plugin.WebOrderAndDelivery.Admin
 
         private void SetupHallsForm(HallsForm hallsForm)
         {
-            InjectionHallsForm hallsTabPage;
-            FormBase.InjectControl<InjectionHallsForm>("pgZensaroHalls", hallsForm, "tabControl", out hallsTabPage);
+            InjectionHallsForm hallsTabPage = null;
+            FormBase.InjectControl<InjectionHallsForm>("pgZensaroHalls", hallsForm, "tabControl", ref hallsTabPage);
             hallsTabPage?.InitForm(hallsForm);
         }
 

@@ -20,11 +20,9 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.Design;
 using DevExpress.XtraReports.UI;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Admin.Server.Authentication;
-using QUAVORIX.Admin.Server.Json;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Compression;
 using QUAVORIX.DbHelper;
@@ -34,6 +32,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using Trace = QUAVORIX.Core.Debug.Trace;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 //--------------------------------------------------------------------
 
@@ -60,6 +59,12 @@ namespace QUAVORIX.Admin.Components {
 
     [Obsolete("Temporary parameter for using the new persistence layer while still in development.")]
     public static bool UsePersistencePrototype { get; set; }
+
+    /// <summary>
+    /// True when report layouts may be designed in this Admin: report windows then show their
+    /// layout choice and page orientation. Off unless the start turns it on.
+    /// </summary>
+    public static bool ParamDesignReportEdit { get; set; }
     public static string IniFileName;
     public static string HelpFile;
     public static string ExternalHelpURL;
@@ -135,7 +140,7 @@ namespace QUAVORIX.Admin.Components {
       get {
         if (dbServerVersion == null) {
           switch (DbProviderType) {
-          case ProviderType.PostgreSql:
+          case ProviderType.Postgres:
             dbServerVersion = (string)Server.ExecuteScalar(dbAlias, "SHOW server_version");
             break;
           case ProviderType.SqlServer:
@@ -556,7 +561,7 @@ namespace QUAVORIX.Admin.Components {
             }
           } catch (Exception ex) {
             Trace.Trc("Read cache from file '" + fileName + "' failed: " + ex.Message + ". The cache will be recreated.");
-            if (Trace.Configuration.Level == QUAVORIX.Core.Debug.Trace.TraceLevel.Debug)
+            if (Trace.Configuration.Level == QUAVORIX.Core.Debug.Trace.TraceLevel.Verbose)
               Trace.LogException(ex);
           }
         }

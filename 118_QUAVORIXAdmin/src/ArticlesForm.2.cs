@@ -1,5 +1,4 @@
 using DevExpress.Utils;
-using DevExpress.Utils.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -10,20 +9,11 @@ using DevExpress.XtraGrid.Views.Grid;
 using Newtonsoft.Json;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Import;
-using QUAVORIX.Admin.ImportSettingsAPI;
-using QUAVORIX.Admin.LocalSettings;
-using QUAVORIX.Admin.PriceGroup;
-using QUAVORIX.Admin.Service;
 using QUAVORIX.Admin.StandardForms.Extensions;
-using QUAVORIX.Admin.StandardForms.HealthCheckTools;
-using QUAVORIX.Admin.StandardForms.MenuEditor;
 using QUAVORIX.Admin.StandardForms.SwapManager;
-using QUAVORIX.Admin.StandardForms.Treeview;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Debug.NetLogging;
 using QUAVORIX.DbHelper;
 using QUAVORIX.DbUpdate;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -43,6 +33,7 @@ using System.Globalization;
 using System.Linq;
 using System.Management;
 using System.Windows.Forms;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {
@@ -89,7 +80,7 @@ namespace QUAVORIX.Admin
                 {
                     switch ((GridColumnFieldTypes)SafeConvert.ToInt32(r["attribute_type"]))
                     {
-                        case GridColumnFieldTypes.Numeric:
+                        case GridColumnFieldTypes.Float:
                             if (r["CUSTOM_ATTRIBUTE_VALUE"] != DBNull.Value)
                             {
                                 // Numeric values are stored in invariant culture and shown in the
@@ -106,12 +97,12 @@ namespace QUAVORIX.Admin
                             DateTime dta = SafeConvert.ToDate(dt, DateTime.MinValue);
                             r["CUSTOM_ATTRIBUTE_VALUE"] = dta.ToString();
                             break;
-                        case GridColumnFieldTypes.Datetime:
+                        case GridColumnFieldTypes.DateTime:
                             dt = Convert.ToString(r["CUSTOM_ATTRIBUTE_VALUE"]);
                             dta = SafeConvert.ToDate(dt, DateTime.MinValue);
                             r["CUSTOM_ATTRIBUTE_VALUE"] = dta.ToString();
                             break;
-                        case GridColumnFieldTypes.Alphanumeric:
+                        case GridColumnFieldTypes.String:
                             dt = SafeConvert.ToString(r["CUSTOM_ATTRIBUTE_VALUE"]);
                             r["CUSTOM_ATTRIBUTE_VALUE"] = dt;
                             break;
@@ -140,7 +131,7 @@ namespace QUAVORIX.Admin
                 // The bitwise | evaluates both sides; with bools the result is the same as ||.
                 if (SafeConvert.ToBoolean(r["useDecimalSeparator"]) | isContainer)
                 {
-                    edTare.EditType = TextEditEditTypes.Numeric;
+                    edTare.EditType = TextEditEditTypes.Float;
                     edTare.Properties.EditFormat.FormatString = "0.000";
                     edTare.Properties.DisplayFormat.FormatString = "0.000";
                 }
@@ -422,8 +413,8 @@ namespace QUAVORIX.Admin
                     {
                         GridColumnData c = grdPrices.DbColumns[j];
                         newGrid.DbColumns.Add(c);
-                        if (c.ColumnMode == ColumnModes.Cell
-                            || c.ColumnMode == ColumnModes.CellWithReset)
+                        if (c.ColumnMode == ColumnModes.Normal
+                            || c.ColumnMode == ColumnModes.Normal)
                         {
                             newGrid.SetCellStyle(c);
                         }

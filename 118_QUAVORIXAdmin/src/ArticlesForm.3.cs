@@ -1,4 +1,3 @@
-using DevExpress.Data.Helpers;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Columns;
@@ -13,34 +12,20 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Resources;
 using QUAVORIX.Admin.Server;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.Admin.StandardForms.SwapManager;
-using QUAVORIX.Common;
-using QUAVORIX.Common.Compression;
-using QUAVORIX.Common.Naming;
-using QUAVORIX.Common.Performance;
-using QUAVORIX.Common.SharedLogic;
-using QUAVORIX.Core.CommonLogic.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Grids;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
-using QUAVORIX.UpdateComponents.Common;
-using QUAVORIX.UpdateComponents.DbUpdateHelper;
-using QUAVORIX.UpdateComponents.DTOs;
-using QUAVORIX.UpdateComponents.UpdateController;
-using QUAVORIX.UpdateComponents.UpdateController.Helpers;
-using QUAVORIX.UpdateComponents.Updating;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Extensions;
-using QUAVORIX.Utilities.WinForms;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {
@@ -289,7 +274,7 @@ namespace QUAVORIX.Admin
                                     decimal rate = Convert.ToDecimal(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FACTOR"]);
                                     string rateFormula = Convert.ToString(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FORMULA"]);
 
-                                    if (rateFormula.Length > 0 && DbAccess.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
+                                    if (rateFormula.Length > 0 && DbPrice.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
                                     {
                                         if (isPercent)
                                         {
@@ -330,7 +315,7 @@ namespace QUAVORIX.Admin
                                     decimal rate = Convert.ToDecimal(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FACTOR"]);
                                     string rateFormula = Convert.ToString(((DbDataRecord)((DbGrid)view.GridControl).Parent.Tag)["FORMULA"]);
 
-                                    if (rateFormula.Length > 0 && DbAccess.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
+                                    if (rateFormula.Length > 0 && DbPrice.ParsePriceFormula(rateFormula, out decimal price, out bool isPercent, out string error))
                                     {
                                         if (isPercent)
                                         {
@@ -668,7 +653,7 @@ namespace QUAVORIX.Admin
                 {
                     // A container must use a piece unit. Any other unit, or no unit, is replaced
                     // by 1. Otherwise the unit handler is rerun so dependent controls refresh.
-                    if (cbMeasureUnit.DbValue == DBNull.Value || !this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Piece))
+                    if (cbMeasureUnit.DbValue == DBNull.Value || !this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Count))
                     {
                         cbMeasureUnit.DbValue = 1;
                     }
@@ -708,11 +693,11 @@ namespace QUAVORIX.Admin
         private void SetUnitMeasureToPieces()
         {
             // MeasureUnit control of type PIECES
-            bool mUnitMatchPiece = cbMeasureUnit.DbValue != DBNull.Value && this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Piece);
+            bool mUnitMatchPiece = cbMeasureUnit.DbValue != DBNull.Value && this.MatchMeasureUnitType(cbMeasureUnit.DbValue, DbMeasureUnit.MeasureUnitTypes.Count);
 
             if (!mUnitMatchPiece)
             {
-                cbMeasureUnit.DbValue = DbMeasureUnit.MeasureUnitTypes.Piece;
+                cbMeasureUnit.DbValue = DbMeasureUnit.MeasureUnitTypes.Count;
             }
             else
             {

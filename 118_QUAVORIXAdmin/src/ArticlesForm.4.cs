@@ -22,7 +22,6 @@ using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbUpdate.Shared.Utilities;
 using QUAVORIX.GraphicsHelper;
 using QUAVORIX.Serialization;
 using QUAVORIX.SharedData;
@@ -243,7 +242,7 @@ namespace QUAVORIX.Admin
 		private void chkExtendedSearch_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if (chkExtendedSearch.Checked)
-				cbVisibilityCriteria.SearchMode = DbSearchMode.SearchIfEmpty;
+				cbVisibilityCriteria.SearchMode = DbSearchMode.Like;
 			else
 				cbVisibilityCriteria.SearchMode = DbSearchMode.None;
 		}
@@ -642,7 +641,7 @@ namespace QUAVORIX.Admin
 				bool skipCondition;
 				decimal multiplier;
 
-				DbAccess.ParsePriceFormula(formula, out multiplier, out skipCondition, out string newPlevelCode);
+				DbPrice.ParsePriceFormula(formula, out multiplier, out skipCondition, out string newPlevelCode);
 				while (!string.IsNullOrEmpty(formula) && newPlevelCode != null && res)
 				{
 					// The contains check runs before the add, so the repeated level appears twice
@@ -696,7 +695,7 @@ namespace QUAVORIX.Admin
 							formula = formulaTargetPlevel;
 							plevelCode = priceLevelCode;
 							currentFormulaIndex = j2;
-							DbAccess.ParsePriceFormula(formula, out multiplier, out skipCondition, out newPlevelCode);
+							DbPrice.ParsePriceFormula(formula, out multiplier, out skipCondition, out newPlevelCode);
 						}
 						currentRowModified = true;
 					}

@@ -8,16 +8,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Drawing;
-using DevExpress.XtraEditors.Calendar;
 
 using QUAVORIX.Utilities;
 using QUAVORIX.SharedData;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.DbHelper;
-using QUAVORIX.SharedLogic.Security;
-using QUAVORIX.Admin.Components.Data;
-using QUAVORIX.SharedData.Articles;
-using QUAVORIX.Core.CommonLogic.SharedData;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -26,7 +21,6 @@ using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.Admin.StandardForms.Properties;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.GraphicsHelper;
 
@@ -296,7 +290,7 @@ namespace QUAVORIX.Admin
             this.edCode.Location = new System.Drawing.Point(140, 14);
             this.edCode.Margin = new System.Windows.Forms.Padding(2);
             this.edCode.Name = "edCode";
-            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByEqual;
+            this.edCode.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
             this.edCode.Size = new System.Drawing.Size(117, 20);
             this.edCode.TabIndex = 0;
             // 
@@ -322,7 +316,7 @@ namespace QUAVORIX.Admin
             this.edDescription.Location = new System.Drawing.Point(140, 44);
             this.edDescription.Margin = new System.Windows.Forms.Padding(2);
             this.edDescription.Name = "edDescription";
-            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.ByLike;
+            this.edDescription.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.edDescription.Size = new System.Drawing.Size(286, 20);
             this.edDescription.TabIndex = 1;
             // 

@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraEditors.DXErrorProvider.Helpers;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
@@ -10,15 +9,11 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Common;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Serialization;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.AnonymizeData;
-using QUAVORIX.Utilities.Converters;
-using QUAVORIX.Utilities.Dictionaries;
 
 namespace QUAVORIX.Admin {
     public partial class CustomersForm : FormBase {
@@ -250,7 +245,7 @@ namespace QUAVORIX.Admin {
             var permission = Admin.GetPermission("admin_permissions", Name);
             // Change password is enabled only for ReadWrite permission on this form's name. Any
             // other permission level leaves the button disabled.
-            btnChangePassword.Enabled = permission == Permissions.ReadWrite;
+            btnChangePassword.Enabled = permission == Permissions.FullAccess;
             // Sets the default strategy for filling prepay and credit values. It is kept as a
             // delegate so it can be replaced later.
             this._setPrepayAndCreditValuesStrategy = new Func<bool>(SetPrepayAndCreditDefaultValues);

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -16,12 +15,10 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.ResourceManager;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Messaging;
 using QUAVORIX.SharedData.DbData;
-using QUAVORIX.SharedData.GuiClient;
 using QUAVORIX.Translation;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Utilities;
@@ -190,7 +187,7 @@ namespace QUAVORIX.Admin
             Closing += DrawerCountForm_Closing;
 
             Permissions permission = Admin.GetPermission("admin_permissions", "PrintOnlyDrawerCount");
-            btnPrintOnly.Enabled = permission == Permissions.Granted || permission == Permissions.NotDefined;
+            btnPrintOnly.Enabled = permission == Permissions.FullAccess || permission == Permissions.AuthorizedNotInPermissionTable;
 
             RefreshDrawersList();
         }		
@@ -542,7 +539,7 @@ namespace QUAVORIX.Admin
             decimal total = 0.0M;
             decimal quantity = 0.0M;
 
-            if (tabVouchers.PageVisible && item.Type == DbDrawerCountItem.CountType.Voucher)
+            if (tabVouchers.PageVisible && item.Type == DbDrawerCountItem.CountType.Vouchers)
             {
                 DataTable dt = grdVouchers.DataSource as DataTable;
                 if (dt == null)
@@ -580,7 +577,7 @@ namespace QUAVORIX.Admin
                     total = item.NewQuantity * item.NewValue;
                 }
             }
-            else if (tabCreditCards.PageVisible && item.Type == DbDrawerCountItem.CountType.CreditCard)
+            else if (tabCreditCards.PageVisible && item.Type == DbDrawerCountItem.CountType.CreditCards)
             {
                 DataTable dt = grdCreditCards.DataSource as DataTable;
                 if (dt == null)

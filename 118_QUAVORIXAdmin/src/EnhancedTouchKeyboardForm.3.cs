@@ -17,6 +17,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using Admin = QUAVORIX.Admin;
 using System.Reflection;
+using static QUAVORIX.Admin.Admin;
 
 namespace QUAVORIX.Admin
 {
@@ -468,8 +469,6 @@ namespace QUAVORIX.Admin
 
             return res;
         }
-
-        private static System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter;
 
         private static void AddDbRecordToStream(FileStream fs, byte[] identifier, DbDataRecord rec)
         {

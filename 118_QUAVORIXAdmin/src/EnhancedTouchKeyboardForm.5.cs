@@ -7,19 +7,17 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.Server;
-using QUAVORIX.Core.Logic;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.UserInterface.Base;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Models;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Messaging;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
+using DataMgr = QUAVORIX.DbHelper.DataMgr;
 
 namespace QUAVORIX.Admin
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -55,6 +56,33 @@ namespace QUAVORIX.Admin
         public PopupTypeEnum PopupType;
 
         public bool ShowSaveAll;
+
+        /// <summary>
+        /// Layer shown by the configurator window; set by the window when the layer changes.
+        /// </summary>
+        public int CurrentLayer;
+
+        /// <summary>
+        /// Layers that may not be changed; null when every layer may.
+        /// </summary>
+        private List<int> readOnlyLayers;
+
+        /// <summary>
+        /// Last temporary (negative) id given per table name by GetNewRecordID.
+        /// </summary>
+        private readonly System.Collections.Hashtable idTable = new System.Collections.Hashtable();
+
+        // Categories under which the key types are listed in the key designers.
+        private string catGeneric => Trl.T("Generic");
+        private string catItemSale => Trl.T("Item sale");
+        private string catModifyItem => Trl.T("Modify item");
+        private string catModifyTransaction => Trl.T("Modify transaction");
+        private string catPayment => Trl.T("Payment");
+        private string catCustomer => Trl.T("Customer");
+        private string catTable => Trl.T("Table");
+        private string catOperator => Trl.T("Operator");
+        private string catPrint => Trl.T("Print");
+        private string catInfo => Trl.T("Information");
 
         #region members not to be cloned
         /// <summary>
@@ -202,6 +230,40 @@ namespace QUAVORIX.Admin
                 if (bitmapsCache == null) LoadBitmaps();
                 return bitmapsCache.BitmapsData;
             }
+        }
+
+        /// <summary>
+        /// Loads the shared bitmaps table when it is not loaded: every row of bitmaps with its
+        /// picture decoded into IMAGE (transparent where TRANSPARENT is set).
+        /// </summary>
+        private static void LoadBitmaps()
+        {
+            if (bitmapsCache != null) return;
+            DbDataTable bitmaps = Globals.SelectTable("SELECT * FROM bitmaps ORDER BY description");
+            foreach (DbDataRecord rec in bitmaps.GetRecords())
+            {
+                if (rec["BITMAP_FILE"] is byte[] bytes)
+                {
+                    Bitmap bitmap = new Bitmap(new System.IO.MemoryStream(bytes));
+                    if (Convert.ToBoolean(rec["TRANSPARENT"]))
+                        bitmap.MakeTransparent();
+                    rec["IMAGE"] = bitmap;
+                }
+                rec["BITMAP_FILE"] = null;
+            }
+            bitmapsCache = new BitmapsCache(bitmaps);
+        }
+
+        /// <summary>
+        /// Closes the windows this configurator opened and frees the print image.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (Form form in new Form[] { ConfigForm, designerForm, enhancedDesignerForm, enhancedInfoDefinitionForm,
+                enhancedGraphicDefinitionForm, enhancedAbcAreaDefinitionForm, enhancedDevDefinitionForm })
+                form?.Dispose();
+            memoryImage?.Dispose();
+            memoryImage = null;
         }
 
         #region methods for defining the available key types

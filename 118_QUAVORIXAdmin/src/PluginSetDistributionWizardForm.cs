@@ -3,7 +3,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using ExcelWriter;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -12,11 +11,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.Settings;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using ConverterResult = QUAVORIX.Admin.ExcelWriter.ConverterResult;
 
 namespace QUAVORIX.Admin
 {
@@ -544,7 +543,7 @@ namespace QUAVORIX.Admin
             this.cbPluginSet.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbPluginSet.Properties.PopupSizeable = true;
-            this.cbPluginSet.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.SearchInAll;
+            this.cbPluginSet.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
             this.cbPluginSet.Size = new System.Drawing.Size(285, 20);
             this.cbPluginSet.TabIndex = 33;
             // 

@@ -5,7 +5,6 @@ using System.Linq;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
@@ -485,7 +484,7 @@ namespace QUAVORIX.Admin
 		private void PromotionsForm_FillingSearchGrid(GridControl grdSearch, GridView vwSearch)
 		{
 			// CODE sorts alphanumerically in the search grid.
-			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.AlphaNumeric);
+			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
 		}
 		#endregion
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -496,13 +495,13 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_vats lslv ON (lslv.field_name = \'DESCRIPTION\' AND lslv.language_i" +
                             "d = !!MainLanguageID AND lslv.parent_id = v.id)",
                         "WHERE 1=1",
-                        "ORDER BY v.code"}, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind),
-            new QUAVORIX.Admin.Components.GridColumnData("TAX_PERCENT_2", "Tax Percent", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, new string[] {
-                        "TAX_PERCENT AS TAX_PERCENT_2"}, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, true, QUAVORIX.Admin.Components.DbSortMode.smBind),
-            new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_TAX", "Article Tax", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind),
-            new QUAVORIX.Admin.Components.GridColumnData("TAXABLE_AMOUNT", "Taxable amount", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind),
-            new QUAVORIX.Admin.Components.GridColumnData("TAX_AMOUNT", "Tax amount", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, new string[] {
-                        "(taxable_amount * tax_percent / 100) as tax_amount"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.UnboundedCalcField, true, QUAVORIX.Admin.Components.DbSortMode.smBind),
+                        "ORDER BY v.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TAX_PERCENT_2", "Tax Percent", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "TAX_PERCENT AS TAX_PERCENT_2"}, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("ARTICLE_TAX", "Article Tax", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TAXABLE_AMOUNT", "Taxable amount", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("TAX_AMOUNT", "Tax amount", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, new string[] {
+                        "(taxable_amount * tax_percent / 100) as tax_amount"}, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, true, QUAVORIX.Admin.Components.DbSortMode.Default),
             new QUAVORIX.Admin.Components.GridColumnData("MANUAL_TAX_ID", "Manual tax", new string[] {
                         "SELECT ",
                         "mt.id,",
@@ -514,9 +513,9 @@ namespace QUAVORIX.Admin
                         "LEFT JOIN lan_manual_taxes lslmt ON (lslmt.field_name = \'DESCRIPTION\' AND lslmt." +
                             "language_id = !!MainLanguageID AND lslmt.parent_id = mt.id)",
                         "WHERE 1=1",
-                        "ORDER BY mt.code"}, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind),
-            new QUAVORIX.Admin.Components.GridColumnData("MANUAL_TAX_AMOUNT", "Manual tax amount", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind),
-            new QUAVORIX.Admin.Components.GridColumnData("MANUAL_TAX_QTY", "Manual tax quantity", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind)});
+                        "ORDER BY mt.code"}, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MANUAL_TAX_AMOUNT", "Manual tax amount", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("MANUAL_TAX_QTY", "Manual tax quantity", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdTaxes.DbController = this.dbController;
             this.grdTaxes.DbTableName = "TRANS_TAXES";
             this.grdTaxes.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -651,8 +650,8 @@ namespace QUAVORIX.Admin
             this.grdPrintJob.CanMerge = false;
             this.grdPrintJob.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
             this.grdPrintJob.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
-            new QUAVORIX.Admin.Components.GridColumnData("JOB_DATA", "", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind),
-            new QUAVORIX.Admin.Components.GridColumnData("COMPRESSED_JOB_DATA", "", null, QUAVORIX.Admin.Components.DbSearchMode.smAll, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.ColumnBrowseOnly, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.BindableField, false, QUAVORIX.Admin.Components.DbSortMode.smBind)});
+            new QUAVORIX.Admin.Components.GridColumnData("JOB_DATA", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
+            new QUAVORIX.Admin.Components.GridColumnData("COMPRESSED_JOB_DATA", "", null, QUAVORIX.Admin.Components.DbSearchMode.Like, null, "", null, false, 2147483647, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdPrintJob.DbController = this.dbController;
             this.grdPrintJob.DbTableName = "TRANS_PRINTJOBS";
             this.grdPrintJob.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -15,58 +15,31 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.MACROS;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.ResultManager;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.BilArUtilities;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.CardUtilities;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.DietaryUtilities;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.FidelityUtilities;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.LoginUtilities;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.MultiSelListUtilities;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server;
-using QUAVORIX.FrontEnd.SharedClasses.Loyalty;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Interfaces.OperatorButtons;
 using QUAVORIX.Persist.Base;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Serialization;
 using QUAVORIX.SharedData;
-using QUAVORIX.SharedData.Support;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using System.ServiceProcess;
-using QUAVORIX.FrontEnd.BusinessLogic.Kitchen;
 using QUAVORIX.Utilities.Win;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Tasks;
 using static QUAVORIX.FrontEnd.UserInterface.Interfaces.ChoiceListLine;
 using System.Net.Security;
-using QUAVORIX.FrontEnd.BusinessLogic.SchemaValidator;
-using QUAVORIX.FrontEnd.BusinessLogic.Receipt;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.CoressForTimAPI;
 using QUAVORIX.FrontEnd.BusinessLogic.Services;
-using QUAVORIX.FrontEnd.BusinessLogic.API.TipOnTablet;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Facades;
 using Newtonsoft.Json;
-using QUAVORIX.FrontEnd.BusinessLogic.Reports.TransactionItems;
-using QUAVORIX.FrontEnd.BusinessLogic.Services.AnalyticsLog;
-using QUAVORIX.Messaging.Storage;
-using QUAVORIX.FrontEnd.UserInterface.FastService;
-using QUAVORIX.Messaging.Webservice;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Logger;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.DiagnosticsInfo;
 using static QUAVORIX.FrontEnd.BusinessLogic.BLogic;
-using static QUAVORIX.FrontEnd.UserInterface.Interfaces.Window;
-using QUAVORIX.Debug.Interface;
-using QUAVORIX.FrontEnd.BusinessLogic.Utilities.ExUtilities;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -117,18 +90,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // The first row has no payload and is not selectable; it acts as the column
                 // header. The widths 20 and 80 split the row.
                 ChoiceListLine line = new ChoiceListLine(null, false);
-                line.AddCell(20, Trl.T("Type"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
-                line.AddCell(80, Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
+                line.AddCell(20, Trl.T("Type"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
+                line.AddCell(80, Trl.T("Description"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
                 choLstParams.CellLines.Add(line);
 
                 line = new ChoiceListLine(article, true);
-                line.AddCell(20, Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
-                line.AddCell(80, article.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
+                line.AddCell(20, Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
+                line.AddCell(80, article.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
                 choLstParams.CellLines.Add(line);
 
                 line = new ChoiceListLine(menu, true);
-                line.AddCell(20, Trl.T("Menu"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
-                line.AddCell(80, menu.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.Corners);
+                line.AddCell(20, Trl.T("Menu"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
+                line.AddCell(80, menu.Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Left | ChoiceListLineCellGrid.Top | ChoiceListLineCellGrid.Right | ChoiceListLineCellGrid.All);
                 choLstParams.CellLines.Add(line);
 
                 object sel = ChoiceList(choLstParams);

@@ -22,8 +22,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Print;
-using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Services;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -33,20 +31,14 @@ using QUAVORIX.Messaging;
 using QUAVORIX.Persist.Base;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.Serialization.Converters;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.FrontEnd.SharedClasses.Converters;
-using QUAVORIX.FrontEnd.UserInterface.Controls.ViewModels;
 using QUAVORIX.Translation;
-using QUAVORIX.SharedData.Debugging;
-using QUAVORIX.Core.Window;
 using QUAVORIX.SharedLogic;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
-using DlgReservationCollection = QUAVORIX.FrontEnd.UserInterface.Controls.DlgReservationCollection;
-using FormBackManager = QUAVORIX.FrontEnd.UserInterface.Controls.FormBackManager;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -77,13 +69,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The barcode reader is paused while the keypad is open and restarted in finally,
                 // even if the keypad throws, so scans do not reach the sale underneath.
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StopReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 
                 ok = AlphaKeypad(p, out result);
             }
             finally
             {
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StartReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
             }
 
             if (ok == false)
@@ -170,7 +162,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             object code;
             try
             {
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StopReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable);
 
                 Trace.Trc("Open customers choice list");
 
@@ -178,7 +170,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             finally
             {
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StartReading);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
             }
 
             // A null result from the choice list means the operator closed it without choosing.
@@ -603,9 +595,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             // Credit and CreditAndPrepay are labelled Credit, and every other payment type, Debtor
             // included, is labelled Prepayment.
-            if (customer.Type != DbCustomer.Types.NoPayment)
+            if (customer.Type != DbCustomer.Types.Identification)
             {
-                if (customer.Type == DbCustomer.Types.Credit || customer.Type == DbCustomer.Types.CreditAndPrepay)
+                if (customer.Type == DbCustomer.Types.Credit || customer.Type == DbCustomer.Types.CreditAndPrepayment)
                 {
                     param.AddItem(Trl.T("Card type: Credit"));
 
@@ -629,7 +621,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // Balance lines are chosen by exclusion: Prepay hides the credit balance and
                 // Credit hides the prepay balances. Every other type shows both.
-                if (customer.Type != DbCustomer.Types.Prepay)
+                if (customer.Type != DbCustomer.Types.Prepayment)
                 {
                     param.AddItem(Trl.T("Credit Balance: {0:N}", customer.CreditBalance));
                 }
@@ -645,7 +637,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 param.AddItem("*StrikeoutLine*");
             }
 
-            if (customer.Type == DbCustomer.Types.NoPayment && customer.IdentificationPricelevelID != 0)
+            if (customer.Type == DbCustomer.Types.Identification && customer.IdentificationPricelevelID != 0)
             {
                 // A non-zero price level ID is assumed to resolve, because a null price level
                 // would throw on pl.Code.
@@ -655,8 +647,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 
             if (customer.Type == DbCustomer.Types.Credit ||
-                customer.Type == DbCustomer.Types.CreditAndPrepay ||
-                customer.Type == DbCustomer.Types.Debtor)
+                customer.Type == DbCustomer.Types.CreditAndPrepayment ||
+                customer.Type == DbCustomer.Types.PrepaymentAndCredit)
             {
                 // A value of -1 or lower means no credit limit is set.
                 if (customer.CreditLimitHigh > -1)
@@ -682,9 +674,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 param.AddItem("*StrikeoutLine*");
             }
 
-            if (customer.Type == DbCustomer.Types.Prepay ||
-                customer.Type == DbCustomer.Types.CreditAndPrepay ||
-                customer.Type == DbCustomer.Types.Debtor)
+            if (customer.Type == DbCustomer.Types.Prepayment ||
+                customer.Type == DbCustomer.Types.CreditAndPrepayment ||
+                customer.Type == DbCustomer.Types.PrepaymentAndCredit)
             {
                 // Prepay limits equal to the defaults are treated as unset and hidden.
                 if (customer.PrepayLimitHigh < DbCustomer.DefaultLimitHigh)

@@ -13,17 +13,9 @@ using Newtonsoft.Json;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.CategoryManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.CustomerAreaManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.LicenceManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager;
-using QUAVORIX.FrontEnd.BusinessLogic.MultiLanguage;
-using QUAVORIX.FrontEnd.BusinessLogic.Persistence.PostPaid;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
-using QUAVORIX.FrontEnd.BusinessLogic.Promotions;
-using QUAVORIX.FrontEnd.BusinessLogic.Strings;
-using QUAVORIX.FrontEnd.BusinessLogic.Subsidies.Managers;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
@@ -32,58 +24,19 @@ using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.SharedData;
-using QUAVORIX.Core.Persistence;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.CoravinRinfo;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Helpers;
-using QUAVORIX.Core.LocalDatabase;
 using QUAVORIX.Compression;
-using QUAVORIX.FrontEnd.SharedClasses.Reservations;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.BackendRequests;
-using QUAVORIX.FrontEnd.BusinessLogic.Assemblies;
-using QUAVORIX.FrontEnd.BusinessLogic.Assemblies.Utils;
-using QUAVORIX.FrontEnd.BusinessLogic.Delivery;
-using QUAVORIX.FrontEnd.BusinessLogic.Delivery.Proxy;
-using QUAVORIX.FrontEnd.BusinessLogic.Exceptions;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
-using QUAVORIX.FrontEnd.BusinessLogic.Subsidies;
-using QUAVORIX.FrontEnd.BusinessLogic.Time;
-using QUAVORIX.FrontEnd.BusinessLogic.Update;
 using QUAVORIX.Messaging;
-using QUAVORIX.Promotion.Interfaces;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.SharedLogic.Actions;
-using QUAVORIX.SharedLogic.Paper;
-using QUAVORIX.Utilities.Cryptography;
-using QUAVORIX.SharedLogic.RemoteCalls;
-using QUAVORIX.SharedLogic.Variants;
-using QUAVORIX.UI.Controls;
 using QUAVORIX.Update.Components;
-using C = QUAVORIX.Core.DataClasses.DbVATWithholdingLaw.VATWithholdingLawItemVATWithholdingReason.VATWithholdingLawTypes;
-using GetAllLayoutsMethod = QUAVORIX.Core.LocalDatabase.GenericDataAccess<QUAVORIX.Core.DataClasses.DbLayout>;
-using GetAllSubsetLayoutsMethod = QUAVORIX.Core.LocalDatabase.GenericDataAccess<QUAVORIX.Core.DataClasses.DbSubsetLayout>;
-using GetAllTranslationSubsetsMethod = QUAVORIX.Core.LocalDatabase.GenericDataAccess<QUAVORIX.Core.DataClasses.DbTranslationSubset>;
-using GetAllTranslationsMethod = QUAVORIX.Core.LocalDatabase.GenericDataAccess<QUAVORIX.Core.DataClasses.DbTranslation>;
 using Newtonsoft.Json.Linq;
 using Autofac;
-using QUAVORIX.FrontEnd.BusinessLogic.Components;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager.SQLite;
 using QUAVORIX.Persist.Base.Interfaces;
-using compInfos = QUAVORIX.FrontEnd.BusinessLogic.Persistence.PostPaid.Components.CompulsoryInfo;
-using QUAVORIX.FrontEnd.Aggregator;
-using QuavorixDbHelper = QUAVORIX.Common.Database.QuavorixDbHelper;
-using QUAVORIX.Core.Configuration.Models;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.InvoiceNumberManager;
-using QUAVORIX.Core.DataClasses.Publications.Application;
-using ApplicationInfo = QUAVORIX.Core.DataClasses.Publications.Application.Info;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.InsertArticlesManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.ExpenseNoteManager;
-using QUAVORIX.FrontEnd.BusinessLogic.FiscalPrinter.Country.Portugal;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.MoveTransaction;
 #endregion
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -364,7 +317,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         if (!CheckSubsidyAmounts(CurrentTransaction))
                             return false;
                         if (!customer.Data.PrepayRechargeVat.HasValue 
-                            && customer.CardType == DbCustomer.Types.PrepayCard
+                            && customer.CardType == DbCustomer.Types.Prepayment
                             && customer.NewCashBalance != decimal.Zero)
                         {
                             PPM.CheckCustomerVatPrepayValue(customer);
@@ -435,7 +388,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     // remaing products and set MSG mode off.
                                     ProcessMultisplit(
                                         CurrentTransaction,
-                                        Core.DataClasses.MultiSplitParameters.Pay);
+                                        Core.DataClasses.MultiSplitParameters.ProcessClosing);
                                 }
                                 else
                                 {
@@ -557,7 +510,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// Starts or continues a multisplit. Ask shows a mode choice only for table transactions;
         /// without a table it always uses Pay. ByPosition and Dynamic require a table.
         /// </summary>
-        private void ProcessMultisplit(Transaction transaction, MultiSplitParameters parameter = MultiSplitParameters.Ask)
+        private void ProcessMultisplit(Transaction transaction, MultiSplitParameters parameter = MultiSplitParameters.ChooseAction)
         {
             if (!transaction.GetHasSaleItemsDefined(this))
             {
@@ -593,8 +546,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             switch (parameter)
             {
-                case MultiSplitParameters.ByPosition:
-                case MultiSplitParameters.Dynamic:
+                case MultiSplitParameters.Suspend:
+                case MultiSplitParameters.SuspendAndPreprint:
                     if (transaction.Table == null)
                     {
                         MsgWarning(Translation.Trl.T("Is not possible execute the Multi split with the '{0}' parameter\n on a transaction without a table related.", Translation.Trl.TrlEnum(parameter)));
@@ -605,10 +558,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         mode = (MultiSplitModes)parameter;
                     }
                     break;
-                case MultiSplitParameters.Pay:
+                case MultiSplitParameters.ProcessClosing:
                     mode = (MultiSplitModes)parameter;
                     break;
-                case MultiSplitParameters.Ask:
+                case MultiSplitParameters.ChooseAction:
                     var grid = new ChoiceGridParameters(Translation.Trl.T("Multi split modes"), false, false);
                     if (transaction.Table != null)
                     {
@@ -783,7 +736,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     var templateOutput = TransformXmlData(outputXml.InnerXml, templateString);
                                     PrintBill01(templateOutput);
 
-                                    tempSrc.AccountPrintOperation(this, TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.PrintDocumentAt, tempSrc), 1);
+                                    tempSrc.AccountPrintOperation(this, TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.TransactionBill, tempSrc), 1);
                                 }
 
                                 // Save the transaction on this till (if it is the original one)

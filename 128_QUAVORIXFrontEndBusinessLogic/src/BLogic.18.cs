@@ -6,21 +6,13 @@ using System.Windows.Forms;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Serialization.Array;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
-using QUAVORIX.FrontEnd.BusinessLogic.PMS;
-using QUAVORIX.FrontEnd.BusinessLogic.Printing;
-using QUAVORIX.FrontEnd.BusinessLogic.Providers.DocumentsData.Models;
-using QUAVORIX.FrontEnd.BusinessLogic.Slaves;
-using QUAVORIX.FrontEnd.BusinessLogic.Utils;
-using QUAVORIX.FrontEnd.Connection;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -28,9 +20,9 @@ using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Persist.Base.Interfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Common;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -51,11 +43,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (!customer.BalanceOnCard)
         return true;
 
-      if (customer.CardType == DbCustomer.Types.PergaDepositCollection)
+      if (customer.CardType == DbCustomer.Types.Identification)
         return true;
 
       // A deposit card with no prepayment cash has no balance change to write.
-      if (customer.CardType == DbCustomer.Types.Deposit && customer.GetPrepaymentCash(this) == 0M)
+      if (customer.CardType == DbCustomer.Types.Prepayment && customer.GetPrepaymentCash(this) == 0M)
         return true;
 
       // The customer asks for the balance on the card, but the card info does not support it. This

@@ -17,20 +17,16 @@ using QUAVORIX.DbHelper;
 using System.Threading;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.Core.BusinessLogic;
 using QUAVORIX.Messaging;
 using System.Xml.Serialization;
 using QUAVORIX.Serialization;
 using QUAVORIX.Promotion.Interop;
-using QUAVORIX.FrontEnd.DataEntities;
-using QUAVORIX.ModuleManager.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.Containers;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
-using QUAVORIX.FrontEnd.BusinessLogic.Adapters.RepositoryParameters;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -59,7 +55,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The caller's request to show the balance is narrowed by the system setting for
                 // the card type; other card types keep the caller's value.
-                if (customer.CardType == DbCustomer.Types.Prepay)
+                if (customer.CardType == DbCustomer.Types.Prepayment)
                     showBalance = DB.SystemParameters.ShowPrepayBalance;
                 else if (customer.CardType == DbCustomer.Types.Credit)
                     showBalance = DB.SystemParameters.ShowCreditBalance;
@@ -257,11 +253,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         //PutDown
         public DbPayment.PrintoutType GetCurrentPrintout(Transaction transaction)
         {
-            DbPayment.PrintoutType printoutType = DbPayment.PrintoutType.NoPrint;
+            DbPayment.PrintoutType printoutType = DbPayment.PrintoutType.NoPrintout;
             if (transaction != null)
             {
                 // A printout chosen by hand overrides everything derived from the payments.
-                if (transaction.ManualPrintoutSelected != DbPayment.PrintoutType.NoPrint)
+                if (transaction.ManualPrintoutSelected != DbPayment.PrintoutType.NoPrintout)
                     return transaction.ManualPrintoutSelected;
 
                 TransPayment[] payments = transaction.GetPayments(this, null);
@@ -283,7 +279,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             // With no payment deciding, a Receipt is printed unless printout is optional and the
             // transaction is empty enough to skip, in which case a Bill is returned.
-            if (printoutType == DbPayment.PrintoutType.NoPrint)
+            if (printoutType == DbPayment.PrintoutType.NoPrintout)
             {
                 bool dontPrintIsOk = DontPrintEmpyTransaction(transaction);
                 printoutType = (DB.Till.PrintoutMandatory || !dontPrintIsOk) ? DbPayment.PrintoutType.Receipt : DbPayment.PrintoutType.Bill;
@@ -309,8 +305,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             switch (printType)
             {
-                case DbPayment.PrintoutType.NoPrint:
-                    CurrentTransaction.ManualPrintoutSelected = DbPayment.PrintoutType.NoPrint;
+                case DbPayment.PrintoutType.NoPrintout:
+                    CurrentTransaction.ManualPrintoutSelected = DbPayment.PrintoutType.NoPrintout;
                     break;
                 case DbPayment.PrintoutType.Bill:
                     // A Bill cannot be chosen by hand while printout is mandatory; the request is
@@ -363,7 +359,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Any level other than primary uses the secondary closing type.
             if (shiftLevel == (int)DbShift.ShiftLevel.Primary) shiftClosingType = DB.Shop.PrimaryShiftType;
             else shiftClosingType = DB.Shop.SecondaryShiftType;
-            if (shiftClosingType == DbShift.ClosingType.NoShifts)
+            if (shiftClosingType == DbShift.ClosingType.EndOfDay)
             {
                 MsgError(Trl.T("This function is not supported in this shop"));
                 return;
@@ -387,7 +383,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Only per-operator closing types limit the shift list to this operator; 0 means all
             // operators.
             if (shiftClosingType == DbShift.ClosingType.ByOperator
-                || shiftClosingType == DbShift.ClosingType.ByOpAndTill)
+                || shiftClosingType == DbShift.ClosingType.ByTillOperator)
             {
                 operatorID = opr.ID;
             }
@@ -447,9 +443,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             cListParam.ListFont = new Font("Arial", 11, FontStyle.Regular);
 
             var headerLine = new ChoiceListLine(null, false);
-            headerLine.AddCell(widths[0], Trl.T("Open Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-            headerLine.AddCell(widths[1], Trl.T("Close Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-            headerLine.AddCell(widths[2], Trl.T("Operator / Till"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+            headerLine.AddCell(widths[0], Trl.T("Open Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+            headerLine.AddCell(widths[1], Trl.T("Close Date"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+            headerLine.AddCell(widths[2], Trl.T("Operator / Till"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
             cListParam.CellLines.Add(headerLine);
 
             for (int i = 0; i < shifts.Length; i++)
@@ -460,14 +456,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 var dataCell = new ChoiceListLine(shift, true);
 
-                dataCell.AddCell(widths[0], shift.OpeningDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
-                dataCell.AddCell(widths[1], shift.ClosingDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+                dataCell.AddCell(widths[0], shift.OpeningDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
+                dataCell.AddCell(widths[1], shift.ClosingDate.ToString("g"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
                 string text = "";
 
                 if (shift.OperatorID != 0)
                 {
                     if (shift.Type == DbShift.ClosingType.ByOperator
-                        || shift.Type == DbShift.ClosingType.ByOpAndTill)
+                        || shift.Type == DbShift.ClosingType.ByTillOperator)
                     {
                         var closingStaff = DB.GetOperatorByID(shift.OperatorID);
                         if (closingStaff != null)
@@ -484,7 +480,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         text += Trl.T("{0} - {1}", till.Code, till.Description);
                     }
                 }
-                dataCell.AddCell(widths[2], text, ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRightBorder);
+                dataCell.AddCell(widths[2], text, ContentAlignment.TopLeft, ChoiceListLineCellGrid.LeftRight);
 
                 cListParam.CellLines.Add(dataCell);
             }

@@ -11,7 +11,6 @@ using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
-using QUAVORIX.FrontEnd.BusinessLogic.Controls.CustomListManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.Messaging;
@@ -253,13 +252,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // 0. All others use one file per operator. A missing operator maps to ID 0.
                 dumpDrawerCountFileName = this.DBM.TemporaryObjectsDir + @"Op_" + (currentOperator != null ? currentOperator.ID : 0) + "_DumpDrawerCount_1.xml";
             }
-            else if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.CountryFull ||
-                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.Operator &&
-                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.CountryFull ||
-                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator)) ||
-                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.Restaurant &&
-                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.CountryFull ||
-                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.Operator)))
+            else if (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator ||
+                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator &&
+                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator ||
+                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator)) ||
+                     (DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTillOperator &&
+                      (DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator ||
+                       DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator)))
 
             {
                 dumpDrawerCountFileName = this.DBM.TemporaryObjectsDir + @"Op_0_DumpDrawerCount_0.xml";
@@ -489,7 +488,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// the table is already closed and the sale still has an amount to pay, when
 				// closing must be confirmed, or when the table is deleted. A failed lookup (bRet
 				// false) keeps the dump.
-				if (NodeType == MSPNodeType.Client)
+				if (NodeType == MSPNodeType.MobileDevice)
 				{
 					if (!bRet)
 					{

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.Remoting;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.DataExchange.Shared;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
@@ -16,25 +15,14 @@ using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.Messaging;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Utils;
-using QUAVORIX.FrontEnd.StoredOperations.BoundParameters;
-using QUAVORIX.FrontEnd.StoredOperations.ParameterInstances;
-using QUAVORIX.FrontEnd.StoredOperations.Statements;
 using QUAVORIX.FrontEnd.Templates;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Panels;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Mobile.Panels;
-using QUAVORIX.FrontEnd.UserInterface.ProfilePanels;
-using QUAVORIX.FrontEnd.WorkFlow.ExternalTillSynchro;
-using QUAVORIX.FrontEnd.WorkFlow.StateMachine;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.SharedLogic.SharedInterfaces.DevicesResult;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -57,7 +45,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // Only shifts closed by an operator carry an owner whose access level has to be
                 // compared, so automatic closings skip the comparison below.
-                bool manualClosings = ds.Type == DbShift.ClosingType.IndependentWithOperatorClosing || ds.Type == DbShift.ClosingType.DependentWithOperatorClosing;
+                bool manualClosings = ds.Type == DbShift.ClosingType.ByTillOperator || ds.Type == DbShift.ClosingType.ByTillOperator;
                 if (ds.Level == shiftLevel && !ds.Open)
                 {
                     // Closed primary shifts are offered only to operators holding the "CloseTill"
@@ -458,13 +446,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 try
                 {
-                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.CloseAll, null);
+                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
                     MsgError(Trl.T("Invalid waiter key\n'{0}'", cardNum), int.MaxValue);
                     EjectCard();
                 }
                 finally
                 {
-                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Open, null);
+                    CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
                 }
                 return;
             }
@@ -702,7 +690,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (CurrentOperator != null)
                 DB.LoginOperator(CurrentOperator.ID);
             CCM.EFTLogin(CurrentOperator);
-            DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.Login, CurrentTransaction);
+            DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterLogin, CurrentTransaction);
             PM.AfterLogin();
             if (op != null)
                 CoordinEvent(BLogicEvents.InitializeOperatorDrawerCounter, op.ID, null);

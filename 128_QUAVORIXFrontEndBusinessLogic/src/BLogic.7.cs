@@ -26,7 +26,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.OperatorManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.ResultManager;
 using QUAVORIX.FrontEnd.BusinessLogic.MultiCountry;
 using QUAVORIX.FrontEnd.BusinessLogic.Persistence;
@@ -446,7 +445,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // perchè esco dalla transazione ma il tavolo rimane bloccato quindi anche gli altri sui nodi slave non
             // verranno sbloccati e quindi potrebbero subentrare gli stessi problemi citati.
             // Per questo si preferisce notificare all'utente che deve aspettare che il server sia riacceso prima di poter cancellare la transazione
-            if (NodeType == MSPNodeType.TreeNode && !TMS.Ping(MSPNodeType.RootNode, false, true))
+            if (NodeType == MSPNodeType.MobileDevice && !TMS.Ping(MSPNodeType.Server, false, true))
             {
                 // memorizzo che devo fare comunq sblocco al prossimo contatto con lo slave
                 DBM.Suspensions.LastTableUnlockedGUID = CurrentTransaction.Table.Data.GUID;
@@ -568,7 +567,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 // The reader gets a negative signal while the error shows, and is
                                 // always reset in finally, even if the message throws.
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Negative);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Beep);
                                 // A GTIN that differs from the full barcode means the barcode
                                 // carried extra data. Both values are shown so the operator can
                                 // tell them apart.
@@ -590,7 +589,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             finally
                             {
-                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Reset);
+                                CoordinEvent(BLogicEvents.BarcodeReaderCommand, FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Enable);
                             }
                         }
                     }

@@ -25,7 +25,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 // The barcode reader is paused while the search dialog is open so a scan cannot
                 // interleave with the manual search; it is restarted after the dialog whatever the
                 // outcome.
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StopReading, null);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
 
                 // functionParameter is cast straight to StringMatchingMode, so the key's parameter
                 // must hold a valid value of that enum.
@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     }
                 }
 
-                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.StartReading, null);
+                CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
             }
         }
 
@@ -112,8 +112,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 // The leading space lets the description read "to backup version" or "to version".
                 string rollbackText = isRollback ? " backup" : string.Empty;
                 this.AuditLogManager.Log(
-                    logActivityType: LogActivityType.Configuration,
-                    logActivity: fromVersion.Major != toVersion.Major ? LogActivity.VersionChange : LogActivity.MinorVersionChange,
+                    logActivityType: LogActivityType.FrontEnd,
+                    logActivity: fromVersion.Major != toVersion.Major ? LogActivity.SoftwareMajorVersionChange : LogActivity.SoftwareMinorVersionChange,
                     description: $"Switched from version {fromVersion} to{rollbackText} version {toVersion}",
                     operatorId: this.CurrentOperator?.ID,
                     outerVersion: GetProductVersion());
@@ -236,11 +236,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             // three leaves Type and all price levels unchanged.
             switch (result.CardType) {
                 case CustomerInputResult.CardTypes.Credit:
-                    customer.Type = DbCustomer.Types.CardOfCredit;
+                    customer.Type = DbCustomer.Types.Credit;
                     customer.CreditPricelevelID = result.PricelevelID;
                     break;
                 case CustomerInputResult.CardTypes.Prepay:
-                    customer.Type = DbCustomer.Types.Prepay;
+                    customer.Type = DbCustomer.Types.Prepayment;
                     customer.PrepayPricelevelID = result.PricelevelID;
                     customer.CurrentPrepayMode = result.PrepayMode;
                     break;

@@ -47,7 +47,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public MultiSplitMenuFormCallback OpenMultiSplitMenuForm;
         public PresenceOperationCallback PresenceOperationForm;
         public long LastOperatorActivity;
-        private bool? valueOfIsManualWeightInputAllowed;
         internal IPrinterManager01 printerManager;
         private bool useAlphanumericPassword;
         private bool useAlphanumericOperatorCode;
@@ -96,7 +95,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public List<int> ClosingsToBeForced;
         private int shiftCloseMessageCounter;
         public bool InitializeApplicationInProgress;
-        private bool ignoreOptionalDecimal;
         public PluginManager PM;
         private DbOperator originalOperator;
         private int forcedBillTemplateID;
@@ -431,7 +429,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // the balance on a physical card.
                         if (ok && customer.IsWildcard)
                         {
-                            if (customer.Type == DbCustomer.Types.Prepayment || customer.Type == DbCustomer.Types.PrepaymentAndCredit || customer.Type == DbCustomer.Types.PrepaymentAndIdentification)
+                            if (customer.Type == DbCustomer.Types.Prepayment || customer.Type == DbCustomer.Types.PrepaymentAndCredit || customer.Type == DbCustomer.Types.CreditAndPrepayment)
                             {
                                 if (info == null || !info.BalanceOnCard)
                                 {

@@ -16,7 +16,6 @@ using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.BusinessLogic.Transactions.Payments;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins.Events;
-using QUAVORIX.FrontEnd.BusinessLogic.StateMachines.MacroState;
 using QUAVORIX.FrontEnd.BusinessLogic.Functions;
 
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
@@ -108,7 +107,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // Background is allowed here, so the terminal may answer with another background
                 // result and the transaction stays in the list.
                 var result = AuthorizeCreditCardPayments(bt.Transaction, null, true, out errorMessage, bt.TerminalIndex);
-                if (result == CreditCardAuthorization.AuthorizationResult.error || result == CreditCardAuthorization.AuthorizationResult.cardRefused)
+                if (result == CreditCardAuthorization.AuthorizationResult.error || result == CreditCardAuthorization.AuthorizationResult.NotOk)
                 {
                     // A failed queued item is set to Suspended so it is not picked up again by the
                     // caller's retry loop.
@@ -167,7 +166,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 			finally
 			{
-				BL.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Restore);
+				BL.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeReaderCommand.Enable);
 			}
 		}
 
@@ -387,7 +386,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         [Obsolete("Use the other overloaded version instead")]
         public bool AuthorizeCreditCardPayments(Transaction transaction, TransPayment[] originalPayments, out string errorMessage)
         {
-            return (AuthorizeCreditCardPayments(transaction, originalPayments, false, out errorMessage, false) == CreditCardAuthorization.AuthorizationResult.authorized);
+            return (AuthorizeCreditCardPayments(transaction, originalPayments, false, out errorMessage, false) == CreditCardAuthorization.AuthorizationResult.Ok);
         }
 
         /// <summary>
@@ -551,7 +550,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                         switch (result)
                         {
-                            case CreditCardAuthorization.AuthorizationResult.authorized:
+                            case CreditCardAuthorization.AuthorizationResult.Ok:
                                 success &= PostAuthorizationProcedures(transaction, payment, authorization);
                                 if (BL.DB.Till.DumpTransaction)
                                 {
@@ -572,7 +571,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 authorization = null;
                                 break;
 
-                            case CreditCardAuthorization.AuthorizationResult.cardRefused:
+                            case CreditCardAuthorization.AuthorizationResult.NotOk:
                                 // On refusal the operator is forced to pick an issuer manually,
                                 // even when only one card is defined. If an issuer is chosen, the
                                 // payment is accepted as a manual authorization and the drawer
@@ -589,8 +588,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // A background or queued authorization ends this method at once. Later
                             // payments in the loop are not processed, and the transaction is
                             // parked until ProcessBackgroundAuthorization reports the outcome.
-                            case CreditCardAuthorization.AuthorizationResult.backgroundAuthorization:
-                            case CreditCardAuthorization.AuthorizationResult.queuedAuthorization:
+                            case CreditCardAuthorization.AuthorizationResult.BackgroundAuthorization:
+                            case CreditCardAuthorization.AuthorizationResult.QueueBackgroundAuthorization:
 
                                 Trace.Trc("Adding background payment with ID={0}, ItemID={1}", payment.ID, payment.ItemID);
                                 // Suspend the transaction with its items and payments
@@ -599,11 +598,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     this.BL.DBM.Suspensions.SuspendTable(transaction, false, true);
                                     this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, false);
                                 }
-                                if (result == CreditCardAuthorization.AuthorizationResult.backgroundAuthorization)
+                                if (result == CreditCardAuthorization.AuthorizationResult.BackgroundAuthorization)
                                 {
                                     AddBackgroundAuthorization(transaction, BackgroundAuthorizationStatus.InProgress, authorization?.TerminalIndex ?? -1);
                                 }
-                                else if (result == CreditCardAuthorization.AuthorizationResult.queuedAuthorization)
+                                else if (result == CreditCardAuthorization.AuthorizationResult.QueueBackgroundAuthorization)
                                 {
                                     AddBackgroundAuthorization(transaction, BackgroundAuthorizationStatus.Enqueued, authorization?.TerminalIndex ?? -1);
                                 }
@@ -670,7 +669,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // success is false when PostAuthorizationProcedures found that the terminal changed
             // the amount. In that case the result is error even though every payment was
             // authorized.
-            return (success ? CreditCardAuthorization.AuthorizationResult.authorized : CreditCardAuthorization.AuthorizationResult.error);
+            return (success ? CreditCardAuthorization.AuthorizationResult.Ok : CreditCardAuthorization.AuthorizationResult.error);
         }
 
         private bool PostAuthorizationProcedures(Transaction transaction, TransPayment payment, CreditCardAuthorization authorization)
@@ -835,11 +834,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     chosenTransParams.CellLines = new List<ChoiceListLine>();
 
                     var firstLine = new ChoiceListLine(null, false);
-                    firstLine.AddCell(15, Trl.T("Trans Num."), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(15, Trl.T("Total"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(20, Trl.T("Table/Bill"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(25, Trl.T("Operator"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
-                    firstLine.AddCell(25, Trl.T("Status"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.release_Close);
+                    firstLine.AddCell(15, Trl.T("Trans Num."), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(15, Trl.T("Total"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(20, Trl.T("Table/Bill"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(25, Trl.T("Operator"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
+                    firstLine.AddCell(25, Trl.T("Status"), System.Drawing.ContentAlignment.TopCenter, ChoiceListLineCellGrid.All);
                     chosenTransParams.CellLines.Add(firstLine);
 
                     foreach (BackgroundTransaction backgroundTransaction in backgroundAuthorizations.Where(i => (i.AuthorizationStatus == BackgroundAuthorizationStatus.Suspended | showAll)))
@@ -847,18 +846,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         var line = new ChoiceListLine(backgroundTransaction, true);
                         var op = BL.DB.GetOperatorByID(backgroundTransaction.Transaction.OperatorID);
     
-                        line.AddCell(15, String.Format("{0}", backgroundTransaction.Transaction.TransNum), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.release_CloseBold);
-                        line.AddCell(15, String.Format("{0:N}", backgroundTransaction.Transaction.Total), System.Drawing.ContentAlignment.MiddleRight, ChoiceListLineCellGrid.release_CloseBold);
+                        line.AddCell(15, String.Format("{0}", backgroundTransaction.Transaction.TransNum), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.All);
+                        line.AddCell(15, String.Format("{0:N}", backgroundTransaction.Transaction.Total), System.Drawing.ContentAlignment.MiddleRight, ChoiceListLineCellGrid.All);
                         if (backgroundTransaction.Transaction.Table != null)
                         {
-                            line.AddCell(20, String.Format("{0}/{1}", backgroundTransaction.Transaction.Table.Table.Code, backgroundTransaction.Transaction.Table.Data.BillNum), System.Drawing.ContentAlignment.MiddleCenter, ChoiceListLineCellGrid.release_CloseBold);
+                            line.AddCell(20, String.Format("{0}/{1}", backgroundTransaction.Transaction.Table.Table.Code, backgroundTransaction.Transaction.Table.Data.BillNum), System.Drawing.ContentAlignment.MiddleCenter, ChoiceListLineCellGrid.All);
                         }
                         else
                         {
-                            line.AddCell(20, "", ChoiceListLineCellGrid.release_CloseBold);
+                            line.AddCell(20, "", ChoiceListLineCellGrid.All);
                         }
-                        line.AddCell(25, op?.Code + "-" + op?.Description, System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.release_CloseBold);
-                        line.AddCell(25, backgroundTransaction.AuthorizationStatus.ToString(), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.release_CloseBold);
+                        line.AddCell(25, op?.Code + "-" + op?.Description, System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.All);
+                        line.AddCell(25, backgroundTransaction.AuthorizationStatus.ToString(), System.Drawing.ContentAlignment.MiddleLeft, ChoiceListLineCellGrid.All);
                         
                         if (backgroundTransaction.AuthorizationStatus != BackgroundAuthorizationStatus.Suspended)
                         {
@@ -1207,14 +1206,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 					switch(result)
 					{
-						case CreditCardAuthorization.AuthorizationResult.authorized:
+						case CreditCardAuthorization.AuthorizationResult.Ok:
                             numVoided++;
 							break;
 
 						case CreditCardAuthorization.AuthorizationResult.error:
 							return false;
 
-                        case CreditCardAuthorization.AuthorizationResult.cardRefused:
+                        case CreditCardAuthorization.AuthorizationResult.NotOk:
                             return false;
 
                         default:
@@ -1345,7 +1344,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (response == "0")
                     {
                         Trace.Log("MsgResponse : Try Again");
-                        if ((CreditCardAuthorization.AuthorizationResult)BL.CoordinEvent(BLogic.BLogicEvents.EFTAuthorization, originalAuthorization, payment) == CreditCardAuthorization.AuthorizationResult.authorized)
+                        if ((CreditCardAuthorization.AuthorizationResult)BL.CoordinEvent(BLogic.BLogicEvents.EFTAuthorization, originalAuthorization, payment) == CreditCardAuthorization.AuthorizationResult.Ok)
                         {
                             PostAuthorizationProcedures(transaction, payment, originalAuthorization);
                             if (BL.DB.Till.DumpTransaction)

@@ -21,6 +21,7 @@ using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.XMLs;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -181,7 +182,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public void SendNotification(string message, string identifier, string destinationIP)
         {
-            MS.SendMessage(message, identifier, destinationIP, MSPNodeType.All, false);
+            MS.SendMessage(message, identifier, destinationIP, MSPNodeType.Any, false);
         }
 
         public void QueryNodes()

@@ -14,7 +14,6 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.DB;
 using QUAVORIX.Persist.Base.Interfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
@@ -448,7 +447,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             
             foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
             {
-                if (discount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && discount.Data.Type == DbDiscount.DiscountType.CalculationRule 
+                if (discount.Data.AppliedOn == DbDiscount.ApplicationType.WholeTransaction && discount.Data.Type == DbDiscount.DiscountType.PercentDiscount 
                     && discount.Entered != TransItem.EnterMode.Promotion)
                 {
                     newTransaction.AddItemNoCheck(bl, discount.GetACopy(bl, false, false));
@@ -495,9 +494,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 bool onlyPercentTransaction = true;
                 foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
                 {
-                    if (discount.Data.AppliedOn != DbDiscount.ApplicationType.OnWholeTransaction
-                        || discount.Data.Type == DbDiscount.DiscountType.Fixed
-                        || discount.Data.Type == DbDiscount.DiscountType.AbsoluteFixed)
+                    if (discount.Data.AppliedOn != DbDiscount.ApplicationType.WholeTransaction
+                        || discount.Data.Type == DbDiscount.DiscountType.AmountDiscount
+                        || discount.Data.Type == DbDiscount.DiscountType.AmountDiscount)
                     {
                         onlyPercentTransaction = false;
                         break;
@@ -1049,7 +1048,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // are already redistributed.
                 if (itemToBeDivided is TransDiscount disc)
                 {
-                    if (disc.Entered != TransItem.EnterMode.Promotion && (disc.Data.AppliedOn == DbDiscount.ApplicationType.PrecedingItems
+                    if (disc.Entered != TransItem.EnterMode.Promotion && (disc.Data.AppliedOn == DbDiscount.ApplicationType.AllPreviousArticles
                         || disc.Data.AppliedOn == DbDiscount.ApplicationType.ItemsToTotal
                         || disc.Data.AppliedOn == DbDiscount.ApplicationType.Total))
                     {
@@ -1670,7 +1669,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     // Calculation-rule discounts on the whole transaction are already copied into
                     // every split by InitializeNewTransaction, so they are not moved again.
-                    if (!(sourceDiscount.Data.AppliedOn == DbDiscount.ApplicationType.OnWholeTransaction && sourceDiscount.Data.Type == DbDiscount.DiscountType.CalculationRule && sourceDiscount.Entered != TransItem.EnterMode.Promotion))
+                    if (!(sourceDiscount.Data.AppliedOn == DbDiscount.ApplicationType.WholeTransaction && sourceDiscount.Data.Type == DbDiscount.DiscountType.PercentDiscount && sourceDiscount.Entered != TransItem.EnterMode.Promotion))
                     {
                         TransDiscount destinationDiscount = (TransDiscount)sourceDiscount.GetACopy(_bl, true, true, true, articleIdMapping: articleIdMapping);
                         pairs.Add(sourceDiscount.ID, new SplitPair { Src = sourceDiscount, Dest = destinationDiscount });
@@ -1879,7 +1878,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         TransDiscount sourceDiscount = (TransDiscount)pair.Src;
                         TransDiscount destinationDiscount = (TransDiscount)pair.Dest;
 
-                        if (sourceDiscount.Data.Type == DbDiscount.DiscountType.Fixed || sourceDiscount.Data.Type == DbDiscount.DiscountType.AbsoluteFixed)
+                        if (sourceDiscount.Data.Type == DbDiscount.DiscountType.AmountDiscount || sourceDiscount.Data.Type == DbDiscount.DiscountType.AmountDiscount)
                         {
                             decimal totalDiscountToMove = sourceDiscount.TotalDiscount;
 
@@ -2920,7 +2919,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             foreach (TransDiscount discount in transaction.GetTransactionItems<TransDiscount>())
             {
-                if (discount.Entered != TransItem.EnterMode.Promotion && discount.Data.AppliedOn != DbDiscount.ApplicationType.OnWholeTransaction && discount.TotalDiscount == 0)
+                if (discount.Entered != TransItem.EnterMode.Promotion && discount.Data.AppliedOn != DbDiscount.ApplicationType.WholeTransaction && discount.TotalDiscount == 0)
                 {
                     transaction.RemoveItem(discount);
                 }
@@ -2967,15 +2966,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     TransDiscount disc = sourceTransaction.GetItem<TransDiscount>(dv.TransDiscountItemID);
                     if (disc != null && disc.Entered != TransItem.EnterMode.Promotion)
                     {
-                        if (disc.Data.AppliedOn == DbDiscount.ApplicationType.PrecedingItems || disc.Data.AppliedOn == DbDiscount.ApplicationType.ItemsToTotal || disc.Data.AppliedOn == DbDiscount.ApplicationType.Total)
+                        if (disc.Data.AppliedOn == DbDiscount.ApplicationType.AllPreviousArticles || disc.Data.AppliedOn == DbDiscount.ApplicationType.ItemsToTotal || disc.Data.AppliedOn == DbDiscount.ApplicationType.Total)
                         {
                             TransDiscount dest = (TransDiscount)destinationTransaction.GetItem(disc.TillID, disc.ItemID);
                             if (dest == null)
                             {
                                 TransDiscount newItem = (TransDiscount)disc.GetACopy(bl, true, false, true);
                                 destinationTransaction.AddItem(bl, newItem);
-                                if (disc.Data.Type == DbDiscount.DiscountType.Fixed ||
-                                    disc.Data.Type == DbDiscount.DiscountType.AbsoluteFixed)
+                                if (disc.Data.Type == DbDiscount.DiscountType.AmountDiscount ||
+                                    disc.Data.Type == DbDiscount.DiscountType.AmountDiscount)
                                 {
                                     sourceTransaction.DeleteItem(bl, disc);
                                 }
@@ -3207,7 +3206,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (SourceTransaction != null)
                 {
                     SourceTransaction.AfterDeserialization(_bl, false);
-                    if (SourceTransaction.Table != null && _bl.NodeType == MSPNodeType.ClientTill)
+                    if (SourceTransaction.Table != null && _bl.NodeType == MSPNodeType.MobileDevice)
                     {
                         if (!_bl.DBM.Suspensions.GetSuspendedTable(SourceTransaction.Table.Data.TableID,
                             SourceTransaction.Table.Data.BillNum, true, out DbSuspendedTable suspTable))

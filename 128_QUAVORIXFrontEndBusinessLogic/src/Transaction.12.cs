@@ -1,5 +1,3 @@
-using CSJ2K.j2k.entropy;
-using CSJ2K.j2k.image;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -7,51 +5,20 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.Linq;
-using QUAVORIX.Common;
-using QUAVORIX.Common.Communication;
-using QUAVORIX.Common.SerializationHelpers;
-using QUAVORIX.Common.Utility;
-using QUAVORIX.Components;
 using QUAVORIX.Core.Configuration;
-using QUAVORIX.Core.Configuration.ReverseProxy.InitialSync;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
-using QUAVORIX.Fiscalization;
-using QUAVORIX.FrontEnd.BusinessLogic.CentralServer.Messages.AutomaticPromotionsSync;
-using QUAVORIX.FrontEnd.BusinessLogic.CentralServer.Messages.DigitalPaymentServices.AlipayTrade;
-using QUAVORIX.FrontEnd.BusinessLogic.CentralServer.Messages.DigitalPaymentServices.WechatPayment;
-using QUAVORIX.FrontEnd.BusinessLogic.CentralServer.Messages.DigitalPaymentServices.Witipay;
-using QUAVORIX.FrontEnd.BusinessLogic.CentralServer.Messages.PauseKDSSlideshowForOrderManagement;
-using QUAVORIX.FrontEnd.BusinessLogic.ComplexDiscounts;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
-using QUAVORIX.FrontEnd.BusinessLogic.FiscalPrint;
-using QUAVORIX.FrontEnd.BusinessLogic.FiscalPrint.FiscalSignature;
-using QUAVORIX.FrontEnd.BusinessLogic.JSON.Workstations;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.DigitalSignageManagement;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.LoyaltyManagement.Model;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.PricingManagement.Model;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SystemTimeManager;
-using QUAVORIX.FrontEnd.BusinessLogicInterfaces;
-using QUAVORIX.FrontEnd.BusinessLogicInterfaces.ItalyFID;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.Server.DigitalSignage;
-using QUAVORIX.FrontEnd.Server.KitchenDisplaySystem;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Messaging;
-using QUAVORIX.Messaging.Notifiers;
-using QUAVORIX.Messaging.OpenApi;
-using QUAVORIX.OpenAPI.Types;
-using QUAVORIX.OpenAPI.Types.Orders;
 using QUAVORIX.Persist;
 using QUAVORIX.Promotion;
-using QUAVORIX.Promotion.ChangeTracker;
-using QUAVORIX.SharedClasses;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.SharedLogic.MediaStore;
-using QUAVORIX.SharedLogic.WebCheckout;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
 using static QUAVORIX.FrontEnd.BusinessLogic.Transaction;
@@ -730,7 +697,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             get
             {
-                return Data.Type == DbPayment.PaymentType.Customer;
+                return Data.Type == DbPayment.PaymentType.CustomerCard;
             }
         }
         public bool IsSubsidy
@@ -744,7 +711,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             get
             {
-                return Data.Type == DbPayment.PaymentType.Debtor;
+                return Data.Type == DbPayment.PaymentType.Debitor;
             }
         }
         public bool IsCollected
@@ -893,7 +860,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             else if ((OwnerTransaction != null) &&
                          (!IsPrepayment) &&
                          bl.PPM.UsePrepayCountrySpecialRules &&
-                         ((OwnerTransaction.Customer != null) && (OwnerTransaction.Customer.CardType == DbCustomer.Types.Prepay)) &&
+                         ((OwnerTransaction.Customer != null) && (OwnerTransaction.Customer.CardType == DbCustomer.Types.Prepayment)) &&
                          (OwnerTransaction.Customer.PrepayMode == PrepayMode.Accumulated) &&
                          (Data.ID == OwnerTransaction.Customer.Data.PrepayPaymentID))
             {
@@ -1043,7 +1010,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 writer.WriteField("credit_card_manual_input", CreditCardAuthorization.ManualAuthorization);
                 writer.WriteField("pay_at_table_terminal_id", PayAtTableTerminalID);
             }
-            if ((this.Data.Type == DbPayment.PaymentType.Customer) && (this.OwnerTransaction.Customer != null))
+            if ((this.Data.Type == DbPayment.PaymentType.CustomerCard) && (this.OwnerTransaction.Customer != null))
             {
                 writer.WriteInfo("card_type", (int)this.OwnerTransaction.Customer.CardType);
             }

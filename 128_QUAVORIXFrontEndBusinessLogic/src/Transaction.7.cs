@@ -3,35 +3,21 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Autofac;
 using System.Linq;
-using QUAVORIX.Common.Plugins;
-using QUAVORIX.Common.SharedData;
 using QUAVORIX.Compression;
-using QUAVORIX.Core.ArticleCausal;
 using QUAVORIX.Core.CommonLogic;
 using QUAVORIX.Core.Configuration;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.OutputParameters;
 using QUAVORIX.DbHelper;
-using QUAVORIX.DbHelper.DbAccess;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.ComponentModel;
-using QUAVORIX.FrontEnd.SharedClasses.Plugins.Dietary;
-using QUAVORIX.FrontEnd.SharedClasses.Plugins.Kitchen;
 using QUAVORIX.Promotion;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
-using QUAVORIX.Utilities.Debug;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.SharedLogic.Plugins.Supplements;
-using QUAVORIX.Core.SerializeClasses;
 using QUAVORIX.Serialization.XMLs;
 using Newtonsoft.Json;
-using QUAVORIX.Core.DataClasses.Sources;
-using QUAVORIX.FrontEnd.SharedClasses.Plugins.Printer;
-using QUAVORIX.Core.Common;
 using QUAVORIX.Serialization;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
@@ -281,7 +267,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         SetPricelevel(bl, bl.DB.GetPricelevelByID(customer.IdentificationPricelevelID));
                     }
                     break;
-                case DbCustomer.Types.Prepay:
+                case DbCustomer.Types.Prepayment:
                     if (customer.PrepayPricelevelID != 0)
                     {
                         SetPricelevel(bl, bl.DB.GetPricelevelByID(customer.PrepayPricelevelID));
@@ -298,7 +284,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
 
             Trace.Log("Customer {0}-{1}, type {2} assigned to transaction", customer.CardNum, customer.Description, cus.CardType);
-            if (cus.CardType == DbCustomer.Types.Prepay)
+            if (cus.CardType == DbCustomer.Types.Prepayment)
             {
                 Trace.Log("Prepay balance={0:N} (Cash={1:N}, Voucher={2:N}, Bonus={3:N})", customer.PrepayBalance, customer.PrepayBalanceCash, customer.PrepayBalanceVoucher, customer.PrepayBalanceBonus);
             }

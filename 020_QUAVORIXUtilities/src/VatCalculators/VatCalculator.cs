@@ -1,14 +1,13 @@
 namespace QUAVORIX.Utilities.VatCalculators
 {
     /// <summary>
-    /// Takes the VAT out of a VAT-inclusive amount: gross * percent / (100 + percent), rounded to
-    /// the cent factor. For example 12.20 at 22 % gives 2.20 with a cent factor of 0.01.
+    /// Works out the VAT contained in an amount that includes it.
     /// </summary>
     public class VatCalculator
     {
         /// <summary>
-        /// The VAT part of grossAmount. The country is the system parameters' one; every country
-        /// takes the VAT out of the gross the same way.
+        /// VAT part of a gross amount at the given percent, rounded to a multiple of centFactor
+        /// (0.01 for cents). The country is the system parameters' country code.
         /// </summary>
         public decimal Calculate(int country, decimal grossAmount, decimal vatPercent, decimal centFactor)
         {

@@ -62,11 +62,11 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             try
             {
                 // Get Access Permission rule
-                var accessPermission = Admin.GetPermission("admin_permissions", "DashboardTillAccessPermissions");
+                var accessPermission = QUAVORIX.Admin.Admin.GetPermission("admin_permissions", "DashboardTillAccessPermissions");
                 // Any permission other than ReadOnly or ReadAndWrite hides the grid and disables
                 // search; the form still opens with an "access denied" title.
                 if (accessPermission != Permissions.ReadOnly &&
-                    accessPermission != Permissions.ReadAndWrite)
+                    accessPermission != Permissions.FullAccess)
                 {
                     this.grdDashboard.Visible = false;
                     this.EnableToolbarClean = false;
@@ -78,10 +78,10 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                     this.dashboardAccessPermissions = true;
 
                     // Get Update Permission rule
-                    var updatePermission = Admin.GetPermission("admin_permissions", "DashboardTillUpdatePermissions");
+                    var updatePermission = QUAVORIX.Admin.Admin.GetPermission("admin_permissions", "DashboardTillUpdatePermissions");
                     // Edits are allowed only with ReadAndWrite; ReadOnly shows the data but
                     // RowUpdated returns at once.
-                    if (updatePermission == Permissions.ReadAndWrite)
+                    if (updatePermission == Permissions.FullAccess)
                     {
                         this.dashboardUpdatePermissions = true;
                     }
@@ -732,29 +732,29 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                         "SELECT shops.id, CONCAT(cast(shops.code as varchar(8)), CONCAT(' - ', shops.description)) FROM shops ",
                         "ORDER BY shops.code"
                     },
-                    DbSearchMode.SearchOnLookupTable,
+                    DbSearchMode.Like,
                     null,
                     "",
                     null,
                     false,
                     int.MaxValue,
-                    ColumnModes.Visible,
+                    ColumnModes.Normal,
                     null,
                     Color.Red,
-                    GridColumnFieldTypes.Lookup,
+                    GridColumnFieldTypes.List,
                     false,
-                    DbSortMode.SortOnLookupTable),
+                    DbSortMode.Default),
                 new GridColumnData(
                     "TILL",
                     "Till",
                     null,
-                    DbSearchMode.SearchOnLookupTable,
+                    DbSearchMode.Like,
                     null,
                     "",
                     null,
                     false,
                     int.MaxValue,
-                    ColumnModes.Visible,
+                    ColumnModes.Normal,
                     new string[]
                     {
                         "(SELECT MAX(till) ",
@@ -762,9 +762,9 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                         "GROUP BY t.id) till"
                     },
                     Color.Red,
-                    GridColumnFieldTypes.Lookup,
+                    GridColumnFieldTypes.List,
                     false,
-                    DbSortMode.SortOnLookupTable),
+                    DbSortMode.Default),
                 new GridColumnData(
                     "CONCEPT_STORE_ID",
                     "Concept Store",
@@ -773,18 +773,18 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                         "SELECT concept_stores.id, CASE WHEN concept_stores.id IS NULL THEN NULL ELSE CONCAT(cast(concept_stores.code as varchar(8)), CONCAT(' - ', concept_stores.description)) END FROM concept_stores ",
                         "ORDER BY concept_stores.code",
                     },
-                    DbSearchMode.SearchOnLookupTable,
+                    DbSearchMode.Like,
                     null,
                     "(select a value)",
                     null,
                     false,
                     int.MaxValue,
-                    ColumnModes.Visible,
+                    ColumnModes.Normal,
                     null,
                     Color.Red,
-                    GridColumnFieldTypes.Lookup,
+                    GridColumnFieldTypes.List,
                     false,
-                    DbSortMode.SortOnLookupTable),
+                    DbSortMode.Default),
                 new GridColumnData(
                     "DEFAULT_PROFIT_CENTER_ID",
                     "Profit Center",
@@ -793,18 +793,18 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                         "SELECT profit_centers.id, CASE WHEN profit_centers.id IS NULL THEN NULL ELSE CONCAT(cast(profit_centers.code as varchar(8)), CONCAT(' - ', profit_centers.description)) END FROM profit_centers ",
                         "ORDER BY profit_centers.code",
                     },
-                    DbSearchMode.SearchOnLookupTable,
+                    DbSearchMode.Like,
                     null,
                     "(select a value)",
                     null,
                     false,
                     int.MaxValue,
-                    ColumnModes.Visible,
+                    ColumnModes.Normal,
                     null,
                     Color.Red,
-                    GridColumnFieldTypes.Lookup,
+                    GridColumnFieldTypes.List,
                     false,
-                    DbSortMode.SortOnLookupTable),
+                    DbSortMode.Default),
                 new GridColumnData(
                     "BUSINESS_CHANNEL",
                     "Business Channel",
@@ -813,18 +813,18 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                         "SELECT business_channels.id, business_channels.description FROM (SELECT 1 as id, 'In Store' as description FROM tills tt UNION SELECT 2 as id, 'TakeAway' as description FROM tills tt UNION SELECT 3 as id, 'Delivery' as description FROM tills tt) business_channels ",
                         "ORDER BY business_channels.id"
                     },
-                    DbSearchMode.SearchOnLookupTable,
+                    DbSearchMode.Like,
                     null,
                     "(select a value)",
                     null,
                     false,
                     int.MaxValue,
-                    ColumnModes.Visible,
+                    ColumnModes.Normal,
                     null,
                     Color.Red,
-                    GridColumnFieldTypes.Lookup,
+                    GridColumnFieldTypes.List,
                     false,
-                    DbSortMode.SortOnLookupTable)
+                    DbSortMode.Default)
             });
             this.grdDashboard.DbController = this.dbController;
             this.grdDashboard.DbTableName = "TILLS";

@@ -96,7 +96,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 FROM pricelevels 
                 WHERE id = {0}", pricelevelID);
 
-            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
             if (table != null && table.RecordCount != 0)
                 record = table.GetRecord(0);
             return record;
@@ -110,7 +110,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 FROM pricelevels 
                 WHERE code = {0}", SqlHelper.ToChar(pricelevelCode));
 
-            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            DbDataTable table = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
             if (table != null && table.RecordCount != 0)
                 record = table.GetRecord(0);
             return record;
@@ -136,7 +136,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                     LEFT JOIN restaurant_halls rh ON th.hall_id = rh.id
                     WHERE tt.shop_id = {0}
                 ) ", shopId, string.Join(",", notPriceLevel));
-            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
         }
 
         internal DbDataTable GetNextPricelevelsPerShop(int shopId)
@@ -160,7 +160,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                         WHERE tt.shop_id = {0}
                     ) 
                 )", shopId);
-            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            return _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
         }
 
         internal int GetPricelevelsQuantityPerShops(int[] shopIds)
@@ -212,7 +212,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                     )
                 )", string.Join(",", pricelevelIds));
 
-            return _dbAccess.SelectTable(_dbAlias, strSql, "shops");
+            return _dbAccess.SelectTable(_dbAlias, strSql, "shops", false);
         }
 
         /// <summary>
@@ -245,7 +245,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
 
                 if (retValue.Description.Length > 40)
                 {
-                    DialogResult res = InputDialogForm.InputDialog("Pricelevel Next Description".T(), "New description (max. 40) - Current: {0}".T(retValue.Description.Length), retValue.Description, out string newPricelevelDescription);
+                    DialogResult res = InputDialogForm.InputDialog("Pricelevel Next Description".T(), Trl.T("New description (max. 40) - Current: {0}", retValue.Description.Length), retValue.Description, out string newPricelevelDescription);
                     if (res == DialogResult.OK || res == DialogResult.Yes)
                         retValue.Description = newPricelevelDescription;
                     else
@@ -270,7 +270,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 }
                 else
                 {
-                    _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record);
+                    _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record, true);
                     retValue.ID = record.ID;
                 }
                 // update the source pricelevel to link to the newly created price level
@@ -320,7 +320,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 if (dataTable != null)
                 {
                     if (string.IsNullOrEmpty(fileName))
-                        fileName = "PRICELEVEL_CODE-{0}_DESCR-{1}_TIMESTAMP-{2:yyyyMMddHHmmss}.xlsx".T(pricelevel.Code, pricelevel.Description, DateTime.Now);
+                        fileName = Trl.T("PRICELEVEL_CODE-{0}_DESCR-{1}_TIMESTAMP-{2:yyyyMMddHHmmss}.xlsx", pricelevel.Code, pricelevel.Description, DateTime.Now);
 
                     // FileMode.Create truncates an existing file before the article check, so when
                     // the articles are missing the file is left empty.
@@ -537,7 +537,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 LEFT JOIN measure_units mu ON aa.measure_unit = mu.id
                 WHERE pl.id = {0}
                 ORDER BY aa.code", pricelevel.ID);
-            DbDataTable articles = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevel_articles");
+            DbDataTable articles = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevel_articles", false);
             if (articles == null || articles.RecordCount == 0)
             {
                 return null;
@@ -585,7 +585,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
         ) aa
         LEFT JOIN shop_pricelevel_schedules sps ON aa.shop_id = sps.shop_id AND aa.pricelevel_id = sps.pricelevel_id
 ", pricelevel.ID);
-            DbDataTable shops = _dbAccess.SelectTable(_dbAlias, strSql, "shop_scheduling");
+            DbDataTable shops = _dbAccess.SelectTable(_dbAlias, strSql, "shop_scheduling", false);
             if (shops != null)
             {
                 retValue.Add(shops);
@@ -597,7 +597,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                 UNION ALL
                 SELECT * FROM pricelevels WHERE next_pricelevel_id = {0}
                 ", pricelevel.ID);
-            DbDataTable pricelevels = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels");
+            DbDataTable pricelevels = _dbAccess.SelectTable(_dbAlias, strSql, "pricelevels", false);
             if (pricelevels != null)
             {
                 retValue.Add(pricelevels);
@@ -762,7 +762,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                         {
                             try
                             {
-                                _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record);
+                                _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref record, true);
                                 Trace.Trc(methodName, "Added a new record in shop_pricelevel_schedules with id {0} for shop_id {1} and pricelevel_id {2}", record.ID, vTmpShopId, pricelevelId);
                             }
                             catch (Exception ex)
@@ -1089,7 +1089,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                         newPricelevel["pricelevel_id"] = pricelevelId;
                         newPricelevel["price"] = newPrice;
 
-                        _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref newPricelevel);
+                        _dbAccess.InsertRecord(_dbAlias, 0, "Plugin.PricelevelDeployer.Admin", ref newPricelevel, true);
                         // The id of the new price is written back into column 0, so a later import
                         // of the _IMPORT copy updates this row instead of inserting it again.
                         if (row.GetCell(0) == null)

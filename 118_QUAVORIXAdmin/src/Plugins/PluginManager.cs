@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms;
-using QUAVORIX.Compression.DbDataFormat;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData;
@@ -196,7 +195,7 @@ namespace QUAVORIX.Admin.Plugins
 		{
 			return FiscalPluginValidator.IsFiscalPluginVerified(
 				country,
-				Admin.Components.Globals.PluginInfos.Select(keyValue => keyValue.Value.RegisteredEventCatchers.OfType<IFiscalPlugin>().FirstOrDefault()),
+				QUAVORIX.Admin.Components.Globals.PluginInfos.Select(keyValue => keyValue.Value.RegisteredEventCatchers.OfType<IFiscalPlugin>().FirstOrDefault()),
 				Admin.SystemParameters.CheckSignaturePlugin,
 				QUAVORIX.Admin.Components.Globals.AV,
 				Admin.LicenseType);

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
             if (res)
             {
-                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.Release, LogActivity.ReprintTransaction,
+                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.FrontEnd, LogActivity.PrintDuplicate,
                     "Receipt printed by transaction number (F31)", _bl.CurrentOperator?.ID, _bl.GetProductVersion());
             }
 

@@ -1,6 +1,6 @@
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.Translation;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
@@ -42,7 +42,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
             if (res)
             {
-                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.Release, LogActivity.ReprintTransaction,
+                _bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.FrontEnd, LogActivity.PrintDuplicate,
                 "Last bill reprinted (F37)", _bl.CurrentOperator?.ID, _bl.GetProductVersion());
             }
 

@@ -1,6 +1,5 @@
 using QUAVORIX.Core.DataClasses;
 using Trl = QUAVORIX.Translation.Trl;
-using QUAVORIX.FrontEnd.BusinessLogic.Helpers;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
 using QUAVORIX.FrontEnd.BusinessLogic.Transactions;
 using QUAVORIX.FrontEnd.SharedClasses;
@@ -40,7 +39,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override DbSystemParameters.CountryCodes Code
         {
-            get { return DbSystemParameters.CountryCodes.Panama; }
+            get { return DbSystemParameters.CountryCodes.PA; }
         }
 
         public override string Name

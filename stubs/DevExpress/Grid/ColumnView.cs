@@ -76,6 +76,25 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The WinForms control that shows the view.</summary>
         protected internal abstract Control ViewControl { get; }
         protected internal abstract void SetDataSource(object dataSource, string dataMember);
+
+        // Members callers reach through a BaseView (GridControl.MainView, casts to BaseView).
+        public GridViewAppearances Appearance { get; } = new GridViewAppearances();
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+        public ColumnViewOptionsView OptionsView { get; } = new ColumnViewOptionsView();
+        public abstract GridColumnCollection Columns { get; }
+        public abstract int FocusedRowHandle { get; set; }
+        public abstract GridColumn FocusedColumn { get; set; }
+        public abstract int DataRowCount { get; }
+        public abstract BaseEdit ActiveEditor { get; }
+        public abstract DataRow GetDataRow(int rowHandle);
+        public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
+        public abstract int LocateByValue(string fieldName, object value);
+        public abstract void SetColumnError(GridColumn column, string errorText);
+        public abstract bool UpdateCurrentRow();
+        public abstract bool CloseEditor();
+        public abstract void ShowEditor();
+        public abstract void AddNewRow();
+        public virtual void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand) { }
     }
 
     public class ViewFilter
@@ -100,7 +119,9 @@ namespace DevExpress.XtraGrid.Views.Base
         HashSet<string> fields = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         protected readonly List<int> rows = new List<int>();
         protected object pendingNew;
-        protected bool rowModified;
+        /// <summary>The row (pending new row or an existing row in edit) whose changes are not committed yet.</summary>
+        protected object editingRow;
+        protected bool rowModified => editingRow != null;
         readonly Dictionary<object, Dictionary<string, object>> unbound = new Dictionary<object, Dictionary<string, object>>();
         readonly Dictionary<string, string> columnErrors = new Dictionary<string, string>();
         string activeFilterString = "";
@@ -108,7 +129,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public ColumnView()
         {
-            Columns = new GridColumnCollection(this);
+            columns = new GridColumnCollection(this);
             SortInfo = new GridColumnSortInfoCollection(this);
             ActiveFilter = new ViewFilter(this);
             OptionsBehavior.Changed += (s, e) => LayoutChanged();
@@ -116,10 +137,9 @@ namespace DevExpress.XtraGrid.Views.Base
             OptionsSelection.Changed += (s, e) => LayoutChanged();
         }
 
-        public GridColumnCollection Columns { get; }
+        readonly GridColumnCollection columns;
+        public override GridColumnCollection Columns => columns;
         public GridColumnSortInfoCollection SortInfo { get; }
-        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
-        public ColumnViewOptionsView OptionsView { get; } = new ColumnViewOptionsView();
         public ColumnViewOptionsSelection OptionsSelection { get; } = new ColumnViewOptionsSelection();
         public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
         public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
@@ -132,11 +152,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ActiveFilterEnabled { get => activeFilterEnabled; set { activeFilterEnabled = value; RefreshData(); } }
         public virtual object DataSource => list;
         public override int RowCount => rows.Count;
-        public int DataRowCount => rows.Count;
+        public override int DataRowCount => rows.Count;
         public IEnumerable<GridColumn> VisibleColumnsOrdered => Columns.Where(c => c.Visible).OrderBy(c => c.Fixed == FixedStyle.Left ? 0 : c.Fixed == FixedStyle.Right ? 2 : 1).ThenBy(c => c.VisibleIndex);
         public GridColumnReadOnlyCollection VisibleColumns => new GridColumnReadOnlyCollection(VisibleColumnsOrdered);
-        public virtual int FocusedRowHandle { get; set; } = GridControl.InvalidRowHandle;
-        public virtual GridColumn FocusedColumn { get; set; }
+        public override int FocusedRowHandle { get; set; } = GridControl.InvalidRowHandle;
+        public override GridColumn FocusedColumn { get; set; }
 
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor;
@@ -172,7 +192,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (list is IBindingList old) old.ListChanged -= OnListChanged;
             dataSource = ds; dataMember = member ?? "";
-            pendingNew = null; rowModified = false; unbound.Clear();
+            pendingNew = null; editingRow = null; unbound.Clear();
             list = ds == null ? null : ListSourceHelper.GetRows(ds, dataMember);
             fields = new HashSet<string>(ds == null ? new string[0] : ListSourceHelper.GetFields(ds, dataMember).Cast<PropertyDescriptor>().Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
             if (list is IBindingList bl) bl.ListChanged += OnListChanged;
@@ -201,6 +221,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         /// <summary>Adds a visible column for every field of the data source.</summary>
         public void PopulateColumns()
+        {
+            BeginUpdate();
+            try { PopulateColumnsCore(); } finally { CancelUpdate(); }
+            LayoutChanged();
+        }
+
+        void PopulateColumnsCore()
         {
             Columns.Clear();
             if (dataSource == null) return;
@@ -292,8 +319,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetRowHandle(int dataSourceIndex) { int i = rows.IndexOf(dataSourceIndex); return i >= 0 ? i : GridControl.InvalidRowHandle; }
         public override object GetRow(int rowHandle) => IsDataRow(rowHandle) ? list[rows[rowHandle]] : rowHandle == GridControl.NewItemRowHandle ? pendingNew : null;
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
-        public DataRow GetDataRow(int rowHandle) { var r = GetRow(rowHandle); return r as DataRow ?? (r as DataRowView)?.Row; }
-        public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
+        public override DataRow GetDataRow(int rowHandle) { var r = GetRow(rowHandle); return r as DataRow ?? (r as DataRowView)?.Row; }
         public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName });
         public object GetRowCellValue(int rowHandle, GridColumn column) => GetRowValue(GetRow(rowHandle), GetDataSourceRowIndex(rowHandle), column);
         public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
@@ -339,12 +365,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 else
                 {
-                    if (rowHandle == FocusedRowHandle && !rowModified && row is IEditableObject eo && row != pendingNew) eo.BeginEdit();
+                    if (rowHandle == FocusedRowHandle && editingRow != row && row != pendingNew && row is IEditableObject eo) eo.BeginEdit();
                     SetField(row, column.FieldName, value);
                 }
             }
             finally { internalChange = false; }
-            if (rowHandle == FocusedRowHandle) rowModified = true;
+            if (rowHandle == FocusedRowHandle || row == pendingNew) editingRow = row;
             InvalidateRow(rowHandle);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
@@ -403,7 +429,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         RepositoryItem defaultCheck, defaultDate, defaultNumber, defaultText;
 
-        public int LocateByValue(string fieldName, object value) => LocateByValue(0, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName }, value);
+        public override int LocateByValue(string fieldName, object value) => LocateByValue(0, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName }, value);
         public int LocateByValue(int startRowHandle, GridColumn column, object value)
         {
             for (int h = Math.Max(0, startRowHandle); h < rows.Count; h++) if (ImageComboBoxItemCollection.ValueEquals(GetRowCellValue(h, column), value)) return h;
@@ -417,7 +443,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---- adding, committing and deleting rows ----
         /// <summary>Starts a new row (NewItemRowHandle), focuses it and raises InitNewRow.</summary>
-        public virtual void AddNewRow()
+        public override void AddNewRow()
         {
             if (!UpdateCurrentRow()) return;
             if (!AddNewRowCore()) return;
@@ -433,14 +459,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (list is IBindingList bl && bl.AllowNew) pendingNew = bl.AddNew();
                 else if (!list.IsFixedSize && !list.IsReadOnly)
                 {
-                    var t = ListBindingHelper.GetListItemType(list);
+                    var t = ListSourceHelper.GetItemType(list);
                     if (t == null || t.GetConstructor(Type.EmptyTypes) == null) return false;
                     pendingNew = Activator.CreateInstance(t);
                 }
             }
             finally { internalChange = false; }
             if (pendingNew == null) return false;
-            rowModified = true;
+            editingRow = pendingNew;
             OnDataRefreshed(null);
             InitNewRow?.Invoke(this, new Grid.InitNewRowEventArgs(GridControl.NewItemRowHandle));
             return true;
@@ -448,12 +474,12 @@ namespace DevExpress.XtraGrid.Views.Base
         protected virtual void FocusNewRow() => FocusedRowHandle = GridControl.NewItemRowHandle;
 
         /// <summary>Posts the editor, validates the focused row (ValidateRow) and commits it; false when it stays invalid.</summary>
-        public virtual bool UpdateCurrentRow() => CloseEditor() && CommitRow(FocusedRowHandle, true);
+        public override bool UpdateCurrentRow() => CloseEditor() && CommitRow(FocusedRowHandle, true);
 
         protected bool CommitRow(int rowHandle, bool refocus)
         {
-            if (!rowModified || (rowHandle == GridControl.NewItemRowHandle ? pendingNew == null : !IsDataRow(rowHandle))) { rowModified = false; return true; }
             var row = GetRow(rowHandle);
+            if (row == null || row != editingRow) return true;
             var v = new ValidateRowEventArgs(rowHandle, row);
             ValidateRow?.Invoke(this, v);
             if (!v.Valid && !HandleInvalidRow(rowHandle, row, v.ErrorText)) return false;
@@ -471,7 +497,8 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             catch (Exception ex) { internalChange = false; return HandleInvalidRow(rowHandle, row, ex.Message) && false; }
             finally { internalChange = false; }
-            pendingNew = null; rowModified = false;
+            if (row == pendingNew) pendingNew = null;
+            editingRow = null;
             RefreshData();
             int h = list.IndexOf(row) >= 0 ? GetRowHandle(list.IndexOf(row)) : GridControl.InvalidRowHandle;
             if (refocus && h >= 0 && rowHandle == GridControl.NewItemRowHandle) FocusedRowHandle = h;
@@ -508,10 +535,10 @@ namespace DevExpress.XtraGrid.Views.Base
                     else if (pendingNew is IEditableObject eo) eo.CancelEdit();
                     pendingNew = null;
                 }
-                else if (GetRow(FocusedRowHandle) is IEditableObject eo) eo.CancelEdit();
+                else if (editingRow is IEditableObject eo) eo.CancelEdit();
             }
             finally { internalChange = false; }
-            rowModified = false;
+            editingRow = null;
             RefreshData();
         }
 
@@ -524,7 +551,7 @@ namespace DevExpress.XtraGrid.Views.Base
             RowDeleting?.Invoke(this, e);
             if (e.Cancel) return;
             HideEditor();
-            if (rowHandle == FocusedRowHandle) rowModified = false;
+            if (row == editingRow) editingRow = null;
             internalChange = true;
             try { if (row is DataRowView drv) drv.Delete(); else list.Remove(row); }
             finally { internalChange = false; }
@@ -556,7 +583,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearGrouping() { SortInfo.GroupCount = 0; foreach (var c in Columns) c.GroupIndex = -1; RefreshData(); }
 
         // ---- column errors ----
-        public void SetColumnError(GridColumn column, string errorText) => SetColumnError(column, errorText, XtraEditors.DXErrorProvider.ErrorType.Default);
+        public override void SetColumnError(GridColumn column, string errorText) => SetColumnError(column, errorText, XtraEditors.DXErrorProvider.ErrorType.Default);
         public void SetColumnError(GridColumn column, string errorText, XtraEditors.DXErrorProvider.ErrorType errorType)
         {
             string key = column?.FieldName ?? "";
@@ -573,13 +600,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnErrors() { columnErrors.Clear(); if (GetDataRow(FocusedRowHandle) is DataRow dr) dr.ClearErrors(); Invalidate(); }
 
         // ---- editor (shown by the display) ----
-        public virtual BaseEdit ActiveEditor => null;
+        public override BaseEdit ActiveEditor => null;
         public virtual object EditingValue { get => null; set { } }
         public bool IsEditing => ActiveEditor != null;
-        public virtual void ShowEditor() { }
+        public override void ShowEditor() { }
         public virtual void HideEditor() { }
         public virtual bool PostEditor() => true;
-        public virtual bool CloseEditor() => PostEditor();
+        public override bool CloseEditor() => PostEditor();
         public virtual void RefreshRow(int rowHandle) => InvalidateRow(rowHandle);
         public virtual void InvalidateRow(int rowHandle) => Invalidate();
         public virtual void BestFitColumns() { }
@@ -604,8 +631,8 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 case NavigatorButtonType.First: case NavigatorButtonType.Prev: case NavigatorButtonType.PrevPage: return FocusedRowHandle > 0;
                 case NavigatorButtonType.Last: case NavigatorButtonType.Next: case NavigatorButtonType.NextPage: return FocusedRowHandle >= 0 && FocusedRowHandle < rows.Count - 1;
-                case NavigatorButtonType.Append: return edit && OptionsBehavior.AllowAddRows && list != null;
-                case NavigatorButtonType.Remove: return edit && OptionsBehavior.AllowDeleteRows && IsValidRowHandle(FocusedRowHandle);
+                case NavigatorButtonType.Append: return edit && OptionsBehavior.AllowAddRows != DefaultBoolean.False && list != null;
+                case NavigatorButtonType.Remove: return edit && OptionsBehavior.AllowDeleteRows != DefaultBoolean.False && IsValidRowHandle(FocusedRowHandle);
                 case NavigatorButtonType.EndEdit: case NavigatorButtonType.CancelEdit: return rowModified || IsEditing;
                 default: return edit;
             }

@@ -25,7 +25,6 @@ using QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.FrontEnd.Server.Authentication;
 using QUAVORIX.FrontEnd.Server.Authentication.Registration;
-using QUAVORIX.FrontEnd.SharedClasses.DataClasses;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
@@ -35,6 +34,7 @@ using QUAVORIX.Utilities.Identity;
 using QUAVORIX.Win32Api;
 using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using Trace = QUAVORIX.Core.Debug.Trace;
+using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
 {
@@ -678,7 +678,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 bl.DSM.Init();
                 bl.AuditLogManager.Init(bl.DSM);
                 if (bl.DB != null)
-                    bl.AuditLogManager.Log(null, null, null, LogActivityType.Info, LogActivity.DownloadSnapshot, connectionParameter != null ? string.IsNullOrWhiteSpace(connectionParameter.ConnectionString) ? "" : "Connection: " + connectionParameter.ConnectionString : "No connection string", bl.CurrentOperator?.ID, bl.GetProductVersion());
+                    bl.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.DataImport, connectionParameter != null ? string.IsNullOrWhiteSpace(connectionParameter.ConnectionString) ? "" : "Connection: " + connectionParameter.ConnectionString : "No connection string", bl.CurrentOperator?.ID, bl.GetProductVersion());
                 if (data.DownloadMode != SnapshotDownloadMode.File)
                     bl.CoordinEvent(BLogic.BLogicEvents.RefreshStatusbar, null, null);
             }
@@ -2886,7 +2886,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                         bl.DB.DbCache.CacheArticlePrices.Clear();
                     }
 
-                    bl.AuditLogManager.Log(null, null, null, LogActivityType.Info, LogActivity.OnlineOffline, "Change status Online", bl.CurrentOperator?.ID, bl.GetProductVersion());
+                    bl.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.Online, "Change status Online", bl.CurrentOperator?.ID, bl.GetProductVersion());
                 }
             }
 
@@ -3121,7 +3121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             }
             if (bl.DB != null)
             {
-                bl.AuditLogManager.Log(null, null, null, LogActivityType.Info, LogActivity.GoOffline, string.Empty, bl.CurrentOperator?.ID, bl.GetProductVersion());
+                bl.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.Offline, string.Empty, bl.CurrentOperator?.ID, bl.GetProductVersion());
             }
 
             if (e is JWTRequestException)

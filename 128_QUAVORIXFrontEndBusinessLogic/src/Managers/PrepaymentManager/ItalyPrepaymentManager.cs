@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.Core.DataClasses.KeyData;
+using static QUAVORIX.Core.DataClasses.KeyData;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.VATs;
@@ -236,8 +236,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 result = AddPrepaymentResult.ErrorNoCustomer;
             }
             else if (customer.CardType == DbCustomer.Types.Prepayment ||
-                          (customer.Data.Type == DbCustomer.Types.CreditCard) ||
-                          (customer.Data.Type == DbCustomer.Types.CompanyDebit))
+                          (customer.Data.Type == DbCustomer.Types.Credit) ||
+                          (customer.Data.Type == DbCustomer.Types.Credit))
             {
                 TransPrepayment[] preps = customer.GetTransactionItems<TransPrepayment>(true, null).ToArray();
                 // Only one processed prepayment per transaction. A second recharge is refused
@@ -250,7 +250,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 // An undefined mode is handled as PreCollected.
                 if (prepayVATMode == PrepayMode.Undefined)
                 {
-                    prepayVATMode = PrepayMode.PreCollected;
+                    prepayVATMode = PrepayMode.PreCollectedVAT;
                 }
                 decimal amount,
                     forcedAmount =
@@ -309,7 +309,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
                         // Only precollected prepaid cards get the technical VAT collection
                         // article.
-                        if (customer.CardType == DbCustomer.Types.Prepayment && prepayVATMode == PrepayMode.PreCollected)
+                        if (customer.CardType == DbCustomer.Types.Prepayment && prepayVATMode == PrepayMode.PreCollectedVAT)
                         {
                             try
                             {
@@ -397,7 +397,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 {
                     return;
                 }
-                else if (sourceCustomer.Data.Type == DbCustomer.Types.Normal || sourceCustomer.Data.Type == DbCustomer.Types.Credit)
+                else if (sourceCustomer.Data.Type == DbCustomer.Types.Identification || sourceCustomer.Data.Type == DbCustomer.Types.Credit)
                 {
                     BL.MsgError(Trl.T("This customer card is not prepayment!"), int.MaxValue);
                     return;
@@ -441,7 +441,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 // card's credit payment instead of cashback.
                 if (resetMode == ResetPrepaymentMode.BonusOnly)
                 {
-                    if (sourceCustomer.Data.Type != DbCustomer.Types.CreditCard && sourceCustomer.Data.Type != DbCustomer.Types.CompanyDebit)
+                    if (sourceCustomer.Data.Type != DbCustomer.Types.Credit && sourceCustomer.Data.Type != DbCustomer.Types.Credit)
                     {
                         BL.MsgError(Trl.T("This customer card is not credit and prepayment!"), int.MaxValue);
                         return;
@@ -564,7 +564,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 }
 
 
-                if (customer.Type == DbCustomer.Types.Normal || customer.Type == DbCustomer.Types.Credit)
+                if (customer.Type == DbCustomer.Types.Identification || customer.Type == DbCustomer.Types.Credit)
                 {
                     BL.MsgError(Trl.T("The selected card type is not compatible.\nCard Number: {0}\nDescription: {1}\nChange the card with another one.",
                         customer.CardNum,
@@ -676,7 +676,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             continue;
                         }
 
-                        if (customer.Type == DbCustomer.Types.Normal || customer.Type == DbCustomer.Types.Credit)
+                        if (customer.Type == DbCustomer.Types.Identification || customer.Type == DbCustomer.Types.Credit)
                         {
                             BL.MsgError(Trl.T("The destination card type is not compatible.\nCard Number: {0}\nDescription: {1}\nChange the destination card with another one.",
                                 customer.CardNum,
@@ -747,7 +747,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             Trl.TrlEnum(myCustomer.PrepayMode), Trl.TrlEnum(destinationTransCustomer.PrepayMode));
                             incompatibleCards = true;
                         }
-                        else if (destinationTransCustomer.PrepayMode == PrepayMode.PreCollected)
+                        else if (destinationTransCustomer.PrepayMode == PrepayMode.PreCollectedVAT)
                         {
                             //modifica: anche se prepay mode pulito (uguale a PreCollected) rimangono i valori del prepay recharge vat
                             //Ora obbligo che siano anche dello stesso valore
@@ -854,7 +854,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
             bool result = false;
             TransCustomer customer = myTransPrepayment.OwnerTransaction.Customer;
 
-            if (myTransPrepayment != null && customer != null && customer.Data.CurrentPrepayMode == PrepayMode.PreCollected)
+            if (myTransPrepayment != null && customer != null && customer.Data.CurrentPrepayMode == PrepayMode.PreCollectedVAT)
             {
                 try
                 {

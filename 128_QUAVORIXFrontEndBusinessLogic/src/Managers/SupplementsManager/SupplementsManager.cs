@@ -5,19 +5,17 @@ using System.Linq;
 using System.Reflection;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
-using QUAVORIX.Core.Debug.Extensions;
-using QUAVORIX.Core.Extensions;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.BusinessLogic.Abstract.Contracts.Managers.SupplementsManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager.Data;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager.Data.Enums;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
 using static QUAVORIX.Core.DataClasses.DbDiscount;
 using static QUAVORIX.Core.DataClasses.DbMenu;
 using static QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager.Data.Enums.DiscountOperation;
+using static QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager.Data.Enums;
 using static QUAVORIX.FrontEnd.BusinessLogic.TransArticle;
 using static QUAVORIX.FrontEnd.BusinessLogic.TransItem;
 using static QUAVORIX.FrontEnd.UserInterface.Interfaces.ListBoxScrollDirection;
@@ -117,7 +115,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
         /// </summary>
         internal bool CanBeAlignSupplement(TransArticle transArticle, ArticleCausalData causal)
         {
-            if (transArticle.IsSupplement && causal != null && causal.Causal.CausalType == DbArticleCausal.Types.Discarded)
+            if (transArticle.IsSupplement && causal != null && causal.Causal.CausalType == DbArticleCausal.Types.Discard)
             {
                 _bl.MsgWarning(T("Supplement cannot be discarded"));
                 return false;
@@ -1517,8 +1515,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
             List<TransArticle> supplementArticles = new List<TransArticle>();
             if (transDiscount != null && transDiscount.Owner != null)
             {
-                if (transDiscount.Data.Type == DiscountType.ArticleGroupDiscount ||
-                    transDiscount.Data.Type == DiscountType.ArticleGroupPercentage)
+                if (transDiscount.Data.Type == DiscountType.AmountDiscount ||
+                    transDiscount.Data.Type == DiscountType.PercentDiscount)
                 {
                     supplementArticles = transDiscount.Owner is TransArticle ? GetSupplementChildren((TransArticle)transDiscount.Owner)
                         : (transDiscount.Owner is TransMenu ? GetSupplementChildren((TransMenu)transDiscount.Owner) : null);

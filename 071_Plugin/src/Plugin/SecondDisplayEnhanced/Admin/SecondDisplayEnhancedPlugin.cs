@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.XtraTab;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.Admin.KeyboardConfig;
 using QUAVORIX.Admin.Plugins;
 using QUAVORIX.Compression;
 using QUAVORIX.Compression.Checksums;
@@ -16,6 +15,7 @@ using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.Server.FileDistributionManager;
+using IPlugin = QUAVORIX.Admin.Plugins.IPlugin;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
@@ -67,7 +67,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                 grdSecondDisplayScheduling.ChildGrids = new DbGrid[0];
                 grdSecondDisplayScheduling.DbColumns.AddRange(new GridColumnData[]
                 {
-                    new GridColumnData("DAY_OF_WEEK", Trl.T("Day of week"), null, DbSearchMode.SearchStartsWith, new ComboItem[]
+                    new GridColumnData("DAY_OF_WEEK", Trl.T("Day of week"), null, DbSearchMode.Like, new ComboItem[]
                         {
                             new ComboItem(10, Trl.T("Everyday")),
                             new ComboItem(1, Trl.T("Monday")),
@@ -81,12 +81,12 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                             new ComboItem(9, Trl.T("Weekend"))
                         }
                     ),
-                    new GridColumnData("START_TIME", Trl.T("From time"), null, DbSearchMode.SearchContains, null),
-                    new GridColumnData("END_TIME", Trl.T("To time"), null, DbSearchMode.SearchContains, null),
-                    new GridColumnData("VALID_FROM", Trl.T("From date"), null, DbSearchMode.SearchContains, null, "", null, false, Int32.MaxValue, ColumnModes.Default, null, Color.Red),
-                    new GridColumnData("VALID_TO", Trl.T("To date"), null, DbSearchMode.SearchContains, null, "", null, false, Int32.MaxValue, ColumnModes.Default, null, Color.Red),
+                    new GridColumnData("START_TIME", Trl.T("From time"), null, DbSearchMode.Like, null),
+                    new GridColumnData("END_TIME", Trl.T("To time"), null, DbSearchMode.Like, null),
+                    new GridColumnData("VALID_FROM", Trl.T("From date"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, Color.Red),
+                    new GridColumnData("VALID_TO", Trl.T("To date"), null, DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, Color.Red),
                     new GridColumnData("SECOND_DISPLAY_ID", Trl.T("Template"), new string[] { "SELECT id,CAST(code AS VARCHAR(30))||' '||description", "FROM second_displays", "ORDER BY code" },
-                        DbSearchMode.SearchContains, null, "", null, false, Int32.MaxValue, ColumnModes.Default, null, Color.Red)
+                        DbSearchMode.Like, null, "", null, false, Int32.MaxValue, ColumnModes.Normal, null, Color.Red)
                 });
                 grdSecondDisplayScheduling.DbController = form.dbController;
                 grdSecondDisplayScheduling.DbTableName = "SECOND_DISPLAY_SCHEDULING";
@@ -258,7 +258,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
 
                         // A failed download is counted but does not stop the loop; the move below
                         // is still attempted in case an earlier copy of the file is present.
-                        if (result != DistributionClient.GetFileResults.Ok)
+                        if (result != DistributionClient.GetFileResults.OK)
                         {
                             missingFiles.Add(assignedFile);
                             Trace.Trc("OnExportAdditionalData, SecondDisplayEnhanced plugin: unable to findremote file {0}", assignedFile);

@@ -7,11 +7,7 @@ using QUAVORIX.Translation;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Core.DataClasses.Reporting;
 using QUAVORIX.FrontEnd.SharedClasses;
-using QUAVORIX.FrontEnd.SharedClasses.Core.CommonLogic;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Core.DataClasses;
-using QUAVORIX.FrontEnd.UserInterface.Controls.Reporting.XPrint;
 using QUAVORIX.Utilities;
 using QUAVORIX.Utilities.Win;
 
@@ -404,7 +400,7 @@ w.code, w.description, lw.description, c.code, c.description, v.code, v.descript
             string strTableName;
             string strXMLTableName;
             // Any causal type other than Offered is reported as discarded.
-            if (causalType == DbArticleCausal.Types.Offered)
+            if (causalType == DbArticleCausal.Types.Offer)
             {
                 strTableName = "StatOfferedArticles";
                 strXMLTableName = "offered-articles";

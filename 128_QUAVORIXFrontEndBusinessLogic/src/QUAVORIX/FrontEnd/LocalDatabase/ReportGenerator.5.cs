@@ -166,7 +166,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         writer.WriteElement("num-operations", qty);
                         writer.WriteElement("amount", amount);
                     }
-                    else if (paymentType != DbPayment.PaymentType.Coupons && paymentType != DbPayment.PaymentType.Credit && (row["curr_code"] is System.DBNull))
+                    else if (paymentType != DbPayment.PaymentType.Voucher && paymentType != DbPayment.PaymentType.Credit && (row["curr_code"] is System.DBNull))
                     {
                         writer.WriteElement("num-operations", Convert.ToInt32(row["num_ops"]));
                         writer.WriteElement("amount", row["sum_amounts"]);
@@ -195,7 +195,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     writer.WriteElement("creditcard-amount", row["sum_amounts"]);
                     writer.WriteEndElement();
                 }
-                else if (paymentType == DbPayment.PaymentType.Coupons)
+                else if (paymentType == DbPayment.PaymentType.Voucher)
                 {
                     writer.WriteStartElement("voucher");
                     writer.WriteElement("code", row["voucher_code"].ToString());
@@ -210,7 +210,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     {
                         // A card_type that cannot be parsed yields an "other" element instead of
                         // failing the whole report.
-                        if (paymentType == DbPayment.PaymentType.Credit && DbCustomer.Types.Prepay == (DbCustomer.Types)Enum.Parse(typeof(DbCustomer.Types), row["card_type"].ToString(), true))
+                        if (paymentType == DbPayment.PaymentType.Credit && DbCustomer.Types.Prepayment == (DbCustomer.Types)Enum.Parse(typeof(DbCustomer.Types), row["card_type"].ToString(), true))
                         {
                             writer.WriteStartElement("prepay");
                         }
@@ -331,7 +331,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         writer.WriteElement("amount", amount);
                         writer.WriteElement("card-loads", cardLoads);
                     }
-                    else if (paymentType != DbPayment.PaymentType.Coupons && row["curr_code"] == System.DBNull.Value)
+                    else if (paymentType != DbPayment.PaymentType.Voucher && row["curr_code"] == System.DBNull.Value)
                     {
                         writer.WriteElement("num-operations", Convert.ToInt32(row["num_ops"]));
                         writer.WriteElement("amount", row["sum_amounts"]);
@@ -366,7 +366,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     writer.WriteElement("creditcard-amount", row["sum_amounts"]);
                     writer.WriteEndElement();
                 }
-                else if (paymentType == DbPayment.PaymentType.Coupons)
+                else if (paymentType == DbPayment.PaymentType.Voucher)
                 {
                     writer.WriteStartElement("voucher");
                     writer.WriteElement("code", row["voucher_code"].ToString());
@@ -549,7 +549,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
                 //#bug 61215
                 //Beim Pressreport ein schönes Nullenanzeigen.
-                if (grossAmount == decimal.Zero && (int)BL.DB.SystemParameters.Country != (int)QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.se)
+                if (grossAmount == decimal.Zero && (int)BL.DB.SystemParameters.Country != (int)QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.SE)
                     continue;
                 // If row is fiscal, write vat amounts, otherwise just accumulate gross amount
                 if ("yes"/*no translation*/ == row["printed"].ToString() && "yes" == row["transaction_printed"].ToString())
@@ -742,7 +742,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 //Calculate the value of the tax:
                 //taxable_amount * tax_percent / 100;
                 decimal tax_amount = SafeConvert.ToDecimal(row["taxable_amount"]) * SafeConvert.ToDecimal(row["tax_percent"]) / 100;
-                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.ca)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.CA)
                 {
                     tax_amount = Utilities.Util.Round(tax_amount,BL.DB.SystemParameters.RoundFactor);
                     

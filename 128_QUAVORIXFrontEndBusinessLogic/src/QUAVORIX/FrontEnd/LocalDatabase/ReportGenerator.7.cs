@@ -17,7 +17,6 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 {
 public partial class ReportGenerator
 {
-    private readonly BLogic BL;
 
     /// <summary>
     /// When true, the report XML and the rendered result are written to the trace and journal.
@@ -245,8 +244,8 @@ public partial class ReportGenerator
             AddMenus(dataset, xmlWriter);
             AddDeletedArticles(dataset, xmlWriter);
             AddDeletedMenus(dataset, xmlWriter);
-            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Offered);
-            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Discarded);
+            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Offer);
+            AddOfferedDiscardedArticles(dataset, xmlWriter, DbArticleCausal.Types.Discard);
             AddNumBills(dataset, xmlWriter);
             AddDiscounts(dataset, xmlWriter);
             AddPromotions(dataset, xmlWriter);

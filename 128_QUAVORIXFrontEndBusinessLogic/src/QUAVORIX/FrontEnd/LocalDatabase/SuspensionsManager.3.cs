@@ -86,7 +86,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 					{
 						messError = Trl.T(msg, table.Code, billNum);
 					}
-					else if (BL.NodeType == MSPNodeType.MasterPc && inf.IsLockedByNotAvailableTill)
+					else if (BL.NodeType == MSPNodeType.Server && inf.IsLockedByNotAvailableTill)
 					{
 						messError = Trl.T(
 "Warning!!!\nThe table was locked at {0:HH:mm:ss}\nby the operator {1}-{2}\non till {3}-{4} that now is not available",
@@ -130,7 +130,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 							// nodes other than CompactTill and only when it is not empty.
 							BL.DBM.Suspensions.UnlockSuspendedTable(resumedTransaction.Table, true);
 							string notificationMsg = BL.TMS.NotifyTableLock(suspended.GUID, String.Empty, BL.CurrentOperator, table.HallID);
-							if (BL.NodeType != MSPNodeType.CompactTill && !String.IsNullOrEmpty(notificationMsg))
+							if (BL.NodeType != MSPNodeType.MobileDevice && !String.IsNullOrEmpty(notificationMsg))
 								BL.DBM.WriteFile(TablesLockFileName(suspended.GUID), notificationMsg);
 						}
 					}
@@ -156,7 +156,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 		/// </summary>
 		private Transaction ChooseTableToKeep(Transaction firstTransaction, Transaction secondTransaction, int operatorID, DbSuspendedTable firstTable, DbSuspendedTable secondTable)
 		{
-			if (BL.NodeType == MSPNodeType.CompactTill)
+			if (BL.NodeType == MSPNodeType.MobileDevice)
 				return null;
 
 			if (!ChecksAndLockTable(firstTransaction.Table.Table.ID, firstTransaction.Table.Data.BillNum, true, operatorID, firstTable, firstTransaction, BL.CurrentOperator.ID, firstTransaction.Table.Table))
@@ -313,7 +313,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 		private DbSuspendedTable ChoseRightTable(ref List<DbSuspendedTable> suspendedTables)
 		{
 			// A CompactTill has no other tills, so there are no duplicates to resolve.
-			if (BL.NodeType == MSPNodeType.CompactTill) //there are no other bills here
+			if (BL.NodeType == MSPNodeType.MobileDevice) //there are no other bills here
 			{
 				suspendedTables.Clear();
 				return null;
@@ -352,20 +352,20 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 			{
 				// Column widths add up to 100 in both layouts.
 				column.AddRange(new List<int>() { 22, 19, 24, 35 });
-				chLineH.AddCell(column[0], Trl.T("Hall/\nTable"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[1], Trl.T("Bill/\nGuest"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[2], Trl.T("Total"), ContentAlignment.TopRight, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[3], Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
+				chLineH.AddCell(column[0], Trl.T("Hall/\nTable"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[1], Trl.T("Bill/\nGuest"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[2], Trl.T("Total"), ContentAlignment.TopRight, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[3], Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
 			}
 			else
 			{
 				column.AddRange(new List<int>() { 10, 10, 8, 10, 15, 23, 24 });
-				chLineH.AddCell(column[0], Trl.T("Hall"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[1], Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[2], Trl.T("Bill"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[3], Trl.T("Guests"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[4], Trl.T("Subtotal"), ContentAlignment.TopRight, ChoiceListLineCellGrid.Vertical);
-				chLineH.AddCell(column[5], Trl.T("Last Update"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Vertical);
+				chLineH.AddCell(column[0], Trl.T("Hall"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[1], Trl.T("Table"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[2], Trl.T("Bill"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[3], Trl.T("Guests"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[4], Trl.T("Subtotal"), ContentAlignment.TopRight, ChoiceListLineCellGrid.LeftRight);
+				chLineH.AddCell(column[5], Trl.T("Last Update"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.LeftRight);
 				chLineH.AddCell(column[6], Trl.T("Till"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Left);
 			}
 			choiceParameters.CellLines.Add(chLineH);
