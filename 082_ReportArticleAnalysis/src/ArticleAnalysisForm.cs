@@ -131,10 +131,10 @@ namespace Report.ArticleAnalysis
             //if uomdetail = no, remove uom column
             if (!chkUOMDetail.Checked)
             {
-                RemoveColumnFromTable(dataReport.xrtArticleHeader, NarrowByColIndex: 3, WidenListStartingOn: 0);
-                RemoveColumnFromTable(dataReport.xrtArticleDetail, NarrowByColIndex: 4, WidenListStartingOn: 1);
-                RemoveColumnFromTable(dataReport.xrtArticleFooter, NarrowByColIndex: 3, WidenListStartingOn: 0);
-                RemoveColumnFromTable(dataReport.xrtArticleGrandTotal, NarrowByColIndex: 3, WidenListStartingOn: 0);
+                RemoveColumnFromTable(dataReport.xrtArticleHeader, cellIndex: 3, widthReceiver: 0);
+                RemoveColumnFromTable(dataReport.xrtArticleDetail, cellIndex: 4, widthReceiver: 1);
+                RemoveColumnFromTable(dataReport.xrtArticleFooter, cellIndex: 3, widthReceiver: 0);
+                RemoveColumnFromTable(dataReport.xrtArticleGrandTotal, cellIndex: 3, widthReceiver: 0);
             }
 
             RegisterCurrencyLabel(dataReport.xrlCurrency, false);
@@ -291,7 +291,7 @@ namespace Report.ArticleAnalysis
 			if (rbSortByArticleDescription.Checked)
 				sql.Append("ORDER BY acau.causal_type DESC, g.code, COALESCE(la1.description, la2.description, a.description), a.code");
 
-            return ApplyChangeRatio(sql.ToString(), alias: "t");
+            return ApplyChangeRatio(sql.ToString(), transactionsAlias: "t");
 		}
         
 		private string GetDateTimeFilters(string bookkeepingDateField, string calendarDateField, bool isFirstFilter = false)

@@ -21,7 +21,7 @@ namespace Report.ArticleAnalysis
       // The causal type is read from the current row's hidden cell, and its integer part selects
       // the denominator: 1 is offered, 2 is discarded, and any other value is a line without a
       // causal.
-      decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+      decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
       decimal denominator;
       switch ((int)rowTotalAmount)
       {
@@ -48,7 +48,7 @@ namespace Report.ArticleAnalysis
         XRLabel label = sender as XRLabel;
         if (label != null)
         {
-          decimal percentage = (ReportParameterForm.ConvertObjectToDecimal(this.xrcNetAmountGroupTotal.Summary.GetResult()) * 100) / denominator;
+          decimal percentage = (ReportParameterForm.ObjectToDecimal(this.xrcNetAmountGroupTotal.Summary.GetResult()) * 100) / denominator;
           string percentageString = percentage.ToString("N", Thread.CurrentThread.CurrentCulture.NumberFormat);
           label.Text = percentageString;
         }
@@ -63,8 +63,8 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal grossAmount = ReportParameterForm.ConvertObjectToDecimal(this.xrcGrossAmountTotal.Summary.GetResult());
-        decimal quantity = ReportParameterForm.ConvertObjectToDecimal(this.xrcPiecesGroupTotal.Summary.GetResult());
+        decimal grossAmount = ReportParameterForm.ObjectToDecimal(this.xrcGrossAmountTotal.Summary.GetResult());
+        decimal quantity = ReportParameterForm.ObjectToDecimal(this.xrcPiecesGroupTotal.Summary.GetResult());
         decimal averagePrice = 0;
 
         if (quantity != 0)
@@ -87,9 +87,9 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal netAmount = ReportParameterForm.ConvertObjectToDecimal(this.xrcNetAmountGrandTotal.Summary.GetResult());
-        decimal grossAmountg = ReportParameterForm.ConvertObjectToDecimal(this.xrcGrossAmountGrandTotal.Summary.GetResult());
-        decimal quantity = ReportParameterForm.ConvertObjectToDecimal(this.xrcPiecesGrandTotal.Summary.GetResult());
+        decimal netAmount = ReportParameterForm.ObjectToDecimal(this.xrcNetAmountGrandTotal.Summary.GetResult());
+        decimal grossAmountg = ReportParameterForm.ObjectToDecimal(this.xrcGrossAmountGrandTotal.Summary.GetResult());
+        decimal quantity = ReportParameterForm.ObjectToDecimal(this.xrcPiecesGrandTotal.Summary.GetResult());
         decimal averagePrice = 0;
 
         if (quantity != 0)
@@ -109,7 +109,7 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         // Offered and discarded lines (causal 1 or 2) show no discount, so the cell is blanked and
         // no average is computed.
         if ((int)rowTotalAmount != 0)
@@ -119,8 +119,8 @@ namespace Report.ArticleAnalysis
           return;
         }
 
-        decimal grossAmount = ReportParameterForm.ConvertObjectToDecimal(this.xrcGroupTotalDiscount.Summary.GetResult());
-        decimal quantity = ReportParameterForm.ConvertObjectToDecimal(this.xrcPiecesGroupTotal.Summary.GetResult());
+        decimal grossAmount = ReportParameterForm.ObjectToDecimal(this.xrcGroupTotalDiscount.Summary.GetResult());
+        decimal quantity = ReportParameterForm.ObjectToDecimal(this.xrcPiecesGroupTotal.Summary.GetResult());
         decimal averagePrice = 0;
 
         if (quantity != 0)
@@ -138,7 +138,7 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         if ((int)rowTotalAmount != 0)
         {
           // Only for non cancel lines
@@ -146,8 +146,8 @@ namespace Report.ArticleAnalysis
           return;
         }
 
-        decimal grossAmount = ReportParameterForm.ConvertObjectToDecimal(this.xrcGrandTotalDiscont.Summary.GetResult());
-        decimal quantity = ReportParameterForm.ConvertObjectToDecimal(this.xrcPiecesGrandTotal.Summary.GetResult());
+        decimal grossAmount = ReportParameterForm.ObjectToDecimal(this.xrcGrandTotalDiscont.Summary.GetResult());
+        decimal quantity = ReportParameterForm.ObjectToDecimal(this.xrcPiecesGrandTotal.Summary.GetResult());
         decimal averagePrice = 0;
 
         if (quantity != 0)
@@ -165,7 +165,7 @@ namespace Report.ArticleAnalysis
       XRTable label = sender as XRTable;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         // The whole table is printed only for offered or discarded rows. For any other causal
         // value the table is cancelled and not printed.
         switch ((int)rowTotalAmount)
@@ -192,7 +192,7 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         if ((int)rowTotalAmount != 0)
         {
           xrTableCell47.Text = "";
@@ -208,7 +208,7 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         if ((int)rowTotalAmount != 0)
         {
           xrTableCell35.Text = "";
@@ -224,7 +224,7 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         if ((int)rowTotalAmount != 0)
         {
           xrTableCell48.Text = "";
@@ -240,7 +240,7 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         if ((int)rowTotalAmount != 0)
         {
           xrTableCell36.Text = "";
@@ -253,7 +253,7 @@ namespace Report.ArticleAnalysis
     /// </summary>
     private void xrcGrandTotalDiscont_SummaryCalculated(object sender, TextFormatEventArgs e)
     {
-      decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+      decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
       if ((int)rowTotalAmount != 0)
       {
         // Clearing the formatted text hides the summary, but the summary value itself is still
@@ -267,7 +267,7 @@ namespace Report.ArticleAnalysis
     /// </summary>
     private void xrcGroupTotalDiscount_SummaryCalculated(object sender, TextFormatEventArgs e)
     {
-      decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+      decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
       if ((int)rowTotalAmount != 0)
       {
         e.Text = "";
@@ -279,7 +279,7 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ConvertObjectToDecimal(xrCausalType.Text);
+        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         switch ((int)rowTotalAmount)
         {
           case 1:

@@ -207,7 +207,7 @@ namespace Report.AuditLog
         {
             // The cashier and warehouse controls inherited from the base form are removed, because
             // this report does not filter on them.
-            this.RemoveUnusedControls(BaseControls.Cashier | BaseControls.Warehouse);
+            this.RemoveUnusedControls(0);
         }
 
         /// <summary>

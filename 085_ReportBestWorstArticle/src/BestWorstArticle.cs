@@ -2244,7 +2244,7 @@ namespace Report.BestWorstArticle
 		{
 			// Articles not sold can only be included in the system currency. The box is also
 			// unchecked when it is disabled, so a hidden choice cannot reach the query.
-			chkIncludeArticlesNotSold.Enabled = SelectedCurrency.IsSystemCurrency;
+			chkIncludeArticlesNotSold.Enabled = SafeConvert.ToInt32(cbCurrency.EditValue) == 0;
 
 			if (!chkIncludeArticlesNotSold.Enabled)
 			{

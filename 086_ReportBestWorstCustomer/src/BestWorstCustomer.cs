@@ -837,7 +837,7 @@ namespace Report.BestWorstCustomer {
 		private void BestWorstCustomer_Load(object sender, EventArgs e) {
 			edDateFrom.DbValue = DateTime.Now.Date;
 			edDateTo.DbValue = DateTime.Now.Date;
-			this.RemoveUnusedControls(BaseControls.Pricelevels);
+			this.RemoveUnusedControls(0);
 		}
 
 		private string CreateCustomerQuery(SortType sortType) {
@@ -996,10 +996,10 @@ namespace Report.BestWorstCustomer {
 			Reduce(bestQuantityDataset.Tables[0].Rows, Convert.ToInt32(txtBestQuantity.Text));
 			Reduce(worstAmountDataset.Tables[0].Rows, Convert.ToInt32(txtWorstAmount.Text));
 			Reduce(worstQuantityDataset.Tables[0].Rows, Convert.ToInt32(txtWorstQuantity.Text));
-			TranslateReport(mainReport.srBestAmount.ReportSource);
-			TranslateReport(mainReport.srBestQuantity.ReportSource);
-			TranslateReport(mainReport.srWorstAmount.ReportSource);
-			TranslateReport(mainReport.srWorstQuantity.ReportSource);
+			Globals.TranslateForm(mainReport.srBestAmount.ReportSource, false, ReportLanguage);
+			Globals.TranslateForm(mainReport.srBestQuantity.ReportSource, false, ReportLanguage);
+			Globals.TranslateForm(mainReport.srWorstAmount.ReportSource, false, ReportLanguage);
+			Globals.TranslateForm(mainReport.srWorstQuantity.ReportSource, false, ReportLanguage);
 			SetReportLayoutVariables(mainReport);
 			return true;
 		}

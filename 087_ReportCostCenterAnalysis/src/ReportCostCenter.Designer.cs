@@ -58,7 +58,7 @@ namespace Report.CostCenterAnalysis
 			edDateFrom.DbValue		= DateTime.Now.Date;
 			edDateTo.DbValue		= DateTime.Now.Date;
 
-			RemoveUnusedControls(BaseControls.DbConnectionControls);
+			RemoveUnusedControls(0);
 		}
 
 		/// <summary>

@@ -63,7 +63,7 @@ namespace Report.DailyTurnover
 
 		protected void DailyTurnoverParametersForm_Load(object sender, EventArgs e)
 		{
-			RegisterCurrencyFilterControls(clbShops, clbTills, cbVisibilityCriteria);
+			RegisterCurrencyFilterControls(clbShops, null, cbVisibilityCriteria);
 		}
 
 		protected void DailyTurnoverParametersForm_Shown(object sender, EventArgs e)

@@ -55,7 +55,7 @@ namespace Report.DrawerCount
         /// </summary>
         private void DrawerCountsParametersForm_Load(object sender, EventArgs e)
         {
-            this.RemoveUnusedControls(ReportParameterForm.BaseControls.optionAndDontSaveCheckboxes);
+            this.RemoveUnusedControls(0);
 
             // The default range runs from yesterday to today, so a fresh search covers the last
             // two calendar days.

@@ -96,7 +96,7 @@ namespace Report.DrinkDispenser
         {
             // This report does not use the paper size, orientation or currency controls of the
             // base form.
-            RemoveUnusedControls(BaseControls.PaperSizeOrientation
+            RemoveUnusedControls(BaseControls.GroupPageOrientation
                                | BaseControls.Currency);
         }
 
@@ -120,7 +120,7 @@ namespace Report.DrinkDispenser
             DataSet data;
             if (PrepareReport(out report, out data))
             {
-                ExecuteReport(report, data);
+                ExecuteReport(report, data, true);
             }
         }
 

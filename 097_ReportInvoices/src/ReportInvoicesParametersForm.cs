@@ -48,7 +48,7 @@ namespace Report.Invoices
 			edDateTo.DbValue = DateTime.Now.Date;
 			BindDbCheckedListEvent();
 			// Hides base-form controls that this report does not use.
-			RemoveUnusedControls(BaseControls.DataBasePurchase);
+			RemoveUnusedControls(0);
 		}
 
 		/// <summary>

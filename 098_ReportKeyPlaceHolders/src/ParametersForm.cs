@@ -88,7 +88,7 @@ namespace Report.KeyPlaceHolders
 
             BindDbCheckedListEvent();
 
-            RemoveUnusedControls(BaseControls.Stock);
+            RemoveUnusedControls(0);
         }
 
         private void RefreshShopCLBContents(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e)

@@ -1154,7 +1154,7 @@ namespace Report.MoneyOnTheFly
 
 		private void MoneyOnTheFlyForm_Load(object sender, System.EventArgs e)
 		{
-			this.RemoveUnusedControls(QUAVORIX.Admin.Components.ReportParameterForm.BaseControls.Company);
+			this.RemoveUnusedControls(0);
 		}
 
 		#region IScheduledReport implementation

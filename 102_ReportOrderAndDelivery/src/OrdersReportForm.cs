@@ -115,7 +115,7 @@ namespace Report.OrderAndDelivery
 
             if (PrepareReport(out report, out data))
             {
-                ExecuteReport(report, data);
+                ExecuteReport(report, data, true);
             }
         }
 

@@ -193,7 +193,7 @@ namespace Report.SetupQRCode
         private void ReportSetupQRCodeParametersForm_Load(object sender, EventArgs e)
         {
 	        // Base-form controls that this report does not use are removed when the form loads.
-	        this.RemoveUnusedControls(BaseControls.NotRequired);
+	        this.RemoveUnusedControls(0);
         }
     }
 }

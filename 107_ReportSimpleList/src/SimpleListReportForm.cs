@@ -297,7 +297,7 @@ namespace Report.SimpleList
         private void SimpleListReportForm_Load(object sender, EventArgs e)
         {
             // Drops the inherited base controls for variables from this form.
-            RemoveUnusedControls(BaseControls.Variables);
+            RemoveUnusedControls(0);
         }
 
         protected override void Dispose(bool disposing)

@@ -489,7 +489,7 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
         private void SubsidyInvoicingForm_Load(object sender, EventArgs e)
         {
             // The cashier restriction controls are removed because this report does not use them.
-            this.RemoveUnusedControls(BaseControls.CashierRestriction);
+            this.RemoveUnusedControls(0);
         }
 
         #region Dispose

@@ -74,7 +74,7 @@ namespace Report.SystemConfiguration
       FillLanguageCombo(cbLanguage);
       BindDbCheckedListEvent();
 
-      base.RemoveUnusedControls(BaseControls.WithoutShopsTills);
+      base.RemoveUnusedControls(0);
 
     }
 
@@ -588,7 +588,7 @@ namespace Report.SystemConfiguration
       this.edTimeTo.DbController = null;
       this.edTimeTo.DbFieldName = null;
       this.edTimeTo.DbValue = ((object)(0));
-      this.edTimeTo.DefaultValue = ((object)(1439));
+      this.edTimeTo.DefaultValue = 1439;
       this.edTimeTo.EditValue = new System.DateTime(2005, 7, 10, 0, 0, 0, 0);
       this.edTimeTo.Location = new System.Drawing.Point(360, 95);
       this.edTimeTo.Name = "edTimeTo";

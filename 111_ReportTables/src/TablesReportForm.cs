@@ -44,7 +44,7 @@ namespace Report.Tables
 
 			BindDbCheckedListEvent();
 
-			RegisterCurrencyFilterControls(clbShops, clbTills, cbVisibilityCriteria);
+			RegisterCurrencyFilterControls(null, null, cbVisibilityCriteria);
 		}
 
 		/// <summary>

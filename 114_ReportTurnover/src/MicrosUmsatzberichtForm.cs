@@ -586,7 +586,7 @@ namespace Report.Turnover
             edDateTo.DbValue = DateTime.Now.Date;
             // Registers the shop, till and visibility controls with the currency filter. This runs
             // during Load, before Shown sets the visibility criteria.
-            RegisterCurrencyFilterControls((DbCheckedListBox)this.clbShops,(DbCheckedListBox)this.clbTills,(IDbComboBox)this.cbVisibilityCriteria);
+            RegisterCurrencyFilterControls((DbCheckedListBox)this.clbShops,(DbCheckedListBox)this.clbTills,(DbSearchComboBox)this.cbVisibilityCriteria);
         }
 
 
@@ -1394,18 +1394,18 @@ namespace Report.Turnover
             Reduce(dataSet.Tables["ArticlesDetailsTable"], 12, Trl.TL("Other articles", ReportLanguage));
 
             // srAverages is bound to the data but not translated here.
-            TranslateReport(theReport.srTurnoverDetails.ReportSource);
-            TranslateReport(theReport.srDeletionDetails.ReportSource);
-            TranslateReport(theReport.srTables.ReportSource);
-            TranslateReport(theReport.srCurrencies.ReportSource);
-            TranslateReport(theReport.srPayments1.ReportSource);
-            TranslateReport(theReport.srCreditCards.ReportSource);
-            TranslateReport(theReport.srPayments2.ReportSource);
-            TranslateReport(theReport.srPaymentsTotals.ReportSource);
-            TranslateReport(theReport.srDiscountsDetails.ReportSource);
-            TranslateReport(theReport.srGroups.ReportSource);
-            TranslateReport(theReport.srArticles.ReportSource);
-            TranslateReport(theReport.srTotals.ReportSource);
+            Globals.TranslateForm(theReport.srTurnoverDetails.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srDeletionDetails.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srTables.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srCurrencies.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srPayments1.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srCreditCards.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srPayments2.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srPaymentsTotals.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srDiscountsDetails.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srGroups.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srArticles.ReportSource, false, ReportLanguage);
+            Globals.TranslateForm(theReport.srTotals.ReportSource, false, ReportLanguage);
 
             SetReportLayoutVariables(theReport);
 

@@ -129,7 +129,7 @@ namespace report.test
             DataSet dsReport;
 
             if (PrepareReport(out report, out dsReport))
-                ExecuteReport(report, dsReport);
+                ExecuteReport(report, dsReport, true);
         }
 
 
@@ -259,7 +259,7 @@ namespace report.test
         {
             // Keeps only the start date, report language and currency controls; the end date is
             // derived, so the user picks only the start.
-            RemoveUnusedControls(BaseControls.All & ~BaseControls.DateFrom 
+            RemoveUnusedControls(BaseControls.All
                                                   & ~BaseControls.ReportLanguage
                                                   & ~BaseControls.Currency);
         }
