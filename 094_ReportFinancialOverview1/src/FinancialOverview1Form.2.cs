@@ -399,7 +399,7 @@ namespace Report.FinancialOverview1
             this.rbVatDetailed.Size = new System.Drawing.Size(135, 20);
             this.rbVatDetailed.TabIndex = 11;
             this.rbVatDetailed.TabStop = false;
-            this.rbVatDetailed.Value = 1;
+            this.rbVatDetailed.Properties.ValueChecked = 1;
             // 
             // ckWithdrawalDeposit
             // 
@@ -712,7 +712,7 @@ namespace Report.FinancialOverview1
             this.rbTimeEffective.Size = new System.Drawing.Size(137, 20);
             this.rbTimeEffective.TabIndex = 3;
             this.rbTimeEffective.TabStop = false;
-            this.rbTimeEffective.Value = 2;
+            this.rbTimeEffective.Properties.ValueChecked = 2;
             // 
             // rbBookkeepingDate
             // 
@@ -741,7 +741,7 @@ namespace Report.FinancialOverview1
             this.rbTimeStrip.Properties.RadioGroupIndex = 2;
             this.rbTimeStrip.Size = new System.Drawing.Size(137, 20);
             this.rbTimeStrip.TabIndex = 2;
-            this.rbTimeStrip.Value = 0;
+            this.rbTimeStrip.Properties.ValueChecked = 0;
             // 
             // rbSolarDate
             // 

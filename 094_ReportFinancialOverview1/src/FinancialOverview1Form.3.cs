@@ -143,10 +143,10 @@ namespace Report.FinancialOverview1
             edTimeTo.EditValue = DateTime.Today.AddDays(1).AddSeconds(-1);
 
             // The VAT report defaults to on only when the system country is Italy.
-            chkVATReport.DefaultValue = (Country)Admin.GetSystemParameters().Country==Country.Italy;
+            chkVATReport.DefaultValue = Admin.GetSystemParameters().Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.IT;
 
             // The fiscal info option is hidden and disabled outside Italy.
-            if ((Country)Admin.GetSystemParameters().Country != Country.Italy)
+            if (Admin.GetSystemParameters().Country != QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.IT)
             {
                 chkFiscalInfoReport.Visible = false;
                 chkFiscalInfoReport.Enabled = false;

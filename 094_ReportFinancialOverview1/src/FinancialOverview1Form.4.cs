@@ -180,7 +180,7 @@ namespace Report.FinancialOverview1
         {
             get
             {
-                return (QUAVORIX.Admin.Admin.GetSystemParameters().Country == CountryType.GreatBritain) || (QUAVORIX.Admin.Admin.GetSystemParameters().Country == CountryType.Netherlands);
+                return (QUAVORIX.Admin.Admin.GetSystemParameters().Country == DbSystemParameters.CountryCodes.GB) || (QUAVORIX.Admin.Admin.GetSystemParameters().Country == DbSystemParameters.CountryCodes.NL);
             }
         }
 
@@ -247,8 +247,8 @@ namespace Report.FinancialOverview1
                     "SELECT " +
                         (detailByDate ? " t.bookkeeping_date, " : "") +
                         taxableAmountCondition + " gross_amount, " +
-                        SQLExprAmountForArticleCausalType(taxableAmountCondition, "ac", DbArticleCausal.Types.Offered) + " gross_amount_offered, " +
-                        SQLExprAmountForArticleCausalType(taxableAmountCondition, "ac", DbArticleCausal.Types.Cancelled) + " gross_amount_discarded, " +
+                        SQLExprAmountForArticleCausalType(taxableAmountCondition, "ac", DbArticleCausal.Types.Offer) + " gross_amount_offered, " +
+                        SQLExprAmountForArticleCausalType(taxableAmountCondition, "ac", DbArticleCausal.Types.Discard) + " gross_amount_discarded, " +
                         "ta.vat_percent as vat_percent, " +
                         "COALESCE(lv1.description, lv2.description, v.description) AS vat_description, v.code as vat_code " +
                         "FROM transactions t " +
@@ -351,10 +351,10 @@ namespace Report.FinancialOverview1
                         "  ELSE €[ta.taxable_amount] END) gross_amount," +
                         "SUM(" + SQLExprAmountForArticleCausalType("CASE WHEN ta.taxable_amount IS NULL THEN " +
                         " €[(ta.price + COALESCE(ta.discount,0) + COALESCE(ta.promotion_discount,0) + COALESCE(ta.service,0))] " +
-                        "  ELSE €[ta.taxable_amount] END", "ac", DbArticleCausal.Types.Offered) + ") gross_amount_offered," +
+                        "  ELSE €[ta.taxable_amount] END", "ac", DbArticleCausal.Types.Offer) + ") gross_amount_offered," +
                         "SUM(" + SQLExprAmountForArticleCausalType("CASE WHEN ta.taxable_amount IS NULL THEN " +
                         " €[(ta.price + COALESCE(ta.discount,0) + COALESCE(ta.promotion_discount,0) + COALESCE(ta.service,0))] " +
-                        "  ELSE €[ta.taxable_amount] END", "ac", DbArticleCausal.Types.Cancelled) + ") gross_amount_discarded," +
+                        "  ELSE €[ta.taxable_amount] END", "ac", DbArticleCausal.Types.Discard) + ") gross_amount_discarded," +
                         "NULL vat_amount,NULL net_amount, NULL vat_amount_offered, NULL net_amount_offered, NULL vat_amount_discarded, NULL net_amount_discarded " +
                         "FROM transactions t JOIN shops on shops.id = t.shop_id JOIN trans_articles ta ON (t.id = ta.transaction_id) LEFT JOIN vats v ON (v.id = ta.vat_id) " +
                         "LEFT JOIN lan_vats lv1 ON (lv1.parent_id = v.id AND lv1.field_name = 'DESCRIPTION' AND lv1.language_id = " + Trl.LanguageCodeToHash(ReportLanguage).ToString() + ") " +
