@@ -85,7 +85,7 @@ namespace Report.FinancialOverview1
             DetailBand detail = new DetailBand { HeightF = 18F };
             detail.Controls.Add(new XRTable { SizeF = new SizeF(1069F, 18F), Rows = { detailRow } });
             ReportFooterBand footer = new ReportFooterBand { HeightF = 45F };
-            footer.Controls.Add(xrWithdrawalLegenda = new XRLabel { Text = "* Cash includes deposits and withdrawals", LocationFloat = new PointFloat(0F, 25F), SizeF = new SizeF(727F, 18F), Visible = false });
+            footer.Controls.Add(xrWithdrawalLegenda = new XRLabel { Text = "* Cash includes deposits and withdrawals", LocationFloat = new PointFloat(0F, 25F), SizeF = new SizeF(1069F, 18F), Visible = false });
             footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
             Bands.AddRange(new Band[] { pageHeader, detail, footer });
             DataMember = "tills_data";

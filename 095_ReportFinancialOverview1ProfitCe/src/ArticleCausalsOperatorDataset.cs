@@ -1,0 +1,25 @@
+using System.Data;
+
+namespace Report.FinancialOverview1.ProfitCenter
+{
+    /// <summary>
+    /// Offered and discarded articles per operator: table op_artcausals_data.
+    /// </summary>
+    public class ArticleCausalsOperatorDataset : DataSet
+    {
+        public ArticleCausalsOperatorDataset()
+        {
+            DataSetName = "ArticleCausalsOperatorDataset";
+            DataTable op_artcausals_data = Tables.Add("op_artcausals_data");
+            op_artcausals_data.Columns.Add("operator_id", typeof(long));
+            foreach (string column in new[] { "operator_code", "operator_description" })
+            {
+                op_artcausals_data.Columns.Add(column, typeof(string));
+            }
+            foreach (string column in new[] { "offer_quantity", "offer_amount", "discard_quantity", "discard_amount" })
+            {
+                op_artcausals_data.Columns.Add(column, typeof(decimal));
+            }
+        }
+    }
+}

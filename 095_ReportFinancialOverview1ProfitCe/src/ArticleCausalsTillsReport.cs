@@ -1,0 +1,83 @@
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+
+namespace Report.FinancialOverview1.ProfitCenter
+{
+    /// <summary>
+    /// Offered and discarded articles per till (till_artcausals_data), with the totals.
+    /// </summary>
+    public class ArticleCausalsTillsReport : XtraReport
+    {
+        private XRLabel xrlTitle;
+
+        public ArticleCausalsTillsReport()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            Font = new Font("Calibri", 8F);
+            xrlTitle = new XRLabel { Text = "Offered and discarded articles by till" };
+            XRTableRow titleRow = new XRTableRow();
+            XRTableRow detailRow = new XRTableRow();
+            XRTableRow totalRow = new XRTableRow();
+            titleRow.Cells.Add(Cell("Shop", 0.5));
+            detailRow.Cells.Add(Field("till_artcausals_data.shop_code", 0.5, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.5));
+            titleRow.Cells.Add(Cell("Till", 0.5));
+            detailRow.Cells.Add(Field("till_artcausals_data.till_code", 0.5, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.5));
+            titleRow.Cells.Add(Cell("", 1.6));
+            detailRow.Cells.Add(Field("till_artcausals_data.till_description", 1.6, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1.6));
+            titleRow.Cells.Add(Cell("Offered", 0.8));
+            detailRow.Cells.Add(Field("till_artcausals_data.offer_quantity", 0.8, "{0:0.###}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("till_artcausals_data.offer_quantity", 0.8, "{0:0.###}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Amount", 0.9));
+            detailRow.Cells.Add(Field("till_artcausals_data.offer_amount", 0.9, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("till_artcausals_data.offer_amount", 0.9, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Discarded", 0.8));
+            detailRow.Cells.Add(Field("till_artcausals_data.discard_quantity", 0.8, "{0:0.###}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("till_artcausals_data.discard_quantity", 0.8, "{0:0.###}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Amount", 0.9));
+            detailRow.Cells.Add(Field("till_artcausals_data.discard_amount", 0.9, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("till_artcausals_data.discard_amount", 0.9, "{0:n2}", SummaryRunning.Report));
+            ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 46F };
+            pageHeader.Controls.Add(xrlTitle);
+            xrlTitle.LocationFloat = new PointFloat(0F, 0F);
+            xrlTitle.SizeF = new SizeF(1069F, 22F);
+            xrlTitle.Font = new Font("Calibri", 11F, FontStyle.Bold);
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 24F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            DetailBand detail = new DetailBand { HeightF = 18F };
+            detail.Controls.Add(new XRTable { SizeF = new SizeF(1069F, 18F), Rows = { detailRow } });
+            ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
+            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            Bands.AddRange(new Band[] { pageHeader, detail, footer });
+            DataMember = "till_artcausals_data";
+        }
+
+        private static XRTableCell Cell(string text, double weight)
+        {
+            return new XRTableCell { Text = text, Weight = weight };
+        }
+
+        /// <summary>A cell bound to a field; a format aligns it right, a running value totals it.</summary>
+        private static XRTableCell Field(string field, double weight, string format, SummaryRunning running)
+        {
+            XRTableCell cell = new XRTableCell { Weight = weight };
+            cell.DataBindings.Add("Text", null, field, format);
+            if (format != null)
+            {
+                cell.TextAlignment = TextAlignment.TopRight;
+            }
+            if (running != SummaryRunning.None)
+            {
+                cell.Summary = new XRSummary(running, SummaryFunc.Sum, format);
+            }
+            return cell;
+        }
+    }
+}

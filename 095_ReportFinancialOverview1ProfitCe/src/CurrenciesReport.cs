@@ -1,0 +1,77 @@
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+
+namespace Report.FinancialOverview1.ProfitCenter
+{
+    /// <summary>
+    /// Currencies part of the financial overview per profit center (currencies_data): per foreign
+    /// currency the amount and its local value (column title xrlLocalCurrency, written by the
+    /// form), with the total.
+    /// </summary>
+    public class CurrenciesReport : XtraReport
+    {
+        private XRLabel xrlTitle;
+        internal XRTableCell xrlLocalCurrency;
+
+        public CurrenciesReport()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            Font = new Font("Calibri", 8F);
+            xrlTitle = new XRLabel { Text = "Currencies" };
+            XRTableRow titleRow = new XRTableRow();
+            XRTableRow detailRow = new XRTableRow();
+            XRTableRow totalRow = new XRTableRow();
+            titleRow.Cells.Add(Cell("Currency", 0.6));
+            detailRow.Cells.Add(Field("currencies_data.currency_code", 0.6, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.6));
+            titleRow.Cells.Add(Cell("", 2));
+            detailRow.Cells.Add(Field("currencies_data.currency_description", 2, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 2));
+            titleRow.Cells.Add(Cell("Amount", 1));
+            detailRow.Cells.Add(Field("currencies_data.currency_amount", 1, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1));
+            titleRow.Cells.Add(xrlLocalCurrency = Cell("Amount local currency", 1.2));
+            detailRow.Cells.Add(Field("currencies_data.local_currency_value", 1.2, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("currencies_data.local_currency_value", 1.2, "{0:n2}", SummaryRunning.Report));
+            ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 46F };
+            pageHeader.Controls.Add(xrlTitle);
+            xrlTitle.LocationFloat = new PointFloat(0F, 0F);
+            xrlTitle.SizeF = new SizeF(1069F, 22F);
+            xrlTitle.Font = new Font("Calibri", 11F, FontStyle.Bold);
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 24F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            DetailBand detail = new DetailBand { HeightF = 18F };
+            detail.Controls.Add(new XRTable { SizeF = new SizeF(1069F, 18F), Rows = { detailRow } });
+            ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
+            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            Bands.AddRange(new Band[] { pageHeader, detail, footer });
+            DataMember = "currencies_data";
+        }
+
+        private static XRTableCell Cell(string text, double weight)
+        {
+            return new XRTableCell { Text = text, Weight = weight };
+        }
+
+        /// <summary>A cell bound to a field; a format aligns it right, a running value totals it.</summary>
+        private static XRTableCell Field(string field, double weight, string format, SummaryRunning running)
+        {
+            XRTableCell cell = new XRTableCell { Weight = weight };
+            cell.DataBindings.Add("Text", null, field, format);
+            if (format != null)
+            {
+                cell.TextAlignment = TextAlignment.TopRight;
+            }
+            if (running != SummaryRunning.None)
+            {
+                cell.Summary = new XRSummary(running, SummaryFunc.Sum, format);
+            }
+            return cell;
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+
+namespace Report.FinancialOverview1.ProfitCenter
+{
+    /// <summary>
+    /// Operators part of the financial overview per profit center (operators_data): per operator
+    /// and profit activity the gross, discounts, tips and amounts by kind of payment, with the
+    /// totals; xrWithdrawalLegenda explains the * of folded deposits and withdrawals.
+    /// </summary>
+    public class OperatorsReport : XtraReport
+    {
+        private XRLabel xrlTitle;
+        internal XRLabel xrWithdrawalLegenda;
+        internal DetailBand DetailBand;
+
+        public OperatorsReport()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            Font = new Font("Calibri", 8F);
+            xrlTitle = new XRLabel { Text = "Operators" };
+            XRTableRow titleRow = new XRTableRow();
+            XRTableRow detailRow = new XRTableRow();
+            XRTableRow totalRow = new XRTableRow();
+            titleRow.Cells.Add(Cell("Operator", 0.5));
+            detailRow.Cells.Add(Field("operators_data.operator_code", 0.5, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.5));
+            titleRow.Cells.Add(Cell("", 1.1));
+            detailRow.Cells.Add(Field("operators_data.operator_description", 1.1, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1.1));
+            titleRow.Cells.Add(Cell("Activity", 0.5));
+            detailRow.Cells.Add(Field("operators_data.activity_code", 0.5, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.5));
+            titleRow.Cells.Add(Cell("", 1));
+            detailRow.Cells.Add(Field("operators_data.activity_descr", 1, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1));
+            titleRow.Cells.Add(Cell("Gross", 0.9));
+            detailRow.Cells.Add(Field("operators_data.gross_amount", 0.9, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.gross_amount", 0.9, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Discounts", 0.8));
+            detailRow.Cells.Add(Field("operators_data.discount_amount", 0.8, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.discount_amount", 0.8, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Tips", 0.7));
+            detailRow.Cells.Add(Field("operators_data.tip_amount", 0.7, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.tip_amount", 0.7, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Cash", 0.8));
+            detailRow.Cells.Add(Field("operators_data.cash_amount", 0.8, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.cash_amount", 0.8, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("", 0.15));
+            detailRow.Cells.Add(Field("operators_data.depwith_included_sign", 0.15, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.15));
+            titleRow.Cells.Add(Cell("Cards", 0.8));
+            detailRow.Cells.Add(Field("operators_data.credit_card_amount", 0.8, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.credit_card_amount", 0.8, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Vouchers", 0.8));
+            detailRow.Cells.Add(Field("operators_data.voucher_amount", 0.8, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.voucher_amount", 0.8, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Debitors", 0.8));
+            detailRow.Cells.Add(Field("operators_data.debitor_amount", 0.8, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.debitor_amount", 0.8, "{0:n2}", SummaryRunning.Report));
+            titleRow.Cells.Add(Cell("Cash to give", 0.9));
+            detailRow.Cells.Add(Field("operators_data.cash_to_give", 0.9, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Field("operators_data.cash_to_give", 0.9, "{0:n2}", SummaryRunning.Report));
+            ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 70F };
+            pageHeader.Controls.Add(xrlTitle);
+            xrlTitle.LocationFloat = new PointFloat(0F, 0F);
+            xrlTitle.SizeF = new SizeF(1069F, 22F);
+            xrlTitle.Font = new Font("Calibri", 11F, FontStyle.Bold);
+            pageHeader.Controls.Add(xrWithdrawalLegenda);
+            xrWithdrawalLegenda.LocationFloat = new PointFloat(0F, 24F);
+            xrWithdrawalLegenda.SizeF = new SizeF(1069F, 22F);
+            xrWithdrawalLegenda.Font = new Font("Calibri", 11F, FontStyle.Bold);
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 48F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            DetailBand = new DetailBand { HeightF = 18F };
+            DetailBand.Controls.Add(new XRTable { SizeF = new SizeF(1069F, 18F), Rows = { detailRow } });
+            ReportFooterBand footer = new ReportFooterBand { HeightF = 45F };
+            footer.Controls.Add(xrWithdrawalLegenda = new XRLabel { Text = "* Cash includes deposits and withdrawals", LocationFloat = new PointFloat(0F, 25F), SizeF = new SizeF(1069F, 18F), Visible = false });
+            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            Bands.AddRange(new Band[] { pageHeader, DetailBand, footer });
+            DataMember = "operators_data";
+        }
+
+        private static XRTableCell Cell(string text, double weight)
+        {
+            return new XRTableCell { Text = text, Weight = weight };
+        }
+
+        /// <summary>A cell bound to a field; a format aligns it right, a running value totals it.</summary>
+        private static XRTableCell Field(string field, double weight, string format, SummaryRunning running)
+        {
+            XRTableCell cell = new XRTableCell { Weight = weight };
+            cell.DataBindings.Add("Text", null, field, format);
+            if (format != null)
+            {
+                cell.TextAlignment = TextAlignment.TopRight;
+            }
+            if (running != SummaryRunning.None)
+            {
+                cell.Summary = new XRSummary(running, SummaryFunc.Sum, format);
+            }
+            return cell;
+        }
+    }
+}
