@@ -311,7 +311,7 @@ namespace Report.SubsidyInvoicing
                             row++;
                             string label;
                             this.xrtPeriodLegend.Rows[row].Cells[0].Text = SubsidyInvoicingForm.T(p, out label);
-                            this.xrtPeriodLegend.Rows[row].Cells[1].Text = SubsidiesForm.T(p, out label);
+                            this.xrtPeriodLegend.Rows[row].Cells[1].Text = SubsidyInvoicingForm.PeriodName(p);
                         }
                     }
                     // After the loop, row is the number of filled rows, so any row past it is
@@ -335,21 +335,26 @@ namespace Report.SubsidyInvoicing
             if (xrtr != null && idx > 0)
             {
                 int[] widths = new int[xrtr.Cells.Count];
+                double[] weights = new double[xrtr.Cells.Count];
                 for (int i = 0; i < xrtr.Cells.Count; i++)
                 {
                     if (i != idx)
                     {
                         widths[i] = xrtr.Cells[i].Width;
+                        weights[i] = xrtr.Cells[i].Weight;
                     }
                     else
                     {
                         widths[i - 1] += xrtr.Cells[idx].Width;
+                        weights[i - 1] += xrtr.Cells[idx].Weight;
                     }
                 }
                 xrtr.Cells.RemoveAt(idx);
+                // The layout engine sizes cells by Weight, so the weight moves with the width.
                 for (int i = 0; i < xrtr.Cells.Count; i++)
                 {
                     xrtr.Cells[i].Width = widths[i < idx ? i : i + 1];
+                    xrtr.Cells[i].Weight = weights[i < idx ? i : i + 1];
                 }
             }
         }
@@ -400,7 +405,7 @@ namespace Report.SubsidyInvoicing
         /// </summary>
         private void CompanyHeader_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-            if (Convert.ToDecimal(this.xrtcCompanyFooterSpentAmount.Summary.GetResult()) == 0 && PrintZeroAmount == false)
+            if (GroupSpentAmount(this.CompanyHeader) == 0 && PrintZeroAmount == false)
             {
                 e.Cancel = true;
             }
@@ -420,7 +425,7 @@ namespace Report.SubsidyInvoicing
         /// </summary>
         private void CostCenterHeader_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-            if (Convert.ToDecimal(this.xrtcCostCenterFooterSpentAmount.Summary.GetResult()) == 0 && PrintZeroAmount == false)
+            if (GroupSpentAmount(this.CompanyHeader, this.CostCenterHeader) == 0 && PrintZeroAmount == false)
             {
                 e.Cancel = true;
             }
@@ -443,6 +448,37 @@ namespace Report.SubsidyInvoicing
             {
                 e.Cancel = true;
             }
+        }
+
+        /// <summary>
+        /// The spent amount of the group the current row belongs to: the sum of "amount" over the
+        /// rows that share the current values of the group fields of the given headers. A header
+        /// prints before its footer, so the footer summary does not hold this group's total yet.
+        /// </summary>
+        private decimal GroupSpentAmount(params GroupHeaderBand[] headers)
+        {
+            System.Data.DataSet ds = DataSource as System.Data.DataSet;
+            if (ds == null || !ds.Tables.Contains(DataMember))
+            {
+                return 0;
+            }
+            decimal sum = 0;
+            foreach (System.Data.DataRow r in ds.Tables[DataMember].Rows)
+            {
+                bool same = true;
+                foreach (GroupHeaderBand h in headers)
+                {
+                    foreach (GroupField f in h.GroupFields)
+                    {
+                        same &= object.Equals(r[f.FieldName], GetCurrentColumnValue(f.FieldName) ?? DBNull.Value);
+                    }
+                }
+                if (same && r["amount"] != DBNull.Value)
+                {
+                    sum += Convert.ToDecimal(r["amount"]);
+                }
+            }
+            return sum;
         }
 
         protected override void Dispose(bool disposing)

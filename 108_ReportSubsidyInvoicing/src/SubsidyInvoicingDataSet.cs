@@ -17,7 +17,13 @@ namespace Report.SubsidyInvoicing
             Tables.Add(SubsidyDataTable);
             DetailsDataTable = new DetailsDataTableDataTable();
             Tables.Add(DetailsDataTable);
+            // The transactions of a card, shop and subsidy row share its datakey; no constraint,
+            // a datakey may repeat in the summary and details may have no summary row.
+            Relations.Add(DetailsRelation, SubsidyDataTable.Columns["datakey"], DetailsDataTable.Columns["datakey"], false);
         }
+
+        /// <summary>Relation from SubsidyDataTable to DetailsDataTable on datakey, the member of the report's detail band.</summary>
+        public const string DetailsRelation = "SubsidyDataTable_DetailsDataTable";
 
         public SubsidyDataTableDataTable SubsidyDataTable { get; private set; }
 

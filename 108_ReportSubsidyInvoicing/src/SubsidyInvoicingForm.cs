@@ -444,6 +444,25 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
         /// <summary>
         /// Returns the translated ScalingPeriod abbreviation, both as 'out string tr' and as return value
         /// </summary>
+        /// <summary>
+        /// The translated name of a scaling period, for the legend of the abbreviations T gives.
+        /// </summary>
+        public static string PeriodName(DbSubsidy.ScalingPeriod period)
+        {
+            switch (period)
+            {
+                case DbSubsidy.ScalingPeriod.Transaction: return Trl.T("Transaction");
+                case DbSubsidy.ScalingPeriod.Day: return Trl.T("Day");
+                case DbSubsidy.ScalingPeriod.Week: return Trl.T("Week");
+                case DbSubsidy.ScalingPeriod.Month: return Trl.T("Month");
+                case DbSubsidy.ScalingPeriod.Quarter: return Trl.T("Quarter");
+                case DbSubsidy.ScalingPeriod.Semester: return Trl.T("Semester");
+                case DbSubsidy.ScalingPeriod.Year: return Trl.T("Year");
+                case DbSubsidy.ScalingPeriod.UserDefined: return Trl.T("User defined");
+                default: return Trl.T(period.ToString());
+            }
+        }
+
         public static string T(DbSubsidy.ScalingPeriod period, out string tr)
         {
             // Unknown enum values fall back to translating the enum name.
