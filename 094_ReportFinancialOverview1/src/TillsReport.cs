@@ -77,10 +77,6 @@ namespace Report.FinancialOverview1
             xrlTitle.LocationFloat = new PointFloat(0F, 0F);
             xrlTitle.SizeF = new SizeF(1069F, 22F);
             xrlTitle.Font = new Font("Calibri", 11F, FontStyle.Bold);
-            pageHeader.Controls.Add(xrWithdrawalLegenda);
-            xrWithdrawalLegenda.LocationFloat = new PointFloat(0F, 24F);
-            xrWithdrawalLegenda.SizeF = new SizeF(1069F, 22F);
-            xrWithdrawalLegenda.Font = new Font("Calibri", 11F, FontStyle.Bold);
             pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 48F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
             DetailBand detail = new DetailBand { HeightF = 18F };
             detail.Controls.Add(new XRTable { SizeF = new SizeF(1069F, 18F), Rows = { detailRow } });

@@ -55,7 +55,7 @@ namespace DevExpress.XtraReports.UI
         public IEnumerator GetEnumerator() { return row.Controls.GetEnumerator(); }
     }
 
-    public class XRTable : XRControl
+    public class XRTable : XRControl, System.ComponentModel.ISupportInitialize
     {
         readonly XRTableRowCollection rows;
         public XRTable() { rows = new XRTableRowCollection(this); }
