@@ -172,12 +172,12 @@ namespace DevExpress.XtraEditors.Controls
     {
         public void AddRange(ImageComboBoxItem[] items) => base.AddRange(items);
         public void AddRange(object[] items) => base.AddRange(items.Select(i => i as ImageComboBoxItem ?? new ImageComboBoxItem(i)));
-        public void Add(object value) => Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(value));
-        public void Add(string description, object value) => Add(new ImageComboBoxItem(description, value));
-        public void Add(string description, object value, int imageIndex) => Add(new ImageComboBoxItem(description, value, imageIndex));
+        public void Add(object value) => base.Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(value));
+        public void Add(string description, object value) => base.Add(new ImageComboBoxItem(description, value));
+        public void Add(string description, object value, int imageIndex) => base.Add(new ImageComboBoxItem(description, value, imageIndex));
         /// <summary>One item per value of the enumeration: its name shown, the value stored.</summary>
         public void AddEnum<T>() => AddEnum(typeof(T));
-        public void AddEnum(Type enumType) { BeginUpdate(); foreach (var v in Enum.GetValues(enumType)) Add(new ImageComboBoxItem(v.ToString(), v)); EndUpdate(); }
+        public void AddEnum(Type enumType) { BeginUpdate(); foreach (var v in Enum.GetValues(enumType)) base.Add(new ImageComboBoxItem(v.ToString(), v)); EndUpdate(); }
         public ImageComboBoxItem GetItem(object value) => this.FirstOrDefault(i => ValueEquals(i.Value, value));
         public int IndexOf(object value) { for (int i = 0; i < Count; i++) if (ValueEquals(this[i].Value, value)) return i; return -1; }
 
@@ -235,12 +235,12 @@ namespace DevExpress.XtraEditors.Controls
         internal event Action<CheckedListBoxItem> ItemStateChanged;
         internal void ItemChanged(CheckedListBoxItem item) => ItemStateChanged?.Invoke(item);
         public void AddRange(CheckedListBoxItem[] items) => base.AddRange(items);
-        public void Add(object value) => Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
-        public void Add(object value, bool isChecked) => Add(new CheckedListBoxItem(value, isChecked));
-        public void Add(object value, CheckState state, bool enabled) => Add(new CheckedListBoxItem(value, null, state, enabled));
-        public void Add(object value, string description, CheckState state) => Add(new CheckedListBoxItem(value, description, state));
-        public void Add(object value, string description) => Add(new CheckedListBoxItem(value, description));
-        public void Add(object value, string description, CheckState state, bool enabled) => Add(new CheckedListBoxItem(value, description, state, enabled));
+        public void Add(object value) => base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
+        public void Add(object value, bool isChecked) => base.Add(new CheckedListBoxItem(value, isChecked));
+        public void Add(object value, CheckState state, bool enabled) => base.Add(new CheckedListBoxItem(value, null, state, enabled));
+        public void Add(object value, string description, CheckState state) => base.Add(new CheckedListBoxItem(value, description, state));
+        public void Add(object value, string description) => base.Add(new CheckedListBoxItem(value, description));
+        public void Add(object value, string description, CheckState state, bool enabled) => base.Add(new CheckedListBoxItem(value, description, state, enabled));
         public CheckedListBoxItem this[object value] => this.FirstOrDefault(i => Equals(i.Value, value));
         protected override void InsertItem(int index, CheckedListBoxItem item) { item.Collection = this; base.InsertItem(index, item); }
         public IEnumerable<CheckedListBoxItem> GetCheckedItems() => this.Where(i => i.CheckState == CheckState.Checked);
