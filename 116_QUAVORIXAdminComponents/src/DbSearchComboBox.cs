@@ -48,7 +48,7 @@ namespace QUAVORIX.Admin.Components
         protected override void OnPropertiesChanged()
         {
             base.OnPropertiesChanged();
-            edit.ReadOnly = Properties.ReadOnly;
+            if (edit != null) edit.ReadOnly = Properties.ReadOnly;
         }
         
         protected override void OnEditValueChanged()
