@@ -134,7 +134,7 @@ namespace QUAVORIX.Tests
         {
             using (var db = new AdminDatabase("comments"))
             {
-                db.Execute("INSERT INTO comments (id, code, description) VALUES (1, 1, 'One')");
+                db.Execute("INSERT INTO comments (id, code, description) VALUES (get_unique_key('COMMENTS'), 1, 'One')");
                 DbDataTable table = Globals.SelectTable("SELECT * FROM comments");
                 table.GetRecord(0)["description"] = "Uno";
                 DbDataRecord added = DbController.EmptyRecord(table);
