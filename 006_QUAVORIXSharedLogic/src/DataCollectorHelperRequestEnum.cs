@@ -25,5 +25,13 @@ namespace QUAVORIX.SharedLogic {
         Suspensions = 0x80,
         /// <summary>Get Ini files</summary>
         Inifiles = 0x100,
+        RequestReports = 0x200,
+        RequestDbTransactions = DbTransactions,
+        RequestTransactions = Transactions,
+        RequestJournals = Journals,
+        RequestExecutables = Executables,
+        RequestLocalDb = LocalDatabase,
+        RequestDataToSend = DataToSend,
+        RequestSuspensions = Suspensions,
     }
 }

@@ -6,6 +6,8 @@ namespace QUAVORIX.SharedLogic {
         Undefined,
         JSonConnection,
         RemotingConnection,
-        WCFConnection
+        WCFConnection,
+        Auto,
+        WinTcp = RemotingConnection
     }
 }

@@ -10,6 +10,12 @@ namespace QUAVORIX.Update.Components
         UpToDate = 0,
         RestartRequired = 1,
         RebootRequired = 2,
-        Failed = 3
+        Failed = 3,
+        OK = UpToDate,
+        NoUpdateNeeded = UpToDate,
+        OK_UpdateRequested = RestartRequired,
+        RestartApplicationNeeded = RestartRequired,
+        RestartWindowsNeeded = RebootRequired,
+        Error = Failed
     }
 }

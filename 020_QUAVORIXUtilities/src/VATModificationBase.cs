@@ -14,6 +14,9 @@ namespace QUAVORIX.Utilities
 			Undefined = 0,
 			ModifiesExistingVat = 1,
 			ReplacingVat = 2,
+			ModifyVAT = ModifiesExistingVat,
+			ChangeVATPercent = ModifiesExistingVat,
+			ChangeVATReference = ReplacingVat,
 		}
 
 		/// <summary>

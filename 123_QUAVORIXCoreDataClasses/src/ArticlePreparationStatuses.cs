@@ -37,6 +37,12 @@ namespace QUAVORIX.Core.DataClasses
     /// Article requires e-confirmation before going to preparation
     /// </summary>
     [Trl_T("To be confirmed")]
-    ToBeConfirmed = 3
+    ToBeConfirmed = 3,
+    NotSet = 4,
+    Started = 5,
+    WaitingFeedback = 6,
+    NotPrepared = ToBePrepared,
+    Prepared = Ready,
+    Presented = Served
   }
 }

@@ -12,7 +12,9 @@ namespace QUAVORIX.Core.DataClasses
         public enum ItemsOrder
         {
             Description,
-            Code
+            Code,
+            position,
+            alphabetical = Description
         }
         [SerializationMap("DbAbc+ItemsBehavior-360f6938-3555-413a-a767-231453cd2fb7")]
         [SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbAbc+ItemsBehavior")]
@@ -20,7 +22,10 @@ namespace QUAVORIX.Core.DataClasses
         {
             KeepPosition,
             MoveToBottom,
-            Hide
+            Hide,
+            disabled,
+            shown = KeepPosition,
+            shownAtBottom = MoveToBottom
         }
         [DbField("id")]
 		public int ID;

@@ -96,7 +96,26 @@ namespace QUAVORIX.Core.DataClasses
             ActivityLogError = 23,
 
             [Trl_T("24 Table transaction chosen")]
-            TableTransactionChosen = 24
+            TableTransactionChosen = 24,
+            CashdeskOperation = 25,
+            Closing = 26,
+            ClosingPrintFail = 27,
+            DataSent = 28,
+            Document = 29,
+            GdprUpdate = 30,
+            GeneralException = 31,
+            Internal = 32,
+            MasterDTO = 33,
+            Other = 34,
+            PasswordPolicyChange = 35,
+            Print = 36,
+            ResumeBillFailedChooseTable = 37,
+            SettingsModified = 38,
+            ShowForm = 39,
+            SoftwareException = 40,
+            UnsafeClose = 41,
+            Pause = OperatorPauseStart,
+            Unpause = OperatorPauseEnd
         }
 
         [DbField("ID")] public int ID;

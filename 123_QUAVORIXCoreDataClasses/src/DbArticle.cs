@@ -24,7 +24,8 @@ namespace QUAVORIX.Core.DataClasses
             DrawerAndTurnover = 1,
             NoDrawerNoTurnover = 2,
             DrawerNoTurnover = 3,
-            Service = 4
+            Service = 4,
+            Standard = DrawerAndTurnover
         }
 
         [SerializationMap("DbArticle+DiscountsSupplementsBehaviour-a6b85fb3-a525-4b71-9283-e65bce7599d7")]
@@ -35,7 +36,10 @@ namespace QUAVORIX.Core.DataClasses
             Allowed = 0,
             NoDiscounts = 1,
             NoSupplemets = 2,
-            NoDiscountsNoSupplements = 3
+            NoDiscountsNoSupplements = 3,
+            No = 4,
+            ApplyImmediately = 5,
+            ApplyAtTransactionTotalCalc = 6
         }
 
         [SerializationMap("DbArticle+StdMeasureUnitIds-42585173-f64b-499f-9dff-f40a4fe82f38")]

@@ -19,7 +19,15 @@ namespace QUAVORIX.Core.DataClasses
             /// renumbered.
             /// </summary>
             Offer = 1,
-            Discard = 2
+            Discard = 2,
+            FixedPrice = 3,
+            Supplement = 4,
+            Gift = 5,
+            articleOffer = Offer,
+            ToOffer = Offer,
+            OffertArticle = Offer,
+            ToDiscard = Discard,
+            Discarded = Discard
         }
 
         [DbField("id")]

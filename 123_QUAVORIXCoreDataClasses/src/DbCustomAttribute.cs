@@ -107,7 +107,15 @@ namespace QUAVORIX.Core.DataClasses
             Date,
             DateTime,
             Float,
-            List
+            List,
+            IMAGE,
+            URL,
+            Multiple_make_sense_in_articles_c_kitchen,
+            TEXT = String,
+            Text = String,
+            Boolean = Bool,
+            Whole_number = Int,
+            Decimal_number = Float
         }
 
         /// <summary>

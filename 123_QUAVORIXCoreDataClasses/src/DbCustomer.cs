@@ -25,6 +25,17 @@ namespace QUAVORIX.Core.DataClasses
             PrepaymentAndCredit = 3,
             Identification = 4,
             CreditAndPrepayment = 5,
+            Login = 6,
+            Arrangement = 7,
+            CreditCard = 8,
+            LOYAL = 9,
+            ReceiptDelivery = 10,
+            Prepay = Prepayment,
+            PRE_PAY = Prepayment,
+            Prepaid = Prepayment,
+            PrepayCard = Prepayment,
+            CreditPrepayment = CreditAndPrepayment,
+            PrepaymentCredit = PrepaymentAndCredit,
         }
 
         /// <summary>

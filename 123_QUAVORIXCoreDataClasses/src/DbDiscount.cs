@@ -109,7 +109,18 @@ namespace QUAVORIX.Core.DataClasses
             LastArticle = 1,
             NonDiscounted = 2,
             AllPreviousArticles = 3,
-            WholeTransaction = 4
+            WholeTransaction = 4,
+            Article = 5,
+            BonusDiscount = 6,
+            ItemsToTotal = 7,
+            Order = 8,
+            Prepayment = 9,
+            SALEITEM = 10,
+            SelectedArticle = 11,
+            Total = 12,
+            TotalSign = 13,
+            TransactionAmount = 14,
+            Transaction = 15
         }
 
         public enum DiscountType
@@ -117,7 +128,16 @@ namespace QUAVORIX.Core.DataClasses
             AmountDiscount = 1,
             AmountSupplement = 2,
             PercentDiscount = 3,
-            PercentSupplement = 4
+            PercentSupplement = 4,
+            ARTICLE = 5,
+            MENU = 6,
+            Amount = AmountDiscount,
+            AMOUNT = AmountDiscount,
+            FixedAmount = AmountDiscount,
+            Percent = PercentDiscount,
+            PERCENT = PercentDiscount,
+            Percentage = PercentDiscount,
+            Relative = PercentDiscount
         }
 
         public enum ThresholdTypes
@@ -132,14 +152,21 @@ namespace QUAVORIX.Core.DataClasses
             NoRestrictions = 0,
             OnlyOnce = 1,
             NoOtherDiscount = 2,
-            NoOtherDiscountsSameGroup = 3
+            NoOtherDiscountsSameGroup = 3,
+            None = NoRestrictions,
+            No = NoOtherDiscount,
+            Exclusive = OnlyOnce,
+            OncePerGroupA = NoOtherDiscountsSameGroup
         }
 
         public enum SubsidizedType
         {
             AllArticles = 1,
             SubsidizedArticles = 2,
-            NonSubsidizedArticles = 3
+            NonSubsidizedArticles = 3,
+            Subsidized = SubsidizedArticles,
+            NotSubsidized = NonSubsidizedArticles,
+            Unsubsidized = NonSubsidizedArticles
         }
     }
 

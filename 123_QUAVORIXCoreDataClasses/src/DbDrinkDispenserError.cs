@@ -47,7 +47,8 @@ namespace QUAVORIX.Core.DataClasses
         {
             ArticleNotFound = 1,
             OperatorNotFound = 2,
-            ArticleNotValid = 3
+            ArticleNotValid = 3,
+            ArticleInvalid = ArticleNotValid
         }
     }
 }

@@ -41,6 +41,12 @@ namespace QUAVORIX.Core.DataClasses
             CopyTracesToDB = 7,
             SendTransToDb = 8,
             DeleteLocalShifts = 9,
+            ConnectAndSendJournals = 10,
+            TerminateTransaction = 11,
+            DisconnectFromServer = DisconnectFromDB,
+            SendJournals = CopyJournalsToDB,
+            SendTrace = CopyTracesToDB,
+            DownloadSnapshot = ReloadLocalDB,
         }
 
         [SerializationMap("DbEventDrivenTillTask+TillEvent-4c3000fb-1fa0-44e4-9cfc-0e8cb9c07e87")]
@@ -53,7 +59,12 @@ namespace QUAVORIX.Core.DataClasses
             AfterPrimaryShiftClosing = 3,
             AfterSecondaryShiftClosing = 4,
             BeforeShutdown = 5,
-            BeforeActivatingP2P = 6
+            BeforeActivatingP2P = 6,
+            AtStartup = 7,
+            AfterStartup = 8,
+            Close = 9,
+            MSPStarted = 10,
+            OnUpdate = 11
         }
     }
 }

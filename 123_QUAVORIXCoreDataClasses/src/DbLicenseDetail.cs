@@ -42,7 +42,9 @@ namespace QUAVORIX.Core.DataClasses
         public enum LicenseModes
         {
             TillBased = 0,
-            ShopBased = 1
+            ShopBased = 1,
+            ByTill = TillBased,
+            ByShop = ShopBased
         }
 
         /// <summary>

@@ -128,7 +128,17 @@ namespace QUAVORIX.Core.DataClasses
             /// Value 6, matching the Time=6 noted on the Type field.
             /// </summary>
             [Trl_T("Time")]
-            Time
+            Time,
+            STANDARD = 7,
+            Container = 8,
+            QUAVORIXArticle = 9,
+            Decimal = 10,
+            Int = 11,
+            Counted = Count,
+            Piece = Count,
+            Pieces = Count,
+            Weighted = Weight,
+            ByWeight = Weight
         }
         
     }

@@ -406,6 +406,16 @@ namespace QUAVORIX.Core.DataClasses
             PromotionEngine,
             TransactionRemove,
             Normal,
+            ArticleAdded,
+            ChangeOfQuantity,
+            ComplexMenu,
+            ManuallyInvoked,
+            NewTransaction,
+            PromotionReset,
+            RecalcAll,
+            SuspendTransaction,
+            TableTransferOrLogout,
+            Unspecified = NotSpecified,
         }
 
         /// <summary>
@@ -418,7 +428,10 @@ namespace QUAVORIX.Core.DataClasses
             NoBlocks,
             BlockByFunctionsOnly,
             BlockByPromotionsOnly,
-            BlockByFunctionsAndPromotions
+            BlockByFunctionsAndPromotions,
+            BlockDeconstructionByMevis,
+            Default = NoBlocks,
+            BlockDeconstructionboth = BlockByFunctionsAndPromotions
         }
 
         /// <summary>
@@ -446,7 +459,26 @@ namespace QUAVORIX.Core.DataClasses
         {
             FromMenuPrice = 1,
             FromArticlePrice = 2,
-            FromMenuPriceAlways = 3
+            FromMenuPriceAlways = 3,
+            Additive = 4,
+            ArticlePriceWithManualMenuPriceAndAutomaticCalculation = 5,
+            ArticlesSum = 6,
+            Calculated = 7,
+            Crossed = 8,
+            Default = 9,
+            Fixed = 10,
+            Group = 11,
+            MinPrice = 12,
+            NoExtrasSum = 13,
+            Open = 14,
+            Optimized = 15,
+            Percent = 16,
+            PricePerMeasure = 17,
+            PricePerPiece = 18,
+            UnitMenuPriceAndArticlePrice = 19,
+            UnitMenuPriceAndAutomaticCalculation = 20,
+            UnitaryPrice = 21,
+            FromArticles = FromArticlePrice
         }
 
         /// <summary>

@@ -81,7 +81,8 @@ namespace QUAVORIX.Core.DataClasses
             /// <summary>
             /// Value 2; price is pulled from a pricelevel instead of this row.
             /// </summary>
-            Pricelevel
+            Pricelevel,
+            Fixed = 3
         }
     }
 }

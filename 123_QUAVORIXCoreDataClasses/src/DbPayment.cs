@@ -34,7 +34,14 @@ namespace QUAVORIX.Core.DataClasses
             [Trl_T("Ask with default")]
             AskWithDefault = 2,
             [Trl_T("Ask without default")]
-            AskWithoutDefault = 3
+            AskWithoutDefault = 3,
+            BlankDisplay = 4,
+            CorrectValue = 5,
+            Enter = 6,
+            FixedTender = 7,
+            None = 8,
+            ScaleOnly = 9,
+            TenderAsNeeded = 10
         }
 
         [SerializationMap("DbPayment+PaymentDrawerModes-48732811-2344-47b5-ba4c-fe3edc748942")]
@@ -43,7 +50,10 @@ namespace QUAVORIX.Core.DataClasses
         {
             Default = 0,
             ForceOpening = 1,
-            DontOpen = 2
+            DontOpen = 2,
+            AlwaysOpen = ForceOpening,
+            DontOpenDrawer = DontOpen,
+            NoOpen = DontOpen
         }
 
         [SerializationMap("DbPayment+PaymentType-7f7fd987-aafc-45b9-9855-a9dbf3b6eb73")]
@@ -66,6 +76,30 @@ namespace QUAVORIX.Core.DataClasses
             Subsidy = 7,
             [Trl_T("Digital")]
             Digital = 8,
+            BuyVouchers = 9,
+            Card = 10,
+            Countess = 11,
+            Credit = 12,
+            Currency = 13,
+            CustomPay = 14,
+            Deposit = 15,
+            KindOfCashPayment = 16,
+            Manual = 17,
+            Movements = 18,
+            None = 19,
+            Normal = 20,
+            Other = 21,
+            Prepayment = 22,
+            StornoAllowed = 23,
+            CASH = Cash,
+            CREDITCARD = CreditCard,
+            CUSTOMER = CustomerCard,
+            Cheques = Cheque,
+            DEBTOR = Debitor,
+            Debitors = Debitor,
+            DIGITAL = Digital,
+            SUBSIDY = Subsidy,
+            VOUCHER = Voucher,
         }
 
         [SerializationMap("DbPayment+PaymentUseModes-c6cb7a47-cfbc-45c6-b803-c40688076072")]
@@ -80,7 +114,11 @@ namespace QUAVORIX.Core.DataClasses
             OnePerTransaction = 1,
             // no other payments allowed
             [Trl_T("No other payments")]
-            NoOtherPayments = 2
+            NoOtherPayments = 2,
+            ExcludePayments = 3,
+            PaymentWithoutPositiveBalance = 4,
+            UseOnlyOne = OnePerTransaction,
+            UsedAloneOnly = NoOtherPayments
         }
 
         [SerializationMap("DbPayment+PrintoutType-bdb3d6cb-8e40-4711-98d6-786e1d6c021d")]
@@ -96,7 +134,19 @@ namespace QUAVORIX.Core.DataClasses
             [Trl_T("Receipt")]
             Receipt = 3,
             [Trl_T("Invoice")]
-            Invoice = 4
+            Invoice = 4,
+            SlipRG = 5,
+            SlipRS = 6,
+            itcert = 7,
+            BILL = Bill,
+            bill = Bill,
+            INVOICE = Invoice,
+            invoice = Invoice,
+            RECEIPT = Receipt,
+            receipt = Receipt,
+            KEEP_DEFAULT = KeepDefault,
+            None = NoPrintout,
+            none = NoPrintout
         }
 
         #endregion

@@ -68,7 +68,15 @@ namespace QUAVORIX.Core.DataClasses
             [Trl_T("VAT Included")]
             IncludedVAT = 0x2,
             [Trl_T("Any")]
-            Any = ExcludedGST | IncludedVAT
+            Any = ExcludedGST | IncludedVAT,
+            TaxedNet = 0x4,
+            ByPricelevel = 0x8,
+            NoTaxing = 0x10,
+            NotDefined = NotAvailable,
+            TaxExcluded = ExcludedGST,
+            AddedVAT = ExcludedGST,
+            Taxed = IncludedVAT,
+            byPricelevel = ByPricelevel
         }
     }
 }

@@ -47,7 +47,12 @@ namespace QUAVORIX.Core.DataClasses
             PrintJob = 0x6,
             Withrawal = 0x7,
             PresenceControl = 0x8,
-            DrawerCount = 0xa
+            DrawerCount = 0xa,
+            PageprintPrinter = 11,
+            Invoice = ReceiptOrIvoice,
+            Receipt = ReceiptOrIvoice,
+            Receipt_invoice = ReceiptOrIvoice,
+            Ticket = Bill
         }
     }
 }

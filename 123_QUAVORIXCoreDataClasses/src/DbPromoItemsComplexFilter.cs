@@ -124,6 +124,8 @@ namespace QUAVORIX.Core.DataClasses
             ArticleGroups = 0x1,
             CustomAttributes = 0x2,
             AbcGroups = 0x3,
+            ABFullSelection = 4,
+            ABGroupFilter = AbcGroups,
         }
     }
 }

@@ -22,7 +22,10 @@ namespace QUAVORIX.Core.DataClasses
         {
             Automatic = 1,
             Manual = 2,
-            Barcode = 3
+            Barcode = 3,
+            OnlineMode = 4,
+            VariableBarcode = 5,
+            WithForce = 6
         }
 
         [SerializationMap("DbPromotion+BarcodeDiscountTypes-a65d88c7-25e9-4600-a749-c2d97d684f84")]
@@ -51,7 +54,14 @@ namespace QUAVORIX.Core.DataClasses
             QRcode = 1,
             EAN13 = 2,
             ITF14 = 3,
-            CODE39 = 4
+            CODE39 = 4,
+            CASH = 5,
+            GS1 = 6,
+            PERCENTAGE = 7,
+            STANDARD = 8,
+            VOUCHER = 9,
+            WHITELIST = 10,
+            None = NoCode
         }
 
         /// <summary>

@@ -29,7 +29,26 @@ namespace QUAVORIX.Core.DataClasses
             /// Set well apart from the numbered actions. DbPromotion.IsGenerateMenuPromotion looks
             /// for it.
             /// </summary>
-            CreateMenu = 999
+            CreateMenu = 999,
+            Bonus = 1000,
+            DecreaseTotalPrice = 1001,
+            DecreaseTotalPriceTax = 1002,
+            DonateArticle1 = 1003,
+            DonateArticle2 = 1004,
+            DonateMoney = 1005,
+            Fixed = 1006,
+            FixedDiscount = 1007,
+            GiveAmountDiscountInPoints = 1008,
+            GiveAmountFromPoints = 1009,
+            GiveAmountPoints = 1010,
+            GiveArticlePoints = 1011,
+            MenuGeneration = 1012,
+            NumberOneFreePerTrans = 1013,
+            NumberOneFreePerTransFromPool = 1014,
+            Percent = 1015,
+            PercentDiscount = 1016,
+            PriceReduction = 1017,
+            ReductionPercentage = 1018
         }
 
         [DbField("ID")]

@@ -21,7 +21,9 @@ namespace QUAVORIX.Core.DataClasses
             /// </summary>
             UseDefault = 1,
             VATFree = 2,
-            NotVATFree = 3
+            NotVATFree = 3,
+            NoVat = VATFree,
+            WithVat = NotVATFree
         }
 
         [DbField("id")]

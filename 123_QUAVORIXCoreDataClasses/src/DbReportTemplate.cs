@@ -40,7 +40,15 @@ namespace QUAVORIX.Core.DataClasses
 			/// <summary>
 			/// Only for saving in journals
 			/// </summary>
-			OnlyJournal = 2
+			OnlyJournal = 2,
+			Archive = 3,
+			AutomaticPrint = 4,
+			NeverPrint = 5,
+			Prompt = 6,
+			Preview = ShowPreview,
+			PrintPreview = ShowPreview,
+			PrintOnly = Print,
+			NoPrinting = NeverPrint
 		}
        /// <summary>
        /// Report starting date
@@ -63,7 +71,11 @@ namespace QUAVORIX.Core.DataClasses
 		   /// <summary>
 		   /// Data from bookkeeping date
 		   /// </summary>
-		   BookkeepingDate = 4           
+		   BookkeepingDate = 4,           
+		   LastPrimaryAndSecondaryShif = 5,
+		   LastReport = 6,
+		   LastReportZ = 7,
+		   LastSecondaryAndPrimaryShif = 8
        }		
 
 		/// 

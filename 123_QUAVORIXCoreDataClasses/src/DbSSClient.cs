@@ -23,7 +23,9 @@ namespace QUAVORIX.Core.DataClasses
             NotRegistered = 0,
             RegisterWithOTP = 1,
             RegisterAuto = 2,
-            Registered = 3
+            Registered = 3,
+            Registration = 4,
+            None = NotRegistered
         }
 
         [DbField("id")]

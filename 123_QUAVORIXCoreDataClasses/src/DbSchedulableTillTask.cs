@@ -35,7 +35,15 @@ namespace QUAVORIX.Core.DataClasses
       		SendTransToDb						= 7,
       		ForceDailyClosing					= 8,
       		CopyTracesToDB						= 9,
-			ForceDailyClosingWithCurrentShift		= 10         	
+			ForceDailyClosingWithCurrentShift		= 10,         	
+			ConnectAndSendJournals = 11,
+			HoldTransaction = 12,
+			HoldTransactionAndShutdown = 13,
+			TerminateTransaction = 14,
+			DisconnectFromServer = DisconnectFromDB,
+			SendJournals = CopyJournalsToDB,
+			SendTrace = CopyTracesToDB,
+			DownloadSnapshot = ReloadLocalDB
       }
 
       /// 

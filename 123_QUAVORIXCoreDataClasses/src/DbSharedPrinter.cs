@@ -64,6 +64,7 @@ namespace QUAVORIX.Core.DataClasses
             /// <remarks/>
             [Trl_T("Networked Epson FP90III")]
             Plugin_EpsonFP90III_dll=101,
+            System = 102,
 		}
 
 		/// 

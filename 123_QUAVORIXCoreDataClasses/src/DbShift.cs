@@ -20,7 +20,21 @@ namespace QUAVORIX.Core.DataClasses
         public enum ShiftLevel
         {
             Primary = 1,
-            Secondary = 2 //useful for closing data read by std event reports
+            Secondary = 2, //useful for closing data read by std event reports
+            Cashpoint = 3,
+            Close = 4,
+            Final = 5,
+            Operator = 6,
+            Personal = 7,
+            Reopening = 8,
+            SHIFT = 9,
+            Total = 10,
+            PrimaryShift = Primary,
+            Primaria = Primary,
+            PrimaryClosing = Primary,
+            SecondaryShift = Secondary,
+            Secondaria = Secondary,
+            SecondaryClosing = Secondary
         }
 
         [SerializationMap("DbShift+ClosingType-a41eb8e2-1802-4027-a157-c6d38114fd0d")]
@@ -31,7 +45,25 @@ namespace QUAVORIX.Core.DataClasses
             ByTill,
             ByTillOperator,
             ByOperator,
-            ByTill24Hours
+            ByTill24Hours,
+            Dependent = 5,
+            ForceOperatorShiftClose = 6,
+            ForceTillShiftClose = 7,
+            GlobalManager = 8,
+            None = 9,
+            OC = 10,
+            OperatorShiftClose = 11,
+            StandardOperatorShop = 12,
+            StandardOperatorTill = 13,
+            StandardShop = 14,
+            StandardTill = 15,
+            Temp = 16,
+            TillShiftClose = 17,
+            secondaryClosing = 18,
+            Daily = EndOfDay,
+            Till = ByTill,
+            Operator = ByOperator,
+            Both = ByTillOperator
         };
 
         [SerializationMap("DbShift+MergeShiftResult-952f356f-d298-4a36-b415-240969dfde63")]

@@ -45,7 +45,19 @@ namespace QUAVORIX.Core.DataClasses
             CalculateOnNet,
             CalculateOnGross,
             FixedSupplement,
-            VariableSupplement
+            VariableSupplement,
+            Alcoholic = 5,
+            EmbeddedServiceInHTSC = 6,
+            ExtraHTSC = 7,
+            Normal = 8,
+            Service = 9,
+            ServiceAmount = 10,
+            ServiceAmountEditable = 11,
+            SupplementArticle = 12,
+            SupplementArticleFlatPercentX = 13,
+            Tip = 14,
+            absoluteAmount = 15,
+            percent = 16
         }
 
         /// <summary>
@@ -57,7 +69,11 @@ namespace QUAVORIX.Core.DataClasses
         public enum PrepayArticleModes : int
         {
             EqualAndBelowVAT = 0,
-            WithException = 1
+            WithException = 1,
+            ApplyExemptedArticleVat = 2,
+            FollowShopVATIfBelowLimit = 3,
+            ForAllExceptFree = 4,
+            ForPayable = 5
         }
 
         /// <summary>
@@ -83,7 +99,18 @@ namespace QUAVORIX.Core.DataClasses
             /// Like the OnlyAdded mode, but the operator is allowed to select the mode, to allow
             /// a choice between faster counting of integral amounts and more precise decimal numbers.
             /// </summary>
-            Choose = 2
+            Choose = 2,
+            Coins = 3,
+            DirectTotal = 4,
+            NOTES = 5,
+            NOTES_PLUS_TOTAL = 6,
+            Notes = 7,
+            OnlyNotesAndCoins = 8,
+            TOTAL = 9,
+            OnlyDetailed = Detailed,
+            OnlyFixedAmount = OnlyAdded,
+            DetailedOrFixedAmount = Choose,
+            Select = Choose
         }
         #endregion
 

@@ -27,7 +27,8 @@ namespace QUAVORIX.Core.DataClasses
             CreditCard = 3,
             Voucher = 4,
             Global = 9,
-            Currency = 10
+            Currency = 10,
+            GlobalCash = 11
         }
         #endregion
 

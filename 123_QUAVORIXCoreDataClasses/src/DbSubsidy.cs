@@ -10,12 +10,12 @@ namespace QUAVORIX.Core.DataClasses
         /// The numeric values are what is stored in subsidy_type, so existing values must not
         /// change.
         /// </summary>
-        public enum Types { Meal = 1, Value = 2, Guest = 3, ScaledValue = 4, Seasonal = 5 }
+        public enum Types { Meal = 1, Value = 2, Guest = 3, ScaledValue = 4, Seasonal = 5, CouponBalance = 6, SubsidyPassages = 7, SubsidyPassagesTotalPrice = 8, SubsidyScalablePassages = 9, SubsidyScalablePassagesPeriod = 10, Unlimited = 11, UnlimitedNoPrepay = 12 }
         /// <summary>
         /// Stored in scaling_period and check_period, so existing numeric values must not change.
         /// UserDefined uses SeasonStartDay and SeasonEndDay.
         /// </summary>
-        public enum ScalingPeriod { Transaction = 0, Day = 1, Week = 2, Month = 3, Quarter = 4, Semester = 5, Year = 6, UserDefined = 7 };
+        public enum ScalingPeriod { Transaction = 0, Day = 1, Week = 2, Month = 3, Quarter = 4, Semester = 5, Year = 6, UserDefined = 7, NONE = 8, Unlimited = 9, Lifetime = 10, DAY = Day, WEEK = Week, MONTH = Month };
 
         [DbField("id")]
         public int ID;

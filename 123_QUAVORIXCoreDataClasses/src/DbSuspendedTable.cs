@@ -128,6 +128,9 @@ namespace QUAVORIX.Core.DataClasses
 			BillNumChanged =   1,
 			DeletedLocallyModifiedCentrally =   2,
 			DeletedCentrallyModifiedLocally =   3,
+			TABLENUMBERCHANGED = 4,
+			CLOSEDINOTHERPLACE = 5,
+			None = Ok,
 		}
 
 		/// <summary>

@@ -301,20 +301,38 @@ namespace QUAVORIX.Core.DataClasses {
 			[QUAVORIX.Translation.Trl_TAttribute("Venezuela")] VE = 862,
 			
 			[QUAVORIX.Translation.Trl_TAttribute("Other")] Other = 0,
-			[QUAVORIX.Translation.Trl_TAttribute("Default")] Default = -1
+			[QUAVORIX.Translation.Trl_TAttribute("Default")] Default = -1,
+			France = FR,
+			Canada = CA,
+			Sweden = SE,
+			Thailand = TH,
+			Finland = FI,
+			CountryCode_756 = CH,
+			BELGIUM_380 = BE,
+			None = Other,
+			UNKNOWN = Other,
+			INVALID = Default
 		}
 		
 		[QUAVORIX.Serialization.XMLs.SerializationMapAttribute("DbSystemParameters+TimeFormats-56d9f1e4-4e24-44f7-9929-652c2ca2d900"), QUAVORIX.Serialization.XMLs.SerializationCompatibilityMapAttribute("QUAVORIX.FrontEnd.DataClasses.DbSystemParameters+TimeFormats")] 		public enum TimeFormats {
 			DoNotChange = 0,
 			_24Hours = 1,
-			_AMPM = 2
+			_AMPM = 2,
+			NONE = DoNotChange,
+			OFTDAY_12_HOUR = _AMPM,
+			h12 = _AMPM
 		}
 		
 		[QUAVORIX.Serialization.XMLs.SerializationMapAttribute("DbSystemParameters+DateFormats-663df8a7-d4a5-4938-a154-1fcc2dffdbb7"), QUAVORIX.Serialization.XMLs.SerializationCompatibilityMapAttribute("QUAVORIX.FrontEnd.DataClasses.DbSystemParameters+DateFormats")] 		public enum DateFormats {
 			DoNotChange = 0,
 			ddMMyyyy = 1,
 			MMddyyyy = 2,
-			yyyyMMdd = 3
+			yyyyMMdd = 3,
+			NONE = DoNotChange,
+			MMDDYYYY = MMddyyyy,
+			YYYYMMDD = yyyyMMdd,
+			French = ddMMyyyy,
+			German = ddMMyyyy
 		}
 		#endregion
 		public List<DbDiscount> DiscountsOnNet = new List<DbDiscount>();

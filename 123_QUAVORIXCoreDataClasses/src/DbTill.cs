@@ -212,6 +212,47 @@ namespace QUAVORIX.Core.DataClasses
             [Trl_T("Virtual till"        )]   VirtualTill         = 11,
             [Trl_T("Card info terminal"  )]   CardInfoTerminal    = 12,
             [Trl_T("Self Ordering"       )]   SelfOrdering        = 13,
+            AVAddToSales = 14,
+            Advisor = 15,
+            B2C = 16,
+            Bar = 17,
+            Comfort = 18,
+            CreditSales = 19,
+            DebitSales = 20,
+            ESC_POS_Printer_Touch = 21,
+            FastFood = 22,
+            FastTerminal = 23,
+            Floating = 24,
+            FloatingAdvanced = 25,
+            Frontend = 26,
+            Handheld_Old = 27,
+            Kds = 28,
+            MobileTakeAway = 29,
+            MobileWirelessClerk = 30,
+            OnlineBackoffice = 31,
+            OnlineMaster = 32,
+            OrderTaking = 33,
+            POC = 34,
+            POS_Old = 35,
+            RestApiClient = 36,
+            Review = 37,
+            Server = 38,
+            ShopTablet = 39,
+            SmartScreen = 40,
+            SplitBonprint = 41,
+            Splitter = 42,
+            TableOrdering = 43,
+            Terminal = 44,
+            TillSelfCheckout = 45,
+            TouchPad = 46,
+            WaiterMobile = 47,
+            POS = TouchScreen,
+            Touch = TouchScreen,
+            Handheld = PocketPC,
+            PocketPos = PocketPC,
+            KitchenMonitor = Monitor,
+            InfoTerminal = CardInfoTerminal,
+            Virtual = VirtualTill,
         }
 
 
@@ -224,7 +265,10 @@ namespace QUAVORIX.Core.DataClasses
         {
             Never = 0,
             Always = 1,
-            OnTableSelection = 2
+            OnTableSelection = 2,
+            No = Never,
+            NoAsk = Never,
+            EveryTime = Always
         }
 
 
@@ -244,7 +288,10 @@ namespace QUAVORIX.Core.DataClasses
         {
             OnStartup         = 0,
             AfterLogin        = 1,
-            AfterTransaction  = 2
+            AfterTransaction  = 2,
+            AUWFarLayerAtLogin = 3,
+            AUWFarLayerReturn = 4,
+            ToWeekday = 5
         }
 
 
@@ -257,7 +304,9 @@ namespace QUAVORIX.Core.DataClasses
             /// DbTill sets 1 instead.
             /// </summary>
             BookkeepingDateChangeOrLastAvailableNumberReached     = 0,
-            LastAvailableNumberReached                            = 1
+            LastAvailableNumberReached                            = 1,
+            DoNotRestart = 2,
+            No = 3
         }
 
 
@@ -280,7 +329,14 @@ namespace QUAVORIX.Core.DataClasses
             /// </summary>
             CodeAndPassword      = 0,
             FastLogin            = 1,
-            FastLoginAndPassword = 2
+            FastLoginAndPassword = 2,
+            WithPassword = 3,
+            WithoutPassword = 4,
+            Keyboard = 5,
+            No = 6,
+            None = 7,
+            OFF = 8,
+            FastLoginWithoutPassword = FastLogin
         }
 
 

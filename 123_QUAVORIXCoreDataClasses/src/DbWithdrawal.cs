@@ -19,7 +19,12 @@ namespace QUAVORIX.Core.DataClasses
 			[Trl_T("Withdrawal only")]
 			WithdrawalOnly = 2,
 			[Trl_T("Deposit only")]
-			DepositOnly = 3
+			DepositOnly = 3,
+			All = WithdrawalDeposit,
+			Withdrawal = WithdrawalOnly,
+			Deposit = DepositOnly,
+			WithdrawalTransaction = WithdrawalOnly,
+			DepositTransaction = DepositOnly
 		}
 
 		[DbField("id")]

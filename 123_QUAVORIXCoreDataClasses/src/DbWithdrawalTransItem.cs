@@ -22,7 +22,10 @@ namespace QUAVORIX.Core.DataClasses
 			Vouchers = 4,
 			Cheques = 5,
 			Debitors = 6,
-			Currencies = 8
+			Currencies = 8,
+			Other = 9,
+			Cash = NotesCoins,
+			Currency = Currencies
 		}
 		[DbField("id")]
 		public int ID;

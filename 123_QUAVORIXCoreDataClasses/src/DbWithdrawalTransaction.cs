@@ -20,7 +20,11 @@ namespace QUAVORIX.Core.DataClasses
 		public enum Types 
 		{
 			Withdrawal = 1,
-			Deposit = 2
+			Deposit = 2,
+			Change = 3,
+			withdrawal = Withdrawal,
+			WithdrawalTransaction = Withdrawal,
+			DepositTransaction = Deposit
 		}
 		[DbField("id")]
 		public int ID;

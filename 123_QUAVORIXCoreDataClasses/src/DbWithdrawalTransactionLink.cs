@@ -23,7 +23,10 @@ namespace QUAVORIX.Core.DataClasses
 		public enum StornoTypes
 		{
 			StornoParent,
-			StornoChild
+			StornoChild,
+			NotStorno,
+			Original = StornoParent,
+			Storno = StornoChild
 		}
 		/// <summary>
 		/// Not mapped to a column, so this value lives only in the serialized form.

@@ -83,6 +83,11 @@ namespace QUAVORIX.Core.DataClasses
             PrepaymentBonus,
             [Trl_T("Discount applied as a subsidy settlement")]
             SubsidySettlement,
+            Contract,
+            DiscountBonus,
+            ECR,
+            Item,
+            Subsidy = SubsidySettlement,
         }
 
         public DiscountValue()

@@ -77,6 +77,12 @@ namespace QUAVORIX.Core.DataClasses
     /// </summary>
     [Trl_T("Proportional")]
     Proportional,
+    BothPrepaymentAndVATRulesEnabled,
+    PrepaymentVatRulesOnly,
+    VatPrepaymentRulesOnly,
+    PaymentDefinedVAT,
+    HighestAmount = Higher,
+    LeastAmount = Lower,
   }
 
   /// <summary>
@@ -120,6 +126,12 @@ namespace QUAVORIX.Core.DataClasses
     AsVoucherBalance = 2,
     [Trl_T("Ask For Behaviour")]
     Ask = 3,
+    AsRecharge = 4,
+    AsVatException = 5,
+    AlwaysFromCard = 6,
+    AlwaysFromUser = 7,
+    AsVoucher = AsVoucherBalance,
+    FromCardOrUser = Ask,
   }
 
   /// <summary>
@@ -132,6 +144,8 @@ namespace QUAVORIX.Core.DataClasses
     NotDefined = 0,
     Leading = 1,
     Trailing = 2,
+    Undefined = NotDefined,
+    AFTER = Trailing,
   }
 
   /// <summary>
@@ -245,6 +259,17 @@ namespace QUAVORIX.Core.DataClasses
     /// </summary>
     [Trl_T("From Monday to Sunday")]
     Everyday = 10,
+    FromFridayToSunday = 11,
+    INVALID = 12,
+    FIRST_THURSDAY = 13,
+    SECOND_THURSDAY = 14,
+    ECM = 15,
+    CWTD = 16,
+    SAT = Saturday,
+    SUN = Sunday,
+    EveryDay = Everyday,
+    ED = Everyday,
+    FromMondayToFriday = MondayToFriday,
   }
 
   /// <summary>
@@ -297,7 +322,12 @@ namespace QUAVORIX.Core.DataClasses
     /// <summary>
     /// Group family D
     /// </summary>
-    D = 4
+    D = 4,
+    None = NotSpecified,
+    GroupA = A,
+    GroupB = B,
+    GroupC = C,
+    GroupD = D
   }
 
   /// <summary>
@@ -384,7 +414,12 @@ namespace QUAVORIX.Core.DataClasses
     /// Print the caller text where the article is
     /// </summary>
     [Trl_T("Print only the course callers.")]
-    PrintOnlyCaller = 4
+    PrintOnlyCaller = 4,
+    Direct = 5,
+    Printjob = 6,
+    NoPrintout = DoNotPrint,
+    CallerGroup = PrintOnlyCaller,
+    Normal = CutAtEnd
   }
 
   /// <summary>
@@ -593,7 +628,8 @@ namespace QUAVORIX.Core.DataClasses
     Undefined = 0,
     Fit = 1,
     Stretch = 2,
-    Crop = 3
+    Crop = 3,
+    Automatic = 4
   }
   #endregion
 
@@ -664,6 +700,23 @@ namespace QUAVORIX.Core.DataClasses
     /// </summary>
     [Trl_T("Pre And Post collected VAT")]
     PreAndPostCollectedVAT = 3, // mask with 0x3
+    CASH = 0x4,
+    VOUCHER = 0x8,
+    SVT = 0x10,
+    EnterListOnly = 0x20,
+    AlsoEnterNumber = 0x40,
+    IncludeVat = 0x80,
+    RechargeToPurchases = 0x100,
+    OnlyCash = 0x200,
+    Accumulated = 0x400,
+    Undefined = 0x800,
+    Unknown = 0x1000,
+    Recharge = 0x2000,
+    None = NotAvailable,
+    NoPrepayment = NotAvailable,
+    NotPrepay = NotAvailable,
+    Precollected = PreCollectedVAT,
+    Postcollected = PostCollectedVAT,
   }
 
   /// <summary>
@@ -691,7 +744,10 @@ namespace QUAVORIX.Core.DataClasses
     /// <summary>
     /// Join print job and notify whole menu, no just the label content article (now makes sense, if article is not menu) - VERY UNUSAL CASE
     /// </summary>
-    NotifyWholeMenu = 3
+    NotifyWholeMenu = 3,
+    AllPrintjobs = 4,
+    SelectedItem = 5,
+    Off = NoJoin
   }
 
   /// <summary>
@@ -732,7 +788,16 @@ namespace QUAVORIX.Core.DataClasses
     [Description("medium")]
     Medium = 0x0A,
     [Description("small")]
-    Small = 0x14
+    Small = 0x14,
+    MenuCard = 21,
+    WebShopIcon = 22,
+    WebSplashscreen = 23,
+    PreparationTimeImage = 24,
+    ICON = Small,
+    POSImage = Medium,
+    Image = Big,
+    Icon = Small,
+    Picture = Big
   }
 
   /// <summary>
@@ -747,7 +812,9 @@ namespace QUAVORIX.Core.DataClasses
     /// stored character to the enum gives the flag directly.
     /// </summary>
     Oui = 79,
-    Non = 78
+    Non = 78,
+    OUI = Oui,
+    NON = Non
   }
 
   /// <summary>
@@ -771,5 +838,8 @@ namespace QUAVORIX.Core.DataClasses
     /// Static IPV6
     /// </summary>
     StaticIPV6,
+    ClassicTCP = 4,
+    Automatic = DynamicIPV4,
+    Static = StaticIPV4,
   }
 }

@@ -99,7 +99,10 @@ namespace QUAVORIX.Core.DataClasses
             [Trl_T("Change for following items")]
             FollowingItems = 2,
             [Trl_T("Change for selected item")]
-            SelectedItem = 3
+            SelectedItem = 3,
+            Global = CurrentTransaction,
+            Item = SelectedItem,
+            NewArticle = FollowingItems
         }
         public const int KeyTaxExemption = 53;
 
@@ -123,7 +126,11 @@ namespace QUAVORIX.Core.DataClasses
             [Trl_T("Recalc for following articles")]
             FollowingItems = 3,
             [Trl_T("Recalc for current transaction except for articles without VAT")]
-            CurrentTransactionExceptArticlesWithNoVat = 4
+            CurrentTransactionExceptArticlesWithNoVat = 4,
+            GlobalAndChosenAreRecalced = CurrentTransaction,
+            JustChosenIsReCalced = SelectedItem,
+            ReCalcOnFutureArticles = FollowingItems,
+            GlobalAndChosenWithRecalcExceptWithoutVat = CurrentTransactionExceptArticlesWithNoVat
         }
         /// <summary>How a list key shows its list: Hide, Show, or ShowHide to toggle it.</summary>
         public enum ShowListMode
@@ -136,7 +143,15 @@ namespace QUAVORIX.Core.DataClasses
         {
             WithoutVoucher = 0,
             WithVoucher = 1,
-            OnCredit = 2
+            OnCredit = 2,
+            Full = 3,
+            Total = 4,
+            BonusOnly = 5,
+            OnlyVoucherBalance = 6,
+            CashOrRecharges = 7,
+            OnlyCashBalance = WithoutVoucher,
+            AllBalance = WithVoucher,
+            Credit = OnCredit
         }
         public const int KeyPrepayment                 = 51;
         public const int KeyForceIdentificationOnly    = 52;
@@ -301,7 +316,13 @@ namespace QUAVORIX.Core.DataClasses
         {
             Simple = 0,
             LockOriginal = 1,
-            OverrideManualAndLock = 2
+            OverrideManualAndLock = 2,
+            OnlyOriginal = 3,
+            OnlyDestination = 4,
+            PartialToOtherCustomer = 5,
+            PartialToSameCustomer = 6,
+            NoManualInputCard = 7,
+            StuckCard = 8
         }
         public const int FuncTransferBalance             = 132;
         public const int FuncSplitMeal                   = 133;

@@ -23,6 +23,16 @@ namespace QUAVORIX.Core.DataClasses
     /// <summary>
     /// The stored numbers must stay fixed, so new modes have to take new values.
     /// </summary>
-    Exact = 2
+    Exact = 2,
+    Default = 3,
+    Auto = 4,
+    BeginsWithOrContains = 5,
+    ExactCaseSensitive = 6,
+    Like = 7,
+    WholeWord = 8,
+    IgnoreSpecialCharacters = 9,
+    BeginsWith = Beginning,
+    Contains = Any,
+    Full = Exact
   }
 }

@@ -21,7 +21,9 @@ namespace QUAVORIX.Core.Debug
             Full = 2,
             Error = 3,
             Detail = 4,
-            Verbose = 5
+            Verbose = 5,
+            FULL = Full,
+            debug = Verbose
         }
 
         private static readonly object sync = new object();

@@ -28,7 +28,9 @@ namespace QUAVORIX.DbHelper
 			GenericError = 0,
 			DuplicatedKey = 1,
 			ForeignKeyViolation = 2,
-			ApplicationError = 3
+			ApplicationError = 3,
+			NoValue = 4,
+			DuplicateKey = DuplicatedKey
 		}
 
 		private static readonly List<string> obscuringList = new List<string>( new string[] { "PIN", "PASSCODE", "PASSWD", "PASSWORD" } ); //GL#21740

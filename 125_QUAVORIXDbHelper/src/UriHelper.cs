@@ -20,7 +20,8 @@ namespace QUAVORIX.DbHelper
             jhttps,
             jhttpc,
             jhttpsc,
-            nettcp
+            nettcp,
+            NONE = notIdentified
         }
 
         public static void NomalizeConnectionString(string connectionString, out string dbAlias, out string serverUri, out bool compressed, out int timeout)

@@ -20,6 +20,9 @@ namespace QUAVORIX.FrontEnd.Server
         /// <summary>
         /// None.
         /// </summary>
-        None
+        None,
+        CreditOnly = Credit,
+        PrepaymentOnly = Prepayment,
+        CreditAndPrepayment = Both
     }
 }

@@ -84,7 +84,8 @@ namespace QUAVORIX.FrontEnd.Server
             InvalidClientNumber,
             InvalidShopNumber,
             InvalidModuleActive,
-            GenericError
+            GenericError,
+            Valid = LicenseOK
         }
 
         [Serializable]

@@ -63,7 +63,13 @@ namespace QUAVORIX.FrontEnd.Server
         TransDeleted = 2,
         Error = 3,
         ErrorWithSignature = 4,
-        Updated = 5
+        Updated = 5,
+        NOT_INSERTED = 6,
+        NoAttempt = 7,
+        SKIPPED_DUPLICATED_RECORDS = Duplicated,
+        DB_EXCEPTION = Error,
+        SignatureError = ErrorWithSignature,
+        Failed = Error
     }
 
     /// <summary>
@@ -77,7 +83,12 @@ namespace QUAVORIX.FrontEnd.Server
         NoGracePeriod,
         SignatureNotFound,
         SignatureNotValid,
-        Exception
+        Exception,
+        TillRegistrationRequiredOnDB,
+        TillNotRegistered = TillIsNotRegistered,
+        TransDataSignatureMissing = SignatureNotFound,
+        TransDataSignatureVerificationFailed = SignatureNotValid,
+        SignVerifyException = Exception
     }
 
     enum TransactionProcessingStatus

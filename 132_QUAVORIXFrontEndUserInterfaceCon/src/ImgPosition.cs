@@ -11,6 +11,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         Right,
         CenterResized,
         Center,
-        ImgHidden
+        ImgHidden,
+        Background,
+        TopLeft,
+        TopCenter,
+        UpperBreadButton,
+        CenterMiddleExtended,
+        CenterLeftExtended,
+        ImgCenter = Center,
+        MIDDLE = Center
     }
 }

@@ -2090,7 +2090,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             LinearAqua,
             ImageOnly,
             Flat,
-            Solid
+            Solid,
+            KeepIconSize,
+            FillFromColor0ToColor1 = Linear,
+            FillColor = Solid
         }
 
         private class SkinData

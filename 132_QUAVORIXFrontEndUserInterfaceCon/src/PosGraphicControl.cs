@@ -591,6 +591,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             Circle,
             Arrow,
             Line,
+            Square = Rectangle,
         }
 
         public enum LineDirections

@@ -78,7 +78,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         {
             None,
             Square,
-            Rounded
+            Rounded,
+            BorderTopOnly,
+            BorderAllAround = Square
         }
 
         public class FileDistributionList : List<DistributionFileItem>

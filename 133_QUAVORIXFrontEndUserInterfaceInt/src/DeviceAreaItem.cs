@@ -6,7 +6,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
 		Ok,
 		Warning,
 		Error,
-		Disabled
+		Disabled,
+		Ready = Ok
 	}
 	public enum DeviceAreaItemTypes {
 		Printer,

@@ -6,7 +6,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
 		Top,
 		Bottom,
 		Left,
-		Right
+		Right,
+		TopLeft,
+		Center,
+		tpTopLeft = TopLeft
 	};
 
 	public enum InfoPanelImagePositions {
@@ -52,7 +55,12 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
 		SubtotalWithoutTax,
 		SoftwareVersion,
 		CustomPluginInfo,
-		TableOwner
+		TableOwner,
+		ArticleCustomerInfo,
+		ArticleDisplay,
+		ArticleNotInAutoOrderNotices,
+		OrderMenuName,
+		Text = FixedText
 	}
 	/// <summary>
 	/// Which part of a selected item is shown in SelectedArticleInfo part of infopanel

@@ -12,6 +12,7 @@ namespace QUAVORIX.GraphicsHelper
         UPCA,
         Interleaved2of5,
         QR,
-        PDF417
+        PDF417,
+        QRCode = QR
     }
 }

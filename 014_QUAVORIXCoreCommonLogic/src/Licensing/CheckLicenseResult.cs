@@ -20,6 +20,18 @@ namespace QUAVORIX.Core.CommonLogic.Licensing
         DemoLicenseInvalid = 15,
         InfoTerminalNumberTooHigh,
         FailedFranchiseeNumber,
-        LicenseDisabled
+        LicenseDisabled,
+        ConnectToLicenseServerError = 19,
+        InternalLicenseRequiresLicenseServerConnection = 20,
+        InvalidLicense = 21,
+        ModuleNotLicensed = 22,
+        Z_MenuNotAvailable = 23,
+        Invalid = 24,
+        Success = LicenseOK,
+        Expired = LicenseExpired,
+        InvalidFrontEndNumber = FENumberTooHigh,
+        InvalidVendingNumber = VMNumberTooHigh,
+        InvalidCashLoaderNumber = LoaderNumberTooHigh,
+        InvalidWirelessNumber = WirelessNumberTooHigh
     }
 }

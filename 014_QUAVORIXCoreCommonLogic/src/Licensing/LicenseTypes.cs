@@ -9,6 +9,11 @@ namespace QUAVORIX.Core.CommonLogic.Licensing
         Internal = 1,
         Demo = 2,
         None = 3,
-        MultiCountry = 4
+        MultiCountry = 4,
+        LicenseNotFound = 5,
+        Invalid = 6,
+        InternalLicense = Internal,
+        DemoLicense = Demo,
+        NoLicense = None
     }
 }

@@ -297,7 +297,10 @@ namespace QUAVORIX.FrontEnd.Server.FileDistributionManager
             /// <summary>
             /// File doesn't exits.
             /// </summary>
-            FileMissing
+            FileMissing,
+            Ok = OK,
+            NotFound = FileMissing,
+            Neg_None = OK
         }
 
         /// <summary>
@@ -328,7 +331,13 @@ namespace QUAVORIX.FrontEnd.Server.FileDistributionManager
             /// <summary>
             /// Worng chunk size.
             /// </summary>
-            ChunkErrorWrongSize
+            ChunkErrorWrongSize,
+            Neg_ClientAlreadyConnected,
+            Neg_WrongClientId,
+            Neg_None = OK,
+            Neg_LocalFileNonExistent = LocalFileNotExists,
+            Neg_LocalFileUnreadable = LocalFileReadError,
+            Neg_InternalTransmissionFailed = GenericException
         }
     }
 }

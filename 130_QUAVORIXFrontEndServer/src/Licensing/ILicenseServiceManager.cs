@@ -34,6 +34,19 @@ namespace QUAVORIX.FrontEnd.Server.Licensing
         LicenseInvalidSignature = 10,
         LicenseLicenseDataNotOk = 11,
         LicenseNoOperation = 12,
+        NA = 13,
+        GenericError = 14,
+        ImportDataException = 15,
+        LicenseNotFound = 16,
+        InvalidCredentials = UserNotFound,
+        NotAuthorized = UserNotAuthorized,
+        AdminCannotContactServer = NoAccessToServerService,
+        ServerCannotContactLicenseServer = NoAccessToLicenseServer,
+        ServerDatabaseNotFound = DbAliasNotFound,
+        ExceptionOnServer = ExceptionOnServerService,
+        CodeCNotValid = LicenseInvalidCodeC,
+        LicenseSignatureNotValid = LicenseInvalidSignature,
+        LicenseNotUpdated = LicenseNoOperation,
     }
 
     public enum ChangePassOnAuthenticationServerOperationResult

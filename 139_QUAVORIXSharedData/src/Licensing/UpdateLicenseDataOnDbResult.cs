@@ -15,5 +15,8 @@ namespace QUAVORIX.SharedData.Licensing
         InvalidSignature = 4,
         InvalidCodeC = 8,
         NoAccessToServer = 16,
+        Success = Saved,
+        SignatureNotValid = InvalidSignature,
+        CodeCNotValid = InvalidCodeC,
     }
 }
