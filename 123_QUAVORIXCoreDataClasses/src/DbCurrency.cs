@@ -18,6 +18,8 @@ namespace QUAVORIX.Core.DataClasses
     public int PaymentID;
     [DbField("round_factor")]
     public decimal RoundFactor;
+    [DbField("rounding_method")]
+    public Util.RoundingMethod RoundingMethod = Util.RoundingMethod.Mathematical;
     [DbField("decimals")]
     public int Decimals;
     [DbField("print_on_bill")]

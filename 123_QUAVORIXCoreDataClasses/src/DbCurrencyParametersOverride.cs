@@ -1,3 +1,5 @@
+using QUAVORIX.Utilities;
+
 namespace QUAVORIX.Core.DataClasses
 {
   /// <summary>
@@ -19,6 +21,19 @@ namespace QUAVORIX.Core.DataClasses
     public bool ChangeGiven;
     [DbField("use_second_drawer")]
     public bool UseSecondDrawer;
+    [DbField("region_id", Nullable = true)]
+    public string RegionID;
+    /// <summary>
+    /// The nullable fields replace the currency's value only when set.
+    /// </summary>
+    [DbField("round_factor", Nullable = true, NullValue = null)]
+    public decimal? RoundFactor;
+    [DbField("rounding_method", Nullable = true, NullValue = null)]
+    public Util.RoundingMethod? RoundingMethod;
+    [DbField("decimals", Nullable = true, NullValue = null)]
+    public int? Decimals;
+    [DbField("payment_id", Nullable = true, NullValue = null)]
+    public int? PaymentID;
   }
 
 }

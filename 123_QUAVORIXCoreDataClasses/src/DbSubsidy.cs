@@ -110,7 +110,64 @@ namespace QUAVORIX.Core.DataClasses
         private DateTime activationBookkeepingDate;
         private int validityStartTime;
         private int validityEndTime;
+        private bool passagesUnlimited;
+
+        /// <summary>
+        /// Code and description together, as the messages show the subsidy.
+        /// </summary>
+        public string CodeDescription
+        {
+            get { return Code + " - " + Description; }
+        }
+        /// <summary>
+        /// The discount that settles the subsidy (discount_id).
+        /// </summary>
+        public int SettleDiscountId
+        {
+            get { return DiscountID; }
+        }
+        /// <summary>
+        /// The bookkeeping date the subsidy was activated on (see SetValidity).
+        /// </summary>
+        public DateTime ActivationDate
+        {
+            get { return activationBookkeepingDate; }
+        }
+        /// <summary>
+        /// False once a validity without passages removed the limit.
+        /// </summary>
+        public bool ArePassagesLimited
+        {
+            get { return !passagesUnlimited; }
+        }
         #endregion
+
+        /// <summary>
+        /// A null number removes the passage limit (MaxPassagesNumber back to 0); a null amount
+        /// leaves MaxAmount as it is.
+        /// </summary>
+        public void SetPassagesLimit(int? maxPassagesNumber, decimal? maxAmount)
+        {
+            passagesUnlimited = !maxPassagesNumber.HasValue;
+            MaxPassagesNumber = maxPassagesNumber ?? 0;
+            if (maxAmount.HasValue)
+                MaxAmount = maxAmount.Value;
+        }
+        /// <summary>
+        /// Adds the passages of one more validity to the limit, while there is one.
+        /// </summary>
+        public void AccountForPassages(int passages)
+        {
+            if (!passagesUnlimited)
+                MaxPassagesNumber += passages;
+        }
+        /// <summary>
+        /// The bookkeeping date stands for the solar date too.
+        /// </summary>
+        public void SetValidity(DateTime bookkeepingDate, int fromMinute, int toMinute)
+        {
+            SetValidity(bookkeepingDate, bookkeepingDate, fromMinute, toMinute);
+        }
 
         /// <summary>
         /// Only the date parts of the two dates are kept. The minutes count from midnight and feed
@@ -142,6 +199,13 @@ namespace QUAVORIX.Core.DataClasses
                 return returnValue.AddMinutes(this.validityStartTime);
             }
         }
+        public DateTime CurrentPeriodEndDate
+        {
+            get
+            {
+                return this.ScalingPeriodEnd(validityStartTime <= validityEndTime ? activationSolarDate : activationBookkeepingDate).Date;
+            }
+        }
         public DateTime CurrentPeriodStartDate
         {
             get
@@ -168,6 +232,14 @@ namespace QUAVORIX.Core.DataClasses
         /// Determines Scaling Period Start Date
         /// </summary>
         /// <param name="activationBookkepingDate">Sales date - Cash registrar of activation</param>
+        public DateTime ScalingPeriodStart()
+        {
+            return ScalingPeriodStart(activationBookkeepingDate);
+        }
+        public DateTime ScalingPeriodEnd()
+        {
+            return ScalingPeriodEnd(activationBookkeepingDate);
+        }
         public DateTime ScalingPeriodStart(DateTime activationBookkepingDate)
         {
             return ScalingPeriodStart(activationBookkepingDate, this.ScaledPeriod, this.SeasonStartDay, this.SeasonEndDay);

@@ -844,7 +844,7 @@ namespace QUAVORIX.DbHelper
 						{
 							createSql.Append("BLOB");
 						}
-						else if (type.IsEnum)
+						else if (type.IsEnum || (Nullable.GetUnderlyingType(type)?.IsEnum ?? false))
 						{
 							createSql.Append("SMALLINT");
 						}

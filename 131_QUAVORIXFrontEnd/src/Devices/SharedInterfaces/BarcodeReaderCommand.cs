@@ -8,6 +8,17 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
         Beep,
         Disable,
         Enable,
-        BarcodeTrigger
+        BarcodeTrigger,
+        Reset,
+        CancelTrigger,
+        ResumeDecoding,
+        SuspendDecoding,
+        EnablePartialDecoding,
+        DisablePartialDecoding,
+        Start = Enable,
+        Stop = Disable,
+        EnableHardwareReader = Enable,
+        DisableHardwareReader = Disable,
+        ActivateTrigger = BarcodeTrigger
     }
 }

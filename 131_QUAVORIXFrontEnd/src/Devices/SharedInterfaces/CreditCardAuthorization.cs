@@ -62,6 +62,9 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			/// The terminal authorization is queued, waiting for online connection
 			/// </summary>
 			QueueBackgroundAuthorization = 5,
+			terminalBusy = 7,
+			error = 8,
+			AuthorizationSuccessfull = Ok,
 		}
 		/// <summary>
 		/// Type of credit card authorization
@@ -80,6 +83,10 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			/// Refund (credit) authorization
 			/// </summary>
 			Refund = 2,
+			CreditCard = 3,
+			TipRefund = 4,
+			AuthReq = Purchase,
+			Charge = Purchase,
 		}
 		/// <summary>
 		/// Get a copy of the instance

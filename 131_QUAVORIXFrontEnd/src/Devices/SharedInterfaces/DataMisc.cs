@@ -19,7 +19,11 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			RemoveItem,
 			ScaleNotResponding,
 			GenericError,
-			Abort
+			Abort,
+			ClearedReconnected,
+			Ok = WeightOk,
+			Success = WeightOk,
+			NotResponding = ScaleNotResponding
 		}
 		private readonly decimal grossWeight;
 		public decimal GrossWeight
@@ -841,7 +845,10 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 		{
 			Choose,
 			MustContinue,
-			Abort
+			Abort,
+			Ignore,
+			Unknown,
+			Default = Choose
 		}
 		public enum WriteResult
 		{
@@ -855,7 +862,21 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			ReadOnly,
 			NoAnswer,
 			CustomError,
-			BalanceOverwritten
+			BalanceOverwritten,
+			CannotVoid,
+			HasMoreWrites,
+			Ok = WriteOk,
+			Written = WriteOk,
+			Done = WriteOk,
+			NotWritten = NoOperation,
+			NoChanges = NoOperation,
+			UnknownCard = CardIsDifferent,
+			NoCard = CardNotPresent,
+			DontWrite = DoNotWriteAgain,
+			BadHandle = InvalidReaderHandle,
+			ExternalError = CustomError,
+			WriteError = GenericWriteError,
+			Fail = GenericWriteError
 		}
 
 		public CardInfo()
@@ -902,7 +923,11 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 		{
 			Deny,
 			WildCardAccepted,
-			WildCardNotAccepted
+			WildCardNotAccepted,
+			SupportedWithoutWildcard,
+			WildcardOnlyWithReader,
+			NotSupported = Deny,
+			WildcardNotSupported = WildCardNotAccepted
 		}
 
 		[FieldValueConversionMapping(typeof(bool), typeof(SpecialPrepaymentBehaviour), false, SpecialPrepaymentBehaviour.Deny)]
@@ -985,7 +1010,14 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 		public enum PrintType
 		{
 			Invoice,
-			Receipt
+			Receipt,
+			Copy,
+			ACopy,
+			DrawerCountReport,
+			LineTicket,
+			NoLogo,
+			Continous,
+			RECEIPT = Receipt
 		}
 		public decimal Total;
 		public decimal TotalTaxableAmount;
@@ -1146,7 +1178,12 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			Normal,
 			Copy,
 			Training,
-			Proforma
+			Proforma,
+			Transaction,
+			DeleteTransaction,
+			Regular = Normal,
+			ReprintSale = Copy,
+			Preprint = Proforma
 		}
 		protected FiscalUnitTransactionData()
 		{

@@ -6,6 +6,7 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
     public enum WorkingModes
     {
         FrontEnd,
-        SelfOrdering
+        SelfOrdering,
+        Client
     }
 }

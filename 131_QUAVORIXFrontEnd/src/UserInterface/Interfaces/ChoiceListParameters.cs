@@ -17,7 +17,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         public enum ButtonIconTypes
         {
             Printer,
-            Preview
+            Preview,
+            Report,
+            Print = Printer,
+            PrintButton = Printer,
+            MagnifierPlus = Preview
         }
         public delegate void ListPrintDelegate(object selectedItem, ref bool itemPrinted);
 

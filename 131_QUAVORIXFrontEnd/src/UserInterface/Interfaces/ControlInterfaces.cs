@@ -822,7 +822,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
 			/// <summary>
 			/// Question icon (shows Yes/No buttons)
 			/// </summary>
-			Question
+			Question,
+			ERROR = Error,
+			INFORMATION = Information,
+			Info = Information,
+			information = Information,
+			QUESTION = Question,
+			WARNING = Warning,
+			Exclamation = Warning
         }
 
         /// <summary>
@@ -992,6 +999,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             /// "Report" (ie calculation) of remaining cashdesk balance
             /// </summary>
             InitDrawerContents = 2,
+            DrawerCount = 3,
+            Generic = General,
+            DrawerContent = InitDrawerContents,
         }
 
         /// <summary>
@@ -1228,7 +1238,15 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             /// <summary>
             /// Prepayment and Credit card.
             /// </summary>
-            PrepaymentAndCredit
+            PrepaymentAndCredit,
+            Fidelity,
+            CreditCard,
+            Prepay = Prepayment,
+            PrepayCard = Prepayment,
+            TypePrepayment = Prepayment,
+            TypeCredit = Credit,
+            TypeIdentificator = Identification,
+            IdentificationCard = Identification
         }
         /// <summary>
         /// Card number assigned for the end user.
@@ -1932,7 +1950,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             /// <summary>
             /// Navigation key.
             /// </summary>
-            Navigation = 3
+            Navigation = 3,
+            IfAlsoDefinedPrecedentlyInRecursiveLayer = 4,
+            IncludeNeutral = 5,
+            OnlyInTransWithParameter = 6,
+            OnlyInUse = 7,
+            Required = Primary,
+            Optional = Support,
+            NotRelevant = Navigation
         }
 
         /// <summary>

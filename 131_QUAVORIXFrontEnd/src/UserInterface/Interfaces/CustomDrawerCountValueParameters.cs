@@ -14,7 +14,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         {
             Nothing,
             Warning,
-            Mandatory
+            Mandatory,
+            Recalculate,
+            ForceInput = Mandatory,
+            AskForConfirmationIfEmpty = Warning
         }
         public string FieldName;
         public string Description;

@@ -46,7 +46,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
     /// <summary>
     /// Selects which borders of a choice list cell are drawn.
     /// </summary>
-    public enum ChoiceListLineCellGrid { None, All, Right, Left, Top, Bottom, TopLeft, TopRight, TopLeftRight, TopBottom, LeftRight, BottomLeft, BottomRight }
+    public enum ChoiceListLineCellGrid { None, All, Right, Left, Top, Bottom, TopLeft, TopRight, TopLeftRight, TopBottom, LeftRight, BottomLeft, BottomRight, Medium, Font, Block, BottomAndRight, CELL_ROW, CellMarginHorizontal, Center, ClbCellLine, Empty, FullGrid, H12, H5, LeftBlock, LightGray, Medium_W64, Min, Resizable, Small_W32, TabElement, Type_generic_use, Type_name_string_customer_info, all = All, none = None }
     public delegate bool ChoiceListWithObjectResultCallback(ChoiceListParameters p, out ChoiceListResult result);
     /// <summary>
     /// Lets the caller adjust or replace the parameters before the list is shown.
@@ -78,7 +78,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
     /// Cancel means the operator made no presence change.
     /// </summary>
     public enum PresenceOperation { In, Out, Cancel }
-    public enum TableStatus { Free, OccupiedOperatorCanWork, OccupiedOperatorCannotWork }
+    public enum TableStatus { Free, OccupiedOperatorCanWork, OccupiedOperatorCannotWork, FreeBill, OtherLocked, NotPermitted, FreeTable = Free, LockedTable = OccupiedOperatorCannotWork, Operator = OccupiedOperatorCanWork, Other = OccupiedOperatorCannotWork }
     public enum ButtonIconTypes
     {
         Printer,

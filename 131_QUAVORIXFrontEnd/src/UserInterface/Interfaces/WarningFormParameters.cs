@@ -6,7 +6,12 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         {
             Information = 0,
             Warning = 1,
-            Error = 2
+            Error = 2,
+            Green = Information,
+            Orange = Warning,
+            Red = Error,
+            Attention = Warning,
+            Default = Information
         }
         public string Message;
         public Color BackColor;
