@@ -5,7 +5,7 @@ namespace QUAVORIX.Utilities
 {
 	public static class DataHelper
 	{
-		public static DataTable AlphanumSortDataTable(DataTable dataTable, string sortField) { return new SortHelper().SortDataTable(dataTable, new string[] { sortField }); }
+		public static DataTable AlphanumSortDataTable(this DataTable dataTable, string sortField) { return new SortHelper().SortDataTable(dataTable, new string[] { sortField }); }
 
 		[Obsolete("Instead of using this, you should modify the logic of the caller to work with string (alphanumeric) codes")]
 		public static int MapCodeToInteger(string code)

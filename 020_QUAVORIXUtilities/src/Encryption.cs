@@ -94,7 +94,7 @@ namespace QUAVORIX.Utilities
         /// AES-256 with a key made from the given one (a built-in key when null or empty) and a
         /// random IV; returns Base64 of IV and cipher text.
         /// </summary>
-        public static string EncryptString(string plainText, string key)
+        public static string EncryptString(this string plainText, string key = null)
         {
             byte[] iv = new byte[16];
             random.GetBytes(iv);
@@ -105,7 +105,7 @@ namespace QUAVORIX.Utilities
         /// Reverses EncryptString with the same key. On failure the error is given back in
         /// exception and the result is empty.
         /// </summary>
-        public static string DecryptString(string cipherText, out Exception exception, string key = null)
+        public static string DecryptString(this string cipherText, out Exception exception, string key = null)
         {
             exception = null;
             try

@@ -30,6 +30,12 @@ namespace QUAVORIX.Utilities
             return collection;
         }
 
+        /// <summary>string.Format with the text as the format.</summary>
+        public static string FormatWith(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
         public static string Escape(this string args)
         {
             // Doubled braces let the text pass through as a literal format string; null input
@@ -37,7 +43,7 @@ namespace QUAVORIX.Utilities
             return args.Replace("{", "{{").Replace("}", "}}");
         }
 
-        public static string NormalizePath(string directoryName)
+        public static string NormalizePath(this string directoryName)
         {
             if (directoryName == null)
                 return "";
@@ -49,7 +55,7 @@ namespace QUAVORIX.Utilities
         }
 
         //Hersteller-File Modifcation Date (auf Sekunden genau!)
-        public static DateTime GetFileTimestamp(string fullPathFileName)
+        public static DateTime GetFileTimestamp(this string fullPathFileName)
         {
             try
             {

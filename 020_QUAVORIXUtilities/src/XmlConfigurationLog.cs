@@ -14,6 +14,7 @@ namespace QUAVORIX.Utilities
         private readonly MemoryStream stream = new MemoryStream();
         private readonly XmlWriter writer;
         private string currentSection;
+        private readonly string rootName;
 
         public XmlConfigurationLog()
             : this("Configuration")
@@ -22,6 +23,7 @@ namespace QUAVORIX.Utilities
 
         public XmlConfigurationLog(string rootName)
         {
+            this.rootName = rootName;
             writer = XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true });
             writer.WriteStartElement(rootName);
         }
@@ -57,6 +59,20 @@ namespace QUAVORIX.Utilities
             public string Name;
             public string Value;
             public string AdditionalInfo;
+        }
+
+        /// <summary>
+        /// The document logged so far as text, with its open elements closed; logging can go on.
+        /// </summary>
+        public string GetString()
+        {
+            writer.Flush();
+            var text = new StringBuilder(Encoding.UTF8.GetString(stream.ToArray()));
+            if (currentSection != null)
+            {
+                text.Append("</Section>");
+            }
+            return text.Append("</" + rootName + ">").ToString();
         }
 
         public byte[] CloseAndGetArray()

@@ -43,6 +43,14 @@ namespace QUAVORIX.Core.DataClasses
         public int GroupAID;
         [DbField("apply_on_subsidized_articles")]
         public SubsidizedType discountSubsidized = SubsidizedType.AllArticles;
+        /// <summary>
+        /// Which articles the discount applies to when subsidies are there (apply_on_subsidized_articles).
+        /// </summary>
+        public SubsidizedType WithSubsidiesAppliedOn
+        {
+            get { return discountSubsidized; }
+            set { discountSubsidized = value; }
+        }
         [DbField("use_last_threshold")]
         public bool UseLastThreshold;
         [DbField("is_variable")]

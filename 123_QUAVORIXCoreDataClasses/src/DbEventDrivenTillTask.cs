@@ -49,6 +49,14 @@ namespace QUAVORIX.Core.DataClasses
             DownloadSnapshot = ReloadLocalDB,
         }
 
+        /// <summary>
+        /// Till commands stored in action_function, by their task number.
+        /// </summary>
+        public enum ActionFunction
+        {
+            TillCommand_UpdateConfiguration_DeleteLocalShifts = (int)TaskType.DeleteLocalShifts
+        }
+
         [SerializationMap("DbEventDrivenTillTask+TillEvent-4c3000fb-1fa0-44e4-9cfc-0e8cb9c07e87")]
         [SerializationCompatibilityMap("QUAVORIX.FrontEnd.DataClasses.DbEventDrivenTillTask+TillEvent")]
         public enum TillEvent

@@ -20,6 +20,12 @@ namespace QUAVORIX.Core.DataClasses
 
         [DbField("shop_id")]
         public int ShopID;
+
+        /// <summary>
+        /// Not stored: a row stands for one shop, with no additional ones unless set.
+        /// </summary>
+        public int Quantity = 1;
+        public int AdditionalQuantity;
     }
 
 }

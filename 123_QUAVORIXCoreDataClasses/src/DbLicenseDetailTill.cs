@@ -30,5 +30,11 @@ namespace QUAVORIX.Core.DataClasses
         /// </summary>
         [DbField("till_id")]
         public int TillID;
+
+        /// <summary>
+        /// Not stored: a row stands for one till, with no additional ones unless set.
+        /// </summary>
+        public int Quantity = 1;
+        public int AdditionalQuantity;
     }
 }

@@ -18,5 +18,7 @@ namespace QUAVORIX.Core.DataClasses
         public int FromSubsidyID;
         [DbField("to_subsidy_id")]
         public int ToSubsidyID;
+        [DbField("shop_id")]
+        public int ShopID;
     }
 }

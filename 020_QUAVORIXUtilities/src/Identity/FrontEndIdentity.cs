@@ -27,6 +27,11 @@ namespace QUAVORIX.Utilities.Identity
 
         public string ClientSecret => secretManager.GetSecret();
 
+        /// <summary>Codes of the shop and till this identity belongs to.</summary>
+        public string ShopCode { get; set; }
+
+        public string TillCode { get; set; }
+
         public string PublicKey => secretManager.GetPublicKey();
 
         public void ResetIdentity() => secretManager.ResetCredentials();

@@ -68,6 +68,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
         OnlineStatus = OnlineOffline,
         ConnectSendStatus = ConnectAndSend,
         TransactionArticleSelected = SelectedArticleInfo,
-        TransactionSplitInformation = SplitDivideInfo
+        TransactionSplitInformation = SplitDivideInfo,
+        BlinkTimer = 43,
+        ButtonFunction = 44,
+        ButtonParameter = 45
     }
 }

@@ -45,6 +45,9 @@ namespace QUAVORIX.FrontEnd.Server
         /// </summary>
         protected string ClientJwt;
 
+        /// <summary>Sent as client-ID when there is no identity (the till sends "shop,till").</summary>
+        public string ClientID { get; set; }
+
         public JsonObject InvokeMethod(string methodName)
         {
             return InvokeMethod(methodName, new object[0]);
@@ -97,7 +100,7 @@ namespace QUAVORIX.FrontEnd.Server
             request.Timeout = timeout * 1000;
             request.ReadWriteTimeout = timeout * 1000;
             request.ContentType = encryptor != null ? "application/x-json" : "application/json";
-            request.Headers["client-ID"] = identity != null ? identity.ClientId : Environment.MachineName;
+            request.Headers["client-ID"] = identity != null ? identity.ClientId : ClientID ?? Environment.MachineName;
             request.ContentLength = body.Length;
             using (Stream requestStream = request.GetRequestStream())
             {

@@ -1,0 +1,21 @@
+namespace QUAVORIX.Core.DataClasses
+{
+  /// <summary>
+  /// Card kinds as the customer card_type column stores them.
+  /// </summary>
+  public static class CardType
+  {
+    /// <summary>
+    /// The stored card type numbers by the card's money: DEBIT is credit, CASH prepayment,
+    /// the combined ones both (see DbCustomer.Types).
+    /// </summary>
+    public enum TypeID
+    {
+      DEBIT = (int)DbCustomer.Types.Credit,
+      CASH = (int)DbCustomer.Types.Prepayment,
+      COMB_CASH_DB = (int)DbCustomer.Types.PrepaymentAndCredit,
+      IDENT = (int)DbCustomer.Types.Identification,
+      COMB_CASH_CRE = (int)DbCustomer.Types.CreditAndPrepayment
+    }
+  }
+}
