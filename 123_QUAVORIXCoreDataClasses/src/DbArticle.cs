@@ -37,9 +37,9 @@ namespace QUAVORIX.Core.DataClasses
             NoDiscounts = 1,
             NoSupplemets = 2,
             NoDiscountsNoSupplements = 3,
-            No = 4,
-            ApplyImmediately = 5,
-            ApplyAtTransactionTotalCalc = 6
+            ApplyImmediately = 4,
+            ApplyAtTransactionTotalCalc = 5,
+            No = NoDiscountsNoSupplements
         }
 
         [SerializationMap("DbArticle+StdMeasureUnitIds-42585173-f64b-499f-9dff-f40a4fe82f38")]

@@ -240,6 +240,14 @@ namespace QUAVORIX.Core.DataClasses
         {
             return ScalingPeriodEnd(activationBookkeepingDate);
         }
+        public DateTime CheckPeriodStart()
+        {
+            return CheckPeriodStart(activationBookkeepingDate);
+        }
+        public DateTime CheckPeriodEnd()
+        {
+            return CheckPeriodEnd(activationBookkeepingDate);
+        }
         public DateTime ScalingPeriodStart(DateTime activationBookkepingDate)
         {
             return ScalingPeriodStart(activationBookkepingDate, this.ScaledPeriod, this.SeasonStartDay, this.SeasonEndDay);

@@ -108,7 +108,9 @@ namespace QUAVORIX.Core.DataClasses
     /// <summary>
     /// Allow neither discount nor supplement
     /// </summary>
-    NoDiscountsNoSupplements = 3
+    NoDiscountsNoSupplements = 3,
+    No = NoDiscountsNoSupplements,
+    NotApply = NoDiscountsNoSupplements
   }
 
   /// <summary>

@@ -8,10 +8,10 @@ namespace QUAVORIX.Messaging;
 
 public interface ITableMessagingService
 {
-    bool Ping(MSPNodeType nodeType, bool pingFirst, bool onlyCompatibleServer);
+    bool Ping(MSPNodeType nodeType, bool pingFirst = false, bool onlyCompatibleServer = true);
     string NotifyTableLock(string GUID, string additionalLockKey, DbOperator op, int? hallID = null);
     void NotifyTableUnlock(DbSuspendedTable table);
-    bool NotifyTableModification(DbSuspendedTable table, long previousTransactionCrc, bool deleted, bool forcedRescan, string destinationIpAddress, List<string> excludedIpAddresses, int timeout);
+    bool NotifyTableModification(DbSuspendedTable table, long previousTransactionCrc, bool deleted, bool forcedRescan = false, string destinationIpAddress = null, List<string> excludedIpAddresses = null, int timeout = 0);
     long? IsTablePresent(string guid);
     bool CheckTableLock(int? lockTillID, string tableGUID, int? hallID, ref TableLockedInformation lockResult);
     string RequestAllTablesData(bool getFullInformation);

@@ -67,7 +67,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         /// Only these four lists are created; CellLines and Header stay null until the caller sets
         /// them.
         /// </summary>
-        public ChoiceListParameters(string message, bool closeOnClick)
+        public ChoiceListParameters(string message, bool closeOnClick = true)
         {
             Lines = new StringCollection();
             IDs = new ArrayList();

@@ -1563,7 +1563,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         /// <param name="data">Object having meaning for the result.</param>
         /// <param name="selectable">Determines if this choice list is 
         /// selectable when the choice list is operative.</param>
-        public ChoiceListLine(object data, bool selectable)
+        public ChoiceListLine(object data, bool selectable = false)
         {
             DataObject = data;
             Selectable = selectable;
