@@ -560,6 +560,18 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         #endregion
 
         #region Buttons
+        /// <summary>
+        /// Puts the given images on the scroll and print buttons; a null image leaves the button's own.
+        /// </summary>
+        public void ForceButtonImages(Image pageUp, Image up, Image pageDown, Image down, Image printer)
+        {
+            btnPageUp.Image = pageUp ?? btnPageUp.Image;
+            btnUp.Image = up ?? btnUp.Image;
+            btnPageDown.Image = pageDown ?? btnPageDown.Image;
+            btnDown.Image = down ?? btnDown.Image;
+            btnPrint.Image = printer ?? btnPrint.Image;
+        }
+
         private void LoadImages()
         {
             btnPageUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxPageUp, PosControlResources.GetPageUP());
