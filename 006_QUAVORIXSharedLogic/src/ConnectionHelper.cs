@@ -45,6 +45,13 @@ namespace QUAVORIX.SharedLogic
         public static bool CreateFrontEndServerObject(string connectionString, out IFrontEndDbAccess frontendDbAccess, out string dbAlias)
             => CreateFrontEndServerObject(new ConnectionParameters(connectionString), null, out frontendDbAccess, out _, out dbAlias);
 
+        /// <summary>
+        /// Same as the main overload, for the till's settings (QUAVORIX.Utilities.ConnectionParameters).
+        /// </summary>
+        public static bool CreateFrontEndServerObject(QUAVORIX.Utilities.ConnectionParameters connParameter, FrontEndIdentity frontEndIdentity, out IFrontEndDbAccess frontendDbAccess, out ServerConnectionTypes connectionType, out string dbAlias)
+            => CreateFrontEndServerObject(new ConnectionParameters(connParameter.Description, connParameter.ConnectionString, connParameter.Compressed, connParameter.Encrypted, connParameter.FallbackServer, null),
+                frontEndIdentity, out frontendDbAccess, out connectionType, out dbAlias);
+
         #endregion
     }
 }

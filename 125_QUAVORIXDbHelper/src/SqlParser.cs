@@ -181,7 +181,7 @@ namespace QUAVORIX.DbHelper
             return false;
         }
 
-        public SqlParser(string[] sql) : this(string.Join("\n", sql))
+        public SqlParser(params string[] sql) : this(string.Join("\n", sql))
         {
         }
 
