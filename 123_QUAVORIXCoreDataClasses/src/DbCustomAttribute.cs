@@ -110,12 +110,12 @@ namespace QUAVORIX.Core.DataClasses
             List,
             IMAGE,
             URL,
-            Multiple_make_sense_in_articles_c_kitchen,
             TEXT = String,
             Text = String,
             Boolean = Bool,
             Whole_number = Int,
-            Decimal_number = Float
+            Decimal_number = Float,
+            Multiple_make_sense_in_articles_c_kitchen = List
         }
 
         /// <summary>

@@ -51,7 +51,6 @@ namespace QUAVORIX.Core.DataClasses
             ForceTillShiftClose = 7,
             GlobalManager = 8,
             None = 9,
-            OC = 10,
             OperatorShiftClose = 11,
             StandardOperatorShop = 12,
             StandardOperatorTill = 13,
@@ -63,7 +62,8 @@ namespace QUAVORIX.Core.DataClasses
             Daily = EndOfDay,
             Till = ByTill,
             Operator = ByOperator,
-            Both = ByTillOperator
+            Both = ByTillOperator,
+            OC = ByOperator
         };
 
         [SerializationMap("DbShift+MergeShiftResult-952f356f-d298-4a36-b415-240969dfde63")]
