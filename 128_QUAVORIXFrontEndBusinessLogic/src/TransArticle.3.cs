@@ -207,6 +207,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public int GetUsedPricelevelID(BLogic bl) => FindPrice(GetPricelevelID(bl))?.PricelevelID ?? GetPricelevelID(bl);
 
+        public decimal GetTotalPriceWithSubitems(BLogic bl) => GetTotalPrice(bl) + GetTransactionItems<TransArticle>(true).Where(a => !a.Deleted && !a.Excluded).Sum(a => a.GetTotalPrice(bl));
+
         public decimal GetTotalDiscountedPriceWithSubitems(BLogic bl) => GetTotalDiscountedPrice(bl) + GetTransactionItems<TransArticle>(true).Where(a => !a.Deleted && !a.Excluded).Sum(a => a.GetTotalDiscountedPrice(bl));
 
         /// <summary>
@@ -236,6 +238,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public decimal ValueOfRevertableQuantity = -0.0001m;
 
         public bool PartiallySplitted;
+
+        public bool GetIsIntegerQuantity(BLogic bl) => GetSafeQuantity(bl) == decimal.Truncate(GetSafeQuantity(bl));
 
         public void SetQuantityOfUnits(BLogic bl, decimal value)
         {

@@ -57,6 +57,28 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             quantity = value;
         }
 
+        /// <summary>
+        /// Only a complete menu moves part of its quantity: a whole quantity, every article with the
+        /// menu's quantity, no additions.
+        /// </summary>
+        public bool CanBePartiallySplitted(BLogic bl, decimal quantityToMove) => quantityToMove == decimal.Truncate(quantityToMove)
+            && Articles.All(a => !a.IsAddition && a.GetQuantity(bl) == quantity);
+
+        /// <summary>
+        /// Gives a complete menu and each of its articles the same whole quantity.
+        /// </summary>
+        public void ForceIntegerQuantity(BLogic bl, decimal value)
+        {
+            foreach (TransMenuItem slot in GetTransactionItems<TransMenuItem>(false))
+            {
+                foreach (TransArticle article in slot.GetTransactionItems<TransArticle>(false))
+                {
+                    article.SetQuantity(bl, value);
+                }
+            }
+            quantity = value;
+        }
+
         public decimal GetDiscountExcept(TransDiscount excluded) => this.GetDiscountedAmountExcept(excluded);
 
         /// <summary>
