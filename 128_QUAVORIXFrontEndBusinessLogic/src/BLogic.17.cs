@@ -626,8 +626,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (MSM.MultiSplitMode != MultiSplitModes.Pay)
                         CoordinEvent(BLogicEvents.SuspendedTablesChanged, true);
                     var customer = (transaction as Transaction)?.Customer;
-                    if (customer != null && customer.PrepayRechargeAvailable.HasValue)
-                        customer.PrepayRechargeAvailable = null;
+                    if (customer != null && customer.Data.PrepayRechargeAvailable.HasValue)
+                        customer.Data.PrepayRechargeAvailable = null;
                     // The original transaction has been split into the MSM parts, so the till
                     // starts a fresh one.
                     InitTransaction(false, false, true, $"{nameof(ProcessMultisplit)}");

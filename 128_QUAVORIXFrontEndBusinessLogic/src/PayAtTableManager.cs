@@ -179,7 +179,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             Trace.TrcFull("A suspended transaction contains a menu not complete.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
                         }
-                        if (!transaction.CheckVoucherDifference(this.BL))
+                        if (!transaction.CheckVoucherDifference(this.BL, false))
                         {
                             Trace.TrcFull("A suspended transaction contains a voucher difference.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
@@ -318,7 +318,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         Trace.TrcFull("A suspended transaction contains a menu not complete.\nThe transaction is not valid for the PayAtTable management.");
                     }
-                    else if (!transaction.CheckVoucherDifference(this.BL))
+                    else if (!transaction.CheckVoucherDifference(this.BL, false))
                     {
                         Trace.TrcFull("A suspended transaction contains a voucher difference.\nThe transaction is not valid for the PayAtTable management.");
                     }

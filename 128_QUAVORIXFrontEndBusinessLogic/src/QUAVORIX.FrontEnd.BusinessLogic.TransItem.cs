@@ -293,6 +293,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				return tillID;
 			}
+			set
+			{
+				tillID = value;
+			}
 		}
 
 		public long ID
@@ -778,6 +782,34 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // every mapping is known.
             return GetACopy(bl, getSubItems, overwriteIDs, copyDependantItems, replace, true);
         }
+		/// <summary>
+		/// A copy with named options (callers name only what they set): copyItemID keeps the IDs,
+		/// ignoreForeignPrimKeys leaves out the references to other items, withOwnerData keeps the
+		/// owner, articleIdMapping collects the old-to-new IDs for a later substitution,
+		/// resetDocumentNumbers clears a copied transaction's numbers, preserveDeleted false drops
+		/// the deleted sub-items.
+		/// </summary>
+		public TransItem GetACopy(BLogic bl, bool getSubItems = true, bool overwriteIDs = true, bool copyDependantItems = true,
+			bool resetDocumentNumbers = false, bool ignoreForeignPrimKeys = false, bool withOwnerData = false, bool copyItemID = false,
+			SortedList<long, long> articleIdMapping = null, bool createItemIdMap = false, bool preserveDeleted = true)
+		{
+			TransItem item = GetACopy(bl, getSubItems, overwriteIDs && !copyItemID, copyDependantItems && !ignoreForeignPrimKeys,
+				articleIdMapping ?? new SortedList<long, long>(), articleIdMapping == null || createItemIdMap);
+			if (!withOwnerData)
+			{
+				item.Owner = null;
+			}
+			if (resetDocumentNumbers)
+			{
+				(item as Transaction)?.ClearDocumentNumbers();
+			}
+			if (!preserveDeleted)
+			{
+				item.ClearDeletedList();
+			}
+			return item;
+		}
+
         public virtual TransItem GetACopy(BLogic bl, bool getSubItems, bool overwriteIDs, bool copyDependantItems, SortedList<long, long> idSubstitutions, bool SubstituteDependantItemIds)
         {
 			TransItem item = (TransItem)MemberwiseClone();
@@ -1044,7 +1076,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			}
 		}
 
-		public ArrayList GetItems(ItemTypes type, bool recursive)
+		public ArrayList GetItems(ItemTypes type, bool recursive = true)
 		{
 			ArrayList list = new ArrayList();
 			GetItems(this, list, type, recursive);
@@ -1851,6 +1883,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			}
 			writer.WriteEndElement();
 		}
+
+		/// <summary>
+		/// The amount printed in place of a hidden one.
+		/// </summary>
+		protected decimal zeroAmount => decimal.Zero;
 
 		int preprintCount;
 		public virtual int PreprintCount

@@ -347,9 +347,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public decimal ServiceAmount = decimal.MinValue;
 
-        public decimal? ForcedServiceAmount;
+        public bool ForcedServiceAmount;
 
-        public decimal FixedServiceAmount => ForcedServiceAmount ?? (ServiceAmount == decimal.MinValue ? 0 : ServiceAmount);
+        public decimal FixedServiceAmount => ServiceAmount == decimal.MinValue ? 0 : ServiceAmount;
 
         public bool ExcludedFromService => Data != null && Data.ExcludedFromService;
 

@@ -315,7 +315,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // promotion-level bottom.
             if (data.AppliedOn == DbDiscount.ApplicationType.Transaction)
             {
-                Positioning = data.ApplyAfterPromotions ? ItemPositioning.Bottom2 : ItemPositioning.Bottom;
+                Positioning = data.ApplyAfterPromotions ? ItemPositioning.BottomBottom : ItemPositioning.Bottom;
             }
 
             // Menu discounts are placed at the top so they are calculated before other discounts.

@@ -38,6 +38,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
 
         /// <summary>
+        /// Table and hall are looked up from the suspended table; Table stays null when the table
+        /// is unknown.
+        /// </summary>
+        public TransTable(int itemID, int tillID, DbOperator dbOperator, int creationTillID, BLogic bl, Transaction owner, DbSuspendedTable data)
+            : this()
+        {
+            Init(itemID, tillID, dbOperator, creationTillID);
+            Owner = owner;
+            Data = data;
+            Table = bl.DB.GetTableByID(data.TableID);
+            Hall = Table == null ? null : bl.DB.GetHallByID(Table.HallID);
+        }
+
+        /// <summary>
         /// Left empty, so freezing has no effect on a table item.
         /// </summary>
         public override void SetFrozen(bool value)
@@ -72,26 +86,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		public override void SerializeToPrinter(BLogic bl, XmlStringWriter writer)
         {
             writer.WriteStartElement("table");
-            writer.WriteElement<string>("code", Table.Code);
-            writer.WriteElement<string>("description", Table.Description);
+            writer.WriteElement("code", Table.Code);
+            writer.WriteElement("description", Table.Description);
 
-            writer.WriteElement<string>("hall-code", Hall.Code);
-            writer.WriteElement<string>("hall-description", Hall.Description);
+            writer.WriteElement("hall-code", Hall.Code);
+            writer.WriteElement("hall-description", Hall.Description);
 
-            writer.WriteElement<int>("bill-num", Data.BillNum);
+            writer.WriteElement("bill-num", Data.BillNum);
 
             // A storno with negative guests writes the value as is; otherwise the extra -1
             // argument is passed to WriteElement with the count.
             if (base.OwnerTransaction.DeleteType.IsStorno() && base.OwnerTransaction.GuestsNum < 0)
             {
-                writer.WriteElement<int>("guests", base.OwnerTransaction.GuestsNum);
+                writer.WriteElement("guests", base.OwnerTransaction.GuestsNum);
             }
             else
             {
-                writer.WriteElement<int>("guests", base.OwnerTransaction.GuestsNum, -1);
+                writer.WriteElement("guests", base.OwnerTransaction.GuestsNum, -1);
             }
 
-            writer.WriteElement<DateTime?>("opening_time", Data.CreationTimestamp);
+            writer.WriteElement("opening_time", Data.CreationTimestamp);
 
             writer.AddOperatorInfo(bl.DB, Data.CreationOperatorID, "owner");
             // The owner operator block is written twice with the same ID, so the printer data
@@ -104,14 +118,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (base.OwnerTransaction.OriginTable != null)
             {
                 writer.WriteStartElement("origin-table");
-                writer.WriteElement<string>("code", base.OwnerTransaction.OriginTable.Table.Code);
-                writer.WriteElement<string>("description", base.OwnerTransaction.OriginTable.Table.Description);
+                writer.WriteElement("code", base.OwnerTransaction.OriginTable.Table.Code);
+                writer.WriteElement("description", base.OwnerTransaction.OriginTable.Table.Description);
 
-                writer.WriteElement<string>("hall-code", base.OwnerTransaction.OriginTable.Hall.Code);
-                writer.WriteElement<string>("hall-description", base.OwnerTransaction.OriginTable.Hall.Description);
+                writer.WriteElement("hall-code", base.OwnerTransaction.OriginTable.Hall.Code);
+                writer.WriteElement("hall-description", base.OwnerTransaction.OriginTable.Hall.Description);
 
-                writer.WriteElement<int>("bill-num", base.OwnerTransaction.OriginTable.Data.BillNum);
-                writer.WriteElement<DateTime?>("opening_time", base.OwnerTransaction.OriginTable.Data.CreationTimestamp);
+                writer.WriteElement("bill-num", base.OwnerTransaction.OriginTable.Data.BillNum);
+                writer.WriteElement("opening_time", base.OwnerTransaction.OriginTable.Data.CreationTimestamp);
 
                 writer.AddOperatorInfo(bl.DB, base.OwnerTransaction.OriginTable.Data.CreationOperatorID, "owner");
                 writer.AddOperatorInfo(bl.DB, base.OwnerTransaction.OriginTable.Data.LastOperationOperatorID, "last-operation-operator");
@@ -125,14 +139,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (ownerTransaction.DestinationTable != null)
             {
                 writer.WriteStartElement("destination-table");
-                writer.WriteElement<string>("code", ownerTransaction.DestinationTable.Table.Code);
-                writer.WriteElement<string>("description", ownerTransaction.DestinationTable.Table.Description);
+                writer.WriteElement("code", ownerTransaction.DestinationTable.Table.Code);
+                writer.WriteElement("description", ownerTransaction.DestinationTable.Table.Description);
 
-                writer.WriteElement<string>("hall-code", ownerTransaction.DestinationTable.Hall.Code);
-                writer.WriteElement<string>("hall-description", ownerTransaction.DestinationTable.Hall.Description);
+                writer.WriteElement("hall-code", ownerTransaction.DestinationTable.Hall.Code);
+                writer.WriteElement("hall-description", ownerTransaction.DestinationTable.Hall.Description);
 
-                writer.WriteElement<int>("bill-num", ownerTransaction.DestinationTable.Data.BillNum);
-                writer.WriteElement<DateTime?>("opening_time", ownerTransaction.DestinationTable.Data.CreationTimestamp);
+                writer.WriteElement("bill-num", ownerTransaction.DestinationTable.Data.BillNum);
+                writer.WriteElement("opening_time", ownerTransaction.DestinationTable.Data.CreationTimestamp);
 
                 writer.AddOperatorInfo(bl.DB, ownerTransaction.DestinationTable.Data.CreationOperatorID, "owner");
                 writer.AddOperatorInfo(bl.DB, ownerTransaction.DestinationTable.Data.LastOperationOperatorID, "last-operation-operator");

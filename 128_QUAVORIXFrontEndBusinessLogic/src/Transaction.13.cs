@@ -354,7 +354,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public bool InhibitCoverCharge
         {
-            get { return inhibitCoverCharge; }
+            get { return inhibitCoverCharge || coverChargeSuspensions > 0; }
         }
 
         public void SetInhibitCoverCharge(BLogic bl, bool value)

@@ -290,13 +290,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         if (bl.DB.InitializeCustomerDietaryAttributes(this, ref Customer.Data) && bl.IsCurrentTransaction(this))
                         {
-                            bl.CoordinEvent(BLogic.BLogicEvents.InvalidateWindows, LogicalContextType.InvalidateArticles, null);
+                            bl.CoordinEvent(BLogic.BLogicEvents.InvalidateWindows, 2, null);
                         }
                     }
                 }
                 else if (Customer != null && Customer.Data.DietaryAttributes?.Count > 0)
                 {
-                    bl.CoordinEvent(BLogic.BLogicEvents.InvalidateWindows, LogicalContextType.InvalidateArticles, null);
+                    bl.CoordinEvent(BLogic.BLogicEvents.InvalidateWindows, 2, null);
                 }
             }
         }
@@ -345,7 +345,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
 
-            if (this.PrePrintSignatures != null && bl.DB.SystemParameters.Country == QUAVORIX.FrontEnd.Server.DbSystemParameters.CountryCodeEnum.PT)
+            if (this.PrePrintSignatures != null && bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.PT)
             {
                 return false;
             }
@@ -398,7 +398,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             for (int i = 0; i < this.SubItemsCount; i++)
             {
                 TransItem currItem = this[i];
-                if (bl.DB.SystemParameters.Country != DbSystemParameters.CountryCodeEnum.IT || (currItem.Entered != EnterMode.Automatic))
+                if (bl.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.IT || (currItem.Entered != EnterMode.Automatic))
                 {
                     if (currItem.ItemType == ItemTypes.TransArticle)
                     {
@@ -497,7 +497,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (ownerArt != null
                                 && !ownerArt.Data.IsContainer
                                 && !ownerArt.IsCoverArticle
-                                && (ownerArt.Entered == EnterMode.Null || ownerArt.Entered == EnterMode.DrinkDispenser)
+                                && (ownerArt.Entered == EnterMode.Manually || ownerArt.Entered == EnterMode.DrinkDispenser)
                                 && !ownerArt.IsSupplement)
             {
                 return true;

@@ -455,7 +455,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
         // Items are scanned from the end, so once a positioning below TopBottom is reached, no
         // further voucher difference items or voucher payments are expected; the loop stops there.
-        if ((int)item.Positioning < (int)TransItem.ItemPositioning.TopBottom)
+        if ((int)item.Positioning < (int)TransItem.ItemPositioning.BottomBottom)
           break; //enough
 
         else if (item.Entered == EnterMode.VoucherDifference) {
@@ -468,7 +468,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
           if (payment.IsVoucher) {
             // Outside Italy, vouchers that allow a refund are collected apart, so an excess on
             // them can be given back as cashback instead of a difference article.
-            if (payment.VoucherData.RefundGiven && bl.DB.SystemParameters.Country != Country.Italy)
+            if (payment.VoucherData.RefundGiven && bl.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.IT)
               refundedAmount += payment.Amount;
             else if (payment.VoucherData.PayNonFoodArticles)
               nonFoodAmount += payment.Amount;

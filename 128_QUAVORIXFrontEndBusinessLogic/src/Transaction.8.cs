@@ -259,7 +259,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				TransItem item = this[idx];
 
-				if (item.Positioning < TransItem.TransactionPositioning.AddPositions)
+				if (item.Positioning < TransItem.ItemPositioning.BottomBottom)
 					break;
 
 				// Only prepayment currency change is cleared here. The loop below only
@@ -278,7 +278,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				TransItem item = this[idx];
 
-				if (item.Positioning < TransItem.TransactionPositioning.AddPositions)
+				if (item.Positioning < TransItem.ItemPositioning.BottomBottom)
 					break;
 
 				if (item.ItemType == ItemTypes.TransPayment)

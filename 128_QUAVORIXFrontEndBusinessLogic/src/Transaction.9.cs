@@ -49,14 +49,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			// The trailing 0 is the value WriteField treats as "not set", so a zero bill, closing
 			// or receipt number is never sent.
-			writer.WriteField<int>("fiscal_bill", FiscalBillNum, 0);
+			writer.WriteField("fiscal_bill", FiscalBillNum, 0);
 
-			writer.WriteField<int>("fiscal_closing_num", FiscalClosingNum, 0);
+			writer.WriteField("fiscal_closing_num", FiscalClosingNum, 0);
 
 
 			writer.WriteField("fiscal_return_id", FiscalReturnID);
 
-			writer.WriteField<int>("fiscal_receipt", ReceiptNum, 0);
+			writer.WriteField("fiscal_receipt", ReceiptNum, 0);
 			writer.WriteField("receipt_date", ReceiptDate);
 
 

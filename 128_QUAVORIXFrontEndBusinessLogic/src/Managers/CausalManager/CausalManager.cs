@@ -361,7 +361,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 							: Trl.T("Cannot perform operations on an article belonging to a discarded menu"),
 						MessageTypes.Warning, true);
 				}
-				if (article.Entered != TransItem.EnterMode.Manual && article.Entered != TransItem.EnterMode.DrinkDispenser)
+				if (article.Entered != TransItem.EnterMode.Manually && article.Entered != TransItem.EnterMode.DrinkDispenser)
 				{
 					return new ErrorResult<bool>((causal.CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Only articles manually entered can be offered") : Trl.T("Only articles manually entered can be discarded"), MessageTypes.Error, true);
 				}

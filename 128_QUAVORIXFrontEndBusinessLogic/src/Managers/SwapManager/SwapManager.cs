@@ -228,7 +228,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager
 
                 // Direct children of the old article are moved onto the replacement after the old
                 // article is detached.
-                foreach (var itm in article.GetItems(typeof(TransItem), false))
+                foreach (TransItem itm in article.GetItems(typeof(TransItem), false))
                 {
                     result.AddItemNoCheck(bl, itm);
                 }
