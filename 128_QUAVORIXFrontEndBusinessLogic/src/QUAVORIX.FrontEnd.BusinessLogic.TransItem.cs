@@ -1547,6 +1547,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		{
 			AfterDeserialization(bl, null, makeSuspendedCopy);
 		}
+
+		/// <summary>
+		/// Restores the item and its sub-items under the given owner, without a suspended copy.
+		/// </summary>
+		public void AfterDeserialization(BLogic bl, TransItem owner)
+		{
+			AfterDeserialization(bl, owner, false);
+		}
 		
 		public void SetModified(TransItem source)
 		{

@@ -599,6 +599,57 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
 
         /// <summary>
+        /// Any other payment. A given amount (or one handed over by the input context) is taken as
+        /// it is; a prepay card pays what the prepayment rules allow; NotPaid takes the open
+        /// amount; otherwise the cashier types it, proposed with the open amount when the payment
+        /// asks with a default.
+        /// </summary>
+        private IResult<TransPayment> InitTransPayment(BLogic bl, TransPayment transPayment, decimal paymentAmount, decimal notPaid, DbPayment paymentData, TransCustomer transCustomer)
+        {
+            decimal amount = paymentAmount != 0 ? paymentAmount : InputContext?.Payment.Amount ?? 0;
+            if (amount == 0 && transCustomer != null)
+            {
+                IResult<decimal> payable = bl.PPM.CalculatePrepayPayableAmount(this, transCustomer, transPayment, notPaid);
+                if (!payable.IsSuccessful)
+                {
+                    return payable.CopyAs<TransPayment>();
+                }
+                if (transPayment.IsAmountSpecified)
+                {
+                    return new SuccessResult<TransPayment>(transPayment);
+                }
+            }
+            if (amount == 0 && paymentData.AmountInput == DbPayment.AmountSpecification.NotPaid)
+            {
+                amount = notPaid;
+            }
+            else if (amount == 0)
+            {
+                var inputParameter = new QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters.InputNumericParameters<decimal>
+                {
+                    MaxLength = 12,
+                    ShowAmounts = true,
+                    Message = Trl.T("Enter amount\n{0}", paymentData.Description),
+                    DefaultValue = paymentData.AmountInput == DbPayment.AmountSpecification.AskWithDefault ? notPaid.ToString("N", Trl.LocalFormat) : "",
+                };
+                var inputContext = bl.Services.InputManager.ReadDecimal(inputParameter);
+                if (inputContext.Aborted || (inputContext.ResultObject != null && !CheckPaymentResult(bl, inputContext.ResultObject)))
+                {
+                    return new ErrorResult<TransPayment>(MessageTypes.Error);
+                }
+                if (inputContext.ResultValue == 0)
+                {
+                    IResult<TransPayment> missing = new ErrorResult<TransPayment>(MessageTypes.Error);
+                    missing.AddResult(new MissingInput<TransPayment>() { ResultMessage = inputParameter.Message, InputField = "Amount", InputType = MissingInputTypes.Decimal });
+                    return missing;
+                }
+                amount = inputContext.ResultValue;
+            }
+            transPayment.Amount = amount;
+            return new SuccessResult<TransPayment>(transPayment);
+        }
+
+        /// <summary>
         /// Initialize TransPayment Vouchers
         /// </summary>
         /// <param name="transPayment"></param>
