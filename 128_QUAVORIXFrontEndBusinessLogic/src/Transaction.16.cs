@@ -9,6 +9,7 @@ using QUAVORIX.FrontEnd.BusinessLogic.Adapters.Repositories;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Translation;
+using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {
@@ -297,6 +298,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public DateTime BeginningTimestamp
         {
             get { return CreationTimestamp; }
+        }
+
+        /// <summary>
+        /// French header fields: the NF525 document number and type, the operation type and the
+        /// print number of the document (preprints count apart, a reprint counts its own kind).
+        /// </summary>
+        private void SerializedToPrinterFRFields(BLogic bl, XmlStringWriter writer, bool isPreprint, BLogic.ReprintTransDocType? reprintDocType)
+        {
+            writer.WriteElement("fr-document-number", NF525DocumentNumber);
+            writer.WriteElement("fr-document-type", NF525DocumentType.ToCharString());
+            writer.WriteElement("operation-type", GetOperationType(bl));
+            writer.WriteElement("print-number", isPreprint ? PreprintCount
+                : reprintDocType.HasValue ? GetPrintCounter(bl, new PrintDocTypeHelper().GetPrintDocType(reprintDocType.Value, this))
+                : GetOverallPrintCount(bl));
         }
         #endregion
 

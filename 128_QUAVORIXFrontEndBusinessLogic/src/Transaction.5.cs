@@ -558,7 +558,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
           if (balancePayment < 0) {
             bool makeTransaction = false;
             //Is there the criteria of deficiency? I.E. Crease vouchers balance
-            foreach (TransPayment itrItem in GetItems(typeof(TransPayment), true).ToList())
+            foreach (TransPayment itrItem in GetItems(typeof(TransPayment), true).ToList<TransPayment>())
               if (itrItem.IsVoucher) { makeTransaction = true; break; }
             if (makeTransaction) {
               // The unspent amount is given as a positive value, because balancePayment is

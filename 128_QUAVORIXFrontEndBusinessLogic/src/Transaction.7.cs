@@ -19,6 +19,7 @@ using QUAVORIX.SharedLogic;
 using QUAVORIX.Serialization.XMLs;
 using Newtonsoft.Json;
 using QUAVORIX.Serialization;
+using Trace = QUAVORIX.Core.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

@@ -441,7 +441,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			cap.Printable = false;
 			string measureUnit = Trl.T("Tare");
 
-			ChoiceListLine cllTitle = new ChoiceListLine(null);
+			ChoiceListLine cllTitle = new ChoiceListLine(null, false);
 
 
 			int tareUOM;

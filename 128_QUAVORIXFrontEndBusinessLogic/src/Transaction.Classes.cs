@@ -124,7 +124,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             DbNewPriceApproval[] newPriceApprovals = bl.DB.GetNewPriceApprovals(art.Data, this.BookkeepingDate);
             // A plugin may take over price approval by returning true; the dialog appears only
             // when interactive and both prices and pending approvals exist.
-            if (!bl.PM.BeforeApproveArticlePrices(art, newPriceApprovals) && interactive &&
+            if (!bl.PM.BeforeApproveArticlePrices(art, newPriceApprovals, false) && interactive &&
                 ((art.Prices.Length > 0) && (newPriceApprovals != null) && (newPriceApprovals.Length > 0)))
             {
                 decimal now = art.CalculateUnitPrice(bl, true);
@@ -334,9 +334,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 else
                 {
-                    foreach (TransArticle article in transArticleList)
-                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", (object)article.Data.Description, (object)article.Data.Code,
-                            (object)article.GetSafeQuantity(bl));
+                    foreach (TransArticle article1 in transArticleList)
+                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", (object)article1.Data.Description, (object)article1.Data.Code,
+                            (object)article1.GetSafeQuantity(bl));
                 }
                 bl.UpdateDisplays(display => display.Article(art));
             }
