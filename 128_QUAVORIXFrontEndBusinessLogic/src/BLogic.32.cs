@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // Additions are never merged here. Only the remaining sub-items of checkArticle are
             // candidates.
-            List<TransItem> subItemsToIgnore = checkArticle.GetAdditions().ToList();
+            List<TransItem> subItemsToIgnore = checkArticle.GetAdditions().ToList<TransItem>();
             var subItemsToKeep = (checkArticle.GetItems(typeof(TransItem)).ToArray(typeof(TransItem)) as TransItem[]).Where(subitem => !subItemsToIgnore.Contains(subitem));
 
             if (subItemsToKeep.Any())

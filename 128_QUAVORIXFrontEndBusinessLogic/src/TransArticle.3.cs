@@ -106,7 +106,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         #region Additions / supplements / comments
 
-        public IEnumerable<TransArticle> GetAdditions() => GetTransactionItems<TransArticle>(false).Where(a => a.IsAddition);
+        public List<TransArticle> GetAdditions() => GetTransactionItems<TransArticle>(false).Where(a => a.IsAddition).ToList();
 
         public SupplementInherintanceTypes SupplementInheritance;
         public int SupplementArticleHashCode;

@@ -378,6 +378,109 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         #endregion
 
+        #region Taxes added to the prices
+        /// <summary>
+        /// Each article that pays VAT goes under its tax with its discounted price.
+        /// </summary>
+        private TransactionTaxesList DistributeArticlesInTaxes(BLogic bl)
+        {
+            var list = new TransactionTaxesList();
+            foreach (TransArticle article in GetTransactionItems<TransArticle>(true))
+            {
+                if (article.IsOfferedOrVoided || article.GetExcludedFromVAT(bl) || article.GetSafeQuantity(bl) == 0)
+                {
+                    continue;
+                }
+                DbVat tax = bl.DB.GetVatByID(article.GetVatID(bl), BookkeepingDate, this);
+                if (tax != null)
+                {
+                    list.Add(tax, article, article.GetTotalDiscountedPrice(bl), article.Subsidized ? article.SubsidizedAmount : decimal.Zero);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The tax overrides, by priority, move the articles they name from one tax to another (or
+        /// out of any tax): only on their price level and customer company, only from a minimum
+        /// quantity of such articles, only for articles whose unit price stays within the maximum.
+        /// </summary>
+        private void ApplyTaxOverrides(BLogic bl, TransactionTaxesList list)
+        {
+            foreach (DbTaxOverride taxOverride in (bl.DB.TaxOverrides ?? new DbTaxOverride[0]).OrderBy(o => o.OverridePriority))
+            {
+                if ((taxOverride.OverridePricelevelID != 0 && taxOverride.OverridePricelevelID != (Pricelevel?.ID ?? 0))
+                    || (taxOverride.OverrideCompanyID != 0 && taxOverride.OverrideCompanyID != (Customer?.Data?.CompanyID ?? 0)))
+                {
+                    continue;
+                }
+                TransactionTaxesList.TaxEntry from = list.Find(taxOverride.FromTaxID);
+                if (from == null)
+                {
+                    continue;
+                }
+                List<TransArticle> articles = from.Articles.Keys.Where(a => taxOverride.IsArticleOverridden(a.Data, out _)
+                    && (!taxOverride.MaxAmount.HasValue || taxOverride.MaxAmount.Value == 0 || a.GetUnitPrice(bl) <= taxOverride.MaxAmount.Value)).ToList();
+                if (articles.Count == 0 || (taxOverride.MinQuantity.GetValueOrDefault() > 0 && articles.Sum(a => a.GetSafeQuantity(bl)) < taxOverride.MinQuantity.Value))
+                {
+                    continue;
+                }
+                DbVat to = taxOverride.ToTaxID == 0 ? null : bl.DB.GetVatByID(taxOverride.ToTaxID, BookkeepingDate, this);
+                foreach (TransArticle article in articles)
+                {
+                    decimal amount = from.Articles[article];
+                    decimal subsidized = article.Subsidized ? article.SubsidizedAmount : decimal.Zero;
+                    list.Remove(from, article, subsidized);
+                    if (to != null)
+                    {
+                        list.Add(to, article, amount, subsidized);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// One tax line per tax. The transaction-wide amount (service, payment differences) is
+        /// spread over the taxes in proportion to their articles. The scanning figures add the
+        /// exact taxes, the manual ones the taxes rounded one by one; the Sub figures are the
+        /// taxes of the subsidized parts.
+        /// </summary>
+        private List<TaxDetail> GenerateArticleTaxDetails(BLogic bl, TransactionTaxesList list, decimal transactionAmount,
+            out decimal scanningTax, out decimal manualTax, out decimal scanningTaxSub, out decimal manualTaxSub)
+        {
+            scanningTax = manualTax = scanningTaxSub = manualTaxSub = 0;
+            var details = new List<TaxDetail>();
+            decimal articlesAmount = list.ArticlesAmount;
+            foreach (TransactionTaxesList.TaxEntry entry in list.Taxes)
+            {
+                decimal taxable = entry.TaxableAmount + (articlesAmount == 0 ? 0 : transactionAmount * entry.TaxableAmount / articlesAmount);
+                decimal tax = taxable * entry.Tax.Percent / 100;
+                decimal taxSub = entry.SubsidizedAmount * entry.Tax.Percent / 100;
+                scanningTax += tax;
+                manualTax += Util.Round(tax, bl.DB.SystemParameters.RoundFactor);
+                scanningTaxSub += taxSub;
+                manualTaxSub += Util.Round(taxSub, bl.DB.SystemParameters.RoundFactor);
+                details.Add(new TaxDetail(entry.Tax) { ArticleTax = true, TaxableAmount = bl.Round(taxable), Owner = this });
+            }
+            return details;
+        }
+
+        /// <summary>
+        /// One tax line per manual tax still standing; gives their total.
+        /// </summary>
+        private decimal GenerateManualTaxesDetails(BLogic bl, List<TaxDetail> details)
+        {
+            decimal total = 0;
+            foreach (TransManualTax manualTax in GetTransactionItems<TransManualTax>(true).Where(t => !t.Deleted))
+            {
+                decimal amount = manualTax.GetTotalPrice(bl);
+                details.Add(new TaxDetail(manualTax.Data) { TaxAmount = amount, TaxQuantity = manualTax.Quantity, Owner = this });
+                total += amount;
+            }
+            return total;
+        }
+        #endregion
+
         #region Payments and discounts
         public IResult<TransPayment> AddCurrencyPayment(BLogic bl, string currencyCode, decimal paymentAmount)
         {
