@@ -979,7 +979,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     break;
 
                                 TransItem lastItem = CurrentTransaction[CurrentTransaction.SubItemsCount - 1];
-                                CurrentTransaction.Select(this, lastItem, multiSelect: true);
+                                CurrentTransaction.Select(this, lastItem, false);
                                 RefreshTransactionItems(false);
                                 break;
                             }

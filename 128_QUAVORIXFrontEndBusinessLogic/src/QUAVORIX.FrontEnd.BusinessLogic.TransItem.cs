@@ -1138,7 +1138,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		
         public bool GetHideAmountInPrint(BLogic bl)
         {
-            if ((QUAVORIX.Core.DataClasses.SystemConstants.SystemCountries)bl.DB.SystemParameters.Country == QUAVORIX.Core.DataClasses.SystemConstants.SystemCountries.Denmark)
+            if (bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.DK)
             {
 				Transaction transaction = this as Transaction;
 				if (transaction == null)
@@ -1417,6 +1417,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		public void Select(BLogic bl, int tillId, int itemId)
 		{
 			Select(bl, tillId, itemId, true);
+		}
+		public void Select(BLogic bl, TransItem item)
+		{
+			Select(bl, item, true);
 		}
 		public void Select(BLogic bl, int tillId, int itemId, bool deselectOthers)
 		{

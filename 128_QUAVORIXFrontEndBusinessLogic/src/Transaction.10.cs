@@ -35,14 +35,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       writer.AddOperatorInfo(bl.DB, OperatorID, "opening-operator");
       writer.WriteElement("trans-date", GetTransDate(bl).ToString("d", Trl.LocalFormat));
       writer.WriteElement("beginning-timestamp", BeginningTimestamp.ToString("G", Trl.LocalFormat));
-      if ((int)bl.DB.SystemParameters.Country == (int)QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.France)
+      if ((int)bl.DB.SystemParameters.Country == (int)QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.FR)
         writer.WriteElement("trans-time", GetTransDate(bl).ToString("G", Trl.LocalFormat)); // these double-checks are here to keep the current behaviour whereas making a distinction between france and everyone else
       else
         writer.WriteElement("trans-time", GetTransDate(bl).ToString("T", Trl.LocalFormat));
       writer.WriteElement("trans-num", TransNum);
       writer.WriteElement("version", bl.GetVersion(3, true));
       writer.WriteElement("orig-trans-guid", OriginalTransactionGUID);
-      if ((int)bl.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.France)
+      if ((int)bl.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
       {
         SerializedToPrinterFRFields(bl, writer, parameters.IsPreprint, parameters.ReprintDocType);
       }
@@ -118,8 +118,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       writer.WriteElement("offline", !bl.DBM.Online);
       writer.WriteElement("system-currency", bl.DB.SystemParameters.SystemCurrency);
       writer.WriteElement("system-country", bl.DB.SystemParameters.Country);
-      if (bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.Thailand ||
-          bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.Sweden)
+      if (bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.TH ||
+          bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.SE)
       {
         writer.WriteElement("fiscal-register-id", bl.DB.Till.FiscalRegisterId);
       }
@@ -159,7 +159,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         decimal changeMoneyGiven = 0;
         // In Canada, the price of the first pay-difference article is also subtracted from the tax
         // subtotal. Only the first such article counts, because of the break.
-        if (bl.DB.SystemParameters.Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.Canada)
+        if (bl.DB.SystemParameters.Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.CA)
         {
           foreach (TransArticle item in this.GetTransactionItems<TransArticle>(true))
           {
@@ -604,7 +604,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         writer.WriteElement("fiscal_unit_merchant_code", FiscalUnitMerchantCode);
         writer.WriteElement("fiscal_unit_signature_code", FiscalUnitSignatureCode);
       }
-      if ((int)bl.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.France)
+      if ((int)bl.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
       {
 
         decimal TotalDiscount = 0;

@@ -325,7 +325,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Disable, null);
 						string priceUnit = Trl.T("{0}\nUnit price", menu.Data.Description);
 						decimal price;
-						if (!bl.AmountInput(priceUnit, out price, menu.GetMenuPrice(bl)))
+						if (!bl.AmountInput(priceUnit, out price, menu.GetMenuPrice(bl), false))
 							return null;
 						menu.SetMenuPrice(price);
 					}

@@ -376,7 +376,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         #endregion
 
-        public bool RemoveCustomer(BLogic bl, bool doEject)
+        public bool RemoveCustomer(BLogic bl, bool doEject = true)
         {
             return RemoveCustomer(bl, doEject, true);
         }
@@ -402,7 +402,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 if (doEject)
                 {
-                    bl.EjectCard(Customer);
+                    bl.EjectCard(Customer, false, true);
                 }
                 // If the customer cannot be deleted, the method returns false. By then the
                 // suspended card number and the card payment have already been removed, and the
@@ -678,7 +678,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     decimal taxedArtTot = 0;
                     // Sconto a pagamento in FR (sconto rotondo gestito alla fine)
-                    if (bl.DB.SystemParameters.Country != DbSystemParameters.Countries.France)
+                    if (bl.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.FR)
                         taxedArtTot += totalSubsidies;
 
                     foreach (TransDiscount tDisc in GetTransactionItems<TransDiscount>())

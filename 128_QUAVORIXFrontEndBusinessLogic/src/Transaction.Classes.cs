@@ -114,7 +114,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // age and the highest checked age are kept on the transaction for later articles.
             if (manualEnter && (art.GetSafeQuantity(bl) > 0M) && interactive)
             {
-                CustomerAgeManager.AgeValidityResult validityResult = bl.IsCustomerAgeValid(art.Data, GetCurrentCustomerBirthDate(bl),
+                Managers.CustomerAgeManager.AgeValidityResult validityResult = bl.IsCustomerAgeValid(art.Data, GetCurrentCustomerBirthDate(bl),
                     CurrentCustomerAge, MaxCheckAgeResult);
                 CurrentCustomerAge = validityResult.CurrentCustomerAge;
                 MaxCheckAgeResult = validityResult.MaxCheckAge;
@@ -216,7 +216,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Reset);
                     decimal result1;
-                    if (bl.AmountInput(Trl.T("{0}\nUnit price", (object)art.Data.Description), out result1, art.GetUnitPrice(bl)))
+                    if (bl.AmountInput(Trl.T("{0}\nUnit price", (object)art.Data.Description), out result1, art.GetUnitPrice(bl), false))
                         art.SetUnitPrice(result1);
                     else
                         return new ErrorResult<TransArticle>();
