@@ -1,6 +1,7 @@
 using System;
 
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Results;
