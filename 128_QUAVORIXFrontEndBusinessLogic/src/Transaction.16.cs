@@ -489,7 +489,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 return new ErrorResult<TransPayment>(Trl.T("Currency with code '{0}' not found", currencyCode), true);
             }
-            return InternalAddPayment(bl, currency.PaymentID, currency, paymentAmount);
+            return InternalAddPayment(bl, currency.PaymentID, currency, paymentAmount, DbPayment.PaymentType.Currency);
         }
 
         private IResult<DbDiscount> GetDiscount(BLogic bl, int discountId)
