@@ -260,7 +260,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       bool invoiceFilteredForPrepay = false; // added for prepay IT
       // The prepay flag needs an invoice number and either a payment whose graphics equal
       // "logo_PSDKASSA" or a prepay customer card.
-      if (bl.PPM.UsePrepayCountrySpecialRules && InvoiceNum > 0 && (GetTransactionItems<TransPayment>(true).Any(tp => tp.PaymentTypeData.PaymentTypeGraphics == "logo_PSDKASSA") || Customer?.CardType == DbCustomer.Types.Prepayment))
+      if (bl.PPM.UsePrepayCountrySpecialRules && InvoiceNum > 0 && (GetTransactionItems<TransPayment>(true).Any(tp => tp.Data.PaymentTypeGraphics == "logo_PSDKASSA") || Customer?.CardType == DbCustomer.Types.Prepayment))
       {
         invoiceFilteredForPrepay = true;
       }
