@@ -34,7 +34,7 @@ namespace QUAVORIX.Admin
         private SimpleButton btnOtherFont;
         private PosButton2 btnSample;
         private SimpleButton btnSave;
-        private SimpleButton btnSaveAll;
+        internal SimpleButton btnSaveAll;
         private ImageComboBoxEdit cbCurrentFunction;
         private ImageComboBoxEdit cbCurrentParameter;
         private DbComboBox cbParameter2;
@@ -74,12 +74,12 @@ namespace QUAVORIX.Admin
         private ListBoxControl lbFunctions;
         private QUAVORIXLabelControl lblAccessLevel;
         private QUAVORIXLabelControl lblBackgroundColor;
-        private QUAVORIXLabelControl lblButtonText;
+        internal QUAVORIXLabelControl lblButtonText;
         private QUAVORIXLabelControl lblCornerRadius;
         private QUAVORIXLabelControl lblCornerRadiusValue;
         private QUAVORIXLabelControl lblCurrentFontName;
-        private QUAVORIXLabelControl lblCurrentFunction;
-        private QUAVORIXLabelControl lblCurrentParameter;
+        internal QUAVORIXLabelControl lblCurrentFunction;
+        internal QUAVORIXLabelControl lblCurrentParameter;
         private QUAVORIXLabelControl lblFontSizeTitle;
         private QUAVORIXLabelControl lblForegroundColor;
         private QUAVORIXLabelControl lblFunctionCategory;
@@ -88,7 +88,7 @@ namespace QUAVORIX.Admin
         private QUAVORIXLabelControl lblImageTransparency;
         private QUAVORIXLabelControl lblInheritedKey;
         private QUAVORIXLabelControl lblParameter;
-        private QUAVORIXLabelControl lblParameter2;
+        internal QUAVORIXLabelControl lblParameter2;
         private QUAVORIXLabelControl lblParameterSearch;
         private ListBoxControl lbParameters;
         private Panel panel1;
@@ -96,7 +96,7 @@ namespace QUAVORIX.Admin
         private Panel pnlBitmapPosition;
         private Panel pnlKeyText;
         private Panel pnlOtherParameters;
-        private Panel pnlSchedulingDetails;
+        internal Panel pnlSchedulingDetails;
         private XtraTabPage tabDesign;
         private XtraTabPage tabFunction;
         private XtraTabPage tabScheduling;

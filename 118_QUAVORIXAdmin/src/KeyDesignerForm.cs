@@ -638,8 +638,8 @@ namespace QUAVORIX.Admin
 			vwImages.CustomDrawCell += vwImages_CustomDrawCell;
 			vwImages.CalcRowHeight += vwImages_CalcRowHeight;
 			((BaseView)vwImages).Click += vwImages_Click;
-			((XtraScrollableControl)grpFillMode).Appearance.BackColor = SystemColors.Control;
-			((XtraScrollableControl)grpFillMode).Appearance.Options.UseBackColor = true;
+			((GroupControl)grpFillMode).Appearance.BackColor = SystemColors.Control;
+			((GroupControl)grpFillMode).Appearance.Options.UseBackColor = true;
 			((Control)grpFillMode).Controls.Add(chkImageOnly);
 			((Control)grpFillMode).Controls.Add(chkRadial);
 			((Control)grpFillMode).Controls.Add(chkAqua);
@@ -910,8 +910,8 @@ namespace QUAVORIX.Admin
 			((Control)chkDrawShadow).Size = new Size(217, 20);
 			((Control)chkDrawShadow).TabIndex = 13;
 			chkDrawShadow.CheckedChanged += chkDrawShadow_CheckedChanged;
-			((XtraScrollableControl)grpCorners).Appearance.BackColor = SystemColors.Control;
-			((XtraScrollableControl)grpCorners).Appearance.Options.UseBackColor = true;
+			((GroupControl)grpCorners).Appearance.BackColor = SystemColors.Control;
+			((GroupControl)grpCorners).Appearance.Options.UseBackColor = true;
 			((Control)grpCorners).Controls.Add(lblCornerRadius);
 			((Control)grpCorners).Controls.Add(lblCornerRadiusValue);
 			((Control)grpCorners).Controls.Add(chkDrawBorders);
@@ -1128,8 +1128,8 @@ namespace QUAVORIX.Admin
 			((Control)btnHelp).Text = "&Help";
 			((Control)btnHelp).Click += btnHelp_Click;
 			((Control)grpKeyPreview).Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			((XtraScrollableControl)grpKeyPreview).Appearance.BackColor = SystemColors.Control;
-			((XtraScrollableControl)grpKeyPreview).Appearance.Options.UseBackColor = true;
+			((GroupControl)grpKeyPreview).Appearance.BackColor = SystemColors.Control;
+			((GroupControl)grpKeyPreview).Appearance.Options.UseBackColor = true;
 			((Control)grpKeyPreview).Controls.Add(btnSample);
 			((Control)grpKeyPreview).Location = new Point(3, 522);
 			((Control)grpKeyPreview).Margin = new Padding(3, 4, 3, 4);

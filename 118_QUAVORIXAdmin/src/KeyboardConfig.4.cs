@@ -309,6 +309,54 @@ namespace QUAVORIX.Admin
         }
         
 
+        /// <summary>
+        /// Opens the configurator window of a macro or an enhanced popup layer.
+        /// </summary>
+        public void ConfigureKeyboard(Form parentForm, int keyboardID, KeyboardTypes keyType, AspectRatios aspectRatio, PopupTypeEnum popupType, bool readOnly)
+        {
+            try
+            {
+                parentForm.Cursor = Cursors.WaitCursor;
+                InitializeConfigurator(keyboardID, keyType, aspectRatio, popupType, readOnly, out KeyPlaceHolderButton _);
+                parentForm.Cursor = Cursors.Default;
+                ConfigForm.ShowDialog(parentForm);
+            }
+            finally
+            {
+                parentForm.Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Loads a macro (macro_keys) or an enhanced popup layer (its keys, panels, graphics, areas,
+        /// parameters, translations and schedulings) into the configurator. These keyboards have
+        /// no key placeholders, so clickedKey is always null.
+        /// </summary>
+        public void InitializeConfigurator(int keyboardID, KeyboardTypes keyType, AspectRatios aspectRatio, PopupTypeEnum popupType, bool readOnly, out KeyPlaceHolderButton clickedKey)
+        {
+            clickedKey = null;
+            if (keyType == KeyboardTypes.Macro)
+            {
+                DbDataRecord macro = Globals.SelectRecord("macros", keyboardID);
+                InitializeCustomConfigurator(macro, SafeConvert.ToString(macro["description"]), 1, keyType, aspectRatio, popupType, readOnly,
+                    "SELECT * FROM macro_keys WHERE macro_id = " + keyboardID, "macro_id", null, null, null, null, null, null, null, null, null, null,
+                    null, null, null, null, null, null, null, false, false, false, false, false, false);
+                return;
+            }
+            DbDataRecord popup = Globals.SelectRecord("popup_layers", keyboardID);
+            string where = " WHERE popup_layer_id = " + keyboardID;
+            string keysOf = "SELECT {0}.* FROM enhanced_popup_keys, {0} WHERE enhanced_popup_keys.popup_layer_id = " + keyboardID + " AND enhanced_popup_keys.id = {0}.key_id ORDER BY {0}.key_id";
+            InitializeCustomConfigurator(popup, SafeConvert.ToString(popup["description"]), 1, keyType, aspectRatio, popupType, readOnly,
+                "SELECT * FROM enhanced_popup_keys" + where, "popup_layer_id", "SELECT * FROM popup_info_texts" + where, "popup_layer_id",
+                "SELECT * FROM popup_graphic_items" + where, "popup_layer_id", "SELECT * FROM popup_abc_areas" + where, "popup_layer_id",
+                "SELECT * FROM popup_device_areas" + where, "popup_layer_id",
+                "SELECT * FROM popup_device_area_items WHERE popup_device_area_id IN (SELECT id FROM popup_device_areas" + where + ")", "popup_device_area_id",
+                "SELECT * FROM popup_layer_parameters" + where, "popup_layer_id", "lan_enhanced_popup_keys", "popup_layer_id",
+                "popenh_keys_scheduling", "popup_layer_id", "lan_popenh_keys_sched", true, false, false, true, false, true, null,
+                string.Format(keysOf, "lan_enhanced_popup_keys"), string.Format(keysOf, "popenh_keys_scheduling"),
+                "SELECT * FROM lan_popup_info_texts WHERE parent_id IN (SELECT id FROM popup_info_texts" + where + ")", "lan_popup_info_texts");
+        }
+
         private void AddKeyTranslation(QueryCollection queries, string keyTableName, string foreignKey, string translationsTableName)
         {
             string query = string.Format(

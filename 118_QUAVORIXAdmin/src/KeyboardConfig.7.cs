@@ -368,7 +368,7 @@ namespace QUAVORIX.Admin
 						{
 							Keys[Keys.ForeignKeyField] = this.keyboardID;
 							List<DbDataRecord> list = new List<DbDataRecord>();
-							using (IEnumerator<DbDataRecord> enumerator = Keys.GetEnumerator())
+							using (IEnumerator<DbDataRecord> enumerator = Keys.GetRecords().GetEnumerator())
 							{
 								while (enumerator.MoveNext())
 								{
@@ -610,6 +610,109 @@ namespace QUAVORIX.Admin
 			record["OP_DISPLAY_BGCOLOR"] = DBNull.Value;
 			LayerParameters.AddRecord(record);
 			return record;
+		}
+
+		/// <summary>
+		/// The parameters record of one layer of a till (template); the first record with that
+		/// layer number, whatever template it comes from (inherited layers come from the owner
+		/// template). A new record with empty values is added when the layer has none.
+		/// </summary>
+		public DbDataRecord GetTillLayerParametersRecord(int layerNum, int tillID)
+		{
+			foreach (DbDataRecord rec in LayerParameters)
+				if (Convert.ToInt32(rec["layer_num"]) == layerNum)
+					return rec;
+			DbDataRecord record = NewLayerParametersRecord(tillID, true, true, true);
+			record["layer_num"] = layerNum;
+			record["label"] = DBNull.Value;
+			LayerParameters.AddRecord(record);
+			return record;
+		}
+
+		/// <summary>
+		/// The parameters record of a custom keyboard: the one of the given layer, or the only one
+		/// when no layer is chosen (layerNum -1). A new record gets only the fields of the
+		/// elements the keyboard can hold.
+		/// </summary>
+		public DbDataRecord GetCustomLayerParametersRecord(int parentID, int layerNum, bool salesList, bool display, bool printButtons)
+		{
+			foreach (DbDataRecord rec in LayerParameters)
+				if (layerNum < 0 || Convert.ToInt32(rec["layer_num"]) == layerNum)
+					return rec;
+			DbDataRecord record = NewLayerParametersRecord(parentID, salesList, display, printButtons);
+			if (layerNum >= 0)
+				record["layer_num"] = layerNum;
+			LayerParameters.AddRecord(record);
+			return record;
+		}
+
+		private DbDataRecord NewLayerParametersRecord(int parentID, bool salesList, bool display, bool printButtons)
+		{
+			DbDataRecord record = new DbDataRecord(LayerParameters.DbTableName);
+			record.ID = GetNewRecordID(LayerParameters.DbTableName);
+			record[LayerParameters.ForeignKeyField] = parentID;
+			foreach (string field in new[] { "bitmap_id", "bitmap_position", "background_color_1", "background_color_2" })
+				record[field] = DBNull.Value;
+			if (salesList)
+			{
+				foreach (string field in new[] { "selling_list_x", "selling_list_y", "selling_list_width", "selling_list_height", "selling_list_scrollsize", "selling_list_backcolor", "selling_list_altcolor" })
+					record[field] = DBNull.Value;
+				record["selling_list_scalefont"] = false;
+			}
+			if (display)
+				foreach (string field in new[] { "op_display_x", "op_display_y", "op_display_width", "op_display_height", "op_display_fgcolor", "op_display_bgcolor" })
+					record[field] = DBNull.Value;
+			if (printButtons)
+				foreach (string field in new[] { "print_buttons_x", "print_buttons_y", "print_buttons_width", "print_buttons_height", "printbtn_bg_color", "printbtn_fg_color" })
+					record[field] = DBNull.Value;
+			return record;
+		}
+
+		/// <summary>
+		/// Shows the current skin on a key whose record asks for it, and takes it off otherwise.
+		/// </summary>
+		private void RefreshButtonSkin(PosButton2 button, bool applySkin)
+		{
+			DbDataRecord skin = applySkin ? GetCurrentSkinRecord() : null;
+			if (skin != null)
+				button.AssignSkinData(skin);
+			else
+				button.ClearSkinData();
+			button.DisplaySkinCheckbox = skin != null;
+		}
+
+		/// <summary>
+		/// Same for an information panel, with the skin's information panel fields.
+		/// </summary>
+		private void RefreshPanelSkin(PosInfoPanel panel, bool applySkin)
+		{
+			DbDataRecord skin = applySkin ? GetCurrentSkinRecord() : null;
+			if (skin != null)
+				panel.AssignSkinData(skin["info_title_font_name"], skin["info_title_bg_color"], skin["info_title_fg_color"], skin["info_cont_font_name"],
+					skin["info_cont_bg_color"], skin["info_cont_fg_color"], skin["info_border_style"], skin["info_cont_border_color"]);
+			else
+				panel.ClearSkinData();
+			panel.DisplaySkinCheckbox = skin != null;
+		}
+
+		/// <summary>Fills an empty layer with the classic layout.</summary>
+		public void AutofillClassic(DbDataRecord layerRec)
+		{
+			ReportAutofill((autofiller ??= new KeyboardConfigAutofiller(this)).AutofillClassic(layerRec));
+		}
+
+		/// <summary>Fills an empty layer with the top selling articles layout.</summary>
+		public void AutofillTopSelling(DbDataRecord layerRec)
+		{
+			ReportAutofill((autofiller ??= new KeyboardConfigAutofiller(this)).AutofillTopSelling(layerRec));
+		}
+
+		private void ReportAutofill(KeyboardConfigAutofiller.AutofillResult result)
+		{
+			if (result == KeyboardConfigAutofiller.AutofillResult.NotEmpty)
+				QUAVORIXMessageBox.Show(ConfigForm, Trl.T("Only an empty layer can be filled automatically"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			else if (result == KeyboardConfigAutofiller.AutofillResult.GenericError)
+				QUAVORIXMessageBox.Show(ConfigForm, Trl.T("The layer could not be filled automatically"), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
     }
 }

@@ -125,6 +125,17 @@ namespace QUAVORIX.Admin
 
 		public bool ShowGraphics;
 
+		/// <summary>
+		/// Grid (touch) keyboards keep colours, font, expansion and bitmap in each key.
+		/// </summary>
+		public bool SetGraphicalAttributes => (bitType & bitTouch) != 0;
+
+		/// <summary>
+		/// Enhanced keyboards and popups keep the whole enhanced look (corners, borders, fill,
+		/// image) in each key.
+		/// </summary>
+		public bool SetEnhancedGraphicalAttributes => (bitType & (bitEnhancedTouch | bitEnhancedPopup)) != 0;
+
         internal KeyDesignerForm designerForm;
         KeyDesigner2Form enhancedDesignerForm;
         EnhancedInfoDefinition2Form enhancedInfoDefinitionForm;
