@@ -54,7 +54,7 @@ namespace QUAVORIX.Admin
         #region Public methods
 
         public Bitmap GenerateBackgroundImage(Image sourceImage, int imagePos, Size buttonsPanelSize,
-            Color backColor1, Color backColor2, bool resetPreviousData)
+            Color backColor1, Color backColor2, bool resetPreviousData = false)
         {
             // Reset the previous background image data if requested
             if (resetPreviousData)

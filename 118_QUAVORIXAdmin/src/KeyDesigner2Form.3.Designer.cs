@@ -86,21 +86,21 @@ namespace QUAVORIX.Admin
         private DevExpress.XtraLayout.LayoutControlGroup lcgKeyFunctionality;
         private DevExpress.XtraLayout.LayoutControlGroup lcgKeyParameters;
         private DevExpress.XtraLayout.LayoutControlGroup lcgKeyPreview;
-        private DevExpress.XtraLayout.LayoutControlGroup lcgKeyText;
+        internal DevExpress.XtraLayout.LayoutControlGroup lcgKeyText;
         private DevExpress.XtraLayout.LayoutControlGroup lcgScheduling;
         private DevExpress.XtraLayout.LayoutControlItem lciAccessLevel;
         private DevExpress.XtraLayout.LayoutControlItem lciAddScheduling;
         private DevExpress.XtraLayout.LayoutControlItem lciBackgroundColor;
         private DevExpress.XtraLayout.LayoutControlItem lciBorderColor;
-        private DevExpress.XtraLayout.LayoutControlItem lciCurrentFunction;
-        private DevExpress.XtraLayout.LayoutControlItem lciCurrentParameter;
+        internal DevExpress.XtraLayout.LayoutControlItem lciCurrentFunction;
+        internal DevExpress.XtraLayout.LayoutControlItem lciCurrentParameter;
         private DevExpress.XtraLayout.LayoutControlItem lciFilter;
         private DevExpress.XtraLayout.LayoutControlItem lciForegroundColor;
         private DevExpress.XtraLayout.LayoutControlItem lciFunctionCategories;
         private DevExpress.XtraLayout.LayoutControlItem lciFunctions;
         private DevExpress.XtraLayout.LayoutControlItem lciKeyPreview;
         private DevExpress.XtraLayout.LayoutControlItem lciKeyText;
-        private DevExpress.XtraLayout.LayoutControlItem lciParameter2;
+        internal DevExpress.XtraLayout.LayoutControlItem lciParameter2;
         private DevExpress.XtraLayout.LayoutControlItem lciParameters;
         private DevExpress.XtraLayout.LayoutControlItem lciParameterSearch;
         private DevExpress.XtraLayout.LayoutControlItem lciScheduling;
@@ -128,7 +128,7 @@ namespace QUAVORIX.Admin
         private DevExpress.XtraBars.Ribbon.RibbonPage rpImage;
         private DevExpress.XtraBars.Ribbon.RibbonStatusBar rsStatus;
         private DevExpress.XtraEditors.XtraScrollableControl spPreview;
-        private DevExpress.XtraEditors.XtraScrollableControl spScheduling;
+        internal DevExpress.XtraEditors.XtraScrollableControl spScheduling;
         private DevExpress.XtraLayout.TabbedControlGroup tgKeyData;
     }
 }
