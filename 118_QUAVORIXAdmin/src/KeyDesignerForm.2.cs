@@ -143,13 +143,15 @@ namespace QUAVORIX.Admin
             if (cbParameter2.Visible)
                 cbParameter2.DbValue = record["secondary_data_id"];
             string text = SafeConvert.ToString(record["key_text"]);
-            DbDataTable translations = record.TablesCount > 0 && configurator.TranslationsTableName != null ? record.GetTable(configurator.TranslationsTableName) : null;
+            DbDataTable translations = record.TablesCount > 0 && configurator?.TranslationsTableName != null ? record.GetTable(configurator.TranslationsTableName) : null;
             DbDataRecord translation = translations?.GetRecordByFieldValue("language_id", languageID);
             edButtonText.Text = translation != null ? SafeConvert.ToString(translation["key_text"]) : text;
             edAccessLevel.EditValue = record["access_level"] == DBNull.Value ? "" : record["access_level"].ToString();
             sampleSize = new Size(Math.Max(width, btnSample.MinimumSize.Width), Math.Max(height, btnSample.MinimumSize.Height));
-            tabDesign.PageVisible = configurator.SetGraphicalAttributes;
-            if (configurator.SetGraphicalAttributes)
+            // A designer opened without a keyboard (InitializeForm not called) shows the function only.
+            bool graphics = configurator?.SetGraphicalAttributes ?? false;
+            tabDesign.PageVisible = graphics;
+            if (graphics)
             {
                 cpeForegroundColor.Color = ColorsHelper.GetColor(record["fg_color"]);
                 cpeBackgroundColor.Color = ColorsHelper.GetColor(record["bg_color"]);
@@ -168,7 +170,7 @@ namespace QUAVORIX.Admin
             else
                 btnSample.Font = new Font("Arial Narrow", 9f);
             UpdateSampleSize();
-            bool scheduling = !string.IsNullOrEmpty(configurator.SchedulingTableName);
+            bool scheduling = !string.IsNullOrEmpty(configurator?.SchedulingTableName);
             tabScheduling.PageVisible = scheduling;
             if (scheduling)
                 SchedulingHelper.SetButtonScheduling(record, languageID);
@@ -257,7 +259,7 @@ namespace QUAVORIX.Admin
         private void FunctionChanged()
         {
             int function = GetFunction();
-            currentKeyData = configurator.KeyParameters.Find(k => k.FunctionNum == function);
+            currentKeyData = configurator?.KeyParameters.Find(k => k.FunctionNum == function);
             foreach (IDbControl combo in searchCombos)
                 combo.Control.Visible = combo.Control.Enabled = false;
             cbCurrentParameter.Properties.Items.Clear();
@@ -581,13 +583,13 @@ namespace QUAVORIX.Admin
         /// <summary>Save keeps the key on this layer (Yes), save all also on the other layers in use (OK).</summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
-            if (SchedulingHelper.CheckSchedulings())
+            if (SchedulingHelper?.CheckSchedulings() != false)
                 DialogResult = DialogResult.Yes;
         }
 
         private void btnSaveAll_Click(object sender, EventArgs e)
         {
-            if (SchedulingHelper.CheckSchedulings())
+            if (SchedulingHelper?.CheckSchedulings() != false)
                 DialogResult = DialogResult.OK;
         }
 
