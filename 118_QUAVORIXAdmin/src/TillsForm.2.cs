@@ -260,7 +260,7 @@ namespace QUAVORIX.Admin
 						writer.WriteAttributeString("till-code", edCode.DbValue.ToString());
 						// The shop is read before the mandatory checks, so a missing shop row
 						// fails here rather than reaching the message below.
-						DataRow rowShop = SelectRecord("SELECT * FROM shops WHERE id = " + cbShop.DbValue);
+						DbDataRecord rowShop = SelectRecord("SELECT * FROM shops WHERE id = " + cbShop.DbValue);
 						string shopcode = Convert.ToString(rowShop["CODE"]);
 						// The check runs after the first attributes are written. On failure the
 						// partly built XML is thrown away, because the method returns before sb is
@@ -303,7 +303,7 @@ namespace QUAVORIX.Admin
 			// The text box is updated before encoding, so it shows the string even when the image
 			// is not used by the caller.
 			edQRCodeString.Text = QRString;
-			BarcodeGenerator barcode = new BarcodeGenerator(QRString, BarcodeTypes.QRCode);
+			BarcodeGenerator barcode = new BarcodeGenerator(QRString, BarcodeTypes.QR);
 			barcode.BarcodeHeight = QRCodeHeight; // pbQRCodeImage.Height
 			return barcode.Encode();
 		}

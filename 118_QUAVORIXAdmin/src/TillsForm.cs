@@ -61,7 +61,7 @@ namespace QUAVORIX.Admin
 
             // The warning shows only when the login mode was changed in this edit, so it does not
             // repeat on every save of an existing till.
-            if (cbFastLogin.IsModified && Convert.ToInt32(cbFastLogin.DbValue) == (int)DbTill.LoginModes.FastLoginWithoutPassword)
+            if (cbFastLogin.IsModified && Convert.ToInt32(cbFastLogin.DbValue) == (int)DbTill.LoginModes.FastLogin)
             {
                 QUAVORIXMessageBox.Show(Trl.T("WARNING!!!\nThe fast login parameter without password is not safe, its use is not recommended."), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);//Avviso importante
             }
@@ -141,10 +141,10 @@ namespace QUAVORIX.Admin
                     {
                         int tillAction = Convert.ToInt32(dr["TILL_ACTION"]);
                         int actionFunction = Convert.ToInt32(dr["ACTION_FUNCTION"]);
-                        if (tillAction == (int)TillActions.AFTER_LOGIN)
+                        if (tillAction == (int)DbEventDrivenTillTask.TillEvent.AfterLogin)
                         {
-                            if (actionFunction == (int)DBTillActions.ShutDown || actionFunction == (int)DBTillActions.Reboot
-                                || actionFunction == (int)DBTillActions.CopyJournalFiles || actionFunction == (int)DBTillActions.CopyTracesFiles)
+                            if (actionFunction == (int)DbEventDrivenTillTask.TaskType.Shutdown || actionFunction == (int)DbEventDrivenTillTask.TaskType.Reboot
+                                || actionFunction == (int)DbEventDrivenTillTask.TaskType.CopyJournalsToDB || actionFunction == (int)DbEventDrivenTillTask.TaskType.CopyTracesToDB)
                             {
                                 QUAVORIXMessageBox.Show(Trl.T("The action 'After login' must not be associated to the functions\nShutdown, Reboot, Copy journal files on database, Copy traces files on database\nbecause they have no sense or they cause a login  too slow."), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 ret = false;
@@ -251,7 +251,7 @@ namespace QUAVORIX.Admin
             // This differs from the warning above: that one fires on any change to no-password
             // fast login, while this one fires only if a visible operator who can fast-login also
             // has a password policy.
-            if (dtOps.Rows.Count > 0 && cbFastLogin.IsModified && ((DbTill.LoginModes)cbFastLogin.EditValue) == DbTill.LoginModes.FastLoginWithoutPassword)
+            if (dtOps.Rows.Count > 0 && cbFastLogin.IsModified && ((DbTill.LoginModes)cbFastLogin.EditValue) == DbTill.LoginModes.FastLogin)
             {
                 QUAVORIXMessageBox.Show(Trl.T("Warning!!! One or more operators have a permissions profile associated with a policy.\n" +
                     "The policies and the 'Fast login' parameter are incompatible.\n" +
