@@ -124,7 +124,7 @@ namespace QUAVORIX.Admin
             #region cheques
             bool chequeDetails = GetShopFlag("drawer_cheques_details", false);
             dt = SelectTableByName("cheques", "SELECT * FROM payments cheques WHERE payment_type = 5 ORDER BY code");
-            InitDynamicGrid(vwCheques, dt, usedCheques, chequeDetails ? GridDetailsType.Complete : GridDetailsType.Sum, "");
+            InitDynamicGrid(vwCheques, dt, usedCheques, chequeDetails ? GridDetailsType.Complete : GridDetailsType.Partial, "");
             #endregion
 
             #region creditcards

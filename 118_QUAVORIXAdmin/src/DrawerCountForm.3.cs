@@ -270,7 +270,7 @@ namespace QUAVORIX.Admin
                         // CustomizeDrawerResults is told so through initialSave.
                         initialSave = false;
                     }
-                    if (drawerCountAction == DrawerCountAction.None)
+                    if (drawerCountAction == DrawerCountAction.AbortRequest)
                     {
                         // The hook chose to skip sending, so the retry counter stays increased and
                         // the form stays open.
@@ -589,7 +589,7 @@ namespace QUAVORIX.Admin
         {
             drawerResult = new DrawerCountResults();
             // None sends nothing and reports success, and the results keep their default values.
-            if (action == DrawerCountAction.None)
+            if (action == DrawerCountAction.AbortRequest)
             {
                 return true;
             }

@@ -404,7 +404,7 @@ namespace QUAVORIX.Admin
             // Closing is refused only during an opening count that the shop marks as mandatory. In
             // every other case the refresh timer is stopped so it cannot fire after the form has
             // closed.
-            if (currentShift != null && currentType == DbDrawerCountTypes.Opening && GetShopFlag("initial_drawer_count_mandatory", false))
+            if (currentShift != null && currentType == DrawerCountType.Initial && GetShopFlag("initial_drawer_count_mandatory", false))
             {
                 QUAVORIXMessageBox.Show(this, Trl.T("It's not possible to close the form because a mandatory drawer count is in progress"), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;

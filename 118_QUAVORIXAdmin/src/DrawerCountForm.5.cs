@@ -555,7 +555,7 @@ namespace QUAVORIX.Admin
             }
 
             // The tab total is summed from every TOTAL in the currencies view.
-            currencyTotal = this.ComputeSum(this.vwCurrencies, "TOTAL");
+            currencyTotal = ComputeSum(this.vwCurrencies, "TOTAL");
             this.edTabTotal.Text = currencyTotal.ToString(amountNumbersFormat);
 
             this.edDrawerTotal.Text = DrawerTotal.ToString(amountNumbersFormat);

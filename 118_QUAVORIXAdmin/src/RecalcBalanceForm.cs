@@ -175,11 +175,11 @@ namespace QUAVORIX.Admin
 
 			CalcBalanceTransactionTypes recalcTransactionTypes;
 			if (this.chkCredit.Checked && this.chkPrepayment.Checked)
-				recalcTransactionTypes = CalcBalanceTransactionTypes.CreditAndPrepayment;
+				recalcTransactionTypes = CalcBalanceTransactionTypes.Both;
 			else if (this.chkCredit.Checked)
-				recalcTransactionTypes = CalcBalanceTransactionTypes.CreditOnly;
+				recalcTransactionTypes = CalcBalanceTransactionTypes.Credit;
 			else
-				recalcTransactionTypes = CalcBalanceTransactionTypes.PrepaymentOnly;
+				recalcTransactionTypes = CalcBalanceTransactionTypes.Prepayment;
 
 			// Reset before a run so the progress bar rebuilt in statusBar_DrawItem starts from
 			// zero.
@@ -231,9 +231,9 @@ namespace QUAVORIX.Admin
 					string childFilter = SqlParser.Macros["FullAccessVisibilityChildFilter"];
 
 					List<RecalcCustomer> customersToRecalc = Admin.FrontEndServer.GetRecalcCustomersList(
-						aliasName: Globals.DbAlias,
-						recalcTransaction: recalcTransactionTypes,
-						childFilter: childFilter,
+						dbAlias: Globals.DbAlias,
+						transType: recalcTransactionTypes,
+						visibilityCriteria: childFilter,
 						cardNum: custNum);
 
 					this.totSteps = customersToRecalc.Count;
@@ -258,11 +258,11 @@ namespace QUAVORIX.Admin
 						Application.DoEvents();
 
 						RecalcCustomer recalculatedCustomer = Admin.FrontEndServer.CalculateCardBalance(
-							aliasName: Globals.DbAlias,
-							minDate: minDate,
-							recalcTransaction: recalcTransactionTypes,
-							recalcCustomerCard: recalcCustomer,
-							emulation: this.chkEmulate.Checked);
+							dbAlias: Globals.DbAlias,
+							startDate: minDate,
+							transType: recalcTransactionTypes,
+							customer: recalcCustomer,
+							emulateOnly: this.chkEmulate.Checked);
 
 						if (recalculatedCustomer.FirstAnalizedTransactionID > 0)
 							Trace.Trc("First Analized Transaction ID : {0}", recalculatedCustomer.FirstAnalizedTransactionID);
@@ -395,10 +395,10 @@ namespace QUAVORIX.Admin
 				object[] arg = (object[])o;
 
 				Admin.FrontEndServer.CalculateCardsBalance(
-					aliasName: Globals.DbAlias,
-					minDate: Convert.ToDateTime(arg[0]),
-					recalcTransaction: (CalcBalanceTransactionTypes)arg[1],
-					childFilter: SqlParser.Macros["FullAccessVisibilityChildFilter"]);
+					dbAlias: Globals.DbAlias,
+					startDate: Convert.ToDateTime(arg[0]),
+					transType: (CalcBalanceTransactionTypes)arg[1],
+					visibilityCriteria: SqlParser.Macros["FullAccessVisibilityChildFilter"]);
 				Trace.Trc("Background reacalculation cards executed.");
 			}
 			finally
