@@ -93,7 +93,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				if (MSM != null && MSM.DivideIntoInProgress)
 				{
-					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You cannot delete this item if 'Divide into' in progress."), withMessageBox: true);
+					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You cannot delete this item if 'Divide into' in progress."), true);
 				}
 				else if (transaction.PreprintCount > 0 && !CheckPermission("ModifyPreprintTransaction", true))
 				{
@@ -103,7 +103,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// line once the transaction has been pre-printed.
 					if (item.PreprintCount != 0 || CheckPermission("LockPreprintedTransactions", true))
 					{
-						blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You cannot delete this item after a pre-print has been performed"), withMessageBox: true);
+						blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You cannot delete this item after a pre-print has been performed"), true);
 					}
 				}
 			}
@@ -120,7 +120,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			if (item.Resumed && item.ItemType != TransItem.ItemTypes.TransCustomer && item.ItemType != TransItem.ItemTypes.TransSubsidy && item.ItemType != TransItem.ItemTypes.TransTransCausal
 				&& transaction.ResumeType.IsDenyAddItems())
 			{
-				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You cannot deleted a resumed transaction item"), withMessageBox: true);
+				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You cannot deleted a resumed transaction item"), true);
 			}
 
 			// When the owning menu's quantity is fractional (for example 0.5 after a split),
@@ -128,7 +128,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			if(item.ItemType == TransItem.ItemTypes.TransArticle && item is TransArticle voidingArticle && voidingArticle.BelongsToMenu
 				  && Math.Round(voidingArticle.OwnerMenu.GetQuantity(this)) != voidingArticle.OwnerMenu.GetQuantity(this))
 			{
-				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete an article from a splitted menu"), withMessageBox: true);
+				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete an article from a splitted menu"), true);
 			}
 
 			// From here on, setting item to null means "do not delete". The shared tail below
@@ -137,7 +137,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			if (item.IsFrozen())
 			{
 				item = null;
-				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a frozen item"), withMessageBox: true);
+				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a frozen item"), true);
 			}
 			else if (item is TransArticle || item is TransMenu)
 			{
@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						{
 							item = null;
 							Trace.Trc("Permission denied. Function={0}", "DeleteSuspendedItem");
-							blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You are not allowed to delete a suspended article"), withMessageBox: true);
+							blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You are not allowed to delete a suspended article"), true);
 						}
 						else if (item.ItemType == TransItem.ItemTypes.TransMenu)
 						{
@@ -188,7 +188,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							{
 								Trace.Trc("Permission denied. Function={0}", "DeleteSuspendedItem");
 								blocking =
-								new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You are not allowed to delete a menu containing suspended articles"), withMessageBox: true);
+								new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("You are not allowed to delete a menu containing suspended articles"), true);
 							}
 						}
 					}
@@ -244,7 +244,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					if (itemDeeper.CreditCardAuthorization != null && !itemDeeper.CreditCardAuthorization.ManualAuthorization)
 					{
-						blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove a credit card prepayment already authorized"), messageType: Result.MessageTypes.Info, withMessageBox: true);
+						blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove a credit card prepayment already authorized"), messageType: Result.MessageTypes.Info, true);
 						item = null;
 						break;
 					}
@@ -267,7 +267,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// transaction must always have one.
 				if (DB.Till.ForceTableUsage)
 				{
-					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove the table because it is\nnecessary to have one assigned to the transaction!"), withMessageBox: true);
+					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove the table because it is\nnecessary to have one assigned to the transaction!"), true);
 					item = null;
 				}
 				else
@@ -328,7 +328,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							else
 							{
 								// transaction locked but may still be deleted if there are no sales items (key transaction is deleted in DeleteTransactionItem())
-								blocking = new Result.ErrorResult<bool>(true, QUAVORIX.Translation.Trl.T("The transaction suspended on the table was not deleted\nbecause you don't have the permission."), messageType: Result.MessageTypes.Warning, withMessageBox: true);
+								blocking = new Result.ErrorResult<bool>(true, QUAVORIX.Translation.Trl.T("The transaction suspended on the table was not deleted\nbecause you don't have the permission."), messageType: Result.MessageTypes.Warning, true);
 								// Without CancelSuspended the table line is still deleted
 								// (blocking is a warning that carries true). The stored suspension
 								// is cleared only when it was created on this till and holds no
@@ -351,13 +351,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				if (item.Suspended)
 				{
-					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a course caller that has already been suspended"), messageType: Result.MessageTypes.Info, withMessageBox: true);
+					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a course caller that has already been suspended"), messageType: Result.MessageTypes.Info, true);
 					item = null;
 				}
 			}
 			else if (item is TransPromotion || item.Owner is TransPromotion)
 			{
-				blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a promotion element"), messageType: Result.MessageTypes.Info, withMessageBox: true);
+				blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a promotion element"), messageType: Result.MessageTypes.Info, true);
 				item = null;
 			}
 			else if (item is TransPayment payment)
@@ -371,7 +371,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 				else if (payment.CreditCardAuthorization != null && !payment.CreditCardAuthorization.ManualAuthorization)
 				{
-					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a credit card payment already authorized"), messageType: Result.MessageTypes.Info, withMessageBox: true);
+					blocking = new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot delete a credit card payment already authorized"), messageType: Result.MessageTypes.Info, true);
 					item = null;
 				}
 			}
@@ -472,7 +472,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					if (item.CreditCardAuthorization != null && !item.CreditCardAuthorization.ManualAuthorization)
 					{
-						return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove the customer because it has\na credit card prepayment already authorized"), messageType: Result.MessageTypes.Info, withMessageBox: true);
+						return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove the customer because it has\na credit card prepayment already authorized"), messageType: Result.MessageTypes.Info, true);
 					}
 				}
 			}
@@ -483,7 +483,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// is refused.
 				if (customerToRemove.GetTransactionItems<TransPrepayment>(true).Any(tp => tp.HasBeenProcessed))
 				{
-					return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove the customer\nbecause customer card already charged!"), messageType: Result.MessageTypes.Info, withMessageBox: true);
+					return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("It is not possible to remove the customer\nbecause customer card already charged!"), messageType: Result.MessageTypes.Info, true);
 				}
 			}
 
@@ -530,7 +530,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					else
 					{
 						// transaction locked but may still be deleted if there are no sales items (key transaction is deleted in DeleteTransactionItem())
-						result = new Result.ErrorResult<bool>(true, QUAVORIX.Translation.Trl.T("The transaction suspended on customer was not deleted\nbecause you don't have the permission."), messageType: Result.MessageTypes.Warning, withMessageBox: true);
+						result = new Result.ErrorResult<bool>(true, QUAVORIX.Translation.Trl.T("The transaction suspended on customer was not deleted\nbecause you don't have the permission."), messageType: Result.MessageTypes.Warning, true);
 					}
 				}
 
@@ -583,7 +583,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			DbPricelevel pricelevel = DB.GetPricelevelByID(pricelevelID, skipConversion);
 			if (pricelevel == null)
 			{
-				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot find pricelevel with ID {0}", pricelevelID), withMessageBox: true);
+				return new Result.ErrorResult<bool>(QUAVORIX.Translation.Trl.T("Cannot find pricelevel with ID {0}", pricelevelID), true);
 			}
 
 			return ChangePricelevel(transaction, item, pricelevel, skipConversion, askConfirmation);
@@ -754,7 +754,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					string msg = QUAVORIX.Translation.Trl.T("Not all articles in the transaction are void. The transaction is not closed.");
 					// A partial void returns a warning that carries true and is merged with the
 					// void result; the message box shows only when interactive.
-					result = result.Merge(new Result.ErrorResult<bool>(true, msg, messageType: Result.MessageTypes.Warning, withMessageBox: interactive));
+					result = result.Merge(new Result.ErrorResult<bool>(true, msg, messageType: Result.MessageTypes.Warning, interactive));
 				}
 
 				if (!CloseApplicationInProgress)
@@ -778,12 +778,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		{
 			if (transaction == null)
 			{
-				return new Result.ErrorResult<bool>("VoidAllArticles error: transaction must be assigned", logError: false);
+				return new Result.ErrorResult<bool>("VoidAllArticles error: transaction must be assigned");
 			}
 
 			if (quavorixOperator == null)
 			{
-				return new Result.ErrorResult<bool>("VoidAllArticles error: quavorixOperator must be assigned", logError: false);
+				return new Result.ErrorResult<bool>("VoidAllArticles error: quavorixOperator must be assigned");
 			}
 
 			// The audit message reads CurrentTransaction, not the transaction passed in; the two

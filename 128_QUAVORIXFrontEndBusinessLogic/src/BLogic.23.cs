@@ -807,7 +807,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // The current operator takes a bill created by someone else. The bill is read as its
             // creator, because retrieval is scoped by that operator ID.
-            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, CurrentOperator.ID))
+            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, CurrentOperator.ID, null, false))
             {
                 MsgWarning(Trl.T("Destination operator cannot operate on the selected table\nOperation aborted"));
                 return;
@@ -852,7 +852,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public void SetTableOwnership(int tableID, int billNum, int operatorID, bool invokeEvents, ref bool destOperatorAlreadyAccepted)
         {
-            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, operatorID))
+            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, operatorID, null, false))
             {
                 MsgWarning(Trl.T("Destination operator cannot operate on the selected table\nOperation aborted"));
                 return;

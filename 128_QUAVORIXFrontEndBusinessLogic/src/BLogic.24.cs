@@ -285,7 +285,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private void LogCustomerInsert(DbCustomer customer, Transaction transaction)
         {
             DbActivityLog log = new DbActivityLog(DB.Till.ID, CurrentOperator);
-            log.SetDataFunctionKey((int)FunctionKeys.InsertCustomer);
+            log.SetDataFunctionKey(KeyData.FuncInsertCustomer);
             log.Notes1 = Trl.T("Customer card");
             log.Notes2 = customer.CardNum;
 

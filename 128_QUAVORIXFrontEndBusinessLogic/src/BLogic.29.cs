@@ -431,13 +431,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     public void LogPrintFunctions(int receiptNum, int splitNum, int functionCode, DateTime bookkeepingDate)
     {
       Transaction t = null;
-      if (functionCode == (int)DataFunction.CopySale || functionCode == (int)DataFunction.CopySaleWithArticleGrouping)
+      if (functionCode == KeyData.FuncPreprintBill || functionCode == KeyData.FuncPreprintSlip)
       {
         t = CurrentTransaction;
       }
       else
       {
-        string fileName = DB.FindTransaction(receiptNum, Training, (int)RestoreTransItem.TransTypes.TransTypeSales, splitNum, bookkeepingDate, true, DateTime.MinValue);
+        string fileName = DB.FindTransaction(receiptNum, Training, 30, splitNum, bookkeepingDate, true, DateTime.MinValue);
         if (fileName != null)
         {
           t = DBM.Suspensions.RetrieveTransaction(fileName, false);

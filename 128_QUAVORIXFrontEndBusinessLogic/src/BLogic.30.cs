@@ -244,7 +244,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     selectedTable = tables[0];
 
                 // Check if operator can work on this table
-                if (!DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID))
+                if (!DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID, null, true))
                     return;
 
                 // Show transaction from new selected table
@@ -314,7 +314,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // The permission check on the bill runs only if that bill is already
                         // suspended; a new bill is not checked beyond the table check above.
                         DBM.Suspensions.GetSuspendedTable(selectedTable.ID, billNum, true, out suspTable);
-                        if (suspTable != null && !DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID, suspTable))
+                        if (suspTable != null && !DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID, suspTable, true))
                             return;
                         // change transaction tabe and update panels
                         ProcessTable(selectedTable, billNum);

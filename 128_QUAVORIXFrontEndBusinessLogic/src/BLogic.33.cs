@@ -361,26 +361,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             // The quantity has to be entered before the article key so the article
                             // picks it up, for example 3 then Article gives three units.
-                            this.ProcessKey(new KeyData { FunctionCode = DbFunction.Digit, Chars = choosedItem.SelectedQty.ToString() });
+                            this.ProcessKey(new KeyData { FunctionCode = KeyData.KeyChar, Chars = choosedItem.SelectedQty.ToString() });
                         }
 
-                        this.ProcessKey(new KeyData { FunctionCode = DbFunction.Article, ArticleCode = choosedItem.Article.Code, FunctionParameter = choosedItem.Article.ID });
+                        this.ProcessKey(new KeyData { FunctionCode = KeyData.KeyArticle, ArticleCode = choosedItem.Article.Code, FunctionParameter = choosedItem.Article.ID });
                     }
                     else
                     if (choosedItem.Menu != null && choosedItem.SelectedQty > 0)
                     {
                         if (choosedItem.SelectedQty > 1)
                         {
-                            this.ProcessKey(new KeyData { FunctionCode = DbFunction.Digit, Chars = choosedItem.SelectedQty.ToString() });
+                            this.ProcessKey(new KeyData { FunctionCode = KeyData.KeyChar, Chars = choosedItem.SelectedQty.ToString() });
                         }
 
-                        this.ProcessKey(new KeyData { FunctionCode = DbFunction.Menu, FunctionParameter = choosedItem.Menu.ID });
+                        this.ProcessKey(new KeyData { FunctionCode = KeyData.KeyMenu, FunctionParameter = choosedItem.Menu.ID });
                     }
                 }
 
                 if (!string.IsNullOrEmpty(keybuffer))
                 {
-                    this.ProcessKey(new KeyData { FunctionCode = DbFunction.Digit, Chars = keybuffer });
+                    this.ProcessKey(new KeyData { FunctionCode = KeyData.KeyChar, Chars = keybuffer });
                 }
             }
         }

@@ -84,7 +84,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     TraceVersionChangeToAuditLog(new QUAVORIXVersion(this.GetProductVersion()), updaterVersionInfo.Version, updaterVersionInfo.IsBackup);
 
                     var activityLog = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                    activityLog.SetDataFunctionKey((int)FunctionKeys.QUAVORIXFunction);
+                    activityLog.SetDataFunctionKey(KeyData.FuncForceVersion);
                     // For a non-backup version the inserted word is empty, which leaves a double
                     // space in the note text.
                     activityLog.Notes1 = Trl.T("Force {0} version {1}", updaterVersionInfo.IsBackup ? Trl.T("backup") : string.Empty, updaterVersionInfo.Version);
@@ -205,7 +205,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         DB.UpdateCustomerAdditionalCards(customer.AdditionalCardsNumbers, customer.ID);
                         
                         var activityLog = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                        activityLog.SetDataFunctionKey((int)FunctionKeys.UpdateCustomer);
+                        activityLog.SetDataFunctionKey(KeyData.FuncUpdateCustomer);
                         activityLog.Notes1 = Trl.T("Customer card");
                         activityLog.Notes2 = customer.CardNum;
                         DB.InsertActivityLog(transaction?.GUID, activityLog);
@@ -329,7 +329,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             // The fiscal printer decides whether negative articles are allowed. The persistent
             // flag is passed as 1 or 0.
             var opFunc = new QUAVORIXFunctionsFiscalManagement(
-                (int)QUAVORIXFunctions.EnableDisableNegativeArticles,
+                KeyData.KeyNegativeArticle,
                 persistent ? 1 : 0, 0, Trl.T("Unsupported function"));
 
             // CoordinEvent is cast to bool, so the fiscal printer handler must return a boolean

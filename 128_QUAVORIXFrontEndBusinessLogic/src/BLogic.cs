@@ -42,6 +42,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public SelectTableFromScreenCallback SelectTableFromScreen;
         public SelectTransactionsTableFromScreenCallback SelectTransactionsTableFromScreen;
         public SplitFormCallback OpenSplitMealForm;
+        public SplitFormCallback OpenSplitForm;
         public SplitFormCallback OpenChooseCorrectTableItemsForm;
         public MultiSplitFormCallback OpenMultiSplitForm;
         public MultiSplitMenuFormCallback OpenMultiSplitMenuForm;
@@ -70,6 +71,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public DrinkDispenserManager DDM;
         public PayAtTableManager PTM;
         public IMultiSplitManager MSM;
+        public SplitManager SM;
         private MessageServiceProcessor _msp;
         private QUAVORIX.Messaging.ITableMessagingService _tms;
         public DigitalSignatureManager DSM;
@@ -153,6 +155,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// The default timeout of int.MaxValue seconds is passed straight through to MSG, like in
         /// the other message helpers.
         /// </summary>
+        /// <summary>Timeout of a message that stays until the user closes it.</summary>
+        public const int MSG_NO_TIMEOUT = int.MaxValue;
+
         public void MsgInfo(string message, int secondsTimeout = int.MaxValue)
         {
             MSG.MsgInfo(message, secondsTimeout);
@@ -740,6 +745,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public bool AmountInput(string message, out decimal amount)
         {
             return AmountInput(message, out amount, null, false, false);
+        }
+
+        [Obsolete("Use InputAmount instead")]
+        public bool AmountInput(string message, out decimal amount, decimal? defaultValue)
+        {
+            return AmountInput(message, out amount, defaultValue, false);
         }
 
         [Obsolete("Use InputAmount instead")]
