@@ -402,7 +402,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // transaction.
                             if(currentTrans)
                             {
-                                AddCustomer(null, cust.CardNum);
+                                AddCustomer(null, cust.CardNum, true);
                             }
                         }
                         
@@ -446,7 +446,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }                
                 else if (ret_dlg == newCustomerOption)
                 {
-                    InsertCustomer(0, transaction, transaction.Customer != null, CustomerInputResult.CardTypes.Fidelity);
+                    InsertCustomer(0, transaction, transaction.Customer != null, CustomerInputResult.CardTypes.Identification);
                     if(transaction.Customer != null)
                     {
                         DbCustomer c = transaction.Customer.Data;
@@ -457,11 +457,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             if (currentTrans)
                             {
-                                AddCustomer(null, c.CardNum);
+                                AddCustomer(null, c.CardNum, true);
                             }
                             else
                             {
-                                transaction.AddCustomer(this, c, null);
+                                transaction.AddCustomer(this, c, null, true);
                             }
                         }
                         transaction.AddItem(this, new TransCustomerFiscalData(custPar));
@@ -616,7 +616,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 Trace.Trc("Open dietary filters choice list");
                 object sel = ChoiceList(choiceListParameters);
-                IDictionary<int, KeyValuePair<DbCustomAttribute, bool>> transactionDietaryAttributes = new Dictionary<int, KeyValuePair<DbCustomAttribute, bool>>();
+                Dictionary<int, KeyValuePair<DbCustomAttribute, bool>> transactionDietaryAttributes = new Dictionary<int, KeyValuePair<DbCustomAttribute, bool>>();
                 if (sel != null && sel is object[])
                 {
                     object[] selectedIDs = sel as object[];

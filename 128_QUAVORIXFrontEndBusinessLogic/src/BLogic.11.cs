@@ -181,7 +181,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
               if (selectedObject is DbArticle dbArticle)
               {
-                transaction.AddArticle(this, null, dbArticle);
+                transaction.AddArticle(this, null, dbArticle, null, TransItem.EnterMode.Manually, Trl.T("Article not found"));
               }
               else if (selectedObject is DbMenu dbMenu)
               {

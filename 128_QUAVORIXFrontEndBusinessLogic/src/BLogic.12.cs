@@ -110,7 +110,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     SB.Append("\r\n\t" + result.FullDescription);
                     // The list is capped at 15 rows unless tracing is at debug level. Each row
                     // recalculates a price, so long lists make tracing expensive.
-                    if (++Counter >= MaxRowsElements && Trace.Configuration.Level != QUAVORIX.Core.Debug.Trace.TraceLevel.debug) {
+                    if (++Counter >= MaxRowsElements && Trace.Configuration.Level != QUAVORIX.Core.Debug.Trace.TraceLevel.Detail) {
                         SB.AppendLine("\r\n\t[more elements omitted]");
                         break;
                     }
@@ -608,11 +608,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         }
 
         public bool SearchCustomerByDescription(string message, bool includeNoManualInput, out CardInfo info, out DbCustomer customer) {
-            return SearchCustomerByDescription(message, includeNoManualInput, StringMatchingMode.Default, out info, out customer);
+            return SearchCustomerByDescription(message, includeNoManualInput, StringMatchingMode.Any, out info, out customer);
         }
 
         public bool SearchCustomerByDescription(string message, bool includeNoManualInput, StringMatchingMode searchMode, out CardInfo info, out DbCustomer customer) {
-            return SearchCustomer(message, includeNoManualInput, searchMode, out info, out customer);
+            return SearchCustomer(message, includeNoManualInput, searchMode, out info, out customer, null);
         }
 	}
 }

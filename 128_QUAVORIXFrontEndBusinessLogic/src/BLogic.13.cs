@@ -146,7 +146,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return customer != null;
             }
 
-            ChoiceListParameters param = new ChoiceListParameters(Trl.T("Choose customer"), buttonPressedData: "SearchCustomerByDescription") { HeightPercent = 250f };
+            ChoiceListParameters param = new ChoiceListParameters(Trl.T("Choose customer"), true, "SearchCustomerByDescription") { HeightPercent = 250f };
 
             for (int i = 0; i < customers.Length; i++)
             {
@@ -219,12 +219,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     if (showAlphanumericKeypad == 3)
                     {
-                        if (!SearchCustomerByDescription(Trl.T("Search customer by card number or description"), true, StringMatchingMode.BeginsWith, out info, out customer))
+                        if (!SearchCustomerByDescription(Trl.T("Search customer by card number or description"), true, StringMatchingMode.Beginning, out info, out customer))
                             return;
                     }
                     else
                     {
-                        if (!SearchCustomerByDescription(Trl.T("Search customer by card number or description"), true, StringMatchingMode.Contains, out info, out customer))
+                        if (!SearchCustomerByDescription(Trl.T("Search customer by card number or description"), true, StringMatchingMode.Any, out info, out customer))
                             return;
                     }
                 }
@@ -418,7 +418,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <param name="items">The list of Articles or Menus</param>
         public void GenerateItemInfoList(List<LocalDBClassBase> items)
         {
-            ChoiceListParameters param = new ChoiceListParameters(Trl.T("Items dietary information"), buttonPressedData: "GenerateItemInfoList") { Printable = true, HeightPercent = 100 };
+            ChoiceListParameters param = new ChoiceListParameters(Trl.T("Items dietary information"), true, "GenerateItemInfoList") { Printable = true, HeightPercent = 100 };
             bool dataFound = false;
 
             foreach (LocalDBClassBase item in items)
@@ -525,7 +525,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 costCenter = DB.GetCostCenterByID(customer.CostCenterID);
             }
 
-            ChoiceListParameters param = new ChoiceListParameters(Trl.T("Customer information"), buttonPressedData: "GetCustomerInfoChoiceListParameters") { HeightPercent = 100f };
+            ChoiceListParameters param = new ChoiceListParameters(Trl.T("Customer information"), true, "GetCustomerInfoChoiceListParameters") { HeightPercent = 100f };
 
 
             param.AddItem("\n");

@@ -529,7 +529,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 TransArticle article = (TransArticle)selectedItem;
                 // Articles entered other than normally are left alone unless they are cover
                 // articles; in that case no recalculation is done and no message is shown.
-                if (article.Entered != DbTransactionItem.ArticleEntryTypes.Normal && !article.IsCoverArticle)
+                if (article.Entered != TransItem.EnterMode.Manually && !article.IsCoverArticle)
                     break;
                 article.Subsidized = !article.Subsidized;
                 if (article.SubItemsCount > 0) {
@@ -546,7 +546,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 break;
             case TransItem.ItemTypes.TransMenu : // check if selected item can be subsidized/unsubsidized
                 TransMenu menu = (TransMenu)selectedItem;
-                if (menu.Entered == DbTransactionItem.ArticleEntryTypes.Normal) {
+                if (menu.Entered == TransItem.EnterMode.Manually) {
                     menu.Subsidized = !menu.Subsidized;
                     recalcNeeded = true;
                 }

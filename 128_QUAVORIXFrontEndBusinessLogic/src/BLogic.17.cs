@@ -682,7 +682,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 int selectedTillID = DB.Till.ID;
                 if (RequestTransNum(Translation.Trl.T("Split meal: please select transaction"), false, true, out int transID, out int transPaymentID, out DateTime transDate, ref selectedTillID))
                 {
-                    string book = DB.FindTransaction(transID, false, true);
+                    string book = DB.FindTransaction(transID, false, true, transDate);
                     if (book != null)
                     {
                         Transaction tempSrc = DBM.Suspensions.RetrieveTransaction(book);
@@ -794,7 +794,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 var clonedSourceTransaction = (Transaction)transaction.GetACopy(this, true, true, true);
                 foreach (var type in new TransItem.ItemTypes[] { TransItem.ItemTypes.TransPayment, TransItem.ItemTypes.TransCourseCaller })
                 {
-                    foreach (var item in clonedSourceTransaction.GetItems(type, true))
+                    foreach (TransItem item in clonedSourceTransaction.GetItems(type, true))
                     {
                         clonedSourceTransaction.DeleteItem(this, item, true);
                     }

@@ -349,7 +349,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           return false;
         }
 
-        SC.AnalizeTransactionUpdateDrawerContent(transaction);
+        SC.AnalizeTransactionUpdateDrawerContent(transaction, null);
  
         if (closeOpTransaction)
         {

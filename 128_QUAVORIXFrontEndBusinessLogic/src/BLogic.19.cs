@@ -97,7 +97,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						MsgError(Translation.Trl.T("The balance of this customer is saved on his card:\nSwitch to credit mode if you want to use manual card input."));
 						return CloseTransactionStatus.ConsistencyCheckFailed;
 					}
-					if (transCustomer.CalculateBalances(this, addBonusCash: true))
+					if (transCustomer.CalculateBalances(this, true, true))
 					{
 						Trace.Log("Check balances ok, customer {0}-{1}, Type {2}", transCustomer.Data.CardNum, transCustomer.Data.Description, transCustomer.CardType);
 						// Prepay balances are logged only for credit cards or when prepayment cash
@@ -317,7 +317,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 
 				if (transaction.SuspendedCardNum != null)
-					DBM.Suspensions.ClearSuspendedCustomer(transaction);
+					DBM.Suspensions.ClearSuspendedCustomer(transaction, false);
 
 				// change the suspend_table		Start
 				if (transaction.Table != null)
@@ -454,7 +454,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if (transaction.ResumeType == TransactionResumeData.DeleteTypes.StornoPartialTransaction)
 				{
 					var additionalData = transaction.ResumeType.ToString();
-					if (DB.SystemParameters.Country == TaxCountryTypes.France)
+					if (DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
 						additionalData = Translation.Trl.TL(transaction.ResumeType.ToString(), "fr");
 					AuditLogManager.Log(
 						null, transaction.TransNum, transaction.GetTransDate(this), LogActivityType.FrontEnd, LogActivity.RefundedArticle, additionalData, CurrentOperator?.ID, GetProductVersion());
@@ -482,7 +482,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 				if (DB.OSM != null)
 				{
-					DB.OSM.AddTransaction(transaction, OutbounddspresSender.Constants.Msgtype.Document);
+					DB.OSM.AddTransaction(transaction, 1);
 				}
 
 				// Reaching this point means every step succeeded, so the flag is cleared and the
@@ -639,8 +639,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						CleanDumpTransaction();
 						Trace.TrcFull("ManageAuthorizeCreditCardPayments method => CLEAN dump transaction.");
 						if (transaction.Customer != null)
-							EjectCard(transaction.Customer, false);
-						InitTransaction(false, false, false, GetFastLogoutActive(CurrentTransaction), calledBy: "CloseTransaction EFT");
+							EjectCard(transaction.Customer, false, true);
+						InitTransaction(false, false, false, GetFastLogoutActive(CurrentTransaction), "CloseTransaction EFT");
 						AbortMacro = true;
 						break;
 				}
@@ -716,7 +716,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				timer.Restart();
 			}
 			if (isCurrentTransaction && customer != null && customer.Info != null)
-				EjectCard(customer, true);
+				EjectCard(customer, true, true);
 		}
 
 		void ReuseDiscardedBarcodes()

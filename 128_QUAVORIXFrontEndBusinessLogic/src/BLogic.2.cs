@@ -112,7 +112,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			if (blocking != null && !blocking.IsSuccessful)
 			{
 				item.Selected = false;
-				RefreshTransactionItems(refreshBackground: false);
+				RefreshTransactionItems(false);
 				return blocking;
 			}
 			// A resumed line is blocked only when the resume type denies adding items. Customer,
@@ -438,7 +438,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				transaction.CheckVoucherDifference(this, false);
 				transaction.CalculateTransTotal(this);
 				PRM.CalculatePromotions(transaction);
-				RefreshTransactionItems(refreshBackground: false);
+				RefreshTransactionItems(false);
 
 				return new Result.SuccessResult<bool>(true);
 			}
@@ -518,7 +518,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 						if (cancel)
 						{
-							DBM.Suspensions.ClearSuspendedCustomer(transaction, inUserMode: false);
+							DBM.Suspensions.ClearSuspendedCustomer(transaction, false);
 						}
 						else
 						{
@@ -675,7 +675,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			return ResultManager.Manage(result).ResultObject;
 		}
 
-		public void VoidItem(Transaction transaction, DbOperator quavorixOperator, TransItem item, string voidPermission, bool askConfirmation, bool refreshUI, bool isVoidAll = false)
+		public void VoidItem(Transaction transaction, DbOperator quavorixOperator, TransItem item, string voidPermission, bool askConfirmation, bool refreshUI = true, bool isVoidAll = false)
 		{
 			Result.IResult<bool> result = InternalVoidItem(transaction, quavorixOperator, item, voidPermission, askConfirmation, refreshUI, isVoidAll);
 			ResultManager.Manage(result);
@@ -713,7 +713,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				result = InternalVoidAllArticles(transaction, quavorixOperator);
 				transaction.CalculateTransTotal(this);
 
-				RefreshTransactionItems(refreshBackground: false);
+				RefreshTransactionItems(false);
 
 				// If all articles are void and if an operator is currently connected, close transaction
 				completelyVoid = true;
@@ -746,7 +746,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// are kept.
 				if (completelyVoid && quavorixOperator != null)
 				{
-					ProcessResetPayments(transaction, keepTips: true);
+					ProcessResetPayments(transaction);
 					CloseTransaction(transaction);
 				}
 				else
@@ -789,13 +789,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// The audit message reads CurrentTransaction, not the transaction passed in; the two
 			// can differ.
 			string message = $"Transaction total: {CurrentTransaction?.Total}";
-			AuditLogManager.Log(activityType: LogActivityType.FrontEnd, activity: LogActivity.VoidAllTransactionItems, message: message, activityGroup: CurrentOperator?.ID, productVersion: GetProductVersion());
+			AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.VoidAllTransactionItems, message, CurrentOperator?.ID, GetProductVersion());
 
 			// A void-all after a pre-print gets a second audit entry holding the last pre-print
 			// date.
 			if (transaction.PreprintCount > 0)
 			{
-				AuditLogManager.Log(transNum: transaction.TransNum, transBegin: transaction.LastPreprintDate, activityType: LogActivityType.FrontEnd, activity: LogActivity.VoidPreprintedTransaction, message: message, activityGroup: CurrentOperator?.ID, productVersion: GetProductVersion());
+				AuditLogManager.Log(null, transaction.TransNum, transaction.LastPreprintDate, LogActivityType.FrontEnd, LogActivity.VoidPreprintedTransaction, message, CurrentOperator?.ID, GetProductVersion());
 			}
 
 			// void items deriving from total voiding
@@ -850,7 +850,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 			}
 
-			ProcessResetPayments(transaction, keepTips: true);
+			ProcessResetPayments(transaction);
 			// -1 is passed as the guest count after all lines are voided.
 			transaction.SetGuestsNum(this, -1);
 			return new Result.SuccessResult<bool>(true);

@@ -39,7 +39,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 {
     public partial class BLogic : MarshalByRefObject, IDisposable, IArticleLogic, IBarcodeLogic, ITransactionLogic, IVersionRepository
     {
-        public void ManuallyOpenDrawer(bool secondaryDrawer, bool checkOpenDrawer, bool checkPermission)
+        public void ManuallyOpenDrawer(bool secondaryDrawer, bool checkOpenDrawer, bool checkPermission = true)
         {
             var _blog = new DbActivityLog(DB.Till.ID, CurrentOperator);
             // The log records whether the caller asked for the drawer-closed check. It is written
@@ -220,7 +220,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     string xsltBillFile = DB.GetTemplateByIDOrFile(billTemplateID, "BillTemplate.xslt");
                     if (MC.IsXsltTemplateDefined(xsltBillFile))
                     {
-                        transaction.PrintImage = TemplateHelper.ProcessPrint(xsltBillFile, xmlTrans);
+                        transaction.PrintImage = TemplateHelper.ProcessPrint(xsltBillFile, xmlTrans, false, false);
 
                         bool printed;
                         // A plugin may print the bill itself. It then reports through
@@ -243,10 +243,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         SlipPrinterPrinterData data = new SlipPrinterPrinterData
                         {
-                            Data = TemplateHelper.ProcessSlipPrint(xsltReceiptFile, xmlTrans, isReceipt: true),
+                            Data = TemplateHelper.ProcessSlipPrint(xsltReceiptFile, xmlTrans, true, false, false),
                             Type = SlipPrinterPrinterData.PrintType.Receipt,
                             Total = transaction.PrintedTotal,
-                            TotalTaxableAmount = PPM.UsePrepayCountrySpecialRules ? MC.VATSystem.ComputeArticlesTaxableAmount(this, transCopy) : (decimal?)null,
+                            TotalTaxableAmount = PPM.UsePrepayCountrySpecialRules ? MC.VATSystem.ComputeArticlesTaxableAmount(this, transCopy) : 0m,
                         };
                         // With this option the image is kept even if the slip printer is never
                         // reached. The print result below still overwrites documentPrinted.
@@ -289,7 +289,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     //siamo nel caso in cui né printBill né printReceipt erano a true
                     int billTemplateID = forcedBillTemplateID == 0 ? DB.Till.BillTemplateID : forcedBillTemplateID;
                     string xsltBillFile = DB.GetTemplateByIDOrFile(billTemplateID, "BillTemplate.xslt");
-                    transaction.PrintImage = TemplateHelper.ProcessPrint(xsltBillFile, xmlTrans);
+                    transaction.PrintImage = TemplateHelper.ProcessPrint(xsltBillFile, xmlTrans, false, false);
                     documentPrinted = true;
                 }
 
@@ -345,7 +345,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     : transaction.PrintedTotal,
                                 TotalTaxableAmount = PPM.UsePrepayCountrySpecialRules
                                     ? MC.VATSystem.ComputeArticlesTaxableAmount(this, transCopy)
-                                    : (decimal?)null
+                                    : 0m
                             };
                             //subscring macchina fiscale qui si stampa la fattura
                             try
@@ -388,7 +388,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                         if (xsltBillFile.Trim() != "")
                         {
-                            transaction.PrintImage = TemplateHelper.ProcessPrint(xsltBillFile, xmlTrans);
+                            transaction.PrintImage = TemplateHelper.ProcessPrint(xsltBillFile, xmlTrans, false, false);
 
                             bool printed;
                             PM.BeforePrintPhysically(transaction, PrintTypeEnum.PrintInvoiceWithoutTaxableAmount, out documentPrinted, out printed);
@@ -786,14 +786,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 Trl.T("Enter transaction number"),
                 filterOperator: false,
                 hideDivideInto: true,
-                evaluateVoidedItemPrinting: false,
+                evaluateItemPrinting: false,
                 previousDaysList: true,
                 out transNum,
                 out _,
                 out _,
-                tillID: ref tillID,
-                allowServiceCommands: false,
-                showDrawWhenNotOperator: false,
+                tillId: ref tillID,
+                centralDBCheck: false,
+                getStornoTransactions: false,
                 out _, filter: null);
         }
 
@@ -806,14 +806,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 Trl.T("Enter transaction number"),
                 filterOperator: false,
                 hideDivideInto: true,
-                evaluateVoidedItemPrinting: false,
+                evaluateItemPrinting: false,
                 previousDaysList: previousDaysList,
                 out transNum,
                 out _,
                 out transDate,
-                tillID: ref tillID,
-                allowServiceCommands: false,
-                showDrawWhenNotOperator: false,
+                tillId: ref tillID,
+                centralDBCheck: false,
+                getStornoTransactions: false,
                 out _, filter: null);
         }
         /// <summary>
@@ -830,14 +830,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 Trl.T("Enter transaction number"),
                 filterOperator: false,
                 hideDivideInto: false,
-                evaluateVoidedItemPrinting: false,
+                evaluateItemPrinting: false,
                 previousDaysList: true,
                 out transNum,
                 out splitNum,
                 out _,
-                tillID: ref tillID,
-                allowServiceCommands: false,
-                showDrawWhenNotOperator: false,
+                tillId: ref tillID,
+                centralDBCheck: false,
+                getStornoTransactions: false,
                 out _,
                 filter: null);
         }
@@ -857,14 +857,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 Trl.T("Enter transaction number"),
                 filterOperator: false,
                 hideDivideInto: false,
-                evaluateVoidedItemPrinting: false,
+                evaluateItemPrinting: false,
                 previousDaysList: evaluateItemPrinting,
                 out transNum,
                 out splitNum,
                 out _,
-                tillID: ref tillID,
-                allowServiceCommands: false,
-                showDrawWhenNotOperator: false,
+                tillId: ref tillID,
+                centralDBCheck: false,
+                getStornoTransactions: false,
                 out _,
                 filter: null);
         }
@@ -886,14 +886,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 message,
                 filterOperator,
                 hideDivideInto,
-                evaluateVoidedItemPrinting: false,
+                evaluateItemPrinting: false,
                 previousDaysList: true,
                 out transNum,
                 out splitNum,
                 out _,
-                tillID: ref tillID,
-                allowServiceCommands: false,
-                showDrawWhenNotOperator: false,
+                tillId: ref tillID,
+                centralDBCheck: false,
+                getStornoTransactions: false,
                 out _,
                 filter: null);
         }

@@ -219,7 +219,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                             if (!skipPrinting)
                             {
-                                int fiscalInvoiceNumber = PrintFiscalBill(printoutTrans, null);
+                                var fiscalInvoiceNumber = PrintFiscalBill(printoutTrans, null);
                                 res = oTrans.SetInvoiceNum(this, fiscalInvoiceNumber);
                             }
                         }
@@ -744,7 +744,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     string waiterKeyActionMsg;
                     DbOperator oper;
-                    GetOperatorLoginResult operLogin = GetOperatorLogin(destOperator.Code, out oper, out waiterKeyActionMsg);
+                    GetOperatorLoginResult operLogin = GetOperatorLogin(destOperator.Code, out oper, out waiterKeyActionMsg, null);
                     if (operLogin == GetOperatorLoginResult.WaiterKeyRemoved)
                         waiterKeyRemoved = true;
 

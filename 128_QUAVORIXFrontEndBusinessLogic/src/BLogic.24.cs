@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // The updated table is suspended again so the new groups are stored, then
                 // listeners are told the suspended tables changed.
-                this.DBM.Suspensions.SuspendTableRetry(transaction, false);
+                this.DBM.Suspensions.SuspendTableRetry(transaction, false, 3);
             
                 this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, true, null);
             }
@@ -246,7 +246,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // Without a transaction the new customer is added by card number
                             // instead.
                             if (transaction != null)
-                                transaction.AddCustomer(this, newCustomer);
+                                transaction.AddCustomer(this, newCustomer, null, true);
                             else
                                 AddCustomer(null, newCustomer.CardNum, true, true);
                             end = true;
@@ -412,7 +412,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // central id.
                 newBarcode.DeleteCustomField("ARTICLE_ID");
                 newBarcode.ArticleCode = objectCode;
-                this.DB.InsertRecord(newBarcode);
+                this.DB.InsertRecord(newBarcode, false, true);
                 
                 MSP.SendBarcodeAssociation(newBarcode);
 
@@ -684,7 +684,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 foreach (Transaction cur in candidateTrans)
                 {
-                    ChoiceListLine transactionLine = new ChoiceListLine(new LocalDB.TransactionListElement(this, cur), true);
+                    ChoiceListLine transactionLine = new ChoiceListLine(new LocalDB.TransactionListElement(this, cur, null), true);
 
                     // A storno shows its own number with the related signature number in brackets,
                     // e.g. "120 (98)"; a split adds "/split", e.g. "120/2".

@@ -92,7 +92,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // aborted so it does not carry on with the next steps after a refused key.
                 if (!key.IsAllowed(this, CurrentTransaction, out string msg))
                 {
-                    if (!msg.IsNullOrEmpty())
+                    if (!string.IsNullOrEmpty(msg))
                         MsgError(msg, int.MaxValue);
 
                     if (MacroRunning)
@@ -222,7 +222,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         case KeyData.KeyPromotion:
                             //Promotion
                             Trace.Trc("Key: Promotion, ID={0}", key.FunctionParameter);
-                            ProcessPromotionKey(DB.GetPromotionByID(key.FunctionParameter));
+                            ProcessPromotionKey(DB.GetPromotionByID(key.FunctionParameter), null, null);
                             break;
 
                         case KeyData.KeyLayer:
@@ -271,7 +271,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 break;
                             }
 
-                            CancelTransaction();
+                            CancelTransaction(false);
                             break;
 
                         case KeyData.KeyEnter:
@@ -663,8 +663,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             else
                             {
                                 Trace.Trc("Key: SuspendCustomer but transaction empty");
-                                DBM.Suspensions.ClearSuspendedCustomer(CurrentTransaction);
-                                CurrentTransaction.RemoveCustomer(this);
+                                DBM.Suspensions.ClearSuspendedCustomer(CurrentTransaction, true);
+                                CurrentTransaction.RemoveCustomer(this, true);
                                 RefreshTransactionItems(false);
                             }
 
@@ -979,7 +979,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     break;
 
                                 TransItem lastItem = CurrentTransaction[CurrentTransaction.SubItemsCount - 1];
-                                CurrentTransaction.Select(this, lastItem, multiSelect: true);
+                                CurrentTransaction.Select(this, lastItem, false);
                                 RefreshTransactionItems(false);
                                 break;
                             }

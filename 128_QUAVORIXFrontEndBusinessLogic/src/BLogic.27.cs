@@ -253,7 +253,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		//      The rounded amount
 		public decimal Round(decimal amount)
 		{
-			return Util.Round(amount, this.DB.SystemParameters.RoundFactor);
+			return QUAVORIX.Utilities.Util.Round(amount, this.DB.SystemParameters.RoundFactor);
 		}
 
 		// Summary:
@@ -295,7 +295,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		[Obsolete("Use Util.Round instead")]
 		public decimal Round(decimal amount, decimal roundFactor, bool roundUp)
 		{
-			return Util.Round(amount, roundFactor, roundUp);
+			return QUAVORIX.Utilities.Util.Round(amount, roundFactor, roundUp);
 		}
 
 		// Summary:

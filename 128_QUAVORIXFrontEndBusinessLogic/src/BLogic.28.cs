@@ -495,7 +495,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             DbShift selectedShift = ChoiceList(cListParam) as DbShift;
             if (selectedShift != null)
-                ProcessDrawerContents(DrawerCountType.Final, CallingDrawerCount.ByClosing, ref selectedShift, opr);
+                ProcessDrawerContents(DrawerCountType.Final, CallingDrawerCount.ByClosing, ref selectedShift, opr, null);
             Trl.SetOperatorLanguage(lang);
         }
 

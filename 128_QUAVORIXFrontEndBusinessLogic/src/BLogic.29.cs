@@ -945,7 +945,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           return;
         }
 
-        DeleteTransactionItem(deleteItem);
+        DeleteTransactionItem(deleteItem, transaction);
 
         return;
       }
@@ -978,7 +978,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       // Check if the selected item is of the correct type else check all the subitems.
       if (selectedItem.ItemType == removeTransItemType)
       {
-        DeleteTransactionItem(selectedItem);
+        DeleteTransactionItem(selectedItem, transaction);
 
         deletedAtLeastOneItem = true;
       }
@@ -988,7 +988,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
           if (x != null && x.ItemType == removeTransItemType)
           {
-            DeleteTransactionItem(x);
+            DeleteTransactionItem(x, transaction);
             deletedAtLeastOneItem = true;
           }
         }

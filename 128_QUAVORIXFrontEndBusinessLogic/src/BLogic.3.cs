@@ -464,7 +464,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 		public IResult<bool> SetTransactionItemCausal(Transaction transaction, TransItem item, DbArticleCausal causal)
 		{
-			return Services.CausalManager.SetArticleCausal(this, transaction, item, causal.ID, causal.CausalType);
+			return Services.CausalManager.SetArticleCausal(this, transaction, item, causal.ID, causal.CausalType, false);
 		}
 
 		public IResult<bool> RemoveTransactionCausal(Transaction transaction, int causalId, DbArticleCausal.Types causalType)
@@ -621,7 +621,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			return result;
 		}
 
-		public void LogOperationToJournal(TransItem item, bool offered, bool resume)
+		public void LogOperationToJournal(TransItem item, bool offered, bool resume = false)
 		{
 			LogItemOperationType type;
 			if (resume)
@@ -752,18 +752,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			// The current transaction is passed by reference, so the manager may replace or clear
 			// it.
 			return DeleteResumeTransaction.DeleteResumeManager.DeleteOrResumeTransaction(
-				bLogic: this,
-				currentTransaction: ref this.CurrentTransaction,
-				currentTransactionDate: DateTime.MinValue,
+				bl: this,
+				destTransaction: ref this.CurrentTransaction,
+				searchSolarDate: DateTime.MinValue,
 				transNum: transNum,
-				currentOperatorId: CurrentOperator.ID,
-				systemTime: SystemTime,
+				deleteOperatorId: CurrentOperator.ID,
+				deleteTimeStamp: SystemTime,
 				transDate: transDate,
 				deleteType: deleteType,
 				interactive: interactive,
-				fromDeleteWeb: false,
+				externalRequest: false,
 				foundSplitNum: foundSplitNum,
-				tillID: tillID,
+				tillId: tillID,
 				shopCode: shopCode,
 				forceSingleShop: forceSingleShop);
 		}

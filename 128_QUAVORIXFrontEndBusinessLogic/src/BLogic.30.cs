@@ -44,7 +44,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private void ProcessChangeDefaultHallKey()
         {
             // Let user select a hall and update till
-            ChoiceGridParameters par = new ChoiceGridParameters(Trl.T("Halls"));
+            ChoiceGridParameters par = new ChoiceGridParameters(Trl.T("Halls"), true, false);
             DbHall[] halls = DB.GetHalls();
             if (halls.Length > 0)
             {
@@ -164,7 +164,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
 
                 if (transaction.Table != null)
-                    InitTransaction(forceInit: false, userConfirm: true, allowRefreshPanels: false, true, "CheckCleanEmptyTableTransaction");
+                    InitTransaction(false, true, false, true, "CheckCleanEmptyTableTransaction");
             }
         }
         public void ProcessTableByNumberKey(int functionParameter)
@@ -426,7 +426,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         par.ListFont = new Font("Arial", 15.0f, FontStyle.Regular);
                         rows.AddRange(new[] { 60, 15, 25 });
                     }
-                    ChoiceListLine hline = new ChoiceListLine(null);
+                    ChoiceListLine hline = new ChoiceListLine(null, false);
                     hline.AddCell(rows[0], Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom);
                     hline.AddCell(rows[1], Trl.T("Qty"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom);
                     hline.AddCell(rows[2], Trl.T("Called on"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.None);
@@ -438,14 +438,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // article.
                         if (article.PreparationStatus == ArticlePreparationStatuses.NotPrepared && !article.Data.IsAddition)
                         {
-                            ChoiceListLine line = new ChoiceListLine(article);
+                            ChoiceListLine line = new ChoiceListLine(article, true);
                             line.AddCell(rows[0], article.GetDescription(this), ChoiceListLineCellGrid.Top);
                             line.AddCell(rows[1], article.GetSafeQuantity(this).ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Top);
                             line.AddCell(rows[2], article.CalledTimestamp.ToString("T", Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                             par.CellLines.Add(line);
                         }
                     }
-                    ChoiceListLine emptyline = new ChoiceListLine(null);
+                    ChoiceListLine emptyline = new ChoiceListLine(null, false);
                     emptyline.AddCell(100, "", ChoiceListLineCellGrid.Top);
                     par.CellLines.Add(emptyline);
                     // Confirming marks every listed article prepared and clears the table's dish
@@ -642,7 +642,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                         PRM.CalculatePromotions(CurrentTransaction, false);
 
-                        DBM.Suspensions.SaveTransactionLastOperationData(CurrentTransaction);
+                        DBM.Suspensions.SaveTransactionLastOperationData(CurrentTransaction, true);
 
                         // Kitchen orders are printed before promotions are removed and the table
                         // is saved.

@@ -154,7 +154,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 				// The master is saved before the joined table is cleared, so a failed save never
 				// leaves both bills gone.
-				this.DBM.Suspensions.SuspendTableRetry(transaMaster, true, retryCount: 3);
+				this.DBM.Suspensions.SuspendTableRetry(transaMaster, true, 3);
 				this.DBM.Suspensions.ClearSuspendTable(transaJoined.Table.Data, false);
 				CoordinEvent(BLogicEvents.SuspendedTablesChanged, true);
 			}
@@ -194,7 +194,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				reservation.ExplicitReservation = true;
 				transaRRT.Table.AddItem(this, reservation);
 
-				this.DBM.Suspensions.SuspendTableRetry(transaRRT, true, retryCount: 3);
+				this.DBM.Suspensions.SuspendTableRetry(transaRRT, true, 3);
 				JM.JournalTime(this, Translation.Trl.TS("Table reservation suspended: {0}/{1}/{2}",transaRRT.Table.Table.Code,transaRRT.Table.Hall.Code,transaRRT.Table.Data.BillNum));	
 			}
 
@@ -211,7 +211,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				existingReservation.TemporaryDescription = tableDescription;
 				lock (DBM.Suspensions.ExtendedTableInformationFromDictionary)
 				{
-					this.DBM.Suspensions.SuspendTableRetry(transaRRT, true, retryCount: 3);
+					this.DBM.Suspensions.SuspendTableRetry(transaRRT, true, 3);
 				}
 			}
 			CoordinEvent(BLogicEvents.SuspendedTablesChanged,true);
@@ -228,7 +228,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		public void DeleteStartupCheckFile()
 		{
 			String fileName = String.Format(FilesPath + @"strt.tmp");
-			FileHelper.DeleteWithRetry(MSG, fileName);
+			FileHelper.DeleteWithRetry(MSG, fileName, nameof(DeleteStartupCheckFile));
 		}
 
 		public bool StartupCheckFileExists() 
@@ -370,7 +370,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             lock (dumpSyncObject)
             {
-                FileHelper.DeleteWithRetry(MSG, GetDumpDrawerCountFileName(initialDrawercount, currentOperator));
+                FileHelper.DeleteWithRetry(MSG, GetDumpDrawerCountFileName(initialDrawercount, currentOperator), nameof(CleanDumpDrawerCount));
             }
         }
 
@@ -414,7 +414,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // A deep copy is taken under the lock so the background serializer
                             // never reads the live transaction while it is being edited.
                             var transactionCopy =
-                                (Transaction)transaction.GetACopy(this, createItemIdMap: true, preserveDeleted: false);
+                                (Transaction)transaction.GetACopy(this, true, false, true);
                             Trace.TrcFull("Transaction, {0} items copied in {1} ms", transactionCopy.SubItemsCount, stopWatch.ElapsedMilliseconds);
 
                             ThreadPool.QueueUserWorkItem(DumpTransactionBackground, transactionCopy
@@ -582,7 +582,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			lock(dumpSyncObject)
 			{
 				string fileName = GetDumpTransactionFileName();
-				FileHelper.DeleteWithRetry(MSG, fileName);
+				FileHelper.DeleteWithRetry(MSG, fileName, nameof(CleanDumpTransaction));
 			}
 		}
 
@@ -604,7 +604,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				if(file != currentFile)
 				{
-					FileHelper.DeleteWithRetry(MSG, file);
+					FileHelper.DeleteWithRetry(MSG, file, nameof(CleanOthersDumpTransactions));
 					Trace.Trc("The dump transaction file '{0}' will be cleaned, because not belongs to the current operator.",file.Substring(file.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1));
 				}
 			}

@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // Additions are never merged here. Only the remaining sub-items of checkArticle are
             // candidates.
-            List<TransItem> subItemsToIgnore = checkArticle.GetAdditions().ToList();
+            List<TransItem> subItemsToIgnore = checkArticle.GetAdditions().ToList<TransItem>();
             var subItemsToKeep = (checkArticle.GetItems(typeof(TransItem)).ToArray(typeof(TransItem)) as TransItem[]).Where(subitem => !subItemsToIgnore.Contains(subitem));
 
             if (subItemsToKeep.Any())
@@ -155,7 +155,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return;
             }
 
-            Transaction otherTrans = XMLs.Serializator.DeserializeString<Transaction>(transactionData);
+            Transaction otherTrans = QUAVORIX.Serialization.XMLs.Serializator.DeserializeString<Transaction>(transactionData);
             // A training transaction is never merged into a live one, or the reverse. A null
             // result from deserialization skips this check and is still passed on to
             // MergeTransactions.
@@ -862,7 +862,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             if (tswapItem is TransArticle)
             {
-                Managers.SwapManager.SwapManager.SwapArticle(this, (TransArticle)tswapItem, totalCount);
+                Managers.SwapManager.SwapManager.SwapArticle(this, (TransArticle)tswapItem, totalCount, null);
                 return;
             }
             else if (tswapItem is TransMenu)

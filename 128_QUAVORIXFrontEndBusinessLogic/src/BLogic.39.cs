@@ -520,7 +520,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             Bill,
             Receipt,
-            Invoice
+            Invoice,
+            Ticket = Bill
         };
 
         public enum GetOperatorLoginResult

@@ -716,7 +716,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         return;
       if (this.permissionsSupervisor != null)
       {
-        this.permissionsSupervisor = (Operator) null;
+        this.permissionsSupervisor = (DbOperator) null;
         this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object) true, (object[]) null);
       }
       this.operatorLevelOverride = 0;

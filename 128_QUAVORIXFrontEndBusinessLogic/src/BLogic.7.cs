@@ -729,7 +729,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             string data = DB.SerializeArticleCustomAttributes(article,categoryID);
             Core.Debug.Trace.Trc("XML for article custom attributes printing\n" + data);
 
-            string templateData = DB.GetTemplateByIDOrFile(templateID);
+            string templateData = DB.GetTemplateByIDOrFile(templateID, null);
             // Printing happens only when a non-blank template exists and the bill preview returns
             // true.
             if (templateData.Trim() != "")

@@ -393,7 +393,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// entry is added only on success.
 					try
 					{
-						DB.ExportTransactionsToFile();
+						DB.ExportTransactionsToFile(false);
 						additionalLoggings.Add(LogActivity.DataExport, "ExportAllTransactions");
 					}
 					finally
@@ -409,7 +409,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						// exportCompletedTransactions: true narrows this to the offline set. This
 						// export is audited under CopyJournalToFile rather than
 						// ExportAllTransactions.
-						DB.ExportTransactionsToFile(exportCompletedTransactions: true);
+						DB.ExportTransactionsToFile(true);
 						additionalLoggings.Add(LogActivity.DataExport, "ExportOfflineTransactions");
 					}
 					finally
@@ -421,7 +421,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					WarningInformation(Trl.T("Exporting transactions..."));
 					try
 					{
-						DB.ExportAllTransactionsToFile();
+						DB.ExportAllTransactionsToFile(false);
 						additionalLoggings.Add(LogActivity.DataExport, "P2PExportAllTransactions");
 					}
 					finally
@@ -433,7 +433,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					WarningInformation(Trl.T("Exporting transactions..."));
 					try
 					{
-						DB.ExportAllTransactionsToFile(exportCompletedTransactions: true);
+						DB.ExportAllTransactionsToFile(true);
 						// As above, the offline P2P export is audited under CopyJournalToFile.
 						additionalLoggings.Add(LogActivity.DataExport, "P2PExportOfflineTransactions");
 					}
@@ -738,7 +738,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					CCM.EFTLogin(CurrentOperator);
 					break;
 				case KeyData.FuncEFTReaderLogout:
-					CCM.EFTLogout();
+					CCM.EFTLogout(false);
 					OperatorLogout();
 					break;
 				case KeyData.FuncEFTReaderEndOfDay:
@@ -771,7 +771,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					SetTransactionFiscalCode(CurrentTransaction);
 					break;
 				case KeyData.FuncChangeDefaultPricelevelLogout:
-					SetNewPricelevel(functionParameter);
+					SetNewPricelevel(functionParameter, true, true);
 					// The new price level is applied first. The default is then replaced with a
 					// fresh lookup by the same ID, which may be null if the ID is unknown.
 					DB.DefaultPricelevel = DB.GetPricelevelByID(functionParameter);
@@ -992,12 +992,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				additionalLoggings.TryGetValue(key, out string message);
 				// Each entry is written as "functionNum-message". For example, key 5 with
 				// "ChangeOperator" becomes "5-ChangeOperator".
-				AuditLogManager.Log(
-					actionType: LogActivityType.FrontEnd,
-					log: key,
-					comment: $"{functionNum}-{message}",
-					operatorId: CurrentOperator?.ID,
-					tillBuildVersion: GetProductVersion());
+				AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, key, $"{functionNum}-{message}", CurrentOperator?.ID, GetProductVersion());
 			}
 		}
 

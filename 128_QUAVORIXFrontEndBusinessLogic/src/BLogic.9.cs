@@ -56,7 +56,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// keeps running.
         /// </summary>
         void ProcessForceVersion(Transaction transaction) {
-            UpdateResult updateResult = UpdateResult.OK;
+            UpdateResult updateResult = UpdateResult.UpToDate;
             try {
                 ForceVersionManager versions = new ForceVersionManager(this);
                 List<ForceVersionManager.UpdaterVersionInfo> available = versions.ReadAvailableVersions();
@@ -73,14 +73,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     // returned, or SetNextVersion fails, updateResult stays OK and the logging and
                     // shutdown below are skipped.
                     if (this.CoordinEvent(BLogicEvents.GetAutoUpdateComponent, null) is Updater updater && updater.SetNextVersion(updaterVersionInfo.Version.ToString(), updaterVersionInfo.FullPath, updaterVersionInfo.IsBackup, updaterVersionInfo.IsMostRecent)) {
-                        updateResult = UpdateResult.OK_UpdateRequested;
+                        updateResult = UpdateResult.RestartRequired;
                         (new StopUpdateManager(this, updater) as IStopUpdateManager).Save();
                     }
                 }
 
                 // updateResult differs from OK only when a version was chosen and scheduled, so
                 // updaterVersionInfo is not null here.
-                if (updateResult != UpdateResult.OK) {
+                if (updateResult != UpdateResult.UpToDate) {
                     TraceVersionChangeToAuditLog(new QUAVORIXVersion(this.GetProductVersion()), updaterVersionInfo.Version, updaterVersionInfo.IsBackup);
 
                     var activityLog = new DbActivityLog(DB.Till.ID, CurrentOperator);
@@ -111,12 +111,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             if ((fromVersion != null) && (toVersion != null) && !fromVersion.Equals(toVersion)) {
                 // The leading space lets the description read "to backup version" or "to version".
                 string rollbackText = isRollback ? " backup" : string.Empty;
-                this.AuditLogManager.Log(
-                    logActivityType: LogActivityType.FrontEnd,
-                    logActivity: fromVersion.Major != toVersion.Major ? LogActivity.SoftwareMajorVersionChange : LogActivity.SoftwareMinorVersionChange,
-                    description: $"Switched from version {fromVersion} to{rollbackText} version {toVersion}",
-                    operatorId: this.CurrentOperator?.ID,
-                    outerVersion: GetProductVersion());
+                this.AuditLogManager.Log(null, null, null,
+                    LogActivityType.FrontEnd,
+                    fromVersion.Major != toVersion.Major ? LogActivity.SoftwareMajorVersionChange : LogActivity.SoftwareMinorVersionChange,
+                    $"Switched from version {fromVersion} to{rollbackText} version {toVersion}",
+                    this.CurrentOperator?.ID,
+                    GetProductVersion());
             }
         }
 
@@ -239,7 +239,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     customer.Type = DbCustomer.Types.Credit;
                     customer.CreditPricelevelID = result.PricelevelID;
                     break;
-                case CustomerInputResult.CardTypes.Prepay:
+                case CustomerInputResult.CardTypes.Prepayment:
                     customer.Type = DbCustomer.Types.Prepayment;
                     customer.PrepayPricelevelID = result.PricelevelID;
                     customer.CurrentPrepayMode = result.PrepayMode;
@@ -295,7 +295,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// them.
         /// </summary>
         public void PrintCustomerDailyBills(string cardNum, int functionParameter) {
-            var customer = DB.GetCustomerByCardNum(cardNum);
+            var customer = DB.GetCustomerByCardNum(cardNum, false);
             if (customer == null) {
                 MsgError(Trl.T("Card number {0} not found", cardNum));
                 return;

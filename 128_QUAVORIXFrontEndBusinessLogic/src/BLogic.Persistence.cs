@@ -326,7 +326,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     mergedTransaction.AfterDeserialization(this);
                     WarningClose(false);
                     CurrentTransaction = mergedTransaction;
-                    RefreshTransactionItems(signalGuiChildren: false);
+                    RefreshTransactionItems(false);
                     return;
                 }
                 
@@ -352,7 +352,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 resumedTransaction.SetPersistenceIssuesTills(suspTransactionPersistence.DeserializeExceptionTills);
                 
                 CurrentTransaction = resumedTransaction;
-                RefreshTransactionItems(signalGuiChildren: false);
+                RefreshTransactionItems(false);
 
                 modelBindingManaged = true;
             }
@@ -406,7 +406,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             if (PersistenceManager.Persist.SuspendTransaction(persistenceTransactionDocument).Ok)
             {
-                InitTransaction();
+                InitTransaction(false, false, false);
                 return;
             }
 

@@ -472,7 +472,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return toJoin;
         }
 
-        public void JoinSubItemsOfGiven(TransItem myTransItemToJoin, bool screenJoin, bool productionCenterJoin)
+        public void JoinSubItemsOfGiven(TransItem myTransItemToJoin, bool screenJoin, bool productionCenterJoin = false)
         {
             if (myTransItemToJoin != null)
             {

@@ -164,7 +164,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (!bl.CheckFiscalData(transaction))
             {
                 // Payments are reset with apply set to true when the fiscal data check fails.
-                bl.ProcessResetPayments(transaction, apply: true);
+                bl.ProcessResetPayments(transaction, true);
                 return false;
             }
             return true;

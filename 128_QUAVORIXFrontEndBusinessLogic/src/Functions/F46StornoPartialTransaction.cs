@@ -129,7 +129,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                 }
                 transaction.CalculateTransTotal(_bl);
 
-                _bl.RefreshTransactionItems(first: false);
+                _bl.RefreshTransactionItems(false);
             }
         }
         #endregion

@@ -53,7 +53,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
         protected void RefreshTransactionItems(Transaction transaction)
         {
             if (_bl.IsCurrentTransaction(transaction))
-                _bl.RefreshTransactionItems(first: false);
+                _bl.RefreshTransactionItems(false);
         }
 
         public virtual void Dispose()

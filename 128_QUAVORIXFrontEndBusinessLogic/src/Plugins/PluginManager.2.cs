@@ -397,6 +397,19 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
             }
         }
 
+        public event EventHandler<PluginRemovedArgs> OnPluginRemoved;
+
+        /// <summary>
+        /// Tells the remaining plug-ins that a plug-in was removed; a null plug-in is not reported.
+        /// </summary>
+        private void PluginRemoved(IPlugin plugin)
+        {
+            if (plugin != null)
+            {
+                InvokeDelegate(nameof(OnPluginRemoved), OnPluginRemoved, null, new PluginRemovedArgs { Plugin = plugin });
+            }
+        }
+
         public void RemovePlugin(object o)
         {
             // Removal is by reflection: every delegate-typed field declared on this manager (event

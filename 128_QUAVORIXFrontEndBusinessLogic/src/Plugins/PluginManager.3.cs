@@ -19,6 +19,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
     {
         #region User interface
 
+        public event Action<int?, int?, object> OnAfterControlCreated;
+
         public void AfterControlCreated(int? layerNum, int? popupLayerID, object control)
         {
             InvokeDelegate(nameof(OnAfterControlCreated), true, OnAfterControlCreated, layerNum, popupLayerID, control);
