@@ -452,7 +452,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Only the message text and the three timings are passed through. Displaying and
             // closing always go through MsgWarning and WarningClose.
             RepeatedMessage.StartRepeatedMessage(message,
-                displayMessage: m => MsgWarning(m), informationCallback: WarningInformation, closeMessageCallback: () => WarningClose(),
+                showMessageMethod: m => MsgWarning(m), warningInformationMethod: WarningInformation, warningCloseMethod: () => WarningClose(),
                 timerStartSeconds: timerStartSeconds, timerPeriodSeconds: timerPeriodSeconds, messagePersistanceMilliseconds: messagePersistanceMilliseconds
             );
         }

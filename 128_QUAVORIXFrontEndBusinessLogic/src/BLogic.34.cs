@@ -419,7 +419,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     DbOperator shiftOperator = DB.GetOperatorByID(currentShift.OperatorID);
                     confirmationString = Translation.Trl.T("Do you want to close operator\n{0} - {1}?", shiftOperator.Code, shiftOperator.Description);
                 }
-                if (askConfirmation && !MsgQuestion(string.Empty, confirmationString, MSPMessageText.MessageCategories.Transaction, MSPMessageText.MessageSubCategories.CashUp_TillFinalClosing_ConfirmClosing))
+                if (askConfirmation && !MsgQuestion(confirmationString))
                 {
                     AbortMacro = true;
                     return false;

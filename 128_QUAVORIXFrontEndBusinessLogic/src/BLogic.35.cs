@@ -665,7 +665,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 CoordinEvent(BLogicEvents.RefreshStatusbar, null, null);
                 InterfaceInformation ii = new InterfaceInformation(InformationIdentifiers.ButtonCustomParams);
                 ii.AddInformation("ButtonBlink", DB.GetMessages() == null ? 0 : 1);
-                ii.AddInformation("ButtonFunction", (int)AlphaFunctionButtons.Messages);
+                ii.AddInformation("ButtonFunction", KeyData.KeyReadMessage);
                 CoordinEvent(BLogicEvents.MakeKeyBlink, ii, null);
                 CoordinEvent(BLogicEvents.Login, null, null);
                 // The "at login" layer reset happens only on the first login of the session.

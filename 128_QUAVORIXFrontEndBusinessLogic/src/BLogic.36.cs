@@ -672,8 +672,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // The drawer amount warnings start again from the new initial count.
             if (drawerCountType == DrawerCountType.Initial)
             {
-                SC.InitializeDrawerContentWarningAmount();
-                SC.InitializeDrawerContentAmount();
+                int drawerOperatorId = (CurrentOperator ?? userCredentials)?.ID ?? 0;
+                SC.InitializeDrawerContentWarningAmount(drawerOperatorId);
+                SC.InitializeDrawerContentAmount(drawerOperatorId);
             }
 
             // Skipped when a plug-in handled the save, so the plug-in does its own audit logging.
@@ -711,7 +712,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 param.InitialDrawerCountAmount = param.DrawerCount.InitialCashAmount;
                 param.DrawerCount.InitialCurrenciesAmount = 0;
 
-                foreach (var di in currentShift.InitialDrawerCountItems)
+                foreach (DbDrawerCountItem di in currentShift.InitialDrawerCountItems)
                     if (di.Type == DbDrawerCountItem.CountType.Currencies)
                     {
                         if (initialCurrencies.ContainsKey(di.CurrencyID))

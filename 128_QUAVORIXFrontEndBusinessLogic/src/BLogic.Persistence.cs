@@ -58,7 +58,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
 
                     init = await PersistenceManager.InitPersistence(ownPersistenceDictionary,
-                        remotePersistencesDictionary: remotePersistencesDictionary, startReplication: true, isOwner: isOwner,
+                        remotePersistencesDictionary, true, isOwner,
                         FilesPath).ConfigureAwait(false);
                 }
                 else
@@ -121,9 +121,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 remotePersistenceArray.ToList().ForEach(x =>
                 {
-                    PersistenceManager.Persist.AddRemoveNode(addNode: addNode,
-                        settings: x?.OtherFieldsToDictionary(),
-                        countinuousSync: countinuousSync);
+                    PersistenceManager.Persist.AddRemoveNode(addNode,
+                        x?.OtherFieldsToDictionary(),
+                        countinuousSync);
                 });
             } 
         }
@@ -252,7 +252,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         return;
                     }
 
-                    var selTransaction = ChoiceList(transOpPersistences.OrderByDescending(x => x.TransDate)?.ToList<IDisplayToUser>().GetDecoratedParams(Trl.T("Select transaction to resume"))) as ITransactionDocument;
+                    var selTransaction = ChoiceList(ChoiceListExHandler.GetDecoratedParams(transOpPersistences.OrderByDescending(x => x.TransDate)?.ToList<IDisplayToUser>(), Trl.T("Select transaction to resume"))) as ITransactionDocument;
                     if (!string.IsNullOrWhiteSpace(selTransaction?.Id)) 
                     {
                         PersistenceResumeTransaction(selTransaction?.Id);
@@ -290,7 +290,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     });
                 }
 
-                var selTransaction = ChoiceList(suspendedTransactionsPersistences.ToList<IDisplayToUser>().GetDecoratedParams(Trl.T("Select transaction to resume"))) as ITransactionDocument;
+                var selTransaction = ChoiceList(ChoiceListExHandler.GetDecoratedParams(suspendedTransactionsPersistences.ToList<IDisplayToUser>(), Trl.T("Select transaction to resume"))) as ITransactionDocument;
                 if (!(selTransaction is null))
                 {
                     guid = selTransaction?.Id;
@@ -330,7 +330,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return;
                 }
                 
-                WarningClose(forceClose: false);
+                WarningClose(false);
                 if (String.IsNullOrWhiteSpace(message))
                     message = Trl.T("Error merging conflicts, aborting operation.");
                 MsgError(message);

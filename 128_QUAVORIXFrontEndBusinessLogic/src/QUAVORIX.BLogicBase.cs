@@ -569,7 +569,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return;
             }
 
-            DbTable[] tables = DB.GetTablesByCode(tableCode);
+            DbTable[] tables = DB.GetTablesByCode(tableCode, 0);
             if (tables == null || tables.Length == 0) {
                 MsgError(Trl.T("Table not found. Please enter a valid table number"), int.MaxValue);
                 return;
