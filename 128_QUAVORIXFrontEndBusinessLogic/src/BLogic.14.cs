@@ -38,14 +38,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             Trace.Trc("Key: ChangeVat. Index: {0}, Mode: {1}", vatIndex, changeVATMode);
 
             switch (changeVATMode) {
-            case ChangeVatMode.Global :
+            case ChangeVatMode.CurrentTransaction :
                 transaction.ForceVATIndex = vatIndex;
                 // The global and new-article forcings must not both be active, so setting the
                 // global one clears the other.
                 transaction.NewArticlesForcedVATIndex = 0; // cancelo forzatura su articoli nuovi (per sicurezza, perché in realtà queste due variabili dovrebbero essere mutualmente esclusive)
                 break;
 
-            case ChangeVatMode.Item :
+            case ChangeVatMode.SelectedItem :
                 // The Global and NewArticle branches, and the total recalculation after the
                 // switch, dereference transaction without this check, so a null transaction only
                 // gets through the Item mode as far as the display update.
@@ -65,7 +65,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 }
                 break;
 
-            case ChangeVatMode.NewArticle :
+            case ChangeVatMode.FollowingItems :
                 transaction.NewArticlesForcedVATIndex = vatIndex;
                 break;
             }
@@ -146,12 +146,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             int appliedVatID = vatID;
 
             switch (recalcVATmode) {
-            case ChangeVatWithRecalcMode.GlobalAndChosenAreRecalced :
+            case ChangeVatWithRecalcMode.CurrentTransaction :
                 // This mode works on CurrentTransaction rather than the transaction parameter,
                 // whereas the flag set in the other global mode goes on the parameter.
                 ProcessChangeVatWithRecalcForCurrentTransaction(vatID, ref appliedVatID, CurrentTransaction);
                 break;
-            case ChangeVatWithRecalcMode.JustChosenIsReCalced :
+            case ChangeVatWithRecalcMode.SelectedItem :
                 TransItem selectedItem = transaction.GetSelected();
                 if (selectedItem == null) {
                     MsgWarning(Trl.T("No item selected"));
@@ -189,13 +189,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     return;
                 }
                 break;
-            case ChangeVatWithRecalcMode.ReCalcOnFutureArticles :
+            case ChangeVatWithRecalcMode.FollowingItems :
                 // Future articles record the VAT in effect now (transaction forcing first, else
                 // base) as their original index, so each new article can later be restored to it.
                 transaction.NewArticlesRecalcOriginalVATIndex = transaction.ForceVATIndex != 0 ? transaction.ForceVATIndex : transaction.VatIndex;
                 transaction.NewArticlesForcedVATID = vatID;
                 break;
-            case ChangeVatWithRecalcMode.GlobalAndChosenWithRecalcExceptWithoutVat:
+            case ChangeVatWithRecalcMode.CurrentTransactionExceptArticlesWithNoVat:
                 ProcessChangeVatWithRecalcForCurrentTransaction(vatID, ref appliedVatID, CurrentTransaction);
 
                 transaction.RecalcVATExceptForArticlesWithoutVAT = true;
@@ -362,11 +362,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             // the card and only when the country rules are on; other cards skip these reader
             // checks.
             if (transaction.Customer.CardType == DbCustomer.Types.Credit && customer.BalanceOnCard && this.PPM.UsePrepayCountrySpecialRules) {
-                if (customer.Info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.WildcardNotSupported) {
+                if (customer.Info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.Deny) {
                     MsgError(Trl.T("This card reader cannot be used yet with the new special prepayment\nPlease contact support for further information!"));
                     return false;
                 }
-                if (customer.Info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.WildcardOnlyWithReader && customer.Data.IsWildcard) {
+                if (customer.Info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.WildCardNotAccepted && customer.Data.IsWildcard) {
                     MsgError(Trl.T("This card reader cannot be used yet with the new special prepayment and wildcards!"));
                     return false;
                 }

@@ -566,7 +566,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 // With real items outside the total view, the guest number is
                                 // asked once while it is still unset (below zero).
-                                if (!this.InTotalState && transaction.GuestsNum < 0 && DB.Till.AskGuestNumber != DbTill.AskGuestNumberTypes.No) ProcessGuestsNumKey();
+                                if (!this.InTotalState && transaction.GuestsNum < 0 && DB.Till.AskGuestNumber != DbTill.AskGuestNumberTypes.Never) ProcessGuestsNumKey();
                             }
                             return found;
                         }

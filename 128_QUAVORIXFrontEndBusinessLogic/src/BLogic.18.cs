@@ -79,9 +79,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // clears a flag set by an earlier one.
         foreach (var prepayment in
                      customer.GetTransactionItems<TransPrepayment>(true))
-          prepayment.HasBeenProcessed = info.WriteCardResult == CardInfo.WriteResult.Ok;
+          prepayment.HasBeenProcessed = info.WriteCardResult == CardInfo.WriteResult.WriteOk;
 
-        if (info.WriteCardResult == CardInfo.WriteResult.Ok)
+        if (info.WriteCardResult == CardInfo.WriteResult.WriteOk)
         {
           if (info.DeleteOperationNum != 0)
             Trace.Log("Card write delete trans#={0}", info.DeleteOperationNum);
@@ -101,21 +101,21 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         string errorMsg;
         switch (info.WriteCardResult)
         {
-          case CardInfo.WriteResult.UnknownCard:
+          case CardInfo.WriteResult.CardIsDifferent:
             UpdateDisplays(delegate (PosDisplay display) {
               display.WrongCard();
             });
             errorMsg = Trl.T("Card present in the reader is not the right one!");
             break;
 
-          case CardInfo.WriteResult.NoCard:
+          case CardInfo.WriteResult.CardNotPresent:
             UpdateDisplays(delegate (PosDisplay display) {
               display.ReinsertCard();
             });
             errorMsg = Trl.T("No card present in the reader!");
             break;
 
-          case CardInfo.WriteResult.DontWrite:
+          case CardInfo.WriteResult.DoNotWriteAgain:
             errorMsg = Trl.T("Can't write the new balance on the card!");
             break;
 
@@ -123,7 +123,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             errorMsg = Trl.T("No answer from reader!");
             break;
 
-          case CardInfo.WriteResult.BadHandle:
+          case CardInfo.WriteResult.InvalidReaderHandle:
             errorMsg = Trl.T("Failure: Invalid reader handle!");
             break;
 
@@ -132,7 +132,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             break;
 
           // An external error returns at once: no message box and no retry prompt.
-          case CardInfo.WriteResult.ExternalError:
+          case CardInfo.WriteResult.CustomError:
             return false;
 
           default:
@@ -142,14 +142,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         // After one non-retry error message has been shown, an Unknown continue result falls back
         // to Default. This makes the next failed write show a plain error again.
-        if (info.WriteContinueResult == CardInfo.WriteContinue.Unknown && messageShown)
-          info.WriteContinueResult = CardInfo.WriteContinue.Default;
+        if (info.WriteContinueResult == CardInfo.WriteContinue.Choose && messageShown)
+          info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 
         // Unknown asks whether to retry; a No ends the write with false. Default shows the error
         // and loops to write again. Ignore shows the error and gives up.
         switch (info.WriteContinueResult)
         {
-          case CardInfo.WriteContinue.Unknown:
+          case CardInfo.WriteContinue.Choose:
             if (MsgQuestion(errorMsg + Trl.T("\nDo you want to retry?"), int.MaxValue))
               continue;
             
@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             MsgError(errorMsg, int.MaxValue);
             messageShown = true;
             break;
-          case CardInfo.WriteContinue.Ignore:
+          case CardInfo.WriteContinue.Abort:
             MsgError(errorMsg, int.MaxValue);
             return false;
         }
@@ -189,7 +189,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
       CoordinEvent(BLogicEvents.WriteCard, info, null);
 
-      Trace.Log("Card write result: {0} {1}", info.WriteCardResult, info.WriteCardResult == CardInfo.WriteResult.WriteError ? info.WriteErrorMessage : "");
+      Trace.Log("Card write result: {0} {1}", info.WriteCardResult, info.WriteCardResult == CardInfo.WriteResult.GenericWriteError ? info.WriteErrorMessage : "");
     }
     #endregion
 
@@ -323,7 +323,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // keeping the numbers, dates and till and cashier IDs it was given before it was
         // suspended.
         CloseTransactionStatus status = InternalCloseTransaction(transaction, closeOpTransaction, out transactionClosed);
-        if (status == CloseTransactionStatus.Ok)
+        if (status == CloseTransactionStatus.OK)
         {
           //At this point the CloseTransactionStatus is Ok so we need to notify the plugins that
           //the transaction has been correctly closed and saved in the database.

@@ -519,8 +519,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					WriteOnCard(transaction.Customer);
 					// A successful rollback write is still marked as a failure, so later code does
 					// not treat the card as holding this sale's balance.
-					if (i.WriteCardResult == CardInfo.WriteResult.Done)
-						i.WriteCardResult = CardInfo.WriteResult.Fail;
+					if (i.WriteCardResult == CardInfo.WriteResult.WriteOk)
+						i.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					transaction.RemoveCustomer(this, true);
 
 					if (CurrentLayerNum == 0)
@@ -560,7 +560,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// When an EFT terminal is present outside training, a card payment opens the
 				// drawer only if a merchant copy was printed or the authorization asks for it.
 				var useCreditCardDrawerCount = (bool)CoordinEvent(BLogicEvents.EFTTerminalPresent) && !Training;
-				if (payment.Data.OpenDrawer != DbPayment.PaymentDrawerModes.NoOpen)
+				if (payment.Data.OpenDrawer != DbPayment.PaymentDrawerModes.DontOpen)
 				{
 					openChangeDrawerOnEmptyTransaction = false;
 					if (payment.IsCurrency)
@@ -588,7 +588,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						}
 					}
 				}
-				if (payment.Data.OpenDrawer == DbPayment.PaymentDrawerModes.AlwaysOpen)
+				if (payment.Data.OpenDrawer == DbPayment.PaymentDrawerModes.ForceOpening)
 					openChangeDrawer = true;
 			}
 			if ((cashChange != decimal.Zero) || (cashToReceive != decimal.Zero))

@@ -709,7 +709,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 				// Promotions are reset before voiding so that menus taken apart by promotions are
 				// voided in their original form.
-				transaction.ResetPromotions(this, DbMenu.DeconstructionContext.Unspecified); // the void must not be affected by previously deconstructed menus
+				transaction.ResetPromotions(this, DbMenu.DeconstructionContext.NotSpecified); // the void must not be affected by previously deconstructed menus
 				result = InternalVoidAllArticles(transaction, quavorixOperator);
 				transaction.CalculateTransTotal(this);
 

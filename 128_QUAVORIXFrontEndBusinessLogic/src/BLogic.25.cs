@@ -207,7 +207,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			if (wt.StornoDetails != null)
 			{
-				if (wt.StornoDetails.StornoType == DbWithdrawalTransactionLink.StornoTypes.Storno)
+				if (wt.StornoDetails.StornoType == DbWithdrawalTransactionLink.StornoTypes.StornoChild)
 				{
 					MsgError(Trl.T("Cannot revert reversal transactions"), int.MaxValue);	//Tento di annullare una transazione che è già uno storno
 					return;
@@ -321,10 +321,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			wt.CommentText = withdrawalTransaction.CommentText;
 			wt.Currency = withdrawalTransaction.Currency;
 			wt.CurrencyRatio = withdrawalTransaction.CurrencyRatio;
-			wt.StornoDetails = new DbWithdrawalTransactionLink() { ParentWithdrawalTransTillId = withdrawalTransaction.TillID, ParentWithdrawalTransDate = withdrawalTransaction.WithdrawalDate, StornoType = DbWithdrawalTransactionLink.StornoTypes.Storno };
+			wt.StornoDetails = new DbWithdrawalTransactionLink() { ParentWithdrawalTransTillId = withdrawalTransaction.TillID, ParentWithdrawalTransDate = withdrawalTransaction.WithdrawalDate, StornoType = DbWithdrawalTransactionLink.StornoTypes.StornoChild };
 
 			// Link account
-			withdrawalTransaction.StornoDetails = new DbWithdrawalTransactionLink() { StornoType = DbWithdrawalTransactionLink.StornoTypes.Original, ParentWithdrawalTransTillId = wt.TillID, ParentWithdrawalTransDate = wt.WithdrawalDate };
+			withdrawalTransaction.StornoDetails = new DbWithdrawalTransactionLink() { StornoType = DbWithdrawalTransactionLink.StornoTypes.StornoParent, ParentWithdrawalTransTillId = wt.TillID, ParentWithdrawalTransDate = wt.WithdrawalDate };
 
 			// Amount
 			wt.Amount = -withdrawalTransaction.Amount;
@@ -397,7 +397,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// <summary>
 		/// Any state other than None counts as running.
 		/// </summary>
-		public bool MacroRunning { get { return CurrentMacroState != MacroState.None; } }
+		public bool MacroRunning { get { return CurrentMacroState != MacroState.NotRunning; } }
 		public int CurrentMacroVirtualID { get { return currentMacroVirtualID; } }
 		#endregion Macro
 	}

@@ -495,7 +495,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				// Only manual, set, drink-dispenser and tip lines are checked. All other entry
 				// modes pass without any quantity or amount check.
-				if(article.Entered != TransItem.EnterMode.Manual && 
+				if(article.Entered != TransItem.EnterMode.Manually && 
 					article.Entered != TransItem.EnterMode.PartOfSet && 
 					article.Entered != TransItem.EnterMode.DrinkDispenser &&
 					article.Entered != TransItem.EnterMode.Tip)

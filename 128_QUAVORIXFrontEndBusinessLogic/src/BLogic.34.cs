@@ -827,8 +827,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (rt != null && skipPreview)
                 {
                     rt.CanEditDate = false;
-                    if (rt.PrintMode == DbReportTemplate.PrintModes.Preview)
-                        rt.PrintMode = DbReportTemplate.PrintModes.AutomaticPrint;
+                    if (rt.PrintMode == DbReportTemplate.PrintModes.ShowPreview)
+                        rt.PrintMode = DbReportTemplate.PrintModes.Print;
                 }
 
                 rip.StartDate = shift.OpeningDate;
@@ -876,11 +876,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         switch (rt.PrintMode)
                         {
-                            case DbReportTemplate.PrintModes.Preview:
+                            case DbReportTemplate.PrintModes.ShowPreview:
                                 print = (bool)CoordinEvent(BLogicEvents.PreviewBill, new UserInterface.Interfaces.PrinterPreviewParameters(content, true), null);
                                 break;
 
-                            case DbReportTemplate.PrintModes.Archive:
+                            case DbReportTemplate.PrintModes.OnlyJournal:
                                 print = false;
                                 break;
                         }

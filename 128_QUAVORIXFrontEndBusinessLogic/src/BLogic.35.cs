@@ -143,14 +143,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 bool print = true;
                 switch (rt.PrintMode)
                 {
-                    case DbReportTemplate.PrintModes.Preview:
+                    case DbReportTemplate.PrintModes.ShowPreview:
                         // In preview mode the preview event's boolean result decides whether the
                         // report is printed afterwards.
                         print = (bool)CoordinEvent(BLogicEvents.PreviewBill, new PrinterPreviewParameters(billToPrint, true), null);
                         break;
                     // In PrintOnly mode the print path below is skipped, so nothing is sent to a
                     // printer from this method.
-                    case DbReportTemplate.PrintModes.PrintOnly:
+                    case DbReportTemplate.PrintModes.Print:
                         print = false;
                         break;
                 }
@@ -392,7 +392,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             bool requirePasswordChange = DB.VerifyOperatorPasswordCompliant(ref op);
             if (op == null)
                 return;
-            if (DB.Till.LoginMode == DbTill.LoginModes.WithPassword)
+            if (DB.Till.LoginMode == DbTill.LoginModes.FastLoginAndPassword)
             {
                 KeypadResult r;
                 List<Type> types = new List<Type> {
@@ -422,7 +422,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return;
                 }
             }
-            else if (requirePasswordChange && DB.Till.LoginMode == DbTill.LoginModes.WithoutPassword)
+            else if (requirePasswordChange && DB.Till.LoginMode == DbTill.LoginModes.FastLogin)
             {
                 MsgWarning(Trl.T("The operator is linked to a standard security policy,\nthe function fast login without password can not be used."), int.MaxValue);
                 return;

@@ -182,7 +182,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 // A logout started while paused ends the pause with no operator
                                 // instead of asking for credentials again.
-                                if (r == GetOperatorLoginResult.EditWaitOperator
+                                if (r == GetOperatorLoginResult.OperationCanceled
                                  && LogoutInProgress)
                                 {
                                     op = null;

@@ -497,9 +497,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     // depends on the old balance.
                                     if (currentCustomer.Info == null
                                         || (balanceOnCard && currentCustomer.Info.BalanceOnCard
-                                            && (currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.Ok
-                                                || currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.NotWritten
-                                                || currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.NoChanges)))
+                                            && (currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.WriteOk
+                                                || currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.NoOperation)))
                                     {
                                         decimal previousBalance = currentCustomer.Data.PrepayBalance;
                                         currentCustomer.Data.PrepayBalanceCash = customer.PrepayBalanceCash;
@@ -529,12 +528,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     bool notAllowed = false;
                                     if (transaction.Customer.BalanceOnCard)
                                     {
-                                        if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.NotSupported)
+                                        if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.Deny)
                                         {
                                             errorMessage = Trl.T("This card reader cannot be used yet with the new special prepayment\nPlease contact support for further information!");
                                             notAllowed = true;
                                         }
-                                        else if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.SupportedWithoutWildcard && transaction.Customer.Data.IsWildcard)
+                                        else if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.WildCardNotAccepted && transaction.Customer.Data.IsWildcard)
                                         {
                                             errorMessage = Trl.T("This card reader cannot be used yet with the new special prepayment if the card is a wildcard!");
                                             notAllowed = true;
