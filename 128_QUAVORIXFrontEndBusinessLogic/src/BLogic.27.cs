@@ -1088,7 +1088,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			this.EjectCard(null, false, true);
 		}
 
-		public void EjectCard(TransCustomer customer, bool showBalance, bool showMessage)
+		public void EjectCard(TransCustomer customer, bool showBalance = false, bool showMessage = true)
 		{
 			this.EjectCard(customer, showBalance, showMessage, false);
 		}

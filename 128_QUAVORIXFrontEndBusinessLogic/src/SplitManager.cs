@@ -155,7 +155,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 continue;
                             }
                             if(currentCustomer.Data.CardNum == destinationTransaction.Customer.Data.CardNum) {
-                                destinationTransaction.RemoveCustomer(false, false);
+                                destinationTransaction.RemoveCustomer(BL, false, false);
                             }
                         }
                     }
@@ -918,7 +918,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     else if(p.src is TransMenu) {
                         TransMenu fullMenu = (TransMenu)p.src;
                         TransMenu partialMenu = (TransMenu)p.dest;
-                        TransMenu modifyPartialMenu = (TransMenu)fullMenu.GetACopy(true, false, true);
+                        TransMenu modifyPartialMenu = (TransMenu)fullMenu.GetACopy(BL, true, false, true);
                         
                         // There is no check for absoluteTotal being zero here, unlike the article
                         // branch.
@@ -959,7 +959,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 fullMenu.TotalPrice -= partialMenu.TotalPrice;
                             }
                             else {
-                                fullMenu.TotalPrice = fullMenu.GetTotalPrice(false) - partialMenu.GetTotalPrice(false);
+                                fullMenu.TotalPrice = fullMenu.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL);
                             }
 
                             fullMenu.ForceQuantity(Util.Round(fullMenuNewQuantity, 0.01m));
@@ -1147,13 +1147,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             BL.PM.BeforeMergeTransaction(ref SourceTransaction, DestinationTransaction, true, ref done);
 
             if(!done) {
-                var sourceTransitemsCopy = (Transaction)SourceTransaction.GetACopy(false);
+                var sourceTransitemsCopy = (Transaction)SourceTransaction.GetACopy(BL, false);
                 var toCopySourceTransList = new List<TransItem>();
                 foreach (TransItem tr in SourceTransaction.GetItems(typeof(TransItem), false)) {
                     toCopySourceTransList.Add(tr);
                 }
 
-                var destTransitemsCopy = (Transaction)DestinationTransaction.GetACopy(false);
+                var destTransitemsCopy = (Transaction)DestinationTransaction.GetACopy(BL, false);
                 var toCopyDestTransList = new List<TransItem>();
                 foreach(TransItem tr in DestinationTransaction.GetItems(typeof(TransItem), false)) {
                     toCopyDestTransList.Add(tr);
@@ -1321,7 +1321,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             DestinationTransaction.MaxCheckAgeResult = SourceTransaction.MaxCheckAgeResult;
 
 			foreach(TransCourseCaller courseCaller in SourceTransaction.GetItems<TransCourseCaller>()) {
-                DestinationTransaction.AddItemNoCheck(courseCaller.GetACopy(false, true));
+                DestinationTransaction.AddItemNoCheck(BL, courseCaller.GetACopy(BL, false, true));
             }
 
             Trace.Trc("The operator chose the table with GUID {0}.", DestinationTransaction.Table.Data.GUID);
@@ -1343,7 +1343,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// operator aborts. Only a completed split replaces the current transaction.
         /// </summary>
         public bool SplitCurrentTransaction() {
-            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(true, false, true);
+            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL, true, false, true);
             SourceTransaction.BL = BL;
 
             DestinationTransaction = new Transaction(BL);
@@ -1358,7 +1358,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 			}
 
             if(SourceTransaction.Table != null) {
-                DestinationTransaction.AddItem(SourceTransaction.Table.GetACopy(true, true, true));
+                DestinationTransaction.AddItem(BL, SourceTransaction.Table.GetACopy(BL, true, true, true));
                 // A null GUID makes the destination table a new bill, not the same suspended
                 // table. It starts with no guests.
                 DestinationTransaction.Table.Data.GUID = null;
@@ -1366,7 +1366,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             }
 
             foreach(TransCourseCaller courseCaller in SourceTransaction.GetItems<TransCourseCaller>()) {
-                DestinationTransaction.AddItemNoCheck(courseCaller.GetACopy(false, true));
+                DestinationTransaction.AddItemNoCheck(BL, courseCaller.GetACopy(BL, false, true));
             }
 
             SourceTransaction.ResetPromotions();
@@ -1411,7 +1411,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 DestinationTransaction.CurrentCourse = transaction.CurrentCourse;
                 DestinationTransaction.TransDate = transaction.TransDate;
                 DestinationTransaction.BookkeepingDate = transaction.BookkeepingDate;
-                SourceTransaction = (Transaction)transaction.GetACopy(true, true, true);
+                SourceTransaction = (Transaction)transaction.GetACopy(BL, true, true, true);
                 foreach(var type in new TransItem.ItemTypes[] { TransItem.ItemTypes.TransPayment, TransItem.ItemTypes.TransCourseCaller }) {
                     foreach(TransItem item in SourceTransaction.GetItems(type, true)) {
                         SourceTransaction.DeleteItem(item);
@@ -1437,10 +1437,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// is kept for rollback.
         /// </summary>
         public bool DivideCurrentTransaction(int numBills) {
-            DivideIntoOriginalTransaction = (Transaction)BL.CurrentTransaction.GetACopy(true, false, true);
+            DivideIntoOriginalTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL, true, false, true);
             DivideIntoOriginalTransaction.DestinationSplitNum = numBills;
 
-            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(true, false, true);
+            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL, true, false, true);
             SourceTransaction.BL = BL;
             if(SourceTransaction.TransNum == 0) {
                 SourceTransaction.SetDocumentNumbers(BL.DB.Counters);
@@ -1497,14 +1497,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             bool aborted = false;
             for(int billIndex = 0; billIndex < numBills - 1; billIndex++) {
                 // New
-                DivideIntoTransactions[billIndex] = (Transaction)BL.CurrentTransaction.GetACopy(false, false);
+                DivideIntoTransactions[billIndex] = (Transaction)BL.CurrentTransaction.GetACopy(BL, false, false);
                 DivideIntoTransactions[billIndex].BL = BL;
                 DivideIntoTransactions[billIndex].TransNum = SourceTransaction.TransNum;
                 DivideIntoTransactions[billIndex].SplitNum = billIndex + 2;
                 DivideIntoTransactions[billIndex].ResetPromotions();
 
                 if(BL.CurrentTransaction.Table != null) {
-                    TransTable srcTransTable = (TransTable)BL.CurrentTransaction.Table.GetACopy(true, true);
+                    TransTable srcTransTable = (TransTable)BL.CurrentTransaction.Table.GetACopy(BL, true, true);
 
                     QUAVORIX.Serialization.Serializator ser = new QUAVORIX.Serialization.Serializator();
                     byte[] serialized = ser.Serialize(BL.CurrentTransaction.Table.Data);
@@ -1532,7 +1532,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                 foreach(TransManualPromotion transPromo in SourceTransaction.GetItems<TransManualPromotion>()) {
                     if(transPromo.IsSplitDuplicable) {
-                        DivideIntoTransactions[billIndex].AddItemNoCheck(transPromo.GetACopy(false, true));
+                        DivideIntoTransactions[billIndex].AddItemNoCheck(BL, transPromo.GetACopy(BL, false, true));
                     }
                 }
 
@@ -1725,7 +1725,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             fullMenuSrc.TotalPrice -= partialMenu.TotalPrice;
                         }
                         else {
-                            fullMenuSrc.TotalPrice = fullMenuSrc.GetTotalPrice(false) - partialMenu.GetTotalPrice(false);
+                            fullMenuSrc.TotalPrice = fullMenuSrc.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL);
                         }
 
                         fullMenuSrc.ForceQuantity(Util.Round(newSourceMenuQty, 0.01m));

@@ -51,7 +51,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
                 // The negation is intentional: the flag passed on is the inverse of alsoSignature
                 // as returned by the prompt.
-                bool res = _bl.ReprintBill(transNum, signatureTransNum, _functionParameter, templateId, transDate, !alsoSignature, errMess, TraceCategories.Category2, writeTransNum: true);
+                bool res = _bl.ReprintBill(transNum, signatureTransNum, _functionParameter, templateId, transDate, !alsoSignature, errMess);
 
                 // The audit entry is written only after a successful print.
                 if (res)

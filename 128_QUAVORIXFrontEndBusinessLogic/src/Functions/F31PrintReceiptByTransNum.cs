@@ -42,7 +42,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
             System.DateTime transDate;
 
             // The short-circuit means the reprint runs only if a number was entered.
-            bool res = _bl.RequestTransNum(caption, false, false, false, true, out transNum, out splitNum, out transDate, ref templateId, false, true, remote: false, out bool _, out string _, functionParameter: _functionParameter)
+            bool res = _bl.RequestTransNum(caption, false, false, false, true, out transNum, out splitNum, out transDate, ref templateId, false, true, false, out bool _, out string _, printTemplateId: _functionParameter)
                 && ReprintReceipt(transNum, splitNum, transDate);
 
             return res;
@@ -59,7 +59,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
             // If the id does not resolve, ReceiptTemplate.xslt is used.
             var receiptTemplate = _bl.DB.GetTemplateByIDOrFile(receiptTemplateId, "ReceiptTemplate.xslt");
-            bool res = _bl.ReprintTransaction(transNum, splitNum, receiptTemplateId, receiptTemplate, BLogic.ReprintTransDocType.Receipt, 0, transDate, TraceCategories.Category2);
+            bool res = _bl.ReprintTransaction(transNum, splitNum, receiptTemplateId, receiptTemplate, BLogic.ReprintTransDocType.Receipt, 0, transDate);
 
             if (res)
             {

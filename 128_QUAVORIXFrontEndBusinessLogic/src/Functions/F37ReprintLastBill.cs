@@ -38,7 +38,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
         {
             // The till id is passed as the template argument, and MinValue is passed as "no date
             // filter".
-            bool res = _bl.ReprintBill(transNum, splitNum, _functionParameter, _bl.DB.Till.ID, System.DateTime.MinValue, alsoTransSign, null, newLine: false);
+            bool res = _bl.ReprintBill(transNum, splitNum, _functionParameter, _bl.DB.Till.ID, System.DateTime.MinValue, alsoTransSign, null);
 
             if (res)
             {

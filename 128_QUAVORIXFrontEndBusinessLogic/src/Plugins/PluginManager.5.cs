@@ -675,7 +675,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         public event ApproveArticlePricesEvent OnBeforeApproveArticlePrices = null;
 
-        public bool BeforeApproveArticlePrices(TransArticle ta, QUAVORIX.Core.DataClasses.DbNewPriceApproval[] oldPrices, bool resumingOldPrice)
+        public bool BeforeApproveArticlePrices(TransArticle ta, QUAVORIX.Core.DataClasses.DbNewPriceApproval[] oldPrices, bool resumingOldPrice = false)
         {
             bool observed = false;
             if (this.OnBeforeApproveArticlePrices != null)

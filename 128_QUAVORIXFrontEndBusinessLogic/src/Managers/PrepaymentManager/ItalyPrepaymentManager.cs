@@ -596,7 +596,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                     return;
                 }
 
-                if (BL.AddCustomer(info, customer.CardNum, false, true) != TransArticle.EnterModeReturnValue.Ok)
+                if (BL.AddCustomer(info, customer.CardNum, false, true) != BLogic.AddCustomerResult.Ok)
                 {
                     return;
                 }
@@ -685,9 +685,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             continue;
                         }
 
-                        TransArticle.EnterModeReturnValue customerCardErrorCode = BL.AddCustomer(info, customer.CardNum, false, true);
+                        BLogic.AddCustomerResult customerCardErrorCode = BL.AddCustomer(info, customer.CardNum, false, true);
 
-                        if (customerCardErrorCode != TransArticle.EnterModeReturnValue.Ok)
+                        if (customerCardErrorCode != BLogic.AddCustomerResult.Ok)
                         {
                             destinationCustomer = null;
                             continue;
