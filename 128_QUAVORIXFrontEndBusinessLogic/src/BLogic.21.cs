@@ -612,10 +612,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				string title;
 				switch (whatToGet)
 				{
-					case DbWithdrawal.Types.Deposit:
+					case DbWithdrawal.Types.DepositOnly:
 						title = Trl.T("Please choose deposit transaction");
 						break;
-					case DbWithdrawal.Types.Withdrawal:
+					case DbWithdrawal.Types.WithdrawalOnly:
 						title = Trl.T("Please choose withdrawal transaction");
 						break;
 					default:
@@ -636,9 +636,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				List<string> keys = new List<string>();
 				foreach (DbWithdrawalTransaction transaction in transactions)
 				{
-					if (whatToGet == DbWithdrawal.Types.All ||
-						whatToGet == DbWithdrawal.Types.Deposit && transaction.WithdrawalType == DbWithdrawalTransaction.Types.Deposit ||
-						whatToGet == DbWithdrawal.Types.Withdrawal && transaction.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal)
+					if (whatToGet == DbWithdrawal.Types.WithdrawalDeposit ||
+						whatToGet == DbWithdrawal.Types.DepositOnly && transaction.WithdrawalType == DbWithdrawalTransaction.Types.Deposit ||
+						whatToGet == DbWithdrawal.Types.WithdrawalOnly && transaction.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal)
 					{
 						if (!filterOperator || transaction.OperatorID == this.CurrentOperator.ID)
 						{

@@ -172,8 +172,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				needPassword = true;
 			}
 
-			string stornoTranslation = whatStorno == DbWithdrawal.Types.Deposit ? Trl.T("Deposit") :
-				(whatStorno == DbWithdrawal.Types.Withdrawal ? Trl.T("Withdrawal") : Trl.T("Transaction"));
+			string stornoTranslation = whatStorno == DbWithdrawal.Types.DepositOnly ? Trl.T("Deposit") :
+				(whatStorno == DbWithdrawal.Types.WithdrawalOnly ? Trl.T("Withdrawal") : Trl.T("Transaction"));
 
 			if (!RequestWithdrawalDepositNum(Trl.T("Enter number of {0} to reversal", stornoTranslation.ToLower()), whatStorno, needPassword, true, daysToSearch, out int withdrawalNum))
 				return;
@@ -195,8 +195,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			string tipo = wt.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal ? Trl.T("Withdrawal") : Trl.T("Deposit");
 			// A deposit cannot be reverted through the withdrawal function or the reverse; any
 			// other whatStorno value accepts both types.
-			if ((wt.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal && whatStorno == DbWithdrawal.Types.Deposit)
-				|| (wt.WithdrawalType == DbWithdrawalTransaction.Types.Deposit && whatStorno == DbWithdrawal.Types.Withdrawal))
+			if ((wt.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal && whatStorno == DbWithdrawal.Types.DepositOnly)
+				|| (wt.WithdrawalType == DbWithdrawalTransaction.Types.Deposit && whatStorno == DbWithdrawal.Types.WithdrawalOnly))
 			{
 				MsgError(Trl.T("Cannot revert {0} transactions using 'Revert {1}' function", tipo.ToLower(), stornoTranslation.ToLower()), int.MaxValue);
 				return;

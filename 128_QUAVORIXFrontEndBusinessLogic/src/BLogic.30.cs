@@ -436,7 +436,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         // Only unprepared main articles are listed; additions follow their parent
                         // article.
-                        if (article.PreparationStatus == ArticlePreparationStatuses.NotPrepared && !article.Data.IsAddition)
+                        if (article.PreparationStatus == ArticlePreparationStatuses.ToBePrepared && !article.Data.IsAddition)
                         {
                             ChoiceListLine line = new ChoiceListLine(article, true);
                             line.AddCell(rows[0], article.GetDescription(this), ChoiceListLineCellGrid.Top);
@@ -454,8 +454,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         foreach (TransArticle article in CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true))
                         {
-                            if (article.PreparationStatus == ArticlePreparationStatuses.NotPrepared && !article.Data.IsAddition)
-                                article.PreparationStatus = ArticlePreparationStatuses.Prepared;
+                            if (article.PreparationStatus == ArticlePreparationStatuses.ToBePrepared && !article.Data.IsAddition)
+                                article.PreparationStatus = ArticlePreparationStatuses.Ready;
                         }
                         CurrentTransaction.DishToBeServed = false;
                         DbSuspendedTable[] otherSuspendedTables;

@@ -434,7 +434,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 //Log the confirmation, I need it before the Closing num increment
                 DbActivityLog log = new DbActivityLog(DB.Till.ID, CurrentOperator)
                 {
-                    ActivityType = DbActivityLog.ActivityTypes.Closing,
+                    ActivityType = DbActivityLog.ActivityTypes.ClosingStep,
                     Notes1 = "Close operation confirmed"
                 };
                 DB.InsertActivityLog(GetCurrentTransactionGUID(), log);
@@ -572,7 +572,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     //Log the printing, I need it before the Closing num increment or the report will not log itself
                     log = new DbActivityLog(DB.Till.ID, CurrentOperator)
                     {
-                        ActivityType = DbActivityLog.ActivityTypes.Closing,
+                        ActivityType = DbActivityLog.ActivityTypes.ClosingStep,
                         Notes1 = "Closing statistics printed"
                     };
                     DB.InsertActivityLog(GetCurrentTransactionGUID(), log);

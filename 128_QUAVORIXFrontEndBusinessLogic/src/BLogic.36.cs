@@ -121,7 +121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 {
                     DbActivityLog a = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                    a.ActivityType = DbActivityLog.ActivityTypes.Pause;
+                    a.ActivityType = DbActivityLog.ActivityTypes.OperatorPauseStart;
                     DB.InsertActivityLog(GetCurrentTransactionGUID(), a);
                 }
 
@@ -289,7 +289,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     {
                         DbActivityLog a = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                        a.ActivityType = DbActivityLog.ActivityTypes.Unpause;
+                        a.ActivityType = DbActivityLog.ActivityTypes.OperatorPauseEnd;
 
                         // When a different operator (a supervisor) unlocks the till, the sale is
                         // voided and the current operator is logged out, so the supervisor never

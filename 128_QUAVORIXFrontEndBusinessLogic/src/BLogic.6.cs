@@ -296,11 +296,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         return;
       DbSSClient dbSsClient = this.DB.GetSSClient() ?? new DbSSClient()
       {
-        SecurityStatus = DbSSClient.SecurityStatuses.None
+        SecurityStatus = DbSSClient.SecurityStatuses.NotRegistered
       };
       switch (dbSsClient.SecurityStatus)
       {
-        case DbSSClient.SecurityStatuses.None:
+        case DbSSClient.SecurityStatuses.NotRegistered:
           this.MsgError(Trl.T("Transaction signing is required, and this till has not been registered.\r\nTransactions will not enter into database."));
           break;
         case DbSSClient.SecurityStatuses.Registration:
