@@ -62,7 +62,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 
 			// A manager that a plugin keeps for this customer is reused instead of building a new
 			// one.
-			CustomerSubsidies mgr = bl.PM.GetCustomSubsidies(customer.ID);
+			ISubsidyManagement mgr = bl.PM.GetCustomSubsidies(customer.ID);
 			if (mgr == null)
 			{
 				mgr = new CustomerSubsidies(bl, dbAccess, customer);
