@@ -205,7 +205,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // For a non-piece unit such as weight, the key is replayed
                                 // MacroQuantity times. A piece article is sent once, presumably
                                 // with the quantity carried by the buffer.
-                                if (article.MeasureUnitID > 0 && DB.GetMeasureUnitByID(article.MeasureUnitID).Type != DbMeasureUnit.MeasureUnitTypes.Piece)
+                                if (article.MeasureUnitID > 0 && DB.GetMeasureUnitByID(article.MeasureUnitID).Type != DbMeasureUnit.MeasureUnitTypes.Count)
                                 {
                                     for (int i = 0; i < CurrentTransaction.MacroQuantity; i++)
                                         ProcessKey(data);

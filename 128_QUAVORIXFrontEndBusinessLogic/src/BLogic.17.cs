@@ -715,7 +715,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // non-Ticket print path is used.
                                 printoutTemplate = DB.SelectObject<DbPrintoutTemplate>($"SELECT * FROM {printoutTemplate.GetTableName()} WHERE ID = {printTemplateId}", false);
 
-                                if (printoutTemplate?.Type == DbPrintoutTemplate.TemplateType.Ticket)
+                                if (printoutTemplate?.Type == DbPrintoutTemplate.TemplateType.Bill)
                                 {
                                     var printable = new SlipPrinterPrinterData
                                     {

@@ -40,7 +40,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (showPreviewButton)
             {
                 choiceListF.Printable = true;
-                choiceListF.PrintButtonIcon = ChoiceListParameters.ButtonIconTypes.Report;
+                choiceListF.PrintButtonIcon = ChoiceListParameters.ButtonIconTypes.Preview;
                 choiceListF.ItemPrintHandler = this.TransactionListPrint;
             }
             else
@@ -474,7 +474,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             SignatureOperationType optype;
             var res = ReprintTransaction(transNum, splitNum, templateID, xslTemplate, docType, tillID, transDate, signingOperatorID, out optype, out newPrintNum, alsoTransSign, shopCode, interactive, skipPrinting);
             // None is mapped to null, and any other operation type to its one-character code.
-            newOpType = optype == SignatureOperationType.None ? null : optype.ToCharString();
+            newOpType = optype == SignatureOperationType.Undefined ? null : optype.ToCharString();
             return res;
         }
 

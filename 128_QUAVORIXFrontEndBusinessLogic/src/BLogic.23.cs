@@ -39,7 +39,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The out parameters must be assigned before any return. They stay Error and 0
                 // unless a signature is calculated.
-                newOpType = SignatureOperationType.Error;
+                newOpType = SignatureOperationType.Undefined;
                 newPrintNum = 0;
 
                 if (!PrinterManager.CanPrintDocumentType(docType))

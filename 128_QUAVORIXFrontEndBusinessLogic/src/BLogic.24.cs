@@ -651,7 +651,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
 
                 // Create ChoiceList parameters
-                ChoiceListParameters param = new ChoiceListParameters(Trl.T("Select transaction"), true, "FindTransactionOnCentralDB") { CellLines = new List<ChoiceListLine>(), ListFont = new Font("Arial", 11, FontStyle.Regular), CloseOnClick = false, Printable = true, PrintButtonIcon = ChoiceListParameters.ButtonIconTypes.Print, ItemPrintHandler = TransactionListPrint };
+                ChoiceListParameters param = new ChoiceListParameters(Trl.T("Select transaction"), true, "FindTransactionOnCentralDB") { CellLines = new List<ChoiceListLine>(), ListFont = new Font("Arial", 11, FontStyle.Regular), CloseOnClick = false, Printable = true, PrintButtonIcon = ChoiceListParameters.ButtonIconTypes.Printer, ItemPrintHandler = TransactionListPrint };
                 int datePercentage = 16;
                 int shopPercentage = 16;
                 int tillPercentage = 16;

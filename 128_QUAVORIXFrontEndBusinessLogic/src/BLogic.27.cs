@@ -1052,7 +1052,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if (!cardOk && !info.IsBarcode)
 				{
 					MessageBoxParameters mb = new MessageBoxParameters(Translation.Trl.T("Invalid card format"),
-										MessageBoxParameters.Icons.Exclamation);
+										MessageBoxParameters.Icons.Warning);
 					mb.ButtonsText.Clear();
 					mb.ButtonsText.Add(Translation.Trl.T("OK"));
 					mb.ButtonsText.Add(Translation.Trl.T("Details"));

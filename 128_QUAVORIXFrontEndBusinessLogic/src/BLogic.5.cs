@@ -664,7 +664,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     if (DB != null)
                     {
-                        DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.Close, CurrentTransaction);                        
+                        DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.BeforeShutdown, CurrentTransaction);                        
                     }
                 }
                 catch (Exception e)
