@@ -333,7 +333,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             RP_ShowPrinterPreview,
             ReEnableCheckCards,
             ReadConfiguration,
-            Refresh,
             RefreshListBoxRequested,
             RefreshSplitWindows,
             RefreshTableLayout,
@@ -341,7 +340,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             RefreshTransaction,
             ReportItemsChanged,
             SHOW_POPUP_LAYER,
-            ScreenRepaintDone,
             SelectBarcodeScanner,
             SendInformationToUI,
             SendLineDisplayInfo,
@@ -437,6 +435,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             TerminateProgram = CloseApp,
             RebootComputer = Shutdown,
             RestartTerminal = Reboot,
+            Refresh = RefreshWindows,
+            ScreenRepaintDone = RefreshTransactionItems,
         };
 
         /// <summary>
