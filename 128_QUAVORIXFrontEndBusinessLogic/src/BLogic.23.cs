@@ -39,7 +39,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The out parameters must be assigned before any return. They stay Error and 0
                 // unless a signature is calculated.
-                newOpType = SignatureOperationType.Error;
+                newOpType = SignatureOperationType.Undefined;
                 newPrintNum = 0;
 
                 if (!PrinterManager.CanPrintDocumentType(docType))
@@ -219,7 +219,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                             if (!skipPrinting)
                             {
-                                int fiscalInvoiceNumber = PrintFiscalBill(printoutTrans, null);
+                                var fiscalInvoiceNumber = PrintFiscalBill(printoutTrans, null);
                                 res = oTrans.SetInvoiceNum(this, fiscalInvoiceNumber);
                             }
                         }
@@ -744,7 +744,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     string waiterKeyActionMsg;
                     DbOperator oper;
-                    GetOperatorLoginResult operLogin = GetOperatorLogin(destOperator.Code, out oper, out waiterKeyActionMsg);
+                    GetOperatorLoginResult operLogin = GetOperatorLogin(destOperator.Code, out oper, out waiterKeyActionMsg, null);
                     if (operLogin == GetOperatorLoginResult.WaiterKeyRemoved)
                         waiterKeyRemoved = true;
 
@@ -807,7 +807,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // The current operator takes a bill created by someone else. The bill is read as its
             // creator, because retrieval is scoped by that operator ID.
-            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, CurrentOperator.ID))
+            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, CurrentOperator.ID, null, false))
             {
                 MsgWarning(Trl.T("Destination operator cannot operate on the selected table\nOperation aborted"));
                 return;
@@ -852,7 +852,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public void SetTableOwnership(int tableID, int billNum, int operatorID, bool invokeEvents, ref bool destOperatorAlreadyAccepted)
         {
-            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, operatorID))
+            if (!DBM.Suspensions.CanOperatorWorkOnTable(tableID, operatorID, null, false))
             {
                 MsgWarning(Trl.T("Destination operator cannot operate on the selected table\nOperation aborted"));
                 return;

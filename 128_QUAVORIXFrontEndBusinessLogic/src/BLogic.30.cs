@@ -44,7 +44,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private void ProcessChangeDefaultHallKey()
         {
             // Let user select a hall and update till
-            ChoiceGridParameters par = new ChoiceGridParameters(Trl.T("Halls"));
+            ChoiceGridParameters par = new ChoiceGridParameters(Trl.T("Halls"), true, false);
             DbHall[] halls = DB.GetHalls();
             if (halls.Length > 0)
             {
@@ -164,7 +164,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
 
                 if (transaction.Table != null)
-                    InitTransaction(forceInit: false, userConfirm: true, allowRefreshPanels: false, true, "CheckCleanEmptyTableTransaction");
+                    InitTransaction(false, true, false, true, "CheckCleanEmptyTableTransaction");
             }
         }
         public void ProcessTableByNumberKey(int functionParameter)
@@ -244,7 +244,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     selectedTable = tables[0];
 
                 // Check if operator can work on this table
-                if (!DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID))
+                if (!DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID, null, true))
                     return;
 
                 // Show transaction from new selected table
@@ -314,7 +314,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // The permission check on the bill runs only if that bill is already
                         // suspended; a new bill is not checked beyond the table check above.
                         DBM.Suspensions.GetSuspendedTable(selectedTable.ID, billNum, true, out suspTable);
-                        if (suspTable != null && !DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID, suspTable))
+                        if (suspTable != null && !DBM.Suspensions.CanOperatorWorkOnTable(selectedTable.ID, CurrentOperator.ID, suspTable, true))
                             return;
                         // change transaction tabe and update panels
                         ProcessTable(selectedTable, billNum);
@@ -426,7 +426,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         par.ListFont = new Font("Arial", 15.0f, FontStyle.Regular);
                         rows.AddRange(new[] { 60, 15, 25 });
                     }
-                    ChoiceListLine hline = new ChoiceListLine(null);
+                    ChoiceListLine hline = new ChoiceListLine(null, false);
                     hline.AddCell(rows[0], Trl.T("Article"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom);
                     hline.AddCell(rows[1], Trl.T("Qty"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Bottom);
                     hline.AddCell(rows[2], Trl.T("Called on"), ContentAlignment.TopCenter, ChoiceListLineCellGrid.None);
@@ -436,16 +436,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         // Only unprepared main articles are listed; additions follow their parent
                         // article.
-                        if (article.PreparationStatus == ArticlePreparationStatuses.NotPrepared && !article.Data.IsAddition)
+                        if (article.PreparationStatus == ArticlePreparationStatuses.ToBePrepared && !article.Data.IsAddition)
                         {
-                            ChoiceListLine line = new ChoiceListLine(article);
+                            ChoiceListLine line = new ChoiceListLine(article, true);
                             line.AddCell(rows[0], article.GetDescription(this), ChoiceListLineCellGrid.Top);
                             line.AddCell(rows[1], article.GetSafeQuantity(this).ToString(), ContentAlignment.TopCenter, ChoiceListLineCellGrid.Top);
                             line.AddCell(rows[2], article.CalledTimestamp.ToString("T", Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                             par.CellLines.Add(line);
                         }
                     }
-                    ChoiceListLine emptyline = new ChoiceListLine(null);
+                    ChoiceListLine emptyline = new ChoiceListLine(null, false);
                     emptyline.AddCell(100, "", ChoiceListLineCellGrid.Top);
                     par.CellLines.Add(emptyline);
                     // Confirming marks every listed article prepared and clears the table's dish
@@ -454,8 +454,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         foreach (TransArticle article in CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true))
                         {
-                            if (article.PreparationStatus == ArticlePreparationStatuses.NotPrepared && !article.Data.IsAddition)
-                                article.PreparationStatus = ArticlePreparationStatuses.Prepared;
+                            if (article.PreparationStatus == ArticlePreparationStatuses.ToBePrepared && !article.Data.IsAddition)
+                                article.PreparationStatus = ArticlePreparationStatuses.Ready;
                         }
                         CurrentTransaction.DishToBeServed = false;
                         DbSuspendedTable[] otherSuspendedTables;
@@ -642,7 +642,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                         PRM.CalculatePromotions(CurrentTransaction, false);
 
-                        DBM.Suspensions.SaveTransactionLastOperationData(CurrentTransaction);
+                        DBM.Suspensions.SaveTransactionLastOperationData(CurrentTransaction, true);
 
                         // Kitchen orders are printed before promotions are removed and the table
                         // is saved.

@@ -155,7 +155,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return;
             }
 
-            Transaction otherTrans = XMLs.Serializator.DeserializeString<Transaction>(transactionData);
+            Transaction otherTrans = QUAVORIX.Serialization.XMLs.Serializator.DeserializeString<Transaction>(transactionData);
             // A training transaction is never merged into a live one, or the reverse. A null
             // result from deserialization skips this check and is still passed on to
             // MergeTransactions.
@@ -862,7 +862,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             if (tswapItem is TransArticle)
             {
-                Managers.SwapManager.SwapManager.SwapArticle(this, (TransArticle)tswapItem, totalCount);
+                Managers.SwapManager.SwapManager.SwapArticle(this, (TransArticle)tswapItem, totalCount, null);
                 return;
             }
             else if (tswapItem is TransMenu)
