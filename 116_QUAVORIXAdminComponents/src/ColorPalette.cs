@@ -534,7 +534,7 @@ namespace QUAVORIX.Admin.Components
 
 		public enum ColorDisplay
 		{
-			StandardColors, CustomColors, Both
+			StandardColors, CustomColors, Both, Custom = CustomColors
 		}
 		#endregion
 	}

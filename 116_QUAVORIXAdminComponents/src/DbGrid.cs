@@ -94,6 +94,21 @@ namespace QUAVORIX.Admin.Components
         public DataTable MergedData { get; private set; }
 
         /// <summary>
+        /// The table of the shown rows (the selected record's child table, or the one set by code,
+        /// shown after the table's structure and the columns).
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public new DbDataTable DataSource
+        {
+            get { return shownTable; }
+            set
+            {
+                shownTable = value;
+                base.DataSource = value == null ? null : new MemDataTable(value, Structure(DbTableName ?? value.DbTableName));
+            }
+        }
+
+        /// <summary>
         /// The grid view showing the rows.
         /// </summary>
         public new GridView MainView
@@ -127,7 +142,8 @@ namespace QUAVORIX.Admin.Components
                 string[] words = first.Split(new[] { ' ', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length > 2 && words[words.Length - 2].ToUpper() != "AS" || alias == DbTableName)
                     continue;
-                if ((OrderBy ?? "").IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0 || extra.IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0)
+                if ((OrderBy ?? "").IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0 || extra.IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0
+                    || DbColumns.Cast<GridColumnData>().Any(c => c.InnerJoinSql && c.DbFieldSql != null && string.Join("\n", c.DbFieldSql).IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0))
                     tables += " LEFT JOIN " + first + " ON " + alias + ".id = " + DbTableName + "." + column.DbFieldName;
             }
             var parser = new SqlParser("SELECT " + string.Join(",\n", fields) + "\nFROM " + tables + (string.IsNullOrEmpty(ForeignKeyField) ? "" : "\nWHERE " + DbTableName + "." + ForeignKeyField + " = " + SqlHelper.ToChar(parentID)) + (string.IsNullOrEmpty(OrderBy) ? "" : "\nORDER BY " + OrderBy));
@@ -171,10 +187,9 @@ namespace QUAVORIX.Admin.Components
         /// <summary>
         /// The rows of a master record, for a grid shown without a controller.
         /// </summary>
-        public DataTable SelectData(int parentID)
+        public DbDataTable SelectData(int parentID = 0)
         {
-            shownTable = ReadRows(parentID);
-            return new MemDataTable(shownTable, Structure(DbTableName));
+            return ReadRows(parentID);
         }
 
         private TableStructure Structure(string tableName)
@@ -221,7 +236,7 @@ namespace QUAVORIX.Admin.Components
                     structures.Add(childStructure);
                 }
                 var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
-                DataSource = dataSet.MasterTable;
+                base.DataSource = dataSet.MasterTable;
                 return;
             }
             shownTable = null;
@@ -236,10 +251,10 @@ namespace QUAVORIX.Admin.Components
                     DataTable rows = new MemDataTable(table.Copy(true), Structure(DbTableName));
                     MergedData.Merge(rows, false, MissingSchemaAction.Add);
                 }
-                DataSource = MergedData;
+                base.DataSource = MergedData;
                 return;
             }
-            DataSource = null;
+            base.DataSource = null;
         }
 
         /// <summary>
@@ -248,7 +263,7 @@ namespace QUAVORIX.Admin.Components
         public void Clear()
         {
             shownTable = null;
-            DataSource = null;
+            base.DataSource = null;
         }
 
         /// <summary>
@@ -335,6 +350,8 @@ namespace QUAVORIX.Admin.Components
                 column.Visible = data.ColumnMode != ColumnModes.Hidden && data.ColumnMode != ColumnModes.HighlightHidden;
                 if (column.Visible)
                     column.VisibleIndex = index++;
+                if (data.ColumnWidth > 0)
+                    column.Width = data.ColumnWidth;
                 RepositoryItem editor = CreateEditor(data, view, structure == null || structure.IndexOf(data.DbFieldName) < 0 ? null : structure[data.DbFieldName]);
                 if (editor != null)
                 {
@@ -444,6 +461,20 @@ namespace QUAVORIX.Admin.Components
                 (item as GridTreeSearchComboBox)?.Clear();
             }
         }
+
+        /// <summary>
+        /// Forgets the rows the search combo of one column (index in DbColumns) has read.
+        /// </summary>
+        public void ClearComboCache(int columnIndex)
+        {
+            foreach (RepositoryItem item in RepositoryItems)
+            {
+                if (!string.Equals(item.Name, DbColumns[columnIndex].DbFieldName, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                (item as GridSearchComboBox)?.Clear();
+                (item as GridTreeSearchComboBox)?.Clear();
+            }
+        }
         #endregion
 
         /// <summary>
@@ -451,7 +482,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public List<T> GetRecords<T>() where T : class, new()
         {
-            DbDataTable table = (DataSource as MemDataTable)?.DbDataTable ?? shownTable;
+            DbDataTable table = (base.DataSource as MemDataTable)?.DbDataTable ?? shownTable;
             var records = new List<T>();
             for (int i = 0; table != null && i < table.RecordCount; i++)
                 records.Add(DataMgr.GetRecord<T>(table.GetRecord(i)));

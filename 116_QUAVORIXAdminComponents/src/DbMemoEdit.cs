@@ -26,8 +26,8 @@ namespace QUAVORIX.Admin.Components
         [Category("QUAVORIX Admin"), DefaultValue(DbSearchMode.None)]
         public DbSearchMode SearchMode { get; set; }
 
-        [Category("QUAVORIX Admin"), Description("The longest line allowed; 0: no limit"), DefaultValue(0)]
-        public int MaxLineLength { get; set; }
+        [Category("QUAVORIX Admin"), Description("The longest line allowed; null or 0: no limit"), DefaultValue(null)]
+        public int? MaxLineLength { get; set; }
 
         [Browsable(false), DefaultValue(null)]
         public Label Label { get; set; }
@@ -70,7 +70,7 @@ namespace QUAVORIX.Admin.Components
                 for (int i = 0; i < lines.Length; i++)
                     if (lines[i].Length > MaxLineLength)
                     {
-                        lines[i] = lines[i].Substring(0, MaxLineLength);
+                        lines[i] = lines[i].Substring(0, MaxLineLength.Value);
                         cut = true;
                     }
                 if (cut)

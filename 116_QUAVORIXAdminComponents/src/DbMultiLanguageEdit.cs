@@ -12,11 +12,10 @@ namespace QUAVORIX.Admin.Components
     /// language and its button opens the texts of all languages. The field itself holds the text of
     /// the main language; the others are rows of the record's language table.
     /// </summary>
-    public class DbMultiLanguageEdit : ButtonEdit, IDbControl, IMultiLanguageComponent
+    public class DbMultiLanguageEdit : DbTextEdit, IDbControl, IMultiLanguageComponent
     {
         private readonly MultiLanguageManager multi = new MultiLanguageManager();
         private object mainValue = DBNull.Value;
-        private QUAVORIXLabelControl labelControl;
 
         public DbMultiLanguageEdit()
         {
@@ -25,46 +24,11 @@ namespace QUAVORIX.Admin.Components
             ButtonClick += (sender, e) => EditLanguages();
         }
 
-        [Category("QUAVORIX Admin")]
-        public string DbFieldName
-        {
-            get { return multi.DbFieldName; }
-            set { if (value != null) multi.DbFieldName = value; }
-        }
-
-        [Category("QUAVORIX Admin")]
-        public DbController DbController { get; set; }
-
-        [Category("QUAVORIX Admin"), DefaultValue(DbSearchMode.None)]
-        public DbSearchMode SearchMode { get; set; }
-
-        [Browsable(false), DefaultValue(null)]
-        public Label Label { get; set; }
-
-        [Category("QUAVORIX Admin"), DefaultValue(null)]
-        public QUAVORIXLabelControl LabelControl
-        {
-            get { return labelControl; }
-            set { labelControl = value; Label = null; }
-        }
-
-        [Browsable(false)]
-        public Control Control => this;
-
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public bool Nullable { get; set; }
-
-        [Browsable(false)]
-        public object DbDefaultValue => null;
-
-        [Browsable(false)]
-        public string SearchValue => Text.Trim() == "" ? null : Text.Trim();
-
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public DbDataTable MultilanguageTable
         {
             get { return multi.MultilanguageTable; }
-            set { multi.MultilanguageTable = value; }
+            set { multi.DbFieldName = DbFieldName; multi.MultilanguageTable = value; }
         }
 
         private bool OtherLanguage => Globals.MultilanguageEnabled && multi.MultilanguageTable != null && Globals.CurrentMultilanguageLanguageID != Globals.MainMultilanguageLanguageID;
@@ -74,7 +38,7 @@ namespace QUAVORIX.Admin.Components
         /// edited text goes into its language row). Written: the field's value.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public object DbValue
+        public new object DbValue
         {
             get
             {
@@ -98,7 +62,7 @@ namespace QUAVORIX.Admin.Components
             EditValue = DbMultiLanguageMemoForm.EditLanguageValues(multi.MultilanguageTable == null ? null : multi, LabelControl?.Text ?? DbFieldName, this);
         }
 
-        public event FieldChanged OnFieldChanged;
+        public new event FieldChanged OnFieldChanged;
 
         protected override void OnEditValueChanged()
         {

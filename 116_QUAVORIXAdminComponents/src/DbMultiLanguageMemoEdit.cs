@@ -34,8 +34,8 @@ namespace QUAVORIX.Admin.Components
         [Category("QUAVORIX Admin"), DefaultValue(DbSearchMode.None)]
         public DbSearchMode SearchMode { get; set; }
 
-        [Category("QUAVORIX Admin"), Description("The longest line allowed; 0: no limit"), DefaultValue(0)]
-        public int MaxLineLength { get; set; }
+        [Category("QUAVORIX Admin"), Description("The longest line allowed; null or 0: no limit"), DefaultValue(null)]
+        public int? MaxLineLength { get; set; }
 
         [Browsable(false), DefaultValue(null)]
         public Label Label { get; set; }

@@ -38,9 +38,20 @@ namespace QUAVORIX.Admin.Components
         /// <summary>
         /// A column with no lookup texts, highlight or paging (all rows): a text column of the field.
         /// </summary>
-        public GridColumnData(string dbFieldName, string columnCaption, string[] lookupSql = null, DbSearchMode searchMode = DbSearchMode.None, ComboItem[] comboItems = null)
-			: this(dbFieldName, columnCaption, lookupSql, searchMode, comboItems, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)
+        public GridColumnData(string dbFieldName, string columnCaption, string[] lookupSql = null, DbSearchMode searchMode = DbSearchMode.None, ComboItem[] comboItems = null, string nullDescription = "", string[] searchColumnNames = null)
+			: this(dbFieldName, columnCaption, lookupSql, searchMode, comboItems, nullDescription, searchColumnNames, false, int.MaxValue, ColumnModes.Normal, null, Color.Transparent, GridColumnFieldTypes.String, false, DbSortMode.Default)
 		{
+		}
+
+        /// <summary>
+        /// The form written by name: sqlPrefix is the field's SQL (DbFieldSql), innerJoinSql says
+        /// that SQL names the alias of a lookup's table, so the rows query joins that table.
+        /// </summary>
+        public GridColumnData(string fieldName, string caption, DbSearchMode searchMode, Color color, string[] fillSql = null, ComboItem[] comboItems = null, string emptyValueText = "", ColumnModes columnModes = ColumnModes.Normal, string[] sqlPrefix = null, GridColumnFieldTypes fieldType = GridColumnFieldTypes.String, DbSortMode sortMode = DbSortMode.Default, int columnWidth = 0, bool innerJoinSql = false)
+			: this(fieldName, caption, fillSql, searchMode, comboItems, emptyValueText, null, false, int.MaxValue, columnModes, sqlPrefix, color, fieldType, false, sortMode)
+		{
+			ColumnWidth = columnWidth;
+			InnerJoinSql = innerJoinSql;
 		}
 
 		[Obsolete("This GridColumnData constructor is obsolete. Edit the grid to remove it")]
@@ -227,6 +238,16 @@ namespace QUAVORIX.Admin.Components
 		[Category("QUAVORIX Admin")]
 		[Description("When this property is set, the field data is retrieved from a specific SQL statement, instead directly from a table field. The FieldType property needs to be set, too")]
 		public string[] DbFieldSql { get; set; }
+
+		[Category("QUAVORIX Admin")]
+		[Description("The width of the grid column; 0 keeps the grid's width.")]
+		[DefaultValue(0)]
+		public int ColumnWidth { get; set; }
+
+		[Category("QUAVORIX Admin")]
+		[Description("If true, the DbFieldSql names the alias of a lookup table, which the grid query then joins")]
+		[DefaultValue(false)]
+		public bool InnerJoinSql { get; set; }
 
 		[Category("QUAVORIX Admin")]
 		[Description("If true, the column is temporary and will be ignored while inserting / updating")]

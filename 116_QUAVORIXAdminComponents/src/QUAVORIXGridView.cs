@@ -10,10 +10,23 @@ namespace QUAVORIX.Admin.Components
     {
         public QUAVORIXGridView()
         {
+            DataSourceChanged += FitColumns;
         }
 
         public QUAVORIXGridView(GridControl grid) : base(grid)
         {
+            DataSourceChanged += FitColumns;
+        }
+
+        /// <summary>
+        /// When true the columns are fitted to their contents each time new rows are shown.
+        /// </summary>
+        public bool BestFitEnabled { get; set; }
+
+        private void FitColumns(object sender, System.EventArgs e)
+        {
+            if (BestFitEnabled)
+                BestFitColumns();
         }
     }
 }

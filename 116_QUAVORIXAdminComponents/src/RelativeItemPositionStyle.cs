@@ -7,6 +7,9 @@ namespace QUAVORIX.Admin.Components
     {
         Before,
         After,
-        Instead
+        Instead,
+        Above = Before,
+        Top = Before,
+        Right = After
     }
 }

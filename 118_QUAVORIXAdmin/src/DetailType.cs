@@ -6,5 +6,6 @@ namespace QUAVORIX.Admin;
 public enum DetailType
 {
 	Name,
-	DbFieldName
+	DbFieldName,
+	FieldName = Name
 }

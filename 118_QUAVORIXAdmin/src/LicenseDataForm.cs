@@ -1494,7 +1494,7 @@ namespace QUAVORIX.Admin
                 // A header is passed only when it differs from the previous module's header, so
                 // consecutive modules with the same header show a single banner above the first of
                 // them.
-                AddVisibleModule(moduleInfo.Header != currentHeader ? Trl.T(moduleInfo.Header) : "", moduleInfo.OrderNum, moduleInfo.ModuleID, moduleInfo.ModuleDescription, moduleInfo.Global, moduleInfo.LicenseMode == LicenseModes.TillBased ? ModuleLicenseModes.TillBased : ModuleLicenseModes.ShopBased, moduleInfo.ShowExtraNumber, Trl.T(moduleInfo.ExtraNumberDescription), dtLicenseDetails, (from i in moduleInfo.TillTypes
+                AddVisibleModule(moduleInfo.Header != currentHeader ? Trl.T(moduleInfo.Header) : "", moduleInfo.OrderNum, moduleInfo.ModuleID, moduleInfo.ModuleDescription, moduleInfo.Global, moduleInfo.LicenseMode == LicensedModuleInfo.LicenseModes.TillBased ? ModuleLicenseModes.TillBased : ModuleLicenseModes.ShopBased, moduleInfo.ShowExtraNumber, Trl.T(moduleInfo.ExtraNumberDescription), dtLicenseDetails, (from i in moduleInfo.TillTypes
                                                                                                                                                                                                                                                                                                                           select i).ToArray<KeyboardConfig.KeyboardTypes>());
                 currentHeader = moduleInfo.Header;
             }

@@ -1286,7 +1286,7 @@ namespace QUAVORIX.Admin
         this.Refresh();
         try
         {
-          QUAVORIX.Admin.VisibilityAnalyser.RefreshVisibilityMacros();
+          QUAVORIX.Admin.VisibilityAnalyser.RefreshVisibilityMacros(Globals.Operator["visibility_criteria_id"].ToString(), Admin.ReadOnlyPricelevelIDs);
         }
         finally
         {

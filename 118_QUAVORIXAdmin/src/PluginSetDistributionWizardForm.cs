@@ -267,7 +267,7 @@ namespace QUAVORIX.Admin
 
             try
             {
-                ExcelWriter.ExcelWriter.ExportDataSet(BuildSql(ExportSqlQuery, chkIncludeTillsNoPset.Checked), sfdExcelExport.FileName,
+                ExcelWriter.ExportDataSet(BuildSql(ExportSqlQuery, chkIncludeTillsNoPset.Checked), sfdExcelExport.FileName,
                     GetHeaderNamesForExport(HeaderNamesForFileExport), ExportSheetName, ConvertersForExport);
 
                 QUAVORIXMessageBox.Show(Trl.T("Operation complete"), Trl.T("Information"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);

@@ -212,8 +212,8 @@ namespace QUAVORIX.Admin.Plugins
 		{
 			// The range check relies on CustomTableText1 to CustomTableText5 having consecutive
 			// values in the enum.
-			if (customTextID < TableContainer.TextTypes.CustomTableText1 || customTextID > TableContainer.TextTypes.CustomTableText5)
-				throw new ArgumentException(string.Format("The specified custom table text ID ({0}) is not within the valid range ({1}-{2})", (int)customTextID, (int)TableContainer.TextTypes.CustomTableText1, (int)TableContainer.TextTypes.CustomTableText5));
+			if (customTextID < TableContainer.TextTypes.Custom1 || customTextID > TableContainer.TextTypes.Custom5)
+				throw new ArgumentException(string.Format("The specified custom table text ID ({0}) is not within the valid range ({1}-{2})", (int)customTextID, (int)TableContainer.TextTypes.Custom1, (int)TableContainer.TextTypes.Custom5));
 
 			TableContainer.SetCustomTableTextDescription(customTextID, tableTextDefinition, sampleTableText);
 		}

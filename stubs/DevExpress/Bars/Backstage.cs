@@ -22,10 +22,13 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class BackstageViewItemImageOptions
     {
-        public Image ItemNormal { get; set; }
-        public Image ItemHot { get; set; }
-        public Image ItemPressed { get; set; }
-        public Image ItemDisabled { get; set; }
+        public BackstageViewItemImage ItemNormal { get; } = new BackstageViewItemImage();
+    }
+
+    /// <summary>The image of an item in one state.</summary>
+    public class BackstageViewItemImage
+    {
+        public Image Image { get; set; }
     }
 
     [ToolboxItem(false), DesignTimeVisible(false)]
@@ -188,7 +191,7 @@ namespace DevExpress.XtraBars.Ribbon
                     continue;
                 }
                 var vi = (BackstageViewItem)item;
-                Button b = NavButton(vi.Caption, vi.ImageOptions.ItemNormal);
+                Button b = NavButton(vi.Caption, vi.ImageOptions.ItemNormal.Image);
                 b.Enabled = vi.Enabled;
                 if (vi == selected) b.BackColor = SystemColors.HotTrack;
                 if (vi is BackstageViewTabItem tab) b.Click += (s, e) => { SelectedTab = tab; tab.RaiseItemPressed(); };
