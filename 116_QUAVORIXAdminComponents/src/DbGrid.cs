@@ -87,6 +87,9 @@ namespace QUAVORIX.Admin.Components
         [Category("QUAVORIX Admin"), Description("With several records selected, show the rows of all of them"), DefaultValue(false)]
         public bool CanMerge { get; set; }
 
+        [Category("QUAVORIX Admin"), Description("Open the detail rows (ChildGrids) of every row when the rows are shown"), DefaultValue(true)]
+        public bool AutoExpandDetails { get; set; } = true;
+
         /// <summary>
         /// The rows shown with several records selected (CanMerge).
         /// </summary>
@@ -237,6 +240,9 @@ namespace QUAVORIX.Admin.Components
                 }
                 var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
                 base.DataSource = dataSet.MasterTable;
+                if (AutoExpandDetails && ChildGrids.Length > 0)
+                    for (int row = 0; row < MainView.DataRowCount; row++)
+                        MainView.SetMasterRowExpandedEx(row, -1, true);
                 return;
             }
             shownTable = null;
@@ -296,6 +302,21 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// Adds a row by code to the shown rows (it gets its negative ID there); it does not count
+        /// as a change of the grid.
+        /// </summary>
+        public DataRow AddRowByCode()
+        {
+            if (!(base.DataSource is DataTable rows))
+                return null;
+            DataRow row = rows.NewRow();
+            rows.Rows.Add(row);
+            if (rows.Columns.Contains(PrimaryKeyField))
+                CodeAddedRowModified(SafeConvert.ToInt32(row[PrimaryKeyField]));
+            return row;
+        }
+
+        /// <summary>
         /// The language table of a row (created when the row has none yet).
         /// </summary>
         public DbDataTable GetLanguageTable(DataRow gridRow)
@@ -342,30 +363,45 @@ namespace QUAVORIX.Admin.Components
             TableStructure structure = Globals.Server == null ? null : Globals.GetTableStructure(DbTableName);
             view.Columns.Clear();
             RepositoryItems.Clear();
-            int index = 0;
             foreach (GridColumnData data in DbColumns)
-            {
-                data.OwnerGrid = this;
-                GridColumn column = view.Columns.AddVisible(data.DbFieldName, Trl.T(data.ColumnCaption));
-                column.Visible = data.ColumnMode != ColumnModes.Hidden && data.ColumnMode != ColumnModes.HighlightHidden;
-                if (column.Visible)
-                    column.VisibleIndex = index++;
-                if (data.ColumnWidth > 0)
-                    column.Width = data.ColumnWidth;
-                RepositoryItem editor = CreateEditor(data, view, structure == null || structure.IndexOf(data.DbFieldName) < 0 ? null : structure[data.DbFieldName]);
-                if (editor != null)
-                {
-                    editor.Name = data.DbFieldName;
-                    RepositoryItems.Add(editor);
-                    column.ColumnEdit = editor;
-                }
-            }
+                SetCellStyle(data, view, structure);
             view.RowStyle -= HighlightRow;
             view.RowStyle += HighlightRow;
             view.KeyDown -= DeleteRowKey;
             view.KeyDown += DeleteRowKey;
             foreach (DbGrid child in ChildGrids)
                 child.Setup();
+        }
+
+        /// <summary>
+        /// Makes (or makes again) the grid column of one of DbColumns with its editor.
+        /// </summary>
+        public void SetCellStyle(GridColumnData data)
+        {
+            if (MainView is GridView view && !string.IsNullOrEmpty(DbTableName))
+                SetCellStyle(data, view, Globals.Server == null ? null : Globals.GetTableStructure(DbTableName));
+        }
+
+        private void SetCellStyle(GridColumnData data, GridView view, TableStructure structure)
+        {
+            data.OwnerGrid = this;
+            GridColumn column = view.Columns.ColumnByFieldName(data.DbFieldName);
+            if (column != null)
+                RepositoryItems.Remove(column.ColumnEdit);
+            else
+                column = view.Columns.AddVisible(data.DbFieldName, Trl.T(data.ColumnCaption));
+            column.Visible = data.ColumnMode != ColumnModes.Hidden && data.ColumnMode != ColumnModes.HighlightHidden;
+            if (column.Visible)
+                column.VisibleIndex = view.VisibleColumns.Count;
+            if (data.ColumnWidth > 0)
+                column.Width = data.ColumnWidth;
+            RepositoryItem editor = CreateEditor(data, view, structure == null || structure.IndexOf(data.DbFieldName) < 0 ? null : structure[data.DbFieldName]);
+            if (editor != null)
+            {
+                editor.Name = data.DbFieldName;
+                RepositoryItems.Add(editor);
+                column.ColumnEdit = editor;
+            }
         }
 
         private RepositoryItem CreateEditor(GridColumnData data, GridView view, FieldStructure field)

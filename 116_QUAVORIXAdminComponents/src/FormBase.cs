@@ -390,6 +390,16 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// Empties the search list only (the editors keep their values).
+        /// </summary>
+        public void ClearSearchGrid()
+        {
+            loadingSelection = true;
+            grdSearch.DataSource = null;
+            loadingSelection = false;
+        }
+
+        /// <summary>
         /// Empties the editors (to type search values) and the search list.
         /// </summary>
         public virtual void ActionClear()

@@ -1,4 +1,5 @@
 using QUAVORIX.Translation;
+using QUAVORIX.SharedData.DbData;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Server;

@@ -39,7 +39,7 @@ namespace QUAVORIX.Admin
                 SqlParser.AddMacro("ArticleCausalType", " AND causal_type = 2 ");
             // Clearing the grid drops rows listed under the other causal type, so the next search
             // uses only the macro just set.
-            CleanSearchGridRecords();
+            ClearSearchGrid();
         }
 
         private void ArticleCausalsForm_Load(object sender, System.EventArgs e)

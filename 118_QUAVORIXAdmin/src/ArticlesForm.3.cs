@@ -155,7 +155,7 @@ namespace QUAVORIX.Admin
             // Rebuilds the VAT visibility macro before the VAT combos are refilled, so they list
             // only VAT entries compatible with the loaded records.
             this.ApplyVisibilityFilter(table, "ArticleVatFilter");
-            grdVatOverrides.FillCombos();
+            grdVatOverrides.RefreshComboValues();
             edVat1.FillComboBox();
             edVat2.FillComboBox();
             edVat3.FillComboBox();

@@ -46,7 +46,7 @@ namespace QUAVORIX.Admin
         private bool dbController_CheckUserInput()
         {
 
-            if (SystemParameters.Country == CountryCode.Italy)
+            if (SystemParameters.Country == DbSystemParameters.CountryCodes.IT)
             {
                 string msgCF = DbCustomer.CheckItalianCF(edFiscalCode.Text);
                 string msgVAT = DbCustomer.CheckItalianVatNumber(edFiscalCode.Text);

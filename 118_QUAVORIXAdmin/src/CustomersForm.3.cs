@@ -5,6 +5,7 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.SharedData;
+using MailParameters = QUAVORIX.SharedData.MailParameters;
 using QUAVORIX.Utilities;
 using QUAVORIX.Translation;
 

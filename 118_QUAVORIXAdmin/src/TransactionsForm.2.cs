@@ -299,7 +299,7 @@ namespace QUAVORIX.Admin
                     // till, day and transaction number, so the user sees a reversal is already
                     // waiting on the till.
                     var countEnqueued = Globals.SelectRecord(String.Format("SELECT COUNT(*) c FROM ad_till_execfunction WHERE till_id = {0} AND function_code = {1} AND function_date = {2} AND trans_num = {3} ",
-                                                      cbTill.DbValue, (int)FunctionCodes.ReverseTransactionFromAdmin, SqlHelper.TO_DATE(Convert.ToDateTime(edDateFrom.DbValue).Date, false),
+                                                      cbTill.DbValue, (int)ExecFunctionCodeEnum.ReverseTransactionFromAdmin, SqlHelper.TO_DATE(Convert.ToDateTime(edDateFrom.DbValue).Date, false),
                                                       SqlHelper.Quote(edTransNum.DbValue.ToString())));
 
                     // A count of zero and a missing record both hide the queued-reversal hint.
@@ -400,7 +400,7 @@ namespace QUAVORIX.Admin
 
                 // At load time the invoice box starts disabled outside France; loading each record
                 // then sets it again by the shop's own country.
-                if ((int)Admin.SystemParameters.Country != (int)CountryCodes.FR)
+                if ((int)Admin.SystemParameters.Country != (int)DbSystemParameters.CountryCodes.FR)
                 {
                     edInvoice.Enabled = false;
                     pbPrintAvailable.Enabled = false;
@@ -637,7 +637,7 @@ namespace QUAVORIX.Admin
             if (jobData == null)
             {
                 string checkCmd = String.Format("SELECT COUNT(*) c FROM ad_till_execfunction WHERE till_id = {0} AND function_code = {1} AND function_date = {2} AND trans_num = {3} ",
-                                                  cbTill.DbValue, (int)FunctionCodes.GetPrintJobData, SqlHelper.TO_DATE(Convert.ToDateTime(edDateFrom.DbValue).Date, false),
+                                                  cbTill.DbValue, (int)ExecFunctionCodeEnum.GetPrintJobData, SqlHelper.TO_DATE(Convert.ToDateTime(edDateFrom.DbValue).Date, false),
                                                   SqlHelper.Quote(edTransNum.DbValue.ToString()));
                 DbDataRecord countEnqued = Globals.SelectRecord(checkCmd);
                 // A request is already queued: poll every 500 ms for the data instead of queueing
@@ -662,14 +662,14 @@ namespace QUAVORIX.Admin
                     // Any old request for the same till, day and number is deleted first, so only
                     // one is left after the insert below.
                     checkCmd = String.Format("DELETE FROM ad_till_execfunction WHERE till_id = {0} AND function_code = {1} AND function_date = {2} AND trans_num = {3}",
-                                                      Convert.ToInt32(cbTill.DbValue), (int)FunctionCodes.GetPrintJobData, SqlHelper.TO_DATE(Convert.ToDateTime(edDateFrom.DbValue).Date, false),
+                                                      Convert.ToInt32(cbTill.DbValue), (int)ExecFunctionCodeEnum.GetPrintJobData, SqlHelper.TO_DATE(Convert.ToDateTime(edDateFrom.DbValue).Date, false),
                                                       SqlHelper.Quote(edTransNum.DbValue.ToString()));
                     Globals.Server.ExecuteSql(Globals.DbAlias, checkCmd);
                     countEnqued = new DbDataRecord(DbTableNames.AdTillExecfunction);
                     // ID -1 is passed as the new record's id before InsertRecord.
                     countEnqued["ID"] = -1;
                     countEnqued[DbFields.AD_TILL_EXECFUNCTION_TILL_ID] = Convert.ToInt32(cbTill.DbValue);
-                    countEnqued[DbFields.AD_TILL_EXECFUNCTION_FUNCTION_CODE] = (int)FunctionCodes.GetPrintJobData;
+                    countEnqued[DbFields.AD_TILL_EXECFUNCTION_FUNCTION_CODE] = (int)ExecFunctionCodeEnum.GetPrintJobData;
                     countEnqued[DbFields.AD_TILL_EXECFUNCTION_FUNCTION_DATE] = Convert.ToDateTime(edDateFrom.DbValue).Date;
                     countEnqued[DbFields.AD_TILL_EXECFUNCTION_TRANS_NUM] = edTransNum.DbValue.ToString();
                     Globals.InsertRecord(ref countEnqued, true);

@@ -59,7 +59,7 @@ namespace QUAVORIX.Admin {
       cbInvoiceCompany.Tag = cbInvoiceCompany.ComboFillSql;
       // The non-food payment option is only offered outside Croatia. In Croatia the checkbox stays
       // hidden, but it is still bound to PAY_NON_FOOD_ARTICLES.
-      chkPayNonFoodArticles.Visible = SystemParameters.Country != Country.Croatia;
+      chkPayNonFoodArticles.Visible = SystemParameters.Country != QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.HR;
     }
 
     private void btnSystemParameters_Click (object sender, EventArgs e) {
@@ -72,7 +72,7 @@ namespace QUAVORIX.Admin {
     /// VAT id, lets it through.
     /// </summary>
     private bool VouchersForm_BeforeActionInsert () {
-      if (Admin.SystemParameters.VoucherInvoiceVatID == 0 && Admin.SystemParameters.Country == Country.Croatia) {
+      if (Admin.SystemParameters.VoucherInvoiceVatID == 0 && Admin.SystemParameters.Country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.HR) {
         QUAVORIXMessageBox.Show (Trl.T ("The voucher invoice Vat, in system parameters is not specified, operation not possible"), Trl.T ("Warning"),
           MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return false;
