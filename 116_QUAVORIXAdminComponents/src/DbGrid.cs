@@ -91,10 +91,10 @@ namespace QUAVORIX.Admin.Components
         public bool AutoExpandDetails { get; set; } = true;
 
         /// <summary>
-        /// The rows shown with several records selected (CanMerge).
+        /// True while the grid shows the rows of several selected records (CanMerge).
         /// </summary>
-        [Browsable(false)]
-        public DataTable MergedData { get; private set; }
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool MergedData { get; set; }
 
         /// <summary>
         /// The table of the shown rows (the selected record's child table, or the one set by code,
@@ -107,6 +107,7 @@ namespace QUAVORIX.Admin.Components
             set
             {
                 shownTable = value;
+                MergedData = false;
                 base.DataSource = value == null ? null : new MemDataTable(value, Structure(DbTableName ?? value.DbTableName));
             }
         }
@@ -226,7 +227,7 @@ namespace QUAVORIX.Admin.Components
         public void ShowRecordTables(DbDataTable selected)
         {
             codeAddedRows.Clear();
-            MergedData = null;
+            MergedData = false;
             if (selected.RecordCount == 1 && selected.GetRecord(0).GetTable(DbTableName) != null)
             {
                 shownTable = selected.GetRecord(0).GetTable(DbTableName);
@@ -248,16 +249,17 @@ namespace QUAVORIX.Admin.Components
             shownTable = null;
             if (CanMerge && selected.RecordCount > 1)
             {
-                MergedData = new DataTable(DbTableName);
+                var merged = new DataTable(DbTableName);
                 foreach (DbDataRecord record in selected)
                 {
                     DbDataTable table = record.GetTable(DbTableName);
                     if (table == null)
                         continue;
                     DataTable rows = new MemDataTable(table.Copy(true), Structure(DbTableName));
-                    MergedData.Merge(rows, false, MissingSchemaAction.Add);
+                    merged.Merge(rows, false, MissingSchemaAction.Add);
                 }
-                base.DataSource = MergedData;
+                base.DataSource = merged;
+                MergedData = true;
                 return;
             }
             base.DataSource = null;
@@ -269,6 +271,7 @@ namespace QUAVORIX.Admin.Components
         public void Clear()
         {
             shownTable = null;
+            MergedData = false;
             base.DataSource = null;
         }
 

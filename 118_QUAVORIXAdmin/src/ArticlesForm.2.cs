@@ -236,7 +236,7 @@ namespace QUAVORIX.Admin
         {
             // Outside Italy, an undecided prepay mode defaults to SVT before the mode is written
             // to the repository.
-            if (Admin.SystemParameters.Country != SystemParameters.Countries.Italy
+            if (Admin.SystemParameters.Country != DbSystemParameters.CountryCodes.IT
                 && PrepayModeControls[0].CheckState == CheckState.Indeterminate)
             {
                 dbfrPrepaymentModes.DbValue = PrepayMode.SVT;
@@ -295,7 +295,7 @@ namespace QUAVORIX.Admin
                 // In Italy, a VAT already set as a shop's prepay-article VAT cannot be reused on
                 // an article. The names of the offending VAT fields are collected into one
                 // message.
-                if (Admin.SystemParameters.Country == SystemParameters.Countries.Italy)
+                if (Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.IT)
                 {
                     string error = "";
                     if (Globals.Server.HasDataDefined(Globals.DbAlias,

@@ -448,7 +448,7 @@ namespace QUAVORIX.Admin
             }
             // For Italy, a VAT code that a shop already uses as PREPAY_ARTICLE_VAT_ID cannot be
             // set on an article. Each selected record is checked on its new values.
-            if ((Admin.SystemParameters.Country == Countries.ITALY))
+            if ((Admin.SystemParameters.Country == DbSystemParameters.CountryCodes.IT))
             {
                 for (int i = 0; i < dbController.SelectedRecords.RecordCount; i++)
                 {

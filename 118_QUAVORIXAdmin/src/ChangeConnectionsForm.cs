@@ -380,7 +380,7 @@ namespace QUAVORIX.Admin
             }
 
             // Fill clients table with admin data
-            foreach (var item in this._adminConfigurations)
+            foreach (DbDataRecord item in this._adminConfigurations)
             {
                 string sTerminalName = item["terminal_name"].ToString();
                 string sLocalAdminXml = item["configuration_data"].ToString();

@@ -161,7 +161,7 @@ namespace QUAVORIX.Admin
 			// stops before icons and the text structure are read.
 			int idx = RefreshHallsCombo();
 			if(idx < 0) {
-				formToClose = true;
+				FormToClose = true;
 				QUAVORIXMessageBox.Show(Trl.T("No halls defined. Operation aborted"), Trl.T("Error"),
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;

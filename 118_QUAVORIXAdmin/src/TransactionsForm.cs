@@ -257,6 +257,12 @@ namespace QUAVORIX.Admin
     }
 
     /// <summary>
+    /// Lays the two halves of the detail area side by side on a wide form, one above the other on
+    /// a tall one.
+    /// </summary>
+    private void UpdateOrientation() => this.splitContainerControl1.Horizontal = this.Width >= this.Height;
+
+    /// <summary>
     /// Moves focus to the current tab page on every mouse wheel.
     /// </summary>
     private void TransactionsForm_MouseWheel(object sender, MouseEventArgs e) => this.tabControl.SelectedTabPage.Focus();
@@ -325,7 +331,7 @@ namespace QUAVORIX.Admin
       this.grdStornoChildren.DataSource = (object) null;
       this.treeTransactionElements.ClearNodes();
       // Re-enables everything on the tab control.
-      this.EnableControls((Control) this.tabControl, true);
+      EnableControls((Control) this.tabControl, true);
     }
 
     /// <summary>

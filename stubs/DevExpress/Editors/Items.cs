@@ -172,7 +172,8 @@ namespace DevExpress.XtraEditors.Controls
     {
         public void AddRange(ImageComboBoxItem[] items) => base.AddRange(items);
         public void AddRange(object[] items) => base.AddRange(items.Select(i => i as ImageComboBoxItem ?? new ImageComboBoxItem(i)));
-        public void Add(object value) => base.Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(value));
+        public int Add(object value) { base.Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(value)); return Count - 1; }
+        public new int Add(ImageComboBoxItem item) { base.Add(item); return Count - 1; }
         public void Add(string description, object value) => base.Add(new ImageComboBoxItem(description, value));
         public void Add(string description, object value, int imageIndex) => base.Add(new ImageComboBoxItem(description, value, imageIndex));
         /// <summary>One item per value of the enumeration: its name shown, the value stored.</summary>

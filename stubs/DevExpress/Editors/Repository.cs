@@ -514,11 +514,18 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowTabs { get; set; } = true;
     }
 
+    /// <summary>The recent colours of a colour picker, the newest first.</summary>
+    public class RecentColorCollection : List<Color>
+    {
+        /// <summary>Puts the colour first (once).</summary>
+        public void InsertColor(Color color) { Remove(color); Insert(0, color); }
+    }
+
     public class RepositoryItemColorPickEdit : RepositoryItemColorEdit
     {
         public override string EditorTypeName => "ColorPickEdit";
         public Color AutomaticColor { get; set; } = Color.Black;
-        public List<Color> RecentColors { get; } = new List<Color>();
+        public RecentColorCollection RecentColors { get; } = new RecentColorCollection();
         public ColorDialogOptions ColorDialogOptions { get; } = new ColorDialogOptions();
         public bool ShowMoreColorsButton { get; set; } = true;
         public bool ShowAutomaticColorButton { get; set; }

@@ -174,6 +174,14 @@ namespace DevExpress.XtraEditors
         public virtual bool ReadOnly { get => Properties.ReadOnly; set => Properties.ReadOnly = value; }
         public BorderStyles BorderStyle { get => Properties.BorderStyle; set { Properties.BorderStyle = value; Invalidate(); } }
         public virtual bool IsEditorActive => ContainsFocus;
+        /// <summary>Enter moves the focus to the next control.</summary>
+        public bool EnterMoveNextControl { get; set; }
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (EnterMoveNextControl && keyData == Keys.Enter && Parent != null)
+                return Parent.SelectNextControl(this, true, true, true, true);
+            return base.ProcessDialogKey(keyData);
+        }
 
         public event EventHandler EditValueChanged { add => Properties.EditValueChanged += value; remove => Properties.EditValueChanged -= value; }
         public event ChangingEventHandler EditValueChanging { add => Properties.EditValueChanging += value; remove => Properties.EditValueChanging -= value; }

@@ -209,4 +209,14 @@ namespace DevExpress.Utils.Extensions
         /// <summary>Adds the child to the control's controls.</summary>
         public static void AddControl(this Control parent, Control child) => parent.Controls.Add(child);
     }
+
+    public static class EnumerableExtensions
+    {
+        /// <summary>Runs the action on each item.</summary>
+        public static void ForEach<T>(this System.Collections.Generic.IEnumerable<T> items, Action<T> action)
+        {
+            foreach (T item in items)
+                action(item);
+        }
+    }
 }

@@ -15,7 +15,7 @@ public class TreeNodeLeaf : TreeNodeBase
 
 	public DeviceHealthStatusType DeviceStatus { get; set; }
 
-	public int StatusCode { get; set; }
+	public string StatusCode { get; set; }
 
 	public string StatusDescription { get; set; }
 
