@@ -211,7 +211,7 @@ namespace QUAVORIX.Admin
 					Trace.Trc("Adding report {0} to script {1}", skTypeName, scriptName);
 
 					var credentials = "#<Credentials[[" + operatorCode + "," + operatorPwdHash + "," + scheduling.Code + "]]" + skTypeName + ">#";
-					credentials = DataEncryption.Encrypt(credentials, skTypeName);
+					credentials = Encryption.EncryptString(credentials, skTypeName);
 
 					var command = " /GenerateReport ";
 					command += "ReportFullName=" + skTypeName + " ";
@@ -563,7 +563,7 @@ namespace QUAVORIX.Admin
 			if (credentials == "")
 				return true;
 
-			credentials = DataEncryption.Decrypt(credentials, typeName);
+			credentials = Encryption.DecryptString(credentials, out _, typeName);
 			var owner1 = credentials.IndexOf("[[", StringComparison.Ordinal);
 			var owner2 = credentials.IndexOf("]]", StringComparison.Ordinal);
 

@@ -76,6 +76,77 @@ namespace QUAVORIX.Admin
             }
         }
 
+        /// <summary>
+        /// Shows every available language in the grid, none enabled and none main (the record's
+        /// values are put in afterwards).
+        /// </summary>
+        private void SetupLanguageGrid()
+        {
+            if (languageTable.Columns.Count == 0)
+                SetupLanguageTable();
+            foreach (DataRow row in languageTable.Rows)
+            {
+                row["enabled"] = false;
+                row["main_language"] = false;
+            }
+            grdSystemLanguages.DataSource = languageTable;
+        }
+
+        /// <summary>
+        /// Delete and resume on several shops reads the serialized transactions: it can be chosen
+        /// only while they are saved, and is switched off with them.
+        /// </summary>
+        private static void ValidateTransactionSerializationAndMultishopResume(DbCheckEdit saveSerialized, DbCheckEdit multishopResume)
+        {
+            if (!saveSerialized.Checked)
+                multishopResume.Checked = false;
+            multishopResume.Enabled = saveSerialized.Checked;
+        }
+
+        /// <summary>
+        /// The enabled languages need exactly one main language, and the main language must be
+        /// enabled.
+        /// </summary>
+        private bool dbController_CheckUserInput()
+        {
+            var rows = languageTable.Rows.Cast<DataRow>().ToList();
+            bool anyEnabled = rows.Any(r => System.Convert.ToBoolean(r["enabled"]));
+            int mains = rows.Count(r => System.Convert.ToBoolean(r["main_language"]));
+            if (rows.Any(r => System.Convert.ToBoolean(r["main_language"]) && !System.Convert.ToBoolean(r["enabled"])) || anyEnabled && mains != 1)
+            {
+                QUAVORIXMessageBox.Show(this, QUAVORIX.Translation.Trl.T("Exactly one enabled language must be the main language"), QUAVORIX.Translation.Trl.T("Warning"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Delete and resume on several shops is not saved without the serialized transactions.
+        /// </summary>
+        private bool dbController_BeforeUpdate()
+        {
+            if (chkDeleteAndResumeMultishop.Checked && !chkSaveSerializedTrans.Checked)
+            {
+                QUAVORIXMessageBox.Show(this, QUAVORIX.Translation.Trl.T("Delete and resume functions multishop need the serialized transactions to be saved"), QUAVORIX.Translation.Trl.T("Warning"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A payment difference is booked either on an article or as a discount: leaving one combo
+        /// locks the other while it holds a value.
+        /// </summary>
+        private void cbPaymentDifferenceDiscount_LostFocus(object sender, System.EventArgs e)
+        {
+            cbPaymentDifferenceArticle.Enabled = cbPaymentDifferenceDiscount.DbValue == System.DBNull.Value;
+        }
+
+        private void cbPaymentDifferenceArticle_LostFocus(object sender, System.EventArgs e)
+        {
+            cbPaymentDifferenceDiscount.Enabled = cbPaymentDifferenceArticle.DbValue == System.DBNull.Value;
+        }
+
         private void vwSystemLanguages_CustomDrawCell(object sender, DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventArgs e)
         {
             // draw flags in text column
