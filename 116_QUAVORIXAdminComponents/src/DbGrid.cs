@@ -87,7 +87,7 @@ namespace QUAVORIX.Admin.Components
         [Category("QUAVORIX Admin"), Description("With several records selected, show the rows of all of them"), DefaultValue(false)]
         public bool CanMerge { get; set; }
 
-        [Category("QUAVORIX Admin"), Description("Open the detail rows (ChildGrids) of every row when the rows are shown"), DefaultValue(true)]
+        [Category("QUAVORIX Admin"), Description("Open the details (ChildGrids) of the first row when the rows are shown"), DefaultValue(true)]
         public bool AutoExpandDetails { get; set; } = true;
 
         /// <summary>
@@ -241,9 +241,8 @@ namespace QUAVORIX.Admin.Components
                 }
                 var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
                 base.DataSource = dataSet.MasterTable;
-                if (AutoExpandDetails && ChildGrids.Length > 0)
-                    for (int row = 0; row < MainView.DataRowCount; row++)
-                        MainView.SetMasterRowExpandedEx(row, -1, true);
+                if (AutoExpandDetails && ChildGrids.Length > 0 && MainView.DataRowCount > 0)
+                    MainView.SetMasterRowExpandedEx(0, 0, true);
                 return;
             }
             shownTable = null;

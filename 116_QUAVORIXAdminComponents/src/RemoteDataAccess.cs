@@ -50,6 +50,22 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// The country of a shop (its location's region, else the system's).
+        /// </summary>
+        public QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes GetCountryByShopID(int shopID)
+        {
+            return DbExtensions.GetCountryByShopID(this, shopID);
+        }
+
+        /// <summary>
+        /// The country of a region (walking up its owner regions, else the system's).
+        /// </summary>
+        public QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes GetCountryByRegionId(int regionId)
+        {
+            return DbExtensions.GetCountryByRegionId(this, regionId);
+        }
+
+        /// <summary>
         /// ExecuteSql
         /// </summary>
         /// <param name="sql"></param>

@@ -85,6 +85,8 @@ namespace DevExpress.XtraGrid
         public ControlNavigator EmbeddedNavigator { get; }
         public bool UseEmbeddedNavigator { get => useNavigator; set { useNavigator = value; EmbeddedNavigator.Visible = value; } }
         public bool UseDisabledStatePainter { get; set; }
+        /// <summary>Only the relations with a level in LevelTree open as details.</summary>
+        public bool ShowOnlyPredefinedDetails { get; set; }
         public bool IsPrintingAvailable => true;
         public BaseView FocusedView { get; set; }
         public BaseView DefaultView => MainView;

@@ -644,6 +644,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             CollapseAllDetails();
             string name = GetRelationName(rowHandle, relationIndex);
             var node = GridControl.LevelTree.FindNodes(this)?.FirstOrDefault(n => n.RelationName == name);
+            if (node == null && GridControl.ShowOnlyPredefinedDetails) return;
             var detail = node?.LevelTemplate as GridView ?? new GridView();
             var row = GetRow(rowHandle);
             object child = row is DataRowView drv && name != null && drv.Row.Table.ChildRelations.Contains(name) ? drv.CreateChildView(name) : ListSourceHelper.GetValue(row, name);
