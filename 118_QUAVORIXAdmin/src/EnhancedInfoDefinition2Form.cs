@@ -147,6 +147,28 @@ namespace QUAVORIX.Admin
             btnOK.Enabled = !readOnlyPanel;
         }
 
+        /// <summary>
+        /// Loads the information panel look of a skin record (fonts, colours, border) for the
+        /// sample panel: only what the skin stores can be changed; the sample's title, text and
+        /// font sizes are shown as they are.
+        /// </summary>
+        public void SetSkinPanelParameters(DbDataRecord skinRecord, Size panelSize, string title, string[] infoText, float titleFontSize, float bodyFontSize)
+        {
+            edTitleText.Text = title;
+            meText.Text = string.Join(Environment.NewLine, infoText ?? new string[0]);
+            cbBorderStyle.EditValue = SafeConvert.ToInt32(skinRecord["info_border_style"]);
+            cpeTitleFore.Color = ColorOf(skinRecord["info_title_fg_color"], Color.Black);
+            cpeTitleBack.Color = ColorOf(skinRecord["info_title_bg_color"], Color.Transparent);
+            cpeBodyFore.Color = ColorOf(skinRecord["info_cont_fg_color"], Color.Black);
+            cpeBodyBack.Color = ColorOf(skinRecord["info_cont_bg_color"], Color.White);
+            cpeBorder.Color = ColorOf(skinRecord["info_cont_border_color"], Color.Black);
+            SetFont(edTitleFont, edTitleFontSize, chkTitleBold, chkTitleItalic, skinRecord["info_title_font_name"], titleFontSize, 0);
+            SetFont(edBodyFont, edBodyFontSize, chkBodyBold, chkBodyItalic, skinRecord["info_cont_font_name"], bodyFontSize, 0);
+            foreach (BaseEdit edit in new BaseEdit[] { cbFunction, cbParameter, meText, edTitleText, cbTitlePosition, edTitleFontSize, edBodyFontSize, chkTitleBold, chkTitleItalic, chkBodyBold, chkBodyItalic, cbBitmap, cbImagePosition })
+                edit.Enabled = false;
+            chkApplySkin.Visible = false;
+        }
+
         private static Color ColorOf(object value, Color fallback)
         {
             return value == null || value == DBNull.Value ? fallback : ColorsHelper.GetColor(value);

@@ -114,7 +114,7 @@ namespace QUAVORIX.Admin
 			DataRow row = vwPromotionExclusions.GetDataRow(e.RowHandle);
 			if (row == null) return;
 			// New exclusion rows default to blocking the parent promotion.
-			row["exclusion_behavior"] = (int)ExclusionBehaviorAction.BlockParentPromotion;
+			row["exclusion_behavior"] = (int)QUAVORIX.Core.DataClasses.DbPromotion.ExclusionBehavior.BlockPromotion;
 		}
 
 		private void toolTipController_GetActiveObjectInfo(object sender, DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventArgs e)
@@ -409,7 +409,7 @@ namespace QUAVORIX.Admin
 						// The threshold is checked only after the fixed part passes. A custom
 						// counted-article discount needs a threshold above zero, and a null
 						// threshold fails.
-						if (SafeConvert.ToInt32(record["BARCODE_DISCOUNT_TYPE"]) == (int)BarcodeDiscountType.CountedArticleCustom)
+						if (SafeConvert.ToInt32(record["BARCODE_DISCOUNT_TYPE"]) == (int)QUAVORIX.Core.DataClasses.DbPromotion.BarcodeDiscountTypes.TresholdAmount)
 						{
 							// if type == custom, check the threshold value
 							if (record["BARCODE_DISCOUNT_TRESHOLD"] != DBNull.Value && (decimal)record["BARCODE_DISCOUNT_TRESHOLD"] > 0)
@@ -472,7 +472,7 @@ namespace QUAVORIX.Admin
 				int discountType = (int)(((DbComboBox)sender).SelectedItem as ImageComboBoxItem).Value;
 				// The threshold panel is shown only for the discount type that the save check
 				// requires a threshold for.
-				this.pnlThreshold.Visible = (discountType == (int)BarcodeDiscountType.CountedArticleCustom);
+				this.pnlThreshold.Visible = (discountType == (int)QUAVORIX.Core.DataClasses.DbPromotion.BarcodeDiscountTypes.TresholdAmount);
 			}
 		}
 		
