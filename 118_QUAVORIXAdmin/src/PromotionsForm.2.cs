@@ -486,6 +486,234 @@ namespace QUAVORIX.Admin
 			// CODE sorts alphanumerically in the search grid.
 			this.ApplySpecialSortToSearchGrid("CODE", DbSortMode.Alphanumeric);
 		}
+
+		/// <summary>
+		/// The fields each promotion action uses (as the till's promotion engine reads them);
+		/// the other cells of an action row stay empty.
+		/// </summary>
+		private static readonly Dictionary<int, string[]> actionFields = new Dictionary<int, string[]>
+		{
+			{ 1, new[] { "PROMOTED_AMOUNT" } },
+			{ 2, new[] { "PROMOTED_AMOUNT", "FREE_ARTICLES", "DISCOUNT_ID", "PROMOTION_ITEM_GROUP_ID" } },
+			{ 3, new[] { "PROMOTED_AMOUNT", "FREE_ARTICLES", "DISCOUNT_ID", "PROMOTION_ITEM_GROUP_ID" } },
+			{ 4, new[] { "PROMOTED_AMOUNT", "DISCOUNT_ID", "PROMOTION_ITEM_GROUP_ID" } },
+			{ 5, new[] { "PROMOTED_AMOUNT", "DISCOUNT_ID" } },
+			{ 6, new[] { "PROMOTED_AMOUNT", "FREE_ARTICLES", "ARTICLE_ID" } },
+			{ 7, new[] { "FREE_ARTICLES", "PROMOTION_ITEM_GROUP_ID", "ARTICLE_CAUSAL_ID" } },
+			{ 8, new[] { "FREE_ARTICLES", "PROMOTION_ITEM_GROUP_ID", "ARTICLE_CAUSAL_ID" } },
+			{ 9, new[] { "VOUCHER_PROMOTION_ID", "PROMOTION_TEXT", "PROMO_PICTURE_ID" } },
+			{ actionPrintText, new[] { "PROMOTION_TEXT", "PROMO_PICTURE_ID" } }
+		};
+
+		/// <summary>The fields that name the item of a promotion item or simple action: one of them only.</summary>
+		private static readonly string[] itemKeyFields = { "ARTICLE_ID", "MENU_ID", "GROUP_ID", "ITEM_COMPLEX_FILTER_ID" };
+
+		private static bool ActionUsesField(DataRow row, string fieldName)
+		{
+			if (row == null || string.Equals(fieldName, "ACTIVATION_ACTION", StringComparison.OrdinalIgnoreCase))
+				return true;
+			return actionFields.TryGetValue(SafeConvert.ToInt32(row["ACTIVATION_ACTION"]), out string[] fields) && fields.Contains(fieldName.ToUpper());
+		}
+
+		private static bool HasValue(DataRow row, string fieldName)
+		{
+			return row.Table.Columns.Contains(fieldName) && row[fieldName] != DBNull.Value && SafeConvert.ToString(row[fieldName]) != "" && SafeConvert.ToString(row[fieldName]) != "0";
+		}
+
+		/// <summary>
+		/// An item row names one article, menu, group (with its letter) or complex filter; the
+		/// unit and the weight go with an article only.
+		/// </summary>
+		private static bool ItemFieldEditable(DataRow row, string fieldName)
+		{
+			if (row == null)
+				return true;
+			fieldName = fieldName.ToUpper();
+			if (itemKeyFields.Contains(fieldName))
+				return !itemKeyFields.Any(k => k != fieldName && HasValue(row, k));
+			if (fieldName == "GROUP_LETTER")
+				return HasValue(row, "GROUP_ID");
+			if (fieldName == "UOM_UNIT_ID" || fieldName == "USE_WEIGHT")
+				return HasValue(row, "ARTICLE_ID");
+			return true;
+		}
+
+		private void vwPromotionActions_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			GridView view = (GridView)sender;
+			e.Cancel = view.FocusedColumn != null && !ActionUsesField(view.GetDataRow(view.FocusedRowHandle), view.FocusedColumn.FieldName);
+		}
+
+		private void vwPromotionActions_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
+		{
+			// Cells the row's action does not use are greyed.
+			if (!ActionUsesField(((GridView)sender).GetDataRow(e.RowHandle), e.Column.FieldName))
+				e.Appearance.BackColor = System.Drawing.SystemColors.Control;
+		}
+
+		private void vwPromotionActions_FocusedColumnChanged(object sender, FocusedColumnChangedEventArgs e)
+		{
+			// The promo group combo lists the item groups of the shown promotion, saved or not.
+			if (e.FocusedColumn == null || !string.Equals(e.FocusedColumn.FieldName, "PROMOTION_ITEM_GROUP_ID", StringComparison.OrdinalIgnoreCase) || !(e.FocusedColumn.ColumnEdit is RepositoryItemImageComboBox combo))
+				return;
+			combo.Items.Clear();
+			DbDataTable groups = grdPromotionItemGroups.DataSource;
+			for (int i = 0; groups != null && i < groups.RecordCount; i++)
+				combo.Items.Add(new ImageComboBoxItem(SafeConvert.ToString(groups.GetRecord(i)["CODE"]), groups.GetRecord(i).ID, -1));
+		}
+
+		private void vwPromotionActions_CellValueChanged(object sender, CellValueChangedEventArgs e)
+		{
+			// A new action empties the cells it does not use.
+			if (!string.Equals(e.Column.FieldName, "ACTIVATION_ACTION", StringComparison.OrdinalIgnoreCase))
+				return;
+			DataRow row = ((GridView)sender).GetDataRow(e.RowHandle);
+			if (row == null)
+				return;
+			foreach (string field in actionFields.Values.SelectMany(f => f).Distinct())
+				if (row.Table.Columns.Contains(field) && !ActionUsesField(row, field))
+					row[field] = DBNull.Value;
+		}
+
+		private void vwPromotionSimpleActions_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			GridView view = (GridView)sender;
+			e.Cancel = view.FocusedColumn != null && !ItemFieldEditable(view.GetDataRow(view.FocusedRowHandle), view.FocusedColumn.FieldName);
+		}
+
+		private void vwPromotionItems_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			GridView view = (GridView)sender;
+			e.Cancel = view.FocusedColumn != null && !ItemFieldEditable(view.GetDataRow(view.FocusedRowHandle), view.FocusedColumn.FieldName);
+		}
+
+		private void vwPromotionItems_InitNewRow(object sender, DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs e)
+		{
+			DataRow row = ((GridView)sender).GetDataRow(e.RowHandle);
+			if (row == null) return;
+			// A new item counts once (multiplier and divisor 1), by quantity, and is not excluded.
+			row["EXCLUDED"] = 0;
+			row["MULTIPLIER"] = 1;
+			row["QUANTITY"] = 1;
+			row["USE_WEIGHT"] = 0;
+		}
+
+		private void vwPromotionItems_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
+		{
+			FillItemUnits((GridView)sender);
+		}
+
+		private void vwPromotionItems_FocusedColumnChanged(object sender, FocusedColumnChangedEventArgs e)
+		{
+			FillItemUnits((GridView)sender);
+		}
+
+		/// <summary>
+		/// The unit combo of the focused item lists the units of its article's unit group.
+		/// </summary>
+		private void FillItemUnits(GridView view)
+		{
+			DataRow row = view.GetDataRow(view.FocusedRowHandle);
+			if (row == null || !(grdPromotionItems.RepositoryItems["UOM_UNIT_ID"] is GridComboBox combo) || combo.ComboFillSql == null)
+				return;
+			combo.ComboFillSql.AdditionalConditions = HasValue(row, "ARTICLE_ID")
+				? "AND uom_units.uom_group_id = (SELECT articles.uom_group_id FROM articles WHERE articles.id = " + SafeConvert.ToInt32(row["ARTICLE_ID"]) + ")"
+				: "";
+			combo.FillComboBox();
+		}
+
+		private void vwPromotionItems_CellValueChanging(object sender, CellValueChangedEventArgs e)
+		{
+			// Naming the item empties the other item fields; an article's unit goes with it.
+			DataRow row = ((GridView)sender).GetDataRow(e.RowHandle);
+			string field = e.Column.FieldName.ToUpper();
+			if (row == null || !itemKeyFields.Contains(field) || e.Value == null || e.Value == DBNull.Value)
+				return;
+			foreach (string other in itemKeyFields.Where(k => k != field && row.Table.Columns.Contains(k)))
+				row[other] = DBNull.Value;
+			if (field != "GROUP_ID" && row.Table.Columns.Contains("GROUP_LETTER"))
+				row["GROUP_LETTER"] = DBNull.Value;
+			if (row.Table.Columns.Contains("UOM_UNIT_ID"))
+				row["UOM_UNIT_ID"] = DBNull.Value;
+		}
+
+		private void vwPromotionItemGroups_InitNewRow(object sender, DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs e)
+		{
+			GridView view = (GridView)sender;
+			DataRow row = view.GetDataRow(e.RowHandle);
+			if (row == null) return;
+			// A new group is numbered after the shown ones and mixes items from one piece on.
+			row["CODE"] = view.DataRowCount.ToString();
+			row["NO_ITEM_MIX"] = 0;
+			row["FROM_QUANTITY"] = 1;
+		}
+
+		private void chkApplyToSubsidizedCustomers_CheckedChanged(object sender, EventArgs e)
+		{
+			// Subsidies are chosen for subsidized customers; cost centers and companies stay shown
+			// while either kind of customer is checked.
+			grdSubsidies.Visible = chkApplyToSubsidizedCustomers.Checked;
+			chkSubsidiesExcluded.Visible = chkApplyToSubsidizedCustomers.Checked;
+			bool customers = chkApplyToSubsidizedCustomers.Checked || chkApplyToRegisteredCustomers.Checked;
+			grdCostCenters.Visible = customers;
+			chkCostCentersExcluded.Visible = customers;
+			grdCompanies.Visible = customers;
+			chkCompaniesExcluded.Visible = customers;
+		}
+
+		private void cbVisibilityCriteria_EditValueChanged(object sender, EventArgs e)
+		{
+			// The lookups of the items and actions depend on the visibility.
+			grdPromotionActions.RefreshComboValues();
+			grdPromotionSimpleActions.RefreshComboValues();
+			grdPromotionItems.RefreshComboValues();
+			grdPromotionExclusions.RefreshComboValues();
+		}
+
+		private bool dbController_CheckUserInput()
+		{
+			// The validity may not end before it starts.
+			if (edValidFrom.DbValue is DateTime from && edValidTo.DbValue is DateTime to && to < from)
+			{
+				QUAVORIXMessageBox.Show(this, Trl.T("The end of the validity is before its start"), Trl.T("Warning"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Every action must name what it sells, prints or offers: the article, the barcode
+		/// promotion or the text.
+		/// </summary>
+		private bool CheckActions()
+		{
+			foreach (DbDataRecord record in dbController.SelectedRecords)
+			{
+				DbDataTable actions = record.GetTable("PROMOTION_ACTIONS");
+				for (int i = 0; actions != null && i < actions.RecordCount; i++)
+				{
+					DbDataRecord action = actions.GetRecord(i);
+					int kind = SafeConvert.ToInt32(action["ACTIVATION_ACTION"]);
+					string needed = kind == 6 ? "ARTICLE_ID" : kind == 9 ? "VOUCHER_PROMOTION_ID" : kind == actionPrintText ? "PROMOTION_TEXT" : null;
+					if (needed != null && (action[needed] == DBNull.Value || SafeConvert.ToString(action[needed]) == "" || SafeConvert.ToString(action[needed]) == "0"))
+					{
+						QUAVORIXMessageBox.Show(this, Trl.T("A promotion action lacks its {0}", Trl.T(vwPromotionActions.Columns[needed]?.Caption ?? needed)), Trl.T("Warning"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+						return false;
+					}
+				}
+			}
+			return true;
+		}
+
+		private bool dbController_BeforeInsert()
+		{
+			return CheckActions();
+		}
+
+		private bool dbController_BeforeUpdate()
+		{
+			return CheckActions();
+		}
 		#endregion
 
 		#region Disposed
