@@ -94,7 +94,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public abstract bool CloseEditor();
         public abstract void ShowEditor();
         public abstract void AddNewRow();
-        public virtual void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand) { }
+        public virtual void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expanded) { }
     }
 
     public class ViewFilter

@@ -621,9 +621,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public BaseView GetVisibleDetailView(int rowHandle) => GetMasterRowExpanded(rowHandle) ? expandedDetail : null;
 
         /// <summary>Shows (or hides) the detail rows of a master row below the grid; only one master row is expanded at a time.</summary>
-        public override void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand)
+        public override void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expanded)
         {
-            if (!expand)
+            if (!expanded)
             {
                 if (!GetMasterRowExpandedEx(rowHandle, relationIndex)) return;
                 var c = new MasterRowCanExpandEventArgs(rowHandle, expandedRelation, true);
