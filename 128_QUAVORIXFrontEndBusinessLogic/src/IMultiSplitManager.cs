@@ -78,6 +78,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         bool MoveTableBill { get; }
 
+        bool ChooseCorrectTable { get; set; }
+
         /// <summary>
         /// Moves a money amount instead of whole items; returns false and sets errorMsg when the
         /// amount cannot be moved.

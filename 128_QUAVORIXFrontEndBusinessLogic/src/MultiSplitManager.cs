@@ -200,7 +200,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
 
-            return transactionCopy.CalculateTransTotal(_bl).Round(_bl.DB.SystemParameters.RoundFactor, Util.RoundingMethod.Round);
+            return Util.Round(transactionCopy.CalculateTransTotal(_bl), _bl.DB.SystemParameters.RoundFactor, Util.RoundingMethod.Round);
         }
         #endregion
 
@@ -523,7 +523,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             return;
                         }
-                        t.Select(_bl, transItem);
+                        t.Select(_bl, transItem, false);
                     }
                     _bl.CoordinEvent(BLogic.BLogicEvents.RefreshMultiSplitTransaction, t);
                 }
@@ -2934,7 +2934,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 TransArticle art = transaction[i] as TransArticle;
                 if (art != null && art.GetTotalPrice(_bl) == 0 && art.GetCustomField(FldZeroAmount) == null)
                 {
-                    List<TransArticle> additions = art.GetAdditions();
+                    List<TransArticle> additions = art.GetAdditions().ToList();
                     if(additions == null || additions.Count == 0)
                         itemsToRemove.Add(art);
                 }
@@ -2994,7 +2994,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 }
                                 for (int j = 0; j < index; j++)
                                 {
-                                    destinationTransaction.Select(bl, newItem);
+                                    destinationTransaction.Select(bl, newItem, true);
                                     destinationTransaction.Scroll(bl, true);
                                     destinationTransaction.ClearSelection(bl);
                                 }
@@ -3002,7 +3002,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 int indexDiscount = destinationTransaction.IndexOf(newItem);
                                 for(int j = 0; j < indexItem - indexDiscount; j++)
                                 {
-                                    destinationTransaction.Select(bl, item);
+                                    destinationTransaction.Select(bl, item, true);
                                     destinationTransaction.Scroll(bl, true);
                                     destinationTransaction.ClearSelection(bl);
                                 }
@@ -3013,7 +3013,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 int indexDiscount = destinationTransaction.IndexOf(dest);
                                 for (int j = 0; j < indexItem - indexDiscount; j++)
                                 {
-                                    destinationTransaction.Select(bl, item);
+                                    destinationTransaction.Select(bl, item, true);
                                     destinationTransaction.Scroll(bl, true);
                                     destinationTransaction.ClearSelection(bl);
                                 }

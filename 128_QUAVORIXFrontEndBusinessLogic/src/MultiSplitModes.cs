@@ -10,6 +10,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         Suspend,
         Preprint,
         Pay,
+        Lifting,
         /// <summary>
         /// Set explicitly to 9, so it stays apart from any mode added later.
         /// </summary>

@@ -22,7 +22,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             MoveItemsLeft,
             MoveAmountRight,
             MoveGuestsRight,
-            MoveGuestsLeft
+            MoveGuestsLeft,
+            MULTI_SELECT_ITEMS_TO_MOVE
         }
 
         private struct SplitPair {
@@ -124,7 +125,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     }
                 }
 
-                if (!item.OwnerTransaction.CheckUsageRestrictions(manualDiscount.Data, transactionItems)) {
+                if (!item.OwnerTransaction.CheckUsageRestrictions(BL, manualDiscount.Data, transactionItems)) {
                     return false;
                 }
             }
@@ -155,7 +156,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 continue;
                             }
                             if(currentCustomer.Data.CardNum == destinationTransaction.Customer.Data.CardNum) {
-                                destinationTransaction.RemoveCustomer(false, false);
+                                destinationTransaction.RemoveCustomer(BL, false, false);
                             }
                         }
                     }
@@ -163,10 +164,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     // Table bills delete the item in the default way. Other bills pass false, so
                     // the deletion behaves differently when there is no table.
                     if(sourceTransaction.Table != null) {
-                        sourceTransaction.DeleteItem(currentItem);
+                        sourceTransaction.DeleteItem(BL, currentItem);
                     }
                     else {
-                        sourceTransaction.DeleteItem(currentItem, false);
+                        sourceTransaction.DeleteItem(BL, currentItem, false);
                     }
 
                     var articlesToBeMoved = new List<TransArticle>();
@@ -178,20 +179,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         // A course that is not yet called, moved next to the same course already
                         // called on the destination, gets NeverAnalyzed so that it is analysed for
                         // printing again.
-                        if(article.Course != null && !article.CourseCalled) {
+                        if(article.Course != null && !article.GetCourseCalled(BL)) {
                             foreach(TransArticle other in destArticles) {
-                                if(other.CourseCalled && other.Course != null && other.Course.ID == article.Course.ID) {
+                                if(other.GetCourseCalled(BL) && other.Course != null && other.Course.ID == article.Course.ID) {
                                     thereIsAlreadyAnIdenticalCourseOnTheDestination = true;
                                     break;
                                 }
                             }
                         }
                         if(thereIsAlreadyAnIdenticalCourseOnTheDestination) {
-                            article.PrintedStatus = TransArticle.PrintedStatuses.NeverAnalyzed;
+                            article.SetPrintedStatus(BL, TransArticle.PrintedStatuses.NeverAnalyzed);
                         }
-                        else if(article.CourseCalled) {
+                        else if(article.GetCourseCalled(BL)) {
                             foreach(TransArticle other in destArticles) {
-                                if(other.Course != null && other.Course.ID == article.Course.ID && !other.CourseCalled) {
+                                if(other.Course != null && other.Course.ID == article.Course.ID && !other.GetCourseCalled(BL)) {
                                     articlesToBeMoved.Add(other);
                                     if(!coursesToBeMoved.Contains(article.Course.ID)) {
                                         coursesToBeMoved.Add(article.Course.ID);
@@ -203,7 +204,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                     // The item is added before the course is called, so the course caller ends up
                     // after the moved article.
-                    destinationTransaction.AddItem(currentItem);
+                    destinationTransaction.AddItem(BL, currentItem);
 
                     if(articlesToBeMoved.Count > 0) {
                         foreach(int courseID in coursesToBeMoved) {
@@ -239,7 +240,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             if(courseIndicatorFound) {
                 return;
             }
-            transaction.AddItem(new TransCourseCaller(transaction, course));
+            transaction.AddItem(BL, new TransCourseCaller(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, transaction, course));
         }
 
         void MoveItems(Transaction sourceTransaction, Transaction destinationTransaction, ArrayList itemsList, bool refreshListboxes, bool leftToRight) {
@@ -277,10 +278,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     if(itemsList[i] is TransArticle) {
                         var article = itemsList[i] as TransArticle;
 
-                        if(article != null && article.IsCountedArticle) {
+                        if(article != null && article.GetIsCountedArticle(BL)) {
                             article.PartiallySplitted = true;
-                            TransArticle transArticle = (TransArticle)article.GetACopy(true, true, true, lstTransactions, false);
-                            destinationTransaction.AddItem(transArticle);
+                            TransArticle transArticle = (TransArticle)article.GetACopy(BL, true, true, true, lstTransactions, false);
+                            destinationTransaction.AddItem(BL, transArticle);
                             created.Add(article.ID, new SplitPair { src = article, dest = transArticle });
                         }
                     }
@@ -298,14 +299,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             // A refused menu undoes every copy already added in this call. Items
                             // later in the list are still processed and moved.
                             foreach(SplitPair p in created.Values) {
-                                destinationTransaction.DeleteItem(p.dest);
+                                destinationTransaction.DeleteItem(BL, p.dest);
                             }
 
                             created.Clear();
                         }
                         else {
-                            TransMenu transMenu = (TransMenu)menu.GetACopy(true, true, true, lstTransactions, false);
-                            destinationTransaction.AddItem(transMenu);
+                            TransMenu transMenu = (TransMenu)menu.GetACopy(BL, true, true, true, lstTransactions, false);
+                            destinationTransaction.AddItem(BL, transMenu);
                             created.Add(menu.ID, new SplitPair { src = menu, dest = transMenu });
                         }
                     }
@@ -329,9 +330,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransArticle destArticle = (TransArticle)p.dest;
                         // If the whole item or more is asked for, the source row is deleted and
                         // the full copy already in the destination takes its place.
-                        if(denominator == 0 && fraction >= sourceArticle.Quantity ||
+                        if(denominator == 0 && fraction >= sourceArticle.GetQuantity(BL) ||
                            denominator != 0 && fraction >= 1) {
-                            sourceTransaction.DeleteItem(sourceArticle);
+                            sourceTransaction.DeleteItem(BL, sourceArticle);
                         }
                         else {
                             decimal newSourceQuantity;
@@ -342,7 +343,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 newSourceQuantity = numerator;
                             }
                             else {
-                                newSourceQuantity = sourceArticle.Quantity * numerator / (decimal)denominator;
+                                newSourceQuantity = sourceArticle.GetQuantity(BL) * numerator / (decimal)denominator;
                             }
                             newSourceQuantity = Util.Round(newSourceQuantity, 0.01m);
                             // The destination copy is priced from its new quantity first. The
@@ -351,7 +352,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             if(newSourceQuantity > 0) {
                                 SetArticleQuantityWithChildren(BL, destArticle, newSourceQuantity, true);
                                 decimal childrenTotalPrice;
-                                SetArticleQuantityWithChildren(BL, sourceArticle, sourceArticle.Quantity - newSourceQuantity, false, destArticle, out childrenTotalPrice);
+                                SetArticleQuantityWithChildren(BL, sourceArticle, sourceArticle.GetQuantity(BL) - newSourceQuantity, false, destArticle, out childrenTotalPrice);
                             }
                         }
                     }
@@ -360,12 +361,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransMenu destMenu = (TransMenu)p.dest;
                         // Here fraction holds a whole menu quantity, because the integer check
                         // above passed.
-                        if(fraction >= sourceMenu.Quantity) {
-                            sourceTransaction.DeleteItem(sourceMenu);
+                        if(fraction >= sourceMenu.GetQuantity(BL)) {
+                            sourceTransaction.DeleteItem(BL, sourceMenu);
                         }
                         else {
-                            destMenu.ForceIntegerQuantity(fraction);
-                            sourceMenu.ForceIntegerQuantity(sourceMenu.Quantity - fraction);
+                            destMenu.SetQuantity(BL, fraction);
+                            sourceMenu.SetQuantity(BL, sourceMenu.GetQuantity(BL) - fraction);
                         }
                     }
                 }
@@ -373,8 +374,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 sourceTransaction.MovePartiallyTransaction = new Transaction.MovePartiallyResult(Transaction.MovePartiallyResult.SplitType.MoveItem, Transaction.MovePartiallyResult.MoveDetail.MoveTransactionParent);
                 destinationTransaction.MovePartiallyTransaction = new Transaction.MovePartiallyResult(Transaction.MovePartiallyResult.SplitType.MoveItem, Transaction.MovePartiallyResult.MoveDetail.MoveTransactionChild);
 
-                sourceTransaction.ClearSelection();
-                destinationTransaction.ClearSelection();
+                sourceTransaction.ClearSelection(BL);
+                destinationTransaction.ClearSelection(BL);
                 sourceTransaction.CalculateTransTotal();
                 destinationTransaction.CalculateTransTotal();
             }
@@ -390,26 +391,26 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
             // A zero quantity would make the factor below divide by zero, so the article and its
             // children are left as they are.
-            if(!art.IsCountedArticle && art.NotCountedQty == 0 ||
-               art.IsCountedArticle && art.Quantity == 0) {
+            if(!art.GetIsCountedArticle(BL) && art.GetNotCountedQty(BL) == 0 ||
+               art.GetIsCountedArticle(BL) && art.GetQuantity(BL) == 0) {
                 return;
             }
 
             decimal newQuantityFactor;
-            if(!art.IsCountedArticle) {
+            if(!art.GetIsCountedArticle(BL)) {
                 // Ratio of the new to the current quantity, applied to each child below. Example:
                 // moving 2 of 5 gives 0.4, so a child with quantity 10 becomes 4.
-                newQuantityFactor = newQuantity / art.NotCountedQty;
+                newQuantityFactor = newQuantity / art.GetNotCountedQty(BL);
             } else {
-                newQuantityFactor = newQuantity / art.Quantity;
+                newQuantityFactor = newQuantity / art.GetQuantity(BL);
             }
 
             // The source side is priced as what is left after the copy took its share. The
             // difference between the two totals is handed to SetQtyPrice as the price to force.
             // Example: 30.00 before and 12.00 moved leaves 18.00.
             if(referenceArticleForPrices != null) {
-                decimal discount = (art.TotalPrice - referenceArticleForPrices.TotalPrice);
-                decimal calculate = !art.IsCountedArticle ? Util.Round(newQuantity, 0.001m) : Util.Round(newQuantity, 0.01m);
+                decimal discount = (art.GetTotalPrice(BL) - referenceArticleForPrices.GetTotalPrice(BL));
+                decimal calculate = !art.GetIsCountedArticle(BL) ? Util.Round(newQuantity, 0.001m) : Util.Round(newQuantity, 0.01m);
                 SetQtyPrice(art, calculate, discount, BL);
             }
             else if(roundPrice) {
@@ -437,18 +438,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         continue;
                     }
 
-                    decimal discount = (child.TotalPrice - referenceChildForPrices.TotalPrice);
-                    decimal calculate = !child.IsCountedArticle ? child.NotCountedQty*newQuantityFactor : child.Quantity*newQuantityFactor;
+                    decimal discount = (child.GetTotalPrice(BL) - referenceChildForPrices.GetTotalPrice(BL));
+                    decimal calculate = !child.GetIsCountedArticle(BL) ? child.GetNotCountedQty(BL)*newQuantityFactor : child.GetQuantity(BL)*newQuantityFactor;
                     SetQtyPrice(child, calculate, discount, BL);
                 }
                 else {
-                    decimal newChildQuantity = !child.IsCountedArticle ? child.NotCountedQty * newQuantityFactor : child.Quantity * newQuantityFactor;
+                    decimal newChildQuantity = !child.GetIsCountedArticle(BL) ? child.GetNotCountedQty(BL) * newQuantityFactor : child.GetQuantity(BL) * newQuantityFactor;
                     if(roundPrice) {
                         SetQtyPrice(child, newChildQuantity, null, BL);
                     }
                 }
 
-                childrenTotalPrice += child.TotalPrice;
+                childrenTotalPrice += child.GetTotalPrice(BL);
             }
         }
 
@@ -459,27 +460,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// price stays as it is.
         /// </summary>
         private static void SetQtyPrice(TransArticle art, decimal calculatedQtyWeight, decimal? calculatedPrice, BLogic BL) {
-            if(!art.IsCountedArticle) {
-                art.NotCountedQty = calculatedQtyWeight;
+            if(!art.GetIsCountedArticle(BL)) {
+                art.SetNotCountedQty(BL, calculatedQtyWeight);
             }
             else {
-                art.Quantity = calculatedQtyWeight;
+                art.SetQuantity(BL, calculatedQtyWeight);
             }
 
             if(calculatedPrice == null) {
-                calculatedPrice = BL.Round(art.TotalPrice);
+                calculatedPrice = BL.Round(art.GetTotalPrice(BL));
             }
 
             // Setting the quantity may have made the item reprice itself. The price is forced only
             // if it still differs, and only if the item kept the exact quantity that was asked
             // for.
-            if(art.TotalPrice != calculatedPrice) {
-                if(!art.IsCountedArticle && art.NotCountedQty == calculatedQtyWeight ||
-                   art.IsCountedArticle && art.Quantity == calculatedQtyWeight) {
-                    art.TotalPrice = (decimal)calculatedPrice;
+            if(art.GetTotalPrice(BL) != calculatedPrice) {
+                if(!art.GetIsCountedArticle(BL) && art.GetNotCountedQty(BL) == calculatedQtyWeight ||
+                   art.GetIsCountedArticle(BL) && art.GetQuantity(BL) == calculatedQtyWeight) {
+                    art.SetTotalPrice((decimal)calculatedPrice);
                 }
                 else {
-                    Trace.TrcFull("Article price not changed for unmatching qty/weight:\nArticle: {0}\nQty/weight: Expected {1}, Actual {2}\nPrice:      Expected {3}, Actual {4}", art.Description, calculatedQtyWeight, !art.IsCountedArticle ? art.NotCountedQty : art.Quantity, calculatedPrice, art.TotalPrice);
+                    Trace.TrcFull("Article price not changed for unmatching qty/weight:\nArticle: {0}\nQty/weight: Expected {1}, Actual {2}\nPrice:      Expected {3}, Actual {4}", art.GetDescription(BL), calculatedQtyWeight, !art.GetIsCountedArticle(BL) ? art.GetNotCountedQty(BL) : art.GetQuantity(BL), calculatedPrice, art.GetTotalPrice(BL));
                 }
             }
         }
@@ -534,7 +535,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         // Moves 1/quantity of the article, which is exactly one unit. Example: a
                         // quantity of 4 gives 1/4, and 3 stay behind. Once only 1 is left, the
                         // fraction reaches 1 and the row is deleted.
-                        int fraction = (int)transArticle.SafeQuantity;
+                        int fraction = (int)transArticle.GetSafeQuantity(BL);
                         if(!BL.PM.SplitMoveItemOverride(transArticle, ref itemsList)) {
                             itemsList.Add(transArticle);
                         }
@@ -567,7 +568,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                 string coloredDescriptions = "";
                 foreach(TransItem tr in itemsList) {
-                    coloredDescriptions += tr.QuantityDescription + "\n" + tr.Description + "\n";
+                    coloredDescriptions += tr.GetQuantityDescription(BL) + "\n" + tr.GetDescription(BL) + "\n";
                 }
                 coloredDescriptions += "************************************************************";
                 Trace.Trc("***  Split button move right clicked for the following items:  ***\n{0}", coloredDescriptions);
@@ -597,7 +598,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 else if(itemsList.Count == 1 && itemsList[0] is TransArticle) {
                     TransArticle art = itemsList[0] as TransArticle;
                     if(art.IsIntegerQuantity) {
-                        defaultValue = Convert.ToInt32(art.SafeQuantity).ToString();
+                        defaultValue = Convert.ToInt32(art.GetSafeQuantity(BL)).ToString();
                     }
                 }
 
@@ -606,7 +607,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 if(BL.FractionInput(Trl.T("Insert the quantity or fraction to move"), defaultValue, out fraction, out num, out den)) {
                     string coloredDescriptions = "";
                     foreach(TransItem tr in itemsList) {
-                        coloredDescriptions += tr.Description + "\n";
+                        coloredDescriptions += tr.GetDescription(BL) + "\n";
                     }
                     coloredDescriptions += "************************************************************";
                     Trace.Trc("***  Split button move right partially clicked for a fraction of {0} and the following items:  ***\n{1}", fraction, coloredDescriptions);
@@ -633,7 +634,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                 string coloredDescriptions = "";
                 foreach(TransItem tr in itemsList) {
-                    coloredDescriptions += tr.QuantityDescription + "\n" + tr.Description + "\n";
+                    coloredDescriptions += tr.GetQuantityDescription(BL) + "\n" + tr.GetDescription(BL) + "\n";
                 }
                 coloredDescriptions += "************************************************************";
                 Trace.Trc("***  Split button move all right clicked for the following items:  ***\n{0}", coloredDescriptions);
@@ -664,7 +665,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                 string coloredDescriptions = "";
                 foreach(TransItem tr in itemsList) {
-                    coloredDescriptions += tr.QuantityDescription + "\n" + tr.Description + "\n";
+                    coloredDescriptions += tr.GetQuantityDescription(BL) + "\n" + tr.GetDescription(BL) + "\n";
                 }
                 coloredDescriptions += "************************************************************";
                 Trace.Trc("***  Split button move left clicked for the following items:  ***\n{0}", coloredDescriptions);
@@ -694,7 +695,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     return;
                 }
 
-                if (!SourceTransaction.MenuFullySpecified) {
+                if (!SourceTransaction.GetMenuFullySpecified(BL)) {
                     BL.MsgWarning(Trl.T("Source transaction contains menu not fully specified. Operation aborted"), Int32.MaxValue);
                     return;
                 }
@@ -712,20 +713,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     // In Italy, cover articles and the service amount cannot go with a money move.
                     // The limit is the total minus both of them. Example: total 100, cover 6 and
                     // service 10 gives a maximum of 84.
-                    if((int)BL.DB.SystemParameters.Country == (int)DbCountry.Countries.Italy) {
+                    if((int)BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.IT) {
                         decimal cover = 0;
                         if(BL.DB.Shop.CoverArticleID > 0) {
                             // Search for covers
                             for(int IndexB = SourceTransaction.SubItemsCount - 1; IndexB >= 0; IndexB--) {
                                 if(SourceTransaction[IndexB] is TransArticle && (SourceTransaction[IndexB] as TransArticle).IsCoverArticle) {
-                                    cover += (SourceTransaction[IndexB] as TransArticle).TotalPrice;
+                                    cover += (SourceTransaction[IndexB] as TransArticle).GetTotalPrice(BL);
                                 }
                             }
                         }
                         decimal serviceAmount = 0;
                         if(BL.DB.Shop.ServiceType == DbShop.ServiceTypes.ServiceAmount || BL.DB.Shop.ServiceType == DbShop.ServiceTypes.ServiceAmountEditable) {
                             foreach(TransServiceSupplement serviceSupplement in SourceTransaction.GetItems(TransItem.ItemTypes.TransServiceSupplement, false)) {
-                                serviceSupplement.RecalculateAmount();
+                                serviceSupplement.RecalculateAmount(BL);
                                 serviceAmount += serviceSupplement.ServiceAmount;
                             }
                         }
@@ -753,7 +754,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     if(transItem.ItemType == TransItem.ItemTypes.TransArticle || transItem.ItemType == TransItem.ItemTypes.TransDiscount || transItem.ItemType == TransItem.ItemTypes.TransMenu) {
                         if(transItem.ItemType == TransItem.ItemTypes.TransArticle) {
                             TransArticle art = transItem as TransArticle;
-                            if(art.Deleted || !art.IsCountedArticle && art.NotCountedQty < 0 || art.IsCountedArticle && art.Quantity < 0) {
+                            if(art.Deleted || !art.GetIsCountedArticle(BL) && art.GetNotCountedQty(BL) < 0 || art.GetIsCountedArticle(BL) && art.GetQuantity(BL) < 0) {
                                 continue;
                             }
                             if(art.Entered == TransItem.EnterMode.Automatic) {
@@ -762,7 +763,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         }
                         else if(transItem.ItemType == TransItem.ItemTypes.TransMenu) {
                             TransMenu menu = transItem as TransMenu;
-                            if(menu.Deleted || menu.Quantity < 0) {
+                            if(menu.Deleted || menu.GetQuantity(BL) < 0) {
                                 continue;
                             }
                         }
@@ -777,7 +778,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                 string coloredDescriptions = "";
                 foreach(TransItem tr in itemsList) {
-                    coloredDescriptions += tr.Description + "\n";
+                    coloredDescriptions += tr.GetDescription(BL) + "\n";
                 }
                 coloredDescriptions += "************************************************************";
                 Trace.Trc("***  Button move amount right clicked for the following items for a total destination amount of {0}:  ***\n{1}", amountToMove, coloredDescriptions);
@@ -808,11 +809,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 if(item.ItemType == TransItem.ItemTypes.TransArticle) {
                     TransArticle art = (TransArticle)item;
                     if(!art.Offered && !art.Discarded) {
-                        absoluteTotal += art.TotalDiscountedPriceWithSubitems;
+                        absoluteTotal += art.GetTotalDiscountedPriceWithSubitems(BL);
                     }
                 }
                 else if(item.ItemType == TransItem.ItemTypes.TransMenu) {
-                    absoluteTotal += ((TransMenu)item).TotalPrice;
+                    absoluteTotal += ((TransMenu)item).GetTotalPrice(BL);
                 }
                 else if(item.ItemType == TransItem.ItemTypes.TransDiscount) {
                     absoluteTotal += ((TransDiscount)item).TotalDiscount;
@@ -825,21 +826,21 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 if(itemsList[i] is TransArticle) {
                     TransArticle article = (TransArticle)itemsList[i];
                     article.PartiallySplitted = true;
-                    TransArticle transArticle = (TransArticle)article.GetACopy(true, true, true, lstTransactions, false);
+                    TransArticle transArticle = (TransArticle)article.GetACopy(BL, true, true, true, lstTransactions, false);
                     created.Add(article.ID, new SplitPair { src = article, dest = transArticle });
-                    destTransaction.AddItem(transArticle);
+                    destTransaction.AddItem(BL, transArticle);
                 }
                 else if(itemsList[i] is TransMenu) {
                     TransMenu menu = (TransMenu)itemsList[i];
-                    TransMenu transMenu = (TransMenu)menu.GetACopy(true, true, true, lstTransactions, false);
+                    TransMenu transMenu = (TransMenu)menu.GetACopy(BL, true, true, true, lstTransactions, false);
                     created.Add(menu.ID, new SplitPair { src = menu, dest = transMenu });
-                    destTransaction.AddItem(transMenu);
+                    destTransaction.AddItem(BL, transMenu);
                 }
                 else if(itemsList[i] is TransDiscount) {
                     TransDiscount discount = (TransDiscount)itemsList[i];
-                    TransDiscount transDiscount = (TransDiscount)discount.GetACopy(true, true, true, lstTransactions, false);
+                    TransDiscount transDiscount = (TransDiscount)discount.GetACopy(BL, true, true, true, lstTransactions, false);
                     created.Add(discount.ID, new SplitPair { src = discount, dest = transDiscount });
-                    destTransaction.AddItem(transDiscount);
+                    destTransaction.AddItem(BL, transDiscount);
                 }
             }
 
@@ -864,14 +865,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         // When absoluteTotal reaches 0 (only free items are left), the last
                         // quantity computed is used again, because there is no ratio to take.
                         if(absoluteTotal != 0) {
-                            if(!sourceArticle.IsCountedArticle) {
+                            if(!sourceArticle.GetIsCountedArticle(BL)) {
                                 // Example: amount 30 of a 100 base, on a quantity of 4, gives 1.2.
                                 // Weights are rounded to 0.001 and counts to 0.01.
-                                artPartialQuantity = sourceArticle.NotCountedQty * amountToMove / absoluteTotal;
+                                artPartialQuantity = sourceArticle.GetNotCountedQty(BL) * amountToMove / absoluteTotal;
                                 artPartialQuantity = Util.Round(artPartialQuantity, 0.001m);
                             }
-                            else if(sourceArticle.IsCountedArticle) {
-                                artPartialQuantity = sourceArticle.Quantity * amountToMove / absoluteTotal;
+                            else if(sourceArticle.GetIsCountedArticle(BL)) {
+                                artPartialQuantity = sourceArticle.GetQuantity(BL) * amountToMove / absoluteTotal;
                                 artPartialQuantity = Util.Round(artPartialQuantity, 0.01m);
                             }
                             fixedPartialQuantity = artPartialQuantity;
@@ -881,10 +882,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         }
 
                         if(artPartialQuantity == 0) {
-                            destTransaction.DeleteItem(destArticle);
+                            destTransaction.DeleteItem(BL, destArticle);
                         }
                         else {
-                            decimal artPartialAmount = absoluteTotal != 0 ? (sourceArticle.TotalPrice * amountToMove / absoluteTotal) : 0;
+                            decimal artPartialAmount = absoluteTotal != 0 ? (sourceArticle.GetTotalPrice(BL) * amountToMove / absoluteTotal) : 0;
                             artPartialAmount = BL.Round(artPartialAmount);
 
                             decimal artSrcAbsoluteAmountWithChildren = 0;
@@ -898,14 +899,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             decimal destChildrenTotalPrice = 0, srcChildrenTotalPriceAfterMove = 0;
                             SetArticleQuantityWithChildren(BL, destArticle, artPartialQuantity, true, null, out destChildrenTotalPrice);
                             // Forcing the raw total price received because of rounding issues on SetArticleQuantityWithChildren
-                            if(destArticle.TotalPrice != artPartialAmount) {
-                                destArticle.TotalPrice = artPartialAmount;
+                            if(destArticle.GetTotalPrice(BL) != artPartialAmount) {
+                                destArticle.SetTotalPrice(artPartialAmount);
                             }
-                            if(!sourceArticle.IsCountedArticle) {
-                                SetArticleQuantityWithChildren(BL, sourceArticle, sourceArticle.NotCountedQty - artPartialQuantity, false, destArticle, out srcChildrenTotalPriceAfterMove);
+                            if(!sourceArticle.GetIsCountedArticle(BL)) {
+                                SetArticleQuantityWithChildren(BL, sourceArticle, sourceArticle.GetNotCountedQty(BL) - artPartialQuantity, false, destArticle, out srcChildrenTotalPriceAfterMove);
                             }
                             else {
-                                SetArticleQuantityWithChildren(BL, sourceArticle, sourceArticle.Quantity - artPartialQuantity, false, destArticle, out srcChildrenTotalPriceAfterMove);
+                                SetArticleQuantityWithChildren(BL, sourceArticle, sourceArticle.GetQuantity(BL) - artPartialQuantity, false, destArticle, out srcChildrenTotalPriceAfterMove);
                             }
 
                             // The amount moved includes the children's prices. The base goes down
@@ -918,52 +919,52 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     else if(p.src is TransMenu) {
                         TransMenu fullMenu = (TransMenu)p.src;
                         TransMenu partialMenu = (TransMenu)p.dest;
-                        TransMenu modifyPartialMenu = (TransMenu)fullMenu.GetACopy(true, false, true);
+                        TransMenu modifyPartialMenu = (TransMenu)fullMenu.GetACopy(BL, true, false, true);
                         
                         // There is no check for absoluteTotal being zero here, unlike the article
                         // branch.
-                        decimal menuPartialQuantity = fullMenu.Quantity * amountToMove / absoluteTotal;
+                        decimal menuPartialQuantity = fullMenu.GetQuantity(BL) * amountToMove / absoluteTotal;
                         menuPartialQuantity = Util.Round(menuPartialQuantity, 0.01m);
 
                         if(menuPartialQuantity == 0) {
-                            destTransaction.DeleteItem(partialMenu);
+                            destTransaction.DeleteItem(BL, partialMenu);
                         }
                         else {
-                            decimal menuPartialAmount = fullMenu.TotalPrice * amountToMove / absoluteTotal;
+                            decimal menuPartialAmount = fullMenu.GetTotalPrice(BL) * amountToMove / absoluteTotal;
                             menuPartialAmount = BL.Round(menuPartialAmount);
 
-                            decimal menuAbsoluteAmount = fullMenu.TotalPrice;
+                            decimal menuAbsoluteAmount = fullMenu.GetTotalPrice(BL);
 
                             // Menus priced any other way are switched to the articles-sum pricing
                             // on both halves. This lets each half carry a proportional price for
                             // its quantity, set from the full menu's price per unit.
-                            if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlesSum && partialMenu.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
-                                partialMenu.Data.PriceType = DbMenu.Prices.ArticlesSum;
-                                partialMenu.MenuPrice = menuAbsoluteAmount / fullMenu.Quantity;
-                                partialMenu.SetArticlesPrice();
+                            if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && partialMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
+                                partialMenu.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                                partialMenu.SetMenuPrice(menuAbsoluteAmount / fullMenu.GetQuantity(BL));
+                                partialMenu.SetArticlesPrice(BL);
                             }
-                            partialMenu.ForceQuantity(menuPartialQuantity);
-                            partialMenu.TotalPrice = menuPartialAmount;
-                            partialMenu.SetArticlesPrice();
-                            if(fullMenu.Data.PriceType != DbMenu.Prices.ArticlesSum && fullMenu.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
-                                fullMenu.Data.PriceType = DbMenu.Prices.ArticlesSum;
-                                fullMenu.MenuPrice = menuAbsoluteAmount/ fullMenu.Quantity;
-                                fullMenu.SetArticlesPrice();
+                            partialMenu.ForceQuantity(BL, menuPartialQuantity);
+                            partialMenu.SetTotalPrice(menuPartialAmount);
+                            partialMenu.SetArticlesPrice(BL);
+                            if(fullMenu.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && fullMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
+                                fullMenu.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                                fullMenu.SetMenuPrice(menuAbsoluteAmount/ fullMenu.GetQuantity(BL));
+                                fullMenu.SetArticlesPrice(BL);
                             }
 
-                            decimal fullMenuNewQuantity = fullMenu.Quantity - menuPartialQuantity;
+                            decimal fullMenuNewQuantity = fullMenu.GetQuantity(BL) - menuPartialQuantity;
 
 							// Uses modifyPartialMenu, a copy taken before the price type was
 							// switched, so the test reflects the menu's original pricing.
-							if(modifyPartialMenu.Data.PriceType != DbMenu.Prices.UnitaryPrice) {
-                                fullMenu.TotalPrice -= partialMenu.TotalPrice;
+							if(modifyPartialMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndArticlePrice) {
+                                fullMenu.SetTotalPrice(fullMenu.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL));
                             }
                             else {
-                                fullMenu.TotalPrice = fullMenu.GetTotalPrice(false) - partialMenu.GetTotalPrice(false);
+                                fullMenu.SetTotalPrice(fullMenu.GetTotalPrice(BL, false) - partialMenu.GetTotalPrice(BL, false));
                             }
 
-                            fullMenu.ForceQuantity(Util.Round(fullMenuNewQuantity, 0.01m));
-                            fullMenu.SetArticlesPrice();
+                            fullMenu.ForceQuantity(BL, Util.Round(fullMenuNewQuantity, 0.01m));
+                            fullMenu.SetArticlesPrice(BL);
 
                             amountToMove -= Math.Abs(menuPartialAmount);
                             absoluteTotal -= Math.Abs(menuAbsoluteAmount);
@@ -979,7 +980,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             decimal discountAbsoluteAmount = fullDiscount.TotalDiscount;
 
                             if(absoluteTotal == 0) {
-                                destTransaction.DeleteItem(partialDiscount);
+                                destTransaction.DeleteItem(BL, partialDiscount);
                             }
                             else {
                                 decimal discountPartialAmount = discountAbsoluteAmount * amountToMove / absoluteTotal;
@@ -1007,8 +1008,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     }
                 }
                 catch (Exception e) {
-                    BL.MsgError(Trl.T("Error while moving amount for item: {0}. Operation aborted", p.src.Description));
-                    Trace.LogException(e, string.Format("Error while moving amount for item {0}", p.src.Description));
+                    BL.MsgError(Trl.T("Error while moving amount for item: {0}. Operation aborted", p.src.GetDescription(BL)));
+                    Trace.LogException(e, string.Format("Error while moving amount for item {0}", p.src.GetDescription(BL)));
                     return;
                 }
             }
@@ -1033,15 +1034,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 SplitPair anyValidPair = new SplitPair { src = null, dest = null };
                 foreach(SplitPair sp in created.Values) {
                     if(sp.src.ItemType == TransItem.ItemTypes.TransArticle && !((TransArticle)sp.src).Offered && !((TransArticle)sp.src).Discarded) {
-                        if(Math.Abs(((TransArticle)sp.src).TotalDiscountedPriceWithSubitems) >= Math.Abs(remain) && Math.Abs(((TransArticle)sp.dest).TotalDiscountedPriceWithSubitems) >= Math.Abs(remain)) {
+                        if(Math.Abs(((TransArticle)sp.src).GetTotalDiscountedPriceWithSubitems(BL)) >= Math.Abs(remain) && Math.Abs(((TransArticle)sp.dest).GetTotalDiscountedPriceWithSubitems(BL)) >= Math.Abs(remain)) {
                             anyValidPair = sp;
                         }
                     }
                 }
 
                 if(anyValidPair.src != null && anyValidPair.dest != null) {
-                    ((TransArticle)anyValidPair.src).TotalPrice -= remain;
-                    ((TransArticle)anyValidPair.dest).TotalPrice += remain;
+                    ((TransArticle)anyValidPair.src).SetTotalPrice(((TransArticle)anyValidPair.src).GetTotalPrice(BL) - remain);
+                    ((TransArticle)anyValidPair.dest).SetTotalPrice(((TransArticle)anyValidPair.dest).GetTotalPrice(BL) + remain);
 
                     sourceTransaction.CalculateTransTotal();
                     destTransaction.CalculateTransTotal();
@@ -1147,13 +1148,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             BL.PM.BeforeMergeTransaction(ref SourceTransaction, DestinationTransaction, true, ref done);
 
             if(!done) {
-                var sourceTransitemsCopy = (Transaction)SourceTransaction.GetACopy(false);
+                var sourceTransitemsCopy = (Transaction)SourceTransaction.GetACopy(BL, false);
                 var toCopySourceTransList = new List<TransItem>();
                 foreach (TransItem tr in SourceTransaction.GetItems(typeof(TransItem), false)) {
                     toCopySourceTransList.Add(tr);
                 }
 
-                var destTransitemsCopy = (Transaction)DestinationTransaction.GetACopy(false);
+                var destTransitemsCopy = (Transaction)DestinationTransaction.GetACopy(BL, false);
                 var toCopyDestTransList = new List<TransItem>();
                 foreach(TransItem tr in DestinationTransaction.GetItems(typeof(TransItem), false)) {
                     toCopyDestTransList.Add(tr);
@@ -1163,7 +1164,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     // When the source has no sale items left, it has fully merged into the
                     // destination, so its print history and signatures go with it.
                     if(!SourceTransaction.HasSaleItemsDefined) {
-                        DestinationTransaction.PreprintCount = DestinationTransaction.PreprintCount + SourceTransaction.PreprintCount;
+                        DestinationTransaction.SetPreprintCount(BL, DestinationTransaction.PreprintCount + SourceTransaction.PreprintCount);
 
                         if(SourceTransaction.PrePrintSignatures != null) {
                             if(DestinationTransaction.PrePrintSignatures == null) {
@@ -1222,35 +1223,35 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         }
 
                         foreach(TransItem item in toCopySourceTransList) {
-                            sourceTransitemsCopy.AddItem(item);
+                            sourceTransitemsCopy.AddItem(BL, item);
                         }
                         foreach(TransItem item in toCopyDestTransList) {
-                            destTransitemsCopy.AddItem(item);
+                            destTransitemsCopy.AddItem(BL, item);
                         }
 
                         // Analysed articles on all four bills are reset so that the production
                         // centres print them again with their new table.
                         foreach(TransItem art in SourceTransaction.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                             if(((TransArticle)art).PrintedStatus == TransArticle.PrintedStatuses.Analyzed) {
-                                ((TransArticle)art).PrintedStatus = TransArticle.PrintedStatuses.NeverAnalyzed;
+                                ((TransArticle)art).SetPrintedStatus(BL, TransArticle.PrintedStatuses.NeverAnalyzed);
                             }
                         }
 
                         foreach(TransItem art in DestinationTransaction.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                             if(((TransArticle)art).PrintedStatus == TransArticle.PrintedStatuses.Analyzed) {
-                                ((TransArticle)art).PrintedStatus = TransArticle.PrintedStatuses.NeverAnalyzed;
+                                ((TransArticle)art).SetPrintedStatus(BL, TransArticle.PrintedStatuses.NeverAnalyzed);
                             }
                         }
 
                         foreach(TransItem art in sourceTransitemsCopy.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                             if(((TransArticle)art).PrintedStatus == TransArticle.PrintedStatuses.Analyzed) {
-                                ((TransArticle)art).PrintedStatus = TransArticle.PrintedStatuses.NeverAnalyzed;
+                                ((TransArticle)art).SetPrintedStatus(BL, TransArticle.PrintedStatuses.NeverAnalyzed);
                             }
                         }
 
                         foreach(TransItem art in destTransitemsCopy.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                             if(((TransArticle)art).PrintedStatus == TransArticle.PrintedStatuses.Analyzed) {
-                                ((TransArticle)art).PrintedStatus = TransArticle.PrintedStatuses.NeverAnalyzed;
+                                ((TransArticle)art).SetPrintedStatus(BL, TransArticle.PrintedStatuses.NeverAnalyzed);
                             }
                         }
 
@@ -1301,7 +1302,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 SourceTransaction = transactionTemp;
             }
 
-            DestinationTransaction.PreprintCount = DestinationTransaction.PreprintCount + SourceTransaction.PreprintCount;
+            DestinationTransaction.SetPreprintCount(BL, DestinationTransaction.PreprintCount + SourceTransaction.PreprintCount);
 
             if(SourceTransaction.PrePrintSignatures != null) {
                 if(DestinationTransaction.PrePrintSignatures == null) {
@@ -1321,7 +1322,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             DestinationTransaction.MaxCheckAgeResult = SourceTransaction.MaxCheckAgeResult;
 
 			foreach(TransCourseCaller courseCaller in SourceTransaction.GetItems<TransCourseCaller>()) {
-                DestinationTransaction.AddItemNoCheck(courseCaller.GetACopy(false, true));
+                DestinationTransaction.AddItemNoCheck(BL, courseCaller.GetACopy(BL, false, true));
             }
 
             Trace.Trc("The operator chose the table with GUID {0}.", DestinationTransaction.Table.Data.GUID);
@@ -1343,10 +1344,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// operator aborts. Only a completed split replaces the current transaction.
         /// </summary>
         public bool SplitCurrentTransaction() {
-            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(true, false, true);
+            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL, true, false, true);
             SourceTransaction.BL = BL;
 
-            DestinationTransaction = new Transaction(BL);
+            DestinationTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
             DestinationTransaction.Pricelevel = SourceTransaction.Pricelevel;
             DestinationTransaction.DinamicCourseEnabled = SourceTransaction.DinamicCourseEnabled;
             DestinationTransaction.CurrentCourse = SourceTransaction.CurrentCourse;
@@ -1358,7 +1359,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 			}
 
             if(SourceTransaction.Table != null) {
-                DestinationTransaction.AddItem(SourceTransaction.Table.GetACopy(true, true, true));
+                DestinationTransaction.AddItem(BL, SourceTransaction.Table.GetACopy(BL, true, true, true));
                 // A null GUID makes the destination table a new bill, not the same suspended
                 // table. It starts with no guests.
                 DestinationTransaction.Table.Data.GUID = null;
@@ -1366,7 +1367,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             }
 
             foreach(TransCourseCaller courseCaller in SourceTransaction.GetItems<TransCourseCaller>()) {
-                DestinationTransaction.AddItemNoCheck(courseCaller.GetACopy(false, true));
+                DestinationTransaction.AddItemNoCheck(BL, courseCaller.GetACopy(BL, false, true));
             }
 
             SourceTransaction.ResetPromotions();
@@ -1405,16 +1406,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             bool result = false;
             mealsNumber = 0;
             if(transaction != null) {
-                DestinationTransaction = new Transaction(BL);
+                DestinationTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
                 DestinationTransaction.Pricelevel = transaction.Pricelevel;
                 DestinationTransaction.DinamicCourseEnabled = transaction.DinamicCourseEnabled;
                 DestinationTransaction.CurrentCourse = transaction.CurrentCourse;
                 DestinationTransaction.TransDate = transaction.TransDate;
                 DestinationTransaction.BookkeepingDate = transaction.BookkeepingDate;
-                SourceTransaction = (Transaction)transaction.GetACopy(true, true, true);
+                SourceTransaction = (Transaction)transaction.GetACopy(BL, true, true, true);
                 foreach(var type in new TransItem.ItemTypes[] { TransItem.ItemTypes.TransPayment, TransItem.ItemTypes.TransCourseCaller }) {
                     foreach(TransItem item in SourceTransaction.GetItems(type, true)) {
-                        SourceTransaction.DeleteItem(item);
+                        SourceTransaction.DeleteItem(BL, item);
                     }
                 }
                 SourceTransaction.CalculateTransTotal();
@@ -1437,10 +1438,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// is kept for rollback.
         /// </summary>
         public bool DivideCurrentTransaction(int numBills) {
-            DivideIntoOriginalTransaction = (Transaction)BL.CurrentTransaction.GetACopy(true, false, true);
+            DivideIntoOriginalTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL, true, false, true);
             DivideIntoOriginalTransaction.DestinationSplitNum = numBills;
 
-            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(true, false, true);
+            SourceTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL, true, false, true);
             SourceTransaction.BL = BL;
             if(SourceTransaction.TransNum == 0) {
                 SourceTransaction.SetDocumentNumbers(BL.DB.Counters);
@@ -1478,7 +1479,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         continue;
                     }
 
-                    sourceItemList.Add(item.GetACopy(true, true, true, lstTransactions, false));
+                    sourceItemList.Add(item.GetACopy(BL, true, true, true, lstTransactions, false));
                     originalItemList.Add(item);
                 }
             }
@@ -1493,29 +1494,29 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             }
 
             // Creo le transazioni
-            decimal originalTransactionTotal = GetAbsoluteTotal(BL.CurrentTransaction);
+            decimal originalTransactionTotal = GetAbsoluteTotal(BL, BL.CurrentTransaction);
             bool aborted = false;
             for(int billIndex = 0; billIndex < numBills - 1; billIndex++) {
                 // New
-                DivideIntoTransactions[billIndex] = (Transaction)BL.CurrentTransaction.GetACopy(false, false);
+                DivideIntoTransactions[billIndex] = (Transaction)BL.CurrentTransaction.GetACopy(BL, false, false);
                 DivideIntoTransactions[billIndex].BL = BL;
                 DivideIntoTransactions[billIndex].TransNum = SourceTransaction.TransNum;
                 DivideIntoTransactions[billIndex].SplitNum = billIndex + 2;
                 DivideIntoTransactions[billIndex].ResetPromotions();
 
                 if(BL.CurrentTransaction.Table != null) {
-                    TransTable srcTransTable = (TransTable)BL.CurrentTransaction.Table.GetACopy(true, true);
+                    TransTable srcTransTable = (TransTable)BL.CurrentTransaction.Table.GetACopy(BL, true, true);
 
                     QUAVORIX.Serialization.Serializator ser = new QUAVORIX.Serialization.Serializator();
                     byte[] serialized = ser.Serialize(BL.CurrentTransaction.Table.Data);
                     srcTransTable.Data = (DbSuspendedTable)ser.Deserialize(serialized);
 
-                    DivideIntoTransactions[billIndex].AddItem(srcTransTable);
+                    DivideIntoTransactions[billIndex].AddItem(BL, srcTransTable);
                 }
 
                 if(BL.CurrentTransaction.GetItems(typeof(TransTransCausal)).Count == 1) {
                     ArrayList list = BL.CurrentTransaction.GetItems<TransTransCausal>();
-                    DivideIntoTransactions[billIndex].AddItem((TransTransCausal)list[0]);
+                    DivideIntoTransactions[billIndex].AddItem(BL, (TransTransCausal)list[0]);
                 }
 
                 if(BL.CurrentTransaction.GuestsNum > 0 && guests > 0) {
@@ -1532,12 +1533,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                 foreach(TransManualPromotion transPromo in SourceTransaction.GetItems<TransManualPromotion>()) {
                     if(transPromo.IsSplitDuplicable) {
-                        DivideIntoTransactions[billIndex].AddItemNoCheck(transPromo.GetACopy(false, true));
+                        DivideIntoTransactions[billIndex].AddItemNoCheck(BL, transPromo.GetACopy(BL, false, true));
                     }
                 }
 
                 foreach(TransCourseCaller courseCaller in BL.CurrentTransaction.GetItems(typeof(TransCourseCaller))) {
-                    DivideIntoTransactions[billIndex].AddItemNoCheck(courseCaller);
+                    DivideIntoTransactions[billIndex].AddItemNoCheck(BL, courseCaller);
                 }
 
                 if(aborted) {
@@ -1550,7 +1551,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 else {
                     // The new parts and the source are marked as analysed, so dividing does not
                     // send items to the kitchen again.
-                    SetAllPrintedStatus(DivideIntoTransactions[billIndex], TransArticle.PrintedStatuses.Analyzed);
+                    SetAllPrintedStatus(BL, DivideIntoTransactions[billIndex], TransArticle.PrintedStatuses.Analyzed);
                 }
             }
 
@@ -1560,7 +1561,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
             SourceTransaction.GuestsNum = guests;
 
-            SetAllPrintedStatus(SourceTransaction, TransArticle.PrintedStatuses.Analyzed);
+            SetAllPrintedStatus(BL, SourceTransaction, TransArticle.PrintedStatuses.Analyzed);
             BL.CurrentTransaction = BL.JoinTransactionItems(SourceTransaction, true, false);
             divideIntoCanRollback = true;
             return true;
@@ -1589,8 +1590,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             continue;
                         }
 
-                        TransArticle transArticleDest = (TransArticle)transArticleOrig.GetACopy(true, true, true, lstTransactions, false);
-                        destinationTransaction.AddItem(transArticleDest);
+                        TransArticle transArticleDest = (TransArticle)transArticleOrig.GetACopy(BL, true, true, true, lstTransactions, false);
+                        destinationTransaction.AddItem(BL, transArticleDest);
                         created.Add(new SplitTrio { src = transArticleSrc, orig = transArticleOrig, dest = transArticleDest });
                     }
                     else if(item.ItemType == TransItem.ItemTypes.TransMenu) {
@@ -1599,15 +1600,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         if(transMenuSrc == null) {
                             continue;
                         }
-                        TransMenu transMenuDest = (TransMenu)transMenuOrig.GetACopy(true, true, true, lstTransactions, false);
-                        destinationTransaction.AddItem(transMenuDest);
+                        TransMenu transMenuDest = (TransMenu)transMenuOrig.GetACopy(BL, true, true, true, lstTransactions, false);
+                        destinationTransaction.AddItem(BL, transMenuDest);
                         created.Add(new SplitTrio { orig = transMenuOrig, src = transMenuSrc, dest = transMenuDest });
                     }
                     else if(item.ItemType == TransItem.ItemTypes.TransDiscount) {
                         TransDiscount transDiscountOrig = originalItemList[i] as TransDiscount;
                         TransDiscount transDiscountSrc = sourceItemList[i] as TransDiscount;
-                        TransDiscount transDiscountDest = (TransDiscount)transDiscountOrig.GetACopy(true, true, true, lstTransactions, false);
-                        destinationTransaction.AddItem(transDiscountDest);
+                        TransDiscount transDiscountDest = (TransDiscount)transDiscountOrig.GetACopy(BL, true, true, true, lstTransactions, false);
+                        destinationTransaction.AddItem(BL, transDiscountDest);
                         created.Add(new SplitTrio { orig = transDiscountOrig, src = transDiscountSrc, dest = transDiscountDest });
                     }
                     else if(item.ItemType == TransItem.ItemTypes.TransServiceSupplement) {
@@ -1616,14 +1617,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         if(transServiceSrc == null || transServiceOrig == null) {
                             continue;
                         }
-                        TransServiceSupplement transServiceDest = (TransServiceSupplement)transServiceOrig.GetACopy(true, true, true, lstTransactions, false);
-                        destinationTransaction.AddItem(transServiceDest);
+                        TransServiceSupplement transServiceDest = (TransServiceSupplement)transServiceOrig.GetACopy(BL, true, true, true, lstTransactions, false);
+                        destinationTransaction.AddItem(BL, transServiceDest);
                         created.Add(new SplitTrio { orig = transServiceOrig, src = transServiceSrc, dest = transServiceDest });
                     }
                 }
                 catch (Exception e) {
-                    BL.MsgError(Trl.T("Error while splitting item {0}. Operation aborted", item.Description));
-                    Trace.LogException(e, string.Format("Error while splitting item {0}", item.Description));
+                    BL.MsgError(Trl.T("Error while splitting item {0}. Operation aborted", item.GetDescription(BL)));
+                    Trace.LogException(e, string.Format("Error while splitting item {0}", item.GetDescription(BL)));
                     return false;
                 }
             }
@@ -1647,40 +1648,40 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransArticle transArticleDest = (TransArticle)tr.dest;
 
                         decimal artPartialQuantity = 0;
-                        if(!transArticleOrig.IsCountedArticle) {
-                            artPartialQuantity = transArticleOrig.NotCountedQty / (decimal)divideNumber;
+                        if(!transArticleOrig.GetIsCountedArticle(BL)) {
+                            artPartialQuantity = transArticleOrig.GetNotCountedQty(BL) / (decimal)divideNumber;
                             artPartialQuantity = Util.Round(artPartialQuantity, 0.001m);
                         }
                         else {
-                            artPartialQuantity = transArticleOrig.Quantity / (decimal)divideNumber;
+                            artPartialQuantity = transArticleOrig.GetQuantity(BL) / (decimal)divideNumber;
                             artPartialQuantity = Util.Round(artPartialQuantity, 0.01m);
                         }
 
                         if(artPartialQuantity == 0) {
-                            destinationTransaction.DeleteItem(transArticleDest);
+                            destinationTransaction.DeleteItem(BL, transArticleDest);
                             continue;
                         }
 
-                        decimal artAbsoluteAmount = transArticleOrig.TotalPrice;
+                        decimal artAbsoluteAmount = transArticleOrig.GetTotalPrice(BL);
                         if(originalTransactionTotal == 0) {
-                            destinationTransaction.DeleteItem(transArticleDest);
+                            destinationTransaction.DeleteItem(BL, transArticleDest);
                             continue;
                         }
                         decimal artPartialAmount = artAbsoluteAmount * partialAmount / originalTransactionTotal;
                         artPartialAmount = BL.Round(artPartialAmount);
 
                         SetArticleQuantityWithChildren(BL, transArticleDest, artPartialQuantity, true);
-                        transArticleDest.TotalPrice = artPartialAmount;
+                        transArticleDest.SetTotalPrice(artPartialAmount);
 
                         partialAmount -= Math.Abs(artPartialAmount);
                         originalTransactionTotal -= Math.Abs(artAbsoluteAmount);
 
                         decimal newSourceArticleQty;
-                        if(!transArticleSrc.IsCountedArticle) {
-                            newSourceArticleQty = transArticleSrc.NotCountedQty - artPartialQuantity;
+                        if(!transArticleSrc.GetIsCountedArticle(BL)) {
+                            newSourceArticleQty = transArticleSrc.GetNotCountedQty(BL) - artPartialQuantity;
                         }
                         else {
-                            newSourceArticleQty = transArticleSrc.Quantity - artPartialQuantity;
+                            newSourceArticleQty = transArticleSrc.GetQuantity(BL) - artPartialQuantity;
                         }
                         decimal srcChildrenTotalPriceAfterMove;
                         SetArticleQuantityWithChildren(BL, transArticleSrc, newSourceArticleQty, false, transArticleDest, out srcChildrenTotalPriceAfterMove);
@@ -1691,44 +1692,44 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransMenu partialMenu = (TransMenu)tr.dest;
 
                         decimal menuPartialQuantity = 0;
-                        menuPartialQuantity = fullMenu.Quantity / (decimal)divideNumber;
+                        menuPartialQuantity = fullMenu.GetQuantity(BL) / (decimal)divideNumber;
                         menuPartialQuantity = Util.Round(menuPartialQuantity, 0.01m);
 
                         if(menuPartialQuantity == 0) {
-                            destinationTransaction.DeleteItem(partialMenu);
+                            destinationTransaction.DeleteItem(BL, partialMenu);
                             continue;
                         }
 
-                        decimal menuAbsoluteAmount = fullMenu.TotalPrice;
+                        decimal menuAbsoluteAmount = fullMenu.GetTotalPrice(BL);
                         decimal menuPartialAmount = menuAbsoluteAmount * partialAmount / originalTransactionTotal;
                         menuPartialAmount = BL.Round(menuPartialAmount);
                         
-                        if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlesSum && partialMenu.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
-                            partialMenu.Data.PriceType = DbMenu.Prices.ArticlesSum;
-                            partialMenu.MenuPrice = menuAbsoluteAmount / fullMenu.Quantity;
-                            partialMenu.SetArticlesPrice();
+                        if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && partialMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
+                            partialMenu.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                            partialMenu.SetMenuPrice(menuAbsoluteAmount / fullMenu.GetQuantity(BL));
+                            partialMenu.SetArticlesPrice(BL);
                         }
-                        partialMenu.ForceQuantity(menuPartialQuantity);
-                        partialMenu.TotalPrice = menuPartialAmount;
+                        partialMenu.ForceQuantity(BL, menuPartialQuantity);
+                        partialMenu.SetTotalPrice(menuPartialAmount);
 
                         partialAmount -= Math.Abs(menuPartialAmount);
                         originalTransactionTotal -= Math.Abs(menuAbsoluteAmount);
 
-                        if(fullMenuSrc.Data.PriceType != DbMenu.Prices.ArticlesSum && fullMenuSrc.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
-                            fullMenuSrc.Data.PriceType = DbMenu.Prices.ArticlesSum;
-                            fullMenuSrc.MenuPrice = menuAbsoluteAmount / fullMenu.Quantity;
-                            fullMenuSrc.SetArticlesPrice();
+                        if(fullMenuSrc.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && fullMenuSrc.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
+                            fullMenuSrc.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                            fullMenuSrc.SetMenuPrice(menuAbsoluteAmount / fullMenu.GetQuantity(BL));
+                            fullMenuSrc.SetArticlesPrice(BL);
                         }
 
-                        decimal newSourceMenuQty = fullMenuSrc.Quantity - menuPartialQuantity;
-                        if(fullMenu.Data.PriceType != DbMenu.Prices.UnitaryPrice) {
-                            fullMenuSrc.TotalPrice -= partialMenu.TotalPrice;
+                        decimal newSourceMenuQty = fullMenuSrc.GetQuantity(BL) - menuPartialQuantity;
+                        if(fullMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndArticlePrice) {
+                            fullMenuSrc.SetTotalPrice(fullMenuSrc.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL));
                         }
                         else {
-                            fullMenuSrc.TotalPrice = fullMenuSrc.GetTotalPrice(false) - partialMenu.GetTotalPrice(false);
+                            fullMenuSrc.SetTotalPrice(fullMenuSrc.GetTotalPrice(BL, false) - partialMenu.GetTotalPrice(BL, false));
                         }
 
-                        fullMenuSrc.ForceQuantity(Util.Round(newSourceMenuQty, 0.01m));
+                        fullMenuSrc.ForceQuantity(BL, Util.Round(newSourceMenuQty, 0.01m));
                     }
                     else if(tr.orig.ItemType == TransItem.ItemTypes.TransDiscount) {
                         TransDiscount fullDiscount = (TransDiscount)tr.orig;
@@ -1739,7 +1740,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             decimal discountAbsoluteAmount = fullDiscount.TotalDiscount;
 
                             if(originalTransactionTotal == 0) {
-                                destinationTransaction.DeleteItem(partialDiscount);
+                                destinationTransaction.DeleteItem(BL, partialDiscount);
                                 continue;
                             }
                             decimal discountPartialAmount = discountAbsoluteAmount * partialAmount / originalTransactionTotal;
@@ -1767,13 +1768,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransServiceSupplement partialService = (TransServiceSupplement)tr.dest;
 
                         if(fullServiceSrc == null || fullService == null) {
-                            destinationTransaction.DeleteItem(partialService);
+                            destinationTransaction.DeleteItem(BL, partialService);
                             continue;
                         }
 
                         decimal serviceAmount = fullService.ServiceAmount;
                         if(originalTransactionTotal == 0) {
-                            destinationTransaction.DeleteItem(partialService);
+                            destinationTransaction.DeleteItem(BL, partialService);
                             continue;
                         }
                         decimal serviceSplitAmount = serviceAmount * partialAmount / originalTransactionTotal;
@@ -1788,8 +1789,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     }
                 }
                 catch (Exception e) {
-                    BL.MsgError(Trl.T("Error while splitting item {0}. Operation aborted", tr.orig.Description));
-                    Trace.LogException(e, string.Format("Error while splitting item {0}", tr.orig.Description));
+                    BL.MsgError(Trl.T("Error while splitting item {0}. Operation aborted", tr.orig.GetDescription(BL)));
+                    Trace.LogException(e, string.Format("Error while splitting item {0}", tr.orig.GetDescription(BL)));
                     return false;
                 }
             }
@@ -1807,11 +1808,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// Sum of absolute prices over the whole item tree. Only value and percentage discounts and
         /// forced service amounts are counted, so negatives do not cancel out.
         /// </summary>
-        static decimal GetAbsoluteTotal(TransItem item) {
+        static decimal GetAbsoluteTotal(BLogic BL, TransItem item) {
             decimal total = 0;
 
             if(item.ItemType == TransItem.ItemTypes.TransArticle) {
-                total += Math.Abs(((TransArticle)item).TotalPrice);
+                total += Math.Abs(((TransArticle)item).GetTotalPrice(BL));
             }
             else if(item.ItemType == TransItem.ItemTypes.TransDiscount) {
                 TransDiscount discount = item as TransDiscount;
@@ -1825,22 +1826,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             }
 
             for(int i = 0; i < item.SubItemsCount; i++) {
-                total += GetAbsoluteTotal(item[i]);
+                total += GetAbsoluteTotal(BL, item[i]);
             }
 
             return total;
         }
 
-        static void SetAllPrintedStatus(TransItem item, TransArticle.PrintedStatuses newStatus) {
+        static void SetAllPrintedStatus(BLogic BL, TransItem item, TransArticle.PrintedStatuses newStatus) {
             if(item.ItemType == TransItem.ItemTypes.TransArticle) {
-                ((TransArticle)item).PrintedStatus = newStatus;
+                ((TransArticle)item).SetPrintedStatus(BL, newStatus);
             }
             if(item.ItemType == TransItem.ItemTypes.TransCourseCaller) {
                 ((TransCourseCaller)item).ProductionCenterAnalized = newStatus == TransArticle.PrintedStatuses.Analyzed;
             }
 
             for(int i = 0; i < item.SubItemsCount; i++) {
-                SetAllPrintedStatus(item[i], newStatus);
+                SetAllPrintedStatus(BL, item[i], newStatus);
             }
         }
 

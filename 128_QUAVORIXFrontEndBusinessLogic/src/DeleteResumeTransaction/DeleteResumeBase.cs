@@ -1087,9 +1087,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
           // Payments whose sign differs from the total are carried into the next currency line, so
           // change given appears in its currency.
           if (payment.IsCurrency) // see issue 71756
-            openDrawerMessage += Trl.T("Payment type {0}-{1}, \namount {2:C} = {3} {4} \n", payment.GetDescription(_bl), payment.CurrencyData.Description, (payment.Amount + amountForSecondaryDrawer).Round(_bl.DB.SystemParameters.RoundFactor), ((payment.Amount + amountForSecondaryDrawer) * payment.CurrencyData.Change).Round(_bl.DB.SystemParameters.RoundFactor).ToString(payment.CurrencyData.StringFormat), payment.CurrencyData.Code);
+            openDrawerMessage += Trl.T("Payment type {0}-{1}, \namount {2:C} = {3} {4} \n", payment.GetDescription(_bl), payment.CurrencyData.Description, Util.Round(payment.Amount + amountForSecondaryDrawer, _bl.DB.SystemParameters.RoundFactor), Util.Round((payment.Amount + amountForSecondaryDrawer) * payment.CurrencyData.Change, _bl.DB.SystemParameters.RoundFactor).ToString(payment.CurrencyData.StringFormat), payment.CurrencyData.Code);
           else if (Math.Sign(transaction.Total) == Math.Sign(payment.Amount))
-            openDrawerMessage += Trl.T("Payment type {0}, amount {1:C}\n", payment.GetDescription(_bl), payment.Amount.Round(_bl.DB.SystemParameters.RoundFactor));
+            openDrawerMessage += Trl.T("Payment type {0}, amount {1:C}\n", payment.GetDescription(_bl), Util.Round(payment.Amount, _bl.DB.SystemParameters.RoundFactor));
           else
             amountForSecondaryDrawer += payment.Amount;
 

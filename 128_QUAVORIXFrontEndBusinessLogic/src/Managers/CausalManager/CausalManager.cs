@@ -71,7 +71,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 		/// The check and the apply step share the same arguments, so any refusal from the check is
 		/// passed back unchanged.
 		/// </summary>
-		public IResult<bool> SetArticleCausal(BLogic bl, Transaction transaction, TransItem item, int causalId, DbArticleCausal.Types causalType, bool applyOnLastArticle)
+		public IResult<bool> SetArticleCausal(BLogic bl, Transaction transaction, TransItem item, int causalId, DbArticleCausal.Types causalType, bool applyOnLastArticle = false)
 		{
 			var canSetArticleCausal = CanSetArticleCausal(bl, item, causalId, causalType, applyOnLastArticle);
 			if (!canSetArticleCausal.IsSuccessful)

@@ -33,7 +33,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
         /// <param name="causalType"></param>
         /// <param name="applyOnLastArticle"></param>
         /// <returns></returns>
-        IResult<bool> SetArticleCausal(BLogic bl, Transaction transaction, TransItem item, int causalId, DbArticleCausal.Types causalType, bool applyOnLastArticle);
+        IResult<bool> SetArticleCausal(BLogic bl, Transaction transaction, TransItem item, int causalId, DbArticleCausal.Types causalType, bool applyOnLastArticle = false);
 
         /// <summary>
         /// Determines if a set of causals can be unset from an article of the transaction.

@@ -198,7 +198,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager
         /// <summary>
         /// A null newOwner keeps the new article under the same owner as the old one.
         /// </summary>
-        public static void SwapArticle(BLogic bl, TransArticle article, int newArticleID, TransItem newOwner)
+        public static void SwapArticle(BLogic bl, TransArticle article, int newArticleID, TransItem newOwner = null)
         {
             try
             {
