@@ -148,7 +148,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
 
           if (transaction.Table != null)
           {
-            _bl.DBM.Suspensions.ClearSuspendTable(transaction.Table.Data, false, systemCode: "DeleteOrResumeTransaction");
+            _bl.DBM.Suspensions.ClearSuspendTable(transaction.Table.Data, false, methodCaller: "DeleteOrResumeTransaction");
             transaction.Table.Data.GUID = null;
             transaction.Table.Data.ConfirmClosing = false;
           }
@@ -918,7 +918,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
         /* 
          * Send transaction to fiscal unit
          */
-        delAgain = !_bl.MC.SendTransactionToFiscalUnit(_bl, transaction, Core.DataClasses.FiscalUnitTransactionData.TransactionTypes.DeleteTransaction);
+        delAgain = !_bl.MC.SendTransactionToFiscalUnit(_bl, transaction, QUAVORIX.FrontEnd.Devices.SharedInterfaces.FiscalUnitTransactionData.TransactionTypes.DeleteTransaction);
       } while (delAgain);
 
 

@@ -62,7 +62,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 
 			// A manager that a plugin keeps for this customer is reused instead of building a new
 			// one.
-			CustomerSubsidies mgr = bl.PM.GetCustomSubsidies(customer.ID);
+			ISubsidyManagement mgr = bl.PM.GetCustomSubsidies(customer.ID);
 			if (mgr == null)
 			{
 				mgr = new CustomerSubsidies(bl, dbAccess, customer);
@@ -416,7 +416,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 			return this._subsidies
 				.Select(mySubsidy => GetSubsidyConvertedAndActualizedToDate(mySubsidy.ID, activationDate))
 				.Where(subsidy => subsidy != null && subsidy.IsValid)
-				.Distinct(subsidy => subsidy.ID.ToString())
+				.GroupBy(subsidy => subsidy.ID.ToString()).Select(group => group.First())
 				.Select(subsidy => (DbSubsidy)subsidy.Clone());
 		}
 
@@ -807,7 +807,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 						decimal subsidyAmount;
 						// If input is cancelled, the configured amount stays and rc is still
 						// returned as true.
-						if (_bl.AmountInput(Trl.T("Enter subsidy amount"), out subsidyAmount, BestSubsidy.Amount))
+						if (_bl.AmountInput(Trl.T("Enter subsidy amount"), out subsidyAmount, BestSubsidy.Amount, false))
 						{
 							BestSubsidy.Amount = subsidyAmount;
 							MyOwnerTransaction.SetCustomField("manual-subsidy-amount", subsidyAmount);

@@ -361,7 +361,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 							: Trl.T("Cannot perform operations on an article belonging to a discarded menu"),
 						MessageTypes.Warning, true);
 				}
-				if (article.Entered != TransItem.EnterMode.Manual && article.Entered != TransItem.EnterMode.DrinkDispenser)
+				if (article.Entered != TransItem.EnterMode.Manually && article.Entered != TransItem.EnterMode.DrinkDispenser)
 				{
 					return new ErrorResult<bool>((causal.CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Only articles manually entered can be offered") : Trl.T("Only articles manually entered can be discarded"), MessageTypes.Error, true);
 				}
@@ -447,7 +447,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 					if (causal == null || article.ArticleCausal.Causal.ID == causal.ID)
 					{
 						bl.LogOperationToJournal(article, article.Offered, true);
-						bl.UserDisplay.ArticleCausal(article.ArticleCausal.Causal, true);
+						bl.UserDisplay.ArticleCausal(article.ArticleCausal.Causal, true, false);
 
 						if (causalData == null)
 						{
@@ -484,8 +484,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 						}
 						else
 						{
-							bl.LogOperationToJournal(article, article.Offered);
-							bl.UserDisplay.ArticleCausal(article.ArticleCausal.Causal, false);
+							bl.LogOperationToJournal(article, article.Offered, false);
+							bl.UserDisplay.ArticleCausal(article.ArticleCausal.Causal, false, false);
 						}
 					}
 				}
@@ -506,8 +506,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 					}
 					else
 					{
-						bl.LogOperationToJournal(article, article.Offered);
-						bl.UserDisplay.ArticleCausal(article.ArticleCausal.Causal, false);
+						bl.LogOperationToJournal(article, article.Offered, false);
+						bl.UserDisplay.ArticleCausal(article.ArticleCausal.Causal, false, false);
 					}
 				}
 
@@ -548,7 +548,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 						if (causal == null || menu.ArticleCausal.Causal.ID == causal.ID)
 						{
 							bl.LogOperationToJournal(menu, menu.Offered, true);
-							bl.UserDisplay.ArticleCausal(menu.ArticleCausal.Causal, true);
+							bl.UserDisplay.ArticleCausal(menu.ArticleCausal.Causal, true, false);
 
 							if (causalData == null)
 							{
@@ -573,8 +573,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 							menu.SetArticleCausal(bl, causalData);
 							menu.SupervisorID = bl.PermissionGranterID(requiredPermission);
 
-							bl.LogOperationToJournal(menu, menu.Offered);					
-							bl.UserDisplay.ArticleCausal(menu.ArticleCausal.Causal, false);
+							bl.LogOperationToJournal(menu, menu.Offered, false);					
+							bl.UserDisplay.ArticleCausal(menu.ArticleCausal.Causal, false, false);
 						}
 					}
 					else
@@ -590,7 +590,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 						menu.SupervisorID = bl.PermissionGranterID(requiredPermission);
 
 						bl.LogOperationToJournal(menu, menu.Offered, false);
-						bl.UserDisplay.ArticleCausal(menu.ArticleCausal.Causal, false);
+						bl.UserDisplay.ArticleCausal(menu.ArticleCausal.Causal, false, false);
 					}
 				}
 

@@ -180,7 +180,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
         /// A timeout of zero closes every connection in that state. Returns how many connections
         /// are left open.
         /// </summary>
-        public int CloseConnections(int activeTimeout, int inactiveTimeout)
+        public int CloseConnections(int activeTimeout, int inactiveTimeout = 0)
         {
             lock (instanceLocker)
             {

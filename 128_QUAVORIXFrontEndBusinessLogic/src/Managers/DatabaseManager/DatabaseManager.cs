@@ -151,7 +151,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             {
                 if (TillCode == null || ShopCode == null)
                     return null;
-                return string.Format("{0}{1}BackupT{2}S{1}{3}", BackupPath.NormalizePath(),
+                return string.Format("{0}{1}BackupT{2}S{1}{3}", StringExtension.NormalizePath(BackupPath),
                     Path.DirectorySeparatorChar, TillCode, ShopCode);
             }
         }
@@ -355,12 +355,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
 
         public DateTime LocalDBTimestamp
         {
-            get { return OriginalSqliteFileName.GetFileTimestamp(); }
+            get { return StringExtension.GetFileTimestamp(OriginalSqliteFileName); }
         }
 
         public string ConfigurationPath
         {
-            get { return configurationPath.NormalizePath(); }
+            get { return StringExtension.NormalizePath(configurationPath); }
             set { configurationPath = value; }
         }
 
@@ -1685,7 +1685,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             }
         }
 
-        public bool ReplaceLocalDb(BLogic bl, Transaction transaction, bool createRetryThread)
+        public bool ReplaceLocalDb(BLogic bl, Transaction transaction, bool createRetryThread = true)
         {
             while (RefreshConfigurationInProgress)
             {

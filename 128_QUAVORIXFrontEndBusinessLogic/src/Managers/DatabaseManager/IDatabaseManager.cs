@@ -683,7 +683,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
         /// <param name="transaction"></param>
         /// <param name="createRetryThread"></param>
         /// <returns></returns>
-        bool ReplaceLocalDb(BLogic bl, Transaction transaction, bool createRetryThread);
+        bool ReplaceLocalDb(BLogic bl, Transaction transaction, bool createRetryThread = true);
 
         /// <summary>
         /// Gets the LocalDb data

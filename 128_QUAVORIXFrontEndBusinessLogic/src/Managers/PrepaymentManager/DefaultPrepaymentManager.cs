@@ -996,7 +996,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 // check if a not-exceeding credit card has been scanned: in such case, move it to prepay mode
                 if (tc.CardType == DbCustomer.Types.Credit)
                 {
-                    this.BL.ProcessPrepaymentToCredit();
+                    this.BL.ProcessPrepaymentToCredit(false, true);
                 }
 
                 var amount = tc.Data.PrepayBalanceCash;
@@ -1025,7 +1025,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 // cancelling the input aborts the whole reset.
                 do
                 {
-                    if (!this.BL.AmountInput(Trl.T("Enter prepayment\nrefund amount"), out resetRequested, amount))
+                    if (!this.BL.AmountInput(Trl.T("Enter prepayment\nrefund amount"), out resetRequested, amount, false))
                     {
                         return;
                     }
@@ -1041,7 +1041,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                         return;
                     }
 
-                    this.BL.ProcessPrepaymentToCredit();
+                    this.BL.ProcessPrepaymentToCredit(false, true);
                     paymentId = tc.Data.CreditPaymentID;
                 }
 
@@ -1215,7 +1215,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 }
 
                 // Add the original customer
-                if (this.BL.AddCustomer(info, dbCustomerOrig.CardNum, false, true) != ActionResult.Success)
+                if (this.BL.AddCustomer(info, dbCustomerOrig.CardNum, false, true) != BLogic.AddCustomerResult.Ok)
                 {
                     return;
                 }
@@ -1294,7 +1294,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             continue;
                         }
 
-                        if (this.BL.AddCustomer(info, dbCustomerDest.CardNum, false, true) != ActionResult.Success)
+                        if (this.BL.AddCustomer(info, dbCustomerDest.CardNum, false, true) != BLogic.AddCustomerResult.Ok)
                         {
                             destinationCustomer = null;
                             continue;

@@ -169,7 +169,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
                 // Calcolo già fatto in passato su tentativi di caricamento carta andati a buon fine
                 decimal alreadyPaidAmount = 0;
-                System.Collections.Generic.List<TransPayment> trPayments = myTransaction.GetPayments(BL);
+                System.Collections.Generic.List<TransPayment> trPayments = myTransaction.GetPayments(BL).ToList();
                 // Prepayment payments already in this transaction reduce the proposal, so repeated
                 // load attempts do not charge the same shortfall twice.
                 foreach (TransPayment t in trPayments)
@@ -596,7 +596,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                     return;
                 }
 
-                if (BL.AddCustomer(info, customer.CardNum, false, true) != TransArticle.EnterModeReturnValue.Ok)
+                if (BL.AddCustomer(info, customer.CardNum, false, true) != BLogic.AddCustomerResult.Ok)
                 {
                     return;
                 }
@@ -685,9 +685,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             continue;
                         }
 
-                        TransArticle.EnterModeReturnValue customerCardErrorCode = BL.AddCustomer(info, customer.CardNum, false, true);
+                        BLogic.AddCustomerResult customerCardErrorCode = BL.AddCustomer(info, customer.CardNum, false, true);
 
-                        if (customerCardErrorCode != TransArticle.EnterModeReturnValue.Ok)
+                        if (customerCardErrorCode != BLogic.AddCustomerResult.Ok)
                         {
                             destinationCustomer = null;
                             continue;

@@ -6,6 +6,7 @@ using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Results;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
+using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
@@ -198,7 +199,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceManager
                 }
             }
 
-            IResult<decimal> amountResult = _amountManager.ReadAmount(inputAmountParameters);
+            InputResult<decimal> amountResult = _amountManager.ReadAmount(inputAmountParameters);
 
             if (!amountResult.IsSuccessful || amountResult.Aborted)
             {
@@ -276,7 +277,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceManager
                                     decimal cashAmount;
                                     do
                                     {
-                                        if (!bl.AmountInput(Trl.T("Enter cash given\namount"), out cashAmount, price))
+                                        if (!bl.AmountInput(Trl.T("Enter cash given\namount"), out cashAmount, price, false))
                                         {
                                             price = 0;
                                             break;

@@ -834,7 +834,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
             {
                 var menuData = new MenuData(transMenu);
                 var retrieveObjectsQuery = BuildQuery(menuData, true);
-                return ToInt32(_bl.DB.ExecuteScalar(retrieveObjectsQuery)) > 0;
+                return _bl.DB.ExecuteScalar(retrieveObjectsQuery).ToInt32() > 0;
             }
 
             return false;
@@ -846,7 +846,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
             {
                 var articleData = new ArticleData(transArticle);
                 var retrieveObjectsQuery = BuildQuery(articleData, true);
-                return ToInt32(_bl.DB.ExecuteScalar(retrieveObjectsQuery)) > 0;
+                return _bl.DB.ExecuteScalar(retrieveObjectsQuery).ToInt32() > 0;
             }
 
             return false;

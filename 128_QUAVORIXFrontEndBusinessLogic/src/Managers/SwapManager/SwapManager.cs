@@ -137,14 +137,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager
             #region Check transaction validity 
             var valid = true;
 
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu))
+            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, true))
             {
                 valid &= IsMenuSwappable(menu);
                 if (!valid)
                     break;
             }
 
-            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle))
+            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
             {
                 valid &= IsArticleSwappable(bl, article);
                 if (!valid)
@@ -228,7 +228,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager
 
                 // Direct children of the old article are moved onto the replacement after the old
                 // article is detached.
-                foreach (var itm in article.GetItems(typeof(TransItem), false))
+                foreach (TransItem itm in article.GetItems(typeof(TransItem), false))
                 {
                     result.AddItemNoCheck(bl, itm);
                 }
@@ -317,7 +317,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager
             public bool ValidateMenu(TransMenu menu)
             {
                 // Compares only the menu item count, not which articles the menus contain.
-                return menu.GetItems(TransItem.ItemTypes.TransMenuItem).Count == _swapMenu.GetItems(TransItem.ItemTypes.TransMenuItem).Count;
+                return menu.GetItems(TransItem.ItemTypes.TransMenuItem, true).Count == _swapMenu.GetItems(TransItem.ItemTypes.TransMenuItem, true).Count;
             }
         }
 
@@ -329,7 +329,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SwapManager
                 // Every item is inspected even after one fails; any item with a nonzero PopupID
                 // makes the menu invalid.
                 var valid = true;
-                var items = menu.GetItems(TransItem.ItemTypes.TransMenuItem);
+                var items = menu.GetItems(TransItem.ItemTypes.TransMenuItem, true);
                 foreach (TransMenuItem item in items)
                 {
                     valid &= item.Data.PopupID == 0;

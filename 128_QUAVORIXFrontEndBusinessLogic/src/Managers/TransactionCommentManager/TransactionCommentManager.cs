@@ -26,7 +26,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.TransactionCommentManager
                 return boolResult;
             }
 
-            if (inputStringResult.ResultValue.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(inputStringResult.ResultValue))
             {
                 boolResult.AddResult(new MissingInput<bool>()
                 {

@@ -10,7 +10,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DisableElementsManager.DataCl
         {
             DisableButtonsSelection,
             EnableButtonsSelection,
-            EnableAllKeys
+            EnableAllKeys,
+            // 0 also leaves the mode: the key's parameter 0 (the Admin offers 1 and 2).
+            DoNothing = 0
         }
 
         public enum ElementType
