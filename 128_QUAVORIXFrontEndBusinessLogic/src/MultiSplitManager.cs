@@ -1286,7 +1286,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 try
                 {
-                    _bl.JoinSubItemsOfGiven(t, false);
+                    _bl.JoinSubItemsOfGiven(t, false, false);
                 }
                 catch (Exception e)
                 {
@@ -2272,7 +2272,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     discount.Owner = t;
                 }
-                discount.CalculateDiscount(_bl);
+                discount.CalculateDiscount(_bl, true);
             }
 
             decimal basisSum = t.Total;
