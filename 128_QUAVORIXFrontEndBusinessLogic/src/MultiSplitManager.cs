@@ -1863,7 +1863,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         }
                         else
                         {
-                            sourceMenu.SetTotalPrice(sourceMenu.GetTotalPrice(_bl, false) - destinationMenu.GetTotalPrice(_bl, false));
+                            sourceMenu.SetTotalPrice(sourceMenu.GetTotalPrice(_bl) - destinationMenu.GetTotalPrice(_bl));
                         }
 
                         //ForceQuantity Set on the source menu (rounded quantity)

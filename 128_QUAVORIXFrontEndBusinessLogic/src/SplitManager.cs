@@ -290,7 +290,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         var menu = (TransMenu)itemsList[i];
                         // Menus are moved only by a whole quantity. Any real fraction (a non-zero
                         // denominator) is refused, as is a quantity the menu rejects.
-                        if(denominator != 0 || !menu.CanBePartiallySplitted(fraction)) {
+                        if(denominator != 0 || !menu.CanBePartiallySplitted(BL, fraction)) {
 	                        moveAllowed = false;
                         }
                         if(!moveAllowed) {
@@ -365,8 +365,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             sourceTransaction.DeleteItem(BL, sourceMenu);
                         }
                         else {
-                            destMenu.SetQuantity(BL, fraction);
-                            sourceMenu.SetQuantity(BL, sourceMenu.GetQuantity(BL) - fraction);
+                            destMenu.ForceIntegerQuantity(BL, fraction);
+                            sourceMenu.ForceIntegerQuantity(BL, sourceMenu.GetQuantity(BL) - fraction);
                         }
                     }
                 }
@@ -597,7 +597,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 }
                 else if(itemsList.Count == 1 && itemsList[0] is TransArticle) {
                     TransArticle art = itemsList[0] as TransArticle;
-                    if(art.IsIntegerQuantity) {
+                    if(art.GetIsIntegerQuantity(BL)) {
                         defaultValue = Convert.ToInt32(art.GetSafeQuantity(BL)).ToString();
                     }
                 }
@@ -890,7 +890,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                             decimal artSrcAbsoluteAmountWithChildren = 0;
                             if(!(sourceArticle.Offered || sourceArticle.Discarded)) {
-                                artSrcAbsoluteAmountWithChildren = sourceArticle.TotalPriceWithSubitems;
+                                artSrcAbsoluteAmountWithChildren = sourceArticle.GetTotalPriceWithSubitems(BL);
                             }
                             else {
                                 artPartialAmount = 0;
@@ -938,16 +938,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             // Menus priced any other way are switched to the articles-sum pricing
                             // on both halves. This lets each half carry a proportional price for
                             // its quantity, set from the full menu's price per unit.
-                            if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && partialMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
-                                partialMenu.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                            if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlesSum && partialMenu.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
+                                partialMenu.Data.PriceType = DbMenu.Prices.ArticlesSum;
                                 partialMenu.SetMenuPrice(menuAbsoluteAmount / fullMenu.GetQuantity(BL));
                                 partialMenu.SetArticlesPrice(BL);
                             }
                             partialMenu.ForceQuantity(BL, menuPartialQuantity);
                             partialMenu.SetTotalPrice(menuPartialAmount);
                             partialMenu.SetArticlesPrice(BL);
-                            if(fullMenu.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && fullMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
-                                fullMenu.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                            if(fullMenu.Data.PriceType != DbMenu.Prices.ArticlesSum && fullMenu.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
+                                fullMenu.Data.PriceType = DbMenu.Prices.ArticlesSum;
                                 fullMenu.SetMenuPrice(menuAbsoluteAmount/ fullMenu.GetQuantity(BL));
                                 fullMenu.SetArticlesPrice(BL);
                             }
@@ -956,11 +956,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
 							// Uses modifyPartialMenu, a copy taken before the price type was
 							// switched, so the test reflects the menu's original pricing.
-							if(modifyPartialMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndArticlePrice) {
+							if(modifyPartialMenu.Data.PriceType != DbMenu.Prices.UnitaryPrice) {
                                 fullMenu.SetTotalPrice(fullMenu.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL));
                             }
                             else {
-                                fullMenu.SetTotalPrice(fullMenu.GetTotalPrice(BL, false) - partialMenu.GetTotalPrice(BL, false));
+                                fullMenu.SetTotalPrice(fullMenu.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL));
                             }
 
                             fullMenu.ForceQuantity(BL, Util.Round(fullMenuNewQuantity, 0.01m));
@@ -1704,8 +1704,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         decimal menuPartialAmount = menuAbsoluteAmount * partialAmount / originalTransactionTotal;
                         menuPartialAmount = BL.Round(menuPartialAmount);
                         
-                        if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && partialMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
-                            partialMenu.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                        if(partialMenu.Data.PriceType != DbMenu.Prices.ArticlesSum && partialMenu.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
+                            partialMenu.Data.PriceType = DbMenu.Prices.ArticlesSum;
                             partialMenu.SetMenuPrice(menuAbsoluteAmount / fullMenu.GetQuantity(BL));
                             partialMenu.SetArticlesPrice(BL);
                         }
@@ -1715,18 +1715,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         partialAmount -= Math.Abs(menuPartialAmount);
                         originalTransactionTotal -= Math.Abs(menuAbsoluteAmount);
 
-                        if(fullMenuSrc.Data.PriceType != DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation && fullMenuSrc.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndAutomaticCalculation) {
-                            fullMenuSrc.Data.PriceType = DbMenu.Prices.ArticlePriceWithManualMenuPriceAndAutomaticCalculation;
+                        if(fullMenuSrc.Data.PriceType != DbMenu.Prices.ArticlesSum && fullMenuSrc.Data.PriceType != DbMenu.Prices.NoExtrasSum) {
+                            fullMenuSrc.Data.PriceType = DbMenu.Prices.ArticlesSum;
                             fullMenuSrc.SetMenuPrice(menuAbsoluteAmount / fullMenu.GetQuantity(BL));
                             fullMenuSrc.SetArticlesPrice(BL);
                         }
 
                         decimal newSourceMenuQty = fullMenuSrc.GetQuantity(BL) - menuPartialQuantity;
-                        if(fullMenu.Data.PriceType != DbMenu.Prices.UnitMenuPriceAndArticlePrice) {
+                        if(fullMenu.Data.PriceType != DbMenu.Prices.UnitaryPrice) {
                             fullMenuSrc.SetTotalPrice(fullMenuSrc.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL));
                         }
                         else {
-                            fullMenuSrc.SetTotalPrice(fullMenuSrc.GetTotalPrice(BL, false) - partialMenu.GetTotalPrice(BL, false));
+                            fullMenuSrc.SetTotalPrice(fullMenuSrc.GetTotalPrice(BL) - partialMenu.GetTotalPrice(BL));
                         }
 
                         fullMenuSrc.ForceQuantity(BL, Util.Round(newSourceMenuQty, 0.01m));

@@ -169,7 +169,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
                 // Calcolo già fatto in passato su tentativi di caricamento carta andati a buon fine
                 decimal alreadyPaidAmount = 0;
-                System.Collections.Generic.List<TransPayment> trPayments = myTransaction.GetPayments(BL).ToList();
+                System.Collections.Generic.List<TransPayment> trPayments = new System.Collections.Generic.List<TransPayment>(myTransaction.GetPayments(BL));
                 // Prepayment payments already in this transaction reduce the proposal, so repeated
                 // load attempts do not charge the same shortfall twice.
                 foreach (TransPayment t in trPayments)
