@@ -2375,7 +2375,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Assigning the card already on the selected transaction removes that customer.
             if (transaction?.Customer?.Info != null && transaction.Customer.Info.CardNum == cardInfo.CardNum)
             {
-                transaction.RemoveCustomer(_bl);
+                transaction.RemoveCustomer(_bl, true);
                 return;
             }
 

@@ -88,7 +88,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
         // A customer already on the destination is removed before the source data is copied in.
         if (destTransaction.Customer != null)
         {
-          destTransaction.RemoveCustomer(_bl);
+          destTransaction.RemoveCustomer(_bl, true);
           RefreshTransactionItems(destTransaction);
         }
 
@@ -121,7 +121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
                   _bl.MsgWarning(Trl.T("The customer {0}-{1}\nhas been removed from resumed transaction", transaction.Customer.Data.CardNum, transaction.Customer.Data.Description), Int32.MaxValue);
                 }
 
-                transaction.RemoveCustomer(_bl);
+                transaction.RemoveCustomer(_bl, false);
 
                 //fixed issue 186316: unreleased prepay bonus points
                 if (_bl.PPM.UsePrepayCountrySpecialRules)

@@ -1330,7 +1330,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                         {
                             this.BL.MsgError(Trl.T("The balance limits of the card are incompatible with this operation.\nChange the destination card with another one."));
 
-                            transaction.RemoveCustomer(this.BL);
+                            transaction.RemoveCustomer(this.BL, true);
                             this.BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
                             continue;
                         }
@@ -1346,7 +1346,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                         }
 
                         Trace.Trc("Remove the destination customer to permit the insert of a new card.");
-                        transaction.RemoveCustomer(this.BL);
+                        transaction.RemoveCustomer(this.BL, true);
                         this.BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
                     }
                     else
