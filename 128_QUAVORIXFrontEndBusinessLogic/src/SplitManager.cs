@@ -22,7 +22,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             MoveItemsLeft,
             MoveAmountRight,
             MoveGuestsRight,
-            MoveGuestsLeft
+            MoveGuestsLeft,
+            MULTI_SELECT_ITEMS_TO_MOVE
         }
 
         private struct SplitPair {
@@ -712,7 +713,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     // In Italy, cover articles and the service amount cannot go with a money move.
                     // The limit is the total minus both of them. Example: total 100, cover 6 and
                     // service 10 gives a maximum of 84.
-                    if((int)BL.DB.SystemParameters.Country == (int)DbCountry.Countries.Italy) {
+                    if((int)BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.IT) {
                         decimal cover = 0;
                         if(BL.DB.Shop.CoverArticleID > 0) {
                             // Search for covers
