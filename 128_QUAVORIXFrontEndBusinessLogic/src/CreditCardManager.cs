@@ -124,7 +124,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        public void EFTLogout(bool forced)
+        public void EFTLogout(bool forced = false)
         {
             BL.CoordinEvent(BLogic.BLogicEvents.EftTerminalLogout, forced);
         }

@@ -106,7 +106,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        internal void InitializeDrawerContentWarningAmount(int opId)
+        internal void InitializeDrawerContentWarningAmount(int opId = 0)
         {
             if (warningNotUsed)
                 return;
@@ -187,7 +187,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        internal void InitializeDrawerContentAmount(int operatorId)
+        internal void InitializeDrawerContentAmount(int operatorId = 0)
         {
             // In per-operator mode, operator 0 has no drawer of its own, so nothing is computed
             // for it.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Serialization;

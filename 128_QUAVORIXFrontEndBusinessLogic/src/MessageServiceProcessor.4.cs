@@ -640,7 +640,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             var t = BL.DBM.LocalDBTimestamp;
             if (dbName != "LocalDB")
             {
-                t = (BL.DBM.LocalDbDirectory + dbName + ".sqlite").GetFileTimestamp();
+                t = StringExtension.GetFileTimestamp(BL.DBM.LocalDbDirectory + dbName + ".sqlite");
             }
             sb1.WriteElement("db-timestamp", t);
             string data;
@@ -695,7 +695,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             else
             {
-                databaseInformation = sb1 + xmlSplitter + data + xmlSplitter + odbcCustomerDBConnectionString.EncryptString();
+                databaseInformation = sb1 + xmlSplitter + data + xmlSplitter + Encryption.EncryptString(odbcCustomerDBConnectionString, null);
             }
             return databaseInformation;
         }
@@ -814,7 +814,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 var databaseInformation = "";
                                 if (messageParts.Count > 2)
                                 {
-                                    databaseInformation = messageParts[2].DecryptString(out _);
+                                    databaseInformation = Encryption.DecryptString(messageParts[2], out _);
                                 }
 
                                 if (!BL.P2PM.ReplaceLocalDbP2P(BL, transaction, dbTimestamp, data, startPosition, partNum, numParts, locDBCRC, sourceTillId, databaseInformation))

@@ -207,7 +207,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		}
 
 
-		public virtual void ArticleCausal (DbArticleCausal causal, bool canceled, bool onTransaction)
+		public virtual void ArticleCausal (DbArticleCausal causal, bool canceled, bool onTransaction = false)
 		{
 			string firstRow;
 			if (onTransaction)

@@ -5,6 +5,7 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic
 {

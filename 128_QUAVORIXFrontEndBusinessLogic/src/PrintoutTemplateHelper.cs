@@ -347,7 +347,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return printJob;
         }
 
-        public string ProcessSlipPrint(string xslCustomTemplate, string xmlTransaction, bool isReceipt, bool isExpNote, bool isInvoice)
+        public string ProcessSlipPrint(string xslCustomTemplate, string xmlTransaction, bool isReceipt, bool isExpNote = false, bool isInvoice = false)
         {
             // Only templates that already carry a LinesPerPage attribute are changed, here to 36
             // lines.

@@ -5,6 +5,7 @@ using System.Text;
 using System.Xml;
 using QUAVORIX.Debug;
 using QUAVORIX.DbHelper;
+using QUAVORIX.Utilities;
 using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using TP = QUAVORIX.SharedData;
 using QUAVORIX.Translation;

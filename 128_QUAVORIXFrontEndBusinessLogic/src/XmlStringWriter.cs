@@ -70,22 +70,24 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       return s;
     }
 
-    public void WriteStartElement(string elementName)
+    public XmlStringWriter WriteStartElement(string elementName)
     {
       this.writer.WriteStartElement(elementName);
+      return this;
     }
 
-    public void WriteEndElement()
+    public XmlStringWriter WriteEndElement()
     {
       this.writer.WriteEndElement();
+      return this;
     }
 
-    public void WriteElement(string elementName, object elementValue)
+    public XmlStringWriter WriteElement(string elementName, object elementValue)
     {
       // Nothing is written when the value is null or its ToString() is empty, so there are never
       // empty elements.
       if (elementValue == null || !(elementValue.ToString() != ""))
-        return;
+        return this;
       this.writer.WriteStartElement(elementName);
       string str1 = this.ConvertObject(elementValue);
       for (int index = 0; index < str1.Length; ++index)
@@ -109,6 +111,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       }
       this.writer.WriteString(str1);
       this.writer.WriteEndElement();
+      return this;
     }
 
     public void WriteString(object value)
@@ -126,6 +129,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       this.writer.WriteString(this.ConvertObject(elementValue));
       this.writer.WriteEndElement();
     }
+
+    public XmlStringWriter WriteElement<T>(string elementName, T elementValue) => this.WriteElement(elementName, (object) elementValue);
+
+    public void WriteElement<T>(string elementName, T elementValue, T nullValue) => this.WriteElement(elementName, (object) elementValue, (object) nullValue);
 
     public void WriteAttribute(string attributeName, object attributeValue)
     {
@@ -163,6 +170,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (fieldValue == nullValue)
         return;
       this.WriteFieldData("int", fieldName, XmlConvert.ToString(fieldValue));
+    }
+
+    /// <summary>
+    /// Writes the field unless it holds nullValue.
+    /// </summary>
+    public void WriteField<T>(string fieldName, T fieldValue, T nullValue)
+    {
+      if (EqualityComparer<T>.Default.Equals(fieldValue, nullValue))
+        return;
+      this.WriteField(fieldName, (object) fieldValue);
     }
 
     public void WriteField(string fieldName, int fieldValue)

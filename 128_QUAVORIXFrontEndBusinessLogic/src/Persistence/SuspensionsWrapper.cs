@@ -46,6 +46,23 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
             }
         }
 
+        /// <summary>
+        /// Wraps the given suspensions manager and follows the table changes the persistence
+        /// reports.
+        /// </summary>
+        private SuspensionsWrapper(BLogic bl, IPersistenceManager persistence, SuspensionsManager sm) : base(bl)
+        {
+            _bl = bl;
+            _db = bl.DB;
+            Persistence = persistence;
+            OriginalSuspensionsManager = sm;
+            if (persistence?.Persist is IPersistenceObservable observable)
+            {
+                observable.OnChanges += TableChanges_SomethingHappened;
+                observable.OnMultiChanges += TableChanges_TooMuchHappended;
+            }
+        }
+
         private void TableChanges_TooMuchHappended(object sender, EventArgs e)
         {
             ((IFeedOperations)Persistence.Persist).GetFeedToDocuments(e, out var documents);
@@ -317,12 +334,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
             return SuspendTable(transaction, showMessages);
         }
 
-        public override bool SuspendTableRetry(Transaction transaction, bool showMessages, int numRetries)
+        public override bool SuspendTableRetry(Transaction transaction, bool showMessages, int retryCount = 3)
         {
             bool retVal = false;
-            // The loop stops at the first success. With numRetries of zero or less, SuspendTable
+            // The loop stops at the first success. With retryCount of zero or less, SuspendTable
             // is never called and the result is false.
-            for (int i = 0; (!retVal && (i < numRetries)); i++)
+            for (int i = 0; (!retVal && (i < retryCount)); i++)
                 retVal = SuspendTable(transaction, showMessages);
             return retVal;
         }
@@ -651,7 +668,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
             //will not do anything
         }
 
-        public override bool ClearSuspendedCustomer(Transaction myTransaction, bool interactive)
+        public override bool ClearSuspendedCustomer(Transaction myTransaction, bool inUserMode = false)
         {
             return false;
         }

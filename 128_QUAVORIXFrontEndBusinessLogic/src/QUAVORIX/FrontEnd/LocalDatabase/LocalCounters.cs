@@ -1074,7 +1074,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// <summary>
         /// This will store the signature of the transaction regarding if it is a normal transaction or an movements transaction
         /// </summary>
-        internal void SetLastSignature(string signature, decimal transactionAmount, int signatureTransNum, bool isExtBilledTransaction)
+        internal void SetLastSignature(string signature, decimal transactionAmount, int signatureTransNum, bool isExtBilledTransaction = false)
         {
             lock (_syncCounterDoc)
             {

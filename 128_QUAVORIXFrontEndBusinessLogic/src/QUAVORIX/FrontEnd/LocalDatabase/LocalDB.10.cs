@@ -205,7 +205,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             CheckLanguage(tableLanName, item, Trl.SystemLanguageID, skipCustomerLanguage ? -1 : Trl.CustomerLanguageID);
         }
 
-        private void CheckLanguage(string tableName, LocalDBClassBase item, int systemLanguageID, int customerLanguageID)
+        private void CheckLanguage(string tableName, LocalDBClassBase item, int systemLanguageID, int customerLanguageID = -1)
         {
             if (item == null) return;
             if (item.Translations == null)
@@ -608,7 +608,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// Applies translations, optional extra data and plug-in changes to each article. A null or
         /// empty array does nothing.
         /// </summary>
-        public void CompleteArticleLoading(DbArticle[] articles, bool loadAdditionalData)
+        public void CompleteArticleLoading(DbArticle[] articles, bool loadAdditionalData = true)
         {
             if (articles == null || articles.Length == 0) return;
 

@@ -770,7 +770,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// A file with the given name takes precedence over the database template. A missing
         /// database template yields an empty string, never null.
         /// </summary>
-        public string GetTemplateByIDOrFile(int templateID, string fileName)
+        public string GetTemplateByIDOrFile(int templateID, string fileName = "")
         {
             string template;
             if (System.IO.File.Exists(fileName))

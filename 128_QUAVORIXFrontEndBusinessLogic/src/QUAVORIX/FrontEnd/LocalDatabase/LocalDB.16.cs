@@ -506,13 +506,13 @@ articles.code as article_code FROM macro_keys LEFT JOIN articles ON macro_keys.d
             return SelectObject<DbHall>(GetHallQuery(string.Format("restaurant_halls.code = {0}", HallCode)));
         }
 
-        public DbTable GetTableByCode(string tableCode, int hallID)
+        public DbTable GetTableByCode(string tableCode, int hallID = 0)
         {
             string sql = string.Format("SELECT * FROM restaurant_tables WHERE UPPER(code) = {0}{1}", SqlHelper.Quote(tableCode.ToUpper()), hallID == 0 ? " ORDER BY hall_id" : string.Format(" AND hall_id={0}", hallID));
             return SelectObject<DbTable>(sql);
         }
 
-        public DbTable[] GetTablesByCode(string tableCode, int hallID)
+        public DbTable[] GetTablesByCode(string tableCode, int hallID = 0)
         {
             return SelectObjectArray<DbTable>(string.Format(
                 "SELECT rt.* FROM restaurant_tables rt " +

@@ -477,11 +477,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
               @"SELECT COALESCE(secondary_data_id,0),1 FROM tilltpl_enhanced_keys WHERE till_template_id={0}
                 AND function_num={1} AND data_id={2} UNION 
                 SELECT COALESCE(secondary_data_id,0),3 FROM enhanced_popup_keys WHERE function_num={1} AND data_id={2} ORDER BY 2,1 DESC ",
-              tillTemplateID, (int)KeyType.SpecialTillFunction, (int)SpecialFunction.PresenceControl);
+              tillTemplateID, KeyData.KeyFunction, KeyData.FuncPresenceControl);
 
             object ret = ExecuteScalar(sql);
 
-            if (BL.KFM?.IsKeyDisabled(new KeyData(KeyType.SpecialTillFunction, (int) SpecialFunction.PresenceControl)) == true)
+            if (BL.KFM?.IsKeyDisabled(new KeyData(KeyData.KeyFunction, KeyData.FuncPresenceControl)) == true)
             {
                 ret = null;
             }
@@ -534,7 +534,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 					, till_template_id
 				FROM enhanced_popup_keys 
 				INNER JOIN (SELECT DISTINCT data_id inner_popup_id, till_template_id 
-					FROM tilltpl_enhanced_keys WHERE (till_template_id = {tillTemplateId} {inheritableLayersCondition}) AND function_num = {(int)KeyType.PopupLayer}
+					FROM tilltpl_enhanced_keys WHERE (till_template_id = {tillTemplateId} {inheritableLayersCondition}) AND function_num = {KeyData.KeyPopupLayer}
 				) ON (popup_layer_id = inner_popup_id)
 				WHERE function_num = {keyType} {primaryDataParameter}
 				ORDER BY 3, 4 {orderExpression}, 2, 1 DESC 
@@ -557,7 +557,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 					, till_template_id
 				FROM enhanced_popup_keys 
 				INNER JOIN (SELECT DISTINCT data_id inner_popup_id, till_template_id 
-					FROM tilltpl_enhanced_keys WHERE (till_template_id = {tillTemplateId} {inheritableLayersCondition}) AND function_num = {(int)KeyType.PopupLayer}
+					FROM tilltpl_enhanced_keys WHERE (till_template_id = {tillTemplateId} {inheritableLayersCondition}) AND function_num = {KeyData.KeyPopupLayer}
 				) ON (popup_layer_id = inner_popup_id)
 				WHERE function_num = {keyType} 
 				ORDER BY 3, 4 {orderExpression}, 2, 1 DESC 
@@ -582,7 +582,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
               @"SELECT COALESCE(secondary_data_id,0),1 FROM tilltpl_enhanced_keys WHERE till_template_id={0}
                 AND function_num={1} AND data_id={2} AND secondary_data_id={3} UNION 
                 SELECT COALESCE(secondary_data_id,0),3 FROM enhanced_popup_keys WHERE function_num={1} AND data_id={2} AND secondary_data_id={3} ORDER BY 2,1 DESC ",
-              tillTemplateID, (int)KeyType.SpecialTillFunction, (int)SpecialFunction.FinalDrawerCount, primary ? 1 : 2);
+              tillTemplateID, KeyData.KeyFunction, KeyData.FuncFinalDrawerCountForAnotherShift, primary ? 1 : 2);
 
             if (ExecuteScalar(sql) != null)
                 return true;

@@ -313,7 +313,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             /// With a null transaction, every field keeps its default value, and the text
             /// properties then return empty strings.
             /// </summary>
-            public TransactionListElement(BLogic bl, Transaction transaction, string transFileName)
+            public TransactionListElement(BLogic bl, Transaction transaction, string transFileName = null)
             {
                 if (transaction != null)
                 {
@@ -492,6 +492,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             /// value contains zero as a flag.
             /// </summary>
             All = 0,
+            /// <summary>
+            /// Same as All: refresh every cache.
+            /// </summary>
+            None = 0,
             /// <summary>
             /// The other members are single bits (1, 2, 4, 8, 16) and can be combined, for example
             /// Barcodes | Menus = 9.

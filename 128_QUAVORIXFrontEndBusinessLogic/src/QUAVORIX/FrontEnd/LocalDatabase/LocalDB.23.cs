@@ -22,7 +22,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         #region Records
 
         /// <summary>Inserts the record into the local database; a failure is traced when asked and passed on.</summary>
-        public void InsertRecord(LocalDBClassBase record, bool insertNonStandardFields, bool traceExceptions)
+        public void InsertRecord(LocalDBClassBase record, bool insertNonStandardFields = false, bool traceExceptions = true)
         {
             try
             {

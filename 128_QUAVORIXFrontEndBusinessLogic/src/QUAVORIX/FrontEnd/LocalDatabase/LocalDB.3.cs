@@ -473,10 +473,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// <summary>
         /// Export all transactions to predefined directory, on the local till and on all connected tills.
         /// </summary>
-        /// <param name="offlineTransactions">Offline transactions or not</param>
-        public void ExportAllTransactionsToFile(bool offlineTransactions)
+        /// <param name="exportCompletedTransactions">Offline transactions or not</param>
+        public void ExportAllTransactionsToFile(bool exportCompletedTransactions = false)
         {
-            ExportTransactionsToFile(offlineTransactions);
+            ExportTransactionsToFile(exportCompletedTransactions);
 
             if (BL.MSP != null)
             {
@@ -487,7 +487,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     {
                         BL.WarningInformation(Trl.T("Exporting till {0}", q.TillCode));
 
-                        byte[] gZippedArray = BL.MSP.GetTransactions(q.DestinationIpAddress, offlineTransactions);
+                        byte[] gZippedArray = BL.MSP.GetTransactions(q.DestinationIpAddress, exportCompletedTransactions);
 
                         if (gZippedArray == null)
                         {
@@ -501,7 +501,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         string filename = CopyTransactionPath + Path.DirectorySeparatorChar + "s" + q.ShopCode
                             + "_t" + q.TillCode + "-" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss");
 
-                        filename += offlineTransactions ? "_offl.zip" : ".zip";
+                        filename += exportCompletedTransactions ? "_offl.zip" : ".zip";
 
                         CompressionHelper.GZipArrayToFile(gZippedArray, filename);
                     }

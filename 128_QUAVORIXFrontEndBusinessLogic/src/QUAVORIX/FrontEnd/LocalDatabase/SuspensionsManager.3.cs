@@ -496,7 +496,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 			}
 		}
 
-		public bool CanOperatorWorkOnTable(int tableID, int operatorID, DbSuspendedTable suspendedTransaction, bool showMessages)
+		public bool CanOperatorWorkOnTable(int tableID, int operatorID, DbSuspendedTable suspendedTransaction = null, bool showMessages = true)
 		{
 			var operatorDb = BL.DB.GetOperatorByID(operatorID);
 			return CanOperatorWorkOnTable(tableID, operatorDb, suspendedTransaction, showMessages);

@@ -549,14 +549,14 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// online and the user declines, the transaction is suspended again on the card; when
         /// online and the user confirms, nothing is cleared here.
         /// </summary>
-        public virtual bool ClearSuspendedCustomer(Transaction myTransaction, bool interactive)
+        public virtual bool ClearSuspendedCustomer(Transaction myTransaction, bool inUserMode = false)
         {
             bool retVal = false;
             if (myTransaction != null && myTransaction.SuspendedCardNum != null)
             {
                 if (BL.CheckPermission("CancelSuspended"))
                 {
-                    if (!interactive || BL.MsgQuestion(Trl.T("Do you want to cancel the transaction suspended on customer?")))
+                    if (!inUserMode || BL.MsgQuestion(Trl.T("Do you want to cancel the transaction suspended on customer?")))
                     {
                         if (!CardOnline)
                             ClearSuspendCustomer(myTransaction);
@@ -566,7 +566,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
                     retVal = true;
                 }
-                else if (interactive)
+                else if (inUserMode)
                     BL.MsgWarning(Trl.T("The transaction suspended on customer was not deleted\nbecause you don't have the permission."));
             }
             return retVal;
@@ -699,10 +699,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// Tries up to numRetries times and stops at the first success; if numRetries is 0 or less,
         /// it returns false without trying.
         /// </summary>
-        public virtual bool SuspendTableRetry(Transaction transaction, bool showMessages, int numRetries)
+        public virtual bool SuspendTableRetry(Transaction transaction, bool showMessages, int retryCount = 3)
         {
             var suspendResult = false;
-            for (int i = 0; (!suspendResult) && (i < numRetries); i++)
+            for (int i = 0; (!suspendResult) && (i < retryCount); i++)
             {
                 suspendResult = BL.DBM.Suspensions.SuspendTable(transaction, showMessages);
             }
@@ -724,7 +724,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// anything. forceSet clears the lock and overwrites the last-operation fields; without it,
         /// only fields that are still unset are filled. DB.Till must not be null here.
         /// </summary>
-        public void SaveTransactionLastOperationData(Transaction transaction, bool forceSet)
+        public void SaveTransactionLastOperationData(Transaction transaction, bool forceSet = false)
         {
             if (transaction?.Table?.Data == null)
                 return;
