@@ -170,8 +170,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 			DateTime oldestBkDateToBeRead = DateTime.MaxValue;
 			// Without these columns no period starts are known and no folders are read.
 			if(BL.DB.FieldExists("subsidies", "scaling_period") && BL.DB.FieldExists("subsidies", "check_period") && BL.DB.FieldExists("subsidies", "season_start_day")) {
-				foreach(DataRow dr in BL.DB.ExecuteDataTable($"SELECT DISTINCT scaling_period, season_start_day, season_end_day FROM subsidies WHERE subsidy_type IN ({(int)Cachable<DbSubsidy>.SubsidyType.ReducedPriceSubsidy},{(int)Cachable<DbSubsidy>.SubsidyType.FreeBeverage})" +
-					$" UNION SELECT DISTINCT check_period, season_start_day, season_end_day FROM subsidies WHERE subsidy_type IN ({(int)Cachable<DbSubsidy>.SubsidyType.ReducedPriceSubsidy},{(int)Cachable<DbSubsidy>.SubsidyType.FreeBeverage})").Rows) {
+				foreach(DataRow dr in BL.DB.ExecuteDataTable($"SELECT DISTINCT scaling_period, season_start_day, season_end_day FROM subsidies WHERE subsidy_type IN ({(int)DbSubsidy.Types.ReducedPriceSubsidy},{(int)DbSubsidy.Types.FreeBeverage})" +
+					$" UNION SELECT DISTINCT check_period, season_start_day, season_end_day FROM subsidies WHERE subsidy_type IN ({(int)DbSubsidy.Types.ReducedPriceSubsidy},{(int)DbSubsidy.Types.FreeBeverage})").Rows) {
 					DateTime periodStart = DbSubsidy.ScalingPeriodStart(BL.BookkeepingDate, (DbSubsidy.ScalingPeriod)SafeConvert.ToInt32(dr[0]), SafeConvert.ToInt32(dr[1]), SafeConvert.ToInt32(dr[2]));
 					if(periodStart < oldestBkDateToBeRead) {
 						oldestBkDateToBeRead = periodStart;

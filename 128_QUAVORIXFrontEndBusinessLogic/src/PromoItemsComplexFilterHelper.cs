@@ -89,7 +89,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         where a.is_valid=1 AND abc.id={0} AND ai.function_num={1} 
         UNION
         SELECT a.id article_id FROM articles a join abc_items ai on ai.group_id=a.abc_group_id join abc on abc.id=ai.abc_id 
-        where a.is_valid=1 AND abc.id={0} AND ai.function_num={1} and a.abc_group_id is not null", ABCID, (int)EABCAppEnum.ABCArticle_ECR);
+        where a.is_valid=1 AND abc.id={0} AND ai.function_num={1} and a.abc_group_id is not null", ABCID, KeyData.KeyArticle);
 			var table = _localDB.ExecuteDataTable(strSql);
 			// A null table gives an empty array.
 			if (table != null) {
@@ -111,7 +111,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         where a.is_valid=1 AND abc.id={0} AND ai.function_num={1} 
         UNION
         SELECT a.id menu_id FROM menus a join abc_items ai on ai.group_id=a.abc_group_id join abc on abc.id=ai.abc_id 
-        where a.is_valid=1 AND abc.id={0} AND ai.function_num={1} and a.abc_group_id is not null", ABCID, (int)EABCAppEnum.ABCArticle_ECR);
+        where a.is_valid=1 AND abc.id={0} AND ai.function_num={1} and a.abc_group_id is not null", ABCID, KeyData.KeyArticle);
 			var table = _localDB.ExecuteDataTable(strSql);
 			if (table != null) {
 				ret = new int[table.Rows.Count];

@@ -134,9 +134,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
     public void WriteElement<T>(string elementName, T elementValue, T nullValue) => this.WriteElement(elementName, (object) elementValue, (object) nullValue);
 
-    public void WriteAttribute(string attributeName, object attributeValue)
+    public XmlStringWriter WriteAttribute(string attributeName, object attributeValue)
     {
       this.writer.WriteAttributeString(attributeName, this.ConvertObject(attributeValue));
+      return this;
     }
 
     /// <summary>

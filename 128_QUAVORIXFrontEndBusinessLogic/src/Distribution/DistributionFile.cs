@@ -3,6 +3,7 @@ using System.IO;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.Server;
+using FileDistributionManager = QUAVORIX.FrontEnd.Server.FileDistributionManager;
 
 namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution
 {

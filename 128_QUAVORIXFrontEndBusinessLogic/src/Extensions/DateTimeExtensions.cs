@@ -97,7 +97,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Extensions
 			toBookkeeping = referenceDate.AddYears(numYears);
 		}
 
-		public static void AssertSearchBookkeepingOrSolarUsage(DateTime bookkeepingDate, DateTime solarDate)
+		public static void AssertSearchBookkeepingOrSolarUsage(this DateTime bookkeepingDate, DateTime solarDate)
 		{
 		}
 	}

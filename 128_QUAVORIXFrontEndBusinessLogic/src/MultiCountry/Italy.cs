@@ -118,7 +118,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
 
         public override int CheckZMenuLicense(IFrontEndDbAccess server, string dbAlias)
         {
-            ZMenuLicenseData zMenuLicenseData;
+            LicenseManager.ZMenuLicenseData zMenuLicenseData;
             return (int)server.CheckZMenuLicense(dbAlias, true, out zMenuLicenseData);
         }
 

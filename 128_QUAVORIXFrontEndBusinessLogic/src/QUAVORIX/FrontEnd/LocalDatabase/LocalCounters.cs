@@ -1072,6 +1072,28 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         }
 
         /// <summary>
+        /// Last signature number of the transaction's document kind, chosen as SetLastSignature
+        /// stores it: movements payments, credit notes (negative total) or normal documents.
+        /// docType is the document code signed with it: NC for credit notes, FAC otherwise.
+        /// </summary>
+        internal int GetSignatureTransNum(Transaction transaction, out string docType)
+        {
+            lock (_syncCounterDoc)
+            {
+                bool hasMovements = false;
+                foreach (TransPayment p in transaction.GetItems(typeof(TransPayment), true))
+                {
+                    if (p.Data.Type == DbPayment.PaymentType.Movements)
+                        hasMovements = true;
+                }
+                XmlNode node = hasMovements ? lastExtSignatureTransNum : transaction.Total < 0 ? lastSignatureCreditNoteNum : lastSignatureTransNum;
+                docType = !hasMovements && transaction.Total < 0 ? "NC" : "FAC";
+                int num;
+                return int.TryParse(node.InnerText, out num) ? num : 0;
+            }
+        }
+
+        /// <summary>
         /// This will store the signature of the transaction regarding if it is a normal transaction or an movements transaction
         /// </summary>
         internal void SetLastSignature(string signature, decimal transactionAmount, int signatureTransNum, bool isExtBilledTransaction = false)

@@ -496,7 +496,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             VATModificationsLogic.Instance.Apply(modification, SystemParameters.Country, this.LocalDBAccess, ref vat);
                     }
 
-                    foreach (IScheduledVATModification modification in this.VatModifications)
+                    foreach (VATModificationBase.IScheduledVATModification modification in this.VatModifications)
                     {
                         bool ok = !modification.RegionId.HasValue;
                         if (!ok)

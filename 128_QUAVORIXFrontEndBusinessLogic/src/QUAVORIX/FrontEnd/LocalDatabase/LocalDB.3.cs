@@ -451,7 +451,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 {
                     this.Till.ID.ToString(),
                     logicAppVersion,
-                    tillConfiguration.GetString(),
+                    System.Text.Encoding.UTF8.GetString(tillConfiguration.CloseAndGetArray()),
                 };
                 Serializator.SerializeFile(this.tillConfigurationFile, tillInfos);
                 diFilesToZip.Add(this.tillConfigurationFile, Path.GetFileName(this.tillConfigurationFile));

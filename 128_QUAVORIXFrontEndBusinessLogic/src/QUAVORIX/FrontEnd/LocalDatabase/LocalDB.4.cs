@@ -425,12 +425,12 @@ ORDER BY
 						if (TableExists("abc_items") && TableExists("abc_item_overrides"))
 						{
 							var eks = new List<DbAbcEnhancedKey>();
-							eks.AddRange(GetAbcEnhancedKeys(DbTouchKey.KeyFunctions.RUN_MENU, "menus"));
-							eks.AddRange(GetAbcEnhancedKeys(DbTouchKey.KeyFunctions.SELECT_ARTICLE, "articles"));
-							eks.AddRange(GetAbcEnhancedKeys(DbTouchKey.KeyFunctions.SELECT_COMMENT, "comments"));
-							eks.AddRange(GetAbcEnhancedKeys(DbTouchKey.KeyFunctions.DISC_SPECIFIED_PRICELEVEL, "discounts"));
-							eks.AddRange(GetAbcEnhancedKeys(DbTouchKey.KeyFunctions.PAID_WITH_VOUCHER, "vouchers"));
-							eks.AddRange(GetAbcEnhancedKeys(DbTouchKey.KeyFunctions.CHOOSE_CUSTOMER, "customers"));
+							eks.AddRange(GetAbcEnhancedKeys(KeyData.KeyMenu, "menus"));
+							eks.AddRange(GetAbcEnhancedKeys(KeyData.KeyArticle, "articles"));
+							eks.AddRange(GetAbcEnhancedKeys(KeyData.KeyArticleComment, "comments"));
+							eks.AddRange(GetAbcEnhancedKeys(KeyData.KeyDiscount, "discounts"));
+							eks.AddRange(GetAbcEnhancedKeys(KeyData.KeyVoucher, "vouchers"));
+							eks.AddRange(GetAbcEnhancedKeys(KeyData.KeyCustomer, "customers"));
 
 							// Each ABC row receives only the enhanced keys carrying its own id.
 							foreach (DbAbc abc in this.Abc)

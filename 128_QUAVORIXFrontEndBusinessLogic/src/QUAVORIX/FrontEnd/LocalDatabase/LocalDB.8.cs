@@ -106,8 +106,8 @@ LEFT OUTER JOIN abc ON abc.id = ai.abc_id
 WHERE " +
 $"menu_type IN ({(int)DbMenu.MenuType.MenuModifiers1}, {(int)DbMenu.MenuType.MenuModifiers2}) " +
 $"AND auto_menu_generation = {1} " +
-@"AND EXISTS(SELECT * FROM menu_prices WHERE menu_id = menus.id) {0}"
-.FormatWith(filterClauses.Count == 0 ? "" : " AND (" + string.Join(" OR ", filterClauses.ToArray()) + ")");
+string.Format(@"AND EXISTS(SELECT * FROM menu_prices WHERE menu_id = menus.id) {0}"
+, filterClauses.Count == 0 ? "" : " AND (" + string.Join(" OR ", filterClauses.ToArray()) + ")");
 
                 // The flag is true as soon as one qualifying menu exists.
                 myPromotion.SecondLevelPromotion = Convert.ToInt32(ExecuteScalar(sql)) > 0;

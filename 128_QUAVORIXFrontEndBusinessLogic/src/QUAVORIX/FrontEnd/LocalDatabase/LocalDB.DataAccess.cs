@@ -39,6 +39,17 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         }
 
         /// <summary>
+        /// Same, with the command text set (null leaves it empty).
+        /// </summary>
+        public GenericDbCommand CreateCommand(string commandText)
+        {
+            GenericDbCommand cmd = CreateCommand();
+            if (commandText != null)
+                cmd.CommandText = commandText;
+            return cmd;
+        }
+
+        /// <summary>
         /// Gives the command's connection back to the pool and disposes the command.
         /// </summary>
         public void CloseCommand(GenericDbCommand command)

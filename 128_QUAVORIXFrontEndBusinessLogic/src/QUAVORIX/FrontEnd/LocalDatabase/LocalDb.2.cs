@@ -230,7 +230,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 		{
 			get
 			{
-				return copyTransactionPath.NormalizePath();
+				return StringExtension.NormalizePath(copyTransactionPath);
 			}
 			set
 			{

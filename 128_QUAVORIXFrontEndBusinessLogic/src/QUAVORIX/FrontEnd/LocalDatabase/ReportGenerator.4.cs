@@ -191,12 +191,12 @@ w.code, w.description, lw.description, c.code, c.description, v.code, v.descript
             DataTable vats = dataset.Tables["StatGroupsVats"];
             // Rows are sorted by group code so each group is opened once. If a group code appeared
             // in two separate runs, it would produce two group elements.
-            vats = vats.AlphanumSortDataTable("group_code");
+            vats = QUAVORIX.Utilities.DataHelper.AlphanumSortDataTable(vats, "group_code");
 
-            DataTable articles = dataset.Tables["StatArticles"].AlphanumSortDataTable("group_code");
+            DataTable articles = QUAVORIX.Utilities.DataHelper.AlphanumSortDataTable(dataset.Tables["StatArticles"], "group_code");
 
             DataTable menus = dataset.Tables["StatMenus"];
-            menus = menus.AlphanumSortDataTable("group_code");
+            menus = QUAVORIX.Utilities.DataHelper.AlphanumSortDataTable(menus, "group_code");
 
             writer.WriteStartElement("articles");
 
@@ -411,7 +411,7 @@ w.code, w.description, lw.description, c.code, c.description, v.code, v.descript
                 strXMLTableName = "discarded-articles";
             }
 
-            DataTable articles = dataset.Tables[strTableName].AlphanumSortDataTable("group_code");
+            DataTable articles = QUAVORIX.Utilities.DataHelper.AlphanumSortDataTable(dataset.Tables[strTableName], "group_code");
 
             writer.WriteStartElement(strXMLTableName);
 
@@ -505,7 +505,7 @@ w.code, w.description, lw.description, c.code, c.description, v.code, v.descript
         {
             Trace.Trc("ReportGenerator.AddDeletedArticles");
 
-            DataTable articles = dataset.Tables["StatDeletedArticles"].AlphanumSortDataTable("group_code");
+            DataTable articles = QUAVORIX.Utilities.DataHelper.AlphanumSortDataTable(dataset.Tables["StatDeletedArticles"], "group_code");
 
             writer.WriteStartElement("deleted-articles");
 
@@ -637,7 +637,7 @@ w.code, w.description, lw.description, c.code, c.description, v.code, v.descript
         {
             Trace.Trc("ReportGenerator.AddDeletedMenus");
 
-            DataTable menus = dataset.Tables["StatDeletedMenus"].AlphanumSortDataTable("group_code");
+            DataTable menus = QUAVORIX.Utilities.DataHelper.AlphanumSortDataTable(dataset.Tables["StatDeletedMenus"], "group_code");
 
             writer.WriteStartElement("deleted-menus");
 
