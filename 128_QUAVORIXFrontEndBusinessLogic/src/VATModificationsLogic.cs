@@ -79,7 +79,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // target is unchanged.
                         if (!rslt && dataAccess != null)
                         {
-                            var newVAT = dataAccess.SelectRecord<DbVat>(myVATModification.NewVATId.Value);
+                            var newVAT = DataMgr.SelectRecord<DbVat>(dataAccess, myVATModification.NewVATId.Value);
                             rslt = newVAT != null;
                             if (rslt)
                             {

@@ -103,7 +103,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                 return false;
 
             // In Italy a preprint is blocked while any menu still has unspecified articles.
-            if (_bl.DB.SystemParameters.Country == Country.Italy && !preprintTrs.GetMenuFullySpecified(_bl))
+            if (_bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.IT && !preprintTrs.GetMenuFullySpecified(_bl))
             {
                 _bl.MsgWarning(Trl.T("There are menu articles not specified, preprint is not allowed !"));
                 return false;

@@ -376,7 +376,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 			if (article.GetIsPriceValid(bl)) {
 				// A manual weight entry shows a plain number; other entries show the currency
 				// format.
-				if (article.WeightInput != EnterType.Manual) {
+				if (article.WeightInput != TransArticle.WeightInputMode.Manual) {
 					strTotal1 = article.GetTotalPrice(bl).ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
 				} else {
 					strTotal1 = article.GetTotalPrice(bl).ToString("N", Trl.LocalFormat);

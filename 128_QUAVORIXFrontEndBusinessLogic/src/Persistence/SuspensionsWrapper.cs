@@ -395,8 +395,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
             return "";
         }
 
-        public override bool RetrieveTable(ref Transaction current, int tableId, int billNum, bool askGuests,
-            bool interactive, bool failOnNoSuspendedTransaction, int operatorId)
+        public override bool RetrieveTable(ref Transaction current, int tableId, int billNum, bool askGuests = false,
+            bool interactive = false, bool failOnNoSuspendedTransaction = false, int operatorId = 0)
         {
             // A table with a pending background authorization cannot be resumed unless MSM is set.
             if (_bl.CCM.IsBackgroundAuthorizationPending(tableId, billNum) && _bl.MSM == null)

@@ -24,7 +24,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DigitalSignature.Signatures
         /// </summary>
         public TotalSignature(BLogic bl, Transaction transaction)
         {
-            Trace.Assert(!string.IsNullOrEmpty(transaction?.TotalSignature) && bl.DB.SystemParameters.Country == Core.DataClasses.Countries.France, "No need to calculate this signature!");
+            Trace.Assert(!string.IsNullOrEmpty(transaction?.TotalSignature) && bl.DB.SystemParameters.Country == Core.DataClasses.DbSystemParameters.CountryCodes.FR, "No need to calculate this signature!");
 
             PreviousSignature = transaction.PreviousTotalSignature;
             SignedToken = transaction.TotalSignedString;

@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             // A shop setting of 1 turns reminders on. A setting of 0 defers to the system
             // parameter. Any other value leaves them off.
             if (Shop.EnableImagesReminders == 1 ||
-                Shop.EnableImagesReminders == 0 && FrontEnd.SharedClasses.SystemParameters.EnableImagesReminders)
+                Shop.EnableImagesReminders == 0 && SystemParameters.EnableImagesReminders)
             {
                 string sql;
                 sql = string.Format(@"SELECT cai.id ID, cai.bitmap_file BITMAP_FILE, ca.id FROM custom_attr_images cai

@@ -830,7 +830,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             // higher secondary ID comes first. Only the first row is taken.
             string sql = string.Format(@"SELECT COALESCE(secondary_data_id,0) i_id, 1 FROM tilltpl_enhanced_keys WHERE till_template_id={0} AND function_num={1} AND data_id={2} UNION "+
                                         " SELECT COALESCE(secondary_data_id,0) i_id, 3 FROM enhanced_popup_keys WHERE function_num={1} AND data_id={2} ORDER BY 2,1 DESC ",
-                                    tillTemplateID, (int)FunctionNumEnum.Closure, functionNum);
+                                    tillTemplateID, KeyData.KeyFunction, functionNum);
 
             object res = ExecuteScalar(sql);
 

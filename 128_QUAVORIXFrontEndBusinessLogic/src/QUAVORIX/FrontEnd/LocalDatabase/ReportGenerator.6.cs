@@ -619,7 +619,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
       bool training)
     {
       // Only systems configured for Sweden get these counters.
-      if (this.BL.DB.SystemParameters.Country != Core.DataClasses.SystemParameters.CountryType.Sweden)
+      if (this.BL.DB.SystemParameters.Country != Core.DataClasses.DbSystemParameters.CountryCodes.SE)
         return;
       // The drawer-opening and incomplete-transaction counts come from the central database, so
       // they are left untouched while offline.

@@ -72,7 +72,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 documentWriter.WriteElement("added_cash_input", param.DrawerCount.AddedCashInput);
                 // This element is only emitted for French shops, so templates must tolerate it
                 // being absent.
-                if (BL.DB.SystemParameters.Country == Country.France)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 {
                     documentWriter.WriteElement("operation-type", "DRAWER");
                 }

@@ -392,7 +392,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             return BL.DBM.Suspensions.RetrieveTable(ref current, tableID, billNum, interactive, interactive, failOnNoSuspendedTransaction, operatorID);
         }
 
-        public virtual bool RetrieveTable(ref BusinessLogic.Transaction current, int tableID, int billNum, bool askGuests, bool interactive, bool failOnNoSuspendedTransaction, int operatorID)
+        public virtual bool RetrieveTable(ref BusinessLogic.Transaction current, int tableID, int billNum, bool askGuests = false, bool interactive = false, bool failOnNoSuspendedTransaction = false, int operatorId = 0)
         {
             // A pending background card authorization blocks retrieval only when BL.MSM is null.
             if (BL.CCM.IsBackgroundAuthorizationPending(tableID, billNum) && BL.MSM == null)
@@ -404,14 +404,14 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             var currentOperatorID = 0;
             // An explicit operatorID takes precedence over the current operator. Zero means none
             // was given.
-            if (operatorID != 0)
-                currentOperatorID = operatorID;
+            if (operatorId != 0)
+                currentOperatorID = operatorId;
             else if (BL.CurrentOperator != null)
                 currentOperatorID = BL.CurrentOperator.ID;
             DbSuspendedTable table_info;
             BusinessLogic.Transaction suspendedTransaction;
             DbSuspendedTable newTable;
-            if (!FindLocalTable(tableID, billNum, operatorID, currentOperatorID, interactive, failOnNoSuspendedTransaction, ref transactionData, out table_info, out suspendedTransaction, out newTable)) return false;
+            if (!FindLocalTable(tableID, billNum, operatorId, currentOperatorID, interactive, failOnNoSuspendedTransaction, ref transactionData, out table_info, out suspendedTransaction, out newTable)) return false;
 
             // newTable is set only when no suspended data was found. A fresh table with a
             // reservation is then created and suspended straight away, so other tills see the
