@@ -477,7 +477,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             AnalizeTransactionUpdateDrawerContent(transaction, deleteTransaction ? TransactionResumeData.DeleteTypes.ModifyTransaction as TransactionResumeData.DeleteTypes? : null);
         }
 
-        public void AnalizeTransactionUpdateDrawerContent(Transaction transaction, TransactionResumeData.DeleteTypes? deleteType)
+        public void AnalizeTransactionUpdateDrawerContent(Transaction transaction, TransactionResumeData.DeleteTypes? deleteType = null)
         {
             if (transaction == null)
                 return;

@@ -49,7 +49,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             return fileDeleted;
         }
 
-        public static bool DeleteWithRetry(Managers.MsgBoxManager.IMsgBoxManager mbm, string fileName, string callingProcedure)
+        public static bool DeleteWithRetry(Managers.MsgBoxManager.IMsgBoxManager mbm, string fileName, [System.Runtime.CompilerServices.CallerMemberName] string callingProcedure = "")
         {
             return DeleteWithRetry(mbm, false, "", fileName, callingProcedure);
         }

@@ -279,7 +279,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <param name="isExpNote"></param>
         /// <param name="forceNotNF525Fiscal"></param>
         /// <returns></returns>
-        public string ProcessPrint(string xslCustomTemplate, string xmlTransaction, bool isReceipt, bool isExpNote, bool forceNotNF525Fiscal = false)
+        public string ProcessPrint(string xslCustomTemplate, string xmlTransaction, bool isReceipt = false, bool isExpNote = false, bool forceNotNF525Fiscal = false)
         {
             // The document type is always passed as Bill, so docType never turns off the fiscal
             // part in this overload.

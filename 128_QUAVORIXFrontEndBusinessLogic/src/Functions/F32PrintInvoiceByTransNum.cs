@@ -36,7 +36,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
             ITransactionFilter filter = _bl.MC.BuildTransactionFilter(_bl);
             Func<TransactionListElement, bool> filterMethod = filter.FilterDelegateAsStorno;
 
-            return PrintInvoice(asStornoTrans: false, filter, filterMethod, _functionParameter, out _, out _);
+            return PrintInvoice(false, filter, filterMethod, _functionParameter, out _, out _);
         }
 
         protected override bool _logFunction { get { return true; } }

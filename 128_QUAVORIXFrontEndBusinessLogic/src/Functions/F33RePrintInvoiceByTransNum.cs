@@ -37,7 +37,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
             ITransactionFilter filter = _bl.MC.BuildTransactionFilter(_bl);
             Func<TransactionListElement, bool> filterMethod = filter.FilterDelegateInvoiced;
 
-			bool result = PrintInvoice(asStornoTrans: true, filter, filterMethod, _functionParameter, out var transNum, out _);
+			bool result = PrintInvoice(true, filter, filterMethod, _functionParameter, out var transNum, out _);
 			if(result)
 			{
 				_bl.AuditLogManager.Log(null, transNum, System.DateTime.Now, LogActivityType.FrontEnd, LogActivity.PrintDuplicate,

@@ -321,7 +321,7 @@ menu_price_modifications mpm
         #endregion
 
         #region main customer methods
-        public DbCustomer GetCustomerByCardNum(string cardNum, bool balanceOnCard)
+        public DbCustomer GetCustomerByCardNum(string cardNum, bool balanceOnCard = false)
         {
             byte[] suspendedTransaction;
             int suspensionShopID;

@@ -342,11 +342,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// <summary>
         /// Export all transactions to predefined directory.
         /// </summary>
-        /// <param name="offlineTransactions">If set to <c>true</c> export all offline transactions.</param>
-        public void ExportTransactionsToFile(bool offlineTransactions)
+        /// <param name="exportCompletedTransactions">If set to <c>true</c> export all offline transactions.</param>
+        public void ExportTransactionsToFile(bool exportCompletedTransactions = false)
         {
             string zipFileName;
-            ExportTransactionsToFile(offlineTransactions, CopyTransactionPath, true, out zipFileName);
+            ExportTransactionsToFile(exportCompletedTransactions, CopyTransactionPath, true, out zipFileName);
         }
 
         /// <summary>

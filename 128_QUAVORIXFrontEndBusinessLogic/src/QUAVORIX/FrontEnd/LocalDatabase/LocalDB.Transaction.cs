@@ -469,7 +469,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// <param name="interactive">specify if should interactive with the user</param>
         /// <param name="transDate">specify the transaction date</param>
         /// <returns>the file name that identify the transaction with the correct search values</returns>
-        public string FindTransaction(int transNum, bool training, bool interactive, DateTime transDate)
+        public string FindTransaction(int transNum, bool training, bool interactive, DateTime transDate = default(DateTime))
         {
             // The default search covers 30 days.
             return FindTransaction(transNum, training, 30, interactive, transDate);

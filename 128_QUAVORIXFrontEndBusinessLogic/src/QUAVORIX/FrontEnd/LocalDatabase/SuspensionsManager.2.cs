@@ -498,7 +498,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     return false;
                 }
 
-                if (!ChecksAndLockTable(tableID, billNum, interactive, operatorID, table_info, suspendedTransaction, currentOperatorID, newt)) return false;
+                if (!ChecksAndLockTable(tableID, billNum, interactive, operatorId, table_info, suspendedTransaction, currentOperatorID, newt)) return false;
 
                 if (suspendedTransaction.Customer != null && current.Customer != null &&
                     suspendedTransaction.Customer.Data.CardNum != current.Customer.Data.CardNum)

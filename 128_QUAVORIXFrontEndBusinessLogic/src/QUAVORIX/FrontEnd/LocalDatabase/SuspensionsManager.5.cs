@@ -573,7 +573,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 TransCourseCaller transCourseCaller = (TransCourseCaller)item;
                 if (transCourseCaller.Data == null)
                 {
-                    if (Trace.Configuration.Level == Trace.TraceLevel.FULL)
+                    if (Trace.Configuration.Level == Trace.TraceLevel.Full)
                     {
                         string p;
                         try
