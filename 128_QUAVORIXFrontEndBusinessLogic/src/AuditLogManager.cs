@@ -66,7 +66,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				// adopted.
 				BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd,
 									   LogActivity.Accounting, info, BL.CurrentOperator?.ID,
-									   BL.GetVersion(4, true));
+									   BL.GetVersion(4));
 			}
 		}
 

@@ -86,11 +86,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution
                 Trace.Trc($"Create folder {di.FullName}");
             }
 
-            FileDistributionManager.DistributionClient.GetFileResults result = FileDistributionManager.DistributionClient.GetFileResults.Other;
+            FileDistributionManager.DistributionClient.GetFileResults result = FileDistributionManager.DistributionClient.GetFileResults.GenericError;
             int i = 0;
             // Loops only while the result is Other; OK ends the loop, and so does any other result
             // except MissingFile, which is retried.
-            while (i < RETRY_COUNT && result == FileDistributionManager.DistributionClient.GetFileResults.Other && !IsCancellationRequested(dp.Ctm)) {
+            while (i < RETRY_COUNT && result == FileDistributionManager.DistributionClient.GetFileResults.GenericError && !IsCancellationRequested(dp.Ctm)) {
                 string localFile = Path.Combine(mp.LocalFullDirectory, mp.AssignedFilename);
 
                 // A local file whose checksum already matches counts as downloaded, so the server
@@ -101,7 +101,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution
                     Trace.Trc($"## Distribution media, download {Path.Combine(mp.RemoteSubDirectory, mp.AssignedFilename)}");
                     result = Repository.GetFile(localFile, mp.RemoteSubDirectory, mp.AssignedFilename, mp.FileCRC, mp.FileSize);
                 }
-                if (result == FileDistributionManager.DistributionClient.GetFileResults.MissingFile) {
+                if (result == FileDistributionManager.DistributionClient.GetFileResults.FileMissing) {
                     Trace.Trc($"Unable to download file for distribution detail with ID {mp.OwnerCode}\n  Remote filename: {mp.AssignedFilename}\n  The remote file is missing");
                 } else {
                     i++;

@@ -552,7 +552,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
         }
 
         public override void ClearSuspendTable(DbSuspendedTable table, bool skipNotification,
-            string systemCode = "")
+            string methodCaller = "")
         {
             ITableDocument tableDoc;
             List<string> deserializeExceptionTills;

@@ -10,19 +10,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Result
         public ErrorResult(MessageTypes messageType = MessageTypes.Error) : this(null, messageType)
         {
         }
-        /// <summary>
-        /// With logError the message also goes to the trace log.
-        /// </summary>
-        public ErrorResult(string message, bool withMessageBox = true, bool logError = true) : this(default(T), message, MessageTypes.Error, withMessageBox)
-        {
-            if (logError)
-                QUAVORIX.Core.Debug.Trace.Log(message);
-        }
-        public ErrorResult(string message, MessageTypes messageType, bool withMessageBox = true) : this(default(T), message, messageType, withMessageBox)
+        public ErrorResult(string message, bool isInteractive = true) : this(default(T), message, MessageTypes.Error, isInteractive)
         {
         
         }
-        public ErrorResult(T result, string message, MessageTypes messageType = MessageTypes.Error, bool withMessageBox = true) : base(false, messageType, result, message, withMessageBox)
+        public ErrorResult(string message, MessageTypes messageType, bool isInteractive = true) : this(default(T), message, messageType, isInteractive)
+        {
+        
+        }
+        public ErrorResult(T result, string message, MessageTypes messageType = MessageTypes.Error, bool interactive = true) : base(false, messageType, result, message, interactive)
         {
     
         }

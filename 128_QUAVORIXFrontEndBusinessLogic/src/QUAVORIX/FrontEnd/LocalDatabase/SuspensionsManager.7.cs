@@ -119,9 +119,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// Moves the table's files to the Deleted folder (named with today's date, where
         /// ResumeDeletedTable finds them), drops its lock and, unless told not to, tells the other tills.
         /// </summary>
-        public virtual void ClearSuspendTable(DbSuspendedTable table, bool skipNotification, string systemCode = "")
+        public virtual void ClearSuspendTable(DbSuspendedTable table, bool skipNotification, string methodCaller = "")
         {
-            Trace.Trc($"Clearing suspended table {table.TableID} bill {table.BillNum} GUID {table.GUID} ({systemCode})");
+            Trace.Trc($"Clearing suspended table {table.TableID} bill {table.BillNum} GUID {table.GUID} ({methodCaller})");
             var files = BL.DBM.Suspensions.GetSuspensionFiles(tablesRoot,
                 string.IsNullOrEmpty(table.GUID) ? TablesFilePattern(table.TableID, table.BillNum) : TablesFilePattern(table.GUID));
             foreach (var file in files)
