@@ -275,7 +275,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				list.Add(string.Format("{0}{1}", BL.DB.Till.Code, transaction.InvoiceNum));
 				// The storno flag picks CreditNote over Invoice.
 				list.Add(transaction.IsStornoTransaction ? InvoicingOperationType.CreditNote.ToCharString() : InvoicingOperationType.Invoice.ToCharString());
-				TransCustomerFiscalData transCustomerFiscalData = transaction.GetTransactionItems<TransCustomerFiscalData>(includeDerived: true).FirstOrDefault();
+				TransCustomerFiscalData transCustomerFiscalData = transaction.GetTransactionItems<TransCustomerFiscalData>().FirstOrDefault();
 				if (transCustomerFiscalData == null)
 				{
 					// Invoices require customer fiscal data; without it the exception is logged by

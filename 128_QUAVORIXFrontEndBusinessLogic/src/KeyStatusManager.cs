@@ -174,14 +174,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // Enable-all does not reach this branch, so it does not change the mode state.
                     enableDisableModeFunctionParameter = functionParameter;
                     InterfaceInformation info = new InterfaceInformation(InformationIdentifiers.ButtonBlink);
-                    info.AddInformation(InformationIdentifiers.ButtonBlink_DataField.ButtonBlink, functionParameter > 0 ? 1 : 0);
-                    info.AddInformation(InformationIdentifiers.ButtonBlink_DataField.ButtonFunction, BLogic.FunctionIDs.EnableDisableKeysMode);
-                    info.AddInformation(InformationIdentifiers.ButtonBlink_DataField.BlinkTimer, 500);        // interval in miliseconds
+                    info.AddInformation("ButtonBlink", functionParameter > 0 ? 1 : 0);
+                    info.AddInformation("ButtonFunction", BLogic.FunctionIDs.EnableDisableKeysMode);
+                    info.AddInformation("BlinkTimer", 500);        // interval in miliseconds
                     if (functionParameter != 0)
                     {
                         // The parameter is sent only when turning blinking on, so the button that
                         // blinks matches the one pressed.
-                        info.AddInformation(InformationIdentifiers.ButtonBlink_DataField.ButtonParameter, functionParameter);
+                        info.AddInformation("ButtonParameter", functionParameter);
                     }
                     BL.CoordinEvent(BLogic.BLogicEvents.MakeKeyBlink, info);
                     BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null);

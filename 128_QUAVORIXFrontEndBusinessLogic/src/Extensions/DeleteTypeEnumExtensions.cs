@@ -58,6 +58,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Extensions
             return stornoTrsType == DeleteResumeTransaction.PropertiesAttribute.StornoTrsType.Partial;
         }
 
+        /// <summary>
+        /// The fiscal devices' member of the same name (their enum has no None and fewer
+        /// members); a type they do not know throws.
+        /// </summary>
+        public static QUAVORIX.FrontEnd.Devices.SharedInterfaces.DeleteOperationsFiscalManagement.DeleteTypes ToFiscalDeleteType(this TransactionResumeData.DeleteTypes value)
+        {
+            return (QUAVORIX.FrontEnd.Devices.SharedInterfaces.DeleteOperationsFiscalManagement.DeleteTypes)Enum.Parse(typeof(QUAVORIX.FrontEnd.Devices.SharedInterfaces.DeleteOperationsFiscalManagement.DeleteTypes), value.ToString());
+        }
+
         public static bool IsResume(this TransactionResumeData.DeleteTypes value)
         {
             value.GetFields(out var resumeTrsType, out var _, out var _);

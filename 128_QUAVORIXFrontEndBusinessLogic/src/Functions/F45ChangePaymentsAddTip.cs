@@ -52,7 +52,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
             // Promotions and totals are recalculated first so the prompt shows the current amount
             // of the resumed transaction.
-            destTransaction.SetCalculateAllPromotions(_bl, setTo: true);
+            destTransaction.SetCalculateAllPromotions(_bl, true);
             destTransaction.CalculateTransTotal(_bl);
 
             // Existing tip is summed from the source transaction's tip items; for example two tips

@@ -86,7 +86,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
             bool retVal = true;
 
             // A failed reversal also aborts any running macro.
-            if (!_deleteResumeObj.DeleteOrResumeTransaction(ref destTransaction, transactionToVoid, _bl.CurrentOperator.ID, _bl.SystemTime, _requestEftCard))
+            if (!_deleteResumeObj.DeleteOrResumeTransaction(ref destTransaction, transactionToVoid, _bl.CurrentOperator.ID, _bl.SystemTime, _requestEftCard, false))
             {
                 _bl.AbortMacro = true;
                 retVal = false;
@@ -151,7 +151,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
 
         protected virtual bool CheckDeleteOperatorFiscalManagement()
         {
-            DeleteOperationsFiscalManagement deleteOperatorFiscalManagement = new DeleteOperationsFiscalManagement(_deleteResumeObj.ResumeType, Trl.T("It is not possible to use the function '{0}'\nwhen a fiscal printer is present.", Trl.TrlEnum(_deleteResumeObj.ResumeType)));
+            DeleteOperationsFiscalManagement deleteOperatorFiscalManagement = new DeleteOperationsFiscalManagement(_deleteResumeObj.ResumeType.ToFiscalDeleteType(), Trl.T("It is not possible to use the function '{0}'\nwhen a fiscal printer is present.", Trl.TrlEnum(_deleteResumeObj.ResumeType)));
 
             bool done = (bool)_bl.CoordinEvent(BLogic.BLogicEvents.FiscalPrinterManagesDeleteMode, deleteOperatorFiscalManagement);
 

@@ -692,7 +692,7 @@ w.code, w.description, lw.description, c.code, c.description, v.code, v.descript
                     writer.WriteElement("transactions", SafeConvert.ToInt32(row["num_transactions"]));
                     writer.WriteElement("amount", row["sum_amounts"]);
 
-                    if (BL.DB.SystemParameters.Country == DbSystemParameters.Countries.Sweden)
+                    if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.SE)
                     {
                         writer.WriteElement("sweden-sum-pos-art-quantities", SafeConvert.ToInt32(row["sweden_sum_pos_art_quantities"]));
                         writer.WriteElement("sweden-sum-pos-art-amounts", row["sweden_sum_pos_art_amounts"]);
