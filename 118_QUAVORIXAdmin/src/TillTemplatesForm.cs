@@ -240,6 +240,7 @@ namespace QUAVORIX.Admin
                         , "tilltplenh_keys_scheduling"
                         , "till_template_id"
                         , "lan_tilltplenh_keys_sched"
+                        , true, true, true, true, true, true
                         , GetReadonlyLayers(record)
                         , lanKeysSQL
                         , schedKeysSQL
@@ -290,6 +291,7 @@ namespace QUAVORIX.Admin
                         , "tilltplenh_keys_scheduling"
                         , "till_template_id"
                         , "lan_tilltplenh_keys_sched"
+                        , true, true, true, true, true, true
                         , GetReadonlyLayers(record)
                         , lanKeysSQL
                         , schedKeysSQL
