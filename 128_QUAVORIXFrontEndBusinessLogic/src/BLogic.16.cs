@@ -205,7 +205,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // For a non-piece unit such as weight, the key is replayed
                                 // MacroQuantity times. A piece article is sent once, presumably
                                 // with the quantity carried by the buffer.
-                                if (article.MeasureUnitID > 0 && DB.GetMeasureUnitByID(article.MeasureUnitID).Type != DbMeasureUnit.MeasureUnitTypes.Piece)
+                                if (article.MeasureUnitID > 0 && DB.GetMeasureUnitByID(article.MeasureUnitID).Type != DbMeasureUnit.MeasureUnitTypes.Count)
                                 {
                                     for (int i = 0; i < CurrentTransaction.MacroQuantity; i++)
                                         ProcessKey(data);
@@ -566,7 +566,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 // With real items outside the total view, the guest number is
                                 // asked once while it is still unset (below zero).
-                                if (!this.InTotalState && transaction.GuestsNum < 0 && DB.Till.AskGuestNumber != DbTill.AskGuestNumberTypes.No) ProcessGuestsNumKey();
+                                if (!this.InTotalState && transaction.GuestsNum < 0 && DB.Till.AskGuestNumber != DbTill.AskGuestNumberTypes.Never) ProcessGuestsNumKey();
                             }
                             return found;
                         }

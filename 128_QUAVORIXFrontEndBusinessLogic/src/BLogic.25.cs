@@ -172,8 +172,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				needPassword = true;
 			}
 
-			string stornoTranslation = whatStorno == DbWithdrawal.Types.Deposit ? Trl.T("Deposit") :
-				(whatStorno == DbWithdrawal.Types.Withdrawal ? Trl.T("Withdrawal") : Trl.T("Transaction"));
+			string stornoTranslation = whatStorno == DbWithdrawal.Types.DepositOnly ? Trl.T("Deposit") :
+				(whatStorno == DbWithdrawal.Types.WithdrawalOnly ? Trl.T("Withdrawal") : Trl.T("Transaction"));
 
 			if (!RequestWithdrawalDepositNum(Trl.T("Enter number of {0} to reversal", stornoTranslation.ToLower()), whatStorno, needPassword, true, daysToSearch, out int withdrawalNum))
 				return;
@@ -195,8 +195,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			string tipo = wt.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal ? Trl.T("Withdrawal") : Trl.T("Deposit");
 			// A deposit cannot be reverted through the withdrawal function or the reverse; any
 			// other whatStorno value accepts both types.
-			if ((wt.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal && whatStorno == DbWithdrawal.Types.Deposit)
-				|| (wt.WithdrawalType == DbWithdrawalTransaction.Types.Deposit && whatStorno == DbWithdrawal.Types.Withdrawal))
+			if ((wt.WithdrawalType == DbWithdrawalTransaction.Types.Withdrawal && whatStorno == DbWithdrawal.Types.DepositOnly)
+				|| (wt.WithdrawalType == DbWithdrawalTransaction.Types.Deposit && whatStorno == DbWithdrawal.Types.WithdrawalOnly))
 			{
 				MsgError(Trl.T("Cannot revert {0} transactions using 'Revert {1}' function", tipo.ToLower(), stornoTranslation.ToLower()), int.MaxValue);
 				return;
@@ -207,7 +207,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			if (wt.StornoDetails != null)
 			{
-				if (wt.StornoDetails.StornoType == DbWithdrawalTransactionLink.StornoTypes.Storno)
+				if (wt.StornoDetails.StornoType == DbWithdrawalTransactionLink.StornoTypes.StornoChild)
 				{
 					MsgError(Trl.T("Cannot revert reversal transactions"), int.MaxValue);	//Tento di annullare una transazione che è già uno storno
 					return;
@@ -321,10 +321,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			wt.CommentText = withdrawalTransaction.CommentText;
 			wt.Currency = withdrawalTransaction.Currency;
 			wt.CurrencyRatio = withdrawalTransaction.CurrencyRatio;
-			wt.StornoDetails = new DbWithdrawalTransactionLink() { ParentWithdrawalTransTillId = withdrawalTransaction.TillID, ParentWithdrawalTransDate = withdrawalTransaction.WithdrawalDate, StornoType = DbWithdrawalTransactionLink.StornoTypes.Storno };
+			wt.StornoDetails = new DbWithdrawalTransactionLink() { ParentWithdrawalTransTillId = withdrawalTransaction.TillID, ParentWithdrawalTransDate = withdrawalTransaction.WithdrawalDate, StornoType = DbWithdrawalTransactionLink.StornoTypes.StornoChild };
 
 			// Link account
-			withdrawalTransaction.StornoDetails = new DbWithdrawalTransactionLink() { StornoType = DbWithdrawalTransactionLink.StornoTypes.Original, ParentWithdrawalTransTillId = wt.TillID, ParentWithdrawalTransDate = wt.WithdrawalDate };
+			withdrawalTransaction.StornoDetails = new DbWithdrawalTransactionLink() { StornoType = DbWithdrawalTransactionLink.StornoTypes.StornoParent, ParentWithdrawalTransTillId = wt.TillID, ParentWithdrawalTransDate = wt.WithdrawalDate };
 
 			// Amount
 			wt.Amount = -withdrawalTransaction.Amount;
@@ -397,7 +397,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// <summary>
 		/// Any state other than None counts as running.
 		/// </summary>
-		public bool MacroRunning { get { return CurrentMacroState != MacroState.None; } }
+		public bool MacroRunning { get { return CurrentMacroState != MacroState.NotRunning; } }
 		public int CurrentMacroVirtualID { get { return currentMacroVirtualID; } }
 		#endregion Macro
 	}

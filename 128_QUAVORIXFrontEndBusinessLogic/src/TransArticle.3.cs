@@ -106,7 +106,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         #region Additions / supplements / comments
 
-        public IEnumerable<TransArticle> GetAdditions() => GetTransactionItems<TransArticle>(false).Where(a => a.IsAddition);
+        public List<TransArticle> GetAdditions() => GetTransactionItems<TransArticle>(false).Where(a => a.IsAddition).ToList();
 
         public SupplementInherintanceTypes SupplementInheritance;
         public int SupplementArticleHashCode;
@@ -207,6 +207,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public int GetUsedPricelevelID(BLogic bl) => FindPrice(GetPricelevelID(bl))?.PricelevelID ?? GetPricelevelID(bl);
 
+        public decimal GetTotalPriceWithSubitems(BLogic bl) => GetTotalPrice(bl) + GetTransactionItems<TransArticle>(true).Where(a => !a.Deleted && !a.Excluded).Sum(a => a.GetTotalPrice(bl));
+
         public decimal GetTotalDiscountedPriceWithSubitems(BLogic bl) => GetTotalDiscountedPrice(bl) + GetTransactionItems<TransArticle>(true).Where(a => !a.Deleted && !a.Excluded).Sum(a => a.GetTotalDiscountedPrice(bl));
 
         /// <summary>
@@ -236,6 +238,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public decimal ValueOfRevertableQuantity = -0.0001m;
 
         public bool PartiallySplitted;
+
+        public bool GetIsIntegerQuantity(BLogic bl) => GetSafeQuantity(bl) == decimal.Truncate(GetSafeQuantity(bl));
 
         public void SetQuantityOfUnits(BLogic bl, decimal value)
         {
@@ -343,9 +347,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public decimal ServiceAmount = decimal.MinValue;
 
-        public decimal? ForcedServiceAmount;
+        public bool ForcedServiceAmount;
 
-        public decimal FixedServiceAmount => ForcedServiceAmount ?? (ServiceAmount == decimal.MinValue ? 0 : ServiceAmount);
+        public decimal FixedServiceAmount => ServiceAmount == decimal.MinValue ? 0 : ServiceAmount;
 
         public bool ExcludedFromService => Data != null && Data.ExcludedFromService;
 

@@ -822,7 +822,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
 			/// <summary>
 			/// Question icon (shows Yes/No buttons)
 			/// </summary>
-			Question
+			Question,
+			ERROR = Error,
+			INFORMATION = Information,
+			Info = Information,
+			information = Information,
+			QUESTION = Question,
+			WARNING = Warning,
+			Exclamation = Warning
         }
 
         /// <summary>
@@ -992,6 +999,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             /// "Report" (ie calculation) of remaining cashdesk balance
             /// </summary>
             InitDrawerContents = 2,
+            DrawerCount = 3,
+            Generic = General,
+            DrawerContent = InitDrawerContents,
         }
 
         /// <summary>
@@ -1228,7 +1238,15 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             /// <summary>
             /// Prepayment and Credit card.
             /// </summary>
-            PrepaymentAndCredit
+            PrepaymentAndCredit,
+            Fidelity,
+            CreditCard,
+            Prepay = Prepayment,
+            PrepayCard = Prepayment,
+            TypePrepayment = Prepayment,
+            TypeCredit = Credit,
+            TypeIdentificator = Identification,
+            IdentificationCard = Identification
         }
         /// <summary>
         /// Card number assigned for the end user.
@@ -1545,7 +1563,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
         /// <param name="data">Object having meaning for the result.</param>
         /// <param name="selectable">Determines if this choice list is 
         /// selectable when the choice list is operative.</param>
-        public ChoiceListLine(object data, bool selectable)
+        public ChoiceListLine(object data, bool selectable = false)
         {
             DataObject = data;
             Selectable = selectable;
@@ -1932,7 +1950,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             /// <summary>
             /// Navigation key.
             /// </summary>
-            Navigation = 3
+            Navigation = 3,
+            IfAlsoDefinedPrecedentlyInRecursiveLayer = 4,
+            IncludeNeutral = 5,
+            OnlyInTransWithParameter = 6,
+            OnlyInUse = 7,
+            Required = Primary,
+            Optional = Support,
+            NotRelevant = Navigation
         }
 
         /// <summary>
