@@ -29,7 +29,7 @@ namespace QUAVORIX.Admin
 
         public override void SaveExtraRecordData(SharedData.DbData.DbDataRecord dataRecord)
         {
-            if (dataRecord.IsDataModified())
+            if (dataRecord.IsDataModified(null))
             {
                 // Any edit marks the record invalid first; the base class sets it back to 1 only
                 // after a successful upload of a local file.

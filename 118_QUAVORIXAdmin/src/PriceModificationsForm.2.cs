@@ -346,7 +346,7 @@ WHERE
             for (int i = 0; i < table.RecordCount; i++)
             {
                 var record = table.GetRecord(i);
-                if (record.IsDataModified())
+                if (record.IsDataModified(null))
                 {
                     allowed = CheckVisibility(grdArticlePriceModifications, record, false);
                     if (!allowed)
@@ -393,7 +393,7 @@ WHERE
                 for (int i = 0; i < table.RecordCount; i++)
                 {
                     DbDataRecord record = (DbDataRecord)table.GetRecord(i);
-                    if (record.IsDataModified())
+                    if (record.IsDataModified(null))
                     {
                         allowed = CheckVisibility(grdMenuPriceModifications, record, true);
                         if (!allowed) { break; }

@@ -191,12 +191,12 @@ namespace QUAVORIX.Admin
             GridSearchComboBox searchComboBox = new GridSearchComboBox(this.grdServices, this.vwServices.Name);
             searchComboBox.Name = "PARAMETERS_ID";
             searchComboBox.Nullable = true;
-            searchComboBox.ComboFillSql = new SqlParser(
+            searchComboBox.ComboFillSql = new SqlParser(new string[] {
                 "SELECT ad_report_parameters.id, ad_report_parameters.description",
                     "FROM ad_report_parameters",
                     "WHERE " + "ad_report_parameters.operator_id = " + Globals.Operator.ID,
                         "AND report_name = " + SqlHelper.Quote(reportname),
-                   "ORDER BY ad_report_parameters.description"
+                   "ORDER BY ad_report_parameters.description" }
                     );
 
             searchComboBox.SearchColumnNames = new string[] { "description" };

@@ -378,7 +378,7 @@ namespace QUAVORIX.Admin
 
                 foreach (PrepayMode mode in Enum.GetValues(typeof(PrepayMode)))
                 { 
-                    cbPrepayMode.Properties.Items.Add(new ImageComboBoxItem(mode.TrlEnum(), (int)mode, -1));
+                    cbPrepayMode.Properties.Items.Add(new ImageComboBoxItem(Trl.TrlEnum(mode), (int)mode, -1));
                 }
                 
                 SetSearchColors(tabCustomer);

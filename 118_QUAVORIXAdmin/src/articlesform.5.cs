@@ -149,7 +149,7 @@ namespace QUAVORIX.Admin
 		public PrepayMode[] PrepayModes {
 			get
 			{
-				if (Admin.SystemParameters.Country == 380) // Italy
+				if ((int)Admin.SystemParameters.Country == 380) // Italy
 					return new PrepayMode[] { PrepayMode.Precollected, PrepayMode.Postcollected };
 				else	// All other countries
 					return new PrepayMode[] { PrepayMode.NoPrepayment } ;

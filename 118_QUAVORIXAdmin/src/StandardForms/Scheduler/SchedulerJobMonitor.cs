@@ -791,7 +791,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             for (int i = 0; i < jobsetDetailsData.Rows.Count; i++)
             {
                 string query = $"DELETE FROM scheduler_job_history WHERE job_id = {ToSqlId(jobsetDetailsData.Rows[i]["id"])}";
-                Server.ExecuteSql(DbAlias, query);
+                Globals.Server.ExecuteSql(DbAlias, query);
             }
         }
         /// <summary>
