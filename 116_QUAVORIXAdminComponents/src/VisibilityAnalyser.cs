@@ -334,6 +334,14 @@ namespace QUAVORIX.Admin
         }
 
         /// <summary>
+        /// The same filters for what the given shops can see.
+        /// </summary>
+        public static void PrepareVisibilityMacrosFromShopId(string[] shopIds, out string tableFilter, out string childFilter, out string readOnlyFilter)
+        {
+            PrepareVisibilityMacrosFromShopId(string.Join(",", shopIds), out tableFilter, out childFilter, out readOnlyFilter);
+        }
+
+        /// <summary>
         /// The same filters for a shop not saved yet: its location, types and owners.
         /// </summary>
         public static void PrepareVisibilityMacrosFromShopData(int locationId, StringCollection shopTypeIDs, StringCollection shopOwnerIDs, out string tableFilter, out string childFilter, out string readOnlyFilter)
