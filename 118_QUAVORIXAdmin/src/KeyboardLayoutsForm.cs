@@ -531,9 +531,9 @@ public class KeyboardLayoutsForm : FormBase
 				new QUAVORIX.Admin.Components.ComboItem(1, "Letters"),
 				new QUAVORIX.Admin.Components.ComboItem(2, "Symbols page 1"),
 				new QUAVORIX.Admin.Components.ComboItem(3, "Symbols page 2")
-			}, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, notVisible: false),
-			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Key", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, notVisible: false),
-			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, notVisible: false)
+			}, "", null, useTreeSearch: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, temporary: false),
+			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Key", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, useTreeSearch: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, temporary: false),
+			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Value", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, useTreeSearch: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, temporary: false)
 		});
 		this.grdKeys.DbController = this.dbController;
 		this.grdKeys.DbTableName = "KEYBOARD_KEYS2";
@@ -553,8 +553,8 @@ public class KeyboardLayoutsForm : FormBase
 		this.dbGridDiacritics.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 		this.dbGridDiacritics.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[2]
 		{
-			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Position", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, notVisible: false),
-			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Variant", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, notCloneable: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, notVisible: false)
+			new QUAVORIX.Admin.Components.GridColumnData("POSITION", "Position", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, useTreeSearch: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.Int, temporary: false),
+			new QUAVORIX.Admin.Components.GridColumnData("VALUE", "Variant", null, QUAVORIX.Admin.Components.DbSearchMode.Equal, null, "", null, useTreeSearch: false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Red, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, temporary: false)
 		});
 		this.dbGridDiacritics.DbController = this.dbController;
 		this.dbGridDiacritics.DbTableName = "KEYBOARD_KEY_DIACRITICS2";
