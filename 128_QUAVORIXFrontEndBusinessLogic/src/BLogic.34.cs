@@ -419,7 +419,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     DbOperator shiftOperator = DB.GetOperatorByID(currentShift.OperatorID);
                     confirmationString = Translation.Trl.T("Do you want to close operator\n{0} - {1}?", shiftOperator.Code, shiftOperator.Description);
                 }
-                if (askConfirmation && !MsgQuestion(string.Empty, confirmationString, MSPMessageText.MessageCategories.Transaction, MSPMessageText.MessageSubCategories.CashUp_TillFinalClosing_ConfirmClosing))
+                if (askConfirmation && !MsgQuestion(confirmationString))
                 {
                     AbortMacro = true;
                     return false;
@@ -434,7 +434,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 //Log the confirmation, I need it before the Closing num increment
                 DbActivityLog log = new DbActivityLog(DB.Till.ID, CurrentOperator)
                 {
-                    ActivityType = DbActivityLog.ActivityTypes.Closing,
+                    ActivityType = DbActivityLog.ActivityTypes.ClosingStep,
                     Notes1 = "Close operation confirmed"
                 };
                 DB.InsertActivityLog(GetCurrentTransactionGUID(), log);
@@ -572,7 +572,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     //Log the printing, I need it before the Closing num increment or the report will not log itself
                     log = new DbActivityLog(DB.Till.ID, CurrentOperator)
                     {
-                        ActivityType = DbActivityLog.ActivityTypes.Closing,
+                        ActivityType = DbActivityLog.ActivityTypes.ClosingStep,
                         Notes1 = "Closing statistics printed"
                     };
                     DB.InsertActivityLog(GetCurrentTransactionGUID(), log);
@@ -827,8 +827,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (rt != null && skipPreview)
                 {
                     rt.CanEditDate = false;
-                    if (rt.PrintMode == DbReportTemplate.PrintModes.Preview)
-                        rt.PrintMode = DbReportTemplate.PrintModes.AutomaticPrint;
+                    if (rt.PrintMode == DbReportTemplate.PrintModes.ShowPreview)
+                        rt.PrintMode = DbReportTemplate.PrintModes.Print;
                 }
 
                 rip.StartDate = shift.OpeningDate;
@@ -876,11 +876,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         switch (rt.PrintMode)
                         {
-                            case DbReportTemplate.PrintModes.Preview:
+                            case DbReportTemplate.PrintModes.ShowPreview:
                                 print = (bool)CoordinEvent(BLogicEvents.PreviewBill, new UserInterface.Interfaces.PrinterPreviewParameters(content, true), null);
                                 break;
 
-                            case DbReportTemplate.PrintModes.Archive:
+                            case DbReportTemplate.PrintModes.OnlyJournal:
                                 print = false;
                                 break;
                         }

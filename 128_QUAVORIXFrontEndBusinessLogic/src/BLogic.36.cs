@@ -121,7 +121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 {
                     DbActivityLog a = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                    a.ActivityType = DbActivityLog.ActivityTypes.Pause;
+                    a.ActivityType = DbActivityLog.ActivityTypes.OperatorPauseStart;
                     DB.InsertActivityLog(GetCurrentTransactionGUID(), a);
                 }
 
@@ -182,7 +182,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 // A logout started while paused ends the pause with no operator
                                 // instead of asking for credentials again.
-                                if (r == GetOperatorLoginResult.EditWaitOperator
+                                if (r == GetOperatorLoginResult.OperationCanceled
                                  && LogoutInProgress)
                                 {
                                     op = null;
@@ -289,7 +289,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     {
                         DbActivityLog a = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                        a.ActivityType = DbActivityLog.ActivityTypes.Unpause;
+                        a.ActivityType = DbActivityLog.ActivityTypes.OperatorPauseEnd;
 
                         // When a different operator (a supervisor) unlocks the till, the sale is
                         // voided and the current operator is logged out, so the supervisor never
@@ -672,8 +672,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // The drawer amount warnings start again from the new initial count.
             if (drawerCountType == DrawerCountType.Initial)
             {
-                SC.InitializeDrawerContentWarningAmount();
-                SC.InitializeDrawerContentAmount();
+                int drawerOperatorId = (CurrentOperator ?? userCredentials)?.ID ?? 0;
+                SC.InitializeDrawerContentWarningAmount(drawerOperatorId);
+                SC.InitializeDrawerContentAmount(drawerOperatorId);
             }
 
             // Skipped when a plug-in handled the save, so the plug-in does its own audit logging.
@@ -711,7 +712,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 param.InitialDrawerCountAmount = param.DrawerCount.InitialCashAmount;
                 param.DrawerCount.InitialCurrenciesAmount = 0;
 
-                foreach (var di in currentShift.InitialDrawerCountItems)
+                foreach (DbDrawerCountItem di in currentShift.InitialDrawerCountItems)
                     if (di.Type == DbDrawerCountItem.CountType.Currencies)
                     {
                         if (initialCurrencies.ContainsKey(di.CurrencyID))

@@ -263,7 +263,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       // calls from retrying.
       if (this.MSP.Started || this.DB.MSPStopped || this.P2PM.ForceP2POffline)
         return;
-      this.DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.MSPStarted, this.CurrentTransaction);
+      this.DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.BeforeActivatingP2P, this.CurrentTransaction);
       this.DB.MSPStopped = !this.MSP.Start(synchronizeAllTables);
     }
 
@@ -296,11 +296,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         return;
       DbSSClient dbSsClient = this.DB.GetSSClient() ?? new DbSSClient()
       {
-        SecurityStatus = DbSSClient.SecurityStatuses.None
+        SecurityStatus = DbSSClient.SecurityStatuses.NotRegistered
       };
       switch (dbSsClient.SecurityStatus)
       {
-        case DbSSClient.SecurityStatuses.None:
+        case DbSSClient.SecurityStatuses.NotRegistered:
           this.MsgError(Trl.T("Transaction signing is required, and this till has not been registered.\r\nTransactions will not enter into database."));
           break;
         case DbSSClient.SecurityStatuses.Registration:
@@ -716,7 +716,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         return;
       if (this.permissionsSupervisor != null)
       {
-        this.permissionsSupervisor = (Operator) null;
+        this.permissionsSupervisor = (DbOperator) null;
         this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object) true, (object[]) null);
       }
       this.operatorLevelOverride = 0;

@@ -42,6 +42,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public SelectTableFromScreenCallback SelectTableFromScreen;
         public SelectTransactionsTableFromScreenCallback SelectTransactionsTableFromScreen;
         public SplitFormCallback OpenSplitMealForm;
+        public SplitFormCallback OpenSplitForm;
         public SplitFormCallback OpenChooseCorrectTableItemsForm;
         public MultiSplitFormCallback OpenMultiSplitForm;
         public MultiSplitMenuFormCallback OpenMultiSplitMenuForm;
@@ -70,6 +71,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public DrinkDispenserManager DDM;
         public PayAtTableManager PTM;
         public IMultiSplitManager MSM;
+        public SplitManager SM;
         private MessageServiceProcessor _msp;
         private QUAVORIX.Messaging.ITableMessagingService _tms;
         public DigitalSignatureManager DSM;
@@ -153,6 +155,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// The default timeout of int.MaxValue seconds is passed straight through to MSG, like in
         /// the other message helpers.
         /// </summary>
+        /// <summary>Timeout of a message that stays until the user closes it.</summary>
+        public const int MSG_NO_TIMEOUT = int.MaxValue;
+
         public void MsgInfo(string message, int secondsTimeout = int.MaxValue)
         {
             MSG.MsgInfo(message, secondsTimeout);
@@ -492,9 +497,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     // depends on the old balance.
                                     if (currentCustomer.Info == null
                                         || (balanceOnCard && currentCustomer.Info.BalanceOnCard
-                                            && (currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.Ok
-                                                || currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.NotWritten
-                                                || currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.NoChanges)))
+                                            && (currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.WriteOk
+                                                || currentCustomer.Info.WriteCardResult == CardInfo.WriteResult.NoOperation)))
                                     {
                                         decimal previousBalance = currentCustomer.Data.PrepayBalance;
                                         currentCustomer.Data.PrepayBalanceCash = customer.PrepayBalanceCash;
@@ -524,12 +528,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     bool notAllowed = false;
                                     if (transaction.Customer.BalanceOnCard)
                                     {
-                                        if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.NotSupported)
+                                        if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.Deny)
                                         {
                                             errorMessage = Trl.T("This card reader cannot be used yet with the new special prepayment\nPlease contact support for further information!");
                                             notAllowed = true;
                                         }
-                                        else if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.SupportedWithoutWildcard && transaction.Customer.Data.IsWildcard)
+                                        else if (info.EnableSpecialPrepayment == CardInfo.SpecialPrepaymentBehaviour.WildCardNotAccepted && transaction.Customer.Data.IsWildcard)
                                         {
                                             errorMessage = Trl.T("This card reader cannot be used yet with the new special prepayment if the card is a wildcard!");
                                             notAllowed = true;
@@ -740,6 +744,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public bool AmountInput(string message, out decimal amount)
         {
             return AmountInput(message, out amount, null, false, false);
+        }
+
+        [Obsolete("Use InputAmount instead")]
+        public bool AmountInput(string message, out decimal amount, decimal? defaultValue)
+        {
+            return AmountInput(message, out amount, defaultValue, false);
         }
 
         [Obsolete("Use InputAmount instead")]

@@ -114,7 +114,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // age and the highest checked age are kept on the transaction for later articles.
             if (manualEnter && (art.GetSafeQuantity(bl) > 0M) && interactive)
             {
-                CustomerAgeManager.AgeValidityResult validityResult = bl.IsCustomerAgeValid(art.Data, GetCurrentCustomerBirthDate(bl),
+                Managers.CustomerAgeManager.AgeValidityResult validityResult = bl.IsCustomerAgeValid(art.Data, GetCurrentCustomerBirthDate(bl),
                     CurrentCustomerAge, MaxCheckAgeResult);
                 CurrentCustomerAge = validityResult.CurrentCustomerAge;
                 MaxCheckAgeResult = validityResult.MaxCheckAge;
@@ -124,7 +124,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             DbNewPriceApproval[] newPriceApprovals = bl.DB.GetNewPriceApprovals(art.Data, this.BookkeepingDate);
             // A plugin may take over price approval by returning true; the dialog appears only
             // when interactive and both prices and pending approvals exist.
-            if (!bl.PM.BeforeApproveArticlePrices(art, newPriceApprovals) && interactive &&
+            if (!bl.PM.BeforeApproveArticlePrices(art, newPriceApprovals, false) && interactive &&
                 ((art.Prices.Length > 0) && (newPriceApprovals != null) && (newPriceApprovals.Length > 0)))
             {
                 decimal now = art.CalculateUnitPrice(bl, true);
@@ -216,7 +216,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Reset);
                     decimal result1;
-                    if (bl.AmountInput(Trl.T("{0}\nUnit price", (object)art.Data.Description), out result1, art.GetUnitPrice(bl)))
+                    if (bl.AmountInput(Trl.T("{0}\nUnit price", (object)art.Data.Description), out result1, art.GetUnitPrice(bl), false))
                         art.SetUnitPrice(result1);
                     else
                         return new ErrorResult<TransArticle>();
@@ -334,9 +334,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 else
                 {
-                    foreach (TransArticle article in transArticleList)
-                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", (object)article.Data.Description, (object)article.Data.Code,
-                            (object)article.GetSafeQuantity(bl));
+                    foreach (TransArticle article1 in transArticleList)
+                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", (object)article1.Data.Description, (object)article1.Data.Code,
+                            (object)article1.GetSafeQuantity(bl));
                 }
                 bl.UpdateDisplays(display => display.Article(art));
             }

@@ -1,11 +1,13 @@
 using System;
 
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Results;
 using QUAVORIX.FrontEnd.BusinessLogic.Managers.JournalManager;
 using QUAVORIX.FrontEnd.BusinessLogic.Result;
+using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Promotion.Interop;
 using QUAVORIX.Translation;
@@ -198,7 +200,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceManager
                 }
             }
 
-            IResult<decimal> amountResult = _amountManager.ReadAmount(inputAmountParameters);
+            InputResult<decimal> amountResult = _amountManager.ReadAmount(inputAmountParameters);
 
             if (!amountResult.IsSuccessful || amountResult.Aborted)
             {
@@ -276,7 +278,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceManager
                                     decimal cashAmount;
                                     do
                                     {
-                                        if (!bl.AmountInput(Trl.T("Enter cash given\namount"), out cashAmount, price))
+                                        if (!bl.AmountInput(Trl.T("Enter cash given\namount"), out cashAmount, price, false))
                                         {
                                             price = 0;
                                             break;
