@@ -57,7 +57,8 @@ namespace QUAVORIX.Core.DataClasses
             SupplementArticleFlatPercentX = 13,
             Tip = 14,
             absoluteAmount = 15,
-            percent = 16
+            percent = 16,
+            Percentage = percent
         }
 
         /// <summary>

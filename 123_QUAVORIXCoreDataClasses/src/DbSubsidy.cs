@@ -10,7 +10,7 @@ namespace QUAVORIX.Core.DataClasses
         /// The numeric values are what is stored in subsidy_type, so existing values must not
         /// change.
         /// </summary>
-        public enum Types { Meal = 1, Value = 2, Guest = 3, ScaledValue = 4, Seasonal = 5, CouponBalance = 6, SubsidyPassages = 7, SubsidyPassagesTotalPrice = 8, SubsidyScalablePassages = 9, SubsidyScalablePassagesPeriod = 10, Unlimited = 11, UnlimitedNoPrepay = 12 }
+        public enum Types { Meal = 1, Value = 2, Guest = 3, ScaledValue = 4, Seasonal = 5, CouponBalance = 6, SubsidyPassages = 7, SubsidyPassagesTotalPrice = 8, SubsidyScalablePassages = 9, SubsidyScalablePassagesPeriod = 10, Unlimited = 11, UnlimitedNoPrepay = 12, ReducedPriceSubsidy = 13, FreeBeverage = 14 }
         /// <summary>
         /// Stored in scaling_period and check_period, so existing numeric values must not change.
         /// UserDefined uses SeasonStartDay and SeasonEndDay.

@@ -311,7 +311,9 @@ namespace QUAVORIX.Core.DataClasses {
 			BELGIUM_380 = BE,
 			None = Other,
 			UNKNOWN = Other,
-			INVALID = Default
+			INVALID = Default,
+			Italy = IT,
+			HR = 191
 		}
 		
 		[QUAVORIX.Serialization.XMLs.SerializationMapAttribute("DbSystemParameters+TimeFormats-56d9f1e4-4e24-44f7-9929-652c2ca2d900"), QUAVORIX.Serialization.XMLs.SerializationCompatibilityMapAttribute("QUAVORIX.FrontEnd.DataClasses.DbSystemParameters+TimeFormats")] 		public enum TimeFormats {
