@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
@@ -190,12 +191,12 @@ namespace QUAVORIX.FrontEnd.Terminal
                     // is looked up as "<name>-description" and "<name>-amount", and a slot with an
                     // empty description is skipped. With 5 payment types this runs 6 times, the
                     // last time for "currency".
-                    for (int i = 0; i < Enum.GetValues(typeof(DbPayment.PaymentType)).Length + 1; i++)
+                    for (int i = 0; i < Enum.GetValues(typeof(DbPayment.PaymentType)).Cast<DbPayment.PaymentType>().Distinct().ToArray().Length + 1; i++)
                     {
                         string paymentType;
-                        if (i < Enum.GetValues(typeof(DbPayment.PaymentType)).Length)
+                        if (i < Enum.GetValues(typeof(DbPayment.PaymentType)).Cast<DbPayment.PaymentType>().Distinct().ToArray().Length)
                         {
-                            paymentType = Enum.GetValues(typeof(DbPayment.PaymentType)).GetValue(i).ToString();
+                            paymentType = Enum.GetValues(typeof(DbPayment.PaymentType)).Cast<DbPayment.PaymentType>().Distinct().ToArray().GetValue(i).ToString();
                         }
                         else
                         {

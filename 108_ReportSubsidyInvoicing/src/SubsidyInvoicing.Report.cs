@@ -1,6 +1,7 @@
 using DevExpress.XtraReports.UI;
 using System;
 using System.ComponentModel;
+using System.Linq;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.StandardForms;
 using QUAVORIX.Core.DataClasses;
@@ -304,9 +305,11 @@ namespace Report.SubsidyInvoicing
                     // Row 0 of the legend is left as it is. Each period value fills the next row:
                     // code in the first cell, description in the second.
                     int row = 0;
-                    foreach (DbSubsidy.ScalingPeriod p in Enum.GetValues(typeof(DbSubsidy.ScalingPeriod)))
+                    // One line per period value (names standing for the same value give one line),
+                    // as many as the legend has rows.
+                    foreach (DbSubsidy.ScalingPeriod p in Enum.GetValues(typeof(DbSubsidy.ScalingPeriod)).Cast<DbSubsidy.ScalingPeriod>().Distinct())
                     {
-                        if (row < this.xrtPeriodLegend.Rows.Count)
+                        if (row + 1 < this.xrtPeriodLegend.Rows.Count)
                         {
                             row++;
                             string label;

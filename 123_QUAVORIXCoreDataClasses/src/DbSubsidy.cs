@@ -15,7 +15,7 @@ namespace QUAVORIX.Core.DataClasses
         /// Stored in scaling_period and check_period, so existing numeric values must not change.
         /// UserDefined uses SeasonStartDay and SeasonEndDay.
         /// </summary>
-        public enum ScalingPeriod { Transaction = 0, Day = 1, Week = 2, Month = 3, Quarter = 4, Semester = 5, Year = 6, UserDefined = 7, NONE = 8, Unlimited = 9, Lifetime = 10, DAY = Day, WEEK = Week, MONTH = Month };
+        public enum ScalingPeriod { Transaction = 0, Day = 1, Week = 2, Month = 3, Quarter = 4, Semester = 5, Year = 6, UserDefined = 7, Unlimited = 9, Lifetime = 10, NONE = Transaction, DAY = Day, WEEK = Week, MONTH = Month };
 
         [DbField("id")]
         public int ID;

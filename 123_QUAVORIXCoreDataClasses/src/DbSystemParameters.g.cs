@@ -311,7 +311,7 @@ namespace QUAVORIX.Core.DataClasses {
 			BELGIUM_380 = BE,
 			None = Other,
 			UNKNOWN = Other,
-			INVALID = Default,
+			INVALID = Other,
 			Italy = IT,
 			HR = 191
 		}

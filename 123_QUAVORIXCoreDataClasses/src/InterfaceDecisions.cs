@@ -325,11 +325,7 @@ namespace QUAVORIX.Core.DataClasses
     /// Group family D
     /// </summary>
     D = 4,
-    None = NotSpecified,
-    GroupA = A,
-    GroupB = B,
-    GroupC = C,
-    GroupD = D
+    None = NotSpecified
   }
 
   /// <summary>

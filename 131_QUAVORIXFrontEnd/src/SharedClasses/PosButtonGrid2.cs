@@ -1462,12 +1462,12 @@ namespace QUAVORIX.FrontEnd.SharedClasses
           // Loops once per PaymentType value plus one extra pass for the "currency" key. For
           // example, with 5 payment types the keys tried are the five type names and then
           // "currency", each with "-description" and "-amount".
-          for (int i = 0; i < Enum.GetValues(typeof(DbPayment.PaymentType)).Length + 1; i++)
+          for (int i = 0; i < Enum.GetValues(typeof(DbPayment.PaymentType)).Cast<DbPayment.PaymentType>().Distinct().ToArray().Length + 1; i++)
           {
             string type;
-            if (i < Enum.GetValues(typeof(DbPayment.PaymentType)).Length)
+            if (i < Enum.GetValues(typeof(DbPayment.PaymentType)).Cast<DbPayment.PaymentType>().Distinct().ToArray().Length)
             {
-              type = Enum.GetValues(typeof(DbPayment.PaymentType)).GetValue(i).ToString();
+              type = Enum.GetValues(typeof(DbPayment.PaymentType)).Cast<DbPayment.PaymentType>().Distinct().ToArray().GetValue(i).ToString();
             }
             else
             {
