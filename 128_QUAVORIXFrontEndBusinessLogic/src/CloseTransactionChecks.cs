@@ -237,7 +237,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private static bool CheckSlaveTill(BLogic bl, Transaction transaction)
         {
             // A client till can close a table sale only when a server till answers a ping.
-            if (bl.NodeType == MSPNodeType.MobileDevice && transaction.Table != null && !bl.TMS.Ping(MSPNodeType.Server))
+            if (bl.NodeType == MSPNodeType.MobileDevice && transaction.Table != null && !bl.TMS.Ping(MSPNodeType.Server, false, true))
             {
                 bl.MsgError(Trl.T("It's not possible to close the transaction\nbecause no Server till is reachable"), int.MaxValue);
                 return false;

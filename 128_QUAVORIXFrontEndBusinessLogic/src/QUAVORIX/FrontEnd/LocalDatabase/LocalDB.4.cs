@@ -203,8 +203,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 					// from the local one.
 					if (!string.IsNullOrEmpty(SystemParameters.TimeZoneID) && SystemParameters.TimeZoneID != System.TimeZoneInfo.Local.Id)
 					{
-						_dbm.SyncServerDate(BL, SystemParameters?.TimeZoneID, transaction?.GetHasSaleItemsDefined(BL),
-						validateShift: false);  // We don't need to validate shifts here, because later we do it when show the date in the gui
+						_dbm.SyncServerDate(BL, SystemParameters?.TimeZoneID, transaction?.GetHasSaleItemsDefined(BL));
+						// We don't need to validate shifts here, because later we do it when show the date in the gui
 					}
 
 					GetVisibilityParameters(Shop == null? 0:Shop.ID);

@@ -33,7 +33,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 	{
 		private void BlockFrontend(WarningFormParameters p)
 		{
-			_p2pm.ForceDisconnectionFromP2P(block: true);
+			_p2pm.ForceDisconnectionFromP2P(true);
 			BL.OperatorLogout();
 			BL.CoordinEvent(BLogic.BLogicEvents.SetApplicationCanBeUsed, false);
 			BL.PM.RemoveAllPlugins();

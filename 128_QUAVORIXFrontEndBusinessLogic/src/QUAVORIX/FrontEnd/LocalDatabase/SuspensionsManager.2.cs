@@ -287,7 +287,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 if (BL.MSP.NodeType == MSPNodeType.Server)
                 {
                     if (!noMergeForNotification)
-                        BL.TMS.NotifyTableModification(transaction.Table.Data, transaction.Table.Data.DataCrc, false);
+                        BL.TMS.NotifyTableModification(transaction.Table.Data, transaction.Table.Data.DataCrc, false, false, null, null, 0);
                 }
                 else
                 {

@@ -748,7 +748,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
                                     table.TransactionData = System.Text.Encoding.UTF8.GetString(data, 0, data.Length);
 
-                                    BL.TMS.NotifyTableModification(table, -1, false, true, queue.DestinationIpAddress, null);
+                                    BL.TMS.NotifyTableModification(table, -1, false, true, queue.DestinationIpAddress, null, 0);
                                 }
                                 finally
                                 {
