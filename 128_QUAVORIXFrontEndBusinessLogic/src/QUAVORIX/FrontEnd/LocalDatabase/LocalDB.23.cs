@@ -335,6 +335,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     dt.Load(reader);
                 VisibilityList = dt.Rows.Count > 0 ? Convert.ToString(dt.Rows[0]["filter"]) : "";
                 fullVisibilityCriteriaID = dt.Rows.Count > 0 ? SafeConvert.ToInt32(dt.Rows[0]["full_visibility_id"]) : 0;
+                // The filter is the comma separated list of visibility criteria ids.
+                visibilityArray = VisibilityList.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => SafeConvert.ToInt32(v.Trim())).ToArray();
             }
             finally
             {

@@ -55,6 +55,33 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             this._jm = BL.Services.JournalManager;
             this.TasksManager = new TillTasksManager(this.BL);
             ShiftsLock = new object();
+            // Folder names under the files path (transactions) and under the data-to-send folder
+            // (records queued for the server); each ends with a separator.
+            string sep = Path.DirectorySeparatorChar.ToString();
+            TransactionsDir = "Transactions" + sep;
+            DbTransactionsDir = "DbTransactions" + sep;
+            OfflineTransactionsDir = "OfflineTransactions" + sep;
+            FileRepositoryDir = "FileRepository" + sep;
+            _operatorTableGroupsDir = "OperatorTableGroups" + sep;
+            _presenceOperationsDir = "PresenceOperations" + sep;
+            _auditLogDir = "AuditLogs" + sep;
+            _drinkDispenserErrorsDir = "DrinkDispenserErrors" + sep;
+            _complexRecordsDir = "ComplexRecords" + sep;
+            _updateComplexRecordsDir = "UpdateComplexRecords" + sep;
+            _pluginMasterDetailDir = "PluginMasterDetails" + sep;
+            _pluginMasterDetailDBSubDir = "DB" + sep;
+            _pluginMasterDetailToSendSubDir = "ToSend" + sep;
+            // Trace file names carry their day as yyyy-MM-dd, or as yyyyMMdd before the trace
+            // configuration is read.
+            _traceDatePartRegex = new System.Text.RegularExpressions.Regex(@"\d{4}-\d{2}-\d{2}");
+            _traceNotInitializedDatePartRegex = new System.Text.RegularExpressions.Regex(@"\d{8}");
+            articleIsAdditionCache = new SortedDictionary<int, bool>();
+            duplicatedCustomersCardnum = new Dictionary<string, string>();
+            _signatureErrorsTrnIDList = new List<string>();
+            DeleteLocalShiftsTillIds = new List<int>();
+            _lockTickGeneration = new object();
+            barcodeConfigurationWeight = new BarcodeConfigurationBase<WeightBarcodeCfg>();
+            barcodeConfigurationPrice = new BarcodeConfigurationBase<PriceBarcodeCfg>();
             // Both timers start ticking from the constructor, before the rest of the fields below
             // are set and before Init runs, so their callbacks may see a partly built object.
             networkStatusTimer = new Timer(CheckNetworkStatus, this, MaintenanceTimerDueTimeMs, NetworkCheckTimerPeriodMs);
