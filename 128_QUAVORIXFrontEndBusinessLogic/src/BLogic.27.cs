@@ -253,7 +253,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		//      The rounded amount
 		public decimal Round(decimal amount)
 		{
-			return Util.Round(amount, this.DB.SystemParameters.RoundFactor);
+			return QUAVORIX.Utilities.Util.Round(amount, this.DB.SystemParameters.RoundFactor);
 		}
 
 		// Summary:
@@ -295,7 +295,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		[Obsolete("Use Util.Round instead")]
 		public decimal Round(decimal amount, decimal roundFactor, bool roundUp)
 		{
-			return Util.Round(amount, roundFactor, roundUp);
+			return QUAVORIX.Utilities.Util.Round(amount, roundFactor, roundUp);
 		}
 
 		// Summary:
@@ -495,7 +495,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				// Only manual, set, drink-dispenser and tip lines are checked. All other entry
 				// modes pass without any quantity or amount check.
-				if(article.Entered != TransItem.EnterMode.Manual && 
+				if(article.Entered != TransItem.EnterMode.Manually && 
 					article.Entered != TransItem.EnterMode.PartOfSet && 
 					article.Entered != TransItem.EnterMode.DrinkDispenser &&
 					article.Entered != TransItem.EnterMode.Tip)
@@ -1052,7 +1052,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if (!cardOk && !info.IsBarcode)
 				{
 					MessageBoxParameters mb = new MessageBoxParameters(Translation.Trl.T("Invalid card format"),
-										MessageBoxParameters.Icons.Exclamation);
+										MessageBoxParameters.Icons.Warning);
 					mb.ButtonsText.Clear();
 					mb.ButtonsText.Add(Translation.Trl.T("OK"));
 					mb.ButtonsText.Add(Translation.Trl.T("Details"));
@@ -1088,7 +1088,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			this.EjectCard(null, false, true);
 		}
 
-		public void EjectCard(TransCustomer customer, bool showBalance, bool showMessage)
+		public void EjectCard(TransCustomer customer, bool showBalance = false, bool showMessage = true)
 		{
 			this.EjectCard(customer, showBalance, showMessage, false);
 		}

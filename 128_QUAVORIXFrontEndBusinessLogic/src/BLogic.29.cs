@@ -431,13 +431,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     public void LogPrintFunctions(int receiptNum, int splitNum, int functionCode, DateTime bookkeepingDate)
     {
       Transaction t = null;
-      if (functionCode == (int)DataFunction.CopySale || functionCode == (int)DataFunction.CopySaleWithArticleGrouping)
+      if (functionCode == KeyData.FuncPreprintBill || functionCode == KeyData.FuncPreprintSlip)
       {
         t = CurrentTransaction;
       }
       else
       {
-        string fileName = DB.FindTransaction(receiptNum, Training, (int)RestoreTransItem.TransTypes.TransTypeSales, splitNum, bookkeepingDate, true, DateTime.MinValue);
+        string fileName = DB.FindTransaction(receiptNum, Training, 30, splitNum, bookkeepingDate, true, DateTime.MinValue);
         if (fileName != null)
         {
           t = DBM.Suspensions.RetrieveTransaction(fileName, false);
@@ -945,7 +945,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           return;
         }
 
-        DeleteTransactionItem(deleteItem);
+        DeleteTransactionItem(deleteItem, transaction);
 
         return;
       }
@@ -978,7 +978,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       // Check if the selected item is of the correct type else check all the subitems.
       if (selectedItem.ItemType == removeTransItemType)
       {
-        DeleteTransactionItem(selectedItem);
+        DeleteTransactionItem(selectedItem, transaction);
 
         deletedAtLeastOneItem = true;
       }
@@ -988,7 +988,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
           if (x != null && x.ItemType == removeTransItemType)
           {
-            DeleteTransactionItem(x);
+            DeleteTransactionItem(x, transaction);
             deletedAtLeastOneItem = true;
           }
         }

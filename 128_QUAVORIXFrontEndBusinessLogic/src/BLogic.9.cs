@@ -56,7 +56,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// keeps running.
         /// </summary>
         void ProcessForceVersion(Transaction transaction) {
-            UpdateResult updateResult = UpdateResult.OK;
+            UpdateResult updateResult = UpdateResult.UpToDate;
             try {
                 ForceVersionManager versions = new ForceVersionManager(this);
                 List<ForceVersionManager.UpdaterVersionInfo> available = versions.ReadAvailableVersions();
@@ -73,18 +73,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     // returned, or SetNextVersion fails, updateResult stays OK and the logging and
                     // shutdown below are skipped.
                     if (this.CoordinEvent(BLogicEvents.GetAutoUpdateComponent, null) is Updater updater && updater.SetNextVersion(updaterVersionInfo.Version.ToString(), updaterVersionInfo.FullPath, updaterVersionInfo.IsBackup, updaterVersionInfo.IsMostRecent)) {
-                        updateResult = UpdateResult.OK_UpdateRequested;
+                        updateResult = UpdateResult.RestartRequired;
                         (new StopUpdateManager(this, updater) as IStopUpdateManager).Save();
                     }
                 }
 
                 // updateResult differs from OK only when a version was chosen and scheduled, so
                 // updaterVersionInfo is not null here.
-                if (updateResult != UpdateResult.OK) {
+                if (updateResult != UpdateResult.UpToDate) {
                     TraceVersionChangeToAuditLog(new QUAVORIXVersion(this.GetProductVersion()), updaterVersionInfo.Version, updaterVersionInfo.IsBackup);
 
                     var activityLog = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                    activityLog.SetDataFunctionKey((int)FunctionKeys.QUAVORIXFunction);
+                    activityLog.SetDataFunctionKey(KeyData.FuncForceVersion);
                     // For a non-backup version the inserted word is empty, which leaves a double
                     // space in the note text.
                     activityLog.Notes1 = Trl.T("Force {0} version {1}", updaterVersionInfo.IsBackup ? Trl.T("backup") : string.Empty, updaterVersionInfo.Version);
@@ -111,12 +111,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             if ((fromVersion != null) && (toVersion != null) && !fromVersion.Equals(toVersion)) {
                 // The leading space lets the description read "to backup version" or "to version".
                 string rollbackText = isRollback ? " backup" : string.Empty;
-                this.AuditLogManager.Log(
-                    logActivityType: LogActivityType.FrontEnd,
-                    logActivity: fromVersion.Major != toVersion.Major ? LogActivity.SoftwareMajorVersionChange : LogActivity.SoftwareMinorVersionChange,
-                    description: $"Switched from version {fromVersion} to{rollbackText} version {toVersion}",
-                    operatorId: this.CurrentOperator?.ID,
-                    outerVersion: GetProductVersion());
+                this.AuditLogManager.Log(null, null, null,
+                    LogActivityType.FrontEnd,
+                    fromVersion.Major != toVersion.Major ? LogActivity.SoftwareMajorVersionChange : LogActivity.SoftwareMinorVersionChange,
+                    $"Switched from version {fromVersion} to{rollbackText} version {toVersion}",
+                    this.CurrentOperator?.ID,
+                    GetProductVersion());
             }
         }
 
@@ -205,7 +205,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         DB.UpdateCustomerAdditionalCards(customer.AdditionalCardsNumbers, customer.ID);
                         
                         var activityLog = new DbActivityLog(DB.Till.ID, CurrentOperator);
-                        activityLog.SetDataFunctionKey((int)FunctionKeys.UpdateCustomer);
+                        activityLog.SetDataFunctionKey(KeyData.FuncUpdateCustomer);
                         activityLog.Notes1 = Trl.T("Customer card");
                         activityLog.Notes2 = customer.CardNum;
                         DB.InsertActivityLog(transaction?.GUID, activityLog);
@@ -239,7 +239,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     customer.Type = DbCustomer.Types.Credit;
                     customer.CreditPricelevelID = result.PricelevelID;
                     break;
-                case CustomerInputResult.CardTypes.Prepay:
+                case CustomerInputResult.CardTypes.Prepayment:
                     customer.Type = DbCustomer.Types.Prepayment;
                     customer.PrepayPricelevelID = result.PricelevelID;
                     customer.CurrentPrepayMode = result.PrepayMode;
@@ -295,7 +295,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         /// them.
         /// </summary>
         public void PrintCustomerDailyBills(string cardNum, int functionParameter) {
-            var customer = DB.GetCustomerByCardNum(cardNum);
+            var customer = DB.GetCustomerByCardNum(cardNum, false);
             if (customer == null) {
                 MsgError(Trl.T("Card number {0} not found", cardNum));
                 return;
@@ -329,7 +329,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
             // The fiscal printer decides whether negative articles are allowed. The persistent
             // flag is passed as 1 or 0.
             var opFunc = new QUAVORIXFunctionsFiscalManagement(
-                (int)QUAVORIXFunctions.EnableDisableNegativeArticles,
+                KeyData.KeyNegativeArticle,
                 persistent ? 1 : 0, 0, Trl.T("Unsupported function"));
 
             // CoordinEvent is cast to bool, so the fiscal printer handler must return a boolean

@@ -455,7 +455,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
         // Items are scanned from the end, so once a positioning below TopBottom is reached, no
         // further voucher difference items or voucher payments are expected; the loop stops there.
-        if ((int)item.Positioning < (int)TransItem.ItemPositioning.TopBottom)
+        if ((int)item.Positioning < (int)TransItem.ItemPositioning.BottomBottom)
           break; //enough
 
         else if (item.Entered == EnterMode.VoucherDifference) {
@@ -468,7 +468,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
           if (payment.IsVoucher) {
             // Outside Italy, vouchers that allow a refund are collected apart, so an excess on
             // them can be given back as cashback instead of a difference article.
-            if (payment.VoucherData.RefundGiven && bl.DB.SystemParameters.Country != Country.Italy)
+            if (payment.VoucherData.RefundGiven && bl.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.IT)
               refundedAmount += payment.Amount;
             else if (payment.VoucherData.PayNonFoodArticles)
               nonFoodAmount += payment.Amount;
@@ -558,7 +558,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
           if (balancePayment < 0) {
             bool makeTransaction = false;
             //Is there the criteria of deficiency? I.E. Crease vouchers balance
-            foreach (TransPayment itrItem in GetItems(typeof(TransPayment), true).ToList())
+            foreach (TransPayment itrItem in GetItems(typeof(TransPayment), true).ToList<TransPayment>())
               if (itrItem.IsVoucher) { makeTransaction = true; break; }
             if (makeTransaction) {
               // The unspent amount is given as a positive value, because balancePayment is

@@ -52,7 +52,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                     forRemoveArts.Add(menu);
             }
 
-            foreach (var item in forRemoveArts) destTransaction.DeleteItem(_bl, item, insertInDeletedItems: true);
+            forRemoveArts.ForEach(t => destTransaction.DeleteItem(_bl, t, insertInDeletedItems: true));
 
             if (forRemoveArts.Count > 0)
                 RefreshTransactionItems(destTransaction);
@@ -129,7 +129,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                 }
                 transaction.CalculateTransTotal(_bl);
 
-                _bl.RefreshTransactionItems(first: false);
+                _bl.RefreshTransactionItems(false);
             }
         }
         #endregion

@@ -621,9 +621,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public BaseView GetVisibleDetailView(int rowHandle) => GetMasterRowExpanded(rowHandle) ? expandedDetail : null;
 
         /// <summary>Shows (or hides) the detail rows of a master row below the grid; only one master row is expanded at a time.</summary>
-        public override void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expand)
+        public override void SetMasterRowExpandedEx(int rowHandle, int relationIndex, bool expanded)
         {
-            if (!expand)
+            if (!expanded)
             {
                 if (!GetMasterRowExpandedEx(rowHandle, relationIndex)) return;
                 var c = new MasterRowCanExpandEventArgs(rowHandle, expandedRelation, true);
@@ -644,6 +644,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             CollapseAllDetails();
             string name = GetRelationName(rowHandle, relationIndex);
             var node = GridControl.LevelTree.FindNodes(this)?.FirstOrDefault(n => n.RelationName == name);
+            if (node == null && GridControl.ShowOnlyPredefinedDetails) return;
             var detail = node?.LevelTemplate as GridView ?? new GridView();
             var row = GetRow(rowHandle);
             object child = row is DataRowView drv && name != null && drv.Row.Table.ChildRelations.Contains(name) ? drv.CreateChildView(name) : ListSourceHelper.GetValue(row, name);
