@@ -52,7 +52,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                     forRemoveArts.Add(menu);
             }
 
-            forRemoveArts.ForEach(t => destTransaction.DeleteItem(_bl, t, insertInDeletedItems: true));
+            foreach (var item in forRemoveArts) destTransaction.DeleteItem(_bl, item, insertInDeletedItems: true);
 
             if (forRemoveArts.Count > 0)
                 RefreshTransactionItems(destTransaction);
