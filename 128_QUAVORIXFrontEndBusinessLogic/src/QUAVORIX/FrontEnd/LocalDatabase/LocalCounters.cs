@@ -1087,7 +1087,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         hasMovements = true;
                 }
                 XmlNode node = hasMovements ? lastExtSignatureTransNum : transaction.Total < 0 ? lastSignatureCreditNoteNum : lastSignatureTransNum;
-                docType = !hasMovements && transaction.Total < 0 ? "NC" : "FAC";
+                docType = transaction.Total < 0 ? "NC" : "FAC";
                 int num;
                 return int.TryParse(node.InnerText, out num) ? num : 0;
             }

@@ -333,7 +333,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 string barcodeFixedPart = null;
 
                 // Voucher Promotion EAN128 code
-                if (VoucherPromotionData.IsValidVoucherPromotionData(info))
+                if (TransPromotion.VoucherPromotionData.IsValidVoucherPromotionData(info))
                 {
                     // For EAN128 voucher coupons, the GS1 serial-number field (AI 21) is the fixed
                     // part, not a barcode prefix.
