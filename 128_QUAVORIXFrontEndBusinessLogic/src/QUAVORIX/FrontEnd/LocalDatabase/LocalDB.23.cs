@@ -201,6 +201,36 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             return getStornoTransactions || !transaction.IsStornoTransaction;
         }
 
+        /// <summary>
+        /// A till the central configuration tells to delete its local shifts (till action "delete
+        /// local shifts") keeps the last transaction of each operator in memory.
+        /// </summary>
+        private bool ShouldLimitLocalShifts => Till != null && DeleteLocalShiftsTillIds.Contains(Till.ID);
+
+        /// <summary>Rebuilds the operators' last transactions from this till's files of the current bookkeeping day.</summary>
+        private void RefreshLastTransactionsCache()
+        {
+            var list = new List<TransactionListElement>();
+            ScanTransactions(ref list, BL.BookkeepingDate, BL.BookkeepingDate, false, null, false, null, null, false, true);
+            lock (lockLocalTransactions)
+                lastLocalTransactionsByOperatorId.Clear();
+            foreach (TransactionListElement element in list)
+                RefreshLastTransactionsCache(element);
+        }
+
+        /// <summary>Keeps the transaction as its cashier's last one unless a later one is kept already.</summary>
+        private void RefreshLastTransactionsCache(TransactionListElement element)
+        {
+            if (element?.Transaction == null)
+                return;
+            lock (lockLocalTransactions)
+            {
+                int operatorId = element.Transaction.CashierID;
+                if (!lastLocalTransactionsByOperatorId.TryGetValue(operatorId, out TransactionListElement kept) || kept.TransDate <= element.TransDate)
+                    lastLocalTransactionsByOperatorId[operatorId] = element;
+            }
+        }
+
         /// <summary>The list elements of the transaction files named; unreadable files are left out.</summary>
         public List<TransactionListElement> BuildTransactionsList(StringCollection transactionFileNames, bool getStornoTransactions)
         {

@@ -80,6 +80,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             _signatureErrorsTrnIDList = new List<string>();
             DeleteLocalShiftsTillIds = new List<int>();
             _lockTickGeneration = new object();
+            lastLocalTransactionsByOperatorId = new Dictionary<int, TransactionListElement>();
+            lockLocalTransactions = new object();
             barcodeConfigurationWeight = new BarcodeConfigurationBase<WeightBarcodeCfg>();
             barcodeConfigurationPrice = new BarcodeConfigurationBase<PriceBarcodeCfg>();
             // Both timers start ticking from the constructor, before the rest of the fields below

@@ -101,7 +101,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 							}
 							// Each till or shop row becomes a tuple of (id, quantity, additional
 							// quantity), e.g. till 3 with 2 plus 1 extra gives (3, 2, 1).
-							licenseInfo.ModuleDetails.Add(new LicenseInfoModule(detail.ID, detail.ModuleID, detail.ModuleDescription, detail.IsGlobal, detail.ShowExtraNumber, detail.LicenseMode, detail.TillFilter, licenseInfo, detail.LicenseDetailTills.Select(tuple => new ValueTuple<int, int, int>(tuple.TillID, tuple.Quantity, tuple.AdditionalQuantity)), detail.LicenseDetailShops.Select(tuple => new ValueTuple<int, int, int>(tuple.ShopID, tuple.Quantity, tuple.AdditionalQuantity))));
+							licenseInfo.ModuleDetails.Add(new LicenseInfoModule(detail.ID, detail.ModuleID, detail.ModuleDescription, detail.IsGlobal, detail.ShowExtraNumber, (QUAVORIX.Core.CommonLogic.Licensing.LicenseModes)detail.LicenseMode, detail.TillFilter, licenseInfo, detail.LicenseDetailTills.Select(tuple => new ValueTuple<int, int, int>(tuple.TillID, tuple.Quantity, tuple.AdditionalQuantity)), detail.LicenseDetailShops.Select(tuple => new ValueTuple<int, int, int>(tuple.ShopID, tuple.Quantity, tuple.AdditionalQuantity))));
 						}
 					}
 				}
