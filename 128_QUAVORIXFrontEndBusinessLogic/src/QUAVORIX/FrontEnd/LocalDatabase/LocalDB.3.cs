@@ -766,7 +766,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         {
                             // Communicate network site's till list in correct order
                             // in order to initialize correctly the forward sales
-                            CommunicateTillInNetwork();
+                            BL.MSP.SendRegistrationMessageImmediate();
                         }
                     }
                     else
