@@ -336,7 +336,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
 
       // The fiscal printer is asked through an event whether it supports this delete type; if it
       // answers false, nothing has been changed yet and the method stops.
-      var hasFiscalDeleteOperation = new QUAVORIX.FrontEnd.Devices.SharedInterfaces.DeleteOperationsFiscalManagement(_deleteType, Trl.T("This operation is not supported by fiscal device"));
+      var hasFiscalDeleteOperation = new QUAVORIX.FrontEnd.Devices.SharedInterfaces.DeleteOperationsFiscalManagement(_deleteType.ToFiscalDeleteType(), Trl.T("This operation is not supported by fiscal device"));
       if (!(bool)_bl.CoordinEvent(BLogic.BLogicEvents.FiscalPrinterManagesDeleteMode, hasFiscalDeleteOperation))
       {
         transaction = null;

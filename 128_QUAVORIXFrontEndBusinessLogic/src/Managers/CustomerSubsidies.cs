@@ -547,7 +547,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 			catch (Exception e)
 			{
 				scalableOk = false;
-				notScalableMessage = e.GetErrorMessage();
+				notScalableMessage = e.Message;
 			}
 			return scalableOk;
 		}
@@ -620,7 +620,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 			catch (Exception e)
 			{
 				checkableOk = false;
-				periodMismatchingMessage = e.GetErrorMessage();
+				periodMismatchingMessage = e.Message;
 			}
 
 			return checkableOk;

@@ -177,7 +177,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.ChangeQuantityManager
 
                 bl.UpdateDisplays(display => display.Menu(menuItem));
             }
-            else if (transServiceSupplement != null && transServiceSupplement.ServiceType != DbShop.ServiceTypes.Percentage)
+            else if (transServiceSupplement != null && transServiceSupplement.ServiceType != DbShop.ServiceTypes.percent)
             {
                 return new CanChangeQuantityResult(false, Trl.T("Cannot change the quantity of the fixed service"), MessageTypes.Error);
             }

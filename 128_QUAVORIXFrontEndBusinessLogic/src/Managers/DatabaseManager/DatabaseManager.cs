@@ -1336,7 +1336,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 TillCode = TillCode
             };
 
-            if (!ConnectionHelper.CreateFrontEndServerObject(connParameter, ClientIdentity, out var obj, out currentConnectionType, out dbAlias))
+            // The shared connection helper takes its own copy of the parameters class.
+            var sharedParameter = new QUAVORIX.SharedLogic.ConnectionParameters(connParameter.Description, connParameter.ConnectionString,
+                connParameter.Compressed, connParameter.Encrypted, connParameter.FallbackServer, null);
+            if (!ConnectionHelper.CreateFrontEndServerObject(sharedParameter, ClientIdentity, out var obj, out currentConnectionType, out dbAlias))
             {
                 stopApplication = true;
                 throw new Exception("WARNING!!! Connection failure.");

@@ -976,7 +976,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                     && this.valueOfPrecollectedPrepaymentVATCollectionArticle.ExcludedFromService
                     && this.valueOfPrecollectedPrepaymentVATCollectionArticle.ExcludeFromPromotions
                     && !this.valueOfPrecollectedPrepaymentVATCollectionArticle.DoNotPrint
-                    && this.valueOfPrecollectedPrepaymentVATCollectionArticle.CanApplyDiscountOrSupplement == DiscountsSupplementsBehaviour.No;
+                    && this.valueOfPrecollectedPrepaymentVATCollectionArticle.CanApplyDiscountOrSupplement == QUAVORIX.Core.DataClasses.DiscountsSupplementsBehaviour.No;
         }
 
         protected void SetPropertiesCompliantWithVATPrecollection(DbArticle myArticle)
@@ -989,7 +989,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 this.valueOfPrecollectedPrepaymentVATCollectionArticle.ExcludedFromService = true;
                 this.valueOfPrecollectedPrepaymentVATCollectionArticle.ExcludeFromPromotions = true;
                 this.valueOfPrecollectedPrepaymentVATCollectionArticle.DoNotPrint = false;
-                this.valueOfPrecollectedPrepaymentVATCollectionArticle.CanApplyDiscountOrSupplement = DiscountsSupplementsBehaviour.No;
+                this.valueOfPrecollectedPrepaymentVATCollectionArticle.CanApplyDiscountOrSupplement = QUAVORIX.Core.DataClasses.DiscountsSupplementsBehaviour.No;
             }
         }
 
