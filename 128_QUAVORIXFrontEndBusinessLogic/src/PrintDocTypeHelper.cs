@@ -58,5 +58,23 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             return ans;
         }
+
+        /// <summary>
+        /// One branch of the VAT statistics: the VAT rows of the transactions that transFilter keeps
+        /// (it begins with WHERE), in the nine columns of the StatVats union. Without an exemption VAT
+        /// the taxed transactions by their own VAT; with one, the tax exempt transactions under it.
+        /// </summary>
+        public string SelectTransactionVatsBillsSql(int vatExemptionID = 0, string transFilter = "WHERE 1 = 1 ")
+        {
+            string vatJoin = vatExemptionID == 0 ? "tv.vat_id" : vatExemptionID.ToString();
+            return "SELECT COALESCE(v.id, -1) vat_id, COALESCE(CAST(v.code AS VARCHAR(20)), '-1') vat_code, COALESCE(v.notes, v.description) vat_description, "
+                + "COALESCE(v.vat_percent, -1) f_vat_percent, CASE WHEN t.tax_amount IS NULL AND t.tax_exempt_code IS NULL THEN 1 ELSE 0 END i_taxes_included, "
+                + "SUM(CASE WHEN tv.gross_amount > 0 THEN tv.gross_amount ELSE 0 END) gross_amount, SUM(CASE WHEN tv.gross_amount < 0 THEN tv.gross_amount ELSE 0 END) gross_negative_amount, "
+                + "'yes' transaction_printed, 'yes' printed "
+                + "FROM transactions t LEFT JOIN transaction_causals tk ON tk.id = t.transaction_causal_id , trans_vats tv LEFT JOIN vats v ON v.id = " + vatJoin + " "
+                + transFilter + "AND tv.transaction_id = t.id AND t.tax_exempt_code IS " + (vatExemptionID == 0 ? "NULL " : "NOT NULL ")
+                + "GROUP BY COALESCE(v.id, -1), COALESCE(CAST(v.code AS VARCHAR(20)), '-1'), COALESCE(v.notes, v.description), COALESCE(v.vat_percent, -1), "
+                + "CASE WHEN t.tax_amount IS NULL AND t.tax_exempt_code IS NULL THEN 1 ELSE 0 END";
+        }
     }
 }

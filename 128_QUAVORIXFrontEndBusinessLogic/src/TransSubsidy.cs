@@ -1260,11 +1260,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			discount = OwnerTransaction.CreateTransDiscount(
 				bl: bl,
-				discountId: bl.DB.DbCache.GetItemById<DbDiscount>(GetData(bl).SettleDiscountId),
-				forcedDiscountedItems: null,
-				alwaysRound: false,
-				forcedUnitDiscount: null,
-				discounts: new[]
+				data: bl.DB.DbCache.GetItemById<DbDiscount>(GetData(bl).SettleDiscountId),
+				articles: null,
+				fromPromotions: false,
+				manualDiscount: null,
+				overriddenDiscountValues: new[]
 				{
 				new DbDiscountValue()
 				{

@@ -344,8 +344,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         }
         // VAT lines are grouped by percent and VAT type. Each group uses the ID of its first
-        // entry, and amounts are summed including tip.
-        foreach (var segment in VatDetails.GroupBy(v => new { v.Percent, v.VatType }).Select(g => new { g.Key.Percent, g.Key.VatType, ID = g.First().VatID, VatAmount = g.Sum(v => v.VatAmount), NetAmount = g.Sum(v => v.NetAmountIncludingTip), GrossAmount = g.Sum(v => v.GrossAmountIncludingTip) }).ToList())
+        // entry.
+        foreach (var segment in VatDetails.GroupBy(v => new { v.Data.Percent, v.VatType }).Select(g => new { g.Key.Percent, g.Key.VatType, ID = g.First().Data.ID, VatAmount = g.Sum(v => v.GetVatAmount(bl)), NetAmount = g.Sum(v => v.GetNetAmount(bl)), GrossAmount = g.Sum(v => v.GrossAmount) }).ToList())
         {
           writer.WriteStartElement("vat-percent");
           // A group whose first entry has ID 0 prints only the gross amount.

@@ -373,7 +373,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             _p2pm = p2pm;
             _mbm = mbm;
             _jm = jm;
-            if (_cr.Configuration != null && _cr.Till != null)
+            if (_cr.SystemParameters != null && _cr.Till != null)
                 this.LastTransactionTransmission = _cr.Till.LastTransmission;
         }
 

@@ -168,7 +168,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 				// reported module upgrades the result to 999.
 				if (licenseValidityResult == 2)
 				{
-					if (_dbm.Server.CheckTemporaryLicense(_dbm.DbAlias, checkConfigNameOnly: false, moduleId, out _))
+					if (_dbm.Server.CheckTemporaryLicense(_dbm.DbAlias, currentLicenseValid: false, moduleId, out _))
 						licenseValidityResult = 999;
 				}
 			}

@@ -48,7 +48,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             var helper = BL.TemplateHelper.PrintDocTypeHelper;
             // UNION ALL keeps identical rows from both branches so that their amounts add up.
             // UNION would merge duplicates and drop amounts.
-            sqlStatVats += helper.SelectTransactionVatsBillsSql() + " UNION ALL " + helper.SelectTransactionVatsBillsSql(BL.DB.Shop.VATExemptionID);
+            string filter = TransFilter(fromDate, toDate, useBookkeepingDate, tillID, shopID, operatorID);
+            sqlStatVats += helper.SelectTransactionVatsBillsSql(0, filter) + " UNION ALL " + helper.SelectTransactionVatsBillsSql(BL.DB.Shop.VATExemptionID, filter);
             //[PREPAY]
             if (BL.PPM.UsePrepayCountrySpecialRules)
             {
