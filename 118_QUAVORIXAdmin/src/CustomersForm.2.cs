@@ -434,9 +434,9 @@ namespace QUAVORIX.Admin
                 }
             }
 
-            //if the card type is anonymous or temporary guest
-            if (SafeConvert.ToInt32(cbCardType.EditValue) == (int)CardType.Anonymous ||
-                SafeConvert.ToInt32(cbCardType.EditValue) == (int)CardType.TemporaryGuest)
+            //if the card type has no prepayment (credit only or identification only)
+            if (SafeConvert.ToInt32(cbCardType.EditValue) == (int)CardType.TypeID.DEBIT ||
+                SafeConvert.ToInt32(cbCardType.EditValue) == (int)CardType.TypeID.IDENT)
             {
                 // These literal strings must match exactly, including the newline, the text the
                 // search generates for the prepay mode field. Otherwise nothing is removed.
@@ -445,12 +445,12 @@ namespace QUAVORIX.Admin
             }
 
             //if a prepay mode filter is setted and none has explicitly setted the card type
-            if (SafeConvert.ToInt32(cbPrepayMode.EditValue) != (int)PrepayMode.None && SafeConvert.ToInt32(cbCardType.EditValue) == (int)CardType.None)
+            if (SafeConvert.ToInt32(cbPrepayMode.EditValue) != (int)PrepayMode.None && SafeConvert.ToInt32(cbCardType.EditValue) == (int)CardType.TypeID.None)
             {
                 // A prepay mode filter with no card type limits results to the card types
-                // Customer, PermanentGuest and MasterCard.
+                // that carry prepayment: prepayment and both combined types.
                 sql.AdditionalConditions += string.Format(" AND customers.CARD_TYPE in({0},{1},{2})\n"
-                    , (int)CardType.Customer, (int)CardType.PermanentGuest, (int)CardType.MasterCard);
+                    , (int)CardType.TypeID.CASH, (int)CardType.TypeID.COMB_CASH_DB, (int)CardType.TypeID.COMB_CASH_CRE);
             }
         }
         private void CustomersForm_Load(object sender, EventArgs e)

@@ -517,8 +517,8 @@ namespace QUAVORIX.Admin
                 // Replaces each voucher description with the translated one from the language
                 // tables, which try the current language, then the main language, then the base
                 // description.
-                foreach (var tableRow in table)
-                    foreach (var tableTranslatedRow in tableTranslated)
+                foreach (DbDataRecord tableRow in table)
+                    foreach (DbDataRecord tableTranslatedRow in tableTranslated)
                         if ((int)tableRow["ID"] == (int)tableTranslatedRow["ID"])
                         {
                             tableRow["DESCRIPTION"] = tableTranslatedRow["DESCRIPTION"];
@@ -575,7 +575,7 @@ namespace QUAVORIX.Admin
                 DbDataTable noteAmounts = GetNoteAmounts(Admin.AdminShop == null ? 0 : Admin.AdminShop.ID);
 
                 bool useCoins = false;
-                foreach (var noteAmount in noteAmounts)
+                foreach (DbDataRecord noteAmount in noteAmounts)
                 {
                     DataRow row = grid.NewRow();
                     row["value"] = noteAmount["amount"];
@@ -780,8 +780,8 @@ namespace QUAVORIX.Admin
                 if (detailCheques)
                 {
                     var tableTranslated = SelectTable(new SqlParser("SELECT c.id, COALESCE(lolpay.description, lslpay.description, c.description) description FROM cheques c LEFT JOIN lan_payments lolpay ON (lolpay.field_name = 'DESCRIPTION' AND lolpay.language_id = !!CurrentLanguageID AND lolpay.parent_id = c.id) LEFT JOIN lan_payments lslpay ON (lslpay.field_name = 'DESCRIPTION' AND lslpay.language_id = !!MainLanguageID AND lslpay.parent_id = c.id) WHERE 1 = 1").ToString());
-                    foreach (var tableRow in table)
-                        foreach (var tableTranslatedRow in tableTranslated)
+                    foreach (DbDataRecord tableRow in table)
+                        foreach (DbDataRecord tableTranslatedRow in tableTranslated)
                             if ((int)tableRow["ID"] == (int)tableTranslatedRow["ID"])
                             {
                                 tableRow["DESCRIPTION"] = tableTranslatedRow["DESCRIPTION"];

@@ -174,7 +174,7 @@ namespace QUAVORIX.Admin
 								return;
 
 						var shopIds = new string[0];
-						foreach (var record in dbController.SelectedRecords)
+						foreach (DbDataRecord record in dbController.SelectedRecords)
 						{
 								// Collects the ids of every selected record, which may be more
 								// than one in a multi-edit.

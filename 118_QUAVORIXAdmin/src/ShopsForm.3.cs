@@ -279,7 +279,7 @@ namespace QUAVORIX.Admin
                 int currencyID = SafeConvert.ToInt32(newRow["CURRENCY_ID"]);
                 operatorCountTypes.Add(countType + "." + currencyID, countType);
             }
-		    foreach(int countType in Enum.GetValues(typeof(DbDrawerCountItem.CountType)))
+		    foreach(int countType in Enum.GetValues(typeof(DbDrawerCountItem.CountType)).Cast<int>().Distinct())
 		    {
 		        // Every non-negative count type gets a row without a currency if it has none yet.
 		        // Negative enum values never get a generated row.

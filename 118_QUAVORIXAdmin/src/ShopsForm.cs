@@ -434,18 +434,12 @@ namespace QUAVORIX.Admin
                     // These closing types allow no secondary closing, so it is reset to 0 and
                     // locked. Without the reset, an earlier secondary value would be saved along
                     // with them.
-                    case (int)DbShop.EodType.NoClosing: // Kein Abschluss
+                    case (int)DbShift.ClosingType.None: // Kein Abschluss
                         cbSecondaryClosing.DbValue = 0;
                         cbSecondaryClosing.Enabled = false;
                         // With no closing at all, the drawer warnings panel has nothing to apply
                         // to, so it is hidden.
                         pnlShopDrawerWarnings.Visible = false;
-                        break;
-                    case (int)DbShop.EodType.CashJournalOnly: // Nur Kassenjournal
-                    case (int)DbShop.EodType.CashJournalAndChitsBooking: // Kassenjournal & Nachbuchungen
-                        cbSecondaryClosing.DbValue = 0;
-                        cbSecondaryClosing.Enabled = false;
-                        pnlShopDrawerWarnings.Visible = true;
                         break;
                     default: // Normal Abschluss | Tageswechsel | Operatorenwaehrungsabschluss
                         cbSecondaryClosing.Enabled = true;
@@ -455,7 +449,7 @@ namespace QUAVORIX.Admin
 
                 // The interval editors, their labels and the estimate are only shown for operator
                 // currency closing. For every other type they stay hidden but keep their values.
-                bool operatorCurrencyClosingSpecific = (currentDbValue == (int)DbShop.EodType.OperatorCurrencyClosing);
+                bool operatorCurrencyClosingSpecific = (currentDbValue == (int)DbShift.ClosingType.OC);
 
                 edForcedClosingTime.Visible = operatorCurrencyClosingSpecific;
                 edWarningTime.Visible = operatorCurrencyClosingSpecific;
@@ -515,11 +509,11 @@ namespace QUAVORIX.Admin
             // resolves to France. Other countries accept every value, including an empty one.
             switch (SafeConvert.ToInt32(cbServiceType.DbValue))
             {
-                case (int)DbShop.ServiceType.AddOnNetto:
-                case (int)DbShop.ServiceType.IncludedInBrutto:
+                case (int)DbShop.ServiceTypes.CalculateOnNet:
+                case (int)DbShop.ServiceTypes.CalculateOnGross:
                     break;
                 default:
-                    bool countryCodeIsFrance = GetCountryByLocation() == DbCountry.COUNTRY_CODE_FRANCE;
+                    bool countryCodeIsFrance = GetCountryByLocation() == DbSystemParameters.CountryCodes.FR;
                     if (countryCodeIsFrance)
                     {
                         QUAVORIXMessageBox.Show(this,

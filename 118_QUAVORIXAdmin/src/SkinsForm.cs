@@ -1248,7 +1248,7 @@ namespace QUAVORIX.Admin
             this.ipSample.DrawFocusRectangle = false;
             this.ipSample.DrawInvalid = false;
             this.ipSample.Font = new System.Drawing.Font("Tahoma", 12F);
-            this.ipSample.FunctionCode = QUAVORIX.FrontEnd.UserInterface.Interfaces.ControllerFunctionCodes.KeyPressMessage;
+            this.ipSample.FunctionCode = (int)QUAVORIX.FrontEnd.UserInterface.Interfaces.InfoPanelFunctions.InfoText;
             this.ipSample.FunctionParameter = 0;
             this.ipSample.InfoText = new string[] {
         "Sample text"};

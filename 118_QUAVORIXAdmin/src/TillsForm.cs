@@ -398,12 +398,6 @@ namespace QUAVORIX.Admin
                 lblHallWarning.Visible = false;
 
                 var tillType = SafeConvert.ToInt32(record["TILL_TYPE"]);
-                // A pizzeria till uses the same templates as a service till, so templates are
-                // filtered by the Service type.
-                if (tillType == (int)DbTill.TillTypes.PizzeriaTill)
-                {
-                    tillType = (int)DbTill.TillTypes.Service;
-                }
                 SqlParser.AddMacro("TillTemplateFilter", "AND till_type = " + tillType);
             }
             else

@@ -673,7 +673,7 @@ namespace QUAVORIX.Admin
                     countEnqued[DbFields.AD_TILL_EXECFUNCTION_FUNCTION_DATE] = Convert.ToDateTime(edDateFrom.DbValue).Date;
                     countEnqued[DbFields.AD_TILL_EXECFUNCTION_TRANS_NUM] = edTransNum.DbValue.ToString();
                     Globals.InsertRecord(ref countEnqued, true);
-                    ActivityLogManager.Log(DbActivityLog.ActivityTypes.DataSent, (int)DbExecFunction.ExecuteFunctionTypes.PrintReceipt, string.Empty);
+                    ActivityLogManager.Log(DbActivityLog.ActivityTypes.DataSent, (int)ExecFunctionCodeEnum.GetPrintJobData, string.Empty);
                     pbPrintAvailable.Image = imlPrintAvailable.Images[2];
                     if (checkPrintDataTimer == null)
                     {

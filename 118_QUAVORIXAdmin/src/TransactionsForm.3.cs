@@ -231,7 +231,7 @@ namespace QUAVORIX.Admin
             else
             {
                 DbData.DbDataRecord execfuncRecord = Components.Globals.SelectRecord(string.Format("SELECT COUNT(*) c FROM ad_till_execfunction WHERE till_id = {0} AND function_code = {1} AND function_date = {2} AND trans_num = {3} ",
-                    SafeConvert.ToInt32(this.cbTill.DbValue), (int)QUAVORIX.Core.CommonLogic.FrontEndCommonLogic.TillFunctions.ReprintLastInvoice,
+                    SafeConvert.ToInt32(this.cbTill.DbValue), (int)ExecFunctionCodeEnum.GetPrintJobData,
                     SqlHelper.TO_DATE(Convert.ToDateTime(this.edDateFrom.DbValue).Date, false), SqlHelper.Quote(this.edTransNum.DbValue.ToString())));
                 if (execfuncRecord != null && Convert.ToInt32(execfuncRecord["c"]) > 0)
                     this.pbPrintAvailable.Image = imlPrintAvailable.Images[2];
@@ -493,7 +493,7 @@ namespace QUAVORIX.Admin
             // first, so only one request stays queued when the action is repeated.
             String sqlStringTransExecFunction = String.Format("DELETE FROM ad_till_execfunction WHERE till_id = {0} AND function_code = {1} AND function_date = {2} AND trans_num = {3}",
                 Convert.ToInt32(this.cbTill.DbValue),
-                (int)QUAVORIX.Core.CommonLogic.FrontEndCommonLogic.TillFunctions.RequestStorno,
+                (int)ExecFunctionCodeEnum.ReverseTransactionFromAdmin,
                 SqlHelper.TO_DATE(Convert.ToDateTime(this.edDateFrom.DbValue).Date, false),
                 SqlHelper.Quote(this.edTransNum.DbValue.ToString())
             );
@@ -503,7 +503,7 @@ namespace QUAVORIX.Admin
             // ID -1 marks a new record for InsertRecord.
             requestStornoRecord["ID"] = -1;
             requestStornoRecord["till_id"] = Convert.ToInt32(this.cbTill.DbValue);
-            requestStornoRecord["function_code"] = (int)QUAVORIX.Core.CommonLogic.FrontEndCommonLogic.TillFunctions.RequestStorno;
+            requestStornoRecord["function_code"] = (int)ExecFunctionCodeEnum.ReverseTransactionFromAdmin;
             // The parameters field carries the requesting operator's ID for the till.
             requestStornoRecord["parameters"] = Components.Globals.Operator.ID.ToString();
             requestStornoRecord["function_date"] = Convert.ToDateTime(this.edDateFrom.DbValue);

@@ -11,6 +11,8 @@ namespace QUAVORIX.Core.DataClasses
     /// </summary>
     public enum TypeID
     {
+      /// <summary>No card type chosen (an empty card type combo reads as 0).</summary>
+      None = 0,
       DEBIT = (int)DbCustomer.Types.Credit,
       CASH = (int)DbCustomer.Types.Prepayment,
       COMB_CASH_DB = (int)DbCustomer.Types.PrepaymentAndCredit,
