@@ -17,12 +17,29 @@ namespace QUAVORIX.Utilities.Win.Machine
         /// Static fields initialize in textual order, so these enumerators must stay above the *Obj
         /// fields that read them. Each WMI query runs once per process, on first use of the class.
         /// </summary>
-        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Csp = new ManagementClass("Win32_ComputerSystemProduct").GetInstances().GetEnumerator();
-        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Os = new ManagementClass("Win32_OperatingSystem").GetInstances().GetEnumerator();
-        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32SBios = new ManagementClass("Win32_SystemBIOS").GetInstances().GetEnumerator();
-        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Bios = new ManagementClass("Win32_BIOS").GetInstances().GetEnumerator();
-        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Bb = new ManagementClass("Win32_BaseBoard").GetInstances().GetEnumerator();
-        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Cpu = new ManagementClass("WIN32_Processor").GetInstances().GetEnumerator();
+        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Csp = GetInstances("Win32_ComputerSystemProduct");
+        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Os = GetInstances("Win32_OperatingSystem");
+        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32SBios = GetInstances("Win32_SystemBIOS");
+        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Bios = GetInstances("Win32_BIOS");
+        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Bb = GetInstances("Win32_BaseBoard");
+        private static readonly ManagementObjectCollection.ManagementObjectEnumerator Win32Cpu = GetInstances("WIN32_Processor");
+
+        /// <summary>
+        /// The instances of a WMI class, or null where WMI is not at hand (Mono has no WMI and throws);
+        /// the failure is traced and every reader then falls back to "Unknown".
+        /// </summary>
+        private static ManagementObjectCollection.ManagementObjectEnumerator GetInstances(string wmiClass)
+        {
+            try
+            {
+                return new ManagementClass(wmiClass).GetInstances().GetEnumerator();
+            }
+            catch (Exception)
+            {
+                Trace.Trc("Unable to read " + wmiClass);
+                return null;
+            }
+        }
 
         /// <summary>
         /// Filled by the static constructor, which runs after all field initializers, so Win32Cpu
@@ -34,11 +51,11 @@ namespace QUAVORIX.Utilities.Win.Machine
         /// default in its initializer, which is null. For that reason every reader uses ?. on these
         /// objects.
         /// </summary>
-        private static readonly ManagementBaseObject Win32CspObj = Win32Csp.MoveNext() ? Win32Csp.Current : Win32CspObj;
-        private static readonly ManagementBaseObject Win32OsObj = Win32Os.MoveNext() ? Win32Os.Current : Win32OsObj;
-        private static readonly ManagementBaseObject Win32SBiosObj = Win32SBios.MoveNext() ? Win32SBios.Current : Win32SBiosObj;
-        private static readonly ManagementBaseObject Win32BiosObj = Win32Bios.MoveNext() ? Win32Bios.Current : Win32BiosObj;
-        private static readonly ManagementBaseObject Win32BbObj = Win32Bb.MoveNext() ? Win32Bb.Current : Win32BbObj;
+        private static readonly ManagementBaseObject Win32CspObj = Win32Csp != null && Win32Csp.MoveNext() ? Win32Csp.Current : Win32CspObj;
+        private static readonly ManagementBaseObject Win32OsObj = Win32Os != null && Win32Os.MoveNext() ? Win32Os.Current : Win32OsObj;
+        private static readonly ManagementBaseObject Win32SBiosObj = Win32SBios != null && Win32SBios.MoveNext() ? Win32SBios.Current : Win32SBiosObj;
+        private static readonly ManagementBaseObject Win32BiosObj = Win32Bios != null && Win32Bios.MoveNext() ? Win32Bios.Current : Win32BiosObj;
+        private static readonly ManagementBaseObject Win32BbObj = Win32Bb != null && Win32Bb.MoveNext() ? Win32Bb.Current : Win32BbObj;
 
         /// <summary>
         /// CPU instances are collected here, not in a field initializer, so that a WMI failure is
