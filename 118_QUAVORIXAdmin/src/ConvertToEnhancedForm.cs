@@ -523,6 +523,7 @@ namespace QUAVORIX.Admin
             // imageList
             //
             imageList.ImageStream = (ImageListStreamer)resources.GetObject("imageList.ImageStream");
+            Properties.Resources.FillBlankImages(imageList, 10);
             imageList.TransparentColor = Color.Transparent;
             imageList.Images.SetKeyName(0, "");
             imageList.Images.SetKeyName(1, "");

@@ -270,6 +270,7 @@ namespace QUAVORIX.Admin
       this.splitContainerControl1.TabIndex = 20;
       this.splitContainerControl1.Text = "Panel";
       this.imlPrintAvailable.ImageStream = (ImageListStreamer) componentResourceManager.GetObject("imlPrintAvailable.ImageStream");
+      Properties.Resources.FillBlankImages(this.imlPrintAvailable, 4);
       this.imlPrintAvailable.TransparentColor = Color.Transparent;
       this.imlPrintAvailable.Images.SetKeyName(0, "Printer32x32.png");
       this.imlPrintAvailable.Images.SetKeyName(1, "Printer32x32_delete.png");

@@ -585,6 +585,7 @@ namespace QUAVORIX.Admin
 			// imlImages
 			// 
 			this.imlImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlImages.ImageStream")));
+			Properties.Resources.FillBlankImages(this.imlImages, 7);
 			this.imlImages.TransparentColor = System.Drawing.Color.Transparent;
 			this.imlImages.Images.SetKeyName(0, "EmptyImage");
 			this.imlImages.Images.SetKeyName(1, "Success");

@@ -2082,6 +2082,7 @@ namespace QUAVORIX.Admin
             // imlMessageBoxIcons
             // 
             this.imlMessageBoxIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlMessageBoxIcons.ImageStream")));
+            Properties.Resources.FillBlankImages(this.imlMessageBoxIcons, 5);
             this.imlMessageBoxIcons.TransparentColor = System.Drawing.Color.Transparent;
             this.imlMessageBoxIcons.Images.SetKeyName(0, "Error.png");
             this.imlMessageBoxIcons.Images.SetKeyName(1, "Warning.png");
@@ -2097,6 +2098,7 @@ namespace QUAVORIX.Admin
             // imlListboxIcons
             // 
             this.imlListboxIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlListboxIcons.ImageStream")));
+            Properties.Resources.FillBlankImages(this.imlListboxIcons, 8);
             this.imlListboxIcons.TransparentColor = System.Drawing.Color.Transparent;
             this.imlListboxIcons.Images.SetKeyName(0, "PageUP.png");
             this.imlListboxIcons.Images.SetKeyName(1, "LineUP.png");
@@ -2110,6 +2112,7 @@ namespace QUAVORIX.Admin
             // imlKeyboardIcons
             // 
             this.imlKeyboardIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlKeyboardIcons.ImageStream")));
+            Properties.Resources.FillBlankImages(this.imlKeyboardIcons, 5);
             this.imlKeyboardIcons.TransparentColor = System.Drawing.Color.Transparent;
             this.imlKeyboardIcons.Images.SetKeyName(0, "Backspace.png");
             this.imlKeyboardIcons.Images.SetKeyName(1, "Enter.png");
@@ -2120,6 +2123,7 @@ namespace QUAVORIX.Admin
             // imlSplitFormIcons
             // 
             this.imlSplitFormIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlSplitFormIcons.ImageStream")));
+            Properties.Resources.FillBlankImages(this.imlSplitFormIcons, 5);
             this.imlSplitFormIcons.TransparentColor = System.Drawing.Color.Transparent;
             this.imlSplitFormIcons.Images.SetKeyName(0, "Left.png");
             this.imlSplitFormIcons.Images.SetKeyName(1, "Right.png");
@@ -2130,6 +2134,7 @@ namespace QUAVORIX.Admin
             // imlOnlineOfflineIcons
             // 
             this.imlOnlineOfflineIcons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlOnlineOfflineIcons.ImageStream")));
+            Properties.Resources.FillBlankImages(this.imlOnlineOfflineIcons, 6);
             this.imlOnlineOfflineIcons.TransparentColor = System.Drawing.Color.Transparent;
             this.imlOnlineOfflineIcons.Images.SetKeyName(0, "ListboxStatus-OK.png");
             this.imlOnlineOfflineIcons.Images.SetKeyName(1, "ListboxStatus-Offline.png");

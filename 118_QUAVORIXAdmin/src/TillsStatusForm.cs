@@ -530,6 +530,7 @@ ORDER BY shops.{0}, t.code";
             // imlImages
             // 
             this.imlImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imlImages.ImageStream")));
+            Properties.Resources.FillBlankImages(this.imlImages, 8);
             this.imlImages.TransparentColor = System.Drawing.Color.Transparent;
             this.imlImages.Images.SetKeyName(0, "nav_plain_green.png");
             this.imlImages.Images.SetKeyName(1, "nav_plain_red.png");

@@ -13,6 +13,16 @@ namespace QUAVORIX.Admin.Properties
 			return new Bitmap(16, 16);
 		}
 
+		/// <summary>
+		/// Fills an image list whose images the form's resources lack with blank placeholders of its
+		/// image size, up to <paramref name="count"/> images (the ones the form names or shows).
+		/// </summary>
+		internal static void FillBlankImages(System.Windows.Forms.ImageList imageList, int count)
+		{
+			while (imageList.Images.Count < count)
+				imageList.Images.Add(new Bitmap(imageList.ImageSize.Width, imageList.ImageSize.Height));
+		}
+
 		internal static Bitmap About => Blank();
 		internal static Bitmap Help => Blank();
 		internal static Bitmap Update => Blank();

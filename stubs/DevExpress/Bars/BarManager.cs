@@ -144,11 +144,14 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A context menu of bar item links.</summary>
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
         ContextMenuStrip strip;
         public PopupMenu() { ItemLinks = new BarItemLinkCollection(this); LinksPersistInfo = new LinksInfo(ItemLinks); }
         public PopupMenu(IContainer container) : this() { container?.Add(this); }
+        // Designer code brackets its setup with these; nothing waits for the end of it.
+        public void BeginInit() { }
+        public void EndInit() { }
         public PopupMenu(BarManager manager) : this() { Manager = manager; }
         public BarManager Manager { get; set; }
         public RibbonControl Ribbon { get; set; }

@@ -81,10 +81,13 @@ namespace DevExpress.Utils
     }
 
     /// <summary>A list of images (index or key) that editors, buttons and grids draw from.</summary>
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
+        // Designer code brackets its setup with these; nothing waits for the end of it.
+        public void BeginInit() { }
+        public void EndInit() { }
         public ImageCollectionImages Images { get; } = new ImageCollectionImages();
         public Size ImageSize { get; set; } = new Size(16, 16);
         public ImageCollectionStreamer ImageStream
@@ -187,11 +190,14 @@ namespace DevExpress.Utils.Behaviors
         public virtual void Detach() => Target = null;
     }
 
-    public class BehaviorManager : Component
+    public class BehaviorManager : Component, ISupportInitialize
     {
         readonly Dictionary<object, Behavior[]> map = new Dictionary<object, Behavior[]>();
         public BehaviorManager() { }
         public BehaviorManager(IContainer container) { container?.Add(this); }
+        // Designer code brackets its setup with these; nothing waits for the end of it.
+        public void BeginInit() { }
+        public void EndInit() { }
         public void SetBehaviors(object target, Behavior[] behaviors)
         {
             if (map.TryGetValue(target, out var old)) foreach (var b in old) b?.Detach();
