@@ -362,7 +362,17 @@ namespace QUAVORIX.Admin
 		/// <param name="isMDIChild">True: a FormBase opens inside the main window; false: in its own window</param>
 		public bool AddForm(Type formType, bool isMDIChild)
 		{
-			IAdminForm adminForm = mainForm.CreateRibbonButton(formType, isMDIChild ? (bool?)null : false);
+			IAdminForm adminForm;
+			try
+			{
+				adminForm = mainForm.CreateRibbonButton(formType, isMDIChild ? (bool?)null : false);
+			}
+			catch (TypeLoadException ex)
+			{
+				// A form built on WPF cannot load where there is none (Mono): it gets no menu entry.
+				Trace.LogException(ex, formType.Name + " not available", false);
+				return false;
+			}
 			if (adminForm == null)
 				return false;
 

@@ -242,6 +242,7 @@ namespace DevExpress.XtraEditors.Controls
         public void Add(object value, string description, CheckState state) => base.Add(new CheckedListBoxItem(value, description, state));
         public void Add(object value, string description) => base.Add(new CheckedListBoxItem(value, description));
         public void Add(object value, string description, CheckState state, bool enabled) => base.Add(new CheckedListBoxItem(value, description, state, enabled));
+        public new CheckedListBoxItem this[int index] { get => base[index]; set => base[index] = value; }
         public CheckedListBoxItem this[object value] => this.FirstOrDefault(i => Equals(i.Value, value));
         protected override void InsertItem(int index, CheckedListBoxItem item) { item.Collection = this; base.InsertItem(index, item); }
         public IEnumerable<CheckedListBoxItem> GetCheckedItems() => this.Where(i => i.CheckState == CheckState.Checked);
