@@ -78,12 +78,12 @@ namespace Plugin.SelfCheckout.Admin
 
         void SetupTillsForm(QUAVORIX.Admin.TillsForm form)
         {
-            InjectedTillsForm ifrm;
+            InjectedTillsForm ifrm = null;
             // Both tabs on the tills form are InjectedTillsForm instances; each is null-checked
             // below before its handlers are wired.
-            FormBase.InjectControl<InjectedTillsForm>("xtpSCOConf", form, "tabControl", out ifrm);
-            InjectedTillsForm i2frm;
-            FormBase.InjectControl<InjectedTillsForm>("xtpSCOTablet", form, "tabControl", out i2frm);
+            FormBase.InjectControl<InjectedTillsForm>("xtpSCOConf", form, "tabControl", ref ifrm);
+            InjectedTillsForm i2frm = null;
+            FormBase.InjectControl<InjectedTillsForm>("xtpSCOTablet", form, "tabControl", ref i2frm);
             if (ifrm != null)
             {
                 form.dbController.AssignUnboundedControls += new QUAVORIX.Admin.Components.TableHandlingEvent(ifrm.DbController_AssignUnboundedControls);

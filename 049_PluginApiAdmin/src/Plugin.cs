@@ -35,7 +35,8 @@ namespace Plugin.Api.Admin
             {
                 // Items are added here as well as in the page's own setup handler, so the combo
                 // can hold each entry twice if both run.
-                _debitBehaviorPage = FormBase.InjectControl<DebitorPaymentBehaviorForm>("debitBehaviorPage", paymentsForm, "tabControl");
+                DebitorPaymentBehaviorForm debitBehaviorForm = null;
+                _debitBehaviorPage = FormBase.InjectControl("debitBehaviorPage", paymentsForm, "tabControl", ref debitBehaviorForm);
                 if(_debitBehaviorPage.Controls.ContainsKey("cbDebitBehavior"))
                 {
                     if(_debitBehaviorPage.Controls["cbDebitBehavior"] is DbComboBox cb)

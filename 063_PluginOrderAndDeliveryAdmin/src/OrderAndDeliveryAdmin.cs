@@ -904,7 +904,8 @@ namespace Plugin.OrderAndDelivery.Admin
             FormBase.InjectControl<InjectionShopForm>("tabAddress", shopsForm, "tabControl");
             FormBase.InjectControl<InjectionShopForm>("tabOrderAndDelivery", shopsForm, "tabControl");
             FormBase.InjectControl<InjectionShopForm>("tabOrderDeliveryDeposit", shopsForm, "tabControl");
-            FormBase.InjectControl<InjectionShopForm>("tabOrderStatus", shopsForm, "tabControl", out var injection);
+            InjectionShopForm injection = null;
+            FormBase.InjectControl("tabOrderStatus", shopsForm, "tabControl", ref injection);
             // This call is not null-checked, unlike the injections on the tills form.
             injection.InitForm(shopsForm);
         }
@@ -924,18 +925,21 @@ namespace Plugin.OrderAndDelivery.Admin
             form.Load += TillsForm_Load;
             form.SelectionChanged += TillsForm_SelectionChanged;
 
-            FormBase.InjectControl("xtpOndTillsForm", form, "tabControl", out InjectionTillsForm injection);
+            InjectionTillsForm injection = null;
+            FormBase.InjectControl("xtpOndTillsForm", form, "tabControl", ref injection);
             injection?.InitForm(form);
 
             // The additional tab is injected only when the web order-and-delivery plugin is
             // loaded.
             if (IsZensaroPluginLoaded())
             {
-                FormBase.InjectControl("xtpOndTillsAdditionalForm", form, "tabControl", out injection);
+                injection = null;
+                FormBase.InjectControl("xtpOndTillsAdditionalForm", form, "tabControl", ref injection);
                 injection?.InitForm(form);
             }
 
-            FormBase.InjectControl("xtpOndStatusTill", form, "tabControl", out injection);
+            injection = null;
+            FormBase.InjectControl("xtpOndStatusTill", form, "tabControl", ref injection);
             injection?.InitForm(form);
 
             // Either control may be missing, in which case the field stays null. The handlers

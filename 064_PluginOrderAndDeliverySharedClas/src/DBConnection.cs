@@ -1256,7 +1256,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             return true;
         }
 
-        public Transaction GetOldTransaction(Serializator s, int transactionId, out string errorMessage)
+        public Transaction GetOldTransaction(QUAVORIX.Serialization.XMLs.Serializator s, int transactionId, out string errorMessage)
         {
             DataTable dt = SelectDataTable("SELECT transaction_data FROM ond_transactions WHERE id = " + transactionId, out errorMessage);
             // A null table from a failed read without an error message would throw here.

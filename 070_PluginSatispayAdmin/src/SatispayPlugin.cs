@@ -78,7 +78,7 @@ namespace Plugin.Satispay.Admin
             bool immediateAuth = SafeConvert.ToBoolean(record["authorization_immediate"], false);
             if (immediateAuth)
             {
-                 QUAVORIX.Admin.QUAVORIXMessageBox.Show(QUAVORIX.Translation.Trl.T("This payment is part of Satispay settings.\nChange the immediate authorization is not permitted."), "Satispay ::: Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                 QUAVORIX.Admin.Components.QUAVORIXMessageBox.Show(QUAVORIX.Translation.Trl.T("This payment is part of Satispay settings.\nChange the immediate authorization is not permitted."), "Satispay ::: Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 record["authorization_immediate"] = 0;
                 _paymentsForm.Refresh();
             }

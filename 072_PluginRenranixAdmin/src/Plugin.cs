@@ -46,7 +46,8 @@ namespace Plugin.Renranix.Admin
                 Trc("SetupArticlesForm");
                 
                 // add the plugin tab page to the regular ASL form
-                FormBase.InjectControl<CustomizationsForm>("tabPageArticleRenranix", form, "tabControl", out var tabArticleForm);
+                CustomizationsForm tabArticleForm = null;
+                FormBase.InjectControl("tabPageArticleRenranix", form, "tabControl", ref tabArticleForm);
 
                 // handle the selection change event
                 form.SelectionChanged += tabArticleForm.ArticleTabFormForm_SelectionChanged;
@@ -63,7 +64,8 @@ namespace Plugin.Renranix.Admin
                 Trc("SetupShopsForm");
 
                 // add the plugin tab page to the regular ASL form
-                FormBase.InjectControl<CustomizationsForm>("tabPageShopRenranix", form, "tabControl", out var renranixTabForm);
+                CustomizationsForm renranixTabForm = null;
+                FormBase.InjectControl("tabPageShopRenranix", form, "tabControl", ref renranixTabForm);
 
                 // handle the selection change event
                 form.SelectionChanged += renranixTabForm.ShopTabFormForm_SelectionChanged;
@@ -82,7 +84,8 @@ namespace Plugin.Renranix.Admin
             {
                 Trc("SetupTillssForm");
                 // add the plugin tab page to the regular ASL form
-                FormBase.InjectControl<CustomizationsForm>("tabPageTillRenranix", form, "tabControl", out var renranixTabForm);
+                CustomizationsForm renranixTabForm = null;
+                FormBase.InjectControl("tabPageTillRenranix", form, "tabControl", ref renranixTabForm);
                 return;
             }
 
@@ -91,7 +94,8 @@ namespace Plugin.Renranix.Admin
                 Trc("SetupTillssForm");
 
                 // add the plugin tab page to the regular ASL form
-                FormBase.InjectControl<CustomizationsForm>("tabPageTransactionRenranix", form, "tabControl", out var transactionTabForm);
+                CustomizationsForm transactionTabForm = null;
+                FormBase.InjectControl("tabPageTransactionRenranix", form, "tabControl", ref transactionTabForm);
 
                 // handle the selection change event
                 form.SelectionChanged += transactionTabForm.TransactionTabForm_SelectionChanged;
@@ -111,7 +115,8 @@ namespace Plugin.Renranix.Admin
                 Trc("SetupPromotionsForm");
 
                 // add the plugin tab page to the regular ASL form
-                FormBase.InjectControl<CustomizationsForm>("tabPagePromotionRenranix", form, "tabControl", out var renranixTabForm);
+                CustomizationsForm renranixTabForm = null;
+                FormBase.InjectControl("tabPagePromotionRenranix", form, "tabControl", ref renranixTabForm);
 
                 // handle the selection change event
                 form.SelectionChanged += renranixTabForm.PromotionTabForm_SelectionChanged;

@@ -129,7 +129,7 @@ namespace QUAVORIX.Admin
         }
     }
 
-    public class KeyType : IComparable<KeyType>
+    public partial class KeyType : IComparable<KeyType>
     {
         public string FunctionCategory;
         public int FunctionNum;

@@ -15,7 +15,8 @@ namespace Plugin.Renranix.Admin.Extensions
             // looks up the receiving control.
             formBase.CheckTabControl();
 
-            return QUAVORIX.Admin.Components.FormBase.InjectControl<T>(controlToBeInjectedName, formBase, receivingControlName);
+            T injected = null;
+            return QUAVORIX.Admin.Components.FormBase.InjectControl(controlToBeInjectedName, formBase, receivingControlName, ref injected);
         }
 
         ///  This method check if there is at least one TabControl (XtraTabControl) and creates its for "tabMain" one   
