@@ -51,20 +51,20 @@ namespace Plugin.EpsonFP90IIIRT.Admin
 
         void PM_OnKeyboardDefined(ParametersList keyParameters)
         {
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTINSERTLOTTERYCODE, Translation.Trl.T("RT Insert Lottery Code")));
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTCHECKSELEMENTLOTTERYCODE, Translation.Trl.T("RT Check Single Lottery Receipt")));
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTINSERTCUSTOMEREREC, Translation.Trl.T("RT Insert Customer E-Receipt")));
+            keyParameters.Add(new KeyType((int)KeyCodes.LotteryInsertCode, Translation.Trl.T("RT Insert Lottery Code")));
+            keyParameters.Add(new KeyType((int)KeyCodes.LotteryCheckSingleReceipt, Translation.Trl.T("RT Check Single Lottery Receipt")));
+            keyParameters.Add(new KeyType((int)KeyCodes.EReceiptInsertCustomer, Translation.Trl.T("RT Insert Customer E-Receipt")));
 
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTEMISSIONPAPER, Translation.Trl.T("RT Emission Paper")));
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTEMISSIONDIGITAL, Translation.Trl.T("RT Emission Digital")));
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTEMISSIONPAPERANDDIGITAL, Translation.Trl.T("RT Emission Paper and Digital")));
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTDISPLAYQRCODE, Translation.Trl.T("RT Display EReceipt QRcode")));
+            keyParameters.Add(new KeyType((int)KeyCodes.EReceiptChoiceEmissionPaper, Translation.Trl.T("RT Emission Paper")));
+            keyParameters.Add(new KeyType((int)KeyCodes.EReceiptChoiceEmissionDigital, Translation.Trl.T("RT Emission Digital")));
+            keyParameters.Add(new KeyType((int)KeyCodes.EReceiptChoiceEmissionPaperDigital, Translation.Trl.T("RT Emission Paper and Digital")));
+            keyParameters.Add(new KeyType((int)KeyCodes.EReceiptDisplayQRCode, Translation.Trl.T("RT Display EReceipt QRcode")));
 
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTCHECKEREC, Translation.Trl.T("RT Check EReceipt Status")));
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTARCHIVEREJECTED, Translation.Trl.T("RT Archive Rejected")));
+            keyParameters.Add(new KeyType((int)KeyCodes.EReceiptCheckSingleReceipt, Translation.Trl.T("RT Check EReceipt Status")));
+            keyParameters.Add(new KeyType((int)KeyCodes.RTArchivedRejected, Translation.Trl.T("RT Archive Rejected")));
 
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTGETNDOCDGFE, Translation.Trl.T("RT Reprint from DGFE")));
-            keyParameters.Add(new KeyType((int)KeyTypeCodes.RTGETNDOCDGFELASTDOC, Translation.Trl.T("RT Reprint from DGFE Last Document")));
+            keyParameters.Add(new KeyType((int)KeyCodes.RTReprintFromDGFE, Translation.Trl.T("RT Reprint from DGFE")));
+            keyParameters.Add(new KeyType((int)KeyCodes.RTReprintFromDGFELastDoc, Translation.Trl.T("RT Reprint from DGFE Last Document")));
         }
 
         void PM_OnFormBaseInitialized(FormBase form)

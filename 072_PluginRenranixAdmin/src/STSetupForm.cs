@@ -249,12 +249,12 @@ namespace Plugin.Renranix.Admin
                                 // The order is price levels, tables, categories, then products.
                                 // Each step writes its own result, so a failed step does not stop
                                 // the later ones.
-                                DoSync(STSyncEntities.pricelevels, () => _providerSyncrhronizator.SyncPricelevels(_shopId));
+                                DoSync(STSyncEntities.Pricelevels, () => _providerSyncrhronizator.SyncPricelevels(_shopId));
                                 // The till pass calls SyncTables with 1 and the shop pass calls it
                                 // with 0. Keep the two values distinct when changing either loop.
-                                DoSync(STSyncEntities.tables, () => _providerSyncrhronizator.SyncTables(_shopId, 1));
-                                DoSync(STSyncEntities.categories, () => _providerSyncrhronizator.SyncCategories());
-                                DoSync(STSyncEntities.products, () => _providerSyncrhronizator.SyncProducts(_shopId));
+                                DoSync(STSyncEntities.Tables, () => _providerSyncrhronizator.SyncTables(_shopId, 1));
+                                DoSync(STSyncEntities.Categories, () => _providerSyncrhronizator.SyncCategories());
+                                DoSync(STSyncEntities.Products, () => _providerSyncrhronizator.SyncProducts(_shopId));
 
                                 // A shop is recorded only after a successful till login. If every
                                 // till of a shop fails to log in, the shop pass below can still
@@ -325,10 +325,10 @@ namespace Plugin.Renranix.Admin
 
                             if (_providerSyncrhronizator.STMLogin(username, password, out _, out _))
                             {
-                                DoSync(STSyncEntities.pricelevels, () => _providerSyncrhronizator.SyncPricelevels(_shopId));
-                                DoSync(STSyncEntities.tables, () => _providerSyncrhronizator.SyncTables(_shopId, 0));
-                                DoSync(STSyncEntities.categories, () => _providerSyncrhronizator.SyncCategories());
-                                DoSync(STSyncEntities.products, () => _providerSyncrhronizator.SyncProducts(_shopId));
+                                DoSync(STSyncEntities.Pricelevels, () => _providerSyncrhronizator.SyncPricelevels(_shopId));
+                                DoSync(STSyncEntities.Tables, () => _providerSyncrhronizator.SyncTables(_shopId, 0));
+                                DoSync(STSyncEntities.Categories, () => _providerSyncrhronizator.SyncCategories());
+                                DoSync(STSyncEntities.Products, () => _providerSyncrhronizator.SyncProducts(_shopId));
                             }
                             else
                             {

@@ -9,6 +9,10 @@ namespace QUAVORIX.DbHelper
 		SqlServer,
 		SQLite,
 		DB2,
-        Postgres
+        Postgres,
+		// Engines the plug-ins still test for; no connection is made with them here.
+		InterBase,
+		InterBaseFirebird,
+		Firebird
 	}
 }
