@@ -653,13 +653,13 @@ namespace QUAVORIX.App.Plugin.Admin
             // perché non saprei a quale negozio assegnarla.
             if (this.dbController.SelectedRecords.RecordCount == 0)
             {
-                QUAVORIX.Admin.QUAVORIXMessageBox.Show(Trl.T("Nessun negozio selezionato"), Trl.T("Attenzione"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                QUAVORIX.Admin.Components.QUAVORIXMessageBox.Show(Trl.T("Nessun negozio selezionato"), Trl.T("Attenzione"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             // Se i negozi selezionati sono più di 1, allora non è chiaro a quale delle pagine associare l'immagine.
             if (this.dbController.SelectedRecords.RecordCount > 1)
             {
-                QUAVORIX.Admin.QUAVORIXMessageBox.Show(Trl.T("Selezionare un solo negozio"), Trl.T("Attenzione"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                QUAVORIX.Admin.Components.QUAVORIXMessageBox.Show(Trl.T("Selezionare un solo negozio"), Trl.T("Attenzione"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             OpenFileDialog ofd = new OpenFileDialog();

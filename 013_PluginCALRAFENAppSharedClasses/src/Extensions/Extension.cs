@@ -446,7 +446,7 @@ namespace Plugin.CALRAFEN.App.SharedClasses.Extensions
                 query.AppendFormat("{0}{1}", separator, dbFieldAttribute.FieldName);
                 // Each value is rendered by ToCharNull and joined with the same separator as its
                 // column name. The first pair gets no leading comma.
-                fieldsData.Append(separator + field.GetValue(dbObject).ToCharNull());
+                fieldsData.Append(separator + SqlHelper.ToCharNull(field.GetValue(dbObject)));
                 separator = ",";
             }
             query.Append(")");
@@ -483,7 +483,7 @@ namespace Plugin.CALRAFEN.App.SharedClasses.Extensions
                 // null includedFieldList includes every mapped field.
                 if (dbFieldAttribute.IsUniqueKeyMember || includedFieldList == null || includedFieldList.Contains(dbFieldAttribute.FieldName))
                 {
-                    string fieldValue = field.GetValue(dbObject).ToCharNull();
+                    string fieldValue = SqlHelper.ToCharNull(field.GetValue(dbObject));
                     // Booleans are written as the literals 1 and 0 instead of the ToCharNull
                     // rendering.
                     if (field.FieldType.FullName == typeof(Boolean).FullName)
@@ -1093,7 +1093,7 @@ namespace Plugin.CALRAFEN.App.SharedClasses.Extensions
         public static bool PromotionAdditionIsEnabled(this Transaction transaction)
         {
             bool enablePromoAddition = true;
-            List<TransAppOrder> transAppOrders = transaction.GetItems<TransAppOrder>();
+            List<TransAppOrder> transAppOrders = QUAVORIX.FrontEnd.BusinessLogic.Extensions.ArrayListExtension.ToList<TransAppOrder>(transaction.GetItems<TransAppOrder>());
             foreach (TransAppOrder order in transAppOrders)
             {
                 // A paid order, or any saved original amount that differs from an order's amount,
