@@ -980,7 +980,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 // keeps the till's local time.
                 DateTime shopCurTime = currentTime.AddHours(OnDUtils.GetShopTimeZoneOffset(bl.DB, shopId));
 
-                string compressedOndTransaction = Convert.ToBase64String(CompressionHelper.CompressObject(new Serializator().SerializeToString(transaction), CompressionLevel.Fastest)); //GAB-CQN-13377
+                string compressedOndTransaction = Convert.ToBase64String(CompressionHelper.CompressObject(new QUAVORIX.Serialization.XMLs.Serializator().SerializeToString(transaction), CompressionLevel.Fastest)); //GAB-CQN-13377
                 // An empty order code is stored as "0" so the code column always holds a value.
                 if (string.IsNullOrEmpty(transOrder.Code))
                 {
