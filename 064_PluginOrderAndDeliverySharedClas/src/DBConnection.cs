@@ -980,7 +980,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 // keeps the till's local time.
                 DateTime shopCurTime = currentTime.AddHours(OnDUtils.GetShopTimeZoneOffset(bl.DB, shopId));
 
-                string compressedOndTransaction = Convert.ToBase64String(CompressionHelper.CompressObject(new Serializator().SerializeToString(transaction), CompressionLevel.Fastest)); //GAB-CQN-13377
+                string compressedOndTransaction = Convert.ToBase64String(CompressionHelper.CompressObject(new QUAVORIX.Serialization.XMLs.Serializator().SerializeToString(transaction), CompressionLevel.Fastest)); //GAB-CQN-13377
                 // An empty order code is stored as "0" so the code column always holds a value.
                 if (string.IsNullOrEmpty(transOrder.Code))
                 {
@@ -1256,7 +1256,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             return true;
         }
 
-        public Transaction GetOldTransaction(Serializator s, int transactionId, out string errorMessage)
+        public Transaction GetOldTransaction(QUAVORIX.Serialization.XMLs.Serializator s, int transactionId, out string errorMessage)
         {
             DataTable dt = SelectDataTable("SELECT transaction_data FROM ond_transactions WHERE id = " + transactionId, out errorMessage);
             // A null table from a failed read without an error message would throw here.
