@@ -478,7 +478,9 @@ namespace QUAVORIX.Core.DataClasses
             UnitMenuPriceAndArticlePrice = 19,
             UnitMenuPriceAndAutomaticCalculation = 20,
             UnitaryPrice = 21,
-            FromArticles = FromArticlePrice
+            FromArticles = FromArticlePrice,
+            MenuModifiers1 = 22,
+            MenuModifiers2 = 23
         }
 
         /// <summary>

@@ -196,6 +196,9 @@ namespace QUAVORIX.Core.DataClasses
         public decimal MinAmount = decimal.MinValue;
         [DbField("is_vat_exempted")]
         public bool IsVATExempted = false;
+        /// <summary>Name of the image the till shows for the payment (the prepay rules look for "logo_PSDKASSA").</summary>
+        [DbField("payment_type_graphics", Nullable = true)]
+        public string PaymentTypeGraphics;
 
         #endregion
 

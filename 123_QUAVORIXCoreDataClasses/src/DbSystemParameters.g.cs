@@ -122,7 +122,9 @@ namespace QUAVORIX.Core.DataClasses {
 		[DbField("pay_difference_discount_id",NullValue=0,Nullable=true)]
 		public int PayDifferenceDiscountId;
 		
-		public int State;
+		public int State = States.Undefined;
+		/// <summary>State values that name no state of the country (the regions' default, -1).</summary>
+		public static class States { public const int Undefined = -1; }
 		public decimal BaseCurrencyRatio = 1;
 		public Dictionary<int,DbVat[]> StateTaxes = new Dictionary<int,DbVat[]>();
 		public List<DbSysParamRoundedPayments> RoundedPayments = new List<DbSysParamRoundedPayments>();

@@ -45,6 +45,8 @@ namespace QUAVORIX.Core.DataClasses
         [DbField("plugin_set_id",    Nullable = true, NullValue = 0)]
                                                          public int        PluginSetID;
         [DbField("text_parameters")]                     public string     TextParameters;
+        /// <summary>Not stored: when this till last sent its transactions (MinValue: not yet).</summary>
+                                                         public DateTime   LastTransmission;
         [DbField("default_layer")]                       public int        DefaultLayer;
         [DbField("default_layer_return")]                public DefaultLayerReturnModes DefaultLayerReturn;
         [DbField("default_pricelevel_id", Nullable = true, NullValue = 0)]

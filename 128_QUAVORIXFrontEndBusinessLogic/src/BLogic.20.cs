@@ -76,7 +76,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // A shift closed by drawer decides which drawer opens, and the caller's choice is then
             // ignored. The secondary shift wins over the primary one when both exist.
             secondaryDrawer = (SecondaryShift ?? PrimaryShift) is DbShift _cs && _cs.Type == DbShift.ClosingType.ByTill
-                                  ? _cs.DrawerUsed == DbShift.DawerUsedType.Secondary
+                                  ? _cs.DrawerUsed == 2
                                   : secondaryDrawer;
 
             // A plugin that returns true from BeforeOpenDrawer has handled the drawer itself, so

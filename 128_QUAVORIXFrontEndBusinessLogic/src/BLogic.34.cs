@@ -52,8 +52,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
 
-                int primaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(DbReportTemplate.ReportTypes.ShiftClosingForPrimaryShifts, DB.Till.TillType, true);
-                int secondaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(DbReportTemplate.ReportTypes.ShiftClosingForSecondaryShifts, DB.Till.TillType, true);
+                int primaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(KeyData.FuncPrimaryClosing, DB.Till.TillType, true);
+                int secondaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(KeyData.FuncSecondaryClosing, DB.Till.TillType, true);
                 DbShift[] shifts;
                 DbShift secondaryShiftForClosing;
                 DB.GetShifts(out shifts, out secondaryShiftForClosing);
@@ -248,8 +248,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 bool result = false;
                 bool found = false;
-                int primaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(DbReportTemplate.ReportTypes.ShiftClosingForPrimaryShifts, DB.Till.TillType, false);
-                int secondaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(DbReportTemplate.ReportTypes.ShiftClosingForSecondaryShifts, DB.Till.TillType, false);
+                int primaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(KeyData.FuncPrimaryClosing, DB.Till.TillType, false);
+                int secondaryTillclosingReportTemplateID = DB.GetDefaultReportTemplateID(KeyData.FuncSecondaryClosing, DB.Till.TillType, false);
                 foreach (DbShift shift in shifts)
                 {
                     if (shift.Equals(shiftToClose))

@@ -832,7 +832,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				myArticle.Subsidized = true;
 				// Balance articles must not get discounts or charges; allowing them would
 				// recalculate the balance endlessly.
-				myArticle.Data.CanApplyDiscountOrSupplement = DiscountsSupplementsBehaviour.NotApply; //"never apply additional discounts or charges" must not be set! otherwise endless loop
+				myArticle.Data.CanApplyDiscountOrSupplement = QUAVORIX.Core.DataClasses.DiscountsSupplementsBehaviour.NotApply; //"never apply additional discounts or charges" must not be set! otherwise endless loop
 				myArticle.Entered = EnterMode.Subsidy;
 				myArticle.SetCustomField(CustomFieldBalanceArticle, this.GetHashCode());
 			}
@@ -842,7 +842,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		{
 			return myArticle != null
 				&& myArticle.Positioning == ItemPositioning.BottomBottom
-				&& myArticle.Data.CanApplyDiscountOrSupplement == DiscountsSupplementsBehaviour.NotApply
+				&& myArticle.Data.CanApplyDiscountOrSupplement == QUAVORIX.Core.DataClasses.DiscountsSupplementsBehaviour.NotApply
 				&& myArticle.Entered == EnterMode.Subsidy
 				&& this.GetHashCode() == SafeConvert.ToInt32(myArticle.GetCustomField(CustomFieldBalanceArticle));
 		}

@@ -587,7 +587,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
               newVoucherDifferenceArticle.Entered = EnterMode.VoucherDifference;
               newVoucherDifferenceArticle.Positioning = TransItem.ItemPositioning.BottomBottom;
-              newVoucherDifferenceArticle.Data.CanApplyDiscountOrSupplement = DbArticle.DiscountsSupplementsBehaviour.No;
+              newVoucherDifferenceArticle.Data.CanApplyDiscountOrSupplement = QUAVORIX.Core.DataClasses.DiscountsSupplementsBehaviour.No;
               if (bl.DB.DefaultCountedMeasureUnit != null)
                 newVoucherDifferenceArticle.SetMeasureUnit(bl.DB.DefaultCountedMeasureUnit);
               if (bl.PPM.UsePrepayCountrySpecialRules && bl.DB.VoucherInvoiceVatId > 0)
@@ -675,7 +675,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
       newVoucherDifferenceArticle.Entered = EnterMode.VoucherDifference;
       newVoucherDifferenceArticle.Positioning = TransItem.ItemPositioning.BottomBottom;
-      newVoucherDifferenceArticle.Data.CanApplyDiscountOrSupplement = DbArticle.DiscountsSupplementsBehaviour.No;
+      newVoucherDifferenceArticle.Data.CanApplyDiscountOrSupplement = QUAVORIX.Core.DataClasses.DiscountsSupplementsBehaviour.No;
       if (bl.DB.DefaultCountedMeasureUnit != null)
         newVoucherDifferenceArticle.SetMeasureUnit(bl.DB.DefaultCountedMeasureUnit);
       if (bl.PPM.UsePrepayCountrySpecialRules && bl.DB.VoucherInvoiceVatId > 0)

@@ -39,7 +39,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			writer.WriteField("beginning_timestamp", BeginningTimestamp);
 			writer.WriteField("trans_num", TransNum);
 
-			if (bl.DB.SystemParameters.Country == Constants.COUNTRY_FR)
+			if (bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
 			{
 				writer.WriteField("fr_document_number", NF525DocumentNumber);
 				writer.WriteField("fr_document_type", NF525DocumentType.ToCharString());
@@ -143,7 +143,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				writer.WriteField("delete_timestamp", TransDeleteTimestamp);
 			}
 
-			if (bl.DB.SystemParameters.Country == Constants.COUNTRY_FR)
+			if (bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
 			{//campi specifici framcia
 
 				if (!string.IsNullOrEmpty(SoftwareVersion))
@@ -361,7 +361,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 			}
 
-			if (bl.DB.SystemParameters.Country == Constants.COUNTRY_FR && !string.IsNullOrEmpty(TotalSignature))
+			if (bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR && !string.IsNullOrEmpty(TotalSignature))
 			{
 				var totalSignature = new DigitalSignature.Signatures.TotalSignature(bl, this);
 				totalSignature.WriteDBXML(bl, writer, this);
@@ -427,7 +427,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// </summary>
 		private void SerializeFiscalHeaders(BLogic bl, XmlStringWriter writer)
 		{
-			if (!string.IsNullOrEmpty(this.FiscalInfoPacked) && bl.DB.SystemParameters.Country == Constants.COUNTRY_FR)
+			if (!string.IsNullOrEmpty(this.FiscalInfoPacked) && bl.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
 			{
 				string[] fiscalInfo = this.FiscalInfoPacked.Split(';');
 

@@ -6,6 +6,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
 		LineUp,
 		PageUp,
 		LineDown,
-		PageDown
+		PageDown,
+		Up = LineUp,
+		Down = LineDown
 	}
 }

@@ -2635,6 +2635,7 @@ CREATE TABLE payments (
   open_drawer integer,
   overtendering_allowed numeric(1),
   payment_type integer,
+  payment_type_graphics varchar(255),
   payment_use_mode integer,
   printout_type integer,
   PRIMARY KEY (id)

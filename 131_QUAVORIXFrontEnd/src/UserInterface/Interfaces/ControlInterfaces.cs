@@ -803,6 +803,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
     public class MessageBoxParameters
     {
         /// <summary>
+        /// Answers that are no button: the box closed without one pressed.
+        /// </summary>
+        public enum DialogResults
+        {
+            CloseWithoutAction = -1
+        }
+
+        /// <summary>
         /// Icon to show.
         /// </summary>
         public enum Icons

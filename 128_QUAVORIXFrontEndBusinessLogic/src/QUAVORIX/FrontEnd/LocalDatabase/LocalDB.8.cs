@@ -104,7 +104,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 LEFT OUTER JOIN abc_items ai ON ai.group_id = menus.abc_group_id 
 LEFT OUTER JOIN abc ON abc.id = ai.abc_id
 WHERE " +
-$"menu_type IN ({(int)DbMenu.MenuType.MenuModifiers1}, {(int)DbMenu.MenuType.MenuModifiers2}) " +
+$"menu_type IN ({(int)DbMenu.Prices.MenuModifiers1}, {(int)DbMenu.Prices.MenuModifiers2}) " +
 $"AND auto_menu_generation = {1} " +
 string.Format(@"AND EXISTS(SELECT * FROM menu_prices WHERE menu_id = menus.id) {0}"
 , filterClauses.Count == 0 ? "" : " AND (" + string.Join(" OR ", filterClauses.ToArray()) + ")");
