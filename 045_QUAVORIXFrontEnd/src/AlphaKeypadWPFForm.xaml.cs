@@ -69,6 +69,11 @@ namespace QUAVORIX.FrontEnd
             return ownerForm.ShowDialog(parentForm);
         }
 
+        public System.Windows.Forms.DialogResult ShowDialog()
+        {
+            return ownerForm.ShowDialog();
+        }
+
         public AlphaKeypadWPFForm()
         {
             InitializeForm(null);

@@ -10,16 +10,7 @@ using System.Data;
 
 using QUAVORIX.Compression.Checksums;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.Utilities.OS;
 using QUAVORIX.Debug;
-using QUAVORIX.Devices.OLA;
-using QUAVORIX.Devices.OPOS;
-using QUAVORIX.Devices.TELIUM;
-using QUAVORIX.Devices.ICT250;
-using QUAVORIX.Devices.PSIPEN;
-using QUAVORIX.Devices.SDD;
-using QUAVORIX.Devices.ALIPAY;
-using QUAVORIX.Devices.Liquor;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices;
@@ -31,14 +22,10 @@ using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Media.QR;
-using QUAVORIX.FrontEnd.Print;
 using QUAVORIX.Translation;
 using UserInterfaceHelper = QUAVORIX.FrontEnd.UserInterface.UserInterfaceHelper;
 using Controls = QUAVORIX.FrontEnd.UserInterface.Controls;
 using Trace = QUAVORIX.Debug.Trace;
-using QUAVORIX.FrontEnd.UserInterface.Media;
-using QUAVORIX.Update.Base;
 
 namespace QUAVORIX.FrontEnd
 {

@@ -646,7 +646,7 @@ namespace QUAVORIX.FrontEnd
 
 							if (trKey != null) 
 							{
-								PosListBox scrollPosList = (PosListBox)multiSplitForm.GetTransactionListBox(trKey);
+								PosListBox scrollPosList = (PosListBox)multiSplitForm.GetTransactionListBox(trKey, out _);
 								ListboxItemsCreator.RefreshListBox(rsm, tr, true, false, true, true, scrollPosList);
 								ILabel guestsList = multiSplitForm.GetTransactionLblGuests(trKey);
 								if( guestsList != null )

@@ -19,8 +19,6 @@ using Interfaces = QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
-using QUAVORIX.FrontEnd.BusinessLogic.CrashHandling;
-using QUAVORIX.FrontEnd.BusinessLogic.ClientComputerManagement;
 
 namespace QUAVORIX.FrontEnd
 {

@@ -683,7 +683,7 @@ namespace QUAVORIX.FrontEnd
                             // Zero or an unparsable value becomes a one-day delay of 86400
                             // seconds.
                             int sec = SafeConvert.ToInt32(switchValue) * 60;
-                            this.appUpdater = new Updater(Assembly.GetEntryAssembly());
+                            this.appUpdater = new Updater(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), Assembly.GetEntryAssembly().GetName().Version.ToString());
                             if (sec > 0)
                             {
                                 this.appUpdater.InitialPollInterval = sec;

@@ -12,14 +12,10 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.PluginSupport;
-using QUAVORIX.FrontEnd.PopupLayerLogic;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.ControlLogic;
-using ICare.CardLogic;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using System.Management;
@@ -28,15 +24,11 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using QUAVORIX.Compression;
 using QUAVORIX.FrontEnd.TerminalServer;
-using QUAVORIX.FrontEnd.Browser;
 using QUAVORIX.GraphicsHelper;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.FrontEnd.DocumentPrinter;
 using System.Windows.Forms.Integration;
 
 using QUAVORIX.DbHelper;
-using QUAVORIX.Common.Client.Compression;
-using QUAVORIX.Messaging.Plugin;
 using QUAVORIX.Translation;
 
 using IWin32Window = System.Windows.Interop.IWin32Window;
@@ -47,34 +39,6 @@ namespace QUAVORIX.FrontEnd
 {
 	public partial class Coordinator : IMessageFilter
 	{
-		private IPopupLayerForm iPopupLayerForm;
-
-		private LogoForm _logoForm;
-
-		private ILogoForm logoForm;
-		private ISaleForm salesForm;
-		private TouchKeyboardForm touchForm;
-		private PopupLayerForm popupForm;
-		private FastLoginForm fastLoginForm;
-		private DbEnhancedKey[] virtualKeys;
-		private bool terminalMode;
-		private string iniFileName;
-		private bool loadFromIniCompleted;
-		private readonly BLogic BL;
-		private readonly DevManager DM;
-		private Timer distributionSetDownloadTimer;
-		private readonly List<DistributionDownload> DistributionsNeeded;
-		private bool downloadingDistributionSets = false;
-		private string DataRoot { get { return QUAVORIX.Utilities.Util.DataRoot; } }
-		private XmlConfigurationLog configurationLogger;
-		private bool BillButtonEnabled { get { return (!DM.Printer.DisableManualFunction(QUAVORIX.Common.Client.ManagePrinter.Printout.BILL)); } }
-		private bool ReceiptButtonEnabled { get { return (!DM.Printer.DisableManualFunction(QUAVORIX.Common.Client.ManagePrinter.Printout.RECEIPT)); } }
-		private bool InvoiceButtonEnabled { get { return (!DM.Printer.DisableManualFunction(QUAVORIX.Common.Client.ManagePrinter.Printout.INVOICE)); } }
-		private bool allowSystemKeys = false;
-		private volatile bool discardKeyMouseEvents = false;
-		private System.Timers.Timer checkTimer;
-		private Updater appUpdater;
-
 		#region Initialization
 
 		internal bool InitializeApplication(string[] args)
@@ -257,7 +221,7 @@ namespace QUAVORIX.FrontEnd
 
 					if (appUpdater != null && !string.IsNullOrEmpty(appUpdater.ClientIdentification) && BL.DBM.RasDialString == null)
 					{
-						appUpdater.ActivateUpdater(activate: true);
+						appUpdater.ActivateUpdater();
 					}
 
 					BL.Display.TillClosed(BL.DB.Till);

@@ -418,7 +418,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // The initial poll interval is applied only when the updater is first created.
                 // Convert.ToInt32 throws on a non-numeric setting.
-                appUpdater = new Updater(Assembly.GetEntryAssembly());
+                appUpdater = new Updater(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), Assembly.GetEntryAssembly().GetName().Version.ToString());
 
                 appUpdater.InitialPollInterval = Convert.ToInt32(param.ValueOf("InitialPollInterval", "15"));
             }
@@ -452,8 +452,7 @@ namespace QUAVORIX.FrontEnd
 
             appUpdater.TraceMessage += new Updater.TraceMessageEvent(appUpdater_TraceMessage);
             appUpdater.DownloadComplete += new Updater.DownloadCompleteEvent(appUpdater_DownloadComplete);
-            appUpdater.DownloadFailed += new Updater.DownloadFailedEvent(appUpdater_DownloadFailed);
-            appUpdater.UpdateAvailable += new Updater.UpdateAvailableEvent(appUpdater_UpdateAvailable);
+            appUpdater.NotifyPackageInformation += new NotifyPackageInformationEvent(appUpdater_UpdateAvailable);
         }
 
         void appUpdater_TraceMessage(string message)
@@ -461,11 +460,11 @@ namespace QUAVORIX.FrontEnd
             Trace.Trc(message);
         }
 
-        void appUpdater_UpdateAvailable(ref bool abortDownload, ref bool restartPoller, Updater.UpdateAvailableEventArgs e)
+        void appUpdater_UpdateAvailable(PackageInformation e)
         {
             Trace.Log("A version is available on the updater server.");
-            Trace.Log("  Current version: {0}", e.CurrentVersion);
-            Trace.Log("  Available version: {0}", e.NewVersion);
+            Trace.Log("  Current version: {0}", appUpdater.CurrentProgramVersion);
+            Trace.Log("  Available version: {0}", appUpdater.AvailableProgramVersion);
         }
 
         void appUpdater_DownloadComplete(UpdateResult returnCode)
@@ -475,21 +474,25 @@ namespace QUAVORIX.FrontEnd
 
             switch (returnCode)
             {
-                case UpdateResult.RestartApplicationNeeded:
+                case UpdateResult.RestartRequired:
                     extraInfo = "Application must be restarted";
                     extraInfoTrl = Trl.T("The FrontEnd will be restarted");
                     break;
-                case UpdateResult.RestartWindowsNeeded:
+                case UpdateResult.RebootRequired:
                     extraInfo = "Windows must be rebooted";
                     extraInfoTrl = Trl.T("The till will perform a reboot");
                     break;
+                case UpdateResult.Failed:
+                    bool restartPoller = true;
+                    appUpdater_DownloadFailed(returnCode.ToString(), ref restartPoller);
+                    return;
             }
 
             Trace.Log("Update download complete.{0}", extraInfo);
 
             // Any result other than NoUpdateNeeded records the new version, drops the updater and
             // stops the application.
-            if (returnCode != UpdateResult.NoUpdateNeeded)
+            if (returnCode != UpdateResult.UpToDate)
             {
                 lastDownloadedVersion = appUpdater.AvailableProgramVersion;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Remote;
 namespace QUAVORIX.FrontEnd.Terminal
 {
     internal class RemoteMessageBoxForm : RemoteForm, IObjectResult,IMessageBoxParameters

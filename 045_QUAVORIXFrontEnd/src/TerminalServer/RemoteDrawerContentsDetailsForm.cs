@@ -8,7 +8,7 @@ using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System.Drawing;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.UserInterface.DrawerContentsLogic;
+using static QUAVORIX.FrontEnd.UserInterface.DrawerContentsLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
 

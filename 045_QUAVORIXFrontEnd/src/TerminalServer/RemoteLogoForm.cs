@@ -190,7 +190,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			AddControl(lblPOS);
 		}
 
-		public void ShowShopTill(int shopCode, int tillCode)
+		public void ShowShopTill(string shopCode, string tillCode)
 		{
 			lblShop.Text = Trl.T("Shop {0}", shopCode);
 			lblTill.Text = Trl.T("Till {0}", tillCode);

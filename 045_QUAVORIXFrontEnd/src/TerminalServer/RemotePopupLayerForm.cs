@@ -60,6 +60,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 		{
 			infoContainer = new InformationContainer();
 			infoContainer.InformationUpdated += infoContainer_InformationUpdated;
+			infoContainer.InformationRefreshAllInfoPanels += infoContainer_InformationRefreshAllInfoPanels;
 
 			Bounds = new Rectangle(0, 0, TerminalManager.Width, TerminalManager.Height);
 			this.BorderStyle = BorderStyles.Flat;
@@ -459,6 +460,11 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			Event(PopupUserEvents.ScrollList, direction);
 		}
 
+		public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+		{
+			Event(PopupUserEvents.ListSwipe, item, direction);
+		}
+
 		public void Clean()
 		{
 			foreach (RemotePosButtonGrid2 panel in panels)
@@ -471,6 +477,17 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 		{
 			foreach (RemotePosButtonGrid2 p in panels)
 				p.UpdateInformation(updatedInfo);
+		}
+
+		private void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+		{
+			foreach (InterfaceInformation info in listUpdatedInfo)
+				infoContainer_InformationUpdated(info);
+		}
+
+		public void RefreshAllInfoPanels()
+		{
+			infoContainer.RefreshAllInfoPanels();
 		}
 
 		public void ResetInformationCache()

@@ -34,6 +34,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			
 			infoContainer = new InformationContainer();
 			infoContainer.InformationUpdated += infoContainer_InformationUpdated;
+			infoContainer.InformationRefreshAllInfoPanels += infoContainer_InformationRefreshAllInfoPanels;
 
 			layers = new RemotePosButtonGrid2[NumLayers];
 
@@ -309,6 +310,17 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 				layers[i].UpdateInformation(updatedInfo);
 		}
 
+		private void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+		{
+			foreach (InterfaceInformation info in listUpdatedInfo)
+				infoContainer_InformationUpdated(info);
+		}
+
+		public void RefreshAllInfoPanels()
+		{
+			infoContainer.RefreshAllInfoPanels();
+		}
+
 		public void ResetInformationCache()
 		{
 			infoContainer.Reset();
@@ -370,6 +382,11 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 		public void ListScroll(ListBoxScrollDirection direction)
 		{
 			Event(KeyboardUserEvents.ListScroll, direction);
+		}
+
+		public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+		{
+			Event(KeyboardUserEvents.ListSwipe, item, direction);
 		}
 
 		public void Clean()

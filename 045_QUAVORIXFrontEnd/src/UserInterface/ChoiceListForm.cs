@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Threading;
 
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
+using static QUAVORIX.FrontEnd.LocalDatabase.LocalDB;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.SharedClasses;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using QUAVORIX.FrontEnd.Server.CodeReference;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Controls;

@@ -50,6 +50,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         KeyClickEvent VirtualSelectTransactionClick;
         SimpleEvent formRefresh;
         AddCustomerEvent addCustomer;
+        SimpleEvent onShow;
         private Object objectResult;
 
         #endregion Fields
@@ -543,6 +544,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
         {
             UserInterfaceHelper.UpdateFormsStack(this);
             RedrawListBoxes("");
+            if (Visible && onShow != null)
+                onShow();
         }
 
         /// <summary>
@@ -910,9 +913,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
         /// no guest buttons, because null add and remove handlers make mandatoryGuests false. Every
         /// later new key becomes a destination bill. An existing key just returns its list box.
         /// </summary>
-        IPosListBox IMultiSplitForm.GetTransactionListBox(string transactionKey)
+        IPosListBox IMultiSplitForm.GetTransactionListBox(string transactionKey, out bool isNew)
         {
             ListBoxHandler handler = null;
+            isNew = false;
 
             if (transactions.Count == 0)
             {
@@ -925,6 +929,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                             new EventHandler(SelectTransactionMouseClick));
                 handler.pnlListBox.Dock = DockStyle.Fill;
                 transactions[transactionKey] = handler;
+                isNew = true;
             }
             else if (!transactions.TryGetValue(transactionKey, out handler))
             {
@@ -944,6 +949,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 handler.coordinates = coordinates;
                 handler.splitPageIndex = page;
                 transactions[transactionKey] = handler;
+                isNew = true;
             }
             if (handler != null && handler.lbTrans != null)
             {
@@ -1069,6 +1075,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
         AddCustomerEvent IMultiSplitForm.AddCustomer
         {
             set { addCustomer = value; }
+        }
+
+        SimpleEvent IMultiSplitForm.OnShow
+        {
+            set { onShow = value; }
         }
 
         public bool AcceptObject(Object o)

@@ -88,6 +88,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
 			this.infoContainer = new InformationContainer();
 			this.infoContainer.InformationUpdated += new InformationContainer.InformationUpdatedEvent(infoContainer_InformationUpdated);
+			this.infoContainer.InformationRefreshAllInfoPanels += new InformationContainer.InformationRefreshAllInfoPanelsEvent(infoContainer_InformationRefreshAllInfoPanels);
 			this.objResultImplementations = new List<IObjectResult>();
 			// panels, popupLayers and objResultImplementations are parallel lists indexed alike.
 			// They are guarded by the lock on objResultImplementations.
@@ -576,6 +577,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
 			this.Event(PopupUserEvents.PopupForm_ButtonListScrolled, direction);
 		}
 
+		public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+		{
+			this.Event(PopupUserEvents.ListSwipe, item, direction);
+		}
+
 		public void Clean()
 		{
 			foreach (IPosButtonGrid board in panels)
@@ -589,6 +595,20 @@ namespace QUAVORIX.FrontEnd.UserInterface
 				if (this.panels[z] is PosButtonGrid2)
 					((PosButtonGrid2)this.panels[z]).UpdateInformation(updatedInfo);
 			}
+		}
+
+		private void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+		{
+			for (int z = 0; z < this.panels.Count; z++)
+			{
+				if (this.panels[z] is PosButtonGrid2)
+					((PosButtonGrid2)this.panels[z]).RefreshAllInfoPanels(listUpdatedInfo);
+			}
+		}
+
+		public void RefreshAllInfoPanels()
+		{
+			this.infoContainer.RefreshAllInfoPanels();
 		}
 
 		public void ResetInformationCache()

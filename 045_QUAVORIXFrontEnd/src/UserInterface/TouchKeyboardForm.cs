@@ -47,6 +47,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             this.infoContainer = new InformationContainer();
             this.infoContainer.InformationUpdated += new InformationContainer.InformationUpdatedEvent(infoContainer_InformationUpdated);
+            this.infoContainer.InformationRefreshAllInfoPanels += new InformationContainer.InformationRefreshAllInfoPanelsEvent(infoContainer_InformationRefreshAllInfoPanels);
 
             this.Bounds = UserInterfaceHelper.ApplicationArea;
             if (UserInterfaceHelper.ShowFormBorders)
@@ -485,6 +486,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
             this.Event(KeyboardUserEvents.ListScroll, direction);
         }
 
+        public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+        {
+            this.Event(KeyboardUserEvents.ListSwipe, item, direction);
+        }
+
         #endregion
 
         public void Clean()
@@ -601,6 +607,19 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 this.layers[i].UpdateInformation(updatedInfo);
             }
+        }
+
+        private void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+        {
+            for (int i = 0; i < this.NumLayers; i++)
+            {
+                this.layers[i].RefreshAllInfoPanels(listUpdatedInfo);
+            }
+        }
+
+        public void RefreshAllInfoPanels()
+        {
+            this.infoContainer.RefreshAllInfoPanels();
         }
 
         public void ResetInformationCache()
