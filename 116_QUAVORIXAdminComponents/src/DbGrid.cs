@@ -87,11 +87,30 @@ namespace QUAVORIX.Admin.Components
         [Category("QUAVORIX Admin"), Description("With several records selected, show the rows of all of them"), DefaultValue(false)]
         public bool CanMerge { get; set; }
 
+        [Category("QUAVORIX Admin"), Description("Open the details (ChildGrids) of the first row when the rows are shown"), DefaultValue(true)]
+        public bool AutoExpandDetails { get; set; } = true;
+
         /// <summary>
-        /// The rows shown with several records selected (CanMerge).
+        /// True while the grid shows the rows of several selected records (CanMerge).
         /// </summary>
-        [Browsable(false)]
-        public DataTable MergedData { get; private set; }
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool MergedData { get; set; }
+
+        /// <summary>
+        /// The table of the shown rows (the selected record's child table, or the one set by code,
+        /// shown after the table's structure and the columns).
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public new DbDataTable DataSource
+        {
+            get { return shownTable; }
+            set
+            {
+                shownTable = value;
+                MergedData = false;
+                base.DataSource = value == null ? null : new MemDataTable(value, Structure(DbTableName ?? value.DbTableName));
+            }
+        }
 
         /// <summary>
         /// The grid view showing the rows.
@@ -127,7 +146,8 @@ namespace QUAVORIX.Admin.Components
                 string[] words = first.Split(new[] { ' ', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length > 2 && words[words.Length - 2].ToUpper() != "AS" || alias == DbTableName)
                     continue;
-                if ((OrderBy ?? "").IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0 || extra.IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0)
+                if ((OrderBy ?? "").IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0 || extra.IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0
+                    || DbColumns.Cast<GridColumnData>().Any(c => c.InnerJoinSql && c.DbFieldSql != null && string.Join("\n", c.DbFieldSql).IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0))
                     tables += " LEFT JOIN " + first + " ON " + alias + ".id = " + DbTableName + "." + column.DbFieldName;
             }
             var parser = new SqlParser("SELECT " + string.Join(",\n", fields) + "\nFROM " + tables + (string.IsNullOrEmpty(ForeignKeyField) ? "" : "\nWHERE " + DbTableName + "." + ForeignKeyField + " = " + SqlHelper.ToChar(parentID)) + (string.IsNullOrEmpty(OrderBy) ? "" : "\nORDER BY " + OrderBy));
@@ -171,10 +191,9 @@ namespace QUAVORIX.Admin.Components
         /// <summary>
         /// The rows of a master record, for a grid shown without a controller.
         /// </summary>
-        public DataTable SelectData(int parentID)
+        public DbDataTable SelectData(int parentID = 0)
         {
-            shownTable = ReadRows(parentID);
-            return new MemDataTable(shownTable, Structure(DbTableName));
+            return ReadRows(parentID);
         }
 
         private TableStructure Structure(string tableName)
@@ -208,7 +227,7 @@ namespace QUAVORIX.Admin.Components
         public void ShowRecordTables(DbDataTable selected)
         {
             codeAddedRows.Clear();
-            MergedData = null;
+            MergedData = false;
             if (selected.RecordCount == 1 && selected.GetRecord(0).GetTable(DbTableName) != null)
             {
                 shownTable = selected.GetRecord(0).GetTable(DbTableName);
@@ -221,25 +240,28 @@ namespace QUAVORIX.Admin.Components
                     structures.Add(childStructure);
                 }
                 var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
-                DataSource = dataSet.MasterTable;
+                base.DataSource = dataSet.MasterTable;
+                if (AutoExpandDetails && ChildGrids.Length > 0 && MainView.DataRowCount > 0)
+                    MainView.SetMasterRowExpandedEx(0, 0, true);
                 return;
             }
             shownTable = null;
             if (CanMerge && selected.RecordCount > 1)
             {
-                MergedData = new DataTable(DbTableName);
+                var merged = new DataTable(DbTableName);
                 foreach (DbDataRecord record in selected)
                 {
                     DbDataTable table = record.GetTable(DbTableName);
                     if (table == null)
                         continue;
                     DataTable rows = new MemDataTable(table.Copy(true), Structure(DbTableName));
-                    MergedData.Merge(rows, false, MissingSchemaAction.Add);
+                    merged.Merge(rows, false, MissingSchemaAction.Add);
                 }
-                DataSource = MergedData;
+                base.DataSource = merged;
+                MergedData = true;
                 return;
             }
-            DataSource = null;
+            base.DataSource = null;
         }
 
         /// <summary>
@@ -248,7 +270,8 @@ namespace QUAVORIX.Admin.Components
         public void Clear()
         {
             shownTable = null;
-            DataSource = null;
+            MergedData = false;
+            base.DataSource = null;
         }
 
         /// <summary>
@@ -278,6 +301,21 @@ namespace QUAVORIX.Admin.Components
         {
             if (!codeAddedRows.Contains(rowID))
                 codeAddedRows.Add(rowID);
+        }
+
+        /// <summary>
+        /// Adds a row by code to the shown rows (it gets its negative ID there); it does not count
+        /// as a change of the grid.
+        /// </summary>
+        public DataRow AddRowByCode()
+        {
+            if (!(base.DataSource is DataTable rows))
+                return null;
+            DataRow row = rows.NewRow();
+            rows.Rows.Add(row);
+            if (rows.Columns.Contains(PrimaryKeyField))
+                CodeAddedRowModified(SafeConvert.ToInt32(row[PrimaryKeyField]));
+            return row;
         }
 
         /// <summary>
@@ -327,28 +365,45 @@ namespace QUAVORIX.Admin.Components
             TableStructure structure = Globals.Server == null ? null : Globals.GetTableStructure(DbTableName);
             view.Columns.Clear();
             RepositoryItems.Clear();
-            int index = 0;
             foreach (GridColumnData data in DbColumns)
-            {
-                data.OwnerGrid = this;
-                GridColumn column = view.Columns.AddVisible(data.DbFieldName, Trl.T(data.ColumnCaption));
-                column.Visible = data.ColumnMode != ColumnModes.Hidden && data.ColumnMode != ColumnModes.HighlightHidden;
-                if (column.Visible)
-                    column.VisibleIndex = index++;
-                RepositoryItem editor = CreateEditor(data, view, structure == null || structure.IndexOf(data.DbFieldName) < 0 ? null : structure[data.DbFieldName]);
-                if (editor != null)
-                {
-                    editor.Name = data.DbFieldName;
-                    RepositoryItems.Add(editor);
-                    column.ColumnEdit = editor;
-                }
-            }
+                SetCellStyle(data, view, structure);
             view.RowStyle -= HighlightRow;
             view.RowStyle += HighlightRow;
             view.KeyDown -= DeleteRowKey;
             view.KeyDown += DeleteRowKey;
             foreach (DbGrid child in ChildGrids)
                 child.Setup();
+        }
+
+        /// <summary>
+        /// Makes (or makes again) the grid column of one of DbColumns with its editor.
+        /// </summary>
+        public void SetCellStyle(GridColumnData data)
+        {
+            if (MainView is GridView view && !string.IsNullOrEmpty(DbTableName))
+                SetCellStyle(data, view, Globals.Server == null ? null : Globals.GetTableStructure(DbTableName));
+        }
+
+        private void SetCellStyle(GridColumnData data, GridView view, TableStructure structure)
+        {
+            data.OwnerGrid = this;
+            GridColumn column = view.Columns.ColumnByFieldName(data.DbFieldName);
+            if (column != null)
+                RepositoryItems.Remove(column.ColumnEdit);
+            else
+                column = view.Columns.AddVisible(data.DbFieldName, Trl.T(data.ColumnCaption));
+            column.Visible = data.ColumnMode != ColumnModes.Hidden && data.ColumnMode != ColumnModes.HighlightHidden;
+            if (column.Visible)
+                column.VisibleIndex = view.VisibleColumns.Count;
+            if (data.ColumnWidth > 0)
+                column.Width = data.ColumnWidth;
+            RepositoryItem editor = CreateEditor(data, view, structure == null || structure.IndexOf(data.DbFieldName) < 0 ? null : structure[data.DbFieldName]);
+            if (editor != null)
+            {
+                editor.Name = data.DbFieldName;
+                RepositoryItems.Add(editor);
+                column.ColumnEdit = editor;
+            }
         }
 
         private RepositoryItem CreateEditor(GridColumnData data, GridView view, FieldStructure field)
@@ -444,6 +499,20 @@ namespace QUAVORIX.Admin.Components
                 (item as GridTreeSearchComboBox)?.Clear();
             }
         }
+
+        /// <summary>
+        /// Forgets the rows the search combo of one column (index in DbColumns) has read.
+        /// </summary>
+        public void ClearComboCache(int columnIndex)
+        {
+            foreach (RepositoryItem item in RepositoryItems)
+            {
+                if (!string.Equals(item.Name, DbColumns[columnIndex].DbFieldName, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                (item as GridSearchComboBox)?.Clear();
+                (item as GridTreeSearchComboBox)?.Clear();
+            }
+        }
         #endregion
 
         /// <summary>
@@ -451,7 +520,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public List<T> GetRecords<T>() where T : class, new()
         {
-            DbDataTable table = (DataSource as MemDataTable)?.DbDataTable ?? shownTable;
+            DbDataTable table = (base.DataSource as MemDataTable)?.DbDataTable ?? shownTable;
             var records = new List<T>();
             for (int i = 0; table != null && i < table.RecordCount; i++)
                 records.Add(DataMgr.GetRecord<T>(table.GetRecord(i)));

@@ -106,7 +106,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        internal void InitializeDrawerContentWarningAmount(int opId)
+        internal void InitializeDrawerContentWarningAmount(int opId = 0)
         {
             if (warningNotUsed)
                 return;
@@ -187,7 +187,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        internal void InitializeDrawerContentAmount(int operatorId)
+        internal void InitializeDrawerContentAmount(int operatorId = 0)
         {
             // In per-operator mode, operator 0 has no drawer of its own, so nothing is computed
             // for it.
@@ -477,7 +477,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             AnalizeTransactionUpdateDrawerContent(transaction, deleteTransaction ? TransactionResumeData.DeleteTypes.ModifyTransaction as TransactionResumeData.DeleteTypes? : null);
         }
 
-        public void AnalizeTransactionUpdateDrawerContent(Transaction transaction, TransactionResumeData.DeleteTypes? deleteType)
+        public void AnalizeTransactionUpdateDrawerContent(Transaction transaction, TransactionResumeData.DeleteTypes? deleteType = null)
         {
             if (transaction == null)
                 return;

@@ -88,7 +88,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
         // A customer already on the destination is removed before the source data is copied in.
         if (destTransaction.Customer != null)
         {
-          destTransaction.RemoveCustomer(_bl);
+          destTransaction.RemoveCustomer(_bl, true);
           RefreshTransactionItems(destTransaction);
         }
 
@@ -121,7 +121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
                   _bl.MsgWarning(Trl.T("The customer {0}-{1}\nhas been removed from resumed transaction", transaction.Customer.Data.CardNum, transaction.Customer.Data.Description), Int32.MaxValue);
                 }
 
-                transaction.RemoveCustomer(_bl);
+                transaction.RemoveCustomer(_bl, false);
 
                 //fixed issue 186316: unreleased prepay bonus points
                 if (_bl.PPM.UsePrepayCountrySpecialRules)
@@ -148,7 +148,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
 
           if (transaction.Table != null)
           {
-            _bl.DBM.Suspensions.ClearSuspendTable(transaction.Table.Data, false, systemCode: "DeleteOrResumeTransaction");
+            _bl.DBM.Suspensions.ClearSuspendTable(transaction.Table.Data, false, methodCaller: "DeleteOrResumeTransaction");
             transaction.Table.Data.GUID = null;
             transaction.Table.Data.ConfirmClosing = false;
           }
@@ -918,7 +918,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
         /* 
          * Send transaction to fiscal unit
          */
-        delAgain = !_bl.MC.SendTransactionToFiscalUnit(_bl, transaction, Core.DataClasses.FiscalUnitTransactionData.TransactionTypes.DeleteTransaction);
+        delAgain = !_bl.MC.SendTransactionToFiscalUnit(_bl, transaction, QUAVORIX.FrontEnd.Devices.SharedInterfaces.FiscalUnitTransactionData.TransactionTypes.DeleteTransaction);
       } while (delAgain);
 
 
@@ -1087,9 +1087,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
           // Payments whose sign differs from the total are carried into the next currency line, so
           // change given appears in its currency.
           if (payment.IsCurrency) // see issue 71756
-            openDrawerMessage += Trl.T("Payment type {0}-{1}, \namount {2:C} = {3} {4} \n", payment.GetDescription(_bl), payment.CurrencyData.Description, (payment.Amount + amountForSecondaryDrawer).Round(_bl.DB.SystemParameters.RoundFactor), ((payment.Amount + amountForSecondaryDrawer) * payment.CurrencyData.Change).Round(_bl.DB.SystemParameters.RoundFactor).ToString(payment.CurrencyData.StringFormat), payment.CurrencyData.Code);
+            openDrawerMessage += Trl.T("Payment type {0}-{1}, \namount {2:C} = {3} {4} \n", payment.GetDescription(_bl), payment.CurrencyData.Description, Util.Round(payment.Amount + amountForSecondaryDrawer, _bl.DB.SystemParameters.RoundFactor), Util.Round((payment.Amount + amountForSecondaryDrawer) * payment.CurrencyData.Change, _bl.DB.SystemParameters.RoundFactor).ToString(payment.CurrencyData.StringFormat), payment.CurrencyData.Code);
           else if (Math.Sign(transaction.Total) == Math.Sign(payment.Amount))
-            openDrawerMessage += Trl.T("Payment type {0}, amount {1:C}\n", payment.GetDescription(_bl), payment.Amount.Round(_bl.DB.SystemParameters.RoundFactor));
+            openDrawerMessage += Trl.T("Payment type {0}, amount {1:C}\n", payment.GetDescription(_bl), Util.Round(payment.Amount, _bl.DB.SystemParameters.RoundFactor));
           else
             amountForSecondaryDrawer += payment.Amount;
 
