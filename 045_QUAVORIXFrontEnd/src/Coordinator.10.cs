@@ -294,11 +294,11 @@ namespace QUAVORIX.FrontEnd
                     remoteSplitForm.lbTrans1.TopIndex = 0;
                     // SetLabels takes the flag true for the source side and false for the
                     // destination side; the remote form formats the labels itself.
-                    remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText());
+                    remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                     RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, remoteSplitForm.lbTrans2);
                     remoteSplitForm.lbTrans2.TopIndex = 0;
-                    remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText());
+                    remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                     result = remoteSplitForm.ShowDialog() == DialogResult.OK;
                 }
                 finally { remoteSplitForm.Close(); }
@@ -327,13 +327,13 @@ namespace QUAVORIX.FrontEnd
                     // Formatted with N, for example 1234.5 appears as 1,234.50 in an en-US
                     // culture.
                     splitForm.lblTotal1.Text = Trl.T("{0:N}", BL.SM.SourceTransaction.Total);
-                    splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText());
+                    splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                     RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, splitForm.lbTrans2);
                     splitForm.lblGuests2.Text = (BL.SM.DestinationTransaction.GuestsNum >= 0 ? BL.SM.DestinationTransaction.GuestsNum.ToString() : "");
                     splitForm.lbTrans2.TopIndex = 0;
                     splitForm.lblTotal2.Text = Trl.T("{0:N}", BL.SM.DestinationTransaction.Total);
-                    splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText());
+                    splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                     // Customized after the contents are filled and before ShowDialog, so the
                     // settings apply to the form as it is displayed.
                     BL.PM.CustomiseForm((Form)splitForm);
@@ -376,13 +376,13 @@ namespace QUAVORIX.FrontEnd
                 splitForm.lblGuests1.Text = (BL.SM.SourceTransaction.GuestsNum >= 0 ? BL.SM.SourceTransaction.GuestsNum.ToString() : "");
                 splitForm.lbTrans1.TopIndex = 0;
                 splitForm.lblTotal1.Text = Trl.T("{0:N}", BL.SM.SourceTransaction.Total);
-                splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText());
+                splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                 RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, splitForm.lbTrans2);
                 splitForm.lblGuests2.Text = (BL.SM.DestinationTransaction.GuestsNum >= 0 ? BL.SM.DestinationTransaction.GuestsNum.ToString() : "");
                 splitForm.lbTrans2.TopIndex = 0;
                 splitForm.lblTotal2.Text = Trl.T("{0:N}", BL.SM.DestinationTransaction.Total);
-                splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText());
+                splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                 BL.PM.CustomiseForm((Form)splitForm);
                 return ((Form)splitForm).ShowDialog(OwnerForm) == DialogResult.OK;
             }

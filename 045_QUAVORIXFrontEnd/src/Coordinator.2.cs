@@ -71,7 +71,7 @@ namespace QUAVORIX.FrontEnd
 
             // Totals are published only for a valid total with at least one sub-item. In every
             // other case an empty information block goes out, which hides the panels.
-            if (BL.CurrentTransaction != null && BL.CurrentTransaction.IsTotalValid && BL.CurrentTransaction.SubItemsCount > 0)
+            if (BL.CurrentTransaction != null && BL.CurrentTransaction.GetIsTotalValid(BL) && BL.CurrentTransaction.SubItemsCount > 0)
             {
                 // Validate the total amounts
                 InterfaceInformation ii = new InterfaceInformation(InformationIdentifiers.TransactionTotalInformation);
@@ -83,7 +83,7 @@ namespace QUAVORIX.FrontEnd
                 // The change and the amount still to receive come back in system currency.
                 // currencyPayments holds one entry per foreign-currency payment that has change to
                 // show.
-                BL.CurrentTransaction.GetChanges(out decSysCurrencyChange, out decSysCurrencyCurrencyToReceive, out currencyPayments);
+                BL.CurrentTransaction.GetChanges(BL, out decSysCurrencyChange, out decSysCurrencyCurrencyToReceive, out currencyPayments);
 
                 ii.AddInformation("currchange-count", currencyPayments.Length);
                 int counter = 1;
@@ -98,7 +98,7 @@ namespace QUAVORIX.FrontEnd
                     counter++;
                 }
 
-                foreach (TransPayment payment in BL.CurrentTransaction.GetPayments())
+                foreach (TransPayment payment in BL.CurrentTransaction.GetPayments(BL))
                 {
                     string description;
                     // The tag is the payment type's enum name, except that cash paid in a foreign

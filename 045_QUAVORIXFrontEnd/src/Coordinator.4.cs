@@ -420,8 +420,8 @@ namespace QUAVORIX.FrontEnd
 							if (infoReceivers.Count > 0)
 							{
 								InterfaceInformation transItemsCountInfo = new InterfaceInformation(InformationIdentifiers.TransactionCounter);
-								transItemsCountInfo.AddInformation("count", BL.CurrentTransaction.GetArticlesNumber(), Trl.LocalFormat);
-								transItemsCountInfo.AddInformation("count-text", BL.CurrentTransaction.GetArticlesNumberText());
+								transItemsCountInfo.AddInformation("count", BL.CurrentTransaction.GetArticlesNumber(BL), Trl.LocalFormat);
+								transItemsCountInfo.AddInformation("count-text", BL.CurrentTransaction.GetArticlesNumberText(BL));
 								UpdateInfoReceivers(transItemsCountInfo);
 
 								InterfaceInformation courseInfo = new InterfaceInformation(InformationIdentifiers.Course);
@@ -441,7 +441,7 @@ namespace QUAVORIX.FrontEnd
 
 								InterfaceInformation tableInfo = new InterfaceInformation(InformationIdentifiers.Table);
 								if (table!=null)
-									tableInfo.AddInformation("description", BL.CurrentTransaction.Table.Description);
+									tableInfo.AddInformation("description", BL.CurrentTransaction.Table.GetDescription(BL));
 								UpdateInfoReceivers(tableInfo);
 
 								InterfaceInformation guestsInfo = new InterfaceInformation(InformationIdentifiers.Guest);
@@ -583,7 +583,7 @@ namespace QUAVORIX.FrontEnd
 						{
 							// An empty transaction or one whose total is not valid keeps the
 							// marker, so the panels show blank rather than zero.
-							if (BL.CurrentTransaction.SubItemsCount>0 && BL.CurrentTransaction.IsTotalValid)
+							if (BL.CurrentTransaction.SubItemsCount>0 && BL.CurrentTransaction.GetIsTotalValid(BL))
 							{
 								grossPrice = BL.CurrentTransaction.Total;
 								netPrice = grossPrice - Convert.ToDecimal(BL.CurrentTransaction.TaxTotal);
@@ -701,7 +701,7 @@ namespace QUAVORIX.FrontEnd
 									splitForm.lblGuests1.Text = "";
 
 								splitForm.lblTotal1.Text = Trl.T("{0:N}",BL.SM.SourceTransaction.Total);
-								splitForm.lblItemQty1.Text = Trl.T("#: {0}",BL.SM.SourceTransaction.GetArticlesNumberText());
+								splitForm.lblItemQty1.Text = Trl.T("#: {0}",BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 								break;
 							case BLogic.RefreshSplitTransactionLists.DestinationTransaction:
 								RefreshListBox(rsm, BL.SM.DestinationTransaction, splitForm.lbTrans2);
@@ -711,7 +711,7 @@ namespace QUAVORIX.FrontEnd
 									splitForm.lblGuests2.Text = "";
 
 								splitForm.lblTotal2.Text = Trl.T("{0:N}",BL.SM.DestinationTransaction.Total);
-								splitForm.lblItemQty2.Text = Trl.T("#: {0}",BL.SM.DestinationTransaction.GetArticlesNumberText());
+								splitForm.lblItemQty2.Text = Trl.T("#: {0}",BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
 								break;
 						}
 					}
@@ -721,11 +721,11 @@ namespace QUAVORIX.FrontEnd
 						{						
 							case BLogic.RefreshSplitTransactionLists.SourceTransaction:
 								RefreshListBox(rsm, BL.SM.SourceTransaction, remoteSplitForm.lbTrans1);
-								remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText());
+								remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 								break;
 							case BLogic.RefreshSplitTransactionLists.DestinationTransaction:
 								RefreshListBox(rsm, BL.SM.DestinationTransaction, remoteSplitForm.lbTrans2);
-								remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText());
+								remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
 								break;
 						}
 					}

@@ -866,7 +866,7 @@ namespace QUAVORIX.FrontEnd
                         switch (direction)
                         {
                             case Interfaces.ListBoxScrollDirection.Up:
-                                modified = BL.CurrentTransaction.Scroll(true);
+                                modified = BL.CurrentTransaction.Scroll(BL, true);
                                 break;
 
                             case Interfaces.ListBoxScrollDirection.FastUp:
@@ -874,18 +874,18 @@ namespace QUAVORIX.FrontEnd
                                 // single step moved.
                                 for (int i = 0; i < 5; i++)
                                 {
-                                    modified |= BL.CurrentTransaction.Scroll(true);
+                                    modified |= BL.CurrentTransaction.Scroll(BL, true);
                                 }
                                 break;
 
                             case Interfaces.ListBoxScrollDirection.Down:
-                                modified = BL.CurrentTransaction.Scroll(false);
+                                modified = BL.CurrentTransaction.Scroll(BL, false);
                                 break;
 
                             case Interfaces.ListBoxScrollDirection.FastDown:
                                 for (int i = 0; i < 5; i++)
                                 {
-                                    modified |= BL.CurrentTransaction.Scroll(false);
+                                    modified |= BL.CurrentTransaction.Scroll(BL, false);
                                 }
                                 break;
 

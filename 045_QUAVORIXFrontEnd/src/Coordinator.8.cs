@@ -194,7 +194,7 @@ namespace QUAVORIX.FrontEnd
 					else
 						BL.CreateStartupCheckFile();
 
-					BLogicEvent(BLogic.BLogicEvents.ProgramLoaded);
+					BLogicEvent(BL, BLogic.BLogicEvents.ProgramLoaded);
 
 					bool scaleInitilized = (DM.Scale != null);
 

@@ -246,18 +246,18 @@ namespace QUAVORIX.FrontEnd
 
             // we have a proper article selected then update the panels, build the info packet
             InterfaceInformation info = new InterfaceInformation(InformationIdentifiers.TransactionArticleSelected);
-            info.AddInformation("description", transArticle.Description);
+            info.AddInformation("description", transArticle.GetDescription(BL));
             if (!string.IsNullOrEmpty(transArticle.Data.PrintoutNotes))
                 info.AddInformation("printout-notes", transArticle.Data.PrintoutNotes);
             // A negative VAT percent marks a value that is not set, so dashes are shown instead of
             // a number.
-            if (transArticle.VatPercent < 0)
+            if (transArticle.GetVatPercent(BL) < 0)
             {
                 info.AddInformation("vat-percent", "---");
             }
             else
             {
-                info.AddInformation("vat-percent", transArticle.VatPercent, Trl.LocalFormat);
+                info.AddInformation("vat-percent", transArticle.GetVatPercent(BL), Trl.LocalFormat);
             }
             if (!string.IsNullOrEmpty(transArticle.ShortDescription))
                 info.AddInformation("short-description", transArticle.ShortDescription);

@@ -452,7 +452,7 @@ namespace QUAVORIX.FrontEnd
                         {
                             itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.Subsidized);
                         }
-                        else if (ta.SafeQuantity < 0)
+                        else if (ta.GetSafeQuantity(BL) < 0)
                         {
                             itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.NegativeArticle);
                         }
@@ -468,17 +468,17 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ta.QuantityDescription;
+                        String strQuantity = ta.GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
                             // Touchpad tills show the full description and other tills the short
                             // one.
-                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = ta.Description;
+                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = ta.GetDescription(BL);
                             else listItem.Description = ta.ShortDescription;
                         }
                         else
                         {
-                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = strQuantity + "\n" + ta.Description;
+                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = strQuantity + "\n" + ta.GetDescription(BL);
                             else listItem.Description = strQuantity + "\n" + ta.ShortDescription;
                         }
                     }
@@ -496,9 +496,9 @@ namespace QUAVORIX.FrontEnd
                         }
                         listItem.Amount = a;
                     }
-                    else if (ta.IsPriceValid)
+                    else if (ta.GetIsPriceValid(BL))
                     {
-                        listItem.Amount = ta.TotalPrice.ToString(currencyFormatString, Translation.Trl.LocalFormat);
+                        listItem.Amount = ta.GetTotalPrice(BL).ToString(currencyFormatString, Translation.Trl.LocalFormat);
                     }
 
                     if (ta.PriceModificationCausal != null)
@@ -524,7 +524,7 @@ namespace QUAVORIX.FrontEnd
                         listItem.Font = subsidizedFont;
                         listItem.ForeColor = subsidizedColor;
                     }
-                    else if (ta.SafeQuantity < 0)
+                    else if (ta.GetSafeQuantity(BL) < 0)
                     {
                         listItem.Font = negativeArticleFont;
                         listItem.ForeColor = negativeArticleColor;
@@ -658,17 +658,17 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)td).QuantityDescription;
+                        String strQuantity = ((TransItem)td).GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)td).Description;
+                            listItem.Description = ((TransItem)td).GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)td).Description;
+                            listItem.Description = strQuantity + "\n" + ((TransItem)td).GetDescription(BL);
                         }
                     }
-                    if (td.IsDiscountValid)
+                    if (td.GetIsDiscountValid(BL))
                     {
                         listItem.Amount = td.TotalDiscount.ToString(currencyFormatString, Translation.Trl.LocalFormat);
                     }
@@ -685,7 +685,7 @@ namespace QUAVORIX.FrontEnd
 
                     break;
                 case TransItem.ItemTypes.ManualTax:
-                    listItem.Description = transItem.Description;
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = discountFont;
                     listItem.ForeColor = discountColor;
                     break;
@@ -703,14 +703,14 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)tp).QuantityDescription;
+                        String strQuantity = ((TransItem)tp).GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)tp).Description;
+                            listItem.Description = ((TransItem)tp).GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)tp).Description;
+                            listItem.Description = strQuantity + "\n" + ((TransItem)tp).GetDescription(BL);
                         }
                     }
                     // A zero promotion amount leaves the amount column blank.
@@ -734,7 +734,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = ((TransItem)ac).Description;
+                        listItem.Description = ((TransItem)ac).GetDescription(BL);
                     }
 
                     if (showCoursesList)
@@ -779,14 +779,14 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)tm).QuantityDescription;
+                        String strQuantity = ((TransItem)tm).GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)tm).Description;
+                            listItem.Description = ((TransItem)tm).GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)tm).Description;
+                            listItem.Description = strQuantity + "\n" + ((TransItem)tm).GetDescription(BL);
                         }
                     }
                     if (tm.Excluded)
@@ -802,9 +802,9 @@ namespace QUAVORIX.FrontEnd
                         }
                         listItem.Amount = a;
                     }
-                    else if (tm.IsPriceValid)
+                    else if (tm.GetIsPriceValid(BL))
                     {
-                        listItem.Amount = tm.TotalPrice.ToString(currencyFormatString, Translation.Trl.LocalFormat);
+                        listItem.Amount = tm.GetTotalPrice(BL).ToString(currencyFormatString, Translation.Trl.LocalFormat);
                     }
                     if (tm.Subsidized)
                     {
@@ -851,14 +851,14 @@ namespace QUAVORIX.FrontEnd
                     TransMenuItem tmi = (TransMenuItem)transItem;
                     // Fully specified menu slots are hidden. An open slot is shown as a
                     // non-selectable placeholder, indented one extra level.
-                    if (tmi.FullySpecified)
+                    if (tmi.GetFullySpecified(BL))
                     {
                         addToItems = false;
                     }
                     else
                     {
                         //Make as empty
-                        listItem.Description = ((TransItem)tmi).Description;
+                        listItem.Description = ((TransItem)tmi).GetDescription(BL);
                         listItem.Font = commentFont;
                         listItem.ForeColor = commentColor;
                         listItem.Selectable = false;
@@ -866,17 +866,17 @@ namespace QUAVORIX.FrontEnd
                     }
                     break;
                 case TransItem.ItemTypes.Customer:
-                    listItem.Description = transItem.Description;
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = customerFont;
                     listItem.ForeColor = customerColor;
                     break;
                 case TransItem.ItemTypes.Subsidy:
-                    listItem.Description = transItem.Description;
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = subsidyFont;
                     listItem.ForeColor = subsidyColor;
                     break;
                 case TransItem.ItemTypes.Note:
-                    listItem.Description = transItem.Description;
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = commentFont;
                     listItem.ForeColor = commentColor;
                     break;
@@ -893,7 +893,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = transItem.Description;
+                        listItem.Description = transItem.GetDescription(BL);
                     }
                     listItem.Font = transCausalFont;
                     listItem.ForeColor = transCausalColor;
@@ -937,7 +937,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            String strQuantity = ((TransItem)tpa).QuantityDescription;
+                            String strQuantity = ((TransItem)tpa).GetQuantityDescription(BL);
                             if (strQuantity == "")
                             {
                                 listItem.Description = tpa.VoucherData.Description;
@@ -957,7 +957,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            listItem.Description = ((TransItem)tpa).QuantityDescription + "\n";
+                            listItem.Description = ((TransItem)tpa).GetQuantityDescription(BL) + "\n";
                         }
                         // The currency name is always appended, after the column text or after the
                         // quantity line.
@@ -976,7 +976,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            String strQuantity = ((TransItem)tpa).QuantityDescription;
+                            String strQuantity = ((TransItem)tpa).GetQuantityDescription(BL);
                             if (strQuantity == "")
                             {
                                 if (tpa.CreditCardAuthorization != null && !string.IsNullOrEmpty(tpa.CreditCardAuthorization.CreditCardDescription))
@@ -991,12 +991,12 @@ namespace QUAVORIX.FrontEnd
                                 }
                                 else
                                 {
-                                    listItem.Description = ((TransItem)tpa).Description;
+                                    listItem.Description = ((TransItem)tpa).GetDescription(BL);
                                 }
                             }
                             else
                             {
-                                listItem.Description = strQuantity + "\n" + ((TransItem)tpa).Description;
+                                listItem.Description = strQuantity + "\n" + ((TransItem)tpa).GetDescription(BL);
                             }
                         }
                         if (tpa.IsCash)
@@ -1042,7 +1042,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = transItem.Description;
+                        listItem.Description = transItem.GetDescription(BL);
                     }
                     listItem.Selectable = false;
                     listItem.Font = courseIndicatorFont;
@@ -1070,7 +1070,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            listItem.Description = transItem.Description;
+                            listItem.Description = transItem.GetDescription(BL);
                         }
                         listItem.Font = courseCallerFont;
                         listItem.ForeColor = courseCallerColor;
@@ -1091,7 +1091,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = transItem.Description;
+                        listItem.Description = transItem.GetDescription(BL);
                     }
                     listItem.Font = tableFont;
                     listItem.ForeColor = tableColor;
@@ -1101,7 +1101,7 @@ namespace QUAVORIX.FrontEnd
                     addToItems = false;
                     break;
                 case TransItem.ItemTypes.ServiceSupplement:
-                    listItem.Description = transItem.Description;
+                    listItem.Description = transItem.GetDescription(BL);
 
                     TransServiceSupplement tss = (TransServiceSupplement)transItem;
                     listItem.Amount = tss.ServiceAmount.ToString(currencyFormatString, Translation.Trl.LocalFormat);
@@ -1110,26 +1110,26 @@ namespace QUAVORIX.FrontEnd
                 case TransItem.ItemTypes.TaxAddendum:
                     listItem.Font = articleFont;
                     listItem.ForeColor = articleColor;
-                    listItem.Description = transItem.Description;
-                    if (transItem.AmountDescription != "")
+                    listItem.Description = transItem.GetDescription(BL);
+                    if (transItem.GetAmountDescription(BL) != "")
                     {
-                        listItem.Amount = transItem.AmountDescription;
+                        listItem.Amount = transItem.GetAmountDescription(BL);
                     }
                     TransManualTax mpr = (TransManualTax)transItem;
                     listItem.Strikeout = mpr.Deleted;
                     break;
                 case TransItem.ItemTypes.SeatIndicator:
-                    listItem.Description = transItem.Description;
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Selectable = false;
                     listItem.Font = seatIndicatorFont;
                     listItem.ForeColor = seatIndicatorColor;
                     listItem.DrawTopLine = true;
                     break;
                 default:
-                    listItem.Description = transItem.Description;
-                    if (transItem.AmountDescription != "")
+                    listItem.Description = transItem.GetDescription(BL);
+                    if (transItem.GetAmountDescription(BL) != "")
                     {
-                        listItem.Amount = transItem.AmountDescription;
+                        listItem.Amount = transItem.GetAmountDescription(BL);
                     }
                     break;
 
@@ -1301,7 +1301,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            String descr = BL.DB.Till.TillType == DbTill.Types.TouchPad ? item.Description : article.ShortDescription;
+                            String descr = BL.DB.Till.TillType == DbTill.Types.TouchPad ? item.GetDescription(BL) : article.ShortDescription;
                             listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(descr, ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
@@ -1315,13 +1315,13 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 4:
                             //qty
-                            listItem.AddItemCell(new PosListBoxItemCell(article.QuantityDescriptionNoUnitPrice,
+                            listItem.AddItemCell(new PosListBoxItemCell(article.GetQuantityDescriptionNoUnitPrice(BL),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             showQuantity = true;
                             break;
                         case 5:
                             //unit-price
-                            listItem.AddItemCell(new PosListBoxItemCell(article.UnitPrice.ToString("0.00", Translation.Trl.LocalFormat),
+                            listItem.AddItemCell(new PosListBoxItemCell(article.GetUnitPrice(BL).ToString("0.00", Translation.Trl.LocalFormat),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             break;
                         case 6:
@@ -1354,17 +1354,17 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 8:
                             //vat
-                            listItem.AddItemCell(new PosListBoxItemCell((article.VatPercent == -1) ? "-" : article.VatPercent.ToString(Translation.Trl.LocalFormat),
+                            listItem.AddItemCell(new PosListBoxItemCell((article.GetVatPercent(BL) == -1) ? "-" : article.GetVatPercent(BL).ToString(Translation.Trl.LocalFormat),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             break;
                     }
                 }
                 // When no quantity column is configured, the quantity is prefixed as an extra line
                 // to the first cell.
-                if (!showQuantity && article.QuantityDescription != "")
+                if (!showQuantity && article.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = article.QuantityDescription + "\n" + cell.Text;
+                    cell.Text = article.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.Discount)
@@ -1381,7 +1381,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(discount.Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(discount.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1424,10 +1424,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && discount.QuantityDescription != "")
+                if (!showQuantity && discount.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = discount.QuantityDescription + "\n" + cell.Text;
+                    cell.Text = discount.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.Menu)
@@ -1444,11 +1444,11 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)menu).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)menu).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
-                            listItem.AddItemCell(new PosListBoxItemCell(menu.QuantityDescriptionNoUnitPrice,
+                            listItem.AddItemCell(new PosListBoxItemCell(menu.GetQuantityDescriptionNoUnitPrice(BL),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             showQuantity = true;
                             break;
@@ -1459,10 +1459,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)menu).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)menu).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)menu).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)menu).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.ArticleComment)
@@ -1479,7 +1479,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ac).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ac).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1489,10 +1489,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)ac).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)ac).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)ac).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)ac).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.Payment)
@@ -1510,7 +1510,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            String descr = ((TransItem)tp).Description;
+                            String descr = ((TransItem)tp).GetDescription(BL);
                             // Currency change takes precedence. Otherwise cash shows either change
                             // given or the amount still to receive.
                             if (tp.IsCurrency && tp.CurrencyChange != decimal.Zero)
@@ -1530,7 +1530,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 3:
                             //qty
-                            listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tp).QuantityDescription,
+                            listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tp).GetQuantityDescription(BL),
                             ContentAlignment.MiddleRight, dbColumns[i].SizePercent));
                             showQuantity = true;
                             break;
@@ -1549,10 +1549,10 @@ namespace QUAVORIX.FrontEnd
                 }
                 // Payments put the missing quantity above the description cell rather than the
                 // first cell, because the description may not be first.
-                if (!showQuantity && ((TransItem)tp).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)tp).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[descriptionIndex];
-                    cell.Text = ((TransItem)tp).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)tp).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.TransCausal)
@@ -1568,7 +1568,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ttc).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ttc).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                     }
                 }
@@ -1586,7 +1586,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tci).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tci).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //Call time
@@ -1608,7 +1608,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tcc).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tcc).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                     }
                 }
@@ -1653,7 +1653,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(tpr.Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(tpr.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1673,10 +1673,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)tpr).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)tpr).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)tpr).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)tpr).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
         }
@@ -1697,7 +1697,7 @@ namespace QUAVORIX.FrontEnd
                     {
                         return DbItemColumns.Types.Subsidized;
                     }
-                    else if (ta.SafeQuantity < 0)
+                    else if (ta.GetSafeQuantity(BL) < 0)
                     {
                         return DbItemColumns.Types.NegativeArticle;
                     }

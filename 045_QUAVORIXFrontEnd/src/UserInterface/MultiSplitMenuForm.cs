@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 // Only a manual price is carried over to the new menu.
                 if (this.originalMenu.ManualPrice)
                 {
-                    destinationMenu.MenuPrice = this.originalMenu.MenuPrice;
+                    destinationMenu.MenuPrice = this.originalMenu.GetMenuPrice(BL);
                 }
             }
         }
@@ -80,14 +80,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 {
                     // Each unit becomes its own row, so a single unit can be moved. An article
                     // with quantity 3 gives three rows, each holding a copy with quantity 1.
-                    for (int i = 0; i < item.Quantity; i++)
+                    for (int i = 0; i < item.GetQuantity(BL); i++)
                     {
                         var itemCopy = item.GetACopy(true, false, true) as TransArticle;
                         itemCopy.Quantity = 1;
 
                         var newSegment = new PosListBoxItem(item.TillID, item.ItemID)
                         {
-                             Description = item.Description,
+                             Description = item.GetDescription(BL),
                              Font = itemFont,
                              ForeColor = itemColor,
                              ItemObject = itemCopy
@@ -160,7 +160,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                         // removes that article.
                         if (sourceMenu[i].SubItemsCount > 0)
                         {
-                            if ((sourceMenu[i][0] as TransArticle).Quantity > 1)
+                            if ((sourceMenu[i][0] as TransArticle).GetQuantity(BL) > 1)
                             {
                                 (sourceMenu[i][0] as TransArticle).Quantity -= 1;
                             }
@@ -271,7 +271,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
                         var newSegment = new PosListBoxItem(item.TillID, item.ItemID)
                         {
-                            Description = item.Description,
+                            Description = item.GetDescription(BL),
                             Font = itemFont,
                             ForeColor = itemColor,
                             ItemObject = item
@@ -304,23 +304,23 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // The check on a reduced copy runs only when the menu has more units than are being
             // moved. For example, with quantity 3 and 1 moved, a copy with quantity 2 must be
             // fully specified.
-            if (menu.Quantity > 1 && menu.Quantity > movedQty)
+            if (menu.GetQuantity(BL) > 1 && menu.GetQuantity(BL) > movedQty)
             {
                 var copy = menu.GetACopy(true) as TransMenu;
                 copy.Quantity -= movedQty;
-                ret = copy.FullySpecified;
+                ret = copy.GetFullySpecified(BL);
             }
 
             // The menu passes if the reduced copy passes, if the menu itself is fully specified,
             // or if it has no articles left.
-            return ret || menu.FullySpecified ||  menu.GetItems(TransItem.ItemTypes.TransArticle, true).Count == 0;            
+            return ret || menu.GetFullySpecified(BL) ||  menu.GetItems(TransItem.ItemTypes.TransArticle, true).Count == 0;            
         }
 
         private void ValidateDestination()
         {
             // Continue needs both sides valid: the rest of the source and the new destination
             // menu.
-            btnContinue.Enabled = MenuEmptyOrFullySpecified(sourceMenu, destinationMenu.Quantity) && destinationMenu.FullySpecified;
+            btnContinue.Enabled = MenuEmptyOrFullySpecified(sourceMenu, destinationMenu.GetQuantity(BL)) && destinationMenu.GetFullySpecified(BL);
         }
 
         private void btnContinue_Click(object sender, EventArgs e)
@@ -336,12 +336,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             foreach (var trans in sourceTransaction.GetItems<TransItem>())
             {
-                transSourceString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]#";
+                transSourceString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
             }
 
             foreach (var trans in destinationTransaction.GetItems<TransItem>())
             {
-                transDestinationString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]#";
+                transDestinationString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
             }
 
             foreach (var transKeyPair in BL.MSM.Transactions)
@@ -397,9 +397,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
                                 if (item.Data.ID == transValue.Data.ID)
                                 {
                                     if (originalMenu.Data.PriceType != DbMenu.Prices.Optimized
-                                        || item.UnitPrice == transValue.UnitPrice)
+                                        || item.GetUnitPrice(BL) == transValue.GetUnitPrice(BL))
                                     {
-                                        if (item.Quantity > 1)
+                                        if (item.GetQuantity(BL) > 1)
                                         {
                                             item.Quantity -= 1;
                                         }
@@ -425,12 +425,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
             }
 
             // The menu's own quantity is lowered by one only when it is above 1.
-            if (originalMenu.Quantity > 1)
+            if (originalMenu.GetQuantity(BL) > 1)
             {
                 originalMenu.Quantity -= 1;
             }
 
-            if (originalMenu.Quantity == 0)
+            if (originalMenu.GetQuantity(BL) == 0)
             {
                 sourceTransaction.RemoveItem(originalMenu);
             }
@@ -444,12 +444,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             foreach (var trans in sourceTransaction.GetItems<TransItem>())
             {
-                transSourceString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]";
+                transSourceString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
             }
 
             foreach (var trans in destinationTransaction.GetItems<TransItem>())
             {
-                transDestinationString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]";
+                transDestinationString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
             }
 
             traceMessage += "\n-------AFTER THE MENU SPLIT-----------";
