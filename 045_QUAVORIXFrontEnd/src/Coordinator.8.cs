@@ -383,15 +383,15 @@ namespace QUAVORIX.FrontEnd
 			KeyData keydata = null;
 			if (keyChar >= '0' && keyChar <= '9')
 			{
-				keydata = new KeyData(FunctionCodes.INPUT);
+				keydata = new KeyData(KeyData.KeyChar);
 				keydata.Chars = (keyChar - '0').ToString();
 			}
 			else if (keyChar == '\b')
-				keydata = new KeyData(FunctionCodes.CANCEL);
+				keydata = new KeyData(KeyData.KeyCancel);
 			else if (keyChar == '\r')
-				keydata = new KeyData(FunctionCodes.OKAY);
+				keydata = new KeyData(KeyData.KeyEnter);
 			else if (keyChar == '\x1B')
-				keydata = new KeyData(FunctionCodes.NO_OPERATION);
+				keydata = new KeyData(KeyData.KeyNotUsed);
 			if (virtualKeys != null && keyChar <= 0)
 			{
 				for (int i = 0; i < virtualKeys.Length; i++)
@@ -403,9 +403,9 @@ namespace QUAVORIX.FrontEnd
 						keydata.FunctionCode = key.FunctionNum;
 						keydata.FunctionParameter = key.DataID;
 						keydata.SecondaryFunctionParameter = key.SecondaryDataID;
-						if (keydata.FunctionCode == FunctionCodes.ARTICLE)
+						if (keydata.FunctionCode == KeyData.KeyArticle)
 							keydata.ArticleCode = key.ArticleCode;
-						if (keydata.FunctionCode == FunctionCodes.INPUT)
+						if (keydata.FunctionCode == KeyData.KeyChar)
 							keydata.Chars = key.KeyText.TrimEnd();
 						keydata.AccessLevel = key.AccessLevel;
 						break;

@@ -476,16 +476,16 @@ namespace QUAVORIX.FrontEnd.Terminal
 		{
 			switch (key.FunctionCode)
 			{
-				case FunctionCodes.Enter:
+				case KeyData.KeyEnter:
 					btnEnter_Click(null, null);
 					break;
-				case FunctionCodes.Backspace:
+				case KeyData.KeyBackSpace:
 					btnBackspace_Click(null, null);
 					break;
-				case FunctionCodes.Escape:
+				case KeyData.KeyCancel:
 					btnCancel_Click(null, null);
 					break;
-				case FunctionCodes.SimpleKey:
+				case KeyData.KeyChar:
 					// The typed characters go in as the sender; btnNumber_Click tells this case
 					// apart by its type.
 					btnNumber_Click(key.Chars, null);

@@ -282,15 +282,15 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // the second.
             int i = buttons.Length - 1;
 
-            switch ((FunctionCodes)key.FunctionCode)
+            switch (key.FunctionCode)
             {
-                case FunctionCodes.Confirm:
+                case KeyData.KeyEnter:
                     i = 0;
                     break;
-                case FunctionCodes.Delete:
+                case KeyData.KeyDelete:
                     i = 2;
                     break;
-                case FunctionCodes.Cancel:
+                case KeyData.KeyCancel:
                     i = 3;
                     break;
             }

@@ -1038,16 +1038,16 @@ namespace QUAVORIX.FrontEnd.UserInterface
         public void ProcessKey(KeyData key)
         {
             switch (key.FunctionCode) {
-                case FunctionCodes.Cancel:
+                case KeyData.KeyCancel:
                     btnCancel_Click(null, null);
                     break;
-                case FunctionCodes.BackSpace:
+                case KeyData.KeyBackSpace:
                     btnBackspace_Click(null, null);
                     break;
-                case FunctionCodes.OK:
+                case KeyData.KeyEnter:
                     btnEnter_Click(null, null);
                     break;
-                case FunctionCodes.Chars:
+                case KeyData.KeyChar:
                     string strNum = "";
                     string chars = key.Chars;
                     for (int i = 0; i < chars.Length; i++) {

@@ -467,9 +467,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
       // The layer closes on auto-close, an explicit close key, any key in a modal layer outside a
       // macro, or the macro close key inside a macro.
       if (layer.AutoClose ||
-        (key.FunctionCode == (int)DbFunction.FunctionCodes.PopupLayerClose) ||
+        (key.FunctionCode == KeyData.KeyCloseLayer) ||
         (this.Modal && (this.macroLevel == 0)) ||
-        ((this.macroLevel > 0) && (key.FunctionCode == (int)DbFunction.FunctionCodes.MacroClose)))
+        ((this.macroLevel > 0) && (key.FunctionCode == KeyData.KeyStopMacro)))
       {
 				if (this.Modal)
 				{
@@ -484,7 +484,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
       }
       // Close keys are never reported as button clicks. In a modal layer outside a macro, the
       // click is returned through ShowLayer instead of the event.
-      if (key.FunctionCode != (int)DbFunction.FunctionCodes.PopupLayerClose)
+      if (key.FunctionCode != KeyData.KeyCloseLayer)
       {
         if (!this.Modal || (this.macroLevel > 0))
 				  this.Event(PopupUserEvents.PopupForm_ButtonClicked, key);
@@ -517,7 +517,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
       //avoid, that the popup layer can be closed by button or code
       if (!this.Modal && (this.openLayers.Count > 0))
       {
-        KeyData key = new KeyData((int)DbFunction.FunctionCodes.PopupLayerClose);
+        KeyData key = new KeyData(KeyData.KeyCloseLayer);
         PanelsKeyClick(key);
         e.Cancel = true;
       }
