@@ -644,7 +644,7 @@ namespace QUAVORIX.FrontEnd
                     return Trl.TS("QUAVORIX FrontEnd from till {0}, shop {1}", new object[]
                     {
                         BL.DB.TillCode,
-                        BL.DB.ShopCode
+                        BL.DBM.ShopCode
                     });
                 case Devices.DevManager.ActionRequests.GetCurrencySystem:
                     return BL.DB.SystemParameters.SystemCurrency;

@@ -193,7 +193,7 @@ namespace QUAVORIX.FrontEnd
 
 					// The download bar is hidden and the configuration is logged only once, after
 					// the local DB has finished refreshing while online.
-					if(BL.DB.Online && !BL.DBM.RefreshingLocalDB && !configurationLogged)
+					if(BL.DBM.Online && !BL.DBM.RefreshingLocalDB && !configurationLogged)
 					{
 						logoForm.DownloadBarVisible = false;
 						BL.PM.DownloadBarVisibleChange(false);
@@ -203,7 +203,7 @@ namespace QUAVORIX.FrontEnd
 						// caller the configuration step did not complete.
 						if(BL.DB.Till != null && !BL.DB.Till.Enabled)
 						{
-							BL.MsgError(Trl.T("Till {0} of Shop {1} is currently disabled",BL.DB.TillCode,BL.DB.ShopCode));
+							BL.MsgError(Trl.T("Till {0} of Shop {1} is currently disabled",BL.DB.TillCode,BL.DBM.ShopCode));
 							BL.TerminateProgram(BLogic.BLogicEvents.TerminateProgramByDashboard);
 							return false;
 						}
@@ -243,7 +243,7 @@ namespace QUAVORIX.FrontEnd
 				case BLogic.BLogicEvents.DownloadDistributionSets:
 					// Equivalent to "offline, or online and not refreshing the local DB".
 					// Distribution downloads do not start during a DB refresh.
-					if(BL.DB.Online && !BL.DBM.RefreshingLocalDB || !BL.DB.Online)
+					if(BL.DBM.Online && !BL.DBM.RefreshingLocalDB || !BL.DBM.Online)
 					{
 						// All flags are reset, so every needed distribution is fetched again.
 						foreach (DistributionDownload dd in DistributionsNeeded)

@@ -44,7 +44,7 @@ namespace QUAVORIX.FrontEnd
             Boolean new_r2o_status = false;
 
             // Database & network status
-            Boolean on = BL.DB.Online || BL.DBM.OnlineSend;
+            Boolean on = BL.DBM.Online || BL.DBM.OnlineSend;
             // The first call always reports a change because lastOnlineState starts without a
             // value; a flip in table plan availability also counts as a change even when online
             // status is the same.
@@ -86,7 +86,7 @@ namespace QUAVORIX.FrontEnd
             }
             Boolean p2pStatus = false;
 
-            Boolean on = BL.DB.Online || BL.DBM.OnlineSend;
+            Boolean on = BL.DBM.Online || BL.DBM.OnlineSend;
             TableSelectionLogic.Online = on;
             this.salesForm.Online = on;
             this.logoForm.Online = on;
@@ -122,7 +122,7 @@ namespace QUAVORIX.FrontEnd
             var information = new InterfaceInformation(InformationIdentifiers.OnlineStatus);
             // Only the database Online flag decides the text; a till that can only send
             // (OnlineSend) still reports Offline here even though the icons treat it as online.
-            information.AddInformation("status", this.BL.DB.Online == true ? T.T("Online") : T.T("Offline"));
+            information.AddInformation("status", this.BL.DBM.Online == true ? T.T("Online") : T.T("Offline"));
             this.UpdateInfoReceivers(information);
         }
 

@@ -365,7 +365,7 @@ namespace QUAVORIX.FrontEnd
                 downloadingDistributionSets = false;
                 // Cleanup runs from finally, so it is queued even after a failed download. It is
                 // skipped when offline or while the local DB is refreshing.
-                if (BL.DB.Online && !BL.DBM.RefreshingLocalDB)
+                if (BL.DBM.Online && !BL.DBM.RefreshingLocalDB)
                 {
                     ThreadPool.QueueUserWorkItem(new WaitCallback(CleanupUnusedDistributionSetDirectories), null);
                 }
@@ -387,7 +387,7 @@ namespace QUAVORIX.FrontEnd
             {
                 return;
             }
-            string repos = Path.Combine(BL.DBM.FilesPath, BL.DB.fileRepositoryDir);
+            string repos = Path.Combine(BL.DBM.FilesPath, BL.DB.FileRepositoryDir);
             if (!Directory.Exists(repos))
             {
                 return;
@@ -594,14 +594,14 @@ namespace QUAVORIX.FrontEnd
 		bool ParseIniStringOnLine()
 		{
 			bool found = false;
-			if (BL.DB.Online)
+			if (BL.DBM.Online)
 			{
 				// Till and shop codes are formatted straight into the SQL without quoting, so they
 				// must be values that are valid SQL literals.
 				string getIni = string.Format(@"SELECT tl.text_parameters FROM tills tl " +
 						" INNER JOIN shops s ON (s.id = tl.shop_id) " +
 						"WHERE tl.code = {0} AND s.code = {1}",
-						BL.DB.TillCode, BL.DB.ShopCode);
+						BL.DB.TillCode, BL.DBM.ShopCode);
 				string iniFileFromDB = SafeConvert.ToString(BL.DB.CentralDbExecuteScalar(getIni));
 				// A null or empty text_parameters column counts as not found, so the caller can
 				// fall back to another source.

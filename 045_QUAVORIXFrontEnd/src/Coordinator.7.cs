@@ -206,7 +206,7 @@ namespace QUAVORIX.FrontEnd
                             }
                         case "SHOP":
                             {
-                                BL.DB.ShopCode = int.Parse(v.Parameters[0]);
+                                BL.DBM.ShopCode = int.Parse(v.Parameters[0]);
                                 v.Clear();
                                 break;
                             }
@@ -555,7 +555,7 @@ namespace QUAVORIX.FrontEnd
                 {
                     this.lastStatusFunction = "StopMSP";
 
-                    BL.DB.StopP2PForPause = true;
+                    BL.P2PM.StopP2PForPause = true;
 
                     // The wait is one network-check period plus 200 ms. That gives the timer at
                     // least one tick to see StopP2PForPause before the method returns.
@@ -576,7 +576,7 @@ namespace QUAVORIX.FrontEnd
                      
                         this.lastStatusFunction = "ResumeMSP";
 
-                        BL.DB.StopP2PForPause = false;
+                        BL.P2PM.StopP2PForPause = false;
 
                         Trace.Trc("*** MSP was resumed by the device Resume ***");
                     }
@@ -664,13 +664,13 @@ namespace QUAVORIX.FrontEnd
                             // The updater is updated only if /disableupdate: came earlier on the
                             // command line, since that switch is what creates it.
                             if (appUpdater != null)
-                                appUpdater.AliasName = BL.DB.DbAlias;
+                                appUpdater.AliasName = BL.DBM.DbAlias;
                             break;
                         case "/till:":
                             BL.DB.TillCode = Convert.ToInt32(switchValue);
                             break;
                         case "/shop:":
-                            BL.DB.ShopCode = Convert.ToInt32(switchValue);
+                            BL.DBM.ShopCode = Convert.ToInt32(switchValue);
                             break;
                         case "/starterfilename:":
                             starterFileName = switchValue;

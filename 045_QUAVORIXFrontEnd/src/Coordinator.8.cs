@@ -135,10 +135,10 @@ namespace QUAVORIX.FrontEnd
 					ParseIniFile();
 
 					// Connects to the system
-					BL.DB.Counters = new LocalCounters(BL.DB.LocalDbDirectory + "Counters.xml", BL.DB.ShopCode, BL.DB.TillCode, BL);
+					BL.DB.Counters = new LocalCounters(BL.DB.LocalDbDirectory + "Counters.xml", BL.DBM.ShopCode, BL.DB.TillCode, BL);
 					if (terminalMode)
-						TerminalManager.SetShopTill(BL.DB.DbAlias, BL.DB.ShopCode, BL.DB.TillCode);
-					logoForm.ShowShopTill(BL.DB.ShopCode, BL.DB.TillCode);
+						TerminalManager.SetShopTill(BL.DBM.DbAlias, BL.DBM.ShopCode, BL.DB.TillCode);
+					logoForm.ShowShopTill(BL.DBM.ShopCode, BL.DB.TillCode);
 
 					if (Process.GetProcessesByName("QUAVORIX.ServerService").Length > 0)
 						Thread.Sleep(2000);
@@ -147,7 +147,7 @@ namespace QUAVORIX.FrontEnd
 					BL.DB.CheckServerConnection(true, true);
 
 					bool currentIPsSet = false;
-					if (BL.DB.Online)
+					if (BL.DBM.Online)
 						currentIPsSet = ParseIniStringOnLine();
 
 					if (!BL.DSM.IsDigitalSignatureInitialized())
@@ -160,7 +160,7 @@ namespace QUAVORIX.FrontEnd
 						return false;
 
 					// Activates the indicator in the lower right corner of the front end
-					if (BL.DB.Online)
+					if (BL.DBM.Online)
 					{
 						logoForm.DownloadBarVisible = true;
 						BL.PM.DownloadBarVisibleChange(true);
@@ -181,7 +181,7 @@ namespace QUAVORIX.FrontEnd
 					{
 						BL.AuditLogManager.Log(activityType: LogActivityType.Local, activity: LogActivity.FrontEndStartedSuccess, reason: string.Empty, deviceID: BL.GetProductVersion(), operatorId: BL.CurrentOperator?.ID);
 
-						if (!BL.DB.Online)
+						if (!BL.DBM.Online)
 							BL.AuditLogManager.Log(activityType: LogActivityType.Local, activity: LogActivity.FrontendStartedOffline, reason: "Started Offline", deviceID: BL.GetProductVersion(), operatorId: BL.CurrentOperator?.ID);
 					}
 
@@ -210,13 +210,13 @@ namespace QUAVORIX.FrontEnd
 
 					if (!scaleInitilized && DM.Scale != null)
 						if (!CheckScaleDll(false))
-							if (BL.DB.SystemParameters.Country == (int)BL.DB.CountryCodes.DE || BL.DB.SystemParameters.Country == (int)BL.DB.CountryCodes.CH)
+							if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.DE || BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.CH)
 								BL.TerminateProgram(BLogic.BLogicEvents.NotRuntimeUpdateDone);
 
 					// set the ClientIdentification in case it was not set from the ini file
 					if (appUpdater != null && string.IsNullOrEmpty(appUpdater.ClientIdentification))
 					{
-						appUpdater.ClientIdentification = string.Format("{0}-{1}", BL.DB.ShopCode, BL.DB.TillCode);
+						appUpdater.ClientIdentification = string.Format("{0}-{1}", BL.DBM.ShopCode, BL.DB.TillCode);
 					}
 
 					if (appUpdater != null && !string.IsNullOrEmpty(appUpdater.ClientIdentification) && BL.DBM.RasDialString == null)
@@ -229,7 +229,7 @@ namespace QUAVORIX.FrontEnd
 					if (!BL.CloseApplicationInProgress)
 						BL.InitMessageServiceProcessor(true);
 
-					logoForm.ShowShopTill(BL.DB.ShopCode, BL.DB.TillCode);
+					logoForm.ShowShopTill(BL.DBM.ShopCode, BL.DB.TillCode);
 					if (BL.DB.Shop.UseP2PStaticAddresses)
 					{
 						if ((BL.MspIpAddress == null) || (string.IsNullOrWhiteSpace(BL.MspIpAddress.ToString())))

@@ -59,7 +59,7 @@ namespace QUAVORIX.FrontEnd
                 logBuilder.Append("Process status\n");
                 if (BL != null && BL.DB != null)
                 {
-                    logBuilder.AppendFormat("Shop: {0} Till: {1}\n", BL.DB.ShopCode, BL.DB.TillCode);
+                    logBuilder.AppendFormat("Shop: {0} Till: {1}\n", BL.DBM.ShopCode, BL.DB.TillCode);
                 }
                 // Byte counts are divided twice by 1024 to give megabytes; for example a working
                 // set of 262144000 bytes is logged as 250.00M. The decimal cast keeps the fraction
@@ -139,7 +139,7 @@ namespace QUAVORIX.FrontEnd
             string sql;
 
             // Update the terminal version if online
-            if (terminalMode && BL.DB.Online &&
+            if (terminalMode && BL.DBM.Online &&
                 TerminalManager.TerminalCEVersion != null &&
                 TerminalManager.TerminalCEVersion != terminalVersionLogged)
             {
@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd
                 {
                     // A failed central write switches the database layer to offline instead of
                     // letting the exception escape.
-                    BL.DB.GoOffline(ex, false);
+                    BL.DBM.GoOffline(BL, ex, false);
                 }
             }
         }
@@ -666,7 +666,7 @@ namespace QUAVORIX.FrontEnd
         /// </summary>
         private void ValidateApplicationAsync(object state)
         {
-            if (BL.DB.Online && !BL.DBM.RefreshingLocalDB)
+            if (BL.DBM.Online && !BL.DBM.RefreshingLocalDB)
             {
                 string msgError;
                 string additionalMsgError;

@@ -1768,7 +1768,7 @@ namespace QUAVORIX.FrontEnd
 			{
 				// The additional-cards tab is only kept when the database is online and not in
 				// OnlineSend mode.
-				if (!BL.DB.Online || BL.DBM.OnlineSend)
+				if (!BL.DBM.Online || BL.DBM.OnlineSend)
 				{
 					tabCounts.TabPages.Remove(tabAdditionalCardNum);
 				}

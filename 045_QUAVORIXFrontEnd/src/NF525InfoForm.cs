@@ -36,7 +36,7 @@ namespace QUAVORIX.FrontEnd
 			object obj;
 			// When online the licence code is read from the central database, otherwise from the
 			// local one.
-			if (BL.DB.Online)
+			if (BL.DBM.Online)
 				obj = BL.DB.CentralDbExecuteScalar("SELECT code_a FROM ad_license_info2");
 			else
 				obj = BL.DB.ExecuteScalar("SELECT code_a FROM ad_license_info2");
