@@ -252,7 +252,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool SplitFormHandler()
         {
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
                 return CreateSplitForms(typeof(PortraitSplitterForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
 
             return CreateSplitForms(typeof(SplitterForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
@@ -347,7 +347,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool ChooseCorrectTableItemsFormHandler()
         {
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
                 return CreateChooseCorrectTableItemsForm(typeof(PortraitChooseCorrectTableItemsForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
 
             return CreateChooseCorrectTableItemsForm(typeof(ChooseCorrectTableItemsForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitMealForm));

@@ -259,7 +259,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // In France the bill button depends only on the printer being present; no bill
                 // template is needed.
-                if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     return BL.IsPrinterPresent();
                 // Elsewhere a bill template ID of 0 means no bill template, so the button stays
                 // disabled.
@@ -273,7 +273,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // In France a slip printer alone enables the receipt button; elsewhere a receipt
                 // template is also needed.
-                if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     return DM.SlipPrinter != null;
                 return BL.DB.Till.ReceiptTemplateID != 0 && DM.SlipPrinter != null;
             }
@@ -284,7 +284,7 @@ namespace QUAVORIX.FrontEnd
             get
             {
                 // attivo se slipprinter presente oppure fiscalprinter con abilitazione su hardware specifico
-                return (BL.DB.SystemParameters.Country != (int)DbSystemParameters.CountryCodes.FR && BL.DB.Till.InvoiceTemplateID != 0 && (DM.SlipPrinter != null || (DM.FiscalPrinter != null && DM.FiscalPrinter.ManagesFiscalInvoices)));
+                return (BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.FR && BL.DB.Till.InvoiceTemplateID != 0 && (DM.SlipPrinter != null || (DM.FiscalPrinter != null && DM.FiscalPrinter.ManagesFiscalInvoices)));
             }
         }
 
@@ -304,9 +304,9 @@ namespace QUAVORIX.FrontEnd
         {
             if (DM.Scale == null)
                 return true;
-            if (BL.DB.SystemParameters.Country != (int)DbSystemParameters.CountryCodes.FR &&
-                BL.DB.SystemParameters.Country != (int)DbSystemParameters.CountryCodes.DE &&
-                BL.DB.SystemParameters.Country != (int)DbSystemParameters.CountryCodes.CH)
+            if (BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.FR &&
+                BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.DE &&
+                BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.CH)
             {
                 return true;
             }
@@ -329,7 +329,7 @@ namespace QUAVORIX.FrontEnd
                 if (checksum == ScaleDllExpectedChecksum)
                 {
                     scaleDllTested = true;
-                    if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
+                    if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     {
                         MessageText = "Logiciel: {0}\nVersion DLL : {1}\nCRC DLL: {2:X8} - OK";
                     }
@@ -341,7 +341,7 @@ namespace QUAVORIX.FrontEnd
                     BL.MsgInfo(String.Format(MessageText, ApplicationEx.ExecutablePath, ScaleDllVersion, checksum), 300);
                     return true;
                 }
-                if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 {
                     MessageText = "SCALE.DLL : Checksum faux\nLogiciel : {0}\nVersion DLL : {1}\nCRC DLL actuel : {2:X8} \u0013 attendu : {3:X8}";
                 }
@@ -354,7 +354,7 @@ namespace QUAVORIX.FrontEnd
             }
             else
             {
-                if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 {
                     MessageText = "Driver balance SCALE.DLL non trouvé.";
                 }
@@ -367,7 +367,7 @@ namespace QUAVORIX.FrontEnd
             // for the non-interactive check. The caller decides whether to terminate.
             if (!interactive)
             {
-                if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.FR)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 {
                     MessageText += "\n\nSCALE.DLL non trouvé ou modifié.\nLa balance sera désactivée\nAppeler le support.";
                 }
@@ -413,8 +413,8 @@ namespace QUAVORIX.FrontEnd
                 {
                     // A failed scale check ends the program only in Germany and Switzerland. In
                     // France the scale is removed and the till keeps running.
-                    if ((BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.DE) ||
-                        (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.CH))
+                    if ((BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.DE) ||
+                        (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.CH))
                     {
                         BL.TerminateProgram(BLogic.BLogicEvents.PosTerminatedUnexpectedly);
                     }
@@ -458,7 +458,7 @@ namespace QUAVORIX.FrontEnd
                         {
                             // Portrait mode must be set before the display is created. It is on
                             // only for SmartScreen tills.
-                            UserInterfaceHelper.PortraitMode = (BL.DB.Till.TillType == DbTill.Types.SmartScreen);     // need to have this set before FDisplay creation
+                            UserInterfaceHelper.IsPortraitTemplate = (BL.DB.Till.TillType == DbTill.Types.SmartScreen);     // need to have this set before FDisplay creation
                             // Per design is setting 4:3 or 16:9
                             UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.ASPECT_RATIO_4_3;
                             if (BL.DB.Till.TillTemplateID != 0)
@@ -587,7 +587,7 @@ namespace QUAVORIX.FrontEnd
         private void InitializeTableSelectionForm()
         {
             // The floor plan is skipped when no tables are defined and in portrait mode.
-            if (!BL.DB.TablesDefined || UserInterfaceHelper.PortraitMode)
+            if (!BL.DB.TablesDefined || UserInterfaceHelper.IsPortraitTemplate)
                 return;
 
             DbTable[] dbTables = BL.DB.GetTables();

@@ -119,7 +119,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // Portrait is the default; only a template whose aspect ratio is Landscape
                 // switches the application aspect ratio, while PortraitMode stays true.
-                UserInterfaceHelper.PortraitMode = true;
+                UserInterfaceHelper.IsPortraitTemplate = true;
                 UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Portrait;
 
                 // A template ID or skin ID of 0 means none is assigned, so the current skin is

@@ -1531,7 +1531,7 @@ namespace QUAVORIX.FrontEnd
 						forceSelectedBillRefresh = Convert.ToBoolean(param1);
 
 					// Skipped in portrait mode, or when a plugin reports it handled the change.
-					if (!UserInterfaceHelper.PortraitMode && !BL.PM.SuspendedTablesChanged())
+					if (!UserInterfaceHelper.IsPortraitTemplate && !BL.PM.SuspendedTablesChanged())
 					{
 						// Operator and permissions are pushed to the table screen only on the UI
 						// thread.

@@ -722,7 +722,7 @@ namespace QUAVORIX.FrontEnd
                             // dropped.
                             if (item.Suspended && !this.BL.CheckPermission("ChangeCourseSuspendedItem")) break;
                             var items = new List<TransArticle>();
-                            foreach (TransArticle transitem in BL.CurrentTransaction.GetItems(TransItem.ItemTypes.Article, true))
+                            foreach (TransArticle transitem in BL.CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true))
                             {
                                 items.Add(transitem);
                             }

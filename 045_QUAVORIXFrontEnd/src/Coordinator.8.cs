@@ -210,7 +210,7 @@ namespace QUAVORIX.FrontEnd
 
 					if (!scaleInitilized && DM.Scale != null)
 						if (!CheckScaleDll(false))
-							if (BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.DE || BL.DB.SystemParameters.Country == (int)DbSystemParameters.CountryCodes.CH)
+							if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.DE || BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.CH)
 								BL.TerminateProgram(BLogic.BLogicEvents.NotRuntimeUpdateDone);
 
 					// set the ClientIdentification in case it was not set from the ini file

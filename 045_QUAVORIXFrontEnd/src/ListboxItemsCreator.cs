@@ -215,7 +215,7 @@ namespace QUAVORIX.FrontEnd
                 //Courses list
                 bool taxSubtotalAdded = true;
                 List<TransArticle> orderedTransArticles = new List<TransArticle>();
-                foreach (TransArticle transArticle in trans.GetItems(TransItem.ItemTypes.Article, true))
+                foreach (TransArticle transArticle in trans.GetItems(TransItem.ItemTypes.TransArticle, true))
                 {
                     orderedTransArticles.Add(transArticle);
                 }
@@ -241,7 +241,7 @@ namespace QUAVORIX.FrontEnd
                     // and that course is missing on the owner or differs from it. A sub-article in
                     // a different course is then listed under its own course header instead of
                     // being hidden.
-                    if ((transItem.Owner != null) && (transItem.Owner.ItemType == TransItem.ItemTypes.Article) && !(transItem.Course != null && (transItem.Course == null || ((TransArticle)transItem.Owner).Course == null || transItem.Course.ID != ((TransArticle)transItem.Owner).Course.ID)))
+                    if ((transItem.Owner != null) && (transItem.Owner.ItemType == TransItem.ItemTypes.TransArticle) && !(transItem.Course != null && (transItem.Course == null || ((TransArticle)transItem.Owner).Course == null || transItem.Course.ID != ((TransArticle)transItem.Owner).Course.ID)))
                     {
                         continue;
                     }
@@ -436,11 +436,11 @@ namespace QUAVORIX.FrontEnd
             {
                 // The transaction root is not shown itself. Its sub-items are listed one level
                 // deeper.
-                case TransItem.ItemTypes.Null:
+                case TransItem.ItemTypes.Undefined:
                     listItem.Selectable = false;
                     addToItems = false;
                     break;
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     TransArticle ta = (TransArticle)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -634,7 +634,7 @@ namespace QUAVORIX.FrontEnd
                     // Only nested lines (level above 1) of an article owner are checked. A line
                     // whose course does not match its owner's is hidden here, because the course
                     // list shows it under its own course header instead.
-                    if (showCoursesList && level > 1 && transItem.Owner != null && transItem.Owner.ItemType == TransItem.ItemTypes.Article)
+                    if (showCoursesList && level > 1 && transItem.Owner != null && transItem.Owner.ItemType == TransItem.ItemTypes.TransArticle)
                     {
                         // Do not show course belonging to another article
                         TransArticle owner = (TransArticle)transItem.Owner;
@@ -645,7 +645,7 @@ namespace QUAVORIX.FrontEnd
                     }
 
                     break;
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     TransDiscount td = (TransDiscount)transItem;
                     if (!skipItemColumns)
                     {
@@ -684,12 +684,12 @@ namespace QUAVORIX.FrontEnd
                     }
 
                     break;
-                case TransItem.ItemTypes.ManualTax:
+                case TransItem.ItemTypes.TransManualTax:
                     listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = discountFont;
                     listItem.ForeColor = discountColor;
                     break;
-                case TransItem.ItemTypes.Promotion:
+                case TransItem.ItemTypes.TransPromotion:
                     TransPromotion tp = (TransPromotion)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -721,7 +721,7 @@ namespace QUAVORIX.FrontEnd
                     listItem.Font = promotionFont;
                     listItem.ForeColor = promotionColor;
                     break;
-                case TransItem.ItemTypes.ArticleComment:
+                case TransItem.ItemTypes.TransArticleComment:
                     TransArticleComment ac = (TransArticleComment)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -765,7 +765,7 @@ namespace QUAVORIX.FrontEnd
                         }
                     }
                     break;
-                case TransItem.ItemTypes.Menu:
+                case TransItem.ItemTypes.TransMenu:
                     TransMenu tm = (TransMenu)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -847,7 +847,7 @@ namespace QUAVORIX.FrontEnd
                     }
 
                     break;
-                case TransItem.ItemTypes.MenuItem:
+                case TransItem.ItemTypes.TransMenuItem:
                     TransMenuItem tmi = (TransMenuItem)transItem;
                     // Fully specified menu slots are hidden. An open slot is shown as a
                     // non-selectable placeholder, indented one extra level.
@@ -865,12 +865,12 @@ namespace QUAVORIX.FrontEnd
                         listItem.Level++;
                     }
                     break;
-                case TransItem.ItemTypes.Customer:
+                case TransItem.ItemTypes.TransCustomer:
                     listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = customerFont;
                     listItem.ForeColor = customerColor;
                     break;
-                case TransItem.ItemTypes.Subsidy:
+                case TransItem.ItemTypes.TransSubsidy:
                     listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = subsidyFont;
                     listItem.ForeColor = subsidyColor;
@@ -880,7 +880,7 @@ namespace QUAVORIX.FrontEnd
                     listItem.Font = commentFont;
                     listItem.ForeColor = commentColor;
                     break;
-                case TransItem.ItemTypes.TransCausal:
+                case TransItem.ItemTypes.TransTransCausal:
                     //Get Font/Color
                     if (!skipItemColumns)
                     {
@@ -898,7 +898,7 @@ namespace QUAVORIX.FrontEnd
                     listItem.Font = transCausalFont;
                     listItem.ForeColor = transCausalColor;
                     break;
-                case TransItem.ItemTypes.Payment:
+                case TransItem.ItemTypes.TransPayment:
                     TransPayment tpa = (TransPayment)transItem;
                     // The tax subtotal is inserted once, just before the first payment line, and
                     // shares the payment's indent level. The flag is set afterwards so later
@@ -1028,7 +1028,7 @@ namespace QUAVORIX.FrontEnd
                         listItem.ForeColor = paymentColor;
                     }
                     break;
-                case TransItem.ItemTypes.CourseIndicator:
+                case TransItem.ItemTypes.TransCourseIndicator:
                     TransCourseIndicator transCourseIndicator = (TransCourseIndicator)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -1053,7 +1053,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     listItem.DrawTopLine = true;
                     break;
-                case TransItem.ItemTypes.CourseCaller:
+                case TransItem.ItemTypes.TransCourseCaller:
                     // A course caller without data still produces a line, but with default text
                     // and style.
                     if (((TransCourseCaller)transItem).Data != null)
@@ -1077,7 +1077,7 @@ namespace QUAVORIX.FrontEnd
                         listItem.Selectable = true;
                     }
                     break;
-                case TransItem.ItemTypes.Table:
+                case TransItem.ItemTypes.TransTable:
                     TransTable transTable = (TransTable)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -1100,7 +1100,7 @@ namespace QUAVORIX.FrontEnd
                 case TransItem.ItemTypes.PenniesRounding:
                     addToItems = false;
                     break;
-                case TransItem.ItemTypes.ServiceSupplement:
+                case TransItem.ItemTypes.TransServiceSupplement:
                     listItem.Description = transItem.GetDescription(BL);
 
                     TransServiceSupplement tss = (TransServiceSupplement)transItem;
@@ -1118,7 +1118,7 @@ namespace QUAVORIX.FrontEnd
                     TransManualTax mpr = (TransManualTax)transItem;
                     listItem.Strikeout = mpr.Deleted;
                     break;
-                case TransItem.ItemTypes.SeatIndicator:
+                case TransItem.ItemTypes.TransSeatIndicator:
                     listItem.Description = transItem.GetDescription(BL);
                     listItem.Selectable = false;
                     listItem.Font = seatIndicatorFont;
@@ -1256,13 +1256,13 @@ namespace QUAVORIX.FrontEnd
             }
             // Aggiungi una linea in fondo se l'elemento è l'ultimo in lista 
             // Aggiungi una linea in fondo se l'elemento proprietario ha DrawSeparator settato a true
-            if (item.Owner.ItemType != TransItem.ItemTypes.Null)
+            if (item.Owner.ItemType != TransItem.ItemTypes.Undefined)
             {
                 bool isLast = true;
                 // This walks up to the top-level item. The line counts as last only if, at every
                 // level, it is the final sub-item of its owner, so only the very last line of a
                 // group gets the closing separator.
-                for (TransItem parItem = item; parItem.Owner != null && parItem.Owner.ItemType != TransItem.ItemTypes.Null; parItem = parItem.Owner)
+                for (TransItem parItem = item; parItem.Owner != null && parItem.Owner.ItemType != TransItem.ItemTypes.Undefined; parItem = parItem.Owner)
                 {
                     if (parItem.Owner[parItem.Owner.SubItemsCount - 1] != parItem)
                     {
@@ -1279,7 +1279,7 @@ namespace QUAVORIX.FrontEnd
                     // This finds the top-level item, whose column layout decides whether the group
                     // ends with a separator. A missing layout means no line.
                     TransItem headItem = item.Owner;
-                    while (headItem.Owner != null && headItem.Owner.ItemType != TransItem.ItemTypes.Null)
+                    while (headItem.Owner != null && headItem.Owner.ItemType != TransItem.ItemTypes.Undefined)
                     {
                         headItem = headItem.Owner;
                     }
@@ -1287,7 +1287,7 @@ namespace QUAVORIX.FrontEnd
                     listItem.DrawBottomLine = headColumns != null && headColumns.DrawSeparator;
                 }
             }
-            if (item.ItemType == TransItem.ItemTypes.Article)
+            if (item.ItemType == TransItem.ItemTypes.TransArticle)
             {
                 TransArticle article = (TransArticle)item;
                 bool showQuantity = false;
@@ -1367,7 +1367,7 @@ namespace QUAVORIX.FrontEnd
                     cell.Text = article.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Discount)
+            else if (item.ItemType == TransItem.ItemTypes.TransDiscount)
             {
                 TransDiscount discount = (TransDiscount)item;
                 bool showQuantity = false;
@@ -1430,7 +1430,7 @@ namespace QUAVORIX.FrontEnd
                     cell.Text = discount.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Menu)
+            else if (item.ItemType == TransItem.ItemTypes.TransMenu)
             {
                 TransMenu menu = (TransMenu)item;
                 bool showQuantity = false;
@@ -1465,7 +1465,7 @@ namespace QUAVORIX.FrontEnd
                     cell.Text = ((TransItem)menu).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.ArticleComment)
+            else if (item.ItemType == TransItem.ItemTypes.TransArticleComment)
             {
                 TransArticleComment ac = (TransArticleComment)item;
                 bool showQuantity = false;
@@ -1495,7 +1495,7 @@ namespace QUAVORIX.FrontEnd
                     cell.Text = ((TransItem)ac).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Payment)
+            else if (item.ItemType == TransItem.ItemTypes.TransPayment)
             {
                 TransPayment tp = (TransPayment)item;
                 bool showQuantity = false;
@@ -1555,7 +1555,7 @@ namespace QUAVORIX.FrontEnd
                     cell.Text = ((TransItem)tp).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.TransCausal)
+            else if (item.ItemType == TransItem.ItemTypes.TransTransCausal)
             {
                 TransTransCausal ttc = (TransTransCausal)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1573,7 +1573,7 @@ namespace QUAVORIX.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.CourseIndicator)
+            else if (item.ItemType == TransItem.ItemTypes.TransCourseIndicator)
             {
                 TransCourseIndicator tci = (TransCourseIndicator)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1595,7 +1595,7 @@ namespace QUAVORIX.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.CourseCaller)
+            else if (item.ItemType == TransItem.ItemTypes.TransCourseCaller)
             {
                 TransCourseCaller tcc = (TransCourseCaller)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1613,7 +1613,7 @@ namespace QUAVORIX.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Table)
+            else if (item.ItemType == TransItem.ItemTypes.TransTable)
             {
                 TransTable tt = (TransTable)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1639,7 +1639,7 @@ namespace QUAVORIX.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Promotion)
+            else if (item.ItemType == TransItem.ItemTypes.TransPromotion)
             {
                 TransPromotion tpr = (TransPromotion)item;
                 bool showQuantity = false;
@@ -1691,7 +1691,7 @@ namespace QUAVORIX.FrontEnd
             TransItem.ItemTypes itemType = item.ItemType;
             switch (itemType)
             {
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     TransArticle ta = (TransArticle)item;
                     if (ta.Subsidized)
                     {
@@ -1705,21 +1705,21 @@ namespace QUAVORIX.FrontEnd
                     {
                         return DbItemColumns.Types.Article;
                     }
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     return DbItemColumns.Types.Discount;
-                case TransItem.ItemTypes.Menu:
+                case TransItem.ItemTypes.TransMenu:
                     return DbItemColumns.Types.Menu;
-                case TransItem.ItemTypes.ArticleComment:
+                case TransItem.ItemTypes.TransArticleComment:
                     return DbItemColumns.Types.Comment;
-                case TransItem.ItemTypes.Payment:
+                case TransItem.ItemTypes.TransPayment:
                     return DbItemColumns.Types.Payment;
-                case TransItem.ItemTypes.TransCausal:
+                case TransItem.ItemTypes.TransTransCausal:
                     return DbItemColumns.Types.TransCausal;
-                case TransItem.ItemTypes.CourseIndicator:
+                case TransItem.ItemTypes.TransCourseIndicator:
                     return DbItemColumns.Types.CourseIndicator;
-                case TransItem.ItemTypes.Table:
+                case TransItem.ItemTypes.TransTable:
                     return DbItemColumns.Types.Table;
-                case TransItem.ItemTypes.Promotion:
+                case TransItem.ItemTypes.TransPromotion:
                     return DbItemColumns.Types.Promotion;
             }
             return DbItemColumns.Types.Article;

@@ -39,7 +39,7 @@ namespace QUAVORIX.FrontEnd
 		public ShowJournalForm()
 		{
 			InitializeComponent();
-			if (UserInterfaceHelper.PortraitMode)
+			if (UserInterfaceHelper.IsPortraitTemplate)
 			{
 				ConvertToPortrait();
 			}
@@ -62,7 +62,7 @@ namespace QUAVORIX.FrontEnd
 			// bounds set by ConvertToPortrait stay untouched.
 			if ((p.Height == Int32.MaxValue) || (p.Width == Int32.MaxValue))
 			{
-                if (!UserInterfaceHelper.PortraitMode)
+                if (!UserInterfaceHelper.IsPortraitTemplate)
                 {
                     Bounds = UserInterfaceHelper.ApplicationAreaSmall(50,0);
                 }

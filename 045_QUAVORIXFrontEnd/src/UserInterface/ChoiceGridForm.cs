@@ -27,7 +27,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
 		public void SetupForm(ChoiceGridParameters p)
 		{
-			if (UserInterfaceHelper.PortraitMode)
+			if (UserInterfaceHelper.IsPortraitTemplate)
 				SetupFormPortrait(p);
 			else
 				SetupFormLandscape(p);

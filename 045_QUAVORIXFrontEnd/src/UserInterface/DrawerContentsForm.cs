@@ -44,7 +44,7 @@ namespace QUAVORIX.FrontEnd.UserInterface {
 		public DrawerContentsForm() {
 			InitializeComponent();
 			Bounds = UserInterfaceHelper.ApplicationArea;
-			if (UserInterfaceHelper.PortraitMode) ConvertToPortrait();
+			if (UserInterfaceHelper.IsPortraitTemplate) ConvertToPortrait();
 
 			SkinHelper.ApplySkinToForm(this);
 			UserInterfaceHelper.TranslateForm(this);

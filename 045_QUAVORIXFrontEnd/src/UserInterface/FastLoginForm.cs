@@ -48,7 +48,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 int buttonHeight;
                 // Cell size assumes a 7 by 10 grid (10 by 7 in landscape), matching the 70-button
                 // cap, e.g. width 1024 gives (1024-20)/10 = 100, then 97 after the 3 pixel gap.
-                if (UserInterfaceHelper.PortraitMode)
+                if (UserInterfaceHelper.IsPortraitTemplate)
                 {
                     buttonWidth = (UserInterfaceHelper.ApplicationArea.Width - 20) / 7;
                     buttonHeight = (UserInterfaceHelper.ApplicationArea.Height - this.lblMessage.Bottom - 20) / 10;

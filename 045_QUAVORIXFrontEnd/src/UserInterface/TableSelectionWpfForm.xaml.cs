@@ -119,7 +119,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // 853 high.
             double INITIAL_X = UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.AspectRatio_4_3 ? 800d : 1066d;
             double INITIAL_Y = 600d;
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
             {
                 INITIAL_Y = UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.AspectRatio_4_3 ? 640d : 853d;
                 INITIAL_X = 480d;
