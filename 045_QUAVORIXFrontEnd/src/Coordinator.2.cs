@@ -534,14 +534,14 @@ namespace QUAVORIX.FrontEnd
                 // The result is passed by reference and sets presenceControlTemplateID as a side
                 // effect of enabling the button.
                 logoForm.SetLogoButton(LogoUserEvents.PresenceControl, Trl.TS("Presence control"), BL.DB.PresenceControlEnabled(ref presenceControlTemplateID));
-                logoForm.SetLogoButton(LogoUserEvents.FinalDrawerCountSales, Trl.TS("Primary drawer count"),
+                logoForm.SetLogoButton(LogoUserEvents.DrawerCountPrimary, Trl.TS("Primary drawer count"),
                     BL.DB.FinalDrawerCountForAnotherShiftEnabled(true, BL.DB.Till.TillType));
-                logoForm.SetLogoButton(LogoUserEvents.FinalDrawerCountRandomCheck, Trl.TS("Secondary drawer count"),
+                logoForm.SetLogoButton(LogoUserEvents.DrawerCountSecondary, Trl.TS("Secondary drawer count"),
                     BL.DB.FinalDrawerCountForAnotherShiftEnabled(false, BL.DB.Till.TillType));
                 int abVersion = 0;
                 int pumpCount = 0;
                 // Tables overview key
-                logoForm.SetLogoButton(LogoUserEvents.TableManageSelectionButton, Trl.TS("Tables overview"),
+                logoForm.SetLogoButton(LogoUserEvents.TablesOverview, Trl.TS("Tables overview"),
                                        BL.DB.IsKeyDefined(79, ref abVersion, ref pumpCount));
                 KeyData[] logoFuncButtons;
                 BL.PM.AddLogoFormButton(out logoFuncButtons);

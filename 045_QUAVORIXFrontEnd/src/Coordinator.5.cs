@@ -658,11 +658,11 @@ namespace QUAVORIX.FrontEnd
         /// <summary>
         /// Keypressed has been detected
         /// </summary>
-        private void TouchKeyboardEvent(UserInterface.KeyboardUserEvents type, object o)
+        private void TouchKeyboardEvent(UserInterface.KeyboardUserEvents type, object o, object o2 = null)
         {
             switch (type)
             {
-                case KeyboardUserEvents.Keypressed:
+                case KeyboardUserEvents.KeyPressed:
                     // Keys and panel clicks are ignored while a warning is the topmost window.
                     if (this.TopmostWindowName != "WarningForm")
                     {
@@ -670,20 +670,20 @@ namespace QUAVORIX.FrontEnd
                     }
                     break;
 
-                case KeyboardUserEvents.PanelPressed:
+                case KeyboardUserEvents.InfoPanelClick:
                     if (this.TopmostWindowName != "WarningForm")
                     {
                         BL.ProcessPanelClick((PanelData)o);
                     }
                     break;
 
-                case KeyboardUserEvents.PrintButtonChanged:
+                case KeyboardUserEvents.PrinterButtonClick:
                     // Assumes an open transaction; the print type comes as the event object.
                     BL.CurrentTransaction.ManualPrintoutSelected = (DbPayment.PrintoutType)o;
                     this.SetPrintButtons();
                     break;
 
-                case KeyboardUserEvents.ItemSelectionChanged:
+                case KeyboardUserEvents.ListClick:
                     // Item selected from the listbox
                     var selItem = (Interfaces.PosListBoxItem)o;
                     if (selItem.Selectable)
@@ -701,7 +701,7 @@ namespace QUAVORIX.FrontEnd
                     this.RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll);
                     break;
 
-                case KeyboardUserEvents.ItemScrolled:
+                case KeyboardUserEvents.ListScroll:
                     bool modified = false;
                     bool handled;
                     Interfaces.ListBoxScrollDirection direction = (Interfaces.ListBoxScrollDirection)o;
@@ -925,7 +925,7 @@ namespace QUAVORIX.FrontEnd
         /// <summary>
         /// Event received from the PopupLayerForm
         /// </summary>
-        private void PopupLayerEvent(UserInterface.PopupUserEvents e, object o)
+        private void PopupLayerEvent(UserInterface.PopupUserEvents e, object o, object o2 = null)
         {
             switch (e)
             {
@@ -933,17 +933,17 @@ namespace QUAVORIX.FrontEnd
                     BL.ProcessKey((KeyData)o);
                     break;
 
-                case PopupUserEvents.ItemScrolled:
+                case PopupUserEvents.ListScroll:
                     // Scrolls and selection changes from the popup reuse the touch keyboard
                     // handling.
-                    this.TouchKeyboardEvent(KeyboardUserEvents.ItemScrolled, o);
+                    this.TouchKeyboardEvent(KeyboardUserEvents.ListScroll, o);
                     break;
 
-                case PopupUserEvents.ItemSelectionChanged:
-                    this.TouchKeyboardEvent(KeyboardUserEvents.ItemSelectionChanged, o);
+                case PopupUserEvents.ListClick:
+                    this.TouchKeyboardEvent(KeyboardUserEvents.ListClick, o);
                     break;
 
-                case PopupUserEvents.StandardWarningUpdated:
+                case PopupUserEvents.SetModal:
                     // The sales form acts modal while a standard warning is up.
                     salesForm.FakeModal = Convert.ToBoolean(o);
                     break;
@@ -964,7 +964,7 @@ namespace QUAVORIX.FrontEnd
                     this.BLogicEvent(BLogic.BLogicEvents.AnimationCancelled, o, null);
                     break;
 
-                case PopupUserEvents.PanelPressed:
+                case PopupUserEvents.InfoPanelClick:
                     if (this.TopmostWindowName != "WarningForm")
                     {
                         BL.ProcessPanelClick((PanelData)o);

@@ -56,14 +56,14 @@ namespace QUAVORIX.FrontEnd
 						fastLoginForm.Show();
 					break;
 
-				case LogoUserEvents.KeyPressed:
+				case LogoUserEvents.Function:
 					if (key != null)
 						BL.ProcessKey(key);
 					break;
 
                 //The SHIFT_BEG button after adding the LogoUserEvents Shift logo was not executing the login process
                 //LogoEvents with Login instance only seem to work.
-                case LogoUserEvents.Shift:
+                case LogoUserEvents.PresenceControl:
                     //this code whas added because fastLoginForm hides any dialog on top of it
                     if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None)
                         fastLoginForm.Hide();
@@ -73,7 +73,7 @@ namespace QUAVORIX.FrontEnd
                     if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None && BL.CurrentOperator == null)
                         fastLoginForm.Show();
                     break;
-				case LogoUserEvents.drawercountend:
+				case LogoUserEvents.DrawerCountPrimary:
 					{
 						//this code whas added because fastLoginForm hides any dialog on top of it
 						if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None)
@@ -91,7 +91,7 @@ namespace QUAVORIX.FrontEnd
 						}
 						break;
 					}
-				case LogoUserEvents.drawercountquickend:
+				case LogoUserEvents.DrawerCountSecondary:
 					{
 						//this code whas added because fastLoginForm hides any dialog on top of it
 						if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None)
@@ -110,7 +110,7 @@ namespace QUAVORIX.FrontEnd
 					}
 
 					#region ProcessButton 5
-					case LogoUserEvents.sales:
+					case LogoUserEvents.TablesOverview:
 					if (BL != null)
 						BL.ProcessKey(new KeyData(79));
 					break;

@@ -302,7 +302,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 		{
 			// Taps during initialization are ignored so configuration cannot open mid-startup.
 			if (!Initializing)
-				Event(LogoUserEvents.Configuration, null);
+				Event(LogoUserEvents.Login, null);
 		}
 
 		#region ILogoForm Members

@@ -94,9 +94,9 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 				foreach (RemotePosButtonGrid2 panel in panels)
 				{
 					if (panel.GridListBox != null) 
-						Event(PopupUserEvents.RemoveListGrid, panel.GridListBox);
+						Event(PopupUserEvents.UnregisterExtraControl, panel.GridListBox);
 					if (panel.GridOperatorDisplay != null)
-						Event(PopupUserEvents.RemoveOperatorDisplayGrid, panel.GridOperatorDisplay);
+						Event(PopupUserEvents.UnregisterOperatorDisplay, panel.GridOperatorDisplay);
 					RemoteControls.Remove(panel);
 				}
 
@@ -166,7 +166,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 				Hide();
 				TerminalManager.Refresh();
 				openedLayers.Clear();
-				Event(PopupUserEvents.KeysChanged, false);
+				Event(PopupUserEvents.SetModal, false);
 			}
 		}
 
@@ -198,7 +198,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			}
 			else
 			{
-				Event(PopupUserEvents.KeysChanged, false);
+				Event(PopupUserEvents.SetModal, false);
 			}
 
 			if (clearLayersPending)
@@ -259,7 +259,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 						panel.HideButtonsWithFunction(param.HiddenKeys);
 					}
 					// server events retain any open modal window related events as they are only handled by the client
-					Event(PopupUserEvents.KeysChanged, layer.ModalWindow || param.Modal);
+					Event(PopupUserEvents.SetModal, layer.ModalWindow || param.Modal);
 					
 					// adding layer to stack
 					openedLayers.Push(param);
@@ -390,7 +390,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			{
 				if (!IsModal || macroLevel > 0)
 				{
-					Event(PopupUserEvents.ClickKey, key);
+					Event(PopupUserEvents.KeyPressed, key);
 				}
 			}
 			
@@ -404,7 +404,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 				}
 				else
 				{
-					Event(PopupUserEvents.KeysChanged, false);
+					Event(PopupUserEvents.SetModal, false);
 				}
 
 				if (clearLayersPending)
@@ -416,7 +416,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 		private void InfoPanelClick(PanelData panel)
 		{
-			Event(PopupUserEvents.ClickPanel, panel);
+			Event(PopupUserEvents.InfoPanelClick, panel);
 		}
 
 		public void SetupLayer(DbPopupLayer layer, DbPopupLayerParameter popupParams, DbEnhancedKey[] keys, DbTillInfoText[] popupInfoPanels, DbInfoTextDetail[] infoTextDetails, int languageID)
@@ -429,9 +429,9 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			panel.SetupLayer(popupParams, keys, popupInfoPanels, infoTextDetails);
 			
 			if (panel.GridListBox != null) 
-				Event(PopupUserEvents.AddListGrid, panel.GridListBox);
+				Event(PopupUserEvents.RegisterExtraControl, panel.GridListBox);
 			if (panel.GridOperatorDisplay != null) 
-				Event(PopupUserEvents.AddOperatorDisplayGrid, panel.GridOperatorDisplay);
+				Event(PopupUserEvents.RegisterOperatorDisplay, panel.GridOperatorDisplay);
 
 			panel.KeyClick += PanelsKeyClick;
 			panel.AfterKeyPaint += PanelsKeyPaint;
@@ -452,12 +452,12 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 		public void ListClick(IPosButtonGrid raisingGrid, PosListBoxItem item)
 		{
-			Event(PopupUserEvents.ClickList, item);
+			Event(PopupUserEvents.ListClick, item);
 		}
 			
 		public void ListScroll(ListBoxScrollDirection direction)
 		{
-			Event(PopupUserEvents.ScrollList, direction);
+			Event(PopupUserEvents.ListScroll, direction);
 		}
 
 		public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)

@@ -65,7 +65,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			// While FakeModal is set, only Credit and Escape keys are forwarded; all other key
 			// presses are dropped.
 			if (!fakeModal || key.FunctionCode == (int)UserFunction.Credit || key.FunctionCode == (int)UserFunction.Escape)
-				Event(KeyboardUserEvents.Key, key);
+				Event(KeyboardUserEvents.KeyPressed, key);
 		}
 
 		private void PanelsKeyPaint(object sender, PaintEventArgs e)
@@ -103,27 +103,27 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 				// Example: mustPrint true and billActive just toggled to false still sends Bill.
 				DbPayment.PrintoutType printoutType =  billActive || mustPrint ? DbPayment.PrintoutType.Bill : DbPayment.PrintoutType.None;
-				Event(KeyboardUserEvents.Printer, printoutType);
+				Event(KeyboardUserEvents.PrinterButtonClick, printoutType);
 			}
 			else if (pressedType == RemotePrintButtonsContainer.ButtonPressTypes.ReceiptButton)
 			{
 				receiptActive = !receiptActive;
 
 				DbPayment.PrintoutType printoutType = receiptActive || mustPrint ? DbPayment.PrintoutType.Receipt : DbPayment.PrintoutType.None;
-				Event(KeyboardUserEvents.Printer, printoutType);
+				Event(KeyboardUserEvents.PrinterButtonClick, printoutType);
 			}
 			else if (pressedType == RemotePrintButtonsContainer.ButtonPressTypes.InvoiceButton)
 			{
 				invoiceActive = !invoiceActive;
 
 				DbPayment.PrintoutType printoutType = invoiceActive || mustPrint ? DbPayment.PrintoutType.Invoice : DbPayment.PrintoutType.None;
-				Event(KeyboardUserEvents.Printer, printoutType);
+				Event(KeyboardUserEvents.PrinterButtonClick, printoutType);
 			}
 		}
 
 		private void InfoPanelClick(PanelData panel)
 		{
-			Event(KeyboardUserEvents.Panel, panel);
+			Event(KeyboardUserEvents.InfoPanelClick, panel);
 		}
 
 		#region ISaleForm Members
@@ -376,7 +376,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 		{
 			// Event has no null check, so a subscriber must be attached before list, panel, key or
 			// print events arrive.
-			Event(KeyboardUserEvents.ListStructured, item);
+			Event(KeyboardUserEvents.ListClick, item);
 		}
 
 		public void ListScroll(ListBoxScrollDirection direction)

@@ -148,9 +148,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
 					if (pnl is PosButtonGrid2)
 					{
 						if (((PosButtonGrid2)pnl).GridListBox != null)
-							this.Event(PopupUserEvents.PopupFormButtonGrid_ListBoxRemoved, ((PosButtonGrid2)pnl).GridListBox);
+							this.Event(PopupUserEvents.UnregisterExtraControl, ((PosButtonGrid2)pnl).GridListBox);
 						if (((PosButtonGrid2)pnl).GridOperatorDisplay != null)
-							this.Event(PopupUserEvents.PopupFormButtonGrid_OperatorDisplayRemoved, ((PosButtonGrid2)pnl).GridOperatorDisplay);
+							this.Event(PopupUserEvents.UnregisterOperatorDisplay, ((PosButtonGrid2)pnl).GridOperatorDisplay);
 					}
 					this.Controls.Remove(pnl);
 					pnl.Dispose();
@@ -273,9 +273,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
         layer.AspectRatio == AspectRatios.Aspect16_9 ? UserInterfaceHelper.ScreenAspectRatios.Wide : UserInterfaceHelper.ScreenAspectRatios.Standard, panel.Size, popupParams, keys, popupInfoPanels, infoTextDetails, popupGraphicControls, popupAbcAreas
         );
 			if (panel.GridListBox != null)
-				this.Event(PopupUserEvents.PopupFormButtonGrid_ListBoxCreated, panel.GridListBox);
+				this.Event(PopupUserEvents.RegisterExtraControl, panel.GridListBox);
 			if (panel.GridOperatorDisplay != null)
-				this.Event(PopupUserEvents.PopupFormButtonGrid_OperatorDisplayCreated, panel.GridOperatorDisplay);
+				this.Event(PopupUserEvents.RegisterOperatorDisplay, panel.GridOperatorDisplay);
 			panel.KeyClick += new QUAVORIX.FrontEnd.SharedClasses.PosButtonGrid2.ClickEvent(this.PanelsKeyClick);
 			panel.AfterKeyPaint += new PaintEventHandler(this.PanelsKeyPaint);
 			panel.AfterControlCreated += new Action<int?, int?, object>(this.PanelsControlCreated);
@@ -487,7 +487,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
       if (key.FunctionCode != KeyData.KeyCloseLayer)
       {
         if (!this.Modal || (this.macroLevel > 0))
-				  this.Event(PopupUserEvents.PopupForm_ButtonClicked, key);
+				  this.Event(PopupUserEvents.KeyPressed, key);
       }
       if (bClosePopup)
       {
@@ -505,7 +505,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
     private void InfoPanelClick(PanelData panel)
     {
-      this.Event(PopupUserEvents.PanelClicked, panel);
+      this.Event(PopupUserEvents.InfoPanelClick, panel);
     }
 
     /// <summary>
@@ -569,12 +569,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
 		public void ListClick(IPosButtonGrid raisingGrid, PosListBoxItem item)
 		{
-			this.Event(PopupUserEvents.PopupForm_ButtonListClicked, item);
+			this.Event(PopupUserEvents.ListClick, item);
 		}
 
 		public void ListScroll(ListBoxScrollDirection direction)
 		{
-			this.Event(PopupUserEvents.PopupForm_ButtonListScrolled, direction);
+			this.Event(PopupUserEvents.ListScroll, direction);
 		}
 
 		public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)

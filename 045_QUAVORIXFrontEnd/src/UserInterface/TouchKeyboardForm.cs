@@ -363,7 +363,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         {
             if (!fakeModal || key.FunctionCode == (int)DbKey.FunctionEnum.GET_ADDITION || key.FunctionCode == (int)DbKey.FunctionEnum.GET_PAYMENT)
             {
-                this.Event(KeyboardUserEvents.Key, key);
+                this.Event(KeyboardUserEvents.KeyPressed, key);
             }
         }
 
@@ -412,25 +412,25 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 this.billActive = !this.billActive;
                 DbPayment.PrintoutType result = this.billActive || this.mustPrint ? DbPayment.PrintoutType.bill : DbPayment.PrintoutType.none;
-                this.Event(KeyboardUserEvents.ChangePrintOut, result);
+                this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
             else if (pressedType == PrintButtonsContainer.ButtonPressTypes.receipt)
             {
                 this.receiptActive = !this.receiptActive;
                 DbPayment.PrintoutType result = this.receiptActive || this.mustPrint ? DbPayment.PrintoutType.receipt : DbPayment.PrintoutType.none;
-                this.Event(KeyboardUserEvents.ChangePrintOut, result);
+                this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
             else if (pressedType == PrintButtonsContainer.ButtonPressTypes.invoice)
             {
                 this.invoiceActive = !this.invoiceActive;
                 DbPayment.PrintoutType result = this.invoiceActive || this.mustPrint ? DbPayment.PrintoutType.invoice : DbPayment.PrintoutType.none;
-                this.Event(KeyboardUserEvents.ChangePrintOut, result);
+                this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
         }
 
         private void InfoPanelClick(PanelData panel)
         {
-            this.Event(KeyboardUserEvents.InfoPanel, panel);
+            this.Event(KeyboardUserEvents.InfoPanelClick, panel);
         }
 
         private int previousLanguageID = 0;
@@ -478,7 +478,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
         public void ListClick(IPosButtonGrid raisingGrid, PosListBoxItem item)
         {
-            this.Event(KeyboardUserEvents.List, item);
+            this.Event(KeyboardUserEvents.ListClick, item);
         }
 
         public void ListScroll(ListBoxScrollDirection direction)
