@@ -511,7 +511,7 @@ namespace QUAVORIX.FrontEnd
 		/// </summary>
 		/// <param name="param">The parameters</param>
 		/// <returns>The ObjectResult of the form</returns>
-		object WarningFormHandler(T.WarningFormParameters param)
+		object WarningFormHandler(T.WarningFormParameters param, bool flushKeyboardEvents = false)
 		{
 			if (BL.CloseApplicationInProgress)
 			{
@@ -530,8 +530,17 @@ namespace QUAVORIX.FrontEnd
                 });
                 return Invoke(new T.WarningFormCallback(WarningFormHandler), new object[]
                 {
-                    param
+                    param,
+                    flushKeyboardEvents
                 });
+            }
+            if (flushKeyboardEvents)
+            {
+                // Key and mouse messages already queued are dropped, so they cannot answer the
+                // warning about to be shown.
+                discardKeyMouseEvents = true;
+                Application.DoEvents();
+                discardKeyMouseEvents = false;
             }
             object result = null;
             // A null param means "close the open non-modal warning"; modal warnings never reuse an

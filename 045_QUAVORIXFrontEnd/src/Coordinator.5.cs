@@ -222,7 +222,7 @@ namespace QUAVORIX.FrontEnd
                             // The fast login form is used only when the till is not in keyboard
                             // login mode; it is hidden during login and shown again if nobody
                             // ended up logged in.
-                            bool useFastLoginForm = this.fastLoginForm != null && this.BL.DB != null && this.BL.DB.Till != null && (this.BL.DB.Till.LoginMode != DataClasses.DbTill.LoginModes.Keyboard);
+                            bool useFastLoginForm = this.fastLoginForm != null && this.BL.DB != null && this.BL.DB.Till != null && (this.BL.DB.Till.LoginMode != DbTill.LoginModes.Keyboard);
                             if (useFastLoginForm)
                             {
                                 this.fastLoginForm.Hide();
@@ -533,12 +533,12 @@ namespace QUAVORIX.FrontEnd
                 {
                     // The till's login mode is read here without a null check, unlike in the key
                     // handler.
-                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DataClasses.DbTill.LoginModes.Keyboard)
+                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DbTill.LoginModes.Keyboard)
                     {
                         this.fastLoginForm.Hide();
                     }
                     this.CardRead(info);
-                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DataClasses.DbTill.LoginModes.Keyboard && this.BL.CurrentOperator == null)
+                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DbTill.LoginModes.Keyboard && this.BL.CurrentOperator == null)
                     {
                         this.fastLoginForm.Show();
                     }

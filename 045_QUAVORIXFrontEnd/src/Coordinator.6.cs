@@ -203,8 +203,8 @@ namespace QUAVORIX.FrontEnd
 			// drawInvalid and isEnabled as the caller passed them.
 			switch (functionCode)
 			{
-				case (int)KeyFunctionConstants.Products:
-				case (int)KeyFunctionConstants.Customer:
+				case KeyData.KeyArticle:
+				case KeyData.KeyCustomer:
 					if (BL.KSM.IsKeyDisabled(functionCode, functionParameter))
 					{
 						// When key security is on, a disabled key stays clickable but is drawn as
