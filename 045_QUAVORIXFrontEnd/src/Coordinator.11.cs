@@ -429,7 +429,7 @@ namespace QUAVORIX.FrontEnd
 			DbActivityLog activityLog = new DbActivityLog(BL.DB.Till.ID, BL.CurrentOperator);
 			activityLog.ActivityType = DbActivityLog.ActivityTypes.ShowForm;
 			activityLog.Notes1 = "Show drawer contents form";
-			BL.DB.InsertActivityLog(activityLog);
+			BL.DB.InsertActivityLog(null, activityLog);
 
 
             bool ret = false;
@@ -460,7 +460,7 @@ namespace QUAVORIX.FrontEnd
 			activityLog.Notes1 = "Drawer contents form closed";
 			// ret is never set to true in this method, so Notes2 is always empty.
 			activityLog.Notes2 = ret ? "Drawer count saved" : "";
-			BL.DB.InsertActivityLog(activityLog);
+			BL.DB.InsertActivityLog(null, activityLog);
 		}
 
 		/// <summary>

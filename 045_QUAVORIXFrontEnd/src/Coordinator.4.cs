@@ -910,7 +910,7 @@ namespace QUAVORIX.FrontEnd
 					{
 						DbActivityLog aLog = new DbActivityLog(BL.DB.Till.ID);
 						aLog.SetDataFrontEndShutdown();
-						BL.DB.InsertActivityLog(aLog);
+						BL.DB.InsertActivityLog(null, aLog);
 					}
 
 					// Both Win32 calls are made after the journal and activity log are written.

@@ -763,16 +763,16 @@ namespace QUAVORIX.FrontEnd
 
                             switch (direction)
                             {
-                                case Interfaces.ListBoxScrollDirection.Up:
-                                case Interfaces.ListBoxScrollDirection.FastUp:
+                                case Interfaces.ListBoxScrollDirection.LineUp:
+                                case Interfaces.ListBoxScrollDirection.PageUp:
                                     if (prevCourse != null)
                                     {
                                         item.SetCourse(prevCourse, true);
                                     }
                                     break;
 
-                                case Interfaces.ListBoxScrollDirection.Down:
-                                case Interfaces.ListBoxScrollDirection.FastDown:
+                                case Interfaces.ListBoxScrollDirection.LineDown:
+                                case Interfaces.ListBoxScrollDirection.PageDown:
                                     if (nextCourse != null)
                                     {
                                         item.SetCourse(nextCourse, true);
@@ -812,16 +812,16 @@ namespace QUAVORIX.FrontEnd
                             pos = seatNumbers.IndexOf(article.SeatNumber);
                             switch (direction)
                             {
-                                case Interfaces.ListBoxScrollDirection.Up:
-                                case Interfaces.ListBoxScrollDirection.FastUp:
+                                case Interfaces.ListBoxScrollDirection.LineUp:
+                                case Interfaces.ListBoxScrollDirection.PageUp:
                                     if (pos > 0)
                                     {
                                         article.SeatNumber = seatNumbers[pos - 1];
                                     }
                                     break;
 
-                                case Interfaces.ListBoxScrollDirection.Down:
-                                case Interfaces.ListBoxScrollDirection.FastDown:
+                                case Interfaces.ListBoxScrollDirection.LineDown:
+                                case Interfaces.ListBoxScrollDirection.PageDown:
                                     if (pos < seatNumbers.Count - 1)
                                     {
                                         article.SeatNumber = seatNumbers[pos + 1];
@@ -839,16 +839,16 @@ namespace QUAVORIX.FrontEnd
                             pos = seatNumbers.IndexOf(menu.SeatNumber);
                             switch (direction)
                             {
-                                case Interfaces.ListBoxScrollDirection.Up:
-                                case Interfaces.ListBoxScrollDirection.FastUp:
+                                case Interfaces.ListBoxScrollDirection.LineUp:
+                                case Interfaces.ListBoxScrollDirection.PageUp:
                                     if (pos > 0)
                                     {
                                         menu.SeatNumber = seatNumbers[pos - 1];
                                     }
                                     break;
 
-                                case Interfaces.ListBoxScrollDirection.Down:
-                                case Interfaces.ListBoxScrollDirection.FastDown:
+                                case Interfaces.ListBoxScrollDirection.LineDown:
+                                case Interfaces.ListBoxScrollDirection.PageDown:
                                     if (pos < seatNumbers.Count - 1)
                                     {
                                         menu.SeatNumber = seatNumbers[pos + 1];
@@ -865,11 +865,11 @@ namespace QUAVORIX.FrontEnd
                         // Standard article scroll
                         switch (direction)
                         {
-                            case Interfaces.ListBoxScrollDirection.Up:
+                            case Interfaces.ListBoxScrollDirection.LineUp:
                                 modified = BL.CurrentTransaction.Scroll(BL, true);
                                 break;
 
-                            case Interfaces.ListBoxScrollDirection.FastUp:
+                            case Interfaces.ListBoxScrollDirection.PageUp:
                                 // Fast scroll steps five times and counts as modified if any
                                 // single step moved.
                                 for (int i = 0; i < 5; i++)
@@ -878,11 +878,11 @@ namespace QUAVORIX.FrontEnd
                                 }
                                 break;
 
-                            case Interfaces.ListBoxScrollDirection.Down:
+                            case Interfaces.ListBoxScrollDirection.LineDown:
                                 modified = BL.CurrentTransaction.Scroll(BL, false);
                                 break;
 
-                            case Interfaces.ListBoxScrollDirection.FastDown:
+                            case Interfaces.ListBoxScrollDirection.PageDown:
                                 for (int i = 0; i < 5; i++)
                                 {
                                     modified |= BL.CurrentTransaction.Scroll(BL, false);

@@ -175,7 +175,7 @@ namespace QUAVORIX.FrontEnd
 
 					DbActivityLog audit = new DbActivityLog(BL.DB.Till.ID);
 					audit.SetDataFrontEndStartup();
-					BL.DB.InsertActivityLog(audit);
+					BL.DB.InsertActivityLog(null, audit);
 
 					if (BL.DB.Till != null)
 					{
@@ -189,7 +189,7 @@ namespace QUAVORIX.FrontEnd
 					{
 						audit = new DbActivityLog(BL.DB.Till.ID);
 						audit.SetDataFrontEndInvalidShutdown();
-						BL.DB.InsertActivityLog(audit);
+						BL.DB.InsertActivityLog(null, audit);
 					}
 					else
 						BL.CreateStartupCheckFile();

@@ -671,7 +671,7 @@ namespace QUAVORIX.FrontEnd
                 string msgError;
                 string additionalMsgError;
                 CheckConventionResult checkResult = CheckLicense(out msgError, out additionalMsgError);
-                if (checkResult != CheckConventionResult.Ok)
+                if (checkResult != CheckConventionResult.OK)
                 {
                     if (checkResult == CheckConventionResult.ErrorTerminate)
                     {
@@ -741,7 +741,7 @@ namespace QUAVORIX.FrontEnd
                     // Do not check for terminals too many diplayers configured - that will have free displayers anyway
             }
 
-            CheckConventionResult returnCode = checkConventionCtrlRc ? CheckConventionResult.Ok : CheckConventionResult.ErrorTerminate;
+            CheckConventionResult returnCode = checkConventionCtrlRc ? CheckConventionResult.OK : CheckConventionResult.ErrorTerminate;
 
             // A negative result means the licence details could not be read, so the module check
             // is skipped and the result stays Ok.

@@ -112,7 +112,7 @@ namespace QUAVORIX.FrontEnd
             // limit.
             al.Notes1 = logMessge.Length > 1000 ? logMessge.Substring(0, 1000) : logMessge;
             al.Notes2 = procedureName;
-            BL.DB.InsertActivityLog(al);
+            BL.DB.InsertActivityLog(null, al);
         }
 
         void CheckTerminalMode()

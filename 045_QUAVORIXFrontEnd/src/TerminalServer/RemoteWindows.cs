@@ -389,7 +389,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             {
                 for (int i = 0; i < p.Lines.Count; i++)
                 {
-                    item = new UserInterface.Interfaces.PosListBoxItem(1, i); //new cell each
+                    item = new UserInterface.Interfaces.PosListBoxItem(1, i, 0, false); //new cell each
                     // These marker strings are not shown as text. They draw a solid or dotted
                     // rule, and a blank description keeps the row height.
                     if (p.Lines[i] == "*StrikeoutLine*")
@@ -459,7 +459,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             QUAVORIX.FrontEnd.UserInterface.Interfaces.ChoiceListLine cellLine, int index)
         {
             QUAVORIX.FrontEnd.UserInterface.Interfaces.PosListBoxItem item =
-                new UserInterface.Interfaces.PosListBoxItem(1, index);
+                new UserInterface.Interfaces.PosListBoxItem(1, index, 0, false);
 
             // Transparent and Black count as "not set", so the item keeps its own colours. A cell
             // line can never force these exact colours.

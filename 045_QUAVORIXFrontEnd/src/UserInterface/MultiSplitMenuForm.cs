@@ -85,7 +85,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                         var itemCopy = item.GetACopy(true, false, true) as TransArticle;
                         itemCopy.Quantity = 1;
 
-                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID)
+                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID, 0, false)
                         {
                              Description = item.GetDescription(BL),
                              Font = itemFont,
@@ -269,7 +269,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
                         AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, ref itemFont, ref itemColor);
 
-                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID)
+                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID, 0, false)
                         {
                             Description = item.GetDescription(BL),
                             Font = itemFont,
@@ -281,7 +281,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     }
 
                     //Separator                    
-                    control.AddItem(new PosListBoxItem(1, 1)
+                    control.AddItem(new PosListBoxItem(1, 1, 0, false)
                     {
                         Strikeout = true,
                         Description = string.Empty,                       
