@@ -73,9 +73,9 @@ namespace QUAVORIX.FrontEnd
             // 
             this.btnOk.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.btnOk.BackColor = System.Drawing.Color.Green;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnOk)).DialogResult = System.Windows.Forms.DialogResult.None;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnOk)).DrawInvalid = false;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnOk)).DrawPushed = false;
+            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.None;
+            this.btnOk.DrawInvalid = false;
+            this.btnOk.DrawPushed = false;
             this.btnOk.Font = new System.Drawing.Font("Arial", 20.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnOk.ForeColor = System.Drawing.Color.White;
             this.btnOk.ImagePosition = QUAVORIX.FrontEnd.UserInterface.Controls.ImgPosition.TopCenter;
@@ -86,15 +86,15 @@ namespace QUAVORIX.FrontEnd
             this.btnOk.TabStop = false;
             this.btnOk.Text = "Sale allowed";
             this.btnOk.UseVisualStyleBackColor = false;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnOk)).Click += new System.EventHandler(this.btnOk_Click);
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
             // btnCancel
             // 
             this.btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.btnCancel.BackColor = System.Drawing.Color.DarkRed;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnCancel)).DialogResult = System.Windows.Forms.DialogResult.None;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnCancel)).DrawInvalid = false;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnCancel)).DrawPushed = false;
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.None;
+            this.btnCancel.DrawInvalid = false;
+            this.btnCancel.DrawPushed = false;
             this.btnCancel.Font = new System.Drawing.Font("Arial", 20.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnCancel.ForeColor = System.Drawing.Color.White;
             this.btnCancel.ImagePosition = QUAVORIX.FrontEnd.UserInterface.Controls.ImgPosition.TopCenter;
@@ -105,7 +105,7 @@ namespace QUAVORIX.FrontEnd
             this.btnCancel.TabStop = false;
             this.btnCancel.Text = "Sale denied";
             this.btnCancel.UseVisualStyleBackColor = false;
-            ((QUAVORIX.FrontEnd.UserInterface.Controls.PosButtonBase)(this.btnCancel)).Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // lblExpectedBirtdate
             // 
