@@ -428,15 +428,15 @@ namespace QUAVORIX.FrontEnd
                 }
 
                 // PosDateTimePicker
-                PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.internationale;   // "YYYY-MM-DD";
+                PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.BigEndian;   // "YYYY-MM-DD";
                 if (BL.DB.SystemParameters.DateFormat == DbSystemParameters.DateFormats.French)      // "DD/MM/YYYY"
-                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.middleEndian;
+                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.MiddleEndian;
                 else if (BL.DB.SystemParameters.DateFormat == DbSystemParameters.DateFormats.German) // "DD.MM.YYYY";
-                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.littleEndian;
-                PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats.h24;
+                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.LittleEndian;
+                PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats._24Hours;
                 if (BL.DB.SystemParameters.TimeFormat == DbSystemParameters.TimeFormats.h12)
                 {
-                    PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats.h12with_AM_PM;
+                    PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats._AMPM;
                 }
                 // UI SHARED
                 SkinHelper.ClearSkinData();
@@ -453,14 +453,14 @@ namespace QUAVORIX.FrontEnd
                     // layers throws.
                     try
                     {
-                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.ASPECT_RATIO_4_3;
+                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio4to3;
                         if (BL.DB.Till.TillTemplateID != 0)
                         {
                             // Portrait mode must be set before the display is created. It is on
                             // only for SmartScreen tills.
                             UserInterfaceHelper.IsPortraitTemplate = (BL.DB.Till.TillType == DbTill.Types.SmartScreen);     // need to have this set before FDisplay creation
                             // Per design is setting 4:3 or 16:9
-                            UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.ASPECT_RATIO_4_3;
+                            UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio4to3;
                             if (BL.DB.Till.TillTemplateID != 0)
                             {
                                 DbTillTemplate dr = BL.DB.GetTillTemplateByID(BL.DB.Till.TillTemplateID);
@@ -468,8 +468,8 @@ namespace QUAVORIX.FrontEnd
                                 {
                                     // A template defaults to 4:3 and switches to 16:9 only when
                                     // the template says so.
-                                    if (dr.AspectRatio == AspectRatios.A16_9)
-                                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.ASPECT_RATIO_16_9;
+                                    if (dr.AspectRatio == AspectRatios.Ratio16to9)
+                                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio16to9;
                                     if (dr.SkinID != 0)
                                     {
                                         // The SQL is built by string concatenation, but only from
@@ -605,9 +605,9 @@ namespace QUAVORIX.FrontEnd
             // visible; if several are Master, the last one wins.
             foreach (DbTillHalls tillHall in BL.DB.GetTillHalls())
             {
-                if (tillHall.Used == DbTillHalls.TillHallsUsedTypes.Master)
+                if (tillHall.Used == DbTillHalls.TillHallsUsedTypes.Default)
                     mainHallID = tillHall.HallID;
-                if (tillHall.Used != DbTillHalls.TillHallsUsedTypes.No)
+                if (tillHall.Used != DbTillHalls.TillHallsUsedTypes.NotServed)
                 {
                     visibleHalls.Add(BL.DB.GetHallByID(tillHall.HallID));
                 }

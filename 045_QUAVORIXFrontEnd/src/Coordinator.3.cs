@@ -49,7 +49,7 @@ namespace QUAVORIX.FrontEnd
         {
             // Any assignment type other than AssignOperator is treated as a table group
             // assignment.
-            if ( assignmentType == TableSelectionLogic.AssignVisibilityTypes.AssignOperator )
+            if ( assignmentType == TableSelectionLogic.AssignVisibilityTypes.AssignOperators )
                 BL.AssignOperatorsToTableTransaction( tableBill.TableID, tableBill.BillNumber, ids );
             else
                 BL.AssignTableGroupsToTableTransaction( tableBill.TableID, tableBill.BillNumber, ids );

@@ -587,7 +587,7 @@ namespace QUAVORIX.FrontEnd
       string tableText = "";
       switch (textType)
       {
-        case TableTextTypes.TableCode:
+        case TableTextTypes.TableNumber:
           tableText = table.TableData.Code;
           break;
         case TableTextTypes.Description:
@@ -602,20 +602,20 @@ namespace QUAVORIX.FrontEnd
             tableText = table.TableData.Description;
           }
           break;
-        case TableTextTypes.NumBills:
+        case TableTextTypes.OpenedBills:
           if (table.SuspendedData.Count > 0)
           {
             tableText = Trl.T("Bills:{0}", table.SuspendedData.Count);
           }
           break;
-        case TableTextTypes.WaiterCode:
-        case TableTextTypes.WaiterCodeDescr:
+        case TableTextTypes.CurrentOperatorCode:
+        case TableTextTypes.CurrentOperatorCodeDescription:
           if (table.SuspendedData.Count == 1)
           {
             DbOperator op = TableSelectionLogic.GetOperatorByID(table.SuspendedData[0].CreationOperatorID);
             if (op != null)
             {
-              if (textType == TableTextTypes.WaiterCode)
+              if (textType == TableTextTypes.CurrentOperatorCode)
               {
                 tableText = Trl.T("Op:{0}", op.Code);
               }
@@ -626,8 +626,8 @@ namespace QUAVORIX.FrontEnd
             }
           }
           break;
+        case TableTextTypes.SubtotalRounded:
         case TableTextTypes.Subtotal:
-        case TableTextTypes.SubtotalDecimal:
           if (table.SuspendedData.Count > 0)
           {
             decimal subtotal = 0m;
@@ -635,7 +635,7 @@ namespace QUAVORIX.FrontEnd
             {
               subtotal += susp.Subtotal;
             }
-            if (textType == TableTextTypes.Subtotal)
+            if (textType == TableTextTypes.SubtotalRounded)
             {
               tableText = Trl.T("Sub:{0:N0}", subtotal);
             }
@@ -645,8 +645,8 @@ namespace QUAVORIX.FrontEnd
             }
           }
           break;
-        case TableTextTypes.SubtotalPromoTax:
-        case TableTextTypes.SubtotalPromoTaxDecimal:
+        case TableTextTypes.SubtotalRoundedAfterPromo:
+        case TableTextTypes.SubtotalAfterPromo:
           if (table.SuspendedData.Count > 0)
           {
             decimal subtotal = 0m;
@@ -654,7 +654,7 @@ namespace QUAVORIX.FrontEnd
             {
               subtotal += susp.PromotedSubtotal;
             }
-            if (textType == TableTextTypes.SubtotalPromoTax)
+            if (textType == TableTextTypes.SubtotalRoundedAfterPromo)
             {
               tableText = Trl.T("Sub:{0:N0}", subtotal);
             }
@@ -664,25 +664,25 @@ namespace QUAVORIX.FrontEnd
             }
           }
           break;
-        case TableTextTypes.CustomerDescription:
+        case TableTextTypes.CustomerName:
           if (table.SuspendedData.Count == 1 && table.SuspendedData[0].CustomerInformation != null)
           {
             tableText = Trl.T("Cust:{0}", table.SuspendedData[0].CustomerInformation.Description);
           }
           break;
-        case TableTextTypes.OpenDate:
+        case TableTextTypes.CreationTableDate:
           if (table.SuspendedData.Count == 1)
           {
             tableText = Trl.T("Open:{0:d}", table.SuspendedData[0].CreationTimestamp);
           }
           break;
-        case TableTextTypes.OpenTime:
+        case TableTextTypes.CreationTableTime:
           if (table.SuspendedData.Count == 1)
           {
             tableText = Trl.T("Open:{0:t}", table.SuspendedData[0].CreationTimestamp);
           }
           break;
-        case TableTextTypes.Guests:
+        case TableTextTypes.NumGuests:
           if (table.SuspendedData.Count > 0)
           {
             int guests = 0;

@@ -270,7 +270,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 			panel.OnDistributionSetNeeded += this.panel_OnDistributionSetNeeded;
 			panel.InfoPanelInitialized += new EventHandler(this.InfoPanel_Initialized);
       panel.SetupLayer(
-        layer.AspectRatio == AspectRatios.Aspect16_9 ? UserInterfaceHelper.ScreenAspectRatios.Wide : UserInterfaceHelper.ScreenAspectRatios.Standard, panel.Size, popupParams, keys, popupInfoPanels, infoTextDetails, popupGraphicControls, popupAbcAreas
+        layer.AspectRatio == AspectRatios.Ratio16to9 ? UserInterfaceHelper.ScreenAspectRatios.Ratio16to9 : UserInterfaceHelper.ScreenAspectRatios.Ratio4to3, panel.Size, popupParams, keys, popupInfoPanels, infoTextDetails, popupGraphicControls, popupAbcAreas
         );
 			if (panel.GridListBox != null)
 				this.Event(PopupUserEvents.RegisterExtraControl, panel.GridListBox);
@@ -305,7 +305,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 					{
 						DbPopupLayer lyr = p.Tag as DbPopupLayer;
 						// A grid whose Tag is not a DbPopupLayer passes a null aspect ratio.
-						p.ChangeAbcArea(lyr == null ? null : (lyr.AspectRatio == AspectRatios.Aspect16_9 ? (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Wide : (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Standard), 
+						p.ChangeAbcArea(lyr == null ? null : (lyr.AspectRatio == AspectRatios.Ratio16to9 ? (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Ratio16to9 : (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Ratio4to3), 
 							p.Size, abc, abcAreaID);
 					}
 				}

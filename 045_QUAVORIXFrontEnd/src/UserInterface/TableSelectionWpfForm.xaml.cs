@@ -40,7 +40,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         private bool online;
         private bool? p2pOnline;
         private SelectTableResult chosenTable;
-        private static QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes tablesFormUIMode = QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.Automatic;
+        private static QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes tablesFormUIMode = QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.AutomaticDetection;
 
         private readonly Dictionary<int, Line> tableJoinLines = new Dictionary<int, Line>();
 
@@ -117,11 +117,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // aspect ratio can stretch. For example, a 1600x900 area with the 1066x600 base gives
             // multipliers of about 1.50 and 1.50. In portrait mode the base is 480 wide and 640 or
             // 853 high.
-            double INITIAL_X = UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.AspectRatio_4_3 ? 800d : 1066d;
+            double INITIAL_X = UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.Ratio4to3 ? 800d : 1066d;
             double INITIAL_Y = 600d;
             if (UserInterfaceHelper.IsPortraitTemplate)
             {
-                INITIAL_Y = UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.AspectRatio_4_3 ? 640d : 853d;
+                INITIAL_Y = UserInterfaceHelper.ApplicationAspectRatio == UserInterfaceHelper.ScreenAspectRatios.Ratio4to3 ? 640d : 853d;
                 INITIAL_X = 480d;
             }
 
@@ -158,12 +158,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 // The forced modes win over any detection, so a configured setting overrides the
                 // hardware that is found.
-                if (tablesFormUIMode == QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.ForceUINonTouch)
+                if (tablesFormUIMode == QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.OldTouchScreen)
                 {
                     return false;
                 }
 
-                if (tablesFormUIMode == QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.ForceUITouch)
+                if (tablesFormUIMode == QUAVORIX.Core.DataClasses.DbTill.TablesFormUIModes.MultiTouch)
                 {
                     return true;
                 }
@@ -607,7 +607,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                             // Look, if there is table text at 0/0 (default position). In this case push down all other texts.
                             foreach (DbTableText text in table.TableTexts)
                             {
-                                if (text.TextType == DbTableText.TableTextTypes.TableCode)
+                                if (text.TextType == DbTableText.TableTextTypes.TableNumber)
                                 {
                                     leftmostPosX = text.X;
                                     leftmostPosY = text.Y;
@@ -640,7 +640,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
                             // First, insert table code under
 
-                            OutlinedText tableCodeText = tablePanel.AddText(leftmostPosX, leftmostPosY, (int)DbTableText.TableTextTypes.TableCode);
+                            OutlinedText tableCodeText = tablePanel.AddText(leftmostPosX, leftmostPosY, (int)DbTableText.TableTextTypes.TableNumber);
                             tableCodeText.FillBrush = new LinearGradientBrush(Colors.Red, Colors.Yellow, 90);
                             tableCodeText.StrokeBrush = new SolidColorBrush(Colors.Black);
                             tableCodeText.StrokeThickness = 1.5;
@@ -653,7 +653,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                             // Add other table texts
                             foreach (DbTableText text in table.TableTexts)
                             {
-                                if (text.TextType != DbTableText.TableTextTypes.TableCode)
+                                if (text.TextType != DbTableText.TableTextTypes.TableNumber)
                                 {
                                     if (text.X == 0 && text.Y == 0)
                                     {
@@ -1063,7 +1063,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     textBox.Text = TableSelectionLogic.GetTableText(type, tableData);
 
                     // When the table code text is rendered for the first time, its position and size set the icons panel position.
-                    if (!tablePanel.IconsPanelPositionSet && type == DbTableText.TableTextTypes.TableCode)
+                    if (!tablePanel.IconsPanelPositionSet && type == DbTableText.TableTextTypes.TableNumber)
                     {
                         ForceLayoutCalculation(textBox);
                         tablePanel.SetIconsPanelPosition(textBox);
