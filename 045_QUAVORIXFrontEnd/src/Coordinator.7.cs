@@ -206,13 +206,13 @@ namespace QUAVORIX.FrontEnd
                             }
                         case "SHOP":
                             {
-                                BL.DBM.ShopCode = int.Parse(v.Parameters[0]);
+                                BL.DBM.ShopCode = int.Parse(v.Parameters[0]).ToString();
                                 v.Clear();
                                 break;
                             }
                         case "TILL":
                             {
-                                BL.DB.TillCode = int.Parse(v.Parameters[0]);
+                                BL.DBM.TillCode = int.Parse(v.Parameters[0]).ToString();
                                 v.Clear();
                                 break;
                             }
@@ -667,10 +667,10 @@ namespace QUAVORIX.FrontEnd
                                 appUpdater.AliasName = BL.DBM.DbAlias;
                             break;
                         case "/till:":
-                            BL.DB.TillCode = Convert.ToInt32(switchValue);
+                            BL.DBM.TillCode = Convert.ToInt32(switchValue).ToString();
                             break;
                         case "/shop:":
-                            BL.DBM.ShopCode = Convert.ToInt32(switchValue);
+                            BL.DBM.ShopCode = Convert.ToInt32(switchValue).ToString();
                             break;
                         case "/starterfilename:":
                             starterFileName = switchValue;

@@ -137,7 +137,7 @@ namespace QUAVORIX.FrontEnd
 					// Connects to the system
 					BL.DB.Counters = new LocalCounters(BL.DB.LocalDbDirectory + "Counters.xml", BL.DBM.ShopCode, BL.DB.TillCode, BL);
 					if (terminalMode)
-						TerminalManager.SetShopTill(BL.DBM.DbAlias, BL.DBM.ShopCode, BL.DB.TillCode);
+						TerminalManager.SetShopTill(BL.DBM.DbAlias, int.Parse(BL.DBM.ShopCode), int.Parse(BL.DB.TillCode));
 					logoForm.ShowShopTill(BL.DBM.ShopCode, BL.DB.TillCode);
 
 					if (Process.GetProcessesByName("QUAVORIX.ServerService").Length > 0)
@@ -194,7 +194,7 @@ namespace QUAVORIX.FrontEnd
 					else
 						BL.CreateStartupCheckFile();
 
-					BLogicEvent(BL, BLogic.BLogicEvents.ProgramLoaded);
+					BLogicEvent(BLogic.BLogicEvents.ProgramLoaded, null, null);
 
 					bool scaleInitilized = (DM.Scale != null);
 

@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -11,96 +11,101 @@ using Trace = QUAVORIX.Debug.Trace;
 namespace QUAVORIX.FrontEnd
 {
     /// <summary>
-    /// Lets a viewer look at the till's screen: the application area is grabbed every interval
-    /// seconds, and each client connecting to the port gets the last grab as a PNG picture (a
-    /// plain HTTP answer), with ViewerWindowText as its title header. Port 0 takes a free port.
+    /// Lets a viewer watch the till's screen. A viewer asks for it on a messaging connection
+    /// ("&lt;screen-grabber/&gt;"), which StartSession takes over; every interval milliseconds the
+    /// application area is grabbed and sent to each open session as one frame: the length (4
+    /// bytes, little endian) and UTF-8 text of ViewerWindowText, then the length and bytes of the
+    /// PNG picture. A session whose connection fails is dropped.
     /// </summary>
-    internal class ScreenGrabber : IDisposable
+    internal class ScreenGrabber
     {
-        private TcpListener listener;
+        private readonly List<TcpClient> sessions = new List<TcpClient>();
         private Timer grabTimer;
         private Rectangle area;
-        private byte[] lastImage;
 
         /// <summary>
         /// The title the viewer shows for this till.
         /// </summary>
         public string ViewerWindowText { get; set; } = "";
 
-        public int Port { get; private set; }
-
-        public void Start(int port, Rectangle grabArea, int intervalSeconds)
+        /// <param name="startDelay">Milliseconds before the first grab.</param>
+        /// <param name="grabArea">The screen area sent.</param>
+        /// <param name="interval">Milliseconds between two grabs.</param>
+        public void Start(int startDelay, Rectangle grabArea, int interval)
         {
             area = grabArea;
-            try
+            grabTimer = new Timer(s => GrabAndSend(), null, startDelay, Math.Max(50, interval));
+        }
+
+        public void StartSession(TcpClient connection)
+        {
+            lock (sessions)
+                sessions.Add(connection);
+            Trace.Trc("Screen grabber session started");
+        }
+
+        public void Stop()
+        {
+            grabTimer?.Dispose();
+            grabTimer = null;
+            lock (sessions)
             {
-                listener = new TcpListener(IPAddress.Any, port);
-                listener.Start();
-                Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.BeginAcceptTcpClient(OnClient, null);
-                grabTimer = new Timer(s => Grab(), null, 0, Math.Max(1, intervalSeconds) * 1000);
-                Trace.Trc("Screen grabber listening on port {0}, every {1} s", Port, intervalSeconds);
-            }
-            catch (Exception ex)
-            {
-                Trace.LogException(ex, "Screen grabber cannot start", false);
+                foreach (TcpClient c in sessions)
+                    c.Close();
+                sessions.Clear();
             }
         }
 
-        private void Grab()
+        private void GrabAndSend()
         {
-            try
+            lock (sessions)
             {
-                using (Bitmap bmp = new Bitmap(area.Width, area.Height))
-                using (Graphics g = Graphics.FromImage(bmp))
-                using (MemoryStream ms = new MemoryStream())
-                {
-                    g.CopyFromScreen(area.Location, Point.Empty, area.Size);
-                    bmp.Save(ms, ImageFormat.Png);
-                    lastImage = ms.ToArray();
-                }
-            }
-            catch (Exception ex)
-            {
-                Trace.Trc("Screen grab failed: {0}", ex.Message);
-            }
-        }
-
-        private void OnClient(IAsyncResult ar)
-        {
-            TcpClient client;
-            try
-            {
-                client = listener.EndAcceptTcpClient(ar);
-                listener.BeginAcceptTcpClient(OnClient, null);
-            }
-            catch (Exception)
-            {
-                return; // listener stopped
-            }
-            using (client)
-            {
+                if (sessions.Count == 0)
+                    return;
+                byte[] frame;
                 try
                 {
-                    byte[] image = lastImage ?? new byte[0];
-                    byte[] header = Encoding.UTF8.GetBytes(string.Format(
-                        "HTTP/1.0 200 OK\r\nContent-Type: image/png\r\nContent-Length: {0}\r\nX-Viewer-Window-Text: {1}\r\n\r\n",
-                        image.Length, ViewerWindowText.Replace("\r", " ").Replace("\n", " ")));
-                    NetworkStream stream = client.GetStream();
-                    stream.Write(header, 0, header.Length);
-                    stream.Write(image, 0, image.Length);
+                    frame = Frame();
                 }
                 catch (Exception ex)
                 {
-                    Trace.Trc("Screen grabber client error: {0}", ex.Message);
+                    Trace.Trc("Screen grab failed: {0}", ex.Message);
+                    return;
+                }
+                for (int i = sessions.Count - 1; i >= 0; i--)
+                {
+                    try
+                    {
+                        sessions[i].GetStream().Write(frame, 0, frame.Length);
+                    }
+                    catch (Exception)
+                    {
+                        sessions[i].Close();
+                        sessions.RemoveAt(i);
+                        Trace.Trc("Screen grabber session closed");
+                    }
                 }
             }
         }
 
-        public void Dispose()
+        private byte[] Frame()
         {
-            grabTimer?.Dispose();
-            listener?.Stop();
+            using (Bitmap bmp = new Bitmap(area.Width, area.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (MemoryStream png = new MemoryStream())
+            using (MemoryStream frame = new MemoryStream())
+            using (BinaryWriter w = new BinaryWriter(frame))
+            {
+                g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+                bmp.Save(png, ImageFormat.Png);
+                byte[] title = Encoding.UTF8.GetBytes(ViewerWindowText ?? "");
+                w.Write(title.Length);
+                w.Write(title);
+                w.Write((int)png.Length);
+                w.Write(png.ToArray());
+                w.Flush();
+                return frame.ToArray();
+            }
         }
     }
 }
