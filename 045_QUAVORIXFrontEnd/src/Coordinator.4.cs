@@ -691,7 +691,7 @@ namespace QUAVORIX.FrontEnd
 					{
 						switch ((BLogic.RefreshSplitTransactionLists)param1)
 						{						
-							case BLogic.RefreshSplitTransactionLists.SourceTransaction:
+							case BLogic.RefreshSplitTransactionLists.Left:
 								RefreshListBox(rsm, BL.SM.SourceTransaction, splitForm.lbTrans1);
 								// A negative guest count shows an empty label. Zero is still
 								// shown.
@@ -703,7 +703,7 @@ namespace QUAVORIX.FrontEnd
 								splitForm.lblTotal1.Text = Trl.T("{0:N}",BL.SM.SourceTransaction.Total);
 								splitForm.lblItemQty1.Text = Trl.T("#: {0}",BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 								break;
-							case BLogic.RefreshSplitTransactionLists.DestinationTransaction:
+							case BLogic.RefreshSplitTransactionLists.Right:
 								RefreshListBox(rsm, BL.SM.DestinationTransaction, splitForm.lbTrans2);
 								if (BL.SM.DestinationTransaction.GuestsNum >= 0)
 									splitForm.lblGuests2.Text = Convert.ToString(BL.SM.DestinationTransaction.GuestsNum);
@@ -719,11 +719,11 @@ namespace QUAVORIX.FrontEnd
 					{
 						switch ((BLogic.RefreshSplitTransactionLists)param1)
 						{						
-							case BLogic.RefreshSplitTransactionLists.SourceTransaction:
+							case BLogic.RefreshSplitTransactionLists.Left:
 								RefreshListBox(rsm, BL.SM.SourceTransaction, remoteSplitForm.lbTrans1);
 								remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 								break;
-							case BLogic.RefreshSplitTransactionLists.DestinationTransaction:
+							case BLogic.RefreshSplitTransactionLists.Right:
 								RefreshListBox(rsm, BL.SM.DestinationTransaction, remoteSplitForm.lbTrans2);
 								remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
 								break;

@@ -385,7 +385,7 @@ namespace QUAVORIX.FrontEnd
                 BLogic.AddCustomerResult res = this.BL.AddCustomer(info, null, true, true);
                 switch (res)
                 {
-                    case BLogic.AddCustomerResult.Added:
+                    case BLogic.AddCustomerResult.Ok:
                         TransCustomer customer = this.BL.CurrentTransaction.Customer;
                         if (customer != null && customer.Info != null)
                         {
@@ -395,7 +395,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         break;
 
-                    case BLogic.AddCustomerResult.CardBelongsToOperator:
+                    case BLogic.AddCustomerResult.OperatorFound:
                         // A card from a different operator first logs the current one out with an
                         // empty key event, then, if that worked, logs the card owner in as if by
                         // key; IsWaiterKey is false because it came from a card.

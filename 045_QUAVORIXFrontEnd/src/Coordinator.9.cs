@@ -502,7 +502,7 @@ namespace QUAVORIX.FrontEnd
                         null,
                         null,
                         null,
-                        LogActivityType.System,
+                        LogActivityType.FrontEnd,
                         LogActivity.ProgramUpdated,
                         "Update Status:" + returnCode.ToString() + " \n Version " + lastDownloadedVersion,
                         (BL.CurrentOperator != null ? (int?)BL.CurrentOperator.ID : null), BL.GetProductVersion());

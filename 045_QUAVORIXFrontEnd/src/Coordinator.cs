@@ -405,7 +405,7 @@ namespace QUAVORIX.FrontEnd
             if (BL.DB != null && BL.DB.Till != null)
             {
                 int? operatorId = BL.CurrentOperator == null ? (int?)null : BL.CurrentOperator.ID;
-                BL.AuditLogManager.Log((long?)null, (int?)null, (DateTime?)null, LogActivityType.Error, LogActivity.PrinterUnavailable,
+                BL.AuditLogManager.Log((long?)null, (int?)null, (DateTime?)null, LogActivityType.FrontEnd, LogActivity.PrinterUnavailable,
                     string.Empty, operatorId, BL.GetProductVersion());
             }
         }

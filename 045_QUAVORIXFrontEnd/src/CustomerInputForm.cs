@@ -96,11 +96,11 @@ namespace QUAVORIX.FrontEnd
 		public CustomerInputForm()
 		{
 			InitializeComponent();
-			btnPaymentUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineUP, PosControlResources.GetLineUP());
-			btnPricelevelUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineUP, PosControlResources.GetLineUP());
+			btnPaymentUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxUp, PosControlResources.GetLineUP());
+			btnPricelevelUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxUp, PosControlResources.GetLineUP());
 
-			btnPaymentDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineDN, PosControlResources.GetLineDN());
-			btnPricelevelDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineDN, PosControlResources.GetLineDN());
+			btnPaymentDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxDown, PosControlResources.GetLineDN());
+			btnPricelevelDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxDown, PosControlResources.GetLineDN());
 		}
 
 		protected override void Dispose(bool disposing)

@@ -106,13 +106,13 @@ namespace QUAVORIX.FrontEnd
             df = BL.DB.GetItemFont(DbItemFont.Types.Discount);
             GetFont(df, out discountFont, out discountColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.AutoArticle);
+            df = BL.DB.GetItemFont(DbItemFont.Types.AutomaticArticle);
             GetFont(df, out autoArticleFont, out autoArticleColor);
 
             df = BL.DB.GetItemFont(DbItemFont.Types.AdditionArticle);
             GetFont(df, out additionArticleFont, out additionArticleColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.Subsidized);
+            df = BL.DB.GetItemFont(DbItemFont.Types.SubsidizedArticle);
             GetFont(df, out subsidizedFont, out subsidizedColor);
 
             df = BL.DB.GetItemFont(DbItemFont.Types.Comment);
@@ -124,7 +124,7 @@ namespace QUAVORIX.FrontEnd
             df = BL.DB.GetItemFont(DbItemFont.Types.Menu);
             GetFont(df, out menuFont, out menuColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.TransCausal);
+            df = BL.DB.GetItemFont(DbItemFont.Types.TransactionCausal);
             GetFont(df, out transCausalFont, out transCausalColor);
 
             df = BL.DB.GetItemFont(DbItemFont.Types.CourseIndicator);
@@ -177,7 +177,7 @@ namespace QUAVORIX.FrontEnd
             df = BL.DB.GetItemFont(DbItemFont.Types.SeatIndicator);
             GetFont(df, out seatIndicatorFont, out seatIndicatorColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.PaymentPaid);
+            df = BL.DB.GetItemFont(DbItemFont.Types.PaymentsPaid);
             GetFont(df, out paymentPaidFont, out paymentPaidColor);
 
         }
@@ -450,7 +450,7 @@ namespace QUAVORIX.FrontEnd
                         // specific layout is configured.
                         if (ta.Subsidized)
                         {
-                            itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.Subsidized);
+                            itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.SubsidizedArticle);
                         }
                         else if (ta.GetSafeQuantity(BL) < 0)
                         {
@@ -884,7 +884,7 @@ namespace QUAVORIX.FrontEnd
                     //Get Font/Color
                     if (!skipItemColumns)
                     {
-                        itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.TransCausal);
+                        itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.TransactionCausal);
                     }
                     //Set listbox item Description
                     if (itemColumns != null)
@@ -1695,7 +1695,7 @@ namespace QUAVORIX.FrontEnd
                     TransArticle ta = (TransArticle)item;
                     if (ta.Subsidized)
                     {
-                        return DbItemColumns.Types.Subsidized;
+                        return DbItemColumns.Types.SubsidizedArticle;
                     }
                     else if (ta.GetSafeQuantity(BL) < 0)
                     {
@@ -1714,7 +1714,7 @@ namespace QUAVORIX.FrontEnd
                 case TransItem.ItemTypes.TransPayment:
                     return DbItemColumns.Types.Payment;
                 case TransItem.ItemTypes.TransTransCausal:
-                    return DbItemColumns.Types.TransCausal;
+                    return DbItemColumns.Types.TransactionCausal;
                 case TransItem.ItemTypes.TransCourseIndicator:
                     return DbItemColumns.Types.CourseIndicator;
                 case TransItem.ItemTypes.TransTable:

@@ -129,19 +129,19 @@ namespace QUAVORIX.FrontEnd.Terminal
             {
                 case MessageBoxParameters.Icons.Error:
                     b=GetTerminalBitmap("TerminalBitmaps.error.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.ErrorTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconHand);
                     break;
                 case MessageBoxParameters.Icons.Info:
                     b = GetTerminalBitmap("TerminalBitmaps.info.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.DefaultTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconAsterisk);
                     break;
                 case MessageBoxParameters.Icons.Question:
                     b = GetTerminalBitmap("TerminalBitmaps.question.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.WrongFunctionTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconQuestion);
                     break;
                 default:
                     b = GetTerminalBitmap("TerminalBitmaps.warning.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.SlidingThresholdTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconExclamation);
                     break;
             }
             b.MakeTransparent();

@@ -1622,7 +1622,7 @@ public class DrawerContentsLogic
                 if (dct.ToleranceLevel != DbDrawerCountTolerance.ToleranceLevel.Ok)
                 {
                     // NB è possibile forzare l'errore di visualizzazione differenze con la proprietà statica AlwaysDisplayTolerances
-                    if (DrawerContentsParameters.AlwaysDisplayTolerances || dct.ToleranceLevel != DbDrawerCountTolerance.ToleranceLevel.BelowMinTolerance)
+                    if (DrawerContentsParameters.AlwaysDisplayTolerances || dct.ToleranceLevel != DbDrawerCountTolerance.ToleranceLevel.Ok)
                     {
                         nonMinimalError = true;
                     }

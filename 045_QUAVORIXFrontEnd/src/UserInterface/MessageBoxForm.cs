@@ -178,19 +178,19 @@ namespace QUAVORIX.FrontEnd.UserInterface
             switch (p.Icon)
             {
                 case MessageBoxParameters.Icons.Error:
-                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.ERROR_MESSAGE_ICON, new Bitmap(iconImages.Images[0]));
+                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxError, new Bitmap(iconImages.Images[0]));
                     System.Media.SystemSounds.Asterisk.Play();
                     break;
                 case MessageBoxParameters.Icons.Information:
-                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.INFORMATION_MESSAGE_ICON, new Bitmap(iconImages.Images[1]));
+                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxInfo, new Bitmap(iconImages.Images[1]));
                     System.Media.SystemSounds.Hand.Play();
                     break;
                 case MessageBoxParameters.Icons.Question:
-                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.QUESTION_MESSAGE_ICON, new Bitmap(iconImages.Images[2]));
+                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxQuestion, new Bitmap(iconImages.Images[2]));
                     System.Media.SystemSounds.Question.Play();
                     break;
                 default:
-                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.WARNING_MESSAGE_ICON, new Bitmap(iconImages.Images[3]));
+                    btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxWarning, new Bitmap(iconImages.Images[3]));
                     System.Media.SystemSounds.Exclamation.Play();
                     break;
             }

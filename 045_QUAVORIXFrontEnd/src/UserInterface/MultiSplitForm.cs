@@ -507,7 +507,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             UserInterfaceHelper.TranslateForm(this);
 
-            btnFractionate.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Forward, SplitterFormResources.GetRightPartially());
+            btnFractionate.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Fractionate, SplitterFormResources.GetRightPartially());
 
             pnlButtons.Width = Width;
 

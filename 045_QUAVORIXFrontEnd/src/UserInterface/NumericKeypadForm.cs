@@ -59,9 +59,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             InitializeComponent();
 
-            btnBackspace.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.NumericKeypad_Backspace, ControlHelper.GetIcon("Backspace.ico").ToBitmap());
-            btnEnter.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.NumericKeypad_Enter, ControlHelper.GetIcon("Enter.ico").ToBitmap());
-            btnCancel.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.NumericKeypad_Cancel, ControlHelper.GetIcon("Esc.ico").ToBitmap());
+            btnBackspace.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Backspace, ControlHelper.GetIcon("Backspace.ico").ToBitmap());
+            btnEnter.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Enter, ControlHelper.GetIcon("Enter.ico").ToBitmap());
+            btnCancel.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Esc, ControlHelper.GetIcon("Esc.ico").ToBitmap());
 
         }
 

@@ -58,11 +58,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
             lbTrans2.Left = buttonsWidth + pnlButtons.Width;
             lbTrans2.Width = Bounds.Width - lbTrans2.Left;
             // The skin's icon is used when it has one, otherwise the built-in image.
-            btnMoveLeft.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.MOVE_DELETED, SplitterFormResources.GetLeft());
-            btnMoveRight.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.MOVE_CYCLE, SplitterFormResources.GetRight());
-            btnMoveRightAll.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.MOVE_ALL, SplitterFormResources.GetRightAll());
-            btnMovePartiallyRight.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.MOVE_ONLY, SplitterFormResources.GetRightPartially());
-            btnMoveAmountRight.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.MOVE_AMOUNT, SplitterFormResources.GetRightAmount());
+            btnMoveLeft.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Left, SplitterFormResources.GetLeft());
+            btnMoveRight.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Right, SplitterFormResources.GetRight());
+            btnMoveRightAll.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.RightAll, SplitterFormResources.GetRightAll());
+            btnMovePartiallyRight.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Fractionate, SplitterFormResources.GetRightPartially());
+            btnMoveAmountRight.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Divide, SplitterFormResources.GetRightAmount());
 
             // This overrides the designer's single-selection setting.
             lbTrans1.MultiSelect = true;
