@@ -41,7 +41,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 						// background instead of the skin's.
 						if (c is PosButton2 && c.Tag == null)
 						{
-							(c as PosButton2).SkipSkinElement(PosButton2.SkinElements.Background, true);
+							(c as PosButton2).SkipSkinElement(PosButton2.SkinElements.BackColor, true);
 						}
 					}
 				}

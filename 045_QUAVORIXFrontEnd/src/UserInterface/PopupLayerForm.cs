@@ -277,7 +277,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 			if (panel.GridOperatorDisplay != null)
 				this.Event(PopupUserEvents.RegisterOperatorDisplay, panel.GridOperatorDisplay);
 			panel.KeyClick += new QUAVORIX.FrontEnd.SharedClasses.PosButtonGrid2.ClickEvent(this.PanelsKeyClick);
-			panel.AfterKeyPaint += new PaintEventHandler(this.PanelsKeyPaint);
+			panel.AfterKeyPaint += this.PanelsKeyPaint;
 			panel.AfterControlCreated += new Action<int?, int?, object>(this.PanelsControlCreated);
 			panel.PanelClick += new PosButtonGrid2.PanelClickEvent(this.InfoPanelClick);
       if (!layer.FullScreen)
@@ -546,7 +546,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
       // keyType and keyParameter must be convertible to int. A null keyParameter matches any
       // parameter.
       int iKeyType = Convert.ToInt32(keyType);
-      foreach (QUAVORIX.FrontEnd.UserInterface.Interfaces.IPosButtonGrid panel in this.panels)
+      foreach (QUAVORIX.FrontEnd.UserInterface.IPosButtonGrid panel in this.panels)
       {
         Control ctrlPanel = (Control)panel;
         if (ctrlPanel.Visible)

@@ -12,19 +12,19 @@ namespace QUAVORIX.FrontEnd.UserInterface
     {
         private const int Size = 32;
 
-        public static Image GetLeft() { return Arrow(180, false, false, null); }
-        public static Image GetRight() { return Arrow(0, false, false, null); }
-        public static Image GetRightAll() { return Arrow(0, true, false, null); }
-        public static Image GetRightPartially() { return Arrow(0, false, true, null); }
-        public static Image GetRightAmount() { return Arrow(0, false, false, "$"); }
-        public static Image GetUp() { return Arrow(270, false, false, null); }
-        public static Image GetDown() { return Arrow(90, false, false, null); }
-        public static Image GetDownAll() { return Arrow(90, true, false, null); }
+        public static Bitmap GetLeft() { return Arrow(180, false, false, null); }
+        public static Bitmap GetRight() { return Arrow(0, false, false, null); }
+        public static Bitmap GetRightAll() { return Arrow(0, true, false, null); }
+        public static Bitmap GetRightPartially() { return Arrow(0, false, true, null); }
+        public static Bitmap GetRightAmount() { return Arrow(0, false, false, "$"); }
+        public static Bitmap GetUp() { return Arrow(270, false, false, null); }
+        public static Bitmap GetDown() { return Arrow(90, false, false, null); }
+        public static Bitmap GetDownAll() { return Arrow(90, true, false, null); }
 
         /// <summary>
         /// Draws a right-pointing arrow turned by angle degrees (clockwise).
         /// </summary>
-        private static Image Arrow(float angle, bool doubled, bool half, string mark)
+        private static Bitmap Arrow(float angle, bool doubled, bool half, string mark)
         {
             Bitmap bmp = new Bitmap(Size, Size);
             using (Graphics g = Graphics.FromImage(bmp))

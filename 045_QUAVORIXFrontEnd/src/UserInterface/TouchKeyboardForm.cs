@@ -74,7 +74,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 this.layers[i].Location = new Point(0, 0);
                 this.layers[i].Visible = false;
                 this.layers[i].KeyClick += new PosButtonGrid2.ClickEvent(this.PanelsKeyClick);
-                this.layers[i].AfterKeyPaint += new PaintEventHandler(this.PanelsKeyPaint);
+                this.layers[i].AfterKeyPaint += this.PanelsKeyPaint;
                 this.layers[i].AfterControlCreated += new Action<int?, int?, object>(this.PanelsControlCreated);
                 this.layers[i].PrintButtonPress += new QUAVORIX.FrontEnd.UserInterface.Controls.PrintButtonsContainer.ButtonPressEvent(PrintButtonPress);
                 this.layers[i].OnDistributionSetNeeded += new PosButtonGrid2.DistributionSetNeededEvent(this.PanelsDistributionSetNeeded);
@@ -408,19 +408,19 @@ namespace QUAVORIX.FrontEnd.UserInterface
         /// </summary>
         private void PrintButtonPress(object sender, EventArgs e, PrintButtonsContainer.ButtonPressTypes pressedType)
         {
-            if (pressedType == PrintButtonsContainer.ButtonPressTypes.bill)
+            if (pressedType == PrintButtonsContainer.ButtonPressTypes.BillButton)
             {
                 this.billActive = !this.billActive;
                 DbPayment.PrintoutType result = this.billActive || this.mustPrint ? DbPayment.PrintoutType.bill : DbPayment.PrintoutType.none;
                 this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
-            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.receipt)
+            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.ReceiptButton)
             {
                 this.receiptActive = !this.receiptActive;
                 DbPayment.PrintoutType result = this.receiptActive || this.mustPrint ? DbPayment.PrintoutType.receipt : DbPayment.PrintoutType.none;
                 this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
-            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.invoice)
+            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.InvoiceButton)
             {
                 this.invoiceActive = !this.invoiceActive;
                 DbPayment.PrintoutType result = this.invoiceActive || this.mustPrint ? DbPayment.PrintoutType.invoice : DbPayment.PrintoutType.none;
