@@ -124,7 +124,7 @@ namespace QUAVORIX.FrontEnd
                         int one = 0, one_page = 0;
                         // Reads the table-selection key and its page into one and one_page;
                         // one_page is not used afterwards.
-                        if (!BL.DB.IsKeyDefined(POS_def.KEY_SELECT_TABLE, out one, out one_page))
+                        if (!BL.DB.IsKeyDefined(POS_def.KEY_SELECT_TABLE, ref one, out one_page))
                         {
                             // With no key defined, one falls back to the normal court ID, so
                             // ProcessKey still receives a valid court.

@@ -542,7 +542,7 @@ namespace QUAVORIX.FrontEnd
                 int pumpCount = 0;
                 // Tables overview key
                 logoForm.SetLogoButton(LogoUserEvents.TablesOverview, Trl.TS("Tables overview"),
-                                       BL.DB.IsKeyDefined(79, out abVersion, out pumpCount));
+                                       BL.DB.IsKeyDefined(79, ref abVersion, out pumpCount));
                 KeyData[] logoFuncButtons;
                 BL.PM.AddLogoFormButton(out logoFuncButtons);
                 if (logoFuncButtons != null)
@@ -558,7 +558,7 @@ namespace QUAVORIX.FrontEnd
                 int keyTpn = 0;
                 int keyDataPTT = 0;
                 // Suspended bills by tables key
-                BL.DB.KeySuspendedTransactionsByTablePresent = BL.DB.IsKeyDefined(76, out keyTpn, out keyDataPTT);
+                BL.DB.KeySuspendedTransactionsByTablePresent = BL.DB.IsKeyDefined(76, ref keyTpn, out keyDataPTT);
                 // The screen grabber is created at most once, only outside terminal mode and only
                 // when an MSP network port is set.
                 if (!terminalMode && BL.MspNetworkPort != 0 && screenGrabber == null)

@@ -653,7 +653,7 @@ namespace QUAVORIX.FrontEnd
 													discardOperation = false;
 									// Pause the system
 									if (returnToFrontEnd && diff > pauseTimeout)
-										AsyncInvoke(new SimpleDelegate(BL.OperatorPause));
+										AsyncInvoke(new SimpleDelegate(BL.OperatorPause), null);
 									// Logout the operator
 									else if (discardOperation && diff > logoutTimeout)
 									{

@@ -464,7 +464,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool DM_PrintEvent(string job, string printerIni, string address, out string answer)
         {
-            XmlStringWriter writer = new XmlStringWriter(BL.DB);
+            XmlStringWriter writer = new XmlStringWriter();
             writer.WriteStartElement("print-print-job");
             writer.WriteElement("print-job", job);
             writer.WriteElement("printer-ini", printerIni);

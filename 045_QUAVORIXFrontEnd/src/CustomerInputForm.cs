@@ -1120,7 +1120,7 @@ namespace QUAVORIX.FrontEnd
 
 			// France replaces the generic mandatory-field rule with ValidateForm;
 			// MandatoryFiscalData and the Italian checks are never applied there.
-			if (BL.DB.SystemParameters.Country == SystemCountry.France)
+			if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
 			{
 				//check vat code or vat number
 				this.ActiveControl = btnAccept;
@@ -1147,7 +1147,7 @@ namespace QUAVORIX.FrontEnd
 					}
 				}
 
-				if (BL.DB.SystemParameters.Country == QUAVORIX.FrontEnd.DataClasses.SystemCountry.Italy)
+				if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.IT)
 				{
 					errMsg = DbCustomer.CheckItalianCF(tbFiscalCode.Text);
 					// For Italy a failed code check is only a warning: the operator may answer yes
@@ -1339,7 +1339,7 @@ namespace QUAVORIX.FrontEnd
 				}
 			}
 
-			btnPrintData.Enabled = BL.CoordinEvent(BLogic.BLogicEvents.CanCustomerSavePrintData);
+			btnPrintData.Enabled = Convert.ToBoolean(BL.CoordinEvent(BLogic.BLogicEvents.CanCustomerSavePrintData));
 
 			return true;
 		}
