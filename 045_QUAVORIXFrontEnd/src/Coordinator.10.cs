@@ -439,7 +439,7 @@ namespace QUAVORIX.FrontEnd
         /// The multi-split dialog exists only locally; in terminal mode it reports an error and
         /// returns false.
         /// </summary>
-        private bool MultiSplitFormHandler()
+        private bool MultiSplitFormHandler(bool moveTableBillMode = false, bool chooseCorrectTableMode = false, bool splitMealMode = false)
         {
             if (terminalMode)
             {

@@ -334,11 +334,11 @@ namespace QUAVORIX.FrontEnd
         /// </summary>
         /// <param name="currentOperatorCode">The current operator code</param>
         /// <param name="currentOperatorDescription">The description of the current operator code</param>
-        object PauseFormHandler(int currentOperatorCode, string currentOperatorDescription)
+        object PauseFormHandler(string currentOperatorCode, string currentOperatorDescription)
         {
             if (terminalMode)
             {
-                return RemotePauseForm.ShowPause(currentOperatorCode, currentOperatorDescription);
+                return TerminalServer.RemotePauseForm.ShowPause(currentOperatorCode, currentOperatorDescription);
             }
             else
             {
