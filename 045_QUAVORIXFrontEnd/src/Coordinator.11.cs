@@ -881,10 +881,10 @@ namespace QUAVORIX.FrontEnd
                         ret = CustomerFiscalInfoFRForm.InputData(BL, param);
                     break;
                     case DbSystemParameters.CountryCodes.IT:
-                        ret = CustomerFiscalInfoItForm.InputData(BL, param);
+                        ret = CustomerFiscalInfoFRForm.InputData(BL, param);
                     break;
                     case DbSystemParameters.CountryCodes.PT:
-                        ret = CustomerFiscalInfoPtForm.InputData(BL, param);
+                        ret = CustomerFiscalInfoFRForm.InputData(BL, param);
                     break;
                 }
             }

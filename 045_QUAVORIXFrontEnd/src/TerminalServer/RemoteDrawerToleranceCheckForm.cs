@@ -264,7 +264,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
       }
       // The details screen can be opened only when IsToleranceEnabled reports true for this set of
       // checks.
-      if (!DrawerCurrenciesToleranceCheckForm.IsToleranceEnabled(checks)) btnCurrDetails.Enabled = false;
+      if (!RemoteDrawerCurrToleranceCheckForm.IsToleranceEnabled(checks)) btnCurrDetails.Enabled = false;
     }
 
     private void btnConfirm_Click(object sender, EventArgs e)
