@@ -26,7 +26,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             this.Bounds = new System.Drawing.Rectangle(0, 0, TerminalManager.Width, TerminalManager.Height);
             this.BackColor = System.Drawing.Color.White;
             this.ForeColor = System.Drawing.Color.Blue;
-            this.BorderStyle = BorderStyles.Frame;
+            this.BorderStyle = BorderStyles.Border3D;
             this.Name = "MessageBoxForm";
             pbIcon = new RemoteImage();
             pbIcon.Bounds = new Rectangle(5, 15, 32, 32);

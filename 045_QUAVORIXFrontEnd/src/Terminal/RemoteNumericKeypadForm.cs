@@ -58,14 +58,14 @@ namespace QUAVORIX.FrontEnd.Terminal
 			this.lblPrompt.Bounds = base.ScaledRectangle(5, 15, 232, 44);
 			this.lblPrompt.BackColor = this.BackColor;
 			this.lblPrompt.ForeColor = Color.Black;
-			this.lblPrompt.BorderStyle = BorderStyles.Normal2;
+			this.lblPrompt.BorderStyle = BorderStyles.BorderThick;
 			this.AddControl(lblPrompt);
 
 			// NumberEdit
 			this.edNumber.Font = new Font("Tahoma", 14 * this.FontFactor);
 			this.edNumber.Bounds = base.ScaledRectangle(5, 68, 232, 29);
 			this.edNumber.MaxLength = 8;
-			this.edNumber.BorderStyle = BorderStyles.Normal;
+			this.edNumber.BorderStyle = BorderStyles.BorderThin;
 			this.AddControl(edNumber);
 
 			// Amount panel -----------------------------

@@ -38,13 +38,13 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			lblPrompt.Format.LineAlignment = StringAlignment.Center;
 			lblPrompt.Bounds = ScaledRectangle(5, 15, 232, 44);
 			lblPrompt.ForeColor = Color.Black;
-			lblPrompt.BorderStyle = BorderStyles.Solid;
+			lblPrompt.BorderStyle = BorderStyles.BorderThin;
 			AddControl(lblPrompt);
 
 			edString = new RemoteTextEdit();
 			edString.Font = new Font("Tahoma", 12.0f * FontFactor);
 			edString.Bounds = ScaledRectangle(5, 68, 232, 29);
-			edString.BorderStyle = BorderStyles.Round;
+			edString.BorderStyle = BorderStyles.Border3D;
 			AddControl(edString);
 
 			RemoteButton btnOK = new RemoteButton();

@@ -39,7 +39,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             this.Name = "RemoteConfirmPreparationForm";
 
             this.lblMessage = new RemoteLabel();
-            this.lblMessage.BorderStyle = BorderStyles.ThinGrid;
+            this.lblMessage.BorderStyle = BorderStyles.BorderThin;
             this.lblMessage.Font = new Font("Tahoma", 10 * FontFactor, FontStyle.Bold);
             this.lblMessage.Bounds = ScaledRectangle(3, 3, 234, 32);
             this.lblMessage.Format.Alignment = StringAlignment.Center;
@@ -47,7 +47,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             this.AddControl(this.lblMessage);
 
             this.lbList = new RemoteListBox();
-            this.lbList.BorderStyle = BorderStyles.ThinGrid;
+            this.lbList.BorderStyle = BorderStyles.BorderThin;
             this.lbList.Font = new Font("Courier New", 8 * FontFactor);
             this.lbList.Bounds = ScaledRectangle(3, 42, 234, 100);
             this.lbList.ScrollButtonsPercentWidth = 9;
@@ -57,7 +57,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             this.AddControl(lbList);
 
             this.btnConfirm = new RemoteButton();
-            this.btnConfirm.BorderStyle = BorderStyles.ThinGrid;
+            this.btnConfirm.BorderStyle = BorderStyles.BorderThin;
             this.btnConfirm.Font = new Font("Courier New", 8 * FontFactor);
             this.btnConfirm.BackColor = System.Drawing.Color.FromName("Control");
             this.btnConfirm.ForeColor = Color.Black;
@@ -67,7 +67,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             this.AddControl(btnConfirm);
 
             this.btnShowAgain = new RemoteButton();
-            this.btnShowAgain.BorderStyle = BorderStyles.ThinGrid;
+            this.btnShowAgain.BorderStyle = BorderStyles.BorderThin;
             this.btnShowAgain.Font = new Font("Courier New", 8 * FontFactor);
             this.btnShowAgain.BackColor = System.Drawing.Color.FromName("Control");
             this.btnShowAgain.ForeColor = Color.Black;

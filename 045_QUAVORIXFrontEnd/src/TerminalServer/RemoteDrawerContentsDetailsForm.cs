@@ -50,7 +50,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
             lblMessage = new RemoteLabel();
             lblMessage.BackColor = this.BackColor;
-            lblMessage.BorderStyle = BorderStyles.ThinGrid;
+            lblMessage.BorderStyle = BorderStyles.BorderThin;
             lblMessage.Font = new Font("Tahoma", 10 * FontFactor, FontStyle.Bold);
             lblMessage.Format.LineAlignment = StringAlignment.Center;
             lblMessage.Format.Alignment = StringAlignment.Center;
@@ -69,7 +69,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             tabCurrencies = new RemoteLabel();
             tabCurrencies.Bounds = ScaledRectangle(0, 229, 50, 22);
             tabCurrencies.BackColor = Color.LightGray;
-            tabCurrencies.BorderStyle = BorderStyles.HardGrid;
+            tabCurrencies.BorderStyle = BorderStyles.BorderThick;
             tabCurrencies.Font = new Font("Tahoma", 9 * FontFactor);
             tabCurrencies.Format.Alignment = StringAlignment.Center;
             tabCurrencies.Format.LineAlignment = StringAlignment.Center;
@@ -77,7 +77,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             this.AddControl(tabCurrencies);
 
             lblTotal = new RemoteLabel();
-            lblTotal.BorderStyle = BorderStyles.ThinGrid;
+            lblTotal.BorderStyle = BorderStyles.BorderThin;
             lblTotal.Font = new Font("Tahoma", 11 * FontFactor, FontStyle.Bold);
             lblTotal.Format.LineAlignment = StringAlignment.Far;
             lblTotal.Format.Alignment = StringAlignment.Far;

@@ -59,7 +59,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 			lblMessage = new RemoteLabel();
 			lblMessage.BackColor = this.BackColor;
-			lblMessage.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness3;
+			lblMessage.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThick;
 			lblMessage.Font = new Font("Tahoma", 10 * this.FontFactor, System.Drawing.FontStyle.Bold);
 			lblMessage.Format.LineAlignment = StringAlignment.Center;
 			lblMessage.Format.Alignment = StringAlignment.Center;
@@ -92,7 +92,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			lblAddedCashAmount.Font = new Font("Tahoma", 11 * this.FontFactor);
 			lblAddedCashAmount.Bounds = ScaledRectangle(132, 6, 91, 24);
 			lblAddedCashAmount.BackColor = Color.White;
-			lblAddedCashAmount.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness1;
+			lblAddedCashAmount.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			pnlAddedCashAmount.AddControl(lblAddedCashAmount);
 
 			btnAddedCashAmount = new RemoteButton();
@@ -161,7 +161,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			tabNotesCoins = new RemoteLabel();
 			tabNotesCoins.Bounds = ScaledRectangle(2, 229, 50, 22);
 			tabNotesCoins.BackColor = Color.White;
-			tabNotesCoins.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness1;
+			tabNotesCoins.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			tabNotesCoins.Font = new Font("Tahoma", 7.5f * this.FontFactor);
 			tabNotesCoins.Format.Alignment = StringAlignment.Center;
 			tabNotesCoins.Format.LineAlignment = StringAlignment.Center;
@@ -173,7 +173,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			tabCurrencies = new RemoteLabel();
 			tabCurrencies.Bounds = ScaledRectangle(40, 229, 50, 22);
 			tabCurrencies.BackColor = Color.LightGray;
-			tabCurrencies.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness1;
+			tabCurrencies.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			tabCurrencies.Font = tabNotesCoins.Font;
 			tabCurrencies.Format.Alignment = StringAlignment.Center;
 			tabCurrencies.Format.LineAlignment = StringAlignment.Center;
@@ -184,7 +184,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			tabVouchers = new RemoteLabel();
 			tabVouchers.Bounds = ScaledRectangle(80, 229, 50, 22);
 			tabVouchers.BackColor = Color.LightGray;
-			tabVouchers.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness1;
+			tabVouchers.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			tabVouchers.Font = tabNotesCoins.Font;
 			tabVouchers.Format.Alignment = StringAlignment.Center;
 			tabVouchers.Format.LineAlignment = StringAlignment.Center;
@@ -196,7 +196,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			tabCreditCards = new RemoteLabel();
 			tabCreditCards.Bounds = ScaledRectangle(120, 229, 50, 22);
 			tabCreditCards.BackColor = Color.LightGray;
-			tabCreditCards.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness1;
+			tabCreditCards.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			tabCreditCards.Font = tabNotesCoins.Font;
 			tabCreditCards.Format.Alignment = StringAlignment.Center;
 			tabCreditCards.Format.LineAlignment = StringAlignment.Center;
@@ -208,7 +208,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			tabCheques = new RemoteLabel();
 			tabCheques.Bounds = ScaledRectangle(160, 229, 50, 22);
 			tabCheques.BackColor = Color.LightGray;
-			tabCheques.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness1;
+			tabCheques.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			tabCheques.Font = tabNotesCoins.Font;
 			tabCheques.Format.Alignment = StringAlignment.Center;
 			tabCheques.Format.LineAlignment = StringAlignment.Center;
@@ -220,7 +220,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			tabCustomItems = new RemoteLabel();
 			tabCustomItems.Bounds = ScaledRectangle(160, 229, 50, 22);
 			tabCustomItems.BackColor = Color.LightGray;
-			tabCustomItems.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness1;
+			tabCustomItems.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			tabCustomItems.Font = tabNotesCoins.Font;
 			tabCustomItems.Format.Alignment = StringAlignment.Center;
 			tabCustomItems.Format.LineAlignment = StringAlignment.Center;
@@ -243,7 +243,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 
 			lblTabTotal = new RemoteLabel();
-			lblTabTotal.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness3;
+			lblTabTotal.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThick;
 			lblTabTotal.Font = new Font("Tahoma", 11 * this.FontFactor, System.Drawing.FontStyle.Bold);
 			lblTabTotal.Format.LineAlignment = StringAlignment.Far;
 			lblTabTotal.Format.Alignment = StringAlignment.Center;
@@ -252,7 +252,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			this.AddControl(lblTabTotal);
 
 			lblTotal = new RemoteLabel();
-			lblTotal.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Thickness3;
+			lblTotal.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThick;
 			lblTotal.Font = new Font("Tahoma", 11 * this.FontFactor, System.Drawing.FontStyle.Bold);
 			lblTotal.Format.LineAlignment = StringAlignment.Far;
 			lblTotal.Format.Alignment = StringAlignment.Center;

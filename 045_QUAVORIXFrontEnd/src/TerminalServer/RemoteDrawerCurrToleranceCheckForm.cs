@@ -27,7 +27,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 			label = new RemoteLabel();
 			label.BackColor = this.BackColor;
-			label.BorderStyle = BorderStyles.Normal2;
+			label.BorderStyle = BorderStyles.BorderThick;
 			label.Font = new Font("Tahoma", 10 * this.FontFactor, System.Drawing.FontStyle.Bold);
 			label.Format.LineAlignment = StringAlignment.Center;
 			label.Format.Alignment = StringAlignment.Center;
@@ -65,7 +65,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 					// The field holds only the last currency's state label.
 					diffLabel = new RemoteLabel();
 					diffLabel.BackColor = this.BackColor;
-					diffLabel.BorderStyle = BorderStyles.Normal2;
+					diffLabel.BorderStyle = BorderStyles.BorderThick;
 					diffLabel.Font = new Font("Tahoma", 9 * this.FontFactor, System.Drawing.FontStyle.Bold);
 					diffLabel.Format.LineAlignment = StringAlignment.Center;
 					diffLabel.Format.Alignment = StringAlignment.Center;

@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
       // the checks at the end of the constructor.
       lblDrawerTotal = new RemoteLabel();
       lblDrawerTotal.BackColor = this.BackColor;
-      lblDrawerTotal.BorderStyle = BorderStyles.Flat;
+      lblDrawerTotal.BorderStyle = BorderStyles.BorderThin;
       lblDrawerTotal.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
       lblDrawerTotal.Format.LineAlignment = StringAlignment.Center;
       lblDrawerTotal.Format.Alignment = StringAlignment.Center;
@@ -54,7 +54,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
       lblNotes = new RemoteLabel();
       lblNotes.BackColor = this.BackColor;
-      lblNotes.BorderStyle = BorderStyles.Flat;
+      lblNotes.BorderStyle = BorderStyles.BorderThin;
       lblNotes.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
       lblNotes.Format.LineAlignment = StringAlignment.Center;
       lblNotes.Format.Alignment = StringAlignment.Center;
@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
       lblCurrencies = new RemoteLabel();
       lblCurrencies.BackColor = this.BackColor;
-      lblCurrencies.BorderStyle = BorderStyles.Flat;
+      lblCurrencies.BorderStyle = BorderStyles.BorderThin;
       lblCurrencies.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
       lblCurrencies.Format.LineAlignment = StringAlignment.Center;
       lblCurrencies.Format.Alignment = StringAlignment.Center;
@@ -72,7 +72,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
       lblCreditCards = new RemoteLabel();
       lblCreditCards.BackColor = this.BackColor;
-      lblCreditCards.BorderStyle = BorderStyles.Flat;
+      lblCreditCards.BorderStyle = BorderStyles.BorderThin;
       lblCreditCards.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
       lblCreditCards.Format.LineAlignment = StringAlignment.Center;
       lblCreditCards.Format.Alignment = StringAlignment.Center;
@@ -81,7 +81,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
       lblVouchers = new RemoteLabel();
       lblVouchers.BackColor = this.BackColor;
-      lblVouchers.BorderStyle = BorderStyles.Flat;
+      lblVouchers.BorderStyle = BorderStyles.BorderThin;
       lblVouchers.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
       lblVouchers.Format.LineAlignment = StringAlignment.Center;
       lblVouchers.Format.Alignment = StringAlignment.Center;
@@ -90,7 +90,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
       lblCheques = new RemoteLabel();
       lblCheques.BackColor = this.BackColor;
-      lblCheques.BorderStyle = BorderStyles.Flat;
+      lblCheques.BorderStyle = BorderStyles.BorderThin;
       lblCheques.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
       lblCheques.Format.LineAlignment = StringAlignment.Center;
       lblCheques.Format.Alignment = StringAlignment.Center;
@@ -100,7 +100,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
       RemoteLabel lblTitle;
       lblTitle = new RemoteLabel();
       lblTitle.BackColor = this.BackColor;
-      lblTitle.BorderStyle = BorderStyles.Flat;
+      lblTitle.BorderStyle = BorderStyles.BorderThin;
       lblTitle.Font = new Font("Tahoma", 10 * FontFactor, FontStyle.Bold);
       lblTitle.Format.LineAlignment = StringAlignment.Center;
       lblTitle.Format.Alignment = StringAlignment.Center;

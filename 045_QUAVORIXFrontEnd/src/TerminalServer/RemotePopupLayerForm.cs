@@ -63,14 +63,14 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			infoContainer.InformationRefreshAllInfoPanels += infoContainer_InformationRefreshAllInfoPanels;
 
 			Bounds = new Rectangle(0, 0, TerminalManager.Width, TerminalManager.Height);
-			this.BorderStyle = BorderStyles.Flat;
+			this.BorderStyle = BorderStyles.BorderThin;
 			this.BackColor = Color.LightYellow;
 			Name = "PopupLayerForm";
 			
 			// show popup name
 			this.lblPopupName = new RemoteLabel();
 			lblPopupName.BackColor = this.BackColor;
-			lblPopupName.BorderStyle = BorderStyles.Flat;
+			lblPopupName.BorderStyle = BorderStyles.BorderThin;
 			lblPopupName.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
 			lblPopupName.Bounds = this.ScaledRectangle(2, 2, 236, 18);
 			lblPopupName.Format.Alignment = StringAlignment.Center;

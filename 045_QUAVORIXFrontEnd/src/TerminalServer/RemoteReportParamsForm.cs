@@ -33,7 +33,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
       lblPrompt.Format.LineAlignment = StringAlignment.Center;
       lblPrompt.Bounds = ScaledRectangle(5, 5, 232, 45);
       lblPrompt.ForeColor = Color.Black;
-      lblPrompt.BorderStyle = BorderStyles.Flat;
+      lblPrompt.BorderStyle = BorderStyles.BorderThin;
       AddControl(lblPrompt);
 
       RemoteLabel l;

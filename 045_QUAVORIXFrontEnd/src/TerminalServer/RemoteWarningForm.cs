@@ -22,7 +22,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			this.Bounds = new Rectangle(0, 0, TerminalManager.Width, TerminalManager.Height);
 			this.ForeColor = Color.Blue;
 
-			BorderStyle = BorderStyles.Rounded;
+			BorderStyle = BorderStyles.Border3D;
 
 			this.Name = "WarningForm";
 			this.lblMessage = new RemoteLabel();

@@ -114,7 +114,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             lblItemQty1.Font = standardFont;
             lblItemQty1.Bounds = ScaledRectangle(50, 141, 54, 18);
             lblItemQty1.BackColor = System.Drawing.Color.White;
-            lblItemQty1.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Single;
+            lblItemQty1.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
             AddControl(lblItemQty1);
 
 
@@ -123,7 +123,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             lblTotal1.Format.Alignment = System.Drawing.StringAlignment.Far;
             lblTotal1.Bounds = ScaledRectangle(104, 141, 75, 18);
             lblTotal1.BackColor = System.Drawing.Color.White;
-            lblTotal1.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Single;
+            lblTotal1.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
             AddControl(lblTotal1);
 
             lblGuests1 = new QUAVORIX.FrontEnd.Terminal.RemoteLabel();
@@ -131,7 +131,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             lblGuests1.Format.Alignment = System.Drawing.StringAlignment.Far;
             lblGuests1.Bounds = ScaledRectangle(179, 141, 60, 18);
             lblGuests1.BackColor = System.Drawing.Color.White;
-            lblGuests1.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Single;
+            lblGuests1.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
             AddControl(lblGuests1);
 
             //-----------------
@@ -140,7 +140,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             lblItemQty2.Font = standardFont;
             lblItemQty2.Bounds = ScaledRectangle(50, 301, 54, 18);
             lblItemQty2.BackColor = System.Drawing.Color.White;
-            lblItemQty2.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Single;
+            lblItemQty2.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
             AddControl(lblItemQty2);
 
 
@@ -149,7 +149,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             lblTotal2.Format.Alignment = System.Drawing.StringAlignment.Far;
             lblTotal2.Bounds = ScaledRectangle(104, 301, 75, 18);
             lblTotal2.BackColor = System.Drawing.Color.White;
-            lblTotal2.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Single;
+            lblTotal2.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
             AddControl(lblTotal2);
 
             lblGuests2 = new QUAVORIX.FrontEnd.Terminal.RemoteLabel();
@@ -157,7 +157,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             lblGuests2.Format.Alignment = System.Drawing.StringAlignment.Far;
             lblGuests2.Bounds = ScaledRectangle(179, 301, 60, 18);
             lblGuests2.BackColor = System.Drawing.Color.White;
-            lblGuests2.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Single;
+            lblGuests2.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
             AddControl(lblGuests2);
 
             //-----------------
@@ -325,7 +325,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
             //-- lbl message
             lblMessage = new QUAVORIX.FrontEnd.Terminal.RemoteLabel();
-            lblMessage.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Double;
+            lblMessage.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThick;
             lblMessage.Font = new System.Drawing.Font("Tahoma", 10F*FontFactor, System.Drawing.FontStyle.Bold);
             lblMessage.Bounds = ScaledRectangle(3, 3, 234, 32);
             lblMessage.Format.Alignment = System.Drawing.StringAlignment.Center;
@@ -334,7 +334,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
             //-- lb list
             lbList = new QUAVORIX.FrontEnd.Terminal.RemoteListBox();
-            lbList.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Double;
+            lbList.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThick;
             lbList.Font = new System.Drawing.Font("Courier New", 8F*FontFactor);
             lbList.Bounds = ScaledRectangle(3, 42, 234, 275);
             lbList.ScrollButtonsPercentWidth = 9;
@@ -646,13 +646,13 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             this.Bounds = new System.Drawing.Rectangle(0, 0, QUAVORIX.FrontEnd.Terminal.TerminalManager.Width,
                 QUAVORIX.FrontEnd.Terminal.TerminalManager.Height);
             this.BackColor = System.Drawing.Color.LightYellow;
-            this.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Double;
+            this.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThick;
 
             this.Name = "ChoiceGridForm";
 
             //-- lbl message
             lblMessage = new QUAVORIX.FrontEnd.Terminal.RemoteLabel();
-            lblMessage.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.Double;
+            lblMessage.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThick;
             lblMessage.Font = new System.Drawing.Font("Tahoma", 9F*FontFactor, System.Drawing.FontStyle.Bold);
             lblMessage.Bounds = ScaledRectangle(2, 2, 236, 18);
             lblMessage.Format.Alignment = System.Drawing.StringAlignment.Center;
