@@ -36,7 +36,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 // The source side works on a deep copy, so tapping rows never changes
                 // originalMenu; the original is only reduced in btnContinue_Click.
-                sourceMenu = this.originalMenu.GetACopy(true) as TransMenu;
+                sourceMenu = this.originalMenu.GetACopy(BL, true) as TransMenu;
                 // The new menu shares the original's menu data, belongs to the destination
                 // transaction and starts with quantity 1.
                 destinationMenu = new TransMenu(this.destinationTransaction, this.originalMenu.Data, 1);
@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 // Only a manual price is carried over to the new menu.
                 if (this.originalMenu.ManualPrice)
                 {
-                    destinationMenu.MenuPrice = this.originalMenu.GetMenuPrice(BL);
+                    destinationMenu.SetMenuPrice(this.originalMenu.GetMenuPrice(BL));
                 }
             }
         }
@@ -70,11 +70,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
             Font itemFont = null;
             Color itemColor = default(Color);
 
-            var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.ItemFont);
+            var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.Article);
 
-            AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, ref itemFont, ref itemColor);
+            AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, out itemFont, out itemColor);
 
-            foreach (var subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
+            foreach (TransMenuItem subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
             {
                 foreach (TransArticle item in subItem.GetItems(TransItem.ItemTypes.TransArticle))
                 {
@@ -82,8 +82,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     // with quantity 3 gives three rows, each holding a copy with quantity 1.
                     for (int i = 0; i < item.GetQuantity(BL); i++)
                     {
-                        var itemCopy = item.GetACopy(true, false, true) as TransArticle;
-                        itemCopy.Quantity = 1;
+                        var itemCopy = item.GetACopy(BL, true, false, true) as TransArticle;
+                        itemCopy.SetQuantity(BL, 1);
 
                         var newSegment = new PosListBoxItem(item.TillID, item.ItemID, 0, false)
                         {
@@ -138,7 +138,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             // Each row stands for one unit, so the article is set back to quantity 1 whichever
             // list it came from.
-            item.Quantity = 1;
+            item.SetQuantity(BL, 1);
             var owner = item.Owner as TransMenuItem;
 
             // Sub items are matched by menu item ID, but sourceMenu and destinationMenu are read
@@ -153,7 +153,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     //Source
                     if (source == plbSource)
                     {
-                        destinationMenu[i].AddItem(item);
+                        destinationMenu[i].AddItem(BL, item);
 
                         // The source copy keeps the remaining units on the first article of each
                         // sub item. Moving one unit out turns quantity 2 into 1, while quantity 1
@@ -162,7 +162,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                         {
                             if ((sourceMenu[i][0] as TransArticle).GetQuantity(BL) > 1)
                             {
-                                (sourceMenu[i][0] as TransArticle).Quantity -= 1;
+                                (sourceMenu[i][0] as TransArticle).SetQuantity(BL, (sourceMenu[i][0] as TransArticle).GetQuantity(BL) - 1);
                             }
                             else
                             {
@@ -192,11 +192,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
                         // is left, or adds 1 to the first article's quantity.
                         if (sourceMenu[i].SubItemsCount == 0)
                         {
-                            sourceMenu[i].AddItem(item.GetACopy());
+                            sourceMenu[i].AddItem(BL, item.GetACopy(BL));
                         }
                         else
                         {
-                            (sourceMenu[i][0] as TransArticle).Quantity += 1;
+                            (sourceMenu[i][0] as TransArticle).SetQuantity(BL, (sourceMenu[i][0] as TransArticle).GetQuantity(BL) + 1);
                         }
 
                         List<TransArticle> trans;
@@ -265,9 +265,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
                         Color itemColor = default(Color);
 
                         // The font is read again for every row that is rebuilt.
-                        var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.ItemFont);
+                        var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.Article);
 
-                        AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, ref itemFont, ref itemColor);
+                        AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, out itemFont, out itemColor);
 
                         var newSegment = new PosListBoxItem(item.TillID, item.ItemID, 0, false)
                         {
@@ -306,8 +306,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // fully specified.
             if (menu.GetQuantity(BL) > 1 && menu.GetQuantity(BL) > movedQty)
             {
-                var copy = menu.GetACopy(true) as TransMenu;
-                copy.Quantity -= movedQty;
+                var copy = menu.GetACopy(BL, true) as TransMenu;
+                copy.SetQuantity(BL, copy.GetQuantity(BL) - movedQty);
                 ret = copy.GetFullySpecified(BL);
             }
 
@@ -334,14 +334,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
             string sourceHash = "";
             string destinationHash = "";
 
-            foreach (var trans in sourceTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in sourceTransaction.GetItems<TransItem>())
             {
-                transSourceString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
+                transSourceString += $"[ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
             }
 
-            foreach (var trans in destinationTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in destinationTransaction.GetItems<TransItem>())
             {
-                transDestinationString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
+                transDestinationString += $"[ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
             }
 
             foreach (var transKeyPair in BL.MSM.Transactions)
@@ -368,14 +368,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
             traceMessage += $"\nSplitMenuDestination [{destinationHash}] SourceItems={transDestinationString}";
 
             TraceLog.Log(MultiSplitManager.TraceBaseMessage + traceMessage);
-            MultiSplitManager.TraceSplittedTransactions(BL.MSM.Transactions, sourceTransaction, "BEFORE THE MENU SPLIT", false);
+            MultiSplitManager.TraceSplittedTransactions(BL, BL.MSM.Transactions, sourceTransaction, "BEFORE THE MENU SPLIT", false);
 
             #endregion
 
             // The new menu joins the destination bill before the original is reduced.
-            destinationTransaction.AddItem(destinationMenu);
+            destinationTransaction.AddItem(BL, destinationMenu);
 
-            foreach (var subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
+            foreach (TransMenuItem subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
             {
                 for (int i = 0; i < subItem.SubItemsCount; i++)
                 {
@@ -401,7 +401,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                                     {
                                         if (item.GetQuantity(BL) > 1)
                                         {
-                                            item.Quantity -= 1;
+                                            item.SetQuantity(BL, item.GetQuantity(BL) - 1);
                                         }
                                         else
                                         {
@@ -427,7 +427,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // The menu's own quantity is lowered by one only when it is above 1.
             if (originalMenu.GetQuantity(BL) > 1)
             {
-                originalMenu.Quantity -= 1;
+                originalMenu.SetQuantity(BL, originalMenu.GetQuantity(BL) - 1);
             }
 
             if (originalMenu.GetQuantity(BL) == 0)
@@ -442,14 +442,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
             transSourceString = "";
             transDestinationString = "";
 
-            foreach (var trans in sourceTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in sourceTransaction.GetItems<TransItem>())
             {
-                transSourceString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
+                transSourceString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
             }
 
-            foreach (var trans in destinationTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in destinationTransaction.GetItems<TransItem>())
             {
-                transDestinationString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
+                transDestinationString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
             }
 
             traceMessage += "\n-------AFTER THE MENU SPLIT-----------";
@@ -457,7 +457,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             traceMessage += $"\nSplitMenuDestination [{destinationHash}] SourceItems={transDestinationString}";
 
             TraceLog.Log(MultiSplitManager.TraceBaseMessage + traceMessage);
-            MultiSplitManager.TraceSplittedTransactions(BL.MSM.Transactions, sourceTransaction, "AFTER THE MENU SPLIT", false);
+            MultiSplitManager.TraceSplittedTransactions(BL, BL.MSM.Transactions, sourceTransaction, "AFTER THE MENU SPLIT", false);
 
             #endregion
         }
