@@ -41,7 +41,7 @@ namespace QUAVORIX.FrontEnd
                 // contact-point mode keeps the previous suspension data and goes on.
                 if (BL.DB.Suspensions.GetSuspendedTables(true, out var suspendedTables))
                 {
-                    TableSelectionLogic.RefreshSuspendedTables(suspendedTables);
+                    TableSelectionLogic.RefreshSuspendedTables(suspendedTables, false);
                 }
                 else if (BL.MSP.NodeType == MSPNodeType.MobileDevice) // if this was an error in online mode we abort
                 {
@@ -400,7 +400,7 @@ namespace QUAVORIX.FrontEnd
                 TransItem item = BL.SM.SourceTransaction.GetItem(posItem.TillID, posItem.ItemID);
                 if (BL.SM.SplitItemCanBeMoved(item))
                 {
-                    BL.SM.SourceTransaction.Select(item, false);
+                    BL.SM.SourceTransaction.Select(BL, item, false);
                 }
                 // A non-null splitForm means a local dialog was created; otherwise the remote form
                 // is assumed to be current.
@@ -422,7 +422,7 @@ namespace QUAVORIX.FrontEnd
                 TransItem item = BL.SM.DestinationTransaction.GetItem(posItem.TillID, posItem.ItemID);
                 if (BL.SM.SplitItemCanBeMoved(item))
                 {
-                    BL.SM.DestinationTransaction.Select(item, false);
+                    BL.SM.DestinationTransaction.Select(BL, item, false);
                 }
                 if (splitForm != null)
                 {

@@ -764,7 +764,7 @@ namespace QUAVORIX.FrontEnd
 					// The operator ID is passed as the language argument, and 0 when no operator
 					// is logged in.
 					int langID = BL.CurrentOperator == null ? 0 : BL.CurrentOperator.ID;
-					InfoReceiversEvent(InformationEvents.OperatorLogin, langID);
+					InfoReceiversEvent(InformationEvents.Login, langID);
 					ChangeOperator();
 
 					int tillHallID = 0;
@@ -776,7 +776,7 @@ namespace QUAVORIX.FrontEnd
 						// none, hall 0 is set.
 						foreach (DbTillHalls th in BL.DB.GetTillHalls())
 						{
-							if (th.Used == DbTillHalls.TillHallsUsedTypes.Main)
+							if (th.Used == DbTillHalls.TillHallsUsedTypes.Default)
 							{
 								tillHallID = th.HallID;
 								break;
@@ -824,7 +824,7 @@ namespace QUAVORIX.FrontEnd
 						if (fastLoginForm != null && fastLoginForm.SetupForm(BL.DB.GetFastLoginOperators()))
 							fastLoginForm.Show();
 
-					InfoReceiversEvent(InformationEvents.OperatorLogout, null);
+					InfoReceiversEvent(InformationEvents.Logout, null);
 					
 					// A waiter key still inserted at logout is replayed as a key change, so it can
 					// log the next operator in.
@@ -841,7 +841,7 @@ namespace QUAVORIX.FrontEnd
 
 				case BLogic.BLogicEvents.NewTransaction:
 					SetPrintButtons();
-					InfoReceiversEvent(InformationEvents.NewTransaction, null);
+					InfoReceiversEvent(InformationEvents.InitTransaction, null);
 					InterfaceInformation lineDisplayInfo = new InterfaceInformation(InformationIdentifiers.LineDisplay);
 					lineDisplayInfo.AddInformation("text", null);
 					UpdateInfoReceivers(lineDisplayInfo);
@@ -1429,7 +1429,7 @@ namespace QUAVORIX.FrontEnd
 					break;
 
 				case BLogic.BLogicEvents.EFTLoginToTerminal:
-					DM.EFTLogin(Convert.ToInt32(param1));
+					DM.EFTLogin(Convert.ToString(param1));
 					break;
 
 				case BLogic.BLogicEvents.EFTLogoutFromTerminal:
@@ -1674,7 +1674,7 @@ namespace QUAVORIX.FrontEnd
 				case BLogic.BLogicEvents.ArticleRetrieved:
 					TransArticle ta = (TransArticle)param1;
 					byte[] imageData = BL.DB.GetArticleImageByArticleID(ta.Data.ID);
-					this.InfoReceiversEvent(InformationEvents.ArticleRetrieved, ta.Data.GroupAID, imageData);
+					this.InfoReceiversEvent(InformationEvents.ArticleGroupSale, ta.Data.GroupAID, imageData);
 
 					// A clear-article notification is sent only when neither the article nor its
 					// owning article belongs to a menu.
@@ -1684,18 +1684,18 @@ namespace QUAVORIX.FrontEnd
 							otherConditions = ((TransArticle)ta.Owner).BelongsToMenu ? true :false;
 
 					if (!otherConditions)
-						this.InfoReceiversEvent(InformationEvents.SendClearArticle, ta.Data.ID, imageData);
+						this.InfoReceiversEvent(InformationEvents.ArticleSale, ta.Data.ID, imageData);
 					break;
 
 				case BLogic.BLogicEvents.MenuRetrieved:
 					TransMenu tm = (TransMenu)param1;
 					imageData=BL.DB.GetMenuImageByMenuID(tm.Data.ID);
-					this.InfoReceiversEvent(InformationEvents.MenuRetrieved, tm.Data.ID, imageData);
+					this.InfoReceiversEvent(InformationEvents.MenuSale, tm.Data.ID, imageData);
 					break;
 
 				case BLogic.BLogicEvents.PaymentRetrieved:
 					TransPayment tp = (TransPayment)param1;
-					this.InfoReceiversEvent(InformationEvents.PaymentRetrieved, tp.Data.ID);
+					this.InfoReceiversEvent(InformationEvents.PaymentAdd, tp.Data.ID);
 					break;
 				case BLogic.BLogicEvents.ForceTableScreenRepaint:
 					TableSelectionLogic.ForceRepaint();

@@ -689,7 +689,7 @@ namespace QUAVORIX.FrontEnd
                     if (selItem.Selectable)
                     {
                         var oldSelection = BL.CurrentTransaction.GetSelected();
-                        BL.CurrentTransaction.Select(selItem.TillID, selItem.ItemID);
+                        BL.CurrentTransaction.Select(BL, selItem.TillID, selItem.ItemID);
                         // If the tap selects nothing, the previous selection is passed to the page
                         // manager again.
                         var newSelection = BL.CurrentTransaction.GetSelected() ?? oldSelection;

@@ -217,7 +217,7 @@ namespace QUAVORIX.FrontEnd
             }
 
             // identify the actual TransItem by working up the line
-            while (itm.ItemType != TransItem.ItemTypes.Item)
+            while (itm.ItemType != TransItem.ItemTypes.TransArticle)
             {
                 if (itm.Owner == null || itm.Owner.ItemType == TransItem.ItemTypes.Transaction)
                 {
@@ -228,7 +228,7 @@ namespace QUAVORIX.FrontEnd
 
             // The walk can end on a line that is not an article, for example when a parent is
             // missing, so the result is checked again and the panel is blanked.
-            if (itm == null || itm.ItemType != TransItem.ItemTypes.Item || !itm.Selected)
+            if (itm == null || itm.ItemType != TransItem.ItemTypes.TransArticle || !itm.Selected)
             {
                 // If information in panels is to be display but there is no transItem then
                 // reset the info panel to be blank

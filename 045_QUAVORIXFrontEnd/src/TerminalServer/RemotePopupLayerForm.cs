@@ -245,7 +245,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 					{
 						// Form width is the panel width plus an equal margin on each side, and the
 						// height is the panel bottom plus one more margin.
-						TerminalManager.CenterWindowByMouse(this, panel.Width + panel.Left * 2, panel.Bottom + panel.Left, layer.PosY < 0);
+						TerminalManager.CenterWindowByMouse(this, ((RemoteControl)panel).Width + ((RemoteControl)panel).Left * 2, ((RemoteControl)panel).Bottom + ((RemoteControl)panel).Left, layer.PosY < 0);
 					}
 					lblPopupName.Width = this.Width - lblPopupName.Left * 2;
 					

@@ -730,7 +730,7 @@ namespace QUAVORIX.FrontEnd.UserInterface {
 				tabCounts.TabPages.Remove(tabCustomItems);
 			if (param.DrawerUsed > 0)
 				lblMessage.Text += Trl.T(". Drawer: {0}", param.DrawerUsed);
-			if (param.OperatorCode > 0)
+			if (SafeConvert.ToInt32(param.OperatorCode) > 0)
 				lblMessage.Text += Trl.T("   (OP: {0})", param.OperatorCode);
 			// A description replaces the whole composed title, including the training prefix,
 			// drawer number and operator.

@@ -1853,7 +1853,7 @@ public class DrawerContentsLogic
             val = param.ComputeDrawerCountDifferences();
 
             //compute currency difference values to be saved
-            foreach (var item in param.DrawerCountItems)
+            foreach (DbDrawerCountItem item in param.DrawerCountItems)
             {
                 decimal currencyDifference;
                 if (param.DrawerCount.DifferenceCurrencies.TryGetValue(item.CurrencyID, out currencyDifference))
