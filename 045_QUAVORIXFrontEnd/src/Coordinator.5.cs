@@ -564,7 +564,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // When processing reports failure a one-shot timer fires after 1000 ms with the
                 // retry count raised by one; there is no upper limit on retries.
-                if (!this.BL.CCM.ProcessBackgroundAuthorization(authData, errorMessage, retry))
+                if (!this.BL.CCM.ProcessBackgroundAuthorization(this.BL.CurrentTransaction, authData, errorMessage, retry))
                 {
                     retry++;
                     Trace.Trc("Executing again, retry={0}", retry);
@@ -614,7 +614,7 @@ namespace QUAVORIX.FrontEnd
             }
             else
             {
-                this.BL.DDM.ProcessEvent(debit);
+                this.BL.DDM.ProcessEvent(this.BL.CurrentTransaction, debit);
             }
         }
 
