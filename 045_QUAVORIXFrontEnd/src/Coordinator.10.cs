@@ -450,6 +450,50 @@ namespace QUAVORIX.FrontEnd
             return CreateMultiSplitForm(typeof(MultiSplitForm));
         }
 
+        /// <summary>
+        /// Breaks up the selected menus of the multi-split into their articles.
+        /// </summary>
+        private void MultiSplitBreakupMenu_Click(object sender, EventArgs e)
+        {
+            System.Collections.Generic.List<TransMenu> menus = BL.MSM.GetSelectedItems().OfType<TransMenu>().ToList();
+            if (menus.Count > 0)
+                BL.MSM.BreakupMenu(menus);
+        }
+
+        /// <summary>
+        /// Asks numerator and denominator and keeps that fraction of the selected items.
+        /// </summary>
+        private void MultiSplitFractionateItem_Click(object sender, EventArgs e)
+        {
+            decimal numerator, denominator;
+            string errorMsg;
+            if (BL.AmountInput(Trl.T("Numerator"), out numerator) && BL.AmountInput(Trl.T("Denominator"), out denominator)
+                && !BL.MSM.Fractionate(BL.MSM.GetSelectedItems(), (int)numerator, (int)denominator, out errorMsg))
+                BL.MsgError(errorMsg);
+        }
+
+        /// <summary>
+        /// Asks into how many bills the selected items are divided.
+        /// </summary>
+        private void MultiSplitDivideIntoBills_Click(object sender, EventArgs e)
+        {
+            decimal parts;
+            string errorMsg;
+            if (BL.AmountInput(Trl.T("Number of bills"), out parts) && !BL.MSM.Divide(BL.MSM.GetSelectedItems(), (int)parts, out errorMsg))
+                BL.MsgError(errorMsg);
+        }
+
+        /// <summary>
+        /// Moves the items of one seat (chosen among the source bill's seats) into their own bill.
+        /// </summary>
+        private void MultiSplitMoveSeat_Click(object sender, EventArgs e)
+        {
+            System.Collections.Generic.List<string> seats = BL.MSM.GetSeatNumbers();
+            decimal seat;
+            if (seats.Count > 0 && BL.AmountInput(Trl.T("Seat number ({0})", string.Join(", ", seats)), out seat) && seats.Contains(((int)seat).ToString()))
+                BL.MSM.MoveSeat(BL.MSM.SourceTransaction, ((int)seat).ToString());
+        }
+
         private bool CreateMultiSplitForm(Type formType)
         {
             // Types passed in must have a constructor that takes the BL object; Activator picks it
@@ -460,23 +504,23 @@ namespace QUAVORIX.FrontEnd
 
             multiSplitForm.SetupForm();
 
-            multiSplitForm.btnBreakupMenu.Click += new EventHandler(BL.MSM.BtnBreakupMenu_Click);
-            multiSplitForm.btnFractionateItem.Click += new EventHandler(BL.MSM.BtnFractionateItem_Click);
-            multiSplitForm.btnDivideIntoBills.Click += new EventHandler(BL.MSM.BtnDivideIntoBills_Click);
-            multiSplitForm.btnCreateTransaction.Click += new EventHandler(BL.MSM.BtnCreateTransaction_Click);
-            multiSplitForm.btnCreateSeatsBills.Click += new EventHandler(BL.MSM.BtnCreateSeatsBills_Click);
-            multiSplitForm.btnMoveSeat.Click += new EventHandler(BL.MSM.BtnMoveSeat_Click);
-            multiSplitForm.btnDelete.Click += new EventHandler(BL.MSM.BtnDelete_Click);
-            multiSplitForm.ListBoxClick = new ListBoxClickEvent(BL.MSM.ListBox_Click);
-            multiSplitForm.ListBoxMouseClick = new KeyClickEvent(BL.MSM.ListBoxMouse_Click);
-            multiSplitForm.AddGuestClick = new KeyClickEvent(BL.MSM.AddGuestButton_Click);
-            multiSplitForm.RemoveGuestClick = new KeyClickEvent(BL.MSM.RemoveGuestButton_Click);
-            multiSplitForm.btnScrollListBoxLeft.Click += new EventHandler(BL.MSM.BtnScrollListBoxesLeft_Click);
-            multiSplitForm.btnScrollListBoxRight.Click += new EventHandler(BL.MSM.BtnScrollListBoxesRight_Click);
+            multiSplitForm.btnBreakupMenu.Click += new EventHandler(MultiSplitBreakupMenu_Click);
+            multiSplitForm.btnFractionateItem.Click += new EventHandler(MultiSplitFractionateItem_Click);
+            multiSplitForm.btnDivideIntoBills.Click += new EventHandler(MultiSplitDivideIntoBills_Click);
+            multiSplitForm.btnCreateTransaction.Click += (s, e) => BL.MSM.CreateTransaction();
+            multiSplitForm.btnCreateSeatsBills.Click += (s, e) => BL.MSM.CreateBillForEachSeat();
+            multiSplitForm.btnMoveSeat.Click += new EventHandler(MultiSplitMoveSeat_Click);
+            multiSplitForm.btnDelete.Click += (s, e) => BL.MSM.Delete();
+            multiSplitForm.ListBoxClick = new ListBoxClickEvent(BL.MSM.SelectItem);
+            multiSplitForm.ListBoxMouseClick = new KeyClickEvent(key => BL.MSM.SelectTransaction(key));
+            multiSplitForm.AddGuestClick = new KeyClickEvent(BL.MSM.AddGuest);
+            multiSplitForm.RemoveGuestClick = new KeyClickEvent(BL.MSM.RemoveGuest);
+            multiSplitForm.btnScrollListBoxLeft.Click += (s, e) => multiSplitForm.ScrollListBoxes(-1);
+            multiSplitForm.btnScrollListBoxRight.Click += (s, e) => multiSplitForm.ScrollListBoxes(1);
             multiSplitForm.FormRefresh = new SimpleEvent(BL.MSM.RefreshListBoxes);
-            multiSplitForm.AddCustomer = new AddCustomerEvent(BL.MSM.AddCustomer);
-            multiSplitForm.SelectAllClick = new KeyClickEvent(BL.MSM.SelectAllButton_Click);
-            multiSplitForm.SelectTransactionClick = new KeyClickEvent(BL.MSM.SelectAllTransaction_Click);
+            multiSplitForm.AddCustomer = new AddCustomerEvent(cardInfo => BL.MSM.AddCustomer((QUAVORIX.FrontEnd.Devices.SharedInterfaces.CardInfo)cardInfo));
+            multiSplitForm.SelectAllClick = new KeyClickEvent(BL.MSM.SelectAllItems);
+            multiSplitForm.SelectTransactionClick = new KeyClickEvent(key => BL.MSM.SelectTransaction(key));
 
             // Fills the list boxes after all delegates are set, because RefreshListBoxes may
             // depend on the wired form callbacks.
