@@ -106,7 +106,7 @@ namespace QUAVORIX.FrontEnd
                                     // an invalid command.
                                     string sDbString = v.Parameters[0];
 
-									BL.DBM.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(sDbString, sDbString, bIsCompressed, bIsEncrypted, sFallback, string.Empty);
+									BL.DBM.ConnectionParameter = new QUAVORIX.Utilities.ConnectionParameters(sDbString, sDbString, bIsCompressed, bIsEncrypted, sFallback);
                                 }
 
                                 v.Clear();
@@ -660,7 +660,7 @@ namespace QUAVORIX.FrontEnd
                             }
                             break;
                         case "/db:":
-                            BL.DBM.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(string.Empty,switchValue,false,false,string.Empty, string.Empty);
+                            BL.DBM.ConnectionParameter = new QUAVORIX.Utilities.ConnectionParameters(string.Empty,switchValue,false,false,string.Empty);
                             // The updater is updated only if /disableupdate: came earlier on the
                             // command line, since that switch is what creates it.
                             if (appUpdater != null)
