@@ -217,18 +217,18 @@ namespace QUAVORIX.FrontEnd
                                 break;
                             }
                         case "MSR":
-                            rVal = DM.AddCardReader(v);
+                            rVal = DM.AddCardReader(ref v);
                             break;
                         case "NOTE_ACCEPTOR":
                         case "NOTEACCEPTOR":
-                            rVal = DM.AddNoteAcceptor(v);
+                            rVal = DM.AddNoteAcceptor(ref v);
                             break;
                         case "PRINTSETTINGS":
                         case "PRINT_SETTINGS":
                             rVal = this.HandlePrintSettings(v);
                             break;
                         case "PRINTER":
-                            rVal = DM.AddPrinter(v);
+                            rVal = DM.AddPrinter(ref v);
                             break;
                         case "FISCAL_PRINTER":
                         case "FISCALPRINTER":
@@ -239,7 +239,7 @@ namespace QUAVORIX.FrontEnd
                             {
                                 saveV = v.GetACopy();
 
-                                rVal = DM.AddFiscalPrinter(v);
+                                rVal = DM.AddFiscalPrinter(ref v);
                                 if (!rVal)
                                 {
                                     MessageBoxHandler(new MessageBoxParameters(Trl.TS("Error while processing command {0}:\n\n{1}\n{2}\n\nPlease check the fiscal printer", v.NumLine, v.Line, v.ErrorDescription), MessageBoxParameters.Icons.Error));
@@ -262,7 +262,7 @@ namespace QUAVORIX.FrontEnd
                             {
                                 saveVv = v.GetACopy();
 
-                                rVal = DM.AddSwedishFiscalUnit(v);
+                                rVal = DM.AddSwedishFiscalUnit(ref v);
                                 if (!rVal)
                                 {
                                     MessageBoxHandler(new MessageBoxParameters(Trl.TS("Error while processing command {0}:\n\n{1}\n{2}\n\nPlease check the fiscal unit", v.NumLine, v.Line, v.ErrorDescription), MessageBoxParameters.Icons.Error));
@@ -278,20 +278,20 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case "TICKETPRINTER":
                         case "TICKET_PRINTER":
-                            rVal = DM.AddTicketPrinter(v);
+                            rVal = DM.AddTicketPrinter(ref v);
                             break;
                         case "PAGER":
-                            rVal = DM.AddPagerDevice(v);
+                            rVal = DM.AddPagerDevice(ref v);
                             break;
                         case "BARCODE":
-                            rVal = DM.AddBarcodeReader(v);
+                            rVal = DM.AddBarcodeReader(ref v);
                             break;
                         case "WAITER_KEY":
                         case "WAITERKEY":
-                            rVal = DM.AddWaiterKey(v);
+                            rVal = DM.AddWaiterKey(ref v);
                             break;
                         case "SCALE":
-                            rVal = DM.AddScale(v);
+                            rVal = DM.AddScale(ref v);
                             break;
                         case "TAREBARCODE":
                             rVal = DM.SetScaleTareBarcode(v);
@@ -301,10 +301,10 @@ namespace QUAVORIX.FrontEnd
                             }
                             break;
                         case "DISPLAY":
-                            rVal = DM.AddDisplay(v);
+                            rVal = DM.AddDisplay(ref v);
                             break;
                         case "DRAWER":
-                            rVal = DM.AddDrawer(v);
+                            rVal = DM.AddDrawer(ref v);
                             break;
                         case "DRAWERWAIT":
                             DM.DrawerEnquiryWaitTime = Convert.ToInt32(v.Parameters[0]);
@@ -312,19 +312,19 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case "CREDITCARD_AUTHORIZATION":
                         case "CREDITCARDAUTHORIZATION":
-                            rVal = DM.AddCreditCard(v);
+                            rVal = DM.AddCreditCard(ref v);
                             break;
                         case "COIN_DISPENSER":
                         case "COINDISPENSER":
-                            rVal = DM.AddCoinDispenser(v);
+                            rVal = DM.AddCoinDispenser(ref v);
                             break;
                         case "DRINK_DISPENSER":
                         case "DRINKDISPENSER":
-                            rVal = DM.AddDrinkDispenser(v);
+                            rVal = DM.AddDrinkDispenser(ref v);
                             break;
                         case "PAY_AT_TABLE":
                         case "PAYATTABLE":
-                            rVal = DM.AddPayAtTable(v);
+                            rVal = DM.AddPayAtTable(ref v);
                             break;
                         case "LANGUAGE":
                             rVal = Trl.SetLanguage(v.Parameters[0]);
