@@ -21,6 +21,7 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.Server;
+using QUAVORIX.Core.Configuration.Options;
 using Trace = QUAVORIX.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd
@@ -294,7 +295,17 @@ namespace QUAVORIX.FrontEnd
                             rVal = DM.AddScale(ref v);
                             break;
                         case "TAREBARCODE":
-                            rVal = DM.SetScaleTareBarcode(v);
+                            TareBarcodeOptions tareBarcode = new TareBarcodeOptions
+                            {
+                                Length = Convert.ToInt32(v.ValueOf("Lenght", v.ValueOf("Length", "0"))),
+                                IdStart = Convert.ToInt32(v.ValueOf("IdPosition", "0")),
+                                IdPattern = v.ValueOf("IdPattern", ""),
+                                TareStart = Convert.ToInt32(v.ValueOf("TareStart", "0")),
+                                TareLenght = Convert.ToInt32(v.ValueOf("TareLength", "0"))
+                            };
+                            rVal = DM.SetScaleTareBarcode(tareBarcode);
+                            if (!rVal)
+                                v.ErrorDescription = tareBarcode.ErrorDescription;
                             if (rVal)
                             {
                                 BL.DB.ScaleTareScanTimeout = Convert.ToInt32(v.ValueOf("ScanTimeout", "0"));

@@ -255,7 +255,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 timerClose.Enabled = false;
             }
 
-            Debug.Trace.Trc("Numeric keypad:" + p.Message);
+            QUAVORIX.Debug.Trace.Trc("Numeric keypad:" + p.Message);
 
         }
 
@@ -851,7 +851,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             // Password input is masked in the trace.
             string result = this.tbNumber.PasswordChar != 0 ? "******" : this.tbNumber.Text;
-            Debug.Trace.Trc("Numeric keypad: Exit with Enter, value='{0}'", new object[] { result });
+            QUAVORIX.Debug.Trace.Trc("Numeric keypad: Exit with Enter, value='{0}'", new object[] { result });
             // Enter on an empty box counts as a cancel, so callers never get OK with empty text
             // from this button.
             if (this.tbNumber.Text == "") {
@@ -869,7 +869,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             if (tbNumber.Text.Length > 0) {
                 tbNumber.Text = "";
             } else {
-                Debug.Trace.Trc("Numeric keypad: Exit with Cancel");
+                QUAVORIX.Debug.Trace.Trc("Numeric keypad: Exit with Cancel");
                 this.DialogResult = DialogResult.Cancel;
             }
         }
@@ -1099,7 +1099,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
         private void timerClose_Tick(object sender, EventArgs e)
         {
-            Debug.Trace.Trc("Numeric keypad: Exit with Timeout Cancel");
+            QUAVORIX.Debug.Trace.Trc("Numeric keypad: Exit with Timeout Cancel");
             this.DialogResult = DialogResult.Cancel;
         }
 

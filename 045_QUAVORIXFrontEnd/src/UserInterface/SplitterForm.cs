@@ -75,7 +75,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         private void btnCancel_Click(object sender, EventArgs e)
         {
             
-            Debug.Trace.Trc("***  Split button 'Cancel' clicked  ****");
+            QUAVORIX.Debug.Trace.Trc("***  Split button 'Cancel' clicked  ****");
             // Setting DialogResult closes the form when it is shown modally.
             this.DialogResult = DialogResult.Cancel;
         }
@@ -83,7 +83,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         private void btnContinue_Click(object sender, EventArgs e)
         {
           
-            Debug.Trace.Trc("***  Split button 'Continue' clicked  ****");
+            QUAVORIX.Debug.Trace.Trc("***  Split button 'Continue' clicked  ****");
             this.DialogResult = DialogResult.OK;
 
         }
