@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.IO;
+using System.Linq;
+using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -205,11 +207,11 @@ namespace QUAVORIX.FrontEnd
 			{
 				case KeyData.KeyArticle:
 				case KeyData.KeyCustomer:
-					if (BL.KSM.IsKeyDisabled(functionCode, functionParameter))
+					if (BL.KSM.GetDisabledElementsByType(functionCode).Contains(functionParameter))
 					{
 						// When key security is on, a disabled key stays clickable but is drawn as
 						// invalid. When it is off, the key is plainly disabled.
-						if (BL.KSM.Enabled) { drawInvalid = true; isEnabled = true; }
+						if (BL.KSM.IsEnabled) { drawInvalid = true; isEnabled = true; }
 						else { drawInvalid = false; isEnabled = false; }
 					}
 					else { drawInvalid = false; isEnabled = true; }
@@ -560,7 +562,25 @@ namespace QUAVORIX.FrontEnd
 			// Only used when no PLUGINS Path entry is configured. Assembly entries do not affect
 			// this default.
 			if(pluginPath.Count == 0) pluginPath.Add(ApplicationEx.StartupDirectory + "/Plugins/");
-			BL.InitializePlugins(pluginPath, pluginAssembly, configurationLogger);
+			// Every public IPlugin class of the *Plugin*.dll files in the paths and of the named
+			// assemblies is created once.
+			List<IPlugin> plugins = new List<IPlugin>();
+			List<System.Reflection.Assembly> assemblies = new List<System.Reflection.Assembly>();
+			foreach (string path in pluginPath)
+			{
+				string fullPath = Path.GetFullPath(path);
+				if (Directory.Exists(fullPath))
+					foreach (string file in Directory.GetFiles(fullPath, "*Plugin*.dll").OrderBy(f => f))
+						assemblies.Add(System.Reflection.Assembly.LoadFrom(file));
+				else
+					Trace.Log("Warning: The plugin directory " + fullPath + " does not exist.");
+			}
+			foreach (string assembly in pluginAssembly)
+				assemblies.Add(System.Reflection.Assembly.Load(assembly));
+			foreach (System.Reflection.Assembly assembly in assemblies.Distinct())
+				foreach (Type type in assembly.GetTypes().Where(t => t.IsQuavorixPlugin()))
+					plugins.Add((IPlugin)Activator.CreateInstance(type));
+			BL.InitializePlugins(configurationLogger, PluginManager.PluginData.From(plugins).ToList());
 			BL.PM.AfterPluginsInitialized();
 		}
 

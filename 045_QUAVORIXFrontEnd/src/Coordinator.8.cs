@@ -171,7 +171,7 @@ namespace QUAVORIX.FrontEnd
 						logoForm.DownloadBarVisible = false;
 						return false;
 					}
-					BL.DB.Counters.CheckSignatureCountersFile();
+					BL.DB.Counters.CheckSignatureCountersFile(BL.CurrentTransaction);
 
 					DbActivityLog audit = new DbActivityLog(BL.DB.Till.ID);
 					audit.SetDataFrontEndStartup();
