@@ -31,7 +31,7 @@ namespace QUAVORIX.FrontEnd
 		{
 			this.BL = BL;
 			InitializeComponent();
-			edQUAVORIXVersion.Text = BL.GetVersion(BLogic.VersionTypes.QUAVORIXServer);
+			edQUAVORIXVersion.Text = BL.DBM.FrontEndServerVersion;
 			edNF525Number.Text = "B" + RSADigitalSignatureFr.FrenchCertificationNumber;
 			object obj;
 			// When online the licence code is read from the central database, otherwise from the
