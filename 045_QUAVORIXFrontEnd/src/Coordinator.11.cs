@@ -647,7 +647,7 @@ namespace QUAVORIX.FrontEnd
         {
             switch (request)
             {
-                case Devices.DevManager.ActionRequests.GetUniqueID:
+                case Devices.DevManager.ActionRequests.QueueJobName:
                     // The ID is built from the till and shop codes, so it differs per till and
                     // shop.
                     return Trl.TS("QUAVORIX FrontEnd from till {0}, shop {1}", new object[]
@@ -655,27 +655,27 @@ namespace QUAVORIX.FrontEnd
                         BL.DB.TillCode,
                         BL.DBM.ShopCode
                     });
-                case Devices.DevManager.ActionRequests.GetCurrencySystem:
+                case Devices.DevManager.ActionRequests.SystemCurrency:
                     return BL.DB.SystemParameters.SystemCurrency;
-                case Devices.DevManager.ActionRequests.PrintLine:
+                case Devices.DevManager.ActionRequests.PrintOnPrinter:
                     // PrintLine and PrintText differ only in the flag passed to PrintTextFile.
                     BL.PrintTextFile((StringCollection)parameter, false);
                     break;
-                case Devices.DevManager.ActionRequests.PrintLinePrinter2:
+                case Devices.DevManager.ActionRequests.PrintBill:
                     BL.PrintBill((string)parameter, true);
                     break;
-                case Devices.DevManager.ActionRequests.PrintText:
+                case Devices.DevManager.ActionRequests.PrintOnJournal:
                     BL.PrintTextFile((StringCollection)parameter, true);
                     break;
                 // Terminal messages are dropped without an error when not in terminal mode; the
                 // ACK variant then returns null.
-                case Devices.DevManager.ActionRequests.SendTerminalMessageNoACK:
+                case Devices.DevManager.ActionRequests.SendToTerminal:
                     if (terminalMode)
                     {
                         TerminalManager.SendMessage((string)parameter, true);
                     }
                     break;
-                case Devices.DevManager.ActionRequests.SendTerminalMessageWithACK:
+                case Devices.DevManager.ActionRequests.SendToTerminalSync:
                     if (terminalMode)
                     {
                         // The parameter must be an object array holding two strings and an int, in

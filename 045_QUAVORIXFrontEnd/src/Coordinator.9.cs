@@ -503,7 +503,7 @@ namespace QUAVORIX.FrontEnd
                         null,
                         null,
                         LogActivityType.FrontEnd,
-                        LogActivity.ProgramUpdated,
+                        LogActivity.SoftwareVersioning,
                         "Update Status:" + returnCode.ToString() + " \n Version " + lastDownloadedVersion,
                         (BL.CurrentOperator != null ? (int?)BL.CurrentOperator.ID : null), BL.GetProductVersion());
                 }

@@ -235,7 +235,7 @@ namespace QUAVORIX.FrontEnd
                         continue;
                     if (transItem.ArticleCausal != null && !transItem.ArticleCausal.Causal.SendToProductionCenter)
                         continue;
-                    if (transItem.Entered == TransItem.EnterMode.AutoRetrieval)
+                    if (transItem.Entered == TransItem.EnterMode.Automatic)
                         continue;
                     // This skips an article owned by another article, unless it has its own course
                     // and that course is missing on the owner or differs from it. A sub-article in
@@ -554,11 +554,7 @@ namespace QUAVORIX.FrontEnd
                         listItem.Font = discardedArticleFont;
                         listItem.ForeColor = discardedArticleColor;
                     }
-                    else if ((ta.Entered == TransItem.EnterMode.Barcode) ||
-                        (ta.Entered == TransItem.EnterMode.AutoRetrieval) ||
-                        (ta.Entered == TransItem.EnterMode.PLUKey) ||
-                        (ta.Entered == TransItem.EnterMode.OpenPriceKey) ||
-                        (ta.Entered == TransItem.EnterMode.GroupLongKey))
+                    else if (ta.Entered == TransItem.EnterMode.Automatic)
                     {
                         listItem.Font = autoArticleFont;
                         listItem.ForeColor = autoArticleColor;
