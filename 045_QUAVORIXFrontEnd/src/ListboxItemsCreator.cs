@@ -256,7 +256,7 @@ namespace QUAVORIX.FrontEnd
                         // order, and the articles of that course follow at level 1.
                         if (lastLine == null || lastLine.Data.ID != transItem.Course.ID)
                         {
-                            lastLine = new TransCourseIndicator(trans, transItem.Course);
+                            lastLine = new TransCourseIndicator(0, 0, null, 0, trans, transItem.Course);
                             AddListBoxItem(items, lastLine, 0, skipItemColumns, true, ref lineNum, ref taxSubtotalAdded);
                         }
                         AddListBoxItem(items, transItem, 1, skipItemColumns, true, ref lineNum, ref taxSubtotalAdded);
@@ -315,7 +315,7 @@ namespace QUAVORIX.FrontEnd
                         // order. Lines without a seat are listed at level 0 with no header.
                         if (lastLine == null || lastLine.SeatNumber != transSeatNumber)
                         {
-                            lastLine = new TransSeatIndicator(transSeatNumber);
+                            lastLine = new TransSeatIndicator(0, 0, null, 0, transSeatNumber);
                             AddListBoxItem(items, lastLine, 0, skipItemColumns, false, ref lineNum, ref taxSubtotalAdded);
                         }
                         AddListBoxItem(items, transItem, 1, skipItemColumns, false, ref lineNum, ref taxSubtotalAdded);
