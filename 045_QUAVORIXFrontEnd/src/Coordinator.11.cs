@@ -768,7 +768,7 @@ namespace QUAVORIX.FrontEnd
             }
             result = null;
             FrontEnd.SharedClasses.IAlphaKeypadForm f = null;
-            if (param.IsInTerminalMode)
+            if (terminalMode)
             {
                 DbSystemParameters.CountryCodes countryCode;
                 // Enum.Parse throws if the country name is not a CountryCodes member; the match
