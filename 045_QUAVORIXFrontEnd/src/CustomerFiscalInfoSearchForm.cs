@@ -44,7 +44,7 @@ namespace QUAVORIX.FrontEnd
 
 			// For this country the VAT controls are hidden, and with an empty box the VAT filter
 			// stays blank.
-			if (BL.DB.SystemParameters.Country == DbCountry.Croazia)
+			if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.HR)
 			{
 				btnVATNumber.Visible = false;
 				lblVATNumber.Visible = false;
