@@ -179,10 +179,10 @@ namespace QUAVORIX.FrontEnd
 
 					if (BL.DB.Till != null)
 					{
-						BL.AuditLogManager.Log(activityType: LogActivityType.FrontEnd, activity: LogActivity.TerminalInit, reason: string.Empty, deviceID: BL.GetProductVersion(), operatorId: BL.CurrentOperator?.ID);
+						BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalInit, string.Empty, BL.CurrentOperator?.ID, BL.GetProductVersion());
 
 						if (!BL.DBM.Online)
-							BL.AuditLogManager.Log(activityType: LogActivityType.FrontEnd, activity: LogActivity.Offline, reason: "Started Offline", deviceID: BL.GetProductVersion(), operatorId: BL.CurrentOperator?.ID);
+							BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.Offline, "Started Offline", BL.CurrentOperator?.ID, BL.GetProductVersion());
 					}
 
 					if (BL.StartupCheckFileExists())
