@@ -379,7 +379,7 @@ namespace QUAVORIX.FrontEnd
             DM.NoteEvent += NoteReadEvent;
             DM.DrinkDispenserDebitEvent += DrinkDispenserDebitEvent;
             // Pay-at-table commands go straight to BL.PTM without passing through the coordinator.
-            DM.PayAtTableEvent += BL.PTM.ExecuteCommand;
+            DM.PayAtTableEvent += (command, terminalID, operatorCode, parameters) => BL.PTM.ExecuteCommand(BL.CurrentTransaction, command, terminalID, operatorCode, parameters);
             DM.MessageBox += MessageBoxHandler;
             DM.WarningForm += WarningFormHandler;
             DM.WarningFormCurrMessage += WarningFormCurrTextHandler;
