@@ -10,16 +10,7 @@ using System.Data;
 
 using QUAVORIX.Compression.Checksums;
 using QUAVORIX.GraphicsHelper;
-using QUAVORIX.Utilities.OS;
 using QUAVORIX.Debug;
-using QUAVORIX.Devices.OLA;
-using QUAVORIX.Devices.OPOS;
-using QUAVORIX.Devices.TELIUM;
-using QUAVORIX.Devices.ICT250;
-using QUAVORIX.Devices.PSIPEN;
-using QUAVORIX.Devices.SDD;
-using QUAVORIX.Devices.ALIPAY;
-using QUAVORIX.Devices.Liquor;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices;
@@ -31,14 +22,10 @@ using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Media.QR;
-using QUAVORIX.FrontEnd.Print;
 using QUAVORIX.Translation;
 using UserInterfaceHelper = QUAVORIX.FrontEnd.UserInterface.UserInterfaceHelper;
 using Controls = QUAVORIX.FrontEnd.UserInterface.Controls;
 using Trace = QUAVORIX.Debug.Trace;
-using QUAVORIX.FrontEnd.UserInterface.Media;
-using QUAVORIX.Update.Base;
 
 namespace QUAVORIX.FrontEnd
 {
@@ -84,7 +71,7 @@ namespace QUAVORIX.FrontEnd
 
             // Totals are published only for a valid total with at least one sub-item. In every
             // other case an empty information block goes out, which hides the panels.
-            if (BL.CurrentTransaction != null && BL.CurrentTransaction.IsTotalValid && BL.CurrentTransaction.SubItemsCount > 0)
+            if (BL.CurrentTransaction != null && BL.CurrentTransaction.GetIsTotalValid(BL) && BL.CurrentTransaction.SubItemsCount > 0)
             {
                 // Validate the total amounts
                 InterfaceInformation ii = new InterfaceInformation(InformationIdentifiers.TransactionTotalInformation);
@@ -96,7 +83,7 @@ namespace QUAVORIX.FrontEnd
                 // The change and the amount still to receive come back in system currency.
                 // currencyPayments holds one entry per foreign-currency payment that has change to
                 // show.
-                BL.CurrentTransaction.GetChanges(out decSysCurrencyChange, out decSysCurrencyCurrencyToReceive, out currencyPayments);
+                BL.CurrentTransaction.GetChanges(BL, out decSysCurrencyChange, out decSysCurrencyCurrencyToReceive, out currencyPayments);
 
                 ii.AddInformation("currchange-count", currencyPayments.Length);
                 int counter = 1;
@@ -111,7 +98,7 @@ namespace QUAVORIX.FrontEnd
                     counter++;
                 }
 
-                foreach (TransPayment payment in BL.CurrentTransaction.GetPayments())
+                foreach (TransPayment payment in BL.CurrentTransaction.GetPayments(BL))
                 {
                     string description;
                     // The tag is the payment type's enum name, except that cash paid in a foreign
@@ -272,7 +259,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // In France the bill button depends only on the printer being present; no bill
                 // template is needed.
-                if (BL.DB.SystemParameters.Country == (int)Countries.France)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     return BL.IsPrinterPresent();
                 // Elsewhere a bill template ID of 0 means no bill template, so the button stays
                 // disabled.
@@ -286,7 +273,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // In France a slip printer alone enables the receipt button; elsewhere a receipt
                 // template is also needed.
-                if (BL.DB.SystemParameters.Country == (int)Countries.France)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     return DM.SlipPrinter != null;
                 return BL.DB.Till.ReceiptTemplateID != 0 && DM.SlipPrinter != null;
             }
@@ -297,7 +284,7 @@ namespace QUAVORIX.FrontEnd
             get
             {
                 // attivo se slipprinter presente oppure fiscalprinter con abilitazione su hardware specifico
-                return (BL.DB.SystemParameters.Country != (int)Countries.France && BL.DB.Till.InvoiceTemplateID != 0 && (DM.SlipPrinter != null || (DM.FiscalPrinter != null && DM.FiscalPrinter.ManagesFiscalInvoices)));
+                return (BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.FR && BL.DB.Till.InvoiceTemplateID != 0 && (DM.SlipPrinter != null || (DM.FiscalPrinter != null && DM.FiscalPrinter.ManagesFiscalInvoices)));
             }
         }
 
@@ -317,9 +304,9 @@ namespace QUAVORIX.FrontEnd
         {
             if (DM.Scale == null)
                 return true;
-            if (BL.DB.SystemParameters.Country != (int)Countries.France &&
-                BL.DB.SystemParameters.Country != (int)Countries.Germany &&
-                BL.DB.SystemParameters.Country != (int)Countries.Switzerland)
+            if (BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.FR &&
+                BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.DE &&
+                BL.DB.SystemParameters.Country != DbSystemParameters.CountryCodes.CH)
             {
                 return true;
             }
@@ -342,7 +329,7 @@ namespace QUAVORIX.FrontEnd
                 if (checksum == ScaleDllExpectedChecksum)
                 {
                     scaleDllTested = true;
-                    if (BL.DB.SystemParameters.Country == (int)Countries.France)
+                    if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                     {
                         MessageText = "Logiciel: {0}\nVersion DLL : {1}\nCRC DLL: {2:X8} - OK";
                     }
@@ -354,7 +341,7 @@ namespace QUAVORIX.FrontEnd
                     BL.MsgInfo(String.Format(MessageText, ApplicationEx.ExecutablePath, ScaleDllVersion, checksum), 300);
                     return true;
                 }
-                if (BL.DB.SystemParameters.Country == (int)Countries.France)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 {
                     MessageText = "SCALE.DLL : Checksum faux\nLogiciel : {0}\nVersion DLL : {1}\nCRC DLL actuel : {2:X8} \u0013 attendu : {3:X8}";
                 }
@@ -367,7 +354,7 @@ namespace QUAVORIX.FrontEnd
             }
             else
             {
-                if (BL.DB.SystemParameters.Country == (int)Countries.France)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 {
                     MessageText = "Driver balance SCALE.DLL non trouvé.";
                 }
@@ -380,7 +367,7 @@ namespace QUAVORIX.FrontEnd
             // for the non-interactive check. The caller decides whether to terminate.
             if (!interactive)
             {
-                if (BL.DB.SystemParameters.Country == (int)Countries.France)
+                if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.FR)
                 {
                     MessageText += "\n\nSCALE.DLL non trouvé ou modifié.\nLa balance sera désactivée\nAppeler le support.";
                 }
@@ -426,8 +413,8 @@ namespace QUAVORIX.FrontEnd
                 {
                     // A failed scale check ends the program only in Germany and Switzerland. In
                     // France the scale is removed and the till keeps running.
-                    if ((BL.DB.SystemParameters.Country == (int)Countries.Germany) ||
-                        (BL.DB.SystemParameters.Country == (int)Countries.Switzerland))
+                    if ((BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.DE) ||
+                        (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.CH))
                     {
                         BL.TerminateProgram(BLogic.BLogicEvents.PosTerminatedUnexpectedly);
                     }
@@ -441,15 +428,15 @@ namespace QUAVORIX.FrontEnd
                 }
 
                 // PosDateTimePicker
-                PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.internationale;   // "YYYY-MM-DD";
+                PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.BigEndian;   // "YYYY-MM-DD";
                 if (BL.DB.SystemParameters.DateFormat == DbSystemParameters.DateFormats.French)      // "DD/MM/YYYY"
-                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.middleEndian;
+                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.MiddleEndian;
                 else if (BL.DB.SystemParameters.DateFormat == DbSystemParameters.DateFormats.German) // "DD.MM.YYYY";
-                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.littleEndian;
-                PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats.h24;
+                    PosDateTimePicker.DateEndianness = PosDateTimePicker.DateEndiannessType.LittleEndian;
+                PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats._24Hours;
                 if (BL.DB.SystemParameters.TimeFormat == DbSystemParameters.TimeFormats.h12)
                 {
-                    PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats.h12with_AM_PM;
+                    PosDateTimePicker.TimeFormat = PosDateTimePicker.TimeFormats._AMPM;
                 }
                 // UI SHARED
                 SkinHelper.ClearSkinData();
@@ -466,14 +453,14 @@ namespace QUAVORIX.FrontEnd
                     // layers throws.
                     try
                     {
-                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.ASPECT_RATIO_4_3;
+                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio4to3;
                         if (BL.DB.Till.TillTemplateID != 0)
                         {
                             // Portrait mode must be set before the display is created. It is on
                             // only for SmartScreen tills.
-                            UserInterfaceHelper.PortraitMode = (BL.DB.Till.TillType == DbTill.Types.SmartScreen);     // need to have this set before FDisplay creation
+                            UserInterfaceHelper.IsPortraitTemplate = (BL.DB.Till.TillType == DbTill.Types.SmartScreen);     // need to have this set before FDisplay creation
                             // Per design is setting 4:3 or 16:9
-                            UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.ASPECT_RATIO_4_3;
+                            UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio4to3;
                             if (BL.DB.Till.TillTemplateID != 0)
                             {
                                 DbTillTemplate dr = BL.DB.GetTillTemplateByID(BL.DB.Till.TillTemplateID);
@@ -481,8 +468,8 @@ namespace QUAVORIX.FrontEnd
                                 {
                                     // A template defaults to 4:3 and switches to 16:9 only when
                                     // the template says so.
-                                    if (dr.AspectRatio == AspectRatios.A16_9)
-                                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.ASPECT_RATIO_16_9;
+                                    if (dr.AspectRatio == AspectRatios.Ratio16to9)
+                                        UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio16to9;
                                     if (dr.SkinID != 0)
                                     {
                                         // The SQL is built by string concatenation, but only from
@@ -546,16 +533,16 @@ namespace QUAVORIX.FrontEnd
                 iPopupLayerForm.ClearAllLayers();
                 // The result is passed by reference and sets presenceControlTemplateID as a side
                 // effect of enabling the button.
-                logoForm.SetLogoButton(LogoUserEvents.PresenceControl, Trl.TS("Presence control"), BL.DB.PresenceControlEnabled(ref presenceControlTemplateID));
-                logoForm.SetLogoButton(LogoUserEvents.FinalDrawerCountSales, Trl.TS("Primary drawer count"),
+                logoForm.SetLogoButton(LogoUserEvents.PresenceControl, Trl.TS("Presence control"), BL.DB.PresenceControlEnabled(out presenceControlTemplateID));
+                logoForm.SetLogoButton(LogoUserEvents.DrawerCountPrimary, Trl.TS("Primary drawer count"),
                     BL.DB.FinalDrawerCountForAnotherShiftEnabled(true, BL.DB.Till.TillType));
-                logoForm.SetLogoButton(LogoUserEvents.FinalDrawerCountRandomCheck, Trl.TS("Secondary drawer count"),
+                logoForm.SetLogoButton(LogoUserEvents.DrawerCountSecondary, Trl.TS("Secondary drawer count"),
                     BL.DB.FinalDrawerCountForAnotherShiftEnabled(false, BL.DB.Till.TillType));
                 int abVersion = 0;
                 int pumpCount = 0;
                 // Tables overview key
-                logoForm.SetLogoButton(LogoUserEvents.TableManageSelectionButton, Trl.TS("Tables overview"),
-                                       BL.DB.IsKeyDefined(79, ref abVersion, ref pumpCount));
+                logoForm.SetLogoButton(LogoUserEvents.TablesOverview, Trl.TS("Tables overview"),
+                                       BL.DB.IsKeyDefined(79, ref abVersion, out pumpCount));
                 KeyData[] logoFuncButtons;
                 BL.PM.AddLogoFormButton(out logoFuncButtons);
                 if (logoFuncButtons != null)
@@ -571,7 +558,7 @@ namespace QUAVORIX.FrontEnd
                 int keyTpn = 0;
                 int keyDataPTT = 0;
                 // Suspended bills by tables key
-                BL.DB.KeySuspendedTransactionsByTablePresent = BL.DB.IsKeyDefined(76, ref keyTpn, ref keyDataPTT);
+                BL.DB.KeySuspendedTransactionsByTablePresent = BL.DB.IsKeyDefined(76, ref keyTpn, out keyDataPTT);
                 // The screen grabber is created at most once, only outside terminal mode and only
                 // when an MSP network port is set.
                 if (!terminalMode && BL.MspNetworkPort != 0 && screenGrabber == null)
@@ -600,7 +587,7 @@ namespace QUAVORIX.FrontEnd
         private void InitializeTableSelectionForm()
         {
             // The floor plan is skipped when no tables are defined and in portrait mode.
-            if (!BL.DB.TablesDefined || UserInterfaceHelper.PortraitMode)
+            if (!BL.DB.TablesDefined || UserInterfaceHelper.IsPortraitTemplate)
                 return;
 
             DbTable[] dbTables = BL.DB.GetTables();
@@ -618,9 +605,9 @@ namespace QUAVORIX.FrontEnd
             // visible; if several are Master, the last one wins.
             foreach (DbTillHalls tillHall in BL.DB.GetTillHalls())
             {
-                if (tillHall.Used == DbTillHalls.TillHallsUsedTypes.Master)
+                if (tillHall.Used == DbTillHalls.TillHallsUsedTypes.Default)
                     mainHallID = tillHall.HallID;
-                if (tillHall.Used != DbTillHalls.TillHallsUsedTypes.No)
+                if (tillHall.Used != DbTillHalls.TillHallsUsedTypes.NotServed)
                 {
                     visibleHalls.Add(BL.DB.GetHallByID(tillHall.HallID));
                 }

@@ -193,7 +193,7 @@ namespace QUAVORIX.FrontEnd
 
 					// The download bar is hidden and the configuration is logged only once, after
 					// the local DB has finished refreshing while online.
-					if(BL.DB.Online && !BL.DBM.RefreshingLocalDB && !configurationLogged)
+					if(BL.DBM.Online && !BL.DBM.RefreshingLocalDB && !configurationLogged)
 					{
 						logoForm.DownloadBarVisible = false;
 						BL.PM.DownloadBarVisibleChange(false);
@@ -203,7 +203,7 @@ namespace QUAVORIX.FrontEnd
 						// caller the configuration step did not complete.
 						if(BL.DB.Till != null && !BL.DB.Till.Enabled)
 						{
-							BL.MsgError(Trl.T("Till {0} of Shop {1} is currently disabled",BL.DB.TillCode,BL.DB.ShopCode));
+							BL.MsgError(Trl.T("Till {0} of Shop {1} is currently disabled",BL.DB.TillCode,BL.DBM.ShopCode));
 							BL.TerminateProgram(BLogic.BLogicEvents.TerminateProgramByDashboard);
 							return false;
 						}
@@ -243,7 +243,7 @@ namespace QUAVORIX.FrontEnd
 				case BLogic.BLogicEvents.DownloadDistributionSets:
 					// Equivalent to "offline, or online and not refreshing the local DB".
 					// Distribution downloads do not start during a DB refresh.
-					if(BL.DB.Online && !BL.DBM.RefreshingLocalDB || !BL.DB.Online)
+					if(BL.DBM.Online && !BL.DBM.RefreshingLocalDB || !BL.DBM.Online)
 					{
 						// All flags are reset, so every needed distribution is fetched again.
 						foreach (DistributionDownload dd in DistributionsNeeded)
@@ -420,8 +420,8 @@ namespace QUAVORIX.FrontEnd
 							if (infoReceivers.Count > 0)
 							{
 								InterfaceInformation transItemsCountInfo = new InterfaceInformation(InformationIdentifiers.TransactionCounter);
-								transItemsCountInfo.AddInformation("count", BL.CurrentTransaction.GetArticlesNumber(), Trl.LocalFormat);
-								transItemsCountInfo.AddInformation("count-text", BL.CurrentTransaction.GetArticlesNumberText());
+								transItemsCountInfo.AddInformation("count", BL.CurrentTransaction.GetArticlesNumber(BL), Trl.LocalFormat);
+								transItemsCountInfo.AddInformation("count-text", BL.CurrentTransaction.GetArticlesNumberText(BL));
 								UpdateInfoReceivers(transItemsCountInfo);
 
 								InterfaceInformation courseInfo = new InterfaceInformation(InformationIdentifiers.Course);
@@ -441,7 +441,7 @@ namespace QUAVORIX.FrontEnd
 
 								InterfaceInformation tableInfo = new InterfaceInformation(InformationIdentifiers.Table);
 								if (table!=null)
-									tableInfo.AddInformation("description", BL.CurrentTransaction.Table.Description);
+									tableInfo.AddInformation("description", BL.CurrentTransaction.Table.GetDescription(BL));
 								UpdateInfoReceivers(tableInfo);
 
 								InterfaceInformation guestsInfo = new InterfaceInformation(InformationIdentifiers.Guest);
@@ -583,7 +583,7 @@ namespace QUAVORIX.FrontEnd
 						{
 							// An empty transaction or one whose total is not valid keeps the
 							// marker, so the panels show blank rather than zero.
-							if (BL.CurrentTransaction.SubItemsCount>0 && BL.CurrentTransaction.IsTotalValid)
+							if (BL.CurrentTransaction.SubItemsCount>0 && BL.CurrentTransaction.GetIsTotalValid(BL))
 							{
 								grossPrice = BL.CurrentTransaction.Total;
 								netPrice = grossPrice - Convert.ToDecimal(BL.CurrentTransaction.TaxTotal);
@@ -646,7 +646,7 @@ namespace QUAVORIX.FrontEnd
 
 							if (trKey != null) 
 							{
-								PosListBox scrollPosList = (PosListBox)multiSplitForm.GetTransactionListBox(trKey);
+								PosListBox scrollPosList = (PosListBox)multiSplitForm.GetTransactionListBox(trKey, out _);
 								ListboxItemsCreator.RefreshListBox(rsm, tr, true, false, true, true, scrollPosList);
 								ILabel guestsList = multiSplitForm.GetTransactionLblGuests(trKey);
 								if( guestsList != null )
@@ -691,7 +691,7 @@ namespace QUAVORIX.FrontEnd
 					{
 						switch ((BLogic.RefreshSplitTransactionLists)param1)
 						{						
-							case BLogic.RefreshSplitTransactionLists.SourceTransaction:
+							case BLogic.RefreshSplitTransactionLists.Left:
 								RefreshListBox(rsm, BL.SM.SourceTransaction, splitForm.lbTrans1);
 								// A negative guest count shows an empty label. Zero is still
 								// shown.
@@ -701,9 +701,9 @@ namespace QUAVORIX.FrontEnd
 									splitForm.lblGuests1.Text = "";
 
 								splitForm.lblTotal1.Text = Trl.T("{0:N}",BL.SM.SourceTransaction.Total);
-								splitForm.lblItemQty1.Text = Trl.T("#: {0}",BL.SM.SourceTransaction.GetArticlesNumberText());
+								splitForm.lblItemQty1.Text = Trl.T("#: {0}",BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 								break;
-							case BLogic.RefreshSplitTransactionLists.DestinationTransaction:
+							case BLogic.RefreshSplitTransactionLists.Right:
 								RefreshListBox(rsm, BL.SM.DestinationTransaction, splitForm.lbTrans2);
 								if (BL.SM.DestinationTransaction.GuestsNum >= 0)
 									splitForm.lblGuests2.Text = Convert.ToString(BL.SM.DestinationTransaction.GuestsNum);
@@ -711,7 +711,7 @@ namespace QUAVORIX.FrontEnd
 									splitForm.lblGuests2.Text = "";
 
 								splitForm.lblTotal2.Text = Trl.T("{0:N}",BL.SM.DestinationTransaction.Total);
-								splitForm.lblItemQty2.Text = Trl.T("#: {0}",BL.SM.DestinationTransaction.GetArticlesNumberText());
+								splitForm.lblItemQty2.Text = Trl.T("#: {0}",BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
 								break;
 						}
 					}
@@ -719,13 +719,13 @@ namespace QUAVORIX.FrontEnd
 					{
 						switch ((BLogic.RefreshSplitTransactionLists)param1)
 						{						
-							case BLogic.RefreshSplitTransactionLists.SourceTransaction:
+							case BLogic.RefreshSplitTransactionLists.Left:
 								RefreshListBox(rsm, BL.SM.SourceTransaction, remoteSplitForm.lbTrans1);
-								remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText());
+								remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 								break;
-							case BLogic.RefreshSplitTransactionLists.DestinationTransaction:
+							case BLogic.RefreshSplitTransactionLists.Right:
 								RefreshListBox(rsm, BL.SM.DestinationTransaction, remoteSplitForm.lbTrans2);
-								remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText());
+								remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
 								break;
 						}
 					}
@@ -764,7 +764,7 @@ namespace QUAVORIX.FrontEnd
 					// The operator ID is passed as the language argument, and 0 when no operator
 					// is logged in.
 					int langID = BL.CurrentOperator == null ? 0 : BL.CurrentOperator.ID;
-					InfoReceiversEvent(InformationEvents.OperatorLogin, langID);
+					InfoReceiversEvent(InformationEvents.Login, langID);
 					ChangeOperator();
 
 					int tillHallID = 0;
@@ -776,7 +776,7 @@ namespace QUAVORIX.FrontEnd
 						// none, hall 0 is set.
 						foreach (DbTillHalls th in BL.DB.GetTillHalls())
 						{
-							if (th.Used == DbTillHalls.TillHallsUsedTypes.Main)
+							if (th.Used == DbTillHalls.TillHallsUsedTypes.Default)
 							{
 								tillHallID = th.HallID;
 								break;
@@ -824,7 +824,7 @@ namespace QUAVORIX.FrontEnd
 						if (fastLoginForm != null && fastLoginForm.SetupForm(BL.DB.GetFastLoginOperators()))
 							fastLoginForm.Show();
 
-					InfoReceiversEvent(InformationEvents.OperatorLogout, null);
+					InfoReceiversEvent(InformationEvents.Logout, null);
 					
 					// A waiter key still inserted at logout is replayed as a key change, so it can
 					// log the next operator in.
@@ -841,7 +841,7 @@ namespace QUAVORIX.FrontEnd
 
 				case BLogic.BLogicEvents.NewTransaction:
 					SetPrintButtons();
-					InfoReceiversEvent(InformationEvents.NewTransaction, null);
+					InfoReceiversEvent(InformationEvents.InitTransaction, null);
 					InterfaceInformation lineDisplayInfo = new InterfaceInformation(InformationIdentifiers.LineDisplay);
 					lineDisplayInfo.AddInformation("text", null);
 					UpdateInfoReceivers(lineDisplayInfo);
@@ -910,7 +910,7 @@ namespace QUAVORIX.FrontEnd
 					{
 						DbActivityLog aLog = new DbActivityLog(BL.DB.Till.ID);
 						aLog.SetDataFrontEndShutdown();
-						BL.DB.InsertActivityLog(aLog);
+						BL.DB.InsertActivityLog(null, aLog);
 					}
 
 					// Both Win32 calls are made after the journal and activity log are written.
@@ -1429,7 +1429,7 @@ namespace QUAVORIX.FrontEnd
 					break;
 
 				case BLogic.BLogicEvents.EFTLoginToTerminal:
-					DM.EFTLogin(Convert.ToInt32(param1));
+					DM.EFTLogin(Convert.ToString(param1));
 					break;
 
 				case BLogic.BLogicEvents.EFTLogoutFromTerminal:
@@ -1531,7 +1531,7 @@ namespace QUAVORIX.FrontEnd
 						forceSelectedBillRefresh = Convert.ToBoolean(param1);
 
 					// Skipped in portrait mode, or when a plugin reports it handled the change.
-					if (!UserInterfaceHelper.PortraitMode && !BL.PM.SuspendedTablesChanged())
+					if (!UserInterfaceHelper.IsPortraitTemplate && !BL.PM.SuspendedTablesChanged())
 					{
 						// Operator and permissions are pushed to the table screen only on the UI
 						// thread.
@@ -1674,7 +1674,7 @@ namespace QUAVORIX.FrontEnd
 				case BLogic.BLogicEvents.ArticleRetrieved:
 					TransArticle ta = (TransArticle)param1;
 					byte[] imageData = BL.DB.GetArticleImageByArticleID(ta.Data.ID);
-					this.InfoReceiversEvent(InformationEvents.ArticleRetrieved, ta.Data.GroupAID, imageData);
+					this.InfoReceiversEvent(InformationEvents.ArticleGroupSale, ta.Data.GroupAID, imageData);
 
 					// A clear-article notification is sent only when neither the article nor its
 					// owning article belongs to a menu.
@@ -1684,18 +1684,18 @@ namespace QUAVORIX.FrontEnd
 							otherConditions = ((TransArticle)ta.Owner).BelongsToMenu ? true :false;
 
 					if (!otherConditions)
-						this.InfoReceiversEvent(InformationEvents.SendClearArticle, ta.Data.ID, imageData);
+						this.InfoReceiversEvent(InformationEvents.ArticleSale, ta.Data.ID, imageData);
 					break;
 
 				case BLogic.BLogicEvents.MenuRetrieved:
 					TransMenu tm = (TransMenu)param1;
 					imageData=BL.DB.GetMenuImageByMenuID(tm.Data.ID);
-					this.InfoReceiversEvent(InformationEvents.MenuRetrieved, tm.Data.ID, imageData);
+					this.InfoReceiversEvent(InformationEvents.MenuSale, tm.Data.ID, imageData);
 					break;
 
 				case BLogic.BLogicEvents.PaymentRetrieved:
 					TransPayment tp = (TransPayment)param1;
-					this.InfoReceiversEvent(InformationEvents.PaymentRetrieved, tp.Data.ID);
+					this.InfoReceiversEvent(InformationEvents.PaymentAdd, tp.Data.ID);
 					break;
 				case BLogic.BLogicEvents.ForceTableScreenRepaint:
 					TableSelectionLogic.ForceRepaint();

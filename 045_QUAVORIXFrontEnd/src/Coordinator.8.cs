@@ -12,14 +12,10 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.LocalDatabase;
-using QUAVORIX.FrontEnd.PluginSupport;
-using QUAVORIX.FrontEnd.PopupLayerLogic;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.ControlLogic;
-using ICare.CardLogic;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using System.Management;
@@ -28,15 +24,11 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using QUAVORIX.Compression;
 using QUAVORIX.FrontEnd.TerminalServer;
-using QUAVORIX.FrontEnd.Browser;
 using QUAVORIX.GraphicsHelper;
 using QUAVORIX.SharedLogic;
-using QUAVORIX.FrontEnd.DocumentPrinter;
 using System.Windows.Forms.Integration;
 
 using QUAVORIX.DbHelper;
-using QUAVORIX.Common.Client.Compression;
-using QUAVORIX.Messaging.Plugin;
 using QUAVORIX.Translation;
 
 using IWin32Window = System.Windows.Interop.IWin32Window;
@@ -47,34 +39,6 @@ namespace QUAVORIX.FrontEnd
 {
 	public partial class Coordinator : IMessageFilter
 	{
-		private IPopupLayerForm iPopupLayerForm;
-
-		private LogoForm _logoForm;
-
-		private ILogoForm logoForm;
-		private ISaleForm salesForm;
-		private TouchKeyboardForm touchForm;
-		private PopupLayerForm popupForm;
-		private FastLoginForm fastLoginForm;
-		private DbEnhancedKey[] virtualKeys;
-		private bool terminalMode;
-		private string iniFileName;
-		private bool loadFromIniCompleted;
-		private readonly BLogic BL;
-		private readonly DevManager DM;
-		private Timer distributionSetDownloadTimer;
-		private readonly List<DistributionDownload> DistributionsNeeded;
-		private bool downloadingDistributionSets = false;
-		private string DataRoot { get { return QUAVORIX.Utilities.Util.DataRoot; } }
-		private XmlConfigurationLog configurationLogger;
-		private bool BillButtonEnabled { get { return (!DM.Printer.DisableManualFunction(QUAVORIX.Common.Client.ManagePrinter.Printout.BILL)); } }
-		private bool ReceiptButtonEnabled { get { return (!DM.Printer.DisableManualFunction(QUAVORIX.Common.Client.ManagePrinter.Printout.RECEIPT)); } }
-		private bool InvoiceButtonEnabled { get { return (!DM.Printer.DisableManualFunction(QUAVORIX.Common.Client.ManagePrinter.Printout.INVOICE)); } }
-		private bool allowSystemKeys = false;
-		private volatile bool discardKeyMouseEvents = false;
-		private System.Timers.Timer checkTimer;
-		private Updater appUpdater;
-
 		#region Initialization
 
 		internal bool InitializeApplication(string[] args)
@@ -171,10 +135,10 @@ namespace QUAVORIX.FrontEnd
 					ParseIniFile();
 
 					// Connects to the system
-					BL.DB.Counters = new LocalCounters(BL.DB.LocalDbDirectory + "Counters.xml", BL.DB.ShopCode, BL.DB.TillCode, BL);
+					BL.DB.Counters = new LocalCounters(BL.DB.LocalDbDirectory + "Counters.xml", BL.DBM.ShopCode, BL.DB.TillCode, BL);
 					if (terminalMode)
-						TerminalManager.SetShopTill(BL.DB.DbAlias, BL.DB.ShopCode, BL.DB.TillCode);
-					logoForm.ShowShopTill(BL.DB.ShopCode, BL.DB.TillCode);
+						TerminalManager.SetShopTill(BL.DBM.DbAlias, int.Parse(BL.DBM.ShopCode), int.Parse(BL.DB.TillCode));
+					logoForm.ShowShopTill(BL.DBM.ShopCode, BL.DB.TillCode);
 
 					if (Process.GetProcessesByName("QUAVORIX.ServerService").Length > 0)
 						Thread.Sleep(2000);
@@ -183,7 +147,7 @@ namespace QUAVORIX.FrontEnd
 					BL.DB.CheckServerConnection(true, true);
 
 					bool currentIPsSet = false;
-					if (BL.DB.Online)
+					if (BL.DBM.Online)
 						currentIPsSet = ParseIniStringOnLine();
 
 					if (!BL.DSM.IsDigitalSignatureInitialized())
@@ -196,7 +160,7 @@ namespace QUAVORIX.FrontEnd
 						return false;
 
 					// Activates the indicator in the lower right corner of the front end
-					if (BL.DB.Online)
+					if (BL.DBM.Online)
 					{
 						logoForm.DownloadBarVisible = true;
 						BL.PM.DownloadBarVisibleChange(true);
@@ -207,30 +171,30 @@ namespace QUAVORIX.FrontEnd
 						logoForm.DownloadBarVisible = false;
 						return false;
 					}
-					BL.DB.Counters.CheckSignatureCountersFile();
+					BL.DB.Counters.CheckSignatureCountersFile(BL.CurrentTransaction);
 
 					DbActivityLog audit = new DbActivityLog(BL.DB.Till.ID);
 					audit.SetDataFrontEndStartup();
-					BL.DB.InsertActivityLog(audit);
+					BL.DB.InsertActivityLog(null, audit);
 
 					if (BL.DB.Till != null)
 					{
-						BL.AuditLogManager.Log(activityType: LogActivityType.Local, activity: LogActivity.FrontEndStartedSuccess, reason: string.Empty, deviceID: BL.GetProductVersion(), operatorId: BL.CurrentOperator?.ID);
+						BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalInit, string.Empty, BL.CurrentOperator?.ID, BL.GetProductVersion());
 
-						if (!BL.DB.Online)
-							BL.AuditLogManager.Log(activityType: LogActivityType.Local, activity: LogActivity.FrontendStartedOffline, reason: "Started Offline", deviceID: BL.GetProductVersion(), operatorId: BL.CurrentOperator?.ID);
+						if (!BL.DBM.Online)
+							BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.Offline, "Started Offline", BL.CurrentOperator?.ID, BL.GetProductVersion());
 					}
 
 					if (BL.StartupCheckFileExists())
 					{
 						audit = new DbActivityLog(BL.DB.Till.ID);
 						audit.SetDataFrontEndInvalidShutdown();
-						BL.DB.InsertActivityLog(audit);
+						BL.DB.InsertActivityLog(null, audit);
 					}
 					else
 						BL.CreateStartupCheckFile();
 
-					BLogicEvent(BLogic.BLogicEvents.ProgramLoaded);
+					BLogicEvent(BLogic.BLogicEvents.ProgramLoaded, null, null);
 
 					bool scaleInitilized = (DM.Scale != null);
 
@@ -246,18 +210,18 @@ namespace QUAVORIX.FrontEnd
 
 					if (!scaleInitilized && DM.Scale != null)
 						if (!CheckScaleDll(false))
-							if (BL.DB.SystemParameters.Country == (int)BL.DB.CountryCodes.DE || BL.DB.SystemParameters.Country == (int)BL.DB.CountryCodes.CH)
+							if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.DE || BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.CH)
 								BL.TerminateProgram(BLogic.BLogicEvents.NotRuntimeUpdateDone);
 
 					// set the ClientIdentification in case it was not set from the ini file
 					if (appUpdater != null && string.IsNullOrEmpty(appUpdater.ClientIdentification))
 					{
-						appUpdater.ClientIdentification = string.Format("{0}-{1}", BL.DB.ShopCode, BL.DB.TillCode);
+						appUpdater.ClientIdentification = string.Format("{0}-{1}", BL.DBM.ShopCode, BL.DB.TillCode);
 					}
 
 					if (appUpdater != null && !string.IsNullOrEmpty(appUpdater.ClientIdentification) && BL.DBM.RasDialString == null)
 					{
-						appUpdater.ActivateUpdater(activate: true);
+						appUpdater.ActivateUpdater();
 					}
 
 					BL.Display.TillClosed(BL.DB.Till);
@@ -265,7 +229,7 @@ namespace QUAVORIX.FrontEnd
 					if (!BL.CloseApplicationInProgress)
 						BL.InitMessageServiceProcessor(true);
 
-					logoForm.ShowShopTill(BL.DB.ShopCode, BL.DB.TillCode);
+					logoForm.ShowShopTill(BL.DBM.ShopCode, BL.DB.TillCode);
 					if (BL.DB.Shop.UseP2PStaticAddresses)
 					{
 						if ((BL.MspIpAddress == null) || (string.IsNullOrWhiteSpace(BL.MspIpAddress.ToString())))
@@ -419,15 +383,15 @@ namespace QUAVORIX.FrontEnd
 			KeyData keydata = null;
 			if (keyChar >= '0' && keyChar <= '9')
 			{
-				keydata = new KeyData(FunctionCodes.INPUT);
+				keydata = new KeyData(KeyData.KeyChar);
 				keydata.Chars = (keyChar - '0').ToString();
 			}
 			else if (keyChar == '\b')
-				keydata = new KeyData(FunctionCodes.CANCEL);
+				keydata = new KeyData(KeyData.KeyCancel);
 			else if (keyChar == '\r')
-				keydata = new KeyData(FunctionCodes.OKAY);
+				keydata = new KeyData(KeyData.KeyEnter);
 			else if (keyChar == '\x1B')
-				keydata = new KeyData(FunctionCodes.NO_OPERATION);
+				keydata = new KeyData(KeyData.KeyNotUsed);
 			if (virtualKeys != null && keyChar <= 0)
 			{
 				for (int i = 0; i < virtualKeys.Length; i++)
@@ -439,9 +403,9 @@ namespace QUAVORIX.FrontEnd
 						keydata.FunctionCode = key.FunctionNum;
 						keydata.FunctionParameter = key.DataID;
 						keydata.SecondaryFunctionParameter = key.SecondaryDataID;
-						if (keydata.FunctionCode == FunctionCodes.ARTICLE)
+						if (keydata.FunctionCode == KeyData.KeyArticle)
 							keydata.ArticleCode = key.ArticleCode;
-						if (keydata.FunctionCode == FunctionCodes.INPUT)
+						if (keydata.FunctionCode == KeyData.KeyChar)
 							keydata.Chars = key.KeyText.TrimEnd();
 						keydata.AccessLevel = key.AccessLevel;
 						break;
@@ -689,7 +653,7 @@ namespace QUAVORIX.FrontEnd
 													discardOperation = false;
 									// Pause the system
 									if (returnToFrontEnd && diff > pauseTimeout)
-										AsyncInvoke(new SimpleDelegate(BL.OperatorPause));
+										AsyncInvoke(new SimpleDelegate(BL.OperatorPause), null);
 									// Logout the operator
 									else if (discardOperation && diff > logoutTimeout)
 									{

@@ -1,4 +1,5 @@
 using System;
+using QUAVORIX.Utilities;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QUAVORIX.Translation;
@@ -43,7 +44,7 @@ namespace QUAVORIX.FrontEnd
 
 			// For this country the VAT controls are hidden, and with an empty box the VAT filter
 			// stays blank.
-			if (BL.DB.SystemParameters.Country == DbCountry.Croazia)
+			if (BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.HR)
 			{
 				btnVATNumber.Visible = false;
 				lblVATNumber.Visible = false;

@@ -60,16 +60,17 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 		{
 			infoContainer = new InformationContainer();
 			infoContainer.InformationUpdated += infoContainer_InformationUpdated;
+			infoContainer.InformationRefreshAllInfoPanels += infoContainer_InformationRefreshAllInfoPanels;
 
 			Bounds = new Rectangle(0, 0, TerminalManager.Width, TerminalManager.Height);
-			this.BorderStyle = BorderStyles.Flat;
+			this.BorderStyle = BorderStyles.BorderThin;
 			this.BackColor = Color.LightYellow;
 			Name = "PopupLayerForm";
 			
 			// show popup name
 			this.lblPopupName = new RemoteLabel();
 			lblPopupName.BackColor = this.BackColor;
-			lblPopupName.BorderStyle = BorderStyles.Flat;
+			lblPopupName.BorderStyle = BorderStyles.BorderThin;
 			lblPopupName.Font = new Font("Tahoma", 9 * FontFactor, FontStyle.Bold);
 			lblPopupName.Bounds = this.ScaledRectangle(2, 2, 236, 18);
 			lblPopupName.Format.Alignment = StringAlignment.Center;
@@ -93,9 +94,9 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 				foreach (RemotePosButtonGrid2 panel in panels)
 				{
 					if (panel.GridListBox != null) 
-						Event(PopupUserEvents.RemoveListGrid, panel.GridListBox);
+						Event(PopupUserEvents.UnregisterExtraControl, panel.GridListBox);
 					if (panel.GridOperatorDisplay != null)
-						Event(PopupUserEvents.RemoveOperatorDisplayGrid, panel.GridOperatorDisplay);
+						Event(PopupUserEvents.UnregisterOperatorDisplay, panel.GridOperatorDisplay);
 					RemoteControls.Remove(panel);
 				}
 
@@ -165,7 +166,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 				Hide();
 				TerminalManager.Refresh();
 				openedLayers.Clear();
-				Event(PopupUserEvents.KeysChanged, false);
+				Event(PopupUserEvents.SetModal, false);
 			}
 		}
 
@@ -197,7 +198,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			}
 			else
 			{
-				Event(PopupUserEvents.KeysChanged, false);
+				Event(PopupUserEvents.SetModal, false);
 			}
 
 			if (clearLayersPending)
@@ -244,7 +245,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 					{
 						// Form width is the panel width plus an equal margin on each side, and the
 						// height is the panel bottom plus one more margin.
-						TerminalManager.CenterWindowByMouse(this, panel.Width + panel.Left * 2, panel.Bottom + panel.Left, layer.PosY < 0);
+						TerminalManager.CenterWindowByMouse(this, ((RemoteControl)panel).Width + ((RemoteControl)panel).Left * 2, ((RemoteControl)panel).Bottom + ((RemoteControl)panel).Left, layer.PosY < 0);
 					}
 					lblPopupName.Width = this.Width - lblPopupName.Left * 2;
 					
@@ -258,7 +259,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 						panel.HideButtonsWithFunction(param.HiddenKeys);
 					}
 					// server events retain any open modal window related events as they are only handled by the client
-					Event(PopupUserEvents.KeysChanged, layer.ModalWindow || param.Modal);
+					Event(PopupUserEvents.SetModal, layer.ModalWindow || param.Modal);
 					
 					// adding layer to stack
 					openedLayers.Push(param);
@@ -389,7 +390,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			{
 				if (!IsModal || macroLevel > 0)
 				{
-					Event(PopupUserEvents.ClickKey, key);
+					Event(PopupUserEvents.KeyPressed, key);
 				}
 			}
 			
@@ -403,7 +404,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 				}
 				else
 				{
-					Event(PopupUserEvents.KeysChanged, false);
+					Event(PopupUserEvents.SetModal, false);
 				}
 
 				if (clearLayersPending)
@@ -415,7 +416,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 		private void InfoPanelClick(PanelData panel)
 		{
-			Event(PopupUserEvents.ClickPanel, panel);
+			Event(PopupUserEvents.InfoPanelClick, panel);
 		}
 
 		public void SetupLayer(DbPopupLayer layer, DbPopupLayerParameter popupParams, DbEnhancedKey[] keys, DbTillInfoText[] popupInfoPanels, DbInfoTextDetail[] infoTextDetails, int languageID)
@@ -428,9 +429,9 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			panel.SetupLayer(popupParams, keys, popupInfoPanels, infoTextDetails);
 			
 			if (panel.GridListBox != null) 
-				Event(PopupUserEvents.AddListGrid, panel.GridListBox);
+				Event(PopupUserEvents.RegisterExtraControl, panel.GridListBox);
 			if (panel.GridOperatorDisplay != null) 
-				Event(PopupUserEvents.AddOperatorDisplayGrid, panel.GridOperatorDisplay);
+				Event(PopupUserEvents.RegisterOperatorDisplay, panel.GridOperatorDisplay);
 
 			panel.KeyClick += PanelsKeyClick;
 			panel.AfterKeyPaint += PanelsKeyPaint;
@@ -451,12 +452,17 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 		public void ListClick(IPosButtonGrid raisingGrid, PosListBoxItem item)
 		{
-			Event(PopupUserEvents.ClickList, item);
+			Event(PopupUserEvents.ListClick, item);
 		}
 			
 		public void ListScroll(ListBoxScrollDirection direction)
 		{
-			Event(PopupUserEvents.ScrollList, direction);
+			Event(PopupUserEvents.ListScroll, direction);
+		}
+
+		public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+		{
+			Event(PopupUserEvents.ListSwipe, item, direction);
 		}
 
 		public void Clean()
@@ -471,6 +477,17 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 		{
 			foreach (RemotePosButtonGrid2 p in panels)
 				p.UpdateInformation(updatedInfo);
+		}
+
+		private void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+		{
+			foreach (InterfaceInformation info in listUpdatedInfo)
+				infoContainer_InformationUpdated(info);
+		}
+
+		public void RefreshAllInfoPanels()
+		{
+			infoContainer.RefreshAllInfoPanels();
 		}
 
 		public void ResetInformationCache()

@@ -1622,7 +1622,7 @@ public class DrawerContentsLogic
                 if (dct.ToleranceLevel != DbDrawerCountTolerance.ToleranceLevel.Ok)
                 {
                     // NB è possibile forzare l'errore di visualizzazione differenze con la proprietà statica AlwaysDisplayTolerances
-                    if (DrawerContentsParameters.AlwaysDisplayTolerances || dct.ToleranceLevel != DbDrawerCountTolerance.ToleranceLevel.BelowMinTolerance)
+                    if (DrawerContentsParameters.AlwaysDisplayTolerances || dct.ToleranceLevel != DbDrawerCountTolerance.ToleranceLevel.Ok)
                     {
                         nonMinimalError = true;
                     }
@@ -1853,7 +1853,7 @@ public class DrawerContentsLogic
             val = param.ComputeDrawerCountDifferences();
 
             //compute currency difference values to be saved
-            foreach (var item in param.DrawerCountItems)
+            foreach (DbDrawerCountItem item in param.DrawerCountItems)
             {
                 decimal currencyDifference;
                 if (param.DrawerCount.DifferenceCurrencies.TryGetValue(item.CurrencyID, out currencyDifference))
