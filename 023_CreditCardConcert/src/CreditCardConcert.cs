@@ -338,7 +338,7 @@ namespace CreditCardConcert
                 {
                     // Only the last two digits of the till code fit in the frame, so till 123 is
                     // sent as "23".
-                    tillCode = _owner.TillData.Code % 100; // 1~2桁の整数
+                    tillCode = _owner.TillData.CodeNumeric % 100; // 1~2桁の整数
                 }
 
                 string transMode = "1";     // 1:manual(default), 0:auto
@@ -442,7 +442,7 @@ namespace CreditCardConcert
                         _pendingAuthorization.Committed = true;
                     }
                     Trace.Trc( "CreditCardConcert: Background authorization complete, calling event with error message={0}", _authorizationErrorMessage );
-                    BackgroundAuthorizationTerminatedEvent( _pendingAuthorization, _authorizationErrorMessage );
+                    BackgroundAuthorizationTerminatedEvent( _pendingAuthorization, _authorizationErrorMessage, 0 );
                 }
             }
             finally

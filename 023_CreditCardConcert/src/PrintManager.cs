@@ -8,6 +8,7 @@ namespace CreditCardConcert
     using QUAVORIX.FrontEnd.Devices;
     using QUAVORIX.FrontEnd.Templates;
     using System.Xml.XPath;
+    using QUAVORIX.Utilities;
 
     /// <summary>
     /// Print tickets using the device' print interface.

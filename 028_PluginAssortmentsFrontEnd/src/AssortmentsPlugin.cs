@@ -74,7 +74,7 @@ namespace Plugin.Assortments.FrontEnd
 			}
 		}
 
-		void PM_OnBeforeAddMenu(DbMenu menu, BarcodeInfo info, ref bool skipValidityCheck, ref bool skipValidFromToCheck, ref bool discardMenu)
+		void PM_OnBeforeAddMenu(DbMenu menu, BarcodeInfo info, ref bool skipValidityCheck, ref bool skipValidFromToCheck, ref bool discardMenu, Transaction currentTransaction)
 		{
 			if (NotOnAssortment(menu, true))
 			{
@@ -215,7 +215,7 @@ namespace Plugin.Assortments.FrontEnd
 
 									// The price is shown at the transaction's level, else the
 									// default level, else 0.
-									item.ForcedPricelevelID = pricelevelId;
+									item.SetForcedPricelevelID(BL, pricelevelId);
 									if (articles[i].UOMGroupID != 0)
 									{
 										string sql = string.Format("SELECT * FROM uom_units WHERE is_default=1 and uom_group_id={0}",
@@ -223,7 +223,7 @@ namespace Plugin.Assortments.FrontEnd
 
 										item.UOM = BL.DB.SelectObject<DbUOMUnit>(sql, false);
 									}
-									var dec = item.PricelevelPrice();
+									var dec = item.GetIsPriceValid(BL) ? item.CalculateUnitPrice(BL) : decimal.MaxValue;
 									ChoiceListLine cl = new ChoiceListLine(articles[i], true);
 									cl.AddCell(columnSize[0], articles[i].Code, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Right);
 									cl.AddCell(columnSize[1], articles[i].Description, ContentAlignment.TopLeft, ChoiceListLineCellGrid.Right);

@@ -50,7 +50,7 @@ namespace Plugin.PritaVan.FrontEnd {
         /// barcode used.
         /// </summary>
         private void PM_OnBeforeCloseTransaction(Transaction transaction, ref bool abort) {
-            if (transaction.GetCustomField("cc_selected_barcode_id") != null && transaction.LinesNumber == 0)
+            if (transaction.GetCustomField("cc_selected_barcode_id") != null && transaction.GetLinesNumber(BL) == 0)
                 transaction.DeleteCustomField("cc_selected_barcode_id");
         }
 

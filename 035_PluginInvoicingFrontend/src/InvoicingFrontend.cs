@@ -60,7 +60,7 @@ namespace Plugin.Invoicing.Frontend
 
       BL.ReprintTransaction(transNum, splitNum, 0, "",
         BLogic.ReprintTransDocType.Invoice,  // Standard Invoice Documents
-        tillID, transDate, true, 0, false);
+        tillID, transDate, true, null, false);
     }
 
     //------------------------------------------------------------------------------

@@ -186,7 +186,7 @@ namespace Plugin.PrintFiscalCopy_CountryFR.FrontEnd
                 int newPrintNum = 0;
 
                 if (this.BL.ReprintTransaction(transNum, 0, billTemplateID, xslTemplate, docType, 0, transDate,
-                    requestingOperatorID, ref newOpType, ref newPrintNum, true, 0, false, true))
+                    requestingOperatorID, out newOpType, out newPrintNum, true, null, false, true))
                 {
                     Trace.Trc(string.Format("Request completed successfully; newOpType: {0}, newPrintNum: {1}",
                         newOpType, newPrintNum));

@@ -358,19 +358,16 @@ namespace Plugin.RestoFlash.FrontEnd
             CheckoutItem = listItem;
         }
 
-        public override string Description
+        public override string GetDescription(BLogic bl)
         {
-            get
-            {
-                return String.Format("RestoFlash {0}", CheckoutItem.sponsorshipKey);
-            }
+            return String.Format("RestoFlash {0}", CheckoutItem.sponsorshipKey);
         }
 
         /// <summary>
         /// One database record is written per confirmed transaction; unconfirmed details write only
         /// the base data. Hash codes link each record to this row and its payment.
         /// </summary>
-        public override void SerializeToDB(XmlStringWriter writer)
+        public override void SerializeToDB(BLogic bl, XmlStringWriter writer)
         {
             if (Transactions != null && Transactions.Count > 0)
             {
@@ -395,14 +392,14 @@ namespace Plugin.RestoFlash.FrontEnd
                             writer.WriteEndElement();
                         }     
                 }
-            base.SerializeToDB(writer);
+            base.SerializeToDB(bl, writer);
         }
 
         /// <summary>
         /// The receipt block is printed only once transactions exist; the amount comes from the
         /// checkout, not from each transaction.
         /// </summary>
-        public override void SerializeToPrinter(XmlStringWriter writer)
+        public override void SerializeToPrinter(BLogic bl, XmlStringWriter writer)
         {
             if (Transactions != null && Transactions.Count > 0)
             {
@@ -418,7 +415,7 @@ namespace Plugin.RestoFlash.FrontEnd
                 writer.WriteEndElement();
             }
 
-            base.SerializeToPrinter(writer);
+            base.SerializeToPrinter(bl, writer);
         }
     }
 }

@@ -1,0 +1,8 @@
+namespace QUAVORIX.FrontEnd.LocalDatabase
+{
+    public partial class LocalDB
+    {
+        /// <summary>True while the till reaches the central database.</summary>
+        public bool Online => _dbm.Online;
+    }
+}
