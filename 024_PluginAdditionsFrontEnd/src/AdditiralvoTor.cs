@@ -11,18 +11,18 @@ namespace Plugin.Additions.FrontEnd {
 
         public override void Article(TransArticle article) {
             decimal price = 0;
-            if (article.IsPriceValid) {
-                price = article.TotalPrice;
+            if (article.GetIsPriceValid(BL)) {
+                price = article.GetTotalPrice(BL);
             }
-            string description = Plugin.GetQuantityDescription(article);
+            string description = Plugin.GetQuantityDescription(BL, article);
             // A single promotion with simple actions replaces the price with the discounted amount
             // and drops the unit price from the quantity text.
             if (article.PromotionValues != null && article.PromotionValues.Count == 1 && article.PromotionValues[0].UseSimpleActions) {
-                price = article.DiscountedAmount;
-                description = Trl.T("Qty: ") + article.QuantityDescriptionNoUnitPrice;
+                price = article.GetTotalDiscountedPrice(BL);
+                description = Trl.T("Qty: ") + article.GetQuantityDescriptionNoUnitPrice(BL);
             }
             // Supplements are added last, on top of whichever base price was chosen above.
-            price = Plugin.TransArticleTotalPriceGetWithSupplements(article, price);
+            price = Plugin.TransArticleTotalPriceGetWithSupplements(BL, article, price);
             base.Display(article.ShortDescription, PosDisplay.AlignLeftRight(description, price.ToString("N", Trl.LocalFormat)));
         }
 
@@ -30,15 +30,15 @@ namespace Plugin.Additions.FrontEnd {
             string s;
             // With no valid price the second display line stays empty instead of showing a zero
             // total.
-            if (menu.IsPriceValid) {
-                decimal price = Plugin.TransMenuTotalPriceGetWithSupplements(menu, menu.TotalPrice);
-                s = PosDisplay.AlignLeftRight(Plugin.GetQuantityDescription(menu), price.ToString("N", Trl.LocalFormat));
+            if (menu.GetIsPriceValid(BL)) {
+                decimal price = Plugin.TransMenuTotalPriceGetWithSupplements(BL, menu, menu.GetTotalPrice(BL));
+                s = PosDisplay.AlignLeftRight(Plugin.GetQuantityDescription(BL, menu), price.ToString("N", Trl.LocalFormat));
             } else {
                 s = "";
             }
             // The cast picks the TransItem description, not a member a TransMenu may declare
             // itself.
-            base.Display(((TransItem)menu).Description, s);
+            base.Display(((TransItem)menu).GetDescription(BL), s);
         }
     }
 }

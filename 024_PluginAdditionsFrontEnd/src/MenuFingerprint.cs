@@ -36,7 +36,7 @@ namespace Plugin.Additions.FrontEnd
             {
                 ID = transMenu.ID;
                 MenuId = transMenu.Data.ID;
-                ArrayList arts = transMenu.GetItems(TransItem.ItemTypes.Article, true);
+                ArrayList arts = transMenu.GetItems(TransItem.ItemTypes.TransArticle, true);
                 foreach (TransArticle article in arts)
                 {
                     // Child articles are left out, so only articles the user picked are compared.
@@ -60,7 +60,7 @@ namespace Plugin.Additions.FrontEnd
             ArrayList result = new ArrayList();
             if (transMenu != null && articleFingerprints != null)
             {
-                ArrayList arts = transMenu.GetItems(TransItem.ItemTypes.Article, true);
+                ArrayList arts = transMenu.GetItems(TransItem.ItemTypes.TransArticle, true);
                 foreach (ArticleFingerprint fp in articleFingerprints)
                 {
                     foreach (TransArticle article in arts)
@@ -154,7 +154,7 @@ namespace Plugin.Additions.FrontEnd
             {
                 ID = transArticle.ID;
                 ArticleId = transArticle.Data.ID;
-                PricelevelId = transArticle.PricelevelID;
+                PricelevelId = transArticle.GetPricelevelID(BL);
                 // Uses 0 when the article is not in a menu or has no owner menu.
                 MenuId = transArticle.BelongsToMenu && transArticle.OwnerMenu != null ? transArticle.OwnerMenu.Data.ID : 0;
             }

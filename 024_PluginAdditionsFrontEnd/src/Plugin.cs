@@ -405,8 +405,8 @@ namespace Plugin.Additions.FrontEnd
 
             foreach (Transaction transaction in splitSet)
             {
-                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
             }
         }
 
@@ -419,11 +419,11 @@ namespace Plugin.Additions.FrontEnd
             sourceTransaction.CalculateTransTotal();
             destinationTransaction.CalculateTransTotal();
 
-            RemoveArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-            RemoveArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            RemoveArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+            RemoveArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
 
-            CheckArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-            CheckArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            CheckArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+            CheckArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
 
             sourceTransaction.CalculateTransTotal();
             destinationTransaction.CalculateTransTotal();
@@ -439,8 +439,8 @@ namespace Plugin.Additions.FrontEnd
 
             foreach (Transaction transaction in splitSet)
             {
-                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
             }
         }
 
@@ -478,11 +478,11 @@ namespace Plugin.Additions.FrontEnd
 
                 if (isSuspending)
                 {
-                    RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                    RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                 }
                 else
                 {
-                    CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                    CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                 }
             }
         }
@@ -607,7 +607,7 @@ namespace Plugin.Additions.FrontEnd
             // articles are kept with the transaction.
             foreach (TransItem item in transaction.DeletedSubItems)
             {
-                if (item.ItemType == TransItem.ItemTypes.Article)
+                if (item.ItemType == TransItem.ItemTypes.TransArticle)
                 {
                     if (IsAdditionChild((TransArticle)item) || IsSupplementChild((TransArticle)item))
                     {
@@ -632,8 +632,8 @@ namespace Plugin.Additions.FrontEnd
         /// </summary>
         private void PM_OnBeforeMergeTransaction(ref Transaction mainTransaction, Transaction otherTransaction, bool applyOtherTransactionPricelevel, ref bool skipStandard)
         {
-            RemoveArticlesSupplements(otherTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-            RemoveArticlesSupplements(mainTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            RemoveArticlesSupplements(otherTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+            RemoveArticlesSupplements(mainTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
         }
 
         private void PM_OnBeforeKeyPress(KeyData key, ref bool processed)
@@ -756,7 +756,7 @@ namespace Plugin.Additions.FrontEnd
                 // parent.
                 if (IsParent(transArt))                 // add/supp check succeeded at adding deps on this article
                 {
-                    ArrayList articleDiscounts = transArt.GetItems(TransItem.ItemTypes.Discount, false);
+                    ArrayList articleDiscounts = transArt.GetItems(TransItem.ItemTypes.TransDiscount, false);
 
                     if (articleDiscounts == null || articleDiscounts.Count == 0)
                     {
@@ -764,7 +764,7 @@ namespace Plugin.Additions.FrontEnd
                         if (transMenuItem != null)
                         {
                             // this article is a Basic Form article, orphan of discounts (normally), rather fetch discounts from parent menu
-                            articleDiscounts = transMenuItem.Owner.GetItems(TransItem.ItemTypes.Discount, false);
+                            articleDiscounts = transMenuItem.Owner.GetItems(TransItem.ItemTypes.TransDiscount, false);
                         }
                     }
 
@@ -792,7 +792,7 @@ namespace Plugin.Additions.FrontEnd
                 if (transArticle != null && IsChild(transArticle))
                 {
                     TransArticle parent = GetParent(transArticle);
-                    BL.MsgWarning(Trl.T("Cannot apply discounts directly on additions/supplements: please apply discount on main article '{0}'",  parent != null ? parent.Description : ""), int.MaxValue);
+                    BL.MsgWarning(Trl.T("Cannot apply discounts directly on additions/supplements: please apply discount on main article '{0}'",  parent != null ? parent.GetDescription(BL) : ""), int.MaxValue);
                     discount.Owner.RemoveItem(discount);
                     return;
                 }
@@ -826,7 +826,7 @@ namespace Plugin.Additions.FrontEnd
                 }
                 else
                 {
-                    failCheck = transDiscount.Owner != null && transDiscount.Owner.ItemType == TransItem.ItemTypes.Menu;
+                    failCheck = transDiscount.Owner != null && transDiscount.Owner.ItemType == TransItem.ItemTypes.TransMenu;
                 }
 
                 if (failCheck)
@@ -872,7 +872,7 @@ namespace Plugin.Additions.FrontEnd
                     {
                         foreach (TransArticle addition in discountableAdditions)
                         {
-                            foreach (TransDiscount existingDiscount in addition.GetItems(TransItem.ItemTypes.Discount, false))
+                            foreach (TransDiscount existingDiscount in addition.GetItems(TransItem.ItemTypes.TransDiscount, false))
                             {
                                 // Copies are matched by the discount's data ID, so every discount
                                 // with the same ID on the child is removed.
@@ -976,7 +976,7 @@ namespace Plugin.Additions.FrontEnd
                             {
                                 if (CheckAdditionAddArticle(transArticle) && BeforeAddAdditionSupplement(mainArticle, transArticle))
                                 {
-                                    transArticle.SetCustomField(FldOriginalUnitPrice, transArticle.UnitPrice);
+                                    transArticle.SetCustomField(FldOriginalUnitPrice, transArticle.GetUnitPrice(BL));
 
                                     // AddItem does not support iditen at another position
                                     AddAsSupplementOf(transArticle, mainArticle);
@@ -1031,7 +1031,7 @@ namespace Plugin.Additions.FrontEnd
 
         private void RemoveMenuSupplements(TransMenu menu)
         {
-            RemoveArticlesSupplements(menu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            RemoveArticlesSupplements(menu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
         }
 
         /// <summary>
@@ -1073,7 +1073,7 @@ namespace Plugin.Additions.FrontEnd
                                 mainArticle.DependantItems.Remove(dependantId);
                                 continue;
                             }
-                            else if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article && IsChild((TransArticle)dependantItem, additionType))
+                            else if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle && IsChild((TransArticle)dependantItem, additionType))
                             {
                                 nChildsToDelete++;
                                 if (BeforeDeleteAdditionSupplement(mainArticle, (TransArticle)dependantItem))
@@ -1112,7 +1112,7 @@ namespace Plugin.Additions.FrontEnd
                     {
                         childArticle.DependantItems.Clear();
                         childArticle.OwnerTransaction.DeleteItem(childArticle, false);
-                        Trace.TrcFull("Item " + childArticle.GetHashCode() + " " + childArticle.Data.Code + " " + childArticle.Description + " has been removed as orphan!");
+                        Trace.TrcFull("Item " + childArticle.GetHashCode() + " " + childArticle.Data.Code + " " + childArticle.GetDescription(BL) + " has been removed as orphan!");
                     }
                 }
             }
@@ -1134,10 +1134,10 @@ namespace Plugin.Additions.FrontEnd
             switch (item.ItemType)
             {
                 /// if the added item is an article, add the addition / supplement if any
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     CheckArticleSupplements((TransArticle)item);
                     break;
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     ManageDiscountAdd((TransDiscount)item);
                     break;
             }
@@ -1157,12 +1157,12 @@ namespace Plugin.Additions.FrontEnd
 
             switch (item.ItemType)
             {
-                case TransItem.ItemTypes.Menu:
-                    RemoveArticlesSupplements(item.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                case TransItem.ItemTypes.TransMenu:
+                    RemoveArticlesSupplements(item.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                     break;
                 /// if article of menu subitem is deleted ... reactivate the whole basic form
                 /// so that a new check is made on the next retrieve
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     // A deleted article drops its links so that no child points back to it.
                     if (item.DependantItems.Count > 0)
                     {
@@ -1174,7 +1174,7 @@ namespace Plugin.Additions.FrontEnd
                         ReactivateOwnerMenuSupplements(transArt);
                     }
                     break;
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     CascadeDiscountOperationToOwnerAdditions((TransDiscount)item, DiscountOperation.Remove);
                     break;
             }
@@ -1201,7 +1201,7 @@ namespace Plugin.Additions.FrontEnd
                 // deletion runs through the parent.
                 abortOperation = GetParent(transArticle) != null;
             }
-            else if (item.ItemType == TransItem.ItemTypes.Discount)
+            else if (item.ItemType == TransItem.ItemTypes.TransDiscount)
             {
                 ManageDiscountRemove((TransDiscount)item, ref abortOperation);
             }
@@ -1213,7 +1213,7 @@ namespace Plugin.Additions.FrontEnd
         /// </summary>
         private void ReactivateOwnerMenuSupplements(TransArticle transArt)
         {
-            TransMenu owner = (TransMenu)transArt.GetOwner(TransItem.ItemTypes.Menu);
+            TransMenu owner = (TransMenu)transArt.GetOwner(TransItem.ItemTypes.TransMenu);
 
             if (owner.ManualPrice)
             {
@@ -1221,7 +1221,7 @@ namespace Plugin.Additions.FrontEnd
                 owner.CalculateUnitPrice();
 
                 // check supplements and do not check again transaction item
-                foreach (TransArticle art in owner.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true))
+                foreach (TransArticle art in owner.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true))
                 {
                     if (art != transArt)
                     {
@@ -1271,15 +1271,15 @@ namespace Plugin.Additions.FrontEnd
                 CheckArticlesSupplements(articles);
 
                 /// then - should the total price be evaluated as the offer price, increasing the unit price if required?
-                decimal menuCurrentPrice = transMenu.MenuPrice;
+                decimal menuCurrentPrice = transMenu.GetMenuPrice(BL);
 
                 // decimal.MaxValue means the menu has no price to compare with.
                 if (menuCurrentPrice < decimal.MaxValue)
                 {
                     /// by default, we want to evaluate supplements
-                    menuCurrentPrice = transMenu.MenuPrice * transMenu.Quantity;
+                    menuCurrentPrice = transMenu.GetMenuPrice(BL) * transMenu.GetQuantity(BL);
 
-                    foreach (TransArticle discountOwner in transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true))
+                    foreach (TransArticle discountOwner in transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true))
                     {
                         if (transMenu.Data.PriceType != DbMenu.Prices.Fixed)
                         {
@@ -1296,13 +1296,13 @@ namespace Plugin.Additions.FrontEnd
                             {
                                 TransItem dependantItem = transMenu.OwnerTransaction.GetItem(dependantId);
 
-                                if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                                if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                                 {
                                     TransArticle dependantArticle = dependantItem as TransArticle;
 
                                     if (IsSupplementChild(dependantArticle))
                                     {
-                                        menuCurrentPrice += dependantArticle.TotalPrice;
+                                        menuCurrentPrice += dependantArticle.GetTotalPrice(BL);
                                     }
                                 }
                             }
@@ -1325,7 +1325,7 @@ namespace Plugin.Additions.FrontEnd
                     /// other plugins. QUAVORIX.
                     if (transMenu.ArticleCausal == null)
                     {
-                        transMenu.MenuPrice = menuOfferPrice / transMenu.Quantity;
+                        transMenu.MenuPrice = menuOfferPrice / transMenu.GetQuantity(BL);
                     }
                 }
 
@@ -1341,7 +1341,7 @@ namespace Plugin.Additions.FrontEnd
 
             if (transaction != null)
             {
-                ArrayList articles = transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true);
+                ArrayList articles = transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true);
 
                 RemoveArticlesSupplements(articles);
                 CheckArticlesSupplements(articles);
@@ -1364,8 +1364,8 @@ namespace Plugin.Additions.FrontEnd
                     : BL.GetLastTransArticleOrTransMenu();
 
                 if (itemToUndo != null
-                    && (    itemToUndo.ItemType == TransItem.ItemTypes.Menu
-                         || itemToUndo.ItemType == TransItem.ItemTypes.Article)
+                    && (    itemToUndo.ItemType == TransItem.ItemTypes.TransMenu
+                         || itemToUndo.ItemType == TransItem.ItemTypes.TransArticle)
                     )
                 {
                     TransArticle article = itemToUndo as TransArticle;
@@ -1404,7 +1404,7 @@ namespace Plugin.Additions.FrontEnd
 
                         // Calls the delete-operator hook by hand so the children take the parent's
                         // void state.
-                        int newValue = itemToUndo.ItemType == TransItem.ItemTypes.Article ? article.DeleteOperatorID : menu.DeleteOperatorID;
+                        int newValue = itemToUndo.ItemType == TransItem.ItemTypes.TransArticle ? article.DeleteOperatorID : menu.DeleteOperatorID;
                         PM_OnBeforeChangeDeleteOperatorID(itemToUndo, newValue, newValue, ref stub);
 
 
@@ -1575,7 +1575,7 @@ namespace Plugin.Additions.FrontEnd
                     foreach (long dependantId in article.DependantItems)
                     {
                         TransItem dependantItem = article.OwnerTransaction.GetItem(dependantId);
-                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                         {
                             TransArticle dependantArticle = (TransArticle)dependantItem;
 
@@ -1622,7 +1622,7 @@ namespace Plugin.Additions.FrontEnd
             if (transArticle != null && IsChild(transArticle))
             {
                 TransArticle parent = GetParent(transArticle);
-                if (parent == null || parent.Quantity != newQuantity)
+                if (parent == null || parent.GetQuantity(BL) != newQuantity)
                 {
                     Trace.Log(Trl.T("Addition / supplement quantity cannot be changed"));
                     abortOperation = true;
@@ -1634,7 +1634,7 @@ namespace Plugin.Additions.FrontEnd
                 {
                     TransItem dependantItem = item.OwnerTransaction.GetItem(dependantId);
 
-                    if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                    if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                     {
                         TransArticle dependantArticle = (TransArticle)dependantItem;
 
@@ -1643,7 +1643,7 @@ namespace Plugin.Additions.FrontEnd
                             skipChangeQuantityCheck = true;
                             try
                             {
-                                decimal currentQuantity = dependantArticle.Quantity;
+                                decimal currentQuantity = dependantArticle.GetQuantity(BL);
                                 dependantArticle.Quantity = newQuantity;
 
                                 DiscountValue v;
@@ -1684,14 +1684,14 @@ namespace Plugin.Additions.FrontEnd
             if (transArticle != null && IsChild(transArticle))
             {
                 // The child's total changes sign along with its parent's sign.
-                transArticle.TotalPrice *= -1;
+                transArticle.GetTotalPrice(BL) *= -1;
 
-                if (transArticle.TaxableAmount != decimal.MinValue)
+                if (transArticle.GetTaxableAmount(BL) != decimal.MinValue)
                 {
                     /// reset the overriden value, so that the calculated value is used again
                     fiOverridenTaxableAmount.SetValue(transArticle, decimal.MinValue);
                     /// call taxable amount getter, which will reset the calculated value to the new amount
-                    transArticle.TaxableAmount = transArticle.TaxableAmount;
+                    transArticle.TaxableAmount = transArticle.GetTaxableAmount(BL);
                 }
             }
         }
@@ -1720,7 +1720,7 @@ namespace Plugin.Additions.FrontEnd
                     foreach (long dependantId in transArticle.DependantItems)
                     {
                         TransItem dependantItem = transArticle.OwnerTransaction.GetItem(dependantId);
-                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                         {
                             TransArticle dependantArticle = (TransArticle)dependantItem;
 
@@ -1740,11 +1740,11 @@ namespace Plugin.Additions.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Menu)
+            else if (item.ItemType == TransItem.ItemTypes.TransMenu)
             {
                 // For a menu each article goes through this handler; the results are not used.
                 bool stub = false;
-                foreach (TransArticle article in item.GetItems(TransItem.ItemTypes.Article, true))
+                foreach (TransArticle article in item.GetItems(TransItem.ItemTypes.TransArticle, true))
                 {
                     PM_OnBeforeChangeDeleteOperatorID(article, currentValue, newValue, ref stub);
                 }
@@ -1774,7 +1774,7 @@ namespace Plugin.Additions.FrontEnd
             Trace.TrcFull("Plugin.Additions: OnBeforeCalculateTransTotalOnItem");
 
             if (   !IsSuspending(item.OwnerTransaction)
-                && item.ItemType == TransItem.ItemTypes.Menu 
+                && item.ItemType == TransItem.ItemTypes.TransMenu 
                 && !recalculatingMenuTotal
                 )
             {
@@ -1927,7 +1927,7 @@ namespace Plugin.Additions.FrontEnd
                 {
                     // Menu supplements are removed before moving; they are rebuilt after the
                     // split.
-                    RemoveArticlesSupplements(transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                    RemoveArticlesSupplements(transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                     itemsToMove.Add(transMenu);
                     addToSplit = true;
                 }
@@ -2069,7 +2069,7 @@ namespace Plugin.Additions.FrontEnd
                     TransItem transItemRelated = transArticle.OwnerTransaction.GetItem(dependantId);
 
                     if (transItemRelated != null
-                        && transItemRelated.ItemType == TransItem.ItemTypes.Article
+                        && transItemRelated.ItemType == TransItem.ItemTypes.TransArticle
                         && IsSupplementOf(transItemRelated as TransArticle, transArticle))
                     {
                         supplements.Add(transItemRelated);
@@ -2129,9 +2129,9 @@ namespace Plugin.Additions.FrontEnd
             ownerArticle.SetCustomField(DetailsIdentifier, SupplementParent);
 
             // Uncounted (weighed) owners leave the supplement at its own quantity.
-            if (ownerArticle.IsCountedArticle)
+            if (ownerArticle.GetIsCountedArticle(BL))
             {
-                articleToAdd.Quantity = ownerArticle.Quantity;
+                articleToAdd.Quantity = ownerArticle.GetQuantity(BL);
             }
 
 
@@ -2157,7 +2157,7 @@ namespace Plugin.Additions.FrontEnd
             return !transArticle.Deleted;
         }
 
-        public static decimal TransMenuTotalPriceGetWithSupplements(TransItem transItem, decimal totalPrice)
+        public static decimal TransMenuTotalPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal totalPrice)
         {
             decimal total = totalPrice;
 
@@ -2172,14 +2172,14 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    total += transArt.TotalPrice;
+                    total += transArt.GetTotalPrice(bl);
                 }
             }
 
             return total;
         }
 
-        public static decimal TransArticleTotalPriceGetWithSupplements(TransItem transItem, decimal totalPrice)
+        public static decimal TransArticleTotalPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal totalPrice)
         {
             decimal total = totalPrice;
 
@@ -2194,7 +2194,7 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    total += transArt.TotalPrice;
+                    total += transArt.GetTotalPrice(bl);
                 }
             }
 
@@ -2205,42 +2205,42 @@ namespace Plugin.Additions.FrontEnd
         /// Builds the quantity text like the standard one, but a counted article shows a unit price
         /// that includes its supplements.
         /// </summary>
-        public static string GetQuantityDescription(TransArticle transArticle)
+        public static string GetQuantityDescription(BLogic bl, TransArticle transArticle)
         {
             string quantityDescription = "";
-            decimal unitPriceWithSupplements = TransArticleUnitPriceGetWithSupplements(transArticle, transArticle.UnitPrice);
+            decimal unitPriceWithSupplements = TransArticleUnitPriceGetWithSupplements(bl, transArticle, transArticle.GetUnitPrice(bl));
 
-            if (!transArticle.IsCountedArticle)
+            if (!transArticle.GetIsCountedArticle(bl))
             {
-                if (transArticle.NotCountedQty < 0)
+                if (transArticle.GetNotCountedQty(bl) < 0)
                 {
                     quantityDescription = "Void";   // Unit weight, not counted: NotCountedQty < 0
                 }
                 else if (transArticle.WeightInput != TransArticle.WeightInputMode.InputFromManualBalance)
                 {
-                    if (transArticle.IsPriceValid)
+                    if (transArticle.GetIsPriceValid(bl))
                     {
                         quantityDescription = Trl.TC("{0:0.000} kg X {1:N} {2}/kg{3}",
-                            transArticle.NotCountedQty, transArticle.UnitPrice, transArticle.BL.DB.SystemParameters.SystemCurrency, (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
+                            transArticle.GetNotCountedQty(bl), transArticle.GetUnitPrice(bl), bl.DB.SystemParameters.SystemCurrency, (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
                     }
                     else
                     {
                         quantityDescription = Trl.TC("{0:0.000} kg{1}",
-                            transArticle.NotCountedQty, (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
+                            transArticle.GetNotCountedQty(bl), (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
                     }
                 }
             }
             else
             {
-                if (transArticle.Quantity != 1)
+                if (transArticle.GetQuantity(bl) != 1)
                 {
-                    if (Math.Round(transArticle.Quantity) != transArticle.Quantity)
+                    if (Math.Round(transArticle.GetQuantity(bl)) != transArticle.GetQuantity(bl))
                     {
-                        quantityDescription += string.Format("{0} ", transArticle.Quantity.ToString("0.00", Trl.LocalFormat));
+                        quantityDescription += string.Format("{0} ", transArticle.GetQuantity(bl).ToString("0.00", Trl.LocalFormat));
                     }
                     else
                     {
-                        quantityDescription += string.Format("{0} ", transArticle.Quantity);
+                        quantityDescription += string.Format("{0} ", transArticle.GetQuantity(bl));
                     }
                 }
 
@@ -2249,9 +2249,9 @@ namespace Plugin.Additions.FrontEnd
                     quantityDescription += transArticle.UOM.DisplayDescription + " ";
                 }
 
-                if (transArticle.Quantity != 1)
+                if (transArticle.GetQuantity(bl) != 1)
                 {
-                    if (transArticle.IsPriceValid)
+                    if (transArticle.GetIsPriceValid(bl))
                     {
                         if (transArticle.BelongsToMenu && transArticle.OwnerMenu.Data.PriceType == DbMenu.Prices.Crossed)
                         {
@@ -2268,7 +2268,7 @@ namespace Plugin.Additions.FrontEnd
             return quantityDescription;
         }
 
-        public static decimal TransArticleUnitPriceGetWithSupplements(TransItem transItem, decimal unitPrice)
+        public static decimal TransArticleUnitPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal unitPrice)
         {
             decimal total = unitPrice;
 
@@ -2283,26 +2283,26 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    total += transArt.UnitPrice;
+                    total += transArt.GetUnitPrice(bl);
                 }
             }
 
             return total;
         }
 
-        public static string GetQuantityDescription(TransMenu transMenu)
+        public static string GetQuantityDescription(BLogic bl, TransMenu transMenu)
         {
             string quantityDescription = "";
-            if (transMenu.Quantity != 1)
+            if (transMenu.GetQuantity(bl) != 1)
             {
-                decimal unitPriceWithSupplements = TransMenuUnitPriceGetWithSupplements(transMenu, transMenu.MenuPrice);
+                decimal unitPriceWithSupplements = TransMenuUnitPriceGetWithSupplements(bl, transMenu, transMenu.GetMenuPrice(bl));
                 if (transMenu.Data.PriceType == DbMenu.Prices.Crossed && transMenu.OverpriceCorrection == 0)
                 {
-                    quantityDescription = Trl.TC("{0} X {1:N}", transMenu.Quantity, unitPriceWithSupplements);
+                    quantityDescription = Trl.TC("{0} X {1:N}", transMenu.GetQuantity(bl), unitPriceWithSupplements);
                 }
                 else
                 {
-                    quantityDescription = Trl.TC("{0} X", transMenu.Quantity);
+                    quantityDescription = Trl.TC("{0} X", transMenu.GetQuantity(bl));
                 }
             }
 
@@ -2312,7 +2312,7 @@ namespace Plugin.Additions.FrontEnd
         /// Supplement totals are spread over the menu quantity. Example: unit 10, supplements 3 in
         /// total, quantity 2 gives 11.50.
         /// </summary>
-        public static decimal TransMenuUnitPriceGetWithSupplements(TransItem transItem, decimal unitPrice)
+        public static decimal TransMenuUnitPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal unitPrice)
         {
             decimal total = unitPrice;
 
@@ -2329,15 +2329,15 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    sumTotal += (transArt.UnitPrice * transArt.Quantity);
+                    sumTotal += (transArt.GetUnitPrice(bl) * transArt.GetQuantity(bl));
                 }
             }
 
             // A zero quantity leaves the unit price without supplements instead of dividing by
             // zero.
-            if (transMenu.Quantity != 0)
+            if (transMenu.GetQuantity(bl) != 0)
             {
-                total += sumTotal / transMenu.Quantity;
+                total += sumTotal / transMenu.GetQuantity(bl);
             }
 
             return total;
@@ -2351,7 +2351,7 @@ namespace Plugin.Additions.FrontEnd
         {
             Trace.TrcFull("Plugin.Additions: OnSerializeToDbTransItemInElement");
 
-            if (item.ItemType == TransItem.ItemTypes.Article)
+            if (item.ItemType == TransItem.ItemTypes.TransArticle)
             {
                 TransArticle transArticle = item as TransArticle;
                 if (transArticle != null)

@@ -256,7 +256,7 @@ namespace Plugin.ArticleCounter.FrontEnd
              */
 
             // Adding a transaction article
-            if (item.ItemType != TransItem.ItemTypes.ARTICLE) return;
+            if (item.ItemType != TransItem.ItemTypes.TransArticle) return;
             var transArticle = item as TransArticle;
 
             // Is item belonging to current transaction?

@@ -180,7 +180,7 @@ namespace Plugin.PointsManagement.FrontEnd
         {
             if (IsPointPromotion(promo.Promotion) == PointPromotionTypes.AssignPoints)
             {
-                if (item.ItemType == TransItem.ItemTypes.Article)
+                if (item.ItemType == TransItem.ItemTypes.TransArticle)
                 {
                     var trAr = (TransArticle)item;
                     if (SafeConvert.ToBoolean(promo.Promotion["points_on_offered"]) == true && trAr.Offered)
@@ -189,7 +189,7 @@ namespace Plugin.PointsManagement.FrontEnd
                         return;
                     }
                 }
-                else if (item.ItemType == TransItem.ItemTypes.Menu)
+                else if (item.ItemType == TransItem.ItemTypes.TransMenu)
                 {
                     var trMe = (TransMenu)item;
                     if (SafeConvert.ToBoolean(promo.Promotion["points_on_offered"]) == true && trMe.Offered)
@@ -615,7 +615,7 @@ namespace Plugin.PointsManagement.FrontEnd
                                 {
                                     for (int j = 0; j < transaction.SubItemsCount; j++)
                                     {
-                                        if (transaction[j].ItemType == TransItem.ItemTypes.Article)
+                                        if (transaction[j].ItemType == TransItem.ItemTypes.TransArticle)
                                         {
                                             pointsCampaign -= SafeConvert.ToInt32(transaction[j].GetCustomField(UsedPointsField));
                                         }

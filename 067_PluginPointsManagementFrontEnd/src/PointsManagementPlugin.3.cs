@@ -296,7 +296,7 @@ namespace Plugin.PointsManagement.FrontEnd
 				// Everything below spreads the current discount amount over the articles and menus
 				// it was applied to, weighted by each item's absolute discounted price.
 				decimal toSpan = discount.Amount;
-				foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.Article, true))
+				foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
 				{
 					foreach (PromotionValue pv in article.PromotionValues)
 					{

@@ -123,7 +123,7 @@ namespace Plugin.PointsManagement.FrontEnd
 			QUAVORIX.FrontEnd.BusinessLogic.TransItem item = null;
 			if (key.FunctionCode == KeyEvents.K_ITEMTYPE_CUST && key.FunctionParameter == 1)
 			{
-				item = BL.CurrentTransaction.GetFirstItemOf(TransItem.ItemTypes.Customer);
+				item = BL.CurrentTransaction.GetFirstItemOf(TransItem.ItemTypes.TransCustomer);
 			}
 			else if (key.FunctionCode == KeyEvents.K_PLU_SELECTION)
 			{
@@ -173,8 +173,8 @@ namespace Plugin.PointsManagement.FrontEnd
 			foreach (TransItem item in transaction.GetItems(typeof(TransItem), true))
 			{
 				int campaignID = 0;
-				if (item.ItemType == TransItem.ItemTypes.Promotion
-				|| item.ItemType == TransItem.ItemTypes.Article)
+				if (item.ItemType == TransItem.ItemTypes.TransPromotion
+				|| item.ItemType == TransItem.ItemTypes.TransArticle)
 					campaignID = SafeConvert.ToInt32(item.GetCustomField(CampaignIDField));
 
 				if (campaignID != 0)

@@ -194,7 +194,7 @@ namespace Plugin.PointsManagement.FrontEnd
         {
             switch (transItem.ItemType)
             {
-                case TransItem.ItemTypes.Customer: //Welcome message
+                case TransItem.ItemTypes.TransCustomer: //Welcome message
                     // The welcome text is shown only when at least one campaign is valid for
                     // spending points.
                     if (validUseCampaigns.Length == 0)
@@ -239,7 +239,7 @@ namespace Plugin.PointsManagement.FrontEnd
                     if (text != "")
                         listItem.Description = listItem.Description + "\n" + text;
                     break;
-                case TransItem.ItemTypes.Promotion: //Promotion list item
+                case TransItem.ItemTypes.TransPromotion: //Promotion list item
                     TransPromotion transPromotion = (TransPromotion)transItem;
                     int amountPoints = SafeConvert.ToInt32(transPromotion.GetCustomField(amountPointsGainedField));
                     int articlePoints = SafeConvert.ToInt32(transPromotion.GetCustomField(articlePointsGainedField));
@@ -280,7 +280,7 @@ namespace Plugin.PointsManagement.FrontEnd
                         listItem.Font = this.usePointsPromotionFont;
                     }
                     break;
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     object pointsUsedObj = transItem.GetCustomField(UsedPointsField);
                     if (pointsUsedObj != null)
                     {
@@ -475,11 +475,11 @@ namespace Plugin.PointsManagement.FrontEnd
         {
             switch (item.ItemType)
             {
-                case TransItem.ItemTypes.Article: // Points for articles
+                case TransItem.ItemTypes.TransArticle: // Points for articles
                     writer.WriteField(CampaignIDField, SafeConvert.ToInt32(item.GetCustomField(CampaignIDField)), 0);
                     writer.WriteField("used_points", SafeConvert.ToInt32(item.GetCustomField(UsedPointsField)), 0);
                     break;
-                case TransItem.ItemTypes.Promotion: // Points for promotions
+                case TransItem.ItemTypes.TransPromotion: // Points for promotions
                     writer.WriteField(CampaignIDField, SafeConvert.ToInt32(item.GetCustomField(CampaignIDField)), 0);
                     writer.WriteField("amount_points", SafeConvert.ToInt32(item.GetCustomField(amountPointsGainedField)), 0);
                     writer.WriteField("article_points", SafeConvert.ToInt32(item.GetCustomField(articlePointsGainedField)), 0);
@@ -494,10 +494,10 @@ namespace Plugin.PointsManagement.FrontEnd
         {
             switch (item.ItemType)
             {
-                case TransItem.ItemTypes.Article: // Points for articles
+                case TransItem.ItemTypes.TransArticle: // Points for articles
                     writer.WriteElement("used-points", SafeConvert.ToInt32(item.GetCustomField(UsedPointsField)), 0);
                     break;
-                case TransItem.ItemTypes.Promotion: // Points for promotions
+                case TransItem.ItemTypes.TransPromotion: // Points for promotions
                     writer.WriteElement("amount-points", SafeConvert.ToInt32(item.GetCustomField(amountPointsGainedField)), 0);
                     writer.WriteElement("article-points", SafeConvert.ToInt32(item.GetCustomField(articlePointsGainedField)), 0);
                     writer.WriteElement("used-points", SafeConvert.ToInt32(item.GetCustomField(UsedPointsField)), 0);

@@ -69,8 +69,8 @@ namespace Plugin.Obrolix.FrontEnd.Handler
 
             switch (item.ItemType)
             {
-                case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article:
-                case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Menu:
+                case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle:
+                case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransMenu:
                 case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.ItemDiscount:
                     _requireUpdateCart = true;
                     break;

@@ -223,7 +223,7 @@ namespace Plugin.CollectiviteFrance.Frontend
             if (item is TransSubsidy)
             {
                 // removing a subsidy: delete the articles and payments bound to it
-                TransItem.ItemTypes[] itemTypes = { TransItem.ItemTypes.Article, TransItem.ItemTypes.Payment };
+                TransItem.ItemTypes[] itemTypes = { TransItem.ItemTypes.TransArticle, TransItem.ItemTypes.TransPayment };
                 foreach (TransItem.ItemTypes itemType in itemTypes)
                 {
                     // Bound articles and payments are deleted along with the subsidy so that no
@@ -426,7 +426,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				counters.ProcessTransaction((Transaction)item, this);
 			}
 
-			if (item.ItemType == TransItem.ItemTypes.Article)
+			if (item.ItemType == TransItem.ItemTypes.TransArticle)
 			{
 				SerializeToDbSubsidyFixedArticle(writer, (TransArticle)item);
 			}
@@ -781,7 +781,7 @@ namespace Plugin.CollectiviteFrance.Frontend
             // Removing hidden subsidized payment when suspending a transaction
             if (transaction != null)
             {
-                foreach (TransPayment pt in transaction.GetItems(TransItem.ItemTypes.Payment, true))
+                foreach (TransPayment pt in transaction.GetItems(TransItem.ItemTypes.TransPayment, true))
                 {
                     if (pt.GetCustomField(FldSubsidyBound) != null)
                     {
@@ -1200,7 +1200,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					transaction.Pricelevel = GetPricelevel(customer);
 
 					bool isRemoved = false;
-					ArrayList articles = transaction.GetItems(TransItem.ItemTypes.Article, true);
+					ArrayList articles = transaction.GetItems(TransItem.ItemTypes.TransArticle, true);
 					for (int i = articles.Count - 1; i >= 0; i--)
 					{
 						TransArticle article = (TransArticle)articles[i];
@@ -1215,7 +1215,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						}
 					}
 
-					ArrayList menues = transaction.GetItems(TransItem.ItemTypes.Menu, true);
+					ArrayList menues = transaction.GetItems(TransItem.ItemTypes.TransMenu, true);
 					for (int i = menues.Count - 1; i >= 0; i--)
 					{
 						TransMenu menu = (TransMenu)menues[i];
@@ -1240,7 +1240,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			if (transSubsidy.Data.AllowManualDiscounts == false)
 			{
 				// locked subsidies cannot be discounted
-				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.Discount, TransItem.EnterMode.Manual);
+				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manual);
 			}
 
 
@@ -1314,7 +1314,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				transaction.Pricelevel = BL.DB.GetPricelevelByID(transSubsidy.Data.PricelevelID);
 			}
 
-			foreach (TransArticle t in transaction.GetItems(TransItem.ItemTypes.Article, true))
+			foreach (TransArticle t in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
 			{
 				SetItemSubsidized(transSubsidy, t);
 			}
@@ -2861,14 +2861,14 @@ namespace Plugin.CollectiviteFrance.Frontend
 		{
 			Transaction transaction = item != null ? item.OwnerTransaction : BL.CurrentTransaction;
 
-			foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.Article, true))
+			foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
 			{
 				if (article.GetCustomField(FldPaymentId) != null)
 				{
 					TransPayment tpmnt = null;
 					int paymentId = Convert.ToInt32(article.GetCustomField(FldPaymentId));
 
-					foreach (TransPayment tp in transaction.GetItems(TransItem.ItemTypes.Payment, true))
+					foreach (TransPayment tp in transaction.GetItems(TransItem.ItemTypes.TransPayment, true))
 					{
 						// A bound payment is matched to its article by the stored hash code and
 						// payment id. The hash must therefore stay stable while the transaction is
