@@ -59,7 +59,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
             if (dataPayment.Type != DbPayment.PaymentType.CreditCard)
                 return null;
             // Promotions must be up to date before AmountToPay is read below.
-            BL.CurrentTransaction.CalculateAllPromotions = true;
+            BL.CurrentTransaction.SetCalculateAllPromotions(BL, true);
             if (BL.CurrentTransaction.Pricelevel == null)
             {
                 // With ForcePricelevel on, the till's default price level is applied instead of
@@ -82,7 +82,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
                     BL.MsgError(msgTxt);
                 return null;
             }
-            TransPayment[] payments = BL.CurrentTransaction.GetPayments();
+            TransPayment[] payments = BL.CurrentTransaction.GetPayments(BL);
             // The one-per-transaction rule is checked only when the amount is to be asked for; a
             // caller passing an explicit amount skips it.
             if ((dataPayment.UseMode == DbPayment.PaymentUseModes.UseOnlyOne) && (paymentAmount == 0))
@@ -115,7 +115,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
             }
 
             //create payment
-            TransPayment transPayment = new TransPayment(BL.CurrentTransaction, dataPayment);
+            TransPayment transPayment = new TransPayment(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL.CurrentTransaction, dataPayment);
             TransItem roundingItem = null;  //this is the item generated in case of rounding
             if (paymentAmount != 0)
             {
@@ -128,7 +128,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
                 decimal paymentAmountTmp = (amountYetToPay <= transPayment.Data.MaxAmount) ? amountYetToPay : transPayment.Data.MaxAmount;
                 decimal checkTmp = paymentAmountTmp;
                 //check & adjust for rounding
-                if (BL.CurrentTransaction.CheckPaymentRounding(dataPayment, ref checkTmp, ref roundingItem, true))
+                if (BL.ResultManager.Manage(BL.CurrentTransaction.CheckPaymentRounding(BL, dataPayment, ref checkTmp, out roundingItem, true)).IsSuccessful)
                 {
                     if (Math.Abs(checkTmp) == 0)
                     { //exit if after rounding payment is zero
@@ -174,9 +174,9 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
 
                 // A barcode or card read can also complete the input; CheckPaymentResult decides
                 // whether such a result is accepted.
-                object result = BL.AmountInput(input, ref paymentAmount, limitValue, false
+                object result = BL.AmountInput(input, out paymentAmount, limitValue == decimal.MaxValue ? (decimal?)null : limitValue, false
                     , new Type[] { typeof(BarcodeInfo), typeof(CardInfo) }, false);
-                if (!BL.CurrentTransaction.CheckPaymentResult(result)) return null;
+                if (!BL.CurrentTransaction.CheckPaymentResult(BL, result)) return null;
                 // Zero entered is treated as a cancel.
                 if (paymentAmount == 0) return null;
                 transPayment.Amount = paymentAmount;
@@ -184,7 +184,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
             // check max amount
             if (Math.Abs(transPayment.Amount) > transPayment.Data.MaxAmount)
                 BL.MsgError(Trl.T("The maximum amount for this payment is {0:N}", transPayment.Data.MaxAmount));
-            else if (Math.Abs(transPayment.Amount) > Math.Abs(amountYetToPay) && !transPayment.OvertenderingAllowed)
+            else if (Math.Abs(transPayment.Amount) > Math.Abs(amountYetToPay) && !transPayment.GetOvertenderingAllowed(BL))
                 BL.MsgError(Trl.T("The payment amount cannot be higher than the amount to pay"));
             else if (dataPayment.UseMode == DbPayment.PaymentUseModes.UsedAloneOnly && Math.Abs(transPayment.Amount) < Math.Abs(amountYetToPay))
                 BL.MsgError(Trl.T("The payment amount cannot be smaller then the total amount!"));
@@ -210,9 +210,9 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
                     }
                 }
                 //check voucher difference if payment is not a voucher, for italy
-                if(BL.DB.SystemParameters.Country == QUAVORIX.FrontEnd.Resources.Constants.Countries.Italy && transPayment.VoucherData == null)
+                if(BL.DB.SystemParameters.Country == DbSystemParameters.CountryCodes.IT && transPayment.VoucherData == null)
                 {
-                    if (!BL.CurrentTransaction.CheckVoucherDifference(false)) return null;
+                    if (!BL.CurrentTransaction.CheckVoucherDifference(BL, false)) return null;
                     // The voucher check may already settle the transaction. In that case the
                     // payment is returned without being added, and no authorization is attached.
                     if (BL.CurrentTransaction.AmountToPay() == 0) return transPayment;
@@ -223,14 +223,14 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
                 roundingItem = null;
                 // This is the real rounding; roundingItem is reset so the item from the preview is
                 // not reused.
-                if (BL.CurrentTransaction.CheckPaymentRounding(dataPayment, ref roundResult, ref roundingItem, false))
+                if (BL.ResultManager.Manage(BL.CurrentTransaction.CheckPaymentRounding(BL, dataPayment, ref roundResult, out roundingItem, false)).IsSuccessful)
                 {
                     //if rounding is chosen, insert into transaction before payment, so amountToPay can be calculated
                     if (roundingItem != null)
                     {
                         // The rounding item goes in before the payment so the total, and the
                         // amount still to pay, include it.
-                        BL.CurrentTransaction.AddItemNoCheck(roundingItem);
+                        BL.CurrentTransaction.AddItemNoCheck(BL, roundingItem);
                         BL.CurrentTransaction.CalculateTransTotal();    //recalculate total
                     }
                     transPayment.Amount = roundResult;  //set new amount (eventually partly rounded)
@@ -240,7 +240,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
                     return null;  //stop if rounding failed
                 }
 
-                BL.CurrentTransaction.AddItem(transPayment);
+                BL.CurrentTransaction.AddItem(BL, transPayment);
                 BL.Display.PaymentAndToPay(transPayment, BL.CurrentTransaction.AmountToPay());
                 BL.UserDisplay.PaymentAndToPay(transPayment, BL.CurrentTransaction.AmountToPay());
                 BL.CoordinEvent(BLogic.BLogicEvents.ReportItemsChanged);
