@@ -112,7 +112,7 @@ namespace Plugin.RestoFlash.FrontEnd
                 return ris;
             }
 
-            JsonObject jo = new JsonParser().Decode(source);
+            JsonObject jo = JsonParser.Parse(source);
             if (jo.ContainsField("checkoutList"))
             {
                 JsonArray ja = jo.GetArray("checkoutList");
@@ -214,7 +214,7 @@ namespace Plugin.RestoFlash.FrontEnd
                 List<TransactionLight> tmpList = new List<TransactionLight>();
                 if (encodedItem.ContainsField("transaction"))
                 {
-                    JsonObject ito = encodedItem.GetJsonObject("transaction");
+                    JsonObject ito = encodedItem.GetObject("transaction");
                     TransactionLight itm = new TransactionLight();
                     itm.SetupFromJsonObject(ito);
                     tmpList.Add(itm);
@@ -353,7 +353,6 @@ namespace Plugin.RestoFlash.FrontEnd
         public TransRestoFlashDetails(TransPayment owner, CheckoutListItem listItem)
             :this()
         {
-            BL = owner.BL;
             Owner = owner;
             CheckoutItem = listItem;
         }

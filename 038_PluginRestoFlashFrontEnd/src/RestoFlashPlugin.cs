@@ -246,11 +246,11 @@ namespace Plugin.RestoFlash.FrontEnd
 
             // The amount has to be set before AddItem so that the sale totals and the displays use
             // the voucher value.
-            TransPayment newPayment = new TransPayment(BL.CurrentTransaction, payment);
+            TransPayment newPayment = new TransPayment(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL.CurrentTransaction, payment);
             if (newPayment != null)
             {
                 newPayment.Amount = itm.amount;
-                BL.CurrentTransaction.AddItem(newPayment);
+                BL.CurrentTransaction.AddItem(BL, newPayment);
 
                 BL.CoordinEvent(BLogic.BLogicEvents.OnBeforeTransaction);
                 BL.CoordinEvent(BLogic.BLogicEvents.OnCashPaymentInserted, newPayment);
@@ -259,11 +259,11 @@ namespace Plugin.RestoFlash.FrontEnd
 
                 // The detail row is attached only after the payment is in the sale, which is what
                 // lets the confirm, delete and duplicate-check code find it.
-                newPayment.AddItem(new TransRestoFlashDetails(newPayment, itm));
+                newPayment.AddItem(BL, new TransRestoFlashDetails(newPayment, itm));
 
                 // Writes each cash amount back to itself after the voucher is added; the abort
                 // path restores the same payments from CashAmount.
-                foreach (TransPayment cashPayment in BL.CurrentTransaction.GetPayments())
+                foreach (TransPayment cashPayment in BL.CurrentTransaction.GetPayments(BL))
                 {
                     if (cashPayment.IsCash)
                     {
@@ -347,7 +347,7 @@ namespace Plugin.RestoFlash.FrontEnd
                             transaction.RemoveItem(tbr[i]);
                         }
 
-                        foreach (TransPayment cashPayment in transaction.GetPayments())
+                        foreach (TransPayment cashPayment in transaction.GetPayments(BL))
                         {
                             if (cashPayment.IsCash)
                             {
@@ -376,7 +376,7 @@ namespace Plugin.RestoFlash.FrontEnd
             List<CheckoutKey> items = new List<CheckoutKey>();
             List<TransRestoFlashDetails> aTransaction = new List<TransRestoFlashDetails>();
 
-            foreach (var vTransaction in transaction.GetItems<TransPayment>())
+            foreach (TransPayment vTransaction in transaction.GetItems<TransPayment>())
             {
                 TransRestoFlashDetails transactionData = vTransaction.GetFirstItemOf<TransRestoFlashDetails>();
                 if (transactionData != null && !transactionData.CheckoutItem.Confirmed)
@@ -437,7 +437,7 @@ namespace Plugin.RestoFlash.FrontEnd
 
             List<TransactionLight> aTransactions = new List<TransactionLight>();
 
-            foreach (var vTransaction in transaction.GetItems<TransPayment>())
+            foreach (TransPayment vTransaction in transaction.GetItems<TransPayment>())
             {
                 TransRestoFlashDetails transactionData = vTransaction.GetFirstItemOf<TransRestoFlashDetails>();
 
