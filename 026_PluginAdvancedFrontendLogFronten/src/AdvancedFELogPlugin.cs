@@ -130,7 +130,7 @@ namespace Plugin.AdvancedFrontendLog.Frontend
         {
             if (this.afterActivityLog == null) return;
 
-            if (activity.FunctionCode == (int)KeyFunction.SWITCH_OPERATOR)
+            if (activity.FunctionCode == 5)
             {
                 this.afterActivityLog.PermissionOperatorID = activity.SecondaryOperatorID;
             }
@@ -286,22 +286,22 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                 if (item is TransArticle)
                 {
                     log.ArticleID = ((TransArticle)item).Data.ID;
-                    log.Quantity = ((TransArticle)item).SafeQuantity;
-                    log.TotalAmount = ((TransArticle)item).TotalPrice;
+                    log.Quantity = ((TransArticle)item).GetSafeQuantity(BL);
+                    log.TotalAmount = ((TransArticle)item).GetTotalPrice(BL);
                     return true;
                 }
                 else if (item is TransMenu)
                 {
                     log.MenuID = ((TransMenu)item).Data.ID;
-                    log.Quantity = ((TransMenu)item).Quantity;
-                    log.TotalAmount = ((TransMenu)item).TotalPrice;
+                    log.Quantity = ((TransMenu)item).GetQuantity(BL);
+                    log.TotalAmount = ((TransMenu)item).GetTotalPrice(BL);
                     return true;
                 }
                 else if (item is TransDiscount)
                 {
                     log.DiscountID = ((TransDiscount)item).Data.ID;
                     log.Quantity = ((TransDiscount)item).Quantity;
-                    ((TransDiscount)item).CalculateDiscount(false);
+                    ((TransDiscount)item).CalculateDiscount(BL, false);
                     log.TotalAmount = ((TransDiscount)item).TotalDiscount;
                     return true;
                 }
@@ -331,7 +331,7 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                 }
                 else if (item is TransSubsidy)
                 {
-                    log.SubsidyID = ((TransSubsidy)item).Data.ID;
+                    log.SubsidyID = ((TransSubsidy)item).GetData(BL).ID;
                     log.Quantity = ((TransSubsidy)item).NumPassages;
                     log.TotalAmount = ((TransSubsidy)item).Amount;
                     return true;
@@ -603,7 +603,7 @@ namespace Plugin.AdvancedFrontendLog.Frontend
 
 			string functionNameMatch = "";
 
-			if (key.FunctionCode == (int)KeyFunction.ORDER_FUNCTION)
+			if (key.FunctionCode == KeyData.KeyFunction)
 			{
 				functionNameMatch = "F" + key.FunctionParameter;
 			}
@@ -634,10 +634,10 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                             this.LogAfterAddItemKey(log, key);
                             log2printadd = false;
                             break;
-                        case (int)KeyFunction.CUSTOMER:
+                        case KeyData.KeyCustomer:
                             this.LogKeyCustomer(log, key);
                             break;
-                        case (int)KeyFunction.QUANTITY:
+                        case KeyData.KeyQuantity:
                         case (int)KeyFunction.DISCOUNT_PROMOTION:
                         case (int)KeyFunction.COMMENT:
                         case 8:
@@ -660,7 +660,7 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                         case 100:
                             this.LogSpecifyLaterItem(log, key);
                             break;
-                        case (int)KeyFunction.ORDER_FUNCTION:
+                        case KeyData.KeyFunction:
                             switch (key.FunctionParameter)
                             {
                                 case 0:
@@ -692,7 +692,7 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                                         this.LogSimpleKeyPress(log, key);
                                     }
                                     break;
-                                case (int)OrderFunctions.LOG_OUT:
+                                case 5:
                                     this.LogSimpleKeyPress(log, key);
                                     // Kept so that PM_OnBeforeInsertActivityLog can record the
                                     // operator switched to. That handler is attached only when an
@@ -831,19 +831,19 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                 {
                     log.MenuID = ((TransMenu)selectedItem).Data.ID;
                     log.TransItemHashCode = selectedItem.GetHashCode();
-                    log.Quantity = ((TransMenu)selectedItem).Quantity;
-                    log.TotalAmount = ((TransMenu)selectedItem).TotalPrice;
+                    log.Quantity = ((TransMenu)selectedItem).GetQuantity(BL);
+                    log.TotalAmount = ((TransMenu)selectedItem).GetTotalPrice(BL);
                 }
                 else if (selectedItem is TransArticle && !selectedItem.QuantityNotChangeable)
                 {
                     log.ArticleID = ((TransArticle)selectedItem).Data.ID;
                     log.TransItemHashCode = selectedItem.GetHashCode();
-                    log.Quantity = ((TransArticle)selectedItem).Quantity;
-                    log.TotalAmount = ((TransArticle)selectedItem).TotalPrice;
+                    log.Quantity = ((TransArticle)selectedItem).GetQuantity(BL);
+                    log.TotalAmount = ((TransArticle)selectedItem).GetTotalPrice(BL);
                 }
                 else if (selectedItem is TransSubsidy && !selectedItem.QuantityNotChangeable)
                 {
-                    log.SubsidyID = ((TransSubsidy)selectedItem).Data.ID;
+                    log.SubsidyID = ((TransSubsidy)selectedItem).GetData(BL).ID;
                     log.TransItemHashCode = selectedItem.GetHashCode();
                     log.Quantity = ((TransSubsidy)selectedItem).NumPassages;
                 }
@@ -903,10 +903,10 @@ namespace Plugin.AdvancedFrontendLog.Frontend
         {
             if(item != null)
             {
-                if ((key.FunctionCode == (int)KeyFunction.QUANTITY && item.QuantityNotChangeable) ||
+                if ((key.FunctionCode == KeyData.KeyQuantity && item.QuantityNotChangeable) ||
                     (key.FunctionCode == (int)KeyFunction.DISCOUNT_PROMOTION && item.QuantityNotChangeable) ||
                     (key.FunctionCode == (int)KeyFunction.COMMENT && item.QuantityNotChangeable) ||
-                    (key.FunctionCode == (int)KeyFunction.CHANGE_PRICE && item.PriceNotChangeable))
+                    (key.FunctionCode == KeyData.KeyPrice && item.PriceNotChangeable))
                 {
                     return;
                 }

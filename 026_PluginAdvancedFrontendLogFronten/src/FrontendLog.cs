@@ -152,18 +152,18 @@ namespace Plugin.AdvancedFrontendLog.Frontend
         /// </summary>
         public string SerializeToPrinter(LocalDB DB)
         {
-            XmlStringWriter printerWriter = new XmlStringWriter(DB);
+            XmlStringWriter printerWriter = new XmlStringWriter();
 
             printerWriter.WriteStartElement("frontend-log");
             // Shop and till details are looked up from TillID alone; ShopID is not used here.
-            printerWriter.AddShopTillInfo(TillID);
+            printerWriter.AddShopTillInfo(DB, TillID);
             if (OperatorID.HasValue)
             {
-                printerWriter.AddOperatorInfo(OperatorID.Value, "operator");
+                printerWriter.AddOperatorInfo(DB, OperatorID.Value, "operator");
             }
             if (PermissionOperatorID.HasValue)
             {
-                printerWriter.AddOperatorInfo(PermissionOperatorID.Value, "permission-operator");
+                printerWriter.AddOperatorInfo(DB, PermissionOperatorID.Value, "permission-operator");
             }
             // Date and time are printed in the local short formats, so the output depends on the
             // configured culture.
