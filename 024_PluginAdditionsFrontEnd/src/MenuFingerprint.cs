@@ -154,7 +154,7 @@ namespace Plugin.Additions.FrontEnd
             {
                 ID = transArticle.ID;
                 ArticleId = transArticle.Data.ID;
-                PricelevelId = transArticle.GetPricelevelID(BL);
+                PricelevelId = transArticle.GetPricelevelID(null);
                 // Uses 0 when the article is not in a menu or has no owner menu.
                 MenuId = transArticle.BelongsToMenu && transArticle.OwnerMenu != null ? transArticle.OwnerMenu.Data.ID : 0;
             }

@@ -253,7 +253,7 @@ namespace Plugin.Additions.FrontEnd
             // Only normally positioned items are examined; other positionings are left to standard
             // scrolling.
             if (   selected == null
-                || selected.Positioning != TransItem.ItemPositioning.Normal)
+                || selected.Positioning != TransItem.ItemPositioning.Middle)
             {
                 return;
             }
@@ -271,21 +271,21 @@ namespace Plugin.Additions.FrontEnd
 
                 switch (direction)
                 {
-                    case ListBoxScrollDirection.PreviousItem:
+                    case ListBoxScrollDirection.LineUp:
                         scrollIncrement = -1;
                         scrollAmount = 1;
                         break;
-                    case ListBoxScrollDirection.PreviousPage:
+                    case ListBoxScrollDirection.PageUp:
                         scrollIncrement = -1;
                         // A page moves five items, so the five neighbours in that direction are
                         // checked for children.
                         scrollAmount = 5;   
                         break;
-                    case ListBoxScrollDirection.NextItem:
+                    case ListBoxScrollDirection.LineDown:
                         scrollIncrement = 1;
                         scrollAmount = 1;
                         break;
-                    case ListBoxScrollDirection.NextPage:
+                    case ListBoxScrollDirection.PageDown:
                         scrollIncrement = 1;
                         scrollAmount = 5;
                         break;
@@ -644,14 +644,14 @@ namespace Plugin.Additions.FrontEnd
             {
                 switch (key.FunctionCode)
                 {
-                    case Keys.LASTVOIDARTICLE:
-                    case Keys.VOIDARTICLE:
+                    case KeyData.KeyVoidOnlyLast:
+                    case KeyData.KeyVoidArticle:
                         processed = ProcessVoidOperations(key);
                         break;
-                    case Keys.NEGATIVEARTICLE:
+                    case KeyData.KeyNegativeArticle:
                         processed = ProcessNegativeArticle(key);
                         break;
-                    case Keys.OFFERARTICLE:
+                    case KeyData.KeyOfferArticle:
                         if (BL.CheckPermission("OfferArticle"))
                         {
                             Trace.Trc("Key: OfferArticle");
@@ -660,21 +660,21 @@ namespace Plugin.Additions.FrontEnd
                             processed = ProcessArticleCausal(key.FunctionParameter, DbArticleCausal.Types.OffertArticle, false /* applyOnLastArticle */);
                         }
                         break;
-                    case Keys.OFFERLASTARTICLE:
+                    case KeyData.KeyOfferLastArticle:
                         if (BL.CheckPermission("OfferArticle"))
                         {
                             Trace.Trc("Key: OfferLastArticle");
                             processed = ProcessArticleCausal(key.FunctionParameter, DbArticleCausal.Types.OffertArticle, true /* applyOnLastArticle */);
                         }
                         break;
-                    case Keys.DISCARDARTICLE:
+                    case KeyData.KeyDiscardArticle:
                         if (BL.CheckPermission("DiscardArticle"))
                         {
                             Trace.Trc("Key: DiscardArticle");
                             processed = ProcessArticleCausal(key.FunctionParameter, DbArticleCausal.Types.Discarded, false /* applyOnLastArticle */);
                         }
                         break;
-                    case Keys.DISCARDLASTARTICLE:
+                    case KeyData.KeyDiscardLastArticle:
                         if (BL.CheckPermission("DiscardArticle"))
                         {
                             Trace.Trc("Key: DiscardLastArticle");
@@ -856,9 +856,9 @@ namespace Plugin.Additions.FrontEnd
                         {
                             // Each child gets its own copy of the discount, so it is counted on
                             // the child's price.
-                            TransDiscount discountAcopy = (TransDiscount)transDiscount.GetACopy(true, true, true);
+                            TransDiscount discountAcopy = (TransDiscount)transDiscount.GetACopy(BL, true, true, true);
 
-                            addition.AddItemNoCheck(discountAcopy);
+                            addition.AddItemNoCheck(BL, discountAcopy);
                             addition.OwnerTransaction.CalculateTransTotal();
 
                             BL.Display.Discount(discountAcopy);
@@ -960,7 +960,7 @@ namespace Plugin.Additions.FrontEnd
                             decimal existingQty = transaction != null ?
                                 SafeConvert.ToDecimal(transaction.QuantityBuffer, null) : decimal.MaxValue;
 
-                            TransArticle transArticle = transaction.CreateTransArticle(transaction, addition.LinkedArticleID, addition.Price);
+                            TransArticle transArticle = transaction.CreateTransArticle(BL, transaction, addition.LinkedArticleID, addition.Price);
 
                             if (existingQty != decimal.MaxValue)
                             {
@@ -1002,7 +1002,7 @@ namespace Plugin.Additions.FrontEnd
                                             transaction[supplementIndex - 1].GetItem(mainArticle) == null && transaction.SubItemsCount > supplementIndex)
                                         {
                                             transArticle.Selected = true;
-                                            transArticle.Scroll(true);
+                                            transArticle.Scroll(BL, true);
                                             supplementIndex--;
                                         }
 
@@ -1010,7 +1010,7 @@ namespace Plugin.Additions.FrontEnd
                                     }
                                     else
                                     {
-                                        transArticle.Positioning = TransItem.ItemPositioning.Normal;
+                                        transArticle.Positioning = TransItem.ItemPositioning.Middle;
                                     }
 
                                     AfterAddAdditionSupplement(mainArticle, transArticle);
@@ -1082,7 +1082,7 @@ namespace Plugin.Additions.FrontEnd
                                     // not find a live parent and refuse.
                                     dependantItem.DependantItems.Remove(mainArticle.ID);        // remove child->parent ref
                                     mainArticle.DependantItems.Remove(dependantId);             // remove parent->child ref
-                                    transaction.DeleteItem(dependantItem, false);
+                                    transaction.DeleteItem(BL, dependantItem, false);
                                     nChildsDeleted += 1;
                                     AfterDeleteAdditionSupplement(mainArticle, (TransArticle)dependantItem);
                                 }
@@ -1111,7 +1111,7 @@ namespace Plugin.Additions.FrontEnd
                     if (!childArticle.Deleted && IsChild(childArticle, additionType))
                     {
                         childArticle.DependantItems.Clear();
-                        childArticle.OwnerTransaction.DeleteItem(childArticle, false);
+                        childArticle.OwnerTransaction.DeleteItem(BL, childArticle, false);
                         Trace.TrcFull("Item " + childArticle.GetHashCode() + " " + childArticle.Data.Code + " " + childArticle.GetDescription(BL) + " has been removed as orphan!");
                     }
                 }
@@ -1218,7 +1218,7 @@ namespace Plugin.Additions.FrontEnd
             if (owner.ManualPrice)
             {
                 owner.ManualPrice = false;
-                owner.CalculateUnitPrice();
+                owner.CalculateUnitPrice(BL);
 
                 // check supplements and do not check again transaction item
                 foreach (TransArticle art in owner.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true))
@@ -1254,12 +1254,12 @@ namespace Plugin.Additions.FrontEnd
                 {
                     // we are here because: transaction retrieved from table and menu has a set price, now we "need" to examine the articles
                     // save the present price, which we suppose to be the good one. Standard code CalculateUnitPrice would divide the sum anyway with this number.
-                    transMenu.MutableSetPrice(transMenu.OwnerTransaction.Pricelevel.ID, transMenu.CalculateUnitPrice());
+                    transMenu.MutableSetPrice(BL, transMenu.OwnerTransaction.Pricelevel.ID, transMenu.CalculateUnitPrice(BL));
                 }
 
                 /// first of all, update the unit price
                 transMenu.ManualPrice = false;
-                transMenu.CalculateUnitPrice();
+                transMenu.CalculateUnitPrice(BL);
 
                 ArrayList articles = recalculationCandidates != null
                     ? MenuFingerprint.GetMenuArticles(transMenu, recalculationCandidates)
@@ -1310,7 +1310,7 @@ namespace Plugin.Additions.FrontEnd
                     }
                 }
 
-                decimal menuOfferPrice = transMenu.GetItemsFullPrice();
+                decimal menuOfferPrice = transMenu.GetRegularArticlesFullPrice(BL);
 
                 /// the "offer" price may be allowed to sum up only additions / supplements prices
                 /// when added, or even when compared to the "fixed" price of the menu
@@ -1325,7 +1325,7 @@ namespace Plugin.Additions.FrontEnd
                     /// other plugins. QUAVORIX.
                     if (transMenu.ArticleCausal == null)
                     {
-                        transMenu.MenuPrice = menuOfferPrice / transMenu.GetQuantity(BL);
+                        transMenu.SetMenuPrice(menuOfferPrice / transMenu.GetQuantity(BL));
                     }
                 }
 
@@ -1357,9 +1357,9 @@ namespace Plugin.Additions.FrontEnd
             bool processed = false;
             TransItem itemToUndo = null;
 
-            if (key.FunctionCode == Keys.VOIDARTICLE || key.FunctionCode == Keys.LASTVOIDARTICLE)
+            if (key.FunctionCode == KeyData.KeyVoidArticle || key.FunctionCode == KeyData.KeyVoidOnlyLast)
             {
-                itemToUndo = key.FunctionCode == Keys.VOIDARTICLE
+                itemToUndo = key.FunctionCode == KeyData.KeyVoidArticle
                     ? BL.CurrentTransaction.GetSelected()
                     : BL.GetLastTransArticleOrTransMenu();
 
@@ -1386,10 +1386,10 @@ namespace Plugin.Additions.FrontEnd
 
                         switch (key.FunctionCode)
                         {
-                            case Keys.VOIDARTICLE:
+                            case KeyData.KeyVoidArticle:
                                 ProcessVoidArticleKey();
                                 break;
-                            case Keys.LASTVOIDARTICLE:
+                            case KeyData.KeyVoidOnlyLast:
                                 ProcessVoidOnlyLastKey();
                                 break;
                         }
@@ -1584,7 +1584,7 @@ namespace Plugin.Additions.FrontEnd
                                 skipChangeArticleCausalCheck = true;
                                 try
                                 {
-                                    dependantArticle.ArticleCausal = causal;
+                                    dependantArticle.SetArticleCausal(BL, causal);
                                 }
                                 finally
                                 {
@@ -1644,7 +1644,7 @@ namespace Plugin.Additions.FrontEnd
                             try
                             {
                                 decimal currentQuantity = dependantArticle.GetQuantity(BL);
-                                dependantArticle.Quantity = newQuantity;
+                                dependantArticle.SetQuantity(BL, newQuantity);
 
                                 DiscountValue v;
 
@@ -1684,14 +1684,14 @@ namespace Plugin.Additions.FrontEnd
             if (transArticle != null && IsChild(transArticle))
             {
                 // The child's total changes sign along with its parent's sign.
-                transArticle.GetTotalPrice(BL) *= -1;
+                transArticle.SetTotalPrice(transArticle.GetTotalPrice(BL) * -1);
 
                 if (transArticle.GetTaxableAmount(BL) != decimal.MinValue)
                 {
                     /// reset the overriden value, so that the calculated value is used again
                     fiOverridenTaxableAmount.SetValue(transArticle, decimal.MinValue);
                     /// call taxable amount getter, which will reset the calculated value to the new amount
-                    transArticle.TaxableAmount = transArticle.GetTaxableAmount(BL);
+                    transArticle.SetTaxableAmount(transArticle.GetTaxableAmount(BL));
                 }
             }
         }
@@ -1729,7 +1729,7 @@ namespace Plugin.Additions.FrontEnd
                                 skipChangeQuantityCheck = true;
                                 try
                                 {
-                                    dependantArticle.DeleteOperatorID = newValue;
+                                    dependantArticle.SetDeleteOperatorID(BL, newValue);
                                 }
                                 finally
                                 {
@@ -2131,21 +2131,21 @@ namespace Plugin.Additions.FrontEnd
             // Uncounted (weighed) owners leave the supplement at its own quantity.
             if (ownerArticle.GetIsCountedArticle(BL))
             {
-                articleToAdd.Quantity = ownerArticle.GetQuantity(BL);
+                articleToAdd.SetQuantity(BL, ownerArticle.GetQuantity(BL));
             }
 
 
-            articleToAdd.ArticleCausal = ownerArticle.ArticleCausal;
+            articleToAdd.SetArticleCausal(BL, ownerArticle.ArticleCausal);
 
             Transaction transaction = ownerArticle.OwnerTransaction;
 
             /// do not think supplements are free - thus cannot be Entered/OverpriceByOpt. nor priced manually
-            articleToAdd.Entered = TransItem.EnterMode.None;
+            articleToAdd.Entered = TransItem.EnterMode.Automatic;
 
             // Promotions are held off while the child is added; they run once afterwards.
             bool oldValue = transaction.InhibitAllPromotions;
             transaction.InhibitAllPromotions = true;
-            transaction.AddItem(articleToAdd);
+            transaction.AddItem(BL, articleToAdd);
             transaction.InhibitAllPromotions = oldValue;
         }
 
@@ -2216,17 +2216,17 @@ namespace Plugin.Additions.FrontEnd
                 {
                     quantityDescription = "Void";   // Unit weight, not counted: NotCountedQty < 0
                 }
-                else if (transArticle.WeightInput != TransArticle.WeightInputMode.InputFromManualBalance)
+                else if (transArticle.WeightInput != TransArticle.WeightInputMode.Barcode)
                 {
                     if (transArticle.GetIsPriceValid(bl))
                     {
                         quantityDescription = Trl.TC("{0:0.000} kg X {1:N} {2}/kg{3}",
-                            transArticle.GetNotCountedQty(bl), transArticle.GetUnitPrice(bl), bl.DB.SystemParameters.SystemCurrency, (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
+                            transArticle.GetNotCountedQty(bl), transArticle.GetUnitPrice(bl), bl.DB.SystemParameters.SystemCurrency, (transArticle.WeightInput == TransArticle.WeightInputMode.Manual) ? Trl.TC(" Manual input") : "");
                     }
                     else
                     {
                         quantityDescription = Trl.TC("{0:0.000} kg{1}",
-                            transArticle.GetNotCountedQty(bl), (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
+                            transArticle.GetNotCountedQty(bl), (transArticle.WeightInput == TransArticle.WeightInputMode.Manual) ? Trl.TC(" Manual input") : "");
                     }
                 }
             }
