@@ -67,7 +67,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     {
                         ItemType = typeof(TransArticle),
                         Code = t1.Code,
-                        Quantity = t1.Quantity
+                        Quantity = t1.GetQuantity(BL)
                     });
                 }
 
@@ -77,7 +77,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     {
                         ItemType = typeof(TransMenu),
                         Code = t2.Code,
-                        Quantity = t2.Quantity
+                        Quantity = t2.GetQuantity(BL)
                     });
                 }
 
@@ -669,7 +669,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
                 keyDetails.LastPricelevelID = pricelevelID;
 
-                string newKeyText = String.Format("{0}\n{1:N}", keyDetails.OriginalKeyText, keyDetails.InternalTransMenu.MenuPrice);
+                string newKeyText = String.Format("{0}\n{1:N}", keyDetails.OriginalKeyText, keyDetails.InternalTransMenu.GetMenuPrice(BL));
 
                 if (newKeyText != buttonText)
                 {
@@ -1573,7 +1573,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 									fixedTransArticle.Quantity = subsidy.NumPassages;
 									fixedTransArticle.Subsidized = false;
 									fixedTransArticle.Entered = TransItem.EnterMode.Direct;
-									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.VatPercent != -1 ? fixedTransArticle.VatPercent : 0);
+									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.GetVatPercent(BL) != -1 ? fixedTransArticle.GetVatPercent(BL) : 0);
 									fixedTransArticle.SetCustomField(FldSubsidyArticleType, Convert.ToInt32(fixedArticle.ArticleType));
 									subsidy.AddItem(fixedTransArticle);
 								}
@@ -1610,7 +1610,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 								}
 								else if (fixedArticle.ArticleType == DbSubsidyFixedArticle.ArticleTypes.Company)
 								{
-									paymentAmout = fixedTransArticle.TotalPrice;
+									paymentAmout = fixedTransArticle.GetTotalPrice(BL);
 								}
 
 								if (paymentAmout != 0)
@@ -1747,11 +1747,11 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 					// add amount to total amount of trans articles
 					if (isArtOfGroup)
-						transArticlesTotal += ta.TotalPrice;
+						transArticlesTotal += ta.GetTotalPrice(BL);
 
 					// add quantity to the number of items of the group
 					if (isArtOfGroup)
-						quantityOfItemsInGroup += ta.Quantity;
+						quantityOfItemsInGroup += ta.GetQuantity(BL);
 
 					// add to list of items to be distributed
 					if (isDistributeAmt || (isDistTotalOfGroup && isArtOfGroup))
@@ -2880,7 +2880,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					}
 
 					// The stored amount is per unit, so it scales with the article quantity.
-					decimal amount = Convert.ToDecimal(article.GetCustomField(FldPaymentAmt)) * article.Quantity;
+					decimal amount = Convert.ToDecimal(article.GetCustomField(FldPaymentAmt)) * article.GetQuantity(BL);
 
 					if (tpmnt == null)
 					{
@@ -2951,7 +2951,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				// Sum discounted price of articles not offered or discarded
 				if (!trItem.Offered && !trItem.Discarded && !trItem.Deleted && trItem != squaringArticle)
 				{
-					paidAmount += trItem.TotalPrice;
+					paidAmount += trItem.GetTotalPrice(BL);
 				}
 			}
 
@@ -3216,11 +3216,11 @@ namespace Plugin.CollectiviteFrance.Frontend
 			{
 				if (itm is TransArticle)
 				{
-					return ((TransArticle)itm).TotalPriceWithSubitems;
+					return ((TransArticle)itm).GetTotalPriceWithSubitems(BL);
 				}
 				else if (itm is TransMenu)
 				{
-					return ((TransMenu)itm).TotalPrice;
+					return ((TransMenu)itm).GetTotalPrice(BL);
 				}
 				else
 				{
