@@ -64,7 +64,7 @@ namespace Plugin.ArticleCounter.FrontEnd
             }
             else switch (key.FunctionCode)
             {
-                case (int)FunctionCodes.POS_PREPARE_SETTINGS:
+                case ArticleStatusManager.CounterModeKey:
                     ArticlesMgr.CheckAndSetCounterMode(key);
                     break;
             }
@@ -153,7 +153,7 @@ namespace Plugin.ArticleCounter.FrontEnd
             if (pbtn == null) return;
             // Only article buttons carry an article ID in FunctionParameter; other function codes
             // use the parameter for something else.
-            if (pbtn.FunctionCode != (int)FunctionCodes.POS_ARTICLE) return;
+            if (pbtn.FunctionCode != KeyData.KeyArticle) return;
             var artID = pbtn.FunctionParameter;
             if (!ArticlesMgr.IsArticleCounted(artID)) return;
 
@@ -200,7 +200,7 @@ namespace Plugin.ArticleCounter.FrontEnd
             // background, must not move the live counters.
             if (transArticle == null || transArticle.OwnerTransaction != _bl.CurrentTransaction) return;
             var artId = transArticle.Data.ID;
-            var qty = (int)transArticle.SafeQuantity;
+            var qty = (int)transArticle.GetSafeQuantity(_bl);
             // Qty will be subtracted from counter anyway (see it as a return)
             if (transArticle.Deleted) qty = -qty;
 
@@ -233,7 +233,7 @@ namespace Plugin.ArticleCounter.FrontEnd
             if (skipCounter != null && (bool) skipCounter) return;
 
             var artId = transArticle.Data.ID;
-            var qty = (int)transArticle.SafeQuantity;
+            var qty = (int)transArticle.GetSafeQuantity(_bl);
             // Qty will be subtracted from counter anyway (see it as a return!)
             if (transArticle.Deleted) qty = -qty;
 
@@ -263,11 +263,11 @@ namespace Plugin.ArticleCounter.FrontEnd
             if (transArticle.OwnerTransaction != _bl.CurrentTransaction) return;
 
             // We have to update only non suspended articles differents to PAYED/ACCONTO
-            if (transArticle.Suspended || transArticle.SafeQuantity < 0) return;
+            if (transArticle.Suspended || transArticle.GetSafeQuantity(_bl) < 0) return;
 
             // Modify quantity placed of counted article
             var artID = transArticle.Data.ID;
-            var qty = (int)transArticle.SafeQuantity;
+            var qty = (int)transArticle.GetSafeQuantity(_bl);
             // The sign is negated because adding an article consumes stock, e.g. 2 pieces reduce
             // the count by 2.
             if (ArticlesMgr.ReloadUnloadCounterArticle(artID, -(qty))) return;
