@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Utilities;
-using UserInterfaceDllStruct = QUAVORIX.FrontEnd.UserInterface.DllStruct;
 using System.Media;
 using QUAVORIX.Core.DataClasses;
 using System.Drawing.Drawing2D;
@@ -13,16 +12,11 @@ using System.Drawing.Imaging;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System.Diagnostics;
 using System.Linq;
-using QUAVORIX.Common.Document;
-using QUAVORIX.Common.Document.OptionList;
 using QUAVORIX.Messaging;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using System.Data;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Extensions;
-using QUAVORIX.FrontEnd.Local.License;
-using QUAVORIX.FrontEnd.DataClasses.Classes.Extensions;
 using QUAVORIX.Serialization;
 using QUAVORIX.Translation;
 
@@ -47,7 +41,7 @@ namespace QUAVORIX.FrontEnd
                 // contact-point mode keeps the previous suspension data and goes on.
                 if (BL.DB.Suspensions.GetSuspendedTables(true, out var suspendedTables))
                 {
-                    TableSelectionLogic.RefreshSuspendedTables(suspendedTables);
+                    TableSelectionLogic.RefreshSuspendedTables(suspendedTables, false);
                 }
                 else if (BL.MSP.NodeType == MSPNodeType.MobileDevice) // if this was an error in online mode we abort
                 {
@@ -130,7 +124,7 @@ namespace QUAVORIX.FrontEnd
                         int one = 0, one_page = 0;
                         // Reads the table-selection key and its page into one and one_page;
                         // one_page is not used afterwards.
-                        if (!BL.DB.IsKeyDefined(POS_def.KEY_SELECT_TABLE, ref one, ref one_page))
+                        if (!BL.DB.IsKeyDefined(POS_def.KEY_SELECT_TABLE, ref one, out one_page))
                         {
                             // With no key defined, one falls back to the normal court ID, so
                             // ProcessKey still receives a valid court.
@@ -258,7 +252,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool SplitFormHandler()
         {
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
                 return CreateSplitForms(typeof(PortraitSplitterForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
 
             return CreateSplitForms(typeof(SplitterForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
@@ -300,11 +294,11 @@ namespace QUAVORIX.FrontEnd
                     remoteSplitForm.lbTrans1.TopIndex = 0;
                     // SetLabels takes the flag true for the source side and false for the
                     // destination side; the remote form formats the labels itself.
-                    remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText());
+                    remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                     RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, remoteSplitForm.lbTrans2);
                     remoteSplitForm.lbTrans2.TopIndex = 0;
-                    remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText());
+                    remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                     result = remoteSplitForm.ShowDialog() == DialogResult.OK;
                 }
                 finally { remoteSplitForm.Close(); }
@@ -333,13 +327,13 @@ namespace QUAVORIX.FrontEnd
                     // Formatted with N, for example 1234.5 appears as 1,234.50 in an en-US
                     // culture.
                     splitForm.lblTotal1.Text = Trl.T("{0:N}", BL.SM.SourceTransaction.Total);
-                    splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText());
+                    splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                     RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, splitForm.lbTrans2);
                     splitForm.lblGuests2.Text = (BL.SM.DestinationTransaction.GuestsNum >= 0 ? BL.SM.DestinationTransaction.GuestsNum.ToString() : "");
                     splitForm.lbTrans2.TopIndex = 0;
                     splitForm.lblTotal2.Text = Trl.T("{0:N}", BL.SM.DestinationTransaction.Total);
-                    splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText());
+                    splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                     // Customized after the contents are filled and before ShowDialog, so the
                     // settings apply to the form as it is displayed.
                     BL.PM.CustomiseForm((Form)splitForm);
@@ -353,7 +347,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool ChooseCorrectTableItemsFormHandler()
         {
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
                 return CreateChooseCorrectTableItemsForm(typeof(PortraitChooseCorrectTableItemsForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
 
             return CreateChooseCorrectTableItemsForm(typeof(ChooseCorrectTableItemsForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitMealForm));
@@ -382,13 +376,13 @@ namespace QUAVORIX.FrontEnd
                 splitForm.lblGuests1.Text = (BL.SM.SourceTransaction.GuestsNum >= 0 ? BL.SM.SourceTransaction.GuestsNum.ToString() : "");
                 splitForm.lbTrans1.TopIndex = 0;
                 splitForm.lblTotal1.Text = Trl.T("{0:N}", BL.SM.SourceTransaction.Total);
-                splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText());
+                splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                 RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, splitForm.lbTrans2);
                 splitForm.lblGuests2.Text = (BL.SM.DestinationTransaction.GuestsNum >= 0 ? BL.SM.DestinationTransaction.GuestsNum.ToString() : "");
                 splitForm.lbTrans2.TopIndex = 0;
                 splitForm.lblTotal2.Text = Trl.T("{0:N}", BL.SM.DestinationTransaction.Total);
-                splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText());
+                splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                 BL.PM.CustomiseForm((Form)splitForm);
                 return ((Form)splitForm).ShowDialog(OwnerForm) == DialogResult.OK;
             }
@@ -406,7 +400,7 @@ namespace QUAVORIX.FrontEnd
                 TransItem item = BL.SM.SourceTransaction.GetItem(posItem.TillID, posItem.ItemID);
                 if (BL.SM.SplitItemCanBeMoved(item))
                 {
-                    BL.SM.SourceTransaction.Select(item, false);
+                    BL.SM.SourceTransaction.Select(BL, item, false);
                 }
                 // A non-null splitForm means a local dialog was created; otherwise the remote form
                 // is assumed to be current.
@@ -428,7 +422,7 @@ namespace QUAVORIX.FrontEnd
                 TransItem item = BL.SM.DestinationTransaction.GetItem(posItem.TillID, posItem.ItemID);
                 if (BL.SM.SplitItemCanBeMoved(item))
                 {
-                    BL.SM.DestinationTransaction.Select(item, false);
+                    BL.SM.DestinationTransaction.Select(BL, item, false);
                 }
                 if (splitForm != null)
                 {
@@ -445,7 +439,7 @@ namespace QUAVORIX.FrontEnd
         /// The multi-split dialog exists only locally; in terminal mode it reports an error and
         /// returns false.
         /// </summary>
-        private bool MultiSplitFormHandler()
+        private bool MultiSplitFormHandler(bool moveTableBillMode = false, bool chooseCorrectTableMode = false, bool splitMealMode = false)
         {
             if (terminalMode)
             {
@@ -454,6 +448,50 @@ namespace QUAVORIX.FrontEnd
             }
 
             return CreateMultiSplitForm(typeof(MultiSplitForm));
+        }
+
+        /// <summary>
+        /// Breaks up the selected menus of the multi-split into their articles.
+        /// </summary>
+        private void MultiSplitBreakupMenu_Click(object sender, EventArgs e)
+        {
+            System.Collections.Generic.List<TransMenu> menus = BL.MSM.GetSelectedItems().OfType<TransMenu>().ToList();
+            if (menus.Count > 0)
+                BL.MSM.BreakupMenu(menus);
+        }
+
+        /// <summary>
+        /// Asks numerator and denominator and keeps that fraction of the selected items.
+        /// </summary>
+        private void MultiSplitFractionateItem_Click(object sender, EventArgs e)
+        {
+            decimal numerator, denominator;
+            string errorMsg;
+            if (BL.AmountInput(Trl.T("Numerator"), out numerator) && BL.AmountInput(Trl.T("Denominator"), out denominator)
+                && !BL.MSM.Fractionate(BL.MSM.GetSelectedItems(), (int)numerator, (int)denominator, out errorMsg))
+                BL.MsgError(errorMsg);
+        }
+
+        /// <summary>
+        /// Asks into how many bills the selected items are divided.
+        /// </summary>
+        private void MultiSplitDivideIntoBills_Click(object sender, EventArgs e)
+        {
+            decimal parts;
+            string errorMsg;
+            if (BL.AmountInput(Trl.T("Number of bills"), out parts) && !BL.MSM.Divide(BL.MSM.GetSelectedItems(), (int)parts, out errorMsg))
+                BL.MsgError(errorMsg);
+        }
+
+        /// <summary>
+        /// Moves the items of one seat (chosen among the source bill's seats) into their own bill.
+        /// </summary>
+        private void MultiSplitMoveSeat_Click(object sender, EventArgs e)
+        {
+            System.Collections.Generic.List<string> seats = BL.MSM.GetSeatNumbers();
+            decimal seat;
+            if (seats.Count > 0 && BL.AmountInput(Trl.T("Seat number ({0})", string.Join(", ", seats)), out seat) && seats.Contains(((int)seat).ToString()))
+                BL.MSM.MoveSeat(BL.MSM.SourceTransaction, ((int)seat).ToString());
         }
 
         private bool CreateMultiSplitForm(Type formType)
@@ -466,23 +504,23 @@ namespace QUAVORIX.FrontEnd
 
             multiSplitForm.SetupForm();
 
-            multiSplitForm.btnBreakupMenu.Click += new EventHandler(BL.MSM.BtnBreakupMenu_Click);
-            multiSplitForm.btnFractionateItem.Click += new EventHandler(BL.MSM.BtnFractionateItem_Click);
-            multiSplitForm.btnDivideIntoBills.Click += new EventHandler(BL.MSM.BtnDivideIntoBills_Click);
-            multiSplitForm.btnCreateTransaction.Click += new EventHandler(BL.MSM.BtnCreateTransaction_Click);
-            multiSplitForm.btnCreateSeatsBills.Click += new EventHandler(BL.MSM.BtnCreateSeatsBills_Click);
-            multiSplitForm.btnMoveSeat.Click += new EventHandler(BL.MSM.BtnMoveSeat_Click);
-            multiSplitForm.btnDelete.Click += new EventHandler(BL.MSM.BtnDelete_Click);
-            multiSplitForm.ListBoxClick = new ListBoxClickEvent(BL.MSM.ListBox_Click);
-            multiSplitForm.ListBoxMouseClick = new KeyClickEvent(BL.MSM.ListBoxMouse_Click);
-            multiSplitForm.AddGuestClick = new KeyClickEvent(BL.MSM.AddGuestButton_Click);
-            multiSplitForm.RemoveGuestClick = new KeyClickEvent(BL.MSM.RemoveGuestButton_Click);
-            multiSplitForm.btnScrollListBoxLeft.Click += new EventHandler(BL.MSM.BtnScrollListBoxesLeft_Click);
-            multiSplitForm.btnScrollListBoxRight.Click += new EventHandler(BL.MSM.BtnScrollListBoxesRight_Click);
+            multiSplitForm.btnBreakupMenu.Click += new EventHandler(MultiSplitBreakupMenu_Click);
+            multiSplitForm.btnFractionateItem.Click += new EventHandler(MultiSplitFractionateItem_Click);
+            multiSplitForm.btnDivideIntoBills.Click += new EventHandler(MultiSplitDivideIntoBills_Click);
+            multiSplitForm.btnCreateTransaction.Click += (s, e) => BL.MSM.CreateTransaction();
+            multiSplitForm.btnCreateSeatsBills.Click += (s, e) => BL.MSM.CreateBillForEachSeat();
+            multiSplitForm.btnMoveSeat.Click += new EventHandler(MultiSplitMoveSeat_Click);
+            multiSplitForm.btnDelete.Click += (s, e) => BL.MSM.Delete();
+            multiSplitForm.ListBoxClick = new ListBoxClickEvent(BL.MSM.SelectItem);
+            multiSplitForm.ListBoxMouseClick = new KeyClickEvent(key => BL.MSM.SelectTransaction(key));
+            multiSplitForm.AddGuestClick = new KeyClickEvent(BL.MSM.AddGuest);
+            multiSplitForm.RemoveGuestClick = new KeyClickEvent(BL.MSM.RemoveGuest);
+            multiSplitForm.btnScrollListBoxLeft.Click += (s, e) => multiSplitForm.ScrollListBoxes(-1);
+            multiSplitForm.btnScrollListBoxRight.Click += (s, e) => multiSplitForm.ScrollListBoxes(1);
             multiSplitForm.FormRefresh = new SimpleEvent(BL.MSM.RefreshListBoxes);
-            multiSplitForm.AddCustomer = new AddCustomerEvent(BL.MSM.AddCustomer);
-            multiSplitForm.SelectAllClick = new KeyClickEvent(BL.MSM.SelectAllButton_Click);
-            multiSplitForm.SelectTransactionClick = new KeyClickEvent(BL.MSM.SelectAllTransaction_Click);
+            multiSplitForm.AddCustomer = new AddCustomerEvent(cardInfo => BL.MSM.AddCustomer((QUAVORIX.FrontEnd.Devices.SharedInterfaces.CardInfo)cardInfo));
+            multiSplitForm.SelectAllClick = new KeyClickEvent(BL.MSM.SelectAllItems);
+            multiSplitForm.SelectTransactionClick = new KeyClickEvent(key => BL.MSM.SelectTransaction(key));
 
             // Fills the list boxes after all delegates are set, because RefreshListBoxes may
             // depend on the wired form callbacks.

@@ -19,8 +19,6 @@ using Interfaces = QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
-using QUAVORIX.FrontEnd.BusinessLogic.CrashHandling;
-using QUAVORIX.FrontEnd.BusinessLogic.ClientComputerManagement;
 
 namespace QUAVORIX.FrontEnd
 {
@@ -46,7 +44,7 @@ namespace QUAVORIX.FrontEnd
             Boolean new_r2o_status = false;
 
             // Database & network status
-            Boolean on = BL.DB.Online || BL.DBM.OnlineSend;
+            Boolean on = BL.DBM.Online || BL.DBM.OnlineSend;
             // The first call always reports a change because lastOnlineState starts without a
             // value; a flip in table plan availability also counts as a change even when online
             // status is the same.
@@ -88,7 +86,7 @@ namespace QUAVORIX.FrontEnd
             }
             Boolean p2pStatus = false;
 
-            Boolean on = BL.DB.Online || BL.DBM.OnlineSend;
+            Boolean on = BL.DBM.Online || BL.DBM.OnlineSend;
             TableSelectionLogic.Online = on;
             this.salesForm.Online = on;
             this.logoForm.Online = on;
@@ -124,7 +122,7 @@ namespace QUAVORIX.FrontEnd
             var information = new InterfaceInformation(InformationIdentifiers.OnlineStatus);
             // Only the database Online flag decides the text; a till that can only send
             // (OnlineSend) still reports Offline here even though the icons treat it as online.
-            information.AddInformation("status", this.BL.DB.Online == true ? T.T("Online") : T.T("Offline"));
+            information.AddInformation("status", this.BL.DBM.Online == true ? T.T("Online") : T.T("Offline"));
             this.UpdateInfoReceivers(information);
         }
 
@@ -224,7 +222,7 @@ namespace QUAVORIX.FrontEnd
                             // The fast login form is used only when the till is not in keyboard
                             // login mode; it is hidden during login and shown again if nobody
                             // ended up logged in.
-                            bool useFastLoginForm = this.fastLoginForm != null && this.BL.DB != null && this.BL.DB.Till != null && (this.BL.DB.Till.LoginMode != DataClasses.DbTill.LoginModes.Keyboard);
+                            bool useFastLoginForm = this.fastLoginForm != null && this.BL.DB != null && this.BL.DB.Till != null && (this.BL.DB.Till.LoginMode != DbTill.LoginModes.Keyboard);
                             if (useFastLoginForm)
                             {
                                 this.fastLoginForm.Hide();
@@ -387,7 +385,7 @@ namespace QUAVORIX.FrontEnd
                 BLogic.AddCustomerResult res = this.BL.AddCustomer(info, null, true, true);
                 switch (res)
                 {
-                    case BLogic.AddCustomerResult.Added:
+                    case BLogic.AddCustomerResult.Ok:
                         TransCustomer customer = this.BL.CurrentTransaction.Customer;
                         if (customer != null && customer.Info != null)
                         {
@@ -397,7 +395,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         break;
 
-                    case BLogic.AddCustomerResult.CardBelongsToOperator:
+                    case BLogic.AddCustomerResult.OperatorFound:
                         // A card from a different operator first logs the current one out with an
                         // empty key event, then, if that worked, logs the card owner in as if by
                         // key; IsWaiterKey is false because it came from a card.
@@ -535,12 +533,12 @@ namespace QUAVORIX.FrontEnd
                 {
                     // The till's login mode is read here without a null check, unlike in the key
                     // handler.
-                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DataClasses.DbTill.LoginModes.Keyboard)
+                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DbTill.LoginModes.Keyboard)
                     {
                         this.fastLoginForm.Hide();
                     }
                     this.CardRead(info);
-                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DataClasses.DbTill.LoginModes.Keyboard && this.BL.CurrentOperator == null)
+                    if (this.fastLoginForm != null && this.BL.DB.Till.LoginMode != DbTill.LoginModes.Keyboard && this.BL.CurrentOperator == null)
                     {
                         this.fastLoginForm.Show();
                     }
@@ -566,7 +564,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // When processing reports failure a one-shot timer fires after 1000 ms with the
                 // retry count raised by one; there is no upper limit on retries.
-                if (!this.BL.CCM.ProcessBackgroundAuthorization(authData, errorMessage, retry))
+                if (!this.BL.CCM.ProcessBackgroundAuthorization(this.BL.CurrentTransaction, authData, errorMessage, retry))
                 {
                     retry++;
                     Trace.Trc("Executing again, retry={0}", retry);
@@ -616,7 +614,7 @@ namespace QUAVORIX.FrontEnd
             }
             else
             {
-                this.BL.DDM.ProcessEvent(debit);
+                this.BL.DDM.ProcessEvent(this.BL.CurrentTransaction, debit);
             }
         }
 
@@ -660,11 +658,11 @@ namespace QUAVORIX.FrontEnd
         /// <summary>
         /// Keypressed has been detected
         /// </summary>
-        private void TouchKeyboardEvent(UserInterface.KeyboardUserEvents type, object o)
+        private void TouchKeyboardEvent(UserInterface.KeyboardUserEvents type, object o, object o2 = null)
         {
             switch (type)
             {
-                case KeyboardUserEvents.Keypressed:
+                case KeyboardUserEvents.KeyPressed:
                     // Keys and panel clicks are ignored while a warning is the topmost window.
                     if (this.TopmostWindowName != "WarningForm")
                     {
@@ -672,26 +670,26 @@ namespace QUAVORIX.FrontEnd
                     }
                     break;
 
-                case KeyboardUserEvents.PanelPressed:
+                case KeyboardUserEvents.InfoPanelClick:
                     if (this.TopmostWindowName != "WarningForm")
                     {
                         BL.ProcessPanelClick((PanelData)o);
                     }
                     break;
 
-                case KeyboardUserEvents.PrintButtonChanged:
+                case KeyboardUserEvents.PrinterButtonClick:
                     // Assumes an open transaction; the print type comes as the event object.
                     BL.CurrentTransaction.ManualPrintoutSelected = (DbPayment.PrintoutType)o;
                     this.SetPrintButtons();
                     break;
 
-                case KeyboardUserEvents.ItemSelectionChanged:
+                case KeyboardUserEvents.ListClick:
                     // Item selected from the listbox
                     var selItem = (Interfaces.PosListBoxItem)o;
                     if (selItem.Selectable)
                     {
                         var oldSelection = BL.CurrentTransaction.GetSelected();
-                        BL.CurrentTransaction.Select(selItem.TillID, selItem.ItemID);
+                        BL.CurrentTransaction.Select(BL, selItem.TillID, selItem.ItemID);
                         // If the tap selects nothing, the previous selection is passed to the page
                         // manager again.
                         var newSelection = BL.CurrentTransaction.GetSelected() ?? oldSelection;
@@ -703,7 +701,7 @@ namespace QUAVORIX.FrontEnd
                     this.RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll);
                     break;
 
-                case KeyboardUserEvents.ItemScrolled:
+                case KeyboardUserEvents.ListScroll:
                     bool modified = false;
                     bool handled;
                     Interfaces.ListBoxScrollDirection direction = (Interfaces.ListBoxScrollDirection)o;
@@ -724,7 +722,7 @@ namespace QUAVORIX.FrontEnd
                             // dropped.
                             if (item.Suspended && !this.BL.CheckPermission("ChangeCourseSuspendedItem")) break;
                             var items = new List<TransArticle>();
-                            foreach (TransArticle transitem in BL.CurrentTransaction.GetItems(TransItem.ItemTypes.Article, true))
+                            foreach (TransArticle transitem in BL.CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true))
                             {
                                 items.Add(transitem);
                             }
@@ -765,16 +763,16 @@ namespace QUAVORIX.FrontEnd
 
                             switch (direction)
                             {
-                                case Interfaces.ListBoxScrollDirection.Up:
-                                case Interfaces.ListBoxScrollDirection.FastUp:
+                                case Interfaces.ListBoxScrollDirection.LineUp:
+                                case Interfaces.ListBoxScrollDirection.PageUp:
                                     if (prevCourse != null)
                                     {
                                         item.SetCourse(prevCourse, true);
                                     }
                                     break;
 
-                                case Interfaces.ListBoxScrollDirection.Down:
-                                case Interfaces.ListBoxScrollDirection.FastDown:
+                                case Interfaces.ListBoxScrollDirection.LineDown:
+                                case Interfaces.ListBoxScrollDirection.PageDown:
                                     if (nextCourse != null)
                                     {
                                         item.SetCourse(nextCourse, true);
@@ -814,16 +812,16 @@ namespace QUAVORIX.FrontEnd
                             pos = seatNumbers.IndexOf(article.SeatNumber);
                             switch (direction)
                             {
-                                case Interfaces.ListBoxScrollDirection.Up:
-                                case Interfaces.ListBoxScrollDirection.FastUp:
+                                case Interfaces.ListBoxScrollDirection.LineUp:
+                                case Interfaces.ListBoxScrollDirection.PageUp:
                                     if (pos > 0)
                                     {
                                         article.SeatNumber = seatNumbers[pos - 1];
                                     }
                                     break;
 
-                                case Interfaces.ListBoxScrollDirection.Down:
-                                case Interfaces.ListBoxScrollDirection.FastDown:
+                                case Interfaces.ListBoxScrollDirection.LineDown:
+                                case Interfaces.ListBoxScrollDirection.PageDown:
                                     if (pos < seatNumbers.Count - 1)
                                     {
                                         article.SeatNumber = seatNumbers[pos + 1];
@@ -841,16 +839,16 @@ namespace QUAVORIX.FrontEnd
                             pos = seatNumbers.IndexOf(menu.SeatNumber);
                             switch (direction)
                             {
-                                case Interfaces.ListBoxScrollDirection.Up:
-                                case Interfaces.ListBoxScrollDirection.FastUp:
+                                case Interfaces.ListBoxScrollDirection.LineUp:
+                                case Interfaces.ListBoxScrollDirection.PageUp:
                                     if (pos > 0)
                                     {
                                         menu.SeatNumber = seatNumbers[pos - 1];
                                     }
                                     break;
 
-                                case Interfaces.ListBoxScrollDirection.Down:
-                                case Interfaces.ListBoxScrollDirection.FastDown:
+                                case Interfaces.ListBoxScrollDirection.LineDown:
+                                case Interfaces.ListBoxScrollDirection.PageDown:
                                     if (pos < seatNumbers.Count - 1)
                                     {
                                         menu.SeatNumber = seatNumbers[pos + 1];
@@ -867,27 +865,27 @@ namespace QUAVORIX.FrontEnd
                         // Standard article scroll
                         switch (direction)
                         {
-                            case Interfaces.ListBoxScrollDirection.Up:
-                                modified = BL.CurrentTransaction.Scroll(true);
+                            case Interfaces.ListBoxScrollDirection.LineUp:
+                                modified = BL.CurrentTransaction.Scroll(BL, true);
                                 break;
 
-                            case Interfaces.ListBoxScrollDirection.FastUp:
+                            case Interfaces.ListBoxScrollDirection.PageUp:
                                 // Fast scroll steps five times and counts as modified if any
                                 // single step moved.
                                 for (int i = 0; i < 5; i++)
                                 {
-                                    modified |= BL.CurrentTransaction.Scroll(true);
+                                    modified |= BL.CurrentTransaction.Scroll(BL, true);
                                 }
                                 break;
 
-                            case Interfaces.ListBoxScrollDirection.Down:
-                                modified = BL.CurrentTransaction.Scroll(false);
+                            case Interfaces.ListBoxScrollDirection.LineDown:
+                                modified = BL.CurrentTransaction.Scroll(BL, false);
                                 break;
 
-                            case Interfaces.ListBoxScrollDirection.FastDown:
+                            case Interfaces.ListBoxScrollDirection.PageDown:
                                 for (int i = 0; i < 5; i++)
                                 {
-                                    modified |= BL.CurrentTransaction.Scroll(false);
+                                    modified |= BL.CurrentTransaction.Scroll(BL, false);
                                 }
                                 break;
 
@@ -927,7 +925,7 @@ namespace QUAVORIX.FrontEnd
         /// <summary>
         /// Event received from the PopupLayerForm
         /// </summary>
-        private void PopupLayerEvent(UserInterface.PopupUserEvents e, object o)
+        private void PopupLayerEvent(UserInterface.PopupUserEvents e, object o, object o2 = null)
         {
             switch (e)
             {
@@ -935,17 +933,17 @@ namespace QUAVORIX.FrontEnd
                     BL.ProcessKey((KeyData)o);
                     break;
 
-                case PopupUserEvents.ItemScrolled:
+                case PopupUserEvents.ListScroll:
                     // Scrolls and selection changes from the popup reuse the touch keyboard
                     // handling.
-                    this.TouchKeyboardEvent(KeyboardUserEvents.ItemScrolled, o);
+                    this.TouchKeyboardEvent(KeyboardUserEvents.ListScroll, o);
                     break;
 
-                case PopupUserEvents.ItemSelectionChanged:
-                    this.TouchKeyboardEvent(KeyboardUserEvents.ItemSelectionChanged, o);
+                case PopupUserEvents.ListClick:
+                    this.TouchKeyboardEvent(KeyboardUserEvents.ListClick, o);
                     break;
 
-                case PopupUserEvents.StandardWarningUpdated:
+                case PopupUserEvents.SetModal:
                     // The sales form acts modal while a standard warning is up.
                     salesForm.FakeModal = Convert.ToBoolean(o);
                     break;
@@ -966,7 +964,7 @@ namespace QUAVORIX.FrontEnd
                     this.BLogicEvent(BLogic.BLogicEvents.AnimationCancelled, o, null);
                     break;
 
-                case PopupUserEvents.PanelPressed:
+                case PopupUserEvents.InfoPanelClick:
                     if (this.TopmostWindowName != "WarningForm")
                     {
                         BL.ProcessPanelClick((PanelData)o);

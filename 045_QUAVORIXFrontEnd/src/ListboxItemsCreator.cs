@@ -106,13 +106,13 @@ namespace QUAVORIX.FrontEnd
             df = BL.DB.GetItemFont(DbItemFont.Types.Discount);
             GetFont(df, out discountFont, out discountColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.AutoArticle);
+            df = BL.DB.GetItemFont(DbItemFont.Types.AutomaticArticle);
             GetFont(df, out autoArticleFont, out autoArticleColor);
 
             df = BL.DB.GetItemFont(DbItemFont.Types.AdditionArticle);
             GetFont(df, out additionArticleFont, out additionArticleColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.Subsidized);
+            df = BL.DB.GetItemFont(DbItemFont.Types.SubsidizedArticle);
             GetFont(df, out subsidizedFont, out subsidizedColor);
 
             df = BL.DB.GetItemFont(DbItemFont.Types.Comment);
@@ -124,7 +124,7 @@ namespace QUAVORIX.FrontEnd
             df = BL.DB.GetItemFont(DbItemFont.Types.Menu);
             GetFont(df, out menuFont, out menuColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.TransCausal);
+            df = BL.DB.GetItemFont(DbItemFont.Types.TransactionCausal);
             GetFont(df, out transCausalFont, out transCausalColor);
 
             df = BL.DB.GetItemFont(DbItemFont.Types.CourseIndicator);
@@ -177,7 +177,7 @@ namespace QUAVORIX.FrontEnd
             df = BL.DB.GetItemFont(DbItemFont.Types.SeatIndicator);
             GetFont(df, out seatIndicatorFont, out seatIndicatorColor);
 
-            df = BL.DB.GetItemFont(DbItemFont.Types.PaymentPaid);
+            df = BL.DB.GetItemFont(DbItemFont.Types.PaymentsPaid);
             GetFont(df, out paymentPaidFont, out paymentPaidColor);
 
         }
@@ -215,7 +215,7 @@ namespace QUAVORIX.FrontEnd
                 //Courses list
                 bool taxSubtotalAdded = true;
                 List<TransArticle> orderedTransArticles = new List<TransArticle>();
-                foreach (TransArticle transArticle in trans.GetItems(TransItem.ItemTypes.Article, true))
+                foreach (TransArticle transArticle in trans.GetItems(TransItem.ItemTypes.TransArticle, true))
                 {
                     orderedTransArticles.Add(transArticle);
                 }
@@ -241,7 +241,7 @@ namespace QUAVORIX.FrontEnd
                     // and that course is missing on the owner or differs from it. A sub-article in
                     // a different course is then listed under its own course header instead of
                     // being hidden.
-                    if ((transItem.Owner != null) && (transItem.Owner.ItemType == TransItem.ItemTypes.Article) && !(transItem.Course != null && (transItem.Course == null || ((TransArticle)transItem.Owner).Course == null || transItem.Course.ID != ((TransArticle)transItem.Owner).Course.ID)))
+                    if ((transItem.Owner != null) && (transItem.Owner.ItemType == TransItem.ItemTypes.TransArticle) && !(transItem.Course != null && (transItem.Course == null || ((TransArticle)transItem.Owner).Course == null || transItem.Course.ID != ((TransArticle)transItem.Owner).Course.ID)))
                     {
                         continue;
                     }
@@ -436,11 +436,11 @@ namespace QUAVORIX.FrontEnd
             {
                 // The transaction root is not shown itself. Its sub-items are listed one level
                 // deeper.
-                case TransItem.ItemTypes.Null:
+                case TransItem.ItemTypes.Undefined:
                     listItem.Selectable = false;
                     addToItems = false;
                     break;
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     TransArticle ta = (TransArticle)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -450,9 +450,9 @@ namespace QUAVORIX.FrontEnd
                         // specific layout is configured.
                         if (ta.Subsidized)
                         {
-                            itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.Subsidized);
+                            itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.SubsidizedArticle);
                         }
-                        else if (ta.SafeQuantity < 0)
+                        else if (ta.GetSafeQuantity(BL) < 0)
                         {
                             itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.NegativeArticle);
                         }
@@ -468,17 +468,17 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ta.QuantityDescription;
+                        String strQuantity = ta.GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
                             // Touchpad tills show the full description and other tills the short
                             // one.
-                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = ta.Description;
+                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = ta.GetDescription(BL);
                             else listItem.Description = ta.ShortDescription;
                         }
                         else
                         {
-                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = strQuantity + "\n" + ta.Description;
+                            if (BL.DB.Till.TillType == DbTill.Types.TouchPad) listItem.Description = strQuantity + "\n" + ta.GetDescription(BL);
                             else listItem.Description = strQuantity + "\n" + ta.ShortDescription;
                         }
                     }
@@ -496,9 +496,9 @@ namespace QUAVORIX.FrontEnd
                         }
                         listItem.Amount = a;
                     }
-                    else if (ta.IsPriceValid)
+                    else if (ta.GetIsPriceValid(BL))
                     {
-                        listItem.Amount = ta.TotalPrice.ToString(currencyFormatString, Translation.Trl.LocalFormat);
+                        listItem.Amount = ta.GetTotalPrice(BL).ToString(currencyFormatString, Translation.Trl.LocalFormat);
                     }
 
                     if (ta.PriceModificationCausal != null)
@@ -524,7 +524,7 @@ namespace QUAVORIX.FrontEnd
                         listItem.Font = subsidizedFont;
                         listItem.ForeColor = subsidizedColor;
                     }
-                    else if (ta.SafeQuantity < 0)
+                    else if (ta.GetSafeQuantity(BL) < 0)
                     {
                         listItem.Font = negativeArticleFont;
                         listItem.ForeColor = negativeArticleColor;
@@ -634,7 +634,7 @@ namespace QUAVORIX.FrontEnd
                     // Only nested lines (level above 1) of an article owner are checked. A line
                     // whose course does not match its owner's is hidden here, because the course
                     // list shows it under its own course header instead.
-                    if (showCoursesList && level > 1 && transItem.Owner != null && transItem.Owner.ItemType == TransItem.ItemTypes.Article)
+                    if (showCoursesList && level > 1 && transItem.Owner != null && transItem.Owner.ItemType == TransItem.ItemTypes.TransArticle)
                     {
                         // Do not show course belonging to another article
                         TransArticle owner = (TransArticle)transItem.Owner;
@@ -645,7 +645,7 @@ namespace QUAVORIX.FrontEnd
                     }
 
                     break;
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     TransDiscount td = (TransDiscount)transItem;
                     if (!skipItemColumns)
                     {
@@ -658,17 +658,17 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)td).QuantityDescription;
+                        String strQuantity = ((TransItem)td).GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)td).Description;
+                            listItem.Description = ((TransItem)td).GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)td).Description;
+                            listItem.Description = strQuantity + "\n" + ((TransItem)td).GetDescription(BL);
                         }
                     }
-                    if (td.IsDiscountValid)
+                    if (td.GetIsDiscountValid(BL))
                     {
                         listItem.Amount = td.TotalDiscount.ToString(currencyFormatString, Translation.Trl.LocalFormat);
                     }
@@ -684,12 +684,12 @@ namespace QUAVORIX.FrontEnd
                     }
 
                     break;
-                case TransItem.ItemTypes.ManualTax:
-                    listItem.Description = transItem.Description;
+                case TransItem.ItemTypes.TransManualTax:
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = discountFont;
                     listItem.ForeColor = discountColor;
                     break;
-                case TransItem.ItemTypes.Promotion:
+                case TransItem.ItemTypes.TransPromotion:
                     TransPromotion tp = (TransPromotion)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -703,14 +703,14 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)tp).QuantityDescription;
+                        String strQuantity = ((TransItem)tp).GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)tp).Description;
+                            listItem.Description = ((TransItem)tp).GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)tp).Description;
+                            listItem.Description = strQuantity + "\n" + ((TransItem)tp).GetDescription(BL);
                         }
                     }
                     // A zero promotion amount leaves the amount column blank.
@@ -721,7 +721,7 @@ namespace QUAVORIX.FrontEnd
                     listItem.Font = promotionFont;
                     listItem.ForeColor = promotionColor;
                     break;
-                case TransItem.ItemTypes.ArticleComment:
+                case TransItem.ItemTypes.TransArticleComment:
                     TransArticleComment ac = (TransArticleComment)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -734,7 +734,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = ((TransItem)ac).Description;
+                        listItem.Description = ((TransItem)ac).GetDescription(BL);
                     }
 
                     if (showCoursesList)
@@ -765,7 +765,7 @@ namespace QUAVORIX.FrontEnd
                         }
                     }
                     break;
-                case TransItem.ItemTypes.Menu:
+                case TransItem.ItemTypes.TransMenu:
                     TransMenu tm = (TransMenu)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -779,14 +779,14 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)tm).QuantityDescription;
+                        String strQuantity = ((TransItem)tm).GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)tm).Description;
+                            listItem.Description = ((TransItem)tm).GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)tm).Description;
+                            listItem.Description = strQuantity + "\n" + ((TransItem)tm).GetDescription(BL);
                         }
                     }
                     if (tm.Excluded)
@@ -802,9 +802,9 @@ namespace QUAVORIX.FrontEnd
                         }
                         listItem.Amount = a;
                     }
-                    else if (tm.IsPriceValid)
+                    else if (tm.GetIsPriceValid(BL))
                     {
-                        listItem.Amount = tm.TotalPrice.ToString(currencyFormatString, Translation.Trl.LocalFormat);
+                        listItem.Amount = tm.GetTotalPrice(BL).ToString(currencyFormatString, Translation.Trl.LocalFormat);
                     }
                     if (tm.Subsidized)
                     {
@@ -847,44 +847,44 @@ namespace QUAVORIX.FrontEnd
                     }
 
                     break;
-                case TransItem.ItemTypes.MenuItem:
+                case TransItem.ItemTypes.TransMenuItem:
                     TransMenuItem tmi = (TransMenuItem)transItem;
                     // Fully specified menu slots are hidden. An open slot is shown as a
                     // non-selectable placeholder, indented one extra level.
-                    if (tmi.FullySpecified)
+                    if (tmi.GetFullySpecified(BL))
                     {
                         addToItems = false;
                     }
                     else
                     {
                         //Make as empty
-                        listItem.Description = ((TransItem)tmi).Description;
+                        listItem.Description = ((TransItem)tmi).GetDescription(BL);
                         listItem.Font = commentFont;
                         listItem.ForeColor = commentColor;
                         listItem.Selectable = false;
                         listItem.Level++;
                     }
                     break;
-                case TransItem.ItemTypes.Customer:
-                    listItem.Description = transItem.Description;
+                case TransItem.ItemTypes.TransCustomer:
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = customerFont;
                     listItem.ForeColor = customerColor;
                     break;
-                case TransItem.ItemTypes.Subsidy:
-                    listItem.Description = transItem.Description;
+                case TransItem.ItemTypes.TransSubsidy:
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = subsidyFont;
                     listItem.ForeColor = subsidyColor;
                     break;
                 case TransItem.ItemTypes.Note:
-                    listItem.Description = transItem.Description;
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Font = commentFont;
                     listItem.ForeColor = commentColor;
                     break;
-                case TransItem.ItemTypes.TransCausal:
+                case TransItem.ItemTypes.TransTransCausal:
                     //Get Font/Color
                     if (!skipItemColumns)
                     {
-                        itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.TransCausal);
+                        itemColumns = BL.DB.GetItemColumns(DbItemColumns.Types.TransactionCausal);
                     }
                     //Set listbox item Description
                     if (itemColumns != null)
@@ -893,12 +893,12 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = transItem.Description;
+                        listItem.Description = transItem.GetDescription(BL);
                     }
                     listItem.Font = transCausalFont;
                     listItem.ForeColor = transCausalColor;
                     break;
-                case TransItem.ItemTypes.Payment:
+                case TransItem.ItemTypes.TransPayment:
                     TransPayment tpa = (TransPayment)transItem;
                     // The tax subtotal is inserted once, just before the first payment line, and
                     // shares the payment's indent level. The flag is set afterwards so later
@@ -937,7 +937,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            String strQuantity = ((TransItem)tpa).QuantityDescription;
+                            String strQuantity = ((TransItem)tpa).GetQuantityDescription(BL);
                             if (strQuantity == "")
                             {
                                 listItem.Description = tpa.VoucherData.Description;
@@ -957,7 +957,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            listItem.Description = ((TransItem)tpa).QuantityDescription + "\n";
+                            listItem.Description = ((TransItem)tpa).GetQuantityDescription(BL) + "\n";
                         }
                         // The currency name is always appended, after the column text or after the
                         // quantity line.
@@ -976,7 +976,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            String strQuantity = ((TransItem)tpa).QuantityDescription;
+                            String strQuantity = ((TransItem)tpa).GetQuantityDescription(BL);
                             if (strQuantity == "")
                             {
                                 if (tpa.CreditCardAuthorization != null && !string.IsNullOrEmpty(tpa.CreditCardAuthorization.CreditCardDescription))
@@ -991,12 +991,12 @@ namespace QUAVORIX.FrontEnd
                                 }
                                 else
                                 {
-                                    listItem.Description = ((TransItem)tpa).Description;
+                                    listItem.Description = ((TransItem)tpa).GetDescription(BL);
                                 }
                             }
                             else
                             {
-                                listItem.Description = strQuantity + "\n" + ((TransItem)tpa).Description;
+                                listItem.Description = strQuantity + "\n" + ((TransItem)tpa).GetDescription(BL);
                             }
                         }
                         if (tpa.IsCash)
@@ -1028,7 +1028,7 @@ namespace QUAVORIX.FrontEnd
                         listItem.ForeColor = paymentColor;
                     }
                     break;
-                case TransItem.ItemTypes.CourseIndicator:
+                case TransItem.ItemTypes.TransCourseIndicator:
                     TransCourseIndicator transCourseIndicator = (TransCourseIndicator)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -1042,7 +1042,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = transItem.Description;
+                        listItem.Description = transItem.GetDescription(BL);
                     }
                     listItem.Selectable = false;
                     listItem.Font = courseIndicatorFont;
@@ -1053,7 +1053,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     listItem.DrawTopLine = true;
                     break;
-                case TransItem.ItemTypes.CourseCaller:
+                case TransItem.ItemTypes.TransCourseCaller:
                     // A course caller without data still produces a line, but with default text
                     // and style.
                     if (((TransCourseCaller)transItem).Data != null)
@@ -1070,14 +1070,14 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            listItem.Description = transItem.Description;
+                            listItem.Description = transItem.GetDescription(BL);
                         }
                         listItem.Font = courseCallerFont;
                         listItem.ForeColor = courseCallerColor;
                         listItem.Selectable = true;
                     }
                     break;
-                case TransItem.ItemTypes.Table:
+                case TransItem.ItemTypes.TransTable:
                     TransTable transTable = (TransTable)transItem;
                     //Get Font/Color
                     if (!skipItemColumns)
@@ -1091,7 +1091,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = transItem.Description;
+                        listItem.Description = transItem.GetDescription(BL);
                     }
                     listItem.Font = tableFont;
                     listItem.ForeColor = tableColor;
@@ -1100,8 +1100,8 @@ namespace QUAVORIX.FrontEnd
                 case TransItem.ItemTypes.PenniesRounding:
                     addToItems = false;
                     break;
-                case TransItem.ItemTypes.ServiceSupplement:
-                    listItem.Description = transItem.Description;
+                case TransItem.ItemTypes.TransServiceSupplement:
+                    listItem.Description = transItem.GetDescription(BL);
 
                     TransServiceSupplement tss = (TransServiceSupplement)transItem;
                     listItem.Amount = tss.ServiceAmount.ToString(currencyFormatString, Translation.Trl.LocalFormat);
@@ -1110,26 +1110,26 @@ namespace QUAVORIX.FrontEnd
                 case TransItem.ItemTypes.TaxAddendum:
                     listItem.Font = articleFont;
                     listItem.ForeColor = articleColor;
-                    listItem.Description = transItem.Description;
-                    if (transItem.AmountDescription != "")
+                    listItem.Description = transItem.GetDescription(BL);
+                    if (transItem.GetAmountDescription(BL) != "")
                     {
-                        listItem.Amount = transItem.AmountDescription;
+                        listItem.Amount = transItem.GetAmountDescription(BL);
                     }
                     TransManualTax mpr = (TransManualTax)transItem;
                     listItem.Strikeout = mpr.Deleted;
                     break;
-                case TransItem.ItemTypes.SeatIndicator:
-                    listItem.Description = transItem.Description;
+                case TransItem.ItemTypes.TransSeatIndicator:
+                    listItem.Description = transItem.GetDescription(BL);
                     listItem.Selectable = false;
                     listItem.Font = seatIndicatorFont;
                     listItem.ForeColor = seatIndicatorColor;
                     listItem.DrawTopLine = true;
                     break;
                 default:
-                    listItem.Description = transItem.Description;
-                    if (transItem.AmountDescription != "")
+                    listItem.Description = transItem.GetDescription(BL);
+                    if (transItem.GetAmountDescription(BL) != "")
                     {
-                        listItem.Amount = transItem.AmountDescription;
+                        listItem.Amount = transItem.GetAmountDescription(BL);
                     }
                     break;
 
@@ -1256,13 +1256,13 @@ namespace QUAVORIX.FrontEnd
             }
             // Aggiungi una linea in fondo se l'elemento è l'ultimo in lista 
             // Aggiungi una linea in fondo se l'elemento proprietario ha DrawSeparator settato a true
-            if (item.Owner.ItemType != TransItem.ItemTypes.Null)
+            if (item.Owner.ItemType != TransItem.ItemTypes.Undefined)
             {
                 bool isLast = true;
                 // This walks up to the top-level item. The line counts as last only if, at every
                 // level, it is the final sub-item of its owner, so only the very last line of a
                 // group gets the closing separator.
-                for (TransItem parItem = item; parItem.Owner != null && parItem.Owner.ItemType != TransItem.ItemTypes.Null; parItem = parItem.Owner)
+                for (TransItem parItem = item; parItem.Owner != null && parItem.Owner.ItemType != TransItem.ItemTypes.Undefined; parItem = parItem.Owner)
                 {
                     if (parItem.Owner[parItem.Owner.SubItemsCount - 1] != parItem)
                     {
@@ -1279,7 +1279,7 @@ namespace QUAVORIX.FrontEnd
                     // This finds the top-level item, whose column layout decides whether the group
                     // ends with a separator. A missing layout means no line.
                     TransItem headItem = item.Owner;
-                    while (headItem.Owner != null && headItem.Owner.ItemType != TransItem.ItemTypes.Null)
+                    while (headItem.Owner != null && headItem.Owner.ItemType != TransItem.ItemTypes.Undefined)
                     {
                         headItem = headItem.Owner;
                     }
@@ -1287,7 +1287,7 @@ namespace QUAVORIX.FrontEnd
                     listItem.DrawBottomLine = headColumns != null && headColumns.DrawSeparator;
                 }
             }
-            if (item.ItemType == TransItem.ItemTypes.Article)
+            if (item.ItemType == TransItem.ItemTypes.TransArticle)
             {
                 TransArticle article = (TransArticle)item;
                 bool showQuantity = false;
@@ -1301,7 +1301,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            String descr = BL.DB.Till.TillType == DbTill.Types.TouchPad ? item.Description : article.ShortDescription;
+                            String descr = BL.DB.Till.TillType == DbTill.Types.TouchPad ? item.GetDescription(BL) : article.ShortDescription;
                             listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(descr, ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
@@ -1315,13 +1315,13 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 4:
                             //qty
-                            listItem.AddItemCell(new PosListBoxItemCell(article.QuantityDescriptionNoUnitPrice,
+                            listItem.AddItemCell(new PosListBoxItemCell(article.GetQuantityDescriptionNoUnitPrice(BL),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             showQuantity = true;
                             break;
                         case 5:
                             //unit-price
-                            listItem.AddItemCell(new PosListBoxItemCell(article.UnitPrice.ToString("0.00", Translation.Trl.LocalFormat),
+                            listItem.AddItemCell(new PosListBoxItemCell(article.GetUnitPrice(BL).ToString("0.00", Translation.Trl.LocalFormat),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             break;
                         case 6:
@@ -1354,20 +1354,20 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 8:
                             //vat
-                            listItem.AddItemCell(new PosListBoxItemCell((article.VatPercent == -1) ? "-" : article.VatPercent.ToString(Translation.Trl.LocalFormat),
+                            listItem.AddItemCell(new PosListBoxItemCell((article.GetVatPercent(BL) == -1) ? "-" : article.GetVatPercent(BL).ToString(Translation.Trl.LocalFormat),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             break;
                     }
                 }
                 // When no quantity column is configured, the quantity is prefixed as an extra line
                 // to the first cell.
-                if (!showQuantity && article.QuantityDescription != "")
+                if (!showQuantity && article.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = article.QuantityDescription + "\n" + cell.Text;
+                    cell.Text = article.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Discount)
+            else if (item.ItemType == TransItem.ItemTypes.TransDiscount)
             {
                 TransDiscount discount = (TransDiscount)item;
                 bool showQuantity = false;
@@ -1381,7 +1381,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(discount.Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(discount.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1424,13 +1424,13 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && discount.QuantityDescription != "")
+                if (!showQuantity && discount.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = discount.QuantityDescription + "\n" + cell.Text;
+                    cell.Text = discount.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Menu)
+            else if (item.ItemType == TransItem.ItemTypes.TransMenu)
             {
                 TransMenu menu = (TransMenu)item;
                 bool showQuantity = false;
@@ -1444,11 +1444,11 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)menu).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)menu).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
-                            listItem.AddItemCell(new PosListBoxItemCell(menu.QuantityDescriptionNoUnitPrice,
+                            listItem.AddItemCell(new PosListBoxItemCell(menu.GetQuantityDescriptionNoUnitPrice(BL),
                             ContentAlignment.MiddleRight, column.SizePercent));
                             showQuantity = true;
                             break;
@@ -1459,13 +1459,13 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)menu).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)menu).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)menu).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)menu).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.ArticleComment)
+            else if (item.ItemType == TransItem.ItemTypes.TransArticleComment)
             {
                 TransArticleComment ac = (TransArticleComment)item;
                 bool showQuantity = false;
@@ -1479,7 +1479,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ac).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ac).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1489,13 +1489,13 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)ac).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)ac).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)ac).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)ac).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Payment)
+            else if (item.ItemType == TransItem.ItemTypes.TransPayment)
             {
                 TransPayment tp = (TransPayment)item;
                 bool showQuantity = false;
@@ -1510,7 +1510,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            String descr = ((TransItem)tp).Description;
+                            String descr = ((TransItem)tp).GetDescription(BL);
                             // Currency change takes precedence. Otherwise cash shows either change
                             // given or the amount still to receive.
                             if (tp.IsCurrency && tp.CurrencyChange != decimal.Zero)
@@ -1530,7 +1530,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 3:
                             //qty
-                            listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tp).QuantityDescription,
+                            listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tp).GetQuantityDescription(BL),
                             ContentAlignment.MiddleRight, dbColumns[i].SizePercent));
                             showQuantity = true;
                             break;
@@ -1549,13 +1549,13 @@ namespace QUAVORIX.FrontEnd
                 }
                 // Payments put the missing quantity above the description cell rather than the
                 // first cell, because the description may not be first.
-                if (!showQuantity && ((TransItem)tp).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)tp).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[descriptionIndex];
-                    cell.Text = ((TransItem)tp).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)tp).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.TransCausal)
+            else if (item.ItemType == TransItem.ItemTypes.TransTransCausal)
             {
                 TransTransCausal ttc = (TransTransCausal)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1568,12 +1568,12 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ttc).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ttc).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.CourseIndicator)
+            else if (item.ItemType == TransItem.ItemTypes.TransCourseIndicator)
             {
                 TransCourseIndicator tci = (TransCourseIndicator)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1586,7 +1586,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tci).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tci).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //Call time
@@ -1595,7 +1595,7 @@ namespace QUAVORIX.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.CourseCaller)
+            else if (item.ItemType == TransItem.ItemTypes.TransCourseCaller)
             {
                 TransCourseCaller tcc = (TransCourseCaller)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1608,12 +1608,12 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tcc).Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tcc).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Table)
+            else if (item.ItemType == TransItem.ItemTypes.TransTable)
             {
                 TransTable tt = (TransTable)item;
                 foreach (DbItemColumns.ColumnData column in dbColumns)
@@ -1639,7 +1639,7 @@ namespace QUAVORIX.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Promotion)
+            else if (item.ItemType == TransItem.ItemTypes.TransPromotion)
             {
                 TransPromotion tpr = (TransPromotion)item;
                 bool showQuantity = false;
@@ -1653,7 +1653,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(tpr.Description, ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(tpr.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1673,10 +1673,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)tpr).QuantityDescription != "")
+                if (!showQuantity && ((TransItem)tpr).GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)tpr).QuantityDescription + "\n" + cell.Text;
+                    cell.Text = ((TransItem)tpr).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
         }
@@ -1691,13 +1691,13 @@ namespace QUAVORIX.FrontEnd
             TransItem.ItemTypes itemType = item.ItemType;
             switch (itemType)
             {
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     TransArticle ta = (TransArticle)item;
                     if (ta.Subsidized)
                     {
-                        return DbItemColumns.Types.Subsidized;
+                        return DbItemColumns.Types.SubsidizedArticle;
                     }
-                    else if (ta.SafeQuantity < 0)
+                    else if (ta.GetSafeQuantity(BL) < 0)
                     {
                         return DbItemColumns.Types.NegativeArticle;
                     }
@@ -1705,21 +1705,21 @@ namespace QUAVORIX.FrontEnd
                     {
                         return DbItemColumns.Types.Article;
                     }
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     return DbItemColumns.Types.Discount;
-                case TransItem.ItemTypes.Menu:
+                case TransItem.ItemTypes.TransMenu:
                     return DbItemColumns.Types.Menu;
-                case TransItem.ItemTypes.ArticleComment:
+                case TransItem.ItemTypes.TransArticleComment:
                     return DbItemColumns.Types.Comment;
-                case TransItem.ItemTypes.Payment:
+                case TransItem.ItemTypes.TransPayment:
                     return DbItemColumns.Types.Payment;
-                case TransItem.ItemTypes.TransCausal:
-                    return DbItemColumns.Types.TransCausal;
-                case TransItem.ItemTypes.CourseIndicator:
+                case TransItem.ItemTypes.TransTransCausal:
+                    return DbItemColumns.Types.TransactionCausal;
+                case TransItem.ItemTypes.TransCourseIndicator:
                     return DbItemColumns.Types.CourseIndicator;
-                case TransItem.ItemTypes.Table:
+                case TransItem.ItemTypes.TransTable:
                     return DbItemColumns.Types.Table;
-                case TransItem.ItemTypes.Promotion:
+                case TransItem.ItemTypes.TransPromotion:
                     return DbItemColumns.Types.Promotion;
             }
             return DbItemColumns.Types.Article;

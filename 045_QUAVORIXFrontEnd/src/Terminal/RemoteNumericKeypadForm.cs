@@ -58,14 +58,14 @@ namespace QUAVORIX.FrontEnd.Terminal
 			this.lblPrompt.Bounds = base.ScaledRectangle(5, 15, 232, 44);
 			this.lblPrompt.BackColor = this.BackColor;
 			this.lblPrompt.ForeColor = Color.Black;
-			this.lblPrompt.BorderStyle = BorderStyles.Normal2;
+			this.lblPrompt.BorderStyle = BorderStyles.BorderThick;
 			this.AddControl(lblPrompt);
 
 			// NumberEdit
 			this.edNumber.Font = new Font("Tahoma", 14 * this.FontFactor);
 			this.edNumber.Bounds = base.ScaledRectangle(5, 68, 232, 29);
 			this.edNumber.MaxLength = 8;
-			this.edNumber.BorderStyle = BorderStyles.Normal;
+			this.edNumber.BorderStyle = BorderStyles.BorderThin;
 			this.AddControl(edNumber);
 
 			// Amount panel -----------------------------
@@ -476,16 +476,16 @@ namespace QUAVORIX.FrontEnd.Terminal
 		{
 			switch (key.FunctionCode)
 			{
-				case FunctionCodes.Enter:
+				case KeyData.KeyEnter:
 					btnEnter_Click(null, null);
 					break;
-				case FunctionCodes.Backspace:
+				case KeyData.KeyBackSpace:
 					btnBackspace_Click(null, null);
 					break;
-				case FunctionCodes.Escape:
+				case KeyData.KeyCancel:
 					btnCancel_Click(null, null);
 					break;
-				case FunctionCodes.SimpleKey:
+				case KeyData.KeyChar:
 					// The typed characters go in as the sender; btnNumber_Click tells this case
 					// apart by its type.
 					btnNumber_Click(key.Chars, null);

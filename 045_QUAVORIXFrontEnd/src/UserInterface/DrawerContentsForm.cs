@@ -1,13 +1,12 @@
 using System;
+using QUAVORIX.Utilities;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using QUAVORIX.Common;
 using QUAVORIX.FrontEnd;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.ServerDataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
@@ -46,7 +45,7 @@ namespace QUAVORIX.FrontEnd.UserInterface {
 		public DrawerContentsForm() {
 			InitializeComponent();
 			Bounds = UserInterfaceHelper.ApplicationArea;
-			if (UserInterfaceHelper.PortraitMode) ConvertToPortrait();
+			if (UserInterfaceHelper.IsPortraitTemplate) ConvertToPortrait();
 
 			SkinHelper.ApplySkinToForm(this);
 			UserInterfaceHelper.TranslateForm(this);
@@ -732,7 +731,7 @@ namespace QUAVORIX.FrontEnd.UserInterface {
 				tabCounts.TabPages.Remove(tabCustomItems);
 			if (param.DrawerUsed > 0)
 				lblMessage.Text += Trl.T(". Drawer: {0}", param.DrawerUsed);
-			if (param.OperatorCode > 0)
+			if (SafeConvert.ToInt32(param.OperatorCode) > 0)
 				lblMessage.Text += Trl.T("   (OP: {0})", param.OperatorCode);
 			// A description replaces the whole composed title, including the training prefix,
 			// drawer number and operator.

@@ -36,7 +36,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 // The source side works on a deep copy, so tapping rows never changes
                 // originalMenu; the original is only reduced in btnContinue_Click.
-                sourceMenu = this.originalMenu.GetACopy(true) as TransMenu;
+                sourceMenu = this.originalMenu.GetACopy(BL, true) as TransMenu;
                 // The new menu shares the original's menu data, belongs to the destination
                 // transaction and starts with quantity 1.
                 destinationMenu = new TransMenu(this.destinationTransaction, this.originalMenu.Data, 1);
@@ -45,7 +45,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 // Only a manual price is carried over to the new menu.
                 if (this.originalMenu.ManualPrice)
                 {
-                    destinationMenu.MenuPrice = this.originalMenu.MenuPrice;
+                    destinationMenu.SetMenuPrice(this.originalMenu.GetMenuPrice(BL));
                 }
             }
         }
@@ -70,24 +70,24 @@ namespace QUAVORIX.FrontEnd.UserInterface
             Font itemFont = null;
             Color itemColor = default(Color);
 
-            var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.ItemFont);
+            var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.Article);
 
-            AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, ref itemFont, ref itemColor);
+            AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, out itemFont, out itemColor);
 
-            foreach (var subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
+            foreach (TransMenuItem subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
             {
                 foreach (TransArticle item in subItem.GetItems(TransItem.ItemTypes.TransArticle))
                 {
                     // Each unit becomes its own row, so a single unit can be moved. An article
                     // with quantity 3 gives three rows, each holding a copy with quantity 1.
-                    for (int i = 0; i < item.Quantity; i++)
+                    for (int i = 0; i < item.GetQuantity(BL); i++)
                     {
-                        var itemCopy = item.GetACopy(true, false, true) as TransArticle;
-                        itemCopy.Quantity = 1;
+                        var itemCopy = item.GetACopy(BL, true, false, true) as TransArticle;
+                        itemCopy.SetQuantity(BL, 1);
 
-                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID)
+                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID, 0, false)
                         {
-                             Description = item.Description,
+                             Description = item.GetDescription(BL),
                              Font = itemFont,
                              ForeColor = itemColor,
                              ItemObject = itemCopy
@@ -138,7 +138,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             // Each row stands for one unit, so the article is set back to quantity 1 whichever
             // list it came from.
-            item.Quantity = 1;
+            item.SetQuantity(BL, 1);
             var owner = item.Owner as TransMenuItem;
 
             // Sub items are matched by menu item ID, but sourceMenu and destinationMenu are read
@@ -153,16 +153,16 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     //Source
                     if (source == plbSource)
                     {
-                        destinationMenu[i].AddItem(item);
+                        destinationMenu[i].AddItem(BL, item);
 
                         // The source copy keeps the remaining units on the first article of each
                         // sub item. Moving one unit out turns quantity 2 into 1, while quantity 1
                         // removes that article.
                         if (sourceMenu[i].SubItemsCount > 0)
                         {
-                            if ((sourceMenu[i][0] as TransArticle).Quantity > 1)
+                            if ((sourceMenu[i][0] as TransArticle).GetQuantity(BL) > 1)
                             {
-                                (sourceMenu[i][0] as TransArticle).Quantity -= 1;
+                                (sourceMenu[i][0] as TransArticle).SetQuantity(BL, (sourceMenu[i][0] as TransArticle).GetQuantity(BL) - 1);
                             }
                             else
                             {
@@ -192,11 +192,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
                         // is left, or adds 1 to the first article's quantity.
                         if (sourceMenu[i].SubItemsCount == 0)
                         {
-                            sourceMenu[i].AddItem(item.GetACopy());
+                            sourceMenu[i].AddItem(BL, item.GetACopy(BL));
                         }
                         else
                         {
-                            (sourceMenu[i][0] as TransArticle).Quantity += 1;
+                            (sourceMenu[i][0] as TransArticle).SetQuantity(BL, (sourceMenu[i][0] as TransArticle).GetQuantity(BL) + 1);
                         }
 
                         List<TransArticle> trans;
@@ -265,13 +265,13 @@ namespace QUAVORIX.FrontEnd.UserInterface
                         Color itemColor = default(Color);
 
                         // The font is read again for every row that is rebuilt.
-                        var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.ItemFont);
+                        var itemFontData = BL.DB.GetItemFont(DbItemFont.Types.Article);
 
-                        AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, ref itemFont, ref itemColor);
+                        AttributeHelper.GetFont(itemFontData.FontName, itemFontData.FontSize, itemFontData.FontAttributes, itemFontData.FontColor, out itemFont, out itemColor);
 
-                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID)
+                        var newSegment = new PosListBoxItem(item.TillID, item.ItemID, 0, false)
                         {
-                            Description = item.Description,
+                            Description = item.GetDescription(BL),
                             Font = itemFont,
                             ForeColor = itemColor,
                             ItemObject = item
@@ -281,7 +281,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     }
 
                     //Separator                    
-                    control.AddItem(new PosListBoxItem(1, 1)
+                    control.AddItem(new PosListBoxItem(1, 1, 0, false)
                     {
                         Strikeout = true,
                         Description = string.Empty,                       
@@ -304,23 +304,23 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // The check on a reduced copy runs only when the menu has more units than are being
             // moved. For example, with quantity 3 and 1 moved, a copy with quantity 2 must be
             // fully specified.
-            if (menu.Quantity > 1 && menu.Quantity > movedQty)
+            if (menu.GetQuantity(BL) > 1 && menu.GetQuantity(BL) > movedQty)
             {
-                var copy = menu.GetACopy(true) as TransMenu;
-                copy.Quantity -= movedQty;
-                ret = copy.FullySpecified;
+                var copy = menu.GetACopy(BL, true) as TransMenu;
+                copy.SetQuantity(BL, copy.GetQuantity(BL) - movedQty);
+                ret = copy.GetFullySpecified(BL);
             }
 
             // The menu passes if the reduced copy passes, if the menu itself is fully specified,
             // or if it has no articles left.
-            return ret || menu.FullySpecified ||  menu.GetItems(TransItem.ItemTypes.TransArticle, true).Count == 0;            
+            return ret || menu.GetFullySpecified(BL) ||  menu.GetItems(TransItem.ItemTypes.TransArticle, true).Count == 0;            
         }
 
         private void ValidateDestination()
         {
             // Continue needs both sides valid: the rest of the source and the new destination
             // menu.
-            btnContinue.Enabled = MenuEmptyOrFullySpecified(sourceMenu, destinationMenu.Quantity) && destinationMenu.FullySpecified;
+            btnContinue.Enabled = MenuEmptyOrFullySpecified(sourceMenu, destinationMenu.GetQuantity(BL)) && destinationMenu.GetFullySpecified(BL);
         }
 
         private void btnContinue_Click(object sender, EventArgs e)
@@ -334,14 +334,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
             string sourceHash = "";
             string destinationHash = "";
 
-            foreach (var trans in sourceTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in sourceTransaction.GetItems<TransItem>())
             {
-                transSourceString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]#";
+                transSourceString += $"[ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
             }
 
-            foreach (var trans in destinationTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in destinationTransaction.GetItems<TransItem>())
             {
-                transDestinationString += $"[ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]#";
+                transDestinationString += $"[ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]#";
             }
 
             foreach (var transKeyPair in BL.MSM.Transactions)
@@ -368,14 +368,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
             traceMessage += $"\nSplitMenuDestination [{destinationHash}] SourceItems={transDestinationString}";
 
             TraceLog.Log(MultiSplitManager.TraceBaseMessage + traceMessage);
-            MultiSplitManager.TraceSplittedTransactions(BL.MSM.Transactions, sourceTransaction, "BEFORE THE MENU SPLIT", false);
+            MultiSplitManager.TraceSplittedTransactions(BL, BL.MSM.Transactions, sourceTransaction, "BEFORE THE MENU SPLIT", false);
 
             #endregion
 
             // The new menu joins the destination bill before the original is reduced.
-            destinationTransaction.AddItem(destinationMenu);
+            destinationTransaction.AddItem(BL, destinationMenu);
 
-            foreach (var subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
+            foreach (TransMenuItem subItem in originalMenu.GetItems(TransItem.ItemTypes.TransMenuItem))
             {
                 for (int i = 0; i < subItem.SubItemsCount; i++)
                 {
@@ -397,11 +397,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
                                 if (item.Data.ID == transValue.Data.ID)
                                 {
                                     if (originalMenu.Data.PriceType != DbMenu.Prices.Optimized
-                                        || item.UnitPrice == transValue.UnitPrice)
+                                        || item.GetUnitPrice(BL) == transValue.GetUnitPrice(BL))
                                     {
-                                        if (item.Quantity > 1)
+                                        if (item.GetQuantity(BL) > 1)
                                         {
-                                            item.Quantity -= 1;
+                                            item.SetQuantity(BL, item.GetQuantity(BL) - 1);
                                         }
                                         else
                                         {
@@ -425,12 +425,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
             }
 
             // The menu's own quantity is lowered by one only when it is above 1.
-            if (originalMenu.Quantity > 1)
+            if (originalMenu.GetQuantity(BL) > 1)
             {
-                originalMenu.Quantity -= 1;
+                originalMenu.SetQuantity(BL, originalMenu.GetQuantity(BL) - 1);
             }
 
-            if (originalMenu.Quantity == 0)
+            if (originalMenu.GetQuantity(BL) == 0)
             {
                 sourceTransaction.RemoveItem(originalMenu);
             }
@@ -442,14 +442,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
             transSourceString = "";
             transDestinationString = "";
 
-            foreach (var trans in sourceTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in sourceTransaction.GetItems<TransItem>())
             {
-                transSourceString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]";
+                transSourceString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
             }
 
-            foreach (var trans in destinationTransaction.GetItems<TransItem>())
+            foreach (TransItem trans in destinationTransaction.GetItems<TransItem>())
             {
-                transDestinationString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.Description}{MultiSplitManager.QuantityInfo(" ", trans)}]";
+                transDestinationString += $"[ID={trans?.ID} ItemID={trans?.ItemID} Desc={trans?.GetDescription(BL)}{MultiSplitManager.QuantityInfo(BL, " ", trans)}]";
             }
 
             traceMessage += "\n-------AFTER THE MENU SPLIT-----------";
@@ -457,7 +457,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             traceMessage += $"\nSplitMenuDestination [{destinationHash}] SourceItems={transDestinationString}";
 
             TraceLog.Log(MultiSplitManager.TraceBaseMessage + traceMessage);
-            MultiSplitManager.TraceSplittedTransactions(BL.MSM.Transactions, sourceTransaction, "AFTER THE MENU SPLIT", false);
+            MultiSplitManager.TraceSplittedTransactions(BL, BL.MSM.Transactions, sourceTransaction, "AFTER THE MENU SPLIT", false);
 
             #endregion
         }
