@@ -35,7 +35,7 @@ namespace Plugin.BrareVik.Frontend {
          for (int i = _bl.CurrentTransaction.SubItemsCount - 1; i >= 0; i--) {
             TransMenu transMenu = _bl.CurrentTransaction[i] as TransMenu;
 
-            if (transMenu != null && transMenu.ItemType == TransItem.ItemTypes.Menu) {
+            if (transMenu != null && transMenu.ItemType == TransItem.ItemTypes.TransMenu) {
                return transMenu;
             }
          }// for 
@@ -78,7 +78,7 @@ namespace Plugin.BrareVik.Frontend {
 
       void PM_OnAfterAddItem(TransItem item) {
          switch (item.ItemType) {
-            case TransItem.ItemTypes.Article: {
+            case TransItem.ItemTypes.TransArticle: {
                   TransArticle transArticle = item as TransArticle;
                   // Only live, non-negative lines of the current transaction affect counters, so
                   // suspended copies and returns are not counted twice.
@@ -112,7 +112,7 @@ namespace Plugin.BrareVik.Frontend {
 
                   break;
                }
-            case TransItem.ItemTypes.ArticleComment: {
+            case TransItem.ItemTypes.TransArticleComment: {
                   TransArticleComment transArticleComment = item as TransArticleComment;
                   // Comments from a menu deconstruction are skipped here, and the counter gets the
                   // negated quantity, e.g. 2 comments unload -2.
@@ -154,8 +154,8 @@ namespace Plugin.BrareVik.Frontend {
                      // Course callers, course indicators, guest numbers and information lines do
                      // not count as table changes; every other item on a table logs a
                      // modification.
-                     if (item.ItemType != TransItem.ItemTypes.CourseCaller
-                         && item.ItemType != TransItem.ItemTypes.CourseIndicator
+                     if (item.ItemType != TransItem.ItemTypes.TransCourseCaller
+                         && item.ItemType != TransItem.ItemTypes.TransCourseIndicator
                          && item.ItemType != TransItem.ItemTypes.GuestNumber
                          && item.ItemType != TransItem.ItemTypes.Information
                          && _bl.CurrentTransaction.Table != null) {
@@ -293,7 +293,7 @@ namespace Plugin.BrareVik.Frontend {
             int maxOrder = 0;
             // maxOrder starts at 0, so on a bill without courses the first course with an order
             // above 0 is chosen.
-            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.Article, true)) {
+            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                if (orderArticle.Course != null) {
                   maxOrder = Math.Max(maxOrder, orderArticle.Course.CourseOrder);
                }
@@ -309,11 +309,11 @@ namespace Plugin.BrareVik.Frontend {
             // Int32.MaxValue marks that no uncalled course was found; e.g. courses 1 and 3 with 1
             // already called give 3.
             int calledOrder = Int32.MaxValue;
-            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.Article, true)) {
+            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                if (orderArticle.Course != null && orderArticle.Course.CourseOrder < calledOrder) {
                   bool isCalled = false;
                   foreach (TransCourseCaller caller in
-                              _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.CourseCaller,
+                              _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.TransCourseCaller,
                                  false)) {
                      if (caller.Data.CourseOrder == orderArticle.Course.CourseOrder) {
                         isCalled = true;

@@ -679,7 +679,7 @@ namespace Plugin.BrareVik.Frontend
 				}
 			}
 
-			foreach (TransArticle ttt in transArticleMain.GetItems(TransItem.ItemTypes.Article, true))
+			foreach (TransArticle ttt in transArticleMain.GetItems(TransItem.ItemTypes.TransArticle, true))
 			{
 				if (this.IsArticleFeatureAddition(ttt))
 				{
@@ -738,7 +738,7 @@ namespace Plugin.BrareVik.Frontend
 			if (isNumGuestsAutoCalc)
 			{
 				decimal lunchValue = 0;
-				var items = transaction.GetItems(TransItem.ItemTypes.Article, true).OfType<TransArticle>().ToList();
+				var items = transaction.GetItems(TransItem.ItemTypes.TransArticle, true).OfType<TransArticle>().ToList();
 
 				// A transaction with an expense note article keeps its guest count as it is.
 				if (items.Any(o => o.Data.ID == this._bl.DB.SystemParameters.ExpenseNoteArticleID))

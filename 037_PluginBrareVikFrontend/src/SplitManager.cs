@@ -422,7 +422,7 @@ namespace Plugin.BrareVik.Frontend
                     itemType = destinationArticle[i].ItemType;
                     switch (itemType)
                     {
-                        case TransItem.ItemTypes.ARTICLE:
+                        case TransItem.ItemTypes.TransArticle:
                             var subArticle = destinationArticle[i] as TransArticle;
                             var subSourceArticle = sourceArticle[i] as TransArticle;
                             if (subArticle == null || subSourceArticle == null) continue;
@@ -492,7 +492,7 @@ namespace Plugin.BrareVik.Frontend
                                 sourceComment.Quantity = 0;
                             }
                             break;
-                        case TransItem.ItemTypes.DISCOUNT:
+                        case TransItem.ItemTypes.TransDiscount:
                             var discount = destinationArticle[i] as TransDiscount;
                             var sourceDisc = sourceArticle[i] as TransDiscount;
                             if (discount == null || sourceDisc == null) continue;
@@ -555,7 +555,7 @@ namespace Plugin.BrareVik.Frontend
                     itemType = sourceArticle[i].ItemType;
                     switch (itemType)
                     {
-                        case TransItem.ItemTypes.ARTICLE:
+                        case TransItem.ItemTypes.TransArticle:
                             if (((TransArticle) sourceArticle[i]).Quantity == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
@@ -567,7 +567,7 @@ namespace Plugin.BrareVik.Frontend
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.DISCOUNT:
+                        case TransItem.ItemTypes.TransDiscount:
                             if (((TransDiscount) sourceArticle[i]).Quantity == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
@@ -581,7 +581,7 @@ namespace Plugin.BrareVik.Frontend
                     itemType = destinationArticle[i].ItemType;
                     switch (itemType)
                     {
-                        case TransItem.ItemTypes.ARTICLE:
+                        case TransItem.ItemTypes.TransArticle:
                             if (((TransArticle) destinationArticle[i]).Quantity == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
@@ -593,7 +593,7 @@ namespace Plugin.BrareVik.Frontend
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.DISCOUNT:
+                        case TransItem.ItemTypes.TransDiscount:
                             if (((TransDiscount) destinationArticle[i]).Quantity == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
@@ -898,7 +898,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     item.Owner.RemoveItem(item);
                 }
-                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.PAYMENT, true))
+                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.TransPayment, true))
                 {
                     item.Owner.RemoveItem(item);
                 }

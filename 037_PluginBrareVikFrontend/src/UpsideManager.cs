@@ -32,7 +32,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 switch (item.ItemType)
                 {
-                    case TransItem.ItemTypes.Article:
+                    case TransItem.ItemTypes.TransArticle:
                         {
                             if (CheckConvertibleArticle((TransArticle)item))
                             {
@@ -40,7 +40,7 @@ namespace Plugin.BrareVik.Frontend
                             }
                             break;
                         }
-                    case TransItem.ItemTypes.Menu:
+                    case TransItem.ItemTypes.TransMenu:
                         {
                             if (CheckConvertibleMenu((TransMenu)item))
                             {
@@ -90,13 +90,13 @@ namespace Plugin.BrareVik.Frontend
         {
             bool ok = true;
             // Stops at the first ineligible item, so the user sees one error message.
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.Menu, false))
+            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, false))
             {
                 if (!ok) { break; }
                 ok &= CheckConvertibleMenu(menu);
             }
 
-            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.Article, false))
+            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, false))
             {
                 if (!ok) { break; }
                 ok &= CheckConvertibleArticle(article);
@@ -151,7 +151,7 @@ namespace Plugin.BrareVik.Frontend
                 return false;
             }
 
-            foreach (TransArticle article in menu.GetItems(TransItem.ItemTypes.Article, true))
+            foreach (TransArticle article in menu.GetItems(TransItem.ItemTypes.TransArticle, true))
             {
                 if (article.Data["UPSIDE_ARTICLE_ID"] == null || article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>() <= 0)
                 {
@@ -172,13 +172,13 @@ namespace Plugin.BrareVik.Frontend
             bool ok = true;
             // Menus are converted before loose articles; the article pass then moves each article
             // straight into the transaction.
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.Menu, false))
+            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, false))
             {
                 if (!ok) { break; }
                 ok &= ConvertMenu(menu);
             }
 
-            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.Article, false))
+            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, false))
             {
                 if (!ok) { break; }
                 ok &= ConvertArticle(article, transaction); //whichever owner for article
@@ -268,9 +268,9 @@ namespace Plugin.BrareVik.Frontend
                 transaction.InsertItem(transaction.IndexOf(menu), newMenu);
                 transaction.RemoveItem(menu);
 
-                foreach (TransMenuItem category in menu.GetItems(TransItem.ItemTypes.MenuItem, false))
+                foreach (TransMenuItem category in menu.GetItems(TransItem.ItemTypes.TransMenuItem, false))
                 {
-                    foreach (TransArticle article in category.GetItems(TransItem.ItemTypes.Article, false))
+                    foreach (TransArticle article in category.GetItems(TransItem.ItemTypes.TransArticle, false))
                     {
                         if (!ok) { break; }
 

@@ -483,7 +483,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
 			DbItemColumns itemColumns = null;
 
-			if (transItem.ItemType == TransItem.ItemTypes.Article)
+			if (transItem.ItemType == TransItem.ItemTypes.TransArticle)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Article);
 
@@ -539,7 +539,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				GetFont(GetItemFont(DbItemFont.Types.HeaderComment, out hidden), out itemFont, out itemColor);
 				itemColumns = GetItemColumns(DbItemColumns.Types.HeaderComment);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Menu)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransMenu)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Menu);
 
@@ -553,7 +553,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 					GetFont(GetItemFont(DbItemFont.Types.Menu, out hidden), out itemFont, out itemColor);
 				}
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.ArticleComment)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransArticleComment)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.ItemComment);
 
@@ -567,12 +567,12 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 					GetFont(GetItemFont(DbItemFont.Types.ItemComment, out hidden), out itemFont, out itemColor);
 				}
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Payment)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransPayment)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Payment);
 				GetFont(GetItemFont(DbItemFont.Types.Payment, out hidden), out itemFont, out itemColor);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Discount)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransDiscount)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Discount);
 				GetFont(GetItemFont(DbItemFont.Types.Discount, out hidden), out itemFont, out itemColor);
@@ -587,12 +587,12 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				itemColumns = GetItemColumns(DbItemColumns.Types.Ruling);
 				GetFont(GetItemFont(DbItemFont.Types.Ruling, out hidden), out itemFont, out itemColor);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Promotion)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransPromotion)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Promotion);
 				GetFont(GetItemFont(DbItemFont.Types.Promotion, out hidden), out itemFont, out itemColor);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Customer)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransCustomer)
 			{
 				GetFont(GetItemFont(DbItemFont.Types.Customer, out hidden), out itemFont, out itemColor);
 

@@ -411,7 +411,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
         /// <param name="item"></param>
         void PM_OnAfterAddItem(TransItem item) {
             Transaction transaction = item.OwnerTransaction;
-            if (item.ItemType == TransItem.ItemTypes.ARTICLE && transaction != null) {
+            if (item.ItemType == TransItem.ItemTypes.TransArticle && transaction != null) {
                 TransArticle transArticle = transaction.GetVoucherDifference();
                 if (transArticle != null && item.ID != transArticle.ID) {
                     transaction.CheckVoucherDifference(false);

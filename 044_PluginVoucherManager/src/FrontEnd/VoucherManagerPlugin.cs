@@ -201,7 +201,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			article.IsAddition = false;
 			article.IsContainer = false;
 
-			TransArticle transArticle = external.CreateTransArticle(external, article, price);
+			TransArticle transArticle = external.CreateTransArticle(BL, external, article, price);
 			if (transArticle == null)
 				return;
 			
@@ -212,7 +212,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				transArticle.SetCustomField("current_value", voucherValue);
 			}
 
-			external.AddItemNoCheck(transArticle);
+			external.AddItemNoCheck(BL, transArticle);
 			if (transArticle == null)
 				return;
 
@@ -235,7 +235,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			
 			TransVoucherSale vou = new TransVoucherSale(barcode, voucher, voucherSaleType);
 			vou.DependantItems.Add(transArticle.ID);
-			transArticle.AddItem(vou);
+			transArticle.AddItem(BL, vou);
 
 			voucherValue = price.Price;
 			CreateDeleteVoucherP2P(vou, true);
@@ -487,7 +487,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			article.IsAddition = false;
 			article.IsContainer = false;
 			
-			TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL.CurrentTransaction, article, new DbPrice[] { new DbPrice() }, amount, null);
+			TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL, BL.CurrentTransaction, article, new DbPrice[] { new DbPrice() }, amount, null);
 			if (transArticle == null)
 				return null;
 			
@@ -498,7 +498,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				transArticle.SetCustomField("current_value", voucherValue);
 			}
 
-			BL.CurrentTransaction.AddItemNoCheck(transArticle);
+			BL.CurrentTransaction.AddItemNoCheck(BL, transArticle);
 			if (BL.CurrentTransaction.Pricelevel != null)
 				transArticle.ForcedPricelevelID = BL.CurrentTransaction.Pricelevel.ID;
 			else if (BL.DB.Till.DefaultPricelevelID != 0)
@@ -521,7 +521,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			else
 				vou = new TransVoucherSale(barcode, voucher, voucherSaleType);
 			vou.DependantItems.Add(transArticle.ID);
-			transArticle.AddItem(vou);
+			transArticle.AddItem(BL, vou);
 
 			BL.RefreshTransactionItems();
 			
@@ -535,7 +535,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			TransArticle voucherPartialUsageRefund = null;
 			if (transaction != null)
 			{
-				foreach (TransArticle transArticle in transaction.GetItems(TransItem.ItemTypes.Article, false))
+				foreach (TransArticle transArticle in transaction.GetItems(TransItem.ItemTypes.TransArticle, false))
 					if (SafeConvert.ToBoolean(transArticle.GetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant)) 
 					    && SafeConvert.ToBoolean(transArticle.GetCustomField(DbVoucherManagerVoucher.IsVoucherPartialUsageRefund)))
 					{
@@ -881,13 +881,13 @@ namespace Plugin.VoucherManager.FrontEnd
                         {
                             transDiscount.Data.IsVariable = true;
                             transDiscount.ManualDiscount = addingVoucherValue;
-                            BL.CurrentTransaction.AddItemNoCheck(transDiscount);
-                            transDiscount.CalculateDiscount(false);
+                            BL.CurrentTransaction.AddItemNoCheck(BL, transDiscount);
+                            transDiscount.CalculateDiscount(BL, false);
                             transDiscount.SetCustomField("is_gift_voucher_payment", true);
                             TransVoucherUsage voucherUsage = new TransVoucherUsage(issuedVoucher);
                             voucherUsage.DependantItems.Add(transDiscount.ID);
                             transDiscount.DependantItems.Add(voucherUsage.ID);
-                            transDiscount.AddItem(voucherUsage);
+                            transDiscount.AddItem(BL, voucherUsage);
 
                             BL.CurrentTransaction.CalculateTransTotal();
                             if (BL.InTotalState && BL.CurrentTransaction.AmountToPay() < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
@@ -909,7 +909,7 @@ namespace Plugin.VoucherManager.FrontEnd
                             TransVoucherUsage voucherUsage = new TransVoucherUsage(issuedVoucher);
                             voucherUsage.DependantItems.Add(payment.ID);
                             payment.DependantItems.Add(voucherUsage.ID);
-                            payment.AddItem(voucherUsage);
+                            payment.AddItem(BL, voucherUsage);
                         }
                 }
                 #endregion
@@ -1006,7 +1006,7 @@ namespace Plugin.VoucherManager.FrontEnd
 					bool abort;
 					ArrayList originalArticles = BL.CurrentTransaction.GetItems(typeof(TransArticle), false);
 
-					SellVoucherArticles(transArticle.Data, SafeConvert.ToInt32(transArticle.Quantity), out abort);
+					SellVoucherArticles(transArticle.Data, SafeConvert.ToInt32(transArticle.GetQuantity(BL)), out abort);
 					if (abort)
 					{
 						// Move discounts of the original article to the sold voucher articles
@@ -1025,10 +1025,10 @@ namespace Plugin.VoucherManager.FrontEnd
 
 								foreach (TransArticle voucherArticle in soldVoucherArticles)
 								{
-									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(true);
+									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(BL, true);
 									newDisc.ManualDiscount = discPerArticle + remainingDiscPerArticle;
 									remainingDiscPerArticle = 0;
-									voucherArticle.AddItem(newDisc);
+									voucherArticle.AddItem(BL, newDisc);
 								}
 							}
 							else
@@ -1041,11 +1041,11 @@ namespace Plugin.VoucherManager.FrontEnd
 								
 								foreach (TransArticle voucherArticle in soldVoucherArticles)
 								{
-									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(true);
+									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(BL, true);
 									newDisc.Data.Type = DbDiscount.DiscountType.Amount;
 									newDisc.ManualDiscount = discPerArticle + remainingDiscPerArticle;
 									remainingDiscPerArticle = 0;
-									voucherArticle.AddItem(newDisc);
+									voucherArticle.AddItem(BL, newDisc);
 								}
 							}
 						}
@@ -1099,17 +1099,17 @@ namespace Plugin.VoucherManager.FrontEnd
 			decimal retVal = 0;
 
 			// Get rid of old transaction items which need to be recalculated
-			transaction.CheckVoucherDifference(false);
+			transaction.CheckVoucherDifference(BL, false);
 
 			// Get voucher difference article
-			TransArticle difference = transaction.GetVoucherDifference();
+			TransArticle difference = transaction.GetVoucherDifference(BL);
 			if (difference != null)
 			{
-				retVal += difference.TotalPrice;
+				retVal += difference.GetTotalPrice(BL);
 			}
 			
 			// Sum all cash payments differences as payment differneces, which will be removed
-			foreach (TransPayment payment in transaction.GetPayments())
+			foreach (TransPayment payment in transaction.GetPayments(BL))
 			{
 				if (payment.Entered == TransItem.EnterMode.VoucherDifference)
 				{
@@ -1118,7 +1118,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 			
 			// In case of return add the remainig amount
-			if (difference == null && transaction.GetPayments().Length == 0 && BL.CurrentTransaction.AmountToPay() < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
+			if (difference == null && transaction.GetPayments(BL).Length == 0 && BL.CurrentTransaction.AmountToPay() < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
 				retVal -= transaction.AmountToPay();
 			
 			// Get rid of old transaction items which need to be recalculated
@@ -1129,13 +1129,13 @@ namespace Plugin.VoucherManager.FrontEnd
 		
 		void RemoveVoucherDifferenceItem(Transaction transaction)
 		{
-			TransArticle voucherDifference = transaction.GetVoucherDifference();
+			TransArticle voucherDifference = transaction.GetVoucherDifference(BL);
 			if (voucherDifference != null)
 			{
-				transaction.DeleteItem(voucherDifference, true);
+				transaction.DeleteItem(BL, voucherDifference, true);
 			}
 			
-			foreach (TransPayment payment in transaction.GetPayments())
+			foreach (TransPayment payment in transaction.GetPayments(BL))
 			{
 				if (payment.Entered == TransItem.EnterMode.VoucherDifference)
 				{
@@ -1214,7 +1214,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			else
 			{
 				voucherValue = 0;
-				transaction.CheckVoucherDifference(false);
+				transaction.CheckVoucherDifference(BL, false);
 			}
 			
 			return (decimal)voucherValue;
@@ -1347,11 +1347,11 @@ namespace Plugin.VoucherManager.FrontEnd
 
                 DbPrice price = new DbPrice();
                 price.Price = refundAmount;
-                TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL.CurrentTransaction, article, price);
+                TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL, BL.CurrentTransaction, article, price);
                 transArticle.UnitPrice = refundAmount;
                 transArticle.TotalPrice = refundAmount;
                 transArticle.SetCustomField("voucher-discount-id", usageDiscount.ID);
-                BL.CurrentTransaction.AddItemNoCheck(transArticle);
+                BL.CurrentTransaction.AddItemNoCheck(BL, transArticle);
 		}
 		
 		void CalculateVouchersValues(Transaction transaction, bool askAddRefoundVoucher)
@@ -1430,7 +1430,7 @@ namespace Plugin.VoucherManager.FrontEnd
                         return;
                     }
 
-                    Transaction t = (Transaction)transaction.GetACopy(true, false);
+                    Transaction t = (Transaction)transaction.GetACopy(BL, true, false);
                     foreach (TransArticle art in t.GetItems<TransArticle>())
                     {
                         bool existsVoucher = false;
@@ -1442,13 +1442,13 @@ namespace Plugin.VoucherManager.FrontEnd
                             }
                             else
                             {
-                                art.DeleteItem(tvs);
+                                art.DeleteItem(BL, tvs);
                             }
                         }
 
                         if (!existsVoucher)
                         {
-                            t.DeleteItem(art);
+                            t.DeleteItem(BL, art);
                         }
                     }
 
@@ -1520,7 +1520,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				TransArticle transArticle = (TransArticle)voucher.Owner;
 				decimal selectedAmount = 0;
                 if (!transArticle.Deleted)
-					selectedAmount = transArticle.UnitPrice;
+					selectedAmount = transArticle.GetUnitPrice(BL);
 
 				string query;
 				if (toInsert)
@@ -1578,14 +1578,14 @@ namespace Plugin.VoucherManager.FrontEnd
 		{
 			decimal amount = 0;
 			TransVoucherUsage voucherUsage = null;
-			if (item.ItemType == TransItem.ItemTypes.Payment)
+			if (item.ItemType == TransItem.ItemTypes.TransPayment)
 			{
 				TransPayment payment = (TransPayment)item;
 				voucherUsage = payment.GetFirstItemOf<TransVoucherUsage>();
 				if (voucherUsage != null)
 					amount = payment.Amount;
 			}
-			if (item.ItemType == TransItem.ItemTypes.Discount)
+			if (item.ItemType == TransItem.ItemTypes.TransDiscount)
 			{
 				TransDiscount discount = (TransDiscount)item;
 				voucherUsage = discount.GetFirstItemOf<TransVoucherUsage>();
@@ -1636,7 +1636,7 @@ namespace Plugin.VoucherManager.FrontEnd
 		
 		private void PM_OnSerializeToDbTransItemInElement(XmlStringWriter writer, TransItem item)
 		{
-            if (item.ItemType == TransItem.ItemTypes.Payment)
+            if (item.ItemType == TransItem.ItemTypes.TransPayment)
 			{
 				TransVoucherUsage voucherUsage = item.GetFirstItemOf<TransVoucherUsage>();
 				if (voucherUsage != null)
@@ -1645,7 +1645,7 @@ namespace Plugin.VoucherManager.FrontEnd
 					writer.WriteField("voucher_issue_date", voucherUsage.Data.IssueDate);
 				}
 			}
-			if (item.ItemType == TransItem.ItemTypes.Discount)
+			if (item.ItemType == TransItem.ItemTypes.TransDiscount)
 			{
 				TransVoucherUsage voucherUsage = item.GetFirstItemOf<TransVoucherUsage>();
 				if (voucherUsage != null)
@@ -1752,7 +1752,7 @@ namespace Plugin.VoucherManager.FrontEnd
 						
 						if (usage != null && (usage.ExpirationDate < BL.BookkeepingDate || usage.UsageDate != null))
 						{
-							transaction.DeleteItem(payment, false);
+							transaction.DeleteItem(BL, payment, false);
 						}
 					}
 				}
