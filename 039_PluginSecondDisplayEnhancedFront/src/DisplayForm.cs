@@ -342,6 +342,10 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
         {
         }
 
+        public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+        {
+        }
+
         /// <summary>
         /// Raised by infoContainer. It is ignored while no grid exists, for example before the
         /// first SetupForm.
@@ -384,6 +388,11 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
         public void ResetInformationCache()
         {
             infoContainer.Reset();
+        }
+
+        public void RefreshAllInfoPanels()
+        {
+            infoContainer.RefreshAllInfoPanels();
         }
 
         #endregion
