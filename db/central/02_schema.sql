@@ -458,12 +458,16 @@ CREATE TABLE admin_permissions (
   PRIMARY KEY (id)
 );
 CREATE TABLE admin_usage_log (
+  id integer,
+  authenticated_user varchar(255),
   concurrent_abuse varchar(255),
   login_timestamp timestamp,
   logout_timestamp timestamp,
   operator_id integer,
   terminal_name varchar(255),
-  version integer
+  version varchar(50),
+  windows_username varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE all_tills (
   id integer,

@@ -32,7 +32,6 @@ namespace QUAVORIX.Tests
 
 		private static void Cleanup()
 		{
-			AdminTestHost.Execute("DELETE FROM admin_usage_log WHERE operator_id IN (1, 901, 902)");
 			AdminTestHost.Execute("DELETE FROM operators WHERE id IN (901, 902)");
 			AdminTestHost.Execute("DELETE FROM admin_permissions WHERE id = 901");
 			AdminTestHost.Execute("DELETE FROM permission_profiles WHERE id = 901");

@@ -65,7 +65,7 @@ namespace QUAVORIX.Tests
 					var admin = new Admin.Admin(false) { ConnectionParameter = Globals.ConnectionParameter };
 					var mainForm = new MainForm(false);
 					typeof(Admin.Admin).GetField("mainForm", Instance).SetValue(admin, mainForm);
-					Admin.Admin.PM = new PluginManager();
+					QUAVORIX.Admin.Admin.PM = new PluginManager();
 					var host = new AdminTestHost(admin, mainForm);
 					var pending = new Queue<string[]>(logins);
 					var timer = new System.Windows.Forms.Timer { Interval = 200 };
