@@ -100,7 +100,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             int port = -1;
             if (!string.IsNullOrEmpty(connectionString))
             {
-                _ = UriHelper.NomalizeConnectionString(connectionString, out this._dbAlias, out serverURI, out useSSL, out port);
+                UriHelper.NomalizeConnectionString(connectionString, out this._dbAlias, out serverURI, out useSSL, out port);
                 Trace.Trc("Connection String: {0}, DbAlias: {1}, serverURI: {2}", connectionString, this._dbAlias, serverURI);
             }
 
@@ -195,7 +195,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     string msg = "";
                     if (_concentrator.GetServerStatus(out status, out msg))
                     {
-                        if (status != ServerStatuses.NotConnected && status != ServerStatuses.Offline)//GAB-QUAVORIX-31787 we check the status if comes from central db
+                        if (status != ServerStatuses.Unavailable)//GAB-QUAVORIX-31787 we check the status if comes from central db
                         {
                             success = true;
                         }
@@ -254,7 +254,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                             // because it already exists.
                             if (Init(currentServer, BL.DBM.DbAlias, BL.DBM.ConnectionString))
                             {
-                                BL.DBM.CheckServerConnection(BL, ref BL.CurrentTransaction, false);
+                                BL.DBM.CheckServerConnection(BL, ref BL.CurrentTransaction, false, false);
                                 IsOnlineWithServerService = BL.DBM.Online;
                             }
                         }
@@ -268,7 +268,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     // reported NotConnected or Offline.
                     if (!_concentrator.GetServerStatus(out status, out msg))
                     {
-                        if (status == ServerStatuses.NotConnected || status == ServerStatuses.Offline)
+                        if (status == ServerStatuses.Unavailable)
                         {
                             _concentrator = new ConcentratorClient(_url);
                         }
@@ -387,7 +387,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             ServerStatuses status;
             if (!_concentrator.GetServerStatus(out status, out errorMsg))
             {
-                if (status == ServerStatuses.NotConnected || status == ServerStatuses.Offline)
+                if (status == ServerStatuses.Unavailable)
                 {
                     connectionFailure = true;
                 }
@@ -436,7 +436,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
         public bool GetConcentratorStatus(out ServerStatuses serverStatus, out string errorMsg)
         {
-            serverStatus = ServerStatuses.Offline;
+            serverStatus = ServerStatuses.Unavailable;
             errorMsg = "";
 
             if (!IsOnline)
@@ -450,7 +450,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
                 if (!_concentrator.GetServerStatus(out serverStatus, out errorMsg))
                 {
-                    if (serverStatus == ServerStatuses.NotConnected || serverStatus == ServerStatuses.Offline)
+                    if (serverStatus == ServerStatuses.Unavailable)
                     {
                         return false;
                     }
@@ -554,7 +554,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 ServerStatuses status;
                 if (!_concentrator.GetServerStatus(out status, out errorMsg))
                 {
-                    if (status == ServerStatuses.NotConnected || status == ServerStatuses.Offline)
+                    if (status == ServerStatuses.Unavailable)
                     {
                         connectionFailure = true;
                     }
@@ -626,7 +626,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 ServerStatuses status;
                 if (!_concentrator.GetServerStatus(out status, out errorMsg))
                 {
-                    if (status == ServerStatuses.NotConnected || status == ServerStatuses.Offline)
+                    if (status == ServerStatuses.Unavailable)
                     {
                         connectionFailure = true;
                     }
@@ -1906,8 +1906,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                         AND ot.subsidy_id = {mySubsidy.ID} {referenceOrderSelectPart} 
                         AND TRUNCDATE(ot.order_datetime) >= {SqlHelper.TO_DATE(startDate)}
                         AND TRUNCDATE(ot.order_datetime) <= {SqlHelper.TO_DATE(endDate)} 
-                        AND ot.status NOT IN ({(int)OrderStatuses.Deleted}, {(int)OrderStatuses.Cancelled}, {(int)OrderStatuses.Closed})  
-                        AND ot.status NOT IN ({(int)OrderStatuses.Paid}, {(int)OrderStatuses.PaidCash})  
+                        AND ot.status NOT IN ({(int)OrderStatuses.Deleted}, {(int)OrderStatuses.DeletedAndReplaced}, {(int)OrderStatuses.AutomaticallyDeleted}, {(int)OrderStatuses.Closed})  
+                        AND ot.status NOT IN ({(int)OrderStatuses.ClosedAndTransaction}, {(int)OrderStatuses.ClosedNotDelivered})  
                         {timeFilter}";
 
                 string errorMessage;
@@ -2321,7 +2321,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             {
                 // In relay mode the table definition is fetched once so the SQL statements can be
                 // built without a server.
-                if (!_concentrator.GetTableDefinition(this._dbName, "ond_order_addresses", ref tableDefinition, out string errorMessage))
+                if (!_concentrator.GetTableDefinition(this._dbName, "ond_order_addresses", out tableDefinition, out string errorMessage))
                 {
                     errorCode.Set(WebErrorCodes.ApiErrorCodes.DbErrorInsertRecordToTable).Params("ond_order_addresses").AddOnlyTrcFull(errorMessage);
                     return false;

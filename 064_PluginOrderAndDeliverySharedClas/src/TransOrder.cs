@@ -301,7 +301,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             {
                 // Snapshot the supplements with ToList first, because DeleteItem and the
                 // DependantItems removals below change the collections being enumerated.
-                foreach (var supplement in article.DependantItems.Select(x => trn.GetItem(x)).OfType<TransArticle>().Where(t => t.ItemType == ItemTypes.Article && SafeConvert.ToInt32(t.Data["IS_SUPPLEMENT"]) == 1).ToList())
+                foreach (var supplement in article.DependantItems.Select(x => trn.GetItem(x)).OfType<TransArticle>().Where(t => t.ItemType == ItemTypes.TransArticle && SafeConvert.ToInt32(t.Data["IS_SUPPLEMENT"]) == 1).ToList())
                 {
                     // Unlink both directions before deleting so that neither the parent article
                     // nor the supplement keeps a dependant ID that points to a removed item.

@@ -645,7 +645,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 return true;
 
             // Orders with no status yet skip all amount checks.
-            if (OwnerOrder.OrderStatus == OrderStatuses.None)
+            if (OwnerOrder.OrderStatus == OrderStatuses.Draft)
                 return true;
 
             var totalDeposit = TotalDepositPayments(bl);
@@ -740,7 +740,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
         {
             // Statuses at or below None, and New, never need a deposit; other statuses need the
             // mandatory minimum to be covered.
-            if (newStatus <= OrderStatuses.None || newStatus == OrderStatuses.New)
+            if (newStatus <= OrderStatuses.Draft || newStatus == OrderStatuses.New)
                 return true;
 
             // This overload does not check whether deposits are enabled.
@@ -854,9 +854,9 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 // The receipt customer is the payer if one is given and differs from the order
                 // customer; otherwise the order customer.
                 if (payment.CustomerId != 0 && payment.CustomerId != OwnerOrder.OwnerTransaction.Customer.Data.ID)
-                    transaction.Trans.AddCustomer(bl, bl.DB.GetCustomerByID(payment.CustomerId), null);
+                    transaction.Trans.AddCustomer(bl, bl.DB.GetCustomerByID(payment.CustomerId), null, false);
                 else
-                    transaction.Trans.AddCustomer(bl, OwnerOrder.OwnerTransaction.Customer.Data, null);
+                    transaction.Trans.AddCustomer(bl, OwnerOrder.OwnerTransaction.Customer.Data, null, false);
 
                 // The receipt is booked under the order's operator, which is also set as cashier.
                 transaction.Trans.OperatorID = OwnerOrder.OwnerTransaction.OperatorID;

@@ -244,7 +244,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
         public bool AddCustomer(int customerId, ref ErrorCode errorCode)
         {
-            var customer = _dbConn.GetCustomerByID(customerId, out string trc);
+            var customer = _dbConn.GetCustomerByID(customerId, out string trc, true);
             if (customer == null)
             {
                 errorCode = ErrorCode.Init(WebErrorCodes.ApiErrorCodes.NotExistCustomerParam)
@@ -267,7 +267,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
             try
             {
-                Trans.AddCustomer(BL, customer, cardInfo);
+                Trans.AddCustomer(BL, customer, cardInfo, false);
 
                 //add subsidy if customer has subsidy available
                 ApplySubsidy(Trans);
@@ -734,7 +734,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     }
                     else
                     {
-                        Trans.SetCalculateAllPromotions(BL);
+                        Trans.SetCalculateAllPromotions(BL, true);
                     }
                     BL.PRM.CheckPromotionsToRecalculate(Trans);
                 }
@@ -825,7 +825,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                         DbPromotion promo = null;
                         DbPromotionBarcode promoBarcode = null;
                         //Check if there such barcode in the table 
-                        if (!BL.DB.GetPromotionActivationRecordByBarcode(info, ref promo, ref promoBarcode))
+                        if (!BL.DB.GetPromotionActivationRecordByBarcode(info, out promo, out promoBarcode))
                         {
                             //if the barcode is not present return error
                             errorCode.Set(WebErrorCodes.ApiErrorCodes.InvalidPromotionBarcode).Params(barcode);
@@ -864,7 +864,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                             }
 
                             foreach (TransManualPromotion item2 in transaction.GetItems(
-                                TransItem.ItemTypes.ManualPromotion))
+                                TransItem.ItemTypes.TransManualPromotion))
                             {
                                 if (item2.ActivationVariableBarcode == variablePostfix)
                                 {
@@ -1082,7 +1082,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
         {
             var paymentType = jItem.ContainsField("paymentType")
                 ? (WebPaymentType) Enum.Parse(typeof(DbPayment.PaymentType), jItem.GetString("paymentType"), true)
-                : WebPaymentType.PaymentByType;
+                : WebPaymentType.None;
             var paymentId = jItem.ContainsField("paymentId") ? jItem.GetInt("paymentId") : 0;
             var paymentDetailId = jItem.ContainsField("paymentDetailId") ? jItem.GetInt("paymentDetailId") : 0;
             var paymentAmount = jItem.ContainsField("paymentAmount") ? jItem.GetDecimal("paymentAmount") : 0;
@@ -1301,7 +1301,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
             var realOwner = addParams.Owner?.OwnerTransaction;
             if (addParams.Owner is Transaction)
-                realOwner = addParams.Owner;
+                realOwner = (Transaction)addParams.Owner;
 
             var menu = BL.DB.GetMenuByID(addParams.MenuId);
             if (menu == null)
@@ -2470,10 +2470,10 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             {
                 switch (ti.ItemType)
                 {
-                    case TransItem.ItemTypes.Discount:
+                    case TransItem.ItemTypes.TransDiscount:
                         if (!WriteTransDiscount((TransDiscount) ti, dicDiscounts)) return false;
                         break;
-                    case TransItem.ItemTypes.Promotion:
+                    case TransItem.ItemTypes.TransPromotion:
                         if (!WriteTransPromotion((TransPromotion) ti, dicDiscounts)) return false;
                         break;
                 }
@@ -2508,16 +2508,16 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             {
                 switch (ti.ItemType)
                 {
-                    case TransItem.ItemTypes.Article:
+                    case TransItem.ItemTypes.TransArticle:
                         if (!WriteTransArticle((TransArticle) ti, dicItems)) return false;
                         break;
-                    case TransItem.ItemTypes.Comment:
+                    case TransItem.ItemTypes.TransArticleComment:
                         if (!WriteTransArticleComment((TransArticleComment) ti, dicItems)) return false;
                         break;
-                    case TransItem.ItemTypes.Menu:
+                    case TransItem.ItemTypes.TransMenu:
                         if (!WriteTransMenu((TransMenu) ti, dicItems)) return false;
                         break;
-                    case TransItem.ItemTypes.MenuItem:
+                    case TransItem.ItemTypes.TransMenuItem:
                         if (!WriteTransMenuItem((TransMenuItem) ti, dicItems)) return false;
                         break;
                 }
@@ -2550,7 +2550,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             var dicPayments = new List<KeyValuePair<string, object>>();
             foreach (TransItem ti in owner.GetItems(typeof(TransItem)))
             {
-                if (ti.ItemType == TransItem.ItemTypes.Payment)
+                if (ti.ItemType == TransItem.ItemTypes.TransPayment)
                 {
                     if (!WriteTransPayment((TransPayment) ti, dicPayments)) return false;
                 }

@@ -179,7 +179,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		}
 		#endregion
 
-		public enum ItemPositioning { TopTop, Top, Middle, Bottom, BottomBottom }
+		public enum ItemPositioning { TopTop, Top, Middle, Bottom, BottomBottom, ReFixed, Absolute }
 		public enum ItemTypes { Undefined, TransArticle, TransCustomer, TransPayment,
 			TransTransCausal, TransTable, TransMenu, TransMenuItem, TransCourseIndicator, TransCourseCaller, TransPrepayment, TransDiscount, TransArticleComment, TransSubsidy,
 			Transaction, TransPromotion, TransTableReservation, TransManualPromotion, TransServiceSupplement, TransManualTax, TransSeatIndicator }

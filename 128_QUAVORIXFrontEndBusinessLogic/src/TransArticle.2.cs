@@ -13,7 +13,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// <summary>
         /// How the weight of a not-counted article was entered.
         /// </summary>
-        public enum WeightInputMode { Manual, Scale, Barcode, BarcodeWeight, BarcodePrice }
+        public enum WeightInputMode { Manual, Scale, Barcode, BarcodeWeight, BarcodePrice, Tare }
 
         public WeightInputMode WeightInput;
 

@@ -14,7 +14,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses.Customer
         {
             _customerToken = customerToken;
             _validity = validity;
-            _tokenManager = new TokenManager(BaseEncryption.Type.CndAes256_SHA512, "TOKEN_KEY_PLACEHOLDER");
+            _tokenManager = new TokenManager(Encryption.BaseEncryption.CndAes256_SHA512, "TOKEN_KEY_PLACEHOLDER");
         }
         public (WebErrorCodes.ApiErrorCodes, string) Validate()
         {

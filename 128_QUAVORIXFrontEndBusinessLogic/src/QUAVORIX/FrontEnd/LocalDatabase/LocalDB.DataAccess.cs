@@ -83,6 +83,16 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             }
         }
 
+        /// <summary>
+        /// Provider of the central database the till works with (PostgreSQL in this suite).
+        /// </summary>
+        public ProviderType ServerProviderType { get; set; } = ProviderType.Postgres;
+
+        /// <summary>
+        /// Trace tag of a business logic running inside a server context; null for the till's own.
+        /// </summary>
+        public string ContextTrace { get; set; }
+
         public object ExecuteScalar(string sql)
         {
             return LocalDBAccess.ExecuteScalar(sql);
