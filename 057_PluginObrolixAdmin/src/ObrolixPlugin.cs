@@ -53,7 +53,7 @@ namespace Plugin.Obrolix.Admin
         /// <param name="keyParameters">The key parameters.</param>
         private void PM_OnKeyboardDefined(ParametersList keyParameters)
         {
-            keyParameters.Add(new KeyType(Trl.T("Obrolix"), (int)Enums.FunctionCode.FunzioneObrolix, Trl.TrlEnum(Enums.FunctionCode.FunzioneObrolix), null, null));
+            keyParameters.Add(new KeyType(Trl.T("Obrolix"), (int)SharedClasses.Enums.FunctionCode.RemoveCoupon, Trl.TrlEnum(SharedClasses.Enums.FunctionCode.RemoveCoupon), null, null));
         }
 
         private void PM_OnFormBaseInitialized(FormBase form)

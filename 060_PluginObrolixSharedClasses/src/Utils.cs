@@ -67,10 +67,10 @@ namespace Plugin.Obrolix.SharedClasses
 
             switch (orderType)
             {
-                case OrderTypes.Takeaway:
+                case OrderTypes.TakeAway:
                     sllingMode = "takeaway";
                     break;
-                case OrderTypes.Delivery:
+                case OrderTypes.OrderAndDelivery:
                     sllingMode = "delivery";
                     break;
             }

@@ -18,13 +18,13 @@ namespace Plugin.WebOrderAndDelivery.Admin
         {
             switch (status)
             {
-                case OrderStatuses.Submitted:
-                case OrderStatuses.Accepted:
-                case OrderStatuses.ReadyToBePickedUp:
-                case OrderStatuses.OnTheWay:
+                case OrderStatuses.Ordered:
+                case OrderStatuses.ReadyToBePrepared:
+                case OrderStatuses.ReadyToBeDelivered:
+                case OrderStatuses.InDelivery:
                 case OrderStatuses.Delivered:
-                case OrderStatuses.Cancelled:
-                case OrderStatuses.Returned:
+                case OrderStatuses.Deleted:
+                case OrderStatuses.Contested:
                     return true;
                 // Any status not listed, including values added to the enum later, starts
                 // disabled.
@@ -129,20 +129,20 @@ namespace Plugin.WebOrderAndDelivery.Admin
             switch (eventType)
             {
                 case PushNotificationEventType.OrderStatus:
-                    return ZensaroPushSendReceivers.All;
+                    return ZensaroPushSendReceivers.WPushSendToAll;
                 case PushNotificationEventType.ArticlePreparationStatus:
-                    return ZensaroPushSendReceivers.OnlyHouseholdings;
+                    return ZensaroPushSendReceivers.WPushSendOnlyToCustomersOwner;
                 case PushNotificationEventType.HouseholdingCreated:
-                    return ZensaroPushSendReceivers.OnlyWaiters;
+                    return ZensaroPushSendReceivers.WPushSendOnlyToOrderOwner;
                 case PushNotificationEventType.NewsletterSubscribed:
-                    return ZensaroPushSendReceivers.OnlyWaiters;
+                    return ZensaroPushSendReceivers.WPushSendOnlyToOrderOwner;
                 case PushNotificationEventType.NotificationSubscribed:
-                    return ZensaroPushSendReceivers.OnlyHouseholdings;
+                    return ZensaroPushSendReceivers.WPushSendOnlyToCustomersOwner;
                 case PushNotificationEventType.TableChanged:
-                    return ZensaroPushSendReceivers.All;
+                    return ZensaroPushSendReceivers.WPushSendToAll;
                 default:
                     // Unknown event types fall back to waiters only.
-                    return ZensaroPushSendReceivers.OnlyWaiters;
+                    return ZensaroPushSendReceivers.WPushSendOnlyToOrderOwner;
             }
         }
         public static string GetItemStatusString(int eventType, int code)

@@ -91,7 +91,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.grpCustomAttributes = new DevExpress.XtraEditors.GroupControl();
             this.lblCustomAttributesCategory = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
             this.cbCustomAttributesCategories = new QUAVORIX.Admin.Components.DbSearchComboBox();
-            this.ucCustomAttributes = new QUAVORIX.Admin.Components.CustomAttributes();
+            this.ucCustomAttributes = new QUAVORIX.Admin.CustomAttributes();
             this.entityInstantFeedbackSource1 = new DevExpress.Data.Linq.EntityInstantFeedbackSource();
             this.ckFreezeOrderItems = new QUAVORIX.Admin.Components.DbCheckEdit();
             ((System.ComponentModel.ISupportInitialize)(this.pnlControls)).BeginInit();

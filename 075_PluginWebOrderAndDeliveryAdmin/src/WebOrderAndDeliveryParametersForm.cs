@@ -112,7 +112,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
         protected QUAVORIXLabelControl lblTopupPrepayment;
         protected DbSearchComboBox cbTopupPrepayment;
         private DevExpress.XtraTab.XtraTabPage tabAdditionalParameters;
-        protected QUAVORIX.Admin.Components.CustomAttributes ucCustomAttributes;
+        protected QUAVORIX.Admin.CustomAttributes ucCustomAttributes;
         private DevExpress.XtraEditors.GroupControl grpCustomAttributes;
         protected QUAVORIXLabelControl lblCustomAttributesCategory;
         protected DbSearchComboBox cbCustomAttributesCategories;

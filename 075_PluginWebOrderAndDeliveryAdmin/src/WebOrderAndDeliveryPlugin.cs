@@ -159,9 +159,9 @@ namespace Plugin.WebOrderAndDelivery.Admin
             QUAVORIXImagesGridControl grdImages = shopsForm.GetControlByName("grdImages") as QUAVORIXImagesGridControl;
             if(grdImages != null)
             {
-                grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon);
-                grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen);
-                grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage);
+                grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon, true);
+                grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen, true);
+                grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage, true);
             }
 
             DbComboBox comboBoxShopOwner = new DbComboBox();
@@ -236,9 +236,9 @@ namespace Plugin.WebOrderAndDelivery.Admin
                 QUAVORIXImagesGridControl grdImages = articlesForm.GetControlByName("grdImages") as QUAVORIXImagesGridControl;
                 if (grdImages != null)
                 {
-                    grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon);
-                    grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen);
-                    grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage);
+                    grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon, true);
+                    grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen, true);
+                    grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage, true);
                 }
             }
         }
@@ -294,9 +294,9 @@ namespace Plugin.WebOrderAndDelivery.Admin
             QUAVORIXImagesGridControl grdImages = menusForm.GetControlByName("grdImages") as QUAVORIXImagesGridControl;
             if (grdImages != null)
             {
-                grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon);
-                grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen);
-                grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage);
+                grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon, true);
+                grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen, true);
+                grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage, true);
             }
         }
 
@@ -399,9 +399,9 @@ namespace Plugin.WebOrderAndDelivery.Admin
             var grdImages = groupsForm.GetControlByName("grdImages") as QUAVORIXImagesGridControl;
             if (grdImages != null)
             {
-                grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon);
-                grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen);
-                grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage);
+                grdImages.SetImageTypeColumnToGrid(ImageType.WebShopIcon, true);
+                grdImages.SetImageTypeColumnToGrid(ImageType.WebSplashscreen, true);
+                grdImages.SetImageTypeColumnToGrid(ImageType.PreparationTimeImage, true);
             }
         }
 
