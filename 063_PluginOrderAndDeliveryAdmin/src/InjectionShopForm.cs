@@ -90,11 +90,11 @@ namespace Plugin.OrderAndDelivery.Admin
             // translated enum names and the values from the enum itself.
             cbDepositDeleteOrder.Properties.Items.Clear();
             cbDepositDeleteOrder.Properties.Items.Add(new
-                DevExpress.XtraEditors.Controls.ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.PaymentSet),
-                (int) DepositDeleteOrderEnum.PaymentSet, -1));
+                DevExpress.XtraEditors.Controls.ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.DepositDoNotReturn),
+                (int) DepositDeleteOrderEnum.DepositDoNotReturn, -1));
             cbDepositDeleteOrder.Properties.Items.Add(new
-                DevExpress.XtraEditors.Controls.ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.PaymentNotSet),
-                (int) DepositDeleteOrderEnum.PaymentNotSet, -1));
+                DevExpress.XtraEditors.Controls.ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.DepositVoid),
+                (int) DepositDeleteOrderEnum.DepositVoid, -1));
             // The status combo items are refilled every time the grid gets a new data source,
             // because the column's combo list is built from that call.
             grdOrderStatus.DataSourceChanged += grdOrderStatus_DataSourceChanged;

@@ -260,7 +260,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // views that exist. Collapsed rows would have their production center values ignored.
             for (int i = 0; i < this.vwTimeSlotValues.RowCount; i++)
             {
-                vwTimeSlotValues.SetMasterRowExpanded(this.vwTimeSlotValues.GetRowHandle(i), "MasterDetails", true);
+                vwTimeSlotValues.SetMasterRowExpanded(this.vwTimeSlotValues.GetRowHandle(i), vwTimeSlotValues.GetRelationIndex(this.vwTimeSlotValues.GetRowHandle(i), "MasterDetails"), true);
                 this.vwTimeSlotValues.RefreshData();
             }
         }

@@ -184,7 +184,7 @@ namespace Plugin.OrderAndDelivery.Admin
             keyParameters.Add(new KeyType(Trl.T("Order and delivery"), 807, Trl.T("Change Customer-Delivery Address")));
             keyParameters.Add(new KeyType(Trl.T("Order and delivery"), 820, Trl.T("Show Last 3 Orders")));
 
-            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.CreateOrderAddress, Trl.T("Create Order Address")));
+            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.CreatOrderAddress, Trl.T("Create Order Address")));
             keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.ModifyOrderAddress, Trl.T("Modify Order Address")));
 
             // Here 0 means all types. The type list used by Change Type further down has no 0.
@@ -263,17 +263,17 @@ namespace Plugin.OrderAndDelivery.Admin
             };
 
             keyParameters.Add(new KeyType(Trl.T("Order and delivery"), 822, Trl.T("Set Closed delivery status"), null, null, deliveryStatuses));
-            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.ListOrders, Trl.T("List of orders")));
-            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.TablePrintQrCode, Trl.T("Table Print QrCode")));
+            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.ShowListOfOrders, Trl.T("List of orders")));
+            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.TableSuspendPrintQrCode, Trl.T("Table Print QrCode")));
 
             // The enum values become the first-level choices of the Approve Items key.
             var parametersTableApprovedOperator = CreateCodeDescriptionList<KeyParametersTableApprovedOperator>();
-            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.ApproveItems, Trl.T("Approve Items"), null, null, parametersTableApprovedOperator));
+            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.TableApprovedItemsByOperator, Trl.T("Approve Items"), null, null, parametersTableApprovedOperator));
 
             // Each preparation status carries the approved-operator list as its second-level
             // choice list, which gives a two-level parameter on this key.
             var combo2List = CreateCodeDescriptionList<ArticlePreparationStatuses>(parametersTableApprovedOperator);
-            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.ChangeItemsPreparationStatus, Trl.T("Change items preparation status"), null, null, combo2List));
+            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.TableSetItemPreparationStatus, Trl.T("Change items preparation status"), null, null, combo2List));
 
             // This key is offered only when the web order-and-delivery admin plugin is loaded. It
             // uses the constructor without a group name.
@@ -281,7 +281,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 keyParameters.Add(new KeyType((int)KeyCodes.WodToggleIsClosedTillbyGroup, Trl.TrlEnum(KeyCodes.WodToggleIsClosedTillbyGroup)));
 
             keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.ListCustomerOrders, Trl.T("List customer orders")));
-            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.OpenAllCustomerOrders, Trl.T("Open all customer orders")));
+            keyParameters.Add(new KeyType(Trl.T("Order and delivery"), (int)KeyCodes.OpenCustomerOrders, Trl.T("Open all customer orders")));
         }
 
         /// <summary>

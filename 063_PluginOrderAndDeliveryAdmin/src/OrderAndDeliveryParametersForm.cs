@@ -135,8 +135,8 @@ namespace Plugin.OrderAndDelivery.Admin
             // DepositDeleteOrderEnum integers that are stored in DEPOSIT_DELETE_ORDER. Clear keeps
             // the entries from being added twice.
             cbDepositDeleteOrder.Properties.Items.Clear();
-            cbDepositDeleteOrder.Properties.Items.Add(new ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.DoNotReturnTheDeposit), (int)DepositDeleteOrderEnum.DoNotReturnTheDeposit));
-            cbDepositDeleteOrder.Properties.Items.Add(new ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.VoidDepositTransaction), (int)DepositDeleteOrderEnum.VoidDepositTransaction));
+            cbDepositDeleteOrder.Properties.Items.Add(new ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.DepositDoNotReturn), (int)DepositDeleteOrderEnum.DepositDoNotReturn));
+            cbDepositDeleteOrder.Properties.Items.Add(new ImageComboBoxItem(Trl.TrlEnum(DepositDeleteOrderEnum.DepositVoid), (int)DepositDeleteOrderEnum.DepositVoid));
         }
 
         private void vwOrderStatus_RowCellStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowCellStyleEventArgs e)

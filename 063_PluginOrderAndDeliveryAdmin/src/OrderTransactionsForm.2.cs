@@ -274,7 +274,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 foreach (TransPayment payment in trs.GetPayments(null).Where(t => !(t is DepositPayment)))
                 {
                     DataRow newRow = _paymentsTable.NewRow();
-                    newRow["PAYMENT"] = payment.GetDescription();
+                    newRow["PAYMENT"] = payment.GetDescription(null);
                     // A payment without a specified amount is shown as zero rather than left
                     // blank.
                     newRow["AMOUNT"] = payment.IsAmountSpecified ? payment.Amount : decimal.Zero;
@@ -354,9 +354,9 @@ namespace Plugin.OrderAndDelivery.Admin
                         // on the owning transaction.
                         transDiscount.Owner = trs;
                         DataRow newRow = _discountsTable.NewRow();
-                        newRow["DISCOUNT"] = transDiscount.GetDescription();
+                        newRow["DISCOUNT"] = transDiscount.GetDescription(null);
                         newRow["AMOUNT"] = transDiscount.TotalDiscount;
-                        newRow["PROMOTION"] = promotion.GetDescription();
+                        newRow["PROMOTION"] = promotion.GetDescription(null);
                         _discountsTable.Rows.Add(newRow);
                     }
                 }
@@ -365,7 +365,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 {
                     transDiscount.Owner = trs;
                     DataRow newRow = _discountsTable.NewRow();
-                    newRow["DISCOUNT"] = transDiscount.GetDescription();
+                    newRow["DISCOUNT"] = transDiscount.GetDescription(null);
                     newRow["AMOUNT"] = transDiscount.TotalDiscount;
                     newRow["PROMOTION"] = string.Empty;
                     _discountsTable.Rows.Add(newRow);
@@ -416,7 +416,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 foreach (TransPromotion promotion in trs.GetTransactionItems<TransPromotion>(true))
                 {
                     DataRow newRow = _promotionsTable.NewRow();
-                    newRow["PROMOTION"] = promotion.GetDescription();
+                    newRow["PROMOTION"] = promotion.GetDescription(null);
                     newRow["QUANTITY"] = promotion.Quantity;
                     newRow["AMOUNT"] = promotion.Amount;
                     newRow["ACTIVATION_BARCODE"] = promotion.ActivationBarcode;
@@ -520,7 +520,7 @@ namespace Plugin.OrderAndDelivery.Admin
         private void AddArticleToGrid(TransArticle article)
         {
             DataRow newRow = _itemsTransaction.NewRow();
-            newRow["ARTICLE"] = article.GetDescription();
+            newRow["ARTICLE"] = article.GetDescription(null);
 
             // A measure unit type of 1 marks a countable unit. Countable articles show their piece
             // quantity; weighed ones show their uncounted quantity. This runs one query per
@@ -528,10 +528,10 @@ namespace Plugin.OrderAndDelivery.Admin
             bool isCountable = SafeConvert.ToInt32(Globals.Server.ExecuteScalar(Globals.DbAlias,
                 string.Format("SELECT measure_unit_type FROM measure_units WHERE id ={0}", article.Data.MeasureUnitID))) == 1;
 
-            newRow["QTY_WEIGHT"] = isCountable ? article.GetQuantity() : article.GetNotCountedQty();
+            newRow["QTY_WEIGHT"] = isCountable ? article.GetQuantity(null) : article.GetNotCountedQty(null);
             if (article.OwnerMenu != null)
             {
-                newRow["MENU"] = article.OwnerMenu.GetDescription();
+                newRow["MENU"] = article.OwnerMenu.GetDescription(null);
             }
 
             // The order price is stored as a custom field. Without it the price cell stays empty.

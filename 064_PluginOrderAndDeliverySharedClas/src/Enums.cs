@@ -54,6 +54,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
         /// changes with it.
         /// </summary>
         [Trl_T("Reprint Order Auto-printed")] ReprintOrderAutoPrinted = 2337, // Reprint order auto printed
+        [Trl_T("Toggle closed tills by group")] WodToggleIsClosedTillbyGroup = 2338, // Web order and delivery: close/open the tills of a group
 
         [Trl_T("Manual App Card")] WondsCardManualAppCard = 2341, // Wonds Card - Manual APP Card
         CreatOrderAddress = 2342, // Customer Address - Creation
@@ -154,6 +155,10 @@ namespace Plugin.OrderAndDelivery.SharedClasses
         [Trl_T("Deleted And Replaced")] DeletedAndReplaced = 12,
         [Trl_T("Automatically Deleted")] AutomaticallyDeleted = 13,
         [Trl_T("Closed And Not Delivered")] ClosedNotDelivered = 14,
+        [Trl_T("Ready")] Ready = 15,
+        [Trl_T("Served To Customer")] ServedToCustomer = 16,
+        [Trl_T("Canceling")] CancelingWaitingForAnswerAndExecuteChangeStatus = 17,
+        [Trl_T("Cancel order")] ExecuteChangeStatusCommandCancelOrder = 18,
         [Trl_T("New")] New = 99
     }
 
