@@ -277,10 +277,10 @@ namespace Plugin.OrderAndDelivery.Admin
 
             // The currency label is filled only in multi-country setups. It falls back to the
             // system currency when the record has none.
-            if (SystemParameters.MultiCountry)
+            if (QUAVORIX.Admin.Admin.SystemParameters.MultiCountry)
             {
                 lblCurrency.Text = frCurrency.DbValue == System.DBNull.Value
-                    ? SystemParameters.SystemCurrency
+                    ? QUAVORIX.Admin.Admin.SystemParameters.SystemCurrency
                     : frCurrency.DbValue.ToString();
             }
 
