@@ -334,11 +334,11 @@ namespace QUAVORIX.FrontEnd
         /// </summary>
         /// <param name="currentOperatorCode">The current operator code</param>
         /// <param name="currentOperatorDescription">The description of the current operator code</param>
-        object PauseFormHandler(int currentOperatorCode, string currentOperatorDescription)
+        object PauseFormHandler(string currentOperatorCode, string currentOperatorDescription)
         {
             if (terminalMode)
             {
-                return RemotePauseForm.ShowPause(currentOperatorCode, currentOperatorDescription);
+                return TerminalServer.RemotePauseForm.ShowPause(currentOperatorCode, currentOperatorDescription);
             }
             else
             {
@@ -429,7 +429,7 @@ namespace QUAVORIX.FrontEnd
 			DbActivityLog activityLog = new DbActivityLog(BL.DB.Till.ID, BL.CurrentOperator);
 			activityLog.ActivityType = DbActivityLog.ActivityTypes.ShowForm;
 			activityLog.Notes1 = "Show drawer contents form";
-			BL.DB.InsertActivityLog(activityLog);
+			BL.DB.InsertActivityLog(null, activityLog);
 
 
             bool ret = false;
@@ -460,7 +460,7 @@ namespace QUAVORIX.FrontEnd
 			activityLog.Notes1 = "Drawer contents form closed";
 			// ret is never set to true in this method, so Notes2 is always empty.
 			activityLog.Notes2 = ret ? "Drawer count saved" : "";
-			BL.DB.InsertActivityLog(activityLog);
+			BL.DB.InsertActivityLog(null, activityLog);
 		}
 
 		/// <summary>
@@ -511,7 +511,7 @@ namespace QUAVORIX.FrontEnd
 		/// </summary>
 		/// <param name="param">The parameters</param>
 		/// <returns>The ObjectResult of the form</returns>
-		object WarningFormHandler(T.WarningFormParameters param)
+		object WarningFormHandler(T.WarningFormParameters param, bool flushKeyboardEvents = false)
 		{
 			if (BL.CloseApplicationInProgress)
 			{
@@ -530,8 +530,17 @@ namespace QUAVORIX.FrontEnd
                 });
                 return Invoke(new T.WarningFormCallback(WarningFormHandler), new object[]
                 {
-                    param
+                    param,
+                    flushKeyboardEvents
                 });
+            }
+            if (flushKeyboardEvents)
+            {
+                // Key and mouse messages already queued are dropped, so they cannot answer the
+                // warning about to be shown.
+                discardKeyMouseEvents = true;
+                Application.DoEvents();
+                discardKeyMouseEvents = false;
             }
             object result = null;
             // A null param means "close the open non-modal warning"; modal warnings never reuse an
@@ -638,35 +647,35 @@ namespace QUAVORIX.FrontEnd
         {
             switch (request)
             {
-                case Devices.DevManager.ActionRequests.GetUniqueID:
+                case Devices.DevManager.ActionRequests.QueueJobName:
                     // The ID is built from the till and shop codes, so it differs per till and
                     // shop.
                     return Trl.TS("QUAVORIX FrontEnd from till {0}, shop {1}", new object[]
                     {
                         BL.DB.TillCode,
-                        BL.DB.ShopCode
+                        BL.DBM.ShopCode
                     });
-                case Devices.DevManager.ActionRequests.GetCurrencySystem:
+                case Devices.DevManager.ActionRequests.SystemCurrency:
                     return BL.DB.SystemParameters.SystemCurrency;
-                case Devices.DevManager.ActionRequests.PrintLine:
+                case Devices.DevManager.ActionRequests.PrintOnPrinter:
                     // PrintLine and PrintText differ only in the flag passed to PrintTextFile.
                     BL.PrintTextFile((StringCollection)parameter, false);
                     break;
-                case Devices.DevManager.ActionRequests.PrintLinePrinter2:
+                case Devices.DevManager.ActionRequests.PrintBill:
                     BL.PrintBill((string)parameter, true);
                     break;
-                case Devices.DevManager.ActionRequests.PrintText:
+                case Devices.DevManager.ActionRequests.PrintOnJournal:
                     BL.PrintTextFile((StringCollection)parameter, true);
                     break;
                 // Terminal messages are dropped without an error when not in terminal mode; the
                 // ACK variant then returns null.
-                case Devices.DevManager.ActionRequests.SendTerminalMessageNoACK:
+                case Devices.DevManager.ActionRequests.SendToTerminal:
                     if (terminalMode)
                     {
                         TerminalManager.SendMessage((string)parameter, true);
                     }
                     break;
-                case Devices.DevManager.ActionRequests.SendTerminalMessageWithACK:
+                case Devices.DevManager.ActionRequests.SendToTerminalSync:
                     if (terminalMode)
                     {
                         // The parameter must be an object array holding two strings and an int, in
@@ -759,7 +768,7 @@ namespace QUAVORIX.FrontEnd
             }
             result = null;
             FrontEnd.SharedClasses.IAlphaKeypadForm f = null;
-            if (param.IsInTerminalMode)
+            if (terminalMode)
             {
                 DbSystemParameters.CountryCodes countryCode;
                 // Enum.Parse throws if the country name is not a CountryCodes member; the match
@@ -872,10 +881,10 @@ namespace QUAVORIX.FrontEnd
                         ret = CustomerFiscalInfoFRForm.InputData(BL, param);
                     break;
                     case DbSystemParameters.CountryCodes.IT:
-                        ret = CustomerFiscalInfoItForm.InputData(BL, param);
+                        ret = CustomerFiscalInfoFRForm.InputData(BL, param);
                     break;
                     case DbSystemParameters.CountryCodes.PT:
-                        ret = CustomerFiscalInfoPtForm.InputData(BL, param);
+                        ret = CustomerFiscalInfoFRForm.InputData(BL, param);
                     break;
                 }
             }

@@ -49,7 +49,7 @@ namespace QUAVORIX.FrontEnd
         {
             // Any assignment type other than AssignOperator is treated as a table group
             // assignment.
-            if ( assignmentType == TableSelectionLogic.AssignVisibilityTypes.AssignOperator )
+            if ( assignmentType == TableSelectionLogic.AssignVisibilityTypes.AssignOperators )
                 BL.AssignOperatorsToTableTransaction( tableBill.TableID, tableBill.BillNumber, ids );
             else
                 BL.AssignTableGroupsToTableTransaction( tableBill.TableID, tableBill.BillNumber, ids );
@@ -119,7 +119,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // Portrait is the default; only a template whose aspect ratio is Landscape
                 // switches the application aspect ratio, while PortraitMode stays true.
-                UserInterfaceHelper.PortraitMode = true;
+                UserInterfaceHelper.IsPortraitTemplate = true;
                 UserInterfaceHelper.ApplicationAspectRatio = UserInterfaceHelper.ScreenAspectRatios.Portrait;
 
                 // A template ID or skin ID of 0 means none is assigned, so the current skin is

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.IO;
+using System.Linq;
+using QUAVORIX.FrontEnd.BusinessLogic.Plugins;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -56,14 +58,14 @@ namespace QUAVORIX.FrontEnd
 						fastLoginForm.Show();
 					break;
 
-				case LogoUserEvents.KeyPressed:
+				case LogoUserEvents.Function:
 					if (key != null)
 						BL.ProcessKey(key);
 					break;
 
                 //The SHIFT_BEG button after adding the LogoUserEvents Shift logo was not executing the login process
                 //LogoEvents with Login instance only seem to work.
-                case LogoUserEvents.Shift:
+                case LogoUserEvents.PresenceControl:
                     //this code whas added because fastLoginForm hides any dialog on top of it
                     if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None)
                         fastLoginForm.Hide();
@@ -73,7 +75,7 @@ namespace QUAVORIX.FrontEnd
                     if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None && BL.CurrentOperator == null)
                         fastLoginForm.Show();
                     break;
-				case LogoUserEvents.drawercountend:
+				case LogoUserEvents.DrawerCountPrimary:
 					{
 						//this code whas added because fastLoginForm hides any dialog on top of it
 						if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None)
@@ -91,7 +93,7 @@ namespace QUAVORIX.FrontEnd
 						}
 						break;
 					}
-				case LogoUserEvents.drawercountquickend:
+				case LogoUserEvents.DrawerCountSecondary:
 					{
 						//this code whas added because fastLoginForm hides any dialog on top of it
 						if (fastLoginForm != null && BL.DB.Till.LoginMode != DbTill.LoginModes.None)
@@ -110,7 +112,7 @@ namespace QUAVORIX.FrontEnd
 					}
 
 					#region ProcessButton 5
-					case LogoUserEvents.sales:
+					case LogoUserEvents.TablesOverview:
 					if (BL != null)
 						BL.ProcessKey(new KeyData(79));
 					break;
@@ -203,13 +205,13 @@ namespace QUAVORIX.FrontEnd
 			// drawInvalid and isEnabled as the caller passed them.
 			switch (functionCode)
 			{
-				case (int)KeyFunctionConstants.Products:
-				case (int)KeyFunctionConstants.Customer:
-					if (BL.KSM.IsKeyDisabled(functionCode, functionParameter))
+				case KeyData.KeyArticle:
+				case KeyData.KeyCustomer:
+					if (BL.KSM.GetDisabledElementsByType(functionCode).Contains(functionParameter))
 					{
 						// When key security is on, a disabled key stays clickable but is drawn as
 						// invalid. When it is off, the key is plainly disabled.
-						if (BL.KSM.Enabled) { drawInvalid = true; isEnabled = true; }
+						if (BL.KSM.IsEnabled) { drawInvalid = true; isEnabled = true; }
 						else { drawInvalid = false; isEnabled = false; }
 					}
 					else { drawInvalid = false; isEnabled = true; }
@@ -365,7 +367,7 @@ namespace QUAVORIX.FrontEnd
                 downloadingDistributionSets = false;
                 // Cleanup runs from finally, so it is queued even after a failed download. It is
                 // skipped when offline or while the local DB is refreshing.
-                if (BL.DB.Online && !BL.DBM.RefreshingLocalDB)
+                if (BL.DBM.Online && !BL.DBM.RefreshingLocalDB)
                 {
                     ThreadPool.QueueUserWorkItem(new WaitCallback(CleanupUnusedDistributionSetDirectories), null);
                 }
@@ -387,7 +389,7 @@ namespace QUAVORIX.FrontEnd
             {
                 return;
             }
-            string repos = Path.Combine(BL.DBM.FilesPath, BL.DB.fileRepositoryDir);
+            string repos = Path.Combine(BL.DBM.FilesPath, BL.DB.FileRepositoryDir);
             if (!Directory.Exists(repos))
             {
                 return;
@@ -560,7 +562,25 @@ namespace QUAVORIX.FrontEnd
 			// Only used when no PLUGINS Path entry is configured. Assembly entries do not affect
 			// this default.
 			if(pluginPath.Count == 0) pluginPath.Add(ApplicationEx.StartupDirectory + "/Plugins/");
-			BL.InitializePlugins(pluginPath, pluginAssembly, configurationLogger);
+			// Every public IPlugin class of the *Plugin*.dll files in the paths and of the named
+			// assemblies is created once.
+			List<IPlugin> plugins = new List<IPlugin>();
+			List<System.Reflection.Assembly> assemblies = new List<System.Reflection.Assembly>();
+			foreach (string path in pluginPath)
+			{
+				string fullPath = Path.GetFullPath(path);
+				if (Directory.Exists(fullPath))
+					foreach (string file in Directory.GetFiles(fullPath, "*Plugin*.dll").OrderBy(f => f))
+						assemblies.Add(System.Reflection.Assembly.LoadFrom(file));
+				else
+					Trace.Log("Warning: The plugin directory " + fullPath + " does not exist.");
+			}
+			foreach (string assembly in pluginAssembly)
+				assemblies.Add(System.Reflection.Assembly.Load(assembly));
+			foreach (System.Reflection.Assembly assembly in assemblies.Distinct())
+				foreach (Type type in assembly.GetTypes().Where(t => t.IsQuavorixPlugin()))
+					plugins.Add((IPlugin)Activator.CreateInstance(type));
+			BL.InitializePlugins(configurationLogger, PluginManager.PluginData.From(plugins).ToList());
 			BL.PM.AfterPluginsInitialized();
 		}
 
@@ -594,14 +614,14 @@ namespace QUAVORIX.FrontEnd
 		bool ParseIniStringOnLine()
 		{
 			bool found = false;
-			if (BL.DB.Online)
+			if (BL.DBM.Online)
 			{
 				// Till and shop codes are formatted straight into the SQL without quoting, so they
 				// must be values that are valid SQL literals.
 				string getIni = string.Format(@"SELECT tl.text_parameters FROM tills tl " +
 						" INNER JOIN shops s ON (s.id = tl.shop_id) " +
 						"WHERE tl.code = {0} AND s.code = {1}",
-						BL.DB.TillCode, BL.DB.ShopCode);
+						BL.DB.TillCode, BL.DBM.ShopCode);
 				string iniFileFromDB = SafeConvert.ToString(BL.DB.CentralDbExecuteScalar(getIni));
 				// A null or empty text_parameters column counts as not found, so the caller can
 				// fall back to another source.

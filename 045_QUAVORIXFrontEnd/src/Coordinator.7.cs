@@ -21,6 +21,7 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.Terminal;
 using QUAVORIX.FrontEnd.DeviceManager;
 using QUAVORIX.FrontEnd.Server;
+using QUAVORIX.Core.Configuration.Options;
 using Trace = QUAVORIX.Debug.Trace;
 
 namespace QUAVORIX.FrontEnd
@@ -106,7 +107,7 @@ namespace QUAVORIX.FrontEnd
                                     // an invalid command.
                                     string sDbString = v.Parameters[0];
 
-									BL.DBM.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(sDbString, sDbString, bIsCompressed, bIsEncrypted, sFallback, string.Empty);
+									BL.DBM.ConnectionParameter = new QUAVORIX.Utilities.ConnectionParameters(sDbString, sDbString, bIsCompressed, bIsEncrypted, sFallback);
                                 }
 
                                 v.Clear();
@@ -206,29 +207,29 @@ namespace QUAVORIX.FrontEnd
                             }
                         case "SHOP":
                             {
-                                BL.DB.ShopCode = int.Parse(v.Parameters[0]);
+                                BL.DBM.ShopCode = int.Parse(v.Parameters[0]).ToString();
                                 v.Clear();
                                 break;
                             }
                         case "TILL":
                             {
-                                BL.DB.TillCode = int.Parse(v.Parameters[0]);
+                                BL.DBM.TillCode = int.Parse(v.Parameters[0]).ToString();
                                 v.Clear();
                                 break;
                             }
                         case "MSR":
-                            rVal = DM.AddCardReader(v);
+                            rVal = DM.AddCardReader(ref v);
                             break;
                         case "NOTE_ACCEPTOR":
                         case "NOTEACCEPTOR":
-                            rVal = DM.AddNoteAcceptor(v);
+                            rVal = DM.AddNoteAcceptor(ref v);
                             break;
                         case "PRINTSETTINGS":
                         case "PRINT_SETTINGS":
                             rVal = this.HandlePrintSettings(v);
                             break;
                         case "PRINTER":
-                            rVal = DM.AddPrinter(v);
+                            rVal = DM.AddPrinter(ref v);
                             break;
                         case "FISCAL_PRINTER":
                         case "FISCALPRINTER":
@@ -239,7 +240,7 @@ namespace QUAVORIX.FrontEnd
                             {
                                 saveV = v.GetACopy();
 
-                                rVal = DM.AddFiscalPrinter(v);
+                                rVal = DM.AddFiscalPrinter(ref v);
                                 if (!rVal)
                                 {
                                     MessageBoxHandler(new MessageBoxParameters(Trl.TS("Error while processing command {0}:\n\n{1}\n{2}\n\nPlease check the fiscal printer", v.NumLine, v.Line, v.ErrorDescription), MessageBoxParameters.Icons.Error));
@@ -262,7 +263,7 @@ namespace QUAVORIX.FrontEnd
                             {
                                 saveVv = v.GetACopy();
 
-                                rVal = DM.AddSwedishFiscalUnit(v);
+                                rVal = DM.AddSwedishFiscalUnit(ref v);
                                 if (!rVal)
                                 {
                                     MessageBoxHandler(new MessageBoxParameters(Trl.TS("Error while processing command {0}:\n\n{1}\n{2}\n\nPlease check the fiscal unit", v.NumLine, v.Line, v.ErrorDescription), MessageBoxParameters.Icons.Error));
@@ -278,33 +279,43 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case "TICKETPRINTER":
                         case "TICKET_PRINTER":
-                            rVal = DM.AddTicketPrinter(v);
+                            rVal = DM.AddTicketPrinter(ref v);
                             break;
                         case "PAGER":
-                            rVal = DM.AddPagerDevice(v);
+                            rVal = DM.AddPagerDevice(ref v);
                             break;
                         case "BARCODE":
-                            rVal = DM.AddBarcodeReader(v);
+                            rVal = DM.AddBarcodeReader(ref v);
                             break;
                         case "WAITER_KEY":
                         case "WAITERKEY":
-                            rVal = DM.AddWaiterKey(v);
+                            rVal = DM.AddWaiterKey(ref v);
                             break;
                         case "SCALE":
-                            rVal = DM.AddScale(v);
+                            rVal = DM.AddScale(ref v);
                             break;
                         case "TAREBARCODE":
-                            rVal = DM.SetScaleTareBarcode(v);
+                            TareBarcodeOptions tareBarcode = new TareBarcodeOptions
+                            {
+                                Length = Convert.ToInt32(v.ValueOf("Lenght", v.ValueOf("Length", "0"))),
+                                IdStart = Convert.ToInt32(v.ValueOf("IdPosition", "0")),
+                                IdPattern = v.ValueOf("IdPattern", ""),
+                                TareStart = Convert.ToInt32(v.ValueOf("TareStart", "0")),
+                                TareLenght = Convert.ToInt32(v.ValueOf("TareLength", "0"))
+                            };
+                            rVal = DM.SetScaleTareBarcode(tareBarcode);
+                            if (!rVal)
+                                v.ErrorDescription = tareBarcode.ErrorDescription;
                             if (rVal)
                             {
                                 BL.DB.ScaleTareScanTimeout = Convert.ToInt32(v.ValueOf("ScanTimeout", "0"));
                             }
                             break;
                         case "DISPLAY":
-                            rVal = DM.AddDisplay(v);
+                            rVal = DM.AddDisplay(ref v);
                             break;
                         case "DRAWER":
-                            rVal = DM.AddDrawer(v);
+                            rVal = DM.AddDrawer(ref v);
                             break;
                         case "DRAWERWAIT":
                             DM.DrawerEnquiryWaitTime = Convert.ToInt32(v.Parameters[0]);
@@ -312,19 +323,19 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case "CREDITCARD_AUTHORIZATION":
                         case "CREDITCARDAUTHORIZATION":
-                            rVal = DM.AddCreditCard(v);
+                            rVal = DM.AddCreditCard(ref v);
                             break;
                         case "COIN_DISPENSER":
                         case "COINDISPENSER":
-                            rVal = DM.AddCoinDispenser(v);
+                            rVal = DM.AddCoinDispenser(ref v);
                             break;
                         case "DRINK_DISPENSER":
                         case "DRINKDISPENSER":
-                            rVal = DM.AddDrinkDispenser(v);
+                            rVal = DM.AddDrinkDispenser(ref v);
                             break;
                         case "PAY_AT_TABLE":
                         case "PAYATTABLE":
-                            rVal = DM.AddPayAtTable(v);
+                            rVal = DM.AddPayAtTable(ref v);
                             break;
                         case "LANGUAGE":
                             rVal = Trl.SetLanguage(v.Parameters[0]);
@@ -555,7 +566,7 @@ namespace QUAVORIX.FrontEnd
                 {
                     this.lastStatusFunction = "StopMSP";
 
-                    BL.DB.StopP2PForPause = true;
+                    BL.P2PM.StopP2PForPause = true;
 
                     // The wait is one network-check period plus 200 ms. That gives the timer at
                     // least one tick to see StopP2PForPause before the method returns.
@@ -576,7 +587,7 @@ namespace QUAVORIX.FrontEnd
                      
                         this.lastStatusFunction = "ResumeMSP";
 
-                        BL.DB.StopP2PForPause = false;
+                        BL.P2PM.StopP2PForPause = false;
 
                         Trace.Trc("*** MSP was resumed by the device Resume ***");
                     }
@@ -660,17 +671,17 @@ namespace QUAVORIX.FrontEnd
                             }
                             break;
                         case "/db:":
-                            BL.DBM.ConnectionParameter = new QUAVORIX.SharedLogic.ConnectionParameters(string.Empty,switchValue,false,false,string.Empty, string.Empty);
+                            BL.DBM.ConnectionParameter = new QUAVORIX.Utilities.ConnectionParameters(string.Empty,switchValue,false,false,string.Empty);
                             // The updater is updated only if /disableupdate: came earlier on the
                             // command line, since that switch is what creates it.
                             if (appUpdater != null)
-                                appUpdater.AliasName = BL.DB.DbAlias;
+                                appUpdater.AliasName = BL.DBM.DbAlias;
                             break;
                         case "/till:":
-                            BL.DB.TillCode = Convert.ToInt32(switchValue);
+                            BL.DBM.TillCode = Convert.ToInt32(switchValue).ToString();
                             break;
                         case "/shop:":
-                            BL.DB.ShopCode = Convert.ToInt32(switchValue);
+                            BL.DBM.ShopCode = Convert.ToInt32(switchValue).ToString();
                             break;
                         case "/starterfilename:":
                             starterFileName = switchValue;
@@ -683,7 +694,7 @@ namespace QUAVORIX.FrontEnd
                             // Zero or an unparsable value becomes a one-day delay of 86400
                             // seconds.
                             int sec = SafeConvert.ToInt32(switchValue) * 60;
-                            this.appUpdater = new Updater(Assembly.GetEntryAssembly());
+                            this.appUpdater = new Updater(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), Assembly.GetEntryAssembly().GetName().Version.ToString());
                             if (sec > 0)
                             {
                                 this.appUpdater.InitialPollInterval = sec;

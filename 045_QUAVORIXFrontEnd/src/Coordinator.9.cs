@@ -59,7 +59,7 @@ namespace QUAVORIX.FrontEnd
                 logBuilder.Append("Process status\n");
                 if (BL != null && BL.DB != null)
                 {
-                    logBuilder.AppendFormat("Shop: {0} Till: {1}\n", BL.DB.ShopCode, BL.DB.TillCode);
+                    logBuilder.AppendFormat("Shop: {0} Till: {1}\n", BL.DBM.ShopCode, BL.DB.TillCode);
                 }
                 // Byte counts are divided twice by 1024 to give megabytes; for example a working
                 // set of 262144000 bytes is logged as 250.00M. The decimal cast keeps the fraction
@@ -139,7 +139,7 @@ namespace QUAVORIX.FrontEnd
             string sql;
 
             // Update the terminal version if online
-            if (terminalMode && BL.DB.Online &&
+            if (terminalMode && BL.DBM.Online &&
                 TerminalManager.TerminalCEVersion != null &&
                 TerminalManager.TerminalCEVersion != terminalVersionLogged)
             {
@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd
                 {
                     // A failed central write switches the database layer to offline instead of
                     // letting the exception escape.
-                    BL.DB.GoOffline(ex, false);
+                    BL.DBM.GoOffline(BL, ex, false);
                 }
             }
         }
@@ -418,7 +418,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // The initial poll interval is applied only when the updater is first created.
                 // Convert.ToInt32 throws on a non-numeric setting.
-                appUpdater = new Updater(Assembly.GetEntryAssembly());
+                appUpdater = new Updater(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), Assembly.GetEntryAssembly().GetName().Version.ToString());
 
                 appUpdater.InitialPollInterval = Convert.ToInt32(param.ValueOf("InitialPollInterval", "15"));
             }
@@ -452,8 +452,7 @@ namespace QUAVORIX.FrontEnd
 
             appUpdater.TraceMessage += new Updater.TraceMessageEvent(appUpdater_TraceMessage);
             appUpdater.DownloadComplete += new Updater.DownloadCompleteEvent(appUpdater_DownloadComplete);
-            appUpdater.DownloadFailed += new Updater.DownloadFailedEvent(appUpdater_DownloadFailed);
-            appUpdater.UpdateAvailable += new Updater.UpdateAvailableEvent(appUpdater_UpdateAvailable);
+            appUpdater.NotifyPackageInformation += new NotifyPackageInformationEvent(appUpdater_UpdateAvailable);
         }
 
         void appUpdater_TraceMessage(string message)
@@ -461,11 +460,11 @@ namespace QUAVORIX.FrontEnd
             Trace.Trc(message);
         }
 
-        void appUpdater_UpdateAvailable(ref bool abortDownload, ref bool restartPoller, Updater.UpdateAvailableEventArgs e)
+        void appUpdater_UpdateAvailable(PackageInformation e)
         {
             Trace.Log("A version is available on the updater server.");
-            Trace.Log("  Current version: {0}", e.CurrentVersion);
-            Trace.Log("  Available version: {0}", e.NewVersion);
+            Trace.Log("  Current version: {0}", appUpdater.CurrentProgramVersion);
+            Trace.Log("  Available version: {0}", appUpdater.AvailableProgramVersion);
         }
 
         void appUpdater_DownloadComplete(UpdateResult returnCode)
@@ -475,21 +474,25 @@ namespace QUAVORIX.FrontEnd
 
             switch (returnCode)
             {
-                case UpdateResult.RestartApplicationNeeded:
+                case UpdateResult.RestartRequired:
                     extraInfo = "Application must be restarted";
                     extraInfoTrl = Trl.T("The FrontEnd will be restarted");
                     break;
-                case UpdateResult.RestartWindowsNeeded:
+                case UpdateResult.RebootRequired:
                     extraInfo = "Windows must be rebooted";
                     extraInfoTrl = Trl.T("The till will perform a reboot");
                     break;
+                case UpdateResult.Failed:
+                    bool restartPoller = true;
+                    appUpdater_DownloadFailed(returnCode.ToString(), ref restartPoller);
+                    return;
             }
 
             Trace.Log("Update download complete.{0}", extraInfo);
 
             // Any result other than NoUpdateNeeded records the new version, drops the updater and
             // stops the application.
-            if (returnCode != UpdateResult.NoUpdateNeeded)
+            if (returnCode != UpdateResult.UpToDate)
             {
                 lastDownloadedVersion = appUpdater.AvailableProgramVersion;
 
@@ -499,8 +502,8 @@ namespace QUAVORIX.FrontEnd
                         null,
                         null,
                         null,
-                        LogActivityType.System,
-                        LogActivity.ProgramUpdated,
+                        LogActivityType.FrontEnd,
+                        LogActivity.SoftwareVersioning,
                         "Update Status:" + returnCode.ToString() + " \n Version " + lastDownloadedVersion,
                         (BL.CurrentOperator != null ? (int?)BL.CurrentOperator.ID : null), BL.GetProductVersion());
                 }
@@ -663,12 +666,12 @@ namespace QUAVORIX.FrontEnd
         /// </summary>
         private void ValidateApplicationAsync(object state)
         {
-            if (BL.DB.Online && !BL.DBM.RefreshingLocalDB)
+            if (BL.DBM.Online && !BL.DBM.RefreshingLocalDB)
             {
                 string msgError;
                 string additionalMsgError;
                 CheckConventionResult checkResult = CheckLicense(out msgError, out additionalMsgError);
-                if (checkResult != CheckConventionResult.Ok)
+                if (checkResult != CheckConventionResult.OK)
                 {
                     if (checkResult == CheckConventionResult.ErrorTerminate)
                     {
@@ -738,7 +741,7 @@ namespace QUAVORIX.FrontEnd
                     // Do not check for terminals too many diplayers configured - that will have free displayers anyway
             }
 
-            CheckConventionResult returnCode = checkConventionCtrlRc ? CheckConventionResult.Ok : CheckConventionResult.ErrorTerminate;
+            CheckConventionResult returnCode = checkConventionCtrlRc ? CheckConventionResult.OK : CheckConventionResult.ErrorTerminate;
 
             // A negative result means the licence details could not be read, so the module check
             // is skipped and the result stays Ok.

@@ -112,7 +112,7 @@ namespace QUAVORIX.FrontEnd
             // limit.
             al.Notes1 = logMessge.Length > 1000 ? logMessge.Substring(0, 1000) : logMessge;
             al.Notes2 = procedureName;
-            BL.DB.InsertActivityLog(al);
+            BL.DB.InsertActivityLog(null, al);
         }
 
         void CheckTerminalMode()
@@ -217,7 +217,7 @@ namespace QUAVORIX.FrontEnd
             }
 
             // identify the actual TransItem by working up the line
-            while (itm.ItemType != TransItem.ItemTypes.Item)
+            while (itm.ItemType != TransItem.ItemTypes.TransArticle)
             {
                 if (itm.Owner == null || itm.Owner.ItemType == TransItem.ItemTypes.Transaction)
                 {
@@ -228,7 +228,7 @@ namespace QUAVORIX.FrontEnd
 
             // The walk can end on a line that is not an article, for example when a parent is
             // missing, so the result is checked again and the panel is blanked.
-            if (itm == null || itm.ItemType != TransItem.ItemTypes.Item || !itm.Selected)
+            if (itm == null || itm.ItemType != TransItem.ItemTypes.TransArticle || !itm.Selected)
             {
                 // If information in panels is to be display but there is no transItem then
                 // reset the info panel to be blank
@@ -246,18 +246,18 @@ namespace QUAVORIX.FrontEnd
 
             // we have a proper article selected then update the panels, build the info packet
             InterfaceInformation info = new InterfaceInformation(InformationIdentifiers.TransactionArticleSelected);
-            info.AddInformation("description", transArticle.Description);
+            info.AddInformation("description", transArticle.GetDescription(BL));
             if (!string.IsNullOrEmpty(transArticle.Data.PrintoutNotes))
                 info.AddInformation("printout-notes", transArticle.Data.PrintoutNotes);
             // A negative VAT percent marks a value that is not set, so dashes are shown instead of
             // a number.
-            if (transArticle.VatPercent < 0)
+            if (transArticle.GetVatPercent(BL) < 0)
             {
                 info.AddInformation("vat-percent", "---");
             }
             else
             {
-                info.AddInformation("vat-percent", transArticle.VatPercent, Trl.LocalFormat);
+                info.AddInformation("vat-percent", transArticle.GetVatPercent(BL), Trl.LocalFormat);
             }
             if (!string.IsNullOrEmpty(transArticle.ShortDescription))
                 info.AddInformation("short-description", transArticle.ShortDescription);
@@ -379,7 +379,7 @@ namespace QUAVORIX.FrontEnd
             DM.NoteEvent += NoteReadEvent;
             DM.DrinkDispenserDebitEvent += DrinkDispenserDebitEvent;
             // Pay-at-table commands go straight to BL.PTM without passing through the coordinator.
-            DM.PayAtTableEvent += BL.PTM.ExecuteCommand;
+            DM.PayAtTableEvent += (command, terminalID, operatorCode, parameters) => BL.PTM.ExecuteCommand(BL.CurrentTransaction, command, terminalID, operatorCode, parameters);
             DM.MessageBox += MessageBoxHandler;
             DM.WarningForm += WarningFormHandler;
             DM.WarningFormCurrMessage += WarningFormCurrTextHandler;
@@ -405,7 +405,7 @@ namespace QUAVORIX.FrontEnd
             if (BL.DB != null && BL.DB.Till != null)
             {
                 int? operatorId = BL.CurrentOperator == null ? (int?)null : BL.CurrentOperator.ID;
-                BL.AuditLogManager.Log((long?)null, (int?)null, (DateTime?)null, LogActivityType.Error, LogActivity.PrinterUnavailable,
+                BL.AuditLogManager.Log((long?)null, (int?)null, (DateTime?)null, LogActivityType.FrontEnd, LogActivity.PrinterUnavailable,
                     string.Empty, operatorId, BL.GetProductVersion());
             }
         }
@@ -464,7 +464,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool DM_PrintEvent(string job, string printerIni, string address, out string answer)
         {
-            XmlStringWriter writer = new XmlStringWriter(BL.DB);
+            XmlStringWriter writer = new XmlStringWriter();
             writer.WriteStartElement("print-print-job");
             writer.WriteElement("print-job", job);
             writer.WriteElement("printer-ini", printerIni);

@@ -31,12 +31,12 @@ namespace QUAVORIX.FrontEnd
 		{
 			this.BL = BL;
 			InitializeComponent();
-			edQUAVORIXVersion.Text = BL.GetVersion(BLogic.VersionTypes.QUAVORIXServer);
+			edQUAVORIXVersion.Text = BL.DBM.FrontEndServerVersion;
 			edNF525Number.Text = "B" + RSADigitalSignatureFr.FrenchCertificationNumber;
 			object obj;
 			// When online the licence code is read from the central database, otherwise from the
 			// local one.
-			if (BL.DB.Online)
+			if (BL.DBM.Online)
 				obj = BL.DB.CentralDbExecuteScalar("SELECT code_a FROM ad_license_info2");
 			else
 				obj = BL.DB.ExecuteScalar("SELECT code_a FROM ad_license_info2");

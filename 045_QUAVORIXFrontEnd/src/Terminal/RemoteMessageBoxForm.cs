@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.SharedClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
-using QUAVORIX.FrontEnd.UserInterface.Remote;
 namespace QUAVORIX.FrontEnd.Terminal
 {
     internal class RemoteMessageBoxForm : RemoteForm, IObjectResult,IMessageBoxParameters
@@ -27,7 +26,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             this.Bounds = new System.Drawing.Rectangle(0, 0, TerminalManager.Width, TerminalManager.Height);
             this.BackColor = System.Drawing.Color.White;
             this.ForeColor = System.Drawing.Color.Blue;
-            this.BorderStyle = BorderStyles.Frame;
+            this.BorderStyle = BorderStyles.Border3D;
             this.Name = "MessageBoxForm";
             pbIcon = new RemoteImage();
             pbIcon.Bounds = new Rectangle(5, 15, 32, 32);
@@ -130,19 +129,19 @@ namespace QUAVORIX.FrontEnd.Terminal
             {
                 case MessageBoxParameters.Icons.Error:
                     b=GetTerminalBitmap("TerminalBitmaps.error.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.ErrorTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconHand);
                     break;
                 case MessageBoxParameters.Icons.Info:
                     b = GetTerminalBitmap("TerminalBitmaps.info.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.DefaultTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconAsterisk);
                     break;
                 case MessageBoxParameters.Icons.Question:
                     b = GetTerminalBitmap("TerminalBitmaps.question.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.WrongFunctionTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconQuestion);
                     break;
                 default:
                     b = GetTerminalBitmap("TerminalBitmaps.warning.png", System.Reflection.Assembly.GetCallingAssembly());
-                    TerminalManager.SendBeep(TerminalManager.BeepTypes.SlidingThresholdTone);
+                    TerminalManager.SendBeep(TerminalManager.BeepTypes.IconExclamation);
                     break;
             }
             b.MakeTransparent();

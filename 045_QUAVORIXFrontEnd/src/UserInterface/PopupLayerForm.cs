@@ -88,6 +88,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
 			this.infoContainer = new InformationContainer();
 			this.infoContainer.InformationUpdated += new InformationContainer.InformationUpdatedEvent(infoContainer_InformationUpdated);
+			this.infoContainer.InformationRefreshAllInfoPanels += new InformationContainer.InformationRefreshAllInfoPanelsEvent(infoContainer_InformationRefreshAllInfoPanels);
 			this.objResultImplementations = new List<IObjectResult>();
 			// panels, popupLayers and objResultImplementations are parallel lists indexed alike.
 			// They are guarded by the lock on objResultImplementations.
@@ -147,9 +148,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
 					if (pnl is PosButtonGrid2)
 					{
 						if (((PosButtonGrid2)pnl).GridListBox != null)
-							this.Event(PopupUserEvents.PopupFormButtonGrid_ListBoxRemoved, ((PosButtonGrid2)pnl).GridListBox);
+							this.Event(PopupUserEvents.UnregisterExtraControl, ((PosButtonGrid2)pnl).GridListBox);
 						if (((PosButtonGrid2)pnl).GridOperatorDisplay != null)
-							this.Event(PopupUserEvents.PopupFormButtonGrid_OperatorDisplayRemoved, ((PosButtonGrid2)pnl).GridOperatorDisplay);
+							this.Event(PopupUserEvents.UnregisterOperatorDisplay, ((PosButtonGrid2)pnl).GridOperatorDisplay);
 					}
 					this.Controls.Remove(pnl);
 					pnl.Dispose();
@@ -269,14 +270,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
 			panel.OnDistributionSetNeeded += this.panel_OnDistributionSetNeeded;
 			panel.InfoPanelInitialized += new EventHandler(this.InfoPanel_Initialized);
       panel.SetupLayer(
-        layer.AspectRatio == AspectRatios.Aspect16_9 ? UserInterfaceHelper.ScreenAspectRatios.Wide : UserInterfaceHelper.ScreenAspectRatios.Standard, panel.Size, popupParams, keys, popupInfoPanels, infoTextDetails, popupGraphicControls, popupAbcAreas
+        layer.AspectRatio == AspectRatios.Ratio16to9 ? UserInterfaceHelper.ScreenAspectRatios.Ratio16to9 : UserInterfaceHelper.ScreenAspectRatios.Ratio4to3, panel.Size, popupParams, keys, popupInfoPanels, infoTextDetails, popupGraphicControls, popupAbcAreas
         );
 			if (panel.GridListBox != null)
-				this.Event(PopupUserEvents.PopupFormButtonGrid_ListBoxCreated, panel.GridListBox);
+				this.Event(PopupUserEvents.RegisterExtraControl, panel.GridListBox);
 			if (panel.GridOperatorDisplay != null)
-				this.Event(PopupUserEvents.PopupFormButtonGrid_OperatorDisplayCreated, panel.GridOperatorDisplay);
+				this.Event(PopupUserEvents.RegisterOperatorDisplay, panel.GridOperatorDisplay);
 			panel.KeyClick += new QUAVORIX.FrontEnd.SharedClasses.PosButtonGrid2.ClickEvent(this.PanelsKeyClick);
-			panel.AfterKeyPaint += new PaintEventHandler(this.PanelsKeyPaint);
+			panel.AfterKeyPaint += this.PanelsKeyPaint;
 			panel.AfterControlCreated += new Action<int?, int?, object>(this.PanelsControlCreated);
 			panel.PanelClick += new PosButtonGrid2.PanelClickEvent(this.InfoPanelClick);
       if (!layer.FullScreen)
@@ -304,7 +305,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 					{
 						DbPopupLayer lyr = p.Tag as DbPopupLayer;
 						// A grid whose Tag is not a DbPopupLayer passes a null aspect ratio.
-						p.ChangeAbcArea(lyr == null ? null : (lyr.AspectRatio == AspectRatios.Aspect16_9 ? (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Wide : (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Standard), 
+						p.ChangeAbcArea(lyr == null ? null : (lyr.AspectRatio == AspectRatios.Ratio16to9 ? (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Ratio16to9 : (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Ratio4to3), 
 							p.Size, abc, abcAreaID);
 					}
 				}
@@ -466,9 +467,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
       // The layer closes on auto-close, an explicit close key, any key in a modal layer outside a
       // macro, or the macro close key inside a macro.
       if (layer.AutoClose ||
-        (key.FunctionCode == (int)DbFunction.FunctionCodes.PopupLayerClose) ||
+        (key.FunctionCode == KeyData.KeyCloseLayer) ||
         (this.Modal && (this.macroLevel == 0)) ||
-        ((this.macroLevel > 0) && (key.FunctionCode == (int)DbFunction.FunctionCodes.MacroClose)))
+        ((this.macroLevel > 0) && (key.FunctionCode == KeyData.KeyStopMacro)))
       {
 				if (this.Modal)
 				{
@@ -483,10 +484,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
       }
       // Close keys are never reported as button clicks. In a modal layer outside a macro, the
       // click is returned through ShowLayer instead of the event.
-      if (key.FunctionCode != (int)DbFunction.FunctionCodes.PopupLayerClose)
+      if (key.FunctionCode != KeyData.KeyCloseLayer)
       {
         if (!this.Modal || (this.macroLevel > 0))
-				  this.Event(PopupUserEvents.PopupForm_ButtonClicked, key);
+				  this.Event(PopupUserEvents.KeyPressed, key);
       }
       if (bClosePopup)
       {
@@ -504,7 +505,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
     private void InfoPanelClick(PanelData panel)
     {
-      this.Event(PopupUserEvents.PanelClicked, panel);
+      this.Event(PopupUserEvents.InfoPanelClick, panel);
     }
 
     /// <summary>
@@ -516,7 +517,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
       //avoid, that the popup layer can be closed by button or code
       if (!this.Modal && (this.openLayers.Count > 0))
       {
-        KeyData key = new KeyData((int)DbFunction.FunctionCodes.PopupLayerClose);
+        KeyData key = new KeyData(KeyData.KeyCloseLayer);
         PanelsKeyClick(key);
         e.Cancel = true;
       }
@@ -545,7 +546,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
       // keyType and keyParameter must be convertible to int. A null keyParameter matches any
       // parameter.
       int iKeyType = Convert.ToInt32(keyType);
-      foreach (QUAVORIX.FrontEnd.UserInterface.Interfaces.IPosButtonGrid panel in this.panels)
+      foreach (QUAVORIX.FrontEnd.UserInterface.IPosButtonGrid panel in this.panels)
       {
         Control ctrlPanel = (Control)panel;
         if (ctrlPanel.Visible)
@@ -568,12 +569,17 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
 		public void ListClick(IPosButtonGrid raisingGrid, PosListBoxItem item)
 		{
-			this.Event(PopupUserEvents.PopupForm_ButtonListClicked, item);
+			this.Event(PopupUserEvents.ListClick, item);
 		}
 
 		public void ListScroll(ListBoxScrollDirection direction)
 		{
-			this.Event(PopupUserEvents.PopupForm_ButtonListScrolled, direction);
+			this.Event(PopupUserEvents.ListScroll, direction);
+		}
+
+		public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+		{
+			this.Event(PopupUserEvents.ListSwipe, item, direction);
 		}
 
 		public void Clean()
@@ -589,6 +595,20 @@ namespace QUAVORIX.FrontEnd.UserInterface
 				if (this.panels[z] is PosButtonGrid2)
 					((PosButtonGrid2)this.panels[z]).UpdateInformation(updatedInfo);
 			}
+		}
+
+		private void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+		{
+			for (int z = 0; z < this.panels.Count; z++)
+			{
+				if (this.panels[z] is PosButtonGrid2)
+					((PosButtonGrid2)this.panels[z]).RefreshAllInfoPanels(listUpdatedInfo);
+			}
+		}
+
+		public void RefreshAllInfoPanels()
+		{
+			this.infoContainer.RefreshAllInfoPanels();
 		}
 
 		public void ResetInformationCache()

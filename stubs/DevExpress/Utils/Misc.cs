@@ -83,6 +83,8 @@ namespace DevExpress.Utils
     /// <summary>A list of images (index or key) that editors, buttons and grids draw from.</summary>
     public class ImageCollection : Component, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
         // Designer code brackets its setup with these; nothing waits for the end of it.

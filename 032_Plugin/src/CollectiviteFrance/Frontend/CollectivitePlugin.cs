@@ -67,7 +67,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     {
                         ItemType = typeof(TransArticle),
                         Code = t1.Code,
-                        Quantity = t1.Quantity
+                        Quantity = t1.GetQuantity(BL)
                     });
                 }
 
@@ -77,7 +77,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     {
                         ItemType = typeof(TransMenu),
                         Code = t2.Code,
-                        Quantity = t2.Quantity
+                        Quantity = t2.GetQuantity(BL)
                     });
                 }
 
@@ -223,7 +223,7 @@ namespace Plugin.CollectiviteFrance.Frontend
             if (item is TransSubsidy)
             {
                 // removing a subsidy: delete the articles and payments bound to it
-                TransItem.ItemTypes[] itemTypes = { TransItem.ItemTypes.Article, TransItem.ItemTypes.Payment };
+                TransItem.ItemTypes[] itemTypes = { TransItem.ItemTypes.TransArticle, TransItem.ItemTypes.TransPayment };
                 foreach (TransItem.ItemTypes itemType in itemTypes)
                 {
                     // Bound articles and payments are deleted along with the subsidy so that no
@@ -426,7 +426,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				counters.ProcessTransaction((Transaction)item, this);
 			}
 
-			if (item.ItemType == TransItem.ItemTypes.Article)
+			if (item.ItemType == TransItem.ItemTypes.TransArticle)
 			{
 				SerializeToDbSubsidyFixedArticle(writer, (TransArticle)item);
 			}
@@ -669,7 +669,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
                 keyDetails.LastPricelevelID = pricelevelID;
 
-                string newKeyText = String.Format("{0}\n{1:N}", keyDetails.OriginalKeyText, keyDetails.InternalTransMenu.MenuPrice);
+                string newKeyText = String.Format("{0}\n{1:N}", keyDetails.OriginalKeyText, keyDetails.InternalTransMenu.GetMenuPrice(BL));
 
                 if (newKeyText != buttonText)
                 {
@@ -781,7 +781,7 @@ namespace Plugin.CollectiviteFrance.Frontend
             // Removing hidden subsidized payment when suspending a transaction
             if (transaction != null)
             {
-                foreach (TransPayment pt in transaction.GetItems(TransItem.ItemTypes.Payment, true))
+                foreach (TransPayment pt in transaction.GetItems(TransItem.ItemTypes.TransPayment, true))
                 {
                     if (pt.GetCustomField(FldSubsidyBound) != null)
                     {
@@ -1200,7 +1200,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					transaction.Pricelevel = GetPricelevel(customer);
 
 					bool isRemoved = false;
-					ArrayList articles = transaction.GetItems(TransItem.ItemTypes.Article, true);
+					ArrayList articles = transaction.GetItems(TransItem.ItemTypes.TransArticle, true);
 					for (int i = articles.Count - 1; i >= 0; i--)
 					{
 						TransArticle article = (TransArticle)articles[i];
@@ -1215,7 +1215,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						}
 					}
 
-					ArrayList menues = transaction.GetItems(TransItem.ItemTypes.Menu, true);
+					ArrayList menues = transaction.GetItems(TransItem.ItemTypes.TransMenu, true);
 					for (int i = menues.Count - 1; i >= 0; i--)
 					{
 						TransMenu menu = (TransMenu)menues[i];
@@ -1240,7 +1240,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			if (transSubsidy.Data.AllowManualDiscounts == false)
 			{
 				// locked subsidies cannot be discounted
-				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.Discount, TransItem.EnterMode.Manual);
+				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manual);
 			}
 
 
@@ -1314,7 +1314,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				transaction.Pricelevel = BL.DB.GetPricelevelByID(transSubsidy.Data.PricelevelID);
 			}
 
-			foreach (TransArticle t in transaction.GetItems(TransItem.ItemTypes.Article, true))
+			foreach (TransArticle t in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
 			{
 				SetItemSubsidized(transSubsidy, t);
 			}
@@ -1573,7 +1573,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 									fixedTransArticle.Quantity = subsidy.NumPassages;
 									fixedTransArticle.Subsidized = false;
 									fixedTransArticle.Entered = TransItem.EnterMode.Direct;
-									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.VatPercent != -1 ? fixedTransArticle.VatPercent : 0);
+									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.GetVatPercent(BL) != -1 ? fixedTransArticle.GetVatPercent(BL) : 0);
 									fixedTransArticle.SetCustomField(FldSubsidyArticleType, Convert.ToInt32(fixedArticle.ArticleType));
 									subsidy.AddItem(fixedTransArticle);
 								}
@@ -1610,7 +1610,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 								}
 								else if (fixedArticle.ArticleType == DbSubsidyFixedArticle.ArticleTypes.Company)
 								{
-									paymentAmout = fixedTransArticle.TotalPrice;
+									paymentAmout = fixedTransArticle.GetTotalPrice(BL);
 								}
 
 								if (paymentAmout != 0)
@@ -1747,11 +1747,11 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 					// add amount to total amount of trans articles
 					if (isArtOfGroup)
-						transArticlesTotal += ta.TotalPrice;
+						transArticlesTotal += ta.GetTotalPrice(BL);
 
 					// add quantity to the number of items of the group
 					if (isArtOfGroup)
-						quantityOfItemsInGroup += ta.Quantity;
+						quantityOfItemsInGroup += ta.GetQuantity(BL);
 
 					// add to list of items to be distributed
 					if (isDistributeAmt || (isDistTotalOfGroup && isArtOfGroup))
@@ -2861,14 +2861,14 @@ namespace Plugin.CollectiviteFrance.Frontend
 		{
 			Transaction transaction = item != null ? item.OwnerTransaction : BL.CurrentTransaction;
 
-			foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.Article, true))
+			foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
 			{
 				if (article.GetCustomField(FldPaymentId) != null)
 				{
 					TransPayment tpmnt = null;
 					int paymentId = Convert.ToInt32(article.GetCustomField(FldPaymentId));
 
-					foreach (TransPayment tp in transaction.GetItems(TransItem.ItemTypes.Payment, true))
+					foreach (TransPayment tp in transaction.GetItems(TransItem.ItemTypes.TransPayment, true))
 					{
 						// A bound payment is matched to its article by the stored hash code and
 						// payment id. The hash must therefore stay stable while the transaction is
@@ -2880,7 +2880,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					}
 
 					// The stored amount is per unit, so it scales with the article quantity.
-					decimal amount = Convert.ToDecimal(article.GetCustomField(FldPaymentAmt)) * article.Quantity;
+					decimal amount = Convert.ToDecimal(article.GetCustomField(FldPaymentAmt)) * article.GetQuantity(BL);
 
 					if (tpmnt == null)
 					{
@@ -2951,7 +2951,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				// Sum discounted price of articles not offered or discarded
 				if (!trItem.Offered && !trItem.Discarded && !trItem.Deleted && trItem != squaringArticle)
 				{
-					paidAmount += trItem.TotalPrice;
+					paidAmount += trItem.GetTotalPrice(BL);
 				}
 			}
 
@@ -3216,11 +3216,11 @@ namespace Plugin.CollectiviteFrance.Frontend
 			{
 				if (itm is TransArticle)
 				{
-					return ((TransArticle)itm).TotalPriceWithSubitems;
+					return ((TransArticle)itm).GetTotalPriceWithSubitems(BL);
 				}
 				else if (itm is TransMenu)
 				{
-					return ((TransMenu)itm).TotalPrice;
+					return ((TransMenu)itm).GetTotalPrice(BL);
 				}
 				else
 				{
