@@ -87,9 +87,6 @@ namespace DevExpress.Utils
         void ISupportInitialize.EndInit() { }
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
-        // Designer code brackets its setup with these; nothing waits for the end of it.
-        public void BeginInit() { }
-        public void EndInit() { }
         public ImageCollectionImages Images { get; } = new ImageCollectionImages();
         public Size ImageSize { get; set; } = new Size(16, 16);
         public ImageCollectionStreamer ImageStream
