@@ -113,7 +113,9 @@ namespace QUAVORIX.Tests
 				}
 				else
 				{
-					Messages.Add(string.Join(" ", AllControls(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
+					// Mono's message box draws its text itself: it stands in the form's msgbox_text field.
+					string text = form.GetType().GetField("msgbox_text", Instance)?.GetValue(form) as string;
+					Messages.Add(text ?? string.Join(" ", AllControls(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
 					form.DialogResult = DialogResult.OK;
 				}
 			}
