@@ -91,7 +91,7 @@ namespace DevExpress.XtraEditors
         readonly List<RadioButton> buttons = new List<RadioButton>();
         bool building;
         int lastIndex = -1;
-        public RadioGroup() { Size = new Size(100, 96); }
+        public RadioGroup() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); Size = new Size(100, 96); }
         public new RepositoryItemRadioGroup Properties => (RepositoryItemRadioGroup)base.Properties;
         public override string EditorTypeName => "RadioGroup";
         public event EventHandler SelectedIndexChanged { add => Properties.SelectedIndexChanged += value; remove => Properties.SelectedIndexChanged -= value; }
