@@ -92,7 +92,7 @@ namespace QUAVORIX.Tests
             using (var terminal = new ConcertTerminalServer())
             {
                 DevManager devManager = NewDevManager();
-                string plugin = Path.Combine(Path.GetDirectoryName(typeof(DeviceTests).Assembly.Location), "CreditCardConcert.dll");
+                string plugin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CreditCardConcert.dll");
                 var param = new IniValue(string.Format("CREDITCARD Type=\"{0}\" Host=127.0.0.1 Port={1} Timeout=10 ReadTimeout=3000", plugin, terminal.Port));
                 Assert.True(devManager.AddCreditCard(ref param), param.ErrorDescription);
 
