@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.JSONs;
 using QUAVORIX.Serialization.XMLs;
+using Serializator = QUAVORIX.Serialization.XMLs.Serializator;
 using Xunit;
 
 namespace QUAVORIX.Tests

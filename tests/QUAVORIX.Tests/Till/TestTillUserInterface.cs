@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using QUAVORIX.FrontEnd.BusinessLogic;
+using QUAVORIX.FrontEnd.UserInterface.Interfaces;
+
+namespace QUAVORIX.Tests.Till
+{
+	/// <summary>
+	/// The plainest till user interface for BLogic: keypads answer from a queue (empty queue: cancel),
+	/// message boxes answer the first button and are kept, display lines are kept.
+	/// </summary>
+	public sealed class TestTillUserInterface
+	{
+		public readonly Queue<string> KeypadAnswers = new Queue<string>();
+		public readonly List<string> Messages = new List<string>();
+		public string DisplayLine1, DisplayLine2;
+
+		public void Attach(BLogic bl)
+		{
+			bl.MessageBox += p => { lock (Messages) Messages.Add(p.Message); return 0; };
+			bl.WarningForm += (p, flush) => { lock (Messages) Messages.Add(p.Message); return null; };
+			bl.NumericKeypadCallback += Keypad;
+			bl.AlphaKeypadCallback += Keypad;
+			bl.Display.DisplayCallback += (line1, line2) => { DisplayLine1 = line1; DisplayLine2 = line2; };
+			bl.UserDisplay.DisplayCallback += (line1, line2) => { };
+			bl.Event += (e, param, param2) => null;
+		}
+
+		private bool Keypad(KeypadParameters p, out KeypadResult result)
+		{
+			result = new KeypadResult();
+			if (KeypadAnswers.Count == 0)
+				return false;
+			result.StringValue = KeypadAnswers.Dequeue();
+			decimal.TryParse(result.StringValue, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out result.DecimalValue);
+			int.TryParse(result.StringValue, out result.IntValue);
+			return true;
+		}
+	}
+}
