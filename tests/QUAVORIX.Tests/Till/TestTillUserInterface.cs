@@ -22,7 +22,20 @@ namespace QUAVORIX.Tests.Till
 			bl.AlphaKeypadCallback += Keypad;
 			bl.Display.DisplayCallback += (line1, line2) => { DisplayLine1 = line1; DisplayLine2 = line2; };
 			bl.UserDisplay.DisplayCallback += (line1, line2) => { };
-			bl.Event += (e, param, param2) => null;
+			bl.Event += Event;
+		}
+
+		/// <summary>
+		/// The coordinator's event handler without forms or devices: one thread, no device present.
+		/// </summary>
+		private static object Event(BLogic.BLogicEvents e, object param, object param2)
+		{
+			string name = e.ToString();
+			if (e == BLogic.BLogicEvents.InvokeMethod || e == BLogic.BLogicEvents.Invoke)
+				return ((System.Delegate)param).DynamicInvoke((object[])param2);
+			if (name == "InvokeRequired" || name.StartsWith("Is") || name.StartsWith("Has") || name.StartsWith("Can"))
+				return false;
+			return e == BLogic.BLogicEvents.GetLayer ? (object)(-1) : null;
 		}
 
 		private bool Keypad(KeypadParameters p, out KeypadResult result)
