@@ -1,30 +1,105 @@
-using System;
-using QUAVORIX.FrontEnd.DataClasses;
+using System.IO;
+using System.Linq;
+using QUAVORIX.FrontEnd.BusinessLogic;
+using QUAVORIX.Core.DataClasses;
 using Xunit;
 
 namespace QUAVORIX.Tests.Till
 {
 	/// <summary>
 	/// The till's business logic (128) as the program assembles and starts it (TillFixture), driven
-	/// through its key processing and public methods as the till's forms call them.
+	/// through its key processing and public methods as the till's forms call them. Articles and
+	/// prices come from the central seed: 1 Water 1.50, 2 Coffee 1.20; payment 1 is cash.
 	/// </summary>
 	public class BusinessLogicTests : IClassFixture<TillFixture>
 	{
 		private readonly TillFixture _till;
+		private BLogic BL => _till.BL;
 
 		public BusinessLogicTests(TillFixture till)
 		{
 			_till = till;
+			_till.UI.Messages.Clear();
+			_till.UI.KeypadAnswers.Clear();
+			if (BL.CurrentOperator == null)
+			{
+				_till.UI.KeypadAnswers.Enqueue("1");
+				_till.UI.KeypadAnswers.Enqueue("1234");
+				BL.OperatorLogin();
+			}
+			if (BL.CurrentTransaction.GetHasSaleItemsDefined(BL))
+				BL.ProcessVoidAllArticles(true);
+		}
+
+		private void Key(int functionCode, int parameter = 0, string article = null)
+		{
+			BL.ProcessKey(new KeyData(functionCode, parameter) { ArticleCode = article });
+		}
+
+		private void Type(string chars)
+		{
+			foreach (char c in chars)
+				BL.ProcessKey(new KeyData(KeyData.KeyChar) { Chars = c.ToString() });
+		}
+
+		private TransArticle[] Articles => BL.CurrentTransaction.GetTransactionItems<TransArticle>(false).ToArray();
+
+		[Fact]
+		public void ArticleSold()
+		{
+			Assert.Equal("Administrator", BL.CurrentOperator.Description);
+			Key(KeyData.KeyArticle, 1, "1");
+			Assert.Equal("1", Articles.Single().Data.Code);
+			Assert.Equal(1.50m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
+		public void QuantityChanged()
+		{
+			Key(KeyData.KeyArticle, 2, "2");
+			BL.CurrentTransaction.Select(BL, Articles.Single());
+			_till.UI.KeypadAnswers.Enqueue("3");
+			Key(KeyData.KeyQuantity);
+			Assert.Equal(3m, Articles.Single().GetSafeQuantity(BL));
+			Assert.Equal(3.60m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
+		public void LineVoided()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyArticle, 2, "2");
+			BL.CurrentTransaction.Select(BL, Articles.First(a => a.Data.Code == "1"));
+			Key(KeyData.KeyVoidArticle);
+			Assert.Equal("2", Articles.Single().Data.Code);
+			Assert.Equal(1.20m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
+		public void CashPaymentWithChangeClosesIntoJournal()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyArticle, 2, "2");
+			Key(KeyData.KeyTotal);
+			Assert.Equal(2.70m, BL.CurrentTransaction.CalculateTransTotal(BL));
+			Transaction sale = BL.CurrentTransaction;
+			Type("10");
+			Key(KeyData.KeyPayment, 1);
+			Assert.NotSame(sale, BL.CurrentTransaction);
+			Assert.Equal(7.30m, sale.GetTransactionItems<TransPayment>().Sum(p => p.CashChange));
+			string journal = string.Concat(Directory.GetFiles(BL.DBM.JournalsBaseDir).Select(File.ReadAllText));
+			Assert.Contains("Water", journal);
+			Assert.Contains("7.30", journal);
 		}
 
 		[Fact]
 		public void LoginRefusedWithWrongCode()
 		{
-			_till.UI.Messages.Clear();
+			BL.OperatorLogout();
 			_till.UI.KeypadAnswers.Enqueue("1");
 			_till.UI.KeypadAnswers.Enqueue("9999");
-			_till.BL.OperatorLogin();
-			Assert.Null(_till.BL.CurrentOperator);
+			BL.OperatorLogin();
+			Assert.Null(BL.CurrentOperator);
 			Assert.Contains("Invalid usercode or password", _till.UI.Messages);
 		}
 	}
