@@ -92,7 +92,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.IoC
             builder.RegisterType<CustomersService>().As<ICustomerService>();
             builder.RegisterType<BarcodesService>().As<IBarcodeService>();
             builder.RegisterType<AbcService>().As<IAbcService>();
-            builder.RegisterType<CurrentOperatorService>().As<ICurrentOperatorService>();
+            builder.RegisterType<CurrentOperatorService>().As<ICurrentOperatorService>().SingleInstance();
 
             //Managers
             builder.RegisterType<ChangeQuantityManager>().As<IChangeQuantityManager>();

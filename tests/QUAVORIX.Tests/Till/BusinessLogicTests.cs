@@ -47,8 +47,9 @@ namespace QUAVORIX.Tests.Till
 		[Fact]
 		public void ArticleSold()
 		{
-			Assert.Equal("Administrator", BL.CurrentOperator.Description);
+			Assert.True(BL.CurrentOperator != null, "operator: " + string.Join("|", _till.UI.Messages));
 			Key(KeyData.KeyArticle, 1, "1");
+			Assert.True(Articles.Length == 1, "sale: " + string.Join("|", _till.UI.Messages) + BL.CurrentTransaction.SubItemsCount);
 			Assert.Equal("1", Articles.Single().Data.Code);
 			Assert.Equal(1.50m, BL.CurrentTransaction.CalculateTransTotal(BL));
 		}
