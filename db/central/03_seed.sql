@@ -40,7 +40,7 @@ INSERT INTO operators (id, code, description, passwd, permission_profile_id, ena
 VALUES (1, 1, 'Administrator', 'CY4RbugXjnARK3uKxoQP+vwUxA6yBR6qkkLCjPKVHJcBAgMEBQYHCAkKCwwNDg8R', 1, 1, 25966, 1);
 
 -- measure unit 1: pieces (DbArticle.StdMeasureUnitIds.Pieces).
-INSERT INTO measure_units (id, code, description, num_decimals, is_valid, measure_unit_type, input_factor) VALUES (1, '1', 'Pieces', 0, 1, 1, 1);
+INSERT INTO measure_units (id, code, description, num_decimals, is_valid, measure_unit_type, input_factor, max_value) VALUES (1, '1', 'Pieces', 0, 1, 1, 1, 999);
 
 -- payment_type 1: cash.
 INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer) VALUES (1, 1, 'Cash', 1, 1, 1);
