@@ -606,7 +606,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public bool GetPriceBuffer(out decimal price)
         {
-            if (this.PriceBuffer != -1)
+            if (this.PriceBuffer != -1 && this.PriceBuffer != decimal.MaxValue)
             {
                 price = (decimal)this.PriceBuffer;
                 this.PriceBuffer = -1;
