@@ -58,7 +58,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public List<DbProductionCenter> ProductionCenters => Data?.ProductionCenters ?? new List<DbProductionCenter>();
 
-        public DbArticlePopuplayer[] PopupLayers;
+        public DbArticlePopuplayer[] PopupLayers = new DbArticlePopuplayer[0];
 
         #endregion
 

@@ -49,7 +49,7 @@ namespace QUAVORIX.Tests.Till
 		{
 			Assert.True(BL.CurrentOperator != null, "operator: " + string.Join("|", _till.UI.Messages));
 			Key(KeyData.KeyArticle, 1, "1");
-			Assert.True(Articles.Length == 1, "sale: " + string.Join("|", _till.UI.Messages) + BL.CurrentTransaction.SubItemsCount);
+			Assert.True(Articles.Length == 1, "sale: " + string.Join("|", _till.UI.Messages) + string.Join(",", BL.CurrentTransaction.GetTransactionItems().Select(i => i.GetType().Name + (i is TransArticle a ? a.GetUnitPrice(BL) + "x" + a.GetSafeQuantity(BL) : ""))));
 			Assert.Equal("1", Articles.Single().Data.Code);
 			Assert.Equal(1.50m, BL.CurrentTransaction.CalculateTransTotal(BL));
 		}

@@ -17,7 +17,7 @@ namespace QUAVORIX.Tests.Till
 		public void Attach(BLogic bl)
 		{
 			bl.MessageBox += p => { lock (Messages) Messages.Add(p.Message); return 0; };
-			bl.WarningForm += (p, flush) => { lock (Messages) Messages.Add(p.Message); return null; };
+			bl.WarningForm += (p, flush) => { if (p != null) lock (Messages) Messages.Add(p.Message); return null; };
 			bl.NumericKeypadCallback += Keypad;
 			bl.AlphaKeypadCallback += Keypad;
 			bl.Display.DisplayCallback += (line1, line2) => { DisplayLine1 = line1; DisplayLine2 = line2; };
@@ -35,6 +35,8 @@ namespace QUAVORIX.Tests.Till
 				return ((System.Delegate)param).DynamicInvoke((object[])param2);
 			if (name == "InvokeRequired" || name.StartsWith("Is") || name.StartsWith("Has") || name.StartsWith("Can"))
 				return false;
+			if (e == BLogic.BLogicEvents.GetAvailableDrawers)
+				return 0;
 			return e == BLogic.BLogicEvents.GetLayer ? (object)(-1) : null;
 		}
 

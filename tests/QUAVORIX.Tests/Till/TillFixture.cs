@@ -47,7 +47,7 @@ namespace QUAVORIX.Tests.Till
 		{
 			BL.Dispose();
 			Server.Dispose();
-			try { Directory.Delete(Folder, true); } catch (IOException) { }
+			//KEEP try { Directory.Delete(Folder, true); } catch (IOException) { }
 		}
 	}
 }
