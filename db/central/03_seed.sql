@@ -27,7 +27,8 @@ INSERT INTO vats (id, code, description, vat_percent, visibility_criteria_id) VA
 
 INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open) VALUES (1, 1, 'Shop 1', 1, 1, 1);
 
-INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id) VALUES (1, 1, 'Standard', 1, 1);
+-- tax_mode 2: VAT included (DbPricelevel.TaxingMode.IncludedVAT).
+INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id, tax_mode) VALUES (1, 1, 'Standard', 1, 1, 2);
 
 -- till_type 1: touch screen till.
 INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1);
