@@ -33,7 +33,7 @@ namespace QUAVORIX.Tests.Till
 			string name = e.ToString();
 			if (e == BLogic.BLogicEvents.InvokeMethod || e == BLogic.BLogicEvents.Invoke)
 				return ((System.Delegate)param).DynamicInvoke((object[])param2);
-			if (name == "InvokeRequired" || name.StartsWith("Is") || name.StartsWith("Has") || name.StartsWith("Can"))
+			if (name == "InvokeRequired" || name == "InternalOperation" || name.EndsWith("Present") || name.StartsWith("Is") || name.StartsWith("Has") || name.StartsWith("Can"))
 				return false;
 			if (e == BLogic.BLogicEvents.GetAvailableDrawers)
 				return 0;
