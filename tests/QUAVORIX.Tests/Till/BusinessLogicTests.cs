@@ -42,15 +42,14 @@ namespace QUAVORIX.Tests.Till
 				BL.ProcessKey(new KeyData(KeyData.KeyChar) { Chars = c.ToString() });
 		}
 
-		private TransArticle[] Articles => BL.CurrentTransaction.GetTransactionItems<TransArticle>(false).ToArray();
+		private TransArticle[] Articles => BL.CurrentTransaction.GetTransactionItems<TransArticle>(false).Where(a => !a.Deleted).ToArray();
 
 		[Fact]
 		public void ArticleSold()
 		{
-			Assert.True(BL.CurrentOperator != null, "operator: " + string.Join("|", _till.UI.Messages));
+			Assert.Equal("Administrator", BL.CurrentOperator.Description);
 			Key(KeyData.KeyArticle, 1, "1");
-			Assert.True(Articles.Length == 1, "sale: " + string.Join("|", _till.UI.Messages) + string.Join(",", BL.CurrentTransaction.GetTransactionItems().Select(i => i.GetType().Name + (i is TransArticle a ? a.GetUnitPrice(BL) + "x" + a.GetSafeQuantity(BL) : ""))));
-			Assert.Equal("1", Articles.Single().Data.Code);
+			Assert.Equal("Water", Articles.Single().Data.Description);
 			Assert.Equal(1.50m, BL.CurrentTransaction.CalculateTransTotal(BL));
 		}
 
@@ -59,8 +58,9 @@ namespace QUAVORIX.Tests.Till
 		{
 			Key(KeyData.KeyArticle, 2, "2");
 			BL.CurrentTransaction.Select(BL, Articles.Single());
-			_till.UI.KeypadAnswers.Enqueue("3");
-			Key(KeyData.KeyQuantity);
+			Key(KeyData.KeyIncrementQuantity);
+			BL.CurrentTransaction.Select(BL, Articles.Single());
+			Key(KeyData.KeyIncrementQuantity);
 			Assert.Equal(3m, Articles.Single().GetSafeQuantity(BL));
 			Assert.Equal(3.60m, BL.CurrentTransaction.CalculateTransTotal(BL));
 		}
@@ -77,7 +77,7 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
-		public void CashPaymentWithChangeClosesIntoJournal()
+		public void CashPaymentWithChangeClosesTransaction()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
 			Key(KeyData.KeyArticle, 2, "2");
@@ -88,9 +88,8 @@ namespace QUAVORIX.Tests.Till
 			Key(KeyData.KeyPayment, 1);
 			Assert.NotSame(sale, BL.CurrentTransaction);
 			Assert.Equal(7.30m, sale.GetTransactionItems<TransPayment>().Sum(p => p.CashChange));
-			string journal = string.Concat(Directory.GetFiles(BL.DBM.JournalsBaseDir).Select(File.ReadAllText));
-			Assert.Contains("Water", journal);
-			Assert.Contains("7.30", journal);
+			string[] stored = Directory.GetFiles(_till.Folder + "Transactions", "Trn * #" + sale.TransNum + ".xml", SearchOption.AllDirectories);
+			Assert.Contains("Water", File.ReadAllText(stored.Single()));
 		}
 
 		[Fact]

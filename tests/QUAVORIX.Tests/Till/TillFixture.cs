@@ -47,7 +47,7 @@ namespace QUAVORIX.Tests.Till
 		{
 			BL.Dispose();
 			Server.Dispose();
-			//KEEP try { Directory.Delete(Folder, true); } catch (IOException) { }
+			try { Directory.Delete(Folder, true); } catch (IOException) { }
 		}
 	}
 }
