@@ -77,6 +77,15 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void DiscountOnTransaction()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyArticle, 3, "3");
+			Key(KeyData.KeyDiscount, 1);
+			Assert.Equal(5.40m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
 		public void CashPaymentWithChangeClosesTransaction()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
