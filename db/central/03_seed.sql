@@ -65,9 +65,10 @@ INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES
   (3, 3, 1, 4.50),
   (4, 4, 1, 6.00);
 
--- discount 1: 10% on the whole transaction (applied_on 4, discount_type 3 percent, threshold_type 1 amount).
+-- discount 1: 10% on the whole transaction (applied_on 4, discount_type 3 percent, threshold_type 1 amount;
+-- the threshold is the upper bound of the amount the value applies to).
 INSERT INTO discounts (id, code, description, applied_on, discount_type, is_valid, is_variable, threshold_type, usage_restrictions,
   apply_on_subsidized_articles, visibility_criteria_id) VALUES (1, '1', '10% off', 4, 3, 1, 0, 1, 0, 1, 1);
-INSERT INTO discount_values (id, discount, discount_id, pricelevel_id, threshold) VALUES (1, 10, 1, 1, 0);
+INSERT INTO discount_values (id, discount, discount_id, pricelevel_id, threshold) VALUES (1, 10, 1, 1, 999999);
 
 SELECT sync_sequences();
