@@ -71,4 +71,7 @@ INSERT INTO discounts (id, code, description, applied_on, discount_type, is_vali
   apply_on_subsidized_articles, visibility_criteria_id) VALUES (1, '1', '10% off', 4, 3, 1, 0, 1, 0, 1, 1);
 INSERT INTO discount_values (id, discount, discount_id, pricelevel_id, threshold) VALUES (1, 10, 1, 1, 999999);
 
+-- customer 1, card 100: identification card (card_type 4), a sale can be suspended on it.
+INSERT INTO customers (id, code, description, card_num, card_type, is_valid, visibility_criteria_id) VALUES (1, '1', 'Customer 1', '100', 4, 1, 1);
+
 SELECT sync_sequences();

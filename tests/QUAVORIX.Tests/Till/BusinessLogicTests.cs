@@ -102,6 +102,19 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void TransactionSuspendedAndResumed()
+		{
+			Key(KeyData.KeyArticle, 3, "3");
+			Type("100");
+			Key(KeyData.KeyCardNumber);
+			Key(KeyData.KeySuspendCustomer, 1);
+			Assert.Empty(Articles);
+			Type("100");
+			Key(KeyData.KeyCardNumber);
+			Assert.Equal("Sandwich", Articles.Single().Data.Description);
+		}
+
+		[Fact]
 		public void LoginRefusedWithWrongCode()
 		{
 			BL.OperatorLogout();
