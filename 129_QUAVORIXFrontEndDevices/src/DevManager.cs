@@ -3860,7 +3860,9 @@ namespace QUAVORIX.FrontEnd.Devices
 
         void CheckBatteryLevel(object state)
         {
-            int currentBatteryLevel = CurrentBatteryLevel;
+            int currentBatteryLevel;
+            // Mono has no power status; a timer tick that threw would end the process.
+            try { currentBatteryLevel = CurrentBatteryLevel; } catch (NotImplementedException) { return; }
             // The event fires only when the level changes. The first reading always fires because
             // lastBatteryLevel starts at -1.
             if (currentBatteryLevel != lastBatteryLevel)
