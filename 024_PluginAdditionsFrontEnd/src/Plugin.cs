@@ -253,7 +253,7 @@ namespace Plugin.Additions.FrontEnd
             // Only normally positioned items are examined; other positionings are left to standard
             // scrolling.
             if (   selected == null
-                || selected.Positioning != TransItem.ItemPositioning.Normal)
+                || selected.Positioning != TransItem.ItemPositioning.Middle)
             {
                 return;
             }
@@ -271,21 +271,21 @@ namespace Plugin.Additions.FrontEnd
 
                 switch (direction)
                 {
-                    case ListBoxScrollDirection.PreviousItem:
+                    case ListBoxScrollDirection.LineUp:
                         scrollIncrement = -1;
                         scrollAmount = 1;
                         break;
-                    case ListBoxScrollDirection.PreviousPage:
+                    case ListBoxScrollDirection.PageUp:
                         scrollIncrement = -1;
                         // A page moves five items, so the five neighbours in that direction are
                         // checked for children.
                         scrollAmount = 5;   
                         break;
-                    case ListBoxScrollDirection.NextItem:
+                    case ListBoxScrollDirection.LineDown:
                         scrollIncrement = 1;
                         scrollAmount = 1;
                         break;
-                    case ListBoxScrollDirection.NextPage:
+                    case ListBoxScrollDirection.PageDown:
                         scrollIncrement = 1;
                         scrollAmount = 5;
                         break;
@@ -405,8 +405,8 @@ namespace Plugin.Additions.FrontEnd
 
             foreach (Transaction transaction in splitSet)
             {
-                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
             }
         }
 
@@ -419,11 +419,11 @@ namespace Plugin.Additions.FrontEnd
             sourceTransaction.CalculateTransTotal();
             destinationTransaction.CalculateTransTotal();
 
-            RemoveArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-            RemoveArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            RemoveArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+            RemoveArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
 
-            CheckArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-            CheckArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            CheckArticlesSupplements(sourceTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+            CheckArticlesSupplements(destinationTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
 
             sourceTransaction.CalculateTransTotal();
             destinationTransaction.CalculateTransTotal();
@@ -439,8 +439,8 @@ namespace Plugin.Additions.FrontEnd
 
             foreach (Transaction transaction in splitSet)
             {
-                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+                CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
             }
         }
 
@@ -478,11 +478,11 @@ namespace Plugin.Additions.FrontEnd
 
                 if (isSuspending)
                 {
-                    RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                    RemoveArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                 }
                 else
                 {
-                    CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                    CheckArticlesSupplements(transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                 }
             }
         }
@@ -607,7 +607,7 @@ namespace Plugin.Additions.FrontEnd
             // articles are kept with the transaction.
             foreach (TransItem item in transaction.DeletedSubItems)
             {
-                if (item.ItemType == TransItem.ItemTypes.Article)
+                if (item.ItemType == TransItem.ItemTypes.TransArticle)
                 {
                     if (IsAdditionChild((TransArticle)item) || IsSupplementChild((TransArticle)item))
                     {
@@ -632,8 +632,8 @@ namespace Plugin.Additions.FrontEnd
         /// </summary>
         private void PM_OnBeforeMergeTransaction(ref Transaction mainTransaction, Transaction otherTransaction, bool applyOtherTransactionPricelevel, ref bool skipStandard)
         {
-            RemoveArticlesSupplements(otherTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
-            RemoveArticlesSupplements(mainTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            RemoveArticlesSupplements(otherTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
+            RemoveArticlesSupplements(mainTransaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
         }
 
         private void PM_OnBeforeKeyPress(KeyData key, ref bool processed)
@@ -644,14 +644,14 @@ namespace Plugin.Additions.FrontEnd
             {
                 switch (key.FunctionCode)
                 {
-                    case Keys.LASTVOIDARTICLE:
-                    case Keys.VOIDARTICLE:
+                    case KeyData.KeyVoidOnlyLast:
+                    case KeyData.KeyVoidArticle:
                         processed = ProcessVoidOperations(key);
                         break;
-                    case Keys.NEGATIVEARTICLE:
+                    case KeyData.KeyNegativeArticle:
                         processed = ProcessNegativeArticle(key);
                         break;
-                    case Keys.OFFERARTICLE:
+                    case KeyData.KeyOfferArticle:
                         if (BL.CheckPermission("OfferArticle"))
                         {
                             Trace.Trc("Key: OfferArticle");
@@ -660,21 +660,21 @@ namespace Plugin.Additions.FrontEnd
                             processed = ProcessArticleCausal(key.FunctionParameter, DbArticleCausal.Types.OffertArticle, false /* applyOnLastArticle */);
                         }
                         break;
-                    case Keys.OFFERLASTARTICLE:
+                    case KeyData.KeyOfferLastArticle:
                         if (BL.CheckPermission("OfferArticle"))
                         {
                             Trace.Trc("Key: OfferLastArticle");
                             processed = ProcessArticleCausal(key.FunctionParameter, DbArticleCausal.Types.OffertArticle, true /* applyOnLastArticle */);
                         }
                         break;
-                    case Keys.DISCARDARTICLE:
+                    case KeyData.KeyDiscardArticle:
                         if (BL.CheckPermission("DiscardArticle"))
                         {
                             Trace.Trc("Key: DiscardArticle");
                             processed = ProcessArticleCausal(key.FunctionParameter, DbArticleCausal.Types.Discarded, false /* applyOnLastArticle */);
                         }
                         break;
-                    case Keys.DISCARDLASTARTICLE:
+                    case KeyData.KeyDiscardLastArticle:
                         if (BL.CheckPermission("DiscardArticle"))
                         {
                             Trace.Trc("Key: DiscardLastArticle");
@@ -756,7 +756,7 @@ namespace Plugin.Additions.FrontEnd
                 // parent.
                 if (IsParent(transArt))                 // add/supp check succeeded at adding deps on this article
                 {
-                    ArrayList articleDiscounts = transArt.GetItems(TransItem.ItemTypes.Discount, false);
+                    ArrayList articleDiscounts = transArt.GetItems(TransItem.ItemTypes.TransDiscount, false);
 
                     if (articleDiscounts == null || articleDiscounts.Count == 0)
                     {
@@ -764,7 +764,7 @@ namespace Plugin.Additions.FrontEnd
                         if (transMenuItem != null)
                         {
                             // this article is a Basic Form article, orphan of discounts (normally), rather fetch discounts from parent menu
-                            articleDiscounts = transMenuItem.Owner.GetItems(TransItem.ItemTypes.Discount, false);
+                            articleDiscounts = transMenuItem.Owner.GetItems(TransItem.ItemTypes.TransDiscount, false);
                         }
                     }
 
@@ -792,7 +792,7 @@ namespace Plugin.Additions.FrontEnd
                 if (transArticle != null && IsChild(transArticle))
                 {
                     TransArticle parent = GetParent(transArticle);
-                    BL.MsgWarning(Trl.T("Cannot apply discounts directly on additions/supplements: please apply discount on main article '{0}'",  parent != null ? parent.Description : ""), int.MaxValue);
+                    BL.MsgWarning(Trl.T("Cannot apply discounts directly on additions/supplements: please apply discount on main article '{0}'",  parent != null ? parent.GetDescription(BL) : ""), int.MaxValue);
                     discount.Owner.RemoveItem(discount);
                     return;
                 }
@@ -826,7 +826,7 @@ namespace Plugin.Additions.FrontEnd
                 }
                 else
                 {
-                    failCheck = transDiscount.Owner != null && transDiscount.Owner.ItemType == TransItem.ItemTypes.Menu;
+                    failCheck = transDiscount.Owner != null && transDiscount.Owner.ItemType == TransItem.ItemTypes.TransMenu;
                 }
 
                 if (failCheck)
@@ -856,9 +856,9 @@ namespace Plugin.Additions.FrontEnd
                         {
                             // Each child gets its own copy of the discount, so it is counted on
                             // the child's price.
-                            TransDiscount discountAcopy = (TransDiscount)transDiscount.GetACopy(true, true, true);
+                            TransDiscount discountAcopy = (TransDiscount)transDiscount.GetACopy(BL, true, true, true);
 
-                            addition.AddItemNoCheck(discountAcopy);
+                            addition.AddItemNoCheck(BL, discountAcopy);
                             addition.OwnerTransaction.CalculateTransTotal();
 
                             BL.Display.Discount(discountAcopy);
@@ -872,7 +872,7 @@ namespace Plugin.Additions.FrontEnd
                     {
                         foreach (TransArticle addition in discountableAdditions)
                         {
-                            foreach (TransDiscount existingDiscount in addition.GetItems(TransItem.ItemTypes.Discount, false))
+                            foreach (TransDiscount existingDiscount in addition.GetItems(TransItem.ItemTypes.TransDiscount, false))
                             {
                                 // Copies are matched by the discount's data ID, so every discount
                                 // with the same ID on the child is removed.
@@ -960,7 +960,7 @@ namespace Plugin.Additions.FrontEnd
                             decimal existingQty = transaction != null ?
                                 SafeConvert.ToDecimal(transaction.QuantityBuffer, null) : decimal.MaxValue;
 
-                            TransArticle transArticle = transaction.CreateTransArticle(transaction, addition.LinkedArticleID, addition.Price);
+                            TransArticle transArticle = transaction.CreateTransArticle(BL, transaction, addition.LinkedArticleID, addition.Price);
 
                             if (existingQty != decimal.MaxValue)
                             {
@@ -976,7 +976,7 @@ namespace Plugin.Additions.FrontEnd
                             {
                                 if (CheckAdditionAddArticle(transArticle) && BeforeAddAdditionSupplement(mainArticle, transArticle))
                                 {
-                                    transArticle.SetCustomField(FldOriginalUnitPrice, transArticle.UnitPrice);
+                                    transArticle.SetCustomField(FldOriginalUnitPrice, transArticle.GetUnitPrice(BL));
 
                                     // AddItem does not support iditen at another position
                                     AddAsSupplementOf(transArticle, mainArticle);
@@ -1002,7 +1002,7 @@ namespace Plugin.Additions.FrontEnd
                                             transaction[supplementIndex - 1].GetItem(mainArticle) == null && transaction.SubItemsCount > supplementIndex)
                                         {
                                             transArticle.Selected = true;
-                                            transArticle.Scroll(true);
+                                            transArticle.Scroll(BL, true);
                                             supplementIndex--;
                                         }
 
@@ -1010,7 +1010,7 @@ namespace Plugin.Additions.FrontEnd
                                     }
                                     else
                                     {
-                                        transArticle.Positioning = TransItem.ItemPositioning.Normal;
+                                        transArticle.Positioning = TransItem.ItemPositioning.Middle;
                                     }
 
                                     AfterAddAdditionSupplement(mainArticle, transArticle);
@@ -1031,7 +1031,7 @@ namespace Plugin.Additions.FrontEnd
 
         private void RemoveMenuSupplements(TransMenu menu)
         {
-            RemoveArticlesSupplements(menu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+            RemoveArticlesSupplements(menu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
         }
 
         /// <summary>
@@ -1073,7 +1073,7 @@ namespace Plugin.Additions.FrontEnd
                                 mainArticle.DependantItems.Remove(dependantId);
                                 continue;
                             }
-                            else if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article && IsChild((TransArticle)dependantItem, additionType))
+                            else if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle && IsChild((TransArticle)dependantItem, additionType))
                             {
                                 nChildsToDelete++;
                                 if (BeforeDeleteAdditionSupplement(mainArticle, (TransArticle)dependantItem))
@@ -1082,7 +1082,7 @@ namespace Plugin.Additions.FrontEnd
                                     // not find a live parent and refuse.
                                     dependantItem.DependantItems.Remove(mainArticle.ID);        // remove child->parent ref
                                     mainArticle.DependantItems.Remove(dependantId);             // remove parent->child ref
-                                    transaction.DeleteItem(dependantItem, false);
+                                    transaction.DeleteItem(BL, dependantItem, false);
                                     nChildsDeleted += 1;
                                     AfterDeleteAdditionSupplement(mainArticle, (TransArticle)dependantItem);
                                 }
@@ -1111,8 +1111,8 @@ namespace Plugin.Additions.FrontEnd
                     if (!childArticle.Deleted && IsChild(childArticle, additionType))
                     {
                         childArticle.DependantItems.Clear();
-                        childArticle.OwnerTransaction.DeleteItem(childArticle, false);
-                        Trace.TrcFull("Item " + childArticle.GetHashCode() + " " + childArticle.Data.Code + " " + childArticle.Description + " has been removed as orphan!");
+                        childArticle.OwnerTransaction.DeleteItem(BL, childArticle, false);
+                        Trace.TrcFull("Item " + childArticle.GetHashCode() + " " + childArticle.Data.Code + " " + childArticle.GetDescription(BL) + " has been removed as orphan!");
                     }
                 }
             }
@@ -1134,10 +1134,10 @@ namespace Plugin.Additions.FrontEnd
             switch (item.ItemType)
             {
                 /// if the added item is an article, add the addition / supplement if any
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     CheckArticleSupplements((TransArticle)item);
                     break;
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     ManageDiscountAdd((TransDiscount)item);
                     break;
             }
@@ -1157,12 +1157,12 @@ namespace Plugin.Additions.FrontEnd
 
             switch (item.ItemType)
             {
-                case TransItem.ItemTypes.Menu:
-                    RemoveArticlesSupplements(item.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                case TransItem.ItemTypes.TransMenu:
+                    RemoveArticlesSupplements(item.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                     break;
                 /// if article of menu subitem is deleted ... reactivate the whole basic form
                 /// so that a new check is made on the next retrieve
-                case TransItem.ItemTypes.Article:
+                case TransItem.ItemTypes.TransArticle:
                     // A deleted article drops its links so that no child points back to it.
                     if (item.DependantItems.Count > 0)
                     {
@@ -1174,7 +1174,7 @@ namespace Plugin.Additions.FrontEnd
                         ReactivateOwnerMenuSupplements(transArt);
                     }
                     break;
-                case TransItem.ItemTypes.Discount:
+                case TransItem.ItemTypes.TransDiscount:
                     CascadeDiscountOperationToOwnerAdditions((TransDiscount)item, DiscountOperation.Remove);
                     break;
             }
@@ -1201,7 +1201,7 @@ namespace Plugin.Additions.FrontEnd
                 // deletion runs through the parent.
                 abortOperation = GetParent(transArticle) != null;
             }
-            else if (item.ItemType == TransItem.ItemTypes.Discount)
+            else if (item.ItemType == TransItem.ItemTypes.TransDiscount)
             {
                 ManageDiscountRemove((TransDiscount)item, ref abortOperation);
             }
@@ -1213,15 +1213,15 @@ namespace Plugin.Additions.FrontEnd
         /// </summary>
         private void ReactivateOwnerMenuSupplements(TransArticle transArt)
         {
-            TransMenu owner = (TransMenu)transArt.GetOwner(TransItem.ItemTypes.Menu);
+            TransMenu owner = (TransMenu)transArt.GetOwner(TransItem.ItemTypes.TransMenu);
 
             if (owner.ManualPrice)
             {
                 owner.ManualPrice = false;
-                owner.CalculateUnitPrice();
+                owner.CalculateUnitPrice(BL);
 
                 // check supplements and do not check again transaction item
-                foreach (TransArticle art in owner.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true))
+                foreach (TransArticle art in owner.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true))
                 {
                     if (art != transArt)
                     {
@@ -1254,12 +1254,12 @@ namespace Plugin.Additions.FrontEnd
                 {
                     // we are here because: transaction retrieved from table and menu has a set price, now we "need" to examine the articles
                     // save the present price, which we suppose to be the good one. Standard code CalculateUnitPrice would divide the sum anyway with this number.
-                    transMenu.MutableSetPrice(transMenu.OwnerTransaction.Pricelevel.ID, transMenu.CalculateUnitPrice());
+                    transMenu.MutableSetPrice(BL, transMenu.OwnerTransaction.Pricelevel.ID, transMenu.CalculateUnitPrice(BL));
                 }
 
                 /// first of all, update the unit price
                 transMenu.ManualPrice = false;
-                transMenu.CalculateUnitPrice();
+                transMenu.CalculateUnitPrice(BL);
 
                 ArrayList articles = recalculationCandidates != null
                     ? MenuFingerprint.GetMenuArticles(transMenu, recalculationCandidates)
@@ -1271,15 +1271,15 @@ namespace Plugin.Additions.FrontEnd
                 CheckArticlesSupplements(articles);
 
                 /// then - should the total price be evaluated as the offer price, increasing the unit price if required?
-                decimal menuCurrentPrice = transMenu.MenuPrice;
+                decimal menuCurrentPrice = transMenu.GetMenuPrice(BL);
 
                 // decimal.MaxValue means the menu has no price to compare with.
                 if (menuCurrentPrice < decimal.MaxValue)
                 {
                     /// by default, we want to evaluate supplements
-                    menuCurrentPrice = transMenu.MenuPrice * transMenu.Quantity;
+                    menuCurrentPrice = transMenu.GetMenuPrice(BL) * transMenu.GetQuantity(BL);
 
-                    foreach (TransArticle discountOwner in transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true))
+                    foreach (TransArticle discountOwner in transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true))
                     {
                         if (transMenu.Data.PriceType != DbMenu.Prices.Fixed)
                         {
@@ -1296,13 +1296,13 @@ namespace Plugin.Additions.FrontEnd
                             {
                                 TransItem dependantItem = transMenu.OwnerTransaction.GetItem(dependantId);
 
-                                if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                                if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                                 {
                                     TransArticle dependantArticle = dependantItem as TransArticle;
 
                                     if (IsSupplementChild(dependantArticle))
                                     {
-                                        menuCurrentPrice += dependantArticle.TotalPrice;
+                                        menuCurrentPrice += dependantArticle.GetTotalPrice(BL);
                                     }
                                 }
                             }
@@ -1310,7 +1310,7 @@ namespace Plugin.Additions.FrontEnd
                     }
                 }
 
-                decimal menuOfferPrice = transMenu.GetItemsFullPrice();
+                decimal menuOfferPrice = transMenu.GetRegularArticlesFullPrice(BL);
 
                 /// the "offer" price may be allowed to sum up only additions / supplements prices
                 /// when added, or even when compared to the "fixed" price of the menu
@@ -1325,7 +1325,7 @@ namespace Plugin.Additions.FrontEnd
                     /// other plugins. QUAVORIX.
                     if (transMenu.ArticleCausal == null)
                     {
-                        transMenu.MenuPrice = menuOfferPrice / transMenu.Quantity;
+                        transMenu.SetMenuPrice(menuOfferPrice / transMenu.GetQuantity(BL));
                     }
                 }
 
@@ -1341,7 +1341,7 @@ namespace Plugin.Additions.FrontEnd
 
             if (transaction != null)
             {
-                ArrayList articles = transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true);
+                ArrayList articles = transaction.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true);
 
                 RemoveArticlesSupplements(articles);
                 CheckArticlesSupplements(articles);
@@ -1357,15 +1357,15 @@ namespace Plugin.Additions.FrontEnd
             bool processed = false;
             TransItem itemToUndo = null;
 
-            if (key.FunctionCode == Keys.VOIDARTICLE || key.FunctionCode == Keys.LASTVOIDARTICLE)
+            if (key.FunctionCode == KeyData.KeyVoidArticle || key.FunctionCode == KeyData.KeyVoidOnlyLast)
             {
-                itemToUndo = key.FunctionCode == Keys.VOIDARTICLE
+                itemToUndo = key.FunctionCode == KeyData.KeyVoidArticle
                     ? BL.CurrentTransaction.GetSelected()
                     : BL.GetLastTransArticleOrTransMenu();
 
                 if (itemToUndo != null
-                    && (    itemToUndo.ItemType == TransItem.ItemTypes.Menu
-                         || itemToUndo.ItemType == TransItem.ItemTypes.Article)
+                    && (    itemToUndo.ItemType == TransItem.ItemTypes.TransMenu
+                         || itemToUndo.ItemType == TransItem.ItemTypes.TransArticle)
                     )
                 {
                     TransArticle article = itemToUndo as TransArticle;
@@ -1386,10 +1386,10 @@ namespace Plugin.Additions.FrontEnd
 
                         switch (key.FunctionCode)
                         {
-                            case Keys.VOIDARTICLE:
+                            case KeyData.KeyVoidArticle:
                                 ProcessVoidArticleKey();
                                 break;
-                            case Keys.LASTVOIDARTICLE:
+                            case KeyData.KeyVoidOnlyLast:
                                 ProcessVoidOnlyLastKey();
                                 break;
                         }
@@ -1404,7 +1404,7 @@ namespace Plugin.Additions.FrontEnd
 
                         // Calls the delete-operator hook by hand so the children take the parent's
                         // void state.
-                        int newValue = itemToUndo.ItemType == TransItem.ItemTypes.Article ? article.DeleteOperatorID : menu.DeleteOperatorID;
+                        int newValue = itemToUndo.ItemType == TransItem.ItemTypes.TransArticle ? article.DeleteOperatorID : menu.DeleteOperatorID;
                         PM_OnBeforeChangeDeleteOperatorID(itemToUndo, newValue, newValue, ref stub);
 
 
@@ -1575,7 +1575,7 @@ namespace Plugin.Additions.FrontEnd
                     foreach (long dependantId in article.DependantItems)
                     {
                         TransItem dependantItem = article.OwnerTransaction.GetItem(dependantId);
-                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                         {
                             TransArticle dependantArticle = (TransArticle)dependantItem;
 
@@ -1584,7 +1584,7 @@ namespace Plugin.Additions.FrontEnd
                                 skipChangeArticleCausalCheck = true;
                                 try
                                 {
-                                    dependantArticle.ArticleCausal = causal;
+                                    dependantArticle.SetArticleCausal(BL, causal);
                                 }
                                 finally
                                 {
@@ -1622,7 +1622,7 @@ namespace Plugin.Additions.FrontEnd
             if (transArticle != null && IsChild(transArticle))
             {
                 TransArticle parent = GetParent(transArticle);
-                if (parent == null || parent.Quantity != newQuantity)
+                if (parent == null || parent.GetQuantity(BL) != newQuantity)
                 {
                     Trace.Log(Trl.T("Addition / supplement quantity cannot be changed"));
                     abortOperation = true;
@@ -1634,7 +1634,7 @@ namespace Plugin.Additions.FrontEnd
                 {
                     TransItem dependantItem = item.OwnerTransaction.GetItem(dependantId);
 
-                    if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                    if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                     {
                         TransArticle dependantArticle = (TransArticle)dependantItem;
 
@@ -1643,8 +1643,8 @@ namespace Plugin.Additions.FrontEnd
                             skipChangeQuantityCheck = true;
                             try
                             {
-                                decimal currentQuantity = dependantArticle.Quantity;
-                                dependantArticle.Quantity = newQuantity;
+                                decimal currentQuantity = dependantArticle.GetQuantity(BL);
+                                dependantArticle.SetQuantity(BL, newQuantity);
 
                                 DiscountValue v;
 
@@ -1684,14 +1684,14 @@ namespace Plugin.Additions.FrontEnd
             if (transArticle != null && IsChild(transArticle))
             {
                 // The child's total changes sign along with its parent's sign.
-                transArticle.TotalPrice *= -1;
+                transArticle.SetTotalPrice(transArticle.GetTotalPrice(BL) * -1);
 
-                if (transArticle.TaxableAmount != decimal.MinValue)
+                if (transArticle.GetTaxableAmount(BL) != decimal.MinValue)
                 {
                     /// reset the overriden value, so that the calculated value is used again
                     fiOverridenTaxableAmount.SetValue(transArticle, decimal.MinValue);
                     /// call taxable amount getter, which will reset the calculated value to the new amount
-                    transArticle.TaxableAmount = transArticle.TaxableAmount;
+                    transArticle.SetTaxableAmount(transArticle.GetTaxableAmount(BL));
                 }
             }
         }
@@ -1720,7 +1720,7 @@ namespace Plugin.Additions.FrontEnd
                     foreach (long dependantId in transArticle.DependantItems)
                     {
                         TransItem dependantItem = transArticle.OwnerTransaction.GetItem(dependantId);
-                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.Article)
+                        if (dependantItem != null && dependantItem.ItemType == TransItem.ItemTypes.TransArticle)
                         {
                             TransArticle dependantArticle = (TransArticle)dependantItem;
 
@@ -1729,7 +1729,7 @@ namespace Plugin.Additions.FrontEnd
                                 skipChangeQuantityCheck = true;
                                 try
                                 {
-                                    dependantArticle.DeleteOperatorID = newValue;
+                                    dependantArticle.SetDeleteOperatorID(BL, newValue);
                                 }
                                 finally
                                 {
@@ -1740,11 +1740,11 @@ namespace Plugin.Additions.FrontEnd
                     }
                 }
             }
-            else if (item.ItemType == TransItem.ItemTypes.Menu)
+            else if (item.ItemType == TransItem.ItemTypes.TransMenu)
             {
                 // For a menu each article goes through this handler; the results are not used.
                 bool stub = false;
-                foreach (TransArticle article in item.GetItems(TransItem.ItemTypes.Article, true))
+                foreach (TransArticle article in item.GetItems(TransItem.ItemTypes.TransArticle, true))
                 {
                     PM_OnBeforeChangeDeleteOperatorID(article, currentValue, newValue, ref stub);
                 }
@@ -1774,7 +1774,7 @@ namespace Plugin.Additions.FrontEnd
             Trace.TrcFull("Plugin.Additions: OnBeforeCalculateTransTotalOnItem");
 
             if (   !IsSuspending(item.OwnerTransaction)
-                && item.ItemType == TransItem.ItemTypes.Menu 
+                && item.ItemType == TransItem.ItemTypes.TransMenu 
                 && !recalculatingMenuTotal
                 )
             {
@@ -1927,7 +1927,7 @@ namespace Plugin.Additions.FrontEnd
                 {
                     // Menu supplements are removed before moving; they are rebuilt after the
                     // split.
-                    RemoveArticlesSupplements(transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Article, true));
+                    RemoveArticlesSupplements(transMenu.GetItems(QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle, true));
                     itemsToMove.Add(transMenu);
                     addToSplit = true;
                 }
@@ -2069,7 +2069,7 @@ namespace Plugin.Additions.FrontEnd
                     TransItem transItemRelated = transArticle.OwnerTransaction.GetItem(dependantId);
 
                     if (transItemRelated != null
-                        && transItemRelated.ItemType == TransItem.ItemTypes.Article
+                        && transItemRelated.ItemType == TransItem.ItemTypes.TransArticle
                         && IsSupplementOf(transItemRelated as TransArticle, transArticle))
                     {
                         supplements.Add(transItemRelated);
@@ -2129,23 +2129,23 @@ namespace Plugin.Additions.FrontEnd
             ownerArticle.SetCustomField(DetailsIdentifier, SupplementParent);
 
             // Uncounted (weighed) owners leave the supplement at its own quantity.
-            if (ownerArticle.IsCountedArticle)
+            if (ownerArticle.GetIsCountedArticle(BL))
             {
-                articleToAdd.Quantity = ownerArticle.Quantity;
+                articleToAdd.SetQuantity(BL, ownerArticle.GetQuantity(BL));
             }
 
 
-            articleToAdd.ArticleCausal = ownerArticle.ArticleCausal;
+            articleToAdd.SetArticleCausal(BL, ownerArticle.ArticleCausal);
 
             Transaction transaction = ownerArticle.OwnerTransaction;
 
             /// do not think supplements are free - thus cannot be Entered/OverpriceByOpt. nor priced manually
-            articleToAdd.Entered = TransItem.EnterMode.None;
+            articleToAdd.Entered = TransItem.EnterMode.Automatic;
 
             // Promotions are held off while the child is added; they run once afterwards.
             bool oldValue = transaction.InhibitAllPromotions;
             transaction.InhibitAllPromotions = true;
-            transaction.AddItem(articleToAdd);
+            transaction.AddItem(BL, articleToAdd);
             transaction.InhibitAllPromotions = oldValue;
         }
 
@@ -2157,7 +2157,7 @@ namespace Plugin.Additions.FrontEnd
             return !transArticle.Deleted;
         }
 
-        public static decimal TransMenuTotalPriceGetWithSupplements(TransItem transItem, decimal totalPrice)
+        public static decimal TransMenuTotalPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal totalPrice)
         {
             decimal total = totalPrice;
 
@@ -2172,14 +2172,14 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    total += transArt.TotalPrice;
+                    total += transArt.GetTotalPrice(bl);
                 }
             }
 
             return total;
         }
 
-        public static decimal TransArticleTotalPriceGetWithSupplements(TransItem transItem, decimal totalPrice)
+        public static decimal TransArticleTotalPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal totalPrice)
         {
             decimal total = totalPrice;
 
@@ -2194,7 +2194,7 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    total += transArt.TotalPrice;
+                    total += transArt.GetTotalPrice(bl);
                 }
             }
 
@@ -2205,42 +2205,42 @@ namespace Plugin.Additions.FrontEnd
         /// Builds the quantity text like the standard one, but a counted article shows a unit price
         /// that includes its supplements.
         /// </summary>
-        public static string GetQuantityDescription(TransArticle transArticle)
+        public static string GetQuantityDescription(BLogic bl, TransArticle transArticle)
         {
             string quantityDescription = "";
-            decimal unitPriceWithSupplements = TransArticleUnitPriceGetWithSupplements(transArticle, transArticle.UnitPrice);
+            decimal unitPriceWithSupplements = TransArticleUnitPriceGetWithSupplements(bl, transArticle, transArticle.GetUnitPrice(bl));
 
-            if (!transArticle.IsCountedArticle)
+            if (!transArticle.GetIsCountedArticle(bl))
             {
-                if (transArticle.NotCountedQty < 0)
+                if (transArticle.GetNotCountedQty(bl) < 0)
                 {
                     quantityDescription = "Void";   // Unit weight, not counted: NotCountedQty < 0
                 }
-                else if (transArticle.WeightInput != TransArticle.WeightInputMode.InputFromManualBalance)
+                else if (transArticle.WeightInput != TransArticle.WeightInputMode.Barcode)
                 {
-                    if (transArticle.IsPriceValid)
+                    if (transArticle.GetIsPriceValid(bl))
                     {
                         quantityDescription = Trl.TC("{0:0.000} kg X {1:N} {2}/kg{3}",
-                            transArticle.NotCountedQty, transArticle.UnitPrice, transArticle.BL.DB.SystemParameters.SystemCurrency, (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
+                            transArticle.GetNotCountedQty(bl), transArticle.GetUnitPrice(bl), bl.DB.SystemParameters.SystemCurrency, (transArticle.WeightInput == TransArticle.WeightInputMode.Manual) ? Trl.TC(" Manual input") : "");
                     }
                     else
                     {
                         quantityDescription = Trl.TC("{0:0.000} kg{1}",
-                            transArticle.NotCountedQty, (transArticle.WeightInput == TransArticle.WeightInputMode.ManualInput) ? Trl.TC(" Manual input") : "");
+                            transArticle.GetNotCountedQty(bl), (transArticle.WeightInput == TransArticle.WeightInputMode.Manual) ? Trl.TC(" Manual input") : "");
                     }
                 }
             }
             else
             {
-                if (transArticle.Quantity != 1)
+                if (transArticle.GetQuantity(bl) != 1)
                 {
-                    if (Math.Round(transArticle.Quantity) != transArticle.Quantity)
+                    if (Math.Round(transArticle.GetQuantity(bl)) != transArticle.GetQuantity(bl))
                     {
-                        quantityDescription += string.Format("{0} ", transArticle.Quantity.ToString("0.00", Trl.LocalFormat));
+                        quantityDescription += string.Format("{0} ", transArticle.GetQuantity(bl).ToString("0.00", Trl.LocalFormat));
                     }
                     else
                     {
-                        quantityDescription += string.Format("{0} ", transArticle.Quantity);
+                        quantityDescription += string.Format("{0} ", transArticle.GetQuantity(bl));
                     }
                 }
 
@@ -2249,9 +2249,9 @@ namespace Plugin.Additions.FrontEnd
                     quantityDescription += transArticle.UOM.DisplayDescription + " ";
                 }
 
-                if (transArticle.Quantity != 1)
+                if (transArticle.GetQuantity(bl) != 1)
                 {
-                    if (transArticle.IsPriceValid)
+                    if (transArticle.GetIsPriceValid(bl))
                     {
                         if (transArticle.BelongsToMenu && transArticle.OwnerMenu.Data.PriceType == DbMenu.Prices.Crossed)
                         {
@@ -2268,7 +2268,7 @@ namespace Plugin.Additions.FrontEnd
             return quantityDescription;
         }
 
-        public static decimal TransArticleUnitPriceGetWithSupplements(TransItem transItem, decimal unitPrice)
+        public static decimal TransArticleUnitPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal unitPrice)
         {
             decimal total = unitPrice;
 
@@ -2283,26 +2283,26 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    total += transArt.UnitPrice;
+                    total += transArt.GetUnitPrice(bl);
                 }
             }
 
             return total;
         }
 
-        public static string GetQuantityDescription(TransMenu transMenu)
+        public static string GetQuantityDescription(BLogic bl, TransMenu transMenu)
         {
             string quantityDescription = "";
-            if (transMenu.Quantity != 1)
+            if (transMenu.GetQuantity(bl) != 1)
             {
-                decimal unitPriceWithSupplements = TransMenuUnitPriceGetWithSupplements(transMenu, transMenu.MenuPrice);
+                decimal unitPriceWithSupplements = TransMenuUnitPriceGetWithSupplements(bl, transMenu, transMenu.GetMenuPrice(bl));
                 if (transMenu.Data.PriceType == DbMenu.Prices.Crossed && transMenu.OverpriceCorrection == 0)
                 {
-                    quantityDescription = Trl.TC("{0} X {1:N}", transMenu.Quantity, unitPriceWithSupplements);
+                    quantityDescription = Trl.TC("{0} X {1:N}", transMenu.GetQuantity(bl), unitPriceWithSupplements);
                 }
                 else
                 {
-                    quantityDescription = Trl.TC("{0} X", transMenu.Quantity);
+                    quantityDescription = Trl.TC("{0} X", transMenu.GetQuantity(bl));
                 }
             }
 
@@ -2312,7 +2312,7 @@ namespace Plugin.Additions.FrontEnd
         /// Supplement totals are spread over the menu quantity. Example: unit 10, supplements 3 in
         /// total, quantity 2 gives 11.50.
         /// </summary>
-        public static decimal TransMenuUnitPriceGetWithSupplements(TransItem transItem, decimal unitPrice)
+        public static decimal TransMenuUnitPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal unitPrice)
         {
             decimal total = unitPrice;
 
@@ -2329,15 +2329,15 @@ namespace Plugin.Additions.FrontEnd
             {
                 if (!transArt.Excluded)
                 {
-                    sumTotal += (transArt.UnitPrice * transArt.Quantity);
+                    sumTotal += (transArt.GetUnitPrice(bl) * transArt.GetQuantity(bl));
                 }
             }
 
             // A zero quantity leaves the unit price without supplements instead of dividing by
             // zero.
-            if (transMenu.Quantity != 0)
+            if (transMenu.GetQuantity(bl) != 0)
             {
-                total += sumTotal / transMenu.Quantity;
+                total += sumTotal / transMenu.GetQuantity(bl);
             }
 
             return total;
@@ -2351,7 +2351,7 @@ namespace Plugin.Additions.FrontEnd
         {
             Trace.TrcFull("Plugin.Additions: OnSerializeToDbTransItemInElement");
 
-            if (item.ItemType == TransItem.ItemTypes.Article)
+            if (item.ItemType == TransItem.ItemTypes.TransArticle)
             {
                 TransArticle transArticle = item as TransArticle;
                 if (transArticle != null)

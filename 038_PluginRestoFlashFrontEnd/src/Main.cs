@@ -112,7 +112,7 @@ namespace Plugin.RestoFlash.FrontEnd
                 return ris;
             }
 
-            JsonObject jo = new JsonParser().Decode(source);
+            JsonObject jo = JsonParser.Parse(source);
             if (jo.ContainsField("checkoutList"))
             {
                 JsonArray ja = jo.GetArray("checkoutList");
@@ -214,7 +214,7 @@ namespace Plugin.RestoFlash.FrontEnd
                 List<TransactionLight> tmpList = new List<TransactionLight>();
                 if (encodedItem.ContainsField("transaction"))
                 {
-                    JsonObject ito = encodedItem.GetJsonObject("transaction");
+                    JsonObject ito = encodedItem.GetObject("transaction");
                     TransactionLight itm = new TransactionLight();
                     itm.SetupFromJsonObject(ito);
                     tmpList.Add(itm);
@@ -353,24 +353,20 @@ namespace Plugin.RestoFlash.FrontEnd
         public TransRestoFlashDetails(TransPayment owner, CheckoutListItem listItem)
             :this()
         {
-            BL = owner.BL;
             Owner = owner;
             CheckoutItem = listItem;
         }
 
-        public override string Description
+        public override string GetDescription(BLogic bl)
         {
-            get
-            {
-                return String.Format("RestoFlash {0}", CheckoutItem.sponsorshipKey);
-            }
+            return String.Format("RestoFlash {0}", CheckoutItem.sponsorshipKey);
         }
 
         /// <summary>
         /// One database record is written per confirmed transaction; unconfirmed details write only
         /// the base data. Hash codes link each record to this row and its payment.
         /// </summary>
-        public override void SerializeToDB(XmlStringWriter writer)
+        public override void SerializeToDB(BLogic bl, XmlStringWriter writer)
         {
             if (Transactions != null && Transactions.Count > 0)
             {
@@ -395,14 +391,14 @@ namespace Plugin.RestoFlash.FrontEnd
                             writer.WriteEndElement();
                         }     
                 }
-            base.SerializeToDB(writer);
+            base.SerializeToDB(bl, writer);
         }
 
         /// <summary>
         /// The receipt block is printed only once transactions exist; the amount comes from the
         /// checkout, not from each transaction.
         /// </summary>
-        public override void SerializeToPrinter(XmlStringWriter writer)
+        public override void SerializeToPrinter(BLogic bl, XmlStringWriter writer)
         {
             if (Transactions != null && Transactions.Count > 0)
             {
@@ -418,7 +414,7 @@ namespace Plugin.RestoFlash.FrontEnd
                 writer.WriteEndElement();
             }
 
-            base.SerializeToPrinter(writer);
+            base.SerializeToPrinter(bl, writer);
         }
     }
 }

@@ -81,8 +81,10 @@ namespace DevExpress.Utils
     }
 
     /// <summary>A list of images (index or key) that editors, buttons and grids draw from.</summary>
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
         public ImageCollectionImages Images { get; } = new ImageCollectionImages();
@@ -187,11 +189,14 @@ namespace DevExpress.Utils.Behaviors
         public virtual void Detach() => Target = null;
     }
 
-    public class BehaviorManager : Component
+    public class BehaviorManager : Component, ISupportInitialize
     {
         readonly Dictionary<object, Behavior[]> map = new Dictionary<object, Behavior[]>();
         public BehaviorManager() { }
         public BehaviorManager(IContainer container) { container?.Add(this); }
+        // Designer code brackets its setup with these; nothing waits for the end of it.
+        public void BeginInit() { }
+        public void EndInit() { }
         public void SetBehaviors(object target, Behavior[] behaviors)
         {
             if (map.TryGetValue(target, out var old)) foreach (var b in old) b?.Detach();
