@@ -27,7 +27,8 @@ INSERT INTO vats (id, code, description, vat_percent, visibility_criteria_id) VA
 
 INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open) VALUES (1, 1, 'Shop 1', 1, 1, 1);
 
-INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id) VALUES (1, 1, 'Standard', 1, 1);
+-- tax_mode 2: VAT included (DbPricelevel.TaxingMode.IncludedVAT).
+INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id, tax_mode) VALUES (1, 1, 'Standard', 1, 1, 2);
 
 -- till_type 1: touch screen till.
 INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1);
@@ -40,7 +41,7 @@ INSERT INTO operators (id, code, description, passwd, permission_profile_id, ena
 VALUES (1, 1, 'Administrator', 'CY4RbugXjnARK3uKxoQP+vwUxA6yBR6qkkLCjPKVHJcBAgMEBQYHCAkKCwwNDg8R', 1, 1, 25966, 1);
 
 -- measure unit 1: pieces (DbArticle.StdMeasureUnitIds.Pieces).
-INSERT INTO measure_units (id, code, description, num_decimals, is_valid) VALUES (1, '1', 'Pieces', 0, 1);
+INSERT INTO measure_units (id, code, description, num_decimals, is_valid, measure_unit_type, input_factor, max_value) VALUES (1, '1', 'Pieces', 0, 1, 1, 1, 999);
 
 -- payment_type 1: cash.
 INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer) VALUES (1, 1, 'Cash', 1, 1, 1);
@@ -63,5 +64,14 @@ INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES
   (2, 2, 1, 1.20),
   (3, 3, 1, 4.50),
   (4, 4, 1, 6.00);
+
+-- discount 1: 10% on the whole transaction (applied_on 4, discount_type 3 percent, threshold_type 1 amount;
+-- the threshold is the upper bound of the amount the value applies to).
+INSERT INTO discounts (id, code, description, applied_on, discount_type, is_valid, is_variable, threshold_type, usage_restrictions,
+  apply_on_subsidized_articles, visibility_criteria_id) VALUES (1, '1', '10% off', 4, 3, 1, 0, 1, 0, 1, 1);
+INSERT INTO discount_values (id, discount, discount_id, pricelevel_id, threshold) VALUES (1, 10, 1, 1, 999999);
+
+-- customer 1, card 100: identification card (card_type 4), a sale can be suspended on it.
+INSERT INTO customers (id, code, description, card_num, card_type, is_valid, visibility_criteria_id) VALUES (1, '1', 'Customer 1', '100', 4, 1, 1);
 
 SELECT sync_sequences();
