@@ -220,7 +220,9 @@ namespace QUAVORIX.Admin{
                 AddForm(typeof(WithdrawalsForm), true);
                 AddForm(typeof(SystemParametersForm), true);
                 AddForm(typeof(SharedCountersForm), true);
-                AddForm(typeof(KeyboardLayoutsForm), true);
+                // Looked up by name: the form holds WPF types, which cannot load under Mono, and a
+                // typeof here would fail this whole method there instead of AddForm's one entry.
+                AddForm(typeof(Admin).Assembly.GetType("QUAVORIX.Admin.KeyboardLayoutsForm"), true);
                 AddForm(typeof(PasswordsPoliciesForm), true);
                 AddForm(typeof(SmtpSettingsForm), true);
                 AddForm(typeof(PrintoutTemplatesForm), true);

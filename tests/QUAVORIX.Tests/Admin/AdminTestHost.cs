@@ -45,6 +45,7 @@ namespace QUAVORIX.Tests
 			File.WriteAllText(aliasFile, "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
 			AliasManager.DbAliasesFilename = aliasFile;
 			Globals.ConnectionParameter = new ConnectionParameters("SERVER QUAVORIX");
+			Globals.BatchMode = false;
 		}
 
 		/// <summary>
