@@ -62,6 +62,14 @@ namespace QUAVORIX.Update.Components
         }
 
         /// <summary>
+        /// The highest installed version.
+        /// </summary>
+        public static FrameworkVersion GetMaximumFrameworkInstalled()
+        {
+            return new FrameworkVersion(GetFrameworkVersion().ToString());
+        }
+
+        /// <summary>
         /// True when a version major.minor or a later one of the same major version is installed.
         /// </summary>
         public static bool IsFrameworkVersionInstalled(int major, int minor)

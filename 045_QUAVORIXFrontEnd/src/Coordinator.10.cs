@@ -124,14 +124,14 @@ namespace QUAVORIX.FrontEnd
                         int one = 0, one_page = 0;
                         // Reads the table-selection key and its page into one and one_page;
                         // one_page is not used afterwards.
-                        if (!BL.DB.IsKeyDefined(POS_def.KEY_SELECT_TABLE, ref one, out one_page))
+                        if (!BL.DB.IsKeyDefined(KeyData.KeyTables, ref one, out one_page))
                         {
                             // With no key defined, one falls back to the normal court ID, so
                             // ProcessKey still receives a valid court.
-                            one = (int)POS_def.Court_IDs.court_normal;            // if no courts defined, whe switch to courn_normal
+                            one = 0;            // if no courts defined, whe switch to courn_normal
                         }
 
-                        KeyData RetVal = new KeyData(POS_def.KEY_SELECT_TABLE, one);
+                        KeyData RetVal = new KeyData(KeyData.KeyTables, one);
                         BL.ProcessKey(RetVal);
                     }
 
@@ -199,7 +199,7 @@ namespace QUAVORIX.FrontEnd
                     {
                         // The PocketPC path encodes the bookkeeping-date choice as key value 5 or
                         // 6 instead of opening the table screen.
-                        KeyData RetVal = new KeyData(POS_def.KEY_SELECT_TABLE, onlyBookkeepingDate ? 5 : 6);
+                        KeyData RetVal = new KeyData(KeyData.KeyTables, onlyBookkeepingDate ? 5 : 6);
                         BL.ProcessKey(RetVal);
                     }
                 }

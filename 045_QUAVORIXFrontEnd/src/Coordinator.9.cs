@@ -708,9 +708,9 @@ namespace QUAVORIX.FrontEnd
 
             List<string> moduleIDs;
             string conventionId;
-            int checkResult = BL.DB.CheckConventionValidity44(out moduleIDs, out conventionId);
+            int checkResult = BL.DB.CheckLicenseValidity(out moduleIDs, out conventionId);
 
-            BLogic.RealConvention = BL.DB.IsConventionReal();
+            BLogic.IsLicenseProductive = BL.DB.IsConventionReal();
 
             bool checkConventionCtrlRc = true;
             switch (checkResult)

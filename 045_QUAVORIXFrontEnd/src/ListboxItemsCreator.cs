@@ -624,7 +624,7 @@ namespace QUAVORIX.FrontEnd
                     // The VAT percentage is shown only when a VAT index is forced on the article.
                     if (ta.ForcedVATIndex != 0)
                     {
-                        listItem.VATPercent = ta.VATPercentDisplayString;
+                        listItem.VATPercent = ta.GetVatPercent(BL).ToString("0.##", Translation.Trl.LocalFormat);
                     }
 
                     // Only nested lines (level above 1) of an article owner are checked. A line

@@ -64,6 +64,16 @@ namespace QUAVORIX.Core.DataClasses
         }
 
         /// <summary>
+        /// Bits of FontAttributes beyond bold (1), italic (2) and underline (4): the Admin stores a
+        /// struck-out font with FontStyle.Strikeout.
+        /// </summary>
+        [Flags]
+        public enum FontAttributeFlags
+        {
+            DO_STRIKE_OUT = 8
+        }
+
+        /// <summary>
         /// Compares only the appearance: ID and ItemType are ignored. Font sizes within 0.01 count
         /// as equal, so 10.0 and 10.005 match.
         /// </summary>

@@ -341,6 +341,9 @@ namespace QUAVORIX.Core.DataClasses
         [DbField("p2p_protocol_type")]
         public P2PProtocolType P2PProtocolType;
 
+        [DbField("use_p2p_static_addresses")]
+        public bool UseP2PStaticAddresses;
+
         [DbField("mobile_devices_send_db")]
         public bool MobiledevicesSendDB;
 

@@ -192,7 +192,11 @@ namespace QUAVORIX.Core.DataClasses
     /// </summary>
     Ratio4to3 = 1,
     Ratio16to9 = 2,
-    Ratio3to2 = 3
+    Ratio3to2 = 3,
+    /// <summary>
+    /// A handheld (pocket) till template laid out sideways.
+    /// </summary>
+    Landscape = 4
   }
 
   /// <summary>

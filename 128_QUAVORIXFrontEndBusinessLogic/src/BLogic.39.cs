@@ -48,6 +48,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
         public static bool IsLicenseProductive = true;
 
+        /// <summary>
+        /// True while the till runs as a terminal server whose screens are drawn on a remote terminal.
+        /// </summary>
+        public bool IsInTerminalMode { get; set; }
+
         public delegate void SimpleMethodDelegate();
 
         private delegate void BooleanDelegate(bool value);

@@ -182,7 +182,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		public enum ItemPositioning { TopTop, Top, Middle, Bottom, BottomBottom }
 		public enum ItemTypes { Undefined, TransArticle, TransCustomer, TransPayment,
 			TransTransCausal, TransTable, TransMenu, TransMenuItem, TransCourseIndicator, TransCourseCaller, TransPrepayment, TransDiscount, TransArticleComment, TransSubsidy,
-			Transaction, TransPromotion, TransTableReservation, TransManualPromotion, TransServiceSupplement, TransManualTax, TransSeatIndicator }
+			Transaction, TransPromotion, TransTableReservation, TransManualPromotion, TransServiceSupplement, TransManualTax, TransSeatIndicator,
+			Note, PenniesRounding, TaxAddendum }
 		public enum EnterMode { Manually, Subsidy, Automatic, VoucherDifference, PaymentDifference, 
 			VoucherDiscount, DrinkDispenser, DiscountBonus, PartOfSet, Promotion, Tip, SplitBalance }
 		

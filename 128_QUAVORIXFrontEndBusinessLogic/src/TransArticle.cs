@@ -165,6 +165,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public bool IsMarkedForPromotion { get; set; }
 
+        /// <summary>
+        /// True when a promotion (the time-bound offers of happy or rush hours) has priced this line.
+        /// </summary>
+        public bool HappyHour => promotionValues != null && promotionValues.Any(pv => pv.Amount.GetValueOrDefault() != 0 || pv.FreeQuantity != 0);
+
         #endregion
 
         #region Deleted / Causal / Excluded

@@ -137,6 +137,30 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             return currentCustomerBirthDate;
         }
+
+        /// <summary>
+        /// True when the transaction holds a course caller for the course (the course was called).
+        /// </summary>
+        public bool IsCourseCalled(DbCourse course)
+        {
+            if (course == null)
+                return false;
+            foreach (TransCourseCaller call in GetItems(ItemTypes.TransCourseCaller, true))
+            {
+                if (call.Data != null && call.Data.ID == course.ID)
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The customer's birth date given at the last age check of this transaction.
+        /// </summary>
+        public DateTime CurrentCustomerBirthDate
+        {
+            get { return currentCustomerBirthDate; }
+            set { currentCustomerBirthDate = value; }
+        }
         #endregion
 
         #region Totals

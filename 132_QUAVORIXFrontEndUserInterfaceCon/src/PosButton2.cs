@@ -2129,6 +2129,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             CornerTopLeft,
             CornerTopRight,
             CornerRadius,
+            // The skin carries no image, text or background image: skipping these leaves the button as it is.
+            Image,
+            Text,
+            BackgroundImage,
+            ImageActive,
         }
 
         private bool skipBackColor;

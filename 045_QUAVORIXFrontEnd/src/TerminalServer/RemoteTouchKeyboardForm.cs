@@ -62,9 +62,9 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 		private void PanelsKeyClick(KeyData key)
 		{
-			// While FakeModal is set, only Credit and Escape keys are forwarded; all other key
+			// While FakeModal is set, only payment and cancel keys are forwarded; all other key
 			// presses are dropped.
-			if (!fakeModal || key.FunctionCode == (int)UserFunction.Credit || key.FunctionCode == (int)UserFunction.Escape)
+			if (!fakeModal || key.FunctionCode == KeyData.KeyPayment || key.FunctionCode == KeyData.KeyCancel)
 				Event(KeyboardUserEvents.KeyPressed, key);
 		}
 

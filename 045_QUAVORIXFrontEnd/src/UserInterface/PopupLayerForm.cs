@@ -456,7 +456,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
       DbPopupLayer layer = this.GetLayer(param.LayerID);
 			// The key carries the item ID of the call that opened this layer.
 			key.KeyItemID = param.KeyItemID;
-      if (key.FunctionCode == (int)DbFunction.FunctionCodes.GetValueFromButtonGrid)
+      if (key.FunctionCode == QUAVORIX.Utilities.Constants.FKeySelectItem)
 			{
 				// This function code ends every open layer at once and hands the key back as the
 				// modal result.

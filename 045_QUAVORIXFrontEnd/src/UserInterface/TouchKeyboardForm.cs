@@ -356,12 +356,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
         #region user interface event handling
         /// <summary>
-        /// While FakeModal is set only GET_ADDITION and GET_PAYMENT keys reach the sale logic; all
+        /// While FakeModal is set only article (addition) and payment keys reach the sale logic; all
         /// other presses are dropped. Event has no null check, so a handler must be attached.
         /// </summary>
         private void PanelsKeyClick(KeyData key)
         {
-            if (!fakeModal || key.FunctionCode == (int)DbKey.FunctionEnum.GET_ADDITION || key.FunctionCode == (int)DbKey.FunctionEnum.GET_PAYMENT)
+            if (!fakeModal || key.FunctionCode == KeyData.KeyArticle || key.FunctionCode == KeyData.KeyPayment)
             {
                 this.Event(KeyboardUserEvents.KeyPressed, key);
             }
@@ -511,11 +511,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
             KeyData key;
             if (UserInterfaceHelper.ApplicationArea == DPIManager.ScreenBounds)
             {
-                key = new KeyData((int)DbKey.FunctionEnum.F_KEY, (int)DbKey.FiscalFunctionEnum.FINAL_Z);
+                key = new KeyData(KeyData.KeyFunction, KeyData.FuncPrimaryClosing);
             }
             else
             {
-                key = new KeyData((int)DbKey.FunctionEnum.F_KEY, (int)DbKey.FiscalFunctionEnum.X);
+                key = new KeyData(KeyData.KeyFunction, KeyData.FuncSecondaryClosing);
             }
             this.PanelsKeyClick(key);
             e.Cancel = true;

@@ -711,6 +711,32 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
             return tmpFound;
         }
 
+        /// <summary>
+        /// Offers a message box to the plugins (see IPluginEventManager.ShowingMessage); true when one
+        /// of them showed it instead.
+        /// </summary>
+        public bool ShowingMessage(QUAVORIX.FrontEnd.UserInterface.Interfaces.MessageBoxParameters p, out bool returnValue)
+        {
+            return _pluginEventManager.ShowingMessage(p, out returnValue);
+        }
+
+        public event ExceptionEvent OnException;
+
+        /// <summary>
+        /// Offers an exception about to be shown to the plugins; true when a handler processed it.
+        /// </summary>
+        public bool Exception(Exception e, string message, bool showDialog)
+        {
+            bool processed = false;
+            if (OnException != null)
+            {
+                object[] args = new object[] { e, message, showDialog, false };
+                InvokeDelegate("OnException", OnException, args);
+                processed = SafeConvert.ToBoolean(args[3]);
+            }
+            return processed;
+        }
+
         public event EventHandler<DecodeBarcodeArgs> OnDecodeBarcode
         {
             add { _pluginEventManager.OnDecodeBarcode += value; }

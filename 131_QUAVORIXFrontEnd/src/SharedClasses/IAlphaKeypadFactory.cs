@@ -1,3 +1,4 @@
+using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 
 namespace QUAVORIX.FrontEnd.SharedClasses
@@ -8,5 +9,6 @@ namespace QUAVORIX.FrontEnd.SharedClasses
     public interface IAlphaKeypadFactory
     {
         IAlphaKeypadForm CreateAlphaKeypadForm(TouchkeyboardLayoutData alphanumericKeyboardLayout);
+        IAlphaKeypadForm CreateRemoteAlphaKeypadForm(DbSystemParameters.CountryCodes countryCode);
     }
 }

@@ -14,6 +14,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         ArticleSale,
         PaymentAdd,
         ArticleGroupSale,
-        MenuSale
+        MenuSale,
+        Layer0
     }
 }

@@ -20,5 +20,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
         UnregisterOperatorDisplay,
         InfoPanelClick,
         ListSwipe,
+        PopupForm_ShowFinished,
+        StandardWarningAccepted,
+        StandardWarningRejected,
+        AnimationCompleted,
+        AnimationCancelled,
     }
 }

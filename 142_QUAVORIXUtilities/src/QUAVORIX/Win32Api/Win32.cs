@@ -126,6 +126,45 @@ namespace QUAVORIX.Win32Api
             return IntPtr.Zero;
         }
 
+        /// <summary>
+        /// The computer's own IP addresses as read by the last Initialize (empty before).
+        /// </summary>
+        public static System.Net.IPAddress[] LastIpAddressChecks { get; private set; } = new System.Net.IPAddress[0];
+
+        /// <summary>
+        /// Reads the computer's own IP addresses into LastIpAddressChecks; none when the host name
+        /// cannot be resolved.
+        /// </summary>
+        public static void Initialize()
+        {
+            try
+            {
+                LastIpAddressChecks = System.Net.Dns.GetHostAddresses(System.Net.Dns.GetHostName());
+            }
+            catch (Exception)
+            {
+                LastIpAddressChecks = new System.Net.IPAddress[0];
+            }
+        }
+
+        /// <summary>Turns the computer off at once (shutdown.exe /s).</summary>
+        public static void Shutdown()
+        {
+            RunShutdown("/s /f /t 0");
+        }
+
+        /// <summary>Restarts the computer at once (shutdown.exe /r).</summary>
+        public static void Reboot()
+        {
+            RunShutdown("/r /f /t 0");
+        }
+
+        private static void RunShutdown(string arguments)
+        {
+            var info = new System.Diagnostics.ProcessStartInfo("shutdown.exe", arguments) { UseShellExecute = false, CreateNoWindow = true };
+            System.Diagnostics.Process.Start(info)?.Dispose();
+        }
+
         /// <summary>Ends the dial-up connection RasDial gave.</summary>
         public static void RasHangUp(IntPtr connection)
         {

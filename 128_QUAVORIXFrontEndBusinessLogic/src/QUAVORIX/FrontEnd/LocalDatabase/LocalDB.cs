@@ -525,6 +525,15 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         }
 
         /// <summary>
+        /// True only when licence data is present and the licence is a productive one (not demo,
+        /// internal or missing).
+        /// </summary>
+        public bool IsConventionReal()
+        {
+            return LicenseInfo != null && LicenseType == QUAVORIX.Core.CommonLogic.Licensing.LicenseTypes.Productive;
+        }
+
+        /// <summary>
         /// Gets the type of the license.
         /// </summary>
         /// <value>

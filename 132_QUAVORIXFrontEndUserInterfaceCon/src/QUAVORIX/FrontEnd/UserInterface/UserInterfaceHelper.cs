@@ -17,7 +17,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         public enum ListOnLeftCustomisation { NotSet, ForceLeft, ForceRight }
         public static ListOnLeftCustomisation CustomisedListOnLeft = ListOnLeftCustomisation.NotSet;
 
-        public enum ScreenAspectRatios { Ratio4to3 = 1, Ratio16to9, Ratio3to2 }
+        public enum ScreenAspectRatios { Ratio4to3 = 1, Ratio16to9, Ratio3to2, Portrait, Landscape }
 
         private static bool? forcedPortraitMode = null;
 
