@@ -3827,7 +3827,15 @@ namespace QUAVORIX.FrontEnd.Devices
             {
                 // BatteryLifePercent is a fraction from 0 to 1, so 0.42 becomes 42. With no
                 // battery Windows reports an unknown value, which converts to a large number.
-                return Convert.ToInt32(System.Windows.Forms.SystemInformation.PowerStatus.BatteryLifePercent * 100);
+                try
+                {
+                    return Convert.ToInt32(System.Windows.Forms.SystemInformation.PowerStatus.BatteryLifePercent * 100);
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no power status: read as Windows' unknown level (255%).
+                    return 255;
+                }
             }
         }
 
