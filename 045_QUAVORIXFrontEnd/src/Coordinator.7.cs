@@ -834,9 +834,18 @@ namespace QUAVORIX.FrontEnd
 
             foreach (var a in aNames)
             {
-                // Loading each referenced assembly forces it into the AppDomain. A reference that
-                // cannot be found throws out of this method and stops the listing.
-                Assembly assembly = Assembly.Load(a);
+                // Loading each referenced assembly forces it into the AppDomain. A reference the
+                // platform does not have (WPF under Mono) is traced as missing and skipped.
+                Assembly assembly;
+                try
+                {
+                    assembly = Assembly.Load(a);
+                }
+                catch (FileNotFoundException)
+                {
+                    Trace.Log(String.Format("  Assembly name: {0} not found", a.Name));
+                    continue;
+                }
                 var fiv = FileVersionInfo.GetVersionInfo(assembly.Location);
                 var assemblyTimestamp = Util.GetAssemblyBuildDate(assembly.Location);
                 Trace.Log(String.Format( "  Assembly name: {0} version: {1} build date:{2}", a.Name, fiv.ProductVersion, assemblyTimestamp));
