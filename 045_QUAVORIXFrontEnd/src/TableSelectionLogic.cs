@@ -183,7 +183,14 @@ namespace QUAVORIX.FrontEnd
 
     internal static readonly System.Collections.Generic.Dictionary<int, ITablePanel> AllTablePanels
          = new System.Collections.Generic.Dictionary<int, ITablePanel>();
-    private static readonly System.Collections.Generic.Dictionary<int, BitmapSource> tableImages = new System.Collections.Generic.Dictionary<int, BitmapSource>();
+    /// <summary>
+    /// The image cache stands in a class of its own, so the table logic loads without WPF (under
+    /// Mono) until a table image is asked for.
+    /// </summary>
+    private static class TableImages
+    {
+      internal static readonly System.Collections.Generic.Dictionary<int, BitmapSource> Cache = new System.Collections.Generic.Dictionary<int, BitmapSource>();
+    }
     private static DbTableIcon[] tableIcons;
 
     public class TableDisplayStructure
@@ -267,7 +274,7 @@ namespace QUAVORIX.FrontEnd
     internal static BitmapSource GetImageByID(int imageID)
     {
       BitmapSource source;
-      if(!tableImages.TryGetValue(imageID, out source))
+      if(!TableImages.Cache.TryGetValue(imageID, out source))
       {
         for(int i = 0; i < tableIcons.Length; i++)
         {
@@ -300,7 +307,7 @@ namespace QUAVORIX.FrontEnd
         {
           source = new BitmapImage();
         }
-        tableImages.Add(imageID, source);
+        TableImages.Cache.Add(imageID, source);
       }
       return source;
     }
@@ -344,7 +351,7 @@ namespace QUAVORIX.FrontEnd
       var tds = new System.Collections.Generic.List<TableDisplayStructure>();
       // The image cache is cleared because icon IDs may now point to different bitmaps in the new
       // icon table.
-      tableImages.Clear();
+      TableImages.Cache.Clear();
       foreach (var table in tablesTable)
       {
         TableDisplayStructure tableStructure = new TableDisplayStructure(table, tableElementsTable, tableTextsTable);

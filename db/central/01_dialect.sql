@@ -84,3 +84,13 @@ CREATE OR REPLACE VIEW user_tab_columns AS
   FROM information_schema.columns c
   JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
   WHERE c.table_schema = current_schema() AND t.table_type = 'BASE TABLE';
+
+-- Text codes compared with unquoted numbers (WHERE tl.code = 1 AND s.code = 1), which the other
+-- databases convert implicitly: the number is compared as text.
+CREATE OR REPLACE FUNCTION varchar_eq_integer(a varchar, b integer) RETURNS boolean
+  LANGUAGE sql IMMUTABLE AS $$ SELECT a = CAST(b AS varchar) $$;
+DO $$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'varchar'::regtype AND oprright = 'integer'::regtype) THEN
+    CREATE OPERATOR = (LEFTARG = varchar, RIGHTARG = integer, FUNCTION = varchar_eq_integer);
+  END IF;
+END $$;
