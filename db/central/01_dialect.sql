@@ -86,11 +86,12 @@ CREATE OR REPLACE VIEW user_tab_columns AS
   WHERE c.table_schema = current_schema() AND t.table_type = 'BASE TABLE';
 
 -- Text codes compared with unquoted numbers (WHERE tl.code = 1 AND s.code = 1), which the other
--- databases convert implicitly: the number is compared as text.
-CREATE OR REPLACE FUNCTION varchar_eq_integer(a varchar, b integer) RETURNS boolean
-  LANGUAGE sql IMMUTABLE AS $$ SELECT a = CAST(b AS varchar) $$;
+-- databases convert implicitly: the number is compared as text. Declared on text (not varchar), so
+-- a varchar column compared with a quoted literal still takes text = text.
+CREATE OR REPLACE FUNCTION text_eq_integer(a text, b integer) RETURNS boolean
+  LANGUAGE sql IMMUTABLE AS $$ SELECT a = CAST(b AS text) $$;
 DO $$ BEGIN
-  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'varchar'::regtype AND oprright = 'integer'::regtype) THEN
-    CREATE OPERATOR = (LEFTARG = varchar, RIGHTARG = integer, FUNCTION = varchar_eq_integer);
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'text'::regtype AND oprright = 'integer'::regtype) THEN
+    CREATE OPERATOR = (LEFTARG = text, RIGHTARG = integer, FUNCTION = text_eq_integer);
   END IF;
 END $$;
