@@ -43,7 +43,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
         public event EventHandler<LoadedArgs> Loaded;
         public enum LocalDbStatus { FileOk, FileNotFound, InvalidData, InvalidVersion, TillDisabled, InvalidServerServiceVersion, ImageMalformed };
 
-        private readonly ConnectionPool connectionPool;
+        private readonly ConnectionPool connectionPool = new ConnectionPool();
 
         public ConnectionPool ConnectionPool
         {
