@@ -27,7 +27,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       // Everything below touches UI-bound state, so a call from another thread is marshalled back
       // through the coordinator and re-enters this method with the same argument.
-      if ((bool) CoordinEvent(BLogic.BLogicEvents.InvokeRequired, (object) null, (object[]) null))
+      if ((bool) CoordinEvent(BLogic.BLogicEvents.IsInvokeRequired, (object) null, (object[]) null))
       {
         CoordinEvent(BLogic.BLogicEvents.InvokeMethod, (object) new BLogic.BooleanDelegate(this.DataAvailable), (object[]) new object[1]
         {
