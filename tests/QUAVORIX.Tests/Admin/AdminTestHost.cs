@@ -65,7 +65,7 @@ namespace QUAVORIX.Tests
 					var admin = new Admin.Admin(false) { ConnectionParameter = Globals.ConnectionParameter };
 					var mainForm = new MainForm(false);
 					typeof(Admin.Admin).GetField("mainForm", Instance).SetValue(admin, mainForm);
-					Admin.Admin.PM = new PluginManager();
+					QUAVORIX.Admin.Admin.PM = new PluginManager();
 					var host = new AdminTestHost(admin, mainForm);
 					var pending = new Queue<string[]>(logins);
 					var timer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -113,7 +113,9 @@ namespace QUAVORIX.Tests
 				}
 				else
 				{
-					Messages.Add(string.Join(" ", AllControls(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
+					// Mono's message box draws its text itself: it stands in the form's msgbox_text field.
+					string text = form.GetType().GetField("msgbox_text", Instance)?.GetValue(form) as string;
+					Messages.Add(text ?? string.Join(" ", AllControls(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
 					form.DialogResult = DialogResult.OK;
 				}
 			}
