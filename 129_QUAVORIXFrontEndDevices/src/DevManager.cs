@@ -3868,9 +3868,7 @@ namespace QUAVORIX.FrontEnd.Devices
 
         void CheckBatteryLevel(object state)
         {
-            int currentBatteryLevel;
-            // Mono has no power status; a timer tick that threw would end the process.
-            try { currentBatteryLevel = CurrentBatteryLevel; } catch (NotImplementedException) { return; }
+            int currentBatteryLevel = CurrentBatteryLevel;
             // The event fires only when the level changes. The first reading always fires because
             // lastBatteryLevel starts at -1.
             if (currentBatteryLevel != lastBatteryLevel)
