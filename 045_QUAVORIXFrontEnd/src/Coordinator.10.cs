@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.Utilities;
-using UserInterfaceDllStruct = QUAVORIX.FrontEnd.UserInterface.DllStruct;
 using System.Media;
 using QUAVORIX.Core.DataClasses;
 using System.Drawing.Drawing2D;
@@ -13,16 +12,11 @@ using System.Drawing.Imaging;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System.Diagnostics;
 using System.Linq;
-using QUAVORIX.Common.Document;
-using QUAVORIX.Common.Document.OptionList;
 using QUAVORIX.Messaging;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using System.Data;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
-using QUAVORIX.FrontEnd.UserInterface.Extensions;
-using QUAVORIX.FrontEnd.Local.License;
-using QUAVORIX.FrontEnd.DataClasses.Classes.Extensions;
 using QUAVORIX.Serialization;
 using QUAVORIX.Translation;
 
@@ -130,7 +124,7 @@ namespace QUAVORIX.FrontEnd
                         int one = 0, one_page = 0;
                         // Reads the table-selection key and its page into one and one_page;
                         // one_page is not used afterwards.
-                        if (!BL.DB.IsKeyDefined(POS_def.KEY_SELECT_TABLE, ref one, ref one_page))
+                        if (!BL.DB.IsKeyDefined(POS_def.KEY_SELECT_TABLE, ref one, out one_page))
                         {
                             // With no key defined, one falls back to the normal court ID, so
                             // ProcessKey still receives a valid court.
@@ -258,7 +252,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool SplitFormHandler()
         {
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
                 return CreateSplitForms(typeof(PortraitSplitterForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
 
             return CreateSplitForms(typeof(SplitterForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
@@ -300,11 +294,11 @@ namespace QUAVORIX.FrontEnd
                     remoteSplitForm.lbTrans1.TopIndex = 0;
                     // SetLabels takes the flag true for the source side and false for the
                     // destination side; the remote form formats the labels itself.
-                    remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText());
+                    remoteSplitForm.SetLabels(true, BL.SM.SourceTransaction.GuestsNum, BL.SM.SourceTransaction.Total, BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                     RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, remoteSplitForm.lbTrans2);
                     remoteSplitForm.lbTrans2.TopIndex = 0;
-                    remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText());
+                    remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                     result = remoteSplitForm.ShowDialog() == DialogResult.OK;
                 }
                 finally { remoteSplitForm.Close(); }
@@ -333,13 +327,13 @@ namespace QUAVORIX.FrontEnd
                     // Formatted with N, for example 1234.5 appears as 1,234.50 in an en-US
                     // culture.
                     splitForm.lblTotal1.Text = Trl.T("{0:N}", BL.SM.SourceTransaction.Total);
-                    splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText());
+                    splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                     RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, splitForm.lbTrans2);
                     splitForm.lblGuests2.Text = (BL.SM.DestinationTransaction.GuestsNum >= 0 ? BL.SM.DestinationTransaction.GuestsNum.ToString() : "");
                     splitForm.lbTrans2.TopIndex = 0;
                     splitForm.lblTotal2.Text = Trl.T("{0:N}", BL.SM.DestinationTransaction.Total);
-                    splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText());
+                    splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                     // Customized after the contents are filled and before ShowDialog, so the
                     // settings apply to the form as it is displayed.
                     BL.PM.CustomiseForm((Form)splitForm);
@@ -353,7 +347,7 @@ namespace QUAVORIX.FrontEnd
 
         private bool ChooseCorrectTableItemsFormHandler()
         {
-            if (UserInterfaceHelper.PortraitMode)
+            if (UserInterfaceHelper.IsPortraitTemplate)
                 return CreateChooseCorrectTableItemsForm(typeof(PortraitChooseCorrectTableItemsForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm));
 
             return CreateChooseCorrectTableItemsForm(typeof(ChooseCorrectTableItemsForm), typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitMealForm));
@@ -382,13 +376,13 @@ namespace QUAVORIX.FrontEnd
                 splitForm.lblGuests1.Text = (BL.SM.SourceTransaction.GuestsNum >= 0 ? BL.SM.SourceTransaction.GuestsNum.ToString() : "");
                 splitForm.lbTrans1.TopIndex = 0;
                 splitForm.lblTotal1.Text = Trl.T("{0:N}", BL.SM.SourceTransaction.Total);
-                splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText());
+                splitForm.lblItemQty1.Text = Trl.T("#: {0}", BL.SM.SourceTransaction.GetArticlesNumberText(BL));
 
                 RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, BL.SM.DestinationTransaction, splitForm.lbTrans2);
                 splitForm.lblGuests2.Text = (BL.SM.DestinationTransaction.GuestsNum >= 0 ? BL.SM.DestinationTransaction.GuestsNum.ToString() : "");
                 splitForm.lbTrans2.TopIndex = 0;
                 splitForm.lblTotal2.Text = Trl.T("{0:N}", BL.SM.DestinationTransaction.Total);
-                splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText());
+                splitForm.lblItemQty2.Text = Trl.T("#: {0}", BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                 BL.PM.CustomiseForm((Form)splitForm);
                 return ((Form)splitForm).ShowDialog(OwnerForm) == DialogResult.OK;
             }
@@ -445,7 +439,7 @@ namespace QUAVORIX.FrontEnd
         /// The multi-split dialog exists only locally; in terminal mode it reports an error and
         /// returns false.
         /// </summary>
-        private bool MultiSplitFormHandler()
+        private bool MultiSplitFormHandler(bool moveTableBillMode = false, bool chooseCorrectTableMode = false, bool splitMealMode = false)
         {
             if (terminalMode)
             {

@@ -334,11 +334,11 @@ namespace QUAVORIX.FrontEnd
         /// </summary>
         /// <param name="currentOperatorCode">The current operator code</param>
         /// <param name="currentOperatorDescription">The description of the current operator code</param>
-        object PauseFormHandler(int currentOperatorCode, string currentOperatorDescription)
+        object PauseFormHandler(string currentOperatorCode, string currentOperatorDescription)
         {
             if (terminalMode)
             {
-                return RemotePauseForm.ShowPause(currentOperatorCode, currentOperatorDescription);
+                return TerminalServer.RemotePauseForm.ShowPause(currentOperatorCode, currentOperatorDescription);
             }
             else
             {
@@ -429,7 +429,7 @@ namespace QUAVORIX.FrontEnd
 			DbActivityLog activityLog = new DbActivityLog(BL.DB.Till.ID, BL.CurrentOperator);
 			activityLog.ActivityType = DbActivityLog.ActivityTypes.ShowForm;
 			activityLog.Notes1 = "Show drawer contents form";
-			BL.DB.InsertActivityLog(activityLog);
+			BL.DB.InsertActivityLog(null, activityLog);
 
 
             bool ret = false;
@@ -460,7 +460,7 @@ namespace QUAVORIX.FrontEnd
 			activityLog.Notes1 = "Drawer contents form closed";
 			// ret is never set to true in this method, so Notes2 is always empty.
 			activityLog.Notes2 = ret ? "Drawer count saved" : "";
-			BL.DB.InsertActivityLog(activityLog);
+			BL.DB.InsertActivityLog(null, activityLog);
 		}
 
 		/// <summary>
@@ -511,7 +511,7 @@ namespace QUAVORIX.FrontEnd
 		/// </summary>
 		/// <param name="param">The parameters</param>
 		/// <returns>The ObjectResult of the form</returns>
-		object WarningFormHandler(T.WarningFormParameters param)
+		object WarningFormHandler(T.WarningFormParameters param, bool flushKeyboardEvents = false)
 		{
 			if (BL.CloseApplicationInProgress)
 			{
@@ -530,8 +530,17 @@ namespace QUAVORIX.FrontEnd
                 });
                 return Invoke(new T.WarningFormCallback(WarningFormHandler), new object[]
                 {
-                    param
+                    param,
+                    flushKeyboardEvents
                 });
+            }
+            if (flushKeyboardEvents)
+            {
+                // Key and mouse messages already queued are dropped, so they cannot answer the
+                // warning about to be shown.
+                discardKeyMouseEvents = true;
+                Application.DoEvents();
+                discardKeyMouseEvents = false;
             }
             object result = null;
             // A null param means "close the open non-modal warning"; modal warnings never reuse an
@@ -644,7 +653,7 @@ namespace QUAVORIX.FrontEnd
                     return Trl.TS("QUAVORIX FrontEnd from till {0}, shop {1}", new object[]
                     {
                         BL.DB.TillCode,
-                        BL.DB.ShopCode
+                        BL.DBM.ShopCode
                     });
                 case Devices.DevManager.ActionRequests.GetCurrencySystem:
                     return BL.DB.SystemParameters.SystemCurrency;

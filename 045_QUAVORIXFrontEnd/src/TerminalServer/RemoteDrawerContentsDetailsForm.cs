@@ -1,4 +1,5 @@
 using System;
+using QUAVORIX.Utilities;
 using System.Collections.Generic;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.Server;
@@ -8,7 +9,7 @@ using QUAVORIX.FrontEnd.UserInterface;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using System.Drawing;
 using QUAVORIX.Core.DataClasses;
-using QUAVORIX.FrontEnd.UserInterface.DrawerContentsLogic;
+using static QUAVORIX.FrontEnd.UserInterface.DrawerContentsLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.DbHelper;
 

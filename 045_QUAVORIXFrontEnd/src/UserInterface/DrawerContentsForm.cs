@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using QUAVORIX.Common;
 using QUAVORIX.FrontEnd;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.FrontEnd.ServerDataClasses;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
@@ -46,7 +44,7 @@ namespace QUAVORIX.FrontEnd.UserInterface {
 		public DrawerContentsForm() {
 			InitializeComponent();
 			Bounds = UserInterfaceHelper.ApplicationArea;
-			if (UserInterfaceHelper.PortraitMode) ConvertToPortrait();
+			if (UserInterfaceHelper.IsPortraitTemplate) ConvertToPortrait();
 
 			SkinHelper.ApplySkinToForm(this);
 			UserInterfaceHelper.TranslateForm(this);

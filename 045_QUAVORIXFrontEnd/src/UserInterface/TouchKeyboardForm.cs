@@ -47,6 +47,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             this.infoContainer = new InformationContainer();
             this.infoContainer.InformationUpdated += new InformationContainer.InformationUpdatedEvent(infoContainer_InformationUpdated);
+            this.infoContainer.InformationRefreshAllInfoPanels += new InformationContainer.InformationRefreshAllInfoPanelsEvent(infoContainer_InformationRefreshAllInfoPanels);
 
             this.Bounds = UserInterfaceHelper.ApplicationArea;
             if (UserInterfaceHelper.ShowFormBorders)
@@ -73,7 +74,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 this.layers[i].Location = new Point(0, 0);
                 this.layers[i].Visible = false;
                 this.layers[i].KeyClick += new PosButtonGrid2.ClickEvent(this.PanelsKeyClick);
-                this.layers[i].AfterKeyPaint += new PaintEventHandler(this.PanelsKeyPaint);
+                this.layers[i].AfterKeyPaint += this.PanelsKeyPaint;
                 this.layers[i].AfterControlCreated += new Action<int?, int?, object>(this.PanelsControlCreated);
                 this.layers[i].PrintButtonPress += new QUAVORIX.FrontEnd.UserInterface.Controls.PrintButtonsContainer.ButtonPressEvent(PrintButtonPress);
                 this.layers[i].OnDistributionSetNeeded += new PosButtonGrid2.DistributionSetNeededEvent(this.PanelsDistributionSetNeeded);
@@ -362,7 +363,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         {
             if (!fakeModal || key.FunctionCode == (int)DbKey.FunctionEnum.GET_ADDITION || key.FunctionCode == (int)DbKey.FunctionEnum.GET_PAYMENT)
             {
-                this.Event(KeyboardUserEvents.Key, key);
+                this.Event(KeyboardUserEvents.KeyPressed, key);
             }
         }
 
@@ -407,29 +408,29 @@ namespace QUAVORIX.FrontEnd.UserInterface
         /// </summary>
         private void PrintButtonPress(object sender, EventArgs e, PrintButtonsContainer.ButtonPressTypes pressedType)
         {
-            if (pressedType == PrintButtonsContainer.ButtonPressTypes.bill)
+            if (pressedType == PrintButtonsContainer.ButtonPressTypes.BillButton)
             {
                 this.billActive = !this.billActive;
                 DbPayment.PrintoutType result = this.billActive || this.mustPrint ? DbPayment.PrintoutType.bill : DbPayment.PrintoutType.none;
-                this.Event(KeyboardUserEvents.ChangePrintOut, result);
+                this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
-            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.receipt)
+            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.ReceiptButton)
             {
                 this.receiptActive = !this.receiptActive;
                 DbPayment.PrintoutType result = this.receiptActive || this.mustPrint ? DbPayment.PrintoutType.receipt : DbPayment.PrintoutType.none;
-                this.Event(KeyboardUserEvents.ChangePrintOut, result);
+                this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
-            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.invoice)
+            else if (pressedType == PrintButtonsContainer.ButtonPressTypes.InvoiceButton)
             {
                 this.invoiceActive = !this.invoiceActive;
                 DbPayment.PrintoutType result = this.invoiceActive || this.mustPrint ? DbPayment.PrintoutType.invoice : DbPayment.PrintoutType.none;
-                this.Event(KeyboardUserEvents.ChangePrintOut, result);
+                this.Event(KeyboardUserEvents.PrinterButtonClick, result);
             }
         }
 
         private void InfoPanelClick(PanelData panel)
         {
-            this.Event(KeyboardUserEvents.InfoPanel, panel);
+            this.Event(KeyboardUserEvents.InfoPanelClick, panel);
         }
 
         private int previousLanguageID = 0;
@@ -477,12 +478,17 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
         public void ListClick(IPosButtonGrid raisingGrid, PosListBoxItem item)
         {
-            this.Event(KeyboardUserEvents.List, item);
+            this.Event(KeyboardUserEvents.ListClick, item);
         }
 
         public void ListScroll(ListBoxScrollDirection direction)
         {
             this.Event(KeyboardUserEvents.ListScroll, direction);
+        }
+
+        public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+        {
+            this.Event(KeyboardUserEvents.ListSwipe, item, direction);
         }
 
         #endregion
@@ -601,6 +607,19 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 this.layers[i].UpdateInformation(updatedInfo);
             }
+        }
+
+        private void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+        {
+            for (int i = 0; i < this.NumLayers; i++)
+            {
+                this.layers[i].RefreshAllInfoPanels(listUpdatedInfo);
+            }
+        }
+
+        public void RefreshAllInfoPanels()
+        {
+            this.infoContainer.RefreshAllInfoPanels();
         }
 
         public void ResetInformationCache()
