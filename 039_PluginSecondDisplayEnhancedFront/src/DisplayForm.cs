@@ -34,7 +34,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
         private bool? previousIdleStatus = null;
 
         private delegate void SetupFormDelegate(BLogic BL, DbSecondDisplay secondDisplayData, DbSecondDisplayParameter displayParams, DbEnhancedKey[] keys, DbTillInfoText[] displayInfoPanels, DbInfoTextDetail[] infoTextDetails, DbTillGraphicControl[] graphicControls);
-        public UserInterfaceHelper.ScreenAspectRatios AspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio4_3;
+        public UserInterfaceHelper.ScreenAspectRatios AspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio4to3;
 
         /// <summary>
         /// Information updates go through infoContainer, which raises InformationUpdated; the
@@ -45,6 +45,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
             InitializeComponent();
             infoContainer = new InformationContainer();
             infoContainer.InformationUpdated += new InformationContainer.InformationUpdatedEvent(infoContainer_InformationUpdated);
+            infoContainer.InformationRefreshAllInfoPanels += new InformationContainer.InformationRefreshAllInfoPanelsEvent(infoContainer_InformationRefreshAllInfoPanels);
         }
 
         /// <summary>
@@ -237,7 +238,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                 if (bmpImg != null)
                 {
                     Size displaySize;
-                    if (layerParams.BitmapPosition == DbGenericLayerParameter.BitmapPositions.PositionStretch)
+                    if (layerParams.BitmapPosition == DbGenericLayerParameter.BitmapPositions.FitToWindow)
                     {
                         displaySize = b.Size;
                     }
@@ -262,20 +263,20 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                     Point position;
                     switch (layerParams.BitmapPosition)
                     {
-                        case DbGenericLayerParameter.BitmapPositions.PositionTopLeft:
+                        case DbGenericLayerParameter.BitmapPositions.TopLeft:
                             position = new Point(0, 0);
                             break;
-                        case DbGenericLayerParameter.BitmapPositions.PositionTopRight:
+                        case DbGenericLayerParameter.BitmapPositions.TopRight:
                             position = new Point(b.Width - displaySize.Width, 0);
                             break;
-                        case DbGenericLayerParameter.BitmapPositions.PositionBottomRight:
+                        case DbGenericLayerParameter.BitmapPositions.BottomRight:
                             position = new Point(b.Width - displaySize.Width,
                                 b.Height - displaySize.Height);
                             break;
-                        case DbGenericLayerParameter.BitmapPositions.PositionBottomLeft:
+                        case DbGenericLayerParameter.BitmapPositions.BottomLeft:
                             position = new Point(0, b.Height - displaySize.Height);
                             break;
-                        case DbGenericLayerParameter.BitmapPositions.PositionMiddle:
+                        case DbGenericLayerParameter.BitmapPositions.Center:
                             position = new Point((b.Width - displaySize.Width) / 2,
                                 (b.Height - displaySize.Height) / 2);
                             break;
@@ -286,7 +287,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
                     // Tiling ignores the computed position and size and repeats the image over the
                     // whole bitmap from the origin.
-                    if (layerParams.BitmapPosition == DbGenericLayerParameter.BitmapPositions.PositionTiled)
+                    if (layerParams.BitmapPosition == DbGenericLayerParameter.BitmapPositions.Tile)
                     {
                         ImageAttributes imgattr = new ImageAttributes();
                         imgattr.SetWrapMode(System.Drawing.Drawing2D.WrapMode.Tile);
@@ -342,6 +343,10 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
         {
         }
 
+        public void ListSwipe(IPosButtonGrid sender, PosListBoxItem item, SwipeDirection direction)
+        {
+        }
+
         /// <summary>
         /// Raised by infoContainer. It is ignored while no grid exists, for example before the
         /// first SetupForm.
@@ -352,6 +357,19 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
             {
                 panel.UpdateInformation(updatedInfo);
             }
+        }
+
+        void infoContainer_InformationRefreshAllInfoPanels(List<InterfaceInformation> listUpdatedInfo)
+        {
+            if (panel != null)
+            {
+                panel.RefreshAllInfoPanels(listUpdatedInfo);
+            }
+        }
+
+        public void RefreshAllInfoPanels()
+        {
+            infoContainer.RefreshAllInfoPanels();
         }
 
         public void UpdateInformation(InterfaceInformation info)

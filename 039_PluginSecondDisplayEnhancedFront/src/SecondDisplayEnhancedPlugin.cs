@@ -80,7 +80,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
 					if (param.ValueOf("ASPECTRATIO", "4:3").StartsWith("16"))		// any ratio starting with "16" is taken as 16:9
 					{
-						display.AspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio_16_9;
+						display.AspectRatio = UserInterfaceHelper.ScreenAspectRatios.Ratio16to9;
 					}
 
 					if (!String.IsNullOrEmpty(param.ValueOf("Code")))
@@ -410,7 +410,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 			}
 
 			string fileRepository = Path.Combine(BL.DBM.FilesPath, "FileRepository");
-			string zipFile = Path.Combine(BL.DBM.ConfigurationPath, "s" + BL.DB.ShopCode + "_SecondDisplayFiles.exp");
+			string zipFile = Path.Combine(BL.DBM.ConfigurationPath, "s" + BL.DBM.ShopCode + "_SecondDisplayFiles.exp");
 			if (!File.Exists(zipFile))
 			{
 				// If the archive is missing, only an error is shown. abortOperation is left
@@ -483,7 +483,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
 			DbItemColumns itemColumns = null;
 
-			if (transItem.ItemType == TransItem.ItemTypes.Article)
+			if (transItem.ItemType == TransItem.ItemTypes.TransArticle)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Article);
 
@@ -503,11 +503,11 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				{
 					if (ta.BelongsToMenu)
 					{
-						GetFont(GetItemFont(DbItemFont.Types.DeletedFromMenu, out hidden), out itemFont, out itemColor);
+						GetFont(GetItemFont(DbItemFont.Types.VoidedMenuArticle, out hidden), out itemFont, out itemColor);
 					}
 					else
 					{
-						GetFont(GetItemFont(DbItemFont.Types.DeletedArticle, out hidden), out itemFont, out itemColor);
+						GetFont(GetItemFont(DbItemFont.Types.VoidedArticle, out hidden), out itemFont, out itemColor);
 					}
 				}
 				else if (ta.Entered == TransItem.EnterMode.ManualSearch)
@@ -518,16 +518,16 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				else if (ta.Subsidized)
 				{
 					GetFont(GetItemFont(DbItemFont.Types.SubsidizedArticle, out hidden), out itemFont, out itemColor);
-					itemColumns = GetItemColumns(DbItemColumns.Types.SubsidizedArticles);
+					itemColumns = GetItemColumns(DbItemColumns.Types.SubsidizedArticle);
 				}
-				else if (ta.SafeQuantity < 0)
+				else if (ta.GetSafeQuantity(BL) < 0)
 				{
-					itemColumns = GetItemColumns(DbItemColumns.Types.ReturningArticles);
-					GetFont(GetItemFont(DbItemFont.Types.ReturningArticles, out hidden), out itemFont, out itemColor);
+					itemColumns = GetItemColumns(DbItemColumns.Types.NegativeArticle);
+					GetFont(GetItemFont(DbItemFont.Types.NegativeArticle, out hidden), out itemFont, out itemColor);
 				}
 				else if (ta.BelongsToMenu)
 				{
-					GetFont(GetItemFont(DbItemFont.Types.ArticlesFromMenu, out hidden), out itemFont, out itemColor);
+					GetFont(GetItemFont(DbItemFont.Types.MenuArticle, out hidden), out itemFont, out itemColor);
 				}
 				else
 				{
@@ -539,45 +539,45 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				GetFont(GetItemFont(DbItemFont.Types.HeaderComment, out hidden), out itemFont, out itemColor);
 				itemColumns = GetItemColumns(DbItemColumns.Types.HeaderComment);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Menu)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransMenu)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Menu);
 
 				TransMenu menu = transItem as TransMenu;
 				if (menu.Deleted)
 				{
-					GetFont(GetItemFont(DbItemFont.Types.DeletedMenu, out hidden), out itemFont, out itemColor);
+					GetFont(GetItemFont(DbItemFont.Types.VoidedMenu, out hidden), out itemFont, out itemColor);
 				}
 				else
 				{
 					GetFont(GetItemFont(DbItemFont.Types.Menu, out hidden), out itemFont, out itemColor);
 				}
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.ArticleComment)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransArticleComment)
 			{
-				itemColumns = GetItemColumns(DbItemColumns.Types.ItemComment);
+				itemColumns = GetItemColumns(DbItemColumns.Types.Comment);
 
 				TransArticleComment itemComment = transItem as TransArticleComment;
 				if (itemComment.Deleted)
 				{
-					GetFont(GetItemFont(DbItemFont.Types.DeletedItemComment, out hidden), out itemFont, out itemColor);
+					GetFont(GetItemFont(DbItemFont.Types.VoidedArticleComment, out hidden), out itemFont, out itemColor);
 				}
 				else
 				{
-					GetFont(GetItemFont(DbItemFont.Types.ItemComment, out hidden), out itemFont, out itemColor);
+					GetFont(GetItemFont(DbItemFont.Types.Comment, out hidden), out itemFont, out itemColor);
 				}
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Payment)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransPayment)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Payment);
 				GetFont(GetItemFont(DbItemFont.Types.Payment, out hidden), out itemFont, out itemColor);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Discount)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransDiscount)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Discount);
 				GetFont(GetItemFont(DbItemFont.Types.Discount, out hidden), out itemFont, out itemColor);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Service)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransServiceSupplement)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Service);
 				GetFont(GetItemFont(DbItemFont.Types.Service, out hidden), out itemFont, out itemColor);
@@ -587,12 +587,12 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 				itemColumns = GetItemColumns(DbItemColumns.Types.Ruling);
 				GetFont(GetItemFont(DbItemFont.Types.Ruling, out hidden), out itemFont, out itemColor);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Promotion)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransPromotion)
 			{
 				itemColumns = GetItemColumns(DbItemColumns.Types.Promotion);
 				GetFont(GetItemFont(DbItemFont.Types.Promotion, out hidden), out itemFont, out itemColor);
 			}
-			else if (transItem.ItemType == TransItem.ItemTypes.Customer)
+			else if (transItem.ItemType == TransItem.ItemTypes.TransCustomer)
 			{
 				GetFont(GetItemFont(DbItemFont.Types.Customer, out hidden), out itemFont, out itemColor);
 
