@@ -50,15 +50,12 @@ namespace Plugin.VoucherManager.FrontEnd
             VoucherSaleType = voucherSaleType;
         }
 
-        public override string Description
+        public override string GetDescription(BLogic bl)
         {
-            get
-            {                
-                string s = Trl.T("{0}\n# {1}", Data.Description, Barcode);
-                if (IssuedVoucher != null)
-                    s+= Trl.T("\nCurrent value: ") + PreviousValue.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
-                return s;
-            }
+            string s = Trl.T("{0}\n# {1}", Data.Description, Barcode);
+            if (IssuedVoucher != null)
+                s+= Trl.T("\nCurrent value: ") + PreviousValue.ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
+            return s;
         }
 
         /// <summary>
@@ -75,7 +72,7 @@ namespace Plugin.VoucherManager.FrontEnd
             }
         }
 
-        public override void SerializeToPrinter(XmlStringWriter writer)
+        public override void SerializeToPrinter(BLogic bl, XmlStringWriter writer)
         {
             TransArticle a = (TransArticle)Owner;
 
@@ -85,14 +82,14 @@ namespace Plugin.VoucherManager.FrontEnd
             writer.WriteElement("issue-shop-only", Data.IssueShopOnly);
             writer.WriteElement("partial-usage-mode", Data.PartialUsageMode);
             writer.WriteElement("barcode", Barcode);
-            writer.WriteElement("expiration-date", BL.BookkeepingDate.AddDays(Data.ValidityDays).ToString("d", Trl.LocalFormat));
+            writer.WriteElement("expiration-date", bl.BookkeepingDate.AddDays(Data.ValidityDays).ToString("d", Trl.LocalFormat));
             // Uses the same value rule as the database row so the printed value matches the stored
             // one.
-            writer.WriteElement("value", (decimal?)a.GetCustomField("current_value") ?? (a.UnitPrice + PreviousValue));
+            writer.WriteElement("value", (decimal?)a.GetCustomField("current_value") ?? (a.GetUnitPrice(bl) + PreviousValue));
             writer.WriteEndElement();
         }
 
-        public override void SerializeToDB(XmlStringWriter writer)
+        public override void SerializeToDB(BLogic bl, XmlStringWriter writer)
         {
             TransArticle a = (TransArticle)Owner;
 
@@ -106,14 +103,14 @@ namespace Plugin.VoucherManager.FrontEnd
                     // current_value are kept.
                     string s = string.Format(
                         "UPDATE trans_voucherman_vouchers SET current_value=current_value+({0}) WHERE barcode={1} AND issue_date={2} ",
-                        SqlHelper.TO_NUMBER(a.UnitPrice),
+                        SqlHelper.TO_NUMBER(a.GetUnitPrice(bl)),
                         SqlHelper.Quote(Barcode),
                         SqlHelper.TO_DATE(IssuedVoucher.IssueDate)
                         );
                     if (IssuedVoucher.TransactionID > 0)
                         s += string.Format("AND transaction_id={0} ", IssuedVoucher.TransactionID);
                     else if (IssuedVoucher.VoucherData.IssueShopOnly)
-                            s += string.Format("AND transaction_id=(SELECT ID from transactions where id=transaction_id AND shop_id={0}) ", base.BL.DB.Shop.ID);
+                            s += string.Format("AND transaction_id=(SELECT ID from transactions where id=transaction_id AND shop_id={0}) ", bl.DB.Shop.ID);
                     writer.WriteElement("execute", s);
                 }
                 else
@@ -126,12 +123,12 @@ namespace Plugin.VoucherManager.FrontEnd
                     writer.WriteField("voucherman_voucher_id", Data.ID);
                     // Custom fields on the article override the defaults, so a caller can issue a
                     // voucher whose value differs from the sale price.
-                    writer.WriteField("issue_value", (decimal?)a.GetCustomField("issue_value") ?? a.UnitPrice);
+                    writer.WriteField("issue_value", (decimal?)a.GetCustomField("issue_value") ?? a.GetUnitPrice(bl));
                     // Default value is the price plus any previous value; for a new voucher the
                     // previous value is 0, so a 20.00 sale gives a current value of 20.00.
-                    writer.WriteField("current_value", (decimal?)a.GetCustomField("current_value") ?? (a.UnitPrice + PreviousValue));
-                    writer.WriteField("issue_date", BL.BookkeepingDate);
-                    writer.WriteField("expiration_date", BL.BookkeepingDate.AddDays(Data.ValidityDays));
+                    writer.WriteField("current_value", (decimal?)a.GetCustomField("current_value") ?? (a.GetUnitPrice(bl) + PreviousValue));
+                    writer.WriteField("issue_date", bl.BookkeepingDate);
+                    writer.WriteField("expiration_date", bl.BookkeepingDate.AddDays(Data.ValidityDays));
                     writer.WriteField("article_hash_code", a.GetHashCode());
                     writer.WriteEndElement();
                 }
@@ -156,12 +153,9 @@ namespace Plugin.VoucherManager.FrontEnd
             Data = data;
         }
 
-        public override string Description
+        public override string GetDescription(BLogic bl)
         {
-            get
-            {
-                return Trl.T("Voucher {0}", Data.Barcode);
-            }
+            return Trl.T("Voucher {0}", Data.Barcode);
         }
 
         public decimal UsedAmount
@@ -187,7 +181,7 @@ namespace Plugin.VoucherManager.FrontEnd
             }
         }
 
-        public override void SerializeToDB(XmlStringWriter writer)
+        public override void SerializeToDB(BLogic bl, XmlStringWriter writer)
         {
             decimal amount = UsedAmount;
             // When the owning transaction has been deleted by a cashier the usage is reversed, so
@@ -208,7 +202,7 @@ namespace Plugin.VoucherManager.FrontEnd
             if (Data.TransactionID > 0)
                 s += string.Format("AND transaction_id={0} ", Data.TransactionID);
             else if (Data.VoucherData.IssueShopOnly)
-                s += string.Format("AND transaction_id=(SELECT ID from transactions where id=transaction_id AND shop_id={0}) ", base.BL.DB.Shop.ID);
+                s += string.Format("AND transaction_id=(SELECT ID from transactions where id=transaction_id AND shop_id={0}) ", bl.DB.Shop.ID);
             writer.WriteElement("execute", s);
             
             // A negative amount (usage reversed on a deleted transaction) clears the usage date
@@ -232,7 +226,7 @@ namespace Plugin.VoucherManager.FrontEnd
             if (Data.TransactionID > 0)
                 s += string.Format("AND transaction_id={0} ", Data.TransactionID);
             else if (Data.VoucherData.IssueShopOnly)
-                s += string.Format("AND transaction_id=(SELECT ID from transactions where id=transaction_id AND shop_id={0}) ", base.BL.DB.Shop.ID);
+                s += string.Format("AND transaction_id=(SELECT ID from transactions where id=transaction_id AND shop_id={0}) ", bl.DB.Shop.ID);
             writer.WriteElement("execute", s);
         }
     }

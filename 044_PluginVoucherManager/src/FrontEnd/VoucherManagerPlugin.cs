@@ -81,7 +81,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			PM.OnAfterDeleteModifyTransaction += new AfterDeleteModifyTransactionEvent(PM_OnAfterDeleteModifyTransaction);
 			PM.OnSerializeToDbTransItemInElement += new SerializeTransItemEvent(PM_OnSerializeToDbTransItemInElement);
 			PM.OnSerializeToPrinterTransItemInElement += new SerializeTransItemEvent(PM_OnSerializeToPrinterTransItemInElement);
-			PM.OnBeforeCheckVoucherDifference += new TransactionOperationEvent(PM_OnBeforeCheckVoucherDifference);
+			PM.OnBeforeCheckVoucherDifference += new BeforeCheckVoucherDifference(PM_OnBeforeCheckVoucherDifference);
 			PM.OnCustomerNotFound += new CustomerNotFoundEvent(PM_OnCustomerNotFound);
 			PM.OnBeforeAddArticle += new BeforeAddArticleEvent(PM_OnBeforeAddArticle);
 			PM.OnBeforeChangeTransItemQuantity += new BeforeChangeTransItemQuantityEvent(PM_OnBeforeChangeTransItemQuantity);
@@ -126,14 +126,14 @@ namespace Plugin.VoucherManager.FrontEnd
 				
 		void PM_OnBeforeAddArticle(DbArticle article, TransItem.EnterMode enterMode, BarcodeInfo info, ref bool discardArticle)
 		{
-			if (voucherArticles == null || enterMode != TransItem.EnterMode.NotSpecified || !voucherArticles.Contains(article.ID.ToString(CultureInfo.InvariantCulture)))
+			if (voucherArticles == null || enterMode != TransItem.EnterMode.Manually || !voucherArticles.Contains(article.ID.ToString(CultureInfo.InvariantCulture)))
 				return;
 
 			if (BL.CurrentTransaction.GetCustomField(DbVoucherManagerVoucher.ArtResNDelReservationGuid) != null)
 				return;
 
 			bool abort;
-			SellVoucherArticles(article, SafeConvert.ToInt32(BL.QuantityBuffer), out abort);
+			SellVoucherArticles(article, SafeConvert.ToInt32(BL.CurrentTransaction.GetQuantityBuffer()), out abort);
 			discardArticle = true;
 		}
 
@@ -156,7 +156,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				{
 					if (coupon.VoucherAmount > 0)
 					{
-						Transaction external = new Transaction(BL);
+						Transaction external = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
 						external.TillID = BL.DB.Till.ID;
 						external.OperatorID = BL.CurrentOperator != null ? BL.CurrentOperator.ID : 1;
 						external.TransDate = DateTime.Now;
@@ -201,7 +201,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			article.IsAddition = false;
 			article.IsContainer = false;
 
-			TransArticle transArticle = external.CreateTransArticle(external, article, price);
+			TransArticle transArticle = external.CreateTransArticle(BL, external, article, new DbPrice[] { price });
 			if (transArticle == null)
 				return;
 			
@@ -212,30 +212,30 @@ namespace Plugin.VoucherManager.FrontEnd
 				transArticle.SetCustomField("current_value", voucherValue);
 			}
 
-			external.AddItemNoCheck(transArticle);
+			external.AddItemNoCheck(BL, transArticle);
 			if (transArticle == null)
 				return;
 
 			if (external.Pricelevel != null)
-				transArticle.ForcedPricelevelID = external.Pricelevel.ID;
+				transArticle.SetForcedPricelevelID(BL, external.Pricelevel.ID);
 			else if (BL.DB.Till.DefaultPricelevelID != 0)
-				transArticle.ForcedPricelevelID = BL.DB.Till.DefaultPricelevelID;
+				transArticle.SetForcedPricelevelID(BL, BL.DB.Till.DefaultPricelevelID);
 			else
 			{
 				foreach (DbPricelevel pricelevel in BL.DB.Pricelevels)
 				{
 					if (!pricelevel.GlobalPricelevel) break;
-					transArticle.ForcedPricelevelID = pricelevel.ID;
+					transArticle.SetForcedPricelevelID(BL, pricelevel.ID);
 					break;
 				}
 			}
 
-			transArticle.TotalPrice = (decimal)price.Price;
+			transArticle.SetTotalPrice((decimal)price.Price);
 			transArticle.SetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant, true);
 			
 			TransVoucherSale vou = new TransVoucherSale(barcode, voucher, voucherSaleType);
 			vou.DependantItems.Add(transArticle.ID);
-			transArticle.AddItem(vou);
+			transArticle.AddItem(BL, vou);
 
 			voucherValue = price.Price;
 			CreateDeleteVoucherP2P(vou, true);
@@ -453,7 +453,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 			else if (voucher.Values == null || voucher.Values.Length == 0)
 			{
-				if (!BL.AmountInput(Trl.T("Enter voucher value"), ref amount)) return null;
+				if (!BL.AmountInput(Trl.T("Enter voucher value"), out amount)) return null;
 			}
 			else if (voucher.Values.Length == 1)
 			{
@@ -461,8 +461,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 			else
 			{
-				ChoiceGridParameters chooseVoucherValue = new ChoiceGridParameters(Trl.T("Choose the voucher value"));
-				chooseVoucherValue.IsBusy = (BL.CurrentMacroState == BLogic.MacroState.ForcedState);
+				ChoiceGridParameters chooseVoucherValue = new ChoiceGridParameters(Trl.T("Choose the voucher value"), true, BL.CurrentMacroState == BLogic.MacroState.RunningAndCanBeInterrupted);
 				foreach (decimal val in voucher.Values)
 					chooseVoucherValue.AddItem(Trl.T("{0:N} {1}", val, BL.DB.SystemParameters.SystemCurrency), val);
 				object ret = BL.ChoiceGrid(chooseVoucherValue);
@@ -487,7 +486,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			article.IsAddition = false;
 			article.IsContainer = false;
 			
-			TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL.CurrentTransaction, article, new DbPrice[] { new DbPrice() }, amount, null);
+			TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL, BL.CurrentTransaction, article, new DbPrice[] { new DbPrice() }, amount, null);
 			if (transArticle == null)
 				return null;
 			
@@ -498,21 +497,21 @@ namespace Plugin.VoucherManager.FrontEnd
 				transArticle.SetCustomField("current_value", voucherValue);
 			}
 
-			BL.CurrentTransaction.AddItemNoCheck(transArticle);
+			BL.CurrentTransaction.AddItemNoCheck(BL, transArticle);
 			if (BL.CurrentTransaction.Pricelevel != null)
-				transArticle.ForcedPricelevelID = BL.CurrentTransaction.Pricelevel.ID;
+				transArticle.SetForcedPricelevelID(BL, BL.CurrentTransaction.Pricelevel.ID);
 			else if (BL.DB.Till.DefaultPricelevelID != 0)
-				transArticle.ForcedPricelevelID = BL.DB.Till.DefaultPricelevelID;
+				transArticle.SetForcedPricelevelID(BL, BL.DB.Till.DefaultPricelevelID);
 			else
 			{
 				foreach (DbPricelevel pricelevel in BL.DB.Pricelevels)
 				{
 					if (pricelevel.GlobalPricelevel) continue;
-					transArticle.ForcedPricelevelID = pricelevel.ID;
+					transArticle.SetForcedPricelevelID(BL, pricelevel.ID);
 					break;
 				}
 			}
-			transArticle.TotalPrice = amount;
+			transArticle.SetTotalPrice(amount);
 			transArticle.SetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant, true);
 
 			TransVoucherSale vou;
@@ -521,7 +520,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			else
 				vou = new TransVoucherSale(barcode, voucher, voucherSaleType);
 			vou.DependantItems.Add(transArticle.ID);
-			transArticle.AddItem(vou);
+			transArticle.AddItem(BL, vou);
 
 			BL.RefreshTransactionItems();
 			
@@ -535,7 +534,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			TransArticle voucherPartialUsageRefund = null;
 			if (transaction != null)
 			{
-				foreach (TransArticle transArticle in transaction.GetItems(TransItem.ItemTypes.Article, false))
+				foreach (TransArticle transArticle in transaction.GetItems(TransItem.ItemTypes.TransArticle, false))
 					if (SafeConvert.ToBoolean(transArticle.GetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant)) 
 					    && SafeConvert.ToBoolean(transArticle.GetCustomField(DbVoucherManagerVoucher.IsVoucherPartialUsageRefund)))
 					{
@@ -772,7 +771,7 @@ namespace Plugin.VoucherManager.FrontEnd
                         MessageBoxParameters pars = new MessageBoxParameters(Trl.T("Do you want to sell this voucher?"), MessageBoxParameters.Icons.Question);
                         pars.CloseEventObjectTypes.AddType(typeof(BarcodeInfo));
                         object result = BL.MessageBox(pars);
-                        if (!(result is int) || (int)result != (int)MessageBoxParameters.ResultCodes.YesButton)
+                        if (!(result is int) || (int)result != 0)
                         {
                             return;
                         }
@@ -876,18 +875,18 @@ namespace Plugin.VoucherManager.FrontEnd
                 #region Gift Voucher
                 if (issuedVoucher.VoucherData.UsageDiscountID > 0)
                 {
-                        TransDiscount transDiscount = BL.CurrentTransaction.CreateTransDiscount(BL.DB.GetDiscountByID(issuedVoucher.VoucherData.UsageDiscountID), null, false, addingVoucherValue, null);
+                        TransDiscount transDiscount = BL.CurrentTransaction.CreateTransDiscount(BL, BL.DB.GetDiscountByID(issuedVoucher.VoucherData.UsageDiscountID), addingVoucherValue);
                         if (transDiscount != null)
                         {
                             transDiscount.Data.IsVariable = true;
                             transDiscount.ManualDiscount = addingVoucherValue;
-                            BL.CurrentTransaction.AddItemNoCheck(transDiscount);
-                            transDiscount.CalculateDiscount(false);
+                            BL.CurrentTransaction.AddItemNoCheck(BL, transDiscount);
+                            transDiscount.CalculateDiscount(BL, false);
                             transDiscount.SetCustomField("is_gift_voucher_payment", true);
                             TransVoucherUsage voucherUsage = new TransVoucherUsage(issuedVoucher);
                             voucherUsage.DependantItems.Add(transDiscount.ID);
                             transDiscount.DependantItems.Add(voucherUsage.ID);
-                            transDiscount.AddItem(voucherUsage);
+                            transDiscount.AddItem(BL, voucherUsage);
 
                             BL.CurrentTransaction.CalculateTransTotal();
                             if (BL.InTotalState && BL.CurrentTransaction.AmountToPay() < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
@@ -898,7 +897,7 @@ namespace Plugin.VoucherManager.FrontEnd
                 #region Gift Voucher payment
                 else
                 {
-                        TransPayment payment = BL.CurrentTransaction.AddPayment(0, 0, voucher.UsageVoucherID, 1);
+                        TransPayment payment = BL.CurrentTransaction.AddPayment(BL, 0, 0, voucher.UsageVoucherID, 1);
                         if (payment != null)
                         {
                             payment.SetCustomField("is_gift_voucher_payment", true);
@@ -909,7 +908,7 @@ namespace Plugin.VoucherManager.FrontEnd
                             TransVoucherUsage voucherUsage = new TransVoucherUsage(issuedVoucher);
                             voucherUsage.DependantItems.Add(payment.ID);
                             payment.DependantItems.Add(voucherUsage.ID);
-                            payment.AddItem(voucherUsage);
+                            payment.AddItem(BL, voucherUsage);
                         }
                 }
                 #endregion
@@ -999,14 +998,14 @@ namespace Plugin.VoucherManager.FrontEnd
             {
                 TransArticle transArticle = (TransArticle)item;
 
-				if (!String.IsNullOrEmpty(DbVoucherManagerVoucher.ArtResNDelReservationGuid) && transArticle.OwnerTransaction != null && transArticle.OwnerTransaction.GetCustomField(DbVoucherManagerVoucher.ArtResNDelReservationGuid) != null && voucherArticles != null && transArticle.Entered == TransItem.EnterMode.NotSpecified && voucherArticles.Contains(transArticle.Data.ID.ToString(CultureInfo.InvariantCulture)) && CheckInvoiceStatus(transArticle.OwnerTransaction) 
+				if (!String.IsNullOrEmpty(DbVoucherManagerVoucher.ArtResNDelReservationGuid) && transArticle.OwnerTransaction != null && transArticle.OwnerTransaction.GetCustomField(DbVoucherManagerVoucher.ArtResNDelReservationGuid) != null && voucherArticles != null && transArticle.Entered == TransItem.EnterMode.Manually && voucherArticles.Contains(transArticle.Data.ID.ToString(CultureInfo.InvariantCulture)) && CheckInvoiceStatus(transArticle.OwnerTransaction) 
 					&& !SafeConvert.ToBoolean(transArticle.GetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant)))
 				{
 					transArticle.SetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant, false);
 					bool abort;
 					ArrayList originalArticles = BL.CurrentTransaction.GetItems(typeof(TransArticle), false);
 
-					SellVoucherArticles(transArticle.Data, SafeConvert.ToInt32(transArticle.Quantity), out abort);
+					SellVoucherArticles(transArticle.Data, SafeConvert.ToInt32(transArticle.GetQuantity(BL)), out abort);
 					if (abort)
 					{
 						// Move discounts of the original article to the sold voucher articles
@@ -1025,27 +1024,27 @@ namespace Plugin.VoucherManager.FrontEnd
 
 								foreach (TransArticle voucherArticle in soldVoucherArticles)
 								{
-									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(true);
+									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(BL, true);
 									newDisc.ManualDiscount = discPerArticle + remainingDiscPerArticle;
 									remainingDiscPerArticle = 0;
-									voucherArticle.AddItem(newDisc);
+									voucherArticle.AddItem(BL, newDisc);
 								}
 							}
 							else
 							{
 								// Recreate as absolute discount
 
-								decimal fullDiscount = decimal.MinusOne * transDiscount.CalculateDiscountAmount(transArticle.DiscountedAmount, 1);
+								decimal fullDiscount = decimal.MinusOne * transDiscount.CalculateDiscountAmount(BL, transArticle.GetTotalDiscountedPrice(BL), 1, BL.Round);
 								decimal discPerArticle = Util.Round(fullDiscount / (decimal) soldVoucherArticles.Count, 2);
 								decimal remainingDiscPerArticle = fullDiscount - (discPerArticle * soldVoucherArticles.Count);
 								
 								foreach (TransArticle voucherArticle in soldVoucherArticles)
 								{
-									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(true);
+									TransDiscount newDisc = (TransDiscount)transDiscount.GetACopy(BL, true);
 									newDisc.Data.Type = DbDiscount.DiscountType.Amount;
 									newDisc.ManualDiscount = discPerArticle + remainingDiscPerArticle;
 									remainingDiscPerArticle = 0;
-									voucherArticle.AddItem(newDisc);
+									voucherArticle.AddItem(BL, newDisc);
 								}
 							}
 						}
@@ -1061,7 +1060,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				if (payment == null)
 					return;
 
-				if (payment.IsVoucher && payment.GetCustomField("is_gift_voucher_payment") == null && BL.InTotalState && BL.CurrentTransaction.AmountToPay() - BL.CurrentTransaction.NonFoodAmount < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
+				if (payment.IsVoucher && payment.GetCustomField("is_gift_voucher_payment") == null && BL.InTotalState && BL.CurrentTransaction.AmountToPay() - BL.CurrentTransaction.GetNonFoodAmount(BL) < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
 					CalculateVouchersValues(BL.CurrentTransaction, true);
 			}
         }
@@ -1099,17 +1098,17 @@ namespace Plugin.VoucherManager.FrontEnd
 			decimal retVal = 0;
 
 			// Get rid of old transaction items which need to be recalculated
-			transaction.CheckVoucherDifference(false);
+			transaction.CheckVoucherDifference(BL, false);
 
 			// Get voucher difference article
-			TransArticle difference = transaction.GetVoucherDifference();
+			TransArticle difference = transaction.GetVoucherDifference(BL);
 			if (difference != null)
 			{
-				retVal += difference.TotalPrice;
+				retVal += difference.GetTotalPrice(BL);
 			}
 			
 			// Sum all cash payments differences as payment differneces, which will be removed
-			foreach (TransPayment payment in transaction.GetPayments())
+			foreach (TransPayment payment in transaction.GetPayments(BL))
 			{
 				if (payment.Entered == TransItem.EnterMode.VoucherDifference)
 				{
@@ -1118,7 +1117,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 			
 			// In case of return add the remainig amount
-			if (difference == null && transaction.GetPayments().Length == 0 && BL.CurrentTransaction.AmountToPay() < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
+			if (difference == null && transaction.GetPayments(BL).Length == 0 && BL.CurrentTransaction.AmountToPay() < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
 				retVal -= transaction.AmountToPay();
 			
 			// Get rid of old transaction items which need to be recalculated
@@ -1129,13 +1128,13 @@ namespace Plugin.VoucherManager.FrontEnd
 		
 		void RemoveVoucherDifferenceItem(Transaction transaction)
 		{
-			TransArticle voucherDifference = transaction.GetVoucherDifference();
+			TransArticle voucherDifference = transaction.GetVoucherDifference(BL);
 			if (voucherDifference != null)
 			{
-				transaction.DeleteItem(voucherDifference, true);
+				transaction.DeleteItem(BL, voucherDifference, true);
 			}
 			
-			foreach (TransPayment payment in transaction.GetPayments())
+			foreach (TransPayment payment in transaction.GetPayments(BL))
 			{
 				if (payment.Entered == TransItem.EnterMode.VoucherDifference)
 				{
@@ -1214,7 +1213,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			else
 			{
 				voucherValue = 0;
-				transaction.CheckVoucherDifference(false);
+				transaction.CheckVoucherDifference(BL, false);
 			}
 			
 			return (decimal)voucherValue;
@@ -1301,9 +1300,9 @@ namespace Plugin.VoucherManager.FrontEnd
 							}
 							else
 							{
-								difference.TotalPrice = (decimal) voucherValue;
+								difference.SetTotalPrice((decimal) voucherValue);
 							}
-							difference.TotalPrice -= sumRefund;
+							difference.SetTotalPrice(difference.GetTotalPrice(BL) - sumRefund);
 							break;
 
 						case DbVoucherManagerVoucher.PartialUsageModes.NoChange:
@@ -1347,11 +1346,11 @@ namespace Plugin.VoucherManager.FrontEnd
 
                 DbPrice price = new DbPrice();
                 price.Price = refundAmount;
-                TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL.CurrentTransaction, article, price);
-                transArticle.UnitPrice = refundAmount;
-                transArticle.TotalPrice = refundAmount;
+                TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL, BL.CurrentTransaction, article, new DbPrice[] { price });
+                transArticle.SetUnitPrice(refundAmount);
+                transArticle.SetTotalPrice(refundAmount);
                 transArticle.SetCustomField("voucher-discount-id", usageDiscount.ID);
-                BL.CurrentTransaction.AddItemNoCheck(transArticle);
+                BL.CurrentTransaction.AddItemNoCheck(BL, transArticle);
 		}
 		
 		void CalculateVouchersValues(Transaction transaction, bool askAddRefoundVoucher)
@@ -1403,7 +1402,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 		}
 
-		private void PM_OnBeforeCheckVoucherDifference(Transaction transaction, ref bool interruptOperation)
+		private void PM_OnBeforeCheckVoucherDifference(Transaction transaction, ref bool askDifference, ref bool interruptOperation)
 		{
 			if (!IsGiftVoucherPresent(transaction) && SafeConvert.ToDecimal(transaction.GetCustomField("refund_auto_voucher_ask"), null) != 0)
 			{
@@ -1430,7 +1429,7 @@ namespace Plugin.VoucherManager.FrontEnd
                         return;
                     }
 
-                    Transaction t = (Transaction)transaction.GetACopy(true, false);
+                    Transaction t = (Transaction)transaction.GetACopy(BL, true, false);
                     foreach (TransArticle art in t.GetItems<TransArticle>())
                     {
                         bool existsVoucher = false;
@@ -1442,18 +1441,18 @@ namespace Plugin.VoucherManager.FrontEnd
                             }
                             else
                             {
-                                art.DeleteItem(tvs);
+                                art.DeleteItem(BL, tvs);
                             }
                         }
 
                         if (!existsVoucher)
                         {
-                            t.DeleteItem(art);
+                            t.DeleteItem(BL, art);
                         }
                     }
 
-                    XmlStringWriter xsw = new XmlStringWriter(BL.DB);
-                    t.SerializeToPrinter(xsw);
+                    XmlStringWriter xsw = new XmlStringWriter();
+                    t.SerializeToPrinter(BL, xsw);
                     string xmlData = xsw.ToString();
 
                     if (docTgp.Type == DbPrintoutTemplate.TemplateType.Invoice)
@@ -1520,7 +1519,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				TransArticle transArticle = (TransArticle)voucher.Owner;
 				decimal selectedAmount = 0;
                 if (!transArticle.Deleted)
-					selectedAmount = transArticle.UnitPrice;
+					selectedAmount = transArticle.GetUnitPrice(BL);
 
 				string query;
 				if (toInsert)
@@ -1578,14 +1577,14 @@ namespace Plugin.VoucherManager.FrontEnd
 		{
 			decimal amount = 0;
 			TransVoucherUsage voucherUsage = null;
-			if (item.ItemType == TransItem.ItemTypes.Payment)
+			if (item.ItemType == TransItem.ItemTypes.TransPayment)
 			{
 				TransPayment payment = (TransPayment)item;
 				voucherUsage = payment.GetFirstItemOf<TransVoucherUsage>();
 				if (voucherUsage != null)
 					amount = payment.Amount;
 			}
-			if (item.ItemType == TransItem.ItemTypes.Discount)
+			if (item.ItemType == TransItem.ItemTypes.TransDiscount)
 			{
 				TransDiscount discount = (TransDiscount)item;
 				voucherUsage = discount.GetFirstItemOf<TransVoucherUsage>();
@@ -1636,7 +1635,7 @@ namespace Plugin.VoucherManager.FrontEnd
 		
 		private void PM_OnSerializeToDbTransItemInElement(XmlStringWriter writer, TransItem item)
 		{
-            if (item.ItemType == TransItem.ItemTypes.Payment)
+            if (item.ItemType == TransItem.ItemTypes.TransPayment)
 			{
 				TransVoucherUsage voucherUsage = item.GetFirstItemOf<TransVoucherUsage>();
 				if (voucherUsage != null)
@@ -1645,7 +1644,7 @@ namespace Plugin.VoucherManager.FrontEnd
 					writer.WriteField("voucher_issue_date", voucherUsage.Data.IssueDate);
 				}
 			}
-			if (item.ItemType == TransItem.ItemTypes.Discount)
+			if (item.ItemType == TransItem.ItemTypes.TransDiscount)
 			{
 				TransVoucherUsage voucherUsage = item.GetFirstItemOf<TransVoucherUsage>();
 				if (voucherUsage != null)
@@ -1752,7 +1751,7 @@ namespace Plugin.VoucherManager.FrontEnd
 						
 						if (usage != null && (usage.ExpirationDate < BL.BookkeepingDate || usage.UsageDate != null))
 						{
-							transaction.DeleteItem(payment, false);
+							transaction.DeleteItem(BL, payment, false);
 						}
 					}
 				}
