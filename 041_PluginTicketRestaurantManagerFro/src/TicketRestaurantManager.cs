@@ -341,7 +341,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
             if (SafeConvert.ToBoolean(
                 this.BL.DB.CentralDbAccess.ExecuteScalar(
                     string.Format("SELECT tr_no_offline_checklist FROM shops WHERE code={0}", 
-                        this.BL.DB.ShopCode)
+                        this.BL.DBM.ShopCode)
                     ))) {
                 // synchronization is set to off: download one empty record
                 sql = 
@@ -378,7 +378,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                         + "AND transactions.delete_operator_id IS NULL "
                         + "AND trans_refund_vouchers.expiration_date >= {0} AND usage_shop_id=(SELECT id FROM shops WHERE code={1})",
                       SqlHelper.TO_DATE(this.BL.BookkeepingDate),
-                      this.BL.DB.ShopCode);
+                      this.BL.DBM.ShopCode);
             }
 
             BL.DB.DownloadExtraDatabase(
@@ -411,10 +411,10 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
         /// <param name="item"></param>
         void PM_OnAfterAddItem(TransItem item) {
             Transaction transaction = item.OwnerTransaction;
-            if (item.ItemType == TransItem.ItemTypes.ARTICLE && transaction != null) {
-                TransArticle transArticle = transaction.GetVoucherDifference();
+            if (item.ItemType == TransItem.ItemTypes.TransArticle && transaction != null) {
+                TransArticle transArticle = transaction.GetVoucherDifference(BL);
                 if (transArticle != null && item.ID != transArticle.ID) {
-                    transaction.CheckVoucherDifference(false);
+                    transaction.CheckVoucherDifference(BL, false);
                 }
             }
         }
@@ -433,9 +433,9 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
 
             Transaction transaction = item.OwnerTransaction;
             if (transaction != null) {
-                TransArticle transArticle = transaction.GetVoucherDifference();
+                TransArticle transArticle = transaction.GetVoucherDifference(BL);
                 if (transArticle != null && item.ID != transArticle.ID) {
-                    transaction.CheckVoucherDifference(false);
+                    transaction.CheckVoucherDifference(BL, false);
                 }
             }
             else {
@@ -505,7 +505,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
             this.storedTicketValue = value;
             //---
 
-            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(0, 0, dbVoucher.ID, 0);
+            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(BL, 0, 0, dbVoucher.ID, 0);
 
             if (transPayment != null) {
                 transPayment.SetCustomField(refund_voucher_barcode, barcode);
@@ -794,13 +794,13 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                             ticketVoucher.Value = ticketValue;
 
                             string paymentNotAllowedMessage;
-                            if (this.BL.PPM.IsPaymentAllowedToChargeCard(transCustomer, payment, out paymentNotAllowedMessage)) {
+                            if (this.BL.PPM.IsPaymentAllowedToChargeCard(transCustomer, transCustomer.PrepayMode, payment, out paymentNotAllowedMessage)) {
                                 TransPrepayment transPrepayment = new TransPrepayment();
 
                                 transPrepayment.SetCustomField(TicketRestaurantManager.ticket_is_recharge, 1);
-                                ((TransItem)this.BL.CurrentTransaction.Customer).AddItem(transPrepayment);
+                                ((TransItem)this.BL.CurrentTransaction.Customer).AddItem(BL, transPrepayment);
 
-                                TransPayment transPayment = new TransPayment(transPrepayment, payment);
+                                TransPayment transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, transPrepayment, payment);
 
                                 transPayment.VoucherData = ticketVoucher;
                                 transPayment.VoucherQuantity = 1;
@@ -810,7 +810,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                                 transPayment.SetCustomField(TicketRestaurantManager.ticket_validity_year, ticketValidityYear);
                                 transPayment.SetCustomField(TicketRestaurantManager.ticket_barcode, barcode);
 
-                                transPrepayment.AddItem(transPayment);
+                                transPrepayment.AddItem(BL, transPayment);
 
                                 this.BL.PPM.CheckCustomerVatPrepayValue(transCustomer);
                                 this.BL.RefreshTransactionItems();
@@ -831,7 +831,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                             this.storedTicketValue = ticketValue;
                             //---
 
-                            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(0, 0, ticketVoucher.ID, 0);
+                            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(BL, 0, 0, ticketVoucher.ID, 0);
 
                             if (transPayment != null) {
                                 transPayment.SetCustomField(TicketRestaurantManager.ticket_serial_num, ticketSerialNum);
@@ -844,7 +844,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                             //---
                         }
 
-                        this.BL.CurrentTransaction.CheckVoucherDifference(false);
+                        this.BL.CurrentTransaction.CheckVoucherDifference(BL, false);
                         this.BL.RefreshTransactionItems();
 
                         //! SAASBL-IT #6307 - Plugin TicketRestaurant fix bug prima correzione
@@ -981,13 +981,13 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                             Int32 issuerCode = Convert.ToInt32(p.GetCustomField(TicketRestaurantManager.ticket_issuer_code));
                             Int32 validityYear = Convert.ToInt32(p.GetCustomField(TicketRestaurantManager.ticket_validity_year));
                             if (this.IsTicketUsed(onlineCheck, false, serialNum, issuerCode, validityYear)) {
-                                transaction.DeleteItem(p, false);
+                                transaction.DeleteItem(BL, p, false);
                             }
                         } else if (p.GetCustomField(TicketRestaurantManager.refund_voucher_barcode) != null) {
                             String barcode = p.GetCustomField(TicketRestaurantManager.refund_voucher_barcode).ToString();
                             decimal amount;
                             if (this.IsRefundTicketUsed(onlineCheck, false, barcode, out amount) != null) {
-                                transaction.DeleteItem(p, false);
+                                transaction.DeleteItem(BL, p, false);
                             }
                         }
                     }
@@ -1103,7 +1103,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
         /// Prepara la transazione per il salvataggio ed il rimborso sui buoni
         /// </summary>
         void PM_OnBeforeCloseTransaction(Transaction transaction, ref bool processed) {
-            TransArticle va = transaction.GetVoucherDifference();
+            TransArticle va = transaction.GetVoucherDifference(BL);
             if (va == null)
                 return;
 
@@ -1118,9 +1118,9 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                     if (voucher["refund_voucher_id"] != null) {
                         decimal minRefundAmount = SafeConvert.ToDecimal(voucher["min_refund_amount"]);
                         decimal maxRefundAmount = SafeConvert.ToDecimal(voucher["max_refund_amount"]);
-                        if (va.TotalPrice >= minRefundAmount) {
-                            if (maxRefundAmount > va.TotalPrice) {
-                                maxRefundAmount = va.TotalPrice;
+                        if (va.GetTotalPrice(BL) >= minRefundAmount) {
+                            if (maxRefundAmount > va.GetTotalPrice(BL)) {
+                                maxRefundAmount = va.GetTotalPrice(BL);
                             }
                             if (maxRefundAmount >= amount) {
                                 amount = maxRefundAmount;
@@ -1172,8 +1172,8 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
 
 
                 decimal dV = 0;
-                if(transaction.GetVoucherDifference() != null)
-                    dV = transaction.GetVoucherDifference().CalculateItemTotal();
+                if(transaction.GetVoucherDifference(BL) != null)
+                    dV = transaction.GetVoucherDifference(BL).CalculateItemTotal(BL);
 
                 //aggiorniamo il valore rimanente
                 this.SetUnusedValueTicketRestaurantPayments(transaction, dV);
@@ -1487,7 +1487,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
         /// <summary>
         /// Catena gli eventi per verifica aggiunta
         /// </summary>
-        void PM_OnBeforeAddMenu(DbMenu menu, BarcodeInfo info, ref bool skipValidityCheck, ref bool skipValidFromToCheck, ref bool discardMenu) {
+        void PM_OnBeforeAddMenu(DbMenu menu, BarcodeInfo info, ref bool skipValidityCheck, ref bool skipValidFromToCheck, ref bool discardMenu, Transaction currentTransaction) {
             if (!this.ValidateAddElement()) {
                 BL.MsgError(Trl.T("There is a Ticket Restaurant recharge in the current \ntransaction. It is not possible to add menus."));
                 discardMenu = true;
@@ -1501,12 +1501,12 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
             }
 
             // Se ci sono articoli, posso fare modifiche all'ordine, attendendomi successivi errori.
-            if (BL.CurrentTransaction.GetArticlesNumber() > 0) {
+            if (BL.CurrentTransaction.GetArticlesNumber(BL) > 0) {
                 return true;
             }
 
             // Se non ci sono TransprePayment dentro la transazione, stiamo aggiungendo modifiche ed informazioni.
-            ArrayList alPP = BL.CurrentTransaction.GetItems(TransItem.ItemTypes.COMPANY, true);
+            ArrayList alPP = BL.CurrentTransaction.GetItems(TransItem.ItemTypes.TransPrepayment, true);
             if (alPP.Count == 0) {
                 return true;
             }
