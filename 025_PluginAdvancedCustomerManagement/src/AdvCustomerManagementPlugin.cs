@@ -95,7 +95,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         private void PM_OnSerializeToDbTransItemOutOfElement(XmlStringWriter writer, TransItem item)
         {
             // serialize transcustomer
-            if (item.ItemType == TransItem.ItemTypes.transaction)
+            if (item.ItemType == TransItem.ItemTypes.Transaction)
             {
                 Transaction trans = (Transaction)item;
                 if (trans.Customer != null)
@@ -122,7 +122,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             // transaction's customer is never changed underneath it.
             if (BL.CurrentTransaction.Customer != null)
             {
-                BL.MsgError(Translation.Trl.T("A customer is already assigned to the transaction, operation aborted"));
+                BL.MsgError(QUAVORIX.Translation.Trl.T("A customer is already assigned to the transaction, operation aborted"));
                 return;
             }
 
@@ -142,7 +142,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     // The check uses the number as typed. If it equals the suggested auto number,
                     // CreateCustomer may still swap in a fresh one.
                     if (!BL.DB.CardNumberAvailable(r.CardNum))
-                        BL.MsgError(Translation.Trl.T("A customer with card number {0} already exist", r.CardNum));
+                        BL.MsgError(QUAVORIX.Translation.Trl.T("A customer with card number {0} already exist", r.CardNum));
                     else
                     {
                         // Create the customer
@@ -201,7 +201,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
 
             if (BL.CurrentTransaction.Customer != null)
             {
-                BL.MsgError(Translation.Trl.T("A customer is already assigned to the transaction. Update customer operation aborted"));
+                BL.MsgError(QUAVORIX.Translation.Trl.T("A customer is already assigned to the transaction. Update customer operation aborted"));
                 return;
             }
 
@@ -215,7 +215,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
 
                 DbCustomer customer;
                 CardInfo info;
-                if (!BL.SearchCustomerByDescription(Translation.Trl.T("Customer to update by name or card number"), false, StringMatchingMode.BeginsWith, out info, out customer))
+                if (!BL.SearchCustomerByDescription(QUAVORIX.Translation.Trl.T("Customer to update by name or card number"), false, StringMatchingMode.BeginsWith, out info, out customer))
                 {
                     return;
                 }
@@ -233,7 +233,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 }
                 else
                 {
-                    BL.MsgError(Translation.Trl.T("Customer modification allowed only when till is online"));
+                    BL.MsgError(QUAVORIX.Translation.Trl.T("Customer modification allowed only when till is online"));
                     return;
                 }
             }
@@ -304,10 +304,10 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         {
             // Log the new customer
             DbActivityLog log = new DbActivityLog(BL.DB.Till.ID, BL.CurrentOperator);
-            log.SetDataFunctionKey((int)BLogic.FunctionCodes.InsertCustomer);
-            log.Notes1 = Translation.Trl.T("Customer card");
+            log.SetDataFunctionKey(KeyData.FuncInsertCustomer);
+            log.Notes1 = QUAVORIX.Translation.Trl.T("Customer card");
             log.Notes2 = customer.CardNum;
-            BL.DB.InsertActivityLog(log);
+            BL.DB.InsertActivityLog(BL.GetCurrentTransactionGUID(), log);
         }
 
         //--------------------------------------------------------
@@ -315,10 +315,10 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         {
             // Log the updated customer
             DbActivityLog log = new DbActivityLog(BL.DB.Till.ID, BL.CurrentOperator);
-            log.SetDataFunctionKey((int)BLogic.FunctionCodes.UpdateCustomer);
-            log.Notes1 = Translation.Trl.T("Customer card");
+            log.SetDataFunctionKey(KeyData.FuncUpdateCustomer);
+            log.Notes1 = QUAVORIX.Translation.Trl.T("Customer card");
             log.Notes2 = customer.CardNum;
-            BL.DB.InsertActivityLog(log);
+            BL.DB.InsertActivityLog(BL.GetCurrentTransactionGUID(), log);
         }
 
         //--------------------------------------------------------
@@ -412,7 +412,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 {
                     // Use the automatic mechanism to generate a new number
                     customer.CardNum = BL.DB.GetAutomaticCardNumber();
-                    BL.MsgWarning(Translation.Trl.T("The automatic card number {0} was already used.\nIt will be substitute with number {1}", nextAutoCardNumber, customer.CardNum), 60);
+                    BL.MsgWarning(QUAVORIX.Translation.Trl.T("The automatic card number {0} was already used.\nIt will be substitute with number {1}", nextAutoCardNumber, customer.CardNum), 60);
                 }
             }
 
@@ -427,11 +427,11 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 templateCustomer = BL.DB.GetCustomerByID(templateCustomerID);
 
             // Set input form parameters
-            CustomerExtendedInputParameters p = new CustomerExtendedInputParameters(Translation.Trl.T("Insert customer"), nextAutoCardNumber, BL.AlphaKeypadCallback);
+            CustomerExtendedInputParameters p = new CustomerExtendedInputParameters(QUAVORIX.Translation.Trl.T("Insert customer"), nextAutoCardNumber, BL.AlphaKeypadCallback);
             foreach (DbPayment payment in BL.DB.GetPayments(DbPayment.PaymentType.Manual))
                 p.AddPaymentItem(string.Format("{0} {1}", payment.Code, payment.Description), payment.ID);
             // Price level ID 0 is the "None" entry. Only global price levels are offered.
-            p.AddPricelevelItem(Translation.Trl.T("None"), 0);
+            p.AddPricelevelItem(QUAVORIX.Translation.Trl.T("None"), 0);
             foreach (DbPricelevel pricelevel in BL.DB.Pricelevels)
                 if (pricelevel.GlobalPricelevel)
                     p.AddPricelevelItem(string.Format("{0} {1}", pricelevel.Code, pricelevel.Description), pricelevel.ID);
@@ -547,7 +547,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     CardInfo info;
                     DbCustomer customer;
                     // The function parameter carries the string matching mode for the search.
-                    if (SearchCustomer(Translation.Trl.T("Search customers"), (StringMatchingMode)key.FunctionParameter, out info, out customer))
+                    if (SearchCustomer(QUAVORIX.Translation.Trl.T("Search customers"), (StringMatchingMode)key.FunctionParameter, out info, out customer))
                     {
                         if (customer != null)
                         {
@@ -561,7 +561,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                         processed = true;
                     }
                     else if (noParamsDefinedInAdmin)
-                        BL.MsgWarning(Translation.Trl.T("Set 'Customer search fields' under Environment in Admin before use advanced search panel"), Int32.MaxValue);
+                        BL.MsgWarning(QUAVORIX.Translation.Trl.T("Set 'Customer search fields' under Environment in Admin before use advanced search panel"), Int32.MaxValue);
 
                     setBarcodeEnabled(true);
                     // Clearing the function code after handling stops the host from running its
@@ -594,17 +594,17 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 processed = true;
             }
             // 7: Management key
-            else if (key.FunctionCode == (int)BLogic.FunctionCodes.ManagementKey)
+            else if (key.FunctionCode == KeyData.KeyFunction)
             {
                 // 15: Insert customer
-                if (key.FunctionParameter == (int)BLogic.FunctionCodes.InsertCustomer)
+                if (key.FunctionParameter == KeyData.FuncInsertCustomer)
                 {
                     Trace.Trc("Key: Insert customer, customer template ID={0}", key.SecondaryFunctionParameter);
                     InsertCustomer(key.SecondaryFunctionParameter);
                     processed = true;
                 }
                 // 16: Update customer
-                else if (key.FunctionParameter == (int)BLogic.FunctionCodes.UpdateCustomer)
+                else if (key.FunctionParameter == KeyData.FuncUpdateCustomer)
                 {
                     Trace.Trc("Key: Update customer, customer template ID={0}", key.SecondaryFunctionParameter);
                     UpdateCustomer();
@@ -622,19 +622,19 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             DbCustomer[] selObjs = BL.DB.SelectObjectArray<DbCustomer>(commandtext, Int32.MaxValue, false);
             if (selObjs.Length == 0)
             {
-                BL.MsgWarning(Translation.Trl.T("No customer found"), Int32.MaxValue);
+                BL.MsgWarning(QUAVORIX.Translation.Trl.T("No customer found"), Int32.MaxValue);
                 return null;
             }
 
             // and then ask for confirmation
-            ChoiceListParameters p = new ChoiceListParameters(Translation.Trl.T("Select customer"), true);
+            ChoiceListParameters p = new ChoiceListParameters(QUAVORIX.Translation.Trl.T("Select customer"), true);
             // The header and footer lines are not selectable (false). Only customer lines return
             // their DbCustomer from ChoiceList.
             p.HeightPercent = 230;
             p.CellLines = new List<ChoiceListLine>();
 
             ChoiceListLine hline = new ChoiceListLine(null, false);
-            hline.AddCell(100, Translation.Trl.T("Name"), ContentAlignment.TopCenter, QUAVORIX.FrontEnd.UserInterface.Interfaces.ChoiceListLineCellGrid.Type_name_string_customer_info);
+            hline.AddCell(100, QUAVORIX.Translation.Trl.T("Name"), ContentAlignment.TopCenter, QUAVORIX.FrontEnd.UserInterface.Interfaces.ChoiceListLineCellGrid.Type_name_string_customer_info);
             p.CellLines.Add(hline);
 
             foreach (DbCustomer c in selObjs)
@@ -744,7 +744,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     customerConfirmationForm = new CustomerConfirmationForm();
                 }
 
-                p.Message = Translation.Trl.T("Confirm selection");
+                p.Message = QUAVORIX.Translation.Trl.T("Confirm selection");
                 p.CloseOnClick = false;
 
                 // disable buttons
@@ -758,7 +758,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 customerConfirmationForm.SetupForm(BL, customer, p);
                 // Any result other than Yes, including closing the form, counts as Denied. This
                 // releases the wait loop in ConfirmCustomerSelection.
-                selectionStatus = (customerConfirmationForm.ShowDialog() == DialogResult.Yes) ? SelectionStatus.Confirmed : SelectionStatus.Denied;
+                selectionStatus = (customerConfirmationForm.ShowDialog() == DialogResult.Yes) ? SelectionStatus.Confirmed : SelectionStatus.Rejected;
             }
             else suppressInfoScreen = false;
         }

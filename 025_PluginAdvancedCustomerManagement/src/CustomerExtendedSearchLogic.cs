@@ -236,7 +236,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 }
                 catch (Exception ex)
                 {
-                    BL.DB.GoOffline(ex, true);
+                    BL.DBM.GoOffline(BL, ex, true);
                 }
             }
             else
@@ -364,7 +364,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 }
                 catch (Exception ex)
                 {
-                    BL.DB.GoOffline(ex, true);
+                    BL.DBM.GoOffline(BL, ex, true);
                 }
             }
             else

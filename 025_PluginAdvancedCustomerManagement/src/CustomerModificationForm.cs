@@ -157,7 +157,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     // Any failure in the central update or the card update switches the terminal
                     // offline and returns false before the local write, so neither the local
                     // database nor the in-memory customer is changed.
-                    BL.DB.GoOffline(exc, true);
+                    BL.DBM.GoOffline(BL, exc, true);
                     return false;
                 }
             }

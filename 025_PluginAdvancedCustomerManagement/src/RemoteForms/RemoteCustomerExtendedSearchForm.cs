@@ -54,7 +54,7 @@ namespace Plugin.AdvancedCustomerManagement.Frontend.RemoteForms
             lblTitle.Format.Alignment = StringAlignment.Center;
             lblTitle.Format.LineAlignment = StringAlignment.Center;
             lblTitle.Bounds = ScaledRectangle( 5, 5, 230, 45 );
-            lblTitle.BorderStyle = BorderStyles.Raised;
+            lblTitle.BorderStyle = BorderStyles.Border3D;
             this.AddControl( lblTitle );
 
             btnCancel = new RemoteButton();
