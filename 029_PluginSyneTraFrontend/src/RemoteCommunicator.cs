@@ -51,7 +51,7 @@ namespace Plugin.SyneTra.Frontend
 
 		public PaymentData GetPaymentCounterData(string ipAddress, DateTime dateFrom, DateTime dateTo, int operatorID)
 		{
-			var xmlWriter = new XmlStringWriter(BL.DB);
+			var xmlWriter = new XmlStringWriter();
 			xmlWriter.WriteStartElement("get-payment-counters");
 			xmlWriter.WriteElement("date-from", dateFrom);
 			xmlWriter.WriteElement("date-to", dateTo);

@@ -148,7 +148,7 @@ namespace Plugin.SyneTra.Frontend
                     btn.TabIndex = 12;
                     btn.TabStop = false;
                     btn.UseVisualStyleBackColor = false;
-                    if (UserInterfaceHelper.PortraitMode)
+                    if (UserInterfaceHelper.IsPortraitTemplate)
                     {
                         btn.Bounds = UserInterfaceHelper.ScaledRectangle(180, 229, 59, 25);
                     }
@@ -215,7 +215,7 @@ namespace Plugin.SyneTra.Frontend
         private void btnResetPage_Click(object sender, EventArgs e)
         {
             List<DbDrawerCountItem> tmpList = new List<DbDrawerCountItem>();
-            if (drawerCountForm.GetActiveList() == DrawerContentsLogic.ActiveList.VoucherDetail)
+            if (drawerCountForm.GetActiveList() == DrawerContentsLogic.ActiveList.Vouchers)
             {
                 foreach (DbDrawerCountItem item in drawerCountForm.Parameters.DrawerCountItems)
                 {
@@ -237,7 +237,7 @@ namespace Plugin.SyneTra.Frontend
                     paymentList.VoucherBarcodes.Clear();
                 }
             }
-            else if (drawerCountForm.GetActiveList() == DrawerContentsLogic.ActiveList.CCStand)
+            else if (drawerCountForm.GetActiveList() == DrawerContentsLogic.ActiveList.CreditCards)
             {
                 foreach (DbDrawerCountItem item in drawerCountForm.Parameters.DrawerCountItems)
                 {
