@@ -235,7 +235,7 @@ namespace QUAVORIX.FrontEnd
                         continue;
                     if (transItem.ArticleCausal != null && !transItem.ArticleCausal.Causal.SendToProductionCenter)
                         continue;
-                    if (transItem.Entered == TransItem.EnterMode.AutoRetrieval)
+                    if (transItem.Entered == TransItem.EnterMode.Automatic)
                         continue;
                     // This skips an article owned by another article, unless it has its own course
                     // and that course is missing on the owner or differs from it. A sub-article in
@@ -256,7 +256,7 @@ namespace QUAVORIX.FrontEnd
                         // order, and the articles of that course follow at level 1.
                         if (lastLine == null || lastLine.Data.ID != transItem.Course.ID)
                         {
-                            lastLine = new TransCourseIndicator(trans, transItem.Course);
+                            lastLine = new TransCourseIndicator(0, 0, null, 0, trans, transItem.Course);
                             AddListBoxItem(items, lastLine, 0, skipItemColumns, true, ref lineNum, ref taxSubtotalAdded);
                         }
                         AddListBoxItem(items, transItem, 1, skipItemColumns, true, ref lineNum, ref taxSubtotalAdded);
@@ -315,7 +315,7 @@ namespace QUAVORIX.FrontEnd
                         // order. Lines without a seat are listed at level 0 with no header.
                         if (lastLine == null || lastLine.SeatNumber != transSeatNumber)
                         {
-                            lastLine = new TransSeatIndicator(transSeatNumber);
+                            lastLine = new TransSeatIndicator(0, 0, null, 0, transSeatNumber);
                             AddListBoxItem(items, lastLine, 0, skipItemColumns, false, ref lineNum, ref taxSubtotalAdded);
                         }
                         AddListBoxItem(items, transItem, 1, skipItemColumns, false, ref lineNum, ref taxSubtotalAdded);
@@ -554,11 +554,7 @@ namespace QUAVORIX.FrontEnd
                         listItem.Font = discardedArticleFont;
                         listItem.ForeColor = discardedArticleColor;
                     }
-                    else if ((ta.Entered == TransItem.EnterMode.Barcode) ||
-                        (ta.Entered == TransItem.EnterMode.AutoRetrieval) ||
-                        (ta.Entered == TransItem.EnterMode.PLUKey) ||
-                        (ta.Entered == TransItem.EnterMode.OpenPriceKey) ||
-                        (ta.Entered == TransItem.EnterMode.GroupLongKey))
+                    else if (ta.Entered == TransItem.EnterMode.Automatic)
                     {
                         listItem.Font = autoArticleFont;
                         listItem.ForeColor = autoArticleColor;
