@@ -552,7 +552,7 @@ namespace Plugin.BrareVik.Frontend
           BL.MsgError(Translation.Trl.T("Only {0} basket articles allowed.\n" +
                                         " The article {0} will not be added.",
             this.currentItemArticles.Data.PopupMaxQuantity,
-            article.Description));
+            article.GetDescription(BL)));
           return false;
         }
 
@@ -636,8 +636,8 @@ namespace Plugin.BrareVik.Frontend
       PosListBoxItem item = new PosListBoxItem(1, article.Data.ID, 0, true)
       {
         Font = this.Font = new Font("Arial", 13, FontStyle.Bold),
-        Amount = String.Format("{0:n}", article.TotalPrice).ToString(CultureInfo.InvariantCulture),
-        Description = article.Description
+        Amount = String.Format("{0:n}", article.GetTotalPrice(BL)).ToString(CultureInfo.InvariantCulture),
+        Description = article.GetDescription(BL)
       };
       var b = article.Data.Code;
       if (showBarcodeInList && article.Barcode != null)
@@ -649,8 +649,8 @@ namespace Plugin.BrareVik.Frontend
         b = Translation.Trl.T("code:") + article.Data.Code;
       }
       item.AddItemCell(new PosListBoxItemCell(b, ContentAlignment.MiddleLeft, 35));
-      item.AddItemCell(new PosListBoxItemCell(article.Description, ContentAlignment.MiddleLeft, 50));
-      item.AddItemCell(new PosListBoxItemCell(String.Format("{0:n}", article.TotalPrice).ToString(CultureInfo.InvariantCulture), ContentAlignment.MiddleRight, 15));
+      item.AddItemCell(new PosListBoxItemCell(article.GetDescription(BL), ContentAlignment.MiddleLeft, 50));
+      item.AddItemCell(new PosListBoxItemCell(String.Format("{0:n}", article.GetTotalPrice(BL)).ToString(CultureInfo.InvariantCulture), ContentAlignment.MiddleRight, 15));
       item.Selectable = true;
       item.Selected = false;
       item.ItemObject = article;

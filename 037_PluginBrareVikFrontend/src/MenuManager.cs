@@ -462,8 +462,8 @@ namespace Plugin.BrareVik.Frontend
                 {
                     // Non-counted articles count as one unit, with the sign kept so that returns
                     // show as negative.
-                    decimal qty = article.IsCountedArticle ? article.Quantity : Math.Sign(article.NotCountedQty);
-                    Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.UnitPrice, true, article.ID);
+                    decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.NotCountedQty);
+                    Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.GetUnitPrice(BL), true, article.ID);
                     // Negative or deleted lines are never added to the list, so they cannot be
                     // grouped into a menu.
                     if (qty < 0 || article.Deleted)
@@ -483,8 +483,8 @@ namespace Plugin.BrareVik.Frontend
                 {
                     if (article.OwnerMenu == null)
                     {
-                        decimal qty = article.IsCountedArticle ? article.Quantity : Math.Sign(article.NotCountedQty);
-                        Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.UnitPrice, false, article.ID);
+                        decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.NotCountedQty);
+                        Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.GetUnitPrice(BL), false, article.ID);
                         if (qty < 0 || article.Deleted)
                         {
                             a.Selectable = false;
@@ -709,11 +709,11 @@ namespace Plugin.BrareVik.Frontend
                         {
                             // Only one unit goes into the menu. The remaining quantity stays on
                             // the ticket as a copy.
-                            if (article.IsCountedArticle && article.Quantity > 1)
+                            if (article.GetIsCountedArticle(BL) && article.GetQuantity(BL) > 1)
                             {
                                 TransArticle articleCopy = (TransArticle)article.GetACopy(true, true);
-                                articleCopy.Quantity -= 1;
-                                article.Quantity = 1;
+                                articleCopy.SetQuantity(BL, articleCopy.GetQuantity(BL) - 1);
+                                article.SetQuantity(BL, 1);
                                 BL.CurrentTransaction.AddItem(articleCopy);
                             }
                             int itemIndex = 0;

@@ -812,7 +812,7 @@ namespace Plugin.BrareVik.Frontend
             }
         }
 
-        private void OnBeforeWriteDrawerCount_Validation(BLogic.DrawerCountType countType, DbShift shift, DbOperator userCredentials, ref bool cancelWrite)
+        private void OnBeforeWriteDrawerCount_Validation(BLogic.DrawerCountType countType, DbShift shift, DbOperator userCredentials, System.Xml.XmlDocument doc, ref bool cancelWrite, ref bool showAgain)
         {
             if (countType != BLogic.DrawerCountType.DrawerFinal)
             {

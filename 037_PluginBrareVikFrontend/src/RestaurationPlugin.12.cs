@@ -52,12 +52,12 @@ namespace Plugin.BrareVik.Frontend
             // "3 x Description".
             var groupedArticles = transaction.GetItems<TransArticle>().ToArray()
             .Cast<TransArticle>().Where(ta => !ta.Deleted).GroupBy(ta => new { ta.Data.Code, ta.Data.Description })
-            .Select(gta => String.Format("{0} x {1}", gta.Select(a => a.Quantity).Sum(), gta.Key.Description));
+            .Select(gta => String.Format("{0} x {1}", gta.Select(a => a.GetQuantity(_bl)).Sum(), gta.Key.Description));
 
             // Menus are grouped the same way but are not added to the list shown below.
             var groupedMenus = transaction.GetItems<TransMenu>().ToArray()
             .Cast<TransMenu>().Where(tm => !tm.Deleted).GroupBy(tm => new { tm.Data.Code, tm.Data.Description })
-            .Select(gtm => String.Format("{0} x {1}", gtm.Select(a => a.Quantity).Sum(), gtm.Key.Description));
+            .Select(gtm => String.Format("{0} x {1}", gtm.Select(a => a.GetQuantity(_bl)).Sum(), gtm.Key.Description));
 
             List<string> groupedList = new List<string>();
             groupedList.AddRange(groupedArticles);

@@ -99,10 +99,10 @@ namespace Plugin.BrareVik.Frontend
                             // Abort this entry without counting it when it would exceed the guest
                             // count. For example, with 4 guests, 3 already assigned and a buffer
                             // of 2, the message reports 1 remaining and the loop asks again.
-                            if (this._bl.QuantityBuffer + guestsAwated > this._bl.CurrentTransaction.GuestsNum)
+                            if (this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false) + guestsAwated > this._bl.CurrentTransaction.GuestsNum)
                             {
                                 this._bl.MsgInfo(Trl.T("It is not possible to add {0} article to the transaction, there is {1} remaining article to specify.",
-                                     this._bl.QuantityBuffer, this._bl.CurrentTransaction.GuestsNum - guestsAwated), Int32.MaxValue);
+                                     this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false), this._bl.CurrentTransaction.GuestsNum - guestsAwated), Int32.MaxValue);
 
                                 this._bl.ClearStatusVariables();
                                 continue;
@@ -117,7 +117,7 @@ namespace Plugin.BrareVik.Frontend
                                 // Only counted articles are accepted, because the guest tally adds
                                 // the quantity as a whole number. The line just added is removed
                                 // again before asking for another pick.
-                                if (retItem.IsCountedArticle == false)
+                                if (retItem.GetIsCountedArticle(_bl) == false)
                                 {
                                     this._bl.MsgInfo(Trl.T("It is not possible to use a weight article associated with the guest number."), Int32.MaxValue);
                                     this._bl.CurrentTransaction.RemoveItem(retItem);
@@ -125,15 +125,15 @@ namespace Plugin.BrareVik.Frontend
                                     continue;
                                 }
                                 popupArticles.Add(retItem);
-                                guestsAwated += (int)retItem.Quantity;
+                                guestsAwated += (int)retItem.GetQuantity(_bl);
                                 // This flag lets a later run of this method find and remove these
                                 // lines before asking again.
                                 retItem.SetCustomField("RestFRGuestNumArticle", true);
                             }
                             else
                             {
-                                retItem.Quantity += this._bl.QuantityBuffer;
-                                guestsAwated += (int)this._bl.QuantityBuffer;
+                                retItem.SetQuantity(_bl, retItem.GetQuantity(_bl) + this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false));
+                                guestsAwated += (int)this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false);
                             }
                         }
                         else

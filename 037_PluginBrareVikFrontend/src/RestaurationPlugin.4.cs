@@ -45,7 +45,7 @@ namespace Plugin.BrareVik.Frontend {
 
       void PM_OnAfterCloseTransaction(Transaction transaction) {
          if (transaction.Table != null && _logTableStatistics) {
-            string tableName = (transaction.Table as TransTable).Description;
+            string tableName = (transaction.Table as TransTable).GetDescription(_bl);
 
             // During an article split the split bill gets its own log name, e.g. "T12-" followed
             // by the split GUID, so its closing is not mixed up with the original table.
@@ -84,7 +84,7 @@ namespace Plugin.BrareVik.Frontend {
                   // suspended copies and returns are not counted twice.
                   if (transArticle.OwnerTransaction == _bl.CurrentTransaction
                            && transArticle.Suspended == false
-                           && transArticle.SafeQuantity >= 0) {
+                           && transArticle.GetSafeQuantity(_bl) >= 0) {
 
                      bool articleIsBlocked = _articlesMgr.IsArticleBlocked(
                            transArticle.Data.ID, (transArticle.OwnerTransaction as Transaction).Pricelevel.ID);
@@ -93,7 +93,7 @@ namespace Plugin.BrareVik.Frontend {
                      // counted; if the counter would drop below zero the item is taken back out of
                      // the transaction.
                      if ( articleIsBlocked || (transArticle.GetCustomField("generated-by-menu-deconstruction") != null)) {
-                        if (!_articlesMgr.ReloadUnloadCounterArticle(transArticle.Data.ID, (int)transArticle.SafeQuantity)) {
+                        if (!_articlesMgr.ReloadUnloadCounterArticle(transArticle.Data.ID, (int)transArticle.GetSafeQuantity(_bl))) {
                            _bl.MsgInfo(
                               Trl.T("A counted article will have its quantity go below 0. Unable to continue with the operation.\nCheck the quantity of articles sold."),
                               int.MaxValue);
@@ -144,7 +144,7 @@ namespace Plugin.BrareVik.Frontend {
                         _bl.DB.Till.ID, _bl.CurrentOperator);
                      activityLog.SetPluginActivity(
                         _bl.CurrentTransaction.Table.Data.TableID.ToString("N0"),
-                        _bl.CurrentTransaction.Table.Description);
+                        _bl.CurrentTransaction.Table.GetDescription(_bl));
                      activityLog.OperationTimestamp = DateTime.Now;
                      activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                      activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
@@ -163,7 +163,7 @@ namespace Plugin.BrareVik.Frontend {
                            _bl.DB.Till.ID, _bl.CurrentOperator);
                         activityLog.SetPluginActivity(
                            _bl.CurrentTransaction.Table.Data.TableID.ToString("N0"),
-                           _bl.CurrentTransaction.Table.Description);
+                           _bl.CurrentTransaction.Table.GetDescription(_bl));
                         activityLog.OperationTimestamp = DateTime.Now;
                         activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                         activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;

@@ -426,9 +426,9 @@ namespace Plugin.BrareVik.Frontend
 				// Features are only allowed on a single unit. An article with quantity 2, or one
 				// inside a menu with quantity 2, is refused, because the adjustment would not
 				// scale with it.
-				if (selectedArticle.Quantity == decimal.One)
+				if (selectedArticle.GetQuantity(_bl) == decimal.One)
 				{
-					if (selectedArticle.OwnerMenu == null || selectedArticle.OwnerMenu.Quantity == decimal.One)
+					if (selectedArticle.OwnerMenu == null || selectedArticle.OwnerMenu.GetQuantity(_bl) == decimal.One)
 					{
 						// try to get additions from db
 						DataTable additions = this._bl.DB.ExecuteDataTable(string.Format(
@@ -440,7 +440,7 @@ namespace Plugin.BrareVik.Frontend
 						{
 							// setup data to be shown
 							ArticleFeatures features = new ArticleFeatures();
-							features.ArticleDescription = selectedArticle.Description;
+							features.ArticleDescription = selectedArticle.GetDescription(_bl);
 							// Only the first featureslist row is used for the accounting mode, the
 							// list IDs and the adjustment article.
 							features.AccountingMode = (AdjustementAccountingMode) SafeConvert.ToInt32(additions.Rows[0]["accounting_mode"]);
@@ -587,13 +587,13 @@ namespace Plugin.BrareVik.Frontend
 				if (this._bl.DB.Till.ForcePricelevel)
 					adjustmentTransArticle.ForcedPricelevelID = this._bl.DB.Till.DefaultPricelevelID;
 				// price per unit calculated to be able to reflect quantity of articles added
-				adjustmentTransArticle.Quantity = quantity;
+				adjustmentTransArticle.SetQuantity(_bl, quantity);
 				// If the amount is non-zero but quantity is 0, this divides by zero. Example: an
 				// amount of 3.00 over 2 additions gives a unit price of 1.50. TotalPrice is set to
 				// the exact amount, so a rounded unit price never changes the total.
-				adjustmentTransArticle.UnitPrice =(adjustementAmount / quantity);
+				adjustmentTransArticle.SetUnitPrice((adjustementAmount / quantity));
 				// total equals adjustement 
-				adjustmentTransArticle.TotalPrice = adjustementAmount;
+				adjustmentTransArticle.SetTotalPrice(adjustementAmount);
 				// check if any add/sub is possible when add/sub button is pushed
 				adjustmentTransArticle.Data.IsAddition = adjustmentTransArticle.Data.IsAutomaticAddition = true;
 				// add dependent relationship
@@ -610,7 +610,7 @@ namespace Plugin.BrareVik.Frontend
 					mainArticle.OwnerMenu.QuantityNotChangeable = true;
 				}
 
-				Trace.Trc("Plugin.BrareVik: Feature adjustment added {0}, total:{1}", adjustmentTransArticle.Description, adjustmentTransArticle.TotalPrice);
+				Trace.Trc("Plugin.BrareVik: Feature adjustment added {0}, total:{1}", adjustmentTransArticle.GetDescription(_bl), adjustmentTransArticle.GetTotalPrice(_bl));
 			}
 
 			return adjustmentTransArticle;
@@ -659,7 +659,7 @@ namespace Plugin.BrareVik.Frontend
 			}
 
 
-			Trace.Trc("Plugin.BrareVik: Feature added {0}", transArticleComment.Description);
+			Trace.Trc("Plugin.BrareVik: Feature added {0}", transArticleComment.GetDescription(_bl));
 
 			return transArticleComment;
 		}
@@ -674,7 +674,7 @@ namespace Plugin.BrareVik.Frontend
 				// live feature comments are removed.
 				if (this.IsArticleFeature(ttt) && ttt.DeleteOperatorID <= 0)
 				{
-					Trace.Trc("Plugin.BrareVik: Feature removed {0}", ttt.Description);
+					Trace.Trc("Plugin.BrareVik: Feature removed {0}", ttt.GetDescription(_bl));
 					transArticleMain.RemoveItem(ttt);
 				}
 			}
@@ -683,7 +683,7 @@ namespace Plugin.BrareVik.Frontend
 			{
 				if (this.IsArticleFeatureAddition(ttt))
 				{
-					Trace.Trc("Plugin.BrareVik: Feature adjustment removed {0}, total:{1}", ttt.Description, ttt.TotalPrice);
+					Trace.Trc("Plugin.BrareVik: Feature adjustment removed {0}, total:{1}", ttt.GetDescription(_bl), ttt.GetTotalPrice(_bl));
 					transArticleMain.RemoveItem(ttt);
 					if (transArticleMain.OwnerMenu != null)
 					{
@@ -751,7 +751,7 @@ namespace Plugin.BrareVik.Frontend
 
 					// Example: two items at LunchValue 0.5 plus one at 1 give 2.0, so GuestsNum is
 					// 2. decimal.Round uses banker's rounding, so 2.5 becomes 2.
-					lunchValue += item.SafeQuantity * item.Data.LunchValue;
+					lunchValue += item.GetSafeQuantity(_bl) * item.Data.LunchValue;
 				}
 
 				transaction.GuestsNum = (int)decimal.Round(lunchValue);

@@ -983,7 +983,7 @@ namespace Plugin.BrareVik.Frontend
             }
             // The limit grows with the menu quantity. For example, MAX_WEIGHT 300 with a menu
             // quantity of 2 allows 600.
-            decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * parentMenu.Quantity;
+            decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * parentMenu.GetQuantity(_bl);
             decimal sumOfMenuItemWeight = 0;
             ArrayList menuArticle = menuItem.GetItems(typeof(TransArticle));
             // Deleted articles do not count toward the sum. Articles without IN_MENU_WEIGHT add
@@ -1025,10 +1025,10 @@ namespace Plugin.BrareVik.Frontend
                     continue;
                 }
 
-                decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * owner.Quantity;
+                decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * owner.GetQuantity(_bl);
                 // A second limit on the same weight sum: the item's popup max quantity times the
                 // menu quantity. The sum must stay within both limits.
-                decimal popupMaxQuantity = menuItem.Data.PopupMaxQuantity * owner.Quantity;
+                decimal popupMaxQuantity = menuItem.Data.PopupMaxQuantity * owner.GetQuantity(_bl);
 
                 decimal sumOfMenuItemWeight = 0;
                 ArrayList menuArticle = menuItem.GetItems(typeof(TransArticle));
@@ -1058,7 +1058,7 @@ namespace Plugin.BrareVik.Frontend
                         Trl.T("Menu: {0}\n" +
                                "The sum of the articles weights {1} is  \n" +
                                "greater than the allowed weight ({2}).",
-                               owner.Description,
+                               owner.GetDescription(_bl),
                                sumOfMenuItemWeight.ToString(CultureInfo.InvariantCulture),
                                maxItemWeight.ToString(CultureInfo.InvariantCulture)));
 
@@ -1071,7 +1071,7 @@ namespace Plugin.BrareVik.Frontend
                         Trl.T("Menu: {0}\n" +
                                "The sum of the articles weights {1} is  \n" +
                                "greater than the maximum item quantity ({2}).",
-                               owner.Description,
+                               owner.GetDescription(_bl),
                                sumOfMenuItemWeight.ToString(CultureInfo.InvariantCulture),
                                popupMaxQuantity.ToString(CultureInfo.InvariantCulture)));
 

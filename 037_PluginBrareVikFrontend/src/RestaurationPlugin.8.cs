@@ -539,7 +539,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     TransArticle foundArticle = new TransArticle(_bl.CurrentTransaction, selectedArticle, selectedArticlePrices);
 
-                    foundArticle.Quantity = 1;
+                    foundArticle.SetQuantity(_bl, 1);
 
                     form.AddArticle(foundArticle);
                 }

@@ -524,7 +524,7 @@ namespace Plugin.BrareVik.Frontend
                                 // another gives 3.
                                 if (nsf.Name.ToUpper().Equals("RF_DISH_COUNTER") && nsf.Value is int && (int)nsf.Value == 1)
                                 {
-                                    totStill += ta.Quantity;
+                                    totStill += ta.GetQuantity(_bl);
                                 }
                             }
                         }

@@ -211,7 +211,7 @@ namespace Plugin.BrareVik.Frontend
                 //Convert the value so that the fraction input will show the currently selected quantity
                 TransArticle art = itemList[0] as TransArticle;
                 if (art.IsIntegerQuantity)
-                    defaultValue = Convert.ToInt32(art.SafeQuantity).ToString();
+                    defaultValue = Convert.ToInt32(art.GetSafeQuantity(BL)).ToString();
             }
 
             string fraction;
@@ -390,7 +390,7 @@ namespace Plugin.BrareVik.Frontend
 
                 if (movedArticle != null)
                 {
-                    movedArticle.UnitPrice = amount;
+                    movedArticle.SetUnitPrice(amount);
                     destinationTransaction.CalculateTransTotal();
                     sourceTransaction.CalculateTransTotal();
                     return true;
@@ -427,11 +427,11 @@ namespace Plugin.BrareVik.Frontend
                             var subSourceArticle = sourceArticle[i] as TransArticle;
                             if (subArticle == null || subSourceArticle == null) continue;
 
-                            var subArticleQnty = subArticle.Quantity;
+                            var subArticleQnty = subArticle.GetQuantity(BL);
                             if (!allItems)
                             {
                                 // Ask for subitems to move if not doing a whole move
-                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", subArticle.Description));
+                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", subArticle.GetDescription(BL)));
                                 subParams.DefaultValue = subArticleQnty.ToString();
                                 KeypadResult subResult = new KeypadResult();
 
@@ -441,24 +441,24 @@ namespace Plugin.BrareVik.Frontend
                                     // the keypad leaves the whole sub-article on the source and
                                     // zero on the destination.
                                     subArticleQnty = Math.Min(subArticleQnty, subResult.DecimalValue);
-                                    subArticle.Quantity = subArticleQnty;
+                                    subArticle.SetQuantity(BL, subArticleQnty);
 
-                                    subSourceArticle.Quantity -= subArticleQnty;
+                                    subSourceArticle.SetQuantity(BL, subSourceArticle.GetQuantity(BL) - subArticleQnty);
                                     // Recursion handles nested sub-items; once the source
                                     // sub-article is emptied, everything below it moves whole
                                     // without further prompts.
-                                    MoveSubItems(subSourceArticle, subArticle, allItems || subSourceArticle.Quantity == 0, fractionMoved);
+                                    MoveSubItems(subSourceArticle, subArticle, allItems || subSourceArticle.GetQuantity(BL) == 0, fractionMoved);
                                 }
                                 else
                                 {
-                                    subArticle.Quantity = 0;
+                                    subArticle.SetQuantity(BL, 0);
                                 }
                             }
                             else
                             {
-                                subArticle.Quantity = subArticleQnty;
+                                subArticle.SetQuantity(BL, subArticleQnty);
 
-                                subSourceArticle.Quantity = 0;
+                                subSourceArticle.SetQuantity(BL, 0);
                             }
 
                             break;
@@ -471,7 +471,7 @@ namespace Plugin.BrareVik.Frontend
                             if (!allItems)
                             {
                                 // Ask for comments to move if not doing a whole move
-                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", comment.Description));
+                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", comment.GetDescription(BL)));
                                 subParams.DefaultValue = quantity.ToString();
                                 KeypadResult subResult = new KeypadResult();
 
@@ -556,7 +556,7 @@ namespace Plugin.BrareVik.Frontend
                     switch (itemType)
                     {
                         case TransItem.ItemTypes.ARTICLE:
-                            if (((TransArticle) sourceArticle[i]).Quantity == 0)
+                            if (((TransArticle) sourceArticle[i]).GetQuantity(BL) == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
                                 i++;
@@ -582,7 +582,7 @@ namespace Plugin.BrareVik.Frontend
                     switch (itemType)
                     {
                         case TransItem.ItemTypes.ARTICLE:
-                            if (((TransArticle) destinationArticle[i]).Quantity == 0)
+                            if (((TransArticle) destinationArticle[i]).GetQuantity(BL) == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
                                 i++;
@@ -653,16 +653,16 @@ namespace Plugin.BrareVik.Frontend
                             {
                                 //solve the fraction needed to move into a whole number of moved article and its subitems (acros is 3 and fraction is 3/4, then 2.5 acros are moved)
                                 if (fraction != decimal.Zero)
-                                    quantity = ((TransArticle) item).Quantity*fraction;
+                                    quantity = ((TransArticle) item).GetQuantity(BL)*fraction;
                                 else
                                     quantity = numerator;
                                 // A requested quantity above the article's own quantity is
                                 // rejected rather than clamped, and the whole move is aborted.
-                                if (quantity > ((TransArticle) item).Quantity)
+                                if (quantity > ((TransArticle) item).GetQuantity(BL))
                                 {
                                     BL.MsgInfo(
                                         Trl.T("The article {0} only have a quantity of {1}.\r\nUnable to move {2}",
-                                            ((TransArticle) item).Description, ((TransArticle) item).Quantity, quantity),
+                                            ((TransArticle) item).GetDescription(BL), ((TransArticle) item).GetQuantity(BL), quantity),
                                         Int32.MaxValue);
                                     return false;
                                 }
@@ -798,7 +798,7 @@ namespace Plugin.BrareVik.Frontend
                         if (numerator != 0)
                         {
                             if (fraction != decimal.Zero)
-                                quantity = ((TransArticle)sourceItem).Quantity * fraction; //solve fractional move on articles with whole quantity bigger than 1 (acros = 2 -> fraction move of 1.5 which is x = 2 * 3/4)
+                                quantity = ((TransArticle)sourceItem).GetQuantity(BL) * fraction; //solve fractional move on articles with whole quantity bigger than 1 (acros = 2 -> fraction move of 1.5 which is x = 2 * 3/4)
                             else
                                 quantity=(decimal)numerator;
 
@@ -811,25 +811,25 @@ namespace Plugin.BrareVik.Frontend
                         quantity = Util.Round(quantity, 0.01M, Util.RoundingMethod.ROUND_TO_NEAREST);
 
                         // Non-articles and articles that are not counted are always moved whole.
-                        if (quantity == decimal.Zero || !(sourceItem is TransArticle) || !((TransArticle)sourceItem).IsCountedArticle)
+                        if (quantity == decimal.Zero || !(sourceItem is TransArticle) || !((TransArticle)sourceItem).GetIsCountedArticle(BL))
                         {
                             sourceTransaction.DeleteItem(sourceItem);
                         }
                         else
                         {
-                            ((TransArticle) sourceItem).Quantity -= quantity;
+                            ((TransArticle) sourceItem).SetQuantity(BL, ((TransArticle) sourceItem).GetQuantity(BL) - quantity);
                             // Sub-items are split before the destination quantity is set, because
                             // MoveSubItems reads the destination copy's original quantity.
                             // Example: moving 1 of 4 without a fraction passes 1/4 as the share of
                             // sub-discounts.
                             MoveSubItems((TransArticle) sourceItem, (TransArticle) destinationItem,
-                                ((TransArticle) sourceItem).Quantity == decimal.Zero,
-                                fraction != decimal.Zero? fraction:quantity / ((TransArticle) destinationItem).Quantity);
+                                ((TransArticle) sourceItem).GetQuantity(BL) == decimal.Zero,
+                                fraction != decimal.Zero? fraction:quantity / ((TransArticle) destinationItem).GetQuantity(BL));
                             // An article whose quantity reaches zero is deleted from the source,
                             // not left as an empty line.
-                            if (((TransArticle) sourceItem).Quantity == decimal.Zero)
+                            if (((TransArticle) sourceItem).GetQuantity(BL) == decimal.Zero)
                                 sourceTransaction.DeleteItem(sourceItem);
-                            ((TransArticle) destinationItem).Quantity = quantity;
+                            ((TransArticle) destinationItem).SetQuantity(BL, quantity);
                         }
 
                         destinationTransaction.AddItem(destinationItem);

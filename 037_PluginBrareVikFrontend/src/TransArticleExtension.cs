@@ -7,22 +7,22 @@ namespace Plugin.BrareVik.Frontend
     /// </summary>
     public static class TransArticleExtension
     {
-        public static decimal GrsAmout(this TransArticle ta)
+        public static decimal GrsAmout(this TransArticle ta, BLogic bl)
         {
-            return ta.TotalPrice - ta.Discount - ta.PromotionDiscount;
+            return ta.GetTotalPrice(bl) - ta.Discount - ta.GetPromotionDiscount(bl);
         }
 
         /// <summary>
         /// Extracts VAT from a tax-inclusive gross, the same formula the summary tables use.
         /// </summary>
-        public static decimal VatAmout(this TransArticle ta)
+        public static decimal VatAmout(this TransArticle ta, BLogic bl)
         {
-            return ta.GrsAmout() * (ta.VatPercent / (100M + ta.VatPercent));
+            return ta.GrsAmout(bl) * (ta.GetVatPercent(bl) / (100M + ta.GetVatPercent(bl)));
         }
 
-        public static decimal NetAmout(this TransArticle ta)
+        public static decimal NetAmout(this TransArticle ta, BLogic bl)
         {
-            return ta.GrsAmout() - ta.VatAmout();
+            return ta.GrsAmout(bl) - ta.VatAmout(bl);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Plugin.BrareVik.Frontend
             DataRow dataRow = dataTable.AsDataRowList()
                 .Where(x => x["GROUP_ID"].SafeConvert<int>() == transArticle.Data.GroupAID
                     && x["VAT_ID"].SafeConvert<int>() == transArticle.VatID
-                    && x["VAT_PERCENT"].SafeConvert<decimal>() == transArticle.VatPercent
+                    && x["VAT_PERCENT"].SafeConvert<decimal>() == transArticle.GetVatPercent(BL)
                     && x["TAXES_INCLUDED"].SafeConvert<bool>() == transaction.Taxes_included())
                 .FirstOrDefault();
 
@@ -72,21 +72,21 @@ namespace Plugin.BrareVik.Frontend
                 dataRow["vat_id"] = vat.ID;
                 dataRow["vat_code"] = vat.Code;
                 dataRow["vat_description"] = vat.Description;
-                dataRow["vat_percent"] = transArticle.VatPercent;
+                dataRow["vat_percent"] = transArticle.GetVatPercent(BL);
                 dataRow["taxes_included"] = transaction.Taxes_included();
 
                 dataTable.Rows.Add(dataRow);
             }
 
-            decimal grsAmount = transArticle.TotalPrice - transArticle.Discount - transArticle.PromotionDiscount;
+            decimal grsAmount = transArticle.GetTotalPrice(BL) - transArticle.Discount - transArticle.GetPromotionDiscount(BL);
             // Gross already includes tax, so VAT is extracted as gross * p/(100+p); e.g. gross 122
             // at 22% gives 122*22/122 = 22 VAT and 100 net.
-            decimal vatAmount = grsAmount * (transArticle.VatPercent / (100M + transArticle.VatPercent));
+            decimal vatAmount = grsAmount * (transArticle.GetVatPercent(BL) / (100M + transArticle.GetVatPercent(BL)));
             decimal netAmount = grsAmount - vatAmount;
 
             // Zero and negative quantities both go to the negative columns, so returns and voids
             // never offset sales within a row.
-            if (transArticle.Quantity > 0)
+            if (transArticle.GetQuantity(BL) > 0)
             { //positive quantity
                 // Columns start as DBNull on a new row; SafeConvert is relied on to turn that into
                 // a starting value before adding.
@@ -131,7 +131,7 @@ namespace Plugin.BrareVik.Frontend
                     && x["NOT_PRINTED"].SafeConvert<bool>() == notPrinted
                     && x["VAT_ID"].SafeConvert<int>() == transArticle.VatID
                     && x["MENU_ID"].SafeConvert<int>() == menu.ID
-                    && x["VAT_PERCENT"].SafeConvert<decimal>() == transArticle.VatPercent
+                    && x["VAT_PERCENT"].SafeConvert<decimal>() == transArticle.GetVatPercent(BL)
                     && x["TAXES_INCLUDED"].SafeConvert<bool>() == transaction.Taxes_included())
                 .FirstOrDefault();
 
@@ -153,47 +153,47 @@ namespace Plugin.BrareVik.Frontend
                 dataRow["article_code"] = transArticle.Data.Code;
                 dataRow["article_description"] = transArticle.Data.Description;
                 dataRow["article_type"] = transArticle.Data.Type;
-                dataRow["measure_unit_id"] = transArticle.MeasureUnit.ID;
-                dataRow["measure_unit_type"] = transArticle.MeasureUnit.Type;
-                dataRow["measure_unit_description"] = transArticle.MeasureUnit.Description;
+                dataRow["measure_unit_id"] = transArticle.GetMeasureUnit(BL).ID;
+                dataRow["measure_unit_type"] = transArticle.GetMeasureUnit(BL).Type;
+                dataRow["measure_unit_description"] = transArticle.GetMeasureUnit(BL).Description;
                 dataRow["menu_id"] = menu.Data.ID;
                 dataRow["menu_code"] = menu.Data.Code;
                 dataRow["menu_description"] = menu.Data.Description;
                 dataRow["vat_id"] = transArticle.VatID;
-                dataRow["vat_percent"] = transArticle.VatPercent;
+                dataRow["vat_percent"] = transArticle.GetVatPercent(BL);
                 dataRow["not_printed"] = notPrinted;
                 dataRow["taxes_included"] = transaction.Taxes_included();
 
                 dataTable.Rows.Add(dataRow);
             }
 
-            decimal grsAmount = transArticle.TotalPrice - transArticle.Discount - transArticle.PromotionDiscount;
-            decimal vatAmount = grsAmount * (transArticle.VatPercent / (100M + transArticle.VatPercent));
+            decimal grsAmount = transArticle.GetTotalPrice(BL) - transArticle.Discount - transArticle.GetPromotionDiscount(BL);
+            decimal vatAmount = grsAmount * (transArticle.GetVatPercent(BL) / (100M + transArticle.GetVatPercent(BL)));
             decimal netAmount = grsAmount - vatAmount;
 
-            if (transArticle.Quantity > 0)
+            if (transArticle.GetQuantity(BL) > 0)
             { //positive quantity
                 // Weight is accumulated only for non-piece units; piece articles contribute to qty
                 // alone.
-                if (transArticle.MeasureUnit.Type != DbMeasureUnit.MeasureUnitTypes.Pieces)
+                if (transArticle.GetMeasureUnit(BL).Type != DbMeasureUnit.MeasureUnitTypes.Pieces)
                 {
-                    dataRow["qty_weight"] = dataRow["qty_weight"].SafeConvert<decimal>() + transArticle.Quantity;
+                    dataRow["qty_weight"] = dataRow["qty_weight"].SafeConvert<decimal>() + transArticle.GetQuantity(BL);
                 }
                 dataRow["amount"] = dataRow["amount"].SafeConvert<decimal>() + grsAmount;
             }
             else
             { //zero or negative quantity
-                if(transArticle.MeasureUnit.Type != DbMeasureUnit.MeasureUnitTypes.Pieces)
+                if(transArticle.GetMeasureUnit(BL).Type != DbMeasureUnit.MeasureUnitTypes.Pieces)
                 {
-                    dataRow["qty_weight_negative"] = dataRow["qty_weight_negative"].SafeConvert<decimal>() + transArticle.Quantity;
+                    dataRow["qty_weight_negative"] = dataRow["qty_weight_negative"].SafeConvert<decimal>() + transArticle.GetQuantity(BL);
                 }
                 dataRow["amount_negative"] = dataRow["amount_negative"].SafeConvert<decimal>() + grsAmount;
             }
             // Quantity, discounts, net, taxable and service amounts add up across both signs,
             // unlike amount and weight.
-            dataRow["qty"] = dataRow["qty"].SafeConvert<decimal>() + transArticle.SafeQuantity;
+            dataRow["qty"] = dataRow["qty"].SafeConvert<decimal>() + transArticle.GetSafeQuantity(BL);
             dataRow["discount"] = dataRow["discount"].SafeConvert<decimal>() + transArticle.Discount;
-            dataRow["promotion_discount"] = dataRow["promotion_discount"].SafeConvert<decimal>() + transArticle.PromotionDiscount;
+            dataRow["promotion_discount"] = dataRow["promotion_discount"].SafeConvert<decimal>() + transArticle.GetPromotionDiscount(BL);
             dataRow["net_amount"] = dataRow["net_amount"].SafeConvert<decimal>() + netAmount;
             // decimal.MinValue marks an unset taxable or service amount and is counted as zero.
             dataRow["taxable_amount"] = dataRow["taxable_amount"].SafeConvert<decimal>() + (transArticle.TaxableAmount != decimal.MinValue ? transArticle.TaxableAmount : 0M);

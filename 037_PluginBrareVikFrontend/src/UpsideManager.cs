@@ -119,12 +119,12 @@ namespace Plugin.BrareVik.Frontend
 
             if (article.Data["UPSIDE_ARTICLE_ID"] == null || article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>() <= 0)
             {
-                BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.Description));
+                BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.GetDescription(BL)));
                 return false;
             }
             else if (article.BelongsToMenu)
             {
-                BL.MsgError(Trl.T("The article {0} belongs to a menu, convert the whole menu.", article.Description));
+                BL.MsgError(Trl.T("The article {0} belongs to a menu, convert the whole menu.", article.GetDescription(BL)));
                 return false;
             }
             else
@@ -147,7 +147,7 @@ namespace Plugin.BrareVik.Frontend
 
             if (menu.Data["UPSIDE_MENU_ID"] == null || menu.Data["UPSIDE_MENU_ID"].SafeConvert<int>() <= 0)
             {
-                BL.MsgError(Trl.T("The menu {0} cannot be converted to another menu.", menu.Description));
+                BL.MsgError(Trl.T("The menu {0} cannot be converted to another menu.", menu.GetDescription(BL)));
                 return false;
             }
 
@@ -155,7 +155,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (article.Data["UPSIDE_ARTICLE_ID"] == null || article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>() <= 0)
                 {
-                    BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.Description));
+                    BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.GetDescription(BL)));
                     return false;
                 }
             }
@@ -215,7 +215,7 @@ namespace Plugin.BrareVik.Frontend
 
                 // The new article is created for newOwner with the upside id and the old quantity.
                 TransArticle newArticle = transaction.CreateTransArticle(newOwner, articleId);
-                newArticle.Quantity = article.Quantity;
+                newArticle.SetQuantity(BL, article.GetQuantity(BL));
 
                 //Replace
                 if (oldOwner.GetType() != newOwner.GetType())
@@ -264,7 +264,7 @@ namespace Plugin.BrareVik.Frontend
                 DbMenu dbMenu = BL.DB.GetMenuByID(menuId);
                 // The replacement menu keeps the quantity and is inserted at the old menu's
                 // position before that menu is removed.
-                TransMenu newMenu = new TransMenu(BL.CurrentTransaction, dbMenu, menu.Quantity);
+                TransMenu newMenu = new TransMenu(BL.CurrentTransaction, dbMenu, menu.GetQuantity(BL));
                 transaction.InsertItem(transaction.IndexOf(menu), newMenu);
                 transaction.RemoveItem(menu);
 

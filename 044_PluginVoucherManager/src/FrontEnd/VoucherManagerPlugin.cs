@@ -133,7 +133,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				return;
 
 			bool abort;
-			SellVoucherArticles(article, SafeConvert.ToInt32(BL.CurrentTransaction.GetQuantityBuffer()), out abort);
+			SellVoucherArticles(article, SafeConvert.ToInt32(BL.CurrentTransaction.GetQuantityBuffer(BL, false)), out abort);
 			discardArticle = true;
 		}
 
