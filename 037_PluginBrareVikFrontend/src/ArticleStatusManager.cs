@@ -1011,7 +1011,7 @@ namespace Plugin.BrareVik.Frontend
         #region P2P Methods
         public void GetP2PCountedArticlesSituation(bool recreateDB)
         {
-            XmlStringWriter toSend = new XmlStringWriter(null);
+            XmlStringWriter toSend = new XmlStringWriter();
             toSend.WriteStartElement("restauration-plugin");
             toSend.WriteStartElement("articles-counters-situation");
             toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1025,7 +1025,7 @@ namespace Plugin.BrareVik.Frontend
 
         public void GetP2PCountedCommentsSituation(bool recreateDB)
         {
-            XmlStringWriter toSend = new XmlStringWriter(null);
+            XmlStringWriter toSend = new XmlStringWriter();
             toSend.WriteStartElement("restauration-plugin");
             toSend.WriteStartElement("comments-counters-situation");
             toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1039,7 +1039,7 @@ namespace Plugin.BrareVik.Frontend
 
         public void GetP2PBrokenArticleKeysSituation(bool recreateDB)
         {
-            XmlStringWriter toSend = new XmlStringWriter(null);
+            XmlStringWriter toSend = new XmlStringWriter();
             toSend.WriteStartElement("restauration-plugin");
             toSend.WriteStartElement("broken-articles-keys-situation");
             toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1055,7 +1055,7 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                XmlStringWriter toSend = new XmlStringWriter(null);
+                XmlStringWriter toSend = new XmlStringWriter();
                 toSend.WriteStartElement("restauration-plugin");
                 toSend.WriteStartElement("broken-articles-keys-situation");
                 toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1081,7 +1081,7 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                XmlStringWriter toSend = new XmlStringWriter(null);
+                XmlStringWriter toSend = new XmlStringWriter();
                 toSend.WriteStartElement("restauration-plugin");
                 toSend.WriteStartElement("comments-counters-situation");
                 toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1138,7 +1138,7 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                XmlStringWriter toSend = new XmlStringWriter(null);
+                XmlStringWriter toSend = new XmlStringWriter();
                 toSend.WriteStartElement("restauration-plugin");
                 toSend.WriteStartElement("comments-counters-situation");
                 toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);

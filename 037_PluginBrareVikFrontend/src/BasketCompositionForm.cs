@@ -539,7 +539,7 @@ namespace Plugin.BrareVik.Frontend
         }
 
         article.SetCustomField(RestaurationPlugin.BasketItemTypeCustomField, (int)BasketItemType.Basket);
-        this.currentItemMenu.AddItem(article);
+        this.currentItemMenu.AddItem(BL, article);
       }
       else if (allowedArticles.Contains(article.Data.ID))
       {
@@ -557,7 +557,7 @@ namespace Plugin.BrareVik.Frontend
         }
 
         article.SetCustomField(RestaurationPlugin.BasketItemTypeCustomField, (int)BasketItemType.Article);
-        this.currentItemArticles.AddItem(article);
+        this.currentItemArticles.AddItem(BL, article);
       }
       else
       {

@@ -678,7 +678,7 @@ namespace Plugin.BrareVik.Frontend
                 int selectedMenuIndex = BL.CurrentTransaction.IndexOf(selectedMenu);
                 foreach (TransArticle article in selectedMenu.GetItems<TransArticle>())
                 {
-                    BL.CurrentTransaction.InsertItem(selectedMenuIndex, article);
+                    BL.CurrentTransaction.InsertItem(BL, selectedMenuIndex, article);
                     article.Owner = BL.CurrentTransaction;
                 }
                 BL.CurrentTransaction.RemoveItem(selectedMenu);
@@ -711,10 +711,10 @@ namespace Plugin.BrareVik.Frontend
                             // the ticket as a copy.
                             if (article.GetIsCountedArticle(BL) && article.GetQuantity(BL) > 1)
                             {
-                                TransArticle articleCopy = (TransArticle)article.GetACopy(true, true);
+                                TransArticle articleCopy = (TransArticle)article.GetACopy(BL, true, true);
                                 articleCopy.SetQuantity(BL, articleCopy.GetQuantity(BL) - 1);
                                 article.SetQuantity(BL, 1);
-                                BL.CurrentTransaction.AddItem(articleCopy);
+                                BL.CurrentTransaction.AddItem(BL, articleCopy);
                             }
                             int itemIndex = 0;
                             // A slot without a mapped menu item leaves the article on the ticket.
@@ -722,7 +722,7 @@ namespace Plugin.BrareVik.Frontend
                             {
                                 break;
                             }
-                            ((TransMenuItem)transMenu[itemIndex]).AddItemNoCheck(article);
+                            ((TransMenuItem)transMenu[itemIndex]).AddItemNoCheck(BL, article);
                             break;
                         }
                     }

@@ -115,7 +115,7 @@ namespace Plugin.BrareVik.Frontend
                 QUAVORIX.Messaging.MessageQueueManager mqm = _bl.MSP.ActiveQueues[0];
                 Trace.Trc("Restauration plugin: asking production centers configuration to till {0} at {1}", mqm.TillCode, mqm.DestinationIpAddress);
 
-                XmlStringWriter xsw = new XmlStringWriter(_bl.DB);
+                XmlStringWriter xsw = new XmlStringWriter();
                 xsw.WriteElement("get-production-centers-status", true);
 
                 try
@@ -219,7 +219,7 @@ namespace Plugin.BrareVik.Frontend
         private string GetProductionCentersStatus()
         {
             Trace.Trc("Restauration plugin: responding to a get-production-centers-status request");
-            XmlStringWriter xsw = new XmlStringWriter(_bl.DB);
+            XmlStringWriter xsw = new XmlStringWriter();
 
             // The reply must keep the element names that ProcessProductionCenterStatus reads on
             // the asking till.
@@ -324,7 +324,7 @@ namespace Plugin.BrareVik.Frontend
             if (_bl.MSP == null)
                 return;
 
-            XmlStringWriter xsw = new XmlStringWriter(_bl.DB);
+            XmlStringWriter xsw = new XmlStringWriter();
             xsw.WriteStartElement("restauration-plugin");
             xsw.WriteStartElement("production-center-activation");
             xsw.WriteElement("production-center-id", prodCenter.SourceCenter.ID);

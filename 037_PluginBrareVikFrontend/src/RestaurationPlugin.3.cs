@@ -308,7 +308,7 @@ namespace Plugin.BrareVik.Frontend
 							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
-							_bl.DB.InsertActivityLog(actLog);
+							_bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), actLog);
 							// The order here matters: overrides are reset, the current operator is
 							// granted DeleteOtherTransaction, the function is run, then function 9
 							// restores the operator and the overrides are cleared again before the
@@ -341,7 +341,7 @@ namespace Plugin.BrareVik.Frontend
 							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog_CSC = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog_CSC.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
-							_bl.DB.InsertActivityLog(actLog_CSC);
+							_bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), actLog_CSC);
 
 							// Saved so a failed shift closing can restore the secondary shift that
 							// was active before.
@@ -685,7 +685,7 @@ namespace Plugin.BrareVik.Frontend
 			}
 
 			//Prepare P2P notification
-			XmlStringWriter writer = new XmlStringWriter(_bl.DB);
+			XmlStringWriter writer = new XmlStringWriter();
 			// The element names written here must match those read in
 			// ProcessSharedPrinterActivation on the receiving till.
 			writer.WriteStartElement("restauration-plugin");

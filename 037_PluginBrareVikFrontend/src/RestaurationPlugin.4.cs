@@ -35,7 +35,7 @@ namespace Plugin.BrareVik.Frontend {
          for (int i = _bl.CurrentTransaction.SubItemsCount - 1; i >= 0; i--) {
             TransMenu transMenu = _bl.CurrentTransaction[i] as TransMenu;
 
-            if (transMenu != null && transMenu.ItemType == TransItem.ItemTypes.Menu) {
+            if (transMenu != null && transMenu.ItemType == TransItem.ItemTypes.TransMenu) {
                return transMenu;
             }
          }// for 
@@ -64,7 +64,7 @@ namespace Plugin.BrareVik.Frontend {
             activityLog.TableNum = transaction.Table.Table.Code;
             activityLog.HallNum = transaction.Table.Hall.Code;
             activityLog.FunctionCode = CoursesLogCloseTable;
-            _bl.DB.InsertActivityLog(activityLog);
+            _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
          }
 
          // The till price level is restored on every close, even without table statistics, so a
@@ -78,7 +78,7 @@ namespace Plugin.BrareVik.Frontend {
 
       void PM_OnAfterAddItem(TransItem item) {
          switch (item.ItemType) {
-            case TransItem.ItemTypes.Article: {
+            case TransItem.ItemTypes.TransArticle: {
                   TransArticle transArticle = item as TransArticle;
                   // Only live, non-negative lines of the current transaction affect counters, so
                   // suspended copies and returns are not counted twice.
@@ -149,7 +149,7 @@ namespace Plugin.BrareVik.Frontend {
                      activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                      activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
                      activityLog.FunctionCode = CoursesLogOpenTable;
-                     _bl.DB.InsertActivityLog(activityLog);
+                     _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
                   } else  {
                      // Course callers, course indicators, guest numbers and information lines do
                      // not count as table changes; every other item on a table logs a
@@ -168,7 +168,7 @@ namespace Plugin.BrareVik.Frontend {
                         activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                         activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
                         activityLog.FunctionCode = CoursesLogModifyTable;
-                        _bl.DB.InsertActivityLog(activityLog);
+                        _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
                      }
                   }
 
@@ -284,7 +284,7 @@ namespace Plugin.BrareVik.Frontend {
       /// course on the bill that has no caller yet.
       /// </summary>
       int CalculateNextCourse(bool indicator) {
-         _bl.CurrentTransaction.ClearSelection();
+         _bl.CurrentTransaction.ClearSelection(_bl);
          _bl.RefreshTransactionItems();
 
          DbCourse newCourse = null;
@@ -293,7 +293,7 @@ namespace Plugin.BrareVik.Frontend {
             int maxOrder = 0;
             // maxOrder starts at 0, so on a bill without courses the first course with an order
             // above 0 is chosen.
-            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.Article, true)) {
+            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                if (orderArticle.Course != null) {
                   maxOrder = Math.Max(maxOrder, orderArticle.Course.CourseOrder);
                }
@@ -309,7 +309,7 @@ namespace Plugin.BrareVik.Frontend {
             // Int32.MaxValue marks that no uncalled course was found; e.g. courses 1 and 3 with 1
             // already called give 3.
             int calledOrder = Int32.MaxValue;
-            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.Article, true)) {
+            foreach (TransArticle orderArticle in _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, true)) {
                if (orderArticle.Course != null && orderArticle.Course.CourseOrder < calledOrder) {
                   bool isCalled = false;
                   foreach (TransCourseCaller caller in
@@ -384,7 +384,7 @@ namespace Plugin.BrareVik.Frontend {
             activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
             activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
             activityLog.FunctionCode = CoursesLogCallCourse;
-            _bl.DB.InsertActivityLog(activityLog);
+            _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
          }
       }
 
@@ -414,7 +414,7 @@ namespace Plugin.BrareVik.Frontend {
                 activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                 activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
                 activityLog.FunctionCode = CoursesLogCallCourse;
-                _bl.DB.InsertActivityLog(activityLog);
+                _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
             }
         }
 

@@ -53,7 +53,7 @@ namespace Plugin.BrareVik.Frontend
 					// log operation on db
 					var al = new DbActivityLog(this._bl.DB.Till.ID, this._bl.CurrentOperator);
 					al.SetChangeOperator(newOperator.ID);
-					this._bl.DB.InsertActivityLog(al);
+					this._bl.DB.InsertActivityLog(this._bl.GetCurrentTransactionGUID(), al);
 
 					// clean dump transaction
 					this._bl.CleanDumpTransaction();
@@ -545,7 +545,7 @@ namespace Plugin.BrareVik.Frontend
 					// comment, is logged and skipped, and the rest are still applied.
 					try
 					{
-						transArticle.AddItem(CreateTransArticleFeature(remFeature, FeaturesOperations.Remove));
+						transArticle.AddItem(_bl, CreateTransArticleFeature(remFeature, FeaturesOperations.Remove));
 					}
 					catch (Exception ex)
 					{
@@ -558,7 +558,7 @@ namespace Plugin.BrareVik.Frontend
 				{
 					try
 					{
-						transArticle.AddItem(CreateTransArticleFeature(addFeature, FeaturesOperations.Add));
+						transArticle.AddItem(_bl, CreateTransArticleFeature(addFeature, FeaturesOperations.Add));
 					}
 					catch (Exception ex)
 					{
@@ -599,7 +599,7 @@ namespace Plugin.BrareVik.Frontend
 				// add dependent relationship
 				adjustmentTransArticle.DependantItems.Add(mainArticle.ID);
 				// add adjustment article to main article
-				mainArticle.AddItem(adjustmentTransArticle);
+				mainArticle.AddItem(_bl, adjustmentTransArticle);
 
 				if (mainArticle.OwnerMenu != null)
 				{
@@ -679,7 +679,7 @@ namespace Plugin.BrareVik.Frontend
 				}
 			}
 
-			foreach (TransArticle ttt in transArticleMain.GetItems(TransItem.ItemTypes.Article, true))
+			foreach (TransArticle ttt in transArticleMain.GetItems(TransItem.ItemTypes.TransArticle, true))
 			{
 				if (this.IsArticleFeatureAddition(ttt))
 				{
@@ -738,7 +738,7 @@ namespace Plugin.BrareVik.Frontend
 			if (isNumGuestsAutoCalc)
 			{
 				decimal lunchValue = 0;
-				var items = transaction.GetItems(TransItem.ItemTypes.Article, true).OfType<TransArticle>().ToList();
+				var items = transaction.GetItems(TransItem.ItemTypes.TransArticle, true).OfType<TransArticle>().ToList();
 
 				// A transaction with an expense note article keeps its guest count as it is.
 				if (items.Any(o => o.Data.ID == this._bl.DB.SystemParameters.ExpenseNoteArticleID))

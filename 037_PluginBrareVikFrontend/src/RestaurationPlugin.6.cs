@@ -310,7 +310,7 @@ namespace Plugin.BrareVik.Frontend
             // Only the first active queue is asked, with a 5000 ms timeout.
             MessageQueueManager queue = this._bl.MSP.ActiveQueues[0];
             Trace.Trc("Restauration plugin: asking shared printers configuration to till {0} at {1}", queue.TillCode, queue.DestinationIpAddress);
-            XmlStringWriter data = new XmlStringWriter(this._bl.DB);
+            XmlStringWriter data = new XmlStringWriter();
             data.WriteElement("get-shared-printers-status", true);
             try
             {
@@ -339,7 +339,7 @@ namespace Plugin.BrareVik.Frontend
         private string GetSharedPrintersStatus()
         {
             Trace.Trc("Restauration plugin: responding to a get-shared-printers-status request");
-            XmlStringWriter sb = new XmlStringWriter(this._bl.DB);
+            XmlStringWriter sb = new XmlStringWriter();
 
             sb.WriteStartElement("shared-printers-status");
 
@@ -725,7 +725,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     // The new menu is added first, then its articles are removed as standalone
                     // items, so that they appear only inside the menu.
-                    this._bl.CurrentTransaction.AddItem(destination);
+                    this._bl.CurrentTransaction.AddItem(_bl, destination);
                     foreach (TransArticle ta in destination.GetItems<TransArticle>())
                     {
                         this._bl.CurrentTransaction.RemoveItem(ta);
@@ -733,7 +733,7 @@ namespace Plugin.BrareVik.Frontend
                 }
                 // The selection is cleared and totals recalculated even when no destination was
                 // produced.
-                this._bl.CurrentTransaction.ClearSelection();
+                this._bl.CurrentTransaction.ClearSelection(_bl);
                 this._bl.CurrentTransaction.CalculateTransTotal();
                 this._bl.RefreshTransactionItems();
             }

@@ -146,7 +146,7 @@ namespace Plugin.BrareVik.Frontend
 
                 // The false argument is passed through to GetItems unchanged; the list may hold
                 // printed articles too, which the loop below skips.
-                ArrayList articles = _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.Article, false);
+                ArrayList articles = _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.TransArticle, false);
 
                 // An empty list only shows a message. A list whose articles were all printed voids
                 // nothing and shows no message.
@@ -178,7 +178,7 @@ namespace Plugin.BrareVik.Frontend
                 Trace.Log("Voiding item type {0}", item.ItemType.ToString());
                 switch (item.ItemType)
                 {
-                    case TransItem.ItemTypes.Article:
+                    case TransItem.ItemTypes.TransArticle:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,
@@ -211,7 +211,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.Menu:
+                    case TransItem.ItemTypes.TransMenu:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,
@@ -448,7 +448,7 @@ namespace Plugin.BrareVik.Frontend
             // printing never touch the live transaction. Any other answer leaves the value null
             // and falls through to asking for a closed transaction number.
             Transaction transaction = (SafeConvert.ToInt32(_bl.MessageBox(p)) == 0
-                ? _bl.CurrentTransaction.GetACopy(true) as Transaction
+                ? _bl.CurrentTransaction.GetACopy(_bl, true) as Transaction
                 : null);
 
             // Null here can also come from the "as" cast failing on the copy. In that case the

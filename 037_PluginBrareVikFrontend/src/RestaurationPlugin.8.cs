@@ -248,7 +248,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     #region When offline, send a notification so that pending data is checked later
 
-                    XmlStringWriter s = new XmlStringWriter(null);
+                    XmlStringWriter s = new XmlStringWriter();
                     s.WriteStartElement("restauration-plugin");
                     s.WriteStartElement("check-pending-data");
                     s.WriteEndElement();
@@ -490,8 +490,8 @@ namespace Plugin.BrareVik.Frontend
             if (form.ShowDialog() == DialogResult.OK)
             {
                 if (_bl.CurrentTransaction.GetItem(basketMenu) == null)
-                    _bl.CurrentTransaction.AddItem(basketMenu);
-                _bl.CurrentTransaction.ClearSelection();
+                    _bl.CurrentTransaction.AddItem(_bl, basketMenu);
+                _bl.CurrentTransaction.ClearSelection(_bl);
                 _bl.RefreshTransactionItems();
             }
 
@@ -637,7 +637,7 @@ namespace Plugin.BrareVik.Frontend
         private string ComposeSuspensionsQueryMessage(DateTime? openingDate, DateTime? bookkeepingDate, int? shopId, int? tillId, int? operatorId)
         {
             Trace.TrcFull("BrareVik: ComposeSuspensionsQueryMessage");
-            XmlStringWriter s = new XmlStringWriter(_bl.DB);
+            XmlStringWriter s = new XmlStringWriter();
             s.WriteStartElement(msgQueryShiftSuspended);
             if (openingDate != null)
                 s.WriteElement(elOpeningDate, ((DateTime)openingDate).ToString(DateTimeFormatInfo.InvariantInfo));
@@ -697,7 +697,7 @@ namespace Plugin.BrareVik.Frontend
         private string ComposeSuspensionsAnswerMessage(int numSuspensions, decimal amtSuspensions)
         {
             Trace.TrcFull("BrareVik: ComposeSuspensionsAnswerMessage");
-            XmlStringWriter s = new XmlStringWriter(_bl.DB);
+            XmlStringWriter s = new XmlStringWriter();
             s.WriteStartElement(msgAnswerShiftSuspended);
             s.WriteElement(elNumSuspensions, numSuspensions.ToString(CultureInfo.InvariantCulture.NumberFormat));
             s.WriteElement(elAmtSuspensions, amtSuspensions.ToString(CultureInfo.InvariantCulture.NumberFormat));

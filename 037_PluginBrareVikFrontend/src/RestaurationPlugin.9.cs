@@ -416,7 +416,7 @@ namespace Plugin.BrareVik.Frontend
                             // An article with a course counts as uncalled when no caller in the
                             // same transaction has a matching CourseOrder; one such article is
                             // enough, so the scan stops at the first one.
-                            foreach (TransArticle articleObj in transaction.GetItems(TransItem.ItemTypes.ARTICLE, true))
+                            foreach (TransArticle articleObj in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
                             {
                                 if (articleObj.Course != null && articleObj.Course.ID != 0)
                                 {

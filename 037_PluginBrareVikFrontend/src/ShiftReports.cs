@@ -314,7 +314,7 @@ namespace Plugin.BrareVik.Frontend
                             if (!_bl.MsgQuestion(bld.ToString()))
                             {
                                 log.Notes1 = Trl.T("Closing aborted as one or more tills were not reachable or started.");
-                                _bl.DB.InsertActivityLog(log);
+                                _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), log);
                                 abort = true;
                                 return;
                             }
@@ -329,7 +329,7 @@ namespace Plugin.BrareVik.Frontend
                                     note2 = note2.Substring(0, 1000);
                                 }
                                 log.Notes2 = note2;
-                                _bl.DB.InsertActivityLog(log);
+                                _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), log);
                             }
                         }
                     }
@@ -348,14 +348,14 @@ namespace Plugin.BrareVik.Frontend
                                 if (!_bl.MsgQuestion(Trl.T("At least one of the tills registered in the peer to peer queue is not answering.\nWould you like to continue with the closing?")))
                                 {
                                     log.Notes1 = Trl.T("Closing aborted as one or more tills were not reachable.");
-                                    _bl.DB.InsertActivityLog(log);
+                                    _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), log);
                                     abort = true;
                                     return;
                                 }
                                 else
                                 {
                                     log.Notes1 = Trl.T("Closing with not reachable till executed.");
-                                    _bl.DB.InsertActivityLog(log);
+                                    _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), log);
                                     break;
                                 }
                             }

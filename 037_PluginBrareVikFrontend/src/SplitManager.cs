@@ -73,8 +73,8 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (MoveAmount(sourceTransaction, destinationTransaction, amount))
                 {
-                    sourceTransaction.ClearSelection();
-                    destinationTransaction.ClearSelection();
+                    sourceTransaction.ClearSelection(BL);
+                    destinationTransaction.ClearSelection(BL);
                     RefreshListBoxes();
                 }
             }
@@ -221,8 +221,8 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (MoveItems(sourceTransaction, destinationTransaction, itemList, numerator, denominator))
                 {
-                    sourceTransaction.ClearSelection();
-                    destinationTransaction.ClearSelection();
+                    sourceTransaction.ClearSelection(BL);
+                    destinationTransaction.ClearSelection(BL);
                     RefreshListBoxes();
                 }
             }
@@ -247,7 +247,7 @@ namespace Plugin.BrareVik.Frontend
             TransItem selectedItem = destinationTransaction.GetItem(item.TillID, item.ItemID);
             if (selectedItem != null && SplitItemCanBeMoved(selectedItem))
             {
-                destinationTransaction.Select(selectedItem, false);
+                destinationTransaction.Select(BL, selectedItem, false);
                 RefreshListBoxes();
             }
         }
@@ -257,7 +257,7 @@ namespace Plugin.BrareVik.Frontend
             TransItem selectedItem = sourceTransaction.GetItem(item.TillID, item.ItemID);
             if (selectedItem != null && SplitItemCanBeMoved(selectedItem))
             {
-                sourceTransaction.Select(selectedItem, false);
+                sourceTransaction.Select(BL, selectedItem, false);
                 RefreshListBoxes();
             }
         }
@@ -312,9 +312,9 @@ namespace Plugin.BrareVik.Frontend
                 form.lbTrans2.Refresh();
             }
             form.lblTotal1.Text = string.Format("{0:N}", sourceTransaction.Total);
-            form.lblItemQty1.Text = string.Format("#: {0}", sourceTransaction.GetArticlesNumberText());
+            form.lblItemQty1.Text = string.Format("#: {0}", sourceTransaction.GetArticlesNumberText(BL));
             form.lblTotal2.Text = string.Format("{0:N}", destinationTransaction.Total);
-            form.lblItemQty2.Text = string.Format("#: {0}",destinationTransaction.GetArticlesNumberText());
+            form.lblItemQty2.Text = string.Format("#: {0}",destinationTransaction.GetArticlesNumberText(BL));
             if (sourceTransaction.GuestsNum >= 0) form.lblGuests1.Text = sourceTransaction.GuestsNum.ToString();
             else form.lblGuests1.Text = "";
             if (destinationTransaction.GuestsNum >= 0) form.lblGuests2.Text = destinationTransaction.GuestsNum.ToString();
@@ -422,7 +422,7 @@ namespace Plugin.BrareVik.Frontend
                     itemType = destinationArticle[i].ItemType;
                     switch (itemType)
                     {
-                        case TransItem.ItemTypes.ARTICLE:
+                        case TransItem.ItemTypes.TransArticle:
                             var subArticle = destinationArticle[i] as TransArticle;
                             var subSourceArticle = sourceArticle[i] as TransArticle;
                             if (subArticle == null || subSourceArticle == null) continue;
@@ -462,7 +462,7 @@ namespace Plugin.BrareVik.Frontend
                             }
 
                             break;
-                        case TransItem.ItemTypes.COMMENT:
+                        case TransItem.ItemTypes.TransArticleComment:
                             var comment = destinationArticle[i] as TransArticleComment;
                             var sourceComment = sourceArticle[i] as TransArticleComment;
                             if (comment == null || sourceComment == null) continue;
@@ -492,7 +492,7 @@ namespace Plugin.BrareVik.Frontend
                                 sourceComment.Quantity = 0;
                             }
                             break;
-                        case TransItem.ItemTypes.DISCOUNT:
+                        case TransItem.ItemTypes.TransDiscount:
                             var discount = destinationArticle[i] as TransDiscount;
                             var sourceDisc = sourceArticle[i] as TransDiscount;
                             if (discount == null || sourceDisc == null) continue;
@@ -555,19 +555,19 @@ namespace Plugin.BrareVik.Frontend
                     itemType = sourceArticle[i].ItemType;
                     switch (itemType)
                     {
-                        case TransItem.ItemTypes.ARTICLE:
+                        case TransItem.ItemTypes.TransArticle:
                             if (((TransArticle) sourceArticle[i]).GetQuantity(BL) == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.COMMENT:
+                        case TransItem.ItemTypes.TransArticleComment:
                             if (((TransArticleComment) sourceArticle[i]).Quantity == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.DISCOUNT:
+                        case TransItem.ItemTypes.TransDiscount:
                             if (((TransDiscount) sourceArticle[i]).Quantity == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
@@ -581,19 +581,19 @@ namespace Plugin.BrareVik.Frontend
                     itemType = destinationArticle[i].ItemType;
                     switch (itemType)
                     {
-                        case TransItem.ItemTypes.ARTICLE:
+                        case TransItem.ItemTypes.TransArticle:
                             if (((TransArticle) destinationArticle[i]).GetQuantity(BL) == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.COMMENT:
+                        case TransItem.ItemTypes.TransArticleComment:
                             if (((TransArticleComment) destinationArticle[i]).Quantity == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.DISCOUNT:
+                        case TransItem.ItemTypes.TransDiscount:
                             if (((TransDiscount) destinationArticle[i]).Quantity == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
@@ -613,8 +613,8 @@ namespace Plugin.BrareVik.Frontend
         {
             if (MoveItems(sourceTransaction, destinationTransaction, itemsList, 0, 0))
             {
-                sourceTransaction.ClearSelection();
-                destinationTransaction.ClearSelection();
+                sourceTransaction.ClearSelection(BL);
+                destinationTransaction.ClearSelection(BL);
                 RefreshListBoxes();
             }
         }
@@ -681,7 +681,7 @@ namespace Plugin.BrareVik.Frontend
                         // The copy records old-to-new item ids in oldDestinationItemIds. Dependant
                         // ids on the copies are rewritten from that map only after all items are
                         // copied, so the map must be complete before the substitution loop runs.
-                        TransItem destinationItem = sourceItem.GetACopy(true, true,true,oldDestinationItemIds);
+                        TransItem destinationItem = sourceItem.GetACopy(BL, true, true,true,oldDestinationItemIds);
                         destinationItem.OperatorID = sourceItem.OperatorID;
 
                         // A customer item is only carried over when the destination has no
@@ -813,7 +813,7 @@ namespace Plugin.BrareVik.Frontend
                         // Non-articles and articles that are not counted are always moved whole.
                         if (quantity == decimal.Zero || !(sourceItem is TransArticle) || !((TransArticle)sourceItem).GetIsCountedArticle(BL))
                         {
-                            sourceTransaction.DeleteItem(sourceItem);
+                            sourceTransaction.DeleteItem(BL, sourceItem);
                         }
                         else
                         {
@@ -828,11 +828,11 @@ namespace Plugin.BrareVik.Frontend
                             // An article whose quantity reaches zero is deleted from the source,
                             // not left as an empty line.
                             if (((TransArticle) sourceItem).GetQuantity(BL) == decimal.Zero)
-                                sourceTransaction.DeleteItem(sourceItem);
+                                sourceTransaction.DeleteItem(BL, sourceItem);
                             ((TransArticle) destinationItem).SetQuantity(BL, quantity);
                         }
 
-                        destinationTransaction.AddItem(destinationItem);
+                        destinationTransaction.AddItem(BL, destinationItem);
                     }
 
                     //substitute the dependant id
@@ -893,8 +893,8 @@ namespace Plugin.BrareVik.Frontend
                 transactions.Clear();
                 // A transaction number that is not found leaves this null, and the exception is
                 // logged with false returned.
-                sourceTransaction = (Transaction)transaction.GetACopy(true, false, true);
-                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.COMMENT, true))
+                sourceTransaction = (Transaction)transaction.GetACopy(BL, true, false, true);
+                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.TransArticleComment, true))
                 {
                     item.Owner.RemoveItem(item);
                 }
@@ -949,7 +949,7 @@ namespace Plugin.BrareVik.Frontend
             }
 
             transactions.Clear();
-            sourceTransaction = (Transaction)mainTransaction.GetACopy(true, false, true);
+            sourceTransaction = (Transaction)mainTransaction.GetACopy(BL, true, false, true);
             sourceTransaction.CalculateAllPromotions = true;
             transactions.Add(mainTransaction.Table.Data.BillNum, sourceTransaction);
 
@@ -1235,7 +1235,7 @@ namespace Plugin.BrareVik.Frontend
                 if (!transactions.ContainsKey(newBillNum))
                 {
                     Transaction newTransaction = new Transaction(BL);
-                    if (copyFromTransaction != null) newTransaction = (Transaction)copyFromTransaction.GetACopy();
+                    if (copyFromTransaction != null) newTransaction = (Transaction)copyFromTransaction.GetACopy(BL);
                     newTransaction.ResetPromotions(DbMenu.DeconstructFromEnum.NO);
 
                     if (currentSplitType == SplitType.ContextBill)
@@ -1274,7 +1274,7 @@ namespace Plugin.BrareVik.Frontend
 
                     TransTable tableObj = null;
                     if (sourceTransaction.Table != null)
-                        tableObj = (TransTable)sourceTransaction.Table.GetACopy();
+                        tableObj = (TransTable)sourceTransaction.Table.GetACopy(BL);
 
                     //SOURCE/DEST: we have to recreate all discount items for each table bill!
                     foreach (TransDiscount transDiscount in sourceTransaction.GetItems<TransDiscount>())
@@ -1284,7 +1284,7 @@ namespace Plugin.BrareVik.Frontend
                         {
                             if ((transDiscount.Data.Type == DbDiscount.DiscountType.ARTICLE || transDiscount.Data.Type == DbDiscount.DiscountType.MENU))
                             {
-                                newTransaction.AddItemNoCheck(transDiscount.GetACopy(false, true));
+                                newTransaction.AddItemNoCheck(BL, transDiscount.GetACopy(BL, false, true));
                             }
                             else if (transDiscount.Data.Type == DbDiscount.DiscountType.PERCENT ||
                                      transDiscount.Data.Type == DbDiscount.DiscountType.AMOUNT)
@@ -1297,7 +1297,7 @@ namespace Plugin.BrareVik.Frontend
                                 }
 
                                 TransDiscount newDiscount =
-                                    (TransDiscount)transDiscount.GetACopy(false, true);
+                                    (TransDiscount)transDiscount.GetACopy(BL, false, true);
 
                                 //set discount value to 0 so that we can apply it!
                                 newDiscount.ForcedUnitDiscount = 0;
@@ -1308,19 +1308,19 @@ namespace Plugin.BrareVik.Frontend
                                 //vice-versa
                                 transDiscount.SetCustomField("SOURCE-DISCOUNT", newDiscount);
 
-                                newTransaction.AddItemNoCheck(newDiscount);
+                                newTransaction.AddItemNoCheck(BL, newDiscount);
                             }
                         }
                     }
 
                     foreach (TransManualPromotion manProItem in sourceTransaction.GetItems<TransManualPromotion>())
                     {
-                        newTransaction.AddItemNoCheck(manProItem.GetACopy(false, true));
+                        newTransaction.AddItemNoCheck(BL, manProItem.GetACopy(BL, false, true));
                     }
 
                     foreach (TransCourseCaller cItem in sourceTransaction.GetItems<TransCourseCaller>())
                     {
-                        newTransaction.AddItemNoCheck(cItem.GetACopy(false, true));
+                        newTransaction.AddItemNoCheck(BL, cItem.GetACopy(BL, false, true));
                     }
 
                     /* Set the bookkeeping date of the new bill as the one of the old one */
@@ -1333,7 +1333,7 @@ namespace Plugin.BrareVik.Frontend
                         // Clearing the GUID makes the copied table a new table record for this
                         // bill number instead of the source's.
                         tableObj.Data.GUID = null;
-                        newTransaction.AddItem(tableObj);
+                        newTransaction.AddItem(BL, tableObj);
                     }
 
                     newTransaction.CalculateAllPromotions = true;
@@ -1496,8 +1496,8 @@ namespace Plugin.BrareVik.Frontend
                         TransPayment payd = null;
                         for (int i = 0; i < sourcePayments.Count; i++)
                         {
-                            payd = (TransPayment)sourcePayments[i].GetACopy(true,true,true);
-                            transac.AddItem(payd);
+                            payd = (TransPayment)sourcePayments[i].GetACopy(BL, true,true,true);
+                            transac.AddItem(BL, payd);
                             if (transac != transactionsList[transactionsList.Count - 1])
                             {
                                 payd.Amount = BL.Round(payd.Amount * part);

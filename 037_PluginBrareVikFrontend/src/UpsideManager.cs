@@ -32,7 +32,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 switch (item.ItemType)
                 {
-                    case TransItem.ItemTypes.Article:
+                    case TransItem.ItemTypes.TransArticle:
                         {
                             if (CheckConvertibleArticle((TransArticle)item))
                             {
@@ -40,7 +40,7 @@ namespace Plugin.BrareVik.Frontend
                             }
                             break;
                         }
-                    case TransItem.ItemTypes.Menu:
+                    case TransItem.ItemTypes.TransMenu:
                         {
                             if (CheckConvertibleMenu((TransMenu)item))
                             {
@@ -90,13 +90,13 @@ namespace Plugin.BrareVik.Frontend
         {
             bool ok = true;
             // Stops at the first ineligible item, so the user sees one error message.
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.Menu, false))
+            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, false))
             {
                 if (!ok) { break; }
                 ok &= CheckConvertibleMenu(menu);
             }
 
-            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.Article, false))
+            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, false))
             {
                 if (!ok) { break; }
                 ok &= CheckConvertibleArticle(article);
@@ -151,7 +151,7 @@ namespace Plugin.BrareVik.Frontend
                 return false;
             }
 
-            foreach (TransArticle article in menu.GetItems(TransItem.ItemTypes.Article, true))
+            foreach (TransArticle article in menu.GetItems(TransItem.ItemTypes.TransArticle, true))
             {
                 if (article.Data["UPSIDE_ARTICLE_ID"] == null || article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>() <= 0)
                 {
@@ -172,13 +172,13 @@ namespace Plugin.BrareVik.Frontend
             bool ok = true;
             // Menus are converted before loose articles; the article pass then moves each article
             // straight into the transaction.
-            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.Menu, false))
+            foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, false))
             {
                 if (!ok) { break; }
                 ok &= ConvertMenu(menu);
             }
 
-            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.Article, false))
+            foreach (TransArticle article in transaction.GetItems(TransItem.ItemTypes.TransArticle, false))
             {
                 if (!ok) { break; }
                 ok &= ConvertArticle(article, transaction); //whichever owner for article
@@ -220,11 +220,11 @@ namespace Plugin.BrareVik.Frontend
                 //Replace
                 if (oldOwner.GetType() != newOwner.GetType())
                 {
-                    newOwner.AddItemNoCheck(newArticle);
+                    newOwner.AddItemNoCheck(BL, newArticle);
                 }
                 else
                 {
-                    newOwner.InsertItem(oldOwner.IndexOf(article), newArticle);
+                    newOwner.InsertItem(BL, oldOwner.IndexOf(article), newArticle);
                 }
 
                 oldOwner.RemoveItem(article);
@@ -232,7 +232,7 @@ namespace Plugin.BrareVik.Frontend
                 // Move sub-items to the new article after replacement
                 foreach (TransItem empty in article.GetItems(typeof(TransItem), false))
                 {
-                    newArticle.AddItemNoCheck(empty);
+                    newArticle.AddItemNoCheck(BL, empty);
                 }
             }
             catch (Exception ex)
@@ -265,12 +265,12 @@ namespace Plugin.BrareVik.Frontend
                 // The replacement menu keeps the quantity and is inserted at the old menu's
                 // position before that menu is removed.
                 TransMenu newMenu = new TransMenu(BL.CurrentTransaction, dbMenu, menu.GetQuantity(BL));
-                transaction.InsertItem(transaction.IndexOf(menu), newMenu);
+                transaction.InsertItem(BL, transaction.IndexOf(menu), newMenu);
                 transaction.RemoveItem(menu);
 
                 foreach (TransMenuItem category in menu.GetItems(TransItem.ItemTypes.MenuItem, false))
                 {
-                    foreach (TransArticle article in category.GetItems(TransItem.ItemTypes.Article, false))
+                    foreach (TransArticle article in category.GetItems(TransItem.ItemTypes.TransArticle, false))
                     {
                         if (!ok) { break; }
 
@@ -288,7 +288,7 @@ namespace Plugin.BrareVik.Frontend
                         else //fallback: Add article at the end of the transaction (when new menu does not have enough menu items to host all articles from source menu)
                         {
                             owner = transaction;
-                            transaction.AddItemNoCheck(article);    
+                            transaction.AddItemNoCheck(BL, article);    
                         }
                     }
                 }
