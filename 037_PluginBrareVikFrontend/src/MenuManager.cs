@@ -690,11 +690,11 @@ namespace Plugin.BrareVik.Frontend
             // A forced till price level takes precedence over the transaction's price level.
             if (BL.DB.Till.ForcePricelevel && BL.DB.Till.DefaultPricelevelID != 0)
             {
-                transMenu.ForcedPricelevelID = BL.ConvertPricelevel(transMenu.CreationTimestamp, BL.DB.Till.DefaultPricelevelID);
+                transMenu.SetForcedPricelevelID(BL, BL.ConvertPricelevel(transMenu.CreationTimestamp, BL.DB.Till.DefaultPricelevelID));
             }
             else if (BL.DB.Till.SaveItemPricelevel && transMenu.OwnerTransaction.Pricelevel != null)
             {
-                transMenu.ForcedPricelevelID = transMenu.OwnerTransaction.Pricelevel.ID;
+                transMenu.SetForcedPricelevelID(BL, transMenu.OwnerTransaction.Pricelevel.ID);
             }
             for (int i = 0; i < validArticleIDsCombination.Count; ++i)
             {

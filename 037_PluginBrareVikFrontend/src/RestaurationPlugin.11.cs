@@ -123,7 +123,7 @@ namespace Plugin.BrareVik.Frontend
                     string answer = string.Empty;
                     // The call blocks for up to 5000 ms. An empty answer counts as a failure, so
                     // ProcessProductionCenterStatus never sees an empty string from here.
-                    if (_bl.MSP.SendCustomSynchronousMessage(xsw.ToString(), mqm.DestinationIpAddress, 5000, ref answer) && !string.IsNullOrEmpty(answer))
+                    if (_bl.MSP.SendCustomSynchronousMessage(xsw.ToString(), mqm.DestinationIpAddress, 5000, out answer) && !string.IsNullOrEmpty(answer))
                     {
                         ProcessProductionCenterStatus(answer);
                         Trace.Trc("Restauration plugin: AskForProdCenterConfiguration EXIT returning true");

@@ -498,7 +498,7 @@ namespace Plugin.BrareVik.Frontend
                     // fail.
                     while (string.IsNullOrEmpty(stornoComment))
                     {
-                        this._bl.StringInput(Trl.T("Mandatory transaction comment"), ref stornoComment, "", 40);
+                        this._bl.StringInput(Trl.T("Mandatory transaction comment"), out stornoComment, "", 40);
                     }
                     if (string.IsNullOrEmpty(stornoComment))
                     {

@@ -85,7 +85,7 @@ namespace Plugin.BrareVik.Frontend
 
 					// Broken-article management mode may only start from an empty transaction.
 					if (_bl.CurrentTransaction.HasDataDefined) {
-						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), AutoCloseTimes.Infinite);
+						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), int.MaxValue);
 						break;
 					}
 
@@ -172,7 +172,7 @@ namespace Plugin.BrareVik.Frontend
 					// In total state the promotions of the new current transaction are flagged for
 					// a full recalculation.
 					if (_bl.InTotalState) {
-						_bl.CurrentTransaction.CalculateAllPromotions = true;
+						_bl.CurrentTransaction.SetCalculateAllPromotions(_bl, true);
 					}
 					break;
 
@@ -183,7 +183,7 @@ namespace Plugin.BrareVik.Frontend
 					// Expenses bills are built from stored transactions, so an open sale must be
 					// finished first.
 					if (_bl.CurrentTransaction.HasDataDefined) {
-						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), AutoCloseTimes.Infinite);
+						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), int.MaxValue);
 						break;
 					}
 					SplitManager billsplitManager = new SplitManager(_bl, this, SplitType.ExpensesBill);
@@ -374,7 +374,7 @@ namespace Plugin.BrareVik.Frontend
 										_bl.CurrentOperator = startOperator;
 									}
 									//Set to NULL the current shift for the second operator in order to create the second shift
-									_bl.CheckOpening(id, true, ref openingShift);
+									_bl.CheckOpening(id, true, out openingShift);
 									if (!ProcessManagerSecondaryClosing(id)) {
 										_bl.MsgError(Trl.T("Unable to perform secondary closing"));
 										processed = true;
@@ -450,7 +450,7 @@ namespace Plugin.BrareVik.Frontend
 					}
 
 					if (_bl.DBM.RefreshingLocalDB) {
-						_bl.MsgWarning(Trl.T("The local database is refreshing."), AutoCloseTimes.Infinite);
+						_bl.MsgWarning(Trl.T("The local database is refreshing."), int.MaxValue);
 						break;
 					}
 
@@ -744,7 +744,7 @@ namespace Plugin.BrareVik.Frontend
 				}
 			} else {
 				//More than one article to select
-				_bl.ChooseArticle(substArticles, true, false, ref substtArticleCodeForAdding);
+				_bl.ChooseArticle(substArticles, true, false, out substtArticleCodeForAdding);
 			}
 
 			//Add the substituting article to transaction

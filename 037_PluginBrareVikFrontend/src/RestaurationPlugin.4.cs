@@ -23,6 +23,7 @@ using QUAVORIX.SharedLogic;
 
 using QUAVORIX.DbHelper;
 using QUAVORIX.Translation;
+using QUAVORIX.Utilities;
 
 namespace Plugin.BrareVik.Frontend {
    public partial class RestaurationPlugin : IPlugin {
@@ -224,7 +225,7 @@ namespace Plugin.BrareVik.Frontend {
             if (suspendedTable != null) {
                bool ok;
                SuspensionsManager.TableLockedInformation lockInfo = default(SuspensionsManager.TableLockedInformation);
-               ok = !_bl.DB.Suspensions.IsTableLocked(suspendedTable.GUID, "", _bl.DB.Till.ID, ref lockInfo);
+               ok = !_bl.DB.Suspensions.IsTableLocked(suspendedTable.GUID, "", _bl.DB.Till.ID, out lockInfo);
                // A lock held by another till is confirmed through MSP unless this node is the
                // network server; a server node retries with a null till when the owning till gives
                // no answer.

@@ -264,7 +264,7 @@ namespace Plugin.BrareVik.Frontend
 					return success;
 
 				// assign selected pricelevel to article
-				selectedArticle.ForcedPricelevelID = destinationPricelevel.ID;
+				selectedArticle.SetForcedPricelevelID(_bl, destinationPricelevel.ID);
 
 				// refresh displays
 				this._bl.Display.Article(selectedArticle);
@@ -290,7 +290,7 @@ namespace Plugin.BrareVik.Frontend
 					}
 				}
 				// assign selected pricelevel to menu
-				selectedMenu.ForcedPricelevelID = destinationPricelevel.ID;
+				selectedMenu.SetForcedPricelevelID(_bl, destinationPricelevel.ID);
 
 				// refresh displays
 				this._bl.Display.Menu(selectedMenu);
@@ -585,7 +585,7 @@ namespace Plugin.BrareVik.Frontend
 				adjustmentTransArticle.SetCustomField(fldNameFeatureAdjustementArticle, adjustementAmount);
 				// setup configured pricelevel
 				if (this._bl.DB.Till.ForcePricelevel)
-					adjustmentTransArticle.ForcedPricelevelID = this._bl.DB.Till.DefaultPricelevelID;
+					adjustmentTransArticle.SetForcedPricelevelID(_bl, this._bl.DB.Till.DefaultPricelevelID);
 				// price per unit calculated to be able to reflect quantity of articles added
 				adjustmentTransArticle.SetQuantity(_bl, quantity);
 				// If the amount is non-zero but quantity is 0, this divides by zero. Example: an

@@ -614,7 +614,7 @@ namespace Plugin.BrareVik.Frontend
                 return;
 
             // force calculate all promotions before preview
-            this._bl.CurrentTransaction.CalculateAllPromotions = true;
+            this._bl.CurrentTransaction.SetCalculateAllPromotions(_bl, true);
             // The total is recalculated with every promotion applied, so that the per-guest
             // amounts match what will be billed.
             this._bl.CurrentTransaction.CalculateTransTotal();
@@ -809,7 +809,7 @@ namespace Plugin.BrareVik.Frontend
             if(this._permissionManager.CheckPermission(636, "PreprintTransaction") && this._bl.CurrentTransaction != null)
             { 
                 // force calculate all promotions before preview
-                this._bl.CurrentTransaction.CalculateAllPromotions = true;
+                this._bl.CurrentTransaction.SetCalculateAllPromotions(_bl, true);
                 this._bl.RefreshTransactionItems();
             }
 

@@ -498,7 +498,7 @@ namespace Plugin.BrareVik.Frontend
 
             string title = Trl.T("Amount needed (maximum {0} euros)", fixAmount);
 
-            if (!_bl.AmountInput(title, ref fixAmount, fixAmount))
+            if (!_bl.AmountInput(title, out fixAmount, fixAmount))
             {
                 return;
             }

@@ -120,7 +120,7 @@ namespace Plugin.BrareVik.Frontend
                 multiJoinDestinationTable = null;
                 this.multiJoinOtherTables.Clear();
                 tablesForm.SetText(Trl.T("Select next table for join ({0} selected)", multiJoinOtherTables.Count));
-                TableSelectionLogic.CurrentMode = TableSelectionLogic.SelectionModes.SelectMulti;
+                TableSelectionLogic.CurrentMode = TableSelectionLogic.SelectionModes.SelectJoinSourceTable;
                 tablesForm.RefreshTablesVisibility();
             }
             else
@@ -180,7 +180,7 @@ namespace Plugin.BrareVik.Frontend
                 multiJoinOtherTables.Clear();
                 multiJoinMode = MultiJoinModes.Unactive;
                 tablesForm.SetText(Trl.T(""));
-                TableSelectionLogic.CurrentMode = TableSelectionLogic.SelectionModes.Select;
+                TableSelectionLogic.CurrentMode = TableSelectionLogic.SelectionModes.Normal;
                 tablesForm.RefreshTablesVisibility();
                 tablesForm.SetHiglightedButton(null);
             }
@@ -351,7 +351,7 @@ namespace Plugin.BrareVik.Frontend
                 }
                 tablesForm.SetText(Trl.T("Select next table for join ({0} selected)", multiJoinOtherTables.Count + 1));
             }
-            else if (TableSelectionLogic.CurrentMode == TableSelectionLogic.SelectionModes.Select)
+            else if (TableSelectionLogic.CurrentMode == TableSelectionLogic.SelectionModes.Normal)
             {
                 tablesForm.SetText("");
             }
@@ -382,7 +382,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 // The last selected table is remembered only in plain select mode, not while
                 // joining tables.
-                if(TableSelectionLogic.CurrentMode == TableSelectionLogic.SelectionModes.Select)
+                if(TableSelectionLogic.CurrentMode == TableSelectionLogic.SelectionModes.Normal)
                     lastTableSelected = tablePanel;
             }
 
@@ -661,14 +661,14 @@ namespace Plugin.BrareVik.Frontend
             {
                 state = ProductionCenterStates.NULL;
             }
-            else if (article.PrintedStatus == TransArticle.PrintedStatuses.PRINTED && article.GetCourseCaller() != null && article.GetCourseCaller().ProductionCenterAnalized)
+            else if (article.PrintedStatus == TransArticle.PrintedStatuses.Printed && article.GetCourseCaller() != null && article.GetCourseCaller().ProductionCenterAnalized)
             {
                 // For printed articles already processed by the production center: if deleted
                 // after the center was notified, the state is ANNULLE; if deleted otherwise, NULL;
                 // if not deleted, EN_COURS.
                 state = (SafeConvert.ToBoolean(article.GetCustomField(fldNameDeletedAfterProductionCenterNotification))) ? ProductionCenterStates.ANNULLE : (article.Deleted ? ProductionCenterStates.NULL : ProductionCenterStates.EN_COURS);
             }
-            else if (article.PrintedStatus == TransArticle.PrintedStatuses.PRINTED || (article.GetCustomField("rest-fr-original-printstatus") != null && Convert.ToInt32(article.GetCustomField("rest-fr-original-printstatus")) == (int)TransArticle.PrintedStatuses.PRINTED && article.DeletedInThisSession))
+            else if (article.PrintedStatus == TransArticle.PrintedStatuses.Printed || (article.GetCustomField("rest-fr-original-printstatus") != null && Convert.ToInt32(article.GetCustomField("rest-fr-original-printstatus")) == (int)TransArticle.PrintedStatuses.Printed && article.DeletedInThisSession))
             {
                 state = ProductionCenterStates.ENVOYE;
             }

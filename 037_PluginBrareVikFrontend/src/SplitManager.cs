@@ -69,7 +69,7 @@ namespace Plugin.BrareVik.Frontend
         void btnMoveAmount_Click(object sender, EventArgs e)
         {
             decimal amount = decimal.Zero;
-            if (BL.AmountInput(Trl.T("Insert the amount to move"), ref amount))
+            if (BL.AmountInput(Trl.T("Insert the amount to move"), out amount))
             {
                 if (MoveAmount(sourceTransaction, destinationTransaction, amount))
                 {
@@ -100,7 +100,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     TransDiscount discountItem = item as TransDiscount;
                     if (discountItem.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                        discountItem.Entered != TransItem.EnterMode.PROMOTION)
+                        discountItem.Entered != TransItem.EnterMode.Promotion)
                     {
                         /* Can't move discount of single saleitem */
                         continue;
@@ -351,7 +351,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 TransDiscount discountItem = item as TransDiscount;
                 if (discountItem.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                    discountItem.Entered != TransItem.EnterMode.PROMOTION)
+                    discountItem.Entered != TransItem.EnterMode.Promotion)
                 {
                     /* SOURCE/DEST: This is the condition for splitting a bill between 
                     * two seated guest. Since it's always the same guest that pays
@@ -478,18 +478,18 @@ namespace Plugin.BrareVik.Frontend
                                 if (BL.NumericKeypad(subParams, out subResult))
                                 {
                                     quantity = Math.Min(quantity, subResult.IntValue);
-                                    comment.Quantity = quantity;
-                                    sourceComment.Quantity -= quantity;
+                                    comment.SetQuantity(BL, quantity);
+                                    sourceComment.SetQuantity(BL, sourceComment.Quantity - quantity);
                                 }
                                 else
                                 {
-                                    comment.Quantity = 0;
+                                    comment.SetQuantity(BL, 0);
                                 }
                             }
                             else
                             {
-                                comment.Quantity = quantity;
-                                sourceComment.Quantity = 0;
+                                comment.SetQuantity(BL, quantity);
+                                sourceComment.SetQuantity(BL, 0);
                             }
                             break;
                         case TransItem.ItemTypes.TransDiscount:
@@ -526,20 +526,20 @@ namespace Plugin.BrareVik.Frontend
 
                                     if (sourceDisc.UnitDiscount == 0)
                                     {
-                                        sourceDisc.Quantity = 0;
+                                        sourceDisc.SetQuantity(BL, 0);
                                     }
 
                                     if (discount.UnitDiscount == 0)
                                     {
-                                        discount.Quantity = 0;
+                                        discount.SetQuantity(BL, 0);
                                     }
                                 }
 
                             }
                             else
                             {
-                                discount.Quantity = quanti;
-                                sourceDisc.Quantity = 0;
+                                discount.SetQuantity(BL, quanti);
+                                sourceDisc.SetQuantity(BL, 0);
                             }
                             break;
                     }
@@ -717,7 +717,7 @@ namespace Plugin.BrareVik.Frontend
                             // Only proportional discounts that were linked by AddDestinationBill
                             // carry a SOURCE-DISCOUNT field. Any without one are skipped.
                             if ((transDiscount.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                                transDiscount.Entered != TransItem.EnterMode.PROMOTION &&
+                                transDiscount.Entered != TransItem.EnterMode.Promotion &&
                                 transDiscount.Data.Type == DbDiscount.DiscountType.PERCENT) ||
                                 transDiscount.Data.Type == DbDiscount.DiscountType.AMOUNT)
                             {
@@ -950,7 +950,7 @@ namespace Plugin.BrareVik.Frontend
 
             transactions.Clear();
             sourceTransaction = (Transaction)mainTransaction.GetACopy(BL, true, false, true);
-            sourceTransaction.CalculateAllPromotions = true;
+            sourceTransaction.SetCalculateAllPromotions(BL, true);
             transactions.Add(mainTransaction.Table.Data.BillNum, sourceTransaction);
 
             int first = LoadSuspendedTransactions(mainTransaction.Table);
@@ -1280,7 +1280,7 @@ namespace Plugin.BrareVik.Frontend
                     foreach (TransDiscount transDiscount in sourceTransaction.GetItems<TransDiscount>())
                     {
                         if (transDiscount.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                            transDiscount.Entered != TransItem.EnterMode.PROMOTION)
+                            transDiscount.Entered != TransItem.EnterMode.Promotion)
                         {
                             if ((transDiscount.Data.Type == DbDiscount.DiscountType.ARTICLE || transDiscount.Data.Type == DbDiscount.DiscountType.MENU))
                             {
@@ -1336,7 +1336,7 @@ namespace Plugin.BrareVik.Frontend
                         newTransaction.AddItem(BL, tableObj);
                     }
 
-                    newTransaction.CalculateAllPromotions = true;
+                    newTransaction.SetCalculateAllPromotions(BL, true);
                     newTransaction.CalculateTransTotal();
 
                     transactions[newBillNum] = newTransaction;
