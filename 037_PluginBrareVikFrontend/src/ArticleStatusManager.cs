@@ -217,7 +217,7 @@ namespace Plugin.BrareVik.Frontend
                 case 129:
                     // Function 129 is answered here only with messages and is always consumed. It
                     // is refused while this class is in manage-broken or counter mode.
-                    if (!BL.KSM.Enabled)
+                    if (!BL.KSM.IsEnabled)
                     {
                         if (manageBrokenModeFunctionParameter > 0)
                         {
@@ -240,7 +240,7 @@ namespace Plugin.BrareVik.Frontend
                     }
                     else
                     {
-                        if (BL.KSM.Enabled)
+                        if (BL.KSM.IsEnabled)
                         {
                             BL.MsgInfo(Trl.T("Unable to use this function while selecting articles key to enable/disable."));
                         }
@@ -347,7 +347,7 @@ namespace Plugin.BrareVik.Frontend
                     // positive quantity raises the counter.
                     List<TransArticleComment> tmpList = new List<TransArticleComment>();
 
-                    foreach (var comment in transaction.GetItems<TransArticleComment>())
+                    foreach (TransArticleComment comment in transaction.GetItems<TransArticleComment>())
                     {
                         if (IsCommentCounted(comment.Data.ID) && (comment.Deleted == false))
                         {
@@ -376,7 +376,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     List<TransArticleComment> tmpList = new List<TransArticleComment>();
 
-                    foreach (var comment in transaction.GetItems<TransArticleComment>())
+                    foreach (TransArticleComment comment in transaction.GetItems<TransArticleComment>())
                     {
                         // Reads the base TransItem's non-public "suspendedCopy" field by
                         // reflection, because the quantities restored or consumed at execution
@@ -911,7 +911,7 @@ namespace Plugin.BrareVik.Frontend
         {
             // A comment whose key is disabled through KSM cannot get a counter, either from the
             // keypad or from a transaction delta.
-            if (BL.KSM.IsKeyDisabled(29, ID))
+            if (BL.KSM.GetDisabledElementsByType(29).Contains(ID))
             {
                 BL.MsgInfo(Trl.T("This comment is disabled, enabled it before adding a counter."));
                 return false;
@@ -1577,7 +1577,7 @@ namespace Plugin.BrareVik.Frontend
                     // A KSM-disabled comment is shown as invalid but still pressable while a
                     // selection mode is active, so it can be re-enabled. Otherwise it is plainly
                     // disabled.
-                    if (BL.KSM.IsKeyDisabled(29, commentID))
+                    if (BL.KSM.GetDisabledElementsByType(29).Contains(commentID))
                     {
                         if (Enabled)
                         {

@@ -218,7 +218,7 @@ namespace Plugin.BrareVik.Frontend
 		{
 			try
 			{
-				Trace.Trc("Override promotion validity for shop code '{0}' and promotion ID '{1}'. New validity from {2} to {3}", BL.DB.ShopCode, promotionID, validFrom.HasValue ? validFrom.Value.ToShortDateString() : "null", validTo.HasValue ? validTo.Value.ToShortDateString() : "null");
+				Trace.Trc("Override promotion validity for shop code '{0}' and promotion ID '{1}'. New validity from {2} to {3}", BL.DBM.ShopCode, promotionID, validFrom.HasValue ? validFrom.Value.ToShortDateString() : "null", validTo.HasValue ? validTo.Value.ToShortDateString() : "null");
 
 				// Delete runs before the insert so the shop ends up with a single validity row; if
 				// the insert then fails, the shop has no row for this promotion.

@@ -77,7 +77,7 @@ namespace Plugin.BrareVik.Frontend
 
                 // The transaction is retrieved before deletion so the data survives; from here on,
                 // a failure leaves the original deleted.
-                if (BL.DeleteOrResumeTransaction(TransactionResumeData.DeleteTypes.CancelUnconfirmedTransaction, selectedTrans.TransNum, selectedTrans.TransDate, selectedTrans.SplitNum, BL.DB.Till.ID, BL.DB.ShopCode))
+                if (BL.DeleteOrResumeTransaction(TransactionResumeData.DeleteTypes.CancelUnconfirmedTransaction, selectedTrans.TransNum, selectedTrans.TransDate, selectedTrans.SplitNum, BL.DB.Till.ID, BL.DBM.ShopCode))
                 {
                     // Number 0 and no payments turn it into a new open order; the total is
                     // recalculated after removing payments.

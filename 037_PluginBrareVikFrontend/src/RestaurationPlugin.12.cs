@@ -221,7 +221,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (transArticle == null) return;
 
-                foreach (var comment in transArticle.GetItems(TransItem.ItemTypes.Comment, true))
+                foreach (var comment in transArticle.GetItems(TransItem.ItemTypes.TransArticleComment, true))
                 {
                     for (int i = 0; i < ((TransArticleComment)comment).Quantity; i++)
                     {

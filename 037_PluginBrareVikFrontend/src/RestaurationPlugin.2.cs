@@ -38,7 +38,7 @@ namespace Plugin.BrareVik.Frontend
         {
             List<TransArticle> popupArticles = new List<TransArticle>();
             //Remove all articles with the RestFRGuestNumArticle flag
-            foreach (var transArticle in this._bl.CurrentTransaction.GetItems<TransArticle>())
+            foreach (TransArticle transArticle in this._bl.CurrentTransaction.GetItems<TransArticle>())
             {
                 // Lines from any earlier guest popup are removed first, so running the popup again
                 // replaces the choice instead of adding to it.
@@ -104,7 +104,7 @@ namespace Plugin.BrareVik.Frontend
                                 this._bl.MsgInfo(Trl.T("It is not possible to add {0} article to the transaction, there is {1} remaining article to specify.",
                                      this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false), this._bl.CurrentTransaction.GuestsNum - guestsAwated), Int32.MaxValue);
 
-                                this._bl.ClearStatusVariables();
+                                this._bl.ClearStatusVariables(this._bl.CurrentTransaction);
                                 continue;
                             }
                             if (retItem == null)
@@ -121,7 +121,7 @@ namespace Plugin.BrareVik.Frontend
                                 {
                                     this._bl.MsgInfo(Trl.T("It is not possible to use a weight article associated with the guest number."), Int32.MaxValue);
                                     this._bl.CurrentTransaction.RemoveItem(retItem);
-                                    this._bl.ClearStatusVariables();
+                                    this._bl.ClearStatusVariables(this._bl.CurrentTransaction);
                                     continue;
                                 }
                                 popupArticles.Add(retItem);
@@ -150,7 +150,7 @@ namespace Plugin.BrareVik.Frontend
             finally
             {
                 this._bl.DB.Till.MultipleItemQuantityMode = multipleItemQuantityMode;
-                this._bl.ClearStatusVariables();
+                this._bl.ClearStatusVariables(this._bl.CurrentTransaction);
             }
             this._bl.RefreshTransactionItems();
         }
@@ -194,7 +194,7 @@ namespace Plugin.BrareVik.Frontend
                     // zero change skips the counter call for every comment.
                     if (this._articlesMgr.GetCountedQuantity(articleToRem, newQuantity, out quantity))
                     {
-                        foreach (var transItemFeature in articleToRem.GetItems<TransArticleComment>())
+                        foreach (TransArticleComment transItemFeature in articleToRem.GetItems<TransArticleComment>())
                         {
                             // Each comment of the article is reloaded or unloaded by the same
                             // quantity. One failure is enough to abort the whole change.

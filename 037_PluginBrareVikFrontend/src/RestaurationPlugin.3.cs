@@ -119,7 +119,7 @@ namespace Plugin.BrareVik.Frontend
 							//BEGIN Modification for Customer Loyalty Program//
 							int lstCountTransactions = 0;
 							foreach (KeyValuePair<int, Transaction> kvTransaction in transactions) {
-								if (kvTransaction.Value != null && kvTransaction.Value.GetArticlesNumber() > 0) {
+								if (kvTransaction.Value != null && kvTransaction.Value.GetArticlesNumber(_bl) > 0) {
 									lstCountTransactions++;
 								}
 							}

@@ -113,7 +113,7 @@ namespace Plugin.BrareVik.Frontend {
 
                   break;
                }
-            case TransItem.ItemTypes.ArticleComment: {
+            case TransItem.ItemTypes.TransArticleComment: {
                   TransArticleComment transArticleComment = item as TransArticleComment;
                   // Comments from a menu deconstruction are skipped here, and the counter gets the
                   // negated quantity, e.g. 2 comments unload -2.
@@ -155,8 +155,8 @@ namespace Plugin.BrareVik.Frontend {
                      // Course callers, course indicators, guest numbers and information lines do
                      // not count as table changes; every other item on a table logs a
                      // modification.
-                     if (item.ItemType != TransItem.ItemTypes.CourseCaller
-                         && item.ItemType != TransItem.ItemTypes.CourseIndicator
+                     if (item.ItemType != TransItem.ItemTypes.TransCourseCaller
+                         && item.ItemType != TransItem.ItemTypes.TransCourseIndicator
                          && item.ItemType != TransItem.ItemTypes.GuestNumber
                          && item.ItemType != TransItem.ItemTypes.Information
                          && _bl.CurrentTransaction.Table != null) {
@@ -314,7 +314,7 @@ namespace Plugin.BrareVik.Frontend {
                if (orderArticle.Course != null && orderArticle.Course.CourseOrder < calledOrder) {
                   bool isCalled = false;
                   foreach (TransCourseCaller caller in
-                              _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.CourseCaller,
+                              _bl.CurrentTransaction.GetItems(TransItem.ItemTypes.TransCourseCaller,
                                  false)) {
                      if (caller.Data.CourseOrder == orderArticle.Course.CourseOrder) {
                         isCalled = true;

@@ -357,7 +357,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.ArticleComment:
+                    case TransItem.ItemTypes.TransArticleComment:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,

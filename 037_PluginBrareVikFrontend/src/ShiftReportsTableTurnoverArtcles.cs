@@ -81,7 +81,7 @@ namespace Plugin.BrareVik.Frontend
                     // Deserialization alone does not finish the transaction. AfterDeserialization
                     // must run before the items are read.
                     transaction.AfterDeserialization();
-                    foreach (var it in transaction.GetItems<TransArticle>())
+                    foreach (TransArticle it in transaction.GetItems<TransArticle>())
                     {
                         // Deleted and discarded articles are left out of both the VAT and the
                         // article tables. Each kept article is appended to both, so the two tables

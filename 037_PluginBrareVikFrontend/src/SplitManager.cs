@@ -966,7 +966,7 @@ namespace Plugin.BrareVik.Frontend
                 //SOURCE/DEST: before processing we clean out every discount source stored in memory
                 foreach (var item in transactions.Values)
                 {
-                    foreach (var o in item.GetItems<TransDiscount>())
+                    foreach (TransDiscount o in item.GetItems<TransDiscount>())
                     {
                         ((TransDiscount) o).DeleteCustomField("SOURCE-DISCOUNT");
                     }
