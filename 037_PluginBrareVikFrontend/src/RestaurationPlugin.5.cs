@@ -668,7 +668,7 @@ namespace Plugin.BrareVik.Frontend
 		{
 			Trace.Trc("Plugin.BrareVik: CleanTransArticleFeature");
 
-			foreach (TransArticleComment ttt in transArticleMain.GetItems(TransItem.ItemTypes.ArtComment, true))
+			foreach (TransArticleComment ttt in transArticleMain.GetItems(TransItem.ItemTypes.TransArticleComment, true))
 			{
 				// Comments that are already deleted (DeleteOperatorID > 0) are left in place. Only
 				// live feature comments are removed.

@@ -53,7 +53,7 @@ namespace Plugin.BrareVik.Frontend
                         return true;
                     }
 
-                    typeToDelete = TransItem.ItemTypes.Discount;
+                    typeToDelete = TransItem.ItemTypes.TransDiscount;
                     break;
                 }
 
@@ -67,7 +67,7 @@ namespace Plugin.BrareVik.Frontend
                         return true;
                     }
 
-                    typeToDelete = TransItem.ItemTypes.ManualPromotion;
+                    typeToDelete = TransItem.ItemTypes.TransManualPromotion;
                     break;
                 }
 
@@ -81,7 +81,7 @@ namespace Plugin.BrareVik.Frontend
                         return true;
                     }
 
-                    typeToDelete = TransItem.ItemTypes.TransCausal;
+                    typeToDelete = TransItem.ItemTypes.TransTransCausal;
                     // Transaction causals are taken as the first one in the transaction instead of
                     // the selection, so they can be removed without selecting them.
                     retrieveFromTrans = true;
@@ -257,7 +257,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.Discount:
+                    case TransItem.ItemTypes.TransDiscount:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,
@@ -277,7 +277,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.ManualPromotion:
+                    case TransItem.ItemTypes.TransManualPromotion:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,
@@ -297,7 +297,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.TransCausal:
+                    case TransItem.ItemTypes.TransTransCausal:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,
@@ -317,7 +317,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.Customer:
+                    case TransItem.ItemTypes.TransCustomer:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,
@@ -337,7 +337,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.Table:
+                    case TransItem.ItemTypes.TransTable:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,
@@ -396,7 +396,7 @@ namespace Plugin.BrareVik.Frontend
                             break;
                         }
 
-                    case TransItem.ItemTypes.Payment:
+                    case TransItem.ItemTypes.TransPayment:
                         {
                             if (!_permissionManager.CheckPermission(
                                 649,

@@ -421,7 +421,7 @@ namespace Plugin.BrareVik.Frontend
                                 if (articleObj.Course != null && articleObj.Course.ID != 0)
                                 {
                                     bool courseCalled = false;
-                                    foreach (object callerObj in transaction.GetItems(TransItem.ItemTypes.COURSE_CALLER, false))
+                                    foreach (object callerObj in transaction.GetItems(TransItem.ItemTypes.TransCourseCaller, false))
                                     {
                                         if (((TransCourseCaller)callerObj).Data.CourseOrder == articleObj.Course.CourseOrder)
                                         {

@@ -510,7 +510,7 @@ namespace Plugin.BrareVik.Frontend
 
             if (_bl.CurrentTransaction != null)
             {
-                foreach (TransArticle ta in _bl.CurrentTransaction.GetItems(TransArticle.ItemTypes.ARTICLE, true, true))
+                foreach (TransArticle ta in _bl.CurrentTransaction.GetItems(TransArticle.ItemTypes.TransArticle, true, true))
                 {
                     if (!ta.Deleted)
                     {
@@ -682,7 +682,7 @@ namespace Plugin.BrareVik.Frontend
         }
         private void PM_OnSerializeToDbTransItemOutOfElement(XmlStringWriter writer, QUAVORIX.FrontEnd.BusinessLogic.TransItem item)
         {
-            if (item.ItemType == QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TRANSACTION)
+            if (item.ItemType == QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.Transaction)
             {
                 Transaction t = (Transaction)item;
                 // The transaction link element is written only for a transaction that records a

@@ -898,7 +898,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     item.Owner.RemoveItem(item);
                 }
-                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.PAYMENT, true))
+                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.TransPayment, true))
                 {
                     item.Owner.RemoveItem(item);
                 }
@@ -1005,7 +1005,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (openTable.TableID == table.Data.TableID)
                 {
-                    Transaction suspendedTransaction = new Transaction(BL);
+                    Transaction suspendedTransaction = new Transaction();
                     if (BL.DB.Suspensions.RetrieveTable(ref suspendedTransaction, table.Data.TableID, openTable.BillNum, false, false, true, 0))
                     {
                         if (!transactions.ContainsKey(suspendedTransaction.Table.Data.BillNum))
@@ -1234,7 +1234,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (!transactions.ContainsKey(newBillNum))
                 {
-                    Transaction newTransaction = new Transaction(BL);
+                    Transaction newTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
                     if (copyFromTransaction != null) newTransaction = (Transaction)copyFromTransaction.GetACopy(BL);
                     newTransaction.ResetPromotions(DbMenu.DeconstructFromEnum.NO);
 

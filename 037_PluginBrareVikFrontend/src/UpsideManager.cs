@@ -268,7 +268,7 @@ namespace Plugin.BrareVik.Frontend
                 transaction.InsertItem(BL, transaction.IndexOf(menu), newMenu);
                 transaction.RemoveItem(menu);
 
-                foreach (TransMenuItem category in menu.GetItems(TransItem.ItemTypes.MenuItem, false))
+                foreach (TransMenuItem category in menu.GetItems(TransItem.ItemTypes.TransMenuItem, false))
                 {
                     foreach (TransArticle article in category.GetItems(TransItem.ItemTypes.TransArticle, false))
                     {

@@ -47,10 +47,10 @@ namespace Plugin.BrareVik.Frontend
 
         private void ViewProductionCentersForm_Load(object sender, EventArgs e)
         {
-            btnPageUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.PageUp, ControlHelper.GetIcon("PageUP.ico").ToBitmap());
-            btnUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineUp, ControlHelper.GetIcon("LineUP.ico").ToBitmap());
-            btnDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.LineDown, ControlHelper.GetIcon("LineDN.ico").ToBitmap());
-            btnPageDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.PageDown, ControlHelper.GetIcon("PageDN.ico").ToBitmap());
+            btnPageUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxPageUp, ControlHelper.GetIcon("PageUP.ico").ToBitmap());
+            btnUp.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxUp, ControlHelper.GetIcon("LineUP.ico").ToBitmap());
+            btnDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxDown, ControlHelper.GetIcon("LineDN.ico").ToBitmap());
+            btnPageDown.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.ListboxPageDown, ControlHelper.GetIcon("PageDN.ico").ToBitmap());
         }
 
         private void btnDown_Click(object sender, EventArgs e)
