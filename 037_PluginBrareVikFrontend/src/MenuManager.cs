@@ -462,7 +462,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     // Non-counted articles count as one unit, with the sign kept so that returns
                     // show as negative.
-                    decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.NotCountedQty);
+                    decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.GetNotCountedQty(BL));
                     Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.GetUnitPrice(BL), true, article.ID);
                     // Negative or deleted lines are never added to the list, so they cannot be
                     // grouped into a menu.
@@ -483,7 +483,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     if (article.OwnerMenu == null)
                     {
-                        decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.NotCountedQty);
+                        decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.GetNotCountedQty(BL));
                         Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.GetUnitPrice(BL), false, article.ID);
                         if (qty < 0 || article.Deleted)
                         {

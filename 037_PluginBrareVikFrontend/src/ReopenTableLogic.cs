@@ -82,7 +82,7 @@ namespace Plugin.BrareVik.Frontend
                     // Number 0 and no payments turn it into a new open order; the total is
                     // recalculated after removing payments.
                     trans.TransNum = 0;
-                    trans.RemoveAllPayments();
+                    trans.RemoveAllPayments(BL);
 
                     trans.CalculateTransTotal();
                     if (trans.Table != null)
@@ -126,7 +126,7 @@ namespace Plugin.BrareVik.Frontend
                 BL.CoordinEvent(BLogic.BLogicEvents.BarcodeReader, BarcodeReaderCommand.ResumeDecoding);
                 // Always resets the current transaction, whether the reopen succeeded, failed or
                 // was cancelled.
-                BL.InitTransaction(false);
+                BL.InitTransaction(false, false, false);
             }
 
         }

@@ -118,7 +118,7 @@ namespace Plugin.BrareVik.Frontend
         public event AfterUpsideConversionEvent OnAfterUpsideConversion;
 
         private BLogic _bl;
-        private DbRestaurationFRParameters Parameters;
+        internal DbRestaurationFRParameters Parameters;
         private DbArticleComment ArticleFeatureComment;
         private ArticleStatusManager _articlesMgr;
         private PermissionManager _permissionManager;

@@ -18,7 +18,7 @@ namespace Plugin.BrareVik.Frontend
 {
 	public partial class RestaurationPlugin : IPlugin
 	{
-		internal bool ProcessChangeOperatorMergePermission(int functionParameter, int operatorID)
+		internal bool ProcessChangeOperatorMergePermission(int functionParameter, int operatorID = 0)
 		{
 			// The function cannot be stacked. Once a permissions supervisor is set, a second
 			// takeover is refused, so a chain of merged permissions never builds up.

@@ -210,7 +210,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 //Convert the value so that the fraction input will show the currently selected quantity
                 TransArticle art = itemList[0] as TransArticle;
-                if (art.IsIntegerQuantity)
+                if (art.GetIsIntegerQuantity(BL))
                     defaultValue = Convert.ToInt32(art.GetSafeQuantity(BL)).ToString();
             }
 
@@ -697,7 +697,7 @@ namespace Plugin.BrareVik.Frontend
                             }
                             else if(sourceCust.Data.CardNum == destinationTransaction.Customer.Data.CardNum)
                             {
-                                destinationTransaction.RemoveCustomer();
+                                destinationTransaction.RemoveCustomer(BL);
                             }
                         }
 
@@ -737,7 +737,7 @@ namespace Plugin.BrareVik.Frontend
                                 decimal discountTotal = sourceDiscount.TotalDiscount;
 
                                 //get a list with the articles or menus to which the discount applies
-                                List<TransItem> discountedArticlesOrMenus = sourceDiscount.GetDiscountedArticlesOrMenus();
+                                List<TransItem> discountedArticlesOrMenus = sourceDiscount.GetDiscountedArticlesOrMenus(BL);
 
                                 /* total discount amount of list item*/
                                 decimal totalAmount;
@@ -1212,7 +1212,7 @@ namespace Plugin.BrareVik.Frontend
                 if (copyFromTransaction != null &&
                     maxPrintCount.HasValue)
                 {
-                    int reprintCount = (copyFromTransaction.PrintCount > 0) ? copyFromTransaction.PrintCount - 1 : 0;
+                    int reprintCount = (copyFromTransaction.PreprintCount > 0) ? copyFromTransaction.PreprintCount - 1 : 0;
                     if (reprintCount >= maxPrintCount)
                     {
                         /* no more available prints for this transaction */
@@ -1533,7 +1533,7 @@ namespace Plugin.BrareVik.Frontend
                             Trace.Trc(xmlData);
 
                             BL.PrintBill(xmlDataPage, false, true);
-                            sourceTransaction.PrintCount++;
+                            sourceTransaction.PreprintCount++;
                         }
 
                     }
@@ -1543,7 +1543,7 @@ namespace Plugin.BrareVik.Frontend
                     BL.MsgInfo(Trl.T("The selected printout template is empty, unable to re-print thje transactions."),int.MaxValue);
                 }
 
-                BL.DB.SaveTransaction(sourceTransaction, false);
+                BL.DB.SaveTransaction(sourceTransaction, false, BL.Training);
                 return true;
             }
             catch (Exception e)

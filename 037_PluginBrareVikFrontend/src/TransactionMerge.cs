@@ -196,7 +196,7 @@ namespace Plugin.BrareVik.Frontend
             dataRow["promotion_discount"] = dataRow["promotion_discount"].SafeConvert<decimal>() + transArticle.GetPromotionDiscount(BL);
             dataRow["net_amount"] = dataRow["net_amount"].SafeConvert<decimal>() + netAmount;
             // decimal.MinValue marks an unset taxable or service amount and is counted as zero.
-            dataRow["taxable_amount"] = dataRow["taxable_amount"].SafeConvert<decimal>() + (transArticle.TaxableAmount != decimal.MinValue ? transArticle.TaxableAmount : 0M);
+            dataRow["taxable_amount"] = dataRow["taxable_amount"].SafeConvert<decimal>() + (transArticle.GetTaxableAmount(BL) != decimal.MinValue ? transArticle.GetTaxableAmount(BL) : 0M);
             dataRow["service_amount"] = dataRow["service_amount"].SafeConvert<decimal>() + (transArticle.ServiceAmount != decimal.MinValue ? transArticle.ServiceAmount : 0M);
         }
     }
