@@ -38,7 +38,7 @@ namespace Plugin.BrareVik.Frontend
                 if (_bl.CurrentTransaction.HasSaleItemsDefined)
                 {
                     // Check clean any splitting in progress
-                    SplitManager.CleanSuspendedSplit(_bl);
+                    QUAVORIX.FrontEnd.BusinessLogic.SplitManager.CleanSuspendedSplit(_bl);
 
                     // Suspending may fail or be refused; the check below stops here so the list
                     // never replaces an order that is still on screen with items.

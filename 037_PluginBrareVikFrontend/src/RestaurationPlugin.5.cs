@@ -59,8 +59,8 @@ namespace Plugin.BrareVik.Frontend
 					this._bl.CleanDumpTransaction();
 					
 					//splitmanager cleaning 
-					if (SplitManager.IsSplitManagerToBeDeserialized(this._bl))
-						SplitManager.CleanSuspendedSplit(this._bl);
+					if (QUAVORIX.FrontEnd.BusinessLogic.SplitManager.IsSplitManagerToBeDeserialized(this._bl))
+						QUAVORIX.FrontEnd.BusinessLogic.SplitManager.CleanSuspendedSplit(this._bl);
 
 					// This runs before the substitution, so CurrentOperator here is still the
 					// operator being replaced.
@@ -82,7 +82,7 @@ namespace Plugin.BrareVik.Frontend
 					this._bl.CurrentOperator.LoginWithKey = this.originalOperator.LoginWithKey;
 
 					// serialize current state to be resumed if split is used
-					SplitManager.SerializeCurrentSplitManager(this._bl);
+					QUAVORIX.FrontEnd.BusinessLogic.SplitManager.SerializeCurrentSplitManager(this._bl);
 
 					// manage permissions
 					switch (functionParameter)
