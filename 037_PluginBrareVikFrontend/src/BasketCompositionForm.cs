@@ -360,11 +360,11 @@ namespace Plugin.BrareVik.Frontend
 
     #region Constructor
 
-    public BasketCompositionForm(TransMenu menu, bool showBarcodes)
+    public BasketCompositionForm(BLogic bl, TransMenu menu, bool showBarcodes)
     {
       InitializeComponent();
       this.showBarcodeInList = showBarcodes;
-      this.BL = menu.BL;
+      this.BL = bl;
       SkinHelper.ApplySkinToForm(this);
       UserInterfaceHelper.TranslateForm(this);
       UserInterfaceHelper.CenterWindow(this);
@@ -446,14 +446,12 @@ namespace Plugin.BrareVik.Frontend
         return false;
       }
 
-      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices)
-      {
-        Quantity = decimal.One
-      };
+      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices);
+      storedArticle.SetQuantity(BL, decimal.One);
 
       // The article is set up the same way as in SearchAndAddArticle, with quantity 1 and a unit
       // of measure assigned, so both paths produce equal items.
-      storedArticle.AssignUOM(null, false);
+      storedArticle.AssignUOM(BL, null, false);
 
       return this.AddArticle(storedArticle);
     }
@@ -663,7 +661,7 @@ namespace Plugin.BrareVik.Frontend
     {
       // The total is formatted with the invariant culture and two decimals, for example 12.5
       // becomes "12.50".
-      tbArticlesTotal.Text = currentMenu.GetTotalPrice(false).ToString("0.00", CultureInfo.InvariantCulture);
+      tbArticlesTotal.Text = currentMenu.GetTotalPrice(BL).ToString("0.00", CultureInfo.InvariantCulture);
     }
 
     #endregion
@@ -673,7 +671,7 @@ namespace Plugin.BrareVik.Frontend
     private void btAcceptBasket_Click(object sender, EventArgs e)
     {
       Trace.Trc("Confirmed basket");
-      if (!this.currentMenu.FullySpecified)
+      if (!this.currentMenu.GetFullySpecified(BL))
       {
         BL.MsgError(Translation.Trl.T("The basket is not complete."));
 
@@ -797,12 +795,10 @@ namespace Plugin.BrareVik.Frontend
         return;
       }
 
-      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices)
-      {
-        Quantity = decimal.One
-      };
+      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices);
+      storedArticle.SetQuantity(BL, decimal.One);
 
-      storedArticle.AssignUOM(null, false);
+      storedArticle.AssignUOM(BL, null, false);
 
       this.AddArticle(storedArticle);
     }

@@ -59,7 +59,7 @@ namespace Plugin.BrareVik.Frontend
             foreach (Menu menu in allMenus)
             {
                 TransMenu transMenu = new TransMenu(BL.CurrentTransaction, BL.DB.GetMenuByID(menu.ID), 1);
-                menu.Price = transMenu.MenuPrice;
+                menu.Price = transMenu.GetMenuPrice(BL);
             }
 
             this.menus = new List<Menu>();
@@ -351,18 +351,18 @@ namespace Plugin.BrareVik.Frontend
                 Trace.TrcFull("MENU MANAGER : Before first BuildArticlesMenusAssociations query foreach {0} ms", t1);
                 foreach (DataRow dr in this.BL.DB.ExecuteDataTable(query).Rows)
                 {
-                    ArticleMenuAssociation current = new ArticleMenuAssociation(Convert.ToInt32(dr["ArticleID"]), Convert.ToInt32(dr["MenuID"]));
+                    ArticleMenuAssociation association = new ArticleMenuAssociation(Convert.ToInt32(dr["ArticleID"]), Convert.ToInt32(dr["MenuID"]));
                     // This is the same sort-then-search merge as AddArticleMenuAssociation, so
                     // each article keeps a single association that collects all its menus.
                     this.articlesMenus.Sort();
-                    int index = this.articlesMenus.BinarySearch(current);
+                    int index = this.articlesMenus.BinarySearch(association);
                     if (index >= 0)
                     {
-                        articlesMenus[index].Merge(current);
+                        articlesMenus[index].Merge(association);
                     }
                     else
                     {
-                        articlesMenus.Add(current);
+                        articlesMenus.Add(association);
                     }
                 }
                 t1 = t.Intermediate();

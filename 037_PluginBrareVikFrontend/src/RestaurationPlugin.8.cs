@@ -479,7 +479,7 @@ namespace Plugin.BrareVik.Frontend
                 basketMenu.SetCustomField(BasketMenuIdCustomField, menuID);
             }
 
-            form = new BasketCompositionForm(basketMenu, Parameters.BasketVisualizationType != 0);
+            form = new BasketCompositionForm(_bl, basketMenu, Parameters.BasketVisualizationType != 0);
             if (!form.Initialized)
                 return;
 

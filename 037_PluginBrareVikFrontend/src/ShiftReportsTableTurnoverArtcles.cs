@@ -80,7 +80,7 @@ namespace Plugin.BrareVik.Frontend
                     var transaction = (Transaction)new Serializator().DeserializeFromString(persData.TransactionData, out var deserializationResult);
                     // Deserialization alone does not finish the transaction. AfterDeserialization
                     // must run before the items are read.
-                    transaction.AfterDeserialization();
+                    transaction.AfterDeserialization(BL);
                     foreach (TransArticle it in transaction.GetItems<TransArticle>())
                     {
                         // Deleted and discarded articles are left out of both the VAT and the
