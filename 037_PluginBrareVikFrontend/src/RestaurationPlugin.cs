@@ -394,13 +394,13 @@ namespace Plugin.BrareVik.Frontend
             var button = sender as PosButton;
             if (!showInfo)
             {
-                button.Text = Trl.T("Hide Info");
-                button.BackgroundColor = Colors.Aquamarine;
+                button.Content = Trl.T("Hide Info");
+                button.Background = new System.Windows.Media.SolidColorBrush(Colors.Aquamarine);
             }
             else
             {
-                button.Text = Trl.T("Show Info");
-                button.BackgroundColor = buttonBackColor;
+                button.Content = Trl.T("Show Info");
+                button.Background = new System.Windows.Media.SolidColorBrush(buttonBackColor);
             }
             showInfo = !showInfo;
         }

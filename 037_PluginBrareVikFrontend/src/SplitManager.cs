@@ -385,7 +385,7 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                DbArticle artData = BL.DB.GetArticleByCode(BL.DB.GetArticleCodeByID(RestaurationPlugin.Parameters.MoveAmountArticleID));
+                DbArticle artData = BL.DB.GetArticleByCode(BL.DB.GetArticleCodeByID(owner.Parameters.MoveAmountArticleID));
                 TransArticle movedArticle = destinationTransaction.AddArticle(artData.Code, null, TransItem.EnterMode.GIFT);
 
                 if (movedArticle != null)
@@ -894,11 +894,11 @@ namespace Plugin.BrareVik.Frontend
                 // A transaction number that is not found leaves this null, and the exception is
                 // logged with false returned.
                 sourceTransaction = (Transaction)transaction.GetACopy(BL, true, false, true);
-                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.TransArticleComment, true))
+                foreach (TransItem item in sourceTransaction.GetItems(TransItem.ItemTypes.TransArticleComment, true))
                 {
                     item.Owner.RemoveItem(item);
                 }
-                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.TransPayment, true))
+                foreach (TransItem item in sourceTransaction.GetItems(TransItem.ItemTypes.TransPayment, true))
                 {
                     item.Owner.RemoveItem(item);
                 }
@@ -1533,7 +1533,7 @@ namespace Plugin.BrareVik.Frontend
                             Trace.Trc(xmlData);
 
                             BL.PrintBill(xmlDataPage, false, true);
-                            sourceTransaction.PreprintCount++;
+                            sourceTransaction.SetPreprintCount(BL, sourceTransaction.PreprintCount + 1);
                         }
 
                     }

@@ -214,7 +214,7 @@ namespace Plugin.BrareVik.Frontend
                 int articleId = article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>();
 
                 // The new article is created for newOwner with the upside id and the old quantity.
-                TransArticle newArticle = transaction.CreateTransArticle(newOwner, articleId);
+                TransArticle newArticle = transaction.CreateTransArticle(BL, newOwner, articleId);
                 newArticle.SetQuantity(BL, article.GetQuantity(BL));
 
                 //Replace
