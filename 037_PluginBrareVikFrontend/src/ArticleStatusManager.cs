@@ -75,6 +75,18 @@ namespace Plugin.BrareVik.Frontend
 
         #region Comments
 
+        /// <summary>
+        /// True for a line whose quantity change moves comment counters: a live article (its
+        /// comments follow it) or a live counted comment.
+        /// </summary>
+        public bool IsItemToConsider(TransItem item)
+        {
+            TransArticleComment comment = item as TransArticleComment;
+            if (comment != null) return !comment.Deleted && IsCommentCounted(comment.Data.ID);
+            TransArticle article = item as TransArticle;
+            return article != null && !article.Deleted;
+        }
+
         public bool IsCommentCounted(int commentID)
         {
             return (CountedComments != null && CountedComments.ContainsKey(commentID));
