@@ -170,7 +170,7 @@ namespace Plugin.BrareVik.Frontend
 				//check time validility,  day time validities
 				if(promotion.DayTimeValidities == null || promotion.DayTimeValidities.Length == 0) return true;
 
-				return BL.CurrentTransaction.IsDayTimeValid(promotion.DayTimeValidities);
+				return BL.CurrentTransaction.IsDayTimeValid(BL, promotion.DayTimeValidities);
 			}
 		}
 

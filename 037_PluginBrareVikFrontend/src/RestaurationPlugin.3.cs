@@ -695,7 +695,7 @@ namespace Plugin.BrareVik.Frontend
 			writer.WriteEndElement();
 			writer.WriteEndElement();
 
-			_bl.MSP.SendNotification(writer.ToString());
+			_bl.MSP.SendNotification(writer.ToString(), null, null);
 		}
 
 		private void ProcessSharedPrinterActivation(XmlNode mainNode)

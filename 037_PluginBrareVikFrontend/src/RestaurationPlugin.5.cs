@@ -281,7 +281,7 @@ namespace Plugin.BrareVik.Frontend
 					if (dayList != null && dayList.Length > 0)
 					{
 						// check if menu could be sold
-						if (!this._bl.CurrentTransaction.IsDayTimeValid(dayList))
+						if (!this._bl.CurrentTransaction.IsDayTimeValid(this._bl, dayList))
 						{
 							// add news for not valid menu
 							this._bl.MsgWarning(Trl.T("Menu {0}-{1}\ncannot be sold now!", selectedMenu.Data.Code, selectedMenu.Data.Description), int.MaxValue);

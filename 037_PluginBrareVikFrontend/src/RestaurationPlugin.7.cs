@@ -583,7 +583,7 @@ namespace Plugin.BrareVik.Frontend
             }
             else if (template.Type == DbPrintoutTemplate.TemplateType.Receipt_invoice)
             {
-                _bl.PrintReceiptInvoice(printStr);
+                _bl.PrintReceiptInvoice(printStr, QUAVORIX.FrontEnd.Devices.SharedInterfaces.SlipPrinterPrinterData.PrintType.Invoice);
             }
         }
 
