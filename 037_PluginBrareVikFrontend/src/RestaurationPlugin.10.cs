@@ -814,7 +814,7 @@ namespace Plugin.BrareVik.Frontend
 
         private void OnBeforeWriteDrawerCount_Validation(BLogic.DrawerCountType countType, DbShift shift, DbOperator userCredentials, System.Xml.XmlDocument doc, ref bool cancelWrite, ref bool showAgain)
         {
-            if (countType != BLogic.DrawerCountType.DrawerFinal)
+            if (countType != BLogic.DrawerCountType.Final)
             {
                 return;
             }
