@@ -537,7 +537,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         //--------------------------------------------------------
         private void PM_OnBeforeKeyPress(KeyData key, ref bool processed)
         {
-            if (key.FunctionCode == KeyData.FuncSearchCustomerExtended) // "Add customer"
+            if (key.FunctionCode == (int)BLogic.FunctionCodes.AddSingleCustomer) // "Add customer"
             {
                 if (BL.CheckPermission("CardNumberManualInput"))
                 {
@@ -573,7 +573,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             }
 
             // 842: Company selection
-            else if (key.FunctionCode == KeyData.FuncSearchCustomerByCompany)
+            else if (key.FunctionCode == (int)BLogic.FunctionCodes.CompanySelection)
             {
                 DbCustomer c = GetCustomerByField("company_id", key.FunctionParameter);
                 if (c != null)
@@ -584,7 +584,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 processed = true;
             }
             // 843: Cost center selection
-            else if (key.FunctionCode == KeyData.FuncSearchCustomerByCostCenter)
+            else if (key.FunctionCode == (int)BLogic.FunctionCodes.CostCenterSelection)
             {
                 DbCustomer c = GetCustomerByField("cost_center_id", key.FunctionParameter);
                 if (c != null)

@@ -75,6 +75,18 @@ namespace Plugin.BrareVik.Frontend
 
         #region Comments
 
+        /// <summary>
+        /// True for a line whose quantity change moves comment counters: a live article (its
+        /// comments follow it) or a live counted comment.
+        /// </summary>
+        public bool IsItemToConsider(TransItem item)
+        {
+            TransArticleComment comment = item as TransArticleComment;
+            if (comment != null) return !comment.Deleted && IsCommentCounted(comment.Data.ID);
+            TransArticle article = item as TransArticle;
+            return article != null && !article.Deleted;
+        }
+
         public bool IsCommentCounted(int commentID)
         {
             return (CountedComments != null && CountedComments.ContainsKey(commentID));
@@ -217,7 +229,7 @@ namespace Plugin.BrareVik.Frontend
                 case 129:
                     // Function 129 is answered here only with messages and is always consumed. It
                     // is refused while this class is in manage-broken or counter mode.
-                    if (!BL.KSM.Enabled)
+                    if (!BL.KSM.IsEnabled)
                     {
                         if (manageBrokenModeFunctionParameter > 0)
                         {
@@ -240,7 +252,7 @@ namespace Plugin.BrareVik.Frontend
                     }
                     else
                     {
-                        if (BL.KSM.Enabled)
+                        if (BL.KSM.IsEnabled)
                         {
                             BL.MsgInfo(Trl.T("Unable to use this function while selecting articles key to enable/disable."));
                         }
@@ -347,7 +359,7 @@ namespace Plugin.BrareVik.Frontend
                     // positive quantity raises the counter.
                     List<TransArticleComment> tmpList = new List<TransArticleComment>();
 
-                    foreach (var comment in transaction.GetItems<TransArticleComment>())
+                    foreach (TransArticleComment comment in transaction.GetItems<TransArticleComment>())
                     {
                         if (IsCommentCounted(comment.Data.ID) && (comment.Deleted == false))
                         {
@@ -376,7 +388,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     List<TransArticleComment> tmpList = new List<TransArticleComment>();
 
-                    foreach (var comment in transaction.GetItems<TransArticleComment>())
+                    foreach (TransArticleComment comment in transaction.GetItems<TransArticleComment>())
                     {
                         // Reads the base TransItem's non-public "suspendedCopy" field by
                         // reflection, because the quantities restored or consumed at execution
@@ -911,7 +923,7 @@ namespace Plugin.BrareVik.Frontend
         {
             // A comment whose key is disabled through KSM cannot get a counter, either from the
             // keypad or from a transaction delta.
-            if (BL.KSM.IsKeyDisabled(29, ID))
+            if (BL.KSM.GetDisabledElementsByType(29).Contains(ID))
             {
                 BL.MsgInfo(Trl.T("This comment is disabled, enabled it before adding a counter."));
                 return false;
@@ -1011,7 +1023,7 @@ namespace Plugin.BrareVik.Frontend
         #region P2P Methods
         public void GetP2PCountedArticlesSituation(bool recreateDB)
         {
-            XmlStringWriter toSend = new XmlStringWriter(null);
+            XmlStringWriter toSend = new XmlStringWriter();
             toSend.WriteStartElement("restauration-plugin");
             toSend.WriteStartElement("articles-counters-situation");
             toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1025,7 +1037,7 @@ namespace Plugin.BrareVik.Frontend
 
         public void GetP2PCountedCommentsSituation(bool recreateDB)
         {
-            XmlStringWriter toSend = new XmlStringWriter(null);
+            XmlStringWriter toSend = new XmlStringWriter();
             toSend.WriteStartElement("restauration-plugin");
             toSend.WriteStartElement("comments-counters-situation");
             toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1039,7 +1051,7 @@ namespace Plugin.BrareVik.Frontend
 
         public void GetP2PBrokenArticleKeysSituation(bool recreateDB)
         {
-            XmlStringWriter toSend = new XmlStringWriter(null);
+            XmlStringWriter toSend = new XmlStringWriter();
             toSend.WriteStartElement("restauration-plugin");
             toSend.WriteStartElement("broken-articles-keys-situation");
             toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1055,7 +1067,7 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                XmlStringWriter toSend = new XmlStringWriter(null);
+                XmlStringWriter toSend = new XmlStringWriter();
                 toSend.WriteStartElement("restauration-plugin");
                 toSend.WriteStartElement("broken-articles-keys-situation");
                 toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1081,7 +1093,7 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                XmlStringWriter toSend = new XmlStringWriter(null);
+                XmlStringWriter toSend = new XmlStringWriter();
                 toSend.WriteStartElement("restauration-plugin");
                 toSend.WriteStartElement("comments-counters-situation");
                 toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1138,7 +1150,7 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                XmlStringWriter toSend = new XmlStringWriter(null);
+                XmlStringWriter toSend = new XmlStringWriter();
                 toSend.WriteStartElement("restauration-plugin");
                 toSend.WriteStartElement("comments-counters-situation");
                 toSend.WriteElement("ip-address", BL.MSP.LocalIPAddress);
@@ -1577,7 +1589,7 @@ namespace Plugin.BrareVik.Frontend
                     // A KSM-disabled comment is shown as invalid but still pressable while a
                     // selection mode is active, so it can be re-enabled. Otherwise it is plainly
                     // disabled.
-                    if (BL.KSM.IsKeyDisabled(29, commentID))
+                    if (BL.KSM.GetDisabledElementsByType(29).Contains(commentID))
                     {
                         if (Enabled)
                         {

@@ -360,11 +360,11 @@ namespace Plugin.BrareVik.Frontend
 
     #region Constructor
 
-    public BasketCompositionForm(TransMenu menu, bool showBarcodes)
+    public BasketCompositionForm(BLogic bl, TransMenu menu, bool showBarcodes)
     {
       InitializeComponent();
       this.showBarcodeInList = showBarcodes;
-      this.BL = menu.BL;
+      this.BL = bl;
       SkinHelper.ApplySkinToForm(this);
       UserInterfaceHelper.TranslateForm(this);
       UserInterfaceHelper.CenterWindow(this);
@@ -446,14 +446,12 @@ namespace Plugin.BrareVik.Frontend
         return false;
       }
 
-      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices)
-      {
-        Quantity = decimal.One
-      };
+      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices);
+      storedArticle.SetQuantity(BL, decimal.One);
 
       // The article is set up the same way as in SearchAndAddArticle, with quantity 1 and a unit
       // of measure assigned, so both paths produce equal items.
-      storedArticle.AssignUOM(null, false);
+      storedArticle.AssignUOM(BL, null, false);
 
       return this.AddArticle(storedArticle);
     }
@@ -539,7 +537,7 @@ namespace Plugin.BrareVik.Frontend
         }
 
         article.SetCustomField(RestaurationPlugin.BasketItemTypeCustomField, (int)BasketItemType.Basket);
-        this.currentItemMenu.AddItem(article);
+        this.currentItemMenu.AddItem(BL, article);
       }
       else if (allowedArticles.Contains(article.Data.ID))
       {
@@ -552,12 +550,12 @@ namespace Plugin.BrareVik.Frontend
           BL.MsgError(Translation.Trl.T("Only {0} basket articles allowed.\n" +
                                         " The article {0} will not be added.",
             this.currentItemArticles.Data.PopupMaxQuantity,
-            article.Description));
+            article.GetDescription(BL)));
           return false;
         }
 
         article.SetCustomField(RestaurationPlugin.BasketItemTypeCustomField, (int)BasketItemType.Article);
-        this.currentItemArticles.AddItem(article);
+        this.currentItemArticles.AddItem(BL, article);
       }
       else
       {
@@ -636,8 +634,8 @@ namespace Plugin.BrareVik.Frontend
       PosListBoxItem item = new PosListBoxItem(1, article.Data.ID, 0, true)
       {
         Font = this.Font = new Font("Arial", 13, FontStyle.Bold),
-        Amount = String.Format("{0:n}", article.TotalPrice).ToString(CultureInfo.InvariantCulture),
-        Description = article.Description
+        Amount = String.Format("{0:n}", article.GetTotalPrice(BL)).ToString(CultureInfo.InvariantCulture),
+        Description = article.GetDescription(BL)
       };
       var b = article.Data.Code;
       if (showBarcodeInList && article.Barcode != null)
@@ -649,8 +647,8 @@ namespace Plugin.BrareVik.Frontend
         b = Translation.Trl.T("code:") + article.Data.Code;
       }
       item.AddItemCell(new PosListBoxItemCell(b, ContentAlignment.MiddleLeft, 35));
-      item.AddItemCell(new PosListBoxItemCell(article.Description, ContentAlignment.MiddleLeft, 50));
-      item.AddItemCell(new PosListBoxItemCell(String.Format("{0:n}", article.TotalPrice).ToString(CultureInfo.InvariantCulture), ContentAlignment.MiddleRight, 15));
+      item.AddItemCell(new PosListBoxItemCell(article.GetDescription(BL), ContentAlignment.MiddleLeft, 50));
+      item.AddItemCell(new PosListBoxItemCell(String.Format("{0:n}", article.GetTotalPrice(BL)).ToString(CultureInfo.InvariantCulture), ContentAlignment.MiddleRight, 15));
       item.Selectable = true;
       item.Selected = false;
       item.ItemObject = article;
@@ -663,7 +661,7 @@ namespace Plugin.BrareVik.Frontend
     {
       // The total is formatted with the invariant culture and two decimals, for example 12.5
       // becomes "12.50".
-      tbArticlesTotal.Text = currentMenu.GetTotalPrice(false).ToString("0.00", CultureInfo.InvariantCulture);
+      tbArticlesTotal.Text = currentMenu.GetTotalPrice(BL).ToString("0.00", CultureInfo.InvariantCulture);
     }
 
     #endregion
@@ -673,7 +671,7 @@ namespace Plugin.BrareVik.Frontend
     private void btAcceptBasket_Click(object sender, EventArgs e)
     {
       Trace.Trc("Confirmed basket");
-      if (!this.currentMenu.FullySpecified)
+      if (!this.currentMenu.GetFullySpecified(BL))
       {
         BL.MsgError(Translation.Trl.T("The basket is not complete."));
 
@@ -797,12 +795,10 @@ namespace Plugin.BrareVik.Frontend
         return;
       }
 
-      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices)
-      {
-        Quantity = decimal.One
-      };
+      var storedArticle = new TransArticle(BL.CurrentTransaction, article, prices);
+      storedArticle.SetQuantity(BL, decimal.One);
 
-      storedArticle.AssignUOM(null, false);
+      storedArticle.AssignUOM(BL, null, false);
 
       this.AddArticle(storedArticle);
     }

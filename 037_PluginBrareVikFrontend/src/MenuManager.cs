@@ -59,7 +59,7 @@ namespace Plugin.BrareVik.Frontend
             foreach (Menu menu in allMenus)
             {
                 TransMenu transMenu = new TransMenu(BL.CurrentTransaction, BL.DB.GetMenuByID(menu.ID), 1);
-                menu.Price = transMenu.MenuPrice;
+                menu.Price = transMenu.GetMenuPrice(BL);
             }
 
             this.menus = new List<Menu>();
@@ -351,18 +351,18 @@ namespace Plugin.BrareVik.Frontend
                 Trace.TrcFull("MENU MANAGER : Before first BuildArticlesMenusAssociations query foreach {0} ms", t1);
                 foreach (DataRow dr in this.BL.DB.ExecuteDataTable(query).Rows)
                 {
-                    ArticleMenuAssociation current = new ArticleMenuAssociation(Convert.ToInt32(dr["ArticleID"]), Convert.ToInt32(dr["MenuID"]));
+                    ArticleMenuAssociation association = new ArticleMenuAssociation(Convert.ToInt32(dr["ArticleID"]), Convert.ToInt32(dr["MenuID"]));
                     // This is the same sort-then-search merge as AddArticleMenuAssociation, so
                     // each article keeps a single association that collects all its menus.
                     this.articlesMenus.Sort();
-                    int index = this.articlesMenus.BinarySearch(current);
+                    int index = this.articlesMenus.BinarySearch(association);
                     if (index >= 0)
                     {
-                        articlesMenus[index].Merge(current);
+                        articlesMenus[index].Merge(association);
                     }
                     else
                     {
-                        articlesMenus.Add(current);
+                        articlesMenus.Add(association);
                     }
                 }
                 t1 = t.Intermediate();
@@ -462,8 +462,8 @@ namespace Plugin.BrareVik.Frontend
                 {
                     // Non-counted articles count as one unit, with the sign kept so that returns
                     // show as negative.
-                    decimal qty = article.IsCountedArticle ? article.Quantity : Math.Sign(article.NotCountedQty);
-                    Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.UnitPrice, true, article.ID);
+                    decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.GetNotCountedQty(BL));
+                    Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.GetUnitPrice(BL), true, article.ID);
                     // Negative or deleted lines are never added to the list, so they cannot be
                     // grouped into a menu.
                     if (qty < 0 || article.Deleted)
@@ -483,8 +483,8 @@ namespace Plugin.BrareVik.Frontend
                 {
                     if (article.OwnerMenu == null)
                     {
-                        decimal qty = article.IsCountedArticle ? article.Quantity : Math.Sign(article.NotCountedQty);
-                        Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.UnitPrice, false, article.ID);
+                        decimal qty = article.GetIsCountedArticle(BL) ? article.GetQuantity(BL) : Math.Sign(article.GetNotCountedQty(BL));
+                        Article a = new Article(article.Data.ID, article.Data.Code, article.Data.Description, qty, article.GetUnitPrice(BL), false, article.ID);
                         if (qty < 0 || article.Deleted)
                         {
                             a.Selectable = false;
@@ -678,7 +678,7 @@ namespace Plugin.BrareVik.Frontend
                 int selectedMenuIndex = BL.CurrentTransaction.IndexOf(selectedMenu);
                 foreach (TransArticle article in selectedMenu.GetItems<TransArticle>())
                 {
-                    BL.CurrentTransaction.InsertItem(selectedMenuIndex, article);
+                    BL.CurrentTransaction.InsertItem(BL, selectedMenuIndex, article);
                     article.Owner = BL.CurrentTransaction;
                 }
                 BL.CurrentTransaction.RemoveItem(selectedMenu);
@@ -690,11 +690,11 @@ namespace Plugin.BrareVik.Frontend
             // A forced till price level takes precedence over the transaction's price level.
             if (BL.DB.Till.ForcePricelevel && BL.DB.Till.DefaultPricelevelID != 0)
             {
-                transMenu.ForcedPricelevelID = BL.ConvertPricelevel(transMenu.CreationTimestamp, BL.DB.Till.DefaultPricelevelID);
+                transMenu.SetForcedPricelevelID(BL, BL.ConvertPricelevel(transMenu.CreationTimestamp, BL.DB.Till.DefaultPricelevelID));
             }
             else if (BL.DB.Till.SaveItemPricelevel && transMenu.OwnerTransaction.Pricelevel != null)
             {
-                transMenu.ForcedPricelevelID = transMenu.OwnerTransaction.Pricelevel.ID;
+                transMenu.SetForcedPricelevelID(BL, transMenu.OwnerTransaction.Pricelevel.ID);
             }
             for (int i = 0; i < validArticleIDsCombination.Count; ++i)
             {
@@ -709,12 +709,12 @@ namespace Plugin.BrareVik.Frontend
                         {
                             // Only one unit goes into the menu. The remaining quantity stays on
                             // the ticket as a copy.
-                            if (article.IsCountedArticle && article.Quantity > 1)
+                            if (article.GetIsCountedArticle(BL) && article.GetQuantity(BL) > 1)
                             {
-                                TransArticle articleCopy = (TransArticle)article.GetACopy(true, true);
-                                articleCopy.Quantity -= 1;
-                                article.Quantity = 1;
-                                BL.CurrentTransaction.AddItem(articleCopy);
+                                TransArticle articleCopy = (TransArticle)article.GetACopy(BL, true, true);
+                                articleCopy.SetQuantity(BL, articleCopy.GetQuantity(BL) - 1);
+                                article.SetQuantity(BL, 1);
+                                BL.CurrentTransaction.AddItem(BL, articleCopy);
                             }
                             int itemIndex = 0;
                             // A slot without a mapped menu item leaves the article on the ticket.
@@ -722,7 +722,7 @@ namespace Plugin.BrareVik.Frontend
                             {
                                 break;
                             }
-                            ((TransMenuItem)transMenu[itemIndex]).AddItemNoCheck(article);
+                            ((TransMenuItem)transMenu[itemIndex]).AddItemNoCheck(BL, article);
                             break;
                         }
                     }

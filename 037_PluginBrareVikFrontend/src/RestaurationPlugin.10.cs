@@ -38,7 +38,7 @@ namespace Plugin.BrareVik.Frontend
                 if (_bl.CurrentTransaction.HasSaleItemsDefined)
                 {
                     // Check clean any splitting in progress
-                    SplitManager.CleanSuspendedSplit(_bl);
+                    QUAVORIX.FrontEnd.BusinessLogic.SplitManager.CleanSuspendedSplit(_bl);
 
                     // Suspending may fail or be refused; the check below stops here so the list
                     // never replaces an order that is still on screen with items.
@@ -812,9 +812,9 @@ namespace Plugin.BrareVik.Frontend
             }
         }
 
-        private void OnBeforeWriteDrawerCount_Validation(BLogic.DrawerCountType countType, DbShift shift, DbOperator userCredentials, ref bool cancelWrite)
+        private void OnBeforeWriteDrawerCount_Validation(BLogic.DrawerCountType countType, DbShift shift, DbOperator userCredentials, System.Xml.XmlDocument doc, ref bool cancelWrite, ref bool showAgain)
         {
-            if (countType != BLogic.DrawerCountType.DrawerFinal)
+            if (countType != BLogic.DrawerCountType.Final)
             {
                 return;
             }

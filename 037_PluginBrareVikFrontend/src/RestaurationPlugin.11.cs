@@ -115,7 +115,7 @@ namespace Plugin.BrareVik.Frontend
                 QUAVORIX.Messaging.MessageQueueManager mqm = _bl.MSP.ActiveQueues[0];
                 Trace.Trc("Restauration plugin: asking production centers configuration to till {0} at {1}", mqm.TillCode, mqm.DestinationIpAddress);
 
-                XmlStringWriter xsw = new XmlStringWriter(_bl.DB);
+                XmlStringWriter xsw = new XmlStringWriter();
                 xsw.WriteElement("get-production-centers-status", true);
 
                 try
@@ -123,7 +123,7 @@ namespace Plugin.BrareVik.Frontend
                     string answer = string.Empty;
                     // The call blocks for up to 5000 ms. An empty answer counts as a failure, so
                     // ProcessProductionCenterStatus never sees an empty string from here.
-                    if (_bl.MSP.SendCustomSynchronousMessage(xsw.ToString(), mqm.DestinationIpAddress, 5000, ref answer) && !string.IsNullOrEmpty(answer))
+                    if (_bl.MSP.SendCustomSynchronousMessage(xsw.ToString(), mqm.DestinationIpAddress, 5000, out answer) && !string.IsNullOrEmpty(answer))
                     {
                         ProcessProductionCenterStatus(answer);
                         Trace.Trc("Restauration plugin: AskForProdCenterConfiguration EXIT returning true");
@@ -219,7 +219,7 @@ namespace Plugin.BrareVik.Frontend
         private string GetProductionCentersStatus()
         {
             Trace.Trc("Restauration plugin: responding to a get-production-centers-status request");
-            XmlStringWriter xsw = new XmlStringWriter(_bl.DB);
+            XmlStringWriter xsw = new XmlStringWriter();
 
             // The reply must keep the element names that ProcessProductionCenterStatus reads on
             // the asking till.
@@ -324,7 +324,7 @@ namespace Plugin.BrareVik.Frontend
             if (_bl.MSP == null)
                 return;
 
-            XmlStringWriter xsw = new XmlStringWriter(_bl.DB);
+            XmlStringWriter xsw = new XmlStringWriter();
             xsw.WriteStartElement("restauration-plugin");
             xsw.WriteStartElement("production-center-activation");
             xsw.WriteElement("production-center-id", prodCenter.SourceCenter.ID);

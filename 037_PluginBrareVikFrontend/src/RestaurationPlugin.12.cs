@@ -52,12 +52,12 @@ namespace Plugin.BrareVik.Frontend
             // "3 x Description".
             var groupedArticles = transaction.GetItems<TransArticle>().ToArray()
             .Cast<TransArticle>().Where(ta => !ta.Deleted).GroupBy(ta => new { ta.Data.Code, ta.Data.Description })
-            .Select(gta => String.Format("{0} x {1}", gta.Select(a => a.Quantity).Sum(), gta.Key.Description));
+            .Select(gta => String.Format("{0} x {1}", gta.Select(a => a.GetQuantity(_bl)).Sum(), gta.Key.Description));
 
             // Menus are grouped the same way but are not added to the list shown below.
             var groupedMenus = transaction.GetItems<TransMenu>().ToArray()
             .Cast<TransMenu>().Where(tm => !tm.Deleted).GroupBy(tm => new { tm.Data.Code, tm.Data.Description })
-            .Select(gtm => String.Format("{0} x {1}", gtm.Select(a => a.Quantity).Sum(), gtm.Key.Description));
+            .Select(gtm => String.Format("{0} x {1}", gtm.Select(a => a.GetQuantity(_bl)).Sum(), gtm.Key.Description));
 
             List<string> groupedList = new List<string>();
             groupedList.AddRange(groupedArticles);
@@ -118,7 +118,7 @@ namespace Plugin.BrareVik.Frontend
         public event AfterUpsideConversionEvent OnAfterUpsideConversion;
 
         private BLogic _bl;
-        private DbRestaurationFRParameters Parameters;
+        internal DbRestaurationFRParameters Parameters;
         private DbArticleComment ArticleFeatureComment;
         private ArticleStatusManager _articlesMgr;
         private PermissionManager _permissionManager;
@@ -221,7 +221,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (transArticle == null) return;
 
-                foreach (var comment in transArticle.GetItems(TransItem.ItemTypes.Comment, true))
+                foreach (var comment in transArticle.GetItems(TransItem.ItemTypes.TransArticleComment, true))
                 {
                     for (int i = 0; i < ((TransArticleComment)comment).Quantity; i++)
                     {

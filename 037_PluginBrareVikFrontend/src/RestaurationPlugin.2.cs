@@ -38,7 +38,7 @@ namespace Plugin.BrareVik.Frontend
         {
             List<TransArticle> popupArticles = new List<TransArticle>();
             //Remove all articles with the RestFRGuestNumArticle flag
-            foreach (var transArticle in this._bl.CurrentTransaction.GetItems<TransArticle>())
+            foreach (TransArticle transArticle in this._bl.CurrentTransaction.GetItems<TransArticle>())
             {
                 // Lines from any earlier guest popup are removed first, so running the popup again
                 // replaces the choice instead of adding to it.
@@ -99,12 +99,12 @@ namespace Plugin.BrareVik.Frontend
                             // Abort this entry without counting it when it would exceed the guest
                             // count. For example, with 4 guests, 3 already assigned and a buffer
                             // of 2, the message reports 1 remaining and the loop asks again.
-                            if (this._bl.QuantityBuffer + guestsAwated > this._bl.CurrentTransaction.GuestsNum)
+                            if (this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false) + guestsAwated > this._bl.CurrentTransaction.GuestsNum)
                             {
                                 this._bl.MsgInfo(Trl.T("It is not possible to add {0} article to the transaction, there is {1} remaining article to specify.",
-                                     this._bl.QuantityBuffer, this._bl.CurrentTransaction.GuestsNum - guestsAwated), Int32.MaxValue);
+                                     this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false), this._bl.CurrentTransaction.GuestsNum - guestsAwated), Int32.MaxValue);
 
-                                this._bl.ClearStatusVariables();
+                                this._bl.ClearStatusVariables(this._bl.CurrentTransaction);
                                 continue;
                             }
                             if (retItem == null)
@@ -117,23 +117,23 @@ namespace Plugin.BrareVik.Frontend
                                 // Only counted articles are accepted, because the guest tally adds
                                 // the quantity as a whole number. The line just added is removed
                                 // again before asking for another pick.
-                                if (retItem.IsCountedArticle == false)
+                                if (retItem.GetIsCountedArticle(_bl) == false)
                                 {
                                     this._bl.MsgInfo(Trl.T("It is not possible to use a weight article associated with the guest number."), Int32.MaxValue);
                                     this._bl.CurrentTransaction.RemoveItem(retItem);
-                                    this._bl.ClearStatusVariables();
+                                    this._bl.ClearStatusVariables(this._bl.CurrentTransaction);
                                     continue;
                                 }
                                 popupArticles.Add(retItem);
-                                guestsAwated += (int)retItem.Quantity;
+                                guestsAwated += (int)retItem.GetQuantity(_bl);
                                 // This flag lets a later run of this method find and remove these
                                 // lines before asking again.
                                 retItem.SetCustomField("RestFRGuestNumArticle", true);
                             }
                             else
                             {
-                                retItem.Quantity += this._bl.QuantityBuffer;
-                                guestsAwated += (int)this._bl.QuantityBuffer;
+                                retItem.SetQuantity(_bl, retItem.GetQuantity(_bl) + this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false));
+                                guestsAwated += (int)this._bl.CurrentTransaction.GetQuantityBuffer(this._bl, false);
                             }
                         }
                         else
@@ -150,7 +150,7 @@ namespace Plugin.BrareVik.Frontend
             finally
             {
                 this._bl.DB.Till.MultipleItemQuantityMode = multipleItemQuantityMode;
-                this._bl.ClearStatusVariables();
+                this._bl.ClearStatusVariables(this._bl.CurrentTransaction);
             }
             this._bl.RefreshTransactionItems();
         }
@@ -194,7 +194,7 @@ namespace Plugin.BrareVik.Frontend
                     // zero change skips the counter call for every comment.
                     if (this._articlesMgr.GetCountedQuantity(articleToRem, newQuantity, out quantity))
                     {
-                        foreach (var transItemFeature in articleToRem.GetItems<TransArticleComment>())
+                        foreach (TransArticleComment transItemFeature in articleToRem.GetItems<TransArticleComment>())
                         {
                             // Each comment of the article is reloaded or unloaded by the same
                             // quantity. One failure is enough to abort the whole change.
@@ -498,7 +498,7 @@ namespace Plugin.BrareVik.Frontend
                     // fail.
                     while (string.IsNullOrEmpty(stornoComment))
                     {
-                        this._bl.StringInput(Trl.T("Mandatory transaction comment"), ref stornoComment, "", 40);
+                        this._bl.StringInput(Trl.T("Mandatory transaction comment"), out stornoComment, "", 40);
                     }
                     if (string.IsNullOrEmpty(stornoComment))
                     {

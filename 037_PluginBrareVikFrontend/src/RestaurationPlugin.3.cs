@@ -85,7 +85,7 @@ namespace Plugin.BrareVik.Frontend
 
 					// Broken-article management mode may only start from an empty transaction.
 					if (_bl.CurrentTransaction.HasDataDefined) {
-						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), AutoCloseTimes.Infinite);
+						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), int.MaxValue);
 						break;
 					}
 
@@ -119,7 +119,7 @@ namespace Plugin.BrareVik.Frontend
 							//BEGIN Modification for Customer Loyalty Program//
 							int lstCountTransactions = 0;
 							foreach (KeyValuePair<int, Transaction> kvTransaction in transactions) {
-								if (kvTransaction.Value != null && kvTransaction.Value.GetArticlesNumber() > 0) {
+								if (kvTransaction.Value != null && kvTransaction.Value.GetArticlesNumber(_bl) > 0) {
 									lstCountTransactions++;
 								}
 							}
@@ -172,7 +172,7 @@ namespace Plugin.BrareVik.Frontend
 					// In total state the promotions of the new current transaction are flagged for
 					// a full recalculation.
 					if (_bl.InTotalState) {
-						_bl.CurrentTransaction.CalculateAllPromotions = true;
+						_bl.CurrentTransaction.SetCalculateAllPromotions(_bl, true);
 					}
 					break;
 
@@ -183,7 +183,7 @@ namespace Plugin.BrareVik.Frontend
 					// Expenses bills are built from stored transactions, so an open sale must be
 					// finished first.
 					if (_bl.CurrentTransaction.HasDataDefined) {
-						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), AutoCloseTimes.Infinite);
+						_bl.MsgInfo(Trl.T("Unable to use this function with an outstanding transaction."), int.MaxValue);
 						break;
 					}
 					SplitManager billsplitManager = new SplitManager(_bl, this, SplitType.ExpensesBill);
@@ -308,7 +308,7 @@ namespace Plugin.BrareVik.Frontend
 							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
-							_bl.DB.InsertActivityLog(actLog);
+							_bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), actLog);
 							// The order here matters: overrides are reset, the current operator is
 							// granted DeleteOtherTransaction, the function is run, then function 9
 							// restores the operator and the overrides are cleared again before the
@@ -341,7 +341,7 @@ namespace Plugin.BrareVik.Frontend
 							_bl.JM.JournalTime(_bl, Trl.TS("Executed function: {0}", key.FunctionParameter));
 							DbActivityLog actLog_CSC = new DbActivityLog(_bl.DB.Till.ID, _bl.CurrentOperator);
 							actLog_CSC.SetDataFunctionKey(key.FunctionParameter, key.SecondaryFunctionParameter);
-							_bl.DB.InsertActivityLog(actLog_CSC);
+							_bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), actLog_CSC);
 
 							// Saved so a failed shift closing can restore the secondary shift that
 							// was active before.
@@ -374,7 +374,7 @@ namespace Plugin.BrareVik.Frontend
 										_bl.CurrentOperator = startOperator;
 									}
 									//Set to NULL the current shift for the second operator in order to create the second shift
-									_bl.CheckOpening(id, true, ref openingShift);
+									_bl.CheckOpening(id, true, out openingShift);
 									if (!ProcessManagerSecondaryClosing(id)) {
 										_bl.MsgError(Trl.T("Unable to perform secondary closing"));
 										processed = true;
@@ -450,7 +450,7 @@ namespace Plugin.BrareVik.Frontend
 					}
 
 					if (_bl.DBM.RefreshingLocalDB) {
-						_bl.MsgWarning(Trl.T("The local database is refreshing."), AutoCloseTimes.Infinite);
+						_bl.MsgWarning(Trl.T("The local database is refreshing."), int.MaxValue);
 						break;
 					}
 
@@ -685,7 +685,7 @@ namespace Plugin.BrareVik.Frontend
 			}
 
 			//Prepare P2P notification
-			XmlStringWriter writer = new XmlStringWriter(_bl.DB);
+			XmlStringWriter writer = new XmlStringWriter();
 			// The element names written here must match those read in
 			// ProcessSharedPrinterActivation on the receiving till.
 			writer.WriteStartElement("restauration-plugin");
@@ -695,7 +695,7 @@ namespace Plugin.BrareVik.Frontend
 			writer.WriteEndElement();
 			writer.WriteEndElement();
 
-			_bl.MSP.SendNotification(writer.ToString());
+			_bl.MSP.SendNotification(writer.ToString(), null, null);
 		}
 
 		private void ProcessSharedPrinterActivation(XmlNode mainNode)
@@ -744,7 +744,7 @@ namespace Plugin.BrareVik.Frontend
 				}
 			} else {
 				//More than one article to select
-				_bl.ChooseArticle(substArticles, true, false, ref substtArticleCodeForAdding);
+				_bl.ChooseArticle(substArticles, true, false, out substtArticleCodeForAdding);
 			}
 
 			//Add the substituting article to transaction

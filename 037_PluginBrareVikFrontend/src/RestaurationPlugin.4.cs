@@ -23,6 +23,7 @@ using QUAVORIX.SharedLogic;
 
 using QUAVORIX.DbHelper;
 using QUAVORIX.Translation;
+using QUAVORIX.Utilities;
 
 namespace Plugin.BrareVik.Frontend {
    public partial class RestaurationPlugin : IPlugin {
@@ -45,7 +46,7 @@ namespace Plugin.BrareVik.Frontend {
 
       void PM_OnAfterCloseTransaction(Transaction transaction) {
          if (transaction.Table != null && _logTableStatistics) {
-            string tableName = (transaction.Table as TransTable).Description;
+            string tableName = (transaction.Table as TransTable).GetDescription(_bl);
 
             // During an article split the split bill gets its own log name, e.g. "T12-" followed
             // by the split GUID, so its closing is not mixed up with the original table.
@@ -64,7 +65,7 @@ namespace Plugin.BrareVik.Frontend {
             activityLog.TableNum = transaction.Table.Table.Code;
             activityLog.HallNum = transaction.Table.Hall.Code;
             activityLog.FunctionCode = CoursesLogCloseTable;
-            _bl.DB.InsertActivityLog(activityLog);
+            _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
          }
 
          // The till price level is restored on every close, even without table statistics, so a
@@ -84,7 +85,7 @@ namespace Plugin.BrareVik.Frontend {
                   // suspended copies and returns are not counted twice.
                   if (transArticle.OwnerTransaction == _bl.CurrentTransaction
                            && transArticle.Suspended == false
-                           && transArticle.SafeQuantity >= 0) {
+                           && transArticle.GetSafeQuantity(_bl) >= 0) {
 
                      bool articleIsBlocked = _articlesMgr.IsArticleBlocked(
                            transArticle.Data.ID, (transArticle.OwnerTransaction as Transaction).Pricelevel.ID);
@@ -93,7 +94,7 @@ namespace Plugin.BrareVik.Frontend {
                      // counted; if the counter would drop below zero the item is taken back out of
                      // the transaction.
                      if ( articleIsBlocked || (transArticle.GetCustomField("generated-by-menu-deconstruction") != null)) {
-                        if (!_articlesMgr.ReloadUnloadCounterArticle(transArticle.Data.ID, (int)transArticle.SafeQuantity)) {
+                        if (!_articlesMgr.ReloadUnloadCounterArticle(transArticle.Data.ID, (int)transArticle.GetSafeQuantity(_bl))) {
                            _bl.MsgInfo(
                               Trl.T("A counted article will have its quantity go below 0. Unable to continue with the operation.\nCheck the quantity of articles sold."),
                               int.MaxValue);
@@ -144,12 +145,12 @@ namespace Plugin.BrareVik.Frontend {
                         _bl.DB.Till.ID, _bl.CurrentOperator);
                      activityLog.SetPluginActivity(
                         _bl.CurrentTransaction.Table.Data.TableID.ToString("N0"),
-                        _bl.CurrentTransaction.Table.Description);
+                        _bl.CurrentTransaction.Table.GetDescription(_bl));
                      activityLog.OperationTimestamp = DateTime.Now;
                      activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                      activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
                      activityLog.FunctionCode = CoursesLogOpenTable;
-                     _bl.DB.InsertActivityLog(activityLog);
+                     _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
                   } else  {
                      // Course callers, course indicators, guest numbers and information lines do
                      // not count as table changes; every other item on a table logs a
@@ -163,12 +164,12 @@ namespace Plugin.BrareVik.Frontend {
                            _bl.DB.Till.ID, _bl.CurrentOperator);
                         activityLog.SetPluginActivity(
                            _bl.CurrentTransaction.Table.Data.TableID.ToString("N0"),
-                           _bl.CurrentTransaction.Table.Description);
+                           _bl.CurrentTransaction.Table.GetDescription(_bl));
                         activityLog.OperationTimestamp = DateTime.Now;
                         activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                         activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
                         activityLog.FunctionCode = CoursesLogModifyTable;
-                        _bl.DB.InsertActivityLog(activityLog);
+                        _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
                      }
                   }
 
@@ -224,7 +225,7 @@ namespace Plugin.BrareVik.Frontend {
             if (suspendedTable != null) {
                bool ok;
                SuspensionsManager.TableLockedInformation lockInfo = default(SuspensionsManager.TableLockedInformation);
-               ok = !_bl.DB.Suspensions.IsTableLocked(suspendedTable.GUID, "", _bl.DB.Till.ID, ref lockInfo);
+               ok = !_bl.DB.Suspensions.IsTableLocked(suspendedTable.GUID, "", _bl.DB.Till.ID, out lockInfo);
                // A lock held by another till is confirmed through MSP unless this node is the
                // network server; a server node retries with a null till when the owning till gives
                // no answer.
@@ -284,7 +285,7 @@ namespace Plugin.BrareVik.Frontend {
       /// course on the bill that has no caller yet.
       /// </summary>
       int CalculateNextCourse(bool indicator) {
-         _bl.CurrentTransaction.ClearSelection();
+         _bl.CurrentTransaction.ClearSelection(_bl);
          _bl.RefreshTransactionItems();
 
          DbCourse newCourse = null;
@@ -384,7 +385,7 @@ namespace Plugin.BrareVik.Frontend {
             activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
             activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
             activityLog.FunctionCode = CoursesLogCallCourse;
-            _bl.DB.InsertActivityLog(activityLog);
+            _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
          }
       }
 
@@ -414,7 +415,7 @@ namespace Plugin.BrareVik.Frontend {
                 activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
                 activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
                 activityLog.FunctionCode = CoursesLogCallCourse;
-                _bl.DB.InsertActivityLog(activityLog);
+                _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
             }
         }
 

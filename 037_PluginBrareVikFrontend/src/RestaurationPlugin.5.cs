@@ -18,7 +18,7 @@ namespace Plugin.BrareVik.Frontend
 {
 	public partial class RestaurationPlugin : IPlugin
 	{
-		internal bool ProcessChangeOperatorMergePermission(int functionParameter, int operatorID)
+		internal bool ProcessChangeOperatorMergePermission(int functionParameter, int operatorID = 0)
 		{
 			// The function cannot be stacked. Once a permissions supervisor is set, a second
 			// takeover is refused, so a chain of merged permissions never builds up.
@@ -53,14 +53,14 @@ namespace Plugin.BrareVik.Frontend
 					// log operation on db
 					var al = new DbActivityLog(this._bl.DB.Till.ID, this._bl.CurrentOperator);
 					al.SetChangeOperator(newOperator.ID);
-					this._bl.DB.InsertActivityLog(al);
+					this._bl.DB.InsertActivityLog(this._bl.GetCurrentTransactionGUID(), al);
 
 					// clean dump transaction
 					this._bl.CleanDumpTransaction();
 					
 					//splitmanager cleaning 
-					if (SplitManager.IsSplitManagerToBeDeserialized(this._bl))
-						SplitManager.CleanSuspendedSplit(this._bl);
+					if (QUAVORIX.FrontEnd.BusinessLogic.SplitManager.IsSplitManagerToBeDeserialized(this._bl))
+						QUAVORIX.FrontEnd.BusinessLogic.SplitManager.CleanSuspendedSplit(this._bl);
 
 					// This runs before the substitution, so CurrentOperator here is still the
 					// operator being replaced.
@@ -82,7 +82,7 @@ namespace Plugin.BrareVik.Frontend
 					this._bl.CurrentOperator.LoginWithKey = this.originalOperator.LoginWithKey;
 
 					// serialize current state to be resumed if split is used
-					SplitManager.SerializeCurrentSplitManager(this._bl);
+					QUAVORIX.FrontEnd.BusinessLogic.SplitManager.SerializeCurrentSplitManager(this._bl);
 
 					// manage permissions
 					switch (functionParameter)
@@ -264,7 +264,7 @@ namespace Plugin.BrareVik.Frontend
 					return success;
 
 				// assign selected pricelevel to article
-				selectedArticle.ForcedPricelevelID = destinationPricelevel.ID;
+				selectedArticle.SetForcedPricelevelID(_bl, destinationPricelevel.ID);
 
 				// refresh displays
 				this._bl.Display.Article(selectedArticle);
@@ -281,7 +281,7 @@ namespace Plugin.BrareVik.Frontend
 					if (dayList != null && dayList.Length > 0)
 					{
 						// check if menu could be sold
-						if (!this._bl.CurrentTransaction.IsDayTimeValid(dayList))
+						if (!this._bl.CurrentTransaction.IsDayTimeValid(this._bl, dayList))
 						{
 							// add news for not valid menu
 							this._bl.MsgWarning(Trl.T("Menu {0}-{1}\ncannot be sold now!", selectedMenu.Data.Code, selectedMenu.Data.Description), int.MaxValue);
@@ -290,7 +290,7 @@ namespace Plugin.BrareVik.Frontend
 					}
 				}
 				// assign selected pricelevel to menu
-				selectedMenu.ForcedPricelevelID = destinationPricelevel.ID;
+				selectedMenu.SetForcedPricelevelID(_bl, destinationPricelevel.ID);
 
 				// refresh displays
 				this._bl.Display.Menu(selectedMenu);
@@ -426,9 +426,9 @@ namespace Plugin.BrareVik.Frontend
 				// Features are only allowed on a single unit. An article with quantity 2, or one
 				// inside a menu with quantity 2, is refused, because the adjustment would not
 				// scale with it.
-				if (selectedArticle.Quantity == decimal.One)
+				if (selectedArticle.GetQuantity(_bl) == decimal.One)
 				{
-					if (selectedArticle.OwnerMenu == null || selectedArticle.OwnerMenu.Quantity == decimal.One)
+					if (selectedArticle.OwnerMenu == null || selectedArticle.OwnerMenu.GetQuantity(_bl) == decimal.One)
 					{
 						// try to get additions from db
 						DataTable additions = this._bl.DB.ExecuteDataTable(string.Format(
@@ -440,7 +440,7 @@ namespace Plugin.BrareVik.Frontend
 						{
 							// setup data to be shown
 							ArticleFeatures features = new ArticleFeatures();
-							features.ArticleDescription = selectedArticle.Description;
+							features.ArticleDescription = selectedArticle.GetDescription(_bl);
 							// Only the first featureslist row is used for the accounting mode, the
 							// list IDs and the adjustment article.
 							features.AccountingMode = (AdjustementAccountingMode) SafeConvert.ToInt32(additions.Rows[0]["accounting_mode"]);
@@ -545,7 +545,7 @@ namespace Plugin.BrareVik.Frontend
 					// comment, is logged and skipped, and the rest are still applied.
 					try
 					{
-						transArticle.AddItem(CreateTransArticleFeature(remFeature, FeaturesOperations.Remove));
+						transArticle.AddItem(_bl, CreateTransArticleFeature(remFeature, FeaturesOperations.Remove));
 					}
 					catch (Exception ex)
 					{
@@ -558,7 +558,7 @@ namespace Plugin.BrareVik.Frontend
 				{
 					try
 					{
-						transArticle.AddItem(CreateTransArticleFeature(addFeature, FeaturesOperations.Add));
+						transArticle.AddItem(_bl, CreateTransArticleFeature(addFeature, FeaturesOperations.Add));
 					}
 					catch (Exception ex)
 					{
@@ -585,21 +585,21 @@ namespace Plugin.BrareVik.Frontend
 				adjustmentTransArticle.SetCustomField(fldNameFeatureAdjustementArticle, adjustementAmount);
 				// setup configured pricelevel
 				if (this._bl.DB.Till.ForcePricelevel)
-					adjustmentTransArticle.ForcedPricelevelID = this._bl.DB.Till.DefaultPricelevelID;
+					adjustmentTransArticle.SetForcedPricelevelID(_bl, this._bl.DB.Till.DefaultPricelevelID);
 				// price per unit calculated to be able to reflect quantity of articles added
-				adjustmentTransArticle.Quantity = quantity;
+				adjustmentTransArticle.SetQuantity(_bl, quantity);
 				// If the amount is non-zero but quantity is 0, this divides by zero. Example: an
 				// amount of 3.00 over 2 additions gives a unit price of 1.50. TotalPrice is set to
 				// the exact amount, so a rounded unit price never changes the total.
-				adjustmentTransArticle.UnitPrice =(adjustementAmount / quantity);
+				adjustmentTransArticle.SetUnitPrice((adjustementAmount / quantity));
 				// total equals adjustement 
-				adjustmentTransArticle.TotalPrice = adjustementAmount;
+				adjustmentTransArticle.SetTotalPrice(adjustementAmount);
 				// check if any add/sub is possible when add/sub button is pushed
 				adjustmentTransArticle.Data.IsAddition = adjustmentTransArticle.Data.IsAutomaticAddition = true;
 				// add dependent relationship
 				adjustmentTransArticle.DependantItems.Add(mainArticle.ID);
 				// add adjustment article to main article
-				mainArticle.AddItem(adjustmentTransArticle);
+				mainArticle.AddItem(_bl, adjustmentTransArticle);
 
 				if (mainArticle.OwnerMenu != null)
 				{
@@ -610,7 +610,7 @@ namespace Plugin.BrareVik.Frontend
 					mainArticle.OwnerMenu.QuantityNotChangeable = true;
 				}
 
-				Trace.Trc("Plugin.BrareVik: Feature adjustment added {0}, total:{1}", adjustmentTransArticle.Description, adjustmentTransArticle.TotalPrice);
+				Trace.Trc("Plugin.BrareVik: Feature adjustment added {0}, total:{1}", adjustmentTransArticle.GetDescription(_bl), adjustmentTransArticle.GetTotalPrice(_bl));
 			}
 
 			return adjustmentTransArticle;
@@ -659,7 +659,7 @@ namespace Plugin.BrareVik.Frontend
 			}
 
 
-			Trace.Trc("Plugin.BrareVik: Feature added {0}", transArticleComment.Description);
+			Trace.Trc("Plugin.BrareVik: Feature added {0}", transArticleComment.GetDescription(_bl));
 
 			return transArticleComment;
 		}
@@ -668,13 +668,13 @@ namespace Plugin.BrareVik.Frontend
 		{
 			Trace.Trc("Plugin.BrareVik: CleanTransArticleFeature");
 
-			foreach (TransArticleComment ttt in transArticleMain.GetItems(TransItem.ItemTypes.ArtComment, true))
+			foreach (TransArticleComment ttt in transArticleMain.GetItems(TransItem.ItemTypes.TransArticleComment, true))
 			{
 				// Comments that are already deleted (DeleteOperatorID > 0) are left in place. Only
 				// live feature comments are removed.
 				if (this.IsArticleFeature(ttt) && ttt.DeleteOperatorID <= 0)
 				{
-					Trace.Trc("Plugin.BrareVik: Feature removed {0}", ttt.Description);
+					Trace.Trc("Plugin.BrareVik: Feature removed {0}", ttt.GetDescription(_bl));
 					transArticleMain.RemoveItem(ttt);
 				}
 			}
@@ -683,7 +683,7 @@ namespace Plugin.BrareVik.Frontend
 			{
 				if (this.IsArticleFeatureAddition(ttt))
 				{
-					Trace.Trc("Plugin.BrareVik: Feature adjustment removed {0}, total:{1}", ttt.Description, ttt.TotalPrice);
+					Trace.Trc("Plugin.BrareVik: Feature adjustment removed {0}, total:{1}", ttt.GetDescription(_bl), ttt.GetTotalPrice(_bl));
 					transArticleMain.RemoveItem(ttt);
 					if (transArticleMain.OwnerMenu != null)
 					{
@@ -751,7 +751,7 @@ namespace Plugin.BrareVik.Frontend
 
 					// Example: two items at LunchValue 0.5 plus one at 1 give 2.0, so GuestsNum is
 					// 2. decimal.Round uses banker's rounding, so 2.5 becomes 2.
-					lunchValue += item.SafeQuantity * item.Data.LunchValue;
+					lunchValue += item.GetSafeQuantity(_bl) * item.Data.LunchValue;
 				}
 
 				transaction.GuestsNum = (int)decimal.Round(lunchValue);

@@ -448,7 +448,7 @@ namespace Plugin.BrareVik.Frontend
             // printing never touch the live transaction. Any other answer leaves the value null
             // and falls through to asking for a closed transaction number.
             Transaction transaction = (SafeConvert.ToInt32(_bl.MessageBox(p)) == 0
-                ? _bl.CurrentTransaction.GetACopy(true) as Transaction
+                ? _bl.CurrentTransaction.GetACopy(_bl, true) as Transaction
                 : null);
 
             // Null here can also come from the "as" cast failing on the copy. In that case the
@@ -498,7 +498,7 @@ namespace Plugin.BrareVik.Frontend
 
             string title = Trl.T("Amount needed (maximum {0} euros)", fixAmount);
 
-            if (!_bl.AmountInput(title, ref fixAmount, fixAmount))
+            if (!_bl.AmountInput(title, out fixAmount, fixAmount))
             {
                 return;
             }
@@ -583,7 +583,7 @@ namespace Plugin.BrareVik.Frontend
             }
             else if (template.Type == DbPrintoutTemplate.TemplateType.Receipt_invoice)
             {
-                _bl.PrintReceiptInvoice(printStr);
+                _bl.PrintReceiptInvoice(printStr, QUAVORIX.FrontEnd.Devices.SharedInterfaces.SlipPrinterPrinterData.PrintType.Invoice);
             }
         }
 
@@ -983,7 +983,7 @@ namespace Plugin.BrareVik.Frontend
             }
             // The limit grows with the menu quantity. For example, MAX_WEIGHT 300 with a menu
             // quantity of 2 allows 600.
-            decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * parentMenu.Quantity;
+            decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * parentMenu.GetQuantity(_bl);
             decimal sumOfMenuItemWeight = 0;
             ArrayList menuArticle = menuItem.GetItems(typeof(TransArticle));
             // Deleted articles do not count toward the sum. Articles without IN_MENU_WEIGHT add
@@ -1025,10 +1025,10 @@ namespace Plugin.BrareVik.Frontend
                     continue;
                 }
 
-                decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * owner.Quantity;
+                decimal maxItemWeight = SafeConvert.ToDecimal(menuItem.Data["MAX_WEIGHT"]) * owner.GetQuantity(_bl);
                 // A second limit on the same weight sum: the item's popup max quantity times the
                 // menu quantity. The sum must stay within both limits.
-                decimal popupMaxQuantity = menuItem.Data.PopupMaxQuantity * owner.Quantity;
+                decimal popupMaxQuantity = menuItem.Data.PopupMaxQuantity * owner.GetQuantity(_bl);
 
                 decimal sumOfMenuItemWeight = 0;
                 ArrayList menuArticle = menuItem.GetItems(typeof(TransArticle));
@@ -1058,7 +1058,7 @@ namespace Plugin.BrareVik.Frontend
                         Trl.T("Menu: {0}\n" +
                                "The sum of the articles weights {1} is  \n" +
                                "greater than the allowed weight ({2}).",
-                               owner.Description,
+                               owner.GetDescription(_bl),
                                sumOfMenuItemWeight.ToString(CultureInfo.InvariantCulture),
                                maxItemWeight.ToString(CultureInfo.InvariantCulture)));
 
@@ -1071,7 +1071,7 @@ namespace Plugin.BrareVik.Frontend
                         Trl.T("Menu: {0}\n" +
                                "The sum of the articles weights {1} is  \n" +
                                "greater than the maximum item quantity ({2}).",
-                               owner.Description,
+                               owner.GetDescription(_bl),
                                sumOfMenuItemWeight.ToString(CultureInfo.InvariantCulture),
                                popupMaxQuantity.ToString(CultureInfo.InvariantCulture)));
 

@@ -80,8 +80,8 @@ namespace Plugin.BrareVik.Frontend
                     var transaction = (Transaction)new Serializator().DeserializeFromString(persData.TransactionData, out var deserializationResult);
                     // Deserialization alone does not finish the transaction. AfterDeserialization
                     // must run before the items are read.
-                    transaction.AfterDeserialization();
-                    foreach (var it in transaction.GetItems<TransArticle>())
+                    transaction.AfterDeserialization(BL);
+                    foreach (TransArticle it in transaction.GetItems<TransArticle>())
                     {
                         // Deleted and discarded articles are left out of both the VAT and the
                         // article tables. Each kept article is appended to both, so the two tables

@@ -69,12 +69,12 @@ namespace Plugin.BrareVik.Frontend
         void btnMoveAmount_Click(object sender, EventArgs e)
         {
             decimal amount = decimal.Zero;
-            if (BL.AmountInput(Trl.T("Insert the amount to move"), ref amount))
+            if (BL.AmountInput(Trl.T("Insert the amount to move"), out amount))
             {
                 if (MoveAmount(sourceTransaction, destinationTransaction, amount))
                 {
-                    sourceTransaction.ClearSelection();
-                    destinationTransaction.ClearSelection();
+                    sourceTransaction.ClearSelection(BL);
+                    destinationTransaction.ClearSelection(BL);
                     RefreshListBoxes();
                 }
             }
@@ -100,7 +100,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     TransDiscount discountItem = item as TransDiscount;
                     if (discountItem.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                        discountItem.Entered != TransItem.EnterMode.PROMOTION)
+                        discountItem.Entered != TransItem.EnterMode.Promotion)
                     {
                         /* Can't move discount of single saleitem */
                         continue;
@@ -210,8 +210,8 @@ namespace Plugin.BrareVik.Frontend
             {
                 //Convert the value so that the fraction input will show the currently selected quantity
                 TransArticle art = itemList[0] as TransArticle;
-                if (art.IsIntegerQuantity)
-                    defaultValue = Convert.ToInt32(art.SafeQuantity).ToString();
+                if (art.GetIsIntegerQuantity(BL))
+                    defaultValue = Convert.ToInt32(art.GetSafeQuantity(BL)).ToString();
             }
 
             string fraction;
@@ -221,8 +221,8 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (MoveItems(sourceTransaction, destinationTransaction, itemList, numerator, denominator))
                 {
-                    sourceTransaction.ClearSelection();
-                    destinationTransaction.ClearSelection();
+                    sourceTransaction.ClearSelection(BL);
+                    destinationTransaction.ClearSelection(BL);
                     RefreshListBoxes();
                 }
             }
@@ -247,7 +247,7 @@ namespace Plugin.BrareVik.Frontend
             TransItem selectedItem = destinationTransaction.GetItem(item.TillID, item.ItemID);
             if (selectedItem != null && SplitItemCanBeMoved(selectedItem))
             {
-                destinationTransaction.Select(selectedItem, false);
+                destinationTransaction.Select(BL, selectedItem, false);
                 RefreshListBoxes();
             }
         }
@@ -257,7 +257,7 @@ namespace Plugin.BrareVik.Frontend
             TransItem selectedItem = sourceTransaction.GetItem(item.TillID, item.ItemID);
             if (selectedItem != null && SplitItemCanBeMoved(selectedItem))
             {
-                sourceTransaction.Select(selectedItem, false);
+                sourceTransaction.Select(BL, selectedItem, false);
                 RefreshListBoxes();
             }
         }
@@ -312,9 +312,9 @@ namespace Plugin.BrareVik.Frontend
                 form.lbTrans2.Refresh();
             }
             form.lblTotal1.Text = string.Format("{0:N}", sourceTransaction.Total);
-            form.lblItemQty1.Text = string.Format("#: {0}", sourceTransaction.GetArticlesNumberText());
+            form.lblItemQty1.Text = string.Format("#: {0}", sourceTransaction.GetArticlesNumberText(BL));
             form.lblTotal2.Text = string.Format("{0:N}", destinationTransaction.Total);
-            form.lblItemQty2.Text = string.Format("#: {0}",destinationTransaction.GetArticlesNumberText());
+            form.lblItemQty2.Text = string.Format("#: {0}",destinationTransaction.GetArticlesNumberText(BL));
             if (sourceTransaction.GuestsNum >= 0) form.lblGuests1.Text = sourceTransaction.GuestsNum.ToString();
             else form.lblGuests1.Text = "";
             if (destinationTransaction.GuestsNum >= 0) form.lblGuests2.Text = destinationTransaction.GuestsNum.ToString();
@@ -351,7 +351,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 TransDiscount discountItem = item as TransDiscount;
                 if (discountItem.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                    discountItem.Entered != TransItem.EnterMode.PROMOTION)
+                    discountItem.Entered != TransItem.EnterMode.Promotion)
                 {
                     /* SOURCE/DEST: This is the condition for splitting a bill between 
                     * two seated guest. Since it's always the same guest that pays
@@ -385,12 +385,12 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                DbArticle artData = BL.DB.GetArticleByCode(BL.DB.GetArticleCodeByID(RestaurationPlugin.Parameters.MoveAmountArticleID));
+                DbArticle artData = BL.DB.GetArticleByCode(BL.DB.GetArticleCodeByID(owner.Parameters.MoveAmountArticleID));
                 TransArticle movedArticle = destinationTransaction.AddArticle(artData.Code, null, TransItem.EnterMode.GIFT);
 
                 if (movedArticle != null)
                 {
-                    movedArticle.UnitPrice = amount;
+                    movedArticle.SetUnitPrice(amount);
                     destinationTransaction.CalculateTransTotal();
                     sourceTransaction.CalculateTransTotal();
                     return true;
@@ -427,11 +427,11 @@ namespace Plugin.BrareVik.Frontend
                             var subSourceArticle = sourceArticle[i] as TransArticle;
                             if (subArticle == null || subSourceArticle == null) continue;
 
-                            var subArticleQnty = subArticle.Quantity;
+                            var subArticleQnty = subArticle.GetQuantity(BL);
                             if (!allItems)
                             {
                                 // Ask for subitems to move if not doing a whole move
-                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", subArticle.Description));
+                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", subArticle.GetDescription(BL)));
                                 subParams.DefaultValue = subArticleQnty.ToString();
                                 KeypadResult subResult = new KeypadResult();
 
@@ -441,28 +441,28 @@ namespace Plugin.BrareVik.Frontend
                                     // the keypad leaves the whole sub-article on the source and
                                     // zero on the destination.
                                     subArticleQnty = Math.Min(subArticleQnty, subResult.DecimalValue);
-                                    subArticle.Quantity = subArticleQnty;
+                                    subArticle.SetQuantity(BL, subArticleQnty);
 
-                                    subSourceArticle.Quantity -= subArticleQnty;
+                                    subSourceArticle.SetQuantity(BL, subSourceArticle.GetQuantity(BL) - subArticleQnty);
                                     // Recursion handles nested sub-items; once the source
                                     // sub-article is emptied, everything below it moves whole
                                     // without further prompts.
-                                    MoveSubItems(subSourceArticle, subArticle, allItems || subSourceArticle.Quantity == 0, fractionMoved);
+                                    MoveSubItems(subSourceArticle, subArticle, allItems || subSourceArticle.GetQuantity(BL) == 0, fractionMoved);
                                 }
                                 else
                                 {
-                                    subArticle.Quantity = 0;
+                                    subArticle.SetQuantity(BL, 0);
                                 }
                             }
                             else
                             {
-                                subArticle.Quantity = subArticleQnty;
+                                subArticle.SetQuantity(BL, subArticleQnty);
 
-                                subSourceArticle.Quantity = 0;
+                                subSourceArticle.SetQuantity(BL, 0);
                             }
 
                             break;
-                        case TransItem.ItemTypes.COMMENT:
+                        case TransItem.ItemTypes.TransArticleComment:
                             var comment = destinationArticle[i] as TransArticleComment;
                             var sourceComment = sourceArticle[i] as TransArticleComment;
                             if (comment == null || sourceComment == null) continue;
@@ -471,25 +471,25 @@ namespace Plugin.BrareVik.Frontend
                             if (!allItems)
                             {
                                 // Ask for comments to move if not doing a whole move
-                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", comment.Description));
+                                KeypadParameters subParams = new KeypadParameters(Trl.T("Insert the quantity of subitem {0} to move", comment.GetDescription(BL)));
                                 subParams.DefaultValue = quantity.ToString();
                                 KeypadResult subResult = new KeypadResult();
 
                                 if (BL.NumericKeypad(subParams, out subResult))
                                 {
                                     quantity = Math.Min(quantity, subResult.IntValue);
-                                    comment.Quantity = quantity;
-                                    sourceComment.Quantity -= quantity;
+                                    comment.SetQuantity(BL, quantity);
+                                    sourceComment.SetQuantity(BL, sourceComment.Quantity - quantity);
                                 }
                                 else
                                 {
-                                    comment.Quantity = 0;
+                                    comment.SetQuantity(BL, 0);
                                 }
                             }
                             else
                             {
-                                comment.Quantity = quantity;
-                                sourceComment.Quantity = 0;
+                                comment.SetQuantity(BL, quantity);
+                                sourceComment.SetQuantity(BL, 0);
                             }
                             break;
                         case TransItem.ItemTypes.TransDiscount:
@@ -526,20 +526,20 @@ namespace Plugin.BrareVik.Frontend
 
                                     if (sourceDisc.UnitDiscount == 0)
                                     {
-                                        sourceDisc.Quantity = 0;
+                                        sourceDisc.SetQuantity(BL, 0);
                                     }
 
                                     if (discount.UnitDiscount == 0)
                                     {
-                                        discount.Quantity = 0;
+                                        discount.SetQuantity(BL, 0);
                                     }
                                 }
 
                             }
                             else
                             {
-                                discount.Quantity = quanti;
-                                sourceDisc.Quantity = 0;
+                                discount.SetQuantity(BL, quanti);
+                                sourceDisc.SetQuantity(BL, 0);
                             }
                             break;
                     }
@@ -556,12 +556,12 @@ namespace Plugin.BrareVik.Frontend
                     switch (itemType)
                     {
                         case TransItem.ItemTypes.TransArticle:
-                            if (((TransArticle) sourceArticle[i]).Quantity == 0)
+                            if (((TransArticle) sourceArticle[i]).GetQuantity(BL) == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.COMMENT:
+                        case TransItem.ItemTypes.TransArticleComment:
                             if (((TransArticleComment) sourceArticle[i]).Quantity == 0)
                                 sourceArticle.RemoveItem(sourceArticle[i]);
                             else
@@ -582,12 +582,12 @@ namespace Plugin.BrareVik.Frontend
                     switch (itemType)
                     {
                         case TransItem.ItemTypes.TransArticle:
-                            if (((TransArticle) destinationArticle[i]).Quantity == 0)
+                            if (((TransArticle) destinationArticle[i]).GetQuantity(BL) == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
                                 i++;
                             break;
-                        case TransItem.ItemTypes.COMMENT:
+                        case TransItem.ItemTypes.TransArticleComment:
                             if (((TransArticleComment) destinationArticle[i]).Quantity == 0)
                                 destinationArticle.RemoveItem(destinationArticle[i]);
                             else
@@ -613,8 +613,8 @@ namespace Plugin.BrareVik.Frontend
         {
             if (MoveItems(sourceTransaction, destinationTransaction, itemsList, 0, 0))
             {
-                sourceTransaction.ClearSelection();
-                destinationTransaction.ClearSelection();
+                sourceTransaction.ClearSelection(BL);
+                destinationTransaction.ClearSelection(BL);
                 RefreshListBoxes();
             }
         }
@@ -653,16 +653,16 @@ namespace Plugin.BrareVik.Frontend
                             {
                                 //solve the fraction needed to move into a whole number of moved article and its subitems (acros is 3 and fraction is 3/4, then 2.5 acros are moved)
                                 if (fraction != decimal.Zero)
-                                    quantity = ((TransArticle) item).Quantity*fraction;
+                                    quantity = ((TransArticle) item).GetQuantity(BL)*fraction;
                                 else
                                     quantity = numerator;
                                 // A requested quantity above the article's own quantity is
                                 // rejected rather than clamped, and the whole move is aborted.
-                                if (quantity > ((TransArticle) item).Quantity)
+                                if (quantity > ((TransArticle) item).GetQuantity(BL))
                                 {
                                     BL.MsgInfo(
                                         Trl.T("The article {0} only have a quantity of {1}.\r\nUnable to move {2}",
-                                            ((TransArticle) item).Description, ((TransArticle) item).Quantity, quantity),
+                                            ((TransArticle) item).GetDescription(BL), ((TransArticle) item).GetQuantity(BL), quantity),
                                         Int32.MaxValue);
                                     return false;
                                 }
@@ -681,7 +681,7 @@ namespace Plugin.BrareVik.Frontend
                         // The copy records old-to-new item ids in oldDestinationItemIds. Dependant
                         // ids on the copies are rewritten from that map only after all items are
                         // copied, so the map must be complete before the substitution loop runs.
-                        TransItem destinationItem = sourceItem.GetACopy(true, true,true,oldDestinationItemIds);
+                        TransItem destinationItem = sourceItem.GetACopy(BL, true, true,true,oldDestinationItemIds);
                         destinationItem.OperatorID = sourceItem.OperatorID;
 
                         // A customer item is only carried over when the destination has no
@@ -697,7 +697,7 @@ namespace Plugin.BrareVik.Frontend
                             }
                             else if(sourceCust.Data.CardNum == destinationTransaction.Customer.Data.CardNum)
                             {
-                                destinationTransaction.RemoveCustomer();
+                                destinationTransaction.RemoveCustomer(BL);
                             }
                         }
 
@@ -717,7 +717,7 @@ namespace Plugin.BrareVik.Frontend
                             // Only proportional discounts that were linked by AddDestinationBill
                             // carry a SOURCE-DISCOUNT field. Any without one are skipped.
                             if ((transDiscount.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                                transDiscount.Entered != TransItem.EnterMode.PROMOTION &&
+                                transDiscount.Entered != TransItem.EnterMode.Promotion &&
                                 transDiscount.Data.Type == DbDiscount.DiscountType.PERCENT) ||
                                 transDiscount.Data.Type == DbDiscount.DiscountType.AMOUNT)
                             {
@@ -737,7 +737,7 @@ namespace Plugin.BrareVik.Frontend
                                 decimal discountTotal = sourceDiscount.TotalDiscount;
 
                                 //get a list with the articles or menus to which the discount applies
-                                List<TransItem> discountedArticlesOrMenus = sourceDiscount.GetDiscountedArticlesOrMenus();
+                                List<TransItem> discountedArticlesOrMenus = sourceDiscount.GetDiscountedArticlesOrMenus(BL);
 
                                 /* total discount amount of list item*/
                                 decimal totalAmount;
@@ -798,7 +798,7 @@ namespace Plugin.BrareVik.Frontend
                         if (numerator != 0)
                         {
                             if (fraction != decimal.Zero)
-                                quantity = ((TransArticle)sourceItem).Quantity * fraction; //solve fractional move on articles with whole quantity bigger than 1 (acros = 2 -> fraction move of 1.5 which is x = 2 * 3/4)
+                                quantity = ((TransArticle)sourceItem).GetQuantity(BL) * fraction; //solve fractional move on articles with whole quantity bigger than 1 (acros = 2 -> fraction move of 1.5 which is x = 2 * 3/4)
                             else
                                 quantity=(decimal)numerator;
 
@@ -811,28 +811,28 @@ namespace Plugin.BrareVik.Frontend
                         quantity = Util.Round(quantity, 0.01M, Util.RoundingMethod.ROUND_TO_NEAREST);
 
                         // Non-articles and articles that are not counted are always moved whole.
-                        if (quantity == decimal.Zero || !(sourceItem is TransArticle) || !((TransArticle)sourceItem).IsCountedArticle)
+                        if (quantity == decimal.Zero || !(sourceItem is TransArticle) || !((TransArticle)sourceItem).GetIsCountedArticle(BL))
                         {
-                            sourceTransaction.DeleteItem(sourceItem);
+                            sourceTransaction.DeleteItem(BL, sourceItem);
                         }
                         else
                         {
-                            ((TransArticle) sourceItem).Quantity -= quantity;
+                            ((TransArticle) sourceItem).SetQuantity(BL, ((TransArticle) sourceItem).GetQuantity(BL) - quantity);
                             // Sub-items are split before the destination quantity is set, because
                             // MoveSubItems reads the destination copy's original quantity.
                             // Example: moving 1 of 4 without a fraction passes 1/4 as the share of
                             // sub-discounts.
                             MoveSubItems((TransArticle) sourceItem, (TransArticle) destinationItem,
-                                ((TransArticle) sourceItem).Quantity == decimal.Zero,
-                                fraction != decimal.Zero? fraction:quantity / ((TransArticle) destinationItem).Quantity);
+                                ((TransArticle) sourceItem).GetQuantity(BL) == decimal.Zero,
+                                fraction != decimal.Zero? fraction:quantity / ((TransArticle) destinationItem).GetQuantity(BL));
                             // An article whose quantity reaches zero is deleted from the source,
                             // not left as an empty line.
-                            if (((TransArticle) sourceItem).Quantity == decimal.Zero)
-                                sourceTransaction.DeleteItem(sourceItem);
-                            ((TransArticle) destinationItem).Quantity = quantity;
+                            if (((TransArticle) sourceItem).GetQuantity(BL) == decimal.Zero)
+                                sourceTransaction.DeleteItem(BL, sourceItem);
+                            ((TransArticle) destinationItem).SetQuantity(BL, quantity);
                         }
 
-                        destinationTransaction.AddItem(destinationItem);
+                        destinationTransaction.AddItem(BL, destinationItem);
                     }
 
                     //substitute the dependant id
@@ -893,12 +893,12 @@ namespace Plugin.BrareVik.Frontend
                 transactions.Clear();
                 // A transaction number that is not found leaves this null, and the exception is
                 // logged with false returned.
-                sourceTransaction = (Transaction)transaction.GetACopy(true, false, true);
-                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.COMMENT, true))
+                sourceTransaction = (Transaction)transaction.GetACopy(BL, true, false, true);
+                foreach (TransItem item in sourceTransaction.GetItems(TransItem.ItemTypes.TransArticleComment, true))
                 {
                     item.Owner.RemoveItem(item);
                 }
-                foreach (var item in sourceTransaction.GetItems(TransItem.ItemTypes.TransPayment, true))
+                foreach (TransItem item in sourceTransaction.GetItems(TransItem.ItemTypes.TransPayment, true))
                 {
                     item.Owner.RemoveItem(item);
                 }
@@ -949,8 +949,8 @@ namespace Plugin.BrareVik.Frontend
             }
 
             transactions.Clear();
-            sourceTransaction = (Transaction)mainTransaction.GetACopy(true, false, true);
-            sourceTransaction.CalculateAllPromotions = true;
+            sourceTransaction = (Transaction)mainTransaction.GetACopy(BL, true, false, true);
+            sourceTransaction.SetCalculateAllPromotions(BL, true);
             transactions.Add(mainTransaction.Table.Data.BillNum, sourceTransaction);
 
             int first = LoadSuspendedTransactions(mainTransaction.Table);
@@ -966,7 +966,7 @@ namespace Plugin.BrareVik.Frontend
                 //SOURCE/DEST: before processing we clean out every discount source stored in memory
                 foreach (var item in transactions.Values)
                 {
-                    foreach (var o in item.GetItems<TransDiscount>())
+                    foreach (TransDiscount o in item.GetItems<TransDiscount>())
                     {
                         ((TransDiscount) o).DeleteCustomField("SOURCE-DISCOUNT");
                     }
@@ -1005,7 +1005,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (openTable.TableID == table.Data.TableID)
                 {
-                    Transaction suspendedTransaction = new Transaction(BL);
+                    Transaction suspendedTransaction = new Transaction();
                     if (BL.DB.Suspensions.RetrieveTable(ref suspendedTransaction, table.Data.TableID, openTable.BillNum, false, false, true, 0))
                     {
                         if (!transactions.ContainsKey(suspendedTransaction.Table.Data.BillNum))
@@ -1212,7 +1212,7 @@ namespace Plugin.BrareVik.Frontend
                 if (copyFromTransaction != null &&
                     maxPrintCount.HasValue)
                 {
-                    int reprintCount = (copyFromTransaction.PrintCount > 0) ? copyFromTransaction.PrintCount - 1 : 0;
+                    int reprintCount = (copyFromTransaction.PreprintCount > 0) ? copyFromTransaction.PreprintCount - 1 : 0;
                     if (reprintCount >= maxPrintCount)
                     {
                         /* no more available prints for this transaction */
@@ -1234,8 +1234,8 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (!transactions.ContainsKey(newBillNum))
                 {
-                    Transaction newTransaction = new Transaction(BL);
-                    if (copyFromTransaction != null) newTransaction = (Transaction)copyFromTransaction.GetACopy();
+                    Transaction newTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
+                    if (copyFromTransaction != null) newTransaction = (Transaction)copyFromTransaction.GetACopy(BL);
                     newTransaction.ResetPromotions(DbMenu.DeconstructFromEnum.NO);
 
                     if (currentSplitType == SplitType.ContextBill)
@@ -1274,17 +1274,17 @@ namespace Plugin.BrareVik.Frontend
 
                     TransTable tableObj = null;
                     if (sourceTransaction.Table != null)
-                        tableObj = (TransTable)sourceTransaction.Table.GetACopy();
+                        tableObj = (TransTable)sourceTransaction.Table.GetACopy(BL);
 
                     //SOURCE/DEST: we have to recreate all discount items for each table bill!
                     foreach (TransDiscount transDiscount in sourceTransaction.GetItems<TransDiscount>())
                     {
                         if (transDiscount.Data.AppliedOn == DbDiscount.ApplicationType.SALEITEM &&
-                            transDiscount.Entered != TransItem.EnterMode.PROMOTION)
+                            transDiscount.Entered != TransItem.EnterMode.Promotion)
                         {
                             if ((transDiscount.Data.Type == DbDiscount.DiscountType.ARTICLE || transDiscount.Data.Type == DbDiscount.DiscountType.MENU))
                             {
-                                newTransaction.AddItemNoCheck(transDiscount.GetACopy(false, true));
+                                newTransaction.AddItemNoCheck(BL, transDiscount.GetACopy(BL, false, true));
                             }
                             else if (transDiscount.Data.Type == DbDiscount.DiscountType.PERCENT ||
                                      transDiscount.Data.Type == DbDiscount.DiscountType.AMOUNT)
@@ -1297,7 +1297,7 @@ namespace Plugin.BrareVik.Frontend
                                 }
 
                                 TransDiscount newDiscount =
-                                    (TransDiscount)transDiscount.GetACopy(false, true);
+                                    (TransDiscount)transDiscount.GetACopy(BL, false, true);
 
                                 //set discount value to 0 so that we can apply it!
                                 newDiscount.ForcedUnitDiscount = 0;
@@ -1308,19 +1308,19 @@ namespace Plugin.BrareVik.Frontend
                                 //vice-versa
                                 transDiscount.SetCustomField("SOURCE-DISCOUNT", newDiscount);
 
-                                newTransaction.AddItemNoCheck(newDiscount);
+                                newTransaction.AddItemNoCheck(BL, newDiscount);
                             }
                         }
                     }
 
                     foreach (TransManualPromotion manProItem in sourceTransaction.GetItems<TransManualPromotion>())
                     {
-                        newTransaction.AddItemNoCheck(manProItem.GetACopy(false, true));
+                        newTransaction.AddItemNoCheck(BL, manProItem.GetACopy(BL, false, true));
                     }
 
                     foreach (TransCourseCaller cItem in sourceTransaction.GetItems<TransCourseCaller>())
                     {
-                        newTransaction.AddItemNoCheck(cItem.GetACopy(false, true));
+                        newTransaction.AddItemNoCheck(BL, cItem.GetACopy(BL, false, true));
                     }
 
                     /* Set the bookkeeping date of the new bill as the one of the old one */
@@ -1333,10 +1333,10 @@ namespace Plugin.BrareVik.Frontend
                         // Clearing the GUID makes the copied table a new table record for this
                         // bill number instead of the source's.
                         tableObj.Data.GUID = null;
-                        newTransaction.AddItem(tableObj);
+                        newTransaction.AddItem(BL, tableObj);
                     }
 
-                    newTransaction.CalculateAllPromotions = true;
+                    newTransaction.SetCalculateAllPromotions(BL, true);
                     newTransaction.CalculateTransTotal();
 
                     transactions[newBillNum] = newTransaction;
@@ -1496,8 +1496,8 @@ namespace Plugin.BrareVik.Frontend
                         TransPayment payd = null;
                         for (int i = 0; i < sourcePayments.Count; i++)
                         {
-                            payd = (TransPayment)sourcePayments[i].GetACopy(true,true,true);
-                            transac.AddItem(payd);
+                            payd = (TransPayment)sourcePayments[i].GetACopy(BL, true,true,true);
+                            transac.AddItem(BL, payd);
                             if (transac != transactionsList[transactionsList.Count - 1])
                             {
                                 payd.Amount = BL.Round(payd.Amount * part);
@@ -1533,7 +1533,7 @@ namespace Plugin.BrareVik.Frontend
                             Trace.Trc(xmlData);
 
                             BL.PrintBill(xmlDataPage, false, true);
-                            sourceTransaction.PrintCount++;
+                            sourceTransaction.SetPreprintCount(BL, sourceTransaction.PreprintCount + 1);
                         }
 
                     }
@@ -1543,7 +1543,7 @@ namespace Plugin.BrareVik.Frontend
                     BL.MsgInfo(Trl.T("The selected printout template is empty, unable to re-print thje transactions."),int.MaxValue);
                 }
 
-                BL.DB.SaveTransaction(sourceTransaction, false);
+                BL.DB.SaveTransaction(sourceTransaction, false, BL.Training);
                 return true;
             }
             catch (Exception e)

@@ -119,12 +119,12 @@ namespace Plugin.BrareVik.Frontend
 
             if (article.Data["UPSIDE_ARTICLE_ID"] == null || article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>() <= 0)
             {
-                BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.Description));
+                BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.GetDescription(BL)));
                 return false;
             }
             else if (article.BelongsToMenu)
             {
-                BL.MsgError(Trl.T("The article {0} belongs to a menu, convert the whole menu.", article.Description));
+                BL.MsgError(Trl.T("The article {0} belongs to a menu, convert the whole menu.", article.GetDescription(BL)));
                 return false;
             }
             else
@@ -147,7 +147,7 @@ namespace Plugin.BrareVik.Frontend
 
             if (menu.Data["UPSIDE_MENU_ID"] == null || menu.Data["UPSIDE_MENU_ID"].SafeConvert<int>() <= 0)
             {
-                BL.MsgError(Trl.T("The menu {0} cannot be converted to another menu.", menu.Description));
+                BL.MsgError(Trl.T("The menu {0} cannot be converted to another menu.", menu.GetDescription(BL)));
                 return false;
             }
 
@@ -155,7 +155,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (article.Data["UPSIDE_ARTICLE_ID"] == null || article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>() <= 0)
                 {
-                    BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.Description));
+                    BL.MsgError(Trl.T("The article {0} cannot be converted to another article.", article.GetDescription(BL)));
                     return false;
                 }
             }
@@ -214,17 +214,17 @@ namespace Plugin.BrareVik.Frontend
                 int articleId = article.Data["UPSIDE_ARTICLE_ID"].SafeConvert<int>();
 
                 // The new article is created for newOwner with the upside id and the old quantity.
-                TransArticle newArticle = transaction.CreateTransArticle(newOwner, articleId);
-                newArticle.Quantity = article.Quantity;
+                TransArticle newArticle = transaction.CreateTransArticle(BL, newOwner, articleId);
+                newArticle.SetQuantity(BL, article.GetQuantity(BL));
 
                 //Replace
                 if (oldOwner.GetType() != newOwner.GetType())
                 {
-                    newOwner.AddItemNoCheck(newArticle);
+                    newOwner.AddItemNoCheck(BL, newArticle);
                 }
                 else
                 {
-                    newOwner.InsertItem(oldOwner.IndexOf(article), newArticle);
+                    newOwner.InsertItem(BL, oldOwner.IndexOf(article), newArticle);
                 }
 
                 oldOwner.RemoveItem(article);
@@ -232,7 +232,7 @@ namespace Plugin.BrareVik.Frontend
                 // Move sub-items to the new article after replacement
                 foreach (TransItem empty in article.GetItems(typeof(TransItem), false))
                 {
-                    newArticle.AddItemNoCheck(empty);
+                    newArticle.AddItemNoCheck(BL, empty);
                 }
             }
             catch (Exception ex)
@@ -264,8 +264,8 @@ namespace Plugin.BrareVik.Frontend
                 DbMenu dbMenu = BL.DB.GetMenuByID(menuId);
                 // The replacement menu keeps the quantity and is inserted at the old menu's
                 // position before that menu is removed.
-                TransMenu newMenu = new TransMenu(BL.CurrentTransaction, dbMenu, menu.Quantity);
-                transaction.InsertItem(transaction.IndexOf(menu), newMenu);
+                TransMenu newMenu = new TransMenu(BL.CurrentTransaction, dbMenu, menu.GetQuantity(BL));
+                transaction.InsertItem(BL, transaction.IndexOf(menu), newMenu);
                 transaction.RemoveItem(menu);
 
                 foreach (TransMenuItem category in menu.GetItems(TransItem.ItemTypes.TransMenuItem, false))
@@ -288,7 +288,7 @@ namespace Plugin.BrareVik.Frontend
                         else //fallback: Add article at the end of the transaction (when new menu does not have enough menu items to host all articles from source menu)
                         {
                             owner = transaction;
-                            transaction.AddItemNoCheck(article);    
+                            transaction.AddItemNoCheck(BL, article);    
                         }
                     }
                 }

@@ -341,7 +341,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
             if (SafeConvert.ToBoolean(
                 this.BL.DB.CentralDbAccess.ExecuteScalar(
                     string.Format("SELECT tr_no_offline_checklist FROM shops WHERE code={0}", 
-                        this.BL.DB.ShopCode)
+                        this.BL.DBM.ShopCode)
                     ))) {
                 // synchronization is set to off: download one empty record
                 sql = 
@@ -378,7 +378,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                         + "AND transactions.delete_operator_id IS NULL "
                         + "AND trans_refund_vouchers.expiration_date >= {0} AND usage_shop_id=(SELECT id FROM shops WHERE code={1})",
                       SqlHelper.TO_DATE(this.BL.BookkeepingDate),
-                      this.BL.DB.ShopCode);
+                      this.BL.DBM.ShopCode);
             }
 
             BL.DB.DownloadExtraDatabase(
@@ -428,7 +428,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
         /// <param name="item"></param>
         void PM_OnAfterDeleteItem(TransItem item) {
 
-            if (item.ItemType == TransItem.ItemTypes.Undefined)
+            if (item.ItemType == TransItem.ItemTypes.INFORMATION)
                 return;
 
             Transaction transaction = item.OwnerTransaction;
@@ -505,7 +505,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
             this.storedTicketValue = value;
             //---
 
-            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(this.BL, 0, 0, dbVoucher.ID, 0);
+            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(BL, 0, 0, dbVoucher.ID, 0);
 
             if (transPayment != null) {
                 transPayment.SetCustomField(refund_voucher_barcode, barcode);
@@ -831,7 +831,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                             this.storedTicketValue = ticketValue;
                             //---
 
-                            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(this.BL, 0, 0, ticketVoucher.ID, 0);
+                            TransPayment transPayment = this.BL.CurrentTransaction.AddPayment(BL, 0, 0, ticketVoucher.ID, 0);
 
                             if (transPayment != null) {
                                 transPayment.SetCustomField(TicketRestaurantManager.ticket_serial_num, ticketSerialNum);

@@ -81,7 +81,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			PM.OnAfterDeleteModifyTransaction += new AfterDeleteModifyTransactionEvent(PM_OnAfterDeleteModifyTransaction);
 			PM.OnSerializeToDbTransItemInElement += new SerializeTransItemEvent(PM_OnSerializeToDbTransItemInElement);
 			PM.OnSerializeToPrinterTransItemInElement += new SerializeTransItemEvent(PM_OnSerializeToPrinterTransItemInElement);
-			PM.OnBeforeCheckVoucherDifference += new TransactionOperationEvent(PM_OnBeforeCheckVoucherDifference);
+			PM.OnBeforeCheckVoucherDifference += new BeforeCheckVoucherDifference(PM_OnBeforeCheckVoucherDifference);
 			PM.OnCustomerNotFound += new CustomerNotFoundEvent(PM_OnCustomerNotFound);
 			PM.OnBeforeAddArticle += new BeforeAddArticleEvent(PM_OnBeforeAddArticle);
 			PM.OnBeforeChangeTransItemQuantity += new BeforeChangeTransItemQuantityEvent(PM_OnBeforeChangeTransItemQuantity);
@@ -126,14 +126,14 @@ namespace Plugin.VoucherManager.FrontEnd
 				
 		void PM_OnBeforeAddArticle(DbArticle article, TransItem.EnterMode enterMode, BarcodeInfo info, ref bool discardArticle)
 		{
-			if (voucherArticles == null || enterMode != TransItem.EnterMode.NotSpecified || !voucherArticles.Contains(article.ID.ToString(CultureInfo.InvariantCulture)))
+			if (voucherArticles == null || enterMode != TransItem.EnterMode.Manually || !voucherArticles.Contains(article.ID.ToString(CultureInfo.InvariantCulture)))
 				return;
 
 			if (BL.CurrentTransaction.GetCustomField(DbVoucherManagerVoucher.ArtResNDelReservationGuid) != null)
 				return;
 
 			bool abort;
-			SellVoucherArticles(article, SafeConvert.ToInt32(BL.QuantityBuffer), out abort);
+			SellVoucherArticles(article, SafeConvert.ToInt32(BL.CurrentTransaction.GetQuantityBuffer(BL, false)), out abort);
 			discardArticle = true;
 		}
 
@@ -156,7 +156,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				{
 					if (coupon.VoucherAmount > 0)
 					{
-						Transaction external = new Transaction(BL);
+						Transaction external = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
 						external.TillID = BL.DB.Till.ID;
 						external.OperatorID = BL.CurrentOperator != null ? BL.CurrentOperator.ID : 1;
 						external.TransDate = DateTime.Now;
@@ -201,7 +201,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			article.IsAddition = false;
 			article.IsContainer = false;
 
-			TransArticle transArticle = external.CreateTransArticle(BL, external, article, price);
+			TransArticle transArticle = external.CreateTransArticle(BL, external, article, new DbPrice[] { price });
 			if (transArticle == null)
 				return;
 			
@@ -217,20 +217,20 @@ namespace Plugin.VoucherManager.FrontEnd
 				return;
 
 			if (external.Pricelevel != null)
-				transArticle.ForcedPricelevelID = external.Pricelevel.ID;
+				transArticle.SetForcedPricelevelID(BL, external.Pricelevel.ID);
 			else if (BL.DB.Till.DefaultPricelevelID != 0)
-				transArticle.ForcedPricelevelID = BL.DB.Till.DefaultPricelevelID;
+				transArticle.SetForcedPricelevelID(BL, BL.DB.Till.DefaultPricelevelID);
 			else
 			{
 				foreach (DbPricelevel pricelevel in BL.DB.Pricelevels)
 				{
 					if (!pricelevel.GlobalPricelevel) break;
-					transArticle.ForcedPricelevelID = pricelevel.ID;
+					transArticle.SetForcedPricelevelID(BL, pricelevel.ID);
 					break;
 				}
 			}
 
-			transArticle.TotalPrice = (decimal)price.Price;
+			transArticle.SetTotalPrice((decimal)price.Price);
 			transArticle.SetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant, true);
 			
 			TransVoucherSale vou = new TransVoucherSale(barcode, voucher, voucherSaleType);
@@ -453,7 +453,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 			else if (voucher.Values == null || voucher.Values.Length == 0)
 			{
-				if (!BL.AmountInput(Trl.T("Enter voucher value"), ref amount)) return null;
+				if (!BL.AmountInput(Trl.T("Enter voucher value"), out amount)) return null;
 			}
 			else if (voucher.Values.Length == 1)
 			{
@@ -461,8 +461,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 			else
 			{
-				ChoiceGridParameters chooseVoucherValue = new ChoiceGridParameters(Trl.T("Choose the voucher value"));
-				chooseVoucherValue.IsBusy = (BL.CurrentMacroState == BLogic.MacroState.ForcedState);
+				ChoiceGridParameters chooseVoucherValue = new ChoiceGridParameters(Trl.T("Choose the voucher value"), true, BL.CurrentMacroState == BLogic.MacroState.RunningAndCanBeInterrupted);
 				foreach (decimal val in voucher.Values)
 					chooseVoucherValue.AddItem(Trl.T("{0:N} {1}", val, BL.DB.SystemParameters.SystemCurrency), val);
 				object ret = BL.ChoiceGrid(chooseVoucherValue);
@@ -500,19 +499,19 @@ namespace Plugin.VoucherManager.FrontEnd
 
 			BL.CurrentTransaction.AddItemNoCheck(BL, transArticle);
 			if (BL.CurrentTransaction.Pricelevel != null)
-				transArticle.ForcedPricelevelID = BL.CurrentTransaction.Pricelevel.ID;
+				transArticle.SetForcedPricelevelID(BL, BL.CurrentTransaction.Pricelevel.ID);
 			else if (BL.DB.Till.DefaultPricelevelID != 0)
-				transArticle.ForcedPricelevelID = BL.DB.Till.DefaultPricelevelID;
+				transArticle.SetForcedPricelevelID(BL, BL.DB.Till.DefaultPricelevelID);
 			else
 			{
 				foreach (DbPricelevel pricelevel in BL.DB.Pricelevels)
 				{
 					if (pricelevel.GlobalPricelevel) continue;
-					transArticle.ForcedPricelevelID = pricelevel.ID;
+					transArticle.SetForcedPricelevelID(BL, pricelevel.ID);
 					break;
 				}
 			}
-			transArticle.TotalPrice = amount;
+			transArticle.SetTotalPrice(amount);
 			transArticle.SetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant, true);
 
 			TransVoucherSale vou;
@@ -772,7 +771,7 @@ namespace Plugin.VoucherManager.FrontEnd
                         MessageBoxParameters pars = new MessageBoxParameters(Trl.T("Do you want to sell this voucher?"), MessageBoxParameters.Icons.Question);
                         pars.CloseEventObjectTypes.AddType(typeof(BarcodeInfo));
                         object result = BL.MessageBox(pars);
-                        if (!(result is int) || (int)result != (int)MessageBoxParameters.ResultCodes.YesButton)
+                        if (!(result is int) || (int)result != 0)
                         {
                             return;
                         }
@@ -876,7 +875,7 @@ namespace Plugin.VoucherManager.FrontEnd
                 #region Gift Voucher
                 if (issuedVoucher.VoucherData.UsageDiscountID > 0)
                 {
-                        TransDiscount transDiscount = BL.CurrentTransaction.CreateTransDiscount(BL.DB.GetDiscountByID(issuedVoucher.VoucherData.UsageDiscountID), null, false, addingVoucherValue, null);
+                        TransDiscount transDiscount = BL.CurrentTransaction.CreateTransDiscount(BL, BL.DB.GetDiscountByID(issuedVoucher.VoucherData.UsageDiscountID), addingVoucherValue);
                         if (transDiscount != null)
                         {
                             transDiscount.Data.IsVariable = true;
@@ -898,7 +897,7 @@ namespace Plugin.VoucherManager.FrontEnd
                 #region Gift Voucher payment
                 else
                 {
-                        TransPayment payment = BL.CurrentTransaction.AddPayment(0, 0, voucher.UsageVoucherID, 1);
+                        TransPayment payment = BL.CurrentTransaction.AddPayment(BL, 0, 0, voucher.UsageVoucherID, 1);
                         if (payment != null)
                         {
                             payment.SetCustomField("is_gift_voucher_payment", true);
@@ -999,7 +998,7 @@ namespace Plugin.VoucherManager.FrontEnd
             {
                 TransArticle transArticle = (TransArticle)item;
 
-				if (!String.IsNullOrEmpty(DbVoucherManagerVoucher.ArtResNDelReservationGuid) && transArticle.OwnerTransaction != null && transArticle.OwnerTransaction.GetCustomField(DbVoucherManagerVoucher.ArtResNDelReservationGuid) != null && voucherArticles != null && transArticle.Entered == TransItem.EnterMode.NotSpecified && voucherArticles.Contains(transArticle.Data.ID.ToString(CultureInfo.InvariantCulture)) && CheckInvoiceStatus(transArticle.OwnerTransaction) 
+				if (!String.IsNullOrEmpty(DbVoucherManagerVoucher.ArtResNDelReservationGuid) && transArticle.OwnerTransaction != null && transArticle.OwnerTransaction.GetCustomField(DbVoucherManagerVoucher.ArtResNDelReservationGuid) != null && voucherArticles != null && transArticle.Entered == TransItem.EnterMode.Manually && voucherArticles.Contains(transArticle.Data.ID.ToString(CultureInfo.InvariantCulture)) && CheckInvoiceStatus(transArticle.OwnerTransaction) 
 					&& !SafeConvert.ToBoolean(transArticle.GetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant)))
 				{
 					transArticle.SetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant, false);
@@ -1035,7 +1034,7 @@ namespace Plugin.VoucherManager.FrontEnd
 							{
 								// Recreate as absolute discount
 
-								decimal fullDiscount = decimal.MinusOne * transDiscount.CalculateDiscountAmount(transArticle.DiscountedAmount, 1);
+								decimal fullDiscount = decimal.MinusOne * transDiscount.CalculateDiscountAmount(BL, transArticle.GetTotalDiscountedPrice(BL), 1, BL.Round);
 								decimal discPerArticle = Util.Round(fullDiscount / (decimal) soldVoucherArticles.Count, 2);
 								decimal remainingDiscPerArticle = fullDiscount - (discPerArticle * soldVoucherArticles.Count);
 								
@@ -1061,7 +1060,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				if (payment == null)
 					return;
 
-				if (payment.IsVoucher && payment.GetCustomField("is_gift_voucher_payment") == null && BL.InTotalState && BL.CurrentTransaction.AmountToPay() - BL.CurrentTransaction.NonFoodAmount < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
+				if (payment.IsVoucher && payment.GetCustomField("is_gift_voucher_payment") == null && BL.InTotalState && BL.CurrentTransaction.AmountToPay() - BL.CurrentTransaction.GetNonFoodAmount(BL) < 0 && SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]) > 0)
 					CalculateVouchersValues(BL.CurrentTransaction, true);
 			}
         }
@@ -1301,9 +1300,9 @@ namespace Plugin.VoucherManager.FrontEnd
 							}
 							else
 							{
-								difference.TotalPrice = (decimal) voucherValue;
+								difference.SetTotalPrice((decimal) voucherValue);
 							}
-							difference.TotalPrice -= sumRefund;
+							difference.SetTotalPrice(difference.GetTotalPrice(BL) - sumRefund);
 							break;
 
 						case DbVoucherManagerVoucher.PartialUsageModes.NoChange:
@@ -1347,9 +1346,9 @@ namespace Plugin.VoucherManager.FrontEnd
 
                 DbPrice price = new DbPrice();
                 price.Price = refundAmount;
-                TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL, BL.CurrentTransaction, article, price);
-                transArticle.UnitPrice = refundAmount;
-                transArticle.TotalPrice = refundAmount;
+                TransArticle transArticle = BL.CurrentTransaction.CreateTransArticle(BL, BL.CurrentTransaction, article, new DbPrice[] { price });
+                transArticle.SetUnitPrice(refundAmount);
+                transArticle.SetTotalPrice(refundAmount);
                 transArticle.SetCustomField("voucher-discount-id", usageDiscount.ID);
                 BL.CurrentTransaction.AddItemNoCheck(BL, transArticle);
 		}
@@ -1403,7 +1402,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			}
 		}
 
-		private void PM_OnBeforeCheckVoucherDifference(Transaction transaction, ref bool interruptOperation)
+		private void PM_OnBeforeCheckVoucherDifference(Transaction transaction, ref bool askDifference, ref bool interruptOperation)
 		{
 			if (!IsGiftVoucherPresent(transaction) && SafeConvert.ToDecimal(transaction.GetCustomField("refund_auto_voucher_ask"), null) != 0)
 			{
@@ -1452,8 +1451,8 @@ namespace Plugin.VoucherManager.FrontEnd
                         }
                     }
 
-                    XmlStringWriter xsw = new XmlStringWriter(BL.DB);
-                    t.SerializeToPrinter(xsw);
+                    XmlStringWriter xsw = new XmlStringWriter();
+                    t.SerializeToPrinter(BL, xsw);
                     string xmlData = xsw.ToString();
 
                     if (docTgp.Type == DbPrintoutTemplate.TemplateType.Invoice)
