@@ -428,7 +428,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
         /// <param name="item"></param>
         void PM_OnAfterDeleteItem(TransItem item) {
 
-            if (item.ItemType == TransItem.ItemTypes.INFORMATION)
+            if (item.ItemType == TransItem.ItemTypes.Undefined)
                 return;
 
             Transaction transaction = item.OwnerTransaction;

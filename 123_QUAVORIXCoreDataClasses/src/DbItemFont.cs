@@ -60,7 +60,8 @@ namespace QUAVORIX.Core.DataClasses
             AdditionArticle = 24,
             CourseCaller = 25,
             PaymentsPaid = 26,
-            FrozenItem = 27
+            FrozenItem = 27,
+            voucheritem = 28
         }
 
         /// <summary>

@@ -445,6 +445,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         };
 
         /// <summary>
+        /// Function codes of the customer keys that plug-ins handle: the customer key, and the company
+        /// (842) and cost center (843) selection keys.
+        /// </summary>
+        public enum FunctionCodes
+        {
+            AddSingleCustomer = KeyData.KeyCustomer,
+            CompanySelection = 842,
+            CostCenterSelection = 843
+        }
+
+        /// <summary>
         /// Function codes of the keys a linked-items popup layer reacts to (the key codes of KeyData).
         /// </summary>
         public enum KeyCodes

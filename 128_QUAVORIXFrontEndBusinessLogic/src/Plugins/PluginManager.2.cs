@@ -720,6 +720,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
             return _pluginEventManager.ShowingMessage(p, out returnValue);
         }
 
+        public event ShowingMessageEvent OnShowingMessage
+        {
+            add { _pluginEventManager.OnShowingMessage += value; }
+            remove { _pluginEventManager.OnShowingMessage -= value; }
+        }
+
         public event ExceptionEvent OnException;
 
         /// <summary>
