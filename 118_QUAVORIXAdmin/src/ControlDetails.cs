@@ -29,7 +29,7 @@ namespace QUAVORIX.Admin
         }
 
         /// <summary>
-        /// Any DetailType other than FieldName or DbFieldName throws ArgumentOutOfRangeException.
+        /// Any DetailType other than FieldName, DbFieldName or Table throws ArgumentOutOfRangeException.
         /// </summary>
         public string GetDetail(DetailType whichDetail)
         {
@@ -40,6 +40,7 @@ namespace QUAVORIX.Admin
                     result = Name;
                     break;
                 case DetailType.DbFieldName:
+                case DetailType.Table:
                     result = DbFieldName;
                     break;
                 default:

@@ -7,5 +7,7 @@ public enum DetailType
 {
 	Name,
 	DbFieldName,
+	/// <summary>The control's field in its database table: the DbFieldName.</summary>
+	Table,
 	FieldName = Name
 }

@@ -541,7 +541,12 @@ namespace QUAVORIX.Admin
 		private void vwPromotionActions_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			GridView view = (GridView)sender;
-			e.Cancel = view.FocusedColumn != null && !ActionUsesField(view.GetDataRow(view.FocusedRowHandle), view.FocusedColumn.FieldName);
+			e.Cancel = view.FocusedColumn != null && !CanEditActionCell(view.FocusedColumn.FieldName, view.FocusedRowHandle);
+		}
+
+		protected virtual bool CanEditActionCell(string columnName, int rowHandle)
+		{
+			return ActionUsesField(vwPromotionActions.GetDataRow(rowHandle), columnName);
 		}
 
 		private void vwPromotionActions_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
@@ -670,7 +675,7 @@ namespace QUAVORIX.Admin
 			grdPromotionExclusions.RefreshComboValues();
 		}
 
-		private bool dbController_CheckUserInput()
+		protected virtual bool dbController_CheckUserInput()
 		{
 			// The validity may not end before it starts.
 			if (edValidFrom.DbValue is DateTime from && edValidTo.DbValue is DateTime to && to < from)
