@@ -23,6 +23,7 @@ namespace Plugin.SelfCheckout.Admin
     using QUAVORIX.Core.Debug;
     using QUAVORIX.Translation;
     using QUAVORIX.Utilities;
+    using Constants = Plugin.SelfCheckout.SharedClasses.Constants;
 
     public class InjectedShopsForm : FormBase
     {

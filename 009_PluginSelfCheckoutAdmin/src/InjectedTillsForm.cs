@@ -15,6 +15,7 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
+using Constants = Plugin.SelfCheckout.SharedClasses.Constants;
 
 namespace Plugin.SelfCheckout.Admin
 {
