@@ -1,112 +1,74 @@
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using QUAVORIX.Admin.Components;
-using QUAVORIX.SharedData.DbData;
-using QUAVORIX.Translation;
-using QUAVORIX.Utilities;
 
 namespace QUAVORIX.Admin
 {
     /// <summary>
-    /// Read-only list of the custom attributes (those outside the dietary categories, which have
-    /// their own grid) with the values the record shown by the DbController has for them
-    /// (custom_attr_data rows whose ForeignKeyField is the record's id).
+    /// Grid of the custom attribute values of the record shown by the DbController: its
+    /// custom_attr_data rows (ForeignKeyField holds the record's id), loaded and saved with the
+    /// record. The attribute combo lists the attributes of the system categories
+    /// (SystemCustomAttributes) or of the other ones, leaving out the dietary categories, which
+    /// have their own grid.
     /// </summary>
     public class CustomAttributes : XtraUserControl
     {
-        private readonly GridControl grdAttributes;
-        private readonly GridView vwAttributes;
-        private readonly DataTable attributes;
-        private DbController dbController;
-        private int recordId;
+        public DbGrid grdCustomAttributes;
+        private readonly GridView vwCustomAttributes;
+        private readonly GridColumnData attributeColumn = new GridColumnData("CUSTOM_ATTRIBUTE_ID", "Attribute");
 
         public CustomAttributes()
         {
-            attributes = new DataTable("custom_attributes");
-            attributes.Columns.Add("ID", typeof(int));
-            attributes.Columns.Add("ATTRIBUTE_NAME", typeof(string));
-            attributes.Columns.Add("VALUE", typeof(string));
-            vwAttributes = new GridView();
-            grdAttributes = new GridControl { Dock = DockStyle.Fill, MainView = vwAttributes, DataSource = attributes };
-            grdAttributes.ViewCollection.Add(vwAttributes);
-            vwAttributes.GridControl = grdAttributes;
-            vwAttributes.OptionsBehavior.Editable = false;
-            vwAttributes.OptionsView.ShowGroupPanel = false;
-            vwAttributes.PopulateColumns();
-            vwAttributes.Columns["ID"].Visible = false;
-            vwAttributes.Columns["ATTRIBUTE_NAME"].Caption = Trl.T("Attribute");
-            vwAttributes.Columns["VALUE"].Caption = Trl.T("Value");
-            Controls.Add(grdAttributes);
+            vwCustomAttributes = new GridView { Name = "vwCustomAttributes" };
+            grdCustomAttributes = new DbGrid { Name = "grdCustomAttributes", Dock = DockStyle.Fill, DbTableName = "CUSTOM_ATTR_DATA", ForeignKeyField = "ARTICLE_ID" };
+            grdCustomAttributes.MainView = vwCustomAttributes;
+            grdCustomAttributes.ViewCollection.Add(vwCustomAttributes);
+            vwCustomAttributes.GridControl = grdCustomAttributes;
+            vwCustomAttributes.OptionsView.ShowGroupPanel = false;
+            grdCustomAttributes.DbColumns.Add(attributeColumn);
+            grdCustomAttributes.DbColumns.Add(new GridColumnData("CUSTOM_ATTRIBUTE_VALUE", "Value"));
+            SetAttributeLookup();
+            Controls.Add(grdCustomAttributes);
         }
 
         [Category("QUAVORIX Admin"), DefaultValue("ARTICLE_ID")]
-        public string ForeignKeyField { get; set; } = "ARTICLE_ID";
+        public string ForeignKeyField
+        {
+            get { return grdCustomAttributes.ForeignKeyField; }
+            set { grdCustomAttributes.ForeignKeyField = value; }
+        }
 
         [Category("QUAVORIX Admin")]
         public DbController DbController
         {
-            get { return dbController; }
-            set
-            {
-                if (dbController != null)
-                {
-                    dbController.LoadExtraRecordData -= LoadRecord;
-                    dbController.ClearExtraControls -= ClearRecord;
-                }
-                dbController = value;
-                if (dbController != null)
-                {
-                    dbController.LoadExtraRecordData += LoadRecord;
-                    dbController.ClearExtraControls += ClearRecord;
-                }
-            }
-        }
-
-        private void LoadRecord(DbDataRecord record)
-        {
-            recordId = record.ID;
-            LoadCustomAttributes();
-        }
-
-        private void ClearRecord()
-        {
-            recordId = 0;
-            LoadCustomAttributes();
+            get { return grdCustomAttributes.DbController; }
+            set { grdCustomAttributes.DbController = value; }
         }
 
         /// <summary>
-        /// Reads the custom attributes again, with the values of the current record.
+        /// True: the attributes of the system categories (is_system) are offered, else the others.
+        /// </summary>
+        [Category("QUAVORIX Admin"), DefaultValue(false)]
+        public bool SystemCustomAttributes { get; set; }
+
+        private void SetAttributeLookup()
+        {
+            attributeColumn.LookupSql = new[] { "SELECT attr.id, attr.attribute_name",
+                "FROM custom_attributes attr LEFT JOIN custom_attr_categories cat ON cat.id = attr.category_id",
+                "WHERE COALESCE(cat.is_system, 0) = " + (SystemCustomAttributes ? "1" : "0"),
+                "AND NOT EXISTS (SELECT 1 FROM system_parameters sp WHERE attr.category_id IN (sp.dietary_allergens_id, sp.dietary_properties_id, sp.dietary_nutr_values_id, sp.dietary_other_info_id))",
+                "ORDER BY attr.attribute_name" };
+        }
+
+        /// <summary>
+        /// Reads the attributes offered in the attribute column again (after SystemCustomAttributes).
         /// </summary>
         public void LoadCustomAttributes()
         {
-            attributes.Rows.Clear();
-            var dietary = new List<int>();
-            if (Admin.SystemParameters != null)
-                dietary.AddRange(new[] { Admin.SystemParameters.DietaryAllergensId, Admin.SystemParameters.DietaryPropertiesId,
-                    Admin.SystemParameters.DietaryNutrValuesId, Admin.SystemParameters.DietaryOtherInformationId });
-            DbDataTable list = Globals.SelectTable("SELECT id, attribute_name, category_id FROM custom_attributes ORDER BY attribute_name");
-            if (list == null)
-                return;
-            var values = new Dictionary<int, string>();
-            if (recordId > 0)
-            {
-                DbDataTable data = Globals.SelectTable("SELECT custom_attribute_id, custom_attribute_value FROM custom_attr_data WHERE " + ForeignKeyField.ToLower() + " = " + recordId);
-                if (data != null)
-                    foreach (DbDataRecord value in data)
-                        values[SafeConvert.ToInt32(value["custom_attribute_id"])] = SafeConvert.ToString(value["custom_attribute_value"]);
-            }
-            foreach (DbDataRecord attribute in list)
-            {
-                if (dietary.Contains(SafeConvert.ToInt32(attribute["category_id"])))
-                    continue;
-                values.TryGetValue(attribute.ID, out string value);
-                attributes.Rows.Add(attribute.ID, SafeConvert.ToString(attribute["attribute_name"]), value);
-            }
+            SetAttributeLookup();
+            grdCustomAttributes.SetCellStyle(attributeColumn);
         }
     }
 }
