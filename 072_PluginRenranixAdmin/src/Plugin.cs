@@ -27,10 +27,10 @@ namespace Plugin.Renranix.Admin
 
             // Relabels the four table alert checkboxes as order fields; the third argument is the
             // sample or hint text shown for each field.
-            PM.SetCustomisedTableText(TableContainer.TextTypes.Alert1CheckBoxText, T("Delivery date"), DateTime.Now.ToString(LocalFormat));
-            PM.SetCustomisedTableText(TableContainer.TextTypes.Alert2CheckBoxText, T("Renranix order n."), "123");
-            PM.SetCustomisedTableText(TableContainer.TextTypes.Alert3CheckBoxText, T("Renranix customer email"), T("Customer email"));
-            PM.SetCustomisedTableText(TableContainer.TextTypes.Alert4CheckBoxText, T("Renranix customer name"), T("Customer name"));
+            PM.SetCustomisedTableText(TableContainer.TextTypes.Custom1, T("Delivery date"), DateTime.Now.ToString(LocalFormat));
+            PM.SetCustomisedTableText(TableContainer.TextTypes.Custom2, T("Renranix order n."), "123");
+            PM.SetCustomisedTableText(TableContainer.TextTypes.Custom3, T("Renranix customer email"), T("Customer email"));
+            PM.SetCustomisedTableText(TableContainer.TextTypes.Custom4, T("Renranix customer name"), T("Customer name"));
             // Returns false even though every hook above has been attached.
             return false;
         }

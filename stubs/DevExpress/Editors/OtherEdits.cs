@@ -62,6 +62,13 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
+        /// <summary>Glyph and caption side by side, at the current height.</summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            using (var g = CreateGraphics())
+                return new Size(CheckBoxRenderer.GetGlyphSize(g, CheckBoxState.UncheckedNormal).Width + 5 + TextRenderer.MeasureText(Properties.Caption, Font).Width, Height);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             var app = Enabled ? Properties.Appearance : Properties.AppearanceDisabled;

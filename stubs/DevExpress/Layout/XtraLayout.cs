@@ -117,6 +117,7 @@ namespace DevExpress.XtraLayout
                 else { textRect = new Rectangle(inner.X, inner.Y, ts.Width, inner.Height); inner = new Rectangle(inner.X + ts.Width + TextToControlDistance, inner.Y, Math.Max(0, inner.Width - ts.Width - TextToControlDistance), inner.Height); }
             }
             if (Control == null) return;
+            if (Control is BaseControl { AutoSizeInLayoutControl: true }) inner.Width = Math.Min(inner.Width, Control.GetPreferredSize(inner.Size).Width);
             Control.Bounds = inner;
             if (Control.Height < inner.Height) Control.Top = inner.Top + (inner.Height - Control.Height) / 2;
             if (textRect.Height > 0 && TextLocation == Locations.Default && Control.Height < inner.Height) textRect = new Rectangle(textRect.X, Control.Top, textRect.Width, Control.Height);

@@ -72,6 +72,8 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; }
         public virtual IStyleController StyleController { get; set; }
         public IDXMenuManager MenuManager { get; set; }
+        /// <summary>In a layout control the control keeps its preferred width instead of filling the item.</summary>
+        public bool AutoSizeInLayoutControl { get; set; }
 
         /// <summary>Text of the error icon shown beside the control.</summary>
         public virtual string ErrorText { get => errors.GetError(this); set => errors.SetError(this, value ?? ""); }
