@@ -117,7 +117,7 @@ namespace Plugin.Obrolix.Consumer.DataClasses
         {
             if (orderAddressManager == null) return;
             if (orderAddressManager.Count == 0) return;
-            if (orderTypes != OrderTypes.Delivery) return;
+            if (orderTypes != OrderTypes.OrderAndDelivery) return;
             // Only the first address of a delivery order is sent; pickup and other order types
             // keep whatever shipping address was already set.
             Info.ShippingAddress = new ShippingAddress(orderAddressManager.All[0]);
@@ -220,7 +220,7 @@ namespace Plugin.Obrolix.Consumer.DataClasses
                 ParentRowId = GetArticleParentRowFromMenu(article, parentMenuIdx),
                 HasPromoEngineModifiedThisRow = false,
                 ReasonForPurchase = article.Offered ? 1 : 0,
-                Type = article.Data.IsAddition ? CartItemType.Addition : CartItemType.Consumable,
+                Type = article.Data.IsAddition ? CartItemType.OptionProduct : CartItemType.SimpleProduct,
                 ProductExternalKey = article.Data.ID.ToString(),
                 Name = article.GetDescription(bLogic),
                 Quantity = article.InternalGetQuantity(bLogic),
@@ -288,7 +288,7 @@ namespace Plugin.Obrolix.Consumer.DataClasses
                 ParentRowId = GetArticleParentRow(article),
                 HasPromoEngineModifiedThisRow = false,
                 ReasonForPurchase = article.Offered ? 1 : 0,
-                Type = article.Data.IsAddition ? CartItemType.Addition : CartItemType.Consumable,
+                Type = article.Data.IsAddition ? CartItemType.OptionProduct : CartItemType.SimpleProduct,
                 ProductExternalKey = article.Data.ID.ToString(),
                 Name = article.GetDescription(bLogic).ToUpper(),
                 Quantity = article.InternalGetQuantity(bLogic),
@@ -362,7 +362,7 @@ namespace Plugin.Obrolix.Consumer.DataClasses
         {
             // Pickup orders send no desired date; every other order type sends the delivery date
             // in the same offset format as the cart timestamp.
-            if (orderTypes == OrderTypes.Pickup) return;
+            if (orderTypes == OrderTypes.TakeAway) return;
             Info.DeliveryOrPickupDesiredDate = deliveryDate.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'sszzz");
         }
 
