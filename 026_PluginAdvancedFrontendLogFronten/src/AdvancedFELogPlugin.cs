@@ -638,8 +638,8 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                             this.LogKeyCustomer(log, key);
                             break;
                         case KeyData.KeyQuantity:
-                        case (int)KeyFunction.DISCOUNT_PROMOTION:
-                        case (int)KeyFunction.COMMENT:
+                        case KeyData.KeyPromoForMarkedArticles:
+                        case KeyData.KeyTransComment:
                         case 8:
                         case 12:
                         case 22:
@@ -904,8 +904,8 @@ namespace Plugin.AdvancedFrontendLog.Frontend
             if(item != null)
             {
                 if ((key.FunctionCode == KeyData.KeyQuantity && item.QuantityNotChangeable) ||
-                    (key.FunctionCode == (int)KeyFunction.DISCOUNT_PROMOTION && item.QuantityNotChangeable) ||
-                    (key.FunctionCode == (int)KeyFunction.COMMENT && item.QuantityNotChangeable) ||
+                    (key.FunctionCode == KeyData.KeyPromoForMarkedArticles && item.QuantityNotChangeable) ||
+                    (key.FunctionCode == KeyData.KeyTransComment && item.QuantityNotChangeable) ||
                     (key.FunctionCode == KeyData.KeyPrice && item.PriceNotChangeable))
                 {
                     return;
