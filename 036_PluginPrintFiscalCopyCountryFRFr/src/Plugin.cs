@@ -162,7 +162,7 @@ namespace Plugin.PrintFiscalCopy_CountryFR.FrontEnd
                 // Only "T" and "E" reprint as a transaction. Any other value, including an empty
                 // one, reprints as a refund.
                 docType = (opType == "T" || opType == "E") ?
-                    BLogic.ReprintTransDocType.Transaction : BLogic.ReprintTransDocType.Refund;
+                    BLogic.ReprintTransDocType.Bill : BLogic.ReprintTransDocType.Invoice;
 
                 Trace.Trc(string.Format("Processing duplicate print request with ID {0}; transactionID: {1}, transNum: {2}, \r\ntransDate: {3}, opType: {4}, signingOperatorID: {5}, docType: {6}",
                     recordID, transactionID, transNum, transDate, opType, requestingOperatorID, docType));
