@@ -311,7 +311,7 @@ namespace Plugin.PointsManagement.FrontEnd
 						}
 					}
 				}
-				foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.MenuTitle, true))
+				foreach (TransMenu menu in transaction.GetItems(TransItem.ItemTypes.TransMenu, true))
 				{
 					foreach (PromotionValue pv in menu.PromotionValues)
 					{
@@ -528,17 +528,17 @@ namespace Plugin.PointsManagement.FrontEnd
 			if (BL.CurrentTransaction == null)
 				return;
 
-			QUAVORIX.FrontEnd.UserInterface.InterfaceInformation pointsInfo = new QUAVORIX.FrontEnd.UserInterface.InterfaceInformation(QUAVORIX.FrontEnd.UserInterface.InformationIdentifiers.PluginPanel);
+			QUAVORIX.FrontEnd.UserInterface.InterfaceInformation pointsInfo = new QUAVORIX.FrontEnd.UserInterface.InterfaceInformation(QUAVORIX.FrontEnd.UserInterface.InformationIdentifiers.Plugin);
 			// Panel identifiers 150, 151 and 152 select which plugin panel shows each block of
 			// information.
 			pointsInfo.PluginIdentifier = 150;
 			infoList.Add(pointsInfo);
 
-			QUAVORIX.FrontEnd.UserInterface.InterfaceInformation campaignPointsInfo = new QUAVORIX.FrontEnd.UserInterface.InterfaceInformation(QUAVORIX.FrontEnd.UserInterface.InformationIdentifiers.PluginPanel);
+			QUAVORIX.FrontEnd.UserInterface.InterfaceInformation campaignPointsInfo = new QUAVORIX.FrontEnd.UserInterface.InterfaceInformation(QUAVORIX.FrontEnd.UserInterface.InformationIdentifiers.Plugin);
 			campaignPointsInfo.PluginIdentifier = 151;
 			infoList.Add(campaignPointsInfo);
 
-			QUAVORIX.FrontEnd.UserInterface.InterfaceInformation detailedCampaignInfo = new QUAVORIX.FrontEnd.UserInterface.InterfaceInformation(QUAVORIX.FrontEnd.UserInterface.InformationIdentifiers.PluginPanel);
+			QUAVORIX.FrontEnd.UserInterface.InterfaceInformation detailedCampaignInfo = new QUAVORIX.FrontEnd.UserInterface.InterfaceInformation(QUAVORIX.FrontEnd.UserInterface.InformationIdentifiers.Plugin);
 			detailedCampaignInfo.PluginIdentifier = 152;
 			infoList.Add(detailedCampaignInfo);
 

@@ -73,7 +73,7 @@ namespace Plugin.PointsManagement.FrontEnd
                                              $"FROM point_prize_reservations INNER JOIN point_campaign_prizes p ON p.id = point_prize_reservations.point_campaign_prize_id " +
                                              $"WHERE card_num = {SqlHelper.Quote(cardNum)} AND collection_date IS NULL GROUP BY point_campaign_id ";
 
-                DataSet ds = BL.DB.CentralDbSelectDataSet(pointsQuery, customerQuery, pointsReservedQuery);
+                DataSet ds = BL.DB.CentralDbSelectDataSet(new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("trans_point_campaigns", pointsQuery), new KeyValuePair<string, string>("customers", customerQuery), new KeyValuePair<string, string>("point_prize_reservations", pointsReservedQuery) });
                 dtPointBalances = ds.Tables["trans_point_campaigns"];
                 dtCustomer = ds.Tables["customers"];
                 dtPointPrizeReservations = ds.Tables["point_prize_reservations"];
@@ -307,10 +307,10 @@ namespace Plugin.PointsManagement.FrontEnd
                     {
                         writer.WriteStartElement("trans_point_campaigns");
                         writer.WriteField(CampaignIDField, pointData.Campaign.ID);
-                        writer.WriteField("points_card_num", customer.Data.CardNum, null);
-                        writer.WriteField("shop_code", BL.DB.Shop.Code, null);
-                        writer.WriteField("till_code", BL.DB.Till.Code, null);
-                        writer.WriteField("operator_code", operatorCode, null);
+                        writer.WriteField("points_card_num", customer.Data.CardNum, (int?)null);
+                        writer.WriteField("shop_code", BL.DB.Shop.Code, (int?)null);
+                        writer.WriteField("till_code", BL.DB.Till.Code, (int?)null);
+                        writer.WriteField("operator_code", operatorCode, (int?)null);
                         writer.WriteField("trans_date", transaction.GetTransDate(BL));
 
 
@@ -538,13 +538,13 @@ namespace Plugin.PointsManagement.FrontEnd
                     this.backgroundCustomerQueryActive = true;
                     this.backgroundCustomerQueryActiveStartTimestamp = DateTime.Now;
                     TransCustomer returnedCustomer = null;
-                    Task task = Task.Factory.StartNew(() => { returnedCustomer = this.SelectCustomerAsync(customer.Data.CardNum, customer.Data.Wildcard, customer.Data, transaction); });
+                    Task task = Task.Factory.StartNew(() => { returnedCustomer = this.SelectCustomerAsync(new object[] { customer.Data.CardNum, customer.Data.Wildcard, customer.Data, transaction }); });
                     int timeout = 20000;
                     if (!task.Wait(timeout))
                     {
                         Trace.Trc($"PointsManagement SelectCustomerAsync timeout of {timeout} elapsed");
                     }
-                    BL.CoordinEvent(BLogic.BLogicEvents.OnExecuteUIAction, new Action<TransCustomer, Transaction>(this.RefreshTransaction), returnedCustomer, transaction);
+                    BL.CoordinEvent(BLogic.BLogicEvents.OnExecuteUIAction, new Action<TransCustomer, Transaction>(this.RefreshTransaction), new object[] { returnedCustomer, transaction });
                 }
             }
             catch (Exception ex)

@@ -70,14 +70,14 @@ namespace Plugin.PointsManagement.FrontEnd
             }
             switch (deleteType)
             {
-                case DeleteTypes.ResumeTransaction:
+                case DeleteTypes.ResumedAndDeleted:
                     break;
                 case DeleteTypes.ReverseTransaction:
                     break;
                 default:
                     // Edit and reopen are allowed along with resume and reversal. Any other delete
                     // type is blocked, even when it is not interactive.
-                    if (deleteType != DeleteTypes.EditTransaction && deleteType != DeleteTypes.EditItem && deleteType != DeleteTypes.ReopenTransaction)
+                    if (deleteType != DeleteTypes.ModifyTransaction && deleteType != DeleteTypes.EditItem && deleteType != DeleteTypes.ReopenTransaction)
                     {
                         Trace.Trc("Only reversal or resume can be performed on transaction with points");
                         BL.MsgError(Trl.T("Only reversal or resume can be performed on transaction with points"));
@@ -523,7 +523,7 @@ namespace Plugin.PointsManagement.FrontEnd
 
             // Suspended articles need an extra permission, and articles added by another operator
             // need another. Articles that fail either check are left out, not reported.
-            bool flag = !BL.CheckPermission("DeleteSuspendedItem", silent: true);
+            bool flag = !BL.CheckPermission("DeleteSuspendedItem", skipMessages: true);
             foreach (var transArt in articlesList)
             {
                 var loopArticle = transArt;

@@ -104,7 +104,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             [Properties(PropertiesAttribute.ResumeTrsType.None, PropertiesAttribute.ModifyTrsType.None, PropertiesAttribute.StornoTrsType.Full)]
             STORNO,
             [Properties(PropertiesAttribute.ResumeTrsType.AsOriginal, PropertiesAttribute.ModifyTrsType.OnlyPayments)]
-            TOTALIZED
+            TOTALIZED,
+            /// <summary>Named by the points plug-in (067); the till sets neither.</summary>
+            EditItem,
+            ReopenTransaction
         }
 
         public DeleteTypes ResumeType;
