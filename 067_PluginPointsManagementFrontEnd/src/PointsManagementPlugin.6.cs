@@ -479,7 +479,7 @@ namespace Plugin.PointsManagement.FrontEnd
             else
             {
                 // user entered a text that is stored in StringValue
-                DbCodeDescription[] customersByDescription = BL.DB.GetCustomersByDescription(result.StringValue, onlyValid: true);
+                DbCodeDescription[] customersByDescription = BL.DB.GetCustomersByDescription(result.StringValue, false, StringMatchingMode.Any);
                 // With no name match, dbCustomerFrom keeps its earlier value, which is null on
                 // first use. The caller then reports that the customer was not found.
                 switch (customersByDescription.Length)
@@ -491,7 +491,7 @@ namespace Plugin.PointsManagement.FrontEnd
                         break;
                     default:
                         {
-                            var choiceListParameters = new ChoiceListParameters(Trl.T("Choose customer"), searchBox: true);
+                            var choiceListParameters = new ChoiceListParameters(Trl.T("Choose customer"));
                             choiceListParameters.HeightPercent = 250f;
                             for (int i = 0; i < customersByDescription.Length; i++)
                             {

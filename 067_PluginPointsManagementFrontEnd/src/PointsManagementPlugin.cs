@@ -154,7 +154,7 @@ namespace Plugin.PointsManagement.FrontEnd
 		public TransArticle AddArticlePrizeToTransaction(Transaction transaction, DbArticle dbArticle, DbPrice price, int pointsPrice, int campaignId, string campaignDescription)
 		{
 			// add article to the transaction
-			TransArticle transArticle = transaction.AddArticle(BL, dbArticle, price, null, TransItem.EnterMode.Manually);
+			TransArticle transArticle = transaction.AddArticle(BL, dbArticle, new[] { price }, null, TransItem.EnterMode.Manually);
 			// When AddArticle returns null, no custom fields are set and null is returned, so
 			// callers skip recalculating totals.
 			if (transArticle == null) return null;
@@ -285,7 +285,7 @@ namespace Plugin.PointsManagement.FrontEnd
 			if (!SelectReservation(availableReservations, out reservationID, out dbArticle, out price.Price, out pointsPrice)) return;
 
 			// Add the element to the transaction
-			TransArticle trArticle = BL.CurrentTransaction.AddArticle(BL, dbArticle, price, null, TransItem.EnterMode.Manually);
+			TransArticle trArticle = BL.CurrentTransaction.AddArticle(BL, dbArticle, new[] { price }, null, TransItem.EnterMode.Manually);
 			if (trArticle != null)
 			{
 				// custom fields
