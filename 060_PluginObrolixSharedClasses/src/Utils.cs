@@ -61,7 +61,7 @@ namespace Plugin.Obrolix.SharedClasses
             }
         }
 
-        public static string GetSellingMode(OrderTypes orderType)
+        public static string GetSellingMode(this OrderTypes orderType)
         {
             var sllingMode = "inshop";
 

@@ -358,7 +358,7 @@ namespace Plugin.Obrolix.FrontEnd.Handler
                 if (previousCart != null && previousCart.PromotionsApplied != null && previousCart.PromotionsApplied.Count > 0)
                     foreach (PromotionsApplied pa in previousCart.PromotionsApplied)
                     {
-                        if (pa.AppliedTo == PromoAppliedTo.Article)
+                        if (pa.AppliedTo == PromoAppliedTo.Row)
                         {
                             var article = (TransArticle)Library.BL.CurrentTransaction.GetItems<TransArticle>()[pa.AppliedToRowId.Value - 1];
                             SetGiftCausalToArticle(article);
@@ -503,14 +503,14 @@ namespace Plugin.Obrolix.FrontEnd.Handler
                 // to the next applied promotion.
                 switch (promotionsApplied.AppliedTo)
                 {
-                    case PromoAppliedTo.Undefined:
+                    case PromoAppliedTo.NotDefined:
                         continue;
 
-                    case PromoAppliedTo.Article:
+                    case PromoAppliedTo.Row:
                         ApplyRowDiscount(promo, cartResponse, promotionsApplied);
                         continue;
 
-                    case PromoAppliedTo.Cart:
+                    case PromoAppliedTo.Order:
                         ApplyOrderDiscount(promo, promotionsApplied.AmountOff);
                         break;
                 }
@@ -554,13 +554,13 @@ namespace Plugin.Obrolix.FrontEnd.Handler
 
             switch (cartItem.Type)
             {
-                case CartItemType.Article:
+                case CartItemType.SimpleProduct:
                     ApplyDiscountOnArticle(promoInfo, SafeConvert.ToInt32(cartItem.ProductExternalKey),
                         promotionsApplied.AppliedQuantity.HasValue ? promotionsApplied.AppliedQuantity.Value : 1,
                         promotionsApplied.AmountOff);
                     break;
 
-                case CartItemType.Menu:
+                case CartItemType.BundleProduct:
                     ApplyDiscountOnMenu(promoInfo, SafeConvert.ToInt32(cartItem.ProductExternalKey),
                         promotionsApplied.AppliedQuantity.HasValue ? promotionsApplied.AppliedQuantity.Value : 1,
                         promotionsApplied.AmountOff);
