@@ -57,7 +57,7 @@ namespace Plugin.Obrolix.FrontEnd
 		{
 			if (success)
 			{
-				Status = ObrolixSendStatus.Succeed;
+				Status = ObrolixSendStatus.Sent;
 			}
 			else
 			{

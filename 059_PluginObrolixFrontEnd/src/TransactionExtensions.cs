@@ -147,12 +147,12 @@ namespace Plugin.Obrolix.FrontEnd
 
         internal static void AddTransObrolixStatusToSend(this Transaction transaction, BLogic bLogic, int maxAttempts)
         {
-            AddTransObrolixStatus(transaction, bLogic, ObrolixSendStatus.Send, maxAttempts, maxAttempts);
+            AddTransObrolixStatus(transaction, bLogic, ObrolixSendStatus.ToSend, maxAttempts, maxAttempts);
         }
 
         internal static void AddTransObrolixStatusDoNotSend(this Transaction transaction, BLogic bLogic, int maxAttempts)
         {
-            AddTransObrolixStatus(transaction, bLogic, ObrolixSendStatus.DoNothing, maxAttempts, maxAttempts);
+            AddTransObrolixStatus(transaction, bLogic, ObrolixSendStatus.DoNotSend, maxAttempts, maxAttempts);
         }
 
         /// <summary>
