@@ -1144,7 +1144,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				int numPassages = (customer.GetCustomField(FldNumPassages) != null ? SafeConvert.ToInt32(customer.GetCustomField(FldNumPassages)) : (int)customer.OwnerTransaction.GetQuantityBuffer(null));
 
 				transSubsidy = new TransSubsidy(customer);
-				transSubsidy.Data = dbSubsidy;
+				transSubsidy.GetData(BL) = dbSubsidy;
 				transSubsidy.NumPassages = numPassages;
 				customer.AddItem(transSubsidy);
 			}
@@ -1158,7 +1158,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			// The passage count is forced to 1 unless either quota is set to the 9999 "unlimited"
 			// marker.
-			if (transSubsidy.NumPassages > 1 && SafeConvert.ToInt32(transSubsidy.Data["first_passages_num"]) < MaxNumPassages && SafeConvert.ToInt32(transSubsidy.Data["following_passages_num"]) < MaxNumPassages)
+			if (transSubsidy.NumPassages > 1 && SafeConvert.ToInt32(transSubsidy.GetData(BL)["first_passages_num"]) < MaxNumPassages && SafeConvert.ToInt32(transSubsidy.GetData(BL)["following_passages_num"]) < MaxNumPassages)
 			{
 				BL.MsgWarning(Trl.T("More than 1 passage is not allowed on subsidy"), Int32.MaxValue);
 				transSubsidy.NumPassages = 1;
@@ -1166,7 +1166,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			int n;
 			decimal amtPassages, amtFollowing;
-			DbSubsidy.Validities validities = (DbSubsidy.Validities)SafeConvert.ToInt32(transSubsidy.Data[FldValidityPeriod]);
+			DbSubsidy.Validities validities = (DbSubsidy.Validities)SafeConvert.ToInt32(transSubsidy.GetData(BL)[FldValidityPeriod]);
 			switch (validities)
 			{
 				case DbSubsidy.Validities.Day:
@@ -1189,7 +1189,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			// Once first plus following passages are used up, the subsidy is removed and articles
 			// and menus of its activation groups are taken out. The loops run backwards so removal
 			// does not skip items.
-			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.Data["first_passages_num"]) + SafeConvert.ToInt32(transSubsidy.Data["following_passages_num"])))
+			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.GetData(BL)["first_passages_num"]) + SafeConvert.ToInt32(transSubsidy.GetData(BL)["following_passages_num"])))
 			{
 				// number of availables passages is reached. Removing subsidy
 
@@ -1237,7 +1237,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				return;
 			}
 
-			if (transSubsidy.Data.AllowManualDiscounts == false)
+			if (transSubsidy.GetData(BL).AllowManualDiscounts == false)
 			{
 				// locked subsidies cannot be discounted
 				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manual);
@@ -1278,13 +1278,13 @@ namespace Plugin.CollectiviteFrance.Frontend
 			// first-passage quota; a supplement raises that threshold by one. Example: with 2
 			// first passages and n = 2, a new passage is a following one, but a supplement is
 			// still a first one.
-			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.Data["first_passages_num"]) + transPassages))
+			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.GetData(BL)["first_passages_num"]) + transPassages))
 			{
-				transSubsidy.Data.Amount = SafeConvert.ToDecimal(transSubsidy.Data["subsidy_following_amount"]);
+				transSubsidy.GetData(BL).Amount = SafeConvert.ToDecimal(transSubsidy.GetData(BL)["subsidy_following_amount"]);
 				amtPassages = amtFollowing;
 				transSubsidy.SetCustomField(FldIsFollowingPassage, true);
-				transSubsidy.Data.PricelevelID = SafeConvert.ToInt32(transSubsidy.Data["pricelevel_following_id"]);
-				transSubsidy.Data.PaymentID = SafeConvert.ToInt32(transSubsidy.Data["payment_following_id"]);
+				transSubsidy.GetData(BL).PricelevelID = SafeConvert.ToInt32(transSubsidy.GetData(BL)["pricelevel_following_id"]);
+				transSubsidy.GetData(BL).PaymentID = SafeConvert.ToInt32(transSubsidy.GetData(BL)["payment_following_id"]);
 			}
 			else
 			{
@@ -1295,23 +1295,23 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			if (validities == DbSubsidy.Validities.AlwaysValid && u == TillReturnModes.Supplement)
 			{
-				transSubsidy.Data.Amount = 0;
+				transSubsidy.GetData(BL).Amount = 0;
 			}
 			else
 			{
 				// The amount already used in the period is taken off the configured amount and
 				// floored at zero below. Example: 8.00 configured, 5.50 used, leaves 2.50.
-				transSubsidy.Data.Amount -= amtPassages;
+				transSubsidy.GetData(BL).Amount -= amtPassages;
 			}
 
-			if (transSubsidy.Data.Amount <= decimal.Zero)
+			if (transSubsidy.GetData(BL).Amount <= decimal.Zero)
 			{
-				transSubsidy.Data.Amount = 0.0M;
+				transSubsidy.GetData(BL).Amount = 0.0M;
 			}
 
-			if (transSubsidy.Data.PricelevelID != 0)
+			if (transSubsidy.GetData(BL).PricelevelID != 0)
 			{
-				transaction.Pricelevel = BL.DB.GetPricelevelByID(transSubsidy.Data.PricelevelID);
+				transaction.Pricelevel = BL.DB.GetPricelevelByID(transSubsidy.GetData(BL).PricelevelID);
 			}
 
 			foreach (TransArticle t in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
@@ -1396,7 +1396,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			return false;
 		}
 
-		private static void SetItemSubsidized(TransSubsidy subsidy, TransItem item)
+		private void SetItemSubsidized(TransSubsidy subsidy, TransItem item)
 		{
 			int subsidyGroupId;
 			TransArticle trArticle = item as TransArticle;
@@ -1425,7 +1425,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			// An item is subsidized when its group is listed for the current passage kind. If no
 			// group is set up for that passage kind, every grouped item is subsidized.
 			bool foundFollowingGroup = false;
-			foreach (DbSubsidyGroup subgr in subsidy.Data.SubsidyGroups)
+			foreach (DbSubsidyGroup subgr in subsidy.GetData(BL).SubsidyGroups)
 			{
 				if (Convert.ToBoolean(subgr[FldIsFollowingPassage]) == Convert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage)))
 				{
@@ -1548,7 +1548,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					// are loaded. ORDER BY article_type fixes the order in which the articles are
 					// added.
 					string sql = String.Format(@"SELECT * FROM subsidy_fixed_articles WHERE subsidy_id = {0} AND is_following_passage = {1} {2} ORDER BY article_type", 
-                        subsidy.Data.ID, 
+                        subsidy.GetData(BL).ID, 
                         (SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage)) ? 1 : 0), 
                         (SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsSupplement)) ? "AND apply_suppl_passages = 1" :""));
 
@@ -1559,7 +1559,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						GetFixedTransArticle(subsidy, fixedArticle.ArticleID, out fixedTransArticle);
 
 						decimal singleArticleAmount = 0;
-						if (CheckFixedArticleActivationList(trans, subsidy.Data.ID, fixedArticle.ArticleID, SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage))))
+						if (CheckFixedArticleActivationList(trans, subsidy.GetData(BL).ID, fixedArticle.ArticleID, SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage))))
 						{
 							singleArticleAmount = GetPrice(fixedArticle, trans);
 							if (fixedTransArticle == null)
@@ -2542,7 +2542,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		public void UpdateTillCustomerUsageValues(Transaction transaction)
 		{
-			if (Convert.ToInt32(transaction.Subsidy.Data.Type) != 5)
+			if (Convert.ToInt32(transaction.Subsidy.GetData(BL).Type) != 5)
 			{
 				return;
 			}
@@ -2554,19 +2554,19 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			// Only transactions inside the current validity period update the cache; other dates
 			// leave the counters untouched.
-			if (IsValidReferenceDate(transaction.BookkeepingDate, (Validities)SafeConvert.ToInt32(transaction.Subsidy.Data[FldValidityPeriod])))
+			if (IsValidReferenceDate(transaction.BookkeepingDate, (Validities)SafeConvert.ToInt32(transaction.Subsidy.GetData(BL)[FldValidityPeriod])))
 			{
 				lock (tillCardsUsageData)
 				{
 					bool dummy = false;
-					int validityPeriod = SafeConvert.ToInt32(BL.DB.GetSubsidyByID(transaction.Subsidy.Data.ID, ref dummy)[FldValidityPeriod]);
+					int validityPeriod = SafeConvert.ToInt32(BL.DB.GetSubsidyByID(transaction.Subsidy.GetData(BL).ID, ref dummy)[FldValidityPeriod]);
 
 					CardSubsidyValues csv = null;
 					if (tillCardsUsageData.ContainsKey(transaction.Customer.Data.CardNum) == false)
 					{
 						csv = new CardSubsidyValues();
 						csv.CardNum = transaction.Customer.Data.CardNum;
-						csv.SubsidyId = transaction.Subsidy.Data.ID;
+						csv.SubsidyId = transaction.Subsidy.GetData(BL).ID;
 
 						if (validityPeriod == (int)DbSubsidy.Validities.Day)
 						{
@@ -2583,7 +2583,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						foreach (CardSubsidyValues subsidy in tillCardsUsageData[transaction.Customer.Data.CardNum].Subsidies)
 						{
-							if (subsidy.SubsidyId == transaction.Subsidy.Data.ID)
+							if (subsidy.SubsidyId == transaction.Subsidy.GetData(BL).ID)
 							{
 								csv = subsidy;
 								// A counter from an earlier day or month is reset in place before
@@ -2613,7 +2613,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						{
 							csv = new CardSubsidyValues();
 							csv.CardNum = transaction.Customer.Data.CardNum;
-							csv.SubsidyId = transaction.Subsidy.Data.ID;
+							csv.SubsidyId = transaction.Subsidy.GetData(BL).ID;
 
 							if (validityPeriod == (int)DbSubsidy.Validities.Day)
 							{
@@ -2765,14 +2765,14 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		void OnBeforeCalculateSubsidyAmount(TransSubsidy transSubsidy, decimal subsidizedItems, ref decimal subsidizedTotal, ref decimal balanceValue, ref bool processed)
 		{
-			if (Convert.ToInt32(transSubsidy.Data.Type) != 5)
+			if (Convert.ToInt32(transSubsidy.GetData(BL).Type) != 5)
 			{
 				return;
 			}
 
 
 			List<DbSubsidyGroup> validGroups = new List<DbSubsidyGroup>();
-			string sqlGrp = String.Format("SELECT * FROM subsidy_groups WHERE subsidy_id = {0} AND is_following_passage = {1} ORDER BY id", transSubsidy.Data.ID, (SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? 1 : 0));
+			string sqlGrp = String.Format("SELECT * FROM subsidy_groups WHERE subsidy_id = {0} AND is_following_passage = {1} ORDER BY id", transSubsidy.GetData(BL).ID, (SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? 1 : 0));
 
 			DbSubsidyGroup[] subsidyGroups = BL.DB.SelectObjectArray<DbSubsidyGroup>(sqlGrp, Int32.MaxValue, false);
 			foreach (DbSubsidyGroup sg in subsidyGroups)
@@ -2830,7 +2830,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 
 			// Remove not subsidized amount on first (or first + following) passage from the transaction amount 
-			subsidizedTotal -= SafeConvert.ToDecimal(transSubsidy.Data[SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? FldFollowingNotSubsidizedAmt : FldFirstNotSubsidizedAmt]);
+			subsidizedTotal -= SafeConvert.ToDecimal(transSubsidy.GetData(BL)[SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? FldFollowingNotSubsidizedAmt : FldFirstNotSubsidizedAmt]);
 
 			if (subsidizedTotal < decimal.Zero)
 			{
@@ -2850,9 +2850,9 @@ namespace Plugin.CollectiviteFrance.Frontend
 			subsidizedTotal = roundedSubsidy;
 
 			// can't pass the subsidy amount specified from backoffice
-			if (subsidizedTotal > transSubsidy.Data.Amount)
+			if (subsidizedTotal > transSubsidy.GetData(BL).Amount)
 			{
-				subsidizedTotal = transSubsidy.Data.Amount;
+				subsidizedTotal = transSubsidy.GetData(BL).Amount;
 			}
 		}
 
@@ -2913,9 +2913,9 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			bool isFollowingPassage = SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage));
 
-			decimal balanceValue = SafeConvert.ToDecimal(transSubsidy.Data[isFollowingPassage ? "following_customer_amount" : "first_customer_amount"]);
-			int balancePaymentId = SafeConvert.ToInt32(transSubsidy.Data[isFollowingPassage ? "following_customer_payment" : "first_customer_payment"]);
-			int balanceArtId = isFollowingPassage ? SafeConvert.ToInt32(transSubsidy.Data["balance_article_following_id"]) : transSubsidy.Data.SubsidyBalanceArticleID;
+			decimal balanceValue = SafeConvert.ToDecimal(transSubsidy.GetData(BL)[isFollowingPassage ? "following_customer_amount" : "first_customer_amount"]);
+			int balancePaymentId = SafeConvert.ToInt32(transSubsidy.GetData(BL)[isFollowingPassage ? "following_customer_payment" : "first_customer_payment"]);
+			int balanceArtId = isFollowingPassage ? SafeConvert.ToInt32(transSubsidy.GetData(BL)["balance_article_following_id"]) : transSubsidy.GetData(BL).SubsidyBalanceArticleID;
 
 			TransArticle squaringArticle = null;
 			foreach (TransItem untr in transaction.GetItems(typeof(TransArticle)))
@@ -3090,7 +3090,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 		}
 
-		private static void SerializeToDbSubsidyFixedArticle(XmlStringWriter writer, TransArticle article)
+		private void SerializeToDbSubsidyFixedArticle(XmlStringWriter writer, TransArticle article)
 		{
 			// Write to database table fixed subsidies article
 			// The database table will be updated when the transaction is confirmed (balanced)
@@ -3104,7 +3104,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				// new transaction id.
 				string iSql = String.Format(@"INSERT INTO trans_subsidy_fixarticles (transaction_id, article_hash_code, subsidy_id, fixed_amount, vat_percent, article_type) VALUES (:TransactionID, {0}, {1}, {2}, {3}, {4})"
 					, article.GetHashCode()
-					, transaction.Data.ID
+					, transaction.GetData(BL).ID
 					, SqlHelper.TO_NUMBER(article.DiscountedAmount)
 					, SqlHelper.TO_NUMBER(SafeConvert.ToDecimal(article.GetCustomField(FldVatPercent)))
 					, SafeConvert.ToInt32(article.GetCustomField(FldSubsidyArticleType))
