@@ -196,7 +196,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     BL.CurrentTransaction.CalculateTransTotal();
                     if (BL.CurrentTransaction.Subsidy != null)
                     {
-                        BL.CurrentTransaction.Subsidy.CheckSubsidyAmounts();
+                        BL.CurrentTransaction.Subsidy.CheckSubsidyAmounts(BL);
                     }
                 }
             }
@@ -590,7 +590,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     // items there never touches the real sale.
                     if (fakeTransaction == null)
                     {
-                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy();
+                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL);
                     }
                     keyDetails = new ArticleKeyDetails
                     {
@@ -651,7 +651,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
                     if (fakeTransaction == null)
                     {
-                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy();
+                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL);
                     }
                     keyDetails = new MenuKeyDetails
                     {
@@ -1035,7 +1035,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			if (transaction.Subsidy != null)
 			{
-				transaction.Subsidy.CheckSubsidyAmounts();
+				transaction.Subsidy.CheckSubsidyAmounts(BL);
 				transaction.CalculateTransTotal();
 				BL.RefreshTransactionItems();
 			}
@@ -1327,7 +1327,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			{
 				transaction.CalculateTransTotal();
 				RemoveSubsidyPayment(transaction);
-				transSubsidy.CheckSubsidyAmounts(); // ReCalculate eligible amount due to new subsidized articles 
+				transSubsidy.CheckSubsidyAmounts(BL); // ReCalculate eligible amount due to new subsidized articles 
 			}
 
 			transaction.CalculateTransTotal();
@@ -1572,7 +1572,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 									// passages x 3.50 = 7.00.
 									fixedTransArticle.Quantity = subsidy.NumPassages;
 									fixedTransArticle.Subsidized = false;
-									fixedTransArticle.Entered = TransItem.EnterMode.Direct;
+									fixedTransArticle.Entered = TransItem.EnterMode.Manually;
 									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.GetVatPercent(BL) != -1 ? fixedTransArticle.GetVatPercent(BL) : 0);
 									fixedTransArticle.SetCustomField(FldSubsidyArticleType, Convert.ToInt32(fixedArticle.ArticleType));
 									subsidy.AddItem(fixedTransArticle);
@@ -1630,7 +1630,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			for (int i = 0; i < subsidy.SubItemsCount; i++)
 			{
 				TransArticle article = subsidy[i] as TransArticle;
-				if (article != null && article.Entered == TransItem.EnterMode.Direct && article.Data.ID == articleId)
+				if (article != null && article.Entered == TransItem.EnterMode.Manually && article.Data.ID == articleId)
 				{
 					fixedTransArticle = article;
 					return;
@@ -2750,7 +2750,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					break;
 				}
 
-				if (item is TransPayment && item.Entered == TransItem.EnterMode.Direct)
+				if (item is TransPayment && item.Entered == TransItem.EnterMode.Manually)
 				{
 					subsidyPayment = (TransPayment)item;
 					break;
@@ -2885,7 +2885,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					if (tpmnt == null)
 					{
 						tpmnt = transaction.AddPayment(paymentId, 0, 0, amount);
-						tpmnt.Entered = TransItem.EnterMode.TransSubsidy;
+						tpmnt.Entered = TransItem.EnterMode.Subsidy;
 						tpmnt.SetCustomField(FldSubsidyBound, true);
 					}
 
@@ -2956,7 +2956,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 
 			decimal subsidyAmount = 0.0m;
-			foreach (TransPayment tpmnt in transaction.GetPayments())
+			foreach (TransPayment tpmnt in transaction.GetPayments(BL))
 			{
 				if (tpmnt != squaringPayment)
 				{
@@ -2993,7 +2993,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						squaringPayment = new TransPayment(transaction, dbPayment);
 						squaringPayment.Amount = transaction.AmountToPay();
 						transaction.AddItem(squaringPayment);
-						squaringPayment.Entered = TransItem.EnterMode.TransSubsidy;
+						squaringPayment.Entered = TransItem.EnterMode.Subsidy;
 						squaringPayment.SetCustomField(FldIsEqualization, 1);
 						squaringPayment.SetCustomField(FldSubsidyBound, true);
 					}
@@ -3005,7 +3005,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 							paymentAmount = subsidyAmount;
 						}
 
-						squaringPayment.Entered = TransItem.EnterMode.TransSubsidy;
+						squaringPayment.Entered = TransItem.EnterMode.Subsidy;
 						squaringPayment.Data.OvertenderingAllowed = true;
 						squaringPayment.Amount = -paymentAmount;
 						difference += squaringPayment.Amount;
@@ -3024,7 +3024,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						if (balanceArtId != 0)
 						{
 							squaringArticle = transaction.CreateTransArticle(transSubsidy, balanceArtId, difference);
-							squaringArticle.Entered = TransItem.EnterMode.TransSubsidy;
+							squaringArticle.Entered = TransItem.EnterMode.Subsidy;
 							squaringArticle.SetCustomField(FldIsEqualization, 1);
 							squaringArticle.SetCustomField(FldSubsidyBound, true);
 							transaction.AddItem(squaringArticle);
@@ -3224,7 +3224,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				}
 				else
 				{
-					return itm.CalculateItemTotal();
+					return itm.CalculateItemTotal(BL);
 				}
 			}
 
