@@ -1240,7 +1240,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			if (transSubsidy.GetData(BL).AllowManualDiscounts == false)
 			{
 				// locked subsidies cannot be discounted
-				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manual);
+				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manually);
 			}
 
 
@@ -1368,12 +1368,12 @@ namespace Plugin.CollectiviteFrance.Frontend
 					if (trItem is TransArticle) {
 						TransArticle trArticle = trItem as TransArticle;
 						subsidyGroupID = trArticle.Data.SubsidyGroupID;
-						itemTotal = trArticle.DiscountedAmount;
+						itemTotal = trArticle.GetTotalDiscountedPrice(BL);
 					}
 					else if (trItem is TransMenu) {
 						TransMenu trMenu = trItem as TransMenu;
 						subsidyGroupID = trMenu.Data.SubsidyGroupID;
-						itemTotal = trMenu.DiscountedAmount;
+						itemTotal = trMenu.GetTotalDiscountedPrice(BL);
 					}
 					else {
 						continue;
@@ -1570,7 +1570,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 									// A fixed article is counted once per passage; its total below
 									// is NumPassages times the single amount, for example 2
 									// passages x 3.50 = 7.00.
-									fixedTransArticle.Quantity = subsidy.NumPassages;
+									fixedTransArticle.SetQuantity(BL, subsidy.NumPassages);
 									fixedTransArticle.Subsidized = false;
 									fixedTransArticle.Entered = TransItem.EnterMode.Manually;
 									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.GetVatPercent(BL) != -1 ? fixedTransArticle.GetVatPercent(BL) : 0);
@@ -1597,7 +1597,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 						if (fixedTransArticle != null)
 						{
-							fixedTransArticle.TotalPrice = subsidy.NumPassages * singleArticleAmount;
+							fixedTransArticle.SetTotalPrice(subsidy.NumPassages * singleArticleAmount);
 							if (fixedArticle.PaymentID != 0)
 							{
 								decimal paymentAmout = 0;
@@ -1842,7 +1842,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				}
 				else
 				{
-					BL.DB.GoOffline(new Exception("Timeout error waiting executing GetSubsidyPassagesSpent"), true);
+					BL.DBM.GoOffline(BL, new Exception("Timeout error waiting executing GetSubsidyPassagesSpent"), true);
 				}
 			}
 
@@ -2041,7 +2041,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 			catch (Exception e)
 			{
-				BL.DB.GoOffline(e, true);
+				BL.DBM.GoOffline(BL, e, true);
 			}
 
 			asyncData.Executed = true;
@@ -2274,7 +2274,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					catch (Exception e)
 					{
 						Trace.Trc("Collectivité France Plugin - Exception catched while retrieving data from Central DB");
-						BL.DB.GoOffline(e, true);
+						BL.DBM.GoOffline(BL, e, true);
 					}
 
 					Trace.Trc("Collectivité France Plugin - Reloaded till card subsidy values from Central DB");
@@ -2818,7 +2818,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						// Each article counts toward the first matching group only, since it is
 						// taken out of the list afterwards; groups are tried in id order.
-						subsidizedTotal += transItem.DiscountedAmount * SafeConvert.ToDecimal(sg["SUBSIDIZABLE_PERCENT"]) / 100;
+						subsidizedTotal += transItem.GetTotalDiscountedPrice(BL) * SafeConvert.ToDecimal(sg["SUBSIDIZABLE_PERCENT"]) / 100;
 						subsidizedArticles.Add(transItem);
 					}
 				}
@@ -3036,7 +3036,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					}
 					else
 					{
-						squaringArticle.TotalPrice = difference;
+						squaringArticle.SetTotalPrice(difference);
 					}
 				}
 				else if (squaringArticle != null)
@@ -3105,7 +3105,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				string iSql = String.Format(@"INSERT INTO trans_subsidy_fixarticles (transaction_id, article_hash_code, subsidy_id, fixed_amount, vat_percent, article_type) VALUES (:TransactionID, {0}, {1}, {2}, {3}, {4})"
 					, article.GetHashCode()
 					, transaction.GetData(BL).ID
-					, SqlHelper.TO_NUMBER(article.DiscountedAmount)
+					, SqlHelper.TO_NUMBER(article.GetTotalDiscountedPrice(BL))
 					, SqlHelper.TO_NUMBER(SafeConvert.ToDecimal(article.GetCustomField(FldVatPercent)))
 					, SafeConvert.ToInt32(article.GetCustomField(FldSubsidyArticleType))
 					);
