@@ -232,7 +232,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     {
                         if (SafeConvert.ToBoolean(trItem.GetCustomField(FldSubsidyBound)))
                         {
-                            item.OwnerTransaction.DeleteItem(trItem);
+                            item.OwnerTransaction.DeleteItem(BL, trItem);
                         }
                     }
                 }
@@ -1146,7 +1146,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				transSubsidy = new TransSubsidy(customer);
 				transSubsidy.GetData(BL) = dbSubsidy;
 				transSubsidy.NumPassages = numPassages;
-				customer.AddItem(transSubsidy);
+				customer.AddItem(BL, transSubsidy);
 			}
 			else
 			{
@@ -1240,7 +1240,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			if (transSubsidy.GetData(BL).AllowManualDiscounts == false)
 			{
 				// locked subsidies cannot be discounted
-				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manually);
+				customer.OwnerTransaction.RemoveTransItemType(BL, TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manually);
 			}
 
 
@@ -1575,7 +1575,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 									fixedTransArticle.Entered = TransItem.EnterMode.Manually;
 									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.GetVatPercent(BL) != -1 ? fixedTransArticle.GetVatPercent(BL) : 0);
 									fixedTransArticle.SetCustomField(FldSubsidyArticleType, Convert.ToInt32(fixedArticle.ArticleType));
-									subsidy.AddItem(fixedTransArticle);
+									subsidy.AddItem(BL, fixedTransArticle);
 								}
 								else
 								{
@@ -1902,7 +1902,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					//		<card-num/>
 					//		<subsidy-id/>
 					//	</cf-till-cards-subsidy-request>
-					XmlStringWriter doc = new XmlStringWriter(BL.DB);
+					XmlStringWriter doc = new XmlStringWriter();
 					doc.WriteStartElement("cf-till-cards-subsidy-request");
 					doc.WriteElement("card-num", cardNum);
 					doc.WriteElement("subsidy-id", subsidyId);
@@ -2718,7 +2718,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				}
 			}
 
-            XmlStringWriter strWtr = new XmlStringWriter(BL.DB);
+            XmlStringWriter strWtr = new XmlStringWriter();
 			strWtr.WriteStartElement("cf-till-cards-subsidy-response");
 			strWtr.WriteElement("card-num", cardNum);
 			strWtr.WriteElement("subsidy-id", subsidyId);
@@ -2992,7 +2992,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 						squaringPayment = new TransPayment(transaction, dbPayment);
 						squaringPayment.Amount = transaction.AmountToPay();
-						transaction.AddItem(squaringPayment);
+						transaction.AddItem(BL, squaringPayment);
 						squaringPayment.Entered = TransItem.EnterMode.Subsidy;
 						squaringPayment.SetCustomField(FldIsEqualization, 1);
 						squaringPayment.SetCustomField(FldSubsidyBound, true);
@@ -3027,7 +3027,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 							squaringArticle.Entered = TransItem.EnterMode.Subsidy;
 							squaringArticle.SetCustomField(FldIsEqualization, 1);
 							squaringArticle.SetCustomField(FldSubsidyBound, true);
-							transaction.AddItem(squaringArticle);
+							transaction.AddItem(BL, squaringArticle);
 						}
 						else
 						{

@@ -294,7 +294,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		public string ToXML(bool request)
 		{
-			XmlStringWriter writer = new XmlStringWriter(BL.DB);
+			XmlStringWriter writer = new XmlStringWriter();
 			string tagName = "cf-till-counters";
 			// A request carries only shop, till and date; the counter values are added only to a
 			// full reply.
