@@ -1144,7 +1144,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				int numPassages = (customer.GetCustomField(FldNumPassages) != null ? SafeConvert.ToInt32(customer.GetCustomField(FldNumPassages)) : (int)customer.OwnerTransaction.GetQuantityBuffer(null));
 
 				transSubsidy = new TransSubsidy(customer);
-				transSubsidy.GetData(BL) = dbSubsidy;
+				transSubsidy.Data = dbSubsidy;
 				transSubsidy.NumPassages = numPassages;
 				customer.AddItem(BL, transSubsidy);
 			}
