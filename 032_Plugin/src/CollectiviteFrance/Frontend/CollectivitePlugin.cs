@@ -196,7 +196,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     BL.CurrentTransaction.CalculateTransTotal();
                     if (BL.CurrentTransaction.Subsidy != null)
                     {
-                        BL.CurrentTransaction.Subsidy.CheckSubsidyAmounts();
+                        BL.CurrentTransaction.Subsidy.CheckSubsidyAmounts(BL);
                     }
                 }
             }
@@ -232,7 +232,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     {
                         if (SafeConvert.ToBoolean(trItem.GetCustomField(FldSubsidyBound)))
                         {
-                            item.OwnerTransaction.DeleteItem(trItem);
+                            item.OwnerTransaction.DeleteItem(BL, trItem);
                         }
                     }
                 }
@@ -590,7 +590,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     // items there never touches the real sale.
                     if (fakeTransaction == null)
                     {
-                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy();
+                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL);
                     }
                     keyDetails = new ArticleKeyDetails
                     {
@@ -651,7 +651,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
                     if (fakeTransaction == null)
                     {
-                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy();
+                        fakeTransaction = (Transaction)BL.CurrentTransaction.GetACopy(BL);
                     }
                     keyDetails = new MenuKeyDetails
                     {
@@ -1035,7 +1035,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			if (transaction.Subsidy != null)
 			{
-				transaction.Subsidy.CheckSubsidyAmounts();
+				transaction.Subsidy.CheckSubsidyAmounts(BL);
 				transaction.CalculateTransTotal();
 				BL.RefreshTransactionItems();
 			}
@@ -1146,7 +1146,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				transSubsidy = new TransSubsidy(customer);
 				transSubsidy.Data = dbSubsidy;
 				transSubsidy.NumPassages = numPassages;
-				customer.AddItem(transSubsidy);
+				customer.AddItem(BL, transSubsidy);
 			}
 			else
 			{
@@ -1158,7 +1158,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			// The passage count is forced to 1 unless either quota is set to the 9999 "unlimited"
 			// marker.
-			if (transSubsidy.NumPassages > 1 && SafeConvert.ToInt32(transSubsidy.Data["first_passages_num"]) < MaxNumPassages && SafeConvert.ToInt32(transSubsidy.Data["following_passages_num"]) < MaxNumPassages)
+			if (transSubsidy.NumPassages > 1 && SafeConvert.ToInt32(transSubsidy.GetData(BL)["first_passages_num"]) < MaxNumPassages && SafeConvert.ToInt32(transSubsidy.GetData(BL)["following_passages_num"]) < MaxNumPassages)
 			{
 				BL.MsgWarning(Trl.T("More than 1 passage is not allowed on subsidy"), Int32.MaxValue);
 				transSubsidy.NumPassages = 1;
@@ -1166,7 +1166,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			int n;
 			decimal amtPassages, amtFollowing;
-			DbSubsidy.Validities validities = (DbSubsidy.Validities)SafeConvert.ToInt32(transSubsidy.Data[FldValidityPeriod]);
+			DbSubsidy.Validities validities = (DbSubsidy.Validities)SafeConvert.ToInt32(transSubsidy.GetData(BL)[FldValidityPeriod]);
 			switch (validities)
 			{
 				case DbSubsidy.Validities.Day:
@@ -1189,7 +1189,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			// Once first plus following passages are used up, the subsidy is removed and articles
 			// and menus of its activation groups are taken out. The loops run backwards so removal
 			// does not skip items.
-			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.Data["first_passages_num"]) + SafeConvert.ToInt32(transSubsidy.Data["following_passages_num"])))
+			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.GetData(BL)["first_passages_num"]) + SafeConvert.ToInt32(transSubsidy.GetData(BL)["following_passages_num"])))
 			{
 				// number of availables passages is reached. Removing subsidy
 
@@ -1237,10 +1237,10 @@ namespace Plugin.CollectiviteFrance.Frontend
 				return;
 			}
 
-			if (transSubsidy.Data.AllowManualDiscounts == false)
+			if (transSubsidy.GetData(BL).AllowManualDiscounts == false)
 			{
 				// locked subsidies cannot be discounted
-				customer.OwnerTransaction.RemoveTransItemType(TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manual);
+				customer.OwnerTransaction.RemoveTransItemType(BL, TransItem.ItemTypes.TransDiscount, TransItem.EnterMode.Manually);
 			}
 
 
@@ -1278,13 +1278,13 @@ namespace Plugin.CollectiviteFrance.Frontend
 			// first-passage quota; a supplement raises that threshold by one. Example: with 2
 			// first passages and n = 2, a new passage is a following one, but a supplement is
 			// still a first one.
-			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.Data["first_passages_num"]) + transPassages))
+			if (validities != DbSubsidy.Validities.AlwaysValid && n >= (SafeConvert.ToInt32(transSubsidy.GetData(BL)["first_passages_num"]) + transPassages))
 			{
-				transSubsidy.Data.Amount = SafeConvert.ToDecimal(transSubsidy.Data["subsidy_following_amount"]);
+				transSubsidy.GetData(BL).Amount = SafeConvert.ToDecimal(transSubsidy.GetData(BL)["subsidy_following_amount"]);
 				amtPassages = amtFollowing;
 				transSubsidy.SetCustomField(FldIsFollowingPassage, true);
-				transSubsidy.Data.PricelevelID = SafeConvert.ToInt32(transSubsidy.Data["pricelevel_following_id"]);
-				transSubsidy.Data.PaymentID = SafeConvert.ToInt32(transSubsidy.Data["payment_following_id"]);
+				transSubsidy.GetData(BL).PricelevelID = SafeConvert.ToInt32(transSubsidy.GetData(BL)["pricelevel_following_id"]);
+				transSubsidy.GetData(BL).PaymentID = SafeConvert.ToInt32(transSubsidy.GetData(BL)["payment_following_id"]);
 			}
 			else
 			{
@@ -1295,23 +1295,23 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			if (validities == DbSubsidy.Validities.AlwaysValid && u == TillReturnModes.Supplement)
 			{
-				transSubsidy.Data.Amount = 0;
+				transSubsidy.GetData(BL).Amount = 0;
 			}
 			else
 			{
 				// The amount already used in the period is taken off the configured amount and
 				// floored at zero below. Example: 8.00 configured, 5.50 used, leaves 2.50.
-				transSubsidy.Data.Amount -= amtPassages;
+				transSubsidy.GetData(BL).Amount -= amtPassages;
 			}
 
-			if (transSubsidy.Data.Amount <= decimal.Zero)
+			if (transSubsidy.GetData(BL).Amount <= decimal.Zero)
 			{
-				transSubsidy.Data.Amount = 0.0M;
+				transSubsidy.GetData(BL).Amount = 0.0M;
 			}
 
-			if (transSubsidy.Data.PricelevelID != 0)
+			if (transSubsidy.GetData(BL).PricelevelID != 0)
 			{
-				transaction.Pricelevel = BL.DB.GetPricelevelByID(transSubsidy.Data.PricelevelID);
+				transaction.Pricelevel = BL.DB.GetPricelevelByID(transSubsidy.GetData(BL).PricelevelID);
 			}
 
 			foreach (TransArticle t in transaction.GetItems(TransItem.ItemTypes.TransArticle, true))
@@ -1327,7 +1327,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			{
 				transaction.CalculateTransTotal();
 				RemoveSubsidyPayment(transaction);
-				transSubsidy.CheckSubsidyAmounts(); // ReCalculate eligible amount due to new subsidized articles 
+				transSubsidy.CheckSubsidyAmounts(BL); // ReCalculate eligible amount due to new subsidized articles 
 			}
 
 			transaction.CalculateTransTotal();
@@ -1368,12 +1368,12 @@ namespace Plugin.CollectiviteFrance.Frontend
 					if (trItem is TransArticle) {
 						TransArticle trArticle = trItem as TransArticle;
 						subsidyGroupID = trArticle.Data.SubsidyGroupID;
-						itemTotal = trArticle.DiscountedAmount;
+						itemTotal = trArticle.GetTotalDiscountedPrice(BL);
 					}
 					else if (trItem is TransMenu) {
 						TransMenu trMenu = trItem as TransMenu;
 						subsidyGroupID = trMenu.Data.SubsidyGroupID;
-						itemTotal = trMenu.DiscountedAmount;
+						itemTotal = trMenu.GetTotalDiscountedPrice(BL);
 					}
 					else {
 						continue;
@@ -1396,7 +1396,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			return false;
 		}
 
-		private static void SetItemSubsidized(TransSubsidy subsidy, TransItem item)
+		private void SetItemSubsidized(TransSubsidy subsidy, TransItem item)
 		{
 			int subsidyGroupId;
 			TransArticle trArticle = item as TransArticle;
@@ -1425,7 +1425,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			// An item is subsidized when its group is listed for the current passage kind. If no
 			// group is set up for that passage kind, every grouped item is subsidized.
 			bool foundFollowingGroup = false;
-			foreach (DbSubsidyGroup subgr in subsidy.Data.SubsidyGroups)
+			foreach (DbSubsidyGroup subgr in subsidy.GetData(BL).SubsidyGroups)
 			{
 				if (Convert.ToBoolean(subgr[FldIsFollowingPassage]) == Convert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage)))
 				{
@@ -1548,7 +1548,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					// are loaded. ORDER BY article_type fixes the order in which the articles are
 					// added.
 					string sql = String.Format(@"SELECT * FROM subsidy_fixed_articles WHERE subsidy_id = {0} AND is_following_passage = {1} {2} ORDER BY article_type", 
-                        subsidy.Data.ID, 
+                        subsidy.GetData(BL).ID, 
                         (SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage)) ? 1 : 0), 
                         (SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsSupplement)) ? "AND apply_suppl_passages = 1" :""));
 
@@ -1559,7 +1559,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						GetFixedTransArticle(subsidy, fixedArticle.ArticleID, out fixedTransArticle);
 
 						decimal singleArticleAmount = 0;
-						if (CheckFixedArticleActivationList(trans, subsidy.Data.ID, fixedArticle.ArticleID, SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage))))
+						if (CheckFixedArticleActivationList(trans, subsidy.GetData(BL).ID, fixedArticle.ArticleID, SafeConvert.ToBoolean(subsidy.GetCustomField(FldIsFollowingPassage))))
 						{
 							singleArticleAmount = GetPrice(fixedArticle, trans);
 							if (fixedTransArticle == null)
@@ -1570,12 +1570,12 @@ namespace Plugin.CollectiviteFrance.Frontend
 									// A fixed article is counted once per passage; its total below
 									// is NumPassages times the single amount, for example 2
 									// passages x 3.50 = 7.00.
-									fixedTransArticle.Quantity = subsidy.NumPassages;
+									fixedTransArticle.SetQuantity(BL, subsidy.NumPassages);
 									fixedTransArticle.Subsidized = false;
-									fixedTransArticle.Entered = TransItem.EnterMode.Direct;
+									fixedTransArticle.Entered = TransItem.EnterMode.Manually;
 									fixedTransArticle.SetCustomField(FldVatPercent, fixedTransArticle.GetVatPercent(BL) != -1 ? fixedTransArticle.GetVatPercent(BL) : 0);
 									fixedTransArticle.SetCustomField(FldSubsidyArticleType, Convert.ToInt32(fixedArticle.ArticleType));
-									subsidy.AddItem(fixedTransArticle);
+									subsidy.AddItem(BL, fixedTransArticle);
 								}
 								else
 								{
@@ -1597,7 +1597,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 						if (fixedTransArticle != null)
 						{
-							fixedTransArticle.TotalPrice = subsidy.NumPassages * singleArticleAmount;
+							fixedTransArticle.SetTotalPrice(subsidy.NumPassages * singleArticleAmount);
 							if (fixedArticle.PaymentID != 0)
 							{
 								decimal paymentAmout = 0;
@@ -1630,7 +1630,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			for (int i = 0; i < subsidy.SubItemsCount; i++)
 			{
 				TransArticle article = subsidy[i] as TransArticle;
-				if (article != null && article.Entered == TransItem.EnterMode.Direct && article.Data.ID == articleId)
+				if (article != null && article.Entered == TransItem.EnterMode.Manually && article.Data.ID == articleId)
 				{
 					fixedTransArticle = article;
 					return;
@@ -1842,7 +1842,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				}
 				else
 				{
-					BL.DB.GoOffline(new Exception("Timeout error waiting executing GetSubsidyPassagesSpent"), true);
+					BL.DBM.GoOffline(BL, new Exception("Timeout error waiting executing GetSubsidyPassagesSpent"), true);
 				}
 			}
 
@@ -1902,7 +1902,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					//		<card-num/>
 					//		<subsidy-id/>
 					//	</cf-till-cards-subsidy-request>
-					XmlStringWriter doc = new XmlStringWriter(BL.DB);
+					XmlStringWriter doc = new XmlStringWriter();
 					doc.WriteStartElement("cf-till-cards-subsidy-request");
 					doc.WriteElement("card-num", cardNum);
 					doc.WriteElement("subsidy-id", subsidyId);
@@ -2041,7 +2041,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 			catch (Exception e)
 			{
-				BL.DB.GoOffline(e, true);
+				BL.DBM.GoOffline(BL, e, true);
 			}
 
 			asyncData.Executed = true;
@@ -2274,7 +2274,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					catch (Exception e)
 					{
 						Trace.Trc("Collectivité France Plugin - Exception catched while retrieving data from Central DB");
-						BL.DB.GoOffline(e, true);
+						BL.DBM.GoOffline(BL, e, true);
 					}
 
 					Trace.Trc("Collectivité France Plugin - Reloaded till card subsidy values from Central DB");
@@ -2542,7 +2542,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		public void UpdateTillCustomerUsageValues(Transaction transaction)
 		{
-			if (Convert.ToInt32(transaction.Subsidy.Data.Type) != 5)
+			if (Convert.ToInt32(transaction.Subsidy.GetData(BL).Type) != 5)
 			{
 				return;
 			}
@@ -2554,19 +2554,19 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			// Only transactions inside the current validity period update the cache; other dates
 			// leave the counters untouched.
-			if (IsValidReferenceDate(transaction.BookkeepingDate, (Validities)SafeConvert.ToInt32(transaction.Subsidy.Data[FldValidityPeriod])))
+			if (IsValidReferenceDate(transaction.BookkeepingDate, (Validities)SafeConvert.ToInt32(transaction.Subsidy.GetData(BL)[FldValidityPeriod])))
 			{
 				lock (tillCardsUsageData)
 				{
 					bool dummy = false;
-					int validityPeriod = SafeConvert.ToInt32(BL.DB.GetSubsidyByID(transaction.Subsidy.Data.ID, ref dummy)[FldValidityPeriod]);
+					int validityPeriod = SafeConvert.ToInt32(BL.DB.GetSubsidyByID(transaction.Subsidy.GetData(BL).ID, ref dummy)[FldValidityPeriod]);
 
 					CardSubsidyValues csv = null;
 					if (tillCardsUsageData.ContainsKey(transaction.Customer.Data.CardNum) == false)
 					{
 						csv = new CardSubsidyValues();
 						csv.CardNum = transaction.Customer.Data.CardNum;
-						csv.SubsidyId = transaction.Subsidy.Data.ID;
+						csv.SubsidyId = transaction.Subsidy.GetData(BL).ID;
 
 						if (validityPeriod == (int)DbSubsidy.Validities.Day)
 						{
@@ -2583,7 +2583,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						foreach (CardSubsidyValues subsidy in tillCardsUsageData[transaction.Customer.Data.CardNum].Subsidies)
 						{
-							if (subsidy.SubsidyId == transaction.Subsidy.Data.ID)
+							if (subsidy.SubsidyId == transaction.Subsidy.GetData(BL).ID)
 							{
 								csv = subsidy;
 								// A counter from an earlier day or month is reset in place before
@@ -2613,7 +2613,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 						{
 							csv = new CardSubsidyValues();
 							csv.CardNum = transaction.Customer.Data.CardNum;
-							csv.SubsidyId = transaction.Subsidy.Data.ID;
+							csv.SubsidyId = transaction.Subsidy.GetData(BL).ID;
 
 							if (validityPeriod == (int)DbSubsidy.Validities.Day)
 							{
@@ -2718,7 +2718,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				}
 			}
 
-            XmlStringWriter strWtr = new XmlStringWriter(BL.DB);
+            XmlStringWriter strWtr = new XmlStringWriter();
 			strWtr.WriteStartElement("cf-till-cards-subsidy-response");
 			strWtr.WriteElement("card-num", cardNum);
 			strWtr.WriteElement("subsidy-id", subsidyId);
@@ -2750,7 +2750,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					break;
 				}
 
-				if (item is TransPayment && item.Entered == TransItem.EnterMode.Direct)
+				if (item is TransPayment && item.Entered == TransItem.EnterMode.Manually)
 				{
 					subsidyPayment = (TransPayment)item;
 					break;
@@ -2765,14 +2765,14 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		void OnBeforeCalculateSubsidyAmount(TransSubsidy transSubsidy, decimal subsidizedItems, ref decimal subsidizedTotal, ref decimal balanceValue, ref bool processed)
 		{
-			if (Convert.ToInt32(transSubsidy.Data.Type) != 5)
+			if (Convert.ToInt32(transSubsidy.GetData(BL).Type) != 5)
 			{
 				return;
 			}
 
 
 			List<DbSubsidyGroup> validGroups = new List<DbSubsidyGroup>();
-			string sqlGrp = String.Format("SELECT * FROM subsidy_groups WHERE subsidy_id = {0} AND is_following_passage = {1} ORDER BY id", transSubsidy.Data.ID, (SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? 1 : 0));
+			string sqlGrp = String.Format("SELECT * FROM subsidy_groups WHERE subsidy_id = {0} AND is_following_passage = {1} ORDER BY id", transSubsidy.GetData(BL).ID, (SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? 1 : 0));
 
 			DbSubsidyGroup[] subsidyGroups = BL.DB.SelectObjectArray<DbSubsidyGroup>(sqlGrp, Int32.MaxValue, false);
 			foreach (DbSubsidyGroup sg in subsidyGroups)
@@ -2818,7 +2818,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						// Each article counts toward the first matching group only, since it is
 						// taken out of the list afterwards; groups are tried in id order.
-						subsidizedTotal += transItem.DiscountedAmount * SafeConvert.ToDecimal(sg["SUBSIDIZABLE_PERCENT"]) / 100;
+						subsidizedTotal += transItem.GetTotalDiscountedPrice(BL) * SafeConvert.ToDecimal(sg["SUBSIDIZABLE_PERCENT"]) / 100;
 						subsidizedArticles.Add(transItem);
 					}
 				}
@@ -2830,7 +2830,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 
 			// Remove not subsidized amount on first (or first + following) passage from the transaction amount 
-			subsidizedTotal -= SafeConvert.ToDecimal(transSubsidy.Data[SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? FldFollowingNotSubsidizedAmt : FldFirstNotSubsidizedAmt]);
+			subsidizedTotal -= SafeConvert.ToDecimal(transSubsidy.GetData(BL)[SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage)) ? FldFollowingNotSubsidizedAmt : FldFirstNotSubsidizedAmt]);
 
 			if (subsidizedTotal < decimal.Zero)
 			{
@@ -2850,9 +2850,9 @@ namespace Plugin.CollectiviteFrance.Frontend
 			subsidizedTotal = roundedSubsidy;
 
 			// can't pass the subsidy amount specified from backoffice
-			if (subsidizedTotal > transSubsidy.Data.Amount)
+			if (subsidizedTotal > transSubsidy.GetData(BL).Amount)
 			{
-				subsidizedTotal = transSubsidy.Data.Amount;
+				subsidizedTotal = transSubsidy.GetData(BL).Amount;
 			}
 		}
 
@@ -2885,7 +2885,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					if (tpmnt == null)
 					{
 						tpmnt = transaction.AddPayment(paymentId, 0, 0, amount);
-						tpmnt.Entered = TransItem.EnterMode.TransSubsidy;
+						tpmnt.Entered = TransItem.EnterMode.Subsidy;
 						tpmnt.SetCustomField(FldSubsidyBound, true);
 					}
 
@@ -2913,9 +2913,9 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			bool isFollowingPassage = SafeConvert.ToBoolean(transSubsidy.GetCustomField(FldIsFollowingPassage));
 
-			decimal balanceValue = SafeConvert.ToDecimal(transSubsidy.Data[isFollowingPassage ? "following_customer_amount" : "first_customer_amount"]);
-			int balancePaymentId = SafeConvert.ToInt32(transSubsidy.Data[isFollowingPassage ? "following_customer_payment" : "first_customer_payment"]);
-			int balanceArtId = isFollowingPassage ? SafeConvert.ToInt32(transSubsidy.Data["balance_article_following_id"]) : transSubsidy.Data.SubsidyBalanceArticleID;
+			decimal balanceValue = SafeConvert.ToDecimal(transSubsidy.GetData(BL)[isFollowingPassage ? "following_customer_amount" : "first_customer_amount"]);
+			int balancePaymentId = SafeConvert.ToInt32(transSubsidy.GetData(BL)[isFollowingPassage ? "following_customer_payment" : "first_customer_payment"]);
+			int balanceArtId = isFollowingPassage ? SafeConvert.ToInt32(transSubsidy.GetData(BL)["balance_article_following_id"]) : transSubsidy.GetData(BL).SubsidyBalanceArticleID;
 
 			TransArticle squaringArticle = null;
 			foreach (TransItem untr in transaction.GetItems(typeof(TransArticle)))
@@ -2956,7 +2956,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 
 			decimal subsidyAmount = 0.0m;
-			foreach (TransPayment tpmnt in transaction.GetPayments())
+			foreach (TransPayment tpmnt in transaction.GetPayments(BL))
 			{
 				if (tpmnt != squaringPayment)
 				{
@@ -2992,8 +2992,8 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 						squaringPayment = new TransPayment(transaction, dbPayment);
 						squaringPayment.Amount = transaction.AmountToPay();
-						transaction.AddItem(squaringPayment);
-						squaringPayment.Entered = TransItem.EnterMode.TransSubsidy;
+						transaction.AddItem(BL, squaringPayment);
+						squaringPayment.Entered = TransItem.EnterMode.Subsidy;
 						squaringPayment.SetCustomField(FldIsEqualization, 1);
 						squaringPayment.SetCustomField(FldSubsidyBound, true);
 					}
@@ -3005,7 +3005,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 							paymentAmount = subsidyAmount;
 						}
 
-						squaringPayment.Entered = TransItem.EnterMode.TransSubsidy;
+						squaringPayment.Entered = TransItem.EnterMode.Subsidy;
 						squaringPayment.Data.OvertenderingAllowed = true;
 						squaringPayment.Amount = -paymentAmount;
 						difference += squaringPayment.Amount;
@@ -3024,10 +3024,10 @@ namespace Plugin.CollectiviteFrance.Frontend
 						if (balanceArtId != 0)
 						{
 							squaringArticle = transaction.CreateTransArticle(transSubsidy, balanceArtId, difference);
-							squaringArticle.Entered = TransItem.EnterMode.TransSubsidy;
+							squaringArticle.Entered = TransItem.EnterMode.Subsidy;
 							squaringArticle.SetCustomField(FldIsEqualization, 1);
 							squaringArticle.SetCustomField(FldSubsidyBound, true);
-							transaction.AddItem(squaringArticle);
+							transaction.AddItem(BL, squaringArticle);
 						}
 						else
 						{
@@ -3036,7 +3036,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					}
 					else
 					{
-						squaringArticle.TotalPrice = difference;
+						squaringArticle.SetTotalPrice(difference);
 					}
 				}
 				else if (squaringArticle != null)
@@ -3090,7 +3090,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 			}
 		}
 
-		private static void SerializeToDbSubsidyFixedArticle(XmlStringWriter writer, TransArticle article)
+		private void SerializeToDbSubsidyFixedArticle(XmlStringWriter writer, TransArticle article)
 		{
 			// Write to database table fixed subsidies article
 			// The database table will be updated when the transaction is confirmed (balanced)
@@ -3104,8 +3104,8 @@ namespace Plugin.CollectiviteFrance.Frontend
 				// new transaction id.
 				string iSql = String.Format(@"INSERT INTO trans_subsidy_fixarticles (transaction_id, article_hash_code, subsidy_id, fixed_amount, vat_percent, article_type) VALUES (:TransactionID, {0}, {1}, {2}, {3}, {4})"
 					, article.GetHashCode()
-					, transaction.Data.ID
-					, SqlHelper.TO_NUMBER(article.DiscountedAmount)
+					, transaction.GetData(BL).ID
+					, SqlHelper.TO_NUMBER(article.GetTotalDiscountedPrice(BL))
 					, SqlHelper.TO_NUMBER(SafeConvert.ToDecimal(article.GetCustomField(FldVatPercent)))
 					, SafeConvert.ToInt32(article.GetCustomField(FldSubsidyArticleType))
 					);
@@ -3224,7 +3224,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				}
 				else
 				{
-					return itm.CalculateItemTotal();
+					return itm.CalculateItemTotal(BL);
 				}
 			}
 
