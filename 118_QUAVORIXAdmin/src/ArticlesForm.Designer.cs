@@ -977,6 +977,7 @@ namespace QUAVORIX.Admin
             this.pnlArticleImage.Controls.Add(this.grdImages);
             this.tabImage.Controls.Add(this.pnlArticleImage);
             this.mediaDistrListUserControlView.Dock = DockStyle.Fill;
+            this.mediaDistrListUserControlView.MediaTypeFolderPrefix = "Articles";
             this.tabMediaDistribution.Controls.Add(this.mediaDistrListUserControlView);
             this.ucCustomAttributes.Dock = DockStyle.Fill;
             this.grpCustomAttributes.Controls.Add(this.ucCustomAttributes);

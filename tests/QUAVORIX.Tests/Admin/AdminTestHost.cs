@@ -82,7 +82,7 @@ namespace QUAVORIX.Tests
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
-			if (!thread.Join(TimeSpan.FromMinutes(2)))
+			if (!thread.Join(TimeSpan.FromMinutes(10)))
 				throw new TimeoutException("The Admin did not finish");
 			if (error != null)
 				throw new Exception("The Admin failed", error);

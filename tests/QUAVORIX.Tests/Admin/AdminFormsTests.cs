@@ -1,0 +1,96 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// Every form the main window registers (a ribbon button of Admin.CreateMainForm) opens after
+	/// operator 1 logged in: its button shows it (a data form inside the main window, another form
+	/// in its own window), it loads without an exception or message, and it closes.
+	/// </summary>
+	public class AdminFormsTests
+	{
+		private readonly ITestOutputHelper output;
+
+		public AdminFormsTests(ITestOutputHelper output)
+		{
+			this.output = output;
+		}
+
+		[Fact]
+		public void EveryRibbonFormOpens()
+		{
+			var failures = AdminTestHost.Run(host =>
+			{
+				var errors = new List<Exception>();
+				Application.ThreadException += (sender, e) => errors.Add(e.Exception);
+				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
+				mainFormField.SetValue(host.Admin, null);
+				// As Admin.Connect: the front-end server of the connection string.
+				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
+					Admin.Admin.FrontEndServer = feServer;
+				host.Call("CreateMainForm", Rectangle.Empty);
+				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				Assert.True(host.Admin.Login(false));
+				var result = new List<string>();
+				foreach (BarButtonItem button in mainForm.rcMain.Items.OfType<BarButtonItem>().Where(b => b.Tag is Type).ToList())
+				{
+					var formType = (Type)button.Tag;
+					int before = result.Count;
+					host.Messages.Clear();
+					errors.Clear();
+					Form form = null;
+					try
+					{
+						if (typeof(FormBase).IsAssignableFrom(formType))
+						{
+							button.PerformClick();
+							form = mainForm.MdiChildren.FirstOrDefault(f => f.GetType() == formType);
+						}
+						else
+						{
+							// Opened as its button does, but not modal: the driver would close a modal one.
+							form = (Form)Activator.CreateInstance(formType);
+							Globals.NonMDIFormInitialized(form);
+							form.Show(mainForm);
+						}
+						Application.DoEvents();
+						if (form == null || !form.Visible)
+							result.Add(formType.Name + ": not shown");
+						form?.Close();
+						Application.DoEvents();
+						if (form != null && !form.IsDisposed)
+							form.Dispose();
+					}
+					catch (Exception ex)
+					{
+						errors.Add(ex);
+					}
+					foreach (Exception ex in errors)
+						result.Add(formType.Name + ": " + (ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex).ToString().Split('\n').Take(4).Aggregate((a, b) => a + " | " + b.Trim()));
+					foreach (string message in host.Messages)
+						result.Add(formType.Name + ": message " + message);
+					Console.WriteLine(result.Count == before ? formType.Name + ": ok" : string.Join(Environment.NewLine, result.Skip(before)));
+				}
+				mainForm.Dispose();
+				return result;
+			}, new[] { "1", "1234" });
+
+			foreach (string failure in failures)
+				output.WriteLine(failure);
+			Assert.Empty(failures);
+		}
+	}
+}
+#endif
