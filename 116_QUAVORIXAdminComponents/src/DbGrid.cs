@@ -309,6 +309,9 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public DataRow AddRowByCode()
         {
+            // A grid with no record shown yet gets an empty table to take the row.
+            if (base.DataSource == null && DbTableName != null)
+                DataSource = new DbDataTable(DbTableName);
             if (!(base.DataSource is DataTable rows))
                 return null;
             DataRow row = rows.NewRow();

@@ -265,7 +265,7 @@ namespace QUAVORIX.Admin
 
         private static string ChildFilter(Visibility v) => v.Full ? "" : SqlHelper.GetFilterList(v.Visible, "{0}visibility_criteria_id");
 
-        private static string ShopsFilter(Visibility v) => " " + SqlHelper.GetFilterList(v.Shops, "shops.id") + " ";
+        private static string ShopsFilter(Visibility v) => " " + SqlHelper.GetFilterList(v.Shops, "SHOPS.ID") + " ";
 
         /// <summary>
         /// Sets the visibility macros for the criterion (the operator's, or the one chosen on a

@@ -78,7 +78,7 @@ namespace QUAVORIX.Tests
 						errors.Add(ex);
 					}
 					foreach (Exception ex in errors)
-						result.Add(formType.Name + ": " + (ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex).ToString().Split('\n').Take(4).Aggregate((a, b) => a + " | " + b.Trim()));
+						result.Add(formType.Name + ": " + (ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex).ToString().Split('\n').Take(12).Aggregate((a, b) => a + " | " + b.Trim()));
 					foreach (string message in host.Messages)
 						result.Add(formType.Name + ": message " + message);
 					Console.WriteLine(result.Count == before ? formType.Name + ": ok" : string.Join(Environment.NewLine, result.Skip(before)));

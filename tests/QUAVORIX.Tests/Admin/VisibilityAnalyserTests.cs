@@ -31,7 +31,7 @@ namespace QUAVORIX.Tests
                 string sql = new SqlParser("SELECT id FROM articles a WHERE 1=1 !!VisibilityChildFilter(a.)").ToString();
                 Assert.Contains("a.visibility_criteria_id IN (1,2,3)", sql.Replace(" ", "").Replace("a.visibility_criteria_idIN", "a.visibility_criteria_id IN "));
                 Assert.DoesNotContain("4", sql.Substring(sql.IndexOf("IN", System.StringComparison.Ordinal)));
-                Assert.Contains("shops.id IN (100)", new SqlParser("SELECT id FROM shops WHERE 1=1 !!ShopsFilter").ToString().Replace("( ", "(").Replace("  ", " "));
+                Assert.Contains("SHOPS.ID IN (100)", new SqlParser("SELECT id FROM shops WHERE 1=1 !!ShopsFilter").ToString().Replace("( ", "(").Replace("  ", " "));
                 Assert.False(VisibilityAnalyser.IsFullVisibility("3"));
                 Assert.True(VisibilityAnalyser.VisibilityCompatibilityCheck(2, 3));
                 Assert.False(VisibilityAnalyser.VisibilityCompatibilityCheck(4, 3));
