@@ -142,7 +142,7 @@ namespace QUAVORIX.Admin.Components
                 if (!column.IsLookup)
                     continue;
                 string alias = column.ParsedLookup.FirstTableNameOrAlias;
-                string first = column.ParsedLookup.Tables.Split(new[] { " JOIN ", " join ", "," }, StringSplitOptions.None)[0].Trim();
+                string first = System.Text.RegularExpressions.Regex.Split(column.ParsedLookup.Tables, @"\s+(?:(?:LEFT|RIGHT|INNER|FULL|CROSS)\s+)?(?:OUTER\s+)?JOIN\s+|,", System.Text.RegularExpressions.RegexOptions.IgnoreCase)[0].Trim();
                 string[] words = first.Split(new[] { ' ', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length > 2 && words[words.Length - 2].ToUpper() != "AS" || alias == DbTableName)
                     continue;
@@ -311,7 +311,7 @@ namespace QUAVORIX.Admin.Components
         {
             // A grid with no record shown yet gets an empty table to take the row.
             if (base.DataSource == null && DbTableName != null)
-                DataSource = new DbDataTable(DbTableName);
+                DataSource = SelectData();
             if (!(base.DataSource is DataTable rows))
                 return null;
             DataRow row = rows.NewRow();
