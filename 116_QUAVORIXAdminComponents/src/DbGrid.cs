@@ -142,7 +142,7 @@ namespace QUAVORIX.Admin.Components
                 if (!column.IsLookup)
                     continue;
                 string alias = column.ParsedLookup.FirstTableNameOrAlias;
-                string first = column.ParsedLookup.Tables.Split(new[] { " JOIN ", " join ", "," }, StringSplitOptions.None)[0].Trim();
+                string first = System.Text.RegularExpressions.Regex.Split(column.ParsedLookup.Tables, @"\s+(?:(?:LEFT|RIGHT|INNER|FULL|CROSS)\s+)?(?:OUTER\s+)?JOIN\s+|,", System.Text.RegularExpressions.RegexOptions.IgnoreCase)[0].Trim();
                 string[] words = first.Split(new[] { ' ', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length > 2 && words[words.Length - 2].ToUpper() != "AS" || alias == DbTableName)
                     continue;
@@ -309,6 +309,9 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public DataRow AddRowByCode()
         {
+            // A grid with no record shown yet gets an empty table to take the row.
+            if (base.DataSource == null && DbTableName != null)
+                DataSource = SelectData();
             if (!(base.DataSource is DataTable rows))
                 return null;
             DataRow row = rows.NewRow();
@@ -419,7 +422,7 @@ namespace QUAVORIX.Admin.Components
             {
                 if (data.UseTreeSearchCombo)
                     return new GridTreeSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
-                if (data.SearchColumnNames != null || data.PageSize < int.MaxValue)
+                if (data.SearchColumnNames == null || data.PageSize < int.MaxValue)
                     return new GridSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, PageSize = data.PageSize, Nullable = field == null || field.Nullable };
                 var lookup = new GridComboBox(this) { ComboFillSql = data.ParsedLookup, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
                 if (Globals.Server != null)
