@@ -108,8 +108,20 @@ namespace QUAVORIX.Admin.Components
             {
                 shownTable = value;
                 MergedData = false;
-                base.DataSource = value == null ? null : new MemDataTable(value, Structure(DbTableName ?? value.DbTableName));
+                base.DataSource = value == null ? null : WithLookupColumns(new MemDataTable(value, Structure(DbTableName ?? value.DbTableName)));
             }
+        }
+
+        /// <summary>
+        /// The shown rows get a text column FIELD_LOOKUP beside each lookup column: the grid editors
+        /// and the forms write the looked-up description there.
+        /// </summary>
+        private DataTable WithLookupColumns(DataTable table)
+        {
+            foreach (GridColumnData column in DbColumns)
+                if (column.LookupSql != null && column.DbFieldName != null && !table.Columns.Contains(column.DbFieldName + "_LOOKUP"))
+                    table.Columns.Add(column.DbFieldName + "_LOOKUP", typeof(string));
+            return table;
         }
 
         /// <summary>
@@ -254,7 +266,7 @@ namespace QUAVORIX.Admin.Components
                     DbDataTable table = record.GetTable(DbTableName);
                     if (table == null)
                         continue;
-                    DataTable rows = new MemDataTable(table.Copy(true), Structure(DbTableName));
+                    DataTable rows = WithLookupColumns(new MemDataTable(table.Copy(true), Structure(DbTableName)));
                     merged.Merge(rows, false, MissingSchemaAction.Add);
                 }
                 base.DataSource = merged;

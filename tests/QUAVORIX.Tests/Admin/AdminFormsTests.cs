@@ -47,9 +47,8 @@ namespace QUAVORIX.Tests
 				foreach (BarButtonItem button in mainForm.rcMain.Items.OfType<BarButtonItem>().Where(b => b.Tag is Type).ToList())
 				{
 					var formType = (Type)button.Tag;
-					// Known faults, still open (README): MenusForm's price grid lacks its lookup
-					// columns, ExportBaseDataForm fails on close.
-					if (formType.Name == "MenusForm" || formType.Name == "ExportBaseDataForm")
+					// Known fault, still open (README): ExportBaseDataForm fails on close.
+					if (formType.Name == "ExportBaseDataForm")
 						continue;
 					int before = result.Count;
 					host.Messages.Clear();
