@@ -47,9 +47,6 @@ namespace QUAVORIX.Tests
 				foreach (BarButtonItem button in mainForm.rcMain.Items.OfType<BarButtonItem>().Where(b => b.Tag is Type).ToList())
 				{
 					var formType = (Type)button.Tag;
-					// Known fault, still open (README): ExportBaseDataForm fails on close.
-					if (formType.Name == "ExportBaseDataForm")
-						continue;
 					int before = result.Count;
 					host.Messages.Clear();
 					errors.Clear();

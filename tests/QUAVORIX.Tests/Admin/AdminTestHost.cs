@@ -46,6 +46,7 @@ namespace QUAVORIX.Tests
 			AliasManager.DbAliasesFilename = aliasFile;
 			Globals.ConnectionParameter = new ConnectionParameters("SERVER QUAVORIX");
 			Globals.BatchMode = false;
+			Globals.BaseDirectory = AppDomain.CurrentDomain.BaseDirectory; // as ApplicationStart sets it
 		}
 
 		/// <summary>
