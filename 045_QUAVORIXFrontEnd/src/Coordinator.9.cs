@@ -244,7 +244,7 @@ namespace QUAVORIX.FrontEnd
             xmlLog.LogConfigurationLine("1.System", "Computer Name", System.Environment.MachineName);
 
             // Physical memory
-            string val = GetWMIProperty("Win32_OperatingSystem", "TotalVisibleMemorySize");
+            string val = Win32.GetWMIProperty("Win32_OperatingSystem", "TotalVisibleMemorySize");
             xmlLog.LogConfigurationLine("1.System", "Physical memory", val);
 
             // Only IPv4 and IPv6 addresses are logged, and the IPv6 loopback "::1" is left out

@@ -253,11 +253,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         //PutDown
         public DbPayment.PrintoutType GetCurrentPrintout(Transaction transaction)
         {
-            DbPayment.PrintoutType printoutType = DbPayment.PrintoutType.NoPrintout;
+            DbPayment.PrintoutType printoutType = DbPayment.PrintoutType.KeepDefault;
             if (transaction != null)
             {
                 // A printout chosen by hand overrides everything derived from the payments.
-                if (transaction.ManualPrintoutSelected != DbPayment.PrintoutType.NoPrintout)
+                if (transaction.ManualPrintoutSelected != DbPayment.PrintoutType.KeepDefault)
                     return transaction.ManualPrintoutSelected;
 
                 TransPayment[] payments = transaction.GetPayments(this, null);
@@ -279,7 +279,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             // With no payment deciding, a Receipt is printed unless printout is optional and the
             // transaction is empty enough to skip, in which case a Bill is returned.
-            if (printoutType == DbPayment.PrintoutType.NoPrintout)
+            if (printoutType == DbPayment.PrintoutType.KeepDefault)
             {
                 bool dontPrintIsOk = DontPrintEmpyTransaction(transaction);
                 printoutType = (DB.Till.PrintoutMandatory || !dontPrintIsOk) ? DbPayment.PrintoutType.Receipt : DbPayment.PrintoutType.Bill;

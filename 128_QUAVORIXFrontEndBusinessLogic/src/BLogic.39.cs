@@ -337,7 +337,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             REGISTERINFORECEIVER,
             RP_ShowPrinterPreview,
             ReEnableCheckCards,
-            ReadConfiguration,
             RefreshListBoxRequested,
             RefreshSplitWindows,
             RefreshTableLayout,
@@ -360,6 +359,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             UpdateScalePriceAndTare,
             // Names the till program uses for events raised above under another name; each
             // stands for the same value so the program's handlers receive them.
+            ReadConfiguration = DataAvailable,
             HasFiscalPrinter = IsFiscalPrinterPresent,
             HasPrinter = IsPrinterPresent,
             HasScale = IsScalePresent,

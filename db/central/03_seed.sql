@@ -74,4 +74,32 @@ INSERT INTO discount_values (id, discount, discount_id, pricelevel_id, threshold
 -- customer 1, card 100: identification card (card_type 4), a sale can be suspended on it.
 INSERT INTO customers (id, code, description, card_num, card_type, is_valid, visibility_criteria_id) VALUES (1, '1', 'Customer 1', '100', 4, 1, 1);
 
+-- Till template 1 (touch screen) on till 1, shown from layer 1 (the till's default layer): the selling
+-- list and keys for Water (function 2: article 1) and total (function 13) on layer 1, the layer of
+-- the sale; the total shows layer 0, the total view, with the cash key (function 3: payment 1). On
+-- the 640x480 layout the till scales to its screen; colours are RGB numbers.
+INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id) VALUES (1, 1, 'Till template 1', 1, 1);
+INSERT INTO tilltpl_layer_parameters (id, till_template_id, layer_num, label, selling_list_x, selling_list_y, selling_list_width,
+  selling_list_height) VALUES (1, 1, 0, 'Total', 10, 10, 300, 400), (2, 1, 1, 'Sale', 10, 10, 300, 400);
+INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y,
+  width, height, fg_color, bg_color, font_name, font_size) VALUES
+  (1, 1, 1, 2, 1, 'Water', 330, 10, 140, 80, 0, 13421823, 'Arial', 12),
+  (2, 1, 1, 13, 0, 'Total', 330, 100, 140, 80, 0, 16777164, 'Arial', 12),
+  (3, 1, 0, 3, 1, 'Cash', 330, 10, 140, 80, 0, 13434828, 'Arial', 12);
+
+-- Printout template 2: the bill (template_type 1), printed on till 1's receipt printer when a sale closes;
+-- printer markup (BR, RTAB) as the printers decode it.
+INSERT INTO printout_templates (id, code, description, template, template_type, increment_printcount, visibility_criteria_id) VALUES (2, 2, 'Bill',
+'<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+<xsl:output method="html" version="4.0" indent="no"/>
+<xsl:template match="/transaction">
+<xsl:text>Bill </xsl:text><xsl:value-of select="trans-num"/><xsl:text> </xsl:text><xsl:value-of select="trans-date"/><xsl:text> </xsl:text><xsl:value-of select="trans-time"/><BR/>
+<xsl:for-each select="trans-item">
+<xsl:value-of select="quantity"/><xsl:text> </xsl:text><xsl:value-of select="description"/><RTAB><xsl:value-of select="total-price"/></RTAB><BR/>
+</xsl:for-each>
+<xsl:text>Total</xsl:text><RTAB><xsl:value-of select="total"/></RTAB><BR/>
+</xsl:template>
+</xsl:stylesheet>', 1, 1, 1);
+UPDATE tills SET till_template_id = 1, default_layer = 1, bill_template_id = 2 WHERE id = 1;
+
 SELECT sync_sequences();

@@ -11,9 +11,10 @@ namespace QUAVORIX.Sqlite
 	/// <summary>
 	/// A Microsoft.Data.Sqlite connection that takes the connection-string keywords the code
 	/// writes: Data Source, Password and Mode go to the driver; Synchronous, Journal Mode and
-	/// Cache Size become PRAGMAs run at each Open; Version, Create and Pooling are dropped (a
-	/// missing file is always created). Its commands take positional "?" parameters, as the
-	/// older driver did.
+	/// Cache Size become PRAGMAs run at each Open; Version and Create are dropped (a missing file
+	/// is always created). Connections are pooled only with Pooling=True, as with the older
+	/// driver: a pooled handle keeps a deleted file open and answers for the next file of that
+	/// name. Its commands take positional "?" parameters, as the older driver did.
 	/// </summary>
 	public class SqliteConnection : Microsoft.Data.Sqlite.SqliteConnection
 	{
@@ -27,7 +28,7 @@ namespace QUAVORIX.Sqlite
 
 		private static readonly HashSet<string> DriverKeywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
 		{
-			"Data Source", "DataSource", "Filename", "Password", "Mode", "Cache", "Foreign Keys", "Default Timeout", "Recursive Triggers"
+			"Data Source", "DataSource", "Filename", "Password", "Mode", "Cache", "Foreign Keys", "Default Timeout", "Recursive Triggers", "Pooling"
 		};
 
 		private List<string> pragmas = new List<string>();
@@ -54,7 +55,7 @@ namespace QUAVORIX.Sqlite
 			set
 			{
 				var given = new DbConnectionStringBuilder { ConnectionString = value ?? "" };
-				var driver = new DbConnectionStringBuilder();
+				var driver = new DbConnectionStringBuilder { { "Pooling", false } };
 				var statements = new List<string>();
 				foreach (string key in given.Keys)
 				{
