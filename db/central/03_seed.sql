@@ -43,8 +43,8 @@ VALUES (1, 1, 'Administrator', 'CY4RbugXjnARK3uKxoQP+vwUxA6yBR6qkkLCjPKVHJcBAgME
 -- measure unit 1: pieces (DbArticle.StdMeasureUnitIds.Pieces).
 INSERT INTO measure_units (id, code, description, num_decimals, is_valid, measure_unit_type, input_factor, max_value) VALUES (1, '1', 'Pieces', 0, 1, 1, 1, 999);
 
--- payment_type 1: cash.
-INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer) VALUES (1, 1, 'Cash', 1, 1, 1);
+-- payment_type 1: cash; amount_input 1 (not paid): without a keyed amount it pays what is open.
+INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer, amount_input) VALUES (1, 1, 'Cash', 1, 1, 1, 1);
 
 INSERT INTO currencies (id, code, description, decimals, round_factor, payment_id) VALUES (1, 'EUR', 'Euro', 2, 0.01, 1);
 
