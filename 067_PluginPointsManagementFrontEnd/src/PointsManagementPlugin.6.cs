@@ -459,7 +459,8 @@ namespace Plugin.PointsManagement.FrontEnd
                 // This runs on every exit path, including early returns and failures, so the till
                 // is always left with a fresh transaction. onlyIfAnyDataDefined limits the reset
                 // to when something was entered.
-                BL.InitTransaction(withTransNo: false, onlyIfAnyDataDefined: true);
+                if (BL.CurrentTransaction.HasDataDefined)
+                    BL.InitTransaction(false, true, true, nameof(TransferCardTransactions));
             }
         }
 
