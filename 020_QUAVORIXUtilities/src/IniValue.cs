@@ -88,6 +88,13 @@ namespace QUAVORIX.Utilities
 			return result;
 		}
 
+		/// <summary>Returns the value of the parameter like ValueOf, but leaves it in the parameters.</summary>
+		public string Peek(string name, string defaultValue = null)
+		{
+			int i = Parameters.FindIndex(p => string.Equals(p, name, StringComparison.OrdinalIgnoreCase));
+			return i < 0 ? defaultValue : Values[i];
+		}
+
 		/// <summary>Sets the parameter's value, adding the parameter when it is missing.</summary>
 		public void AddParamValue(string name, string value)
 		{

@@ -350,6 +350,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         {
             get { return items[index]; }
         }
+
+        public List<PosListBoxItem> Items
+        {
+            get { return items; }
+        }
         #endregion
 
         #region Items

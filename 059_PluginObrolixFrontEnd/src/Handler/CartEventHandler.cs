@@ -18,6 +18,8 @@ namespace Plugin.Obrolix.FrontEnd.Handler
     using QUAVORIX.Translation;
     using QUAVORIX.Utilities;
     using Valnotia.Diagnostic;
+    using static QUAVORIX.FrontEnd.BusinessLogic.DataClasses.BusinessDataEvents;
+    using Enums = Plugin.Obrolix.SharedClasses.Enums;
 
     /// <summary>
     /// Keeps the sale's cart in step with the external promotion service. _cartBeingUpdated guards
@@ -71,14 +73,13 @@ namespace Plugin.Obrolix.FrontEnd.Handler
             {
                 case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransArticle:
                 case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransMenu:
-                case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.ItemDiscount:
                     _requireUpdateCart = true;
                     break;
-                case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransactionDiscount:
+                case global::QUAVORIX.FrontEnd.BusinessLogic.TransItem.ItemTypes.TransDiscount:
                     // Only a discount with no promotion code sets the flag. Discounts applied from
                     // the service carry a code, so re-adding them does not loop back into another
                     // check.
-                    if (IsInternalDiscount((TransDiscount)item))
+                    if (!(item.Owner is Transaction) || IsInternalDiscount((TransDiscount)item))
                     {
                         _requireUpdateCart = true;
                     }
@@ -869,7 +870,7 @@ namespace Plugin.Obrolix.FrontEnd.Handler
             // becomes the channel key.
             transaction.CalrafenTransactionItemAdded(false);
 
-            var profitCenter = transaction.GetCalrafenTransaction(Library.BL);
+            var profitCenter = CalrafenTransactionExtensionPlugin.GetCalrafenTransaction(transaction, Library.BL);
 
             cartResponse.Info.ChannelExternalKey = profitCenter != null ? profitCenter.ProfitCenterId.ToString() : null;
 

@@ -11,6 +11,12 @@ namespace Plugin.Obrolix.SharedClasses.Enums
         [Trl_T("To send")]
         ToSend = 2,
         [Trl_T("Aborted")]
-        Abort = 3
+        Abort = 3,
+        [Trl_T("Failed")]
+        Failed = 4,
+        [Trl_T("To close")]
+        ToClose = 5,
+        [Trl_T("Do not close")]
+        DoNotClose = 6
     }
 }
