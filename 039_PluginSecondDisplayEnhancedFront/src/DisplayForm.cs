@@ -130,7 +130,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                     logoutPanel.Parent = this;
                     logoutPanel.Location = new Point(0, 0);
                     logoutPanel.Size = new Size(Width, Height);
-                    logoutPanel.FunctionCode = (int)QUAVORIX.FrontEnd.DataClasses.PosFuncs.DISTRIBUTIONSET;
+                    logoutPanel.FunctionCode = (int)InfoPanelFunctions.DistributionFiles;
                     Controls.Add(logoutPanel);
                 }
                 // The panel starts hidden; only SwitchLogoutPanel makes it visible.
@@ -157,7 +157,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
                     idlePanel.Parent = this;
                     idlePanel.Location = new Point(0, 0);
                     idlePanel.Size = new Size(Width, Height);
-                    idlePanel.FunctionCode = (int)QUAVORIX.FrontEnd.DataClasses.PosFuncs.DISTRIBUTIONSET;
+                    idlePanel.FunctionCode = (int)InfoPanelFunctions.DistributionFiles;
                     Controls.Add(idlePanel);
                 }
                 idlePanel.FunctionParameter = secondDisplayData.IdleDistributionSetID;

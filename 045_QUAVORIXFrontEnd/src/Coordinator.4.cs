@@ -1706,6 +1706,7 @@ namespace QUAVORIX.FrontEnd
 				case BLogic.BLogicEvents.DisableWLAN:
 					retVal = DM.DisableWLAN();
 					break;
+				case BLogic.BLogicEvents.INFOPANELREFRESH:
 				case BLogic.BLogicEvents.SetPosInfoPanelChanging:
 					InfoPanelDistributionSetNeeded((PosInfoPanel)param1, (int)param2);
 					break;

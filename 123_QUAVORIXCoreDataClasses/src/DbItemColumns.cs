@@ -127,6 +127,11 @@ namespace QUAVORIX.Core.DataClasses
             /// </summary>
             CourseCaller = Menu + 20,
             PaymentsPaid = 26,
+            // Asked for by the enhanced second display (039); the same numbers in fonts and columns.
+            ManualSearchArticle = 29,
+            HeaderComment = 30,
+            Service = 31,
+            Ruling = 32,
         }
     }
 }

@@ -61,7 +61,13 @@ namespace QUAVORIX.Core.DataClasses
             CourseCaller = 25,
             PaymentsPaid = 26,
             FrozenItem = 27,
-            voucheritem = 28
+            voucheritem = 28,
+            // Asked for by the enhanced second display (039); the same numbers in fonts and columns.
+            ManualSearchArticle = 29,
+            HeaderComment = 30,
+            Service = 31,
+            Ruling = 32,
+            Available = 33
         }
 
         /// <summary>

@@ -183,9 +183,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		public enum ItemTypes { Undefined, TransArticle, TransCustomer, TransPayment,
 			TransTransCausal, TransTable, TransMenu, TransMenuItem, TransCourseIndicator, TransCourseCaller, TransPrepayment, TransDiscount, TransArticleComment, TransSubsidy,
 			Transaction, TransPromotion, TransTableReservation, TransManualPromotion, TransServiceSupplement, TransManualTax, TransSeatIndicator,
-			Note, PenniesRounding, TaxAddendum }
+			Note, PenniesRounding, TaxAddendum, HeaderComment, Ruling, Available }
 		public enum EnterMode { Manually, Subsidy, Automatic, VoucherDifference, PaymentDifference, 
-			VoucherDiscount, DrinkDispenser, DiscountBonus, PartOfSet, Promotion, Tip, SplitBalance }
+			VoucherDiscount, DrinkDispenser, DiscountBonus, PartOfSet, Promotion, Tip, SplitBalance, ManualSearch }
 		
 		EnterMode entered;
 		public virtual EnterMode Entered
