@@ -16,6 +16,11 @@ namespace QUAVORIX.Core.DataClasses
         /// UserDefined uses SeasonStartDay and SeasonEndDay.
         /// </summary>
         public enum ScalingPeriod { Transaction = 0, Day = 1, Week = 2, Month = 3, Quarter = 4, Semester = 5, Year = 6, UserDefined = 7, Unlimited = 9, Lifetime = 10, NONE = Transaction, DAY = Day, WEEK = Week, MONTH = Month };
+        /// <summary>
+        /// How long a subsidy's passages count (subsidies.validity_period): the numbers of the
+        /// CollectiviteFrance plug-in's own Validities, AlwaysValid the next free one.
+        /// </summary>
+        public enum Validities { NotAvailable = 0, Day = 1, Month = 2, Passage = 3, AlwaysValid = 4 }
 
         [DbField("id")]
         public int ID;

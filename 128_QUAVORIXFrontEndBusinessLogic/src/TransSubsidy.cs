@@ -70,6 +70,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			return _data;
 		}
 
+		/// <summary>Sets the subsidy this item applies, in place of the owner's best one.</summary>
+		public void SetData(DbSubsidy data)
+		{
+			_data = data;
+		}
+
 		public ISubsidyManagement GetOwnerSubsidies(BLogic bl)
 		{
 			return OwnerCustomer?.GetSubsidies(bl) ?? Managers.CustomerSubsidies.Get(bl, bl.DB.LocalDBAccess, OwnerCustomer);

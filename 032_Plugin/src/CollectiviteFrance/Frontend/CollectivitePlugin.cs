@@ -57,7 +57,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                 return GetHashCode() == ((ArtAndMenus)obj).GetHashCode();
             }
 
-            public static List<ArtAndMenus> GetArtAndMenus(Transaction t)
+            public static List<ArtAndMenus> GetArtAndMenus(Transaction t, BLogic BL)
             {
                 List<ArtAndMenus> amList = new List<ArtAndMenus>();
 
@@ -190,7 +190,7 @@ namespace Plugin.CollectiviteFrance.Frontend
             // recalculated only when the articles or menus changed during the key press.
             if (BL.CurrentTransaction != null && _currentArtAndMenus != null)
             {
-                List<ArtAndMenus> list = ArtAndMenus.GetArtAndMenus(BL.CurrentTransaction);
+                List<ArtAndMenus> list = ArtAndMenus.GetArtAndMenus(BL.CurrentTransaction, BL);
                 if (!ArtAndMenus.Equal(_currentArtAndMenus, list))
                 {
                     BL.CurrentTransaction.CalculateTransTotal();
@@ -346,7 +346,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		    // Total key with parameter 300 asks for confirmation while suspended customers remain;
 		    // answering no stops the key.
-		    if (key.FunctionCode == BasicFunctions.TotalKey && key.FunctionParameter == 300)
+		    if (key.FunctionCode == KeyData.KeyTotal && key.FunctionParameter == 300)
 		    {
                 if (BL.DB.Suspensions.GetSuspendedCustomers().Count > 0)
                 {
@@ -361,7 +361,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                 return;
             }
 
-            _currentArtAndMenus = ArtAndMenus.GetArtAndMenus(transaction);
+            _currentArtAndMenus = ArtAndMenus.GetArtAndMenus(transaction, BL);
 
             // avoid to let the user modify selected transitem after a subsidy has been added
             TransItem selectedItem = transaction.GetSelected();
@@ -373,9 +373,9 @@ namespace Plugin.CollectiviteFrance.Frontend
             
             if (subsidy != null)
             {
-                if (key.FunctionCode == BasicFunctions.Discount1 ||
-                    key.FunctionCode == BasicFunctions.Clear ||
-                    key.FunctionCode == BasicFunctions.DeleteItem)
+                if (key.FunctionCode == KeyData.KeyDiscount ||
+                    key.FunctionCode == KeyData.KeyCancel ||
+                    key.FunctionCode == KeyData.KeyDelete)
                 {
                     BL.MsgError(Trl.T("Operation not allowed on subsidy"));
                     processed = true;
@@ -421,7 +421,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		void OnSerializeToDbTransItemOutOfElement(XmlStringWriter writer, TransItem item)
 		{
-			if (item.ItemType == TransItem.ItemTypes.Special)
+			if (item.ItemType == TransItem.ItemTypes.Transaction)
 			{
 				counters.ProcessTransaction((Transaction)item, this);
 			}
@@ -536,8 +536,8 @@ namespace Plugin.CollectiviteFrance.Frontend
             if (showPriceOnKeyActive)
             {
                 // Indico che i tasti vanno ridisegnati
-                BL.CoordinEvent(BLogic.BLogicEvents.AfterKeyPaint, BasicFunctions.Article);
-                BL.CoordinEvent(BLogic.BLogicEvents.AfterKeyPaint, BasicFunctions.Menu);
+                BL.CoordinEvent(BLogic.BLogicEvents.AfterKeyPaint, KeyData.KeyArticle);
+                BL.CoordinEvent(BLogic.BLogicEvents.AfterKeyPaint, KeyData.KeyMenu);
             }
         }
 
@@ -564,7 +564,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                 return;
             }
 
-            if (button.FunctionCode == BasicFunctions.Article)
+            if (button.FunctionCode == KeyData.KeyArticle)
             {
                 ArticleKeyDetails keyDetails = button.Tag as ArticleKeyDetails;
                 string buttonText = button.Text;
@@ -584,7 +584,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                 {
                     DbArticle dbArt;
                     DbPrice[] prices;
-                    BL.DB.GetArticleAndPricesByCode(button.ArticleCode, pricelevelID, BL.DB.Shop.ID, out dbArt, out prices, BL.BookkeepingDate);
+                    BL.GetArticleAndPricesByCode(button.ArticleCode, pricelevelID, BL.DB.Shop.ID, out dbArt, out prices, BL.BookkeepingDate);
 
                     // Key prices are computed on one shared copy of the transaction, so adding
                     // items there never touches the real sale.
@@ -594,6 +594,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     }
                     keyDetails = new ArticleKeyDetails
                     {
+                        BL = BL,
                         LastPricelevelID = pricelevelID,
                         OriginalKeyText = buttonText,
                         InternalTransArticle = new TransArticle(fakeTransaction, dbArt, prices)
@@ -602,7 +603,7 @@ namespace Plugin.CollectiviteFrance.Frontend
                     button.Tag = keyDetails;
                 }
 
-                decimal newPrice = keyDetails.InternalTransArticle.PricelevelPrice();
+                decimal newPrice = keyDetails.InternalTransArticle.GetIsPriceValid(BL) ? keyDetails.InternalTransArticle.GetUnitPrice(BL) : -1;
                 // A price of -1 leaves the key text unchanged.
                 if (newPrice == -1)
                 {
@@ -618,14 +619,14 @@ namespace Plugin.CollectiviteFrance.Frontend
                     button.Text = newKeyText;
                 }
             }
-            else if (button.FunctionCode == BasicFunctions.Menu)
+            else if (button.FunctionCode == KeyData.KeyMenu)
             {
                 MenuKeyDetails keyDetails = button.Tag as MenuKeyDetails;
                 string buttonText = button.Text;
 
                 if (keyDetails != null)
                 {
-                    if (keyDetails.InternalTransMenu.Data.Code != button.FunctionParameter ||
+                    if (keyDetails.InternalTransMenu.Data.ID != button.FunctionParameter ||
                         !button.Text.Contains(keyDetails.OriginalKeyText))
                     {
                         keyDetails = null;
@@ -655,8 +656,9 @@ namespace Plugin.CollectiviteFrance.Frontend
                     }
                     keyDetails = new MenuKeyDetails
                     {
+                         BL = BL,
                          LastPricelevelID = pricelevelID,
-                         InternalTransMenu = fakeTransaction.AddMenu(menu, false)
+                         InternalTransMenu = fakeTransaction.AddMenu(BL, menu, false)
                     };
                     if (keyDetails.InternalTransMenu == null)
                     {
@@ -691,7 +693,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
                         if (InternalTransArticle != null)
                         {
-                            InternalTransArticle.ForcedPricelevelID = value;
+                            InternalTransArticle.SetForcedPricelevelID(BL, value);
 
                             if (InternalTransArticle.OwnerTransaction != null)
                             {
@@ -704,6 +706,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
             public string OriginalKeyText;
 			public TransArticle InternalTransArticle;
+			public BLogic BL;
         }
 
         class MenuKeyDetails
@@ -720,7 +723,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
                         if (InternalTransMenu != null)
                         {
-                            InternalTransMenu.ForcedPricelevelID = value;
+                            InternalTransMenu.SetForcedPricelevelID(BL, value);
 
                             if (InternalTransMenu.OwnerTransaction != null)
                             {
@@ -733,6 +736,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
             public string OriginalKeyText;
             public TransMenu InternalTransMenu;
+            public BLogic BL;
         }
 
         private void OnBeforeSuspendCustomer(Transaction transaction, ref bool interruptOperation)
@@ -1143,8 +1147,8 @@ namespace Plugin.CollectiviteFrance.Frontend
 			{
 				int numPassages = (customer.GetCustomField(FldNumPassages) != null ? SafeConvert.ToInt32(customer.GetCustomField(FldNumPassages)) : (int)customer.OwnerTransaction.GetQuantityBuffer(null));
 
-				transSubsidy = new TransSubsidy(customer);
-				transSubsidy.Data = dbSubsidy;
+				transSubsidy = new TransSubsidy(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, customer);
+				transSubsidy.SetData(dbSubsidy);
 				transSubsidy.NumPassages = numPassages;
 				customer.AddItem(BL, transSubsidy);
 			}
@@ -1564,7 +1568,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 							singleArticleAmount = GetPrice(fixedArticle, trans);
 							if (fixedTransArticle == null)
 							{
-								fixedTransArticle = trans.CreateTransArticle(subsidy, fixedArticle.ArticleID, singleArticleAmount);
+								fixedTransArticle = trans.CreateTransArticle(BL, subsidy, fixedArticle.ArticleID, singleArticleAmount);
 								if (fixedTransArticle != null)
 								{
 									// A fixed article is counted once per passage; its total below
@@ -1773,7 +1777,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 		private bool IsArticleOfGroup(TransArticle ta, DbSubsidyFixedArticle.Groups grpFamily, int grpId)
 		{
 			if (
-				   (grpFamily == DbSubsidyFixedArticle.Groups.Subsidy && ta.Data.SubsidyGroupID == grpId)
+				   (grpFamily == DbSubsidyFixedArticle.Groups.Subsidized && ta.Data.SubsidyGroupID == grpId)
 				|| (grpFamily == DbSubsidyFixedArticle.Groups.A && ta.Data.GroupAID == grpId)
 				|| (grpFamily == DbSubsidyFixedArticle.Groups.B && ta.Data.GroupBID == grpId)
 				|| (grpFamily == DbSubsidyFixedArticle.Groups.C && ta.Data.GroupCID == grpId)
@@ -1912,7 +1916,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						// answer is not reset between queues; an empty or failed reply skips the
 						// queue, but a stale value from an earlier queue would be parsed again.
-						BL.MSP.SendCustomSynchronousMessage(doc.ToString(), queue.DestinationIpAddress, BL.DB.SystemParameters.NetworkConnectionTimeout, ref answer);
+						BL.MSP.SendCustomSynchronousMessage(doc.ToString(), queue.DestinationIpAddress, 5000, out answer);
 					}
 					catch (Exception e)
 					{
@@ -2884,7 +2888,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 					if (tpmnt == null)
 					{
-						tpmnt = transaction.AddPayment(paymentId, 0, 0, amount);
+						tpmnt = transaction.AddPayment(BL, paymentId, 0, 0, amount);
 						tpmnt.Entered = TransItem.EnterMode.Subsidy;
 						tpmnt.SetCustomField(FldSubsidyBound, true);
 					}
@@ -2990,7 +2994,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						DbPayment dbPayment = BL.DB.GetPaymentByID(balancePaymentId);
 
-						squaringPayment = new TransPayment(transaction, dbPayment);
+						squaringPayment = new TransPayment(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, transaction, dbPayment);
 						squaringPayment.Amount = transaction.AmountToPay();
 						transaction.AddItem(BL, squaringPayment);
 						squaringPayment.Entered = TransItem.EnterMode.Subsidy;
@@ -3023,7 +3027,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						if (balanceArtId != 0)
 						{
-							squaringArticle = transaction.CreateTransArticle(transSubsidy, balanceArtId, difference);
+							squaringArticle = transaction.CreateTransArticle(BL, transSubsidy, balanceArtId, difference);
 							squaringArticle.Entered = TransItem.EnterMode.Subsidy;
 							squaringArticle.SetCustomField(FldIsEqualization, 1);
 							squaringArticle.SetCustomField(FldSubsidyBound, true);
