@@ -30,8 +30,21 @@ INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open) 
 -- tax_mode 2: VAT included (DbPricelevel.TaxingMode.IncludedVAT).
 INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id, tax_mode) VALUES (1, 1, 'Standard', 1, 1, 2);
 
--- till_type 1: touch screen till.
-INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1);
+-- template_type 3: journal (DbPrintoutTemplate.TemplateType.Journal); printer markup (BR, RTAB) as the printers decode it.
+INSERT INTO printout_templates (id, code, description, template, template_type, increment_printcount, visibility_criteria_id) VALUES (1, 1, 'Journal',
+'<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+<xsl:output method="html" version="4.0" indent="no"/>
+<xsl:template match="/transaction">
+<xsl:text>Transaction </xsl:text><xsl:value-of select="trans-num"/><xsl:text> </xsl:text><xsl:value-of select="trans-date"/><xsl:text> </xsl:text><xsl:value-of select="trans-time"/><BR/>
+<xsl:for-each select="trans-item">
+<xsl:value-of select="quantity"/><xsl:text> </xsl:text><xsl:value-of select="description"/><RTAB><xsl:value-of select="total-price"/></RTAB><BR/>
+</xsl:for-each>
+<xsl:text>Total</xsl:text><RTAB><xsl:value-of select="total"/></RTAB><BR/>
+</xsl:template>
+</xsl:stylesheet>', 3, 0, 1);
+
+-- till_type 1: touch screen till; its closed transactions are written to the journal with template 1.
+INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1, 1);
 
 INSERT INTO permission_profiles (id, code, description, access_level, visibility_criteria_id) VALUES (1, 1, 'Administrator', 0, 1);
 -- A missing permission row allows the function; ADMINACCESS is given explicitly.

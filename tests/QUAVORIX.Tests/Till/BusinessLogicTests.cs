@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using Xunit;
@@ -99,6 +101,10 @@ namespace QUAVORIX.Tests.Till
 			Assert.Equal(7.30m, sale.GetTransactionItems<TransPayment>().Sum(p => p.CashChange));
 			string[] stored = Directory.GetFiles(_till.Folder + "Transactions", "Trn * #" + sale.TransNum + ".xml", SearchOption.AllDirectories);
 			Assert.Contains("Water", File.ReadAllText(stored.Single()));
+			// The journal is written on a pool thread through the seed's journal template.
+			string journal = BL.JM.GetJournalFileNameByDate(BL, sale.BookkeepingDate);
+			var entry = new Regex(@"Transaction " + sale.TransNum + @" .*\r\n1\.00 Water +1\.50\r\n1\.00 Coffee +1\.20\r\nTotal +2\.70\r\n");
+			Assert.True(SpinWait.SpinUntil(() => File.Exists(journal) && entry.IsMatch(File.ReadAllText(journal)), 15000), "the sale is not in the journal");
 		}
 
 		[Fact]

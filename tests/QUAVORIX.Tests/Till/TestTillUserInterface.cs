@@ -1,18 +1,21 @@
 using System.Collections.Generic;
 using QUAVORIX.FrontEnd.BusinessLogic;
+using QUAVORIX.FrontEnd.Devices.Printers;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 
 namespace QUAVORIX.Tests.Till
 {
 	/// <summary>
 	/// The plainest till user interface for BLogic: keypads answer from a queue (empty queue: cancel),
-	/// message boxes answer the first button and are kept, display lines are kept.
+	/// message boxes answer the first button and are kept, display lines are kept; the journal text
+	/// goes through the devices' journal printer as the coordinator sends it.
 	/// </summary>
 	public sealed class TestTillUserInterface
 	{
 		public readonly Queue<string> KeypadAnswers = new Queue<string>();
 		public readonly List<string> Messages = new List<string>();
 		public string DisplayLine1, DisplayLine2;
+		private readonly JournalPrinter _journalPrinter = new JournalPrinter(null);
 
 		public void Attach(BLogic bl)
 		{
@@ -28,13 +31,15 @@ namespace QUAVORIX.Tests.Till
 		/// <summary>
 		/// The coordinator's event handler without forms or devices: one thread, no device present.
 		/// </summary>
-		private static object Event(BLogic.BLogicEvents e, object param, object param2)
+		private object Event(BLogic.BLogicEvents e, object param, object param2)
 		{
 			string name = e.ToString();
 			if (e == BLogic.BLogicEvents.InvokeMethod || e == BLogic.BLogicEvents.Invoke)
 				return ((System.Delegate)param).DynamicInvoke((object[])param2);
 			if (name == "InvokeRequired" || name == "InternalOperation" || name.EndsWith("Present") || name.StartsWith("Is") || name.StartsWith("Has") || name.StartsWith("Can"))
 				return false;
+			if (e == BLogic.BLogicEvents.PrintJournal)
+				return _journalPrinter.Print((string)param);
 			if (e == BLogic.BLogicEvents.GetAvailableDrawers)
 				return 0;
 			return e == BLogic.BLogicEvents.GetLayer ? (object)(-1) : null;
