@@ -256,8 +256,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
 
         /// <summary>
-        /// Quantity for the next item: the typed quantity, 1 when none was typed, negated when the
-        /// negative sign is on. Clearing resets the quantity and the non persistent sign.
+        /// Quantity for the next item: the buffered quantity, else the number keyed in the key
+        /// buffer, 1 when none was typed, negated when the negative sign is on. Clearing resets the
+        /// quantity, a key buffer read as the quantity and the non persistent sign.
         /// </summary>
         public decimal GetQuantityBuffer(BLogic bl = null, bool clearAfterGet = true, DbMeasureUnit measureUnit = null, bool interactive = false)
         {
@@ -270,14 +271,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // decimal.MaxValue (and -1 left by ClearStatusVariables) mean no quantity was typed.
             bool specified = _quantityBuffer != decimal.MaxValue && _quantityBuffer != -1;
-            quantity = specified ? _quantityBuffer : 1;
+            decimal keyed = 0;
+            bool fromKeys = !specified && KeyBuffer != "" && decimal.TryParse(KeyBuffer, System.Globalization.NumberStyles.Number, Trl.LocalFormat, out keyed);
+            quantity = specified ? _quantityBuffer : fromKeys ? keyed : 1;
             if (NegativeQuantity) quantity = -quantity;
             if (clearAfterGet)
             {
                 _quantityBuffer = decimal.MaxValue;
+                if (fromKeys) GetKeyBuffer(bl);
                 if (!PersistentNegativeQuantity) NegativeQuantity = false;
             }
-            return specified ? QuantityBufferStatus.Ok : QuantityBufferStatus.NotSpecified;
+            return specified || fromKeys ? QuantityBufferStatus.Ok : QuantityBufferStatus.NotSpecified;
         }
 
         public bool NegativeQuantity

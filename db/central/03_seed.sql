@@ -72,6 +72,9 @@ INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_
   (3, '3', 'Sandwich', 2, 2, 2, 2, 2, 1, 1, 1, 1),
   (4, '4', 'Salad', 2, 2, 2, 2, 2, 1, 1, 1, 1);
 
+-- EAN-13 barcode of the sandwich.
+INSERT INTO barcodes (id, article_id, barcode) VALUES (1, 3, '8001234567897');
+
 INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES
   (1, 1, 1, 1.50),
   (2, 2, 1, 1.20),

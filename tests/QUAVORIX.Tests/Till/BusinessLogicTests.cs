@@ -4,6 +4,9 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.DbHelper;
+using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
+using QUAVORIX.Utilities;
 using Xunit;
 
 namespace QUAVORIX.Tests.Till
@@ -60,11 +63,19 @@ namespace QUAVORIX.Tests.Till
 		{
 			Key(KeyData.KeyArticle, 2, "2");
 			BL.CurrentTransaction.Select(BL, Articles.Single());
-			Key(KeyData.KeyIncrementQuantity);
-			BL.CurrentTransaction.Select(BL, Articles.Single());
-			Key(KeyData.KeyIncrementQuantity);
+			Type("3");
+			Key(KeyData.KeyQuantity);
 			Assert.Equal(3m, Articles.Single().GetSafeQuantity(BL));
 			Assert.Equal(3.60m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
+		public void BarcodeReadSellsItsArticle()
+		{
+			// The coordinator hands a scanner's reading to BLogic as a BarcodeInfo.
+			BL.ProcessBarcode(new BarcodeInfo("8001234567897"));
+			Assert.Equal("Sandwich", Articles.Single().Data.Description);
+			Assert.Equal(4.50m, BL.CurrentTransaction.CalculateTransTotal(BL));
 		}
 
 		[Fact]
@@ -118,6 +129,43 @@ namespace QUAVORIX.Tests.Till
 			Type("100");
 			Key(KeyData.KeyCardNumber);
 			Assert.Equal("Sandwich", Articles.Single().Data.Description);
+		}
+
+		[Fact]
+		public void OfflineSaleSentWhenServerBack()
+		{
+			Transaction sale;
+			string offlineFile;
+			_till.ServerReachable = false;
+			try
+			{
+				Key(KeyData.KeyArticle, 4, "4");
+				Key(KeyData.KeyTotal);
+				sale = BL.CurrentTransaction;
+				Type("10");
+				Key(KeyData.KeyPayment, 1);
+				Assert.NotSame(sale, BL.CurrentTransaction);
+				Assert.False(BL.DBM.Online);
+				offlineFile = Directory.GetFiles(BL.DBM.OfflineTransactionsBaseDir, "* #" + sale.TransNum + ".xml", SearchOption.AllDirectories).Single();
+			}
+			finally
+			{
+				_till.ServerReachable = true;
+				Key(KeyData.KeyFunction, KeyData.FuncConnectServer);
+			}
+			Assert.True(BL.DBM.Online);
+			// The local database's maintenance timer sends what waits in the offline folder.
+			Assert.True(SpinWait.SpinUntil(() => !File.Exists(offlineFile), 30000), "the offline sale was not sent");
+			using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+			{
+				central.Open();
+				using (var cmd = central.CreateCommand())
+				{
+					cmd.CommandText = "SELECT offline_trans FROM transactions WHERE guid = " + cmd.CreateAndAddParameter("guid", System.Data.DbType.String);
+					cmd.GetParameter(0).Value = sale.GUID;
+					Assert.Equal(1m, System.Convert.ToDecimal(cmd.ExecuteScalar()));
+				}
+			}
 		}
 
 		[Fact]

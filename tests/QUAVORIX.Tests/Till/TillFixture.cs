@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.LocalDatabase;
 using QUAVORIX.Utilities;
@@ -9,7 +12,8 @@ namespace QUAVORIX.Tests.Till
 	/// <summary>
 	/// A till as the program starts it (045's Coordinator.InitializeApplication without its forms):
 	/// BLogic made, the ini read, the front-end server 130 reached, the local SQLite database
-	/// filled from its snapshot of the central seed; no operator logged in.
+	/// filled from its snapshot of the central seed; no operator logged in. The till reaches the
+	/// server through a loopback relay that ServerReachable can cut, as a network or server loss.
 	/// </summary>
 	public sealed class TillFixture : IDisposable
 	{
@@ -18,11 +22,16 @@ namespace QUAVORIX.Tests.Till
 		public readonly BLogic BL = new BLogic();
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "quavorix-till-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 
+		private readonly List<TcpClient> _links = new List<TcpClient>();
+		private TcpListener _relay;
+		private int _relayPort;
+
 		public TillFixture()
 		{
 			Directory.CreateDirectory(Folder);
+			ServerReachable = true;
 			string ini = Folder + "QUAVORIX.FrontEnd.ini";
-			File.WriteAllText(ini, "SHOP 1\r\nTILL 1\r\nSERVER " + Server.RemotingConnection + "\r\n");
+			File.WriteAllText(ini, "SHOP 1\r\nTILL 1\r\nSERVER " + FrontEndServerFixture.Alias + "@tcp://127.0.0.1:" + _relayPort + "\r\n");
 			UI.Attach(BL);
 			BL.FilesPath = Folder;
 			BL.DBM.ShopCode = int.Parse(IniValue.GetParameter(ini, "SHOP").Parameters[0]).ToString();
@@ -43,9 +52,44 @@ namespace QUAVORIX.Tests.Till
 			BL.DB.LogoutOperator();
 		}
 
+		public bool ServerReachable
+		{
+			set
+			{
+				if (value)
+				{
+					_relay = new TcpListener(IPAddress.Loopback, _relayPort);
+					_relay.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+					_relay.Start();
+					_relayPort = ((IPEndPoint)_relay.LocalEndpoint).Port;
+					_relay.BeginAcceptTcpClient(Accept, _relay);
+					return;
+				}
+				_relay.Stop();
+				lock (_links)
+				{
+					_links.ForEach(link => link.Close());
+					_links.Clear();
+				}
+			}
+		}
+
+		private void Accept(IAsyncResult connection)
+		{
+			var relay = (TcpListener)connection.AsyncState;
+			TcpClient till;
+			try { till = relay.EndAcceptTcpClient(connection); } catch (Exception) { return; }
+			relay.BeginAcceptTcpClient(Accept, relay);
+			var server = new TcpClient("127.0.0.1", Server.RemotingPort);
+			lock (_links) _links.AddRange(new[] { till, server });
+			foreach (var (from, to) in new[] { (till, server), (server, till) })
+				from.GetStream().CopyToAsync(to.GetStream()).ContinueWith(t => { from.Close(); to.Close(); });
+		}
+
 		public void Dispose()
 		{
 			BL.Dispose();
+			ServerReachable = false;
 			Server.Dispose();
 			try { Directory.Delete(Folder, true); } catch (IOException) { }
 		}
