@@ -6,7 +6,6 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
-using QUAVORIX.Utilities;
 using Xunit;
 
 namespace QUAVORIX.Tests.Till

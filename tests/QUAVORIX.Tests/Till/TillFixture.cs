@@ -25,6 +25,7 @@ namespace QUAVORIX.Tests.Till
 		private readonly List<TcpClient> _links = new List<TcpClient>();
 		private TcpListener _relay;
 		private int _relayPort;
+		private bool _reachable;
 
 		public TillFixture()
 		{
@@ -56,20 +57,21 @@ namespace QUAVORIX.Tests.Till
 		{
 			set
 			{
-				if (value)
+				lock (_links)
 				{
+					_reachable = value;
+					if (!value)
+					{
+						_relay.Stop();
+						_links.ForEach(link => link.Close());
+						_links.Clear();
+						return;
+					}
 					_relay = new TcpListener(IPAddress.Loopback, _relayPort);
 					_relay.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 					_relay.Start();
 					_relayPort = ((IPEndPoint)_relay.LocalEndpoint).Port;
 					_relay.BeginAcceptTcpClient(Accept, _relay);
-					return;
-				}
-				_relay.Stop();
-				lock (_links)
-				{
-					_links.ForEach(link => link.Close());
-					_links.Clear();
 				}
 			}
 		}
@@ -77,11 +79,23 @@ namespace QUAVORIX.Tests.Till
 		private void Accept(IAsyncResult connection)
 		{
 			var relay = (TcpListener)connection.AsyncState;
-			TcpClient till;
-			try { till = relay.EndAcceptTcpClient(connection); } catch (Exception) { return; }
-			relay.BeginAcceptTcpClient(Accept, relay);
-			var server = new TcpClient("127.0.0.1", Server.RemotingPort);
-			lock (_links) _links.AddRange(new[] { till, server });
+			TcpClient till, server = null;
+			try
+			{
+				till = relay.EndAcceptTcpClient(connection);
+				relay.BeginAcceptTcpClient(Accept, relay);
+			}
+			catch (Exception) { return; }
+			lock (_links)
+			{
+				try { if (_reachable) server = new TcpClient("127.0.0.1", Server.RemotingPort); } catch (SocketException) { }
+				if (server == null)
+				{
+					till.Close();
+					return;
+				}
+				_links.AddRange(new[] { till, server });
+			}
 			foreach (var (from, to) in new[] { (till, server), (server, till) })
 				from.GetStream().CopyToAsync(to.GetStream()).ContinueWith(t => { from.Close(); to.Close(); });
 		}
