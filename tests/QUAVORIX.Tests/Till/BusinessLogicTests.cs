@@ -1,7 +1,11 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.DbHelper;
+using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using Xunit;
 
 namespace QUAVORIX.Tests.Till
@@ -58,11 +62,19 @@ namespace QUAVORIX.Tests.Till
 		{
 			Key(KeyData.KeyArticle, 2, "2");
 			BL.CurrentTransaction.Select(BL, Articles.Single());
-			Key(KeyData.KeyIncrementQuantity);
-			BL.CurrentTransaction.Select(BL, Articles.Single());
-			Key(KeyData.KeyIncrementQuantity);
+			Type("3");
+			Key(KeyData.KeyQuantity);
 			Assert.Equal(3m, Articles.Single().GetSafeQuantity(BL));
 			Assert.Equal(3.60m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
+		public void BarcodeReadSellsItsArticle()
+		{
+			// The coordinator hands a scanner's reading to BLogic as a BarcodeInfo.
+			BL.ProcessBarcode(new BarcodeInfo("8001234567897"));
+			Assert.Equal("Sandwich", Articles.Single().Data.Description);
+			Assert.Equal(4.50m, BL.CurrentTransaction.CalculateTransTotal(BL));
 		}
 
 		[Fact]
@@ -99,6 +111,10 @@ namespace QUAVORIX.Tests.Till
 			Assert.Equal(7.30m, sale.GetTransactionItems<TransPayment>().Sum(p => p.CashChange));
 			string[] stored = Directory.GetFiles(_till.Folder + "Transactions", "Trn * #" + sale.TransNum + ".xml", SearchOption.AllDirectories);
 			Assert.Contains("Water", File.ReadAllText(stored.Single()));
+			// The journal is written on a pool thread through the seed's journal template.
+			string journal = BL.JM.GetJournalFileNameByDate(BL, sale.BookkeepingDate);
+			var entry = new Regex(@"Transaction " + sale.TransNum + @" .*\r\n1\.00 Water +1\.50\r\n1\.00 Coffee +1\.20\r\nTotal +2\.70\r\n");
+			Assert.True(SpinWait.SpinUntil(() => File.Exists(journal) && entry.IsMatch(File.ReadAllText(journal)), 15000), "the sale is not in the journal");
 		}
 
 		[Fact]
@@ -112,6 +128,43 @@ namespace QUAVORIX.Tests.Till
 			Type("100");
 			Key(KeyData.KeyCardNumber);
 			Assert.Equal("Sandwich", Articles.Single().Data.Description);
+		}
+
+		[Fact]
+		public void OfflineSaleSentWhenServerBack()
+		{
+			Transaction sale;
+			string offlineFile;
+			_till.ServerReachable = false;
+			try
+			{
+				Key(KeyData.KeyArticle, 4, "4");
+				Key(KeyData.KeyTotal);
+				sale = BL.CurrentTransaction;
+				Type("10");
+				Key(KeyData.KeyPayment, 1);
+				Assert.NotSame(sale, BL.CurrentTransaction);
+				Assert.False(BL.DBM.Online);
+				offlineFile = Directory.GetFiles(BL.DBM.OfflineTransactionsBaseDir, "* #" + sale.TransNum + ".xml", SearchOption.AllDirectories).Single();
+			}
+			finally
+			{
+				_till.ServerReachable = true;
+				Key(KeyData.KeyFunction, KeyData.FuncConnectServer);
+			}
+			Assert.True(BL.DBM.Online);
+			// The local database's maintenance timer sends what waits in the offline folder.
+			Assert.True(SpinWait.SpinUntil(() => !File.Exists(offlineFile), 30000), "the offline sale was not sent");
+			using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+			{
+				central.Open();
+				using (var cmd = central.CreateCommand())
+				{
+					cmd.CommandText = "SELECT offline_trans FROM transactions WHERE guid = " + cmd.CreateAndAddParameter("guid", System.Data.DbType.String);
+					cmd.GetParameter(0).Value = sale.GUID;
+					Assert.Equal(1m, System.Convert.ToDecimal(cmd.ExecuteScalar()));
+				}
+			}
 		}
 
 		[Fact]
