@@ -91,7 +91,10 @@ namespace QUAVORIX.Tests.Till
 			control.BeginInvoke((Action)button.PerformClick);
 		}
 
-		public T WaitFor<T>(Func<T> probe, string what, int seconds = 60) where T : class
+		/// <summary>
+		/// The first non-null answer of probe within the time; after it null or, when must, a timeout.
+		/// </summary>
+		public T WaitFor<T>(Func<T> probe, string what, int seconds = 60, bool must = true) where T : class
 		{
 			for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(250))
 			{
@@ -99,6 +102,8 @@ namespace QUAVORIX.Tests.Till
 				if (found != null)
 					return found;
 			}
+			if (!must)
+				return null;
 			throw new TimeoutException("No " + what + "; messages:\n" + string.Join("\n", Messages));
 		}
 

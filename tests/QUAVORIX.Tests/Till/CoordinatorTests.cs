@@ -28,12 +28,17 @@ namespace QUAVORIX.Tests.Till
 		{
 			DateTime start = DateTime.Now;
 			long lastTransaction = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM transactions"));
-			_till.Press(_till.WaitFor(() => _till.Button("Login", "LogoForm"), "login button"));
 			Form keypad = null;
 			foreach (string code in new[] { "1", "1234" })
 			{
 				Form previous = keypad;
-				keypad = _till.WaitFor(() => _till.OpenForm("NumericKeypadForm") is Form f && f != previous ? f : null, "keypad for " + code);
+				// Login is pressed again when a message box that came up meanwhile took the press.
+				for (int i = 0; keypad == previous && i < 6; i++)
+				{
+					if (previous == null)
+						_till.Press(_till.WaitFor(() => _till.Button("Login", "LogoForm"), "login button"));
+					keypad = _till.WaitFor(() => _till.OpenForm("NumericKeypadForm") is Form f && f != previous ? f : null, "keypad for " + code, 10, false) ?? previous;
+				}
 				foreach (char digit in code)
 					_till.Press(_till.Button(digit.ToString(), "NumericKeypadForm"));
 				_till.Press((IButtonControl)keypad.GetType().GetField("btnEnter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keypad));
