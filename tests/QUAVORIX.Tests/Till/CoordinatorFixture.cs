@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using QUAVORIX.FrontEnd.BusinessLogic;
+using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 
 namespace QUAVORIX.Tests.Till
 {
@@ -31,6 +32,7 @@ namespace QUAVORIX.Tests.Till
 			CopyFolder(FindTill(), bin);
 			File.WriteAllText(Folder + "QUAVORIX.FrontEnd.ini", "SERVER " + Server.JsonConnection +
 				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n");
+			ForgetServerAddress();
 			// The program's Main, run in this test domain as the entry assembly (the till reads its
 			// folder and its plug-ins from there), on a thread of its own.
 			Exception failure = null;
@@ -143,6 +145,15 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		/// <summary>
+		/// A till is one a process: its database manager keeps the first server address it is given in a
+		/// static field. This till, and one started after it in this process, begin without one.
+		/// </summary>
+		private static void ForgetServerAddress()
+		{
+			typeof(DatabaseManager).GetField("connectionParameter", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+
 		private static string FindTill()
 		{
 			for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
@@ -173,6 +184,7 @@ namespace QUAVORIX.Tests.Till
 			}
 			finally
 			{
+				ForgetServerAddress();
 				Server.Dispose();
 				try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
 			}
