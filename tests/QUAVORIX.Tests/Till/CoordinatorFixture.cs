@@ -6,25 +6,22 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using QUAVORIX.FrontEnd.BusinessLogic;
-using QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager;
 
 namespace QUAVORIX.Tests.Till
 {
 	/// <summary>
-	/// The till program (045) as its Main starts it, in this process: the built program folder copied
-	/// under a data root of its own, whose ini names the front-end server fixture, shop 1, till 1 and
-	/// the TEST printer and drawer; Main (Coordinator.InitializeApplication, then the message loop) on
-	/// a thread of its own. The test works the forms as the operator does; message boxes are answered
-	/// with their first button and their texts kept.
+	/// The till program (045) as it runs: the built program folder copied under a data root of its
+	/// own, whose ini names the front-end server fixture, shop 1, till 1 and the TEST printer and
+	/// drawer; its Main (Coordinator.InitializeApplication, then the message loop) run in an
+	/// application domain of its own, where the program is the entry assembly. The Operator there
+	/// works the forms as the operator does; it answers message boxes with their first button.
 	/// </summary>
 	public sealed class CoordinatorFixture : IDisposable
 	{
 		public readonly FrontEndServerFixture Server = new FrontEndServerFixture();
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "quavorix-tillexe-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-		public readonly List<string> Messages = new List<string>();
-		public BLogic BL { get; private set; }
-		private readonly Thread _ui, _operator;
-		private volatile bool _stopped;
+		public readonly Operator Till;
+		private readonly AppDomain _domain;
 
 		public CoordinatorFixture()
 		{
@@ -32,65 +29,10 @@ namespace QUAVORIX.Tests.Till
 			CopyFolder(FindTill(), bin);
 			File.WriteAllText(Folder + "QUAVORIX.FrontEnd.ini", "SERVER " + Server.JsonConnection +
 				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n");
-			ForgetServerAddress();
-			// The program's Main, run in this test domain as the entry assembly (the till reads its
-			// folder and its plug-ins from there), on a thread of its own.
-			Exception failure = null;
-			_ui = new Thread(() =>
-			{
-				try { AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(bin, "QUAVORIX.FrontEnd.exe")); }
-				catch (Exception ex) { failure = ex; }
-			}) { IsBackground = true };
-			_ui.SetApartmentState(ApartmentState.STA);
-			_operator = new Thread(AnswerMessageBoxes) { IsBackground = true };
-			_ui.Start();
-			_operator.Start();
-			Form logo = WaitFor(() => _ui.IsAlive ? OpenForm("LogoForm") : throw new InvalidOperationException("The till ended"), "logo form", 180);
-			object coordinator = ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo)).Target;
-			BL = (BLogic)coordinator.GetType().GetField("BL", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(coordinator);
-			WaitFor(() => BL.InitializeApplicationInProgress || !_ui.IsAlive ? null : logo, "till started", 180);
-			if (!_ui.IsAlive)
-				throw new InvalidOperationException("The till did not start:\n" + failure + "\n" + string.Join("\n", Messages) + "\n" + Server.Output);
-		}
-
-		/// <summary>
-		/// Runs f on the till's user interface thread and returns its result.
-		/// </summary>
-		public T OnUi<T>(Func<T> f)
-		{
-			Form form = null;
-			for (; form == null; Thread.Sleep(100))
-			{
-				try { form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.IsHandleCreated); } catch (InvalidOperationException) { }
-			}
-			return (T)form.Invoke(f);
-		}
-
-		/// <summary>
-		/// The visible open form of this type, null when there is none.
-		/// </summary>
-		public Form OpenForm(string formType)
-		{
-			return OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == formType));
-		}
-
-		/// <summary>
-		/// The visible button with this text on the topmost form that has one (or of this form type).
-		/// </summary>
-		public IButtonControl Button(string text, string formType = null)
-		{
-			return OnUi(() => Application.OpenForms.Cast<Form>().Reverse()
-				.Where(f => f.Visible && (formType == null || f.GetType().Name == formType))
-				.SelectMany(f => Controls(f)).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text) as IButtonControl);
-		}
-
-		/// <summary>
-		/// Presses the button as the operator does, without waiting for what it opens.
-		/// </summary>
-		public void Press(IButtonControl button)
-		{
-			var control = (Control)button;
-			control.BeginInvoke((Action)button.PerformClick);
+			_domain = AppDomain.CreateDomain("till", null, new AppDomainSetup { ApplicationBase = bin });
+			Till = (Operator)_domain.CreateInstanceFromAndUnwrap(typeof(Operator).Assembly.Location, typeof(Operator).FullName);
+			Till.Start(Path.Combine(bin, "QUAVORIX.FrontEnd.exe"));
+			WaitFor(() => Till.Started ? "" : null, "till started", 180);
 		}
 
 		/// <summary>
@@ -106,52 +48,7 @@ namespace QUAVORIX.Tests.Till
 			}
 			if (!must)
 				return null;
-			throw new TimeoutException("No " + what + "; messages:\n" + string.Join("\n", Messages));
-		}
-
-		private static IEnumerable<Control> Controls(Control parent)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				yield return child;
-				foreach (Control grandChild in Controls(child))
-					yield return grandChild;
-			}
-		}
-
-		private void AnswerMessageBoxes()
-		{
-			for (; !_stopped; Thread.Sleep(500))
-			{
-				try
-				{
-					IButtonControl ok = OnUi(() =>
-					{
-						Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-						if (box == null)
-							return null;
-						lock (Messages) Messages.Add(string.Join(" ", Controls(box).OfType<Label>().Select(l => l.Text)));
-						return Controls(box).OfType<ButtonBase>().FirstOrDefault(b => b.Visible) as IButtonControl;
-					});
-					if (ok != null)
-					{
-						Press(ok);
-						Thread.Sleep(1000);
-					}
-				}
-				catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
-				{
-				}
-			}
-		}
-
-		/// <summary>
-		/// A till is one a process: its database manager keeps the first server address it is given in a
-		/// static field. This till, and one started after it in this process, begin without one.
-		/// </summary>
-		private static void ForgetServerAddress()
-		{
-			typeof(DatabaseManager).GetField("connectionParameter", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			throw new TimeoutException("No " + what + "; messages:\n" + string.Join("\n", Till.Messages) + "\n" + Till.Failure);
 		}
 
 		private static string FindTill()
@@ -176,17 +73,152 @@ namespace QUAVORIX.Tests.Till
 
 		public void Dispose()
 		{
-			_stopped = true;
-			try
+			try { AppDomain.Unload(_domain); } catch (CannotUnloadAppDomainException) { }
+			Server.Dispose();
+			try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+		}
+
+		/// <summary>
+		/// Lives in the till's domain: runs its Main on a thread of its own and works its open forms.
+		/// </summary>
+		public sealed class Operator : MarshalByRefObject
+		{
+			private readonly List<string> _messages = new List<string>();
+			private Thread _main;
+			private Transaction _sale;
+			public string Failure;
+
+			public override object InitializeLifetimeService() => null;
+
+			public void Start(string exe)
 			{
-				OnUi(() => { Application.ExitThread(); return 0; });
-				_ui.Join(10000);
+				_main = new Thread(() =>
+				{
+					try { AppDomain.CurrentDomain.ExecuteAssembly(exe); }
+					catch (Exception ex) { Failure = ex.ToString(); }
+				}) { IsBackground = true };
+				_main.SetApartmentState(ApartmentState.STA);
+				_main.Start();
+				new Thread(AnswerMessageBoxes) { IsBackground = true }.Start();
 			}
-			finally
+
+			public string[] Messages
 			{
-				ForgetServerAddress();
-				Server.Dispose();
-				try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+				get { lock (_messages) return _messages.ToArray(); }
+			}
+
+			/// <summary>
+			/// The business logic, from the coordinator that handles the logo form's events.
+			/// </summary>
+			private BLogic BL
+			{
+				get
+				{
+					Form logo = OpenForm("LogoForm", false);
+					object coordinator = logo == null ? null : ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo))?.Target;
+					return (BLogic)coordinator?.GetType().GetField("BL", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(coordinator);
+				}
+			}
+
+			public bool Started
+			{
+				get
+				{
+					if (!_main.IsAlive)
+						throw new InvalidOperationException("The till ended:\n" + string.Join("\n", Messages) + "\n" + Failure);
+					return BL?.InitializeApplicationInProgress == false;
+				}
+			}
+
+			public bool LoggedIn => BL.CurrentOperator != null;
+
+			/// <summary>
+			/// The open keypad form's hash, 0 when none is open.
+			/// </summary>
+			public int Keypad => OpenForm("NumericKeypadForm", true)?.GetHashCode() ?? 0;
+
+			public bool PressKeypadEnter()
+			{
+				Form keypad = OpenForm("NumericKeypadForm", true);
+				return keypad != null && Press((IButtonControl)keypad.GetType().GetField("btnEnter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keypad));
+			}
+
+			/// <summary>
+			/// Presses the visible button with this text on the visible form of this type, as the
+			/// operator does, without waiting for what it opens; false when there is no such button.
+			/// </summary>
+			public bool Press(string text, string formType)
+			{
+				Form form = OpenForm(formType, true);
+				return form != null && Press(OnUi(() => Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text) as IButtonControl));
+			}
+
+			/// <summary>
+			/// Takes the current transaction as the sale once it holds an article.
+			/// </summary>
+			public bool SaleStarted()
+			{
+				_sale = BL.CurrentTransaction;
+				return _sale.GetTransactionItems<TransArticle>(false).Any();
+			}
+
+			/// <summary>
+			/// The sale's number once the till moved on to a new transaction, else 0.
+			/// </summary>
+			public int ClosedSaleNumber => BL.CurrentTransaction != _sale ? _sale.TransNum : 0;
+
+			private static bool Press(IButtonControl button)
+			{
+				if (button == null)
+					return false;
+				((Control)button).BeginInvoke((Action)button.PerformClick);
+				return true;
+			}
+
+			private static T OnUi<T>(Func<T> f)
+			{
+				Form form = null;
+				for (DateTime end = DateTime.Now.AddSeconds(60); form == null; Thread.Sleep(100))
+				{
+					if (DateTime.Now > end)
+						throw new InvalidOperationException("The till has no form");
+					try { form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.IsHandleCreated); } catch (InvalidOperationException) { }
+				}
+				return (T)form.Invoke(f);
+			}
+
+			private static Form OpenForm(string formType, bool visible)
+			{
+				return OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.Visible || !visible) && f.GetType().Name == formType));
+			}
+
+			private static IEnumerable<Control> Controls(Control parent)
+			{
+				foreach (Control child in parent.Controls)
+				{
+					yield return child;
+					foreach (Control grandChild in Controls(child))
+						yield return grandChild;
+				}
+			}
+
+			private void AnswerMessageBoxes()
+			{
+				for (; ; Thread.Sleep(500))
+				{
+					try
+					{
+						Form box = OpenForm("MessageBoxForm", true);
+						if (box == null)
+							continue;
+						lock (_messages) _messages.Add(OnUi(() => string.Join(" ", Controls(box).OfType<Label>().Select(l => l.Text))));
+						Press(OnUi(() => Controls(box).OfType<ButtonBase>().FirstOrDefault(b => b.Visible) as IButtonControl));
+						Thread.Sleep(1000);
+					}
+					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
+					{
+					}
+				}
 			}
 		}
 	}

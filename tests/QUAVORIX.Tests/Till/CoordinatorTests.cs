@@ -1,10 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using QUAVORIX.DbHelper;
-using QUAVORIX.FrontEnd.BusinessLogic;
 using Xunit;
 
 namespace QUAVORIX.Tests.Till
@@ -16,11 +13,12 @@ namespace QUAVORIX.Tests.Till
 	/// </summary>
 	public class CoordinatorTests : IClassFixture<CoordinatorFixture>
 	{
-		private readonly CoordinatorFixture _till;
+		private readonly CoordinatorFixture _fixture;
+		private CoordinatorFixture.Operator Till => _fixture.Till;
 
-		public CoordinatorTests(CoordinatorFixture till)
+		public CoordinatorTests(CoordinatorFixture fixture)
 		{
-			_till = till;
+			_fixture = fixture;
 		}
 
 		[Fact]
@@ -28,35 +26,35 @@ namespace QUAVORIX.Tests.Till
 		{
 			DateTime start = DateTime.Now;
 			long lastTransaction = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM transactions"));
-			Form keypad = null;
+			int keypad = 0;
 			foreach (string code in new[] { "1", "1234" })
 			{
-				Form previous = keypad;
+				int previous = keypad;
 				// Login is pressed again when a message box that came up meanwhile took the press.
 				for (int i = 0; keypad == previous && i < 6; i++)
 				{
-					if (previous == null)
-						_till.Press(_till.WaitFor(() => _till.Button("Login", "LogoForm"), "login button"));
-					keypad = _till.WaitFor(() => _till.OpenForm("NumericKeypadForm") is Form f && f != previous ? f : null, "keypad for " + code, 10, false) ?? previous;
+					if (previous == 0)
+						_fixture.WaitFor(() => Till.Press("Login", "LogoForm") ? "" : null, "login button");
+					keypad = (int)(_fixture.WaitFor(() => Till.Keypad is int k && k != 0 && k != previous ? (object)k : null, "keypad for " + code, 10, false) ?? previous);
 				}
 				foreach (char digit in code)
-					_till.Press(_till.Button(digit.ToString(), "NumericKeypadForm"));
-				_till.Press((IButtonControl)keypad.GetType().GetField("btnEnter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keypad));
+					Assert.True(Till.Press(digit.ToString(), "NumericKeypadForm"));
+				Assert.True(Till.PressKeypadEnter());
 			}
-			_till.WaitFor(() => _till.BL.CurrentOperator, "operator logged in");
-			_till.Press(_till.WaitFor(() => _till.Button("Water", "TouchKeyboardForm"), "Water key"));
-			Transaction sale = _till.WaitFor(() => _till.BL.CurrentTransaction.GetTransactionItems<TransArticle>(false).Any() ? _till.BL.CurrentTransaction : null, "Water sold");
-			_till.Press(_till.Button("Total", "TouchKeyboardForm"));
-			_till.Press(_till.WaitFor(() => _till.Button("Cash", "TouchKeyboardForm"), "Cash key"));
-			_till.WaitFor(() => _till.BL.CurrentTransaction != sale ? sale : null, "sale closed");
+			_fixture.WaitFor(() => Till.LoggedIn ? "" : null, "operator logged in");
+			_fixture.WaitFor(() => Till.Press("Water", "TouchKeyboardForm") ? "" : null, "Water key");
+			_fixture.WaitFor(() => Till.SaleStarted() ? "" : null, "Water sold");
+			Assert.True(Till.Press("Total", "TouchKeyboardForm"));
+			_fixture.WaitFor(() => Till.Press("Cash", "TouchKeyboardForm") ? "" : null, "Cash key");
+			int transNum = (int)_fixture.WaitFor(() => Till.ClosedSaleNumber is int n && n != 0 ? (object)n : null, "sale closed");
 
-			string bill = _till.WaitFor(() => Directory.GetFiles(Path.GetTempPath(), "posprinter*.txt").Where(f => File.GetLastWriteTime(f) >= start.AddSeconds(-1))
-				.FirstOrDefault(f => File.ReadAllText(f).Contains("Bill " + sale.TransNum + " ")), "bill printed");
+			string bill = _fixture.WaitFor(() => Directory.GetFiles(Path.GetTempPath(), "posprinter*.txt").Where(f => File.GetLastWriteTime(f) >= start.AddSeconds(-1))
+				.FirstOrDefault(f => File.ReadAllText(f).Contains("Bill " + transNum + " ")), "bill printed");
 			Assert.Contains("Water", File.ReadAllText(bill));
 			File.Delete(bill);
-			_till.WaitFor(() => Scalar("SELECT t.id FROM transactions t JOIN trans_articles a ON a.transaction_id = t.id WHERE t.id > " + lastTransaction +
-				" AND t.till_id = 1 AND t.trans_num = " + sale.TransNum + " AND a.article_id = 1"), "transaction at the server");
-			Assert.Equal(1.50m, Convert.ToDecimal(Scalar("SELECT t.total_amount FROM transactions t WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + sale.TransNum)));
+			string sale = " FROM transactions t WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + transNum;
+			_fixture.WaitFor(() => Scalar("SELECT t.id" + sale + " AND EXISTS (SELECT 1 FROM trans_articles a WHERE a.transaction_id = t.id AND a.article_id = 1)"), "transaction at the server");
+			Assert.Equal(1.50m, Convert.ToDecimal(Scalar("SELECT t.total_amount" + sale)));
 		}
 
 		private static object Scalar(string sql)
