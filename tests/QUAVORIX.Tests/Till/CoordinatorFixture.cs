@@ -21,7 +21,6 @@ namespace QUAVORIX.Tests.Till
 		public readonly FrontEndServerFixture Server = new FrontEndServerFixture();
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "quavorix-tillexe-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 		public readonly Operator Till;
-		private readonly AppDomain _domain;
 
 		public CoordinatorFixture()
 		{
@@ -29,8 +28,8 @@ namespace QUAVORIX.Tests.Till
 			CopyFolder(FindTill(), bin);
 			File.WriteAllText(Folder + "QUAVORIX.FrontEnd.ini", "SERVER " + Server.JsonConnection +
 				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n");
-			_domain = AppDomain.CreateDomain("till", null, new AppDomainSetup { ApplicationBase = bin });
-			Till = (Operator)_domain.CreateInstanceFromAndUnwrap(typeof(Operator).Assembly.Location, typeof(Operator).FullName);
+			AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup { ApplicationBase = bin });
+			Till = (Operator)domain.CreateInstanceFromAndUnwrap(typeof(Operator).Assembly.Location, typeof(Operator).FullName);
 			Till.Start(Path.Combine(bin, "QUAVORIX.FrontEnd.exe"));
 			WaitFor(() => Till.Started ? "" : null, "till started", 180);
 		}
@@ -73,7 +72,8 @@ namespace QUAVORIX.Tests.Till
 
 		public void Dispose()
 		{
-			try { AppDomain.Unload(_domain); } catch (CannotUnloadAppDomainException) { }
+			// The till's domain stays till the end of the run, as its process would: under Mono,
+			// unloading it breaks the assemblies the test domain shares with it.
 			Server.Dispose();
 			try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
 		}
