@@ -6,6 +6,10 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using QUAVORIX.FrontEnd.BusinessLogic;
+using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("QUAVORIX.Tests.Till.CoordinatorFixture+LastOrderer", "QUAVORIX.Tests")]
 
 namespace QUAVORIX.Tests.Till
 {
@@ -73,9 +77,21 @@ namespace QUAVORIX.Tests.Till
 		public void Dispose()
 		{
 			// The till's domain stays till the end of the run, as its process would: under Mono,
-			// unloading it breaks the assemblies the test domain shares with it.
+			// unloading it breaks the assemblies the test domain shares with it (so these tests run last).
 			Server.Dispose();
 			try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+		}
+
+		/// <summary>
+		/// Runs the tests on the till program last: under Mono its domain's libraries, in versions of
+		/// its own, unsettle the test domain's.
+		/// </summary>
+		public sealed class LastOrderer : ITestCollectionOrderer
+		{
+			public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+			{
+				return testCollections.OrderBy(c => c.DisplayName.EndsWith(nameof(CoordinatorTests)));
+			}
 		}
 
 		/// <summary>
