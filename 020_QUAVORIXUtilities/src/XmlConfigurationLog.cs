@@ -5,19 +5,20 @@ using System.Xml;
 namespace QUAVORIX.Utilities
 {
     /// <summary>
-    /// Builds the configuration log of a program as XML: one element per section ("1.System",
-    /// "2.Devices", ...) holding one Line element per logged item, with its name, value and
-    /// additional information. CloseAndGetArray ends the document and gives its UTF-8 bytes.
+    /// Builds the configuration log of a program as XML, as the Admin reads it (a list of Detail
+    /// under the root, TillConfiguration for a till): one Detail per logged item, with its section
+    /// ("1.System", "2.Devices", ...) as Grouping, its name as Type, its value as Information1 and
+    /// its additional information as Information2. CloseAndGetArray ends the document and gives its
+    /// UTF-8 bytes.
     /// </summary>
     public class XmlConfigurationLog
     {
         private readonly MemoryStream stream = new MemoryStream();
         private readonly XmlWriter writer;
-        private string currentSection;
         private readonly string rootName;
 
         public XmlConfigurationLog()
-            : this("Configuration")
+            : this("TillConfiguration")
         {
         }
 
@@ -29,24 +30,15 @@ namespace QUAVORIX.Utilities
         }
 
         /// <summary>
-        /// Adds a line to <paramref name="section"/>; lines of one section are expected together.
+        /// Adds a line to <paramref name="section"/>.
         /// </summary>
         public void LogConfigurationLine(string section, string name, string value, string additionalInfo = "")
         {
-            if (currentSection != section)
-            {
-                if (currentSection != null)
-                {
-                    writer.WriteEndElement();
-                }
-                writer.WriteStartElement("Section");
-                writer.WriteAttributeString("Name", section);
-                currentSection = section;
-            }
-            writer.WriteStartElement("Line");
-            writer.WriteAttributeString("Name", name ?? "");
-            writer.WriteAttributeString("Value", value ?? "");
-            writer.WriteAttributeString("Info", additionalInfo ?? "");
+            writer.WriteStartElement("Detail");
+            writer.WriteElementString("Grouping", section ?? "");
+            writer.WriteElementString("Type", name ?? "");
+            writer.WriteElementString("Information1", value ?? "");
+            writer.WriteElementString("Information2", additionalInfo ?? "");
             writer.WriteEndElement();
         }
 
@@ -67,12 +59,7 @@ namespace QUAVORIX.Utilities
         public string GetString()
         {
             writer.Flush();
-            var text = new StringBuilder(Encoding.UTF8.GetString(stream.ToArray()));
-            if (currentSection != null)
-            {
-                text.Append("</Section>");
-            }
-            return text.Append("</" + rootName + ">").ToString();
+            return Encoding.UTF8.GetString(stream.ToArray()) + "</" + rootName + ">";
         }
 
         public byte[] CloseAndGetArray()
