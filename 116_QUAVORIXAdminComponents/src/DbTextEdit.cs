@@ -104,16 +104,19 @@ namespace QUAVORIX.Admin.Components
         [Browsable(false)]
         public string SearchValue => Text.Trim() == "" ? null : Text.Trim();
 
+        /// <summary>
+        /// A number shown in a text editor stays the number until the user types.
+        /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object DbValue
         {
-            get { return ToValue(Text); }
+            get { return editType == TextEditEditTypes.String && EditValue != null && !(EditValue is string) ? EditValue : ToValue(Text); }
             set
             {
                 if (value == null || value is DBNull)
                     EditValue = "";
                 else if (value is decimal || value is double || value is float)
-                    EditValue = editType == TextEditEditTypes.Integer ? Convert.ToInt64(value).ToString() : Convert.ToDecimal(value).ToString(CultureInfo.CurrentCulture);
+                    EditValue = editType == TextEditEditTypes.Integer ? Convert.ToInt64(value).ToString() : editType == TextEditEditTypes.String ? value : Convert.ToDecimal(value).ToString(CultureInfo.CurrentCulture);
                 else
                     EditValue = Convert.ToString(value, CultureInfo.CurrentCulture);
             }

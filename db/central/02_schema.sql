@@ -2142,6 +2142,7 @@ CREATE TABLE measure_units (
   description varchar(255),
   input_description varchar(255),
   input_factor numeric(18,6),
+  is_standard numeric(1),
   is_valid numeric(1),
   max_value integer,
   measure_unit_type integer,

@@ -1,0 +1,144 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using QUAVORIX.SharedData.DbData;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// Admin forms used as an operator uses them: opened from the ribbon after login, records
+	/// searched, keys typed into the focused editors, saved with the header's Update button and
+	/// read back from the central database. Each test works on records of its own.
+	/// </summary>
+	public class AdminEditingTests
+	{
+		[DllImport("libX11")]
+		private static extern IntPtr XOpenDisplay(IntPtr name);
+
+		[DllImport("libX11")]
+		private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+		[DllImport("libX11")]
+		private static extern int XCloseDisplay(IntPtr display);
+
+		/// <summary>
+		/// Logs operator 1 in, shows the main window, opens the form with its ribbon button and
+		/// hands both to the work; the main window is closed after it. Xvfb runs no window manager:
+		/// the main window gets the X input focus as a window manager gives it, so that the keys
+		/// SendKeys sends reach the focused editor.
+		/// </summary>
+		private static void WithForm<T>(Action<AdminTestHost, MainForm, T> work) where T : FormBase
+		{
+			AdminTestHost.Run(host =>
+			{
+				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
+				mainFormField.SetValue(host.Admin, null);
+				host.Call("CreateMainForm", Rectangle.Empty);
+				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				try
+				{
+					Assert.True(host.Admin.Login(false));
+					mainForm.Show();
+					IntPtr display = XOpenDisplay(IntPtr.Zero);
+					XSetInputFocus(display, mainForm.Handle, 2, IntPtr.Zero);
+					XCloseDisplay(display);
+					Application.DoEvents();
+					mainForm.rcMain.Items.OfType<BarButtonItem>().Single(b => (Type)b.Tag == typeof(T)).PerformClick();
+					Application.DoEvents();
+					work(host, mainForm, mainForm.MdiChildren.OfType<T>().Single());
+				}
+				finally
+				{
+					mainForm.Dispose();
+				}
+				return 0;
+			}, new[] { "1", "1234" });
+		}
+
+		/// <summary>
+		/// Focuses the control and types the keys (SendKeys notation).
+		/// </summary>
+		private static void Type(Control control, string keys)
+		{
+			control.Focus();
+			Application.DoEvents();
+			SendKeys.SendWait(keys);
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Clicks a button of the header above the open forms (Search, Update, ...).
+		/// </summary>
+		private static void Click(MainForm mainForm, string button)
+		{
+			mainForm.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == button).PerformClick();
+			Application.DoEvents();
+		}
+
+		private static T Editor<T>(FormBase form, string name) where T : Control
+		{
+			return (T)form.GetControlByName(name);
+		}
+
+		[Fact]
+		public void MeasureUnitIsShownEditedByKeysAndSaved()
+		{
+			string code = "E" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO measure_units (id, code, description, input_factor, is_valid, max_value, measure_unit_type, num_decimals, use_decimal_separator) " +
+				"VALUES (get_unique_key('MEASURE_UNITS'), '" + code + "', 'Bulk flour', 1, 1, 500, 2, 3, 1)");
+			try
+			{
+				WithForm<MeasureUnitsForm>((host, mainForm, form) =>
+				{
+					Type(Editor<DbTextEdit>(form, "edCode"), code.ToLower());
+					Click(mainForm, "Search");
+					Assert.Equal(code, Editor<DbTextEdit>(form, "edCode").Text);
+					var description = Editor<DbMultiLanguageEdit>(form, "medDescription");
+					var type = Editor<DbComboBox>(form, "cbMeasureUnitType");
+					var separator = Editor<DbCheckEdit>(form, "chkUseDecimalSeparator");
+					var valid = Editor<DbCheckEdit>(form, "chkIsValid");
+					var maxValue = Editor<DbTextEdit>(form, "edMaxValue");
+					Assert.Equal("Bulk flour", description.Text);
+					Assert.Equal("Weight", type.Text);
+					Assert.Equal("500", maxValue.Text);
+					Assert.Equal("3", Editor<DbTextEdit>(form, "edNumberOfDecimals").Text);
+					Assert.True(separator.Checked && separator.Enabled && valid.Checked);
+
+					Type(description, "{END}+{HOME}Flour sacks");
+					Type(type, "{UP}");
+					Type(valid, " ");
+					Type(maxValue, "{END}+{HOME}0");
+					Assert.Equal("Count", type.Text);
+					Assert.False(separator.Checked || separator.Enabled);
+
+					// A max value of zero is refused: the form says so and saves nothing.
+					Click(mainForm, "Update");
+					Assert.Equal(new[] { "The max value must be more than zero" }, host.Messages);
+					Assert.Equal(500, Convert.ToInt32(Globals.SelectTable("SELECT max_value FROM measure_units WHERE code = '" + code + "'").GetRecord(0)["max_value"]));
+
+					Type(maxValue, "{END}+{HOME}750");
+					Click(mainForm, "Update");
+					DbDataRecord saved = Globals.SelectTable("SELECT * FROM measure_units WHERE code = '" + code + "'").GetRecord(0);
+					Assert.Equal("Flour sacks", saved["description"]);
+					Assert.Equal(new[] { 1, 0, 0, 750 }, new[] { "measure_unit_type", "use_decimal_separator", "is_valid", "max_value" }.Select(f => Convert.ToInt32(saved[f])));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM lan_measure_units WHERE parent_id IN (SELECT id FROM measure_units WHERE code = '" + code + "')");
+				AdminTestHost.Execute("DELETE FROM measure_units WHERE code = '" + code + "'");
+			}
+		}
+	}
+}
+#endif
