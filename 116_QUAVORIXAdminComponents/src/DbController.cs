@@ -168,13 +168,17 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Fills the combo boxes, colours the labels of the search fields and tells the form the
-        /// controls are ready (AfterSetupControls).
+        /// Fills the combo boxes (an editor of a column that may hold NULL may be emptied: its
+        /// combo gets the empty item), colours the labels of the search fields and tells the form
+        /// the controls are ready (AfterSetupControls).
         /// </summary>
         public void SetupControls()
         {
+            TableStructure structure = string.IsNullOrEmpty(DbTableName) ? null : Globals.GetTableStructure(DbTableName);
             foreach (IDbControl control in GetDbControls())
             {
+                if (structure != null && !string.IsNullOrEmpty(control.DbFieldName) && structure.IndexOf(control.DbFieldName) >= 0 && structure[control.DbFieldName].Nullable)
+                    control.Nullable = true;
                 if (control.SearchMode != DbSearchMode.None && control.LabelControl != null)
                     control.LabelControl.ForeColor = SearchLabelColor;
                 try

@@ -784,7 +784,8 @@ namespace QUAVORIX.Admin
                 new GridColumnData("FORMULA", "Formula", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
                 new GridColumnData("BLOCK_SALE", "Block sale", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Bool, false),
                 new GridColumnData("UOM_UNIT_ID", "UOM", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, null, Color.Red, GridColumnFieldTypes.Int, false),
-                new GridColumnData("READONLY", "Read only", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, null, Color.Red, GridColumnFieldTypes.Bool, true) });
+                new GridColumnData("READONLY", "Read only", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, new string[] { "!!ReadOnlyPricelevelChildFilter" }, Color.Red, GridColumnFieldTypes.Bool, true) });
+            this.grdPrices.OrderBy = "pricelevels.code";
             // grdBarcodes
             this.grdBarcodes.Name = "grdBarcodes";
             this.grdBarcodes.MainView = this.vwBarcodes;
@@ -990,7 +991,22 @@ namespace QUAVORIX.Admin
             // dbController
             this.dbController.DbTableName = "ARTICLES";
             this.dbController.DbLanguageTableName = "LAN_ARTICLES";
-            this.dbController.SearchColumnNames = new string[] { "Code", "Description" };
+            this.dbController.DbSearchTableAlias = "A";
+            this.dbController.SearchColumnNames = new string[] { "Group", "Code", "Description" };
+            this.dbController.SearchStatement = new string[] {
+                "SELECT ",
+                "a.id,",
+                "g.code group_code, ",
+                "a.code article_code,",
+                "COALESCE(lol.description, lsl.description, a.description) description, ",
+                "!!ReadOnlyVisibility(a.)",
+                "FROM articles a ",
+                "LEFT JOIN lan_articles lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = a.id)",
+                "LEFT JOIN lan_articles lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = a.id)",
+                "LEFT JOIN groups g ON g.id = a.group_a_id",
+                "WHERE 1=1",
+                "!!VisibilityChildFilter(a.)",
+                "ORDER BY g.code, a.code" };
             this.btnCreateNewBarcode.Click += new System.EventHandler(this.btnCreateNewBarcode_Click);
             this.btnFindUsages.Click += new System.EventHandler(this.btnFindUsages_Click);
             this.btnImportExport.Click += new System.EventHandler(this.btnImportExport_Click);

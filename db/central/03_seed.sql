@@ -52,12 +52,13 @@ INSERT INTO groups (id, code, description, visibility_criteria_id) VALUES
   (1, '1', 'Drinks', 1),
   (2, '2', 'Food', 1);
 
--- article_type 1: drawer and turnover.
-INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id) VALUES
-  (1, '1', 'Water', 1, 1, 1, 1, 1, 1, 1, 1, 1),
-  (2, '2', 'Coffee', 1, 2, 2, 2, 2, 1, 1, 1, 1),
-  (3, '3', 'Sandwich', 2, 2, 2, 2, 2, 1, 1, 1, 1),
-  (4, '4', 'Salad', 2, 2, 2, 2, 2, 1, 1, 1, 1);
+-- article_type 1: drawer and turnover; sale items (not additions, containers or supplements).
+INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id,
+  is_addition, is_container, is_supplement) VALUES
+  (1, '1', 'Water', 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0),
+  (2, '2', 'Coffee', 1, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0),
+  (3, '3', 'Sandwich', 2, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0),
+  (4, '4', 'Salad', 2, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0);
 
 INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES
   (1, 1, 1, 1.50),

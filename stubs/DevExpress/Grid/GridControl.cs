@@ -133,6 +133,9 @@ namespace DevExpress.XtraGrid
             if (!loaded) { loaded = true; ForceInitialize(); Load?.Invoke(this, EventArgs.Empty); }
         }
 
+        /// <summary>The focused grid passes the focus on to its main view, which takes the keys.</summary>
+        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); mainView?.ViewControl?.Focus(); }
+
         /// <summary>The view under a point in client coordinates (the detail or the main view).</summary>
         public BaseView GetViewAt(Point p) => detailHost.Visible && detailHost.Bounds.Contains(p) && detailHost.Controls.Count > 0 ? ViewCollection.FirstOrDefault(v => v.ViewControl == detailHost.Controls[0]) : MainView;
 

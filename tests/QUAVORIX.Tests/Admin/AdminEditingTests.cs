@@ -7,6 +7,9 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.SharedData.DbData;
@@ -137,6 +140,57 @@ namespace QUAVORIX.Tests
 			{
 				AdminTestHost.Execute("DELETE FROM lan_measure_units WHERE parent_id IN (SELECT id FROM measure_units WHERE code = '" + code + "')");
 				AdminTestHost.Execute("DELETE FROM measure_units WHERE code = '" + code + "'");
+			}
+		}
+
+		[Fact]
+		public void ArticlesAreListedAndAPriceCellIsEditedInTheGridAndSaved()
+		{
+			string tag = "A" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			AdminTestHost.Connect();
+			foreach (string name in new[] { "Tea", "Juice" })
+			{
+				AdminTestHost.Execute("INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id, is_addition, is_container, is_supplement) " +
+					"VALUES (get_unique_key('ARTICLES'), '" + tag + name + "', '" + tag + " " + name + "', 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0)");
+				AdminTestHost.Execute("INSERT INTO prices (id, article_id, pricelevel_id, price) SELECT get_unique_key('PRICES'), id, 1, 2.5 FROM articles WHERE code = '" + tag + name + "'");
+			}
+			string prices = "SELECT a.code, p.price FROM prices p JOIN articles a ON a.id = p.article_id WHERE a.code LIKE '" + tag + "%' ORDER BY a.code";
+			try
+			{
+				WithForm<ArticlesForm>((host, mainForm, form) =>
+				{
+					Type(Editor<DbMultiLanguageEdit>(form, "medDescription"), tag);
+					Click(mainForm, "Search");
+					// The list shows the articles found as the table holds them (group, code, description).
+					DbDataTable table = Globals.SelectTable("SELECT a.id, g.code group_code, a.code, a.description FROM articles a JOIN groups g ON g.id = a.group_a_id WHERE a.description LIKE '" + tag + "%' ORDER BY g.code, a.code");
+					GridView list = form.GetSearchGridView();
+					Assert.Equal(DbController.Records(table).Select(r => string.Join("|", r["id"], r["group_code"], r["code"], r["description"])),
+						Enumerable.Range(0, list.RowCount).Select(h => string.Join("|", list.GetDataRow(h).ItemArray.Take(4))));
+
+					// The first article is shown: its price row in the prices grid, edited in place.
+					var tabs = Editor<XtraTabControl>(form, "tabControl");
+					tabs.SelectedTabPage = Editor<XtraTabPage>(form, "tabPrices");
+					var grid = Editor<DbGrid>(form, "grdPrices");
+					GridView view = grid.MainView;
+					Assert.Equal(2.5m, Convert.ToDecimal(view.GetRowCellValue(0, "PRICE")));
+					view.FocusedRowHandle = 0;
+					view.FocusedColumn = view.Columns["PRICE"];
+					Type(grid, "{F2}");
+					Assert.IsAssignableFrom<TextEdit>(view.ActiveEditor);
+					Type(view.ActiveEditor, "3.75");
+					// Mono's SendKeys queues the characters after the keys sent with them: Enter apart.
+					Type(view.ActiveEditor, "{ENTER}");
+					Assert.Null(view.ActiveEditor);
+					Assert.Equal(3.75m, Convert.ToDecimal(view.GetRowCellValue(0, "PRICE")));
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal(new[] { tag + "Juice|3.75", tag + "Tea|2.5" }, DbController.Records(Globals.SelectTable(prices)).Select(r => r["code"] + "|" + Convert.ToDecimal(r["price"]).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM prices WHERE article_id IN (SELECT id FROM articles WHERE code LIKE '" + tag + "%')");
+				AdminTestHost.Execute("DELETE FROM articles WHERE code LIKE '" + tag + "%'");
 			}
 		}
 	}
