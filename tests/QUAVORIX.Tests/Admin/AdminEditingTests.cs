@@ -50,6 +50,7 @@ namespace QUAVORIX.Tests
 				try
 				{
 					Assert.True(host.Admin.Login(false));
+					host.Messages.Clear(); // what the login showed (on a fresh database the licence agreement, accepted)
 					mainForm.Show();
 					IntPtr display = XOpenDisplay(IntPtr.Zero);
 					XSetInputFocus(display, mainForm.Handle, 2, IntPtr.Zero);
