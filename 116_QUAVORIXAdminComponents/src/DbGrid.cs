@@ -174,6 +174,19 @@ namespace QUAVORIX.Admin.Components
             DbDataTable table = Globals.SelectTable(DbTableName, RowsQuery(parentID));
             table.ForeignKeyField = ForeignKeyField;
             table.PrimaryKeyFieldName = PrimaryKeyField;
+            // The rows come with the text the search combos show (FIELD_LOOKUP, never saved).
+            foreach (GridColumnData column in DbColumns)
+            {
+                string lookupField = column.DbFieldName + "_LOOKUP";
+                if (!(RepositoryItems[column.DbFieldName ?? ""] is GridSearchComboBox search) || !table.FieldPresent(column.DbFieldName) || table.FieldPresent(lookupField))
+                    continue;
+                table.AddFieldType(lookupField, typeof(string));
+                foreach (DbDataRecord row in table)
+                {
+                    search.GetCodeDescription(row[column.DbFieldName], out string code, out string text);
+                    row[lookupField] = row[column.DbFieldName] is DBNull ? (object)DBNull.Value : (code + " " + text).Trim();
+                }
+            }
             foreach (DbDataRecord row in table)
             {
                 foreach (GridColumnData column in DbColumns)

@@ -173,7 +173,7 @@ namespace QUAVORIX.Tests
 					tabs.SelectedTabPage = Editor<XtraTabPage>(form, "tabPrices");
 					var grid = Editor<DbGrid>(form, "grdPrices");
 					GridView view = grid.MainView;
-					Assert.Equal(2.5m, Convert.ToDecimal(view.GetRowCellValue(0, "PRICE")));
+					Assert.Equal(new[] { "1 Standard", "2.50" }, new[] { "PRICELEVEL_ID", "PRICE" }.Select(c => view.GetRowCellDisplayText(0, view.Columns[c])));
 					view.FocusedRowHandle = 0;
 					view.FocusedColumn = view.Columns["PRICE"];
 					Type(grid, "{F2}");
