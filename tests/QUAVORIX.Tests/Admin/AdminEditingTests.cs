@@ -53,6 +53,7 @@ namespace QUAVORIX.Tests
 					host.Messages.Clear(); // what the login showed (on a fresh database the licence agreement, accepted)
 					mainForm.Show();
 					IntPtr display = XOpenDisplay(IntPtr.Zero);
+					Assert.NotEqual(IntPtr.Zero, display);
 					XSetInputFocus(display, mainForm.Handle, 2, IntPtr.Zero);
 					XCloseDisplay(display);
 					Application.DoEvents();
