@@ -41,7 +41,7 @@ namespace QUAVORIX.Tests
 
 		public static void Connect()
 		{
-			string aliasFile = Path.Combine(Path.GetTempPath(), "quavorix-admin-test-aliases.config");
+			string aliasFile = Path.Combine(Path.GetTempPath(), "quavorix-admin-test-aliases-" + (Environment.GetEnvironmentVariable("QUAVORIX_DB_NAME") ?? "quavorix") + ".config");
 			File.WriteAllText(aliasFile, "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
 			AliasManager.DbAliasesFilename = aliasFile;
 			Globals.ConnectionParameter = new ConnectionParameters("SERVER QUAVORIX");
