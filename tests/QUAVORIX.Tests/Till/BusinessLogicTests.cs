@@ -150,11 +150,10 @@ namespace QUAVORIX.Tests.Till
 			finally
 			{
 				_till.ServerReachable = true;
-				Key(KeyData.KeyFunction, KeyData.FuncConnectServer);
 			}
-			Assert.True(BL.DBM.Online);
-			// The local database's maintenance timer sends what waits in the offline folder.
+			// The local database's maintenance timer reconnects and sends what waits in the offline folder.
 			Assert.True(SpinWait.SpinUntil(() => !File.Exists(offlineFile), 30000), "the offline sale was not sent");
+			Assert.True(BL.DBM.Online);
 			using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
 			{
 				central.Open();

@@ -485,6 +485,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     despoolJob = false;
                     DespoolJobsAsync(false);
                 }
+                if (!_dbm.Online)
+                    _dbm.TryReconnectToServer(BL, ref transaction);
                 if (_dbm.Online && OfflineTransactionsFilesCount > 0)
                     SendOfflineTransactions(transaction?.GUID);
                 if (!shiftSyncronized && BL.MSP != null && BL.MSP.Started && !MSPStopped && BL.MSP.ActiveQueues.Length != 0)
