@@ -8,7 +8,7 @@ namespace QUAVORIX.Admin.Components
 {
     /// <summary>
     /// Text editor bound to a database field. EditType says what the field holds: text, an integer,
-    /// an amount or a number; numbers are read back as int or decimal and an empty number as NULL.
+    /// an amount or a number; numbers are read back as int or decimal and an empty field as NULL.
     /// </summary>
     public class DbTextEdit : ButtonEdit, IDbControl
     {
@@ -121,10 +121,10 @@ namespace QUAVORIX.Admin.Components
 
         private object ToValue(string text)
         {
-            if (editType == TextEditEditTypes.String)
-                return !AllowOnlySpaces && text.Trim() == "" ? "" : text;
-            if (text.Trim() == "")
+            if (text.Trim() == "" && (text == "" || !AllowOnlySpaces))
                 return DBNull.Value;
+            if (editType == TextEditEditTypes.String)
+                return text;
             decimal number;
             if (!decimal.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out number))
                 decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out number);

@@ -551,7 +551,7 @@ namespace QUAVORIX.DbHelper
                 string cond = ReplaceMacros(AdditionalConditions).TrimStart((char[])null);
                 if (cond.ToUpper().StartsWith("AND "))
                     cond = cond.Substring(4);
-                sb.Append(conditions != "" ? "\nAND " : "\nWHERE ");
+                sb.Append(cond.Trim() == "" ? "" : conditions != "" ? "\nAND " : "\nWHERE ");
                 sb.Append(cond.Replace(" AND ", "\nAND "));
             }
 

@@ -1,0 +1,157 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Base;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using QUAVORIX.SharedData.DbData;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// The jobs of the Admin's article, price, payment, promotion, shop/till, designer and hall
+	/// forms on the seeded central database: each form opened from its ribbon button after
+	/// operator 1 logged in, a record added through its own editors and saved by its own update
+	/// action, and found in the database (removed again at the end).
+	/// </summary>
+	public class AdminPurposeTestsA
+	{
+		private const string Marker = "PurposeA";
+
+		/// <summary>
+		/// The texts of the messages the Admin showed (the host's list).
+		/// </summary>
+		private static List<string> shown;
+
+		/// <summary>
+		/// The main window after login; the work gets it and a list that collects what went wrong
+		/// (messages shown, exceptions on the UI thread). The records added are deleted after.
+		/// </summary>
+		private static void WithAdmin(Action<MainForm, List<string>> work, params string[] tables)
+		{
+			var failures = AdminTestHost.Run(host =>
+			{
+				var problems = new List<string>();
+				shown = host.Messages;
+				Application.ThreadException += (sender, e) => problems.Add(e.Exception.ToString());
+				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
+				mainFormField.SetValue(host.Admin, null);
+				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
+					Admin.Admin.FrontEndServer = feServer;
+				host.Call("CreateMainForm", Rectangle.Empty);
+				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				Assert.True(host.Admin.Login(false));
+				try
+				{
+					Cleanup(tables);
+					work(mainForm, problems);
+				}
+				finally
+				{
+					Cleanup(tables);
+				}
+				problems.AddRange(host.Messages);
+				mainForm.Dispose();
+				return problems;
+			}, new[] { "1", "1234" });
+			Assert.Empty(failures);
+		}
+
+		/// <summary>
+		/// Deletes the records of the tests: a table name stands for its records whose description
+		/// starts with the marker; other text is a statement.
+		/// </summary>
+		private static void Cleanup(string[] tables)
+		{
+			foreach (string table in tables)
+				AdminTestHost.Execute(table.Contains(" ") ? table : "DELETE FROM " + table + " WHERE description LIKE '" + Marker + "%'");
+		}
+
+		/// <summary>
+		/// The form as its ribbon button opens it.
+		/// </summary>
+		private static T Open<T>(MainForm mainForm) where T : FormBase
+		{
+			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (Type)b.Tag == typeof(T)).PerformClick();
+			Application.DoEvents();
+			return mainForm.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>
+		/// A new record with the editors of the given DbFieldNames set, saved by the form's update
+		/// action and read back from the database.
+		/// </summary>
+		private static DbDataRecord Add(FormBase form, params object[] fieldsAndValues)
+		{
+			Fill(form, fieldsAndValues);
+			return Save(form, fieldsAndValues);
+		}
+
+		private static void Fill(FormBase form, params object[] fieldsAndValues)
+		{
+			form.ActionInsert();
+			List<IDbControl> controls = form.dbController.GetDbControls();
+			for (int i = 0; i < fieldsAndValues.Length; i += 2)
+				controls.First(c => c.DbFieldName == (string)fieldsAndValues[i]).DbValue = fieldsAndValues[i + 1];
+		}
+
+		private static DbDataRecord Save(FormBase form, params object[] fieldsAndValues)
+		{
+			Assert.True(form.ActionUpdate(), form.Name + " saved nothing: " + string.Join(" | ", shown));
+			DbDataRecord saved = Globals.SelectRecord(form.dbController.DbTableName.ToLower(), form.dbController.SelectedRecords.GetRecord(0).ID);
+			for (int i = 0; i < fieldsAndValues.Length; i += 2)
+				Assert.Equal(Convert.ToString(fieldsAndValues[i + 1]), Convert.ToString(saved[((string)fieldsAndValues[i]).ToLower()]));
+			return saved;
+		}
+
+		/// <summary>
+		/// A row typed into a grid of the form (its new-item row).
+		/// </summary>
+		private static void AddRow(FormBase form, string grid, params object[] fieldsAndValues)
+		{
+			var view = (ColumnView)Field<DbGrid>(form, grid).MainView;
+			view.AddNewRow();
+			for (int i = 0; i < fieldsAndValues.Length; i += 2)
+				view.SetRowCellValue(view.FocusedRowHandle, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
+			Assert.True(view.UpdateCurrentRow());
+		}
+
+		private static T Field<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+		}
+
+		private static object Scalar(string sql)
+		{
+			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
+		}
+
+		[Fact]
+		public void PaymentsCurrenciesCardsVouchersCausalsAndDiscountsAreAdded()
+		{
+			WithAdmin((mainForm, problems) =>
+			{
+				Add(Open<PaymentsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " cash");
+				Add(Open<CreditCardsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " card");
+				Add(Open<VouchersForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " voucher");
+				Add(Open<ArticleCausalsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " causal");
+				Add(Open<TransactionCausalsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " causal");
+				DiscountsForm discounts = Open<DiscountsForm>(mainForm);
+				Fill(discounts, "CODE", "PA1", "DESCRIPTION", Marker + " discount");
+				AddRow(discounts, "grdDiscountValues", "THRESHOLD", 0m, "DISCOUNT", 10m);
+				int discount = Save(discounts).ID;
+				Assert.Equal(10m, Convert.ToDecimal(Scalar("SELECT discount FROM discount_values WHERE discount_id = " + discount)));
+				Add(Open<CurrenciesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " currency");
+				Add(Open<PaymentsDigitalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " digital");
+			}, "DELETE FROM discount_values WHERE discount_id IN (SELECT id FROM discounts WHERE description LIKE 'PurposeA%')", "digital_payments", "currencies", "payments", "credit_cards", "vouchers", "article_causals", "transaction_causals", "discounts");
+		}
+	}
+}
+#endif
