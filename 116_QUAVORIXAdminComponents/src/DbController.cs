@@ -365,13 +365,15 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// A new record of the table: every field NULL (so that setting a value counts as a change),
+        /// A new record of the table: every field NULL but the ID 0 (so that setting a value counts as a change),
         /// an empty language table and empty grid tables.
         /// </summary>
         public DbDataRecord NewRecord()
         {
             DbDataTable empty = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0");
             DbDataRecord record = EmptyRecord(empty);
+            if (record.FieldPresent(DbPrimaryKeyFieldName))
+                record[DbPrimaryKeyFieldName] = 0; // the ID of a record not saved yet
             if (DbLanguageTableName != null)
             {
                 DbDataTable texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE 1=0");

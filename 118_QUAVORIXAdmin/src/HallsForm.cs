@@ -81,7 +81,7 @@ namespace QUAVORIX.Admin
 		{
 			// With no record the colour editors keep their current values, but the hour editor
 			// state below is still refreshed.
-			if (table.RecordCount != 0)
+			if (table.RecordCount != 0 && !(table.GetRecord(0)["FREETABLE_COLOR"] is DBNull)) // a new hall keeps the defaults
 			{				
 				DbDataRecord dr = table.GetRecord(0);											
 				int rgb = Convert.ToInt32(dr["FREETABLE_COLOR"]);

@@ -4462,14 +4462,51 @@ CREATE TABLE shops_shop_types (
   shop_type_id integer
 );
 CREATE TABLE skin_icons (
-  skin_id integer
+  id integer,
+  bitmap_file bytea,
+  icon_identifier integer,
+  skin_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE skins (
   id integer,
+  background_color_1 integer,
+  background_color_2 integer,
   borderless_dialogs numeric(1),
   code varchar(255),
   description varchar(255),
+  font_name varchar(255),
+  info_border_style integer,
+  info_cont_bg_color integer,
+  info_cont_border_color integer,
+  info_cont_fg_color integer,
+  info_cont_font_name varchar(255),
+  info_title_bg_color integer,
+  info_title_fg_color integer,
+  info_title_font_name varchar(255),
+  input_bg_color integer,
+  input_fg_color integer,
+  input_font_name varchar(255),
+  key_bg_color integer,
+  key_border_color integer,
+  key_border_width integer,
+  key_corner_bottomleft numeric(1),
+  key_corner_bottomright numeric(1),
+  key_corner_radius integer,
+  key_corner_topleft numeric(1),
+  key_corner_topright numeric(1),
+  key_draw_borders numeric(1),
+  key_draw_shadow numeric(1),
+  key_fg_color integer,
+  key_fill_mode integer,
+  key_font_name varchar(255),
+  op_display_bgcolor integer,
+  op_display_fgcolor integer,
+  selling_list_altcolor integer,
+  selling_list_backcolor integer,
   sellinglist_font_name varchar(255),
+  text_bg_color integer,
+  text_fg_color integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE smtp_settings (

@@ -74,4 +74,12 @@ INSERT INTO discount_values (id, discount, discount_id, pricelevel_id, threshold
 -- customer 1, card 100: identification card (card_type 4), a sale can be suspended on it.
 INSERT INTO customers (id, code, description, card_num, card_type, is_valid, visibility_criteria_id) VALUES (1, '1', 'Customer 1', '100', 4, 1, 1);
 
+-- The kinds of items a group category is for (a table and its group field): the groups combos of
+-- articles and menus offer the groups of the categories meant for them.
+INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
+  (1, 'Articles group A', 'ARTICLES', 'GROUP_A_ID'), (2, 'Articles group B', 'ARTICLES', 'GROUP_B_ID'),
+  (3, 'Articles group C', 'ARTICLES', 'GROUP_C_ID'), (4, 'Articles group D', 'ARTICLES', 'GROUP_D_ID'),
+  (5, 'Menus group A', 'MENUS', 'GROUP_A_ID'), (6, 'Menus group B', 'MENUS', 'GROUP_B_ID'),
+  (7, 'Menus group C', 'MENUS', 'GROUP_C_ID'), (8, 'Menus group D', 'MENUS', 'GROUP_D_ID');
+
 SELECT sync_sequences();

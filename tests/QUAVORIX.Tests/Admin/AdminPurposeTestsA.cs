@@ -48,6 +48,7 @@ namespace QUAVORIX.Tests
 				host.Call("CreateMainForm", Rectangle.Empty);
 				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
 				Assert.True(host.Admin.Login(false));
+				host.Messages.Clear(); // the licence agreement, when none was approved yet
 				try
 				{
 					Cleanup(tables);
@@ -151,6 +152,80 @@ namespace QUAVORIX.Tests
 				Add(Open<CurrenciesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " currency");
 				Add(Open<PaymentsDigitalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " digital");
 			}, "DELETE FROM discount_values WHERE discount_id IN (SELECT id FROM discounts WHERE description LIKE 'PurposeA%')", "digital_payments", "currencies", "payments", "credit_cards", "vouchers", "article_causals", "transaction_causals", "discounts");
+		}
+
+		[Fact]
+		public void ArticlesMenusAndGroupsAreAdded()
+		{
+			WithAdmin((mainForm, problems) =>
+			{
+				GroupCategories categories = Open<GroupCategories>(mainForm);
+				Fill(categories, "CODE", "PA1", "DESCRIPTION", Marker + " category");
+				AddRow(categories, "grdAssociations", "ITEM_TYPE_ID", Scalar("SELECT MIN(id) FROM ad_item_types"));
+				int category = Save(categories).ID;
+				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM grp_categories_item_types WHERE group_category_id = " + category)));
+				Add(Open<GroupsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " group");
+				Add(Open<ArticlesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " article");
+				Add(Open<MenusForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " menu");
+			}, "menus", "articles", "groups", "DELETE FROM grp_categories_item_types WHERE group_category_id IN (SELECT id FROM group_categories WHERE description LIKE 'PurposeA%')", "group_categories");
+		}
+
+		[Fact]
+		public void PricelevelsAndPriceModificationsAreAdded()
+		{
+			WithAdmin((mainForm, problems) =>
+			{
+				Add(Open<PricelevelsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " pricelevel");
+				Add(Open<PriceModificationCausalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " causal");
+			}, "pricelevels", "price_modification_causals");
+		}
+
+		[Fact]
+		public void PromotionsAreAdded()
+		{
+			WithAdmin((mainForm, problems) =>
+			{
+				Add(Open<PromotionsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " promotion");
+				Add(Open<PromoItemsComplexFiltersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " filter");
+				Add(Open<PromotionalPicturesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " pictures");
+			}, "promotions", "promo_items_complex_filter", "promo_pictures");
+		}
+
+		[Fact]
+		public void ShopsTillsTemplatesSkinsAndMacrosAreAdded()
+		{
+			WithAdmin((mainForm, problems) =>
+			{
+				Add(Open<SkinsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " skin");
+				Add(Open<MacrosForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " macro");
+				Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template");
+				Add(Open<ShopsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop");
+				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till");
+			}, "tills", "shops", "till_templates", "macros", "skins");
+		}
+
+		[Fact]
+		public void KeyboardAndScreenDesignsAreAdded()
+		{
+			WithAdmin((mainForm, problems) =>
+			{
+				Add(Open<KeyPlaceholdersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " placeholder");
+				Add(Open<PopupLayersForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " layer");
+				Add(Open<AbcForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " abc", "BUTTONS_GRID_X", 4, "BUTTONS_GRID_Y", 3);
+				Add(Open<AbcAreasForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " area");
+			}, "abc_areas", "abc", "popup_layers", "key_placeholders");
+		}
+
+		[Fact]
+		public void HallsTablesAndCoursesAreAdded()
+		{
+			WithAdmin((mainForm, problems) =>
+			{
+				Add(Open<TableGroupsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " tables");
+				Add(Open<TableIconsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " icon");
+				Add(Open<CoursesForm>(mainForm), "COURSE_ORDER", 98761, "CALLER_TEXT", Marker + " course");
+				Add(Open<HallsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " hall");
+			}, "restaurant_halls", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
 		}
 	}
 }
