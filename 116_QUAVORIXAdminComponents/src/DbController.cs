@@ -197,6 +197,14 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public void AssignControls()
         {
+            AssignControls(true);
+        }
+
+        /// <summary>
+        /// A new record (unbounded false) leaves the form's own controls as Clear left them.
+        /// </summary>
+        private void AssignControls(bool unbounded)
+        {
             AssignControlsInProgress = true;
             try
             {
@@ -217,7 +225,8 @@ namespace QUAVORIX.Admin.Components
                     grid.ShowRecordTables(SelectedRecords);
                 foreach (DbDataRecord record in SelectedRecords)
                     LoadExtraRecordData?.Invoke(record);
-                AssignUnboundedControls?.Invoke(SelectedRecords);
+                if (unbounded)
+                    AssignUnboundedControls?.Invoke(SelectedRecords);
             }
             finally
             {
@@ -331,7 +340,7 @@ namespace QUAVORIX.Admin.Components
             if (recordID == 0)
             {
                 SelectedRecords.AddRecord(NewRecord());
-                AssignControls();
+                AssignControls(false);
                 foreach (IDbControl control in GetDbControls())
                     if (control.DbDefaultValue != null && !(control.DbDefaultValue is DBNull) && !string.IsNullOrEmpty(control.DbFieldName))
                         control.DbValue = control.DbDefaultValue;

@@ -330,7 +330,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public virtual void ActionInsert()
         {
-            if (!EnableToolbarInsert || !Allowed(BeforeActionInsert) || !DiscardModifiedFormData())
+            if (!EnableToolbarInsert || !DiscardModifiedFormData())
                 return;
             dbController.Clear();
             LockReadOnlySelection(false);
@@ -343,7 +343,9 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public virtual bool ActionUpdate()
         {
-            if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !Allowed(BeforeActionUpdate))
+            // A new record is checked by BeforeActionInsert when it is saved, a loaded one by BeforeActionUpdate.
+            bool isNew = DbController.Records(dbController.SelectedRecords).Any(r => r.FieldPresent(dbController.DbPrimaryKeyFieldName) && SafeConvert.ToInt32(r[dbController.DbPrimaryKeyFieldName]) <= 0);
+            if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !Allowed(isNew ? BeforeActionInsert : BeforeActionUpdate))
                 return false;
             Validate();
             int[] saved = dbController.Update();

@@ -1678,8 +1678,10 @@ CREATE TABLE groups_halls (
   PRIMARY KEY (id)
 );
 CREATE TABLE grp_categories_item_types (
+  id integer,
   group_category_id integer,
-  item_type_id integer
+  item_type_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE hall_prodcenter_overrides (
   id integer,
@@ -4882,13 +4884,15 @@ CREATE TABLE template_item_columns (
   till_template_id integer
 );
 CREATE TABLE template_item_fonts (
+  id integer,
   font_attributes varchar(255),
   font_color integer,
   font_name varchar(255),
   font_size integer,
   item_code varchar(255),
   till_template_id integer,
-  use_skin_font numeric(1)
+  use_skin_font numeric(1),
+  PRIMARY KEY (id)
 );
 CREATE TABLE till_actions (
   action_function varchar(255),

@@ -118,10 +118,12 @@ namespace QUAVORIX.Tests
 		private static void AddRow(FormBase form, string grid, params object[] fieldsAndValues)
 		{
 			var view = (ColumnView)Field<DbGrid>(form, grid).MainView;
+			int rows = view.DataRowCount;
 			view.AddNewRow();
 			for (int i = 0; i < fieldsAndValues.Length; i += 2)
 				view.SetRowCellValue(view.FocusedRowHandle, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
 			Assert.True(view.UpdateCurrentRow());
+			Assert.True(rows + 1 == view.DataRowCount, grid + " took no row: " + string.Join(" | ", shown));
 		}
 
 		private static T Field<T>(object form, string name)
@@ -198,7 +200,7 @@ namespace QUAVORIX.Tests
 			{
 				Add(Open<SkinsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " skin");
 				Add(Open<MacrosForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " macro");
-				Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template");
+				Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template", "TILL_TYPE", 7);
 				Add(Open<ShopsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop");
 				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till");
 			}, "tills", "shops", "till_templates", "macros", "skins");
