@@ -201,7 +201,8 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// A new record (unbounded false) leaves the form's own controls as Clear left them.
+        /// A new record (unbounded false) leaves the form's own controls, and the editors of its
+        /// empty fields, as Clear left them.
         /// </summary>
         private void AssignControls(bool unbounded)
         {
@@ -218,7 +219,8 @@ namespace QUAVORIX.Admin.Components
                     if (!HasField(control.DbFieldName))
                         continue;
                     object value = SelectedRecords[control.DbFieldName] ?? DBNull.Value;
-                    control.DbValue = value;
+                    if (unbounded || !(value is DBNull))
+                        control.DbValue = value;
                     assignedValues[control] = control.DbValue;
                 }
                 foreach (DbGrid grid in GetDbGrids())
@@ -344,6 +346,7 @@ namespace QUAVORIX.Admin.Components
                 foreach (IDbControl control in GetDbControls())
                     if (control.DbDefaultValue != null && !(control.DbDefaultValue is DBNull) && !string.IsNullOrEmpty(control.DbFieldName))
                         control.DbValue = control.DbDefaultValue;
+                CopyControlsToRecords(); // the new record holds what the editors show
                 return;
             }
             DbDataTable loaded = ReadRecords(new[] { recordID });

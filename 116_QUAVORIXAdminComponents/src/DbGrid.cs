@@ -252,7 +252,7 @@ namespace QUAVORIX.Admin.Components
                     structures.Add(childStructure);
                 }
                 var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
-                base.DataSource = dataSet.MasterTable;
+                base.DataSource = WithLookupColumns(dataSet.MasterTable);
                 if (AutoExpandDetails && ChildGrids.Length > 0 && MainView.DataRowCount > 0)
                     MainView.SetMasterRowExpandedEx(0, 0, true);
                 return;

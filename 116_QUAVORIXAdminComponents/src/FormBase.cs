@@ -334,8 +334,8 @@ namespace QUAVORIX.Admin.Components
                 return;
             dbController.Clear();
             LockReadOnlySelection(false);
+            SelectionChanged?.Invoke(); // nothing of the list is selected; the new record follows
             dbController.AddRecord(0);
-            SelectionChanged?.Invoke();
         }
 
         /// <summary>

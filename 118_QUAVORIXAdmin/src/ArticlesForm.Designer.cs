@@ -784,7 +784,8 @@ namespace QUAVORIX.Admin
                 new GridColumnData("FORMULA", "Formula", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
                 new GridColumnData("BLOCK_SALE", "Block sale", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Bool, false),
                 new GridColumnData("UOM_UNIT_ID", "UOM", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, null, Color.Red, GridColumnFieldTypes.Int, false),
-                new GridColumnData("READONLY", "Read only", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, null, Color.Red, GridColumnFieldTypes.Bool, true) });
+                new GridColumnData("READONLY", "Read only", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Hidden, new string[] { "!!ReadOnlyPricelevelChildFilter" }, Color.Red, GridColumnFieldTypes.Bool, true) });
+            this.grdPrices.OrderBy = "pricelevels.code";
             // grdBarcodes
             this.grdBarcodes.Name = "grdBarcodes";
             this.grdBarcodes.MainView = this.vwBarcodes;

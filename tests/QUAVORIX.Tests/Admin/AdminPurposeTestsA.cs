@@ -167,7 +167,7 @@ namespace QUAVORIX.Tests
 				int category = Save(categories).ID;
 				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM grp_categories_item_types WHERE group_category_id = " + category)));
 				Add(Open<GroupsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " group");
-				Add(Open<ArticlesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " article");
+				Add(Open<ArticlesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " article", "VISIBILITY_CRITERIA_ID", 1);
 				Add(Open<MenusForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " menu");
 			}, "menus", "articles", "groups", "DELETE FROM grp_categories_item_types WHERE group_category_id IN (SELECT id FROM group_categories WHERE description LIKE 'PurposeA%')", "group_categories");
 		}
@@ -201,7 +201,7 @@ namespace QUAVORIX.Tests
 				Add(Open<SkinsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " skin");
 				Add(Open<MacrosForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " macro");
 				Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template", "TILL_TYPE", 7);
-				Add(Open<ShopsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop");
+				Add(Open<ShopsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop", "LOCATION_ID", 1);
 				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till");
 			}, "tills", "shops", "till_templates", "macros", "skins");
 		}
