@@ -7,7 +7,7 @@ namespace QUAVORIX.Admin.Components
 {
     /// <summary>
     /// Time editor bound to a field holding the minutes after midnight (EditType Minutes, e.g. 615
-    /// for 10:15) or the time itself (EditType Time).
+    /// for 10:15) or the seconds after midnight (EditType Time, e.g. 36900 for 10:15).
     /// </summary>
     public class DbTimeEdit : TimeEdit, IDbControl
     {
@@ -73,7 +73,7 @@ namespace QUAVORIX.Admin.Components
             {
                 if (!(EditValue is DateTime time))
                     return DBNull.Value;
-                return EditType == EditTypes.Minutes ? (object)(time.Hour * 60 + time.Minute) : time;
+                return EditType == EditTypes.Minutes ? time.Hour * 60 + time.Minute : (int)time.TimeOfDay.TotalSeconds;
             }
             set
             {
@@ -83,8 +83,8 @@ namespace QUAVORIX.Admin.Components
                     EditValue = time;
                 else
                 {
-                    int minutes = Convert.ToInt32(value);
-                    EditValue = new DateTime(2000, 1, 1, minutes / 60 % 24, minutes % 60, 0);
+                    int number = Convert.ToInt32(value);
+                    EditValue = EditType == EditTypes.Minutes ? new DateTime(2000, 1, 1, number / 60 % 24, number % 60, 0) : new DateTime(2000, 1, 1).AddSeconds(number % 86400);
                 }
             }
         }

@@ -160,9 +160,10 @@ namespace QUAVORIX.Admin.Components
             {
                 var rec = table.GetRecord(j);
                 var row = NewRow();
-                for (int i = 0; i < rec.FieldCount; i++)
+                // By name: a record added by code may hold its fields in another order, or more.
+                for (int i = 0; i < table.FieldCount; i++)
                 {
-                    object val = rec.GetField(i).NewValue;
+                    object val = rec.FieldPresent(table.FieldName(i)) ? rec.GetField(table.FieldName(i)).NewValue : null;
                     if (val == null || val is DBNull)
                         row[i] = DBNull.Value;
                     else if (fieldTypes[i] == FieldTypes.TimeMinutes)

@@ -4456,12 +4456,16 @@ CREATE TABLE shops (
   PRIMARY KEY (id)
 );
 CREATE TABLE shops_shop_owners (
+  id integer,
   shop_id integer,
-  shop_owner_id integer
+  shop_owner_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE shops_shop_types (
+  id integer,
   shop_id integer,
-  shop_type_id integer
+  shop_type_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE skin_icons (
   id integer,

@@ -167,7 +167,10 @@ namespace QUAVORIX.Tests
 				int category = Save(categories).ID;
 				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM grp_categories_item_types WHERE group_category_id = " + category)));
 				Add(Open<GroupsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " group");
-				Add(Open<ArticlesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " article", "VISIBILITY_CRITERIA_ID", 1);
+				ArticlesForm articles = Open<ArticlesForm>(mainForm);
+				Fill(articles, "CODE", "PA1", "DESCRIPTION", Marker + " article", "VISIBILITY_CRITERIA_ID", 1);
+				Field<DbComboBox>(articles, "cbArticleBehavior").EditValue = ArticlesForm.ArticleBehaviors.Normal;
+				Save(articles, "CODE", "PA1", "DESCRIPTION", Marker + " article");
 				Add(Open<MenusForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " menu");
 			}, "menus", "articles", "groups", "DELETE FROM grp_categories_item_types WHERE group_category_id IN (SELECT id FROM group_categories WHERE description LIKE 'PurposeA%')", "group_categories");
 		}
@@ -200,10 +203,18 @@ namespace QUAVORIX.Tests
 			{
 				Add(Open<SkinsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " skin");
 				Add(Open<MacrosForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " macro");
-				Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template", "TILL_TYPE", 7);
-				Add(Open<ShopsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop", "LOCATION_ID", 1);
-				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till");
-			}, "tills", "shops", "till_templates", "macros", "skins");
+				int template = Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template", "TILL_TYPE", 7).ID;
+				int shopType = Add(Open<ShopTypesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop type").ID;
+				int shopOwner = Add(Open<ShopOwnersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " owner").ID;
+				ShopsForm shops = Open<ShopsForm>(mainForm);
+				Fill(shops, "CODE", "PA1", "DESCRIPTION", Marker + " shop", "LOCATION_ID", 1);
+				AddRow(shops, "grdShopTypes", "SHOP_TYPE_ID", shopType);
+				AddRow(shops, "grdShopOwners", "SHOP_OWNER_ID", shopOwner);
+				int shop = Save(shops, "CODE", "PA1", "DESCRIPTION", Marker + " shop").ID;
+				Assert.Equal(shopType, Convert.ToInt32(Scalar("SELECT shop_type_id FROM shops_shop_types WHERE shop_id = " + shop)));
+				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till", "SHOP_ID", shop, "TILL_TYPE", 7, "TILL_TEMPLATE_ID", template);
+			}, "tills", "DELETE FROM shops_shop_types WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')",
+				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners", "till_templates", "macros", "skins");
 		}
 
 		[Fact]
