@@ -341,7 +341,8 @@ namespace QUAVORIX.Admin
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 					return false;
 			}
-			ddlFontSize.EditValue = Convert.ToInt32(hallRecord["tab_num_font_size"]);
+			if(hallRecord["tab_num_font_size"] != DBNull.Value) // a hall never designed keeps the size shown
+				ddlFontSize.EditValue = Convert.ToInt32(hallRecord["tab_num_font_size"]);
 			if(hallRecord["FLOOR_ICON_ID"] != DBNull.Value) {
 				_floorIconID = Convert.ToInt32(hallRecord["FLOOR_ICON_ID"]);
 			}

@@ -7,6 +7,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Base;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
@@ -62,7 +64,7 @@ namespace QUAVORIX.Tests
 				mainForm.Dispose();
 				return problems;
 			}, new[] { "1", "1234" });
-			Assert.Empty(failures);
+			Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
 		}
 
 		/// <summary>
@@ -226,7 +228,19 @@ namespace QUAVORIX.Tests
 				Add(Open<PopupLayersForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " layer");
 				Add(Open<AbcForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " abc", "BUTTONS_GRID_X", 4, "BUTTONS_GRID_Y", 3);
 				Add(Open<AbcAreasForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " area");
-			}, "abc_areas", "abc", "popup_layers", "key_placeholders");
+
+				// The keyboard designer of a macro (its button in the macros form) loads the macro's keys.
+				int macro = Add(Open<MacrosForm>(mainForm), "CODE", "PA2", "DESCRIPTION", Marker + " keys").ID;
+				AdminTestHost.Execute("INSERT INTO macro_keys (id, macro_id, key_num, function_num, key_text) VALUES (" +
+					Globals.Server.SelectNextval(Globals.DbAlias, "macro_keys") + ", " + macro + ", 3, 1, 'PurposeA key')");
+				using (var designer = new KeyboardConfig())
+				{
+					designer.InitializeConfigurator(macro, KeyboardConfig.KeyboardTypes.Macro, KeyboardConfig.AspectRatios.Format_4_3, KeyboardConfig.PopupTypeEnum.None, false, out _);
+					DbDataTable keys = Field<DbDataTable>(designer, "Keys");
+					Assert.Equal(1, keys.RecordCount);
+					Assert.Equal("PurposeA key", keys.GetRecord(0)["KEY_TEXT"]);
+				}
+			}, "abc_areas", "abc", "popup_layers", "key_placeholders", "DELETE FROM macro_keys WHERE macro_id IN (SELECT id FROM macros WHERE description LIKE 'PurposeA%')", "macros");
 		}
 
 		[Fact]
@@ -235,9 +249,16 @@ namespace QUAVORIX.Tests
 			WithAdmin((mainForm, problems) =>
 			{
 				Add(Open<TableGroupsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " tables");
-				Add(Open<TableIconsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " icon");
 				Add(Open<CoursesForm>(mainForm), "COURSE_ORDER", 98761, "CALLER_TEXT", Marker + " course");
-				Add(Open<HallsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " hall");
+				int hall = Add(Open<HallsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " hall").ID;
+
+				// The table plan designer offers the hall.
+				shown.Clear();
+				var design = Open<HallDesignForm>(mainForm);
+				Assert.Contains(Field<ImageComboBoxEdit>(design, "cbCurrentHall").Properties.Items.Cast<ImageComboBoxItem>(), i => (int)i.Value == hall);
+				shown.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
+				// After the designer: it cannot show an icon without a picture, and the icons form has no picture editor.
+				Add(Open<TableIconsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " icon", "ICON_TYPE", 1);
 			}, "restaurant_halls", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
 		}
 	}
