@@ -992,6 +992,15 @@ namespace QUAVORIX.Admin
             this.dbController.DbTableName = "ARTICLES";
             this.dbController.DbLanguageTableName = "LAN_ARTICLES";
             this.dbController.SearchColumnNames = new string[] { "Code", "Description" };
+            this.dbController.DbSearchTableAlias = "A";
+            this.dbController.SearchStatement = new string[] {
+            "SELECT a.id, a.code, COALESCE(lol.description, lsl.description, a.description), !!ReadOnlyVisibility(a.)",
+            "FROM articles a",
+            "LEFT JOIN lan_articles lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = a.id)",
+            "LEFT JOIN lan_articles lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = a.id)",
+            "WHERE 1=1",
+            "!!VisibilityChildFilter(a.)",
+            "ORDER BY a.code"};
             this.btnCreateNewBarcode.Click += new System.EventHandler(this.btnCreateNewBarcode_Click);
             this.btnFindUsages.Click += new System.EventHandler(this.btnFindUsages_Click);
             this.btnImportExport.Click += new System.EventHandler(this.btnImportExport_Click);

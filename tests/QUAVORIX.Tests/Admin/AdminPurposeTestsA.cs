@@ -128,6 +128,19 @@ namespace QUAVORIX.Tests
 			Assert.True(rows + 1 == view.DataRowCount, grid + " took no row: " + string.Join(" | ", shown));
 		}
 
+		/// <summary>
+		/// The form's search list, for the value typed into the editor of the DbFieldName, holds the record.
+		/// </summary>
+		private static void Listed(FormBase form, string field, object value, int id)
+		{
+			form.ActionClear();
+			form.dbController.GetDbControls().First(c => c.DbFieldName == field).DbValue = value;
+			form.ActionSearch();
+			var rows = (System.Data.DataTable)((DevExpress.XtraGrid.GridControl)typeof(FormBase).GetField("grdSearch", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).DataSource;
+			Assert.True(rows != null, form.Name + " listed nothing: " + string.Join(" | ", shown));
+			Assert.Contains(rows.Rows.Cast<System.Data.DataRow>(), r => Convert.ToInt32(r[0]) == id);
+		}
+
 		private static T Field<T>(object form, string name)
 		{
 			return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
@@ -168,12 +181,14 @@ namespace QUAVORIX.Tests
 				AddRow(categories, "grdAssociations", "ITEM_TYPE_ID", Scalar("SELECT MIN(id) FROM ad_item_types"));
 				int category = Save(categories).ID;
 				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM grp_categories_item_types WHERE group_category_id = " + category)));
-				Add(Open<GroupsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " group");
+				GroupsForm groups = Open<GroupsForm>(mainForm);
+				Listed(groups, "CODE", "PA1", Add(groups, "CODE", "PA1", "DESCRIPTION", Marker + " group", "GROUP_CATEGORY_ID", category).ID);
 				ArticlesForm articles = Open<ArticlesForm>(mainForm);
 				Fill(articles, "CODE", "PA1", "DESCRIPTION", Marker + " article", "VISIBILITY_CRITERIA_ID", 1);
 				Field<DbComboBox>(articles, "cbArticleBehavior").EditValue = ArticlesForm.ArticleBehaviors.Normal;
-				Save(articles, "CODE", "PA1", "DESCRIPTION", Marker + " article");
-				Add(Open<MenusForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " menu");
+				Listed(articles, "CODE", "PA1", Save(articles, "CODE", "PA1", "DESCRIPTION", Marker + " article").ID);
+				MenusForm menus = Open<MenusForm>(mainForm);
+				Listed(menus, "CODE", "PA1", Add(menus, "CODE", "PA1", "DESCRIPTION", Marker + " menu").ID);
 			}, "menus", "articles", "groups", "DELETE FROM grp_categories_item_types WHERE group_category_id IN (SELECT id FROM group_categories WHERE description LIKE 'PurposeA%')", "group_categories");
 		}
 
