@@ -338,7 +338,7 @@ namespace QUAVORIX.Admin.Components
         public void AddRecord(int recordID)
         {
             if (SelectedRecords.RecordCount == 0 || SelectedRecords.DbTableName != DbTableName)
-                SelectedRecords = new DbDataTable(DbTableName);
+                SelectedRecords = new DbDataTable(DbTableName ?? "");
             if (recordID == 0)
             {
                 SelectedRecords.AddRecord(NewRecord());
@@ -382,8 +382,8 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public DbDataRecord NewRecord()
         {
-            DbDataTable empty = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0");
-            DbDataRecord record = EmptyRecord(empty);
+            // A form of grids only (no table of its own): the record just carries the grids' rows.
+            DbDataRecord record = string.IsNullOrEmpty(DbTableName) ? new DbDataRecord("") : EmptyRecord(Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"));
             if (record.FieldPresent(DbPrimaryKeyFieldName))
                 record[DbPrimaryKeyFieldName] = 0; // the ID of a record not saved yet
             if (DbLanguageTableName != null)
@@ -482,6 +482,13 @@ namespace QUAVORIX.Admin.Components
                 for (int i = 0; i < SelectedRecords.RecordCount; i++)
                 {
                     DbDataRecord record = SelectedRecords.GetRecord(i);
+                    if (string.IsNullOrEmpty(DbTableName))
+                    {
+                        for (int t = 0; t < record.TablesCount; t++)
+                            Globals.UpdateTable(record.GetTable(t));
+                        saved.Add(0);
+                        continue;
+                    }
                     if (IsNew(record))
                     {
                         Globals.InsertRecord(ref record, true);

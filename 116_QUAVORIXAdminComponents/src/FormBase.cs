@@ -242,6 +242,8 @@ namespace QUAVORIX.Admin.Components
                 new EnterKeyManagement().ManageENTERKeyAsSearchAction(this);
                 if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName))
                     dbController.Clear();
+                else if (Globals.Server != null && dbController.GetDbGrids().Count > 0)
+                    dbController.AddRecord(0); // a form of grids only shows their rows
             }
             catch (Exception ex)
             {
@@ -351,7 +353,8 @@ namespace QUAVORIX.Admin.Components
             int[] saved = dbController.Update();
             if (saved.Length == 0)
                 return false;
-            TableModified?.Invoke(dbController.DbTableName);
+            if (!string.IsNullOrEmpty(dbController.DbTableName)) // a form of grids only has no table to announce
+                TableModified?.Invoke(dbController.DbTableName);
             RefreshUpdatedRecords(saved);
             SelectionChanged?.Invoke();
             return true;

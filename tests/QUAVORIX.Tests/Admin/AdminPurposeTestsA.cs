@@ -198,8 +198,14 @@ namespace QUAVORIX.Tests
 			WithAdmin((mainForm, problems) =>
 			{
 				Add(Open<PricelevelsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " pricelevel");
-				Add(Open<PriceModificationCausalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " causal");
-			}, "pricelevels", "price_modification_causals");
+				int causal = Add(Open<PriceModificationCausalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " causal").ID;
+
+				// A price modification typed into the list of the price modifications form (it has no table of its own).
+				var modifications = Open<PriceModificationsForm>(mainForm);
+				AddRow(modifications, "grdArticlePriceModifications", "MODIFICATION_DATE", DateTime.Today.AddDays(30), "ARTICLE_ID", 1, "PRICELEVEL_ID", 1, "NEW_PRICE", 9.5m, "PRICE_MOD_CAUSAL_ID", causal);
+				Assert.True(modifications.ActionUpdate(), "price modifications saved nothing: " + string.Join(" | ", shown));
+				Assert.Equal(9.5m, Convert.ToDecimal(Scalar("SELECT new_price FROM price_modifications WHERE article_id = 1 AND price_mod_causal_id = " + causal)));
+			}, "pricelevels", "DELETE FROM price_modifications WHERE price_mod_causal_id IN (SELECT id FROM price_modification_causals WHERE description LIKE 'PurposeA%')", "price_modification_causals");
 		}
 
 		[Fact]
