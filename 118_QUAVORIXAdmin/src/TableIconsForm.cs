@@ -3,8 +3,8 @@ using QUAVORIX.Admin.Components;
 namespace QUAVORIX.Admin
 {
   /// <summary>
-  /// Table icons (table table_icons) of the hall design: code, description, icon type and
-  /// transparency.
+  /// Table icons (table table_icons) of the hall design: code, description, icon type,
+  /// transparency and the picture (loaded from a file).
   /// </summary>
   public class TableIconsForm : FormBase
   {
@@ -15,6 +15,8 @@ namespace QUAVORIX.Admin
     private QUAVORIXLabelControl lblIconType;
     private DbTextEdit edIconType;
     private DbCheckEdit chkTransparent;
+    private DbFieldRepository frBitmap;
+    private DevExpress.XtraEditors.SimpleButton btnLoadImage;
 
     /// <summary>
     /// Required designer variable.
@@ -24,6 +26,13 @@ namespace QUAVORIX.Admin
     public TableIconsForm()
     {
       InitializeComponent();
+    }
+
+    private void btnLoadImage_Click(object sender, System.EventArgs e)
+    {
+      using (var dialog = new System.Windows.Forms.OpenFileDialog { Filter = "Images|*.bmp;*.jpg;*.jpeg;*.png;*.gif" })
+        if (dialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+          frBitmap.DbValue = System.IO.File.ReadAllBytes(dialog.FileName);
     }
 
     /// <summary>
@@ -54,6 +63,9 @@ namespace QUAVORIX.Admin
       this.lblIconType = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
       this.edIconType = new QUAVORIX.Admin.Components.DbTextEdit();
       this.chkTransparent = new QUAVORIX.Admin.Components.DbCheckEdit();
+      this.frBitmap = new QUAVORIX.Admin.Components.DbFieldRepository { DbController = this.dbController, DbFieldName = "BITMAP_FILE", Name = "frBitmap", Visible = false };
+      this.btnLoadImage = new DevExpress.XtraEditors.SimpleButton { Name = "btnLoadImage", Text = "Load image", Location = new System.Drawing.Point(171, 144), Size = new System.Drawing.Size(120, 23) };
+      this.btnLoadImage.Click += new System.EventHandler(this.btnLoadImage_Click);
       ((System.ComponentModel.ISupportInitialize)(this.pnlControls)).BeginInit();
       this.pnlControls.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.edCode.Properties)).BeginInit();
@@ -71,6 +83,8 @@ namespace QUAVORIX.Admin
       this.pnlControls.Controls.Add(this.lblIconType);
       this.pnlControls.Controls.Add(this.edIconType);
       this.pnlControls.Controls.Add(this.chkTransparent);
+      this.pnlControls.Controls.Add(this.frBitmap);
+      this.pnlControls.Controls.Add(this.btnLoadImage);
       this.pnlControls.Size = new System.Drawing.Size(587, 484);
       //
       // dbController

@@ -33,10 +33,10 @@ namespace QUAVORIX.Tests
 		private static List<string> shown;
 
 		/// <summary>
-		/// The main window after login; the work gets it and a list that collects what went wrong
-		/// (messages shown, exceptions on the UI thread). The records added are deleted after.
+		/// The work on the main window after login; the messages it shows and the exceptions on the
+		/// UI thread fail the test. The records of the tables are deleted before and after.
 		/// </summary>
-		private static void WithAdmin(Action<MainForm, List<string>> work, params string[] tables)
+		private static void WithAdmin(Action<MainForm> work, params string[] tables)
 		{
 			var failures = AdminTestHost.Run(host =>
 			{
@@ -54,7 +54,7 @@ namespace QUAVORIX.Tests
 				try
 				{
 					Cleanup(tables);
-					work(mainForm, problems);
+					work(mainForm);
 				}
 				finally
 				{
@@ -154,7 +154,7 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void PaymentsCurrenciesCardsVouchersCausalsAndDiscountsAreAdded()
 		{
-			WithAdmin((mainForm, problems) =>
+			WithAdmin(mainForm =>
 			{
 				Add(Open<PaymentsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " cash");
 				Add(Open<CreditCardsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " card");
@@ -174,7 +174,7 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void ArticlesMenusAndGroupsAreAdded()
 		{
-			WithAdmin((mainForm, problems) =>
+			WithAdmin(mainForm =>
 			{
 				GroupCategories categories = Open<GroupCategories>(mainForm);
 				Fill(categories, "CODE", "PA1", "DESCRIPTION", Marker + " category");
@@ -195,7 +195,7 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void PricelevelsAndPriceModificationsAreAdded()
 		{
-			WithAdmin((mainForm, problems) =>
+			WithAdmin(mainForm =>
 			{
 				Add(Open<PricelevelsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " pricelevel");
 				int causal = Add(Open<PriceModificationCausalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " causal").ID;
@@ -211,7 +211,7 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void PromotionsAreAdded()
 		{
-			WithAdmin((mainForm, problems) =>
+			WithAdmin(mainForm =>
 			{
 				Add(Open<PromotionsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " promotion");
 				Add(Open<PromoItemsComplexFiltersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " filter");
@@ -222,7 +222,7 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void ShopsTillsTemplatesSkinsAndMacrosAreAdded()
 		{
-			WithAdmin((mainForm, problems) =>
+			WithAdmin(mainForm =>
 			{
 				Add(Open<SkinsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " skin");
 				Add(Open<MacrosForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " macro");
@@ -243,7 +243,7 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void KeyboardAndScreenDesignsAreAdded()
 		{
-			WithAdmin((mainForm, problems) =>
+			WithAdmin(mainForm =>
 			{
 				Add(Open<KeyPlaceholdersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " placeholder");
 				Add(Open<PopupLayersForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " layer");
@@ -267,19 +267,20 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void HallsTablesAndCoursesAreAdded()
 		{
-			WithAdmin((mainForm, problems) =>
+			WithAdmin(mainForm =>
 			{
 				Add(Open<TableGroupsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " tables");
 				Add(Open<CoursesForm>(mainForm), "COURSE_ORDER", 98761, "CALLER_TEXT", Marker + " course");
 				int hall = Add(Open<HallsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " hall").ID;
+				var picture = new System.IO.MemoryStream();
+				new Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+				int icon = Add(Open<TableIconsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " icon", "ICON_TYPE", 1, "BITMAP_FILE", picture.ToArray()).ID;
 
-				// The table plan designer offers the hall.
-				shown.Clear();
+				// The table plan designer offers the hall and the icon.
 				var design = Open<HallDesignForm>(mainForm);
 				Assert.Contains(Field<ImageComboBoxEdit>(design, "cbCurrentHall").Properties.Items.Cast<ImageComboBoxItem>(), i => (int)i.Value == hall);
+				Assert.Contains(Field<Control>(design, "tabSimpleTables").Controls.Cast<Control>(), c => (c.Tag as DbDataRecord)?.ID == icon);
 				shown.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
-				// After the designer: it cannot show an icon without a picture, and the icons form has no picture editor.
-				Add(Open<TableIconsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " icon", "ICON_TYPE", 1);
 			}, "restaurant_halls", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
 		}
 	}
