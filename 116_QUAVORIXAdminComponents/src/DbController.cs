@@ -201,6 +201,15 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public void AssignControls()
         {
+            AssignControls(true);
+        }
+
+        /// <summary>
+        /// A new record (unbounded false) leaves the form's own controls, and the editors of its
+        /// empty fields, as Clear left them.
+        /// </summary>
+        private void AssignControls(bool unbounded)
+        {
             AssignControlsInProgress = true;
             try
             {
@@ -214,14 +223,16 @@ namespace QUAVORIX.Admin.Components
                     if (!HasField(control.DbFieldName))
                         continue;
                     object value = SelectedRecords[control.DbFieldName] ?? DBNull.Value;
-                    control.DbValue = value;
+                    if (unbounded || !(value is DBNull))
+                        control.DbValue = value;
                     assignedValues[control] = control.DbValue;
                 }
                 foreach (DbGrid grid in GetDbGrids())
                     grid.ShowRecordTables(SelectedRecords);
                 foreach (DbDataRecord record in SelectedRecords)
                     LoadExtraRecordData?.Invoke(record);
-                AssignUnboundedControls?.Invoke(SelectedRecords);
+                if (unbounded)
+                    AssignUnboundedControls?.Invoke(SelectedRecords);
             }
             finally
             {
@@ -331,14 +342,15 @@ namespace QUAVORIX.Admin.Components
         public void AddRecord(int recordID)
         {
             if (SelectedRecords.RecordCount == 0 || SelectedRecords.DbTableName != DbTableName)
-                SelectedRecords = new DbDataTable(DbTableName);
+                SelectedRecords = new DbDataTable(DbTableName ?? "");
             if (recordID == 0)
             {
                 SelectedRecords.AddRecord(NewRecord());
-                AssignControls();
+                AssignControls(false);
                 foreach (IDbControl control in GetDbControls())
                     if (control.DbDefaultValue != null && !(control.DbDefaultValue is DBNull) && !string.IsNullOrEmpty(control.DbFieldName))
                         control.DbValue = control.DbDefaultValue;
+                CopyControlsToRecords(); // the new record holds what the editors show
                 return;
             }
             DbDataTable loaded = ReadRecords(new[] { recordID });
@@ -369,13 +381,15 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// A new record of the table: every field NULL (so that setting a value counts as a change),
+        /// A new record of the table: every field NULL but the ID 0 (so that setting a value counts as a change),
         /// an empty language table and empty grid tables.
         /// </summary>
         public DbDataRecord NewRecord()
         {
-            DbDataTable empty = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0");
-            DbDataRecord record = EmptyRecord(empty);
+            // A form of grids only (no table of its own): the record just carries the grids' rows.
+            DbDataRecord record = string.IsNullOrEmpty(DbTableName) ? new DbDataRecord("") : EmptyRecord(Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"));
+            if (record.FieldPresent(DbPrimaryKeyFieldName))
+                record[DbPrimaryKeyFieldName] = 0; // the ID of a record not saved yet
             if (DbLanguageTableName != null)
             {
                 DbDataTable texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE 1=0");
@@ -472,6 +486,13 @@ namespace QUAVORIX.Admin.Components
                 for (int i = 0; i < SelectedRecords.RecordCount; i++)
                 {
                     DbDataRecord record = SelectedRecords.GetRecord(i);
+                    if (string.IsNullOrEmpty(DbTableName))
+                    {
+                        for (int t = 0; t < record.TablesCount; t++)
+                            Globals.UpdateTable(record.GetTable(t));
+                        saved.Add(0);
+                        continue;
+                    }
                     if (IsNew(record))
                     {
                         Globals.InsertRecord(ref record, true);

@@ -1678,8 +1678,10 @@ CREATE TABLE groups_halls (
   PRIMARY KEY (id)
 );
 CREATE TABLE grp_categories_item_types (
+  id integer,
   group_category_id integer,
-  item_type_id integer
+  item_type_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE hall_prodcenter_overrides (
   id integer,
@@ -4455,22 +4457,63 @@ CREATE TABLE shops (
   PRIMARY KEY (id)
 );
 CREATE TABLE shops_shop_owners (
+  id integer,
   shop_id integer,
-  shop_owner_id integer
+  shop_owner_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE shops_shop_types (
+  id integer,
   shop_id integer,
-  shop_type_id integer
+  shop_type_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE skin_icons (
-  skin_id integer
+  id integer,
+  bitmap_file bytea,
+  icon_identifier integer,
+  skin_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE skins (
   id integer,
+  background_color_1 integer,
+  background_color_2 integer,
   borderless_dialogs numeric(1),
   code varchar(255),
   description varchar(255),
+  font_name varchar(255),
+  info_border_style integer,
+  info_cont_bg_color integer,
+  info_cont_border_color integer,
+  info_cont_fg_color integer,
+  info_cont_font_name varchar(255),
+  info_title_bg_color integer,
+  info_title_fg_color integer,
+  info_title_font_name varchar(255),
+  input_bg_color integer,
+  input_fg_color integer,
+  input_font_name varchar(255),
+  key_bg_color integer,
+  key_border_color integer,
+  key_border_width integer,
+  key_corner_bottomleft numeric(1),
+  key_corner_bottomright numeric(1),
+  key_corner_radius integer,
+  key_corner_topleft numeric(1),
+  key_corner_topright numeric(1),
+  key_draw_borders numeric(1),
+  key_draw_shadow numeric(1),
+  key_fg_color integer,
+  key_fill_mode integer,
+  key_font_name varchar(255),
+  op_display_bgcolor integer,
+  op_display_fgcolor integer,
+  selling_list_altcolor integer,
+  selling_list_backcolor integer,
   sellinglist_font_name varchar(255),
+  text_bg_color integer,
+  text_fg_color integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE smtp_settings (
@@ -4846,13 +4889,15 @@ CREATE TABLE template_item_columns (
   till_template_id integer
 );
 CREATE TABLE template_item_fonts (
+  id integer,
   font_attributes varchar(255),
   font_color integer,
   font_name varchar(255),
   font_size integer,
   item_code varchar(255),
   till_template_id integer,
-  use_skin_font numeric(1)
+  use_skin_font numeric(1),
+  PRIMARY KEY (id)
 );
 CREATE TABLE till_actions (
   action_function varchar(255),
