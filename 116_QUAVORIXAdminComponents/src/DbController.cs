@@ -366,12 +366,14 @@ namespace QUAVORIX.Admin.Components
 
         /// <summary>
         /// A new record of the table: every field NULL (so that setting a value counts as a change),
-        /// an empty language table and empty grid tables.
+        /// an empty language table and empty grid tables; its ID 0.
         /// </summary>
         public DbDataRecord NewRecord()
         {
             DbDataTable empty = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0");
             DbDataRecord record = EmptyRecord(empty);
+            if (!string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName))
+                record[DbPrimaryKeyFieldName] = 0; // the forms read the ID of a new record as 0
             if (DbLanguageTableName != null)
             {
                 DbDataTable texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE 1=0");

@@ -33,7 +33,7 @@ INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_cr
 -- till_type 1: touch screen till.
 INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1);
 
-INSERT INTO permission_profiles (id, code, description, access_level, visibility_criteria_id) VALUES (1, 1, 'Administrator', 0, 1);
+INSERT INTO permission_profiles (id, code, description, access_level, visibility_criteria_id) VALUES (1, 1, 'Administrator', 9999, 1);
 -- A missing permission row allows the function; ADMINACCESS is given explicitly.
 INSERT INTO admin_permissions (id, permission_profile_id, function_name, permission) VALUES (1, 1, 'ADMINACCESS', 1);
 
