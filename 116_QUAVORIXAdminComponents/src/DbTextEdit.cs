@@ -122,7 +122,7 @@ namespace QUAVORIX.Admin.Components
         private object ToValue(string text)
         {
             if (editType == TextEditEditTypes.String)
-                return !AllowOnlySpaces && text.Trim() == "" ? "" : text;
+                return text == "" || !AllowOnlySpaces && text.Trim() == "" ? (object)DBNull.Value : text;
             if (text.Trim() == "")
                 return DBNull.Value;
             decimal number;

@@ -20,6 +20,8 @@ namespace QUAVORIX.Tests
 	/// </summary>
 	public class AdminPurposeTestsB
 	{
+		private static AdminTestHost current;
+
 		/// <summary>
 		/// Runs the work in a logged-in Admin with its main window and ribbon, as AdminFormsTests does.
 		/// </summary>
@@ -27,6 +29,7 @@ namespace QUAVORIX.Tests
 		{
 			return AdminTestHost.Run(host =>
 			{
+				current = host;
 				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
 				mainFormField.SetValue(host.Admin, null);
 				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
@@ -65,7 +68,7 @@ namespace QUAVORIX.Tests
 			form.ActionInsert();
 			for (int i = 0; i < fieldValues.Length; i += 2)
 				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
-			Assert.True(form.ActionUpdate(), form.Name + " did not save");
+			Assert.True(form.ActionUpdate(), form.Name + " did not save: " + string.Join(" | ", current.Messages));
 			return form.dbController.SelectedRecords.GetRecord(0).ID;
 		}
 
@@ -106,6 +109,60 @@ namespace QUAVORIX.Tests
 			});
 			// The new operator is asked for a password (the driver closes the dialog).
 			Assert.Contains("New password", Assert.Single(host.Messages));
+		}
+
+		[Fact]
+		public void CustomerCompanyAndCostCentreAreSaved()
+		{
+			int customerID = 0, companyID = 0, costCentreID = 0;
+			var host = Session((mainForm, h) =>
+			{
+				try
+				{
+					string code = NewCode().ToString();
+					companyID = Add(Open<CompaniesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test company", "FISCAL_VAT_NUMBER", "IT123");
+					costCentreID = Add(Open<CostCentersForm>(mainForm), "CODE", code, "DESCRIPTION", "Test cost centre", "IS_VALID", true);
+					customerID = Add(Open<CustomersForm>(mainForm), "CODE", code, "DESCRIPTION", "Rossi", "FIRST_NAME", "Mario", "CITY", "Roma");
+					Assert.Equal("IT123", Scalar("SELECT fiscal_vat_number FROM companies WHERE code = '" + code + "'"));
+					Assert.Equal(1m, Convert.ToDecimal(Scalar("SELECT is_valid FROM cost_centers WHERE id = " + costCentreID)));
+					Assert.Equal("Roma", Scalar("SELECT city FROM customers WHERE code = '" + code + "' AND first_name = 'Mario'"));
+				}
+				finally
+				{
+					AdminTestHost.Execute("DELETE FROM customers WHERE id = " + customerID);
+					AdminTestHost.Execute("DELETE FROM cost_centers WHERE id = " + costCentreID);
+					AdminTestHost.Execute("DELETE FROM companies WHERE id = " + companyID);
+				}
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void VisibilityCriterionWithItsLocationRegionAndShopTypeIsSaved()
+		{
+			int regionID = 0, locationID = 0, shopTypeID = 0, criterionID = 0;
+			var host = Session((mainForm, h) =>
+			{
+				try
+				{
+					string code = NewCode().ToString();
+					regionID = Add(Open<RegionsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test region");
+					locationID = Add(Open<LocationsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test location", "REGION_ID", regionID);
+					shopTypeID = Add(Open<ShopTypesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test shop type");
+					criterionID = Add(Open<VisibilityCriteriaForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test criterion");
+					Assert.Equal(regionID, Convert.ToInt32(Scalar("SELECT region_id FROM locations WHERE id = " + locationID)));
+					Assert.Equal("Test shop type", Scalar("SELECT description FROM shop_types WHERE code = '" + code + "'"));
+					Assert.Equal("Test criterion", Scalar("SELECT description FROM visibility_criteria WHERE id = " + criterionID));
+				}
+				finally
+				{
+					AdminTestHost.Execute("DELETE FROM visibility_criteria WHERE id = " + criterionID);
+					AdminTestHost.Execute("DELETE FROM shop_types WHERE id = " + shopTypeID);
+					AdminTestHost.Execute("DELETE FROM locations WHERE id = " + locationID);
+					AdminTestHost.Execute("DELETE FROM regions WHERE id = " + regionID);
+				}
+			});
+			Assert.Empty(host.Messages);
 		}
 	}
 }
