@@ -1,6 +1,7 @@
 // Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
 #if ADMIN_TESTS
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -21,6 +22,11 @@ namespace QUAVORIX.Tests
 	public class AdminPurposeTestsB
 	{
 		private static AdminTestHost current;
+
+		/// <summary>
+		/// The records the session added (table, ID), deleted when it ends.
+		/// </summary>
+		private static readonly List<Tuple<string, int>> added = new List<Tuple<string, int>>();
 
 		/// <summary>
 		/// Runs the work in a logged-in Admin with its main window and ribbon, as AdminFormsTests does.
@@ -45,6 +51,9 @@ namespace QUAVORIX.Tests
 				finally
 				{
 					mainForm.Dispose();
+					foreach (var record in Enumerable.Reverse(added))
+						AdminTestHost.Execute("DELETE FROM " + record.Item1 + " WHERE id = " + record.Item2);
+					added.Clear();
 				}
 				return host;
 			}, new[] { "1", "1234" });
@@ -68,8 +77,12 @@ namespace QUAVORIX.Tests
 			form.ActionInsert();
 			for (int i = 0; i < fieldValues.Length; i += 2)
 				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
-			Assert.True(form.ActionUpdate(), form.Name + " did not save: " + string.Join(" | ", current.Messages));
-			return form.dbController.SelectedRecords.GetRecord(0).ID;
+			bool saved = form.ActionUpdate();
+			int id = form.dbController.SelectedRecords.GetRecord(0).ID;
+			if (id > 0)
+				added.Add(Tuple.Create(form.dbController.DbTableName, id));
+			Assert.True(saved, form.Name + " did not save: " + string.Join(" | ", current.Messages));
+			return id;
 		}
 
 		private static object Scalar(string sql)
@@ -88,24 +101,14 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void OperatorWithItsProfileAndPasswordPolicyIsSaved()
 		{
-			int policyID = 0, profileID = 0, operatorID = 0;
 			var host = Session((mainForm, h) =>
 			{
-				try
-				{
-					policyID = Add(Open<PasswordsPoliciesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test policy", "PASSWORD_LENGTH", 8);
-					profileID = Add(Open<PermissionProfilesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test profile", "ACCESS_LEVEL", 5, "PASSWORD_POLICY_ID", policyID);
-					operatorID = Add(Open<OperatorsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test operator", "PERMISSION_PROFILE_ID", profileID);
-					Assert.Equal(8, Convert.ToInt32(Scalar("SELECT password_length FROM password_policies WHERE id = " + policyID)));
-					Assert.Equal(policyID, Convert.ToInt32(Scalar("SELECT password_policy_id FROM permission_profiles WHERE id = " + profileID)));
-					Assert.Equal("Test operator", Scalar("SELECT description FROM operators WHERE permission_profile_id = " + profileID));
-				}
-				finally
-				{
-					AdminTestHost.Execute("DELETE FROM operators WHERE id = " + operatorID);
-					AdminTestHost.Execute("DELETE FROM permission_profiles WHERE id = " + profileID);
-					AdminTestHost.Execute("DELETE FROM password_policies WHERE id = " + policyID);
-				}
+				int policyID = Add(Open<PasswordsPoliciesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test policy", "PASSWORD_LENGTH", 8);
+				int profileID = Add(Open<PermissionProfilesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test profile", "ACCESS_LEVEL", 5, "PASSWORD_POLICY_ID", policyID);
+				Add(Open<OperatorsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test operator", "PERMISSION_PROFILE_ID", profileID);
+				Assert.Equal(8, Convert.ToInt32(Scalar("SELECT password_length FROM password_policies WHERE id = " + policyID)));
+				Assert.Equal(policyID, Convert.ToInt32(Scalar("SELECT password_policy_id FROM permission_profiles WHERE id = " + profileID)));
+				Assert.Equal("Test operator", Scalar("SELECT description FROM operators WHERE permission_profile_id = " + profileID));
 			});
 			// The new operator is asked for a password (the driver closes the dialog).
 			Assert.Contains("New password", Assert.Single(host.Messages));
@@ -114,25 +117,15 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void CustomerCompanyAndCostCentreAreSaved()
 		{
-			int customerID = 0, companyID = 0, costCentreID = 0;
 			var host = Session((mainForm, h) =>
 			{
-				try
-				{
-					string code = NewCode().ToString();
-					companyID = Add(Open<CompaniesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test company", "FISCAL_VAT_NUMBER", "IT123");
-					costCentreID = Add(Open<CostCentersForm>(mainForm), "CODE", code, "DESCRIPTION", "Test cost centre", "IS_VALID", true);
-					customerID = Add(Open<CustomersForm>(mainForm), "CODE", code, "DESCRIPTION", "Rossi", "FIRST_NAME", "Mario", "CITY", "Roma");
-					Assert.Equal("IT123", Scalar("SELECT fiscal_vat_number FROM companies WHERE code = '" + code + "'"));
-					Assert.Equal(1m, Convert.ToDecimal(Scalar("SELECT is_valid FROM cost_centers WHERE id = " + costCentreID)));
-					Assert.Equal("Roma", Scalar("SELECT city FROM customers WHERE code = '" + code + "' AND first_name = 'Mario'"));
-				}
-				finally
-				{
-					AdminTestHost.Execute("DELETE FROM customers WHERE id = " + customerID);
-					AdminTestHost.Execute("DELETE FROM cost_centers WHERE id = " + costCentreID);
-					AdminTestHost.Execute("DELETE FROM companies WHERE id = " + companyID);
-				}
+				string code = NewCode().ToString();
+				Add(Open<CompaniesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test company", "FISCAL_VAT_NUMBER", "IT123");
+				int costCentreID = Add(Open<CostCentersForm>(mainForm), "CODE", code, "DESCRIPTION", "Test cost centre", "IS_VALID", true);
+				Add(Open<CustomersForm>(mainForm), "CODE", code, "DESCRIPTION", "Rossi", "FIRST_NAME", "Mario", "CITY", "Roma");
+				Assert.Equal("IT123", Scalar("SELECT fiscal_vat_number FROM companies WHERE code = '" + code + "'"));
+				Assert.Equal(1m, Convert.ToDecimal(Scalar("SELECT is_valid FROM cost_centers WHERE id = " + costCentreID)));
+				Assert.Equal("Roma", Scalar("SELECT city FROM customers WHERE code = '" + code + "' AND first_name = 'Mario'"));
 			});
 			Assert.Empty(host.Messages);
 		}
@@ -140,27 +133,75 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void VisibilityCriterionWithItsLocationRegionAndShopTypeIsSaved()
 		{
-			int regionID = 0, locationID = 0, shopTypeID = 0, criterionID = 0;
 			var host = Session((mainForm, h) =>
 			{
-				try
-				{
-					string code = NewCode().ToString();
-					regionID = Add(Open<RegionsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test region");
-					locationID = Add(Open<LocationsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test location", "REGION_ID", regionID);
-					shopTypeID = Add(Open<ShopTypesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test shop type");
-					criterionID = Add(Open<VisibilityCriteriaForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test criterion");
-					Assert.Equal(regionID, Convert.ToInt32(Scalar("SELECT region_id FROM locations WHERE id = " + locationID)));
-					Assert.Equal("Test shop type", Scalar("SELECT description FROM shop_types WHERE code = '" + code + "'"));
-					Assert.Equal("Test criterion", Scalar("SELECT description FROM visibility_criteria WHERE id = " + criterionID));
-				}
-				finally
-				{
-					AdminTestHost.Execute("DELETE FROM visibility_criteria WHERE id = " + criterionID);
-					AdminTestHost.Execute("DELETE FROM shop_types WHERE id = " + shopTypeID);
-					AdminTestHost.Execute("DELETE FROM locations WHERE id = " + locationID);
-					AdminTestHost.Execute("DELETE FROM regions WHERE id = " + regionID);
-				}
+				string code = NewCode().ToString();
+				int regionID = Add(Open<RegionsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test region");
+				int locationID = Add(Open<LocationsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test location", "REGION_ID", regionID);
+				Add(Open<ShopTypesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test shop type");
+				int criterionID = Add(Open<VisibilityCriteriaForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test criterion");
+				Assert.Equal(regionID, Convert.ToInt32(Scalar("SELECT region_id FROM locations WHERE id = " + locationID)));
+				Assert.Equal("Test shop type", Scalar("SELECT description FROM shop_types WHERE code = '" + code + "'"));
+				Assert.Equal("Test criterion", Scalar("SELECT description FROM visibility_criteria WHERE id = " + criterionID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SmtpSettingsAndWithdrawalAreSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int smtpID = Add(Open<SmtpSettingsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test SMTP", "SMTP_SERVER", "mail.example.com", "SMTP_PORT", 587, "MAIL_SENDER", "till@example.com");
+				int withdrawalID = Add(Open<WithdrawalsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test withdrawal");
+				Assert.Equal("mail.example.com", Scalar("SELECT smtp_server FROM smtp_settings WHERE id = " + smtpID));
+				Assert.Equal(587, Convert.ToInt32(Scalar("SELECT smtp_port FROM smtp_settings WHERE id = " + smtpID)));
+				Assert.Equal("Test withdrawal", Scalar("SELECT description FROM withdrawals WHERE id = " + withdrawalID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void PrintoutAndReportTemplatesAndDrinkDispenserAreSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int printoutID = Add(Open<PrintoutTemplatesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test printout", "TEMPLATE", "<receipt/>");
+				int reportID = Add(Open<ReportTemplatesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test report");
+				int dispenserID = Add(Open<DrinkDispensersForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test dispenser");
+				Assert.Equal("<receipt/>", Scalar("SELECT template FROM printout_templates WHERE id = " + printoutID));
+				Assert.Equal("Test report", Scalar("SELECT description FROM report_templates WHERE id = " + reportID));
+				Assert.Equal("Test dispenser", Scalar("SELECT description FROM drink_dispensers WHERE id = " + dispenserID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void DistributionSetAndPluginSetAreSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int distributionID = Add(Open<DistributionSetsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test distribution", "SUBDIRECTORY", "test");
+				int pluginSetID = Add(Open<PluginSetsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test plug-ins");
+				Assert.Equal("test", Scalar("SELECT subdirectory FROM distribution_sets WHERE id = " + distributionID));
+				Assert.Equal("Test plug-ins", Scalar("SELECT description FROM plugin_sets WHERE id = " + pluginSetID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void ReportSchedulingWithItsGroupRecipientsAndParametersIsSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int groupID = Add(Open<ReportSchedulingGroupsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test group");
+				int recipientsID = Add(Open<ReportSchedulingRecipientsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test recipients");
+				int parametersID = Add(Open<ReportSchedulingParametersForm>(mainForm), "EMAIL_SUBJECT", "Test subject", "ATTACHMENT_NAME", "test.pdf");
+				int schedulingID = Add(Open<ReportSchedulingForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test scheduling", "HOST", "localhost");
+				Assert.Equal("Test group", Scalar("SELECT description FROM report_ss_sched_groups WHERE id = " + groupID));
+				Assert.Equal("Test recipients", Scalar("SELECT description FROM report_ss_recip_groups WHERE id = " + recipientsID));
+				Assert.Equal("test.pdf", Scalar("SELECT attachment_name FROM report_ss_params WHERE id = " + parametersID));
+				Assert.Equal("localhost", Scalar("SELECT host FROM report_scheduling WHERE id = " + schedulingID));
 			});
 			Assert.Empty(host.Messages);
 		}
