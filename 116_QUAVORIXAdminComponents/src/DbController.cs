@@ -425,7 +425,9 @@ namespace QUAVORIX.Admin.Components
 
         private bool IsNew(DbDataRecord record)
         {
-            return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName) && SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) <= 0;
+            // A key never read from the database (a record of NewRecord) is new; a stored record may have ID 0.
+            return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName)
+                && (SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) < 0 || record.GetField(DbPrimaryKeyFieldName).OriginalValue is DBNull);
         }
 
         /// <summary>
@@ -448,8 +450,8 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Saves the selected records: the form checks the input (CheckUserInput), adds its own data
-        /// (SaveExtraRecordData) and may stop the save (BeforeInsert, BeforeUpdate); new records are
+        /// Saves the selected records: the form checks the input (CheckUserInput), may stop the save
+        /// (BeforeInsert, BeforeUpdate) and adds its own data (SaveExtraRecordData); new records are
         /// inserted, changed ones updated. Returns the IDs saved, none when the save was stopped or
         /// failed.
         /// </summary>
@@ -458,12 +460,13 @@ namespace QUAVORIX.Admin.Components
             if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
                 return new int[0];
             CopyControlsToRecords();
-            foreach (DbDataRecord record in SelectedRecords)
-                SaveExtraRecordData?.Invoke(record);
             bool anyNew = Records(SelectedRecords).Any(IsNew);
             bool anyOld = Records(SelectedRecords).Any(r => !IsNew(r));
             if (anyNew && !Allowed(BeforeInsert) || anyOld && !Allowed(BeforeUpdate))
                 return new int[0];
+            CopyControlsToRecords(); // BeforeInsert and BeforeUpdate may set editors
+            foreach (DbDataRecord record in SelectedRecords)
+                SaveExtraRecordData?.Invoke(record);
             var saved = new List<int>();
             try
             {

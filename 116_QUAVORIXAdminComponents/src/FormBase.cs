@@ -242,11 +242,27 @@ namespace QUAVORIX.Admin.Components
                 new EnterKeyManagement().ManageENTERKeyAsSearchAction(this);
                 if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName))
                     dbController.Clear();
+                if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName) && !EnableToolbarSearch && !EnableToolbarInsert)
+                    LoadSingleRecord();
             }
             catch (Exception ex)
             {
                 Trace.LogException(ex);
             }
+        }
+
+        /// <summary>
+        /// A form without search and insert (parameters) shows the one record of its table, a new
+        /// one while the table is empty.
+        /// </summary>
+        private void LoadSingleRecord()
+        {
+            DbDataTable rows = Globals.SelectTable(dbController.DbTableName, "SELECT " + dbController.DbPrimaryKeyFieldName + " FROM " + dbController.DbTableName + " ORDER BY " + dbController.DbPrimaryKeyFieldName);
+            if (rows.RecordCount == 0)
+                dbController.AddRecord(0);
+            else
+                dbController.LoadRecords(new[] { rows.GetRecord(0).GetPrimaryKey(dbController.DbPrimaryKeyFieldName) });
+            SelectionChanged?.Invoke();
         }
 
         /// <summary>

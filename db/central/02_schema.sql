@@ -1631,7 +1631,9 @@ CREATE TABLE field_permissions (
   PRIMARY KEY (id)
 );
 CREATE TABLE fiscal_alert_params (
-  smtp_settings_id integer
+  id integer,
+  smtp_settings_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE fiscal_alert_recip_details (
   email varchar(255)
@@ -2665,8 +2667,10 @@ CREATE TABLE persistence_couchdb (
   service_port integer
 );
 CREATE TABLE persistence_parameters (
+  id integer,
   user_admin varchar(255),
-  user_password varchar(255)
+  user_password varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE persistence_tills (
   persistence_id integer,
@@ -3603,9 +3607,11 @@ CREATE TABLE report_scheduling_services (
   sched_group_id integer
 );
 CREATE TABLE report_ss_params (
+  id integer,
   attachment_name varchar(255),
   email_subject varchar(255),
-  smtp_settings_id integer
+  smtp_settings_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE report_ss_recip_details (
   email varchar(255),
@@ -4643,6 +4649,7 @@ CREATE TABLE support_mail_receivers (
   mail_address varchar(255)
 );
 CREATE TABLE support_params (
+  id integer,
   enable_ssl numeric(1),
   ftp_upload numeric(1),
   mail_sender varchar(255),
@@ -4650,7 +4657,8 @@ CREATE TABLE support_params (
   smtp_port integer,
   smtp_server varchar(255),
   smtp_settings_id integer,
-  smtp_username varchar(255)
+  smtp_username varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE sysparam_rounded_payments (
   id integer,

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
 using Xunit;
@@ -70,19 +71,31 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// A new record of the form with the editors of the fields set (field, value, field, value ...), saved.
+		/// A new record of the form (the one shown, or one the toolbar's insert makes) with the editors
+		/// of the fields set (field, value, field, value ...), saved.
 		/// </summary>
 		private static int Add(FormBase form, params object[] fieldValues)
 		{
-			form.ActionInsert();
+			if (form.dbController.SelectedRecords.RecordCount != 1 || form.dbController.SelectedRecords.GetRecord(0).ID != 0)
+				form.ActionInsert();
+			Assert.True(form.dbController.SelectedRecords.RecordCount == 1, form.Name + " shows no new record: " + string.Join(" | ", current.Messages));
 			for (int i = 0; i < fieldValues.Length; i += 2)
 				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
+			bool isNew = form.dbController.SelectedRecords.GetRecord(0).ID == 0;
 			bool saved = form.ActionUpdate();
 			int id = form.dbController.SelectedRecords.GetRecord(0).ID;
-			if (id > 0)
+			if (isNew && id > 0)
 				added.Add(Tuple.Create(form.dbController.DbTableName, id));
 			Assert.True(saved, form.Name + " did not save: " + string.Join(" | ", current.Messages));
 			return id;
+		}
+
+		/// <summary>
+		/// A control of the form by its field name.
+		/// </summary>
+		private static T Control<T>(Form form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
 		}
 
 		private static object Scalar(string sql)
@@ -153,24 +166,42 @@ namespace QUAVORIX.Tests
 			var host = Session((mainForm, h) =>
 			{
 				int smtpID = Add(Open<SmtpSettingsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test SMTP", "SMTP_SERVER", "mail.example.com", "SMTP_PORT", 587, "MAIL_SENDER", "till@example.com");
-				int withdrawalID = Add(Open<WithdrawalsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test withdrawal");
+				var withdrawals = Open<WithdrawalsForm>(mainForm);
+				withdrawals.ActionInsert();
+				Assert.False(withdrawals.ActionUpdate()); // a withdrawal needs a payment
+				Assert.Contains("at least one payment", h.Messages.Single());
+				h.Messages.Clear();
+				GridView items = Control<DbGrid>(withdrawals, "grdWithdrawalItems").MainView;
+				items.AddNewRow();
+				items.SetRowCellValue(items.FocusedRowHandle, "PAYMENT_ID", 1);
+				items.UpdateCurrentRow();
+				int withdrawalID = Add(withdrawals, "CODE", NewCode(), "DESCRIPTION", "Test withdrawal");
 				Assert.Equal("mail.example.com", Scalar("SELECT smtp_server FROM smtp_settings WHERE id = " + smtpID));
 				Assert.Equal(587, Convert.ToInt32(Scalar("SELECT smtp_port FROM smtp_settings WHERE id = " + smtpID)));
 				Assert.Equal("Test withdrawal", Scalar("SELECT description FROM withdrawals WHERE id = " + withdrawalID));
+				Assert.Equal(1, Convert.ToInt32(Scalar("SELECT payment_id FROM withdrawal_items WHERE withdrawal_id = " + withdrawalID)));
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		private const string Stylesheet = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\">Receipt</xsl:template></xsl:stylesheet>";
 
 		[Fact]
 		public void PrintoutAndReportTemplatesAndDrinkDispenserAreSaved()
 		{
 			var host = Session((mainForm, h) =>
 			{
-				int printoutID = Add(Open<PrintoutTemplatesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test printout", "TEMPLATE", "<receipt/>");
-				int reportID = Add(Open<ReportTemplatesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test report");
+				var printouts = Open<PrintoutTemplatesForm>(mainForm);
+				printouts.ActionInsert();
+				Control<Control>(printouts, "edTemplate").Text = Stylesheet;
+				int printoutID = Add(printouts, "CODE", NewCode(), "DESCRIPTION", "Test printout");
+				var reports = Open<ReportTemplatesForm>(mainForm);
+				reports.ActionInsert();
+				Control<Control>(reports, "edTemplate").Text = Stylesheet;
+				int reportID = Add(reports, "CODE", NewCode(), "DESCRIPTION", "Test report");
 				int dispenserID = Add(Open<DrinkDispensersForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test dispenser");
-				Assert.Equal("<receipt/>", Scalar("SELECT template FROM printout_templates WHERE id = " + printoutID));
-				Assert.Equal("Test report", Scalar("SELECT description FROM report_templates WHERE id = " + reportID));
+				Assert.Equal(Stylesheet, Scalar("SELECT template FROM printout_templates WHERE id = " + printoutID));
+				Assert.Equal(Stylesheet, Scalar("SELECT template FROM report_templates WHERE id = " + reportID));
 				Assert.Equal("Test dispenser", Scalar("SELECT description FROM drink_dispensers WHERE id = " + dispenserID));
 			});
 			Assert.Empty(host.Messages);
@@ -181,9 +212,9 @@ namespace QUAVORIX.Tests
 		{
 			var host = Session((mainForm, h) =>
 			{
-				int distributionID = Add(Open<DistributionSetsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test distribution", "SUBDIRECTORY", "test");
+				int distributionID = Add(Open<DistributionSetsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test distribution");
 				int pluginSetID = Add(Open<PluginSetsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test plug-ins");
-				Assert.Equal("test", Scalar("SELECT subdirectory FROM distribution_sets WHERE id = " + distributionID));
+				Assert.NotEmpty((string)Scalar("SELECT subdirectory FROM distribution_sets WHERE id = " + distributionID)); // given by the front-end server
 				Assert.Equal("Test plug-ins", Scalar("SELECT description FROM plugin_sets WHERE id = " + pluginSetID));
 			});
 			Assert.Empty(host.Messages);
