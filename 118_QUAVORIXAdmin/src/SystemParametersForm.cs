@@ -6,6 +6,13 @@ namespace QUAVORIX.Admin
 {
     public partial class SystemParametersForm : QUAVORIX.Admin.Components.FormBase
     {
+        public SystemParametersForm()
+        {
+            InitializeComponent();
+            SetupTimezoneCombo();
+            ManageOptionalControlsVisibility();
+        }
+
         private void SetupTimezoneCombo()
         {
             System.Linq.IOrderedEnumerable<System.TimeZoneInfo> timezones = System.Linq.Enumerable.OrderBy(System.TimeZoneInfo.GetSystemTimeZones(), x => x.DisplayName);
@@ -558,9 +565,9 @@ namespace QUAVORIX.Admin
 
         /// <summary>
         /// The languages offered in the languages grid (language_id, description, enabled,
-        /// main_language), filled by SetupLanguageTable.
+        /// main_language), filled by SetupLanguageTable; named as the table the record carries (system_languages).
         /// </summary>
-        private readonly DataTable languageTable = new DataTable("languages");
+        private readonly DataTable languageTable = new DataTable("system_languages");
 
         /// <summary>
         /// The start and stop time editors of the delta database tab.

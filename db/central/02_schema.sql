@@ -141,6 +141,7 @@ CREATE TABLE ad_delta_modification_log (
   table_name varchar(255)
 );
 CREATE TABLE ad_delta_parameters (
+  ddb_retention_days integer,
   start_minutes integer,
   stop_minutes integer
 );

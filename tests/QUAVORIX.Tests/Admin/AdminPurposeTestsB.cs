@@ -41,6 +41,8 @@ namespace QUAVORIX.Tests
 				mainFormField.SetValue(host.Admin, null);
 				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
 					Admin.Admin.FrontEndServer = feServer;
+				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
+				Admin.Admin.InitializeAvailableCountriesCodes();
 				host.Call("CreateMainForm", Rectangle.Empty);
 				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
 				Assert.True(host.Admin.Login(false));
@@ -79,8 +81,7 @@ namespace QUAVORIX.Tests
 			if (form.dbController.SelectedRecords.RecordCount != 1 || form.dbController.SelectedRecords.GetRecord(0).ID != 0)
 				form.ActionInsert();
 			Assert.True(form.dbController.SelectedRecords.RecordCount == 1, form.Name + " shows no new record: " + string.Join(" | ", current.Messages));
-			for (int i = 0; i < fieldValues.Length; i += 2)
-				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
+			Set(form, fieldValues);
 			bool isNew = form.dbController.SelectedRecords.GetRecord(0).ID == 0;
 			bool saved = form.ActionUpdate();
 			int id = form.dbController.SelectedRecords.GetRecord(0).ID;
@@ -88,6 +89,15 @@ namespace QUAVORIX.Tests
 				added.Add(Tuple.Create(form.dbController.DbTableName, id));
 			Assert.True(saved, form.Name + " did not save: " + string.Join(" | ", current.Messages));
 			return id;
+		}
+
+		/// <summary>
+		/// Sets the editors of the fields (field, value, field, value ...).
+		/// </summary>
+		private static void Set(FormBase form, params object[] fieldValues)
+		{
+			for (int i = 0; i < fieldValues.Length; i += 2)
+				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
 		}
 
 		/// <summary>
@@ -235,6 +245,43 @@ namespace QUAVORIX.Tests
 				Assert.Equal("localhost", Scalar("SELECT host FROM report_scheduling WHERE id = " + schedulingID));
 			});
 			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SystemParametersAndPersistenceParametersAreSaved()
+		{
+			Globals.UsePersistencePrototype = true; // the persistence forms are in the ribbon only then
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var parameters = Open<SystemParametersForm>(mainForm);
+					object traceDays = Scalar("SELECT trace_days FROM system_parameters WHERE id = 0");
+					Assert.Equal(0, parameters.dbController.SelectedRecords.GetRecord(0).ID); // the form shows the one record
+					Set(parameters, "TRACE_DAYS", 77);
+					Assert.True(parameters.ActionUpdate());
+					Assert.Equal(77, Convert.ToInt32(Scalar("SELECT trace_days FROM system_parameters WHERE id = 0")));
+					Set(parameters, "TRACE_DAYS", traceDays);
+					Assert.True(parameters.ActionUpdate());
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM system_parameters")));
+
+					var persistence = Open<PersistenceParametersForm>(mainForm);
+					Control<Control>(persistence, "edPassword").Text = "Secret12";
+					Assert.False(persistence.ActionUpdate()); // a new password must be confirmed (the driver does not)
+					Assert.Contains("changing the encrypted password", h.Messages.Single());
+					h.Messages.Clear();
+					Control<Control>(persistence, "edPassword").Text = "";
+					int persistenceID = Add(persistence, "USER_ADMIN", "couch");
+					Assert.Equal("couch", Scalar("SELECT user_admin FROM persistence_parameters WHERE id = " + persistenceID));
+					int definitionID = Add(Open<PersistenceDefinitionsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test persistence");
+					Assert.Equal("Test persistence", Scalar("SELECT description FROM persistences WHERE id = " + definitionID));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				Globals.UsePersistencePrototype = false;
+			}
 		}
 	}
 }
