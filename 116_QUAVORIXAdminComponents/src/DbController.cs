@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.ServiceModel;
 using System.Windows.Forms;
 using QUAVORIX.Core.Debug;
@@ -559,6 +560,15 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// The alias the search statement gives the form's table (FROM admin_modification_log log), else the table name.
+        /// </summary>
+        private string SearchTableAlias()
+        {
+            Match match = Regex.Match(string.Join(" ", SearchStatement ?? new string[0]), @"(?:\bFROM|\bJOIN|,)\s*" + Regex.Escape(DbTableName ?? "") + @"\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|LEFT|RIGHT|INNER|FULL|CROSS|JOIN|ON|UNION)\b)(\w+)", RegexOptions.IgnoreCase);
+            return match.Success ? match.Groups[1].Value : DbTableName;
+        }
+
+        /// <summary>
         /// The search query: the search statement with a condition for every search field that has
         /// a value (Equal: the value, Like: contains it, case-insensitive; * and ? are wildcards),
         /// what the form adds (CustomizeSearch) and at most MaxSearchRecords rows.
@@ -566,7 +576,7 @@ namespace QUAVORIX.Admin.Components
         public string Search()
         {
             SqlParser parser = ParsedSearch();
-            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? DbTableName : DbSearchTableAlias;
+            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? SearchTableAlias() : DbSearchTableAlias;
             foreach (IDbControl control in GetDbControls())
             {
                 string value = control.SearchMode == DbSearchMode.None || string.IsNullOrEmpty(control.DbFieldName) ? null : control.SearchValue;

@@ -5752,7 +5752,6 @@ CREATE TABLE transactions (
   trans_date timestamp,
   trans_num integer,
   transaction_causal_id integer,
-  transaction_id integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE uom_groups (

@@ -105,7 +105,22 @@ namespace QUAVORIX.Tests
 		/// </summary>
 		private static T Control<T>(Form form, string name)
 		{
-			return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+			for (Type type = form.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(form);
+			}
+		}
+
+		/// <summary>
+		/// The form's search (as its toolbar button) and the IDs it lists.
+		/// </summary>
+		private static List<int> Search(FormBase form)
+		{
+			form.ActionSearch();
+			var rows = (System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(form, "grdSearch").DataSource;
+			return rows.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToList();
 		}
 
 		private static object Scalar(string sql)
@@ -282,6 +297,35 @@ namespace QUAVORIX.Tests
 			{
 				Globals.UsePersistencePrototype = false;
 			}
+		}
+
+		[Fact]
+		public void TransactionsAndTheAdminLogAreListed()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// A transaction of the seeded till, as the front-end server writes it.
+				int transactionID = Convert.ToInt32(Scalar("SELECT nextval('seq_transactions')"));
+				AdminTestHost.Execute("INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, total_amount, trans_date, bookkeeping_date) VALUES ("
+					+ transactionID + ", 1, 1, 1, 4711, 12.5, CURRENT_TIMESTAMP, CURRENT_DATE)");
+				added.Add(Tuple.Create("transactions", transactionID));
+				var transactions = Open<TransactionsForm>(mainForm);
+				List<int> listed = Search(transactions);
+				Assert.Contains(transactionID, listed);
+				var view = Control<GridView>(transactions, "vwSearch");
+				view.ClearSelection();
+				view.FocusedRowHandle = listed.IndexOf(transactionID);
+				view.SelectRow(view.FocusedRowHandle);
+				Assert.Equal(transactionID, transactions.dbController.SelectedRecords.GetRecord(0).ID);
+				Assert.Equal(12.5m, Convert.ToDecimal(transactions.dbController.GetDbControls().First(c => c.DbFieldName == "TOTAL_AMOUNT").DbValue));
+
+				// The cost centre added is in the log of the Admin's changes.
+				Add(Open<CostCentersForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Logged cost centre");
+				var log = Open<AdminLogForm>(mainForm);
+				Set(log, "TABLE_NAME", "COST_CENTERS");
+				Assert.Contains(Convert.ToInt32(Scalar("SELECT MAX(id) FROM admin_modification_log WHERE table_name = 'COST_CENTERS'")), Search(log));
+			});
+			Assert.Empty(host.Messages);
 		}
 	}
 }
