@@ -215,7 +215,12 @@ namespace QUAVORIX.Admin.Components
                     assignedValues[control] = control.DbValue;
                 }
                 foreach (DbGrid grid in GetDbGrids())
-                    grid.ShowRecordTables(SelectedRecords);
+                {
+                    if (string.IsNullOrEmpty(DbTableName))
+                        grid.DataSource = grid.SelectData(); // a form without a table of its own lists the grid's rows
+                    else
+                        grid.ShowRecordTables(SelectedRecords);
+                }
                 foreach (DbDataRecord record in SelectedRecords)
                     LoadExtraRecordData?.Invoke(record);
                 AssignUnboundedControls?.Invoke(SelectedRecords);

@@ -140,15 +140,17 @@ namespace QUAVORIX.Admin.Components
         #region Loading
         /// <summary>
         /// The query of the grid's rows of a master record: the table's fields, the columns computed
-        /// by SQL (DbFieldSql), the lookup tables that ORDER BY or the extra filter name, then the
-        /// form's changes (CustomizeSearch).
+        /// by SQL (DbFieldSql), the lookup tables that ORDER BY, the extra filter or the form's
+        /// conditions (CustomizeSearch) name, then those conditions.
         /// </summary>
         private string RowsQuery(object parentID)
         {
             var fields = new List<string> { DbTableName + ".*" };
             fields.AddRange(DbColumns.Cast<GridColumnData>().Where(c => c.DbFieldSql != null).Select(c => string.Join("\n", c.DbFieldSql)));
             string tables = DbTableName;
-            string extra = string.Join("\n", ExtraFilter ?? new string[0]);
+            var customized = new SqlParser("SELECT * FROM " + DbTableName);
+            CustomizeSearch?.Invoke(customized); // the form's conditions may name lookup tables too
+            string extra = string.Join("\n", ExtraFilter ?? new string[0]) + "\n" + customized.AdditionalConditions;
             foreach (GridColumnData column in DbColumns)
             {
                 if (!column.IsLookup)
@@ -165,7 +167,6 @@ namespace QUAVORIX.Admin.Components
             var parser = new SqlParser("SELECT " + string.Join(",\n", fields) + "\nFROM " + tables + (string.IsNullOrEmpty(ForeignKeyField) ? "" : "\nWHERE " + DbTableName + "." + ForeignKeyField + " = " + SqlHelper.ToChar(parentID)) + (string.IsNullOrEmpty(OrderBy) ? "" : "\nORDER BY " + OrderBy));
             if (extra.Trim() != "")
                 parser.AdditionalConditions += " " + extra;
-            CustomizeSearch?.Invoke(parser);
             return parser.ToString();
         }
 

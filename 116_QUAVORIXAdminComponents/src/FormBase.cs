@@ -302,6 +302,8 @@ namespace QUAVORIX.Admin.Components
         {
             if (!EnableToolbarSearch || !Allowed(BeforeActionSearch) || !DiscardModifiedFormData())
                 return;
+            if (dbController.SearchStatement == null || dbController.SearchStatement.Length == 0)
+                return; // the form lists its data itself (BeforeActionSearch)
             Cursor = Cursors.WaitCursor;
             try
             {

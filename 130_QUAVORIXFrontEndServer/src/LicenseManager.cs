@@ -194,10 +194,11 @@ namespace QUAVORIX.FrontEnd.Server
                 table.Columns.Add("user_name", typeof(string));
                 table.Columns.Add("session_start", typeof(DateTime));
                 table.Columns.Add("last_usage", typeof(DateTime));
+                table.Columns.Add("lease_expiration", typeof(DateTime)); // shown by the tills status form
                 lock (_leases)
                 {
                     foreach (LeaseInfo lease in GetLeases(dbAlias))
-                        table.Rows.Add(lease.ComputerID, lease.ComputerName, lease.UserName, lease.SessionStart, lease.LastUsageDate);
+                        table.Rows.Add(lease.ComputerID, lease.ComputerName, lease.UserName, lease.SessionStart, lease.LastUsageDate, lease.LastUsageDate + LeaseDuration);
                 }
                 return table;
             }

@@ -356,6 +356,10 @@ CREATE TABLE ad_till_traces (
   PRIMARY KEY (id)
 );
 CREATE TABLE ad_till_update_status (
+  last_package varchar(255),
+  next_package varchar(255),
+  next_package_active_date timestamp,
+  next_package_complete numeric(1),
   stop_update_active numeric(1),
   till_id integer
 );
@@ -4541,6 +4545,7 @@ CREATE TABLE su_customers (
 );
 CREATE TABLE su_tables (
   guid varchar(255),
+  last_operation_till_id integer,
   subtotal varchar(255),
   table_id integer
 );
@@ -4957,6 +4962,12 @@ CREATE TABLE till_template_scheduling (
   valid_from timestamp,
   valid_to timestamp,
   PRIMARY KEY (id)
+);
+CREATE TABLE till_status_data (
+  lasttrans_timestamp timestamp,
+  onoff numeric(1),
+  reloaddb_timestamp timestamp,
+  till_id integer
 );
 CREATE TABLE till_templates (
   id integer,

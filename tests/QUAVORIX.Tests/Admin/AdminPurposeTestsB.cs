@@ -41,6 +41,8 @@ namespace QUAVORIX.Tests
 				mainFormField.SetValue(host.Admin, null);
 				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
 					Admin.Admin.FrontEndServer = feServer;
+				// The Admin's own version (the test runner is the entry assembly here).
+				typeof(Globals).GetField("_softwareVersion", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new QUAVORIX.Utilities.QUAVORIXVersion(1, 0));
 				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
 				Admin.Admin.InitializeAvailableCountriesCodes();
 				host.Call("CreateMainForm", Rectangle.Empty);
@@ -70,6 +72,20 @@ namespace QUAVORIX.Tests
 			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => Equals(b.Tag, typeof(T))).PerformClick();
 			Application.DoEvents();
 			return mainForm.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>
+		/// A form that is not a data form, opened as its ribbon button does but not modal (the
+		/// driver would close a modal one).
+		/// </summary>
+		private static T Show<T>(MainForm mainForm) where T : Form, new()
+		{
+			Assert.Contains(mainForm.rcMain.Items.OfType<BarButtonItem>(), b => Equals(b.Tag, typeof(T)));
+			var form = new T();
+			Globals.NonMDIFormInitialized(form);
+			form.Show(mainForm);
+			Application.DoEvents();
+			return form;
 		}
 
 		/// <summary>
@@ -324,6 +340,63 @@ namespace QUAVORIX.Tests
 				var log = Open<AdminLogForm>(mainForm);
 				Set(log, "TABLE_NAME", "COST_CENTERS");
 				Assert.Contains(Convert.ToInt32(Scalar("SELECT MAX(id) FROM admin_modification_log WHERE table_name = 'COST_CENTERS'")), Search(log));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SqlFormListsASelectAndRunsNoChangeUnconfirmed()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var sql = Show<SQLForm>(mainForm);
+				Control<Control>(sql, "meSQLInput").Text = "SELECT code, description FROM operators WHERE id = 1";
+				Control<DevExpress.XtraEditors.SimpleButton>(sql, "btnExecute").PerformClick();
+				var rows = (System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(sql, "grdData").DataSource;
+				Assert.Equal(Scalar("SELECT description FROM operators WHERE id = 1"), Assert.Single(rows.Rows.Cast<System.Data.DataRow>())["description"]);
+				Assert.Empty(h.Messages);
+
+				// A statement that changes data runs only when confirmed with Yes (the driver answers OK).
+				Control<Control>(sql, "meSQLInput").Text = "UPDATE operators SET description = 'Changed' WHERE id = 1";
+				Control<DevExpress.XtraEditors.SimpleButton>(sql, "btnExecute").PerformClick();
+				Assert.Contains("can damage data", h.Messages.Single());
+				Assert.NotEqual("Changed", Scalar("SELECT description FROM operators WHERE id = 1"));
+				sql.Close();
+			});
+		}
+
+		[Fact]
+		public void OpenShiftIsListedWithItsTillAndItsClosingIsRequested()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// An open shift of the seeded till, as the front-end server writes it.
+				int closingID = Convert.ToInt32(Scalar("SELECT nextval('seq_closings')"));
+				AdminTestHost.Execute("INSERT INTO closings (id, shop_id, till_id, operator_id, closing_type, closing_level, opening_date, bookkeeping_date) VALUES ("
+					+ closingID + ", 1, 1, 1, 1, 1, CURRENT_TIMESTAMP, CURRENT_DATE)");
+				added.Add(Tuple.Create("closings", closingID));
+				try
+				{
+					var status = Open<TillsStatusForm>(mainForm);
+					status.ActionSearch();
+					var tills = ((System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(status, "grdData").DataSource).Rows.Cast<System.Data.DataRow>().ToList();
+					Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tills")), tills.Count);
+					Assert.Contains(tills, r => Convert.ToInt32(r["PRISHIFTOPEN"]) > 0);
+
+					var opened = Open<OpenedTillsForm>(mainForm);
+					opened.ActionSearch();
+					GridView view = Control<DbGrid>(opened, "grdOpenedTills").MainView;
+					int row = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToInt32(view.GetRowCellValue(r, "ID")) == closingID);
+					view.ClearSelection();
+					view.FocusedRowHandle = row;
+					view.SelectRow(row);
+					Control<DevExpress.XtraEditors.SimpleButton>(opened, "btnForceClosing").PerformClick();
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ad_till_execfunction WHERE till_id = 1 AND function_code = 7 AND trans_num = " + closingID)));
+				}
+				finally
+				{
+					AdminTestHost.Execute("DELETE FROM ad_till_execfunction WHERE function_code = 7 AND trans_num = " + closingID);
+				}
 			});
 			Assert.Empty(host.Messages);
 		}
