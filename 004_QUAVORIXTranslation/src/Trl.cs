@@ -490,6 +490,9 @@ namespace QUAVORIX.Translation
 
 		public static string T(string message, params object[] args)
 		{
+			// With T(string) an extension method, a "using static" call T(text) lands here: no arguments, no formatting.
+			if (args == null || args.Length == 0)
+				return T(message);
 			// Currency placeholders are adapted after translation, so the translated text may use
 			// plain N or C.
 			string translation = ConvertCurrencyFormat(T(message));

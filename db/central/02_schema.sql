@@ -3920,6 +3920,7 @@ CREATE TABLE scheduler_actionset (
   email_subject varchar(255),
   on_error numeric(1),
   on_warning numeric(1),
+  printer varchar(255),
   smtp_settings_id integer,
   PRIMARY KEY (id)
 );

@@ -10,6 +10,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
+using QUAVORIX.Admin.StandardForms.Scheduler;
 using Xunit;
 
 namespace QUAVORIX.Tests
@@ -397,6 +398,37 @@ namespace QUAVORIX.Tests
 				{
 					AdminTestHost.Execute("DELETE FROM ad_till_execfunction WHERE function_code = 7 AND trans_num = " + closingID);
 				}
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SchedulerTimetableActionsAndRecipientsAreSavedAndAJobSetNeedsAJob()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// A scheduler service as it registers itself; the monitor lists it.
+				int schedulerID = Convert.ToInt32(Scalar("SELECT nextval('seq_schedulers')"));
+				AdminTestHost.Execute("INSERT INTO schedulers (id, name, ip, port) VALUES (" + schedulerID + ", 'Test scheduler', '127.0.0.1', 8090)");
+				added.Add(Tuple.Create("schedulers", schedulerID));
+				Assert.Contains(schedulerID, Search(Open<SchedulerJobMonitor>(mainForm)));
+				int timetableID = Add(Open<SchedulerTimetables>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test timetable");
+				int recipientsID = Add(Open<SchedulerRecipientsGroups>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test recipients");
+				int smtpID = Add(Open<SmtpSettingsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Scheduler mail", "SMTP_SERVER", "mail.example.com");
+				var actions = Open<SchedulerActionSets>(mainForm);
+				actions.ActionInsert();
+				Control<DevExpress.XtraEditors.CheckEdit>(actions, "ceActionSend").Checked = true; // mail the reports
+				Control<DevExpress.XtraEditors.CheckEdit>(actions, "ceActionPrint").Checked = false;
+				int actionsID = Add(actions, "CODE", NewCode().ToString(), "DESCRIPTION", "Test actions", "EMAIL_SUBJECT", "Report", "SMTP_SETTINGS_ID", smtpID);
+				var jobSets = Open<SchedulerJobSets>(mainForm);
+				jobSets.ActionInsert();
+				Set(jobSets, "CODE", NewCode().ToString(), "DESCRIPTION", "Test job set", "SCHEDULER_ID", schedulerID);
+				Assert.False(jobSets.ActionUpdate()); // a job set needs a job of the scheduler's plug-ins (the seed has none)
+				Assert.Contains("at least one job", h.Messages.Single());
+				h.Messages.Clear();
+				Assert.Equal("Test timetable", Scalar("SELECT description FROM scheduler_timetables WHERE id = " + timetableID));
+				Assert.Equal("Test recipients", Scalar("SELECT description FROM scheduler_recip_groups WHERE id = " + recipientsID));
+				Assert.Equal(smtpID, Convert.ToInt32(Scalar("SELECT smtp_settings_id FROM scheduler_actionset WHERE id = " + actionsID)));
 			});
 			Assert.Empty(host.Messages);
 		}
