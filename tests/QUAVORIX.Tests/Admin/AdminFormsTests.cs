@@ -40,6 +40,8 @@ namespace QUAVORIX.Tests
 				// As Admin.Connect: the front-end server of the connection string.
 				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
 					Admin.Admin.FrontEndServer = feServer;
+				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
+				Admin.Admin.InitializeAvailableCountriesCodes();
 				host.Call("CreateMainForm", Rectangle.Empty);
 				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
 				Assert.True(host.Admin.Login(false));
