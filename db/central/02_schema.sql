@@ -351,7 +351,9 @@ CREATE TABLE ad_till_ip_addresses (
 );
 CREATE TABLE ad_till_traces (
   id integer,
+  compressed_file bytea,
   file_date timestamp,
+  file_size integer,
   till_id integer,
   PRIMARY KEY (id)
 );
@@ -1537,8 +1539,9 @@ CREATE TABLE duplicate_print_requests (
 );
 CREATE TABLE electronic_journals (
   id integer,
-  compressed_file varchar(255),
+  compressed_file bytea,
   file_date timestamp,
+  file_size integer,
   till_id integer,
   PRIMARY KEY (id)
 );

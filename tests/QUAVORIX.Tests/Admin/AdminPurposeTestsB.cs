@@ -137,6 +137,7 @@ namespace QUAVORIX.Tests
 		{
 			form.ActionSearch();
 			var rows = (System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(form, "grdSearch").DataSource;
+			Assert.True(rows != null, form.Name + " lists nothing: " + string.Join(" | ", current.Messages));
 			return rows.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToList();
 		}
 
@@ -322,10 +323,7 @@ namespace QUAVORIX.Tests
 			var host = Session((mainForm, h) =>
 			{
 				// A transaction of the seeded till, as the front-end server writes it.
-				int transactionID = Convert.ToInt32(Scalar("SELECT nextval('seq_transactions')"));
-				AdminTestHost.Execute("INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, total_amount, trans_date, bookkeeping_date) VALUES ("
-					+ transactionID + ", 1, 1, 1, 4711, 12.5, CURRENT_TIMESTAMP, CURRENT_DATE)");
-				added.Add(Tuple.Create("transactions", transactionID));
+				int transactionID = Insert("transactions", "shop_id, till_id, operator_id, trans_num, total_amount, trans_date, bookkeeping_date", "1, 1, 1, 4711, 12.5, CURRENT_TIMESTAMP, CURRENT_DATE");
 				var transactions = Open<TransactionsForm>(mainForm);
 				List<int> listed = Search(transactions);
 				Assert.Contains(transactionID, listed);
@@ -372,10 +370,7 @@ namespace QUAVORIX.Tests
 			var host = Session((mainForm, h) =>
 			{
 				// An open shift of the seeded till, as the front-end server writes it.
-				int closingID = Convert.ToInt32(Scalar("SELECT nextval('seq_closings')"));
-				AdminTestHost.Execute("INSERT INTO closings (id, shop_id, till_id, operator_id, closing_type, closing_level, opening_date, bookkeeping_date) VALUES ("
-					+ closingID + ", 1, 1, 1, 1, 1, CURRENT_TIMESTAMP, CURRENT_DATE)");
-				added.Add(Tuple.Create("closings", closingID));
+				int closingID = Insert("closings", "shop_id, till_id, operator_id, closing_type, closing_level, opening_date, bookkeeping_date", "1, 1, 1, 1, 1, CURRENT_TIMESTAMP, CURRENT_DATE");
 				try
 				{
 					var status = Open<TillsStatusForm>(mainForm);
@@ -408,9 +403,7 @@ namespace QUAVORIX.Tests
 			var host = Session((mainForm, h) =>
 			{
 				// A scheduler service as it registers itself; the monitor lists it.
-				int schedulerID = Convert.ToInt32(Scalar("SELECT nextval('seq_schedulers')"));
-				AdminTestHost.Execute("INSERT INTO schedulers (id, name, ip, port) VALUES (" + schedulerID + ", 'Test scheduler', '127.0.0.1', 8090)");
-				added.Add(Tuple.Create("schedulers", schedulerID));
+				int schedulerID = Insert("schedulers", "name, ip, port", "'Test scheduler', '127.0.0.1', 8090");
 				Assert.Contains(schedulerID, Search(Open<SchedulerJobMonitor>(mainForm)));
 				int timetableID = Add(Open<SchedulerTimetables>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test timetable");
 				int recipientsID = Add(Open<SchedulerRecipientsGroups>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test recipients");
@@ -429,6 +422,37 @@ namespace QUAVORIX.Tests
 				Assert.Equal("Test timetable", Scalar("SELECT description FROM scheduler_timetables WHERE id = " + timetableID));
 				Assert.Equal("Test recipients", Scalar("SELECT description FROM scheduler_recip_groups WHERE id = " + recipientsID));
 				Assert.Equal(smtpID, Convert.ToInt32(Scalar("SELECT smtp_settings_id FROM scheduler_actionset WHERE id = " + actionsID)));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		/// <summary>
+		/// A row as the front-end server or the Admin writes it (values for the columns after id), deleted at the end.
+		/// </summary>
+		private static int Insert(string table, string columns, string values)
+		{
+			int id = Convert.ToInt32(Scalar("SELECT nextval('seq_" + table + "')"));
+			AdminTestHost.Execute("INSERT INTO " + table + " (id, " + columns + ") VALUES (" + id + ", " + values + ")");
+			added.Add(Tuple.Create(table, id));
+			return id;
+		}
+
+		[Fact]
+		public void JournalsConfigurationsAndWithdrawalsOfTheTillsAreListed()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var zipped = new System.IO.MemoryStream();
+				using (var zip = new System.IO.Compression.GZipStream(zipped, System.IO.Compression.CompressionMode.Compress))
+					zip.Write(System.Text.Encoding.UTF8.GetBytes("Receipt 4711"), 0, 12);
+				int journalID = Insert("electronic_journals", "till_id, file_date, compressed_file", "1, CURRENT_TIMESTAMP + INTERVAL '1 day', decode('" + BitConverter.ToString(zipped.ToArray()).Replace("-", "") + "', 'hex')");
+				var journals = Open<JournalsLogsForm>(mainForm);
+				Assert.Equal(journalID, Search(journals)[0]); // the newest first, shown
+				Assert.Contains("Receipt 4711", Control<Control>(journals, "meJournalLog").Text);
+				int configurationID = Insert("admin_configuration_log", "terminal_name, last_update_timestamp, configuration_data", "'TESTPC', CURRENT_TIMESTAMP, '<config/>'");
+				Assert.Contains(configurationID, Search(Open<AdminConfigurationsForm>(mainForm)));
+				int withdrawalID = Insert("withdrawal_transactions", "shop_id, till_id, operator_id, amount, withdrawal_date, bookkeeping_date", "1, 1, 1, 20, CURRENT_TIMESTAMP, CURRENT_DATE");
+				Assert.Contains(withdrawalID, Search(Open<WithdrawalTransactionsForm>(mainForm)));
 			});
 			Assert.Empty(host.Messages);
 		}
