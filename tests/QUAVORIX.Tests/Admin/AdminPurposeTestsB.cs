@@ -438,7 +438,7 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
-		public void JournalsConfigurationsAndWithdrawalsOfTheTillsAreListed()
+		public void JournalsAreListedAndExportedAndConfigurationsAndWithdrawalsListed()
 		{
 			var host = Session((mainForm, h) =>
 			{
@@ -449,6 +449,27 @@ namespace QUAVORIX.Tests
 				var journals = Open<JournalsLogsForm>(mainForm);
 				Assert.Equal(journalID, Search(journals)[0]); // the newest first, shown
 				Assert.Contains("Receipt 4711", Control<Control>(journals, "meJournalLog").Text);
+
+				// The journals of a day exported to files.
+				AdminTestHost.Execute("UPDATE electronic_journals SET file_date = CURRENT_DATE WHERE id = " + journalID);
+				string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "journals-" + Guid.NewGuid().ToString("N"));
+				var export = Show<ExportJournalsForm>(mainForm);
+				Control<Control>(export, "edDirectory").Text = folder;
+				Control<IDbControl>(export, "edDateFrom").DbValue = DateTime.Today;
+				Control<IDbControl>(export, "edDateTo").DbValue = DateTime.Today;
+				Control<DevExpress.XtraEditors.SimpleButton>(export, "btnExport").PerformClick();
+				export.Close();
+				try
+				{
+					Assert.Contains(System.IO.Directory.GetFiles(folder, "*", System.IO.SearchOption.AllDirectories), f => !f.EndsWith(".crc") && System.IO.File.ReadAllText(f) == "Receipt 4711");
+				}
+				finally
+				{
+					if (System.IO.Directory.Exists(folder))
+						System.IO.Directory.Delete(folder, true);
+				}
+				Assert.Equal("Export terminated", h.Messages.Single());
+				h.Messages.Clear();
 				int configurationID = Insert("admin_configuration_log", "terminal_name, last_update_timestamp, configuration_data", "'TESTPC', CURRENT_TIMESTAMP, '<config/>'");
 				Assert.Contains(configurationID, Search(Open<AdminConfigurationsForm>(mainForm)));
 				int withdrawalID = Insert("withdrawal_transactions", "shop_id, till_id, operator_id, amount, withdrawal_date, bookkeeping_date", "1, 1, 1, 20, CURRENT_TIMESTAMP, CURRENT_DATE");
