@@ -231,7 +231,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemCheckedComboBoxEdit Properties => (RepositoryItemCheckedComboBoxEdit)base.Properties;
         public override string EditorTypeName => "CheckedComboBoxEdit";
         protected override bool AcceptOnOuterClose => true;
-        public void SetEditValue(object value) => EditValue = value;
+        public void SetEditValue(object value) { Properties.ApplyEditValue(value); EditValue = Properties.BuildEditValue(); } // checks the items of the value
         public void RefreshEditValue() { Properties.ApplyEditValue(EditValue); EditValue = Properties.BuildEditValue(); }
         public void CheckAll() { foreach (var i in Properties.Items) i.CheckState = CheckState.Checked; EditValue = Properties.BuildEditValue(); }
         public void SetEditValue(object value, bool check) => SetEditValue(value);

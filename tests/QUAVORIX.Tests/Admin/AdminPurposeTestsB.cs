@@ -438,7 +438,7 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
-		public void JournalsAreListedAndExportedAndConfigurationsAndWithdrawalsListed()
+		public void JournalsAreListedAndExportedAndConfigurationsWithdrawalsAndDevicesListed()
 		{
 			var host = Session((mainForm, h) =>
 			{
@@ -474,6 +474,11 @@ namespace QUAVORIX.Tests
 				Assert.Contains(configurationID, Search(Open<AdminConfigurationsForm>(mainForm)));
 				int withdrawalID = Insert("withdrawal_transactions", "shop_id, till_id, operator_id, amount, withdrawal_date, bookkeeping_date", "1, 1, 1, 20, CURRENT_TIMESTAMP, CURRENT_DATE");
 				Assert.Contains(withdrawalID, Search(Open<WithdrawalTransactionsForm>(mainForm)));
+				Insert("device_health_status", "till_id, device_name, device_status, health_status_timestamp", "1, 'Test printer', 2, CURRENT_TIMESTAMP"); // 2: error, shown at first
+				var dashboard = Open<QUAVORIX.Admin.DeviceDashboard.DeviceDashboardForm>(mainForm);
+				dashboard.ActionSearch();
+				var devices = ((System.Collections.IEnumerable)Control<DevExpress.XtraGrid.GridControl>(dashboard, "grdDevices").DataSource).Cast<QUAVORIX.Admin.DeviceDashboard.Model.TreeNodeLeaf>();
+				Assert.Contains(devices, d => d.Name == "Test printer");
 			});
 			Assert.Empty(host.Messages);
 		}
