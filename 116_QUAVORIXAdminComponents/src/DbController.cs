@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.ServiceModel;
 using System.Windows.Forms;
 using QUAVORIX.Core.Debug;
@@ -388,7 +389,7 @@ namespace QUAVORIX.Admin.Components
         {
             // A form of grids only (no table of its own): the record just carries the grids' rows.
             DbDataRecord record = string.IsNullOrEmpty(DbTableName) ? new DbDataRecord("") : EmptyRecord(Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"));
-            if (record.FieldPresent(DbPrimaryKeyFieldName))
+            if (!string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName))
                 record[DbPrimaryKeyFieldName] = 0; // the ID of a record not saved yet
             if (DbLanguageTableName != null)
             {
@@ -441,7 +442,9 @@ namespace QUAVORIX.Admin.Components
 
         private bool IsNew(DbDataRecord record)
         {
-            return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName) && SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) <= 0;
+            // A key never read from the database (a record of NewRecord) is new; a stored record may have ID 0.
+            return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName)
+                && (SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) < 0 || record.GetField(DbPrimaryKeyFieldName).OriginalValue is DBNull);
         }
 
         /// <summary>
@@ -464,8 +467,8 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Saves the selected records: the form checks the input (CheckUserInput), adds its own data
-        /// (SaveExtraRecordData) and may stop the save (BeforeInsert, BeforeUpdate); new records are
+        /// Saves the selected records: the form checks the input (CheckUserInput), may stop the save
+        /// (BeforeInsert, BeforeUpdate) and adds its own data (SaveExtraRecordData); new records are
         /// inserted, changed ones updated. Returns the IDs saved, none when the save was stopped or
         /// failed.
         /// </summary>
@@ -474,12 +477,13 @@ namespace QUAVORIX.Admin.Components
             if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
                 return new int[0];
             CopyControlsToRecords();
-            foreach (DbDataRecord record in SelectedRecords)
-                SaveExtraRecordData?.Invoke(record);
             bool anyNew = Records(SelectedRecords).Any(IsNew);
             bool anyOld = Records(SelectedRecords).Any(r => !IsNew(r));
             if (anyNew && !Allowed(BeforeInsert) || anyOld && !Allowed(BeforeUpdate))
                 return new int[0];
+            CopyControlsToRecords(); // BeforeInsert and BeforeUpdate may set editors
+            foreach (DbDataRecord record in SelectedRecords)
+                SaveExtraRecordData?.Invoke(record);
             var saved = new List<int>();
             try
             {
@@ -579,6 +583,15 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// The alias the search statement gives the form's table (FROM admin_modification_log log), else the table name.
+        /// </summary>
+        private string SearchTableAlias()
+        {
+            Match match = Regex.Match(string.Join(" ", SearchStatement ?? new string[0]), @"(?:\bFROM|\bJOIN|,)\s*" + Regex.Escape(DbTableName ?? "") + @"\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|LEFT|RIGHT|INNER|FULL|CROSS|JOIN|ON|UNION)\b)(\w+)", RegexOptions.IgnoreCase);
+            return match.Success ? match.Groups[1].Value : DbTableName;
+        }
+
+        /// <summary>
         /// The search query: the search statement with a condition for every search field that has
         /// a value (Equal: the value, Like: contains it, case-insensitive; * and ? are wildcards),
         /// what the form adds (CustomizeSearch) and at most MaxSearchRecords rows.
@@ -586,7 +599,7 @@ namespace QUAVORIX.Admin.Components
         public string Search()
         {
             SqlParser parser = ParsedSearch();
-            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? DbTableName : DbSearchTableAlias;
+            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? SearchTableAlias() : DbSearchTableAlias;
             foreach (IDbControl control in GetDbControls())
             {
                 string value = control.SearchMode == DbSearchMode.None || string.IsNullOrEmpty(control.DbFieldName) ? null : control.SearchValue;

@@ -244,11 +244,27 @@ namespace QUAVORIX.Admin.Components
                     dbController.Clear();
                 else if (Globals.Server != null && dbController.GetDbGrids().Count > 0)
                     dbController.AddRecord(0); // a form of grids only shows their rows
+                if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName) && !EnableToolbarSearch && !EnableToolbarInsert)
+                    LoadSingleRecord();
             }
             catch (Exception ex)
             {
                 Trace.LogException(ex);
             }
+        }
+
+        /// <summary>
+        /// A form without search and insert (parameters) shows the one record of its table, a new
+        /// one while the table is empty.
+        /// </summary>
+        private void LoadSingleRecord()
+        {
+            DbDataTable rows = Globals.SelectTable(dbController.DbTableName, "SELECT " + dbController.DbPrimaryKeyFieldName + " FROM " + dbController.DbTableName + " ORDER BY " + dbController.DbPrimaryKeyFieldName);
+            if (rows.RecordCount == 0)
+                dbController.AddRecord(0);
+            else
+                dbController.LoadRecords(new[] { rows.GetRecord(0).GetPrimaryKey(dbController.DbPrimaryKeyFieldName) });
+            SelectionChanged?.Invoke();
         }
 
         /// <summary>
@@ -288,6 +304,8 @@ namespace QUAVORIX.Admin.Components
         {
             if (!EnableToolbarSearch || !Allowed(BeforeActionSearch) || !DiscardModifiedFormData())
                 return;
+            if (dbController.SearchStatement == null || dbController.SearchStatement.Length == 0)
+                return; // the form lists its data itself (BeforeActionSearch)
             Cursor = Cursors.WaitCursor;
             try
             {

@@ -141,6 +141,7 @@ CREATE TABLE ad_delta_modification_log (
   table_name varchar(255)
 );
 CREATE TABLE ad_delta_parameters (
+  ddb_retention_days integer,
   start_minutes integer,
   stop_minutes integer
 );
@@ -350,11 +351,17 @@ CREATE TABLE ad_till_ip_addresses (
 );
 CREATE TABLE ad_till_traces (
   id integer,
+  compressed_file bytea,
   file_date timestamp,
+  file_size integer,
   till_id integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE ad_till_update_status (
+  last_package varchar(255),
+  next_package varchar(255),
+  next_package_active_date timestamp,
+  next_package_complete numeric(1),
   stop_update_active numeric(1),
   till_id integer
 );
@@ -963,7 +970,7 @@ CREATE TABLE companies (
   description varchar(255),
   email_address varchar(255),
   fiscal_code varchar(255),
-  fiscal_vat_number integer,
+  fiscal_vat_number varchar(255),
   notes1 text,
   notes2 text,
   notes3 text,
@@ -1227,6 +1234,7 @@ CREATE TABLE customers (
   company_id integer,
   cost_center_id integer,
   country varchar(255),
+  creation_date timestamp,
   credit_balance numeric(15,3),
   credit_limit numeric(15,3),
   credit_payment_id integer,
@@ -1235,8 +1243,9 @@ CREATE TABLE customers (
   email varchar(255),
   fax varchar(255),
   first_name varchar(255),
+  first_transaction_date timestamp,
   fiscal_code varchar(255),
-  fiscal_vat_number integer,
+  fiscal_vat_number varchar(255),
   identification_pricelevel_id integer,
   intermediarycode varchar(255),
   is_valid numeric(1),
@@ -1530,8 +1539,9 @@ CREATE TABLE duplicate_print_requests (
 );
 CREATE TABLE electronic_journals (
   id integer,
-  compressed_file varchar(255),
+  compressed_file bytea,
   file_date timestamp,
+  file_size integer,
   till_id integer,
   PRIMARY KEY (id)
 );
@@ -1629,7 +1639,9 @@ CREATE TABLE field_permissions (
   PRIMARY KEY (id)
 );
 CREATE TABLE fiscal_alert_params (
-  smtp_settings_id integer
+  id integer,
+  smtp_settings_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE fiscal_alert_recip_details (
   email varchar(255)
@@ -2666,8 +2678,10 @@ CREATE TABLE persistence_couchdb (
   service_port integer
 );
 CREATE TABLE persistence_parameters (
+  id integer,
   user_admin varchar(255),
-  user_password varchar(255)
+  user_password varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE persistence_tills (
   persistence_id integer,
@@ -3604,9 +3618,11 @@ CREATE TABLE report_scheduling_services (
   sched_group_id integer
 );
 CREATE TABLE report_ss_params (
+  id integer,
   attachment_name varchar(255),
   email_subject varchar(255),
-  smtp_settings_id integer
+  smtp_settings_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE report_ss_recip_details (
   email varchar(255),
@@ -3910,6 +3926,7 @@ CREATE TABLE scheduler_actionset (
   email_subject varchar(255),
   on_error numeric(1),
   on_warning numeric(1),
+  printer varchar(255),
   smtp_settings_id integer,
   PRIMARY KEY (id)
 );
@@ -4576,6 +4593,7 @@ CREATE TABLE su_customers (
 );
 CREATE TABLE su_tables (
   guid varchar(255),
+  last_operation_till_id integer,
   subtotal varchar(255),
   table_id integer
 );
@@ -4685,6 +4703,7 @@ CREATE TABLE support_mail_receivers (
   mail_address varchar(255)
 );
 CREATE TABLE support_params (
+  id integer,
   enable_ssl numeric(1),
   ftp_upload numeric(1),
   mail_sender varchar(255),
@@ -4692,7 +4711,8 @@ CREATE TABLE support_params (
   smtp_port integer,
   smtp_server varchar(255),
   smtp_settings_id integer,
-  smtp_username varchar(255)
+  smtp_username varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE sysparam_rounded_payments (
   id integer,
@@ -4992,6 +5012,12 @@ CREATE TABLE till_template_scheduling (
   valid_from timestamp,
   valid_to timestamp,
   PRIMARY KEY (id)
+);
+CREATE TABLE till_status_data (
+  lasttrans_timestamp timestamp,
+  onoff numeric(1),
+  reloaddb_timestamp timestamp,
+  till_id integer
 );
 CREATE TABLE till_templates (
   id integer,
@@ -5432,7 +5458,7 @@ CREATE TABLE trans_fiscal_data (
   birth_zip varchar(255),
   company varchar(255),
   fiscal_code varchar(255),
-  fiscal_vat_number integer,
+  fiscal_vat_number varchar(255),
   gender varchar(255),
   legal_denomination varchar(255),
   legal_name varchar(255),
@@ -5792,7 +5818,6 @@ CREATE TABLE transactions (
   trans_date timestamp,
   trans_num integer,
   transaction_causal_id integer,
-  transaction_id integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE uom_groups (
