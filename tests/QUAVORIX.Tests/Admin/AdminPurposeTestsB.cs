@@ -43,7 +43,9 @@ namespace QUAVORIX.Tests
 				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
 					Admin.Admin.FrontEndServer = feServer;
 				// The Admin's own version (the test runner is the entry assembly here).
-				typeof(Globals).GetField("_softwareVersion", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new QUAVORIX.Utilities.QUAVORIXVersion(1, 0));
+				FieldInfo version = typeof(Globals).GetField("_softwareVersion", BindingFlags.Static | BindingFlags.NonPublic);
+				object oldVersion = version.GetValue(null);
+				version.SetValue(null, new QUAVORIX.Utilities.QUAVORIXVersion(1, 0));
 				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
 				Admin.Admin.InitializeAvailableCountriesCodes();
 				host.Call("CreateMainForm", Rectangle.Empty);
@@ -57,6 +59,7 @@ namespace QUAVORIX.Tests
 				finally
 				{
 					mainForm.Dispose();
+					version.SetValue(null, oldVersion);
 					foreach (var record in Enumerable.Reverse(added))
 						AdminTestHost.Execute("DELETE FROM " + record.Item1 + " WHERE id = " + record.Item2);
 					added.Clear();
