@@ -6,6 +6,7 @@ dotnet build QUAVORIX.sln -nologo -v q -clp:ErrorsOnly
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mkdir -p tests/results
+rm -rf tests/QUAVORIX.Tests/bin/Debug/Cache  # the Admin's cached table structures (its version never changes)
 set +e
 MONO_IOMAP=all xvfb-run -a mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
     -noshadow -parallel none -xml tests/results/results.xml

@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.ServiceModel;
 using System.Windows.Forms;
 using QUAVORIX.Core.Debug;
@@ -168,13 +169,17 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Fills the combo boxes, colours the labels of the search fields and tells the form the
-        /// controls are ready (AfterSetupControls).
+        /// Fills the combo boxes (an editor of a column that may hold NULL may be emptied: its
+        /// combo gets the empty item), colours the labels of the search fields and tells the form
+        /// the controls are ready (AfterSetupControls).
         /// </summary>
         public void SetupControls()
         {
+            TableStructure structure = string.IsNullOrEmpty(DbTableName) ? null : Globals.GetTableStructure(DbTableName);
             foreach (IDbControl control in GetDbControls())
             {
+                if (structure != null && !string.IsNullOrEmpty(control.DbFieldName) && structure.IndexOf(control.DbFieldName) >= 0 && structure[control.DbFieldName].Nullable)
+                    control.Nullable = true;
                 if (control.SearchMode != DbSearchMode.None && control.LabelControl != null)
                     control.LabelControl.ForeColor = SearchLabelColor;
                 try
@@ -197,6 +202,15 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public void AssignControls()
         {
+            AssignControls(true);
+        }
+
+        /// <summary>
+        /// A new record (unbounded false) leaves the form's own controls, and the editors of its
+        /// empty fields, as Clear left them.
+        /// </summary>
+        private void AssignControls(bool unbounded)
+        {
             AssignControlsInProgress = true;
             try
             {
@@ -210,14 +224,16 @@ namespace QUAVORIX.Admin.Components
                     if (!HasField(control.DbFieldName))
                         continue;
                     object value = SelectedRecords[control.DbFieldName] ?? DBNull.Value;
-                    control.DbValue = value;
+                    if (unbounded || !(value is DBNull))
+                        control.DbValue = value;
                     assignedValues[control] = control.DbValue;
                 }
                 foreach (DbGrid grid in GetDbGrids())
                     grid.ShowRecordTables(SelectedRecords);
                 foreach (DbDataRecord record in SelectedRecords)
                     LoadExtraRecordData?.Invoke(record);
-                AssignUnboundedControls?.Invoke(SelectedRecords);
+                if (unbounded)
+                    AssignUnboundedControls?.Invoke(SelectedRecords);
             }
             finally
             {
@@ -327,14 +343,15 @@ namespace QUAVORIX.Admin.Components
         public void AddRecord(int recordID)
         {
             if (SelectedRecords.RecordCount == 0 || SelectedRecords.DbTableName != DbTableName)
-                SelectedRecords = new DbDataTable(DbTableName);
+                SelectedRecords = new DbDataTable(DbTableName ?? "");
             if (recordID == 0)
             {
                 SelectedRecords.AddRecord(NewRecord());
-                AssignControls();
+                AssignControls(false);
                 foreach (IDbControl control in GetDbControls())
                     if (control.DbDefaultValue != null && !(control.DbDefaultValue is DBNull) && !string.IsNullOrEmpty(control.DbFieldName))
                         control.DbValue = control.DbDefaultValue;
+                CopyControlsToRecords(); // the new record holds what the editors show
                 return;
             }
             DbDataTable loaded = ReadRecords(new[] { recordID });
@@ -365,13 +382,15 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// A new record of the table: every field NULL (so that setting a value counts as a change),
+        /// A new record of the table: every field NULL but the ID 0 (so that setting a value counts as a change),
         /// an empty language table and empty grid tables.
         /// </summary>
         public DbDataRecord NewRecord()
         {
-            DbDataTable empty = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0");
-            DbDataRecord record = EmptyRecord(empty);
+            // A form of grids only (no table of its own): the record just carries the grids' rows.
+            DbDataRecord record = string.IsNullOrEmpty(DbTableName) ? new DbDataRecord("") : EmptyRecord(Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"));
+            if (!string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName))
+                record[DbPrimaryKeyFieldName] = 0; // the ID of a record not saved yet
             if (DbLanguageTableName != null)
             {
                 DbDataTable texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE 1=0");
@@ -423,7 +442,9 @@ namespace QUAVORIX.Admin.Components
 
         private bool IsNew(DbDataRecord record)
         {
-            return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName) && SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) <= 0;
+            // A key never read from the database (a record of NewRecord) is new; a stored record may have ID 0.
+            return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName)
+                && (SafeConvert.ToInt32(record[DbPrimaryKeyFieldName]) < 0 || record.GetField(DbPrimaryKeyFieldName).OriginalValue is DBNull);
         }
 
         /// <summary>
@@ -446,8 +467,8 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Saves the selected records: the form checks the input (CheckUserInput), adds its own data
-        /// (SaveExtraRecordData) and may stop the save (BeforeInsert, BeforeUpdate); new records are
+        /// Saves the selected records: the form checks the input (CheckUserInput), may stop the save
+        /// (BeforeInsert, BeforeUpdate) and adds its own data (SaveExtraRecordData); new records are
         /// inserted, changed ones updated. Returns the IDs saved, none when the save was stopped or
         /// failed.
         /// </summary>
@@ -456,18 +477,26 @@ namespace QUAVORIX.Admin.Components
             if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
                 return new int[0];
             CopyControlsToRecords();
-            foreach (DbDataRecord record in SelectedRecords)
-                SaveExtraRecordData?.Invoke(record);
             bool anyNew = Records(SelectedRecords).Any(IsNew);
             bool anyOld = Records(SelectedRecords).Any(r => !IsNew(r));
             if (anyNew && !Allowed(BeforeInsert) || anyOld && !Allowed(BeforeUpdate))
                 return new int[0];
+            CopyControlsToRecords(); // BeforeInsert and BeforeUpdate may set editors
+            foreach (DbDataRecord record in SelectedRecords)
+                SaveExtraRecordData?.Invoke(record);
             var saved = new List<int>();
             try
             {
                 for (int i = 0; i < SelectedRecords.RecordCount; i++)
                 {
                     DbDataRecord record = SelectedRecords.GetRecord(i);
+                    if (string.IsNullOrEmpty(DbTableName))
+                    {
+                        for (int t = 0; t < record.TablesCount; t++)
+                            Globals.UpdateTable(record.GetTable(t));
+                        saved.Add(0);
+                        continue;
+                    }
                     if (IsNew(record))
                     {
                         Globals.InsertRecord(ref record, true);
@@ -554,6 +583,15 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// The alias the search statement gives the form's table (FROM admin_modification_log log), else the table name.
+        /// </summary>
+        private string SearchTableAlias()
+        {
+            Match match = Regex.Match(string.Join(" ", SearchStatement ?? new string[0]), @"(?:\bFROM|\bJOIN|,)\s*" + Regex.Escape(DbTableName ?? "") + @"\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|LEFT|RIGHT|INNER|FULL|CROSS|JOIN|ON|UNION)\b)(\w+)", RegexOptions.IgnoreCase);
+            return match.Success ? match.Groups[1].Value : DbTableName;
+        }
+
+        /// <summary>
         /// The search query: the search statement with a condition for every search field that has
         /// a value (Equal: the value, Like: contains it, case-insensitive; * and ? are wildcards),
         /// what the form adds (CustomizeSearch) and at most MaxSearchRecords rows.
@@ -561,7 +599,7 @@ namespace QUAVORIX.Admin.Components
         public string Search()
         {
             SqlParser parser = ParsedSearch();
-            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? DbTableName : DbSearchTableAlias;
+            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? SearchTableAlias() : DbSearchTableAlias;
             foreach (IDbControl control in GetDbControls())
             {
                 string value = control.SearchMode == DbSearchMode.None || string.IsNullOrEmpty(control.DbFieldName) ? null : control.SearchValue;

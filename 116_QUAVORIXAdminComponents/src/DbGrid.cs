@@ -140,15 +140,17 @@ namespace QUAVORIX.Admin.Components
         #region Loading
         /// <summary>
         /// The query of the grid's rows of a master record: the table's fields, the columns computed
-        /// by SQL (DbFieldSql), the lookup tables that ORDER BY or the extra filter name, then the
-        /// form's changes (CustomizeSearch).
+        /// by SQL (DbFieldSql), the lookup tables that ORDER BY, the extra filter or the form's
+        /// conditions (CustomizeSearch) name, then those conditions.
         /// </summary>
         private string RowsQuery(object parentID)
         {
             var fields = new List<string> { DbTableName + ".*" };
             fields.AddRange(DbColumns.Cast<GridColumnData>().Where(c => c.DbFieldSql != null).Select(c => string.Join("\n", c.DbFieldSql)));
             string tables = DbTableName;
-            string extra = string.Join("\n", ExtraFilter ?? new string[0]);
+            var customized = new SqlParser("SELECT * FROM " + DbTableName);
+            CustomizeSearch?.Invoke(customized); // the form's conditions may name lookup tables too
+            string extra = string.Join("\n", ExtraFilter ?? new string[0]) + "\n" + customized.AdditionalConditions;
             foreach (GridColumnData column in DbColumns)
             {
                 if (!column.IsLookup)
@@ -165,7 +167,6 @@ namespace QUAVORIX.Admin.Components
             var parser = new SqlParser("SELECT " + string.Join(",\n", fields) + "\nFROM " + tables + (string.IsNullOrEmpty(ForeignKeyField) ? "" : "\nWHERE " + DbTableName + "." + ForeignKeyField + " = " + SqlHelper.ToChar(parentID)) + (string.IsNullOrEmpty(OrderBy) ? "" : "\nORDER BY " + OrderBy));
             if (extra.Trim() != "")
                 parser.AdditionalConditions += " " + extra;
-            CustomizeSearch?.Invoke(parser);
             return parser.ToString();
         }
 
@@ -174,6 +175,19 @@ namespace QUAVORIX.Admin.Components
             DbDataTable table = Globals.SelectTable(DbTableName, RowsQuery(parentID));
             table.ForeignKeyField = ForeignKeyField;
             table.PrimaryKeyFieldName = PrimaryKeyField;
+            // The rows come with the text the search combos show (FIELD_LOOKUP, never saved).
+            foreach (GridColumnData column in DbColumns)
+            {
+                string lookupField = column.DbFieldName + "_LOOKUP";
+                if (!(RepositoryItems[column.DbFieldName ?? ""] is GridSearchComboBox search) || !table.FieldPresent(column.DbFieldName) || table.FieldPresent(lookupField))
+                    continue;
+                table.AddFieldType(lookupField, typeof(string));
+                foreach (DbDataRecord row in table)
+                {
+                    search.GetCodeDescription(row[column.DbFieldName], out string code, out string text);
+                    row[lookupField] = row[column.DbFieldName] is DBNull ? (object)DBNull.Value : (code + " " + text).Trim();
+                }
+            }
             foreach (DbDataRecord row in table)
             {
                 foreach (GridColumnData column in DbColumns)
@@ -252,7 +266,7 @@ namespace QUAVORIX.Admin.Components
                     structures.Add(childStructure);
                 }
                 var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
-                base.DataSource = dataSet.MasterTable;
+                base.DataSource = WithLookupColumns(dataSet.MasterTable);
                 if (AutoExpandDetails && ChildGrids.Length > 0 && MainView.DataRowCount > 0)
                     MainView.SetMasterRowExpandedEx(0, 0, true);
                 return;
@@ -313,6 +327,9 @@ namespace QUAVORIX.Admin.Components
         {
             if (!codeAddedRows.Contains(rowID))
                 codeAddedRows.Add(rowID);
+            // The controller asks the record's tables whether they changed: it learns the row too.
+            if (DbController != null && DbTableName != null && DbController.SelectedRecords.RecordCount == 1 && DbController.SelectedRecords.GetRecord(0).FieldPresent(DbController.DbPrimaryKeyFieldName))
+                DbController.AddCodeAddedRow(DbTableName, DbController.SelectedRecords.GetRecord(0).GetPrimaryKey(DbController.DbPrimaryKeyFieldName), rowID);
         }
 
         /// <summary>
@@ -386,6 +403,8 @@ namespace QUAVORIX.Admin.Components
             view.RowStyle += HighlightRow;
             view.KeyDown -= DeleteRowKey;
             view.KeyDown += DeleteRowKey;
+            if (DbController == null && shownTable == null && Globals.Server != null)
+                DataSource = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"); // a grid the form fills itself starts empty
             foreach (DbGrid child in ChildGrids)
                 child.Setup();
         }
@@ -434,7 +453,7 @@ namespace QUAVORIX.Admin.Components
             {
                 if (data.UseTreeSearchCombo)
                     return new GridTreeSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
-                if (data.SearchColumnNames == null || data.PageSize < int.MaxValue)
+                if (data.SearchColumnNames == null || data.PageSize < int.MaxValue || data.ParsedLookup.Fields.Count > 2) // code and description: a search list
                     return new GridSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, PageSize = data.PageSize, Nullable = field == null || field.Nullable };
                 var lookup = new GridComboBox(this) { ComboFillSql = data.ParsedLookup, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
                 if (Globals.Server != null)

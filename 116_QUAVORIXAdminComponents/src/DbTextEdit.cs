@@ -8,7 +8,7 @@ namespace QUAVORIX.Admin.Components
 {
     /// <summary>
     /// Text editor bound to a database field. EditType says what the field holds: text, an integer,
-    /// an amount or a number; numbers are read back as int or decimal and an empty number as NULL.
+    /// an amount or a number; numbers are read back as int or decimal and an empty field as NULL.
     /// </summary>
     public class DbTextEdit : ButtonEdit, IDbControl
     {
@@ -104,16 +104,19 @@ namespace QUAVORIX.Admin.Components
         [Browsable(false)]
         public string SearchValue => Text.Trim() == "" ? null : Text.Trim();
 
+        /// <summary>
+        /// A number shown in a text editor stays the number until the user types.
+        /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object DbValue
         {
-            get { return ToValue(Text); }
+            get { return editType == TextEditEditTypes.String && EditValue != null && !(EditValue is string) ? EditValue : ToValue(Text); }
             set
             {
                 if (value == null || value is DBNull)
                     EditValue = "";
                 else if (value is decimal || value is double || value is float)
-                    EditValue = editType == TextEditEditTypes.Integer ? Convert.ToInt64(value).ToString() : Convert.ToDecimal(value).ToString(CultureInfo.CurrentCulture);
+                    EditValue = editType == TextEditEditTypes.Integer ? Convert.ToInt64(value).ToString() : editType == TextEditEditTypes.String ? value : Convert.ToDecimal(value).ToString(CultureInfo.CurrentCulture);
                 else
                     EditValue = Convert.ToString(value, CultureInfo.CurrentCulture);
             }
@@ -121,10 +124,10 @@ namespace QUAVORIX.Admin.Components
 
         private object ToValue(string text)
         {
-            if (editType == TextEditEditTypes.String)
-                return !AllowOnlySpaces && text.Trim() == "" ? "" : text;
-            if (text.Trim() == "")
+            if (text.Trim() == "" && (text == "" || !AllowOnlySpaces))
                 return DBNull.Value;
+            if (editType == TextEditEditTypes.String)
+                return text;
             decimal number;
             if (!decimal.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out number))
                 decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out number);

@@ -242,11 +242,29 @@ namespace QUAVORIX.Admin.Components
                 new EnterKeyManagement().ManageENTERKeyAsSearchAction(this);
                 if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName))
                     dbController.Clear();
+                else if (Globals.Server != null && dbController.GetDbGrids().Count > 0)
+                    dbController.AddRecord(0); // a form of grids only shows their rows
+                if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName) && !EnableToolbarSearch && !EnableToolbarInsert)
+                    LoadSingleRecord();
             }
             catch (Exception ex)
             {
                 Trace.LogException(ex);
             }
+        }
+
+        /// <summary>
+        /// A form without search and insert (parameters) shows the one record of its table, a new
+        /// one while the table is empty.
+        /// </summary>
+        private void LoadSingleRecord()
+        {
+            DbDataTable rows = Globals.SelectTable(dbController.DbTableName, "SELECT " + dbController.DbPrimaryKeyFieldName + " FROM " + dbController.DbTableName + " ORDER BY " + dbController.DbPrimaryKeyFieldName);
+            if (rows.RecordCount == 0)
+                dbController.AddRecord(0);
+            else
+                dbController.LoadRecords(new[] { rows.GetRecord(0).GetPrimaryKey(dbController.DbPrimaryKeyFieldName) });
+            SelectionChanged?.Invoke();
         }
 
         /// <summary>
@@ -286,6 +304,8 @@ namespace QUAVORIX.Admin.Components
         {
             if (!EnableToolbarSearch || !Allowed(BeforeActionSearch) || !DiscardModifiedFormData())
                 return;
+            if (dbController.SearchStatement == null || dbController.SearchStatement.Length == 0)
+                return; // the form lists its data itself (BeforeActionSearch)
             Cursor = Cursors.WaitCursor;
             try
             {
@@ -330,12 +350,12 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public virtual void ActionInsert()
         {
-            if (!EnableToolbarInsert || !Allowed(BeforeActionInsert) || !DiscardModifiedFormData())
+            if (!EnableToolbarInsert || !DiscardModifiedFormData())
                 return;
             dbController.Clear();
             LockReadOnlySelection(false);
+            SelectionChanged?.Invoke(); // nothing of the list is selected; the new record follows
             dbController.AddRecord(0);
-            SelectionChanged?.Invoke();
         }
 
         /// <summary>
@@ -343,13 +363,16 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public virtual bool ActionUpdate()
         {
-            if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !Allowed(BeforeActionUpdate))
+            // A new record is checked by BeforeActionInsert when it is saved, a loaded one by BeforeActionUpdate.
+            bool isNew = DbController.Records(dbController.SelectedRecords).Any(r => r.FieldPresent(dbController.DbPrimaryKeyFieldName) && SafeConvert.ToInt32(r[dbController.DbPrimaryKeyFieldName]) <= 0);
+            if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !Allowed(isNew ? BeforeActionInsert : BeforeActionUpdate))
                 return false;
             Validate();
             int[] saved = dbController.Update();
             if (saved.Length == 0)
                 return false;
-            TableModified?.Invoke(dbController.DbTableName);
+            if (!string.IsNullOrEmpty(dbController.DbTableName)) // a form of grids only has no table to announce
+                TableModified?.Invoke(dbController.DbTableName);
             RefreshUpdatedRecords(saved);
             SelectionChanged?.Invoke();
             return true;

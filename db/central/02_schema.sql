@@ -141,6 +141,7 @@ CREATE TABLE ad_delta_modification_log (
   table_name varchar(255)
 );
 CREATE TABLE ad_delta_parameters (
+  ddb_retention_days integer,
   start_minutes integer,
   stop_minutes integer
 );
@@ -350,11 +351,17 @@ CREATE TABLE ad_till_ip_addresses (
 );
 CREATE TABLE ad_till_traces (
   id integer,
+  compressed_file bytea,
   file_date timestamp,
+  file_size integer,
   till_id integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE ad_till_update_status (
+  last_package varchar(255),
+  next_package varchar(255),
+  next_package_active_date timestamp,
+  next_package_complete numeric(1),
   stop_update_active numeric(1),
   till_id integer
 );
@@ -963,7 +970,7 @@ CREATE TABLE companies (
   description varchar(255),
   email_address varchar(255),
   fiscal_code varchar(255),
-  fiscal_vat_number integer,
+  fiscal_vat_number varchar(255),
   notes1 text,
   notes2 text,
   notes3 text,
@@ -1227,6 +1234,7 @@ CREATE TABLE customers (
   company_id integer,
   cost_center_id integer,
   country varchar(255),
+  creation_date timestamp,
   credit_balance numeric(15,3),
   credit_limit numeric(15,3),
   credit_payment_id integer,
@@ -1235,8 +1243,9 @@ CREATE TABLE customers (
   email varchar(255),
   fax varchar(255),
   first_name varchar(255),
+  first_transaction_date timestamp,
   fiscal_code varchar(255),
-  fiscal_vat_number integer,
+  fiscal_vat_number varchar(255),
   identification_pricelevel_id integer,
   intermediarycode varchar(255),
   is_valid numeric(1),
@@ -1530,8 +1539,9 @@ CREATE TABLE duplicate_print_requests (
 );
 CREATE TABLE electronic_journals (
   id integer,
-  compressed_file varchar(255),
+  compressed_file bytea,
   file_date timestamp,
+  file_size integer,
   till_id integer,
   PRIMARY KEY (id)
 );
@@ -1629,7 +1639,9 @@ CREATE TABLE field_permissions (
   PRIMARY KEY (id)
 );
 CREATE TABLE fiscal_alert_params (
-  smtp_settings_id integer
+  id integer,
+  smtp_settings_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE fiscal_alert_recip_details (
   email varchar(255)
@@ -1678,8 +1690,10 @@ CREATE TABLE groups_halls (
   PRIMARY KEY (id)
 );
 CREATE TABLE grp_categories_item_types (
+  id integer,
   group_category_id integer,
-  item_type_id integer
+  item_type_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE hall_prodcenter_overrides (
   id integer,
@@ -2142,6 +2156,7 @@ CREATE TABLE measure_units (
   description varchar(255),
   input_description varchar(255),
   input_factor numeric(18,6),
+  is_standard numeric(1),
   is_valid numeric(1),
   max_value integer,
   measure_unit_type integer,
@@ -2663,8 +2678,10 @@ CREATE TABLE persistence_couchdb (
   service_port integer
 );
 CREATE TABLE persistence_parameters (
+  id integer,
   user_admin varchar(255),
-  user_password varchar(255)
+  user_password varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE persistence_tills (
   persistence_id integer,
@@ -3601,9 +3618,11 @@ CREATE TABLE report_scheduling_services (
   sched_group_id integer
 );
 CREATE TABLE report_ss_params (
+  id integer,
   attachment_name varchar(255),
   email_subject varchar(255),
-  smtp_settings_id integer
+  smtp_settings_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE report_ss_recip_details (
   email varchar(255),
@@ -3907,6 +3926,7 @@ CREATE TABLE scheduler_actionset (
   email_subject varchar(255),
   on_error numeric(1),
   on_warning numeric(1),
+  printer varchar(255),
   smtp_settings_id integer,
   PRIMARY KEY (id)
 );
@@ -4454,22 +4474,63 @@ CREATE TABLE shops (
   PRIMARY KEY (id)
 );
 CREATE TABLE shops_shop_owners (
+  id integer,
   shop_id integer,
-  shop_owner_id integer
+  shop_owner_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE shops_shop_types (
+  id integer,
   shop_id integer,
-  shop_type_id integer
+  shop_type_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE skin_icons (
-  skin_id integer
+  id integer,
+  bitmap_file bytea,
+  icon_identifier integer,
+  skin_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE skins (
   id integer,
+  background_color_1 integer,
+  background_color_2 integer,
   borderless_dialogs numeric(1),
   code varchar(255),
   description varchar(255),
+  font_name varchar(255),
+  info_border_style integer,
+  info_cont_bg_color integer,
+  info_cont_border_color integer,
+  info_cont_fg_color integer,
+  info_cont_font_name varchar(255),
+  info_title_bg_color integer,
+  info_title_fg_color integer,
+  info_title_font_name varchar(255),
+  input_bg_color integer,
+  input_fg_color integer,
+  input_font_name varchar(255),
+  key_bg_color integer,
+  key_border_color integer,
+  key_border_width integer,
+  key_corner_bottomleft numeric(1),
+  key_corner_bottomright numeric(1),
+  key_corner_radius integer,
+  key_corner_topleft numeric(1),
+  key_corner_topright numeric(1),
+  key_draw_borders numeric(1),
+  key_draw_shadow numeric(1),
+  key_fg_color integer,
+  key_fill_mode integer,
+  key_font_name varchar(255),
+  op_display_bgcolor integer,
+  op_display_fgcolor integer,
+  selling_list_altcolor integer,
+  selling_list_backcolor integer,
   sellinglist_font_name varchar(255),
+  text_bg_color integer,
+  text_fg_color integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE smtp_settings (
@@ -4532,6 +4593,7 @@ CREATE TABLE su_customers (
 );
 CREATE TABLE su_tables (
   guid varchar(255),
+  last_operation_till_id integer,
   subtotal varchar(255),
   table_id integer
 );
@@ -4641,6 +4703,7 @@ CREATE TABLE support_mail_receivers (
   mail_address varchar(255)
 );
 CREATE TABLE support_params (
+  id integer,
   enable_ssl numeric(1),
   ftp_upload numeric(1),
   mail_sender varchar(255),
@@ -4648,7 +4711,8 @@ CREATE TABLE support_params (
   smtp_port integer,
   smtp_server varchar(255),
   smtp_settings_id integer,
-  smtp_username varchar(255)
+  smtp_username varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE sysparam_rounded_payments (
   id integer,
@@ -4845,13 +4909,15 @@ CREATE TABLE template_item_columns (
   till_template_id integer
 );
 CREATE TABLE template_item_fonts (
+  id integer,
   font_attributes varchar(255),
   font_color integer,
   font_name varchar(255),
   font_size integer,
   item_code varchar(255),
   till_template_id integer,
-  use_skin_font numeric(1)
+  use_skin_font numeric(1),
+  PRIMARY KEY (id)
 );
 CREATE TABLE till_actions (
   action_function varchar(255),
@@ -4946,6 +5012,12 @@ CREATE TABLE till_template_scheduling (
   valid_from timestamp,
   valid_to timestamp,
   PRIMARY KEY (id)
+);
+CREATE TABLE till_status_data (
+  lasttrans_timestamp timestamp,
+  onoff numeric(1),
+  reloaddb_timestamp timestamp,
+  till_id integer
 );
 CREATE TABLE till_templates (
   id integer,
@@ -5386,7 +5458,7 @@ CREATE TABLE trans_fiscal_data (
   birth_zip varchar(255),
   company varchar(255),
   fiscal_code varchar(255),
-  fiscal_vat_number integer,
+  fiscal_vat_number varchar(255),
   gender varchar(255),
   legal_denomination varchar(255),
   legal_name varchar(255),
@@ -5748,7 +5820,6 @@ CREATE TABLE transactions (
   trans_date timestamp,
   trans_num integer,
   transaction_causal_id integer,
-  transaction_id integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE uom_groups (

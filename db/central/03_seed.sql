@@ -46,7 +46,7 @@ INSERT INTO printout_templates (id, code, description, template, template_type, 
 -- till_type 1: touch screen till; its closed transactions are written to the journal with template 1.
 INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1, 1);
 
-INSERT INTO permission_profiles (id, code, description, access_level, visibility_criteria_id) VALUES (1, 1, 'Administrator', 0, 1);
+INSERT INTO permission_profiles (id, code, description, access_level, visibility_criteria_id) VALUES (1, 1, 'Administrator', 9999, 1);
 -- A missing permission row allows the function; ADMINACCESS is given explicitly.
 INSERT INTO admin_permissions (id, permission_profile_id, function_name, permission) VALUES (1, 1, 'ADMINACCESS', 1);
 
@@ -65,12 +65,13 @@ INSERT INTO groups (id, code, description, visibility_criteria_id) VALUES
   (1, '1', 'Drinks', 1),
   (2, '2', 'Food', 1);
 
--- article_type 1: drawer and turnover.
-INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id) VALUES
-  (1, '1', 'Water', 1, 1, 1, 1, 1, 1, 1, 1, 1),
-  (2, '2', 'Coffee', 1, 2, 2, 2, 2, 1, 1, 1, 1),
-  (3, '3', 'Sandwich', 2, 2, 2, 2, 2, 1, 1, 1, 1),
-  (4, '4', 'Salad', 2, 2, 2, 2, 2, 1, 1, 1, 1);
+-- article_type 1: drawer and turnover; sale items (not additions, containers or supplements).
+INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id,
+  is_addition, is_container, is_supplement) VALUES
+  (1, '1', 'Water', 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0),
+  (2, '2', 'Coffee', 1, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0),
+  (3, '3', 'Sandwich', 2, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0),
+  (4, '4', 'Salad', 2, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0);
 
 -- EAN-13 barcode of the sandwich.
 INSERT INTO barcodes (id, article_id, barcode) VALUES (1, 3, '8001234567897');
@@ -117,5 +118,13 @@ INSERT INTO printout_templates (id, code, description, template, template_type, 
 </xsl:template>
 </xsl:stylesheet>', 1, 1, 1);
 UPDATE tills SET till_template_id = 1, default_layer = 1, bill_template_id = 2 WHERE id = 1;
+
+-- The kinds of items a group category is for (a table and its group field): the groups combos of
+-- articles and menus offer the groups of the categories meant for them.
+INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
+  (1, 'Articles group A', 'ARTICLES', 'GROUP_A_ID'), (2, 'Articles group B', 'ARTICLES', 'GROUP_B_ID'),
+  (3, 'Articles group C', 'ARTICLES', 'GROUP_C_ID'), (4, 'Articles group D', 'ARTICLES', 'GROUP_D_ID'),
+  (5, 'Menus group A', 'MENUS', 'GROUP_A_ID'), (6, 'Menus group B', 'MENUS', 'GROUP_B_ID'),
+  (7, 'Menus group C', 'MENUS', 'GROUP_C_ID'), (8, 'Menus group D', 'MENUS', 'GROUP_D_ID');
 
 SELECT sync_sequences();

@@ -223,7 +223,7 @@ namespace DevExpress.XtraEditors
         }
 
         protected virtual object ExtractParsedValue(ConvertEditValueEventArgs e)
-            => e.Value is string s && s.Length == 0 && Properties.AllowNullInput != DefaultBoolean.False ? null : Properties.ParseValue(e.Value);
+            => e.Value is string s && s.Length == 0 && Properties.AllowNullInput == DefaultBoolean.True ? null : Properties.ParseValue(e.Value); // emptied text is "" unless null input is allowed
 
         public override string Text { get => DisplayText; set => EditValue = value; }
 

@@ -1,0 +1,288 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid.Views.Base;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using QUAVORIX.SharedData.DbData;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// The jobs of the Admin's article, price, payment, promotion, shop/till, designer and hall
+	/// forms on the seeded central database: each form opened from its ribbon button after
+	/// operator 1 logged in, a record added through its own editors and saved by its own update
+	/// action, and found in the database (removed again at the end).
+	/// </summary>
+	public class AdminPurposeTestsA
+	{
+		private const string Marker = "PurposeA";
+
+		/// <summary>
+		/// The texts of the messages the Admin showed (the host's list).
+		/// </summary>
+		private static List<string> shown;
+
+		/// <summary>
+		/// The work on the main window after login; the messages it shows and the exceptions on the
+		/// UI thread fail the test. The records of the tables are deleted before and after.
+		/// </summary>
+		private static void WithAdmin(Action<MainForm> work, params string[] tables)
+		{
+			var failures = AdminTestHost.Run(host =>
+			{
+				var problems = new List<string>();
+				shown = host.Messages;
+				Application.ThreadException += (sender, e) => problems.Add(e.Exception.ToString());
+				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
+				mainFormField.SetValue(host.Admin, null);
+				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
+					Admin.Admin.FrontEndServer = feServer;
+				host.Call("CreateMainForm", Rectangle.Empty);
+				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				Assert.True(host.Admin.Login(false));
+				host.Messages.Clear(); // the licence agreement, when none was approved yet
+				try
+				{
+					Cleanup(tables);
+					work(mainForm);
+				}
+				finally
+				{
+					Cleanup(tables);
+				}
+				problems.AddRange(host.Messages);
+				mainForm.Dispose();
+				return problems;
+			}, new[] { "1", "1234" });
+			Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
+		}
+
+		/// <summary>
+		/// Deletes the records of the tests: a table name stands for its records whose description
+		/// starts with the marker; other text is a statement.
+		/// </summary>
+		private static void Cleanup(string[] tables)
+		{
+			foreach (string table in tables)
+				AdminTestHost.Execute(table.Contains(" ") ? table : "DELETE FROM " + table + " WHERE description LIKE '" + Marker + "%'");
+		}
+
+		/// <summary>
+		/// The form as its ribbon button opens it.
+		/// </summary>
+		private static T Open<T>(MainForm mainForm) where T : FormBase
+		{
+			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (Type)b.Tag == typeof(T)).PerformClick();
+			Application.DoEvents();
+			return mainForm.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>
+		/// A new record with the editors of the given DbFieldNames set, saved by the form's update
+		/// action and read back from the database.
+		/// </summary>
+		private static DbDataRecord Add(FormBase form, params object[] fieldsAndValues)
+		{
+			Fill(form, fieldsAndValues);
+			return Save(form, fieldsAndValues);
+		}
+
+		private static void Fill(FormBase form, params object[] fieldsAndValues)
+		{
+			form.ActionInsert();
+			List<IDbControl> controls = form.dbController.GetDbControls();
+			for (int i = 0; i < fieldsAndValues.Length; i += 2)
+				controls.First(c => c.DbFieldName == (string)fieldsAndValues[i]).DbValue = fieldsAndValues[i + 1];
+		}
+
+		private static DbDataRecord Save(FormBase form, params object[] fieldsAndValues)
+		{
+			Assert.True(form.ActionUpdate(), form.Name + " saved nothing: " + string.Join(" | ", shown));
+			DbDataRecord saved = Globals.SelectRecord(form.dbController.DbTableName.ToLower(), form.dbController.SelectedRecords.GetRecord(0).ID);
+			for (int i = 0; i < fieldsAndValues.Length; i += 2)
+				Assert.Equal(Convert.ToString(fieldsAndValues[i + 1]), Convert.ToString(saved[((string)fieldsAndValues[i]).ToLower()]));
+			return saved;
+		}
+
+		/// <summary>
+		/// A row typed into a grid of the form (its new-item row).
+		/// </summary>
+		private static void AddRow(FormBase form, string grid, params object[] fieldsAndValues)
+		{
+			var view = (ColumnView)Field<DbGrid>(form, grid).MainView;
+			int rows = view.DataRowCount;
+			view.AddNewRow();
+			for (int i = 0; i < fieldsAndValues.Length; i += 2)
+				view.SetRowCellValue(view.FocusedRowHandle, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
+			Assert.True(view.UpdateCurrentRow());
+			Assert.True(rows + 1 == view.DataRowCount, grid + " took no row: " + string.Join(" | ", shown));
+		}
+
+		/// <summary>
+		/// The form's search list, for the value typed into the editor of the DbFieldName, holds the record.
+		/// </summary>
+		private static void Listed(FormBase form, string field, object value, int id)
+		{
+			form.ActionClear();
+			form.dbController.GetDbControls().First(c => c.DbFieldName == field).DbValue = value;
+			form.ActionSearch();
+			var rows = (System.Data.DataTable)((DevExpress.XtraGrid.GridControl)typeof(FormBase).GetField("grdSearch", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).DataSource;
+			Assert.True(rows != null, form.Name + " listed nothing: " + string.Join(" | ", shown));
+			Assert.Contains(rows.Rows.Cast<System.Data.DataRow>(), r => Convert.ToInt32(r[0]) == id);
+		}
+
+		private static T Field<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+		}
+
+		private static object Scalar(string sql)
+		{
+			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
+		}
+
+		[Fact]
+		public void PaymentsCurrenciesCardsVouchersCausalsAndDiscountsAreAdded()
+		{
+			WithAdmin(mainForm =>
+			{
+				Add(Open<PaymentsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " cash");
+				Add(Open<CreditCardsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " card");
+				Add(Open<VouchersForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " voucher");
+				Add(Open<ArticleCausalsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " causal");
+				Add(Open<TransactionCausalsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " causal");
+				DiscountsForm discounts = Open<DiscountsForm>(mainForm);
+				Fill(discounts, "CODE", "PA1", "DESCRIPTION", Marker + " discount");
+				AddRow(discounts, "grdDiscountValues", "THRESHOLD", 0m, "DISCOUNT", 10m);
+				int discount = Save(discounts).ID;
+				Assert.Equal(10m, Convert.ToDecimal(Scalar("SELECT discount FROM discount_values WHERE discount_id = " + discount)));
+				Add(Open<CurrenciesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " currency");
+				Add(Open<PaymentsDigitalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " digital");
+			}, "DELETE FROM discount_values WHERE discount_id IN (SELECT id FROM discounts WHERE description LIKE 'PurposeA%')", "digital_payments", "currencies", "payments", "credit_cards", "vouchers", "article_causals", "transaction_causals", "discounts");
+		}
+
+		[Fact]
+		public void ArticlesMenusAndGroupsAreAdded()
+		{
+			WithAdmin(mainForm =>
+			{
+				GroupCategories categories = Open<GroupCategories>(mainForm);
+				Fill(categories, "CODE", "PA1", "DESCRIPTION", Marker + " category");
+				AddRow(categories, "grdAssociations", "ITEM_TYPE_ID", Scalar("SELECT MIN(id) FROM ad_item_types"));
+				int category = Save(categories).ID;
+				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM grp_categories_item_types WHERE group_category_id = " + category)));
+				GroupsForm groups = Open<GroupsForm>(mainForm);
+				Listed(groups, "CODE", "PA1", Add(groups, "CODE", "PA1", "DESCRIPTION", Marker + " group", "GROUP_CATEGORY_ID", category).ID);
+				ArticlesForm articles = Open<ArticlesForm>(mainForm);
+				Fill(articles, "CODE", "PA1", "DESCRIPTION", Marker + " article", "VISIBILITY_CRITERIA_ID", 1);
+				Field<DbComboBox>(articles, "cbArticleBehavior").EditValue = ArticlesForm.ArticleBehaviors.Normal;
+				Listed(articles, "CODE", "PA1", Save(articles, "CODE", "PA1", "DESCRIPTION", Marker + " article").ID);
+				MenusForm menus = Open<MenusForm>(mainForm);
+				Listed(menus, "CODE", "PA1", Add(menus, "CODE", "PA1", "DESCRIPTION", Marker + " menu").ID);
+			}, "menus", "articles", "groups", "DELETE FROM grp_categories_item_types WHERE group_category_id IN (SELECT id FROM group_categories WHERE description LIKE 'PurposeA%')", "group_categories");
+		}
+
+		[Fact]
+		public void PricelevelsAndPriceModificationsAreAdded()
+		{
+			WithAdmin(mainForm =>
+			{
+				Add(Open<PricelevelsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " pricelevel");
+				int causal = Add(Open<PriceModificationCausalForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " causal").ID;
+
+				// A price modification typed into the list of the price modifications form (it has no table of its own).
+				var modifications = Open<PriceModificationsForm>(mainForm);
+				AddRow(modifications, "grdArticlePriceModifications", "MODIFICATION_DATE", DateTime.Today.AddDays(30), "ARTICLE_ID", 1, "PRICELEVEL_ID", 1, "NEW_PRICE", 9.5m, "PRICE_MOD_CAUSAL_ID", causal);
+				Assert.True(modifications.ActionUpdate(), "price modifications saved nothing: " + string.Join(" | ", shown));
+				Assert.Equal(9.5m, Convert.ToDecimal(Scalar("SELECT new_price FROM price_modifications WHERE article_id = 1 AND price_mod_causal_id = " + causal)));
+			}, "pricelevels", "DELETE FROM price_modifications WHERE price_mod_causal_id IN (SELECT id FROM price_modification_causals WHERE description LIKE 'PurposeA%')", "price_modification_causals");
+		}
+
+		[Fact]
+		public void PromotionsAreAdded()
+		{
+			WithAdmin(mainForm =>
+			{
+				Add(Open<PromotionsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " promotion");
+				Add(Open<PromoItemsComplexFiltersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " filter");
+				Add(Open<PromotionalPicturesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " pictures");
+			}, "promotions", "promo_items_complex_filter", "promo_pictures");
+		}
+
+		[Fact]
+		public void ShopsTillsTemplatesSkinsAndMacrosAreAdded()
+		{
+			WithAdmin(mainForm =>
+			{
+				Add(Open<SkinsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " skin");
+				Add(Open<MacrosForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " macro");
+				int template = Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template", "TILL_TYPE", 7).ID;
+				int shopType = Add(Open<ShopTypesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop type").ID;
+				int shopOwner = Add(Open<ShopOwnersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " owner").ID;
+				ShopsForm shops = Open<ShopsForm>(mainForm);
+				Fill(shops, "CODE", "PA1", "DESCRIPTION", Marker + " shop", "LOCATION_ID", 1);
+				AddRow(shops, "grdShopTypes", "SHOP_TYPE_ID", shopType);
+				AddRow(shops, "grdShopOwners", "SHOP_OWNER_ID", shopOwner);
+				int shop = Save(shops, "CODE", "PA1", "DESCRIPTION", Marker + " shop").ID;
+				Assert.Equal(shopType, Convert.ToInt32(Scalar("SELECT shop_type_id FROM shops_shop_types WHERE shop_id = " + shop)));
+				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till", "SHOP_ID", shop, "TILL_TYPE", 7, "TILL_TEMPLATE_ID", template);
+			}, "tills", "DELETE FROM shops_shop_types WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')",
+				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners", "till_templates", "macros", "skins");
+		}
+
+		[Fact]
+		public void KeyboardAndScreenDesignsAreAdded()
+		{
+			WithAdmin(mainForm =>
+			{
+				Add(Open<KeyPlaceholdersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " placeholder");
+				Add(Open<PopupLayersForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " layer");
+				Add(Open<AbcForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " abc", "BUTTONS_GRID_X", 4, "BUTTONS_GRID_Y", 3);
+				Add(Open<AbcAreasForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " area");
+
+				// The keyboard designer of a macro (its button in the macros form) loads the macro's keys.
+				int macro = Add(Open<MacrosForm>(mainForm), "CODE", "PA2", "DESCRIPTION", Marker + " keys").ID;
+				AdminTestHost.Execute("INSERT INTO macro_keys (id, macro_id, key_num, function_num, key_text) VALUES (" +
+					Globals.Server.SelectNextval(Globals.DbAlias, "macro_keys") + ", " + macro + ", 3, 1, 'PurposeA key')");
+				using (var designer = new KeyboardConfig())
+				{
+					designer.InitializeConfigurator(macro, KeyboardConfig.KeyboardTypes.Macro, KeyboardConfig.AspectRatios.Format_4_3, KeyboardConfig.PopupTypeEnum.None, false, out _);
+					DbDataTable keys = Field<DbDataTable>(designer, "Keys");
+					Assert.Equal(1, keys.RecordCount);
+					Assert.Equal("PurposeA key", keys.GetRecord(0)["KEY_TEXT"]);
+				}
+			}, "abc_areas", "abc", "popup_layers", "key_placeholders", "DELETE FROM macro_keys WHERE macro_id IN (SELECT id FROM macros WHERE description LIKE 'PurposeA%')", "macros");
+		}
+
+		[Fact]
+		public void HallsTablesAndCoursesAreAdded()
+		{
+			WithAdmin(mainForm =>
+			{
+				Add(Open<TableGroupsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " tables");
+				Add(Open<CoursesForm>(mainForm), "COURSE_ORDER", 98761, "CALLER_TEXT", Marker + " course");
+				int hall = Add(Open<HallsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " hall").ID;
+				var picture = new System.IO.MemoryStream();
+				new Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+				int icon = Add(Open<TableIconsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " icon", "ICON_TYPE", 1, "BITMAP_FILE", picture.ToArray()).ID;
+
+				// The table plan designer offers the hall and the icon.
+				var design = Open<HallDesignForm>(mainForm);
+				Assert.Contains(Field<ImageComboBoxEdit>(design, "cbCurrentHall").Properties.Items.Cast<ImageComboBoxItem>(), i => (int)i.Value == hall);
+				Assert.Contains(Field<Control>(design, "tabSimpleTables").Controls.Cast<Control>(), c => (c.Tag as DbDataRecord)?.ID == icon);
+				shown.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
+			}, "restaurant_halls", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
+		}
+	}
+}
+#endif

@@ -1,0 +1,490 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using QUAVORIX.Admin.StandardForms.Scheduler;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// The jobs of the Admin's forms (operators, customers, visibility, till data, system, devices,
+	/// distribution, scheduling, support): each form opened from its ribbon button after operator 1
+	/// logged in, a record added through its editors and toolbar actions and found in the central
+	/// database, or the list it loads checked against the database.
+	/// </summary>
+	public class AdminPurposeTestsB
+	{
+		private static AdminTestHost current;
+
+		/// <summary>
+		/// The records the session added (table, ID), deleted when it ends.
+		/// </summary>
+		private static readonly List<Tuple<string, int>> added = new List<Tuple<string, int>>();
+
+		/// <summary>
+		/// Runs the work in a logged-in Admin with its main window and ribbon, as AdminFormsTests does.
+		/// </summary>
+		private static AdminTestHost Session(Action<MainForm, AdminTestHost> work)
+		{
+			return AdminTestHost.Run(host =>
+			{
+				current = host;
+				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
+				mainFormField.SetValue(host.Admin, null);
+				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
+					Admin.Admin.FrontEndServer = feServer;
+				// The Admin's own version (the test runner is the entry assembly here).
+				FieldInfo version = typeof(Globals).GetField("_softwareVersion", BindingFlags.Static | BindingFlags.NonPublic);
+				object oldVersion = version.GetValue(null);
+				version.SetValue(null, new QUAVORIX.Utilities.QUAVORIXVersion(1, 0));
+				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
+				Admin.Admin.InitializeAvailableCountriesCodes();
+				host.Call("CreateMainForm", Rectangle.Empty);
+				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				Assert.True(host.Admin.Login(false));
+				host.Messages.Clear();
+				try
+				{
+					work(mainForm, host);
+				}
+				finally
+				{
+					mainForm.Dispose();
+					version.SetValue(null, oldVersion);
+					foreach (var record in Enumerable.Reverse(added))
+						AdminTestHost.Execute("DELETE FROM " + record.Item1 + " WHERE id = " + record.Item2);
+					added.Clear();
+				}
+				return host;
+			}, new[] { "1", "1234" });
+		}
+
+		/// <summary>
+		/// The form its ribbon button opens.
+		/// </summary>
+		private static T Open<T>(MainForm mainForm) where T : Form
+		{
+			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => Equals(b.Tag, typeof(T))).PerformClick();
+			Application.DoEvents();
+			return mainForm.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>
+		/// A form that is not a data form, opened as its ribbon button does but not modal (the
+		/// driver would close a modal one).
+		/// </summary>
+		private static T Show<T>(MainForm mainForm) where T : Form, new()
+		{
+			Assert.Contains(mainForm.rcMain.Items.OfType<BarButtonItem>(), b => Equals(b.Tag, typeof(T)));
+			var form = new T();
+			Globals.NonMDIFormInitialized(form);
+			form.Show(mainForm);
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// A new record of the form (the one shown, or one the toolbar's insert makes) with the editors
+		/// of the fields set (field, value, field, value ...), saved.
+		/// </summary>
+		private static int Add(FormBase form, params object[] fieldValues)
+		{
+			if (form.dbController.SelectedRecords.RecordCount != 1 || form.dbController.SelectedRecords.GetRecord(0).ID != 0)
+				form.ActionInsert();
+			Assert.True(form.dbController.SelectedRecords.RecordCount == 1, form.Name + " shows no new record: " + string.Join(" | ", current.Messages));
+			Set(form, fieldValues);
+			bool isNew = form.dbController.SelectedRecords.GetRecord(0).ID == 0;
+			bool saved = form.ActionUpdate();
+			int id = form.dbController.SelectedRecords.GetRecord(0).ID;
+			if (isNew && id > 0)
+				added.Add(Tuple.Create(form.dbController.DbTableName, id));
+			Assert.True(saved, form.Name + " did not save: " + string.Join(" | ", current.Messages));
+			return id;
+		}
+
+		/// <summary>
+		/// Sets the editors of the fields (field, value, field, value ...).
+		/// </summary>
+		private static void Set(FormBase form, params object[] fieldValues)
+		{
+			for (int i = 0; i < fieldValues.Length; i += 2)
+				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
+		}
+
+		/// <summary>
+		/// A control of the form by its field name.
+		/// </summary>
+		private static T Control<T>(Form form, string name)
+		{
+			for (Type type = form.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(form);
+			}
+		}
+
+		/// <summary>
+		/// The form's search (as its toolbar button) and the IDs it lists.
+		/// </summary>
+		private static List<int> Search(FormBase form)
+		{
+			form.ActionSearch();
+			var rows = (System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(form, "grdSearch").DataSource;
+			Assert.True(rows != null, form.Name + " lists nothing: " + string.Join(" | ", current.Messages));
+			return rows.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToList();
+		}
+
+		private static object Scalar(string sql)
+		{
+			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
+		}
+
+		/// <summary>
+		/// A code no other record is likely to have (tests of other helpers share the database).
+		/// </summary>
+		private static int NewCode()
+		{
+			return 10000000 + new Random(Guid.NewGuid().GetHashCode()).Next(89999999);
+		}
+
+		[Fact]
+		public void OperatorWithItsProfileAndPasswordPolicyIsSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int policyID = Add(Open<PasswordsPoliciesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test policy", "PASSWORD_LENGTH", 8);
+				int profileID = Add(Open<PermissionProfilesForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test profile", "ACCESS_LEVEL", 5, "PASSWORD_POLICY_ID", policyID);
+				Add(Open<OperatorsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test operator", "PERMISSION_PROFILE_ID", profileID);
+				Assert.Equal(8, Convert.ToInt32(Scalar("SELECT password_length FROM password_policies WHERE id = " + policyID)));
+				Assert.Equal(policyID, Convert.ToInt32(Scalar("SELECT password_policy_id FROM permission_profiles WHERE id = " + profileID)));
+				Assert.Equal("Test operator", Scalar("SELECT description FROM operators WHERE permission_profile_id = " + profileID));
+			});
+			// The new operator is asked for a password (the driver closes the dialog).
+			Assert.Contains("New password", Assert.Single(host.Messages));
+		}
+
+		[Fact]
+		public void CustomerCompanyAndCostCentreAreSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				string code = NewCode().ToString();
+				Add(Open<CompaniesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test company", "FISCAL_VAT_NUMBER", "IT123");
+				int costCentreID = Add(Open<CostCentersForm>(mainForm), "CODE", code, "DESCRIPTION", "Test cost centre", "IS_VALID", true);
+				Add(Open<CustomersForm>(mainForm), "CODE", code, "DESCRIPTION", "Rossi", "FIRST_NAME", "Mario", "CITY", "Roma");
+				Assert.Equal("IT123", Scalar("SELECT fiscal_vat_number FROM companies WHERE code = '" + code + "'"));
+				Assert.Equal(1m, Convert.ToDecimal(Scalar("SELECT is_valid FROM cost_centers WHERE id = " + costCentreID)));
+				Assert.Equal("Roma", Scalar("SELECT city FROM customers WHERE code = '" + code + "' AND first_name = 'Mario'"));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void VisibilityCriterionWithItsLocationRegionAndShopTypeIsSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				string code = NewCode().ToString();
+				int regionID = Add(Open<RegionsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test region");
+				int locationID = Add(Open<LocationsForm>(mainForm), "CODE", code, "DESCRIPTION", "Test location", "REGION_ID", regionID);
+				Add(Open<ShopTypesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test shop type");
+				int criterionID = Add(Open<VisibilityCriteriaForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test criterion");
+				Assert.Equal(regionID, Convert.ToInt32(Scalar("SELECT region_id FROM locations WHERE id = " + locationID)));
+				Assert.Equal("Test shop type", Scalar("SELECT description FROM shop_types WHERE code = '" + code + "'"));
+				Assert.Equal("Test criterion", Scalar("SELECT description FROM visibility_criteria WHERE id = " + criterionID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SmtpSettingsAndWithdrawalAreSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int smtpID = Add(Open<SmtpSettingsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test SMTP", "SMTP_SERVER", "mail.example.com", "SMTP_PORT", 587, "MAIL_SENDER", "till@example.com");
+				var withdrawals = Open<WithdrawalsForm>(mainForm);
+				withdrawals.ActionInsert();
+				Assert.False(withdrawals.ActionUpdate()); // a withdrawal needs a payment
+				Assert.Contains("at least one payment", h.Messages.Single());
+				h.Messages.Clear();
+				GridView items = Control<DbGrid>(withdrawals, "grdWithdrawalItems").MainView;
+				items.AddNewRow();
+				items.SetRowCellValue(items.FocusedRowHandle, "PAYMENT_ID", 1);
+				items.UpdateCurrentRow();
+				int withdrawalID = Add(withdrawals, "CODE", NewCode(), "DESCRIPTION", "Test withdrawal");
+				Assert.Equal("mail.example.com", Scalar("SELECT smtp_server FROM smtp_settings WHERE id = " + smtpID));
+				Assert.Equal(587, Convert.ToInt32(Scalar("SELECT smtp_port FROM smtp_settings WHERE id = " + smtpID)));
+				Assert.Equal("Test withdrawal", Scalar("SELECT description FROM withdrawals WHERE id = " + withdrawalID));
+				Assert.Equal(1, Convert.ToInt32(Scalar("SELECT payment_id FROM withdrawal_items WHERE withdrawal_id = " + withdrawalID)));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		private const string Stylesheet = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\">Receipt</xsl:template></xsl:stylesheet>";
+
+		[Fact]
+		public void PrintoutAndReportTemplatesAndDrinkDispenserAreSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var printouts = Open<PrintoutTemplatesForm>(mainForm);
+				printouts.ActionInsert();
+				Control<Control>(printouts, "edTemplate").Text = Stylesheet;
+				int printoutID = Add(printouts, "CODE", NewCode(), "DESCRIPTION", "Test printout");
+				var reports = Open<ReportTemplatesForm>(mainForm);
+				reports.ActionInsert();
+				Control<Control>(reports, "edTemplate").Text = Stylesheet;
+				int reportID = Add(reports, "CODE", NewCode(), "DESCRIPTION", "Test report");
+				int dispenserID = Add(Open<DrinkDispensersForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test dispenser");
+				Assert.Equal(Stylesheet, Scalar("SELECT template FROM printout_templates WHERE id = " + printoutID));
+				Assert.Equal(Stylesheet, Scalar("SELECT template FROM report_templates WHERE id = " + reportID));
+				Assert.Equal("Test dispenser", Scalar("SELECT description FROM drink_dispensers WHERE id = " + dispenserID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void DistributionSetAndPluginSetAreSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int distributionID = Add(Open<DistributionSetsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test distribution");
+				int pluginSetID = Add(Open<PluginSetsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test plug-ins");
+				Assert.NotEmpty((string)Scalar("SELECT subdirectory FROM distribution_sets WHERE id = " + distributionID)); // given by the front-end server
+				Assert.Equal("Test plug-ins", Scalar("SELECT description FROM plugin_sets WHERE id = " + pluginSetID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void ReportSchedulingWithItsGroupRecipientsAndParametersIsSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int groupID = Add(Open<ReportSchedulingGroupsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test group");
+				int recipientsID = Add(Open<ReportSchedulingRecipientsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test recipients");
+				int parametersID = Add(Open<ReportSchedulingParametersForm>(mainForm), "EMAIL_SUBJECT", "Test subject", "ATTACHMENT_NAME", "test.pdf");
+				int schedulingID = Add(Open<ReportSchedulingForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test scheduling", "HOST", "localhost");
+				Assert.Equal("Test group", Scalar("SELECT description FROM report_ss_sched_groups WHERE id = " + groupID));
+				Assert.Equal("Test recipients", Scalar("SELECT description FROM report_ss_recip_groups WHERE id = " + recipientsID));
+				Assert.Equal("test.pdf", Scalar("SELECT attachment_name FROM report_ss_params WHERE id = " + parametersID));
+				Assert.Equal("localhost", Scalar("SELECT host FROM report_scheduling WHERE id = " + schedulingID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SystemParametersAndPersistenceParametersAreSaved()
+		{
+			Globals.UsePersistencePrototype = true; // the persistence forms are in the ribbon only then
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var parameters = Open<SystemParametersForm>(mainForm);
+					object traceDays = Scalar("SELECT trace_days FROM system_parameters WHERE id = 0");
+					Assert.Equal(0, parameters.dbController.SelectedRecords.GetRecord(0).ID); // the form shows the one record
+					Set(parameters, "TRACE_DAYS", 77);
+					Assert.True(parameters.ActionUpdate());
+					Assert.Equal(77, Convert.ToInt32(Scalar("SELECT trace_days FROM system_parameters WHERE id = 0")));
+					Set(parameters, "TRACE_DAYS", traceDays);
+					Assert.True(parameters.ActionUpdate());
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM system_parameters")));
+
+					var persistence = Open<PersistenceParametersForm>(mainForm);
+					Control<Control>(persistence, "edPassword").Text = "Secret12";
+					Assert.False(persistence.ActionUpdate()); // a new password must be confirmed (the driver does not)
+					Assert.Contains("changing the encrypted password", h.Messages.Single());
+					h.Messages.Clear();
+					Control<Control>(persistence, "edPassword").Text = "";
+					int persistenceID = Add(persistence, "USER_ADMIN", "couch");
+					Assert.Equal("couch", Scalar("SELECT user_admin FROM persistence_parameters WHERE id = " + persistenceID));
+					int definitionID = Add(Open<PersistenceDefinitionsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test persistence");
+					Assert.Equal("Test persistence", Scalar("SELECT description FROM persistences WHERE id = " + definitionID));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				Globals.UsePersistencePrototype = false;
+			}
+		}
+
+		[Fact]
+		public void TransactionsAndTheAdminLogAreListed()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// A transaction of the seeded till, as the front-end server writes it.
+				int transactionID = Insert("transactions", "shop_id, till_id, operator_id, trans_num, total_amount, trans_date, bookkeeping_date", "1, 1, 1, 4711, 12.5, CURRENT_TIMESTAMP, CURRENT_DATE");
+				var transactions = Open<TransactionsForm>(mainForm);
+				List<int> listed = Search(transactions);
+				Assert.Contains(transactionID, listed);
+				var view = Control<GridView>(transactions, "vwSearch");
+				view.ClearSelection();
+				view.FocusedRowHandle = listed.IndexOf(transactionID);
+				view.SelectRow(view.FocusedRowHandle);
+				Assert.Equal(transactionID, transactions.dbController.SelectedRecords.GetRecord(0).ID);
+				Assert.Equal(12.5m, Convert.ToDecimal(transactions.dbController.GetDbControls().First(c => c.DbFieldName == "TOTAL_AMOUNT").DbValue));
+
+				// The cost centre added is in the log of the Admin's changes.
+				Add(Open<CostCentersForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Logged cost centre");
+				var log = Open<AdminLogForm>(mainForm);
+				Set(log, "TABLE_NAME", "COST_CENTERS");
+				Assert.Contains(Convert.ToInt32(Scalar("SELECT MAX(id) FROM admin_modification_log WHERE table_name = 'COST_CENTERS'")), Search(log));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SqlFormListsASelectAndRunsNoChangeUnconfirmed()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var sql = Show<SQLForm>(mainForm);
+				Control<Control>(sql, "meSQLInput").Text = "SELECT code, description FROM operators WHERE id = 1";
+				Control<DevExpress.XtraEditors.SimpleButton>(sql, "btnExecute").PerformClick();
+				var rows = (System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(sql, "grdData").DataSource;
+				Assert.Equal(Scalar("SELECT description FROM operators WHERE id = 1"), Assert.Single(rows.Rows.Cast<System.Data.DataRow>())["description"]);
+				Assert.Empty(h.Messages);
+
+				// A statement that changes data runs only when confirmed with Yes (the driver answers OK).
+				Control<Control>(sql, "meSQLInput").Text = "UPDATE operators SET description = 'Changed' WHERE id = 1";
+				Control<DevExpress.XtraEditors.SimpleButton>(sql, "btnExecute").PerformClick();
+				Assert.Contains("can damage data", h.Messages.Single());
+				Assert.NotEqual("Changed", Scalar("SELECT description FROM operators WHERE id = 1"));
+				sql.Close();
+			});
+		}
+
+		[Fact]
+		public void OpenShiftIsListedWithItsTillAndItsClosingIsRequested()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// An open shift of the seeded till, as the front-end server writes it.
+				int closingID = Insert("closings", "shop_id, till_id, operator_id, closing_type, closing_level, opening_date, bookkeeping_date", "1, 1, 1, 1, 1, CURRENT_TIMESTAMP, CURRENT_DATE");
+				try
+				{
+					var status = Open<TillsStatusForm>(mainForm);
+					status.ActionSearch();
+					var tills = ((System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(status, "grdData").DataSource).Rows.Cast<System.Data.DataRow>().ToList();
+					Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tills")), tills.Count);
+					Assert.Contains(tills, r => Convert.ToInt32(r["PRISHIFTOPEN"]) > 0);
+
+					var opened = Open<OpenedTillsForm>(mainForm);
+					opened.ActionSearch();
+					GridView view = Control<DbGrid>(opened, "grdOpenedTills").MainView;
+					int row = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToInt32(view.GetRowCellValue(r, "ID")) == closingID);
+					view.ClearSelection();
+					view.FocusedRowHandle = row;
+					view.SelectRow(row);
+					Control<DevExpress.XtraEditors.SimpleButton>(opened, "btnForceClosing").PerformClick();
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ad_till_execfunction WHERE till_id = 1 AND function_code = 7 AND trans_num = " + closingID)));
+				}
+				finally
+				{
+					AdminTestHost.Execute("DELETE FROM ad_till_execfunction WHERE function_code = 7 AND trans_num = " + closingID);
+				}
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void SchedulerTimetableActionsAndRecipientsAreSavedAndAJobSetNeedsAJob()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// A scheduler service as it registers itself; the monitor lists it.
+				int schedulerID = Insert("schedulers", "name, ip, port", "'Test scheduler', '127.0.0.1', 8090");
+				Assert.Contains(schedulerID, Search(Open<SchedulerJobMonitor>(mainForm)));
+				int timetableID = Add(Open<SchedulerTimetables>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test timetable");
+				int recipientsID = Add(Open<SchedulerRecipientsGroups>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test recipients");
+				int smtpID = Add(Open<SmtpSettingsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Scheduler mail", "SMTP_SERVER", "mail.example.com");
+				var actions = Open<SchedulerActionSets>(mainForm);
+				actions.ActionInsert();
+				Control<DevExpress.XtraEditors.CheckEdit>(actions, "ceActionSend").Checked = true; // mail the reports
+				Control<DevExpress.XtraEditors.CheckEdit>(actions, "ceActionPrint").Checked = false;
+				int actionsID = Add(actions, "CODE", NewCode().ToString(), "DESCRIPTION", "Test actions", "EMAIL_SUBJECT", "Report", "SMTP_SETTINGS_ID", smtpID);
+				var jobSets = Open<SchedulerJobSets>(mainForm);
+				jobSets.ActionInsert();
+				Set(jobSets, "CODE", NewCode().ToString(), "DESCRIPTION", "Test job set", "SCHEDULER_ID", schedulerID);
+				Assert.False(jobSets.ActionUpdate()); // a job set needs a job of the scheduler's plug-ins (the seed has none)
+				Assert.Contains("at least one job", h.Messages.Single());
+				h.Messages.Clear();
+				Assert.Equal("Test timetable", Scalar("SELECT description FROM scheduler_timetables WHERE id = " + timetableID));
+				Assert.Equal("Test recipients", Scalar("SELECT description FROM scheduler_recip_groups WHERE id = " + recipientsID));
+				Assert.Equal(smtpID, Convert.ToInt32(Scalar("SELECT smtp_settings_id FROM scheduler_actionset WHERE id = " + actionsID)));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		/// <summary>
+		/// A row as the front-end server or the Admin writes it (values for the columns after id), deleted at the end.
+		/// </summary>
+		private static int Insert(string table, string columns, string values)
+		{
+			int id = Convert.ToInt32(Scalar("SELECT nextval('seq_" + table + "')"));
+			AdminTestHost.Execute("INSERT INTO " + table + " (id, " + columns + ") VALUES (" + id + ", " + values + ")");
+			added.Add(Tuple.Create(table, id));
+			return id;
+		}
+
+		[Fact]
+		public void JournalsAreListedAndExportedAndConfigurationsWithdrawalsAndDevicesListed()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var zipped = new System.IO.MemoryStream();
+				using (var zip = new System.IO.Compression.GZipStream(zipped, System.IO.Compression.CompressionMode.Compress))
+					zip.Write(System.Text.Encoding.UTF8.GetBytes("Receipt 4711"), 0, 12);
+				int journalID = Insert("electronic_journals", "till_id, file_date, compressed_file", "1, CURRENT_TIMESTAMP + INTERVAL '1 day', decode('" + BitConverter.ToString(zipped.ToArray()).Replace("-", "") + "', 'hex')");
+				var journals = Open<JournalsLogsForm>(mainForm);
+				Assert.Equal(journalID, Search(journals)[0]); // the newest first, shown
+				Assert.Contains("Receipt 4711", Control<Control>(journals, "meJournalLog").Text);
+
+				// The journals of a day exported to files.
+				AdminTestHost.Execute("UPDATE electronic_journals SET file_date = CURRENT_DATE WHERE id = " + journalID);
+				string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "journals-" + Guid.NewGuid().ToString("N"));
+				var export = Show<ExportJournalsForm>(mainForm);
+				Control<Control>(export, "edDirectory").Text = folder;
+				Control<IDbControl>(export, "edDateFrom").DbValue = DateTime.Today;
+				Control<IDbControl>(export, "edDateTo").DbValue = DateTime.Today;
+				Control<DevExpress.XtraEditors.SimpleButton>(export, "btnExport").PerformClick();
+				export.Close();
+				try
+				{
+					Assert.Contains(System.IO.Directory.GetFiles(folder, "*", System.IO.SearchOption.AllDirectories), f => !f.EndsWith(".crc") && System.IO.File.ReadAllText(f) == "Receipt 4711");
+				}
+				finally
+				{
+					if (System.IO.Directory.Exists(folder))
+						System.IO.Directory.Delete(folder, true);
+				}
+				Assert.Equal("Export terminated", h.Messages.Single());
+				h.Messages.Clear();
+				int configurationID = Insert("admin_configuration_log", "terminal_name, last_update_timestamp, configuration_data", "'TESTPC', CURRENT_TIMESTAMP, '<config/>'");
+				Assert.Contains(configurationID, Search(Open<AdminConfigurationsForm>(mainForm)));
+				int withdrawalID = Insert("withdrawal_transactions", "shop_id, till_id, operator_id, amount, withdrawal_date, bookkeeping_date", "1, 1, 1, 20, CURRENT_TIMESTAMP, CURRENT_DATE");
+				Assert.Contains(withdrawalID, Search(Open<WithdrawalTransactionsForm>(mainForm)));
+				Insert("device_health_status", "till_id, device_name, device_status, health_status_timestamp", "1, 'Test printer', 2, CURRENT_TIMESTAMP"); // 2: error, shown at first
+				var dashboard = Open<QUAVORIX.Admin.DeviceDashboard.DeviceDashboardForm>(mainForm);
+				dashboard.ActionSearch();
+				var devices = ((System.Collections.IEnumerable)Control<DevExpress.XtraGrid.GridControl>(dashboard, "grdDevices").DataSource).Cast<QUAVORIX.Admin.DeviceDashboard.Model.TreeNodeLeaf>();
+				Assert.Contains(devices, d => d.Name == "Test printer");
+			});
+			Assert.Empty(host.Messages);
+		}
+	}
+}
+#endif
