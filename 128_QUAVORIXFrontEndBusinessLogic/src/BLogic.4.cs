@@ -731,13 +731,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     /// The till's own start (the Coordinator) creates the business logic this way: a container
     /// with BusinessLogicModule is built, this instance stands in it as BLogic and as its adapter
     /// interfaces, and the services are resolved from it, so the real managers are created; the
-    /// quantity manager is wrapped in its front-end decorator (key buffer and keypad).
+    /// quantity and input managers are wrapped in their front-end decorators (key buffer and keypad).
     /// </summary>
     public BLogic()
     {
       var builder = new Autofac.ContainerBuilder();
       Autofac.ModuleRegistrationExtensions.RegisterModule<IoC.BusinessLogicModule>(builder);
       Autofac.RegistrationExtensions.RegisterDecorator<Managers.ChangeQuantityManager.ChangeQuantityFrontEndDecorator, Managers.ChangeQuantityManager.IChangeQuantityManager>(builder);
+      Autofac.RegistrationExtensions.RegisterDecorator<Managers.InputManager.InputManagerFrontEndDecorator, Managers.InputManager.IInputManager>(builder);
       Autofac.RegistrationExtensions.RegisterInstance(builder, this).As<IArticleLogic>().As<IBarcodeLogic>().As<ITransactionLogic>()
         .As<Adapters.Repositories.IVersionRepository>().As<BLogic>().ExternallyOwned();
       Services = Autofac.ResolutionExtensions.Resolve<IBLogicServices>(builder.Build());
