@@ -242,8 +242,8 @@ namespace QUAVORIX.Admin.Components
                 new EnterKeyManagement().ManageENTERKeyAsSearchAction(this);
                 if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName))
                     dbController.Clear();
-                else if (Globals.Server != null && dbController.GetDbGrids().Count > 0)
-                    dbController.AddRecord(0); // a form of grids only shows their rows
+                else if (Globals.Server != null)
+                    dbController.AddRecord(0); // a form of grids only shows their rows; one that saves its own data gets its BeforeUpdate
                 if (Globals.Server != null && !string.IsNullOrEmpty(dbController.DbTableName) && !EnableToolbarSearch && !EnableToolbarInsert)
                     LoadSingleRecord();
             }

@@ -194,17 +194,20 @@ namespace DevExpress.XtraGrid.Views.Base
             dataSource = ds; dataMember = member ?? "";
             pendingNew = null; editingRow = null; unbound.Clear();
             list = ds == null ? null : ListSourceHelper.GetRows(ds, dataMember);
-            fields = new HashSet<string>(ds == null ? new string[0] : ListSourceHelper.GetFields(ds, dataMember).Cast<PropertyDescriptor>().Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
+            fields = Fields();
             if (list is IBindingList bl) bl.ListChanged += OnListChanged;
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && ds != null) PopulateColumns();
             RefreshData();
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        HashSet<string> Fields() => new HashSet<string>(dataSource == null ? new string[0] : ListSourceHelper.GetFields(dataSource, dataMember).Cast<PropertyDescriptor>().Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
+
         bool internalChange;
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
             if (internalChange) return;
+            if (e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorChanged) fields = Fields(); // a binding source given its list
             if (e.ListChangedType == ListChangedType.ItemChanged) Invalidate();
             else if (e.ListChangedType != ListChangedType.PropertyDescriptorChanged) ScheduleRefresh();
         }

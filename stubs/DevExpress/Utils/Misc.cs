@@ -76,6 +76,8 @@ namespace DevExpress.Utils
         public void SetKeyName(int index, string name) => keys[index] = name;
         public string GetKeyName(int index) => keys.TryGetValue(index, out var k) ? k : "";
         public Image this[string key] { get { foreach (var kv in keys) if (kv.Value == key && kv.Key < Count) return this[kv.Key]; return null; } }
+        /// <summary>An image the form's missing resources did not give is a blank placeholder.</summary>
+        public new Image this[int index] { get { return index < Count ? base[index] : new Bitmap(16, 16); } set { base[index] = value; } }
         public void Add(Image image, string key) { Add(image); SetKeyName(Count - 1, key); }
         public IList<string> Keys { get { var l = new List<string>(); for (int i = 0; i < Count; i++) l.Add(GetKeyName(i)); return l; } }
     }

@@ -1,0 +1,253 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// The jobs of the Admin's till-data, support, connection, licence and report-designer forms
+	/// (as AdminPurposeTestsB): each form opened from its ribbon entry after operator 1 logged in,
+	/// its work done through its own buttons, and the result found in the central database or on disk.
+	/// </summary>
+	public class AdminPurposeTestsC
+	{
+		/// <summary>
+		/// Runs the work in a logged-in Admin with its main window and ribbon, as AdminPurposeTestsB does.
+		/// </summary>
+		private static AdminTestHost Session(Action<MainForm, AdminTestHost> work)
+		{
+			return AdminTestHost.Run(host =>
+			{
+				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
+				mainFormField.SetValue(host.Admin, null);
+				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
+					Admin.Admin.FrontEndServer = feServer;
+				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
+				Admin.Admin.InitializeAvailableCountriesCodes();
+				host.Call("CreateMainForm", Rectangle.Empty);
+				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				Assert.True(host.Admin.Login(false));
+				host.Messages.Clear();
+				try
+				{
+					work(mainForm, host);
+				}
+				finally
+				{
+					mainForm.Dispose();
+				}
+				return host;
+			}, new[] { "1", "1234" });
+		}
+
+		/// <summary>
+		/// The data form its ribbon button opens.
+		/// </summary>
+		private static T Open<T>(MainForm mainForm) where T : Form
+		{
+			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => Equals(b.Tag, typeof(T))).PerformClick();
+			Application.DoEvents();
+			return mainForm.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>
+		/// A form of the ribbon that is not a data form, opened as its button does but not modal.
+		/// </summary>
+		private static T Show<T>(MainForm mainForm) where T : Form, new()
+		{
+			Assert.Contains(mainForm.rcMain.Items.OfType<BarButtonItem>(), b => Equals(b.Tag, typeof(T)));
+			var form = new T();
+			Globals.NonMDIFormInitialized(form);
+			form.Show(mainForm);
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// A control of the form by its field name.
+		/// </summary>
+		private static T Control<T>(Form form, string name)
+		{
+			for (Type type = form.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(form);
+			}
+		}
+
+		private static void Click(Form form, string button)
+		{
+			Control<DevExpress.XtraEditors.SimpleButton>(form, button).PerformClick();
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// The Admin showed these messages (the driver closed them).
+		/// </summary>
+		private static void Said(AdminTestHost host, params string[] messages)
+		{
+			Assert.Equal(messages, host.Messages);
+			host.Messages.Clear();
+		}
+
+		/// <summary>
+		/// Clicks the button that asks for a file and opens the file in the form's file dialog with
+		/// the dialog's own Open button (Mono's dialog gives Cancel when the driver closes it: then
+		/// once more, after the driver's pending answer).
+		/// </summary>
+		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
+		{
+			Control<FileDialog>(form, dialog).FileName = file;
+			for (int attempt = 0; attempt < 5; attempt++)
+			{
+				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+					Application.DoEvents();
+				using (var timer = new Timer { Interval = 1 })
+				{
+					timer.Tick += (sender, e) =>
+					{
+						foreach (Form shown in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
+							Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick();
+					};
+					timer.Start();
+					Click(form, button);
+				}
+				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0)
+					return;
+			}
+		}
+
+		private static IEnumerable<Control> Controls(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+		}
+
+		private static object Scalar(string sql)
+		{
+			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
+		}
+
+		private static string NewFolder()
+		{
+			return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "purposeC-" + Guid.NewGuid().ToString("N"))).FullName;
+		}
+
+		[Fact]
+		public void BaseDataOfAShopAndTheSupportDataAreExported()
+		{
+			string folder = NewFolder();
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// The snapshot of the seeded shop's till, as the till loads it.
+					var export = Show<ExportBaseDataForm>(mainForm);
+					Control<Control>(export, "edDirectory").Text = folder;
+					Control<DbCheckedListBox>(export, "clbShops").SelectItem(1, true);
+					Click(export, "btnExport");
+					export.Close();
+					Said(h, "Operation successfully completed");
+					Assert.NotEmpty(File.ReadAllBytes(Path.Combine(folder, "s" + Scalar("SELECT code FROM shops WHERE id = 1") + "_type1.exp")));
+
+					// The central database zipped for the support.
+					var support = Show<ExportSupportBaseDataForm>(mainForm);
+					Control<Control>(support, "edExportToFile").Text = Path.Combine(folder, "support.zip");
+					Click(support, "btnExport");
+					support.Close();
+					Said(h, "Export terminated successfully");
+					Assert.NotEmpty(File.ReadAllBytes(Path.Combine(folder, "support.zip")));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				if (Directory.Exists(folder))
+					Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void LicenceOwnerIsSavedAndAnUnsignedLicenceIsNotImported()
+		{
+			bool hadLicence = Convert.ToInt64(AdminTestHost.Run(h => Scalar("SELECT COUNT(*) FROM ad_license_info46"))) > 0;
+			string file = Path.GetTempFileName();
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// The licence page of the backstage (the ribbon's application button).
+					var backstage = Control<DevExpress.XtraBars.Ribbon.BackstageViewControl>(mainForm, "backstageViewControl");
+					backstage.ShowBackstage();
+					backstage.SelectedTab = Control<DevExpress.XtraBars.Ribbon.BackstageViewTabItem>(mainForm, "bsvccLicensesData");
+					Application.DoEvents();
+					var licence = (LicenseDataForm)typeof(MainForm).GetField("licForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mainForm);
+					Assert.Equal("NO LICENSE", Control<Control>(licence, "lblLicenseType").Text);
+					Control<IDbControl>(licence, "edLicenseID").DbValue = "PURPOSE-C";
+					Control<IDbControl>(licence, "edLicenseOwner").DbValue = "Test owner";
+					Control<DevExpress.XtraEditors.SimpleButton>(mainForm, "btnLicUpdate").PerformClick();
+					Assert.Equal("Test owner", Scalar("SELECT license_owner FROM ad_license_info46 WHERE license_id = 'PURPOSE-C'"));
+
+					// A licence file without the licence server's signature stops at the licence check.
+					File.WriteAllText(file, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("<License><LicenseId>PURPOSE-C</LicenseId><Demo>false</Demo></License>")));
+					Choose(h, licence, "dlgOpen", file, "btnImportLicense");
+					Said(h, "Could not import license data.");
+					Assert.Equal(DBNull.Value, Scalar("SELECT license_data FROM ad_license_info46 WHERE license_id = 'PURPOSE-C'"));
+					Assert.Equal("NO LICENSE", Control<Control>(licence, "lblLicenseType").Text);
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				File.Delete(file);
+				if (!hadLicence)
+					AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ad_license_info46"));
+			}
+		}
+
+		[Fact]
+		public void ConnectionOfAnAdminClientIsChanged()
+		{
+			string terminal = "PURPOSEC-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string connection = "SERVER QUAVORIX@http://central:8080/QUAVORIX";
+			string client = Globals.GetClientIdentifier(terminal, connection);
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// The configuration an Admin logs at its start.
+					AdminTestHost.Execute("INSERT INTO admin_configuration_log (id, terminal_name, last_update_timestamp, configuration_data) VALUES (nextval('seq_admin_configuration_log'), '" + terminal + "', CURRENT_TIMESTAMP, '<Configuration><Connection><Type>SERVER</Type><Information1>" + connection + "</Information1></Connection></Configuration>')");
+					var connections = Open<ChangeConnectionsForm>(mainForm);
+					var view = Control<DevExpress.XtraGrid.Views.Grid.GridView>(connections, "vwClientsProtocols");
+					int row = Enumerable.Range(0, view.RowCount).Single(r => Equals(view.GetRowCellValue(r, "terminal_name"), terminal));
+					Assert.Equal("http", view.GetRowCellValue(row, "protocol"));
+					view.SetRowCellValue(row, "protocol", "https");
+					view.SetRowCellValue(row, "host", "backup");
+					view.SetRowCellValue(row, "port", "8443");
+					connections.ActionUpdate();
+					Assert.Contains("change the clients communication protocols", h.Messages.Single()); // confirmed (the driver answers OK)
+					h.Messages.Clear();
+					Assert.Equal("https backup 8443", Scalar("SELECT protocol || ' ' || host || ' ' || port FROM ad_connections_changes WHERE client_identifier = '" + client + "'"));
+					row = Enumerable.Range(0, view.RowCount).Single(r => Equals(view.GetRowCellValue(r, "terminal_name"), terminal));
+					Assert.Equal("backup", view.GetRowCellValue(row, "host")); // shown again from the saved change
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ad_connections_changes WHERE client_identifier = '" + client + "'") + AdminTestHost.Execute("DELETE FROM admin_configuration_log WHERE terminal_name = '" + terminal + "'"));
+			}
+		}
+	}
+}
+#endif
