@@ -248,6 +248,42 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ad_connections_changes WHERE client_identifier = '" + client + "'") + AdminTestHost.Execute("DELETE FROM admin_configuration_log WHERE terminal_name = '" + terminal + "'"));
 			}
 		}
+
+		[Fact]
+		public void TransactionsOfATillBackupAreImportedOnce()
+		{
+			int transNum = 800000 + new Random(Guid.NewGuid().GetHashCode()).Next(100000);
+			string folder = NewFolder();
+			try
+			{
+				// A till's backup: its stored transactions in their date folders, as the database copy the till sends.
+				DateTime date = DateTime.Now;
+				string zip = Path.Combine(folder, "backup.zip");
+				using (var archive = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create))
+				using (var writer = new StreamWriter(archive.CreateEntry(date.ToString("yyyy-MM-dd") + "/DbTrn " + date.ToString("yyyyMMddHHmmss") + " #" + transNum + ".xml").Open()))
+					writer.Write("<transaction><transactions><till_id type=\"int\">1</till_id><shop_id type=\"int\">1</shop_id><operator_id type=\"int\">1</operator_id>" +
+						"<trans_num type=\"int\">" + transNum + "</trans_num><trans_date type=\"date\">" + date.ToString("yyyyMMdd'T'HHmmss") + "</trans_date>" +
+						"<bookkeeping_date type=\"date\">" + date.ToString("yyyyMMdd") + "</bookkeeping_date><total_amount type=\"decimal\">7.5</total_amount></transactions></transaction>");
+				var host = Session((mainForm, h) =>
+				{
+					var import = Show<ImportTransactionsForm>(mainForm);
+					Choose(h, import, "openFileDialog", zip, "btnBrowse");
+					Click(import, "btnImportAll");
+					Assert.Equal("Success: 1", Control<Control>(import, "lblSuccess").Text);
+					Assert.Equal(7.5m, Convert.ToDecimal(Scalar("SELECT total_amount FROM transactions WHERE till_id = 1 AND trans_num = " + transNum)));
+					Click(import, "btnImportAll"); // the same backup again
+					Assert.Equal("Duplicated: 1", Control<Control>(import, "lblDuplicated").Text);
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM transactions WHERE till_id = 1 AND trans_num = " + transNum)));
+					import.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM transactions WHERE till_id = 1 AND trans_num = " + transNum));
+			}
+		}
 	}
 }
 #endif
