@@ -424,7 +424,7 @@ namespace QUAVORIX.Admin.Components
             {
                 if (IsNew(record))
                     return true;
-                int? id = string.IsNullOrEmpty(DbPrimaryKeyFieldName) ? (int?)null : record.GetPrimaryKey(DbPrimaryKeyFieldName);
+                int? id = string.IsNullOrEmpty(DbPrimaryKeyFieldName) || !record.FieldPresent(DbPrimaryKeyFieldName) ? (int?)null : record.GetPrimaryKey(DbPrimaryKeyFieldName); // a form without a table has no key
                 if (record.IsDataModified(disabledFieldList, codeAddedRows, id, true))
                     return true;
             }

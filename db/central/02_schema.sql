@@ -1299,7 +1299,7 @@ CREATE TABLE customers_usage (
 CREATE TABLE customized_reports (
   id integer,
   description varchar(255),
-  report varchar(255),
+  report text,
   report_name varchar(255),
   PRIMARY KEY (id)
 );

@@ -76,7 +76,7 @@ namespace QUAVORIX.Tests
 		/// <summary>
 		/// A control of the form by its field name.
 		/// </summary>
-		private static T Control<T>(Form form, string name)
+		private static T Control<T>(Control form, string name)
 		{
 			for (Type type = form.GetType(); ; type = type.BaseType)
 			{
@@ -103,28 +103,56 @@ namespace QUAVORIX.Tests
 
 		/// <summary>
 		/// Clicks the button that asks for a file and opens the file in the form's file dialog with
-		/// the dialog's own Open button (Mono's dialog gives Cancel when the driver closes it: then
-		/// once more, after the driver's pending answer).
+		/// the dialog's own Open button (Mono's dialog gives Cancel when the driver closes it).
 		/// </summary>
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
 			Control<FileDialog>(form, dialog).FileName = file;
+			WhileModal(host, () => Click(form, button), shown => Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick(), "Files of type");
+		}
+
+		/// <summary>
+		/// Does the action, and the work on the modal window it shows; once more when the driver
+		/// answered that window first (its text has the mark), after the driver's pending answer.
+		/// </summary>
+		private static void WhileModal(AdminTestHost host, Action action, Action<Form> work, string mark)
+		{
 			for (int attempt = 0; attempt < 5; attempt++)
 			{
 				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
 					Application.DoEvents();
-				using (var timer = new Timer { Interval = 1 })
+				var filter = new ModalFilter { Work = work };
+				Application.AddMessageFilter(filter);
+				try
 				{
-					timer.Tick += (sender, e) =>
-					{
-						foreach (Form shown in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToArray())
-							Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick();
-					};
-					timer.Start();
-					Click(form, button);
+					action();
 				}
-				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0)
+				finally
+				{
+					Application.RemoveMessageFilter(filter);
+				}
+				if (host.Messages.RemoveAll(m => m.Contains(mark)) == 0)
 					return;
+			}
+		}
+
+		/// <summary>
+		/// Does the work on the first modal window shown, at its first message (before the driver's next answer).
+		/// </summary>
+		private sealed class ModalFilter : IMessageFilter
+		{
+			public Action<Form> Work;
+
+			public bool PreFilterMessage(ref Message m)
+			{
+				Form shown = Work == null ? null : Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+				if (shown != null)
+				{
+					Action<Form> work = Work;
+					Work = null;
+					work(shown);
+				}
+				return false;
 			}
 		}
 
@@ -283,6 +311,45 @@ namespace QUAVORIX.Tests
 				Directory.Delete(folder, true);
 				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM transactions WHERE till_id = 1 AND trans_num = " + transNum));
 			}
+		}
+
+		[Fact]
+		public void CustomReportLayoutIsSavedFromTheDesigner()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// A report form as its ribbon button shows it, with a layout of its own saved before.
+				var report = new Report.SubsidyInvoicing.SubsidyInvoicingForm { MdiParent = mainForm };
+				report.Show();
+				Application.DoEvents();
+				int layoutID = Convert.ToInt32(Scalar("SELECT nextval('seq_customized_reports')"));
+				AdminTestHost.Execute("INSERT INTO customized_reports (id, report_name, description, report) VALUES (" + layoutID + ", '" + report.ReportName + "', 'Purpose C layout', '')");
+				try
+				{
+					var layouts = Control<QUAVORIX.Admin.Components.CustomizedReports.Views.DbCustomReportsManager>(report, "cbCustomReports");
+					layouts.ViewModel.SynchronizeCustomizedReports();
+					layouts.SaverParameterID = layoutID;
+					// The designer of the layout chosen, as its button opens it (not modal here: the driver would close it), saves with its Save command.
+					var model = layouts.ViewModel;
+					model.MasterReport = (DevExpress.XtraReports.UI.XtraReport)Activator.CreateInstance(model.MasterReportType);
+					model.ApplyReportLayoutTo(model.MasterReport);
+					using (var designer = new QUAVORIX.Admin.Components.CustomizedReports.Views.CustomReportDesignForm(model))
+					{
+						designer.OpenReport(model.MasterReport);
+						designer.Show();
+						designer.DesignMdiController.ExecCommand(DevExpress.XtraReports.UserDesigner.ReportCommand.SaveFile);
+						Assert.StartsWith("Report Designer - Purpose C layout", designer.Text); // the title the handler sets after saving
+					}
+					string layout = (string)Scalar("SELECT report FROM customized_reports WHERE id = " + layoutID);
+					Assert.Contains("SubsidyInvoicingReport", layout);
+				}
+				finally
+				{
+					AdminTestHost.Execute("DELETE FROM customized_reports WHERE id = " + layoutID);
+					report.Close();
+				}
+			});
+			Assert.Empty(host.Messages);
 		}
 	}
 }
