@@ -172,7 +172,7 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
-		public void BaseDataOfAShopAndTheSupportDataAreExported()
+		public void BaseDataOfAShopAndTheSupportDataAreExportedAndATillsSupportDataRequested()
 		{
 			string folder = NewFolder();
 			try
@@ -195,6 +195,15 @@ namespace QUAVORIX.Tests
 					support.Close();
 					Said(h, "Export terminated successfully");
 					Assert.NotEmpty(File.ReadAllBytes(Path.Combine(folder, "support.zip")));
+
+					// The till's support data (its traces) requested: the till finds the request at its next poll.
+					var request = Show<RequestSupportDataForm>(mainForm);
+					Control<DevExpress.XtraTreeList.TreeList>(request, "tlShopTills").Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().SelectMany(n => n.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()).First(n => Equals(n.Tag, 1)).Checked = true;
+					Control<DevExpress.XtraEditors.CheckEdit>(request, "chkTraces").Checked = true;
+					Click(request, "btnSave");
+					request.Close();
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ad_till_execfunction WHERE till_id = 1 AND function_code = " + (int)ExecFunctionCodeEnum.PostData)));
+					AdminTestHost.Execute("DELETE FROM ad_till_execfunction WHERE till_id = 1 AND function_code = " + (int)ExecFunctionCodeEnum.PostData);
 				});
 				Assert.Empty(host.Messages);
 			}
