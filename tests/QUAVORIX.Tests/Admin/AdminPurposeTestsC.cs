@@ -102,36 +102,28 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// Clicks the button that asks for a file and opens the file in the form's file dialog with
-		/// the dialog's own Open button (Mono's dialog gives Cancel when the driver closes it).
+		/// Clicks the button that asks for a file and opens the file with the file dialog's own Open
+		/// button (Mono's dialog gives Cancel when the driver closes it: then once more, after the
+		/// driver's pending answer).
 		/// </summary>
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
 			Control<FileDialog>(form, dialog).FileName = file;
-			WhileModal(host, () => Click(form, button), shown => Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick(), "Files of type");
-		}
-
-		/// <summary>
-		/// Does the action, and the work on the modal window it shows; once more when the driver
-		/// answered that window first (its text has the mark), after the driver's pending answer.
-		/// </summary>
-		private static void WhileModal(AdminTestHost host, Action action, Action<Form> work, string mark)
-		{
 			for (int attempt = 0; attempt < 5; attempt++)
 			{
 				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
 					Application.DoEvents();
-				var filter = new ModalFilter { Work = work };
+				var filter = new ModalFilter { Work = shown => Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick() };
 				Application.AddMessageFilter(filter);
 				try
 				{
-					action();
+					Click(form, button);
 				}
 				finally
 				{
 					Application.RemoveMessageFilter(filter);
 				}
-				if (host.Messages.RemoveAll(m => m.Contains(mark)) == 0)
+				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0)
 					return;
 			}
 		}
