@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QUAVORIX.FrontEnd.BusinessLogic;
+using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("QUAVORIX.Tests.Till.CoordinatorFixture+LastOrderer", "QUAVORIX.Tests")]
+
+namespace QUAVORIX.Tests.Till
+{
+	/// <summary>
+	/// The till program (045) as it runs: the built program folder copied under a data root of its
+	/// own, whose ini names the front-end server fixture, shop 1, till 1 and the TEST printer and
+	/// drawer; its Main (Coordinator.InitializeApplication, then the message loop) run in an
+	/// application domain of its own, where the program is the entry assembly. The Operator there
+	/// works the forms as the operator does; it answers message boxes with their first button.
+	/// </summary>
+	public sealed class CoordinatorFixture : IDisposable
+	{
+		public readonly FrontEndServerFixture Server = new FrontEndServerFixture();
+		public readonly string Folder = Path.Combine(Path.GetTempPath(), "quavorix-tillexe-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+		public readonly Operator Till;
+
+		public CoordinatorFixture()
+		{
+			string bin = Path.Combine(Folder, "bin", "Debug");
+			CopyFolder(FindTill(), bin);
+			File.WriteAllText(Folder + "QUAVORIX.FrontEnd.ini", "SERVER " + Server.JsonConnection +
+				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n");
+			AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup { ApplicationBase = bin });
+			Till = (Operator)domain.CreateInstanceFromAndUnwrap(typeof(Operator).Assembly.Location, typeof(Operator).FullName);
+			Till.Start(Path.Combine(bin, "QUAVORIX.FrontEnd.exe"));
+			WaitFor(() => Till.Started ? "" : null, "till started", 180);
+		}
+
+		/// <summary>
+		/// The first non-null answer of probe within the time; after it null or, when must, a timeout.
+		/// </summary>
+		public T WaitFor<T>(Func<T> probe, string what, int seconds = 60, bool must = true) where T : class
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(250))
+			{
+				T found = probe();
+				if (found != null)
+					return found;
+			}
+			if (!must)
+				return null;
+			throw new TimeoutException("No " + what + "; messages:\n" + string.Join("\n", Till.Messages) + "\n" + Till.Failure);
+		}
+
+		private static string FindTill()
+		{
+			for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+			{
+				string candidate = Path.Combine(dir.FullName, "045_QUAVORIXFrontEnd", "bin", "Debug");
+				if (File.Exists(Path.Combine(candidate, "QUAVORIX.FrontEnd.exe")))
+					return candidate;
+			}
+			throw new FileNotFoundException("QUAVORIX.FrontEnd.exe is not built");
+		}
+
+		private static void CopyFolder(string source, string target)
+		{
+			Directory.CreateDirectory(target);
+			foreach (string file in Directory.GetFiles(source))
+				File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+			foreach (string dir in Directory.GetDirectories(source))
+				CopyFolder(dir, Path.Combine(target, Path.GetFileName(dir)));
+		}
+
+		public void Dispose()
+		{
+			// The till's domain stays till the end of the run, as its process would: under Mono,
+			// unloading it breaks the assemblies the test domain shares with it (so these tests run last).
+			Server.Dispose();
+			try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+		}
+
+		/// <summary>
+		/// Runs the tests on the till program last: under Mono its domain's libraries, in versions of
+		/// its own, unsettle the test domain's.
+		/// </summary>
+		public sealed class LastOrderer : ITestCollectionOrderer
+		{
+			public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+			{
+				return testCollections.OrderBy(c => c.DisplayName.EndsWith(nameof(CoordinatorTests)));
+			}
+		}
+
+		/// <summary>
+		/// Lives in the till's domain: runs its Main on a thread of its own and works its open forms.
+		/// </summary>
+		public sealed class Operator : MarshalByRefObject
+		{
+			private readonly List<string> _messages = new List<string>();
+			private Thread _main;
+			private Transaction _sale;
+			public string Failure;
+
+			public override object InitializeLifetimeService() => null;
+
+			public void Start(string exe)
+			{
+				_main = new Thread(() =>
+				{
+					try { AppDomain.CurrentDomain.ExecuteAssembly(exe); }
+					catch (Exception ex) { Failure = ex.ToString(); }
+				}) { IsBackground = true };
+				_main.SetApartmentState(ApartmentState.STA);
+				_main.Start();
+				new Thread(AnswerMessageBoxes) { IsBackground = true }.Start();
+			}
+
+			public string[] Messages
+			{
+				get { lock (_messages) return _messages.ToArray(); }
+			}
+
+			/// <summary>
+			/// The business logic, from the coordinator that handles the logo form's events.
+			/// </summary>
+			private BLogic BL
+			{
+				get
+				{
+					Form logo = OpenForm("LogoForm", false);
+					object coordinator = logo == null ? null : ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo))?.Target;
+					return (BLogic)coordinator?.GetType().GetField("BL", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(coordinator);
+				}
+			}
+
+			public bool Started
+			{
+				get
+				{
+					if (!_main.IsAlive)
+						throw new InvalidOperationException("The till ended:\n" + string.Join("\n", Messages) + "\n" + Failure);
+					return BL?.InitializeApplicationInProgress == false;
+				}
+			}
+
+			public bool LoggedIn => BL.CurrentOperator != null;
+
+			/// <summary>
+			/// The open keypad form's hash, 0 when none is open.
+			/// </summary>
+			public int Keypad => OpenForm("NumericKeypadForm", true)?.GetHashCode() ?? 0;
+
+			public bool PressKeypadEnter()
+			{
+				Form keypad = OpenForm("NumericKeypadForm", true);
+				return keypad != null && Press((IButtonControl)keypad.GetType().GetField("btnEnter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keypad));
+			}
+
+			/// <summary>
+			/// Presses the visible button with this text on the visible form of this type, as the
+			/// operator does, without waiting for what it opens; false when there is no such button.
+			/// </summary>
+			public bool Press(string text, string formType)
+			{
+				Form form = OpenForm(formType, true);
+				return form != null && Press(OnUi(() => Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text) as IButtonControl));
+			}
+
+			/// <summary>
+			/// Takes the current transaction as the sale once it holds an article.
+			/// </summary>
+			public bool SaleStarted()
+			{
+				_sale = BL.CurrentTransaction;
+				return _sale.GetTransactionItems<TransArticle>(false).Any();
+			}
+
+			/// <summary>
+			/// The sale's number once the till moved on to a new transaction, else 0.
+			/// </summary>
+			public int ClosedSaleNumber => BL.CurrentTransaction != _sale ? _sale.TransNum : 0;
+
+			private static bool Press(IButtonControl button)
+			{
+				if (button == null)
+					return false;
+				((Control)button).BeginInvoke((Action)button.PerformClick);
+				return true;
+			}
+
+			private static T OnUi<T>(Func<T> f)
+			{
+				Form form = null;
+				for (DateTime end = DateTime.Now.AddSeconds(60); form == null; Thread.Sleep(100))
+				{
+					if (DateTime.Now > end)
+						throw new InvalidOperationException("The till has no form");
+					try { form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.IsHandleCreated); } catch (InvalidOperationException) { }
+				}
+				return (T)form.Invoke(f);
+			}
+
+			private static Form OpenForm(string formType, bool visible)
+			{
+				return OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f.Visible || !visible) && f.GetType().Name == formType));
+			}
+
+			private static IEnumerable<Control> Controls(Control parent)
+			{
+				foreach (Control child in parent.Controls)
+				{
+					yield return child;
+					foreach (Control grandChild in Controls(child))
+						yield return grandChild;
+				}
+			}
+
+			private void AnswerMessageBoxes()
+			{
+				for (; ; Thread.Sleep(500))
+				{
+					try
+					{
+						Form box = OpenForm("MessageBoxForm", true);
+						if (box == null)
+							continue;
+						lock (_messages) _messages.Add(OnUi(() => string.Join(" ", Controls(box).OfType<Label>().Select(l => l.Text))));
+						Press(OnUi(() => Controls(box).OfType<ButtonBase>().FirstOrDefault(b => b.Visible) as IButtonControl));
+						Thread.Sleep(1000);
+					}
+					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
+					{
+					}
+				}
+			}
+		}
+	}
+}
