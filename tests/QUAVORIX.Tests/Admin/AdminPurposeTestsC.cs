@@ -1,0 +1,360 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// The jobs of the Admin's till-data, support, connection, licence and report-designer forms
+	/// (as AdminPurposeTestsB): each form opened from its ribbon entry after operator 1 logged in,
+	/// its work done through its own buttons, and the result found in the central database or on disk.
+	/// </summary>
+	public class AdminPurposeTestsC
+	{
+		/// <summary>
+		/// Runs the work in a logged-in Admin with its main window and ribbon, as AdminPurposeTestsB does.
+		/// </summary>
+		private static AdminTestHost Session(Action<MainForm, AdminTestHost> work)
+		{
+			return AdminTestHost.Run(host =>
+			{
+				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
+				mainFormField.SetValue(host.Admin, null);
+				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
+					Admin.Admin.FrontEndServer = feServer;
+				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
+				Admin.Admin.InitializeAvailableCountriesCodes();
+				host.Call("CreateMainForm", Rectangle.Empty);
+				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				Assert.True(host.Admin.Login(false));
+				host.Messages.Clear();
+				try
+				{
+					work(mainForm, host);
+				}
+				finally
+				{
+					mainForm.Dispose();
+				}
+				return host;
+			}, new[] { "1", "1234" });
+		}
+
+		/// <summary>
+		/// The data form its ribbon button opens.
+		/// </summary>
+		private static T Open<T>(MainForm mainForm) where T : Form
+		{
+			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => Equals(b.Tag, typeof(T))).PerformClick();
+			Application.DoEvents();
+			return mainForm.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>
+		/// A form of the ribbon that is not a data form, opened as its button does but not modal.
+		/// </summary>
+		private static T Show<T>(MainForm mainForm) where T : Form, new()
+		{
+			Assert.Contains(mainForm.rcMain.Items.OfType<BarButtonItem>(), b => Equals(b.Tag, typeof(T)));
+			var form = new T();
+			Globals.NonMDIFormInitialized(form);
+			form.Show(mainForm);
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// A control of the form by its field name.
+		/// </summary>
+		private static T Control<T>(Control form, string name)
+		{
+			for (Type type = form.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(form);
+			}
+		}
+
+		private static void Click(Form form, string button)
+		{
+			Control<DevExpress.XtraEditors.SimpleButton>(form, button).PerformClick();
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// The Admin showed these messages (the driver closed them).
+		/// </summary>
+		private static void Said(AdminTestHost host, params string[] messages)
+		{
+			Assert.Equal(messages, host.Messages);
+			host.Messages.Clear();
+		}
+
+		/// <summary>
+		/// Clicks the button that asks for a file and opens the file with the file dialog's own Open
+		/// button (Mono's dialog gives Cancel when the driver closes it: then once more, after the
+		/// driver's pending answer).
+		/// </summary>
+		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
+		{
+			Control<FileDialog>(form, dialog).FileName = file;
+			for (int attempt = 0; attempt < 5; attempt++)
+			{
+				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+					Application.DoEvents();
+				var filter = new ModalFilter { Work = shown => Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick() };
+				Application.AddMessageFilter(filter);
+				try
+				{
+					Click(form, button);
+				}
+				finally
+				{
+					Application.RemoveMessageFilter(filter);
+				}
+				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0)
+					return;
+			}
+		}
+
+		/// <summary>
+		/// Does the work on the first modal window shown, at its first message (before the driver's next answer).
+		/// </summary>
+		private sealed class ModalFilter : IMessageFilter
+		{
+			public Action<Form> Work;
+
+			public bool PreFilterMessage(ref Message m)
+			{
+				Form shown = Work == null ? null : Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+				if (shown != null)
+				{
+					Action<Form> work = Work;
+					Work = null;
+					work(shown);
+				}
+				return false;
+			}
+		}
+
+		private static IEnumerable<Control> Controls(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+		}
+
+		private static object Scalar(string sql)
+		{
+			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
+		}
+
+		private static string NewFolder()
+		{
+			return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "purposeC-" + Guid.NewGuid().ToString("N"))).FullName;
+		}
+
+		[Fact]
+		public void BaseDataOfAShopAndTheSupportDataAreExportedAndATillsSupportDataRequested()
+		{
+			string folder = NewFolder();
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// The snapshot of the seeded shop's till, as the till loads it.
+					var export = Show<ExportBaseDataForm>(mainForm);
+					Control<Control>(export, "edDirectory").Text = folder;
+					Control<DbCheckedListBox>(export, "clbShops").SelectItem(1, true);
+					Click(export, "btnExport");
+					export.Close();
+					Said(h, "Operation successfully completed");
+					Assert.NotEmpty(File.ReadAllBytes(Path.Combine(folder, "s" + Scalar("SELECT code FROM shops WHERE id = 1") + "_type1.exp")));
+
+					// The central database zipped for the support.
+					var support = Show<ExportSupportBaseDataForm>(mainForm);
+					Control<Control>(support, "edExportToFile").Text = Path.Combine(folder, "support.zip");
+					Click(support, "btnExport");
+					support.Close();
+					Said(h, "Export terminated successfully");
+					Assert.NotEmpty(File.ReadAllBytes(Path.Combine(folder, "support.zip")));
+
+					// The till's support data (its traces) requested: the till finds the request at its next poll.
+					var request = Show<RequestSupportDataForm>(mainForm);
+					Control<DevExpress.XtraTreeList.TreeList>(request, "tlShopTills").Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().SelectMany(n => n.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()).First(n => Equals(n.Tag, 1)).Checked = true;
+					Control<DevExpress.XtraEditors.CheckEdit>(request, "chkTraces").Checked = true;
+					Click(request, "btnSave");
+					request.Close();
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ad_till_execfunction WHERE till_id = 1 AND function_code = " + (int)ExecFunctionCodeEnum.PostData)));
+					AdminTestHost.Execute("DELETE FROM ad_till_execfunction WHERE till_id = 1 AND function_code = " + (int)ExecFunctionCodeEnum.PostData);
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				if (Directory.Exists(folder))
+					Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
+		public void LicenceOwnerIsSavedAndAnUnsignedLicenceIsNotImported()
+		{
+			bool hadLicence = Convert.ToInt64(AdminTestHost.Run(h => Scalar("SELECT COUNT(*) FROM ad_license_info46"))) > 0;
+			string file = Path.GetTempFileName();
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// The licence page of the backstage (the ribbon's application button).
+					var backstage = Control<DevExpress.XtraBars.Ribbon.BackstageViewControl>(mainForm, "backstageViewControl");
+					backstage.ShowBackstage();
+					backstage.SelectedTab = Control<DevExpress.XtraBars.Ribbon.BackstageViewTabItem>(mainForm, "bsvccLicensesData");
+					Application.DoEvents();
+					var licence = (LicenseDataForm)typeof(MainForm).GetField("licForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mainForm);
+					Assert.Equal("NO LICENSE", Control<Control>(licence, "lblLicenseType").Text);
+					Control<IDbControl>(licence, "edLicenseID").DbValue = "PURPOSE-C";
+					Control<IDbControl>(licence, "edLicenseOwner").DbValue = "Test owner";
+					Control<DevExpress.XtraEditors.SimpleButton>(mainForm, "btnLicUpdate").PerformClick();
+					Assert.Equal("Test owner", Scalar("SELECT license_owner FROM ad_license_info46 WHERE license_id = 'PURPOSE-C'"));
+
+					// A licence file without the licence server's signature stops at the licence check.
+					File.WriteAllText(file, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("<License><LicenseId>PURPOSE-C</LicenseId><Demo>false</Demo></License>")));
+					Choose(h, licence, "dlgOpen", file, "btnImportLicense");
+					for (DateTime until = DateTime.Now.AddSeconds(2); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+						Application.DoEvents(); // the licence check the import starts a second later (before the page closes)
+					h.Messages.RemoveAll(m => m.Contains("connect to License Server")); // asked once a run; OK is neither Yes nor No
+					Said(h, "Could not import license data.");
+					Assert.Equal(DBNull.Value, Scalar("SELECT license_data FROM ad_license_info46 WHERE license_id = 'PURPOSE-C'"));
+					Assert.Equal("NO LICENSE", Control<Control>(licence, "lblLicenseType").Text);
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				File.Delete(file);
+				if (!hadLicence)
+					AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ad_license_info46"));
+			}
+		}
+
+		[Fact]
+		public void ConnectionOfAnAdminClientIsChanged()
+		{
+			string terminal = "PURPOSEC-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string connection = "SERVER QUAVORIX@http://central:8080/QUAVORIX";
+			string client = Globals.GetClientIdentifier(terminal, connection);
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// The configuration an Admin logs at its start.
+					AdminTestHost.Execute("INSERT INTO admin_configuration_log (id, terminal_name, last_update_timestamp, configuration_data) VALUES (nextval('seq_admin_configuration_log'), '" + terminal + "', CURRENT_TIMESTAMP, '<Configuration><Connection><Type>SERVER</Type><Information1>" + connection + "</Information1></Connection></Configuration>')");
+					var connections = Open<ChangeConnectionsForm>(mainForm);
+					var view = Control<DevExpress.XtraGrid.Views.Grid.GridView>(connections, "vwClientsProtocols");
+					int row = Enumerable.Range(0, view.RowCount).Single(r => Equals(view.GetRowCellValue(r, "terminal_name"), terminal));
+					Assert.Equal("http", view.GetRowCellValue(row, "protocol"));
+					view.SetRowCellValue(row, "protocol", "https");
+					view.SetRowCellValue(row, "host", "backup");
+					view.SetRowCellValue(row, "port", "8443");
+					connections.ActionUpdate();
+					Assert.Contains("change the clients communication protocols", h.Messages.Single()); // confirmed (the driver answers OK)
+					h.Messages.Clear();
+					Assert.Equal("https backup 8443", Scalar("SELECT protocol || ' ' || host || ' ' || port FROM ad_connections_changes WHERE client_identifier = '" + client + "'"));
+					row = Enumerable.Range(0, view.RowCount).Single(r => Equals(view.GetRowCellValue(r, "terminal_name"), terminal));
+					Assert.Equal("backup", view.GetRowCellValue(row, "host")); // shown again from the saved change
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ad_connections_changes WHERE client_identifier = '" + client + "'") + AdminTestHost.Execute("DELETE FROM admin_configuration_log WHERE terminal_name = '" + terminal + "'"));
+			}
+		}
+
+		[Fact]
+		public void TransactionsOfATillBackupAreImportedOnce()
+		{
+			int transNum = 800000 + new Random(Guid.NewGuid().GetHashCode()).Next(100000);
+			string folder = NewFolder();
+			try
+			{
+				// A till's backup: its stored transactions in their date folders, as the database copy the till sends.
+				DateTime date = DateTime.Now;
+				string zip = Path.Combine(folder, "backup.zip");
+				using (var archive = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create))
+				using (var writer = new StreamWriter(archive.CreateEntry(date.ToString("yyyy-MM-dd") + "/DbTrn " + date.ToString("yyyyMMddHHmmss") + " #" + transNum + ".xml").Open()))
+					writer.Write("<transaction><transactions><till_id type=\"int\">1</till_id><shop_id type=\"int\">1</shop_id><operator_id type=\"int\">1</operator_id>" +
+						"<trans_num type=\"int\">" + transNum + "</trans_num><trans_date type=\"date\">" + date.ToString("yyyyMMdd'T'HHmmss") + "</trans_date>" +
+						"<bookkeeping_date type=\"date\">" + date.ToString("yyyyMMdd") + "</bookkeeping_date><total_amount type=\"decimal\">7.5</total_amount></transactions></transaction>");
+				var host = Session((mainForm, h) =>
+				{
+					var import = Show<ImportTransactionsForm>(mainForm);
+					Choose(h, import, "openFileDialog", zip, "btnBrowse");
+					Click(import, "btnImportAll");
+					Assert.Equal("Success: 1", Control<Control>(import, "lblSuccess").Text);
+					Assert.Equal(7.5m, Convert.ToDecimal(Scalar("SELECT total_amount FROM transactions WHERE till_id = 1 AND trans_num = " + transNum)));
+					Click(import, "btnImportAll"); // the same backup again
+					Assert.Equal("Duplicated: 1", Control<Control>(import, "lblDuplicated").Text);
+					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM transactions WHERE till_id = 1 AND trans_num = " + transNum)));
+					import.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM transactions WHERE till_id = 1 AND trans_num = " + transNum));
+			}
+		}
+
+		[Fact]
+		public void CustomReportLayoutIsSavedFromTheDesigner()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// A report form as its ribbon button shows it, with a layout of its own saved before.
+				var report = new Report.SubsidyInvoicing.SubsidyInvoicingForm { MdiParent = mainForm };
+				report.Show();
+				Application.DoEvents();
+				int layoutID = Convert.ToInt32(Scalar("SELECT nextval('seq_customized_reports')"));
+				AdminTestHost.Execute("INSERT INTO customized_reports (id, report_name, description, report) VALUES (" + layoutID + ", '" + report.ReportName + "', 'Purpose C layout', '')");
+				try
+				{
+					var layouts = Control<QUAVORIX.Admin.Components.CustomizedReports.Views.DbCustomReportsManager>(report, "cbCustomReports");
+					layouts.ViewModel.SynchronizeCustomizedReports();
+					layouts.SaverParameterID = layoutID;
+					// The designer of the layout chosen, as its button opens it (not modal here: the driver would close it), saves with its Save command.
+					var model = layouts.ViewModel;
+					model.MasterReport = (DevExpress.XtraReports.UI.XtraReport)Activator.CreateInstance(model.MasterReportType);
+					model.ApplyReportLayoutTo(model.MasterReport);
+					using (var designer = new QUAVORIX.Admin.Components.CustomizedReports.Views.CustomReportDesignForm(model))
+					{
+						designer.OpenReport(model.MasterReport);
+						designer.Show();
+						designer.DesignMdiController.ExecCommand(DevExpress.XtraReports.UserDesigner.ReportCommand.SaveFile);
+						Assert.StartsWith("Report Designer - Purpose C layout", designer.Text); // the title the handler sets after saving
+					}
+					string layout = (string)Scalar("SELECT report FROM customized_reports WHERE id = " + layoutID);
+					Assert.Contains("SubsidyInvoicingReport", layout);
+				}
+				finally
+				{
+					AdminTestHost.Execute("DELETE FROM customized_reports WHERE id = " + layoutID);
+					report.Close();
+				}
+			});
+			Assert.Empty(host.Messages);
+		}
+	}
+}
+#endif
