@@ -109,6 +109,7 @@ namespace QUAVORIX.Tests
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
 			Control<FileDialog>(form, dialog).FileName = file;
+			Control<FileDialog>(form, dialog).InitialDirectory = Path.GetDirectoryName(file); // a small folder: Mono's dialog lists it on a thread of its own
 			for (int attempt = 0; attempt < 5; attempt++)
 			{
 				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
@@ -210,7 +211,7 @@ namespace QUAVORIX.Tests
 		public void LicenceOwnerIsSavedAndAnUnsignedLicenceIsNotImported()
 		{
 			bool hadLicence = Convert.ToInt64(AdminTestHost.Run(h => Scalar("SELECT COUNT(*) FROM ad_license_info46"))) > 0;
-			string file = Path.GetTempFileName();
+			string file = Path.Combine(NewFolder(), "licence.lic");
 			try
 			{
 				var host = Session((mainForm, h) =>
@@ -241,7 +242,7 @@ namespace QUAVORIX.Tests
 			}
 			finally
 			{
-				File.Delete(file);
+				Directory.Delete(Path.GetDirectoryName(file), true);
 				if (!hadLicence)
 					AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ad_license_info46"));
 			}
