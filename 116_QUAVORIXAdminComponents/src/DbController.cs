@@ -440,7 +440,7 @@ namespace QUAVORIX.Admin.Components
             return SelectedRecords.RecordCount > 0 && (SelectedRecords.FieldPresent(fieldName) || SelectedRecords.GetRecord(0).FieldPresent(fieldName));
         }
 
-        private bool IsNew(DbDataRecord record)
+        internal bool IsNew(DbDataRecord record)
         {
             // A key never read from the database (a record of NewRecord) is new; a stored record may have ID 0.
             return !string.IsNullOrEmpty(DbPrimaryKeyFieldName) && record.FieldPresent(DbPrimaryKeyFieldName)

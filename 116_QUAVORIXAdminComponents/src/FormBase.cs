@@ -364,7 +364,7 @@ namespace QUAVORIX.Admin.Components
         public virtual bool ActionUpdate()
         {
             // A new record is checked by BeforeActionInsert when it is saved, a loaded one by BeforeActionUpdate.
-            bool isNew = DbController.Records(dbController.SelectedRecords).Any(r => r.FieldPresent(dbController.DbPrimaryKeyFieldName) && SafeConvert.ToInt32(r[dbController.DbPrimaryKeyFieldName]) <= 0);
+            bool isNew = DbController.Records(dbController.SelectedRecords).Any(dbController.IsNew);
             if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !Allowed(isNew ? BeforeActionInsert : BeforeActionUpdate))
                 return false;
             Validate();
