@@ -12,6 +12,7 @@ using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
 using QUAVORIX.Admin.StandardForms.Scheduler;
 using Xunit;
+using static QUAVORIX.Tests.AdminTestHost;
 
 namespace QUAVORIX.Tests
 {
@@ -38,20 +39,11 @@ namespace QUAVORIX.Tests
 			return AdminTestHost.Run(host =>
 			{
 				current = host;
-				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
-				mainFormField.SetValue(host.Admin, null);
-				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
-					Admin.Admin.FrontEndServer = feServer;
 				// The Admin's own version (the test runner is the entry assembly here).
 				FieldInfo version = typeof(Globals).GetField("_softwareVersion", BindingFlags.Static | BindingFlags.NonPublic);
 				object oldVersion = version.GetValue(null);
 				version.SetValue(null, new QUAVORIX.Utilities.QUAVORIXVersion(1, 0));
-				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
-				Admin.Admin.InitializeAvailableCountriesCodes();
-				host.Call("CreateMainForm", Rectangle.Empty);
-				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
-				Assert.True(host.Admin.Login(false));
-				host.Messages.Clear();
+				var mainForm = host.LoggedInMainForm();
 				try
 				{
 					work(mainForm, host);
@@ -66,30 +58,6 @@ namespace QUAVORIX.Tests
 				}
 				return host;
 			}, new[] { "1", "1234" });
-		}
-
-		/// <summary>
-		/// The form its ribbon button opens.
-		/// </summary>
-		private static T Open<T>(MainForm mainForm) where T : Form
-		{
-			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => Equals(b.Tag, typeof(T))).PerformClick();
-			Application.DoEvents();
-			return mainForm.MdiChildren.OfType<T>().Single();
-		}
-
-		/// <summary>
-		/// A form that is not a data form, opened as its ribbon button does but not modal (the
-		/// driver would close a modal one).
-		/// </summary>
-		private static T Show<T>(MainForm mainForm) where T : Form, new()
-		{
-			Assert.Contains(mainForm.rcMain.Items.OfType<BarButtonItem>(), b => Equals(b.Tag, typeof(T)));
-			var form = new T();
-			Globals.NonMDIFormInitialized(form);
-			form.Show(mainForm);
-			Application.DoEvents();
-			return form;
 		}
 
 		/// <summary>
@@ -121,19 +89,6 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// A control of the form by its field name.
-		/// </summary>
-		private static T Control<T>(Form form, string name)
-		{
-			for (Type type = form.GetType(); ; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(form);
-			}
-		}
-
-		/// <summary>
 		/// The form's search (as its toolbar button) and the IDs it lists.
 		/// </summary>
 		private static List<int> Search(FormBase form)
@@ -142,11 +97,6 @@ namespace QUAVORIX.Tests
 			var rows = (System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(form, "grdSearch").DataSource;
 			Assert.True(rows != null, form.Name + " lists nothing: " + string.Join(" | ", current.Messages));
 			return rows.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToList();
-		}
-
-		private static object Scalar(string sql)
-		{
-			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
 		}
 
 		/// <summary>

@@ -11,6 +11,7 @@ using DevExpress.XtraBars;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
 using Xunit;
+using static QUAVORIX.Tests.AdminTestHost;
 
 namespace QUAVORIX.Tests
 {
@@ -28,16 +29,7 @@ namespace QUAVORIX.Tests
 		{
 			return AdminTestHost.Run(host =>
 			{
-				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
-				mainFormField.SetValue(host.Admin, null);
-				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
-					Admin.Admin.FrontEndServer = feServer;
-				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
-				Admin.Admin.InitializeAvailableCountriesCodes();
-				host.Call("CreateMainForm", Rectangle.Empty);
-				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
-				Assert.True(host.Admin.Login(false));
-				host.Messages.Clear();
+				var mainForm = host.LoggedInMainForm();
 				try
 				{
 					work(mainForm, host);
@@ -48,42 +40,6 @@ namespace QUAVORIX.Tests
 				}
 				return host;
 			}, new[] { "1", "1234" });
-		}
-
-		/// <summary>
-		/// The data form its ribbon button opens.
-		/// </summary>
-		private static T Open<T>(MainForm mainForm) where T : Form
-		{
-			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => Equals(b.Tag, typeof(T))).PerformClick();
-			Application.DoEvents();
-			return mainForm.MdiChildren.OfType<T>().Single();
-		}
-
-		/// <summary>
-		/// A form of the ribbon that is not a data form, opened as its button does but not modal.
-		/// </summary>
-		private static T Show<T>(MainForm mainForm) where T : Form, new()
-		{
-			Assert.Contains(mainForm.rcMain.Items.OfType<BarButtonItem>(), b => Equals(b.Tag, typeof(T)));
-			var form = new T();
-			Globals.NonMDIFormInitialized(form);
-			form.Show(mainForm);
-			Application.DoEvents();
-			return form;
-		}
-
-		/// <summary>
-		/// A control of the form by its field name.
-		/// </summary>
-		private static T Control<T>(Control form, string name)
-		{
-			for (Type type = form.GetType(); ; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(form);
-			}
 		}
 
 		private static void Click(Form form, string button)
@@ -152,11 +108,6 @@ namespace QUAVORIX.Tests
 		private static IEnumerable<Control> Controls(Control parent)
 		{
 			return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
-		}
-
-		private static object Scalar(string sql)
-		{
-			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
 		}
 
 		private static string NewFolder()

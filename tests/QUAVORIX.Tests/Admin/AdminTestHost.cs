@@ -145,6 +145,67 @@ namespace QUAVORIX.Tests
 		{
 			return Globals.Server.ExecuteSql(Globals.DbAlias, sql);
 		}
+
+		public static object Scalar(string sql)
+		{
+			return Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
+		}
+
+		/// <summary>
+		/// The main window as ApplicationStart and Connect make it (the front-end server of the
+		/// connection string, the country codes), after the login (the driver answers it).
+		/// </summary>
+		public MainForm LoggedInMainForm()
+		{
+			FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", Instance);
+			mainFormField.SetValue(Admin, null);
+			if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
+				QUAVORIX.Admin.Admin.FrontEndServer = feServer;
+			QUAVORIX.Admin.Admin.InitializeCountriesCodes();
+			QUAVORIX.Admin.Admin.InitializeAvailableCountriesCodes();
+			Call("CreateMainForm", System.Drawing.Rectangle.Empty);
+			var mainForm = (MainForm)mainFormField.GetValue(Admin);
+			Xunit.Assert.True(Admin.Login(false));
+			Messages.Clear();
+			return mainForm;
+		}
+
+		/// <summary>
+		/// The data form its ribbon button opens.
+		/// </summary>
+		public static T Open<T>(MainForm mainForm) where T : Form
+		{
+			mainForm.rcMain.Items.OfType<DevExpress.XtraBars.BarButtonItem>().First(b => Equals(b.Tag, typeof(T))).PerformClick();
+			Application.DoEvents();
+			return mainForm.MdiChildren.OfType<T>().Single();
+		}
+
+		/// <summary>
+		/// A form of the ribbon that is not a data form, opened as its button does but not modal
+		/// (the driver would close a modal one).
+		/// </summary>
+		public static T Show<T>(MainForm mainForm) where T : Form, new()
+		{
+			Xunit.Assert.Contains(mainForm.rcMain.Items.OfType<DevExpress.XtraBars.BarButtonItem>(), b => Equals(b.Tag, typeof(T)));
+			var form = new T();
+			Globals.NonMDIFormInitialized(form);
+			form.Show(mainForm);
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// A control of the form by its field name.
+		/// </summary>
+		public static T Control<T>(Control form, string name)
+		{
+			for (Type type = form.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(form);
+			}
+		}
 	}
 }
 #endif
