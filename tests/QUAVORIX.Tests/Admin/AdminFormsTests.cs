@@ -35,16 +35,7 @@ namespace QUAVORIX.Tests
 			{
 				var errors = new List<Exception>();
 				Application.ThreadException += (sender, e) => errors.Add(e.Exception);
-				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
-				mainFormField.SetValue(host.Admin, null);
-				// As Admin.Connect: the front-end server of the connection string.
-				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
-					Admin.Admin.FrontEndServer = feServer;
-				Admin.Admin.InitializeCountriesCodes(); // as ApplicationStart
-				Admin.Admin.InitializeAvailableCountriesCodes();
-				host.Call("CreateMainForm", Rectangle.Empty);
-				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
-				Assert.True(host.Admin.Login(false));
+				var mainForm = host.LoggedInMainForm();
 				var result = new List<string>();
 				foreach (BarButtonItem button in mainForm.rcMain.Items.OfType<BarButtonItem>().Where(b => b.Tag is Type).ToList())
 				{

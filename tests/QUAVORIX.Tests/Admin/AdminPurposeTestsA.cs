@@ -43,14 +43,7 @@ namespace QUAVORIX.Tests
 				var problems = new List<string>();
 				shown = host.Messages;
 				Application.ThreadException += (sender, e) => problems.Add(e.Exception.ToString());
-				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
-				mainFormField.SetValue(host.Admin, null);
-				if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
-					Admin.Admin.FrontEndServer = feServer;
-				host.Call("CreateMainForm", Rectangle.Empty);
-				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
-				Assert.True(host.Admin.Login(false));
-				host.Messages.Clear(); // the licence agreement, when none was approved yet
+				var mainForm = host.LoggedInMainForm(); // the licence agreement, when none was approved yet, answered and forgotten
 				try
 				{
 					Cleanup(tables);
