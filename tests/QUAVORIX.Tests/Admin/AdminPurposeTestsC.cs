@@ -181,9 +181,13 @@ namespace QUAVORIX.Tests
 
 					// A licence file without the licence server's signature stops at the licence check.
 					File.WriteAllText(file, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("<License><LicenseId>PURPOSE-C</LicenseId><Demo>false</Demo></License>")));
-					Choose(h, licence, "dlgOpen", file, "btnImportLicense");
-					for (DateTime until = DateTime.Now.AddSeconds(2); DateTime.Now < until; System.Threading.Thread.Sleep(10))
-						Application.DoEvents(); // the licence check the import starts a second later (before the page closes)
+					// Mono's file dialog may hand back no file when the driver got to it first: chosen again then.
+					for (int attempt = 0; attempt < 3 && !h.Messages.Contains("Could not import license data."); attempt++)
+					{
+						Choose(h, licence, "dlgOpen", file, "btnImportLicense");
+						for (DateTime until = DateTime.Now.AddSeconds(2); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+							Application.DoEvents(); // the licence check the import starts a second later (before the page closes)
+					}
 					h.Messages.RemoveAll(m => m.Contains("connect to License Server")); // asked once a run; OK is neither Yes nor No
 					Said(h, "Could not import license data.");
 					Assert.Equal(DBNull.Value, Scalar("SELECT license_data FROM ad_license_info46 WHERE license_id = 'PURPOSE-C'"));
