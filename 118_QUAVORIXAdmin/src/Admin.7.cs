@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Net;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
@@ -14,10 +16,12 @@ using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
+using QUAVORIX.Messaging;
 using QUAVORIX.SharedLogic;
 using QUAVORIX.Translation;
 using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
+using QUAVORIX.Compression;
 using ConnectionParameters = QUAVORIX.Utilities.ConnectionParameters;
 
 namespace QUAVORIX.Admin
@@ -39,6 +43,12 @@ namespace QUAVORIX.Admin
 		}
 
 		private bool generateReport;
+
+		// The PEER2PEER line of the ini file, as the till reads its own.
+		private IPAddress p2pAddress;
+		private IPAddress p2pBroadcastAddress = IPAddress.Parse("239.255.255.255");
+		private int p2pPort;
+		private int p2pRegistrationInterval = 120;
 
 		/// <summary>
 		/// Starts the Admin: command line, ini file, connection, main window with its forms, plug-ins
@@ -124,6 +134,7 @@ namespace QUAVORIX.Admin
 			InitializeAvailableCountriesCodes();
 			if (!string.IsNullOrEmpty(ShopCode) && ShopCode != "0")
 				SetAssociatedShop(Globals.SelectRecord("SELECT * FROM shops WHERE code = " + SafeConvert.ToInt32(ShopCode)), ConnectionParameter);
+			StartShopServices();
 			SetCultureInfo();
 
 			CreateMainForm(mainFormRect);
@@ -147,6 +158,7 @@ namespace QUAVORIX.Admin
 			Application.Run(mainForm);
 			maintenanceTimer.Change(Timeout.Infinite, Timeout.Infinite);
 			maintenanceTimer_Elapsed(false);
+			MS?.Stop();
 			Logout();
 		}
 
@@ -260,6 +272,14 @@ namespace QUAVORIX.Admin
 							ShopCode = v.Parameters[0];
 							v.Clear();
 							break;
+						case "PEER2PEER":
+							string address = v.ValueOf("Address");
+							if (address != null)
+								p2pAddress = IPAddress.Parse(address);
+							p2pBroadcastAddress = IPAddress.Parse(v.ValueOf("BroadcastAddress", "239.255.255.255"));
+							p2pPort = Convert.ToInt32(v.ValueOf("Port", "10000"));
+							p2pRegistrationInterval = Convert.ToInt32(v.ValueOf("Registration", "120"));
+							break;
 						case "NOSPLASH":
 							noSplash = true;
 							break;
@@ -304,6 +324,65 @@ namespace QUAVORIX.Admin
 				}
 			}
 		}
+
+		/// <summary>
+		/// An Admin bound to a shop works beside the shop's tills. Online it takes the shop's local
+		/// database from the front-end server (the Admin's snapshot of the tables its forms read
+		/// locally); with a PEER2PEER port it joins the shop's message service as the back-office
+		/// node, through which the drawer count, shop closing and receipt forms reach the tills.
+		/// </summary>
+		private void StartShopServices()
+		{
+			if (AdminShop == null)
+				return;
+			if (!Globals.Offline)
+			{
+				try
+				{
+					var request = new CustomSnapshotRequest
+					{
+						DbAlias = Globals.DbAlias,
+						ShopCode = Convert.ToString(AdminShop["code"]),
+						TillDate = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified),
+						Selects = LocalTables.Select(table => "SELECT * FROM " + table).ToArray()
+					};
+					byte[] snapshot = FrontEndServer.CustomSnapshot(request);
+					LocalDB?.Dispose();
+					LocalDB = null;
+					// As the till takes its snapshot: the last 512 bytes carry the database's key.
+					CompressionHelper.GZipArrayToFile(snapshot, snapshot.Length - 512, localDbName, false);
+					LocalDB = new LocalDatabase(localDbName);
+				}
+				catch (Exception ex)
+				{
+					Trace.LogException(ex, "The shop's local database was not downloaded", false);
+				}
+			}
+			if (p2pPort <= 0)
+				return;
+			MS = new MessageService(0, "", Application.ProductName, Globals.SoftwareVersion.ToString(), AdminShop.ID, Convert.ToString(AdminShop["code"]),
+				Convert.ToString(AdminShop["description"]), p2pAddress, p2pPort, p2pBroadcastAddress, p2pRegistrationInterval, MSPNodeType.BackOffice, false);
+			MS.TcpSyncMessageReceived += (string message, out string answer, string ipAddress) =>
+				answer = message.StartsWith("<get-registration") ? MS.XmlNodeInfo : "";
+			MS.TcpMessageReceived += (message, ipAddress) =>
+			{
+				// The tills register with this node, and leave it, by TCP too.
+				message = message.Replace("<udp-data>", "").Replace("</udp-data>", "");
+				if (message.StartsWith("<unregister-node>"))
+					MS.ProcessUnregistrationMessage("UnregisterNode", ipAddress, message.Replace("<unregister-node>", "").Replace("</unregister-node>", ""));
+				else if (message.StartsWith("<register-node>"))
+					MS.ProcessRegistrationMessage("RegisterNode", ipAddress, message.Replace("<register-node>", "").Replace("</register-node>", ""), true);
+			};
+			if (!MS.Start((P2PProtocolType)SafeConvert.ToInt32(AdminShop["p2p_protocol_type"]), false, false))
+				MS = null;
+		}
+
+		/// <summary>
+		/// The tables the Admin's forms read from its local database when bound to a shop (the drawer
+		/// count's and the shop closing's). The server builds an Admin's snapshot of fewer than 15 tables.
+		/// </summary>
+		private static readonly string[] LocalTables = { "operators", "tills", "permission_profiles", "shops", "locations", "regions", "payments",
+			"currencies", "currency_denominations", "currency_rates", "note_amounts", "cheques", "credit_cards", "vouchers" };
 
 		/// <summary>
 		/// Connects to the first database of the ini file (or of /db:). When the central database

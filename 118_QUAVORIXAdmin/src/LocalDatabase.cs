@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData;
@@ -17,11 +18,13 @@ namespace QUAVORIX.Admin
 		private readonly GenericDbConnection connection;
 
 		/// <summary>
-		/// Opens the SQLite database file (created when missing).
+		/// Opens the SQLite database file (created when missing). The path's Windows separators (the
+		/// Admin's base directory ends with one) are the system's own for SQLite, which opens the path
+		/// as it is given.
 		/// </summary>
 		public LocalDatabase(string fileName)
 		{
-			this.connection = new GenericDbConnection(ProviderType.SQLite, "Data Source=" + fileName);
+			this.connection = new GenericDbConnection(ProviderType.SQLite, "Data Source=" + fileName.Replace('\\', Path.DirectorySeparatorChar));
 			this.connection.Open();
 		}
 

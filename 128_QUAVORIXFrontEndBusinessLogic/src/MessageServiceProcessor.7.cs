@@ -281,11 +281,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             answer = Message("open-new-shift-result", "success", ok, "shift", shift == null ? null : new Serializator().SerializeToString(shift));
         }
 
-        /// <summary>Runs the drawer count report on the parameters another till sent.</summary>
+        /// <summary>
+        /// Stores the drawer count the Admin made on one of the shifts (the shift, with its count,
+        /// follows the header) as the till stores its own counts, unless it is only to be validated;
+        /// the answer tells whether it was stored and carries the shift back.
+        /// </summary>
         private void ProcessDrawerCount(XmlDocument doc, string data, out string answer)
         {
-            DrawerContentsParameters param = new Serializator().DeserializeFromString<DrawerContentsParameters>(data);
-            answer = param == null ? "" : new QUAVORIX.FrontEnd.LocalDatabase.ReportGenerator(BL).ExecuteDrawerReport(param, null, null);
+            DbShift shift = Serializator.DeserializeString<DbShift>(data);
+            bool save = shift != null && !SafeConvert.ToBoolean(doc.DocumentElement.SelectSingleNode("validation-only")?.InnerText);
+            if (save)
+                BL.DB.ChangeShiftAndSerialize(ref shift, false, File.Exists(BL.DB.ShiftsOpenOfflineFile));
+            answer = Message("drawer-count-result", "executed", save) + (save ? xmlSplitter + Serializator.SerializeString(shift) : "");
         }
 
         /// <summary>Lets this till's plug-ins customize drawer count parameters another till sent.</summary>

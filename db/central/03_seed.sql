@@ -11,8 +11,8 @@ INSERT INTO system_languages (language_id, enabled, main_language) VALUES (25966
 
 INSERT INTO system_parameters (id, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
   decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
-  local_currency_description, system_currency_symbol, transaction_days, journal_days, ahead_download_days)
-VALUES (0, 2, 0, 0.01, 0.01, 1, '.', ',', 0, '.', 0, ':', 'EUR', '€', 365, 365, 7);
+  local_currency_description, system_currency_symbol, transaction_days, journal_days, ahead_download_days, auto_refresh)
+VALUES (0, 2, 0, 0.01, 0.01, 1, '.', ',', 0, '.', 0, ':', 'EUR', '€', 365, 365, 7, 20);
 
 INSERT INTO regions (id, code, description, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
   decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
@@ -25,7 +25,7 @@ INSERT INTO vats (id, code, description, vat_percent, visibility_criteria_id) VA
   (1, 1, 'VAT 22%', 22, 1),
   (2, 2, 'VAT 10%', 10, 1);
 
-INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open) VALUES (1, 1, 'Shop 1', 1, 1, 1);
+INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open, primary_closing_type, secondary_closing_type, drawer_cheques_details, drawer_creditcards_details, drawer_filter_payments, initial_drawer_count_mandatory) VALUES (1, 1, 'Shop 1', 1, 1, 1, 1, 0, 0, 1, 0, 0);
 
 -- tax_mode 2: VAT included (DbPricelevel.TaxingMode.IncludedVAT).
 INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id, tax_mode) VALUES (1, 1, 'Standard', 1, 1, 2);

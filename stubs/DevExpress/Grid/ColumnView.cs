@@ -193,6 +193,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (list is IBindingList old) old.ListChanged -= OnListChanged;
             dataSource = ds; dataMember = member ?? "";
             pendingNew = null; editingRow = null; unbound.Clear();
+            rows.Clear(); // the shown rows are indexes into the old list
             list = ds == null ? null : ListSourceHelper.GetRows(ds, dataMember);
             fields = Fields();
             if (list is IBindingList bl) bl.ListChanged += OnListChanged;

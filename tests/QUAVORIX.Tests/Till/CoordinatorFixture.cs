@@ -15,9 +15,9 @@ namespace QUAVORIX.Tests.Till
 {
 	/// <summary>
 	/// The till program (045) as it runs: the built program folder copied under a data root of its
-	/// own, whose ini names the front-end server fixture, shop 1, till 1 and the TEST printer and
-	/// drawer; its Main (Coordinator.InitializeApplication, then the message loop) run in an
-	/// application domain of its own, where the program is the entry assembly. The Operator there
+	/// own, whose ini names the front-end server fixture, shop 1, till 1, the TEST printer and
+	/// drawer and its message service's address; its Main (Coordinator.InitializeApplication, then
+	/// the message loop) run in an application domain of its own, where the program is the entry assembly. The Operator there
 	/// works the forms as the operator does; it answers message boxes with their first button.
 	/// </summary>
 	public sealed class CoordinatorFixture : IDisposable
@@ -26,12 +26,18 @@ namespace QUAVORIX.Tests.Till
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "quavorix-tillexe-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 		public readonly Operator Till;
 
+		/// <summary>
+		/// The till's message service listens on 127.0.0.2 at this port; the Admin beside it on 127.0.0.1.
+		/// </summary>
+		public const int P2PPort = 47190;
+
 		public CoordinatorFixture()
 		{
 			string bin = Path.Combine(Folder, "bin", "Debug");
 			CopyFolder(FindTill(), bin);
 			File.WriteAllText(Folder + "QUAVORIX.FrontEnd.ini", "SERVER " + Server.JsonConnection +
-				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n");
+				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n" +
+				"PEER2PEER Address=127.0.0.2 BroadcastAddress=127.0.0.1 Port=" + P2PPort + "\r\n");
 			AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup { ApplicationBase = bin });
 			Till = (Operator)domain.CreateInstanceFromAndUnwrap(typeof(Operator).Assembly.Location, typeof(Operator).FullName);
 			Till.Start(Path.Combine(bin, "QUAVORIX.FrontEnd.exe"));
@@ -65,11 +71,23 @@ namespace QUAVORIX.Tests.Till
 			throw new FileNotFoundException("QUAVORIX.FrontEnd.exe is not built");
 		}
 
+		/// <summary>
+		/// Copies the folder; a library the test's folder holds in the same build is linked to the
+		/// test's file instead. Under Mono both domains then share it: a reference first resolved after
+		/// the till's domain loaded its own copy would otherwise be bound to that copy, a second one
+		/// beside the test's (the Admin's types then miss their methods in the test's domain).
+		/// </summary>
 		private static void CopyFolder(string source, string target)
 		{
 			Directory.CreateDirectory(target);
 			foreach (string file in Directory.GetFiles(source))
-				File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+			{
+				string mine = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(file));
+				if (file.EndsWith(".dll") && File.Exists(mine) && File.ReadAllBytes(mine).SequenceEqual(File.ReadAllBytes(file)))
+					System.Diagnostics.Process.Start("ln", "-s \"" + mine + "\" \"" + Path.Combine(target, Path.GetFileName(file)) + "\"").WaitForExit();
+				else
+					File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+			}
 			foreach (string dir in Directory.GetDirectories(source))
 				CopyFolder(dir, Path.Combine(target, Path.GetFileName(dir)));
 		}

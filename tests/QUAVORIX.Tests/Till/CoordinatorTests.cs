@@ -1,6 +1,18 @@
 using System;
 using System.IO;
 using System.Linq;
+#if ADMIN_TESTS
+using System.Data;
+using System.Windows.Forms;
+using QUAVORIX.Admin.Components;
+using System.Reflection;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+using DrawerCountForm = QUAVORIX.Admin.DrawerCountForm;
+using AdminApp = QUAVORIX.Admin.Admin;
+#endif
 using QUAVORIX.DbHelper;
 using Xunit;
 
@@ -26,6 +38,29 @@ namespace QUAVORIX.Tests.Till
 		{
 			DateTime start = DateTime.Now;
 			long lastTransaction = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM transactions"));
+			LogIn();
+			_fixture.WaitFor(() => Till.Press("Water", "TouchKeyboardForm") ? "" : null, "Water key");
+			_fixture.WaitFor(() => Till.SaleStarted() ? "" : null, "Water sold");
+			Assert.True(Till.Press("Total", "TouchKeyboardForm"));
+			_fixture.WaitFor(() => Till.Press("Cash", "TouchKeyboardForm") ? "" : null, "Cash key");
+			int transNum = (int)_fixture.WaitFor(() => Till.ClosedSaleNumber is int n && n != 0 ? (object)n : null, "sale closed");
+
+			string bill = _fixture.WaitFor(() => Directory.GetFiles(Path.GetTempPath(), "posprinter*.txt").Where(f => File.GetLastWriteTime(f) >= start.AddSeconds(-1))
+				.FirstOrDefault(f => File.ReadAllText(f).Contains("Bill " + transNum + " ")), "bill printed");
+			Assert.Contains("Water", File.ReadAllText(bill));
+			File.Delete(bill);
+			string sale = " FROM transactions t WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + transNum;
+			_fixture.WaitFor(() => Scalar("SELECT t.id" + sale + " AND EXISTS (SELECT 1 FROM trans_articles a WHERE a.transaction_id = t.id AND a.article_id = 1)"), "transaction at the server");
+			Assert.Equal(1.50m, Convert.ToDecimal(Scalar("SELECT t.total_amount" + sale)));
+		}
+
+		/// <summary>
+		/// Operator 1 logs in at the till (Login, then code and password on the keypad) unless logged in.
+		/// </summary>
+		private void LogIn()
+		{
+			if (Till.LoggedIn)
+				return;
 			int keypad = 0;
 			foreach (string code in new[] { "1", "1234" })
 			{
@@ -42,20 +77,71 @@ namespace QUAVORIX.Tests.Till
 				Assert.True(Till.PressKeypadEnter());
 			}
 			_fixture.WaitFor(() => Till.LoggedIn ? "" : null, "operator logged in");
-			_fixture.WaitFor(() => Till.Press("Water", "TouchKeyboardForm") ? "" : null, "Water key");
-			_fixture.WaitFor(() => Till.SaleStarted() ? "" : null, "Water sold");
-			Assert.True(Till.Press("Total", "TouchKeyboardForm"));
-			_fixture.WaitFor(() => Till.Press("Cash", "TouchKeyboardForm") ? "" : null, "Cash key");
-			int transNum = (int)_fixture.WaitFor(() => Till.ClosedSaleNumber is int n && n != 0 ? (object)n : null, "sale closed");
-
-			string bill = _fixture.WaitFor(() => Directory.GetFiles(Path.GetTempPath(), "posprinter*.txt").Where(f => File.GetLastWriteTime(f) >= start.AddSeconds(-1))
-				.FirstOrDefault(f => File.ReadAllText(f).Contains("Bill " + transNum + " ")), "bill printed");
-			Assert.Contains("Water", File.ReadAllText(bill));
-			File.Delete(bill);
-			string sale = " FROM transactions t WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + transNum;
-			_fixture.WaitFor(() => Scalar("SELECT t.id" + sale + " AND EXISTS (SELECT 1 FROM trans_articles a WHERE a.transaction_id = t.id AND a.article_id = 1)"), "transaction at the server");
-			Assert.Equal(1.50m, Convert.ToDecimal(Scalar("SELECT t.total_amount" + sale)));
 		}
+
+#if ADMIN_TESTS
+		/// <summary>
+		/// The Admin of shop 1 (its ini's SHOP and PEER2PEER lines) takes the shop's local database and
+		/// joins the shop's message service beside the till; its drawer count form lists the shift the
+		/// till opened at the login (till 1, operator 1) as missing its initial count. The count saved
+		/// there is stored by the till: the shift leaves the list and its count is in the central database.
+		/// </summary>
+		[Fact]
+		public void AdminDrawerCountOfTheTillsShiftIsStored()
+		{
+			LogIn();
+			string ini = Path.Combine(_fixture.Folder, "QUAVORIX.Admin.ini");
+			File.WriteAllText(ini, "SHOP 1\r\nPEER2PEER Address=127.0.0.1 BroadcastAddress=127.0.0.2 Port=" + CoordinatorFixture.P2PPort + "\r\n");
+			string initialCounts = "SELECT COUNT(*) FROM drawer_counts d JOIN closings c ON c.id = d.closing_id WHERE c.till_id = 1 AND d.is_init_drawer_count = 1";
+			long countsBefore = Convert.ToInt64(Scalar(initialCounts));
+			string[][] lists = null;
+			var admin = AdminTestHost.Run(host =>
+			{
+				var mainForm = host.LoggedInMainForm();
+				try
+				{
+					host.Call("ParseIni", ini);
+					AdminApp.SetAssociatedShop(Globals.SelectRecord("SELECT * FROM shops WHERE code = " + host.Admin.ShopCode), Globals.ConnectionParameter);
+					host.Call("StartShopServices");
+					Assert.Equal("1", AdminApp.LocalDB.SelectObject<QUAVORIX.Core.DataClasses.DbTill>(1).Code);
+					_fixture.WaitFor(() => AdminApp.MS.ActiveQueues.Any(q => q.TillID == 1) ? "" : null, "till registered at the Admin");
+					var form = AdminTestHost.Open<DrawerCountForm>(mainForm);
+					Application.DoEvents();
+					var grid = AdminTestHost.Control<GridControl>(form, "grdDrawers");
+					string[] before = Rows((DataTable)grid.DataSource);
+					int row = Array.FindIndex(before, r => r.StartsWith("1 ") && r.Contains(" / 1 ") && r.EndsWith("Initial"));
+					Assert.True(row >= 0, string.Join("\n", before));
+
+					// The shift is opened with a double click; its initial count is saved as it stands.
+					var view = AdminTestHost.Control<GridView>(form, "vwDrawerSelection");
+					view.FocusedRowHandle = row;
+					view.SelectRow(row);
+					typeof(ColumnView).GetMethod("RaiseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { EventArgs.Empty });
+					AdminTestHost.Control<SimpleButton>(form, "btnConfirm").PerformClick();
+					Application.DoEvents();
+					lists = new[] { before, Rows((DataTable)grid.DataSource) };
+				}
+				finally
+				{
+					AdminApp.MS?.Stop();
+					AdminApp.MS = null;
+					AdminApp.AdminShop = null;
+					AdminApp.LocalDB?.Dispose();
+					AdminApp.LocalDB = null;
+					mainForm.Dispose();
+				}
+				return host;
+			}, new[] { "1", "1234" });
+			Assert.Equal(new[] { "Drawer count has been stored correctly." }, admin.Messages);
+			Assert.Equal(lists[0].Length - 1, lists[1].Length);
+			Assert.Equal(countsBefore + 1, Convert.ToInt64(Scalar(initialCounts)));
+		}
+
+		private static string[] Rows(DataTable table)
+		{
+			return table.Rows.Cast<DataRow>().Select(r => r["TILL"] + " / " + r["OPERATOR"] + " / " + r["COUNT_TYPE"]).ToArray();
+		}
+#endif
 
 		private static object Scalar(string sql)
 		{
