@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 #if ADMIN_TESTS
@@ -10,6 +11,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
+using QUAVORIX.Admin;
 using DrawerCountForm = QUAVORIX.Admin.DrawerCountForm;
 using AdminApp = QUAVORIX.Admin.Admin;
 #endif
@@ -81,10 +83,13 @@ namespace QUAVORIX.Tests.Till
 
 #if ADMIN_TESTS
 		/// <summary>
-		/// The Admin of shop 1 (its ini's SHOP and PEER2PEER lines) takes the shop's local database and
-		/// joins the shop's message service beside the till; its drawer count form lists the shift the
-		/// till opened at the login (till 1, operator 1) as missing its initial count. The count saved
-		/// there is stored by the till: the shift leaves the list and its count is in the central database.
+		/// The Admin of shop 1 started as ApplicationStart does (its ini's SHOP and PEER2PEER lines,
+		/// then the shop's services, then the main window) beside the till: it takes the shop's local
+		/// database and joins the shop's message service. Its drawer count form lists the shift the
+		/// till opened at the login (till 1, operator 1) as missing its initial count; the count saved
+		/// there is stored by the till: the shift leaves the list and its count is in the central
+		/// database. The shop's other entries that need the till (shop closing, receipt printing,
+		/// remote screen) list it.
 		/// </summary>
 		[Fact]
 		public void AdminDrawerCountOfTheTillsShiftIsStored()
@@ -95,16 +100,20 @@ namespace QUAVORIX.Tests.Till
 			string initialCounts = "SELECT COUNT(*) FROM drawer_counts d JOIN closings c ON c.id = d.closing_id WHERE c.till_id = 1 AND d.is_init_drawer_count = 1";
 			long countsBefore = Convert.ToInt64(Scalar(initialCounts));
 			string[][] lists = null;
+			var tillLists = new List<int>();
 			var admin = AdminTestHost.Run(host =>
 			{
-				var mainForm = host.LoggedInMainForm();
+				MainForm mainForm = null;
 				try
 				{
 					host.Call("ParseIni", ini);
+					Assert.True(QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _));
+					AdminApp.FrontEndServer = feServer;
 					AdminApp.SetAssociatedShop(Globals.SelectRecord("SELECT * FROM shops WHERE code = " + host.Admin.ShopCode), Globals.ConnectionParameter);
 					host.Call("StartShopServices");
 					Assert.Equal("1", AdminApp.LocalDB.SelectObject<QUAVORIX.Core.DataClasses.DbTill>(1).Code);
 					_fixture.WaitFor(() => AdminApp.MS.ActiveQueues.Any(q => q.TillID == 1) ? "" : null, "till registered at the Admin");
+					mainForm = host.LoggedInMainForm();
 					var form = AdminTestHost.Open<DrawerCountForm>(mainForm);
 					Application.DoEvents();
 					var grid = AdminTestHost.Control<GridControl>(form, "grdDrawers");
@@ -120,6 +129,10 @@ namespace QUAVORIX.Tests.Till
 					AdminTestHost.Control<SimpleButton>(form, "btnConfirm").PerformClick();
 					Application.DoEvents();
 					lists = new[] { before, Rows((DataTable)grid.DataSource) };
+
+					tillLists.Add(((DataTable)AdminTestHost.Control<GridControl>(AdminTestHost.Show<CloseShopForm>(mainForm), "grdActiveTills").DataSource).Rows.Count);
+					tillLists.Add(AdminTestHost.Control<ComboBoxEdit>(AdminTestHost.Show<PrintReceiptOfflineForm>(mainForm), "cbTill").Properties.Items.Count);
+					tillLists.Add(AdminTestHost.Control<ComboBoxEdit>(AdminTestHost.Show<RemoteScreenViewerForm>(mainForm), "cbTill").Properties.Items.Count);
 				}
 				finally
 				{
@@ -128,13 +141,14 @@ namespace QUAVORIX.Tests.Till
 					AdminApp.AdminShop = null;
 					AdminApp.LocalDB?.Dispose();
 					AdminApp.LocalDB = null;
-					mainForm.Dispose();
+					mainForm?.Dispose();
 				}
 				return host;
 			}, new[] { "1", "1234" });
 			Assert.Equal(new[] { "Drawer count has been stored correctly." }, admin.Messages);
 			Assert.Equal(lists[0].Length - 1, lists[1].Length);
 			Assert.Equal(countsBefore + 1, Convert.ToInt64(Scalar(initialCounts)));
+			Assert.Equal(new[] { 1, 1, 1 }, tillLists);
 		}
 
 		private static string[] Rows(DataTable table)
