@@ -149,15 +149,17 @@ namespace QUAVORIX.Admin
 			ConfigParameters.ReadUserParameters(mainForm.rcMain);
 			mainForm.ReloadUserPreference();
 
-			// First licence and lease check now, then every minute (the handler sets the next run).
+			// First licence and lease check once the main window is shown (the check reaches the window
+			// through Invoke, which needs its handle), then every minute (the handler sets the next run).
 			maintenanceTimer = new System.Threading.Timer(maintenanceTimer_Elapsed, null, Timeout.Infinite, Timeout.Infinite);
-			maintenanceTimer.Change(0, Timeout.Infinite);
+			mainForm.Shown += (sender, e) => maintenanceTimer.Change(0, Timeout.Infinite);
 
 			// The window's place is kept in the .par file for the next start.
 			mainForm.FormClosing += (sender, e) => ConfigParameters.WriteAppParameters(mainForm.DesktopBounds);
 			Application.Run(mainForm);
 			maintenanceTimer.Change(Timeout.Infinite, Timeout.Infinite);
 			maintenanceTimer_Elapsed(false);
+			maintenanceTimer.Dispose(); // the handler sets its next run again
 			MS?.Stop();
 			Logout();
 		}

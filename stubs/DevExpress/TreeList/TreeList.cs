@@ -538,7 +538,6 @@ namespace DevExpress.XtraTreeList
             foreach (PropertyDescriptor p in ListSourceHelper.GetFields(dataSource))
             {
                 if (!OptionsBehavior.PopulateServiceColumns && (p.Name == KeyFieldName || p.Name == ParentFieldName)) continue;
-                if (p.Name == CheckBoxFieldName) continue;
                 var c = new TreeListColumn { FieldName = p.Name, Caption = p.DisplayName, Name = "col" + p.Name };
                 c.TreeList = this; base_Add(c); c.VisibleIndex = i++;
             }

@@ -65,13 +65,14 @@ namespace QUAVORIX.Tests
 				{
 					Connect();
 					var admin = new Admin.Admin(false) { ConnectionParameter = Globals.ConnectionParameter };
+					typeof(Admin.Admin).GetProperty("CurrentApp").SetValue(null, admin); // as ApplicationStart sets it
 					var mainForm = new MainForm(false);
 					typeof(Admin.Admin).GetField("mainForm", Instance).SetValue(admin, mainForm);
 					QUAVORIX.Admin.Admin.PM = new PluginManager();
 					var host = new AdminTestHost(admin, mainForm);
 					var pending = new Queue<string[]>(logins);
 					var timer = new System.Windows.Forms.Timer { Interval = 200 };
-					timer.Tick += (sender, e) => host.Answer(pending);
+					timer.Tick += (sender, e) => Answer(host.MainForm, pending, host.Messages);
 					timer.Start();
 					result = work(host);
 					timer.Stop();
@@ -91,11 +92,14 @@ namespace QUAVORIX.Tests
 			return result;
 		}
 
-		private void Answer(Queue<string[]> pending)
+		/// <summary>
+		/// Answers the open dialogs once, as Run's driver does (the main window is left alone).
+		/// </summary>
+		internal static void Answer(Form mainForm, Queue<string[]> pending, List<string> messages)
 		{
 			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
 			{
-				if (form == MainForm || !form.Visible || !form.Modal)
+				if (form == mainForm || !form.Visible || !form.Modal)
 					continue;
 				if (form.GetType().Name == "LoginForm")
 				{
@@ -117,7 +121,7 @@ namespace QUAVORIX.Tests
 				{
 					// Mono's message box draws its text itself: it stands in the form's msgbox_text field.
 					string text = form.GetType().GetField("msgbox_text", Instance)?.GetValue(form) as string;
-					Messages.Add(text ?? string.Join(" ", AllControls(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
+					messages.Add(text ?? string.Join(" ", AllControls(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
 					form.DialogResult = DialogResult.OK;
 				}
 			}

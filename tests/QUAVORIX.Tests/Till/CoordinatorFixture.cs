@@ -77,7 +77,7 @@ namespace QUAVORIX.Tests.Till
 		/// the till's domain loaded its own copy would otherwise be bound to that copy, a second one
 		/// beside the test's (the Admin's types then miss their methods in the test's domain).
 		/// </summary>
-		private static void CopyFolder(string source, string target)
+		internal static void CopyFolder(string source, string target)
 		{
 			Directory.CreateDirectory(target);
 			foreach (string file in Directory.GetFiles(source))
