@@ -33,6 +33,11 @@ namespace QUAVORIX.Tests
 			// The program's folder is named through the ini: in a domain the program is not the process.
 			string ini = Path.Combine(folder, "QUAVORIX.Admin.Runner.ini");
 			File.AppendAllText(ini, "\r\nPLUGINS Path=" + Path.Combine(folder, "Plugins") + "/\r\nREPORTS Path=" + Path.Combine(folder, "Reports") + "/\r\n");
+			// The Admin keeps its cache beside the process's program, here the test runner: an earlier
+			// build's cache is dropped first, as build.sh drops the test folder's.
+			string cache = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Cache");
+			if (Directory.Exists(cache))
+				Directory.Delete(cache, true);
 			AppDomain domain = AppDomain.CreateDomain("admin", null, new AppDomainSetup { ApplicationBase = folder });
 			var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
 			string[] ribbon = driver.Run(Path.Combine(folder, "QUAVORIX.Admin.Runner.exe"), "/ini:" + ini);
