@@ -295,17 +295,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             answer = Message("drawer-count-result", "executed", save) + (save ? xmlSplitter + Serializator.SerializeString(shift) : "");
         }
 
-        /// <summary>Lets this till's plug-ins customize drawer count parameters another till sent.</summary>
+        /// <summary>
+        /// Lets this till's plug-ins customize the drawer count of the shift the Admin sent (after the
+        /// header, which names the count's type), as they do for the till's own counts; the shift is
+        /// sent back.
+        /// </summary>
         private void ProcessDrawerCountCustomizeParameters(XmlDocument doc, string data, out string answer)
         {
-            DrawerContentsParameters param = new Serializator().DeserializeFromString<DrawerContentsParameters>(data);
-            int operatorID = SafeConvert.ToInt32(doc.DocumentElement.SelectSingleNode("operator-id")?.InnerText);
-            DbShift.ShiftLevel level = (DbShift.ShiftLevel)SafeConvert.ToInt32(doc.DocumentElement.SelectSingleNode("shift-level")?.InnerText);
-            BL.DB.GetShifts(out DbShift[] shifts, out _);
-            DbShift shift = shifts.Where(s => s.Open && s.Level == level && (s.OperatorID == operatorID || s.OperatorID == 0)).OrderByDescending(s => s.OpeningDate).FirstOrDefault();
-            if (param != null)
-                BL.PM.CustomizeDrawerCountParameters(shift, param);
-            answer = param == null ? "" : new Serializator().SerializeToString(param);
+            DbShift shift = Serializator.DeserializeString<DbShift>(data);
+            var type = (BLogic.DrawerCountType)SafeConvert.ToInt32(doc.DocumentElement.SelectSingleNode("drawer-count-type")?.InnerText);
+            BL.PM.CustomizeDrawerCountParameters(shift, BL.InitializeParameter(shift, null, type));
+            answer = Serializator.SerializeString(shift);
         }
 
         #endregion
