@@ -249,7 +249,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public override void RefreshData()
         {
             if (updateCount > 0) return;
-            object focusedRow = list != null && IsValidRowHandle(FocusedRowHandle) && FocusedRowHandle >= 0 ? GetRow(FocusedRowHandle) : null;
+            object focusedRow = IsValidRowHandle(FocusedRowHandle) && FocusedRowHandle >= 0 ? GetRow(FocusedRowHandle) : null;
             int oldCount = rows.Count;
             rows.Clear();
             if (list != null)

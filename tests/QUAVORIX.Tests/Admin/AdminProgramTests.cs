@@ -80,15 +80,22 @@ namespace QUAVORIX.Tests
 					MainForm mainForm = forms.OfType<MainForm>().FirstOrDefault();
 					if (forms.Length == 0)
 						continue;
-					forms[0].Invoke((Action)(() =>
+					try
 					{
-						AdminTestHost.Answer(mainForm, logins, messages);
-						if (mainForm != null && mainForm.Visible && QUAVORIX.Admin.Components.Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible))
+						forms[0].Invoke((Action)(() =>
 						{
-							ribbon = mainForm.rcMain.Items.OfType<BarButtonItem>().Select(b => (b.Tag as Type)?.FullName).Where(n => n != null).ToArray();
-							mainForm.Close();
-						}
-					}));
+							AdminTestHost.Answer(mainForm, logins, messages);
+							if (mainForm != null && mainForm.Visible && QUAVORIX.Admin.Components.Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible))
+							{
+								ribbon = mainForm.rcMain.Items.OfType<BarButtonItem>().Select(b => (b.Tag as Type)?.FullName).Where(n => n != null).ToArray();
+								mainForm.Close();
+							}
+						}));
+					}
+					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
+					{
+						// the form closed meanwhile (the login form once answered)
+					}
 				}
 				Ended = main.Join(TimeSpan.FromMinutes(1));
 				return ribbon;
