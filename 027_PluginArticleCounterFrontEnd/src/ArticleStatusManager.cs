@@ -23,7 +23,7 @@ namespace Plugin.ArticleCounter.FrontEnd
         /// <summary>Function code of the key that switches counter mode on and off.</summary>
         public const int CounterModeKey = 633;
 
-        public enum TransactionOperation { register, update, delete, startExecution, endExecution, SuspendTransaction, SaveTransaction, DeleteTransaction, DeleteSuspended, RestoreSuspended }
+        public enum TransactionOperation { register, update, delete, startExecution, endExecution, SuspendTransaction, SaveTransaction, DeleteTransaction, DeleteSuspended, RestoreSuspended, Voided, Deleted, Cancelled, Closed, Suspended }
 
         private const string CountedArticlesFileName = "CountedArticles.RestaurationPlugin";
 

@@ -11,6 +11,43 @@ namespace Plugin.BrareVik.Frontend
     /// </summary>
     public class PermissionManager
     {
+        /// <summary>
+        /// Function codes of the plug-in's keys (KeyData.FunctionCode); each is also the function
+        /// number handed to OperatorPermissions when its permission is granted on the fly. No number
+        /// is recorded for them: they are free values (3701-3727) that no key or permission code of
+        /// the till carries.
+        /// </summary>
+        public enum PermissionCode
+        {
+            MenuUpgradeDowngrade = 3701,
+            ManageBrokenArticles = 3702,
+            ManageBrokenArticlesCounter = 3703,
+            MultisplitBill = 3704,
+            BillSplit = 3705,
+            OnBeforePrePrintExec = 3706,
+            ViewSplitNoteBeforePrint = 3707,
+            Basket = 3708,
+            Service = 3709,
+            ArticleFeatures = 3710,
+            Pricelevel = 3711,
+            OperatorChangeForMerge = 3712,
+            UpdeferredArticleTransformation = 3713,
+            VoidTransaction = 3714,
+            ReorderKiosk = 3715,
+            SpecialShiftAcc = 3716,
+            ReopenTable = 3717,
+            ActivateDeactivatePromotions = 3718,
+            Multiply = 3719,
+            SingleMenu = 3720,
+            SubstitutedArticlesReport = 3721,
+            ViewSharedPrintersStatus = 3722,
+            SetTillDefaultPrinter = 3723,
+            FR_GroupItemsOnScreen = 3724,
+            FR_DrawerCount = 3725,
+            FR_OpenCloseProductionCenters = 3726,
+            EnablePromotionsForSaleTransaction = 3727
+        }
+
         private BLogic _bl;
         private DbRestaurationFRParameters _parameters;
 
@@ -43,7 +80,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     // Reached only after a failed first check with the override on; the retry's
                     // result replaces that failure.
-                    _bl.OperatorPermissions(functionNum, true);
+                    _bl.OperatorPermissions(functionNum, true, BLogic.ResetPermissionTypes.NextTransaction);
                     permissionResult = _bl.CheckPermission(permission, skipMessages);
                 }
             }

@@ -8,6 +8,7 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.Utilities;
 using QUAVORIX.Debug;
 using QUAVORIX.FrontEnd.BusinessLogic;
+using QUAVORIX.FrontEnd.BusinessLogic.Extensions;
 using QUAVORIX.FrontEnd.UserInterface.Controls;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using QUAVORIX.Translation;
@@ -152,7 +153,7 @@ namespace Plugin.BrareVik.Frontend
 						else
 						{
 							// Hourly
-							local_p_valid |= BL.IsDateTimeInPeriod(dateTime, validPromotion.DayOfWeek, 
+							local_p_valid |= dateTime.IsDateTimeInPeriod(validPromotion.DayOfWeek, 
 								validPromotion.StartTime, validPromotion.EndTime);
 						}
 					}

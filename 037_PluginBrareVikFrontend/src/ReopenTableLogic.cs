@@ -39,7 +39,7 @@ namespace Plugin.BrareVik.Frontend
                     {
                         return;
                     }
-                    owner.LogFunction(((int)QUAVORIX.FrontEnd.DataClasses.PermissionType.MergeTransOrTables).ToString(), Trl.T("Get permission on table resume"));
+                    owner.LogFunction(((int)LogActivity.ChangeOperatorOrMergeTable).ToString(), Trl.T("Get permission on table resume"));
                 }
             }
 

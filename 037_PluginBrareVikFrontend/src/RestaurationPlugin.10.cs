@@ -396,7 +396,7 @@ namespace Plugin.BrareVik.Frontend
                 return;
             }
 
-            if (_bl.CurrentTransaction.ResumeType == TransactionResumeData.DeleteTypes.PartialStorno)
+            if (_bl.CurrentTransaction.ResumeType == TransactionResumeData.DeleteTypes.StornoPartialTransaction)
             {
                 _bl.MsgError(Trl.T("You cannot suspend if  'Partial storno' in progress."));
                 return;

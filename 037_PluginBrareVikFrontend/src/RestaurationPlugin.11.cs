@@ -415,7 +415,7 @@ namespace Plugin.BrareVik.Frontend
 		    DbOperator op = _bl.DB.GetOperatorByID(selectedShift.OperatorID);
 		    // The drawer count is opened in validation mode for the operator of that shift, not
 		    // for the manager doing it.
-		    _bl.ProcessDrawerContents(BLogic.DrawerCountType.Final, BLogic.CallingDrawerCount.Validation, selectedShift, op, null);
+		    _bl.ProcessDrawerContents(BLogic.DrawerCountType.Final, BLogic.CallingDrawerCount.ByFunction, selectedShift, op, null);
         }
 		
         private void CustomizeDrawerCountForm(DrawerContentsForm dcf)
@@ -605,7 +605,7 @@ namespace Plugin.BrareVik.Frontend
         {
             // Prints the secondary shift of the business logic, not the shift that was opened for
             // validation.
-            _bl.ProcessDrawerContents(BLogic.DrawerCountType.Final, BLogic.CallingDrawerCount.Primary, _bl.SecondaryShift);
+            _bl.ProcessDrawerContents(BLogic.DrawerCountType.Final, BLogic.CallingDrawerCount.ByFunction, _bl.SecondaryShift);
         }
 
         public bool IsDrawerCountValidated(DbDrawerCount drawerCount)

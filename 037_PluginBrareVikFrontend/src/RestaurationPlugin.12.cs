@@ -102,6 +102,14 @@ namespace Plugin.BrareVik.Frontend
         private const string _sharedPrintersStatusFileName = "SharedPrintersStatus.RestaurationPlugin";
         private const string _productionCentersStatusFileName = "ProductionCentersStatus.RestaurationPlugin";
 
+        // Function codes of the activity-log entries written for a table's opening, change and
+        // closing and for a course call. No number is recorded for them: free values that no key
+        // or function of the till carries.
+        private const int CoursesLogOpenTable = 3729;
+        private const int CoursesLogModifyTable = 3730;
+        private const int CoursesLogCloseTable = 3731;
+        private const int CoursesLogCallCourse = 3732;
+
         // Messages between tills about the suspended tables of a shift.
         private const string msgQueryShiftSuspended = "query-shift-suspended";
         private const string msgAnswerShiftSuspended = "answer-shift-suspended";

@@ -68,6 +68,17 @@ namespace Plugin.BrareVik.Frontend
         }
 
         /// <summary>
+        /// Hooks the handlers of the shift closing (broken articles still open) and of the shift
+        /// reports' dataset, once all plug-ins are initialised.
+        /// </summary>
+        private void HookBLEvent()
+        {
+            _bl.PM.OnAfterShiftClosing += _articlesMgr.PM_OnAfterShiftClosing;
+            _bl.PM.OnUpdateReportDataset += _shiftReport.PM_OnUpdateReportDataset;
+            _bl.PM.OnSerializeReportTables += _shiftReport.PM_OnSerializeReportTables;
+        }
+
+        /// <summary>
         /// Hands the drawer-count and multi-split forms to their customisers.
         /// </summary>
         private void PM_OnCustomiseForm(Form form)

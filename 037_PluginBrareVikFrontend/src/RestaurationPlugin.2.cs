@@ -109,9 +109,9 @@ namespace Plugin.BrareVik.Frontend
                             }
                             if (retItem == null)
                             {
-                                retItem = this._bl.CurrentTransaction.AddArticle(this._bl.DB.GetArticleCodeByID(articleID), null, TransItem.EnterMode.KEYS);
-                                retItem.Positioning = TransItem.ItemPositioning.Popup;
-                                retItem.Entered = TransItem.EnterMode.PLU;
+                                retItem = this._bl.CurrentTransaction.AddArticle(this._bl, this._bl.DB.GetArticleCodeByID(articleID), null, TransItem.EnterMode.Manually);
+                                retItem.Positioning = TransItem.ItemPositioning.Middle;
+                                retItem.Entered = TransItem.EnterMode.Manually;
                                 retItem.QuantityNotChangeable = true;
 
                                 // Only counted articles are accepted, because the guest tally adds
@@ -332,7 +332,7 @@ namespace Plugin.BrareVik.Frontend
             }
 
             // Check to be sure the article is not already printed and voided
-            if (!abortOperation && transArticle != null && currentValue == 0 && newValue != 0 && transArticle.PrintedStatus != TransArticle.PrintedStatuses.NONE)
+            if (!abortOperation && transArticle != null && currentValue == 0 && newValue != 0 && transArticle.PrintedStatus != TransArticle.PrintedStatuses.NeverAnalyzed)
             {
                 transArticle.SetCustomField(fldNameDeletedAfterProductionCenterNotification, true);
             }
@@ -401,7 +401,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     owner.RemoveItem(transArt);
                     bool bl = false;
-                    owner.ProcessPopup(owner.Data.PopupID, ref bl, TransMenuItem.PopupContentsType.ALL_ARTICLES, false, 0);
+                    owner.ProcessPopup(_bl, owner.Data.PopupID, ref bl, TransMenuItem.PopupContentsType.OnlyArticles, false, 0, false);
                     return;
                 }
             }
@@ -564,7 +564,7 @@ namespace Plugin.BrareVik.Frontend
                 ArrayList tItems = transaction.GetItems<TransArticle>();
                 if (tItems != null)
                 {
-                    var trArticles = tItems.Cast<TransArticle>().Where((x) => x.IsMenuComponent == false).OrderBy((x) => x.Course.CourseOrder);
+                    var trArticles = tItems.Cast<TransArticle>().Where((x) => x.OwnerMenuItem == null).OrderBy((x) => x.Course.CourseOrder);
 
                     //check none of them had a valid "course" attached to them
                     if (!trArticles.Any((x) => x.Course.CourseOrder > 0))

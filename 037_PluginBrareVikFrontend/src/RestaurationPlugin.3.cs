@@ -36,7 +36,7 @@ namespace Plugin.BrareVik.Frontend
 			_lastFunctionCode = key.FunctionCode;
 			// This is recomputed on every key, so it is true only while the current key is the
 			// sales-area transaction-rules FUP key with the force-comment verify type.
-			_mandatoryTransactionComment = ((key.FunctionCode == (int)QUAVORIX.FrontEnd.BusinessLogic.EPosLibrary.PosFunctionCode.FUP && key.FunctionParameter == (int)QUAVORIX.FrontEnd.BusinessLogic.EPosLibrary.PosEvent.SalesAreaTransactionRules && key.SecondaryFunctionParameter == (int)BLogic.VerifyType.forceComment));
+			_mandatoryTransactionComment = ((key.FunctionCode == (int)BLogic.PosFunctionCode.FUP && key.FunctionParameter == (int)BLogic.FunctionKey5Params.SalesAreaTransactionRules && key.SecondaryFunctionParameter == (int)BLogic.VerifyType.forceComment));
 			// While the broken-articles manager is enabled it receives every key press and decides
 			// on its own whether the key is processed, so none of the cases below run.
 			if (_articlesMgr != null && _articlesMgr.Enabled) {
@@ -153,18 +153,9 @@ namespace Plugin.BrareVik.Frontend
 							// so the lock is taken for the transaction the till now shows.
 							_bl.CurrentTransaction = activeTransaction;
 							if (activeTransaction.Table != null) {
-								int lockedFromPosID;
-								string lockedFromPosDesc;
-								int lockedFromOpID;
-								int lockedFromTillDailyID;
-								string lockedFromOpDesc;
-								string lockedSuspendedComment;
-								DateTime lockedFromTime;
-								bool lockedIsPermanent;
-								bool lockedFromOther;
-								// The table is locked for the current operator; the out values
-								// describing any earlier lock are not read here.
-								_bl.DB.Suspensions.LockSuspendedTable(activeTransaction.Table.Data.GUID, "", _bl.CurrentOperator, out lockedFromPosID, out lockedFromPosDesc, out lockedFromOpID, out lockedFromTillDailyID, out lockedFromOpDesc, out lockedSuspendedComment, out lockedFromTime, out lockedIsPermanent, out lockedFromOther);
+								// The table is locked for the current operator; the returned
+								// information about any earlier lock is not read here.
+								_bl.DB.Suspensions.LockSuspendedTable(activeTransaction.Table.Data.GUID, "", _bl.CurrentOperator);
 							}
 						}
 					}
@@ -435,10 +426,10 @@ namespace Plugin.BrareVik.Frontend
 						processed = true;
 					}
 					break;
-				case (int)ExtendedPermissionManager.PermissionCode.ActivateDeactivatePromotions:
+				case (int)PermissionManager.PermissionCode.ActivateDeactivatePromotions:
 					processed = true;
 
-					if (!_permissionManager.CheckPermission((int)ExtendedPermissionManager.PermissionCode.ActivateDeactivatePromotions, "RestaurationFRActivateDeactivatePromo", false)) {
+					if (!_permissionManager.CheckPermission((int)PermissionManager.PermissionCode.ActivateDeactivatePromotions, "RestaurationFRActivateDeactivatePromo", false)) {
 						break;
 					}
 
@@ -749,7 +740,7 @@ namespace Plugin.BrareVik.Frontend
 
 			//Add the substituting article to transaction
 			if (substtArticleCodeForAdding != null) {
-				TransItem substtTransItem = _bl.CurrentTransaction.AddArticle(substtArticleCodeForAdding, null, TransItem.EnterMode.scanEntered);
+				TransItem substtTransItem = _bl.CurrentTransaction.AddArticle(_bl, substtArticleCodeForAdding, null, TransItem.EnterMode.Manually);
 				// The custom field records the broken article's ID on the substitute line.
 				substtTransItem.SetCustomField("rf-substituted-article-id", brokenArticle.ID);
 				// The item event is raised after the custom field is set, so handlers already see

@@ -140,7 +140,7 @@ namespace Plugin.BrareVik.Frontend {
                      return;
                   }
 
-                  if (item.ItemType == TransItem.ItemTypes.SaleTableInformation && !item.Suspended) {
+                  if (item.ItemType == TransItem.ItemTypes.TransTable && !item.Suspended) {
                      DbActivityLog activityLog = new DbActivityLog(
                         _bl.DB.Till.ID, _bl.CurrentOperator);
                      activityLog.SetPluginActivity(
@@ -157,8 +157,8 @@ namespace Plugin.BrareVik.Frontend {
                      // modification.
                      if (item.ItemType != TransItem.ItemTypes.TransCourseCaller
                          && item.ItemType != TransItem.ItemTypes.TransCourseIndicator
-                         && item.ItemType != TransItem.ItemTypes.GuestNumber
-                         && item.ItemType != TransItem.ItemTypes.Information
+                         && item.ItemType != TransItem.ItemTypes.TransSeatIndicator
+                         && item.ItemType != TransItem.ItemTypes.Note
                          && _bl.CurrentTransaction.Table != null) {
                         DbActivityLog activityLog = new DbActivityLog(
                            _bl.DB.Till.ID, _bl.CurrentOperator);
@@ -232,18 +232,20 @@ namespace Plugin.BrareVik.Frontend {
                if (lockInfo.LockTillID != _bl.DB.Till.ID
                            && lockInfo.LockTillID != 0
                            && _bl.NodeType != QUAVORIX.Messaging.MSPNodeType.BackOffice) {
-                  if (! _bl.MSP.CheckTableLock(lockInfo.LockTillID, suspendedTable.GUID, ref lockInfo)) {
+                  QUAVORIX.Messaging.Tables.TableLockedInformation tillLockInfo = lockInfo;
+                  if (! _bl.MSP.CheckTableLock(lockInfo.LockTillID, suspendedTable.GUID, null, ref tillLockInfo)) {
                      if (_bl.MSP.NodeType == QUAVORIX.Messaging.MSPNodeType.Server) {
-                        _bl.MSP.CheckTableLock(null, suspendedTable.GUID, ref lockInfo);
+                        _bl.MSP.CheckTableLock(null, suspendedTable.GUID, null, ref tillLockInfo);
                      }
                   }
+                  lockInfo = tillLockInfo;
                }
 
                if (lockInfo.LockTillID > -1) {
                   // The bill was closed or deleted elsewhere, so its leftover lock file is removed
                   // and processed is set to true to stop the normal table processing.
                   if (lockInfo.WasDeleted) {
-                     _bl.DB.DeleteWithRetry(_bl.DB.Suspensions.TablesLockFileName(suspendedTable.GUID),
+                     FileHelper.DeleteWithRetry(_bl.MSG, _bl.DB.Suspensions.TablesLockFileName(suspendedTable.GUID),
                         "OnBeforeProcessTable");
                      _bl.MsgError(Trl.T("Error: The Table: {0} - Bill: {1}\nwas deleted/closed on another Till.\nThis operation will be aborted!", table.Code, billNum));
                      processed = true;
@@ -573,7 +575,7 @@ namespace Plugin.BrareVik.Frontend {
          if (originalOperator != null) {
             // The log text reads CurrentOperator before its null check, so the current operator
             // must be set when an original operator is stored.
-            _bl.AuditLogManager.Log(null, null, null, QUAVORIX.Core.DataClasses.LogActivityType.Change, QUAVORIX.Core.DataClasses.LogActivity.ChangeOperator,
+            _bl.AuditLogManager.Log(null, null, null, QUAVORIX.Core.DataClasses.LogActivityType.FrontEnd, QUAVORIX.Core.DataClasses.LogActivity.ChangeOperator,
                string.Format("Reset operator from : {0} {1} to : {2} {3}.",
                      _bl.CurrentOperator.Code,
                      _bl.CurrentOperator.Description,

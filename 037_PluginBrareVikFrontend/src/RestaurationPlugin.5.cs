@@ -64,7 +64,7 @@ namespace Plugin.BrareVik.Frontend
 
 					// This runs before the substitution, so CurrentOperator here is still the
 					// operator being replaced.
-					this._bl.AuditLogManager.Log(null, null, null, LogActivityType.UserOperations, LogActivity.ChangeOperator,
+					this._bl.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.ChangeOperator,
 						$"Change operator and merge permissions from : {this._bl.CurrentOperator.Code} {this._bl.CurrentOperator.Description} to : {newOperator.Code} {newOperator.Description}. Reset type : {functionParameter}",
 						this._bl.CurrentOperator?.ID, this._bl.GetProductVersion());
 

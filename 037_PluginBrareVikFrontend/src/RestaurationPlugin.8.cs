@@ -359,7 +359,7 @@ namespace Plugin.BrareVik.Frontend
             Trace.Trc("Plugin.RF.Frontend.PluginRF.TransferOwnTablesOwnershipToActiveOperator - Enter");
             try
             {
-                if (!_permissionManager.CheckPermission((int)TRightID.Till, Permissions.TillAssignTablesToLoggedOperator.ToString(), false))
+                if (!_permissionManager.CheckPermission((int)KeyCodes.KeyAssignTablesToLoggedOperator, Permissions.TillAssignTablesToLoggedOperator.ToString(), false))
                     return;
 
                 DbSuspendedTable[] suspList;

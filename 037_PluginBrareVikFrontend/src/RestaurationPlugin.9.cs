@@ -96,10 +96,10 @@ namespace Plugin.BrareVik.Frontend
                         if (courseNotCalledPresent)
                             panel.BorderStroke = new SolidColorBrush(System.Windows.Media.Colors.Pink);
 
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText2, lastCourseCalled == null ? "" : lastCourseCalled.CallerText);
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom1, lastCourseCalled == null ? "" : lastCourseCalled.CallerText);
                         // Shown as hours:minutes with total hours, so 1 day 2 h 5 min is shown as
                         // "26:05".
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText3, lastCourseTimestamp == null ? "" :
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom2, lastCourseTimestamp == null ? "" :
                             string.Format("{0:00}:{1:00}", Math.Truncate(lapsedTime.TotalHours), lapsedTime.Minutes));
                     }
                     else
@@ -107,8 +107,8 @@ namespace Plugin.BrareVik.Frontend
                         if (customisedLastCourse.ContainsKey(tableData.TableData.ID))
                             customisedLastCourse.Remove(tableData.TableData.ID);
 
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText2, "");
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText3, "");
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom1, "");
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom2, "");
                     }
                 }
                 finally
@@ -136,11 +136,11 @@ namespace Plugin.BrareVik.Frontend
 
                         // A zero or negative span, as returned when there are no bills, leaves the
                         // field blank rather than showing "00:00:00".
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText10,
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom3,
                             waitingTimeSpan.Ticks <= 0 ? "" : string.Format("{0:00}:{1:00}:{2:00}", Math.Truncate(waitingTimeSpan.TotalHours), waitingTimeSpan.Minutes, waitingTimeSpan.Seconds));
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText11,
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom4,
                             openingTimeSpan.Ticks <= 0 ? "" : string.Format("{0:00}:{1:00}:{2:00}", Math.Truncate(openingTimeSpan.TotalHours), openingTimeSpan.Minutes, openingTimeSpan.Seconds));
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText12,
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom5,
                             openingTimeSpan.Ticks <= 0 ? "" : string.Format("{0:00}:{1:00}", Math.Truncate(openingTimeSpan.TotalHours), openingTimeSpan.Minutes));
                     }
                     else
@@ -148,9 +148,9 @@ namespace Plugin.BrareVik.Frontend
                         if (customisedTableSpans.ContainsKey(tableData.TableData.ID))
                             customisedTableSpans.Remove(tableData.TableData.ID);
 
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText10, "");
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText11, "");
-                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.MiddleText12, "");
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom3, "");
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom4, "");
+                        TableSelectionInterface.SetPanelText(panel, DbTableText.TableTextTypes.Custom5, "");
                     }
                 }
                 finally

@@ -408,7 +408,7 @@ namespace Plugin.BrareVik.Frontend
         private void PM_OnBeforeEstimatePromotionAction(List<TmpPromotion> validPromotions, TmpPromotion promo, TmpPromotionAction action, Transaction transaction, Transaction promotedTransaction, ref bool processed)
         {
             // Only actions that generate a promotion, meaning menus, are checked here.
-            if ((TmpPromotionAction.Actions)action.Action.Action != TmpPromotionAction.Actions.GeneratesPromotion)
+            if (action.Action.Action != DbPromotionAction.ActivationActions.CreateMenu)
             {
                 return;
             }
@@ -423,7 +423,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 if (pi.IsArticle)
                 {
-                    pricelevelID = pi.GetArticle().PricelevelID;
+                    pricelevelID = pi.GetArticle().GetPricelevelID(_bl);
                     break;
                 }
             }
@@ -657,7 +657,7 @@ namespace Plugin.BrareVik.Frontend
             }
             ProductionCenterStates? state = null;
             // Unprinted articles get the NULL state.
-            if (article.PrintedStatus == TransArticle.PrintedStatuses.NOT_PRINTED)
+            if (article.PrintedStatus == TransArticle.PrintedStatuses.NeverPrinted)
             {
                 state = ProductionCenterStates.NULL;
             }

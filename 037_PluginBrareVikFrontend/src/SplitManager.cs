@@ -386,7 +386,7 @@ namespace Plugin.BrareVik.Frontend
             try
             {
                 DbArticle artData = BL.DB.GetArticleByCode(BL.DB.GetArticleCodeByID(owner.Parameters.MoveAmountArticleID));
-                TransArticle movedArticle = destinationTransaction.AddArticle(artData.Code, null, TransItem.EnterMode.GIFT);
+                TransArticle movedArticle = destinationTransaction.AddArticle(BL, artData.Code, null, TransItem.EnterMode.GIFT);
 
                 if (movedArticle != null)
                 {
@@ -681,7 +681,7 @@ namespace Plugin.BrareVik.Frontend
                         // The copy records old-to-new item ids in oldDestinationItemIds. Dependant
                         // ids on the copies are rewritten from that map only after all items are
                         // copied, so the map must be complete before the substitution loop runs.
-                        TransItem destinationItem = sourceItem.GetACopy(BL, true, true,true,oldDestinationItemIds);
+                        TransItem destinationItem = sourceItem.GetACopy(BL, true, true,true,articleIdMapping: oldDestinationItemIds);
                         destinationItem.OperatorID = sourceItem.OperatorID;
 
                         // A customer item is only carried over when the destination has no
@@ -746,7 +746,7 @@ namespace Plugin.BrareVik.Frontend
                                 if (!sourceDiscount.GetCustomFieldNames().Contains("ORIGINAL-DISCOUNTABLEAMOUNT"))
                                 {
                                     totalAmount =
-                                        sourceDiscount.GetDiscountableAmount(true, discountedArticlesOrMenus, ref unitDiscAfter);
+                                        sourceDiscount.GetDiscountableAmount(BL, true, discountedArticlesOrMenus, out _, out unitDiscAfter);
                                 }
                                 else
                                 {
@@ -768,7 +768,7 @@ namespace Plugin.BrareVik.Frontend
                                     listTmp.Add(sourceItem);
                                     decimal unDiscAft = 0M;
                                     discountAmountOfArticle +=
-                                        sourceDiscount.GetDiscountableAmount(true, listTmp, ref unDiscAft);
+                                        sourceDiscount.GetDiscountableAmount(BL, true, listTmp, out _, out unDiscAft);
                                 }
 
                                 // Share moved = round(article discountable amount / original
@@ -884,7 +884,7 @@ namespace Plugin.BrareVik.Frontend
             try
             {
                 Transaction transaction = null;
-                string transUid = BL.DB.FindTransaction(transNum);
+                string transUid = BL.DB.FindTransaction(transNum, BL.Training, true);
                 if (transUid != null)
                 {
                     transaction = BL.DB.Suspensions.RetrieveTransaction(transUid);
@@ -1011,7 +1011,7 @@ namespace Plugin.BrareVik.Frontend
                         if (!transactions.ContainsKey(suspendedTransaction.Table.Data.BillNum))
                         {
                             first = Math.Max(first, openTable.BillNum);
-                            suspendedTransaction.ResetPromotions(DbMenu.DeconstructFromEnum.NO);
+                            suspendedTransaction.ResetPromotions(BL, DbMenu.DeconstructionContext.NotSpecified);
 
                             transactions[openTable.BillNum] = suspendedTransaction;
                         }
@@ -1236,7 +1236,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     Transaction newTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
                     if (copyFromTransaction != null) newTransaction = (Transaction)copyFromTransaction.GetACopy(BL);
-                    newTransaction.ResetPromotions(DbMenu.DeconstructFromEnum.NO);
+                    newTransaction.ResetPromotions(BL, DbMenu.DeconstructionContext.NotSpecified);
 
                     if (currentSplitType == SplitType.ContextBill)
                     {
@@ -1410,7 +1410,7 @@ namespace Plugin.BrareVik.Frontend
         {
             foreach (PosButton2 b in buttons.Values)
             {
-                ((PosButtonBase)b).DrawPushed = false;
+                b.DrawPushed = false;
             }
 
             Transaction transaction = null;
@@ -1421,7 +1421,7 @@ namespace Plugin.BrareVik.Frontend
                 PosButton2 button;
                 if (buttons.TryGetValue(billNum, out button))
                 {
-                    ((PosButtonBase)button).DrawPushed = true;
+                    button.DrawPushed = true;
                 }
             }
 

@@ -196,7 +196,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             {
                 // The offline flag is set only when the status call fails but still reports Valid
                 // or Invalidated. A null client leaves it false.
-                if (serverStatus == ServerStatuses.Valid || serverStatus == ServerStatuses.Invalidated)
+                if (serverStatus == ServerStatuses.Active || serverStatus == ServerStatuses.Standby)
                 {
                     concentratorOffline = true;
                 }
@@ -240,7 +240,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                     param.DrawerCount.InitialCurrenciesAmount = 0;
                     // Quantities are summed per currency, because a final count can hold several
                     // items for one currency.
-                    foreach (var item in lastShift.FinalDrawerCountItems)
+                    foreach (DbDrawerCountItem item in lastShift.FinalDrawerCountItems)
                     {
                         if (item.Type == DbDrawerCountItem.CountType.Currency)
                         {
@@ -293,7 +293,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                 else if (lastShift != null && !lastShift.Equals(shift) && lastFinalDrawerCount == null)
                 {
                     BL.MsgWarning(Trl.T("A final drawer count for last closing shift is not present. Please insert data for final drawer count."));
-                    BL.ProcessDrawerContents(BLogic.DrawerCountType.Final, BLogic.CallingDrawerCount.Input, lastShift);
+                    BL.ProcessDrawerContents(BLogic.DrawerCountType.Final, BLogic.CallingDrawerCount.ByFunction, lastShift);
                     OnCustomizeDrawerCountParameters(shift, param);
                 }
                 else
@@ -553,7 +553,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
         /// sends the matching safe movements or queues them offline.
         /// </summary>
         private void OnBeforeWriteDrawerCount(BLogic.DrawerCountType countType, DbShift shift,
-                                              DbOperator userCredentials, XmlDocument doc, ref bool cancelWrite)
+                                              DbOperator userCredentials, XmlDocument doc, ref bool cancelWrite, ref bool showAgain)
         {
             // The operator is resolved in this order: explicit credentials, current operator,
             // shift owner, then the validator already stored on the count. It stays 0 when none
@@ -664,7 +664,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                 if (Concentrator == null
                     || !Concentrator.GetServerStatus(out serverStatus, out errorMessage))
                 {
-                    if (serverStatus == ServerStatuses.Valid || serverStatus == ServerStatuses.Invalidated)
+                    if (serverStatus == ServerStatuses.Active || serverStatus == ServerStatuses.Standby)
                     {
                         concentratorOffline = true;
                     }
@@ -1043,7 +1043,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                 // This refreshes lastShift and lastFinalDrawerCount only when a match is found.
                 // The balances below compare against that shift's final count.
                 GetLastFinalDrawerCount(currentShift.Training, currentShift);
-                foreach (var item in currentShift.InitialDrawerCountItems)
+                foreach (DbDrawerCountItem item in currentShift.InitialDrawerCountItems)
                 {
                     if (item.Type == DbDrawerCountItem.CountType.Currency)
                     {
@@ -1062,7 +1062,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
 
                 if (lastShift != null && lastFinalDrawerCount != null)
                 {
-                    foreach (var item in lastShift.FinalDrawerCountItems)
+                    foreach (DbDrawerCountItem item in lastShift.FinalDrawerCountItems)
                     {
                         if (item.Type == DbDrawerCountItem.CountType.Currency)
                         {
@@ -1084,7 +1084,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                 if (currentShift.InitialDrawerCount.AddedCashInput)
                 {
                     safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currentShift.InitialDrawerCount.CountedCashAmount,
@@ -1092,7 +1092,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                                                                   FundType.CashFund, SafeSpecialAction.DrawerCount,"",currentShift.TillID,0, recordDate, out movementId);
                 }
                 //object detail items for paper money
-                foreach (var item in currentShift.InitialDrawerCountItems)
+                foreach (DbDrawerCountItem item in currentShift.InitialDrawerCountItems)
                 {
                     if (item.Type == DbDrawerCountItem.CountType.Cash)
                     {
@@ -1103,7 +1103,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         {
                             if (lastFinalDrawerCount == null)
                             {
-                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currentShift.InitialDrawerCount.CountedCashAmount,
@@ -1111,14 +1111,14 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                                                                   FundType.CashFund, null, Trl.T("Cash fund initialization"),
                                                                   currentShift.TillID, 0, recordDate, out movementId);
                             }
-                            safeNumber =TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                            safeNumber =TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currentShift.InitialDrawerCount.CountedCashAmount,
                                                                   withdrawalCausalId, CausalType.WithdrawalType,
                                                                   FundType.CashFund, SafeSpecialAction.DrawerCount,"",currentShift.TillID,0, recordDate, out movementId);
                         }
-                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber, movementId,
+                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber, movementId,
                                                                 item.NewQuantity, item.NewValue,
                                                                 SafeCountDetailType.CashFund, 0);
                     }
@@ -1130,7 +1130,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         {
                             if (lastFinalDrawerCount == null)
                             {
-                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currentCurrencies[item.CurrencyID],
@@ -1138,7 +1138,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                                                                   FundType.CashFund, null, Trl.T("Cash fund initialization"),
                                                                   currentShift.TillID, item.CurrencyID, recordDate, out movementId);
                             }
-                            safeNumber = TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                            safeNumber = TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currentCurrencies[item.CurrencyID],
@@ -1154,7 +1154,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                                 // Details attach to the last safeNumber and movementId, which
                                 // belong to this currency's header only if it was the most recent
                                 // one created.
-                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber, movementId,
+                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber, movementId,
                                                                     itemCurrency.NewQuantity, itemCurrency.NewValue,
                                                                     SafeCountDetailType.CashFund, item.CurrencyID);
                             }
@@ -1185,7 +1185,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                     if (currencyBalance > 0)
                     {
                         safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currencyBalance,
@@ -1195,7 +1195,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                     else if (currencyBalance < 0)
                     {
                         safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currencyBalance * -1,
@@ -1218,7 +1218,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                             if (currencyLastBalance > 0)
                             {
                                 safeNumber =
-                                                        TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                        TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                           SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                           operatorID, currentShift.BookkeepingDate,
                                                                           currencyLastBalance,
@@ -1229,7 +1229,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                             else if (currencyLastBalance < 0)
                             {
                                 safeNumber =
-                                                        TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                        TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                           SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                           operatorID, currentShift.BookkeepingDate,
                                                                           currencyLastBalance * -1,
@@ -1249,7 +1249,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                     if (balanceDifferenceCash > 0)
                     {
                         safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   balanceDifferenceCash,
@@ -1260,7 +1260,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                     else if (balanceDifferenceCash < 0)
                     {
                         safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   balanceDifferenceCash * -1,
@@ -1274,7 +1274,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             {
                 // In the final count branch, lastCurrencies holds this shift's final currency
                 // totals, not a previous count.
-                foreach (var item in currentShift.FinalDrawerCountItems)
+                foreach (DbDrawerCountItem item in currentShift.FinalDrawerCountItems)
                 {
                     if (item.Type == DbDrawerCountItem.CountType.Currency)
                     {
@@ -1294,7 +1294,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                 if (currentShift.FinalDrawerCount.AddedCashInput)
                 {
                     safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currentShift.FinalDrawerCount.CountedCashAmount,
@@ -1302,20 +1302,20 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                                                                   FundType.CashFund, SafeSpecialAction.DrawerCount,"",currentShift.TillID,0, recordDate, out movementId);
                 }
                 //object detail items for paper money
-                foreach (var item in currentShift.FinalDrawerCountItems)
+                foreach (DbDrawerCountItem item in currentShift.FinalDrawerCountItems)
                 {
                     if (item.Type == DbDrawerCountItem.CountType.Cash)
                     {
                         if (safeNumber.Length == 0)
                         {
-                            safeNumber =TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                            safeNumber =TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   operatorID, currentShift.BookkeepingDate,
                                                                   currentShift.FinalDrawerCount.CountedCashAmount,
                                                                   depositCausalId, CausalType.DepositType,
                                                                   FundType.CashFund, SafeSpecialAction.DrawerCount,"",currentShift.TillID,0, recordDate, out movementId);
                         }
-                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber, movementId,
+                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber, movementId,
                                                                 item.NewQuantity, item.NewValue,
                                                                 SafeCountDetailType.CashFund, 0);
                     }
@@ -1327,7 +1327,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         if (lastCurrencies.ContainsKey(item.CurrencyID))
                         {
                             safeNumber =
-                                                    TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                    TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                       SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                       operatorID, currentShift.BookkeepingDate,
                                                                       lastCurrencies[item.CurrencyID],
@@ -1340,7 +1340,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         {
                             foreach (DbDrawerCountItemsCurrencies itemCurrency in item.CurrenciesDetails)
                             {
-                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber,
+                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber,
                                                                     movementId,
                                                                     itemCurrency.NewQuantity, itemCurrency.NewValue,
                                                                     SafeCountDetailType.CashFund, item.CurrencyID);
@@ -1387,14 +1387,14 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         if (safeNumber.Length == 0)
                         {
                             safeNumber =
-                                                    TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                    TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                       SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                       trans.OperatorID, trans.BookkeepingDate,
                                                                       notesAmount,
                                                                       depositCausalId, CausalType.DepositType,
                                                                       FundType.SafeFund, null, trans.CommentText, trans.TillID, 0, recordDate, out movementId);
                         }
-                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber, movementId,
+                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber, movementId,
                                                                 i.Quantity, i.Value, SafeCountDetailType.SafeFund, 0);
                     }
                     else if (i.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currency)
@@ -1402,7 +1402,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         // Each currency item posts its own quantity as the amount, with no
                         // ChangeRatio conversion.
                         safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   trans.OperatorID, trans.BookkeepingDate,
                                                                   i.Quantity,
@@ -1413,7 +1413,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         {
                             foreach (DbWithdrawalCurrencies deposito in i.CurrenciesDetails)
                             {
-                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber,
+                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber,
                                                                     movementId,
                                                                     deposito.NewQuantity, deposito.NewValue,
                                                                     SafeCountDetailType.SafeFund, i.CurrencyID);
@@ -1432,20 +1432,20 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         if (safeNumber.Length == 0)
                         {
                             safeNumber =
-                                                    TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                    TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                       SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                       trans.OperatorID, trans.BookkeepingDate,
                                                                       notesAmount,
                                                                       withdrawalCausalId, CausalType.WithdrawalType,
                                                                       FundType.SafeFund, null, trans.CommentText, trans.TillID, 0, recordDate, out movementId);
                         }
-                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber, movementId,
+                        TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber, movementId,
                                                                 i.Quantity, i.Value, SafeCountDetailType.SafeFund, 0);
                     }
                     else if (i.PaymentType == DbWithdrawalTransItem.PaymentTypes.Currency)
                     {
                         safeNumber =
-                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, BL.DB.ShopCode,
+                                                TreasuryUtils.ExecuteCashMovement(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode),
                                                                   SafeConvert.ToInt32(BL.DB.Shop["safe_id"]),
                                                                   trans.OperatorID, trans.BookkeepingDate,
                                                                   i.Quantity,
@@ -1456,7 +1456,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                         {
                             foreach (DbWithdrawalCurrencies deposito in i.CurrenciesDetails)
                             {
-                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, BL.DB.ShopCode, safeNumber,
+                                TreasuryUtils.ExecuteCashMovementDetail(concentratorDbName, SafeConvert.ToInt32(BL.DB.ShopCode), safeNumber,
                                                                     movementId,
                                                                     deposito.NewQuantity, deposito.NewValue,
                                                                     SafeCountDetailType.SafeFund, i.CurrencyID);
@@ -1561,7 +1561,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                 // The move makes the finished record appear under its final name in one step.
                 string destFile = Path.ChangeExtension(tempFile, ".xml");
                 serializator.Serialize(tempFile, record);
-                BL.DB.MoveWithRetry(tempFile, destFile, "WriteSafeMovementXmlRecord");
+                FileHelper.MoveWithRetry(BL.MSG, tempFile, destFile, "WriteSafeMovementXmlRecord");
             }
             catch (Exception ex_)
             {
@@ -1588,7 +1588,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                                                 "_cash.tmp");
                 string destFile = Path.ChangeExtension(tempFile, ".xml");
                 serializator.Serialize(tempFile, record);
-                BL.DB.MoveWithRetry(tempFile, destFile, "WriteSafeMovementXmlRecord");
+                FileHelper.MoveWithRetry(BL.MSG, tempFile, destFile, "WriteSafeMovementXmlRecord");
             }
             catch (Exception ex_)
             {
@@ -1613,7 +1613,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             ServerStatuses serverStatus = 0;
             if (!Concentrator.GetServerStatus(out serverStatus, out errorMessage))
             {
-                if (serverStatus == ServerStatuses.Valid || serverStatus == ServerStatuses.Invalidated)
+                if (serverStatus == ServerStatuses.Active || serverStatus == ServerStatuses.Standby)
                 {
                     isConcentratorOnline = true;
                 }

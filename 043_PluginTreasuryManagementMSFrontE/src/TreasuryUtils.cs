@@ -99,7 +99,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             {
                 if (!TreasuryPlugin.BL.DB.Online)
                 {
-                    TreasuryPlugin.Concentrator.GetNextSequenceNum(databaseName, tableName, ref countSeq, ref strErr);
+                    TreasuryPlugin.Concentrator.GetNextSequenceNum(databaseName, tableName, out countSeq, out strErr);
                     return countSeq;
                 }
                 else

@@ -601,6 +601,16 @@ namespace QUAVORIX.Core.DataClasses
     [Trl_T("Removing payment already printed in transaction")]
     RemovePrintedPayment = 420,
 
+    /// <summary>
+    /// Logged by the restaurant plug-in (037); no number is recorded for them, so they take free
+    /// codes beside UserEnabling (130).
+    /// </summary>
+    [Trl_T("Changing operator")]
+    ChangeOperator = 131,
+
+    [Trl_T("Changing operator or merging table permissions")]
+    ChangeOperatorOrMergeTable = 132,
+
     [Trl_T("Changing table already printed in transaction")]
     TableChangedAfterPreprint = 430,
 

@@ -445,6 +445,54 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         };
 
         /// <summary>
+        /// Short names of the till keys a plug-in intercepts, as the restaurant plug-in (037) names
+        /// them: each is the key code of KeyData that its handler reads. PRC and LOGIN have no
+        /// number recorded: they are free values (3733, 3734) that no key of the till carries.
+        /// </summary>
+        public enum PosFunctionCode
+        {
+            ART = KeyData.KeyArticle,
+            PRC = 3733,
+            GST = KeyData.KeyGuestsNum,
+            RIT = KeyData.KeyRemoveItemType,
+            TOT = KeyData.KeyTotal,
+            CRS = KeyData.KeyCallCourse,
+            CHG = KeyData.KeyToggleCurrentCourse,
+            FUP = KeyData.KeyFunction,
+            LOGIN = 3734,
+            SusTra = KeyData.KeySuspendedTransactionsByTable
+        }
+
+        /// <summary>
+        /// Parameters of the function key (PosFunctionCode.FUP) a plug-in intercepts: the till's
+        /// primary and secondary closing, and the sales-area transaction rules, which have no
+        /// number recorded (a free value, 3728, that no function of the till carries).
+        /// </summary>
+        public enum FunctionKey5Params
+        {
+            TIL = KeyData.FuncPrimaryClosing,
+            CSC = KeyData.FuncSecondaryClosing,
+            SalesAreaTransactionRules = 3728
+        }
+
+        /// <summary>
+        /// Checks of the sales-area transaction rules key (its secondary parameter).
+        /// </summary>
+        public enum VerifyType
+        {
+            forceComment = 1
+        }
+
+        /// <summary>
+        /// Function numbers logged for functions a plug-in runs itself: changing the operator and
+        /// merging permissions is the merge-permissions function.
+        /// </summary>
+        public enum Functions
+        {
+            ChangeOperatorAndMergePermissions = KeyData.FuncMergeOperatorPermissions
+        }
+
+        /// <summary>
         /// Function codes of the customer keys that plug-ins handle: the customer key, and the company
         /// (842) and cost center (843) selection keys.
         /// </summary>
@@ -521,7 +569,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             NextTransaction,
             NextKey,
-            NextLogout
+            NextLogout,
+            // Kept by the restaurant plug-in (037), which resets the permissions it granted
+            // itself; BLogic resets none of these.
+            None,
+            DuringSession,
+            AllPermissionsOnBasePermissions,
+            AllPermissionsOnClosedShift,
+            OnlyMergePermissions
         };
 
         public enum ResetPromoActions

@@ -185,7 +185,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			Transaction, TransPromotion, TransTableReservation, TransManualPromotion, TransServiceSupplement, TransManualTax, TransSeatIndicator,
 			Note, PenniesRounding, TaxAddendum, HeaderComment, Ruling, Available }
 		public enum EnterMode { Manually, Subsidy, Automatic, VoucherDifference, PaymentDifference, 
-			VoucherDiscount, DrinkDispenser, DiscountBonus, PartOfSet, Promotion, Tip, SplitBalance, ManualSearch }
+			VoucherDiscount, DrinkDispenser, DiscountBonus, PartOfSet, Promotion, Tip, SplitBalance, ManualSearch, GIFT }
 		
 		EnterMode entered;
 		public virtual EnterMode Entered

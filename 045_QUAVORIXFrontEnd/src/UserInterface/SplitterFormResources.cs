@@ -8,7 +8,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
     /// drawn: one arrow (move), two arrows (move all), a half arrow (move partially) or an arrow
     /// with a currency mark (move an amount), pointing the way the items go.
     /// </summary>
-    internal static class SplitterFormResources
+    public static class SplitterFormResources
     {
         private const int Size = 32;
 

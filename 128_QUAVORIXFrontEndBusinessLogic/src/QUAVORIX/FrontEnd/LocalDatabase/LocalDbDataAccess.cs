@@ -8,7 +8,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
     /// <summary>
     /// Main database master data access object.
     /// </summary>
-    public class LocalDbDataAccess : DbDataAccess
+    public class LocalDbDataAccess : DbDataAccess, System.IDisposable
     {
         private bool _isOpenConnection;
 
@@ -90,6 +90,14 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             {
                 DB?.CloseCommand(retVal);
             }
+        }
+
+        /// <summary>
+        /// Closes the connection of the calling thread, as CloseConnection does.
+        /// </summary>
+        public void Dispose()
+        {
+            CloseConnection();
         }
 
     }
