@@ -578,8 +578,19 @@ namespace QUAVORIX.FrontEnd
 			foreach (string assembly in pluginAssembly)
 				assemblies.Add(System.Reflection.Assembly.Load(assembly));
 			foreach (System.Reflection.Assembly assembly in assemblies.Distinct())
-				foreach (Type type in assembly.GetTypes().Where(t => t.IsQuavorixPlugin()))
-					plugins.Add((IPlugin)Activator.CreateInstance(type));
+				foreach (Type type in assembly.GetTypes())
+				{
+					try
+					{
+						if (type.IsQuavorixPlugin())
+							plugins.Add((IPlugin)Activator.CreateInstance(type));
+					}
+					catch (TypeLoadException ex)
+					{
+						// A plug-in built on WPF cannot load where there is none (Mono): the till starts without it.
+						Trace.LogException(ex, type.FullName + " not available", false);
+					}
+				}
 			BL.InitializePlugins(configurationLogger, PluginManager.PluginData.From(plugins).ToList());
 			BL.PM.AfterPluginsInitialized();
 		}
