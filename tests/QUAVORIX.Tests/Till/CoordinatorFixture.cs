@@ -167,6 +167,17 @@ namespace QUAVORIX.Tests.Till
 			public bool LoggedIn => BL.CurrentOperator != null;
 
 			/// <summary>
+			/// The classes of the plug-ins the till loaded at its start.
+			/// </summary>
+			public string[] Plugins => BL.PM.ActivePlugins.Select(p => p.Interface.GetType().FullName).ToArray();
+
+			/// <summary>
+			/// Hands an ini line the till does not know to its plug-ins, as the till does when it reads
+			/// its ini; true when a plug-in took it.
+			/// </summary>
+			public bool IniLineTaken(string line) => OnUi(() => BL.PM.ProcessUnknownIniParameter(new QUAVORIX.Utilities.IniValue(line)));
+
+			/// <summary>
 			/// The open keypad form's hash, 0 when none is open.
 			/// </summary>
 			public int Keypad => OpenForm("NumericKeypadForm", true)?.GetHashCode() ?? 0;

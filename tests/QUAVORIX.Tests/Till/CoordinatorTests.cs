@@ -57,6 +57,19 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
+		/// The till loads the treasury plug-in (043) from Plugins/ at its start; the plug-in takes the
+		/// ini's CONCENTRATOR line, which the till itself does not know, and says so when that
+		/// concentrator does not answer.
+		/// </summary>
+		[Fact]
+		public void TreasuryPluginTakesTheConcentratorLine()
+		{
+			Assert.Contains("Plugin.TreasuryManagement.MS.FrontEnd.TreasuryPlugin", Till.Plugins);
+			Assert.True(Till.IniLineTaken("CONCENTRATOR Url=http://127.0.0.1:1/QUAVORIXConcentrator/ Database=treasurydb"));
+			_fixture.WaitFor(() => Till.Messages.FirstOrDefault(m => m.StartsWith("Unable to connect to Concentrator service http://127.0.0.1:1/")), "concentrator message");
+		}
+
+		/// <summary>
 		/// Operator 1 logs in at the till (Login, then code and password on the keypad) unless logged in.
 		/// </summary>
 		private void LogIn()
