@@ -25,7 +25,8 @@ namespace QUAVORIX.Admin
 			Popup = 100,
 			Macro = 101,
 			EnhancedKeyboard = 102,
-			KeyPlaceholderConversion = 103
+			KeyPlaceholderConversion = 103,
+			Customer = 104
 		}
 	}
 }

@@ -12,7 +12,8 @@ namespace QUAVORIX.Admin
 			TouchScreen = 1,
 			PocketPos = 4,
 			EnhancedPopup = 8,
-			EnhancedPocketPopup = 10
+			EnhancedPocketPopup = 10,
+			CustomerDisplay = 104
 		}
 	}
 }

@@ -16,6 +16,7 @@ using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Server;
 using QUAVORIX.FrontEnd.Server.FileDistributionManager;
 using IPlugin = QUAVORIX.Admin.Plugins.IPlugin;
+using KeyboardTypes = QUAVORIX.Admin.KeyboardConfig.KeyboardTypes;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Translation;
 using QUAVORIX.Utilities;
@@ -163,9 +164,9 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                 // type.
                 switch (tillType)
                 {
-                    case KeyboardTypes.StandardPos:
-                    case KeyboardTypes.QuickSelectTill:
-                    case KeyboardTypes.GourmetPos:
+                    case KeyboardTypes.Touch:
+                    case KeyboardTypes.SelfOrdering:
+                    case KeyboardTypes.EnhancedTouch:
                         tabSecondDisplay.PageVisible = true;
                         return;
                 }

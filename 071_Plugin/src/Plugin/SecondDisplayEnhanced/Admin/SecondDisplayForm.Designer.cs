@@ -93,6 +93,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
           false, null, null,
           "SELECT * FROM secdisp_info_texts WHERE second_display_id = " + currentRecord.ID.ToString(), "second_display_id",
           "SELECT * FROM secdisp_graphic_items WHERE second_display_id = " + currentRecord.ID.ToString(), "second_display_id",
+          null, null, null, null, null, null,
           "SELECT * FROM secdisp_parameters WHERE second_display_id = " + currentRecord.ID.ToString(), "second_display_id", null, null, null, null, null, false, false, false, true, false, true);
     }
 
