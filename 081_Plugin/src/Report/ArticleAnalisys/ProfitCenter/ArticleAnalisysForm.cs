@@ -406,7 +406,7 @@ namespace Report.ArticleAnalisys.ProfitCenter
 			this.cbVisibilityCriteria.SearchColumnNames = new string[] {
         "Code",
         "Description"};
-			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Codes;
+			this.cbVisibilityCriteria.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
 			this.cbVisibilityCriteria.Size = new System.Drawing.Size(277, 20);
 			this.cbVisibilityCriteria.TabIndex = 4;
 			this.cbVisibilityCriteria.ToOpenFormName = null;
