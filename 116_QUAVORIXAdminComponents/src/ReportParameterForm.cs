@@ -330,7 +330,8 @@ namespace QUAVORIX.Admin.Components
 
         /// <summary>
         /// Runs the queries, each filling its table of the data set (columns by name, ignoring
-        /// case); the SQL macros are expanded first. False (with a message) when one failed.
+        /// case; a column the table lacks is added, as a data adapter's Fill adds it); the SQL
+        /// macros are expanded first. False (with a message) when one failed.
         /// </summary>
         protected bool SelectDataTables(ReportQueries queries)
         {
@@ -347,6 +348,9 @@ namespace QUAVORIX.Admin.Components
                         query.Data.Tables.Add(rows);
                         continue;
                     }
+                    foreach (DataColumn source in rows.Columns)
+                        if (!target.Columns.Contains(source.ColumnName))
+                            target.Columns.Add(source.ColumnName, source.DataType);
                     var map = target.Columns.Cast<DataColumn>().Select(c => new { Target = c, Source = rows.Columns.Cast<DataColumn>().FirstOrDefault(s => string.Equals(s.ColumnName, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
                         .Where(m => m.Source != null).ToList();
                     target.BeginLoadData();
