@@ -199,6 +199,14 @@ namespace QUAVORIX.Admin.Components
         #region Loading
         protected override void OnLoad(EventArgs e)
         {
+            // The editors start at the default values the designer gave them (a "to" time of 1439,
+            // a check box that starts checked), as a data form's new record does.
+            foreach (IDbControl control in All<Control>(this).OfType<IDbControl>())
+            {
+                object value = control.DbDefaultValue;
+                if (!DesignMode && value != null && !(value is DBNull) && !Equals(value, "") && !(value.GetType().IsValueType && value.Equals(Activator.CreateInstance(value.GetType()))))
+                    control.DbValue = value;
+            }
             base.OnLoad(e);
             if (DesignMode || Globals.Server == null)
                 return;

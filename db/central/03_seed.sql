@@ -128,3 +128,7 @@ INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
   (7, 'Menus group C', 'MENUS', 'GROUP_C_ID'), (8, 'Menus group D', 'MENUS', 'GROUP_D_ID');
 
 SELECT sync_sequences();
+
+-- Reports (issue 26): what the reports read besides the till's sales, in the plainest form.
+-- The system parameters' country (0: Other, as no country reads), which the article analysis reads as a number.
+UPDATE system_parameters SET country = 0 WHERE id = 0;
