@@ -199,6 +199,14 @@ namespace QUAVORIX.Admin.Components
         #region Loading
         protected override void OnLoad(EventArgs e)
         {
+            // The editors start at the default values the designer gave them (a "to" time of 1439,
+            // a check box that starts checked), as a data form's new record does.
+            foreach (IDbControl control in All<Control>(this).OfType<IDbControl>())
+            {
+                object value = control.DbDefaultValue;
+                if (!DesignMode && value != null && !(value is DBNull) && !Equals(value, "") && !(value.GetType().IsValueType && value.Equals(Activator.CreateInstance(value.GetType()))))
+                    control.DbValue = value;
+            }
             base.OnLoad(e);
             if (DesignMode || Globals.Server == null)
                 return;
@@ -330,7 +338,8 @@ namespace QUAVORIX.Admin.Components
 
         /// <summary>
         /// Runs the queries, each filling its table of the data set (columns by name, ignoring
-        /// case); the SQL macros are expanded first. False (with a message) when one failed.
+        /// case; a column the table lacks is added, as a data adapter's Fill adds it); the SQL
+        /// macros are expanded first. False (with a message) when one failed.
         /// </summary>
         protected bool SelectDataTables(ReportQueries queries)
         {
@@ -347,6 +356,9 @@ namespace QUAVORIX.Admin.Components
                         query.Data.Tables.Add(rows);
                         continue;
                     }
+                    foreach (DataColumn source in rows.Columns)
+                        if (!target.Columns.Contains(source.ColumnName))
+                            target.Columns.Add(source.ColumnName, source.DataType);
                     var map = target.Columns.Cast<DataColumn>().Select(c => new { Target = c, Source = rows.Columns.Cast<DataColumn>().FirstOrDefault(s => string.Equals(s.ColumnName, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
                         .Where(m => m.Source != null).ToList();
                     target.BeginLoadData();
