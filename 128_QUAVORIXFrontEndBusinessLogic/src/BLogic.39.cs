@@ -285,7 +285,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             AskToRebootForNewPackage,
             BarcodeChangeEvent,
             BarcodeReader,
-            BeginReport,
             BeginTransactionBatch,
             BlinkStart,
             CREATEOPERATORDISPLAY,
@@ -442,6 +441,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             RestartTerminal = Reboot,
             Refresh = RefreshWindows,
             ScreenRepaintDone = RefreshTransactionItems,
+            BeginReport = InternalOperation,
         };
 
         /// <summary>

@@ -127,4 +127,8 @@ INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
   (5, 'Menus group A', 'MENUS', 'GROUP_A_ID'), (6, 'Menus group B', 'MENUS', 'GROUP_B_ID'),
   (7, 'Menus group C', 'MENUS', 'GROUP_C_ID'), (8, 'Menus group D', 'MENUS', 'GROUP_D_ID');
 
+-- The program version (Directory.Build.props stamps it on every assembly): the central database's row
+-- (till_id NULL), which the till compares with its own at start; the server adds its own row (-1) to snapshots.
+INSERT INTO ad_versions (till_id, version) VALUES (NULL, '4.5.18.5008');
+
 SELECT sync_sequences();

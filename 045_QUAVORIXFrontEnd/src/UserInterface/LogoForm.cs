@@ -87,7 +87,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             btnExit.ForeColor = Color.DarkBlue;
             btnExit.Size = new Size(120, 50);
             btnExit.Location = new Point(ClientSize.Width - btnExit.Width - 20, 20);
-            btnExit.Click += (s, e) => RaiseEvent(LogoUserEvents.Function, new KeyData(KeyData.FuncCloseApplication));
+            btnExit.Click += (s, e) => RaiseEvent(LogoUserEvents.Function, new KeyData(KeyData.KeyFunction, KeyData.FuncCloseApplication));
             Controls.Add(btnExit);
 
             pnlButtons.Bounds = new Rectangle(20, ClientSize.Height / 2 + 50, ClientSize.Width - 40, ClientSize.Height / 2 - 100);

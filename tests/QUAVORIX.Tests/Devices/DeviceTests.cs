@@ -18,7 +18,7 @@ namespace QUAVORIX.Tests
 {
     /// <summary>
     /// Devices as the till sets them up: DevManager creates each one from its ini line
-    /// (PRINTER / DRAWER / CREDITCARD Type=...). The printer and the drawer are the TEST drivers
+    /// (PRINTER / DRAWER / CREDITCARD_AUTHORIZATION Type=...). The printer and the drawer are the TEST drivers
     /// of 129; the card terminal is 023 CreditCardConcert, loaded as a device plug-in, talking to
     /// the Concert stand-in of stubs/ConcertTerminal on 127.0.0.1.
     /// </summary>
@@ -93,7 +93,7 @@ namespace QUAVORIX.Tests
             {
                 DevManager devManager = NewDevManager();
                 string plugin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CreditCardConcert.dll");
-                var param = new IniValue(string.Format("CREDITCARD Type=\"{0}\" Host=127.0.0.1 Port={1} Timeout=10 ReadTimeout=3000", plugin, terminal.Port));
+                var param = new IniValue(string.Format("CREDITCARD_AUTHORIZATION Type=\"{0}\" Host=127.0.0.1 Port={1} Timeout=10 ReadTimeout=3000", plugin, terminal.Port));
                 Assert.True(devManager.AddCreditCard(ref param), param.ErrorDescription);
 
                 var authorised = new CreditCardAuthorization { Amount = 12.34m, TerminalIndex = 0 };
