@@ -150,7 +150,7 @@ namespace QUAVORIX.Admin.Components
             string tables = DbTableName;
             var customized = new SqlParser("SELECT * FROM " + DbTableName);
             CustomizeSearch?.Invoke(customized); // the form's conditions may name lookup tables too
-            string extra = string.Join("\n", ExtraFilter ?? new string[0]) + "\n" + customized.AdditionalConditions;
+            string extra = (string.Join("\n", ExtraFilter ?? new string[0]) + "\n" + customized.AdditionalConditions).Replace("@#ID#@", SqlHelper.ToChar(parentID)); // the master record's id
             foreach (GridColumnData column in DbColumns)
             {
                 if (!column.IsLookup)

@@ -273,7 +273,8 @@ namespace QUAVORIX.Admin.Server
             for (int i = 0; i < record.FieldCount; i++)
             {
                 DbDataField field = record.GetField(i);
-                if (field.Temporary || !columns.TryGetValue(field.DbFieldName, out Type type))
+                // An empty field is left out, so the column takes its default (as DataMgr inserts).
+                if (field.Temporary || !columns.TryGetValue(field.DbFieldName, out Type type) || field.NewValue == null || field.NewValue is DBNull)
                     continue;
                 names.Add(field.DbFieldName);
                 values.Add(ToColumnValue(field.NewValue, type));

@@ -75,7 +75,7 @@ namespace QUAVORIX.Admin
 			}
 			catch (Exception ex)
 			{
-				Trace.LogException(ex, "Admin stopped by an error", !CurrentApp.batchMode);
+				Trace.LogException(ex, "Admin stopped by an error", !Globals.BatchMode);
 			}
 			finally
 			{

@@ -398,6 +398,10 @@ namespace QUAVORIX.DbHelper
 						errorType = ErrorTypes.ForeignKeyViolation;
 						break;
 
+					case "23502": // not-null violation: a value the row needs is missing
+						errorType = ErrorTypes.NoValue;
+						break;
+
 					case "P0001": //Application error code
 						errorType = ErrorTypes.ApplicationError;
 						break;

@@ -109,6 +109,8 @@ namespace QUAVORIX.DbHelper
                     // VARCHAR; expressions with spaces or parentheses are left as written.
                     var regex = new Regex("(UPPER)\\((?<group>(\\w|\\.)+)\\)", RegexOptions.IgnoreCase);
                     sql = regex.Replace(sql, m => $"UPPER(CAST({m.Groups["group"].Value} AS VARCHAR))");
+                    // Oracle's sequence call seq_x.nextval becomes nextval('seq_x').
+                    sql = Regex.Replace(sql, @"\b(\w+)\.nextval\b", m => $"nextval('{m.Groups[1].Value.ToLower()}')", RegexOptions.IgnoreCase);
                     break;
                 case ProviderType.SqlServer:
                     // Turning the line-comment marker into a space makes the text after it part of

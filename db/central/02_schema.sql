@@ -2341,6 +2341,7 @@ CREATE TABLE obrolix_settings (
   gift_causal_id integer,
   is_promotion_blocked numeric(1),
   max_attempts_num integer,
+  restore_connection_period integer,
   webservice_profile_id integer,
   PRIMARY KEY (id)
 );
@@ -2357,6 +2358,13 @@ CREATE TABLE obrolix_ws_profiles (
   url varchar(255),
   ws_timeout integer,
   PRIMARY KEY (id)
+);
+CREATE TABLE ond_article_shop_availblty (
+  article_id integer,
+  ond_is_for_delivery numeric(1),
+  ond_is_for_dine_in numeric(1),
+  ond_is_for_take_away numeric(1),
+  shop_id integer
 );
 CREATE TABLE ond_area_zones (
   id integer,
@@ -2402,6 +2410,13 @@ CREATE TABLE ond_excl_status_tslotmgr (
   change_status integer,
   exclude_status numeric(1),
   PRIMARY KEY (id)
+);
+CREATE TABLE ond_menu_shop_availability (
+  menu_id integer,
+  ond_is_for_delivery numeric(1),
+  ond_is_for_dine_in numeric(1),
+  ond_is_for_take_away numeric(1),
+  shop_id integer
 );
 CREATE TABLE ond_order_addresses (
   id integer,
@@ -3602,7 +3617,7 @@ CREATE TABLE report_scheduling_details (
   parameters_set text,
   report_name varchar(255),
   report_scheduling_id integer,
-  report_type integer
+  report_type varchar(255)
 );
 CREATE TABLE report_scheduling_recip (
   mail_recipient varchar(255),
@@ -3614,7 +3629,7 @@ CREATE TABLE report_scheduling_services (
   parameters_id integer,
   recip_group_id integer,
   report_name varchar(255),
-  report_type integer,
+  report_type varchar(255),
   sched_group_id integer
 );
 CREATE TABLE report_ss_params (
@@ -4289,7 +4304,7 @@ CREATE TABLE shop_kiosk_images (
 CREATE TABLE shop_online_assortment (
   id integer,
   article_id integer,
-  is_valid numeric(1),
+  is_valid integer,
   pricelevel_id integer,
   shop_id integer,
   PRIMARY KEY (id)
@@ -6195,5 +6210,30 @@ CREATE TABLE zws_settings_profiles (
   username varchar(255),
   PRIMARY KEY (id)
 );
+
+-- The values a new row takes and the values a row cannot go without: every flag (numeric(1)) and
+-- every enum column (integer named type, mode, status, state or behavior, or ending so) defaults
+-- to 0; a table with an id, a code and a description needs both; a customer needs a card.
+DO $$
+DECLARE
+  r record;
+BEGIN
+  FOR r IN SELECT c.table_name, c.column_name FROM information_schema.columns c
+           JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
+           WHERE c.table_schema = current_schema() AND t.table_type = 'BASE TABLE' AND c.column_default IS NULL
+             AND (c.data_type = 'numeric' AND c.numeric_precision = 1 AND c.numeric_scale = 0
+                  OR c.data_type = 'integer' AND c.column_name ~ '(^|_)(type|mode|status|state|behavior)$')
+  LOOP
+    EXECUTE format('ALTER TABLE %I ALTER COLUMN %I SET DEFAULT 0', r.table_name, r.column_name);
+  END LOOP;
+  FOR r IN SELECT c.table_name FROM information_schema.columns c
+           JOIN information_schema.tables t ON t.table_schema = c.table_schema AND t.table_name = c.table_name
+           WHERE c.table_schema = current_schema() AND t.table_type = 'BASE TABLE' AND c.column_name IN ('id', 'code', 'description')
+           GROUP BY c.table_name HAVING count(*) = 3
+  LOOP
+    EXECUTE format('ALTER TABLE %I ALTER COLUMN code SET NOT NULL, ALTER COLUMN description SET NOT NULL', r.table_name);
+  END LOOP;
+END $$;
+ALTER TABLE customers ALTER COLUMN card_num SET NOT NULL;
 
 SELECT sync_sequences();
