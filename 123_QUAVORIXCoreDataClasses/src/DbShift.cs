@@ -21,11 +21,9 @@ namespace QUAVORIX.Core.DataClasses
         {
             Primary = 1,
             Secondary = 2, //useful for closing data read by std event reports
-            Cashpoint = 3,
             Close = 4,
             Final = 5,
             Operator = 6,
-            Personal = 7,
             Reopening = 8,
             SHIFT = 9,
             Total = 10,
@@ -34,7 +32,9 @@ namespace QUAVORIX.Core.DataClasses
             PrimaryClosing = Primary,
             SecondaryShift = Secondary,
             Secondaria = Secondary,
-            SecondaryClosing = Secondary
+            SecondaryClosing = Secondary,
+            Personal = Primary,
+            Cashpoint = Secondary
         }
 
         [SerializationMap("DbShift+ClosingType-a41eb8e2-1802-4027-a157-c6d38114fd0d")]

@@ -59,6 +59,18 @@ INSERT INTO measure_units (id, code, description, num_decimals, is_valid, measur
 -- payment_type 1: cash; amount_input 1 (not paid): without a keyed amount it pays what is open.
 INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer, amount_input) VALUES (1, 1, 'Cash', 1, 1, 1, 1);
 
+-- payment 2: a card payment (payment_type 3, credit card) paying what is open; with no EFT terminal
+-- (none in the ini, or none licensed) the till authorises it by hand on the card issuer it
+-- reads from credit_cards (manual_authorization 1; the only one is taken without asking).
+INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer, amount_input) VALUES (2, 2, 'Card', 3, 1, 0, 1);
+INSERT INTO credit_cards (id, code, description, manual_authorization, is_debit_card, card_name_ident, card_number_ident, visibility_criteria_id)
+VALUES (1, 1, 'Credit card', 1, 0, '', '', 1);
+
+-- The euro notes and coins the drawer count lists (no region: the default set).
+INSERT INTO note_amounts (id, amount, is_coin, region_id) VALUES
+  (1, 50, 0, NULL), (2, 20, 0, NULL), (3, 10, 0, NULL), (4, 5, 0, NULL),
+  (5, 2, 1, NULL), (6, 1, 1, NULL), (7, 0.50, 1, NULL), (8, 0.20, 1, NULL), (9, 0.10, 1, NULL);
+
 INSERT INTO currencies (id, code, description, decimals, round_factor, payment_id) VALUES (1, 'EUR', 'Euro', 2, 0.01, 1);
 
 INSERT INTO groups (id, code, description, visibility_criteria_id) VALUES
@@ -104,6 +116,26 @@ INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num
   (2, 1, 1, 13, 0, 'Total', 330, 100, 140, 80, 0, 16777164, 'Arial', 12),
   (3, 1, 0, 3, 1, 'Cash', 330, 10, 140, 80, 0, 13434828, 'Arial', 12);
 
+-- Till template 1's keys for the till's jobs (function numbers of KeyData, data ids of the rows above):
+-- on layer 1 the other three articles (2), quantity (9), void line (109), the 10% discount (55:
+-- discount 1), the customer card (15: asks the card number; card 100 resumes what was suspended on
+-- it) and suspend on the customer (27), and under the selling list the function keys (7) logout (2),
+-- final drawer count (63) and shift close (80); on layer 0, the total view, the card payment (3: payment 2).
+INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y,
+  width, height, fg_color, bg_color, font_name, font_size) VALUES
+  (4, 1, 1, 2, 2, 'Coffee', 480, 10, 140, 80, 0, 13421823, 'Arial', 12),
+  (5, 1, 1, 2, 3, 'Sandwich', 480, 100, 140, 80, 0, 13421823, 'Arial', 12),
+  (6, 1, 1, 2, 4, 'Salad', 330, 190, 140, 80, 0, 13421823, 'Arial', 12),
+  (7, 1, 1, 9, 0, 'Quantity', 480, 190, 140, 80, 0, 16777215, 'Arial', 12),
+  (8, 1, 1, 109, 0, 'Void line', 330, 280, 140, 80, 0, 16764108, 'Arial', 12),
+  (9, 1, 1, 55, 1, 'Discount 10%', 480, 280, 140, 80, 0, 16777215, 'Arial', 12),
+  (10, 1, 1, 15, 0, 'Customer card', 330, 370, 140, 80, 0, 16777215, 'Arial', 12),
+  (11, 1, 1, 27, 1, 'Suspend', 480, 370, 140, 80, 0, 16777215, 'Arial', 12),
+  (12, 1, 1, 7, 2, 'Logout', 10, 420, 95, 50, 0, 14737632, 'Arial', 10),
+  (13, 1, 1, 7, 63, 'Drawer count', 112, 420, 95, 50, 0, 14737632, 'Arial', 10),
+  (14, 1, 1, 7, 80, 'Shift close', 214, 420, 95, 50, 0, 14737632, 'Arial', 10),
+  (15, 1, 0, 3, 2, 'Card', 330, 100, 140, 80, 0, 13434828, 'Arial', 12);
+
 -- Printout template 2: the bill (template_type 1), printed on till 1's receipt printer when a sale closes;
 -- printer markup (BR, RTAB) as the printers decode it.
 INSERT INTO printout_templates (id, code, description, template, template_type, increment_printcount, visibility_criteria_id) VALUES (2, 2, 'Bill',
@@ -118,6 +150,19 @@ INSERT INTO printout_templates (id, code, description, template, template_type, 
 </xsl:template>
 </xsl:stylesheet>', 1, 1, 1);
 UPDATE tills SET till_template_id = 1, default_layer = 1, bill_template_id = 2 WHERE id = 1;
+
+-- Printout template 3: the drawer count (template_type 10), printed when a count is saved; shop 1's
+-- drawer count template (the till has no built-in one).
+INSERT INTO printout_templates (id, code, description, template, template_type, increment_printcount, visibility_criteria_id) VALUES (3, 3, 'Drawer count',
+'<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+<xsl:output method="html" version="4.0" indent="no"/>
+<xsl:template match="/drawer_print">
+<xsl:value-of select="drawer_count"/><xsl:text> </xsl:text><xsl:value-of select="timestamp"/><BR/>
+<xsl:text>Cash</xsl:text><RTAB><xsl:value-of select="counted_payments_cash"/></RTAB><BR/>
+<xsl:text>Credit cards</xsl:text><RTAB><xsl:value-of select="counted_payments_creditcards"/></RTAB><BR/>
+</xsl:template>
+</xsl:stylesheet>', 10, 0, 1);
+UPDATE shops SET drawer_count_template_id = 3 WHERE id = 1;
 
 -- The kinds of items a group category is for (a table and its group field): the groups combos of
 -- articles and menus offer the groups of the categories meant for them.
