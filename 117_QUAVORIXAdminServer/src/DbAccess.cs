@@ -26,6 +26,7 @@ namespace QUAVORIX.Admin.Server
     /// the database reports. Inserts, updates and deletes are logged in admin_modification_log
     /// (operation 1, 2, 3) with the fields in admin_modification_fields.
     /// </summary>
+    [System.ServiceModel.ServiceBehavior(InstanceContextMode = System.ServiceModel.InstanceContextMode.Single, ConcurrencyMode = System.ServiceModel.ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
     public class DbAccess : MarshalByRefObject, IAdminDbAccess
     {
         private const char FieldEnd = (char)3;

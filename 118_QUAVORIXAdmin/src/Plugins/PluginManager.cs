@@ -33,7 +33,11 @@ namespace QUAVORIX.Admin.Plugins
 				if (assembly.FullName == args.Name)
 					return assembly;
 
-			return null;
+			// A library of the plug-ins not loaded yet (they load in the folder's order, and an
+			// assembly's types may be read as soon as it loads): the one beside the assembly asking.
+			string beside = string.IsNullOrEmpty(args.RequestingAssembly?.Location) ? null
+				: System.IO.Path.Combine(System.IO.Path.GetDirectoryName(args.RequestingAssembly.Location), new AssemblyName(args.Name).Name + ".dll");
+			return beside != null && System.IO.File.Exists(beside) ? Assembly.LoadFile(beside) : null;
 		}
 
 		#region Delegate invokation managing
