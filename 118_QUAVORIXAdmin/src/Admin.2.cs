@@ -239,6 +239,7 @@ namespace QUAVORIX.Admin{
                 AddForm(typeof(PluginSetDistributionWizardForm), true);
                 AddForm(typeof(ConvertToEnhancedForm), true);
                 AddForm(typeof(ImportExportArticlesForm), true);
+                AddForm(typeof(DbUpdateForm), true);
                 AddForm(typeof(ReportSchedulingForm), true);
                 AddForm(typeof(ReportSchedulingParametersForm), true);
                 AddForm(typeof(ReportSchedulingGroupsForm), true);

@@ -493,6 +493,12 @@ could not be loaded, some references dll are missing, check it again!", notLoade
                                 eventCatcher = (IPlugin)Activator.CreateInstance(type);
                                 pluginInfo.RegisteredEventCatchers.Add(eventCatcher);
                             }
+                            // A plug-in with database packages has them installed in the Admin's
+                            // database before it registers (not offline: no front-end server then).
+                            if (eventCatcher is QUAVORIX.Update.Components.IDbUpdate dbUpdate && FrontEndServer != null)
+                            {
+                                UpdatePluginDbStructure(s, dbUpdate);
+                            }
                             // Each IPlugin type overwrites this flag. Because the types are
                             // visited in name order, the Register result of the last IPlugin type
                             // decides whether this assembly's forms are added. Register returning
@@ -555,6 +561,22 @@ could not be loaded, some references dll are missing, check it again!", notLoade
                 }
             }
         }
+        /// <summary>
+        /// Hands the plug-in's database packages to the front-end server, which installs them in the
+        /// database of the Admin's alias; the packages it refuses are reported as the loader reports
+        /// plug-ins that cannot be loaded.
+        /// </summary>
+        private void UpdatePluginDbStructure(string pluginFile, QUAVORIX.Update.Components.IDbUpdate dbUpdate)
+        {
+            QUAVORIX.DbUpdate.Shared.Models.ComponentVersion[] refused = FrontEndServer.UpdateDbStructure(Globals.DbAlias, dbUpdate.GetTsxsStrings());
+            if (refused != null && refused.Length > 0)
+            {
+                string message = string.Format("Plugin:\n{0}\n{1}", Path.GetFileName(pluginFile), QUAVORIX.DbUpdate.Shared.Utils.DbUpdateUtils.GetErrorMessage(refused));
+                QUAVORIX.Core.Debug.Trace.Trc(message);
+                QUAVORIXMessageBox.Show(message, Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
         private bool IsIStockStandAlone(Assembly assembly)
         {
             foreach (var type in assembly.GetExportedTypes())

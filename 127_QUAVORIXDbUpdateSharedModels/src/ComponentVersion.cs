@@ -18,6 +18,13 @@ namespace QUAVORIX.DbUpdate.Shared.Models
         /// </summary>
         public List<ComponentVersion> MissingDependencies;
 
+        /// <summary>
+        /// For the serializer (019's makes the object first and then sets its fields).
+        /// </summary>
+        public ComponentVersion() : this(null, null)
+        {
+        }
+
         public ComponentVersion(string name, Version version)
         {
             Name = name;
