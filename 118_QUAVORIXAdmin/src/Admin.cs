@@ -548,7 +548,8 @@ namespace QUAVORIX.Admin
       /// <summary>
       /// Thread exception handler. A DbFieldNotFoundException is treated as a stale cache: open MDI
       /// children are flagged to close and the cache is refreshed. Other exceptions are logged, and
-      /// the third log argument is true only when the sender is not a background thread.
+      /// the third log argument is true only when the sender (the current thread when there is none)
+      /// is not a background thread.
       /// </summary>
       public void OnThreadException(object sender, ThreadExceptionEventArgs e)
       {
@@ -570,9 +571,7 @@ namespace QUAVORIX.Admin
       }
          else
          {
-            // This assumes the sender is always a Thread. Any other sender makes the cast throw
-            // inside the handler.
-            Thread t = (Thread)sender;
+            Thread t = (Thread)sender ?? Thread.CurrentThread;
             Trace.LogException(e.Exception, "", !t.IsBackground);
          }
       }
