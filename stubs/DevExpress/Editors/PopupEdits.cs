@@ -4,6 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -83,6 +84,9 @@ namespace DevExpress.XtraEditors
             var dd = dropDown; dropDown = null;
             dd.Items.Clear();
             if (popupContent != null) { popupContent.Visible = false; popupContent.Parent = contentParent; }
+            // Mono keeps a shown drop-down as its keyboard capture until a click dismisses it, and its run
+            // loop fails on a disposed one: the capture is let go first (KeyboardActive is Mono's alone).
+            typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(dd, false);
             BeginInvoke((Action)dd.Dispose);
             var e = new CloseUpEventArgs(value, accept);
             Properties.RaiseCloseUp(this, e);
