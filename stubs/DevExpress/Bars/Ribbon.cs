@@ -95,7 +95,10 @@ namespace DevExpress.XtraBars.Ribbon
     {
         readonly ToolStrip header = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, CanOverflow = true };
         readonly Panel content = new Panel { Dock = DockStyle.Fill };
-        RibbonPage selectedPage;
+        readonly Button scrollBack = new Button { Text = "<", Dock = DockStyle.Left, Width = 18, FlatStyle = FlatStyle.Flat, Visible = false };
+        readonly Button scrollOn = new Button { Text = ">", Dock = DockStyle.Right, Width = 18, FlatStyle = FlatStyle.Flat, Visible = false };
+        RibbonPage selectedPage, shownPage;
+        int scrollX, pageWidth;
         bool minimized, rebuildPending, initializing;
         RibbonStatusBar statusBar;
         const int ContentHeight = 96;
@@ -111,6 +114,11 @@ namespace DevExpress.XtraBars.Ribbon
             ExpandCollapseItem.ItemClick += (s, e) => Minimized = !Minimized;
             SearchEditItem = new BarEditItem { Name = "SearchEditItem", Manager = Manager, Visibility = BarItemVisibility.Never };
             Dock = DockStyle.Top;
+            scrollBack.Click += (s, e) => ScrollPage(-1);
+            scrollOn.Click += (s, e) => ScrollPage(1);
+            content.Resize += (s, e) => ScrollPage(0);
+            content.Controls.Add(scrollBack);
+            content.Controls.Add(scrollOn);
             Controls.Add(content);
             Controls.Add(header);
             UpdateHeight();
@@ -225,9 +233,11 @@ namespace DevExpress.XtraBars.Ribbon
         /// <summary>Lays out the groups of a page side by side, each with its items and caption.</summary>
         void BuildPage(RibbonPage page)
         {
-            foreach (Control c in content.Controls.Cast<Control>().ToArray()) c.Dispose();
-            content.Controls.Clear();
-            if (page == null) return;
+            foreach (Control c in content.Controls.Cast<Control>().Except(new Control[] { scrollBack, scrollOn }).ToArray()) c.Dispose();
+            if (page != shownPage) scrollX = 0;
+            shownPage = page;
+            pageWidth = 0;
+            if (page == null) { ScrollPage(0); return; }
             int x = 2;
             foreach (RibbonPageGroup group in page.Groups.Where(g => g.Visible))
             {
@@ -241,13 +251,29 @@ namespace DevExpress.XtraBars.Ribbon
                 }
                 var caption = new Label { Text = group.Text, AutoSize = false, Height = 16, Dock = DockStyle.Bottom, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
                 int w = Math.Max(strip.PreferredSize.Width, TextRenderer.MeasureText(group.Text, caption.Font).Width + 10) + 4;
-                var box = new Panel { Location = new Point(x, 0), Size = new Size(w, ContentHeight - 2), Enabled = group.Enabled, BorderStyle = BorderStyle.None };
+                var box = new Panel { Location = new Point(x - scrollX, 0), Size = new Size(w, ContentHeight - 2), Enabled = group.Enabled, BorderStyle = BorderStyle.None };
                 box.Paint += (s, e) => e.Graphics.DrawLine(SystemPens.ControlDark, box.Width - 1, 4, box.Width - 1, box.Height - 4);
                 box.Controls.Add(strip);
                 box.Controls.Add(caption);
                 content.Controls.Add(box);
                 x += w + 2;
             }
+            pageWidth = x;
+            ScrollPage(0);
+        }
+
+        /// <summary>Moves a page wider than the ribbon by most of the ribbon's width (direction -1 or 1; 0 keeps it in range);
+        /// the arrow buttons at the sides show where more of the page lies.</summary>
+        void ScrollPage(int direction)
+        {
+            int view = content.ClientSize.Width - 2 * scrollOn.Width;
+            int x = Math.Max(0, Math.Min(scrollX + direction * Math.Max(view - 40, 20), pageWidth - view));
+            foreach (Control c in content.Controls) if (c != scrollBack && c != scrollOn) c.Left -= x - scrollX;
+            scrollX = x;
+            scrollBack.Visible = scrollX > 0;
+            scrollOn.Visible = pageWidth - scrollX > content.ClientSize.Width;
+            scrollBack.BringToFront();
+            scrollOn.BringToFront();
         }
 
         void ShowApplicationMenu(ToolStripItem button)
