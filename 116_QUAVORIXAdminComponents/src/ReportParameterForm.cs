@@ -89,6 +89,8 @@ namespace QUAVORIX.Admin.Components
             lblCurrency = new QUAVORIXLabelControl { Name = "lblCurrency", Text = "Currency", Location = new Point(390, 109), Size = new Size(129, 20), Visible = false };
             cbCurrency = new ImageComboBoxEdit { Name = "cbCurrency", Location = new Point(525, 112), Size = new Size(264, 20), Visible = false };
             Controls.AddRange(new Control[] { btnStart, btnClose, lblTitle, gcPageOrientation, lCustomReports, cbCustomReports, lblReportLanguage, cbReportLanguage, lblCurrency, cbCurrency });
+            // The reports stand on the Reports page, in the groups they name.
+            RibbonPageName = "Reports";
         }
 
         #region Properties
