@@ -51,6 +51,7 @@ namespace DevExpress.XtraEditors
             textBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && Properties.ValidateOnEnterKey) DoValidate(); };
             textBox.Enter += (s, e) => ShowText(true);
             textBox.Leave += (s, e) => CommitText();
+            textBox.LostFocus += (s, e) => OnLostFocus(e); // the editor loses the focus its text box had
             textBox.ContextMenuStrip = new ContextMenuStrip();
             textBox.ContextMenuStrip.Opening += (s, e) => { e.Cancel = true; ShowTextMenu(textBox.PointToClient(Cursor.Position)); };
             ForwardEvents(textBox);
