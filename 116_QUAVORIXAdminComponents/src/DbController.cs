@@ -449,16 +449,17 @@ namespace QUAVORIX.Admin.Components
 
         /// <summary>
         /// Writes the editors into the records. With several records only the editors the user
-        /// changed are written, so the other fields keep each record's own value.
+        /// changed are written, so the other fields keep each record's own value; of the editors of
+        /// one field (a plug-in may add one beside the form's own) the one the user changed counts.
         /// </summary>
         public void CopyControlsToRecords()
         {
-            foreach (IDbControl control in GetDbControls())
+            var controls = GetDbControls().Where(c => !string.IsNullOrEmpty(c.DbFieldName) && HasField(c.DbFieldName)).ToList();
+            Func<IDbControl, bool> unchanged = c => assignedValues.TryGetValue(c, out object assigned) && DbDataField.EqualValues(assigned ?? DBNull.Value, c.DbValue ?? DBNull.Value);
+            foreach (IDbControl control in controls)
             {
-                if (string.IsNullOrEmpty(control.DbFieldName) || !HasField(control.DbFieldName))
-                    continue;
                 object value = control.DbValue ?? DBNull.Value;
-                if (SelectedRecords.RecordCount > 1 && assignedValues.TryGetValue(control, out object assigned) && DbDataField.EqualValues(assigned ?? DBNull.Value, value))
+                if (unchanged(control) && (SelectedRecords.RecordCount > 1 || controls.Any(c => c != control && string.Equals(c.DbFieldName, control.DbFieldName, StringComparison.OrdinalIgnoreCase) && !unchanged(c))))
                     continue;
                 foreach (DbDataRecord record in SelectedRecords)
                     if (!DbDataField.EqualValues(record[control.DbFieldName], value))
