@@ -123,7 +123,7 @@ namespace DevExpress.XtraTab
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>Tab control: draws the visible pages' headers (and custom header buttons) and shows the selected page below them.</summary>
+    /// <summary>Tab control: draws the visible pages' headers (and custom header buttons; headers that do not fit wrap into another row unless MultiLine is False) and shows the selected page below them.</summary>
     public class XtraTabControl : BaseStyleControl, ISupportInitialize
     {
         XtraTabPage selected;
@@ -204,7 +204,7 @@ namespace DevExpress.XtraTab
             {
                 var img = p.ImageOptions.GetImage() ?? ImageCollection.GetImageListImage(Images, p.ImageIndex);
                 int w = p.TabPageWidth > 0 ? p.TabPageWidth : TextRenderer.MeasureText(p.Text ?? "", font).Width + 16 + (img != null ? img.Width + 4 : 0);
-                if (x + w > right && x > 2 && multiLine == DefaultBoolean.True) { x = 2; row++; }
+                if (x + w > right && x > 2 && multiLine != DefaultBoolean.False) { x = 2; row++; }
                 headers.Add((p, new Rectangle(x, row * h, w, h)));
                 x += w;
             }
