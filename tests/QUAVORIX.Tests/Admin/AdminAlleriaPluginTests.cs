@@ -28,6 +28,7 @@ namespace QUAVORIX.Tests
 			var host = AdminTestHost.Run(h =>
 			{
 				var mainForm = h.LoggedInMainForm();
+				var modules = QUAVORIX.Admin.Admin.DeactivablePluginsList.Keys.ToList();
 				try
 				{
 					// 061 and the web-service profiles plug-in (077) it references, from the Admin's Plugins folder.
@@ -49,8 +50,11 @@ namespace QUAVORIX.Tests
 				finally
 				{
 					AdminTestHost.Execute("DELETE FROM tills WHERE code = '" + code + "'");
-					// The plug-in's form handlers leave with this Admin (the later Admins of the run load no plug-ins).
+					// The plug-in leaves with this Admin (the later Admins of the run load no plug-ins): its form
+					// handlers and the modules it made deactivable.
 					typeof(QUAVORIX.Admin.Plugins.PluginManager).GetField("OnFormBaseInitialized", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(QUAVORIX.Admin.Admin.PM, null);
+					foreach (string module in QUAVORIX.Admin.Admin.DeactivablePluginsList.Keys.Except(modules).ToList())
+						QUAVORIX.Admin.Admin.DeactivablePluginsList.Remove(module);
 					mainForm.Dispose();
 				}
 				return h;
