@@ -4162,13 +4162,15 @@ CREATE TABLE secdisp_item_columns (
   second_display_id integer
 );
 CREATE TABLE secdisp_item_fonts (
+  id integer,
   font_attributes varchar(255),
   font_color integer,
   font_name varchar(255),
   font_size integer,
   hide_line numeric(1),
   item_code varchar(255),
-  second_display_id integer
+  second_display_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE secdisp_parameters (
   id integer,

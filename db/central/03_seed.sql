@@ -44,7 +44,7 @@ INSERT INTO printout_templates (id, code, description, template, template_type, 
 </xsl:stylesheet>', 3, 0, 1);
 
 -- till_type 1: touch screen till; its closed transactions are written to the journal with template 1.
-INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id) VALUES (1, 1, 'Till 1', 1, 1, 1, 1, 1);
+INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id, login_mode) VALUES (1, 1, 'Till 1', 1, 1, 1, 1, 1, 0);
 
 INSERT INTO permission_profiles (id, code, description, access_level, visibility_criteria_id) VALUES (1, 1, 'Administrator', 9999, 1);
 -- A missing permission row allows the function; ADMINACCESS is given explicitly.

@@ -248,7 +248,6 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Filters and sorts the list into the shown rows and tells the display.</summary>
         public override void RefreshData()
         {
-            if (updateCount > 0) return;
             object focusedRow = IsValidRowHandle(FocusedRowHandle) && FocusedRowHandle >= 0 ? GetRow(FocusedRowHandle) : null;
             int oldCount = rows.Count;
             rows.Clear();

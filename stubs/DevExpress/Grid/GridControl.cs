@@ -110,7 +110,7 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        public object DataSource { get => dataSource; set { dataSource = value; if (!initializing) Bind(); DataSourceChanged?.Invoke(this, EventArgs.Empty); } }
+        public object DataSource { get => dataSource; set { bool changed = dataSource != value; dataSource = value; if (!initializing) Bind(); if (changed) DataSourceChanged?.Invoke(this, EventArgs.Empty); } }
         public string DataMember { get => dataMember; set { dataMember = value ?? ""; if (!initializing) Bind(); } }
         void Bind() { ShowDetail(null); MainView?.SetDataSource(dataSource, dataMember); }
 

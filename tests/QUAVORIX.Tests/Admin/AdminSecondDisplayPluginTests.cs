@@ -1,0 +1,75 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraTab;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// 071 (SecondDisplayEnhanced) loaded by the Admin from a Plugins folder as it loads its
+	/// plug-ins: its second display form adds a display, and the tills form shows its "Second
+	/// display" tab for the seed's touch till and saves the display chosen there on the till.
+	/// </summary>
+	public class AdminSecondDisplayPluginTests
+	{
+		[Fact]
+		public void SecondDisplayIsAddedAndGivenToTheTouchTill()
+		{
+			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+				program = program.Parent;
+			string plugins = Path.Combine(Path.GetTempPath(), "quavorix-071-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(plugins);
+			File.Copy(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "Plugins", "Plugin.SecondDisplayEnhanced.Admin.dll"), Path.Combine(plugins, "Plugin.SecondDisplayEnhanced.Admin.dll"));
+
+			var messages = AdminTestHost.Run(host =>
+			{
+				((StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.Admin)).Add(plugins + "/");
+				MainForm mainForm = host.LoggedInMainForm();
+				Action cleanup = () =>
+				{
+					AdminTestHost.Execute("UPDATE tills SET second_display_id = NULL WHERE id = 1");
+					AdminTestHost.Execute("DELETE FROM second_displays WHERE code = 98761");
+				};
+				cleanup();
+				try
+				{
+					BarButtonItem button = mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.FullName == "Plugin.SecondDisplayEnhanced.Admin.SecondDisplayForm");
+					button.PerformClick();
+					Application.DoEvents();
+					var displays = (FormBase)mainForm.MdiChildren.Single(f => f.GetType() == (Type)button.Tag);
+					displays.ActionInsert();
+					displays.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 98761;
+					displays.dbController.GetDbControls().First(c => c.DbFieldName == "DESCRIPTION").DbValue = "071 display";
+					Assert.True(displays.ActionUpdate(), "the second display form saved nothing: " + string.Join(" | ", host.Messages));
+					int display = Convert.ToInt32(AdminTestHost.Scalar("SELECT id FROM second_displays WHERE code = 98761"));
+
+					TillsForm tills = AdminTestHost.Open<TillsForm>(mainForm);
+					tills.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 1;
+					tills.ActionSearch();
+					XtraTabPage tab = AdminTestHost.Control<XtraTabControl>(tills, "tabControl").TabPages.Single(p => p.Name == "tabSecondDisplay");
+					Assert.True(tab.PageVisible);
+					((IDbControl)tab.Controls["cbSecondDisplay"]).DbValue = display;
+					Assert.True(tills.ActionUpdate(), "the tills form saved nothing: " + string.Join(" | ", host.Messages));
+					Assert.Equal(display, Convert.ToInt32(AdminTestHost.Scalar("SELECT second_display_id FROM tills WHERE id = 1")));
+				}
+				finally
+				{
+					cleanup();
+				}
+				return host.Messages.ToList();
+			}, new[] { "1", "1234" });
+			Assert.True(messages.Count == 0, string.Join(Environment.NewLine, messages));
+		}
+	}
+}
+#endif
