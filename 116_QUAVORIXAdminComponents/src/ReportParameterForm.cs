@@ -361,16 +361,21 @@ namespace QUAVORIX.Admin.Components
                             target.Columns.Add(source.ColumnName, source.DataType);
                     var map = target.Columns.Cast<DataColumn>().Select(c => new { Target = c, Source = rows.Columns.Cast<DataColumn>().FirstOrDefault(s => string.Equals(s.ColumnName, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
                         .Where(m => m.Source != null).ToList();
-                    target.BeginLoadData();
+                    // A table with a primary key takes a row whose key it holds into that row, as
+                    // Fill does: several queries fill the columns of the same rows.
+                    var keys = target.PrimaryKey.Select(k => map.FirstOrDefault(m => m.Target == k)).ToList();
                     foreach (DataRow row in rows.Rows)
                     {
-                        DataRow newRow = target.NewRow();
+                        DataRow newRow = keys.Count > 0 && keys.All(k => k != null) ? target.Rows.Find(keys.Select(k => row[k.Source]).ToArray()) : null;
+                        bool added = newRow == null;
+                        if (added)
+                            newRow = target.NewRow();
                         foreach (var m in map)
                             newRow[m.Target] = row[m.Source] is DBNull || m.Target.DataType.IsInstanceOfType(row[m.Source]) ? row[m.Source]
                                 : m.Target.DataType == typeof(bool) ? (object)(Convert.ToDecimal(row[m.Source]) != 0) : Convert.ChangeType(row[m.Source], m.Target.DataType, CultureInfo.InvariantCulture);
-                        target.Rows.Add(newRow);
+                        if (added)
+                            target.Rows.Add(newRow);
                     }
-                    target.EndLoadData();
                 }
                 return true;
             }
@@ -504,9 +509,12 @@ namespace QUAVORIX.Admin.Components
             return string.Join(", ", codes);
         }
 
+        /// <summary>
+        /// The value as a number; nothing (null, DBNull, the empty text of a label left unbound) is 0.
+        /// </summary>
         public static decimal ObjectToDecimal(object value)
         {
-            return value == null || value is DBNull ? 0m : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            return value == null || value is DBNull || Equals(value, "") ? 0m : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
