@@ -41,11 +41,15 @@ namespace Report.AuditLog
         private void InitializeActivity()
         {
             this.cbActivity.Properties.Items.AddEnum<LogActivity>();
+            // The default member (All) stands for every activity, so the combo starts on it.
+            this.cbActivity.SelectedIndex = 0;
         }
 
         private void InitializeActivityType()
         {
             this.cbActivityType.Properties.Items.AddEnum<LogActivityType>();
+            // The default member (All) stands for every type, so the combo starts on it.
+            this.cbActivityType.SelectedIndex = 0;
         }
 
         private void btnStart_Click(object sender, EventArgs e)

@@ -779,7 +779,7 @@ namespace Report.FinancialOverview1
             this.cbGroupBy.ComboFillSql = null;
             this.cbGroupBy.DbController = null;
             this.cbGroupBy.DbFieldName = null;
-            this.cbGroupBy.EditValue = "a";
+            this.cbGroupBy.EditValue = 1;
             this.cbGroupBy.LabelControl = this.lblGroupBy;
             this.cbGroupBy.Location = new System.Drawing.Point(443, 113);
             this.cbGroupBy.Name = "cbGroupBy";

@@ -712,7 +712,7 @@ namespace Report.Turnover
 
                 "AND t.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
                 " AND shops.id=t.shop_id " +
-                "AND !!ShopsFilter" +
+                "!!ShopsFilter" +
 
                 VisibilityAnalyser.GetShopIDMacroFromVisibility(GetVisibilityCriteriaId().ToString()) +           // viene utilizzato per confrontare il SHOP_ID della transazione con i suoi eventuali figli rappresentati nella tabella VISIBILITY_CHILDS
                 SqlHelper.GetIdListSqlFilter("t.shop_id", clbShops.GetSelectedItemsIDs()) +

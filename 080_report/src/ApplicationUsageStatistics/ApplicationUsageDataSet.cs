@@ -5,7 +5,7 @@ namespace Report.ApplicationUsageStatistics
 {
     /// <summary>
     /// Data of the application usage reports: Operators (id, description), ApplicationUsage (the
-    /// admin login log) and DaysDetailByUser, one row per operator with the logged hours of each
+    /// admin login log, operatorId a long as the hours form reads it) and DaysDetailByUser, one row per operator with the logged hours of each
     /// of up to 31 days in DataColumn1..DataColumn31 and their sum in the column after them.
     /// </summary>
     public class ApplicationUsageDataSet : DataSet
@@ -17,6 +17,7 @@ namespace Report.ApplicationUsageStatistics
             Operators.Columns.Add("id", typeof(long));
             Operators.Columns.Add("description", typeof(string));
             ApplicationUsage = Tables.Add("ApplicationUsage");
+            ApplicationUsage.Columns.Add("operatorId", typeof(long));
             DaysDetailByUser = Tables.Add("DaysDetailByUser");
             DaysDetailByUser.Columns.Add("operatorId", typeof(long));
             for (int i = 1; i <= 31; i++)
