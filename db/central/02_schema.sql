@@ -4594,7 +4594,7 @@ CREATE TABLE su_customers (
 CREATE TABLE su_tables (
   guid varchar(255),
   last_operation_till_id integer,
-  subtotal varchar(255),
+  subtotal numeric(15,3),
   table_id integer
 );
 CREATE TABLE subs_activation_groups (

@@ -132,3 +132,17 @@ SELECT sync_sequences();
 -- Reports (issue 26): what the reports read besides the till's sales, in the plainest form.
 -- The system parameters' country (0: Other, as no country reads), which the article analysis reads as a number.
 UPDATE system_parameters SET country = 0 WHERE id = 0;
+-- Till 1's setup QR code, as the tills form stores it (the setup QR code report lists the tills that have one).
+UPDATE tills SET last_qrcode = 'QUAVORIX@jhttp://127.0.0.1:9090;1;1', qrcode_connection_string = 'QUAVORIX@jhttp://127.0.0.1:9090',
+  qrcode_computer_name = 'TILL1' WHERE id = 1;
+-- An activity of operator 1 at till 1 (function key 9) when the database is made (the activity log report shows today's).
+INSERT INTO activity_log (id, activity_timestamp, activity_type, function_code, operator_id, till_id) VALUES (1, CURRENT_TIMESTAMP, 1, 9, 1, 1);
+SELECT sync_sequences();
+-- A finished Admin session of operator 1 today (the hours detail report counts finished sessions).
+INSERT INTO admin_usage_log (id, concurrent_abuse, login_timestamp, logout_timestamp, operator_id, terminal_name)
+  VALUES (1, '0', CURRENT_DATE + TIME '08:00', CURRENT_DATE + TIME '12:00', 1, 'ADMIN');
+SELECT sync_sequences();
+-- Cost centre 10 of customer 1 (the cost centre analysis lists the sales to its customers' cards).
+INSERT INTO cost_centers (id, code, description, is_valid, visibility_criteria_id) VALUES (1, '10', 'Cost centre 10', 1, 1);
+UPDATE customers SET cost_center_id = 1 WHERE id = 1;
+SELECT sync_sequences();
