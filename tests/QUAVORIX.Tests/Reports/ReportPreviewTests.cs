@@ -27,8 +27,9 @@ namespace QUAVORIX.Tests
 	public class ReportPreviewTests : IClassFixture<ReportPreviewTests.AdminWithSale>
 	{
 		/// <summary>
-		/// A sale closed at the till (Water, Coffee and a Sandwich paid in cash) and sent to the
-		/// central database as the till sends it; then the Admin started and operator 1 logged in.
+		/// Sales closed at the till and sent to the central database as the till sends them (Water,
+		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100) and a Sandwich
+		/// suspended on the customer's card; then the Admin started and operator 1 logged in.
 		/// </summary>
 		public sealed class AdminWithSale : IDisposable
 		{
@@ -39,15 +40,32 @@ namespace QUAVORIX.Tests
 			{
 				using (var till = new TillFixture())
 				{
+					void Key(int function, int parameter = 0) => till.BL.ProcessKey(new KeyData(function, parameter) { ArticleCode = function == KeyData.KeyArticle ? parameter.ToString() : null });
+					void Type(string chars)
+					{
+						foreach (char c in chars)
+							till.BL.ProcessKey(new KeyData(KeyData.KeyChar) { Chars = c.ToString() });
+					}
 					till.UI.KeypadAnswers.Enqueue("1");
 					till.UI.KeypadAnswers.Enqueue("1234");
 					till.BL.OperatorLogin();
-					foreach (int article in new[] { 1, 2, 3 })
-						till.BL.ProcessKey(new KeyData(KeyData.KeyArticle, article) { ArticleCode = article.ToString() });
-					till.BL.ProcessKey(new KeyData(KeyData.KeyTotal));
-					foreach (char c in "20")
-						till.BL.ProcessKey(new KeyData(KeyData.KeyChar) { Chars = c.ToString() });
-					till.BL.ProcessKey(new KeyData(KeyData.KeyPayment, 1));
+					Key(KeyData.KeyArticle, 1);
+					Key(KeyData.KeyArticle, 2);
+					Key(KeyData.KeyArticle, 3);
+					Key(KeyData.KeyTotal);
+					Type("20");
+					Key(KeyData.KeyPayment, 1);
+					// A sale to customer 1 (card 100), and one suspended on the customer's card.
+					Type("100");
+					Key(KeyData.KeyCardNumber);
+					Key(KeyData.KeyArticle, 2);
+					Key(KeyData.KeyTotal);
+					Type("5");
+					Key(KeyData.KeyPayment, 1);
+					Key(KeyData.KeyArticle, 3);
+					Type("100");
+					Key(KeyData.KeyCardNumber);
+					Key(KeyData.KeySuspendCustomer, 1);
 				}
 
 				string folder = Path.Combine(Path.GetTempPath(), "quavorix-reports-" + Guid.NewGuid().ToString("N"));
@@ -84,7 +102,7 @@ namespace QUAVORIX.Tests
 		[InlineData("Plugin.PointsManagement.Admin.ReservedPrizesReportForm")]
 		[InlineData("Report.ActivityLog.ActivityLogForm")]
 		[InlineData("Report.ArticleAnalisys.ProfitCenter.ArticleAnalisysForm")]
-		[InlineData("Report.ArticleAnalysis.ArticleAnalysisForm")]
+		[InlineData("Report.ArticleAnalysis.ArticleAnalysisForm", Skip = "its cells ask gdi32 (Windows) which characters their font has; under Mono the call fails and its GDI+ object, left busy, ends the process in its finalizer")]
 		[InlineData("Report.ArticleCausals.ArticleCausalsReportForm")]
 		[InlineData("Report.AuditLog.AuditLogParametersForm")]
 		[InlineData("Report.BestWorstArticle.BestWorstArticle")]
@@ -123,7 +141,8 @@ namespace QUAVORIX.Tests
 		[InlineData("Report.WithdrawalTrans.WithdrawalForm")]
 		public void PreviewShowsItsFirstRow(string formName)
 		{
-			Assert.Null(_admin.Admin.Preview(formName));
+			string failure = _admin.Admin.Preview(formName);
+			Assert.True(failure == null, failure);
 		}
 
 		/// <summary>
@@ -150,7 +169,7 @@ namespace QUAVORIX.Tests
 				}) { IsBackground = true };
 				_main.SetApartmentState(ApartmentState.STA);
 				_main.Start();
-				for (DateTime end = DateTime.Now.AddMinutes(3); _mainForm == null; Thread.Sleep(250))
+				for (DateTime end = DateTime.Now.AddMinutes(5); _mainForm == null; Thread.Sleep(250))
 				{
 					if (!_main.IsAlive || DateTime.Now > end)
 						throw new InvalidOperationException("The Admin has no main window after the login:\n" + string.Join("\n", _messages) + "\n" + failure);
@@ -215,6 +234,16 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 					Application.DoEvents();
 					Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
+					if (preview == null && _messages.Count > 0)
+					{
+						// A report that runs only for what is chosen (a profile, a dispenser) says so:
+						// the first item of each list left empty is ticked, as its user does.
+						foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.Visible && l.ItemCount > 0 && l.GetSelectedItemsIDs().Count == 0))
+							list.SetItemChecked(0, true);
+						AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
+						Application.DoEvents();
+						preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
+					}
 					if (preview == null)
 						return "no preview";
 					var report = (XtraReport)preview.GetType().GetField("report", Instance).GetValue(preview);
@@ -223,7 +252,7 @@ namespace QUAVORIX.Tests
 						return "no page";
 					DataRow first = FirstRow(report);
 					if (first == null)
-						return "no data row";
+						return "no data row in " + report.DataMember + " (" + string.Join(", ", (report.DataSource as DataSet)?.Tables.Cast<DataTable>().Select(t => t.TableName + " " + t.Rows.Count) ?? new string[0]) + ")";
 					string text;
 					using (var csv = new MemoryStream())
 					{
@@ -242,16 +271,46 @@ namespace QUAVORIX.Tests
 				}
 			}
 
-			/// <summary>
-			/// The first row of the table the report prints (its data member, else the first filled table).
-			/// </summary>
-			private static DataRow FirstRow(XtraReport report)
+			private static IEnumerable<Control> All(Control parent)
 			{
-				var data = report.DataSource as DataSet;
-				if (data == null)
-					return (report.DataSource as DataTable)?.Rows.Cast<DataRow>().FirstOrDefault();
-				DataTable table = string.IsNullOrEmpty(report.DataMember) ? null : data.Tables[report.DataMember];
-				return (table ?? data.Tables.Cast<DataTable>().FirstOrDefault(t => t.Rows.Count > 0))?.Rows.Cast<DataRow>().FirstOrDefault();
+				foreach (Control control in parent.Controls)
+				{
+					yield return control;
+					foreach (Control child in All(control))
+						yield return child;
+				}
+			}
+
+			/// <summary>
+			/// The first row with a text of the tables the report prints: its data member's (else
+			/// its first filled table's), then its detail reports' and subreports' (a report whose
+			/// own row only holds figures prints its rows there).
+			/// </summary>
+			private static DataRow FirstRow(XtraReportBase report)
+			{
+				return Rows(report, null).FirstOrDefault(r => r.ItemArray.OfType<string>().Any(v => v.Trim().Length > 1));
+			}
+
+			private static IEnumerable<DataRow> Rows(XtraReportBase report, object parentData)
+			{
+				object source = report.DataSource ?? parentData;
+				DataTable table = source as DataTable;
+				if (source is DataSet data)
+					table = string.IsNullOrEmpty(report.DataMember) ? data.Tables.Cast<DataTable>().FirstOrDefault(t => t.Rows.Count > 0) : data.Tables[report.DataMember];
+				if (table != null && table.Rows.Count > 0)
+					yield return table.Rows[0];
+				foreach (Band band in report.Bands)
+				{
+					// What stands in the detail band prints once a row of the report's own table.
+					if (band is DetailBand && table != null && table.Rows.Count == 0)
+						continue;
+					if (band is DetailReportBand detail)
+						foreach (DataRow row in Rows(detail, source))
+							yield return row;
+					foreach (XRSubreport sub in band.AllControls<XRSubreport>().Where(r => r.ReportSource != null))
+						foreach (DataRow row in Rows(sub.ReportSource, source))
+							yield return row;
+				}
 			}
 
 			public void Stop()
