@@ -132,3 +132,16 @@ SELECT sync_sequences();
 -- Reports (issue 26): what the reports read besides the till's sales, in the plainest form.
 -- The system parameters' country (0: Other, as no country reads), which the article analysis reads as a number.
 UPDATE system_parameters SET country = 0 WHERE id = 0;
+
+-- reports 098-115 and plug-in reports
+-- 106 setup QR code: till 1's stored setup QR code (the till form stores it when it makes one).
+UPDATE tills SET last_qrcode = 'QUAVORIX till 1 setup', qrcode_computer_name = 'till1', qrcode_ip_address = '127.0.0.1' WHERE id = 1;
+-- 066 reserved prizes: points campaign 1 offers article 1 for 10 points; customer 1's card (100) has reserved it.
+INSERT INTO point_campaigns (id, code, description, is_valid, point_validity_days, visibility_criteria_id) VALUES (1, 'PC1', 'Points campaign 1', 1, 365, 1);
+INSERT INTO point_campaign_prizes (id, article_id, point_campaign_id, points_price, price) VALUES (1, 1, 1, 10, 0);
+INSERT INTO point_prize_reservations (id, card_num, collection_date, point_campaign_prize_id, reservation_date) VALUES (1, '100', NULL, 1, '2026-01-01');
+-- 098 key placeholders: placeholder 1 turns into Water on shop 1's keys from 2020 on.
+INSERT INTO key_placeholders (id, code, description, visibility_criteria_id) VALUES (1, 'PH1', 'Placeholder 1', 1);
+INSERT INTO placeholder_conv_groups (id, shop_id) VALUES (1, 1);
+INSERT INTO placeholder_conv_items (button_name, conversion_date, key_placeholder_id, placeholder_conv_group_id, touch_key_text) VALUES ('Water', '2020-01-01', 1, 1, 'Water');
+SELECT sync_sequences();
