@@ -164,6 +164,20 @@ INSERT INTO printout_templates (id, code, description, template, template_type, 
 </xsl:stylesheet>', 10, 0, 1);
 UPDATE shops SET drawer_count_template_id = 3 WHERE id = 1;
 
+-- Till 2: a handheld (till_type 4, pocket PC) on shop 1, served by a till program whose ini has a
+-- TERMINALSERVER line (047 draws its screens for the handheld). Till template 2, laid out on 480x640 (the
+-- till halves it for the 240x320 handheld): the selling list, Water and Total on layer 1, Cash on layer 0.
+INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id) VALUES (2, 2, 'Handheld template', 4, 1);
+INSERT INTO tilltpl_layer_parameters (id, till_template_id, layer_num, label, selling_list_x, selling_list_y, selling_list_width,
+  selling_list_height) VALUES (3, 2, 0, 'Total', 10, 10, 460, 300), (4, 2, 1, 'Sale', 10, 10, 460, 300);
+INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y,
+  width, height, fg_color, bg_color, font_name, font_size) VALUES
+  (16, 2, 1, 2, 1, 'Water', 10, 330, 220, 140, 0, 13421823, 'Arial', 20),
+  (17, 2, 1, 13, 0, 'Total', 250, 330, 220, 140, 0, 16777164, 'Arial', 20),
+  (18, 2, 0, 3, 1, 'Cash', 10, 330, 220, 140, 0, 13434828, 'Arial', 20);
+INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id, till_template_id, default_layer, bill_template_id)
+VALUES (2, 2, 'Handheld 1', 1, 4, 1, 1, 1, 2, 1, 2);
+
 -- The kinds of items a group category is for (a table and its group field): the groups combos of
 -- articles and menus offer the groups of the categories meant for them.
 INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
