@@ -18,7 +18,8 @@ namespace QUAVORIX.Tests.Till
 	/// own, whose ini names the front-end server fixture, shop 1, till 1, the TEST printer and
 	/// drawer and its message service's address; its Main (Coordinator.InitializeApplication, then
 	/// the message loop) run in an application domain of its own, where the program is the entry assembly. The Operator there
-	/// works the forms as the operator does; it answers message boxes with their first button.
+	/// works the forms as the operator does; it answers message boxes with their first button (or the one
+	/// Answer names).
 	/// </summary>
 	public sealed class CoordinatorFixture : IDisposable
 	{
@@ -31,13 +32,19 @@ namespace QUAVORIX.Tests.Till
 		/// </summary>
 		public const int P2PPort = 47190;
 
+		/// <summary>
+		/// The card terminal the ini names (none listens: without the "eft" licence module the till disables it).
+		/// </summary>
+		public const int CardTerminalPort = 47191;
+
 		public CoordinatorFixture()
 		{
 			string bin = Path.Combine(Folder, "bin", "Debug");
 			CopyFolder(FindTill(), bin);
 			File.WriteAllText(Folder + "QUAVORIX.FrontEnd.ini", "SERVER " + Server.JsonConnection +
 				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n" +
-				"PEER2PEER Address=127.0.0.2 BroadcastAddress=127.0.0.1 Port=" + P2PPort + "\r\n");
+				"PEER2PEER Address=127.0.0.2 BroadcastAddress=127.0.0.1 Port=" + P2PPort + "\r\n" +
+				"CREDITCARD_AUTHORIZATION Type=INGENICO Host=127.0.0.1 Port=" + CardTerminalPort + "\r\n");
 			AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup { ApplicationBase = bin });
 			Till = (Operator)domain.CreateInstanceFromAndUnwrap(typeof(Operator).Assembly.Location, typeof(Operator).FullName);
 			Till.Start(Path.Combine(bin, "QUAVORIX.FrontEnd.exe"));
@@ -166,6 +173,33 @@ namespace QUAVORIX.Tests.Till
 
 			public bool LoggedIn => BL.CurrentOperator != null;
 
+			public bool Showing(string formType) => OpenForm(formType, true) != null;
+
+			/// <summary>
+			/// The button text the next message box is answered with (else its first button).
+			/// </summary>
+			public string Answer;
+
+			/// <summary>
+			/// The current transaction's articles not voided, as "quantity description".
+			/// </summary>
+			public string[] Lines => BL.CurrentTransaction.GetTransactionItems<TransArticle>(false).Where(a => !a.Deleted)
+				.Select(a => a.GetSafeQuantity(BL).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " " + a.Data.Description).ToArray();
+
+			/// <summary>
+			/// Taps the selling list's line of this article, as the list reports a tap to the sales form.
+			/// </summary>
+			public bool TapLine(string description)
+			{
+				TransArticle line = BL.CurrentTransaction.GetTransactionItems<TransArticle>(false).FirstOrDefault(a => !a.Deleted && a.Data.Description == description);
+				Form sales = OpenForm("TouchKeyboardForm", true);
+				if (line == null || sales == null)
+					return false;
+				var item = new QUAVORIX.FrontEnd.UserInterface.Interfaces.PosListBoxItem(line.TillID, line.ItemID, 0, false);
+				sales.BeginInvoke((Action)(() => sales.GetType().GetMethod("ListClick").Invoke(sales, new object[] { null, item })));
+				return true;
+			}
+
 			/// <summary>
 			/// The open keypad form's hash, 0 when none is open.
 			/// </summary>
@@ -246,7 +280,9 @@ namespace QUAVORIX.Tests.Till
 						if (box == null)
 							continue;
 						lock (_messages) _messages.Add(OnUi(() => string.Join(" ", Controls(box).OfType<Label>().Select(l => l.Text))));
-						Press(OnUi(() => Controls(box).OfType<ButtonBase>().FirstOrDefault(b => b.Visible) as IButtonControl));
+						string answer = Answer;
+						Answer = null;
+						Press(OnUi(() => Controls(box).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && (answer == null || b.Text == answer)) as IButtonControl));
 						Thread.Sleep(1000);
 					}
 					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)

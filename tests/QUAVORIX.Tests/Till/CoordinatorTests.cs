@@ -22,8 +22,8 @@ namespace QUAVORIX.Tests.Till
 {
 	/// <summary>
 	/// The till program as it runs (CoordinatorFixture): its forms worked as the operator works them,
-	/// with the central seed's operator 1 (password 1234) and till 1's template (Water, Total and
-	/// Cash keys), the TEST printer writing the bill to the temp folder.
+	/// with the central seed's operator 1 (password 1234) and till 1's template (its keys for the
+	/// till's jobs), the TEST printer writing the bill to the temp folder.
 	/// </summary>
 	public class CoordinatorTests : IClassFixture<CoordinatorFixture>
 	{
@@ -79,6 +79,136 @@ namespace QUAVORIX.Tests.Till
 				Assert.True(Till.PressKeypadEnter());
 			}
 			_fixture.WaitFor(() => Till.LoggedIn ? "" : null, "operator logged in");
+			// The login shows the shift's initial drawer count; it is closed as it stands.
+			_fixture.WaitFor(() => Till.Press("Close", "DrawerContentsForm") ? "" : null, "initial drawer count");
+			_fixture.WaitFor(() => Till.Showing("DrawerContentsForm") ? null : "", "initial drawer count closed");
+		}
+
+		/// <summary>
+		/// Presses the sales screen's key with this text.
+		/// </summary>
+		private void Key(string text)
+		{
+			_fixture.WaitFor(() => Till.Press(text, "TouchKeyboardForm") ? "" : null, text + " key");
+		}
+
+		/// <summary>
+		/// Types the value on the keypad that opened and confirms it.
+		/// </summary>
+		private void Keypad(string value)
+		{
+			int keypad = (int)_fixture.WaitFor(() => Till.Keypad is int k && k != 0 ? (object)k : null, "keypad for " + value);
+			foreach (char digit in value)
+				Assert.True(Till.Press(digit.ToString(), "NumericKeypadForm"));
+			Assert.True(Till.PressKeypadEnter());
+			_fixture.WaitFor(() => Till.Keypad != keypad ? "" : null, "keypad closed");
+		}
+
+		private string Lines(params string[] lines)
+		{
+			return _fixture.WaitFor(() => Till.Lines.SequenceEqual(lines) ? "" : null, string.Join(", ", lines) + " (now " + string.Join(", ", Till.Lines) + ")");
+		}
+
+		/// <summary>
+		/// Till template 1's keys as the seed lays them out: the articles, quantity, void line,
+		/// suspend on customer card 100 and resume by the card, the 10% discount, the card payment on
+		/// the total view (authorised by hand on the seed's one card issuer: the card terminal is not
+		/// licensed), logout, the final drawer count and the shift close.
+		/// </summary>
+		[Fact]
+		public void SeedLayoutKeysDoTheirJobs()
+		{
+			long lastTransaction = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM transactions"));
+			LogIn();
+			Key("Coffee");
+			_fixture.WaitFor(() => Till.SaleStarted() ? "" : null, "Coffee sold");
+			Key("Customer card");
+			Keypad("100");
+			Key("Suspend");
+			Lines();
+			Key("Customer card");
+			Keypad("100");
+			Lines("1 Coffee");
+			_fixture.WaitFor(() => Till.SaleStarted() ? "" : null, "Coffee resumed");
+
+			Key("Sandwich");
+			Key("Salad");
+			Key("Quantity");
+			Keypad("2");
+			Key("Water");
+			Lines("1 Coffee", "1 Sandwich", "1 Salad", "2 Water");
+			Assert.True(Till.TapLine("Sandwich"));
+			Key("Void line");
+			Lines("1 Coffee", "1 Salad", "2 Water");
+			Key("Discount 10%");
+			Key("Total");
+			Key("Card");
+			int transNum = (int)_fixture.WaitFor(() => Till.ClosedSaleNumber is int n && n != 0 ? (object)n : null, "sale closed");
+			string sale = " FROM transactions t JOIN trans_payments p ON p.transaction_id = t.id WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + transNum;
+			_fixture.WaitFor(() => Scalar("SELECT t.id" + sale), "transaction at the server");
+			// 1.20 + 6.00 + 2 x 1.50, less 10%, paid by card 1.
+			Assert.Equal("9.18 2 1", string.Join(" ", ((object[])ScalarRow("SELECT t.total_amount, p.payment_id, p.credit_card_id" + sale)).Select(v => Convert.ToDecimal(v).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture))));
+
+			Key("Logout");
+			_fixture.WaitFor(() => Till.LoggedIn ? null : "", "operator logged out");
+			LogIn();
+			Key("Drawer count");
+			_fixture.WaitFor(() => Till.Press("Close", "DrawerContentsForm") ? "" : null, "final drawer count");
+			long closed = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM closings WHERE till_id = 1 AND closing_date IS NOT NULL"));
+			// Asked whether to close the till, the operator answers Yes.
+			Key("Shift close");
+			_fixture.WaitFor(() => Convert.ToInt64(Scalar("SELECT COUNT(*) FROM closings WHERE till_id = 1 AND closing_date IS NOT NULL")) > closed ? "" : null, "shift closed at the server");
+		}
+
+		/// <summary>
+		/// Exit on the login screen runs the close function: the till asks first (answered No here).
+		/// </summary>
+		[Fact]
+		public void ExitAsksToCloseTheTill()
+		{
+			if (Till.LoggedIn)
+			{
+				Key("Logout");
+				_fixture.WaitFor(() => Till.LoggedIn ? null : "", "operator logged out");
+			}
+			Till.Answer = "No";
+			_fixture.WaitFor(() => Till.Press("Exit", "LogoForm") ? "" : null, "Exit button");
+			_fixture.WaitFor(() => Till.Messages.FirstOrDefault(m => m.Contains("Do you want to close QUAVORIX")), "close question");
+			Assert.True(Till.Started);
+		}
+
+		/// <summary>
+		/// The ini's card terminal line is read (not refused as an invalid command); with no "eft"
+		/// licence module the till disables the terminal at start. The program's version matches the
+		/// seed's, so no version notice shows.
+		/// </summary>
+		[Fact]
+		public void StartedWithItsCardTerminalLineAndVersion()
+		{
+			Assert.Contains(Till.Messages, m => m.Contains("EFT terminal is now disabled"));
+			Assert.DoesNotContain(Till.Messages, m => m.Contains("Invalid command") || m.Contains("does not match program version"));
+			Assert.Equal(System.Diagnostics.FileVersionInfo.GetVersionInfo(Path.Combine(_fixture.Folder, "bin", "Debug", "QUAVORIX.FrontEnd.exe")).FileVersion,
+				Scalar("SELECT version FROM ad_versions WHERE till_id IS NULL"));
+		}
+
+		/// <summary>
+		/// After a sale the till polls its licence validity in the background and answers the next
+		/// poll: with no licence rows it says the licence is not valid.
+		/// </summary>
+		[Fact]
+		public void LicencePollAnsweredAfterSales()
+		{
+			LogIn();
+			for (int i = 0; i < 3 && !Till.Messages.Any(m => m.Contains("The License is not valid")); i++)
+			{
+				Key("Water");
+				_fixture.WaitFor(() => Till.SaleStarted() ? "" : null, "Water sold");
+				Key("Total");
+				Key("Cash");
+				_fixture.WaitFor(() => Till.ClosedSaleNumber != 0 ? "" : null, "sale closed");
+				_fixture.WaitFor(() => Till.Messages.FirstOrDefault(m => m.Contains("The License is not valid")), "licence answer", 15, false);
+			}
+			Assert.Contains(Till.Messages, m => m.Contains("The License is not valid"));
 		}
 
 #if ADMIN_TESTS
@@ -156,6 +286,20 @@ namespace QUAVORIX.Tests.Till
 			return table.Rows.Cast<DataRow>().Select(r => r["TILL"] + " / " + r["OPERATOR"] + " / " + r["COUNT_TYPE"]).ToArray();
 		}
 #endif
+
+		private static object[] ScalarRow(string sql)
+		{
+			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+			{
+				connection.Open();
+				using (var cmd = connection.CreateCommand())
+				{
+					cmd.CommandText = sql;
+					System.Data.DataRow row = cmd.ExecuteDataTable().Rows[0];
+					return row.ItemArray;
+				}
+			}
+		}
 
 		private static object Scalar(string sql)
 		{
