@@ -287,7 +287,12 @@ namespace QUAVORIX.Admin.Components
                 MergedData = true;
                 return;
             }
-            base.DataSource = null;
+            // No record: an empty table of the grid's fields, which the form's handlers may fill as a new record's.
+            var empty = new DbDataTable(DbTableName);
+            TableStructure structure = Structure(DbTableName);
+            for (int i = 0; i < structure.FieldCount; i++)
+                empty.AddFieldType(structure[i].Name, structure[i].Type == FieldTypes.String ? typeof(string) : structure[i].Type == FieldTypes.Date || structure[i].Type == FieldTypes.DateTime ? typeof(DateTime) : typeof(decimal));
+            base.DataSource = WithLookupColumns(new MemDataTable(empty, structure));
         }
 
         /// <summary>

@@ -48,6 +48,11 @@ namespace QUAVORIX.Admin
     private QUAVORIXLabelControl lblSmtpPassword;
     private DbTextEdit edSmtpPassword;
     private DbCheckEdit chkEnableSSL;
+    private DevExpress.XtraTab.XtraTabPage tabReports;
+    private DbGrid grdDetails;
+    private DevExpress.XtraGrid.Views.Grid.GridView vwDetails;
+    private DbGrid grdRecipients;
+    private DevExpress.XtraGrid.Views.Grid.GridView vwRecipients;
 
     /// <summary>
     /// Required designer variable.
@@ -57,6 +62,31 @@ namespace QUAVORIX.Admin
     public ReportSchedulingForm()
     {
       InitializeComponent();
+    }
+
+    /// <summary>
+    /// A report is chosen by its name among the schedulable reports; its type (what /GenerateReport
+    /// names) goes with it.
+    /// </summary>
+    private void vwDetails_CustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e)
+    {
+      if (e.Column.FieldName != "REPORT_NAME")
+        return;
+      var reports = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+      foreach (var kvp in Admin.SchedulableReports)
+        reports.Items.Add(QUAVORIX.Translation.Trl.T(kvp.Value));
+      e.RepositoryItem = reports;
+    }
+
+    private void vwDetails_CellValueChanging(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+    {
+      System.Data.DataRow row = this.vwDetails.GetDataRow(e.RowHandle);
+      if (row == null || e.Column.FieldName != "REPORT_NAME")
+        return;
+      row["REPORT_TYPE"] = System.DBNull.Value;
+      foreach (var kvp in Admin.SchedulableReports)
+        if (QUAVORIX.Translation.Trl.T(kvp.Value) == System.Convert.ToString(e.Value))
+          row["REPORT_TYPE"] = kvp.Key;
     }
 
     /// <summary>
@@ -156,8 +186,52 @@ namespace QUAVORIX.Admin
       this.tabControl.Name = "tabControl";
       this.tabControl.SelectedTabPage = this.tabMainDefinitions;
       this.tabControl.TabIndex = 0;
+      this.tabReports = new DevExpress.XtraTab.XtraTabPage();
+      this.grdDetails = new QUAVORIX.Admin.Components.DbGrid();
+      this.vwDetails = new DevExpress.XtraGrid.Views.Grid.GridView();
+      this.grdRecipients = new QUAVORIX.Admin.Components.DbGrid();
+      this.vwRecipients = new DevExpress.XtraGrid.Views.Grid.GridView();
       this.tabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] {
-      this.tabMainDefinitions});
+      this.tabMainDefinitions,
+      this.tabReports});
+      //
+      // tabReports: the reports run (report_scheduling_details) and the mail recipients (report_scheduling_recip)
+      //
+      this.tabReports.Name = "tabReports";
+      this.tabReports.Text = "Reports";
+      this.tabReports.Controls.Add(this.grdRecipients);
+      this.tabReports.Controls.Add(this.grdDetails);
+      this.grdDetails.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
+        new QUAVORIX.Admin.Components.GridColumnData("REPORT_NAME", "Report"),
+        new QUAVORIX.Admin.Components.GridColumnData("REPORT_TYPE", "Report type"),
+        new QUAVORIX.Admin.Components.GridColumnData("PARAMETERS_SET", "Parameter set")});
+      this.grdDetails.DbController = this.dbController;
+      this.grdDetails.DbTableName = "REPORT_SCHEDULING_DETAILS";
+      this.grdDetails.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.grdDetails.ForeignKeyField = "REPORT_SCHEDULING_ID";
+      this.grdDetails.MainView = this.vwDetails;
+      this.grdDetails.Name = "grdDetails";
+      this.grdDetails.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.vwDetails });
+      this.vwDetails.GridControl = this.grdDetails;
+      this.vwDetails.Name = "vwDetails";
+      this.vwDetails.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
+      this.vwDetails.OptionsView.ShowGroupPanel = false;
+      this.vwDetails.CustomRowCellEdit += new DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventHandler(this.vwDetails_CustomRowCellEdit);
+      this.vwDetails.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.vwDetails_CellValueChanging);
+      this.grdRecipients.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
+        new QUAVORIX.Admin.Components.GridColumnData("MAIL_RECIPIENT", "Mail recipient")});
+      this.grdRecipients.DbController = this.dbController;
+      this.grdRecipients.DbTableName = "REPORT_SCHEDULING_RECIP";
+      this.grdRecipients.Dock = System.Windows.Forms.DockStyle.Bottom;
+      this.grdRecipients.ForeignKeyField = "REPORT_SCHEDULING_ID";
+      this.grdRecipients.MainView = this.vwRecipients;
+      this.grdRecipients.Name = "grdRecipients";
+      this.grdRecipients.Size = new System.Drawing.Size(587, 160);
+      this.grdRecipients.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.vwRecipients });
+      this.vwRecipients.GridControl = this.grdRecipients;
+      this.vwRecipients.Name = "vwRecipients";
+      this.vwRecipients.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
+      this.vwRecipients.OptionsView.ShowGroupPanel = false;
       //
       // tabMainDefinitions
       //

@@ -37,6 +37,13 @@ namespace QUAVORIX.Admin
             this.tabTillActions = new DevExpress.XtraTab.XtraTabPage();
             this.tabPrinters = new DevExpress.XtraTab.XtraTabPage();
             this.tabQRCode = new DevExpress.XtraTab.XtraTabPage();
+            this.tabPaymentPrintouts = new DevExpress.XtraTab.XtraTabPage();
+            this.grdPrinterOverrides = new QUAVORIX.Admin.Components.DbGrid();
+            this.lblPayAtTableCreditPayment = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
+            this.cbPayAtTableCreditPayment = new QUAVORIX.Admin.Components.DbComboBox();
+            this.lblPayAtTableCashPayment = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
+            this.cbPayAtTableCashPayment = new QUAVORIX.Admin.Components.DbComboBox();
+            this.vwPrinterOverrides = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.tabLicensedModules = new DevExpress.XtraTab.XtraTabPage();
             this.lblCode = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
             this.edCode = new QUAVORIX.Admin.Components.DbTextEdit();
@@ -141,6 +148,8 @@ namespace QUAVORIX.Admin
             ((System.ComponentModel.ISupportInitialize)(this.vwProdCenterOverrides)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.grdSharedPrinterOverrides)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.vwSharedPrinterOverrides)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grdPrinterOverrides)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.vwPrinterOverrides)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.grdExtraPrinters)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.vwExtraPrinters)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbQRCodeImage)).BeginInit();
@@ -202,6 +211,7 @@ namespace QUAVORIX.Admin
             this.tabTemplateScheduling,
             this.tabTillActions,
             this.tabPrinters,
+            this.tabPaymentPrintouts,
             this.tabQRCode,
             this.tabLicensedModules});
             // 
@@ -861,6 +871,69 @@ namespace QUAVORIX.Admin
             this.vwExtraPrinters.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
             this.vwExtraPrinters.OptionsView.ShowGroupPanel = false;
             // 
+            // tabPaymentPrintouts
+            // 
+            this.tabPaymentPrintouts.Controls.Add(this.grdPrinterOverrides);
+            this.tabPaymentPrintouts.Controls.Add(this.lblPayAtTableCreditPayment);
+            this.tabPaymentPrintouts.Controls.Add(this.cbPayAtTableCreditPayment);
+            this.tabPaymentPrintouts.Controls.Add(this.lblPayAtTableCashPayment);
+            this.tabPaymentPrintouts.Controls.Add(this.cbPayAtTableCashPayment);
+            this.tabPaymentPrintouts.Name = "tabPaymentPrintouts";
+            this.tabPaymentPrintouts.Size = new System.Drawing.Size(674, 526);
+            this.tabPaymentPrintouts.Text = "Payments";
+            // 
+            // the payments of pay at table (tills.pat_credit_payment_id, pat_cash_payment_id)
+            // 
+            this.lblPayAtTableCreditPayment.Location = new System.Drawing.Point(10, 10);
+            this.lblPayAtTableCreditPayment.Name = "lblPayAtTableCreditPayment";
+            this.lblPayAtTableCreditPayment.Size = new System.Drawing.Size(200, 20);
+            this.lblPayAtTableCreditPayment.Text = "Pay at table credit payment";
+            this.cbPayAtTableCreditPayment.DbController = this.dbController;
+            this.cbPayAtTableCreditPayment.DbFieldName = "PAT_CREDIT_PAYMENT_ID";
+            this.cbPayAtTableCreditPayment.LabelControl = this.lblPayAtTableCreditPayment;
+            this.cbPayAtTableCreditPayment.ComboFillSql = new string[] { "SELECT id, CAST(code AS VARCHAR(30)) || \' \' || description", "FROM payments", "WHERE payment_type = 3", "ORDER BY code" };
+            this.cbPayAtTableCreditPayment.Location = new System.Drawing.Point(220, 10);
+            this.cbPayAtTableCreditPayment.Name = "cbPayAtTableCreditPayment";
+            this.cbPayAtTableCreditPayment.Size = new System.Drawing.Size(260, 20);
+            this.lblPayAtTableCashPayment.Location = new System.Drawing.Point(10, 35);
+            this.lblPayAtTableCashPayment.Name = "lblPayAtTableCashPayment";
+            this.lblPayAtTableCashPayment.Size = new System.Drawing.Size(200, 20);
+            this.lblPayAtTableCashPayment.Text = "Pay at table cash payment";
+            this.cbPayAtTableCashPayment.DbController = this.dbController;
+            this.cbPayAtTableCashPayment.DbFieldName = "PAT_CASH_PAYMENT_ID";
+            this.cbPayAtTableCashPayment.LabelControl = this.lblPayAtTableCashPayment;
+            this.cbPayAtTableCashPayment.ComboFillSql = new string[] { "SELECT id, CAST(code AS VARCHAR(30)) || \' \' || description", "FROM payments", "WHERE payment_type = 1", "ORDER BY code" };
+            this.cbPayAtTableCashPayment.Location = new System.Drawing.Point(220, 35);
+            this.cbPayAtTableCashPayment.Name = "cbPayAtTableCashPayment";
+            this.cbPayAtTableCashPayment.Size = new System.Drawing.Size(260, 20);
+            // 
+            // grdPrinterOverrides: the printout of a payment on this till (till_pay_printer_overrides)
+            // 
+            this.grdPrinterOverrides.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
+            new QUAVORIX.Admin.Components.GridColumnData("PAYMENT_ID", "Payment", new string[] {
+                        "SELECT id, CAST(code AS VARCHAR(20)) || \' \' || description",
+                        "FROM payments",
+                        "ORDER BY code"}),
+            new QUAVORIX.Admin.Components.GridColumnData("PRINTOUT_TYPE", "Printout", null, QUAVORIX.Admin.Components.DbSearchMode.None, null, "", null, false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, null, System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.List, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
+            this.grdPrinterOverrides.DbColumns["PRINTOUT_TYPE"].FillListBox<QUAVORIX.Core.DataClasses.DbPayment.PrintoutType>();
+            this.grdPrinterOverrides.DbController = this.dbController;
+            this.grdPrinterOverrides.DbTableName = "TILL_PAY_PRINTER_OVERRIDES";
+            this.grdPrinterOverrides.Location = new System.Drawing.Point(10, 65);
+            this.grdPrinterOverrides.Size = new System.Drawing.Size(650, 450);
+            this.grdPrinterOverrides.ForeignKeyField = "TILL_ID";
+            this.grdPrinterOverrides.MainView = this.vwPrinterOverrides;
+            this.grdPrinterOverrides.Name = "grdPrinterOverrides";
+            this.grdPrinterOverrides.TabIndex = 0;
+            this.grdPrinterOverrides.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.vwPrinterOverrides});
+            // 
+            // vwPrinterOverrides
+            // 
+            this.vwPrinterOverrides.GridControl = this.grdPrinterOverrides;
+            this.vwPrinterOverrides.Name = "vwPrinterOverrides";
+            this.vwPrinterOverrides.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
+            this.vwPrinterOverrides.OptionsView.ShowGroupPanel = false;
+            // 
             // tabQRCode
             // 
             this.tabQRCode.Controls.Add(this.lblQRCodeConnectionString);
@@ -1218,6 +1291,8 @@ namespace QUAVORIX.Admin
             ((System.ComponentModel.ISupportInitialize)(this.vwProdCenterOverrides)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.grdSharedPrinterOverrides)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.vwSharedPrinterOverrides)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grdPrinterOverrides)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.vwPrinterOverrides)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.grdExtraPrinters)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.vwExtraPrinters)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbQRCodeImage)).EndInit();
@@ -1284,6 +1359,13 @@ namespace QUAVORIX.Admin
 		protected QUAVORIXLabelControl lblSharedPrinterOverrides;
 		protected DbGrid grdSharedPrinterOverrides;
 		protected DevExpress.XtraGrid.Views.Grid.GridView vwSharedPrinterOverrides;
+		private DevExpress.XtraTab.XtraTabPage tabPaymentPrintouts;
+		protected DbGrid grdPrinterOverrides;
+		protected QUAVORIXLabelControl lblPayAtTableCreditPayment;
+		protected DbComboBox cbPayAtTableCreditPayment;
+		protected QUAVORIXLabelControl lblPayAtTableCashPayment;
+		protected DbComboBox cbPayAtTableCashPayment;
+		protected DevExpress.XtraGrid.Views.Grid.GridView vwPrinterOverrides;
 		protected QUAVORIXLabelControl lblExtraPrinters;
 		protected DbGrid grdExtraPrinters;
 		protected DevExpress.XtraGrid.Views.Grid.GridView vwExtraPrinters;

@@ -2360,6 +2360,7 @@ CREATE TABLE obrolix_ws_profiles (
   PRIMARY KEY (id)
 );
 CREATE TABLE ond_article_shop_availblty (
+  id integer,
   article_id integer,
   ond_is_for_delivery numeric(1),
   ond_is_for_dine_in numeric(1),
@@ -2412,6 +2413,7 @@ CREATE TABLE ond_excl_status_tslotmgr (
   PRIMARY KEY (id)
 );
 CREATE TABLE ond_menu_shop_availability (
+  id integer,
   menu_id integer,
   ond_is_for_delivery numeric(1),
   ond_is_for_dine_in numeric(1),
@@ -4099,8 +4101,8 @@ CREATE TABLE sco_shops_led_colors (
   shop_id integer
 );
 CREATE TABLE sco_shops_status (
-  alert varchar(255),
-  blocking varchar(255),
+  alert numeric(1),
+  blocking numeric(1),
   enabled numeric(1),
   sco_status integer,
   shop_id integer
@@ -6210,6 +6212,40 @@ CREATE TABLE zws_settings_profiles (
   username varchar(255),
   PRIMARY KEY (id)
 );
+
+-- Columns the Admin's forms and their plug-ins' editors and grids bind (found with the forms
+-- opened, plug-ins loaded), and an id for the tables the forms edit in grids: the grids keep
+-- their rows by it.
+ALTER TABLE articles ADD COLUMN ond_boxes_count integer, ADD COLUMN ond_preparation_time integer, ADD COLUMN ond_preparation_weight numeric(15,3), ADD COLUMN qsra_category_id integer, ADD COLUMN qsra_cook_time integer, ADD COLUMN sco_article_denied numeric(1), ADD COLUMN sco_is_pinned numeric(1), ADD COLUMN sco_ordering_group integer;
+ALTER TABLE article_popup_layers ADD COLUMN zensaro_pattern_code varchar(255);
+ALTER TABLE customers ADD COLUMN customer_type_id integer, ADD COLUMN gender integer, ADD COLUMN name varchar(255), ADD COLUMN place_of_birth varchar(255);
+ALTER TABLE groups ADD COLUMN sco_ordering_group integer;
+ALTER TABLE menus ADD COLUMN ond_is_for_delivery numeric(1), ADD COLUMN ond_is_for_dine_in numeric(1), ADD COLUMN ond_is_for_take_away numeric(1), ADD COLUMN ond_preparation_time integer, ADD COLUMN ond_preparation_weight numeric(15,3), ADD COLUMN sco_ordering_group integer;
+ALTER TABLE operators ADD COLUMN zensaro_web_operator numeric(1);
+ALTER TABLE payments ADD COLUMN debitor_payment_behavior integer, ADD COLUMN obrolix_payment_code varchar(255), ADD COLUMN stornare_dai_corrispettivi numeric(1);
+ALTER TABLE production_centers ADD COLUMN qsra_force_print numeric(1);
+ALTER TABLE promotions ADD COLUMN apply_promo_renranix_order numeric(1);
+ALTER TABLE report_ss_sched_groups ADD COLUMN exp_daysofmonth varchar(255), ADD COLUMN exp_daysofweek varchar(255), ADD COLUMN exp_lastdate timestamp, ADD COLUMN exp_months varchar(255), ADD COLUMN exp_repeatexec numeric(1), ADD COLUMN exp_repeatminutes integer, ADD COLUMN exp_stoptime integer, ADD COLUMN exp_time integer, ADD COLUMN exp_weeksofmonth varchar(255);
+ALTER TABLE report_templates ADD COLUMN profit_center_filter numeric(1);
+ALTER TABLE restaurant_halls ADD COLUMN qsra_destination_id integer, ADD COLUMN zcover_article_id integer, ADD COLUMN zcover_popup_id integer;
+ALTER TABLE shop_owners ADD COLUMN obrolix_gift_causal_id integer, ADD COLUMN obrolix_ws_profiles integer;
+ALTER TABLE shops ADD COLUMN c_o varchar(255), ADD COLUMN code_company_counting varchar(255), ADD COLUMN code_shop_counting varchar(255), ADD COLUMN default_profit_center_id integer, ADD COLUMN dpst_shop_artid integer, ADD COLUMN dpst_shop_delorder integer, ADD COLUMN dpst_shop_is_mdfbl numeric(1), ADD COLUMN dpst_shop_is_mndtry numeric(1), ADD COLUMN dpst_shop_payid integer, ADD COLUMN dpst_shop_prcntamt numeric(15,3), ADD COLUMN email varchar(255), ADD COLUMN ereceipt_enabled integer, ADD COLUMN ereceipt_type integer, ADD COLUMN extract_from_date varchar(255), ADD COLUMN extract_x3 numeric(1), ADD COLUMN fax varchar(255), ADD COLUMN is_ancard_enable numeric(1), ADD COLUMN latitude varchar(255), ADD COLUMN longitude varchar(255), ADD COLUMN obrolix_gift_causal_id integer, ADD COLUMN obrolix_ws_profiles integer, ADD COLUMN ond_connect_to_shop numeric(1), ADD COLUMN ond_max_order_days integer, ADD COLUMN other_infos text, ADD COLUMN phone varchar(255), ADD COLUMN print_iconic_order numeric(1), ADD COLUMN printer_iconic_id integer, ADD COLUMN profit_center_ask_each_art numeric(1), ADD COLUMN profit_center_mandatory numeric(1), ADD COLUMN profit_center_visible numeric(1), ADD COLUMN qsra_cache_time integer, ADD COLUMN qsra_dine_time numeric(1), ADD COLUMN qsra_gateway_address varchar(255), ADD COLUMN qsra_gateway_address2 varchar(255), ADD COLUMN qsra_gateway_port integer, ADD COLUMN qsra_gateway_port2 integer, ADD COLUMN qsra_mode integer, ADD COLUMN qsra_order_counter_id integer, ADD COLUMN qsra_send_checknumber numeric(1), ADD COLUMN qsra_webservice_events numeric(1), ADD COLUMN rt_nearendreceipt_fe integer, ADD COLUMN rt_nearendreceipt_sco integer, ADD COLUMN rt_nearendreceipt_virtual integer, ADD COLUMN rt_service timestamp, ADD COLUMN sco_out_of_order_msg varchar(255), ADD COLUMN sco_rc_amount numeric(15,3), ADD COLUMN sco_rc_enabled numeric(1), ADD COLUMN sco_rc_message varchar(255), ADD COLUMN sco_rc_nr_trx integer, ADD COLUMN state varchar(255), ADD COLUMN street varchar(255), ADD COLUMN use_short_description numeric(1), ADD COLUMN zcover_article_id integer, ADD COLUMN zcover_popup_id integer, ADD COLUMN zensaro_invoicing_shop_owner_id integer;
+ALTER TABLE system_parameters ADD COLUMN dalsario_mea_offline numeric(1), ADD COLUMN dalsario_mea_payment_id integer, ADD COLUMN dalsario_mea_voucher_id integer, ADD COLUMN dalsario_mea_voucher_upb_id integer, ADD COLUMN invoice_customer_type_id integer, ADD COLUMN tb_barcode_prefix varchar(255);
+ALTER TABLE trans_articles ADD COLUMN article_input_mode integer, ADD COLUMN concept_store_id integer, ADD COLUMN point_campaign_id integer, ADD COLUMN used_points numeric(15,3);
+ALTER TABLE trans_promotions ADD COLUMN amount_points numeric(15,3), ADD COLUMN article_points numeric(15,3), ADD COLUMN point_campaign_id integer, ADD COLUMN used_points numeric(15,3);
+ALTER TABLE transactions ADD COLUMN card_num_invoice varchar(50), ADD COLUMN customer_code_invoice varchar(255), ADD COLUMN fiscal_printer_ip varchar(255), ADD COLUMN printer_serial_number varchar(255), ADD COLUMN rt_document_number varchar(255), ADD COLUMN rt_lottery_code varchar(255), ADD COLUMN rt_void_fiscal_bill_num varchar(255), ADD COLUMN rt_void_fiscal_closing_num varchar(255);
+ALTER TABLE vats ADD COLUMN gyb_code varchar(255);
+ALTER TABLE vouchers ADD COLUMN dalsario_mea_issuer varchar(255);
+ALTER TABLE zensaro_menu_validitites ADD COLUMN date_from timestamp, ADD COLUMN date_to timestamp, ADD COLUMN time_from timestamp, ADD COLUMN time_to timestamp;
+DO $$
+DECLARE
+  t text;
+BEGIN
+  FOREACH t IN ARRAY string_to_array('abc_conversions ad_active_operators art_prodcenter_overrides article_conversions article_swaps articles_art_containers articles_impexp_map_fields articles_prod_centers card_plevel_conversions dispenser_op_codes distribution_groups_items drink_dispenser_articles location_criteria menu_barcodes menu_swaps ond_cstore_prclvl_ot ond_shops_area_zones ond_pricelvl_otype ond_till_prclvl_ot pfc_promo_profitcenters_group pl_delivery_partners pl_delivery_types placeholder_conversions promo_picture_details promotion_barcodes promotion_exclusions promotion_shop_timevals region_criteria region_currency_rates region_discounts renranix_vouchers renranix_payments renranix_setup_providers report_scheduling_services report_scheduling_details report_scheduling_recip report_ss_recip_details fiscal_alert_recip_details scheduler_recip_details sco_admin_functions sco_help_pages sco_tablet_tills sco_tills_led_colors sco_tills_status sco_visible_fields sco_shops_status sco_shops_led_colors shop_owner_criteria shop_type_criteria subsidy_conversions support_mail_receivers tills_local_setup_details keyboard_key_diacritics2 persistence_tills persistence_couchdb zensaro_article_validitites zensaro_menu_validitites zensaro_popup_items zensaro_shop_push_config zensaro_push_config secdisp_item_fonts group_images shop_openings app_shop_menus till_actions till_prodcenter_overrides shared_printer_overrides till_extra_printers till_pay_printer_overrides', ' ')
+  LOOP
+    EXECUTE format('ALTER TABLE %I ADD COLUMN id integer', t);
+  END LOOP;
+END $$;
 
 -- The values a new row takes and the values a row cannot go without: every flag (numeric(1)) and
 -- every enum column (integer named type, mode, status, state or behavior, or ending so) defaults

@@ -245,10 +245,9 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public void PopulateColumns(object dataSource) { SetDataSource(dataSource, ""); PopulateColumns(); }
 
-        /// <summary>Filters and sorts the list into the shown rows and tells the display.</summary>
+        /// <summary>Filters and sorts the list into the shown rows and tells the display (after EndUpdate while updating).</summary>
         public override void RefreshData()
         {
-            if (updateCount > 0) return;
             object focusedRow = IsValidRowHandle(FocusedRowHandle) && FocusedRowHandle >= 0 ? GetRow(FocusedRowHandle) : null;
             int oldCount = rows.Count;
             rows.Clear();
@@ -269,6 +268,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (SortInfo.Count > 0) idx = idx.OrderBy(i => i, Comparer<int>.Create(CompareRows));
                 rows.AddRange(idx);
             }
+            if (updateCount > 0) return; // the rows count at once (a row added between BeginUpdate and EndUpdate is there)
             OnDataRefreshed(focusedRow);
             if (oldCount != rows.Count) RowCountChanged?.Invoke(this, EventArgs.Empty);
             NavigatableChanged?.Invoke(this, EventArgs.Empty);
