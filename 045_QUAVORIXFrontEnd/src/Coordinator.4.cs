@@ -861,6 +861,7 @@ namespace QUAVORIX.FrontEnd
 				case BLogic.BLogicEvents.RestartTerminal:
 				case BLogic.BLogicEvents.RebootComputer:
 				case BLogic.BLogicEvents.TerminateProgram:
+				case BLogic.BLogicEvents.StopApp:
 					// The timer is stopped first so its checks cannot run during shutdown.
 					if (checkTimer != null)
 					{

@@ -221,6 +221,9 @@ namespace QUAVORIX.FrontEnd
 
 					if (appUpdater != null && !string.IsNullOrEmpty(appUpdater.ClientIdentification) && BL.DBM.RasDialString == null)
 					{
+						// This version runs: the AppStarter's backup of the one before goes, with the
+						// stop file it wrote, so the updater asks for the next version again.
+						appUpdater.RemoveBackupFiles();
 						appUpdater.ActivateUpdater();
 					}
 

@@ -149,6 +149,14 @@ namespace QUAVORIX.Admin
 			ConfigParameters.ReadUserParameters(mainForm.rcMain);
 			mainForm.ReloadUserPreference();
 
+			// This version runs: the AppStarter's backup of the one before goes, with the stop file it
+			// wrote, and the updater of the UPDATE line starts asking for the next version.
+			if (appUpdater != null)
+			{
+				appUpdater.RemoveBackupFiles();
+				appUpdater.ActivateUpdater();
+			}
+
 			// First licence and lease check once the main window is shown (the check reaches the window
 			// through Invoke, which needs its handle), then every minute (the handler sets the next run).
 			maintenanceTimer = new System.Threading.Timer(maintenanceTimer_Elapsed, null, Timeout.Infinite, Timeout.Infinite);
