@@ -43,14 +43,9 @@ namespace QUAVORIX.Tests
 		{
 			AdminTestHost.Run(host =>
 			{
-				FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic);
-				mainFormField.SetValue(host.Admin, null);
-				host.Call("CreateMainForm", Rectangle.Empty);
-				var mainForm = (MainForm)mainFormField.GetValue(host.Admin);
+				var mainForm = host.LoggedInMainForm(); // with the plug-ins and reports the program loads
 				try
 				{
-					Assert.True(host.Admin.Login(false));
-					host.Messages.Clear(); // what the login showed (on a fresh database the licence agreement, accepted)
 					mainForm.Show();
 					IntPtr display = XOpenDisplay(IntPtr.Zero);
 					Assert.NotEqual(IntPtr.Zero, display);
@@ -142,6 +137,33 @@ namespace QUAVORIX.Tests
 			{
 				AdminTestHost.Execute("DELETE FROM lan_measure_units WHERE parent_id IN (SELECT id FROM measure_units WHERE code = '" + code + "')");
 				AdminTestHost.Execute("DELETE FROM measure_units WHERE code = '" + code + "'");
+			}
+		}
+
+		[Fact]
+		public void VisibilityCodeTypedIntoTheOperatorsCodeBoxIsSaved()
+		{
+			int code = 20000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999);
+			try
+			{
+				WithForm<OperatorsForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), code.ToString());
+					Type(Editor<DbTextEdit>(form, "edDescription"), "Typed visibility");
+					var visibility = Editor<DbSearchComboBox>(form, "cbVisibilityCriteria");
+					// The code box of the search combo: the code typed is looked up on leaving it.
+					Type(visibility.Controls.OfType<DbTextEdit>().Single(), "1");
+					Editor<DbTextEdit>(form, "edCode").Focus();
+					Application.DoEvents();
+					Assert.Equal(1, Convert.ToInt32(visibility.DbValue));
+					Click(mainForm, "Update");
+					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT visibility_criteria_id FROM operators WHERE code = " + code)));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM operators WHERE code = " + code);
 			}
 		}
 

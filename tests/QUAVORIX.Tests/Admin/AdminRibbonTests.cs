@@ -41,6 +41,32 @@ namespace QUAVORIX.Tests
 			Assert.Contains("CostCentersForm", ribbon.Items);
 			Assert.Contains(Admin.Admin.AdminPermissionList, p => p.FunctionName == "VatsForm" && !p.Boolean);
 		}
+
+		/// <summary>
+		/// The reports the Admin loads stand on the Reports page, in the groups they name (a button
+		/// group of a report, such as "Other Reports", inside its group).
+		/// </summary>
+		[Fact]
+		public void ReportsStandOnTheReportsPageInTheirGroups()
+		{
+			var places = AdminTestHost.Run(host =>
+			{
+				var mainForm = host.LoggedInMainForm();
+				var result = mainForm.rcMain.Pages.Cast<RibbonPage>().SelectMany(p => p.Groups.Cast<RibbonPageGroup>().SelectMany(g => Items(g.ItemLinks)
+					.Where(i => i.Tag is System.Type t && typeof(QUAVORIX.Admin.Components.ReportParameterForm).IsAssignableFrom(t)).Select(i => i.Name + ": " + p.Name + "/" + g.Name))).ToList();
+				mainForm.Dispose();
+				return result;
+			}, new[] { "1", "1234" });
+
+			Assert.Contains("ActivityLogForm: Reports/Operators", places);
+			Assert.Contains("ArticleCausalsReportForm: Reports/Sales", places);
+			Assert.All(places, p => Assert.Contains(": Reports/", p));
+		}
+
+		private static System.Collections.Generic.IEnumerable<BarItem> Items(BarItemLinkCollection links)
+		{
+			return links.Cast<BarItemLink>().SelectMany(l => l.Item is BarSubItem sub ? Items(sub.ItemLinks) : new[] { l.Item });
+		}
 	}
 }
 #endif

@@ -157,12 +157,27 @@ namespace QUAVORIX.Tests
 
 		/// <summary>
 		/// The main window as ApplicationStart and Connect make it (the front-end server of the
-		/// connection string, the country codes), after the login (the driver answers it).
+		/// connection string, the country codes, the plug-ins and reports of the Admin's built
+		/// folder, as the program loads them), after the login (the driver answers it).
 		/// </summary>
 		public MainForm LoggedInMainForm()
 		{
 			FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", Instance);
 			mainFormField.SetValue(Admin, null);
+			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+				program = program.Parent;
+			string programFolder = Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug");
+			// Plug-ins read the program's folder from the entry assembly (062): the test domain, which
+			// has none, gets one as a program's domain does, by running an empty program in it.
+			if (Assembly.GetEntryAssembly() == null)
+			{
+				string entry = Path.Combine(Path.GetTempPath(), "quavorix-admin-test-entry-" + Guid.NewGuid().ToString("N") + ".exe");
+				Xunit.Assert.False(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = entry, GenerateExecutable = true }, "static class Entry { static void Main() { } }").Errors.HasErrors);
+				AppDomain.CurrentDomain.ExecuteAssembly(entry);
+			}
+			((System.Collections.Specialized.StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", Instance).GetValue(Admin)).Add(Path.Combine(programFolder, "Plugins") + "/");
+			Admin.ReportsDirectories.Add(Path.Combine(programFolder, "Reports") + "/");
 			if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
 				QUAVORIX.Admin.Admin.FrontEndServer = feServer;
 			QUAVORIX.Admin.Admin.InitializeCountriesCodes();
