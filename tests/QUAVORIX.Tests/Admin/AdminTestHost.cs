@@ -169,11 +169,14 @@ namespace QUAVORIX.Tests
 				program = program.Parent;
 			string programFolder = Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug");
 			// Plug-ins read the program's folder from the entry assembly (062): the test domain, which
-			// has none, gets one as a program's domain does, by running an empty program in it.
+			// has none, gets one as a program's domain does, by running an empty program (of the
+			// program's version, which the Admin reads from it) in it.
 			if (Assembly.GetEntryAssembly() == null)
 			{
 				string entry = Path.Combine(Path.GetTempPath(), "quavorix-admin-test-entry-" + Guid.NewGuid().ToString("N") + ".exe");
-				Xunit.Assert.False(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = entry, GenerateExecutable = true }, "static class Entry { static void Main() { } }").Errors.HasErrors);
+				string version = System.Diagnostics.FileVersionInfo.GetVersionInfo(Path.Combine(programFolder, "QUAVORIX.Admin.Runner.exe")).ProductVersion;
+				Xunit.Assert.False(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = entry, GenerateExecutable = true },
+					"[assembly: System.Reflection.AssemblyFileVersion(\"" + version + "\")] static class Entry { static void Main() { } }").Errors.HasErrors);
 				AppDomain.CurrentDomain.ExecuteAssembly(entry);
 			}
 			((System.Collections.Specialized.StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", Instance).GetValue(Admin)).Add(Path.Combine(programFolder, "Plugins") + "/");
