@@ -146,3 +146,15 @@ SELECT sync_sequences();
 INSERT INTO cost_centers (id, code, description, is_valid, visibility_criteria_id) VALUES (1, '10', 'Cost centre 10', 1, 1);
 UPDATE customers SET cost_center_id = 1 WHERE id = 1;
 SELECT sync_sequences();
+-- Key placeholder 1 turned into a Water key in shop 1 (the key placeholders report lists the conversions).
+INSERT INTO key_placeholders (id, code, description, visibility_criteria_id) VALUES (1, '1', 'Placeholder 1', 1);
+INSERT INTO placeholder_conv_groups (id, shop_id) VALUES (1, 1);
+INSERT INTO placeholder_conv_items (button_name, conversion_date, function_num, key_placeholder_id, placeholder_conv_group_id, touch_key_text)
+  VALUES ('Water', DATE '2026-01-01', 2, 1, 1, 'Water');
+-- Withdrawal 1 (bank deposit) and 50.00 in cash taken from till 1 today (the withdrawal report lists the day's).
+INSERT INTO withdrawals (id, code, comment_required, description, withdrawal_type) VALUES (1, 1, 0, 'Bank deposit', 1);
+INSERT INTO withdrawal_transactions (id, amount, bookkeeping_date, comment_text, currency, currency_ratio, operator_id, shop_id, till_id,
+  withdrawal_date, withdrawal_id, withdrawal_num, withdrawal_type)
+  VALUES (1, 50, CURRENT_DATE, 'Bank', 'EUR', 1, 1, 1, 1, CURRENT_DATE + TIME '10:00', 1, 1, 1);
+INSERT INTO withdrawal_trans_items (id, payment_id, quantity, total_amount, value, withdrawal_trans_id) VALUES (1, 1, 1, 50, 50, 1);
+SELECT sync_sequences();

@@ -234,12 +234,18 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 					Application.DoEvents();
 					Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
-					if (preview == null && _messages.Count > 0)
+					for (int attempt = 0; attempt < 2 && preview == null && _messages.Count > 0; attempt++)
 					{
-						// A report that runs only for what is chosen (a profile, a dispenser) says so:
-						// the first item of each list left empty is ticked, as its user does.
-						foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.Visible && l.ItemCount > 0 && l.GetSelectedItemsIDs().Count == 0))
-							list.SetItemChecked(0, true);
+						// A report that runs only for what is chosen (a profile, a placeholder) says so:
+						// the first item of each list left empty is ticked, as its user does (twice: a
+						// list may fill from another's choice).
+						foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.GetSelectedItemsIDs().Count == 0))
+						{
+							if (list.ItemCount == 0 && list.ListFillSql != null)
+								list.FillListBox();
+							if (list.ItemCount > 0)
+								list.SetItemChecked(0, true);
+						}
 						AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 						Application.DoEvents();
 						preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
