@@ -1507,7 +1507,7 @@ CREATE TABLE drawer_counts (
 );
 CREATE TABLE drink_dispenser_articles (
   article_id integer,
-  dispenser_article_code varchar(255),
+  dispenser_article_code integer,
   drink_dispenser_id integer,
   quantity_factor numeric(18,6)
 );

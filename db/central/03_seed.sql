@@ -158,3 +158,11 @@ INSERT INTO withdrawal_transactions (id, amount, bookkeeping_date, comment_text,
   VALUES (1, 50, CURRENT_DATE, 'Bank', 'EUR', 1, 1, 1, 1, CURRENT_DATE + TIME '10:00', 1, 1, 1);
 INSERT INTO withdrawal_trans_items (id, payment_id, quantity, total_amount, value, withdrawal_trans_id) VALUES (1, 1, 1, 50, 50, 1);
 SELECT sync_sequences();
+-- Article causal 1: an article offered to the guest (causal type 1), which the till's offer keys apply.
+INSERT INTO article_causals (id, causal_type, code, description, in_vat_report, print_coupon, send_to_prodcenter) VALUES (1, 1, 1, 'Offered', 0, 0, 0);
+SELECT sync_sequences();
+-- Drink dispenser 1 and an error it reported today (the drink dispenser report lists a dispenser's errors).
+INSERT INTO drink_dispensers (id, can_disable, code, description) VALUES (1, 0, '1', 'Dispenser 1');
+INSERT INTO drink_dispenser_errors (id, dispenser_article_code, dispenser_operator_code, drink_dispenser_id, error_date, error_type, quantity)
+  VALUES (1, 10, 1, 1, CURRENT_DATE + TIME '09:00', 1, 1);
+SELECT sync_sequences();

@@ -28,8 +28,9 @@ namespace QUAVORIX.Tests
 	{
 		/// <summary>
 		/// Sales closed at the till and sent to the central database as the till sends them (Water,
-		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100) and a Sandwich
-		/// suspended on the customer's card; then the Admin started and operator 1 logged in.
+		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100; a Water and a
+		/// Coffee offered to the guest) and a Sandwich suspended on the customer's card; then the
+		/// Admin started and operator 1 logged in.
 		/// </summary>
 		public sealed class AdminWithSale : IDisposable
 		{
@@ -59,6 +60,13 @@ namespace QUAVORIX.Tests
 					Type("100");
 					Key(KeyData.KeyCardNumber);
 					Key(KeyData.KeyArticle, 2);
+					Key(KeyData.KeyTotal);
+					Type("5");
+					Key(KeyData.KeyPayment, 1);
+					// A Coffee offered to the guest (article causal 1) beside a Water.
+					Key(KeyData.KeyArticle, 1);
+					Key(KeyData.KeyArticle, 2);
+					Key(KeyData.KeyOfferLastArticle, 1);
 					Key(KeyData.KeyTotal);
 					Type("5");
 					Key(KeyData.KeyPayment, 1);
@@ -236,15 +244,20 @@ namespace QUAVORIX.Tests
 					Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
 					for (int attempt = 0; attempt < 2 && preview == null && _messages.Count > 0; attempt++)
 					{
-						// A report that runs only for what is chosen (a profile, a placeholder) says so:
-						// the first item of each list left empty is ticked, as its user does (twice: a
-						// list may fill from another's choice).
+						// A report that runs only for what is chosen (a profile, a placeholder, a
+						// dispenser) says so: the first item of each list and combo left empty is
+						// chosen, as its user does (twice: a list may fill from another's choice).
 						foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.GetSelectedItemsIDs().Count == 0))
 						{
 							if (list.ItemCount == 0 && list.ListFillSql != null)
 								list.FillListBox();
 							if (list.ItemCount > 0)
 								list.SetItemChecked(0, true);
+						}
+						foreach (var combo in All(form).OfType<QUAVORIX.Admin.Components.DbSearchComboBox>().Where(c => c.DbValue is DBNull && c.ComboFillSql != null))
+						{
+							combo.FillComboBox();
+							combo.SelectRecord(0);
 						}
 						AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 						Application.DoEvents();
