@@ -5987,6 +5987,7 @@ CREATE TABLE withdrawal_trans_curr (
   count_ident integer,
   quantity numeric(15,3),
   value numeric(15,3),
+  withd_trans_item_hash_code integer,
   withdrawal_trans_id integer,
   PRIMARY KEY (id)
 );
