@@ -21,7 +21,7 @@ namespace QUAVORIX.Tests
 	/// <summary>
 	/// Every report the Admin loads (its Reports/ and its plug-ins' reports) runs from its ribbon
 	/// entry, with the parameters its form starts with, in the Admin program as its user starts it
-	/// (its built folder, as AdminProgramTests runs it), over the central database holding a sale
+	/// (its built folder, as AdminProgramTests runs it), over the central database holding sales
 	/// the till made: its preview has a page and shows the first row of the data the report prints.
 	/// </summary>
 	public class ReportPreviewTests : IClassFixture<ReportPreviewTests.AdminWithSale>
