@@ -1508,7 +1508,7 @@ CREATE TABLE drawer_counts (
 );
 CREATE TABLE drink_dispenser_articles (
   article_id integer,
-  dispenser_article_code varchar(255),
+  dispenser_article_code integer,
   drink_dispenser_id integer,
   quantity_factor numeric(18,6)
 );
@@ -6010,6 +6010,7 @@ CREATE TABLE withdrawal_trans_curr (
   count_ident integer,
   quantity numeric(15,3),
   value numeric(15,3),
+  withd_trans_item_hash_code integer,
   withdrawal_trans_id integer,
   PRIMARY KEY (id)
 );

@@ -221,3 +221,23 @@ INSERT INTO placeholder_conv_items (button_name, conversion_date, key_placeholde
 -- 100 money on the fly: customer 2, a prepaid card (type 2) whose balance the database keeps (25.00 cash).
 INSERT INTO customers (id, code, description, card_num, card_type, balance_on_card, prepay_balance_cash, prepay_balance_voucher, prepay_balance_bonus, is_valid, visibility_criteria_id) VALUES (2, '2', 'Customer 2', '200', 2, 0, 25, 0, 0, 1, 1);
 SELECT sync_sequences();
+-- Key placeholder 1 turned into a Water key in shop 1 (the key placeholders report lists the conversions).
+INSERT INTO key_placeholders (id, code, description, visibility_criteria_id) VALUES (1, '1', 'Placeholder 1', 1);
+INSERT INTO placeholder_conv_groups (id, shop_id) VALUES (1, 1);
+INSERT INTO placeholder_conv_items (button_name, conversion_date, function_num, key_placeholder_id, placeholder_conv_group_id, touch_key_text)
+  VALUES ('Water', DATE '2026-01-01', 2, 1, 1, 'Water');
+-- Withdrawal 1 (bank deposit) and 50.00 in cash taken from till 1 today (the withdrawal report lists the day's).
+INSERT INTO withdrawals (id, code, comment_required, description, withdrawal_type) VALUES (1, 1, 0, 'Bank deposit', 1);
+INSERT INTO withdrawal_transactions (id, amount, bookkeeping_date, comment_text, currency, currency_ratio, operator_id, shop_id, till_id,
+  withdrawal_date, withdrawal_id, withdrawal_num, withdrawal_type)
+  VALUES (1, 50, CURRENT_DATE, 'Bank', 'EUR', 1, 1, 1, 1, CURRENT_DATE + TIME '10:00', 1, 1, 1);
+INSERT INTO withdrawal_trans_items (id, payment_id, quantity, total_amount, value, withdrawal_trans_id) VALUES (1, 1, 1, 50, 50, 1);
+SELECT sync_sequences();
+-- Article causal 1: an article offered to the guest (causal type 1), which the till's offer keys apply.
+INSERT INTO article_causals (id, causal_type, code, description, in_vat_report, print_coupon, send_to_prodcenter) VALUES (1, 1, 1, 'Offered', 0, 0, 0);
+SELECT sync_sequences();
+-- Drink dispenser 1 and an error it reported today (the drink dispenser report lists a dispenser's errors).
+INSERT INTO drink_dispensers (id, can_disable, code, description) VALUES (1, 0, '1', 'Dispenser 1');
+INSERT INTO drink_dispenser_errors (id, dispenser_article_code, dispenser_operator_code, drink_dispenser_id, error_date, error_type, quantity)
+  VALUES (1, 10, 1, 1, CURRENT_DATE + TIME '09:00', 1, 1);
+SELECT sync_sequences();

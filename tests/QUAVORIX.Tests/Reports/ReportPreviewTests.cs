@@ -21,15 +21,16 @@ namespace QUAVORIX.Tests
 	/// <summary>
 	/// Every report the Admin loads (its Reports/ and its plug-ins' reports) runs from its ribbon
 	/// entry, with the parameters its form starts with, in the Admin program as its user starts it
-	/// (its built folder, as AdminProgramTests runs it), over the central database holding a sale
+	/// (its built folder, as AdminProgramTests runs it), over the central database holding sales
 	/// the till made: its preview has a page and shows the first row of the data the report prints.
 	/// </summary>
 	public class ReportPreviewTests : IClassFixture<ReportPreviewTests.AdminWithSale>
 	{
 		/// <summary>
 		/// Sales closed at the till and sent to the central database as the till sends them (Water,
-		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100) and a Sandwich
-		/// suspended on the customer's card; then the Admin started and operator 1 logged in.
+		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100; a Water and a
+		/// Coffee offered to the guest) and a Sandwich suspended on the customer's card; then the
+		/// Admin started and operator 1 logged in.
 		/// </summary>
 		public sealed class AdminWithSale : IDisposable
 		{
@@ -59,6 +60,13 @@ namespace QUAVORIX.Tests
 					Type("100");
 					Key(KeyData.KeyCardNumber);
 					Key(KeyData.KeyArticle, 2);
+					Key(KeyData.KeyTotal);
+					Type("5");
+					Key(KeyData.KeyPayment, 1);
+					// A Coffee offered to the guest (article causal 1) beside a Water.
+					Key(KeyData.KeyArticle, 1);
+					Key(KeyData.KeyArticle, 2);
+					Key(KeyData.KeyOfferLastArticle, 1);
 					Key(KeyData.KeyTotal);
 					Type("5");
 					Key(KeyData.KeyPayment, 1);
@@ -234,12 +242,23 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 					Application.DoEvents();
 					Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
-					if (preview == null && _messages.Count > 0)
+					for (int attempt = 0; attempt < 2 && preview == null && _messages.Count > 0; attempt++)
 					{
-						// A report that runs only for what is chosen (a profile, a dispenser) says so:
-						// the first item of each list left empty is ticked, as its user does.
-						foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.Visible && l.ItemCount > 0 && l.GetSelectedItemsIDs().Count == 0))
-							list.SetItemChecked(0, true);
+						// A report that runs only for what is chosen (a profile, a placeholder, a
+						// dispenser) says so: the first item of each list and combo left empty is
+						// chosen, as its user does (twice: a list may fill from another's choice).
+						foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.GetSelectedItemsIDs().Count == 0))
+						{
+							if (list.ItemCount == 0 && list.ListFillSql != null)
+								list.FillListBox();
+							if (list.ItemCount > 0)
+								list.SetItemChecked(0, true);
+						}
+						foreach (var combo in All(form).OfType<QUAVORIX.Admin.Components.DbSearchComboBox>().Where(c => c.DbValue is DBNull && c.ComboFillSql != null))
+						{
+							combo.FillComboBox();
+							combo.SelectRecord(0);
+						}
 						AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 						Application.DoEvents();
 						preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
