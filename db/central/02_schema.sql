@@ -766,9 +766,12 @@ CREATE TABLE articles_usage (
   usage_timestamp timestamp
 );
 CREATE TABLE assortments (
+  id integer,
   article_id integer,
   date_from timestamp,
   date_to timestamp,
+  is_default numeric(1),
+  is_valid numeric(1),
   menu_id integer,
   shop_id integer
 );

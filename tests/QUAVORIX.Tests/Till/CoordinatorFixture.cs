@@ -176,6 +176,15 @@ namespace QUAVORIX.Tests.Till
 			public bool Showing(string formType) => OpenForm(formType, true) != null;
 
 			/// <summary>
+			/// Sells the article as an article key of the layout would (function 2, the article's id and code).
+			/// </summary>
+			public void SellArticle(int id, string code)
+			{
+				Form sales = OpenForm("TouchKeyboardForm", true);
+				sales.BeginInvoke((Action)(() => BL.ProcessKey(new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyArticle, id) { ArticleCode = code })));
+			}
+
+			/// <summary>
 			/// The button text the next message box is answered with (else its first button).
 			/// </summary>
 			public string Answer;

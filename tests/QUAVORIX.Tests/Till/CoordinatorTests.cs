@@ -161,6 +161,19 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
+		/// With the Assortments plug-in (028) in Plugins/, the till sells what shop 1's assortment
+		/// holds (the keyed articles, as the other tests do) and refuses tea, which it leaves out.
+		/// </summary>
+		[Fact]
+		public void ArticleLeftOutOfTheAssortmentRefused()
+		{
+			LogIn();
+			Till.SellArticle(5, "5");
+			_fixture.WaitFor(() => Till.Messages.FirstOrDefault(m => m.Contains("This article is not on the shop assortment.")), "assortment refusal");
+			Assert.DoesNotContain(Till.Lines, l => l.EndsWith(" Tea"));
+		}
+
+		/// <summary>
 		/// Exit on the login screen runs the close function: the till asks first (answered No here).
 		/// </summary>
 		[Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.FrontEnd.Devices.Printers;
 using QUAVORIX.FrontEnd.UserInterface.Interfaces;
@@ -33,10 +34,11 @@ namespace QUAVORIX.Tests.Till
 		/// </summary>
 		private object Event(BLogic.BLogicEvents e, object param, object param2)
 		{
-			string name = e.ToString();
+			// An event value may have several names (the program's aliases); any of them tells a question.
+			var names = System.Enum.GetNames(typeof(BLogic.BLogicEvents)).Where(n => (BLogic.BLogicEvents)System.Enum.Parse(typeof(BLogic.BLogicEvents), n) == e);
 			if (e == BLogic.BLogicEvents.InvokeMethod || e == BLogic.BLogicEvents.Invoke)
 				return ((System.Delegate)param).DynamicInvoke((object[])param2);
-			if (name == "InvokeRequired" || name == "InternalOperation" || name.EndsWith("Present") || name.StartsWith("Is") || name.StartsWith("Has") || name.StartsWith("Can"))
+			if (names.Any(name => name == "InvokeRequired" || name == "InternalOperation" || name.EndsWith("Present") || name.StartsWith("Is") || name.StartsWith("Has") || name.StartsWith("Can")))
 				return false;
 			if (e == BLogic.BLogicEvents.PrintJournal)
 				return _journalPrinter.Print((string)param);
