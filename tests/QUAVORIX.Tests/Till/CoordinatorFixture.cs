@@ -67,7 +67,7 @@ namespace QUAVORIX.Tests.Till
 			throw new TimeoutException("No " + what + "; messages:\n" + string.Join("\n", Till.Messages) + "\n" + Till.Failure);
 		}
 
-		private static string FindTill()
+		internal static string FindTill()
 		{
 			for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
 			{

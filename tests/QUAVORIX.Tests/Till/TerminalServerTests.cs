@@ -1,5 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Drawing;
 using System.Net;
 using System.Net.Sockets;
@@ -59,6 +62,91 @@ namespace QUAVORIX.Tests.Till
                 form.Close();
                 TerminalManager.Close();
                 TerminalManager.ClientForm.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The till program with a TERMINALSERVER line for the seed's handheld (till 2), run as its
+        /// user runs it: the handheld stand-in gets its screens (its message boxes with their
+        /// icons), taps the logo, logs in as operator 1 on the keypad, closes the initial drawer
+        /// count and sells water with till template 2's keys; the sale reaches the central database.
+        /// Each tap waits for the till's trace to show the screen it is meant for.
+        /// </summary>
+        [Fact]
+        public void HandheldLogsInAndSellsThroughTheTill()
+        {
+            using (var server = new FrontEndServerFixture())
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "quavorix-handheld-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+                string bin = Path.Combine(folder, "bin", "Debug");
+                CoordinatorFixture.CopyFolder(CoordinatorFixture.FindTill(), bin);
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                File.WriteAllText(folder + "QUAVORIX.FrontEnd.ini", "SERVER " + server.JsonConnection + "\r\nSHOP 1\r\nTILL 2\r\nPRINTER Type=TEST\r\n" +
+                    "TERMINALSERVER Address=127.0.0.1 Port=" + port + "\r\n");
+                var start = new ProcessStartInfo("mono", "QUAVORIX.FrontEnd.exe") { WorkingDirectory = bin, UseShellExecute = false };
+                start.EnvironmentVariables["MONO_IOMAP"] = "all";
+                long before = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM transactions WHERE till_id = 2"));
+                using (Process till = Process.Start(start))
+                using (var terminal = new HandheldTerminalClient(240, 320))
+                {
+                    try
+                    {
+                        Func<string, bool> traced = text => Directory.Exists(folder + "Traces") &&
+                            Directory.GetFiles(folder + "Traces").Any(f => ReadShared(f).Contains(text));
+                        Assert.True(SpinWait.SpinUntil(() => { try { terminal.Connect("127.0.0.1", port); return true; } catch (SocketException) { Thread.Sleep(1000); return false; } }, 180000), "no terminal server");
+                        new Thread(() => { while (terminal.Receive(60000)) { } }) { IsBackground = true }.Start();
+                        Action<string, int, int> tapWhen = (text, x, y) =>
+                        {
+                            Assert.True(SpinWait.SpinUntil(() => traced(text), 120000), "the till did not show " + text);
+                            Thread.Sleep(1500);
+                            terminal.SendTouch(x, y, true);
+                            terminal.SendTouch(x, y, false);
+                        };
+                        tapWhen("MessageBox: License error", 120, 233);
+                        tapWhen("MessageBox: button pressed", 120, 20);
+                        tapWhen("Numeric keypad:Usercode", 52, 225);
+                        tapWhen("Numeric keypad:Usercode", 183, 250);
+                        foreach (var xy in new[] { (52, 225), (93, 225), (135, 225), (52, 180), (183, 250) })
+                            tapWhen("Numeric keypad:Password", xy.Item1, xy.Item2);
+                        tapWhen("Form DrawerContentsForm added", 90, 300);
+                        tapWhen("Form DrawerContentsForm removed", 60, 200);
+                        Thread.Sleep(3000);
+                        terminal.SendTouch(180, 200, true);
+                        terminal.SendTouch(180, 200, false);
+                        Thread.Sleep(3000);
+                        terminal.SendTouch(60, 200, true);
+                        terminal.SendTouch(60, 200, false);
+                        Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Scalar("SELECT COUNT(*) FROM transactions WHERE till_id = 2 AND total_amount = 1.5")) > before, 60000), "no sale of till 2 at the server");
+                        Assert.True(terminal.BitmapsReceived > 0);
+                    }
+                    finally
+                    {
+                        till.Kill();
+                        try { Directory.Delete(folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+                    }
+                }
+            }
+        }
+
+        private static string ReadShared(string file)
+        {
+            using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd();
+        }
+
+        private static object Scalar(string sql)
+        {
+            using (var connection = new QUAVORIX.DbHelper.GenericDbConnection(QUAVORIX.DbHelper.ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+            {
+                connection.Open();
+                using (var cmd = connection.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    return cmd.ExecuteScalar();
+                }
             }
         }
 
