@@ -184,5 +184,34 @@ namespace QUAVORIX.Tests
             WaitForFile(At("fetched.txt"));
             Assert.Equal("Debug", ConfiguredVersion());
         }
+
+        /// <summary>
+        /// The README's AppStarter commands: the built till copied into Executables/Debug, its ini
+        /// beside the AppStarter (the till's data root, two folders above it), the AppStarter's own
+        /// versioninfo.config. The till it starts reads that ini (its trace lists it).
+        /// </summary>
+        [Fact]
+        public void StartsTheTillWhichReadsTheIniBesideIt()
+        {
+            string starterBin = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", "..", "..", "010_QUAVORIXAppStarter", "bin", Path.GetFileName(BinFolder)));
+            File.Copy(Path.Combine(starterBin, "versioninfo.config"), At("versioninfo.config"));
+            QUAVORIX.Tests.Till.CoordinatorFixture.CopyFolder(QUAVORIX.Tests.Till.CoordinatorFixture.FindTill(), At("Executables/Debug"));
+            File.Copy(Path.Combine(starterBin, "..", "..", "..", "045_QUAVORIXFrontEnd", "config", "QUAVORIX.FrontEnd.ini"), At("QUAVORIX.FrontEnd.ini"));
+            Process starter = StartAppStarter();
+            try
+            {
+                Assert.True(SpinWait.SpinUntil(() => Directory.Exists(At("Traces")) && Directory.GetFiles(At("Traces")).Any(f =>
+                    new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)).ReadToEnd().Contains("Ini configuration:")), 120000), "the till read no ini");
+            }
+            finally
+            {
+                // The AppStarter first (it would start the till again), then the till it started.
+                var children = Process.Start(new ProcessStartInfo("pgrep", "-P " + starter.Id) { UseShellExecute = false, RedirectStandardOutput = true });
+                string tills = children.StandardOutput.ReadToEnd();
+                starter.Kill();
+                foreach (string id in tills.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                    Process.GetProcessById(int.Parse(id)).Kill();
+            }
+        }
     }
 }
