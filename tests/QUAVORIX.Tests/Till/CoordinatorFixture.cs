@@ -67,7 +67,7 @@ namespace QUAVORIX.Tests.Till
 			throw new TimeoutException("No " + what + "; messages:\n" + string.Join("\n", Till.Messages) + "\n" + Till.Failure);
 		}
 
-		private static string FindTill()
+		internal static string FindTill()
 		{
 			for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
 			{
@@ -174,6 +174,15 @@ namespace QUAVORIX.Tests.Till
 			public bool LoggedIn => BL.CurrentOperator != null;
 
 			public bool Showing(string formType) => OpenForm(formType, true) != null;
+
+			/// <summary>
+			/// Sells the article as an article key of the layout would (function 2, the article's id and code).
+			/// </summary>
+			public void SellArticle(int id, string code)
+			{
+				Form sales = OpenForm("TouchKeyboardForm", true);
+				sales.BeginInvoke((Action)(() => BL.ProcessKey(new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyArticle, id) { ArticleCode = code })));
+			}
 
 			/// <summary>
 			/// The button text the next message box is answered with (else its first button).
