@@ -1,0 +1,268 @@
+// Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
+#if ADMIN_TESTS
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Base;
+using QUAVORIX.Admin;
+using QUAVORIX.Admin.Components;
+using QUAVORIX.Tests.Till;
+using Xunit;
+
+namespace QUAVORIX.Tests
+{
+	/// <summary>
+	/// The articles, shops, tills, report scheduling and plug-in forms with the Admin's plug-ins that
+	/// extend them, and the schema's defaults and required values, used as an operator does.
+	/// </summary>
+	public class AdminPluginFormsTests
+	{
+		private static readonly string AdminFolder = FindAdminFolder();
+
+		private static string FindAdminFolder()
+		{
+			var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!File.Exists(Path.Combine(dir.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+				dir = dir.Parent;
+			return Path.Combine(dir.FullName, "002_QUAVORIXAdmin", "bin", "Debug");
+		}
+
+		/// <summary>
+		/// The work after operator 1 logged in, with the named plug-ins of the Admin's Plugins folder
+		/// (copied to a folder of their own) loaded by CreateMainForm (local to these tests: the host
+		/// loads none; their libraries are taken from the Plugins folder). The
+		/// messages shown and the errors on the UI thread are returned.
+		/// </summary>
+		private static List<string> WithPlugins(Action<MainForm> work, params string[] plugins)
+		{
+			string folder = Path.Combine(AdminFolder, "Plugins") + "/";
+			ResolveEventHandler resolve = (s, e) => File.Exists(folder + new AssemblyName(e.Name).Name + ".dll") ? Assembly.LoadFrom(folder + new AssemblyName(e.Name).Name + ".dll") : null;
+			AppDomain.CurrentDomain.AssemblyResolve += resolve;
+			try
+			{
+				return AdminTestHost.Run(host =>
+				{
+					var problems = new List<string>();
+					ThreadExceptionEventHandler caught = (s, e) => problems.Add(e.Exception.ToString());
+					Application.ThreadException += caught;
+					string only = Path.Combine(Path.GetTempPath(), "quavorix-plugins-" + Guid.NewGuid().ToString("N")) + "/";
+					Directory.CreateDirectory(only);
+					foreach (string plugin in plugins)
+						File.Copy(folder + plugin, only + plugin);
+					((StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.Admin)).Add(only);
+					var mainForm = host.LoggedInMainForm();
+					Assert.All(plugins, plugin => Assert.True(Globals.PluginInfos.ContainsKey(Path.GetFileNameWithoutExtension(plugin)), plugin + " not loaded"));
+					work(mainForm);
+					Application.ThreadException -= caught;
+					problems.AddRange(host.Messages);
+					mainForm.Dispose();
+					return problems;
+				}, new[] { "1", "1234" });
+			}
+			finally
+			{
+				AppDomain.CurrentDomain.AssemblyResolve -= resolve;
+			}
+		}
+
+		private static void Set(FormBase form, string field, object value)
+		{
+			form.dbController.GetDbControls().First(c => c.DbFieldName == field).DbValue = value;
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).First();
+		}
+
+		private static void AddRow(DbGrid grid, params object[] fieldsAndValues)
+		{
+			var view = (ColumnView)grid.MainView;
+			view.AddNewRow();
+			for (int i = 0; i < fieldsAndValues.Length; i += 2)
+				view.SetRowCellValue(view.FocusedRowHandle, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
+			Assert.True(view.UpdateCurrentRow());
+		}
+
+		[Fact]
+		public void ANewArticleReadsItsAssortmentAndShopAvailability()
+		{
+			// 072 reads CAST(soa.is_valid as Bit), 063 the article's ond_article_shop_availblty.
+			var problems = WithPlugins(mainForm => AdminTestHost.Open<ArticlesForm>(mainForm).ActionInsert(), "Plugin.Renranix.Admin.dll", "Plugin.Renranix.SharedClasses.dll", "Plugin.OrderAndDelivery.Admin.dll", "Plugin.OrderAndDelivery.SharedClasses.dll");
+			Assert.Empty(problems);
+		}
+
+		[Fact]
+		public void AClearedArticleSearchesAndANewOneTakesTheDefaultFlags()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM articles WHERE code = 'PF1'");
+			int id = 0;
+			var problems = WithPlugins(mainForm =>
+			{
+				var articles = AdminTestHost.Open<ArticlesForm>(mainForm);
+				articles.ActionClear();
+				articles.ActionSearch();
+				articles.ActionInsert();
+				Set(articles, "CODE", "PF1");
+				Set(articles, "DESCRIPTION", "Plugin forms article");
+				Set(articles, "VISIBILITY_CRITERIA_ID", 1);
+				Find<DbComboBox>(articles, "cbArticleBehavior").EditValue = ArticlesForm.ArticleBehaviors.Normal;
+				Assert.True(articles.ActionUpdate());
+				id = articles.dbController.SelectedRecords.GetRecord(0).ID;
+				articles.ActionClear();
+				Set(articles, "CODE", "PF1");
+				articles.ActionSearch();
+			}, "Plugin.Renranix.Admin.dll", "Plugin.Renranix.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.Equal("0 0 0", Convert.ToString(AdminTestHost.Scalar("SELECT is_addition || ' ' || is_container || ' ' || is_supplement FROM articles WHERE id = " + id)));
+			AdminTestHost.Execute("DELETE FROM articles WHERE id = " + id);
+		}
+
+		[Fact]
+		public void ANewShopGetsItsSelfCheckoutStatusesAndAShowsItsTokens()
+		{
+			int statuses = 0;
+			var problems = WithPlugins(mainForm =>
+			{
+				var shops = AdminTestHost.Open<ShopsForm>(mainForm);
+				shops.ActionInsert(); // 009 adds a row for each self-checkout status
+				statuses = Find<DbGrid>(shops, "grdShopsStatusConfiguration").MainView.DataRowCount;
+				shops.dbController.LoadRecords(new[] { 1 }); // 070's token grid of the shop (sp_tokens.shop_id=@#ID#@)
+			}, "Plugin.SelfCheckout.Admin.dll", "Plugin.SelfCheckout.SharedClasses.dll", "Plugin.Satispay.Admin.dll");
+			Assert.Empty(problems);
+			Assert.True(statuses > 0);
+		}
+
+		[Fact]
+		public void TheTillsFormOpensWithThePaymentsPlugin()
+		{
+			string lookup = null;
+			var problems = WithPlugins(mainForm =>
+				lookup = string.Join(" ", Find<DbGrid>(AdminTestHost.Open<TillsForm>(mainForm), "grdPrinterOverrides").DbColumns["PAYMENT_ID"].LookupSql), "Plugin.Api.Admin.dll");
+			Assert.Empty(problems);
+			Assert.Contains("payments.is_valid = 1", lookup); // 049's lookup of valid payments
+		}
+
+		[Fact]
+		public void ObrolixSettingsStoreTheReconnectionTimer()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM obrolix_settings");
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "ObrolixSettingsForm").PerformClick();
+				Application.DoEvents();
+				var settings = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "ObrolixSettingsForm");
+				settings.ActionInsert();
+				Find<Control>(settings, "txtServiceUnavailable").Text = "7";
+				Assert.True(settings.ActionUpdate());
+			}, "Plugin.Obrolix.Admin.dll", "Plugin.Obrolix.SharedClasses.dll", "Plugin.OrderAndDelivery.SharedClasses.dll", "Plugin.ProfitCenters.dll");
+			Assert.Empty(problems);
+			Assert.Equal(420, Convert.ToInt32(AdminTestHost.Scalar("SELECT restore_connection_period FROM obrolix_settings")));
+		}
+
+		[Fact]
+		public void AMeasureUnitWithoutDescriptionIsRefused()
+		{
+			AdminTestHost.Connect();
+			bool saved = true;
+			var messages = WithPlugins(mainForm =>
+			{
+				var units = AdminTestHost.Open<MeasureUnitsForm>(mainForm);
+				units.ActionInsert();
+				Set(units, "CODE", "PF9");
+				Set(units, "INPUT_FACTOR", 1);
+				Set(units, "MAX_VALUE", 999);
+				saved = units.ActionUpdate();
+			});
+			Assert.False(saved);
+			Assert.Contains(messages, m => m.Contains("description")); // DbErrorForm: the column the row needs
+			Assert.Equal(0L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM measure_units WHERE code = 'PF9'")));
+		}
+
+		/// <summary>
+		/// A report scheduling made in its form mails its report when the Admin runs with
+		/// /GenerateReport, as README says (to an SMTP sink here).
+		/// </summary>
+		[Fact]
+		public void AScheduledReportIsGeneratedAndMailed()
+		{
+			var sink = new TcpListener(IPAddress.Loopback, 0);
+			sink.Start();
+			int port = ((IPEndPoint)sink.LocalEndpoint).Port;
+			Task<string> mail = Task.Run(() => ReceiveMail(sink));
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM report_scheduling WHERE code = 0");
+			var problems = WithPlugins(mainForm =>
+			{
+				var scheduling = AdminTestHost.Open<ReportSchedulingForm>(mainForm);
+				scheduling.ActionInsert();
+				object[] fields = { "CODE", 0, "DESCRIPTION", "Plugin forms scheduling", "OPERATOR_ID", 1, "HOST", Environment.MachineName,
+					"SCHEDULE_ACTION", 2, "MAIL_SENDER", "admin@localhost", "SMTP_SERVER", "127.0.0.1", "SMTP_PORT", port };
+				for (int i = 0; i < fields.Length; i += 2)
+					Set(scheduling, (string)fields[i], fields[i + 1]);
+				AddRow(Find<DbGrid>(scheduling, "grdDetails"), "REPORT_NAME", "SimpleList", "REPORT_TYPE", "Report.SimpleList.SimpleListReportForm");
+				AddRow(Find<DbGrid>(scheduling, "grdRecipients"), "MAIL_RECIPIENT", "boss@localhost");
+				Assert.True(scheduling.ActionUpdate());
+			});
+			Assert.Empty(problems);
+
+			string folder = Path.Combine(Path.GetTempPath(), "quavorix-generate-" + Guid.NewGuid().ToString("N"));
+			CoordinatorFixture.CopyFolder(AdminFolder, folder);
+			File.WriteAllText(Path.Combine(folder, "dbaliases.config"), "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
+			var start = new ProcessStartInfo("mono", "QUAVORIX.Admin.Runner.exe /GenerateReport ReportFullName=Report.SimpleList.SimpleListReportForm User=1 Password=1234") { WorkingDirectory = folder, UseShellExecute = false };
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (Process admin = Process.Start(start))
+				Assert.True(admin.WaitForExit(180000), "the Admin did not end");
+			Assert.True(mail.Wait(10000), "no mail");
+			Assert.Contains("filename=\"Simple List Report.pdf\"", mail.Result);
+			sink.Stop();
+		}
+
+		/// <summary>
+		/// One message taken as an SMTP server takes it.
+		/// </summary>
+		private static string ReceiveMail(TcpListener sink)
+		{
+			using (TcpClient client = sink.AcceptTcpClient())
+			using (var reader = new StreamReader(client.GetStream()))
+			using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+			{
+				writer.WriteLine("220 sink");
+				string line, data = null;
+				while ((line = reader.ReadLine()) != null)
+				{
+					if (data != null)
+					{
+						if (line == ".")
+						{
+							writer.WriteLine("250 ok");
+							return data;
+						}
+						data += line + "\n";
+					}
+					else if (line.StartsWith("DATA"))
+					{
+						data = "";
+						writer.WriteLine("354 go");
+					}
+					else
+						writer.WriteLine(line.StartsWith("EHLO") ? "250 sink" : "250 ok");
+				}
+				return data;
+			}
+		}
+	}
+}
+#endif
