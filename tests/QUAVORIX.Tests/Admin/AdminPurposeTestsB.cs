@@ -131,7 +131,7 @@ namespace QUAVORIX.Tests
 				string code = NewCode().ToString();
 				Add(Open<CompaniesForm>(mainForm), "CODE", code, "DESCRIPTION", "Test company", "FISCAL_VAT_NUMBER", "IT123");
 				int costCentreID = Add(Open<CostCentersForm>(mainForm), "CODE", code, "DESCRIPTION", "Test cost centre", "IS_VALID", true);
-				Add(Open<CustomersForm>(mainForm), "CODE", code, "DESCRIPTION", "Rossi", "FIRST_NAME", "Mario", "CITY", "Roma");
+				Add(Open<CustomersForm>(mainForm), "CODE", code, "CARD_NUM", "9" + code, "DESCRIPTION", "Rossi", "FIRST_NAME", "Mario", "CITY", "Roma");
 				Assert.Equal("IT123", Scalar("SELECT fiscal_vat_number FROM companies WHERE code = '" + code + "'"));
 				Assert.Equal(1m, Convert.ToDecimal(Scalar("SELECT is_valid FROM cost_centers WHERE id = " + costCentreID)));
 				Assert.Equal("Roma", Scalar("SELECT city FROM customers WHERE code = '" + code + "' AND first_name = 'Mario'"));
