@@ -38,21 +38,9 @@ namespace QUAVORIX.Tests
 		[InlineData("tcp")]
 		public void AdminLogsInAndSavesARecordThroughTheServer(string protocol)
 		{
-			// Laid out as the AppStarter lays it out (<root>/Executables/<version>): the Admin keeps its
-			// secret for the server two folders above its program.
 			string root = Path.Combine(Path.GetTempPath(), "quavorix-adminsrv-" + Guid.NewGuid().ToString("N"));
 			string folder = Path.Combine(root, "Executables", "Debug");
-			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
-				program = program.Parent;
-			CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug"), folder);
-			string ini = Path.Combine(folder, "QUAVORIX.Admin.Runner.ini");
-			string connection = protocol == "jhttp" ? server.JsonConnection : server.RemotingConnection;
-			File.WriteAllText(ini, File.ReadAllText(ini).Replace("\nSERVER QUAVORIX", "\nSERVER " + connection)
-				+ "\r\nPLUGINS Path=" + Path.Combine(folder, "Plugins") + "/\r\nREPORTS Path=" + Path.Combine(folder, "Reports") + "/\r\n");
-			string cache = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Cache");
-			if (Directory.Exists(cache))
-				Directory.Delete(cache, true);
+			string ini = PlaceAdmin(folder, "SERVER " + (protocol == "jhttp" ? server.JsonConnection : server.RemotingConnection));
 			string code = (20000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999)).ToString();
 			AppDomain domain = AppDomain.CreateDomain("admin-" + protocol, null, new AppDomainSetup { ApplicationBase = folder });
 			try
@@ -67,7 +55,6 @@ namespace QUAVORIX.Tests
 			}
 			finally
 			{
-				AppDomain.Unload(domain);
 				AdminTestHost.Connect();
 				AdminTestHost.Execute("DELETE FROM cost_centers WHERE code = '" + code + "'");
 				try { Directory.Delete(root, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
@@ -75,8 +62,75 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// The Admin's built folder copied to the folder (laid out as the AppStarter lays it out,
+		/// <root>/Executables/<version>: over jhttp the Admin keeps its secret two folders above its
+		/// program), its SERVER line replaced and its Plugins/ and Reports/ named; returns its ini.
+		/// </summary>
+		private static string PlaceAdmin(string folder, string serverLine, string moreLines = "")
+		{
+			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+				program = program.Parent;
+			CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug"), folder);
+			File.WriteAllText(Path.Combine(folder, "dbaliases.config"), "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
+			string ini = Path.Combine(folder, "QUAVORIX.Admin.Runner.ini");
+			File.WriteAllText(ini, File.ReadAllText(ini).Replace("\nSERVER QUAVORIX", "\n" + serverLine) + moreLines
+				+ "\r\nPLUGINS Path=" + Path.Combine(folder, "Plugins") + "/\r\nREPORTS Path=" + Path.Combine(folder, "Reports") + "/\r\n");
+			// The Admin keeps its cache beside the process's program, here the test runner.
+			string cache = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Cache");
+			if (Directory.Exists(cache))
+				Directory.Delete(cache, true);
+			return ini;
+		}
+
+		/// <summary>
+		/// The Admin started after an update: the AppStarter left its backup and the stop file that
+		/// stops the updater till the new version runs. The Admin, once in, removes both, and its
+		/// updater (UPDATE line) gets the next version from the update server stand-in.
+		/// </summary>
+		[Fact]
+		public void StartedAdminRemovesTheStopFileAndTheNextVersionArrives()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "quavorix-adminupd-" + Guid.NewGuid().ToString("N"));
+			string dist = Path.Combine(root, "dist");
+			Directory.CreateDirectory(Path.Combine(dist, "Executables", "9.0.0"));
+			File.WriteAllText(Path.Combine(dist, "versioninfo.config"), "<config><exe-name>QUAVORIX.Admin.Runner.exe</exe-name><version>9.0.0</version></config>");
+			File.WriteAllText(Path.Combine(dist, "Executables", "9.0.0", "readme.txt"), "version 9");
+			var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			port.Start();
+			string url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)port.LocalEndpoint).Port + "/";
+			port.Stop();
+			string folder = Path.Combine(root, "Executables", "1.0.0");
+			string ini = PlaceAdmin(folder, "SERVER QUAVORIX", "\r\nUPDATE Url=" + url + " InitialPollInterval=1 PollInterval=600\r\n");
+			// As the AppStarter leaves them when it applied version 1.0.0.
+			Directory.CreateDirectory(Path.Combine(root, "UpdateCache", "backup", "0.9.0"));
+			new QUAVORIX.Update.Components.StopUpdateFile(Path.Combine(root, "UpdateCache", "StopUpdate.upd"))
+				.Write(new QUAVORIX.Update.Components.StopUpdateFile.StopUpdateData { Version = "0.9.0", RemoveOnSucceededRestart = true });
+			AppDomain domain = AppDomain.CreateDomain("admin-update", null, new AppDomainSetup { ApplicationBase = folder });
+			try
+			{
+				using (var updateServer = new QUAVORIX.Stubs.UpdateServer.UpdateServer(dist, url))
+				{
+					updateServer.Start();
+					var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+					string question = driver.Run(Path.Combine(folder, "QUAVORIX.Admin.Runner.exe"), "/ini:" + ini, null);
+
+					Assert.Contains("A new version has been downloaded", question);
+				}
+				Assert.False(File.Exists(Path.Combine(root, "UpdateCache", "StopUpdate.upd")));
+				Assert.False(Directory.Exists(Path.Combine(root, "UpdateCache", "backup")));
+				Assert.Contains("<version>9.0.0</version>", File.ReadAllText(Path.Combine(root, "versioninfo.config.tpv4_upd")));
+			}
+			finally
+			{
+				try { Directory.Delete(root, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+			}
+		}
+
+		/// <summary>
 		/// Lives in the Admin's domain: runs its Main on a thread of its own, answers its dialogs and,
-		/// once operator 1 is in, adds a cost centre through its form and closes the main window.
+		/// once operator 1 is in, adds a cost centre through its form (without a code: waits for the
+		/// updater's question, answered No) and closes the main window.
 		/// </summary>
 		public sealed class Driver : MarshalByRefObject
 		{
@@ -112,7 +166,12 @@ namespace QUAVORIX.Tests
 						{
 							AdminTestHost.Answer(mainForm, logins, messages);
 							if (mainForm != null && mainForm.Visible && Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible))
-								result = SaveCostCentre(mainForm, code, messages);
+							{
+								if (code != null)
+									result = SaveCostCentre(mainForm, code, messages);
+								else if ((result = messages.FirstOrDefault(m => m.Contains("new version has been downloaded"))) != null)
+									mainForm.Close();
+							}
 						}));
 					}
 					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
