@@ -824,6 +824,7 @@ namespace QUAVORIX.Admin.Components
             (page.Parent as XtraTabControl)?.TabPages.Remove(page);
             tabs.TabPages.Add(page);
             Rebind(page, control.dbController, form.dbController);
+            control.dbController = form.dbController; // the plug-in's code reads the form's records
             if (form.dbController.SelectedRecords.RecordCount > 0)
                 form.dbController.AssignControls();
             return page;
