@@ -230,15 +230,15 @@ namespace QUAVORIX.Admin.Components
                 if (logo != null && logo["reports_logo"] is byte[] bytes && bytes.Length > 0)
                     ReportLogo = new Bitmap(new MemoryStream(bytes));
                 Saver?.FillSets();
-                // The lists the form's own Load left empty are filled from their queries (the
-                // companies, cost centres, locations, placeholders no report form fills itself).
-                foreach (DbCheckedListBox list in CheckedListBoxes.Where(l => l.ItemCount == 0 && l.ListFillSql != null))
-                    list.FillListBox();
             }
             catch (Exception ex)
             {
                 Trace.LogException(ex);
             }
+            // The lists the form's own Load left empty are filled from their queries (the
+            // companies, cost centres, locations, placeholders no report form fills itself).
+            foreach (DbCheckedListBox list in CheckedListBoxes.Where(l => l.ItemCount == 0 && l.ListFillSql != null))
+                list.FillListBox();
         }
 
         /// <summary>
