@@ -60,9 +60,25 @@ namespace QUAVORIX.Tests
 					foreach (string plugin in plugins)
 						File.Copy(folder + plugin, only + plugin);
 					((StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.Admin)).Add(only);
+					var deactivable = new HashSet<string>(Admin.Admin.DeactivablePluginsList.Keys);
 					var mainForm = host.LoggedInMainForm();
 					Assert.All(plugins, plugin => Assert.True(Globals.PluginInfos.ContainsKey(Path.GetFileNameWithoutExtension(plugin)), plugin + " not loaded"));
-					work(mainForm);
+					try
+					{
+						work(mainForm);
+					}
+					finally
+					{
+						// The plug-ins stay out of the tests that follow: their manager leaves the Admin's events,
+						// their modules its list of plug-ins that a plug-in set switches.
+						foreach (string added in Admin.Admin.DeactivablePluginsList.Keys.Except(deactivable).ToList())
+							Admin.Admin.DeactivablePluginsList.Remove(added);
+						foreach (string name in new[] { "ModifyFillComboSQL", "FormBaseInitialized", "NonMDIFormInitialized" })
+						{
+							EventInfo handled = typeof(Globals).GetEvent("On" + name);
+							handled.RemoveEventHandler(null, Delegate.CreateDelegate(handled.EventHandlerType, Admin.Admin.PM, typeof(QUAVORIX.Admin.Plugins.PluginManager).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)));
+						}
+					}
 					Application.ThreadException -= caught;
 					problems.AddRange(host.Messages);
 					mainForm.Dispose();
