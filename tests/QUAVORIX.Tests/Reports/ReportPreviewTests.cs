@@ -29,7 +29,7 @@ namespace QUAVORIX.Tests
 		/// <summary>
 		/// Sales closed at the till and sent to the central database as the till sends them (Water,
 		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100; a Water and a
-		/// Coffee offered to the guest) and a Sandwich suspended on the customer's card; then the
+		/// Coffee offered to the guest, paid by card) and a Sandwich suspended on the customer's card; then the
 		/// Admin started and operator 1 logged in.
 		/// </summary>
 		public sealed class AdminWithSale : IDisposable
@@ -63,13 +63,12 @@ namespace QUAVORIX.Tests
 					Key(KeyData.KeyTotal);
 					Type("5");
 					Key(KeyData.KeyPayment, 1);
-					// A Coffee offered to the guest (article causal 1) beside a Water.
+					// A Coffee offered to the guest (article causal 1) beside a Water, paid by card (payment 2).
 					Key(KeyData.KeyArticle, 1);
 					Key(KeyData.KeyArticle, 2);
 					Key(KeyData.KeyOfferLastArticle, 1);
 					Key(KeyData.KeyTotal);
-					Type("5");
-					Key(KeyData.KeyPayment, 1);
+					Key(KeyData.KeyPayment, 2);
 					Key(KeyData.KeyArticle, 3);
 					Type("100");
 					Key(KeyData.KeyCardNumber);
