@@ -251,3 +251,10 @@ INSERT INTO drink_dispensers (id, can_disable, code, description) VALUES (1, 0, 
 INSERT INTO drink_dispenser_errors (id, dispenser_article_code, dispenser_operator_code, drink_dispenser_id, error_date, error_type, quantity)
   VALUES (1, 10, 1, 1, CURRENT_DATE + TIME '09:00', 1, 1);
 SELECT sync_sequences();
+
+-- reports 088-097
+-- 091 deleted transactions: sale 1 of till 1 today (1.50), resumed and deleted whole by operator 1 (delete_type 1).
+INSERT INTO transactions (id, bookkeeping_date, trans_date, trans_num, shop_id, till_id, operator_id, pricelevel_id, total_amount, currency, currency_ratio,
+  delete_operator_id, delete_timestamp, delete_type)
+  VALUES (9001, CURRENT_DATE, CURRENT_DATE + TIME '23:00', 1, 1, 1, 1, 1, 1.50, 'EUR', 1, 1, CURRENT_DATE + TIME '23:05', 1);
+SELECT sync_sequences();
