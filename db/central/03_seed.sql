@@ -257,4 +257,8 @@ SELECT sync_sequences();
 INSERT INTO transactions (id, bookkeeping_date, trans_date, trans_num, shop_id, till_id, operator_id, pricelevel_id, total_amount, currency, currency_ratio,
   delete_operator_id, delete_timestamp, delete_type)
   VALUES (9001, CURRENT_DATE, CURRENT_DATE + TIME '23:00', 1, 1, 1, 1, 1, 1.50, 'EUR', 1, 1, CURRENT_DATE + TIME '23:05', 1);
+-- 097 invoices: sale 2 of till 1 today (1.50) issued as fiscal invoice 1 (till 1 has no invoice counter of its own).
+INSERT INTO transactions (id, bookkeeping_date, trans_date, trans_num, shop_id, till_id, operator_id, pricelevel_id, total_amount, currency, currency_ratio,
+  fiscal_invoice, invoice_date)
+  VALUES (9002, CURRENT_DATE, CURRENT_DATE + TIME '23:10', 2, 1, 1, 1, 1, 1.50, 'EUR', 1, '1', CURRENT_DATE + TIME '23:10');
 SELECT sync_sequences();
