@@ -261,4 +261,10 @@ INSERT INTO transactions (id, bookkeeping_date, trans_date, trans_num, shop_id, 
 INSERT INTO transactions (id, bookkeeping_date, trans_date, trans_num, shop_id, till_id, operator_id, pricelevel_id, total_amount, currency, currency_ratio,
   fiscal_invoice, invoice_date)
   VALUES (9002, CURRENT_DATE, CURRENT_DATE + TIME '23:10', 2, 1, 1, 1, 1, 1.50, 'EUR', 1, '1', CURRENT_DATE + TIME '23:10');
+-- 092 drawer count: operator 1's shift (level 6) at till 1, closed today with its final count (50.00 in cash: one note of 50, note amount 1).
+INSERT INTO closings (id, bookkeeping_date, opening_date, closing_date, closing_level, closing_num, closing_type, operator_id, shop_id, till_id)
+  VALUES (1, CURRENT_DATE, CURRENT_DATE + TIME '07:00', CURRENT_DATE + TIME '08:00', 6, 1, 2, 1, 1, 1);
+INSERT INTO drawer_counts (id, closing_id, is_init_drawer_count, operator_id, timestamp, counted_cash_amount, drawer_count_amount)
+  VALUES (1, 1, 0, 1, CURRENT_DATE + TIME '08:00', 50, 50);
+INSERT INTO drawer_count_items (id, count_ident, count_type, currency_id, drawer_count_id, quantity, value) VALUES (1, 1, 1, 1, 1, 1, 50);
 SELECT sync_sequences();

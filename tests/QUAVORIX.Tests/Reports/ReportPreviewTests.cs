@@ -238,6 +238,9 @@ namespace QUAVORIX.Tests
 					return "not shown";
 				try
 				{
+					// A report printing what is chosen in the list its search fills (the drawer
+					// counts) is searched first, its first row found left chosen.
+					All(form).OfType<IButtonControl>().FirstOrDefault(b => ((Control)b).Name == "btnSearch")?.PerformClick();
 					AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 					Application.DoEvents();
 					Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
