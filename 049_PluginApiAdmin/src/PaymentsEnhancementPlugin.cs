@@ -166,7 +166,7 @@ namespace Plugin.Api.Admin
         private void AddSupportForPaymentInvalidation(SubsidiesForm form)
         {
             // Only valid payments of type 7.
-            var cbPayment = form.GetControl<DbComboBox>("cbPayment");
+            var cbPayment = form.GetControl<DbSearchComboBox>("cbPayment");
             cbPayment.ComboFillSql = new[]{
                 "SELECT ",
                 "pay.id,",

@@ -12,7 +12,7 @@ using Xunit;
 namespace QUAVORIX.Tests
 {
 	/// <summary>
-	/// The Alleria plug-in (061) as the Admin loads it from its Plugins folder: its tab in the
+	/// The Alleria plug-in (061), loaded with the Admin's other plug-ins from its Plugins folder: its tab in the
 	/// tills form saves the loyalty flag of a new till of shop 1 into the central database.
 	/// </summary>
 	public class AdminAlleriaPluginTests
@@ -20,19 +20,12 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void LoyaltyFlagOfTheAlleriaTabIsSaved()
 		{
-			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!Directory.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "Plugins")))
-				program = program.Parent;
-			string plugins = Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "Plugins");
 			string code = (90000000 + new Random().Next(9999999)).ToString();
 			var host = AdminTestHost.Run(h =>
 			{
 				var mainForm = h.LoggedInMainForm();
-				var modules = QUAVORIX.Admin.Admin.DeactivablePluginsList.Keys.ToList();
 				try
 				{
-					// 061 and the web-service profiles plug-in (077) it references, from the Admin's Plugins folder.
-					h.Call("LoadPluginsReportsDll", (object)new[] { "Plugin.Alleria.Admin.dll", "Plugin.ZWebServiceSettingsProfiles.Admin.dll" }.Select(f => Path.Combine(plugins, f)).ToArray());
 					var form = AdminTestHost.Open<TillsForm>(mainForm);
 					form.ActionInsert();
 					var controls = form.dbController.GetDbControls();
@@ -50,11 +43,6 @@ namespace QUAVORIX.Tests
 				finally
 				{
 					AdminTestHost.Execute("DELETE FROM tills WHERE code = '" + code + "'");
-					// The plug-in leaves with this Admin (the later Admins of the run load no plug-ins): its form
-					// handlers and the modules it made deactivable.
-					typeof(QUAVORIX.Admin.Plugins.PluginManager).GetField("OnFormBaseInitialized", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(QUAVORIX.Admin.Admin.PM, null);
-					foreach (string module in QUAVORIX.Admin.Admin.DeactivablePluginsList.Keys.Except(modules).ToList())
-						QUAVORIX.Admin.Admin.DeactivablePluginsList.Remove(module);
 					mainForm.Dispose();
 				}
 				return h;

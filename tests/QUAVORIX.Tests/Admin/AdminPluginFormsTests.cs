@@ -38,9 +38,8 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// The work after operator 1 logged in, with the named plug-ins of the Admin's Plugins folder
-		/// (copied to a folder of their own) loaded by CreateMainForm (local to these tests: the host
-		/// loads none; their libraries are taken from the Plugins folder). The
+		/// The work after operator 1 logged in, with the Admin's plug-ins loaded by CreateMainForm (the
+		/// named ones must be among them; their libraries are taken from the Plugins folder). The
 		/// messages shown and the errors on the UI thread are returned.
 		/// </summary>
 		private static List<string> WithPlugins(Action<MainForm> work, params string[] plugins)
@@ -55,11 +54,6 @@ namespace QUAVORIX.Tests
 					var problems = new List<string>();
 					ThreadExceptionEventHandler caught = (s, e) => problems.Add(e.Exception.ToString());
 					Application.ThreadException += caught;
-					string only = Path.Combine(Path.GetTempPath(), "quavorix-plugins-" + Guid.NewGuid().ToString("N")) + "/";
-					Directory.CreateDirectory(only);
-					foreach (string plugin in plugins)
-						File.Copy(folder + plugin, only + plugin);
-					((StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.Admin)).Add(only);
 					var deactivable = new HashSet<string>(Admin.Admin.DeactivablePluginsList.Keys);
 					var mainForm = host.LoggedInMainForm();
 					Assert.All(plugins, plugin => Assert.True(Globals.PluginInfos.ContainsKey(Path.GetFileNameWithoutExtension(plugin)), plugin + " not loaded"));

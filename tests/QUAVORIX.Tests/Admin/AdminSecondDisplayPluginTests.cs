@@ -24,16 +24,8 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void SecondDisplayIsAddedAndGivenToTheTouchTill()
 		{
-			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
-				program = program.Parent;
-			string plugins = Path.Combine(Path.GetTempPath(), "quavorix-071-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(plugins);
-			File.Copy(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "Plugins", "Plugin.SecondDisplayEnhanced.Admin.dll"), Path.Combine(plugins, "Plugin.SecondDisplayEnhanced.Admin.dll"));
-
 			var messages = AdminTestHost.Run(host =>
 			{
-				((StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.Admin)).Add(plugins + "/");
 				MainForm mainForm = host.LoggedInMainForm();
 				Action cleanup = () =>
 				{
