@@ -231,11 +231,6 @@ INSERT INTO placeholder_conv_items (button_name, conversion_date, key_placeholde
 -- 100 money on the fly: customer 2, a prepaid card (type 2) whose balance the database keeps (25.00 cash).
 INSERT INTO customers (id, code, description, card_num, card_type, balance_on_card, prepay_balance_cash, prepay_balance_voucher, prepay_balance_bonus, is_valid, visibility_criteria_id) VALUES (2, '2', 'Customer 2', '200', 2, 0, 25, 0, 0, 1, 1);
 SELECT sync_sequences();
--- Key placeholder 1 turned into a Water key in shop 1 (the key placeholders report lists the conversions).
-INSERT INTO key_placeholders (id, code, description, visibility_criteria_id) VALUES (1, '1', 'Placeholder 1', 1);
-INSERT INTO placeholder_conv_groups (id, shop_id) VALUES (1, 1);
-INSERT INTO placeholder_conv_items (button_name, conversion_date, function_num, key_placeholder_id, placeholder_conv_group_id, touch_key_text)
-  VALUES ('Water', DATE '2026-01-01', 2, 1, 1, 'Water');
 -- Withdrawal 1 (bank deposit) and 50.00 in cash taken from till 1 today (the withdrawal report lists the day's).
 INSERT INTO withdrawals (id, code, comment_required, description, withdrawal_type) VALUES (1, 1, 0, 'Bank deposit', 1);
 INSERT INTO withdrawal_transactions (id, amount, bookkeeping_date, comment_text, currency, currency_ratio, operator_id, shop_id, till_id,
