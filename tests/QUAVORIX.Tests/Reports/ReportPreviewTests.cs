@@ -247,13 +247,15 @@ namespace QUAVORIX.Tests
 						// A report that runs only for what is chosen (a profile, a placeholder, a
 						// dispenser) says so: the first item of each list and combo left empty is
 						// chosen, as its user does (twice: a list may fill from another's choice).
-						foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.GetSelectedItemsIDs().Count == 0))
-						{
-							if (list.ItemCount == 0 && list.ListFillSql != null)
-								list.FillListBox();
-							if (list.ItemCount > 0)
-								list.SetItemChecked(0, true);
-						}
+						// A list raises its check event on the message loop: the lists it fills are ticked after.
+						for (int pass = 0; pass < 2; pass++, Application.DoEvents())
+							foreach (var list in All(form).OfType<QUAVORIX.Admin.Components.DbCheckedListBox>().Where(l => l.GetSelectedItemsIDs().Count == 0))
+							{
+								if (list.ItemCount == 0 && list.ListFillSql != null)
+									list.FillListBox();
+								if (list.ItemCount > 0)
+									list.SetItemChecked(0, true);
+							}
 						foreach (var combo in All(form).OfType<QUAVORIX.Admin.Components.DbSearchComboBox>().Where(c => c.DbValue is DBNull && c.ComboFillSql != null))
 						{
 							combo.FillComboBox();
@@ -267,6 +269,19 @@ namespace QUAVORIX.Tests
 						return "no preview";
 					var report = (XtraReport)preview.GetType().GetField("report", Instance).GetValue(preview);
 					preview.Close();
+					var box = All(form).OfType<QUAVORIX.Admin.Components.DbCheckEdit>().FirstOrDefault();
+					if (FirstRow(report) == null && box != null && !box.Checked)
+					{
+						// A report that prints only what is ticked (107's lists) prints nothing at first: its first box is ticked.
+						box.Checked = true;
+						AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
+						Application.DoEvents();
+						preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportPreviewForm");
+						if (preview == null)
+							return "no preview";
+						report = (XtraReport)preview.GetType().GetField("report", Instance).GetValue(preview);
+						preview.Close();
+					}
 					if (report.PageCount == 0)
 						return "no page";
 					DataRow first = FirstRow(report);
