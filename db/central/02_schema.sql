@@ -6282,5 +6282,7 @@ BEGIN
   END LOOP;
 END $$;
 ALTER TABLE customers ALTER COLUMN card_num SET NOT NULL;
+-- A points entry is deleted when trans_deleted is set: NULL is one not deleted (every reader asks IS NULL).
+ALTER TABLE trans_point_campaigns ALTER COLUMN trans_deleted DROP DEFAULT;
 
 SELECT sync_sequences();
