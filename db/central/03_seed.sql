@@ -250,24 +250,25 @@ SELECT sync_sequences();
 -- reports: sales the till's plug-ins make
 -- Till 1 sold today (sale 9001) menu 1 (a Coffee and a Sandwich, 3.50, paid cash) at table 1 of hall 1 to customer 1's card (100),
 -- with a lunch subsidy of 1.00 and 5 points of campaign 1, billing delivery order 1 closed today, which operator 1 delivered
--- (menu, subsidy, tables, points balance, orders, order payments and drivers reports).
+-- (menu, subsidy, tables, points balance, orders, order payments and drivers reports). At 00:01: the till's own sales of the day come
+-- later, and the server rebuilds a till's counters from its latest sale.
 INSERT INTO ond_order_types (id, code, description) VALUES (1, '1', 'Delivery');
 INSERT INTO ond_transactions (id, guid, shop_id, order_type_id, status, customer_id, operator_id, deliver_operator_id, total_amount, order_datetime)
-  VALUES (1, 'ORDER-1', 1, 1, 8, 1, 1, 1, 3.50, CURRENT_DATE + TIME '11:00');
+  VALUES (1, 'ORDER-1', 1, 1, 8, 1, 1, 1, 3.50, CURRENT_DATE + TIME '00:00');
 INSERT INTO menus (id, code, description, is_valid, visibility_criteria_id) VALUES (1, '1', 'Menu 1', 1, 1);
 INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id) VALUES (1, 1, 'Hall 1', 1);
 INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1);
 INSERT INTO subsidies (id, code, description, is_valid, visibility_criteria_id) VALUES (1, 1, 'Lunch subsidy', 1, 1);
 INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, card_num, currency, currency_ratio, guests_num, pricelevel_id, total_amount, trans_date, bookkeeping_date, ond_guid)
-  VALUES (1, 1, 1, 1, 9001, '100', 'EUR', 1, 1, 1, 3.50, CURRENT_DATE + TIME '12:00', CURRENT_DATE, 'ORDER-1');
-INSERT INTO trans_payments (transaction_id, payment_id, hash_code, amount, currency_ratio, operator_id, payment_timestamp) VALUES (1, 1, 'P1', 3.50, 1, 1, CURRENT_DATE + TIME '12:00');
+  VALUES (1, 1, 1, 1, 9001, '100', 'EUR', 1, 1, 1, 3.50, CURRENT_DATE + TIME '00:01', CURRENT_DATE, 'ORDER-1');
+INSERT INTO trans_payments (transaction_id, payment_id, hash_code, amount, currency_ratio, operator_id, payment_timestamp) VALUES (1, 1, 'P1', 3.50, 1, 1, CURRENT_DATE + TIME '00:01');
 INSERT INTO trans_menus (transaction_id, menu_id, qty, amount, hash_code, pricelevel_id, vat_id, vat_percent) VALUES (1, 1, 1, 3.50, 'M1', 1, 2, 10);
 INSERT INTO trans_articles (transaction_id, article_id, menu_id, owner_hash_code, hash_code, qty_weight, price, pricelevel_id, vat_id, vat_percent) VALUES
   (1, 2, 1, 'M1', 'A1', 1, 1.20, 1, 2, 10),
   (1, 3, 1, 'M1', 'A2', 1, 2.30, 1, 2, 10);
-INSERT INTO trans_tables (transaction_id, hall_num, table_num, bill_num, operator_id, opening_time) VALUES (1, 1, '1', 1, 1, CURRENT_DATE + TIME '11:30');
+INSERT INTO trans_tables (transaction_id, hall_num, table_num, bill_num, operator_id, opening_time) VALUES (1, 1, '1', 1, 1, CURRENT_DATE + TIME '00:00');
 INSERT INTO trans_subsidies (transaction_id, subsidy_id, hash_code, num_subsidies, subsidy_amount) VALUES (1, 1, 'S1', 1, 1.00);
 INSERT INTO trans_cards (transaction_id, customer_code, card_type, hash_code) VALUES (1, '1', 0, 'C1');
 INSERT INTO trans_point_campaigns (transaction_id, point_campaign_id, points_card_num, points_gained, points_spent, points_balance, points_expiration_date, shop_code, till_code, trans_date)
-  VALUES (1, 1, '100', 5, 0, 5, CURRENT_DATE + 365, '1', '1', CURRENT_DATE + TIME '12:00');
+  VALUES (1, 1, '100', 5, 0, 5, CURRENT_DATE + 365, '1', '1', CURRENT_DATE + TIME '00:01');
 SELECT sync_sequences();
