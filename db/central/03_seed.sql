@@ -227,11 +227,6 @@ INSERT INTO point_prize_reservations (id, card_num, collection_date, point_campa
 -- 100 money on the fly: customer 2, a prepaid card (type 2) whose balance the database keeps (25.00 cash).
 INSERT INTO customers (id, code, description, card_num, card_type, balance_on_card, prepay_balance_cash, prepay_balance_voucher, prepay_balance_bonus, is_valid, visibility_criteria_id) VALUES (2, '2', 'Customer 2', '200', 2, 0, 25, 0, 0, 1, 1);
 SELECT sync_sequences();
--- Key placeholder 1 turned into a Water key in shop 1 (the key placeholders report lists the conversions).
-INSERT INTO key_placeholders (id, code, description, visibility_criteria_id) VALUES (1, '1', 'Placeholder 1', 1);
-INSERT INTO placeholder_conv_groups (id, shop_id) VALUES (1, 1);
-INSERT INTO placeholder_conv_items (button_name, conversion_date, function_num, key_placeholder_id, placeholder_conv_group_id, touch_key_text)
-  VALUES ('Water', DATE '2026-01-01', 2, 1, 1, 'Water');
 -- Withdrawal 1 (bank deposit) and 50.00 in cash taken from till 1 today (the withdrawal report lists the day's).
 INSERT INTO withdrawals (id, code, comment_required, description, withdrawal_type) VALUES (1, 1, 0, 'Bank deposit', 1);
 INSERT INTO withdrawal_transactions (id, amount, bookkeeping_date, comment_text, currency, currency_ratio, operator_id, shop_id, till_id,
@@ -263,4 +258,29 @@ INSERT INTO closings (id, bookkeeping_date, opening_date, closing_date, closing_
 INSERT INTO drawer_counts (id, closing_id, is_init_drawer_count, operator_id, timestamp, counted_cash_amount, drawer_count_amount)
   VALUES (1, 1, 0, 1, CURRENT_DATE + TIME '08:00', 50, 50);
 INSERT INTO drawer_count_items (id, count_ident, count_type, currency_id, drawer_count_id, quantity, value) VALUES (1, 1, 1, 1, 1, 1, 50);
+
+-- reports: sales the till's plug-ins make
+-- Till 1 sold today (sale 9001) menu 1 (a Coffee and a Sandwich, 3.50, paid cash) at table 1 of hall 1 to customer 1's card (100),
+-- with a lunch subsidy of 1.00 and 5 points of campaign 1, billing delivery order 1 closed today, which operator 1 delivered
+-- (menu, subsidy, tables, points balance, orders, order payments and drivers reports). At 00:01: the till's own sales of the day come
+-- later, and the server rebuilds a till's counters from its latest sale.
+INSERT INTO ond_order_types (id, code, description) VALUES (1, '1', 'Delivery');
+INSERT INTO ond_transactions (id, guid, shop_id, order_type_id, status, customer_id, operator_id, deliver_operator_id, total_amount, order_datetime)
+  VALUES (1, 'ORDER-1', 1, 1, 8, 1, 1, 1, 3.50, CURRENT_DATE + TIME '00:00');
+INSERT INTO menus (id, code, description, is_valid, visibility_criteria_id) VALUES (1, '1', 'Menu 1', 1, 1);
+INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id) VALUES (1, 1, 'Hall 1', 1);
+INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1);
+INSERT INTO subsidies (id, code, description, is_valid, visibility_criteria_id) VALUES (1, 1, 'Lunch subsidy', 1, 1);
+INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, card_num, currency, currency_ratio, guests_num, pricelevel_id, total_amount, trans_date, bookkeeping_date, ond_guid)
+  VALUES (1, 1, 1, 1, 9001, '100', 'EUR', 1, 1, 1, 3.50, CURRENT_DATE + TIME '00:01', CURRENT_DATE, 'ORDER-1');
+INSERT INTO trans_payments (transaction_id, payment_id, hash_code, amount, currency_ratio, operator_id, payment_timestamp) VALUES (1, 1, 'P1', 3.50, 1, 1, CURRENT_DATE + TIME '00:01');
+INSERT INTO trans_menus (transaction_id, menu_id, qty, amount, hash_code, pricelevel_id, vat_id, vat_percent) VALUES (1, 1, 1, 3.50, 'M1', 1, 2, 10);
+INSERT INTO trans_articles (transaction_id, article_id, menu_id, owner_hash_code, hash_code, qty_weight, price, pricelevel_id, vat_id, vat_percent) VALUES
+  (1, 2, 1, 'M1', 'A1', 1, 1.20, 1, 2, 10),
+  (1, 3, 1, 'M1', 'A2', 1, 2.30, 1, 2, 10);
+INSERT INTO trans_tables (transaction_id, hall_num, table_num, bill_num, operator_id, opening_time) VALUES (1, 1, '1', 1, 1, CURRENT_DATE + TIME '00:00');
+INSERT INTO trans_subsidies (transaction_id, subsidy_id, hash_code, num_subsidies, subsidy_amount) VALUES (1, 1, 'S1', 1, 1.00);
+INSERT INTO trans_cards (transaction_id, customer_code, card_type, hash_code) VALUES (1, '1', 0, 'C1');
+INSERT INTO trans_point_campaigns (transaction_id, point_campaign_id, points_card_num, points_gained, points_spent, points_balance, points_expiration_date, shop_code, till_code, trans_date)
+  VALUES (1, 1, '100', 5, 0, 5, CURRENT_DATE + 365, '1', '1', CURRENT_DATE + TIME '00:01');
 SELECT sync_sequences();
