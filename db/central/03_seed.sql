@@ -268,8 +268,11 @@ INSERT INTO ond_order_types (id, code, description) VALUES (1, '1', 'Delivery');
 INSERT INTO ond_transactions (id, guid, shop_id, order_type_id, status, customer_id, operator_id, deliver_operator_id, total_amount, order_datetime)
   VALUES (1, 'ORDER-1', 1, 1, 8, 1, 1, 1, 3.50, CURRENT_DATE + TIME '00:00');
 INSERT INTO menus (id, code, description, is_valid, visibility_criteria_id) VALUES (1, '1', 'Menu 1', 1, 1);
-INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id) VALUES (1, 1, 'Hall 1', 1);
+INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id, tab_num_font_size, floor_bitmap_zoom) VALUES (1, 1, 'Hall 1', 1, 12, 100);
 INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1);
+-- The hall designer draws a table from its elements: table 1 is one element of table icon 1 (a blank placeholder image).
+INSERT INTO table_icons (id, bitmap_file, code, description, icon_type, transparent) VALUES (1, decode('iVBORw0KGgoAAAANSUhEUgAAAEAAAABAAQAAAACCEkxzAAAABGdBTUEAALGPC/xhBQAAACBjSFJNAAB6JgAAgIQAAPoAAACA6AAAdTAAAOpgAAA6mAAAF3CculE8AAAAAmJLR0QAAd2KE6QAAAAHdElNRQfqDBAKMgwHs7VWAAAAEklEQVQoz2P4DwUMo4xRBukMAOPT/hB1CzVqAAAAJXRFWHRkYXRlOmNyZWF0ZQAyMDI2LTEyLTE2VDEwOjUwOjEyKzAwOjAwDOT/4QAAACV0RVh0ZGF0ZTptb2RpZnkAMjAyNi0xMi0xNlQxMDo1MDoxMiswMDowMH25R10AAAAASUVORK5CYII=', 'base64'), 1, 'Table', 1, 0);
+INSERT INTO tables_elements (id, icon_id, position_height, position_width, position_x, position_y, table_id) VALUES (1, 1, 64, 64, 100, 100, 1);
 INSERT INTO subsidies (id, code, description, is_valid, visibility_criteria_id) VALUES (1, 1, 'Lunch subsidy', 1, 1);
 INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, card_num, currency, currency_ratio, guests_num, pricelevel_id, total_amount, trans_date, bookkeeping_date, ond_guid)
   VALUES (1, 1, 1, 1, 9001, '100', 'EUR', 1, 1, 1, 3.50, CURRENT_DATE + TIME '00:01', CURRENT_DATE, 'ORDER-1');

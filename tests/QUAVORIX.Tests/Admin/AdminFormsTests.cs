@@ -72,11 +72,12 @@ namespace QUAVORIX.Tests
 					}
 					foreach (Exception ex in errors)
 						result.Add(formType.Name + ": " + (ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex).ToString().Split('\n').Take(12).Aggregate((a, b) => a + " | " + b.Trim()));
-					// A form that rightly refuses (the seed has no halls; operator 1's profile lacks the
+					// A form that rightly refuses (no halls; operator 1's profile lacks the
 					// permission or access level) says so and does not show.
 					if (host.Messages.Any(m => m.Contains("No halls defined") || m.Contains("No Permission") || m.Contains("do not have the permission")))
 						result.RemoveAll(r => r == formType.Name + ": not shown");
-					foreach (string message in host.Messages.Where(m => !m.Contains("No halls defined") && !m.Contains("No Permission") && !m.Contains("do not have the permission")))
+					// The hall designer warns at every opening to change halls outside service hours.
+					foreach (string message in host.Messages.Where(m => !m.Contains("No halls defined") && !m.Contains("No Permission") && !m.Contains("do not have the permission") && !m.StartsWith("WARNING!!!.\nPerform the change of Halls")))
 						result.Add(formType.Name + ": message " + message);
 					Console.WriteLine(result.Count == before ? formType.Name + ": ok" : string.Join(Environment.NewLine, result.Skip(before)));
 				}
