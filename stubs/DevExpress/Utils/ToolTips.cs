@@ -110,7 +110,8 @@ namespace DevExpress.Utils
         public static ToolTipController DefaultController => defaultController ?? (defaultController = new ToolTipController());
 
         readonly ToolTip tip = new ToolTip();
-        readonly Dictionary<Control, string> staticTips = new Dictionary<Control, string>();
+        readonly Dictionary<Control, string[]> staticTips = new Dictionary<Control, string[]>();
+        readonly HashSet<Control> hooked = new HashSet<Control>();
         object currentObject;
 
         public ToolTipController() { tip.AutoPopDelay = 5000; tip.InitialDelay = 500; }
@@ -135,9 +136,14 @@ namespace DevExpress.Utils
         public void SetToolTip(Control control, string text, string title = null)
         {
             if (control == null) return;
-            if (string.IsNullOrEmpty(text) && string.IsNullOrEmpty(title)) staticTips.Remove(control); else staticTips[control] = text;
-            tip.ToolTipTitle = title ?? "";
-            tip.SetToolTip(control, text ?? "");
+            if (string.IsNullOrEmpty(text) && string.IsNullOrEmpty(title)) { staticTips.Remove(control); return; }
+            staticTips[control] = new[] { text ?? "", title ?? "" };
+            // Mono's ToolTip.SetToolTip keeps every control it is given for good (and looks each up in
+            // that list): the tip is shown here on hover instead, and a disposed control is let go.
+            if (!hooked.Add(control)) return;
+            control.MouseHover += (s, e) => { if (Active && staticTips.TryGetValue(control, out string[] t)) { tip.ToolTipTitle = t[1]; tip.Show(t[0], control, 0, control.Height, AutoPopDelay); } };
+            control.MouseLeave += (s, e) => tip.Hide(control);
+            control.Disposed += (s, e) => { staticTips.Remove(control); hooked.Remove(control); };
         }
 
         public void SetSuperTip(Control control, SuperToolTip superTip) => SetToolTip(control, superTip?.GetBody(), superTip?.GetTitle());

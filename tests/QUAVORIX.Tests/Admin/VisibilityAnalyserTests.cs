@@ -21,9 +21,9 @@ namespace QUAVORIX.Tests
                 "regions", "locations", "shops", "shops_shop_types", "shops_shop_owners", "pricelevels"))
             {
                 db.Execute(
-                    "INSERT INTO regions (id, code, owner_region_id) VALUES (1, 'EU', NULL), (2, 'IT', 1), (3, 'DE', 1)",
-                    "INSERT INTO locations (id, code, region_id) VALUES (10, 1, 2), (11, 2, 3)",
-                    "INSERT INTO shops (id, code, location_id) VALUES (100, 'MI', 10), (101, 'BE', 11)",
+                    "INSERT INTO regions (id, code, description, owner_region_id) VALUES (1, 'EU', 'Europe', NULL), (2, 'IT', 'Italy', 1), (3, 'DE', 'Germany', 1)",
+                    "INSERT INTO locations (id, code, description, region_id) VALUES (10, 1, 'Milan', 2), (11, 2, 'Berlin', 3)",
+                    "INSERT INTO shops (id, code, description, location_id) VALUES (100, 'MI', 'Milan', 10), (101, 'BE', 'Berlin', 11)",
                     "INSERT INTO visibility_criteria (id, code, description) VALUES (1, 1, 'All'), (2, 2, 'Europe'), (3, 3, 'Italy'), (4, 4, 'Germany')",
                     "INSERT INTO region_criteria (region_id, visibility_criteria_id) VALUES (1, 2), (2, 3), (3, 4)");
 
