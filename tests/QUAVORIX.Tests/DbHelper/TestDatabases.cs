@@ -18,7 +18,7 @@ namespace QUAVORIX.Tests
 
 		public static string PostgresConnectionString =>
 			$"Host={Env("QUAVORIX_DB_HOST", "127.0.0.1")};Port={Env("QUAVORIX_DB_PORT", "5432")};Database={Env("QUAVORIX_DB_NAME", "quavorix")};" +
-			$"Username={Env("QUAVORIX_DB_USER", "quavorix")};Password={Env("QUAVORIX_DB_PASSWORD", "quavorix")}";
+			$"Username={Env("QUAVORIX_DB_USER", "quavorix")};Password={Env("QUAVORIX_DB_PASSWORD", "quavorix")};SSL Mode=Disable"; // TLS to this machine's server only slows Mono
 
 		public static string NewSqliteFile()
 		{
