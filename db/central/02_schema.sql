@@ -3854,10 +3854,10 @@ CREATE TABLE rt_setup (
   rt_timeout_upd varchar(255),
   rt_url_daylight_dst varchar(255),
   rt_url_server_ntp varchar(255),
-  rt_vat_lab numeric(15,3),
+  rt_vat_lab varchar(255),
   rt_void_outer_till_trans varchar(255),
   rt_wizard_passwd varchar(255),
-  rt_wizard_timeout integer
+  rt_wizard_timeout varchar(255)
 );
 CREATE TABLE rt_status (
   id integer,

@@ -245,10 +245,12 @@ namespace QUAVORIX.Tests
 					object traceDays = Scalar("SELECT trace_days FROM system_parameters WHERE id = 0");
 					Assert.Equal(0, parameters.dbController.SelectedRecords.GetRecord(0).ID); // the form shows the one record
 					Set(parameters, "TRACE_DAYS", 77);
-					Assert.True(parameters.ActionUpdate());
+					// The RT printer plug-in (053) asks for the sale type on its tab: a user picks "Beni".
+					((DevExpress.XtraEditors.ComboBoxEdit)parameters.Controls.Find("cbSaleTypes", true).Single()).SelectedIndex = 0;
+					Assert.True(parameters.ActionUpdate(), "SystemParametersForm did not save: " + string.Join(" | ", h.Messages));
 					Assert.Equal(77, Convert.ToInt32(Scalar("SELECT trace_days FROM system_parameters WHERE id = 0")));
 					Set(parameters, "TRACE_DAYS", traceDays);
-					Assert.True(parameters.ActionUpdate());
+					Assert.True(parameters.ActionUpdate(), "SystemParametersForm did not save: " + string.Join(" | ", h.Messages));
 					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM system_parameters")));
 
 					var persistence = Open<PersistenceParametersForm>(mainForm);
