@@ -209,9 +209,20 @@ namespace QUAVORIX.Tests
 			var host = Session((mainForm, h) =>
 			{
 				int distributionID = Add(Open<DistributionSetsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test distribution");
-				int pluginSetID = Add(Open<PluginSetsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test plug-ins");
+				var pluginSets = Open<PluginSetsForm>(mainForm);
+				pluginSets.ActionInsert();
+				// Each module the loaded plug-ins list gets its status, as a user gives it: a click on its "Enabled" cell.
+				GridView modules = Control<GridView>(pluginSets, "vwPlugins");
+				var cells = (DataGridView)modules.GetType().GetProperty("ViewControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(modules);
+				int enabled = cells.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == Control<DevExpress.XtraGrid.Columns.GridColumn>(pluginSets, "colEnabled")).Index;
+				MethodInfo click = typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+				for (int row = 0; row < modules.DataRowCount; row++)
+					click.Invoke(cells, new object[] { new DataGridViewCellMouseEventArgs(enabled, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+				int pluginSetID = Add(pluginSets, "CODE", NewCode().ToString(), "DESCRIPTION", "Test plug-ins");
 				Assert.NotEmpty((string)Scalar("SELECT subdirectory FROM distribution_sets WHERE id = " + distributionID)); // given by the front-end server
 				Assert.Equal("Test plug-ins", Scalar("SELECT description FROM plugin_sets WHERE id = " + pluginSetID));
+				Assert.Equal(modules.DataRowCount, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM pluginset_plugins WHERE enabled = 1 AND plugin_set_id = " + pluginSetID)));
+				AdminTestHost.Execute("DELETE FROM pluginset_plugins WHERE plugin_set_id = " + pluginSetID);
 			});
 			Assert.Empty(host.Messages);
 		}
