@@ -3818,6 +3818,7 @@ CREATE TABLE rt_rounded_payments (
   rt_payment_id integer
 );
 CREATE TABLE rt_setup (
+  id integer,
   rt_automatic_storno varchar(255),
   rt_default_ereceipt_type integer,
   rt_enable_daylight varchar(255),

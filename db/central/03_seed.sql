@@ -199,6 +199,9 @@ INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
 -- The program version (Directory.Build.props stamps it on every assembly): the central database's row
 -- (till_id NULL), which the till compares with its own at start; the server adds its own row (-1) to snapshots.
 INSERT INTO ad_versions (till_id, version) VALUES (NULL, '4.5.18.5008');
+-- The RT printer plug-in's (053) one setup row, which its tab of the system parameters loads by ID and saves (with none,
+-- what the tab saved was lost); its two flags as the tab shows them when there is no row.
+INSERT INTO rt_setup (id, rt_financial_report_on_closing, rt_enable_double_invoice) VALUES (1, '1', '1');
 
 SELECT sync_sequences();
 

@@ -260,6 +260,7 @@ namespace QUAVORIX.Tests
 					((DevExpress.XtraEditors.ComboBoxEdit)parameters.Controls.Find("cbSaleTypes", true).Single()).SelectedIndex = 0;
 					Assert.True(parameters.ActionUpdate(), "SystemParametersForm did not save: " + string.Join(" | ", h.Messages));
 					Assert.Equal(77, Convert.ToInt32(Scalar("SELECT trace_days FROM system_parameters WHERE id = 0")));
+					Assert.Equal("1", Scalar("SELECT rt_sale_types FROM rt_setup"));
 					Set(parameters, "TRACE_DAYS", traceDays);
 					Assert.True(parameters.ActionUpdate(), "SystemParametersForm did not save: " + string.Join(" | ", h.Messages));
 					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM system_parameters")));
