@@ -3818,6 +3818,7 @@ CREATE TABLE rt_rounded_payments (
   rt_payment_id integer
 );
 CREATE TABLE rt_setup (
+  id integer,
   rt_automatic_storno varchar(255),
   rt_default_ereceipt_type integer,
   rt_enable_daylight varchar(255),
@@ -3854,10 +3855,10 @@ CREATE TABLE rt_setup (
   rt_timeout_upd varchar(255),
   rt_url_daylight_dst varchar(255),
   rt_url_server_ntp varchar(255),
-  rt_vat_lab numeric(15,3),
+  rt_vat_lab varchar(255),
   rt_void_outer_till_trans varchar(255),
   rt_wizard_passwd varchar(255),
-  rt_wizard_timeout integer
+  rt_wizard_timeout varchar(255)
 );
 CREATE TABLE rt_status (
   id integer,

@@ -209,9 +209,20 @@ namespace QUAVORIX.Tests
 			var host = Session((mainForm, h) =>
 			{
 				int distributionID = Add(Open<DistributionSetsForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test distribution");
-				int pluginSetID = Add(Open<PluginSetsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test plug-ins");
+				var pluginSets = Open<PluginSetsForm>(mainForm);
+				pluginSets.ActionInsert();
+				// Each module the loaded plug-ins list gets its status, as a user gives it: a click on its "Enabled" cell.
+				GridView modules = Control<GridView>(pluginSets, "vwPlugins");
+				var cells = (DataGridView)modules.GetType().GetProperty("ViewControl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(modules);
+				int enabled = cells.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == Control<DevExpress.XtraGrid.Columns.GridColumn>(pluginSets, "colEnabled")).Index;
+				MethodInfo click = typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+				for (int row = 0; row < modules.DataRowCount; row++)
+					click.Invoke(cells, new object[] { new DataGridViewCellMouseEventArgs(enabled, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+				int pluginSetID = Add(pluginSets, "CODE", NewCode().ToString(), "DESCRIPTION", "Test plug-ins");
 				Assert.NotEmpty((string)Scalar("SELECT subdirectory FROM distribution_sets WHERE id = " + distributionID)); // given by the front-end server
 				Assert.Equal("Test plug-ins", Scalar("SELECT description FROM plugin_sets WHERE id = " + pluginSetID));
+				Assert.Equal(modules.DataRowCount, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM pluginset_plugins WHERE enabled = 1 AND plugin_set_id = " + pluginSetID)));
+				AdminTestHost.Execute("DELETE FROM pluginset_plugins WHERE plugin_set_id = " + pluginSetID);
 			});
 			Assert.Empty(host.Messages);
 		}
@@ -245,10 +256,13 @@ namespace QUAVORIX.Tests
 					object traceDays = Scalar("SELECT trace_days FROM system_parameters WHERE id = 0");
 					Assert.Equal(0, parameters.dbController.SelectedRecords.GetRecord(0).ID); // the form shows the one record
 					Set(parameters, "TRACE_DAYS", 77);
-					Assert.True(parameters.ActionUpdate());
+					// The RT printer plug-in (053) asks for the sale type on its tab: a user picks "Beni".
+					((DevExpress.XtraEditors.ComboBoxEdit)parameters.Controls.Find("cbSaleTypes", true).Single()).SelectedIndex = 0;
+					Assert.True(parameters.ActionUpdate(), "SystemParametersForm did not save: " + string.Join(" | ", h.Messages));
 					Assert.Equal(77, Convert.ToInt32(Scalar("SELECT trace_days FROM system_parameters WHERE id = 0")));
+					Assert.Equal("1", Scalar("SELECT rt_sale_types FROM rt_setup"));
 					Set(parameters, "TRACE_DAYS", traceDays);
-					Assert.True(parameters.ActionUpdate());
+					Assert.True(parameters.ActionUpdate(), "SystemParametersForm did not save: " + string.Join(" | ", h.Messages));
 					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM system_parameters")));
 
 					var persistence = Open<PersistenceParametersForm>(mainForm);
