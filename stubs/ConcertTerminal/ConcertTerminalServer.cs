@@ -113,6 +113,9 @@ namespace ConcertTerminal
                 Requests.Add(request);
             }
 
+            // A card holder takes a moment at the terminal: the till's wait dialog is up before the
+            // answer comes (the driver closes that dialog when it answers).
+            Thread.Sleep(1000);
             string answer = Answer(request);
             var frame = new List<byte> { STX };
             byte sum = 0;
