@@ -248,13 +248,14 @@ SELECT sync_sequences();
 
 -- reports 088-097
 -- 091 deleted transactions: sale 1 of till 1 today (1.50), resumed and deleted whole by operator 1 (delete_type 1).
+-- Sales 1 and 2 stand early in the day, before the till's own (the server rebuilds a till's counters from its latest sale).
 INSERT INTO transactions (id, bookkeeping_date, trans_date, trans_num, shop_id, till_id, operator_id, pricelevel_id, total_amount, currency, currency_ratio,
   delete_operator_id, delete_timestamp, delete_type)
-  VALUES (9001, CURRENT_DATE, CURRENT_DATE + TIME '23:00', 1, 1, 1, 1, 1, 1.50, 'EUR', 1, 1, CURRENT_DATE + TIME '23:05', 1);
+  VALUES (9001, CURRENT_DATE, CURRENT_DATE + TIME '00:02', 1, 1, 1, 1, 1, 1.50, 'EUR', 1, 1, CURRENT_DATE + TIME '00:03', 1);
 -- 097 invoices: sale 2 of till 1 today (1.50) issued as fiscal invoice 1 (till 1 has no invoice counter of its own).
 INSERT INTO transactions (id, bookkeeping_date, trans_date, trans_num, shop_id, till_id, operator_id, pricelevel_id, total_amount, currency, currency_ratio,
   fiscal_invoice, invoice_date)
-  VALUES (9002, CURRENT_DATE, CURRENT_DATE + TIME '23:10', 2, 1, 1, 1, 1, 1.50, 'EUR', 1, '1', CURRENT_DATE + TIME '23:10');
+  VALUES (9002, CURRENT_DATE, CURRENT_DATE + TIME '00:04', 2, 1, 1, 1, 1, 1.50, 'EUR', 1, '1', CURRENT_DATE + TIME '00:04');
 -- 092 drawer count: operator 1's shift (level 6) at till 1, closed today with its final count (50.00 in cash: one note of 50, note amount 1).
 INSERT INTO closings (id, bookkeeping_date, opening_date, closing_date, closing_level, closing_num, closing_type, operator_id, shop_id, till_id)
   VALUES (1, CURRENT_DATE, CURRENT_DATE + TIME '07:00', CURRENT_DATE + TIME '08:00', 6, 1, 2, 1, 1, 1);
