@@ -284,6 +284,14 @@ namespace QUAVORIX.Admin.Server
             }
             Execute(connection, transaction, "INSERT INTO " + tableName + " (" + string.Join(",", names) + ") VALUES (" +
                 string.Join(",", names.Select((n, i) => "{" + i + "}")) + ")", values.ToArray());
+            // The fields left out take what the database gave them (the columns' defaults).
+            if (names.Count < record.FieldCount && columns.ContainsKey(key) && record.FieldPresent(key))
+            {
+                DbDataTable stored = ReadTable(connection, transaction, tableName, false, "SELECT * FROM " + tableName + " WHERE " + key + " = {0}", record[key]);
+                for (int i = 0; stored.RecordCount == 1 && i < record.FieldCount; i++)
+                    if (!record.GetField(i).Temporary && !names.Contains(record.GetField(i).DbFieldName) && stored.GetRecord(0).FieldPresent(record.GetField(i).DbFieldName))
+                        record.GetField(i).NewValue = stored.GetRecord(0)[record.GetField(i).DbFieldName];
+            }
             for (int t = 0; t < record.TablesCount; t++)
                 SaveChildTable(connection, transaction, record.GetTable(t), record, true);
         }

@@ -130,6 +130,23 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void InsertedRecordHoldsTheDefaultsOfItsEmptyFields()
+        {
+            using (var db = new AdminDatabase("comments"))
+            {
+                DbDataRecord record = DbController.EmptyRecord(Globals.SelectTable("SELECT * FROM comments WHERE 1=0"));
+                record["code"] = 6;
+                record["description"] = "Left empty";
+                Globals.InsertRecord(ref record);
+                Assert.Equal(0m, Convert.ToDecimal(record.GetField("editable").OriginalValue));
+
+                record["editable"] = true; // the record is what the database holds: no lock exception
+                Globals.UpdateRecord(ref record);
+                Assert.Equal(1m, Convert.ToDecimal(Globals.SelectRecord("comments", record.ID)["editable"]));
+            }
+        }
+
+        [Fact]
         public void CompressedTableIsSaved()
         {
             using (var db = new AdminDatabase("comments"))
