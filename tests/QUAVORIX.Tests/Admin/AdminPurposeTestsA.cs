@@ -227,6 +227,7 @@ namespace QUAVORIX.Tests
 				AddRow(shops, "grdShopTypes", "SHOP_TYPE_ID", shopType);
 				AddRow(shops, "grdShopOwners", "SHOP_OWNER_ID", shopOwner);
 				int shop = Save(shops, "CODE", "PA1", "DESCRIPTION", Marker + " shop").ID;
+				shown.RemoveAll(m => m.Contains("Use Local Shop service")); // 063 asks when its flag is set, also a new shop's 0
 				Assert.Equal(shopType, Convert.ToInt32(Scalar("SELECT shop_type_id FROM shops_shop_types WHERE shop_id = " + shop)));
 				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till", "SHOP_ID", shop, "TILL_TYPE", 7, "TILL_TEMPLATE_ID", template);
 			}, "tills", "DELETE FROM shops_shop_types WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')",
@@ -264,7 +265,11 @@ namespace QUAVORIX.Tests
 			{
 				Add(Open<TableGroupsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " tables");
 				Add(Open<CoursesForm>(mainForm), "COURSE_ORDER", 98761, "CALLER_TEXT", Marker + " course");
-				int hall = Add(Open<HallsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " hall").ID;
+				// 050's Calrafen tab wants every hall's concept store, profit centre and business channel.
+				int conceptStore = Add(Open<ConceptStoresForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " concept store").ID;
+				int profitCenter = Globals.Server.SelectNextval(Globals.DbAlias, "profit_centers");
+				AdminTestHost.Execute("INSERT INTO profit_centers (id, code, description) VALUES (" + profitCenter + ", 98761, '" + Marker + " profit centre')");
+				int hall = Add(Open<HallsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " hall", "CONCEPT_STORE_ID", conceptStore, "PROFIT_CENTER_ID", profitCenter, "BUSINESS_CHANNEL", 1).ID;
 				var picture = new System.IO.MemoryStream();
 				new Bitmap(8, 8).Save(picture, System.Drawing.Imaging.ImageFormat.Png);
 				int icon = Add(Open<TableIconsForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " icon", "ICON_TYPE", 1, "BITMAP_FILE", picture.ToArray()).ID;
@@ -274,7 +279,7 @@ namespace QUAVORIX.Tests
 				Assert.Contains(Field<ImageComboBoxEdit>(design, "cbCurrentHall").Properties.Items.Cast<ImageComboBoxItem>(), i => (int)i.Value == hall);
 				Assert.Contains(Field<Control>(design, "tabSimpleTables").Controls.Cast<Control>(), c => (c.Tag as DbDataRecord)?.ID == icon);
 				shown.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
-			}, "restaurant_halls", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
+			}, "restaurant_halls", "concept_stores", "profit_centers", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
 		}
 	}
 }
