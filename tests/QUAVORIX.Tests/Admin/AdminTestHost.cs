@@ -68,6 +68,9 @@ namespace QUAVORIX.Tests
 					typeof(Admin.Admin).GetProperty("CurrentApp").SetValue(null, admin); // as ApplicationStart sets it
 					var mainForm = new MainForm(false);
 					typeof(Admin.Admin).GetField("mainForm", Instance).SetValue(admin, mainForm);
+					// The last Admin's plug-ins leave Globals' static events (as the Admin's plug-in loading detaches its old manager).
+					foreach (string name in QUAVORIX.Admin.Admin.PM == null ? new string[0] : new[] { "ModifyFillComboSQL", "FormBaseInitialized", "NonMDIFormInitialized" })
+						typeof(Globals).GetEvent("On" + name).RemoveEventHandler(null, Delegate.CreateDelegate(typeof(Globals).GetEvent("On" + name).EventHandlerType, QUAVORIX.Admin.Admin.PM, typeof(PluginManager).GetMethod(name, Instance)));
 					QUAVORIX.Admin.Admin.PM = new PluginManager();
 					var host = new AdminTestHost(admin, mainForm);
 					var pending = new Queue<string[]>(logins);
