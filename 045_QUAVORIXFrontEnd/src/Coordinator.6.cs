@@ -127,6 +127,10 @@ namespace QUAVORIX.FrontEnd
 			if (sender is PosButton2)
 			{
 				PosButton2 btn = (PosButton2)sender;
+				// Under Mono a modal window disables its owner form and so every key on it: a key set
+				// enabled then stays disabled and is repainted for ever. The keys wait till it closes.
+				if (btn.Parent != null && !btn.Parent.Enabled)
+					return;
 				bool OldEnabled = btn.Enabled;
 				bool OldInvalid = btn.DrawInvalid;
 				bool cEnabled	= btn.Enabled;

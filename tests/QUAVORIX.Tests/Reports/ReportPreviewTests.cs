@@ -13,6 +13,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraReports.UI;
 using QUAVORIX.Admin;
 using QUAVORIX.Core.DataClasses;
+using QUAVORIX.DbHelper;
 using QUAVORIX.Tests.Till;
 using Xunit;
 
@@ -94,6 +95,9 @@ namespace QUAVORIX.Tests
 			public void Dispose()
 			{
 				Admin.Stop();
+				// The Sandwich suspended on card 100 is not left for the till tests that resume that card.
+				using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+					TestDatabases.Execute(central, "DELETE FROM su_customers WHERE card_num = '100'");
 			}
 		}
 

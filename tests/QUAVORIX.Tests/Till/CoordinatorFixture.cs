@@ -296,7 +296,8 @@ namespace QUAVORIX.Tests.Till
 				{
 					try
 					{
-						Form box = OpenForm("MessageBoxForm", true);
+						// The newest box is the one that takes the answer (one may open over another).
+						Form box = OnUi(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm"));
 						if (box == null)
 							continue;
 						lock (_messages) _messages.Add(OnUi(() => string.Join(" ", Controls(box).OfType<Label>().Select(l => l.Text))));
