@@ -24,7 +24,10 @@ namespace QUAVORIX.Tests.Till
 
 		private readonly List<TcpClient> _links = new List<TcpClient>();
 		private TcpListener _relay;
-		private int _relayPort;
+		/// <summary>
+		/// One port for every till of the process: the till keeps the first SERVER it was given (a static of DatabaseManager).
+		/// </summary>
+		private static int _relayPort;
 		private bool _reachable;
 
 		public TillFixture()
