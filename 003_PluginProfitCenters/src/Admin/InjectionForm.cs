@@ -244,7 +244,7 @@ ORDER BY
         private void cbProfitCenterMandatory_EditValueChanged(object sender, EventArgs e)
         {
             var profitcenterMandatory = false;
-            if ((int)this.cbProfitCenterMandatory.DbValue == 2)
+            if (SafeConvert.ToInt32(this.cbProfitCenterMandatory.DbValue) == 2)
             {
                 int shopsId = SafeConvert.ToInt32(this.dbController.SelectedRecords["shop_id"]);
                 // The shop flag is read only for value 2, so the query runs only when the till
@@ -254,7 +254,7 @@ ORDER BY
             }
             // & binds tighter than ||, so this reads as "== 1 || (== 2 && shop mandatory)".
             // Example: value 2 with the shop flag false gives false.
-            this.cbProfitCenterAskForEachArticle.Enabled = (int)this.cbProfitCenterMandatory.DbValue == 1 || (int)this.cbProfitCenterMandatory.DbValue == 2 & profitcenterMandatory;
+            this.cbProfitCenterAskForEachArticle.Enabled = SafeConvert.ToInt32(this.cbProfitCenterMandatory.DbValue) == 1 || SafeConvert.ToInt32(this.cbProfitCenterMandatory.DbValue) == 2 & profitcenterMandatory;
         }
     }
 }
