@@ -29,7 +29,7 @@ namespace QUAVORIX.Tests
 				MainForm mainForm = host.LoggedInMainForm();
 				Action cleanup = () =>
 				{
-					AdminTestHost.Execute("UPDATE tills SET second_display_id = NULL WHERE id = 1");
+					AdminTestHost.Execute("UPDATE tills SET second_display_id = NULL, business_channel = NULL WHERE id = 1");
 					AdminTestHost.Execute("DELETE FROM second_displays WHERE code = 98761");
 				};
 				cleanup();
@@ -51,6 +51,7 @@ namespace QUAVORIX.Tests
 					XtraTabPage tab = AdminTestHost.Control<XtraTabControl>(tills, "tabControl").TabPages.Single(p => p.Name == "tabSecondDisplay");
 					Assert.True(tab.PageVisible);
 					((IDbControl)tab.Controls["cbSecondDisplay"]).DbValue = display;
+					tills.dbController.GetDbControls().First(c => c.DbFieldName == "BUSINESS_CHANNEL").DbValue = 1; // 050's tab asks every till for one
 					Assert.True(tills.ActionUpdate(), "the tills form saved nothing: " + string.Join(" | ", host.Messages));
 					Assert.Equal(display, Convert.ToInt32(AdminTestHost.Scalar("SELECT second_display_id FROM tills WHERE id = 1")));
 				}
