@@ -59,8 +59,10 @@ namespace QUAVORIX.Tests
 
 		/// <summary>
 		/// Clicks the button that asks for a file and opens the file with the file dialog's own Open
-		/// button (Mono's dialog gives Cancel when the driver closes it: then once more, after the
-		/// driver's pending answer).
+		/// button, pressed from a timer faster than the driver's (Mono fires timers straight from its
+		/// message loop, past message filters, so only a timer sees the dialog before the driver's
+		/// tick). Mono's dialog gives Cancel when the driver closes it: then once more, after the
+		/// driver's pending answer.
 		/// </summary>
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
@@ -70,38 +72,26 @@ namespace QUAVORIX.Tests
 			{
 				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
 					Application.DoEvents();
-				var filter = new ModalFilter { Work = shown => Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick() };
-				Application.AddMessageFilter(filter);
+				var open = new Timer { Interval = 10 };
+				open.Tick += (sender, e) =>
+				{
+					Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+					if (shown == null)
+						return;
+					open.Stop();
+					Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick();
+				};
+				open.Start();
 				try
 				{
 					Click(form, button);
 				}
 				finally
 				{
-					Application.RemoveMessageFilter(filter);
+					open.Dispose();
 				}
 				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0)
 					return;
-			}
-		}
-
-		/// <summary>
-		/// Does the work on the first modal window shown, at its first message (before the driver's next answer).
-		/// </summary>
-		private sealed class ModalFilter : IMessageFilter
-		{
-			public Action<Form> Work;
-
-			public bool PreFilterMessage(ref Message m)
-			{
-				Form shown = Work == null ? null : Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-				if (shown != null)
-				{
-					Action<Form> work = Work;
-					Work = null;
-					work(shown);
-				}
-				return false;
 			}
 		}
 
