@@ -68,6 +68,12 @@ namespace QUAVORIX.Tests
 					typeof(Admin.Admin).GetProperty("CurrentApp").SetValue(null, admin); // as ApplicationStart sets it
 					var mainForm = new MainForm(false);
 					typeof(Admin.Admin).GetField("mainForm", Instance).SetValue(admin, mainForm);
+					// The last run's manager is taken off Globals' events, as CreateMainForm takes off the one it replaces
+					// (else its plug-ins, still hooked, inject their tabs into this run's forms a second time).
+					foreach (EventInfo e in typeof(Globals).GetEvents())
+						foreach (Delegate handler in (typeof(Globals).GetField(e.Name, BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null) as Delegate)?.GetInvocationList() ?? new Delegate[0])
+							if (handler.Target != null && handler.Target == QUAVORIX.Admin.Admin.PM)
+								e.RemoveEventHandler(null, handler);
 					QUAVORIX.Admin.Admin.PM = new PluginManager();
 					var host = new AdminTestHost(admin, mainForm);
 					var pending = new Queue<string[]>(logins);
