@@ -59,10 +59,9 @@ namespace QUAVORIX.Tests
 
 		/// <summary>
 		/// Clicks the button that asks for a file and opens the file with the file dialog's own Open
-		/// button, pressed from a timer faster than the driver's (Mono fires timers straight from its
-		/// message loop, past message filters, so only a timer sees the dialog before the driver's
-		/// tick). Mono's dialog gives Cancel when the driver closes it: then once more, after the
-		/// driver's pending answer.
+		/// button, pressed as soon as the dialog's window shows (a filter or timer of the test lost the
+		/// race to the driver's tick, which closes it with Cancel: then once more, after the driver's
+		/// pending answer).
 		/// </summary>
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
@@ -72,25 +71,28 @@ namespace QUAVORIX.Tests
 			{
 				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
 					Application.DoEvents();
-				var open = new Timer { Interval = 10 };
-				open.Tick += (sender, e) =>
+				// Mono's dialog shows its own window (CommonDialog.form), once a call.
+				var window = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Control<FileDialog>(form, dialog));
+				bool pressed = false;
+				EventHandler open = null;
+				open = (sender, e) =>
 				{
-					Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-					if (shown == null)
+					if (!window.Visible)
 						return;
-					open.Stop();
-					Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick();
+					window.VisibleChanged -= open; // once: the dialog shows again at the next attempt
+					pressed = true;
+					Controls(window).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick();
 				};
-				open.Start();
+				window.VisibleChanged += open;
 				try
 				{
 					Click(form, button);
 				}
 				finally
 				{
-					open.Dispose();
+					window.VisibleChanged -= open;
 				}
-				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0)
+				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0 || pressed) // the driver may still have seen it closing
 					return;
 			}
 		}
