@@ -59,9 +59,9 @@ namespace QUAVORIX.Tests
 
 		/// <summary>
 		/// Clicks the button that asks for a file and opens the file with the file dialog's own Open
-		/// button, pressed as soon as the dialog's window shows (a filter or timer of the test lost the
-		/// race to the driver's tick, which closes it with Cancel: then once more, after the driver's
-		/// pending answer).
+		/// button, pressed as soon as the dialog's window shows, before the driver's tick can close it
+		/// (a message filter or timer of the test lost that race after other tests). When the driver
+		/// closed it all the same (Mono's dialog then gives Cancel): once more.
 		/// </summary>
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
