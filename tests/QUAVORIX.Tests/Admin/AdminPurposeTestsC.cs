@@ -59,8 +59,9 @@ namespace QUAVORIX.Tests
 
 		/// <summary>
 		/// Clicks the button that asks for a file and opens the file with the file dialog's own Open
-		/// button (Mono's dialog gives Cancel when the driver closes it: then once more, after the
-		/// driver's pending answer).
+		/// button, pressed as soon as the dialog's window shows, before the driver's tick can close it
+		/// (a message filter or timer of the test lost that race after other tests). When the driver
+		/// closed it all the same (Mono's dialog then gives Cancel): once more.
 		/// </summary>
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
@@ -70,38 +71,29 @@ namespace QUAVORIX.Tests
 			{
 				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
 					Application.DoEvents();
-				var filter = new ModalFilter { Work = shown => Controls(shown).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick() };
-				Application.AddMessageFilter(filter);
+				// Mono's dialog shows its own window (CommonDialog.form), once a call.
+				var window = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Control<FileDialog>(form, dialog));
+				bool pressed = false;
+				EventHandler open = null;
+				open = (sender, e) =>
+				{
+					if (!window.Visible)
+						return;
+					window.VisibleChanged -= open; // once: the dialog shows again at the next attempt
+					pressed = true;
+					Controls(window).OfType<Button>().FirstOrDefault(b => b.Text == "Open")?.PerformClick();
+				};
+				window.VisibleChanged += open;
 				try
 				{
 					Click(form, button);
 				}
 				finally
 				{
-					Application.RemoveMessageFilter(filter);
+					window.VisibleChanged -= open;
 				}
-				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0)
+				if (host.Messages.RemoveAll(m => m.Contains("Files of type")) == 0 || pressed) // the driver may still have seen it closing
 					return;
-			}
-		}
-
-		/// <summary>
-		/// Does the work on the first modal window shown, at its first message (before the driver's next answer).
-		/// </summary>
-		private sealed class ModalFilter : IMessageFilter
-		{
-			public Action<Form> Work;
-
-			public bool PreFilterMessage(ref Message m)
-			{
-				Form shown = Work == null ? null : Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-				if (shown != null)
-				{
-					Action<Form> work = Work;
-					Work = null;
-					work(shown);
-				}
-				return false;
 			}
 		}
 
