@@ -8,7 +8,7 @@ runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mkdir -p tests/results
 rm -rf tests/QUAVORIX.Tests/bin/Debug/Cache  # the Admin's cached table structures (its version never changes)
 set +e
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1400x1000x24" mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
     -noshadow -parallel none -xml tests/results/results.xml
 code=$?
 set -e
