@@ -63,15 +63,10 @@ namespace QUAVORIX.Tests
 					}
 					finally
 					{
-						// The plug-ins stay out of the tests that follow: their manager leaves the Admin's events,
-						// their modules its list of plug-ins that a plug-in set switches.
+						// The plug-ins' modules stay out of the tests that follow (the host takes their manager off the
+						// Admin's events): the list of plug-ins that a plug-in set switches.
 						foreach (string added in Admin.Admin.DeactivablePluginsList.Keys.Except(deactivable).ToList())
 							Admin.Admin.DeactivablePluginsList.Remove(added);
-						foreach (string name in new[] { "ModifyFillComboSQL", "FormBaseInitialized", "NonMDIFormInitialized" })
-						{
-							EventInfo handled = typeof(Globals).GetEvent("On" + name);
-							handled.RemoveEventHandler(null, Delegate.CreateDelegate(handled.EventHandlerType, Admin.Admin.PM, typeof(QUAVORIX.Admin.Plugins.PluginManager).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)));
-						}
 					}
 					Application.ThreadException -= caught;
 					problems.AddRange(host.Messages);

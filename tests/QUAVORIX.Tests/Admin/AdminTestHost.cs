@@ -68,9 +68,6 @@ namespace QUAVORIX.Tests
 					typeof(Admin.Admin).GetProperty("CurrentApp").SetValue(null, admin); // as ApplicationStart sets it
 					var mainForm = new MainForm(false);
 					typeof(Admin.Admin).GetField("mainForm", Instance).SetValue(admin, mainForm);
-					// The last Admin's plug-ins leave Globals' static events (as the Admin's plug-in loading detaches its old manager).
-					foreach (string name in QUAVORIX.Admin.Admin.PM == null ? new string[0] : new[] { "ModifyFillComboSQL", "FormBaseInitialized", "NonMDIFormInitialized" })
-						typeof(Globals).GetEvent("On" + name).RemoveEventHandler(null, Delegate.CreateDelegate(typeof(Globals).GetEvent("On" + name).EventHandlerType, QUAVORIX.Admin.Admin.PM, typeof(PluginManager).GetMethod(name, Instance)));
 					QUAVORIX.Admin.Admin.PM = new PluginManager();
 					var host = new AdminTestHost(admin, mainForm);
 					var pending = new Queue<string[]>(logins);
@@ -84,6 +81,13 @@ namespace QUAVORIX.Tests
 				catch (Exception ex)
 				{
 					error = ex;
+				}
+				finally
+				{
+					// This run's plug-ins leave Globals' static events (as the Admin's plug-in loading detaches the
+					// manager it replaces), so no later form, of this host or not, gets their tabs again.
+					foreach (string name in QUAVORIX.Admin.Admin.PM == null ? new string[0] : new[] { "ModifyFillComboSQL", "FormBaseInitialized", "NonMDIFormInitialized" })
+						typeof(Globals).GetEvent("On" + name).RemoveEventHandler(null, Delegate.CreateDelegate(typeof(Globals).GetEvent("On" + name).EventHandlerType, QUAVORIX.Admin.Admin.PM, typeof(PluginManager).GetMethod(name, Instance)));
 				}
 			});
 			thread.SetApartmentState(ApartmentState.STA);
