@@ -116,6 +116,7 @@ namespace QUAVORIX.Tests
 					string question = driver.Run(Path.Combine(folder, "QUAVORIX.Admin.Runner.exe"), "/ini:" + ini, null);
 
 					Assert.Contains("A new version has been downloaded", question);
+					Assert.True(driver.Ended, "the Admin did not end when its main window closed");
 				}
 				Assert.False(File.Exists(Path.Combine(root, "UpdateCache", "StopUpdate.upd")));
 				Assert.False(Directory.Exists(Path.Combine(root, "UpdateCache", "backup")));
@@ -164,8 +165,10 @@ namespace QUAVORIX.Tests
 					{
 						forms[0].Invoke((Action)(() =>
 						{
+							// Only from the main loop: a window closed inside a dialog's loop does not end Application.Run.
+							bool inDialog = Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible);
 							AdminTestHost.Answer(mainForm, logins, messages);
-							if (mainForm != null && mainForm.Visible && Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible))
+							if (mainForm != null && mainForm.Visible && Globals.Operator != null && !inDialog)
 							{
 								if (code != null)
 									result = SaveCostCentre(mainForm, code, messages);
