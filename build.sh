@@ -8,9 +8,21 @@ runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mkdir -p tests/results
 rm -rf tests/QUAVORIX.Tests/bin/Debug/Cache  # the Admin's cached table structures (its version never changes)
 set +e
+rm -f tests/results/results.xml
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1400x1000x24" mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
-    -noshadow -parallel none -xml tests/results/results.xml
-code=$?
+    -noshadow -parallel none -xml tests/results/results.xml &
+runner_pid=$!
+# The runner writes its results as its last act; a process still there two minutes later was kept
+# alive by a thread a test left running: it is a failure, named here, not a wait for CI's timeout.
+while kill -0 $runner_pid 2>/dev/null; do
+    if [ -f tests/results/results.xml ] && [ -n "$(find tests/results/results.xml -mmin +2)" ]; then
+        echo "the test process did not end after its tests: killed"
+        pkill -KILL -f "^mono $runner" || true
+        wait $runner_pid; code=1; break
+    fi
+    sleep 5
+done
+[ -n "${code:-}" ] || { wait $runner_pid; code=$?; }
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
