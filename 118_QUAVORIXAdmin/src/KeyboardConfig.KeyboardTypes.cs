@@ -5,7 +5,8 @@ namespace QUAVORIX.Admin
 		/// <summary>
 		/// What a configured keyboard belongs to. The till kinds carry the numbers of
 		/// tills.till_type / till_templates.till_type (8 and 10 are the enhanced popup layers'
-		/// popup_type); the kinds that no till has are numbered from 100.
+		/// popup_type); the kinds that no till has are numbered from 100. A customer (second) display
+		/// is edited as an enhanced touch keyboard on its own tables, the kinds the configurator takes.
 		/// </summary>
 		public enum KeyboardTypes
 		{
@@ -26,7 +27,7 @@ namespace QUAVORIX.Admin
 			Macro = 101,
 			EnhancedKeyboard = 102,
 			KeyPlaceholderConversion = 103,
-			Customer = 104
+			Customer = EnhancedTouch
 		}
 	}
 }

@@ -16,6 +16,18 @@ namespace QUAVORIX.GraphicsHelper
         }
         public static Image CaptureWindow(IntPtr handle)
         {
+            // Mono has no user32 window DCs: the window's pixels are copied from the screen it is shown on.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                var window = System.Windows.Forms.Control.FromHandle(handle);
+                Rectangle bounds = window.Parent == null ? window.Bounds : window.Parent.RectangleToScreen(window.Bounds);
+                var image = new Bitmap(Math.Max(1, bounds.Width), Math.Max(1, bounds.Height));
+                bounds.Intersect(System.Windows.Forms.SystemInformation.VirtualScreen);
+                if (bounds.Width > 0 && bounds.Height > 0)
+                    using (Graphics graphics = Graphics.FromImage(image))
+                        graphics.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+                return image;
+            }
             // GetWindowDC includes the non-client area, so the size comes from GetWindowRect
             // rather than the client rectangle.
             var hdcSrc = Win32.GetWindowDC(handle);

@@ -16,7 +16,7 @@ namespace QUAVORIX.Tests
 {
 	/// <summary>
 	/// 071 (SecondDisplayEnhanced) loaded by the Admin from a Plugins folder as it loads its
-	/// plug-ins: its second display form adds a display, and the tills form shows its "Second
+	/// plug-ins: its second display form adds a display and opens its layout editor, and the tills form shows its "Second
 	/// display" tab for the seed's touch till and saves the display chosen there on the till.
 	/// </summary>
 	public class AdminSecondDisplayPluginTests
@@ -42,8 +42,23 @@ namespace QUAVORIX.Tests
 					displays.ActionInsert();
 					displays.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 98761;
 					displays.dbController.GetDbControls().First(c => c.DbFieldName == "DESCRIPTION").DbValue = "071 display";
+					displays.dbController.GetDbControls().First(c => c.DbFieldName == "ASPECT_RATIO").DbValue = 2; // 16:9
 					Assert.True(displays.ActionUpdate(), "the second display form saved nothing: " + string.Join(" | ", host.Messages));
 					int display = Convert.ToInt32(AdminTestHost.Scalar("SELECT id FROM second_displays WHERE code = 98761"));
+
+					// "Configure display" opens the display's layout editor (closed here as it came).
+					Form editor = null;
+					AdminTestHost.Claim = f =>
+					{
+						if (!(f is EnhancedTouchKeyboardForm))
+							return false;
+						editor = f;
+						f.DialogResult = DialogResult.Cancel;
+						return true;
+					};
+					try { AdminTestHost.Control<DevExpress.XtraEditors.SimpleButton>(displays, "btnConfigureDisplay").PerformClick(); }
+					finally { AdminTestHost.Claim = null; }
+					Assert.NotNull(editor);
 
 					TillsForm tills = AdminTestHost.Open<TillsForm>(mainForm);
 					tills.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 1;

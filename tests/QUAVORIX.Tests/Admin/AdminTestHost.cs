@@ -33,6 +33,11 @@ namespace QUAVORIX.Tests
 		/// </summary>
 		public readonly List<string> Messages = new List<string>();
 
+		/// <summary>
+		/// A test's own handling of a dialog it opened: true leaves the form to it, not to the driver.
+		/// </summary>
+		internal static Func<Form, bool> Claim;
+
 		private AdminTestHost(Admin.Admin admin, MainForm mainForm)
 		{
 			Admin = admin;
@@ -106,7 +111,7 @@ namespace QUAVORIX.Tests
 		{
 			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
 			{
-				if (form == mainForm || !form.Visible || !form.Modal)
+				if (form == mainForm || !form.Visible || !form.Modal || Claim?.Invoke(form) == true)
 					continue;
 				if (form.GetType().Name == "LoginForm")
 				{
