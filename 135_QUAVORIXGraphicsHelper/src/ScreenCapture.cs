@@ -22,10 +22,10 @@ namespace QUAVORIX.GraphicsHelper
                 var window = System.Windows.Forms.Control.FromHandle(handle);
                 Rectangle bounds = window.Parent == null ? window.Bounds : window.Parent.RectangleToScreen(window.Bounds);
                 var image = new Bitmap(Math.Max(1, bounds.Width), Math.Max(1, bounds.Height));
-                bounds.Intersect(System.Windows.Forms.SystemInformation.VirtualScreen);
-                if (bounds.Width > 0 && bounds.Height > 0)
+                Rectangle shown = Rectangle.Intersect(bounds, System.Windows.Forms.SystemInformation.VirtualScreen);
+                if (shown.Width > 0 && shown.Height > 0)
                     using (Graphics graphics = Graphics.FromImage(image))
-                        graphics.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+                        graphics.CopyFromScreen(shown.Location, new Point(shown.X - bounds.X, shown.Y - bounds.Y), shown.Size);
                 return image;
             }
             // GetWindowDC includes the non-client area, so the size comes from GetWindowRect
