@@ -46,6 +46,7 @@ namespace QUAVORIX.Tests
 			Assert.Contains("Plugin.PricelevelsDeployer.Admin.Forms.PricelistExportForm", ribbon);
 			Assert.Contains("Plugin.SelfCheckout.Admin.SCOParametersForm", ribbon);
 			Assert.Contains(ribbon, f => f.StartsWith("Report."));
+			Assert.Contains("renranixiqsr", driver.Deactivable);
 			Assert.True(driver.Ended, "the Admin did not end when its main window closed");
 		}
 
@@ -55,6 +56,7 @@ namespace QUAVORIX.Tests
 		public sealed class Driver : MarshalByRefObject
 		{
 			public bool Ended;
+			public string[] Deactivable;
 
 			public override object InitializeLifetimeService() => null;
 
@@ -88,6 +90,7 @@ namespace QUAVORIX.Tests
 							if (mainForm != null && mainForm.Visible && QUAVORIX.Admin.Components.Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible))
 							{
 								ribbon = mainForm.rcMain.Items.OfType<BarButtonItem>().Select(b => (b.Tag as Type)?.FullName).Where(n => n != null).ToArray();
+								Deactivable = QUAVORIX.Admin.Admin.DeactivablePluginsList.Keys.ToArray();
 								mainForm.Close();
 							}
 						}));
