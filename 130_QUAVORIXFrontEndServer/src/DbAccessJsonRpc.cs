@@ -480,7 +480,7 @@ namespace QUAVORIX.FrontEnd.Server
                 }
             case "SelectDataSetWithNames":
                 {
-                    DataSet ds = this.service.SelectDataSetWithNames(dbAlias, p.GetObject<List<KeyValuePair<string, string>>>("queries"));
+                    DataSet ds = this.service.SelectDataSetWithNames(dbAlias, p.GetObject<List<QUAVORIX.Utilities.KeyValue>>("queries").ConvertAll(q => new KeyValuePair<string, string>(q.Key, q.Value)));
                     jsonAnswer.WriteObjectPairs("result", "dataset", ds);
                     break;
                 }
