@@ -105,7 +105,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
         public string ActivityLogDir
         {
             get;
-        }
+        } = "ActivityLogs" + Path.DirectorySeparatorChar;
 
         public string XmlErrorsDir
         {

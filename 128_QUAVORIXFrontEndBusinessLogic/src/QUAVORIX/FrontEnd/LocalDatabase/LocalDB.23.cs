@@ -469,8 +469,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         /// <summary>
         /// Periodic work of the maintenance timer (its state gives the current transaction): print
-        /// jobs left from the start are despooled, offline transactions are sent while online, and
-        /// the shifts are sent to the tills once the network is back.
+        /// jobs left from the start are despooled, offline transactions and the activity logs are
+        /// sent while online, and the shifts are sent to the tills once the network is back.
         /// </summary>
         private void MaintenanceProcedure(object state)
         {
@@ -489,6 +489,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     _dbm.TryReconnectToServer(BL, ref transaction);
                 if (_dbm.Online && OfflineTransactionsFilesCount > 0)
                     SendOfflineTransactions(transaction?.GUID);
+                if (_dbm.Online)
+                    SendMasterDetails(transaction?.GUID, _dbm.ActivityLogDir, true);
                 if (!shiftSyncronized && BL.MSP != null && BL.MSP.Started && !MSPStopped && BL.MSP.ActiveQueues.Length != 0)
                 {
                     foreach (var queue in BL.MSP.ActiveQueues)
