@@ -53,11 +53,14 @@ namespace QUAVORIX.FrontEnd.UserInterface
         private decimal amountDivisor;
         private CultureInfo cultureInfo;
         private object objectResult;
+        // Set by the keypad's keys, cleared when another window takes the keypad's place on top.
+        private bool keyTyped;
 
         public NumericKeypadForm()
         {
 
             InitializeComponent();
+            this.Deactivate += (sender, e) => keyTyped = false;
 
             btnBackspace.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Backspace, ControlHelper.GetIcon("Backspace.ico").ToBitmap());
             btnEnter.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Enter, ControlHelper.GetIcon("Enter.ico").ToBitmap());
@@ -876,6 +879,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
         private void btnBackspace_Click(object sender, EventArgs e)
         {
+            keyTyped = true;
             tbNumber.Focus();
             if (tbNumber.Text.Length > 0) {
                 if (amountInput) {
@@ -928,6 +932,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         private void NumericButtonClick(string buttonText)
         {
 
+            keyTyped = true;
             tbNumber.Focus();
             // Text that is still fully selected, such as the default value or a quick amount, is
             // replaced by the next key rather than appended to.
@@ -1002,8 +1007,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
         }
 
         private void NumericKeypadForm_Paint(object sender, PaintEventArgs e) {
-            // Each repaint refocuses and reselects the whole text, so the next key press replaces
-            // it.
+            // A repaint of the keypad shown or uncovered refocuses and reselects the whole text, so
+            // the next key press replaces it; the repaints after its own keys (Mono repaints the form
+            // after each keypad button) leave the typed text, so the next key adds to it.
+            if (keyTyped) return;
             tbNumber.Focus();
             tbNumber.Select(0, tbNumber.Text.Length);
         }
