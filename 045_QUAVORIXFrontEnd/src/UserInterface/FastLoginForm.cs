@@ -151,7 +151,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
         {
             if (this.Visible && this.ButtonsAvailable == false)
             {
-                this.Hide();
+                // Hidden once the showing is over: under Mono a form hidden from its own
+                // VisibleChanged stays on the screen while it counts as hidden.
+                this.BeginInvoke(new MethodInvoker(this.Hide));
                 return;
             }
 
