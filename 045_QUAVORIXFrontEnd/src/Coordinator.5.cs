@@ -451,11 +451,7 @@ namespace QUAVORIX.FrontEnd
                     // Try as WPF wrapper
                     if (overlay == null && wrappedForm is WpfContainerForm)
                     {
-                        var wpfw = (WpfContainerForm)wrappedForm;
-                        if (wpfw.WpfHost != null)
-                        {
-                            overlay = wpfw.WpfHost.Child as IObjectResult;
-                        }
+                        overlay = WpfObjectResult((WpfContainerForm)wrappedForm);
                     }
                 }
                 else
@@ -472,6 +468,19 @@ namespace QUAVORIX.FrontEnd
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// The WPF control a WpfContainerForm hosts, as IObjectResult (in a method of its own: Mono's
+        /// JIT cannot compile the WPF host's type, and the check above must run without WPF).
+        /// </summary>
+        private static IObjectResult WpfObjectResult(WpfContainerForm wpfw)
+        {
+            if (wpfw.WpfHost != null)
+            {
+                return wpfw.WpfHost.Child as IObjectResult;
+            }
+            return null;
         }
 
         /// <summary>

@@ -86,7 +86,7 @@ INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_
   (4, '4', 'Salad', 2, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0);
 
 -- Article 5, tea: left out of shop 1's assortment (below), so the till with the Assortments plug-in (028)
--- refuses it; no key sells it.
+-- refuses it; no key sells it, its barcode is 8001234567903.
 INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id,
   is_addition, is_container, is_supplement) VALUES (5, '5', 'Tea', 1, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 0);
 INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES (5, 5, 1, 1.80);
@@ -95,8 +95,8 @@ INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES (5, 5, 1, 1.80)
 INSERT INTO assortments (id, article_id, shop_id, date_from, is_default, is_valid) VALUES
   (1, 1, 1, '2000-01-01', 1, 1), (2, 2, 1, '2000-01-01', 1, 1), (3, 3, 1, '2000-01-01', 1, 1), (4, 4, 1, '2000-01-01', 1, 1);
 
--- EAN-13 barcode of the sandwich.
-INSERT INTO barcodes (id, article_id, barcode) VALUES (1, 3, '8001234567897');
+-- EAN-13 barcodes of the sandwich and the tea.
+INSERT INTO barcodes (id, article_id, barcode) VALUES (1, 3, '8001234567897'), (2, 5, '8001234567903');
 
 INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES
   (1, 1, 1, 1.50),

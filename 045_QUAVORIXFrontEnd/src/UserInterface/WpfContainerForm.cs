@@ -10,7 +10,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
     /// </summary>
     public class WpfContainerForm : Form
     {
-        public ElementHost WpfHost { get; private set; }
+        // A Control field, so that the form's type loads without WPF (Mono): the coordinator tests
+        // every open window for this type.
+        private Control wpfHost;
+        public ElementHost WpfHost { get { return (ElementHost)wpfHost; } private set { wpfHost = value; } }
 
         /// <param name="name">The window name the coordinator knows the screen by.</param>
         public WpfContainerForm(string name)
