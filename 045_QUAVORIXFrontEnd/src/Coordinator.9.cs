@@ -490,8 +490,8 @@ namespace QUAVORIX.FrontEnd
 
             Trace.Log("Update download complete.{0}", extraInfo);
 
-            // Any result other than NoUpdateNeeded records the new version, drops the updater and
-            // stops the application.
+            // Any result other than NoUpdateNeeded records the new version and stops the application
+            // (its shutdown disposes the updater, so it does not poll again).
             if (returnCode != UpdateResult.UpToDate)
             {
                 lastDownloadedVersion = appUpdater.AvailableProgramVersion;
@@ -507,10 +507,6 @@ namespace QUAVORIX.FrontEnd
                         "Update Status:" + returnCode.ToString() + " \n Version " + lastDownloadedVersion,
                         (BL.CurrentOperator != null ? (int?)BL.CurrentOperator.ID : null), BL.GetProductVersion());
                 }
-
-                // Releasing the updater means it does not poll again while the application shuts
-                // down.
-                appUpdater = null;
 
                 // We don't wait till next clock to  restart
                 BL.MsgWarning(Trl.T("A new version of the program was downloaded.\n{0}", extraInfoTrl), 10);

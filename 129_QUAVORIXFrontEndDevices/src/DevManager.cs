@@ -692,11 +692,14 @@ namespace QUAVORIX.FrontEnd.Devices
         /// <summary>
         /// Each list is closed device by device with errors logged, so one failing device does not
         /// stop the rest. The single devices after the lists are closed without protection, and the
-        /// first exception from them ends the dispose. The timers are not disposed here.
+        /// first exception from them ends the dispose. The timers are disposed first, so their checks do
+        /// not reach the till's windows while it shuts down.
         /// </summary>
         public void Dispose()
         {
             int i;
+            batteryLevelsTimer.Dispose();
+            radioLevelsTimer.Dispose();
             for (i = 0; i < creditCards.Count; i++)
             {
                 try
