@@ -435,7 +435,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             forcedTotalPrice = value;
         }
 
-        public decimal GetTotalDiscountedPrice(BLogic bl) => GetTotalPrice(bl) - Discount - GetPromotionDiscount(bl);
+        public decimal GetTotalDiscountedPrice(BLogic bl) => GetTotalPrice(bl) + Discount + GetPromotionDiscount(bl);
 
         public decimal GetOfferedAmount(BLogic bl) => Offered ? GetTotalPrice(bl) : decimal.Zero;
 
