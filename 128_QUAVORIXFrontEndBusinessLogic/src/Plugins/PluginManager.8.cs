@@ -561,20 +561,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
 
         public event CustomerNotFoundEvent OnCustomerNotFound;
 
-        /// <returns><see langword="true"/> when no handler supplied a customer for the card.</returns>
+        /// <returns><see langword="true"/> when a handler processed the card without supplying a customer.</returns>
         public bool CustomerNotFound(string cardNumber, CardInfo info, out DbCustomer customer)
         {
             customer = null;
+            bool processed = false;
             if (OnCustomerNotFound != null)
             {
                 object[] args = { cardNumber, info, null, false };
                 InvokeDelegate("CustomerNotFound", OnCustomerNotFound, args);
-                if (SafeConvert.ToBoolean(args[3]))
+                processed = SafeConvert.ToBoolean(args[3]);
+                if (processed)
                 {
                     customer = args[2] as DbCustomer;
                 }
             }
-            return customer == null;
+            return processed && customer == null;
         }
 
         public event OperatorLoginEvent OnOperatorLogin;
