@@ -30,13 +30,14 @@ INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open, 
 -- tax_mode 2: VAT included (DbPricelevel.TaxingMode.IncludedVAT).
 INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id, tax_mode) VALUES (1, 1, 'Standard', 1, 1, 2);
 
--- template_type 3: journal (DbPrintoutTemplate.TemplateType.Journal); printer markup (BR, RTAB) as the printers decode it.
+-- template_type 3: journal (DbPrintoutTemplate.TemplateType.Journal); printer markup (BR, RTAB) as the printers decode it;
+-- a voided line (its trans-item has a delete-operator-id) is left out.
 INSERT INTO printout_templates (id, code, description, template, template_type, increment_printcount, visibility_criteria_id) VALUES (1, 1, 'Journal',
 '<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
 <xsl:output method="html" version="4.0" indent="no"/>
 <xsl:template match="/transaction">
 <xsl:text>Transaction </xsl:text><xsl:value-of select="trans-num"/><xsl:text> </xsl:text><xsl:value-of select="trans-date"/><xsl:text> </xsl:text><xsl:value-of select="trans-time"/><BR/>
-<xsl:for-each select="trans-item">
+<xsl:for-each select="trans-item[not(delete-operator-id)]">
 <xsl:value-of select="quantity"/><xsl:text> </xsl:text><xsl:value-of select="description"/><RTAB><xsl:value-of select="total-price"/></RTAB><BR/>
 </xsl:for-each>
 <xsl:text>Total</xsl:text><RTAB><xsl:value-of select="total"/></RTAB><BR/>
@@ -147,13 +148,13 @@ INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num
   (15, 1, 0, 3, 2, 'Card', 330, 100, 140, 80, 0, 13434828, 'Arial', 12);
 
 -- Printout template 2: the bill (template_type 1), printed on till 1's receipt printer when a sale closes;
--- printer markup (BR, RTAB) as the printers decode it.
+-- printer markup (BR, RTAB) as the printers decode it; a voided line (its trans-item has a delete-operator-id) is left out.
 INSERT INTO printout_templates (id, code, description, template, template_type, increment_printcount, visibility_criteria_id) VALUES (2, 2, 'Bill',
 '<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
 <xsl:output method="html" version="4.0" indent="no"/>
 <xsl:template match="/transaction">
 <xsl:text>Bill </xsl:text><xsl:value-of select="trans-num"/><xsl:text> </xsl:text><xsl:value-of select="trans-date"/><xsl:text> </xsl:text><xsl:value-of select="trans-time"/><BR/>
-<xsl:for-each select="trans-item">
+<xsl:for-each select="trans-item[not(delete-operator-id)]">
 <xsl:value-of select="quantity"/><xsl:text> </xsl:text><xsl:value-of select="description"/><RTAB><xsl:value-of select="total-price"/></RTAB><BR/>
 </xsl:for-each>
 <xsl:text>Total</xsl:text><RTAB><xsl:value-of select="total"/></RTAB><BR/>
