@@ -14,7 +14,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private BLogic bl;
 
         /// <summary>
-        /// The business logic this transaction was last handed to (set by the split managers).
+        /// The business logic this transaction was last handed to (set when it is made or deserialized
+        /// for one, and by the split managers).
         /// </summary>
         public BLogic BL
         {

@@ -57,6 +57,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public Transaction(int itemID, int tillID, DbOperator dbOperator, int creationTillID, BLogic bl) : this()
         {
             Init(itemID, tillID, dbOperator, creationTillID);
+            BL = bl;
             Training = bl.Training;
             vatIndex = 1;
             CurrentCustomerAge = 0;
@@ -231,6 +232,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public override void AfterDeserialization(BLogic bl, bool makeSuspendedCopy)
         {
             base.AfterDeserialization(bl, makeSuspendedCopy);
+            BL = bl;
 
             if (pricelevel != null)
             {
