@@ -150,9 +150,9 @@ namespace QUAVORIX.FrontEnd.Server
                     Debug.Trace.Trc(msg);
 
                     byte[] data2 = Encoding.ASCII.GetBytes(msg);
+                    response.StatusCode = 400;
                     response.ContentLength64 = data2.Length;
                     response.OutputStream.Write(data2, 0, data2.Length);
-                    response.StatusCode = 400;
                     return;
                 }
 
@@ -226,7 +226,8 @@ namespace QUAVORIX.FrontEnd.Server
             catch (Exception ex)
             {
                 Debug.Trace.LogException(ex);
-                response.StatusCode = 400;
+                // Mono's listener refuses a status once the headers are sent (Windows ignores it).
+                try { response.StatusCode = 400; } catch (InvalidOperationException) { }
             }
             finally
             {
