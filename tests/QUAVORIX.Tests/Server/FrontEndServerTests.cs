@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
 using System.Text;
 using Microsoft.Data.Sqlite;
 using QUAVORIX.Core.CommonLogic.Licensing;
@@ -65,6 +66,17 @@ namespace QUAVORIX.Tests
 			server.GetDatabaseUtcDate(dbAlias, out DateTime utcTime, out DateTime localTime);
 			Assert.InRange((utcTime - DateTime.UtcNow).TotalMinutes, -5, 5);
 			Assert.InRange((localTime - DateTime.Now).TotalMinutes, -5, 5);
+		}
+
+		[Fact]
+		public void PlainGetAnsweredBadRequestAndServerGoesOn()
+		{
+			var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + _server.JsonPort + "/QUAVORIX.FrontEndRPC/");
+			var error = Assert.Throws<WebException>(() => request.GetResponse().Dispose());
+			Assert.Equal(HttpStatusCode.BadRequest, ((HttpWebResponse)error.Response).StatusCode);
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			server.GetDatabaseUtcDate(dbAlias, out DateTime utcTime, out _);
+			Assert.InRange((utcTime - DateTime.UtcNow).TotalMinutes, -5, 5);
 		}
 
 		[Fact]

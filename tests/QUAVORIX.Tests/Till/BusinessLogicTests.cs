@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Xml.Linq;
 using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
@@ -95,6 +96,29 @@ namespace QUAVORIX.Tests.Till
 			Key(KeyData.KeyArticle, 3, "3");
 			Key(KeyData.KeyDiscount, 1);
 			Assert.Equal(5.40m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
+		public void DiscountedSaleVatRowsAddUpToItsTotal()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyArticle, 3, "3");
+			Key(KeyData.KeyDiscount, 1);
+			Key(KeyData.KeyTotal);
+			Transaction sale = BL.CurrentTransaction;
+			Type("10");
+			Key(KeyData.KeyPayment, 1);
+			// The VAT rows as the till sends them to the server's trans_vats: 1.50 + 4.50 less 10%.
+			string stored = Directory.GetFiles(BL.DB.DbTransactionsBaseDir, "TrnDb * #" + sale.TransNum + ".xml", SearchOption.AllDirectories).Single();
+			Assert.Equal(5.40m, XDocument.Load(stored).Root.Elements("trans_vats").Sum(v => (decimal)v.Element("gross_amount")));
+		}
+
+		[Fact]
+		public void UnknownCustomerCardSaysNotFound()
+		{
+			Type("999");
+			Key(KeyData.KeyCardNumber);
+			Assert.Contains("Card '999' not found!", _till.UI.Messages);
 		}
 
 		[Fact]
