@@ -131,6 +131,7 @@ namespace QUAVORIX.Tests.Till
 		[Fact]
 		public void SeedLayoutKeysDoTheirJobs()
 		{
+			DateTime start = DateTime.Now;
 			long lastTransaction = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM transactions"));
 			LogIn();
 			Key("Coffee");
@@ -161,6 +162,11 @@ namespace QUAVORIX.Tests.Till
 			_fixture.WaitFor(() => Scalar("SELECT t.id" + sale), "transaction at the server");
 			// 1.20 + 6.00 + 2 x 1.50, less 10%, paid by card 1.
 			Assert.Equal("9.18 2 1", string.Join(" ", ((object[])ScalarRow("SELECT t.total_amount, p.payment_id, p.credit_card_id" + sale)).Select(v => Convert.ToDecimal(v).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture))));
+			// The bill leaves out the voided Sandwich.
+			string bill = _fixture.WaitFor(() => Directory.GetFiles(Path.GetTempPath(), "posprinter*.txt").Where(f => File.GetLastWriteTime(f) >= start.AddSeconds(-1))
+				.FirstOrDefault(f => File.ReadAllText(f).Contains("Bill " + transNum + " ")), "bill printed");
+			Assert.DoesNotContain("Sandwich", File.ReadAllText(bill));
+			File.Delete(bill);
 
 			Key("Logout");
 			_fixture.WaitFor(() => Till.LoggedIn ? null : "", "operator logged out");
