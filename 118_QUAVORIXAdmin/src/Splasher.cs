@@ -98,9 +98,13 @@ namespace QUAVORIX.Admin {
 
             try
             {
-                // The form belongs to the splash thread, so it is closed through Invoke; any
-                // exception here is ignored so that Close never fails.
-                splashForm.Invoke(new MethodInvoker(splashForm.Close));
+                // The form belongs to the splash thread, so its message loop is ended through
+                // Invoke (which closes the form); any exception here is ignored so that Close never
+                // fails. Form.Close would do nothing under Mono while the Admin shows a modal dialog
+                // (the login): Mono disables the forms of every thread then, and a disabled form
+                // ignores its close, so the splash thread's loop ran on and took the X events that
+                // Mono's scrolling on the main thread waits for.
+                splashForm.Invoke(new MethodInvoker(Application.ExitThread));
             }
             catch (Exception)
             {
