@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Collections.Specialized;
 using System.IO;
+using System.Reflection;
 
 namespace QUAVORIX.Translation
 {
@@ -674,7 +675,9 @@ namespace QUAVORIX.Translation
 
 		public static string TrlEnum(Enum value, string language)
 		{
-			var member = value.GetType().GetField(value.ToString());
+			// A value that alias members share is named by the member declared first: its ToString
+			// may name any of them (Mono names the last, DbPayment.PrintoutType's KEEP_DEFAULT).
+			var member = Array.Find(value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static), field => value.Equals(field.GetValue(null)));
 			if (member != null)
 			{
 				// The attribute's caption is used as the translation key, otherwise the member
@@ -685,7 +688,7 @@ namespace QUAVORIX.Translation
 					return TL(att.Translation, language);
 				}
 			}
-			return TL(value.ToString(), language);
+			return TL(member != null ? member.Name : value.ToString(), language);
 		}
 
 		[Obsolete("This method is obsolete. Use GetAvailableLanguages instead.")]

@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
+using System.Linq;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.Translation;
@@ -199,7 +200,8 @@ namespace QUAVORIX.Admin.Components
 		public ComboItemCollection ComboItems { get; } = new ComboItemCollection();
 		/// <summary>
 		/// Replaces ComboItems with one item per enum value. ID is the integer value and
-		/// Description is the translated name. The assert only accepts int-backed enums.
+		/// Description is the translated name; a value that alias members share is listed once. The
+		/// assert only accepts int-backed enums.
 		/// </summary>
 		public void FillListBox<T>()
 		{
@@ -210,7 +212,7 @@ namespace QUAVORIX.Admin.Components
 				{
 					Trace.Assert(underlyingType == typeof(int), "Underlying type must be integer!");
 					ComboItems.Clear();
-					foreach (Enum enumValue in Enum.GetValues(typeof(T)))
+					foreach (Enum enumValue in Enum.GetValues(typeof(T)).Cast<Enum>().Distinct())
 					{
 						ComboItems.Add(new ComboItem((int)Convert.ChangeType(enumValue, underlyingType), Trl.TrlEnum(enumValue)));
 					}
