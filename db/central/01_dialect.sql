@@ -95,3 +95,13 @@ DO $$ BEGIN
     CREATE OPERATOR = (LEFTARG = text, RIGHTARG = integer, FUNCTION = text_eq_integer);
   END IF;
 END $$;
+
+-- Flag columns (numeric(1)) compared with a check box's True/False (the operators form's search adds
+-- AND enabled=True), which the other databases take as 1/0.
+CREATE OR REPLACE FUNCTION numeric_eq_boolean(a numeric, b boolean) RETURNS boolean
+  LANGUAGE sql IMMUTABLE AS $$ SELECT a = CAST(b AS integer) $$;
+DO $$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'numeric'::regtype AND oprright = 'boolean'::regtype) THEN
+    CREATE OPERATOR = (LEFTARG = numeric, RIGHTARG = boolean, FUNCTION = numeric_eq_boolean);
+  END IF;
+END $$;
