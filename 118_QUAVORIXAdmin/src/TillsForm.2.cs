@@ -75,12 +75,13 @@ namespace QUAVORIX.Admin
 		// Define what happens if the TillType dropdown is changed
 		private void cbTillType_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// UnInitialized marks the form as still loading, so template filtering is skipped
-			// until a starting type has been recorded.
-			if (cbTillType.DbValue != DBNull.Value && _startTillType != KeyboardTypes.UnInitialized)
+			if (cbTillType.DbValue != DBNull.Value)
 			{
-				// only filter templates if the type changes to or from enhanced pocket PC
-				if (_startTillType != KeyboardTypes.EnhancedPocketPC && (KeyboardTypes)cbTillType.DbValue == KeyboardTypes.EnhancedPocketPC ||
+				// A till not stored yet (UnInitialized) is offered the templates of the type chosen, as
+				// it is once stored (SetChildVisibility) and as the save check asks; a stored till's
+				// templates are only filtered again if the type changes to or from enhanced pocket PC
+				if (_startTillType == KeyboardTypes.UnInitialized ||
+					_startTillType != KeyboardTypes.EnhancedPocketPC && (KeyboardTypes)cbTillType.DbValue == KeyboardTypes.EnhancedPocketPC ||
 					_startTillType == KeyboardTypes.EnhancedPocketPC && (KeyboardTypes)cbTillType.DbValue != KeyboardTypes.EnhancedPocketPC)
 				{
 					// The macro is removed before it is added again, so the template filter holds

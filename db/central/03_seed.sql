@@ -188,6 +188,11 @@ INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num
 INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id, till_template_id, default_layer, bill_template_id)
 VALUES (2, 2, 'Handheld 1', 1, 4, 1, 1, 1, 2, 1, 2);
 
+-- Templates of the enhanced till types the tills form offers (Touchscreen 7, Handheld 9): a till is
+-- offered the templates of its type, and a touch screen or handheld till needs one.
+INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id) VALUES
+  (3, 3, 'Touchscreen template', 7, 1), (4, 4, 'Handheld template (enhanced)', 9, 1);
+
 -- The kinds of items a group category is for (a table and its group field): the groups combos of
 -- articles and menus offer the groups of the categories meant for them.
 INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
