@@ -306,17 +306,17 @@ namespace QUAVORIX.Admin
                 biDrawGrid.Checked = SafeConvert.ToBoolean(Admin.ConfigParameters.config.MainFormMiscellaneousProperties[DrawGridPropertyName], false);
             }
 
-            // The render panel is not built inside Load. A pool thread is queued only to marshal
-            // back to the UI thread, so the form can appear first and the panel is built on a
-            // later message.
-            System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(CreateRenderingPanelAsync));
+            // The render panel is not built inside Load. It is posted to the UI thread, so the
+            // form can appear first and the panel is built on a later message (a pool thread
+            // asking InvokeRequired while Mono still creates the form's window is told no and
+            // builds the panel itself, on a thread without a message loop).
+            BeginInvoke(new WaitCallback(CreateRenderingPanelAsync), new object[] { null });
         }
 
         private void CreateRenderingPanelAsync(Object state)
         {
-            // Called from the thread pool, so InvokeRequired is normally true and Invoke blocks
-            // the pool thread until the panel has been built on the UI thread. The else branch
-            // covers a call made directly on the UI thread.
+            // Posted from Load, so this runs on the UI thread and the else branch builds the
+            // panel; a call from another thread is marshalled with Invoke.
             if (InvokeRequired)
             {
                 Invoke(new SimpleMethodDelegate(StartupRenderingPanelCreation));

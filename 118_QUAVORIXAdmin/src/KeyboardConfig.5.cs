@@ -50,8 +50,9 @@ namespace QUAVORIX.Admin
                 foreach (DbDataRecord keyRecord in Keys)
                 {
                     // Only enhanced touch keyboards carry several layers in one dataset. For any
-                    // other type every key is drawn whatever its layer_num holds.
-                    if (bitType == bitEnhancedTouch && Convert.ToInt32(keyRecord["layer_num"]) != currentLayerNum)
+                    // other type, and for a custom keyboard with no layer chosen (-1: one layer,
+                    // its tables have no layer_num), every key is drawn whatever its layer_num holds.
+                    if (bitType == bitEnhancedTouch && currentLayerNum >= 0 && Convert.ToInt32(keyRecord["layer_num"]) != currentLayerNum)
                     {
                         continue;
                     }
@@ -83,7 +84,7 @@ namespace QUAVORIX.Admin
                 foreach (DbDataRecord panelRecord in InfoPanels)
                 {
                     // Info panels use the same layer rule as keys.
-                    if (bitType == bitEnhancedTouch &&
+                    if (bitType == bitEnhancedTouch && currentLayerNum >= 0 &&
                         Convert.ToInt32(panelRecord["layer_num"]) != currentLayerNum)
                     {
                         continue;
@@ -114,7 +115,7 @@ namespace QUAVORIX.Admin
             {
                 foreach (DbDataRecord graphicRecord in GraphicControls)
                 {
-                    if (bitType == bitEnhancedTouch &&
+                    if (bitType == bitEnhancedTouch && currentLayerNum >= 0 &&
                         Convert.ToInt32(graphicRecord["layer_num"]) != currentLayerNum)
                     {
                         continue;
@@ -145,7 +146,7 @@ namespace QUAVORIX.Admin
             {
                 foreach (DbDataRecord abcAreaRecord in AbcAreas)
                 {
-                    if (bitType == bitEnhancedTouch &&
+                    if (bitType == bitEnhancedTouch && currentLayerNum >= 0 &&
                         Convert.ToInt32(abcAreaRecord["layer_num"]) != currentLayerNum)
                     {
                         continue;
@@ -188,7 +189,7 @@ namespace QUAVORIX.Admin
             {
                 foreach (DbDataRecord deviceAreaRecord in DeviceAreas)
                 {
-                    if (bitType == bitEnhancedTouch &&
+                    if (bitType == bitEnhancedTouch && currentLayerNum >= 0 &&
                         Convert.ToInt32(deviceAreaRecord["layer_num"]) != currentLayerNum)
                     {
                         continue;
@@ -216,10 +217,10 @@ namespace QUAVORIX.Admin
             layerParameters = null;
             if (LayerParameters != null)
             {
-                if (bitType == bitEnhancedPopup)
+                if (bitType == bitEnhancedPopup || currentLayerNum < 0)
                 {
-                    // A popup keeps a single parameters record, so the first record is used and
-                    // currentLayerNum is ignored.
+                    // A popup, and a custom keyboard with no layer chosen, keeps a single
+                    // parameters record, so the first record is used and currentLayerNum is ignored.
                     layerParameters = (LayerParameters.RecordCount == 0) ?
                         null : LayerParameters.GetRecord(0);
                 }

@@ -14,18 +14,24 @@ namespace QUAVORIX.GraphicsHelper
             // Captures the whole primary desktop window.
             return CaptureWindow(Win32.GetDesktopWindow());
         }
+        // Mono's DrawToBitmap draws a control without its children: each shown child is drawn
+        // over its parent, the bottom one first.
+        private static void DrawWindow(System.Windows.Forms.Control control, Bitmap image, Point location)
+        {
+            control.DrawToBitmap(image, new Rectangle(location, control.Size));
+            for (int i = control.Controls.Count - 1; i >= 0; i--)
+                if (control.Controls[i].Visible)
+                    DrawWindow(control.Controls[i], image, new Point(location.X + control.Controls[i].Left, location.Y + control.Controls[i].Top));
+        }
         public static Image CaptureWindow(IntPtr handle)
         {
-            // Mono has no user32 window DCs: the window's pixels are copied from the screen it is shown on.
+            // Mono has no user32 window DCs: the window draws itself into the image (a copy of the
+            // screen held what was still shown over it, a dialog just closed, a part off the screen).
             if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 var window = System.Windows.Forms.Control.FromHandle(handle);
-                Rectangle bounds = window.Parent == null ? window.Bounds : window.Parent.RectangleToScreen(window.Bounds);
-                var image = new Bitmap(Math.Max(1, bounds.Width), Math.Max(1, bounds.Height));
-                Rectangle shown = Rectangle.Intersect(bounds, System.Windows.Forms.SystemInformation.VirtualScreen);
-                if (shown.Width > 0 && shown.Height > 0)
-                    using (Graphics graphics = Graphics.FromImage(image))
-                        graphics.CopyFromScreen(shown.Location, new Point(shown.X - bounds.X, shown.Y - bounds.Y), shown.Size);
+                var image = new Bitmap(Math.Max(1, window.Width), Math.Max(1, window.Height));
+                DrawWindow(window, image, Point.Empty);
                 return image;
             }
             // GetWindowDC includes the non-client area, so the size comes from GetWindowRect

@@ -4165,6 +4165,7 @@ CREATE TABLE secdisp_info_texts (
   bg_color integer,
   bitmap_id integer,
   bitmap_position integer,
+  border_color integer,
   border_style varchar(255),
   data_id integer,
   fg_color integer,
