@@ -421,6 +421,7 @@ CREATE TABLE ad_zmenu_modules (
 );
 CREATE TABLE additional_parameters (
   id integer,
+  reports_logo bytea,
   PRIMARY KEY (id)
 );
 CREATE TABLE additions (

@@ -298,6 +298,7 @@ namespace report.test
             // 
             // btnStart
             // 
+            btnStart.Location = new System.Drawing.Point(28, 365);
             btnStart.TabIndex = 2;
             btnStart.Click += new System.EventHandler(btnStart_Click);
             // 

@@ -119,7 +119,9 @@ namespace DevExpress.XtraReports.UI
         void Export(string ext, Action<string> save)
         {
             using (var dlg = new SaveFileDialog { Filter = ext.ToUpperInvariant() + "|*." + ext, DefaultExt = ext, FileName = (report.Name ?? "Report") + "." + ext })
-                if (dlg.ShowDialog(this) == DialogResult.OK) save(dlg.FileName);
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                    try { save(dlg.FileName); }
+                    catch (Exception ex) { Application.OnThreadException(ex); } // an item chosen by keys runs outside the dispatch where Mono hands errors to the handler
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
