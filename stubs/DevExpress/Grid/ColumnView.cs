@@ -560,6 +560,7 @@ namespace DevExpress.XtraGrid.Views.Base
             try { if (row is DataRowView drv) drv.Delete(); else list.Remove(row); }
             finally { internalChange = false; }
             unbound.Remove(row);
+            rows.Clear(); // the shown rows are indexes into the list the delete changed
             RefreshData();
             RowDeleted?.Invoke(this, new RowDeletedEventArgs(rowHandle, row));
         }

@@ -235,7 +235,26 @@ namespace QUAVORIX.Tests
 				int groupID = Add(Open<ReportSchedulingGroupsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test group");
 				int recipientsID = Add(Open<ReportSchedulingRecipientsForm>(mainForm), "CODE", NewCode().ToString(), "DESCRIPTION", "Test recipients");
 				int parametersID = Add(Open<ReportSchedulingParametersForm>(mainForm), "EMAIL_SUBJECT", "Test subject", "ATTACHMENT_NAME", "test.pdf");
-				int schedulingID = Add(Open<ReportSchedulingForm>(mainForm), "CODE", NewCode(), "DESCRIPTION", "Test scheduling", "HOST", "localhost");
+				var scheduling = Open<ReportSchedulingForm>(mainForm);
+				int schedulingID = Add(scheduling, "CODE", NewCode(), "DESCRIPTION", "Test scheduling", "HOST", "localhost");
+				// Its Reports tab: a report picked by its name, its type following, then corrected.
+				GridView reports = Control<DbGrid>(scheduling, "grdDetails").MainView;
+				foreach (var row in new[] { DevExpress.XtraGrid.GridControl.NewItemRowHandle, 0 })
+				{
+					reports.FocusedRowHandle = row;
+					reports.FocusedColumn = reports.Columns["REPORT_NAME"];
+					reports.ShowEditor();
+					var report = (DevExpress.XtraEditors.ComboBoxEdit)reports.ActiveEditor;
+					report.SelectedItem = row == 0 ? "SimpleList" : "Audit Log";
+					Assert.True(reports.CloseEditor() && reports.UpdateCurrentRow());
+					Assert.True(scheduling.ActionUpdate(), string.Join(" | ", h.Messages));
+				}
+				Assert.Equal("SimpleList|Report.SimpleList.SimpleListReportForm", Scalar("SELECT report_name || '|' || report_type FROM report_scheduling_details WHERE report_scheduling_id = " + schedulingID));
+				reports.DeleteRow(0);
+				Assert.True(scheduling.ActionUpdate());
+				Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM report_scheduling_details WHERE report_scheduling_id = " + schedulingID)));
+				scheduling.Close();
+				Assert.True(scheduling.IsDisposed);
 				Assert.Equal("Test group", Scalar("SELECT description FROM report_ss_sched_groups WHERE id = " + groupID));
 				Assert.Equal("Test recipients", Scalar("SELECT description FROM report_ss_recip_groups WHERE id = " + recipientsID));
 				Assert.Equal("test.pdf", Scalar("SELECT attachment_name FROM report_ss_params WHERE id = " + parametersID));
