@@ -95,7 +95,27 @@ namespace DevExpress.XtraReports.UI
         protected XtraReportBase() { bands = new BandCollection(this); }
 
         public BandCollection Bands { get { return bands; } }
-        public object DataSource { get; set; }
+
+        object dataSource;
+        /// <summary>The rows this band runs over; detail report bands bound to the former one (the designer binds them to the report's own set) follow it to the new one.</summary>
+        public object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                if (dataSource != null) Rebind(this, dataSource, value);
+                dataSource = value;
+            }
+        }
+
+        static void Rebind(XtraReportBase level, object former, object source)
+        {
+            foreach (DetailReportBand d in level.Bands.OfType<DetailReportBand>())
+            {
+                if (d.dataSource == former) d.dataSource = source;
+                Rebind(d, former, source);
+            }
+        }
         public string DataMember { get; set; }
         public string FilterString { get; set; }
         public XRReportPrintOptions ReportPrintOptions { get; set; } = new XRReportPrintOptions();
