@@ -83,6 +83,8 @@ namespace Report.FinancialOverview1
             ReportFooterBand footer = new ReportFooterBand { HeightF = 45F };
             footer.Controls.Add(xrWithdrawalLegenda = new XRLabel { Text = "* Cash includes deposits and withdrawals", LocationFloat = new PointFloat(0F, 25F), SizeF = new SizeF(1069F, 18F), Visible = false });
             footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail, footer });
             DataMember = "tills_data";
         }

@@ -36,11 +36,14 @@ namespace Report.OrderAndDelivery
             detailRow.Cells.Add(Field("ArticleData.Amount", 1, "{0:n2}", SummaryRunning.None));
             totalRow.Cells.Add(Field("ArticleData.Amount", 1, "{0:n2}", SummaryRunning.Report));
             ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 22F };
-            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 0F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            // As wide as the room right of the payments: (2000 - 1087.146) tenths of a millimetre of the list, 359 hundredths of an inch here.
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 0F), SizeF = new SizeF(359F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
             DetailBand detail = new DetailBand { HeightF = 18F };
-            detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
+            detail.Controls.Add(new XRTable { SizeF = new SizeF(359F, 18F), Rows = { detailRow } });
             ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
-            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(359F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail, footer });
             DataMember = "ArticleData";
         }

@@ -72,6 +72,9 @@ namespace Report.OrderAndDelivery
             GroupFooterBand drPaymentsFooter = new GroupFooterBand { HeightF = 22F };
             drPaymentsFooter.Controls.Add(new XRTable { SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { drPaymentsTotals } });
             drPayments.Bands.AddRange(new Band[] { drPaymentsHeader, drPaymentsDetail, drPaymentsFooter });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
+            for (int i = 0; i < drPaymentsTitles.Cells.Count; i++) drPaymentsTitles.Cells[i].TextAlignment = drPaymentsValues.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail, footer, drPayments });
             DataMember = "OrderData";
         }

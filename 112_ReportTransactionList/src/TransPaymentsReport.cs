@@ -141,6 +141,11 @@ namespace Report.TransactionList
             GroupFooterBand DetailReportTaxesFooter = new GroupFooterBand { HeightF = 22F };
             DetailReportTaxesFooter.Controls.Add(new XRTable { SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { DetailReportTaxesTotals } });
             DetailReportTaxes.Bands.AddRange(new Band[] { DetailReportTaxesHeader, DetailReportTaxesDetail, DetailReportTaxesFooter });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
+            for (int i = 0; i < DetailReportPaymentsTitles.Cells.Count; i++) DetailReportPaymentsTitles.Cells[i].TextAlignment = DetailReportPaymentsValues.Cells[i].TextAlignment;
+            for (int i = 0; i < DetailReportVatsTitles.Cells.Count; i++) DetailReportVatsTitles.Cells[i].TextAlignment = DetailReportVatsValues.Cells[i].TextAlignment;
+            for (int i = 0; i < DetailReportTaxesTitles.Cells.Count; i++) DetailReportTaxesTitles.Cells[i].TextAlignment = DetailReportTaxesValues.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail, DetailReportPayments, DetailReportVats, DetailReportTaxes });
             DataMember = "TransactionData";
         }

@@ -62,8 +62,8 @@ namespace Report.ArticleAnalisys.ProfitCenter
 
         private void InitializeComponent()
         {
-            PaperKind = PaperKind.A4;
             Landscape = true;
+            PaperKind = PaperKind.A4;
             Margins = new Margins(50, 50, 50, 50);
             Font = new Font("Calibri", 8F);
             const float width = 1069F;
