@@ -674,7 +674,9 @@ namespace QUAVORIX.Translation
 
 		public static string TrlEnum(Enum value, string language)
 		{
-			var member = value.GetType().GetField(value.ToString());
+			// Of the names a value has (aliases), the one carrying the caption is taken.
+			var member = Array.Find(value.GetType().GetFields(), f => f.IsLiteral && f.GetValue(null).Equals(value) && f.IsDefined(typeof(Trl_TAttribute), false))
+				?? value.GetType().GetField(value.ToString());
 			if (member != null)
 			{
 				// The attribute's caption is used as the translation key, otherwise the member

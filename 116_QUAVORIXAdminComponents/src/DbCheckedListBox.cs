@@ -126,11 +126,12 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Fills the list with the values of the enum, described in the current language.
+        /// Fills the list with the values of the enum, described in the current language; a value
+        /// with several names (aliases) stands once.
         /// </summary>
         public void FillListBox<T>()
         {
-            SetItems(Enum.GetValues(typeof(T)).Cast<Enum>().Select(v => new ListboxItem(Convert.ToInt32(v), "", Trl.TrlEnum(v)) { EnumValue = v }).ToList());
+            SetItems(Enum.GetValues(typeof(T)).Cast<Enum>().Distinct().Select(v => new ListboxItem(Convert.ToInt32(v), "", Trl.TrlEnum(v)) { EnumValue = v }).ToList());
         }
 
         private void SetItems(List<ListboxItem> items)
