@@ -157,6 +157,40 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// The final count of till 1 (seed: one note of 50.00) lists its count line and total under
+		/// "Drawer counting" (its cash band was bound to the layout's own empty data set).
+		/// </summary>
+		[Fact]
+		public void DrawerCountListsItsCountLines()
+		{
+			string failure = _admin.Admin.Preview("Report.DrawerCount.DrawerCountsParametersForm");
+			Assert.True(failure == null, failure);
+			Assert.Matches(@"(?m)^.*\b1\b.*\bx\b.*50[.,]00.*=.*50[.,]00", _admin.Admin.Text);
+			Assert.Matches(@"(?m)^.*Total cash.*50[.,]00", _admin.Admin.Text);
+		}
+
+		/// <summary>
+		/// Each title stands as its column's values do (a title aligned left over figures aligned
+		/// right read as the column left of it), and nothing runs past the page's right margin;
+		/// the financial overviews with their VAT and payments parts ticked.
+		/// </summary>
+		[Theory]
+		[InlineData("Report.DailyTurnover.DailyTurnoverParametersForm", "")]
+		[InlineData("Report.FinancialOverview1.FinancialOverview1Form", "chkVATReport chkPaymentReport")]
+		[InlineData("Report.FinancialOverview1.ProfitCenter.FinancialOverview1Form", "chkVATReport")]
+		[InlineData("Report.OperatorControl.OperatorControl", "")]
+		[InlineData("Report.TransactionList.TransactionsListForm", "")]
+		[InlineData("Report.OrderAndDelivery.OrdersReportForm", "")]
+		[InlineData("Report.Turnover.MicrosUmsatzberichtForm", "")]
+		[InlineData("Report.ArticleAnalisys.ProfitCenter.ArticleAnalisysForm", "")]
+		public void TitlesStandOverTheirValuesOnThePage(string formName, string ticked)
+		{
+			string failure = _admin.Admin.Preview(formName, ticked.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+			Assert.True(failure == null, failure);
+			Assert.Empty(_admin.Admin.Misplaced);
+		}
+
+		/// <summary>
 		/// Lives in the Admin's domain: runs its Main on a thread of its own, answers its dialogs
 		/// and runs a report as its user does.
 		/// </summary>
@@ -169,6 +203,10 @@ namespace QUAVORIX.Tests
 			private MainForm _mainForm;
 
 			public override object InitializeLifetimeService() => null;
+
+			/// <summary>The last preview's text (as CSV) and what stood misplaced on its pages.</summary>
+			public string Text { get; private set; }
+			public List<string> Misplaced { get; } = new List<string>();
 
 			public void Start(string exe, string ini)
 			{
@@ -210,14 +248,14 @@ namespace QUAVORIX.Tests
 			/// the dialogs meanwhile; null when the preview shows a page and the first data row,
 			/// else what went wrong.
 			/// </summary>
-			public string Preview(string formName)
+			public string Preview(string formName, params string[] ticked)
 			{
 				string result = null;
 				bool done = false;
 				_messages.Clear();
 				_mainForm.BeginInvoke((Action)(() =>
 				{
-					try { result = PreviewOnUiThread(formName); }
+					try { result = PreviewOnUiThread(formName, ticked); }
 					catch (Exception ex) { result = ex.ToString(); }
 					done = true;
 				}));
@@ -230,7 +268,7 @@ namespace QUAVORIX.Tests
 				return result == null ? null : result + (_messages.Count == 0 ? "" : "\nmessages: " + string.Join(" | ", _messages));
 			}
 
-			private string PreviewOnUiThread(string formName)
+			private string PreviewOnUiThread(string formName, string[] ticked)
 			{
 				BarButtonItem button = _mainForm.rcMain.Items.OfType<BarButtonItem>().FirstOrDefault(b => (b.Tag as Type)?.FullName == formName);
 				if (button == null)
@@ -244,6 +282,8 @@ namespace QUAVORIX.Tests
 				{
 					// A report printing what is chosen in the list its search fills (the drawer
 					// counts) is searched first, its first row found left chosen.
+					foreach (var tick in All(form).OfType<DevExpress.XtraEditors.CheckEdit>().Where(b => ticked.Contains(b.Name)))
+						tick.Checked = true;
 					All(form).OfType<IButtonControl>().FirstOrDefault(b => ((Control)b).Name == "btnSearch")?.PerformClick();
 					AdminTestHost.Control<IButtonControl>(form, "btnStart").PerformClick();
 					Application.DoEvents();
@@ -297,8 +337,9 @@ namespace QUAVORIX.Tests
 					using (var csv = new MemoryStream())
 					{
 						report.ExportToCsv(csv);
-						text = Encoding.UTF8.GetString(csv.ToArray());
+						text = Text = Encoding.UTF8.GetString(csv.ToArray());
 					}
+					Misplace(report);
 					string[] values = first.ItemArray.OfType<string>().Select(v => v.Trim()).Where(v => v.Length > 1).ToArray();
 					if (!values.Any(text.Contains))
 						return "first row (" + string.Join(", ", values) + ") not in the preview:\n" + text;
@@ -308,6 +349,27 @@ namespace QUAVORIX.Tests
 				{
 					form.Close();
 					Application.DoEvents();
+				}
+			}
+
+			/// <summary>
+			/// Notes the texts past the right margin of their page, and the columns (texts of one
+			/// left and width) whose texts are aligned in more than one way.
+			/// </summary>
+			private void Misplace(XtraReport report)
+			{
+				object Field(object o, string name) => o.GetType().GetField(name).GetValue(o);
+				Misplaced.Clear();
+				object document = typeof(XtraReport).GetProperty("Document", Instance).GetValue(report);
+				foreach (object page in (System.Collections.IEnumerable)Field(document, "Pages"))
+				{
+					float edge = ((System.Drawing.SizeF)Field(page, "Size")).Width - report.Margins.Right * 100f / report.Dpi;
+					var texts = ((System.Collections.IEnumerable)Field(page, "Items")).Cast<object>()
+						.Where(i => !string.IsNullOrWhiteSpace(Field(i, "Text") as string))
+						.Select(i => new { Rect = (System.Drawing.RectangleF)Field(i, "Rect"), Text = (string)Field(i, "Text"), Align = Field(i, "Alignment").ToString().Replace("Top", "").Replace("Middle", "").Replace("Bottom", "") }).ToList();
+					Misplaced.AddRange(texts.Where(t => t.Rect.Right > edge + 1).Select(t => "past the margin: " + t.Text));
+					Misplaced.AddRange(texts.GroupBy(t => new { X = Math.Round(t.Rect.X), W = Math.Round(t.Rect.Width) }).Where(g => g.Select(t => t.Align).Distinct().Count() > 1)
+						.Select(g => "aligned apart: " + string.Join(", ", g.Select(t => t.Text + " (" + t.Align + ")").Distinct())));
 				}
 			}
 
