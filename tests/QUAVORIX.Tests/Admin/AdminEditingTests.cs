@@ -159,6 +159,15 @@ namespace QUAVORIX.Tests
 					Assert.Equal(1, Convert.ToInt32(visibility.DbValue));
 					Click(mainForm, "Update");
 					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT visibility_criteria_id FROM operators WHERE code = " + code)));
+
+					// Operator 1 searched by its code as an enabled operator: the form adds AND enabled=True.
+					host.Messages.Clear(); // the new operator's password dialog
+					Click(mainForm, "Clear");
+					Type(Editor<DbTextEdit>(form, "edCode"), "1");
+					Editor<DbCheckEdit>(form, "chkEnabled").Checked = true;
+					Click(mainForm, "Search");
+					Assert.Empty(host.Messages);
+					Assert.Equal("Administrator", Editor<DbTextEdit>(form, "edDescription").Text);
 				});
 			}
 			finally

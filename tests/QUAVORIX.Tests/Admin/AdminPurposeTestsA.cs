@@ -219,7 +219,7 @@ namespace QUAVORIX.Tests
 			{
 				Add(Open<SkinsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " skin");
 				Add(Open<MacrosForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " macro");
-				int template = Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template", "TILL_TYPE", 7).ID;
+				Add(Open<TillTemplatesForm>(mainForm), "CODE", 98761, "DESCRIPTION", Marker + " template", "TILL_TYPE", 7);
 				int shopType = Add(Open<ShopTypesForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " shop type").ID;
 				int shopOwner = Add(Open<ShopOwnersForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " owner").ID;
 				ShopsForm shops = Open<ShopsForm>(mainForm);
@@ -229,7 +229,16 @@ namespace QUAVORIX.Tests
 				int shop = Save(shops, "CODE", "PA1", "DESCRIPTION", Marker + " shop").ID;
 				shown.RemoveAll(m => m.Contains("Use Local Shop service")); // 063 asks when its flag is set, also a new shop's 0
 				Assert.Equal(shopType, Convert.ToInt32(Scalar("SELECT shop_type_id FROM shops_shop_types WHERE shop_id = " + shop)));
-				Add(Open<TillsForm>(mainForm), "CODE", "PA1", "DESCRIPTION", Marker + " till", "SHOP_ID", shop, "TILL_TYPE", 7, "TILL_TEMPLATE_ID", template);
+				TillsForm tills = Open<TillsForm>(mainForm);
+				// The printout drop-down of the payments' printouts: each value once, under its name.
+				var printouts = (DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox)Field<DbGrid>(tills, "grdPrinterOverrides").MainView.Columns["PRINTOUT_TYPE"].ColumnEdit;
+				Assert.Equal(new[] { "Keep default", "No printout", "Bill", "Receipt", "Invoice", "SlipRG", "SlipRS", "itcert" }, printouts.Items.Cast<ImageComboBoxItem>().Select(i => i.Description));
+				// A new touch screen till takes the first template offered and is saved, changed and saved again.
+				Fill(tills, "CODE", "PA1", "DESCRIPTION", Marker + " till", "SHOP_ID", shop, "TILL_TYPE", 7, "BUSINESS_CHANNEL", 1); // 050 asks the channel
+				Field<DbComboBox>(tills, "cbTillTemplate").SelectedIndex = 1; // the first template offered, after None
+				Save(tills, "CODE", "PA1", "TILL_TYPE", 7);
+				tills.dbController.GetDbControls().First(c => c.DbFieldName == "DESCRIPTION").DbValue = Marker + " till changed";
+				Save(tills, "DESCRIPTION", Marker + " till changed");
 			}, "tills", "DELETE FROM shops_shop_types WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')",
 				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners", "till_templates", "macros", "skins");
 		}
