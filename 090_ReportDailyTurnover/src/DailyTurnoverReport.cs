@@ -31,6 +31,8 @@ namespace Report.DailyTurnover
             PaperKind = PaperKind.A4;
             Margins = new Margins(50, 50, 50, 50);
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
             ReportHeaderBand header = new ReportHeaderBand { HeightF = 138F };
             header.Controls.Add(new XRLabel { Text = "Daily turnover", Font = new Font("Calibri", 18F, FontStyle.Bold), SizeF = new SizeF(517F, 35F) });
             header.Controls.Add(xpbLogo = new XRPictureBox { LocationFloat = new PointFloat(527F, 0F), SizeF = new SizeF(200F, 60F), Sizing = ImageSizeMode.ZoomImage });

@@ -28,6 +28,8 @@ namespace Report.TransactionList
         private void InitializeComponent()
         {
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
             XRTableRow titleRow = new XRTableRow();
             XRTableRow detailRow = new XRTableRow();
             XRTableRow totalRow = new XRTableRow();
