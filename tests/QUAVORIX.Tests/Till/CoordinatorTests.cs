@@ -166,11 +166,31 @@ namespace QUAVORIX.Tests.Till
 			_fixture.WaitFor(() => Till.LoggedIn ? null : "", "operator logged out");
 			LogIn();
 			Key("Drawer count");
-			_fixture.WaitFor(() => Till.Press("Close", "DrawerContentsForm") ? "" : null, "final drawer count");
-			long closed = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM closings WHERE till_id = 1 AND closing_date IS NOT NULL"));
+			_fixture.WaitFor(() => Till.Press("Save / Print", "DrawerContentsForm") ? "" : null, "final drawer count");
+			long closed = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM closings WHERE till_id = 1 AND closing_date IS NOT NULL"));
 			// Asked whether to close the till, the operator answers Yes.
 			Key("Shift close");
-			_fixture.WaitFor(() => Convert.ToInt64(Scalar("SELECT COUNT(*) FROM closings WHERE till_id = 1 AND closing_date IS NOT NULL")) > closed ? "" : null, "shift closed at the server");
+			string shift = (string)_fixture.WaitFor(() => Scalar("SELECT CAST(id AS text) FROM closings WHERE till_id = 1 AND closing_date IS NOT NULL AND id > " + closed), "shift closed at the server");
+			// The shift's final count is stored with it, stamped by the treasury plug-in (043) as validated at the till.
+			Assert.Equal("1 1", string.Join(" ", ScalarRow("SELECT COUNT(*), MIN(validator_id) FROM drawer_counts WHERE is_init_drawer_count = 0 AND executor_module = 1 AND closing_id = " + shift)));
+		}
+
+		/// <summary>
+		/// The till's activity logs (here the login and its drawer count form) reach the central
+		/// database, and none stays waiting in DataToSend/ActivityLogs.
+		/// </summary>
+		[Fact]
+		public void ActivityLogsReachTheServer()
+		{
+			if (Till.LoggedIn)
+			{
+				Key("Logout");
+				_fixture.WaitFor(() => Till.LoggedIn ? null : "", "operator logged out");
+			}
+			long last = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM activity_log"));
+			LogIn();
+			_fixture.WaitFor(() => Scalar("SELECT id FROM activity_log WHERE till_id = 1 AND operator_id = 1 AND notes1 = 'Drawer contents form closed' AND id > " + last), "activity log at the server");
+			_fixture.WaitFor(() => Directory.GetFiles(Path.Combine(_fixture.Folder, "DataToSend", "ActivityLogs"), "*.xml").Length == 0 ? "" : null, "activity logs sent");
 		}
 
 		/// <summary>
