@@ -238,6 +238,7 @@ namespace QUAVORIX.Tests
 				var scheduling = Open<ReportSchedulingForm>(mainForm);
 				int schedulingID = Add(scheduling, "CODE", NewCode(), "DESCRIPTION", "Test scheduling", "HOST", "localhost");
 				// Its Reports tab: a report picked by its name, its type following, then corrected.
+				Control<DevExpress.XtraTab.XtraTabControl>(scheduling, "tabControl").SelectedTabPage = Control<DevExpress.XtraTab.XtraTabPage>(scheduling, "tabReports");
 				GridView reports = Control<DbGrid>(scheduling, "grdDetails").MainView;
 				foreach (var row in new[] { DevExpress.XtraGrid.GridControl.NewItemRowHandle, 0 })
 				{
@@ -245,7 +246,7 @@ namespace QUAVORIX.Tests
 					reports.FocusedColumn = reports.Columns["REPORT_NAME"];
 					reports.ShowEditor();
 					var report = (DevExpress.XtraEditors.ComboBoxEdit)reports.ActiveEditor;
-					report.SelectedItem = row == 0 ? "SimpleList" : "Audit Log";
+					report.SelectedIndex = report.Properties.Items.IndexOf(row == 0 ? "SimpleList" : "Audit Log"); // from its list
 					Assert.True(reports.CloseEditor() && reports.UpdateCurrentRow());
 					Assert.True(scheduling.ActionUpdate(), string.Join(" | ", h.Messages));
 				}
