@@ -242,6 +242,10 @@ namespace QUAVORIX.Tests
 					return "not shown";
 				try
 				{
+					// Its Start button stands within the form (080 left it below).
+					var start = (Control)AdminTestHost.Control<IButtonControl>(form, "btnStart");
+					if (!form.ClientRectangle.Contains(form.RectangleToClient(start.RectangleToScreen(start.ClientRectangle))))
+						return "its Start button is out of the form: " + start.Bounds;
 					// A report printing what is chosen in the list its search fills (the drawer
 					// counts) is searched first, its first row found left chosen.
 					All(form).OfType<IButtonControl>().FirstOrDefault(b => ((Control)b).Name == "btnSearch")?.PerformClick();
