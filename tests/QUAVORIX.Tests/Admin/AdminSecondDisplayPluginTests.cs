@@ -30,6 +30,7 @@ namespace QUAVORIX.Tests
 				Action cleanup = () =>
 				{
 					AdminTestHost.Execute("UPDATE tills SET second_display_id = NULL, business_channel = NULL WHERE id = 1");
+					AdminTestHost.Execute("DELETE FROM secdisp_info_texts WHERE second_display_id IN (SELECT id FROM second_displays WHERE code = 98761)");
 					AdminTestHost.Execute("DELETE FROM second_displays WHERE code = 98761");
 				};
 				cleanup();
@@ -46,19 +47,41 @@ namespace QUAVORIX.Tests
 					Assert.True(displays.ActionUpdate(), "the second display form saved nothing: " + string.Join(" | ", host.Messages));
 					int display = Convert.ToInt32(AdminTestHost.Scalar("SELECT id FROM second_displays WHERE code = 98761"));
 
-					// "Configure display" opens the display's layout editor (closed here as it came).
-					Form editor = null;
+					// "Configure display" opens the display's layout editor: a New Info drawn on its panel by mouse (its
+					// properties taken as they come) is saved, and the editor opened again shows it.
+					Form first = null;
+					int reloaded = -1;
 					AdminTestHost.Claim = f =>
 					{
-						if (!(f is EnhancedTouchKeyboardForm))
-							return false;
-						editor = f;
-						f.DialogResult = DialogResult.Cancel;
+						if (f.GetType().Name == "EnhancedInfoDefinition2Form")
+							f.DialogResult = DialogResult.OK;
+						else if (!(f is EnhancedTouchKeyboardForm) || f == first || AdminTestHost.Control<Control>(f, "renderPanel") == null) // the panel is built on a later message
+							return f is EnhancedTouchKeyboardForm;
+						else if (first == null)
+						{
+							first = f;
+							var draw = AdminTestHost.Control<Control>(f, "renderPanel");
+							AdminTestHost.Control<BarButtonItem>(f, "biNewInfo").PerformClick();
+							Mouse(draw, "OnMouseDown", 60, 60);
+							Mouse(draw, "OnMouseMove", 210, 160);
+							// released from the editor's own loop: the properties dialog it opens is answered by the driver's next tick
+							f.BeginInvoke((Action)(() => { Mouse(draw, "OnMouseUp", 210, 160); AdminTestHost.Control<BarButtonItem>(f, "biSave").PerformClick(); }));
+						}
+						else
+						{
+							reloaded = AdminTestHost.Control<Panel>(f, "pnlButtons").Controls.Cast<Control>().Count(c => c.GetType().Name == "PosInfoPanel");
+							f.DialogResult = DialogResult.Cancel;
+						}
 						return true;
 					};
-					try { AdminTestHost.Control<DevExpress.XtraEditors.SimpleButton>(displays, "btnConfigureDisplay").PerformClick(); }
+					try
+					{
+						AdminTestHost.Control<DevExpress.XtraEditors.SimpleButton>(displays, "btnConfigureDisplay").PerformClick();
+						Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT COUNT(*) FROM secdisp_info_texts WHERE second_display_id = " + display)));
+						AdminTestHost.Control<DevExpress.XtraEditors.SimpleButton>(displays, "btnConfigureDisplay").PerformClick();
+					}
 					finally { AdminTestHost.Claim = null; }
-					Assert.NotNull(editor);
+					Assert.Equal(1, reloaded);
 
 					TillsForm tills = AdminTestHost.Open<TillsForm>(mainForm);
 					tills.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 1;
@@ -77,6 +100,12 @@ namespace QUAVORIX.Tests
 				return host.Messages.ToList();
 			}, new[] { "1", "1234" });
 			Assert.True(messages.Count == 0, string.Join(Environment.NewLine, messages));
+		}
+
+		private static void Mouse(Control control, string handler, int x, int y)
+		{
+			Cursor.Position = control.PointToScreen(new System.Drawing.Point(x, y)); // where the editor's panel reads it
+			typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
 		}
 	}
 }
