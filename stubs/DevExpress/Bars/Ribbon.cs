@@ -250,10 +250,11 @@ namespace DevExpress.XtraBars.Ribbon
                     strip.Items.Add(link.Item.CreateView(link, false, large));
                 }
                 var caption = new Label { Text = group.Text, AutoSize = false, Height = 16, Dock = DockStyle.Bottom, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
-                int w = Math.Max(strip.PreferredSize.Width, TextRenderer.MeasureText(group.Text, caption.Font).Width + 10) + 4;
-                var box = new Panel { Location = new Point(x - scrollX, 0), Size = new Size(w, ContentHeight - 2), Enabled = group.Enabled, BorderStyle = BorderStyle.None };
+                var box = new Panel { Location = new Point(x - scrollX, 0), Size = new Size(0, ContentHeight - 2), Enabled = group.Enabled, BorderStyle = BorderStyle.None };
                 box.Paint += (s, e) => e.Graphics.DrawLine(SystemPens.ControlDark, box.Width - 1, 4, box.Width - 1, box.Height - 4);
-                box.Controls.Add(strip);
+                box.Controls.Add(strip); // measured once in the box: Mono counts an entry's image only in a strip with a parent
+                int w = Math.Max(strip.PreferredSize.Width, TextRenderer.MeasureText(group.Text, caption.Font).Width + 10) + 4;
+                box.Width = w;
                 box.Controls.Add(caption);
                 content.Controls.Add(box);
                 x += w + 2;
@@ -262,12 +263,12 @@ namespace DevExpress.XtraBars.Ribbon
             ScrollPage(0);
         }
 
-        /// <summary>Moves a page wider than the ribbon by most of the ribbon's width (direction -1 or 1; 0 keeps it in range);
-        /// the arrow buttons at the sides show where more of the page lies.</summary>
+        /// <summary>Moves a page wider than the ribbon by half the ribbon's width (direction -1 or 1; 0 keeps it in range),
+        /// so an entry cut at one side is shown whole after one move; the arrow buttons at the sides show where more of the page lies.</summary>
         void ScrollPage(int direction)
         {
             int view = content.ClientSize.Width - 2 * scrollOn.Width;
-            int x = Math.Max(0, Math.Min(scrollX + direction * Math.Max(view - 40, 20), pageWidth - view));
+            int x = Math.Max(0, Math.Min(scrollX + direction * Math.Max(view / 2, 20), pageWidth - view));
             foreach (Control c in content.Controls) if (c != scrollBack && c != scrollOn) c.Left -= x - scrollX;
             scrollX = x;
             scrollBack.Visible = scrollX > 0;

@@ -1,6 +1,7 @@
 // Compiled once the Admin (002, 118) builds: the test project defines ADMIN_TESTS then.
 #if ADMIN_TESTS
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using QUAVORIX.Admin;
@@ -61,6 +62,48 @@ namespace QUAVORIX.Tests
 			Assert.Contains("ActivityLogForm: Reports/Operators", places);
 			Assert.Contains("ArticleCausalsReportForm: Reports/Sales", places);
 			Assert.All(places, p => Assert.Contains(": Reports/", p));
+		}
+
+		/// <summary>
+		/// Every entry of every page the logged-in Admin shows lies whole inside its group and, with the
+		/// page scrolled by its arrow as far as needed, inside the ribbon between the arrows.
+		/// </summary>
+		[Fact]
+		public void EveryRibbonEntryCanBeShownWhole()
+		{
+			var hidden = AdminTestHost.Run(host =>
+			{
+				var ribbon = host.LoggedInMainForm().rcMain;
+				var content = AdminTestHost.Control<Control>(ribbon, "content");
+				var arrows = new[] { "scrollBack", "scrollOn" }.Select(n => AdminTestHost.Control<Button>(ribbon, n)).ToArray();
+				var missing = new System.Collections.Generic.List<string>();
+				foreach (RibbonPage page in ribbon.Pages.Cast<RibbonPage>().Where(p => p.Visible).ToList())
+				{
+					ribbon.SelectedPage = page;
+					var seen = new System.Collections.Generic.HashSet<ToolStripItem>();
+					var all = new System.Collections.Generic.List<ToolStripItem>();
+					for (int scrolls = 0; ; scrolls++)
+					{
+						Application.DoEvents();
+						var view = content.RectangleToScreen(content.ClientRectangle);
+						foreach (ToolStrip strip in content.Controls.Cast<Control>().SelectMany(b => b.Controls.OfType<ToolStrip>()))
+							foreach (ToolStripItem item in strip.Items.Cast<ToolStripItem>().Where(i => i.Available && !(i is ToolStripSeparator)))
+							{
+								var r = strip.RectangleToScreen(item.Bounds);
+								if (!all.Contains(item))
+									all.Add(item);
+								if (strip.Parent.RectangleToScreen(strip.Parent.ClientRectangle).Contains(r) && view.Contains(r) && !arrows.Any(a => a.Visible && a.RectangleToScreen(a.ClientRectangle).IntersectsWith(r)))
+									seen.Add(item);
+							}
+						if (!arrows[1].Visible || seen.Count == all.Count || scrolls == 20)
+							break;
+						arrows[1].PerformClick();
+					}
+					missing.AddRange(all.Where(i => !seen.Contains(i)).Select(i => page.Text + "/" + i.Text));
+				}
+				return missing;
+			}, new[] { "1", "1234" });
+			Assert.Empty(hidden);
 		}
 
 		private static System.Collections.Generic.IEnumerable<BarItem> Items(BarItemLinkCollection links)
