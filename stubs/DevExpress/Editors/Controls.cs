@@ -37,9 +37,12 @@ namespace DevExpress.XtraEditors
         protected override void OnAppearanceChanged() { base.OnAppearanceChanged(); AdjustSize(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); AdjustSize(); }
 
+        /// <summary>In Default mode a label anchored to both sides keeps the width they give it, as in None, and wraps its text.</summary>
+        LabelAutoSizeMode SizeMode => autoSizeMode == LabelAutoSizeMode.Default && (Anchor & (AnchorStyles.Left | AnchorStyles.Right)) == (AnchorStyles.Left | AnchorStyles.Right) ? LabelAutoSizeMode.None : autoSizeMode;
+
         protected void AdjustSize()
         {
-            if (autoSizeMode == LabelAutoSizeMode.None) return;
+            if (SizeMode == LabelAutoSizeMode.None) return;
             var font = Appearance.Options.UseFont ? Appearance.Font : Font;
             var img = Image;
             if (autoSizeMode == LabelAutoSizeMode.Vertical)
@@ -59,7 +62,7 @@ namespace DevExpress.XtraEditors
             get
             {
                 var to = Appearance.TextOptions;
-                var f = (to.WordWrap == WordWrap.Wrap || autoSizeMode == LabelAutoSizeMode.Vertical ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine) | (UseMnemonic ? 0 : TextFormatFlags.NoPrefix);
+                var f = (to.WordWrap == WordWrap.Wrap || autoSizeMode == LabelAutoSizeMode.Vertical || SizeMode != autoSizeMode ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine) | (UseMnemonic ? 0 : TextFormatFlags.NoPrefix);
                 f |= to.HAlignment == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : to.HAlignment == HorzAlignment.Far ? TextFormatFlags.Right : TextFormatFlags.Left;
                 f |= to.VAlignment == VertAlignment.Center ? TextFormatFlags.VerticalCenter : to.VAlignment == VertAlignment.Bottom ? TextFormatFlags.Bottom : TextFormatFlags.Top;
                 if (to.Trimming != Trimming.None && to.Trimming != Trimming.Default) f |= TextFormatFlags.EndEllipsis;
