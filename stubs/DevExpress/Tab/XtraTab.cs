@@ -208,11 +208,12 @@ namespace DevExpress.XtraTab
                 headers.Add((p, new Rectangle(x, row * h, w, h)));
                 x += w;
             }
-            if (HeaderAutoFill == DefaultBoolean.True && multiLine != DefaultBoolean.True && headers.Count > 0 && x < right)
-            {
-                int extra = (right - x) / headers.Count, off = 0;
-                for (int i = 0; i < headers.Count; i++) { var r = headers[i].rect; headers[i] = (headers[i].page, new Rectangle(r.X + off, r.Y, r.Width + extra, r.Height)); off += extra; }
-            }
+            if (HeaderAutoFill == DefaultBoolean.True && multiLine != DefaultBoolean.True)
+                foreach (var line in Enumerable.Range(0, headers.Count).GroupBy(i => headers[i].rect.Y).ToList()) // each row fills its own width
+                {
+                    int extra = Math.Max(0, right - headers[line.Last()].rect.Right) / line.Count(), off = 0;
+                    foreach (int i in line) { var r = headers[i].rect; headers[i] = (headers[i].page, new Rectangle(r.X + off, r.Y, r.Width + extra, r.Height)); off += extra; }
+                }
             headerHeight = (row + 1) * h;
             if (headerLocation == TabHeaderLocation.Bottom)
                 for (int i = 0; i < headers.Count; i++) { var r = headers[i].rect; headers[i] = (headers[i].page, new Rectangle(r.X, Height - headerHeight + r.Y, r.Width, r.Height)); }
