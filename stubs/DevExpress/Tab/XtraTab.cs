@@ -171,6 +171,7 @@ namespace DevExpress.XtraTab
                 if (ch.Cancel) return;
                 selected = value;
                 ShowSelected();
+                Invalidate(); // the chosen header is drawn as the active one
                 SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(prev, value));
             }
         }
