@@ -40,6 +40,14 @@ namespace DevExpress.XtraEditors
         /// <summary>In Default mode a label anchored to both sides keeps the width they give it, as in None, and wraps its text.</summary>
         LabelAutoSizeMode SizeMode => autoSizeMode == LabelAutoSizeMode.Default && (Anchor & (AnchorStyles.Left | AnchorStyles.Right)) == (AnchorStyles.Left | AnchorStyles.Right) ? LabelAutoSizeMode.None : autoSizeMode;
 
+        /// <summary>A label that sizes itself keeps its text's size when a layout gives it another, as DevExpress's does.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, height, specified);
+            if (!adjusting && (specified & BoundsSpecified.Size) != 0) { adjusting = true; AdjustSize(); adjusting = false; }
+        }
+        bool adjusting;
+
         protected void AdjustSize()
         {
             if (SizeMode == LabelAutoSizeMode.None) return;

@@ -231,9 +231,8 @@ namespace DevExpress.XtraTab
 
         void ShowSelected()
         {
-            foreach (var p in TabPages) if (p != selected) p.Visible = false;
+            foreach (var p in TabPages) { p.Bounds = DisplayRectangle; if (p != selected) p.Visible = false; } // every page has the client area's size, as in DevExpress
             if (selected == null) return;
-            selected.Bounds = DisplayRectangle;
             selected.Visible = true;
             selected.BringToFront();
         }

@@ -103,7 +103,15 @@ namespace QUAVORIX.Tests
 		public void ANewArticleReadsItsAssortmentAndShopAvailability()
 		{
 			// 072 reads CAST(soa.is_valid as Bit), 063 the article's ond_article_shop_availblty.
-			var problems = WithPlugins(mainForm => AdminTestHost.Open<ArticlesForm>(mainForm).ActionInsert(), "Plugin.Renranix.Admin.dll", "Plugin.Renranix.SharedClasses.dll", "Plugin.OrderAndDelivery.Admin.dll", "Plugin.OrderAndDelivery.SharedClasses.dll");
+			var problems = WithPlugins(mainForm =>
+			{
+				var articles = AdminTestHost.Open<ArticlesForm>(mainForm);
+				articles.ActionInsert();
+				// 009's tab keeps its designed widths as far as the tabs are wide (it had the 42 pixels of its own unshown form)
+				var designed = Find<Control>((Control)Activator.CreateInstance(Type.GetType("Plugin.SelfCheckout.Admin.InjectedArticlesForm, Plugin.SelfCheckout.Admin")), "xtpSCOArticles");
+				var page = Find<Control>(articles, "xtpSCOArticles");
+				Assert.All(page.Controls.Cast<Control>(), c => Assert.True(c.Width >= Math.Min(designed.Controls[c.Name].Width, page.Parent.Width - c.Left - 6), c.Name + " " + c.Width));
+			}, "Plugin.Renranix.Admin.dll", "Plugin.Renranix.SharedClasses.dll", "Plugin.OrderAndDelivery.Admin.dll", "Plugin.OrderAndDelivery.SharedClasses.dll", "Plugin.SelfCheckout.Admin.dll");
 			Assert.Empty(problems);
 		}
 
@@ -154,7 +162,12 @@ namespace QUAVORIX.Tests
 		{
 			string lookup = null;
 			var problems = WithPlugins(mainForm =>
-				lookup = string.Join(" ", Find<DbGrid>(AdminTestHost.Open<TillsForm>(mainForm), "grdPrinterOverrides").DbColumns["PAYMENT_ID"].LookupSql), "Plugin.Api.Admin.dll");
+			{
+				var tills = AdminTestHost.Open<TillsForm>(mainForm);
+				lookup = string.Join(" ", Find<DbGrid>(tills, "grdPrinterOverrides").DbColumns["PAYMENT_ID"].LookupSql);
+				var label = Find<Control>(tills, "lblDescription"); // shown whole in a form narrower than designed
+				Assert.True(label.Width >= TextRenderer.MeasureText(label.Text, label.Font).Width, label.Width.ToString());
+			}, "Plugin.Api.Admin.dll");
 			Assert.Empty(problems);
 			Assert.Contains("payments.is_valid = 1", lookup); // 049's lookup of valid payments
 		}
