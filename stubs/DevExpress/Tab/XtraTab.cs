@@ -94,6 +94,12 @@ namespace DevExpress.XtraTab
         public SuperToolTip SuperTip { get; set; }
         public DefaultBoolean ShowCloseButton { get; set; }
         public int TabPageWidth { get; set; }
+        /// <summary>A page in a tab control fills its client area whoever sets its bounds, as in DevExpress.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (TabControl != null) { var r = TabControl.DisplayRectangle; x = r.X; y = r.Y; width = r.Width; height = r.Height; }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
     }
 
     public class XtraTabPageCollection : IEnumerable<XtraTabPage>

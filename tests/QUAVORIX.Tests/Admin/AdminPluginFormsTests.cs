@@ -167,6 +167,7 @@ namespace QUAVORIX.Tests
 				lookup = string.Join(" ", Find<DbGrid>(tills, "grdPrinterOverrides").DbColumns["PAYMENT_ID"].LookupSql);
 				var label = Find<Control>(tills, "lblDescription"); // shown whole in a form narrower than designed
 				Assert.True(label.Width >= TextRenderer.MeasureText(label.Text, label.Font).Width, label.Width.ToString());
+				Assert.Equal(label.Parent.Parent.DisplayRectangle, label.Parent.Bounds); // the page leaves every row of headers shown
 			}, "Plugin.Api.Admin.dll");
 			Assert.Empty(problems);
 			Assert.Contains("payments.is_valid = 1", lookup); // 049's lookup of valid payments
