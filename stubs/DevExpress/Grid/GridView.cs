@@ -41,6 +41,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.CellPainting += OnCellPainting;
             dgv.RowPostPaint += OnRowPostPaint;
             dgv.CurrentCellChanged += (s, e) => Guard(OnCurrentCellChanged);
+            dgv.SelectionChanged += (s, e) => { if (!syncing) SelectionChanged?.Invoke(this, EventArgs.Empty); }; // after Mono's grid moved its selected rows, which it does after the current cell
             dgv.CellMouseClick += OnCellMouseClick;
             dgv.CellMouseDown += (s, e) => { lastClickCell = dgv.CurrentCell == null ? new Point(-1, -1) : new Point(dgv.CurrentCell.ColumnIndex, dgv.CurrentCell.RowIndex); };
             dgv.CellMouseDoubleClick += (s, e) => { if (e.RowIndex >= 0) RaiseDoubleClick(new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta)); };
@@ -258,7 +259,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (editor != null && (h != editorHandle || col != editorColumn)) CloseEditor();
             if (h != focusedHandle) SetFocus(h);
             if (col != focusedColumn) { var prev = focusedColumn; focusedColumn = col; RaiseFocusedColumnChanged(prev, col); }
-            SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public override GridColumn FocusedColumn
