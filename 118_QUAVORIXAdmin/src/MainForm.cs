@@ -857,7 +857,8 @@ namespace QUAVORIX.Admin
 
     private void ChildSelectionChanged()
     {
-      ChildSelectionChanged(ActiveMdiChild as FormBase);
+      if (ActiveMdiChild is FormBase form) // none while a child closes: its search list is bound anew then
+        ChildSelectionChanged(form);
     }
 
     private void ChildClosing(object sender, CancelEventArgs e)
