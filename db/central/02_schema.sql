@@ -6291,6 +6291,9 @@ BEGIN
   END LOOP;
 END $$;
 ALTER TABLE customers ALTER COLUMN card_num SET NOT NULL;
+-- A customer without a card type keeps card_type NULL: the customers form's card type combo has no item 0,
+-- so a 0 read back was taken for a change on every load.
+ALTER TABLE customers ALTER COLUMN card_type DROP DEFAULT;
 -- A points entry is deleted when trans_deleted is set: NULL is one not deleted (every reader asks IS NULL).
 ALTER TABLE trans_point_campaigns ALTER COLUMN trans_deleted DROP DEFAULT;
 
