@@ -483,9 +483,10 @@ namespace QUAVORIX.Admin
 
                 if ((newGrid != null) && (view != null))
                 {
-                    // With no group selected, the grid is emptied and made read-only so no price
-                    // can be entered without a unit.
-                    if (cbUOMGroup.SelectedIndex < 0)
+                    // With a group that is not in the list, the grid is emptied and made read-only
+                    // so no price can be entered without a unit; no group (a new article's combo
+                    // holds its default 0, read as none) takes the prices of the tab above.
+                    if (cbUOMGroup.SelectedIndex < 0 && !(cbUOMGroup.DbValue is DBNull))
                     {
                         newGrid.Clear();
                         view.OptionsBehavior.Editable = false;
