@@ -373,12 +373,16 @@ namespace QUAVORIX.Admin.Server
             for (int i = 0; i < child.DeletedRecordCount; i++)
                 if (child.GetDeletedRecord(i).FieldPresent(keyFields[0]) && SafeInt(child.GetDeletedRecord(i)[keyFields[0]]) > 0)
                     DeleteRow(connection, transaction, child.GetDeletedRecord(i), keyFields);
-            foreach (DbDataRecord record in child)
+            for (int r = 0; r < child.RecordCount; r++)
             {
+                DbDataRecord record = child.GetRecord(r);
                 if (foreignKey != null && !DbDataField.EqualValues(record.FieldPresent(foreignKey) ? record[foreignKey] : DBNull.Value, parentKey))
                     record[foreignKey] = parentKey;
                 if (parentIsNew || !record.FieldPresent(keyFields[0]) || SafeInt(record[keyFields[0]]) <= 0)
+                {
                     InsertRow(connection, transaction, record, true, null);
+                    child.SetRecord(r, record); // the table finds the row by its new ID (an edit right after the save)
+                }
                 else if (record.IsDataModified(null, true))
                     UpdateRow(connection, transaction, record, keyFields, false, null);
             }
