@@ -217,6 +217,115 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM articles WHERE code LIKE '" + tag + "%'");
 			}
 		}
+
+		[Fact]
+		public void NewArticlesKeepThePriceTypedBeforeTheirFirstSave()
+		{
+			string tag = "N" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			try
+			{
+				WithForm<ArticlesForm>((host, mainForm, form) =>
+				{
+					var tabs = Editor<XtraTabControl>(form, "tabControl");
+					var grid = Editor<DbGrid>(form, "grdPrices");
+					Action<string> typePrice = keys =>
+					{
+						grid.MainView.FocusedRowHandle = 0;
+						grid.MainView.FocusedColumn = grid.MainView.Columns["PRICE"];
+						Type(grid, "{F2}");
+						Type(grid.MainView.ActiveEditor, keys);
+						Type(grid.MainView.ActiveEditor, "{ENTER}");
+					};
+					foreach (string[] article in new[] { new[] { "Tea", "2.40" }, new[] { "Juice", "3.10" } })
+					{
+						tabs.SelectedTabPage = Editor<XtraTabPage>(form, "tabMainParameters");
+						Click(mainForm, "Insert");
+						Type(Editor<DbTextEdit>(form, "edCode"), tag + article[0]);
+						Type(Editor<DbMultiLanguageEdit>(form, "medDescription"), tag + " " + article[0]);
+						Editor<DbComboBox>(form, "cbArticleBehavior").EditValue = ArticlesForm.ArticleBehaviors.Normal;
+						// The visibility (looked up on leaving its code box) gives the price levels their rows.
+						Type(Editor<DbSearchComboBox>(form, "cbVisibilityCriteria").Controls.OfType<DbTextEdit>().Single(), "1");
+						Editor<DbTextEdit>(form, "edCode").Focus();
+						tabs.SelectedTabPage = Editor<XtraTabPage>(form, "tabPrices");
+						typePrice(article[1]);
+						Click(mainForm, "Update");
+					}
+					// An edit right after the save is saved too.
+					typePrice("{END}+{HOME}3.20");
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal(new[] { tag + "Juice|3.2", tag + "Tea|2.4" }, DbController.Records(Globals.SelectTable("SELECT a.code, p.price FROM prices p JOIN articles a ON a.id = p.article_id WHERE a.code LIKE '" + tag + "%' ORDER BY a.code"))
+						.Select(r => r["code"] + "|" + Convert.ToDecimal(r["price"]).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM prices WHERE article_id IN (SELECT id FROM articles WHERE code LIKE '" + tag + "%')");
+				AdminTestHost.Execute("DELETE FROM articles WHERE code LIKE '" + tag + "%'");
+			}
+		}
+
+		[Fact]
+		public void ARowClickedInTheSearchListIsLoadedAndTheFormClosesAfterTheSearch()
+		{
+			string tag = "S" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			AdminTestHost.Connect();
+			foreach (string name in new[] { "Juice", "Tea" })
+				AdminTestHost.Execute("INSERT INTO articles (id, code, description, group_a_id, article_type, is_valid, visibility_criteria_id) VALUES (get_unique_key('ARTICLES'), '" + tag + name + "', '" + tag + " " + name + "', 1, 1, 1, 1)");
+			try
+			{
+				WithForm<ArticlesForm>((host, mainForm, form) =>
+				{
+					Type(Editor<DbMultiLanguageEdit>(form, "medDescription"), tag);
+					Click(mainForm, "Search");
+					Assert.Equal(tag + "Juice", Editor<DbTextEdit>(form, "edCode").Text);
+					// A click on the second row, as Mono's grid takes it: its current cell moves before its selected row.
+					var list = AdminTestHost.AllControls(form.GetSearchGridView().GridControl).OfType<DataGridView>().Single();
+					Rectangle cell = list.GetCellDisplayRectangle(1, 1, false);
+					foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+						typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
+					Application.DoEvents();
+					Assert.Equal(tag + "Tea", Editor<DbTextEdit>(form, "edCode").Text);
+					form.Close();
+					Application.DoEvents();
+					Assert.Empty(mainForm.MdiChildren);
+					Assert.Empty(host.Messages);
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM articles WHERE code LIKE '" + tag + "%'");
+			}
+		}
+
+		[Fact]
+		public void ACustomerSavedAndFoundAgainClosesWithoutTheModifiedQuestion()
+		{
+			int code = 30000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999);
+			try
+			{
+				WithForm<CustomersForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), code.ToString());
+					Type(Editor<DbTextEdit>(form, "edCardNum"), code.ToString());
+					Type(Editor<DbTextEdit>(form, "edLastName"), "Saved customer");
+					Click(mainForm, "Update");
+					Click(mainForm, "Clear");
+					Type(Editor<DbTextEdit>(form, "edCode"), code.ToString());
+					Click(mainForm, "Search");
+					Assert.Equal("Saved customer", Editor<DbTextEdit>(form, "edLastName").Text);
+					form.Close();
+					Application.DoEvents();
+					Assert.Empty(mainForm.MdiChildren);
+					Assert.Empty(host.Messages);
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM customers WHERE code = '" + code + "'");
+			}
+		}
 	}
 }
 #endif

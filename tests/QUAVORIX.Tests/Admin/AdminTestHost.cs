@@ -139,7 +139,7 @@ namespace QUAVORIX.Tests
 			}
 		}
 
-		private static IEnumerable<Control> AllControls(Control parent)
+		internal static IEnumerable<Control> AllControls(Control parent)
 		{
 			foreach (Control control in parent.Controls)
 			{
