@@ -286,6 +286,7 @@ namespace QUAVORIX.Tests
 						typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
 					Application.DoEvents();
 					Assert.Equal(tag + "Tea", Editor<DbTextEdit>(form, "edCode").Text);
+					Application.ThreadException += (sender, e) => host.Messages.Add(e.Exception.ToString());
 					form.Close();
 					Application.DoEvents();
 					Assert.Empty(mainForm.MdiChildren);
