@@ -386,9 +386,6 @@ namespace QUAVORIX.Admin.Server
                 else if (record.IsDataModified(null, true))
                     UpdateRow(connection, transaction, record, keyFields, false, null);
             }
-            // The rows inserted got their keys: the table finds them by them (a later edit of the row)
-            for (int i = 0; i < child.RecordCount; i++)
-                child.SetRecord(i, child.GetRecord(i));
         }
 
         private static int SafeInt(object value)
