@@ -373,18 +373,19 @@ namespace QUAVORIX.Admin.Server
             for (int i = 0; i < child.DeletedRecordCount; i++)
                 if (child.GetDeletedRecord(i).FieldPresent(keyFields[0]) && SafeInt(child.GetDeletedRecord(i)[keyFields[0]]) > 0)
                     DeleteRow(connection, transaction, child.GetDeletedRecord(i), keyFields);
-            foreach (DbDataRecord record in child)
+            for (int r = 0; r < child.RecordCount; r++)
             {
+                DbDataRecord record = child.GetRecord(r);
                 if (foreignKey != null && !DbDataField.EqualValues(record.FieldPresent(foreignKey) ? record[foreignKey] : DBNull.Value, parentKey))
                     record[foreignKey] = parentKey;
                 if (parentIsNew || !record.FieldPresent(keyFields[0]) || SafeInt(record[keyFields[0]]) <= 0)
+                {
                     InsertRow(connection, transaction, record, true, null);
+                    child.SetRecord(r, record); // the table finds the row by its new ID (an edit right after the save)
+                }
                 else if (record.IsDataModified(null, true))
                     UpdateRow(connection, transaction, record, keyFields, false, null);
             }
-            // The rows inserted got their keys: the table finds them by them (a later edit of the row)
-            for (int i = 0; i < child.RecordCount; i++)
-                child.SetRecord(i, child.GetRecord(i));
         }
 
         private static int SafeInt(object value)
