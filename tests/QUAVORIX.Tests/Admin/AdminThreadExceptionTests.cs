@@ -60,6 +60,9 @@ namespace QUAVORIX.Tests
 				dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<ComboBox>().First(c => c.Text.EndsWith(".pdf")).Text = missing;
 				button.PerformClick();
 			};
+			// Mono's save dialog refuses any name while the folder it shows (the desktop, when the
+			// folder of its last use is gone) does not exist: on a new machine there is none.
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			Trace.ExceptionLogged += caught;
 			Application.ThreadException += handler;
 			Application.Idle += save;
