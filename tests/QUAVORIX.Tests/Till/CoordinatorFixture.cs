@@ -242,9 +242,9 @@ namespace QUAVORIX.Tests.Till
 			}
 
 			/// <summary>
-			/// Taps the visible button with this text on the visible form of this type as a finger does:
-			/// on the form painted as the operator sees it (under Mono it repaints after each tap), the
-			/// button pressed and released; false when there is no such button.
+			/// Taps the visible button with this text on the visible form of this type as a finger does
+			/// (the button pressed and released), then leaves the till its repaints; false when there
+			/// is no such button.
 			/// </summary>
 			public bool Tap(string text, string formType)
 			{
@@ -255,13 +255,10 @@ namespace QUAVORIX.Tests.Till
 				// The left button's down (MK_LBUTTON) and up messages at the button's middle.
 				IntPtr middle = (IntPtr)((button.Height / 2 << 16) | button.Width / 2);
 				MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-				return OnUi(() =>
-				{
-					form.Refresh();
-					foreach (Message m in new[] { Message.Create(button.Handle, 0x201, (IntPtr)1, middle), Message.Create(button.Handle, 0x202, IntPtr.Zero, middle) })
-						wndProc.Invoke(button, new object[] { m });
-					return true;
-				});
+				OnUi(() => new[] { Message.Create(button.Handle, 0x201, (IntPtr)1, middle), Message.Create(button.Handle, 0x202, IntPtr.Zero, middle) }
+					.Select(m => wndProc.Invoke(button, new object[] { m })).ToArray());
+				Thread.Sleep(300);
+				return true;
 			}
 
 			public bool PressKeypadEnter()
