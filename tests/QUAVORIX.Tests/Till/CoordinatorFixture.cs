@@ -176,16 +176,12 @@ namespace QUAVORIX.Tests.Till
 			public bool Showing(string formType) => OpenForm(formType, true) != null;
 
 			/// <summary>
-			/// Hands the barcode to the till's device manager from a thread of its own, as a barcode
-			/// reader of the ini does.
+			/// Sells the article as an article key of the layout would (function 2, the article's id and code).
 			/// </summary>
-			public void Scan(string barcode)
+			public void SellArticle(int id, string code)
 			{
-				Form logo = OpenForm("LogoForm", false);
-				object coordinator = ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo)).Target;
-				object devices = coordinator.GetType().GetField("DM", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(coordinator);
-				MethodInfo read = devices.GetType().GetMethod("BarcodeEvent", BindingFlags.Instance | BindingFlags.NonPublic);
-				ThreadPool.QueueUserWorkItem(_ => read.Invoke(devices, new object[] { new QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeInfo(barcode) }));
+				Form sales = OpenForm("TouchKeyboardForm", true);
+				sales.BeginInvoke((Action)(() => BL.ProcessKey(new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyArticle, id) { ArticleCode = code })));
 			}
 
 			/// <summary>
@@ -228,38 +224,6 @@ namespace QUAVORIX.Tests.Till
 			/// The open keypad form's hash, 0 when none is open.
 			/// </summary>
 			public int Keypad => OpenForm("NumericKeypadForm", true)?.GetHashCode() ?? 0;
-
-			/// <summary>
-			/// The text in the open keypad's box.
-			/// </summary>
-			public string KeypadText
-			{
-				get
-				{
-					Form keypad = OpenForm("NumericKeypadForm", true);
-					return keypad == null ? null : OnUi(() => ((Control)keypad.GetType().GetField("tbNumber", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keypad)).Text);
-				}
-			}
-
-			/// <summary>
-			/// Taps the visible button with this text on the visible form of this type as a finger does
-			/// (the button pressed and released), then leaves the till its repaints; false when there
-			/// is no such button.
-			/// </summary>
-			public bool Tap(string text, string formType)
-			{
-				Form form = OpenForm(formType, true);
-				Control button = form == null ? null : OnUi(() => Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text));
-				if (button == null)
-					return false;
-				// The left button's down (MK_LBUTTON) and up messages at the button's middle.
-				IntPtr middle = (IntPtr)((button.Height / 2 << 16) | button.Width / 2);
-				MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-				OnUi(() => new[] { Message.Create(button.Handle, 0x201, (IntPtr)1, middle), Message.Create(button.Handle, 0x202, IntPtr.Zero, middle) }
-					.Select(m => wndProc.Invoke(button, new object[] { m })).ToArray());
-				Thread.Sleep(300);
-				return true;
-			}
 
 			public bool PressKeypadEnter()
 			{
