@@ -103,6 +103,7 @@ namespace QUAVORIX.Tests.Till
 		{
 			// The till's domain stays till the end of the run, as its process would: under Mono,
 			// unloading it breaks the assemblies the test domain shares with it (so these tests run last).
+			Till.Stop();
 			Server.Dispose();
 			try { Directory.Delete(Folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
 		}
@@ -143,6 +144,17 @@ namespace QUAVORIX.Tests.Till
 				new Thread(AnswerMessageBoxes) { IsBackground = true }.Start();
 			}
 
+			/// <summary>
+			/// Ends the till's message loop (under Mono Application.ExitThread disposes its forms) and
+			/// waits for its Main: no till thread draws while the run ends and the test domain's fonts
+			/// are freed (libgdiplus, used by two threads at once, corrupts its heap).
+			/// </summary>
+			public void Stop()
+			{
+				OnUi(() => { Application.ExitThread(); return true; });
+				_main.Join(TimeSpan.FromSeconds(30));
+			}
+
 			public string[] Messages
 			{
 				get { lock (_messages) return _messages.ToArray(); }
@@ -176,12 +188,16 @@ namespace QUAVORIX.Tests.Till
 			public bool Showing(string formType) => OpenForm(formType, true) != null;
 
 			/// <summary>
-			/// Sells the article as an article key of the layout would (function 2, the article's id and code).
+			/// Hands the barcode to the till's device manager from a thread of its own, as a barcode
+			/// reader of the ini does.
 			/// </summary>
-			public void SellArticle(int id, string code)
+			public void Scan(string barcode)
 			{
-				Form sales = OpenForm("TouchKeyboardForm", true);
-				sales.BeginInvoke((Action)(() => BL.ProcessKey(new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyArticle, id) { ArticleCode = code })));
+				Form logo = OpenForm("LogoForm", false);
+				object coordinator = ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo)).Target;
+				object devices = coordinator.GetType().GetField("DM", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(coordinator);
+				MethodInfo read = devices.GetType().GetMethod("BarcodeEvent", BindingFlags.Instance | BindingFlags.NonPublic);
+				ThreadPool.QueueUserWorkItem(_ => read.Invoke(devices, new object[] { new QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeInfo(barcode) }));
 			}
 
 			/// <summary>
@@ -224,6 +240,41 @@ namespace QUAVORIX.Tests.Till
 			/// The open keypad form's hash, 0 when none is open.
 			/// </summary>
 			public int Keypad => OpenForm("NumericKeypadForm", true)?.GetHashCode() ?? 0;
+
+			/// <summary>
+			/// The text in the open keypad's box.
+			/// </summary>
+			public string KeypadText
+			{
+				get
+				{
+					Form keypad = OpenForm("NumericKeypadForm", true);
+					return keypad == null ? null : OnUi(() => ((Control)keypad.GetType().GetField("tbNumber", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keypad)).Text);
+				}
+			}
+
+			/// <summary>
+			/// Taps the visible button with this text on the visible form of this type as a finger does:
+			/// on the form painted as the operator sees it (under Mono it repaints after each tap), the
+			/// button pressed and released; false when there is no such button.
+			/// </summary>
+			public bool Tap(string text, string formType)
+			{
+				Form form = OpenForm(formType, true);
+				Control button = form == null ? null : OnUi(() => Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text));
+				if (button == null)
+					return false;
+				// The left button's down (MK_LBUTTON) and up messages at the button's middle.
+				IntPtr middle = (IntPtr)((button.Height / 2 << 16) | button.Width / 2);
+				MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+				return OnUi(() =>
+				{
+					form.Refresh();
+					foreach (Message m in new[] { Message.Create(button.Handle, 0x201, (IntPtr)1, middle), Message.Create(button.Handle, 0x202, IntPtr.Zero, middle) })
+						wndProc.Invoke(button, new object[] { m });
+					return true;
+				});
+			}
 
 			public bool PressKeypadEnter()
 			{
@@ -292,7 +343,7 @@ namespace QUAVORIX.Tests.Till
 
 			private void AnswerMessageBoxes()
 			{
-				for (; ; Thread.Sleep(500))
+				for (; _main.IsAlive; Thread.Sleep(500))
 				{
 					try
 					{

@@ -70,7 +70,8 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
-		/// Operator 1 logs in at the till (Login, then code and password on the keypad) unless logged in.
+		/// Operator 1 logs in at the till (Login, then code and password tapped on the keypad, each
+		/// tap adding its digit) unless logged in.
 		/// </summary>
 		private void LogIn()
 		{
@@ -88,7 +89,8 @@ namespace QUAVORIX.Tests.Till
 					keypad = (int)(_fixture.WaitFor(() => Till.Keypad is int k && k != 0 && k != previous ? (object)k : null, "keypad for " + code, 10, false) ?? previous);
 				}
 				foreach (char digit in code)
-					Assert.True(Till.Press(digit.ToString(), "NumericKeypadForm"));
+					Assert.True(Till.Tap(digit.ToString(), "NumericKeypadForm"));
+				Assert.Equal(code, Till.KeypadText);
 				Assert.True(Till.PressKeypadEnter());
 			}
 			_fixture.WaitFor(() => Till.LoggedIn ? "" : null, "operator logged in");
@@ -200,16 +202,21 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
-		/// With the Assortments plug-in (028) in Plugins/, the till sells what shop 1's assortment
-		/// holds (the keyed articles, as the other tests do) and refuses tea, which it leaves out.
+		/// A barcode read by a scanner sells its article (the sandwich's); with the Assortments plug-in
+		/// (028) in Plugins/, the till refuses the tea's, which shop 1's assortment leaves out.
 		/// </summary>
 		[Fact]
-		public void ArticleLeftOutOfTheAssortmentRefused()
+		public void ScannedBarcodeSoldAndTeaRefused()
 		{
 			LogIn();
-			Till.SellArticle(5, "5");
+			Till.Scan("8001234567897");
+			_fixture.WaitFor(() => Till.SaleStarted() && Till.Lines.Contains("1 Sandwich") ? "" : null, "Sandwich scanned");
+			Till.Scan("8001234567903");
 			_fixture.WaitFor(() => Till.Messages.FirstOrDefault(m => m.Contains("This article is not on the shop assortment.")), "assortment refusal");
 			Assert.DoesNotContain(Till.Lines, l => l.EndsWith(" Tea"));
+			Key("Total");
+			Key("Cash");
+			_fixture.WaitFor(() => Till.ClosedSaleNumber is int n && n != 0 ? (object)n : null, "sale closed");
 		}
 
 		/// <summary>
