@@ -9,7 +9,10 @@ mkdir -p tests/results
 rm -rf tests/QUAVORIX.Tests/bin/Debug/Cache  # the Admin's cached table structures (its version never changes)
 set +e
 rm -f tests/results/results.xml
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1400x1000x24" mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
+# MONO_NO_UNLOAD: the test domain is not unloaded after the run. Its unload finalizes every font the
+# Admin's forms left in it, and in one CI run libgdiplus aborted in GdipDeleteFont there (a corrupt heap),
+# before the results were written, and Mono's crash reporter hung till CI's timeout.
+MONO_NO_UNLOAD=1 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1400x1000x24" mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
     -noshadow -parallel none -xml tests/results/results.xml &
 runner_pid=$!
 # The runner writes its results as its last act; a process still there two minutes later was kept
