@@ -146,8 +146,8 @@ namespace QUAVORIX.Tests.Till
 
 			/// <summary>
 			/// Ends the till's message loop (under Mono Application.ExitThread disposes its forms) and
-			/// waits for its Main: no till thread draws while the run ends and the test domain's fonts
-			/// are freed (libgdiplus, used by two threads at once, corrupts its heap).
+			/// waits for its Main: with its Main still in Application.Run, the test process stayed after
+			/// its results.
 			/// </summary>
 			public void Stop()
 			{
@@ -161,14 +161,25 @@ namespace QUAVORIX.Tests.Till
 			}
 
 			/// <summary>
-			/// The business logic, from the coordinator that handles the logo form's events.
+			/// The coordinator that handles the logo form's events.
+			/// </summary>
+			private object Coordinator
+			{
+				get
+				{
+					Form logo = OpenForm("LogoForm", false);
+					return logo == null ? null : ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo))?.Target;
+				}
+			}
+
+			/// <summary>
+			/// The business logic, from the coordinator.
 			/// </summary>
 			private BLogic BL
 			{
 				get
 				{
-					Form logo = OpenForm("LogoForm", false);
-					object coordinator = logo == null ? null : ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo))?.Target;
+					object coordinator = Coordinator;
 					return (BLogic)coordinator?.GetType().GetField("BL", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(coordinator);
 				}
 			}
@@ -193,8 +204,7 @@ namespace QUAVORIX.Tests.Till
 			/// </summary>
 			public void Scan(string barcode)
 			{
-				Form logo = OpenForm("LogoForm", false);
-				object coordinator = ((Delegate)logo.GetType().GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(logo)).Target;
+				object coordinator = Coordinator;
 				object devices = coordinator.GetType().GetField("DM", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(coordinator);
 				MethodInfo read = devices.GetType().GetMethod("BarcodeEvent", BindingFlags.Instance | BindingFlags.NonPublic);
 				ThreadPool.QueueUserWorkItem(_ => read.Invoke(devices, new object[] { new QUAVORIX.FrontEnd.Devices.SharedInterfaces.BarcodeInfo(barcode) }));
@@ -261,7 +271,7 @@ namespace QUAVORIX.Tests.Till
 			public bool Tap(string text, string formType)
 			{
 				Form form = OpenForm(formType, true);
-				Control button = form == null ? null : OnUi(() => Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text));
+				Control button = form == null ? null : OnUi(() => VisibleButton(form, text));
 				if (button == null)
 					return false;
 				// The left button's down (MK_LBUTTON) and up messages at the button's middle.
@@ -289,8 +299,10 @@ namespace QUAVORIX.Tests.Till
 			public bool Press(string text, string formType)
 			{
 				Form form = OpenForm(formType, true);
-				return form != null && Press(OnUi(() => Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text) as IButtonControl));
+				return form != null && Press(OnUi(() => VisibleButton(form, text) as IButtonControl));
 			}
+
+			private static ButtonBase VisibleButton(Form form, string text) => Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Visible && b.Text == text);
 
 			/// <summary>
 			/// Takes the current transaction as the sale once it holds an article.
