@@ -5882,7 +5882,10 @@ CREATE TABLE uom_units (
   PRIMARY KEY (id)
 );
 CREATE TABLE user_admin_parameters (
-  operator_id integer
+  id integer,
+  operator_id integer,
+  parameters text,
+  PRIMARY KEY (id)
 );
 CREATE TABLE vat_modifications (
   id integer,
@@ -6306,5 +6309,9 @@ ALTER TABLE customers ALTER COLUMN card_num SET NOT NULL;
 ALTER TABLE customers ALTER COLUMN card_type DROP DEFAULT;
 -- A points entry is deleted when trans_deleted is set: NULL is one not deleted (every reader asks IS NULL).
 ALTER TABLE trans_point_campaigns ALTER COLUMN trans_deleted DROP DEFAULT;
+-- A drawer count's items and their currency details go with it: the server replaces a shift's counts
+-- by deleting them and inserting them again.
+ALTER TABLE drawer_count_items ADD FOREIGN KEY (drawer_count_id) REFERENCES drawer_counts ON DELETE CASCADE;
+ALTER TABLE drawer_count_items_curr ADD FOREIGN KEY (drawer_count_items_id) REFERENCES drawer_count_items ON DELETE CASCADE;
 
 SELECT sync_sequences();

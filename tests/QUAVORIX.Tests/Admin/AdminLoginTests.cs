@@ -72,6 +72,41 @@ namespace QUAVORIX.Tests
 			Assert.False(result.LoggedIn);
 			Assert.Contains(result.Messages, m => m.Contains("You aren't allowed to use QUAVORIX Admin"));
 		}
+
+		/// <summary>
+		/// Operator 1's quick access entry and minimized ribbon, written as the main window's closing
+		/// writes them, are read back after the login of the next start.
+		/// </summary>
+		[Fact]
+		public void OperatorSettingsComeBackAtTheNextLogin()
+		{
+			try
+			{
+				foreach (bool again in new[] { false, true })
+				{
+					var settings = AdminTestHost.Run(host =>
+					{
+						var rcMain = host.MainForm.rcMain;
+						host.Admin.AddForm(typeof(QUAVORIX.Admin.VatsForm), true);
+						QUAVORIX.Admin.Admin.ConfigParameters = new ConfigurationParameters(); // as a new start has it
+						Assert.True(host.Admin.Login(false));
+						QUAVORIX.Admin.Admin.ConfigParameters.ReadUserParameters(rcMain);
+						var read = new { rcMain.Minimized, Toolbar = rcMain.Toolbar.ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Item.Name).ToList() };
+						rcMain.Toolbar.ItemLinks.Add(rcMain.Items["VatsForm"]);
+						rcMain.Minimized = true;
+						QUAVORIX.Admin.Admin.ConfigParameters.WriteUserParameters(rcMain);
+						return read;
+					}, new[] { "1", "1234" });
+
+					Assert.Equal(again, settings.Minimized);
+					Assert.Equal(again ? new[] { "VatsForm" } : new string[0], settings.Toolbar);
+				}
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM user_admin_parameters WHERE operator_id = 1");
+			}
+		}
 	}
 }
 #endif

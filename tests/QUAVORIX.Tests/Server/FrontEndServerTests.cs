@@ -183,6 +183,41 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// A shift the till sends twice (UpdateShift: with its initial count, then with its final
+		/// count too) keeps the items and their currency details of its current counts only.
+		/// </summary>
+		[Fact]
+		public void ShiftUpdatedTwiceKeepsOnlyTheItemsOfItsCurrentCounts()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			DateTime opening = DateTime.Today.AddYears(-1).AddSeconds(new Random().Next(86400));
+			DbDrawerCountItem Item(decimal value) => new DbDrawerCountItem { Type = DbDrawerCountItem.CountType.Currencies, CurrencyID = 1, NewQuantity = 1, NewValue = value,
+				CurrenciesDetails = { new DbDrawerCountItemsCurrencies { CountID = 1, NewQuantity = 1, NewValue = value } } };
+			var shift = new DbShift { Type = DbShift.ClosingType.ByTill, Level = DbShift.ShiftLevel.Primary, OpeningDate = opening, ShopID = 1, TillID = 1, OperatorID = 1,
+				InitialDrawerCount = new DbDrawerCount { IsInitDrawerCount = true, OperatorID = 1, TimeStamp = opening } };
+			shift.InitialDrawerCountItems.Add(Item(50));
+			try
+			{
+				server.UpdateShift(dbAlias, ref shift, out _);
+				string items = "SELECT i.id FROM drawer_count_items i JOIN drawer_counts d ON d.id = i.drawer_count_id WHERE d.closing_id = " + shift.ID;
+				string firstItems = string.Join(",", Central(items).Select(r => r[0]));
+				shift.FinalDrawerCount = new DbDrawerCount { OperatorID = 1, TimeStamp = opening.AddHours(1) };
+				shift.FinalDrawerCountItems.Add(Item(20));
+				server.UpdateShift(dbAlias, ref shift, out _);
+
+				Assert.Equal(2, Central(items).Count);
+				Assert.Equal(2, Central("SELECT c.id FROM drawer_count_items_curr c WHERE c.drawer_count_items_id IN (" + items + ")").Count);
+				Assert.Empty(Central("SELECT id FROM drawer_count_items WHERE id IN (" + firstItems + ")"));
+				Assert.Empty(Central("SELECT id FROM drawer_count_items_curr WHERE drawer_count_items_id IN (" + firstItems + ")"));
+			}
+			finally
+			{
+				Central("DELETE FROM drawer_counts WHERE closing_id = " + shift.ID + " RETURNING 1");
+				Central("DELETE FROM closings WHERE id = " + shift.ID + " RETURNING 1");
+			}
+		}
+
 		[Fact]
 		public void SharedCounterOverJsonRpc()
 		{
