@@ -211,7 +211,7 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (RibbonPage page in Pages.Where(p => p.Visible))
             {
                 RibbonPage current = page;
-                var tab = new ToolStripButton(page.Text) { Checked = page == selected, CheckOnClick = false };
+                var tab = new ToolStripButton(page.Text) { Checked = page == selected, CheckOnClick = false, DoubleClickEnabled = true };
                 tab.Click += (s, e) => { if (minimized) Minimized = false; SelectedPage = current; };
                 tab.DoubleClick += (s, e) => { if (AllowMinimizeRibbon) Minimized = !Minimized; };
                 header.Items.Add(tab);
@@ -247,7 +247,10 @@ namespace DevExpress.XtraBars.Ribbon
                     if (link.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
                     RibbonItemStyles st = link.Item.RibbonStyle;
                     bool large = (st & RibbonItemStyles.Large) != 0 || (st == RibbonItemStyles.Default && link.Item.LargeGlyph != null);
-                    strip.Items.Add(link.Item.CreateView(link, false, large));
+                    ToolStripItem view = link.Item.CreateView(link, false, large);
+                    BarItem item = link.Item;
+                    view.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) ShowItemMenu(item); };
+                    strip.Items.Add(view);
                 }
                 var caption = new Label { Text = group.Text, AutoSize = false, Height = 16, Dock = DockStyle.Bottom, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText };
                 var box = new Panel { Location = new Point(x - scrollX, 0), Size = new Size(0, ContentHeight - 2), Enabled = group.Enabled, BorderStyle = BorderStyle.None };
@@ -261,6 +264,16 @@ namespace DevExpress.XtraBars.Ribbon
             }
             pageWidth = x;
             ScrollPage(0);
+        }
+
+        /// <summary>The menu a right click on an entry of a page shows: puts the entry on the quick access toolbar, or takes it off.</summary>
+        void ShowItemMenu(BarItem item)
+        {
+            bool onToolbar = Toolbar.ItemLinks.Any(l => l.Item == item);
+            var menu = new ContextMenuStrip();
+            menu.Items.Add(BarLocalizer.Active.GetLocalizedString(onToolbar ? BarString.RibbonToolbarRemoveItem : BarString.RibbonToolbarAddItem), null,
+                (s, e) => { if (onToolbar) Toolbar.ItemLinks.Remove(item); else Toolbar.ItemLinks.Add(item); });
+            menu.Show(Cursor.Position);
         }
 
         /// <summary>Moves a page wider than the ribbon by half the ribbon's width (direction -1 or 1; 0 keeps it in range),
