@@ -595,7 +595,7 @@ namespace Report.Turnover
         /// time window, split by article_type: 1 counts as net turnover, 3 as in-drawer
         /// no-turnover, 2 as no-drawer no-turnover. Each line amount is price plus discount plus
         /// promotion discount, with a null discount counting as zero. The average and turnover
-        /// columns are returned as null, to be filled from the other figures.
+        /// columns are returned as null: TurnoverDataSet computes them from the other figures.
         /// </summary>
         private string CreateTurnoverQuery()
         {

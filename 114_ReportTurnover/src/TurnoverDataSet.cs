@@ -22,6 +22,10 @@ namespace Report.Turnover
             turnoverDetailsTable.Columns.Add("NoDrawerNoTurnover", typeof(decimal));
             turnoverDetailsTable.Columns.Add("TransactionsCount", typeof(int));
             turnoverDetailsTable.Columns.Add("AveragePerTransaction", typeof(decimal));
+            // The turnover is the net amount before its discounts (stored negative), the average the
+            // net amount per transaction.
+            turnoverDetailsTable.Columns["Turnover"].Expression = "NettoAmount - Discounts";
+            turnoverDetailsTable.Columns["AveragePerTransaction"].Expression = "NettoAmount / TransactionsCount";
             DataTable deletionsDetailsTable = Tables.Add("DeletionsDetailsTable");
             deletionsDetailsTable.Columns.Add("DeletedTransactionsCount", typeof(int));
             deletionsDetailsTable.Columns.Add("DeletedTransactionsAmount", typeof(decimal));

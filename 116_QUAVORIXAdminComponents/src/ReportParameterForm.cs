@@ -470,14 +470,16 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Mails the report as an attachment through the SMTP server.
+        /// Mails the report as an attachment through the SMTP server, under the subject the SMTP
+        /// data gives (a scheduled report's), else under the form's title.
         /// </summary>
         public void SendByMail(SmtpData smtp, List<string> mailRecipients, ReportExportFormat format)
         {
             string extension = format == ReportExportFormat.Excel ? ".xlsx" : format == ReportExportFormat.CSV ? ".csv" : ".pdf";
             string file = Path.Combine(Path.GetTempPath(), Regex.Replace(Text, @"[^\w\- ]", "_") + extension);
             Save(file, format);
-            using (var mail = new MailMessage { From = new MailAddress(smtp.MainSender), Subject = Text, Body = Text })
+            string subject = smtp is SmtpExtendedData extended && !string.IsNullOrEmpty(extended.Subject) ? extended.Subject : Text;
+            using (var mail = new MailMessage { From = new MailAddress(smtp.MainSender), Subject = subject, Body = Text })
             using (var client = new SmtpClient(smtp.SmtpServer, smtp.SmtpPort > 0 ? smtp.SmtpPort : 25) { EnableSsl = smtp.EnableSSL })
             {
                 foreach (string recipient in mailRecipients)

@@ -211,8 +211,8 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// A report scheduling made in its form mails its report when the Admin runs with
-		/// /GenerateReport, as README says (to an SMTP sink here).
+		/// A report scheduling made in its form mails its report, under the scheduling's subject,
+		/// when the Admin runs with /GenerateReport, as README says (to an SMTP sink here).
 		/// </summary>
 		[Fact]
 		public void AScheduledReportIsGeneratedAndMailed()
@@ -246,6 +246,7 @@ namespace QUAVORIX.Tests
 				Assert.True(admin.WaitForExit(180000), "the Admin did not end");
 			Assert.True(mail.Wait(10000), "no mail");
 			Assert.Contains("filename=\"Simple List Report.pdf\"", mail.Result);
+			Assert.Contains("Subject: Scheduled report: Plugin forms scheduling (SimpleList)\n", mail.Result);
 			sink.Stop();
 		}
 

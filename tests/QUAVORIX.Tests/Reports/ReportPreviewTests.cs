@@ -170,6 +170,40 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// 114's Turnover and Totals parts show the turnover (the net amount of the turnover
+		/// articles before their discounts) and the average net amount per transaction of this
+		/// month's sales in the database.
+		/// </summary>
+		[Fact]
+		public void TurnoverShowsTurnoverAndAverage()
+		{
+			string failure = _admin.Admin.Preview("Report.Turnover.MicrosUmsatzberichtForm");
+			Assert.True(failure == null, failure);
+			using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+			{
+				central.Open();
+				using (var cmd = central.CreateCommand())
+				{
+					// The lines neither deleted nor given a causal, of the transactions in the statistics.
+					cmd.CommandText = "SELECT SUM(CASE WHEN a.article_type = 1 THEN ta.price + COALESCE(ta.discount, 0) + COALESCE(ta.promotion_discount, 0) ELSE 0 END), " +
+						"SUM(COALESCE(ta.discount, 0) + COALESCE(ta.promotion_discount, 0)), COUNT(DISTINCT t.id) FROM transactions t " +
+						"JOIN trans_articles ta ON ta.transaction_id = t.id JOIN articles a ON a.id = ta.article_id LEFT JOIN transaction_causals c ON c.id = t.transaction_causal_id " +
+						"WHERE t.delete_operator_id IS NULL AND ta.delete_operator_id IS NULL AND ta.causal_operator_id IS NULL AND COALESCE(c.in_statistics, 1) = 1 " +
+						"AND t.bookkeeping_date BETWEEN date_trunc('month', current_date) AND current_date";
+					using (var reader = cmd.ExecuteReader())
+					{
+						Assert.True(reader.Read());
+						decimal net = Convert.ToDecimal(reader[0]), discounts = Convert.ToDecimal(reader[1]);
+						string figures = "(?m)^\\W*" + (net - discounts).ToString("n2") + "\\W+" + discounts.ToString("n2") + "\\W+" + net.ToString("n2");
+						// The Turnover part (turnover, discounts, net, ..., transactions, average) and the Totals part.
+						Assert.Matches(figures + "\\W.*\\W" + reader[2] + "\\W+" + (net / Convert.ToInt64(reader[2])).ToString("n2") + "\\W*$", _admin.Admin.Text);
+						Assert.Matches(figures + "\\W*$", _admin.Admin.Text);
+					}
+				}
+			}
+		}
+
+		/// <summary>
 		/// Each title stands as its column's values do (a title aligned left over figures aligned
 		/// right read as the column left of it), and nothing runs past the page's right margin;
 		/// the financial overviews with their VAT and payments parts ticked.
