@@ -111,6 +111,9 @@ namespace QUAVORIX.DbHelper
                     sql = regex.Replace(sql, m => $"UPPER(CAST({m.Groups["group"].Value} AS VARCHAR))");
                     // Oracle's sequence call seq_x.nextval becomes nextval('seq_x').
                     sql = Regex.Replace(sql, @"\b(\w+)\.nextval\b", m => $"nextval('{m.Groups[1].Value.ToLower()}')", RegexOptions.IgnoreCase);
+                    // PostgreSQL (15 on) refuses a number run into the next keyword (">=0OR", as the reports'
+                    // time windows write it), which Oracle and SQL Server read as two tokens.
+                    sql = Regex.Replace(sql, @"\b(\d+)(OR|AND)\b", "$1 $2");
                     break;
                 case ProviderType.SqlServer:
                     // Turning the line-comment marker into a space makes the text after it part of

@@ -62,5 +62,18 @@ namespace QUAVORIX.Tests
 				File.Delete(file);
 			}
 		}
+
+		/// <summary>A report's time window past midnight runs its number into "OR" (114's ">=1320OR").</summary>
+		[Fact]
+		public void NumberRunIntoKeywordRunsOnPostgres()
+		{
+			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+			using (var cmd = connection.CreateCommand())
+			{
+				connection.Open();
+				cmd.CommandText = "SELECT COUNT(*) FROM dual WHERE 1=1 AND (DATE_MINUTES(GETDATE())>=1320OR DATE_MINUTES(GETDATE())<=1439)";
+				Assert.Equal(1L, System.Convert.ToInt64(cmd.ExecuteScalar()));
+			}
+		}
 	}
 }
