@@ -36,6 +36,8 @@ namespace Report.ActivityLog
             PaperKind = PaperKind.A4;
             Margins = new Margins(50, 50, 50, 50);
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a date or figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
 
             ReportHeaderBand header = new ReportHeaderBand { HeightF = 250F };
             header.Controls.Add(new XRLabel { Text = "Activity log", Font = new Font("Calibri", 18F, FontStyle.Bold), SizeF = new SizeF(700F, 35F) });
@@ -52,7 +54,7 @@ namespace Report.ActivityLog
 
             string[] fields = { "ACTIVITY_TIMESTAMP", "ACTIVITY_TYPE", "shopcode", "tillcode", "opcode", "OP2CODE", "artcode", "artdesc", "menudesc", "actqty", "actamount", "actfunccode", "acthallnum", "acttablenum", "actbillnum", "notes1", "notes2" };
             string[] titles = { "Date / time", "Activity", "Shop", "Till", "Operator", "2nd operator", "Article", "Description", "Menu", "Qty", "Amount", "Function", "Hall", "Table", "Bill", "Notes 1", "Notes 2" };
-            double[] weights = { 1.4, 1.4, 0.6, 0.6, 0.7, 0.7, 0.7, 1.5, 1.0, 0.6, 0.8, 0.7, 0.5, 0.5, 0.6, 1.2, 1.2 };
+            double[] weights = { 1.5, 1.4, 0.6, 0.6, 0.7, 0.7, 0.7, 1.5, 1.0, 0.6, 0.8, 0.7, 0.5, 0.5, 0.6, 1.2, 1.1 };
             XRTableRow titleRow = new XRTableRow();
             XRTableRow detailRow = new XRTableRow();
             for (int i = 0; i < fields.Length; i++)
@@ -81,6 +83,8 @@ namespace Report.ActivityLog
             pageFooter.Controls.Add(xrlVisibility = new XRLabel { LocationFloat = new PointFloat(400F, 5F), SizeF = new SizeF(469F, 18F) });
             pageFooter.Controls.Add(new XRPageInfo { LocationFloat = new PointFloat(869F, 5F), SizeF = new SizeF(200F, 18F), TextAlignment = TextAlignment.TopRight });
 
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { new TopMarginBand { HeightF = 50F }, header, pageHeader, detail, footer, pageFooter, new BottomMarginBand { HeightF = 50F } });
             DataMember = "ActivityLog_data";
         }

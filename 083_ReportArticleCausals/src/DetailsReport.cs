@@ -20,6 +20,8 @@ namespace Report.ArticleCausals
         private void InitializeComponent()
         {
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a date or figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
             XRTableRow titleRow = new XRTableRow();
             XRTableRow detailRow = new XRTableRow();
             XRTableRow totalRow = new XRTableRow();
@@ -32,15 +34,15 @@ namespace Report.ArticleCausals
             titleRow.Cells.Add(Cell("Trans.", 0.7));
             detailRow.Cells.Add(Field("details_data.trans_num", 0.7, null, SummaryRunning.None));
             totalRow.Cells.Add(Cell("", 0.7));
-            titleRow.Cells.Add(Cell("Date", 1.3));
-            detailRow.Cells.Add(Field("details_data.trans_date", 1.3, "{0:g}", SummaryRunning.None));
-            totalRow.Cells.Add(Cell("", 1.3));
-            titleRow.Cells.Add(Cell("Operator", 1.5));
-            detailRow.Cells.Add(Field("details_data.operator_description", 1.5, null, SummaryRunning.None));
+            titleRow.Cells.Add(Cell("Date", 1.5));
+            detailRow.Cells.Add(Field("details_data.trans_date", 1.5, "{0:g}", SummaryRunning.None));
             totalRow.Cells.Add(Cell("", 1.5));
-            titleRow.Cells.Add(Cell("Causal", 1.5));
-            detailRow.Cells.Add(Field("details_data.causal_description", 1.5, null, SummaryRunning.None));
-            totalRow.Cells.Add(Cell("", 1.5));
+            titleRow.Cells.Add(Cell("Operator", 1.4));
+            detailRow.Cells.Add(Field("details_data.operator_description", 1.4, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1.4));
+            titleRow.Cells.Add(Cell("Causal", 1.4));
+            detailRow.Cells.Add(Field("details_data.causal_description", 1.4, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1.4));
             titleRow.Cells.Add(Cell("Offer qty", 0.8));
             detailRow.Cells.Add(Field("details_data.offer_quantity", 0.8, "{0:0.###}", SummaryRunning.None));
             totalRow.Cells.Add(Field("details_data.offer_quantity", 0.8, "{0:0.###}", SummaryRunning.Report));
@@ -59,6 +61,8 @@ namespace Report.ArticleCausals
             detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
             ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
             footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail, footer });
             DataMember = "details_data";
         }

@@ -33,6 +33,8 @@ namespace Report.AuditLog
             PaperKind = PaperKind.A4;
             Margins = new Margins(50, 50, 50, 50);
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a date or figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
             ReportHeaderBand header = new ReportHeaderBand { HeightF = 182F };
             header.Controls.Add(new XRLabel { Text = "Audit log", Font = new Font("Calibri", 18F, FontStyle.Bold), SizeF = new SizeF(859F, 35F) });
             header.Controls.Add(xpbLogo = new XRPictureBox { LocationFloat = new PointFloat(869F, 0F), SizeF = new SizeF(200F, 60F), Sizing = ImageSizeMode.ZoomImage });
@@ -51,9 +53,9 @@ namespace Report.AuditLog
             titleRow.Cells.Add(Cell("Date / time", 1.3));
             detailRow.Cells.Add(Field("AuditLog.creationTimestamp", 1.3, "{0:G}", SummaryRunning.None));
             totalRow.Cells.Add(Cell("", 1.3));
-            titleRow.Cells.Add(Cell("Type", 0.5));
-            detailRow.Cells.Add(Field("AuditLog.ActivityType", 0.5, null, SummaryRunning.None));
-            totalRow.Cells.Add(Cell("", 0.5));
+            titleRow.Cells.Add(Cell("Type", 0.6));
+            detailRow.Cells.Add(Field("AuditLog.ActivityType", 0.6, null, SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.6));
             titleRow.Cells.Add(Cell("Code", 0.5));
             detailRow.Cells.Add(Field("AuditLog.ActivityCode", 0.5, null, SummaryRunning.None));
             totalRow.Cells.Add(Cell("", 0.5));
@@ -86,6 +88,8 @@ namespace Report.AuditLog
             pageFooter.Controls.Add(xrlPrintedBy = new XRLabel { LocationFloat = new PointFloat(0F, 5F), SizeF = new SizeF(300F, 18F) });
             pageFooter.Controls.Add(xrlVisibility = new XRLabel { LocationFloat = new PointFloat(300F, 5F), SizeF = new SizeF(569F, 18F) });
             pageFooter.Controls.Add(new XRPageInfo { LocationFloat = new PointFloat(869F, 5F), SizeF = new SizeF(200F, 18F), TextAlignment = TextAlignment.TopRight });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { new TopMarginBand { HeightF = 50F }, header, pageHeader, detail, pageFooter, new BottomMarginBand { HeightF = 50F } });
             DataMember = "AuditLog";
         }

@@ -20,6 +20,8 @@ namespace Report.DeletedTransactions
         private void InitializeComponent()
         {
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a date or figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
             XRTableRow titleRow = new XRTableRow();
             XRTableRow detailRow = new XRTableRow();
             XRTableRow totalRow = new XRTableRow();
@@ -60,11 +62,13 @@ namespace Report.DeletedTransactions
             detailRow.Cells.Add(Field("DeletedTransactions.total_amount", 0.9, "{0:n2}", SummaryRunning.None));
             totalRow.Cells.Add(Field("DeletedTransactions.total_amount", 0.9, "{0:n2}", SummaryRunning.Report));
             ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 22F };
-            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 0F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 0F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
             DetailBand detail = new DetailBand { HeightF = 18F };
-            detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
+            detail.Controls.Add(new XRTable { SizeF = new SizeF(1069F, 18F), Rows = { detailRow } });
             ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
-            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(1069F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail, footer });
             DataMember = "DeletedTransactions";
         }

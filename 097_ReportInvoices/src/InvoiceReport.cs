@@ -32,6 +32,8 @@ namespace Report.Invoices
             PaperKind = PaperKind.A4;
             Margins = new Margins(50, 50, 50, 50);
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a date or figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
             ReportHeaderBand header = new ReportHeaderBand { HeightF = 116F };
             header.Controls.Add(new XRLabel { Text = "Invoices", Font = new Font("Calibri", 18F, FontStyle.Bold), SizeF = new SizeF(517F, 35F) });
             header.Controls.Add(xpbLogo = new XRPictureBox { LocationFloat = new PointFloat(527F, 0F), SizeF = new SizeF(200F, 60F), Sizing = ImageSizeMode.ZoomImage });
@@ -118,6 +120,9 @@ namespace Report.Invoices
             pageFooter.Controls.Add(xrlPrintedBy = new XRLabel { LocationFloat = new PointFloat(0F, 5F), SizeF = new SizeF(300F, 18F) });
             pageFooter.Controls.Add(xrlVisibility = new XRLabel { LocationFloat = new PointFloat(300F, 5F), SizeF = new SizeF(227F, 18F) });
             pageFooter.Controls.Add(new XRPageInfo { LocationFloat = new PointFloat(527F, 5F), SizeF = new SizeF(200F, 18F), TextAlignment = TextAlignment.TopRight });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < drInvoicesTitles.Cells.Count; i++) drInvoicesTitles.Cells[i].TextAlignment = drInvoicesValues.Cells[i].TextAlignment;
+            for (int i = 0; i < drSpecificCounterTitles.Cells.Count; i++) drSpecificCounterTitles.Cells[i].TextAlignment = drSpecificCounterValues.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { new TopMarginBand { HeightF = 50F }, header, drInvoices, drSpecificCounter, detail, pageFooter, new BottomMarginBand { HeightF = 50F } });
             DataMember = "invoice";
         }

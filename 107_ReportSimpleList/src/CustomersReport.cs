@@ -21,6 +21,8 @@ namespace Report.SimpleList
         private void InitializeComponent()
         {
             Font = new Font("Calibri", 8F);
+            // Texts keep 2 hundredths of an inch from their cells' sides, so a date or figure aligned right does not run into the next column's text.
+            Padding = new PaddingInfo(2, 2, 0, 0, 100F);
             xrlListTitle = new XRLabel { Text = "Customers" };
             XRTableRow titleRow = new XRTableRow();
             XRTableRow detailRow = new XRTableRow();
@@ -65,6 +67,8 @@ namespace Report.SimpleList
             detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
             ReportFooterBand footer = new ReportFooterBand { HeightF = 25F };
             footer.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 3F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Top, Rows = { totalRow } });
+            // Each title stands as its column's values do (figures to the right).
+            for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail, footer });
             DataMember = "customers_data";
         }

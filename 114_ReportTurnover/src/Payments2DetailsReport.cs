@@ -43,12 +43,12 @@ namespace Report.Turnover
             titleRow.Cells.Add(Cell("", 1));
             detailRow.Cells.Add(Field("PaymentsDetailsTable.SubsidiesAmount", 1, "{0:n2}", SummaryRunning.None));
             totalRow.Cells.Add(Cell("", 1));
-            titleRow.Cells.Add(Cell("In drawer, no turnover", 0.6));
-            detailRow.Cells.Add(Field("PaymentsDetailsTable.InDrawerNoTurnoverCount", 0.6, "{0:0}", SummaryRunning.None));
-            totalRow.Cells.Add(Cell("", 0.6));
-            titleRow.Cells.Add(Cell("", 1));
-            detailRow.Cells.Add(Field("PaymentsDetailsTable.InDrawerNoTurnoverAmount", 1, "{0:n2}", SummaryRunning.None));
-            totalRow.Cells.Add(Cell("", 1));
+            titleRow.Cells.Add(Cell("In drawer, no turnover", 1.4));
+            detailRow.Cells.Add(Field("PaymentsDetailsTable.InDrawerNoTurnoverCount", 1.4, "{0:0}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 1.4));
+            titleRow.Cells.Add(Cell("", 0.8));
+            detailRow.Cells.Add(Field("PaymentsDetailsTable.InDrawerNoTurnoverAmount", 0.8, "{0:n2}", SummaryRunning.None));
+            totalRow.Cells.Add(Cell("", 0.8));
             ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 46F };
             pageHeader.Controls.Add(xrlTitle);
             xrlTitle.LocationFloat = new PointFloat(0F, 0F);

@@ -398,7 +398,7 @@ namespace Report.Turnover
             // xrlTitle
             // 
             xrlTitle.Dpi = 254F;
-            xrlTitle.Font = new Font("Calibri", 36F, FontStyle.Bold);
+            xrlTitle.Font = new Font("Calibri", 28F, FontStyle.Bold);
             xrlTitle.ForeColor = Color.FromArgb(((int)((byte)234)), ((int)((byte)0)), ((int)((byte)0)));
             xrlTitle.LocationFloat = new DevExpress.Utils.PointFloat(21.00001F, 0F);
             xrlTitle.Name = "xrlTitle";
@@ -446,10 +446,10 @@ namespace Report.Turnover
             xrlPrintedBy.Dpi = 254F;
             xrlPrintedBy.Font = new Font("Calibri", 9.75F, FontStyle.Bold);
             xrlPrintedBy.ForeColor = Color.FromArgb(((int)((byte)15)), ((int)((byte)36)), ((int)((byte)92)));
-            xrlPrintedBy.LocationFloat = new DevExpress.Utils.PointFloat(572F, 0F);
+            xrlPrintedBy.LocationFloat = new DevExpress.Utils.PointFloat(751F, 0F);
             xrlPrintedBy.Name = "xrlPrintedBy";
             xrlPrintedBy.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
-            xrlPrintedBy.SizeF = new SizeF(677F, 58F);
+            xrlPrintedBy.SizeF = new SizeF(540F, 58F);
             xrlPrintedBy.StyleName = "PageFooterStyle";
             xrlPrintedBy.StylePriority.UseFont = false;
             xrlPrintedBy.StylePriority.UseForeColor = false;
@@ -465,7 +465,7 @@ namespace Report.Turnover
             xrPageInfo1.Name = "xrPageInfo1";
             xrPageInfo1.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
             xrPageInfo1.PageInfo = DevExpress.XtraPrinting.PageInfo.DateTime;
-            xrPageInfo1.SizeF = new SizeF(529F, 58F);
+            xrPageInfo1.SizeF = new SizeF(730F, 58F);
             xrPageInfo1.StyleName = "PageFooterStyle";
             xrPageInfo1.StylePriority.UseFont = false;
             xrPageInfo1.StylePriority.UseForeColor = false;

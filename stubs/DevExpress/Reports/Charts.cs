@@ -181,10 +181,12 @@ namespace DevExpress.XtraCharts
         static readonly Color[] Palette = { Color.FromArgb(91, 155, 213), Color.FromArgb(237, 125, 49), Color.FromArgb(165, 165, 165), Color.FromArgb(255, 192, 0),
             Color.FromArgb(68, 114, 196), Color.FromArgb(112, 173, 71), Color.FromArgb(38, 68, 120), Color.FromArgb(158, 72, 14), Color.FromArgb(99, 99, 99), Color.FromArgb(153, 115, 0) };
 
-        static IEnumerable Items(object dataSource)
+        /// <summary>The rows of a data source: a data set's table named by the data member (else its first table), or the list itself.</summary>
+        static IEnumerable Items(object dataSource, string dataMember)
         {
+            if (dataSource is System.Data.DataSet ds && ds.Tables.Count > 0)
+                return (!string.IsNullOrEmpty(dataMember) && ds.Tables.Contains(dataMember) ? ds.Tables[dataMember] : ds.Tables[0]).DefaultView;
             if (dataSource is IListSource ls) dataSource = ls.GetList();
-            if (dataSource is System.Data.DataSet ds && ds.Tables.Count > 0) return ds.Tables[0].DefaultView;
             return dataSource as IEnumerable ?? new object[0];
         }
 
@@ -201,7 +203,7 @@ namespace DevExpress.XtraCharts
         {
             var result = new List<Series>();
             if (dataSource == null) return result;
-            foreach (object item in Items(dataSource))
+            foreach (object item in Items(dataSource, null))
             {
                 string name = Convert.ToString(Prop(item, t.SeriesDataMember));
                 Series s = result.FirstOrDefault(x => x.Name == name);
@@ -222,12 +224,12 @@ namespace DevExpress.XtraCharts
             return new SeriesPoint(Prop(item, s.ArgumentDataMember), values) { Tag = item };
         }
 
-        static List<SeriesPoint> PointsOf(Series s, object dataSource)
+        static List<SeriesPoint> PointsOf(Series s, object dataSource, string dataMember)
         {
             var points = new List<SeriesPoint>(s.Points);
             object ds = s.DataSource ?? dataSource;
             if (points.Count == 0 && ds != null && !string.IsNullOrEmpty(s.ArgumentDataMember))
-                foreach (object item in Items(ds)) points.Add(MakePoint(s, item));
+                foreach (object item in Items(ds, dataMember)) points.Add(MakePoint(s, item));
             if (s.SeriesPointsSorting != SortingMode.None)
             {
                 Func<SeriesPoint, IComparable> key = p => s.SeriesPointsSortingKey == SeriesPointKey.Argument ? (IComparable)p.Argument
@@ -261,7 +263,7 @@ namespace DevExpress.XtraCharts
                 for (int si = 0; si < all.Count; si++)
                 {
                     Series s = all[si];
-                    var points = PointsOf(s, dataSource);
+                    var points = PointsOf(s, dataSource, dataMember);
                     var labels = points.Select((p, i) =>
                     {
                         string label = Pattern(s.ToolTipPointPattern, p, s);
@@ -307,7 +309,7 @@ namespace DevExpress.XtraCharts
                     {
                         // Bars: one slot per point, one bar per series inside the slot.
                         var axis = new RectangleF(plot.X + 40, plot.Y + 10, plot.Width - 50, plot.Height - 30);
-                        double max = all.SelectMany(x => PointsOf(x, dataSource)).Select(p => p.Value).DefaultIfEmpty(0).Max();
+                        double max = all.SelectMany(x => PointsOf(x, dataSource, dataMember)).Select(p => p.Value).DefaultIfEmpty(0).Max();
                         if (max <= 0) max = 1;
                         g.DrawLine(Pens.Gray, axis.Left, axis.Top, axis.Left, axis.Bottom);
                         g.DrawLine(Pens.Gray, axis.Left, axis.Bottom, axis.Right, axis.Bottom);

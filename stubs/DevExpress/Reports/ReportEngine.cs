@@ -349,7 +349,7 @@ namespace DevExpress.XtraReports.UI
                 if (!c.OnBeforePrint(new PrintEventArgs())) cancelled.Add(c);
             var block = new Block();
             var subs = new List<XRSubreport>();
-            Style bandStyle = Style.Of(band, Style.Of(level as XRControl ?? report, Style.Default, -1), parity);
+            Style bandStyle = Style.Of(band, LevelStyle(level), parity);
             float bottom = LayoutControls(band, 0, 0, block.Items, bandStyle, parity, cancelled, subs);
             block.Height = subs.Count == 0 ? Math.Max(band.HeightF * k, bottom) : bottom;
             block.BreakBefore = band.PageBreak == PageBreak.BeforeBand;
@@ -376,6 +376,12 @@ namespace DevExpress.XtraReports.UI
             }
             last.BreakAfter |= block.BreakAfter;
             return null;
+        }
+
+        /// <summary>The look a report passes to its bands; a detail report inherits its parent's.</summary>
+        static Style LevelStyle(XRControl level)
+        {
+            return Style.Of(level, level is DetailReportBand && level.Parent != null ? LevelStyle(level.Parent) : Style.Default, -1);
         }
 
         static float AbsoluteLeft(XRControl c)

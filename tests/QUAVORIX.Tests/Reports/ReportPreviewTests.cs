@@ -191,6 +191,19 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// With its bar chart ticked, the best articles list draws a bar per article (the chart reads
+		/// the table its data member names in the data set the form gives it), not only its axes.
+		/// </summary>
+		[Fact]
+		public void BestArticlesChartDrawsItsBars()
+		{
+			string failure = _admin.Admin.Preview("Report.BestWorstArticle.BestWorstArticle", "chkBestAmountBarChart");
+			Assert.True(failure == null, failure);
+			int bars = _admin.Admin.PixelsOf(System.Drawing.Color.FromArgb(91, 155, 213));
+			Assert.True(bars > 1000, "pixels of the bars' colour: " + bars);
+		}
+
+		/// <summary>
 		/// Lives in the Admin's domain: runs its Main on a thread of its own, answers its dialogs
 		/// and runs a report as its user does.
 		/// </summary>
@@ -207,6 +220,7 @@ namespace QUAVORIX.Tests
 			/// <summary>The last preview's text (as CSV) and what stood misplaced on its pages.</summary>
 			public string Text { get; private set; }
 			public List<string> Misplaced { get; } = new List<string>();
+			private XtraReport _report;
 
 			public void Start(string exe, string ini)
 			{
@@ -343,7 +357,7 @@ namespace QUAVORIX.Tests
 						report.ExportToCsv(csv);
 						text = Text = Encoding.UTF8.GetString(csv.ToArray());
 					}
-					Misplace(report);
+					Misplace(_report = report);
 					string[] values = first.ItemArray.OfType<string>().Select(v => v.Trim()).Where(v => v.Length > 1).ToArray();
 					if (!values.Any(text.Contains))
 						return "first row (" + string.Join(", ", values) + ") not in the preview:\n" + text;
@@ -375,6 +389,20 @@ namespace QUAVORIX.Tests
 					Misplaced.AddRange(texts.GroupBy(t => new { X = Math.Round(t.Rect.X), W = Math.Round(t.Rect.Width) }).Where(g => g.Select(t => t.Align).Distinct().Count() > 1)
 						.Select(g => "aligned apart: " + string.Join(", ", g.Select(t => t.Text + " (" + t.Align + ")").Distinct())));
 				}
+			}
+
+			/// <summary>The pixels of a colour in the pictures (charts, logos) of the last preview's pages.</summary>
+			public int PixelsOf(System.Drawing.Color colour)
+			{
+				object Field(object o, string name) => o.GetType().GetField(name).GetValue(o);
+				object document = typeof(XtraReport).GetProperty("Document", Instance).GetValue(_report);
+				int count = 0;
+				foreach (object page in (System.Collections.IEnumerable)Field(document, "Pages"))
+					foreach (var image in ((System.Collections.IEnumerable)Field(page, "Items")).Cast<object>().Select(i => Field(i, "Image")).OfType<System.Drawing.Bitmap>())
+						for (int x = 0; x < image.Width; x++)
+							for (int y = 0; y < image.Height; y++)
+								count += image.GetPixel(x, y).ToArgb() == colour.ToArgb() ? 1 : 0;
+				return count;
 			}
 
 			private static IEnumerable<Control> All(Control parent)
