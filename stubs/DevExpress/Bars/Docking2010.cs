@@ -167,7 +167,16 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             // Docked last, the strip sits below the ribbon and other bars, right above the documents.
             parent.Controls.Add(strip);
             parent.Controls.SetChildIndex(strip, 0);
+            DocumentGroupProperties.CustomHeaderButtons.CollectionChanged += (s, e) => ShowHeaderButtons();
             Synchronize();
+        }
+
+        /// <summary>The header's buttons show their custom header buttons as they are now (set after the strip was built, e.g. on activation).</summary>
+        void ShowHeaderButtons()
+        {
+            if (strip == null || strip.IsDisposed) return;
+            foreach (ToolStripItem t in strip.Items)
+                if (t.Tag is CustomHeaderButton b) { t.Text = b.Caption; t.Visible = b.Visible; t.Enabled = b.Enabled; t.Image = b.ImageOptions.Image; }
         }
 
         protected override void Update()
@@ -193,7 +202,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             foreach (CustomHeaderButton b in DocumentGroupProperties.CustomHeaderButtons)
             {
                 CustomHeaderButton button = b;
-                var t = new ToolStripButton(b.Caption) { Alignment = ToolStripItemAlignment.Right, Visible = b.Visible, Enabled = b.Enabled, Image = b.ImageOptions.Image };
+                var t = new ToolStripButton(b.Caption) { Alignment = ToolStripItemAlignment.Right, Visible = b.Visible, Enabled = b.Enabled, Image = b.ImageOptions.Image, Tag = b };
                 t.Click += (s, e) => CustomHeaderButtonClick?.Invoke(this, new CustomHeaderButtonEventArgs(button, ActiveDocument));
                 strip.Items.Add(t);
             }

@@ -83,6 +83,7 @@ namespace DevExpress.XtraEditors.Controls
             : this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; if (imageOptions != null) ImageOptions = imageOptions; Shortcut = shortcut; if (appearance != null) Appearance.Assign(appearance); ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
 
         internal EditorButtonCollection Collection;
+        internal Action HeaderCollectionChanged; // the notice of the custom header button collection holding the button
         ButtonPredefines kind; string caption = ""; bool enabled = true, visible = true, isLeft; int width = -1;
         public ButtonPredefines Kind { get => kind; set { kind = value; Changed(); } }
         public string Caption { get => caption; set { caption = value ?? ""; Changed(); } }
@@ -101,7 +102,7 @@ namespace DevExpress.XtraEditors.Controls
         public int Index => Collection?.IndexOf(this) ?? -1;
         public event EventHandler Click;
         internal void RaiseClick() => Click?.Invoke(this, EventArgs.Empty);
-        void Changed() => Collection?.RaiseChanged();
+        void Changed() { Collection?.RaiseChanged(); HeaderCollectionChanged?.Invoke(); }
 
         /// <summary>Text painted on the button for its kind.</summary>
         public string GetDisplayCaption()

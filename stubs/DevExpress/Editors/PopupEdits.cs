@@ -152,16 +152,15 @@ namespace DevExpress.XtraEditors
         protected override Control GetPopupControl()
         {
             var items = Properties.GetListItems();
-            if (list == null)
-            {
-                list = new ListBox { BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle, IntegralHeight = false, DrawMode = DrawMode.OwnerDrawFixed };
-                list.DrawItem += DrawListItem;
-                list.MouseClick += (s, e) => { if (list.IndexFromPoint(e.Location) >= 0) ClosePopup(); };
-                list.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) ClosePopup(); else if (e.KeyCode == Keys.Escape) CancelPopup(); };
-            }
+            // A new list each time: Mono's ListBox, its items cleared, draws from the first item again but keeps its scroll bar where it was.
+            list?.Dispose();
+            list = new ListBox { BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle, IntegralHeight = false, DrawMode = DrawMode.OwnerDrawFixed };
+            list.DrawItem += DrawListItem;
+            list.MouseClick += (s, e) => { if (list.IndexFromPoint(e.Location) >= 0) ClosePopup(); };
+            list.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) ClosePopup(); else if (e.KeyCode == Keys.Escape) CancelPopup(); };
             list.Font = Properties.AppearanceDropDown.Options.UseFont ? Properties.AppearanceDropDown.Font : Font;
             list.ItemHeight = Math.Max(Properties.DropDownItemHeight, list.Font.Height + 3);
-            list.BeginUpdate(); list.Items.Clear();
+            list.BeginUpdate();
             foreach (var o in items) list.Items.Add(o);
             list.EndUpdate();
             list.SelectedIndex = Math.Min(SelectedIndex, list.Items.Count - 1);

@@ -159,12 +159,8 @@ namespace DevExpress.XtraEditors.Repository
         protected internal override object GetItemValue(object item) => item is ImageComboBoxItem i ? i.Value : item;
         protected internal override int FindItemIndex(object value) => Items.IndexOf(value);
 
-        /// <summary>The description of the item holding the value.</summary>
-        public override string GetDisplayText(FormatInfo format, object editValue)
-        {
-            var item = Items.GetItem(editValue);
-            return base.GetDisplayText(item != null ? new FormatInfo() : format, item != null ? item.Description : editValue);
-        }
+        /// <summary>The description of the item holding the value; a value no item holds shows no text.</summary>
+        public override string GetDisplayText(FormatInfo format, object editValue) => base.GetDisplayText(new FormatInfo(), Items.GetItem(editValue)?.Description);
 
         public override string GetEditText(object editValue) => GetDisplayText(editValue);
         public ImageComboBoxItem GetItem(object value) => Items.GetItem(value);

@@ -26,6 +26,8 @@ namespace DevExpress.XtraTab.Buttons
     public class CustomHeaderButtonCollection : NotifyCollection<CustomHeaderButton>
     {
         public void AddRange(CustomHeaderButton[] buttons) => base.AddRange(buttons);
+        /// <summary>A change of a button (its caption, state, image) is a change of the collection.</summary>
+        protected override void InsertItem(int index, CustomHeaderButton item) { item.HeaderCollectionChanged = OnChanged; base.InsertItem(index, item); }
     }
 }
 

@@ -233,9 +233,12 @@ namespace QUAVORIX.Tests
 				// The printout drop-down of the payments' printouts: each value once, under its name.
 				var printouts = (DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox)Field<DbGrid>(tills, "grdPrinterOverrides").MainView.Columns["PRINTOUT_TYPE"].ColumnEdit;
 				Assert.Equal(new[] { "Keep default", "No printout", "Bill", "Receipt", "Invoice", "SlipRG", "SlipRS", "itcert" }, printouts.Items.Cast<ImageComboBoxItem>().Select(i => i.Description));
-				// A new touch screen till takes the first template offered and is saved, changed and saved again.
-				Fill(tills, "CODE", "PA1", "DESCRIPTION", Marker + " till", "SHOP_ID", shop, "TILL_TYPE", 7, "BUSINESS_CHANNEL", 1); // 050 asks the channel
+				// A new touch screen till is refused without 050's business channel; with it, it takes the first template offered and is saved, changed and saved again.
+				Fill(tills, "CODE", "PA1", "DESCRIPTION", Marker + " till", "SHOP_ID", shop, "TILL_TYPE", 7);
 				Field<DbComboBox>(tills, "cbTillTemplate").SelectedIndex = 1; // the first template offered, after None
+				Assert.False(tills.ActionUpdate(), "a till without its business channel was saved");
+				Assert.True(shown.RemoveAll(m => m.Contains("CALRAFEN - field is mandatory")) == 1, string.Join(" | ", shown));
+				tills.dbController.GetDbControls().First(c => c.DbFieldName == "BUSINESS_CHANNEL").DbValue = 1;
 				Save(tills, "CODE", "PA1", "TILL_TYPE", 7);
 				tills.dbController.GetDbControls().First(c => c.DbFieldName == "DESCRIPTION").DbValue = Marker + " till changed";
 				Save(tills, "DESCRIPTION", Marker + " till changed");
