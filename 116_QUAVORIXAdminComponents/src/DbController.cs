@@ -273,9 +273,17 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public void Undo()
         {
-            SelectedRecords.Undo();
-            codeAddedRows.Clear();
-            AssignControls();
+            if (SelectedRecords.RecordCount == 1 && IsNew(SelectedRecords.GetRecord(0)))
+            {
+                Clear();
+                AddRecord(0);
+            }
+            else
+            {
+                SelectedRecords.Undo();
+                codeAddedRows.Clear();
+                AssignControls();
+            }
             UndoExtraControls?.Invoke();
         }
 

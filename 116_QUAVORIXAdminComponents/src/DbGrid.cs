@@ -266,7 +266,12 @@ namespace QUAVORIX.Admin.Components
                     structures.Add(childStructure);
                 }
                 var dataSet = new MemDataSet(shownTable, structures.ToArray(), () => SafeConvert.ToInt32(parentID));
+                int rowsRead = shownTable.RecordCount;
                 base.DataSource = WithLookupColumns(dataSet.MasterTable);
+                // Rows the form adds as the rows are shown (its DataSourceChanged) are added by code.
+                for (int i = rowsRead; i < shownTable.RecordCount; i++)
+                    if (shownTable.GetRecord(i).FieldPresent(PrimaryKeyField))
+                        CodeAddedRowModified(SafeConvert.ToInt32(shownTable.GetRecord(i)[PrimaryKeyField]));
                 if (AutoExpandDetails && ChildGrids.Length > 0 && MainView.DataRowCount > 0)
                     MainView.SetMasterRowExpandedEx(0, 0, true);
                 return;

@@ -166,7 +166,7 @@ namespace QUAVORIX.Admin
 
 		internal int bitType;
 
-        private static int _touchKeyboardLayers;
+        private static int _touchKeyboardLayers = 20;
         /// <summary>
         /// Number of layers used in Touch Keyboard.
         /// It can be changed through the TouchKeyboardLayers registry key.

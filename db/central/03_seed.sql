@@ -51,8 +51,10 @@ INSERT INTO permission_profiles (id, code, description, access_level, visibility
 -- A missing permission row allows the function; ADMINACCESS is given explicitly.
 INSERT INTO admin_permissions (id, permission_profile_id, function_name, permission) VALUES (1, 1, 'ADMINACCESS', 1);
 
+-- Language 0 is the system language (the ini's LANGUAGE): the operators form offers the languages of the
+-- loaded dictionaries besides it, and none ships.
 INSERT INTO operators (id, code, description, passwd, permission_profile_id, enabled, language, visibility_criteria_id)
-VALUES (1, 1, 'Administrator', 'CY4RbugXjnARK3uKxoQP+vwUxA6yBR6qkkLCjPKVHJcBAgMEBQYHCAkKCwwNDg8R', 1, 1, 25966, 1);
+VALUES (1, 1, 'Administrator', 'CY4RbugXjnARK3uKxoQP+vwUxA6yBR6qkkLCjPKVHJcBAgMEBQYHCAkKCwwNDg8R', 1, 1, 0, 1);
 
 -- measure unit 1: pieces (DbArticle.StdMeasureUnitIds.Pieces).
 INSERT INTO measure_units (id, code, description, num_decimals, is_valid, measure_unit_type, input_factor, max_value) VALUES (1, '1', 'Pieces', 0, 1, 1, 1, 999);
@@ -117,8 +119,9 @@ INSERT INTO customers (id, code, description, card_num, card_type, is_valid, vis
 -- Till template 1 (touch screen) on till 1, shown from layer 1 (the till's default layer): the selling
 -- list and keys for Water (function 2: article 1) and total (function 13) on layer 1, the layer of
 -- the sale; the total shows layer 0, the total view, with the cash key (function 3: payment 1). On
--- the 640x480 layout the till scales to its screen; colours are RGB numbers.
-INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id) VALUES (1, 1, 'Till template 1', 1, 1);
+-- the 640x480 layout the till scales to its screen; colours are RGB numbers. aspect_ratio 1 is 4:3 (2 16:9),
+-- which the till templates form's keyboard editor is opened with.
+INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id, aspect_ratio) VALUES (1, 1, 'Till template 1', 1, 1, 1);
 INSERT INTO tilltpl_layer_parameters (id, till_template_id, layer_num, label, selling_list_x, selling_list_y, selling_list_width,
   selling_list_height) VALUES (1, 1, 0, 'Total', 10, 10, 300, 400), (2, 1, 1, 'Sale', 10, 10, 300, 400);
 INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y,
@@ -178,7 +181,7 @@ UPDATE shops SET drawer_count_template_id = 3 WHERE id = 1;
 -- Till 2: a handheld (till_type 4, pocket PC) on shop 1, served by a till program whose ini has a
 -- TERMINALSERVER line (047 draws its screens for the handheld). Till template 2, laid out on 480x640 (the
 -- till halves it for the 240x320 handheld): the selling list, Water and Total on layer 1, Cash on layer 0.
-INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id) VALUES (2, 2, 'Handheld template', 4, 1);
+INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id, aspect_ratio) VALUES (2, 2, 'Handheld template', 4, 1, 1);
 INSERT INTO tilltpl_layer_parameters (id, till_template_id, layer_num, label, selling_list_x, selling_list_y, selling_list_width,
   selling_list_height) VALUES (3, 2, 0, 'Total', 10, 10, 460, 300), (4, 2, 1, 'Sale', 10, 10, 460, 300);
 INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y,
@@ -191,8 +194,8 @@ VALUES (2, 2, 'Handheld 1', 1, 4, 1, 1, 1, 2, 1, 2);
 
 -- Templates of the enhanced till types the tills form offers (Touchscreen 7, Handheld 9): a till is
 -- offered the templates of its type, and a touch screen or handheld till needs one.
-INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id) VALUES
-  (3, 3, 'Touchscreen template', 7, 1), (4, 4, 'Handheld template (enhanced)', 9, 1);
+INSERT INTO till_templates (id, code, description, till_type, visibility_criteria_id, aspect_ratio) VALUES
+  (3, 3, 'Touchscreen template', 7, 1, 1), (4, 4, 'Handheld template (enhanced)', 9, 1, 1);
 
 -- The kinds of items a group category is for (a table and its group field): the groups combos of
 -- articles and menus offer the groups of the categories meant for them.

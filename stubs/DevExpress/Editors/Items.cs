@@ -161,7 +161,8 @@ namespace DevExpress.XtraEditors.Controls
         public ImageComboBoxItem(object value) : base(value) { Description = Convert.ToString(value); }
         public ImageComboBoxItem(string description, object value) : base(value) { Description = description; }
         public ImageComboBoxItem(object value, int imageIndex) : base(value) { Description = Convert.ToString(value); ImageIndex = imageIndex; }
-        public ImageComboBoxItem(string description, int imageIndex) : base(description) { Description = description; ImageIndex = imageIndex; }
+        /// <summary>A number after the description is the item's value, as the forms fill their lists (language 0, day, ID).</summary>
+        public ImageComboBoxItem(string description, int value) : base(value) { Description = description; }
         public ImageComboBoxItem(string description, object value, int imageIndex) : base(value) { Description = description; ImageIndex = imageIndex; }
         public string Description { get; set; } = "";
         public int ImageIndex { get; set; } = -1;

@@ -309,6 +309,53 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ANewTillClearedWithoutSavingLeavesTheFormEmpty()
+		{
+			WithForm<TillsForm>((host, mainForm, form) =>
+			{
+				Click(mainForm, "Insert");
+				Type(Editor<DbTextEdit>(form, "edDescription"), "Not saved");
+				int asked = 0;
+				// The question whether to save the new till is answered No.
+				AdminTestHost.Claim = f =>
+				{
+					if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("modified"))
+						return false;
+					asked++;
+					f.DialogResult = DialogResult.No;
+					return true;
+				};
+				try
+				{
+					Click(mainForm, "Clear");
+					Click(mainForm, "Clear");
+				}
+				finally { AdminTestHost.Claim = null; }
+				Assert.Equal(1, asked);
+				Assert.Equal(0, form.dbController.SelectedRecords.RecordCount);
+				Assert.Empty(host.Messages);
+			});
+		}
+
+		[Fact]
+		public void SeedTillAndOperatorLoadedUnchangedAreNotModified()
+		{
+			WithForm<TillsForm>((host, mainForm, form) =>
+			{
+				Click(mainForm, "Search"); // the tills found, till 1 first and shown
+				var operators = AdminTestHost.Open<OperatorsForm>(mainForm);
+				Type(Editor<DbTextEdit>(operators, "edCode"), "1");
+				Editor<DbCheckEdit>(operators, "chkEnabled").Checked = true;
+				Click(mainForm, "Search");
+				foreach (FormBase loaded in new FormBase[] { form, operators })
+				{
+					Assert.Equal(1, loaded.dbController.SelectedRecords.GetRecord(0).ID);
+					Assert.False(loaded.dbController.IsDataModified(null), loaded.Name + " took its record for changed");
+				}
+			});
+		}
+
+		[Fact]
 		public void ACustomerSavedAndFoundAgainClosesWithoutTheModifiedQuestion()
 		{
 			int code = 30000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999);

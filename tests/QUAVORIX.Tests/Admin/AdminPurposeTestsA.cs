@@ -244,6 +244,32 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ConfigureKeyboardOpensTheEditorOfASeedTemplate()
+		{
+			WithAdmin(mainForm =>
+			{
+				TillTemplatesForm templates = Open<TillTemplatesForm>(mainForm);
+				templates.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 3; // the seed's Touchscreen template
+				templates.ActionSearch();
+				Form editor = null;
+				AdminTestHost.Claim = f =>
+				{
+					if (!(f is EnhancedTouchKeyboardForm))
+						return false;
+					editor = f;
+					f.DialogResult = DialogResult.Cancel;
+					return true;
+				};
+				try
+				{
+					Field<SimpleButton>(templates, "btnKeyboardConfig").PerformClick();
+				}
+				finally { AdminTestHost.Claim = null; }
+				Assert.NotNull(editor);
+			});
+		}
+
+		[Fact]
 		public void KeyboardAndScreenDesignsAreAdded()
 		{
 			WithAdmin(mainForm =>

@@ -195,6 +195,8 @@ namespace QUAVORIX.Tests
 			Admin.ReportsDirectories.Add(Path.Combine(programFolder, "Reports") + "/");
 			if (QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(Globals.ConnectionParameter.ConnectionString, out var feServer, out _))
 				QUAVORIX.Admin.Admin.FrontEndServer = feServer;
+			Globals.RefreshLanguages(); // the languages of the texts and their macros, as Run sets them
+			Call("RefreshLanguageMacro", false);
 			QUAVORIX.Admin.Admin.InitializeCountriesCodes();
 			QUAVORIX.Admin.Admin.InitializeAvailableCountriesCodes();
 			Call("CreateMainForm", System.Drawing.Rectangle.Empty);
