@@ -2035,6 +2035,12 @@ CREATE TABLE lan_subsidies (
   parent_id integer,
   PRIMARY KEY (parent_id, language_id, field_name)
 );
+CREATE TABLE lan_till_template_keys (
+  key_id integer,
+  key_text text,
+  language_id integer,
+  PRIMARY KEY (key_id, language_id)
+);
 CREATE TABLE lan_till_templates (
   description varchar(2000),
   field_name varchar(30),
@@ -5040,6 +5046,28 @@ CREATE TABLE till_sco_pricelevels (
   id integer,
   pricelevel_id integer,
   till_id integer,
+  PRIMARY KEY (id)
+);
+CREATE TABLE till_template_keys (
+  id integer,
+  access_level integer,
+  bg_color integer,
+  bitmap_id integer,
+  bitmap_position integer,
+  border_color integer,
+  data_id integer,
+  expanded_x numeric(1),
+  expanded_y numeric(1),
+  fg_color integer,
+  font_attributes varchar(255),
+  font_name varchar(255),
+  font_size integer,
+  function_num integer,
+  key_num integer,
+  key_text text,
+  layer_num integer,
+  secondary_data_id integer,
+  till_template_id integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE till_template_scheduling (
