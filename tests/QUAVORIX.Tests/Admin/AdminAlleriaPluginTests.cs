@@ -34,6 +34,7 @@ namespace QUAVORIX.Tests
 					controls.First(c => c.DbFieldName == "SHOP_ID").DbValue = 1;
 					controls.First(c => c.DbFieldName == "TILL_TYPE").DbValue = 1;
 					controls.First(c => c.DbFieldName == "TILL_TEMPLATE_ID").DbValue = 1;
+					controls.First(c => c.DbFieldName == "BUSINESS_CHANNEL").DbValue = 1; // 050's, mandatory
 					IDbControl loyalty = controls.First(c => c.DbFieldName == "IS_LOYALTY");
 					Assert.Equal("tabAlleria", ((Control)loyalty).Parent.Name);
 					loyalty.DbValue = true;
