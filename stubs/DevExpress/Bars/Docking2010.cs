@@ -171,7 +171,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             Synchronize();
         }
 
-        /// <summary>The header's buttons show their custom header buttons as they are now (set after the strip was built, e.g. on activation).</summary>
+        /// <summary>The header's buttons show their custom header buttons as they are now (when the strip is built, and as they change, e.g. on activation).</summary>
         void ShowHeaderButtons()
         {
             if (strip == null || strip.IsDisposed) return;
@@ -202,10 +202,11 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             foreach (CustomHeaderButton b in DocumentGroupProperties.CustomHeaderButtons)
             {
                 CustomHeaderButton button = b;
-                var t = new ToolStripButton(b.Caption) { Alignment = ToolStripItemAlignment.Right, Visible = b.Visible, Enabled = b.Enabled, Image = b.ImageOptions.Image, Tag = b };
+                var t = new ToolStripButton { Alignment = ToolStripItemAlignment.Right, Tag = b };
                 t.Click += (s, e) => CustomHeaderButtonClick?.Invoke(this, new CustomHeaderButtonEventArgs(button, ActiveDocument));
                 strip.Items.Add(t);
             }
+            ShowHeaderButtons();
             strip.Visible = Documents.Count > 0 && DocumentGroupProperties.ShowTabHeader;
         }
     }
