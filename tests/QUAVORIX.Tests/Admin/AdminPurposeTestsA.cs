@@ -254,22 +254,44 @@ namespace QUAVORIX.Tests
 				TillTemplatesForm templates = Open<TillTemplatesForm>(mainForm);
 				templates.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 3; // the seed's Touchscreen template
 				templates.ActionSearch();
-				Form editor = null;
+				// A new key drawn on the editor's panel (its designer answered with a text) is saved, and
+				// the editor opened again shows it.
+				Form first = null;
+				int reloaded = -1;
 				AdminTestHost.Claim = f =>
 				{
-					if (!(f is EnhancedTouchKeyboardForm))
-						return false;
-					editor = f;
-					f.DialogResult = DialogResult.Cancel;
+					if (f is KeyDesigner2Form)
+					{
+						AdminTestHost.Control<Control>(f, "meKeyText").Text = Marker + " key";
+						f.DialogResult = DialogResult.OK;
+					}
+					else if (!(f is EnhancedTouchKeyboardForm) || f == first || AdminTestHost.Control<Control>(f, "renderPanel") == null)
+						return f is EnhancedTouchKeyboardForm;
+					else if (first == null)
+					{
+						first = f;
+						var draw = AdminTestHost.Control<Control>(f, "renderPanel");
+						AdminTestHost.Control<BarButtonItem>(f, "biNewButton").PerformClick();
+						AdminSecondDisplayPluginTests.Mouse(draw, "OnMouseDown", 400, 300);
+						AdminSecondDisplayPluginTests.Mouse(draw, "OnMouseMove", 500, 360);
+						f.BeginInvoke((Action)(() => { AdminSecondDisplayPluginTests.Mouse(draw, "OnMouseUp", 500, 360); AdminTestHost.Control<BarButtonItem>(f, "biSave").PerformClick(); }));
+					}
+					else
+					{
+						reloaded = AdminTestHost.Control<Panel>(f, "pnlButtons").Controls.Cast<Control>().Count(c => c.GetType().Name == "PosButton2");
+						f.DialogResult = DialogResult.Cancel;
+					}
 					return true;
 				};
 				try
 				{
 					Field<SimpleButton>(templates, "btnKeyboardConfig").PerformClick();
+					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT COUNT(*) FROM tilltpl_enhanced_keys WHERE till_template_id = 3 AND key_text = '" + Marker + " key'")));
+					Field<SimpleButton>(templates, "btnKeyboardConfig").PerformClick();
 				}
 				finally { AdminTestHost.Claim = null; }
-				Assert.NotNull(editor);
-			});
+				Assert.Equal(1, reloaded);
+			}, "DELETE FROM tilltpl_enhanced_keys WHERE till_template_id = 3");
 		}
 
 		[Fact]

@@ -102,7 +102,7 @@ namespace QUAVORIX.Tests
 			Assert.True(messages.Count == 0, string.Join(Environment.NewLine, messages));
 		}
 
-		private static void Mouse(Control control, string handler, int x, int y)
+		internal static void Mouse(Control control, string handler, int x, int y)
 		{
 			Cursor.Position = control.PointToScreen(new System.Drawing.Point(x, y)); // where the editor's panel reads it
 			typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
