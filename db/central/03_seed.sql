@@ -191,6 +191,29 @@ INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num
   (18, 2, 0, 3, 1, 'Cash', 10, 330, 220, 140, 0, 13434828, 'Arial', 20);
 INSERT INTO tills (id, code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id, till_template_id, default_layer, bill_template_id)
 VALUES (2, 2, 'Handheld 1', 1, 4, 1, 1, 1, 2, 1, 2);
+-- The same keys of templates 1 and 2 in the old templates' key table (a grid of key numbers), which
+-- Configure keyboard converts an old template from: on the touch screen keys 16 on fill a 7-column grid
+-- on layer 1 and keys 37 on on layer 0, on the pocket PC 4 columns from key 0.
+INSERT INTO till_template_keys (id, till_template_id, layer_num, key_num, function_num, data_id, key_text, fg_color, bg_color,
+  font_name, font_size) VALUES
+  (1, 1, 1, 16, 2, 1, 'Water', 0, 13421823, 'Arial', 12),
+  (2, 1, 1, 17, 13, 0, 'Total', 0, 16777164, 'Arial', 12),
+  (3, 1, 0, 37, 3, 1, 'Cash', 0, 13434828, 'Arial', 12),
+  (4, 1, 1, 18, 2, 2, 'Coffee', 0, 13421823, 'Arial', 12),
+  (5, 1, 1, 19, 2, 3, 'Sandwich', 0, 13421823, 'Arial', 12),
+  (6, 1, 1, 20, 2, 4, 'Salad', 0, 13421823, 'Arial', 12),
+  (7, 1, 1, 21, 9, 0, 'Quantity', 0, 16777215, 'Arial', 12),
+  (8, 1, 1, 22, 109, 0, 'Void line', 0, 16764108, 'Arial', 12),
+  (9, 1, 1, 23, 55, 1, 'Discount 10%', 0, 16777215, 'Arial', 12),
+  (10, 1, 1, 24, 15, 0, 'Customer card', 0, 16777215, 'Arial', 12),
+  (11, 1, 1, 25, 27, 1, 'Suspend', 0, 16777215, 'Arial', 12),
+  (12, 1, 1, 26, 7, 2, 'Logout', 0, 14737632, 'Arial', 10),
+  (13, 1, 1, 27, 7, 63, 'Drawer count', 0, 14737632, 'Arial', 10),
+  (14, 1, 1, 28, 7, 80, 'Shift close', 0, 14737632, 'Arial', 10),
+  (15, 1, 0, 38, 3, 2, 'Card', 0, 13434828, 'Arial', 12),
+  (16, 2, 1, 0, 2, 1, 'Water', 0, 13421823, 'Arial', 20),
+  (17, 2, 1, 1, 13, 0, 'Total', 0, 16777164, 'Arial', 20),
+  (18, 2, 0, 0, 3, 1, 'Cash', 0, 13434828, 'Arial', 20);
 
 -- Templates of the enhanced till types the tills form offers (Touchscreen 7, Handheld 9): a till is
 -- offered the templates of its type, and a touch screen or handheld till needs one.
