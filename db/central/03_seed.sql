@@ -9,10 +9,11 @@ INSERT INTO visibility_criteria (id, code, description) VALUES (1, 1, 'All');
 -- language_id is Trl's hash of the language code: 'e'*256+'n' = 25966 (English).
 INSERT INTO system_languages (language_id, enabled, main_language) VALUES (25966, 1, 1);
 
+-- Date format 1 (ddMMyyyy), time format 1 (24 hours), barcode type 1 (EAN 13): items of the system parameters form's lists.
 INSERT INTO system_parameters (id, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
   decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
-  local_currency_description, system_currency_symbol, transaction_days, journal_days, ahead_download_days, auto_refresh)
-VALUES (0, 2, 0, 0.01, 0.01, 1, '.', ',', 0, '.', 0, ':', 'EUR', '€', 365, 365, 7, 20);
+  local_currency_description, system_currency_symbol, transaction_days, journal_days, ahead_download_days, auto_refresh, barcode_type)
+VALUES (0, 2, 0, 0.01, 0.01, 1, '.', ',', 1, '.', 1, ':', 'EUR', '€', 365, 365, 7, 20, 1);
 
 INSERT INTO regions (id, code, description, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
   decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
