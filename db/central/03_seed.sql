@@ -196,25 +196,25 @@ VALUES (2, 2, 'Handheld 1', 1, 4, 1, 1, 1, 2, 1, 2);
 -- Configure keyboard converts an old template from: on the touch screen keys 16 on fill a 7-column grid
 -- on layer 1 and keys 37 on on layer 0, on the pocket PC 4 columns from key 0.
 INSERT INTO till_template_keys (id, till_template_id, layer_num, key_num, function_num, data_id, key_text, fg_color, bg_color,
-  font_name, font_size) VALUES
-  (1, 1, 1, 16, 2, 1, 'Water', 0, 13421823, 'Arial', 12),
-  (2, 1, 1, 17, 13, 0, 'Total', 0, 16777164, 'Arial', 12),
-  (3, 1, 0, 37, 3, 1, 'Cash', 0, 13434828, 'Arial', 12),
-  (4, 1, 1, 18, 2, 2, 'Coffee', 0, 13421823, 'Arial', 12),
-  (5, 1, 1, 19, 2, 3, 'Sandwich', 0, 13421823, 'Arial', 12),
-  (6, 1, 1, 20, 2, 4, 'Salad', 0, 13421823, 'Arial', 12),
-  (7, 1, 1, 21, 9, 0, 'Quantity', 0, 16777215, 'Arial', 12),
-  (8, 1, 1, 22, 109, 0, 'Void line', 0, 16764108, 'Arial', 12),
-  (9, 1, 1, 23, 55, 1, 'Discount 10%', 0, 16777215, 'Arial', 12),
-  (10, 1, 1, 24, 15, 0, 'Customer card', 0, 16777215, 'Arial', 12),
-  (11, 1, 1, 25, 27, 1, 'Suspend', 0, 16777215, 'Arial', 12),
-  (12, 1, 1, 26, 7, 2, 'Logout', 0, 14737632, 'Arial', 10),
-  (13, 1, 1, 27, 7, 63, 'Drawer count', 0, 14737632, 'Arial', 10),
-  (14, 1, 1, 28, 7, 80, 'Shift close', 0, 14737632, 'Arial', 10),
-  (15, 1, 0, 38, 3, 2, 'Card', 0, 13434828, 'Arial', 12),
-  (16, 2, 1, 0, 2, 1, 'Water', 0, 13421823, 'Arial', 20),
-  (17, 2, 1, 1, 13, 0, 'Total', 0, 16777164, 'Arial', 20),
-  (18, 2, 0, 0, 3, 1, 'Cash', 0, 13434828, 'Arial', 20);
+  border_color, font_name, font_size, font_attributes) VALUES
+  (1, 1, 1, 16, 2, 1, 'Water', 0, 13421823, 0, 'Arial', 12, 0),
+  (2, 1, 1, 17, 13, 0, 'Total', 0, 16777164, 0, 'Arial', 12, 0),
+  (3, 1, 0, 37, 3, 1, 'Cash', 0, 13434828, 0, 'Arial', 12, 0),
+  (4, 1, 1, 18, 2, 2, 'Coffee', 0, 13421823, 0, 'Arial', 12, 0),
+  (5, 1, 1, 19, 2, 3, 'Sandwich', 0, 13421823, 0, 'Arial', 12, 0),
+  (6, 1, 1, 20, 2, 4, 'Salad', 0, 13421823, 0, 'Arial', 12, 0),
+  (7, 1, 1, 21, 9, 0, 'Quantity', 0, 16777215, 0, 'Arial', 12, 0),
+  (8, 1, 1, 22, 109, 0, 'Void line', 0, 16764108, 0, 'Arial', 12, 0),
+  (9, 1, 1, 23, 55, 1, 'Discount 10%', 0, 16777215, 0, 'Arial', 12, 0),
+  (10, 1, 1, 24, 15, 0, 'Customer card', 0, 16777215, 0, 'Arial', 12, 0),
+  (11, 1, 1, 25, 27, 1, 'Suspend', 0, 16777215, 0, 'Arial', 12, 0),
+  (12, 1, 1, 26, 7, 2, 'Logout', 0, 14737632, 0, 'Arial', 10, 0),
+  (13, 1, 1, 27, 7, 63, 'Drawer count', 0, 14737632, 0, 'Arial', 10, 0),
+  (14, 1, 1, 28, 7, 80, 'Shift close', 0, 14737632, 0, 'Arial', 10, 0),
+  (15, 1, 0, 38, 3, 2, 'Card', 0, 13434828, 0, 'Arial', 12, 0),
+  (16, 2, 1, 0, 2, 1, 'Water', 0, 13421823, 0, 'Arial', 20, 0),
+  (17, 2, 1, 1, 13, 0, 'Total', 0, 16777164, 0, 'Arial', 20, 0),
+  (18, 2, 0, 0, 3, 1, 'Cash', 0, 13434828, 0, 'Arial', 20, 0);
 
 -- Templates of the enhanced till types the tills form offers (Touchscreen 7, Handheld 9): a till is
 -- offered the templates of its type, and a touch screen or handheld till needs one.
