@@ -368,7 +368,8 @@ namespace QUAVORIX.Admin.Components
                     var map = target.Columns.Cast<DataColumn>().Select(c => new { Target = c, Source = rows.Columns.Cast<DataColumn>().FirstOrDefault(s => string.Equals(s.ColumnName, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
                         .Where(m => m.Source != null).ToList();
                     // A table with a primary key takes a row whose key it holds into that row, as
-                    // Fill does: several queries fill the columns of the same rows.
+                    // Fill does: several queries fill the columns of the same rows, a null of a
+                    // later query leaving the value the row holds.
                     var keys = target.PrimaryKey.Select(k => map.FirstOrDefault(m => m.Target == k)).ToList();
                     foreach (DataRow row in rows.Rows)
                     {
@@ -376,7 +377,7 @@ namespace QUAVORIX.Admin.Components
                         bool added = newRow == null;
                         if (added)
                             newRow = target.NewRow();
-                        foreach (var m in map)
+                        foreach (var m in map.Where(m => added || !(row[m.Source] is DBNull)))
                             newRow[m.Target] = row[m.Source] is DBNull || m.Target.DataType.IsInstanceOfType(row[m.Source]) ? row[m.Source]
                                 : m.Target.DataType == typeof(bool) ? (object)(Convert.ToDecimal(row[m.Source]) != 0) : Convert.ChangeType(row[m.Source], m.Target.DataType, CultureInfo.InvariantCulture);
                         if (added)
