@@ -49,6 +49,10 @@ namespace Report.Turnover
             tablesDetailsTable.Columns.Add("AveragePerTable", typeof(decimal));
             tablesDetailsTable.Columns.Add("AveragePerGuest", typeof(decimal));
             tablesDetailsTable.PrimaryKey = new[] { tablesDetailsTable.Columns["FakeKey"] };
+            // The averages are the closed tables' amount per closed table and per guest (no
+            // average where no guest is counted).
+            tablesDetailsTable.Columns["AveragePerTable"].Expression = "ClosedTablesAmount / ClosedTablesCount";
+            tablesDetailsTable.Columns["AveragePerGuest"].Expression = "IIF(GuestsCount = 0, Null, ClosedTablesAmount / GuestsCount)";
             DataTable currenciesDetailsTable = Tables.Add("CurrenciesDetailsTable");
             currenciesDetailsTable.Columns.Add("CurrencyDescription", typeof(string));
             currenciesDetailsTable.Columns.Add("CurrencyCount", typeof(int));
@@ -84,6 +88,16 @@ namespace Report.Turnover
             creditCardsDetailsTable.Columns.Add("CreditCardCount", typeof(int));
             creditCardsDetailsTable.Columns.Add("CreditCardAmount", typeof(decimal));
             creditCardsDetailsTable.Columns.Add("FakeKey", typeof(string));
+            // The payment totals are those of the Payments, Credit cards, Currencies and Other
+            // payments parts (the credit cards and currencies rows under the payments row of
+            // their FakeKey); to deposit, all payments of the two payment parts.
+            Relations.Add("PaymentsCreditCards", paymentsDetailsTable.Columns["FakeKey"], creditCardsDetailsTable.Columns["FakeKey"], false);
+            Relations.Add("PaymentsCurrencies", paymentsDetailsTable.Columns["FakeKey"], currenciesDetailsTable.Columns["FakeKey"], false);
+            paymentsDetailsTable.Columns["TotalPayments"].Expression = "CashAmount + ChequesAmount + VouchersAmount + CurrenciesAmount";
+            paymentsDetailsTable.Columns["TotalCreditCards"].Expression = "Sum(Child(PaymentsCreditCards).CreditCardAmount)";
+            paymentsDetailsTable.Columns["TotalCurrencies"].Expression = "Sum(Child(PaymentsCurrencies).ConvertedAmount)";
+            paymentsDetailsTable.Columns["TotalOtherPayments"].Expression = "CardsAmount + DebitorsAmount + SubsidiesAmount";
+            paymentsDetailsTable.Columns["TotalToDeposit"].Expression = "TotalPayments + TotalOtherPayments";
             DataTable discountsDetailsTable = Tables.Add("DiscountsDetailsTable");
             discountsDetailsTable.Columns.Add("DiscountDescription", typeof(string));
             discountsDetailsTable.Columns.Add("DiscountCount", typeof(int));
