@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
@@ -228,7 +229,18 @@ namespace DevExpress.XtraCharts
         {
             var points = new List<SeriesPoint>(s.Points);
             object ds = s.DataSource ?? dataSource;
-            if (points.Count == 0 && ds != null && !string.IsNullOrEmpty(s.ArgumentDataMember))
+            // A summary function ("SUM([articles_data.pieces_sold])") names what a point shows: that
+            // field of the items of its argument, summed (counted, averaged, least, most).
+            Match summary = Regex.Match(s.QualitativeSummaryOptions.SummaryFunction ?? "", @"^\s*(\w+)\s*\(\s*\[?(?:[^\].)]*\.)*([^\].)]+)\]?\s*\)\s*$");
+            if (points.Count == 0 && ds != null && !string.IsNullOrEmpty(s.ArgumentDataMember) && summary.Success)
+                foreach (var argument in Items(ds, dataMember).Cast<object>().GroupBy(item => Convert.ToString(Prop(item, s.ArgumentDataMember))))
+                {
+                    var values = argument.Select(item => Prop(item, summary.Groups[2].Value)).Where(v => v != null && v != DBNull.Value).Select(Convert.ToDouble).DefaultIfEmpty(0).ToList();
+                    string function = summary.Groups[1].Value.ToUpperInvariant();
+                    double value = function == "COUNT" ? argument.Count() : function == "AVERAGE" || function == "AVG" ? values.Average() : function == "MIN" ? values.Min() : function == "MAX" ? values.Max() : values.Sum();
+                    points.Add(new SeriesPoint(argument.Key, value) { Tag = argument.First() });
+                }
+            else if (points.Count == 0 && ds != null && !string.IsNullOrEmpty(s.ArgumentDataMember))
                 foreach (object item in Items(ds, dataMember)) points.Add(MakePoint(s, item));
             if (s.SeriesPointsSorting != SortingMode.None)
             {
