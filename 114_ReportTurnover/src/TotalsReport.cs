@@ -37,11 +37,11 @@ namespace Report.Turnover
             ReportHeaderBand pageHeader = new ReportHeaderBand { HeightF = 46F };
             pageHeader.Controls.Add(xrlTitle);
             xrlTitle.LocationFloat = new PointFloat(0F, 0F);
-            xrlTitle.SizeF = new SizeF(727F, 22F);
+            xrlTitle.SizeF = new SizeF(366F, 22F);
             xrlTitle.Font = new Font("Calibri", 11F, FontStyle.Bold);
-            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 24F), SizeF = new SizeF(727F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
+            pageHeader.Controls.Add(new XRTable { LocationFloat = new PointFloat(0F, 24F), SizeF = new SizeF(366F, 20F), Font = new Font("Calibri", 8F, FontStyle.Bold), Borders = BorderSide.Bottom, Rows = { titleRow } });
             DetailBand detail = new DetailBand { HeightF = 18F };
-            detail.Controls.Add(new XRTable { SizeF = new SizeF(727F, 18F), Rows = { detailRow } });
+            detail.Controls.Add(new XRTable { SizeF = new SizeF(366F, 18F), Rows = { detailRow } });
             // Each title stands as its column's values do (figures to the right).
             for (int i = 0; i < titleRow.Cells.Count; i++) titleRow.Cells[i].TextAlignment = detailRow.Cells[i].TextAlignment;
             Bands.AddRange(new Band[] { pageHeader, detail });

@@ -13,7 +13,7 @@ namespace DevExpress.XtraReports.UI
     /// <summary>A printed band instance: its height and what it draws, with the rules for placing it on pages.</summary>
     internal class Block
     {
-        public float Height;
+        public float Height, Top;
         public readonly List<PageItem> Items = new List<PageItem>();
         public bool BreakBefore, BreakAfter, KeepWithNext, BeforePageHeader;
         public GroupHeaderBand RepeatHeader, EndRepeat;
@@ -348,33 +348,49 @@ namespace DevExpress.XtraReports.UI
             foreach (XRControl c in controls)
                 if (!c.OnBeforePrint(new PrintEventArgs())) cancelled.Add(c);
             var block = new Block();
-            var subs = new List<XRSubreport>();
+            var subs = new List<Block>();
             Style bandStyle = Style.Of(band, LevelStyle(level), parity);
             float bottom = LayoutControls(band, 0, 0, block.Items, bandStyle, parity, cancelled, subs);
-            block.Height = subs.Count == 0 ? Math.Max(band.HeightF * k, bottom) : bottom;
+            block.Height = Math.Max(band.HeightF * k, bottom);
             block.BreakBefore = band.PageBreak == PageBreak.BeforeBand;
             block.BreakAfter = band.PageBreak == PageBreak.AfterBand;
             band.OnAfterPrint(EventArgs.Empty);
             if (subs.Count == 0) return block;
-            // Subreports print after the rest of their band, each as its own run of blocks.
-            var run = new Block { Height = block.Height, BreakBefore = block.BreakBefore };
-            run.Items.AddRange(block.Items);
-            Emit(run);
-            Block last = run;
-            foreach (XRSubreport sr in subs.OrderBy(s => s.TopF))
+            // Subreports stand where the band places them, beside and below the rest of it. The
+            // band is cut into runs where nothing crosses the cut, so a long one goes on over pages;
+            // a part's title and heads (its report header) are not cut from its first values.
+            var spans = block.Items.Select(it => new Block { Top = it.Rect.Top, Height = it.Rect.Height }).ToList();
+            for (int i = 0; i < subs.Count; i++)
             {
-                XtraReport src = sr.ReportSource;
-                if (src.DataSource == null && string.IsNullOrEmpty(src.DataMember) == false) src.DataSource = level.EffectiveDataSource;
-                float x = AbsoluteLeft(sr) * k;
-                foreach (Block sb in new ReportEngine(src).BuildEmbedded())
-                {
-                    var moved = new Block { Height = sb.Height, BreakBefore = sb.BreakBefore, BreakAfter = sb.BreakAfter, KeepWithNext = sb.KeepWithNext };
-                    foreach (PageItem it in sb.Items) moved.Items.Add(it.Offset(x, 0));
-                    Emit(moved);
-                    last = moved;
-                }
+                var span = new Block { Top = subs[i].Top, Height = subs[i].Height, BreakBefore = subs[i].BreakBefore };
+                while ((subs[i].KeepWithNext || subs[i].BeforePageHeader) && i + 1 < subs.Count && subs[i + 1].Top >= subs[i].Top)
+                    i++;
+                span.Height = Math.Max(span.Height, subs[i].Top + subs[i].Height - span.Top);
+                span.BreakAfter = subs[i].BreakAfter;
+                spans.Add(span);
             }
-            last.BreakAfter |= block.BreakAfter;
+            var runs = new List<Block>();
+            foreach (Block span in spans.OrderBy(sp => sp.Top))
+            {
+                Block run = runs.LastOrDefault();
+                if (run == null || span.Top >= run.Top + run.Height)
+                {
+                    if (run != null) run.Height = span.Top - run.Top;
+                    runs.Add(run = new Block { Top = run == null ? 0 : span.Top });
+                }
+                run.Height = Math.Max(run.Height, span.Top + span.Height - run.Top);
+                run.BreakBefore |= span.BreakBefore && span.Top <= run.Top;
+                run.BreakAfter |= span.BreakAfter;
+            }
+            runs[0].BreakBefore |= block.BreakBefore;
+            runs[runs.Count - 1].Height = Math.Max(runs[runs.Count - 1].Height, block.Height - runs[runs.Count - 1].Top);
+            runs[runs.Count - 1].BreakAfter |= block.BreakAfter;
+            foreach (PageItem it in block.Items.Concat(subs.SelectMany(sb => sb.Items)))
+            {
+                Block run = runs.Last(r => r.Top <= it.Rect.Top || r == runs[0]);
+                run.Items.Add(it.Offset(0, -run.Top));
+            }
+            foreach (Block run in runs) Emit(run);
             return null;
         }
 
@@ -384,15 +400,8 @@ namespace DevExpress.XtraReports.UI
             return Style.Of(level, level is DetailReportBand && level.Parent != null ? LevelStyle(level.Parent) : Style.Default, -1);
         }
 
-        static float AbsoluteLeft(XRControl c)
-        {
-            float x = 0;
-            for (XRControl p = c; p != null && !(p is Band); p = p.Parent) x += p.LeftF;
-            return x;
-        }
-
         /// <summary>Lays out the children of a container at an offset; returns the lowest bottom reached.</summary>
-        float LayoutControls(XRControl container, float ox, float oy, List<PageItem> items, Style parent, int parity, HashSet<XRControl> cancelled, List<XRSubreport> subs)
+        float LayoutControls(XRControl container, float ox, float oy, List<PageItem> items, Style parent, int parity, HashSet<XRControl> cancelled, List<Block> subs)
         {
             float bottom = 0;
             var grown = new List<KeyValuePair<float, float>>();
@@ -400,12 +409,6 @@ namespace DevExpress.XtraReports.UI
             {
                 if (!c.Visible || cancelled.Contains(c)) continue;
                 float ck = 100f / c.EffectiveDpi;
-                if (c is XRSubreport sr)
-                {
-                    if (sr.ReportSource != null) subs.Add(sr);
-                    bottom = Math.Max(bottom, oy + c.TopF * ck);
-                    continue;
-                }
                 float shift = 0;
                 foreach (var g in grown) if (g.Key <= c.TopF * ck + 0.5f) shift = Math.Max(shift, g.Value);
                 var rect = new RectangleF(ox + c.LeftF * ck, oy + c.TopF * ck + shift, c.WidthF * ck, c.HeightF * ck);
@@ -417,9 +420,27 @@ namespace DevExpress.XtraReports.UI
             return bottom;
         }
 
-        float LayoutControl(XRControl c, RectangleF r, List<PageItem> items, Style st, int parity, HashSet<XRControl> cancelled, List<XRSubreport> subs, float ck)
+        float LayoutControl(XRControl c, RectangleF r, List<PageItem> items, Style st, int parity, HashSet<XRControl> cancelled, List<Block> subs, float ck)
         {
             if (c is XRTable table) return LayoutTable(table, r, items, st, parity, cancelled);
+            if (c is XRSubreport sr)
+            {
+                // Its report's blocks one below the other from its place; the controls below it
+                // move down by what it grows.
+                if (sr.ReportSource == null) return r.Height;
+                XtraReport src = sr.ReportSource;
+                XtraReportBase level = sr.Band?.Parent as XtraReportBase ?? report;
+                if (src.DataSource == null && string.IsNullOrEmpty(src.DataMember) == false) src.DataSource = level.EffectiveDataSource;
+                float y = r.Y;
+                foreach (Block sb in new ReportEngine(src).BuildEmbedded())
+                {
+                    var moved = new Block { Top = y, Height = sb.Height, BreakBefore = sb.BreakBefore, BreakAfter = sb.BreakAfter, KeepWithNext = sb.KeepWithNext, BeforePageHeader = sb.BeforePageHeader };
+                    foreach (PageItem it in sb.Items) moved.Items.Add(it.Offset(r.X, y));
+                    subs.Add(moved);
+                    y += sb.Height;
+                }
+                return Math.Max(r.Height, y - r.Y);
+            }
             if (c is XRPanel)
             {
                 var box = Box(ItemKind.Box, r, st);
@@ -533,7 +554,7 @@ namespace DevExpress.XtraReports.UI
                     var cr = new RectangleF(x0, y, cw, rh);
                     x0 += cw;
                     if (!cell.Visible || cancelled.Contains(cell)) continue;
-                    float h = LayoutControl(cell, cr, rowItems, Style.Of(cell, rst, parity), parity, cancelled, new List<XRSubreport>(), 100f / cell.EffectiveDpi);
+                    float h = LayoutControl(cell, cr, rowItems, Style.Of(cell, rst, parity), parity, cancelled, new List<Block>(), 100f / cell.EffectiveDpi);
                     grownH = Math.Max(grownH, h);
                 }
                 foreach (PageItem it in rowItems) it.Rect.Height = Math.Max(it.Rect.Height, grownH);
