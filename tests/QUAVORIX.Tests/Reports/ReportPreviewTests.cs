@@ -30,8 +30,9 @@ namespace QUAVORIX.Tests
 		/// <summary>
 		/// Sales closed at the till and sent to the central database as the till sends them (Water,
 		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100; a Water and a
-		/// Coffee offered to the guest, paid by card) and a Sandwich suspended on the customer's card; then the
-		/// Admin started and operator 1 logged in.
+		/// Coffee offered to the guest, paid by card) and a Sandwich suspended on the customer's card, the
+		/// last two sales the bills of two tables of 3 and 2 guests; then the Admin started and operator 1
+		/// logged in.
 		/// </summary>
 		public sealed class AdminWithSale : IDisposable
 		{
@@ -76,6 +77,10 @@ namespace QUAVORIX.Tests
 					Key(KeyData.KeySuspendCustomer, 1);
 				}
 
+				// The till fixture seats no table: its last two sales are given theirs (table 99) as a table's bill has them.
+				TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString),
+					"INSERT INTO trans_tables (transaction_id, table_num, hall_num, bill_num) SELECT id, '99', 1, 1 FROM transactions WHERE delete_operator_id IS NULL ORDER BY id DESC LIMIT 2",
+					"UPDATE transactions SET guests_num = CASE WHEN id = (SELECT MAX(transaction_id) FROM trans_tables WHERE table_num = '99') THEN 3 ELSE 2 END WHERE id IN (SELECT transaction_id FROM trans_tables WHERE table_num = '99')");
 				string folder = Path.Combine(Path.GetTempPath(), "quavorix-reports-" + Guid.NewGuid().ToString("N"));
 				var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
 				while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
@@ -97,7 +102,8 @@ namespace QUAVORIX.Tests
 				Admin.Stop();
 				// The Sandwich suspended on card 100 is not left for the till tests that resume that card.
 				using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
-					TestDatabases.Execute(central, "DELETE FROM su_customers WHERE card_num = '100'");
+					TestDatabases.Execute(central, "DELETE FROM su_customers WHERE card_num = '100'",
+						"UPDATE transactions SET guests_num = NULL WHERE id IN (SELECT transaction_id FROM trans_tables WHERE table_num = '99')", "DELETE FROM trans_tables WHERE table_num = '99'");
 			}
 		}
 
@@ -172,10 +178,11 @@ namespace QUAVORIX.Tests
 		/// <summary>
 		/// 114's Turnover and Totals parts show the turnover (the net amount of the turnover
 		/// articles before their discounts) and the average net amount per transaction of this
-		/// month's sales in the database.
+		/// month's sales in the database, its Tables and Averages parts the closed tables and their
+		/// averages, its Payment totals the Payments part's total; all its parts on its first page.
 		/// </summary>
 		[Fact]
-		public void TurnoverShowsTurnoverAndAverage()
+		public void TurnoverShowsItsFiguresOnItsFirstPage()
 		{
 			string failure = _admin.Admin.Preview("Report.Turnover.MicrosUmsatzberichtForm");
 			Assert.True(failure == null, failure);
@@ -196,11 +203,29 @@ namespace QUAVORIX.Tests
 						decimal net = Convert.ToDecimal(reader[0]), discounts = Convert.ToDecimal(reader[1]);
 						string figures = "(?m)^\\W*" + (net - discounts).ToString("n2") + "\\W+" + discounts.ToString("n2") + "\\W+" + net.ToString("n2");
 						// The Turnover part (turnover, discounts, net, ..., transactions, average) and the Totals part.
-						Assert.Matches(figures + "\\W.*\\W" + reader[2] + "\\W+" + (net / Convert.ToInt64(reader[2])).ToString("n2") + "\\W*$", _admin.Admin.Text);
+						Assert.Matches(figures + "\\W.*\\W" + reader[2] + "\\W+" + (net / Convert.ToInt64(reader[2])).ToString("n2") + "(\\W|$)", _admin.Admin.Text);
 						Assert.Matches(figures + "\\W*$", _admin.Admin.Text);
 					}
+					// The closed tables of the Tables part, their amount, guests and averages per table and per guest.
+					cmd.CommandText = "SELECT COUNT(t.id), SUM(t.total_amount), SUM(t.guests_num) FROM transactions t JOIN trans_tables tt ON tt.transaction_id = t.id " +
+						"LEFT JOIN transaction_causals c ON c.id = t.transaction_causal_id WHERE t.delete_operator_id IS NULL AND COALESCE(c.in_statistics, 1) = 1 " +
+						"AND t.bookkeeping_date BETWEEN date_trunc('month', current_date) AND current_date";
+					using (var reader = cmd.ExecuteReader())
+					{
+						Assert.True(reader.Read());
+						decimal amount = Convert.ToDecimal(reader[1]), perTable = amount / Convert.ToInt64(reader[0]), perGuest = amount / Convert.ToInt64(reader[2]);
+						Assert.Matches("\\W" + reader[0] + "\\W+" + amount.ToString("n2") + "\\W.*\\W" + reader[2] + "\\W+" + perTable.ToString("n2") + "\\W+" + perGuest.ToString("n2") + "(\\W|$)", _admin.Admin.Text);
+						Assert.Matches("(?m)^\\W*" + perTable.ToString("n2") + "\\W+" + perGuest.ToString("n2") + "\\W*$", _admin.Admin.Text);
+					}
+					// The Payments part's total: the cash, cheques, vouchers and currencies paid.
+					cmd.CommandText = "SELECT SUM(tp.amount) FROM trans_payments tp JOIN payments p ON p.id = tp.payment_id JOIN transactions t ON t.id = tp.transaction_id " +
+						"LEFT JOIN transaction_causals c ON c.id = t.transaction_causal_id WHERE t.delete_operator_id IS NULL AND COALESCE(c.in_statistics, 1) = 1 AND p.payment_type IN (1, 4, 5) " +
+						"AND t.bookkeeping_date BETWEEN date_trunc('month', current_date) AND current_date";
+					Assert.Matches("(?m)^\\W*" + Convert.ToDecimal(cmd.ExecuteScalar()).ToString("n2") + "\\W", _admin.Admin.Text);
 				}
 			}
+			// Its parts stand where the main report places them, all on its first page.
+			Assert.Equal(1, _admin.Admin.Pages);
 		}
 
 		/// <summary>
@@ -235,6 +260,22 @@ namespace QUAVORIX.Tests
 			Assert.True(failure == null, failure);
 			int bars = _admin.Admin.PixelsOf(System.Drawing.Color.FromArgb(91, 155, 213));
 			Assert.True(bars > 1000, "pixels of the bars' colour: " + bars);
+		}
+
+		/// <summary>
+		/// The best quantity chart draws the pieces sold its summary function names (not the net
+		/// amounts every chart of the list is bound to): its bars stand as the pieces of its rows.
+		/// </summary>
+		[Fact]
+		public void BestQuantityChartDrawsThePiecesSold()
+		{
+			string failure = _admin.Admin.Preview("Report.BestWorstArticle.BestWorstArticle", "chkBestQuantiytBarChart");
+			Assert.True(failure == null, failure);
+			List<double> pieces = _admin.Admin.ChartValues("pieces_sold").OrderByDescending(p => p).ToList();
+			List<int> bars = _admin.Admin.BarHeights(System.Drawing.Color.FromArgb(91, 155, 213));
+			Assert.True(pieces.Count > 1 && bars.Count > pieces.Count, "pieces " + string.Join(", ", pieces) + "; bars " + string.Join(", ", bars));
+			for (int i = 1; i < pieces.Count; i++)
+				Assert.True(Math.Abs(bars[i] - bars[0] * pieces[i] / pieces[0]) <= 2, "pieces " + string.Join(", ", pieces) + "; bars " + string.Join(", ", bars));
 		}
 
 		/// <summary>
@@ -425,18 +466,51 @@ namespace QUAVORIX.Tests
 				}
 			}
 
+			public int Pages => _report.PageCount;
+
+			/// <summary>A field of the rows the visible charts of the last preview's parts draw.</summary>
+			public List<double> ChartValues(string field)
+			{
+				return _report.Bands.Cast<Band>().SelectMany(b => b.AllControls<XRSubreport>()).SelectMany(s => s.ReportSource.Bands.Cast<Band>().SelectMany(b => b.AllControls<XRChart>()))
+					.Where(c => c.Visible && c.Band.Visible && c.DataSource is DataSet)
+					.SelectMany(c => ((DataSet)c.DataSource).Tables[c.DataMember].Rows.Cast<DataRow>()).Select(r => Convert.ToDouble(r[field])).ToList();
+			}
+
+			/// <summary>The heights of the runs of columns of a colour (bars, then legend marks) in the pictures of the last preview, left to right.</summary>
+			public List<int> BarHeights(System.Drawing.Color colour)
+			{
+				var heights = new List<int>();
+				foreach (System.Drawing.Bitmap image in Images())
+					for (int x = 0, last = 0; x < image.Width; x++)
+					{
+						int count = Enumerable.Range(0, image.Height).Count(y => image.GetPixel(x, y).ToArgb() == colour.ToArgb());
+						if (count > 0 && last == 0)
+							heights.Add(0);
+						if (count > 0)
+							heights[heights.Count - 1] = Math.Max(heights[heights.Count - 1], count);
+						last = count;
+					}
+				return heights;
+			}
+
 			/// <summary>The pixels of a colour in the pictures (charts, logos) of the last preview's pages.</summary>
 			public int PixelsOf(System.Drawing.Color colour)
 			{
+				int count = 0;
+				foreach (System.Drawing.Bitmap image in Images())
+					for (int x = 0; x < image.Width; x++)
+						for (int y = 0; y < image.Height; y++)
+							count += image.GetPixel(x, y).ToArgb() == colour.ToArgb() ? 1 : 0;
+				return count;
+			}
+
+			private IEnumerable<System.Drawing.Bitmap> Images()
+			{
 				object Field(object o, string name) => o.GetType().GetField(name).GetValue(o);
 				object document = typeof(XtraReport).GetProperty("Document", Instance).GetValue(_report);
-				int count = 0;
 				foreach (object page in (System.Collections.IEnumerable)Field(document, "Pages"))
 					foreach (var image in ((System.Collections.IEnumerable)Field(page, "Items")).Cast<object>().Select(i => Field(i, "Image")).OfType<System.Drawing.Bitmap>())
-						for (int x = 0; x < image.Width; x++)
-							for (int y = 0; y < image.Height; y++)
-								count += image.GetPixel(x, y).ToArgb() == colour.ToArgb() ? 1 : 0;
-				return count;
+						yield return image;
 			}
 
 			private static IEnumerable<Control> All(Control parent)
