@@ -67,6 +67,7 @@ namespace QUAVORIX.Admin.Components
         private readonly List<KeyValuePair<XRLabel, bool>> currencyLabels = new List<KeyValuePair<XRLabel, bool>>();
         private DateTime fromDate = DateTime.Today, toDate = DateTime.Today;
         private string reportName;
+        private bool defaultsApplied;
 
         public ReportParameterForm()
         {
@@ -141,7 +142,7 @@ namespace QUAVORIX.Admin.Components
         public string ReportParameters
         {
             get { return Saver?.ParameterSetName ?? ""; }
-            set { if (Saver != null) Saver.ParameterSetName = value; }
+            set { ApplyDefaultValues(); if (Saver != null) Saver.ParameterSetName = value; }
         }
 
         private DbReportParameterSaver Saver => All<DbReportParameterSaver>(this).FirstOrDefault();
@@ -201,14 +202,7 @@ namespace QUAVORIX.Admin.Components
         #region Loading
         protected override void OnLoad(EventArgs e)
         {
-            // The editors start at the default values the designer gave them (a "to" time of 1439,
-            // a check box that starts checked), as a data form's new record does.
-            foreach (IDbControl control in All<Control>(this).OfType<IDbControl>())
-            {
-                object value = control.DbDefaultValue;
-                if (!DesignMode && value != null && !(value is DBNull) && !Equals(value, "") && !(value.GetType().IsValueType && value.Equals(Activator.CreateInstance(value.GetType()))))
-                    control.DbValue = value;
-            }
+            ApplyDefaultValues();
             base.OnLoad(e);
             if (DesignMode || Globals.Server == null)
                 return;
@@ -241,6 +235,24 @@ namespace QUAVORIX.Admin.Components
             // companies, cost centres, locations, placeholders no report form fills itself).
             foreach (DbCheckedListBox list in CheckedListBoxes.Where(l => l.ItemCount == 0 && l.ListFillSql != null))
                 list.FillListBox();
+        }
+
+        /// <summary>
+        /// The editors start at the default values the designer gave them (a "to" time of 1439,
+        /// a check box that starts checked), as a data form's new record does: once, when the
+        /// window loads or, for a scheduled report that is never shown, when its parameter set is given.
+        /// </summary>
+        private void ApplyDefaultValues()
+        {
+            if (defaultsApplied)
+                return;
+            defaultsApplied = true;
+            foreach (IDbControl control in All<Control>(this).OfType<IDbControl>())
+            {
+                object value = control.DbDefaultValue;
+                if (!DesignMode && value != null && !(value is DBNull) && !Equals(value, "") && !(value.GetType().IsValueType && value.Equals(Activator.CreateInstance(value.GetType()))))
+                    control.DbValue = value;
+            }
         }
 
         /// <summary>
