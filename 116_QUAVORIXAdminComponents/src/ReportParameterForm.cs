@@ -67,6 +67,7 @@ namespace QUAVORIX.Admin.Components
         private readonly List<KeyValuePair<XRLabel, bool>> currencyLabels = new List<KeyValuePair<XRLabel, bool>>();
         private DateTime fromDate = DateTime.Today, toDate = DateTime.Today;
         private string reportName;
+        private bool defaultsApplied;
 
         public ReportParameterForm()
         {
@@ -141,7 +142,7 @@ namespace QUAVORIX.Admin.Components
         public string ReportParameters
         {
             get { return Saver?.ParameterSetName ?? ""; }
-            set { if (Saver != null) Saver.ParameterSetName = value; }
+            set { ApplyDefaultValues(); if (Saver != null) Saver.ParameterSetName = value; }
         }
 
         private DbReportParameterSaver Saver => All<DbReportParameterSaver>(this).FirstOrDefault();
@@ -201,14 +202,7 @@ namespace QUAVORIX.Admin.Components
         #region Loading
         protected override void OnLoad(EventArgs e)
         {
-            // The editors start at the default values the designer gave them (a "to" time of 1439,
-            // a check box that starts checked), as a data form's new record does.
-            foreach (IDbControl control in All<Control>(this).OfType<IDbControl>())
-            {
-                object value = control.DbDefaultValue;
-                if (!DesignMode && value != null && !(value is DBNull) && !Equals(value, "") && !(value.GetType().IsValueType && value.Equals(Activator.CreateInstance(value.GetType()))))
-                    control.DbValue = value;
-            }
+            ApplyDefaultValues();
             base.OnLoad(e);
             if (DesignMode || Globals.Server == null)
                 return;
@@ -241,6 +235,24 @@ namespace QUAVORIX.Admin.Components
             // companies, cost centres, locations, placeholders no report form fills itself).
             foreach (DbCheckedListBox list in CheckedListBoxes.Where(l => l.ItemCount == 0 && l.ListFillSql != null))
                 list.FillListBox();
+        }
+
+        /// <summary>
+        /// The editors start at the default values the designer gave them (a "to" time of 1439,
+        /// a check box that starts checked), as a data form's new record does: once, when the
+        /// window loads or, for a scheduled report that is never shown, when its parameter set is given.
+        /// </summary>
+        private void ApplyDefaultValues()
+        {
+            if (defaultsApplied)
+                return;
+            defaultsApplied = true;
+            foreach (IDbControl control in All<Control>(this).OfType<IDbControl>())
+            {
+                object value = control.DbDefaultValue;
+                if (!DesignMode && value != null && !(value is DBNull) && !Equals(value, "") && !(value.GetType().IsValueType && value.Equals(Activator.CreateInstance(value.GetType()))))
+                    control.DbValue = value;
+            }
         }
 
         /// <summary>
@@ -368,7 +380,8 @@ namespace QUAVORIX.Admin.Components
                     var map = target.Columns.Cast<DataColumn>().Select(c => new { Target = c, Source = rows.Columns.Cast<DataColumn>().FirstOrDefault(s => string.Equals(s.ColumnName, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
                         .Where(m => m.Source != null).ToList();
                     // A table with a primary key takes a row whose key it holds into that row, as
-                    // Fill does: several queries fill the columns of the same rows.
+                    // Fill does: several queries fill the columns of the same rows, a null of a
+                    // later query leaving the value the row holds.
                     var keys = target.PrimaryKey.Select(k => map.FirstOrDefault(m => m.Target == k)).ToList();
                     foreach (DataRow row in rows.Rows)
                     {
@@ -376,7 +389,7 @@ namespace QUAVORIX.Admin.Components
                         bool added = newRow == null;
                         if (added)
                             newRow = target.NewRow();
-                        foreach (var m in map)
+                        foreach (var m in map.Where(m => added || !(row[m.Source] is DBNull)))
                             newRow[m.Target] = row[m.Source] is DBNull || m.Target.DataType.IsInstanceOfType(row[m.Source]) ? row[m.Source]
                                 : m.Target.DataType == typeof(bool) ? (object)(Convert.ToDecimal(row[m.Source]) != 0) : Convert.ChangeType(row[m.Source], m.Target.DataType, CultureInfo.InvariantCulture);
                         if (added)
