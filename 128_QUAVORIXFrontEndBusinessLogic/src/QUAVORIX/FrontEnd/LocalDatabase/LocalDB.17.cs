@@ -27,6 +27,7 @@ using QUAVORIX.Update.Components;
 using QUAVORIX.Utilities;
 using QUAVORIX.Compression;
 using QUAVORIX.Serialization.XMLs;
+using QUAVORIX.SharedLogic;
 using Trl = QUAVORIX.Translation.Trl;
 
 namespace QUAVORIX.FrontEnd.LocalDatabase
@@ -717,6 +718,44 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             File.Delete(fileName);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Sends the transactions and withdrawals of those days to the database again: their local
+        /// database files are copied to the offline folder, which the maintenance sends (the server
+        /// skips those it already has).
+        /// </summary>
+        private void ResendTransactionsToDatabase(DateTime startDate, DateTime endDate)
+        {
+            for (DateTime d = startDate.Date; d <= endDate; d = d.AddDays(1))
+                foreach (string pattern in new[] { "TrnDb *.xml", "Withdrawal *.xml" })
+                    DataCollectorHelper.CopyDirectory(DbTransactionsBaseDir + d.ToString("yyyy-MM-dd") + "/", _dbm.OfflineTransactionsBaseDir + d.ToString("yyyy-MM-dd") + "/", false, pattern);
+        }
+
+        /// <summary>
+        /// Zips the support data the Admin asked for (a DataCollectorHelperRequest in parameters) of
+        /// those days and stores the zip on the server.
+        /// </summary>
+        private void SendSupportDataToServer(string parameters, DateTime startDate, DateTime endDate)
+        {
+            DataCollectorHelperRequest request = new DataCollectorHelperRequest();
+            request.Init(parameters);
+            DataCollectorHelper helper = new DataCollectorHelper(new DataCollectorHelperParam((string)BL.CoordinEvent(BLogic.BLogicEvents.GetIniFileName, null), _dbm.FilesPath,
+                AuditLogBaseDir, _dbm.DataToSendBaseDir, DbTransactionsBaseDir, _dbm.JournalsBaseDir, TransactionsBaseDir, _dbm.OfflineTransactionsBaseDir,
+                TransactionsDir, DbTransactionsDir, OfflineTransactionsDir, _jm.JournalDir, _dbm.LocalDbDirectory, ".journal"), request, startDate, endDate);
+            DataCollectorHelper.GetTempZipFileAndFolder(_dbm.FilesPath, _dbm.ShopCode, _dbm.TillCode, out string zipFileName, out string temporaryDirectory);
+            List<string> zipFiles = helper.CreateZipFilesList(zipFileName, temporaryDirectory);
+            bool sent = false;
+            try
+            {
+                foreach (string zipFile in zipFiles)
+                    _dbm.Server.SaveAndSendSupportData(_dbm.DbAlias, _dbm.ShopCode, _dbm.TillCode, Path.GetFileName(zipFile), File.ReadAllBytes(zipFile));
+                sent = true;
+            }
+            finally
+            {
+                helper.DeleteZipFilesList(sent, zipFiles, temporaryDirectory);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -153,6 +154,16 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             {
                 string dir = _dbm.OfflineTransactionsBaseDir;
                 return Directory.Exists(dir) ? Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories).Count(f => f.IndexOf("FailedToSend", StringComparison.OrdinalIgnoreCase) < 0) : 0;
+            }
+        }
+
+        /// <summary>Number of transaction and withdrawal files the database refused, parked in FailedToSend folders.</summary>
+        public int InvalidTransactionsFilesCount
+        {
+            get
+            {
+                string dir = _dbm.OfflineTransactionsBaseDir;
+                return Directory.Exists(dir) ? Directory.GetFiles(dir, "*.xml", SearchOption.AllDirectories).Count(f => f.IndexOf("FailedToSend", StringComparison.OrdinalIgnoreCase) >= 0) : 0;
             }
         }
 
@@ -470,7 +481,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// <summary>
         /// Periodic work of the maintenance timer (its state gives the current transaction): print
         /// jobs left from the start are despooled, offline transactions and the activity logs are
-        /// sent while online, and the shifts are sent to the tills once the network is back.
+        /// sent while online, the server's push events are processed every ten seconds while
+        /// online, and the shifts are sent to the tills once the network is back.
         /// </summary>
         private void MaintenanceProcedure(object state)
         {
@@ -491,6 +503,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     SendOfflineTransactions(transaction?.GUID);
                 if (_dbm.Online)
                     SendMasterDetails(transaction?.GUID, _dbm.ActivityLogDir, true);
+                if (_dbm.Online && DateTime.Now >= nextMaintenanceDatasetCheck)
+                {
+                    nextMaintenanceDatasetCheck = DateTime.Now.AddSeconds(10);
+                    ProcessServerPushEvents(transaction);
+                }
                 if (!shiftSyncronized && BL.MSP != null && BL.MSP.Started && !MSPStopped && BL.MSP.ActiveQueues.Length != 0)
                 {
                     foreach (var queue in BL.MSP.ActiveQueues)
@@ -505,6 +522,100 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             finally
             {
                 maintenanceInProgress = false;
+            }
+        }
+
+        /// <summary>
+        /// Asks the server what the Admin queued for this till (the server records it alive): the
+        /// functions to execute, offered first to the plug-ins; the transactions and withdrawals
+        /// deleted in the Admin, marked deleted here; a newer delta database. A snapshot that could
+        /// not be downloaded is asked again.
+        /// </summary>
+        private void ProcessServerPushEvents(Transaction transaction)
+        {
+            DataSet events = _dbm.Server.GetServerPushEvents(_dbm.DbAlias, Till.ID, OfflineTransactionsFilesCount, InvalidTransactionsFilesCount, BL.SystemTime) ?? new DataSet();
+            if (events.Tables.Contains("exec_functions"))
+            {
+                lock (execFunctionsLock)
+                {
+                    foreach (DataRow row in events.Tables["exec_functions"].Rows)
+                    {
+                        try
+                        {
+                            if (BL.PM.ExecFunctionFound(row))
+                                ExecFunction(row, transaction);
+                        }
+                        finally
+                        {
+                            _dbm.Server.DeleteExecFunctionRecord(_dbm.DbAlias, SafeConvert.ToInt32(row["id"]));
+                        }
+                    }
+                }
+            }
+            if (events.Tables.Contains("deleted_transactions"))
+            {
+                foreach (DataRow row in events.Tables["deleted_transactions"].Rows)
+                {
+                    if (BL.DeleteTransaction(SafeConvert.ToInt32(row["trans_num"]), SafeConvert.ToInt32(row["delete_operator_id"]), SafeConvert.ToDate(row["delete_timestamp"]), SafeConvert.ToDate(row["trans_date"]), true) != null)
+                        _dbm.Server.DeleteDelTransRecord(_dbm.DbAlias, SafeConvert.ToInt32(row["transaction_id"]));
+                    else
+                        _dbm.Server.IncDelTransRecordRetry(_dbm.DbAlias, SafeConvert.ToInt32(row["transaction_id"]));
+                }
+            }
+            if (events.Tables.Contains("deleted_withdrawals"))
+            {
+                foreach (DataRow row in events.Tables["deleted_withdrawals"].Rows)
+                {
+                    if (BL.DeleteWithdrawal(SafeConvert.ToInt32(row["withdrawal_num"]), SafeConvert.ToInt32(row["delete_operator_id"]), SafeConvert.ToDate(row["delete_timestamp"]), SafeConvert.ToDate(row["withdrawal_date"]), false) != null)
+                        _dbm.Server.DeleteDelWithdrawalRecord(_dbm.DbAlias, SafeConvert.ToInt32(row["withdrawal_trans_id"]));
+                    else
+                        _dbm.Server.IncDelWithdrawalRecordRetry(_dbm.DbAlias, SafeConvert.ToInt32(row["withdrawal_trans_id"]));
+                }
+            }
+            if (events.Tables.Contains("ad_delta_modification_log"))
+                _dbm.CheckDeltaLocalDB(BL, transaction, true);
+            if (_dbm.PendingSnapshotTimestamp < DateTime.Now)
+                _dbm.DownloadSnapshotBackground(BL, transaction, SystemParameters?.TimeZoneID, new DownloadSnapshotData(), true);
+        }
+
+        /// <summary>
+        /// Runs a function the Admin queued for this till (ad_till_execfunction), by its code.
+        /// </summary>
+        private void ExecFunction(DataRow row, Transaction transaction)
+        {
+            DateTime date = SafeConvert.ToDate(row["function_date"]);
+            DateTime date2 = SafeConvert.ToDate(row["function_date2"], date);
+            int transNum = SafeConvert.ToInt32(row["trans_num"]);
+            string parameters = SafeConvert.ToString(row["parameters"]);
+            switch ((TillExecFunctions)SafeConvert.ToInt32(row["function_code"]))
+            {
+                case TillExecFunctions.ForceDBRefresh:
+                    _dbm.DownloadSnapshotBackground(BL, transaction, SystemParameters?.TimeZoneID, new DownloadSnapshotData(), true);
+                    break;
+                case TillExecFunctions.ResendTransactionsToDatabase:
+                    ResendTransactionsToDatabase(date, date2);
+                    break;
+                case TillExecFunctions.SendSupportDataToServer:
+                    SendSupportDataToServer(parameters, date, date2);
+                    break;
+                case TillExecFunctions.SendJournalsToDatabase:
+                    SendJournalsToDb(date, date2);
+                    break;
+                case TillExecFunctions.SendTransactionsXmlToDatabase:
+                    SendTransactionXML(date, transNum);
+                    break;
+                case TillExecFunctions.StornoTransaction:
+                    StornoTransactionBackground(date, transNum, SafeConvert.ToInt32(parameters));
+                    break;
+                case TillExecFunctions.ForceClosing:
+                    ForceClosing(transaction, transNum);
+                    break;
+                case TillExecFunctions.ForceUnlockTillUpdate:
+                    ForceUnlockTillUpdate();
+                    break;
+                case TillExecFunctions.AutoRegisterPublicKeys:
+                    _dbm.CheckAndPerformPendingRegistration(BL);
+                    break;
             }
         }
 

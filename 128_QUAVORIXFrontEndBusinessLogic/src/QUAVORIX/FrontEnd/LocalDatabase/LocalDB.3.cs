@@ -82,6 +82,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             _lockTickGeneration = new object();
             lastLocalTransactionsByOperatorId = new Dictionary<int, TransactionListElement>();
             lockLocalTransactions = new object();
+            execFunctionsLock = new object();
             barcodeConfigurationWeight = new BarcodeConfigurationBase<WeightBarcodeCfg>();
             barcodeConfigurationPrice = new BarcodeConfigurationBase<PriceBarcodeCfg>();
             // Both timers start ticking from the constructor, before the rest of the fields below
