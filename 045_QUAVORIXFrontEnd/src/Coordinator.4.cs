@@ -1649,6 +1649,11 @@ namespace QUAVORIX.FrontEnd
 					ChangeOperatorLanguage(Convert.ToInt32(param1), false);
 					break;
 				
+				case BLogic.BLogicEvents.FiscalPrinterManagesDeleteMode:
+					retVal = DM.FiscalPrinter == null || DM.FiscalPrinter.ManagesDeleteMode((DeleteOperationsFiscalManagement)param1);
+					break;
+
+				case BLogic.BLogicEvents.ForceClosing:
 				case BLogic.BLogicEvents.OperatorLogoutByDashBoard:
 					BL.OperatorLogout();
 					int closingId = Convert.ToInt32(param1);

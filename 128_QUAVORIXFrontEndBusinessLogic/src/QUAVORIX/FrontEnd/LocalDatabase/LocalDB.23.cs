@@ -113,14 +113,15 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         #region Withdrawals
 
         /// <summary>
-        /// Saves the withdrawal: the local file, the central database when online, the offline
-        /// folder otherwise (sent at the next connection).
+        /// Saves the withdrawal: the local files (the database's and the one FindWithdrawal reads),
+        /// the central database when online, the offline folder otherwise (sent at the next connection).
         /// </summary>
         public void SaveWithdrawalTransaction(DbWithdrawalTransaction withdrawal)
         {
             bool training = BL.Training;
             string data = new Serializator().SerializeToString(withdrawal);
             _dbm.WriteFile(DbTransactionsBaseDir + withdrawal.StorageFileName(true, training), data);
+            _dbm.WriteFile(TransactionsBaseDir + withdrawal.StorageFileName(false, training), data);
             if (training)
                 return;
             bool saved = false;
@@ -566,7 +567,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             {
                 foreach (DataRow row in events.Tables["deleted_withdrawals"].Rows)
                 {
-                    if (BL.DeleteWithdrawal(SafeConvert.ToInt32(row["withdrawal_num"]), SafeConvert.ToInt32(row["delete_operator_id"]), SafeConvert.ToDate(row["delete_timestamp"]), SafeConvert.ToDate(row["withdrawal_date"]), false) != null)
+                    if (BL.DeleteWithdrawal(SafeConvert.ToInt32(row["withdrawal_num"]), SafeConvert.ToInt32(row["delete_operator_id"]), SafeConvert.ToDate(row["delete_timestamp"]), SafeConvert.ToDate(row["withdrawal_date"]).Date, false) != null)
                         _dbm.Server.DeleteDelWithdrawalRecord(_dbm.DbAlias, SafeConvert.ToInt32(row["withdrawal_trans_id"]));
                     else
                         _dbm.Server.IncDelWithdrawalRecordRetry(_dbm.DbAlias, SafeConvert.ToInt32(row["withdrawal_trans_id"]));
