@@ -1,3 +1,5 @@
+using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -187,6 +189,70 @@ namespace QUAVORIX.Tests.Till
 					cmd.GetParameter(0).Value = sale.GUID;
 					Assert.Equal(1m, System.Convert.ToDecimal(cmd.ExecuteScalar()));
 				}
+			}
+		}
+
+		/// <summary>The central database's first value of the query, its {n} the values given.</summary>
+		private static object Central(string sql, params object[] values)
+		{
+			using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+			{
+				central.Open();
+				using (var cmd = central.CreateCommand())
+				{
+					cmd.CommandText = string.Format(sql, values.Select((v, i) => cmd.CreateAndAddParameter("p" + i, v is DateTime ? DbType.DateTime : v is string ? DbType.String : DbType.Int32)).ToArray());
+					for (int i = 0; i < values.Length; i++)
+						cmd.GetParameter(i).Value = values[i];
+					return cmd.ExecuteScalar();
+				}
+			}
+		}
+
+		[Fact]
+		public void AdminRequestsProcessedByTheMaintenance()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyTotal);
+			Transaction sale = BL.CurrentTransaction;
+			Type("10");
+			Key(KeyData.KeyPayment, 1);
+			// The Admin's Force DB rescan, and the reversal of the sale asked in its Transactions form (operator 1).
+			Central("INSERT INTO ad_till_execfunction (id, till_id, function_code, function_date) VALUES (-401, 1, 1, {0})", DateTime.Today);
+			Central("INSERT INTO ad_till_execfunction (id, till_id, function_code, function_date, trans_num, parameters) VALUES (-402, 1, 6, {0}, {1}, '1')", sale.GetTransDate(BL).Date, sale.TransNum);
+			Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM ad_till_execfunction WHERE till_id = 1")) == 0, 40000), "the requests were not processed");
+			// The till's background reversal of the sale (delete type 6).
+			Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM transactions WHERE till_id = 1 AND delete_type = 6 AND total_amount = -1.5 AND trans_num > {0}", sale.TransNum)) == 1, 10000), "the reversal was not stored");
+			Assert.NotNull(Central("SELECT last_ping FROM ad_tillalive WHERE till_id = 1"));
+		}
+
+		/// <summary>The server refuses the XML the till sends a withdrawal in (a fault left open): its offline copies are dropped.</summary>
+		private void DropOfflineWithdrawals()
+		{
+			foreach (string offline in Directory.GetFiles(BL.DBM.OfflineTransactionsBaseDir, "Withdrawal *", SearchOption.AllDirectories))
+				File.Delete(offline);
+		}
+
+		[Fact]
+		public void WithdrawalDeletedInTheAdminMarkedAtTheTill()
+		{
+			var withdrawal = new DbWithdrawalTransaction { BookkeepingDate = BL.BookkeepingDate, WithdrawalDate = BL.SystemTime, WithdrawalNum = BL.DB.Counters.GetNextWithdrawalNum(),
+				WithdrawalType = DbWithdrawalTransaction.Types.Withdrawal, WithdrawalID = 1, OperatorID = 1, TillID = 1, ShopID = 1, Amount = 5m, Items = new DbWithdrawalTransItem[0] };
+			BL.DB.SaveWithdrawalTransaction(withdrawal);
+			DropOfflineWithdrawals();
+			Central("INSERT INTO withdrawal_transactions (id, till_id, shop_id, operator_id, withdrawal_id, withdrawal_num, withdrawal_date, bookkeeping_date, amount, withdrawal_type) VALUES (-401, 1, 1, 1, 1, {0}, {1}, {2}, 5, 1)",
+				withdrawal.WithdrawalNum, withdrawal.WithdrawalDate, withdrawal.BookkeepingDate);
+			try
+			{
+				// The Withdrawals form's delete.
+				Central("INSERT INTO ad_withdrawal_trans_deleted (withdrawal_trans_id, till_id, delete_operator_id, delete_timestamp) VALUES (-401, 1, 1, {0})", DateTime.Now);
+				Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM ad_withdrawal_trans_deleted")) == 0, 40000), "the delete was not processed");
+				string stored = Directory.GetFiles(BL.DB.DbTransactionsBaseDir, "Withdrawal * #" + withdrawal.WithdrawalNum + ".xml", SearchOption.AllDirectories).Single();
+				Assert.Equal(1, DbWithdrawalTransaction.RetrieveWithdrawal(stored).DeleteOperatorID);
+			}
+			finally
+			{
+				Central("DELETE FROM withdrawal_transactions WHERE id = -401");
+				DropOfflineWithdrawals();
 			}
 		}
 

@@ -44,6 +44,8 @@ namespace QUAVORIX.Tests.Till
 				return _journalPrinter.Print((string)param);
 			if (e == BLogic.BLogicEvents.GetAvailableDrawers)
 				return 0;
+			if (e == BLogic.BLogicEvents.FiscalPrinterManagesDeleteMode)
+				return true;
 			return e == BLogic.BLogicEvents.GetLayer ? (object)(-1) : null;
 		}
 
