@@ -16,11 +16,14 @@ using QUAVORIX.SharedLogic;
 namespace QUAVORIX.Admin
 {
     /// <summary>
-    /// Conversions of key placeholders (table placeholder_conversions): from a date on, a key
-    /// placeholder takes the function, data and key text of a row, until its expiry date.
+    /// Conversions of key placeholders of a shop (placeholder_conv_items of its
+    /// placeholder_conv_groups record): from a date on, a key placeholder takes the function, data
+    /// and key text of a row, until its expiry date.
     /// </summary>
     public class KeyPlaceholderConversionsForm : FormBase
     {
+        protected DbSearchComboBox cbShop;
+        private QUAVORIXLabelControl lblShop;
         protected DbGrid grdKeyPlaceholderConversions;
         private DevExpress.XtraGrid.Views.Grid.GridView vwKeyPlaceholderConversions;
         private System.ComponentModel.IContainer components;
@@ -54,6 +57,8 @@ namespace QUAVORIX.Admin
 
         private void InitializeComponent()
         {
+            this.lblShop = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
+            this.cbShop = new QUAVORIX.Admin.Components.DbSearchComboBox();
             this.grdKeyPlaceholderConversions = new QUAVORIX.Admin.Components.DbGrid();
             this.vwKeyPlaceholderConversions = new DevExpress.XtraGrid.Views.Grid.GridView();
             ((System.ComponentModel.ISupportInitialize)(this.pnlControls)).BeginInit();
@@ -64,13 +69,53 @@ namespace QUAVORIX.Admin
             // 
             // pnlControls
             // 
+            this.pnlControls.Controls.Add(this.lblShop);
+            this.pnlControls.Controls.Add(this.cbShop);
             this.pnlControls.Controls.Add(this.grdKeyPlaceholderConversions);
-            this.pnlControls.Location = new System.Drawing.Point(0, 0);
+            this.pnlControls.Location = new System.Drawing.Point(219, 0);
             this.pnlControls.Size = new System.Drawing.Size(784, 483);
             // 
             // dbController
             // 
-            this.dbController.SearchColumnNames = new string[0];
+            this.dbController.DbTableName = "PLACEHOLDER_CONV_GROUPS";
+            this.dbController.SearchColumnNames = new string[] {
+        "Code",
+        "Shop"};
+            this.dbController.SearchStatement = new string[] {
+        "SELECT placeholder_conv_groups.id, shops.code, shops.description",
+        "FROM placeholder_conv_groups",
+        "JOIN shops ON shops.id = placeholder_conv_groups.shop_id",
+        "WHERE 1=1",
+        "!!ShopsFilter",
+        "ORDER BY shops.code"};
+            // 
+            // lblShop
+            // 
+            this.lblShop.Location = new System.Drawing.Point(10, 10);
+            this.lblShop.Name = "lblShop";
+            this.lblShop.Size = new System.Drawing.Size(130, 26);
+            this.lblShop.Text = "Shop";
+            // 
+            // cbShop
+            // 
+            this.cbShop.ComboFillSql = new string[] {
+        "SELECT id, code, description",
+        "FROM shops",
+        "WHERE 1=1",
+        "!!ShopsFilter",
+        "ORDER BY code"};
+            this.cbShop.DbController = this.dbController;
+            this.cbShop.DbFieldName = "SHOP_ID";
+            this.cbShop.LabelControl = this.lblShop;
+            this.cbShop.Location = new System.Drawing.Point(145, 13);
+            this.cbShop.Name = "cbShop";
+            this.cbShop.SearchColumnNames = new string[] {
+        "Code",
+        "Description"};
+            this.cbShop.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Equal;
+            this.cbShop.Size = new System.Drawing.Size(250, 20);
+            this.cbShop.TabIndex = 20;
+            this.cbShop.ToOpenFormName = "ShopsForm";
             // 
             // grdKeyPlaceholderConversions
             // 
@@ -92,13 +137,13 @@ namespace QUAVORIX.Admin
                 new QUAVORIX.Admin.Components.GridColumnData("SECONDARY_DATA_ID", "Secondary data", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), ((string)(null)), ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default),
                 new QUAVORIX.Admin.Components.GridColumnData("TOUCH_KEY_TEXT", "Key text", ((string[])(null)), QUAVORIX.Admin.Components.DbSearchMode.None, ((QUAVORIX.Admin.Components.ComboItem[])(null)), ((string)(null)), ((string[])(null)), false, int.MaxValue, QUAVORIX.Admin.Components.ColumnModes.Normal, ((string[])(null)), System.Drawing.Color.Transparent, QUAVORIX.Admin.Components.GridColumnFieldTypes.String, false, QUAVORIX.Admin.Components.DbSortMode.Default)});
             this.grdKeyPlaceholderConversions.DbController = this.dbController;
-            this.grdKeyPlaceholderConversions.DbTableName = "PLACEHOLDER_CONVERSIONS";
-            this.grdKeyPlaceholderConversions.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.grdKeyPlaceholderConversions.Location = new System.Drawing.Point(2, 2);
+            this.grdKeyPlaceholderConversions.DbTableName = "PLACEHOLDER_CONV_ITEMS";
+            this.grdKeyPlaceholderConversions.ForeignKeyField = "PLACEHOLDER_CONV_GROUP_ID";
+            this.grdKeyPlaceholderConversions.Location = new System.Drawing.Point(2, 44);
             this.grdKeyPlaceholderConversions.MainView = this.vwKeyPlaceholderConversions;
             this.grdKeyPlaceholderConversions.Name = "grdKeyPlaceholderConversions";
             this.grdKeyPlaceholderConversions.OrderBy = "conversion_date, key_placeholder_id";
-            this.grdKeyPlaceholderConversions.Size = new System.Drawing.Size(780, 479);
+            this.grdKeyPlaceholderConversions.Size = new System.Drawing.Size(780, 437);
             this.grdKeyPlaceholderConversions.TabIndex = 21;
             this.grdKeyPlaceholderConversions.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
                 this.vwKeyPlaceholderConversions});
@@ -121,13 +166,10 @@ namespace QUAVORIX.Admin
             // KeyPlaceholderConversionsForm
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
-            this.ClientSize = new System.Drawing.Size(784, 483);
-            this.EnableToolbarClean = false;
-            this.EnableToolbarDelete = false;
-            this.EnableToolbarInsert = false;
-            this.EnableToolbarSearch = false;
+            this.ClientSize = new System.Drawing.Size(1003, 483);
+            this.ListSize = 215;
             this.MenuText = "Key placeholder conversions";
-            this.MinimumSize = new System.Drawing.Size(640, 517);
+            this.MinimumSize = new System.Drawing.Size(860, 517);
             this.Name = "KeyPlaceholderConversionsForm";
             this.RibbonBigButton = true;
             this.RibbonPageGroupName = "Conversions";

@@ -2760,14 +2760,18 @@ CREATE TABLE placeholder_conv_groups (
   PRIMARY KEY (id)
 );
 CREATE TABLE placeholder_conv_items (
+  id integer,
   button_name varchar(255),
   conversion_date timestamp,
   conversion_expirydate timestamp,
+  data_id integer,
   function_num integer,
   key_placeholder_id integer,
   placeholder_conv_group_id integer,
+  secondary_data_id integer,
   to_uom_unit_id integer,
-  touch_key_text text
+  touch_key_text text,
+  PRIMARY KEY (id)
 );
 CREATE TABLE placeholder_conversions (
   conversion_date timestamp,

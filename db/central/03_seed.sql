@@ -236,10 +236,10 @@ UPDATE customers SET cost_center_id = 1 WHERE id = 1;
 INSERT INTO point_campaigns (id, code, description, is_valid, point_validity_days, visibility_criteria_id) VALUES (1, 'PC1', 'Points campaign 1', 1, 365, 1);
 INSERT INTO point_campaign_prizes (id, article_id, point_campaign_id, points_price, price) VALUES (1, 1, 1, 10, 0);
 INSERT INTO point_prize_reservations (id, card_num, collection_date, point_campaign_prize_id, reservation_date) VALUES (1, '100', NULL, 1, '2026-01-01');
--- 098 key placeholders: placeholder 1 turns into Water on shop 1's keys from 2020 on.
+-- 098 key placeholders: placeholder 1 turns into Water (function 2, article 1) on shop 1's keys on 2020-01-01 (with no expiry date a conversion holds on its own day).
 INSERT INTO key_placeholders (id, code, description, visibility_criteria_id) VALUES (1, 'PH1', 'Placeholder 1', 1);
 INSERT INTO placeholder_conv_groups (id, shop_id) VALUES (1, 1);
-INSERT INTO placeholder_conv_items (button_name, conversion_date, key_placeholder_id, placeholder_conv_group_id, touch_key_text) VALUES ('Water', '2020-01-01', 1, 1, 'Water');
+INSERT INTO placeholder_conv_items (id, button_name, conversion_date, function_num, data_id, key_placeholder_id, placeholder_conv_group_id, touch_key_text) VALUES (1, 'Water', '2020-01-01', 2, 1, 1, 1, 'Water');
 -- 100 money on the fly: customer 2, a prepaid card (type 2) whose balance the database keeps (25.00 cash).
 INSERT INTO customers (id, code, description, card_num, card_type, balance_on_card, prepay_balance_cash, prepay_balance_voucher, prepay_balance_bonus, is_valid, visibility_criteria_id) VALUES (2, '2', 'Customer 2', '200', 2, 0, 25, 0, 0, 1, 1);
 SELECT sync_sequences();

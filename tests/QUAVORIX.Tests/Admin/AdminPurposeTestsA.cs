@@ -297,6 +297,45 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void KeyPlaceholderConversionReachesTheTillsKey()
+		{
+			// Shop 1's conversions of placeholder 1 (Coffee today, Salad from tomorrow) and till template 1's
+			// placeholder key (function 20) on it; the till's snapshot, from the server it starts, holds them.
+			string[] cleanup = { "DELETE FROM placeholder_conv_items WHERE placeholder_conv_group_id <> 1", "DELETE FROM placeholder_conv_groups WHERE id <> 1", "DELETE FROM tilltpl_enhanced_keys WHERE function_num = 20" };
+			int key = 0;
+			try
+			{
+				WithAdmin(mainForm =>
+				{
+					var conversions = Open<KeyPlaceholderConversionsForm>(mainForm);
+					Fill(conversions, "SHOP_ID", 1);
+					AddRow(conversions, "grdKeyPlaceholderConversions", "KEY_PLACEHOLDER_ID", 1, "CONVERSION_DATE", DateTime.Today, "FUNCTION_NUM", 2, "DATA_ID", 2);
+					AddRow(conversions, "grdKeyPlaceholderConversions", "KEY_PLACEHOLDER_ID", 1, "CONVERSION_DATE", DateTime.Today.AddDays(1), "FUNCTION_NUM", 2, "DATA_ID", 4);
+					int group = Save(conversions, "SHOP_ID", 1).ID;
+					Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM placeholder_conv_items WHERE key_placeholder_id = 1 AND placeholder_conv_group_id = " + group)));
+					key = Globals.Server.SelectNextval(Globals.DbAlias, "tilltpl_enhanced_keys");
+					AdminTestHost.Execute("INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y, width, height) VALUES (" + key + ", 1, 1, 20, 1, 'PH1', 10, 420, 140, 50)");
+				});
+				using (var till = new Till.TillFixture())
+				{
+					Assert.Equal(2L, Convert.ToInt64(till.BL.DB.ExecuteScalar("SELECT COUNT(*) FROM placeholder_conversions WHERE key_placeholder_id = 1 AND data_id IN (2, 4)")));
+					var placeholder = till.BL.DB.GetKeyboardEnhancedKeys(1).Single(k => k.ID == key);
+					Assert.Equal(new object[] { 2, 2, "Coffee" }, new object[] { placeholder.FunctionNum, placeholder.DataID, placeholder.KeyText });
+					till.UI.KeypadAnswers.Enqueue("1");
+					till.UI.KeypadAnswers.Enqueue("1234");
+					till.BL.OperatorLogin();
+					till.BL.ProcessKey(new QUAVORIX.Core.DataClasses.KeyData(placeholder.FunctionNum, placeholder.DataID) { ArticleCode = placeholder.ArticleCode });
+					Assert.Equal("Coffee", till.BL.CurrentTransaction.GetTransactionItems<QUAVORIX.FrontEnd.BusinessLogic.TransArticle>(false).Single().Data.Description);
+					till.BL.ProcessVoidAllArticles(true);
+				}
+			}
+			finally
+			{
+				TestDatabases.Execute(new QUAVORIX.DbHelper.GenericDbConnection(QUAVORIX.DbHelper.ProviderType.Postgres, TestDatabases.PostgresConnectionString), cleanup);
+			}
+		}
+
+		[Fact]
 		public void HallsTablesAndCoursesAreAdded()
 		{
 			WithAdmin(mainForm =>
