@@ -483,7 +483,7 @@ namespace QUAVORIX.Admin.Components
                 return new RepositoryItemPictureEdit();
             var text = new GridTextEditor(this) { Nullable = field == null || field.Nullable, Positive = field != null && field.Positive };
             text.SetEditType(type == FieldTypes.Int ? TextEditEditTypes.Integer : type == FieldTypes.Currency ? TextEditEditTypes.Currency : type == FieldTypes.Float ? TextEditEditTypes.Float : TextEditEditTypes.String,
-                field?.NumericPrecision ?? 18, field?.NumericScale ?? 0, field?.StringSize > 0 ? field.StringSize : 0);
+                field?.NumericPrecision > 0 ? field.NumericPrecision : 18, field?.NumericScale ?? 0, field?.StringSize > 0 ? field.StringSize : 0); // an integer column of PostgreSQL has no precision
             if (DbLanguageTableName != null && text.EditType == TextEditEditTypes.String && Globals.MultilanguageEnabled)
                 text.SetAsMultilanguage();
             return text;

@@ -564,7 +564,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!ImageComboBoxItemCollection.ValueEquals(ve.Value, GetRowCellValue(editorHandle, editorColumn)) || (ve.Value == null) != (GetRowCellValue(editorHandle, editorColumn) == null))
             {
                 object v = ve.Value is string s && s.Length == 0 && !(editorColumn.ColumnType == typeof(string)) ? null : ve.Value;
-                SetRowCellValue(editorHandle, editorColumn, v);
+                try { SetRowCellValue(editorHandle, editorColumn, v); }
+                catch (ArgumentException) { editor.ErrorText = "Invalid value"; return false; } // text the column's type cannot hold (a code typed into a lookup of ids): the editor stays, as DevExpress shows an invalid value
             }
             editor.IsModified = false;
             return true;
