@@ -314,7 +314,7 @@ namespace QUAVORIX.Tests
 					int group = Save(conversions, "SHOP_ID", 1).ID;
 					Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM placeholder_conv_items WHERE key_placeholder_id = 1 AND placeholder_conv_group_id = " + group)));
 					key = Globals.Server.SelectNextval(Globals.DbAlias, "tilltpl_enhanced_keys");
-					AdminTestHost.Execute("INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y, width, height) VALUES (" + key + ", 1, 1, 20, 1, 'PH1', 10, 420, 140, 50)");
+					AdminTestHost.Execute("INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id, key_text, location_x, location_y, width, height) VALUES (" + key + ", 1, 1, 20, 1, 'PH1', 620, 10, 140, 80)");
 				});
 				using (var till = new Till.TillFixture())
 				{
