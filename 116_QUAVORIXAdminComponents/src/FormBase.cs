@@ -790,6 +790,18 @@ namespace QUAVORIX.Admin.Components
             CloseWaitForm();
         }
 
+        /// <summary>
+        /// A form whose records were changed asks before it closes, as Clear and Search do (Cancel
+        /// keeps it open); once it closes, its search list's changes load nothing.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (!e.Cancel && !DesignMode && Globals.Server != null && !DiscardModifiedFormData())
+                e.Cancel = true;
+            base.OnFormClosing(e);
+            loadingSelection = !e.Cancel;
+        }
+
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             CloseWaitForm();
