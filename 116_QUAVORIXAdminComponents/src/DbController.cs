@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.ServiceModel;
 using System.Windows.Forms;
@@ -32,6 +33,7 @@ namespace QUAVORIX.Admin.Components
         private string dbPrimaryKeyFieldName = "ID";
         private readonly Dictionary<IDbControl, object> assignedValues = new Dictionary<IDbControl, object>();
         private readonly SortedList<string, List<int>> codeAddedRows = new SortedList<string, List<int>>();
+        private readonly ConditionalWeakTable<DbDataRecord, DbDataRecord> createdRecords = new ConditionalWeakTable<DbDataRecord, DbDataRecord>();
 
         public DbController()
         {
@@ -354,12 +356,14 @@ namespace QUAVORIX.Admin.Components
                 SelectedRecords = new DbDataTable(DbTableName ?? "");
             if (recordID == 0)
             {
-                SelectedRecords.AddRecord(NewRecord());
+                DbDataRecord record = NewRecord();
+                SelectedRecords.AddRecord(record);
                 AssignControls(false);
                 foreach (IDbControl control in GetDbControls())
                     if (control.DbDefaultValue != null && !(control.DbDefaultValue is DBNull) && !string.IsNullOrEmpty(control.DbFieldName))
                         control.DbValue = control.DbDefaultValue;
                 CopyControlsToRecords(); // the new record holds what the editors show
+                createdRecords.Add(record, record.Copy()); // what it is as long as nothing is changed
                 return;
             }
             DbDataTable loaded = ReadRecords(new[] { recordID });
@@ -422,16 +426,22 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// True when a record is new, or its fields, language texts or grid rows were changed (rows
-        /// added by code do not count).
+        /// True when the fields, language texts or grid rows of a record were changed (rows added by
+        /// code do not count); a new record, when it differs from the record AddRecord created.
         /// </summary>
         public bool IsDataModified(StringCollection disabledFieldList)
         {
+            PostGridEditors();
             CopyControlsToRecords();
             foreach (DbDataRecord record in SelectedRecords)
             {
                 if (IsNew(record))
-                    return true;
+                {
+                    var skipFields = Enumerable.Range(0, record.FieldCount).Select(record.GetField).Where(f => f.Temporary).Select(f => f.DbFieldName).Concat(disabledFieldList?.Cast<string>() ?? new string[0]).ToList();
+                    if (!createdRecords.TryGetValue(record, out DbDataRecord created) || !record.Equals(created, skipFields))
+                        return true;
+                    continue;
+                }
                 int? id = string.IsNullOrEmpty(DbPrimaryKeyFieldName) || !record.FieldPresent(DbPrimaryKeyFieldName) ? (int?)null : record.GetPrimaryKey(DbPrimaryKeyFieldName); // a form without a table has no key
                 if (record.IsDataModified(disabledFieldList, codeAddedRows, id, true))
                     return true;
@@ -476,6 +486,15 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// The value in a grid's open cell editor goes into its row, and the row into the records.
+        /// </summary>
+        private void PostGridEditors()
+        {
+            foreach (DbGrid grid in GetDbGrids())
+                grid.MainView?.UpdateCurrentRow();
+        }
+
+        /// <summary>
         /// Saves the selected records: the form checks the input (CheckUserInput), may stop the save
         /// (BeforeInsert, BeforeUpdate) and adds its own data (SaveExtraRecordData); new records are
         /// inserted, changed ones updated. Returns the IDs saved, none when the save was stopped or
@@ -483,6 +502,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public int[] Update()
         {
+            PostGridEditors();
             if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
                 return new int[0];
             CopyControlsToRecords();

@@ -190,6 +190,7 @@ namespace DevExpress.XtraGrid.Views.Base
         // ---- data source ----
         protected internal override void SetDataSource(object ds, string member)
         {
+            HideEditor(); // an editor of the old rows closes unposted
             if (list is IBindingList old) old.ListChanged -= OnListChanged;
             dataSource = ds; dataMember = member ?? "";
             pendingNew = null; editingRow = null; unbound.Clear();
