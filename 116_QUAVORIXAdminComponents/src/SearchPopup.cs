@@ -16,7 +16,7 @@ namespace QUAVORIX.Admin.Components
     /// The drop-down of the search combo boxes: the rows of the combo's query (id, code,
     /// description ...; a READONLY column marks rows that cannot be chosen), filtered by the text
     /// typed above them (code or description contains it, or with ExactMatch the code equals it).
-    /// A double click or Enter chooses the row: the combo gets its ID.
+    /// A click or Enter chooses the row: the combo gets its ID.
     /// </summary>
     public class SearchPopup : PopupContainerControl
     {
@@ -52,7 +52,7 @@ namespace QUAVORIX.Admin.Components
             Controls.Add(searchEdit);
             searchEdit.EditValueChanged += (sender, e) => ApplyFilter();
             searchEdit.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) Choose(view.FocusedRowHandle >= 0 ? view.FocusedRowHandle : 0); };
-            view.DoubleClick += (sender, e) => Choose(view.FocusedRowHandle);
+            view.RowClick += (sender, e) => { if (e.Button == MouseButtons.Left) Choose(e.RowHandle); };
             view.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) Choose(view.FocusedRowHandle); };
         }
 
