@@ -99,7 +99,7 @@ namespace DevExpress.XtraBars.Ribbon
         readonly Button scrollOn = new Button { Text = ">", Dock = DockStyle.Right, Width = 18, FlatStyle = FlatStyle.Flat, Visible = false };
         RibbonPage selectedPage, shownPage;
         int scrollX, pageWidth;
-        bool minimized, rebuildPending, initializing;
+        bool minimized, pageShown, rebuildPending, initializing; // pageShown: the page a tab click shows on a minimized ribbon
         RibbonStatusBar statusBar;
         const int ContentHeight = 96;
 
@@ -112,6 +112,7 @@ namespace DevExpress.XtraBars.Ribbon
             PageHeaderItemLinks.Changed += (s, e) => RequestRebuild();
             ExpandCollapseItem = new BarButtonItem { Name = "ExpandCollapseItem", Manager = Manager, Visibility = BarItemVisibility.Never };
             ExpandCollapseItem.ItemClick += (s, e) => Minimized = !Minimized;
+            Manager.ItemClick += (s, e) => { if (pageShown) { pageShown = false; UpdateHeight(); } }; // a command chosen hides the page again
             SearchEditItem = new BarEditItem { Name = "SearchEditItem", Manager = Manager, Visibility = BarItemVisibility.Never };
             Dock = DockStyle.Top;
             scrollBack.Click += (s, e) => ScrollPage(-1);
@@ -157,7 +158,7 @@ namespace DevExpress.XtraBars.Ribbon
         public bool Minimized
         {
             get { return minimized; }
-            set { minimized = value; UpdateHeight(); }
+            set { minimized = value; pageShown = false; UpdateHeight(); }
         }
 
         public RibbonPage SelectedPage
@@ -172,7 +173,7 @@ namespace DevExpress.XtraBars.Ribbon
             }
         }
 
-        void UpdateHeight() { Height = header.Height + (minimized ? 0 : ContentHeight); content.Visible = !minimized; }
+        void UpdateHeight() { bool hidden = minimized && !pageShown; Height = header.Height + (hidden ? 0 : ContentHeight); content.Visible = !hidden; }
 
         public void BeginInit() { initializing = true; }
         public void EndInit() { initializing = false; RequestRebuild(); }
@@ -212,7 +213,7 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 RibbonPage current = page;
                 var tab = new ToolStripButton(page.Text) { Checked = page == selected, CheckOnClick = false, DoubleClickEnabled = true };
-                tab.Click += (s, e) => { if (minimized) Minimized = false; SelectedPage = current; };
+                tab.Click += (s, e) => { if (minimized) { pageShown = true; UpdateHeight(); } SelectedPage = current; };
                 tab.DoubleClick += (s, e) => { if (AllowMinimizeRibbon) Minimized = !Minimized; };
                 header.Items.Add(tab);
             }
