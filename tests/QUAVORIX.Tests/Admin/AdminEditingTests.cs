@@ -383,6 +383,70 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM customers WHERE code = '" + code + "'");
 			}
 		}
+
+		[Fact]
+		public void ATillWithAChangedDescriptionAsksBeforeItClosesAndCancelKeepsIt()
+		{
+			WithForm<TillsForm>((host, mainForm, form) =>
+			{
+				Click(mainForm, "Search"); // till 1 shown
+				var description = Editor<DbTextEdit>(form, "edDescription");
+				Type(description, "{END} changed");
+				int asked = 0;
+				// Asked while the form is still open: Cancel first, then No.
+				AdminTestHost.Claim = f =>
+				{
+					if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("modified"))
+						return false;
+					Assert.Contains(form, mainForm.MdiChildren);
+					f.DialogResult = asked++ == 0 ? DialogResult.Cancel : DialogResult.No;
+					return true;
+				};
+				try
+				{
+					Click(mainForm, "\u00d7"); // the tab's close button
+					Assert.Equal(1, asked);
+					Assert.Equal("Till 1 changed", description.Text);
+					Click(mainForm, "\u00d7");
+				}
+				finally { AdminTestHost.Claim = null; }
+				Assert.Equal(2, asked);
+				Assert.Empty(mainForm.MdiChildren);
+				Assert.Equal("Till 1", AdminTestHost.Scalar("SELECT description FROM tills WHERE id = 1"));
+			});
+		}
+
+		[Fact]
+		public void APrintoutPickedInATillsPaymentCellIsSavedByUpdateWithoutLeavingTheCell()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO till_pay_printer_overrides (id, payment_id, printout_type, till_id) VALUES (get_unique_key('TILL_PAY_PRINTER_OVERRIDES'), 2, 2, 1)");
+			try
+			{
+				WithForm<TillsForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Search"); // till 1 shown
+					AdminTestHost.AllControls(form).OfType<IDbControl>().First(c => c.DbFieldName == "BUSINESS_CHANNEL").DbValue = 1; // 050's, mandatory
+					var grid = Editor<DbGrid>(form, "grdPrinterOverrides");
+					form.FocusControl(grid); // the Payments page
+					var view = grid.MainView;
+					view.FocusedRowHandle = 0;
+					view.FocusedColumn = view.Columns["PRINTOUT_TYPE"];
+					view.ShowEditor(); // as a click on the focused cell does
+					Type(view.ActiveEditor, "{DOWN}"); // Bill -> Receipt, the editor left open
+					Assert.Equal("Receipt", view.ActiveEditor.Text);
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Null(view.ActiveEditor);
+					Assert.Equal(new[] { "2|3" }, DbController.Records(Globals.SelectTable("SELECT payment_id, printout_type FROM till_pay_printer_overrides WHERE till_id = 1")).Select(r => r["payment_id"] + "|" + r["printout_type"]));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM till_pay_printer_overrides WHERE till_id = 1");
+				AdminTestHost.Execute("UPDATE tills SET business_channel = NULL WHERE id = 1");
+			}
+		}
 	}
 }
 #endif
