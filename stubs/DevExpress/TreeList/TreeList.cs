@@ -555,7 +555,7 @@ namespace DevExpress.XtraTreeList
         /// <summary>A user click on a node's check box: BeforeCheckNode may stop it, AfterCheckNode follows.</summary>
         void ToggleCheck(TreeListNode n)
         {
-            if (!OptionsBehavior.Editable || OptionsBehavior.ReadOnly) return;
+            if (OptionsBehavior.ReadOnly) return;
             var next = n.CheckState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
             var e = new CheckNodeEventArgs(n, n.CheckState, next);
             BeforeCheckNode?.Invoke(this, e);
