@@ -6341,5 +6341,8 @@ ALTER TABLE trans_point_campaigns ALTER COLUMN trans_deleted DROP DEFAULT;
 -- by deleting them and inserting them again.
 ALTER TABLE drawer_count_items ADD FOREIGN KEY (drawer_count_id) REFERENCES drawer_counts ON DELETE CASCADE;
 ALTER TABLE drawer_count_items_curr ADD FOREIGN KEY (drawer_count_items_id) REFERENCES drawer_count_items ON DELETE CASCADE;
+-- A withdrawal is its till's number on its date: the front-end server finds the one a till sends
+-- again (deleted) by this key and updates it instead of adding a second row.
+CREATE UNIQUE INDEX withdrawal_transactions_uk ON withdrawal_transactions (till_id, withdrawal_num, withdrawal_date);
 
 SELECT sync_sequences();

@@ -225,35 +225,24 @@ namespace QUAVORIX.Tests.Till
 			Assert.NotNull(Central("SELECT last_ping FROM ad_tillalive WHERE till_id = 1"));
 		}
 
-		/// <summary>The server refuses the XML the till sends a withdrawal in (a fault left open): its offline copies are dropped.</summary>
-		private void DropOfflineWithdrawals()
-		{
-			foreach (string offline in Directory.GetFiles(BL.DBM.OfflineTransactionsBaseDir, "Withdrawal *", SearchOption.AllDirectories))
-				File.Delete(offline);
-		}
-
 		[Fact]
 		public void WithdrawalDeletedInTheAdminMarkedAtTheTill()
 		{
 			var withdrawal = new DbWithdrawalTransaction { BookkeepingDate = BL.BookkeepingDate, WithdrawalDate = BL.SystemTime, WithdrawalNum = BL.DB.Counters.GetNextWithdrawalNum(),
-				WithdrawalType = DbWithdrawalTransaction.Types.Withdrawal, WithdrawalID = 1, OperatorID = 1, TillID = 1, ShopID = 1, Amount = 5m, Items = new DbWithdrawalTransItem[0] };
+				WithdrawalType = DbWithdrawalTransaction.Types.Withdrawal, WithdrawalID = 1, OperatorID = 1, TillID = 1, ShopID = 1, Amount = 5m,
+				Items = new[] { new DbWithdrawalTransItem { PaymentType = DbWithdrawalTransItem.PaymentTypes.NotesCoins, PaymentID = 1, Value = 5m, Quantity = 1m, TotalAmount = 5m } } };
 			BL.DB.SaveWithdrawalTransaction(withdrawal);
-			DropOfflineWithdrawals();
-			Central("INSERT INTO withdrawal_transactions (id, till_id, shop_id, operator_id, withdrawal_id, withdrawal_num, withdrawal_date, bookkeeping_date, amount, withdrawal_type) VALUES (-401, 1, 1, 1, 1, {0}, {1}, {2}, 5, 1)",
-				withdrawal.WithdrawalNum, withdrawal.WithdrawalDate, withdrawal.BookkeepingDate);
-			try
-			{
-				// The Withdrawals form's delete.
-				Central("INSERT INTO ad_withdrawal_trans_deleted (withdrawal_trans_id, till_id, delete_operator_id, delete_timestamp) VALUES (-401, 1, 1, {0})", DateTime.Now);
-				Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM ad_withdrawal_trans_deleted")) == 0, 40000), "the delete was not processed");
-				string stored = Directory.GetFiles(BL.DB.DbTransactionsBaseDir, "Withdrawal * #" + withdrawal.WithdrawalNum + ".xml", SearchOption.AllDirectories).Single();
-				Assert.Equal(1, DbWithdrawalTransaction.RetrieveWithdrawal(stored).DeleteOperatorID);
-			}
-			finally
-			{
-				Central("DELETE FROM withdrawal_transactions WHERE id = -401");
-				DropOfflineWithdrawals();
-			}
+			// The server stored what the till sent: the withdrawal and its item.
+			object id = Central("SELECT MAX(id) FROM withdrawal_transactions WHERE till_id = 1 AND withdrawal_num = {0}", withdrawal.WithdrawalNum);
+			Assert.Equal(1L, Convert.ToInt64(Central("SELECT COUNT(*) FROM withdrawal_trans_items WHERE withdrawal_trans_id = {0}", Convert.ToInt32(id))));
+			// The Withdrawals form's delete.
+			Central("INSERT INTO ad_withdrawal_trans_deleted (withdrawal_trans_id, till_id, delete_operator_id, delete_timestamp) VALUES ({0}, 1, 1, {1})", Convert.ToInt32(id), DateTime.Now);
+			Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM ad_withdrawal_trans_deleted")) == 0, 40000), "the delete was not processed");
+			string stored = Directory.GetFiles(BL.DB.TransactionsBaseDir, "Wthdrw * #" + withdrawal.WithdrawalNum + ".xml", SearchOption.AllDirectories).Single();
+			Assert.Equal(1, DbWithdrawalTransaction.RetrieveWithdrawal(stored).DeleteOperatorID);
+			// The till sent it again deleted: the server updated its row.
+			Assert.Equal(1L, Convert.ToInt64(Central("SELECT COUNT(*) FROM withdrawal_transactions WHERE till_id = 1 AND withdrawal_num = {0} AND id >= {1}", withdrawal.WithdrawalNum, Convert.ToInt32(id))));
+			Assert.Equal(1, Convert.ToInt32(Central("SELECT delete_operator_id FROM withdrawal_transactions WHERE id = {0}", Convert.ToInt32(id))));
 		}
 
 		[Fact]

@@ -5,6 +5,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
@@ -113,15 +114,16 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         #region Withdrawals
 
         /// <summary>
-        /// Saves the withdrawal: the local files (the database's and the one FindWithdrawal reads),
-        /// the central database when online, the offline folder otherwise (sent at the next connection).
+        /// Saves the withdrawal: the local files (the database's, its rows as the server stores them,
+        /// and the one FindWithdrawal reads), the central database when online, the offline folder
+        /// otherwise (sent at the next connection).
         /// </summary>
         public void SaveWithdrawalTransaction(DbWithdrawalTransaction withdrawal)
         {
             bool training = BL.Training;
-            string data = new Serializator().SerializeToString(withdrawal);
+            string data = SerializeDbWithdrawal(withdrawal);
             _dbm.WriteFile(DbTransactionsBaseDir + withdrawal.StorageFileName(true, training), data);
-            _dbm.WriteFile(TransactionsBaseDir + withdrawal.StorageFileName(false, training), data);
+            _dbm.WriteFile(TransactionsBaseDir + withdrawal.StorageFileName(false, training), new Serializator().SerializeToString(withdrawal));
             if (training)
                 return;
             bool saved = false;
@@ -142,6 +144,28 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 _dbm.LastTransactionTransmission = DateTime.MinValue;
                 _dbm.WriteBackupFile(withdrawal.StorageFileName(true, false), data, false);
             }
+        }
+
+        /// <summary>
+        /// The withdrawal's rows as the server's SaveWithdrawalTransaction reads them: one node a row,
+        /// named after its table (withdrawal_transactions, withdrawal_trans_items, withdrawal_trans_curr).
+        /// </summary>
+        private static string SerializeDbWithdrawal(DbWithdrawalTransaction withdrawal)
+        {
+            StringWriter sw = new StringWriter();
+            using (XmlTextWriter writer = new XmlTextWriter(sw))
+            {
+                writer.WriteStartElement("WITHDRAWAL");
+                withdrawal.Serialize(writer);
+                foreach (DbWithdrawalTransItem item in withdrawal.Items ?? new DbWithdrawalTransItem[0])
+                {
+                    item.Serialize(writer);
+                    foreach (DbWithdrawalCurrencies currency in item.CurrenciesDetails)
+                        currency.Serialize(writer);
+                }
+                writer.WriteEndElement();
+            }
+            return sw.ToString();
         }
 
         #endregion
