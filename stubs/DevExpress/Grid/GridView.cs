@@ -61,6 +61,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.ColumnDisplayIndexChanged += (s, e) => { if (!syncing) foreach (DataGridViewColumn dc in dgv.Columns) (dc.Tag as GridColumn)?.SetVisibleIndexQuiet(dc.DisplayIndex); };
             dgv.Scroll += (s, e) => CloseEditor();
             dgv.DataError += (s, e) => e.ThrowException = false;
+            dgv.CellBeginEdit += (s, e) => e.Cancel = true; // the view's editors edit the cells: Mono's grid began its own text box on a click on the current cell, whatever its EditMode, and it stayed over the editor with the old text
             dgv.HandleCreated += (s, e) => { if (layoutPending) LayoutChanged(); };
         }
         public GridView(GridControl grid) : this() { GridControl = grid; }
