@@ -413,6 +413,8 @@ namespace QUAVORIX.Admin.Components
             view.RowStyle += HighlightRow;
             view.KeyDown -= DeleteRowKey;
             view.KeyDown += DeleteRowKey;
+            view.CustomColumnDisplayText -= ShowLookupText;
+            view.CustomColumnDisplayText += ShowLookupText;
             if (DbController == null && shownTable == null && Globals.Server != null)
                 DataSource = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"); // a grid the form fills itself starts empty
             foreach (DbGrid child in ChildGrids)
@@ -500,6 +502,18 @@ namespace QUAVORIX.Admin.Components
                 if (row != null && row.Table.Columns.Contains(data.DbFieldName) && SafeConvert.ToInt32(row[data.DbFieldName]) == 1)
                     e.Appearance.BackColor = data.HighlightColor;
             }
+        }
+
+        /// <summary>
+        /// A lookup cell shows the text of its own row's FIELD_LOOKUP (the search combos give the
+        /// focused row's text, which other rows showed too).
+        /// </summary>
+        private void ShowLookupText(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs e)
+        {
+            DataRow row = ((GridView)sender).GetDataRow(e.RowHandle);
+            string lookupField = e.Column.FieldName + "_LOOKUP";
+            if (row != null && e.Value != null && !(e.Value is DBNull) && row.Table.Columns.Contains(lookupField) && !(row[lookupField] is DBNull))
+                e.DisplayText = row[lookupField].ToString();
         }
 
         private void DeleteRowKey(object sender, System.Windows.Forms.KeyEventArgs e)

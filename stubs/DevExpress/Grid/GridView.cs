@@ -410,7 +410,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var to = app.Options.UseTextOptions ? app.TextOptions : col.AppearanceCell.TextOptions;
             var flags = TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis | (to.WordWrap == WordWrap.Wrap || OptionsView.RowAutoHeight ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine)
                 | (to.VAlignment == VertAlignment.Top ? TextFormatFlags.Top : to.VAlignment == VertAlignment.Bottom ? TextFormatFlags.Bottom : TextFormatFlags.VerticalCenter);
-            var ha = to.HAlignment == HorzAlignment.Default ? (numeric && !(item is RepositoryItemImageComboBox) ? HorzAlignment.Far : HorzAlignment.Near) : to.HAlignment;
+            var ha = to.HAlignment == HorzAlignment.Default ? (numeric && !(item is RepositoryItemImageComboBox) && !(item is RepositoryItemPopupContainerEdit) ? HorzAlignment.Far : HorzAlignment.Near) : to.HAlignment;
             flags |= ha == HorzAlignment.Far ? TextFormatFlags.Right : ha == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left;
             TextRenderer.DrawText(g, text, app.Options.UseFont ? app.Font : dgv.DefaultCellStyle.Font ?? dgv.Font, tr, app.ForeColor, flags);
         }
