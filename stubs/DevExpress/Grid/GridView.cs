@@ -61,6 +61,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.ColumnDisplayIndexChanged += (s, e) => { if (!syncing) foreach (DataGridViewColumn dc in dgv.Columns) (dc.Tag as GridColumn)?.SetVisibleIndexQuiet(dc.DisplayIndex); };
             dgv.Scroll += (s, e) => CloseEditor();
             dgv.DataError += (s, e) => e.ThrowException = false;
+            dgv.CellBeginEdit += (s, e) => e.Cancel = true; // the view's editors edit the cells: Mono's grid began its own text box on a click on the current cell, whatever its EditMode, and it stayed over the editor with the old text
             dgv.HandleCreated += (s, e) => { if (layoutPending) LayoutChanged(); };
         }
         public GridView(GridControl grid) : this() { GridControl = grid; }
@@ -409,7 +410,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var to = app.Options.UseTextOptions ? app.TextOptions : col.AppearanceCell.TextOptions;
             var flags = TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis | (to.WordWrap == WordWrap.Wrap || OptionsView.RowAutoHeight ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine)
                 | (to.VAlignment == VertAlignment.Top ? TextFormatFlags.Top : to.VAlignment == VertAlignment.Bottom ? TextFormatFlags.Bottom : TextFormatFlags.VerticalCenter);
-            var ha = to.HAlignment == HorzAlignment.Default ? (numeric && !(item is RepositoryItemImageComboBox) ? HorzAlignment.Far : HorzAlignment.Near) : to.HAlignment;
+            var ha = to.HAlignment == HorzAlignment.Default ? (numeric && !(item is RepositoryItemImageComboBox) && !(item is RepositoryItemPopupContainerEdit) ? HorzAlignment.Far : HorzAlignment.Near) : to.HAlignment;
             flags |= ha == HorzAlignment.Far ? TextFormatFlags.Right : ha == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left;
             TextRenderer.DrawText(g, text, app.Options.UseFont ? app.Font : dgv.DefaultCellStyle.Font ?? dgv.Font, tr, app.ForeColor, flags);
         }
