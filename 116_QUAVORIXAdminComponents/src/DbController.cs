@@ -442,7 +442,7 @@ namespace QUAVORIX.Admin.Components
                         return true;
                     continue;
                 }
-                int? id = string.IsNullOrEmpty(DbPrimaryKeyFieldName) || !record.FieldPresent(DbPrimaryKeyFieldName) ? (int?)null : record.GetPrimaryKey(DbPrimaryKeyFieldName); // a form without a table has no key
+                int? id = string.IsNullOrEmpty(DbPrimaryKeyFieldName) || !record.FieldPresent(DbPrimaryKeyFieldName) ? 0 : record.GetPrimaryKey(DbPrimaryKeyFieldName); // a form without a table has no key: its grids' rows added by code are kept under 0
                 if (record.IsDataModified(disabledFieldList, codeAddedRows, id, true))
                     return true;
             }

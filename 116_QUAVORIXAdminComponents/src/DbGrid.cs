@@ -337,9 +337,10 @@ namespace QUAVORIX.Admin.Components
         {
             if (!codeAddedRows.Contains(rowID))
                 codeAddedRows.Add(rowID);
-            // The controller asks the record's tables whether they changed: it learns the row too.
-            if (DbController != null && DbTableName != null && DbController.SelectedRecords.RecordCount == 1 && DbController.SelectedRecords.GetRecord(0).FieldPresent(DbController.DbPrimaryKeyFieldName))
-                DbController.AddCodeAddedRow(DbTableName, DbController.SelectedRecords.GetRecord(0).GetPrimaryKey(DbController.DbPrimaryKeyFieldName), rowID);
+            // The controller asks the record's tables whether they changed: it learns the row too
+            // (under 0 when the record has no key, on a form of grids only).
+            if (DbController != null && DbTableName != null && DbController.SelectedRecords.RecordCount == 1)
+                DbController.AddCodeAddedRow(DbTableName, DbController.SelectedRecords.GetRecord(0).FieldPresent(DbController.DbPrimaryKeyFieldName) ? DbController.SelectedRecords.GetRecord(0).GetPrimaryKey(DbController.DbPrimaryKeyFieldName) : 0, rowID);
         }
 
         /// <summary>
