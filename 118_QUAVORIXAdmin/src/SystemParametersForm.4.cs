@@ -249,6 +249,9 @@ namespace QUAVORIX.Admin {
 			this.cbSupplementsPosition.Name = "cbSupplementsPosition";
 			this.cbSupplementsPosition.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
+			this.cbSupplementsPosition.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] {
+            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Next to parent", 0, -1),
+            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Bottom of list", 1, -1)});
 			this.cbSupplementsPosition.Properties.PopupSizeable = true;
 			this.cbSupplementsPosition.Size = new System.Drawing.Size(117, 20);
 			this.cbSupplementsPosition.TabIndex = 10;
