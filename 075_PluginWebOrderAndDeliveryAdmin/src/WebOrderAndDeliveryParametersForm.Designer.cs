@@ -169,6 +169,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             // 
             this.dbController.DbTableName = "ZENSARO_PARAMETERS";
             this.dbController.AfterSetupControls += new QUAVORIX.Admin.Components.SimpleEvent(this.dbController_AfterSetupControls);
+            this.dbController.ClearExtraControls += new QUAVORIX.Admin.Components.SimpleEvent(this.dbController_ClearExtraControls);
             // 
             // pnlCustomer
             // 
@@ -1647,7 +1648,6 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.RibbonPageName = "Order And Delivery";
             this.Text = "Web Order And Delivery Parameters";
             this.Load += new System.EventHandler(this.WebOrderAndDeliveryParametersForm_Load);
-            this.Shown += new System.EventHandler(this.WebOrderAndDeliveryParametersForm_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.pnlControls)).EndInit();
             this.pnlControls.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pnlCustomer)).EndInit();

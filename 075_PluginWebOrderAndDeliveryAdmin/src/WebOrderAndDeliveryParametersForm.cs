@@ -167,7 +167,11 @@ namespace Plugin.WebOrderAndDelivery.Admin
             ucCustomAttributes.grdCustomAttributes.ExtraFilter = new string[] { " AND custom_attribute_id IN (SELECT ca.id FROM custom_attributes ca INNER JOIN zensaro_parameters p ON ca.category_id = p.cust_attr_category_id)" };
         }
 
-        private void WebOrderAndDeliveryParametersForm_Shown(object sender, EventArgs e)
+        /// <summary>
+        /// The emptied form, and so new parameters, get the operator's visibility criterion; loaded
+        /// parameters show their own.
+        /// </summary>
+        private void dbController_ClearExtraControls()
         {
             // Convert.ToInt32 gives 0 for a null value but throws on DBNull or text that is not a
             // number.
