@@ -25,7 +25,7 @@ namespace QUAVORIX.SharedLogic {
         Suspensions = 0x80,
         /// <summary>Get Ini files</summary>
         Inifiles = 0x100,
-        RequestReports = 0x200,
+        RequestReports = Traces,
         RequestDbTransactions = DbTransactions,
         RequestTransactions = Transactions,
         RequestJournals = Journals,
