@@ -139,6 +139,8 @@ namespace QUAVORIX.Tests
 					Click(request, "btnSave");
 					request.Close();
 					Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ad_till_execfunction WHERE till_id = 1 AND function_code = " + (int)ExecFunctionCodeEnum.PostData)));
+					// The flags the till's DataCollectorHelper reads: its traces.
+					Assert.Equal(((int)QUAVORIX.SharedLogic.DataCollectorHelperRequestEnum.Traces).ToString(), Convert.ToString(Scalar("SELECT parameters FROM ad_till_execfunction WHERE till_id = 1 AND function_code = " + (int)ExecFunctionCodeEnum.PostData)));
 					AdminTestHost.Execute("DELETE FROM ad_till_execfunction WHERE till_id = 1 AND function_code = " + (int)ExecFunctionCodeEnum.PostData);
 				});
 				Assert.Empty(host.Messages);
