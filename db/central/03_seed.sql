@@ -26,7 +26,9 @@ INSERT INTO vats (id, code, description, vat_percent, visibility_criteria_id) VA
   (1, 1, 'VAT 22%', 22, 1),
   (2, 2, 'VAT 10%', 10, 1);
 
-INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open, primary_closing_type, secondary_closing_type, drawer_cheques_details, drawer_creditcards_details, drawer_filter_payments, initial_drawer_count_mandatory, end_of_day_offset) VALUES (1, 1, 'Shop 1', 1, 1, 1, 1, 0, 0, 1, 0, 0, 0);
+-- No order service (ond_shop_type NULL) and dynamic IPV4 peer addresses (p2p_protocol_type 1), as the
+-- shops form stores them: its combos have no item 0, so a 0 read back was taken for a change on every load.
+INSERT INTO shops (id, code, description, location_id, default_vat_id, is_open, primary_closing_type, secondary_closing_type, drawer_cheques_details, drawer_creditcards_details, drawer_filter_payments, initial_drawer_count_mandatory, end_of_day_offset, ond_shop_type, p2p_protocol_type) VALUES (1, 1, 'Shop 1', 1, 1, 1, 1, 0, 0, 1, 0, 0, 0, NULL, 1);
 
 -- tax_mode 2: VAT included (DbPricelevel.TaxingMode.IncludedVAT).
 INSERT INTO pricelevels (id, code, description, global_pricelevel, visibility_criteria_id, tax_mode) VALUES (1, 1, 'Standard', 1, 1, 2);

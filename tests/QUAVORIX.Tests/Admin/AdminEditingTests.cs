@@ -338,7 +338,7 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
-		public void SeedTillAndOperatorLoadedUnchangedAreNotModified()
+		public void SeedTillOperatorAndShopLoadedUnchangedAreNotModified()
 		{
 			WithForm<TillsForm>((host, mainForm, form) =>
 			{
@@ -347,7 +347,9 @@ namespace QUAVORIX.Tests
 				Type(Editor<DbTextEdit>(operators, "edCode"), "1");
 				Editor<DbCheckEdit>(operators, "chkEnabled").Checked = true;
 				Click(mainForm, "Search");
-				foreach (FormBase loaded in new FormBase[] { form, operators })
+				var shops = AdminTestHost.Open<ShopsForm>(mainForm); // with the plug-ins' injected pages
+				Click(mainForm, "Search");
+				foreach (FormBase loaded in new FormBase[] { form, operators, shops })
 				{
 					Assert.Equal(1, loaded.dbController.SelectedRecords.GetRecord(0).ID);
 					Assert.False(loaded.dbController.IsDataModified(null), loaded.Name + " took its record for changed");
