@@ -246,6 +246,26 @@ namespace QUAVORIX.Tests
 				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners", "till_templates", "macros", "skins");
 		}
 
+		/// <summary>A new shop's check boxes, 119's among them, are criteria of its Search and are saved by Update.</summary>
+		[Fact]
+		public void ANewShopIsSearchedAndSavedWithTheAppPluginsCheckBoxes()
+		{
+			WithAdmin(mainForm =>
+			{
+				int shopType = Add(Open<ShopTypesForm>(mainForm), "CODE", "PA2", "DESCRIPTION", Marker + " shop type").ID;
+				int shopOwner = Add(Open<ShopOwnersForm>(mainForm), "CODE", "PA2", "DESCRIPTION", Marker + " owner").ID;
+				ShopsForm shops = Open<ShopsForm>(mainForm);
+				shops.ActionInsert();
+				shops.ActionSearch();
+				Fill(shops, "CODE", "PA2", "DESCRIPTION", Marker + " shop", "LOCATION_ID", 1, "IS_ENABLED_FOR_EXPORT", 1, "IS_VOICE_ORDER_ACTIVE", 1);
+				AddRow(shops, "grdShopTypes", "SHOP_TYPE_ID", shopType);
+				AddRow(shops, "grdShopOwners", "SHOP_OWNER_ID", shopOwner);
+				Save(shops, "CODE", "PA2", "IS_ENABLED_FOR_EXPORT", 1, "IS_VOICE_ORDER_ACTIVE", 1);
+				shown.RemoveAll(m => m.Contains("Use Local Shop service"));
+			}, "DELETE FROM shops_shop_types WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')",
+				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners");
+		}
+
 		[Fact]
 		public void ConfigureKeyboardOpensTheEditorOfASeedTemplate()
 		{
