@@ -30,8 +30,8 @@ CREATE OR REPLACE FUNCTION nvl(a anyelement, b anyelement) RETURNS anyelement
 CREATE OR REPLACE FUNCTION get_unique_key(table_name varchar) RETURNS integer
   LANGUAGE sql VOLATILE AS $$ SELECT CAST(nextval('seq_' || lower(table_name)) AS integer) $$;
 
--- Creates seq_<table> where missing and moves it past the table's highest id;
--- without an argument for every table of the schema that has an id column.
+-- Creates seq_<table> where missing and moves it past the table's highest id, where the id is a
+-- number (ad_admins keys its rows by text); without an argument for every table that has an id column.
 CREATE OR REPLACE FUNCTION sync_sequences(table_name varchar) RETURNS void
   LANGUAGE plpgsql AS $$
 DECLARE
@@ -42,7 +42,8 @@ BEGIN
     EXECUTE format('CREATE SEQUENCE %I', 'seq_' || t);
   END IF;
   IF EXISTS (SELECT 1 FROM information_schema.columns c
-             WHERE c.table_schema = current_schema() AND c.table_name = t AND c.column_name = 'id') THEN
+             WHERE c.table_schema = current_schema() AND c.table_name = t AND c.column_name = 'id'
+               AND c.data_type IN ('smallint', 'integer', 'bigint', 'numeric')) THEN
     EXECUTE format('SELECT MAX(id) FROM %I', t) INTO maxid;
     IF maxid IS NOT NULL AND maxid > 0 THEN
       PERFORM setval('seq_' || t, GREATEST(maxid, (SELECT last_value FROM pg_sequences

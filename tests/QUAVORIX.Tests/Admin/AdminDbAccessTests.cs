@@ -175,5 +175,16 @@ namespace QUAVORIX.Tests
                 Assert.Equal("host1", Globals.SelectRecord("SELECT hostname FROM ad_admins WHERE soft_id = 'ABC'")["hostname"]);
             }
         }
+
+        /// <summary>The Admin's row keyed by its text id: the database update's closing sync_sequences() passes it over.</summary>
+        [Fact]
+        public void SequencesSyncAfterAdminIntroducesItself()
+        {
+            using (var db = new AdminDatabase("ad_admins"))
+            {
+                Assert.True(Globals.Server.IntroduceMyself(db.Alias, "{\"identitySoftId\":\"203dfcef\",\"identityHostName\":\"host1\"}").ok);
+                db.Execute("SELECT sync_sequences()");
+            }
+        }
     }
 }
