@@ -826,14 +826,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					{
 						break;
 					}
-					ProcessWithdrawalDepositKey(true, functionParameter, CurrentTransaction);
+					ProcessWithdrawalDepositKey(false, functionParameter, CurrentTransaction);
 					break;
 				case KeyData.FuncWithdrawal:
 					if (!CanManagePaymentsAndCloseTransactions(true, true))
 					{
 						break;
 					}
-					ProcessWithdrawalDepositKey(false, functionParameter, CurrentTransaction);
+					ProcessWithdrawalDepositKey(true, functionParameter, CurrentTransaction);
 					break;
 				case KeyData.FuncInitialDrawerCount:
 					if (!CheckPermission("InitialDrawerCount") || !CanManagePaymentsAndCloseTransactions(true, true))
