@@ -165,11 +165,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
 
         /// <summary>
-        /// A transaction counts as deleted once it carries a delete type.
+        /// A transaction counts as deleted once it has its delete operator: a reversal sets only the
+        /// delete type, on the original and on its reversal, neither of them deleted.
         /// </summary>
         public bool Deleted
         {
-            get { return DeleteType != TransactionResumeData.DeleteTypes.None; }
+            get { return DeleteCashierID != 0; }
         }
         #endregion
     }

@@ -9,6 +9,7 @@ using QUAVORIX.FrontEnd.BusinessLogic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.DbHelper;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
+using QUAVORIX.FrontEnd.UserInterface.Interfaces;
 using Xunit;
 
 namespace QUAVORIX.Tests.Till
@@ -220,9 +221,24 @@ namespace QUAVORIX.Tests.Till
 			Central("INSERT INTO ad_till_execfunction (id, till_id, function_code, function_date) VALUES (-401, 1, 1, {0})", DateTime.Today);
 			Central("INSERT INTO ad_till_execfunction (id, till_id, function_code, function_date, trans_num, parameters) VALUES (-402, 1, 6, {0}, {1}, '1')", sale.GetTransDate(BL).Date, sale.TransNum);
 			Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM ad_till_execfunction WHERE till_id = 1")) == 0, 40000), "the requests were not processed");
-			// The till's background reversal of the sale (delete type 6).
-			Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM transactions WHERE till_id = 1 AND delete_type = 6 AND total_amount = -1.5 AND trans_num > {0}", sale.TransNum)) == 1, 10000), "the reversal was not stored");
+			// The till's background reversal of the sale: not deleted, linked to the sale (link type 1: reversal), which stays undeleted.
+			Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(Central("SELECT COUNT(*) FROM transactions t JOIN transaction_links l ON l.transaction_id = t.id WHERE t.till_id = 1 AND t.delete_type = 0 AND t.delete_operator_id IS NULL AND t.total_amount = -1.5 AND l.parent_trans_num = {0} AND l.link_type = 1", sale.TransNum)) == 1, 10000), "the reversal was not stored");
+			Assert.Equal(DBNull.Value, Central("SELECT delete_operator_id FROM transactions WHERE till_id = 1 AND trans_num = {0} AND total_amount = 1.5", sale.TransNum));
 			Assert.NotNull(Central("SELECT last_ping FROM ad_tillalive WHERE till_id = 1"));
+		}
+
+		[Fact]
+		public void WithdrawalKeyRecordsAWithdrawal()
+		{
+			// The drawer contents form's answer: 5.00 in cash typed, saved.
+			BLogic.BLogicEvent count = (e, p, p2) => { if (e == BLogic.BLogicEvents.EnterDrawerContents) { var d = (DrawerContentsParameters)p; d.DrawerCount.AddedCashInput = d.Save = true; d.DrawerCount.CountedCashAmount = 5m; } return null; };
+			BL.Event += count;
+			try { Key(KeyData.FuncWithdrawal, 1); }
+			finally { BL.Event -= count; }
+			// Withdrawal 1's payment (the seed's cash) on a withdrawal (type 1).
+			object id = Central("SELECT MAX(id) FROM withdrawal_transactions WHERE till_id = 1");
+			Assert.Equal(1, Convert.ToInt32(Central("SELECT withdrawal_type FROM withdrawal_transactions WHERE id = {0}", Convert.ToInt32(id))));
+			Assert.Equal(1, Convert.ToInt32(Central("SELECT payment_id FROM withdrawal_trans_items WHERE withdrawal_trans_id = {0}", Convert.ToInt32(id))));
 		}
 
 		[Fact]
