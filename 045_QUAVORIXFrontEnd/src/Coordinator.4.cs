@@ -1653,6 +1653,10 @@ namespace QUAVORIX.FrontEnd
 					retVal = DM.FiscalPrinter == null || DM.FiscalPrinter.ManagesDeleteMode((DeleteOperationsFiscalManagement)param1);
 					break;
 
+				case BLogic.BLogicEvents.FiscalPrinterManagesFunction:
+					retVal = DM.FiscalPrinter == null || DM.FiscalPrinter.ManagesFunction((QUAVORIXFunctionsFiscalManagement)param1);
+					break;
+
 				case BLogic.BLogicEvents.ForceClosing:
 				case BLogic.BLogicEvents.OperatorLogoutByDashBoard:
 					BL.OperatorLogout();

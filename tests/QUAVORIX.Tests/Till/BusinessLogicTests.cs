@@ -230,13 +230,13 @@ namespace QUAVORIX.Tests.Till
 		[Fact]
 		public void WithdrawalKeyRecordsAWithdrawal()
 		{
-			// The drawer contents form's answer: 5.00 in cash typed, saved.
-			BLogic.BLogicEvent count = (e, p, p2) => { if (e == BLogic.BLogicEvents.EnterDrawerContents) { var d = (DrawerContentsParameters)p; d.DrawerCount.AddedCashInput = d.Save = true; d.DrawerCount.CountedCashAmount = 5m; } return null; };
+			// The drawer contents form's answer: 7.50 in cash typed, saved.
+			BLogic.BLogicEvent count = (e, p, p2) => { if (e == BLogic.BLogicEvents.EnterDrawerContents) { var d = (DrawerContentsParameters)p; d.DrawerCount.AddedCashInput = d.Save = true; d.DrawerCount.CountedCashAmount = 7.5m; } return null; };
 			BL.Event += count;
-			try { Key(KeyData.FuncWithdrawal, 1); }
+			try { BL.ProcessKey(new KeyData(KeyData.KeyFunction, KeyData.FuncWithdrawal) { SecondaryFunctionParameter = 1 }); }
 			finally { BL.Event -= count; }
 			// Withdrawal 1's payment (the seed's cash) on a withdrawal (type 1).
-			object id = Central("SELECT MAX(id) FROM withdrawal_transactions WHERE till_id = 1");
+			object id = Central("SELECT MAX(id) FROM withdrawal_transactions WHERE till_id = 1 AND amount = 7.5");
 			Assert.Equal(1, Convert.ToInt32(Central("SELECT withdrawal_type FROM withdrawal_transactions WHERE id = {0}", Convert.ToInt32(id))));
 			Assert.Equal(1, Convert.ToInt32(Central("SELECT payment_id FROM withdrawal_trans_items WHERE withdrawal_trans_id = {0}", Convert.ToInt32(id))));
 		}

@@ -44,7 +44,7 @@ namespace QUAVORIX.Tests.Till
 				return _journalPrinter.Print((string)param);
 			if (e == BLogic.BLogicEvents.GetAvailableDrawers)
 				return 0;
-			if (e == BLogic.BLogicEvents.FiscalPrinterManagesDeleteMode)
+			if (e == BLogic.BLogicEvents.FiscalPrinterManagesDeleteMode || e == BLogic.BLogicEvents.FiscalPrinterManagesFunction)
 				return true;
 			return e == BLogic.BLogicEvents.GetLayer ? (object)(-1) : null;
 		}
