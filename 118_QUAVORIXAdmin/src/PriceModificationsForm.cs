@@ -372,8 +372,7 @@ namespace QUAVORIX.Admin
       // nothing is added.
       bool flag2 = wizardRow["new_price"] is DBNull && wizardRow["new_formula"] is DBNull;
       DataRow row = (DataRow) null;
-      // RowCount - 1 leaves out the last row handle, so a match held only in that row is not found
-      // and a duplicate row is added instead.
+      // RowCount - 1 leaves out the new-item row at the bottom.
       for (int index = 0; index < this.vwArticlePriceModifications.RowCount - 1; ++index)
       {
         row = this.vwArticlePriceModifications.GetDataRow(index);
@@ -421,7 +420,7 @@ namespace QUAVORIX.Admin
       int int32 = Convert.ToInt32(row["MENU_ID"]);
       string idFromLookup = SafeConvert.ToString(row["PRICELEVEL_ID"]);
       bool flag1 = false;
-      // RowCount - 1 skips the last row handle here too, as in UpdateArticleGrid.
+      // RowCount - 1 leaves out the new-item row here too, as in UpdateArticleGrid.
       for (int index = 0; index < this.vwMenuPriceModifications.RowCount - 1; ++index)
       {
         DataRow dataRow = this.vwMenuPriceModifications.GetDataRow(index);

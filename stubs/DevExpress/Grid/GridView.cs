@@ -112,6 +112,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         int HandleToRow(int h) => h >= 0 && h < rows.Count ? h : h == GridControl.NewItemRowHandle && ShowNewRow ? rows.Count : -1;
         bool CanAddRows => OptionsBehavior.AllowAddRows != DefaultBoolean.False && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && DataSource is IList l && (!l.IsFixedSize || l is IBindingList);
         bool ShowNewRow => pendingNew != null || (OptionsView.NewItemRowPosition != NewItemRowPosition.None && CanAddRows);
+        /// <summary>The shown rows, the new-item row too when the grid shows one (DataRowCount leaves it out).</summary>
+        public override int RowCount => rows.Count + (ShowNewRow ? 1 : 0);
         GridColumn ColumnAt(int columnIndex) => columnIndex >= 0 && columnIndex < dgv.Columns.Count ? dgv.Columns[columnIndex].Tag as GridColumn : null;
         int ColumnIndexOf(GridColumn c) { for (int i = 0; i < dgv.Columns.Count; i++) if (dgv.Columns[i].Tag == c) return i; return -1; }
 

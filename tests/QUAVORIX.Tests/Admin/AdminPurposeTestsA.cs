@@ -333,6 +333,10 @@ namespace QUAVORIX.Tests
 					Fill(conversions, "SHOP_ID", 1);
 					AddRow(conversions, "grdKeyPlaceholderConversions", "KEY_PLACEHOLDER_ID", 1, "CONVERSION_DATE", DateTime.Today, "FUNCTION_NUM", 2, "DATA_ID", 2);
 					AddRow(conversions, "grdKeyPlaceholderConversions", "KEY_PLACEHOLDER_ID", 1, "CONVERSION_DATE", DateTime.Today.AddDays(1), "FUNCTION_NUM", 2, "DATA_ID", 4);
+					var view = (ColumnView)Field<DbGrid>(conversions, "grdKeyPlaceholderConversions").MainView;
+					view.AddNewRow(); // a new row takes the last row's date
+					Assert.Equal(DateTime.Today.AddDays(1), view.GetFocusedRowCellValue("CONVERSION_DATE"));
+					view.CancelUpdateCurrentRow();
 					int group = Save(conversions, "SHOP_ID", 1).ID;
 					Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM placeholder_conv_items WHERE key_placeholder_id = 1 AND placeholder_conv_group_id = " + group)));
 					key = Globals.Server.SelectNextval(Globals.DbAlias, "tilltpl_enhanced_keys");
