@@ -94,8 +94,8 @@ namespace Report.Turnover
             Relations.Add("PaymentsCreditCards", paymentsDetailsTable.Columns["FakeKey"], creditCardsDetailsTable.Columns["FakeKey"], false);
             Relations.Add("PaymentsCurrencies", paymentsDetailsTable.Columns["FakeKey"], currenciesDetailsTable.Columns["FakeKey"], false);
             paymentsDetailsTable.Columns["TotalPayments"].Expression = "CashAmount + ChequesAmount + VouchersAmount + CurrenciesAmount";
-            paymentsDetailsTable.Columns["TotalCreditCards"].Expression = "Sum(Child(PaymentsCreditCards).CreditCardAmount)";
-            paymentsDetailsTable.Columns["TotalCurrencies"].Expression = "Sum(Child(PaymentsCurrencies).ConvertedAmount)";
+            paymentsDetailsTable.Columns["TotalCreditCards"].Expression = "IsNull(Sum(Child(PaymentsCreditCards).CreditCardAmount), 0)";
+            paymentsDetailsTable.Columns["TotalCurrencies"].Expression = "IsNull(Sum(Child(PaymentsCurrencies).ConvertedAmount), 0)";
             paymentsDetailsTable.Columns["TotalOtherPayments"].Expression = "CardsAmount + DebitorsAmount + SubsidiesAmount";
             paymentsDetailsTable.Columns["TotalToDeposit"].Expression = "TotalPayments + TotalOtherPayments";
             DataTable discountsDetailsTable = Tables.Add("DiscountsDetailsTable");
