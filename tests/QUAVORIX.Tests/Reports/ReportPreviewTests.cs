@@ -217,11 +217,12 @@ namespace QUAVORIX.Tests
 						Assert.Matches("\\W" + reader[0] + "\\W+" + amount.ToString("n2") + "\\W.*\\W" + reader[2] + "\\W+" + perTable.ToString("n2") + "\\W+" + perGuest.ToString("n2") + "(\\W|$)", _admin.Admin.Text);
 						Assert.Matches("(?m)^\\W*" + perTable.ToString("n2") + "\\W+" + perGuest.ToString("n2") + "\\W*$", _admin.Admin.Text);
 					}
-					// The Payments part's total: the cash, cheques, vouchers and currencies paid.
+					// The Payments part's total: the cash, cheques, vouchers and currencies paid; then the totals of
+					// credit cards, currencies, other payments and to deposit, each a figure (0.00 over no rows).
 					cmd.CommandText = "SELECT SUM(tp.amount) FROM trans_payments tp JOIN payments p ON p.id = tp.payment_id JOIN transactions t ON t.id = tp.transaction_id " +
 						"LEFT JOIN transaction_causals c ON c.id = t.transaction_causal_id WHERE t.delete_operator_id IS NULL AND COALESCE(c.in_statistics, 1) = 1 AND p.payment_type IN (1, 4, 5) " +
 						"AND t.bookkeeping_date BETWEEN date_trunc('month', current_date) AND current_date";
-					Assert.Matches("(?m)^\\W*" + Convert.ToDecimal(cmd.ExecuteScalar()).ToString("n2") + "\\W", _admin.Admin.Text);
+					Assert.Matches("(?m)^\\W*" + Convert.ToDecimal(cmd.ExecuteScalar()).ToString("n2") + "(,+\"?-?[\\d,]*\\.\\d\\d\"?){4}", _admin.Admin.Text);
 				}
 			}
 			// Its parts stand where the main report places them, all on its first page.
