@@ -614,7 +614,7 @@ namespace QUAVORIX.Admin.Components
         /// <summary>
         /// The alias the search statement gives the form's table (FROM admin_modification_log log), else the table name.
         /// </summary>
-        private string SearchTableAlias()
+        public string SearchTableAlias()
         {
             Match match = Regex.Match(string.Join(" ", SearchStatement ?? new string[0]), @"(?:\bFROM|\bJOIN|,)\s*" + Regex.Escape(DbTableName ?? "") + @"\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|LEFT|RIGHT|INNER|FULL|CROSS|JOIN|ON|UNION)\b)(\w+)", RegexOptions.IgnoreCase);
             return match.Success ? match.Groups[1].Value : DbTableName;

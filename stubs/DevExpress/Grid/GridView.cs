@@ -497,6 +497,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         bool ShowEditor(char? firstChar)
         {
             if (editor != null) return true;
+            // The grid may have set its current cell itself as rows came (the new-item row of an empty grid), unseen by the view: the cell edited is the one shown current.
+            var cell = dgv.CurrentCell;
+            if (cell != null && (RowToHandle(cell.RowIndex) != focusedHandle || ColumnAt(cell.ColumnIndex) != focusedColumn)) OnCurrentCellChanged();
             int h = focusedHandle; var col = focusedColumn;
             if (!CanEdit(col) || !IsValidOrNewRow(h)) return false;
             if (!RaiseShowingEditor()) return false;
@@ -562,7 +565,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             var ve = new BaseContainerValidateEditorEventArgs(editor.EditValue);
             if (!RaiseValidatingEditor(ve)) { editor.ErrorText = string.IsNullOrEmpty(ve.ErrorText) ? "Invalid value" : ve.ErrorText; return false; }
             editor.ErrorText = "";
-            if (!ImageComboBoxItemCollection.ValueEquals(ve.Value, GetRowCellValue(editorHandle, editorColumn)) || (ve.Value == null) != (GetRowCellValue(editorHandle, editorColumn) == null))
+            // A modified editor posts its value (and CellValueChanged follows) even when its own handlers wrote it into the row already, as a search combo's popup does.
+            if (editor.IsModified || !ImageComboBoxItemCollection.ValueEquals(ve.Value, GetRowCellValue(editorHandle, editorColumn)) || (ve.Value == null) != (GetRowCellValue(editorHandle, editorColumn) == null))
             {
                 object v = ve.Value is string s && s.Length == 0 && !(editorColumn.ColumnType == typeof(string)) ? null : ve.Value;
                 try { SetRowCellValue(editorHandle, editorColumn, v); }

@@ -419,6 +419,78 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void APaymentAndCurrencyEnteredInTheNewRowOfAWithdrawalsItemsAreSaved()
+		{
+			string code = (40000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999)).ToString();
+			try
+			{
+				WithForm<WithdrawalsForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), code);
+					Type(Editor<DbMultiLanguageEdit>(form, "medDescription"), "Safe drop");
+					var grid = Editor<DbGrid>(form, "grdWithdrawalItems");
+					// F2 edits the new row's payment cell, focused as the grid shows it; Tab goes on to the currency.
+					foreach (string field in new[] { "PAYMENT_ID", "CURRENCY_ID" })
+					{
+						Type(grid, "{F2}");
+						Assert.Equal(field, grid.MainView.FocusedColumn.FieldName);
+						grid.MainView.ActiveEditor.EditValue = 1; // Cash, Euro: as picked in the popup
+						Type(grid.MainView.ActiveEditor, "{TAB}");
+					}
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					DbDataRecord saved = Globals.SelectTable("SELECT i.* FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'").GetRecord(0);
+					Assert.Equal(new[] { 1, 1, 1 }, new[] { "payment_id", "currency_id", "payment_type" }.Select(f => Convert.ToInt32(saved[f])));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM withdrawal_items WHERE withdrawal_id IN (SELECT id FROM withdrawals WHERE code = '" + code + "')");
+				AdminTestHost.Execute("DELETE FROM lan_withdrawals WHERE parent_id IN (SELECT id FROM withdrawals WHERE code = '" + code + "')");
+				AdminTestHost.Execute("DELETE FROM withdrawals WHERE code = '" + code + "'");
+			}
+		}
+
+		[Fact]
+		public void AWithdrawalTransactionDeletedInItsFormIsMarkedAndItsListRowRefreshed()
+		{
+			AdminTestHost.Connect();
+			int id = Convert.ToInt32(AdminTestHost.Scalar("SELECT nextval('seq_withdrawal_transactions')"));
+			AdminTestHost.Execute("INSERT INTO withdrawal_transactions (id, shop_id, till_id, operator_id, amount, withdrawal_num, withdrawal_date, bookkeeping_date) VALUES (" + id + ", 1, 1, 1, 20, " + id + ", CURRENT_DATE + TIME '23:59', CURRENT_DATE)");
+			try
+			{
+				WithForm<WithdrawalTransactionsForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Search"); // the newest first, shown
+					Assert.Equal(id, form.dbController.SelectedRecords.GetRecord(0).ID);
+					AdminTestHost.Claim = f =>
+					{
+						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("delete the selected"))
+							return false;
+						f.DialogResult = DialogResult.Yes;
+						return true;
+					};
+					try
+					{
+						Click(mainForm, "Delete");
+					}
+					finally { AdminTestHost.Claim = null; }
+					Assert.Empty(host.Messages); // no error of the list's refresh
+					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT delete_operator_id FROM withdrawal_transactions WHERE id = " + id)));
+					var list = (System.Data.DataTable)AdminTestHost.Control<DevExpress.XtraGrid.GridControl>(form, "grdSearch").DataSource;
+					System.Data.DataRow row = list.Rows.Cast<System.Data.DataRow>().Single(r => Convert.ToInt32(r[0]) == id);
+					Assert.Equal("1", row[list.Columns.Count - 1].ToString()); // the list's Deleted column
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM ad_withdrawal_trans_deleted WHERE withdrawal_trans_id = " + id);
+				AdminTestHost.Execute("DELETE FROM withdrawal_transactions WHERE id = " + id);
+			}
+		}
+
+		[Fact]
 		public void APrintoutPickedInATillsPaymentCellIsSavedByUpdateWithoutLeavingTheCell()
 		{
 			AdminTestHost.Connect();
