@@ -523,6 +523,8 @@ namespace QUAVORIX.Admin.Components
                     {
                         for (int t = 0; t < record.TablesCount; t++)
                             Globals.UpdateTable(record.GetTable(t));
+                        foreach (DbGrid grid in GetDbGrids())
+                            grid.LoadRecordTable(record); // the grids show their rows as stored now
                         saved.Add(0);
                         continue;
                     }
