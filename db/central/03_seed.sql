@@ -271,8 +271,8 @@ INSERT INTO customers (id, code, description, card_num, card_type, balance_on_ca
 SELECT sync_sequences();
 -- Withdrawal 1 (bank deposit) and 50.00 in cash taken from till 1 today (the withdrawal report lists the day's).
 INSERT INTO withdrawals (id, code, comment_required, description, withdrawal_type) VALUES (1, 1, 0, 'Bank deposit', 1);
--- Its payment: cash, as the withdrawals form stores it (no currency, voucher or details; the form's payment type is read-only).
-INSERT INTO withdrawal_items (id, insert_details, payment_id, withdrawal_id) VALUES (1, 0, 1, 1);
+-- Its payment: cash, as the withdrawals form stores it (cash's payment type, the currency the form fills in; no voucher or details).
+INSERT INTO withdrawal_items (id, currency_id, insert_details, payment_id, payment_type, withdrawal_id) VALUES (1, 1, 0, 1, 1, 1);
 INSERT INTO withdrawal_transactions (id, amount, bookkeeping_date, comment_text, currency, currency_ratio, operator_id, shop_id, till_id,
   withdrawal_date, withdrawal_id, withdrawal_num, withdrawal_type)
   VALUES (1, 50, CURRENT_DATE, 'Bank', 'EUR', 1, 1, 1, 1, CURRENT_DATE + TIME '10:00', 1, 1, 1);
