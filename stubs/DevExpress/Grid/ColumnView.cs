@@ -628,7 +628,7 @@ namespace DevExpress.XtraGrid.Views.Base
         protected internal override Control ViewControl => null;
 
         // ---- navigator ----
-        int INavigatableControl.Position { get => FocusedRowHandle == GridControl.NewItemRowHandle ? rows.Count : FocusedRowHandle; set => FocusedRowHandle = value; }
+        int INavigatableControl.Position { get => FocusedRowHandle == GridControl.NewItemRowHandle ? rows.Count : IsDataRow(FocusedRowHandle) ? FocusedRowHandle : -1; set => FocusedRowHandle = value; }
         int INavigatableControl.RecordCount => rows.Count;
         bool INavigatableControl.IsActionEnabled(NavigatorButtonType t)
         {

@@ -173,7 +173,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             SyncRowCount();
             int h = focusedRow == null ? (pendingNew != null && focusedHandle == GridControl.NewItemRowHandle ? GridControl.NewItemRowHandle : Math.Min(focusedHandle, rows.Count - 1))
                 : Enumerable.Range(0, rows.Count).Where(i => ReferenceEquals(GetRow(i), focusedRow)).DefaultIfEmpty(-1).First();
-            if (h == -1) h = rows.Count > 0 ? Math.Max(0, Math.Min(focusedHandle, rows.Count - 1)) : GridControl.InvalidRowHandle;
+            if (h == -1 || h == GridControl.InvalidRowHandle) h = rows.Count > 0 ? Math.Max(0, Math.Min(focusedHandle, rows.Count - 1)) : GridControl.InvalidRowHandle; // loaded rows focus the first one
             if (h != focusedHandle || (dgv.CurrentCell == null && h != GridControl.InvalidRowHandle)) FocusedRowHandle = h;
             dgv.Invalidate();
         }

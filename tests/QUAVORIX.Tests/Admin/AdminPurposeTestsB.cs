@@ -368,6 +368,7 @@ namespace QUAVORIX.Tests
 
 					var opened = Open<OpenedTillsForm>(mainForm);
 					opened.ActionSearch();
+					Assert.True(Control<DevExpress.XtraEditors.SimpleButton>(opened, "btnForceClosing").Enabled); // the listed shift is focused, with no click
 					GridView view = Control<DbGrid>(opened, "grdOpenedTills").MainView;
 					int row = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToInt32(view.GetRowCellValue(r, "ID")) == closingID);
 					view.ClearSelection();
