@@ -614,10 +614,13 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// The alias the search statement gives the form's table (FROM admin_modification_log log), else the table name.
+        /// The form's table as its search names it: DbSearchTableAlias where set, else the alias the search
+        /// statement gives it (FROM admin_modification_log log), else the table name.
         /// </summary>
         public string SearchTableAlias()
         {
+            if (!string.IsNullOrEmpty(DbSearchTableAlias))
+                return DbSearchTableAlias;
             Match match = Regex.Match(string.Join(" ", SearchStatement ?? new string[0]), @"(?:\bFROM|\bJOIN|,)\s*" + Regex.Escape(DbTableName ?? "") + @"\s+(?:AS\s+)?(?!(?:WHERE|ORDER|GROUP|LEFT|RIGHT|INNER|FULL|CROSS|JOIN|ON|UNION)\b)(\w+)", RegexOptions.IgnoreCase);
             return match.Success ? match.Groups[1].Value : DbTableName;
         }
@@ -630,7 +633,7 @@ namespace QUAVORIX.Admin.Components
         public string Search()
         {
             SqlParser parser = ParsedSearch();
-            string alias = string.IsNullOrEmpty(DbSearchTableAlias) ? SearchTableAlias() : DbSearchTableAlias;
+            string alias = SearchTableAlias();
             foreach (IDbControl control in GetDbControls())
             {
                 string value = control.SearchMode == DbSearchMode.None || string.IsNullOrEmpty(control.DbFieldName) ? null : control.SearchValue;

@@ -597,7 +597,7 @@ namespace QUAVORIX.Admin.Components
             if (!(grdSearch.DataSource is DataTable rows) || recordIDs.Length == 0 || dbController.SearchStatement == null)
                 return;
             var parser = dbController.ParsedSearch();
-            string alias = string.IsNullOrEmpty(dbController.DbSearchTableAlias) ? dbController.SearchTableAlias() : dbController.DbSearchTableAlias;
+            string alias = dbController.SearchTableAlias();
             parser.AdditionalConditions += " AND " + alias + "." + dbController.DbPrimaryKeyFieldName + " IN (" + string.Join(",", recordIDs) + ")";
             var fresh = new MemDataTable(Globals.GetCompressedLookupValues(parser.ToString()), false);
             loadingSelection = true;

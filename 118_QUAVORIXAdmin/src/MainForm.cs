@@ -729,7 +729,7 @@ namespace QUAVORIX.Admin
         form.ActionClear();
 
         SqlParser sqlParser = form.dbController.ParsedSearch();
-        string alias = !string.IsNullOrEmpty(form.dbController.DbSearchTableAlias) ? form.dbController.DbSearchTableAlias : form.dbController.SearchTableAlias();
+        string alias = form.dbController.SearchTableAlias();
         sqlParser.Conditions += $" AND {alias}.id = {recordId}";
         form.dbController.SearchStatement = sqlParser.ToString().Split('\n');
         form.ActionSearch();
