@@ -11,6 +11,8 @@ namespace QUAVORIX.Utilities
     {
         private const string Plain = "\0\x1b" + "1234567890-=\b\tqwertyuiop[]\r\0asdfghjkl;'`\0\\zxcvbnm,./\0*\0 ";
         private const string Shifted = "\0\x1b" + "!@#$%^&*()_+\b\tQWERTYUIOP{}\r\0ASDFGHJKL:\"~\0|ZXCVBNM<>?\0*\0 ";
+        // Mono's X11 driver puts the X key code in bits 16 to 23 of lParam: the scan code plus 8.
+        private static readonly int XKeycodeOffset = System.Type.GetType("Mono.Runtime") != null ? 8 : 0;
 
         /// <summary>
         /// The shift state is taken from the keyboard as the message is read.
@@ -22,7 +24,7 @@ namespace QUAVORIX.Utilities
         public KeyboardKey(ref Message m, bool shiftDown)
         {
             MessageChar = (char)(long)m.WParam;
-            Scancode = (int)(((long)m.LParam >> 16) & 0xFF);
+            Scancode = (int)((((long)m.LParam >> 16) - XKeycodeOffset) & 0xFF);
             ConvertedChar = ScancodeToChar(shiftDown);
         }
 

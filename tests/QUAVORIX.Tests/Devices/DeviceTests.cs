@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using ConcertTerminal;
 #endif
 using QUAVORIX.FrontEnd.Devices;
+using QUAVORIX.FrontEnd.Devices.Barcodes;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Utilities;
 using Xunit;
@@ -83,6 +84,29 @@ namespace QUAVORIX.Tests
             // The test drawer counts as closed again OpenTimeout seconds after it was opened.
             Thread.Sleep(1300);
             Assert.False(devManager.IsDrawerOpen());
+        }
+
+        [Fact]
+        public void KeyboardReaderReadsAScanFromMonosKeyMessages()
+        {
+            var reader = new GenericReader(new IniValue("BARCODE Type=GENERIC Port=KEYBOARD Trailer=13"));
+            string barcode = null;
+            reader.BarcodeEvent += info => barcode = info.Barcode;
+            reader.Enable();
+
+            // Mono sends each key with the X key code (the scan code plus 8) in bits 16 to 23 of
+            // lParam: 1 to 9 are 10 to 18, 0 is 19, Enter 36.
+            foreach (char c in "8001234567897\r")
+            {
+                long keycode = c == '\r' ? 36 : "1234567890".IndexOf(c) + 10;
+                Message down = Message.Create(IntPtr.Zero, 0x0100, IntPtr.Zero, new IntPtr(keycode << 16 | 1));
+                Message up = Message.Create(IntPtr.Zero, 0x0101, IntPtr.Zero, new IntPtr(keycode << 16 | 0xC0000001));
+                reader.PreFilterMessage(ref down);
+                reader.PreFilterMessage(ref up);
+            }
+            reader.Close();
+
+            Assert.Equal("8001234567897", barcode);
         }
 
 #if DEVICE_TESTS
