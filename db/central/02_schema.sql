@@ -1595,7 +1595,6 @@ CREATE TABLE enhanced_popup_keys (
   font_size integer,
   function_num integer,
   height integer,
-  inner_popup_id integer,
   key_text text,
   left_border numeric(1),
   location_x integer,
@@ -1604,7 +1603,6 @@ CREATE TABLE enhanced_popup_keys (
   right_border numeric(1),
   secondary_data_id integer,
   text_area text,
-  till_template_id integer,
   top_border numeric(1),
   width integer,
   PRIMARY KEY (id)

@@ -271,5 +271,20 @@ namespace QUAVORIX.Tests.Till
 			Assert.Null(BL.CurrentOperator);
 			Assert.Contains("Invalid usercode or password", _till.UI.Messages);
 		}
+
+		[Fact]
+		public void KeyOfTheTemplateAndOfItsPopupDefined()
+		{
+			// Till 1's template 1 holds a tables overview key and a key opening popup layer 900, whose table key (75) selects table area 2.
+			BL.DB.ExecuteNonQuery("INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num, data_id) VALUES (901, 1, 1, 79, NULL), (902, 1, 1, 30, 900)");
+			BL.DB.ExecuteNonQuery("INSERT INTO enhanced_popup_keys (id, popup_layer_id, function_num, data_id) VALUES (903, 900, 75, 2)");
+			int primary = 0;
+			Assert.True(BL.DB.IsKeyDefined(KeyData.KeyTablesOverview, ref primary, out int secondary));
+			primary = 0;
+			Assert.True(BL.DB.IsKeyDefined(KeyData.KeyTables, ref primary, out secondary));
+			Assert.Equal(2, primary);
+			BL.DB.ExecuteNonQuery("DELETE FROM tilltpl_enhanced_keys WHERE id IN (901, 902)");
+			BL.DB.ExecuteNonQuery("DELETE FROM enhanced_popup_keys WHERE id = 903");
+		}
 	}
 }
