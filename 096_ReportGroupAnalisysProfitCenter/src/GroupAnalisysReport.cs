@@ -2023,7 +2023,7 @@ namespace Report.GroupAnalisys.ProfitCenter
 
 			// If the group's sold amount is zero, the cell shows 0.00 instead of dividing by zero.
 			if (QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcGroupSoldAmount.Summary.GetResult()) != 0)
-				discountPercent = QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcGroupDiscountedAmount.Summary.GetResult()) / QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcGroupSoldAmount.Summary.GetResult());
+				discountPercent = QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcGroupDiscountedAmount.Summary.GetResult()) * 100 / QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcGroupSoldAmount.Summary.GetResult());
 
 			this.xrtcGroupDiscountPercent.Text = discountPercent.ToString("N");
 		}
@@ -2037,7 +2037,7 @@ namespace Report.GroupAnalisys.ProfitCenter
 			decimal discountPercent = 0;
 
 			if (QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcProfitCenterSoldAmount.Summary.GetResult()) != 0)
-				discountPercent = QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcProfitCenterDiscountedAmount.Summary.GetResult()) / QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcProfitCenterSoldAmount.Summary.GetResult());
+				discountPercent = QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcProfitCenterDiscountedAmount.Summary.GetResult()) * 100 / QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcProfitCenterSoldAmount.Summary.GetResult());
 
 			this.xrtcProfitCenterDiscountPercent.Text = discountPercent.ToString("N");
 		}
@@ -2051,7 +2051,7 @@ namespace Report.GroupAnalisys.ProfitCenter
 			decimal discountPercent = 0;
 
 			if (QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcTotalSoldAmount.Summary.GetResult()) != 0)
-				discountPercent = QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcTotalDiscountedAmount.Summary.GetResult()) / QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcTotalSoldAmount.Summary.GetResult());
+				discountPercent = QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcTotalDiscountedAmount.Summary.GetResult()) * 100 / QUAVORIX.Utilities.SafeConvert.ToDecimal(this.xrtcTotalSoldAmount.Summary.GetResult());
 
 			this.xrtcTotalDiscountPercent.Text = discountPercent.ToString("N");
 		}

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -29,8 +30,8 @@ namespace QUAVORIX.Tests
 	{
 		/// <summary>
 		/// Sales closed at the till and sent to the central database as the till sends them (Water,
-		/// Coffee and a Sandwich paid in cash; a Coffee sold to customer 1, card 100; a Water and a
-		/// Coffee offered to the guest, paid by card) and a Sandwich suspended on the customer's card, the
+		/// Coffee and a Sandwich given the 10% discount, paid in cash; a Coffee sold to customer 1, card 100;
+		/// a Water and a Coffee offered to the guest, paid by card) and a Sandwich suspended on the customer's card, the
 		/// last two sales the bills of two tables of 3 and 2 guests; then the Admin started and operator 1
 		/// logged in.
 		/// </summary>
@@ -55,6 +56,7 @@ namespace QUAVORIX.Tests
 					Key(KeyData.KeyArticle, 1);
 					Key(KeyData.KeyArticle, 2);
 					Key(KeyData.KeyArticle, 3);
+					Key(KeyData.KeyDiscount, 1);
 					Key(KeyData.KeyTotal);
 					Type("20");
 					Key(KeyData.KeyPayment, 1);
@@ -227,6 +229,24 @@ namespace QUAVORIX.Tests
 			}
 			// Its parts stand where the main report places them, all on its first page.
 			Assert.Equal(1, _admin.Admin.Pages);
+		}
+
+		/// <summary>
+		/// 096's group, profit centre and grand totals give their Discount % as its rows do: the
+		/// discounted amount in percent of the gross amount (the first sale has the 10% discount).
+		/// </summary>
+		[Fact]
+		public void GroupAnalysisTotalsGiveTheirDiscountPercentAsTheRows()
+		{
+			string failure = _admin.Admin.Preview("Report.GroupAnalisys.ProfitCenter.GroupAnalisysForm");
+			Assert.True(failure == null, failure);
+			string[] totals = _admin.Admin.Text.Split('\n').Where(l => Regex.IsMatch(l, "^(Group|Profit center|Grand) total,")).ToArray();
+			Assert.Contains(totals, t => t.StartsWith("Grand total,"));
+			foreach (string total in totals)
+			{
+				decimal[] figures = Regex.Matches(total, @"-?\d{1,3}(,\d{3})*\.\d\d").Cast<Match>().Select(m => decimal.Parse(m.Value)).ToArray();
+				Assert.Equal((figures[figures.Length - 2] * 100 / figures[0]).ToString("n2"), figures[figures.Length - 1].ToString("n2"));
+			}
 		}
 
 		/// <summary>
