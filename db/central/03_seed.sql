@@ -276,7 +276,7 @@ INSERT INTO withdrawal_items (id, currency_id, insert_details, payment_id, payme
 INSERT INTO withdrawal_transactions (id, amount, bookkeeping_date, comment_text, currency, currency_ratio, operator_id, shop_id, till_id,
   withdrawal_date, withdrawal_id, withdrawal_num, withdrawal_type)
   VALUES (1, 50, CURRENT_DATE, 'Bank', 'EUR', 1, 1, 1, 1, CURRENT_DATE + TIME '10:00', 1, 1, 1);
-INSERT INTO withdrawal_trans_items (id, payment_id, quantity, total_amount, value, withdrawal_trans_id) VALUES (1, 1, 1, 50, 50, 1);
+INSERT INTO withdrawal_trans_items (id, payment_id, payment_type, quantity, total_amount, value, withdrawal_trans_id) VALUES (1, 1, 1, 1, 50, 50, 1);
 SELECT sync_sequences();
 -- Article causal 1: an article offered to the guest (causal type 1), which the till's offer keys apply.
 INSERT INTO article_causals (id, causal_type, code, description, in_vat_report, print_coupon, send_to_prodcenter) VALUES (1, 1, 1, 'Offered', 0, 0, 0);
