@@ -140,8 +140,8 @@ namespace QUAVORIX.Admin.Components
         #region Loading
         /// <summary>
         /// The query of the grid's rows of a master record: the table's fields, the columns computed
-        /// by SQL (DbFieldSql), the lookup tables that ORDER BY, the extra filter or the form's
-        /// conditions (CustomizeSearch) name, then those conditions.
+        /// by SQL (DbFieldSql), the lookup tables that ORDER BY, the extra filter, those columns or
+        /// the form's conditions (CustomizeSearch) name, then those conditions.
         /// </summary>
         private string RowsQuery(object parentID)
         {
@@ -161,7 +161,7 @@ namespace QUAVORIX.Admin.Components
                 if (words.Length > 2 && words[words.Length - 2].ToUpper() != "AS" || alias == DbTableName)
                     continue;
                 if ((OrderBy ?? "").IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0 || extra.IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0
-                    || DbColumns.Cast<GridColumnData>().Any(c => c.InnerJoinSql && c.DbFieldSql != null && string.Join("\n", c.DbFieldSql).IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0))
+                    || DbColumns.Cast<GridColumnData>().Any(c => c.DbFieldSql != null && string.Join("\n", c.DbFieldSql).IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0))
                     tables += " LEFT JOIN " + first + " ON " + alias + ".id = " + DbTableName + "." + column.DbFieldName;
             }
             var parser = new SqlParser("SELECT " + string.Join(",\n", fields) + "\nFROM " + tables + (string.IsNullOrEmpty(ForeignKeyField) ? "" : "\nWHERE " + DbTableName + "." + ForeignKeyField + " = " + SqlHelper.ToChar(parentID)) + (string.IsNullOrEmpty(OrderBy) ? "" : "\nORDER BY " + OrderBy));
@@ -195,12 +195,6 @@ namespace QUAVORIX.Admin.Components
                         row.GetField(column.DbFieldName).Temporary = true;
                 foreach (DbGrid child in ChildGrids)
                     child.LoadRecordTable(row);
-                if (DbLanguageTableName != null && row.FieldPresent(PrimaryKeyField))
-                {
-                    DbDataTable texts = Globals.SelectTable(DbLanguageTableName, string.Format("SELECT * FROM {0} WHERE parent_id = {1}", DbLanguageTableName, SafeConvert.ToInt32(row[PrimaryKeyField])));
-                    texts.ForeignKeyField = "PARENT_ID";
-                    row.AddOrReplaceTable(texts);
-                }
             }
             return table;
         }
@@ -362,7 +356,8 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// The language table of a row (created when the row has none yet).
+        /// The language table of a row, read when the row has none yet (not with the rows: the shown
+        /// data set takes the tables of its child grids only).
         /// </summary>
         public DbDataTable GetLanguageTable(DataRow gridRow)
         {
@@ -374,7 +369,7 @@ namespace QUAVORIX.Admin.Components
             DbDataTable texts = record.GetTable(DbLanguageTableName);
             if (texts == null)
             {
-                texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE 1=0");
+                texts = Globals.SelectTable(DbLanguageTableName, "SELECT * FROM " + DbLanguageTableName + " WHERE parent_id = " + SafeConvert.ToInt32(record[PrimaryKeyField]));
                 texts.ForeignKeyField = "PARENT_ID";
                 record.AddTable(texts);
             }

@@ -496,6 +496,23 @@ CREATE TABLE app_extraemail (
   PRIMARY KEY (id)
 );
 CREATE TABLE app_order_addressandinvoice (
+  company_address varchar(255),
+  company_city varchar(255),
+  company_civic varchar(255),
+  company_name varchar(255),
+  company_province varchar(255),
+  company_vatcode varchar(255),
+  customer_address varchar(255),
+  customer_bellname varchar(255),
+  customer_city varchar(255),
+  customer_civic varchar(255),
+  customer_firstname varchar(255),
+  customer_floor varchar(255),
+  customer_internal varchar(255),
+  customer_lastname varchar(255),
+  customer_note text,
+  customer_phone varchar(255),
+  customer_stair varchar(255),
   order_id integer
 );
 CREATE TABLE app_order_items (
@@ -509,7 +526,12 @@ CREATE TABLE app_order_items (
   PRIMARY KEY (id)
 );
 CREATE TABLE app_order_promotions (
-  order_id integer
+  barcode varchar(255),
+  couponcode varchar(255),
+  discount_amount numeric(15,3),
+  discount_percent numeric(15,3),
+  order_id integer,
+  promotion_code varchar(255)
 );
 CREATE TABLE app_orders (
   id integer,
@@ -570,6 +592,8 @@ CREATE TABLE app_parameters (
 );
 CREATE TABLE app_prize_catalogue (
   id integer,
+  bitmap_file bytea,
+  file_crc integer,
   info_text text,
   points_needed numeric(15,3),
   promotion_id integer,
@@ -591,6 +615,7 @@ CREATE TABLE article_auto_additions (
   addition_article_id integer,
   article_id integer,
   order_num integer,
+  pricelevel_group_id integer,
   pricelevel_id integer,
   qty_weight numeric(15,3),
   PRIMARY KEY (id)
@@ -1160,11 +1185,15 @@ CREATE TABLE custom_attr_images (
   id integer,
   bitmap_file text,
   custom_attribute_id integer,
+  file_crc integer,
   image_number integer,
   PRIMARY KEY (id)
 );
 CREATE TABLE custom_attr_list_values (
-  custom_attribute_id integer
+  id integer,
+  custom_attribute_id integer,
+  value varchar(255),
+  PRIMARY KEY (id)
 );
 CREATE TABLE custom_attributes (
   id integer,
@@ -1205,8 +1234,12 @@ CREATE TABLE customer_search_fields (
 CREATE TABLE customer_show_fields (
   id integer,
   field_description varchar(255),
+  field_identifier varchar(255),
+  mandatory_search numeric(1),
   order_num integer,
+  search_field integer,
   search_field_name_id integer,
+  show_field numeric(1),
   PRIMARY KEY (id)
 );
 CREATE TABLE customer_subsidies (
@@ -1775,6 +1808,7 @@ CREATE TABLE key_properties (
   id integer,
   apply_skin numeric(1),
   bg_color integer,
+  bitmap_position integer,
   bitmap_sizemode text,
   bitmap_transparency text,
   border_color integer,
@@ -1826,6 +1860,12 @@ CREATE TABLE kiosk_item_display (
 );
 CREATE TABLE kiosk_parameters (
   id integer,
+  art_pictures_size_height integer,
+  art_pictures_size_width integer,
+  grp_pictures_size_height integer,
+  grp_pictures_size_width integer,
+  mnu_pictures_size_height integer,
+  mnu_pictures_size_width integer,
   used_group varchar(255),
   PRIMARY KEY (id)
 );
@@ -2578,9 +2618,11 @@ CREATE TABLE ond_time_slots (
   PRIMARY KEY (id)
 );
 CREATE TABLE ond_timeslot_prdcnt_values (
+  id integer,
   ond_time_slot_prodcenter_id integer,
   till_id integer,
-  value numeric(15,3)
+  value numeric(15,3),
+  PRIMARY KEY (id)
 );
 CREATE TABLE ond_transaction_prod_cntrs (
   id integer,
@@ -2895,12 +2937,14 @@ CREATE TABLE popenh_keys_scheduling (
   PRIMARY KEY (id)
 );
 CREATE TABLE popup_abc_areas (
+  id integer,
   abc_area_id integer,
   height integer,
   location_x integer,
   location_y integer,
   popup_layer_id integer,
-  width integer
+  width integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE popup_device_area_items (
   id integer,
@@ -2957,6 +3001,7 @@ CREATE TABLE popup_info_texts (
   bg_color integer,
   bitmap_id integer,
   bitmap_position integer,
+  border_color integer,
   border_style varchar(255),
   data_id integer,
   fg_color integer,
@@ -2980,8 +3025,25 @@ CREATE TABLE popup_info_texts (
   PRIMARY KEY (id)
 );
 CREATE TABLE popup_keys (
+  id integer,
+  access_level integer,
+  bg_color integer,
+  bitmap_id integer,
+  bitmap_position integer,
+  border_color integer,
+  data_id integer,
+  expanded_x numeric(1),
+  expanded_y numeric(1),
+  fg_color integer,
+  font_attributes varchar(255),
+  font_name varchar(255),
+  font_size integer,
+  function_num integer,
   key_num integer,
-  popup_layer_id integer
+  key_text text,
+  popup_layer_id integer,
+  secondary_data_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE popup_layer_parameters (
   id integer,
@@ -4090,9 +4152,11 @@ CREATE TABLE scheduler_paramset (
   PRIMARY KEY (id)
 );
 CREATE TABLE scheduler_ps_values (
+  id integer,
   parameter varchar(255),
   paramset_id integer,
-  value numeric(15,3)
+  value numeric(15,3),
+  PRIMARY KEY (id)
 );
 CREATE TABLE scheduler_recip_details (
   email varchar(255),
@@ -4105,6 +4169,7 @@ CREATE TABLE scheduler_recip_groups (
   PRIMARY KEY (id)
 );
 CREATE TABLE scheduler_report_params (
+  id integer,
   operation_from varchar(255),
   operation_to varchar(255),
   operator_id integer,
@@ -4115,7 +4180,8 @@ CREATE TABLE scheduler_report_params (
   unit_from varchar(255),
   unit_to varchar(255),
   value_from numeric(15,3),
-  value_to numeric(15,3)
+  value_to numeric(15,3),
+  PRIMARY KEY (id)
 );
 CREATE TABLE scheduler_timetables (
   id integer,
@@ -4258,7 +4324,21 @@ CREATE TABLE secdisp_info_texts (
   PRIMARY KEY (id)
 );
 CREATE TABLE secdisp_item_columns (
-  second_display_id integer
+  id integer,
+  column_1_code integer,
+  column_1_size integer,
+  column_2_code integer,
+  column_2_size integer,
+  column_3_code integer,
+  column_3_size integer,
+  column_4_code integer,
+  column_4_size integer,
+  column_5_code integer,
+  column_5_size integer,
+  draw_separator numeric(1),
+  item_code integer,
+  second_display_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE secdisp_item_fonts (
   id integer,
@@ -4440,6 +4520,8 @@ CREATE TABLE shop_plevel_conversions (
   PRIMARY KEY (id)
 );
 CREATE TABLE shop_pricelevel_schedule (
+  deploy_timestamp timestamp,
+  is_deploy_enabled numeric(1),
   shop_id integer
 );
 CREATE TABLE shop_pricelevel_schedules (
@@ -4822,6 +4904,11 @@ CREATE TABLE supplements (
 );
 CREATE TABLE support_ftp (
   id integer,
+  ftp_passwd varchar(255),
+  ftp_password varchar(255),
+  ftp_port integer,
+  ftp_server varchar(255),
+  ftp_username varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE support_mail_receivers (
@@ -5031,8 +5118,21 @@ CREATE TABLE tcposapi_params (
   visibility_id integer
 );
 CREATE TABLE template_item_columns (
+  id integer,
+  column_1_code integer,
+  column_1_size integer,
+  column_2_code integer,
+  column_2_size integer,
+  column_3_code integer,
+  column_3_size integer,
+  column_4_code integer,
+  column_4_size integer,
+  column_5_code integer,
+  column_5_size integer,
+  draw_separator numeric(1),
   item_code varchar(255),
-  till_template_id integer
+  till_template_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE template_item_fonts (
   id integer,
@@ -5318,9 +5418,15 @@ CREATE TABLE tills_local_setup_details (
   local_setup_id integer
 );
 CREATE TABLE tilltpl_abc_areas (
+  id integer,
   abc_area_id integer,
+  height integer,
   layer_num integer,
-  till_template_id integer
+  location_x integer,
+  location_y integer,
+  till_template_id integer,
+  width integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE tilltpl_device_area_items (
   id integer,
@@ -5666,9 +5772,19 @@ CREATE TABLE trans_interfaces (
   transaction_id integer
 );
 CREATE TABLE trans_loyalty_coupons (
+  coupon_code varchar(255),
+  description varchar(255),
+  is_valid numeric(1),
+  promotion_code varchar(255),
+  status varchar(255),
   transaction_id integer
 );
 CREATE TABLE trans_loyalty_customers (
+  card_num varchar(255),
+  email varchar(255),
+  first_name varchar(255),
+  last_name varchar(255),
+  original_points numeric(15,3),
   transaction_id integer
 );
 CREATE TABLE trans_loyalty_statuses (
@@ -5680,7 +5796,11 @@ CREATE TABLE trans_loyalty_statuses (
   transaction_type integer
 );
 CREATE TABLE trans_loyalty_vouchers (
-  transaction_id integer
+  description varchar(255),
+  is_exclusive numeric(1),
+  transaction_id integer,
+  voucher_burn_code varchar(255),
+  voucher_code varchar(255)
 );
 CREATE TABLE trans_menus (
   amount numeric(15,3),
@@ -6341,6 +6461,7 @@ CREATE TABLE zensaro_shop_push_config (
 );
 CREATE TABLE zws_settings_profiles (
   id integer,
+  additional_info text,
   client_id integer,
   client_secret varchar(255),
   code varchar(255),

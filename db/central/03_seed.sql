@@ -14,6 +14,12 @@ INSERT INTO system_parameters (id, num_decimals, optional_decimals, round_factor
   decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
   local_currency_description, system_currency_symbol, transaction_days, journal_days, ahead_download_days, auto_refresh, barcode_type)
 VALUES (0, 2, 0, 0.01, 0.01, 1, '.', ',', 1, '.', 1, ':', 'EUR', '€', 365, 365, 7, 20, 1);
+-- The four dietary categories the dietary information form edits, as the system parameters name them: allergens and
+-- properties (attributes with pictures), nutritional values (texts) and other information (links). A custom attribute
+-- category that is none of them (a new one too) is entered in the custom attributes form.
+INSERT INTO custom_attr_categories (id, code, description) VALUES
+  (1, '1', 'Allergens'), (2, '2', 'Properties'), (3, '3', 'Nutritional values'), (4, '4', 'Other information');
+UPDATE system_parameters SET dietary_allergens_id = 1, dietary_properties_id = 2, dietary_nutr_values_id = 3, dietary_other_info_id = 4 WHERE id = 0;
 
 INSERT INTO regions (id, code, description, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
   decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,
@@ -331,4 +337,11 @@ INSERT INTO trans_subsidies (transaction_id, subsidy_id, hash_code, num_subsidie
 INSERT INTO trans_cards (transaction_id, customer_code, card_type, hash_code) VALUES (1, '1', 0, 'C1');
 INSERT INTO trans_point_campaigns (transaction_id, point_campaign_id, points_card_num, points_gained, points_spent, points_balance, points_expiration_date, shop_code, till_code, trans_date)
   VALUES (1, 1, '100', 5, 0, 5, CURRENT_DATE + 365, '1', '1', CURRENT_DATE + TIME '00:01');
+SELECT sync_sequences();
+
+-- Supplement 1 (the supplements form): in menu 1 at price level 1 a Sandwich takes article 6, extra cheese (a
+-- supplement article, sold only as one), for 0.50.
+INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id,
+  is_addition, is_container, is_supplement) VALUES (6, '6', 'Extra cheese', 2, 2, 2, 2, 2, 1, 1, 1, 1, 0, 0, 1);
+INSERT INTO supplements (id, menu_id, article_id, pricelevel_id, supplement_id, price) VALUES (1, 1, 3, 1, 6, 0.50);
 SELECT sync_sequences();

@@ -404,6 +404,40 @@ namespace QUAVORIX.Tests
 				shown.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
 			}, "restaurant_halls", "concept_stores", "profit_centers", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
 		}
+
+		[Fact]
+		public void SupplementsGridLoadsTheSeedSupplement()
+		{
+			WithAdmin(mainForm =>
+			{
+				// Its computed columns name the menu's (m1) and the supplement article's (a2) tables.
+				SupplementsForm supplements = Open<SupplementsForm>(mainForm);
+				Field<SimpleButton>(supplements, "btnLoadGrid").PerformClick();
+				var view = Field<DbGrid>(supplements, "grdSupplements").MainView;
+				Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM supplements")), view.DataRowCount);
+				// Menu 1's Sandwich takes extra cheese, a valid supplement article.
+				Assert.Equal("1 3 6 0", string.Join(" ", new[] { "MENU_ID", "ARTICLE_ID", "SUPPLEMENT_ID", "IS_INVALID_SUPPLEMENT" }.Select(c => Convert.ToInt32(view.GetRowCellValue(0, c)))));
+			});
+		}
+
+		[Fact]
+		public void ANewCustomAttributeCategoryIsEnteredAndTheDietaryOnesStayLocked()
+		{
+			WithAdmin(mainForm =>
+			{
+				CustomAttributesForm attributes = Open<CustomAttributesForm>(mainForm);
+				Fill(attributes, "CODE", "PA1", "DESCRIPTION", Marker + " category");
+				Assert.True(Field<DbTextEdit>(attributes, "edCode").Enabled);
+				AddRow(attributes, "grdCustomAttributes", "ATTRIBUTE_NAME", "Red");
+				int category = Save(attributes, "CODE", "PA1").ID;
+				Assert.Equal("Red", Scalar("SELECT attribute_name FROM custom_attributes WHERE category_id = " + category));
+				Listed(attributes, "CODE", "PA1", category);
+				Assert.True(Field<DbTextEdit>(attributes, "edCode").Enabled);
+				// Allergens, a dietary category of the system parameters.
+				Listed(attributes, "CODE", "1", Convert.ToInt32(Scalar("SELECT dietary_allergens_id FROM system_parameters")));
+				Assert.False(Field<DbTextEdit>(attributes, "edCode").Enabled);
+			}, "DELETE FROM custom_attributes WHERE category_id IN (SELECT id FROM custom_attr_categories WHERE description LIKE 'PurposeA%')", "custom_attr_categories");
+		}
 	}
 }
 #endif

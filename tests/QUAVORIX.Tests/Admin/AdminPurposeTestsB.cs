@@ -470,6 +470,32 @@ namespace QUAVORIX.Tests
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		[Fact]
+		public void SearchFieldsToShowKeepAShowChoice()
+		{
+			AdminTestHost.Execute("DELETE FROM customer_show_fields");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var form = Open<CustomerSearchFieldsForm>(mainForm);
+					var view = Control<GridView>(form, "vwFieldsToShow");
+					int row = Enumerable.Range(0, view.DataRowCount).First(i => Equals(view.GetDataRow(i)["FIELD_ID"], "CARD_NUM"));
+					view.SetRowCellValue(row, "SHOW_FIELD", true);
+					Assert.True(form.ActionUpdate(), string.Join(" | ", h.Messages));
+					Assert.Equal(1m, Convert.ToDecimal(Scalar("SELECT show_field FROM customer_show_fields WHERE field_identifier = 'CARD_NUM'")));
+					form.Close();
+					view = Control<GridView>(Open<CustomerSearchFieldsForm>(mainForm), "vwFieldsToShow");
+					Assert.Equal(new[] { "CARD_NUM" }, Enumerable.Range(0, view.DataRowCount).Where(i => (bool)view.GetDataRow(i)["SHOW_FIELD"]).Select(i => view.GetDataRow(i)["FIELD_ID"]));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM customer_show_fields");
+			}
+		}
 	}
 }
 #endif
