@@ -366,9 +366,10 @@ namespace QUAVORIX.Admin.Components
         /// </summary> 
         protected override void OnColumnChanged(DataColumnChangeEventArgs e)
         {
-            // Every cell edit writes the whole row back to the record.
+            // Every cell edit writes the whole row back to the record. A row not yet in the table
+            // (a grid's new row) gets its record when it is added: a new row cancelled leaves none.
             base.OnColumnChanged(e);
-            if (null != this.ownerTable)
+            if (null != this.ownerTable && e.Row.RowState != DataRowState.Detached)
                 UpdateRecordInTable(e.Row);
         }
 

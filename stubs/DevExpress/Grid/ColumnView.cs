@@ -210,6 +210,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (internalChange) return;
             if (e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorChanged) fields = Fields(); // a binding source given its list
+            if (e.ListChangedType == ListChangedType.ItemDeleted) // until the refresh the shown rows keep their rows; a deleted one (the focused one too) is none
+                for (int i = 0; i < rows.Count; i++) rows[i] = rows[i] == e.NewIndex ? -1 : rows[i] > e.NewIndex ? rows[i] - 1 : rows[i];
             if (e.ListChangedType == ListChangedType.ItemChanged) Invalidate();
             else if (e.ListChangedType != ListChangedType.PropertyDescriptorChanged) ScheduleRefresh();
         }
@@ -322,7 +324,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int rowHandle) => IsDataRow(rowHandle) ? rowHandle : rowHandle == GridControl.NewItemRowHandle ? rows.Count : -1;
         public int GetDataSourceRowIndex(int rowHandle) => IsDataRow(rowHandle) ? rows[rowHandle] : rowHandle == GridControl.NewItemRowHandle && pendingNew != null && list != null ? list.IndexOf(pendingNew) : -1;
         public int GetRowHandle(int dataSourceIndex) { int i = rows.IndexOf(dataSourceIndex); return i >= 0 ? i : GridControl.InvalidRowHandle; }
-        public override object GetRow(int rowHandle) => IsDataRow(rowHandle) ? list[rows[rowHandle]] : rowHandle == GridControl.NewItemRowHandle ? pendingNew : null;
+        public override object GetRow(int rowHandle) => IsDataRow(rowHandle) ? (rows[rowHandle] < 0 ? null : list[rows[rowHandle]]) : rowHandle == GridControl.NewItemRowHandle ? pendingNew : null;
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
         public override DataRow GetDataRow(int rowHandle) { var r = GetRow(rowHandle); return r as DataRow ?? (r as DataRowView)?.Row; }
         public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName });

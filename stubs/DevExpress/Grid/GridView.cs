@@ -465,6 +465,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.Handled) return;
             if (e.KeyCode == Keys.F2 || (e.KeyCode == Keys.Enter && editor == null && IsValidOrNewRow(focusedHandle))) { e.Handled = ShowEditor(null); if (e.KeyCode == Keys.Enter) e.Handled = true; }
             else if (e.KeyCode == Keys.Escape && rowModified) { CancelUpdateCurrentRow(); e.Handled = true; }
+            else if (e.KeyCode == Keys.Down && AddPendingRow()) e.Handled = true;
             else if (e.KeyCode == Keys.Space && GetEditItem(focusedHandle, focusedColumn, true) is RepositoryItemCheckEdit) { if (ShowEditor(null) && editor is CheckEdit chk) chk.Toggle(); e.Handled = true; }
             else if (e.KeyCode == Keys.Delete && e.Control && OptionsBehavior.AllowDeleteRows != DefaultBoolean.False && OptionsBehavior.Editable) { DeleteSelectedRows(); e.Handled = true; }
         }
@@ -538,7 +539,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             else if (e.KeyCode == Keys.Enter && !popupOpen && !(editor is MemoEdit)) { CloseEditor(); e.Handled = true; }
             else if (e.KeyCode == Keys.Tab) { if (CloseEditor()) MoveColumn(e.Shift ? -1 : 1); e.Handled = true; }
             else if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && !popupOpen && !(editor is MemoEdit) && !(editor is BaseSpinEdit) && !(editor is ComboBoxEdit) && !e.Alt)
-            { if (CloseEditor()) { int r = HandleToRow(focusedHandle) + (e.KeyCode == Keys.Down ? 1 : -1); if (r >= 0 && r < dgv.RowCount) FocusedRowHandle = RowToHandle(r); } e.Handled = true; }
+            { if (CloseEditor()) { int r = HandleToRow(focusedHandle) + (e.KeyCode == Keys.Down ? 1 : -1); if (r >= 0 && r < dgv.RowCount) FocusedRowHandle = RowToHandle(r); else if (e.KeyCode == Keys.Down) AddPendingRow(); } e.Handled = true; }
+        }
+
+        /// <summary>A move past the row being added (the last row) adds it, as in DevExpress: the new-item row below it is focused.</summary>
+        bool AddPendingRow()
+        {
+            if (focusedHandle != GridControl.NewItemRowHandle || pendingNew == null || !UpdateCurrentRow()) return false;
+            FocusedRowHandle = GridControl.NewItemRowHandle;
+            return true;
         }
 
         void MoveColumn(int delta)

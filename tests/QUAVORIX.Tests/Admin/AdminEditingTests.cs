@@ -438,6 +438,9 @@ namespace QUAVORIX.Tests
 						grid.MainView.ActiveEditor.EditValue = 1; // Cash, Euro: as picked in the popup
 						Type(grid.MainView.ActiveEditor, "{TAB}");
 					}
+					// Down past the row being added adds it: the new-item row follows it.
+					Type(grid, "{DOWN}");
+					Assert.Equal(new[] { 1, DevExpress.XtraGrid.GridControl.NewItemRowHandle }, new[] { grid.MainView.DataRowCount, grid.MainView.FocusedRowHandle });
 					Click(mainForm, "Update");
 					Assert.Empty(host.Messages);
 					DbDataRecord saved = Globals.SelectTable("SELECT i.* FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'").GetRecord(0);
@@ -449,6 +452,83 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM withdrawal_items WHERE withdrawal_id IN (SELECT id FROM withdrawals WHERE code = '" + code + "')");
 				AdminTestHost.Execute("DELETE FROM lan_withdrawals WHERE parent_id IN (SELECT id FROM withdrawals WHERE code = '" + code + "')");
 				AdminTestHost.Execute("DELETE FROM withdrawals WHERE code = '" + code + "'");
+			}
+		}
+
+		[Fact]
+		public void TheLastListedShopTypeDeletedLeavesTheOtherListedAndTheListClickable()
+		{
+			string tag = "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			AdminTestHost.Connect();
+			foreach (string n in new[] { "1", "2" })
+				AdminTestHost.Execute("INSERT INTO shop_types (id, code, description) VALUES (get_unique_key('SHOP_TYPES'), '" + tag + n + "', '" + tag + " type " + n + "')");
+			try
+			{
+				WithForm<ShopTypesForm>((host, mainForm, form) =>
+				{
+					Application.ThreadException += (sender, e) => host.Messages.Add(e.Exception.ToString());
+					Type(Editor<DbTextEdit>(form, "edDescription"), tag);
+					Click(mainForm, "Search");
+					GridView list = form.GetSearchGridView();
+					list.FocusedRowHandle = 1; // the last row shown
+					AdminTestHost.Claim = f =>
+					{
+						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("delete the selected"))
+							return false;
+						f.DialogResult = DialogResult.Yes;
+						return true;
+					};
+					try
+					{
+						Click(mainForm, "Delete");
+					}
+					finally { AdminTestHost.Claim = null; }
+					Application.DoEvents(); // the list's refresh
+					Assert.Equal(new[] { tag + "1" }, Enumerable.Range(0, list.DataRowCount).Select(h => list.GetRowCellDisplayText(h, "CODE")));
+					// A click on the row left.
+					var rows = AdminTestHost.AllControls(list.GridControl).OfType<DataGridView>().Single();
+					Rectangle cell = rows.GetCellDisplayRectangle(0, 0, false);
+					foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+						typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
+					Application.DoEvents();
+					Assert.Empty(host.Messages);
+					Assert.Equal(tag + "1", Editor<DbTextEdit>(form, "edCode").Text);
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM shop_types WHERE code LIKE '" + tag + "%'");
+			}
+		}
+
+		[Fact]
+		public void ANewArticleConversionRowCancelledWithEscapeLeavesTheFormUnmodified()
+		{
+			AdminTestHost.Connect();
+			int id = Convert.ToInt32(AdminTestHost.Scalar("SELECT get_unique_key('ARTICLE_CONVERSIONS')"));
+			AdminTestHost.Execute("INSERT INTO article_conversions (id, conversion_date, from_article_id, to_article_id) VALUES (" + id + ", DATE '2024-01-01', 1, 2)");
+			try
+			{
+				WithForm<ArticleConversionsForm>((host, mainForm, form) =>
+				{
+					var grid = Editor<DbGrid>(form, "grdArticleConversions");
+					GridView view = grid.MainView;
+					// The new row: the form copies the last row's date into it.
+					view.FocusedRowHandle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
+					view.FocusedColumn = view.Columns["TOUCH_KEY_TEXT"];
+					Type(grid, "{F2}");
+					Assert.Equal(new DateTime(2024, 1, 1), view.GetFocusedDataRow()["CONVERSION_DATE"]);
+					// Escape closes the editor, Escape again drops the row: the keys as the editor and the grid get them (SendKeys' Escape reaches no control under Mono).
+					foreach (Control control in new Control[] { view.ActiveEditor, AdminTestHost.AllControls(grid).OfType<DataGridView>().Single() })
+						typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(Keys.Escape) });
+					Application.DoEvents();
+					Assert.Null(view.GetFocusedDataRow());
+					Assert.False(form.dbController.IsDataModified(null));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM article_conversions WHERE id = " + id);
 			}
 		}
 
