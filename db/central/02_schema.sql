@@ -6534,6 +6534,9 @@ ALTER TABLE customers ALTER COLUMN card_num SET NOT NULL;
 -- A customer without a card type keeps card_type NULL: the customers form's card type combo has no item 0,
 -- so a 0 read back was taken for a change on every load.
 ALTER TABLE customers ALTER COLUMN card_type DROP DEFAULT;
+-- A withdrawal saved without a type keeps withdrawal_type NULL: the withdrawals form's Type combo has no item 0,
+-- so a 0 read back after the save was taken for a change.
+ALTER TABLE withdrawals ALTER COLUMN withdrawal_type DROP DEFAULT;
 -- A points entry is deleted when trans_deleted is set: NULL is one not deleted (every reader asks IS NULL).
 ALTER TABLE trans_point_campaigns ALTER COLUMN trans_deleted DROP DEFAULT;
 -- A drawer count's items and their currency details go with it: the server replaces a shift's counts

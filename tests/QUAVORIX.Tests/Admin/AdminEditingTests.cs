@@ -443,6 +443,7 @@ namespace QUAVORIX.Tests
 					Assert.Equal(new[] { 1, DevExpress.XtraGrid.GridControl.NewItemRowHandle }, new[] { grid.MainView.DataRowCount, grid.MainView.FocusedRowHandle });
 					Click(mainForm, "Update");
 					Assert.Empty(host.Messages);
+					Assert.False(form.dbController.IsDataModified(null)); // saved without a type: not taken for changed
 					DbDataRecord saved = Globals.SelectTable("SELECT i.* FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'").GetRecord(0);
 					Assert.Equal(new[] { 1, 1, 1 }, new[] { "payment_id", "currency_id", "payment_type" }.Select(f => Convert.ToInt32(saved[f])));
 				});
