@@ -424,7 +424,11 @@ namespace DevExpress.XtraBars
             var panel = new FlowLayoutPanel { AutoSize = true, WrapContents = false, BackColor = Color.Transparent, Margin = Padding.Empty };
             if (!string.IsNullOrEmpty(Caption)) panel.Controls.Add(new Label { Text = Caption, AutoSize = true, Padding = new Padding(0, 4, 0, 0) });
             panel.Controls.Add(c);
-            return Track(new ToolStripControlHost(panel), link, false);
+            var host = new ToolStripControlHost(panel);
+            // Disposed on the UI thread with the strip that shows it; one left undisposed is not finalized either, as the finalizer
+            // would dispose the panel on the finalizer thread, where Mono's X11 ends the process.
+            GC.SuppressFinalize(host);
+            return Track(host, link, false);
         }
 
         internal override void SyncView(ToolStripItem t)

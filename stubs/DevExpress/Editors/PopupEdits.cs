@@ -82,12 +82,16 @@ namespace DevExpress.XtraEditors
             bool accept = closeAccept == true;
             object value = accept ? GetPopupValue() : EditValue;
             var dd = dropDown; dropDown = null;
+            var host = dd.Items[0];
             dd.Items.Clear();
             if (popupContent != null) { popupContent.Visible = false; popupContent.Parent = contentParent; }
             // Mono keeps a shown drop-down as its keyboard capture until a click dismisses it, and its run
             // loop fails on a disposed one: the capture is let go first (KeyboardActive is Mono's alone).
             typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(dd, false);
             BeginInvoke((Action)dd.Dispose);
+            // A host left to the finalizer disposes its control on the finalizer thread, where Mono's X11 ends the process: the host
+            // goes here on the UI thread, with the control made for this drop-down; a container edit's own control stays for the next one.
+            if (this is PopupContainerEdit) GC.SuppressFinalize(host); else BeginInvoke((Action)host.Dispose);
             var e = new CloseUpEventArgs(value, accept);
             Properties.RaiseCloseUp(this, e);
             if (e.AcceptValue && accept) { EditValue = e.Value; ShowText(false); }
