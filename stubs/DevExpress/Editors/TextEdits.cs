@@ -329,7 +329,8 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
         public override string EditorTypeName => "MemoEdit";
         protected override bool IsMultiline => true;
-        public string[] Lines { get => textBox.Lines; set => textBox.Lines = value; }
+        // Null lines empty the memo, as in Windows Forms (Mono's TextBox throws on them).
+        public string[] Lines { get => textBox.Lines; set => textBox.Lines = value ?? new string[0]; }
         protected override void UpdateDisplay()
         {
             textBox.ScrollBars = Properties.ScrollBars;
