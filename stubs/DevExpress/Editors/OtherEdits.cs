@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -234,7 +235,8 @@ namespace DevExpress.XtraEditors
         public ProgressBarControl() { SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true); Size = new Size(100, 18); BeginUpdate(); EditValue = 0; EndUpdate(); }
         public new RepositoryItemProgressBar Properties => (RepositoryItemProgressBar)base.Properties;
         public override string EditorTypeName => "ProgressBarControl";
-        public int Position { get => EditValue == null || EditValue is DBNull ? Properties.Minimum : Convert.ToInt32(EditValue); set => EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); }
+        // A text given as the control's Text (the Admin translates each form's texts) is no position: the minimum.
+        public int Position { get => decimal.TryParse(Convert.ToString(EditValue, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal p) ? (int)p : Properties.Minimum; set => EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); }
         public void Increment(int value) { Position += value; Update(); }
         public void PerformStep() { Position += Properties.Step; Update(); }
         public void Reset() => Position = Properties.Minimum;
