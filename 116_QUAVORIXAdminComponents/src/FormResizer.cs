@@ -42,6 +42,7 @@ namespace QUAVORIX.Admin.Components
 		/// StartAutoResize.
 		/// </summary>
 		private ControlData formData;
+		private bool resized;
 
 		/// <summary>
 		/// Initializes a new instance of FormResizer() to resize the controls on your form.
@@ -76,7 +77,10 @@ namespace QUAVORIX.Admin.Components
 		/// </summary>
 		private void FormLayoutChanged(object o, LayoutEventArgs e)
 		{
-			if (e.AffectedControl == formData.MainControl)
+			// Mono names the main control only as AffectedComponent, and replays the layout its
+			// ScrollableControl holds back at each resize with no component but "Bounds" (after
+			// the first resize, which still takes the baseline as before).
+			if (e.AffectedComponent == formData.MainControl || (e.AffectedComponent == null && e.AffectedProperty == "Bounds" && resized))
 				return;
 
 			InitializeData();
@@ -87,6 +91,7 @@ namespace QUAVORIX.Admin.Components
 			// A resizer that was never added to a container has no Site, so it never resizes.
 			if (enabled && Site != null && !Site.DesignMode)
 			{
+				resized = true;
 				// Suspended so the child moves below do not raise Layout on the main control and
 				// rebuild the baseline mid-pass. ResumeLayout(false) skips the pending layout
 				// pass.
