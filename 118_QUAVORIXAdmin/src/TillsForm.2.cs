@@ -128,6 +128,12 @@ namespace QUAVORIX.Admin
 				// The new type has to be saved first so the layer conversion below works on a
 				// stored record with the enhanced type and a known ID.
 				int[] createdOrModifiedRecords = dbController.Update();
+				if (createdOrModifiedRecords.Length == 0)
+				{
+					// The save was refused (its reason was shown): the till keeps its old type.
+					cbTillType.DbValue = tillType;
+					return;
+				}
 				RefreshUpdatedRecords(createdOrModifiedRecords);
 
 				// Convert TouchKeyboards to enhanced keyboards

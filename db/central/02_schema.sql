@@ -2088,6 +2088,18 @@ CREATE TABLE lan_subsidies (
   parent_id integer,
   PRIMARY KEY (parent_id, language_id, field_name)
 );
+CREATE TABLE lan_till_enhanced_keys (
+  key_id integer,
+  key_text text,
+  language_id integer,
+  PRIMARY KEY (key_id, language_id)
+);
+CREATE TABLE lan_till_keys (
+  key_id integer,
+  key_text text,
+  language_id integer,
+  PRIMARY KEY (key_id, language_id)
+);
 CREATE TABLE lan_till_template_keys (
   key_id integer,
   key_text text,
@@ -5148,6 +5160,46 @@ CREATE TABLE till_actions (
   till_action varchar(255),
   till_id integer
 );
+CREATE TABLE till_enhanced_keys (
+  id integer,
+  access_level integer,
+  apply_skin numeric(1),
+  bg_color integer,
+  bitmap_id integer,
+  bitmap_position integer,
+  bitmap_sizemode text,
+  bitmap_transparency text,
+  border_color integer,
+  border_width integer,
+  bottom_border numeric(1),
+  corner_bottomleft numeric(1),
+  corner_bottomright numeric(1),
+  corner_radius varchar(255),
+  corner_topleft numeric(1),
+  corner_topright numeric(1),
+  data_id integer,
+  draw_borders numeric(1),
+  draw_shadow numeric(1),
+  fg_color integer,
+  fill_mode integer,
+  font_attributes varchar(255),
+  font_name varchar(255),
+  font_size integer,
+  function_num integer,
+  height integer,
+  key_text text,
+  layer_num integer,
+  left_border numeric(1),
+  location_x integer,
+  location_y integer,
+  right_border numeric(1),
+  secondary_data_id integer,
+  text_area text,
+  till_id integer,
+  top_border numeric(1),
+  width integer,
+  PRIMARY KEY (id)
+);
 CREATE TABLE till_events (
   event_time timestamp,
   till_id integer
@@ -5157,6 +5209,23 @@ CREATE TABLE till_extra_printers (
   shared_printer_id integer,
   till_id integer
 );
+CREATE TABLE till_graphic_items (
+  id integer,
+  arrow_shape varchar(255),
+  border_color integer,
+  border_width integer,
+  fill_color integer,
+  graphic_type integer,
+  height integer,
+  layer_num integer,
+  line_direction varchar(255),
+  location_x integer,
+  location_y integer,
+  radius varchar(255),
+  till_id integer,
+  width integer,
+  PRIMARY KEY (id)
+);
 CREATE TABLE till_halls (
   id integer,
   hall_id integer,
@@ -5165,11 +5234,60 @@ CREATE TABLE till_halls (
   PRIMARY KEY (id)
 );
 CREATE TABLE till_info_texts (
-  till_id integer
+  id integer,
+  apply_skin numeric(1),
+  bg_color integer,
+  bitmap_id integer,
+  bitmap_position integer,
+  border_color integer,
+  border_style varchar(255),
+  data_id integer,
+  fg_color integer,
+  font_attributes varchar(255),
+  font_name varchar(255),
+  font_size integer,
+  function_num integer,
+  height integer,
+  layer_num integer,
+  location_x integer,
+  location_y integer,
+  text text,
+  till_id integer,
+  title_bg_color integer,
+  title_fg_color integer,
+  title_font_attributes varchar(255),
+  title_font_name varchar(255),
+  title_font_size integer,
+  title_position integer,
+  title_text text,
+  width integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE till_item_fonts (
   item_code varchar(255),
   till_id integer
+);
+CREATE TABLE till_keys (
+  id integer,
+  access_level integer,
+  bg_color integer,
+  bitmap_id integer,
+  bitmap_position integer,
+  border_color integer,
+  data_id integer,
+  expanded_x numeric(1),
+  expanded_y numeric(1),
+  fg_color integer,
+  font_attributes varchar(255),
+  font_name varchar(255),
+  font_size integer,
+  function_num integer,
+  key_num integer,
+  key_text text,
+  layer_num integer,
+  secondary_data_id integer,
+  till_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE till_kiosk_pricelevels (
   id integer,
@@ -5178,7 +5296,40 @@ CREATE TABLE till_kiosk_pricelevels (
   PRIMARY KEY (id)
 );
 CREATE TABLE till_layer_parameters (
-  till_id integer
+  id integer,
+  apply_skin numeric(1),
+  background_color_1 integer,
+  background_color_2 integer,
+  bitmap_file bytea,
+  bitmap_id integer,
+  bitmap_position integer,
+  display_apply_skin numeric(1),
+  icon_transparent numeric(1),
+  label varchar(255),
+  layer_num integer,
+  listbox_apply_skin numeric(1),
+  op_display_bgcolor integer,
+  op_display_fgcolor integer,
+  op_display_height integer,
+  op_display_width integer,
+  op_display_x integer,
+  op_display_y integer,
+  print_buttons_height integer,
+  print_buttons_width integer,
+  print_buttons_x integer,
+  print_buttons_y integer,
+  printbtn_bg_color integer,
+  printbtn_fg_color integer,
+  selling_list_altcolor integer,
+  selling_list_backcolor integer,
+  selling_list_height integer,
+  selling_list_scalefont numeric(1),
+  selling_list_scrollsize integer,
+  selling_list_width integer,
+  selling_list_x integer,
+  selling_list_y integer,
+  till_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE till_layer_scheduling (
   id integer,

@@ -496,6 +496,55 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM customer_show_fields");
 			}
 		}
+
+		[Fact]
+		public void CopyConfigurationConvertsAnOldTouchTillToEnhanced()
+		{
+			int tillID = 0;
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var tills = Open<TillsForm>(mainForm);
+					tillID = Add(tills, "CODE", NewCode(), "DESCRIPTION", "Old touch till", "SHOP_ID", 1, "TILL_TYPE", 1, "TILL_TEMPLATE_ID", 1, "BUSINESS_CHANNEL", 1);
+					// A grid key of the old till (layer 1, key 16: the top left cell) with its translation, as the old Admin kept it.
+					int keyID = Insert("till_keys", "till_id, layer_num, key_num, function_num, data_id, key_text, expanded_x, expanded_y", tillID + ", 1, 16, 2, 1, 'Water', 0, 0");
+					AdminTestHost.Execute("INSERT INTO lan_till_keys (key_id, language_id, key_text) VALUES (" + keyID + ", 1, 'Wasser')");
+					bool copyShown = false;
+					AdminTestHost.Claim = f =>
+					{
+						if (f is CopyConfigForm)
+						{
+							copyShown = true;
+							f.DialogResult = DialogResult.Cancel;
+							return true;
+						}
+						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("converted to enhanced"))
+							return false;
+						f.DialogResult = DialogResult.Yes;
+						return true;
+					};
+					try
+					{
+						Control<DevExpress.XtraEditors.SimpleButton>(tills, "btnCopyConfig").PerformClick();
+					}
+					finally { AdminTestHost.Claim = null; }
+					Assert.True(copyShown, string.Join(" | ", h.Messages));
+					Assert.Equal(7, Convert.ToInt32(Scalar("SELECT till_type FROM tills WHERE id = " + tillID)));
+					Assert.Equal(KeyboardConfig.TouchKeyboardLayers + 1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM till_layer_parameters WHERE till_id = " + tillID)));
+					Assert.Equal("Water 0 0 80 70", Scalar("SELECT key_text || ' ' || location_x || ' ' || location_y || ' ' || width || ' ' || height FROM till_enhanced_keys WHERE till_id = " + tillID + " AND layer_num = 1"));
+					Assert.Equal("Wasser", Scalar("SELECT l.key_text FROM lan_till_enhanced_keys l JOIN till_enhanced_keys k ON k.id = l.key_id WHERE k.till_id = " + tillID));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM lan_till_keys WHERE key_id NOT IN (SELECT id FROM till_keys)");
+				AdminTestHost.Execute("DELETE FROM lan_till_enhanced_keys WHERE key_id IN (SELECT id FROM till_enhanced_keys WHERE till_id = " + tillID + ")");
+				foreach (string table in new[] { "till_enhanced_keys", "till_layer_parameters", "till_info_texts" })
+					AdminTestHost.Execute("DELETE FROM " + table + " WHERE till_id = " + tillID);
+			}
+		}
 	}
 }
 #endif
