@@ -895,9 +895,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             {
                                 _lockDoubleKeyPress = true;
                                 Trace.Trc("Key: Tables");
-                                // Local tables are chosen when the key is ChangeToLocalTables. The
-                                // global key passes false.
-                                ProcessTables(key.FunctionCode == KeyData.KeyTables);
+                                // The read-only overview is given when the key is TablesOverview. The
+                                // Tables key passes false.
+                                ProcessTables(key.FunctionCode == KeyData.KeyTablesOverview);
                             }
                             finally
                             {

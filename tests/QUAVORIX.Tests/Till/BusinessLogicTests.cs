@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -270,6 +271,57 @@ namespace QUAVORIX.Tests.Till
 			BL.OperatorLogin();
 			Assert.Null(BL.CurrentOperator);
 			Assert.Contains("Invalid usercode or password", _till.UI.Messages);
+		}
+
+		[Fact]
+		public void TablesOverviewKeyAsksForTheOverview()
+		{
+			// The logo form's Tables overview button: no operator, no transaction.
+			BL.OperatorLogout();
+			var asked = new List<(bool hideOperativeButtons, bool overviewOnly)>();
+			SelectTableFromScreenCallback tables = (hide, overview) => asked.Add((hide, overview));
+			BL.SelectTableFromScreen += tables;
+			try { Key(KeyData.KeyTablesOverview); }
+			finally { BL.SelectTableFromScreen -= tables; }
+			Assert.Equal(new[] { (true, true) }, asked);
+		}
+
+		[Fact]
+		public void TablesKeySuspendsTheTableSale()
+		{
+			// Till 1 serves the seed's hall 1 and its table 1 (the snapshot holds only the halls a till serves); the till reloads its configuration.
+			BL.DB.ExecuteNonQuery("INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id, tab_num_font_size, floor_bitmap_zoom) VALUES (1, 1, 'Hall 1', 1, 12, 100)");
+			BL.DB.ExecuteNonQuery("INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1)");
+			BL.DB.ExecuteNonQuery("INSERT INTO till_halls (id, hall_id, till_id, used) VALUES (1, 1, 1, 1)");
+			BL.DB.LoadConfiguration(ref BL.CurrentTransaction);
+			var asked = new List<(bool hideOperativeButtons, bool overviewOnly)>();
+			SelectTableFromScreenCallback tables = (hide, overview) => asked.Add((hide, overview));
+			bool showTables = BL.DB.Till.ShowTablesForm;
+			// A slave node keeps its tables in its own files (a server node asks the other tills of its network).
+			BL.NodeType = BL.MSP.NodeType = QUAVORIX.Messaging.MSPNodeType.Slave;
+			try
+			{
+				Assert.True(BL.ProcessTable(BL.DB.GetTableByID(1), 1));
+				Key(KeyData.KeyArticle, 1, "1");
+				// With the tables screen shown after each transaction, the till goes back to the tables.
+				BL.SelectTableFromScreen += tables;
+				BL.DB.Till.ShowTablesForm = true;
+				Key(KeyData.KeyTables);
+				Assert.Null(BL.CurrentTransaction.Table);
+				Assert.Empty(Articles);
+				Assert.True(BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspended));
+				Assert.Equal(1.50m, suspended.Single(t => t.TableID == 1 && t.BillNum == 1).Subtotal);
+				Assert.Equal(new[] { (false, false) }, asked);
+			}
+			finally
+			{
+				BL.DB.Till.ShowTablesForm = showTables;
+				BL.SelectTableFromScreen -= tables;
+				BL.NodeType = BL.MSP.NodeType = QUAVORIX.Messaging.MSPNodeType.Server;
+				// The reload without the hall also drops the table's suspended bill.
+				BL.DB.ExecuteNonQuery("DELETE FROM till_halls; DELETE FROM restaurant_tables; DELETE FROM restaurant_halls");
+				BL.DB.LoadConfiguration(ref BL.CurrentTransaction);
+			}
 		}
 
 		[Fact]
