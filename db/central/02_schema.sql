@@ -4153,7 +4153,7 @@ CREATE TABLE scheduler_ps_values (
   id integer,
   parameter varchar(255),
   paramset_id integer,
-  value numeric(15,3),
+  value varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE scheduler_recip_details (
