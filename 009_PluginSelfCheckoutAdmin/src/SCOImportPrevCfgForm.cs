@@ -145,10 +145,10 @@ namespace Plugin.SelfCheckout.Admin
                 {
                     return;
                 }
-                // Firebird needs a semicolon after BEGIN for the block to parse; other providers
-                // get a bare BEGIN.
+                // Firebird and PostgreSQL need a semicolon after BEGIN (on PostgreSQL BEGIN; ... END;
+                // is one transaction); other providers get a bare BEGIN.
                 string sqlBegin = "BEGIN";
-                if (Globals.Server.GetProviderType(Globals.DbAlias) == QUAVORIX.DbHelper.ProviderType.Firebird)
+                if (Globals.Server.GetProviderType(Globals.DbAlias) is QUAVORIX.DbHelper.ProviderType.Firebird or QUAVORIX.DbHelper.ProviderType.Postgres)
                 {
                     sqlBegin += ";";
                 }
