@@ -6435,8 +6435,10 @@ CREATE TABLE zensaro_push_config (
   title varchar(255)
 );
 CREATE TABLE zensaro_push_notif_param (
+  id integer,
   fmc_auth_token text,
-  polling_seconds integer
+  polling_seconds integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE zensaro_push_notifications (
   id integer,
