@@ -318,7 +318,7 @@ INSERT INTO drawer_count_items (id, count_ident, count_type, currency_id, drawer
 INSERT INTO ond_order_types (id, code, description) VALUES (1, '1', 'Delivery');
 INSERT INTO ond_transactions (id, guid, shop_id, order_type_id, status, customer_id, operator_id, deliver_operator_id, total_amount, order_datetime)
   VALUES (1, 'ORDER-1', 1, 1, 8, 1, 1, 1, 3.50, CURRENT_DATE + TIME '00:00');
-INSERT INTO menus (id, code, description, is_valid, visibility_criteria_id) VALUES (1, '1', 'Menu 1', 1, 1);
+INSERT INTO menus (id, code, description, is_valid, visibility_criteria_id, menu_type) VALUES (1, '1', 'Menu 1', 1, 1, 1);
 INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id, tab_num_font_size, floor_bitmap_zoom) VALUES (1, 1, 'Hall 1', 1, 12, 100);
 INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1);
 -- The hall designer draws a table from its elements: table 1 is one element of table icon 1 (a blank placeholder image).
