@@ -305,6 +305,132 @@ namespace QUAVORIX.Tests
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		/// <summary>
+		/// Sets the editors of the fields (field, value, field, value ...), as AdminPurposeTestsB does.
+		/// </summary>
+		private static void Set(FormBase form, params object[] fieldValues)
+		{
+			for (int i = 0; i < fieldValues.Length; i += 2)
+				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
+		}
+
+		/// <summary>
+		/// A plug-in's form its ribbon button opens (the plug-in's type by name).
+		/// </summary>
+		private static FormBase OpenPluginForm(MainForm mainForm, string typeName)
+		{
+			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == typeName).PerformClick();
+			Application.DoEvents();
+			return (FormBase)mainForm.MdiChildren.Single(f => f.GetType().Name == typeName);
+		}
+
+		[Fact]
+		public void SchedulerParameterSetWithATextValueIsSaved()
+		{
+			int schedulerID = 0, dllID = 0;
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// A scheduler service with a custom job (type 1) of one text parameter, as the service registers them.
+					schedulerID = Convert.ToInt32(Scalar("SELECT nextval('seq_schedulers')"));
+					dllID = Convert.ToInt32(Scalar("SELECT nextval('seq_scheduler_dlls')"));
+					AdminTestHost.Execute("INSERT INTO schedulers (id, name, ip, port) VALUES (" + schedulerID + ", 'Purpose C scheduler', '127.0.0.1', 8090)");
+					AdminTestHost.Execute("INSERT INTO scheduler_dlls (id, title, scheduler_id, status, type) VALUES (" + dllID + ", 'Purpose C job', " + schedulerID + ", 1, 1)");
+					AdminTestHost.Execute("INSERT INTO scheduler_dll_params (id, dll_id, name, description, optional, type) VALUES (nextval('seq_scheduler_dll_params'), " + dllID + ", 'Subject', 'Mail subject', '0', 0)");
+					var sets = Open<QUAVORIX.Admin.StandardForms.Scheduler.SchedulerParametersSet>(mainForm);
+					sets.ActionInsert();
+					Set(sets, "CODE", "PC" + dllID, "DESCRIPTION", "Purpose C set", "SCHEDULER_ID", schedulerID);
+					Control<DevExpress.XtraEditors.LookUpEdit>(sets, "lookUpEditJobDll").EditValue = dllID.ToString();
+					var parameters = Control<DevExpress.XtraGrid.Views.Grid.GridView>(sets, "vwParams");
+					parameters.FocusedColumn = parameters.Columns["VALUE"]; // the cell the operator types in
+					parameters.SetRowCellValue(0, "VALUE", "Daily sales");
+					Assert.True(sets.ActionUpdate(), string.Join(" | ", h.Messages));
+					int setID = sets.dbController.SelectedRecords.GetRecord(0).ID;
+					Assert.Equal("Daily sales", Scalar("SELECT value FROM scheduler_ps_values WHERE paramset_id = " + setID));
+					Assert.Equal("Daily sales", parameters.GetRowCellValue(0, "VALUE")); // read back
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM scheduler_ps_values WHERE paramset_id = 0 OR paramset_id IN (SELECT id FROM scheduler_paramset WHERE dll_id = " + dllID + ")")
+					+ AdminTestHost.Execute("DELETE FROM scheduler_paramset WHERE dll_id = " + dllID) + AdminTestHost.Execute("DELETE FROM scheduler_dll_params WHERE dll_id = " + dllID)
+					+ AdminTestHost.Execute("DELETE FROM scheduler_dlls WHERE id = " + dllID) + AdminTestHost.Execute("DELETE FROM schedulers WHERE id = " + schedulerID));
+			}
+		}
+
+		[Fact]
+		public void PreviousKioskConfigurationIsImportedOnTheCentralDatabase()
+		{
+			int shopID = 0, tillID = 0;
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					// A shop with a kiosk till (type 13, sco_version -2) and the kiosk's global parameters.
+					shopID = Convert.ToInt32(Scalar("SELECT nextval('seq_shops')"));
+					tillID = Convert.ToInt32(Scalar("SELECT nextval('seq_tills')"));
+					AdminTestHost.Execute("INSERT INTO shops (id, code, description, kiosk_art_picsize_height) VALUES (" + shopID + ", " + shopID + ", 'Purpose C shop', 110)");
+					AdminTestHost.Execute("INSERT INTO tills (id, code, description, shop_id, till_type, enabled, sco_version) VALUES (" + tillID + ", " + tillID + ", 'Purpose C kiosk', " + shopID + ", 13, 1, -2)");
+					AdminTestHost.Execute("INSERT INTO kiosk_parameters (id, art_pictures_size_height, art_pictures_size_width, grp_pictures_size_height, grp_pictures_size_width, mnu_pictures_size_height, mnu_pictures_size_width, used_group) VALUES (0, 100, 120, 80, 90, 60, 70, '2')");
+					// The import dialog (modal from its ribbon button), its shop checked and imported (the question answered Yes).
+					var type = mainForm.rcMain.Items.OfType<BarButtonItem>().Select(b => b.Tag as Type).First(t => t?.Name == "SCOImportPrevCfgForm");
+					var import = (Form)Activator.CreateInstance(type);
+					Globals.NonMDIFormInitialized(import);
+					import.Show(mainForm);
+					Application.DoEvents();
+					Control<DevExpress.XtraTreeList.TreeList>(import, "tlShops").Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => Equals(n.GetValue(0), shopID)).Checked = true;
+					AdminTestHost.Claim = f =>
+					{
+						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as string ?? "").Contains("Do you want to continue?"))
+							return false;
+						f.DialogResult = DialogResult.Yes;
+						return true;
+					};
+					try
+					{
+						Click(import, "btnImport");
+					}
+					finally { AdminTestHost.Claim = null; }
+					Said(h, "Previous configrations successfully imported.");
+					Assert.Equal("0 2", Scalar("SELECT sco_version || ' ' || sco_used_group FROM tills WHERE id = " + tillID));
+					Assert.Equal(110, Convert.ToInt32(Scalar("SELECT sco_art_picsize_height FROM shops WHERE id = " + shopID)));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM kiosk_parameters WHERE id = 0") + AdminTestHost.Execute("DELETE FROM tills WHERE id = " + tillID) + AdminTestHost.Execute("DELETE FROM shops WHERE id = " + shopID));
+			}
+		}
+
+		[Fact]
+		public void PushNotificationsPollingTimeIsStored()
+		{
+			bool hadParameters = Convert.ToInt64(AdminTestHost.Run(h => Scalar("SELECT COUNT(*) FROM zensaro_push_notif_param"))) > 0;
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var push = OpenPluginForm(mainForm, "TcAppPushNotificationForm");
+					Set(push, "POLLING_SECONDS", 45);
+					Assert.True(push.ActionUpdate(), string.Join(" | ", h.Messages));
+					push.Close();
+					Assert.Equal(45, Convert.ToInt32(Scalar("SELECT polling_seconds FROM zensaro_push_notif_param")));
+					push = OpenPluginForm(mainForm, "TcAppPushNotificationForm"); // shown again from the stored row
+					Assert.Equal(45, Convert.ToInt32(push.dbController.GetDbControls().First(c => c.DbFieldName == "POLLING_SECONDS").DbValue));
+					push.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				if (!hadParameters)
+					AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM zensaro_push_config") + AdminTestHost.Execute("DELETE FROM zensaro_push_notif_param"));
+			}
+		}
 	}
 }
 #endif
