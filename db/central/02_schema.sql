@@ -4165,7 +4165,7 @@ CREATE TABLE scheduler_ps_values (
   id integer,
   parameter varchar(255),
   paramset_id integer,
-  value numeric(15,3),
+  value varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE scheduler_recip_details (
@@ -6586,8 +6586,10 @@ CREATE TABLE zensaro_push_config (
   title varchar(255)
 );
 CREATE TABLE zensaro_push_notif_param (
+  id integer,
   fmc_auth_token text,
-  polling_seconds integer
+  polling_seconds integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE zensaro_push_notifications (
   id integer,
