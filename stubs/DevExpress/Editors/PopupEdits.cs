@@ -323,6 +323,14 @@ namespace DevExpress.XtraEditors
             return calendar;
         }
 
+        /// <summary>Once shown, the calendar has the drop-down's font (Mono's MonthCalendar sizes itself to it): the drop-down grows to at least the whole calendar.</summary>
+        protected override void OnPopupShown()
+        {
+            if (calendar.Parent is ToolStrip strip && strip.Items.Count > 0)
+                strip.Items[0].Size = new Size(Math.Max(strip.Items[0].Width, calendar.PreferredSize.Width), Math.Max(strip.Items[0].Height, calendar.PreferredSize.Height));
+            base.OnPopupShown();
+        }
+
         /// <summary>The chosen day, keeping the time of the old value.</summary>
         protected override object GetPopupValue()
         {

@@ -245,7 +245,9 @@ namespace DevExpress.XtraTab
             selected.BringToFront();
         }
 
-        protected override void OnResize(EventArgs e) { base.OnResize(e); LayoutHeaders(); ShowSelected(); }
+        protected override void OnResize(EventArgs e) { LayoutHeaders(); base.OnResize(e); }
+        /// <summary>The pages take the client area in the control's layout, which waits while it is suspended (as in a Scale, before the pages and their anchored controls are scaled).</summary>
+        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); foreach (var p in TabPages) p.Bounds = DisplayRectangle; }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); LayoutHeaders(); ShowSelected(); }
         protected override void OnControlAdded(ControlEventArgs e)
         {
