@@ -600,11 +600,11 @@ namespace Plugin.OrderAndDelivery.Admin
             cbPrintPaymentConfirmations.Visible = !(SafeConvert.ToInt32(table["till_type"]) == 11);
             bool visible = false;
             // The order status grid is editable only when a single Bar or Terminal till is
-            // selected.
+            // selected: the touch screen tills (old and enhanced type).
             if (table.RecordCount == 1)
             {
                 DbTill.Types tillType = (DbTill.Types)SafeConvert.ToInt32(table["till_type"]);
-                visible = tillType == DbTill.Types.Bar || tillType == DbTill.Types.Terminal;
+                visible = tillType == DbTill.Types.TouchScreen || tillType == DbTill.Types.EnhancedTouch;
             }
 
 
@@ -634,6 +634,7 @@ namespace Plugin.OrderAndDelivery.Admin
             grdOrderStatus.DbColumns["CHANGE_STATUS"].ComboItems.Clear();
             ComboItem[] arrStatus = OrderAndDeliveryAdmin.GetStatusItemCombo();
             grdOrderStatus.DbColumns["CHANGE_STATUS"].ComboItems.AddRange(arrStatus);
+            grdOrderStatus.SetCellStyle(grdOrderStatus.DbColumns["CHANGE_STATUS"]); // the column's editor was made before its items
         }
         #endregion
 

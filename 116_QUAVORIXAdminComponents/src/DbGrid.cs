@@ -411,6 +411,8 @@ namespace QUAVORIX.Admin.Components
             view.KeyDown += DeleteRowKey;
             view.CustomColumnDisplayText -= ShowLookupText;
             view.CustomColumnDisplayText += ShowLookupText;
+            view.CellValueChanged -= FillLookupText;
+            view.CellValueChanged += FillLookupText;
             if (DbController == null && shownTable == null && Globals.Server != null)
                 DataSource = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"); // a grid the form fills itself starts empty
             foreach (DbGrid child in ChildGrids)
@@ -430,12 +432,13 @@ namespace QUAVORIX.Admin.Components
         {
             data.OwnerGrid = this;
             GridColumn column = view.Columns.ColumnByFieldName(data.DbFieldName);
-            if (column != null)
+            bool madeAgain = column != null;
+            if (madeAgain)
                 RepositoryItems.Remove(column.ColumnEdit);
             else
                 column = view.Columns.AddVisible(data.DbFieldName, Trl.T(data.ColumnCaption));
             column.Visible = data.ColumnMode != ColumnModes.Hidden && data.ColumnMode != ColumnModes.HighlightHidden;
-            if (column.Visible)
+            if (column.Visible && !madeAgain) // a column made again keeps its place
                 column.VisibleIndex = view.VisibleColumns.Count;
             if (data.ColumnWidth > 0)
                 column.Width = data.ColumnWidth;
@@ -510,6 +513,20 @@ namespace QUAVORIX.Admin.Components
             string lookupField = e.Column.FieldName + "_LOOKUP";
             if (row != null && e.Value != null && !(e.Value is DBNull) && row.Table.Columns.Contains(lookupField) && !(row[lookupField] is DBNull))
                 e.DisplayText = row[lookupField].ToString();
+        }
+
+        /// <summary>
+        /// A value typed into a search combo cell (not chosen in its list) gets its row's FIELD_LOOKUP
+        /// as the rows read get theirs.
+        /// </summary>
+        private void FillLookupText(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+        {
+            DataRow row = ((GridView)sender).GetDataRow(e.RowHandle);
+            string lookupField = e.Column.FieldName + "_LOOKUP";
+            if (row == null || !(RepositoryItems[e.Column.FieldName] is GridSearchComboBox search) || !row.Table.Columns.Contains(lookupField))
+                return;
+            search.GetCodeDescription(row[e.Column.FieldName], out string code, out string text);
+            row[lookupField] = row[e.Column.FieldName] is DBNull ? (object)DBNull.Value : (code + " " + text).Trim();
         }
 
         private void DeleteRowKey(object sender, System.Windows.Forms.KeyEventArgs e)

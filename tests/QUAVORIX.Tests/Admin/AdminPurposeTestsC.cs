@@ -107,6 +107,38 @@ namespace QUAVORIX.Tests
 			return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "purposeC-" + Guid.NewGuid().ToString("N"))).FullName;
 		}
 
+		/// <summary>
+		/// An automatic addition typed into the article's grid (the id, as its cell posts it) shows
+		/// its article's code and description, before and after the save.
+		/// </summary>
+		[Fact]
+		public void ATypedAutomaticAdditionShowsItsArticle()
+		{
+			try
+			{
+				Session((mainForm, h) =>
+				{
+					var articles = Open<ArticlesForm>(mainForm);
+					articles.ActionClear();
+					articles.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = "1";
+					articles.ActionSearch(); // the water, with no additions
+					var view = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DbGrid>(articles, "grdAutomaticAdditions").MainView;
+					view.AddNewRow();
+					view.SetRowCellValue(view.FocusedRowHandle, "ADDITION_ARTICLE_ID", "6");
+					view.SetRowCellValue(view.FocusedRowHandle, "QTY_WEIGHT", "1");
+					Assert.True(view.UpdateCurrentRow());
+					Assert.Equal("6 Extra cheese", view.GetRowCellDisplayText(0, "ADDITION_ARTICLE_ID"));
+					Assert.True(articles.ActionUpdate(), string.Join(" | ", h.Messages));
+					Assert.Equal("6 Extra cheese", view.GetRowCellDisplayText(0, "ADDITION_ARTICLE_ID"));
+					Assert.Equal(6, Convert.ToInt32(Scalar("SELECT addition_article_id FROM article_auto_additions WHERE article_id = 1")));
+				});
+			}
+			finally
+			{
+				Execute("DELETE FROM article_auto_additions WHERE article_id = 1");
+			}
+		}
+
 		[Fact]
 		public void BaseDataOfAShopAndTheSupportDataAreExportedAndATillsSupportDataRequested()
 		{
