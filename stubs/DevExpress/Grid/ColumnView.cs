@@ -206,12 +206,17 @@ namespace DevExpress.XtraGrid.Views.Base
         HashSet<string> Fields() => new HashSet<string>(dataSource == null ? new string[0] : ListSourceHelper.GetFields(dataSource, dataMember).Cast<PropertyDescriptor>().Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
 
         bool internalChange;
+        /// <summary>The focused row was deleted, or left past the end of its reset list, since the last refresh: the row that takes its place is focused anew.</summary>
+        protected bool focusedRowGone;
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
             if (internalChange) return;
             if (e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorChanged) fields = Fields(); // a binding source given its list
             if (e.ListChangedType == ListChangedType.ItemDeleted) // until the refresh the shown rows keep their rows; a deleted one (the focused one too) is none
                 for (int i = 0; i < rows.Count; i++) rows[i] = rows[i] == e.NewIndex ? -1 : rows[i] > e.NewIndex ? rows[i] - 1 : rows[i];
+            else if (e.ListChangedType == ListChangedType.Reset) // a cleared or refilled list: a shown row past its end is none
+                for (int i = 0; i < rows.Count; i++) if (rows[i] >= list.Count) rows[i] = -1;
+            if (IsDataRow(FocusedRowHandle) && rows[FocusedRowHandle] < 0) focusedRowGone = true;
             if (e.ListChangedType == ListChangedType.ItemChanged) Invalidate();
             else if (e.ListChangedType != ListChangedType.PropertyDescriptorChanged) ScheduleRefresh();
         }

@@ -502,6 +502,93 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// A click on a row of the search list, as Mono's grid takes it.
+		/// </summary>
+		private static void ClickRow(GridView list, int row)
+		{
+			var rows = AdminTestHost.AllControls(list.GridControl).OfType<DataGridView>().Single();
+			Rectangle cell = rows.GetCellDisplayRectangle(0, row, false);
+			foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+				typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void AMiddleShopTypeDeletedShowsTheNextListedWhichAClickLoads()
+		{
+			string tag = "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			AdminTestHost.Connect();
+			foreach (string n in new[] { "1", "3", "4" })
+				AdminTestHost.Execute("INSERT INTO shop_types (id, code, description) VALUES (get_unique_key('SHOP_TYPES'), '" + tag + n + "', '" + tag + " type " + n + "')");
+			try
+			{
+				WithForm<ShopTypesForm>((host, mainForm, form) =>
+				{
+					Application.ThreadException += (sender, e) => host.Messages.Add(e.Exception.ToString());
+					Type(Editor<DbTextEdit>(form, "edDescription"), tag);
+					Click(mainForm, "Search");
+					GridView list = form.GetSearchGridView();
+					ClickRow(list, 1);
+					Assert.Equal(tag + "3", Editor<DbTextEdit>(form, "edCode").Text);
+					AdminTestHost.Claim = f =>
+					{
+						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("delete the selected"))
+							return false;
+						f.DialogResult = DialogResult.Yes;
+						return true;
+					};
+					try
+					{
+						Click(mainForm, "Delete");
+					}
+					finally { AdminTestHost.Claim = null; }
+					Application.DoEvents(); // the list's refresh
+					Assert.Equal(new[] { tag + "1", tag + "4" }, Enumerable.Range(0, list.DataRowCount).Select(h => list.GetRowCellDisplayText(h, "CODE")));
+					Assert.Equal(tag + "4", list.GetRowCellDisplayText(list.FocusedRowHandle, "CODE"));
+					Assert.Equal(tag + "4", Editor<DbTextEdit>(form, "edCode").Text);
+					ClickRow(list, 1);
+					Assert.Equal(tag + "4", Editor<DbTextEdit>(form, "edCode").Text);
+					Assert.Empty(host.Messages);
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM shop_types WHERE code LIKE '" + tag + "%'");
+			}
+		}
+
+		[Fact]
+		public void AnotherCustomerChosenWithThePointsManagementTabShownListsItsPoints()
+		{
+			WithForm<CustomersForm>((host, mainForm, form) =>
+			{
+				Application.ThreadException += (sender, e) => host.Messages.Add(e.Exception.ToString());
+				Click(mainForm, "Search"); // every customer listed
+				GridView list = form.GetSearchGridView();
+				Func<int, int> rowOf = id => Enumerable.Range(0, list.DataRowCount).Single(h => Convert.ToInt32(list.GetDataRow(h)[0]) == id);
+				ClickRow(list, rowOf(1)); // customer 1: a points balance and a reserved prize
+				var page = AdminTestHost.AllControls(form).OfType<XtraTabPage>().Single(p => p.Text == "Points management");
+				((XtraTabControl)page.Parent).SelectedTabPage = page;
+				Application.DoEvents();
+				foreach (int id in new[] { 2, 1 }) // customer 2 has none
+				{
+					ClickRow(list, rowOf(id));
+					form.Refresh(); // painted
+					Assert.Equal(id.ToString(), Editor<DbTextEdit>(form, "edCode").Text);
+					foreach (string name in new[] { "grdCampaignBalances", "grdPrizeReservations" })
+					{
+						var grid = (DevExpress.XtraGrid.GridControl)form.GetControlByName(name);
+						var table = (System.Data.DataTable)grid.DataSource;
+						var view = (GridView)grid.MainView;
+						Assert.Equal(id == 1 ? 1 : 0, table.Rows.Count);
+						Assert.Equal(table.Rows.Cast<System.Data.DataRow>().Select(r => r["point_campaign"]), Enumerable.Range(0, view.DataRowCount).Select(h => view.GetRowCellValue(h, "point_campaign")));
+					}
+				}
+				Assert.Empty(host.Messages);
+			});
+		}
+
 		[Fact]
 		public void ANewArticleConversionRowCancelledWithEscapeLeavesTheFormUnmodified()
 		{
