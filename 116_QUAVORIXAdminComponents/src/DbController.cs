@@ -234,6 +234,8 @@ namespace QUAVORIX.Admin.Components
                     grid.ShowRecordTables(SelectedRecords);
                 foreach (DbDataRecord record in SelectedRecords)
                     LoadExtraRecordData?.Invoke(record);
+                foreach (DbGrid grid in GetDbGrids())
+                    grid.ShowRecordValues();
                 if (unbounded)
                     AssignUnboundedControls?.Invoke(SelectedRecords);
             }

@@ -295,6 +295,22 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
+        /// Shows in the empty cells of the shown rows what the form's handlers put into their
+        /// records after the rows were shown (the dietary information form's pictures).
+        /// </summary>
+        public void ShowRecordValues()
+        {
+            if (shownTable == null || !(base.DataSource is DataTable rows) || !rows.Columns.Contains(PrimaryKeyField))
+                return;
+            ILookup<object, DataRow> shown = rows.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted).ToLookup(r => r[PrimaryKeyField]);
+            foreach (DataRow loaded in new MemDataTable(shownTable, Structure(DbTableName)).Rows)
+                foreach (DataRow row in shown[loaded[PrimaryKeyField]])
+                    foreach (DataColumn column in loaded.Table.Columns)
+                        if (row[column.ColumnName] is DBNull && !(loaded[column] is DBNull))
+                            row[column.ColumnName] = loaded[column];
+        }
+
+        /// <summary>
         /// Empties the grid.
         /// </summary>
         public void Clear()

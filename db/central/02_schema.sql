@@ -601,7 +601,7 @@ CREATE TABLE app_prize_catalogue (
 );
 CREATE TABLE app_shop_menus (
   code varchar(255),
-  image_data text,
+  image_data bytea,
   shop_id integer
 );
 CREATE TABLE art_prodcenter_overrides (
@@ -881,7 +881,7 @@ CREATE TABLE barcodes (
 );
 CREATE TABLE bitmaps (
   id integer,
-  bitmap_file text,
+  bitmap_file bytea,
   button_image numeric(1),
   code varchar(255),
   description varchar(255),
@@ -1183,7 +1183,7 @@ CREATE TABLE custom_attr_data_values (
 );
 CREATE TABLE custom_attr_images (
   id integer,
-  bitmap_file text,
+  bitmap_file bytea,
   custom_attribute_id integer,
   file_crc integer,
   image_number integer,
@@ -1200,11 +1200,8 @@ CREATE TABLE custom_attributes (
   attribute_name varchar(255),
   attribute_type integer,
   attribute_value varchar(255),
-  bigimage varchar(255),
   category_id integer,
-  medimage varchar(255),
   short_attribute_name varchar(255),
-  smallimage varchar(255),
   PRIMARY KEY (id)
 );
 CREATE TABLE custom_labels (
@@ -1713,7 +1710,7 @@ CREATE TABLE group_categories (
   PRIMARY KEY (id)
 );
 CREATE TABLE group_images (
-  bitmap_file text,
+  bitmap_file bytea,
   file_crc varchar(255),
   group_id integer,
   image_number integer
@@ -4459,7 +4456,7 @@ CREATE TABLE shop_images (
 );
 CREATE TABLE shop_kiosk_images (
   id integer,
-  bitmap_file text,
+  bitmap_file bytea,
   file_crc varchar(255),
   image_identifier text,
   shop_id integer,
@@ -4532,7 +4529,7 @@ CREATE TABLE shop_pricelevel_schedules (
 );
 CREATE TABLE shop_sco_images (
   id integer,
-  bitmap_file text,
+  bitmap_file bytea,
   file_crc varchar(255),
   image_identifier text,
   shop_id integer,

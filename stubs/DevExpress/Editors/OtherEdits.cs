@@ -163,7 +163,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>Picture editor: EditValue is an Image (or its bytes, with PictureStoreMode.ByteArray).</summary>
+    /// <summary>Picture editor: EditValue is an Image (PictureStoreMode.Image, or Default when the value is an Image) or its bytes.</summary>
     public class PictureEdit : BaseEdit
     {
         readonly PictureBox box = new PictureBox { Dock = DockStyle.Fill };
@@ -181,7 +181,7 @@ namespace DevExpress.XtraEditors
         public Image Image
         {
             get => EditValue as Image ?? (EditValue is byte[] b && b.Length > 0 ? ImageFromBytes(b) : null);
-            set => EditValue = Properties.PictureStoreMode == PictureStoreMode.ByteArray && value != null ? ToBytes(value) : (object)value;
+            set => EditValue = Properties.PictureStoreMode != PictureStoreMode.Image && !(Properties.PictureStoreMode == PictureStoreMode.Default && EditValue is Image) && value != null ? ToBytes(value) : (object)value;
         }
 
         static Image ImageFromBytes(byte[] b) { try { return Image.FromStream(new MemoryStream(b)); } catch (ArgumentException) { return null; } }

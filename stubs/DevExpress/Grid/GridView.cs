@@ -22,7 +22,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridView : ColumnView
     {
         readonly DataGridView dgv;
-        BaseEdit editor; int editorHandle; GridColumn editorColumn;
+        BaseEdit editor; int editorHandle; GridColumn editorColumn; object editorShownValue;
         int focusedHandle = GridControl.InvalidRowHandle; GridColumn focusedColumn;
         int dgvEventDepth; bool layoutPending, syncing;
         Point lastClickCell = new Point(-1, -1);
@@ -512,7 +512,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             int r = HandleToRow(h), ci = ColumnIndexOf(col);
             if (r < 0 || ci < 0) return false;
             var ed = item.CreateEditor();
-            ed.BeginUpdate(); ed.EditValue = GetRowCellValue(h, col); ed.EndUpdate(); ed.IsModified = false;
+            ed.BeginUpdate(); ed.EditValue = editorShownValue = GetRowCellValue(h, col); ed.EndUpdate(); ed.IsModified = false;
             editor = ed; editorHandle = h; editorColumn = col;
             item.EditValueChanged += OnEditorValueChanged;
             ed.KeyDown += OnEditorKeyDown;
@@ -577,7 +577,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!RaiseValidatingEditor(ve)) { editor.ErrorText = string.IsNullOrEmpty(ve.ErrorText) ? "Invalid value" : ve.ErrorText; return false; }
             editor.ErrorText = "";
             // A modified editor posts its value (and CellValueChanged follows) even when its own handlers wrote it into the row already, as a search combo's popup does.
-            if (editor.IsModified || !ImageComboBoxItemCollection.ValueEquals(ve.Value, GetRowCellValue(editorHandle, editorColumn)) || (ve.Value == null) != (GetRowCellValue(editorHandle, editorColumn) == null))
+            // An unmodified one leaves a cell that code set while it was open (a picture the Admin's own Load Image menu put into the row).
+            if (editor.IsModified || !ImageComboBoxItemCollection.ValueEquals(ve.Value, editorShownValue) || (ve.Value == null) != (editorShownValue == null))
             {
                 object v = ve.Value is string s && s.Length == 0 && !(editorColumn.ColumnType == typeof(string)) ? null : ve.Value;
                 try { SetRowCellValue(editorHandle, editorColumn, v); }

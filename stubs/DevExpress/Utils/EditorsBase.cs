@@ -240,6 +240,7 @@ namespace DevExpress.XtraEditors
         public virtual ViewInfo.BaseEditViewInfo GetViewInfo() => new ViewInfo.BaseEditViewInfo(Properties) { Bounds = ClientRectangle, EditValue = EditValue, DisplayText = DisplayText };
 
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); UpdateDisplay(); }
+        protected override void OnClick(EventArgs e) { base.OnClick(e); Properties.RaiseClick(this, e); }
 
         /// <summary>Applies the repository item's Appearance (or AppearanceDisabled / AppearanceReadOnly) to an inner control.</summary>
         protected void ApplyAppearance(Control target)

@@ -438,6 +438,35 @@ namespace QUAVORIX.Tests
 				Assert.False(Field<DbTextEdit>(attributes, "edCode").Enabled);
 			}, "DELETE FROM custom_attributes WHERE category_id IN (SELECT id FROM custom_attr_categories WHERE description LIKE 'PurposeA%')", "custom_attr_categories");
 		}
+
+		[Fact]
+		public void ADietaryAttributesPictureIsSavedAndReadBackAsBytes()
+		{
+			WithAdmin(mainForm =>
+			{
+				DietaryInfoForm dietary = Open<DietaryInfoForm>(mainForm);
+				int allergens = Convert.ToInt32(Scalar("SELECT dietary_allergens_id FROM system_parameters"));
+				Listed(dietary, "CODE", "1", allergens);
+				AddRow(dietary, "grdDietary", "ATTRIBUTE_NAME", Marker + " gluten");
+				Assert.True(dietary.ActionUpdate(), string.Join(" | ", shown));
+				// The attribute's small picture, given in its cell's picture editor (as the editor's Load or Paste gives it).
+				var view = (ColumnView)Field<DbGrid>(dietary, "grdDietary").MainView;
+				Func<int> attribute = () => Enumerable.Range(0, view.DataRowCount).Single(h => Equals(view.GetRowCellValue(h, "ATTRIBUTE_NAME"), Marker + " gluten"));
+				view.FocusedRowHandle = attribute();
+				view.FocusedColumn = view.Columns["SMALLIMAGE"];
+				view.ShowEditor();
+				((PictureEdit)view.ActiveEditor).Image = new Bitmap(16, 8);
+				Assert.True(view.UpdateCurrentRow());
+				Assert.True(dietary.ActionUpdate(), string.Join(" | ", shown));
+				var saved = (byte[])Scalar("SELECT i.bitmap_file FROM custom_attr_images i JOIN custom_attributes a ON a.id = i.custom_attribute_id WHERE a.attribute_name = '" + Marker + " gluten'");
+				// Shown again from the database.
+				Listed(dietary, "CODE", "1", allergens);
+				var read = (byte[])view.GetRowCellValue(attribute(), "SMALLIMAGE");
+				Assert.Equal(saved, read);
+				using (Image picture = Image.FromStream(new System.IO.MemoryStream(read)))
+					Assert.Equal(new Size(16, 8), picture.Size);
+			}, "DELETE FROM custom_attr_images WHERE custom_attribute_id IN (SELECT id FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%')", "DELETE FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%'");
+		}
 	}
 }
 #endif
