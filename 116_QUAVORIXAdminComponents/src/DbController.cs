@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.ServiceModel;
 using System.Windows.Forms;
+using DevExpress.XtraGrid;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.DbHelper;
 using QUAVORIX.SharedData.DbData;
@@ -486,11 +487,16 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// The value in a grid's open cell editor goes into its row, and the row into the records.
+        /// The value in a grid's open cell editor goes into its row, and the row into the records;
+        /// a grid the form fills itself (not a DbGrid) gets its row into its data source, which the
+        /// form's SaveExtraRecordData saves (the Update button leaves the grid's row open).
         /// </summary>
         private void PostGridEditors()
         {
-            foreach (DbGrid grid in GetDbGrids())
+            var grids = new List<GridControl>(GetDbGrids());
+            if (OwnerForm != null)
+                Collect(OwnerForm, grids, c => c is GridControl && !(c is DbGrid), c => c is IDbControl || c is GridControl);
+            foreach (GridControl grid in grids)
                 grid.MainView?.UpdateCurrentRow();
         }
 

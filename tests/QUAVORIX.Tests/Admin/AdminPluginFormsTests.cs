@@ -13,6 +13,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
@@ -189,6 +190,38 @@ namespace QUAVORIX.Tests
 			}, "Plugin.Obrolix.Admin.dll", "Plugin.Obrolix.SharedClasses.dll", "Plugin.OrderAndDelivery.SharedClasses.dll", "Plugin.ProfitCenters.dll");
 			Assert.Empty(problems);
 			Assert.Equal(420, Convert.ToInt32(AdminTestHost.Scalar("SELECT restore_connection_period FROM obrolix_settings")));
+		}
+
+		[Fact]
+		public void AShopPricelevelSchedulingRowIsSaved()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM shop_pricelevel_schedules");
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.dll")); // 068's references, found by the plug-in loader beside the Admin's exe
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.OOXML.dll"));
+			int listed = 0;
+			var problems = WithPlugins(mainForm =>
+			{
+				Func<FormBase> open = () =>
+				{
+					mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "ShopSchedulesForm").PerformClick();
+					Application.DoEvents();
+					return (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "ShopSchedulesForm");
+				};
+				var scheduling = open();
+				var view = (ColumnView)Find<GridControl>(scheduling, "grdShopsPricelevelScheduling").MainView;
+				view.AddNewRow(); // the row is left open, as the operator leaves it when pressing Update
+				view.SetRowCellValue(view.FocusedRowHandle, "SHOP_ID", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "PRICELEVEL_ID", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "IS_DEPLOY_ENABLED", (short)1);
+				Assert.True(scheduling.ActionUpdate());
+				scheduling.Close();
+				Application.DoEvents();
+				listed = Find<GridControl>(open(), "grdShopsPricelevelScheduling").MainView.DataRowCount;
+			}, "Plugin.PricelevelsDeployer.Admin.dll", "Plugin.PricelevelsDeployer.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.Equal(1, listed);
+			Assert.Equal("1 1 1", Convert.ToString(AdminTestHost.Scalar("SELECT shop_id || ' ' || pricelevel_id || ' ' || is_deploy_enabled FROM shop_pricelevel_schedules")));
 		}
 
 		[Fact]
