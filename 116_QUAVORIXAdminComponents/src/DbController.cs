@@ -488,13 +488,13 @@ namespace QUAVORIX.Admin.Components
 
         /// <summary>
         /// The value in a grid's open cell editor goes into its row, and the row into the records;
-        /// a grid the form fills itself (not a DbGrid) gets its row into its data source, which the
-        /// form's SaveExtraRecordData saves (the Update button leaves the grid's row open).
+        /// at a save also a grid the form fills itself (not a DbGrid) gets its open row into its data
+        /// source, which the form's SaveExtraRecordData saves (the Update button leaves the row open).
         /// </summary>
-        private void PostGridEditors()
+        private void PostGridEditors(bool save = false)
         {
             var grids = new List<GridControl>(GetDbGrids());
-            if (OwnerForm != null)
+            if (save && OwnerForm != null)
                 Collect(OwnerForm, grids, c => c is GridControl && !(c is DbGrid), c => c is IDbControl || c is GridControl);
             foreach (GridControl grid in grids)
                 grid.MainView?.UpdateCurrentRow();
@@ -508,7 +508,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public int[] Update()
         {
-            PostGridEditors();
+            PostGridEditors(true);
             if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
                 return new int[0];
             CopyControlsToRecords();
