@@ -472,26 +472,11 @@ namespace QUAVORIX.Tests
 					Click(mainForm, "Search");
 					GridView list = form.GetSearchGridView();
 					list.FocusedRowHandle = 1; // the last row shown
-					AdminTestHost.Claim = f =>
-					{
-						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("delete the selected"))
-							return false;
-						f.DialogResult = DialogResult.Yes;
-						return true;
-					};
-					try
-					{
-						Click(mainForm, "Delete");
-					}
-					finally { AdminTestHost.Claim = null; }
+					DeleteConfirmed(mainForm);
 					Application.DoEvents(); // the list's refresh
 					Assert.Equal(new[] { tag + "1" }, Enumerable.Range(0, list.DataRowCount).Select(h => list.GetRowCellDisplayText(h, "CODE")));
 					// A click on the row left.
-					var rows = AdminTestHost.AllControls(list.GridControl).OfType<DataGridView>().Single();
-					Rectangle cell = rows.GetCellDisplayRectangle(0, 0, false);
-					foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
-						typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
-					Application.DoEvents();
+					ClickRow(list, 0);
 					Assert.Empty(host.Messages);
 					Assert.Equal(tag + "1", Editor<DbTextEdit>(form, "edCode").Text);
 				});
@@ -500,6 +485,25 @@ namespace QUAVORIX.Tests
 			{
 				AdminTestHost.Execute("DELETE FROM shop_types WHERE code LIKE '" + tag + "%'");
 			}
+		}
+
+		/// <summary>
+		/// The toolbar's Delete, its question answered Yes.
+		/// </summary>
+		private static void DeleteConfirmed(MainForm mainForm)
+		{
+			AdminTestHost.Claim = f =>
+			{
+				if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("delete the selected"))
+					return false;
+				f.DialogResult = DialogResult.Yes;
+				return true;
+			};
+			try
+			{
+				Click(mainForm, "Delete");
+			}
+			finally { AdminTestHost.Claim = null; }
 		}
 
 		/// <summary>
@@ -531,18 +535,7 @@ namespace QUAVORIX.Tests
 					GridView list = form.GetSearchGridView();
 					ClickRow(list, 1);
 					Assert.Equal(tag + "3", Editor<DbTextEdit>(form, "edCode").Text);
-					AdminTestHost.Claim = f =>
-					{
-						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("delete the selected"))
-							return false;
-						f.DialogResult = DialogResult.Yes;
-						return true;
-					};
-					try
-					{
-						Click(mainForm, "Delete");
-					}
-					finally { AdminTestHost.Claim = null; }
+					DeleteConfirmed(mainForm);
 					Application.DoEvents(); // the list's refresh
 					Assert.Equal(new[] { tag + "1", tag + "4" }, Enumerable.Range(0, list.DataRowCount).Select(h => list.GetRowCellDisplayText(h, "CODE")));
 					Assert.Equal(tag + "4", list.GetRowCellDisplayText(list.FocusedRowHandle, "CODE"));
@@ -632,18 +625,7 @@ namespace QUAVORIX.Tests
 				{
 					Click(mainForm, "Search"); // the newest first, shown
 					Assert.Equal(id, form.dbController.SelectedRecords.GetRecord(0).ID);
-					AdminTestHost.Claim = f =>
-					{
-						if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.Contains("delete the selected"))
-							return false;
-						f.DialogResult = DialogResult.Yes;
-						return true;
-					};
-					try
-					{
-						Click(mainForm, "Delete");
-					}
-					finally { AdminTestHost.Claim = null; }
+					DeleteConfirmed(mainForm);
 					Assert.Empty(host.Messages); // no error of the list's refresh
 					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT delete_operator_id FROM withdrawal_transactions WHERE id = " + id)));
 					var list = (System.Data.DataTable)AdminTestHost.Control<DevExpress.XtraGrid.GridControl>(form, "grdSearch").DataSource;
