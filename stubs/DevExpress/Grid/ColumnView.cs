@@ -206,7 +206,7 @@ namespace DevExpress.XtraGrid.Views.Base
         HashSet<string> Fields() => new HashSet<string>(dataSource == null ? new string[0] : ListSourceHelper.GetFields(dataSource, dataMember).Cast<PropertyDescriptor>().Select(p => p.Name), StringComparer.OrdinalIgnoreCase);
 
         bool internalChange;
-        /// <summary>The focused row was deleted, or left past the end of its reset list, since the last refresh: the row that takes its place is focused anew.</summary>
+        /// <summary>The focused row was deleted since the last refresh: the row that takes its place is focused anew.</summary>
         protected bool focusedRowGone;
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
@@ -214,8 +214,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorChanged) fields = Fields(); // a binding source given its list
             if (e.ListChangedType == ListChangedType.ItemDeleted) // until the refresh the shown rows keep their rows; a deleted one (the focused one too) is none
                 for (int i = 0; i < rows.Count; i++) rows[i] = rows[i] == e.NewIndex ? -1 : rows[i] > e.NewIndex ? rows[i] - 1 : rows[i];
-            else if (e.ListChangedType == ListChangedType.Reset) // a cleared or refilled list: a shown row past its end is none
-                for (int i = 0; i < rows.Count; i++) if (rows[i] >= list.Count) rows[i] = -1;
             if (IsDataRow(FocusedRowHandle) && rows[FocusedRowHandle] < 0) focusedRowGone = true;
             if (e.ListChangedType == ListChangedType.ItemChanged) Invalidate();
             else if (e.ListChangedType != ListChangedType.PropertyDescriptorChanged) ScheduleRefresh();
@@ -329,7 +327,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int rowHandle) => IsDataRow(rowHandle) ? rowHandle : rowHandle == GridControl.NewItemRowHandle ? rows.Count : -1;
         public int GetDataSourceRowIndex(int rowHandle) => IsDataRow(rowHandle) ? rows[rowHandle] : rowHandle == GridControl.NewItemRowHandle && pendingNew != null && list != null ? list.IndexOf(pendingNew) : -1;
         public int GetRowHandle(int dataSourceIndex) { int i = rows.IndexOf(dataSourceIndex); return i >= 0 ? i : GridControl.InvalidRowHandle; }
-        public override object GetRow(int rowHandle) => IsDataRow(rowHandle) ? (rows[rowHandle] < 0 ? null : list[rows[rowHandle]]) : rowHandle == GridControl.NewItemRowHandle ? pendingNew : null;
+        /// <summary>Until the refresh a shown row keeps its list index: a deleted row, or one past the end of a cleared or refilled list, is none.</summary>
+        public override object GetRow(int rowHandle) => IsDataRow(rowHandle) ? (rows[rowHandle] < 0 || rows[rowHandle] >= list.Count ? null : list[rows[rowHandle]]) : rowHandle == GridControl.NewItemRowHandle ? pendingNew : null;
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
         public override DataRow GetDataRow(int rowHandle) { var r = GetRow(rowHandle); return r as DataRow ?? (r as DataRowView)?.Row; }
         public object GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns.ColumnByFieldName(fieldName) ?? new GridColumn { FieldName = fieldName });
