@@ -181,7 +181,7 @@ namespace DevExpress.XtraEditors
         public Image Image
         {
             get => EditValue as Image ?? (EditValue is byte[] b && b.Length > 0 ? ImageFromBytes(b) : null);
-            set => EditValue = Properties.PictureStoreMode != PictureStoreMode.Image && !(Properties.PictureStoreMode == PictureStoreMode.Default && EditValue is Image) && value != null ? ToBytes(value) : (object)value;
+            set => EditValue = value != null && (Properties.PictureStoreMode == PictureStoreMode.ByteArray || Properties.PictureStoreMode == PictureStoreMode.Default && !(EditValue is Image)) ? ToBytes(value) : (object)value;
         }
 
         static Image ImageFromBytes(byte[] b) { try { return Image.FromStream(new MemoryStream(b)); } catch (ArgumentException) { return null; } }

@@ -82,7 +82,7 @@ namespace QUAVORIX.Tests
 		/// <summary>
 		/// Sets the editors of the fields (field, value, field, value ...).
 		/// </summary>
-		private static void Set(FormBase form, params object[] fieldValues)
+		internal static void Set(FormBase form, params object[] fieldValues)
 		{
 			for (int i = 0; i < fieldValues.Length; i += 2)
 				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];

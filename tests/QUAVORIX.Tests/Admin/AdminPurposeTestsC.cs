@@ -339,15 +339,6 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// Sets the editors of the fields (field, value, field, value ...), as AdminPurposeTestsB does.
-		/// </summary>
-		private static void Set(FormBase form, params object[] fieldValues)
-		{
-			for (int i = 0; i < fieldValues.Length; i += 2)
-				form.dbController.GetDbControls().First(c => string.Equals(c.DbFieldName, (string)fieldValues[i], StringComparison.OrdinalIgnoreCase)).DbValue = fieldValues[i + 1];
-		}
-
-		/// <summary>
 		/// A plug-in's form its ribbon button opens (the plug-in's type by name).
 		/// </summary>
 		private static FormBase OpenPluginForm(MainForm mainForm, string typeName)
@@ -373,7 +364,7 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Execute("INSERT INTO scheduler_dll_params (id, dll_id, name, description, optional, type) VALUES (nextval('seq_scheduler_dll_params'), " + dllID + ", 'Subject', 'Mail subject', '0', 0)");
 					var sets = Open<QUAVORIX.Admin.StandardForms.Scheduler.SchedulerParametersSet>(mainForm);
 					sets.ActionInsert();
-					Set(sets, "CODE", "PC" + dllID, "DESCRIPTION", "Purpose C set", "SCHEDULER_ID", schedulerID);
+					AdminPurposeTestsB.Set(sets, "CODE", "PC" + dllID, "DESCRIPTION", "Purpose C set", "SCHEDULER_ID", schedulerID);
 					Control<DevExpress.XtraEditors.LookUpEdit>(sets, "lookUpEditJobDll").EditValue = dllID.ToString();
 					var parameters = Control<DevExpress.XtraGrid.Views.Grid.GridView>(sets, "vwParams");
 					parameters.FocusedColumn = parameters.Columns["VALUE"]; // the cell the operator types in
@@ -447,7 +438,7 @@ namespace QUAVORIX.Tests
 				var host = Session((mainForm, h) =>
 				{
 					var push = OpenPluginForm(mainForm, "TcAppPushNotificationForm");
-					Set(push, "POLLING_SECONDS", 45);
+					AdminPurposeTestsB.Set(push, "POLLING_SECONDS", 45);
 					Assert.True(push.ActionUpdate(), string.Join(" | ", h.Messages));
 					push.Close();
 					Assert.Equal(45, Convert.ToInt32(Scalar("SELECT polling_seconds FROM zensaro_push_notif_param")));
