@@ -380,8 +380,18 @@ namespace QUAVORIX.Admin.Server
                     record[foreignKey] = parentKey;
                 if (parentIsNew || !record.FieldPresent(keyFields[0]) || SafeInt(record[keyFields[0]]) <= 0)
                 {
+                    int temporaryID = SafeInt(record.FieldPresent(keyFields[0]) ? record[keyFields[0]] : null);
                     InsertRow(connection, transaction, record, true, null);
                     child.SetRecord(r, record); // the table finds the row by its new ID (an edit right after the save)
+                    // Rows of a sibling table that point to a new row by its temporary ID (negative, never repeated
+                    // within the process) take its new ID, e.g. the custom_attr_images of a new custom_attributes row.
+                    for (int t = 0; temporaryID < 0 && t < parent.TablesCount; t++)
+                    {
+                        string reference = ForeignKeyField(Columns(connection, transaction, parent.GetTable(t).DbTableName), parent.GetTable(t), child.DbTableName);
+                        foreach (DbDataRecord sibling in parent.GetTable(t))
+                            if (reference != null && sibling.FieldPresent(reference) && SafeInt(sibling[reference]) == temporaryID)
+                                sibling[reference] = record[keyFields[0]];
+                    }
                 }
                 else if (record.IsDataModified(null, true))
                     UpdateRow(connection, transaction, record, keyFields, false, null);

@@ -467,6 +467,33 @@ namespace QUAVORIX.Tests
 					Assert.Equal(new Size(16, 8), picture.Size);
 			}, "DELETE FROM custom_attr_images WHERE custom_attribute_id IN (SELECT id FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%')", "DELETE FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%'");
 		}
+
+		[Fact]
+		public void ANewDietaryAttributesPictureIsSavedUnderItsNewId()
+		{
+			WithAdmin(mainForm =>
+			{
+				DietaryInfoForm dietary = Open<DietaryInfoForm>(mainForm);
+				int properties = Convert.ToInt32(Scalar("SELECT dietary_properties_id FROM system_parameters"));
+				Listed(dietary, "CODE", "2", properties);
+				AddRow(dietary, "grdDietary", "ATTRIBUTE_NAME", Marker + " vegan");
+				// The new attribute's small picture, given before the attribute was ever saved.
+				var view = (ColumnView)Field<DbGrid>(dietary, "grdDietary").MainView;
+				Func<int> attribute = () => Enumerable.Range(0, view.DataRowCount).Single(h => Equals(view.GetRowCellValue(h, "ATTRIBUTE_NAME"), Marker + " vegan"));
+				view.FocusedRowHandle = attribute();
+				view.FocusedColumn = view.Columns["SMALLIMAGE"];
+				view.ShowEditor();
+				((PictureEdit)view.ActiveEditor).Image = new Bitmap(16, 8);
+				Assert.True(view.UpdateCurrentRow());
+				Assert.True(dietary.ActionUpdate(), string.Join(" | ", shown));
+				Assert.True(dietary.DiscardModifiedFormData(), string.Join(" | ", shown)); // closing asks nothing
+				var saved = (byte[])Scalar("SELECT i.bitmap_file FROM custom_attr_images i JOIN custom_attributes a ON a.id = i.custom_attribute_id WHERE a.attribute_name = '" + Marker + " vegan'");
+				Assert.NotNull(saved);
+				// Shown again from the database.
+				Listed(dietary, "CODE", "2", properties);
+				Assert.Equal(saved, (byte[])view.GetRowCellValue(attribute(), "SMALLIMAGE"));
+			}, "DELETE FROM custom_attr_images WHERE custom_attribute_id IN (SELECT id FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%') OR custom_attribute_id < 0", "DELETE FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%'");
+		}
 	}
 }
 #endif
