@@ -267,6 +267,8 @@ namespace DevExpress.XtraEditors
         protected override object ExtractParsedValue(ConvertEditValueEventArgs e)
             => e.Value is string s ? (s.Length == 0 ? null : Properties.GetKeyValueByDisplayValue(s) ?? EditValue) : base.ExtractParsedValue(e);
         public object GetSelectedDataRow() => Properties.GetDataSourceRowByKeyValue(EditValue);
+        /// <summary>Text put in by code while the look-up has no focus (its SelectedText or Text) sets the value it names, and the look-up shows its value's text, not that text added to it.</summary>
+        protected override void OnUserTextChanged() { base.OnUserTextChanged(); if (!textBox.Focused) ShowText(false); }
     }
 
     public class LookUpEdit : LookUpEditBase

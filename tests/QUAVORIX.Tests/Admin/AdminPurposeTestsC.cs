@@ -349,7 +349,7 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
-		public void SchedulerParameterSetWithATextValueIsSaved()
+		public void TwoNewSchedulerParameterSetsStoreTheirTextValuesOnceEach()
 		{
 			int schedulerID = 0, dllID = 0;
 			try
@@ -363,16 +363,24 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Execute("INSERT INTO scheduler_dlls (id, title, scheduler_id, status, type) VALUES (" + dllID + ", 'Purpose C job', " + schedulerID + ", 1, 1)");
 					AdminTestHost.Execute("INSERT INTO scheduler_dll_params (id, dll_id, name, description, optional, type) VALUES (nextval('seq_scheduler_dll_params'), " + dllID + ", 'Subject', 'Mail subject', '0', 0)");
 					var sets = Open<QUAVORIX.Admin.StandardForms.Scheduler.SchedulerParametersSet>(mainForm);
-					sets.ActionInsert();
-					AdminPurposeTestsB.Set(sets, "CODE", "PC" + dllID, "DESCRIPTION", "Purpose C set", "SCHEDULER_ID", schedulerID);
-					Control<DevExpress.XtraEditors.LookUpEdit>(sets, "lookUpEditJobDll").EditValue = dllID.ToString();
+					var job = Control<DevExpress.XtraEditors.LookUpEdit>(sets, "lookUpEditJobDll");
 					var parameters = Control<DevExpress.XtraGrid.Views.Grid.GridView>(sets, "vwParams");
-					parameters.FocusedColumn = parameters.Columns["VALUE"]; // the cell the operator types in
-					parameters.SetRowCellValue(0, "VALUE", "Daily sales");
-					Assert.True(sets.ActionUpdate(), string.Join(" | ", h.Messages));
-					int setID = sets.dbController.SelectedRecords.GetRecord(0).ID;
-					Assert.Equal("Daily sales", Scalar("SELECT value FROM scheduler_ps_values WHERE paramset_id = " + setID));
-					Assert.Equal("Daily sales", parameters.GetRowCellValue(0, "VALUE")); // read back
+					// Two new sets one after the other: each one's value is stored once, under its own id.
+					for (int i = 1; i <= 2; i++)
+					{
+						string subject = "Daily sales " + dllID + "/" + i;
+						sets.ActionInsert();
+						AdminPurposeTestsB.Set(sets, "CODE", "PC" + dllID + i, "DESCRIPTION", "Purpose C set", "SCHEDULER_ID", schedulerID);
+						job.EditValue = dllID.ToString();
+						parameters.FocusedColumn = parameters.Columns["VALUE"]; // the cell the operator types in
+						parameters.SetRowCellValue(0, "VALUE", subject);
+						Assert.True(sets.ActionUpdate(), string.Join(" | ", h.Messages));
+						int setID = sets.dbController.SelectedRecords.GetRecord(0).ID;
+						Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM scheduler_ps_values WHERE value = '" + subject + "'")));
+						Assert.Equal(setID, Convert.ToInt32(Scalar("SELECT paramset_id FROM scheduler_ps_values WHERE value = '" + subject + "'")));
+						Assert.Equal(subject, parameters.GetRowCellValue(0, "VALUE")); // read back
+						Assert.Equal("Purpose C job", job.Text); // the saved set shown again, its job once
+					}
 				});
 				Assert.Empty(host.Messages);
 			}

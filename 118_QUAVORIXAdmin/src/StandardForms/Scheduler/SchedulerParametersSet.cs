@@ -375,11 +375,11 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
         /// <summary>
         /// Attaches the set's existing helper rows to the record so the save step can compare
         /// against them. Only the table that matches the current job type is loaded. A record
-        /// without an ID, such as a new one, is left unchanged.
+        /// without a stored ID (a new one has ID 0) is left unchanged.
         /// </summary>
         private void UpdateHelperTables(DbDataRecord record)
         {
-            if (!record.FieldPresent("ID"))
+            if (!record.FieldPresent("ID") || record.ID <= 0)
             {
                 return;
             }
@@ -635,14 +635,14 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
         }
 
         /// <summary>
-        /// Helper rows are saved only when exactly one existing record (one with an id) is being
-        /// saved. New sets are handled in AfterInsert.
+        /// Helper rows are saved only when exactly one existing record (one with a stored id; a new
+        /// one has id 0) is being saved. New sets are handled in AfterInsert.
         /// </summary>
         private void DbController_SaveExtraRecordData(DbDataRecord record)
         {
             record["DLL_ID"] = lookUpEditJobDll.EditValue;
             
-            if (dbController.SelectedRecords.RecordCount == 1 && record.FieldPresent("id"))
+            if (dbController.SelectedRecords.RecordCount == 1 && record.FieldPresent("id") && record.ID > 0)
             {
                 // Reloads the stored helper rows first so the save step can update, delete or add
                 // against the current state.
