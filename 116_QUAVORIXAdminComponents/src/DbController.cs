@@ -614,14 +614,6 @@ namespace QUAVORIX.Admin.Components
 
         #region Search
         /// <summary>
-        /// The search statement as designed, not yet completed by the search fields.
-        /// </summary>
-        public SqlParser ParsedSearch()
-        {
-            return new SqlParser(SearchStatement);
-        }
-
-        /// <summary>
         /// The form's table as its search names it: DbSearchTableAlias where set, else the alias the search
         /// statement gives it (FROM admin_modification_log log), else the table name.
         /// </summary>
@@ -634,13 +626,13 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// The search query: the search statement with a condition for every search field that has
-        /// a value (Equal: the value, Like: contains it, case-insensitive; * and ? are wildcards),
-        /// what the form adds (CustomizeSearch) and at most MaxSearchRecords rows.
+        /// The search statement with a condition for every search field that has a value (Equal: the
+        /// value, Like: contains it, case-insensitive; * and ? are wildcards) and what the form adds
+        /// (CustomizeSearch): the rows the search matches.
         /// </summary>
-        public string Search()
+        public SqlParser ParsedSearch()
         {
-            SqlParser parser = ParsedSearch();
+            SqlParser parser = new SqlParser(SearchStatement);
             string alias = SearchTableAlias();
             foreach (IDbControl control in GetDbControls())
             {
@@ -656,6 +648,15 @@ namespace QUAVORIX.Admin.Components
                     parser.AdditionalConditions += " AND " + field + " = " + (value.StartsWith("'") || value.StartsWith("TO_DATE(") ? value : SqlHelper.Quote(value));
             }
             CustomizeSearch?.Invoke(parser);
+            return parser;
+        }
+
+        /// <summary>
+        /// The search query: the rows the search matches (ParsedSearch), at most MaxSearchRecords.
+        /// </summary>
+        public string Search()
+        {
+            SqlParser parser = ParsedSearch();
             if (MaxSearchRecords > 0 && MaxSearchRecords < int.MaxValue)
                 parser.AdditionalConditions += " AND ROWNUM <= " + (MaxSearchRecords + 1);
             return parser.ToString();

@@ -302,14 +302,16 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public virtual void ActionSearch()
         {
-            if (!EnableToolbarSearch || !Allowed(BeforeActionSearch) || !DiscardModifiedFormData())
+            if (!EnableToolbarSearch || !Allowed(BeforeActionSearch))
                 return;
-            if (dbController.SearchStatement == null || dbController.SearchStatement.Length == 0)
-                return; // the form lists its data itself (BeforeActionSearch)
+            // The search is read before the records shown are left: BeforeLeaveRow may reset the search fields.
+            string search = dbController.SearchStatement == null || dbController.SearchStatement.Length == 0 ? null : dbController.Search();
+            if (!DiscardModifiedFormData() || search == null)
+                return; // search null: the form lists its data itself (BeforeActionSearch)
             Cursor = Cursors.WaitCursor;
             try
             {
-                var rows = new MemDataTable(Globals.GetCompressedLookupValues(dbController.Search()), false);
+                var rows = new MemDataTable(Globals.GetCompressedLookupValues(search), false);
                 loadingSelection = true;
                 grdSearch.DataSource = rows;
                 vwSearch.PopulateColumns();
@@ -596,7 +598,7 @@ namespace QUAVORIX.Admin.Components
         {
             if (!(grdSearch.DataSource is DataTable rows) || recordIDs.Length == 0 || dbController.SearchStatement == null)
                 return;
-            var parser = dbController.ParsedSearch();
+            var parser = new QUAVORIX.DbHelper.SqlParser(dbController.SearchStatement);
             string alias = dbController.SearchTableAlias();
             parser.AdditionalConditions += " AND " + alias + "." + dbController.DbPrimaryKeyFieldName + " IN (" + string.Join(",", recordIDs) + ")";
             var fresh = new MemDataTable(Globals.GetCompressedLookupValues(parser.ToString()), false);

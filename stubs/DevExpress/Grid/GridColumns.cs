@@ -95,6 +95,7 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn AddField(string fieldName) { var c = new GridColumn { FieldName = fieldName, Name = "col" + fieldName }; Add(c); return c; }
         public GridColumn AddVisible(string fieldName, string caption = null) { var c = new GridColumn { FieldName = fieldName, Caption = caption, Name = "col" + fieldName }; Add(c); c.Visible = true; return c; }
         public new bool Remove(GridColumn c) { bool r = base.Remove(c); view.SortInfo.RemoveAll(s => s.Column == c); view.OnColumnChanged(null); return r; }
+        public new void RemoveAt(int index) => Remove(this[index]);
         public new void Clear() { base.Clear(); view.SortInfo.Clear(); view.OnColumnChanged(null); }
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName) ?? ColumnByName(fieldName);
         public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase));

@@ -454,6 +454,47 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM zensaro_push_config") + AdminTestHost.Execute("DELETE FROM zensaro_push_notif_param"));
 			}
 		}
+
+		[Fact]
+		public void TransactionsSearchByAnotherDayListsThatDaysTransactionsAndTheirTotals()
+		{
+			// Transactions of two earlier days of the seeded till, as the front-end server writes them (time, total, deleting operator).
+			DateTime first = DateTime.Today.AddDays(-40), second = first.AddDays(1);
+			var rows = new[] { Tuple.Create(first.AddHours(9), 12.5m, "NULL"), Tuple.Create(first.AddHours(15), 7.25m, "NULL"), Tuple.Create(first.AddHours(16), 3m, "1"), Tuple.Create(second.AddHours(10), 40m, "NULL") };
+			var ids = new List<int>();
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					foreach (var row in rows)
+					{
+						ids.Add(Convert.ToInt32(Scalar("SELECT nextval('seq_transactions')")));
+						AdminTestHost.Execute("INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, total_amount, trans_date, bookkeeping_date, delete_operator_id) VALUES (" + ids.Last() + ", 1, 1, 1, " + ids.Last()
+							+ ", " + row.Item2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", TIMESTAMP '" + row.Item1.ToString("yyyy-MM-dd HH:mm") + "', DATE '" + row.Item1.ToString("yyyy-MM-dd") + "', " + row.Item3 + ")");
+					}
+					var transactions = Open<TransactionsForm>(mainForm);
+					var dateFrom = Control<DbDateEdit>(transactions, "edDateFrom");
+					foreach (DateTime day in new[] { first, second })
+					{
+						transactions.ActionClear(); // the search fields emptied, the day picked, Search
+						dateFrom.DbValue = day;
+						transactions.ActionSearch();
+						var listed = ((System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(transactions, "grdSearch").DataSource).Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0]));
+						var ofTheDay = Enumerable.Range(0, rows.Length).Where(i => rows[i].Item1.Date == day).ToList();
+						Assert.Equal(ofTheDay.Select(i => ids[i]), listed.OrderBy(id => id));
+						Assert.Equal(day, dateFrom.DateTime.Date);
+						Assert.Equal(QUAVORIX.Translation.Trl.T("Transactions total: {0:N} - Deleted transactions total: {1:N}", ofTheDay.Where(i => rows[i].Item3 == "NULL").Sum(i => rows[i].Item2), ofTheDay.Where(i => rows[i].Item3 != "NULL").Sum(i => rows[i].Item2)),
+							Control<StatusBar>(transactions, "statusBar").Text);
+					}
+					transactions.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => ids.Count == 0 ? 0 : AdminTestHost.Execute("DELETE FROM transactions WHERE id IN (" + string.Join(",", ids) + ")"));
+			}
+		}
 	}
 }
 #endif
