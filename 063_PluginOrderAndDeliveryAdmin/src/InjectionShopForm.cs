@@ -319,6 +319,7 @@ namespace Plugin.OrderAndDelivery.Admin
 
             var items = OrderAndDeliveryAdmin.GetStatusItemCombo();
             grdOrderStatus.DbColumns["CHANGE_STATUS"].ComboItems.AddRange(items);
+            grdOrderStatus.SetCellStyle(grdOrderStatus.DbColumns["CHANGE_STATUS"]); // the column's editor was made before its items
         }
 
         #endregion

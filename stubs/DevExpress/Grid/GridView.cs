@@ -231,7 +231,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     int ci = dgv.CurrentCell?.ColumnIndex ?? Math.Max(0, ColumnIndexOf(focusedColumn));
                     try
                     {
-                        dgv.CurrentCell = dgv.Rows[r].Cells[Math.Max(0, Math.Min(ci, dgv.Columns.Count - 1))];
+                        try { dgv.CurrentCell = dgv.Rows[r].Cells[Math.Max(0, Math.Min(ci, dgv.Columns.Count - 1))]; }
+                        catch (ArgumentOutOfRangeException) when (dgv.DisplayedRowCount(false) == 0) { } // Mono makes the cell current, then scrolls to it and reads the row above the first one of a grid that shows no row (on a hidden page)
                         if (!OptionsSelection.MultiSelect || !dgv.Rows[r].Selected) { dgv.ClearSelection(); dgv.Rows[r].Selected = true; }
                     }
                     catch (InvalidOperationException) { }

@@ -545,6 +545,39 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Execute("DELETE FROM " + table + " WHERE till_id = " + tillID);
 			}
 		}
+
+		[Fact]
+		public void AKioskTillChosenAfterTillOneIsLoaded()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int kioskID = Insert("tills", "code, description, shop_id, till_type, enabled, default_pricelevel_id, journal_template_id, login_mode", NewCode() + ", 'Kiosk', 1, 13, 1, 1, 1, 0");
+				// Two SCO item display lines of its own: that grid, on a page hidden for both tills, focuses the second (till 1's 21 lines ended focused past it).
+				Insert("sco_item_display", "hide_line, item_code, till_id", "0, '1', " + kioskID);
+				Insert("sco_item_display", "hide_line, item_code, till_id", "0, '2', " + kioskID);
+				var tills = Open<TillsForm>(mainForm);
+				List<int> ids = Search(tills);
+				GridView list = tills.GetSearchGridView();
+				list.FocusedRowHandle = ids.IndexOf(1);
+				list.FocusedRowHandle = ids.IndexOf(kioskID);
+				Assert.Equal(kioskID, tills.dbController.SelectedRecords.GetRecord(0).ID);
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void TheShopsOrderStatusCellShowsTheStatusByName()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				Insert("ond_change_status_effects", "change_status, shop_id", "3, 1"); // 3: Prepared
+				var shops = Open<ShopsForm>(mainForm);
+				Assert.Contains(1, Search(shops));
+				GridView view = (GridView)AllControls(shops).OfType<DbGrid>().Single(g => g.Name == "grdOrderStatus").MainView; // 063's page
+				Assert.Equal("Prepared", view.GetRowCellDisplayText(0, "CHANGE_STATUS"));
+			});
+			Assert.Empty(host.Messages);
+		}
 	}
 }
 #endif
