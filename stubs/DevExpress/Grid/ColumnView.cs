@@ -404,7 +404,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (pd != null && !pd.IsReadOnly) pd.SetValue(row, value == null || value is DBNull ? null : ConvertTo(value, Nullable.GetUnderlyingType(pd.PropertyType) ?? pd.PropertyType));
         }
 
-        static object ConvertTo(object value, Type t)
+        protected static object ConvertTo(object value, Type t)
         {
             if (value is DBNull || t.IsInstanceOfType(value)) return value;
             try { return t.IsEnum ? Enum.ToObject(t, value) : value is IConvertible ? Convert.ChangeType(value, t, CultureInfo.CurrentCulture) : value; }

@@ -125,11 +125,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             syncing = true;
             try
             {
-                HideEditor();
                 var cols = VisibleColumnsOrdered.ToList();
                 bool same = dgv.Columns.Count == cols.Count && cols.Select((c, i) => dgv.Columns[i].Tag == c).All(b => b);
                 if (!same)
                 {
+                    HideEditor(); // the editor's column goes; with the same columns it stays open (across BeginSort/EndSort)
                     dgv.Columns.Clear();
                     foreach (var c in cols) dgv.Columns.Add(new DataGridViewTextBoxColumn { Tag = c, SortMode = DataGridViewColumnSortMode.Programmatic });
                 }
@@ -164,7 +164,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (expandedDetail != null && (expandedRow == null || !rows.Select(GetRow).Contains(expandedRow))) CollapseAllDetails();
             else if (expandedDetail != null) { expandedHandle = rows.FindIndex(i => ReferenceEquals(DataSource is IList l ? l[i] : null, expandedRow)); expandedDetail.SourceRowHandle = expandedHandle; }
-            if (dgvEventDepth > 0 && dgv.IsHandleCreated) { dgv.BeginInvoke((Action)(() => RestoreFocus(focusedRow))); return; }
+            if (dgvEventDepth > 0 && dgv.IsHandleCreated) { int fh = focusedHandle; dgv.BeginInvoke((Action)(() => RestoreFocus(focusedHandle == fh ? focusedRow : GetRow(focusedHandle)))); return; } // a row focused meanwhile (the row an edited row was left for) stays focused
             RestoreFocus(focusedRow);
         }
 
@@ -583,10 +583,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (editor.IsModified || !ImageComboBoxItemCollection.ValueEquals(ve.Value, editorShownValue) || (ve.Value == null) != (editorShownValue == null))
             {
                 object v = ve.Value is string s && s.Length == 0 && !(editorColumn.ColumnType == typeof(string)) ? null : ve.Value;
-                try { SetRowCellValue(editorHandle, editorColumn, v); }
+                try { SetRowCellValue(editorHandle, editorColumn, ConvertTo(v, Nullable.GetUnderlyingType(editorColumn.ColumnType) ?? editorColumn.ColumnType)); } // the value of the column's type, as CellValueChanged gives it
                 catch (ArgumentException) { editor.ErrorText = "Invalid value"; return false; } // text the column's type cannot hold (a code typed into a lookup of ids): the editor stays, as DevExpress shows an invalid value
             }
-            editor.IsModified = false;
+            if (editor != null) editor.IsModified = false; // CellValueChanged's handler may have closed it
             return true;
         }
 

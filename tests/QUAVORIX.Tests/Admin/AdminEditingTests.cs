@@ -671,6 +671,28 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("UPDATE tills SET business_channel = NULL WHERE id = 1");
 			}
 		}
+
+		[Fact]
+		public void AQuantityTypedIntoTheNotesAndCoinsGridGivesItsTotal()
+		{
+			WithForm<DrawerCountForm>((host, mainForm, form) =>
+			{
+				AdminTestHost.Control<SimpleButton>(form, "btnPrintOnly").PerformClick(); // a count with no shift
+				Application.DoEvents();
+				var grid = AdminTestHost.Control<DevExpress.XtraGrid.GridControl>(form, "grdNotesCoins");
+				var view = (GridView)grid.MainView;
+				view.FocusedRowHandle = 0;
+				view.FocusedColumn = view.Columns["QUANTITY"];
+				Type(grid, "{F2}");
+				Type(view.ActiveEditor, "3");
+				Type(view.ActiveEditor, "{DOWN}"); // the row left
+				Assert.Empty(host.Messages);
+				Assert.Equal(1, view.FocusedRowHandle);
+				decimal total = 3 * (decimal)view.GetRowCellValue(0, "VALUE");
+				Assert.Equal(new object[] { 3, total }, new[] { view.GetRowCellValue(0, "QUANTITY"), view.GetRowCellValue(0, "TOTAL") });
+				Assert.Equal(total, decimal.Parse(AdminTestHost.Control<DbTextEdit>(form, "edTabTotal").Text));
+			});
+		}
 	}
 }
 #endif
