@@ -122,16 +122,16 @@ namespace QUAVORIX.FrontEnd
                     else                      // PocketPC-Version treats as scale
                     {
                         int one = 0, one_page = 0;
-                        // Reads the table-selection key and its page into one and one_page;
-                        // one_page is not used afterwards.
-                        if (!BL.DB.IsKeyDefined(KeyData.KeyTables, ref one, out one_page))
+                        // Reads the parameter of the "Choose table by number" key into one (its
+                        // secondary parameter into one_page, not used afterwards); the handheld
+                        // presses that key, which asks for the table number.
+                        if (!BL.DB.IsKeyDefined(KeyData.KeyTableByNumber, ref one, out one_page))
                         {
-                            // With no key defined, one falls back to the normal court ID, so
-                            // ProcessKey still receives a valid court.
-                            one = 0;            // if no courts defined, whe switch to courn_normal
+                            // With no such key defined, one falls back to 0, a plain table choice.
+                            one = 0;
                         }
 
-                        KeyData RetVal = new KeyData(KeyData.KeyTables, one);
+                        KeyData RetVal = new KeyData(KeyData.KeyTableByNumber, one);
                         BL.ProcessKey(RetVal);
                     }
 
@@ -197,9 +197,9 @@ namespace QUAVORIX.FrontEnd
                     }
                     else                      // PocketPC-Version treats as scale
                     {
-                        // The PocketPC path encodes the bookkeeping-date choice as key value 5 or
-                        // 6 instead of opening the table screen.
-                        KeyData RetVal = new KeyData(KeyData.KeyTables, onlyBookkeepingDate ? 5 : 6);
+                        // The PocketPC path presses the "Choose table by number" key with the table
+                        // operations (5) or direct operations (6) instead of opening the table screen.
+                        KeyData RetVal = new KeyData(KeyData.KeyTableByNumber, onlyBookkeepingDate ? 5 : 6);
                         BL.ProcessKey(RetVal);
                     }
                 }

@@ -685,8 +685,18 @@ namespace QUAVORIX.FrontEnd
             }
             // All handlers are attached before the form is initialised, so the creation callback
             // and any early events reach this coordinator.
-            TableSelectionLogic.InitializeTablesForm(BL.DB.Till, visibleHalls.ToArray(), dbTables, dbTableElements,
-                                                        dbTableTexts, dbTableIcons, decoElements, mainHallID);
+            try
+            {
+                TableSelectionLogic.InitializeTablesForm(BL.DB.Till, visibleHalls.ToArray(), dbTables, dbTableElements,
+                                                            dbTableTexts, dbTableIcons, decoElements, mainHallID);
+            }
+            catch (TypeLoadException ex)
+            {
+                // The table map is WPF, which Mono has not: the configuration goes on without the
+                // form, and the table screen, when asked, finds it missing.
+                Trace.LogException(ex, "Tables form not available", false);
+                return;
+            }
 
             DbSuspendedTable[] suspendedTables;
             // Suspended tables are pushed only when the lookup succeeds.

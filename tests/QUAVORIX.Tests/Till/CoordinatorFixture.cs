@@ -247,6 +247,32 @@ namespace QUAVORIX.Tests.Till
 			public bool IniLineTaken(string line) => OnUi(() => BL.PM.ProcessUnknownIniParameter(new QUAVORIX.Utilities.IniValue(line)));
 
 			/// <summary>
+			/// Runs the SQL on the till's local database and reloads its configuration, as the till
+			/// does with a new snapshot.
+			/// </summary>
+			public bool Reconfigure(string sql) => OnUi(() =>
+			{
+				BLogic bl = BL;
+				bl.DB.ExecuteNonQuery(sql);
+				return bl.DB.LoadConfiguration(ref bl.CurrentTransaction);
+			});
+
+			/// <summary>
+			/// The till's type (a Pocket PC's is the handheld's).
+			/// </summary>
+			public QUAVORIX.Core.DataClasses.DbTill.Types TillType
+			{
+				get => BL.DB.Till.TillType;
+				set => BL.DB.Till.TillType = value;
+			}
+
+			/// <summary>
+			/// Hands a key of this function to the business logic on the till's thread, as the till's
+			/// keys and the handheld's do.
+			/// </summary>
+			public bool PressKey(int functionCode) => OnUi(() => { BL.ProcessKey(new QUAVORIX.Core.DataClasses.KeyData(functionCode)); return true; });
+
+			/// <summary>
 			/// The open keypad form's hash, 0 when none is open.
 			/// </summary>
 			public int Keypad => OpenForm("NumericKeypadForm", true)?.GetHashCode() ?? 0;

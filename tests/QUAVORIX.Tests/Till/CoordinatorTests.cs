@@ -70,6 +70,70 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
+		/// Hall 1 with its table 1, served by till 1 (the snapshot holds only the halls a till serves).
+		/// </summary>
+		private const string Hall = "INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id, tab_num_font_size, floor_bitmap_zoom) VALUES (1, 1, 'Hall 1', 1, 12, 100); " +
+			"INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1); INSERT INTO till_halls (id, hall_id, till_id, used) VALUES (1, 1, 1, 1)";
+
+		private const string NoHall = "DELETE FROM till_halls; DELETE FROM restaurant_tables; DELETE FROM restaurant_halls";
+
+		/// <summary>
+		/// On a handheld (a Pocket PC till) the Tables key outside a table sale asks for the table
+		/// number once, as the "Table no" key does: table 9 is not in the hall.
+		/// </summary>
+		[Fact]
+		public void TablesKeyOfAHandheldAsksForTheTableNumberOnce()
+		{
+			LogIn();
+			Assert.True(Till.Reconfigure(Hall));
+			var ownType = Till.TillType;
+			try
+			{
+				Till.TillType = QUAVORIX.Core.DataClasses.DbTill.Types.PocketPC;
+				// The till drops the request for the tables while another window is on top (the
+				// licence notice after a sale): the key is pressed until the keypad asks.
+				_fixture.WaitFor(() =>
+				{
+					if (Till.Keypad != 0)
+						return "";
+					Till.PressKey(QUAVORIX.Core.DataClasses.KeyData.KeyTables);
+					return null;
+				}, "table number asked");
+				Keypad("9");
+				_fixture.WaitFor(() => Till.Messages.FirstOrDefault(m => m.Contains("Table 9 not present in hall Hall 1")), "table 9 refused");
+				Assert.Null(_fixture.WaitFor(() => Till.Keypad != 0 ? "" : null, "keypad asked again", 5, false));
+			}
+			finally
+			{
+				Till.TillType = ownType;
+				Till.Reconfigure(NoHall);
+			}
+		}
+
+		/// <summary>
+		/// A touch till given a hall completes its configuration under Mono, which cannot load the
+		/// table map (WPF): the logo form shows the Tables overview button of its template's key.
+		/// </summary>
+		[Fact]
+		public void TouchTillWithAHallCompletesItsConfiguration()
+		{
+			if (Till.LoggedIn)
+			{
+				Key("Logout");
+				_fixture.WaitFor(() => Till.LoggedIn ? null : "", "operator logged out");
+			}
+			try
+			{
+				Assert.True(Till.Reconfigure(Hall + "; INSERT INTO tilltpl_enhanced_keys (id, till_template_id, layer_num, function_num) VALUES (901, 1, 1, 79)"));
+				_fixture.WaitFor(() => Till.Press("Tables overview", "LogoForm") ? "" : null, "Tables overview button");
+			}
+			finally
+			{
+				Till.Reconfigure(NoHall + "; DELETE FROM tilltpl_enhanced_keys WHERE id = 901");
+			}
+		}
+
+		/// <summary>
 		/// Operator 1 logs in at the till (Login, then code and password tapped on the keypad, each
 		/// tap adding its digit) unless logged in.
 		/// </summary>
