@@ -452,11 +452,7 @@ namespace QUAVORIX.Tests
 				// The attribute's small picture, given in its cell's picture editor (as the editor's Load or Paste gives it).
 				var view = (ColumnView)Field<DbGrid>(dietary, "grdDietary").MainView;
 				Func<int> attribute = () => Enumerable.Range(0, view.DataRowCount).Single(h => Equals(view.GetRowCellValue(h, "ATTRIBUTE_NAME"), Marker + " gluten"));
-				view.FocusedRowHandle = attribute();
-				view.FocusedColumn = view.Columns["SMALLIMAGE"];
-				view.ShowEditor();
-				((PictureEdit)view.ActiveEditor).Image = new Bitmap(16, 8);
-				Assert.True(view.UpdateCurrentRow());
+				GiveSmallPicture(view, attribute());
 				Assert.True(dietary.ActionUpdate(), string.Join(" | ", shown));
 				var saved = (byte[])Scalar("SELECT i.bitmap_file FROM custom_attr_images i JOIN custom_attributes a ON a.id = i.custom_attribute_id WHERE a.attribute_name = '" + Marker + " gluten'");
 				// Shown again from the database.
@@ -466,6 +462,18 @@ namespace QUAVORIX.Tests
 				using (Image picture = Image.FromStream(new System.IO.MemoryStream(read)))
 					Assert.Equal(new Size(16, 8), picture.Size);
 			}, "DELETE FROM custom_attr_images WHERE custom_attribute_id IN (SELECT id FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%')", "DELETE FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%'");
+		}
+
+		/// <summary>
+		/// Gives the attribute row a 16x8 small picture in its cell's picture editor (as the editor's Load or Paste gives it).
+		/// </summary>
+		private static void GiveSmallPicture(ColumnView view, int row)
+		{
+			view.FocusedRowHandle = row;
+			view.FocusedColumn = view.Columns["SMALLIMAGE"];
+			view.ShowEditor();
+			((PictureEdit)view.ActiveEditor).Image = new Bitmap(16, 8);
+			Assert.True(view.UpdateCurrentRow());
 		}
 
 		[Fact]
@@ -480,11 +488,7 @@ namespace QUAVORIX.Tests
 				// The new attribute's small picture, given before the attribute was ever saved.
 				var view = (ColumnView)Field<DbGrid>(dietary, "grdDietary").MainView;
 				Func<int> attribute = () => Enumerable.Range(0, view.DataRowCount).Single(h => Equals(view.GetRowCellValue(h, "ATTRIBUTE_NAME"), Marker + " vegan"));
-				view.FocusedRowHandle = attribute();
-				view.FocusedColumn = view.Columns["SMALLIMAGE"];
-				view.ShowEditor();
-				((PictureEdit)view.ActiveEditor).Image = new Bitmap(16, 8);
-				Assert.True(view.UpdateCurrentRow());
+				GiveSmallPicture(view, attribute());
 				Assert.True(dietary.ActionUpdate(), string.Join(" | ", shown));
 				Assert.True(dietary.DiscardModifiedFormData(), string.Join(" | ", shown)); // closing asks nothing
 				var saved = (byte[])Scalar("SELECT i.bitmap_file FROM custom_attr_images i JOIN custom_attributes a ON a.id = i.custom_attribute_id WHERE a.attribute_name = '" + Marker + " vegan'");
