@@ -290,9 +290,7 @@ namespace QUAVORIX.Tests.Till
 		public void TablesKeySuspendsTheTableSale()
 		{
 			// Till 1 serves the seed's hall 1 and its table 1 (the snapshot holds only the halls a till serves); the till reloads its configuration.
-			BL.DB.ExecuteNonQuery("INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id, tab_num_font_size, floor_bitmap_zoom) VALUES (1, 1, 'Hall 1', 1, 12, 100)");
-			BL.DB.ExecuteNonQuery("INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1)");
-			BL.DB.ExecuteNonQuery("INSERT INTO till_halls (id, hall_id, till_id, used) VALUES (1, 1, 1, 1)");
+			BL.DB.ExecuteNonQuery(CoordinatorTests.Hall);
 			BL.DB.LoadConfiguration(ref BL.CurrentTransaction);
 			var asked = new List<(bool hideOperativeButtons, bool overviewOnly)>();
 			SelectTableFromScreenCallback tables = (hide, overview) => asked.Add((hide, overview));
@@ -319,7 +317,7 @@ namespace QUAVORIX.Tests.Till
 				BL.SelectTableFromScreen -= tables;
 				BL.NodeType = BL.MSP.NodeType = QUAVORIX.Messaging.MSPNodeType.Server;
 				// The reload without the hall also drops the table's suspended bill.
-				BL.DB.ExecuteNonQuery("DELETE FROM till_halls; DELETE FROM restaurant_tables; DELETE FROM restaurant_halls");
+				BL.DB.ExecuteNonQuery(CoordinatorTests.NoHall);
 				BL.DB.LoadConfiguration(ref BL.CurrentTransaction);
 			}
 		}

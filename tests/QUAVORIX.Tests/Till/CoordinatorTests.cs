@@ -72,10 +72,10 @@ namespace QUAVORIX.Tests.Till
 		/// <summary>
 		/// Hall 1 with its table 1, served by till 1 (the snapshot holds only the halls a till serves).
 		/// </summary>
-		private const string Hall = "INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id, tab_num_font_size, floor_bitmap_zoom) VALUES (1, 1, 'Hall 1', 1, 12, 100); " +
+		internal const string Hall = "INSERT INTO restaurant_halls (id, code, description, visibility_criteria_id, tab_num_font_size, floor_bitmap_zoom) VALUES (1, 1, 'Hall 1', 1, 12, 100); " +
 			"INSERT INTO restaurant_tables (id, code, description, hall_id) VALUES (1, '1', 'Table 1', 1); INSERT INTO till_halls (id, hall_id, till_id, used) VALUES (1, 1, 1, 1)";
 
-		private const string NoHall = "DELETE FROM till_halls; DELETE FROM restaurant_tables; DELETE FROM restaurant_halls";
+		internal const string NoHall = "DELETE FROM till_halls; DELETE FROM restaurant_tables; DELETE FROM restaurant_halls";
 
 		/// <summary>
 		/// On a handheld (a Pocket PC till) the Tables key outside a table sale asks for the table
