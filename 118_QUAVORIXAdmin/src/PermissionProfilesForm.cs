@@ -419,7 +419,7 @@ namespace QUAVORIX.Admin
           record.ID = -1;
           record["function_name"] = funcName;
           record["permission"] = (int)permission;
-          if (record.FieldPresent("max_occurrences"))
+          if (table.FieldPresent("max_occurrences"))
           {
             record["max_occurrences"] = row["max_occurrences"];
           }

@@ -124,6 +124,21 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ANewProfilesMaxOccurrencesIsStoredAtItsFirstUpdate()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var profiles = Open<PermissionProfilesForm>(mainForm);
+				profiles.ActionInsert();
+				GridView till = (GridView)Control<DevExpress.XtraGrid.GridControl>(profiles, "grdTillPermissions").MainView;
+				till.SetRowCellValue(till.LocateByValue("function_name", "ReprintTransaction"), "max_occurrences", 4);
+				int profileID = Add(profiles, "CODE", NewCode(), "DESCRIPTION", "Test profile", "ACCESS_LEVEL", 5);
+				Assert.Equal(4, Scalar("SELECT max_occurrences FROM till_permissions WHERE function_name = 'ReprintTransaction' AND permission_profile_id = " + profileID));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
 		public void CustomerCompanyAndCostCentreAreSaved()
 		{
 			var host = Session((mainForm, h) =>
