@@ -48,7 +48,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.MouseDoubleClick += (s, e) => { if (dgv.HitTest(e.X, e.Y).RowIndex < 0) RaiseDoubleClick(new DXMouseEventArgs(e)); };
             dgv.MouseClick += (s, e) => RaiseClick(new DXMouseEventArgs(e));
             dgv.MouseDown += (s, e) => RaiseMouseDown(new DXMouseEventArgs(e));
-            dgv.MouseUp += (s, e) => RaiseMouseUp(new DXMouseEventArgs(e));
+            dgv.MouseUp += (s, e) => { var t = dgv.HitTest(e.X, e.Y); if (t.Type == DataGridViewHitTestType.RowHeader && e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.None) FocusedRowHandle = RowToHandle(t.RowIndex); RaiseMouseUp(new DXMouseEventArgs(e)); }; // a click on a row's indicator focuses the row: Mono's grid only selects it, its current cell stays
             dgv.MouseMove += (s, e) => RaiseMouseMove(new DXMouseEventArgs(e));
             dgv.KeyDown += OnGridKeyDown;
             dgv.KeyUp += (s, e) => RaiseKeyUp(e);

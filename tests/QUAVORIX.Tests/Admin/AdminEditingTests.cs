@@ -507,12 +507,12 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// A click on a row of the search list, as Mono's grid takes it.
+		/// A click on a row of a grid (on its indicator at its left edge, when asked), as Mono's grid takes it.
 		/// </summary>
-		private static void ClickRow(GridView list, int row)
+		private static void ClickRow(GridView list, int row, bool indicator = false)
 		{
 			var rows = AdminTestHost.AllControls(list.GridControl).OfType<DataGridView>().Single();
-			Rectangle cell = rows.GetCellDisplayRectangle(0, row, false);
+			Rectangle cell = indicator ? rows.GetRowDisplayRectangle(row, false) : rows.GetCellDisplayRectangle(0, row, false);
 			foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
 				typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
 			Application.DoEvents();
@@ -580,6 +580,38 @@ namespace QUAVORIX.Tests
 				}
 				Assert.Empty(host.Messages);
 			});
+		}
+
+		[Fact]
+		public void ACustomersAdditionalCardWhoseIndicatorIsClickedIsTheOneCtrlDeleteDeletes()
+		{
+			string code = (50000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999)).ToString();
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO customers (id, code, description, card_num, is_valid) VALUES (get_unique_key('CUSTOMERS'), '" + code + "', 'Two cards', '" + code + "', 1)");
+			foreach (string card in new[] { "8302", "8303" })
+				AdminTestHost.Execute("INSERT INTO customer_additional_cards (id, card_num, customer_id) SELECT get_unique_key('CUSTOMER_ADDITIONAL_CARDS'), '" + card + "', id FROM customers WHERE code = '" + code + "'");
+			try
+			{
+				WithForm<CustomersForm>((host, mainForm, form) =>
+				{
+					Type(Editor<DbTextEdit>(form, "edCode"), code);
+					Click(mainForm, "Search"); // the cards loaded, 8302 focused
+					var grid = Editor<DbGrid>(form, "grdAdditionalCards");
+					form.FocusControl(grid); // its page shown
+					ClickRow(grid.MainView, 1, true);
+					Assert.Equal(1, grid.MainView.FocusedRowHandle);
+					// Ctrl+Delete as the grid gets it: SendKeys' ^{DEL} deleted no row under Mono.
+					typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AdminTestHost.AllControls(grid).OfType<DataGridView>().Single(), new object[] { new KeyEventArgs(Keys.Control | Keys.Delete) });
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal("8302", AdminTestHost.Scalar("SELECT string_agg(a.card_num, ',') FROM customer_additional_cards a JOIN customers c ON c.id = a.customer_id WHERE c.code = '" + code + "'"));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM customer_additional_cards WHERE customer_id IN (SELECT id FROM customers WHERE code = '" + code + "')");
+				AdminTestHost.Execute("DELETE FROM customers WHERE code = '" + code + "'");
+			}
 		}
 
 		[Fact]
