@@ -329,6 +329,7 @@ namespace QUAVORIX.Admin.Components
                 loadingSelection = false;
                 if (rows.Rows.Count > dbController.MaxSearchRecords && dbController.MaxSearchRecords > 0)
                     Trace.Trc("{0}: more than {1} records found, the first are listed", Name, dbController.MaxSearchRecords);
+                dbController.Clear(); // the records shown were left: the first found is loaded, also when it was shown
                 if (vwSearch.RowCount > 0)
                 {
                     vwSearch.FocusedRowHandle = 0;
@@ -336,7 +337,6 @@ namespace QUAVORIX.Admin.Components
                 }
                 else
                 {
-                    dbController.Clear();
                     SelectionChanged?.Invoke();
                 }
             }

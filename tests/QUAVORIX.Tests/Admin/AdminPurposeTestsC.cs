@@ -463,10 +463,21 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// A transaction of the seeded till, as the front-end server writes it (time, total, deleting operator); its id.
+		/// </summary>
+		private static int AddTransaction(DateTime at, decimal total, string deleteOperator)
+		{
+			int id = Convert.ToInt32(Scalar("SELECT nextval('seq_transactions')"));
+			AdminTestHost.Execute("INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, total_amount, trans_date, bookkeeping_date, delete_operator_id) VALUES (" + id + ", 1, 1, 1, " + id
+				+ ", " + total.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", TIMESTAMP '" + at.ToString("yyyy-MM-dd HH:mm") + "', DATE '" + at.ToString("yyyy-MM-dd") + "', " + deleteOperator + ")");
+			return id;
+		}
+
 		[Fact]
 		public void TransactionsSearchByAnotherDayListsThatDaysTransactionsAndTheirTotals()
 		{
-			// Transactions of two earlier days of the seeded till, as the front-end server writes them (time, total, deleting operator).
+			// Transactions of two earlier days of the seeded till (time, total, deleting operator).
 			DateTime first = DateTime.Today.AddDays(-40), second = first.AddDays(1);
 			var rows = new[] { Tuple.Create(first.AddHours(9), 12.5m, "NULL"), Tuple.Create(first.AddHours(15), 7.25m, "NULL"), Tuple.Create(first.AddHours(16), 3m, "1"), Tuple.Create(second.AddHours(10), 40m, "NULL") };
 			var ids = new List<int>();
@@ -475,11 +486,7 @@ namespace QUAVORIX.Tests
 				var host = Session((mainForm, h) =>
 				{
 					foreach (var row in rows)
-					{
-						ids.Add(Convert.ToInt32(Scalar("SELECT nextval('seq_transactions')")));
-						AdminTestHost.Execute("INSERT INTO transactions (id, shop_id, till_id, operator_id, trans_num, total_amount, trans_date, bookkeeping_date, delete_operator_id) VALUES (" + ids.Last() + ", 1, 1, 1, " + ids.Last()
-							+ ", " + row.Item2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", TIMESTAMP '" + row.Item1.ToString("yyyy-MM-dd HH:mm") + "', DATE '" + row.Item1.ToString("yyyy-MM-dd") + "', " + row.Item3 + ")");
-					}
+						ids.Add(AddTransaction(row.Item1, row.Item2, row.Item3));
 					var transactions = Open<TransactionsForm>(mainForm);
 					var dateFrom = Control<DbDateEdit>(transactions, "edDateFrom");
 					foreach (DateTime day in new[] { first, second })
@@ -501,6 +508,35 @@ namespace QUAVORIX.Tests
 			finally
 			{
 				AdminTestHost.Run(h => ids.Count == 0 ? 0 : AdminTestHost.Execute("DELETE FROM transactions WHERE id IN (" + string.Join(",", ids) + ")"));
+			}
+		}
+
+		[Fact]
+		public void TransactionsSearchAgainShowsTheTransactionFoundWithItsDate()
+		{
+			DateTime day = DateTime.Today.AddDays(-30);
+			int id = 0;
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					id = AddTransaction(day.AddHours(11), 5m, "NULL");
+					var transactions = Open<TransactionsForm>(mainForm);
+					var dateFrom = Control<DbDateEdit>(transactions, "edDateFrom");
+					transactions.ActionClear();
+					dateFrom.DbValue = day;
+					transactions.ActionSearch();
+					transactions.ActionSearch(); // again, without Clear: the same transaction found and shown
+					Assert.Equal(day.AddHours(11), dateFrom.DateTime);
+					transactions.ActionSearch();
+					Assert.Equal(new[] { id }, ((System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(transactions, "grdSearch").DataSource).Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])));
+					transactions.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => id == 0 ? 0 : AdminTestHost.Execute("DELETE FROM transactions WHERE id = " + id));
 			}
 		}
 	}
