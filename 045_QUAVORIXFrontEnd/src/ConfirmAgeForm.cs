@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd
 
             if (tooBigDigit)
             {
-                System.Media.SystemSounds.Asterisk.Play();
+                QUAVORIX.Utilities.Sound.Play(System.Media.SystemSounds.Asterisk);
                 tmpTextBox.Text = s;
                 return;
             }

@@ -553,7 +553,7 @@ namespace QUAVORIX.FrontEnd
             {
                 QUAVORIX.Debug.Trace.Trc("Beep!");
                 lastBeepTimestamp = DateTime.Now.Ticks;
-                SystemSounds.Beep.Play();
+                Sound.Play(SystemSounds.Beep);
             }
         }
 

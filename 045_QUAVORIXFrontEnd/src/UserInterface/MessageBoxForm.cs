@@ -179,19 +179,19 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 case MessageBoxParameters.Icons.Error:
                     btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxError, new Bitmap(iconImages.Images[0]));
-                    System.Media.SystemSounds.Asterisk.Play();
+                    QUAVORIX.Utilities.Sound.Play(System.Media.SystemSounds.Asterisk);
                     break;
                 case MessageBoxParameters.Icons.Information:
                     btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxInfo, new Bitmap(iconImages.Images[1]));
-                    System.Media.SystemSounds.Hand.Play();
+                    QUAVORIX.Utilities.Sound.Play(System.Media.SystemSounds.Hand);
                     break;
                 case MessageBoxParameters.Icons.Question:
                     btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxQuestion, new Bitmap(iconImages.Images[2]));
-                    System.Media.SystemSounds.Question.Play();
+                    QUAVORIX.Utilities.Sound.Play(System.Media.SystemSounds.Question);
                     break;
                 default:
                     btmap = SkinHelper.GetSkinImage(SkinIconIdentifiers.MessageBoxWarning, new Bitmap(iconImages.Images[3]));
-                    System.Media.SystemSounds.Exclamation.Play();
+                    QUAVORIX.Utilities.Sound.Play(System.Media.SystemSounds.Exclamation);
                     break;
             }
             btmap.MakeTransparent();

@@ -1331,7 +1331,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                             if ((zeit.TimeOfDay.TotalSeconds - activityStart.TimeOfDay.TotalSeconds) % 2 == 0)
                             {
                                 Thread.Sleep(500);
-                                SystemSounds.Beep.Play(); //Beep
+                                Sound.Play(SystemSounds.Beep); //Beep
                             }
                         }
                         finally
