@@ -429,6 +429,22 @@ namespace QUAVORIX.Tests
 			Assert.Empty(host.Messages);
 		}
 
+		[Fact]
+		public void JobMonitorSearchedAgainAsksNothing()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// Two scheduler services as they register themselves (the IP as text); nothing changed, no question.
+				int first = Insert("schedulers", "name, ip, port", "'Monitor scheduler 1', '127.0.0.1', 8090");
+				int second = Insert("schedulers", "name, ip, port", "'Monitor scheduler 2', '127.0.0.1', 8091");
+				var monitor = Open<SchedulerJobMonitor>(mainForm);
+				Assert.Subset(new HashSet<int>(Search(monitor)), new HashSet<int> { first, second });
+				Search(monitor);
+				Assert.Equal("127.0.0.1", Control<Control>(monitor, "edIp").Text);
+			});
+			Assert.Empty(host.Messages);
+		}
+
 		/// <summary>
 		/// A row as the front-end server or the Admin writes it (values for the columns after id), deleted at the end.
 		/// </summary>

@@ -981,7 +981,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             // 
             edIp.DbController = dbController;
             edIp.DbFieldName = "IP";
-            edIp.EditType = TextEditEditTypes.Float;
+            edIp.EditType = TextEditEditTypes.String;
             edIp.Enabled = false;
             edIp.LabelControl = lblIp;
             edIp.Location = new System.Drawing.Point(355, 24);
