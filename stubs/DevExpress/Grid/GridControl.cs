@@ -136,6 +136,13 @@ namespace DevExpress.XtraGrid
         /// <summary>The focused grid passes the focus on to its main view, which takes the keys.</summary>
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); mainView?.ViewControl?.Focus(); }
 
+        /// <summary>A view's press (0), release (1) or click (2: Click and MouseClick) raised as the grid control's own, in its client coordinates.</summary>
+        internal void RaiseViewMouse(Control view, MouseEventArgs e, int kind)
+        {
+            var p = PointToClient(view.PointToScreen(e.Location)); var a = new DXMouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta);
+            if (kind == 0) OnMouseDown(a); else if (kind == 1) OnMouseUp(a); else { OnClick(a); OnMouseClick(a); }
+        }
+
         /// <summary>The view under a point in client coordinates (the detail or the main view).</summary>
         public BaseView GetViewAt(Point p) => detailHost.Visible && detailHost.Bounds.Contains(p) && detailHost.Controls.Count > 0 ? ViewCollection.FirstOrDefault(v => v.ViewControl == detailHost.Controls[0]) : MainView;
 

@@ -30,7 +30,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridView()
         {
-            dgv = new DataGridView
+            dgv = new ViewGrid
             {
                 VirtualMode = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AutoGenerateColumns = false, EditMode = DataGridViewEditMode.EditProgrammatically,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersWidth = 26, BackgroundColor = SystemColors.Window, BorderStyle = System.Windows.Forms.BorderStyle.None,
@@ -65,6 +65,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.HandleCreated += (s, e) => { if (layoutPending) LayoutChanged(); };
         }
         public GridView(GridControl grid) : this() { GridControl = grid; }
+
+        /// <summary>The view's grid: a press, release or click, once it moved the focus to the row clicked, goes on to the grid control's own mouse events, as the commercial grid raises them.</summary>
+        sealed class ViewGrid : DataGridView
+        {
+            protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 0); }
+            protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 1); }
+            protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 2); }
+        }
 
         protected internal override Control ViewControl => dgv;
         public GridViewAppearances AppearancePrint { get; } = new GridViewAppearances();

@@ -53,11 +53,10 @@ namespace DevExpress.Utils
     }
 
     /// <summary>Mouse arguments that a handler can mark handled.</summary>
-    public class DXMouseEventArgs : MouseEventArgs
+    public class DXMouseEventArgs : HandledMouseEventArgs
     {
         public DXMouseEventArgs(MouseButtons buttons, int clicks, int x, int y, int delta) : base(buttons, clicks, x, y, delta) { }
         public DXMouseEventArgs(MouseEventArgs e) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { }
-        public bool Handled { get; set; }
         public static DXMouseEventArgs GetMouseArgs(MouseEventArgs e) => e as DXMouseEventArgs ?? new DXMouseEventArgs(e);
         public static DXMouseEventArgs GetMouseArgs(Control c, EventArgs e)
             => e as DXMouseEventArgs ?? (e is MouseEventArgs me ? new DXMouseEventArgs(me) : new DXMouseEventArgs(Control.MouseButtons, 1, c.PointToClient(Control.MousePosition).X, c.PointToClient(Control.MousePosition).Y, 0));

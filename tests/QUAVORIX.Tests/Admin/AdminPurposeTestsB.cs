@@ -139,6 +139,25 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void APermissionCellClickedIsStoredAtUpdate()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var profiles = Open<PermissionProfilesForm>(mainForm);
+				profiles.ActionInsert();
+				GridView admin = (GridView)Control<DevExpress.XtraGrid.GridControl>(profiles, "grdAdminPermissions").MainView;
+				// A click by the mouse on the Permission cell (the last column) of the menus: Full access becomes No access.
+				var rows = AllControls(admin.GridControl).OfType<DataGridView>().Single();
+				Rectangle cell = rows.GetCellDisplayRectangle(rows.ColumnCount - 1, admin.LocateByValue("function_name", "MenusForm"), false);
+				foreach (string handler in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+					typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
+				int profileID = Add(profiles, "CODE", NewCode(), "DESCRIPTION", "Test profile", "ACCESS_LEVEL", 5);
+				Assert.Equal(0, Convert.ToInt32(Scalar("SELECT permission FROM admin_permissions WHERE function_name = 'MenusForm' AND permission_profile_id = " + profileID)));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
 		public void CustomerCompanyAndCostCentreAreSaved()
 		{
 			var host = Session((mainForm, h) =>
