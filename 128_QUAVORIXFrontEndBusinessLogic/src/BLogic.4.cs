@@ -731,8 +731,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     /// The till's own start (the Coordinator) creates the business logic this way: a container
     /// with BusinessLogicModule is built, this instance stands in it as BLogic and as its adapter
     /// interfaces, and the services are resolved from it, so the real managers are created; the
-    /// quantity, input and result managers are wrapped in their front-end decorators (key buffer,
-    /// keypad, and the message box that shows a result's message).
+    /// quantity, input, result, customer age and weight managers are wrapped in their front-end
+    /// decorators (key buffer, keypad, the message box that shows a result's message, the birth
+    /// date question, and the scale or the keypad that gives the weight).
     /// </summary>
     public BLogic()
     {
@@ -741,6 +742,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       Autofac.RegistrationExtensions.RegisterDecorator<Managers.ChangeQuantityManager.ChangeQuantityFrontEndDecorator, Managers.ChangeQuantityManager.IChangeQuantityManager>(builder);
       Autofac.RegistrationExtensions.RegisterDecorator<Managers.InputManager.InputManagerFrontEndDecorator, Managers.InputManager.IInputManager>(builder);
       Autofac.RegistrationExtensions.RegisterDecorator<Managers.ResultManager.ResultManagerFrontEndDecorator, Managers.ResultManager.IResultManager>(builder);
+      Autofac.RegistrationExtensions.RegisterDecorator<Managers.CustomerAgeManager.CustomerAgeAskManager, Managers.CustomerAgeManager.ICustomerAgeManager>(builder);
+      Autofac.RegistrationExtensions.RegisterDecorator<Managers.WeightManager.WeightManagerFrontEndDecorator, Managers.WeightManager.IWeightManager>(builder);
       Autofac.RegistrationExtensions.RegisterInstance(builder, this).As<IArticleLogic>().As<IBarcodeLogic>().As<ITransactionLogic>()
         .As<Adapters.Repositories.IVersionRepository>().As<BLogic>().ExternallyOwned();
       Services = Autofac.ResolutionExtensions.Resolve<IBLogicServices>(builder.Build());

@@ -16,7 +16,7 @@ namespace QUAVORIX.Tests.Till
 	/// <summary>
 	/// The till program (045) as it runs: the built program folder copied under a data root of its
 	/// own, whose ini names the front-end server fixture, shop 1, till 1, the TEST printer and
-	/// drawer and its message service's address; its Main (Coordinator.InitializeApplication, then
+	/// drawer, the scale stand-in (0.456 kg on it) and its message service's address; its Main (Coordinator.InitializeApplication, then
 	/// the message loop) run in an application domain of its own, where the program is the entry assembly. The Operator there
 	/// works the forms as the operator does; it answers message boxes with their first button (or the one
 	/// Answer names).
@@ -44,7 +44,8 @@ namespace QUAVORIX.Tests.Till
 			File.WriteAllText(Folder + "QUAVORIX.FrontEnd.ini", "SERVER " + Server.JsonConnection +
 				"\r\nSHOP 1\r\nTILL 1\r\nPRINTER Type=TEST\r\nDRAWER Type=TEST Drawers=1\r\n" +
 				"PEER2PEER Address=127.0.0.2 BroadcastAddress=127.0.0.1 Port=" + P2PPort + "\r\n" +
-				"CREDITCARD_AUTHORIZATION Type=INGENICO Host=127.0.0.1 Port=" + CardTerminalPort + "\r\n");
+				"CREDITCARD_AUTHORIZATION Type=INGENICO Host=127.0.0.1 Port=" + CardTerminalPort + "\r\n" +
+				"SCALE Type=\"" + Path.Combine(bin, "DeviceStandIns.dll") + "\" Weight=0.456\r\n");
 			AppDomain domain = AppDomain.CreateDomain("till", null, new AppDomainSetup { ApplicationBase = bin });
 			Till = (Operator)domain.CreateInstanceFromAndUnwrap(typeof(Operator).Assembly.Location, typeof(Operator).FullName);
 			Till.Start(Path.Combine(bin, "QUAVORIX.FrontEnd.exe"));

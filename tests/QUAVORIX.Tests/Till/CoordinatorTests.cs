@@ -284,6 +284,77 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
+		/// An article of a group with a minimum customer age of 18, scanned, asks the birth date: a
+		/// first digit no date begins with is dropped, an adult's date sells it.
+		/// </summary>
+		[Fact]
+		public void AgeRestrictedArticleAsksTheBirthDateAndSellsToAnAdult()
+		{
+			LogIn();
+			Assert.True(Till.Reconfigure("INSERT INTO groups (id, code, description, minimum_customer_age) VALUES (901, '901', 'Spirits', 18); " +
+				Article(901, "Whisky", 901, 1, "NULL", "20", "8001234567910")));
+			Till.Scan("8001234567910");
+			_fixture.WaitFor(() => Till.Showing("ConfirmAgeForm") ? "" : null, "birth date asked");
+			foreach (char digit in "701011980")
+				Assert.True(Till.Tap(digit.ToString(), "ConfirmAgeForm"));
+			_fixture.WaitFor(() => Till.SaleStarted() && Till.Lines.Contains("1 Whisky") ? "" : null, "Whisky sold");
+			PayCash();
+		}
+
+		/// <summary>
+		/// Articles of a weight measure unit (kg), scanned, take the weight on the ini's scale stand-in
+		/// (0.456 kg) less their tare: the apples (none) 0.456 kg, the cheese (0.050) 0.406 kg.
+		/// </summary>
+		[Fact]
+		public void ArticlesSoldByWeightTakeTheScaleWeight()
+		{
+			long lastTransaction = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM transactions"));
+			LogIn();
+			Assert.True(Till.Reconfigure("INSERT INTO measure_units (id, code, description, input_description, input_factor, is_valid, max_value, " +
+				"measure_unit_type, num_decimals, short_description, use_decimal_separator) VALUES (902, 'kg', 'Kilogram', 'kg', 1, 1, 999, 2, 3, 'kg', 1); " +
+				Article(902, "Apples", 2, 902, "NULL", "2.50", "8001234567927") + "; " + Article(903, "Cheese", 2, 902, "0.050", "12", "8001234567934")));
+			Till.Scan("8001234567927");
+			_fixture.WaitFor(() => Till.SaleStarted() && Till.Lines.Any(l => l.EndsWith(" Apples")) ? "" : null, "Apples weighed");
+			Till.Scan("8001234567934");
+			_fixture.WaitFor(() => Till.Lines.Any(l => l.EndsWith(" Cheese")) ? "" : null, "Cheese weighed");
+			int transNum = PayCash();
+			string sale = " FROM transactions t JOIN trans_articles a ON a.transaction_id = t.id WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + transNum;
+			_fixture.WaitFor(() => Scalar("SELECT t.id" + sale), "transaction at the server");
+			Assert.Equal("902 0.456 903 0.406", Scalar("SELECT string_agg(a.article_id || ' ' || a.qty_weight, ' ' ORDER BY a.article_id)" + sale));
+		}
+
+		/// <summary>
+		/// Pays the sale in cash; its number once the till is free again (after a sale it may say that
+		/// the licence is not valid and block for a while).
+		/// </summary>
+		private int PayCash()
+		{
+			int notices = Till.Messages.Count(m => m.Contains("The License is not valid"));
+			Key("Total");
+			Key("Cash");
+			int transNum = (int)_fixture.WaitFor(() => Till.ClosedSaleNumber is int n && n != 0 ? (object)n : null, "sale closed");
+			_fixture.WaitFor(() => Till.Messages.Count(m => m.Contains("The License is not valid")) > notices ? "" : null, "licence notice", 15, false);
+			_fixture.WaitFor(() => Till.Showing("MessageBoxForm") || Till.Showing("WarningForm") ? null : "", "till free");
+			return transNum;
+		}
+
+		/// <summary>
+		/// An article on shop 1's price level and assortment, with its barcode, for the till's local
+		/// database; the article is put in the central database too (an online till asks the server for it).
+		/// </summary>
+		private static string Article(int id, string description, int group, int measureUnit, string tare, string price, string barcode)
+		{
+			string article = "INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, " +
+				"visibility_criteria_id, is_addition, is_container, is_supplement, tare) VALUES (" + id + ", '" + id + "', '" + description + "', " + group +
+				", 2, 2, 2, 2, " + measureUnit + ", 1, 1, 1, 0, 0, 0, " + tare + ")";
+			Scalar("DELETE FROM articles WHERE id = " + id);
+			Scalar(article);
+			return article + "; INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES (" + id + ", " + id + ", 1, " + price + "); " +
+				"INSERT INTO assortments (id, article_id, shop_id, date_from, is_default, is_valid) VALUES (" + id + ", " + id + ", 1, '2000-01-01 00:00:00', 1, 1); " +
+				"INSERT INTO barcodes (id, barcode, article_code) VALUES (" + id + ", '" + barcode + "', '" + id + "')";
+		}
+
+		/// <summary>
 		/// Exit on the login screen runs the close function: the till asks first (answered No here).
 		/// </summary>
 		[Fact]
