@@ -127,7 +127,8 @@ namespace QUAVORIX.Tests.Till
 		public sealed class Operator : MarshalByRefObject
 		{
 			private readonly List<string> _messages = new List<string>();
-			private Thread _main;
+			private static Thread _main;
+			private Thread _answering;
 			private Transaction _sale;
 			public string Failure;
 
@@ -142,18 +143,25 @@ namespace QUAVORIX.Tests.Till
 				}) { IsBackground = true };
 				_main.SetApartmentState(ApartmentState.STA);
 				_main.Start();
-				new Thread(AnswerMessageBoxes) { IsBackground = true }.Start();
+				_answering = new Thread(AnswerMessageBoxes) { IsBackground = true };
+				_answering.Start();
 			}
 
 			/// <summary>
 			/// Ends the till's message loop (under Mono Application.ExitThread disposes its forms) and
 			/// waits for its Main: with its Main still in Application.Run, the test process stayed after
-			/// its results.
+			/// its results. Then ends what the till's process would end with it, its message service's
+			/// listeners and its timers, and the box answerer: left running in this domain, they were
+			/// among the threads Mono aborts at the process's exit.
 			/// </summary>
 			public void Stop()
 			{
+				BLogic bl = BL;
 				OnUi(() => { Application.ExitThread(); return true; });
 				_main.Join(TimeSpan.FromSeconds(30));
+				bl.MSP.Stop();
+				bl.Dispose();
+				_answering.Join();
 			}
 
 			public string[] Messages
@@ -358,7 +366,7 @@ namespace QUAVORIX.Tests.Till
 				Form form = null;
 				for (DateTime end = DateTime.Now.AddSeconds(60); form == null; Thread.Sleep(100))
 				{
-					if (DateTime.Now > end)
+					if (DateTime.Now > end || !_main.IsAlive)
 						throw new InvalidOperationException("The till has no form");
 					try { form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.IsHandleCreated); } catch (InvalidOperationException) { }
 				}
