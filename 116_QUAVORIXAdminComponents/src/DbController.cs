@@ -639,7 +639,7 @@ namespace QUAVORIX.Admin.Components
                 string value = control.SearchMode == DbSearchMode.None || string.IsNullOrEmpty(control.DbFieldName) ? null : control.SearchValue;
                 if (value == null)
                     continue;
-                string field = alias + "." + control.DbFieldName;
+                string field = (string.IsNullOrEmpty(parser.Union) ? alias + "." : "") + control.DbFieldName; // a union's conditions go on its outer query
                 if (value == "")
                     parser.AdditionalConditions += " AND " + field + " IS NULL";
                 else if (control.SearchMode == DbSearchMode.Like)

@@ -43,7 +43,7 @@ namespace QUAVORIX.Tests
 		/// named ones must be among them; their libraries are taken from the Plugins folder). The
 		/// messages shown and the errors on the UI thread are returned.
 		/// </summary>
-		private static List<string> WithPlugins(Action<MainForm> work, params string[] plugins)
+		internal static List<string> WithPlugins(Action<MainForm> work, params string[] plugins)
 		{
 			string folder = Path.Combine(AdminFolder, "Plugins") + "/";
 			ResolveEventHandler resolve = (s, e) => File.Exists(folder + new AssemblyName(e.Name).Name + ".dll") ? Assembly.LoadFrom(folder + new AssemblyName(e.Name).Name + ".dll") : null;

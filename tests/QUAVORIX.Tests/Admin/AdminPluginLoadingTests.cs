@@ -4,9 +4,15 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Specialized;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
 using Microsoft.CSharp;
+using QUAVORIX.Admin;
 using QUAVORIX.Admin.Components;
 using Xunit;
 
@@ -90,6 +96,32 @@ namespace Sample.Reports
 			Assert.True((bool)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "Sample.Admin.Plugin").GetType("Sample.Admin.SamplePlugin").GetField("Registered").GetValue(null));
 			Assert.Contains("SamplePluginForm", items);
 			Assert.Contains("SampleReport", items);
+		}
+
+		/// <summary>A plug-in's form, opened from its ribbon button.</summary>
+		private static FormBase Open(MainForm mainForm, string name)
+		{
+			mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == name).PerformClick();
+			Application.DoEvents();
+			return (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == name);
+		}
+
+		[Fact]
+		public void AUnionFormFindsATypedToken()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM sp_tokens WHERE token = 'TOKA2'");
+			AdminTestHost.Execute("INSERT INTO sp_tokens (id, token) VALUES ((SELECT COALESCE(MAX(id), 0) + 1 FROM sp_tokens), 'TOKA2')");
+			int found = 0;
+			var problems = AdminPluginFormsTests.WithPlugins(mainForm =>
+			{
+				var tokens = Open(mainForm, "SPTokensForm");
+				AdminTestHost.Control<Control>(tokens, "edToken").Text = "oka2"; // SPTokensForm's search is a union
+				tokens.ActionSearch();
+				found = tokens.dbController.SelectedRecords.RecordCount;
+			}, "Plugin.Satispay.Admin.dll");
+			Assert.Empty(problems);
+			Assert.Equal(1, found);
 		}
 	}
 }
