@@ -69,7 +69,15 @@ namespace QUAVORIX.DbHelper
             {
                 // The alias is the word after the first table, or the word after AS. Join keywords
                 // and commas mean there is no alias.
-                string[] tableSplit = Tables.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                // A derived table, (SELECT …) alias, counts as one word.
+                string tables = Tables;
+                int depth = 0, end = 0;
+                if (tables.StartsWith("("))
+                {
+                    do depth += tables[end] == '(' ? 1 : tables[end] == ')' ? -1 : 0; while (++end < tables.Length && depth > 0);
+                    tables = "(…)" + tables.Substring(end);
+                }
+                string[] tableSplit = tables.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries);
                 if (tableSplit.Length == 1)
                     return tableSplit[0];
 

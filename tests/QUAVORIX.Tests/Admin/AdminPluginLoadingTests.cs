@@ -123,6 +123,24 @@ namespace Sample.Reports
 			Assert.Empty(problems);
 			Assert.Equal(1, found);
 		}
+
+		[Fact]
+		public void ADerivedTableLookupShowsItsText()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("UPDATE tills SET business_channel = 2 WHERE id = 1");
+			string channel = null;
+			var problems = AdminPluginFormsTests.WithPlugins(mainForm =>
+			{
+				var dashboard = Open(mainForm, "DashboardTillForm");
+				dashboard.ActionSearch();
+				var view = (ColumnView)AdminTestHost.Control<GridControl>(dashboard, "grdDashboard").MainView;
+				channel = view.GetRowCellDisplayText(view.LocateByValue("ID", 1), view.Columns["BUSINESS_CHANNEL"]); // FROM (SELECT 1 as id … UNION …) business_channels
+			}, "Plugin.Calrafen.TransactionExtension.Admin.dll");
+			AdminTestHost.Execute("UPDATE tills SET business_channel = NULL WHERE id = 1");
+			Assert.Empty(problems);
+			Assert.Equal("TakeAway", channel);
+		}
 	}
 }
 #endif
