@@ -821,22 +821,28 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Moves the tab page tabName of control (a new T when null) into the tab control of form and
-        /// binds its editors to form's controller; gives the page, or null when either is missing.
+        /// Moves the tab page tabName of control (a new T when null) into the tab control of form, or
+        /// another control into a panel, and binds its editors to form's controller; gives the page, or
+        /// null when either is missing.
         /// </summary>
         public static Control InjectControl<T>(string tabName, FormBase form, string tabControlName, ref T control) where T : FormBase, new()
         {
             if (control == null)
                 control = new T();
-            var page = control.GetControlByName(tabName) as XtraTabPage;
-            var tabs = form.GetControlByName(tabControlName) as XtraTabControl;
-            if (page == null || tabs == null)
+            var page = control.GetControlByName(tabName);
+            var tabs = form.GetControlByName(tabControlName);
+            if (page == null || tabs == null || page is XtraTabPage != tabs is XtraTabControl)
             {
                 Trace.Trc("InjectControl: {0} or {1} not found", tabName, tabControlName);
                 return null;
             }
-            (page.Parent as XtraTabControl)?.TabPages.Remove(page);
-            tabs.TabPages.Add(page);
+            if (page is XtraTabPage tabPage)
+            {
+                (page.Parent as XtraTabControl)?.TabPages.Remove(tabPage);
+                ((XtraTabControl)tabs).TabPages.Add(tabPage);
+            }
+            else
+                tabs.Controls.Add(page); // a group box into a panel
             Rebind(page, control.dbController, form.dbController);
             control.dbController = form.dbController; // the plug-in's code reads the form's records
             if (form.dbController.SelectedRecords.RecordCount > 0)

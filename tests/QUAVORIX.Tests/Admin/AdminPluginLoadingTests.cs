@@ -141,6 +141,25 @@ namespace Sample.Reports
 			Assert.Empty(problems);
 			Assert.Equal("TakeAway", channel);
 		}
+
+		[Fact]
+		public void AGroupBoxIsInjectedIntoAPanel()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM qsra_destinations WHERE id = 901");
+			AdminTestHost.Execute("INSERT INTO qsra_destinations (id, code, description) VALUES (901, 'D901', 'Kitchen')");
+			AdminTestHost.Execute("DELETE FROM transaction_causals WHERE id = 901");
+			AdminTestHost.Execute("INSERT INTO transaction_causals (id, code, description) VALUES (901, 901, 'Waste')");
+			var problems = AdminPluginFormsTests.WithPlugins(mainForm =>
+			{
+				var causals = AdminTestHost.Open<TransactionCausalsForm>(mainForm);
+				causals.dbController.LoadRecords(new[] { 901 });
+				causals.dbController.GetDbControls().First(c => c.DbFieldName == "QSR_DESTINATION_ID").DbValue = 901; // 078's group box in the causals' panel
+				Assert.True(causals.ActionUpdate());
+			}, "Plugin.EInvoice.Admin.dll");
+			Assert.Empty(problems);
+			Assert.Equal(901, Convert.ToInt32(AdminTestHost.Scalar("SELECT qsr_destination_id FROM transaction_causals WHERE id = 901")));
+		}
 	}
 }
 #endif
