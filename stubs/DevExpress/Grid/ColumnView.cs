@@ -271,7 +271,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     }
                     catch (Exception) { }
                 }
-                if (SortInfo.Count > 0) idx = idx.OrderBy(i => i, Comparer<int>.Create(CompareRows));
+                if (SortInfo.Count > 0 || Columns.Any(c => c.GroupIndex >= 0)) idx = idx.OrderBy(i => i, Comparer<int>.Create(CompareRows));
                 rows.AddRange(idx);
             }
             if (updateCount > 0) return; // the rows count at once (a row added between BeginUpdate and EndUpdate is there)
@@ -291,7 +291,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         int CompareRows(int a, int b)
         {
-            foreach (var s in SortInfo)
+            foreach (var s in Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).Select(c => SortInfo[c] ?? new GridColumnSortInfo(c, ColumnSortOrder.Ascending)).Concat(SortInfo)) // grouped columns first
             {
                 if (s.SortOrder == ColumnSortOrder.None) continue;
                 object va = GetListValue(a, s.Column), vb = GetListValue(b, s.Column);
@@ -414,7 +414,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Text of a cell: the column editor's or DisplayFormat text, then CustomColumnDisplayText.</summary>
         protected internal string DisplayTextFor(int rowHandle, int listIndex, GridColumn col, object value)
         {
-            var item = col.ColumnEdit;
+            var item = DisplayEditItem(rowHandle, col);
             string text;
             if (item != null && !(item is RepositoryItemCheckEdit)) text = item.GetDisplayText(col.DisplayFormat.IsEmpty ? item.DisplayFormat : col.DisplayFormat, value);
             else if (!col.DisplayFormat.IsEmpty) text = col.DisplayFormat.GetDisplayText(value);
@@ -427,6 +427,9 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             return text ?? "";
         }
+
+        /// <summary>The editor whose text a cell shows.</summary>
+        protected internal virtual RepositoryItem DisplayEditItem(int rowHandle, GridColumn col) => col.ColumnEdit;
 
         /// <summary>The editor a column uses when it has no ColumnEdit (check box for booleans, date editor for dates, text otherwise).</summary>
         protected internal virtual RepositoryItem GetDefaultEditItem(GridColumn col)

@@ -27,6 +27,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         int dgvEventDepth; bool layoutPending, syncing;
         Point lastClickCell = new Point(-1, -1);
         int expandedHandle = GridControl.InvalidRowHandle, expandedRelation; object expandedRow; GridView expandedDetail;
+        List<int> rowMap; // while grouped: the handle of each grid row, a group row (-1, -2, …) before each group's rows
 
         public GridView()
         {
@@ -116,8 +117,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         void Guard(Action a) { dgvEventDepth++; try { a(); } finally { dgvEventDepth--; } }
 
         // ---- layout ----
-        int RowToHandle(int rowIndex) => rowIndex < 0 ? GridControl.InvalidRowHandle : rowIndex < rows.Count ? rowIndex : rowIndex == rows.Count && ShowNewRow ? GridControl.NewItemRowHandle : GridControl.InvalidRowHandle;
-        int HandleToRow(int h) => h >= 0 && h < rows.Count ? h : h == GridControl.NewItemRowHandle && ShowNewRow ? rows.Count : -1;
+        int RowToHandle(int rowIndex) => rowMap != null && rowIndex >= 0 ? (rowIndex < rowMap.Count ? rowMap[rowIndex] : rowIndex == rowMap.Count && ShowNewRow ? GridControl.NewItemRowHandle : GridControl.InvalidRowHandle)
+            : rowIndex < 0 ? GridControl.InvalidRowHandle : rowIndex < rows.Count ? rowIndex : rowIndex == rows.Count && ShowNewRow ? GridControl.NewItemRowHandle : GridControl.InvalidRowHandle;
+        int HandleToRow(int h) => rowMap != null && h != GridControl.NewItemRowHandle ? rowMap.IndexOf(h) : h >= 0 && h < rows.Count ? h : h == GridControl.NewItemRowHandle && ShowNewRow ? rowMap?.Count ?? rows.Count : -1;
+        GridColumn GroupColumn => Columns.Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).FirstOrDefault(); // one level of grouping is shown
         bool CanAddRows => OptionsBehavior.AllowAddRows != DefaultBoolean.False && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && DataSource is IList l && (!l.IsFixedSize || l is IBindingList);
         bool ShowNewRow => pendingNew != null || (OptionsView.NewItemRowPosition != NewItemRowPosition.None && CanAddRows);
         /// <summary>The shown rows, the new-item row too when the grid shows one (DataRowCount leaves it out).</summary>
@@ -191,7 +194,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         void SyncRowCount()
         {
             if (updateCount > 0) return;
-            int n = dgv.Columns.Count == 0 ? 0 : rows.Count + (ShowNewRow ? 1 : 0);
+            var gc = GroupColumn;
+            rowMap = gc == null ? null : new List<int>();
+            for (int h = 0, g = 0; rowMap != null && h < rows.Count; h++)
+            {
+                if (h == 0 || !Equals(GetRowCellValue(h, gc), GetRowCellValue(h - 1, gc))) rowMap.Add(--g);
+                rowMap.Add(h);
+            }
+            int n = dgv.Columns.Count == 0 ? 0 : (rowMap?.Count ?? rows.Count) + (ShowNewRow ? 1 : 0);
             if (dgv.RowCount != n)
             {
                 syncing = true;
@@ -369,6 +379,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             int h = RowToHandle(e.RowIndex); var col = ColumnAt(e.ColumnIndex);
             if (col == null) return;
+            if (IsGroupRow(h)) { Guard(() => DrawGroupCell(e, h)); e.Handled = true; return; }
             Guard(() =>
             {
                 var app = CellAppearance(e.RowIndex, h, col);
@@ -384,6 +395,23 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (err.Length > 0) e.Graphics.FillEllipse(Brushes.Red, e.CellBounds.Right - 9, e.CellBounds.Top + 2, 6, 6);
                 e.Handled = true;
             });
+        }
+
+        /// <summary>A cell of a group row: the row shows its group's text ("Caption: value", or what CustomDrawGroupRow makes it) on GroupRow's colours.</summary>
+        void DrawGroupCell(DataGridViewCellPaintingEventArgs e, int h)
+        {
+            var gc = GroupColumn; int first = RowToHandle(e.RowIndex + 1);
+            var app = new AppearanceObject { BackColor = SystemColors.ControlLight, ForeColor = SystemColors.ControlText }; Merge(app, Appearance.GroupRow);
+            var ls = new GroupLevelStyleEventArgs(0, app); RaiseGroupLevelStyle(ls); app = ls.LevelAppearance;
+            var info = new GridGroupRowInfo { RowHandle = h, Column = gc, EditValue = GetRowCellValue(first, gc), GroupText = gc.GetCaption() + ": " + GetRowCellDisplayText(first, gc) };
+            var rr = dgv.GetRowDisplayRectangle(e.RowIndex, false); int left = rr.Left + (dgv.RowHeadersVisible ? dgv.RowHeadersWidth : 0);
+            var r = new Rectangle(left, e.CellBounds.Top, Math.Max(e.CellBounds.Right, rr.Right) - left, e.CellBounds.Height);
+            RaiseCustomDrawGroupRow(new RowObjectCustomDrawEventArgs(new GraphicsCache(e.Graphics), r, app, h, info));
+            using (var b = new SolidBrush(app.BackColor)) e.Graphics.FillRectangle(b, e.CellBounds);
+            var clip = e.Graphics.Clip; e.Graphics.SetClip(e.CellBounds);
+            using (var f = new Font(dgv.DefaultCellStyle.Font ?? dgv.Font, FontStyle.Bold))
+                TextRenderer.DrawText(e.Graphics, info.GroupText, f, Rectangle.Inflate(r, -4, 0), app.ForeColor, TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.PreserveGraphicsClipping);
+            e.Graphics.Clip = clip;
         }
 
         /// <summary>Default cell drawing: background, then a check box, image, progress bar or the text.</summary>
@@ -492,6 +520,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         // ---- in-place editing ----
         /// <summary>The repository item of a cell: CustomRowCellEditForEditing (when editing), CustomRowCellEdit, ColumnEdit, else one for the column's type.</summary>
         public RepositoryItem GetRowCellRepositoryItem(int rowHandle, GridColumn column) => GetEditItem(rowHandle, column, false);
+
+        /// <summary>The editor whose text a cell shows: CustomRowCellEdit's on a data row, else the column's.</summary>
+        protected internal override RepositoryItem DisplayEditItem(int h, GridColumn col)
+        {
+            if (CustomRowCellEdit == null || !IsDataRow(h)) return col.ColumnEdit;
+            var e = new CustomRowCellEditEventArgs(h, col, col.ColumnEdit) { CellValue = GetRowCellValue(h, col) }; CustomRowCellEdit(this, e); return e.RepositoryItem;
+        }
 
         RepositoryItem GetEditItem(int h, GridColumn col, bool forEditing)
         {

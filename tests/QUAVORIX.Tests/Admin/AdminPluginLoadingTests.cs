@@ -160,6 +160,32 @@ namespace Sample.Reports
 			Assert.Empty(problems);
 			Assert.Equal(901, Convert.ToInt32(AdminTestHost.Scalar("SELECT qsr_destination_id FROM transaction_causals WHERE id = 901")));
 		}
+
+		[Fact]
+		public void AGroupedViewShowsGroupRowsAndStatusTexts()
+		{
+			AdminTestHost.Connect();
+			if (AdminTestHost.Scalar("SELECT COUNT(*) FROM zensaro_push_notif_param").ToString() == "0")
+				AdminTestHost.Execute("INSERT INTO zensaro_push_notif_param (id, polling_seconds) VALUES (1, 30)");
+			var groups = new System.Collections.Generic.List<string>();
+			string status = null;
+			var problems = AdminPluginFormsTests.WithPlugins(mainForm =>
+			{
+				var push = Open(mainForm, "TcAppPushNotificationForm");
+				push.ActionSearch();
+				var grid = AdminTestHost.Control<GridControl>(push, "grdPushToBeNotified");
+				var view = (GridView)grid.MainView;
+				view.CustomDrawGroupRow += (s, e) => groups.Add(((DevExpress.XtraGrid.Views.Grid.ViewInfo.GridGroupRowInfo)e.Info).GroupText); // after the form's, which names the event
+				var shown = AdminTestHost.AllControls(grid).OfType<DataGridView>().First();
+				using (var bitmap = new Bitmap(shown.Width, shown.Height))
+					shown.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+				status = view.GetRowCellDisplayText(0, "ITEM_STATUS");
+			}, "Plugin.WebOrderAndDelivery.Admin.dll", "Plugin.OrderAndDelivery.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.NotEmpty(groups);
+			Assert.DoesNotContain(":", groups[0]); // the event's name, not "Event Type: 1"
+			Assert.False(int.TryParse(status, out int number), status);
+		}
 	}
 }
 #endif
