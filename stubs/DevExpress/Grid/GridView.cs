@@ -186,7 +186,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 : Enumerable.Range(0, rows.Count).Where(i => ReferenceEquals(GetRow(i), focusedRow)).DefaultIfEmpty(-1).First();
             if (h == -1 || h == GridControl.InvalidRowHandle) h = rows.Count > 0 ? Math.Max(0, Math.Min(focusedHandle, rows.Count - 1)) : GridControl.InvalidRowHandle; // loaded rows focus the first one
             bool gone = focusedRowGone && h == focusedHandle && h >= 0; focusedRowGone = false;
-            if (h != focusedHandle || (dgv.CurrentCell == null && h != GridControl.InvalidRowHandle) || (dgv.CurrentCell != null && dgv.CurrentCell.RowIndex != HandleToRow(h))) FocusedRowHandle = h; // also when group rows moved its row
+            if (h != focusedHandle || (dgv.CurrentCell == null && h != GridControl.InvalidRowHandle) || (rowMap != null && dgv.CurrentCell != null && dgv.CurrentCell.RowIndex != HandleToRow(h))) FocusedRowHandle = h; // also when group rows moved its row
             if (gone) RaiseFocusedRowChanged(h, h); // the row in the focused row's place is focused: the same handle, another row, as DevExpress tells after a delete
             dgv.Invalidate();
         }
