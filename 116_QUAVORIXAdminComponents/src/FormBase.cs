@@ -254,16 +254,19 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// A form without search and insert (parameters) shows the one record of its table, a new
-        /// one while the table is empty.
+        /// A form without search and insert (parameters) shows the one record of its table; while
+        /// the table is empty a new one is stored as ID 0, where the code reads it.
         /// </summary>
         private void LoadSingleRecord()
         {
             DbDataTable rows = Globals.SelectTable(dbController.DbTableName, "SELECT " + dbController.DbPrimaryKeyFieldName + " FROM " + dbController.DbTableName + " ORDER BY " + dbController.DbPrimaryKeyFieldName);
             if (rows.RecordCount == 0)
+            {
                 dbController.AddRecord(0);
-            else
-                dbController.LoadRecords(new[] { rows.GetRecord(0).GetPrimaryKey(dbController.DbPrimaryKeyFieldName) });
+                DbDataRecord record = dbController.SelectedRecords.GetRecord(0);
+                Globals.InsertRecord(ref record, false);
+            }
+            dbController.LoadRecords(new[] { rows.RecordCount == 0 ? 0 : rows.GetRecord(0).GetPrimaryKey(dbController.DbPrimaryKeyFieldName) });
             SelectionChanged?.Invoke();
         }
 

@@ -463,6 +463,28 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void PaymentIsUpdatedWithSatispayLoaded()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					OpenPluginForm(mainForm, "SPSetupForm").Close(); // Satispay's setup: its one row, read at id 0
+					var payments = Open<PaymentsForm>(mainForm);
+					payments.dbController.LoadRecords(new[] { 2 });
+					AdminPurposeTestsB.Set(payments, "MAX_AMOUNT", 250m);
+					Assert.True(payments.ActionUpdate(), string.Join(" | ", h.Messages));
+					Assert.Equal(250m, Convert.ToDecimal(Scalar("SELECT max_amount FROM payments WHERE id = 2")));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("UPDATE payments SET max_amount = NULL WHERE id = 2") + AdminTestHost.Execute("DELETE FROM sp_setup"));
+			}
+		}
+
 		/// <summary>
 		/// A transaction of the seeded till, as the front-end server writes it (time, total, deleting operator); its id.
 		/// </summary>
