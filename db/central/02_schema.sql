@@ -4222,6 +4222,7 @@ CREATE TABLE sco_item_display (
   PRIMARY KEY (id)
 );
 CREATE TABLE sco_parameters (
+  id integer,
   activate_card_pay numeric(1),
   activate_eft_pay numeric(1),
   activate_suspension numeric(1),
@@ -4242,7 +4243,8 @@ CREATE TABLE sco_parameters (
   suspension_template_id integer,
   use_qty_description numeric(1),
   use_short_description numeric(1),
-  used_group integer
+  used_group integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE sco_shops_led_colors (
   blink varchar(255),
@@ -5115,6 +5117,7 @@ CREATE TABLE taxfree_lists (
   PRIMARY KEY (id)
 );
 CREATE TABLE tcposapi_params (
+  id integer,
   credit_payment_id integer,
   debitor_payment_behavior integer,
   payment_id integer,
@@ -5122,7 +5125,8 @@ CREATE TABLE tcposapi_params (
   prepay_payment_id integer,
   region_id integer,
   shop_id integer,
-  visibility_id integer
+  visibility_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE template_item_columns (
   id integer,

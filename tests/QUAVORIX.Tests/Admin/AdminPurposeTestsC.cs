@@ -485,6 +485,30 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void SelfCheckoutParametersAreStored()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var parameters = OpenPluginForm(mainForm, "SCOParametersForm");
+					AdminPurposeTestsB.Set(parameters, "GROUPS_GRID_ROWS", 4);
+					Assert.True(parameters.ActionUpdate(), string.Join(" | ", h.Messages));
+					parameters.Close();
+					Assert.Equal(4, Convert.ToInt32(Scalar("SELECT groups_grid_rows FROM sco_parameters")));
+					parameters = OpenPluginForm(mainForm, "SCOParametersForm"); // shown again from the stored row
+					Assert.Equal(4, Convert.ToInt32(parameters.dbController.GetDbControls().First(c => c.DbFieldName == "GROUPS_GRID_ROWS").DbValue));
+					parameters.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM sco_parameters"));
+			}
+		}
+
 		/// <summary>
 		/// A transaction of the seeded till, as the front-end server writes it (time, total, deleting operator); its id.
 		/// </summary>
