@@ -2427,12 +2427,12 @@ CREATE TABLE obrolix_settings (
 );
 CREATE TABLE obrolix_ws_profiles (
   id integer,
-  client_id integer,
+  client_id varchar(255),
   client_secret varchar(255),
   code varchar(255),
   description varchar(255),
   security_protocol integer,
-  training_client_id integer,
+  training_client_id varchar(255),
   training_client_secret varchar(255),
   training_url varchar(255),
   url varchar(255),
@@ -6614,7 +6614,7 @@ CREATE TABLE zensaro_shop_push_config (
 CREATE TABLE zws_settings_profiles (
   id integer,
   additional_info text,
-  client_id integer,
+  client_id varchar(255),
   client_secret varchar(255),
   code varchar(255),
   description varchar(255),

@@ -509,6 +509,27 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void TextClientIdIsStored()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var profiles = OpenPluginForm(mainForm, "ObrolixWebServiceProfilesForm");
+					profiles.ActionInsert();
+					AdminPurposeTestsB.Set(profiles, "CODE", "PCWS", "DESCRIPTION", "Purpose C profile", "CLIENT_ID", "client1");
+					Assert.True(profiles.ActionUpdate(), string.Join(" | ", h.Messages));
+					Assert.Equal("client1", Scalar("SELECT client_id FROM obrolix_ws_profiles WHERE code = 'PCWS'"));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM obrolix_ws_profiles WHERE code = 'PCWS'"));
+			}
+		}
+
 		/// <summary>
 		/// A transaction of the seeded till, as the front-end server writes it (time, total, deleting operator); its id.
 		/// </summary>
