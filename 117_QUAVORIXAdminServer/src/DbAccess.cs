@@ -378,7 +378,8 @@ namespace QUAVORIX.Admin.Server
                 DbDataRecord record = child.GetRecord(r);
                 if (foreignKey != null && !DbDataField.EqualValues(record.FieldPresent(foreignKey) ? record[foreignKey] : DBNull.Value, parentKey))
                     record[foreignKey] = parentKey;
-                if (parentIsNew || !record.FieldPresent(keyFields[0]) || SafeInt(record[keyFields[0]]) <= 0)
+                // A row already stored (Globals.InsertRecord before its parent was) is updated, not inserted again.
+                if (parentIsNew && !Stored(connection, transaction, record, keyFields[0]) || !record.FieldPresent(keyFields[0]) || SafeInt(record[keyFields[0]]) <= 0)
                 {
                     int temporaryID = SafeInt(record.FieldPresent(keyFields[0]) ? record[keyFields[0]] : null);
                     InsertRow(connection, transaction, record, true, null);
@@ -396,6 +397,11 @@ namespace QUAVORIX.Admin.Server
                 else if (record.IsDataModified(null, true))
                     UpdateRow(connection, transaction, record, keyFields, false, null);
             }
+        }
+
+        private static bool Stored(GenericDbConnection connection, GenericDbTransaction transaction, DbDataRecord record, string key)
+        {
+            return record.FieldPresent(key) && SafeInt(record[key]) > 0 && ReadTable(connection, transaction, record.DbTableName, false, "SELECT " + key + " FROM " + record.DbTableName + " WHERE " + key + " = {0}", record[key]).RecordCount > 0;
         }
 
         private static int SafeInt(object value)

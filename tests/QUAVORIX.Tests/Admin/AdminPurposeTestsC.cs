@@ -530,6 +530,29 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void OrderAndDeliveryParametersAreSavedOnAFreshDatabase()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var parameters = OpenPluginForm(mainForm, "OrderAndDeliveryParametersForm");
+					Assert.True(parameters.ActionUpdate(), string.Join(" | ", h.Messages));
+					parameters.Close();
+					Assert.Equal("0 19 19", Scalar("SELECT MIN(id) || ' ' || (SELECT COUNT(*) FROM ond_change_status_effects) || ' ' || (SELECT COUNT(*) FROM ond_excl_status_tslotmgr) FROM ond_parameters"));
+					parameters = OpenPluginForm(mainForm, "OrderAndDeliveryParametersForm"); // shown again with its status rows
+					Assert.Equal(19, parameters.dbController.SelectedRecords.GetRecord(0).GetTable("ond_change_status_effects").RecordCount);
+					parameters.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ond_change_status_effects") + AdminTestHost.Execute("DELETE FROM ond_excl_status_tslotmgr") + AdminTestHost.Execute("DELETE FROM ond_parameters"));
+			}
+		}
+
 		/// <summary>
 		/// A transaction of the seeded till, as the front-end server writes it (time, total, deleting operator); its id.
 		/// </summary>
