@@ -463,6 +463,96 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void PaymentIsUpdatedWithSatispayLoaded()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					OpenPluginForm(mainForm, "SPSetupForm").Close(); // Satispay's setup: its one row, read at id 0
+					var payments = Open<PaymentsForm>(mainForm);
+					payments.dbController.LoadRecords(new[] { 2 });
+					AdminPurposeTestsB.Set(payments, "MAX_AMOUNT", 250m);
+					Assert.True(payments.ActionUpdate(), string.Join(" | ", h.Messages));
+					Assert.Equal(250m, Convert.ToDecimal(Scalar("SELECT max_amount FROM payments WHERE id = 2")));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("UPDATE payments SET max_amount = NULL WHERE id = 2") + AdminTestHost.Execute("DELETE FROM sp_setup"));
+			}
+		}
+
+		[Fact]
+		public void SelfCheckoutParametersAreStored()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var parameters = OpenPluginForm(mainForm, "SCOParametersForm");
+					AdminPurposeTestsB.Set(parameters, "GROUPS_GRID_ROWS", 4);
+					Assert.True(parameters.ActionUpdate(), string.Join(" | ", h.Messages));
+					parameters.Close();
+					Assert.Equal(4, Convert.ToInt32(Scalar("SELECT groups_grid_rows FROM sco_parameters")));
+					parameters = OpenPluginForm(mainForm, "SCOParametersForm"); // shown again from the stored row
+					Assert.Equal(4, Convert.ToInt32(parameters.dbController.GetDbControls().First(c => c.DbFieldName == "GROUPS_GRID_ROWS").DbValue));
+					parameters.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM sco_parameters"));
+			}
+		}
+
+		[Fact]
+		public void TextClientIdIsStored()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var profiles = OpenPluginForm(mainForm, "ObrolixWebServiceProfilesForm");
+					profiles.ActionInsert();
+					AdminPurposeTestsB.Set(profiles, "CODE", "PCWS", "DESCRIPTION", "Purpose C profile", "CLIENT_ID", "client1");
+					Assert.True(profiles.ActionUpdate(), string.Join(" | ", h.Messages));
+					Assert.Equal("client1", Scalar("SELECT client_id FROM obrolix_ws_profiles WHERE code = 'PCWS'"));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM obrolix_ws_profiles WHERE code = 'PCWS'"));
+			}
+		}
+
+		[Fact]
+		public void OrderAndDeliveryParametersAreSavedOnAFreshDatabase()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var parameters = OpenPluginForm(mainForm, "OrderAndDeliveryParametersForm");
+					Assert.True(parameters.ActionUpdate(), string.Join(" | ", h.Messages));
+					parameters.Close();
+					Assert.Equal("0 19 19", Scalar("SELECT MIN(id) || ' ' || (SELECT COUNT(*) FROM ond_change_status_effects) || ' ' || (SELECT COUNT(*) FROM ond_excl_status_tslotmgr) FROM ond_parameters"));
+					parameters = OpenPluginForm(mainForm, "OrderAndDeliveryParametersForm"); // shown again with its status rows
+					Assert.Equal(19, parameters.dbController.SelectedRecords.GetRecord(0).GetTable("ond_change_status_effects").RecordCount);
+					parameters.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM ond_change_status_effects") + AdminTestHost.Execute("DELETE FROM ond_excl_status_tslotmgr") + AdminTestHost.Execute("DELETE FROM ond_parameters"));
+			}
+		}
+
 		/// <summary>
 		/// A transaction of the seeded till, as the front-end server writes it (time, total, deleting operator); its id.
 		/// </summary>
