@@ -225,6 +225,38 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ATimeSlotsStartIsStored()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM ond_time_slots WHERE ond_time_slot_set_id IN (SELECT id FROM ond_time_slot_sets WHERE code = 'PF7')");
+			AdminTestHost.Execute("DELETE FROM ond_time_slot_sets WHERE code = 'PF7'");
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "TimeSlotsForm").PerformClick();
+				Application.DoEvents();
+				var slots = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "TimeSlotsForm");
+				slots.ActionInsert();
+				Set(slots, "CODE", "PF7");
+				Set(slots, "DESCRIPTION", "Plugin forms slots");
+				var view = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DbGrid>(slots, "grdTimeSlots").MainView;
+				view.AddNewRow();
+				view.SetRowCellValue(view.FocusedRowHandle, "DAY_OF_WEEK", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "VALUE", 10); // the production capacity the form's check reads
+				foreach (string[] cell in new[] { new[] { "START_TIME", "720" }, new[] { "END_TIME", "840" } }) // minutes from midnight, typed in
+				{
+					view.FocusedColumn = view.Columns[cell[0]];
+					view.ShowEditor();
+					view.ActiveEditor.Text = cell[1];
+					Assert.True(view.CloseEditor(), cell[0] + ": " + view.ActiveEditor?.ErrorText);
+				}
+				Assert.True(view.UpdateCurrentRow());
+				Assert.True(slots.ActionUpdate());
+			}, "Plugin.OrderAndDelivery.Admin.dll", "Plugin.OrderAndDelivery.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.Equal("720 840", Convert.ToString(AdminTestHost.Scalar("SELECT start_time || ' ' || end_time FROM ond_time_slots WHERE ond_time_slot_set_id IN (SELECT id FROM ond_time_slot_sets WHERE code = 'PF7')")));
+		}
+
+		[Fact]
 		public void AMeasureUnitWithoutDescriptionIsRefused()
 		{
 			AdminTestHost.Connect();
