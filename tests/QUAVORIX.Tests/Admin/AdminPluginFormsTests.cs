@@ -257,6 +257,26 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AnEnabledOperatorsPastExpiryAsksItsQuestion()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM operators WHERE code = 97");
+			var messages = WithPlugins(mainForm =>
+			{
+				var operators = AdminTestHost.Open<OperatorsForm>(mainForm);
+				operators.ActionInsert(); // enabled, as a new operator is
+				Set(operators, "CODE", 97);
+				Set(operators, "DESCRIPTION", "Expired operator");
+				Set(operators, "PERMISSION_PROFILE_ID", 1);
+				Set(operators, "PASSCODE_EXPIRY_DATE", DateTime.Today.AddDays(-1));
+				Assert.True(operators.ActionUpdate()); // the driver's OK goes on
+			});
+			Assert.Contains(messages, m => m.Contains("will force operator to immediately change password"));
+			Assert.Equal(1L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM operators WHERE code = 97 AND enabled = 1")));
+			AdminTestHost.Execute("DELETE FROM operators WHERE code = 97");
+		}
+
+		[Fact]
 		public void AMeasureUnitWithoutDescriptionIsRefused()
 		{
 			AdminTestHost.Connect();

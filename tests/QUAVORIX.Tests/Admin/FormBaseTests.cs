@@ -53,7 +53,7 @@ namespace QUAVORIX.Tests
                 bool checkedInput = false;
                 form.dbController.CheckUserInput += () => checkedInput = true;
                 form.ActionInsert();
-                Assert.Equal(true, form.chkEditable.DbValue);
+                Assert.Equal(1, form.chkEditable.DbValue);
                 form.edCode.Text = "42";
                 form.medDescription.Text = "Extra cheese";
                 Assert.True(form.ActionUpdate());
