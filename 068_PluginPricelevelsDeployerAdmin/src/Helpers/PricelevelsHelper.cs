@@ -209,7 +209,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
                         LEFT JOIN till_halls th ON tt.id = th.till_id
                         LEFT JOIN restaurant_halls rh ON th.hall_id = rh.id
                         WHERE rh.pricelevel_id in ({0})
-                    )
+                    )t
                 )", string.Join(",", pricelevelIds));
 
             return _dbAccess.SelectTable(_dbAlias, strSql, "shops", false);

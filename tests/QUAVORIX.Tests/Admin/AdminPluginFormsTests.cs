@@ -277,6 +277,26 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ThePricelistExportListsItsShops()
+		{
+			AdminTestHost.Connect();
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.dll")); // 068's references, as in AShopPricelevelSchedulingRowIsSaved
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.OOXML.dll"));
+			List<string> shops = null;
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "PricelistExportForm").PerformClick();
+				Application.DoEvents();
+				var export = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "PricelistExportForm");
+				export.ActionSearch(); // the shops listed, shop 1 shown: its price levels with the shops of each
+				var tree = Find<DevExpress.XtraTreeList.TreeList>(export, "twPricelevelsShops");
+				shops = tree.Nodes.Single(n => Equals(n.GetValue("Description"), "Standard")).Nodes.Select(n => Convert.ToString(n.GetValue("Description"))).ToList();
+			}, "Plugin.PricelevelsDeployer.Admin.dll", "Plugin.PricelevelsDeployer.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.Equal(new[] { "Shop 1" }, shops);
+		}
+
+		[Fact]
 		public void AMeasureUnitWithoutDescriptionIsRefused()
 		{
 			AdminTestHost.Connect();
