@@ -184,6 +184,51 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// Export Base Data of a shop whose till shows a distribution set on its second display writes
+		/// the second display files' archive beside the snapshot (071 finds the display in it).
+		/// </summary>
+		[Fact]
+		public void BaseDataOfAShopWritesItsSecondDisplayArchive()
+		{
+			string folder = NewFolder();
+			string picture = Path.Combine(NewFolder(), "welcome.png");
+			File.WriteAllBytes(picture, new byte[] { 1, 2, 3 });
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var sets = Open<DistributionSetsForm>(mainForm);
+					sets.ActionInsert();
+					sets.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 98772;
+					sets.dbController.GetDbControls().First(c => c.DbFieldName == "DESCRIPTION").DbValue = "Second display pictures";
+					Assert.True(sets.ActionUpdate(), string.Join(" | ", h.Messages));
+					Choose(h, sets, "ofdGetFile", picture, "btnAddDetail");
+					int set = sets.dbController.SelectedRecords.GetRecord(0).ID;
+					AdminTestHost.Execute("INSERT INTO second_displays (id, code, description) VALUES (98772, 98772, 'Export display')");
+					AdminTestHost.Execute("INSERT INTO secdisp_info_texts (id, second_display_id, function_num, data_id) VALUES (98772, 98772, 13, " + set + ")"); // 13: a distribution set
+					AdminTestHost.Execute("UPDATE tills SET second_display_id = 98772 WHERE id = 1");
+					var export = Show<ExportBaseDataForm>(mainForm);
+					Control<Control>(export, "edDirectory").Text = folder;
+					Control<DbCheckedListBox>(export, "clbShops").SelectItem(1, true);
+					Click(export, "btnExport");
+					export.Close();
+					Said(h, "Operation successfully completed");
+				});
+				Assert.True(File.Exists(Path.Combine(folder, "s" + Scalar("SELECT code FROM shops WHERE id = 1") + "_SecondDisplayFiles.exp")), string.Join(" | ", Directory.GetFiles(folder)));
+			}
+			finally
+			{
+				AdminTestHost.Execute("UPDATE tills SET second_display_id = NULL WHERE id = 1");
+				AdminTestHost.Execute("DELETE FROM secdisp_info_texts WHERE id = 98772");
+				AdminTestHost.Execute("DELETE FROM second_displays WHERE id = 98772");
+				AdminTestHost.Execute("DELETE FROM distribution_items WHERE distribution_set_id IN (SELECT id FROM distribution_sets WHERE code = 98772)");
+				AdminTestHost.Execute("DELETE FROM distribution_sets WHERE code = 98772");
+				Directory.Delete(folder, true);
+				Directory.Delete(Path.GetDirectoryName(picture), true);
+			}
+		}
+
 		[Fact]
 		public void LicenceOwnerIsSavedAndAnUnsignedLicenceIsNotImported()
 		{

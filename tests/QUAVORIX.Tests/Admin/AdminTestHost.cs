@@ -190,6 +190,8 @@ namespace QUAVORIX.Tests
 				Xunit.Assert.False(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = entry, GenerateExecutable = true },
 					"[assembly: System.Reflection.AssemblyFileVersion(\"" + version + "\")] static class Entry { static void Main() { } }").Errors.HasErrors);
 				AppDomain.CurrentDomain.ExecuteAssembly(entry);
+				foreach (string tables in Directory.GetFiles(programFolder, "UserTables*.xml")) // read by the in-process front-end server beside the entry program
+					File.Copy(tables, Path.Combine(Path.GetTempPath(), Path.GetFileName(tables)), true);
 			}
 			((System.Collections.Specialized.StringCollection)typeof(Admin.Admin).GetField("_pluginsDirectories", Instance).GetValue(Admin)).Add(Path.Combine(programFolder, "Plugins") + "/");
 			Admin.ReportsDirectories.Add(Path.Combine(programFolder, "Reports") + "/");

@@ -319,7 +319,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
 
                 string[] directories;
                 if (compressSubDirectories)
-                    directories = Directory.GetDirectories(baseDirectory, subDirectoriesPattern);
+                    directories = Directory.GetDirectories(baseDirectory, subDirectoriesPattern, SearchOption.AllDirectories); // the files lie in <shop>_FileRepository\<set subdirectory>
                 else
                     directories = new string[] { baseDirectory };
 
@@ -344,7 +344,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                             // Replace removes every occurrence of baseDirectory, not just a
                             // prefix.
                             string entryName = Path.Combine(Path.GetDirectoryName(fileName).Replace(baseDirectory, ""), Path.GetFileName(fileName));
-                            if (entryName.StartsWith(@"\"))
+                            if (entryName.StartsWith(Path.DirectorySeparatorChar.ToString()))
                                 entryName = entryName.Substring(1);
 
                             AddFileToZip(zipStream, fileName, entryName);
