@@ -192,7 +192,7 @@ namespace QUAVORIX.Tests
 		public void BaseDataOfAShopWritesItsSecondDisplayArchive()
 		{
 			string folder = NewFolder();
-			string picture = Path.Combine(NewFolder(), "welcome.png");
+			string picture = Path.Combine(NewFolder(), "welcome.txt"); // not an image: Mono's file dialog makes no thumbnail of it after it closed
 			File.WriteAllBytes(picture, new byte[] { 1, 2, 3 });
 			try
 			{
