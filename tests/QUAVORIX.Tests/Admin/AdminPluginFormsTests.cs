@@ -225,6 +225,78 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ATimeSlotsStartIsStored()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM ond_time_slots WHERE ond_time_slot_set_id IN (SELECT id FROM ond_time_slot_sets WHERE code = 'PF7')");
+			AdminTestHost.Execute("DELETE FROM ond_time_slot_sets WHERE code = 'PF7'");
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "TimeSlotsForm").PerformClick();
+				Application.DoEvents();
+				var slots = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "TimeSlotsForm");
+				slots.ActionInsert();
+				Set(slots, "CODE", "PF7");
+				Set(slots, "DESCRIPTION", "Plugin forms slots");
+				var view = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DbGrid>(slots, "grdTimeSlots").MainView;
+				view.AddNewRow();
+				view.SetRowCellValue(view.FocusedRowHandle, "DAY_OF_WEEK", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "VALUE", 10); // the production capacity the form's check reads
+				foreach (string[] cell in new[] { new[] { "START_TIME", "720" }, new[] { "END_TIME", "840" } }) // minutes from midnight, typed in
+				{
+					view.FocusedColumn = view.Columns[cell[0]];
+					view.ShowEditor();
+					view.ActiveEditor.Text = cell[1];
+					Assert.True(view.CloseEditor(), cell[0] + ": " + view.ActiveEditor?.ErrorText);
+				}
+				Assert.True(view.UpdateCurrentRow());
+				Assert.True(slots.ActionUpdate());
+			}, "Plugin.OrderAndDelivery.Admin.dll", "Plugin.OrderAndDelivery.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.Equal("720 840", Convert.ToString(AdminTestHost.Scalar("SELECT start_time || ' ' || end_time FROM ond_time_slots WHERE ond_time_slot_set_id IN (SELECT id FROM ond_time_slot_sets WHERE code = 'PF7')")));
+		}
+
+		[Fact]
+		public void AnEnabledOperatorsPastExpiryAsksItsQuestion()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM operators WHERE code = 97");
+			var messages = WithPlugins(mainForm =>
+			{
+				var operators = AdminTestHost.Open<OperatorsForm>(mainForm);
+				operators.ActionInsert(); // enabled, as a new operator is
+				Set(operators, "CODE", 97);
+				Set(operators, "DESCRIPTION", "Expired operator");
+				Set(operators, "PERMISSION_PROFILE_ID", 1);
+				Set(operators, "PASSCODE_EXPIRY_DATE", DateTime.Today.AddDays(-1));
+				Assert.True(operators.ActionUpdate()); // the driver's OK goes on
+			});
+			Assert.Contains(messages, m => m.Contains("will force operator to immediately change password"));
+			Assert.Equal(1L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM operators WHERE code = 97 AND enabled = 1")));
+			AdminTestHost.Execute("DELETE FROM operators WHERE code = 97");
+		}
+
+		[Fact]
+		public void ThePricelistExportListsItsShops()
+		{
+			AdminTestHost.Connect();
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.dll")); // 068's references, as in AShopPricelevelSchedulingRowIsSaved
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.OOXML.dll"));
+			List<string> shops = null;
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "PricelistExportForm").PerformClick();
+				Application.DoEvents();
+				var export = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "PricelistExportForm");
+				export.ActionSearch(); // the shops listed, shop 1 shown: its price levels with the shops of each
+				var tree = Find<DevExpress.XtraTreeList.TreeList>(export, "twPricelevelsShops");
+				shops = tree.Nodes.Single(n => Equals(n.GetValue("Description"), "Standard")).Nodes.Select(n => Convert.ToString(n.GetValue("Description"))).ToList();
+			}, "Plugin.PricelevelsDeployer.Admin.dll", "Plugin.PricelevelsDeployer.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.Equal(new[] { "Shop 1" }, shops);
+		}
+
+		[Fact]
 		public void AMeasureUnitWithoutDescriptionIsRefused()
 		{
 			AdminTestHost.Connect();
