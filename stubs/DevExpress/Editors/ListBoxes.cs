@@ -155,8 +155,10 @@ namespace DevExpress.XtraEditors
         public int CheckedItemsCount => CheckedIndices.Count;
         public bool GetItemChecked(int index) => Checked.GetItemChecked(index);
         public CheckState GetItemCheckState(int index) => Checked.GetItemCheckState(index);
-        public void SetItemChecked(int index, bool value) => Checked.SetItemChecked(index, value);
-        public void SetItemCheckState(int index, CheckState state) => Checked.SetItemCheckState(index, state);
+        public void SetItemChecked(int index, bool value) => SetItemCheckState(index, value ? CheckState.Checked : CheckState.Unchecked);
+        /// <summary>As the commercial control, a state set by code raises ItemCheck at once, once the state is in place.</summary>
+        public void SetItemCheckState(int index, CheckState state) { var outer = codeCheck; codeCheck = () => { }; Checked.SetItemCheckState(index, state); var raise = codeCheck; codeCheck = outer; raise(); }
+        Action codeCheck;
         public void CheckAll() { for (int i = 0; i < list.Items.Count; i++) Checked.SetItemChecked(i, true); }
         public void UnCheckAll() { for (int i = 0; i < list.Items.Count; i++) Checked.SetItemChecked(i, false); }
         public void Clear() => Items.Clear();
@@ -185,7 +187,8 @@ namespace DevExpress.XtraEditors
             if (item != null) item.CheckState = e.NewValue;
             syncing = false;
             var st = e.NewValue; int idx = e.Index;
-            BeginInvoke((Action)(() => ItemCheck?.Invoke(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(idx, st))));
+            Action raise = () => ItemCheck?.Invoke(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(idx, st));
+            if (codeCheck != null) codeCheck = raise; else BeginInvoke(raise);
         }
 
         public class CheckedItemCollection : List<object>

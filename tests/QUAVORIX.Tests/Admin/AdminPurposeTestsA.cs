@@ -405,6 +405,28 @@ namespace QUAVORIX.Tests
 			}, "restaurant_halls", "concept_stores", "profit_centers", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
 		}
 
+		/// <summary>Monday, Friday and March clicked in a new scheduling group are stored and shown again.</summary>
+		[Fact]
+		public void ASchedulingGroupsDaysAreStored()
+		{
+			WithAdmin(mainForm =>
+			{
+				var groups = Open<ReportSchedulingGroupsForm>(mainForm);
+				Fill(groups, "CODE", "PA1", "DESCRIPTION", Marker + " group");
+				var schedule = Field<DbSchedulingControl>(groups, "dbServiceSchedule");
+				foreach (var box in new[] { Tuple.Create("clbDaysOfWeek", 0), Tuple.Create("clbDaysOfWeek", 4), Tuple.Create("clbMonths", 2) })
+				{
+					// A click on the box: the list's own check box list checks it.
+					Field<DbCheckedListBox>(schedule, box.Item1).Controls.OfType<CheckedListBox>().Single().SetItemChecked(box.Item2, true);
+					Application.DoEvents();
+				}
+				int group = Save(groups, "EXP_DAYSOFWEEK", "1,5", "EXP_MONTHS", "3").ID;
+				Listed(groups, "CODE", "PA1", group);
+				Assert.Equal(new[] { "1", "5" }, schedule.SelectedDaysOfWeek);
+				Assert.Equal(new[] { "3" }, schedule.SelectedMonths);
+			}, "report_ss_sched_groups");
+		}
+
 		[Fact]
 		public void SupplementsGridLoadsTheSeedSupplement()
 		{
