@@ -23,6 +23,8 @@ namespace QUAVORIX.GraphicsHelper
                 if (control.Controls[i].Visible)
                     DrawWindow(control.Controls[i], image, new Point(location.X + control.Controls[i].Left, location.Y + control.Controls[i].Top));
         }
+        // The window being drawn into a capture.
+        [ThreadStatic] static System.Windows.Forms.Control drawing;
         public static Image CaptureWindow(IntPtr handle)
         {
             // Mono has no user32 window DCs: the window draws itself into the image (a copy of the
@@ -30,8 +32,14 @@ namespace QUAVORIX.GraphicsHelper
             if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 var window = System.Windows.Forms.Control.FromHandle(handle);
+                // Asked again by the window's own Paint handler, which the drawing below raises:
+                // the image being drawn is the capture, so this nested call gives none.
+                if (window == drawing)
+                    return null;
                 var image = new Bitmap(Math.Max(1, window.Width), Math.Max(1, window.Height));
-                DrawWindow(window, image, Point.Empty);
+                drawing = window;
+                try { DrawWindow(window, image, Point.Empty); }
+                finally { drawing = null; }
                 return image;
             }
             // GetWindowDC includes the non-client area, so the size comes from GetWindowRect

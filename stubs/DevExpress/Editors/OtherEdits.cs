@@ -285,6 +285,8 @@ namespace DevExpress.XtraEditors
         public override string EditorTypeName => "TrackBarControl";
         public event EventHandler ValueChanged;
         public int Value { get => EditValue == null || EditValue is DBNull ? Properties.Minimum : Convert.ToInt32(EditValue); set => EditValue = value; }
+        /// <summary>The text is the value: the text it shows, set again (the Admin's translation of a form), changes nothing.</summary>
+        public override string Text { get => base.Text; set => EditValue = int.TryParse(value, out int v) ? v : (object)value; }
         protected override void OnEditValueChanged() { base.OnEditValueChanged(); ValueChanged?.Invoke(this, EventArgs.Empty); }
         protected override void UpdateDisplay()
         {

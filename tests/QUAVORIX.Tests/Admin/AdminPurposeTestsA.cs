@@ -427,6 +427,32 @@ namespace QUAVORIX.Tests
 			}, "report_ss_sched_groups");
 		}
 
+		/// <summary>A simple table icon dragged onto the seed's hall is placed there as a new table and stored.</summary>
+		[Fact]
+		public void ADraggedTableIsPlaced()
+		{
+			WithAdmin(mainForm =>
+			{
+				var design = Open<HallDesignForm>(mainForm);
+				shown.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
+				var hall = Field<Panel>(design, "pnlHallDesign");
+				var icon = Field<Control>(design, "tabSimpleTables").Controls.Cast<Control>().First(c => (c.Tag as DbDataRecord)?.ID == 1);
+				Cursor.Position = hall.PointToScreen(new Point(300, 200)); // where the designer reads the drop
+				foreach (string step in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+				{
+					typeof(Control).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hall, new object[] { new DragEventArgs(new DataObject(icon), 1, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+					hall.Refresh();
+				}
+				Assert.True(design.ActionUpdate(), string.Join(" | ", shown));
+				// The new table's icon, centred on the drop and snapped to the grid; shown again on reopening.
+				Assert.Equal("1 260 160", Scalar("SELECT e.icon_id || ' ' || e.position_x || ' ' || e.position_y FROM tables_elements e JOIN restaurant_tables t ON t.id = e.table_id WHERE t.hall_id = 1 AND t.id <> 1"));
+				design.Close();
+				Assert.Equal(2, ((System.Collections.IList)typeof(HallDesignForm).GetField("tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open<HallDesignForm>(mainForm))).Count);
+				shown.RemoveAll(m => m.Contains("suspended transactions"));
+			}, "DELETE FROM tables_elements WHERE table_id IN (SELECT id FROM restaurant_tables WHERE hall_id = 1 AND id <> 1)",
+				"DELETE FROM table_texts WHERE table_id IN (SELECT id FROM restaurant_tables WHERE hall_id = 1 AND id <> 1)", "DELETE FROM restaurant_tables WHERE hall_id = 1 AND id <> 1");
+		}
+
 		[Fact]
 		public void SupplementsGridLoadsTheSeedSupplement()
 		{
