@@ -13,7 +13,7 @@ namespace QUAVORIX.Admin
     private QUAVORIXLabelControl lblDescription;
     private DbTextEdit edDescription;
     private QUAVORIXLabelControl lblIconType;
-    private DbTextEdit edIconType;
+    private DbComboBox edIconType;
     private DbCheckEdit chkTransparent;
     private DbFieldRepository frBitmap;
     private DevExpress.XtraEditors.SimpleButton btnLoadImage;
@@ -61,7 +61,7 @@ namespace QUAVORIX.Admin
       this.lblDescription = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
       this.edDescription = new QUAVORIX.Admin.Components.DbTextEdit();
       this.lblIconType = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
-      this.edIconType = new QUAVORIX.Admin.Components.DbTextEdit();
+      this.edIconType = new QUAVORIX.Admin.Components.DbComboBox();
       this.chkTransparent = new QUAVORIX.Admin.Components.DbCheckEdit();
       this.frBitmap = new QUAVORIX.Admin.Components.DbFieldRepository { DbController = this.dbController, DbFieldName = "BITMAP_FILE", Name = "frBitmap", Visible = false };
       this.btnLoadImage = new DevExpress.XtraEditors.SimpleButton { Name = "btnLoadImage", Text = "Load image", Location = new System.Drawing.Point(171, 144), Size = new System.Drawing.Size(120, 23) };
@@ -158,10 +158,17 @@ namespace QUAVORIX.Admin
       //
       this.edIconType.DbController = this.dbController;
       this.edIconType.DbFieldName = "ICON_TYPE";
+      this.edIconType.DefaultValue = 1;
       this.edIconType.LabelControl = this.lblIconType;
       this.edIconType.Location = new System.Drawing.Point(171, 84);
       this.edIconType.Name = "edIconType";
-      this.edIconType.Size = new System.Drawing.Size(120, 20);
+      this.edIconType.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] {
+        new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Simple Tables", 1, -1),
+        new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Complex Tables", 2, -1),
+        new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Decorative", 3, -1),
+        new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Wall patterns", 4, -1),
+        new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Floor patterns", 5, -1)});
+      this.edIconType.Size = new System.Drawing.Size(160, 20);
       this.edIconType.TabIndex = 5;
       //
       // chkTransparent
