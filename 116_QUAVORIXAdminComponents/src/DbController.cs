@@ -183,6 +183,9 @@ namespace QUAVORIX.Admin.Components
             {
                 if (structure != null && !string.IsNullOrEmpty(control.DbFieldName) && structure.IndexOf(control.DbFieldName) >= 0 && structure[control.DbFieldName].Nullable)
                     control.Nullable = true;
+                // A text editor takes its column's length, unless its designer gave one.
+                if (structure != null && control is DevExpress.XtraEditors.TextEdit edit && edit.Properties.MaxLength == 0 && !string.IsNullOrEmpty(control.DbFieldName) && structure.IndexOf(control.DbFieldName) >= 0)
+                    edit.Properties.MaxLength = structure[control.DbFieldName].StringSize;
                 if (control.SearchMode != DbSearchMode.None && control.LabelControl != null)
                     control.LabelControl.ForeColor = SearchLabelColor;
                 try

@@ -453,6 +453,34 @@ namespace QUAVORIX.Tests
 				"DELETE FROM table_texts WHERE table_id IN (SELECT id FROM restaurant_tables WHERE hall_id = 1 AND id <> 1)", "DELETE FROM restaurant_tables WHERE hall_id = 1 AND id <> 1");
 		}
 
+		/// <summary>A picture loaded by the images form's Load image keeps its file's name as its Description.</summary>
+		[Fact]
+		public void ALoadedPictureKeepsItsFileNameAsDescription()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Marker + "Picture", Marker + " terrace.png");
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+			new Bitmap(8, 8).Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			WithAdmin(mainForm =>
+			{
+				var bitmaps = Open<BitmapsForm>(mainForm);
+				Fill(bitmaps, "CODE", "PA1");
+				var dialog = Field<OpenFileDialog>(bitmaps, "openFileDialog");
+				dialog.FileName = file;
+				dialog.InitialDirectory = System.IO.Path.GetDirectoryName(file);
+				// Mono's dialog (its own window) is answered with its Open button.
+				AdminTestHost.Claim = f =>
+				{
+					if (f != typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog))
+						return false;
+					AdminTestHost.AllControls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+					return true;
+				};
+				try { Field<SimpleButton>(bitmaps, "btnLoadBitmap").PerformClick(); }
+				finally { AdminTestHost.Claim = null; }
+				Save(bitmaps, "CODE", "PA1", "DESCRIPTION", Marker + " terrace");
+			}, "bitmaps");
+		}
+
 		[Fact]
 		public void SupplementsGridLoadsTheSeedSupplement()
 		{
