@@ -467,14 +467,10 @@ namespace QUAVORIX.Tests
 				var dialog = Field<OpenFileDialog>(bitmaps, "openFileDialog");
 				dialog.FileName = file;
 				dialog.InitialDirectory = System.IO.Path.GetDirectoryName(file);
-				// Mono's dialog (its own window) is answered with its Open button.
-				AdminTestHost.Claim = f =>
-				{
-					if (f != typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog))
-						return false;
-					AdminTestHost.AllControls(f).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-					return true;
-				};
+				// Mono's dialog (its own window) is answered with its Open button as soon as it shows, before the driver's tick.
+				var window = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+				window.VisibleChanged += (sender, e) => { if (window.Visible) AdminTestHost.AllControls(window).OfType<Button>().First(b => b.Text == "Open").PerformClick(); };
+				AdminTestHost.Claim = f => f == window;
 				try { Field<SimpleButton>(bitmaps, "btnLoadBitmap").PerformClick(); }
 				finally { AdminTestHost.Claim = null; }
 				Save(bitmaps, "CODE", "PA1", "DESCRIPTION", Marker + " terrace");
