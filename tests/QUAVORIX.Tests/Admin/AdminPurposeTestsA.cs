@@ -405,6 +405,78 @@ namespace QUAVORIX.Tests
 			}, "restaurant_halls", "concept_stores", "profit_centers", "table_groups", "table_icons", "DELETE FROM courses WHERE caller_text LIKE 'PurposeA%'");
 		}
 
+		/// <summary>Monday, Friday and March clicked in a new scheduling group are stored and shown again.</summary>
+		[Fact]
+		public void ASchedulingGroupsDaysAreStored()
+		{
+			WithAdmin(mainForm =>
+			{
+				var groups = Open<ReportSchedulingGroupsForm>(mainForm);
+				Fill(groups, "CODE", "PA1", "DESCRIPTION", Marker + " group");
+				var schedule = Field<DbSchedulingControl>(groups, "dbServiceSchedule");
+				foreach (var box in new[] { Tuple.Create("clbDaysOfWeek", 0), Tuple.Create("clbDaysOfWeek", 4), Tuple.Create("clbMonths", 2) })
+				{
+					// A click on the box: the list's own check box list checks it.
+					Field<DbCheckedListBox>(schedule, box.Item1).Controls.OfType<CheckedListBox>().Single().SetItemChecked(box.Item2, true);
+					Application.DoEvents();
+				}
+				int group = Save(groups, "EXP_DAYSOFWEEK", "1,5", "EXP_MONTHS", "3").ID;
+				Listed(groups, "CODE", "PA1", group);
+				Assert.Equal(new[] { "1", "5" }, schedule.SelectedDaysOfWeek);
+				Assert.Equal(new[] { "3" }, schedule.SelectedMonths);
+			}, "report_ss_sched_groups");
+		}
+
+		/// <summary>A simple table icon dragged onto the seed's hall is placed there as a new table and stored.</summary>
+		[Fact]
+		public void ADraggedTableIsPlaced()
+		{
+			WithAdmin(mainForm =>
+			{
+				var design = Open<HallDesignForm>(mainForm);
+				shown.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
+				var hall = Field<Panel>(design, "pnlHallDesign");
+				var icon = Field<Control>(design, "tabSimpleTables").Controls.Cast<Control>().First(c => (c.Tag as DbDataRecord)?.ID == 1);
+				Cursor.Position = hall.PointToScreen(new Point(300, 200)); // where the designer reads the drop
+				foreach (string step in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+				{
+					typeof(Control).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hall, new object[] { new DragEventArgs(new DataObject(icon), 1, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+					hall.Refresh();
+				}
+				Assert.True(design.ActionUpdate(), string.Join(" | ", shown));
+				// The new table's icon, centred on the drop and snapped to the grid; shown again on reopening.
+				Assert.Equal("1 260 160", Scalar("SELECT e.icon_id || ' ' || e.position_x || ' ' || e.position_y FROM tables_elements e JOIN restaurant_tables t ON t.id = e.table_id WHERE t.hall_id = 1 AND t.id <> 1"));
+				design.Close();
+				Assert.Equal(2, ((System.Collections.IList)typeof(HallDesignForm).GetField("tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Open<HallDesignForm>(mainForm))).Count);
+				shown.RemoveAll(m => m.Contains("suspended transactions"));
+			}, "DELETE FROM tables_elements WHERE table_id IN (SELECT id FROM restaurant_tables WHERE hall_id = 1 AND id <> 1)",
+				"DELETE FROM table_texts WHERE table_id IN (SELECT id FROM restaurant_tables WHERE hall_id = 1 AND id <> 1)", "DELETE FROM restaurant_tables WHERE hall_id = 1 AND id <> 1");
+		}
+
+		/// <summary>A picture loaded by the images form's Load image keeps its file's name as its Description.</summary>
+		[Fact]
+		public void ALoadedPictureKeepsItsFileNameAsDescription()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Marker + "Picture", Marker + " terrace.png");
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+			new Bitmap(8, 8).Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			WithAdmin(mainForm =>
+			{
+				var bitmaps = Open<BitmapsForm>(mainForm);
+				Fill(bitmaps, "CODE", "PA1");
+				var dialog = Field<OpenFileDialog>(bitmaps, "openFileDialog");
+				dialog.FileName = file;
+				dialog.InitialDirectory = System.IO.Path.GetDirectoryName(file);
+				// Mono's dialog (its own window) is answered with its Open button as soon as it shows, before the driver's tick.
+				var window = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+				window.VisibleChanged += (sender, e) => { if (window.Visible) AdminTestHost.AllControls(window).OfType<Button>().First(b => b.Text == "Open").PerformClick(); };
+				AdminTestHost.Claim = f => f == window;
+				try { Field<SimpleButton>(bitmaps, "btnLoadBitmap").PerformClick(); }
+				finally { AdminTestHost.Claim = null; }
+				Save(bitmaps, "CODE", "PA1", "DESCRIPTION", Marker + " terrace");
+			}, "bitmaps");
+		}
+
 		[Fact]
 		public void SupplementsGridLoadsTheSeedSupplement()
 		{
