@@ -480,7 +480,7 @@ namespace QUAVORIX.Admin.Components
             {
                 if (data.UseTreeSearchCombo)
                     return new GridTreeSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
-                if (data.SearchColumnNames == null || data.PageSize < int.MaxValue || data.ParsedLookup.Fields.Count > 2) // code and description: a search list
+                if (data.PageSize < int.MaxValue || data.ParsedLookup.Fields.Count > 2) // code and description: a search list
                     return new GridSearchComboBox(this, view.Name) { ComboFillSql = data.ParsedLookup, SearchColumnNames = data.SearchColumnNames ?? new[] { Trl.T("Code"), Trl.T("Description") }, NullDescription = data.NullDescription, PageSize = data.PageSize, Nullable = field == null || field.Nullable };
                 var lookup = new GridComboBox(this) { ComboFillSql = data.ParsedLookup, NullDescription = data.NullDescription, Nullable = field == null || field.Nullable };
                 if (Globals.Server != null)
@@ -571,8 +571,11 @@ namespace QUAVORIX.Admin.Components
         public void RefreshComboValues(string fieldName)
         {
             foreach (RepositoryItem item in RepositoryItems)
-                if (string.Equals(item.Name, fieldName, StringComparison.OrdinalIgnoreCase))
-                    (item as GridComboBox)?.FillComboBox();
+                if (string.Equals(item.Name, fieldName, StringComparison.OrdinalIgnoreCase) && item is GridComboBox combo)
+                {
+                    combo.ComboFillSql = DbColumns[fieldName].ParsedLookup; // the column's lookup as last set
+                    combo.FillComboBox();
+                }
         }
 
         /// <summary>

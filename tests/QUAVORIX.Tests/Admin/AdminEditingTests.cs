@@ -725,6 +725,48 @@ namespace QUAVORIX.Tests
 				Assert.Equal(total, decimal.Parse(AdminTestHost.Control<DbTextEdit>(form, "edTabTotal").Text));
 			});
 		}
+
+		[Fact]
+		public void APlannedPriceWithAUnitOfItsArticlesGroupIsStored()
+		{
+			string tag = "U" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			int group = 900000 + new Random(Guid.NewGuid().GetHashCode()).Next(99999);
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id, is_addition, is_container, is_supplement, uom_group_id) " +
+				"VALUES (get_unique_key('ARTICLES'), '" + tag + "', '" + tag + " Water', 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0, " + group + ")");
+			foreach (string unit in new[] { "'Bottle', 1, 1, " + group, "'Crate', 6, 0, " + group, "'Other', 1, 1, " + (group + 1) }) // the last of another group
+				AdminTestHost.Execute("INSERT INTO uom_units (id, display_description, factor, is_default, uom_group_id) VALUES (get_unique_key('UOM_UNITS'), " + unit + ")");
+			int article = Convert.ToInt32(AdminTestHost.Scalar("SELECT id FROM articles WHERE code = '" + tag + "'"));
+			try
+			{
+				WithForm<PriceModificationsForm>((host, mainForm, form) =>
+				{
+					var grid = Editor<DbGrid>(form, "grdArticlePriceModifications");
+					GridView view = grid.MainView;
+					view.AddNewRow();
+					foreach (var cell in new object[] { "MODIFICATION_DATE", DateTime.Today.AddDays(30), "ARTICLE_ID", article, "PRICELEVEL_ID", 1, "NEW_PRICE", 1.80m })
+						if (cell is string field)
+							view.FocusedColumn = view.Columns[field];
+						else
+							view.SetRowCellValue(view.FocusedRowHandle, view.FocusedColumn, cell);
+					view.FocusedColumn = view.Columns["UOM_UNIT_ID"]; // the Unit of measure column entered
+					Type(grid, "{F2}");
+					var units = (ImageComboBoxEdit)view.ActiveEditor;
+					Assert.Equal(new[] { "Bottle", "Crate" }, units.Properties.Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Select(i => i.Description));
+					units.SelectedIndex = 1;
+					Type(units, "{ENTER}");
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal("Crate 1.8", AdminTestHost.Scalar("SELECT u.display_description || ' ' || CAST(CAST(m.new_price AS numeric(5,1)) AS varchar) FROM price_modifications m JOIN uom_units u ON u.id = m.uom_unit_id WHERE m.article_id = " + article));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM price_modifications WHERE article_id = " + article);
+				AdminTestHost.Execute("DELETE FROM uom_units WHERE uom_group_id IN (" + group + ", " + (group + 1) + ")");
+				AdminTestHost.Execute("DELETE FROM articles WHERE id = " + article);
+			}
+		}
 	}
 }
 #endif
