@@ -511,9 +511,9 @@ namespace QUAVORIX.Admin.Components
         public int[] Update()
         {
             PostGridEditors(true);
+            CopyControlsToRecords(); // the input check reads what the screen holds
             if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
                 return new int[0];
-            CopyControlsToRecords();
             bool anyNew = Records(SelectedRecords).Any(IsNew);
             bool anyOld = Records(SelectedRecords).Any(r => !IsNew(r));
             if (anyNew && !Allowed(BeforeInsert) || anyOld && !Allowed(BeforeUpdate))

@@ -767,6 +767,31 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM articles WHERE id = " + article);
 			}
 		}
+
+		[Fact]
+		public void ANewComplexFilterWithAGroupIsStored()
+		{
+			string code = "F" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			try
+			{
+				WithForm<PromoItemsComplexFiltersForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), code);
+					Type(Editor<DbMultiLanguageEdit>(form, "edDescription"), "Drinks filter");
+					Editor<DbComboBox>(form, "cbPromoItemComplexFilterType").EditValue = 1; // Groups
+					Type(Editor<DbSearchComboBox>(form, "cbGroupA").Controls.OfType<DbTextEdit>().Single(), "1"); // Drinks
+					Editor<DbTextEdit>(form, "edCode").Focus();
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT group_a_id FROM promo_items_complex_filter WHERE code = '" + code + "'")));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM promo_items_complex_filter WHERE code = '" + code + "'");
+			}
+		}
 	}
 }
 #endif
