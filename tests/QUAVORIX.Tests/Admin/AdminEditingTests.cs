@@ -792,6 +792,26 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM promo_items_complex_filter WHERE code = '" + code + "'");
 			}
 		}
+
+		[Fact]
+		public void TheSeedCustomersCardBalancesAreRecalculated()
+		{
+			AdminTestHost.Run(host =>
+			{
+				var mainForm = host.LoggedInMainForm();
+				var form = AdminTestHost.Show<RecalcBalanceForm>(mainForm); // Tasks > Recalculate Card Balances
+				AdminTestHost.Control<DateEdit>(form, "edFromDate").DateTime = new DateTime(2000, 1, 1);
+				AdminTestHost.Control<CheckEdit>(form, "chkPrepayment").Checked = true;
+				AdminTestHost.Control<SimpleButton>(form, "btnExecute").PerformClick();
+				Application.DoEvents();
+				Assert.Equal(new[] { "Operation successfully completed" }, host.Messages);
+				var results = AdminTestHost.Control<ListBoxControl>(form, "lbResults").Items.Cast<object>().Select(i => i.ToString()).ToList();
+				Assert.Contains("Updating customer 200 - Customer 2", results);
+				Assert.Contains("Old prepay cash balance:    25.000", results);
+				mainForm.Dispose();
+				return 0;
+			}, new[] { "1", "1234" });
+		}
 	}
 }
 #endif
