@@ -898,7 +898,7 @@ namespace QUAVORIX.Admin
       }
       else if (m.Msg == 256)
       {
-        long key = ((long)m.LParam >> 16) & 511;
+        long key = (((long)m.LParam >> 16) - (Type.GetType("Mono.Runtime") != null ? 8 : 0)) & 511; // Mono gives the X key code, the scan code plus 8
         if (key != 59)
         {
           switch (key)

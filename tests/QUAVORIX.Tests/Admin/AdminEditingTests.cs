@@ -33,6 +33,9 @@ namespace QUAVORIX.Tests
 		[DllImport("libX11")]
 		private static extern int XCloseDisplay(IntPtr display);
 
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool isPress, UIntPtr delay);
+
 		/// <summary>
 		/// Logs operator 1 in, shows the main window, opens the form with its ribbon button and
 		/// hands both to the work; the main window is closed after it. Xvfb runs no window manager:
@@ -811,6 +814,44 @@ namespace QUAVORIX.Tests
 				mainForm.Dispose();
 				return 0;
 			}, new[] { "1", "1234" });
+		}
+
+		[Fact]
+		public void ACommaTypedInACustomersNameStaysAComma()
+		{
+			int code = 30000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999);
+			try
+			{
+				WithForm<CustomersForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), code.ToString());
+					Type(Editor<DbTextEdit>(form, "edCardNum"), code.ToString());
+					Globals.HelpFile = "QUAVORIX.Admin.en.chm"; // as the Admin's login sets it
+					// Keys of the X keyboard (X key codes, the scan codes plus 8): d o e , space j o h n
+					Editor<DbTextEdit>(form, "edLastName").Focus();
+					IntPtr display = XOpenDisplay(IntPtr.Zero);
+					foreach (uint key in new uint[] { 40, 32, 26, 59, 65, 44, 32, 43, 57 })
+					{
+						XTestFakeKeyEvent(display, key, true, UIntPtr.Zero);
+						XTestFakeKeyEvent(display, key, false, UIntPtr.Zero);
+					}
+					XCloseDisplay(display);
+					for (int i = 0; i < 20; i++)
+					{
+						System.Threading.Thread.Sleep(50);
+						Application.DoEvents();
+					}
+					Assert.Equal("doe, john", Editor<DbTextEdit>(form, "edLastName").Text);
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal("doe, john", AdminTestHost.Scalar("SELECT description FROM customers WHERE code = '" + code + "'"));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM customers WHERE code = '" + code + "'");
+			}
 		}
 	}
 }
