@@ -801,7 +801,7 @@ namespace QUAVORIX.Admin
                 new GridColumnData("BARCODE", "Barcode", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.String, false),
                 new GridColumnData("QUANTITY", "Quantity", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Float, false),
                 new GridColumnData("PRICE", "Price", null, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Currency, false),
-                new GridColumnData("UOM_UNIT_ID", "UOM", new string[] { "SELECT uom_units.id, uom_units.display_description", "FROM uom_units", "ORDER BY uom_units.factor" }, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Int, false) });
+                new GridColumnData("UOM_UNIT_ID", "UOM", new string[] { "SELECT uom_units.id, uom_units.display_description", "FROM uom_units", "INNER JOIN uom_groups ON uom_groups.id = uom_units.uom_group_id", "ORDER BY uom_units.factor" }, DbSearchMode.None, null, "", null, false, int.MaxValue, ColumnModes.Normal, null, Color.Red, GridColumnFieldTypes.Int, false) });
             this.grpBarcodes.Controls.Add(this.grdBarcodes);
             // grdArticleProductionCenters
             this.grdArticleProductionCenters.Name = "grdArticleProductionCenters";

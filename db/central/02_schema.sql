@@ -3393,7 +3393,7 @@ CREATE TABLE promotion_cost_centers (
   PRIMARY KEY (id)
 );
 CREATE TABLE promotion_exclusions (
-  excluded_promotion_id integer,
+  excluded_promotion_id integer NOT NULL,
   exclusion_behavior varchar(255),
   promotion_id integer
 );
