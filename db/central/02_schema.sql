@@ -1278,7 +1278,7 @@ CREATE TABLE customers (
   cost_center_id integer,
   country varchar(255),
   creation_date timestamp,
-  credit_balance numeric(15,3),
+  credit_balance numeric(15,3) DEFAULT 0,
   credit_limit numeric(15,3),
   credit_payment_id integer,
   credit_pricelevel_id integer,
@@ -1308,9 +1308,9 @@ CREATE TABLE customers (
   other_infos text,
   pec varchar(255),
   phone varchar(255),
-  prepay_balance_bonus numeric(15,3),
-  prepay_balance_cash numeric(15,3),
-  prepay_balance_voucher numeric(15,3),
+  prepay_balance_bonus numeric(15,3) DEFAULT 0,
+  prepay_balance_cash numeric(15,3) DEFAULT 0,
+  prepay_balance_voucher numeric(15,3) DEFAULT 0,
   prepay_balance_warning numeric(15,3),
   prepay_limit_high varchar(255),
   prepay_limit_low varchar(255),
@@ -3393,7 +3393,7 @@ CREATE TABLE promotion_cost_centers (
   PRIMARY KEY (id)
 );
 CREATE TABLE promotion_exclusions (
-  excluded_promotion_id integer,
+  excluded_promotion_id integer NOT NULL,
   exclusion_behavior varchar(255),
   promotion_id integer
 );

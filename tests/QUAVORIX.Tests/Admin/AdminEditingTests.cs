@@ -33,6 +33,9 @@ namespace QUAVORIX.Tests
 		[DllImport("libX11")]
 		private static extern int XCloseDisplay(IntPtr display);
 
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool isPress, UIntPtr delay);
+
 		/// <summary>
 		/// Logs operator 1 in, shows the main window, opens the form with its ribbon button and
 		/// hands both to the work; the main window is closed after it. Xvfb runs no window manager:
@@ -724,6 +727,131 @@ namespace QUAVORIX.Tests
 				Assert.Equal(new object[] { 3, total }, new[] { view.GetRowCellValue(0, "QUANTITY"), view.GetRowCellValue(0, "TOTAL") });
 				Assert.Equal(total, decimal.Parse(AdminTestHost.Control<DbTextEdit>(form, "edTabTotal").Text));
 			});
+		}
+
+		[Fact]
+		public void APlannedPriceWithAUnitOfItsArticlesGroupIsStored()
+		{
+			string tag = "U" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			int group = 900000 + new Random(Guid.NewGuid().GetHashCode()).Next(99999);
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id, is_addition, is_container, is_supplement, uom_group_id) " +
+				"VALUES (get_unique_key('ARTICLES'), '" + tag + "', '" + tag + " Water', 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0, " + group + ")");
+			foreach (string unit in new[] { "'Bottle', 1, 1, " + group, "'Crate', 6, 0, " + group, "'Other', 1, 1, " + (group + 1) }) // the last of another group
+				AdminTestHost.Execute("INSERT INTO uom_units (id, display_description, factor, is_default, uom_group_id) VALUES (get_unique_key('UOM_UNITS'), " + unit + ")");
+			int article = Convert.ToInt32(AdminTestHost.Scalar("SELECT id FROM articles WHERE code = '" + tag + "'"));
+			try
+			{
+				WithForm<PriceModificationsForm>((host, mainForm, form) =>
+				{
+					var grid = Editor<DbGrid>(form, "grdArticlePriceModifications");
+					GridView view = grid.MainView;
+					view.AddNewRow();
+					foreach (var cell in new object[] { "MODIFICATION_DATE", DateTime.Today.AddDays(30), "ARTICLE_ID", article, "PRICELEVEL_ID", 1, "NEW_PRICE", 1.80m })
+						if (cell is string field)
+							view.FocusedColumn = view.Columns[field];
+						else
+							view.SetRowCellValue(view.FocusedRowHandle, view.FocusedColumn, cell);
+					view.FocusedColumn = view.Columns["UOM_UNIT_ID"]; // the Unit of measure column entered
+					Type(grid, "{F2}");
+					var units = (ImageComboBoxEdit)view.ActiveEditor;
+					Assert.Equal(new[] { "Bottle", "Crate" }, units.Properties.Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Select(i => i.Description));
+					units.SelectedIndex = 1;
+					Type(units, "{ENTER}");
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal("Crate 1.8", AdminTestHost.Scalar("SELECT u.display_description || ' ' || CAST(CAST(m.new_price AS numeric(5,1)) AS varchar) FROM price_modifications m JOIN uom_units u ON u.id = m.uom_unit_id WHERE m.article_id = " + article));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM price_modifications WHERE article_id = " + article);
+				AdminTestHost.Execute("DELETE FROM uom_units WHERE uom_group_id IN (" + group + ", " + (group + 1) + ")");
+				AdminTestHost.Execute("DELETE FROM articles WHERE id = " + article);
+			}
+		}
+
+		[Fact]
+		public void ANewComplexFilterWithAGroupIsStored()
+		{
+			string code = "F" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			try
+			{
+				WithForm<PromoItemsComplexFiltersForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), code);
+					Type(Editor<DbMultiLanguageEdit>(form, "edDescription"), "Drinks filter");
+					Editor<DbComboBox>(form, "cbPromoItemComplexFilterType").EditValue = 1; // Groups
+					Type(Editor<DbSearchComboBox>(form, "cbGroupA").Controls.OfType<DbTextEdit>().Single(), "1"); // Drinks
+					Editor<DbTextEdit>(form, "edCode").Focus();
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT group_a_id FROM promo_items_complex_filter WHERE code = '" + code + "'")));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM promo_items_complex_filter WHERE code = '" + code + "'");
+			}
+		}
+
+		[Fact]
+		public void TheSeedCustomersCardBalancesAreRecalculated()
+		{
+			AdminTestHost.Run(host =>
+			{
+				var mainForm = host.LoggedInMainForm();
+				var form = AdminTestHost.Show<RecalcBalanceForm>(mainForm); // Tasks > Recalculate Card Balances
+				AdminTestHost.Control<DateEdit>(form, "edFromDate").DateTime = new DateTime(2000, 1, 1);
+				AdminTestHost.Control<CheckEdit>(form, "chkPrepayment").Checked = true;
+				AdminTestHost.Control<SimpleButton>(form, "btnExecute").PerformClick();
+				Application.DoEvents();
+				Assert.Equal(new[] { "Operation successfully completed" }, host.Messages);
+				var results = AdminTestHost.Control<ListBoxControl>(form, "lbResults").Items.Cast<object>().Select(i => i.ToString()).ToList();
+				Assert.Contains("Updating customer 200 - Customer 2", results);
+				Assert.Contains("Old prepay cash balance:    25.000", results);
+				mainForm.Dispose();
+				return 0;
+			}, new[] { "1", "1234" });
+		}
+
+		[Fact]
+		public void ACommaTypedInACustomersNameStaysAComma()
+		{
+			int code = 30000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999);
+			try
+			{
+				WithForm<CustomersForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), code.ToString());
+					Type(Editor<DbTextEdit>(form, "edCardNum"), code.ToString());
+					Globals.HelpFile = "QUAVORIX.Admin.en.chm"; // as the Admin's login sets it
+					// Keys of the X keyboard (X key codes, the scan codes plus 8): d o e , space j o h n
+					Editor<DbTextEdit>(form, "edLastName").Focus();
+					IntPtr display = XOpenDisplay(IntPtr.Zero);
+					foreach (uint key in new uint[] { 40, 32, 26, 59, 65, 44, 32, 43, 57 })
+					{
+						XTestFakeKeyEvent(display, key, true, UIntPtr.Zero);
+						XTestFakeKeyEvent(display, key, false, UIntPtr.Zero);
+					}
+					XCloseDisplay(display);
+					for (int i = 0; i < 20; i++)
+					{
+						System.Threading.Thread.Sleep(50);
+						Application.DoEvents();
+					}
+					Assert.Equal("doe, john", Editor<DbTextEdit>(form, "edLastName").Text);
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal("doe, john", AdminTestHost.Scalar("SELECT description FROM customers WHERE code = '" + code + "'"));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM customers WHERE code = '" + code + "'");
+			}
 		}
 	}
 }
