@@ -63,6 +63,9 @@ namespace QUAVORIX.Admin
 			IsStockStandAlone = isStockStandAlone;
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			// Mono posts every continuation (await, BackgroundWorker) through a control of the thread that
+			// first makes this context: made here, that is the main window's thread, not the splash thread.
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
 				DisableProcessWindowsGhosting();
 
