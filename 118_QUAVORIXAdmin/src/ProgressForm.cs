@@ -82,7 +82,9 @@ namespace QUAVORIX.Admin
 
 		private void ProgressForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if(e.CloseReason == CloseReason.UserClosing)
+			// Mono gives the form's own close (its result set when the work ends) as the user's too: only
+			// a close while the work runs is the user's cancel.
+			if(e.CloseReason == CloseReason.UserClosing && this.bwThread.IsBusy)
 			{
 				// CancelAsync only sets AbortPending; the operation has to check it and return.
 				if(this.bwThread.IsBusy)
