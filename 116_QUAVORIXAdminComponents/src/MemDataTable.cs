@@ -132,9 +132,10 @@ namespace QUAVORIX.Admin.Components
             fieldTypes = new FieldTypes[table.FieldCount];
             for (int i = 0; i < table.FieldCount; i++)
             {
-                // Fields are matched to the structure by name; a missing one falls back to string.
+                // Fields are matched to the structure by name; a missing one, or one whose query gives
+                // text (e.g. a description in place of an id), falls back to string.
                 int j = structure.IndexOf(table.FieldName(i));
-                if (j >= 0)
+                if (j >= 0 && table.FieldType(i) != typeof(string))
                     fieldTypes[i] = structure[j].Type;
                 else
                     fieldTypes[i] = FieldTypes.String; // Table view modification received: real type not found in Structure, using string.
