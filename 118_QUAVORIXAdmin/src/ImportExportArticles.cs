@@ -72,18 +72,21 @@ namespace QUAVORIX.Admin
                 {
                     IXLWorksheet sheet = workbook.Worksheets.First();
                     List<IXLRow> rows = sheet.RowsUsed().Skip(hasHeader ? 1 : 0).ToList();
-                    int done = 0, imported = 0;
+                    int done = 0, imported = 0, articleId = 0;
                     foreach (IXLRow row in rows)
                     {
                         try
                         {
                             var records = new Dictionary<string, DbDataRecord>();
+                            var given = new HashSet<MapField>(); // the fields of the row's own cells
                             foreach (MapField field in fields)
                             {
                                 if (!records.TryGetValue(field.Table, out DbDataRecord record))
                                     records[field.Table] = record = new DbDataRecord(field.Table) { ID = 0 };
                                 string text = field.Column.HasValue ? row.Cell(field.Column.Value).GetString() : null;
-                                if (string.IsNullOrEmpty(text))
+                                if (!string.IsNullOrEmpty(text))
+                                    given.Add(field);
+                                else
                                     text = field.ReferenceTable != "" && field.ReferenceValue != null ? field.ReferenceValue : field.Default;
                                 if (field.ReferenceTable != "" && text != null)
                                 {
@@ -96,14 +99,30 @@ namespace QUAVORIX.Admin
                             }
                             if (!records.TryGetValue("articles", out DbDataRecord article))
                                 throw new ArgumentException(Trl.T("The configuration has no field of the articles table"));
-                            Globals.InsertRecord(ref article, true);
-                            foreach (KeyValuePair<string, DbDataRecord> pair in records.Where(p => p.Key != "articles"))
+                            // An article found by its code, and its detail rows, take the row's own cells; the
+                            // defaults are for new records only.
+                            Dictionary<string, int> codes = References(cache, new MapField { ReferenceTable = "articles", ReferenceField = "code" });
+                            bool found = article.FieldPresent("code") && codes.TryGetValue(SafeConvert.ToString(article["code"]), out articleId);
+                            foreach (KeyValuePair<string, DbDataRecord> pair in records.OrderBy(p => p.Key != "articles"))
                             {
                                 DbDataRecord detail = pair.Value;
-                                if (Globals.GetTableStructure(pair.Key).IndexOf("ARTICLE_ID") >= 0)
-                                    detail["article_id"] = article.ID;
-                                Globals.InsertRecord(ref detail, true);
+                                bool linked = pair.Key != "articles" && Globals.GetTableStructure(pair.Key).IndexOf("ARTICLE_ID") >= 0;
+                                if (linked)
+                                    detail["article_id"] = found ? articleId : article.ID;
+                                DbDataRecord stored = !found ? null : pair.Key == "articles" ? Globals.SelectRecord("articles", articleId)
+                                    : linked ? Globals.SelectRecord(string.Format("SELECT * FROM {0} WHERE article_id = {1}", pair.Key, articleId) // and the row's references (a price's level)
+                                        + string.Concat(fields.Where(f => f.Table == pair.Key && detail[f.Field] is int && f.ReferenceTable != "").Select(f => " AND " + f.Field + " = " + detail[f.Field]))) : null;
+                                if (stored == null)
+                                    Globals.InsertRecord(ref detail, true);
+                                else
+                                {
+                                    foreach (MapField field in given.Where(f => f.Table == pair.Key))
+                                        stored[field.Field] = detail[field.Field];
+                                    Globals.UpdateRecord(ref stored);
+                                }
                             }
+                            if (!found && article.FieldPresent("code"))
+                                codes[SafeConvert.ToString(article["code"])] = article.ID; // a code twice in the file is updated the second time
                             imported++;
                         }
                         catch (Exception ex)

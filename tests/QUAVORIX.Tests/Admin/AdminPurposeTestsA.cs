@@ -498,6 +498,70 @@ namespace QUAVORIX.Tests
 				Assert.Equal(saved, (byte[])view.GetRowCellValue(attribute(), "SMALLIMAGE"));
 			}, "DELETE FROM custom_attr_images WHERE custom_attribute_id IN (SELECT id FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%') OR custom_attribute_id < 0", "DELETE FROM custom_attributes WHERE attribute_name LIKE 'PurposeA%'");
 		}
+
+		/// <summary>
+		/// Articles > Import/Export: an article exported to a file, its price changed there and the file
+		/// imported again, has the new price; its code stays once.
+		/// </summary>
+		[Fact]
+		public void AnExportedArticleImportedWithAChangedPriceIsUpdated()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "quavorix-import-" + Guid.NewGuid().ToString("N") + ".xlsx");
+			WithAdmin(mainForm =>
+			{
+				var configuration = Open<ImportExportArticlesForm>(mainForm);
+				Fill(configuration, "CODE", "PA1", "DESCRIPTION", Marker + " import", "HAS_HEADER", 1);
+				AddRow(configuration, "grdMapping", "SRC_COLUMN", 1, "DEST_TABLE_NAME", "articles", "DEST_FIELD_NAME", "code");
+				AddRow(configuration, "grdMapping", "SRC_COLUMN", 2, "DEST_TABLE_NAME", "articles", "DEST_FIELD_NAME", "description");
+				AddRow(configuration, "grdMapping", "SRC_COLUMN", 3, "DEST_TABLE_NAME", "prices", "DEST_FIELD_NAME", "pricelevel_id", "REFERENCE_TABLE", "pricelevels", "REFERENCE_FIELD", "code");
+				AddRow(configuration, "grdMapping", "SRC_COLUMN", 4, "DEST_TABLE_NAME", "prices", "DEST_FIELD_NAME", "price");
+				int map = Save(configuration).ID;
+				int article = Globals.Server.SelectNextval(Globals.DbAlias, "articles");
+				AdminTestHost.Execute("INSERT INTO articles (id, code, description, measure_unit_id, visibility_criteria_id, article_type, is_valid) VALUES (" + article + ", 'PA7010', '" + Marker + " import', 1, 1, 1, 1)");
+				AdminTestHost.Execute("INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES (" + Globals.Server.SelectNextval(Globals.DbAlias, "prices") + ", " + article + ", 1, 2.5)");
+				ArticlesForm articles = Open<ArticlesForm>(mainForm);
+				Listed(articles, "CODE", "PA7010", article); // the search is what the dialog exports
+
+				// The dialog, once its worker is done: Export, then the file's price changed and Import, then closed.
+				var lines = new List<string>();
+				DateTime end = DateTime.Now.AddMinutes(1);
+				AdminTestHost.Claim = f =>
+				{
+					if (!(f is ImportExportArticlesLaunchForm dialog) || Field<System.ComponentModel.BackgroundWorker>(dialog, "backgroundWorker1").IsBusy && DateTime.Now < end)
+						return f is ImportExportArticlesLaunchForm;
+					string[] shownLines = dialog.tvFilesStatus.Items.Cast<object>().Select(Convert.ToString).ToArray();
+					if (lines.Count == 0)
+					{
+						Field<DbComboBox>(dialog, "cbImpExpConfiguration").DbValue = map;
+						Field<DbTextEdit>(dialog, "edExportFile").Text = file;
+						Field<SimpleButton>(dialog, "btnDoExport").PerformClick();
+					}
+					else if (lines.Count == 1 && shownLines.Length > 1 && DateTime.Now < end)
+					{
+						using (var workbook = new ClosedXML.Excel.XLWorkbook(file))
+						{
+							workbook.Worksheets.First().Cell(2, 4).Value = "3.75";
+							workbook.Save();
+						}
+						Field<DbTextEdit>(dialog, "edImportFile").Text = file;
+						Field<SimpleButton>(dialog, "btnDoImport").PerformClick();
+					}
+					else if (shownLines.Length > 1 || DateTime.Now > end)
+						dialog.DialogResult = DialogResult.OK;
+					else
+						return true;
+					lines.Add(string.Join(" | ", shownLines));
+					return true;
+				};
+				try { Field<SimpleButton>(articles, "btnImportExport").PerformClick(); }
+				finally { AdminTestHost.Claim = null; }
+				Assert.True(lines.Count == 3 && lines[1].Contains("1 articles exported") && lines[2].Contains("1 of 1 rows imported"), string.Join(Environment.NewLine, lines));
+				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM articles WHERE code = 'PA7010'")));
+				Assert.Equal(3.75m, Convert.ToDecimal(Scalar("SELECT price FROM prices WHERE article_id = " + article)));
+			}, "DELETE FROM prices WHERE article_id IN (SELECT id FROM articles WHERE code = 'PA7010')", "DELETE FROM articles WHERE code = 'PA7010'",
+				"DELETE FROM articles_impexp_map_fields WHERE articles_mapping_id IN (SELECT id FROM articles_impexp_map WHERE description LIKE 'PurposeA%')", "articles_impexp_map");
+			System.IO.File.Delete(file);
+		}
 	}
 }
 #endif

@@ -68,6 +68,12 @@ namespace QUAVORIX.Tests
 			{
 				try
 				{
+					// Mono posts every continuation (a BackgroundWorker's completion) through one control, of the
+					// thread that first made a control in the domain: the Admin makes it on its main thread, here
+					// an earlier test's thread, ended, did. This thread takes it.
+					var invokeControl = new Control();
+					invokeControl.CreateControl();
+					typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, invokeControl);
 					Connect();
 					var admin = new Admin.Admin(false) { ConnectionParameter = Globals.ConnectionParameter };
 					typeof(Admin.Admin).GetProperty("CurrentApp").SetValue(null, admin); // as ApplicationStart sets it
