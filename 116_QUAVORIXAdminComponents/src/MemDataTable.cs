@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
+using System.Linq;
 using QUAVORIX.SharedData.DbData;
 using QUAVORIX.Compression;
 using System.Globalization;
@@ -133,9 +134,9 @@ namespace QUAVORIX.Admin.Components
             for (int i = 0; i < table.FieldCount; i++)
             {
                 // Fields are matched to the structure by name; a missing one, or one whose query gives
-                // text (e.g. a description in place of an id), falls back to string.
+                // text values (e.g. a description in place of an id), falls back to string.
                 int j = structure.IndexOf(table.FieldName(i));
-                if (j >= 0 && table.FieldType(i) != typeof(string))
+                if (j >= 0 && !(table.FieldType(i) == typeof(string) && Enumerable.Range(0, table.RecordCount).Select(table.GetRecord).Any(r => r.FieldPresent(table.FieldName(i)) && r[table.FieldName(i)] is string)))
                     fieldTypes[i] = structure[j].Type;
                 else
                     fieldTypes[i] = FieldTypes.String; // Table view modification received: real type not found in Structure, using string.
