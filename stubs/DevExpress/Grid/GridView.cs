@@ -48,7 +48,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.MouseDoubleClick += (s, e) => { if (dgv.HitTest(e.X, e.Y).RowIndex < 0) RaiseDoubleClick(new DXMouseEventArgs(e)); };
             dgv.MouseClick += (s, e) => RaiseClick(new DXMouseEventArgs(e));
             dgv.MouseDown += (s, e) => RaiseMouseDown(new DXMouseEventArgs(e));
-            dgv.MouseUp += (s, e) => { var t = dgv.HitTest(e.X, e.Y); if (t.Type == DataGridViewHitTestType.RowHeader && e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.None) FocusedRowHandle = RowToHandle(t.RowIndex); RaiseMouseUp(new DXMouseEventArgs(e)); }; // a click on a row's indicator focuses the row: Mono's grid only selects it, its current cell stays
+            dgv.MouseUp += (s, e) => { var t = dgv.HitTest(e.X, e.Y); if (t.Type == DataGridViewHitTestType.RowHeader && e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.None) { int h = RowToHandle(t.RowIndex); FocusedRowHandle = h; if (GetRelationCount(h) > 0) SetMasterRowExpanded(h, !GetMasterRowExpanded(h)); } RaiseMouseUp(new DXMouseEventArgs(e)); }; // a click on a row's indicator focuses the row and toggles a master row's details: Mono's grid only selects it, its current cell stays, and it raises no RowHeaderMouseClick
             dgv.MouseMove += (s, e) => RaiseMouseMove(new DXMouseEventArgs(e));
             dgv.KeyDown += OnGridKeyDown;
             dgv.KeyUp += (s, e) => RaiseKeyUp(e);
@@ -56,7 +56,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.Enter += (s, e) => { if (GridControl != null) GridControl.FocusedView = this; RaiseGotFocus(); };
             dgv.Leave += (s, e) => RaiseLostFocus();
             dgv.ColumnHeaderMouseClick += OnHeaderClick;
-            dgv.RowHeaderMouseClick += (s, e) => { int h = RowToHandle(e.RowIndex); if (GetRelationCount(h) > 0) SetMasterRowExpanded(h, !GetMasterRowExpanded(h)); };
             dgv.ColumnWidthChanged += (s, e) => { if (!syncing && e.Column.Tag is GridColumn c) c.SetWidthQuiet(e.Column.Width); };
             dgv.ColumnDisplayIndexChanged += (s, e) => { if (!syncing) foreach (DataGridViewColumn dc in dgv.Columns) (dc.Tag as GridColumn)?.SetVisibleIndexQuiet(dc.DisplayIndex); };
             dgv.Scroll += (s, e) => CloseEditor();
@@ -277,7 +276,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public override GridColumn FocusedColumn
         {
-            get => focusedColumn;
+            get => focusedColumn ?? (rows.Count > 0 ? VisibleColumnsOrdered.FirstOrDefault() : null); // the first visible column once the view has rows, as the commercial grid has
             set { int ci = ColumnIndexOf(value); int r = HandleToRow(focusedHandle); if (ci >= 0 && r >= 0) dgv.CurrentCell = dgv.Rows[r].Cells[ci]; else if (value != focusedColumn) { var p = focusedColumn; focusedColumn = value; RaiseFocusedColumnChanged(p, value); } }
         }
 
@@ -622,7 +621,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             get
             {
                 if (!OptionsDetail.EnableMasterViewMode || GridControl == null) return new List<string>();
-                var nodes = GridControl.LevelTree.FindNodes(this);
+                var nodes = GridControl.LevelTree.FindNodes(this)?.Where(n => !string.IsNullOrEmpty(n.RelationName)).ToList(); // a designer's node that names no relation leaves the data's relations
                 if (nodes != null && nodes.Count > 0) return nodes.Select(n => n.RelationName).ToList();
                 return DataSource is DataView dv ? dv.Table.ChildRelations.Cast<DataRelation>().Select(r => r.RelationName).ToList() : new List<string>();
             }

@@ -464,6 +464,52 @@ namespace QUAVORIX.Tests
 			Assert.Empty(host.Messages);
 		}
 
+		[Fact]
+		public void JobMonitorListsAJobSetWithItsStatusAndExpandsItToItsJobs()
+		{
+			var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			using (var service = new QUAVORIX.Stubs.SchedulerService.SchedulerService(port))
+			{
+				service.Start();
+				var host = Session((mainForm, h) =>
+				{
+					// A scheduler at the stand-in with one job set of two jobs, the job set's last run the newest.
+					int schedulerID = Insert("schedulers", "name, ip, port", "'Stand-in scheduler', '127.0.0.1', " + port);
+					int dllID = Insert("scheduler_dlls", "title, scheduler_id, status", "'Test job', " + schedulerID + ", 1");
+					int jobSetID = Insert("scheduler_jobsets", "code, description, scheduler_id, status", "'JS1', 'Test job set', " + schedulerID + ", 1");
+					int jobID = Insert("scheduler_jobset_details", "dll_id, jobset_id", dllID + ", " + jobSetID);
+					Insert("scheduler_jobset_details", "dll_id, jobset_id", dllID + ", " + jobSetID);
+					AdminTestHost.Execute("INSERT INTO scheduler_job_history (execution, job_id, jobset_id, result) VALUES ('2999-01-01 00:00:00', " + jobID + ", " + jobSetID + ", '1')");
+					try
+					{
+						var monitor = Open<SchedulerJobMonitor>(mainForm);
+						Search(monitor);
+						var jobSets = (GridView)Control<DevExpress.XtraGrid.GridControl>(monitor, "grdJobsStatus").MainView;
+						for (int i = 0; i < 100 && jobSets.DataRowCount == 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+						Assert.Equal("Active", jobSets.GetRowCellDisplayText(0, jobSets.Columns["STATUS"]));
+						// A click on the job set's indicator shows its jobs.
+						var rows = AllControls(jobSets.GridControl).OfType<DataGridView>().First();
+						Rectangle indicator = rows.GetRowDisplayRectangle(0, false);
+						foreach (string handler in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+							typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Left, 1, indicator.X + 3, indicator.Y + 3, 0) });
+						Application.DoEvents();
+						var jobs = (GridView)jobSets.GetDetailView(0, 0);
+						Assert.True(jobSets.GetMasterRowExpanded(0));
+						Assert.Equal("Test job", jobs.GetRowCellDisplayText(0, jobs.Columns["TITLE"]));
+					}
+					finally
+					{
+						AdminTestHost.Execute("DELETE FROM scheduler_job_history WHERE jobset_id = " + jobSetID);
+					}
+				});
+				Assert.Contains("GET state/", service.Requests.First());
+				Assert.Empty(host.Messages);
+			}
+		}
+
 		/// <summary>
 		/// A row as the front-end server or the Admin writes it (values for the columns after id), deleted at the end.
 		/// </summary>

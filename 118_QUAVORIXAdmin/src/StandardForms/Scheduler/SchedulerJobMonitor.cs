@@ -198,8 +198,8 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             RepositoryItemLookUpEdit riCboStatus = new RepositoryItemLookUpEdit();
             riCboStatus.DataSource = new List<JobResult>() { new JobResult(0, Trl.T("Not active")), new JobResult(1, Trl.T("Active")) };
             riCboStatus.NullText = "";
-            riCboStatus.ValueMember = "ID";
-            riCboStatus.DisplayMember = "Result";
+            riCboStatus.ValueMember = "Status";
+            riCboStatus.DisplayMember = "Message";
             grdJobsStatus.RepositoryItems.Add(riCboStatus);
             vwJobsStatus.Columns["STATUS"].ColumnEdit = riCboStatus;
             vwJobsStatus.Columns["STATUS"].OptionsColumn.ReadOnly = true;
@@ -385,8 +385,8 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             RepositoryItemLookUpEdit riCboStatus = new RepositoryItemLookUpEdit();
             riCboStatus.DataSource = new List<JobResult>() { new JobResult(0, Trl.T("Error")), new JobResult(1, Trl.T("Success")), new JobResult(2, Trl.T("Warning")) };
             riCboStatus.NullText = "";
-            riCboStatus.ValueMember = "ID";
-            riCboStatus.DisplayMember = "Result";
+            riCboStatus.ValueMember = "Status";
+            riCboStatus.DisplayMember = "Message";
             grdJobsStatus.RepositoryItems.Add(riCboStatus);
             vwJobDetails.Columns["RESULT"].ColumnEdit = riCboStatus;
             vwJobDetails.Columns["RESULT"].OptionsColumn.ReadOnly = true;
