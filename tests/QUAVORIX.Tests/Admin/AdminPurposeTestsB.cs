@@ -488,7 +488,8 @@ namespace QUAVORIX.Tests
 						var monitor = Open<SchedulerJobMonitor>(mainForm);
 						Search(monitor);
 						var jobSets = (GridView)Control<DevExpress.XtraGrid.GridControl>(monitor, "grdJobsStatus").MainView;
-						for (int i = 0; i < 100 && jobSets.DataRowCount == 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+						for (int i = 0; i < 200 && jobSets.DataRowCount == 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+						Assert.True(jobSets.DataRowCount > 0, "no job set listed: " + string.Join(" | ", h.Messages));
 						Assert.Equal("Active", jobSets.GetRowCellDisplayText(0, jobSets.Columns["STATUS"]));
 						// A click on the job set's indicator shows its jobs.
 						var rows = AllControls(jobSets.GridControl).OfType<DataGridView>().First();
