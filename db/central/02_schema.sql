@@ -4126,7 +4126,7 @@ CREATE TABLE scheduler_job_history (
   execution varchar(255),
   job_id integer,
   jobset_id integer,
-  result varchar(255),
+  result integer,
   result_message text
 );
 CREATE TABLE scheduler_jobset_details (

@@ -500,6 +500,7 @@ namespace QUAVORIX.Tests
 						var jobs = (GridView)jobSets.GetDetailView(0, 0);
 						Assert.True(jobSets.GetMasterRowExpanded(0));
 						Assert.Equal("Test job", jobs.GetRowCellDisplayText(0, jobs.Columns["TITLE"]));
+						Assert.Equal("Success", jobs.GetRowCellDisplayText(0, jobs.Columns["RESULT"])); // the result as the scheduler stores it (1)
 					}
 					finally
 					{
