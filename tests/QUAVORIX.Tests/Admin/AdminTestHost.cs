@@ -75,11 +75,6 @@ namespace QUAVORIX.Tests
 					invokeControl.CreateControl();
 					typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, invokeControl);
 					Connect();
-					// Mono's WindowsFormsSynchronizationContext posts every continuation to one control of the first
-					// UI thread (ended with its run); this run's awaits resume on this thread, as on Windows.
-					var poster = new Control();
-					poster.CreateControl();
-					typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, poster);
 					var admin = new Admin.Admin(false) { ConnectionParameter = Globals.ConnectionParameter };
 					typeof(Admin.Admin).GetProperty("CurrentApp").SetValue(null, admin); // as ApplicationStart sets it
 					var mainForm = new MainForm(false);
