@@ -839,6 +839,7 @@ namespace QUAVORIX.Admin
             this.vwPopupLayers.Name = "vwPopupLayers";
             this.vwPopupLayers.GridControl = this.grdPopuplayers;
             this.vwPopupLayers.OptionsView.ShowGroupPanel = false;
+            this.vwPopupLayers.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
             this.grdPopuplayers.DbController = this.dbController;
             this.grdPopuplayers.DbTableName = "ARTICLE_POPUP_LAYERS";
             this.grdPopuplayers.ForeignKeyField = "ARTICLE_ID";
