@@ -4349,7 +4349,7 @@ CREATE TABLE secdisp_item_columns (
 );
 CREATE TABLE secdisp_item_fonts (
   id integer,
-  font_attributes varchar(255),
+  font_attributes integer,
   font_color integer,
   font_name varchar(255),
   font_size integer,
