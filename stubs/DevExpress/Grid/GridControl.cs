@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraGrid.GridControl with its levels, view registrators, localizer, export (ClosedXML) and print preview.
+// Stand-in for DevExpress.XtraGrid.GridControl with its levels, view registrators, localizer, export (ClosedXML; .xls with NPOI) and print preview.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -158,7 +158,7 @@ namespace DevExpress.XtraGrid
         public BaseView CreateView(string viewName) => (AvailableViews[viewName] ?? new GridInfoRegistrator()).CreateView(this);
         protected virtual BaseView CreateDefaultView() => CreateView("GridView");
 
-        /// <summary>Writes the main view's shown rows and columns as a worksheet (ClosedXML).</summary>
+        /// <summary>Writes the main view's shown rows and columns as a worksheet (ClosedXML; a .xls file with NPOI).</summary>
         public void ExportToXls(string filePath) => Export.GridExporter.ToSheet(MainView as ColumnView, filePath);
         public void ExportToXlsx(string filePath) => ExportToXls(filePath);
 
@@ -220,6 +220,7 @@ namespace DevExpress.XtraGrid.Export
     {
         public static void ToSheet(ColumnView view, string filePath)
         {
+            if (string.Equals(System.IO.Path.GetExtension(filePath), ".xls", StringComparison.OrdinalIgnoreCase)) { ToXls(view, filePath); return; }
             using (var wb = new ClosedXML.Excel.XLWorkbook())
             {
                 var ws = wb.Worksheets.Add(string.IsNullOrEmpty(view?.ViewCaption) ? "Sheet1" : view.ViewCaption.Length > 31 ? view.ViewCaption.Substring(0, 31) : view.ViewCaption);
@@ -239,6 +240,32 @@ namespace DevExpress.XtraGrid.Export
                 }
                 wb.SaveAs(filePath);
             }
+        }
+
+        /// <summary>The same sheet as a BIFF8 .xls file (NPOI's HSSF), which ClosedXML cannot write.</summary>
+        static void ToXls(ColumnView view, string filePath)
+        {
+            var wb = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var ws = wb.CreateSheet(string.IsNullOrEmpty(view?.ViewCaption) ? "Sheet1" : view.ViewCaption.Length > 31 ? view.ViewCaption.Substring(0, 31) : view.ViewCaption);
+            if (view != null)
+            {
+                var cols = view.VisibleColumnsOrdered.ToList();
+                var bold = wb.CreateCellStyle(); var font = wb.CreateFont(); font.IsBold = true; bold.SetFont(font);
+                var header = ws.CreateRow(0);
+                for (int c = 0; c < cols.Count; c++) { var cell = header.CreateCell(c); cell.SetCellValue(cols[c].Caption); cell.CellStyle = bold; }
+                for (int h = 0; h < view.DataRowCount; h++)
+                {
+                    var row = ws.CreateRow(h + 1);
+                    for (int c = 0; c < cols.Count; c++)
+                    {
+                        var v = view.GetRowCellValue(h, cols[c]);
+                        var cell = row.CreateCell(c);
+                        if (cols[c].ColumnEdit == null && (v is decimal || v is double || v is float || v is int || v is long || v is short)) cell.SetCellValue(Convert.ToDouble(v));
+                        else cell.SetCellValue(view.GetRowCellDisplayText(h, cols[c]));
+                    }
+                }
+            }
+            using (var file = System.IO.File.Create(filePath)) wb.Write(file);
         }
     }
 }
