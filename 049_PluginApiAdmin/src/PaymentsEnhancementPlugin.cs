@@ -170,7 +170,8 @@ namespace Plugin.Api.Admin
             cbPayment.ComboFillSql = new[]{
                 "SELECT ",
                 "pay.id,",
-                "CAST(pay.code AS VARCHAR(30))||' '||COALESCE(lol.description, lsl.description, pay.description)",
+                "pay.code,", // a search combo: the code, then the description
+                "COALESCE(lol.description, lsl.description, pay.description)",
                 "FROM payments pay",
                 "LEFT JOIN lan_payments lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pay.id)",
                 "LEFT JOIN lan_payments lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",

@@ -539,6 +539,38 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Run(h => id == 0 ? 0 : AdminTestHost.Execute("DELETE FROM transactions WHERE id = " + id));
 			}
 		}
+
+		/// <summary>
+		/// A subsidy with its payment's code typed (a subsidy payment, by SQL: the only kind the Api
+		/// plug-in offers) is stored with that payment.
+		/// </summary>
+		[Fact]
+		public void SubsidysTypedPaymentIsStored()
+		{
+			try
+			{
+				AdminTestHost.Run(h => Execute("INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer, amount_input) VALUES (801, 801, 'Canteen', 7, 1, 0, 1)"));
+				Session((mainForm, h) =>
+				{
+					var subsidies = Open<SubsidiesForm>(mainForm);
+					subsidies.ActionInsert();
+					Control<DbTextEdit>(subsidies, "edCode").DbValue = 801;
+					Control<DbTextEdit>(subsidies, "edDescription").DbValue = "Canteen";
+					var code = Control<DbSearchComboBox>(subsidies, "cbPayment").Controls.OfType<DbTextEdit>().Single();
+					code.Focus();
+					Application.DoEvents();
+					code.Text = "801"; // as typed
+					Control<DbTextEdit>(subsidies, "edCode").Focus();
+					Application.DoEvents();
+					Assert.True(subsidies.ActionUpdate(), string.Join(" | ", h.Messages));
+				});
+				Assert.Equal(801, Convert.ToInt32(Scalar("SELECT payment_id FROM subsidies WHERE code = 801")));
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM subsidies WHERE code = 801") + Execute("DELETE FROM payments WHERE id = 801"));
+			}
+		}
 	}
 }
 #endif
