@@ -571,6 +571,39 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Run(h => Execute("DELETE FROM subsidies WHERE code = 801") + Execute("DELETE FROM payments WHERE id = 801"));
 			}
 		}
+
+		/// <summary>
+		/// 053's RT E-Receipt Status, with two status rows by SQL, exports its grid to a .xls file that
+		/// holds both rows (the grid's own export, as the form's Export calls it after its save dialog).
+		/// </summary>
+		[Fact]
+		public void RTEReceiptStatusExportWritesItsRows()
+		{
+			string file = Path.Combine(NewFolder(), "status.xls");
+			try
+			{
+				Session((mainForm, h) =>
+				{
+					Execute("INSERT INTO rt_status (id, rt_ereceipt_zrep_num) VALUES (98001, 4101), (98002, 4102)");
+					var button = mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.FullName == "Plugin.EpsonFP90IIIRT.Admin.RTEReceiptStatusForm");
+					button.PerformClick();
+					Application.DoEvents();
+					var form = mainForm.MdiChildren.Single(f => f.GetType() == (Type)button.Tag);
+					Control<DevExpress.XtraGrid.GridControl>(form, "quavorixGridControl1").ExportToXls(file);
+				});
+				using (var stream = File.OpenRead(file))
+				{
+					var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+					var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()).ToList();
+					Assert.Contains("4101", cells);
+					Assert.Contains("4102", cells);
+				}
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM rt_status WHERE id IN (98001, 98002)"));
+			}
+		}
 	}
 }
 #endif
