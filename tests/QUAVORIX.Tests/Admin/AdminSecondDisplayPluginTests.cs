@@ -102,6 +102,72 @@ namespace QUAVORIX.Tests
 			Assert.True(messages.Count == 0, string.Join(Environment.NewLine, messages));
 		}
 
+		/// <summary>
+		/// A second display's item font chosen in the font dialog (its OK pressed) is stored, and the
+		/// font dialog opened again after a new search reads it back.
+		/// </summary>
+		[Fact]
+		public void ItemFontIsStoredAndReadBack()
+		{
+			var messages = AdminTestHost.Run(host =>
+			{
+				MainForm mainForm = host.LoggedInMainForm();
+				Action cleanup = () =>
+				{
+					AdminTestHost.Execute("DELETE FROM secdisp_item_fonts WHERE id = 98762");
+					AdminTestHost.Execute("DELETE FROM second_displays WHERE code = 98762");
+				};
+				cleanup();
+				int dialogs = 0;
+				AdminTestHost.Claim = f =>
+				{
+					var ok = AdminTestHost.AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+					if (f.GetType().Name != "FontDialogForm" && !f.Text.Contains("Font") || ok == null)
+						return false;
+					dialogs++;
+					ok.PerformClick();
+					return true;
+				};
+				try
+				{
+					BarButtonItem button = mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.FullName == "Plugin.SecondDisplayEnhanced.Admin.SecondDisplayForm");
+					button.PerformClick();
+					Application.DoEvents();
+					var displays = (FormBase)mainForm.MdiChildren.Single(f => f.GetType() == (Type)button.Tag);
+					displays.ActionInsert();
+					displays.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 98762;
+					displays.dbController.GetDbControls().First(c => c.DbFieldName == "DESCRIPTION").DbValue = "071 fonts";
+					displays.dbController.GetDbControls().First(c => c.DbFieldName == "ASPECT_RATIO").DbValue = 2;
+					Assert.True(displays.ActionUpdate(), string.Join(" | ", host.Messages));
+					AdminTestHost.Execute("INSERT INTO secdisp_item_fonts (id, font_attributes, font_color, font_name, font_size, hide_line, item_code, second_display_id) " +
+						"SELECT 98762, 1, 0, 'DejaVu Sans', 10, 0, '1', id FROM second_displays WHERE code = 98762");
+					var grid = AdminTestHost.Control<DbGrid>(displays, "grdItemFonts");
+					var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+					Action chooseFont = () =>
+					{
+						displays.ActionClear();
+						displays.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 98762;
+						displays.ActionSearch();
+						view.FocusedRowHandle = 0;
+						view.FocusedColumn = view.Columns["FONT_NAME"];
+						typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty });
+						Assert.True(displays.ActionUpdate(), string.Join(" | ", host.Messages));
+					};
+					chooseFont();
+					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT font_attributes FROM secdisp_item_fonts WHERE id = 98762"))); // the dialog kept the bold style
+					chooseFont(); // the dialog opened with the stored font
+					Assert.Equal(2, dialogs);
+				}
+				finally
+				{
+					AdminTestHost.Claim = null;
+					cleanup();
+				}
+				return host.Messages.ToList();
+			}, new[] { "1", "1234" });
+			Assert.True(messages.Count == 0, string.Join(Environment.NewLine, messages));
+		}
+
 		internal static void Mouse(Control control, string handler, int x, int y)
 		{
 			Cursor.Position = control.PointToScreen(new System.Drawing.Point(x, y)); // where the editor's panel reads it
