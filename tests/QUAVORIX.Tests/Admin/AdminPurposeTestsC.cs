@@ -674,6 +674,71 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Run(h => id == 0 ? 0 : AdminTestHost.Execute("DELETE FROM transactions WHERE id = " + id));
 			}
 		}
+
+		/// <summary>
+		/// A subsidy with its payment's code typed (a subsidy payment, by SQL: the only kind the Api
+		/// plug-in offers) is stored with that payment.
+		/// </summary>
+		[Fact]
+		public void SubsidysTypedPaymentIsStored()
+		{
+			try
+			{
+				AdminTestHost.Run(h => Execute("INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer, amount_input) VALUES (801, 801, 'Canteen', 7, 1, 0, 1)"));
+				Session((mainForm, h) =>
+				{
+					var subsidies = Open<SubsidiesForm>(mainForm);
+					subsidies.ActionInsert();
+					Control<DbTextEdit>(subsidies, "edCode").DbValue = 801;
+					Control<DbTextEdit>(subsidies, "edDescription").DbValue = "Canteen";
+					var code = Control<DbSearchComboBox>(subsidies, "cbPayment").Controls.OfType<DbTextEdit>().Single();
+					code.Focus();
+					Application.DoEvents();
+					code.Text = "801"; // as typed
+					Control<DbTextEdit>(subsidies, "edCode").Focus();
+					Application.DoEvents();
+					Assert.True(subsidies.ActionUpdate(), string.Join(" | ", h.Messages));
+				});
+				Assert.Equal(801, Convert.ToInt32(Scalar("SELECT payment_id FROM subsidies WHERE code = 801")));
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM subsidies WHERE code = 801") + Execute("DELETE FROM payments WHERE id = 801"));
+			}
+		}
+
+		/// <summary>
+		/// 053's RT E-Receipt Status, with two status rows by SQL, exports its grid to a .xls file that
+		/// holds both rows (the grid's own export, as the form's Export calls it after its save dialog).
+		/// </summary>
+		[Fact]
+		public void RTEReceiptStatusExportWritesItsRows()
+		{
+			string file = Path.Combine(NewFolder(), "status.xls");
+			try
+			{
+				Session((mainForm, h) =>
+				{
+					Execute("INSERT INTO rt_status (id, rt_ereceipt_zrep_num) VALUES (98001, 4101), (98002, 4102)");
+					var button = mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.FullName == "Plugin.EpsonFP90IIIRT.Admin.RTEReceiptStatusForm");
+					button.PerformClick();
+					Application.DoEvents();
+					var form = mainForm.MdiChildren.Single(f => f.GetType() == (Type)button.Tag);
+					Control<DevExpress.XtraGrid.GridControl>(form, "quavorixGridControl1").ExportToXls(file);
+				});
+				using (var stream = File.OpenRead(file))
+				{
+					var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+					var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()).ToList();
+					Assert.Contains("4101", cells);
+					Assert.Contains("4102", cells);
+				}
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM rt_status WHERE id IN (98001, 98002)"));
+			}
+		}
 	}
 }
 #endif
