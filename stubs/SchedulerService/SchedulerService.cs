@@ -50,6 +50,7 @@ namespace QUAVORIX.Stubs.SchedulerService
                 }
                 try
                 {
+                    context.Response.KeepAlive = false; // each request on a connection of its own
                     Answer(context);
                 }
                 catch (Exception ex)
@@ -90,12 +91,9 @@ namespace QUAVORIX.Stubs.SchedulerService
                             context.Response.StatusCode = 400;
                             return;
                         }
-                        states[alias] = state;
-                        WriteXml(context, "state", state);
+                        states[alias] = state; // no reply body: the form reads none and keeps the response open
                         break;
                     case "startJob":
-                        // The job's id; the form reads no reply.
-                        WriteXml(context, "startJob", parts.Length > 2 ? parts[2] : "");
                         break;
                     case "reload":
                         WriteXml(context, "reload", 0);
