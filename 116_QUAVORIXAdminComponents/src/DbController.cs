@@ -474,7 +474,8 @@ namespace QUAVORIX.Admin.Components
         /// <summary>
         /// Writes the editors into the records. With several records only the editors the user
         /// changed are written, so the other fields keep each record's own value; of the editors of
-        /// one field (a plug-in may add one beside the form's own) the one the user changed counts.
+        /// one field (a plug-in may add one beside the form's own) the one the user changed counts;
+        /// an editor left as loaded keeps its stored record's unchanged value (a combo lacking it reads NULL).
         /// </summary>
         public void CopyControlsToRecords()
         {
@@ -483,7 +484,8 @@ namespace QUAVORIX.Admin.Components
             foreach (IDbControl control in controls)
             {
                 object value = control.DbValue ?? DBNull.Value;
-                if (unchanged(control) && (SelectedRecords.RecordCount > 1 || controls.Any(c => c != control && string.Equals(c.DbFieldName, control.DbFieldName, StringComparison.OrdinalIgnoreCase) && !unchanged(c))))
+                if (unchanged(control) && (SelectedRecords.RecordCount > 1 || controls.Any(c => c != control && string.Equals(c.DbFieldName, control.DbFieldName, StringComparison.OrdinalIgnoreCase) && !unchanged(c))
+                    || !IsNew(SelectedRecords.GetRecord(0)) && SelectedRecords.GetRecord(0).FieldPresent(control.DbFieldName) && !SelectedRecords.GetRecord(0).FieldModified(control.DbFieldName)))
                     continue;
                 foreach (DbDataRecord record in SelectedRecords)
                     if (!DbDataField.EqualValues(record[control.DbFieldName], value))
