@@ -43,7 +43,14 @@ namespace QUAVORIX.Tests
             devManager.ActionEvent = (request, parameter) =>
                 request == DevManager.ActionRequests.SystemCurrency ? "EUR" : (object)"QUAVORIX test";
             devManager.CreateWaitForAuthorizationForm = (message, background, abort, backgroundClicked, abortClicked) =>
-                new Form { Text = message, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterScreen };
+            {
+                var form = new Form { Text = message, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterScreen };
+                // Mono's modal loop sees a DialogResult set from another thread only at its next message.
+                var wake = new System.Windows.Forms.Timer { Interval = 100 };
+                wake.Start();
+                form.FormClosed += (sender, e) => wake.Dispose();
+                return form;
+            };
             return devManager;
         }
 
