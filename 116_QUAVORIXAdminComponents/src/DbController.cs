@@ -485,7 +485,7 @@ namespace QUAVORIX.Admin.Components
             {
                 object value = control.DbValue ?? DBNull.Value;
                 if (unchanged(control) && (SelectedRecords.RecordCount > 1 || controls.Any(c => c != control && string.Equals(c.DbFieldName, control.DbFieldName, StringComparison.OrdinalIgnoreCase) && !unchanged(c))
-                    || !IsNew(SelectedRecords.GetRecord(0)) && SelectedRecords.GetRecord(0).FieldPresent(control.DbFieldName) && !SelectedRecords.GetRecord(0).FieldModified(control.DbFieldName)))
+                    || SelectedRecords.RecordCount == 1 && !IsNew(SelectedRecords.GetRecord(0)) && SelectedRecords.GetRecord(0).FieldPresent(control.DbFieldName) && !SelectedRecords.GetRecord(0).FieldModified(control.DbFieldName)))
                     continue;
                 foreach (DbDataRecord record in SelectedRecords)
                     if (!DbDataField.EqualValues(record[control.DbFieldName], value))
