@@ -1,8 +1,8 @@
 // Stand-in for the scheduler service that the Admin's Scheduler > Monitor (SchedulerJobMonitor) asks
 // at a scheduler's ip and port: GET state/<alias> (1 up, 2 suspended, 3 down), POST
 // changeState/<alias>/<n>, POST startJob/<alias>/<job id> and GET reload/<alias> (-1 failed,
-// anything else done). It keeps each alias's state (1 up at start), answers each request with a
-// one-element XML reply and prints each request, over HTTP on this machine.
+// anything else done). It keeps each alias's state (1 up at start), answers state and reload with a
+// one-element XML reply (changeState and startJob with no content) and prints each request, over HTTP on this machine.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -91,9 +91,11 @@ namespace QUAVORIX.Stubs.SchedulerService
                             context.Response.StatusCode = 400;
                             return;
                         }
-                        states[alias] = state; // no reply body: the form reads none and keeps the response open
+                        states[alias] = state;
+                        context.Response.StatusCode = 204; // no content: the form reads none and keeps the response open, which holds Mono's connection unless it has no body
                         break;
                     case "startJob":
+                        context.Response.StatusCode = 204;
                         break;
                     case "reload":
                         WriteXml(context, "reload", 0);
@@ -108,8 +110,7 @@ namespace QUAVORIX.Stubs.SchedulerService
         private static void WriteXml(HttpListenerContext context, string name, object value)
         {
             byte[] content = Encoding.UTF8.GetBytes("<" + name + ">" + value + "</" + name + ">");
-            context.Response.ContentType = "application/xml; charset=utf-8";
-            context.Response.ContentLength64 = content.Length;
+            context.Response.ContentType = "application/xml; charset=utf-8"; // chunked: Mono frees the connection of a response read to its end (reload's stays open) only then
             context.Response.OutputStream.Write(content, 0, content.Length);
         }
 
