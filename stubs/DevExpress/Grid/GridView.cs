@@ -36,7 +36,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 VirtualMode = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AutoGenerateColumns = false, EditMode = DataGridViewEditMode.EditProgrammatically,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersWidth = 26, BackgroundColor = SystemColors.Window, BorderStyle = System.Windows.Forms.BorderStyle.None,
                 Dock = DockStyle.Fill, StandardTab = false, ShowCellToolTips = true, RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing,
-                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing
+                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing, Stale = () => layoutPending && updateCount > 0
             };
             dgv.CellValueNeeded += (s, e) => Guard(() => e.Value = CellText(e.RowIndex, e.ColumnIndex));
             dgv.CellPainting += OnCellPainting;
@@ -72,6 +72,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 0); }
             protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 1); }
             protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 2); }
+            internal Func<bool> Stale;
+            protected override void OnPaint(PaintEventArgs e) { if (Stale()) e.Graphics.Clear(BackgroundColor); else base.OnPaint(e); } // columns changed between BeginUpdate and EndUpdate: nothing is shown till EndUpdate lays them out, as the commercial grid paints nothing while it is locked
         }
 
         protected internal override Control ViewControl => dgv;
