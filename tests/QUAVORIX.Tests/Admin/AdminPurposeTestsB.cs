@@ -501,6 +501,12 @@ namespace QUAVORIX.Tests
 						Assert.True(jobSets.GetMasterRowExpanded(0));
 						Assert.Equal("Test job", jobs.GetRowCellDisplayText(0, jobs.Columns["TITLE"]));
 						Assert.Equal("Success", jobs.GetRowCellDisplayText(0, jobs.Columns["RESULT"])); // the result as the scheduler stores it (1)
+						// Suspend, On, then Reload: each request reaches the stand-in and the reload is told.
+						foreach (string button in new[] { "btnSuspend", "btnOnOff", "btnReload" })
+							Control<DevExpress.XtraEditors.SimpleButton>(monitor, button).PerformClick();
+						for (int i = 0; i < 200 && h.Messages.Count == 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+						Assert.Equal("Configuration reload finished!", h.Messages.Single());
+						h.Messages.Clear();
 					}
 					finally
 					{
