@@ -476,12 +476,13 @@ namespace QUAVORIX.Tests
 				service.Start();
 				var host = Session((mainForm, h) =>
 				{
-					// A scheduler at the stand-in with one job set of two jobs, the job set's last run the newest.
+					// A scheduler at the stand-in with one job set of two jobs, each run once, the first job last.
 					int schedulerID = Insert("schedulers", "name, ip, port", "'Stand-in scheduler', '127.0.0.1', " + port);
 					int dllID = Insert("scheduler_dlls", "title, scheduler_id, status", "'Test job', " + schedulerID + ", 1");
 					int jobSetID = Insert("scheduler_jobsets", "code, description, scheduler_id, status", "'JS1', 'Test job set', " + schedulerID + ", 1");
 					int jobID = Insert("scheduler_jobset_details", "dll_id, jobset_id", dllID + ", " + jobSetID);
-					Insert("scheduler_jobset_details", "dll_id, jobset_id", dllID + ", " + jobSetID);
+					int secondJobID = Insert("scheduler_jobset_details", "dll_id, jobset_id", dllID + ", " + jobSetID);
+					AdminTestHost.Execute("INSERT INTO scheduler_job_history (execution, job_id, jobset_id, result) VALUES ('2998-01-01 00:00:00', " + secondJobID + ", " + jobSetID + ", '1')");
 					AdminTestHost.Execute("INSERT INTO scheduler_job_history (execution, job_id, jobset_id, result) VALUES ('2999-01-01 00:00:00', " + jobID + ", " + jobSetID + ", '1')");
 					try
 					{
@@ -499,6 +500,7 @@ namespace QUAVORIX.Tests
 						Application.DoEvents();
 						var jobs = (GridView)jobSets.GetDetailView(0, 0);
 						Assert.True(jobSets.GetMasterRowExpanded(0));
+						Assert.Equal(2, jobs.DataRowCount); // each job with its own newest run
 						Assert.Equal("Test job", jobs.GetRowCellDisplayText(0, jobs.Columns["TITLE"]));
 						Assert.Equal("Success", jobs.GetRowCellDisplayText(0, jobs.Columns["RESULT"])); // the result as the scheduler stores it (1)
 						// Suspend, On, then Reload: each request reaches the stand-in and the reload is told.

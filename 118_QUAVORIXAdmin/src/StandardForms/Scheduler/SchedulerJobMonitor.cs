@@ -215,7 +215,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             // one history row per join.
             if (DbProviderType == ProviderType.Postgres)
             {
-                return SelectDataTable(@"SELECT job_history.id, job_history.jobset_id, dll.title, jbd.execution, jbd.result_message , jbd.result FROM scheduler_jobset_details job_history INNER JOIN scheduler_dlls dll ON (job_history.dll_id = dll.id) INNER JOIN LATERAL (SELECT execution, result, result_message, job_id FROM scheduler_job_history ORDER BY execution DESC LIMIT 1) as jbd ON jbd.job_id = job_history.id WHERE dll.status=1");
+                return SelectDataTable(@"SELECT job_history.id, job_history.jobset_id, dll.title, jbd.execution, jbd.result_message , jbd.result FROM scheduler_jobset_details job_history INNER JOIN scheduler_dlls dll ON (job_history.dll_id = dll.id) INNER JOIN LATERAL (SELECT execution, result, result_message, job_id FROM scheduler_job_history WHERE job_id = job_history.id ORDER BY execution DESC LIMIT 1) as jbd ON jbd.job_id = job_history.id WHERE dll.status=1");
             }
             else
             {
@@ -230,7 +230,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
                 // The selected columns must keep the names ID, CODE, DESCRIPTION, STATUS and
                 // RESULT, because PopulateJobSetsStatus and the cell styling look them up by those
                 // names.
-                return SelectDataTable(@"SELECT jobs.id, jobs.code, jobs.description, jobs.status, sjh.result FROM scheduler_jobsets jobs INNER JOIN LATERAL (SELECT execution, result, result_message, jobset_id FROM scheduler_job_history ORDER BY execution DESC LIMIT 1) as sjh ON sjh.jobset_id = jobs.id " +
+                return SelectDataTable(@"SELECT jobs.id, jobs.code, jobs.description, jobs.status, sjh.result FROM scheduler_jobsets jobs INNER JOIN LATERAL (SELECT execution, result, result_message, jobset_id FROM scheduler_job_history WHERE jobset_id = jobs.id ORDER BY execution DESC LIMIT 1) as sjh ON sjh.jobset_id = jobs.id " +
                 $"WHERE scheduler_id = {ToSqlId(schedulerId)}");
             }
             else
