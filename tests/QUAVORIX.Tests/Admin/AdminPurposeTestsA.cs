@@ -465,11 +465,11 @@ namespace QUAVORIX.Tests
 				var bitmaps = Open<BitmapsForm>(mainForm);
 				Fill(bitmaps, "CODE", "PA1");
 				var dialog = Field<OpenFileDialog>(bitmaps, "openFileDialog");
-				dialog.FileName = file;
-				dialog.InitialDirectory = System.IO.Path.GetDirectoryName(file);
-				// Mono's dialog (its own window) is answered with its Open button as soon as it shows, before the driver's tick.
+				// Opened on a folder with no pictures: Mono's dialog makes no thumbnail, whose Invoke after the dialog closed ends the process.
+				dialog.InitialDirectory = System.IO.Directory.CreateDirectory(file + " folder").FullName;
+				// Mono's dialog (its own window) is answered, as soon as it shows and before the driver's tick, with the file's path typed and its Open button.
 				var window = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-				window.VisibleChanged += (sender, e) => { if (window.Visible) AdminTestHost.AllControls(window).OfType<Button>().First(b => b.Text == "Open").PerformClick(); };
+				window.VisibleChanged += (sender, e) => { if (window.Visible) { ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = file; AdminTestHost.AllControls(window).OfType<Button>().First(b => b.Text == "Open").PerformClick(); } };
 				AdminTestHost.Claim = f => f == window;
 				try { Field<SimpleButton>(bitmaps, "btnLoadBitmap").PerformClick(); }
 				finally { AdminTestHost.Claim = null; }
