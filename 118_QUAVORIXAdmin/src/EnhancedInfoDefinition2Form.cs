@@ -102,19 +102,19 @@ namespace QUAVORIX.Admin
                 cbBitmap.Properties.Items.Add(new ImageComboBoxItem(SafeConvert.ToString(bitmap["description"]), bitmap.ID, -1));
         }
 
-        /// <summary>The info texts to choose from when the function shows one; none otherwise.</summary>
+        /// <summary>The info texts (or the distribution sets, for the distribution files function) to choose from when the function shows one; none otherwise.</summary>
         private void FillParameters()
         {
             object current = cbParameter.EditValue;
             cbParameter.Properties.Items.Clear();
             bool infoText = GetFunction() == (int)InfoPanelFunctions.InfoText;
-            cbParameter.Enabled = infoText;
-            if (!infoText)
+            cbParameter.Enabled = infoText || GetFunction() == (int)InfoPanelFunctions.DistributionFiles;
+            if (!cbParameter.Enabled)
             {
                 cbParameter.EditValue = DBNull.Value;
                 return;
             }
-            DbDataTable texts = Globals.SelectTable("SELECT id, code, description FROM info_texts ORDER BY code");
+            DbDataTable texts = Globals.SelectTable(infoText ? "SELECT id, code, description FROM info_texts ORDER BY code" : "SELECT id, code, description FROM distribution_sets ORDER BY code");
             if (texts != null)
                 foreach (DbDataRecord text in texts)
                     cbParameter.Properties.Items.Add(new ImageComboBoxItem(SafeConvert.ToString(text["code"]) + " - " + SafeConvert.ToString(text["description"]), text.ID, -1));

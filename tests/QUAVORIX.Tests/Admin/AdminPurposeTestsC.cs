@@ -205,8 +205,35 @@ namespace QUAVORIX.Tests
 					Assert.True(sets.ActionUpdate(), string.Join(" | ", h.Messages));
 					Choose(h, sets, "ofdGetFile", picture, "btnAddDetail");
 					int set = sets.dbController.SelectedRecords.GetRecord(0).ID;
-					AdminTestHost.Execute("INSERT INTO second_displays (id, code, description) VALUES (98772, 98772, 'Export display')");
-					AdminTestHost.Execute("INSERT INTO secdisp_info_texts (id, second_display_id, function_num, data_id) VALUES (98772, 98772, 13, " + set + ")"); // 13: a distribution set
+					AdminTestHost.Execute("INSERT INTO second_displays (id, code, description, aspect_ratio) VALUES (98772, 98772, 'Export display', 1)");
+					// The display's layout editor: a New Info drawn by mouse, its function the distribution files of the set.
+					var button = mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.FullName == "Plugin.SecondDisplayEnhanced.Admin.SecondDisplayForm");
+					button.PerformClick();
+					Application.DoEvents();
+					var displays = (FormBase)mainForm.MdiChildren.Single(f => f.GetType() == (Type)button.Tag);
+					displays.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = 98772;
+					displays.ActionSearch();
+					Form editor = null;
+					Claim = f =>
+					{
+						if (f is EnhancedInfoDefinition2Form)
+						{
+							Control<DevExpress.XtraEditors.ImageComboBoxEdit>(f, "cbFunction").EditValue = 13; // distribution files
+							Control<DevExpress.XtraEditors.ImageComboBoxEdit>(f, "cbParameter").EditValue = set;
+							f.DialogResult = DialogResult.OK;
+						}
+						else if (f is EnhancedTouchKeyboardForm && editor == null && Control<Control>(f, "renderPanel") != null)
+						{
+							editor = f;
+							Control<BarButtonItem>(f, "biNewInfo").PerformClick();
+							AdminSecondDisplayPluginTests.Mouse(Control<Control>(f, "renderPanel"), "OnMouseDown", 60, 60);
+							AdminSecondDisplayPluginTests.Mouse(Control<Control>(f, "renderPanel"), "OnMouseMove", 210, 160);
+							f.BeginInvoke((Action)(() => { AdminSecondDisplayPluginTests.Mouse(Control<Control>(f, "renderPanel"), "OnMouseUp", 210, 160); Control<BarButtonItem>(f, "biSave").PerformClick(); }));
+						}
+						return f is EnhancedTouchKeyboardForm || f is EnhancedInfoDefinition2Form;
+					};
+					try { Control<DevExpress.XtraEditors.SimpleButton>(displays, "btnConfigureDisplay").PerformClick(); }
+					finally { Claim = null; }
 					AdminTestHost.Execute("UPDATE tills SET second_display_id = 98772 WHERE id = 1");
 					var export = Show<ExportBaseDataForm>(mainForm);
 					Control<Control>(export, "edDirectory").Text = folder;
@@ -220,7 +247,7 @@ namespace QUAVORIX.Tests
 			finally
 			{
 				AdminTestHost.Execute("UPDATE tills SET second_display_id = NULL WHERE id = 1");
-				AdminTestHost.Execute("DELETE FROM secdisp_info_texts WHERE id = 98772");
+				AdminTestHost.Execute("DELETE FROM secdisp_info_texts WHERE second_display_id = 98772");
 				AdminTestHost.Execute("DELETE FROM second_displays WHERE id = 98772");
 				AdminTestHost.Execute("DELETE FROM distribution_items WHERE distribution_set_id IN (SELECT id FROM distribution_sets WHERE code = 98772)");
 				AdminTestHost.Execute("DELETE FROM distribution_sets WHERE code = 98772");
