@@ -20,6 +20,10 @@ VALUES (0, 2, 0, 0.01, 0.01, 1, '.', ',', 1, '.', 1, ':', 'EUR', '€', 365, 365
 INSERT INTO custom_attr_categories (id, code, description) VALUES
   (1, '1', 'Allergens'), (2, '2', 'Properties'), (3, '3', 'Nutritional values'), (4, '4', 'Other information');
 UPDATE system_parameters SET dietary_allergens_id = 1, dietary_properties_id = 2, dietary_nutr_values_id = 3, dietary_other_info_id = 4 WHERE id = 0;
+-- The plug-ins' one-row parameters, read at id 0 as the system parameters are: Satispay's setup (read at a payment's
+-- Update) and Web Order And Delivery's parameters (read by Wonds definitions' refresh).
+INSERT INTO sp_setup (id) VALUES (0);
+INSERT INTO zensaro_parameters (id) VALUES (0);
 
 INSERT INTO regions (id, code, description, num_decimals, optional_decimals, round_factor, pay_round_factor, pay_rounding_method,
   decimal_separator, thousand_separator, date_format, date_separator, time_format, time_separator,

@@ -515,7 +515,6 @@ namespace QUAVORIX.Tests
 			{
 				var host = Session((mainForm, h) =>
 				{
-					OpenPluginForm(mainForm, "SPSetupForm").Close(); // Satispay's setup: its one row, read at id 0
 					var payments = Open<PaymentsForm>(mainForm);
 					payments.dbController.LoadRecords(new[] { 2 });
 					AdminPurposeTestsB.Set(payments, "MAX_AMOUNT", 250m);
@@ -526,7 +525,7 @@ namespace QUAVORIX.Tests
 			}
 			finally
 			{
-				AdminTestHost.Run(h => AdminTestHost.Execute("UPDATE payments SET max_amount = NULL WHERE id = 2") + AdminTestHost.Execute("DELETE FROM sp_setup"));
+				AdminTestHost.Run(h => AdminTestHost.Execute("UPDATE payments SET max_amount = NULL WHERE id = 2"));
 			}
 		}
 
