@@ -26,6 +26,10 @@ CREATE OR REPLACE FUNCTION date_minutes(d timestamp) RETURNS integer
 CREATE OR REPLACE FUNCTION nvl(a anyelement, b anyelement) RETURNS anyelement
   LANGUAGE sql IMMUTABLE AS $$ SELECT COALESCE(a, b) $$;
 
+-- TO_NUMBER(text) with no format (068 reads its price levels' codes as numbers): the number the text holds.
+CREATE OR REPLACE FUNCTION to_number(t varchar) RETURNS numeric
+  LANGUAGE sql IMMUTABLE AS $$ SELECT CAST(t AS numeric) $$;
+
 -- Next key of a table from its sequence seq_<table>; the name comes in any case ("audit_Log", "RT_VATS").
 CREATE OR REPLACE FUNCTION get_unique_key(table_name varchar) RETURNS integer
   LANGUAGE sql VOLATILE AS $$ SELECT CAST(nextval('seq_' || lower(table_name)) AS integer) $$;

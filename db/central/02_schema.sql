@@ -3198,14 +3198,14 @@ CREATE TABLE pricelevels (
 CREATE TABLE prices (
   id integer,
   article_id integer,
-  block_sale varchar(255),
+  pricelevel_id integer,
+  uom_unit_id integer,
+  price numeric(15,3),
   formula varchar(255),
+  block_sale varchar(255),
   plcode varchar(255),
   plisglobal numeric(1),
-  price numeric(15,3),
-  pricelevel_id integer,
   priority numeric(15,3),
-  uom_unit_id integer,
   uomfactor numeric(18,6),
   uomisdef numeric(1),
   PRIMARY KEY (id)

@@ -60,7 +60,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
             regexp_like(mainTable.code, '^[[:digit:]]*$') AND
             TO_NUMBER(mainTable.code) > 1 AND mainTable1.code IS NULL
           ORDER BY TO_NUMBER(mainTable.code)
-        )
+        )t
         ",
                 tableName);
             object retValue = _dbAccess.ExecuteScalar(_dbAlias, sqlTemplate);
@@ -565,7 +565,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
 		        ss.code, 
 		        ss.description, 
 		        0 AS is_deploy_enabled, 
-		        null as deploy_timestamp ,
+		        CAST(null AS timestamp) as deploy_timestamp ,
 		        ppn.id as pricelevel_id
 	        FROM 
 		        shops ss 

@@ -471,7 +471,7 @@ namespace DevExpress.XtraTreeList
         internal void UpdateExpander(TreeListNode n)
         {
             bool wantsDummy = n.HasChildren && n.Nodes.Count == 0;
-            bool hasDummy = n.view.Nodes.Count == 1 && (string)n.view.Nodes[0].Tag == Placeholder;
+            bool hasDummy = n.view.Nodes.Count == 1 && n.view.Nodes[0].Tag as string == Placeholder;
             if (wantsDummy && !hasDummy) n.view.Nodes.Add(new TreeNode { Tag = Placeholder });
             else if (!wantsDummy && hasDummy) n.view.Nodes.Clear();
         }

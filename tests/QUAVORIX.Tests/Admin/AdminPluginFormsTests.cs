@@ -283,6 +283,7 @@ namespace QUAVORIX.Tests
 			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.dll")); // 068's references, as in AShopPricelevelSchedulingRowIsSaved
 			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.OOXML.dll"));
 			List<string> shops = null;
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pricelist-export-" + Guid.NewGuid().ToString("N"))).FullName;
 			var problems = WithPlugins(mainForm =>
 			{
 				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "PricelistExportForm").PerformClick();
@@ -290,10 +291,21 @@ namespace QUAVORIX.Tests
 				var export = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "PricelistExportForm");
 				export.ActionSearch(); // the shops listed, shop 1 shown: its price levels with the shops of each
 				var tree = Find<DevExpress.XtraTreeList.TreeList>(export, "twPricelevelsShops");
-				shops = tree.Nodes.Single(n => Equals(n.GetValue("Description"), "Standard")).Nodes.Select(n => Convert.ToString(n.GetValue("Description"))).ToList();
+				var standard = tree.Nodes.Single(n => Equals(n.GetValue("Description"), "Standard"));
+				shops = standard.Nodes.Select(n => Convert.ToString(n.GetValue("Description"))).ToList();
+				// Checked and exported: its next price level is written to a file in the destination folder
+				export.GetType().GetProperty("DestinationFolder").SetValue(export, folder);
+				standard.Checked = true;
+				Find<DevExpress.XtraEditors.SimpleButton>(export, "btnExport").PerformClick();
+				Application.DoEvents();
 			}, "Plugin.PricelevelsDeployer.Admin.dll", "Plugin.PricelevelsDeployer.SharedClasses.dll");
+			int next = Convert.ToInt32(AdminTestHost.Scalar("SELECT COALESCE(MAX(next_pricelevel_id), 0) FROM pricelevels WHERE id = 1"));
+			AdminTestHost.Execute("UPDATE pricelevels SET next_pricelevel_id = NULL WHERE id = 1");
+			AdminTestHost.Execute("DELETE FROM prices WHERE pricelevel_id = " + next);
+			AdminTestHost.Execute("DELETE FROM pricelevels WHERE id = " + next);
 			Assert.Empty(problems);
 			Assert.Equal(new[] { "Shop 1" }, shops);
+			Assert.Single(Directory.GetFiles(folder, "PRICELEVEL_CODE-*.xlsx"));
 		}
 
 		[Fact]
