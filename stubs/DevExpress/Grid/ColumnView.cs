@@ -215,7 +215,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (e.ListChangedType == ListChangedType.ItemDeleted) // until the refresh the shown rows keep their rows; a deleted one (the focused one too) is none
                 for (int i = 0; i < rows.Count; i++) rows[i] = rows[i] == e.NewIndex ? -1 : rows[i] > e.NewIndex ? rows[i] - 1 : rows[i];
             if (IsDataRow(FocusedRowHandle) && rows[FocusedRowHandle] < 0) focusedRowGone = true;
-            if (e.ListChangedType == ListChangedType.ItemChanged) Invalidate();
+            if (e.ListChangedType == ListChangedType.ItemChanged && OptionsBehavior.ImmediateUpdateRowPosition && (SortInfo.Count > 0 || Columns.Any(c => c.GroupIndex >= 0))) RefreshData(); // a row changed from outside moves to its sorted place at once
+            else if (e.ListChangedType == ListChangedType.ItemChanged) Invalidate();
             else if (e.ListChangedType != ListChangedType.PropertyDescriptorChanged) ScheduleRefresh();
         }
 

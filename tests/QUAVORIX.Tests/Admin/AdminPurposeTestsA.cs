@@ -572,6 +572,53 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// Articles > Other parameters: a right click on an article's second popup layer, Move Up in its
+		/// menu, then Update: that layer is stored first.
+		/// </summary>
+		[Fact]
+		public void ThePopupLayersMoveUpIsStored()
+		{
+			WithAdmin(mainForm =>
+			{
+				int article = Globals.Server.SelectNextval(Globals.DbAlias, "articles");
+				AdminTestHost.Execute("INSERT INTO articles (id, code, description, measure_unit_id, visibility_criteria_id, article_type, is_valid) VALUES (" + article + ", 'PA7020', '" + Marker + " popup', 1, 1, 1, 1)");
+				var layers = new int[2];
+				for (int i = 0; i < 2; i++)
+				{
+					layers[i] = Globals.Server.SelectNextval(Globals.DbAlias, "popup_layers");
+					AdminTestHost.Execute("INSERT INTO popup_layers (id, code, description) VALUES (" + layers[i] + ", " + (98770 + i) + ", '" + Marker + " layer')");
+					AdminTestHost.Execute("INSERT INTO article_popup_layers (id, article_id, order_num, popup_layer_id) VALUES (" + Globals.Server.SelectNextval(Globals.DbAlias, "article_popup_layers") + ", " + article + ", " + (i + 1) + ", " + layers[i] + ")");
+				}
+				ArticlesForm articles = Open<ArticlesForm>(mainForm);
+				Listed(articles, "CODE", "PA7020", article);
+				var page = Field<DevExpress.XtraTab.XtraTabPage>(articles, "tabOtherParameters");
+				((DevExpress.XtraTab.XtraTabControl)page.Parent).SelectedTabPage = page;
+				Application.DoEvents();
+
+				// Mono's menu tracks in a loop of its own, which runs no timers here: a call posted to the form
+				// chooses Move Up there, as the mouse does.
+				var rows = AdminTestHost.AllControls(Field<DbGrid>(articles, "grdPopuplayers")).OfType<DataGridView>().Single();
+				Rectangle cell = rows.GetCellDisplayRectangle(rows.ColumnCount - 1, 1, false);
+				var chosen = new List<string>();
+				using (new System.Threading.Timer(state => articles.BeginInvoke((Action)(() =>
+				{
+					object tracker = typeof(Control).GetProperty("ActiveTracker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(articles);
+					if (tracker == null || chosen.Count > 0)
+						return;
+					var menu = (Menu)tracker.GetType().GetField("TopMenu").GetValue(tracker);
+					MenuItem moveUp = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Move Up");
+					chosen.Add(moveUp.Text + (moveUp.Enabled ? "" : " (disabled)"));
+					tracker.GetType().GetMethod("ExecFocusedItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, new object[] { menu, moveUp });
+				})), null, 200, 200))
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 3, cell.Y + 3, 0) });
+				Assert.Equal(new[] { "Move Up" }, chosen);
+				Assert.True(articles.ActionUpdate(), "articles saved nothing: " + string.Join(" | ", shown));
+				Assert.Equal(1, Convert.ToInt32(Scalar("SELECT order_num FROM article_popup_layers WHERE popup_layer_id = " + layers[1])));
+				Assert.Equal(2, Convert.ToInt32(Scalar("SELECT order_num FROM article_popup_layers WHERE popup_layer_id = " + layers[0])));
+			}, "DELETE FROM article_popup_layers WHERE article_id IN (SELECT id FROM articles WHERE code = 'PA7020')", "DELETE FROM articles WHERE code = 'PA7020'", "popup_layers");
+		}
+
+		/// <summary>
 		/// Articles > Import/Export: an article exported to a file, its price changed there and the file
 		/// imported again, has the new price; its code stays once.
 		/// </summary>
