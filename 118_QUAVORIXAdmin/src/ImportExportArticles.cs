@@ -112,6 +112,8 @@ namespace QUAVORIX.Admin
                                 DbDataRecord stored = !found ? null : pair.Key == "articles" ? Globals.SelectRecord("articles", articleId)
                                     : linked ? Globals.SelectRecord(string.Format("SELECT * FROM {0} WHERE article_id = {1}", pair.Key, articleId) // and the row's references (a price's level)
                                         + string.Concat(fields.Where(f => f.Table == pair.Key && detail[f.Field] is int && f.ReferenceTable != "").Select(f => " AND " + f.Field + " = " + detail[f.Field]))) : null;
+                                if (stored == null && found && !given.Any(f => f.Table == pair.Key))
+                                    continue; // an existing article's detail that the row leaves empty (a supplement's price) is not added
                                 if (stored == null)
                                     Globals.InsertRecord(ref detail, true);
                                 else

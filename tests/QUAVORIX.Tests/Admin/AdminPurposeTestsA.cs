@@ -591,6 +591,8 @@ namespace QUAVORIX.Tests
 				int article = Globals.Server.SelectNextval(Globals.DbAlias, "articles");
 				AdminTestHost.Execute("INSERT INTO articles (id, code, description, measure_unit_id, visibility_criteria_id, article_type, is_valid) VALUES (" + article + ", 'PA7010', '" + Marker + " import', 1, 1, 1, 1)");
 				AdminTestHost.Execute("INSERT INTO prices (id, article_id, pricelevel_id, price) VALUES (" + Globals.Server.SelectNextval(Globals.DbAlias, "prices") + ", " + article + ", 1, 2.5)");
+				int priceless = Globals.Server.SelectNextval(Globals.DbAlias, "articles"); // listed by the same search, with no price
+				AdminTestHost.Execute("INSERT INTO articles (id, code, description, measure_unit_id, visibility_criteria_id, article_type, is_valid) VALUES (" + priceless + ", 'PA70100', '" + Marker + " import', 1, 1, 1, 1)");
 				ArticlesForm articles = Open<ArticlesForm>(mainForm);
 				Listed(articles, "CODE", "PA7010", article); // the search is what the dialog exports
 
@@ -627,10 +629,11 @@ namespace QUAVORIX.Tests
 				};
 				try { Field<SimpleButton>(articles, "btnImportExport").PerformClick(); }
 				finally { AdminTestHost.Claim = null; }
-				Assert.True(lines.Count == 3 && lines[1].Contains("1 articles exported") && lines[2].Contains("1 of 1 rows imported"), string.Join(Environment.NewLine, lines));
+				Assert.True(lines.Count == 3 && lines[1].Contains("2 articles exported") && lines[2].Contains("2 of 2 rows imported"), string.Join(Environment.NewLine, lines));
 				Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM articles WHERE code = 'PA7010'")));
 				Assert.Equal(3.75m, Convert.ToDecimal(Scalar("SELECT price FROM prices WHERE article_id = " + article)));
-			}, "DELETE FROM prices WHERE article_id IN (SELECT id FROM articles WHERE code = 'PA7010')", "DELETE FROM articles WHERE code = 'PA7010'",
+				Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM prices WHERE article_id = " + priceless)));
+			}, "DELETE FROM prices WHERE article_id IN (SELECT id FROM articles WHERE code IN ('PA7010', 'PA70100'))", "DELETE FROM articles WHERE code IN ('PA7010', 'PA70100')",
 				"DELETE FROM articles_impexp_map_fields WHERE articles_mapping_id IN (SELECT id FROM articles_impexp_map WHERE description LIKE 'PurposeA%')", "articles_impexp_map");
 			System.IO.File.Delete(file);
 		}
