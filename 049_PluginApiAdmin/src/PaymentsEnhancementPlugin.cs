@@ -166,12 +166,11 @@ namespace Plugin.Api.Admin
         private void AddSupportForPaymentInvalidation(SubsidiesForm form)
         {
             // Only valid payments of type 7.
-            var cbPayment = form.GetControl<DbSearchComboBox>("cbPayment");
+            var cbPayment = form.GetControl<DbComboBox>("cbPayment");
             cbPayment.ComboFillSql = new[]{
                 "SELECT ",
                 "pay.id,",
-                "pay.code,", // a search combo: the code, then the description
-                "COALESCE(lol.description, lsl.description, pay.description)",
+                "CAST(pay.code AS VARCHAR(30))||' '||COALESCE(lol.description, lsl.description, pay.description)",
                 "FROM payments pay",
                 "LEFT JOIN lan_payments lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pay.id)",
                 "LEFT JOIN lan_payments lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",

@@ -18,7 +18,7 @@ namespace QUAVORIX.Admin
     private QUAVORIXLabelControl lblSubsidyType;
     private DbTextEdit edSubsidyType;
     private QUAVORIXLabelControl lblPayment;
-    private DbSearchComboBox cbPayment;
+    private DbComboBox cbPayment;
     private QUAVORIXLabelControl lblPricelevel;
     private DbSearchComboBox cbPricelevel;
     private QUAVORIXLabelControl lblDiscount;
@@ -77,7 +77,7 @@ namespace QUAVORIX.Admin
       this.lblSubsidyType = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
       this.edSubsidyType = new QUAVORIX.Admin.Components.DbTextEdit();
       this.lblPayment = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
-      this.cbPayment = new QUAVORIX.Admin.Components.DbSearchComboBox();
+      this.cbPayment = new QUAVORIX.Admin.Components.DbComboBox();
       this.lblPricelevel = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
       this.cbPricelevel = new QUAVORIX.Admin.Components.DbSearchComboBox();
       this.lblDiscount = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
@@ -262,19 +262,21 @@ namespace QUAVORIX.Admin
       // cbPayment
       //
       this.cbPayment.ComboFillSql = new string[] {
-        "SELECT payments.id, payments.code, payments.description",
-        "FROM payments",
-        "ORDER BY code"};
-      this.cbPayment.SearchColumnNames = new string[] {
-        "Code",
-        "Description"};
-      this.cbPayment.ToOpenFormName = "PaymentsForm";
-      this.cbPayment.EditWidth = 80;
+        "SELECT ",
+        "pay.id,",
+        "CAST(pay.code AS VARCHAR(30))||' '||COALESCE(lol.description, lsl.description, pay.description)",
+        "FROM payments pay",
+        "LEFT JOIN lan_payments lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pay.id)",
+        "LEFT JOIN lan_payments lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",
+        "ORDER BY pay.code"};
       this.cbPayment.DbController = this.dbController;
       this.cbPayment.DbFieldName = "PAYMENT_ID";
       this.cbPayment.LabelControl = this.lblPayment;
       this.cbPayment.Location = new System.Drawing.Point(171, 144);
       this.cbPayment.Name = "cbPayment";
+      this.cbPayment.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+        new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
+      this.cbPayment.Properties.PopupSizeable = true;
       this.cbPayment.Size = new System.Drawing.Size(260, 20);
       this.cbPayment.TabIndex = 8;
       //

@@ -676,8 +676,8 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// A subsidy with its payment's code typed (a subsidy payment, by SQL: the only kind the Api
-		/// plug-in offers) is stored with that payment.
+		/// A subsidy with its payment typed as its list shows it (a subsidy payment, by SQL: the only
+		/// kind the Api plug-in offers) is stored with that payment.
 		/// </summary>
 		[Fact]
 		public void SubsidysTypedPaymentIsStored()
@@ -691,10 +691,10 @@ namespace QUAVORIX.Tests
 					subsidies.ActionInsert();
 					Control<DbTextEdit>(subsidies, "edCode").DbValue = 801;
 					Control<DbTextEdit>(subsidies, "edDescription").DbValue = "Canteen";
-					var code = Control<DbSearchComboBox>(subsidies, "cbPayment").Controls.OfType<DbTextEdit>().Single();
-					code.Focus();
+					var payment = Control<DbComboBox>(subsidies, "cbPayment").Controls.OfType<TextBox>().Single();
+					payment.Focus();
 					Application.DoEvents();
-					code.Text = "801"; // as typed
+					payment.Text = "801 Canteen"; // as typed: the list's code and description
 					Control<DbTextEdit>(subsidies, "edCode").Focus();
 					Application.DoEvents();
 					Assert.True(subsidies.ActionUpdate(), string.Join(" | ", h.Messages));
