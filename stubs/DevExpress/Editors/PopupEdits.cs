@@ -210,12 +210,13 @@ namespace DevExpress.XtraEditors
         public new ImageComboBoxItem SelectedItem { get => (ImageComboBoxItem)base.SelectedItem; set => base.SelectedItem = value; }
         protected override Image GetItemImage(object item) => Properties.GetItemImage(item as ImageComboBoxItem);
 
-        /// <summary>Typed text selects the item whose description it is.</summary>
+        /// <summary>Typed text selects the item whose description it is, or (AutoComplete) the first that starts with it.</summary>
         protected override object ExtractParsedValue(ConvertEditValueEventArgs e)
         {
             if (e.Value is string s)
             {
-                var item = Properties.Items.FirstOrDefault(i => string.Equals(i.Description, s, StringComparison.CurrentCultureIgnoreCase));
+                var item = Properties.Items.FirstOrDefault(i => string.Equals(i.Description, s, StringComparison.CurrentCultureIgnoreCase))
+                    ?? Properties.Items.FirstOrDefault(i => Properties.AutoComplete && s.Length > 0 && i.Description?.StartsWith(s, StringComparison.CurrentCultureIgnoreCase) == true);
                 return item != null ? item.Value : s.Length == 0 ? null : EditValue;
             }
             return base.ExtractParsedValue(e);

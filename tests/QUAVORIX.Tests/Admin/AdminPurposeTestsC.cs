@@ -676,8 +676,8 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// A subsidy with its payment typed as its list shows it (a subsidy payment, by SQL: the only
-		/// kind the Api plug-in offers) is stored with that payment.
+		/// A subsidy with its payment's code typed (a subsidy payment, by SQL: the only kind the Api
+		/// plug-in offers) is stored with that payment.
 		/// </summary>
 		[Fact]
 		public void SubsidysTypedPaymentIsStored()
@@ -694,7 +694,7 @@ namespace QUAVORIX.Tests
 					var payment = Control<DbComboBox>(subsidies, "cbPayment").Controls.OfType<TextBox>().Single();
 					payment.Focus();
 					Application.DoEvents();
-					payment.Text = "801 Canteen"; // as typed: the list's code and description
+					payment.Text = "801"; // as typed: its code, completed to the listed "801 Canteen"
 					Control<DbTextEdit>(subsidies, "edCode").Focus();
 					Application.DoEvents();
 					Assert.True(subsidies.ActionUpdate(), string.Join(" | ", h.Messages));
