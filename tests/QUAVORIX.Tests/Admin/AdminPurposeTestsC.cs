@@ -717,10 +717,10 @@ namespace QUAVORIX.Tests
 					subsidies.ActionInsert();
 					Control<DbTextEdit>(subsidies, "edCode").DbValue = 801;
 					Control<DbTextEdit>(subsidies, "edDescription").DbValue = "Canteen";
-					var code = Control<DbSearchComboBox>(subsidies, "cbPayment").Controls.OfType<DbTextEdit>().Single();
-					code.Focus();
+					var payment = Control<DbComboBox>(subsidies, "cbPayment").Controls.OfType<TextBox>().Single();
+					payment.Focus();
 					Application.DoEvents();
-					code.Text = "801"; // as typed
+					payment.Text = "801"; // as typed: its code, completed to the listed "801 Canteen"
 					Control<DbTextEdit>(subsidies, "edCode").Focus();
 					Application.DoEvents();
 					Assert.True(subsidies.ActionUpdate(), string.Join(" | ", h.Messages));
