@@ -432,7 +432,11 @@ namespace QUAVORIX.Admin.Components
             if (DbController == null && shownTable == null && Globals.Server != null)
                 DataSource = Globals.SelectTable(DbTableName, "SELECT * FROM " + DbTableName + " WHERE 1=0"); // a grid the form fills itself starts empty
             foreach (DbGrid child in ChildGrids)
+            {
                 child.Setup();
+                if (LevelTree.Nodes[child.DbTableName] == null) // the child's view shows the rows of its table's relation
+                    LevelTree.Nodes.Add(child.DbTableName, child.MainView);
+            }
         }
 
         /// <summary>
