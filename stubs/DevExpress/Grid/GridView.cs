@@ -72,6 +72,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 0); }
             protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 1); }
             protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 2); }
+            protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); if (HorizontalScrollBar.Value > 0 && IsHandleCreated && Columns.Cast<DataGridViewColumn>().All(c => c.AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill)) BeginInvoke((Action)(() => { HorizontalScrollBar.Value = 0; OnResize(EventArgs.Empty); })); } // columns that fill the grid (ColumnAutoWidth) are not scrolled: Mono rounds their widths a pixel or two past the grid, then scrolls a whole column away to show the last one whole (the first column vanished once the focus went back to the last column); its scroll takes the first column back at a resize
         }
 
         protected internal override Control ViewControl => dgv;

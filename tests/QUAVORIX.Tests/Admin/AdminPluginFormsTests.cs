@@ -257,6 +257,51 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AScheduledActivitysColumnStaysAfterAReload()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM profit_actischeddetails WHERE activityschedule_id IN (SELECT id FROM profit_actischeds WHERE code = 'PF8')");
+			AdminTestHost.Execute("DELETE FROM profit_actischeds WHERE code = 'PF8'");
+			AdminTestHost.Execute("DELETE FROM profit_activities WHERE id IN (98801, 98802)");
+			AdminTestHost.Execute("INSERT INTO profit_activities (id, code, description) VALUES (98801, 'PF8A', 'Breakfast'), (98802, 'PF8B', 'Lunch')");
+			var shown = new List<string>();
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.Bounds = new System.Drawing.Rectangle(0, 0, 1402, 1000); // about the README's 1400x1000: here the grid's five filled columns round up two pixels past its width, as in the hand run
+				mainForm.Show();
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "ActivitySchedulingForm").PerformClick();
+				Application.DoEvents();
+				var scheduling = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "ActivitySchedulingForm");
+				var view = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DbGrid>(scheduling, "GrdScheduling").MainView;
+				Action<int, int> addSlot = (activity, from) =>
+				{
+					view.AddNewRow();
+					view.SetRowCellValue(view.FocusedRowHandle, "ACTIVITY_ID", activity);
+					view.SetRowCellValue(view.FocusedRowHandle, "TIME_FROM", from);
+					view.SetRowCellValue(view.FocusedRowHandle, "TIME_TO", from + 60);
+					view.SetRowCellValue(view.FocusedRowHandle, "DAY_OF_WEEK", 1);
+					view.FocusedColumn = view.Columns["DAY_OF_WEEK"]; // the day is chosen last
+					Assert.True(view.UpdateCurrentRow());
+					Assert.True(scheduling.ActionUpdate());
+					Application.DoEvents();
+				};
+				Func<string> leftColumn = () => view.CalcHitInfo(view.IndicatorWidth + 5, 5).Column?.FieldName; // the header at the grid's left
+				scheduling.ActionInsert();
+				Set(scheduling, "CODE", "PF8");
+				Set(scheduling, "DESCRIPTION", "Plugin forms schedule");
+				addSlot(98801, 600);
+				shown.Add(leftColumn());
+				addSlot(98802, 700);
+				scheduling.ActionSearch(); // the record loaded again
+				Application.DoEvents();
+				shown.Add(leftColumn());
+			}, "Plugin.ProfitCenters.dll");
+			Assert.Empty(problems);
+			Assert.Equal(new[] { "ACTIVITY_ID", "ACTIVITY_ID" }, shown);
+			Assert.Equal("98801 98802", Convert.ToString(AdminTestHost.Scalar("SELECT string_agg(activity_id::text, ' ' ORDER BY time_from) FROM profit_actischeddetails WHERE activityschedule_id IN (SELECT id FROM profit_actischeds WHERE code = 'PF8')")));
+		}
+
+		[Fact]
 		public void AnEnabledOperatorsPastExpiryAsksItsQuestion()
 		{
 			AdminTestHost.Connect();
