@@ -262,12 +262,8 @@ namespace QUAVORIX.Admin
       // cbPayment
       //
       this.cbPayment.ComboFillSql = new string[] {
-        "SELECT ",
-        "pay.id,",
-        "CAST(pay.code AS VARCHAR(30))||' '||COALESCE(lol.description, lsl.description, pay.description)",
+        "SELECT pay.id, CAST(pay.code AS VARCHAR(30))||' '||pay.description",
         "FROM payments pay",
-        "LEFT JOIN lan_payments lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = pay.id)",
-        "LEFT JOIN lan_payments lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pay.id)",
         "ORDER BY pay.code"};
       this.cbPayment.DbController = this.dbController;
       this.cbPayment.DbFieldName = "PAYMENT_ID";
