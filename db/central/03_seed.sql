@@ -241,6 +241,10 @@ INSERT INTO ad_item_types (id, description, table_name, field_name) VALUES
   (5, 'Menus group A', 'MENUS', 'GROUP_A_ID'), (6, 'Menus group B', 'MENUS', 'GROUP_B_ID'),
   (7, 'Menus group C', 'MENUS', 'GROUP_C_ID'), (8, 'Menus group D', 'MENUS', 'GROUP_D_ID');
 
+-- The media types of the distribution groups (ids as the Admin's DistributionMediaTypeEnum: 1 image, 2 video,
+-- 3 file): the Distribution groups form's Media type combo, which a group needs, offers them.
+INSERT INTO ad_media_type (id, code, description) VALUES (1, '1', 'Image'), (2, '2', 'Video'), (3, '3', 'File');
+
 -- The program version (Directory.Build.props stamps it on every assembly): the central database's row
 -- (till_id NULL), which the till compares with its own at start; the server adds its own row (-1) to snapshots.
 INSERT INTO ad_versions (till_id, version) VALUES (NULL, '4.5.18.5008');

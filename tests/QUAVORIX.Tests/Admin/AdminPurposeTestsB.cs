@@ -684,6 +684,19 @@ namespace QUAVORIX.Tests
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		[Fact]
+		public void ADistributionGroupTakesAMediaTypeFromItsCombo()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var form = Open<MediaDistrGroupsForm>(mainForm);
+				int id = Add(form, "CODE", NewCode(), "DESCRIPTION", "Videos", "AD_MEDIA_TYPE_ID", 2);
+				Assert.Equal("2 Video", Control<DbComboBox>(form, "cbUsedByMediaType").Text);
+				Assert.Equal(2, Convert.ToInt32(Scalar("SELECT ad_media_type_id FROM distribution_groups WHERE id = " + id)));
+			});
+			Assert.Empty(host.Messages);
+		}
 	}
 }
 #endif
