@@ -139,7 +139,8 @@ namespace Plugin.OrderAndDelivery.Admin
             this.dbController.MultipleSelection = false;
             this.dbController.SearchStatement = new string[] {
         "select ot.id, ot.code, ot.order_datetime, ot.order_kitchen_datetime, ot.total_amount, ot.barcode, ot.status, '' statusStr, ot.order_type, ot.order_type_enum, ot.delivery_pickup_timestamp ",
-        "from ond_transactions ot",
+        "from shops, ond_transactions ot",
+        "where shops.id = ot.shop_id",
         "order by ot.order_datetime desc"};
             this.dbController.ClearExtraControls += this.dbController_ClearExtraControls;
             this.dbController.CustomizeSearch += this.dbController_CustomizeSearch;
@@ -580,6 +581,18 @@ namespace Plugin.OrderAndDelivery.Admin
             this.edBillNum.DbFieldName = "BILL_NUM";
             this.edBillNum.LabelControl = this.lblBillNum;
             this.edGuestsNum.LabelControl = this.lblGuestsNum;
+            this.cbShop.ComboFillSql = new string[] { "SELECT id, code, description", "FROM shops", "ORDER BY code" };
+            this.cbOperator.ComboFillSql = new string[] { "SELECT id, code, description", "FROM operators", "ORDER BY code" };
+            this.cbDeleteOperator.ComboFillSql = new string[] { "SELECT id, code, description", "FROM operators", "ORDER BY code" };
+            this.cbPricelevel.ComboFillSql = new string[] { "SELECT id, code, description", "FROM pricelevels", "ORDER BY code" };
+            this.cbTransactionCausal.ComboFillSql = new string[] { "SELECT id, code, description", "FROM transaction_causals", "ORDER BY code" };
+            this.cbHallNum.ComboFillSql = new string[] { "SELECT id, code, description", "FROM restaurant_halls", "ORDER BY code" };
+            this.scbTableOperator.ComboFillSql = new string[] { "SELECT id, code, description", "FROM operators", "ORDER BY code" };
+            this.scbTableOwnerOperator.ComboFillSql = new string[] { "SELECT id, code, description", "FROM operators", "ORDER BY code" };
+            this.cbTill.ComboFillSql = new string[] { "SELECT id, code, description", "FROM tills", "ORDER BY code" };
+            this.cbCustomer.ComboFillSql = new string[] { "SELECT id, code, description", "FROM customers", "ORDER BY code" };
+            this.cbDeliveryOperator.ComboFillSql = new string[] { "SELECT id, code, description", "FROM operators", "ORDER BY code" };
+            this.cbConceptStore.ComboFillSql = new string[] { "SELECT id, code, description", "FROM concept_stores", "ORDER BY code" };
             this.cbShop.DbController = this.dbController;
             this.cbShop.DbFieldName = "SHOP_ID";
             this.cbShop.LabelControl = this.lblShop;
@@ -637,7 +650,11 @@ namespace Plugin.OrderAndDelivery.Admin
             this.pnlControls.Controls.Add(this.splitContainerControl1);
             this.pnlControls.Controls.Add(this.statusBar);
             this.ClientSize = new System.Drawing.Size(1100, 720);
+            this.MenuText = "Orders";
             this.Name = "OrderTransactionsForm";
+            this.RibbonBigButton = true;
+            this.RibbonPageGroupName = "Main";
+            this.RibbonPageName = "Order And Delivery";
             this.Text = "Orders";
             this.ResumeLayout(false);
         }

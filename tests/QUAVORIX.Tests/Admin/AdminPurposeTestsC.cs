@@ -765,6 +765,23 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Run(h => Execute("DELETE FROM rt_status WHERE id IN (98001, 98002)"));
 			}
 		}
+
+		/// <summary>
+		/// 063's order transactions form has its ribbon entry (Order And Delivery page) and its
+		/// Search, which adds the shops filter, lists the seeded order of the day.
+		/// </summary>
+		[Fact]
+		public void OrderTransactionsSearchListsTheSeededOrder()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var orders = OpenPluginForm(mainForm, "OrderTransactionsForm");
+				orders.ActionSearch();
+				Assert.Equal(new[] { 1 }, ((System.Data.DataTable)Control<DevExpress.XtraGrid.GridControl>(orders, "grdSearch").DataSource).Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])));
+				orders.Close();
+			});
+			Assert.Empty(host.Messages);
+		}
 	}
 }
 #endif
