@@ -1047,7 +1047,7 @@ namespace QUAVORIX.Admin.DeviceDashboard
 			this.colDeviceName.AppearanceCell.Options.UseTextOptions = true;
 			this.colDeviceName.AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
 			this.colDeviceName.Caption = "Device name";
-			this.colDeviceName.FieldName = "DeviceName";
+			this.colDeviceName.FieldName = "Name";
 			this.colDeviceName.Name = "colDeviceName";
 			this.colDeviceName.OptionsColumn.AllowEdit = false;
 			this.colDeviceName.OptionsColumn.ReadOnly = true;

@@ -445,6 +445,26 @@ namespace QUAVORIX.Tests
 				return data;
 			}
 		}
+
+		[Fact]
+		public void TheDeviceDashboardShowsADevicesName()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM device_health_status WHERE id = 98901");
+			AdminTestHost.Execute("INSERT INTO device_health_status (id, device_name, device_status, device_type, health_status_description, till_id) VALUES (98901, 'PRINTER PF', 2, 1, 'Paper out', 1)");
+			string name = null;
+			var problems = WithPlugins(mainForm =>
+			{
+				var dashboard = AdminTestHost.Open<QUAVORIX.Admin.DeviceDashboard.DeviceDashboardForm>(mainForm);
+				dashboard.ActionSearch(); // the devices in error
+				var view = (ColumnView)Find<GridControl>(dashboard, "grdDevices").MainView;
+				name = view.GetRowCellDisplayText(0, view.Columns["colDeviceName"]);
+			});
+			AdminTestHost.Execute("DELETE FROM device_health_status WHERE id = 98901");
+			Assert.Empty(problems);
+			Assert.Equal("PRINTER PF", name);
+		}
+
 	}
 }
 #endif
