@@ -4036,8 +4036,8 @@ CREATE TABLE rt_tills_upd (
   upd_date timestamp,
   upd_end varchar(255),
   upd_new_build varchar(255),
-  upd_new_version integer,
-  upd_serial_to_update timestamp,
+  upd_new_version varchar(255),
+  upd_serial_to_update varchar(255),
   upd_start varchar(255),
   PRIMARY KEY (id)
 );

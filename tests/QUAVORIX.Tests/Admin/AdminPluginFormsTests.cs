@@ -465,6 +465,27 @@ namespace QUAVORIX.Tests
 			Assert.Equal("PRINTER PF", name);
 		}
 
+		[Fact]
+		public void AnRTTillUpdateIsStoredWithItsVersionAndSerial()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM rt_tills_upd");
+			AdminTestHost.Execute("DELETE FROM closings WHERE id = 98902");
+			AdminTestHost.Execute("INSERT INTO closings (id, till_id, shop_id, closing_level, closing_date, fiscal_printer_serial_num) VALUES (98902, 1, 1, 1, now(), 'SN98902')");
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "RTUpdateTIllForm").PerformClick();
+				Application.DoEvents();
+				var update = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "RTUpdateTIllForm"); // till 1, closed on printer SN98902
+				Find<DbDateEdit>(update, "dbUpdDate").DbValue = DateTime.Today.AddDays(1);
+				Find<Control>(update, "cbUpdNewVersion").Text = "1.2";
+				Find<DevExpress.XtraEditors.SimpleButton>(update, "btnApplyPluginSet").PerformClick();
+				Assert.True(update.ActionUpdate());
+			}, "Plugin.EpsonFP90IIIRT.Admin.dll");
+			AdminTestHost.Execute("DELETE FROM closings WHERE id = 98902");
+			Assert.Empty(problems);
+			Assert.Equal("1 1.2 SN98902", Convert.ToString(AdminTestHost.Scalar("SELECT till_id || ' ' || upd_new_version || ' ' || upd_serial_to_update FROM rt_tills_upd")));
+		}
 	}
 }
 #endif
