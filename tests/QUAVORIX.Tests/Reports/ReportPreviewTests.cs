@@ -582,6 +582,20 @@ namespace QUAVORIX.Tests
 				_main.Join(TimeSpan.FromMinutes(1));
 			}
 		}
+
+		/// <summary>
+		/// The financial overview with its offered and discarded articles by till and by operator
+		/// ticked (their queries carried a line break written as the two characters \n) lists the
+		/// Coffee offered at till 1.
+		/// </summary>
+		[Fact]
+		public void FinancialOverviewListsOfferedArticlesByTillAndOperator()
+		{
+			string failure = _admin.Admin.Preview("Report.FinancialOverview1.FinancialOverview1Form", "chkArticleCausalsReport", "chkTillsReport", "chkOperatorReport");
+			Assert.True(failure == null, failure);
+			Assert.Matches(@"(?m)^Offered and discarded articles by till,+\r?\n.*\r?\n1,+1,+Till 1,+[1-9]\d*,+\d+\.\d\d", _admin.Admin.Text);
+			Assert.Matches(@"(?m)^Offered and discarded articles by operator,+\r?\n.*\r?\n1,+1,+Administrator,+[1-9]\d*,+\d+\.\d\d", _admin.Admin.Text);
+		}
 	}
 }
 #endif
