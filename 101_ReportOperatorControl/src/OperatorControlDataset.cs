@@ -43,7 +43,8 @@ namespace Report.OperatorControl
                 Columns.Add("brutto_amount", typeof(decimal));
                 Columns.Add("discount_amount", typeof(decimal));
                 Columns.Add("promotion_amount", typeof(decimal));
-                Columns.Add("netto_amount", typeof(decimal));
+                // The query gives it as 0: the amount paid, brutto less the discounts (stored negative).
+                Columns.Add("netto_amount", typeof(decimal), "brutto_amount + discount_amount + promotion_amount");
                 Columns.Add("no_turnover_article_amount", typeof(decimal));
                 Columns.Add("transactions_count", typeof(int));
                 Columns.Add("deleted_transactions_count", typeof(int));

@@ -377,8 +377,9 @@ namespace QUAVORIX.Admin.Components
                     foreach (DataColumn source in rows.Columns)
                         if (!target.Columns.Contains(source.ColumnName))
                             target.Columns.Add(source.ColumnName, source.DataType);
+                    // A column the data set computes (its expression) is left to it, as Fill leaves it.
                     var map = target.Columns.Cast<DataColumn>().Select(c => new { Target = c, Source = rows.Columns.Cast<DataColumn>().FirstOrDefault(s => string.Equals(s.ColumnName, c.ColumnName, StringComparison.OrdinalIgnoreCase)) })
-                        .Where(m => m.Source != null).ToList();
+                        .Where(m => m.Source != null && m.Target.Expression.Length == 0).ToList();
                     // A table with a primary key takes a row whose key it holds into that row, as
                     // Fill does: several queries fill the columns of the same rows, a null of a
                     // later query leaving the value the row holds.

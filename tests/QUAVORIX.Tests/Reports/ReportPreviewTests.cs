@@ -596,6 +596,22 @@ namespace QUAVORIX.Tests
 			Assert.Matches(@"(?m)^Offered and discarded articles by till,+\r?\n.*\r?\n1,+1,+Till 1,+[1-9]\d*,+\d+\.\d\d", _admin.Admin.Text);
 			Assert.Matches(@"(?m)^Offered and discarded articles by operator,+\r?\n.*\r?\n1,+1,+Administrator,+[1-9]\d*,+\d+\.\d\d", _admin.Admin.Text);
 		}
+
+		/// <summary>
+		/// 101's Netto of each operator is its brutto with the discounts and promotions (stored
+		/// negative) taken off; its query gives the column as 0.
+		/// </summary>
+		[Fact]
+		public void OperatorControlGivesEachOperatorsNetto()
+		{
+			string failure = _admin.Admin.Preview("Report.OperatorControl.OperatorControl");
+			Assert.True(failure == null, failure);
+			Match row = Regex.Match(_admin.Admin.Text, @"(?m)^1,Administrator,(-?\d+\.\d\d),(-?\d+\.\d\d),(-?\d+\.\d\d),+(-?\d+\.\d\d),");
+			Assert.True(row.Success, _admin.Admin.Text);
+			decimal[] figures = Enumerable.Range(1, 4).Select(i => decimal.Parse(row.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			Assert.NotEqual(0m, figures[0]);
+			Assert.Equal(figures[0] + figures[1] + figures[2], figures[3]);
+		}
 	}
 }
 #endif
