@@ -359,7 +359,7 @@ namespace QUAVORIX.Admin.Server
             bool hasID = columns.ContainsKey(child.PrimaryKeyFieldName);
             if (!hasID)
             {
-                if (foreignKey == null || !parentIsNew && !child.IsDataModified(null))
+                if (foreignKey == null || !parentIsNew && child.DeletedRecordCount == 0 && !Enumerable.Range(0, child.RecordCount).Any(i => child.GetRecord(i).IsDataModified(null)))
                     return;
                 Execute(connection, transaction, "DELETE FROM " + child.DbTableName + " WHERE " + foreignKey + " = {0}", parentKey);
                 foreach (DbDataRecord record in child)

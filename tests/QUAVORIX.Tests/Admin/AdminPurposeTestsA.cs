@@ -684,6 +684,43 @@ namespace QUAVORIX.Tests
 				"DELETE FROM articles_impexp_map_fields WHERE articles_mapping_id IN (SELECT id FROM articles_impexp_map WHERE description LIKE 'PurposeA%')", "articles_impexp_map");
 			System.IO.File.Delete(file);
 		}
+
+		/// <summary>
+		/// Sale items > Manual Taxes (offered for US taxes): a saved tax's description changed in its
+		/// languages dialog is saved, in the tax and in its language row.
+		/// </summary>
+		[Fact]
+		public void ASavedManualTaxTranslatedIsSaved()
+		{
+			AdminTestHost.Connect();
+			object country = AdminTestHost.Scalar("SELECT country FROM system_parameters");
+			AdminTestHost.Execute("UPDATE system_parameters SET country = 840");
+			try
+			{
+				WithAdmin(mainForm =>
+				{
+					var taxes = Open<ManualTaxesForm>(mainForm);
+					int id = Add(taxes, "CODE", 9301, "DESCRIPTION", Marker + " city tax").ID;
+					AdminTestHost.Claim = f =>
+					{
+						if (!(f is DbMultiLanguageMemoForm))
+							return false;
+						f.Controls.OfType<TextEdit>().First().Text = Marker + " town tax";
+						f.DialogResult = DialogResult.OK;
+						return true;
+					};
+					try { Field<DbMultiLanguageEdit>(taxes, "dbMultiLanguageEdit1").PerformClick(Field<DbMultiLanguageEdit>(taxes, "dbMultiLanguageEdit1").Properties.Buttons[0]); }
+					finally { AdminTestHost.Claim = null; }
+					Assert.True(taxes.ActionUpdate(), "manual taxes saved nothing: " + string.Join(" | ", shown));
+					Assert.Equal(Marker + " town tax", Scalar("SELECT description FROM manual_taxes WHERE id = " + id));
+					Assert.Equal(Marker + " town tax", Scalar("SELECT description FROM lan_manual_taxes WHERE parent_id = " + id));
+				}, "DELETE FROM lan_manual_taxes WHERE parent_id IN (SELECT id FROM manual_taxes WHERE description LIKE '" + Marker + "%')", "manual_taxes");
+			}
+			finally
+			{
+				AdminTestHost.Execute("UPDATE system_parameters SET country = " + country);
+			}
+		}
 	}
 }
 #endif
