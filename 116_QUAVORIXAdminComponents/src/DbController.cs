@@ -190,6 +190,7 @@ namespace QUAVORIX.Admin.Components
                     control.LabelControl.ForeColor = SearchLabelColor;
                 try
                 {
+                    (control as DbSearchComboBox)?.SetupComboBox(); // its button opening ToOpenFormName
                     (control as IDbComboBox)?.FillComboBox();
                 }
                 catch (Exception ex)

@@ -695,6 +695,7 @@ namespace QUAVORIX.Tests
 			AdminTestHost.Connect();
 			object country = AdminTestHost.Scalar("SELECT country FROM system_parameters");
 			AdminTestHost.Execute("UPDATE system_parameters SET country = 840");
+			QUAVORIX.Admin.Admin.SystemParameters = null; // read again at the login
 			try
 			{
 				WithAdmin(mainForm =>
@@ -719,7 +720,28 @@ namespace QUAVORIX.Tests
 			finally
 			{
 				AdminTestHost.Execute("UPDATE system_parameters SET country = " + country);
+				QUAVORIX.Admin.Admin.SystemParameters = null;
 			}
+		}
+
+		/// <summary>
+		/// System > Production centers: the button of a production center's printer opens the
+		/// Shared printers form on that printer.
+		/// </summary>
+		[Fact]
+		public void TheButtonOfAProductionCentersPrinterOpensIt()
+		{
+			WithAdmin(mainForm =>
+			{
+				int printer = Globals.Server.SelectNextval(Globals.DbAlias, "shared_printers");
+				AdminTestHost.Execute("INSERT INTO shared_printers (id, code, description) VALUES (" + printer + ", 9401, '" + Marker + " printer')");
+				var centers = Open<ProductionCentersForm>(mainForm);
+				Add(centers, "CODE", 9401, "DESCRIPTION", Marker + " kitchen", "PRINTER1_ID", printer);
+				var code = Field<DbTextEdit>(Field<DbSearchComboBox>(centers, "cbPrinter1"), "edit");
+				code.PerformClick(code.Properties.Buttons.Cast<EditorButton>().Single(b => b.Kind == ButtonPredefines.Glyph));
+				Application.DoEvents();
+				Assert.Equal(printer, mainForm.MdiChildren.OfType<SharedPrintersForm>().Single().dbController.SelectedRecords.GetRecord(0).ID);
+			}, "production_centers", "shared_printers");
 		}
 	}
 }
