@@ -684,6 +684,65 @@ namespace QUAVORIX.Tests
 				"DELETE FROM articles_impexp_map_fields WHERE articles_mapping_id IN (SELECT id FROM articles_impexp_map WHERE description LIKE 'PurposeA%')", "articles_impexp_map");
 			System.IO.File.Delete(file);
 		}
+
+		/// <summary>
+		/// Sale items > Manual Taxes (offered for US taxes): a saved tax's description changed in its
+		/// languages dialog is saved, in the tax and in its language row.
+		/// </summary>
+		[Fact]
+		public void ASavedManualTaxTranslatedIsSaved()
+		{
+			AdminTestHost.Connect();
+			object country = AdminTestHost.Scalar("SELECT country FROM system_parameters");
+			AdminTestHost.Execute("UPDATE system_parameters SET country = 840");
+			QUAVORIX.Admin.Admin.SystemParameters = null; // read again at the login
+			try
+			{
+				WithAdmin(mainForm =>
+				{
+					var taxes = Open<ManualTaxesForm>(mainForm);
+					int id = Add(taxes, "CODE", 9301, "DESCRIPTION", Marker + " city tax").ID;
+					AdminTestHost.Claim = f =>
+					{
+						if (!(f is DbMultiLanguageMemoForm))
+							return false;
+						f.Controls.OfType<TextEdit>().First().Text = Marker + " town tax";
+						f.DialogResult = DialogResult.OK;
+						return true;
+					};
+					try { Field<DbMultiLanguageEdit>(taxes, "dbMultiLanguageEdit1").PerformClick(Field<DbMultiLanguageEdit>(taxes, "dbMultiLanguageEdit1").Properties.Buttons[0]); }
+					finally { AdminTestHost.Claim = null; }
+					Assert.True(taxes.ActionUpdate(), "manual taxes saved nothing: " + string.Join(" | ", shown));
+					Assert.Equal(Marker + " town tax", Scalar("SELECT description FROM manual_taxes WHERE id = " + id));
+					Assert.Equal(Marker + " town tax", Scalar("SELECT description FROM lan_manual_taxes WHERE parent_id = " + id));
+				}, "DELETE FROM lan_manual_taxes WHERE parent_id IN (SELECT id FROM manual_taxes WHERE description LIKE '" + Marker + "%')", "manual_taxes");
+			}
+			finally
+			{
+				AdminTestHost.Execute("UPDATE system_parameters SET country = " + country);
+				QUAVORIX.Admin.Admin.SystemParameters = null;
+			}
+		}
+
+		/// <summary>
+		/// System > Production centers: the button of a production center's printer opens the
+		/// Shared printers form on that printer.
+		/// </summary>
+		[Fact]
+		public void TheButtonOfAProductionCentersPrinterOpensIt()
+		{
+			WithAdmin(mainForm =>
+			{
+				int printer = Globals.Server.SelectNextval(Globals.DbAlias, "shared_printers");
+				AdminTestHost.Execute("INSERT INTO shared_printers (id, code, description) VALUES (" + printer + ", 9401, '" + Marker + " printer')");
+				var centers = Open<ProductionCentersForm>(mainForm);
+				Add(centers, "CODE", 9401, "DESCRIPTION", Marker + " kitchen", "PRINTER1_ID", printer);
+				var code = Field<DbTextEdit>(Field<DbSearchComboBox>(centers, "cbPrinter1"), "edit");
+				code.PerformClick(code.Properties.Buttons.Cast<EditorButton>().Single(b => b.Kind == ButtonPredefines.Glyph));
+				Application.DoEvents();
+				Assert.Equal(printer, mainForm.MdiChildren.OfType<SharedPrintersForm>().Single().dbController.SelectedRecords.GetRecord(0).ID);
+			}, "production_centers", "shared_printers");
+		}
 	}
 }
 #endif
