@@ -6528,7 +6528,12 @@ CREATE TABLE zensaro_news_management (
   PRIMARY KEY (id)
 );
 CREATE TABLE zensaro_news_mgm_images (
-  zensaro_news_id integer
+  id integer,
+  bitmap_file bytea,
+  file_crc integer,
+  image_number integer,
+  zensaro_news_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE zensaro_parameters (
   id integer,

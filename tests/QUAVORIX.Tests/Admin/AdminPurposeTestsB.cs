@@ -697,6 +697,37 @@ namespace QUAVORIX.Tests
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		[Fact]
+		public void ANewsImageLoadedIntoItsGridIsStored()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "news-image-" + NewCode(), "news.png");
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+			new Bitmap(8, 8).Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			var host = Session((mainForm, h) =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "NewsManagementForm").PerformClick(); // 075's
+				var form = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "NewsManagementForm");
+				int id = Add(form, "CODE", "N" + NewCode(), "TITLE", "Summer menu", "VISIBILITY_CRITERIA_ID", 1);
+				var grid = Control<QUAVORIXImagesGridControl>(form, "grdImages");
+				// The image cell's Load Image, its file dialog answered as ALoadedPictureKeepsItsFileNameAsDescription does.
+				var dialog = (OpenFileDialog)typeof(DevExpress.XtraEditors.XtraOpenFileDialog).GetField("dialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Control<object>(grid, "_openFileDialog"));
+				dialog.InitialDirectory = System.IO.Directory.CreateDirectory(file + " folder").FullName;
+				var window = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+				window.VisibleChanged += (sender, e) => { if (window.Visible) { ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = file; AllControls(window).OfType<Button>().First(b => b.Text == "Open").PerformClick(); } };
+				AdminTestHost.Claim = f => f == window;
+				try
+				{
+					grid.MainView.FocusedColumn = grid.MainView.Columns[0];
+					typeof(QUAVORIXImagesGridControl).GetMethod("LoadImageRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { null, EventArgs.Empty });
+				}
+				finally { AdminTestHost.Claim = null; }
+				Assert.True(form.ActionUpdate(), string.Join(" | ", h.Messages));
+				Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM zensaro_news_mgm_images WHERE zensaro_news_id = " + id)));
+				AdminTestHost.Execute("DELETE FROM zensaro_news_mgm_images WHERE zensaro_news_id = " + id);
+			});
+			Assert.Empty(host.Messages);
+		}
 	}
 }
 #endif
