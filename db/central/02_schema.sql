@@ -87,6 +87,7 @@ CREATE TABLE ad_active_operators (
   last_refresh varchar(255),
   login_time timestamp,
   operator_id integer,
+  permission_profile_id integer,
   till_id integer
 );
 CREATE TABLE ad_admins (

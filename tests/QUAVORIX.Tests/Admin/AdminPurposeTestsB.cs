@@ -728,6 +728,27 @@ namespace QUAVORIX.Tests
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		[Fact]
+		public void AnActiveOperatorIsListedInTheActiveOperatorsView()
+		{
+			AdminTestHost.Connect();
+			// Operator 1 logged in at till 1, as the till records it, with the operator's permission profile.
+			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, permission_profile_id, login_time) SELECT id, 1, permission_profile_id, CURRENT_TIMESTAMP FROM operators WHERE id = 1");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					GridView view = Control<DbGrid>(Open<ActiveOperatorsForm>(mainForm), "grdActiveOperators").MainView;
+					Assert.Equal(new[] { "1 Administrator|1 Till 1" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetRowCellDisplayText(i, "OPERATOR_ID") + "|" + view.GetRowCellDisplayText(i, "TILL_ID")));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
+			}
+		}
 	}
 }
 #endif
