@@ -85,7 +85,7 @@ CREATE TABLE activity_log (
 );
 CREATE TABLE ad_active_operators (
   last_refresh varchar(255),
-  login_time timestamp,
+  login_time timestamp(3),
   operator_id integer,
   permission_profile_id integer,
   till_id integer

@@ -749,6 +749,28 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
 			}
 		}
+
+		[Fact]
+		public void TheActiveOperatorsViewsRefreshAddsNoRow()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, permission_profile_id, login_time) SELECT id, 1, permission_profile_id, CURRENT_TIMESTAMP FROM operators WHERE id = 1");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var form = Open<ActiveOperatorsForm>(mainForm);
+					typeof(ActiveOperatorsForm).GetMethod("tmActiveOperators_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty }); // its five seconds' refresh
+					Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ad_active_operators WHERE till_id = 1")));
+					Assert.Equal(1, Control<DbGrid>(form, "grdActiveOperators").MainView.DataRowCount);
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
+			}
+		}
 	}
 }
 #endif
