@@ -85,8 +85,9 @@ CREATE TABLE activity_log (
 );
 CREATE TABLE ad_active_operators (
   last_refresh varchar(255),
-  login_time timestamp,
+  login_time timestamp(3),
   operator_id integer,
+  permission_profile_id integer,
   till_id integer
 );
 CREATE TABLE ad_admins (
@@ -6528,7 +6529,12 @@ CREATE TABLE zensaro_news_management (
   PRIMARY KEY (id)
 );
 CREATE TABLE zensaro_news_mgm_images (
-  zensaro_news_id integer
+  id integer,
+  bitmap_file bytea,
+  file_crc integer,
+  image_number integer,
+  zensaro_news_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE zensaro_parameters (
   id integer,

@@ -697,6 +697,80 @@ namespace QUAVORIX.Tests
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		[Fact]
+		public void ANewsImageLoadedIntoItsGridIsStored()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "news-image-" + NewCode(), "news.png");
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+			new Bitmap(8, 8).Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			var host = Session((mainForm, h) =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "NewsManagementForm").PerformClick(); // 075's
+				var form = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "NewsManagementForm");
+				int id = Add(form, "CODE", "N" + NewCode(), "TITLE", "Summer menu", "VISIBILITY_CRITERIA_ID", 1);
+				var grid = Control<QUAVORIXImagesGridControl>(form, "grdImages");
+				// The image cell's Load Image, its file dialog answered as ALoadedPictureKeepsItsFileNameAsDescription does.
+				var dialog = (OpenFileDialog)typeof(DevExpress.XtraEditors.XtraOpenFileDialog).GetField("dialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Control<object>(grid, "_openFileDialog"));
+				dialog.InitialDirectory = System.IO.Directory.CreateDirectory(file + " folder").FullName;
+				var window = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+				window.VisibleChanged += (sender, e) => { if (window.Visible) { ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = file; AllControls(window).OfType<Button>().First(b => b.Text == "Open").PerformClick(); } };
+				AdminTestHost.Claim = f => f == window;
+				try
+				{
+					grid.MainView.FocusedColumn = grid.MainView.Columns[0];
+					typeof(QUAVORIXImagesGridControl).GetMethod("LoadImageRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { null, EventArgs.Empty });
+				}
+				finally { AdminTestHost.Claim = null; }
+				Assert.True(form.ActionUpdate(), string.Join(" | ", h.Messages));
+				Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM zensaro_news_mgm_images WHERE zensaro_news_id = " + id)));
+				AdminTestHost.Execute("DELETE FROM zensaro_news_mgm_images WHERE zensaro_news_id = " + id);
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
+		public void AnActiveOperatorIsListedInTheActiveOperatorsView()
+		{
+			AdminTestHost.Connect();
+			// Operator 1 logged in at till 1, as the till records it, with the operator's permission profile.
+			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, permission_profile_id, login_time) SELECT id, 1, permission_profile_id, CURRENT_TIMESTAMP FROM operators WHERE id = 1");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					GridView view = Control<DbGrid>(Open<ActiveOperatorsForm>(mainForm), "grdActiveOperators").MainView;
+					Assert.Equal(new[] { "1 Administrator|1 Till 1" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetRowCellDisplayText(i, "OPERATOR_ID") + "|" + view.GetRowCellDisplayText(i, "TILL_ID")));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
+			}
+		}
+
+		[Fact]
+		public void TheActiveOperatorsViewsRefreshAddsNoRow()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, permission_profile_id, login_time) SELECT id, 1, permission_profile_id, CURRENT_TIMESTAMP FROM operators WHERE id = 1");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var form = Open<ActiveOperatorsForm>(mainForm);
+					typeof(ActiveOperatorsForm).GetMethod("tmActiveOperators_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty }); // its five seconds' refresh
+					Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ad_active_operators WHERE till_id = 1")));
+					Assert.Equal(1, Control<DbGrid>(form, "grdActiveOperators").MainView.DataRowCount);
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
+			}
+		}
 	}
 }
 #endif
