@@ -4467,7 +4467,12 @@ CREATE TABLE shop_drawer_warnings (
   PRIMARY KEY (id)
 );
 CREATE TABLE shop_images (
-  shop_id integer
+  id integer,
+  bitmap_file bytea,
+  file_crc integer,
+  image_number integer,
+  shop_id integer,
+  PRIMARY KEY (id)
 );
 CREATE TABLE shop_kiosk_images (
   id integer,
