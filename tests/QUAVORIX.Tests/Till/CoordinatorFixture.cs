@@ -267,6 +267,17 @@ namespace QUAVORIX.Tests.Till
 			});
 
 			/// <summary>
+			/// The till as a start with a local database older than its validity range leaves it: no
+			/// snapshot taken since the start.
+			/// </summary>
+			public void ForgetSnapshot() => BL.DBM.PendingSnapshotTimestamp = null;
+
+			/// <summary>
+			/// The first value the query gives on the till's local database.
+			/// </summary>
+			public string LocalScalar(string sql) => OnUi(() => Convert.ToString(BL.DB.ExecuteScalar(sql), System.Globalization.CultureInfo.InvariantCulture));
+
+			/// <summary>
 			/// The till's type (a Pocket PC's is the handheld's).
 			/// </summary>
 			public QUAVORIX.Core.DataClasses.DbTill.Types TillType

@@ -481,6 +481,26 @@ namespace QUAVORIX.Tests.Till
 		}
 #endif
 
+		/// <summary>
+		/// A till started with a local database older than its validity range takes a snapshot while
+		/// online: what the Admin saved since its last one (here the tea's new price) reaches its
+		/// local database.
+		/// </summary>
+		[Fact]
+		public void TillStartedWithAnOldLocalDatabaseTakesTheAdminsChanges()
+		{
+			Scalar("UPDATE prices SET price = 1.90 WHERE article_id = 5");
+			try
+			{
+				Till.ForgetSnapshot();
+				_fixture.WaitFor(() => Till.LocalScalar("SELECT price FROM prices WHERE article_id = 5") == "1.9" ? "" : null, "new price in the till's local database", 300);
+			}
+			finally
+			{
+				Scalar("UPDATE prices SET price = 1.80 WHERE article_id = 5");
+			}
+		}
+
 		private static object[] ScalarRow(string sql)
 		{
 			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))

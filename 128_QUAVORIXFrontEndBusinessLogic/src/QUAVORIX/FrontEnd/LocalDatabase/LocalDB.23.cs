@@ -553,8 +553,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// <summary>
         /// Asks the server what the Admin queued for this till (the server records it alive): the
         /// functions to execute, offered first to the plug-ins; the transactions and withdrawals
-        /// deleted in the Admin, marked deleted here; a newer delta database. A snapshot that could
-        /// not be downloaded is asked again.
+        /// deleted in the Admin, marked deleted here; a newer delta database. A pending snapshot is
+        /// asked for: one that could not be downloaded, or none yet since the start (ActivateLocalDB
+        /// leaves it pending when the local database is older than the till's validity range).
         /// </summary>
         private void ProcessServerPushEvents(Transaction transaction)
         {
@@ -599,7 +600,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             }
             if (events.Tables.Contains("ad_delta_modification_log"))
                 _dbm.CheckDeltaLocalDB(BL, transaction, true);
-            if (_dbm.PendingSnapshotTimestamp < DateTime.Now)
+            if ((_dbm.PendingSnapshotTimestamp ?? DateTime.MinValue) < DateTime.Now)
                 _dbm.DownloadSnapshotBackground(BL, transaction, SystemParameters?.TimeZoneID, new DownloadSnapshotData(), true);
         }
 
