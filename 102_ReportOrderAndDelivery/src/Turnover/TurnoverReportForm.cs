@@ -195,6 +195,9 @@ namespace Report.OrderAndDelivery.Turnover
                      " LEFT JOIN operators op ON (op.id = t.operator_id)",
                      " LEFT JOIN shops ON (shops.id = t.shop_id)", 
                      " LEFT JOIN tills ON (tills.id = t.till_id)",
+                     // The payments the grouping by payment and the payment filter name as p (none: 999).
+                     " LEFT JOIN trans_payments tp ON (tp.transaction_id = t.id)",
+                     " LEFT JOIN payments p ON (p.id = tp.payment_id)",
                     @" WHERE (t.delete_operator_id is null) AND (COALESCE(tcau.in_statistics, 1) = 1) "
             };
 

@@ -612,6 +612,19 @@ namespace QUAVORIX.Tests
 			Assert.NotEqual(0m, figures[0]);
 			Assert.Equal(figures[0] + figures[1] + figures[2], figures[3]);
 		}
+
+		/// <summary>
+		/// 102's order turnover grouped by payment (its query named the payments p without joining
+		/// them) lists the card sale under its card payment and the cash sales under cash.
+		/// </summary>
+		[Fact]
+		public void OrderTurnoverGroupsItsSalesByPayment()
+		{
+			string failure = _admin.Admin.Preview("Report.OrderAndDelivery.Turnover.TurnoverReportForm", "chkGroupByPayments");
+			Assert.True(failure == null, failure);
+			Assert.Matches(@"(?m)^Payment: Card,+\r?\n.*\r?\n.*,0\.00,[1-9]\d*\.\d\d,0\.00,0\.00\r?$", _admin.Admin.Text);
+			Assert.Matches(@"(?m)^Payment: Cash,+\r?\n.*\r?\n.*,[1-9]\d*\.\d\d,0\.00,0\.00,0\.00\r?$", _admin.Admin.Text);
+		}
 	}
 }
 #endif
