@@ -115,8 +115,9 @@ namespace QUAVORIX.DbHelper
                     // time windows write it), which Oracle and SQL Server read as two tokens.
                     sql = Regex.Replace(sql, @"\b(\d+)(OR|AND)\b", "$1 $2");
                     // A line break written as the two characters \n in a verbatim string (the financial
-                    // overview's article causal queries) stands between two tokens: PostgreSQL refuses it.
-                    sql = Regex.Replace(sql, @"\s\\n(?=[\s,])", " ");
+                    // overview's article causal queries) stands between two tokens: PostgreSQL refuses it
+                    // (quoted literals keep theirs).
+                    sql = Regex.Replace(sql, @"'(?:[^']|'')*'|\s\\n(?=[\s,])", m => m.Value[0] == '\'' ? m.Value : " ");
                     break;
                 case ProviderType.SqlServer:
                     // Turning the line-comment marker into a space makes the text after it part of
