@@ -132,10 +132,15 @@ namespace DevExpress.XtraEditors.Controls
     {
         public void AddRange(EditorButton[] buttons) => base.AddRange(buttons);
         internal void RaiseChanged() => OnChanged();
-        /// <summary>An explicitly added button replaces the default one the repository item was created with.</summary>
+        internal Func<bool> Loading;
+        /// <summary>
+        /// A button the designer adds (while its repository item loads, or one of the default's kind) replaces the
+        /// default one the repository item was created with; one code adds later stands beside it (a combo's + and -).
+        /// </summary>
         protected override void InsertItem(int index, EditorButton item)
         {
-            if (!item.IsDefaultButton) for (int i = Count - 1; i >= 0; i--) if (this[i].IsDefaultButton) { base.RemoveItem(i); if (index > i) index--; }
+            if (!item.IsDefaultButton && (Loading == null || Loading() || this.Any(b => b.IsDefaultButton && b.Kind == item.Kind)))
+                for (int i = Count - 1; i >= 0; i--) if (this[i].IsDefaultButton) { base.RemoveItem(i); if (index > i) index--; }
             item.Collection = this; base.InsertItem(index, item);
         }
         public int VisibleCount => this.Count(b => b.Visible);

@@ -72,6 +72,7 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemButtonEdit()
         {
             Buttons.CollectionChanged += (s, e) => OnPropertiesChanged();
+            Buttons.Loading = () => IsLoading;
             var d = CreateDefaultButton();
             if (d != null) { d.IsDefaultButton = true; Buttons.Add(d); }
         }

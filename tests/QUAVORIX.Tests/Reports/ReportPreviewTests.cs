@@ -487,6 +487,30 @@ namespace QUAVORIX.Tests
 				}
 			}
 
+			/// <summary>
+			/// Opens the report form from its ribbon button and clicks the drop-down button of its
+			/// report layout box: the layouts its list then shows (none without the button).
+			/// </summary>
+			public string[] LayoutChoices(string formName)
+			{
+				string[] result = null;
+				_mainForm.Invoke((Action)(() =>
+				{
+					_mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.FullName == formName).PerformClick();
+					Application.DoEvents();
+					Form form = Application.OpenForms.Cast<Form>().First(f => f.GetType().FullName == formName);
+					var box = All(form).OfType<QUAVORIX.Admin.Components.CustomizedReports.Views.DbCustomReportsManager>().First();
+					var combo = All(box).OfType<DevExpress.XtraEditors.ComboBoxEdit>().First();
+					Control drop = All(combo).FirstOrDefault(c => (c.Tag as DevExpress.XtraEditors.Controls.EditorButton)?.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Combo);
+					if (drop != null)
+						typeof(Control).GetMethod("OnClick", Instance).Invoke(drop, new object[] { EventArgs.Empty });
+					result = combo.IsPopupOpen ? combo.Properties.Items.Cast<object>().Select(i => i.ToString()).ToArray() : new string[0];
+					form.Close();
+					Application.DoEvents();
+				}));
+				return result;
+			}
+
 			public int Pages => _report.PageCount;
 
 			/// <summary>A field of the rows the visible charts of the last preview's parts draw.</summary>
@@ -624,6 +648,26 @@ namespace QUAVORIX.Tests
 			Assert.True(failure == null, failure);
 			Assert.Matches(@"(?m)^Payment: Card,+\r?\n.*\r?\n.*,0\.00,[1-9]\d*\.\d\d,0\.00,0\.00\r?$", _admin.Admin.Text);
 			Assert.Matches(@"(?m)^Payment: Cash,+\r?\n.*\r?\n.*,[1-9]\d*\.\d\d,0\.00,0\.00,0\.00\r?$", _admin.Admin.Text);
+		}
+
+		/// <summary>
+		/// A report's layout box drops down the layouts saved for the report (its + and - buttons
+		/// stand beside its drop-down button, they did not replace it).
+		/// </summary>
+		[Fact]
+		public void ReportLayoutBoxListsTheSavedLayouts()
+		{
+			using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+				TestDatabases.Execute(central, "INSERT INTO customized_reports (id, description, report_name, report) SELECT COALESCE(MAX(id), 0) + 1, 'Layout of the test', 'Best / Worst Article', '' FROM customized_reports");
+			try
+			{
+				Assert.Contains("Layout of the test", _admin.Admin.LayoutChoices("Report.BestWorstArticle.BestWorstArticle"));
+			}
+			finally
+			{
+				using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+					TestDatabases.Execute(central, "DELETE FROM customized_reports WHERE description = 'Layout of the test'");
+			}
 		}
 	}
 }
