@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -176,6 +177,7 @@ namespace Report.OrderAndDelivery.Turnover
             // Gross and discount skip deleted article rows, and each sum falls back to 0 when a
             // transaction has no matching rows; discounts are negated so they add up as positive
             // values.
+            bool byPayment = this.chkGroupByPayments.Checked || this.clbPayments.CheckedItems.Cast<CheckedListBoxItem>().Any(item => item.CheckState == CheckState.Checked);
             List<string> lessql = new List<string>()
             {
                      $"SELECT ('/'{group_by}) group_id",
@@ -195,9 +197,9 @@ namespace Report.OrderAndDelivery.Turnover
                      " LEFT JOIN operators op ON (op.id = t.operator_id)",
                      " LEFT JOIN shops ON (shops.id = t.shop_id)", 
                      " LEFT JOIN tills ON (tills.id = t.till_id)",
-                     // The payments the grouping by payment and the payment filter name as p (none: 999).
-                     " LEFT JOIN trans_payments tp ON (tp.transaction_id = t.id)",
-                     " LEFT JOIN payments p ON (p.id = tp.payment_id)",
+                     // The payments the grouping by payment and the payment filter name as p (none: 999),
+                     // joined for them only: otherwise a sale paid in two payments counts once.
+                     byPayment ? " LEFT JOIN trans_payments tp ON (tp.transaction_id = t.id) LEFT JOIN payments p ON (p.id = tp.payment_id)" : "",
                     @" WHERE (t.delete_operator_id is null) AND (COALESCE(tcau.in_statistics, 1) = 1) "
             };
 
