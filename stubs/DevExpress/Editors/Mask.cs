@@ -80,7 +80,7 @@ namespace DevExpress.XtraEditors.Mask
             {
                 if (MaskType == MaskType.Numeric && value is IFormattable nf && editMask.Length > 0) return nf.ToString(editMask.TrimEnd('%', ' '), Cult);
                 if (IsDate && value is DateTime dt) return dt.ToString(DateFormat, Cult);
-                if (MaskType == MaskType.TimeSpan && value is TimeSpan ts) return editMask.Length > 0 ? ts.ToString(editMask.Replace(":", "\\:"), Cult) : ts.ToString();
+                if (MaskType == MaskType.TimeSpan && value is TimeSpan ts) return editMask.Length > 0 ? ts.ToString(editMask.Replace(":", "\\:").Replace('H', 'h'), Cult) : ts.ToString();
             }
             catch (FormatException) { }
             return Convert.ToString(value, Cult);

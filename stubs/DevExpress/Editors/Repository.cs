@@ -37,7 +37,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
-            if ((format == null || format.IsEmpty) && Mask.UseMaskAsDisplayFormat && Mask.MaskType != MaskType.None && editValue != null && !(editValue is DBNull))
+            if (Mask.UseMaskAsDisplayFormat && Mask.MaskType != MaskType.None && editValue != null && !(editValue is DBNull)) // the mask formats the text, DisplayFormat is ignored
                 return base.GetDisplayText(new FormatInfo { FormatType = FormatType.Custom, Format = new MaskFormatter(Mask) }, editValue);
             return base.GetDisplayText(format, editValue);
         }

@@ -853,6 +853,29 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM customers WHERE code = '" + code + "'");
 			}
 		}
+
+		[Fact]
+		public void AnRTTillUpdatesTimesAreShownInTheirColumnsFormat()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM rt_tills_upd");
+			AdminTestHost.Execute("INSERT INTO closings (id, till_id, shop_id, closing_level, closing_date, fiscal_printer_serial_num) VALUES (98903, 1, 1, 1, now(), 'SN98903')");
+			AdminTestHost.Execute("INSERT INTO rt_tills_upd (id, till_id, upd_date, upd_start, upd_end) VALUES (98903, 1, DATE '2030-01-01', '510', '600')"); // minutes
+			string times = null;
+			var problems = AdminPluginFormsTests.WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "RTUpdateTIllForm").PerformClick(); // RT > RT Update Till
+				Application.DoEvents();
+				var form = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "RTUpdateTIllForm");
+				var view = (GridView)AdminTestHost.Control<DevExpress.XtraGrid.GridControl>(form, "grdUpdateTill").MainView;
+				times = view.GetRowCellDisplayText(0, "rtu_start") + " " + view.GetRowCellDisplayText(0, "rtu_end"); // the columns' HH:mm
+			}, "Plugin.EpsonFP90IIIRT.Admin.dll");
+			AdminTestHost.Execute("DELETE FROM rt_tills_upd WHERE id = 98903");
+			AdminTestHost.Execute("DELETE FROM closings WHERE id = 98903");
+			Assert.Empty(problems);
+			Assert.Equal("08:30 10:00", times);
+		}
+
 	}
 }
 #endif
