@@ -40,6 +40,17 @@ namespace QUAVORIX.Admin.Components
 
         public SearchPopup(GridSearchComboBox owner) : this((object)owner)
         {
+            owner.ParseEditValue += (sender, e) => // a code typed into the cell gives its record's ID; a text that finds none stays, refused by the grid
+            {
+                if (!(e.Value is string code) || code.Trim().Length == 0 || owner.ComboFillSql == null)
+                    return;
+                if (data == null)
+                    owner.LoadPopupData();
+                object id = GetRecordIDByCode(code.Trim());
+                e.Handled = !(id is DBNull);
+                if (e.Handled)
+                    e.Value = id;
+            };
         }
 
         protected SearchPopup(object owner)

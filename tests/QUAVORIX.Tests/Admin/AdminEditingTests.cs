@@ -876,6 +876,33 @@ namespace QUAVORIX.Tests
 			Assert.Equal("08:30 10:00", times);
 		}
 
+		[Fact]
+		public void ACodeTypedIntoAScheduledServicesLookupCellStoresItsGroup()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO report_ss_recip_groups (id, code, description) VALUES (98904, 'R98904', 'Recipients')");
+			try
+			{
+				WithForm<ReportSchedulingDefinitionsForm>((host, mainForm, form) =>
+				{
+					var grid = Editor<DbGrid>(form, "grdServices");
+					GridView view = grid.MainView;
+					view.FocusedRowHandle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
+					view.FocusedColumn = view.Columns["RECIP_GROUP_ID"];
+					Type(grid, "{F2}");
+					Type(view.ActiveEditor, "R98904");
+					Assert.True(view.PostEditor()); // as leaving the cell does
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal(1, Convert.ToInt32(AdminTestHost.Scalar("SELECT COUNT(*) FROM report_scheduling_services WHERE recip_group_id = 98904")));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM report_scheduling_services WHERE recip_group_id = 98904");
+				AdminTestHost.Execute("DELETE FROM report_ss_recip_groups WHERE id = 98904");
+			}
+		}
 	}
 }
 #endif
