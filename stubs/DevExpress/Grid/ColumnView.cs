@@ -123,7 +123,7 @@ namespace DevExpress.XtraGrid.Views.Base
         protected object editingRow;
         protected bool rowModified => editingRow != null;
         readonly Dictionary<object, Dictionary<string, object>> unbound = new Dictionary<object, Dictionary<string, object>>();
-        readonly Dictionary<string, string> columnErrors = new Dictionary<string, string>();
+        readonly Dictionary<string, string> columnErrors = new Dictionary<string, string>(); // the focused row's (SetColumnError): another row focused, they go, as in DevExpress
         string activeFilterString = "";
         bool activeFilterEnabled = true;
 
@@ -184,7 +184,7 @@ namespace DevExpress.XtraGrid.Views.Base
         protected void RaiseHiddenEditor() => HiddenEditor?.Invoke(this, EventArgs.Empty);
         protected void RaiseCellValueChanging(CellValueChangedEventArgs e) => CellValueChanging?.Invoke(this, e);
         protected bool RaiseValidatingEditor(BaseContainerValidateEditorEventArgs e) { ValidatingEditor?.Invoke(this, e); return e.Valid; }
-        protected void RaiseFocusedRowChanged(int prev, int now) { FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, now)); NavigatableChanged?.Invoke(this, EventArgs.Empty); }
+        protected void RaiseFocusedRowChanged(int prev, int now) { columnErrors.Clear(); FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, now)); NavigatableChanged?.Invoke(this, EventArgs.Empty); }
         protected void RaiseFocusedColumnChanged(GridColumn prev, GridColumn now) => FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, now));
 
         // ---- data source ----

@@ -743,6 +743,30 @@ namespace QUAVORIX.Tests
 				Assert.Equal(printer, mainForm.MdiChildren.OfType<SharedPrintersForm>().Single().dbController.SelectedRecords.GetRecord(0).ID);
 			}, "production_centers", "shared_printers");
 		}
+
+		/// <summary>
+		/// Sale items > UOM sizes: the error mark of a refused factor belongs to its row: that row
+		/// corrected and left, the row then focused shows no mark, and the sizes are saved.
+		/// </summary>
+		[Fact]
+		public void ARefusedUomFactorsMarkGoesWithItsRow()
+		{
+			WithAdmin(mainForm =>
+			{
+				var uoms = Open<UOMsForm>(mainForm);
+				Fill(uoms, "CODE", "PA1", "DESCRIPTION", Marker + " sizes");
+				AddRow(uoms, "grdUOMUnits", "DESCRIPTION", "piece", "FACTOR", 1m);
+				AddRow(uoms, "grdUOMUnits", "DESCRIPTION", "box", "FACTOR", 0m);
+				Assert.False(uoms.ActionUpdate());
+				Assert.Contains("The UOM factor value must be more than zero", string.Join(" | ", shown));
+				shown.Clear();
+				var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(uoms, "vwUOMUnits");
+				view.SetRowCellValue(1, "FACTOR", 12m);
+				view.FocusedRowHandle = 0;
+				Assert.Equal("", view.GetColumnError(view.Columns.ColumnByFieldName("FACTOR")));
+				Save(uoms);
+			}, "DELETE FROM uom_units WHERE uom_group_id IN (SELECT id FROM uom_groups WHERE description LIKE '" + Marker + "%')", "uom_groups");
+		}
 	}
 }
 #endif
