@@ -89,6 +89,27 @@ namespace QUAVORIX.Tests
 				output.WriteLine(failure);
 			Assert.Empty(failures);
 		}
+
+		/// <summary>
+		/// The Articles form's VAT 2 and VAT 4 boxes stand in the VATs group beside VAT 1 and VAT 3,
+		/// as wide as they are, where a user can pick them; every VAT list names a rate by its code
+		/// and description.
+		/// </summary>
+		[Fact]
+		public void ArticlesVatBoxesStandInTheirGroupAndNameTheRates()
+		{
+			var seen = AdminTestHost.Run(host =>
+			{
+				var mainForm = host.LoggedInMainForm();
+				var form = AdminTestHost.Open<ArticlesForm>(mainForm);
+				var result = new[] { "edVat1", "edVat2", "edVat3", "edVat4" }.Select(name => AdminTestHost.Control<DbComboBox>(form, name))
+					.Select(c => c.Name + " " + (c.Parent.ClientRectangle.Contains(c.Bounds) && c.Width > 100) + " " + string.Join(",", c.Properties.Items.OfType<DevExpress.XtraEditors.Controls.ImageComboBoxItem>().Select(i => i.Description))).ToList();
+				mainForm.Dispose();
+				return result;
+			}, new[] { "1", "1234" });
+			foreach (string name in new[] { "edVat1", "edVat2", "edVat3", "edVat4" })
+				Assert.Contains(seen, s => s.StartsWith(name + " True ") && s.Contains("1 VAT 22%") && s.Contains("2 VAT 10%"));
+		}
 	}
 }
 #endif
