@@ -1054,7 +1054,11 @@ namespace QUAVORIX.Admin
             this.Load += new System.EventHandler(this.ArticlesForm_Load);
             // ArticlesForm
             this.ClientSize = new Size(1000, 640);
+            this.MenuText = "&Articles";
             this.Name = "ArticlesForm";
+            this.RibbonBigButton = true;
+            this.RibbonPageGroupName = "Sale items";
+            this.RibbonPageName = "Sale items";
             this.Text = "Articles";
             this.ResumeLayout(false);
         }
