@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         {
             return CachedFieldExists(tableName, fieldName, () =>
             {
-                DataTableColumns(LocalDBAccess.SelectDataTable("PRAGMA table_info(" + QuoteIdentifier(tableName) + ")"), out List<string> columns);
+                DataTableColumns(DataMgr.SelectDataTable(LocalDBAccess, "PRAGMA table_info(" + QuoteIdentifier(tableName) + ")"), out List<string> columns);
                 return columns.Any(c => string.Equals(c, fieldName, StringComparison.OrdinalIgnoreCase));
             });
         }

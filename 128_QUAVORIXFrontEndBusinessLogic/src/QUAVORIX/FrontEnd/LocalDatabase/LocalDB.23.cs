@@ -376,7 +376,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         {
             if (LocalDBAccess.IsOpenTransaction())
                 LocalDBAccess.Commit();
-            LocalDBAccess.ExecuteScalar("PRAGMA wal_checkpoint(FULL)");
+            DataMgr.ExecuteScalar(LocalDBAccess, "PRAGMA wal_checkpoint(FULL)");
         }
 
         public DbVisibilityCriterium GetVisiblityCriteriumById(int id)

@@ -95,7 +95,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         public object ExecuteScalar(string sql)
         {
-            return LocalDBAccess.ExecuteScalar(sql);
+            return DataMgr.ExecuteScalar(LocalDBAccess, sql);
         }
 
         /// <summary>
@@ -103,12 +103,12 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// </summary>
         public int ExecuteNonQuery(string sql)
         {
-            return LocalDBAccess.ExecuteSql(sql);
+            return DataMgr.ExecuteSql(LocalDBAccess, sql);
         }
 
         public DataTable ExecuteDataTable(string sql)
         {
-            return LocalDBAccess.SelectDataTable(sql);
+            return DataMgr.SelectDataTable(LocalDBAccess, sql);
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         {
             try
             {
-                T[] records = LocalDBClassBase.ConvertDataTable<T>(LocalDBAccess.SelectDataTable(sql)) ?? new T[0];
+                T[] records = LocalDBClassBase.ConvertDataTable<T>(DataMgr.SelectDataTable(LocalDBAccess, sql)) ?? new T[0];
                 return records.Length > maxRows ? records.Take(maxRows).ToArray() : records;
             }
             catch (Exception ex)
