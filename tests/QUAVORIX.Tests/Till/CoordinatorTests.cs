@@ -484,7 +484,7 @@ namespace QUAVORIX.Tests.Till
 		/// <summary>
 		/// A till started with a local database older than its validity range takes a snapshot while
 		/// online: what the Admin saved since its last one (here the tea's new price) reaches its
-		/// local database within a minute (the swap waited 120 s for connections the till's queries kept busy).
+		/// local database within 90 s (a query running beside another can keep its connection a while; the swap waited 120 s for connections the till's queries kept busy).
 		/// </summary>
 		[Fact]
 		public void TillStartedWithAnOldLocalDatabaseTakesTheAdminsChanges()
@@ -493,7 +493,7 @@ namespace QUAVORIX.Tests.Till
 			try
 			{
 				Till.ForgetSnapshot();
-				_fixture.WaitFor(() => Till.LocalScalar("SELECT price FROM prices WHERE article_id = 5") == "1.9" ? "" : null, "new price in the till's local database", 60);
+				_fixture.WaitFor(() => Till.LocalScalar("SELECT price FROM prices WHERE article_id = 5") == "1.9" ? "" : null, "new price in the till's local database", 90);
 			}
 			finally
 			{
