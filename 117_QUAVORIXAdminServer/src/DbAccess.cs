@@ -531,8 +531,9 @@ namespace QUAVORIX.Admin.Server
                 }
                 return 0;
             });
-            // The caller's table is left as it was sent, as a server gets a copy of it (forms
-            // compare its records' original and new values after the save).
+            table.ClearDeleted();
+            foreach (DbDataRecord record in table)
+                AcceptChanges(record);
             WriteLog(dbAlias, operatorID, terminalName, authenticatedUser, logs);
         }
 
