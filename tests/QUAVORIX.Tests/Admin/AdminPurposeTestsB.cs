@@ -754,6 +754,7 @@ namespace QUAVORIX.Tests
 		public void TheActiveOperatorsViewsRefreshAddsNoRow()
 		{
 			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1"); // a till's login the server recorded
 			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, permission_profile_id, login_time) SELECT id, 1, permission_profile_id, CURRENT_TIMESTAMP FROM operators WHERE id = 1");
 			try
 			{
