@@ -484,7 +484,8 @@ namespace QUAVORIX.Tests.Till
 		/// <summary>
 		/// A till started with a local database older than its validity range takes a snapshot while
 		/// online: what the Admin saved since its last one (here the tea's new price) reaches its
-		/// local database within 90 s (a query running beside another can keep its connection a while; the swap waited 120 s for connections the till's queries kept busy).
+		/// local database within a minute. The swap waits for the till's connections: a query run on one
+		/// thread while another had the shared open flag set kept its connection, and the swap never came.
 		/// </summary>
 		[Fact]
 		public void TillStartedWithAnOldLocalDatabaseTakesTheAdminsChanges()
@@ -493,7 +494,7 @@ namespace QUAVORIX.Tests.Till
 			try
 			{
 				Till.ForgetSnapshot();
-				_fixture.WaitFor(() => Till.LocalScalar("SELECT price FROM prices WHERE article_id = 5") == "1.9" ? "" : null, "new price in the till's local database", 90);
+				_fixture.WaitFor(() => Till.LocalScalar("SELECT price FROM prices WHERE article_id = 5") == "1.9" ? "" : null, "new price in the till's local database");
 			}
 			finally
 			{

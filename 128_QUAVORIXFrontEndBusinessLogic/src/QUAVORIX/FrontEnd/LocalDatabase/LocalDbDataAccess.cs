@@ -10,7 +10,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
     /// </summary>
     public class LocalDbDataAccess : DbDataAccess, System.IDisposable
     {
-        private bool _isOpenConnection;
+        private readonly ThreadLocal<bool> _isOpenConnection = new ThreadLocal<bool>();
 
         public LocalDB DB;
 
@@ -44,7 +44,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         retVal = DB?.CreateCommand();
                         _commandsByThreadId[Thread.CurrentThread.ManagedThreadId] = retVal;
                     }
-                    _isOpenConnection = true;
+                    _isOpenConnection.Value = true;
                     return retVal;
                 }
             }
@@ -64,18 +64,15 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         public override void CloseConnection()
         {
             ReleasePooledConnection();
-           
-            // This flag is shared by all threads, so closing on one thread marks the whole
-            // accessor closed while other threads keep their commands.
-            _isOpenConnection = false;
+            _isOpenConnection.Value = false;
         }
 
         /// <summary>
-        /// Check whether the connection is marked as open
+        /// Check whether the connection is marked as open on the calling thread (each thread has its own command)
         /// </summary>
         public override bool IsOpenConnection()
         {
-            return _isOpenConnection;
+            return _isOpenConnection.Value;
         }
 
         /// <summary>
