@@ -531,9 +531,8 @@ namespace QUAVORIX.Admin.Server
                 }
                 return 0;
             });
-            table.ClearDeleted();
-            foreach (DbDataRecord record in table)
-                AcceptChanges(record);
+            // The caller's table is left as it was sent, as a server gets a copy of it (forms
+            // compare its records' original and new values after the save).
             WriteLog(dbAlias, operatorID, terminalName, authenticatedUser, logs);
         }
 

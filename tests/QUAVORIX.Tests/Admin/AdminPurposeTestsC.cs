@@ -782,6 +782,36 @@ namespace QUAVORIX.Tests
 			});
 			Assert.Empty(host.Messages);
 		}
+
+		/// <summary>
+		/// 066's expired campaigns form: the seeded campaign, expired ten days ago, gets a new expiry
+		/// date in its grid; Update stores it and gives it to the points collected in the campaign.
+		/// </summary>
+		[Fact]
+		public void ExpiredCampaignsNewDateReachesTheCollectedPoints()
+		{
+			DateTime date = DateTime.Today.AddDays(30);
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					Execute("UPDATE point_campaigns SET point_usage_to = CURRENT_DATE - 10 WHERE id = 1");
+					var expired = OpenPluginForm(mainForm, "ExpiredCampaignsForm");
+					var view = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DbGrid>(expired, "grdExpiredCampaigns").MainView;
+					Assert.Equal(1, view.RowCount);
+					view.SetRowCellValue(0, "POINT_USAGE_TO", date);
+					expired.ActionUpdate();
+					Said(h, "Do you want to save the modified validity?");
+					expired.Close();
+				});
+				Assert.Equal(date, Convert.ToDateTime(Scalar("SELECT point_usage_to FROM point_campaigns WHERE id = 1")));
+				Assert.Equal(date, Convert.ToDateTime(Scalar("SELECT points_expiration_date FROM trans_point_campaigns WHERE point_campaign_id = 1")));
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("UPDATE point_campaigns SET point_usage_to = NULL WHERE id = 1") + Execute("UPDATE trans_point_campaigns SET points_expiration_date = CURRENT_DATE + 365 WHERE point_campaign_id = 1"));
+			}
+		}
 	}
 }
 #endif
