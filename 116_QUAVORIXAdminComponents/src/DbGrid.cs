@@ -108,6 +108,10 @@ namespace QUAVORIX.Admin.Components
             {
                 shownTable = value;
                 MergedData = false;
+                // On a form of grids only the record carries the grids' rows: the rows set by code are its rows now.
+                DbDataRecord record = value != null && DbController != null && string.IsNullOrEmpty(DbController.DbTableName) && DbController.SelectedRecords.RecordCount == 1 ? DbController.SelectedRecords.GetRecord(0) : null;
+                if (record?.GetTable(value.DbTableName) != null)
+                    record.AddOrReplaceTable(value);
                 base.DataSource = value == null ? null : WithLookupColumns(new MemDataTable(value, Structure(DbTableName ?? value.DbTableName)));
             }
         }

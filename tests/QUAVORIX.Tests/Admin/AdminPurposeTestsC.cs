@@ -804,6 +804,7 @@ namespace QUAVORIX.Tests
 					Said(h, "Do you want to save the modified validity?");
 					expired.Close();
 				});
+				Assert.Empty(host.Messages); // closed without the "data was modified" question
 				Assert.Equal(date, Convert.ToDateTime(Scalar("SELECT point_usage_to FROM point_campaigns WHERE id = 1")));
 				Assert.Equal(date, Convert.ToDateTime(Scalar("SELECT points_expiration_date FROM trans_point_campaigns WHERE point_campaign_id = 1")));
 			}
