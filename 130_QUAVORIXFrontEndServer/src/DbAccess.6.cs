@@ -570,9 +570,10 @@ namespace QUAVORIX.FrontEnd.Server
         private static bool IsInsideDirectory(string directory, string path)
         {
             // A separator is appended so a sibling such as "Temp2" does not match the base "Temp";
-            // the comparison ignores case.
-            string baseDir = Path.GetFullPath((directory ?? "").TrimEnd('\\', '/') + @"\");
-            return Path.GetFullPath(path).StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
+            // the comparison ignores case. Backslashes are taken as the system's separator (under
+            // Mono's MONO_IOMAP the file of "Temp\x" lies in Temp, while GetFullPath keeps the name).
+            string baseDir = Path.GetFullPath((directory ?? "").TrimEnd('\\', '/') + Path.DirectorySeparatorChar);
+            return Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar)).StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>Import user tables from a file</summary>

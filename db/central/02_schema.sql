@@ -143,6 +143,8 @@ CREATE TABLE ad_delta_modification_log (
 );
 CREATE TABLE ad_delta_parameters (
   ddb_retention_days integer,
+  full_db_refresh_behavior integer,
+  max_delta_records integer,
   start_minutes integer,
   stop_minutes integer
 );
@@ -156,6 +158,28 @@ CREATE TABLE ad_delta_till_sequences (
   modification_sequence integer,
   till_id integer
 );
+-- The delta database's log: each insert, update and delete of a table that ad_delta_tables names
+-- is logged with the row's id, is_delete 1 for a delete, and a rising modification_sequence; the
+-- front-end server sends a till the rows logged after its last sequence. A row added to
+-- ad_delta_tables starts the logging of its table.
+CREATE SEQUENCE seq_ad_delta_modification_log;
+CREATE FUNCTION ad_delta_log() RETURNS trigger LANGUAGE plpgsql AS $$
+BEGIN
+  IF TG_OP = 'DELETE' THEN
+    INSERT INTO ad_delta_modification_log (table_name, record_id, is_delete, modification_sequence)
+      VALUES (TG_TABLE_NAME, OLD.id, 1, nextval('seq_ad_delta_modification_log'));
+  ELSE
+    INSERT INTO ad_delta_modification_log (table_name, record_id, is_delete, modification_sequence)
+      VALUES (TG_TABLE_NAME, NEW.id, 0, nextval('seq_ad_delta_modification_log'));
+  END IF;
+  RETURN NULL;
+END $$;
+CREATE FUNCTION ad_delta_tables_log() RETURNS trigger LANGUAGE plpgsql AS $$
+BEGIN
+  EXECUTE format('CREATE OR REPLACE TRIGGER ad_delta_log AFTER INSERT OR UPDATE OR DELETE ON %I FOR EACH ROW EXECUTE FUNCTION ad_delta_log()', NEW.table_name);
+  RETURN NULL;
+END $$;
+CREATE TRIGGER ad_delta_tables_log AFTER INSERT ON ad_delta_tables FOR EACH ROW EXECUTE FUNCTION ad_delta_tables_log();
 CREATE TABLE ad_interface_checks (
   next_checkpoint timestamp
 );

@@ -93,6 +93,20 @@ INSERT INTO groups (id, code, description, visibility_criteria_id) VALUES
   (1, '1', 'Drinks', 1),
   (2, '2', 'Food', 1);
 
+-- The delta database (DeltaDB): on all day (start = stop), a delta of more than 10000 rows makes the
+-- till take a full snapshot (full_db_refresh_behavior 1). The articles, their prices and barcodes are
+-- logged from here on (ad_delta_tables); each select takes the changed rows as the till's snapshot does.
+INSERT INTO ad_delta_parameters (ddb_retention_days, full_db_refresh_behavior, max_delta_records, start_minutes, stop_minutes) VALUES (30, 1, 10000, 0, 0);
+INSERT INTO ad_delta_tables (table_name, select_sql) VALUES
+  ('articles', 'SELECT articles.* FROM ad_delta_modification_log delta JOIN articles ON articles.id=delta.record_id WHERE delta.table_name = ''articles'' AND delta.is_delete = 0 AND delta.modification_sequence > :LastModification '
+    || 'AND articles.is_valid=1 AND articles.visibility_criteria_id IN (:VisibilityList) :PartialLocalDBArticlesFilter'),
+  ('prices', 'SELECT p.* FROM ad_delta_modification_log delta JOIN prices p ON p.id=delta.record_id JOIN articles ON articles.id=p.article_id JOIN pricelevels pl ON pl.id=p.pricelevel_id '
+    || 'WHERE delta.table_name = ''prices'' AND delta.is_delete = 0 AND delta.modification_sequence > :LastModification AND articles.is_valid=1 AND articles.visibility_criteria_id IN (:VisibilityList) '
+    || 'AND (pl.visibility_criteria_id IN (:VisibilityList) OR pl.global_pricelevel = 1) :PartialLocalDBArticlesFilter'),
+  ('barcodes', 'SELECT b.id, UPPER(b.barcode) AS barcode, b.quantity, b.price, articles.code article_code, b.uom_unit_id FROM ad_delta_modification_log delta JOIN barcodes b ON b.id=delta.record_id '
+    || 'JOIN articles ON articles.id=b.article_id WHERE delta.table_name = ''barcodes'' AND delta.is_delete = 0 AND delta.modification_sequence > :LastModification '
+    || 'AND articles.is_valid=1 AND articles.visibility_criteria_id IN (:VisibilityList) :PartialLocalDBArticlesFilter');
+
 -- article_type 1: drawer and turnover; sale items (not additions, containers or supplements).
 INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id,
   is_addition, is_container, is_supplement) VALUES

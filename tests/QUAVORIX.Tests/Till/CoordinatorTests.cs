@@ -502,6 +502,41 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		/// <summary>
+		/// The delta price at a running till: with the seed's delta database on and till 1 allowed to
+		/// ask for it (the System parameters' tills checks), a price saved centrally as the Admin saves
+		/// it reaches the running till as a delta, with no snapshot taken, and sells there.
+		/// </summary>
+		[Fact]
+		public void DeltaPriceSellsAtTheRunningTill()
+		{
+			string snapshotSequence = "SELECT local_database_sequence FROM ad_delta_till_sequences WHERE till_id = 1";
+			object snapshot = Scalar(snapshotSequence);
+			Scalar("UPDATE tills SET ddb_query_enabled = 1 WHERE id = 1");
+			Assert.True(Till.Reconfigure("UPDATE tills SET ddb_query_enabled = 1 WHERE id = 1"));
+			try
+			{
+				Scalar("UPDATE prices SET price = 1.70 WHERE id = 1");
+				_fixture.WaitFor(() => Till.LocalScalar("SELECT price FROM prices WHERE id = 1") == "1.7" ? "" : null, "Water's new price in the till's local database");
+				long lastTransaction = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(id), 0) FROM transactions"));
+				LogIn();
+				Key("Water");
+				_fixture.WaitFor(() => Till.SaleStarted() ? "" : null, "Water sold");
+				int transNum = PayCash();
+				string sale = " FROM transactions t WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + transNum;
+				_fixture.WaitFor(() => Scalar("SELECT t.id" + sale), "transaction at the server");
+				Assert.Equal(1.70m, Convert.ToDecimal(Scalar("SELECT t.total_amount" + sale)));
+				Assert.Equal(snapshot, Scalar(snapshotSequence));
+			}
+			finally
+			{
+				Scalar("UPDATE prices SET price = 1.50 WHERE id = 1");
+				_fixture.WaitFor(() => Till.LocalScalar("SELECT price FROM prices WHERE id = 1") == "1.5" ? "" : null, "Water's price back", 60, false);
+				Scalar("UPDATE tills SET ddb_query_enabled = 0 WHERE id = 1");
+				Till.Reconfigure("UPDATE tills SET ddb_query_enabled = 0 WHERE id = 1");
+			}
+		}
+
 		private static object[] ScalarRow(string sql)
 		{
 			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
