@@ -1112,7 +1112,7 @@ CREATE TABLE currency_params_overrides (
   print_on_bill numeric(1),
   region_id integer,
   round_factor numeric(18,6),
-  rounding_method varchar(255),
+  rounding_method integer,
   shop_id integer,
   use_second_drawer numeric(1),
   PRIMARY KEY (id)
@@ -3395,7 +3395,7 @@ CREATE TABLE promotion_cost_centers (
 );
 CREATE TABLE promotion_exclusions (
   excluded_promotion_id integer NOT NULL,
-  exclusion_behavior varchar(255),
+  exclusion_behavior integer,
   promotion_id integer
 );
 CREATE TABLE promotion_grppricelevels (
@@ -3463,10 +3463,10 @@ CREATE TABLE promotion_shop_validities (
 CREATE TABLE promotion_simple_actions (
   id integer,
   action_amount numeric(15,3),
-  activation_action varchar(255),
+  activation_action integer,
   article_id integer,
   group_id integer,
-  group_letter varchar(255),
+  group_letter integer,
   item_complex_filter_id integer,
   menu_id integer,
   promotion_id integer,
@@ -4207,7 +4207,7 @@ CREATE TABLE schedulers (
   PRIMARY KEY (id)
 );
 CREATE TABLE sco_admin_functions (
-  function_code varchar(255),
+  function_code integer,
   sco_parameters_id integer
 );
 CREATE TABLE sco_help_pages (
@@ -5163,8 +5163,8 @@ CREATE TABLE template_item_fonts (
   PRIMARY KEY (id)
 );
 CREATE TABLE till_actions (
-  action_function varchar(255),
-  till_action varchar(255),
+  action_function integer,
+  till_action integer,
   till_id integer
 );
 CREATE TABLE till_enhanced_keys (
@@ -5806,7 +5806,7 @@ CREATE TABLE trans_articles (
   vat_percent numeric(18,6)
 );
 CREATE TABLE trans_calrafen_transactions (
-  business_channel varchar(255),
+  business_channel integer,
   concept_store_id integer,
   profit_center_id integer,
   transaction_id integer

@@ -813,6 +813,94 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Run(h => Execute("UPDATE point_campaigns SET point_usage_to = NULL WHERE id = 1") + Execute("UPDATE trans_point_campaigns SET points_expiration_date = CURRENT_DATE + 365 WHERE point_campaign_id = 1"));
 			}
 		}
+
+		/// <summary>
+		/// A promotion's simple action chosen in its grid as "Percent discount" is stored as 3 and
+		/// shown with that text when the promotion is loaded again.
+		/// </summary>
+		[Fact]
+		public void SimpleActionsChosenActionIsStoredAndShownAgain()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var promotions = AdminTestHost.Open<PromotionsForm>(mainForm);
+					promotions.ActionInsert();
+					AdminPurposeTestsB.Set(promotions, "CODE", "PCSA", "DESCRIPTION", "Purpose C simple action", "USE_SIMPLE_ACTIONS", 1);
+					var view = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DbGrid>(promotions, "grdPromotionSimpleActions").MainView;
+					view.AddNewRow();
+					view.SetRowCellValue(view.FocusedRowHandle, "ARTICLE_ID", 1);
+					view.SetRowCellValue(view.FocusedRowHandle, "ACTIVATION_ACTION", 3); // "Percent discount" of the column's list
+					view.SetRowCellValue(view.FocusedRowHandle, "ACTION_AMOUNT", 10m);
+					Assert.True(view.UpdateCurrentRow());
+					Assert.True(promotions.ActionUpdate(), string.Join(" | ", h.Messages));
+					int id = promotions.dbController.SelectedRecords.GetRecord(0).ID;
+					Assert.Equal(3, Convert.ToInt32(Scalar("SELECT activation_action FROM promotion_simple_actions WHERE promotion_id = " + id)));
+					promotions.dbController.LoadRecords(new[] { id }); // shown again from the stored rows
+					Assert.Equal("Percent discount", view.GetRowCellDisplayText(0, "ACTIVATION_ACTION"));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM promotion_simple_actions WHERE promotion_id IN (SELECT id FROM promotions WHERE code = 'PCSA')") + Execute("DELETE FROM promotions WHERE code = 'PCSA'"));
+			}
+		}
+
+		/// <summary>
+		/// 050's Dashboard Tills: till 1 given business channel 2 in the grid opens the Retroactive
+		/// transactions form, which counts till 1's two sales of today stored with channel 1.
+		/// </summary>
+		[Fact]
+		public void RetroactiveTransactionsCountTheTillsSalesOfAnotherBusinessChannel()
+		{
+			var sales = new List<int>();
+			try
+			{
+				string counted = null;
+				var host = Session((mainForm, h) =>
+				{
+					Execute("INSERT INTO concept_stores (id, code, description) VALUES (98001, 'PCRT', 'Purpose C store')");
+					Execute("INSERT INTO profit_centers (id, code, description) VALUES (98001, 98001, 'Purpose C centre')");
+					Execute("UPDATE tills SET concept_store_id = 98001, default_profit_center_id = 98001, business_channel = 1 WHERE id = 1");
+					for (int i = 0; i < 2; i++)
+					{
+						sales.Add(AddTransaction(DateTime.Now, 1m, "NULL"));
+						Execute("INSERT INTO trans_calrafen_transactions (transaction_id, concept_store_id, profit_center_id, business_channel) VALUES (" + sales[i] + ", 98001, 98001, 1)");
+					}
+					var dashboard = OpenPluginForm(mainForm, "DashboardTillForm");
+					dashboard.ActionSearch();
+					var view = (DevExpress.XtraGrid.Views.Base.ColumnView)Control<DevExpress.XtraGrid.GridControl>(dashboard, "grdDashboard").MainView;
+					AdminTestHost.Claim = f =>
+					{
+						if (f.GetType().Name == "RetroactiveTransactionsForm")
+						{
+							counted = Control<Label>(f, "lblTransactionsAffectedCount").Text;
+							f.DialogResult = DialogResult.Cancel;
+						}
+						else
+							f.DialogResult = DialogResult.Yes; // the dashboard's questions: save the till, apply it retroactively
+						return true;
+					};
+					try
+					{
+						view.FocusedRowHandle = view.LocateByValue("ID", 1);
+						view.SetRowCellValue(view.FocusedRowHandle, "BUSINESS_CHANNEL", 2);
+						view.UpdateCurrentRow();
+					}
+					finally { AdminTestHost.Claim = null; }
+					dashboard.Close();
+				});
+				Assert.Equal("2", counted);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("UPDATE tills SET concept_store_id = NULL, default_profit_center_id = NULL, business_channel = NULL WHERE id = 1")
+					+ (sales.Count == 0 ? 0 : Execute("DELETE FROM trans_calrafen_transactions WHERE transaction_id IN (" + string.Join(",", sales) + ")") + Execute("DELETE FROM transactions WHERE id IN (" + string.Join(",", sales) + ")"))
+					+ Execute("DELETE FROM concept_stores WHERE id = 98001") + Execute("DELETE FROM profit_centers WHERE id = 98001"));
+			}
+		}
 	}
 }
 #endif
