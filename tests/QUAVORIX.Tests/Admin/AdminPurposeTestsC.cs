@@ -901,6 +901,42 @@ namespace QUAVORIX.Tests
 					+ Execute("DELETE FROM concept_stores WHERE id = 98001") + Execute("DELETE FROM profit_centers WHERE id = 98001"));
 			}
 		}
+
+		/// <summary>
+		/// 075's Wonds definitions: two virtual tills picked in the Virtual Tills grid of a new
+		/// definition are stored with it and shown when it is loaded again.
+		/// </summary>
+		[Fact]
+		public void WondsDefinitionsVirtualTillsAreStoredAndShownAgain()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					Execute("INSERT INTO tills (id, code, description, till_type, shop_id) VALUES (98011, 98011, 'Purpose C virtual 1', 11, 1), (98012, 98012, 'Purpose C virtual 2', 11, 1)");
+					var wonds = OpenPluginForm(mainForm, "WondsDefinitionForm");
+					wonds.ActionInsert();
+					AdminPurposeTestsB.Set(wonds, "CODE", "PCW1", "DESCRIPTION", "Purpose C wonds", "HTTP_SERVER_ADDRESS", "http://localhost");
+					var view = (DevExpress.XtraGrid.Views.Base.ColumnView)Control<DbGrid>(wonds, "dbgVirtualTills").MainView;
+					foreach (int till in new[] { 98011, 98012 })
+					{
+						view.AddNewRow();
+						view.SetRowCellValue(view.FocusedRowHandle, "VIRTUAL_TILL_ID", till);
+						Assert.True(view.UpdateCurrentRow());
+					}
+					Assert.True(wonds.ActionUpdate(), string.Join(" | ", h.Messages));
+					int id = wonds.dbController.SelectedRecords.GetRecord(0).ID;
+					Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM wonds_virtual_tills WHERE zensaro_id = " + id)));
+					wonds.dbController.LoadRecords(new[] { id }); // shown again from the stored rows
+					Assert.Equal(new[] { 98011, 98012 }, Enumerable.Range(0, view.DataRowCount).Select(r => Convert.ToInt32(view.GetRowCellValue(r, "VIRTUAL_TILL_ID"))).OrderBy(t => t));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM wonds_virtual_tills WHERE virtual_till_id IN (98011, 98012)") + Execute("DELETE FROM wonds_definitions WHERE code = 'PCW1'") + Execute("DELETE FROM tills WHERE id IN (98011, 98012)"));
+			}
+		}
 	}
 }
 #endif
