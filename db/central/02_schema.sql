@@ -1136,7 +1136,7 @@ CREATE TABLE currency_params_overrides (
   print_on_bill numeric(1),
   region_id integer,
   round_factor numeric(18,6),
-  rounding_method varchar(255),
+  rounding_method integer,
   shop_id integer,
   use_second_drawer numeric(1),
   PRIMARY KEY (id)
@@ -3419,7 +3419,7 @@ CREATE TABLE promotion_cost_centers (
 );
 CREATE TABLE promotion_exclusions (
   excluded_promotion_id integer NOT NULL,
-  exclusion_behavior varchar(255),
+  exclusion_behavior integer,
   promotion_id integer
 );
 CREATE TABLE promotion_grppricelevels (
@@ -3487,10 +3487,10 @@ CREATE TABLE promotion_shop_validities (
 CREATE TABLE promotion_simple_actions (
   id integer,
   action_amount numeric(15,3),
-  activation_action varchar(255),
+  activation_action integer,
   article_id integer,
   group_id integer,
-  group_letter varchar(255),
+  group_letter integer,
   item_complex_filter_id integer,
   menu_id integer,
   promotion_id integer,
@@ -4231,7 +4231,7 @@ CREATE TABLE schedulers (
   PRIMARY KEY (id)
 );
 CREATE TABLE sco_admin_functions (
-  function_code varchar(255),
+  function_code integer,
   sco_parameters_id integer
 );
 CREATE TABLE sco_help_pages (
@@ -5187,8 +5187,8 @@ CREATE TABLE template_item_fonts (
   PRIMARY KEY (id)
 );
 CREATE TABLE till_actions (
-  action_function varchar(255),
-  till_action varchar(255),
+  action_function integer,
+  till_action integer,
   till_id integer
 );
 CREATE TABLE till_enhanced_keys (
@@ -5830,7 +5830,7 @@ CREATE TABLE trans_articles (
   vat_percent numeric(18,6)
 );
 CREATE TABLE trans_calrafen_transactions (
-  business_channel varchar(255),
+  business_channel integer,
   concept_store_id integer,
   profit_center_id integer,
   transaction_id integer
@@ -6690,7 +6690,7 @@ DO $$
 DECLARE
   t text;
 BEGIN
-  FOREACH t IN ARRAY string_to_array('abc_conversions ad_active_operators art_prodcenter_overrides article_conversions article_swaps articles_art_containers articles_impexp_map_fields articles_prod_centers card_plevel_conversions dispenser_op_codes distribution_groups_items drink_dispenser_articles location_criteria menu_barcodes menu_swaps ond_cstore_prclvl_ot ond_shops_area_zones ond_pricelvl_otype ond_till_prclvl_ot pfc_promo_profitcenters_group pl_delivery_partners pl_delivery_types placeholder_conversions promo_picture_details promotion_barcodes promotion_exclusions promotion_shop_timevals region_criteria region_currency_rates region_discounts renranix_vouchers renranix_payments renranix_setup_providers report_scheduling_services report_scheduling_details report_scheduling_recip report_ss_recip_details fiscal_alert_recip_details scheduler_recip_details sco_admin_functions sco_help_pages sco_tablet_tills sco_tills_led_colors sco_tills_status sco_visible_fields sco_shops_status sco_shops_led_colors shop_owner_criteria shop_type_criteria subsidy_conversions support_mail_receivers tills_local_setup_details keyboard_key_diacritics2 persistence_tills persistence_couchdb zensaro_article_validitites zensaro_menu_validitites zensaro_popup_items zensaro_shop_push_config zensaro_push_config group_images shop_openings app_shop_menus till_actions till_prodcenter_overrides shared_printer_overrides till_extra_printers till_pay_printer_overrides', ' ')
+  FOREACH t IN ARRAY string_to_array('abc_conversions ad_active_operators art_prodcenter_overrides article_conversions article_swaps articles_art_containers articles_impexp_map_fields articles_prod_centers card_plevel_conversions dispenser_op_codes distribution_groups_items drink_dispenser_articles location_criteria menu_barcodes menu_swaps ond_cstore_prclvl_ot ond_shops_area_zones ond_pricelvl_otype ond_till_prclvl_ot pfc_promo_profitcenters_group pl_delivery_partners pl_delivery_types placeholder_conversions promo_picture_details promotion_barcodes promotion_exclusions promotion_shop_timevals region_criteria region_currency_rates region_discounts renranix_vouchers renranix_payments renranix_setup_providers report_scheduling_services report_scheduling_details report_scheduling_recip report_ss_recip_details fiscal_alert_recip_details scheduler_recip_details sco_admin_functions sco_help_pages sco_tablet_tills sco_tills_led_colors sco_tills_status sco_visible_fields sco_shops_status sco_shops_led_colors shop_owner_criteria shop_type_criteria subsidy_conversions support_mail_receivers tills_local_setup_details keyboard_key_diacritics2 persistence_tills persistence_couchdb zensaro_article_validitites zensaro_menu_validitites zensaro_popup_items zensaro_shop_push_config zensaro_push_config group_images shop_openings app_shop_menus till_actions till_prodcenter_overrides shared_printer_overrides till_extra_printers till_pay_printer_overrides wonds_virtual_tills app_art_per_shop_visible article_custom_labels takeaway_openings', ' ')
   LOOP
     EXECUTE format('ALTER TABLE %I ADD COLUMN id integer', t);
   END LOOP;
