@@ -611,6 +611,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         void OnEditorLeave(object sender, EventArgs e)
         {
             if (!dgv.IsHandleCreated) { CloseEditor(); return; }
+            Control active = dgv.FindForm();
+            while (active is ContainerControl c && c.ActiveControl != null) active = c.ActiveControl;
+            if (active != dgv && !dgv.Contains(active)) PostEditor(); // the focus goes to another control of the form (a button that reads the grid): the value is in the row before it acts, as DevExpress posts it on leaving the grid
             dgv.BeginInvoke((Action)(() =>
             {
                 if (editor == sender && !editor.ContainsFocus && !(editor is PopupBaseEdit p && p.IsPopupOpen) && !(editor is ColorEdit)) CloseEditor();
@@ -631,6 +634,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 object v = ve.Value is string s && s.Length == 0 && !(editorColumn.ColumnType == typeof(string)) ? null : ve.Value;
                 try { SetRowCellValue(editorHandle, editorColumn, ConvertTo(v, Nullable.GetUnderlyingType(editorColumn.ColumnType) ?? editorColumn.ColumnType)); } // the value of the column's type, as CellValueChanged gives it
                 catch (ArgumentException) { editor.ErrorText = "Invalid value"; return false; } // text the column's type cannot hold (a code typed into a lookup of ids): the editor stays, as DevExpress shows an invalid value
+                if (editor != null) editorShownValue = ve.Value; // posted: closing it later posts it again only when changed again
             }
             if (editor != null) editor.IsModified = false; // CellValueChanged's handler may have closed it
             return true;
