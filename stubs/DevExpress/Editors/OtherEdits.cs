@@ -104,6 +104,8 @@ namespace DevExpress.XtraEditors
         public override string EditorTypeName => "RadioGroup";
         public event EventHandler SelectedIndexChanged { add => Properties.SelectedIndexChanged += value; remove => Properties.SelectedIndexChanged -= value; }
         public int SelectedIndex { get => Properties.Items.GetItemIndexByValue(EditValue); set => EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+        /// <summary>The chosen item's caption; writing it (a translation written back) leaves the value that the designer or the user chose.</summary>
+        public override string Text { get => base.Text; set { } }
 
         protected override void OnEditValueChanged()
         {
