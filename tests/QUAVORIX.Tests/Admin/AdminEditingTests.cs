@@ -36,6 +36,12 @@ namespace QUAVORIX.Tests
 		[DllImport("libXtst.so.6")]
 		private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool isPress, UIntPtr delay);
 
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, UIntPtr delay);
+
 		/// <summary>
 		/// Logs operator 1 in, shows the main window, opens the form with its ribbon button and
 		/// hands both to the work; the main window is closed after it. Xvfb runs no window manager:
@@ -901,6 +907,92 @@ namespace QUAVORIX.Tests
 			{
 				AdminTestHost.Execute("DELETE FROM report_scheduling_services WHERE recip_group_id = 98904");
 				AdminTestHost.Execute("DELETE FROM report_ss_recip_groups WHERE id = 98904");
+			}
+		}
+		/// <summary>
+		/// A left click at the control's point, as the X server gives it: the pointer moves there,
+		/// the button goes down and up; the events wait for the message loop.
+		/// </summary>
+		private static void XClick(Control control, Point at)
+		{
+			Point p = control.PointToScreen(at);
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			XTestFakeMotionEvent(display, -1, p.X, p.Y, UIntPtr.Zero);
+			XTestFakeButtonEvent(display, 1, true, UIntPtr.Zero);
+			XTestFakeButtonEvent(display, 1, false, UIntPtr.Zero);
+			XCloseDisplay(display);
+		}
+
+		[Fact]
+		public void TheLastTickBeforeConfirmInAnAbcsSelectArticlesCounts()
+		{
+			WithForm<AbcForm>((host, mainForm, form) =>
+			{
+				Click(mainForm, "Insert");
+				form.dbController.GetDbControls().First(c => c.DbFieldName == "VISIBILITY_CRITERIA_ID").DbValue = 1;
+				int step = 0;
+				object unticked = null;
+				bool editorOpen = false;
+				// Select articles: searched, all ticked, the third unticked by a click on its box, and Confirm clicked at once.
+				AdminTestHost.Claim = f =>
+				{
+					if (!(f is ItemSelectionForm))
+						return false;
+					var rows = AdminTestHost.AllControls(AdminTestHost.Control<DbGrid>(f, "grdArticles")).OfType<DataGridView>().Single();
+					var view = AdminTestHost.Control<DbGrid>(f, "grdArticles").MainView;
+					if (step == 0)
+					{
+						AdminTestHost.Control<SimpleButton>(f, "btnSelectArticles").PerformClick();
+						AdminTestHost.Control<CheckBox>(f, "chkSelectAll").Checked = true;
+						Rectangle box = rows.GetCellDisplayRectangle(rows.Columns.Cast<DataGridViewColumn>().Single(c => ((DevExpress.XtraGrid.Columns.GridColumn)c.Tag).FieldName == "SELECTED").Index, 2, false);
+						XClick(rows, new Point(box.X + box.Width / 2, box.Y + box.Height / 2));
+					}
+					else if (step == 1)
+					{
+						unticked = view.GetDataRow(2)["ARTICLE_ID"];
+						editorOpen = view.ActiveEditor != null;
+						var confirm = AdminTestHost.Control<SimpleButton>(f, "btnConfirm");
+						XClick(confirm, new Point(confirm.Width / 2, confirm.Height / 2));
+					}
+					step++;
+					return true;
+				};
+				try
+				{
+					AdminTestHost.Control<SimpleButton>(form, "btnSelectArticles").PerformClick();
+				}
+				finally { AdminTestHost.Claim = null; }
+				Assert.True(editorOpen);
+				Assert.Empty(host.Messages);
+				var added = DbController.Records(Editor<DbGrid>(form, "grdAbcItems").DataSource).Select(r => Convert.ToInt32(r["data_id"])).OrderBy(i => i);
+				var wanted = Enumerable.Range(1, 6).Where(i => i != Convert.ToInt32(unticked));
+				Assert.Equal(wanted, added);
+			});
+		}
+
+		[Fact]
+		public void ATableIsDraggedInHallDesignAsSoonAsTheFormOpens()
+		{
+			try
+			{
+				WithForm<HallDesignForm>((host, mainForm, form) =>
+				{
+					host.Messages.RemoveAll(m => m.Contains("suspended transactions")); // the designer's warning on opening
+					var hall = Editor<Panel>(form, "pnlHallDesign");
+					// The seed's table at 100,100 (64 x 64): pressed in its middle, dragged (the drag starts past the drag box) by 50,40 and released.
+					foreach (var step in new[] { Tuple.Create("OnMouseDown", 132, 132), Tuple.Create("OnMouseMove", 140, 140), Tuple.Create("OnMouseMove", 190, 180), Tuple.Create("OnMouseUp", 190, 180) })
+					{
+						Cursor.Position = hall.PointToScreen(new Point(step.Item2, step.Item3)); // where the designer reads the pointer
+						typeof(Control).GetMethod(step.Item1, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hall, new object[] { new MouseEventArgs(MouseButtons.Left, step.Item1 == "OnMouseMove" ? 0 : 1, step.Item2, step.Item3, 0) });
+						Application.DoEvents();
+					}
+					Assert.True(form.ActionUpdate(), string.Join(" | ", host.Messages));
+					Assert.Equal("150 140", AdminTestHost.Scalar("SELECT position_x || ' ' || position_y FROM tables_elements WHERE table_id = 1"));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("UPDATE tables_elements SET position_x = 100, position_y = 100 WHERE table_id = 1");
 			}
 		}
 	}
