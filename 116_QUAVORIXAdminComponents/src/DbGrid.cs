@@ -98,12 +98,12 @@ namespace QUAVORIX.Admin.Components
 
         /// <summary>
         /// The table of the shown rows (the selected record's child table, or the one set by code,
-        /// shown after the table's structure and the columns).
+        /// shown after the table's structure and the columns); with no record shown an empty table.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public new DbDataTable DataSource
         {
-            get { return shownTable; }
+            get { return shownTable ?? (base.DataSource == null ? new DbDataTable(DbTableName ?? "") : (base.DataSource as MemDataTable)?.DbDataTable); }
             set
             {
                 shownTable = value;

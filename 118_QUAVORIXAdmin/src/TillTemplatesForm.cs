@@ -900,8 +900,8 @@ namespace QUAVORIX.Admin
         private void grdItemFonts_DataSourceChanged(object sender, EventArgs e)
         {
             ShowHideColumns();
-            if (grdItemFonts.DataSource == null)
-                return; // no template shown: no rows to fill (adding one would show a table and call this again)
+            if (dbController.SelectedRecords.RecordCount != 1)
+                return; // no template shown: no rows to fill
             GridView view = grdItemFonts.MainView;
             view.BeginUpdate();
             this.itemDescriptions.Clear();

@@ -486,6 +486,24 @@ namespace QUAVORIX.Tests
 			Assert.Empty(problems);
 			Assert.Equal("1 1.2 SN98902", Convert.ToString(AdminTestHost.Scalar("SELECT till_id || ' ' || upd_new_version || ' ' || upd_serial_to_update FROM rt_tills_upd")));
 		}
+
+		[Fact]
+		public void PromotionsFirstSearchListsASavedPromotion()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM promotions WHERE id = 98903");
+			AdminTestHost.Execute("INSERT INTO promotions (id, code, description) VALUES (98903, 'PF3', 'Plugin forms promotion')");
+			var listed = new List<int>();
+			var problems = WithPlugins(mainForm =>
+			{
+				var promotions = AdminTestHost.Open<PromotionsForm>(mainForm);
+				promotions.ActionSearch(); // the item groups' grid shows no record yet
+				listed = ((System.Data.DataTable)AdminTestHost.Control<GridControl>(promotions, "grdSearch").DataSource).Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToList();
+			});
+			AdminTestHost.Execute("DELETE FROM promotions WHERE id = 98903");
+			Assert.Empty(problems);
+			Assert.Contains(98903, listed);
+		}
 	}
 }
 #endif
