@@ -179,18 +179,16 @@ namespace QUAVORIX.Admin.Components
             DbDataTable table = Globals.SelectTable(DbTableName, RowsQuery(parentID));
             table.ForeignKeyField = ForeignKeyField;
             table.PrimaryKeyFieldName = PrimaryKeyField;
-            // The rows come with the text the search combos show (FIELD_LOOKUP, never saved).
+            // The rows come with the text the lookup combos show (FIELD_LOOKUP, never saved).
             foreach (GridColumnData column in DbColumns)
             {
                 string lookupField = column.DbFieldName + "_LOOKUP";
-                if (!(RepositoryItems[column.DbFieldName ?? ""] is GridSearchComboBox search) || !table.FieldPresent(column.DbFieldName) || table.FieldPresent(lookupField))
+                RepositoryItem editor = RepositoryItems[column.DbFieldName ?? ""];
+                if (!(editor is GridSearchComboBox || editor is GridComboBox) || !table.FieldPresent(column.DbFieldName) || table.FieldPresent(lookupField))
                     continue;
                 table.AddFieldType(lookupField, typeof(string));
                 foreach (DbDataRecord row in table)
-                {
-                    search.GetCodeDescription(row[column.DbFieldName], out string code, out string text);
-                    row[lookupField] = row[column.DbFieldName] is DBNull ? (object)DBNull.Value : (code + " " + text).Trim();
-                }
+                    row[lookupField] = LookupText(editor, row[column.DbFieldName]);
             }
             foreach (DbDataRecord row in table)
             {
@@ -540,17 +538,31 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// A value typed into a search combo cell (not chosen in its list) gets its row's FIELD_LOOKUP
-        /// as the rows read get theirs.
+        /// A value typed into a search combo cell (not chosen in its list), or chosen in a plain
+        /// combo, gets its row's FIELD_LOOKUP as the rows read get theirs.
         /// </summary>
         private void FillLookupText(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
         {
             DataRow row = ((GridView)sender).GetDataRow(e.RowHandle);
             string lookupField = e.Column.FieldName + "_LOOKUP";
-            if (row == null || !(RepositoryItems[e.Column.FieldName] is GridSearchComboBox search) || !row.Table.Columns.Contains(lookupField))
+            RepositoryItem editor = RepositoryItems[e.Column.FieldName];
+            if (row == null || !(editor is GridSearchComboBox || editor is GridComboBox) || !row.Table.Columns.Contains(lookupField))
                 return;
-            search.GetCodeDescription(row[e.Column.FieldName], out string code, out string text);
-            row[lookupField] = row[e.Column.FieldName] is DBNull ? (object)DBNull.Value : (code + " " + text).Trim();
+            row[lookupField] = LookupText(editor, row[e.Column.FieldName]);
+        }
+
+        /// <summary>
+        /// The text of a value in FIELD_LOOKUP: the code and description of a search combo, the
+        /// item of a plain combo.
+        /// </summary>
+        private static object LookupText(RepositoryItem editor, object value)
+        {
+            if (value is DBNull)
+                return DBNull.Value;
+            if (editor is GridComboBox combo)
+                return combo.Items.GetItem(value)?.Description ?? (object)DBNull.Value;
+            ((GridSearchComboBox)editor).GetCodeDescription(value, out string code, out string text);
+            return (code + " " + text).Trim();
         }
 
         private void DeleteRowKey(object sender, System.Windows.Forms.KeyEventArgs e)

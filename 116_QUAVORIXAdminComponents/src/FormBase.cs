@@ -468,12 +468,13 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Before leaving the records shown: when they were changed, asks whether to save them.
+        /// Before leaving the records shown: when they were changed, asks whether to save them
+        /// (not on a form whose Update is off: it saves its data itself, or not at all).
         /// False when the user cancels (or the save failed).
         /// </summary>
         public bool DiscardModifiedFormData()
         {
-            bool modified = !ReadOnly && !SelectionLocked && dbController.SelectedRecords.RecordCount > 0 && dbController.IsDataModified(SkipDisabledControlsCheck ? DisabledFieldNames() : null);
+            bool modified = EnableToolbarUpdate && dbController.SelectedRecords.RecordCount > 0 && dbController.IsDataModified(SkipDisabledControlsCheck ? DisabledFieldNames() : null);
             BeforeLeaveRow?.Invoke(ref modified);
             if (!modified)
                 return true;

@@ -504,6 +504,61 @@ namespace QUAVORIX.Tests
 			Assert.Empty(problems);
 			Assert.Contains(98903, listed);
 		}
+
+		/// <summary>
+		/// 050's Dashboard Tills: a till's business channel changed in the grid and saved by the
+		/// dashboard, with a retroactive effect: the retroactive form shows the till's shop, and the
+		/// dashboard then closes without asking.
+		/// </summary>
+		[Fact]
+		public void TheTillDashboardShowsTheShopAndClosesAfterItsSave()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM concept_stores WHERE id = 98904");
+			AdminTestHost.Execute("INSERT INTO concept_stores (id, code, description) VALUES (98904, 'PF4', 'Plugin forms store')");
+			AdminTestHost.Execute("DELETE FROM profit_centers WHERE id = 98904");
+			AdminTestHost.Execute("INSERT INTO profit_centers (id, code, description) VALUES (98904, 98904, 'Plugin forms centre')");
+			AdminTestHost.Execute("UPDATE tills SET concept_store_id = 98904, default_profit_center_id = 98904, business_channel = 1 WHERE id = 1");
+			string shop = null;
+			bool closed = false;
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "DashboardTillForm").PerformClick();
+				Application.DoEvents();
+				var dashboard = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "DashboardTillForm");
+				dashboard.ActionSearch();
+				var view = (ColumnView)Find<GridControl>(dashboard, "grdDashboard").MainView;
+				AdminTestHost.Claim = f =>
+				{
+					if (f.GetType().Name == "RetroactiveTransactionsForm")
+					{
+						shop = AdminTestHost.Control<Control>(f, "lblShopCodeDescription").Text;
+						f.DialogResult = DialogResult.Cancel;
+						return true;
+					}
+					if (!(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text) || !text.StartsWith("Do") || !text.Contains("till"))
+						return false;
+					f.DialogResult = DialogResult.Yes; // save the till, with a retroactive effect
+					return true;
+				};
+				try
+				{
+					view.FocusedRowHandle = view.LocateByValue("ID", 1);
+					view.SetRowCellValue(view.FocusedRowHandle, "BUSINESS_CHANNEL", 2);
+					Assert.True(view.UpdateCurrentRow());
+				}
+				finally { AdminTestHost.Claim = null; }
+				dashboard.Close();
+				Application.DoEvents();
+				closed = dashboard.IsDisposed;
+			}, "Plugin.Calrafen.TransactionExtension.Admin.dll");
+			AdminTestHost.Execute("UPDATE tills SET concept_store_id = NULL, default_profit_center_id = NULL, business_channel = NULL WHERE id = 1");
+			AdminTestHost.Execute("DELETE FROM concept_stores WHERE id = 98904");
+			AdminTestHost.Execute("DELETE FROM profit_centers WHERE id = 98904");
+			Assert.Empty(problems);
+			Assert.Equal("1 - Shop 1", shop);
+			Assert.True(closed);
+		}
 	}
 }
 #endif
