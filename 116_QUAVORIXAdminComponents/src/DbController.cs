@@ -536,7 +536,8 @@ namespace QUAVORIX.Admin.Components
                     if (string.IsNullOrEmpty(DbTableName))
                     {
                         for (int t = 0; t < record.TablesCount; t++)
-                            Globals.UpdateTable(record.GetTable(t));
+                            if (!GetDbGrids().Any(g => string.Equals(g.DbTableName, record.GetTable(t).DbTableName, StringComparison.OrdinalIgnoreCase) && g.DataSource != record.GetTable(t)))
+                                Globals.UpdateTable(record.GetTable(t)); // not the rows of a grid emptied since (Clear, then Update: the rows are read again)
                         foreach (DbGrid grid in GetDbGrids())
                             grid.LoadRecordTable(record); // the grids show their rows as stored now
                         saved.Add(0);

@@ -165,13 +165,31 @@ namespace QUAVORIX.Admin.Components
                 if (words.Length > 2 && words[words.Length - 2].ToUpper() != "AS" || alias == DbTableName)
                     continue;
                 if ((OrderBy ?? "").IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0 || extra.IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0
-                    || DbColumns.Cast<GridColumnData>().Any(c => c.DbFieldSql != null && string.Join("\n", c.DbFieldSql).IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0))
+                    || DbColumns.Cast<GridColumnData>().Any(c => c.DbFieldSql != null && string.Join("\n", c.DbFieldSql).IndexOf(alias + ".", StringComparison.OrdinalIgnoreCase) >= 0)
+                    || NamesColumnOnlyOf(words[0], extra))
                     tables += " LEFT JOIN " + first + " ON " + alias + ".id = " + DbTableName + "." + column.DbFieldName;
             }
             var parser = new SqlParser("SELECT " + string.Join(",\n", fields) + "\nFROM " + tables + (string.IsNullOrEmpty(ForeignKeyField) ? "" : "\nWHERE " + DbTableName + "." + ForeignKeyField + " = " + SqlHelper.ToChar(parentID)) + (string.IsNullOrEmpty(OrderBy) ? "" : "\nORDER BY " + OrderBy));
             if (extra.Trim() != "")
                 parser.AdditionalConditions += " " + extra;
             return parser.ToString();
+        }
+
+        /// <summary>
+        /// True when the conditions, as run (macros replaced, subqueries left out), name unqualified
+        /// a column that the lookup table has and the grid's table lacks (the Active Operators View's
+        /// !!PermissionProfilesLevelJoin and !!VisibilityChildFilter name the operators' columns).
+        /// </summary>
+        private bool NamesColumnOnlyOf(string lookupTable, string conditions)
+        {
+            if (conditions.Trim() == "" || !System.Text.RegularExpressions.Regex.IsMatch(lookupTable, @"^\w+$"))
+                return false;
+            var parser = new SqlParser("SELECT * FROM " + DbTableName);
+            parser.AdditionalConditions += " " + conditions;
+            string text = System.Text.RegularExpressions.Regex.Replace(parser.ToString(), @"\(\s*SELECT\b[^()]*\)", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            TableStructure own = Globals.GetTableStructure(DbTableName), lookup = Globals.GetTableStructure(lookupTable);
+            return Enumerable.Range(0, lookup.FieldCount).Select(i => lookup[i].Name)
+                .Any(name => own.IndexOf(name) < 0 && System.Text.RegularExpressions.Regex.IsMatch(text, @"(?<![\w.])" + System.Text.RegularExpressions.Regex.Escape(name) + @"(?!\w)", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
         }
 
         private DbDataTable ReadRows(object parentID)

@@ -87,7 +87,6 @@ CREATE TABLE ad_active_operators (
   last_refresh varchar(255),
   login_time timestamp(3),
   operator_id integer,
-  permission_profile_id integer,
   till_id integer
 );
 CREATE TABLE ad_admins (

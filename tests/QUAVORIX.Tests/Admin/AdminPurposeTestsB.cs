@@ -733,8 +733,8 @@ namespace QUAVORIX.Tests
 		public void AnActiveOperatorIsListedInTheActiveOperatorsView()
 		{
 			AdminTestHost.Connect();
-			// Operator 1 logged in at till 1, as the till records it, with the operator's permission profile.
-			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, permission_profile_id, login_time) SELECT id, 1, permission_profile_id, CURRENT_TIMESTAMP FROM operators WHERE id = 1");
+			// Operator 1 logged in at till 1, as the till records it (the view filters by the operator's permission profile).
+			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, login_time) VALUES (1, 1, CURRENT_TIMESTAMP)");
 			try
 			{
 				var host = Session((mainForm, h) =>
@@ -755,7 +755,7 @@ namespace QUAVORIX.Tests
 		{
 			AdminTestHost.Connect();
 			AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1"); // a till's login the server recorded
-			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, permission_profile_id, login_time) SELECT id, 1, permission_profile_id, CURRENT_TIMESTAMP FROM operators WHERE id = 1");
+			AdminTestHost.Execute("INSERT INTO ad_active_operators (operator_id, till_id, login_time) VALUES (1, 1, CURRENT_TIMESTAMP)");
 			try
 			{
 				var host = Session((mainForm, h) =>
@@ -770,6 +770,43 @@ namespace QUAVORIX.Tests
 			finally
 			{
 				AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
+			}
+		}
+
+		/// <summary>
+		/// A till login in the Active Operators View: operator 1 logs in at till 1 through the
+		/// front-end server's LoginOperator while the view is open; its next refresh lists the login
+		/// with its operator and till, and the refresh after the till's logout no longer does.
+		/// </summary>
+		[Fact]
+		public void ATillLoginInTheActiveOperatorsView()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
+			using (var server = new FrontEndServerFixture())
+			{
+				Assert.True(QUAVORIX.SharedLogic.ConnectionHelper.CreateFrontEndServerObject(new QUAVORIX.SharedLogic.ConnectionParameters(server.JsonConnection), null, out QUAVORIX.FrontEnd.Server.IFrontEndDbAccess till, out _, out string dbAlias));
+				try
+				{
+					var host = Session((mainForm, h) =>
+					{
+						var form = Open<ActiveOperatorsForm>(mainForm);
+						GridView view = Control<DbGrid>(form, "grdActiveOperators").MainView;
+						MethodInfo refresh = typeof(ActiveOperatorsForm).GetMethod("tmActiveOperators_Tick", BindingFlags.Instance | BindingFlags.NonPublic); // its five seconds' refresh
+						till.LoginOperator(dbAlias, 1, 1, DateTime.Now);
+						refresh.Invoke(form, new object[] { null, EventArgs.Empty });
+						Assert.Equal(new[] { "1 Administrator|1 Till 1" }, Enumerable.Range(0, view.DataRowCount).Select(i => view.GetRowCellDisplayText(i, "OPERATOR_ID") + "|" + view.GetRowCellDisplayText(i, "TILL_ID")));
+						till.LogoutOperator(dbAlias, 1);
+						refresh.Invoke(form, new object[] { null, EventArgs.Empty });
+						Assert.Equal(0, view.DataRowCount);
+						Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ad_active_operators WHERE till_id = 1")));
+					});
+					Assert.Empty(host.Messages);
+				}
+				finally
+				{
+					AdminTestHost.Execute("DELETE FROM ad_active_operators WHERE till_id = 1");
+				}
 			}
 		}
 	}
