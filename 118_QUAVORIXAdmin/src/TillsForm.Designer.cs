@@ -179,16 +179,15 @@ namespace QUAVORIX.Admin
         "Type"};
             this.dbController.SearchStatement = new string[] {
         "SELECT t.id,",
-        "s.code shopcode,",
+        "shops.code shopcode,",
         "t.code tillcode,",
         "t.description,",
-        "t.till_type,",
-        "!!ReadOnlyVisibility",
+        "t.till_type",
         "FROM tills t",
-        "JOIN shops s ON s.id = t.shop_id",
+        "JOIN shops ON shops.id = t.shop_id",
         "WHERE 1=1",
-        "!!VisibilityChildFilter",
-        "ORDER BY s.code, t.code"};
+        "!!ShopsFilter",
+        "ORDER BY shops.code, t.code"};
             this.dbController.CheckUserInput += new QUAVORIX.Admin.Components.CheckUserInputEvent(this.dbController_CheckUserInput);
             this.dbController.BeforeUpdate += new QUAVORIX.Admin.Components.CheckUserInputEvent(this.dbController_BeforeUpdate);
             this.dbController.SaveExtraRecordData += new QUAVORIX.Admin.Components.RecordHandlingEvent(this.dbController_SaveExtraRecordData);
@@ -297,7 +296,7 @@ namespace QUAVORIX.Admin
         "SELECT id, code, description",
         "FROM shops",
         "WHERE 1=1",
-        "!!VisibilityChildFilter",
+        "!!ShopsFilter",
         "ORDER BY code"};
             this.cbShop.DbController = this.dbController;
             this.cbShop.DbFieldName = "SHOP_ID";

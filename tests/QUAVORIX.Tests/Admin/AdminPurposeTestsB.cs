@@ -32,9 +32,10 @@ namespace QUAVORIX.Tests
 		private static readonly List<Tuple<string, int>> added = new List<Tuple<string, int>>();
 
 		/// <summary>
-		/// Runs the work in a logged-in Admin with its main window and ribbon, as AdminFormsTests does.
+		/// Runs the work in a logged-in Admin with its main window and ribbon, as AdminFormsTests does
+		/// (operator 1, or the operator of the code given, password 1234).
 		/// </summary>
-		private static AdminTestHost Session(Action<MainForm, AdminTestHost> work)
+		private static AdminTestHost Session(Action<MainForm, AdminTestHost> work, string login = "1")
 		{
 			return AdminTestHost.Run(host =>
 			{
@@ -57,7 +58,7 @@ namespace QUAVORIX.Tests
 					added.Clear();
 				}
 				return host;
-			}, new[] { "1", "1234" });
+			}, new[] { login, "1234" });
 		}
 
 		/// <summary>
@@ -649,6 +650,42 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM lan_till_enhanced_keys WHERE key_id IN (SELECT id FROM till_enhanced_keys WHERE till_id = " + tillID + ")");
 				foreach (string table in new[] { "till_enhanced_keys", "till_layer_parameters", "till_info_texts" })
 					AdminTestHost.Execute("DELETE FROM " + table + " WHERE till_id = " + tillID);
+			}
+		}
+
+		[Fact]
+		public void AShopManagerSeeingLocationOneListsItsTillsAndPicksItsShop()
+		{
+			// Operator "Shop manager" (access level 100) sees location 1 (shop 1), not a shop of location 2 with its till.
+			AdminTestHost.Connect();
+			int criterion = Insert("visibility_criteria", "code, description", NewCode() + ", 'Location 1'");
+			AdminTestHost.Execute("INSERT INTO location_criteria (location_id, visibility_criteria_id) VALUES (1, " + criterion + ")");
+			int shop = Insert("shops", "code, description, location_id", NewCode() + ", 'Elsewhere', " + Insert("locations", "code, description, region_id", NewCode() + ", 'Location 2', 1"));
+			int till = Insert("tills", "code, description, shop_id, till_type", NewCode() + ", 'Elsewhere', " + shop + ", 1");
+			int code = NewCode(), op = Insert("operators", "code, description, permission_profile_id, enabled, language, visibility_criteria_id",
+				code + ", 'Shop manager', " + Insert("permission_profiles", "code, description, access_level, visibility_criteria_id", NewCode() + ", 'Shop manager', 100, 1") + ", 1, 0, " + criterion);
+			AdminTestHost.Execute("UPDATE operators SET passwd = '" + QUAVORIX.Utilities.Encryption.ComputeHash("1234", op, QUAVORIX.Utilities.Algorithm.SHA256) + "' WHERE id = " + op);
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var tills = Open<TillsForm>(mainForm);
+					List<int> ids = Search(tills);
+					Assert.Contains(1, ids);
+					Assert.DoesNotContain(till, ids);
+					var shops = Control<DbSearchComboBox>(tills, "cbShop");
+					shops.FillComboBox();
+					List<int> offered = Enumerable.Range(0, shops.RecordCount).Select(i => Convert.ToInt32(shops.PopupControl.GetRecordID(i))).ToList();
+					Assert.Contains(1, offered);
+					Assert.DoesNotContain(shop, offered);
+					shops.SelectRecord(offered.IndexOf(1));
+					Assert.Equal(1, Convert.ToInt32(shops.DbValue));
+				}, code.ToString());
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM location_criteria WHERE visibility_criteria_id = " + criterion);
 			}
 		}
 
