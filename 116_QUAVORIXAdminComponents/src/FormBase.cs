@@ -305,7 +305,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public virtual void ActionSearch()
         {
-            if (!EnableToolbarSearch || !Allowed(BeforeActionSearch))
+            if (!EnableToolbarSearch || !CommitGridRows(this) || !Allowed(BeforeActionSearch))
                 return;
             // The search is read before the records shown are left: BeforeLeaveRow may reset the search fields.
             string search = dbController.SearchStatement == null || dbController.SearchStatement.Length == 0 ? null : dbController.Search();
@@ -432,7 +432,7 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public virtual void ActionClear()
         {
-            if (!EnableToolbarClean || !Allowed(BeforeActionClear) || !DiscardModifiedFormData())
+            if (!EnableToolbarClean || !CommitGridRows(this) || !Allowed(BeforeActionClear) || !DiscardModifiedFormData())
                 return;
             loadingSelection = true;
             grdSearch.DataSource = null;
@@ -468,12 +468,28 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Before leaving the records shown: when they were changed, asks whether to save them
-        /// (not on a form whose Update is off: it saves its data itself, or not at all).
-        /// False when the user cancels (or the save failed).
+        /// Commits the row each grid under parent holds in edit (its open editor, a changed or new
+        /// focused row), as a move to another row does, so its ValidateRow and RowUpdated run; false
+        /// when a row stays invalid.
+        /// </summary>
+        private static bool CommitGridRows(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+                if (child is GridControl grid && grid.MainView is ColumnView view && !view.UpdateCurrentRow() || !CommitGridRows(child))
+                    return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Before leaving the records shown: the grids' rows in edit are committed first; when the
+        /// records were changed, asks whether to save them (not on a form whose Update is off: it
+        /// saves its data itself, or not at all).
+        /// False when the user cancels (or the save failed, or a grid's row stays invalid).
         /// </summary>
         public bool DiscardModifiedFormData()
         {
+            if (!CommitGridRows(this))
+                return false;
             bool modified = EnableToolbarUpdate && dbController.SelectedRecords.RecordCount > 0 && dbController.IsDataModified(SkipDisabledControlsCheck ? DisabledFieldNames() : null);
             BeforeLeaveRow?.Invoke(ref modified);
             if (!modified)

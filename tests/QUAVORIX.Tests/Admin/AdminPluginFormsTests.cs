@@ -559,6 +559,41 @@ namespace QUAVORIX.Tests
 			Assert.Equal("1 - Shop 1", shop);
 			Assert.True(closed);
 		}
+
+		[Fact]
+		public void TheTillDashboardCommitsItsChangedRowWhenItCloses()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("UPDATE tills SET concept_store_id = 1, default_profit_center_id = 1, business_channel = 1 WHERE id = 1");
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "DashboardTillForm").PerformClick();
+				Application.DoEvents();
+				var dashboard = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "DashboardTillForm");
+				dashboard.ActionSearch();
+				var view = (ColumnView)Find<GridControl>(dashboard, "grdDashboard").MainView;
+				view.FocusedRowHandle = view.LocateByValue("ID", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "BUSINESS_CHANNEL", 3); // the row stays in edit
+				AdminTestHost.Claim = f =>
+				{
+					string text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as string;
+					if (text == null || !text.StartsWith("Do"))
+						return false;
+					f.DialogResult = text.StartsWith("Do you want to save till") ? DialogResult.Yes : DialogResult.No; // saved, no retroactive effect
+					return true;
+				};
+				try
+				{
+					dashboard.Close(); // its X
+					Application.DoEvents();
+				}
+				finally { AdminTestHost.Claim = null; }
+			}, "Plugin.Calrafen.TransactionExtension.Admin.dll");
+			object channel = AdminTestHost.Scalar("SELECT business_channel FROM tills WHERE id = 1");
+			AdminTestHost.Execute("UPDATE tills SET concept_store_id = NULL, default_profit_center_id = NULL, business_channel = NULL WHERE id = 1");
+			Assert.Empty(problems);
+			Assert.Equal(3, Convert.ToInt32(channel));
+		}
 	}
 }
 #endif
