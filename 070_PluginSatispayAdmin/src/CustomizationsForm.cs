@@ -72,7 +72,9 @@ namespace Plugin.Satispay.Admin
 		public CustomizationsForm(DbController dbController)
 		{
 			base.dbController = dbController;
+			string[] searchColumnNames = dbController.SearchColumnNames; // InitializeComponent names this form's search columns: the host form's search list keeps its own
 			InitializeComponent();
+			dbController.SearchColumnNames = searchColumnNames;
 			FinalizeInit();
 		}
 

@@ -367,6 +367,18 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void TheTillsSearchListShowsItsColumnNamesOverTheirValues()
+		{
+			WithForm<TillsForm>((host, mainForm, form) =>
+			{
+				Click(mainForm, "Search");
+				var view = AdminTestHost.Control<GridView>(form, "vwSearch");
+				var shown = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex);
+				Assert.Equal(new[] { "Shop|1", "Code|1", "Description|Till 1", "Type|Touchscreen (OLD)" }, shown.Select(c => c.Caption + "|" + view.GetRowCellDisplayText(0, c)));
+			});
+		}
+
+		[Fact]
 		public void ACustomerSavedAndFoundAgainClosesWithoutTheModifiedQuestion()
 		{
 			int code = 30000000 + new Random(Guid.NewGuid().GetHashCode()).Next(9999999);
