@@ -24,7 +24,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         readonly DataGridView dgv;
         BaseEdit editor; int editorHandle; GridColumn editorColumn; object editorShownValue;
         int focusedHandle = GridControl.InvalidRowHandle; GridColumn focusedColumn;
-        int dgvEventDepth; bool layoutPending, syncing;
+        int dgvEventDepth; bool layoutPending, syncing, leaveRefused;
         Point lastClickCell = new Point(-1, -1);
         int expandedHandle = GridControl.InvalidRowHandle, expandedRelation; object expandedRow; GridView expandedDetail;
         List<int> rowMap; // while grouped: the handle of each grid row, a group row (-1, -2, …) before each group's rows
@@ -55,7 +55,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.KeyUp += (s, e) => RaiseKeyUp(e);
             dgv.KeyPress += OnGridKeyPress;
             dgv.Enter += (s, e) => { if (GridControl != null) GridControl.FocusedView = this; RaiseGotFocus(); };
-            dgv.Leave += (s, e) => RaiseLostFocus();
+            dgv.Leave += (s, e) => { if (!(GridControl ?? (Control)dgv).Contains(FocusedControl()) && !UpdateCurrentRow()) leaveRefused = true; RaiseLostFocus(); }; // the focus leaves the grid for another control (not for its navigator or detail): its row is committed as on a move to another row, as DevExpress commits the row that loses the focus
+            dgv.Validating += (s, e) => { e.Cancel = leaveRefused; leaveRefused = false; }; // a row that failed keeps the focus in the grid (and the clicked control gets no click)
             dgv.ColumnHeaderMouseClick += OnHeaderClick;
             dgv.ColumnWidthChanged += (s, e) => { if (!syncing && e.Column.Tag is GridColumn c) c.SetWidthQuiet(e.Column.Width); };
             dgv.ColumnDisplayIndexChanged += (s, e) => { if (!syncing) foreach (DataGridViewColumn dc in dgv.Columns) (dc.Tag as GridColumn)?.SetVisibleIndexQuiet(dc.DisplayIndex); };
@@ -611,14 +612,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         void OnEditorLeave(object sender, EventArgs e)
         {
             if (!dgv.IsHandleCreated) { CloseEditor(); return; }
-            Control active = dgv.FindForm();
-            while (active is ContainerControl c && c.ActiveControl != null) active = c.ActiveControl;
+            Control active = FocusedControl();
             if (active != dgv && !dgv.Contains(active)) PostEditor(); // the focus goes to another control of the form (a button that reads the grid): the value is in the row before it acts, as DevExpress posts it on leaving the grid
             dgv.BeginInvoke((Action)(() =>
             {
                 if (editor == sender && !editor.ContainsFocus && !(editor is PopupBaseEdit p && p.IsPopupOpen) && !(editor is ColorEdit)) CloseEditor();
             }));
         }
+
+        Control FocusedControl() { Control active = dgv.FindForm(); while (active is ContainerControl c && c.ActiveControl != null) active = c.ActiveControl; return active; }
 
         /// <summary>Stores the editor's value in the cell after ValidatingEditor accepts it.</summary>
         public override bool PostEditor()
@@ -648,7 +650,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var ed = editor; editor = null;
             ed.Properties.EditValueChanged -= OnEditorValueChanged;
             ed.KeyDown -= OnEditorKeyDown; ed.Leave -= OnEditorLeave;
-            bool hadFocus = ed.ContainsFocus;
+            bool hadFocus = ed.ContainsFocus && dgv.Contains(FocusedControl()); // not when the focus is leaving the grid (its row committed on the way): it goes on to the control clicked
             dgv.Controls.Remove(ed);
             ed.Dispose();
             if (hadFocus) dgv.Focus();

@@ -971,6 +971,54 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AShopVisibilityRowTypedAndCopiedToItsShopTypeIsStoredWithItsCopy()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO shops (id, code, description) VALUES (9202, 9202, 'Shop 2')");
+			AdminTestHost.Execute("INSERT INTO shop_types (id, code, description) VALUES (9202, '9202', 'Type')");
+			AdminTestHost.Execute("INSERT INTO shops_shop_types (id, shop_id, shop_type_id) VALUES (9202, 1, 9202), (9203, 9202, 9202)");
+			try
+			{
+				WithForm<ArticlesForm>((host, mainForm, form) =>
+				{
+					Type(Editor<DbMultiLanguageEdit>(form, "medDescription"), "Water");
+					Click(mainForm, "Search");
+					Editor<XtraTabControl>(form, "tabControl").SelectedTabPage = Editor<XtraTabPage>(form, "ArticlesFormPage");
+					var grid = Editor<DbGrid>(form, "gdShopVisibility");
+					// Shop 1, visible and visible for take-away, typed into the new row as picked in the cells' popups.
+					foreach (var cell in new[] { Tuple.Create("SHOP_ID", 1), Tuple.Create("VISIBLE_TO_APP", 0), Tuple.Create("VISIBLE_TO_APP_TA", 0) })
+					{
+						Type(grid, "{F2}");
+						Assert.Equal(cell.Item1, grid.MainView.FocusedColumn.FieldName);
+						grid.MainView.ActiveEditor.EditValue = cell.Item2;
+						if (cell.Item1 != "VISIBLE_TO_APP_TA")
+							Type(grid.MainView.ActiveEditor, "{TAB}");
+					}
+					AdminTestHost.Claim = f => f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is string text && text.StartsWith("Add or modify") && (f.DialogResult = DialogResult.Yes) == DialogResult.Yes;
+					try
+					{
+						var link = Editor<LinkLabel>(form, "llCopyToAllShops");
+						XClick(link, new Point(5, link.Height / 2)); // the focus leaves the grid for the link
+						for (int i = 0; i < 30 && !host.Messages.Any(); i++) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
+					}
+					finally { AdminTestHost.Claim = null; }
+					Assert.Equal(new[] { "Remember to Update to apply modifications" }, host.Messages);
+					host.Messages.Clear();
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal(new[] { "1|0|0", "9202|0|0" }, DbController.Records(Globals.SelectTable("SELECT shop_id, visible_to_app, visible_to_app_ta FROM app_art_per_shop_visible WHERE article_id = 1 ORDER BY shop_id")).Select(r => r["shop_id"] + "|" + r["visible_to_app"] + "|" + r["visible_to_app_ta"]));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM app_art_per_shop_visible WHERE article_id = 1");
+				AdminTestHost.Execute("DELETE FROM shops_shop_types WHERE shop_type_id = 9202");
+				AdminTestHost.Execute("DELETE FROM shop_types WHERE id = 9202");
+				AdminTestHost.Execute("DELETE FROM shops WHERE id = 9202");
+			}
+		}
+
+		[Fact]
 		public void ATableIsDraggedInHallDesignAsSoonAsTheFormOpens()
 		{
 			try
