@@ -42,6 +42,7 @@ namespace QUAVORIX.Admin.Components
         private bool hideSearchGrid;
         private bool horizontalSearchGrid;
         private bool loadingSelection;
+        private readonly List<string> specialSortColumns = new List<string>();
         private bool enableUpdate = true, enableInsert = true, enableDelete = true, enableUndo = true, enableClean = true, enableSearch = true;
         private int[] columnWidths, calculatedColumnWidths;
         private bool selectionReadOnly;
@@ -328,6 +329,7 @@ namespace QUAVORIX.Admin.Components
                 }
                 calculatedColumnWidths = CurrentColumnWidths();
                 ApplyColumnWidths();
+                specialSortColumns.Clear();
                 FillingSearchGrid?.Invoke(grdSearch, vwSearch);
                 loadingSelection = false;
                 if (rows.Rows.Count > dbController.MaxSearchRecords && dbController.MaxSearchRecords > 0)
@@ -596,14 +598,18 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Sorts the search list by the column, alphanumerically ("A2" before "A10").
+        /// Sorts the search list by the column, alphanumerically ("A2" before "A10"), within the
+        /// columns sorted so before it in this search (a till code within its shop's code).
         /// </summary>
         public void ApplySpecialSortToSearchGrid(string columnName, DbSortMode sortMode = DbSortMode.Alphanumeric)
         {
             if (sortMode != DbSortMode.Alphanumeric || !(grdSearch.DataSource is DataTable rows) || !rows.Columns.Contains(columnName))
                 return;
-            var comparer = ItemDescriptionsComparer<string>.GetComparer(true);
-            var sorted = rows.Rows.Cast<DataRow>().OrderBy(r => SafeConvert.ToString(r[columnName]), comparer).Select(r => r.ItemArray).ToList();
+            specialSortColumns.Add(columnName);
+            var order = rows.Rows.Cast<DataRow>().OrderBy(r => 0);
+            foreach (string column in specialSortColumns)
+                order = order.ThenBy(r => SafeConvert.ToString(r[column]), AlphanumComparer.Instance);
+            var sorted = order.Select(r => r.ItemArray).ToList();
             loadingSelection = true;
             rows.Rows.Clear();
             foreach (object[] values in sorted)

@@ -369,13 +369,25 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void TheTillsSearchListShowsItsColumnNamesOverTheirValues()
 		{
-			WithForm<TillsForm>((host, mainForm, form) =>
+			// Till "10" of shop 1 is listed after till 2 (the alphanumeric sort of the till codes within the shop's).
+			AdminTestHost.Connect();
+			int id = Convert.ToInt32(AdminTestHost.Scalar("SELECT nextval('seq_tills')"));
+			AdminTestHost.Execute("INSERT INTO tills (id, code, description, shop_id, till_type) VALUES (" + id + ", '10', 'Till 10', 1, 1)");
+			try
 			{
-				Click(mainForm, "Search");
-				var view = AdminTestHost.Control<GridView>(form, "vwSearch");
-				var shown = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex);
-				Assert.Equal(new[] { "Shop|1", "Code|1", "Description|Till 1", "Type|Touchscreen (OLD)" }, shown.Select(c => c.Caption + "|" + view.GetRowCellDisplayText(0, c)));
-			});
+				WithForm<TillsForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Search");
+					var view = AdminTestHost.Control<GridView>(form, "vwSearch");
+					var shown = view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex);
+					Assert.Equal(new[] { "Shop|1", "Code|1", "Description|Till 1", "Type|Touchscreen (OLD)" }, shown.Select(c => c.Caption + "|" + view.GetRowCellDisplayText(0, c)));
+					Assert.Equal(new[] { "1", "2", "10" }, Enumerable.Range(0, 3).Select(r => view.GetRowCellDisplayText(r, shown.ElementAt(1))));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM tills WHERE id = " + id);
+			}
 		}
 
 		[Fact]
