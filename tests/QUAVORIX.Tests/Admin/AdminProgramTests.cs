@@ -116,9 +116,10 @@ namespace QUAVORIX.Tests
 						continue;
 					try
 					{
-						forms[0].Invoke((Action)(() =>
+						forms[0].Invoke((Action)(() => AdminTestHost.Answer(mainForm, logins, messages)));
+						// The work runs on the main window's thread: the splash, while still open, has its own.
+						mainForm?.Invoke((Action)(() =>
 						{
-							AdminTestHost.Answer(mainForm, logins, messages);
 							if (mainForm != null && mainForm.Visible && QUAVORIX.Admin.Components.Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible) && Work(mainForm))
 							{
 								ribbon = mainForm.rcMain.Items.OfType<BarButtonItem>().Select(b => (b.Tag as Type)?.FullName).Where(n => n != null).ToArray();
