@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -75,10 +76,12 @@ namespace QUAVORIX.Utilities
             byte[] hash;
             if (algorithm == Algorithm.PBKDF2WithHmacSHA256_610000)
             {
-                using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(text, saltBytes, Pbkdf2Iterations, HashAlgorithmName.SHA256))
-                {
-                    hash = pbkdf2.GetBytes(32);
-                }
+                hash = new byte[32];
+                if (Environment.OSVersion.Platform != PlatformID.Unix || !OpenSslPbkdf2(text, saltBytes, hash))
+                    using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(text, saltBytes, Pbkdf2Iterations, HashAlgorithmName.SHA256))
+                    {
+                        hash = pbkdf2.GetBytes(32);
+                    }
             }
             else
             {
@@ -88,6 +91,32 @@ namespace QUAVORIX.Utilities
                 }
             }
             return Convert.ToBase64String(hash.Concat(saltBytes).ToArray());
+        }
+
+        [DllImport("libcrypto.so.3")]
+        private static extern IntPtr EVP_sha256();
+
+        [DllImport("libcrypto.so.3")]
+        private static extern int PKCS5_PBKDF2_HMAC(byte[] pass, int passLength, byte[] salt, int saltLength, int iterations, IntPtr digest, int keyLength, byte[] key);
+
+        /// <summary>
+        /// The same PBKDF2 through OpenSSL: under Mono the managed HMAC takes about ten seconds for
+        /// these iterations, a wait at each login. False where the library is not there.
+        /// </summary>
+        private static bool OpenSslPbkdf2(byte[] text, byte[] saltBytes, byte[] hash)
+        {
+            try
+            {
+                return PKCS5_PBKDF2_HMAC(text, text.Length, saltBytes, saltBytes.Length, Pbkdf2Iterations, EVP_sha256(), hash.Length, hash) == 1;
+            }
+            catch (DllNotFoundException)
+            {
+                return false;
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
