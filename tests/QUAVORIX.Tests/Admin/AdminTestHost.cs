@@ -62,6 +62,7 @@ namespace QUAVORIX.Tests
 		/// </summary>
 		public static T Run<T>(Func<AdminTestHost, T> work, params string[][] logins)
 		{
+			TestDatabases.KeepSeedOfToday();
 			T result = default(T);
 			Exception error = null;
 			var thread = new Thread(() =>

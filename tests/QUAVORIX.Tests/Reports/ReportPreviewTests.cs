@@ -79,6 +79,7 @@ namespace QUAVORIX.Tests
 					Key(KeyData.KeySuspendCustomer, 1);
 				}
 
+				TestDatabases.KeepSeedOfToday();
 				// The till fixture seats no table: its last two sales are given theirs (table 99) as a table's bill has them.
 				TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString),
 					"INSERT INTO trans_tables (transaction_id, table_num, hall_num, bill_num) SELECT id, '99', 1, 1 FROM transactions WHERE delete_operator_id IS NULL ORDER BY id DESC LIMIT 2",
