@@ -245,8 +245,9 @@ namespace QUAVORIX.Tests.Till
 			string shift = (string)_fixture.WaitFor(() => Scalar("SELECT CAST(id AS text) FROM closings WHERE till_id = 1 AND closing_date IS NOT NULL AND id > " + closed), "shift closed at the server");
 			// The shift's final count is stored with it, stamped by the treasury plug-in (043) as validated at the till
 			// (the server can show the closed shift a moment before its counts).
-			_fixture.WaitFor(() => string.Join(" ", ScalarRow("SELECT COUNT(*), MIN(validator_id) FROM drawer_counts WHERE is_init_drawer_count = 0 AND executor_module = 1 AND closing_id = " + shift)) == "1 1" ? "" : null,
-				"final count of the shift, stamped");
+			string finalCount = "SELECT COUNT(*), MIN(validator_id) FROM drawer_counts WHERE is_init_drawer_count = 0 AND executor_module = 1 AND closing_id = " + shift;
+			_fixture.WaitFor(() => string.Join(" ", ScalarRow(finalCount)) == "1 1" ? "" : null, "final count of the shift, stamped", must: false);
+			Assert.Equal("1 1", string.Join(" ", ScalarRow(finalCount)));
 		}
 
 		/// <summary>
