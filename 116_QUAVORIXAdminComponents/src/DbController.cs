@@ -498,14 +498,14 @@ namespace QUAVORIX.Admin.Components
         /// The value in a grid's open cell editor goes into its row, and the row into the records;
         /// at a save also a grid the form fills itself (not a DbGrid) gets its open row into its data
         /// source, which the form's SaveExtraRecordData saves (the Update button leaves the row open).
+        /// False when a grid's row stays invalid.
         /// </summary>
-        private void PostGridEditors(bool save = false)
+        private bool PostGridEditors(bool save = false)
         {
             var grids = new List<GridControl>(GetDbGrids());
             if (save && OwnerForm != null)
                 Collect(OwnerForm, grids, c => c is GridControl && !(c is DbGrid), c => c is IDbControl || c is GridControl);
-            foreach (GridControl grid in grids)
-                grid.MainView?.UpdateCurrentRow();
+            return grids.All(grid => grid.MainView?.UpdateCurrentRow() != false);
         }
 
         /// <summary>
@@ -516,7 +516,8 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public int[] Update()
         {
-            PostGridEditors(true);
+            if (!PostGridEditors(true))
+                return new int[0];
             CopyControlsToRecords(); // the input check reads what the screen holds
             if (CheckUserInput != null && CheckUserInput.GetInvocationList().Any(h => !((CheckUserInputEvent)h)()))
                 return new int[0];

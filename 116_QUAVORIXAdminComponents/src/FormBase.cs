@@ -372,7 +372,7 @@ namespace QUAVORIX.Admin.Components
         {
             // A new record is checked by BeforeActionInsert when it is saved, a loaded one by BeforeActionUpdate.
             bool isNew = DbController.Records(dbController.SelectedRecords).Any(dbController.IsNew);
-            if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !Allowed(isNew ? BeforeActionInsert : BeforeActionUpdate))
+            if (!EnableToolbarUpdate || dbController.SelectedRecords.RecordCount == 0 || !CommitGridRows(this) || !Allowed(isNew ? BeforeActionInsert : BeforeActionUpdate))
                 return false;
             Validate();
             int[] saved = dbController.Update();

@@ -120,6 +120,7 @@ namespace QUAVORIX.Admin
 
 			if (generateReport)
 			{
+				SetCultureInfo();
 				new ReportScheduler(args).GenerateReport(ReportsDirectories, _pluginsDirectories);
 				return;
 			}

@@ -119,6 +119,8 @@ namespace DevExpress.XtraGrid.Views.Base
         HashSet<string> fields = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         protected readonly List<int> rows = new List<int>();
         protected object pendingNew;
+        /// <summary>The user opened an editor on the new-item row and changed no value yet: leaving it adds no row, as in DevExpress.</summary>
+        protected bool pendingNewUntouched;
         /// <summary>The row (pending new row or an existing row in edit) whose changes are not committed yet.</summary>
         protected object editingRow;
         protected bool rowModified => editingRow != null;
@@ -383,6 +385,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             finally { internalChange = false; }
             if (rowHandle == FocusedRowHandle || row == pendingNew) editingRow = row;
+            if (row == pendingNew) pendingNewUntouched = false;
             InvalidateRow(rowHandle);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
@@ -481,6 +484,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             finally { internalChange = false; }
             if (pendingNew == null) return false;
+            pendingNewUntouched = false;
             editingRow = pendingNew;
             OnDataRefreshed(null);
             InitNewRow?.Invoke(this, new Grid.InitNewRowEventArgs(GridControl.NewItemRowHandle));
@@ -495,6 +499,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var row = GetRow(rowHandle);
             if (row == null || row != editingRow) return true;
+            if (row == pendingNew && pendingNewUntouched) { CancelUpdateCurrentRow(); return true; }
             var v = new ValidateRowEventArgs(rowHandle, row);
             ValidateRow?.Invoke(this, v);
             if (!v.Valid && !HandleInvalidRow(rowHandle, row, v.ErrorText)) return false;

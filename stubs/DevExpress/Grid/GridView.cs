@@ -555,7 +555,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             int h = focusedHandle; var col = focusedColumn;
             if (!CanEdit(col) || !IsValidOrNewRow(h)) return false;
             if (!RaiseShowingEditor()) return false;
-            if (h == GridControl.NewItemRowHandle && pendingNew == null && !AddNewRowCore()) return false;
+            if (h == GridControl.NewItemRowHandle && pendingNew == null) { if (!AddNewRowCore()) return false; pendingNewUntouched = true; }
             var item = GetEditItem(h, col, true);
             if (item == null) return false;
             int r = HandleToRow(h), ci = ColumnIndexOf(col);

@@ -474,11 +474,13 @@ namespace QUAVORIX.Tests
 					// Down past the row being added adds it: the new-item row follows it.
 					Type(grid, "{DOWN}");
 					Assert.Equal(new[] { 1, DevExpress.XtraGrid.GridControl.NewItemRowHandle }, new[] { grid.MainView.DataRowCount, grid.MainView.FocusedRowHandle });
+					Type(grid, "{F2}"); // the new row's payment editor, left with nothing picked: no row
 					Click(mainForm, "Update");
 					Assert.Empty(host.Messages);
 					Assert.False(form.dbController.IsDataModified(null)); // saved without a type: not taken for changed
 					DbDataRecord saved = Globals.SelectTable("SELECT i.* FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'").GetRecord(0);
 					Assert.Equal(new[] { 1, 1, 1 }, new[] { "payment_id", "currency_id", "payment_type" }.Select(f => Convert.ToInt32(saved[f])));
+					Assert.Equal(1L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'")));
 				});
 			}
 			finally
@@ -486,6 +488,49 @@ namespace QUAVORIX.Tests
 				AdminTestHost.Execute("DELETE FROM withdrawal_items WHERE withdrawal_id IN (SELECT id FROM withdrawals WHERE code = '" + code + "')");
 				AdminTestHost.Execute("DELETE FROM lan_withdrawals WHERE parent_id IN (SELECT id FROM withdrawals WHERE code = '" + code + "')");
 				AdminTestHost.Execute("DELETE FROM withdrawals WHERE code = '" + code + "'");
+			}
+		}
+
+		[Fact]
+		public void ASupplementRefusedAtUpdateStaysWithItsErrorAndIsStoredOnceMended()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("UPDATE articles SET is_addition = 1 WHERE id = 2"); // coffee: behaviour Addition
+			try
+			{
+				WithForm<SupplementsForm>((host, mainForm, form) =>
+				{
+					((SimpleButton)form.GetControlByName("btnLoadGrid")).PerformClick();
+					var grid = Editor<DbGrid>(form, "grdSupplements");
+					var view = (GridView)grid.MainView;
+					view.FocusedRowHandle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
+					view.FocusedColumn = view.Columns["MENU_ID"];
+					// Menu 1, Water, Standard, and coffee as its supplement, as picked in the cells' popups.
+					foreach (var cell in new[] { Tuple.Create("MENU_ID", 1), Tuple.Create("ARTICLE_ID", 1), Tuple.Create("PRICELEVEL_ID", 1), Tuple.Create("SUPPLEMENT_ID", 2) })
+					{
+						Type(grid, "{F2}");
+						Assert.Equal(cell.Item1, view.FocusedColumn.FieldName);
+						view.ActiveEditor.EditValue = cell.Item2;
+						Type(view.ActiveEditor, "{TAB}");
+					}
+					Assert.Equal("SUPPLEMENT_ID", view.FocusedColumn.FieldName); // refused: its editor stays
+					Click(mainForm, "Update");
+					Assert.Equal(0L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM supplements WHERE article_id = 1")));
+					Assert.NotEmpty(view.ActiveEditor.ErrorText);
+					view.ActiveEditor.EditValue = 6; // extra cheese
+					Type(view.ActiveEditor, "{TAB}");
+					Type(grid, "{F2}");
+					view.ActiveEditor.EditValue = 0.30m;
+					Click(mainForm, "Update");
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+				});
+				Assert.Equal("1 1 1 6 30", AdminTestHost.Scalar("SELECT string_agg(concat_ws(' ', menu_id, article_id, pricelevel_id, supplement_id, round(price * 100)), ',') FROM supplements WHERE article_id = 1"));
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM supplements WHERE article_id = 1");
+				AdminTestHost.Execute("UPDATE articles SET is_addition = 0 WHERE id = 2");
 			}
 		}
 

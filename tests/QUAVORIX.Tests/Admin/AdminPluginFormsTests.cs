@@ -374,7 +374,8 @@ namespace QUAVORIX.Tests
 
 		/// <summary>
 		/// A report scheduling made in its form mails its report, under the scheduling's subject,
-		/// when the Admin runs with /GenerateReport, as README says (to an SMTP sink here).
+		/// when the Admin runs with /GenerateReport, as README says (to an SMTP sink here), its dates
+		/// in the System parameters' format.
 		/// </summary>
 		[Fact]
 		public void AScheduledReportIsGeneratedAndMailed()
@@ -393,7 +394,7 @@ namespace QUAVORIX.Tests
 					"SCHEDULE_ACTION", 2, "MAIL_SENDER", "admin@localhost", "SMTP_SERVER", "127.0.0.1", "SMTP_PORT", port };
 				for (int i = 0; i < fields.Length; i += 2)
 					Set(scheduling, (string)fields[i], fields[i + 1]);
-				AddRow(Find<DbGrid>(scheduling, "grdDetails"), "REPORT_NAME", "SimpleList", "REPORT_TYPE", "Report.SimpleList.SimpleListReportForm");
+				AddRow(Find<DbGrid>(scheduling, "grdDetails"), "REPORT_NAME", "DailyTurnover", "REPORT_TYPE", "Report.DailyTurnover.DailyTurnoverParametersForm");
 				AddRow(Find<DbGrid>(scheduling, "grdRecipients"), "MAIL_RECIPIENT", "boss@localhost");
 				Assert.True(scheduling.ActionUpdate());
 			});
@@ -402,13 +403,18 @@ namespace QUAVORIX.Tests
 			string folder = Path.Combine(Path.GetTempPath(), "quavorix-generate-" + Guid.NewGuid().ToString("N"));
 			CoordinatorFixture.CopyFolder(AdminFolder, folder);
 			File.WriteAllText(Path.Combine(folder, "dbaliases.config"), "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
-			var start = new ProcessStartInfo("mono", "QUAVORIX.Admin.Runner.exe /GenerateReport ReportFullName=Report.SimpleList.SimpleListReportForm User=1 Password=1234") { WorkingDirectory = folder, UseShellExecute = false };
+			var start = new ProcessStartInfo("mono", "QUAVORIX.Admin.Runner.exe /GenerateReport ReportFullName=Report.DailyTurnover.DailyTurnoverParametersForm User=1 Password=1234") { WorkingDirectory = folder, UseShellExecute = false };
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			using (Process admin = Process.Start(start))
 				Assert.True(admin.WaitForExit(180000), "the Admin did not end");
 			Assert.True(mail.Wait(10000), "no mail");
-			Assert.Contains("filename=\"Simple List Report.pdf\"", mail.Result);
-			Assert.Contains("Subject: Scheduled report: Plugin forms scheduling (SimpleList)\n", mail.Result);
+			Assert.Contains("Subject: Scheduled report: Plugin forms scheduling (DailyTurnover)\n", mail.Result);
+			// Its dates in the System parameters' format (dd/MM/yyyy in the seed), not the machine's.
+			int at = mail.Result.IndexOf("\n\n", mail.Result.IndexOf("filename=\"Daily turnover report.pdf\"")) + 2;
+			string pdf = Path.Combine(folder, "mailed.pdf");
+			File.WriteAllBytes(pdf, Convert.FromBase64String(mail.Result.Substring(at, mail.Result.IndexOf("\n--", at) - at)));
+			var text = Process.Start(new ProcessStartInfo("pdftotext", "-layout " + pdf + " -") { UseShellExecute = false, RedirectStandardOutput = true });
+			Assert.Contains(DateTime.Today.ToString("dd/MM/yyyy"), text.StandardOutput.ReadToEnd());
 			sink.Stop();
 		}
 
