@@ -35,7 +35,10 @@ namespace DevExpress.XtraReports.UI
                 int last = pd.PrinterSettings.PrintRange == PrintRange.SomePages ? Math.Min(doc.Pages.Count, pd.PrinterSettings.ToPage) : doc.Pages.Count;
                 if (next < doc.Pages.Count)
                 {
-                    e.Graphics.PageUnit = GraphicsUnit.Display;
+                    // Mono's printer graphics (libgdiplus' PostScript) places text in points whatever its PageUnit (lines follow it),
+                    // and keeps its transform from page to page: there it measures in points, scaled to hundredths of an inch.
+                    if (Type.GetType("Mono.Runtime") != null) { e.Graphics.PageUnit = GraphicsUnit.Point; e.Graphics.ResetTransform(); e.Graphics.ScaleTransform(0.72f, 0.72f); }
+                    else e.Graphics.PageUnit = GraphicsUnit.Display;
                     e.Graphics.TranslateTransform(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
                     ReportDocument.DrawPage(e.Graphics, doc.Pages[next]);
                 }

@@ -2,7 +2,9 @@
 #if ADMIN_TESTS
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -272,6 +274,52 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// The daily turnover printed as the Admin prints a report, on CUPS' printer PDF (cups-pdf,
+		/// as .ci/run sets it up), holds as text a column title and a figure its preview shows.
+		/// </summary>
+		[PdfPrinterFact]
+		public void PrintedReportHoldsTheTextsAndFiguresOfItsPreview()
+		{
+			string failure = _admin.Admin.Preview("Report.DailyTurnover.DailyTurnoverParametersForm");
+			Assert.True(failure == null, failure);
+			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+			Directory.CreateDirectory(folder);
+			string[] before = Directory.GetFiles(folder, "*.pdf");
+			_admin.Admin.Print("PDF");
+			for (DateTime end = DateTime.Now.AddMinutes(1); Run("lpstat", "-o PDF").Length > 0 && DateTime.Now < end; Thread.Sleep(500)) { }
+			string pdf = Directory.GetFiles(folder, "*.pdf").Except(before).OrderBy(File.GetLastWriteTimeUtc).LastOrDefault();
+			Assert.True(pdf != null, "no PDF printed in " + folder);
+			string printed = Run("pdftotext", "\"" + pdf + "\" -");
+			File.Delete(pdf);
+			string figure = Regex.Match(_admin.Admin.Text, @"(?<![\d.])[1-9]\d*\.\d\d(?![\d.])").Value;
+			Assert.True(printed.Contains("Turnover") && figure.Length > 0 && printed.Contains(figure), "the print lacks the title Turnover or the figure " + figure + ":\n" + printed);
+		}
+
+		/// <summary>A fact run where CUPS has a printer named PDF.</summary>
+		public sealed class PdfPrinterFactAttribute : FactAttribute
+		{
+			public PdfPrinterFactAttribute()
+			{
+				if (!Run("lpstat", "-p PDF").StartsWith("printer PDF "))
+					Skip = "no CUPS printer named PDF (lpstat -p PDF)";
+			}
+		}
+
+		/// <summary>What a command writes out; nothing where it is not installed.</summary>
+		private static string Run(string command, string arguments)
+		{
+			try
+			{
+				using (Process process = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+					return process.StandardOutput.ReadToEnd();
+			}
+			catch (Win32Exception)
+			{
+				return "";
+			}
+		}
+
+		/// <summary>
 		/// With its bar chart ticked, the best articles list draws a bar per article (the chart reads
 		/// the table its data member names in the data set the form gives it), not only its axes.
 		/// </summary>
@@ -511,6 +559,9 @@ namespace QUAVORIX.Tests
 				}));
 				return result;
 			}
+
+			/// <summary>Prints the last preview's report as the Admin prints one (ReportParameterForm.ExecuteReport).</summary>
+			public void Print(string printer) => _mainForm.Invoke((Action)(() => _report.Print(printer)));
 
 			public int Pages => _report.PageCount;
 
