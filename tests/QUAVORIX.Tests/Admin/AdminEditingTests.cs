@@ -478,9 +478,10 @@ namespace QUAVORIX.Tests
 					Click(mainForm, "Update");
 					Assert.Empty(host.Messages);
 					Assert.False(form.dbController.IsDataModified(null)); // saved without a type: not taken for changed
-					DbDataRecord saved = Globals.SelectTable("SELECT i.* FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'").GetRecord(0);
+					var items = Globals.SelectTable("SELECT i.* FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'");
+					Assert.Equal(1, items.RecordCount);
+					DbDataRecord saved = items.GetRecord(0);
 					Assert.Equal(new[] { 1, 1, 1 }, new[] { "payment_id", "currency_id", "payment_type" }.Select(f => Convert.ToInt32(saved[f])));
-					Assert.Equal(1L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM withdrawal_items i JOIN withdrawals w ON w.id = i.withdrawal_id WHERE w.code = '" + code + "'")));
 				});
 			}
 			finally

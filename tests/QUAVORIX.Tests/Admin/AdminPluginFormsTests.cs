@@ -413,8 +413,7 @@ namespace QUAVORIX.Tests
 			int at = mail.Result.IndexOf("\n\n", mail.Result.IndexOf("filename=\"Daily turnover report.pdf\"")) + 2;
 			string pdf = Path.Combine(folder, "mailed.pdf");
 			File.WriteAllBytes(pdf, Convert.FromBase64String(mail.Result.Substring(at, mail.Result.IndexOf("\n--", at) - at)));
-			var text = Process.Start(new ProcessStartInfo("pdftotext", "-layout " + pdf + " -") { UseShellExecute = false, RedirectStandardOutput = true });
-			Assert.Contains(DateTime.Today.ToString("dd/MM/yyyy"), text.StandardOutput.ReadToEnd());
+			Assert.Contains(DateTime.Today.ToString("dd/MM/yyyy"), ReportPreviewTests.Run("pdftotext", "-layout " + pdf + " -"));
 			sink.Stop();
 		}
 

@@ -306,7 +306,7 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>What a command writes out; nothing where it is not installed.</summary>
-		private static string Run(string command, string arguments)
+		internal static string Run(string command, string arguments)
 		{
 			try
 			{
