@@ -42,7 +42,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.CellPainting += OnCellPainting;
             dgv.RowPostPaint += OnRowPostPaint;
             dgv.CurrentCellChanged += (s, e) => Guard(OnCurrentCellChanged);
-            dgv.SelectionChanged += (s, e) => { if (!syncing) SelectionChanged?.Invoke(this, EventArgs.Empty); }; // after Mono's grid moved its selected rows, which it does after the current cell
+            dgv.SelectionChanged += (s, e) => { if (!syncing && (IsValidRowHandle(focusedHandle) || dgv.SelectedRows.Count > 0 || dgv.RowCount == 0)) SelectionChanged?.Invoke(this, EventArgs.Empty); }; // after Mono's grid moved its selected rows, which it does after the current cell; not while it clears them to make a first row current (rows, none focused or selected, as after a deferred refresh gave an empty list its row), which DevExpress does not tell
             dgv.CellMouseClick += OnCellMouseClick;
             dgv.CellMouseDown += (s, e) => { lastClickCell = dgv.CurrentCell == null ? new Point(-1, -1) : new Point(dgv.CurrentCell.ColumnIndex, dgv.CurrentCell.RowIndex); };
             dgv.CellMouseDoubleClick += (s, e) => { if (e.RowIndex >= 0) RaiseDoubleClick(new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta)); };

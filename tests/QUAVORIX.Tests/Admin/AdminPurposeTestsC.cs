@@ -849,6 +849,46 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// The first promotion saved from a search that found nothing stays shown with its simple
+		/// actions once the list took its row, and a next change of its description is stored.
+		/// </summary>
+		[Fact]
+		public void FirstPromotionSavedFromAnEmptyListStaysShownAndIsSavedAgain()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var promotions = AdminTestHost.Open<PromotionsForm>(mainForm);
+					AdminPurposeTestsB.Set(promotions, "CODE", "PCFS");
+					promotions.ActionSearch(); // nothing found
+					promotions.ActionInsert();
+					AdminPurposeTestsB.Set(promotions, "CODE", "PCFS", "DESCRIPTION", "Purpose C first save", "USE_SIMPLE_ACTIONS", 1);
+					var view = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DbGrid>(promotions, "grdPromotionSimpleActions").MainView;
+					for (int article = 1; article <= 2; article++)
+					{
+						view.AddNewRow();
+						view.SetRowCellValue(view.FocusedRowHandle, "ARTICLE_ID", article);
+						view.SetRowCellValue(view.FocusedRowHandle, "ACTIVATION_ACTION", 3);
+						view.SetRowCellValue(view.FocusedRowHandle, "ACTION_AMOUNT", 10m);
+						Assert.True(view.UpdateCurrentRow());
+					}
+					Assert.True(promotions.ActionUpdate(), string.Join(" | ", h.Messages));
+					Application.DoEvents(); // the list shows its new row
+					Assert.Equal(2, view.DataRowCount);
+					AdminPurposeTestsB.Set(promotions, "DESCRIPTION", "Purpose C second save");
+					Assert.True(promotions.ActionUpdate(), string.Join(" | ", h.Messages));
+				});
+				Assert.Empty(host.Messages);
+				Assert.Equal("Purpose C second save", Scalar("SELECT description FROM promotions WHERE code = 'PCFS'"));
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM promotion_simple_actions WHERE promotion_id IN (SELECT id FROM promotions WHERE code = 'PCFS')") + Execute("DELETE FROM promotions WHERE code = 'PCFS'"));
+			}
+		}
+
+		/// <summary>
 		/// 050's Dashboard Tills: till 1 given business channel 2 in the grid opens the Retroactive
 		/// transactions form, which counts till 1's two sales of today stored with channel 1.
 		/// </summary>
