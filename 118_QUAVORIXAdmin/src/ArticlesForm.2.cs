@@ -442,6 +442,8 @@ namespace QUAVORIX.Admin
                     view.Tag = uomRecord;
                     view.ShowingEditor += vwPrices_ShowingEditor;
                     newGrid.Setup();
+                    // Its empty rows read as grdPrices' are, with the columns computed by SQL (READONLY).
+                    newGrid.DataSource = newGrid.SelectData();
                     foreach (GridColumn gridColumn in newGrid.MainView.Columns)
                     {
                         gridColumn.Caption = Trl.T(gridColumn.Caption);

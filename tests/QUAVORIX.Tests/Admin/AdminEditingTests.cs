@@ -848,6 +848,56 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AnArticlesPricesTypedInEachUnitTabAreStoredWithTheirUnitsAndShownAgain()
+		{
+			string tag = "V" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			int group = 900000 + new Random(Guid.NewGuid().GetHashCode()).Next(99999);
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO uom_groups (id, code, description) VALUES (" + group + ", '" + tag + "', 'Bottles')");
+			foreach (string unit in new[] { "'Small', 1, 1", "'Large', 2, 0" })
+				AdminTestHost.Execute("INSERT INTO uom_units (id, description, display_description, factor, is_default, uom_group_id) VALUES (get_unique_key('UOM_UNITS'), " + unit.Split(',')[0] + ", " + unit + ", " + group + ")");
+			AdminTestHost.Execute("INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, visibility_criteria_id, is_addition, is_container, is_supplement, uom_group_id) " +
+				"VALUES (get_unique_key('ARTICLES'), '" + tag + "', '" + tag + " Salad', 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0, " + group + ")");
+			AdminTestHost.Execute("INSERT INTO prices (id, article_id, pricelevel_id, uom_unit_id, price) SELECT get_unique_key('PRICES'), a.id, 1, u.id, 1 FROM articles a, uom_units u WHERE a.code = '" + tag + "' AND u.uom_group_id = " + group + " AND u.is_default = 1");
+			try
+			{
+				WithForm<ArticlesForm>((host, mainForm, form) =>
+				{
+					var units = Editor<XtraTabControl>(form, "tabPriceGrids");
+					Func<DbGrid[]> grids = () => units.TabPages.Select(p => p.Controls.OfType<DbGrid>().Single()).ToArray();
+					Type(Editor<DbMultiLanguageEdit>(form, "medDescription"), tag);
+					Click(mainForm, "Search");
+					Editor<XtraTabControl>(form, "tabControl").SelectedTabPage = Editor<XtraTabPage>(form, "tabPrices");
+					Assert.Equal(new[] { "Small", "Large" }, units.TabPages.Select(p => p.Text));
+					foreach (var price in new[] { Tuple.Create(0, "1.50"), Tuple.Create(1, "2.80") })
+					{
+						units.SelectedTabPageIndex = price.Item1;
+						DbGrid grid = grids()[price.Item1];
+						grid.MainView.FocusedRowHandle = 0;
+						grid.MainView.FocusedColumn = grid.MainView.Columns["PRICE"];
+						Type(grid, "{F2}");
+						Type(grid.MainView.ActiveEditor, price.Item2);
+						Type(grid.MainView.ActiveEditor, "{ENTER}");
+					}
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+					Assert.Equal("Small 1.50 Large 2.80", AdminTestHost.Scalar("SELECT string_agg(u.description || ' ' || CAST(CAST(p.price AS numeric(5,2)) AS varchar), ' ' ORDER BY u.factor) FROM prices p JOIN uom_units u ON u.id = p.uom_unit_id JOIN articles a ON a.id = p.article_id WHERE a.code = '" + tag + "'"));
+					Click(mainForm, "Search");
+					Func<int, decimal[]> shown = i => Enumerable.Range(0, grids()[i].MainView.DataRowCount).Select(h => Convert.ToDecimal(grids()[i].MainView.GetRowCellValue(h, "PRICE"))).ToArray();
+					Assert.Contains(1.50m, shown(0)); // the default unit's tab is grdPrices, which holds the other units' rows too
+					Assert.Equal(new[] { 2.80m }, shown(1));
+				});
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM prices WHERE article_id IN (SELECT id FROM articles WHERE code = '" + tag + "')");
+				AdminTestHost.Execute("DELETE FROM articles WHERE code = '" + tag + "'");
+				AdminTestHost.Execute("DELETE FROM uom_units WHERE uom_group_id = " + group);
+				AdminTestHost.Execute("DELETE FROM uom_groups WHERE id = " + group);
+			}
+		}
+
+		[Fact]
 		public void ANewComplexFilterWithAGroupIsStored()
 		{
 			string code = "F" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
