@@ -67,9 +67,9 @@ namespace DevExpress.XtraReports.UI
 
         static void Apply(XtraReport report, XElement root)
         {
+            report.Landscape = (bool?)root.Attribute("Landscape") ?? report.Landscape;
             report.PageWidth = (int?)root.Attribute("PageWidth") ?? report.PageWidth;
             report.PageHeight = (int?)root.Attribute("PageHeight") ?? report.PageHeight;
-            report.Landscape = (bool?)root.Attribute("Landscape") ?? report.Landscape;
             string m = (string)root.Attribute("Margins");
             if (m != null)
             {

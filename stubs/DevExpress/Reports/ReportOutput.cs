@@ -24,8 +24,10 @@ namespace DevExpress.XtraReports.UI
             if (doc.Pages.Count > 0)
             {
                 SizeF s = doc.Pages[0].Size;
-                pd.DefaultPageSettings.Landscape = s.Width > s.Height;
-                pd.DefaultPageSettings.PaperSize = new PaperSize("Report", (int)Math.Min(s.Width, s.Height), (int)Math.Max(s.Width, s.Height));
+                // Under Mono (CUPS) only the first page keeps Landscape: there the paper takes the page's own width and height.
+                bool turn = s.Width > s.Height && Type.GetType("Mono.Runtime") == null;
+                pd.DefaultPageSettings.Landscape = turn;
+                pd.DefaultPageSettings.PaperSize = new PaperSize("Report", (int)(turn ? s.Height : s.Width), (int)(turn ? s.Width : s.Height));
                 pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
             }
             int next = 0;

@@ -60,6 +60,7 @@ namespace DevExpress.XtraReports.UI
     {
         ReportUnit unit;
         PaperKind paperKind = PaperKind.Letter;
+        bool landscape;
         internal ReportDocument document;
 
         public XtraReport()
@@ -75,7 +76,16 @@ namespace DevExpress.XtraReports.UI
         public string Version { get; set; }
         public bool DrawGrid { get; set; }
         public float SnapGridSize { get; set; }
-        public bool Landscape { get; set; }
+        /// <summary>Turning the page swaps its width and height.</summary>
+        public bool Landscape
+        {
+            get { return landscape; }
+            set
+            {
+                if (value != landscape) { int w = PageWidth; PageWidth = PageHeight; PageHeight = w; }
+                landscape = value;
+            }
+        }
         public Margins Margins { get; set; }
         public int PageWidth { get; set; }
         public int PageHeight { get; set; }

@@ -255,17 +255,18 @@ namespace QUAVORIX.Tests
 		/// <summary>
 		/// Each title stands as its column's values do (a title aligned left over figures aligned
 		/// right read as the column left of it), and nothing runs past the page's right margin;
-		/// the financial overviews with their VAT and payments parts ticked.
+		/// the financial overviews with their VAT and payments parts ticked, the reports laid out
+		/// landscape with Landscape chosen.
 		/// </summary>
 		[Theory]
 		[InlineData("Report.DailyTurnover.DailyTurnoverParametersForm", "")]
-		[InlineData("Report.FinancialOverview1.FinancialOverview1Form", "chkVATReport chkPaymentReport")]
-		[InlineData("Report.FinancialOverview1.ProfitCenter.FinancialOverview1Form", "chkVATReport")]
-		[InlineData("Report.OperatorControl.OperatorControl", "")]
+		[InlineData("Report.FinancialOverview1.FinancialOverview1Form", "chkVATReport chkPaymentReport rdGroupLandscape")]
+		[InlineData("Report.FinancialOverview1.ProfitCenter.FinancialOverview1Form", "chkVATReport rdGroupLandscape")]
+		[InlineData("Report.OperatorControl.OperatorControl", "rdGroupLandscape")]
 		[InlineData("Report.TransactionList.TransactionsListForm", "")]
 		[InlineData("Report.OrderAndDelivery.OrdersReportForm", "")]
-		[InlineData("Report.Turnover.MicrosUmsatzberichtForm", "")]
-		[InlineData("Report.ArticleAnalisys.ProfitCenter.ArticleAnalisysForm", "")]
+		[InlineData("Report.Turnover.MicrosUmsatzberichtForm", "rdGroupLandscape")]
+		[InlineData("Report.ArticleAnalisys.ProfitCenter.ArticleAnalisysForm", "rdGroupLandscape")]
 		public void TitlesStandOverTheirValuesOnThePage(string formName, string ticked)
 		{
 			string failure = _admin.Admin.Preview(formName, ticked.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
@@ -282,6 +283,38 @@ namespace QUAVORIX.Tests
 		{
 			string failure = _admin.Admin.Preview("Report.DailyTurnover.DailyTurnoverParametersForm");
 			Assert.True(failure == null, failure);
+			string printed = Printed(out _);
+			string figure = Regex.Match(_admin.Admin.Text, @"(?<![\d.])[1-9]\d*\.\d\d(?![\d.])").Value;
+			Assert.True(printed.Contains("Turnover") && figure.Length > 0 && printed.Contains(figure), "the print lacks the title Turnover or the figure " + figure + ":\n" + printed);
+		}
+
+		/// <summary>
+		/// The simple list of 96 articles, Landscape chosen, printed on PDF: its 3 pages landscape A4,
+		/// unturned and whole (pages 2 and 3 came turned portrait, their numbers 2/3 and 3/3 cut off).
+		/// </summary>
+		[PdfPrinterFact]
+		public void PrintedLandscapeReportHasItsPagesWhole()
+		{
+			using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+				TestDatabases.Execute(central, "INSERT INTO articles (id, code, description, group_a_id, vat1_id, vat2_id, vat3_id, vat4_id, measure_unit_id, article_type, is_valid, " +
+					"visibility_criteria_id, is_addition, is_container, is_supplement) SELECT n, CAST(n AS VARCHAR(10)), 'Article ' || n, 1, 1, 1, 1, 1, 1, 1, 1, 1, 0, 0, 0 FROM generate_series(1001, 1090) n");
+			try
+			{
+				string failure = _admin.Admin.Preview("Report.SimpleList.SimpleListReportForm", "dbCbArticle", "rdGroupLandscape");
+				Assert.True(failure == null, failure);
+				string printed = Printed(out string info);
+				Assert.True(Regex.Matches(info, @"size: +841\S* x 595\S* .*\n.*rot: +0\n").Count == 3 && printed.Contains("2/3") && printed.Contains("3/3"), info + printed);
+			}
+			finally
+			{
+				using (var central = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
+					TestDatabases.Execute(central, "DELETE FROM articles WHERE id BETWEEN 1001 AND 1090");
+			}
+		}
+
+		/// <summary>The last preview's report printed on CUPS' printer PDF: its text, and its pages' sizes (pdfinfo).</summary>
+		private string Printed(out string info)
+		{
 			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			Directory.CreateDirectory(folder);
 			string[] before = Directory.GetFiles(folder, "*.pdf");
@@ -289,10 +322,22 @@ namespace QUAVORIX.Tests
 			for (DateTime end = DateTime.Now.AddMinutes(1); Run("lpstat", "-o PDF").Length > 0 && DateTime.Now < end; Thread.Sleep(500)) { }
 			string pdf = Directory.GetFiles(folder, "*.pdf").Except(before).OrderBy(File.GetLastWriteTimeUtc).LastOrDefault();
 			Assert.True(pdf != null, "no PDF printed in " + folder);
+			info = Run("pdfinfo", "-l 9 \"" + pdf + "\"");
 			string printed = Run("pdftotext", "\"" + pdf + "\" -");
 			File.Delete(pdf);
-			string figure = Regex.Match(_admin.Admin.Text, @"(?<![\d.])[1-9]\d*\.\d\d(?![\d.])").Value;
-			Assert.True(printed.Contains("Turnover") && figure.Length > 0 && printed.Contains(figure), "the print lacks the title Turnover or the figure " + figure + ":\n" + printed);
+			return printed;
+		}
+
+		/// <summary>The simple list's preview has portrait pages with Portrait chosen (as its form opens) and landscape ones with Landscape.</summary>
+		[Fact]
+		public void PreviewPagesTakeTheChosenOrientation()
+		{
+			foreach (string choice in new[] { "rdGroupPortrait", "rdGroupLandscape" })
+			{
+				string failure = _admin.Admin.Preview("Report.SimpleList.SimpleListReportForm", "dbCbArticle", choice);
+				Assert.True(failure == null, failure);
+				Assert.True(_admin.Admin.PageSize.Width > _admin.Admin.PageSize.Height == (choice == "rdGroupLandscape"), choice + ": " + _admin.Admin.PageSize);
+			}
 		}
 
 		/// <summary>A fact run where CUPS has a printer named PDF.</summary>
@@ -564,6 +609,17 @@ namespace QUAVORIX.Tests
 			public void Print(string printer) => _mainForm.Invoke((Action)(() => _report.Print(printer)));
 
 			public int Pages => _report.PageCount;
+
+			/// <summary>The size of the last preview's first page.</summary>
+			public System.Drawing.SizeF PageSize
+			{
+				get
+				{
+					object document = typeof(XtraReport).GetProperty("Document", Instance).GetValue(_report);
+					object page = ((System.Collections.IList)document.GetType().GetField("Pages").GetValue(document))[0];
+					return (System.Drawing.SizeF)page.GetType().GetField("Size").GetValue(page);
+				}
+			}
 
 			/// <summary>A field of the rows the visible charts of the last preview's parts draw.</summary>
 			public List<double> ChartValues(string field)
