@@ -76,8 +76,8 @@ namespace QUAVORIX.Admin.Components
             btnClose.Click += (sender, e) => Close();
             lblTitle = new LabelControl { Name = "lblTitle", Location = new Point(0, 0), Size = new Size(796, 52) };
             gcPageOrientation = new GroupControl { Name = "gcPageOrientation", Text = "Page orientation", Location = new Point(220, 457), Size = new Size(180, 45) };
-            rdGroupPortrait = new CheckEdit { Name = "rdGroupPortrait", Text = "Portrait", Location = new Point(5, 20), Size = new Size(75, 20), EditValue = true };
-            rdGroupLandscape = new CheckEdit { Name = "rdGroupLandscape", Text = "Landscape", Location = new Point(90, 20), Size = new Size(75, 20), EditValue = false };
+            rdGroupPortrait = new CheckEdit { Name = "rdGroupPortrait", Text = "Portrait", Location = new Point(5, 20), Size = new Size(75, 20), EditValue = false };
+            rdGroupLandscape = new CheckEdit { Name = "rdGroupLandscape", Text = "Landscape", Location = new Point(90, 20), Size = new Size(75, 20), EditValue = true };
             rdGroupPortrait.Properties.CheckStyle = CheckStyles.Radio;
             rdGroupLandscape.Properties.CheckStyle = CheckStyles.Radio;
             rdGroupPortrait.Properties.RadioGroupIndex = rdGroupLandscape.Properties.RadioGroupIndex = 1;

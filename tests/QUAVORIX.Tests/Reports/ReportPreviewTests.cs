@@ -255,18 +255,17 @@ namespace QUAVORIX.Tests
 		/// <summary>
 		/// Each title stands as its column's values do (a title aligned left over figures aligned
 		/// right read as the column left of it), and nothing runs past the page's right margin;
-		/// the financial overviews with their VAT and payments parts ticked, the reports laid out
-		/// landscape with Landscape chosen.
+		/// the financial overviews with their VAT and payments parts ticked.
 		/// </summary>
 		[Theory]
 		[InlineData("Report.DailyTurnover.DailyTurnoverParametersForm", "")]
-		[InlineData("Report.FinancialOverview1.FinancialOverview1Form", "chkVATReport chkPaymentReport rdGroupLandscape")]
-		[InlineData("Report.FinancialOverview1.ProfitCenter.FinancialOverview1Form", "chkVATReport rdGroupLandscape")]
-		[InlineData("Report.OperatorControl.OperatorControl", "rdGroupLandscape")]
+		[InlineData("Report.FinancialOverview1.FinancialOverview1Form", "chkVATReport chkPaymentReport")]
+		[InlineData("Report.FinancialOverview1.ProfitCenter.FinancialOverview1Form", "chkVATReport")]
+		[InlineData("Report.OperatorControl.OperatorControl", "")]
 		[InlineData("Report.TransactionList.TransactionsListForm", "")]
 		[InlineData("Report.OrderAndDelivery.OrdersReportForm", "")]
-		[InlineData("Report.Turnover.MicrosUmsatzberichtForm", "rdGroupLandscape")]
-		[InlineData("Report.ArticleAnalisys.ProfitCenter.ArticleAnalisysForm", "rdGroupLandscape")]
+		[InlineData("Report.Turnover.MicrosUmsatzberichtForm", "")]
+		[InlineData("Report.ArticleAnalisys.ProfitCenter.ArticleAnalisysForm", "")]
 		public void TitlesStandOverTheirValuesOnThePage(string formName, string ticked)
 		{
 			string failure = _admin.Admin.Preview(formName, ticked.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
@@ -328,7 +327,7 @@ namespace QUAVORIX.Tests
 			return printed;
 		}
 
-		/// <summary>The simple list's preview has portrait pages with Portrait chosen (as its form opens) and landscape ones with Landscape.</summary>
+		/// <summary>The simple list's preview has portrait pages with Portrait chosen and landscape ones with Landscape (as its form opens).</summary>
 		[Fact]
 		public void PreviewPagesTakeTheChosenOrientation()
 		{
