@@ -36,7 +36,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 VirtualMode = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AutoGenerateColumns = false, EditMode = DataGridViewEditMode.EditProgrammatically,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersWidth = 26, BackgroundColor = SystemColors.Window, BorderStyle = System.Windows.Forms.BorderStyle.None,
                 Dock = DockStyle.Fill, StandardTab = false, ShowCellToolTips = true, RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing,
-                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing, Stale = () => layoutPending && updateCount > 0
+                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing, Stale = () => layoutPending && updateCount > 0, Refuses = RefusesClick
             };
             dgv.CellValueNeeded += (s, e) => Guard(() => e.Value = CellText(e.RowIndex, e.ColumnIndex));
             dgv.CellPainting += OnCellPainting;
@@ -74,6 +74,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 1); }
             protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 2); }
             internal Func<bool> Stale;
+            internal Func<Point, bool> Refuses;
+            protected override bool ProcessDialogKey(Keys keyData) => ((keyData & ~Keys.Shift) != Keys.Tab || !ContainsFocus || Focused) && base.ProcessDialogKey(keyData); // Tab in an open editor goes on to the editor, whose KeyDown moves to the next cell once its value is taken (Mono's grid moved its current cell itself, or the focus out of the grid, and left a refused editor behind)
+            protected override void WndProc(ref Message m) { if (m.Msg == 0x201 && Refuses(new Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)))) return; base.WndProc(ref m); } // a left press the open editor refuses (its value is invalid) is not taken: the editor keeps the focus and its text, as DevExpress keeps an invalid editor
             protected override void OnPaint(PaintEventArgs e) { if (Stale()) e.Graphics.Clear(BackgroundColor); else base.OnPaint(e); } // columns changed between BeginUpdate and EndUpdate: nothing is shown till EndUpdate lays them out, as the commercial grid paints nothing while it is locked
             protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); if (HorizontalScrollBar.Value > 0 && IsHandleCreated && Columns.Cast<DataGridViewColumn>().All(c => c.AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill)) BeginInvoke((Action)(() => { HorizontalScrollBar.Value = 0; OnResize(EventArgs.Empty); })); } // columns that fill the grid (ColumnAutoWidth) are not scrolled: Mono rounds their widths a pixel or two past the grid, then scrolls a whole column away to show the last one whole (the first column vanished once the focus went back to the last column); its scroll takes the first column back at a resize
         }
@@ -283,9 +286,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (cell == null && dgv.RowCount > 0) return;
             int h = cell == null ? GridControl.InvalidRowHandle : RowToHandle(cell.RowIndex);
             var col = cell == null ? focusedColumn : ColumnAt(cell.ColumnIndex);
-            if (editor != null && (h != editorHandle || col != editorColumn)) CloseEditor();
+            if (editor != null && (h != editorHandle || col != editorColumn) && !CloseEditor()) { if (dgv.IsHandleCreated) dgv.BeginInvoke((Action)KeepEditorCell); return; } // a refused editor keeps its cell (Mono's grid moved its current cell itself, on a key the editor did not take), as DevExpress keeps an invalid editor open
             if (h != focusedHandle) SetFocus(h);
             if (col != focusedColumn) { var prev = focusedColumn; focusedColumn = col; RaiseFocusedColumnChanged(prev, col); }
+        }
+
+        void KeepEditorCell()
+        {
+            int r = HandleToRow(editorHandle), ci = ColumnIndexOf(editorColumn);
+            if (editor == null || r < 0 || r >= dgv.RowCount || ci < 0) return;
+            dgv.CurrentCell = dgv.Rows[r].Cells[ci];
+            if (!editor.ContainsFocus) editor.Focus();
         }
 
         public override GridColumn FocusedColumn
@@ -599,6 +610,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             return true;
         }
 
+        bool RefusesClick(Point p)
+        {
+            var t = dgv.HitTest(p.X, p.Y);
+            return editor != null && !(t.Type == DataGridViewHitTestType.Cell && RowToHandle(t.RowIndex) == editorHandle && ColumnAt(t.ColumnIndex) == editorColumn) && !PostEditor();
+        }
+
         void MoveColumn(int delta)
         {
             var cell = dgv.CurrentCell;
@@ -652,6 +669,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             ed.KeyDown -= OnEditorKeyDown; ed.Leave -= OnEditorLeave;
             bool hadFocus = ed.ContainsFocus && dgv.Contains(FocusedControl()); // not when the focus is leaving the grid (its row committed on the way): it goes on to the control clicked
             dgv.Controls.Remove(ed);
+            ed.ErrorText = ""; // its error icon goes with it
             ed.Dispose();
             if (hadFocus) dgv.Focus();
             dgv.Invalidate();

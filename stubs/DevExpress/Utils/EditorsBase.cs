@@ -75,8 +75,8 @@ namespace DevExpress.XtraEditors
         /// <summary>In a layout control the control keeps its preferred width instead of filling the item.</summary>
         public bool AutoSizeInLayoutControl { get; set; }
 
-        /// <summary>Text of the error icon shown beside the control.</summary>
-        public virtual string ErrorText { get => errors.GetError(this); set => errors.SetError(this, value ?? ""); }
+        /// <summary>Text of the error icon shown beside the control: a grid's in-place editor shows it on its left, in the grid (on its right it fell outside a grid's last column).</summary>
+        public virtual string ErrorText { get => errors.GetError(this); set { if (Parent is DataGridView) errors.SetIconAlignment(this, ErrorIconAlignment.MiddleLeft); errors.SetError(this, value ?? ""); } }
 
         protected virtual void UpdateToolTip()
         {

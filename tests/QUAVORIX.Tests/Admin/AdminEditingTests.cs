@@ -93,6 +93,19 @@ namespace QUAVORIX.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>
+		/// Presses Tab in the grid's open editor as the program's message loop takes it: first as a
+		/// dialog key of the editor and its parents (the grid's own Tab), then, when none took it, as a
+		/// key of the editor (SendKeys and DoEvents alone skip the dialog keys).
+		/// </summary>
+		private static void Tab(GridView view)
+		{
+			Control box = ((TextEdit)view.ActiveEditor).MaskBox;
+			Message key = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero); // WM_KEYDOWN
+			if (!box.PreProcessMessage(ref key))
+				Type(box, "{TAB}");
+		}
+
 		private static T Editor<T>(FormBase form, string name) where T : Control
 		{
 			return (T)form.GetControlByName(name);
@@ -506,20 +519,28 @@ namespace QUAVORIX.Tests
 					var view = (GridView)grid.MainView;
 					view.FocusedRowHandle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
 					view.FocusedColumn = view.Columns["MENU_ID"];
-					// Menu 1, Water, Standard, and coffee as its supplement, as picked in the cells' popups.
-					foreach (var cell in new[] { Tuple.Create("MENU_ID", 1), Tuple.Create("ARTICLE_ID", 1), Tuple.Create("PRICELEVEL_ID", 1), Tuple.Create("SUPPLEMENT_ID", 2) })
+					// Menu 1, Water, Standard, as picked in the cells' popups, and coffee's code typed as its supplement.
+					foreach (var cell in new[] { Tuple.Create("MENU_ID", 1), Tuple.Create("ARTICLE_ID", 1), Tuple.Create("PRICELEVEL_ID", 1) })
 					{
 						Type(grid, "{F2}");
 						Assert.Equal(cell.Item1, view.FocusedColumn.FieldName);
 						view.ActiveEditor.EditValue = cell.Item2;
-						Type(view.ActiveEditor, "{TAB}");
+						Tab(view);
 					}
-					Assert.Equal("SUPPLEMENT_ID", view.FocusedColumn.FieldName); // refused: its editor stays
+					Type(grid, "{F2}");
+					Type(view.ActiveEditor, "2");
+					Tab(view);
+					var rows = AdminTestHost.AllControls(grid).OfType<DataGridView>().Single();
+					Rectangle price = rows.GetCellDisplayRectangle(rows.CurrentCell.ColumnIndex + 1, rows.CurrentCell.RowIndex, false);
+					XClick(rows, new Point(price.X + 5, price.Y + 5)); // the row's Price cell
+					for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+					Assert.Equal("SUPPLEMENT_ID", view.FocusedColumn.FieldName); // refused: its editor stays, with its text
+					Assert.Equal("2", view.ActiveEditor.Text);
 					Click(mainForm, "Update");
 					Assert.Equal(0L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM supplements WHERE article_id = 1")));
 					Assert.NotEmpty(view.ActiveEditor.ErrorText);
 					view.ActiveEditor.EditValue = 6; // extra cheese
-					Type(view.ActiveEditor, "{TAB}");
+					Tab(view);
 					Type(grid, "{F2}");
 					view.ActiveEditor.EditValue = 0.30m;
 					Click(mainForm, "Update");
