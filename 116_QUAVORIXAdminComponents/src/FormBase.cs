@@ -618,7 +618,7 @@ namespace QUAVORIX.Admin.Components
         }
 
         /// <summary>
-        /// Reads the saved records' rows of the search list again (new ones are added).
+        /// Reads the saved records' rows of the search list again (new ones are added and focused).
         /// </summary>
         public void RefreshUpdatedRecords(int[] recordIDs)
         {
@@ -637,7 +637,11 @@ namespace QUAVORIX.Admin.Components
                     if (old != null)
                         old.ItemArray = row.ItemArray;
                     else if (rows.Columns.Count == fresh.Columns.Count)
-                        rows.Rows.Add(row.ItemArray);
+                    {
+                        DataRow added = rows.Rows.Add(row.ItemArray);
+                        vwSearch.RefreshData(); // the saved record's new row is focused (the view takes it at once)
+                        vwSearch.FocusedRowHandle = vwSearch.LocateByValue(rows.Columns[0].ColumnName, added[0]);
+                    }
                 }
             }
             finally

@@ -889,6 +889,42 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// A second promotion saved while the first is listed gets its list row focused, so that
+		/// focusing the first one's row again loads it.
+		/// </summary>
+		[Fact]
+		public void SecondPromotionSavedIsFocusedInTheListAndTheFirstLoadsAgain()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var promotions = AdminTestHost.Open<PromotionsForm>(mainForm);
+					var list = promotions.GetSearchGridView();
+					AdminPurposeTestsB.Set(promotions, "CODE", "PCS1");
+					promotions.ActionSearch(); // nothing found
+					var ids = new List<int>();
+					foreach (string code in new[] { "PCS1", "PCS2" })
+					{
+						promotions.ActionInsert();
+						AdminPurposeTestsB.Set(promotions, "CODE", code, "DESCRIPTION", "Purpose C " + code);
+						Assert.True(promotions.ActionUpdate(), string.Join(" | ", h.Messages));
+						Application.DoEvents(); // the list shows its new row
+						ids.Add(promotions.dbController.SelectedRecords.GetRecord(0).ID);
+						Assert.Equal(ids.Last(), Convert.ToInt32(list.GetFocusedDataRow()[0]));
+					}
+					list.FocusedRowHandle = Enumerable.Range(0, list.DataRowCount).First(i => Convert.ToInt32(list.GetDataRow(i)[0]) == ids[0]);
+					Assert.Equal(ids[0], promotions.dbController.SelectedRecords.GetRecord(0).ID);
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Run(h => Execute("DELETE FROM promotions WHERE code IN ('PCS1', 'PCS2')"));
+			}
+		}
+
+		/// <summary>
 		/// 050's Dashboard Tills: till 1 given business channel 2 in the grid opens the Retroactive
 		/// transactions form, which counts till 1's two sales of today stored with channel 1.
 		/// </summary>
