@@ -510,7 +510,8 @@ namespace QUAVORIX.Admin
             {
                 cbReferenceShop.DbValue = DBNull.Value;
             }
-            else
+
+            // The price tabs show copies of grdPrices' rows, which Clear does not empty.
             {
                 foreach (XtraTabPage tabPage in tabPriceGrids.TabPages)
                 {

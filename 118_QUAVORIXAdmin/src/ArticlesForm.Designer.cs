@@ -938,8 +938,9 @@ namespace QUAVORIX.Admin
             this.tabPriceApprovals.Controls.Add(this.grdPriceApprovals);
             this.tabPriceGrids.Dock = DockStyle.Fill;
             this.tabPriceGrids.Name = "tabPriceGrids";
-            this.tabPriceGrids.TabPages.Add("");
-            this.tabPriceGrids.TabPages[0].Controls.Add(this.grdPrices);
+            // grdPrices holds every unit's rows, hidden: each unit's tab shows a copy (InitPriceGrids).
+            this.grdPrices.Visible = false;
+            this.tabPrices.Controls.Add(this.grdPrices);
             this.tabPrices.Controls.Add(this.tabPriceGrids);
             this.btnPopUpLayerInsert.Name = "btnPopUpLayerInsert";
             this.btnPopUpLayerInsert.Text = "Insert";

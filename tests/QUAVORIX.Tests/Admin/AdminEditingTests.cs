@@ -225,7 +225,7 @@ namespace QUAVORIX.Tests
 					// The first article is shown: its price row in the prices grid, edited in place.
 					var tabs = Editor<XtraTabControl>(form, "tabControl");
 					tabs.SelectedTabPage = Editor<XtraTabPage>(form, "tabPrices");
-					var grid = Editor<DbGrid>(form, "grdPrices");
+					var grid = Editor<DbGrid>(form, "grdPrices_new");
 					GridView view = grid.MainView;
 					Assert.Equal(new[] { "1 Standard", "2.50" }, new[] { "PRICELEVEL_ID", "PRICE" }.Select(c => view.GetRowCellDisplayText(0, view.Columns[c])));
 					view.FocusedRowHandle = 0;
@@ -258,7 +258,7 @@ namespace QUAVORIX.Tests
 				WithForm<ArticlesForm>((host, mainForm, form) =>
 				{
 					var tabs = Editor<XtraTabControl>(form, "tabControl");
-					var grid = Editor<DbGrid>(form, "grdPrices");
+					var grid = Editor<DbGrid>(form, "grdPrices_new");
 					Action<string> typePrice = keys =>
 					{
 						grid.MainView.FocusedRowHandle = 0;
@@ -900,13 +900,20 @@ namespace QUAVORIX.Tests
 						Type(grid.MainView.ActiveEditor, price.Item2);
 						Type(grid.MainView.ActiveEditor, "{ENTER}");
 					}
+					Func<object> stored = () => AdminTestHost.Scalar("SELECT string_agg(u.description || ' ' || CAST(CAST(p.price AS numeric(5,2)) AS varchar), ' ' ORDER BY u.factor) FROM prices p JOIN uom_units u ON u.id = p.uom_unit_id JOIN articles a ON a.id = p.article_id WHERE a.code = '" + tag + "'");
 					Click(mainForm, "Update");
 					Assert.Empty(host.Messages);
-					Assert.Equal("Small 1.50 Large 2.80", AdminTestHost.Scalar("SELECT string_agg(u.description || ' ' || CAST(CAST(p.price AS numeric(5,2)) AS varchar), ' ' ORDER BY u.factor) FROM prices p JOIN uom_units u ON u.id = p.uom_unit_id JOIN articles a ON a.id = p.article_id WHERE a.code = '" + tag + "'"));
+					Assert.Equal("Small 1.50 Large 2.80", stored());
+					Click(mainForm, "Clear");
+					Assert.Empty(host.Messages); // no "The data was modified"
+					Editor<XtraTabControl>(form, "tabControl").SelectedTabPageIndex = 0;
+					Type(Editor<DbMultiLanguageEdit>(form, "medDescription"), tag);
 					Click(mainForm, "Search");
 					Func<int, decimal[]> shown = i => Enumerable.Range(0, grids()[i].MainView.DataRowCount).Select(h => Convert.ToDecimal(grids()[i].MainView.GetRowCellValue(h, "PRICE"))).ToArray();
-					Assert.Contains(1.50m, shown(0)); // the default unit's tab is grdPrices, which holds the other units' rows too
+					Assert.Equal(new[] { 1.50m }, shown(0));
 					Assert.Equal(new[] { 2.80m }, shown(1));
+					Click(mainForm, "Update"); // stores again what the tabs show
+					Assert.Equal("Small 1.50 Large 2.80", stored());
 				});
 			}
 			finally
