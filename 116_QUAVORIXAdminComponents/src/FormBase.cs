@@ -631,17 +631,19 @@ namespace QUAVORIX.Admin.Components
             loadingSelection = true;
             try
             {
+                DataRow added = null;
                 foreach (DataRow row in fresh.Rows)
                 {
                     DataRow old = rows.Rows.Cast<DataRow>().FirstOrDefault(r => SafeConvert.ToInt32(r[0]) == SafeConvert.ToInt32(row[0]));
                     if (old != null)
                         old.ItemArray = row.ItemArray;
                     else if (rows.Columns.Count == fresh.Columns.Count)
-                    {
-                        DataRow added = rows.Rows.Add(row.ItemArray);
-                        vwSearch.RefreshData(); // the saved record's new row is focused (the view takes it at once)
-                        vwSearch.FocusedRowHandle = vwSearch.LocateByValue(rows.Columns[0].ColumnName, added[0]);
-                    }
+                        added = rows.Rows.Add(row.ItemArray);
+                }
+                if (added != null)
+                {
+                    vwSearch.RefreshData(); // the saved record's new row is focused (the view takes it at once)
+                    vwSearch.FocusedRowHandle = vwSearch.LocateByValue(rows.Columns[0].ColumnName, added[0]);
                 }
             }
             finally

@@ -512,19 +512,17 @@ namespace QUAVORIX.Admin
             }
 
             // The price tabs show copies of grdPrices' rows, which Clear does not empty.
+            foreach (XtraTabPage tabPage in tabPriceGrids.TabPages)
             {
-                foreach (XtraTabPage tabPage in tabPriceGrids.TabPages)
+                foreach (Control c in tabPage.Controls)
                 {
-                    foreach (Control c in tabPage.Controls)
+                    DbGrid grid = c as DbGrid;
+
+                    if (grid != null)
                     {
-                        DbGrid grid = c as DbGrid;
+                        grid.Clear();
 
-                        if (grid != null)
-                        {
-                            grid.Clear();
-
-                            ShowPricelevels();
-                        }
+                        ShowPricelevels();
                     }
                 }
             }

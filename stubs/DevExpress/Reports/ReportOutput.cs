@@ -21,11 +21,12 @@ namespace DevExpress.XtraReports.UI
         {
             ReportDocument doc = report.Document;
             var pd = new PrintDocument { DocumentName = report.DisplayName ?? report.Name ?? "Report" };
+            bool mono = Type.GetType("Mono.Runtime") != null;
             if (doc.Pages.Count > 0)
             {
                 SizeF s = doc.Pages[0].Size;
                 // Under Mono (CUPS) only the first page keeps Landscape: there the paper takes the page's own width and height.
-                bool turn = s.Width > s.Height && Type.GetType("Mono.Runtime") == null;
+                bool turn = s.Width > s.Height && !mono;
                 pd.DefaultPageSettings.Landscape = turn;
                 pd.DefaultPageSettings.PaperSize = new PaperSize("Report", (int)(turn ? s.Height : s.Width), (int)(turn ? s.Width : s.Height));
                 pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
@@ -39,7 +40,7 @@ namespace DevExpress.XtraReports.UI
                 {
                     // Mono's printer graphics (libgdiplus' PostScript) places text in points whatever its PageUnit (lines follow it),
                     // and keeps its transform from page to page: there it measures in points, scaled to hundredths of an inch.
-                    if (Type.GetType("Mono.Runtime") != null) { e.Graphics.PageUnit = GraphicsUnit.Point; e.Graphics.ResetTransform(); e.Graphics.ScaleTransform(0.72f, 0.72f); }
+                    if (mono) { e.Graphics.PageUnit = GraphicsUnit.Point; e.Graphics.ResetTransform(); e.Graphics.ScaleTransform(0.72f, 0.72f); }
                     else e.Graphics.PageUnit = GraphicsUnit.Display;
                     e.Graphics.TranslateTransform(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
                     ReportDocument.DrawPage(e.Graphics, doc.Pages[next]);
