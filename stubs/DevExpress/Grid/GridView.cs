@@ -36,7 +36,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 VirtualMode = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, AutoGenerateColumns = false, EditMode = DataGridViewEditMode.EditProgrammatically,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersWidth = 26, BackgroundColor = SystemColors.Window, BorderStyle = System.Windows.Forms.BorderStyle.None,
                 Dock = DockStyle.Fill, StandardTab = false, ShowCellToolTips = true, RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing,
-                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing, Stale = () => layoutPending && updateCount > 0, Refuses = RefusesClick
+                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing, Stale = () => layoutPending && updateCount > 0, Refuses = RefusesClick, TabPastNewRow = TabPastNewRow
             };
             dgv.CellValueNeeded += (s, e) => Guard(() => e.Value = CellText(e.RowIndex, e.ColumnIndex));
             dgv.CellPainting += OnCellPainting;
@@ -75,7 +75,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); (Parent?.Parent as GridControl)?.RaiseViewMouse(this, e, 2); }
             internal Func<bool> Stale;
             internal Func<Point, bool> Refuses;
-            protected override bool ProcessDialogKey(Keys keyData) => ((keyData & ~Keys.Shift) != Keys.Tab || !ContainsFocus || Focused) && base.ProcessDialogKey(keyData); // Tab in an open editor goes on to the editor, whose KeyDown moves to the next cell once its value is taken (Mono's grid moved its current cell itself, or the focus out of the grid, and left a refused editor behind)
+            internal Func<bool> TabPastNewRow;
+            protected override bool ProcessDialogKey(Keys keyData) => (keyData == Keys.Tab && Focused && TabPastNewRow()) || ((keyData & ~Keys.Shift) != Keys.Tab || !ContainsFocus || Focused) && base.ProcessDialogKey(keyData); // Tab in an open editor goes on to the editor, whose KeyDown moves to the next cell once its value is taken (Mono's grid moved its current cell itself, or the focus out of the grid, and left a refused editor behind)
             protected override void WndProc(ref Message m) { if (m.Msg == 0x201 && Refuses(new Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)))) return; base.WndProc(ref m); } // a left press the open editor refuses (its value is invalid) is not taken: the editor keeps the focus and its text, as DevExpress keeps an invalid editor
             protected override void OnPaint(PaintEventArgs e) { if (Stale()) e.Graphics.Clear(BackgroundColor); else base.OnPaint(e); } // columns changed between BeginUpdate and EndUpdate: nothing is shown till EndUpdate lays them out, as the commercial grid paints nothing while it is locked
             protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); if (HorizontalScrollBar.Value > 0 && IsHandleCreated && Columns.Cast<DataGridViewColumn>().All(c => c.AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill)) BeginInvoke((Action)(() => { HorizontalScrollBar.Value = 0; OnResize(EventArgs.Empty); })); } // columns that fill the grid (ColumnAutoWidth) are not scrolled: Mono rounds their widths a pixel or two past the grid, then scrolls a whole column away to show the last one whole (the first column vanished once the focus went back to the last column); its scroll takes the first column back at a resize
@@ -519,6 +520,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.KeyCode == Keys.F2 || (e.KeyCode == Keys.Enter && editor == null && IsValidOrNewRow(focusedHandle))) { e.Handled = ShowEditor(null); if (e.KeyCode == Keys.Enter) e.Handled = true; }
             else if (e.KeyCode == Keys.Escape && rowModified) { CancelUpdateCurrentRow(); e.Handled = true; }
             else if (e.KeyCode == Keys.Down && AddPendingRow()) e.Handled = true;
+            else if (e.KeyData == Keys.Tab && TabPastNewRow()) e.Handled = true;
             else if (e.KeyCode == Keys.Space && GetEditItem(focusedHandle, focusedColumn, true) is RepositoryItemCheckEdit) { if (ShowEditor(null) && editor is CheckEdit chk) chk.Toggle(); e.Handled = true; }
             else if (e.KeyCode == Keys.Delete && e.Control && OptionsBehavior.AllowDeleteRows != DefaultBoolean.False && OptionsBehavior.Editable) { DeleteSelectedRows(); e.Handled = true; }
         }
@@ -610,6 +612,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             return true;
         }
 
+        /// <summary>Tab in the last cell of the row being added adds it, as Down does: the new-item row below it takes the focus, in its first cell (Mono's grid kept the focus in the row).</summary>
+        bool TabPastNewRow()
+        {
+            if (dgv.CurrentCell?.ColumnIndex != dgv.Columns.Count - 1 || !AddPendingRow()) return false;
+            var first = ColumnAt(0);
+            dgv.BeginInvoke((Action)(() => { if (focusedHandle == GridControl.NewItemRowHandle) FocusedColumn = first; })); // after the refresh that shows the added row
+            return true;
+        }
+
         bool RefusesClick(Point p)
         {
             var t = dgv.HitTest(p.X, p.Y);
@@ -623,6 +634,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             int ci = cell.ColumnIndex + delta, r = cell.RowIndex;
             if (ci >= dgv.Columns.Count) { ci = 0; r++; } else if (ci < 0) { ci = dgv.Columns.Count - 1; r--; }
             if (r >= 0 && r < dgv.RowCount) dgv.CurrentCell = dgv.Rows[r].Cells[ci];
+            else if (delta > 0) TabPastNewRow();
             dgv.Focus();
         }
 

@@ -556,6 +556,56 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// UOM sizes: each unit is typed in the new row and left by Tab from its last cell, as a user
+		/// adds rows one after the other; the new-item row below takes the next unit, and Update stores both.
+		/// </summary>
+		[Fact]
+		public void UnitsTypedRowAfterRowAndLeftByTabAreEachStored()
+		{
+			string tag = "U" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			AdminTestHost.Connect();
+			try
+			{
+				WithForm<UOMsForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), tag);
+					Type(Editor<DbTextEdit>(form, "edDescription"), tag);
+					var grid = Editor<DbGrid>(form, "grdUOMUnits");
+					var view = (GridView)grid.MainView;
+					AdminTestHost.AllControls(grid).OfType<DataGridView>().Single().Focus(); // the new row's first cell, as a click gives it
+					Action<string> press = keys => { SendKeys.SendWait(keys); Application.DoEvents(); };
+					foreach (string unit in new[] { "Small 1", "Large 6" })
+					{
+						foreach (string value in new[] { unit.Split(' ')[0], unit.Split(' ')[0], unit.Split(' ')[1] }) // description, printed description, factor
+						{
+							press("{F2}");
+							Type(view.ActiveEditor, value);
+							Tab(view);
+						}
+						for (int tab = 0; tab < 2; tab++) // formula to default, then past the row: the X keyboard's Tab, as the user presses it
+						{
+							IntPtr display = XOpenDisplay(IntPtr.Zero);
+							XTestFakeKeyEvent(display, 23, true, UIntPtr.Zero);
+							XTestFakeKeyEvent(display, 23, false, UIntPtr.Zero);
+							XCloseDisplay(display);
+							for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+						}
+						Assert.Equal("DESCRIPTION", view.FocusedColumn.FieldName);
+					}
+					Click(mainForm, "Update");
+					Assert.Empty(host.Messages);
+				});
+				Assert.Equal("Large 6,Small 1", AdminTestHost.Scalar("SELECT string_agg(u.description || ' ' || round(u.factor), ',' ORDER BY u.description) FROM uom_units u JOIN uom_groups g ON g.id = u.uom_group_id WHERE g.code = '" + tag + "'"));
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM uom_units WHERE uom_group_id IN (SELECT id FROM uom_groups WHERE code = '" + tag + "')");
+				AdminTestHost.Execute("DELETE FROM uom_groups WHERE code = '" + tag + "'");
+			}
+		}
+
 		[Fact]
 		public void TheLastListedShopTypeDeletedLeavesTheOtherListedAndTheListClickable()
 		{
