@@ -575,12 +575,12 @@ namespace QUAVORIX.Tests
 					var grid = Editor<DbGrid>(form, "grdUOMUnits");
 					var view = (GridView)grid.MainView;
 					AdminTestHost.AllControls(grid).OfType<DataGridView>().Single().Focus(); // the new row's first cell, as a click gives it
-					Action<string> press = keys => { SendKeys.SendWait(keys); Application.DoEvents(); };
-					foreach (string unit in new[] { "Small 1", "Large 6" })
+					foreach (string[] unit in new[] { new[] { "Small", "1" }, new[] { "Large", "6" } })
 					{
-						foreach (string value in new[] { unit.Split(' ')[0], unit.Split(' ')[0], unit.Split(' ')[1] }) // description, printed description, factor
+						foreach (string value in new[] { unit[0], unit[0], unit[1] }) // description, printed description, factor
 						{
-							press("{F2}");
+							SendKeys.SendWait("{F2}"); // to the grid, which keeps the focus
+							Application.DoEvents();
 							Type(view.ActiveEditor, value);
 							Tab(view);
 						}
