@@ -141,8 +141,8 @@ null, functionDomains));
                 return;
             }
             DbCheckEdit chkProfitCenterVisible = new DbCheckEdit();
-            // Kept in a field so the mandatory handler can reach it. Each shops form set up
-            // replaces it.
+            // Kept in a field. Each shops form set up replaces it, so the mandatory handler of
+            // this form is given its own checkbox below.
             chkProfitCenterAskForEachArticle = new DbCheckEdit();
 
             XtraTabPage tpProfitCenter = new XtraTabPage();
@@ -215,7 +215,8 @@ null, functionDomains));
             chkProfitCenterMandatory.Size = new Size(140, 19);
             chkProfitCenterMandatory.TabIndex = 2;
             chkProfitCenterMandatory.LabelControl = lblProfitCenterMandatory;
-            chkProfitCenterMandatory.CheckedChanged += ChkProfitCenterMandatory_CheckedChanged;
+            DbCheckEdit chkAskForEachArticle = chkProfitCenterAskForEachArticle;
+            chkProfitCenterMandatory.CheckedChanged += (s, e) => UpdateAskForEachArticle(chkProfitCenterMandatory, chkAskForEachArticle);
 
             lblProfitCenterAskForEachArticle.BackColor = Color.Transparent;
             lblProfitCenterAskForEachArticle.Location = new Point(10, 83);
@@ -265,10 +266,15 @@ null, functionDomains));
             // Ignores senders that are not DbCheckEdit.
             if (!(sender is DbCheckEdit ckMandatory)) return;
 
-            chkProfitCenterAskForEachArticle.Enabled = ckMandatory.Checked;
+            UpdateAskForEachArticle(ckMandatory, chkProfitCenterAskForEachArticle);
+        }
+
+        private static void UpdateAskForEachArticle(DbCheckEdit ckMandatory, DbCheckEdit ckAskForEachArticle)
+        {
+            ckAskForEachArticle.Enabled = ckMandatory.Checked;
 
             if (!ckMandatory.Checked)
-                chkProfitCenterAskForEachArticle.Checked = false;
+                ckAskForEachArticle.Checked = false;
         }
 
         private static LocalDbCache _myCache = null;
