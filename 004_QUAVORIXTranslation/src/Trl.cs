@@ -58,10 +58,16 @@ namespace QUAVORIX.Translation
 				amountFmt += new string('#', optionalDecimals);
 				amountFormatString = amountFmt;
 
-				// Only patterns 2 and 3 put a spaced symbol in front or behind. Other patterns
-				// leave the currency format with no symbol at all.
+				// Patterns 0 and 1 put the symbol directly in front or behind, patterns 2 and 3
+				// put a spaced symbol in front or behind.
 				switch (format.NumberFormat.CurrencyPositivePattern)
 				{
+					case 0:
+						amountFmt = format.NumberFormat.CurrencySymbol + amountFmt;
+						break;
+					case 1:
+						amountFmt = amountFmt + format.NumberFormat.CurrencySymbol;
+						break;
 					case 2:
 						amountFmt = format.NumberFormat.CurrencySymbol + " " + amountFmt;
 						break;
@@ -113,7 +119,7 @@ namespace QUAVORIX.Translation
 
 		/// <summary>
 		/// A dictionary added later takes on the first dictionary's languages. Its operator
-		/// language is the base code, so the regional local choice is lost.
+		/// language keeps the regional local choice, or the base code when it lacks the regional one.
 		/// </summary>
 		private static void LoadDictionary(Dictionary dic)
 		{
@@ -122,7 +128,10 @@ namespace QUAVORIX.Translation
 				Dictionary principal = dictionaries[0];
 				dic.SetSystemLanguage(principal.GetSystemLanguage());
 				dic.SetCustomerLanguage(principal.GetCustomerLanguage());
-				dic.SetOperatorLanguage(principal.GetOperatorLanguage());
+				if (!dic.SetOperatorLanguage(principal.GetOperatorLocalLanguage()))
+				{
+					dic.SetOperatorLanguage(principal.GetOperatorLanguage());
+				}
 			}
 			dictionaries.Add(dic);
 		}
@@ -261,10 +270,29 @@ namespace QUAVORIX.Translation
 			{
 				fileNames[i] = dictionaries[i].FileName;
 			}
+			string systemLanguage = GetSystemLanguage();
+			string customerLanguage = GetCustomerLanguage();
+			string operatorLanguage = GetOperatorLocalLanguage();
+			if (string.IsNullOrEmpty(operatorLanguage))
+			{
+				operatorLanguage = GetOperatorLanguage();
+			}
 			dictionaries.Clear();
 			for (int i = 0; i < fileNames.Length; i++)
 			{
 				LoadDictionary(fileNames[i]);
+			}
+			if (!string.IsNullOrEmpty(systemLanguage))
+			{
+				SetLanguage(systemLanguage);
+			}
+			if (!string.IsNullOrEmpty(customerLanguage))
+			{
+				SetCustomerLanguage(customerLanguage);
+			}
+			if (!string.IsNullOrEmpty(operatorLanguage))
+			{
+				SetOperatorLanguage(operatorLanguage);
 			}
 		}
 
