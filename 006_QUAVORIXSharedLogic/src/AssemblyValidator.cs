@@ -97,7 +97,7 @@ namespace QUAVORIX.SharedLogic
 					}
 					X509Certificate2 cert2 = new X509Certificate2(cert);
 
-					if (_validatedCertificates.Contains(cert2.Thumbprint))
+					if (_validatedCertificates.Contains(cert2.Thumbprint + "|" + checkSignaturePlugin))
 					{
 						// cert has already been verified, understand trusted
 						return true;
@@ -129,7 +129,7 @@ namespace QUAVORIX.SharedLogic
 							return false;
 						}
 					}
-					_validatedCertificates.Add(cert2.Thumbprint);
+					_validatedCertificates.Add(cert2.Thumbprint + "|" + checkSignaturePlugin);
 				} catch (System.Security.Cryptography.CryptographicException)
 				{
 					errorMessage = Trl.T("Assembly file {0} is not signed digitally.\nThe assembly will not be loaded.", Path.GetFileName(fileName));
