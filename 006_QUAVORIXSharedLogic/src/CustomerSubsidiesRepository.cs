@@ -235,6 +235,7 @@ namespace QUAVORIX.SharedLogic
     private void Init(IDataAccess dbAccess, string customerCardNumber, int? customerId = null)
     {
       this._customerCardNumber = customerCardNumber;
+      this._valueOfCustomerId = customerId;
       _dataMgr = new DataMgr(dbAccess);
       // Only subsidies with is_valid = 1 are loaded, in priority order. Without an id, _customerId
       // looks it up by card number.
