@@ -22,10 +22,10 @@ namespace QUAVORIX.SharedLogic
 
     public void Set(DataCollectorHelperRequestEnum dchr)
     {
-      // It is added only when no bit of it is set yet, so += works like OR and the value never
+      // Missing bits are added with OR and bits already set stay as they are, so the value never
       // double counts.
-      if (!IsSet(dchr))
-        _requests += (int)dchr;
+      if ((_requests & (int)dchr) != (int)dchr)
+        _requests |= (int)dchr;
     }
 
     public string Request
