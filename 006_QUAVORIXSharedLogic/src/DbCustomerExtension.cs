@@ -21,7 +21,7 @@ namespace QUAVORIX.SharedLogic
 
       if (repository != myCustomer.Subsidies)
       {
-        Trace.Log("Subsidies of customer " + myCustomer.Code + " " + myCustomer.Description + " were not correctly initialized - initializing now from " + myDataBase.GetType().Name);
+        Trace.Log("Subsidies of customer " + myCustomer.Code + " " + myCustomer.Description + " were not correctly initialized - initializing now from " + (myDataBase != null ? myDataBase.GetType().Name : "null"));
         myCustomer.Subsidies = repository;
       }
 
