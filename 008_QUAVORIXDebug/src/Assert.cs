@@ -297,7 +297,7 @@ namespace QUAVORIX.Debug
                         var trf = new System.IO.FileInfo( fileName );
                         if( trf.Exists &&
                             MaxChunkSizeMB != int.MaxValue &&
-                            trf.Length > MaxChunkSizeMB * 1024 * 1024 &&
+                            trf.Length > MaxChunkSizeMB * 1024L * 1024 &&
                             Level != TraceLevel.None &&
                             CanCreateAnotherChunck(fileName) )
                         {
@@ -312,7 +312,8 @@ namespace QUAVORIX.Debug
                             // "x.0001.trace", and a fresh file with the original name is opened.
                             SplitTraceFile(fileName); 
 
-                            traceFile = OpenFile(fileName);
+                            if (traceFile == null)
+                                traceFile = OpenFile(fileName);
                             if (traceFile == null)
                                 return;
 
@@ -322,7 +323,7 @@ namespace QUAVORIX.Debug
                         //Handling the case in which the current file that reached the limit is the last one.
                         if( trf.Exists &&
                             LastChunkMaxSizeMB != int.MaxValue &&
-                            trf.Length > LastChunkMaxSizeMB*1024*1024 &&
+                            trf.Length > LastChunkMaxSizeMB*1024L*1024 &&
                             Level != TraceLevel.None)
                         {
                             previousTraceLevel = level;
@@ -591,10 +592,13 @@ namespace QUAVORIX.Debug
 
         public static void Close()
         {
-            if (traceFile != null)
+            lock (typeof(Trace))
             {
-                traceFile.Close();
-                traceFile = null;
+                if (traceFile != null)
+                {
+                    traceFile.Close();
+                    traceFile = null;
+                }
             }
         }
 
@@ -704,8 +708,7 @@ namespace QUAVORIX.Debug
                 Log(text);
                 
                 // there may be important messages in the tracefile that have not yet been flushed to disk, so it's better flush it before showing the mbox
-                if (traceFile != null)
-                    traceFile.Flush();
+                Flush();
 
                 if (ShowException != null)
                     ShowException.Invoke(ex, text, showDialog);
