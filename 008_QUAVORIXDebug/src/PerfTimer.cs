@@ -39,9 +39,9 @@ namespace QUAVORIX.Debug
 
         public override string ToString()
         {
-            // Intermediate runs first and restarts the watch, so Tot is only the near-zero time
-            // between the two calls, and the timer is left stopped.
-            return String.Format("Int:{0}, Tot:{1}", Intermediate(), Stop());
+            // Reads the elapsed time without restarting or stopping the watch.
+            var elapsed = (int)stopwatch.ElapsedMilliseconds;
+            return String.Format("Int:{0}, Tot:{1}", elapsed, elapsed);
         }
     }
 }
