@@ -122,7 +122,7 @@ namespace Plugin.SelfCheckout.Admin
                             return;
                         }
 
-                        System.IO.FileStream file = new System.IO.FileStream(this.shopOpenFileDialog.FileName, System.IO.FileMode.Open);
+                        System.IO.FileStream file = new System.IO.FileStream(this.shopOpenFileDialog.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                         byte[] buffer = new byte[file.Length];
                         file.Read(buffer, 0, buffer.Length);
                         file.Close();
@@ -240,6 +240,7 @@ namespace Plugin.SelfCheckout.Admin
         private void grdSCOLedColors_DataSourceChanged(object sender, EventArgs e)
         {
             ComboItem[] cbi = this.GetStatusItemCombo();
+            this.grdSCOLedColors.DbColumns["SCO_STATUS"].ComboItems.Clear();
             this.grdSCOLedColors.DbColumns["SCO_STATUS"].ComboItems.AddRange(cbi);
         }
 
