@@ -273,6 +273,7 @@ namespace Plugin.SelfCheckout.Admin
         private void grdSCOLedColors_DataSourceChanged(object sender, EventArgs e)
         {
             ComboItem[] a = GetStatusItemCombo();
+            grdSCOLedColors.DbColumns["SCO_STATUS"].ComboItems.Clear();
             grdSCOLedColors.DbColumns["SCO_STATUS"].ComboItems.AddRange(a);
         }
 
