@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using QUAVORIX.Admin.Components;
@@ -155,8 +156,8 @@ namespace Plugin.SelfCheckout.Admin
                 foreach (var shop in selectedShops)
                 {
                     var sqlStatements = new List<string>();
-                    // Identifiers are renamed before kiosk images are copied in, so copied rows
-                    // are not renamed and existing ones are matched by their new names.
+                    // Identifiers are renamed before kiosk images are copied in; copied rows get
+                    // the same names, and existing ones are matched by their new names.
                     AddImagesShopMigration(sqlStatements, shop.Id);
                     AddKioskShopImages(sqlStatements, shop.Id);
                     // Shop-level article, menu and parameter migration runs only when no till of
@@ -290,15 +291,26 @@ WHERE
             int maxId = GetMaxID("shop_sco_images");
             sqlStatements.Add($@"
 INSERT INTO shop_sco_images (id, shop_id, image_identifier, file_crc, bitmap_file)
-SELECT {maxId} + ROW_NUMBER() OVER (ORDER BY k.id) AS id, k.shop_id, k.image_identifier, k.file_crc, k.bitmap_file
+SELECT {maxId} + ROW_NUMBER() OVER (ORDER BY k.id) AS id, k.shop_id, {MapImageIdentifier("k.image_identifier")}, k.file_crc, k.bitmap_file
 FROM shop_kiosk_images k
 WHERE
   k.shop_id = {shopId}
   AND NOT EXISTS (
     SELECT 1
     FROM shop_sco_images s
-    WHERE s.shop_id = k.shop_id AND s.image_identifier = k.image_identifier)
+    WHERE s.shop_id = k.shop_id AND s.image_identifier = {MapImageIdentifier("k.image_identifier")})
 ");
+        }
+
+        private static string MapImageIdentifier(string column)
+        {
+            return $"CASE {column} WHEN '0' THEN 'logo' WHEN '1' THEN 'logo_header' WHEN '2' THEN 'cards' " +
+                   $"WHEN '3' THEN 'placeholder_article' WHEN '4' THEN 'bgk_welcome' WHEN '5' THEN 'bgk_page' ELSE {column} END";
+        }
+
+        private static string SqlDecimal(object value)
+        {
+            return SafeConvert.ToDecimal(value, null).ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -310,12 +322,12 @@ WHERE
             var dbParameters = Globals.Server.SelectRecord(Globals.DbAlias, "SELECT * FROM kiosk_parameters WHERE id = 0");
             sqlStatements.Add($@"
 UPDATE shops SET
-	sco_art_picsize_height = {SafeConvert.ToDecimal(dbParameters["art_pictures_size_height"], null)},
-	sco_art_picsize_width = {SafeConvert.ToDecimal(dbParameters["art_pictures_size_width"], null)},
-	sco_grp_picsize_height = {SafeConvert.ToDecimal(dbParameters["grp_pictures_size_height"], null)},
-	sco_grp_picsize_width = {SafeConvert.ToDecimal(dbParameters["grp_pictures_size_width"], null)},
-	sco_mnu_picsize_height = {SafeConvert.ToDecimal(dbParameters["mnu_pictures_size_height"], null)},
-	sco_mnu_picsize_width = {SafeConvert.ToDecimal(dbParameters["mnu_pictures_size_width"], null)}
+	sco_art_picsize_height = {SqlDecimal(dbParameters["art_pictures_size_height"])},
+	sco_art_picsize_width = {SqlDecimal(dbParameters["art_pictures_size_width"])},
+	sco_grp_picsize_height = {SqlDecimal(dbParameters["grp_pictures_size_height"])},
+	sco_grp_picsize_width = {SqlDecimal(dbParameters["grp_pictures_size_width"])},
+	sco_mnu_picsize_height = {SqlDecimal(dbParameters["mnu_pictures_size_height"])},
+	sco_mnu_picsize_width = {SqlDecimal(dbParameters["mnu_pictures_size_width"])}
 WHERE
 	id = {shopId}");
             sqlStatements.Add($@"
