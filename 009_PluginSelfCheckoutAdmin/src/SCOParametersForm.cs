@@ -138,16 +138,17 @@ namespace Plugin.SelfCheckout.Admin
     {
       // A (TABLE_NAME, FIELD_NAME) pair is a duplicate when it occurs more than once; each
       // duplicate group is reported by its lowest ID. Example: rows ID 4 and 9 both
-      // CUSTOMERS/EMAIL give one entry, 4. The casts assume TABLE_NAME, FIELD_NAME and ID hold
-      // non-null values of those types.
-      var duplicates = dtblExposedFields.AsEnumerable().GroupBy(datarow => new Tuple<string, string>((string)datarow["TABLE_NAME"], (string)datarow["FIELD_NAME"]), (tableField, rows) => new Tuple<string, string, int, int>(tableField.Item1, tableField.Item2, rows.Count(), rows.Min(row => (int)row["ID"]))).Where(groupDetails => groupDetails.Item3 > 1).Select(duplicate => duplicate.Item4);
+      // CUSTOMERS/EMAIL give one entry, 4. Blank table names are defaulted first; null field
+      // names and IDs are read as null.
+      IniExposedFieldsHiddenColumn();
+      var duplicates = dtblExposedFields.AsEnumerable().GroupBy(datarow => new Tuple<string, string>(datarow.Field<string>("TABLE_NAME"), datarow.Field<string>("FIELD_NAME")), (tableField, rows) => new Tuple<string, string, int, int?>(tableField.Item1, tableField.Item2, rows.Count(), rows.Min(row => row.Field<int?>("ID")))).Where(groupDetails => groupDetails.Item3 > 1).Select(duplicate => duplicate.Item4);
       // The query is deferred, so it is evaluated here and again by Count() below.
       foreach (var dupId in duplicates)
       {
         // The grid row whose ID matches is focused so the column error is shown on that row; only
         // the first row of each group is marked.
         for (int i = 0; i < gvwExposedFields.RowCount; i++)
-          if((int)((DataRowView)gvwExposedFields.GetRow(i)).Row["ID"] == dupId)
+          if(((DataRowView)gvwExposedFields.GetRow(i)).Row.Field<int?>("ID") == dupId)
           {
             gvwExposedFields.FocusedRowHandle = i;
             gvwExposedFields.SetColumnError(gvwExposedFields.Columns["FIELD_NAME"], QUAVORIX.Translation.Trl.T("Duplicated row"));
@@ -181,8 +182,8 @@ namespace Plugin.SelfCheckout.Admin
     private void btnImportPrevConfiguration_Click(object sender, EventArgs e)
     {
       // The import dialog is modal and its result is not read here.
-      var importPrevCfg = new SCOImportPrevCfgForm();
-      importPrevCfg.ShowDialog();
+      using (var importPrevCfg = new SCOImportPrevCfgForm())
+        importPrevCfg.ShowDialog();
     }
 
     protected override void Dispose(bool disposing)
