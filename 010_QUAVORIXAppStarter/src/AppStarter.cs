@@ -73,6 +73,7 @@ namespace QUAVORIX.AppStarter
             // This is reset on every call because the method is called again after restore and
             // restart. A config without <rc> must not keep a previous RC number.
             _rcNum = 0;
+            _appParameters = "";
 
             // The versioninfo2.config file takes precedence. versioninfo.config is only the
             // fallback.
@@ -474,11 +475,11 @@ namespace QUAVORIX.AppStarter
                 {
                     string msg;
                     if (tooLow)
-                        msg = _appFileName + " requires at least .NET Framework " + _minFrameworkRequired.ToString(3) + " for running." +
+                        msg = _appFileName + " requires at least .NET Framework " + _minFrameworkRequired.ToString() + " for running." +
                                     "\nThe .Net Framework version installed on this machine is " + detectedFramework.ToString(3) +
                                     ".\nThe application cannot be executed. Trying to rollback to previous version.";
                     else
-                        msg = _appFileName + " requires can't run on a .NET Framework greater than " + _maxFrameworkRequired.ToString(3) +
+                        msg = _appFileName + " requires can't run on a .NET Framework greater than " + _maxFrameworkRequired.ToString() +
                                     ".\nThe .Net Framework version installed on this machine is " + detectedFramework.ToString(3) +
                                     ".\nThe application cannot be executed. Trying to rollback to previous version.";
                     MessageBox.Show(msg, "Framework check error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -517,8 +518,8 @@ namespace QUAVORIX.AppStarter
             startInfo.WorkingDirectory = _appPath;
 
             var assemblyName = System.Reflection.Assembly.GetEntryAssembly().GetName();
-            // This appends to the field rather than a local copy. Each restart in the same
-            // AppStarter run adds the starter switches and args again.
+            // This appends to the field rather than a local copy. GetApplicationConfig resets it
+            // before each restart in the same AppStarter run.
             _appParameters += string.Format(" /starterversion:{0} /starterfilename:\"{1}\"",
                                             assemblyName.Version, System.Windows.Forms.Application.ExecutablePath);
 
@@ -1073,9 +1074,9 @@ namespace QUAVORIX.AppStarter
                     return false;
                 }
                 string logFileName = Path.ChangeExtension(batchFileName, ".log");
-                // The RunOnce value name is fixed, so only the last queued batch is registered
-                // when several files fail.
-                rKey.SetValue(@"QUAVORIX.Appstarter update", "\"" + batchFileName + "\" >\"" + logFileName + "\"");
+                // The RunOnce value name includes the batch path, so each queued batch is
+                // registered when several files fail.
+                rKey.SetValue(@"QUAVORIX.Appstarter update " + batchFileName, "\"" + batchFileName + "\" >\"" + logFileName + "\"");
                 rKey.Close();
                 return true;
             }
@@ -1114,7 +1115,8 @@ namespace QUAVORIX.AppStarter
                     // The current version's files are renamed to the to-be-deleted extension
                     // before copying, so restored files never collide with them.
                     // PurgeToBeDeletedFiles removes them on the next start.
-                    AddExtension(subDir, AppStarter.TobdelExtention, true);
+                    if (Directory.Exists(subDir))
+                        AddExtension(subDir, AppStarter.TobdelExtention, true);
 
                     List<string> excludedExtensions = new List<string>() { UpdateExtension, BackupExtension };
                     restoreFiles.AddRange(CopyDirectory(backupFolder, directory, true, "*", excludedExtensions));
@@ -1259,6 +1261,9 @@ namespace QUAVORIX.AppStarter
                 // The first pass never reboots on locked files. Those are left to the queued
                 // reboot batches.
                 appStarter.BackupAndOverwriteUpdatedFiles(false, Path.GetDirectoryName(Application.ExecutablePath));
+                // The update may have replaced versioninfo.config, so the version and paths are
+                // re-read before purging and launching.
+                appStarter.GetApplicationConfig();
 
                 appStarter.PurgeToBeDeletedFiles();
                 appStarter.PurgeOldVersions();
