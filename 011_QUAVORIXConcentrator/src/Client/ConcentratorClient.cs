@@ -151,7 +151,9 @@ namespace QUAVORIX.Concentrator.Client
             data = null;
             errorMessage = "";
 
-            Stream stream = resp.GetResponseStream();
+            using (resp)
+            using (Stream stream = resp.GetResponseStream())
+            {
             if (stream != null)
             {
                 byte[] buffer = new byte[16384];
@@ -179,6 +181,7 @@ namespace QUAVORIX.Concentrator.Client
             {
                 errorMessage = "Unable to get stream";
                 return false;
+            }
             }
         }
 
@@ -256,6 +259,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             var response = GetResponseString(resp);
@@ -284,10 +288,13 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
 				errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
 
-            Stream stream = resp.GetResponseStream();
+            using (resp)
+            using (Stream stream = resp.GetResponseStream())
+            {
             if (stream != null)
             {
                 byte[] buffer = new byte[16384];
@@ -315,6 +322,7 @@ namespace QUAVORIX.Concentrator.Client
                 errorMessage = "Unable to get stream";
                 return false;
             }
+            }
         }
 
         public bool CreateUpdateTable(string databaseName, TableDefinition tableDef, out string errorMessage)
@@ -330,14 +338,17 @@ namespace QUAVORIX.Concentrator.Client
             if (resp.StatusCode != HttpStatusCode.OK)
             {
                 errorMessage = "Error while processing HTTP request";
+                resp.Close();
                 return false;
             }
             var concentratorExceptionMessage = resp.Headers["ERROR"];
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
+            resp.Close();
             return true;
         }
 
@@ -352,14 +363,17 @@ namespace QUAVORIX.Concentrator.Client
             if (resp.StatusCode != HttpStatusCode.OK)
             {
                 errorMessage = "Error while processing HTTP request";
+                resp.Close();
                 return false;
             }
             var concentratorExceptionMessage = resp.Headers["ERROR"];
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
+            resp.Close();
             return true;
         }
 
@@ -381,6 +395,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             if (!GetResponseBytes(resp, out var data, out errorMessage))
@@ -412,6 +427,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             if (!GetResponseBytes(resp, out var data, out errorMessage))
@@ -440,6 +456,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             if (!GetResponseBytes(resp, out var data, out errorMessage))
@@ -472,6 +489,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             if (!GetResponseBytes(resp, out var data, out errorMessage))
@@ -502,6 +520,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             serverVersion = GetResponseString(resp);
@@ -526,6 +545,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             serverDetails = GetResponseString(resp);
@@ -556,6 +576,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             var response = GetResponseString(resp);
@@ -641,6 +662,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             var response = GetResponseString(resp);
@@ -668,6 +690,7 @@ namespace QUAVORIX.Concentrator.Client
             if (!String.IsNullOrEmpty(concentratorExceptionMessage))
             {
                 errorMessage = Uri.UnescapeDataString(concentratorExceptionMessage);
+                resp.Close();
                 return false;
             }
             var response = GetResponseString(resp);
