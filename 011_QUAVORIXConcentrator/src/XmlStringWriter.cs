@@ -76,7 +76,7 @@ namespace QUAVORIX.Concentrator
             }
             else
             {
-                s = o.ToString();                
+                s = Convert.ToString(o, CultureInfo.InvariantCulture);
             }
             return s;
         }
