@@ -101,8 +101,8 @@ namespace Plugin.CALRAFEN.App.SharedClasses.DbObjects
             writer.WriteElement(OrderItemFields.ArticleID.ToLower(), this.ArticleID);
             // A missing article prints "----" so the print element is never empty.
             writer.WriteElement("article_description", this.Article != null ? this.Article.Description : "----");
-            // The format "0,00" treats the comma as a grouping separator, not a decimal point.
-            writer.WriteElement(OrderItemFields.Quantity.ToLower(), string.Format("{0:0,00}", this.Quantity));
+            // The format "0.00" prints the quantity with two decimals.
+            writer.WriteElement(OrderItemFields.Quantity.ToLower(), string.Format("{0:0.00}", this.Quantity));
             // The state is printed as translated text, not as its number.
             writer.WriteElement(OrderItemFields.ItemState.ToLower(), QUAVORIX.Translation.Trl.TrlEnum(this.OrderItemStateAsEnum));
             writer.WriteElement(OrderItemFields.UnitPrice.ToLower(), string.Format("{0:0.00}", this.UnitPrice));
