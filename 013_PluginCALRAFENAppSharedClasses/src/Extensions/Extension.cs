@@ -833,12 +833,17 @@ namespace Plugin.CALRAFEN.App.SharedClasses.Extensions
         /// <returns>converted datetime value</returns>
         public static DateTime ToDateTime(this string toConvert, DateTime? defaultValue = null)
         {
-            // TryParse overwrites res, so defaultValue is never returned. A string that cannot be
-            // parsed always throws.
+            // A string that cannot be parsed returns defaultValue when one is supplied, and
+            // throws otherwise.
             DateTime res = defaultValue ?? DateTime.MinValue.Date;
             if (DateTime.TryParse(toConvert, out res))
             {
                 return res;
+            }
+
+            if (defaultValue.HasValue)
+            {
+                return defaultValue.Value;
             }
 
             throw new Exception("the string value has not a valid datetime format");
@@ -905,10 +910,10 @@ namespace Plugin.CALRAFEN.App.SharedClasses.Extensions
         public static bool IsBase64String(this string s)
         {
             s = s.Trim();
-            // This checks shape only: the length must be a multiple of 4, with up to three
+            // This checks shape only: the length must be a multiple of 4, with up to two
             // trailing '=' characters. Example: "QUJD" passes. Whitespace inside the string fails
             // the check.
-            return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,3}$", RegexOptions.None);
+            return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,2}$", RegexOptions.None);
         }
 
         public static string Base64Encode(this string plainText)
