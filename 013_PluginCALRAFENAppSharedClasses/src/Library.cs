@@ -208,13 +208,16 @@ namespace Plugin.CALRAFEN.App.SharedClasses
                     var assemblies = AppDomain.CurrentDomain.GetAssemblies();
                     foreach (var plugin in assemblies)
                     {
-                        // Either monitor assembly counts; the first match is the one later
-                        // searched for the helper type.
+                        // Either monitor assembly counts; only the shared-classes assembly is
+                        // later searched for the helper type.
                         if (plugin.ManifestModule.Name == "Plugin.Monitor.Valnotia.SharedClasses.dll" || plugin.ManifestModule.Name == "Plugin.Monitor.Valnotia.Till.FrontEnd.dll")
                         {
-                            _monitorValnotiaSharedClassesAssembly = plugin;
                             this._isMonitorLoaded = true;
-                            break;
+                            if (plugin.ManifestModule.Name == "Plugin.Monitor.Valnotia.SharedClasses.dll")
+                            {
+                                _monitorValnotiaSharedClassesAssembly = plugin;
+                                break;
+                            }
                         }
                     }
 
