@@ -17,8 +17,8 @@ namespace Plugin.QSRAutomations.Admin
     public class QSRAutomationsPlugin : IPlugin
     {
         /// <summary>
-        /// Reassigned on every SetupArticlesForm call. The clear and assign handlers always write
-        /// to the box that was created last.
+        /// Reassigned on every SetupArticlesForm call. Each form's clear and assign events point
+        /// it back at that form's own box before the handlers write to it.
         /// </summary>
         private DbTextEdit edQSRAArticleID;
 
@@ -197,7 +197,8 @@ namespace Plugin.QSRAutomations.Admin
 
             // Built without a DbController or field name, and made read-only. The dbController
             // events below fill and clear it.
-            edQSRAArticleID = new DbTextEdit();
+            DbTextEdit articleIdBox = new DbTextEdit();
+            edQSRAArticleID = articleIdBox;
 
             tab.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(cboCookTime.Properties)).BeginInit();
@@ -264,8 +265,8 @@ namespace Plugin.QSRAutomations.Admin
 
             // These events keep the unbound article ID box in step with the record that is loaded
             // or cleared.
-            form.dbController.AssignUnboundedControls += articlesForm_AssignUnboundedControls;
-            form.dbController.ClearExtraControls += articlesForm_ClearExtraControls;
+            form.dbController.AssignUnboundedControls += table => { edQSRAArticleID = articleIdBox; articlesForm_AssignUnboundedControls(table); };
+            form.dbController.ClearExtraControls += () => { edQSRAArticleID = articleIdBox; articlesForm_ClearExtraControls(); };
 
             tab.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(cboCookTime.Properties)).EndInit();
