@@ -63,6 +63,12 @@ namespace QUAVORIX.RemotingHelper
             {
                 // Avoid problems by accessing a file
                 // ... but with the risk to miss  a message block!
+                lock (instanceLocker)
+                {
+                    try { dumpFile?.Close(); } catch { }
+                    dumpFile = null;
+                }
+                try { data.Position = 0; } catch { }
             }
         }
     }
