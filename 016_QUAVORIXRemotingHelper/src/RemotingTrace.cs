@@ -224,7 +224,7 @@ namespace QUAVORIX.RemotingHelper
         private static void fileCloseTimer_Event(object state)
         {
             if (traceFile == null) return;
-            if ((DateTime.Now - lastFileUsage).Seconds >= FileCloseTimeout)
+            if ((DateTime.Now - lastFileUsage).TotalSeconds >= FileCloseTimeout)
                 lock (staticLocker)
                 {
                     // This is re-checked under the lock because the earlier check ran without it
