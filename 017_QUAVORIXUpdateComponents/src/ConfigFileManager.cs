@@ -24,6 +24,14 @@ namespace QUAVORIX.Update.Components
             return new StringReader(xmlData);
         }
 
+        private static string XPathLiteral(string value)
+        {
+            if (value == null) value = "";
+            if (value.IndexOf('\'') < 0) return "'" + value + "'";
+            if (value.IndexOf('"') < 0) return "\"" + value + "\"";
+            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
+        }
+
         private VersionsList GetAllAvailableVersions(string moduleName)
         {
             return GetAllAvailableVersions(moduleName, false);
@@ -178,10 +186,12 @@ namespace QUAVORIX.Update.Components
 
                     foreach (ConfigAvailableVersion av in fullList)
                     {
+                        try
+                        {
                         // pick up version
                         TmpVersion = av.Version;
                         // A part without a dot gives IndexOf -1, so Substring throws. The catch
-                        // then keeps the best entry found so far and skips the rest of the list.
+                        // then skips this entry and the rest of the list is still compared.
                         tmpPos = TmpVersion.IndexOf(".");
                         branch = Convert.ToInt32(TmpVersion.Substring(0, tmpPos));
 
@@ -231,6 +241,11 @@ namespace QUAVORIX.Update.Components
                             newestHotfixRevision = hotfixRevision;
                             availableList = av;
                         }
+                        }
+                        catch (Exception)
+                        {
+                            // skip this entry
+                        }
                     }
                 }
                 catch (Exception)
@@ -276,7 +291,7 @@ namespace QUAVORIX.Update.Components
             }
 
             // is there a matching alias found?
-            string XmlPath = string.Format("alias[attribute::name='{0}']", aliasName);
+            string XmlPath = string.Format("alias[attribute::name={0}]", XPathLiteral(aliasName));
             XmlNode nodeAlias = listDeployment.SelectSingleNode(XmlPath);
             if (nodeAlias == null)
             {
