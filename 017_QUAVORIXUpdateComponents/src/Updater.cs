@@ -226,8 +226,8 @@ namespace QUAVORIX.Update.Components
         #region Other properties
 
         public string ServerUrl = "";
-        private int initialPollInterval = 15;
-        private int pollInterval = 60;
+        private int initialPollInterval = 15 * 1000;
+        private int pollInterval = 60 * 1000;
         private String programIdentification = "";
         private String aliasName = "";
         private String clientIdentification = "";
@@ -307,10 +307,13 @@ namespace QUAVORIX.Update.Components
                         {
                             if (updatedFiles != null)
                             {
-                                package.TotalFiles = updatedFiles.Count;
-                                package.FilesToDownload = updatedFiles.FindAll(f => f.ToDownload).Count;
+                                if (package != null)
+                                {
+                                    package.TotalFiles = updatedFiles.Count;
+                                    package.FilesToDownload = updatedFiles.FindAll(f => f.ToDownload).Count;
 
-                                OnNotifyPackageInformation(package);
+                                    OnNotifyPackageInformation(package);
+                                }
                                 this.downloader.DownloadVersion(package, updatedFiles);
                             }
                         }
@@ -486,7 +489,7 @@ namespace QUAVORIX.Update.Components
                 // Copio i file
                 result = UpdateResult.UpToDate; // Pongo UpToDate prima del ciclo per sapere se qualcuno ha rimpiazzato uno dei file aggiornati
                 String serverProcess = "";
-                String localProcess = "1";
+                String localProcess = "";
                 
                 foreach (DownloadFile appUpdateInfo in updatedFiles)
                 {
@@ -533,13 +536,13 @@ namespace QUAVORIX.Update.Components
                             File.Copy(appUpdateInfo.LocalFilePath, backupFile, true);
                             if(File.Exists(newFileDestination))
                             {
-                                AssemblyName serverasmname = System.Reflection.Assembly.LoadFile(newFileDestination).GetName();
+                                AssemblyName serverasmname = AssemblyName.GetAssemblyName(newFileDestination);
                                 if(serverasmname != null)
                                    serverProcess = serverasmname.Version.ToString();
                             }
                             try
                             {
-                                AssemblyName localasmname = System.Reflection.Assembly.LoadFile(appUpdateInfo.LocalFilePath).GetName();
+                                AssemblyName localasmname = AssemblyName.GetAssemblyName(appUpdateInfo.LocalFilePath);
                                 if (localasmname != null)
                                     localProcess = localasmname.Version.ToString();
                             }
@@ -764,13 +767,20 @@ namespace QUAVORIX.Update.Components
         {
             if (this.pollTimer != null)
             {
-                if (!Monitor.TryEnter(pollTimer, 10000))
+                if (!Monitor.TryEnter(pollLock, 10000))
                 {
                     return;
                 }
-                this.pollTimer.Change(Timeout.Infinite, Timeout.Infinite);
-                this.pollTimer.Dispose();
-                this.pollTimer = null;                        
+                try
+                {
+                    this.pollTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                    this.pollTimer.Dispose();
+                    this.pollTimer = null;                        
+                }
+                finally
+                {
+                    Monitor.Exit(pollLock);
+                }
             }
         }
         #endregion

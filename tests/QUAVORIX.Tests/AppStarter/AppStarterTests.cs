@@ -171,9 +171,9 @@ namespace QUAVORIX.Tests
                     server.Start();
                     Assert.True(updater.CheckForUpdates());
                     Assert.Equal("Debug", updater.AvailableProgramVersion);
-                    // Without a new AppStarter in the update the updater still asks for exit code 2
-                    // (hand over to the AppStarter found after the update).
-                    Assert.Equal(UpdateResult.RebootRequired, updater.DownloadNewVersionSync());
+                    // Without a new AppStarter in the update the updater asks only for a restart;
+                    // the program here still ends with exit code 2 (hand over to the AppStarter).
+                    Assert.Equal(UpdateResult.RestartRequired, updater.DownloadNewVersionSync());
                 }
                 Assert.Equal(File.ReadAllBytes(Probe), File.ReadAllBytes(At("Executables/Debug/AppStarterProbe.exe.tpv4_upd")));
                 Assert.True(File.Exists(At("versioninfo.config.tpv4_upd")));
