@@ -16,11 +16,11 @@ namespace QUAVORIX.Update.Components
 			}
 
 			string getVersion = "?request=GET_VERSION";
-			getVersion += string.Format("&program_id={0}", updater.ProgramIdentification);
-			getVersion += string.Format("&client_id={0}", updater.ClientIdentification);
-			getVersion += string.Format("&alias={0}", updater.AliasName);
-			getVersion += string.Format("&version={0}", updater.CurrentProgramVersion);
-			getVersion += string.Format("&fw={0}", FrameworkChecker.GetInstalledFrameworkList());
+			getVersion += string.Format("&program_id={0}", EncodeQueryValue(updater.ProgramIdentification));
+			getVersion += string.Format("&client_id={0}", EncodeQueryValue(updater.ClientIdentification));
+			getVersion += string.Format("&alias={0}", EncodeQueryValue(updater.AliasName));
+			getVersion += string.Format("&version={0}", EncodeQueryValue(updater.CurrentProgramVersion));
+			getVersion += string.Format("&fw={0}", EncodeQueryValue(FrameworkChecker.GetInstalledFrameworkList()));
 
 			return GetStringAnswer(updater.ServerUrl + getVersion);
 		}
@@ -33,11 +33,11 @@ namespace QUAVORIX.Update.Components
 			}
 
 			string answer = "?request=GET_FILELIST";
-			answer += string.Format("&program_id={0}", updater.ProgramIdentification);
-			answer += string.Format("&client_id={0}", updater.ClientIdentification);
-			answer += string.Format("&alias={0}", updater.AliasName);
-			answer += string.Format("&version={0}", updater.CurrentProgramVersion);
-			answer += string.Format("&fw={0}", FrameworkChecker.GetInstalledFrameworkList());
+			answer += string.Format("&program_id={0}", EncodeQueryValue(updater.ProgramIdentification));
+			answer += string.Format("&client_id={0}", EncodeQueryValue(updater.ClientIdentification));
+			answer += string.Format("&alias={0}", EncodeQueryValue(updater.AliasName));
+			answer += string.Format("&version={0}", EncodeQueryValue(updater.CurrentProgramVersion));
+			answer += string.Format("&fw={0}", EncodeQueryValue(FrameworkChecker.GetInstalledFrameworkList()));
 			
 			return GetStringAnswer(updater.ServerUrl + answer);
 		}
@@ -50,9 +50,9 @@ namespace QUAVORIX.Update.Components
 			}
 
 			string answer = "?request=GET_UPDATE_CONFIG";
-			answer += string.Format("&program_id={0}", updater.ProgramIdentification);
-			answer += string.Format("&client_id={0}", updater.ClientIdentification);
-			answer += string.Format("&alias={0}", updater.AliasName);
+			answer += string.Format("&program_id={0}", EncodeQueryValue(updater.ProgramIdentification));
+			answer += string.Format("&client_id={0}", EncodeQueryValue(updater.ClientIdentification));
+			answer += string.Format("&alias={0}", EncodeQueryValue(updater.AliasName));
 
 			return GetStringAnswer(updater.ServerUrl + answer);
 		}
@@ -65,11 +65,11 @@ namespace QUAVORIX.Update.Components
 			}
 
 			string answer = "?request=GET_FILE";
-			answer += string.Format("&program_id={0}", updater.ProgramIdentification);
-			answer += string.Format("&client_id={0}", updater.ClientIdentification);
-			answer += string.Format("&alias={0}", updater.AliasName);
-			answer += string.Format("&version={0}", updater.CurrentProgramVersion);
-			answer += string.Format("&fw={0}", FrameworkChecker.GetInstalledFrameworkList());
+			answer += string.Format("&program_id={0}", EncodeQueryValue(updater.ProgramIdentification));
+			answer += string.Format("&client_id={0}", EncodeQueryValue(updater.ClientIdentification));
+			answer += string.Format("&alias={0}", EncodeQueryValue(updater.AliasName));
+			answer += string.Format("&version={0}", EncodeQueryValue(updater.CurrentProgramVersion));
+			answer += string.Format("&fw={0}", EncodeQueryValue(FrameworkChecker.GetInstalledFrameworkList()));
 
 			var request = (HttpWebRequest)WebRequest.Create(updater.ServerUrl + Uri.EscapeDataString(file.ServerFilePath) + "/" + answer);
 			request.Method = "GET";
@@ -124,6 +124,11 @@ namespace QUAVORIX.Update.Components
 				attemptsCount++;
 			} while (!fileDownloaded && attemptsCount <= 3);
 			return fileDownloaded;
+		}
+
+		private static string EncodeQueryValue(object value)
+		{
+			return Uri.EscapeDataString(string.Format("{0}", value));
 		}
 
 		private static string GetResponseString(HttpWebResponse response)
