@@ -237,7 +237,20 @@ namespace Plugin.InteractiveQSR.SharedClasses
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = this.Status.GetHashCode();
+
+                if (this.ItemIDs != null)
+                {
+                    foreach (var kvp in this.ItemIDs)
+                    {
+                        hash ^= (kvp.Key.GetHashCode() * 397) + kvp.Value.GetHashCode();
+                    }
+                }
+
+                return hash;
+            }
         }
 
         /// <summary>
