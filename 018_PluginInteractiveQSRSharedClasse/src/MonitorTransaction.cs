@@ -159,6 +159,27 @@ namespace Plugin.InteractiveQSR.SharedClasses
                         statusQuantityItem.Quantity += articleItem.Quantity;
                     }
                 }
+                // Any quantity not covered by recorded statuses is new work. It goes to
+                // ToBePrepared, or it is added to the only status there is when the till quantity
+                // must be kept as one entry.
+                decimal remainingQuantity = art.GetSafeQuantity(bl) - statusQuantities.Sum(x => x.Quantity);
+                if (remainingQuantity > 0)
+                {
+                    if (keepTransArticleQuantity && statusQuantities.Count == 1)
+                    {
+                        statusQuantities[0].Quantity += remainingQuantity;
+                    }
+                    else if (statusQuantities.FirstOrDefault(x => x.Status == MonitorStatus.ToBePrepared) is StatusQuantity toBePrepared)
+                    {
+                        // Added to the recorded ToBePrepared entry, so a joined line is not added
+                        // twice to the same article.
+                        toBePrepared.Quantity += remainingQuantity;
+                    }
+                    else
+                    {
+                        statusQuantities.Add(new StatusQuantity(MonitorStatus.ToBePrepared, remainingQuantity));
+                    }
+                }
                 // Joinable articles are merged into an existing entry with the same article, unit,
                 // menu, course, status and void state. A status that is merged this way is marked
                 // Joined so that no separate entry is created for it.
@@ -176,10 +197,9 @@ namespace Plugin.InteractiveQSR.SharedClasses
 
                         if (monitorArticle is not null)
                         {
-                            // Joining adds the whole safe quantity of the line, not only the
-                            // quantity of this status.
-                            monitorArticle.ItemIDs.Add(art.ItemID, art.GetSafeQuantity(bl));
-                            monitorArticle.Quantity += art.GetSafeQuantity(bl);
+                            // Joining adds only the quantity of this status.
+                            monitorArticle.ItemIDs.Add(art.ItemID, statusQuantity.Quantity);
+                            monitorArticle.Quantity += statusQuantity.Quantity;
                             foreach (TransArticle additionToJoin in art.GetAdditions())
                             {
                                 MonitorArticle monitorArticleAdditionToJoin = monitorArticle.Additions.FirstOrDefault(m => 
@@ -211,21 +231,6 @@ namespace Plugin.InteractiveQSR.SharedClasses
                     }
                 }
 
-                // Any quantity not covered by recorded statuses is new work. It goes to
-                // ToBePrepared, or it is added to the only status there is when the till quantity
-                // must be kept as one entry.
-                decimal remainingQuantity = art.GetSafeQuantity(bl) - statusQuantities.Sum(x => x.Quantity);
-                if (remainingQuantity > 0)
-                {
-                    if (keepTransArticleQuantity && statusQuantities.Count == 1)
-                    {
-                        statusQuantities[0].Quantity += remainingQuantity;
-                    }
-                    else
-                    {
-                        statusQuantities.Add(new StatusQuantity(MonitorStatus.ToBePrepared, remainingQuantity));
-                    }
-                }
                 // Ordered by status so that entries of one line are created from the earliest
                 // stage onward and get increasing Index values.
                 foreach(StatusQuantity statusQuantityItem in statusQuantities.Where(x => !x.Joined).Where(x => x.Quantity > 0).OrderBy(x => x.Status).ToList())
