@@ -14,8 +14,11 @@ namespace Plugin.InteractiveQSR.SharedClasses
         {
             if (otherMonitorTransaction is null || monitorTransaction is null)
                 return false;
-            // A merge is needed only when the other copy has been paid and this one has not.
-            if (monitorTransaction.TillStatus != TillStatus.Paid && otherMonitorTransaction.TillStatus == TillStatus.Paid)
+            // A merge is needed whenever the other copy is further along in any field that Merge moves forward.
+            if ((monitorTransaction.TillStatus != TillStatus.Paid && otherMonitorTransaction.TillStatus == TillStatus.Paid)
+                || otherMonitorTransaction.LastUpdateTimestamp > monitorTransaction.LastUpdateTimestamp
+                || (otherMonitorTransaction.TransNum != 0 && monitorTransaction.TransNum == 0)
+                || otherMonitorTransaction.MonitorArticles.Any(o => monitorTransaction.MonitorArticles.Any(x => x.Index == o.Index && x.ArticleID == o.ArticleID && o.Status > x.Status)))
             {
                 return true;
             }
