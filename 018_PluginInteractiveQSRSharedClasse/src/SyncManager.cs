@@ -32,6 +32,7 @@ namespace Plugin.InteractiveQSR.SharedClasses
         private bool networkAvailable;
         private DateTime offlineTimestamp;
         private bool syncInProgress;
+        private readonly object syncInProgressLockObj = new object();
         private bool isMaster;
         private string masterAddress;
         private bool checkMastershipInProgress;
@@ -79,13 +80,16 @@ namespace Plugin.InteractiveQSR.SharedClasses
         {
             Trace.TrcFull("IQSR - [Sync] Start synchronization procedure");
             // The timer fires every second whether or not the last run has finished, and this flag
-            // skips overlapping runs. It is a plain bool, not a lock.
-            if (syncInProgress)
+            // skips overlapping runs. The flag is checked and set under a short lock.
+            lock (syncInProgressLockObj)
             {
-                Trace.TrcFull("IQSR - [Sync] Synchronization procedure is already in progress, abort.");
-                return;
+                if (syncInProgress)
+                {
+                    Trace.TrcFull("IQSR - [Sync] Synchronization procedure is already in progress, abort.");
+                    return;
+                }
+                syncInProgress = true;
             }
-            syncInProgress = true;
             try
             {
                 bool wasAvailable = networkAvailable;
@@ -153,7 +157,8 @@ namespace Plugin.InteractiveQSR.SharedClasses
             }
             finally
             {
-                syncInProgress = false;
+                lock (syncInProgressLockObj)
+                    syncInProgress = false;
             }
         }
 
