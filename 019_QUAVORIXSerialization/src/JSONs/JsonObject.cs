@@ -70,12 +70,12 @@ namespace QUAVORIX.Serialization.JSONs
                 {
                     var date = (DateTime)value;
                     if (date == date.Date)
-                        data[name] = date.ToString("yyyy-MM-dd");
+                        data[name] = date.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
                     else
                     if (date.Millisecond == 0)
-                        data[name] = date.ToString("yyyy-MM-ddTHH:mm:ss");
+                        data[name] = date.ToString("yyyy-MM-ddTHH:mm:ss", DateTimeFormatInfo.InvariantInfo);
                     else
-                        data[name] = date.ToString("yyyy-MM-ddTHH:mm:ss.fff");
+                        data[name] = date.ToString("yyyy-MM-ddTHH:mm:ss.fff", DateTimeFormatInfo.InvariantInfo);
                 }
                 else if (value is JsonObject)
                 {
