@@ -15,15 +15,15 @@ namespace QUAVORIX.Serialization
                 if (date == date.Date)
                 {
                     //no t
-                    toReturn = date.ToString("yyyyMMdd");
+                    toReturn = date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                 }
                 else if (date.Millisecond == 0)
                 {
-                    toReturn = date.ToString("yyyyMMddTHHmmss");
+                    toReturn = date.ToString("yyyyMMddTHHmmss", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    toReturn = date.ToString("yyyyMMddTHHmmss.fff");
+                    toReturn = date.ToString("yyyyMMddTHHmmss.fff", CultureInfo.InvariantCulture);
                 }
             }
             return toReturn;
