@@ -174,6 +174,15 @@ namespace QUAVORIX.Serialization.XMLs
                     case TypeCode.UInt64:
                         xmlValue = XmlConvert.ToString((ulong)o);
                         break;
+                    case TypeCode.UInt16:
+                        xmlValue = XmlConvert.ToString((ushort)o);
+                        break;
+                    case TypeCode.SByte:
+                        xmlValue = XmlConvert.ToString((sbyte)o);
+                        break;
+                    case TypeCode.Char:
+                        xmlValue = XmlConvert.ToString((char)o);
+                        break;
                     default:
                         throw new ApplicationException("Serialization error: Invalid type of field " + fieldType.FullName + "." + name);
                 }
@@ -194,7 +203,7 @@ namespace QUAVORIX.Serialization.XMLs
             Writer.WriteAttributeString("objectType", objType);
             foreach (object ob in list)
             {
-                if (ob.GetType().IsGenericType && ob.GetType().GetGenericTypeDefinition() == typeof(List<>))
+                if (ob != null && ob.GetType().IsGenericType && ob.GetType().GetGenericTypeDefinition() == typeof(List<>))
                 {
                     SerializeList(ob, null, "IList");
                 }
@@ -251,6 +260,11 @@ namespace QUAVORIX.Serialization.XMLs
                 {
                     Writer.WriteStartElement("string");
                     Writer.WriteAttributeString("value", str);
+                    Writer.WriteEndElement();
+                }
+                else if (o == null)
+                {
+                    Writer.WriteStartElement("NonStandardField");
                     Writer.WriteEndElement();
                 }
                 else
@@ -644,7 +658,7 @@ namespace QUAVORIX.Serialization.XMLs
                 {
                     if (Reader.Name == "IList")
                     {
-                        string genericArgument = Reader.GetAttribute("genericArgument");
+                        string genericArgument = XmlConvert.DecodeName(Reader.GetAttribute("genericArgument"));
                         Type plist = typeof(List<>);
                         Type[] subTypes = { SafeGetType(genericArgument) };
                         IList newList = (IList)plist.MakeGenericType(subTypes).CreateInstance();
@@ -791,6 +805,11 @@ namespace QUAVORIX.Serialization.XMLs
                 Reader.Read();
                 if (Reader.NodeType == XmlNodeType.Element)
                 {
+                    int index;
+                    if (Reader.Name.StartsWith("index_", StringComparison.Ordinal) && int.TryParse(Reader.Name.Substring(6), out index))
+                    {
+                        arrayPlace = index;
+                    }
                     array.SetValue(DeserializeObject(type, ref info), arrayPlace);
                     arrayPlace++;
                 }
@@ -1093,7 +1112,7 @@ namespace QUAVORIX.Serialization.XMLs
                 else if (fieldType == typeof(ushort?))
                 {
                     ushort value = XmlConvert.ToUInt16(xmlValue);
-                    if (value != ushort.MinValue && value != ushort.MaxValue)
+                    if (value != ushort.MaxValue)
                     {
                         o = value;
                     }
@@ -1137,7 +1156,7 @@ namespace QUAVORIX.Serialization.XMLs
                 else if (fieldType == typeof(uint?))
                 {
                     uint value = XmlConvert.ToUInt32(xmlValue);
-                    if (value != uint.MinValue && value != uint.MaxValue)
+                    if (value != uint.MaxValue)
                     {
                         o = value;
                     }
@@ -1145,7 +1164,7 @@ namespace QUAVORIX.Serialization.XMLs
                 else if (fieldType == typeof(ulong?))
                 {
                     ulong value = XmlConvert.ToUInt64(xmlValue);
-                    if (value != ulong.MinValue && value != ulong.MaxValue)
+                    if (value != ulong.MaxValue)
                     {
                         o = value;
                     }
@@ -1153,7 +1172,7 @@ namespace QUAVORIX.Serialization.XMLs
                 else if (fieldType == typeof(byte?))
                 {
                     byte value = XmlConvert.ToByte(xmlValue);
-                    if (value != byte.MinValue && value != byte.MaxValue)
+                    if (value != byte.MaxValue)
                     {
                         o = value;
                     }
@@ -1199,6 +1218,15 @@ namespace QUAVORIX.Serialization.XMLs
                         break;
                     case TypeCode.UInt64:
                         o = XmlConvert.ToUInt64(xmlValue);
+                        break;
+                    case TypeCode.UInt16:
+                        o = XmlConvert.ToUInt16(xmlValue);
+                        break;
+                    case TypeCode.SByte:
+                        o = XmlConvert.ToSByte(xmlValue);
+                        break;
+                    case TypeCode.Char:
+                        o = XmlConvert.ToChar(xmlValue);
                         break;
                     case TypeCode.Byte:
                         o = XmlConvert.ToByte(xmlValue);
