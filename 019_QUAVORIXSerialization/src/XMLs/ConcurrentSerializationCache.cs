@@ -29,7 +29,11 @@ namespace QUAVORIX.Serialization.XMLs
 
         private void CurrentDomain_AssemblyLoad(object sender, AssemblyLoadEventArgs args)
         {
-            AddFromAssembly(args.LoadedAssembly);
+            try
+            {
+                AddFromAssembly(args.LoadedAssembly);
+            }
+            catch (InvalidOperationException) { }
         }
 
         private void AddFromDomain()
