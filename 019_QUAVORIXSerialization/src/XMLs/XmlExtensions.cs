@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
@@ -6,6 +8,11 @@ namespace QUAVORIX.Serialization.XMLs
 {
     public static class XmlExtensions
     {
+        private static readonly ConcurrentDictionary<Tuple<Type, XmlAttributeOverrides>, XmlSerializer> OverrideSerializers =
+            new ConcurrentDictionary<Tuple<Type, XmlAttributeOverrides>, XmlSerializer>();
+
+        private static readonly ConcurrentDictionary<Tuple<Type, string>, XmlAttributeOverrides> IgnoreOverrides =
+            new ConcurrentDictionary<Tuple<Type, string>, XmlAttributeOverrides>();
         public static string ToStringXML<T>(
             this T o,
             bool removeNsAndDeclaration = true,
@@ -21,7 +28,9 @@ namespace QUAVORIX.Serialization.XMLs
 
                     if (attrOverrides != null)
                     {
-                        xmlSerializer = new XmlSerializer(o.GetType(), attrOverrides);
+                        xmlSerializer = OverrideSerializers.GetOrAdd(
+                            Tuple.Create(o.GetType(), attrOverrides),
+                            key => new XmlSerializer(key.Item1, key.Item2));
                     }
                     else
                     {
@@ -56,13 +65,19 @@ namespace QUAVORIX.Serialization.XMLs
             XmlAttributeOverrides attrOverrides = null;
             if (elementsToIgnore != null && elementsToIgnore.Length > 0)
             {
-                attrOverrides = new XmlAttributeOverrides();
-                foreach (var s in elementsToIgnore)
-                {
-                    var attrs = new XmlAttributes { XmlIgnore = true };
-                    attrs.XmlElements.Add(new XmlElementAttribute(s));
-                    attrOverrides.Add(typeof(T), s, attrs);
-                }
+                attrOverrides = IgnoreOverrides.GetOrAdd(
+                    Tuple.Create(typeof(T), string.Join(" ", elementsToIgnore)),
+                    key =>
+                    {
+                        var created = new XmlAttributeOverrides();
+                        foreach (var s in elementsToIgnore)
+                        {
+                            var attrs = new XmlAttributes { XmlIgnore = true };
+                            attrs.XmlElements.Add(new XmlElementAttribute(s));
+                            created.Add(typeof(T), s, attrs);
+                        }
+                        return created;
+                    });
             }
 
             return o.ToStringXML(removeNsAndDeclaration, attrOverrides);
