@@ -47,6 +47,7 @@ namespace QUAVORIX.Utilities
 									var file = matchingFiles[0];
 
 									var assembliesDesciptors = Assembly.ReflectionOnlyLoadFrom(file);
+									if (!string.Equals(assembliesDesciptors.GetName().Name, requestedAssemblyName.Name, StringComparison.OrdinalIgnoreCase)) continue;
 
 									var alreadyLoadedAssembly = assemblies.FirstOrDefault(aa => aa.FullName == assembliesDesciptors.FullName);
 
