@@ -45,7 +45,7 @@ namespace QUAVORIX.Utilities
 		{
 			var serverLine = iniServerLine;
 
-			if (!serverLine.ToUpper().StartsWith("SERVER")) serverLine = $"SERVER {serverLine}"; // Add fictitious keyword
+			if (!(serverLine.ToUpper().StartsWith("SERVER") && (serverLine.Length == 6 || char.IsWhiteSpace(serverLine[6])))) serverLine = $"SERVER {serverLine}"; // Add fictitious keyword
 
 			using (TextReader tr = new StringReader(serverLine))
 			{
