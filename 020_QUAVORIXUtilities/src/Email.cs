@@ -27,7 +27,7 @@ namespace QUAVORIX.Utilities
             {
                 if (tracefunction != null)
                     tracefunction("Sending e-mail...");
-                SmtpClient smtpClient;
+                SmtpClient smtpClient = null;
                 MailMessage mailMessage = null;
                 try
                 {
@@ -102,6 +102,7 @@ namespace QUAVORIX.Utilities
                 {
                     // Disposing the message also releases the attachment file handles.
                     mailMessage?.Dispose();
+                    smtpClient?.Dispose();
                 }
             }
             else
