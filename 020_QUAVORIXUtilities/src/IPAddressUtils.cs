@@ -112,9 +112,11 @@ namespace QUAVORIX.Utilities
 			try
 			{
 				IPAddress ip = Dns.GetHostAddresses(address)[0];
-				Ping ping = new Ping();
-				PingReply pingReply = ping.Send(ip, timeout);
-				flag = (pingReply == null ? false : pingReply.Status == IPStatus.Success);
+				using (Ping ping = new Ping())
+				{
+					PingReply pingReply = ping.Send(ip, timeout);
+					flag = (pingReply == null ? false : pingReply.Status == IPStatus.Success);
+				}
 			}
 			catch
 			{
@@ -136,19 +138,27 @@ namespace QUAVORIX.Utilities
 		public static IPAddress GetActiveInternalIpAddress()
 		{
 			TcpClient tcpClient = new TcpClient();
-			tcpClient.Client.Connect(new IPEndPoint(Dns.GetHostAddresses("1.1.1.1")[0], 80));
-			int counter = 5;
-			while (!tcpClient.Connected)
+			try
 			{
-				if (counter != 0)
+				tcpClient.Client.Connect(new IPEndPoint(Dns.GetHostAddresses("1.1.1.1")[0], 80));
+				int counter = 5;
+				while (!tcpClient.Connected)
 				{
-					counter--;
-					Thread.Sleep(500);
+					if (counter != 0)
+					{
+						counter--;
+						Thread.Sleep(500);
+					}
+					else
+					{
+						throw new Exception("Can't connect to the url and get the internal Ip Address");
+					}
 				}
-				else
-				{
-					throw new Exception("Can't connect to the url and get the internal Ip Address");
-				}
+			}
+			catch
+			{
+				tcpClient.Dispose();
+				throw;
 			}
 			IPAddress ipAddress = ((IPEndPoint)tcpClient.Client.LocalEndPoint).Address;
 			// Dual-mode sockets can report ::ffff:a.b.c.d, so it is mapped back for comparison
