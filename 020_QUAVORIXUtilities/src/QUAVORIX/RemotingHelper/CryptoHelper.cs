@@ -143,22 +143,23 @@ namespace QUAVORIX.RemotingHelper
 		{
 			cryptoService.Key = GetLegalKey();
 			SetLegalIV();
-			ICryptoTransform Decrypt = cryptoService.CreateDecryptor();
-
-			var outStream = new MemoryStream();
-			var cs = new CryptoStream(encrypted, Decrypt, CryptoStreamMode.Read);
-			const int length = 10240;
-			var buffer = new byte[length];
-
-			originalLen = 0;
-			int bytesRead;
-			while ((bytesRead = cs.Read(buffer, 0, buffer.Length)) > 0)
+			using (ICryptoTransform Decrypt = cryptoService.CreateDecryptor())
 			{
-				outStream.Write(buffer, 0, bytesRead);
-				originalLen += bytesRead;
+				var outStream = new MemoryStream();
+				var cs = new CryptoStream(encrypted, Decrypt, CryptoStreamMode.Read);
+				const int length = 10240;
+				var buffer = new byte[length];
+
+				originalLen = 0;
+				int bytesRead;
+				while ((bytesRead = cs.Read(buffer, 0, buffer.Length)) > 0)
+				{
+					outStream.Write(buffer, 0, bytesRead);
+					originalLen += bytesRead;
+				}
+				outStream.Position = 0;
+				return outStream;
 			}
-			outStream.Position = 0;
-			return outStream;
 		}
 	}
 }
