@@ -67,10 +67,11 @@ namespace QUAVORIX.Utilities
 
                     if (filename!=null)
                     {
-                        var nameNoExt = Path.GetFileNameWithoutExtension(filename);
+                        var nameNoExt = Path.Combine(Path.GetDirectoryName(filename) ?? "", Path.GetFileNameWithoutExtension(filename));
                         var ext = Path.GetExtension(filename);
-                        File.WriteAllText(nameNoExt + "-PRIVATE-" + DateTime.Now.ToString("yyyyMMddHHmmss") + ext, PrivateKeyFromProvider);
-                        File.WriteAllText(nameNoExt + "-PUBLIC-" + DateTime.Now.ToString("yyyyMMddHHmmss") + ext, PublicKeyFromProvider);
+                        var timestamp = DateTime.Now.ToString("yyyyMMddHHmmss");
+                        File.WriteAllText(nameNoExt + "-PRIVATE-" + timestamp + ext, PrivateKeyFromProvider);
+                        File.WriteAllText(nameNoExt + "-PUBLIC-" + timestamp + ext, PublicKeyFromProvider);
                     }
                 }
                 finally
@@ -99,7 +100,7 @@ namespace QUAVORIX.Utilities
         public virtual string Encrypt(string stringToEncrypt)
         {
             var rsaProvider = GenerateCryptoService();
-            var data = System.Text.Encoding.ASCII.GetBytes(stringToEncrypt);
+            var data = System.Text.Encoding.UTF8.GetBytes(stringToEncrypt);
 
             var  sb = new StringBuilder();
             for (var i=0; i<data.Length;)
@@ -127,7 +128,7 @@ namespace QUAVORIX.Utilities
                     decryptedDataChunks.AddRange(rsaProvider.Decrypt(Convert.FromBase64String(line), false));
                 }
             }
-            var textDec = System.Text.Encoding.ASCII.GetString(decryptedDataChunks.ToArray());
+            var textDec = System.Text.Encoding.UTF8.GetString(decryptedDataChunks.ToArray());
             return textDec;
                         
         }
