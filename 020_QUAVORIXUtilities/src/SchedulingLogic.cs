@@ -78,10 +78,19 @@ namespace QUAVORIX.Utilities
 			bool firstExecutionOfTheDay = true;
 			if (repeatExec && (repeatPeriodMinutes != 0) && (lastExecution.TimeOfDay >= timeStart))
 			{
-				firstExecutionOfTheDay = (lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes)).TimeOfDay > timeStop;
+				firstExecutionOfTheDay = (lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes)).Date != lastExecution.Date || (lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes)).TimeOfDay > timeStop;
 				if (!firstExecutionOfTheDay)
 				{
+					var dayStart = thisSchedule;
 					thisSchedule = lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes);
+					while (thisSchedule < DateTime.Now && thisSchedule.AddMinutes(repeatPeriodMinutes).Date == thisSchedule.Date && thisSchedule.AddMinutes(repeatPeriodMinutes).TimeOfDay <= timeStop)
+					{
+						thisSchedule = thisSchedule.AddMinutes(repeatPeriodMinutes);
+					}
+					if (thisSchedule < DateTime.Now)
+					{
+						thisSchedule = dayStart;
+					}
 				}
 			}
 
