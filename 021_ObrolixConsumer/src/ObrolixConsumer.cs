@@ -165,12 +165,11 @@ namespace Obrolix.Consumer
                         Trace.Trc(methodName, "Response\n{0}", response.Content);
                         // The body is only deserialized on a 200. Other statuses keep the empty
                         // answer, with the raw content attached by SetResult.
-                        cartCheckAnswer = JsonConvert.DeserializeObject<WsCartResponse>(response.Content);
+                        cartCheckAnswer = JsonConvert.DeserializeObject<WsCartResponse>(response.Content) ?? new WsCartResponse();
                     }
                 
                     // If the service answers 200 with a body of "null", DeserializeObject returns
-                    // null and this call throws; the catch below then calls SetResult on the same
-                    // null object.
+                    // null and an empty answer is used instead.
                     cartCheckAnswer.SetResult((int)response.StatusCode, response.Content, response.ErrorMessage);
                 }
             }
@@ -221,7 +220,7 @@ namespace Obrolix.Consumer
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
                         Trace.Trc(methodName, "Response\n{0}", response.Content);
-                        cartCheckAnswer = JsonConvert.DeserializeObject<WsCartResponse>(response.Content);
+                        cartCheckAnswer = JsonConvert.DeserializeObject<WsCartResponse>(response.Content) ?? new WsCartResponse();
                     }
                 
                     cartCheckAnswer.SetResult((int)response.StatusCode, response.Content, response.ErrorMessage);
@@ -400,7 +399,7 @@ namespace Obrolix.Consumer
                     Trace.Trc(methodName, "Response\n{0}", response.Content);
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        couponCheckAnswer = JsonConvert.DeserializeObject<CouponResponse>(response.Content);
+                        couponCheckAnswer = JsonConvert.DeserializeObject<CouponResponse>(response.Content) ?? new CouponResponse();
                     }
 
                     couponCheckAnswer.SetResult((int)response.StatusCode, response.Content, response.ErrorMessage);
