@@ -11,8 +11,7 @@ namespace CreditCardConcert
         private NetworkStream _clientStream;
         
         /// <summary>
-        /// Code page 1252 is stored but frames are built by casting characters to bytes, not
-        /// through this encoding.
+        /// Code page 1252 is used to turn the characters of a command into frame bytes.
         /// </summary>
         private static readonly Encoding _encoder = Encoding.GetEncoding(1252);
 
@@ -48,14 +47,14 @@ namespace CreditCardConcert
         public bool SendFrame(string command)
         {
             byte byteRead;
-            // Same layout as the serial version: STX, low byte of each character, ETX, then an LRC
+            // Same layout as the serial version: STX, code page 1252 byte of each character, ETX, then an LRC
             // that XORs the content and ETX. For "AB" it is 0x00.
             byte[] frame = new byte[command.Length + 3];
             frame[0] = (byte)0x02;
             byte lrc = 0;
             for (int i = 0; i < command.Length; i++)
             {
-                frame[i + 1] = (byte)command[i];
+                frame[i + 1] = _encoder.GetBytes(new[] { command[i] })[0];
                 lrc ^= frame[i + 1];
             }
             frame[frame.Length - 2] = 0x03;
@@ -279,9 +278,8 @@ namespace CreditCardConcert
                         _clientStream.Dispose();
                         _clientStream = null;
                     }
-                    // The client is closed only while it is still connected; otherwise the
-                    // reference stays set.
-                    if (_tcpClient != null && _tcpClient.Connected)
+                    // The client is closed whether or not it is still connected.
+                    if (_tcpClient != null)
                     {
                         _tcpClient.Close();
                         _tcpClient = null;
