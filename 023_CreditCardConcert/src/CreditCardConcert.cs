@@ -698,6 +698,7 @@ namespace CreditCardConcert
             }
             catch( Exception ex )
             {
+                errorCode = "-2";
                 Trace.LogException( ex );
             }
             finally
@@ -744,7 +745,14 @@ namespace CreditCardConcert
 
             var workItemData = new object[] { totalValue, invoiceSignal };
 
-            ThreadPool.QueueUserWorkItem( new WaitCallback( this.AuthorizationProcedure ), workItemData );
+            // The worker is started once the modal dialog is shown, so its result cannot be lost.
+            EventHandler startWorker = null;
+            startWorker = ( s, e ) =>
+            {
+                ( (Form)s ).Shown -= startWorker;
+                ThreadPool.QueueUserWorkItem( new WaitCallback( this.AuthorizationProcedure ), workItemData );
+            };
+            _dialog.Shown += startWorker;
 
             try
             {
