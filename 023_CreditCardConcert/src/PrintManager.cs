@@ -77,7 +77,7 @@ namespace CreditCardConcert
 
             // Read ticket from end, since empty lines (typical at the end of the ticket) are not allowed to be the last element in the DOM
             List<string> reversedTicketList = new List<string>();
-            foreach( string reversedLine in ticket.Split( new[] { separator }, StringSplitOptions.RemoveEmptyEntries ).Reverse().SkipWhile( o => string.IsNullOrWhiteSpace( o ) ) )
+            foreach( string reversedLine in ticket.Split( new[] { separator }, StringSplitOptions.None ).Reverse().SkipWhile( o => string.IsNullOrWhiteSpace( o ) ) )
             {
                 reversedTicketList.Add( reversedLine );
             }
