@@ -150,16 +150,15 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                         BL.DB.InsertCustomer(customer);
                         // InsertCustomer writes the base record. The extra contact fields are
                         // written afterwards by ID, so the customer must already exist. If that
-                        // update affects no rows or the till is offline, the loop repeats with the
-                        // entered values.
-                        if (UpdateLocalDBExtendedCustomer(customer)) // write the data into the LocalDB
-                        {
-                            LogCustomerInsert(customer);
-                            // The customer is attached to the transaction only after the extra
-                            // fields were stored and the insert logged.
-                            BL.AddCustomer(null, customer.CardNum, true, true);
-                            exit = true;
-                        }
+                        // update affects no rows or the till is offline, an error is shown and the
+                        // inserted customer is still logged and attached.
+                        if (!UpdateLocalDBExtendedCustomer(customer)) // write the data into the LocalDB
+                            BL.MsgError(QUAVORIX.Translation.Trl.T("Customer {0} was inserted, but the additional fields could not be saved", customer.CardNum));
+                        LogCustomerInsert(customer);
+                        // The customer is attached to the transaction only after the insert was
+                        // logged.
+                        BL.AddCustomer(null, customer.CardNum, true, true);
+                        exit = true;
                     }
                     if (!exit)
                     {
@@ -222,14 +221,16 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
 
                 if (BL.DB.Online)
                 {
-                    CustomerModificationForm CMF = new CustomerModificationForm();
-                    // Additional cards are loaded from the central DB before the form opens, so
-                    // the modification form shows them. Nothing is loaded when the till is
-                    // offline.
-                    GetCustomerAdditionalInformation(customer);
-                    CMF.SetupForm(BL, customer);
-                    if (CMF.ShowDialog() == DialogResult.OK)
-                        LogCustomerUpdate(customer);
+                    using (CustomerModificationForm CMF = new CustomerModificationForm())
+                    {
+                        // Additional cards are loaded from the central DB before the form opens, so
+                        // the modification form shows them. Nothing is loaded when the till is
+                        // offline.
+                        GetCustomerAdditionalInformation(customer);
+                        CMF.SetupForm(BL, customer);
+                        if (CMF.ShowDialog() == DialogResult.OK)
+                            LogCustomerUpdate(customer);
+                    }
                 }
                 else
                 {
@@ -287,8 +288,8 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         private bool UpdateLocalDBExtendedCustomer(DbCustomer customer)
         {
             bool res = false;
-            // Offline returns false without writing, which makes InsertCustomer ask again even
-            // though the base record may already be inserted.
+            // Offline returns false without writing, which makes InsertCustomer report an error
+            // even though the base record may already be inserted.
             if (BL.DB.Online)
             {
                 string str = String.Format("UPDATE customers SET email = {1}, anniversary = {2}, title = {3}, c_o = {4}, phone = {5}, fax = {6} WHERE id = {0} ",
@@ -759,6 +760,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 // Any result other than Yes, including closing the form, counts as Denied. This
                 // releases the wait loop in ConfirmCustomerSelection.
                 selectionStatus = (customerConfirmationForm.ShowDialog() == DialogResult.Yes) ? SelectionStatus.Confirmed : SelectionStatus.Rejected;
+                ((IDisposable)customerConfirmationForm).Dispose();
             }
             else suppressInfoScreen = false;
         }
