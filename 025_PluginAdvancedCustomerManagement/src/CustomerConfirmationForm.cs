@@ -204,6 +204,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 CustomerModificationForm f = new CustomerModificationForm();
                 f.SetupForm(BL, currentCustomer);
                 f.ShowDialog();
+                f.Dispose();
                 // The dialog may have changed the customer, so the list parameters are rebuilt and
                 // the list is cleared before it is filled again; otherwise the old rows would
                 // remain.
