@@ -95,7 +95,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             }
             if (mandatoryOk)
             {
-                DbCustomer[] customers = PostFilter(GetCustomersBySearchFields(form.CustExtSearchFieldList));
+                DbCustomer[] customers = PostFilter(GetCustomersBySearchFields(form.CustExtSearchFieldList)) ?? new DbCustomer[0];
 
                 if (customers.Length > 200)
                 {
@@ -198,11 +198,11 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         private DbCustomer InputCustomerSearchField(string message, ref string value)
         {
             DbCustomer customer = null;
-            value = null;
+            string defaultValue = value;
             KeypadResult res;
             KeypadParameters p = new KeypadParameters(message, 40);
             p.CloseEventObjectTypes.AddType(typeof(QUAVORIX.FrontEnd.Devices.SharedInterfaces.CardInfo));
-            p.DefaultValue = value;
+            p.DefaultValue = defaultValue;
             if (BL.AlphaKeypad(p, out res))
             {
                 SelectedInfo = res.ObjectValue as CardInfo;
@@ -273,7 +273,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     }
                     else
                     {
-                        _customersNoCardTableFields = "";
+                        return "";
                     }
                 }
                 return _customersNoCardTableFields;
@@ -310,7 +310,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     }
                     else
                     {
-                        _customersNoCardFieldsSelectExpr = "";
+                        return "";
                     }
                 }
                 return _customersNoCardFieldsSelectExpr;
@@ -491,7 +491,11 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                                         case "COMPANY": foreignTableName = "COMPANIES"; break;
                                         default: break;
                                     }
-                                    if (SafeConvert.ToInt32(objFiled) > 0)
+                                    if (foreignTableName == "")
+                                    {
+                                        value = objFiled.ToString();
+                                    }
+                                    else if (SafeConvert.ToInt32(objFiled) > 0)
                                     {
                                         value = BL.DB.ExecuteScalar(
                                                 string.Format("SELECT code || ' ' || description FROM {0} WHERE id = {1}", foreignTableName, objFiled)).ToString();
