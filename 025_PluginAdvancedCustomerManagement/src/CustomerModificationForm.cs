@@ -3,6 +3,7 @@ using System.Linq;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -83,7 +84,10 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
 
         private void btnAccept_Click(object sender, EventArgs e)
         {
-            this.UpdateCustomer(customer);
+            if (!this.UpdateCustomer(customer))
+            {
+                return;
+            }
             this.DialogResult = DialogResult.OK;
             this.CustomerHasBeenModified = true;
             this.Close();
@@ -100,7 +104,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             // When the three boxes do not form a parsable date, the anniversary column is left out
             // of the UPDATE, so the stored value stays as it was. The fragment carries its own
             // trailing comma so the SET list stays well-formed either way.
-            if (DateTime.TryParse($"{this.tbAnniversaryDay.Text}-{this.tbAnniversaryMonth.Text}-{this.tbAnniversaryYear.Text}", out anniversary))
+            if (TryParseAnniversary($"{this.tbAnniversaryDay.Text}-{this.tbAnniversaryMonth.Text}-{this.tbAnniversaryYear.Text}", out anniversary))
             {
                 anniversaryParam = $"anniversary = {SqlHelper.TO_DATE(anniversary)}, ";
             }
@@ -194,7 +198,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 if (AnniversaryIsValid())
                 {
                     DateTime ann;
-                    if (DateTime.TryParse($"{this.tbAnniversaryDay.Text}-{this.tbAnniversaryMonth.Text}-{this.tbAnniversaryYear.Text}", out ann))
+                    if (TryParseAnniversary($"{this.tbAnniversaryDay.Text}-{this.tbAnniversaryMonth.Text}-{this.tbAnniversaryYear.Text}", out ann))
                     {
                         customer.Anniversary = ann;
                     }
@@ -209,8 +213,8 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         /// <summary>
         /// Blank, zero or non-numeric parts are replaced by 1 before parsing, so a partly filled
         /// date is accepted. For example day empty, month 2, year empty is checked as "1-2-1" and
-        /// passes, while day 31, month 2, year 2020 fails. The string is read by DateTime.TryParse
-        /// with the current culture, so the order of day and month depends on that culture.
+        /// passes, while day 31, month 2, year 2020 fails. The string is always read as day, month,
+        /// year, whatever the current culture.
         /// </summary>
         private bool AnniversaryIsValid()
         {
@@ -222,11 +226,16 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             month = (month > 0 ? month : 1);
             year = (year > 0 ? year : 1);
             DateTime ann;
-            if (DateTime.TryParse($"{day}-{month}-{year}", out ann))
+            if (TryParseAnniversary($"{day}-{month}-{year}", out ann))
             {
                 return true;
             }
             return false;
+        }
+
+        private static bool TryParseAnniversary(string text, out DateTime date)
+        {
+            return DateTime.TryParseExact(text, new[] { "d-M-yyyy", "d-M-y" }, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out date);
         }
 
         /// <summary>
