@@ -117,9 +117,9 @@ namespace Plugin.AdvancedCustomerManagement.Frontend.RemoteForms
                     RemoteTextEdit edCustomerName = new RemoteTextEdit();
                     edCustomerName.Font = new Font( "Arial", 14.25f, FontStyle.Regular, GraphicsUnit.Point, ( ( byte )( 0 ) ) );
                     edCustomerName.Format = stringFormat;
-                    edCustomerName.Bounds = ScaledRectangle( 87,initial_Y_coord, 120, 29 );
+                    edCustomerName.Bounds = ScaledRectangle( 87,initial_Y_coord, 113, 29 );
                     edCustomerName.Name = "edCustomerName_" + newCustExtSearchField.SearchFieldName.ToString();
-                    edCustomerName.Text= "bla bla bla bla";
+                    edCustomerName.Text= string.Empty;
                     edCustomerName.MaxLength = 40;
 
                     RemoteButton btnCustomerNameSearch = new RemoteButton();
