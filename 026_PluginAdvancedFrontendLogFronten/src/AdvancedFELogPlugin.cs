@@ -367,7 +367,7 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                     this.afterAddItemLog = null;
                 }
             }
-            else if (item is TransManualPromotion)
+            else if (item is TransManualPromotion && this.EnabledLogFunctions != null)
             {
                 foreach (DbFrontEndFunctionLog fLog in this.EnabledLogFunctions)
                 {
@@ -459,18 +459,20 @@ namespace Plugin.AdvancedFrontendLog.Frontend
 
 		/// <summary>
 		/// Sends any logs still pending from the previous transaction in the background, then
-		/// attaches the same list object to the new transaction.
+		/// attaches a new empty list to the new transaction.
 		/// </summary>
 		private void PM_OnAfterInitTransaction()
 		{
 			this.SendUnlinkedLogsToServerAsync(this.TransactionFrontendLogs);
+			this.TransactionFrontendLogs = new List<FrontendLog>();
 
             this.SaveFrontedLogsToCustomField(BL.CurrentTransaction);
         }
 		
 		/// <summary>
-		/// Loads only the functions whose LogMode is not NoLog. Each handler is removed before it
-		/// is added, so reloading the data never subscribes a handler twice. The key handler is
+		/// Loads only the functions whose LogMode is not NoLog. Each handler is removed before the
+		/// load, so reloading the data never subscribes a handler twice and a failed load leaves
+		/// none attached. The key handler is
 		/// attached only when at least one function is enabled, and the device and activity
 		/// handlers only when their own function name is configured.
 		/// </summary>
@@ -478,6 +480,11 @@ namespace Plugin.AdvancedFrontendLog.Frontend
 		{
 			try
 			{
+				PM.OnBeforeKeyPress -= this.PM_OnBeforeKeyPress;
+				PM.OnBeforeInsertActivityLog -= this.PM_OnBeforeInsertActivityLog;
+				PM.OnBarcodeRead -= this.PM_OnBarcodeRead;
+				PM.OnCardRead -= this.PM_OnCardRead;
+
 				this.EnabledLogFunctions = new List<DbFrontEndFunctionLog>();
 
 				foreach (DbFrontEndFunctionLog fLog in this.BL.DB.SelectObjectArray<DbFrontEndFunctionLog>("SELECT * FROM frontend_function_log", int.MaxValue, false))
@@ -487,11 +494,6 @@ namespace Plugin.AdvancedFrontendLog.Frontend
 						this.EnabledLogFunctions.Add(fLog);
 					}
 				}
-
-				PM.OnBeforeKeyPress -= this.PM_OnBeforeKeyPress;
-				PM.OnBeforeInsertActivityLog -= this.PM_OnBeforeInsertActivityLog;
-				PM.OnBarcodeRead -= this.PM_OnBarcodeRead;
-				PM.OnCardRead -= this.PM_OnCardRead;
 
 				if (this.EnabledLogFunctions.Count > 0)
 				{
@@ -724,6 +726,10 @@ namespace Plugin.AdvancedFrontendLog.Frontend
 		/// </summary>
 		public FrontendLog CreateFrontendLog(string functionName, string logDescription)
 		{
+            if (this.EnabledLogFunctions == null)
+            {
+                return null;
+            }
             foreach (DbFrontEndFunctionLog fLog in this.EnabledLogFunctions)
             {
                 if (functionName.ToUpper() == fLog.FunctionName.ToUpper())
