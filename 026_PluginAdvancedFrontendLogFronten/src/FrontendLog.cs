@@ -251,18 +251,6 @@ namespace Plugin.AdvancedFrontendLog.Frontend
                 }
             }
 
-            if (ArticleCommentID.HasValue)
-            {
-                DbArticleComment comment = DB.GetArticleCommentByID(ArticleCommentID.Value);
-                if (comment != null)
-                {
-                    printerWriter.WriteStartElement("item");
-                    printerWriter.WriteElement("code", comment.Code);
-                    printerWriter.WriteElement("description", comment.Description);
-                    printerWriter.WriteEndElement();
-                }
-            }
-
             if (PaymentID.HasValue)
             {
                 DbPayment payment = DB.GetPaymentByID(PaymentID.Value);
