@@ -173,6 +173,8 @@ namespace Plugin.ArticleCounter.FrontEnd
            we have to abort the operation.
             */
 
+            if (abortOperation) return;
+
             // Item is of the correct type?
             var transArticle = item as TransArticle;
             if (transArticle == null) return;
