@@ -23,6 +23,7 @@ namespace Plugin.Assortments.FrontEnd
 		public Dictionary<int, DbMenu> Menus { get; set; }
 
 		private readonly BLogic _bl;
+		private readonly Dictionary<int, int> _menuPriceLevels = new Dictionary<int, int>();
 
 		public AssortmentsCache(BLogic bl)
 		{
@@ -91,17 +92,18 @@ namespace Plugin.Assortments.FrontEnd
 		{
 			DbMenuPrice[] prices;
 			DbMenu cachedMenu;
-			// Menu prices are keyed by menu ID only, unlike article prices, so a price level
-			// change does not by itself force a new lookup.
+			int cachedLevel;
+			var priceLevel = _bl.DB.GetItemPricelevel(_bl.CurrentTransaction);
+			// Menu prices are keyed by menu ID, with the price level they were loaded for kept
+			// alongside, so a price level change forces a new lookup.
 			if (!MenuPrices.TryGetValue(menu.ID, out prices) ||
-				!Menus.TryGetValue(menu.ID, out cachedMenu))
+				!Menus.TryGetValue(menu.ID, out cachedMenu) ||
+				!_menuPriceLevels.TryGetValue(menu.ID, out cachedLevel) || cachedLevel != priceLevel)
 			{
-				prices = _bl.DB.GetMenuPricesByMenuID(menu.ID, _bl.DB.GetItemPricelevel(_bl.CurrentTransaction), _bl.DB.Till != null ? _bl.DB.Till.ShopId : 0, _bl.SystemTime);
+				prices = _bl.DB.GetMenuPricesByMenuID(menu.ID, priceLevel, _bl.DB.Till != null ? _bl.DB.Till.ShopId : 0, _bl.SystemTime);
 
-				if (!MenuPrices.ContainsKey(menu.ID))
-				{
-					MenuPrices.Add(menu.ID, prices);
-				}
+				MenuPrices[menu.ID] = prices;
+				_menuPriceLevels[menu.ID] = priceLevel;
 				if (!Menus.ContainsKey(menu.ID))
 				{
 					Menus.Add(menu.ID, menu);
