@@ -313,6 +313,9 @@ namespace Plugin.Assortments.FrontEnd
 					return true;
 				}
 
+				if (assortments == null)
+					return false;
+
 				bool useChainPl = SafeConvert.ToBoolean(BL.DB.SystemParameters["ast_use_pl_chain"]);
 
 				foreach (DbAssortment ast in assortments)
@@ -348,7 +351,7 @@ namespace Plugin.Assortments.FrontEnd
 							bool priceOnPricelevel = false;
 							foreach (DbPrice price in prices)
 							{
-								if (price.PricelevelID == BL.CurrentTransaction.Pricelevel.ID)
+								if (price.PricelevelID == (BL.CurrentTransaction.Pricelevel ?? BL.DB.DefaultPricelevel)?.ID)
 									priceOnPricelevel = true;
 							}
 
@@ -411,6 +414,9 @@ namespace Plugin.Assortments.FrontEnd
 					return true;
 				}
 
+				if (assortments == null)
+					return false;
+
 				bool useChainPl = SafeConvert.ToBoolean(BL.DB.SystemParameters["ast_use_pl_chain"]);
 
 				foreach (DbAssortment ast in assortments)
@@ -440,7 +446,7 @@ namespace Plugin.Assortments.FrontEnd
 							bool priceOnPricelevel = false;
 							foreach (DbMenuPrice price in prices)
 							{
-								if (price.PricelevelID == BL.CurrentTransaction.Pricelevel.ID)
+								if (price.PricelevelID == (BL.CurrentTransaction.Pricelevel ?? BL.DB.DefaultPricelevel)?.ID)
 									priceOnPricelevel = true;
 							}
 
