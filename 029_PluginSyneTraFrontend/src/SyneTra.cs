@@ -308,6 +308,7 @@ namespace Plugin.SyneTra.Frontend
                     if (!paymentList.CheckBarcode(barcode))
                     {
                         BL.MsgWarning(Trl.T("The barcode '{0}' is already loaded in the system.", barcode));
+                        processed = true;
                         return;
                     }
                 }
@@ -467,10 +468,10 @@ namespace Plugin.SyneTra.Frontend
                 int intVoucherClass = row["issuer_code"] is DBNull ? int.MaxValue : Convert.ToInt32(SafeConvert.ToString(row["issuer_code"]).Substring(0, 1));
                 decimal voucherAmount = row["voucher_amount"] is DBNull ? decimal.MaxValue : Convert.ToDecimal(row["voucher_amount"]);
                 // This relies on the rows arriving ordered by issuer_code, then amount (the
-                // query's ORDER BY). A new amount closes the open voucher-amount element before
-                // anything else, so the element nesting stays balanced. decimal.MinValue means no
-                // element is open yet.
-                if (voucherAmount != curVoucherAmount && curVoucherAmount != decimal.MinValue)
+                // query's ORDER BY). A new amount or issuer closes the open voucher-amount element
+                // before anything else, so the element nesting stays balanced. decimal.MinValue
+                // means no element is open yet.
+                if ((voucherAmount != curVoucherAmount || intVoucherClass != intCurVoucherClass) && curVoucherAmount != decimal.MinValue)
                 {
                     //previous ticket ends;
                     writer.WriteElement("qty", currentTotalCount);
@@ -492,14 +493,14 @@ namespace Plugin.SyneTra.Frontend
                         writer.WriteEndElement();//issuer-code
                     }
                     writer.WriteStartElement("issuer-code");
-                    writer.WriteElement("code", SafeConvert.ToInt32(SafeConvert.ToString(row["issuer_code"]).Substring(0, 1)));
+                    writer.WriteElement("code", row["issuer_code"] is DBNull ? (object)string.Empty : SafeConvert.ToInt32(SafeConvert.ToString(row["issuer_code"]).Substring(0, 1)));
                     intCurVoucherClass = intVoucherClass;
+                    curVoucherAmount = decimal.MinValue;
                     totalClassCount = 0;
                     totalClassAmount = 0;
                 }
-                // When the issuer changes but the amount stays the same, no new voucher-amount
-                // element is opened. Rows of the new issuer are then added to the amount element
-                // left over from the previous issuer.
+                // When the issuer changes, a new voucher-amount element is opened even if the
+                // amount stays the same.
                 if (voucherAmount != curVoucherAmount)
                 {
                     writer.WriteStartElement("voucher-amount");
