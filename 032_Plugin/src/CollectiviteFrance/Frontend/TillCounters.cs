@@ -41,6 +41,8 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		private bool reloadingCounters;
 
+		private readonly object reloadLock = new object();
+
 		private class TransKey
 		{
 			private readonly DateTime transDate;
@@ -120,13 +122,16 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 		public void ReloadCounters(object state)
 		{
-			// This flag is not locked, so it only guards against overlapping calls, not two
-			// threads starting at once.
-			if (reloadingCounters)
+			// The flag is checked and set under a lock, so only one reload runs at a time.
+			lock (reloadLock)
 			{
-				Trace.Trc("CollectiviteFrance Plugin - Reload counters already in progress. " +
-					"Ignoring new reload request.");
-				return;
+				if (reloadingCounters)
+				{
+					Trace.Trc("CollectiviteFrance Plugin - Reload counters already in progress. " +
+						"Ignoring new reload request.");
+					return;
+				}
+				reloadingCounters = true;
 			}
 
 			try
@@ -171,7 +176,15 @@ namespace Plugin.CollectiviteFrance.Frontend
 								currentBookkeepingDate)
 								continue;
 
-							ProcessTransaction(fn);
+							try
+							{
+								ProcessTransaction(fn);
+							}
+							catch (Exception fileEx)
+							{
+								Trace.Trc("CollectiviteFrance plugin - Could not load transaction file {0}: {1}",
+									fn, fileEx.Message);
+							}
 						}
 					}
 					until = until.AddDays(1);
