@@ -56,7 +56,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
                 return null;
             }
             DbPayment dataPayment = BL.DB.GetPaymentByID(idPayment);
-            if (dataPayment.Type != DbPayment.PaymentType.CreditCard)
+            if (dataPayment == null || dataPayment.Type != DbPayment.PaymentType.CreditCard)
                 return null;
             // Promotions must be up to date before AmountToPay is read below.
             BL.CurrentTransaction.SetCalculateAllPromotions(BL, true);
