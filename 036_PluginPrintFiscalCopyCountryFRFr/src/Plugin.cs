@@ -22,6 +22,7 @@ namespace Plugin.PrintFiscalCopy_CountryFR.FrontEnd
         private BLogic BL;
         private Timer checkTimer;
         private bool checkingForPrintDuplicateRequests;
+        private readonly object checkLock = new object();
 
         public void Register(BLogic BL, PluginManager PM)
         {
@@ -116,7 +117,15 @@ namespace Plugin.PrintFiscalCopy_CountryFR.FrontEnd
 
                 // The flag is set only after the online check, so returning early while offline
                 // never leaves it set.
-                this.checkingForPrintDuplicateRequests = true;
+                lock (this.checkLock)
+                {
+                    if (this.checkingForPrintDuplicateRequests)
+                    {
+                        return;
+                    }
+
+                    this.checkingForPrintDuplicateRequests = true;
+                }
 
                 try
                 {
