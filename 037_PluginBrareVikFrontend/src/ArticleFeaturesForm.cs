@@ -99,6 +99,7 @@ namespace Plugin.BrareVik.Frontend
                 articleFeatures.AccountingMode = inParameters.AccountingMode;
                 articleFeatures.recalculateFeatureAmount();
             }
+            form.Dispose();
             return result;
         }
 
