@@ -30,6 +30,7 @@ namespace Plugin.BrareVik.Frontend
         public int manageBrokenModeFunctionParameter = 0;
         private const string BrokenArticlesFileName = "BrokenArticles.RestaurationPlugin";
         private object lockSaveCountedCommentsStatus = new object();
+        private Dictionary<int, int> pendingCountedComments;
 
         private List<int> BrokenArticles;
         private Dictionary<int, int> CountedComments;
@@ -195,9 +196,12 @@ namespace Plugin.BrareVik.Frontend
         {
             // Two thin white lines at y-2 and y+2 frame a thicker black line at y, so the mark
             // stays visible on both light and dark keys.
-            DrawBrokenLine(buttonGraphic, buttonSize.Width, buttonSize.Height, new Pen(Color.FromArgb(99, Color.White), 1), -2);
-            DrawBrokenLine(buttonGraphic, buttonSize.Width, buttonSize.Height, new Pen(Color.FromArgb(99, Color.White), 1), 2);
-            DrawBrokenLine(buttonGraphic, buttonSize.Width, buttonSize.Height, new Pen(Color.FromArgb(99, Color.Black), 3), 0);
+            using (Pen lightPen = new Pen(Color.FromArgb(99, Color.White), 1), darkPen = new Pen(Color.FromArgb(99, Color.Black), 3))
+            {
+                DrawBrokenLine(buttonGraphic, buttonSize.Width, buttonSize.Height, lightPen, -2);
+                DrawBrokenLine(buttonGraphic, buttonSize.Width, buttonSize.Height, lightPen, 2);
+                DrawBrokenLine(buttonGraphic, buttonSize.Width, buttonSize.Height, darkPen, 0);
+            }
 
             // Always returns false, even after drawing.
             return false;
@@ -409,7 +413,7 @@ namespace Plugin.BrareVik.Frontend
 
                     // Every comment is validated before any counter changes, so a single comment
                     // that would go negative leaves all counters untouched and returns false.
-                    if (CheckCounterComments(tmpList))
+                    if (tmpList.All(c => CheckCounterComment(c.Data.ID, (operation == TransactionOperation.startExecution) ? -c.Quantity : c.Quantity)))
                     {
                         foreach (var comment in tmpList)
                         {
@@ -751,9 +755,10 @@ namespace Plugin.BrareVik.Frontend
         /// </summary>
         private void SaveCountedCommentsStatus()
         {
-            // Saving runs on a thread pool thread. The lock keeps two writers from interleaving
-            // their temp-file steps, but the dictionary is serialized while other threads may
-            // still change it.
+            // Saving runs on a thread pool thread on a copy of the dictionary taken here. The lock
+            // keeps two writers from interleaving their temp-file steps, and a writer always
+            // saves the latest copy.
+            System.Threading.Interlocked.Exchange(ref pendingCountedComments, new Dictionary<int, int>(CountedComments));
             System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(CallSaveCountedCommentsStatus));
         }
 
@@ -771,7 +776,12 @@ namespace Plugin.BrareVik.Frontend
                     {
                         File.Delete(path + ".tmp");
                     }
-                    new Serializator().Serialize(path + ".tmp", CountedComments);
+                    Dictionary<int, int> snapshot = System.Threading.Interlocked.Exchange(ref pendingCountedComments, null);
+                    if (snapshot == null)
+                    {
+                        return;
+                    }
+                    new Serializator().Serialize(path + ".tmp", snapshot);
                     if (File.Exists(path))
                     {
                         File.Delete(path);
@@ -1409,9 +1419,9 @@ namespace Plugin.BrareVik.Frontend
 
                     newCountersSituationRequested = false;
 
-                    // As with broken articles, an empty dictionary is not saved, and after a reset
-                    // there is simply no file.
-                    if (CountedComments.Count > 0)
+                    // An empty dictionary is saved too when the message changed the counters, so
+                    // the file always matches the current counters.
+                    if (CountedComments.Count > 0 || modified)
                     {
                         SaveCountedCommentsStatus();
                     }
