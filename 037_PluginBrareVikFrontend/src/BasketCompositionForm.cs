@@ -45,6 +45,8 @@ namespace Plugin.BrareVik.Frontend
 
     private readonly bool showBarcodeInList;
 
+    private readonly Font listItemFont = new Font("Arial", 13, FontStyle.Bold);
+
     #endregion
 
     #region UI
@@ -545,10 +547,9 @@ namespace Plugin.BrareVik.Frontend
         // present, the sixth article is refused.
         if (this.currentItemArticles.SubItemsCount >= this.currentItemArticles.Data.PopupMaxQuantity)
         {
-          // Both placeholders use index 0, so the message shows the maximum quantity twice, and
-          // the article description passed in is not shown.
+          // The message shows the maximum quantity and the description of the refused article.
           BL.MsgError(Translation.Trl.T("Only {0} basket articles allowed.\n" +
-                                        " The article {0} will not be added.",
+                                        " The article {1} will not be added.",
             this.currentItemArticles.Data.PopupMaxQuantity,
             article.GetDescription(BL)));
           return false;
@@ -633,7 +634,7 @@ namespace Plugin.BrareVik.Frontend
       // therefore goes by ItemObject and not by ID.
       PosListBoxItem item = new PosListBoxItem(1, article.Data.ID, 0, true)
       {
-        Font = this.Font = new Font("Arial", 13, FontStyle.Bold),
+        Font = this.listItemFont,
         Amount = String.Format("{0:n}", article.GetTotalPrice(BL)).ToString(CultureInfo.InvariantCulture),
         Description = article.GetDescription(BL)
       };
