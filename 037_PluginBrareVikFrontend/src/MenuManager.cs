@@ -63,6 +63,10 @@ namespace Plugin.BrareVik.Frontend
             }
 
             this.menus = new List<Menu>();
+            if (this.form != null)
+            {
+                this.form.Dispose();
+            }
             this.form = new MenuUpgradeDowngradeForm();
             this.form.SetupForm();
             this.form.lbArticles.ListClick += new ClickEvent(lbArticles_ListClick);
