@@ -190,12 +190,13 @@ namespace Plugin.BrareVik.Frontend
 
 			listBox.Header = headerItem;
 
+			Font itemFont = new Font("Arial", 13, FontStyle.Bold);
 			foreach(DataClasses.DbPromotion promotion in promotions.Values)
 			{
 				// Item ID is the promotion ID; the diff loops read it back through ItemID.
 				PosListBoxItem posItem = new PosListBoxItem(1, promotion.ID, 0, true)
 				{
-					Font = form.Font = new Font("Arial", 13, FontStyle.Bold),
+					Font = itemFont,
 					Description = promotion.Description
 				};
 				posItem.AddItemCell(new PosListBoxItemCell(promotion.Code, ContentAlignment.MiddleLeft, 50));
