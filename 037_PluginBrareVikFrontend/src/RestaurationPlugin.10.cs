@@ -661,8 +661,9 @@ namespace Plugin.BrareVik.Frontend
                     if (opLastUpdate != null)
                     {
                         // The presence check uses the creation operator, but the code shown comes
-                        // from the last-operation operator.
-                        result = SafeConvert.ToString(_bl.DB.GetOperatorByID(suspendedTable.LastOperationOperatorID).Code);
+                        // from the last-operation operator, and is empty when that one is not found.
+                        DbOperator opLastOperation = _bl.DB.GetOperatorByID(suspendedTable.LastOperationOperatorID);
+                        result = opLastOperation != null ? SafeConvert.ToString(opLastOperation.Code) : "";
                     }
                     else
                     {
