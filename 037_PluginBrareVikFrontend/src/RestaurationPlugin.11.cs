@@ -305,6 +305,8 @@ namespace Plugin.BrareVik.Frontend
 			dlg.OnProductionCenterActiveChange += new ViewProductionCentersForm.ProductionCenterActiveChangeDelegate(Form_OnProductionCenterActiveChange);
 			
 			dlg.ShowDialog();
+			dlg.OnProductionCenterActiveChange -= new ViewProductionCentersForm.ProductionCenterActiveChangeDelegate(Form_OnProductionCenterActiveChange);
+			dlg.Dispose();
 		}
 
         private void Form_OnProductionCenterActiveChange(RFProductionCenter prodCenter)
