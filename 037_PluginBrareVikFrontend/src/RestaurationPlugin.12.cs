@@ -27,8 +27,8 @@ namespace Plugin.BrareVik.Frontend
         public delegate void AfterUpsideConversionEvent(Transaction transaction);
 
         /// <summary>
-        /// Shows a read-only dialog listing the current bill's non-deleted articles, merged by code
-        /// and description with summed quantities, headed by hall, table and fiscal bill number.
+        /// Shows a read-only dialog listing the current bill's non-deleted articles and menus, merged
+        /// by code and description with summed quantities, headed by hall, table and fiscal bill number.
         /// </summary>
         private void GroupItemsOnScreen()
         {
@@ -54,13 +54,14 @@ namespace Plugin.BrareVik.Frontend
             .Cast<TransArticle>().Where(ta => !ta.Deleted).GroupBy(ta => new { ta.Data.Code, ta.Data.Description })
             .Select(gta => String.Format("{0} x {1}", gta.Select(a => a.GetQuantity(_bl)).Sum(), gta.Key.Description));
 
-            // Menus are grouped the same way but are not added to the list shown below.
+            // Menus are grouped the same way and added to the list shown below.
             var groupedMenus = transaction.GetItems<TransMenu>().ToArray()
             .Cast<TransMenu>().Where(tm => !tm.Deleted).GroupBy(tm => new { tm.Data.Code, tm.Data.Description })
             .Select(gtm => String.Format("{0} x {1}", gtm.Select(a => a.GetQuantity(_bl)).Sum(), gtm.Key.Description));
 
             List<string> groupedList = new List<string>();
             groupedList.AddRange(groupedArticles);
+            groupedList.AddRange(groupedMenus);
             StringListBox form = new StringListBox(this._bl, groupedList, Trl.T("Group items"), tableBillString, paid);
             form.ShowFooter = false;
 
