@@ -203,6 +203,15 @@ namespace Plugin.BrareVik.Frontend
                                 // Prévention, la quantité descendra sous 0
                                 this._bl.MsgInfo(Trl.T("A counted comment will have its quantity go below 0. Unable to continue with the operation"), Int32.MaxValue);
                                 abortOperation = true;
+                                foreach (TransArticleComment undoFeature in articleToRem.GetItems<TransArticleComment>())
+                                {
+                                    if (undoFeature == transItemFeature)
+                                    {
+                                        break;
+                                    }
+                                    this._articlesMgr.ReloadUnloadCounterComment(undoFeature.Data.ID, -quantity);
+                                }
+                                break;
                             }
                         }
                     }
@@ -494,9 +503,9 @@ namespace Plugin.BrareVik.Frontend
 
                 if (this._mandatoryTransactionComment)
                 {
-                    // The prompt repeats until text is entered, so the check after the loop cannot
-                    // fail.
-                    while (string.IsNullOrEmpty(stornoComment))
+                    // The prompt is shown when no comment is set yet; an empty or cancelled entry
+                    // aborts the storno.
+                    if (string.IsNullOrEmpty(stornoComment))
                     {
                         this._bl.StringInput(Trl.T("Mandatory transaction comment"), out stornoComment, "", 40);
                     }
