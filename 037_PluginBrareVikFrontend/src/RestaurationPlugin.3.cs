@@ -143,6 +143,10 @@ namespace Plugin.BrareVik.Frontend
 								QUAVORIX.Debug.Trace.Trc("PLUGIN VoucherManager: OnBeforeSellNewVoucher");
 								OnBeforeSaveSplittedTransaction(transactions, ref ctn);
 							}
+							if (!ctn) {
+								_bl.RefreshTransactionItems();
+								break;
+							}
 						}
 
 						// Function and secondary parameters of the key are passed to the save,
@@ -415,7 +419,7 @@ namespace Plugin.BrareVik.Frontend
 					break;
 				case (int)PermissionManager.PermissionCode.ReopenTable:
 					processed = true;
-					if (!_permissionManager.CheckPermission((int)PermissionManager.PermissionCode.VoidTransaction, "RestaurationFRReopenTable", false)) {
+					if (!_permissionManager.CheckPermission((int)PermissionManager.PermissionCode.ReopenTable, "RestaurationFRReopenTable", false)) {
 						break;
 					}
 					ReopenTableLogic.ProcessReopenTableKey(_bl, this);
@@ -656,6 +660,7 @@ namespace Plugin.BrareVik.Frontend
 			ViewSharedPrintersForm form = new ViewSharedPrintersForm(SharedPrinters);
 			form.OnPrinterActiveChange += Form_OnPrinterActiveChange;
 			form.ShowDialog();
+			form.Dispose();
 		}
 
 		private void Form_OnPrinterActiveChange(RFSharedPrinter sharedPrinter)
@@ -760,7 +765,8 @@ namespace Plugin.BrareVik.Frontend
 				int menuId = tmenu.Data.ID;
 				// A menu whose RF_BLOCK_MENU_DECOMPOSITION flag is true cannot be split into
 				// single articles, and the returned true consumes the key.
-				if ((Convert.ToBoolean(_bl.DB.GetMenuByID(menuId).OtherFields.Find(i => i.Name == "RF_BLOCK_MENU_DECOMPOSITION").Value))) {
+				var blockField = _bl.DB.GetMenuByID(menuId).OtherFields.Find(i => i.Name == "RF_BLOCK_MENU_DECOMPOSITION");
+				if (blockField != null && (Convert.ToBoolean(blockField.Value))) {
 					suppress_user_input = true;
 					_bl.MessageBox(new MessageBoxParameters(Trl.T("You cannot decompose the selected menu into single articles."), MessageBoxParameters.Icons.ERROR));
 				}
