@@ -450,7 +450,7 @@ namespace Plugin.BrareVik.Frontend
                         bool active = Convert.ToBoolean(split[1]);
                         if (SharedPrinters.ContainsKey(id))
                         {
-                            this.SharedPrinters[id].Active = active;
+                            this.SharedPrinters[id].Active = active || this.SharedPrinters[id].BackupPrinter == null;
                         }
                     }
                 }
