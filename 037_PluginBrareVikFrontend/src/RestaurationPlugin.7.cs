@@ -969,7 +969,7 @@ namespace Plugin.BrareVik.Frontend
             if (!article.BelongsToMenu)
                 return true;
             // The incomplete menu article is always valid.
-            if (article.ID == _bl.DB.SystemParameters.IncompleteMenuArticleID)
+            if (article.Data.ID == _bl.DB.SystemParameters.IncompleteMenuArticleID)
             {
                 return true;
             }
@@ -1041,7 +1041,7 @@ namespace Plugin.BrareVik.Frontend
                 foreach (TransArticle a in menuArticle)
                 {
                     // The incomplete menu article always passes the validation
-                    if (a.ID == _bl.DB.SystemParameters.IncompleteMenuArticleID)
+                    if (a.Data.ID == _bl.DB.SystemParameters.IncompleteMenuArticleID)
                         continue;
 
                     if (a.Deleted)
