@@ -113,11 +113,10 @@ namespace Plugin.BrareVik.Frontend
         {
             try
             {
-                // Picks the rows whose availability was changed locally but not exported: closed
-                // and not yet sent (exported 0, available 0), or reopened while the flag still
-                // reads exported 1 (available 1).
+                // Picks the rows whose availability was changed locally but not exported, whether
+                // closed (available 0) or reopened (available 1).
                 string selectServicesQuery =
-                    string.Format("SELECT * FROM rest_fr_shop_services WHERE is_active = 1 AND ((exported = 0 AND is_available = 0) OR (exported = 1 AND is_available = 1)) ");
+                    string.Format("SELECT * FROM rest_fr_shop_services WHERE is_active = 1 AND exported = 0 ");
                 DbShopService[] localShopServices = _bl.DB.SelectObjectArray<DbShopService>(selectServicesQuery, Int32.MaxValue, false);
                 foreach (DbShopService localShopService in localShopServices)
                 {
@@ -203,11 +202,12 @@ namespace Plugin.BrareVik.Frontend
 
                 // The same key marks the local row as exported. The row may already exist from an
                 // earlier offline attempt. This update runs even when offline or when the central
-                // insert failed, so a local row that already exists gets exported = 1 either way.
+                // insert failed, so a local row that already exists gets the exported flag from
+                // the central result either way.
                 insertQuery =
-                    string.Format("UPDATE restauration_fr_services SET exported = 1 " +
+                    string.Format("UPDATE restauration_fr_services SET exported = {4} " +
                                   "WHERE shop_id = {0} AND service_tag = {1} AND bookkeeping_date = {2} AND solar_date = {3} ",
-                                  shopId, serviceTag, SqlHelper.TO_DATE(bookkeepingDate), SqlHelper.TO_DATE(solarDate));
+                                  shopId, serviceTag, SqlHelper.TO_DATE(bookkeepingDate), SqlHelper.TO_DATE(solarDate), isExportSuccessfulInCentralDb ? 1 : 0);
                 bool updatedLocalDb = _bl.DB.ExecuteNonQuery(insertQuery) > 0;
                 if (updatedLocalDb)
                 {
@@ -297,7 +297,7 @@ namespace Plugin.BrareVik.Frontend
                         isExportSuccessfulInCentralDb 
                             ? "Closings: shop service {0} has been marked as {2} in the central DB for shopID {1} " 
                             : "Closings: shop service {0} has NOT been marked as {2} in the central DB for shopID {1} ",
-                        shopId, serviceCode == null ? "ALL" : SafeConvert.ToString(serviceCode), isAvailable == 0 ? "not available" : "available");
+                        serviceCode == null ? "ALL" : SafeConvert.ToString(serviceCode), shopId, isAvailable == 0 ? "not available" : "available");
 
                     #endregion
                 }
@@ -317,7 +317,7 @@ namespace Plugin.BrareVik.Frontend
                     _bl.DB.ExecuteNonQuery(updateQuery) > 0
                         ? "Closings: shop service {0} has been marked as {2} in the local DB for shopID {1} "
                         : "Closings: shop service {0} has NOT been marked as {2} in the local DB for shopID {1} ",
-                    shopId, serviceCode == null ? "ALL" : SafeConvert.ToString(serviceCode), isAvailable == 0 ? "not available" : "available");
+                    serviceCode == null ? "ALL" : SafeConvert.ToString(serviceCode), shopId, isAvailable == 0 ? "not available" : "available");
                 // The update is also passed on through MSP so that the other tills apply it.
                 _bl.MSP.ExecuteSqlStatements(new string[] { updateQuery });
 
