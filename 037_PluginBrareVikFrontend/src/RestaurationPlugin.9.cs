@@ -359,10 +359,11 @@ namespace Plugin.BrareVik.Frontend
             if (doCheck)
             {
                 // Clearing the timestamp before the scan makes the newest caller across all bills
-                // win; lastCourseCalled is not cleared, so if no bill holds a caller the previous
-                // course stays while the timestamp is null, and the panel then shows the course
-                // without a time.
+                // win; lastCourseCalled and the not-called flag are cleared too, so they reflect
+                // only the current bills.
                 lastCourseTimestamp = null;
+                lastCourseCalled = null;
+                courseNotCalledPresent = false;
                 lastCRCChecks = new List<Int64>();
                 for (int i = 0; i < suspededData.Count; i++)
                 {
@@ -431,9 +432,8 @@ namespace Plugin.BrareVik.Frontend
                                     }
                                     if (!courseCalled)
                                     {
-                                        // The flag is only ever set here, never reset, so once it
-                                        // is true for a table it stays true while the table
-                                        // remains cached, even after the course is called.
+                                        // The flag is set here and cleared at the start of each
+                                        // re-scan, so it follows the current bills.
                                         courseNotCalledPresent = true;
                                         break;
                                     }
