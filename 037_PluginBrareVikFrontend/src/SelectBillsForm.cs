@@ -242,9 +242,10 @@ namespace Plugin.BrareVik.Frontend
 
       // Rows are numbered from 1, in the order of the given list.
       int line = 1;
+      Font rowFont = new Font("Arial", 13, FontStyle.Bold);
       foreach (var bill in bills)
       {
-        PosListBoxItem item = new PosListBoxItem(1, line++, 0, true) { Font = this.Font = new Font("Arial", 13, FontStyle.Bold) };
+        PosListBoxItem item = new PosListBoxItem(1, line++, 0, true) { Font = rowFont };
         // A bill without a hall shows an empty cell.
         item.AddItemCell(new PosListBoxItemCell(bill.Hall == null ? string.Empty : bill.Hall.Code.ToString(), ContentAlignment.MiddleCenter, 35));
         item.AddItemCell(new PosListBoxItemCell(bill.Table.Code, ContentAlignment.MiddleCenter, 35));
