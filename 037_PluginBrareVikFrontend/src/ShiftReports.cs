@@ -33,7 +33,11 @@ namespace Plugin.BrareVik.Frontend
         private DbRestaurationFRParameters _parameters;
         public DbRestaurationFRParameters PluginParameters
         {
-            set { _parameters = value; }
+            set
+            {
+                _parameters = value;
+                _permissionManager = new PermissionManager(_bl, _parameters);
+            }
         }
 
         private PluginManager _pm;
