@@ -115,10 +115,10 @@ namespace Plugin.BrareVik.Frontend
                     + "</xsl:template>"
                     + Environment.NewLine
                     + "</xsl:stylesheet>";
-                // Header, footer and lines are placed into the XML text as they are, so any markup
-                // characters in them become part of the document.
+                // Header, footer and lines are escaped before being placed into the XML text, so
+                // markup characters in them stay plain text.
                 var xml =
-                    $"<stringlist>{Environment.NewLine}<title>{header}</title>{Environment.NewLine}<lines>{Environment.NewLine}{string.Concat(items.Select(it => $"<line>{it}</line>{Environment.NewLine}"))}</lines>{Environment.NewLine}<footer>{footer}</footer>{Environment.NewLine}</stringlist>";
+                    $"<stringlist>{Environment.NewLine}<title>{System.Security.SecurityElement.Escape(header)}</title>{Environment.NewLine}<lines>{Environment.NewLine}{string.Concat(items.Select(it => $"<line>{System.Security.SecurityElement.Escape(it)}</line>{Environment.NewLine}"))}</lines>{Environment.NewLine}<footer>{System.Security.SecurityElement.Escape(footer)}</footer>{Environment.NewLine}</stringlist>";
                 var text = new XMLTransformer().TransformXmlDataPageProcess(xml, xsl);
                 bl.PrintBill(text);
             }
