@@ -290,9 +290,12 @@ namespace Plugin.RestoFlash.FrontEnd
                 //Create the signature string
                 String signature = validate + "|" + time.ToString() + "|" + reference + "|" + IMEI;
 
-                // A signing failure returns false while errorMessage is still empty.
+                // A signing failure returns false with an error message.
                 if (!Utils.Sign(ref signature))
+                {
+                    errorMessage = Trl.T("Signature failed");
                     return false;
+                }
 
                 string dataToPost = string.Format("checkouts={0}&acceptPartial=0&validate={1}&timestampInMsUTC={2}&encodedReference={3}&encodedImei={4}&encodedSignature={5}",
                     Utils.ConvertCheckoutKeyListToJson(transactions), validate, time.ToString(), Utils.Encode(reference), Utils.Encode(IMEI), signature);
@@ -375,7 +378,10 @@ namespace Plugin.RestoFlash.FrontEnd
                 string signature = receivedUsername + "|" + IMEI + "|" + issuer + "|" + time.ToString();
 
                 if (!Utils.Sign(ref signature))
+                {
+                    errorMessage = Trl.T("Signature failed");
                     return false;
+                }
 
                 string dataToPost = string.Format("issuer={0}&transactions={1}&restaurantPhoneId={2}&timestampInMsUTC={3}&encodedImei={4}&encodedSignature={5}",
                         issuer, Utils.ConvertTransactionsForCancel(transactions), receivedUsername, time.ToString(), Utils.Encode(IMEI), signature);
