@@ -31,6 +31,7 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
         /// null whenever the panel is reconfigured.
         /// </summary>
         private bool? previousLoggedStatus = null;
+        private bool previousLoggedStatusInvoked;
         private bool? previousIdleStatus = null;
 
         private delegate void SetupFormDelegate(BLogic BL, DbSecondDisplay secondDisplayData, DbSecondDisplayParameter displayParams, DbEnhancedKey[] keys, DbTillInfoText[] displayInfoPanels, DbInfoTextDetail[] infoTextDetails, DbTillGraphicControl[] graphicControls);
@@ -142,6 +143,11 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
             {
                 // With no logout distribution set, SwitchLogoutPanel only records the state and
                 // returns.
+                if (logoutPanel != null)
+                {
+                    Controls.Remove(logoutPanel);
+                    logoutPanel.Dispose();
+                }
                 logoutPanel = null;
             }
             IdleTimeout = secondDisplayData.IdleTimeout;
@@ -166,6 +172,11 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
             }
             else
             {
+                if (idlePanel != null)
+                {
+                    Controls.Remove(idlePanel);
+                    idlePanel.Dispose();
+                }
                 idlePanel = null;
             }
         }
@@ -294,16 +305,24 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
                         g.DrawImage(bmpImg, new Rectangle(0, 0, b.Width, b.Height),
                             0, 0, b.Width, b.Height, GraphicsUnit.Pixel, imgattr);
+                        imgattr.Dispose();
                     }
                     else
                     {
                         g.DrawImage(bmpImg, new Rectangle(position, displaySize),
                             new Rectangle(0, 0, bmpImg.Width, bmpImg.Height), GraphicsUnit.Pixel);
                     }
+                    bmpImg.Dispose();
                 }
             }
+            g.Dispose();
             // The bitmap is kept as the background and is not disposed here.
+            Image oldBackground = BackgroundImage;
             BackgroundImage = b; 
+            if (oldBackground != null)
+            {
+                oldBackground.Dispose();
+            }
         }
         
         /// <summary>
@@ -416,15 +435,15 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
 
         /// <summary>
         /// isInvoked is true only when this call was marshalled from another thread. A marshalled
-        /// logged-in call is dropped when the last state applied was logged-out, as the check below
-        /// shows.
+        /// logged-in call is dropped when the last state applied was a logged-out call that was not
+        /// marshalled (a logout event), as the check below shows.
         /// </summary>
         public void SwitchLogoutPanelExt(bool loggedin, bool isInvoked)
         {            
-            if (!InvokeRequired && isInvoked && previousLoggedStatus != null && previousLoggedStatus.Value == false && loggedin == true)
+            if (!InvokeRequired && isInvoked && previousLoggedStatus != null && previousLoggedStatus.Value == false && !previousLoggedStatusInvoked && loggedin == true)
             {
-                //sometimes logoutevent may lag behind loginevent, we store the last state in previousLoggedStatus and
-                //ignore later logout events after a login event                                        
+                //sometimes the periodic check lags behind the logout event, we store the last state in previousLoggedStatus and
+                //ignore its later login after a logout event (the login ending a pause it applied still goes through)
                 return;
             }                
 
@@ -435,15 +454,17 @@ namespace Plugin.SecondDisplayEnhanced.FrontEnd
             }
 
             // Repeated calls with the same state do nothing, so visibility is only changed on
-            // transitions.
+            // transitions; a logout event repeating the state marks it as set by the event.
             if (previousLoggedStatus != null && previousLoggedStatus.Value == loggedin)
             {
+                previousLoggedStatusInvoked &= isInvoked;
                 return;
             }
             else
             {
                 // The state is recorded even when no logout panel is configured.
                 previousLoggedStatus = loggedin;
+                previousLoggedStatusInvoked = isInvoked;
             }
 
             if (logoutPanel == null)
