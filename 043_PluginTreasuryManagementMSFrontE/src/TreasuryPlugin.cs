@@ -46,6 +46,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
         private static DbDrawerCount lastFinalDrawerCount;
         private static DbShift lastShift;
         private System.Timers.Timer timerSyncSafeMovements;
+        private readonly object syncLock = new object();
         private string envelopeNumber;
         private bool ConcentratorInitialized = false;
         private DbOperator currentOperatorInLogin = null;
@@ -69,9 +70,25 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             // System.Timers.Timer raises Elapsed on a thread-pool thread, so SyncProcedure runs
             // alongside UI handlers that use the same BL and concentrator.
             timerSyncSafeMovements = new System.Timers.Timer();
-            timerSyncSafeMovements.Elapsed += SyncProcedure;
+            timerSyncSafeMovements.Elapsed += OnSyncTimerElapsed;
             timerSyncSafeMovements.Interval = 60000;
             timerSyncSafeMovements.Enabled = true;
+        }
+
+        private void OnSyncTimerElapsed(object sender, System.Timers.ElapsedEventArgs e)
+        {
+            if (!System.Threading.Monitor.TryEnter(syncLock))
+            {
+                return;
+            }
+            try
+            {
+                SyncProcedure(sender, e);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(syncLock);
+            }
         }
 
         private void PM_OnAfterPluginsInitialized()
@@ -509,9 +526,8 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
                 }
             }
 
-            // The checks run only when more than one such shift is open. A single open secondary
-            // shift never blocks the close.
-            if (currentOperatorInLogin != null && secShifts.Count > 1)
+            // With a known operator, the checks run when any such shift is open.
+            if (currentOperatorInLogin != null && secShifts.Count > 0)
             {
                 foreach (DbShift dbs in secShifts)
                 {
@@ -1040,8 +1056,11 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             }
             if (initialDrawerCount)
             {
-                // This refreshes lastShift and lastFinalDrawerCount only when a match is found.
+                // GetLastFinalDrawerCount sets lastShift and lastFinalDrawerCount only when a match
+                // is found, so they are cleared first.
                 // The balances below compare against that shift's final count.
+                lastShift = null;
+                lastFinalDrawerCount = null;
                 GetLastFinalDrawerCount(currentShift.Training, currentShift);
                 foreach (DbDrawerCountItem item in currentShift.InitialDrawerCountItems)
                 {
@@ -1626,7 +1645,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
 
                 if (Directory.Exists(directory))
                 {
-                    string[] fileEntries = Directory.GetFiles(directory);
+                    string[] fileEntries = Directory.GetFiles(directory, "*.xml");
                     var serializator = new Serializator();
                     foreach (string fileName in fileEntries)
                     {
