@@ -176,6 +176,7 @@ namespace Plugin.VoucherManager.FrontEnd
                                     string[] columnFormats = null, bool multiselect = true, Font listFont = null, bool isPrintable = false)
         {
             object[] selectedIDs = null;
+            bool ownsFont = listFont == null;
             if (listFont == null)
                 listFont = new Font("Arial", 14, FontStyle.Regular);
 
@@ -246,14 +247,18 @@ namespace Plugin.VoucherManager.FrontEnd
                 parameters.IDs.Add(row);
             }
 
-            ChoiceListForm choiceFrm = new ChoiceListForm();
-            choiceFrm.SetupForm(parameters);
-            choiceFrm.ShowDialog();
-
-            if (choiceFrm.SelectedCount > 0)
+            using (ChoiceListForm choiceFrm = new ChoiceListForm())
             {
-                selectedIDs = choiceFrm.GetSelectedIDs();
+                choiceFrm.SetupForm(parameters);
+                choiceFrm.ShowDialog();
+
+                if (choiceFrm.SelectedCount > 0)
+                {
+                    selectedIDs = choiceFrm.GetSelectedIDs();
+                }
             }
+            if (ownsFont)
+                listFont.Dispose();
 
             return selectedIDs;
         }
