@@ -334,9 +334,11 @@ namespace Plugin.VoucherManager.FrontEnd
             if (this.printout_template_id > 0)
                 parameters.ListPrintHandler = new EventHandler(PrintOut);
 
-            ChoiceListForm choiceFrm = new ChoiceListForm2(rows);
-            choiceFrm.SetupForm(parameters);
-            choiceFrm.ShowDialog();
+            using (ChoiceListForm choiceFrm = new ChoiceListForm2(rows))
+            {
+                choiceFrm.SetupForm(parameters);
+                choiceFrm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -417,10 +419,13 @@ namespace Plugin.VoucherManager.FrontEnd
             }
 
             parameters.CloseOnClick = true;
-            ChoiceListForm choiceFrm = new ChoiceListForm();
-            choiceFrm.SetupForm(parameters);
-            choiceFrm.ShowDialog();
-            object[] selectedIDs = choiceFrm.GetSelectedIDs();
+            object[] selectedIDs;
+            using (ChoiceListForm choiceFrm = new ChoiceListForm())
+            {
+                choiceFrm.SetupForm(parameters);
+                choiceFrm.ShowDialog();
+                selectedIDs = choiceFrm.GetSelectedIDs();
+            }
             if (selectedIDs.Length > 0)
                 return selectedIDs[0];
 
