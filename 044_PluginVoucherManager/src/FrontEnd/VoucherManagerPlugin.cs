@@ -224,7 +224,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			{
 				foreach (DbPricelevel pricelevel in BL.DB.Pricelevels)
 				{
-					if (!pricelevel.GlobalPricelevel) break;
+					if (pricelevel.GlobalPricelevel) continue;
 					transArticle.SetForcedPricelevelID(BL, pricelevel.ID);
 					break;
 				}
@@ -413,7 +413,7 @@ namespace Plugin.VoucherManager.FrontEnd
 												 AND v.usable_offline=1 
 												 AND trans_voucherman_vouchers.expiration_date > ADD_DAYS(GETDATE(), - (SELECT MAX(keep_used_voucher_days) FROM voucherman_vouchers)) 
 												 AND trans_voucherman_vouchers.expiration_date > ADD_DAYS(GETDATE(), - v.keep_used_voucher_days)
-												 AND (trans_voucherman_vouchers.usage_date IS NULL OR trans_voucherman_vouchers.usage_date > ADD_DAYS(GETDATE(), v.keep_used_voucher_days)) 
+												 AND (trans_voucherman_vouchers.usage_date IS NULL OR trans_voucherman_vouchers.usage_date > ADD_DAYS(GETDATE(), - v.keep_used_voucher_days)) 
 												 AND t.id=trans_voucherman_vouchers.transaction_id 
 												 AND t.delete_operator_id IS NULL 
                                                  AND (v.issue_shop_only=0 OR t.shop_id IN (:ShopID)) ";
