@@ -12,6 +12,7 @@ namespace QUAVORIX.FrontEnd
 	public class ApplicationEx
 	{
 		static bool processingEvents;
+		static System.Threading.Timer exitTimer;
 
 		public static bool ProcessingEvents { get { return processingEvents; } }
 		public static string ExecutablePath
@@ -38,7 +39,7 @@ namespace QUAVORIX.FrontEnd
 		{
 			Application.Exit();
 
-			new System.Threading.Timer((state) => { Environment.Exit(Environment.ExitCode); }, null, 20000, 0);
+			exitTimer = new System.Threading.Timer((state) => { Environment.Exit(Environment.ExitCode); }, null, 20000, 0);
 		}
 
 		/// <summary>
