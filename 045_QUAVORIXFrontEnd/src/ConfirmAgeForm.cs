@@ -52,7 +52,7 @@ namespace QUAVORIX.FrontEnd
         private void btnCancel_Click(object sender, EventArgs e)
         {
             DateTime date;
-            if (GetBirthdate(out date) && date > minimumDate) this.DialogResult = DialogResult.Ignore;
+            if (GetBirthdate(out date) && date <= minimumDate) this.DialogResult = DialogResult.Ignore;
             else this.DialogResult = DialogResult.Cancel;
         }
 
