@@ -274,6 +274,7 @@ namespace QUAVORIX.FrontEnd
             if (terminalMode)
             {
                 QUAVORIX.Debug.Trace.Assert((remoteFormType != null) && typeof(QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm).IsAssignableFrom(remoteFormType), "Please specify a compliant remoteFormType");
+                splitForm = null;
                 // Stored in a field because the list click handlers refresh whichever split form
                 // is current.
                 remoteSplitForm = (QUAVORIX.FrontEnd.TerminalServer.RemoteSplitterForm)Activator.CreateInstance(remoteFormType);
@@ -301,7 +302,7 @@ namespace QUAVORIX.FrontEnd
                     remoteSplitForm.SetLabels(false, BL.SM.DestinationTransaction.GuestsNum, BL.SM.DestinationTransaction.Total, BL.SM.DestinationTransaction.GetArticlesNumberText(BL));
                     result = remoteSplitForm.ShowDialog() == DialogResult.OK;
                 }
-                finally { remoteSplitForm.Close(); }
+                finally { remoteSplitForm.Close(); remoteSplitForm.Dispose(); }
             }
             else
             {
@@ -527,8 +528,9 @@ namespace QUAVORIX.FrontEnd
             BL.MSM.RefreshListBoxes();
 
             BL.PM.CustomiseForm((Form)multiSplitForm);
-            // Unlike the split forms, this form is not disposed here.
-            return ((Form)multiSplitForm).ShowDialog(OwnerForm) == DialogResult.OK;
+            // Like the split forms, this form is disposed after the dialog closes.
+            try { return ((Form)multiSplitForm).ShowDialog(OwnerForm) == DialogResult.OK; }
+            finally { ((Form)multiSplitForm).Dispose(); }
         }
 
         private bool MultiSplitMenuHandler(object[] parameters)
