@@ -577,7 +577,7 @@ namespace QUAVORIX.FrontEnd
 						// -1 marks "no valid total" and clears the amount. Example: total 12.20
 						// with tax 2.20 gives a net of 10.00.
 						decimal grossPrice = -1m;
-						decimal netPrice = 0m;
+						decimal netPrice = -1m;
 		
 						if (BL.CurrentTransaction != null)
 						{
@@ -1771,10 +1771,12 @@ namespace QUAVORIX.FrontEnd
 					UpdateSelectedItemInfoPanels(ti, visibile);
 					break;
 				case BLogic.BLogicEvents.OpenCustomerFiscalInfoSearchForm:
-					CustomerFiscalInfoSearchForm cfisf = new CustomerFiscalInfoSearchForm();
-					cfisf.Setup(BL);
-					if (cfisf.ShowDialog() == DialogResult.OK)
-						retVal = cfisf.Customer;
+					using (CustomerFiscalInfoSearchForm cfisf = new CustomerFiscalInfoSearchForm())
+					{
+						cfisf.Setup(BL);
+						if (cfisf.ShowDialog() == DialogResult.OK)
+							retVal = cfisf.Customer;
+					}
 					break;
 				case BLogic.BLogicEvents.FiscalDepositOrWithdrawCash:
 					string str = param1 as string;
@@ -1844,8 +1846,10 @@ namespace QUAVORIX.FrontEnd
 					RefreshKeyboardKeys();
 					break;
 				case BLogic.BLogicEvents.ShowNF525InformationForm:
-					NF525InfoForm infoForm = new NF525InfoForm(BL);
-					infoForm.ShowDialog();
+					using (NF525InfoForm infoForm = new NF525InfoForm(BL))
+					{
+						infoForm.ShowDialog();
+					}
 					break;
 				case BLogic.BLogicEvents.PressChangeOperator:
 					ChangeOperator();
