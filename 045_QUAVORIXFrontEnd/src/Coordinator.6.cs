@@ -292,7 +292,10 @@ namespace QUAVORIX.FrontEnd
             try
             {
                 Trace.TrcFull("## Distribution Sets, starting download");
-                foreach (DistributionDownload item in DistributionsNeeded)
+                List<DistributionDownload> needed;
+                lock (DistributionsNeeded)
+                    needed = new List<DistributionDownload>(DistributionsNeeded);
+                foreach (DistributionDownload item in needed)
                 {
                     // Sets that already downloaded are skipped, so calling this again only retries
                     // the ones that failed before.
@@ -304,7 +307,7 @@ namespace QUAVORIX.FrontEnd
                 }
                 bool videoDisabled = false;
                 string videoDisabledReason = "";
-                foreach (DistributionDownload item in DistributionsNeeded)
+                foreach (DistributionDownload item in needed)
                 {
                     if (!item.Downloaded)
                     {
@@ -399,10 +402,13 @@ namespace QUAVORIX.FrontEnd
                 return;
             }
             List<string> dirsToDelete = new List<string>();
+            List<DistributionDownload> needed;
+            lock (DistributionsNeeded)
+                needed = new List<DistributionDownload>(DistributionsNeeded);
             foreach (string dir in Directory.GetDirectories(repos))
             {
                 bool wanted = false;
-                foreach (DistributionDownload item in DistributionsNeeded)
+                foreach (DistributionDownload item in needed)
                 {
                     // Compares without case, as Windows paths do. The stored subdirectory ends
                     // with a separator and the enumerated directory does not, so one is added
@@ -601,13 +607,13 @@ namespace QUAVORIX.FrontEnd
 
 		#region Parsing dell'ini
 		/// <summary>
-		/// The reader opened here is never disposed in this method, unlike the StringReader in
+		/// The reader opened here is disposed after parsing, like the StringReader in
 		/// ParseIniString.
 		/// </summary>
 		void ParseIniFile()
 		{
-			System.IO.TextReader re = System.IO.File.OpenText(iniFileName);
-			ParseIni(re, iniFileName);
+			using (System.IO.TextReader re = System.IO.File.OpenText(iniFileName))
+				ParseIni(re, iniFileName);
 		}
 
 		/// <summary>Gets ini parameters from text string and parses them.</summary>
