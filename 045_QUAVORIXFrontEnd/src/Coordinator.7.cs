@@ -140,9 +140,8 @@ namespace QUAVORIX.FrontEnd
 
                                 BL.MspNetworkPort = Convert.ToInt32(v.ValueOf("Port", "10000"));
                                 // The port is only warned about, never rejected, so an
-                                // out-of-range value is still kept. The upper limit lets 65536
-                                // pass.
-                                if (BL.MspNetworkPort < 1025 || BL.MspNetworkPort > 65536)
+                                // out-of-range value is still kept. The upper limit is 65535.
+                                if (BL.MspNetworkPort < 1025 || BL.MspNetworkPort > 65535)
                                 {
                                     MessageBoxHandler(new MessageBoxParameters(Trl.TS("Warning!!!\nThe Peer2Peer PORT parameter {0} is not in the valid range.", BL.MspNetworkPort)));
                                 }
