@@ -97,6 +97,9 @@ namespace QUAVORIX.FrontEnd
 					if (cust != null)
 					{
 						CustomerFiscalInfoParameters param = new CustomerFiscalInfoParameters(cust, BL.DB.GetCompanyByID(cust.CompanyID));
+						// A badge of a different customer does not overwrite the fields of a known customer.
+						if (parameters.CustomerID != 0 && parameters.CustomerID != param.CustomerID)
+							return;
 						// A badge that decodes but matches no customer leaves the fields
 						// unchanged. This refresh does not apply the read-only locks that
 						// SetupForm sets for known customers.
