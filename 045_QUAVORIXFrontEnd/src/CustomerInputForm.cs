@@ -1032,10 +1032,11 @@ namespace QUAVORIX.FrontEnd
 
 		public static bool InputCustomer(BLogic BL, CustomerInputParameters param, out CustomerInputResult result)
 		{
-			CustomerInputForm frm = new CustomerInputForm();
-
-			result = new CustomerInputResult();
-			return InputCustomer(BL, param, frm, ref result);
+			using (CustomerInputForm frm = new CustomerInputForm())
+			{
+				result = new CustomerInputResult();
+				return InputCustomer(BL, param, frm, ref result);
+			}
 		}
 
 		protected static bool InputCustomer(BLogic BL, CustomerInputParameters param, CustomerInputForm frm, ref CustomerInputResult result)
@@ -1078,9 +1079,8 @@ namespace QUAVORIX.FrontEnd
 				}
 
 				// paymentIndex and pricelevelIndex are always in range here, because SetupForm
-				// refused to open the dialog with no payments and SetCurrent* wraps every move; an
-				// empty pricelevel list is not refused, so pricelevels[pricelevelIndex] would
-				// throw.
+				// refused to open the dialog with no payments or no price levels and SetCurrent*
+				// wraps every move.
 				result.PaymentID = frm.payments[frm.paymentIndex].ID;
 				result.PricelevelID = frm.pricelevels[frm.pricelevelIndex].ID;
 
@@ -1292,6 +1292,11 @@ namespace QUAVORIX.FrontEnd
 			SetCurrentPaymentByID(param.PaymentID);
 
 			numPricelevels = param.PricelevelLines.Count;
+			if (numPricelevels == 0)
+			{
+				BL.MsgError(Trl.T("No customer price level defined in the system. Operation aborted"));
+				return false;
+			}
 			pricelevels = new ListElement[numPricelevels];
 			for (int i = 0; i < param.PricelevelLines.Count; i++)
 			{
@@ -1802,7 +1807,7 @@ namespace QUAVORIX.FrontEnd
 		#region IObjectResult Members
 
 		/// <summary>
-		/// Handles a scanned badge: on the main tab it becomes the card number, on the additional
+		/// Handles a scanned badge: on the main tab it becomes the card number while that field is editable, on the additional
 		/// tab it is appended if not already listed (case-sensitive, unlike keypad entry). An
 		/// existing customer only gives a warning; the number is kept. Always returns true.
 		/// </summary>
@@ -1815,7 +1820,7 @@ namespace QUAVORIX.FrontEnd
 				info = (CardInfo)o;
 				if (BL.DecodeBadge(info))
 				{
-					if (tabCounts.SelectedTab == tabMainInfo)
+					if (tabCounts.SelectedTab == tabMainInfo && tbCardNumber.Enabled)
 					{
 						tbCardNumber.Text = info.CardNum;
 						if (BL.DB.GetCustomerByCardNum(info.CardNum, false) != null)
@@ -1827,6 +1832,7 @@ namespace QUAVORIX.FrontEnd
 					{
 						additionalCardsNumbers.Add(info.CardNum);
 						redrawAdditionalCardNumListbox();
+						InsertGuideLine();
 						if (BL.DB.GetCustomerByCardNum(info.CardNum, false) != null)
 						{
 							BL.MsgWarning(Trl.T("Barcode {0} already present", info.CardNum), int.MaxValue);
