@@ -1547,7 +1547,7 @@ namespace QUAVORIX.FrontEnd
                 // first cell, because the description may not be first.
                 if (!showQuantity && ((TransItem)tp).GetQuantityDescription(BL) != "")
                 {
-                    PosListBoxItemCell cell = listItem.ItemCells[descriptionIndex];
+                    PosListBoxItemCell cell = listItem.DescriptionColumnItemCell ?? listItem.ItemCells[descriptionIndex];
                     cell.Text = ((TransItem)tp).GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
