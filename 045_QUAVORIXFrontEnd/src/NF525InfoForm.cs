@@ -66,6 +66,13 @@ namespace QUAVORIX.FrontEnd
 		}
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && (timer1 != null))
+			{
+				timer1.Stop();
+				timer1.Elapsed -= Timer1_Elapsed;
+				timer1.Dispose();
+				timer1 = null;
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
