@@ -168,7 +168,19 @@ namespace QUAVORIX.FrontEnd
 
 		private void TimerClose(object state)
 		{
-			DialogResult = DialogResult.OK;
+			if (IsDisposed || !IsHandleCreated)
+				return;
+			try
+			{
+				BeginInvoke((MethodInvoker)delegate
+				{
+					if (!IsDisposed && Visible)
+						DialogResult = DialogResult.OK;
+				});
+			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
 
 		private void lbList_ListPrint(object sender, EventArgs e)
@@ -290,6 +302,11 @@ namespace QUAVORIX.FrontEnd
 			if (disposing && (components != null))
 			{
 				components.Dispose();
+			}
+			if (disposing && (timerClose != null))
+			{
+				timerClose.Dispose();
+				timerClose = null;
 			}
 			base.Dispose(disposing);
 		}
