@@ -207,9 +207,17 @@ namespace QUAVORIX.FrontEnd
           foreach (var elem in this.TableElements)
           {
             if (elem.X < bounds.X)
+            {
+              if (bounds.Width > 0)
+                bounds.Width = bounds.Right - elem.X;
               bounds.X = elem.X;
+            }
             if (elem.Y < bounds.Y)
+            {
+              if (bounds.Height > 0)
+                bounds.Height = bounds.Bottom - elem.Y;
               bounds.Y = elem.Y;
+            }
             // Width is measured from the current left edge, so it must be recomputed after X may
             // have moved. For example, elements at X=50 width 20 and X=10 width 10 give X=10 and
             // width 60.
