@@ -174,6 +174,7 @@ namespace QUAVORIX.FrontEnd.Terminal
         void buttons_Click(object sender, EventArgs e)
         {
             var btn = (RemoteButton)sender;
+            timerClose.Change(-1, -1);
             buttonPressed = btn.FunctionParameter;
             Debug.Trace.Trc("MessageBox: button pressed={0}-'{1}'", buttonPressed, btn.Text);
             this.DialogResult = DialogResult.OK;
@@ -190,6 +191,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             // Assigning a result closes the form, like a button press.
             set
             {
+                timerClose.Change(-1, -1);
                 objectResult = value;
                 this.DialogResult = DialogResult.OK;
             }
@@ -206,18 +208,21 @@ namespace QUAVORIX.FrontEnd.Terminal
             // three.
             if (numButtons == 1 || key.FunctionCode == 4)
             {
+                timerClose.Change(-1, -1);
                 buttonPressed = 0;
                 Debug.Trace.Trc("MessageBox: Key pressed={0}-'{1}'", buttonPressed, buttons[0].Text);
                 this.DialogResult = DialogResult.OK;
             }
             else if (key.FunctionCode == 6)
             {
+                timerClose.Change(-1, -1);
                 buttonPressed = 1;
                 Debug.Trace.Trc("MessageBox: Key pressed={0}-'{1}'", buttonPressed, buttons[1].Text);
                 this.DialogResult = DialogResult.OK;
             }
             else if (numButtons >= 3)
             {
+                timerClose.Change(-1, -1);
                 buttonPressed = 2;
                 Debug.Trace.Trc("MessageBox: Key pressed={0}-'{1}'", buttonPressed, buttons[2].Text);
                 this.DialogResult = DialogResult.OK;
