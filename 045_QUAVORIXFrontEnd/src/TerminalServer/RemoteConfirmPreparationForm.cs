@@ -84,10 +84,12 @@ namespace QUAVORIX.FrontEnd.TerminalServer
         /// </summary>
         private void btnShowAgain_Click(object sender, EventArgs e)
         {
+            timerClose.Change(-1, -1);
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
         }
         private void btnConfirm_Click(object sender, EventArgs e)
         {
+            timerClose.Change(-1, -1);
             DialogResult = System.Windows.Forms.DialogResult.OK;
         }
         #endregion
@@ -166,6 +168,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
         /// </summary>
         void lbList_ListClose(object sender, EventArgs e)
         {
+            timerClose.Change(-1, -1);
             DialogResult = System.Windows.Forms.DialogResult.OK;
         }
 
