@@ -218,7 +218,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			this.AddControl(tabCheques);
 
 			tabCustomItems = new RemoteLabel();
-			tabCustomItems.Bounds = ScaledRectangle(160, 229, 50, 22);
+			tabCustomItems.Bounds = ScaledRectangle(200, 229, 50, 22);
 			tabCustomItems.BackColor = Color.LightGray;
 			tabCustomItems.BorderStyle = QUAVORIX.FrontEnd.Terminal.BorderStyles.BorderThin;
 			tabCustomItems.Font = tabNotesCoins.Font;
