@@ -47,6 +47,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			// A null array leaves only the title and the Close button.
 			if (checks == null)
 				return;
+			int top = 40;
 			foreach (var check in checks)
 			{
 				if (check.CurrencyID != 0)
@@ -57,9 +58,8 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 					label.Format.LineAlignment = StringAlignment.Center;
 					label.Format.Alignment = StringAlignment.Near;
 					label.Text = check.CurrencyCode;
-					// Every currency row uses the same bounds, so with several currencies the rows
-					// are drawn on top of each other.
-					label.Bounds = base.ScaledRectangle(2, 40, 118, 32);
+					// Each currency row is placed below the previous one.
+					label.Bounds = base.ScaledRectangle(2, top, 118, 32);
 					this.AddControl(label);
 					
 					// The field holds only the last currency's state label.
@@ -69,7 +69,8 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 					diffLabel.Font = new Font("Tahoma", 9 * this.FontFactor, System.Drawing.FontStyle.Bold);
 					diffLabel.Format.LineAlignment = StringAlignment.Center;
 					diffLabel.Format.Alignment = StringAlignment.Center;
-					diffLabel.Bounds = base.ScaledRectangle(121, 40, 118, 32);
+					diffLabel.Bounds = base.ScaledRectangle(121, top, 118, 32);
+					top += 34;
 					// A level not listed here leaves the label with no text and the form
 					// background.
 					switch (check.ToleranceLevel)
