@@ -130,10 +130,14 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 		bool progressBarActive = false;
 
+		bool? mainOnline;
+
 		public bool Online
 		{
 			set
 			{
+				mainOnline = value;
+
 				for(int i = 0; i < NumLayers; i++)
 				{
 					layers[i].Online = value;
@@ -150,9 +154,10 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			{
 				for (int i = 0; i < NumLayers; i++)
 				{
-					// Both online flags write the same Online property on each layer, so whichever
-					// setter ran last decides it; only the list-box icons are kept separate.
-					layers[i].Online = value;
+					// The layer Online property follows the main connection state only; the
+					// peer-to-peer state is shown through its own list-box icon.
+					if (mainOnline.HasValue)
+						layers[i].Online = mainOnline.Value;
 
 					if (layers[i].GridListBox != null)
 						layers[i].GridListBox.ShowP2POfflineIcon = !value;
