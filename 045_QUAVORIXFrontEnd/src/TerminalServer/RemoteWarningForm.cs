@@ -39,6 +39,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			
 			// dynamic form sizing
 			var g = G;
+			lblMessage.Width = TerminalManager.Width;
 
 			// Measured on one line first; only when wider than the label minus a 30 pixel margin
 			// is it measured again wrapped to that width.
