@@ -299,9 +299,11 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             {
                 if (this.lbList[i].Selected)
                 {
-                    // IDs is indexed by row position, so param.IDs must have one entry per list
-                    // row, in the same order.
-                    selectedIds[cnt++] = param.IDs[i];
+                    // In text-line mode IDs is indexed by row position, so param.IDs must have one
+                    // entry per list row, in the same order. Cell lines carry their own data object.
+                    selectedIds[cnt++] = (param.Lines != null && param.Lines.Count > 0)
+                        ? param.IDs[i]
+                        : this.lbList[i].ItemObject;
                 }
             }
 
