@@ -56,7 +56,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
 				var button = c as PosButton2;
 				if (button != null)
 				{
-					SizeF currentSize = System.Drawing.Graphics.FromHwnd(button.Handle).MeasureString(button.Text, button.Font);
+					SizeF currentSize;
+					using (var g = System.Drawing.Graphics.FromHwnd(button.Handle))
+						currentSize = g.MeasureString(button.Text, button.Font);
 					if (currentSize.Width > size.Width)
 					{
 						size = currentSize;
@@ -92,7 +94,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
 			lblMessage.Height *= p.Message.Split('\n').Length;
 
 			int count;
-			int size = Convert.ToInt32(lblMessage.CreateGraphics().MeasureString(lblMessage.Text, lblMessage.Font).Width);
+			int size;
+			using (var g = lblMessage.CreateGraphics())
+				size = Convert.ToInt32(g.MeasureString(lblMessage.Text, lblMessage.Font).Width);
 
 			int specialButtonCount = 0;
 			if (p.ShowCloseButton)
