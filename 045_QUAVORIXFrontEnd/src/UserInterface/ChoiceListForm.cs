@@ -231,6 +231,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 // gives a due time of 30000 ms. The callback runs on a thread-pool thread, not the
                 // UI thread.
                 timerClose = new System.Threading.Timer(new System.Threading.TimerCallback(timerClose_Tick), null, p.AutoCloseTimeout * 1000, -1);
+                System.Threading.Timer createdTimer = timerClose;
+                this.FormClosed += delegate { createdTimer.Dispose(); };
             }
 
             if (p.ListPrintHandler != null)
@@ -429,13 +431,27 @@ namespace QUAVORIX.FrontEnd.UserInterface
         /// </summary>
         private void timerClose_Tick(object state)
         {
-            if (SelectedItemID != null)
+            if (this.IsDisposed || !this.IsHandleCreated)
             {
-                this.DialogResult = System.Windows.Forms.DialogResult.OK;
+                return;
             }
-            else
+            try
             {
-                this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                this.BeginInvoke((MethodInvoker)delegate
+                {
+                    if (SelectedItemID != null)
+                    {
+                        this.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    }
+                    else
+                    {
+                        this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                    }
+                });
+            }
+            catch (InvalidOperationException)
+            {
+                // The form was closed or disposed in the meantime.
             }
         }
 
