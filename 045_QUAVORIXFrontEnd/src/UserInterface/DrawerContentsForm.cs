@@ -963,10 +963,11 @@ namespace QUAVORIX.FrontEnd.UserInterface {
 			DrawerCountTolerance[] diffStack;
 			if (DCL.SaveAndPrint(doDrawerCheck, out diffStack)) {
 				if (diffStack.Length > 0 && !p.HideToleranceForm) {
-					DrawerToleranceCheckForm form = new DrawerToleranceCheckForm(diffStack, DCL.IsModifiable);
-					if (form.ShowDialog(Coordinator.OwnerForm) != DialogResult.OK) {
-						DCL.AbortSave();
-						return;
+					using (DrawerToleranceCheckForm form = new DrawerToleranceCheckForm(diffStack, DCL.IsModifiable)) {
+						if (form.ShowDialog(Coordinator.OwnerForm) != DialogResult.OK) {
+							DCL.AbortSave();
+							return;
+						}
 					}
 				}
 				DialogResult = DialogResult.OK;
