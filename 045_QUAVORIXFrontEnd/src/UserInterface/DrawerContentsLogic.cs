@@ -1101,9 +1101,11 @@ public class DrawerContentsLogic
                 header.Quantity = detailsForm.Total;
                 header.Details = detailsForm.Details;
                 detailsForm.Close();
+                detailsForm.Dispose();
                 return true;
             }
             detailsForm.Close();
+            detailsForm.Dispose();
         }
         else
         {
@@ -1118,9 +1120,11 @@ public class DrawerContentsLogic
                 header.Quantity = detailsForm.Total;
                 header.Details = detailsForm.Details;
                 detailsForm.Close();
+                detailsForm.Dispose();
                 return true;
             }
             detailsForm.Close();
+            detailsForm.Dispose();
         }
         return false;
     }
@@ -1159,7 +1163,7 @@ public class DrawerContentsLogic
                 else
                 {
                     
-                    decimal value = Convert.ToInt32(header.Value);
+                    decimal value = header.Value;
                     KeypadParameters numericParam = new KeypadParameters(Trl.T("Insert amount\n") + description);
                     numericParam.MaxLength = 10;
                     numericParam.ShowAmounts = true;
@@ -1337,7 +1341,7 @@ public class DrawerContentsLogic
         foreach (DrawerCountItemHeader header in cheques) //foreach riga del tipo pagamento (assegno)
         {
             // A hidden cheque that already has a quantity stays visible when filtering.
-            if (parameters.DrawerCount.FilterUnusedCheques && header.Hide && header.Quantity == 0)
+            if (parameters.DrawerCount.FilterUnusedCheques && header.Hide && header.Quantity.GetValueOrDefault() == 0)
                 continue;
 
             PosListBoxItem item = new PosListBoxItem(0, 0, 0, false);
