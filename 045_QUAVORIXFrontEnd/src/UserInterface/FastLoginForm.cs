@@ -64,7 +64,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
                 // Form is sized to the rows and columns actually needed, then centred before the
                 // label is stretched to match.
-                this.ClientSize = new System.Drawing.Size(10 + cols * buttonWidth + cols * 2, this.lblMessage.Bottom + 5 + rows * (buttonHeight + 3));
+                this.ClientSize = new System.Drawing.Size(10 + cols * buttonWidth + (cols - 1) * 3, this.lblMessage.Bottom + 5 + rows * (buttonHeight + 3));
                 UserInterfaceHelper.CenterWindow(this);
                 this.lblMessage.Width = this.ClientSize.Width - this.lblMessage.Left * 2;
 
@@ -76,6 +76,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     if (child is QUAVORIX.FrontEnd.UserInterface.Controls.PosButton2)
                     {
                         this.Controls.Remove(child);
+                        child.Dispose();
                     }
                 }
                 int opCtr = 0;
