@@ -753,10 +753,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
             }
 
             // The upper clamp runs before the lower one, so pageIndex ends at 1 or more even when
-            // Page() returns 0.
-            if (pageIndex > sfHelper.Page(transactions.Count - 1))
+            // no bill has a page.
+            int lastPage = transactions.Values.Max(h => h.splitPageIndex);
+            if (pageIndex > lastPage)
             {
-                pageIndex = sfHelper.Page(transactions.Count - 1);
+                pageIndex = lastPage;
             }
 
             if (pageIndex < 1)
@@ -934,10 +935,15 @@ namespace QUAVORIX.FrontEnd.UserInterface
             else if (!transactions.TryGetValue(transactionKey, out handler))
             {
                 int page;
-                // Grid placement and page come from the current count, so bills are placed in
-                // creation order. The count includes the source, so the first destination bill is
-                // asked for with 1.
-                Point coordinates = sfHelper.Next(transactions.Count, out page);
+                // Grid placement and page come from the first slot, counted from 1, whose cell
+                // no destination bill holds, so a cell left by a removed bill is taken again.
+                int slot = 1;
+                Point coordinates = sfHelper.Next(slot, out page);
+                while (transactions.Values.Any(h => h.pnlListBox.Parent != pnlSourceListBox
+                                                && h.splitPageIndex == page && h.coordinates == coordinates))
+                {
+                    coordinates = sfHelper.Next(++slot, out page);
+                }
 
                 handler = new ListBoxHandler(coordinates, pnlDestinationListBoxes, transactionKey,
                             new ClickEvent(ListBoxControlClick),
