@@ -114,8 +114,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
             //compute form height
             SkinHelper.ApplySkinToControl(lblPrompt);
             // compute with line breaks "\n" if necessary - 
-            int lblHeight = (int)System.Drawing.Graphics.FromHwnd(lblPrompt.Handle)
-                .MeasureString(p.Message, lblPrompt.Font, lblPrompt.Width).Height;
+            int lblHeight;
+            using (Graphics measureGraphics = System.Drawing.Graphics.FromHwnd(lblPrompt.Handle)) {
+                lblHeight = (int)measureGraphics
+                    .MeasureString(p.Message, lblPrompt.Font, lblPrompt.Width).Height;
+            }
 
             // also compute with arbitrary defined linebreaks "\n"... - what a waste...
             // do not just count "\n" since the formatting may lead to "\\n" which might add too much to the actual height when fraction is required,
@@ -186,7 +189,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     fsize--;
                     Font newFont = new Font(btnAmount1.Font.FontFamily, fsize);
                     maxWidth = gr.MeasureString(maxText, newFont).Width;
+                    newFont.Dispose();
                 }
+                gr.Dispose();
                 if (fsize > 0) {
                     // resize font of all 4 buttons
                     btnAmount1.Font = new Font(btnAmount1.Font.FontFamily, fsize);
@@ -1063,8 +1068,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
                             strNum += c.ToString();
                     }
                     // Non-digits are stripped, so scanned or wedge input is fed in as a single
-                    // digit run. An empty run still goes through formatting.
-                    NumericButtonClick(strNum);
+                    // digit run. An empty run is ignored.
+                    if (strNum != "")
+                        NumericButtonClick(strNum);
                     break;
             }
         }
