@@ -24,11 +24,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
 			SkinHelper.ApplySkinToForm(this);
 			SkinHelper.TransformDialogForm(this);
 			// The timeout is in seconds and capped at the shared maximum open time. int.MaxValue
-			// means no auto-close. A large value under that cap overflows when multiplied by 1000.
+			// means no auto-close. A large value under that cap is limited to the longest timer interval.
 			p.AutoCloseTimeout = Math.Min(p.AutoCloseTimeout, ChoiceListParameters.MaximumOpenTime);
 			if (p.AutoCloseTimeout < int.MaxValue)
 			{
-				timerClose.Interval = p.AutoCloseTimeout * 1000;
+				timerClose.Interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
 				timerClose.Enabled = true;
 			}
 			else
