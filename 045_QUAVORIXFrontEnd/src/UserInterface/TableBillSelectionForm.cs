@@ -222,9 +222,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
             h -= 3;
             w -= 3;
 
-            // The height uses w+3 per row, not h+3, and the rows are also placed at w+3 spacing,
-            // so the cells are square-spaced even though each button is h high.
-            this.ClientSize = new Size(10 + columns * (w + 3) + pnlTools.Width, pnlHeader.Height + 20 + rows * (w + 3));
+            // The height uses h+3 per row, and the rows are also placed at h+3 spacing,
+            // so each row fits a button h high.
+            this.ClientSize = new Size(10 + columns * (w + 3) + pnlTools.Width, pnlHeader.Height + 20 + rows * (h + 3));
             UserInterfaceHelper.MousePosition = Control.MousePosition;
             UserInterfaceHelper.CenterWindowByMouse(this);
 
@@ -241,7 +241,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     if (itemNum < itemCount)
                     {
                         PosButton2 button = new PosButton2();
-                        button.Bounds = new Rectangle(5 + j * (w + 3), 5 + i * (w + 3), w, h);
+                        button.Bounds = new Rectangle(5 + j * (w + 3), 5 + i * (h + 3), w, h);
                         ButtonElement element = buttons[itemNum];
                         button.Tag = element.BillNum;
                         button.Text = element.Text;
@@ -324,6 +324,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                                 {
                                     dc.DrawImage(closingBitmap, xLoc, 0, new Rectangle(0, 0, closingBitmap.Width, closingBitmap.Height), System.Drawing.GraphicsUnit.Pixel);
                                 }
+                                dc.Dispose();
                                 button.Image = bitmap;
                                 button.ImagePosition = ImgPosition.CenterLeftExtended;
 
