@@ -513,7 +513,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                             }
 
                             // Use image whose size is defined on the server
-                            else
+                            else if (image != null)
                             {
                                 // Create image
                                 Image img = new Image();
