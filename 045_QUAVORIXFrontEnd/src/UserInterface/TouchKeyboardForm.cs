@@ -548,8 +548,13 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // Any earlier overlay is closed first so only one wait form ever exists.
             if (this.waitForm != null)
             {
+                Image previousBackground = this.waitForm.BackgroundImage;
                 this.waitForm.Close();
                 this.waitForm.Dispose();
+                if (previousBackground != null)
+                {
+                    previousBackground.Dispose();
+                }
                 this.waitForm = null;
             }
             this.waitForm = new Form();
@@ -566,13 +571,19 @@ namespace QUAVORIX.FrontEnd.UserInterface
                             0, 0, capturedImage.Width, capturedImage.Height,
                             GraphicsUnit.Pixel, imageAttributes);
 
-            System.Drawing.Font font = UserInterfaceHelper.ApplyAdditionalFontFactor(new Font("Arial", 30, FontStyle.Bold));
+            System.Drawing.Font baseFont = new Font("Arial", 30, FontStyle.Bold);
+            System.Drawing.Font font = UserInterfaceHelper.ApplyAdditionalFontFactor(baseFont);
             System.Drawing.StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
             // Black text offset by 5 pixels under the red text gives a drop shadow.
             gg.DrawString(QUAVORIX.Translation.Trl.T("Please wait"), font, Brushes.Black, new Rectangle(5, 5, capturedImage.Width - 5, capturedImage.Height - 5), format);
             gg.DrawString(QUAVORIX.Translation.Trl.T("Please wait"), font, Brushes.Red, new Rectangle(0, 0, capturedImage.Width, capturedImage.Height), format);
+            if (!ReferenceEquals(font, baseFont))
+            {
+                baseFont.Dispose();
+            }
+            font.Dispose();
             //Clean up
             gg.Flush();
             gg.Dispose();
@@ -586,8 +597,13 @@ namespace QUAVORIX.FrontEnd.UserInterface
         {
             if (this.waitForm != null)
             {
+                Image background = this.waitForm.BackgroundImage;
                 this.waitForm.Close();
                 this.waitForm.Dispose();
+                if (background != null)
+                {
+                    background.Dispose();
+                }
                 this.waitForm = null;
             }
         }
