@@ -30,7 +30,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
         {
             this.lblMessage.Text = message;
 
-            SizeF s = this.CreateGraphics().MeasureString(message, this.lblMessage.Font);
+            SizeF s;
+            using (Graphics g = this.CreateGraphics())
+                s = g.MeasureString(message, this.lblMessage.Font);
             s.Width = s.Width + 80;
             s.Height = s.Height + 50;
 
@@ -74,9 +76,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             this.ClientSize = s.ToSize();
 
-            // This recentres the background button on the final width regardless of the earlier
-            // choices, so with both buttons enabled it is no longer on the left.
-            this.btnBackgroundAuthorization.Left = Convert.ToInt32((s.Width - this.btnBackgroundAuthorization.Width)/2);
+            // This recentres the background button on the final width when it is the only
+            // button, so with both buttons enabled it stays on the left.
+            if (!enableAbort)
+                this.btnBackgroundAuthorization.Left = Convert.ToInt32((s.Width - this.btnBackgroundAuthorization.Width)/2);
 
             UserInterfaceHelper.TranslateForm(this);
             UserInterfaceHelper.CenterWindow(this);
