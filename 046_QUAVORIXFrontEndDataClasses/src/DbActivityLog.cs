@@ -63,6 +63,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
         /// timestamp.
         /// </summary>
         static private DateTime lastSecond;
+        static private readonly object lastSecondLock = new object();
         public DbActivityLog(int tillID, DbOperator op)
         {
             // Milliseconds are cut so that timestamps within the same second start equal. Any tie,
@@ -70,12 +71,15 @@ namespace QUAVORIX.FrontEnd.DataClasses
             // out. For example, three entries at 12:00:05.300 get 12:00:05.000, 12:00:05.010 and
             // 12:00:05.020.
             DateTime operationTimestamp = DateTime.Now;
-            operationTimestamp = new DateTime(operationTimestamp.Year, operationTimestamp.Month, operationTimestamp.Day, operationTimestamp.Hour, operationTimestamp.Minute, operationTimestamp.Second, 0);
-            if (lastSecond >= operationTimestamp)
+            lock (lastSecondLock)
             {
-                operationTimestamp = lastSecond.AddMilliseconds(10);
+                operationTimestamp = new DateTime(operationTimestamp.Year, operationTimestamp.Month, operationTimestamp.Day, operationTimestamp.Hour, operationTimestamp.Minute, operationTimestamp.Second, 0);
+                if (lastSecond >= operationTimestamp)
+                {
+                    operationTimestamp = lastSecond.AddMilliseconds(10);
+                }
+                lastSecond = operationTimestamp;
             }
-            lastSecond = operationTimestamp;
 
             this.OperationTimestamp =  operationTimestamp;
             this.TillID = tillID; 
