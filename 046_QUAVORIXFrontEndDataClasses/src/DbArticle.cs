@@ -314,6 +314,8 @@ namespace QUAVORIX.FrontEnd.DataClasses
                     .Select(r => r.Trim().Trim('\''))
                     .Where(r => { int v; return int.TryParse(r, out v); })
                     .ToArray());
+                if (safeRegionsList.Length == 0)
+                    safeRegionsList = "NULL";
                 cmd.CommandText = String.Format("SELECT * FROM article_vat_overrides WHERE article_id={0} AND region_id IN ({1}) ORDER BY state DESC", ID, safeRegionsList);
                 DbArticleVatOverride[] vatOverridesRecords = SelectRecordArray<DbArticleVatOverride>(cmd);
                 VatOverrides.Clear();               
