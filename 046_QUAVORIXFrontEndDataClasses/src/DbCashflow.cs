@@ -164,7 +164,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
 
 		/// <summary>
 		/// Example: shop 5, daily closing 12, 1 to 2 Jan 2020 gives
-		/// "5_J_12_20200101000000_20200102000000". The dates use the current culture's calendar.
+		/// "5_J_12_20200101000000_20200102000000". The dates use the invariant culture's calendar.
 		/// This string goes into the signed data, so changing its format changes every signature.
 		/// </summary>
 		public string UniqueId
@@ -172,8 +172,8 @@ namespace QUAVORIX.FrontEnd.DataClasses
 			get
 			{
 				return ShopId + "_" + CashflowTypeChar + "_" + Num
-				+ "_" + StartBookkeeping.ToString("yyyyMMddHHmmss")
-				+ "_" + EndBookkeeping.ToString("yyyyMMddHHmmss");
+				+ "_" + StartBookkeeping.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture)
+				+ "_" + EndBookkeeping.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 			}
 		}
 	}
