@@ -37,9 +37,9 @@ namespace QUAVORIX.Core.DataClasses
         if (str[i] != pattern[i] && pattern[i] != '?' && pattern[i] != '#' && pattern[i] != '*')
           return false;
         if (pattern[i] == '*')
-          break;
+          return true;
       }
-      return true;
+      return str.Length >= pattern.Length || pattern[str.Length] == '*';
     }
     
     /// <summary>
@@ -50,7 +50,7 @@ namespace QUAVORIX.Core.DataClasses
     public bool IsSameCard(string cardName, string cardNumber)
     {
       bool founded = false;
-      if (CardNameIdentifier != null && cardName != "")
+      if (!string.IsNullOrEmpty(CardNameIdentifier) && cardName != "")
       {
         foreach (string s in CardNameIdentifier.ToUpper().Replace("\r", "").Split('\n'))
         {
@@ -77,7 +77,8 @@ namespace QUAVORIX.Core.DataClasses
 
       if (founded)
         Trace.Trc("Credit card found: (CardNameIdentifier = {0}; CardNumberIdentifier = {1}) contains searched identifiers (CardNameIdentifier = {2}; CardNumberIdentifier = {3})",
-          CardNameIdentifier, CardNumberIdentifier, cardName, cardNumber);
+          CardNameIdentifier, CardNumberIdentifier, cardName,
+          cardNumber == null || cardNumber.Length <= 4 ? "****" : new string('*', cardNumber.Length - 4) + cardNumber.Substring(cardNumber.Length - 4));
 
       return founded;
     }
