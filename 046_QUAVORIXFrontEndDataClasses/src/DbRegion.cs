@@ -40,7 +40,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
 		/// -1, also what a database null maps to, marks an unset value.
 		/// </summary>
 		[DbField("num_decimals", Nullable = true, NullValue = -1)]
-		public int NumDecimals;
+		public int NumDecimals = -1;
 
 		[DbField("optional_decimals", Nullable = true, NullValue = -1)]
 		public int OptionalDecimals = -1;
