@@ -367,10 +367,11 @@ namespace QUAVORIX.Core.DataClasses
                         returnValue = new DateTime(activationBookkepingDate.Year, 1, 1).AddDays(seasonStartDay.Value - 1);
                     }
 
-                    // An end day before the start day means the season spans the new year, so it
-                    // began in the previous year. Example: start 300, end 60, date in February:
+                    // An end day before the start day means the season spans the new year, so a
+                    // date before this year's start day belongs to the season that began in the
+                    // previous year. Example: start 300, end 60, date in February:
                     // the start moves back one year to late October.
-                    if (seasonEndDay < seasonStartDay)
+                    if (seasonEndDay < seasonStartDay && activationBookkepingDate.Date < returnValue)
                     {
                         returnValue = returnValue.AddYears(-1);
                     }
