@@ -154,7 +154,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
                     switch (VATModificationBase.GetModificationMethod(myModification))
                     {
                         case VATModificationBase.Method.ModifyVAT:
-                            _Result = string.Format("VAT '{0}: {1}' [{2}%] modified to\r\nVAT '{3}: {4}' [{5}%]", _CurrentVat.Code, _CurrentVat.Description, _CurrentVat.Percent, _CurrentVat.Code, !string.IsNullOrEmpty(myModification.NewVATDescription) ? myModification.NewVATDescription : _CurrentVat.Description, (decimal)myModification.NewVATPercent);
+                            _Result = string.Format("VAT '{0}: {1}' [{2}%] modified to\r\nVAT '{3}: {4}' [{5}%]", _CurrentVat.Code, _CurrentVat.Description, _CurrentVat.Percent, _CurrentVat.Code, !string.IsNullOrEmpty(myModification.NewVATDescription) ? myModification.NewVATDescription : _CurrentVat.Description, myModification.NewVATPercent.HasValue ? (object)myModification.NewVATPercent.Value : _CurrentVat.Percent);
                             break;
                         case VATModificationBase.Method.ChangeVATReference:
                             DbVat _Description = DataMgr.SelectRecord<DbVat>(myDataAccess, (int)myModification.NewVATId);
