@@ -324,12 +324,19 @@ namespace QUAVORIX.FrontEnd.DataClasses
         }
 
         /// <summary>
-        /// The hash uses ID while Equals ignores it, so two equal items with different IDs hash
-        /// apart and a hashed lookup can miss a match that a linear Equals search would find.
+        /// The hash uses the same fields that Equals compares, so equal items hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.ID;
+            unchecked
+            {
+                int hash = (int)this.Type;
+                hash = hash * 31 + this.CountID;
+                hash = hash * 31 + this.CreditCardID;
+                hash = hash * 31 + this.CurrencyID;
+                hash = hash * 31 + this.VoucherID;
+                return hash;
+            }
         }
 
         public string Description = "";
