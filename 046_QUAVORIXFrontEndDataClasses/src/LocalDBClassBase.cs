@@ -296,7 +296,8 @@ namespace QUAVORIX.FrontEnd.DataClasses
             // The type comes from the runtime value, so a boxed nullable arrives as its underlying
             // type.
             if(f.Value != null) ft = f.Value.GetType();
-            SerializeField(writer, f.Name, ft, f.Value);
+            if (ft != null)
+              SerializeField(writer, f.Name, ft, f.Value);
           }
         }
       }
@@ -377,7 +378,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
       }
       else if (t == typeof(string)) {
         dataType = "string";
-        value = fieldValue.ToString();
+        value = Convert.ToString(fieldValue);
       }
       else if (t.BaseType == typeof(Enum)) {
         dataType = "int";
@@ -742,7 +743,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
 			}
 			if (insertNonStandardFields) {
 				foreach (NonStandardField f in record.otherFields)
-					if (f.DoSaveOnDb && f.Value.ToString() != "") {
+					if (f.DoSaveOnDb && f.Value != null && f.Value.ToString() != "") {
             if (nameMap.ContainsKey(f.Name.ToLower())) {
               Trace.Trc("Skipping custom field {0} in table {1} because this name was already used for a standard field", f.Name, record.GetTableName());
               continue;
