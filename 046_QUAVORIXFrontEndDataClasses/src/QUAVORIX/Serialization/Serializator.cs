@@ -342,6 +342,9 @@ namespace QUAVORIX.Serialization
 			writer.WriteStartElement(name);
 			foreach(object f in list)
 			{
+                if (f == null) {
+                    continue;
+                }
                 if (f.GetType().IsGenericType && f.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
                     SerializeList(f, null, "IList");
                 }
@@ -395,7 +398,7 @@ namespace QUAVORIX.Serialization
                     writer.WriteAttributeString("value", (string)o);
                     writer.WriteEndElement();
                 }
-                else
+                else if (o != null)
                 {
                     string valTypeName = o.GetType().FullName;
                     if (o.GetType().IsGenericType && o.GetType().GetGenericTypeDefinition() == typeof(List<>))
@@ -702,8 +705,10 @@ namespace QUAVORIX.Serialization
                 try
                 {
                     // Serialize to xml 
-                    Serialize(new XmlTextWriter(fileName, Encoding.UTF8), o);
-                    writer.Close();
+                    using (XmlTextWriter fileWriter = new XmlTextWriter(fileName, Encoding.UTF8))
+                    {
+                        Serialize(fileWriter, o);
+                    }
                     return;
                 }
                 catch (IOException)
@@ -752,7 +757,7 @@ namespace QUAVORIX.Serialization
                     return DeserializeObject(SafeGetType(GetNextElement()), ref info);
                 }
                 catch (Exception) {
-                    TraceLib.TrcFull("***** Cannot deserialize object from byte array :\n-------->\n{0}\n<--------", transData.ToString());
+                    TraceLib.TrcFull("***** Cannot deserialize object from byte array :\n-------->\n{0}\n<--------", Encoding.UTF8.GetString(transData));
                     throw;
                 }
             }
@@ -868,7 +873,7 @@ namespace QUAVORIX.Serialization
                 {
                     if (reader.Name == "IList")
                     { // a List directly inside an ArrayList
-                        string genericArgument = reader.GetAttribute("genericArgument");
+                        string genericArgument = XmlConvert.DecodeName(reader.GetAttribute("genericArgument"));
 
                         Type closedList = typeof(List<>);
                         List<Type> pam = new List<Type> { SafeGetType(genericArgument) };
@@ -1036,13 +1041,23 @@ namespace QUAVORIX.Serialization
                     o = DeserializeArray(type.GetElementType(), ref info);
                     return o;
                 }
-                o = Activator.CreateInstance(type);
+                o = type.IsAbstract ? null : Activator.CreateInstance(type);
             }
 
             reader.MoveToFirstAttribute();
             if (reader.Name == "objectType") {
+                string objectTypeName = XmlConvert.DecodeName(reader.Value);
                 if (type == typeof(object)) {
-                    type = SafeGetType(XmlConvert.DecodeName(reader.Value));
+                    type = SafeGetType(objectTypeName);
+                }
+                else if (objectTypeName != type.ToString()) {
+                    try {
+                        Type writtenType = SafeGetType(objectTypeName);
+                        if (type.IsAssignableFrom(writtenType)) {
+                            type = writtenType;
+                        }
+                    }
+                    catch (TypeLoadException) { }
                 }
                 if (type != null) {
                     TypeCode typeCode = Type.GetTypeCode(type);
@@ -1119,7 +1134,12 @@ namespace QUAVORIX.Serialization
                         fieldInfo.SetValue(o, DeserializeObject(fieldInfo.FieldType, ref info));
                     }
                     else if (fieldInfo.FieldType == typeof(StringCollection)) {
-                        DeserializeStringCollection((StringCollection)fieldInfo.GetValue(o));
+                        StringCollection additemsToThisCollection = (StringCollection)fieldInfo.GetValue(o);
+                        if (additemsToThisCollection == null) {
+                            additemsToThisCollection = new StringCollection();
+                            fieldInfo.SetValue(o, additemsToThisCollection);
+                        }
+                        DeserializeStringCollection(additemsToThisCollection);
                     }
                     else {
                         object value = DeserializeObject(fieldInfo.FieldType, ref info);
@@ -1414,7 +1434,7 @@ namespace QUAVORIX.Serialization
                 readonly string stackTrace;
 
                 public JsonException(ExceptionSerializer baseException)
-                    : base(baseException.Message, ConvertSerialized(baseException))
+                    : base(baseException.Message, ConvertSerialized(baseException.InnerException))
                 {
                     this.stackTrace = baseException.StackTrace;
                     Source = baseException.Source;
