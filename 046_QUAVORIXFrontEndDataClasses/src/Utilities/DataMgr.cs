@@ -124,7 +124,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
         /// <returns></returns>
         public static bool ValueEquality<T1, T2>(T1 val1, T2 val2)
         {
-            bool ret = ((val1 == null && val2 == null) || (typeof(T1) == typeof(T2) && val1.Equals(val2)));
+            bool ret = ((val1 == null && val2 == null) || (typeof(T1) == typeof(T2) && val1 != null && val1.Equals(val2)));
             if (!ret)
             {
                 if (val1 is string && val1.ToString() == "" && val2 == null)
@@ -374,7 +374,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
         /// <param name="updateNonStandardFields"></param>
         public static bool UpdateRecord(IDataAccess dataAccess, LocalDBClassBase record, bool updateNonStandardFields)
         {
-            ClearCache(record.GetTableName());
+            ClearCache(record.GetTableName().ToUpper());
             bool openConnection = false;
             if (!dataAccess.IsOpenConnection())
             {
@@ -851,7 +851,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                             if ((ft == typeof(long)) || (ft == typeof(Nullable<long>)))
                                 sb.Append("LONGINT");
                             else
-                                if ((ft == typeof(byte)) || (ft == typeof(Boolean)))
+                                if ((ft == typeof(byte)) || (ft == typeof(Boolean)) || (ft == typeof(Nullable<byte>)) || (ft == typeof(Nullable<Boolean>)))
                                     sb.Append("SMALLINT");
                                 else
                                     if ((ft == typeof(decimal)) || (ft == typeof(Nullable<decimal>)) || (ft == typeof(double)) || (ft == typeof(Nullable<double>)))
@@ -875,7 +875,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                                                             throw new ApplicationException(string.Format("Unhandled type {0} during .sqlite creation:\nTable={1}, Column={2}", ft, tableName, fldName));
                     if ((attr.Nullable) || (ft == typeof(Nullable<short>)) || (ft == typeof(Nullable<int>)) || (ft == typeof(Nullable<long>)) ||
                         (ft == typeof(Nullable<decimal>)) || (ft == typeof(Nullable<double>)) || (ft == typeof(Nullable<float>)) ||
-                        (ft == typeof(Nullable<DateTime>)))
+                        (ft == typeof(Nullable<DateTime>)) || (ft == typeof(Nullable<byte>)) || (ft == typeof(Nullable<Boolean>)))
                         sb.Append(",\n");
                     else
                         sb.Append(" NOT NULL,\n");
