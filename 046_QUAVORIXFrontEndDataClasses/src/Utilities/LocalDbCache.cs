@@ -42,8 +42,9 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
             T result = null;
             string tblName = DataMgr.GetTableName<T>();
             ConcurrentDictionary<string, LocalDBClassBase> index = SafeGetIndex(tblName, fldName);
+            LocalDBClassBase cached;
             // Lookup is exact and case-sensitive on the value, while index names are uppercased.
-            if (!index.ContainsKey(fldValue))
+            if (!index.TryGetValue(fldValue, out cached))
             {
                 // reperimento da DB
                 string filterclause = string.Format(@"WHERE " + fldName + @" = {0}", SqlHelper.ToChar(fldValue));
@@ -61,7 +62,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                     SetItem(result);
             }
             else
-                result = index[fldValue] as T;
+                result = cached as T;
 
             if (!returnACopy)
                 return result;
@@ -283,22 +284,14 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
         }
 
         /// <summary>
-        /// Table names are uppercased so lookups ignore case. Check-then-add is not atomic: two
-        /// threads can each create a dictionary and one set of entries is lost.
+        /// Table names are uppercased so lookups ignore case. The dictionary is created atomically
+        /// on first use.
         /// </summary>
         private ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>> SafeGetTableIndexes(string tblName)
         {
             tblName = tblName.ToUpper();
             ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>> myTableIndexes;
-            if (allItemsByTableField.ContainsKey(tblName))
-            {
-                myTableIndexes = allItemsByTableField[tblName];
-            }
-            else
-            {
-                myTableIndexes = new ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>>();
-                allItemsByTableField[tblName] = myTableIndexes;
-            }
+            myTableIndexes = allItemsByTableField.GetOrAdd(tblName, key => new ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>>());
 
             return myTableIndexes;
         }
@@ -309,15 +302,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
             ConcurrentDictionary<string, LocalDBClassBase> idx = null;
             if (myTableIndexes != null)
             {
-                if (myTableIndexes.ContainsKey(fldName))
-                {
-                    idx = myTableIndexes[fldName];
-                }
-                else
-                {
-                    idx = new ConcurrentDictionary<string, LocalDBClassBase>();
-                    myTableIndexes[fldName] = idx;
-                }
+                idx = myTableIndexes.GetOrAdd(fldName, key => new ConcurrentDictionary<string, LocalDBClassBase>());
             }
 
             return idx;
