@@ -96,6 +96,8 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
 
                     dbConnection.Open();
 
+                    try
+                    {
                     dbCommand = dbConnection.CreateCommand();
                     dbCommand.CommandText = SQLStatement;
                     dataReader = (GenericDataReader)dbCommand.ExecuteReader();
@@ -121,6 +123,20 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                             if (isTargetFieldInfo)
                                 OtherFieldNames.Add(fldname, fldname);
                         }
+                    }
+                    }
+                    catch
+                    {
+                        if (dataReader != null)
+                        {
+                            dataReader.Close();
+                            dataReader.Dispose();
+                        }
+                        if (dbCommand != null)
+                            dbCommand.Dispose();
+                        dbConnection.Close();
+                        dbConnection.Dispose();
+                        throw;
                     }
                 }
                 else
