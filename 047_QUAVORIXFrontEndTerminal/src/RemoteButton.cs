@@ -166,7 +166,8 @@ namespace QUAVORIX.FrontEnd.Terminal
         private void PaintBorders(Graphics g, bool pushed)
         {
             var r = new Rectangle(0, 0, Bounds.Width, Bounds.Height);
-            g.FillRectangle(new SolidBrush(BackColor), r);
+            using (var backBrush = new SolidBrush(BackColor))
+                g.FillRectangle(backBrush, r);
 
             int[] tops;
             Color topColor, bottomColor;
@@ -199,6 +200,8 @@ namespace QUAVORIX.FrontEnd.Terminal
                 g.DrawLine(pTop, r.Left, r.Top, r.Right, r.Top);
                 g.DrawLine(pBottom, r.Right, r.Top, r.Right, r.Bottom);
                 g.DrawLine(pBottom, r.Right, r.Bottom, r.Left, r.Bottom);
+                pTop.Dispose();
+                pBottom.Dispose();
                 r.Inflate(-1, -1);
             }
         }
@@ -271,7 +274,10 @@ namespace QUAVORIX.FrontEnd.Terminal
                 }
                 if (totalSize.Width <= buttonRect.Width && totalSize.Height <= buttonRect.Height)
                     break;
-                font = new Font(font.Name, font.Size - 0.1f, font.Style);
+                var smaller = new Font(font.Name, font.Size - 0.1f, font.Style);
+                if (font != Font)
+                    font.Dispose();
+                font = smaller;
             }
             // imageRect & textRect are relative to the button
             textRect = buttonRect;
@@ -336,6 +342,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                     var ia = new ImageAttributes();
                     ia.SetColorMatrix(cm);
                     g.DrawImage(Image, imageRect, 0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, ia);
+                    ia.Dispose();
                 }
             }
             // paint text
@@ -344,12 +351,17 @@ namespace QUAVORIX.FrontEnd.Terminal
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
             g.DrawString(Text, font, b, textRect, format);
+            b.Dispose();
+            format.Dispose();
+            if (font != Font)
+                font.Dispose();
             if (!Enabled)
             {
                 // The semi-transparent dark-red 30% hatch is laid over the whole key, including
                 // the bevel, to mark it as disabled.
                 b = new HatchBrush(HatchStyle.Percent30, Color.FromArgb(196, 32, 0, 0), Color.Transparent);
                 g.FillRectangle(b, 0, 0, Bounds.Width, Bounds.Height);
+                b.Dispose();
             }
         }
 
@@ -525,6 +537,8 @@ namespace QUAVORIX.FrontEnd.Terminal
             for (int i = 0; i < buttons.Length; i++)
             {
                 RemoteButton b = buttons[i];
+                if (b == null)
+                    continue;
                 // Only keys with a positive function code are shown. ExpX takes over the key to
                 // the right, ExpY the key below, and both together also take the diagonal one.
                 if (b.FunctionCode > 0)
@@ -554,17 +568,18 @@ namespace QUAVORIX.FrontEnd.Terminal
                         try
                         {
                             b.Height = buttonsTop[row + 2] - buttonDistance - b.Top;
+                            buttons[i + gridColumns].Visible = false;
                         } catch
                         {
                         }
-                        buttons[i + gridColumns].Visible = false;
                     } else
                     {
                         int h = buttonsTop[row + 1] - buttonDistance - b.Top;
                         if (h != b.Height)
                             b.Height = h;
                     }
-                    if (b.ExpX && b.ExpY)
+                    if (b.ExpX && b.ExpY && col + 1 < gridColumns && i + gridColumns + 1 < buttons.Length &&
+                        buttons[i + gridColumns + 1] != null)
                         buttons[i + gridColumns + 1].Visible = false;
                 } else
                     b.Visible = false;
@@ -572,13 +587,13 @@ namespace QUAVORIX.FrontEnd.Terminal
 
             if (freeUnused)
             {
-                // Runs backwards so that RemoveAt does not shift indexes still to be visited. This
-                // relies on RemoteControls holding the keys at the same indexes as buttons.
+                // Keys freed by an earlier call are already null and are skipped. Each key is
+                // removed by reference, as earlier removals shift the indexes of RemoteControls.
                 for (int i = buttons.Length - 1; i >= 0; i--)
                 {
-                    if (!buttons[i].Visible)
+                    if (buttons[i] != null && !buttons[i].Visible)
                     {
-                        RemoteControls.RemoveAt(i);
+                        RemoteControls.Remove(buttons[i]);
                         buttons[i] = null;
                     }
                 }
