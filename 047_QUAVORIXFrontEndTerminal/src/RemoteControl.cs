@@ -55,7 +55,12 @@ namespace QUAVORIX.FrontEnd.Terminal
 				bounds = value;
 				// A new buffer is made on every resize, clamped to at least 1x1 because Bitmap
 				// rejects a zero size. ClientRectangle keeps the true size, which may be zero.
+				Bitmap oldFrameBuffer = FrameBuffer;
 				FrameBuffer = new Bitmap(Math.Max(bounds.Width, 1), Math.Max(bounds.Height, 1), bitmapPixelFormat);
+				if (oldFrameBuffer != null)
+				{
+					oldFrameBuffer.Dispose();
+				}
 				rect = new Rectangle(0, 0, bounds.Width, bounds.Height);
 				OnResize();
 			}
@@ -309,52 +314,65 @@ namespace QUAVORIX.FrontEnd.Terminal
 
 		protected void FillBackground()
 		{
-			Graphics g = G;
-			if (g == null) return;
-			try
+			using (Graphics g = G)
 			{
-				// Transparency is done by copying the owner's pixels under this control. This
-				// works because Paint draws the owner's background before its children.
-				if (BackColor == Color.Transparent && Owner != null)
+				if (g == null) return;
+				try
 				{
-					g.DrawImage(Owner.FrameBuffer, ClientRectangle, Bounds, GraphicsUnit.Pixel);
+					// Transparency is done by copying the owner's pixels under this control. This
+					// works because Paint draws the owner's background before its children.
+					if (BackColor == Color.Transparent && Owner != null)
+					{
+						g.DrawImage(Owner.FrameBuffer, ClientRectangle, Bounds, GraphicsUnit.Pixel);
+					}
+					else
+					{
+						using (SolidBrush backBrush = new SolidBrush(BackColor))
+						{
+							g.FillRectangle(backBrush, ClientRectangle);
+						}
+					}
 				}
-				else
+				catch (Exception ex)
 				{
-					g.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+					Trace.LogException(ex, "Exception cought", false);
 				}
-			}
-			catch (Exception ex)
-			{
-				Trace.LogException(ex, "Exception cought", false);
-			}
-			switch (BorderStyle)
-			{
-				case BorderStyles.BorderThin:
+				switch (BorderStyle)
 				{
-					g.DrawRectangle(new Pen(new SolidBrush(ForeColor)), new Rectangle(0, 0, Bounds.Width - 1, Bounds.Height - 1));
-					break;
-				}
-				case BorderStyles.BorderThick:
-				{
-					g.DrawRectangle(new Pen(new SolidBrush(ForeColor), 3), new Rectangle(0, 0, Bounds.Width - 1, Bounds.Height - 1));
-					break;
-				}
-				case BorderStyles.Border3D:
-				{
-					Pen lightOuter = new Pen(Color.FromArgb(80, 80, 80));
-					Pen lightInner = new Pen(Color.FromArgb(130, 130, 130));
-					Pen darkInner = new Pen(Color.FromArgb(190, 190, 190));
-					Pen darkOuter = new Pen(Color.FromArgb(240, 240, 240));
-					g.DrawLine(lightInner, 0, Height - 1, 0, 0);
-					g.DrawLine(lightOuter, 1, Height - 2, 1, 1);
-					g.DrawLine(lightInner, 0, 0, Width - 1, 0);
-					g.DrawLine(lightOuter, 1, 1, Width - 2, 1);
-					g.DrawLine(darkOuter, Width - 1, 0, Width - 1, Height - 1);
-					g.DrawLine(darkInner, Width - 2, 1, Width - 2, Height - 2);
-					g.DrawLine(darkOuter, Width - 1, Height - 1, 0, Height - 1);
-					g.DrawLine(darkInner, Width - 2, Height - 2, 1, Height - 2);
-					break;
+					case BorderStyles.BorderThin:
+					{
+						using (Pen pen = new Pen(ForeColor))
+						{
+							g.DrawRectangle(pen, new Rectangle(0, 0, Bounds.Width - 1, Bounds.Height - 1));
+						}
+						break;
+					}
+					case BorderStyles.BorderThick:
+					{
+						using (Pen pen = new Pen(ForeColor, 3))
+						{
+							g.DrawRectangle(pen, new Rectangle(0, 0, Bounds.Width - 1, Bounds.Height - 1));
+						}
+						break;
+					}
+					case BorderStyles.Border3D:
+					{
+						using (Pen lightOuter = new Pen(Color.FromArgb(80, 80, 80)))
+						using (Pen lightInner = new Pen(Color.FromArgb(130, 130, 130)))
+						using (Pen darkInner = new Pen(Color.FromArgb(190, 190, 190)))
+						using (Pen darkOuter = new Pen(Color.FromArgb(240, 240, 240)))
+						{
+							g.DrawLine(lightInner, 0, Height - 1, 0, 0);
+							g.DrawLine(lightOuter, 1, Height - 2, 1, 1);
+							g.DrawLine(lightInner, 0, 0, Width - 1, 0);
+							g.DrawLine(lightOuter, 1, 1, Width - 2, 1);
+							g.DrawLine(darkOuter, Width - 1, 0, Width - 1, Height - 1);
+							g.DrawLine(darkInner, Width - 2, 1, Width - 2, Height - 2);
+							g.DrawLine(darkOuter, Width - 1, Height - 1, 0, Height - 1);
+							g.DrawLine(darkInner, Width - 2, Height - 2, 1, Height - 2);
+						}
+						break;
+					}
 				}
 			}
 		}
@@ -431,8 +449,15 @@ namespace QUAVORIX.FrontEnd.Terminal
 						// surely reports a change.
 						bmpBefore = new Bitmap(Width, Height, bitmapPixelFormat);
 					}
-					Paint();
-					if (!forceRefresh && CompareBitmaps(bmpBefore, FrameBuffer)) return;
+					try
+					{
+						Paint();
+						if (!forceRefresh && CompareBitmaps(bmpBefore, FrameBuffer)) return;
+					}
+					finally
+					{
+						bmpBefore.Dispose();
+					}
 				}
 				else
 				{
@@ -512,7 +537,10 @@ namespace QUAVORIX.FrontEnd.Terminal
 			{
 				try
 				{
-					G.DrawImageUnscaled(bmp, location);
+					using (Graphics g = G)
+					{
+						g.DrawImageUnscaled(bmp, location);
+					}
 				}
 				catch (Exception ex)
 				{
