@@ -88,7 +88,11 @@ namespace QUAVORIX.FrontEnd.Terminal
 				float factorY = TerminalManager.Height / 320f;
 				// The bar's thickness scales with screen height; for example, a 640-high terminal
 				// gives 12 pixels.
-				G.DrawLine(new Pen(new SolidBrush(ForeColor), 6 * factorY), 0, 4, Bounds.Width, 4);
+				using (SolidBrush brush = new SolidBrush(ForeColor))
+				using (Pen pen = new Pen(brush, 6 * factorY))
+				{
+					G.DrawLine(pen, 0, 4, Bounds.Width, 4);
+				}
 			}
 		}
 
