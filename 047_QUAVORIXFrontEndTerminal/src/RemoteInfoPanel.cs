@@ -41,6 +41,7 @@ namespace QUAVORIX.FrontEnd.Terminal
         private RectangleF textRect = new RectangleF(0, 0, 0, 0);
         private Rectangle contentsRectangle = new Rectangle(0, 0, 0, 0);
         private Boolean lockBufferImage = false;
+        private readonly object bufferLock = new object();
         private Boolean insideTimer = false;
         private System.Threading.Timer tmrDateTime;
         private DateTime lastTimerCheck = DateTime.MinValue;
@@ -312,11 +313,10 @@ namespace QUAVORIX.FrontEnd.Terminal
             if (contentsRectangle.Width == 0 || contentsRectangle.Height == 0)
                 return;
 
-            // Busy-wait guard so a timer-thread Refresh and a UI-thread paint do not draw into the
+            // Lock guard so a timer-thread Refresh and a UI-thread paint do not draw into the
             // shared buffer at the same time; the finally block always releases it, even when
             // drawing throws.
-            while (lockBufferImage)
-                System.Threading.Thread.Sleep(10);
+            Monitor.Enter(bufferLock);
             lockBufferImage = true;
             try
             {
@@ -372,12 +372,16 @@ namespace QUAVORIX.FrontEnd.Terminal
                     if (titleRect.Width > 0 && titleRect.Height > 0)
                     {
                         if (TitleBackColor != Color.Transparent)
-                            G.FillRectangle(new SolidBrush(TitleBackColor), titleRect);
+                            using (SolidBrush titleBackBrush = new SolidBrush(TitleBackColor))
+                                G.FillRectangle(titleBackBrush, titleRect);
 
-                        StringFormat sf = new StringFormat();
-                        sf.Alignment = StringAlignment.Center;
-                        sf.LineAlignment = StringAlignment.Center;
-                        G.DrawString(Title, TitleFont, new SolidBrush(TitleForeColor), titleRect, sf);
+                        using (StringFormat sf = new StringFormat())
+                        using (SolidBrush titleForeBrush = new SolidBrush(TitleForeColor))
+                        {
+                            sf.Alignment = StringAlignment.Center;
+                            sf.LineAlignment = StringAlignment.Center;
+                            G.DrawString(Title, TitleFont, titleForeBrush, titleRect, sf);
+                        }
                     }
                 }
                 #endregion
@@ -512,6 +516,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                     else
                         drawText = String.Join("\n", DisplayText);
                     DrawText(G, drawText, textRect, sf);
+                    sf.Dispose();
                     #endregion
                 }
                 #endregion
@@ -522,6 +527,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             finally
             {
                 lockBufferImage = false;
+                Monitor.Exit(bufferLock);
             }
         }
 
@@ -531,7 +537,10 @@ namespace QUAVORIX.FrontEnd.Terminal
             // With no column definitions the joined text is drawn as one block; otherwise each
             // line is split by tab into equal-width columns.
             if (columnDefinitions.Count == 0 && text != null)
-                g.DrawString(text, Font, new SolidBrush(ForeColor), mainRect, sf);
+            {
+                using (SolidBrush textBrush = new SolidBrush(ForeColor))
+                    g.DrawString(text, Font, textBrush, mainRect, sf);
+            }
             else if (columnDefinitions.Count != 0 && DisplayText != null && DisplayText.Length > 0)
             {
                 // Every column gets the same width; 300 px with three definitions gives 100 px
@@ -552,9 +561,9 @@ namespace QUAVORIX.FrontEnd.Terminal
                         else
                         {
                             int tbIndex = workingText.IndexOf('\t');
-                            // A tab at index 0 is not treated as a separator, so that column gets
-                            // the whole remaining text and later columns get empty strings.
-                            if (tbIndex > 0)
+                            // A tab at index 0 separates an empty field; without a tab this column
+                            // gets the whole remaining text and later columns get empty strings.
+                            if (tbIndex >= 0)
                             {
                                 drawText = workingText.Substring(0, tbIndex);
                                 workingText = workingText.Substring(tbIndex + 1);
@@ -582,7 +591,8 @@ namespace QUAVORIX.FrontEnd.Terminal
                         // never overlap a wrapped cell.
                         lineHeight = Math.Max(lineHeight, textSize.Height);
                         RectangleF fieldRect = new RectangleF(mainRect.X + columnWidth * d, top, columnWidth, lineHeight);
-                        g.DrawString(drawText, Font, new SolidBrush(ForeColor), fieldRect, sf);
+                        using (SolidBrush cellBrush = new SolidBrush(ForeColor))
+                            g.DrawString(drawText, Font, cellBrush, fieldRect, sf);
                     }
                     top += lineHeight;
                 }
@@ -648,7 +658,8 @@ namespace QUAVORIX.FrontEnd.Terminal
             // panel bounds.
             contentsRectangle = new Rectangle(clientRect.Left, clientRect.Top,
                 clientRect.Width - 1, clientRect.Height - 1);
-            G.FillRectangle(new SolidBrush(BackColor), contentsRectangle);
+            using (SolidBrush backBrush = new SolidBrush(BackColor))
+                G.FillRectangle(backBrush, contentsRectangle);
         }
 
         #endregion
