@@ -76,15 +76,15 @@ namespace QUAVORIX.Serialization
             {
                 if (date == date.Date)
                 {
-                    str = date.ToString("yyyyMMdd");
+                    str = date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                 }
                 else if (date.Millisecond == 0)
                 {
-                    str = date.ToString("yyyyMMddTHHmmss");
+                    str = date.ToString("yyyyMMddTHHmmss", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    str = date.ToString("yyyyMMddTHHmmss.fff");
+                    str = date.ToString("yyyyMMddTHHmmss.fff", CultureInfo.InvariantCulture);
                 }
             }
             return str;
