@@ -1018,7 +1018,11 @@ namespace QUAVORIX.Serialization
 				reader.Read();
 				if(reader.NodeType == XmlNodeType.Element)
 				{
-					
+					int index;
+					if(reader.Name.StartsWith("index_", StringComparison.Ordinal) && int.TryParse(reader.Name.Substring(6), out index))
+					{
+						i = index;
+					}
 					array.SetValue(DeserializeObject(type, ref info), i);
 					i++;
 				}
@@ -1229,7 +1233,7 @@ namespace QUAVORIX.Serialization
                 }
                 else if (fieldType == typeof(byte?)) {
                     byte? value = XmlConvert.ToByte(xmlValue);
-                    if (value != byte.MinValue && value != byte.MaxValue) {
+                    if (value != byte.MaxValue) {
                         toRet = value;
                     }
                 }
