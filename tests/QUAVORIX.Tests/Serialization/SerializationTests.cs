@@ -17,6 +17,15 @@ namespace QUAVORIX.Tests
         public List<string> Tags = new List<string>();
     }
 
+    public class SerializationNullsSample
+    {
+        public string[] Names;
+        public List<string> Notes = new List<string>();
+        public Dictionary<string, string> Labels = new Dictionary<string, string>();
+        public uint? Count;
+        public ushort Port;
+    }
+
     public class SerializationTests
     {
         [Fact]
@@ -39,6 +48,49 @@ namespace QUAVORIX.Tests
 
             var plain = sample.ToStringXML().FromStringXMLToObject<SerializationSample>();
             Assert.Equal(sample.Description, plain.Description);
+        }
+
+        [Fact]
+        public void XmlRoundTripKeepsNullsAndZero()
+        {
+            var sample = new SerializationNullsSample { Names = new[] { null, "b" }, Count = 0, Port = 8080 };
+            sample.Notes.Add(null);
+            sample.Notes.Add("x");
+            sample.Labels["k"] = null;
+            sample.Labels["k2"] = "v";
+
+            DeserializationResult info;
+            var back = Serializator.DeserializeString<SerializationNullsSample>(Serializator.SerializeString(sample), out info);
+            Assert.Equal(DeserializationResult.OK, info);
+            Assert.Equal(new[] { null, "b" }, back.Names);
+            Assert.Equal(new[] { null, "x" }, back.Notes);
+            Assert.Equal(2, back.Labels.Count);
+            Assert.Equal("v", back.Labels["k2"]);
+            Assert.Equal(0u, back.Count);
+            Assert.Equal((ushort)8080, back.Port);
+        }
+
+        [Fact]
+        public void XmlRoundTripUnderThaiCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+                var sample = new SerializationSample { ID = 1, Created = new DateTime(2024, 1, 5, 10, 30, 15) };
+
+                DeserializationResult info;
+                var back = Serializator.DeserializeString<SerializationSample>(Serializator.SerializeString(sample), out info);
+                Assert.Equal(sample.Created, back.Created);
+
+                var obj = new JsonObject();
+                obj["when"] = sample.Created;
+                Assert.Equal(sample.Created, JsonParser.Parse(obj.ToString()).GetDateTime("when"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
