@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 using QUAVORIX.Utilities;
@@ -55,13 +56,15 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             result2.Phone = frm.tbPhone.Text;
             result2.Fax = frm.tbFax.Text;
 
-            // The date is built as day-month-year text and parsed with the current culture. If
-            // parsing fails, Anniversary keeps its default value and no error is raised here.
+            // The date is built as day-month-year text and always read in that order, whatever
+            // the current culture. If parsing fails, Anniversary keeps its default value and no
+            // error is raised here.
             DateTime anniversary;
-            if (DateTime.TryParse(String.Format("{0}-{1}-{2}",
+            if (DateTime.TryParseExact(String.Format("{0}-{1}-{2}",
                                     frm.txtAnniversaryDay.Text,
                                     frm.txtAnniversaryMonth.Text,
                                     frm.txtAnniversaryYear.Text),
+                                new[] { "d-M-yyyy", "d-M-y" }, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces,
                                 out anniversary))
             {
                 result2.Anniversary = anniversary;
@@ -388,12 +391,13 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             //last exam - the date
             DateTime anniversary;
             // This catches impossible calendar dates. For example, 31-2-2020 fails to parse and
-            // 29-2-2020 passes. The check runs against the current culture's date order, the same
-            // order InputCustomer uses.
-            if (DateTime.TryParse(String.Format("{0}-{1}-{2}",
+            // 29-2-2020 passes. The check reads day, month, year whatever the current culture, the
+            // same order InputCustomer uses.
+            if (DateTime.TryParseExact(String.Format("{0}-{1}-{2}",
                                     day,
                                     month,
                                     year),
+                                new[] { "d-M-yyyy", "d-M-y" }, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces,
                                 out anniversary))
             {
                 return true;
