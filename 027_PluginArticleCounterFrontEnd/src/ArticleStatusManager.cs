@@ -32,6 +32,7 @@ namespace Plugin.ArticleCounter.FrontEnd
         private Dictionary<int, int> CountedArticles = new Dictionary<int, int>();
         private readonly List<int> articlesToUpdate = new List<int>();
         private readonly object lockSaveCountedArticlesStatus = new object();
+        private Dictionary<int, int> pendingCountedArticles;
 
         public ArticleStatusManager(BLogic bl)
         {
@@ -375,9 +376,11 @@ namespace Plugin.ArticleCounter.FrontEnd
             }
         }
 
-        /// <summary>Saves the counters on a pool thread, through a temporary file.</summary>
+        /// <summary>Saves a copy of the counters taken here on a pool thread, through a temporary
+        /// file; a writer always saves the latest copy.</summary>
         private void SaveCountedArticlesStatus()
         {
+            System.Threading.Interlocked.Exchange(ref pendingCountedArticles, new Dictionary<int, int>(CountedArticles));
             System.Threading.ThreadPool.QueueUserWorkItem(state =>
             {
                 lock (lockSaveCountedArticlesStatus)
@@ -387,7 +390,10 @@ namespace Plugin.ArticleCounter.FrontEnd
                     {
                         if (File.Exists(path + ".tmp"))
                             File.Delete(path + ".tmp");
-                        new Serializator().Serialize(path + ".tmp", new Dictionary<int, int>(CountedArticles));
+                        Dictionary<int, int> snapshot = System.Threading.Interlocked.Exchange(ref pendingCountedArticles, null);
+                        if (snapshot == null)
+                            return;
+                        new Serializator().Serialize(path + ".tmp", snapshot);
                         if (File.Exists(path))
                             File.Delete(path);
                         if (File.Exists(path + ".tmp"))
@@ -540,7 +546,7 @@ namespace Plugin.ArticleCounter.FrontEnd
                         }
                     }
                     newCountersSituationRequested = false;
-                    if (CountedArticles.Count > 0)
+                    if (CountedArticles.Count > 0 || modified)
                         SaveCountedArticlesStatus();
                     if (modified)
                         BL.CoordinEvent(BLogic.BLogicEvents.Refresh);
