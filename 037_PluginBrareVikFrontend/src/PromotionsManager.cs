@@ -69,6 +69,7 @@ namespace Plugin.BrareVik.Frontend
 				// cancelling writes nothing.
 				BL.DB.ActivateLocalDB();
 			}
+			form.Dispose();
 		}
 
 		/// <summary>
