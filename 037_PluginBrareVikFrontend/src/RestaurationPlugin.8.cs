@@ -496,6 +496,7 @@ namespace Plugin.BrareVik.Frontend
             }
 
             _bl.PM.OnBarcodeRead -= PM_OnBarcodeRead;
+            form.Dispose();
         }
 
         #region Barcode reading
