@@ -83,7 +83,9 @@ namespace Plugin.BrareVik.Frontend
             };
             _cListForm.SetupForm(param);
             _cListForm.ShowDialog();
-            return _cListForm.GetSelectedIDs();
+            var selectedIDs = _cListForm.GetSelectedIDs();
+            _cListForm.Dispose();
+            return selectedIDs;
         }
 
         /// <summary>
