@@ -42,6 +42,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             // When setup fails, the caller still gets an empty extended result, not null.
             if (!frm.SetupForm(BL, param))
             {
+                frm.Dispose();
                 return false;
             }
             // The additional fields are copied after the dialog closes, whether it returned true
@@ -69,6 +70,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             {
                 result2.Anniversary = anniversary;
             }
+            frm.Dispose();
 
             return bResult;
         }
