@@ -350,7 +350,7 @@ namespace QUAVORIX.FrontEnd
                     {
                         // When no file has the exact name, any file whose name starts with the
                         // assembly name is tried, for example Name.v2.dll. That file is still
-                        // subject to the version check below.
+                        // subject to the assembly name and version checks below.
                         assemblyFiles = Directory.GetFiles(currAssemblyDir, testAssembly.Name + "*.dll");
                     }
 
@@ -363,6 +363,7 @@ namespace QUAVORIX.FrontEnd
                         // several ambiguous ones, move the search on to the next folder.
                         if (assemblyFiles.Length == 1)
                         {
+                            if (!string.Equals(AssemblyName.GetAssemblyName(assemblyFiles[0]).Name, testAssembly.Name, StringComparison.OrdinalIgnoreCase)) { continue; }
                             Assembly assemblyFound = Assembly.LoadFile(assemblyFiles[0]);
                             if (string.IsNullOrEmpty(assemblyFound.FullName)) { continue; }
 
