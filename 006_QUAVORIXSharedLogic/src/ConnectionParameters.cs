@@ -51,7 +51,7 @@ namespace QUAVORIX.SharedLogic
         public ConnectionParameters(string iniServerLine)
         {
             string lineToRead = iniServerLine;
-            if (!lineToRead.ToUpper().StartsWith("SERVER"))
+            if (!(lineToRead.ToUpper().StartsWith("SERVER") && (lineToRead.Length == 6 || char.IsWhiteSpace(lineToRead[6]))))
             {
                 lineToRead = string.Format("SERVER {0}", iniServerLine);
             }
