@@ -221,6 +221,7 @@ namespace QUAVORIX.FrontEnd.Server
                 // Send errors are traced and rethrown, so true means the message was handed to the
                 // server.
                 message.Dispose();
+                smtpClient.Dispose();
             }
 
             return true;
