@@ -233,9 +233,10 @@ namespace QUAVORIX.SharedData.MailParameters
                 )
             {
                 Trace.Log("Sending e-mail...");
+                SmtpClient smtp = null;
                 try
                 {
-                    SmtpClient smtp = new SmtpClient(SMTPServer);
+                    smtp = new SmtpClient(SMTPServer);
                     // A port of zero or less keeps the SmtpClient default port.
                     if (SMTPPort > 0)
                         smtp.Port = SMTPPort;
@@ -257,6 +258,10 @@ namespace QUAVORIX.SharedData.MailParameters
                 {
                     Trace.LogException(x);
                     result = false;
+                }
+                finally
+                {
+                    smtp?.Dispose();
                 }
             }
             else
