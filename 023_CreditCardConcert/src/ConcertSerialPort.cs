@@ -44,9 +44,8 @@ namespace CreditCardConcert
             byte lrc = 0;
             for (int i = 0; i < command.Length; i++)
             {
-                // Casting keeps only the low byte of each character, so characters above 0xFF are
-                // sent altered while the LRC still matches the altered bytes.
-                frame[i + 1] = (byte)command[i];
+                // Each character is sent as its code page 1252 byte.
+                frame[i + 1] = System.Text.Encoding.GetEncoding(1252).GetBytes(new[] { command[i] })[0];
                 lrc ^= frame[i + 1];
             }
             frame[frame.Length - 2] = 0x03;
