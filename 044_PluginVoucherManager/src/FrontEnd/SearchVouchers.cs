@@ -339,6 +339,7 @@ namespace Plugin.VoucherManager.FrontEnd
                 choiceFrm.SetupForm(parameters);
                 choiceFrm.ShowDialog();
             }
+            listFont.Dispose();
         }
 
         /// <summary>
@@ -373,6 +374,7 @@ namespace Plugin.VoucherManager.FrontEnd
                                     string[] columnHeaders = null, int[] percentColumnWidths = null,
                                     string[] columnFormats = null, bool multiselect = true, Font listFont = null, bool isPrintable = false)
         {
+            bool ownsFont = listFont == null;
             if (listFont == null)
                 listFont = new Font("Arial", 14, FontStyle.Regular);
 
@@ -426,6 +428,8 @@ namespace Plugin.VoucherManager.FrontEnd
                 choiceFrm.ShowDialog();
                 selectedIDs = choiceFrm.GetSelectedIDs();
             }
+            if (ownsFont)
+                listFont.Dispose();
             if (selectedIDs.Length > 0)
                 return selectedIDs[0];
 
