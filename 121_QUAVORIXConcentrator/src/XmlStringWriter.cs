@@ -51,7 +51,7 @@ namespace  QUAVORIX.Concentrator
       }
       else
       {
-        output = o.ToString();
+        output = Convert.ToString(o, CultureInfo.InvariantCulture);
       }
       return output;
     }
