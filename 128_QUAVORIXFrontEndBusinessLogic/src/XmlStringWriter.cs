@@ -65,7 +65,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             s = dateTime.Millisecond == 0 ? dateTime.ToString("yyyyMMddTHHmmss", (IFormatProvider) CultureInfo.InvariantCulture) : dateTime.ToString("yyyyMMddTHHmmss.fff", (IFormatProvider) CultureInfo.InvariantCulture);
         }
         else
-          s = o.ToString();
+          s = Convert.ToString(o, (IFormatProvider) CultureInfo.InvariantCulture);
       }
       return s;
     }
