@@ -697,7 +697,7 @@ namespace QUAVORIX.Admin
                     // Read data from file
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
                     DbDataRecord importedRec = null;
-                    using (FileStream fs = new FileStream(dlgImport.FileName, FileMode.Open))
+                    using (FileStream fs = new FileStream(dlgImport.FileName, FileMode.Open, FileAccess.Read))
                     {
                         importedRec = binaryFormatter.Deserialize(fs) as DbDataRecord;
                     }
