@@ -1,3 +1,4 @@
+using System.Globalization;
 using QUAVORIX.Translation;
 using Xunit;
 
@@ -20,6 +21,21 @@ namespace QUAVORIX.Tests
             // No German text for this row, and a text no row holds: both stay as written.
             Assert.Equal("Total", Trl.TL("Total", "de"));
             Assert.Equal("Change", Trl.TL("Change", "it"));
+        }
+
+        [Fact]
+        public void CurrencyFormatWithOptionalDecimalsKeepsTheSymbolInFront()
+        {
+            try
+            {
+                // en-US puts the symbol directly in front of the amount (pattern 0).
+                Trl.SetLocalFormat(new CultureInfo("en-US"), 1);
+                Assert.Equal("$1,234.50", 1234.5m.ToString(Trl.CurrencyFormatString, Trl.LocalFormat));
+            }
+            finally
+            {
+                Trl.SetLocalFormat(CultureInfo.CurrentCulture, 0);
+            }
         }
     }
 }
