@@ -130,6 +130,23 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void AnUpdatePendingAtStartIsAppliedAndItsVersionLaunched()
+        {
+            WriteConfig(At("versioninfo.config"), "1.0.0", $"exit=0 out={At("old.txt")}");
+            PlaceProbe(At("Executables/1.0.0/AppStarterProbe.exe"));
+            // The update was left by the program's updater before this start.
+            WriteConfig(At("versioninfo.config.tpv4_upd"), "Debug", $"exit=0 out={At("new.txt")}");
+            PlaceProbe(At("Executables/Debug/AppStarterProbe.exe.tpv4_upd"));
+
+            using (Process starter = StartAppStarter())
+                WaitForExit(starter);
+
+            Assert.Equal("Debug", ConfiguredVersion());
+            Assert.True(File.Exists(At("new.txt")), "the updated version was not launched");
+            Assert.False(File.Exists(At("old.txt")));
+        }
+
+        [Fact]
         public void UnknownExitCodeRestoresTheBackupAndRestarts()
         {
             WriteConfig(At("versioninfo.config"), "Debug", $"exit=5 out={At("failed.txt")}");
