@@ -48,9 +48,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 if (lbList[i].Selected)
                 {
-                    // The list index is used directly as an index into param.IDs, which only holds
-                    // in Lines mode, where items were added in the order of p.Lines.
-                    IDs[id++] = param.IDs[i];
+                    // In Lines mode the list index is used directly as an index into param.IDs,
+                    // where items were added in the order of p.Lines. Cell lines carry their own
+                    // data object.
+                    IDs[id++] = (param.Lines != null && param.Lines.Count > 0) ? param.IDs[i] : lbList[i].ItemObject;
                 }
             }
             return IDs;
