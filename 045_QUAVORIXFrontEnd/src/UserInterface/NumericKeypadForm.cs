@@ -254,10 +254,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
             btnAmount3.SkipSkinElement(QUAVORIX.FrontEnd.UserInterface.Controls.PosButton2.SkinElements.BackColor, true);
             btnAmount4.SkipSkinElement(QUAVORIX.FrontEnd.UserInterface.Controls.PosButton2.SkinElements.BackColor, true);
 
-            // Int32.MaxValue means no timeout. The value is in seconds, and the conversion to
-            // milliseconds can overflow for very large values below that limit.
+            // Int32.MaxValue means no timeout. The value is in seconds; very large values below
+            // that limit are held to the longest timer interval.
             if (p.AutoCloseTimeout < Int32.MaxValue) {
-                timerClose.Interval = p.AutoCloseTimeout * 1000;
+                timerClose.Interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
                 timerClose.Enabled = true;
             } else {
                 timerClose.Enabled = false;
