@@ -450,8 +450,9 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             {
                 // The seconds are turned into milliseconds, and the same value is used as the
                 // period. int.MaxValue means no auto close. Values from about 2147484 seconds
-                // upward overflow the multiplication.
-                this.timerClose.Change(p.AutoCloseTimeout*1000, p.AutoCloseTimeout*1000);
+                // upward are held to the longest timer interval.
+                int interval = (int)System.Math.Min((long)p.AutoCloseTimeout*1000, int.MaxValue);
+                this.timerClose.Change(interval, interval);
             }
         }
 
