@@ -149,7 +149,8 @@ namespace QUAVORIX.FrontEnd.Terminal
             // Start auto close timer
             if (p.AutoCloseTimeout < int.MaxValue)
             {
-                timerClose.Change(p.AutoCloseTimeout * 1000, p.AutoCloseTimeout * 1000);
+                int interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                timerClose.Change(interval, interval);
                 autoCloseButton = p.AutoCloseButton;
             }
             closeEventObjectTypes = p.CloseEventObjectTypes;
