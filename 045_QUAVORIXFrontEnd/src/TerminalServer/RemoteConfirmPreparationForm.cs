@@ -160,7 +160,10 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             // int.MaxValue means no auto close. Any other value is taken as seconds. Example: 30
             // fires after 30000 ms and then repeats every 30000 ms until the tick stops it.
             if (p.AutoCloseTimeout != int.MaxValue)
-                timerClose.Change(p.AutoCloseTimeout * 1000, p.AutoCloseTimeout * 1000);
+            {
+                int interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                timerClose.Change(interval, interval);
+            }
         }
 
         /// <summary>
