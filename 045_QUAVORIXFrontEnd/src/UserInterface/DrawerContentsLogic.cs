@@ -1377,7 +1377,7 @@ public class DrawerContentsLogic
         lbCreditCards.Clear();
         foreach (DrawerCountItemHeader header in creditCards)
         {
-            if (parameters.DrawerCount.FilterUnusedCreditCards && header.Hide && header.Quantity == 0)
+            if (parameters.DrawerCount.FilterUnusedCreditCards && header.Hide && header.Quantity.GetValueOrDefault() == 0)
                 continue;
 
             PosListBoxItem item = new PosListBoxItem(0, 0, 0, false);
