@@ -245,6 +245,21 @@ namespace QUAVORIX.Tests.Till
 			}
 
 			/// <summary>
+			/// Taps the first row of the open drawer count's list of this name (as lbCheques) as the
+			/// operator does, without waiting for what it opens; false when there is no such row.
+			/// </summary>
+			public bool TapDrawerRow(string list)
+			{
+				Form drawer = OpenForm("DrawerContentsForm", true);
+				object listBox = drawer?.GetType().GetField(list, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(drawer);
+				object row = listBox == null ? null : OnUi(() => (int)listBox.GetType().GetProperty("Count").GetValue(listBox) > 0 ? listBox.GetType().GetProperty("Item", new[] { typeof(int) }).GetValue(listBox, new object[] { 0 }) : null);
+				if (row == null)
+					return false;
+				drawer.BeginInvoke((Action)(() => drawer.GetType().GetMethod(list + "_ListClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(drawer, new[] { row })));
+				return true;
+			}
+
+			/// <summary>
 			/// The classes of the plug-ins the till loaded at its start.
 			/// </summary>
 			public string[] Plugins => BL.PM.ActivePlugins.Select(p => p.Interface.GetType().FullName).ToArray();

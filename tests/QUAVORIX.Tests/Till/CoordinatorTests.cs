@@ -540,6 +540,34 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		/// <summary>
+		/// A cheque counted by amount in the drawer count (the shop keeps no cheque details): opened
+		/// again, the keypad offers the amount with its cents (12.50, not 12), so confirming it keeps it.
+		/// </summary>
+		[Fact]
+		public void DrawerCountChequeAmountKeepsItsCents()
+		{
+			Assert.True(Till.Reconfigure("INSERT INTO payments (id, code, description, payment_type, is_valid, open_drawer, amount_input) VALUES (905, 905, 'Cheque', 5, 1, 1, 1)"));
+			try
+			{
+				LogIn();
+				Key("Drawer count");
+				_fixture.WaitFor(() => Till.TapDrawerRow("lbCheques") ? "" : null, "cheque row");
+				Keypad("1250");
+				_fixture.WaitFor(() => Till.TapDrawerRow("lbCheques") ? "" : null, "cheque row");
+				_fixture.WaitFor(() => Till.Keypad is int k && k != 0 ? "" : null, "keypad with the counted amount");
+				Assert.Equal("12.5", Till.KeypadText.Replace(',', '.'));
+				Assert.True(Till.PressKeypadEnter());
+				_fixture.WaitFor(() => Till.Keypad == 0 ? "" : null, "keypad closed");
+				_fixture.WaitFor(() => Till.Press("Close", "DrawerContentsForm") ? "" : null, "drawer count");
+				_fixture.WaitFor(() => Till.Showing("DrawerContentsForm") ? null : "", "drawer count closed");
+			}
+			finally
+			{
+				Till.Reconfigure("DELETE FROM payments WHERE id = 905");
+			}
+		}
+
 		private static object[] ScalarRow(string sql)
 		{
 			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
