@@ -147,6 +147,7 @@ namespace QUAVORIX.Core.DataClasses
         [DbField("notes2")] public string Notes2;
 
         private static DateTime _lastSecond;
+        private static readonly object _lastSecondLock = new object();
 
         public DbActivityLog(int tillID, DbOperator op)
         {
@@ -155,17 +156,20 @@ namespace QUAVORIX.Core.DataClasses
             // ordering check.
             operationDate = new DateTime(operationDate.Year, operationDate.Month, operationDate.Day, operationDate.Hour, operationDate.Minute, operationDate.Second);
 
-            // Keeps timestamps strictly increasing within the process. A second record in the same
-            // second gets 12:00:05.010 and a third gets 12:00:05.020. If the clock goes backwards,
-            // records keep stepping 10 ms past the last one until real time catches up.
-            if (_lastSecond >= operationDate)
+            lock (_lastSecondLock)
             {
-                operationDate = _lastSecond.AddMilliseconds(10);
-            }
+                // Keeps timestamps strictly increasing within the process. A second record in the same
+                // second gets 12:00:05.010 and a third gets 12:00:05.020. If the clock goes backwards,
+                // records keep stepping 10 ms past the last one until real time catches up.
+                if (_lastSecond >= operationDate)
+                {
+                    operationDate = _lastSecond.AddMilliseconds(10);
+                }
 
-            // _lastSecond is static, so the ordering spans every instance built through this
-            // constructor, not just one till.
-            _lastSecond = operationDate;
+                // _lastSecond is static, so the ordering spans every instance built through this
+                // constructor, not just one till.
+                _lastSecond = operationDate;
+            }
             OperationTimestamp = operationDate;
 
 
