@@ -57,7 +57,7 @@ namespace QUAVORIX.Core.DataClasses
         /// -1 stands for a null column.
         /// </summary>
         [DbField("num_decimals", Nullable = true, NullValue = -1)]
-        public int NumDecimals;
+        public int NumDecimals = -1;
 
         [DbField("decimal_separator")]
         public string DecimalSeparator;
