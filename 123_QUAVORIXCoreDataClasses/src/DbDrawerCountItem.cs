@@ -138,12 +138,19 @@ namespace QUAVORIX.Core.DataClasses
         }
 
         /// <summary>
-        /// Hashes by ID, which Equals ignores, so two equal items with different IDs get different
-        /// hashes and hash lookups can miss them.
+        /// Hashes the same fields that Equals compares, so equal items hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return ID;
+            unchecked
+            {
+                int hash = (int)Type;
+                hash = hash * 31 + CountID;
+                hash = hash * 31 + CreditCardID;
+                hash = hash * 31 + CurrencyID;
+                hash = hash * 31 + VoucherID;
+                return hash;
+            }
         }
     }
 }
