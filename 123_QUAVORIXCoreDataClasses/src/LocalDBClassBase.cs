@@ -392,12 +392,13 @@ namespace QUAVORIX.Core.DataClasses
         {
           if (field.DoSaveOnDb)
           {
-            // A custom field with a null value gets a null type; SerializeField then writes
-            // nothing for it, since the Nullable-type branches do not match a null type.
+            // A custom field with a null value gets a null type and is skipped, as SerializeField
+            // would write nothing for a null value.
             Type t = null;
             if (field.Value != null)
               t = field.Value.GetType();
-            SerializeField(writer, field.Name, t, field.Value); 
+            if (t != null)
+              SerializeField(writer, field.Name, t, field.Value); 
           }
         }
       }
@@ -502,8 +503,7 @@ namespace QUAVORIX.Core.DataClasses
       else if (t == typeof(string))
       {
         type = "string";
-        // A null string value throws here before the null check at the end is reached.
-        fieldValueString = fieldValue.ToString();
+        fieldValueString = Convert.ToString(fieldValue);
       }
       else if (t.BaseType == typeof(Enum))
       {
