@@ -382,7 +382,7 @@ namespace QUAVORIX.DbHelper
 		/// <returns>True if the operation succeded</returns>
 		public static bool UpdateRecord(IDataAccess dataAccess, LocalDBClassBase record, bool updateNonStandardFields)
 		{
-			ClearCache(record.GetTableName());
+			ClearCache(record.GetTableName().ToUpper());
 
 			bool closeConn = false;
 			try
@@ -819,7 +819,7 @@ namespace QUAVORIX.DbHelper
 						{
 							createSql.Append("LONGINT");
 						}
-						else if (type == typeof(byte) || type == typeof(bool))
+						else if (type == typeof(byte) || type == typeof(bool) || type == typeof(byte?) || type == typeof(bool?))
 						{
 							createSql.Append("SMALLINT");
 						}
@@ -853,7 +853,7 @@ namespace QUAVORIX.DbHelper
 							throw new ApplicationException(String.Format("Unhandled type {0} during .sqlite creation:\nTable={1}, Column={2}", type, tableName, fieldName));
 						}
 
-						if (att.Nullable || type == typeof(short?) || type == typeof(int?) || type == typeof(long?) || type == typeof(decimal?) || type == typeof(double?) || type == typeof(float?) || type == typeof(DateTime?))
+						if (att.Nullable || type == typeof(short?) || type == typeof(int?) || type == typeof(long?) || type == typeof(decimal?) || type == typeof(double?) || type == typeof(float?) || type == typeof(DateTime?) || type == typeof(byte?) || type == typeof(bool?))
 						{
 							createSql.Append(",\n");
 						}
