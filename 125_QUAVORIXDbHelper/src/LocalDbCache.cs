@@ -59,9 +59,10 @@ namespace QUAVORIX.DbHelper
             // nothing is found. SetItem and ClearItem then maintain that index for every record of
             // the table from now on.
             ConcurrentDictionary<string, LocalDBClassBase> index = this.SafeGetIndex(tableName, fldName);
+            LocalDBClassBase cached;
             // The cache is checked only by key. A value that matched no row is never stored, so
             // each lookup of a missing value queries the database again.
-            if (!index.ContainsKey(fldValue))
+            if (!index.TryGetValue(fldValue, out cached))
             {
                 T[] items = null;
                 // A custom query replaces the WHERE clause entirely. Its first row is then cached
@@ -94,7 +95,7 @@ namespace QUAVORIX.DbHelper
             }
             else
             {
-                retClass = index[fldValue] as T;
+                retClass = cached as T;
             }
 
             if (!returnACopy)
@@ -249,17 +250,8 @@ namespace QUAVORIX.DbHelper
             // and GetItems read.
             tblName = tblName.ToUpper();
             ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>> myTableIndexes;
-            // Check-then-set is not atomic. Two threads missing at once can each create a map, and
-            // the last write replaces the other, together with anything cached into it.
-            if (this.allItemsByTableField.ContainsKey(tblName))
-            {
-                myTableIndexes = this.allItemsByTableField[tblName];
-            }
-            else
-            {
-                myTableIndexes = new ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>>();
-                this.allItemsByTableField[tblName] = myTableIndexes;
-            }
+            // The map is created atomically on first use.
+            myTableIndexes = this.allItemsByTableField.GetOrAdd(tblName, key => new ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>>());
             return myTableIndexes;
         }
         private ConcurrentDictionary<string, LocalDBClassBase> SafeGetIndex(ConcurrentDictionary<string, ConcurrentDictionary<string, LocalDBClassBase>> myTableIndexes, string fldName)
@@ -269,15 +261,7 @@ namespace QUAVORIX.DbHelper
             ConcurrentDictionary<string, LocalDBClassBase> index = null;
             if (myTableIndexes != null)
             {
-                if (myTableIndexes.ContainsKey(fldName))
-                {
-                    index = myTableIndexes[fldName];
-                }
-                else
-                {
-                    index = new ConcurrentDictionary<string, LocalDBClassBase>();
-                    myTableIndexes[fldName] = index;
-                }
+                index = myTableIndexes.GetOrAdd(fldName, key => new ConcurrentDictionary<string, LocalDBClassBase>());
             }
             return index;
         }
