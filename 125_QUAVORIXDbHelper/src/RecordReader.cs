@@ -79,6 +79,8 @@ namespace QUAVORIX.DbHelper
                     // string.
                     this.dbConnection = !string.IsNullOrEmpty(this.dbConnection.DbAlias) ? new GenericDbConnection(this.dbConnection.DbAlias) : new GenericDbConnection(this.dbConnection.Provider, this.dbConnection.ConnectionString);
                     this.dbConnection.Open();
+                    try
+                    {
                     this.dbCommand = this.dbConnection.CreateCommand();
                     this.dbCommand.CommandText = this.SQLStatement;
                     this.dataReader = dbCommand.ExecuteReader();
@@ -104,6 +106,22 @@ namespace QUAVORIX.DbHelper
                                 OtherFieldNames.Add(fieldName, fieldName);
                             }
                         }
+                    }
+                    }
+                    catch
+                    {
+                        if (this.dataReader != null)
+                        {
+                            this.dataReader.Close();
+                            this.dataReader.Dispose();
+                        }
+                        if (this.dbCommand != null)
+                        {
+                            this.dbCommand.Dispose();
+                        }
+                        this.dbConnection.Close();
+                        this.dbConnection.Dispose();
+                        throw;
                     }
                 }
                 else
