@@ -90,8 +90,9 @@ namespace QUAVORIX.FrontEnd.Terminal
 				// gives 12 pixels.
 				using (SolidBrush brush = new SolidBrush(ForeColor))
 				using (Pen pen = new Pen(brush, 6 * factorY))
+				using (Graphics g = G)
 				{
-					G.DrawLine(pen, 0, 4, Bounds.Width, 4);
+					g.DrawLine(pen, 0, 4, Bounds.Width, 4);
 				}
 			}
 		}
