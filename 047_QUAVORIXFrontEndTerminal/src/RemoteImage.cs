@@ -17,7 +17,8 @@ namespace QUAVORIX.FrontEnd.Terminal
 				FillBackground();
 				if (Image != null)
 				{
-					G.DrawImage(Image, ClientRectangle);
+					using (Graphics g = G)
+						g.DrawImage(Image, ClientRectangle);
 				}
 				// The image is composed into the owner's buffer here. Owner must be set before
 				// painting.
