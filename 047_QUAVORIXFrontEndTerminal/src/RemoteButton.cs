@@ -121,6 +121,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                     var e = new PaintEventArgs(g, Bounds);
                     AfterPaint(this, e);
                 }
+                g.Dispose();
                 // Runs only after the border, caption and any AfterPaint handlers are drawn, so
                 // the owner receives the finished frame.
                 Owner.PaintControl(Bounds.Location, FrameBuffer);
