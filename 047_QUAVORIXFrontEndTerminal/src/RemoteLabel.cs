@@ -49,6 +49,8 @@ namespace QUAVORIX.FrontEnd.Terminal
 			// past the right edge by the icon width.
 			RectangleF rect = new RectangleF(captionIconWidth, 0, Bounds.Width, Bounds.Height);
             label.DrawString(Text, Font, b, rect, Format);
+			b.Dispose();
+			label.Dispose();
 			Owner.PaintControl(Bounds.Location, FrameBuffer);
 		}
 	}
