@@ -47,6 +47,8 @@ namespace QUAVORIX.FrontEnd.Terminal
 				string str = new string(PasswordChar, Text.Length);
 				g.DrawString(str, Font, sb, rectf, Format);
 			}
+			sb.Dispose();
+			g.Dispose();
 
 			Owner.PaintControl(Bounds.Location, FrameBuffer);
 		}
