@@ -32,15 +32,19 @@ namespace QUAVORIX.FrontEnd.Terminal
 			{
 				Graphics g = G;
 				Rectangle framerect = new Rectangle(0, 0, Width - 1, Height - 1); ;
-				g.DrawRectangle(new Pen(new SolidBrush(ForeColor)), framerect);
+				using (Pen framePen = new Pen(ForeColor))
+					g.DrawRectangle(framePen, framerect);
 				int progelemwidth = (Bounds.Width * Value) / (Maximum - Minimum + 1);
 				Rectangle drawrect = new Rectangle(1, 1, progelemwidth, Bounds.Height - 2);
-				g.FillRectangle(new SolidBrush(ForeColor), drawrect);
+				using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+					g.FillRectangle(foreBrush, drawrect);
 				if (progelemwidth <= Bounds.Width - 2)
 				{
 					Rectangle cleanrect = new Rectangle(progelemwidth + 1, 1, Bounds.Width - progelemwidth - 2, Bounds.Height - 2);
-					g.FillRectangle(new SolidBrush(BackColor), cleanrect);
+					using (SolidBrush backBrush = new SolidBrush(BackColor))
+						g.FillRectangle(backBrush, cleanrect);
 				}
+				g.Dispose();
 				Owner.PaintControl(Bounds.Location, FrameBuffer);
 			}
 		}
