@@ -46,6 +46,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                 size = g0.MeasureString("0123456789ABCDEFGHIJ", font);
                 fontSizeF += 0.1f;
             } while (size.Width < Width - 6);
+            g0.Dispose();
             // The loop stops after the step that made the twenty-character sample reach Width - 6,
             // so this is that last measured size.
             textFont = new Font("Lucida Console", fontSizeF - 0.1f, FontStyle.Bold);
@@ -57,13 +58,18 @@ namespace QUAVORIX.FrontEnd.Terminal
             SolidBrush brushText = new SolidBrush(ForeColor);
             SolidBrush brushText2 = new SolidBrush(BackColor);
             // The 3-pixel border takes the outer edge, so the text areas start 3 pixels in.
-            G.DrawRectangle(new Pen(ForeColor, 3f), 1, 1, Width - 3, Height - 3);
+            Graphics g = G;
+            using (Pen borderPen = new Pen(ForeColor, 3f))
+                g.DrawRectangle(borderPen, 1, 1, Width - 3, Height - 3);
             // Each half is cleared before its line is drawn, so shorter new text leaves no old
             // characters behind.
-            G.FillRectangle(brushText2, 3, 3, Width - 6, Height / 2 - 2);
-            G.DrawString(line1, textFont, brushText, 2, 4);
-            G.FillRectangle(brushText2, 3, Height / 2, Width - 6, Height - (Height / 2 + 3));
-            G.DrawString(line2, textFont, brushText, 2, Height / 2 + 2);
+            g.FillRectangle(brushText2, 3, 3, Width - 6, Height / 2 - 2);
+            g.DrawString(line1, textFont, brushText, 2, 4);
+            g.FillRectangle(brushText2, 3, Height / 2, Width - 6, Height - (Height / 2 + 3));
+            g.DrawString(line2, textFont, brushText, 2, Height / 2 + 2);
+            g.Dispose();
+            brushText.Dispose();
+            brushText2.Dispose();
             Owner.PaintControl(Bounds.Location, FrameBuffer);
         }
     }
