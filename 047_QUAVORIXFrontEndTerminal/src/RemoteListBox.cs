@@ -589,6 +589,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
             } else {
                 moreHeight = 0;
             }
+            g.Dispose();
             return (int)(fontHeight + moreHeight);
         }
 
@@ -624,8 +625,10 @@ namespace QUAVORIX.FrontEnd.Terminal {
             }
             top += mainHeight;
 
-            g.FillRectangle(new SolidBrush(this.BackColor), left, top, width, this.Height - 2 - top);
-            if (ButtonsOnLeft) { g.FillRectangle(new SolidBrush(this.BackColor), 0, 0, this.scrollButtonsWidth, this.Height); } else { g.FillRectangle(new SolidBrush(this.BackColor), left + width, 0, this.Width - width, this.Height); }
+            using (SolidBrush backBrush = new SolidBrush(this.BackColor)) {
+                g.FillRectangle(backBrush, left, top, width, this.Height - 2 - top);
+                if (ButtonsOnLeft) { g.FillRectangle(backBrush, 0, 0, this.scrollButtonsWidth, this.Height); } else { g.FillRectangle(backBrush, left + width, 0, this.Width - width, this.Height); }
+            }
 
             if (ButtonsOnLeft) {
                 left = this.scrollButtonsWidth;
@@ -651,6 +654,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
             g.DrawLine(SystemPens.ControlDarkDark, left, top, right - 1, top);
             g.DrawLine(SystemPens.ControlLight, right, top, right, bottom);
             g.DrawLine(SystemPens.ControlLight, right, bottom, left, bottom);
+            g.Dispose();
 
 
 
@@ -775,15 +779,15 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width, (float)bounds.Height);
                     int txtWidth = Convert.ToInt32(g.MeasureString(txt, fnt2).Width);
                     fr.Alignment = StringAlignment.Near;
-                    g.DrawRectangle(new Pen(new SolidBrush(Color.Pink), 1f), rct.X, rct.Y, txtWidth, rct.Height - 1f);
+                    using (Pen pinkPen = new Pen(Color.Pink, 1f)) { g.DrawRectangle(pinkPen, rct.X, rct.Y, txtWidth, rct.Height - 1f); }
                     g.DrawString(txt, fnt2, foreBrush, rct, fr);
                     statusLeft += txtWidth;
                 }
                 if (item.DrawTopLine) {
-                    g.DrawLine(new Pen(Color.BlueViolet, 1f), new Point(bounds.Left, bounds.Top), new Point(bounds.Right, bounds.Top));
+                    using (Pen linePen = new Pen(Color.BlueViolet, 1f)) { g.DrawLine(linePen, new Point(bounds.Left, bounds.Top), new Point(bounds.Right, bounds.Top)); }
                 }
                 if (item.DrawBottomLine) {
-                    g.DrawLine(new Pen(Color.BlueViolet, 1f), new Point(bounds.Left, bounds.Bottom), new Point(bounds.Right, bounds.Bottom));
+                    using (Pen linePen = new Pen(Color.BlueViolet, 1f)) { g.DrawLine(linePen, new Point(bounds.Left, bounds.Bottom), new Point(bounds.Right, bounds.Bottom)); }
                 }
                 rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width - width - (float)lft - (float)statusLeft, (float)bounds.Height);
                 fr.Alignment = StringAlignment.Near;
@@ -804,6 +808,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                         p = new Pen(foreBrush, 1f);
                     }
                     g.DrawLine(p, bounds.Left + lft, bounds.Top - 4, bounds.Left + lft, bounds.Bottom);
+                    p.Dispose();
                 }
                 // Multi-line descriptions are struck at 70 percent of the height; single-line ones
                 // through the middle.
@@ -814,8 +819,9 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     } else {
                         top = bounds.Height / 2;
                     }
-                    g.DrawLine(new Pen(foreBrush), bounds.Left + lft, bounds.Top + top, bounds.Right - 2, bounds.Top + top);
+                    using (Pen strikePen = new Pen(foreBrush)) { g.DrawLine(strikePen, bounds.Left + lft, bounds.Top + top, bounds.Right - 2, bounds.Top + top); }
                 }
+                fr.Dispose();
             } else {
                 int lft = bounds.Left;
                 StringFormat fr = new StringFormat();
@@ -866,27 +872,30 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     }
                     g.DrawString(cell.Text, fnt, foreBrush, rct, fr);
                     if (cell.DrawGrid.DrawTop) {
-                        g.DrawLine(new Pen(new SolidBrush(Color.DarkGray)),
+                        g.DrawLine(Pens.DarkGray,
                                    new PointF((float)rct.Left, (float)rct.Top),
                                    new PointF((float)rct.Right, (float)rct.Top));
                     }
                     if (cell.DrawGrid.DrawRight) {
-                        g.DrawLine(new Pen(new SolidBrush(Color.DarkGray)),
+                        g.DrawLine(Pens.DarkGray,
                                    new PointF((float)rct.Right, (float)rct.Top),
                                    new PointF((float)rct.Right, (float)rct.Bottom));
                     }
                     if (cell.DrawGrid.DrawBottom) {
-                        g.DrawLine(new Pen(new SolidBrush(Color.DarkGray)),
+                        g.DrawLine(Pens.DarkGray,
                                    new PointF((float)rct.Left, (float)rct.Bottom - 1f),
                                    new PointF((float)rct.Right, (float)rct.Bottom - 1f));
                     }
                     if (cell.DrawGrid.DrawLeft) {
-                        g.DrawLine(new Pen(new SolidBrush(Color.DarkGray)),
+                        g.DrawLine(Pens.DarkGray,
                                    new PointF((float)rct.Left, (float)rct.Top),
                                    new PointF((float)rct.Left, (float)rct.Bottom));
                     }
                 }
+                fr.Dispose();
             }
+            foreBrush.Dispose();
+            backBrush.Dispose();
         }
 
         protected override void OnMouseDown(int x, int y) {
