@@ -67,7 +67,7 @@ namespace QUAVORIX.SharedLogic
             // The timestamp is formatted to whole seconds as yyyyMMddHHmmss, so the signed text
             // differs from the stored CreationTimestamp in precision. Null operator or till ids
             // become empty strings.
-            string signature = CalculateLogSignature(clientLogId, ((int)activity).ToString(), activityNote, now.ToString("yyyyMMddHHmmss"),
+            string signature = CalculateLogSignature(clientLogId, ((int)activity).ToString(), activityNote, now.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture),
                 operatorId.ToString(), tillId.ToString(), lastLogInfo.LastLogSignature, out stringToSign);
             string signatureExtract = digitalSigning.GetExtract(signature);
 
