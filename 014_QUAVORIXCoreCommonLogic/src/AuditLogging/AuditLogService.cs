@@ -37,7 +37,7 @@ namespace QUAVORIX.Core.CommonLogic.AuditLogging
             // The timestamp is formatted to whole seconds, so the signed value differs from
             // CreationTimestamp's sub-second precision. Null operator or till ids sign as empty
             // strings.
-            string signature = CalculateLogSignature(clientLogId, ((int)activity).ToString(), activityNote, creationTimestamp.ToString("yyyyMMddHHmmss"), operatorId.ToString(), tillId.ToString(), lastLogInfo.LastLogSignature, out var concatenatedStringSigned);
+            string signature = CalculateLogSignature(clientLogId, ((int)activity).ToString(), activityNote, creationTimestamp.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture), operatorId.ToString(), tillId.ToString(), lastLogInfo.LastLogSignature, out var concatenatedStringSigned);
             string signatureExtract = _digitalSigning.GetExtract(signature);
             var systemCode = clientSystemCode;
             // A till id stands in for the system code only when no code is given and the till id
