@@ -49,7 +49,7 @@ namespace QUAVORIX.Admin
             var logId = lastLogInfo.ClientLogId + 1;
             // The timestamp is formatted to the second, for example 20240131235959. Null operator
             // or till ids become empty strings.
-            var signature = CalculateLogSignature(logId, ((int)activity).ToString(), activityNote, now.ToString("yyyyMMddHHmmss"), operatorId.ToString(), tillId.ToString(), lastLogInfo.LastLogSignature, out var stringToSign);
+            var signature = CalculateLogSignature(logId, ((int)activity).ToString(), activityNote, now.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture), operatorId.ToString(), tillId.ToString(), lastLogInfo.LastLogSignature, out var stringToSign);
             var signatureExtract = _digitalSigning.GetExtract(signature);
 
             // save audit log to db
