@@ -109,7 +109,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				var signature = dsm.CalculateLogSignature(
 					((int)activity).ToString(),
 					activityNote,
-					timeStamp.ToString("yyyyMMddHHmmss"),
+					timeStamp.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture),
 					operatorId.ToString(),
 					this.tillId.ToString(),
 					logId.ToString(),
