@@ -953,11 +953,11 @@ namespace Plugin.BrareVik.Frontend
 
                 if (pattern[i] == '*')
                 {
-                    break;
+                    return true;
                 }
             }
 
-            return true;
+            return str.Length >= pattern.Length || pattern[str.Length] == '*';
         }
 
         /// <summary>
