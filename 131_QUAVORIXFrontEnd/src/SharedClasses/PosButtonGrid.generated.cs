@@ -126,6 +126,10 @@ public class PosButtonGrid : Panel, IPosButtonGrid
         for (int i = 0; i < buttons.Length; i++)
         {
             PosButton posButton = buttons[i];
+            if (posButton == null)
+            {
+                continue;
+            }
             // Keys are visited in index order, so a covered key may be hidden here after its own
             // turn has passed.
             if (posButton.FunctionCode > 0)
@@ -182,7 +186,7 @@ public class PosButtonGrid : Panel, IPosButtonGrid
                     }
                 }
                 // A key expanded both ways also covers the diagonal cell.
-                if (posButton.ExpX && posButton.ExpY)
+                if (posButton.ExpX && posButton.ExpY && num + 1 < gridColumns)
                 {
                     try
                     {
@@ -200,13 +204,13 @@ public class PosButtonGrid : Panel, IPosButtonGrid
         }
         if (freeUnused)
         {
-            // This runs backwards so that removing an entry does not shift entries that have not
-            // been visited yet.
+            // Keys freed by an earlier call are already null and are skipped. Each key is removed
+            // by reference, as earlier removals shift the indexes of Controls.
             for (int num5 = buttons.Length - 1; num5 >= 0; num5--)
             {
-                if (!buttons[num5].Visible)
+                if (buttons[num5] != null && !buttons[num5].Visible)
                 {
-                    this.Controls.RemoveAt(num5);
+                    this.Controls.Remove(buttons[num5]);
                     buttons[num5] = null;
                 }
             }
