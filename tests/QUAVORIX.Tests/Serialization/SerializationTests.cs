@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using QUAVORIX.Serialization;
 using QUAVORIX.Serialization.JSONs;
@@ -24,6 +25,22 @@ namespace QUAVORIX.Tests
         public Dictionary<string, string> Labels = new Dictionary<string, string>();
         public uint? Count;
         public ushort Port;
+    }
+
+    public class TillStateEntry
+    {
+        public int Number;
+    }
+
+    public class TillStateTableEntry : TillStateEntry
+    {
+        public string Note;
+    }
+
+    public class TillStateSample
+    {
+        public TillStateEntry Entry;
+        public ArrayList Entries = new ArrayList();
     }
 
     public class SerializationTests
@@ -122,6 +139,36 @@ namespace QUAVORIX.Tests
             Assert.True(result.GetBool("result"));
             Assert.Equal(new byte[] { 1, 2, 3 }, result.GetBytes("data"));
             Assert.Equal(new[] { "4", "5" }, result.GetStringArray("ids"));
+        }
+
+        [Fact]
+        public void FrontEndXmlRoundTripKeepsDerivedEntryAndSkipsNullItems()
+        {
+            // The till's own serializer (QUAVORIX.FrontEnd.DataClasses), as used for its state files.
+            var sample = new TillStateSample { Entry = new TillStateTableEntry { Number = 7, Note = "table 12" } };
+            sample.Entries.Add("first");
+            sample.Entries.Add(null);
+            sample.Entries.Add("last");
+
+            string xml = global::QUAVORIX.Serialization.Serializator.SerializeString(sample);
+            DeserializationResult info;
+            var back = (TillStateSample)global::QUAVORIX.Serialization.Serializator.DeserializeString(xml, out info);
+
+            var entry = Assert.IsType<TillStateTableEntry>(back.Entry);
+            Assert.Equal(7, entry.Number);
+            Assert.Equal("table 12", entry.Note);
+            Assert.Equal(new object[] { "first", "last" }, back.Entries.ToArray());
+        }
+
+        [Fact]
+        public void DataClassWithNullTextSerializesToXml()
+        {
+            var card = new QUAVORIX.Core.DataClasses.DbCreditCard { Code = 3, Description = null, CardNumberIdentifier = "45*" };
+
+            string xml = card.SerializeToXml();
+
+            Assert.Contains("<card_number_ident type=\"string\">45*</card_number_ident>", xml);
+            Assert.DoesNotContain("<description", xml);
         }
     }
 }
