@@ -318,8 +318,10 @@ namespace QUAVORIX.FrontEnd.Terminal
             // drawing throws.
             Monitor.Enter(bufferLock);
             lockBufferImage = true;
+            Graphics g = null;
             try
             {
+                g = G;
                 Rectangle workingRect = new Rectangle(0, 0, Width, Height);
 
                 #region calculate text rectangle if necessary
@@ -339,9 +341,9 @@ namespace QUAVORIX.FrontEnd.Terminal
                     {
                         // Measuring a sample with tall letters and descenders sets a minimum title
                         // height, so a short title such as "ace" still gets a full line height.
-                        SizeF titleSize1 = G.MeasureString("IOql", TitleFont);
+                        SizeF titleSize1 = g.MeasureString("IOql", TitleFont);
                         float titleHeight = titleSize1.Height;
-                        SizeF titleSize = G.MeasureString(Title, TitleFont);
+                        SizeF titleSize = g.MeasureString(Title, TitleFont);
                         if (titleSize.Height > titleHeight)
                             titleHeight = titleSize.Height;
                         switch (TitlePosition)
@@ -373,14 +375,14 @@ namespace QUAVORIX.FrontEnd.Terminal
                     {
                         if (TitleBackColor != Color.Transparent)
                             using (SolidBrush titleBackBrush = new SolidBrush(TitleBackColor))
-                                G.FillRectangle(titleBackBrush, titleRect);
+                                g.FillRectangle(titleBackBrush, titleRect);
 
                         using (StringFormat sf = new StringFormat())
                         using (SolidBrush titleForeBrush = new SolidBrush(TitleForeColor))
                         {
                             sf.Alignment = StringAlignment.Center;
                             sf.LineAlignment = StringAlignment.Center;
-                            G.DrawString(Title, TitleFont, titleForeBrush, titleRect, sf);
+                            g.DrawString(Title, TitleFont, titleForeBrush, titleRect, sf);
                         }
                     }
                 }
@@ -483,7 +485,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                     #endregion
                     // The whole source image is drawn into the computed box, in pixel units.
                     RectangleF origImageRect = new RectangleF(0, 0, Image.Width, Image.Height);
-                    G.DrawImage(Image, imageRect, origImageRect, GraphicsUnit.Pixel);
+                    g.DrawImage(Image, imageRect, origImageRect, GraphicsUnit.Pixel);
                 }
 
                 if (textRect.Width > 0 && textRect.Height > 0)
@@ -515,7 +517,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                         drawText = "";
                     else
                         drawText = String.Join("\n", DisplayText);
-                    DrawText(G, drawText, textRect, sf);
+                    DrawText(g, drawText, textRect, sf);
                     sf.Dispose();
                     #endregion
                 }
@@ -526,6 +528,8 @@ namespace QUAVORIX.FrontEnd.Terminal
             }
             finally
             {
+                if (g != null)
+                    g.Dispose();
                 lockBufferImage = false;
                 Monitor.Exit(bufferLock);
             }
@@ -652,14 +656,16 @@ namespace QUAVORIX.FrontEnd.Terminal
             {
                 Color backgroundColor = SystemColors.Control;
                 backgroundColor = Owner.BackColor;
-                G.Clear(backgroundColor);
+                using (Graphics g = G)
+                    g.Clear(backgroundColor);
             }
             // One pixel is taken off width and height, so the contents rectangle stays inside the
             // panel bounds.
             contentsRectangle = new Rectangle(clientRect.Left, clientRect.Top,
                 clientRect.Width - 1, clientRect.Height - 1);
             using (SolidBrush backBrush = new SolidBrush(BackColor))
-                G.FillRectangle(backBrush, contentsRectangle);
+            using (Graphics g = G)
+                g.FillRectangle(backBrush, contentsRectangle);
         }
 
         #endregion
