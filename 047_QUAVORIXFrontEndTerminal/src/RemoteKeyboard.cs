@@ -304,6 +304,8 @@ namespace QUAVORIX.FrontEnd.Terminal
 						ch = "č";
 					else if (ch == "s" && accentType == AccentType.Dieresis)
 						ch = "š";
+					else if (ch == "z" && accentType == AccentType.Dieresis)
+						ch = "ž";
 					else if (ch == "c" && accentType == AccentType.Acute)
 						ch = "ć";
 					else if (ch == "d" && accentType == AccentType.Grave)
