@@ -402,8 +402,8 @@ namespace QUAVORIX.FrontEnd.Terminal
                             break;
 
                         // Stops the blink timer before taking the lock so a running tick does not
-                        // compete for blinkingButtons. If the timer is not restarted below,
-                        // blinking stays stopped even for other buttons still in the list.
+                        // compete for blinkingButtons. It is restarted below while any button is
+                        // still in the list.
                         if (timerBlink != null)
                             timerBlink.Change(-1, -1);
                         // If the lock cannot be taken within 3 s, the whole update is dropped. The
@@ -435,7 +435,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                                 }
                             }
 
-                            if (blink)
+                            if (blink || blinkingButtons.Count > 0)
                             {
                                 // Default interval is 2000 ms. A "BlinkTimer" value overrides it
                                 // and is used both as the first delay and as the period.
