@@ -20,7 +20,7 @@ namespace QUAVORIX.FrontEnd.Terminal
         private RemoteButton btnReceipt;
         private RemoteButton btnInvoice;
 
-        Color buttonsBackColor = Color.LimeGreen;
+        Color buttonsBackColor = Color.Green;
         /// <summary>
         /// apply new background color for all buttons contained
         /// </summary>
@@ -244,6 +244,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                     return;
                 }
                 this.btnBill.Enabled = true;
+                this.btnBill.Visible = this.billButtonVisible;
                 this.receiptButtonVisible = value;
                 this.btnReceipt.Visible = value;
                 this.ResizeButtons();
@@ -268,6 +269,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                     return;
                 }
                 this.btnBill.Enabled = true;
+                this.btnBill.Visible = this.billButtonVisible;
                 this.invoiceButtonVisible = value;
                 this.btnInvoice.Visible = value;
                 ResizeButtons();
