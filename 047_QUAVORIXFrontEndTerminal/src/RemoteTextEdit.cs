@@ -26,7 +26,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 
 			if (g == null) return;
 
-			if (Text.Length > MaxLength) Text = Text.Substring(0, MaxLength);
+			if (MaxLength > 0 && Text.Length > MaxLength) Text = Text.Substring(0, MaxLength);
 			FillBackground();
 
 			System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(ForeColor);
