@@ -109,7 +109,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 				{
 					Trace.LogException(e, errorCode);
 				}
-				throw;
+				return;
 			}
 
 			while(this.running)
@@ -397,6 +397,17 @@ namespace QUAVORIX.FrontEnd.Terminal
 				++numTries;
 				Thread.Sleep(100);
 			} while (numTries < 50 && this.listeningThread.IsAlive);
+			this.pingTimer.Dispose();
+			NetworkStream stream = this.clientStream;
+			if (stream != null)
+			{
+				stream.Close();
+			}
+			TcpClient socket = this.clientSocket;
+			if (socket != null)
+			{
+				socket.Close();
+			}
 			
 		}
 
@@ -427,7 +438,10 @@ namespace QUAVORIX.FrontEnd.Terminal
 			
 			try
 			{
-				this.clientStream.Write(message, 0, message.Length);
+				lock (this.sendLock)
+				{
+					this.clientStream.Write(message, 0, message.Length);
+				}
 			}
 			catch (Exception e)
 			{
@@ -575,6 +589,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 				// beware, there could be an exception due to race conditions
 				try
 				{
+					ms.SetLength(0);
 					bmp.Save(ms, this.imageFormat);
 					ms.Flush();
 					ms.Position = 0;
@@ -660,6 +675,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 		private TcpClient clientSocket;
 		private NetworkStream clientStream;
 		private readonly System.Threading.Timer pingTimer;
+		private readonly object sendLock = new object();
 		private readonly bool traceBitmaps;
 		private readonly ImageFormat imageFormat;
 		private DateTime lastBitmapTrace;
