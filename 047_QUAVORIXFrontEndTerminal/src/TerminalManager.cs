@@ -140,11 +140,13 @@ namespace QUAVORIX.FrontEnd.Terminal
       if (listener != null)
       {
         //send blank screen to terminal app
-        Bitmap emptyBitmap = new Bitmap(Width, Height);
-        // A blank bitmap the size of the whole screen is sent before terminating, so the terminal
-        // does not keep showing the last image.
-        listener.SendBitmap(0, 0, emptyBitmap);
-        listener.Terminate();
+        using (Bitmap emptyBitmap = new Bitmap(Width, Height))
+        {
+          // A blank bitmap the size of the whole screen is sent before terminating, so the terminal
+          // does not keep showing the last image.
+          listener.SendBitmap(0, 0, emptyBitmap);
+          listener.Terminate();
+        }
       }
     }
 
@@ -419,12 +421,12 @@ namespace QUAVORIX.FrontEnd.Terminal
     {
       // draw the visible forms lying over the owner form onto the bitmap
       Rectangle baseRect = new Rectangle(x, y, bmp.Width, bmp.Height);
-      // formsList is ordered topmost first, so the loop walks the forms above ownerForm and stops
-      // once it reaches the owner itself.
-      foreach (RemoteForm form in formsList)
+      // formsList is ordered topmost first, so the loop walks the forms above ownerForm from the
+      // one just above the owner up to the topmost, drawing higher forms last.
+      int ownerIndex = formsList.IndexOf(ownerForm);
+      for (int i = (ownerIndex < 0 ? formsList.Count : ownerIndex) - 1; i >= 0; i--)
       {
-        if (ownerForm == form)
-          break;
+        RemoteForm form = formsList[i];
         if (form.Visible)
         {
           // A visible form above the owner covers the whole region, so nothing would change on
@@ -450,6 +452,7 @@ namespace QUAVORIX.FrontEnd.Terminal
               tryies++;
             }
           }
+          gbitmap.Dispose();
         }
       }
       clientForm.RefreshRegion(x, y, bmp);
