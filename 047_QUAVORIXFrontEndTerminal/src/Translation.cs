@@ -19,9 +19,9 @@ namespace QUAVORIX.FrontEnd.Terminal
                 switch (FldName.ToUpper())
                 {
                     case "TEXT":
-                        // Splitting on both CR and LF turns a CRLF pair into an extra empty line
+                        // Splitting on CRLF, CR or LF treats each line break as a single break
                         // between the lines.
-                        panel.InfoText = Text.Split(new char[] { '\r', '\n' });
+                        panel.InfoText = Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                         break;
                     case "TITLE_TEXT":
                         panel.Title = Text;
