@@ -194,7 +194,7 @@ namespace Plugin.Api.Admin
             this.cbPermissionProfile.DbFieldName = "PERMISSION_PROFILE_ID";
             this.cbPermissionProfile.EditValue = "";
             this.cbPermissionProfile.EditWidth = 80;
-            this.cbPermissionProfile.LabelControl = this.lblShop;
+            this.cbPermissionProfile.LabelControl = this.lblPermissionProfile;
             this.cbPermissionProfile.Location = new System.Drawing.Point(108, 30);
             this.cbPermissionProfile.Name = "cbPermissionProfile";
             this.cbPermissionProfile.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
