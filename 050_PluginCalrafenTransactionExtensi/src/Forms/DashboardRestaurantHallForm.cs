@@ -205,9 +205,9 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 // keep showing values that were never saved.
                 if (!AskIfUserWantsToSaveChanges(dashboardData)) { RefreshGrid(); return; }
                 // Zero rows affected covers two cases: a missing hall id, and an exception that
-                // UpdateRestaurantHall traced and swallowed. Either way no audit entry is written
-                // and no retroactive prompt is shown.
-                if (UpdateRestaurantHall(dashboardData) == 0) { return; }
+                // UpdateRestaurantHall traced and reported. Either way the grid is reloaded, no
+                // audit entry is written and no retroactive prompt is shown.
+                if (UpdateRestaurantHall(dashboardData) == 0) { RefreshGrid(); return; }
                 // The audit log is written only after the update reports at least one row. Its old
                 // values come from the database read taken before the update, not from the grid.
                 InsertAdminLog(dashboardData);
@@ -358,8 +358,6 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
 
             retroactiveTransactionsForm.lblBusinessChannelId.Text = dashboardData.BusinessChannelId.ToString();
             retroactiveTransactionsForm.lblBusinessChannelDescription.Text = dashboardData.BusinessChannelDescription;
-            // BusinessChannelDescriptionOld is always empty, so this label appears whenever a
-            // business channel is set.
             if (dashboardData.BusinessChannelDescriptionOld != dashboardData.BusinessChannelDescription)
             {
                 retroactiveTransactionsForm.lblBusinessChannelDescriptionOld.Text = dashboardData.BusinessChannelDescriptionOld;
@@ -377,6 +375,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             // The labels are filled before SetupForm, which runs before the modal ShowDialog.
             retroactiveTransactionsForm.SetupForm();
             retroactiveTransactionsForm.ShowDialog();
+            retroactiveTransactionsForm.Dispose();
         }
 
         private void SelectConceptStores()
@@ -428,8 +427,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
         /// <summary>
         /// Loads the hall's current stored assignment into the *Old fields. Every string starts as
         /// empty rather than null, so the comparisons in RowUpdated and InsertAdminLog treat a
-        /// missing value as "". BusinessChannelIdOld and BusinessChannelDescriptionOld are never
-        /// read from the database here, so they stay empty.
+        /// missing value as "".
         /// </summary>
         private DashBoardData SelectRestaurantHall(int restaurantHallId)
         {
@@ -440,7 +438,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 // A hall linked to several tills matches several rows through till_halls. Shop and
                 // till then come from whichever row SelectRecord returns. The inner joins also
                 // mean that a hall with no till link yields no row at all.
-                DbDataRecord record = Globals.SelectRecord("SELECT ss.id AS shop_id, tt.id AS till_id, rh.id, rh.code, rh.description, rh.concept_store_id, CASE WHEN rh.concept_store_id IS NULL THEN NULL ELSE CONCAT(cs.CODE, CONCAT(' - ' , cs.DESCRIPTION)) END ConceptStoreCodeDescription, rh.profit_center_id, CASE WHEN rh.profit_center_id IS NULL THEN NULL ELSE CONCAT(pc.CODE, CONCAT(' - ' , pc.DESCRIPTION)) END ProfitCenterCodeDescription FROM restaurant_halls rh INNER JOIN till_halls th ON rh.id = th.hall_id INNER JOIN tills tt ON th.till_id = tt.id INNER JOIN shops ss ON tt.shop_id = ss.id LEFT JOIN CONCEPT_STORES cs ON rh.CONCEPT_STORE_ID = cs.ID LEFT JOIN PROFIT_CENTERS pc ON rh.PROFIT_CENTER_ID = pc.ID " + String.Format("WHERE rh.id = {0}", restaurantHallId));
+                DbDataRecord record = Globals.SelectRecord("SELECT ss.id AS shop_id, tt.id AS till_id, rh.id, rh.code, rh.description, rh.concept_store_id, CASE WHEN rh.concept_store_id IS NULL THEN NULL ELSE CONCAT(cs.CODE, CONCAT(' - ' , cs.DESCRIPTION)) END ConceptStoreCodeDescription, rh.profit_center_id, CASE WHEN rh.profit_center_id IS NULL THEN NULL ELSE CONCAT(pc.CODE, CONCAT(' - ' , pc.DESCRIPTION)) END ProfitCenterCodeDescription, rh.business_channel FROM restaurant_halls rh INNER JOIN till_halls th ON rh.id = th.hall_id INNER JOIN tills tt ON th.till_id = tt.id INNER JOIN shops ss ON tt.shop_id = ss.id LEFT JOIN CONCEPT_STORES cs ON rh.CONCEPT_STORE_ID = cs.ID LEFT JOIN PROFIT_CENTERS pc ON rh.PROFIT_CENTER_ID = pc.ID " + String.Format("WHERE rh.id = {0}", restaurantHallId));
                 if (record["shop_id"] != DBNull.Value)
                 {
                     dashboardData.ShopId = record["shop_id"].ToString();
@@ -477,6 +475,11 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 {
                     dashboardData.ProfitCenterCodeDescriptionOld = record["ProfitCenterCodeDescription"].ToString();
                 }
+                if (record["business_channel"] != DBNull.Value)
+                {
+                    dashboardData.BusinessChannelIdOld = record["business_channel"].ToString();
+                    dashboardData.BusinessChannelDescriptionOld = SafeConvert.ToInt32(dashboardData.BusinessChannelIdOld) + " - " + Trl.T(Enum.GetName(typeof(EnumBusinessChannel), SafeConvert.ToInt32(dashboardData.BusinessChannelIdOld)));
+                }
             }
             catch (Exception ex)
             {
@@ -506,6 +509,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             catch (Exception ex)
             {
                 Trace.TrcException(trcProc, ex);
+                QUAVORIXMessageBox.Show(this, Trl.T(ex.ToString()), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             return rowsAffected;
         }
@@ -524,32 +528,32 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             string terminalOperatorId = Globals.Operator.ID == 0 ? "NULL" : (string)Globals.Operator.ID.ToString();
             // The machine name is embedded in a quoted SQL literal, so single quotes are doubled.
             string terminalName = (System.Environment.MachineName ?? string.Empty).Replace("'", "''");
-            // DateTime.Now is read separately for each part, so a change of second or day between
-            // reads can produce a mixed timestamp.
-            string year = DateTime.Now.Year.ToString();
-            string month = DateTime.Now.Month.ToString();
+            // DateTime.Now is read once, so all date parts come from the same instant.
+            DateTime now = DateTime.Now;
+            string year = now.Year.ToString();
+            string month = now.Month.ToString();
             // Each date part is zero-padded to two digits to match the dd.mm.yyyy hh24:mi:ss mask.
             // For example, 5 March 2024 at 09:07:03 becomes "05.03.2024 09:07:03".
             if (month.Length < 2)
             {
                 month = "0" + month;
             }
-            string day = DateTime.Now.Day.ToString();
+            string day = now.Day.ToString();
             if (day.Length < 2)
             {
                 day = "0" + day;
             }
-            string hour = DateTime.Now.Hour.ToString();
+            string hour = now.Hour.ToString();
             if (hour.Length < 2)
             {
                 hour = "0" + hour;
             }
-            string minute = DateTime.Now.Minute.ToString();
+            string minute = now.Minute.ToString();
             if (minute.Length < 2)
             {
                 minute = "0" + minute;
             }
-            string second = DateTime.Now.Second.ToString();
+            string second = now.Second.ToString();
             if (second.Length < 2)
             {
                 second = "0" + second;
