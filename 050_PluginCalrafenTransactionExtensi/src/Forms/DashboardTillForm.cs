@@ -196,9 +196,8 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
 
                 // Load dashboard data, with old values and new ones
                 DashBoardData dashboardData = this.GetDashboardData(tillId, record.Row);
-                // SelectTill never loads business_channel, so BusinessChannelIdOld stays empty
-                // here; with BUSINESS_CHANNEL required non-null above, this check never finds all
-                // three equal and the flow always goes on to the confirmation.
+                // When all three values equal the stored ones there is nothing to save, so the
+                // flow stops before the confirmation.
                 if (dashboardData.ConceptStoreIdOld == dashboardData.ConceptStoreId &&
                     dashboardData.ProfitCenterIdOld == dashboardData.ProfitCenterId &&
                     dashboardData.BusinessChannelIdOld == dashboardData.BusinessChannelId)
@@ -497,7 +496,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             {
                 var sql = "SELECT tills.shop_id, tills.id, tills.code, tills.description, tills.concept_store_id, ";
                 sql += "CASE WHEN tills.concept_store_id IS NULL THEN NULL ELSE CONCAT(cs.CODE, CONCAT(' - ' , cs.DESCRIPTION)) END ConceptStoreCodeDescription, ";
-                sql += "tills.default_profit_center_id, ";
+                sql += "tills.default_profit_center_id, tills.business_channel, ";
                 sql += "CASE WHEN tills.default_profit_center_id IS NULL THEN NULL ELSE CONCAT(pc.CODE, CONCAT(' - ' , pc.DESCRIPTION)) END ProfitCenterCodeDescription ";
                 sql += "FROM tills ";
                 sql += "LEFT JOIN CONCEPT_STORES cs ON tills.CONCEPT_STORE_ID = cs.ID ";
@@ -546,6 +545,12 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 {
                     dashboardData.ProfitCenterCodeDescriptionOld = record["ProfitCenterCodeDescription"].ToString();
                 }
+
+                if (record["business_channel"] != DBNull.Value)
+                {
+                    dashboardData.BusinessChannelIdOld = record["business_channel"].ToString();
+                    dashboardData.BusinessChannelDescriptionOld = SafeConvert.ToInt32(dashboardData.BusinessChannelIdOld) + " - " + Trl.T(Enum.GetName(typeof(EnumBusinessChannel), SafeConvert.ToInt32(dashboardData.BusinessChannelIdOld)));
+                }
             }
             catch (Exception ex)
             {
@@ -593,34 +598,34 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             var logId = Globals.Server.SelectNextval(Globals.DbAlias, "admin_modification_log");
             // An operator id of 0 is stored as NULL instead of as an operator reference.
             var operatorId = Globals.Operator.ID == 0 ? "NULL" : Globals.Operator.ID.ToString();
-            // DateTime.Now is read once for each part, so a change of second or minute between
-            // reads can give a mixed timestamp.
-            var year = DateTime.Now.Year.ToString();
-            var month = DateTime.Now.Month.ToString();
+            // DateTime.Now is read once, so every part comes from the same moment.
+            var now = DateTime.Now;
+            var year = now.Year.ToString();
+            var month = now.Month.ToString();
             if (month.Length < 2)
             {
                 month = "0" + month;
             }
 
-            var day = DateTime.Now.Day.ToString();
+            var day = now.Day.ToString();
             if (day.Length < 2)
             {
                 day = "0" + day;
             }
 
-            var hour = DateTime.Now.Hour.ToString();
+            var hour = now.Hour.ToString();
             if (hour.Length < 2)
             {
                 hour = "0" + hour;
             }
 
-            var minute = DateTime.Now.Minute.ToString();
+            var minute = now.Minute.ToString();
             if (minute.Length < 2)
             {
                 minute = "0" + minute;
             }
 
-            var second = DateTime.Now.Second.ToString();
+            var second = now.Second.ToString();
             if (second.Length < 2)
             {
                 second = "0" + second;
@@ -878,6 +883,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             this.vwDashboard.OptionsView.ShowGroupExpandCollapseButtons = false;
             this.vwDashboard.OptionsView.ShowGroupPanel = false;
             this.vwDashboard.RowUpdated += this.vwDashboard_RowUpdated;
+            this.vwDashboard.ValidateRow += this.vwDashboard_ValidateRow;
             //
             // DashboardTillForm
             //
