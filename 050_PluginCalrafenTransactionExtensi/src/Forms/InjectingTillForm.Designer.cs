@@ -110,7 +110,6 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             this.cbBusinessChannel.Location = new System.Drawing.Point(179, 54);
             this.cbBusinessChannel.Name = "cbBusinessChannel";
             this.cbBusinessChannel.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
-            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo),
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbBusinessChannel.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] {
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("In Store", 1, -1),
