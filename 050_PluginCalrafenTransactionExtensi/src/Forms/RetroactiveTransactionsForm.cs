@@ -147,9 +147,9 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 // An empty current id gives "IS NOT NULL", so any sale with a stored value counts
                 // as differing. The three tests are ORed, so one differing column is enough to
                 // select the sale.
-                string conceptStore = string.IsNullOrEmpty(lblConceptStoreId.Text) ? "IS NOT NULL" : "!= " + SqlId(lblConceptStoreId.Text);
-                string profitCenter = string.IsNullOrEmpty(lblProfitCenterId.Text) ? "IS NOT NULL" : "!= " + SqlId(lblProfitCenterId.Text);
-                string businessChannel = string.IsNullOrEmpty(lblBusinessChannelId.Text) ? "IS NOT NULL" : "!= " + SqlId(lblBusinessChannelId.Text);
+                string conceptStore = string.IsNullOrEmpty(lblConceptStoreId.Text) ? "IS NOT NULL" : "IS NULL OR tgt.CONCEPT_STORE_ID != " + SqlId(lblConceptStoreId.Text);
+                string profitCenter = string.IsNullOrEmpty(lblProfitCenterId.Text) ? "IS NOT NULL" : "IS NULL OR tgt.PROFIT_CENTER_ID != " + SqlId(lblProfitCenterId.Text);
+                string businessChannel = string.IsNullOrEmpty(lblBusinessChannelId.Text) ? "IS NOT NULL" : "IS NULL OR tgt.BUSINESS_CHANNEL != " + SqlId(lblBusinessChannelId.Text);
                 // Only the day is kept, so sales from midnight of the chosen date onward are
                 // included.
                 string dateto = edDateFrom.DateTime.ToString("yyyy-MM-dd");
@@ -202,9 +202,9 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                     return retval;
                 }
 
-                string conceptStore = string.IsNullOrEmpty(lblConceptStoreId.Text) ? "IS NOT NULL" : "!= " + SqlId(lblConceptStoreId.Text);
-                string profitCenter = string.IsNullOrEmpty(lblProfitCenterId.Text) ? "IS NOT NULL" : "!= " + SqlId(lblProfitCenterId.Text);
-                string businessChannel = string.IsNullOrEmpty(lblBusinessChannelId.Text) ? "IS NOT NULL" : "!= " + SqlId(lblBusinessChannelId.Text);
+                string conceptStore = string.IsNullOrEmpty(lblConceptStoreId.Text) ? "IS NOT NULL" : "IS NULL OR tgt.CONCEPT_STORE_ID != " + SqlId(lblConceptStoreId.Text);
+                string profitCenter = string.IsNullOrEmpty(lblProfitCenterId.Text) ? "IS NOT NULL" : "IS NULL OR tgt.PROFIT_CENTER_ID != " + SqlId(lblProfitCenterId.Text);
+                string businessChannel = string.IsNullOrEmpty(lblBusinessChannelId.Text) ? "IS NOT NULL" : "IS NULL OR tgt.BUSINESS_CHANNEL != " + SqlId(lblBusinessChannelId.Text);
                 string dateto = edDateFrom.DateTime.ToString("yyyy-MM-dd");
                 string sql =
                     $"SELECT DISTINCT tgt.TRANSACTION_ID " +
@@ -253,7 +253,10 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
 
                 // Uses the list from the last count, not a fresh query. Changes made since that
                 // count are not seen here.
-                string sql = $"UPDATE trans_calrafen_transactions SET CONCEPT_STORE_ID {conceptStore}, PROFIT_CENTER_ID {profitCenter}, BUSINESS_CHANNEL {businessChannel} WHERE TRANSACTION_ID in ({TransactionIdCommaSeparatedList})";
+                // The ids are sent in IN lists of at most 1000 entries each, joined with OR.
+                string idLists = string.Join(") OR TRANSACTION_ID in (", TransactionIdCommaSeparatedList.Split(new[] { ", " }, StringSplitOptions.None)
+                    .Select((id, index) => new { id, index }).GroupBy(x => x.index / 1000).Select(g => string.Join(", ", g.Select(x => x.id))));
+                string sql = $"UPDATE trans_calrafen_transactions SET CONCEPT_STORE_ID {conceptStore}, PROFIT_CENTER_ID {profitCenter}, BUSINESS_CHANNEL {businessChannel} WHERE (TRANSACTION_ID in ({idLists}))";
 
                 retval = Globals.Server.ExecuteSql(Globals.DbAlias, sql);
 
@@ -273,6 +276,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             catch (Exception ex)
             {
                 Trace.TrcException(trcMethod, ex);
+                QUAVORIXMessageBox.Show(this, "Transactions were not correctly updated", Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return retval;
