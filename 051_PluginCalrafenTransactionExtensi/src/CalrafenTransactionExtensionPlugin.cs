@@ -155,6 +155,8 @@ namespace Plugin.Calrafen.TransactionExtension.FrontEnd
             int? currentProfitCenter = _getCurrentProfitCenter(transaction, dbHall, dbTill, bl);
             if (currentProfitCenter == null)
             {
+                if (transOrder != null)
+                    transOrder.CanBeModified = canBeModified;
                 throw new Exception("unable to retrieve a valid value for profit center. Verify hall " + dbHall?.Description + ", till " + dbTill?.Description + " and shop " + bl.DB.Shop.Description + " configuration");
             }
 
