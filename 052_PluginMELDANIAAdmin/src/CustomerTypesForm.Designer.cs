@@ -157,7 +157,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbMessaggiocardAnonima.DbController = this.dbController;
             this.dbMessaggiocardAnonima.DbFieldName = "ANCARD_MESSAGE";
             this.dbMessaggiocardAnonima.EditValue = "";
-            this.dbMessaggiocardAnonima.Label = this.lblCodice;
+            this.dbMessaggiocardAnonima.Label = this.label2;
             this.dbMessaggiocardAnonima.Location = new System.Drawing.Point(131, 219);
             this.dbMessaggiocardAnonima.Name = "dbMessaggiocardAnonima";
             this.dbMessaggiocardAnonima.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
@@ -178,7 +178,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbTextEdit1.DbController = this.dbController;
             this.dbTextEdit1.DbFieldName = "ANCARD_CARD_DESCRIPTION";
             this.dbTextEdit1.EditValue = "";
-            this.dbTextEdit1.Label = this.lblCodice;
+            this.dbTextEdit1.Label = this.label4;
             this.dbTextEdit1.Location = new System.Drawing.Point(132, 295);
             this.dbTextEdit1.Name = "dbTextEdit1";
             this.dbTextEdit1.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
@@ -190,7 +190,7 @@ namespace Plugin.MELDANIA.Admin
             this.dbTextEdit2.DbController = this.dbController;
             this.dbTextEdit2.DbFieldName = "ANCARD_SHOW_LENGTH";
             this.dbTextEdit2.EditValue = "";
-            this.dbTextEdit2.Label = this.lblCodice;
+            this.dbTextEdit2.Label = this.label3;
             this.dbTextEdit2.Location = new System.Drawing.Point(132, 255);
             this.dbTextEdit2.Name = "dbTextEdit2";
             this.dbTextEdit2.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
