@@ -263,6 +263,16 @@ namespace Plugin.MELDANIA.Admin
 
                 XtraTabPage tabPage = new XtraTabPage();
                 tabPage.Text = "Fatturazione GYB";
+
+                cardnumInvoice = new DbTextEdit();
+                codeInvoice = new DbTextEdit();
+                intestazioneFatturaRiga1 = new TextBox();
+                intestazioneFatturaRiga2 = new TextBox();
+                intestazioneFatturaRiga3 = new TextBox();
+                intestazioneFatturaRiga4 = new TextBox();
+                intestazioneFatturaRiga5 = new TextBox();
+                intestazioneFatturaRiga6 = new TextBox();
+                intestazioneFatturaRiga7 = new TextBox();
                 tabControl.TabPages.Add(tabPage);
 
 
@@ -434,7 +444,7 @@ namespace Plugin.MELDANIA.Admin
         /// <summary>
         /// Keeps the seven read-only boxes in step with the invoice card number. An empty card
         /// number clears them all. Otherwise the customer is looked up by both invoice code and
-        /// card number. If nothing matches, the boxes keep whatever they showed before.
+        /// card number. If nothing matches, the boxes are cleared.
         /// </summary>
         private void CardnumInvoice_TextChanged(object sender, EventArgs e)
         {
@@ -457,6 +467,17 @@ namespace Plugin.MELDANIA.Admin
             // customer.
             string intestazionefattura = $"select DESCRIPTION,street,ZIP_CODE,CITY,country,FISCAL_VAT_NUMBER,FISCAL_CODE,PEC,INTERMEDIARYCODE from customers where code='{customerCode}' and card_num='{cardNumber}'";
             DataTable returnQuery = QUAVORIX.Admin.Components.Globals.SelectDataTable(intestazionefattura);
+
+            if (returnQuery.Rows.Count == 0)
+            {
+                intestazioneFatturaRiga1.Text = string.Empty;
+                intestazioneFatturaRiga2.Text = string.Empty;
+                intestazioneFatturaRiga3.Text = string.Empty;
+                intestazioneFatturaRiga4.Text = string.Empty;
+                intestazioneFatturaRiga5.Text = string.Empty;
+                intestazioneFatturaRiga6.Text = string.Empty;
+                intestazioneFatturaRiga7.Text = string.Empty;
+            }
 
             // Only the first returned row is used. The return inside the loop stops after one row,
             // even when several customers share the same code and card.
