@@ -337,7 +337,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
             // 
             this.edRTNearEndReceiptSelf.DbController = this.dbController;
             this.edRTNearEndReceiptSelf.DbFieldName = "RT_NEARENDRECEIPT_SCO";
-            this.edRTNearEndReceiptSelf.LabelControl = this.lblRTNearEndReceiptTouch;
+            this.edRTNearEndReceiptSelf.LabelControl = this.lblRTNearEndReceiptSelf;
             this.edRTNearEndReceiptSelf.Location = new System.Drawing.Point(107, 92);
             this.edRTNearEndReceiptSelf.Name = "edRTNearEndReceiptSelf";
             this.edRTNearEndReceiptSelf.Size = new System.Drawing.Size(150, 20);
@@ -364,7 +364,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
             // 
             this.edRTNearEndReceiptVirtual.DbController = this.dbController;
             this.edRTNearEndReceiptVirtual.DbFieldName = "RT_NEARENDRECEIPT_VIRTUAL";
-            this.edRTNearEndReceiptVirtual.LabelControl = this.lblRTNearEndReceiptTouch;
+            this.edRTNearEndReceiptVirtual.LabelControl = this.lblRTNearEndReceiptVirtual;
             this.edRTNearEndReceiptVirtual.Location = new System.Drawing.Point(107, 119);
             this.edRTNearEndReceiptVirtual.Name = "edRTNearEndReceiptVirtual";
             this.edRTNearEndReceiptVirtual.Size = new System.Drawing.Size(150, 20);
@@ -384,6 +384,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
             this.tpRTShop.ResumeLayout(false);
             this.grpRTereceipt.EndInit();
             this.grpRTereceipt.ResumeLayout(false);
+            this.edService.Properties.CalendarTimeProperties.EndInit();
             this.edService.Properties.EndInit();
             this.cbereceiptdefault.Properties.EndInit();
             this.cbereceiptenabled.Properties.EndInit();
