@@ -249,6 +249,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
             ((System.ComponentModel.ISupportInitialize)xtraTabControl1).EndInit();
             xtraTabControl1.ResumeLayout(false);
             tpRTVat.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)edRTdate.Properties.CalendarTimeProperties).EndInit();
             ((System.ComponentModel.ISupportInitialize)edRTdate.Properties).EndInit();
             ((System.ComponentModel.ISupportInitialize)chkSndVat.Properties).EndInit();
             ResumeLayout(false);
