@@ -73,26 +73,28 @@ namespace Plugin.EpsonFP90IIIRT.Admin
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            var saveDialog = new SaveFileDialog();
-            saveDialog.OverwritePrompt = true;
-            saveDialog.Filter = "File xls|*.xls";
-            if (saveDialog.ShowDialog() == DialogResult.OK)
+            using (var saveDialog = new SaveFileDialog())
             {
-                // The existing file is deleted before export so the XLS is written fresh; if
-                // deletion fails the export is abandoned after the message.
-                if (System.IO.File.Exists(saveDialog.FileName))
+                saveDialog.OverwritePrompt = true;
+                saveDialog.Filter = "File xls|*.xls";
+                if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    try
+                    // The existing file is deleted before export so the XLS is written fresh; if
+                    // deletion fails the export is abandoned after the message.
+                    if (System.IO.File.Exists(saveDialog.FileName))
                     {
-                        System.IO.File.Delete(saveDialog.FileName);
+                        try
+                        {
+                            System.IO.File.Delete(saveDialog.FileName);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(string.Format(Trl.T("Could not delete file {0}\r\n{1}"), saveDialog.FileName, ex.Message));
+                            return;
+                        }
                     }
-                    catch (Exception ex)
-                    {
-                        MessageBox.Show(string.Format(Trl.T("Could not delete file {0}\r\n{1}"), saveDialog.FileName, ex.Message));
-                        return;
-                    }
+                    dbGrid1.ExportToXls(saveDialog.FileName);
                 }
-                dbGrid1.ExportToXls(saveDialog.FileName);
             }
         }
 
