@@ -33,7 +33,7 @@ namespace Plugin.MelsaRix.Admin
             DataTable dataelementi;
 
             //recuparo id nuova sala
-            statement = string.Format("SELECT ID FROM restaurant_halls WHERE code = '"+ SqlText(nuovocodicesala) + "'");
+            statement = "SELECT ID FROM restaurant_halls WHERE code = '"+ SqlText(nuovocodicesala) + "'";
             DataTable datasala = Globals.SelectDataTable(statement);
             if (datasala.Rows.Count <= 0) return false;
             string new_sala_id = datasala.Rows[0]["ID"].ToString();
@@ -70,10 +70,10 @@ namespace Plugin.MelsaRix.Admin
                         statement = statement + row["LOCK_USED_TABLE"] + "' , '";
                         statement = statement + row["SHARED_TABLE"] + "' , '";
                         statement = statement + row["TABLE_GROUP_ID"] + "')";
-                        Globals.Server.ExecuteSql(Globals.DbAlias, string.Format(statement));
+                        Globals.Server.ExecuteSql(Globals.DbAlias, statement);
 
                   //recupero id
-                        statement = string.Format("SELECT ID FROM RESTAURANT_TABLES WHERE code = '" + SqlText(row["CODE"]) + "' and hall_id= '" + new_sala_id + "'");
+                        statement = "SELECT ID FROM RESTAURANT_TABLES WHERE code = '" + SqlText(row["CODE"]) + "' and hall_id= '" + new_sala_id + "'";
                         DataTable idtavolo = Globals.SelectDataTable(statement);
                         if (idtavolo.Rows.Count <= 0) return false;
                         string new_tavolo_id = idtavolo.Rows[0]["ID"].ToString();
