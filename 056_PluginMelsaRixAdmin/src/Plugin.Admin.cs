@@ -241,8 +241,11 @@ class Plugin : IPlugin {
         if (tabControl != null) {
             XtraTabPage tab = new XtraTabPage() { Text = Translation.Trl.T("Gestione CALRAFEN") };
             tabControl.TabPages.Add(tab);
-            // cBDatiAsporto is a field, not a new control, so that the exclusion handlers can
-            // reference it.
+            // cBDatiAsporto is a field, created anew for each form, so that the exclusion handlers
+            // can reference it.
+            cBDatiAsporto = new DbCheckEdit();
+            cBDatiDomicilio = new DbCheckEdit();
+            tCodiceDuplicaSala = new DevExpress.XtraEditors.TextEdit();
             cBDatiAsporto.DbController = HallsForm.dbController;
             cBDatiAsporto.DbFieldName = "DATI_ASPORTO";
             cBDatiAsporto.Location = new System.Drawing.Point(15, 30);
@@ -541,7 +544,7 @@ class Plugin : IPlugin {
                 DbController = HallsForm.dbController,
                 DbFieldName = "QSRA_DESTINATION_ID",
                 EditWidth = 80,
-                Label = lPromoSale,
+                Label = ldestQSRsala,
                 Location = new System.Drawing.Point(100, 30),
                 Name = "dbsrcDestQSRsala",
                 Size = new System.Drawing.Size(193, 20),
@@ -770,8 +773,8 @@ class Plugin : IPlugin {
     /// These two boxes are fields rather than locals because each CheckedChanged handler must reach
     /// the other box.
     /// </summary>
-    private readonly DbCheckEdit cBDatiAsporto = new DbCheckEdit();
-    private readonly DbCheckEdit cBDatiDomicilio = new DbCheckEdit();
+    private DbCheckEdit cBDatiAsporto = new DbCheckEdit();
+    private DbCheckEdit cBDatiDomicilio = new DbCheckEdit();
     /// <summary>
     /// These text boxes are fields because the click handlers read the typed codes from them.
     /// </summary>
