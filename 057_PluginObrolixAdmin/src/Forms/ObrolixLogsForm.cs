@@ -27,7 +27,7 @@ namespace Plugin.Obrolix.Admin.Forms
             DataTable TotalData = null;
 
             // DateTime.MinValue is how an empty date editor reads here.
-            if (dbDateEditFrom_ObrolixSendEvents.DateTime == DateTime.MinValue && dbDateEditTo_ObrolixSendEvents.DateTime == DateTime.MinValue && string.IsNullOrEmpty(dbComboBoxStatus_ObrolixSendEvents.SelectedText))
+            if (dbDateEditFrom_ObrolixSendEvents.DateTime == DateTime.MinValue && dbDateEditTo_ObrolixSendEvents.DateTime == DateTime.MinValue && dbComboBoxStatus_ObrolixSendEvents.SelectedItem == null)
             {
                 QUAVORIXMessageBox.Show(Trl.T("Filter is empty"), Trl.T("Information"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
@@ -47,9 +47,9 @@ namespace Plugin.Obrolix.Admin.Forms
                 if (dbDateEditTo_ObrolixSendEvents.DateTime != DateTime.MinValue)
                 {
                     // AddDays(1) moves the upper bound to the next day, so rows later on the
-                    // chosen day still match. For example, To = 5 March becomes trans_date <= 6
+                    // chosen day still match. For example, To = 5 March becomes trans_date < 6
                     // March.
-                    sqlFilter += appFilter + "t.trans_date <= " + SqlHelper.TO_DATE(dbDateEditTo_ObrolixSendEvents.DateTime.AddDays(1), false);
+                    sqlFilter += appFilter + "t.trans_date < " + SqlHelper.TO_DATE(dbDateEditTo_ObrolixSendEvents.DateTime.AddDays(1), false);
                     appFilter = " and ";
                 }
                 int statusValue;
@@ -67,7 +67,7 @@ namespace Plugin.Obrolix.Admin.Forms
                     ", (attempts - COALESCE(ths.residual_attempts,0)) AS residual_att" +
                     ", hl.webservice_response" +
                     " FROM OBROLIX_LOGS hl INNER JOIN TRANS_OBROLIX_STATUS ths ON hl.transaction_id = ths.transaction_id LEFT JOIN transactions t ON hl.transaction_id = t.id" +
-                    " WHERE " + sqlFilter;
+                    (string.IsNullOrEmpty(sqlFilter) ? string.Empty : " WHERE " + sqlFilter);
 
                 TotalData = GetData(sqlEvent);
             }
