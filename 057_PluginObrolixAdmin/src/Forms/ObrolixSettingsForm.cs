@@ -21,12 +21,12 @@ namespace Plugin.Obrolix.Admin.Forms
 
         /// <summary>
         /// Stores the box as seconds: 5 minutes becomes 300. A box that does not parse falls back
-        /// to 300 and is saved as 18000 seconds.
+        /// to 5 minutes and is saved as 300 seconds.
         /// </summary>
         private void DbController_SaveExtraRecordData(DbDataRecord record)
         {
             // Convert minutes to seconds
-            record[_columnRestoreConnectionPeriod] = SafeConvert.ToString(((SafeConvert.ToInt32(this.txtServiceUnavailable.Text, 300) * 60)));
+            record[_columnRestoreConnectionPeriod] = SafeConvert.ToString(((SafeConvert.ToInt32(this.txtServiceUnavailable.Text, 5) * 60)));
         }
 
         /// <summary>
