@@ -316,7 +316,7 @@ namespace Plugin.Obrolix.Admin.Forms
       // 
       this.dbTextEditTimeout.DbController = this.dbController;
       this.dbTextEditTimeout.DbFieldName = "WS_TIMEOUT";
-      this.dbTextEditTimeout.LabelControl = this.quavorixLabelControlCode;
+      this.dbTextEditTimeout.LabelControl = this.quavorixLabelTimout;
       this.dbTextEditTimeout.Location = new System.Drawing.Point(126, 263);
       this.dbTextEditTimeout.Name = "dbTextEditTimeout";
       this.dbTextEditTimeout.SearchMode = QUAVORIX.Admin.Components.DbSearchMode.Like;
