@@ -47,9 +47,9 @@ namespace Plugin.Obrolix.Consumer.DataClasses
             this.CountryCode = customerData.Country;
             this.PostalCode = customerData.ZipCode;
             this.CityName = customerData.City;
-            // The zone is filled with the country value, unlike the order-address constructor,
+            // The zone is filled with the state value, like the order-address constructor,
             // which uses the state.
-            this.ZoneCode = customerData.Country;
+            this.ZoneCode = customerData.State;
             this.RecipientFullName = customerData.Description;
             this.Phone = customerData.Phone;
         }
