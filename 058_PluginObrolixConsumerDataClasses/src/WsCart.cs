@@ -155,6 +155,8 @@ namespace Plugin.Obrolix.Consumer.DataClasses
         private void Initialize()
         {
             _rowId = 1;
+            Items.Clear();
+            ExternalPromotionsApplied.Clear();
             _discountAmount = 0;
             _grossAmount = 0;
             _netTotal = 0;
