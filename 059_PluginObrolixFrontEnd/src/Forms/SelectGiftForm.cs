@@ -30,6 +30,7 @@ namespace Plugin.Obrolix.FrontEnd.Forms
             // Read after the dialog closes. Cancel clears it first, so a cancelled dialog yields
             // null.
             item = form._itemSelected;
+            form.Dispose();
             return res;
         }
 
@@ -104,9 +105,8 @@ namespace Plugin.Obrolix.FrontEnd.Forms
             // disabled from the line above.
             if (listItem.ItemObject == null) return;
             HighlightItem((CartItem)listItem.ItemObject);
-            // Looks the item up in _items by ProductExternalKey, so if two items share a key, the
-            // first one in the list is returned.
-            _itemSelected = _items.FirstOrDefault(i => i.ProductExternalKey == ((CartItem)listItem.ItemObject).ProductExternalKey);
+            // Takes the clicked row's own cart item, even if other items share its key.
+            _itemSelected = (CartItem)listItem.ItemObject;
             confirmButton.Enabled = _itemSelected != null;
         }
 
