@@ -180,13 +180,13 @@ namespace Plugin.Obrolix.FrontEnd.Handler
                 wsResponse = new WsCartResponse(null, wsCart.TransactionId, wsCart);
             }
 
+            wsResponse = CheckGift(wsResponse);
+
             // These pre-discount totals are what CartIsEqual compares the next cart against.
             wsResponse.NetTotalNoObrolix = wsCart.NetTotal;
             wsResponse.GrossAmountNoObrolix = wsCart.TotalGross;
 
             CheckDiscounts(wsResponse);
-
-            wsResponse = CheckGift(wsResponse);
 
             // The counter goes up only when a response is stored, so it counts stored carts, not
             // checks.
@@ -227,7 +227,7 @@ namespace Plugin.Obrolix.FrontEnd.Handler
                 AddGiftArticleToTransaction(dbArticle.Code, true);
             }
 
-            return CheckCart(cart);
+            return CheckCart(cart) ?? cartResponse;
         }
 
         /// <summary>
@@ -1163,16 +1163,21 @@ namespace Plugin.Obrolix.FrontEnd.Handler
         /// <returns>Whether success or not</returns>
         private bool HandleInitializeOrUpdateCart()
         {
-            // The flags are reset even when no update was made. They are not reset if
+            // The flags are reset even when no update was made, and also if
             // InitializeOrUpdateCart throws.
             _cartBeingUpdated = true;
 
-            var result = InitializeOrUpdateCart();
+            try
+            {
+                var result = InitializeOrUpdateCart();
 
-            _requireUpdateCart = false;
-            _cartBeingUpdated = false;
-
-            return result;
+                return result;
+            }
+            finally
+            {
+                _requireUpdateCart = false;
+                _cartBeingUpdated = false;
+            }
         }
 
         public EventsResult OnAbortCloseTransaction(Transaction transaction, BLogic.CloseTransactionStatus status)
