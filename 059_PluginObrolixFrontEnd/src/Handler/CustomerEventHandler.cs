@@ -351,6 +351,7 @@ namespace Plugin.Obrolix.FrontEnd.Handler
 
         public void OnAfterInitTransaction()
         {
+            _pointsBalance = 0;
             
         }
 
