@@ -61,9 +61,9 @@ namespace Plugin.Alleria.Admin.Forms
             var extraData = _getDbDataRecord(record, "trans_loyalty_statuses");
             if (extraData != null)
             {
-                // With no combo item selected, the pending-attempts editor value is stored instead
-                // of the combo value.
-                extraData["send_status"] = cmbLoyaltySendStatus.SelectedIndex < 0 ?
+                // While the first combo item is selected, the pending-attempts editor value is stored
+                // instead of the combo value.
+                extraData["send_status"] = cmbLoyaltySendStatus.SelectedIndex == 0 ?
                     txtPendingAttempts.EditValue : cmbLoyaltySendStatus.EditValue;
                 Globals.UpdateRecord(ref record);
             }
@@ -105,14 +105,14 @@ namespace Plugin.Alleria.Admin.Forms
                 designRow["hash_code"] = SafeConvert.ToInt32(row["hash_code"]);
 
                 // A null or unreadable send_status becomes 0. Negative values show "Da inviare", 1
-                // shows "Inviato", and every other value shows "Da non inviare"; for example, 0
-                // and 2 give the same label.
+                // shows "Inviato", 0 shows "Invio Fallito", and every other value shows
+                // "Da non inviare".
                 var sendStatus = SafeConvert.ToInt32(row["send_status"], 0);
                 string sendStatusLabel;
                 if (sendStatus < 0)
                     sendStatusLabel = "Da inviare";
                 else
-                    sendStatusLabel = sendStatus == 1 ? "Inviato" : "Da non inviare";
+                    sendStatusLabel = sendStatus == 1 ? "Inviato" : sendStatus == 0 ? "Invio Fallito" : "Da non inviare";
 
                 designRow["send_status"] = sendStatusLabel;
                 designRow["last_send_timestamp"] = row["last_send_timestamp"];
@@ -342,7 +342,7 @@ namespace Plugin.Alleria.Admin.Forms
                     case "Invio Fallito":
                         sendStatus = 0;
                         break;
-                    case "Da Non Inviare":
+                    case "Da non inviare":
                         sendStatus = 2;
                         break;
                     default:
