@@ -117,11 +117,21 @@ namespace Dalsario.Admin.MexAddIn
                         }
                         foreach (string path in assemblyFiles)
                         {
-                            // LoadFile and GetTypes sit outside the per-type try, so an exception
-                            // from either one leaves LoadAddins and stops the scan of the rest of
-                            // the files.
-                            Assembly myAssembly = Assembly.LoadFile(path);
-                            foreach (System.Type assemblyType in myAssembly.GetTypes())
+                            // An exception from LoadFile or GetTypes is logged and the scan moves
+                            // on to the next file.
+                            Assembly myAssembly;
+                            System.Type[] assemblyTypes;
+                            try
+                            {
+                                myAssembly = Assembly.LoadFile(path);
+                                assemblyTypes = myAssembly.GetTypes();
+                            }
+                            catch (System.Exception loadEx)
+                            {
+                                Trace.LogException(loadEx, true);
+                                continue;
+                            }
+                            foreach (System.Type assemblyType in assemblyTypes)
                             {
                                 try
                                 {
@@ -167,6 +177,7 @@ namespace Dalsario.Admin.MexAddIn
                                 catch (System.Exception ee)
                                 {
                                     string msg = ee.Message;
+                                    Trace.LogException(ee, true);
                                 }
                             }
                         }
