@@ -176,10 +176,11 @@ namespace Plugin.OrderAndDelivery.Admin
                 return false;
             }
 
-            // The confirmation is asked whenever ond_connect_to_shop was modified, whether it was
-            // switched on or off, and answering No blocks the save.
+            // The confirmation is asked only when ond_connect_to_shop was modified and switched
+            // on, and answering No blocks the save.
             if (dbController.SelectedRecords.RecordCount > 0 &&
-                dbController.SelectedRecords.FieldModified("ond_connect_to_shop"))
+                dbController.SelectedRecords.FieldModified("ond_connect_to_shop") &&
+                chkUseLocalShopService.Checked)
             {
                 if (QUAVORIXMessageBox.Show(
                     Trl.T(
