@@ -409,11 +409,17 @@ namespace Plugin.OrderAndDelivery.Admin
                                         // Splits the value evenly, and the last source takes the
                                         // remainder. For example, 10 over 3 sources gives 3, 3, 4.
                                         // Math.Round rounds half to even, so 2.5 becomes 2. A
-                                        // share that rounds to 0 is raised to 1.
+                                        // share that rounds to 0 is raised to 1, unless the
+                                        // shares would then exceed the value; shares are then
+                                        // rounded down.
                                         decimal denominator = (int)Math.Round((currentValue / centerIds.Count) + 0.0M);
                                         if (denominator == 0)
                                         {
                                             denominator = 1;
+                                        }
+                                        if (denominator * centerIds.Count > currentValue)
+                                        {
+                                            denominator = Math.Floor(currentValue / centerIds.Count);
                                         }
                                         decimal surplus = currentValue - (denominator * centerIds.Count);
                                         for (int j = 0; j < centerIds.Count; j++)
@@ -487,17 +493,6 @@ namespace Plugin.OrderAndDelivery.Admin
                     return false;
                 }
             }
-            else if (SafeConvert.ToBoolean(edOndBillPrinterAutoTill.EditValue))
-            {
-                shopId = SafeConvert.ToInt32(record["SHOP_ID"]);
-                DbDataTable tills = Globals.SelectTable(string.Format("SELECT id, ond_printer_auto FROM tills WHERE till_type <> {0} AND shop_id={1} AND id <> {2} ", 11, shopId, tillID_edit));
-                for (int i = 0; i < tills.RecordCount; i++)
-                {
-                    DbDataRecord rec = tills.GetRecord(i);
-                    rec["ond_printer_auto"] = 0;
-                    Globals.UpdateRecord(ref rec);
-                }
-            }
             // The capacity check runs only while the time slot group is shown, and only for a till
             // that already exists.
             if (gbTimeSlotValues != null && gbTimeSlotValues.Visible &&
@@ -535,6 +530,17 @@ namespace Plugin.OrderAndDelivery.Admin
                             return false;
                         }
                     }
+                }
+            }
+            if (tillType != 11 && SafeConvert.ToBoolean(edOndBillPrinterAutoTill.EditValue))
+            {
+                shopId = SafeConvert.ToInt32(record["SHOP_ID"]);
+                DbDataTable tills = Globals.SelectTable(string.Format("SELECT id, ond_printer_auto FROM tills WHERE till_type <> {0} AND shop_id={1} AND id <> {2} ", 11, shopId, tillID_edit));
+                for (int i = 0; i < tills.RecordCount; i++)
+                {
+                    DbDataRecord rec = tills.GetRecord(i);
+                    rec["ond_printer_auto"] = 0;
+                    Globals.UpdateRecord(ref rec);
                 }
             }
             return true;
@@ -857,7 +863,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // cbTimeSlotSet
             // 
             this.cbTimeSlotSet.ComboFillSql = new string[] {
-                "SELECT id,CAST(code AS VARCHAR(30))||' '||description,",
+                "SELECT id,CAST(code AS VARCHAR(30))||' '||description ",
                 "FROM ond_time_slot_sets",
                 "WHERE 1=1",
                 "ORDER BY code"};
