@@ -226,7 +226,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // Fail safe. Set true
             bool ok = true;
             // If the cancel order time out row don't get it
-            if (rowHandle > 0) {
+            if (rowHandle >= 0) {
                 if(col.FieldName == "KILL_ORDER_TIMEOUT")
                 {
                     // Get the order status from the row
@@ -648,7 +648,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // lblDeliveryBlockTimeout
             // 
             this.lblDeliveryBlockTimeout.AutoSizeMode = LabelAutoSizeMode.Vertical;
-            this.lblDeliveryBlockTimeout.Location = new Point(13, 506);
+            this.lblDeliveryBlockTimeout.Location = new Point(13, 536);
             this.lblDeliveryBlockTimeout.Name = "lblDeliveryBlockTimeout";
             this.lblDeliveryBlockTimeout.Padding = new Padding(3, 0, 3, 0);
             this.lblDeliveryBlockTimeout.Size = new Size(187, 26);
@@ -772,7 +772,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // 
             this.edOrderDeletionTimeout.DbController = this.dbController;
             this.edOrderDeletionTimeout.DbFieldName = "ORDER_DELETION_TIMEOUT";
-            this.edOrderDeletionTimeout.LabelControl = this.lblOffsetTime;
+            this.edOrderDeletionTimeout.LabelControl = this.lblOrderDeletionTimeout;
             this.edOrderDeletionTimeout.Location = new Point(206, 332);
             this.edOrderDeletionTimeout.Name = "edOrderDeletionTimeout";
             this.edOrderDeletionTimeout.Size = new Size(73, 20);
