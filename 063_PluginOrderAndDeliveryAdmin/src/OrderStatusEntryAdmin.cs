@@ -107,6 +107,7 @@ namespace Plugin.OrderAndDelivery.Admin
         public static void BuildExcludeStatusList(DbDataTable table)
         {
             var newStatusRecords = new List<DbDataRecord>(OrderStatusesNames.Length);
+            var nextId = -1;
             foreach (var statusName in OrderStatusesNames)
             {
                 // this should not be shown as a config option
@@ -121,7 +122,7 @@ namespace Plugin.OrderAndDelivery.Admin
                 if (rec == null)
                 {
                     rec = new DbDataRecord(table.DbTableName);
-                    rec.ID = -1;
+                    rec.ID = nextId--;
                     rec["change_status"] = statusCode;
                     // Ready, served and cancel-pending statuses start excluded; every other status
                     // starts included.
