@@ -438,9 +438,9 @@ namespace Plugin.OrderAndDelivery.Admin
 
             if (trsRecord != null)
             {
-                // Each branch changes the visibility of only one column and never restores the
-                // other, so visibility carries over from earlier calls on the same form.
-                vwArticles.Columns["TOTAL_PRICE"].Visible = true;
+                // Each branch sets the visibility of the VAT percent column, so it does not carry
+                // over from earlier calls on the same form.
+                vwArticles.Columns["VAT_PERCENT"].Visible = true;
 
                 DataTable articlesTable = Globals.SelectDataTable(new SqlParser(
                     "SELECT COALESCE(lolart.description, losart.description, lslart.description, lssart.description, art1.description, art1.short_description) AS articleDescr, " +
