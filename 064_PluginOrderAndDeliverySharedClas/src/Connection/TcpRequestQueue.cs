@@ -24,14 +24,14 @@ namespace Plugin.OrderAndDelivery.SharedClasses.Connection
         }
 
         /// <summary>
-        /// The check and the indexer are separate steps, so an entry removed in between by the
-        /// maintenance timer makes the indexer throw.
+        /// The lookup is a single step, so an entry removed by the maintenance timer is simply
+        /// not found.
         /// </summary>
         public void SetResponse(ulong identifier, XmlDocument msgResponse)
         {
-            if (_waitingQueue.ContainsKey(identifier))
+            if (_waitingQueue.TryGetValue(identifier, out TcpMessage message))
             {
-                _waitingQueue[identifier].Set(msgResponse);
+                message.Set(msgResponse);
             }
         }
 
@@ -46,9 +46,9 @@ namespace Plugin.OrderAndDelivery.SharedClasses.Connection
 
         public XmlDocument GetResponse(ulong identifier)
         {
-            if (_waitingQueue.ContainsKey(identifier))
+            if (_waitingQueue.TryGetValue(identifier, out TcpMessage message))
             {
-                return _waitingQueue[identifier].Get();
+                return message.Get();
             }
 
             return null;
