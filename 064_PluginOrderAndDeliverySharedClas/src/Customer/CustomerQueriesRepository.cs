@@ -13,12 +13,12 @@ namespace Plugin.OrderAndDelivery.SharedClasses.Customer
         public (DbCustomer, string) GetByCardNum(DBConnection dbConnection, string cardNum)
         {
             DbCustomer customer;
-            // A missing card and a failed query both yield zero, and both are reported as not
-            // found, with the query error dropped.
+            // A missing card and a failed query both yield zero; a failed query reports its
+            // error text, a missing card is reported as not found.
             var customerId = dbConnection.SelectScalar("SELECT id FROM customers WHERE card_num = " + SqlHelper.Quote(cardNum), out string errorMessage);
 
             if (customerId == 0)
-                return (null, $"Customer with card num '{cardNum}' was not found.");
+                return (null, string.IsNullOrEmpty(errorMessage) ? $"Customer with card num '{cardNum}' was not found." : errorMessage);
 
             // Loads the full customer record by ID from the central database.
             customer = dbConnection.GetCustomerByIDCentralDB(customerId, out string error, true);
