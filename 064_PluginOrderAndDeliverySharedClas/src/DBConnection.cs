@@ -36,7 +36,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
         protected internal string _dbName;
         protected ConcentratorClient _concentrator;
         protected IFrontEndDbAccess _server;
-        private static ChannelFactory<IOnDDbAccess> factory;
+        private ChannelFactory<IOnDDbAccess> factory;
         private Timer _maintenanceConnectionTimer = null;
         protected IOnDDbAccess _ondServer;
         protected string _dbAlias;
@@ -129,8 +129,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 {
                     string url = serverURI + VersionHelper.AddVersion("/QUAVORIX.OrderAndDelivery.DbAccess/");
                     Trace.Trc("Connected to the OND WCF DBAccess service at {0}",url);
-                    // The channel factory is static, so the last WCF connection made by any
-                    // instance replaces it.
+                    // Each instance keeps its own channel factory; a reconnect closes the previous one.
+                    factory?.Abort();
                     factory = ChannelFactoryHelper.CreateChannelFactory<IOnDDbAccess>(url, useSSL);
                     _ondServer = factory.CreateChannel();
                 }
@@ -1409,9 +1409,15 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
             // This call sees only fromTime.Date, because the query compares bookkeeping_date with
             // the start date alone. An overnight slot's blocked values are therefore read from the
-            // first day. Its error message is not checked, and a null result would throw at
-            // ContainsKey.
+            // first day. A query error is reported to the caller.
             var shopBlockedSlotResult = GetShopBlockedSlotValues(fromTime.Date, toTime.Date, shopId, null, out errorMessage);
+
+            if (!string.IsNullOrEmpty(errorMessage))
+            {
+                Trace.Trc("Error :\n{0}", errorMessage);
+                result = null;
+                return false;
+            }
 
             // Slots are handled from the highest order type down. Type 0 matches every order type,
             // so it comes last and only receives the orders the typed slots did not take.
@@ -1422,7 +1428,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 {
                     Id = ts.Id,
                     FromTime = date.Date.AddMinutes(ts.StartTime),
-                    ToTime = date.Date.AddMinutes(ts.EndTime),
+                    ToTime = date.Date.AddMinutes(ts.StartTime > ts.EndTime ? ts.EndTime + (60 * 24) : ts.EndTime),
                     TotalSlots = closed ? 0 : ts.Value,
                     OrderType = ts.OrderType,
                     UsedSlots = 0
@@ -1785,9 +1791,9 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
         public bool IsColumnIdentity(string columnName, string tableName)
         {
-            if (_ondServer != null)
+            if (_server != null)
             {
-                // The check is on _ondServer, but the call goes to _server.
+                // The call goes to _server.
                 return _server.IsColumnIdentity(_dbAlias, columnName, tableName);
             }
             Trace.Trc("IsColumnIdentity function is not available when using concentrator");
@@ -1815,8 +1821,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 else
                 {
                     // Values other than strings and dates are written as they are formatted.
-                    // Decimals follow the current culture.
-                    sql = sql + fieldName + " = " + fieldsData[fieldName] + ",";
+                    // Numbers use invariant formatting.
+                    sql = sql + fieldName + " = " + Convert.ToString(fieldsData[fieldName], CultureInfo.InvariantCulture) + ",";
                 }
             }
 
@@ -1870,7 +1876,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                             timeFilter = $"DATEDIFF(second, CONVERT(date, ot.order_datetime), ot.order_datetime) % {24 * 60 * 60}";
                             break;
                         case ProviderType.SQLite:
-                            timeFilter = $"(strftime('%s', ot.order_datetime) - strftime('%s', ot.order_datetime)) % {24 * 60 * 60}";
+                            timeFilter = $"(strftime('%s', ot.order_datetime) - strftime('%s', date(ot.order_datetime))) % {24 * 60 * 60}";
                             break;
                         case ProviderType.Postgres:
                             timeFilter = $@"(DATE_PART('hour', ot.order_datetime) * 60 + DATE_PART('minute', ot.order_datetime)) * 60 + DATE_PART('second', ot.order_datetime)";
@@ -1892,7 +1898,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                             + (endTimeSeconds > 0 ?
                                 startTimeSeconds <= endTimeSeconds
                                   ? $" AND {timeFilter} <= {endTimeSeconds}" // normal time limitation
-                                  : $" OR {timeFilter} >= {endTimeSeconds}" // exception: start is greater than end, the subsidy is considered from start time to the midnight or from midnight to the end limit
+                                  : $" OR {timeFilter} <= {endTimeSeconds}" // exception: start is greater than end, the subsidy is considered from start time to the midnight or from midnight to the end limit
                                 : "")
                             + ")";
                     }
@@ -2078,7 +2084,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                         sql = "UPDATE custom_attr_data SET custom_attribute_value = " + SqlHelper.Quote(dietaryAttribute.Value) + " " +
                                $"WHERE customer_id = {customerData.ID} " +
                                $"AND custom_attribute_id = {dietaryAttribute.ID} ";
-                        ExecuteNonQuery(sql, out record_affected, out err_msg);
+                        ExecuteNonQuery(sql, false, out record_affected, out err_msg);
 
                         // An existing attribute updated centrally is mirrored locally. With no row
                         // touched, control falls through to the insert path.
@@ -2109,7 +2115,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                             "INSERT INTO custom_attr_data (ID, custom_attribute_id, custom_attribute_value, customer_id) " +
                             $"VALUES({newValue}, {dietaryAttribute.ID}, {SqlHelper.Quote(dietaryAttribute.Value)}, {customerData.ID})";
 
-                        ExecuteNonQuery(dietarySql, out record_affected, out err_msg);
+                        ExecuteNonQuery(dietarySql, false, out record_affected, out err_msg);
 
                         if (record_affected >= 1)
                         {
@@ -2476,9 +2482,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             errorMessage = "";
             if (IsOnline)
             {
-                // The result of the central update is ignored, and true is always returned.
-                UpdateRecordInCentralAndLocalDB(subsidy, false);
-                return true;
+                // The result of the central update is returned.
+                return UpdateRecordInCentralAndLocalDB(subsidy, false);
             }
 
             string sql = $"UPDATE customer_subsidies SET priority = {subsidy.Priority} WHERE id = {subsidy.ID}";
@@ -2505,9 +2510,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                                          $"values ({subsidy.ID}, {subsidy.CustomerId}, {subsidy.SubsidyId}, {subsidy.Priority})";
 
 
-            // This overload does nothing in relay mode, so the insert is never sent and success is
-            // still reported, after a sequence value was used up.
-            return ExecuteNonQuery(query, out var recordAffected, out errorMessage);
+            // In relay mode the insert is sent through the concentrator.
+            return ExecuteNonQuery(query, false, out var recordAffected, out errorMessage);
         }
 
         /// <summary>
