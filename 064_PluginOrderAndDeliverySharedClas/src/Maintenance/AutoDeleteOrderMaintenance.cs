@@ -181,6 +181,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses.Maintenance
                                     if (!String.IsNullOrWhiteSpace(errorMessage))
                                     {
                                         Trace.Log(errorMessage);
+                                        _bl.DBM.Suspensions.UnlockSuspendedTable(transaction.Table, false);
+                                        continue;
                                     }
 
                                     _bl.DBM.Suspensions?.ClearSuspendTable(transaction.Table.Data, false, "");
