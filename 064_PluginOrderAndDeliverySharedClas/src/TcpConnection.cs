@@ -62,7 +62,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             ServerPort = serverPort;
             ServerAddress = serverAddress;
             this.InvalidateTimeoutMessagesInSec = invalidateTimeoutMessagesInSec;
-            if (ClientConnect() && keepAliveEnable) //initializing the keepAlive thread
+            ClientConnect();
+            if (keepAliveEnable) //initializing the keepAlive thread
             {
                 _keepAliveThread = new Thread(KeepAlive);
                 _keepAliveThread.Priority = ThreadPriority.Lowest;
@@ -71,8 +72,21 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             _requestQueue.StartTcpQueueClearTimer(invalidateTimeoutMessagesInSec);
         }
 
+        private void AbortConnectionThread()
+        {
+            Thread thread = _connectionThread;
+            _connectionThread = null;
+            if (thread != null)
+                thread.Abort();
+        }
+
         private bool ClientConnect()
         {
+            if (this.TcpClient != null)
+            {
+                AbortConnectionThread();
+                this.TcpClient.Close();
+            }
             try
             {
                 this.TcpClient = new TcpClient(ServerAddress, ServerPort);
@@ -102,8 +116,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
                 if (_connectionThread != null) //if there is another thread, close it to start a new one!
                 {
-                    _connectionThread.Abort();
-                    _connectionThread = null;
+                    AbortConnectionThread();
                 }
 
                 _connectionThread = new Thread(Listen);
@@ -111,8 +124,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 XmlDocument idAnswerXml;
                 if (!WaitForAnswer(idMessageXml, out idAnswerXml, 30000) || idAnswerXml == null || idAnswerXml.FirstChild.Name != "shop-info")
                 {
-                    _connectionThread.Abort();
-                    _connectionThread = null;
+                    AbortConnectionThread();
                     if (this.TcpClient != null)
                         this.TcpClient.Close();
                     this.TcpClient = null;
@@ -138,8 +150,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
                             Trace.Trc($"ZENSARO service redirect connection to {redirectAddress}:{redirectPort}. At next keep alive Shop Service will connect to that ZENSARO.");
 
-                            _connectionThread.Abort();
-                            _connectionThread = null;
+                            AbortConnectionThread();
 
                             if (this.TcpClient != null)
                                 this.TcpClient.Close();                        
@@ -249,8 +260,11 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             {
                 if (_connectionThread != null)
                 {
-                    _connectionThread.Interrupt();
-                    _connectionThread.Abort();
+                    if (_connectionThread != Thread.CurrentThread)
+                    {
+                        _connectionThread.Interrupt();
+                        _connectionThread.Abort();
+                    }
                     _connectionThread = null;
                 }
             }
@@ -513,21 +527,28 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     }
                 }
                 Trace.Log("Terminating TcpConnection due to error in reading.");
-                this.Terminate();
+                if (_connectionThread == Thread.CurrentThread)
+                    this.Terminate();
             }
             catch (Exception ex)
             {
                 Trace.LogException(ex, "Listen Exception Error");
+                if (_connectionThread == Thread.CurrentThread)
+                    this.Terminate();
             }
         }
 
         private void MessageReceived(XmlDocument msgDoc, TcpConnection connection)
         {
             // Invoke the delegate in another thread
-            Task.Factory.FromAsync(
-                (asyncCallback, @object) => OnMessageReceived.BeginInvoke(msgDoc, connection, asyncCallback, @object),
-                OnMessageReceived.EndInvoke,
-                null);
+            MessageReceivedDelegate handlers = OnMessageReceived;
+            if (handlers == null)
+                return;
+            foreach (MessageReceivedDelegate handler in handlers.GetInvocationList())
+                Task.Factory.FromAsync(
+                    (asyncCallback, @object) => handler.BeginInvoke(msgDoc, connection, asyncCallback, @object),
+                    handler.EndInvoke,
+                    null);
 
         }
 
