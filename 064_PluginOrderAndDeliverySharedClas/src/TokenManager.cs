@@ -77,9 +77,15 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 return false;
             }
             decryptedCardNum = decryptedCardNum.Substring(0, decryptedCardNum.Length - 1);
-            // Decrypted text shorter than 14 characters gives a negative length, and Substring
-            // then throws.
+            // Decrypted text shorter than 14 characters gives a negative length and is
+            // rejected.
             int cardNumberLenght = decryptedCardNum.Length - DateTimeFormat.Length;
+            if (cardNumberLenght < 0)
+            {
+                Trace.Log("ZensaroCard : DateTime error");
+                errorMsg = Trl.T("The barcode contains an invalid date.");
+                return false;
+            }
             if (!CheckDateValidity(decryptedCardNum.Substring(cardNumberLenght, DateTimeFormat.Length), zensaroCardsDeltaVldty, out var dateErrMessage, out dateTimeUTCBarcode))
             {
                 string errorPartMessage = Trl.T("It is not possibile to add the customer to the transaction.\n");
