@@ -259,10 +259,11 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     if (!GetAddresses(bl).ReplaceById(address.ID, address, out var replaceErr))
                     {
                         errorCode.Set(WebErrorCodes.ApiErrorCodes.ErrorInvalidField).Params("ID").Concat(replaceErr);
+                        break;
                     };
-                    // Once an address with an ID is processed, the loop stops, so any later
-                    // entries in the list are not handled even when the replace succeeded.
-                    break;
+                    // A failed replace stops the loop; after a successful one the remaining
+                    // entries in the list are still handled.
+                    continue;
                 }
                 // Only one address per type is allowed in an order. A duplicate type sets the
                 // error and stops the loop, but addresses added earlier in this call stay in
