@@ -52,7 +52,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     return null;
                 }
             }
-            else if (Payment.PaymentType != WebPaymentType.CreditCard)
+            else if (Payment?.PaymentType != WebPaymentType.CreditCard)
             {
                 return null;
             }
