@@ -357,8 +357,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     transCopy.DeleteItemAt(bl, i, false);
             }
 
-            // Returns the net amount: the copy's tax is subtracted from its recalculated total.
-            return transCopy.CalculateTransTotal(bl) - (transCopy.TaxTotal ?? 0);
+            // Returns the gross amount, like the path above; the caller subtracts the tax.
+            return transCopy.CalculateTransTotal(bl);
         }
 
         /// <summary>
@@ -411,8 +411,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             if (GetParameters(bl).PercentAmount <= 0)
                 return 0;
 
-            // The result of the call above is already net of the copy's tax, and the order's tax
-            // total is subtracted once more here.
+            // The call above returns a gross total, and the order's tax total is subtracted here.
             var orderTotal = GetTransactionTotalWithoutPromotionsDiscounts(bl, OwnerOrder.OwnerTransaction) -
                              (OwnerOrder.OwnerTransaction.TaxTotal ?? 0);
 
@@ -908,9 +907,11 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
             foreach (var voidPayment in webPayments)
             {
-                // Every void is tried even after one fails; errorCode keeps only the last call's
-                // result.
-                isVoided &= DeleteWebDeposit(bl, voidPayment, dbConn, ondTransactionId, out errorCode);
+                // Every void is tried even after one fails; errorCode keeps the first failure.
+                var voided = DeleteWebDeposit(bl, voidPayment, dbConn, ondTransactionId, out var voidErrorCode);
+                if (!voided && isVoided)
+                    errorCode = voidErrorCode;
+                isVoided &= voided;
             }
 
             return isVoided;
@@ -937,9 +938,13 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 transaction.Trans.OperatorID = OwnerOrder.OwnerTransaction.OperatorID;
                 transaction.Trans.CashierID = OwnerOrder.OwnerTransaction.OperatorID;
 
-                // The result of adding the void article is not checked before payments are
-                // applied.
-                AddVoidDepositArticleToTransaction(bl, transaction.Trans, voidPayment.PaymentAmount, out var depositErrorMessage);
+                // The void article must be added before payments are applied.
+                if (!AddVoidDepositArticleToTransaction(bl, transaction.Trans, voidPayment.PaymentAmount, out var depositErrorMessage))
+                {
+                    errorCode = ErrorCode.Init();
+                    errorCode.Set(WebErrorCodes.ApiErrorCodes.DepositParametersError);
+                    return false;
+                }
 
                 if (!OnDUtils.OrderAddPayments(bl, transaction.Trans, new List<WebPayments>() { voidPayment }, out errorCode))
                     return false;
