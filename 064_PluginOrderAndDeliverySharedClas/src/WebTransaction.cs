@@ -370,9 +370,14 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                         {
                             newOrderAddress.AddressType = type;
                         }
+                        else
+                        {
+                            errorCode.Set(WebErrorCodes.ApiErrorCodes.ErrorInvalidField).Params("type");
+                            return false;
+                        }
 
                         transOrder.GetAddresses(_bl).Add(_bl, new TransOrderAddress(
-                            DBOrderAddress.FromCustomerAddress(null, type, customerAddress, Trans.Customer.Data),
+                            DBOrderAddress.FromCustomerAddress(transOrder.Guid, type, customerAddress, Trans.Customer.Data),
                             _bl.DB.Counters.GetNextTransItemID(),
                             _bl.DB.Till.ID,
                             _bl.CurrentOperator,
@@ -1208,7 +1213,10 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             }
 
             if (!discountDb.IsValid)
+            {
+                errorCode.Set(WebErrorCodes.ApiErrorCodes.DiscountNotValid).Params(discountId);
                 return false;
+            }
 
             discountDb.IsVariable = true;
             discountDb.UsageRestriction = DbDiscount.UsageRestrictions.None;
@@ -3356,7 +3364,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
             if (itemData.Translations == null)
             {
-                defaultValue = null;
+                defaultValue = fieldValue;
                 return null;
             }
 
@@ -3366,7 +3374,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
             var dicTranslations = new Dictionary<string, object>();
             var lanZensaroMappings = OnDUtils.WebLanguageMapping?.Select(lan => lan.IsoCode).ToList();
-            foreach (var lanZensaroCode in lanZensaroMappings)
+            foreach (var lanZensaroCode in lanZensaroMappings ?? new List<string>())
             {
                 var lanTrans = QUAVORIX.Translation.Trl.HashToLanguageCode(SafeConvert.ToInt32(OnDUtils.WebLanguageMapping
                     ?.Find(t => string.Equals(t.IsoCode, lanZensaroCode, StringComparison.CurrentCultureIgnoreCase))?.QuavorixLanId));
