@@ -125,8 +125,8 @@ namespace Plugin.PointsManagement.Admin
                     "SELECT point_campaign_id,remaining_discount_promo_id,SUM(points_gained-points_spent) AS points_balance, "
                         + "SUM(remaining_discount) AS remaining_discount "
                         + "FROM trans_point_campaigns WHERE points_card_num=" + QUAVORIX.DbHelper.SqlHelper.Quote(cardNum)
-                        + "AND completely_used=0 AND points_expiration_date >= TRUNCDATE(GETDATE()) AND trans_deleted IS NULL AND point_campaign_id = " + campaignId
-                        + "GROUP BY point_campaign_id, remaining_discount_promo_id")["points_balance"]);
+                        + " AND completely_used=0 AND points_expiration_date >= TRUNCDATE(GETDATE()) AND trans_deleted IS NULL AND point_campaign_id = " + campaignId
+                        + " GROUP BY point_campaign_id, remaining_discount_promo_id")["points_balance"]);
             }
             catch (Exception ex)
             {
