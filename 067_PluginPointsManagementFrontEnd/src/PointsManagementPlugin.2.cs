@@ -667,7 +667,7 @@ namespace Plugin.PointsManagement.FrontEnd
                                 else
                                 {
                                     action.PluginValues[UsedPointsField] = availablePointsVal;
-                                    action.PluginAmount = -availablePointsVal;
+                                    action.PluginAmount = -promAmt;
                                 }
                             }
                             else
