@@ -289,6 +289,13 @@ namespace Plugin.PointsManagement.FrontEnd
 					else
 						discount.SetCustomField(unusedPointDiscountField, difference);
 				}
+				else
+				{
+					discount.Amount = originalAmount;
+					// Back to the uncut value set when the promotion was copied: no unused discount.
+					if (discount.GetCustomField(unusedPointDiscountField) != null)
+						discount.SetCustomField(unusedPointDiscountField, 0);
+				}
 
 				List<TransArticle> alteredArticles = new List<TransArticle>();
 				List<TransMenu> alteredMenus = new List<TransMenu>();
@@ -481,9 +488,9 @@ namespace Plugin.PointsManagement.FrontEnd
 
 				int availablePoints = GetAvailablePoints(item.OwnerTransaction.Customer, campaign);
 				// Points per unit times the added units. For example, 30 points over 3 units going
-				// to 5 units needs 10 * 2 = 20 points. Integer division drops any fraction of a
-				// unit.
-				int neededPoints = usedPoints.Value / (int)article.GetSafeQuantity(BL) * ((int)newQuantity - (int)article.GetSafeQuantity(BL));
+				// to 5 units needs 10 * 2 = 20 points. The result is truncated to whole
+				// points.
+				int neededPoints = (int)(usedPoints.Value / article.GetSafeQuantity(BL) * (newQuantity - article.GetSafeQuantity(BL)));
 				if (availablePoints < neededPoints)
 				{
 					abortOperation = true;
