@@ -64,6 +64,10 @@ namespace Plugin.PointsManagement.FrontEnd
 								BL.WarningClose(false);
 							}
 						}
+						else
+						{
+							this.backgroudCustomerQueryAborted = true;
+						}
 					}
 					Trace.Trc($@"Plugin: PM_OnBeforeKeyPress (key {key.FunctionCode}) in Plugin.PointsManagement.FrontEnd END. backgroundCustomerQueryActive flag: {this.backgroundCustomerQueryActive}");
 
