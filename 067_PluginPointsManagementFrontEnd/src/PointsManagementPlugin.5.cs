@@ -137,14 +137,13 @@ namespace Plugin.PointsManagement.FrontEnd
                     // generic save of the customer.
                     ret.GetOtherFieldByname(pointsBalanceCampaignField + campaign.ID.ToString()).DoSaveOnDb = false; // prevent overwriting on local DB, since we set it manually below
 
-                    // The reserved total is added once per balance row of the campaign; if a
-                    // campaign has several rows, its reservation is added again on each of them.
+                    // The reserved total is set from the campaign's reservation row, so several
+                    // balance rows of one campaign do not add it again.
                     var campaignReservations = dtPointPrizeReservations.Select($"point_campaign_id={campaign.ID}");
                     if (campaignReservations.Length > 0)
                     {
                         var reservedPoints = SafeConvert.ToInt32(campaignReservations[0]["reserved_points"]);
-                        var pointsReserved = SafeConvert.ToInt32(ret[pointsReservedPointsCampaignField + campaign.ID.ToString()]);
-                        ret[pointsReservedPointsCampaignField + campaign.ID.ToString()] = pointsReserved + reservedPoints;
+                        ret[pointsReservedPointsCampaignField + campaign.ID.ToString()] = reservedPoints;
                         ret.GetOtherFieldByname(pointsReservedPointsCampaignField + campaign.ID.ToString()).DoSaveOnDb = false; // prevent overwriting on local DB, since we set it manually below
                     }
                 }
@@ -153,7 +152,7 @@ namespace Plugin.PointsManagement.FrontEnd
                 // discount field.
                 if (remainingDiscountPromoID != 0 && remainingDiscount > 0)
                 {
-                    int oldDiscountBalance = SafeConvert.ToInt32(ret[remainingDiscountPromoIDField + remainingDiscountPromoID.ToString()]);
+                    decimal oldDiscountBalance = SafeConvert.ToDecimal(ret[remainingDiscountPromoIDField + remainingDiscountPromoID.ToString()], null);
                     ret[remainingDiscountPromoIDField + remainingDiscountPromoID.ToString()] = oldDiscountBalance + remainingDiscount;
                     ret.GetOtherFieldByname(remainingDiscountPromoIDField + remainingDiscountPromoID.ToString()).DoSaveOnDb = false; // prevent overwriting on local DB, since we set it manually below
                 }
