@@ -394,8 +394,14 @@ namespace Plugin.PointsManagement.FrontEnd
                     BL.MsgError(Trl.T("Card already exists. \nAborting operation."));
                     return false;
                 }
+                string cardNumFrom = dbCustomerFrom.CardNum;
                 if (onlyChangeCardNum)
                 {
+                    if (infoTo == null)
+                    {
+                        BL.MsgError(Trl.T("Customer not found"));
+                        return false;
+                    }
                     // The source and destination customer are the same object. The customers row
                     // is renamed first, so the transfer log and the transactions update below move
                     // the history from the old number to the new one.
@@ -425,10 +431,10 @@ namespace Plugin.PointsManagement.FrontEnd
                     // The log rows are inserted before the transactions are re-pointed. The log's
                     // SELECT still finds the rows under the old card number, and after the UPDATE
                     // it would find none. The same timestamp is written to every logged row.
-                    string text = $"INSERT INTO trans_card_transfers(transaction_id,card_num_from,card_num_to,transfer_timestamp,operator_id,till_id)SELECT id, {SqlHelper.Quote(dbCustomerFrom.CardNum)}, {SqlHelper.Quote(dbCustomerTo.CardNum)}, {SqlHelper.TO_DATE(DateTime.Now, false)}, {BL.CurrentOperator.ID}, {BL.DB.Till.ID} FROM transactions WHERE card_num={SqlHelper.Quote(dbCustomerFrom.CardNum)}";
+                    string text = $"INSERT INTO trans_card_transfers(transaction_id,card_num_from,card_num_to,transfer_timestamp,operator_id,till_id)SELECT id, {SqlHelper.Quote(cardNumFrom)}, {SqlHelper.Quote(dbCustomerTo.CardNum)}, {SqlHelper.TO_DATE(DateTime.Now, false)}, {BL.CurrentOperator.ID}, {BL.DB.Till.ID} FROM transactions WHERE card_num={SqlHelper.Quote(cardNumFrom)}";
                     BL.DB.CentralDbExecuteNonQuery(text);
 
-                    text = $"UPDATE transactions SET card_num={SqlHelper.Quote(dbCustomerTo.CardNum)} WHERE card_num={SqlHelper.Quote(dbCustomerFrom.CardNum)}";
+                    text = $"UPDATE transactions SET card_num={SqlHelper.Quote(dbCustomerTo.CardNum)} WHERE card_num={SqlHelper.Quote(cardNumFrom)}";
                     // num is the number of transactions moved and is shown to the operator. It is
                     // 0 when the source card had no transactions.
                     int num = BL.DB.CentralDbExecuteNonQuery(text);
@@ -449,8 +455,10 @@ namespace Plugin.PointsManagement.FrontEnd
 
                     return true;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Trace.Trc("{0}", ex);
+                    BL.MsgError(ex.Message);
                     return false;
                 }
             }
