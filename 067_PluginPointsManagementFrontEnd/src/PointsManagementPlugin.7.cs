@@ -320,10 +320,13 @@ namespace Plugin.PointsManagement.FrontEnd
 					SqlHelper.TO_DATE(toDate, false)
 				);
 				
-			// A failure here is not reported. The campaign stays in the result with whatever
-			// transaction rows were returned, possibly none, and errParam may still hold the last
-			// message even though Ok is returned.
+			// A failure here is reported the same way as for the balance query, with the error
+			// message left in errParam.
 			var dtPointTransactions = dbAccess.SelectDataTable(sql, out errParam);
+			if (!String.IsNullOrEmpty(errParam))
+			{
+				return GetPointCampaignStatus.ErrorRetrieveData;
+			}
 			if (dtPointTransactions != null)
 			{
 				// Iterate over point campaign transactions
