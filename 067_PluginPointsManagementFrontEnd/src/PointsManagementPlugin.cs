@@ -482,6 +482,7 @@ namespace Plugin.PointsManagement.FrontEnd
 				// Single the single item available
 				if (articles.Rows.Count == 1)
 				{
+					prizeID = Convert.ToInt32(articles.Rows[0]["id"]);
 					pointsPrice = Convert.ToInt32(articles.Rows[0]["points_price"]);
 					price.Price = Convert.ToDecimal(articles.Rows[0]["price"]);
 				}
