@@ -26,15 +26,15 @@ namespace Plugin.PricelevelsDeployer.Admin.DataClasses
             if (item == null) return null;
             if (item.DbTableName.ToUpper() != "PRICELEVELS") return null;
             PricelevelShop toAdd = new PricelevelShop(item.ID, item.Code(), item.Description());
-            if (!ContainsPricelevelOrShop(toAdd))
+            if (!Exists(x => !x.ParentID.HasValue && x.DataSourceID == toAdd.DataSourceID))
             {
                 Add(toAdd);
             }
             else
             {
-                // ParentID is null for a price level, so the match is on DataSourceID alone and
-                // the stored entry is returned.
-                return this.FirstOrDefault(x => x.DataSourceID == toAdd.DataSourceID && (!toAdd.ParentID.HasValue || x.ParentID.Value == toAdd.ParentID.Value));
+                // ParentID is null for a price level, so the match is on DataSourceID among price
+                // levels only and the stored entry is returned.
+                return this.FirstOrDefault(x => !x.ParentID.HasValue && x.DataSourceID == toAdd.DataSourceID);
             }
             return toAdd;
         }
