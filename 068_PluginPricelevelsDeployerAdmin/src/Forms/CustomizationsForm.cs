@@ -45,13 +45,17 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
                 int shopID = record.ID;
                 string sql = String.Format("SELECT * FROM shop_pricelevel_schedule WHERE shop_id = {0}", shopID);
                 var data = Globals.SelectTable("shop_pricelevel_schedule", sql);
-                // When there is no schedule row or more than one, the controls keep their current
-                // values.
+                // When there is no schedule row or more than one, the controls are cleared.
                 if (data != null && data.RecordCount == 1)
                 {
                     chkDeployEnabled.Checked = SafeConvert.ToBoolean(data["is_deploy_enabled"]);
                     // A missing or unconvertible timestamp shows as DateTime.MinValue.
                     dtDeploySchedule.DateTime = SafeConvert.ToDate(data["deploy_timestamp"], DateTime.MinValue, null);
+                }
+                else
+                {
+                    chkDeployEnabled.Checked = false;
+                    dtDeploySchedule.EditValue = null;
                 }
             }
         }
