@@ -91,20 +91,23 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
         /// </summary>
         private void _setDestinationFolder(String value)
         {
-            Microsoft.Win32.Registry.CurrentUser
-                .OpenSubKey("Software", true)
-                .CreateSubKey(Assembly.GetExecutingAssembly().GetName().Name)
-                .SetValue("DestinationFolder",value);
+            using (var software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
+            using (var key = software.CreateSubKey(Assembly.GetExecutingAssembly().GetName().Name))
+            {
+                key.SetValue("DestinationFolder",value);
+            }
         }
 
         private String _getDestinationFolder()
         {
             // The key under HKCU\Software is named after the executing assembly and is created if
             // it is missing. The value is stored for each Windows user.
-            var value = Microsoft.Win32.Registry.CurrentUser
-                .OpenSubKey("Software", true)
-                .CreateSubKey(Assembly.GetExecutingAssembly().GetName().Name)
-                .GetValue("DestinationFolder");
+            object value;
+            using (var software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
+            using (var key = software.CreateSubKey(Assembly.GetExecutingAssembly().GetName().Name))
+            {
+                value = key.GetValue("DestinationFolder");
+            }
 
             // If no folder has been saved yet, the application's startup folder is used.
             return
@@ -260,15 +263,16 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
                             pricelevelShop.Status = PricelevelShopStatus.ArticlesMissing;
                         }
 
-                        break;
+                        UpdateStatus();
+                        continue;
                     }
 
                     // The timestamp is down to the second, so two exports of the same list in
                     // different seconds get different files. The code and description go into the
-                    // file name as they are.
+                    // file name with characters not allowed in file names replaced.
                     string filename = Path.Combine(
                         DestinationFolder,
-                        string.Format(Trl.T("PRICELEVEL_CODE-{0}_DESCR-{1}_TIMESTAMP-{2:yyyyMMddHHmmss}.xlsx", newPricelevel.Code, newPricelevel.Description, DateTime.Now)));
+                        string.Format(Trl.T("PRICELEVEL_CODE-{0}_DESCR-{1}_TIMESTAMP-{2:yyyyMMddHHmmss}.xlsx", _toFileNamePart(SafeConvert.ToString(newPricelevel.Code)), _toFileNamePart(SafeConvert.ToString(newPricelevel.Description)), DateTime.Now)));
 
                     // The status returned by the export is kept on the row. The cell style and the
                     // click handler rely on it being Exported before the file is opened.
@@ -287,6 +291,16 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
 
             Trace.TrcEndMethod(traceHeader);
         }
+
+        private static string _toFileNamePart(string text)
+        {
+            if (text == null) return string.Empty;
+            var invalid = Path.GetInvalidFileNameChars();
+            return new string(text.Select(c => (invalid.Contains(c) || c == '{' || c == '}') ? '_' : c).ToArray());
+        }
+
+        private static readonly Font _pricelevelFont = new Font("Calibri", 10, FontStyle.Bold);
+        private static readonly Font _shopFont = new Font("Tahoma", 8, FontStyle.Italic);
 
         /// <summary>
         /// Disegna il check dei nodi del TreeList
@@ -345,7 +359,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
             // when exported. Shop rows are grey italic.
             if (e.Node.HasChildren)
             {
-                e.Appearance.Font = new Font("Calibri", 10, FontStyle.Bold);
+                e.Appearance.Font = _pricelevelFont;
                 e.Appearance.ForeColor = Color.Black;
                 if (pricelevelShop != null)
                 {
@@ -370,7 +384,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
             }
             else
             {
-                e.Appearance.Font = new Font("Tahoma", 8, FontStyle.Italic);
+                e.Appearance.Font = _shopFont;
                 e.Appearance.ForeColor = Color.DarkGray;
             }
         }
