@@ -52,7 +52,10 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
             // never fails on a missing key. A missing value comes back null and falls through to
             // the startup folder. The key name follows the executing assembly's name, so renaming
             // the assembly moves the setting.
-            var folder= Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true).CreateSubKey(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name).GetValue("DestinationFolder");
+            object folder;
+            using (var softwareKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
+            using (var assemblyKey = softwareKey.CreateSubKey(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name))
+                folder = assemblyKey.GetValue("DestinationFolder");
             if (!folder.IsNullOrDbNull())
                 return folder.ToString().Trim();
             return System.Windows.Forms.Application.StartupPath; 
@@ -61,7 +64,8 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
         private void btnFilesSelect_Click(object sender, EventArgs e)
         {
             fdsExcelFiles.InitialDirectory = DestinationFolder; 
-            fdsExcelFiles.ShowDialog(this);
+            if (fdsExcelFiles.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
+                return;
             // Selections accumulate across clicks; every path added here is imported by the import
             // button.
             _filesSelected.AddRange(fdsExcelFiles.FileNames);
