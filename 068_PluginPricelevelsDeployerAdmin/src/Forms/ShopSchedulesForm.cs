@@ -163,6 +163,8 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
                 ";
 
             var dtSchedules = Globals.SelectDataTable(sql);
+            // The rows come in as added; accepted, a row deleted in the grid stays in the table as deleted.
+            dtSchedules.AcceptChanges();
 
             grdShopsPricelevelScheduling.DataSource = dtSchedules;
             grdShopsPricelevelScheduling.RefreshDataSource();
@@ -183,6 +185,19 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
             ";
 
             var db_table = Globals.SelectTable(sql);
+            // Deleted rows are no longer in the view, so they are read from the bound table.
+            var dtGrid = grdShopsPricelevelScheduling.DataSource as DataTable;
+            if (dtGrid != null)
+            {
+                foreach (DataRow deleted_row in dtGrid.Rows)
+                {
+                    if (deleted_row.RowState != DataRowState.Deleted)
+                        continue;
+                    DbDataRecord deleted_record = db_table.GetRecordByID(SafeConvert.ToInt32(deleted_row["ID", DataRowVersion.Original]));
+                    if (deleted_record != null)
+                        Globals.DeleteRecord(deleted_record);
+                }
+            }
             // The loop counts rows by DataRowCount, the number of data rows in the view.
             for (int i = 0; i < vwShopsPricelevelScheduling.DataRowCount; i++)
             {
