@@ -122,7 +122,7 @@ namespace Plugin.PricelevelsDeployer.Admin
 
 					DbDataTable dataTable = Globals.SelectTable("shop_pricelevel_schedule", sql);
 					// Controls are filled only when exactly one schedule row exists; with none or
-					// several, they keep their previous values.
+					// several, they are cleared.
 					if(dataTable is not null && dataTable.RecordCount == 1)
 					{
 						if(chkDeployEnabled is not null)
@@ -133,6 +133,18 @@ namespace Plugin.PricelevelsDeployer.Admin
 						if(dtDeploySchedule is not null)
 						{
 							dtDeploySchedule.DateTime = SafeConvert.ToDate(dataTable["deploy_timestamp"]);
+						}
+					}
+					else
+					{
+						if(chkDeployEnabled is not null)
+						{
+							chkDeployEnabled.Checked = false;
+						}
+
+						if(dtDeploySchedule is not null)
+						{
+							dtDeploySchedule.EditValue = null;
 						}
 					}
 				}
