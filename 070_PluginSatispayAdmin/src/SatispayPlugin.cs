@@ -48,16 +48,13 @@ namespace Plugin.Satispay.Admin
                 return;
             }
 
-            // Only the most recent payments form is kept; the handler always reads from this
-            // field.
+            // Each payments form gets its own handler, which points this field at that form before
+            // the check runs.
             PaymentsForm pf = form as PaymentsForm;
             if (pf != null)
             {
                 _paymentsForm = pf;
-                // Detach before attaching so reopening the payments form never leaves the handler
-                // registered twice.
-                _paymentsForm.dbController.BeforeUpdate -= new CheckUserInputEvent(PaymentsFormBeforeUpdate);
-                _paymentsForm.dbController.BeforeUpdate += new CheckUserInputEvent(PaymentsFormBeforeUpdate);
+                pf.dbController.BeforeUpdate += new CheckUserInputEvent(() => { _paymentsForm = pf; return PaymentsFormBeforeUpdate(); });
             }
         }
 
@@ -68,9 +65,9 @@ namespace Plugin.Satispay.Admin
             // Only the row with id 0 of sp_setup is read, so the check assumes a single setup row
             // keyed 0.
             int spId = SafeConvert.ToInt32(Globals.SelectRecord("SELECT * FROM sp_setup WHERE id = 0")["satispay_payment_id"]);
-            // Skip the check for other payments; a zero from either side means "not yet known", so
-            // those cases still fall through to the check.
-            if (id != 0 && spId != 0 && spId != id)
+            // Skip the check for other payments, and when the Satispay payment is not configured
+            // (zero) or the record is new (zero).
+            if (spId == 0 || spId != id)
             {
                 return true;
             }
