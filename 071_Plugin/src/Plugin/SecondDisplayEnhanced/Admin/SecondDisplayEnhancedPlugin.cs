@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 using QUAVORIX.Admin;
@@ -202,11 +203,12 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                 return;
 
             GenericDbConnection connection = null;
+            string tempFile = null;
             try
             {
                 // The snapshot is a gzipped SQLite database; it is unpacked to a temp file so it
                 // can be queried with SQL.
-                string tempFile = Path.GetTempFileName();
+                tempFile = Path.GetTempFileName();
                 CompressionHelper.GZipArrayToFile(snapshot, tempFile, false);
                 connection = new GenericDbConnection(ProviderType.SQLite, $@"Data Source={tempFile};Synchronous=Off;Create=true");
                 connection.Open();
@@ -277,8 +279,8 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                     }
                 }
 
-                // Compress the entire folder
-                CompressFiles(fi.DirectoryName + $@"\s{shopCode}_SecondDisplayFiles.exp", fi.DirectoryName, true, "*", false, "*");
+                // Compress the shop's file repository folder
+                CompressFiles(fi.DirectoryName + $@"\s{shopCode}_SecondDisplayFiles.exp", fi.DirectoryName, true, $@"s{shopCode}_FileRepository", false, "*");
 
                 // Shown after the archive is written, so the archive may lack the files listed as
                 // missing.
@@ -300,6 +302,18 @@ namespace Plugin.SecondDisplayEnhanced.Admin
                 // The connection is closed even when reading the snapshot or exporting fails.
                 if (connection != null)
                     connection.Close();
+
+                if (tempFile != null)
+                {
+                    try
+                    {
+                        File.Delete(tempFile);
+                    }
+                    catch (Exception e)
+                    {
+                        Trace.LogException(e);
+                    }
+                }
             }
         }
 
@@ -319,7 +333,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
 
                 string[] directories;
                 if (compressSubDirectories)
-                    directories = Directory.GetDirectories(baseDirectory, subDirectoriesPattern, SearchOption.AllDirectories); // the files lie in <shop>_FileRepository\<set subdirectory>
+                    directories = Directory.GetDirectories(baseDirectory, subDirectoriesPattern).SelectMany(d => new[] { d }.Concat(Directory.GetDirectories(d, "*", SearchOption.AllDirectories))).ToArray(); // the files lie in <shop>_FileRepository\<set subdirectory>
                 else
                     directories = new string[] { baseDirectory };
 
@@ -360,6 +374,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
             catch (Exception ex)
             {
                 Trace.Trc(ex.Message);
+                throw;
             }
             finally
             {
