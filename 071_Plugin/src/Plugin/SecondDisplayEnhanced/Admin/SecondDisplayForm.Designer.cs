@@ -244,6 +244,8 @@ namespace Plugin.SecondDisplayEnhanced.Admin
           }
           row["FONT_COLOR"] = dialog.Color.ToArgb() & 0x00ffffff;
         }
+        dialog.Dispose();
+        originalFont.Dispose();
       }
       else
       if (vwItemFonts.FocusedColumn.FieldName.ToUpper() == "HIDE_LINE")
@@ -265,6 +267,7 @@ namespace Plugin.SecondDisplayEnhanced.Admin
         TillColumnsDefinitionForm currentColumnDefinitionForm = new TillColumnsDefinitionForm();
         currentColumnDefinitionForm.SetupForm(currentRecord.ID, itemDescriptions, "secdisp_item_columns", "second_display_id");
         currentColumnDefinitionForm.ShowDialog();
+        currentColumnDefinitionForm.Dispose();
       }
     }
 
@@ -316,9 +319,13 @@ namespace Plugin.SecondDisplayEnhanced.Admin
         if (itemDescriptions[itemCode] != null)
         {
           string description = itemDescriptions[itemCode].ToString();
-          e.Graphics.DrawString(description, font, new System.Drawing.SolidBrush(color), e.Bounds);
+          using (var brush = new System.Drawing.SolidBrush(color))
+          {
+            e.Graphics.DrawString(description, font, brush, e.Bounds);
+          }
           e.Handled = true;
         }
+        font.Dispose();
       }
     }
 
