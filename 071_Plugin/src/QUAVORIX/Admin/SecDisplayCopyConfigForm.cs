@@ -53,7 +53,8 @@ namespace QUAVORIX.Admin
         /// </summary>
         public static void CopySecondDisplayConfiguration(int currentDisplayID)
         {
-            var form = new SecDisplayCopyConfigForm();
+            using (var form = new SecDisplayCopyConfigForm())
+            {
 
             form.lblSrc.Text = Trl.T("Source display:");
             form.grbDestination.Text = Trl.T("Destination display(s)");
@@ -68,6 +69,7 @@ namespace QUAVORIX.Admin
             form.FillDestinatiralvoTors();
 
             form.ShowDialog();
+            }
         }
         private void btnClose_Click(object sender, System.EventArgs e)
         {
@@ -113,6 +115,8 @@ namespace QUAVORIX.Admin
                         string deleteScript = string.Format("DELETE FROM secdisp_info_texts WHERE second_display_id = {0}", item.ItemId);
                         Globals.Server.ExecuteSql(Globals.DbAlias, deleteScript);
                         deleteScript = string.Format("DELETE FROM secdisp_parameters WHERE second_display_id = {0}", item.ItemId);
+                        Globals.Server.ExecuteSql(Globals.DbAlias, deleteScript);
+                        deleteScript = string.Format("DELETE FROM secdisp_graphic_items WHERE second_display_id = {0}", item.ItemId);
                         Globals.Server.ExecuteSql(Globals.DbAlias, deleteScript);
                         // The tables are copied in sequence, and the first failure skips the rest.
                         // A display can then keep the tables that were already copied.
