@@ -340,7 +340,7 @@ namespace Plugin.Renranix.Admin
         "ORDER BY code"};
             this.cbRenranixArticleGroup.DbController = this.dbController;
             this.cbRenranixArticleGroup.DbFieldName = "GROUP_RENRANIX_ID";
-            this.cbRenranixArticleGroup.LabelControl = this.lblRenranixSocketUserName;
+            this.cbRenranixArticleGroup.LabelControl = this.lblRenranixArticleGroup;
             this.cbRenranixArticleGroup.Location = new System.Drawing.Point(184, 39);
             this.cbRenranixArticleGroup.Name = "cbRenranixArticleGroup";
             this.cbRenranixArticleGroup.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
