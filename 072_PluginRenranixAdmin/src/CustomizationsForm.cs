@@ -102,12 +102,15 @@ namespace Plugin.Renranix.Admin
             // DataColumn lookup ignores case, so "ID" and "ISVALID" match the lower-case and
             // mixed-case aliases in the SELECT.
             this.gridViewArticleAssortment.Columns["ID"].Visible = false;
-            // Only the ISVALID cell can be edited; editors for every other column are cancelled. A
-            // new handler is attached each time this method runs.
-            this.gridViewArticleAssortment.ShowingEditor += (s, e) =>
-            {
-                e.Cancel = this.gridViewArticleAssortment.FocusedColumn.FieldName != "ISVALID";
-            };
+            // Only the ISVALID cell can be edited; editors for every other column are cancelled. The
+            // handler stays attached only once, however often this method runs.
+            this.gridViewArticleAssortment.ShowingEditor -= this.GridViewArticleAssortment_ShowingEditor;
+            this.gridViewArticleAssortment.ShowingEditor += this.GridViewArticleAssortment_ShowingEditor;
+        }
+
+        private void GridViewArticleAssortment_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = !string.Equals(this.gridViewArticleAssortment.FocusedColumn.FieldName, "ISVALID", StringComparison.OrdinalIgnoreCase);
         }
 
         internal void ArticleTabFormForm_SelectionChanged()
@@ -228,10 +231,13 @@ namespace Plugin.Renranix.Admin
             }
 
             this.gridViewAssortments.Columns["ID"].Visible = false;
-            this.gridViewAssortments.ShowingEditor += (s, e) =>
-            {
-                e.Cancel = this.gridViewAssortments.FocusedColumn.FieldName != "ISVALID";
-            };
+            this.gridViewAssortments.ShowingEditor -= this.GridViewAssortments_ShowingEditor;
+            this.gridViewAssortments.ShowingEditor += this.GridViewAssortments_ShowingEditor;
+        }
+
+        private void GridViewAssortments_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = !string.Equals(this.gridViewAssortments.FocusedColumn.FieldName, "ISVALID", StringComparison.OrdinalIgnoreCase);
         }
 
         internal void dbController_AfterUpdateShop(DbDataRecord record)
