@@ -303,7 +303,7 @@ namespace Plugin.Renranix.Admin
             this.cmbRenranixGuestManage.ComboFillSql = null;
             this.cmbRenranixGuestManage.DbController = this.dbController;
             this.cmbRenranixGuestManage.DbFieldName = "USE_ZERO_GUEST_NUM";
-            this.cmbRenranixGuestManage.DefaultValue = 768;
+            this.cmbRenranixGuestManage.DefaultValue = 0;
             this.cmbRenranixGuestManage.Location = new System.Drawing.Point(9, 150);
             this.cmbRenranixGuestManage.Name = "cmbRenranixGuestManage";
             this.cmbRenranixGuestManage.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
