@@ -95,9 +95,9 @@ namespace Plugin.Renranix.Admin
             _parameters = LoadParameters();
 
             _webOrderProviders = new Dictionary<string, IWebOrderProviderConsumer>();
-            // Dictionary.Add throws if two enabled providers share the same code, which would make
-            // the form fail during construction.
-            _parameters.Providers.ForEach(p => { _webOrderProviders.Add(p.Code, new WebOrderProviderConsumerBase(p)); });
+            // If two enabled providers share the same code, the last one read is kept, so the
+            // form still opens.
+            _parameters.Providers.ForEach(p => { _webOrderProviders[p.Code] = new WebOrderProviderConsumerBase(p); });
 
             // The synchronizer holds the same dictionary instance that SyncUpdate_Click checks for
             // emptiness.
