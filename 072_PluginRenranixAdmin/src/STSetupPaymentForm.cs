@@ -34,7 +34,8 @@ namespace Plugin.Renranix.Admin
         {
             if (!CanEditActionCell(e.Column.FieldName, e.RowHandle))
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.DarkRed), e.Bounds);
+                e.Graphics.FillRectangle(Brushes.DarkRed, e.Bounds);
+                e.Handled = true;
             }
         }
 
