@@ -149,9 +149,9 @@ namespace Plugin.Renranix.Admin
                     long articleGroupId;
                     string groupLetter = SafeConvert.ToString(cbArticleGroupLetter.Text);
                     // The letter is pasted into a column name, so it must pass IsGroupLetter. A
-                    // letter that fails it, or a group text that isn't a number, gives "1<>1",
+                    // letter that fails it, or a group value that isn't a number, gives "1<>1",
                     // which empties the list rather than dropping the group filter.
-                    if (IsGroupLetter(groupLetter) && long.TryParse(SafeConvert.ToString(cbArticleGroup.Text), out articleGroupId))
+                    if (IsGroupLetter(groupLetter) && long.TryParse(SafeConvert.ToString(cbArticleGroup.DbValue), out articleGroupId))
                         groupFilter = $"AND a.group_{groupLetter}_id = " + articleGroupId;
                     else
                         groupFilter = " AND 1<>1 ";
@@ -182,6 +182,9 @@ namespace Plugin.Renranix.Admin
 
         private void SaveArticleSelections(int[] articleIds)
         {
+            if (dbController == null || dbController.SelectedRecords.RecordCount == 0)
+                return;
+
             var shopId = dbController.SelectedRecords.GetRecord(0).ID;
 
             // With nothing ticked, no query runs and nothing is written; this also keeps the IN
