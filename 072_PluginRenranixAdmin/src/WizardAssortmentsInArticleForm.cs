@@ -46,7 +46,7 @@ namespace Plugin.Renranix.Admin
             {
                 "SELECT s.id, CAST(s.code AS VARCHAR(30))||' '||s.description ",
                 " FROM shops s ",
-                " WHERE  (s.websocket_auth_username IS NOT NULL OR s.websocket_auth_username <> '')  AND (s.websocket_auth_password IS NOT NULL OR s.websocket_auth_password <> '') ",
+                " WHERE  (s.websocket_auth_username IS NOT NULL AND s.websocket_auth_username <> '')  AND (s.websocket_auth_password IS NOT NULL AND s.websocket_auth_password <> '') ",
                 "ORDER BY s.code"
             };
         }
