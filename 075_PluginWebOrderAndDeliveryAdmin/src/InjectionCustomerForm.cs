@@ -41,6 +41,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             // Sharing the parent's controller makes this tab's checkbox and the check below act on
             // the same selected customer records.
             this.dbController = customersForm.dbController;
+            dbZensaroValid.DbController = this.dbController;
             this.dbController.CheckUserInput += DbController_CheckCustomerUserInput;
         }
 
