@@ -77,6 +77,11 @@ namespace Plugin.WebOrderAndDelivery.Admin
             // This form uses the halls form's controller instead of its own. It must be assigned
             // before the three handlers are attached, because they are attached to this instance.
             this.dbController = form.dbController;
+            this.ckZensaroShowPrepStatus.DbController = this.dbController;
+            this.edPrepStatusTransparencyTable.DbController = this.dbController;
+            this.edTrasparencyLockedTableUnlock.DbController = this.dbController;
+            this.edMaxLockTimeTable.DbController = this.dbController;
+            this.edTrasparencyLockedTableNotUnlock.DbController = this.dbController;
             this.dbController.SaveExtraRecordData += dbController_SaveExtraRecordData;
             this.dbController.AssignUnboundedControls += dbController_AssignUnboundedControls;
             this.dbController.ClearExtraControls += dbController_ClearExtraControls;
@@ -121,11 +126,15 @@ namespace Plugin.WebOrderAndDelivery.Admin
         }
 
         /// <summary>
-        /// Only the editors are reset here. The _read fields still hold the colours from the last
-        /// loaded record, and the save comparison checks against those.
+        /// The editors are reset to the defaults here. The _read fields are set to Color.Empty so
+        /// that the next save writes every colour column.
         /// </summary>
         void dbController_ClearExtraControls()
         {
+            _readPrepStatusBorderTableColor = _readPrepStatusFillTableColor = Color.Empty;
+            _readLockBlockBorderTableColor = _readLockBlockFillTableColor = Color.Empty;
+            _readLockBorderTableColor = _readLockFillTableColor = Color.Empty;
+
             this.ceBorderPrepStatusTableColor.Color = _defaultPrepStatusColor;
             this.cePrepStatusFillTableColor.Color = _defaultPrepStatusColor;
 
