@@ -129,24 +129,25 @@ namespace Plugin.WebOrderAndDelivery.Admin
 
         /// <summary>
         /// Rejects an edit when the focused row ends up with more than one of article, comment or
-        /// ABC area set. Values are read from the stored row, so the value being typed is not yet
-        /// counted.
+        /// ABC area set. Values are read from the stored row, except for the column being edited,
+        /// where the value being typed is counted.
         /// </summary>
         private void vwPopupItems_ValidatingEditor(object sender, BaseContainerValidateEditorEventArgs e)
         {
             DataRow dataRow = (sender as GridView).GetDataRow((sender as GridView).FocusedRowHandle);
+            string editedField = (sender as GridView).FocusedColumn?.FieldName;
             int num = 0;
             if (dataRow != null)
             {
-                if (dataRow["ARTICLE_ID"] != DBNull.Value)
+                if (HasPopupItemValue(dataRow, "ARTICLE_ID", editedField, e.Value))
                 {
                     num++;
                 }
-                if (dataRow["COMMENT_ID"] != DBNull.Value)
+                if (HasPopupItemValue(dataRow, "COMMENT_ID", editedField, e.Value))
                 {
                     num++;
                 }
-                if (dataRow["ABC_AREA_ID"] != DBNull.Value)
+                if (HasPopupItemValue(dataRow, "ABC_AREA_ID", editedField, e.Value))
                 {
                     num++;
                 }
@@ -156,6 +157,12 @@ namespace Plugin.WebOrderAndDelivery.Admin
                 e.ErrorText = Trl.T("Only one type is allowed Article or Comment or AbcArea");
                 e.Valid = false;
             }
+        }
+
+        private static bool HasPopupItemValue(DataRow dataRow, string fieldName, string editedField, object editedValue)
+        {
+            object value = string.Equals(fieldName, editedField, StringComparison.OrdinalIgnoreCase) ? editedValue : dataRow[fieldName];
+            return value != null && value != DBNull.Value;
         }
 
         protected override void Dispose(bool disposing)
