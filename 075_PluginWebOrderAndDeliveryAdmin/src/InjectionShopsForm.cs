@@ -56,7 +56,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             GridView gv = sender as GridView;
             if (gv != null)
             {
-                DataRow row = gv.GetDataRow(e.ListSourceRowIndex);
+                DataRow row = gv.GetDataRow(gv.GetRowHandle(e.ListSourceRowIndex));
                 if (row == null)
                 {
                     return;
@@ -173,7 +173,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
 
         private bool IsRowDisabled(int dataSourceRowIndex)
         {
-            DataRow dr = gvPushToBeNotified.GetDataRow(dataSourceRowIndex);
+            DataRow dr = gvPushToBeNotified.GetDataRow(gvPushToBeNotified.GetRowHandle(dataSourceRowIndex));
             if (dr == null)
             {
                 return false;
