@@ -202,7 +202,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.edFMCServer.LabelControl = this.lblServerToken;
             this.edFMCServer.Location = new System.Drawing.Point(132, 31);
             this.edFMCServer.Name = "edFMCServer";
-            this.edFMCServer.Properties.MaxLength = 30;
+            this.edFMCServer.Properties.MaxLength = 0;
             this.edFMCServer.Size = new System.Drawing.Size(482, 20);
             this.edFMCServer.TabIndex = 21;
             // 
