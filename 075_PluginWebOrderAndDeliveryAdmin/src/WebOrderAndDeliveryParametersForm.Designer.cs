@@ -1434,7 +1434,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             this.cbSmtpSettings.ComboFillSql =
                 new string[]
                 {
-                    "SELECT ", "s.id,", "s.code,", "s.description,",
+                    "SELECT ", "s.id,", "s.code,", "s.description",
                     "FROM smtp_settings s"
                 };
             this.cbSmtpSettings.DbController = this.dbController;
