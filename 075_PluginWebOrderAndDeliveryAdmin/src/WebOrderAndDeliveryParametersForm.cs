@@ -270,7 +270,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
                         Trl.T("Zensaro Database snapshot is still downloading."),
                         Trl.T("Information"),
                         MessageBoxButtons.OK,
-                        MessageBoxIcon.Error);
+                        MessageBoxIcon.Information);
                 }
             }
             catch (Exception ex)
