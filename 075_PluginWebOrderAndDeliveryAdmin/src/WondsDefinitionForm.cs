@@ -223,6 +223,8 @@ namespace Plugin.WebOrderAndDelivery.Admin
                             var message = refreshDb.ContainsField("message") ? refreshDb.GetString("message") : String.Empty;
                             QUAVORIXMessageBox.Show(Trl.T("Command executed. \n{0}", message), Trl.T("Information"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
+                        else
+                            return (false, null);
                     }
                 }
                 Trace.Trc(string.IsNullOrEmpty(_token) ? answer : answer.Replace(_token, "***"));
@@ -265,11 +267,11 @@ namespace Plugin.WebOrderAndDelivery.Admin
         private HttpContent GetHttpRequestData(string requestData)
         {
             var pairs = new List<KeyValuePair<string, string>>();
-            foreach (var item in requestData.Split('&'))
+            foreach (var item in requestData.Split('\n'))
             {
                 if (item.IndexOf('=') > 0)
                 {
-                    string key = item.Substring(0, item.IndexOf('='));
+                    string key = item.Substring(0, item.IndexOf('=')).TrimStart('&');
                     string value = item.Substring(item.IndexOf('=') + 1).Replace("\n", string.Empty).Replace("\r", string.Empty);
 
                     pairs.Add(new KeyValuePair<string, string>(key, value));
@@ -506,7 +508,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             dbtInvalidateSuperTokensTimeout.DbController = dbController;
             dbtInvalidateSuperTokensTimeout.DbFieldName = "INV_SUP_TOKENS_TIMEOUT";
             dbtInvalidateSuperTokensTimeout.EditValue = "100";
-            dbtInvalidateSuperTokensTimeout.LabelControl = lblInvalidateTokensTimeout;
+            dbtInvalidateSuperTokensTimeout.LabelControl = lblInvalidateSuperTokensTimeout;
             dbtInvalidateSuperTokensTimeout.Location = new Point(268, 82);
             dbtInvalidateSuperTokensTimeout.Name = "dbtInvalidateSuperTokensTimeout";
             dbtInvalidateSuperTokensTimeout.Size = new Size(75, 20);
