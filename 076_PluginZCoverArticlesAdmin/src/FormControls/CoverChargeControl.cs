@@ -240,6 +240,8 @@ ORDER BY pl.code";
             }
             else
             {
+                rbArticle.Checked = false;
+                rbPopup.Checked = false;
                 cbZCoverArticle.Enabled = false;
                 cbZCoverPopup.Enabled = false;
             }
