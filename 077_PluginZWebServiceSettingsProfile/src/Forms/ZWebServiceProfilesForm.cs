@@ -115,7 +115,12 @@ namespace Plugin.ZWebServiceSettingsProfiles.Admin.Forms
 
                 foreach (var add in allowedTags)
                 {
-                    dic.Add(add.Key, add.Value);
+                    if (string.IsNullOrEmpty(add.Key))
+                    {
+                        continue;
+                    }
+
+                    dic[add.Key] = add.Value;
                 }
 
                 // For example, rows ("a", "1") and ("b", "2") are stored as {"a":"1","b":"2"}.
