@@ -56,9 +56,9 @@ namespace Report.ApplicationUsageStatistics
 
         protected int GetSlotIndex(TimeSpan time)
         {
-            // Only Hours and Minutes are used, so days and seconds are dropped; 00:00 and 00:01
-            // both map to slot 0, and 10:30 maps to slot 629.
-            return Math.Max(0, ((time.Hours * 60 + time.Minutes) / slotMinutesDuration) - 1);
+            // Only Hours and Minutes are used, so days and seconds are dropped; 00:00 maps to
+            // slot 0, 00:01 to slot 1, and 10:30 maps to slot 630.
+            return Math.Max(0, (time.Hours * 60 + time.Minutes) / slotMinutesDuration);
         }
     }
 }
