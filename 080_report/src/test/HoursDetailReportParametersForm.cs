@@ -55,6 +55,10 @@ namespace report.test
             report = hoursDetailReport;
             cbCustomReports.LoadReportState(hoursDetailReport);
 
+            // An empty start date is taken as one month before the end date, which sets the layout.
+            if (edDateFrom.DbValue == DBNull.Value && edDateTo.DbValue != DBNull.Value)
+                edDateFrom.DbValue = Convert.ToDateTime(edDateTo.DbValue).Date.AddDays(-(maxDays - 1));
+
             ReportQueries queries = new ReportQueries();
             queries.Add(data, "Operators", "SELECT id, description FROM operators");
             string whereClause = "";
