@@ -664,6 +664,7 @@ namespace Report.ArticleAnalysis
             this._articlesFilter = string.Join(",", articleCodes.Cast<string>().ToArray());
             
             btnStart_Click(this, null);
+            this._articlesFilter = string.Empty;
         }
         #endregion Methods
     }
