@@ -358,6 +358,7 @@ namespace Report.ArticleAnalysis
         Font dummyFont = new Font(fontFamily, 10F);
 
         fr.Ranges = this.GetUnicodeRangesForFont(dummyFont);
+        dummyFont.Dispose();
 
         CachedFontRanges.Add(fr);
       }
