@@ -34,10 +34,10 @@ namespace Report.ArticleAnalysis
         "SELECT a.id,CAST(a.code AS VARCHAR(30))||' '||COALESCE(lol.description, lsl.description, a.description) ",
         "FROM articles a ",
         "LEFT JOIN lan_articles lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = a.id)",
-        "LEFT JOIN lan_groups lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = a.id)" ,
+        "LEFT JOIN lan_articles lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = a.id)" ,
         "LEFT JOIN groups g ON (g.id = a.group_"+safeGroupLetter+"_id)",
         "WHERE 1=1 " +
-        "AND g.id IN ("+ string.Join(",", groupArray) + ")"
+        "AND g.id IN ("+ string.Join(",", groupArray.DefaultIfEmpty("NULL")) + ")"
       };
       this.clbArticles.FillListBox();
     }
@@ -46,15 +46,15 @@ namespace Report.ArticleAnalysis
 
     private void btnStartReport_Click(object sender, EventArgs e)
     {
-       // The form is disposed before the event is raised, so the checked list box is read after
+       // The form is disposed after the event is raised, so the checked list box is read before
        // Dispose.
-       this.Dispose();
        if (this.ArticlesSelected != null)
        {
         // The IDs of the checked articles are handed to the subscriber. If nobody subscribed,
         // nothing happens.
         this.ArticlesSelected(this.clbArticles.GetSelectedItemsIDs());
        }
+       this.Dispose();
     }
 
     protected override void Dispose(bool disposing)
