@@ -313,7 +313,7 @@ namespace Report.AuditLog
             this.cbActivity.ComboFillSql = null;
             this.cbActivity.DbController = null;
             this.cbActivity.DbFieldName = null;
-            this.cbActivity.LabelControl = this.lblActivityType;
+            this.cbActivity.LabelControl = this.lblActivity;
             this.cbActivity.Location = new System.Drawing.Point(473, 81);
             this.cbActivity.Name = "cbActivity";
             this.cbActivity.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
