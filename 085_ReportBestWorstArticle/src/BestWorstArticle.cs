@@ -1609,6 +1609,12 @@ namespace Report.BestWorstArticle
 					}
 					// Lists each sold article id once for the NOT IN test.
 					query += " GROUP BY a.id) ";
+					// The unsold part keeps only articles of the selected groups and types.
+					query += SqlHelper.GetIdListSqlFilter("g.id", clbGroups.GetSelectedItemsIDs()) + " ";
+					if (!chkNoTurnover.Checked)
+					{
+						query += "AND a.article_type = 1 ";
+					}
 					// This grouping matches the select list of the unsold part, one row per
 					// article and text combination.
 					query += "GROUP BY g.code, COALESCE(lg1.description, lg2.description, g.description), a.code, COALESCE(la1.description, la2.description, a.description), COALESCE(ln11.description, ln12.description, a.notes1), COALESCE(ln21.description, ln22.description, a.notes2), COALESCE(ln31.description, ln32.description, a.notes3) ";
