@@ -673,7 +673,7 @@ namespace Report.CustomerStatement {
             this.xrtcCustomerLoadHeader.Name = "xrtcCustomerLoadHeader";
             this.xrtcCustomerLoadHeader.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
             xrSummary1.FormatString = "Load: {0:N}";
-            xrSummary1.Running = DevExpress.XtraReports.UI.SummaryRunning.Group;
+            xrSummary1.Running = DevExpress.XtraReports.UI.SummaryRunning.None;
             this.xrtcCustomerLoadHeader.Summary = xrSummary1;
             this.xrtcCustomerLoadHeader.Text = "Load";
             this.xrtcCustomerLoadHeader.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopRight;
