@@ -337,7 +337,7 @@ namespace Report.CustomerStatement
             this.xrtcGrandTotalLoad.Name = "xrtcGrandTotalLoad";
             this.xrtcGrandTotalLoad.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
             this.xrtcGrandTotalLoad.StylePriority.UseTextAlignment = false;
-            this.xrtcGrandTotalLoad.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:N}", Running = DevExpress.XtraReports.UI.SummaryRunning.Page};
+            this.xrtcGrandTotalLoad.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:N}", Running = DevExpress.XtraReports.UI.SummaryRunning.Report};
             this.xrtcGrandTotalLoad.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleRight;
             this.xrtcGrandTotalLoad.Weight = 0.2000715934035746;
             // 
@@ -350,7 +350,7 @@ namespace Report.CustomerStatement
             this.xrtcGrandTotalAmount.Name = "xrtcGrandTotalAmount";
             this.xrtcGrandTotalAmount.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
             this.xrtcGrandTotalAmount.StylePriority.UseTextAlignment = false;
-            this.xrtcGrandTotalAmount.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:N}", Running = DevExpress.XtraReports.UI.SummaryRunning.Page};
+            this.xrtcGrandTotalAmount.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:N}", Running = DevExpress.XtraReports.UI.SummaryRunning.Report};
             this.xrtcGrandTotalAmount.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleRight;
             this.xrtcGrandTotalAmount.Weight = 0.17773128357259688;
             // 
@@ -363,7 +363,7 @@ namespace Report.CustomerStatement
             this.xrtcGrandTotalBonus.Name = "xrtcGrandTotalBonus";
             this.xrtcGrandTotalBonus.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
             this.xrtcGrandTotalBonus.StylePriority.UseTextAlignment = false;
-            this.xrtcGrandTotalBonus.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:N}", Running = DevExpress.XtraReports.UI.SummaryRunning.Page};
+            this.xrtcGrandTotalBonus.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:N}", Running = DevExpress.XtraReports.UI.SummaryRunning.Report};
             this.xrtcGrandTotalBonus.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleRight;
             this.xrtcGrandTotalBonus.Weight = 0.1308412828677246;
             // 
@@ -377,7 +377,7 @@ namespace Report.CustomerStatement
             this.xrtcGrandTotalCollected.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
             this.xrtcGrandTotalCollected.StylePriority.UsePadding = false;
             this.xrtcGrandTotalCollected.StylePriority.UseTextAlignment = false;
-            this.xrtcGrandTotalCollected.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:n2}", Running = DevExpress.XtraReports.UI.SummaryRunning.Page};
+            this.xrtcGrandTotalCollected.Summary = new DevExpress.XtraReports.UI.XRSummary {FormatString = "{0:n2}", Running = DevExpress.XtraReports.UI.SummaryRunning.Report};
             this.xrtcGrandTotalCollected.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleRight;
             this.xrtcGrandTotalCollected.Weight = 0.12739186975848518;
             this.PageHeader.Controls.AddRange(new DevExpress.XtraReports.UI.XRControl[] {this.xrpVariables, this.xrlTitle, this.xrpbLogo, this.xrHeaderLine});
