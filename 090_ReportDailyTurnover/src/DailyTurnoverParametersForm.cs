@@ -122,7 +122,7 @@ namespace Report.DailyTurnover
 			"t.bookkeeping_date BookkeepingDate, " +
 			"NULL WeekDay, " +
 			"COUNT(*) TransactionCount, " +
-			"SUM(€[t.total_amount)] TotalAmount, " +
+			"SUM(€[t.total_amount]) TotalAmount, " +
 			"ROUND((SUM(€[t.total_amount])/COUNT(*)), 2) AverageAmount " +
 			"FROM transactions t " +
 			"INNER JOIN shops on t.shop_id = shops.id " +
