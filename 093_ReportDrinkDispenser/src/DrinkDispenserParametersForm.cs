@@ -167,6 +167,7 @@ namespace Report.DrinkDispenser
             string operators = ReportParameterForm.GetCodesFromIDs("operators", clbOperators.GetSelectedItemsIDs(), Trl.T("All"), true);
             if (operators != Trl.T("All"))
             {
+                operators = "";
                 foreach (CheckedListBoxItem item in clbOperators.Items)
                 {
                     if (item.CheckState == CheckState.Checked)
