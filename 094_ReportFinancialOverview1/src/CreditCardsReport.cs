@@ -98,6 +98,7 @@ namespace Report.FinancialOverview1 {
     ReportParameterForm.RemoveColumnFromTable(xrtDetails, 4);
     // The right border sat on the removed net amount cell, so Amount now closes the row.
     xrcAmount.Borders = DevExpress.XtraPrinting.BorderSide.Right;
+    xrcAmount.StylePriority.UseBorders = false;
    }
 
    if (!visible) {
