@@ -181,7 +181,7 @@ namespace Report.FinancialOverview1
                    SqlHelper.GetIdListSqlFilter("w.till_id", clbTills.GetSelectedItemsIDs()) +
                    SqlHelper.GetIdListSqlFilter("w.operator_id", clbOperators.GetSelectedItemsIDs()) +
 
-    "AND tl.id=w.till_id AND shops.id=w.shop_id !!ShopsFilter " +
+    "AND w.delete_operator_id IS NULL AND tl.id=w.till_id AND shops.id=w.shop_id !!ShopsFilter " +
                   VisibilityAnalyser.GetShopIDMacroFromVisibility(
                   GetVisibilityCriteriaId().ToString())+")";
         }
@@ -206,7 +206,7 @@ namespace Report.FinancialOverview1
                   SqlHelper.GetIdListSqlFilter("w.shop_id", clbShops.GetSelectedItemsIDs()) +
                    SqlHelper.GetIdListSqlFilter("w.till_id", clbTills.GetSelectedItemsIDs()) +
                    SqlHelper.GetIdListSqlFilter("w.operator_id", clbOperators.GetSelectedItemsIDs()) +
-    "AND tl.id=w.till_id AND shops.id=w.shop_id !!ShopsFilter " +
+    "AND w.delete_operator_id IS NULL AND tl.id=w.till_id AND shops.id=w.shop_id !!ShopsFilter " +
                   VisibilityAnalyser.GetShopIDMacroFromVisibility(
                   GetVisibilityCriteriaId().ToString()) ).ToString());
             string tillIdsList =string.Join(",", tillIdList.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
