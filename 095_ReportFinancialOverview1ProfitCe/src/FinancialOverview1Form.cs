@@ -722,7 +722,8 @@ namespace Report.FinancialOverview1.ProfitCenter
 					VisibilityAnalyser.GetShopIDMacroFromVisibility(GetVisibilityCriteriaId().ToString()) +
 					SqlHelper.GetIdListSqlFilter("t.shop_id", new StringCollection[1] { clbShops.GetSelectedItemsIDs() }) +
 					SqlHelper.GetIdListSqlFilter("t.till_id", new StringCollection[1] { clbTills.GetSelectedItemsIDs() }) +
-					SqlHelper.GetIdListSqlFilter("t.operator_id", new StringCollection[1] { clbOperators.GetSelectedItemsIDs() });
+					SqlHelper.GetIdListSqlFilter("t.operator_id", new StringCollection[1] { clbOperators.GetSelectedItemsIDs() }) +
+					SqlHelper.GetIdListSqlFilter("t.profit_center_activity_id", new StringCollection[1] { clbActivities.GetSelectedItemsIDs() });
 			}
 		}
 
@@ -1046,8 +1047,8 @@ namespace Report.FinancialOverview1.ProfitCenter
 			}
 
 			query += "AND ta.delete_operator_id IS NULL " +
-				"GROUP BY op.id, shops.code, op.code, op.description " +
-			"ORDER BY shops.code, op.code";
+				"GROUP BY op.id, op.code, op.description " +
+			"ORDER BY op.code";
 
 			return ApplyChangeRatio(query, "t");
 		}
@@ -1302,7 +1303,7 @@ namespace Report.FinancialOverview1.ProfitCenter
 			{
 				query =
 					"SELECT null dummy,";
-                query += "v.code vat_code, COALESCE(lv1.description, lv2.description, v.description) vat_description, tv.vat_percent vat_percent, SUM(€[tv.gross_amount]) gross_amount, SUM(tv.vat_amount) vat_amount, SUM(tv.net_amount) net_amount FROM shops INNER JOIN transactions t ON t.shop_id = shops.id " +
+                query += "v.code vat_code, COALESCE(lv1.description, lv2.description, v.description) vat_description, tv.vat_percent vat_percent, SUM(€[tv.gross_amount]) gross_amount, SUM(€[tv.vat_amount]) vat_amount, SUM(€[tv.net_amount]) net_amount FROM shops INNER JOIN transactions t ON t.shop_id = shops.id " +
                     "LEFT JOIN transaction_causals tcau ON tcau.id=t.transaction_causal_id, trans_vats tv " +
                     "LEFT JOIN vats v ON (v.id = tv.vat_id) " +
                     "LEFT JOIN lan_vats lv1 ON (lv1.parent_id = v.id AND lv1.field_name = 'DESCRIPTION' AND lv1.language_id = " + QUAVORIX.Translation.Trl.LanguageCodeToHash(ReportLanguage).ToString() + ") " +
@@ -1538,8 +1539,8 @@ namespace Report.FinancialOverview1.ProfitCenter
 		/// <summary>
 		/// Gross here already includes VAT, so VAT is extracted the same way as for groups, and net
 		/// is whatever remains after rounding. Example: gross 110.00 at 10% gives VAT 10.00 and net
-		/// 100.00. This is skipped when VatToResume is set, because that query already supplies VAT
-		/// and net from trans_vats.
+		/// 100.00. This is skipped when VatToResume is set outside prepay mode, because that query
+		/// already supplies VAT and net from trans_vats.
 		/// </summary>
 		private void UpdateVatsCalculatedFields(DataSet dataSet)
 		{
@@ -1726,7 +1727,7 @@ namespace Report.FinancialOverview1.ProfitCenter
 			UpdateGroupsCalculatedFields(dsGroups);
 
 			// Calcolo VATs if required
-			if (!VatToResume)
+			if (CustomersForm.UsePrepayMode || !VatToResume)
 			{
 				UpdateVatsCalculatedFields(dsVats);
 			}
