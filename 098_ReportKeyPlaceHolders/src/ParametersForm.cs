@@ -106,7 +106,7 @@ namespace Report.KeyPlaceHolders
             {
                             "SELECT id, CAST(code AS VARCHAR(30)) || ' ' || description " +
                                 "          FROM shops" +
-                                " WHERE " + SqlHelper.GetFilterList(clbLocations.CLB.GetSelectedItemsIDs(), "location_id") +
+                                " WHERE 1=1 " + SqlHelper.GetFilterList(clbLocations.CLB.GetSelectedItemsIDs(), "location_id") +
                                 " !!ShopsFilter !!AdminShopFilter" +
                                 " ORDER BY code"
             };
