@@ -197,6 +197,7 @@ namespace Report.Menu
             // WHERE
 
             sql += " WHERE t.delete_operator_id IS NULL " +
+            "AND ta.delete_operator_id IS NULL " +
             "AND ac.causal_type = 1 " +
             "AND COALESCE(tcau.in_statistics,1) = 1 " +
             "AND t.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
@@ -256,6 +257,7 @@ namespace Report.Menu
             // WHERE
 
             sql += " WHERE t.delete_operator_id IS NULL " +
+            "AND ta.delete_operator_id IS NULL " +
             "AND ac.causal_type = 2 " +
             "AND COALESCE(tcau.in_statistics,1) = 1 " +
             "AND t.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
