@@ -249,12 +249,17 @@ namespace Report.OrderAndDelivery
 
                 if (orderRow == null || orderRow.IsTransactionDataNull())
                 {
+                    if (orderRow != null && (payments.Count > 0 || payTypes.Count > 0))
+                    {
+                        dataSet.OrderData.Rows.Remove(orderRow);
+                        continue;
+                    }
                     i++;
                     continue;
                 }
 
                 // Each stored transaction is a Base64 string of a compressed object that must
-                // decompress to an XML string. A null value was skipped above; any other malformed
+                // decompress to an XML string. A null value was handled above; any other malformed
                 // value throws here and aborts the whole report.
                 string xmlString = (string)CompressionHelper.DecompressObject(Convert.FromBase64String(orderRow.TransactionData));
                 XmlDocument xmlTransactiondata = new XmlDocument();
