@@ -343,7 +343,7 @@ namespace Report.ProfilePermissions
             }
             // Sorting comes after all additions, so each added default row sits next to the
             // fetched rows of the same operator and type instead of at the end of the table.
-            SortDataTable(operatorData.operators.DataSet, "operators", new[] { "itemType", "o.id operator_id" });
+            SortDataTable(operatorData.operators.DataSet, "operators", new[] { "itemType", "operator_id" });
         }
 
         private void ProcessProfilesLandscaperReportDataSet(ProfilePermissionLandscapeDataset profileDataForLandscape, ProfilePermissionsDataset profileData, List<int> profilesId)
