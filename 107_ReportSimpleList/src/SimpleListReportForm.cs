@@ -141,7 +141,7 @@ namespace Report.SimpleList
                           "p.price price " +
                         "FROM articles a " +
                         "INNER JOIN visibility_criteria vc ON vc.id = a.visibility_criteria_id " +
-                        "LEFT JOIN prices p ON a.id = p.article_id " +
+                        "LEFT JOIN prices p ON a.id = p.article_id AND p.pricelevel_id = {2} " +
                         "LEFT JOIN lan_articles lola ON (lola.field_name = 'DESCRIPTION'  AND lola.language_id = {3} AND lola.parent_id = a.id) " +
                         "LEFT JOIN lan_articles losa ON (losa.field_name = 'SHORT_DESCRIPTION'  AND losa.language_id = {3} AND losa.parent_id = a.id) " +
                         "INNER JOIN measure_units mu ON (a.measure_unit_id = mu.id) " +
@@ -155,8 +155,6 @@ namespace Report.SimpleList
                         "LEFT JOIN Vats v3 ON v3.id = a.vat3_id " +
                         "LEFT JOIN Vats v4 ON v4.id = a.vat4_id " +
                         "WHERE 1 = 1 " +
-                        "AND p.pricelevel_id = {2} " +
-                        "OR p.pricelevel_id IS NULL " +
                         "!!VisibilityChildFilter(a.) " +
                         "ORDER BY a.Code", no, yes, priceLevel, Trl.LanguageCodeToHash(ReportLanguage));
         }
