@@ -184,7 +184,6 @@ namespace Report.SubsidyInvoicing
             xrtCompanyFooter.StyleName = "Footer2";
             CompanyFooter.Controls.Add(xrtCompanyFooter);
             CompanyFooter.BeforePrint += new PrintEventHandler(CompanyFooter_BeforePrint);
-            CompanyFooter.AfterPrint += new System.EventHandler(companyFooter_AfterPrint);
 
             // ---------- grand totals and the legend of the scaling periods ----------
             ReportFooter = new ReportFooterBand { Name = "ReportFooter", HeightF = 205F };

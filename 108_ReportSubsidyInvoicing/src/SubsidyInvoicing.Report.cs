@@ -364,22 +364,6 @@ namespace Report.SubsidyInvoicing
 
 
         /// <summary>
-        /// Runs after the footer has printed, so the page break set here applies to the next
-        /// company footer. Once the last data row is reached, no break is set, so no page is
-        /// started after the final company.
-        /// </summary>
-        private void companyFooter_AfterPrint(object sender, EventArgs e)
-        {
-            if (NewPageAfterCompany)
-            {
-                this.CompanyFooter.PageBreak = (lastFooter == false ? PageBreak.BeforeBandExceptFirstEntry : PageBreak.None);
-            }
-            else
-            {
-                this.CompanyFooter.PageBreak = PageBreak.None;
-            }
-        }
-        /// <summary>
         /// Rows with a zero amount are skipped unless zero amounts are requested. A null value
         /// converts to 0 and is skipped as well.
         /// </summary>
@@ -414,8 +398,14 @@ namespace Report.SubsidyInvoicing
             }
         }
 
+        /// <summary>
+        /// The page break is set before the footer prints, so it follows this company's footer.
+        /// Once the last data row is reached, no break is set, so no page is started after the
+        /// final company.
+        /// </summary>
         private void CompanyFooter_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
+            this.CompanyFooter.PageBreak = (NewPageAfterCompany && lastFooter == false ? PageBreak.AfterBand : PageBreak.None);
             if (Convert.ToDecimal(this.xrtcCompanyFooterSpentAmount.Summary.GetResult()) == 0 && PrintZeroAmount == false)
             {
                 e.Cancel = true;
