@@ -164,7 +164,7 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
         #region CreateQueryForDetails
         /// <summary>
         /// Returns one row per transaction subsidy, used for the detail band and as the source of
-        /// scalable values. The result must be ordered by datakey for the early exit in
+        /// scalable values. The result must be ordered by customer and subsidy for the early exit in
         /// PostProcess.
         /// </summary>
         private string CreateQueryForDetails()
@@ -177,7 +177,7 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
                           LEFT JOIN CUSTOMERS cust ON(t.card_num=cust.card_num) 
                           JOIN subsidies s ON s.id = ts.subsidy_id
                           JOIN tills tl ON t.till_id = tl.id
-                          LEFT JOIN trans_discounts td ON td.hash_code = ts.discount_hash_code
+                          LEFT JOIN trans_discounts td ON td.hash_code = ts.discount_hash_code AND td.transaction_id = t.id
                           WHERE t.BOOKKEEPING_DATE BETWEEN " + SqlHelper.TO_DATE(edDateFrom.DateTime, false) +
                     " AND " + SqlHelper.TO_DATE(edDateTo.DateTime, false) +
                     @" AND t.DELETE_OPERATOR_ID IS NULL
@@ -202,8 +202,8 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
 
             }
 
-            // datakey must stay the first sort key, because of the contiguity rule in PostProcess.
-            sql += "ORDER BY datakey, transaction_date, trans_num";
+            // Customer and subsidy must stay the first sort keys, because of the contiguity rule in PostProcess.
+            sql += "ORDER BY COALESCE(cust.card_num,t.card_num), s.code, datakey, transaction_date, trans_num";
             return sql;
         }
         #endregion
@@ -410,7 +410,7 @@ WHERE  t.bookkeeping_date BETWEEN {0} AND {1}
                         {
                             rowDetails.passages = "0";
                         }
-                        // Relies on DetailsDataTable being ordered by datakey. Matching detail
+                        // Relies on DetailsDataTable being ordered by customer and subsidy. Matching detail
                         // rows are contiguous, so the scan stops at the first non-matching row
                         // after a run of matches. If that order changes, later matches are missed.
                         if (keyView == GetCustomerSubsidyKeyFromDataKey(rowDetails.datakey))
