@@ -130,6 +130,8 @@ namespace Report.SystemConfiguration
         summaryTable.Columns["conf_type"].DefaultValue = row["applicationType"];
         summaryTable.Columns["conf_name"].DefaultValue = row["applicationName"];
         summaryTable.Columns["conf_last_update_timestamp"].DefaultValue = row["last_update_timestamp"];
+        if (string.IsNullOrEmpty(row["CONFIGURATION_DATA"].ToString()))
+          continue;
         DataSet xml = new DataSet();
         StringReader reader = new StringReader(row["CONFIGURATION_DATA"].ToString());
         try
@@ -144,8 +146,8 @@ namespace Report.SystemConfiguration
         {
           reader.Close();
         }
-        // Only the first table read from the XML is merged. A snapshot that yields no tables, such
-        // as an empty string, adds no detail rows.
+        // Only the first table read from the XML is merged. A snapshot that yields no tables adds
+        // no detail rows.
         if (xml.Tables.Count > 0)
           summaryTable.Merge(xml.Tables[0]);
       }
