@@ -396,7 +396,7 @@ namespace Report.TransactionTime
             }
 
             report.xrlPrintedBy.Text = this.TranslateReport("Printed by {0} ", Globals.Operator["description"]);
-            report.xrlParameter.Text = this.TranslateReport("{0}", string.IsNullOrEmpty(ReportLanguage) ? TranslateReport("None") : this.dbReportParameterSaver.ParameterSetName);
+            report.xrlParameter.Text = this.TranslateReport("{0}", string.IsNullOrEmpty(this.dbReportParameterSaver.ParameterSetName) ? TranslateReport("None") : this.dbReportParameterSaver.ParameterSetName);
 
             string shopList = GetCodesFromIDs("shops", clbShops.GetSelectedItemsIDs(), TranslateReport("All"), true);
             report.xrlShops.Text = shopList;
