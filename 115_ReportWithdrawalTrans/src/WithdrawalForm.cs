@@ -628,13 +628,12 @@ namespace Report.WithdrawalTrans
                 "€[wdt.amount] amount_wdt, " +
                 "CASE WHEN wdt.withdrawal_type = 1 THEN '{0}' ELSE '{1}' END type_wdt, " +
                 "wdt.comment_text comment_wdt " +
-                "FROM withdrawal_transactions wdt, " +
+                "FROM withdrawal_transactions wdt " +
+                "LEFT JOIN operators o ON o.id = wdt.operator_id, " +
                 "withdrawals wd, " +
                 "tills t, " +
-                "operators o, " +
                 "shops ", withdrawalStr, depositStr);
             query += "where wdt.till_id = t.id and wdt.withdrawal_id = wd.id " +
-                "and ((wdt.operator_id is not null and wdt.operator_id = o.id) or wdt.operator_id is null) " +
                 "and wdt.shop_id = shops.id " +
                 "and wdt.delete_operator_id is null " +
                 "and wdt.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
@@ -657,7 +656,7 @@ namespace Report.WithdrawalTrans
             else
             {
                 if (timeFrom >= 0)
-                    query += "AND (DATE_MINUTES(wdt.withdrawal_date)>=" + timeFrom;
+                    query += "AND (DATE_MINUTES(wdt.withdrawal_date)>=" + timeFrom + " ";
 
                 if (timeTo <= 1439)
                     query += "OR DATE_MINUTES(wdt.withdrawal_date)<=" + timeTo + ")"; 
