@@ -276,15 +276,39 @@ namespace QUAVORIX.Admin.Components
 						return;
 					}
 
-					// This changes only the cell. The availableColors array and SharedCustomColors
-					// are left unchanged, so in Shared mode the next redraw restores the shared
-					// colour.
+					// The edit is stored in the cell, the availableColors array and, in Shared
+					// mode, SharedCustomColors, so the next redraw keeps it.
 					cell.BackColor = frm.SelectedColor;
+					StoreCustomColor(cell, frm.SelectedColor);
 				}
 			}
 			colorResult = cell.BackColor;
 			ColorChosen?.Invoke(this, new ColorChosenEventArgs(colorResult, e.Button));
             ShowSelectedColor(colorResult, false);
+		}
+
+		private void StoreCustomColor(LabelControl cell, Color color)
+		{
+			for (int r = TotalRows - CustomColorRows; r < TotalRows; r++)
+			{
+				for (int c = 0; c < TotalColumns; c++)
+				{
+					if (colorCells[c, r] != cell)
+					{
+						continue;
+					}
+					availableColors[c, r] = color;
+					if (CustomColorsMode == ColorsMode.Shared)
+					{
+						int index = (r - (TotalRows - CustomColorRows)) * TotalColumns + c;
+						Color[] shared = new Color[Math.Max(SharedCustomColors.Length, index + 1)];
+						SharedCustomColors.CopyTo(shared, 0);
+						shared[index] = color;
+						SharedCustomColors = shared;
+					}
+					return;
+				}
+			}
 		}
         #endregion
 
@@ -408,9 +432,10 @@ namespace QUAVORIX.Admin.Components
             bool colorFound = false;
             currentColor.Visible = false;
 
-            // This scans rows from 0, so in custom-only mode it checks rows 0 and 1, not the rows
-            // that are shown.
-            for (int r = 0; r < DisplayedRows; r++)
+            // This scans only the rows that are shown; in custom-only mode those are the custom
+            // rows.
+            int firstRow = DisplayedColors == ColorDisplay.CustomColors ? TotalRows - CustomColorRows : 0;
+            for (int r = firstRow; r < firstRow + DisplayedRows; r++)
             {
                 for (int c = 0; c < DisplayedColumns; c++)
                 {
