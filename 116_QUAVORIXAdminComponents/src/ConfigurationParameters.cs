@@ -294,14 +294,14 @@ namespace QUAVORIX.Admin.Components
             catch (Exception ex)
             {
                 // A record that fails to load or apply is deleted so the next save inserts a fresh
-                // one; the error is logged only in this case.
+                // one; the error is always logged.
                 if(parameters != null) // delete broken parameters
                 {
                     Globals.DeleteRecord(parameters);
                     parameters = null;
-
-                    Trace.LogException(ex);
                 }
+
+                Trace.LogException(ex);
             }
         }
 
@@ -334,6 +334,9 @@ namespace QUAVORIX.Admin.Components
                     SaveQuickAccessForms(rcMain.Toolbar.ItemLinks);
                     RibbonMinimized = rcMain.Minimized;
                     Serializator XmlSer = new Serializator();
+
+                    if (parameters == null)
+                        parameters = Globals.SelectRecord(string.Format("SELECT * FROM user_admin_parameters WHERE operator_id = {0}", Globals.Operator.ID));
 
                     if (parameters == null)
                     {
