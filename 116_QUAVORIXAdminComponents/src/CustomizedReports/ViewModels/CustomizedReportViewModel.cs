@@ -78,7 +78,7 @@ namespace QUAVORIX.Admin.Components.CustomizedReports.ViewModels
             {
                 // Descriptions are compared case-sensitively against the in-memory list. A match
                 // asks before overwriting, and answering No saves nothing.
-                var sameName = CustomizedReports.FirstOrDefault(x => x.Description == description);
+                var sameName = CustomizedReports.FirstOrDefault(x => x.ID != null && x.Description == description);
                 if (sameName != null)
                 {
                     if (QUAVORIXMessageBox.Show(Trl.T("'{0}' already exists, do you want to replace it?", description), Trl.T("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
