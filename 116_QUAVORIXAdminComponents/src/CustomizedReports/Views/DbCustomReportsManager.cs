@@ -105,7 +105,7 @@ namespace QUAVORIX.Admin.Components.CustomizedReports.Views
                     parent.Cursor = Cursors.Default;
                 }
             }
-            else if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Minus)
+            else if (e.Button.Kind == DevExpress.XtraEditors.Controls.ButtonPredefines.Minus && _comboBox.SelectedItem != null)
                 if (QUAVORIXMessageBox.Show(FindForm(), Trl.T("Do you want to delete '{0}'?", ((Models.DbCustomizedReport)_comboBox.SelectedItem).Description), Trl.T("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     ViewModel.RemoveClicked();
