@@ -29,17 +29,20 @@ namespace QUAVORIX.Admin.Components.CustomizedReports.Views.Handlers
                 this._form.Cursor = Cursors.WaitCursor;
 
                 List<XtraReport> allreports = new List<XtraReport>();
+                List<XRDesignPanel> panels = new List<XRDesignPanel>();
                 foreach ( BaseDocument doc in _form.DesignMdiController.XtraTabbedMdiManager.View.Documents)
                 {
                     // Tabs whose form is not a design panel are skipped.
                     if (doc.Form is XRDesignPanelForm designPanel)
                     {
                         allreports.Add(designPanel.DesignPanel.Report);
-                        designPanel.DesignPanel.ReportState = ReportState.Saved;
+                        panels.Add(designPanel.DesignPanel);
                     }
                 }
 
                 _form.ViewModel.Save(allreports, false);
+                foreach (XRDesignPanel panel in panels)
+                    panel.ReportState = ReportState.Saved;
                 // The title takes the description of the view model's selected report.
                 this._form.Text = string.Format("Report Designer - {0}",this._form.ViewModel.SelectedCustomizedReport.Description);
             }
