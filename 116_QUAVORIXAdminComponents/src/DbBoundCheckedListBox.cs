@@ -288,11 +288,11 @@ namespace QUAVORIX.Admin.Components
                     }
 
                     // IDs are matched as exact strings, so "1,4" checks the items with ID 1 and 4,
-                    // while " 4" with a space matches nothing. A repeated ID such as "3,3" makes
-                    // Add throw, and no item is changed.
+                    // while " 4" with a space matches nothing. A repeated ID such as "3,3" is
+                    // kept once.
                     SortedList<String, String> values = new SortedList<String, String>(valuesArr.Length);
                     foreach (String st in valuesArr)
-                        values.Add(st, st);
+                        values[st] = st;
 
                     // Indeterminate tells event handlers this bulk change comes from the db value,
                     // not from a button.
