@@ -446,7 +446,9 @@ namespace QUAVORIX.Admin.Components
 					g.FillRectangle(lbr, c1rect);
 					// Marge
 					c1rect.Inflate(0, -1);
-					g.DrawString(DP, this.Font, new SolidBrush(this.ForeColor), c1rect, sf);
+					using (Brush textBrush = new SolidBrush(this.ForeColor))
+						g.DrawString(DP, this.Font, textBrush, c1rect, sf);
+					sf.Dispose();
 				}
 			}
 			else
@@ -526,7 +528,8 @@ namespace QUAVORIX.Admin.Components
 						lBrush = new SolidBrush(ReadOnlyColor);
 					}
 					e.Graphics.FillRectangle(lBrush, e.Bounds);
-					e.Graphics.DrawString(item.ToString(), e.Appearance.Font, new SolidBrush(e.Appearance.ForeColor), e.Bounds);
+					using (Brush textBrush = new SolidBrush(e.Appearance.ForeColor))
+						e.Graphics.DrawString(item.ToString(), e.Appearance.Font, textBrush, e.Bounds);
 					// Marks the item as drawn so the default drawing does not paint over it.
 					e.Handled = true;
 					lBrush.Dispose();
