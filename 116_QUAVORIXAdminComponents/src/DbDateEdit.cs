@@ -171,8 +171,8 @@ namespace QUAVORIX.Admin.Components
         {
             // A null date is accepted only when Nullable is true. Otherwise the value must lie
             // between SqlDateTime.MinValue and MaxValue, both inclusive.
-            if (this.Nullable && (this.DbValue == DBNull.Value))
-                return true;
+            if (this.DbValue == DBNull.Value)
+                return this.Nullable;
             else
                 return (((DateTime)this.DbValue) >= (DateTime)System.Data.SqlTypes.SqlDateTime.MinValue) && (((DateTime)this.DbValue) <= (DateTime)System.Data.SqlTypes.SqlDateTime.MaxValue);
         }
