@@ -109,7 +109,7 @@ namespace QUAVORIX.Admin.Components
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            foreach (int rh in myView.GetSelectedRows())
+            foreach (int rh in myView.GetSelectedRows().OrderByDescending(h => h))
             {
                 myView.DeleteRow(rh);
             }
@@ -203,7 +203,7 @@ namespace QUAVORIX.Admin.Components
         private bool RebaseWeights()
         {
             weight = minUsableWeight;
-            for (var cpt = 0; cpt < myView.RowCount - 1; cpt++)     // we're starting from 0
+            for (var cpt = 0; cpt < myView.DataRowCount; cpt++)     // we're starting from 0
             {
                 myView.GetDataRow(cpt)[FldNamePriority] = weight++;
             }
