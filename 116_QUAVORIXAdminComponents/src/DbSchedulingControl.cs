@@ -193,7 +193,7 @@ namespace QUAVORIX.Admin.Components
         public DateTime LastExecution
         {
             // Parses the text form of the stored value using the current culture.
-            get { return DateTime.Parse(edLastExecution.DbValue.ToString()); }
+            get { return edLastExecution.DbValue == DBNull.Value ? DateTime.MinValue : DateTime.Parse(edLastExecution.DbValue.ToString()); }
         }
 
         public TimeSpan StartTime
@@ -232,9 +232,9 @@ namespace QUAVORIX.Admin.Components
                 SelectedDayRecurrencesInMonth,
                 SelectedDaysOfMonth,
                 SelectedMonths,
-                new TimeSpan(SafeConvert.ToInt32(tmEdtStartTime.DbValue)),
+                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStartTime.DbValue), 0),
                 chkRepeatExecution.Checked,
-                new TimeSpan(SafeConvert.ToInt32(tmEdtStopTime.DbValue)),
+                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStopTime.DbValue), 0),
                 SafeConvert.ToInt32(edRepeatPeriodMinutes.DbValue),
                 edLastExecution.DbValue == DBNull.Value ? DateTime.MinValue : (DateTime)edLastExecution.DbValue);
         }
