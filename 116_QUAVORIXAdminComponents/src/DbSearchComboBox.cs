@@ -360,11 +360,13 @@ namespace QUAVORIX.Admin.Components
             edit.ForeColor = color;
 
             using (GraphicsCache cache = new GraphicsCache(e.Graphics))
+            using (SolidBrush textBrush = new SolidBrush(color))
             {
-                cache.DrawString(comboString, this.Font, new SolidBrush(color), rect, strfmt);
+                cache.DrawString(comboString, this.Font, textBrush, rect, strfmt);
             }
 
             backgroundBrush.Dispose();
+            strfmt.Dispose();
         }
         private void DbSearchComboBox_QueryPopUp(object sender, System.ComponentModel.CancelEventArgs e)
         {
