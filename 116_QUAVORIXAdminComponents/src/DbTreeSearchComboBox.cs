@@ -479,9 +479,13 @@ namespace QUAVORIX.Admin.Components
                 col = this.Properties.AppearanceDisabled.ForeColor;
             }
             edit.ForeColor = col;
-            e.Graphics.DrawString(comboString, Font, new SolidBrush(col), r, sf);
+            using (SolidBrush textBrush = new SolidBrush(col))
+            {
+                e.Graphics.DrawString(comboString, Font, textBrush, r, sf);
+            }
 
             b.Dispose();
+            sf.Dispose();
         }
         private void DbSearchComboBox_QueryPopUp(object sender, System.ComponentModel.CancelEventArgs e)
         {
