@@ -88,8 +88,8 @@ namespace QUAVORIX.Admin.Components
 
 		private void FormSizeChanged(object o, EventArgs e)
 		{
-			// A resizer that was never added to a container has no Site, so it never resizes.
-			if (enabled && Site != null && !Site.DesignMode)
+			// A resizer that was never added to a container has no Site and resizes at run time.
+			if (enabled && (Site == null || !Site.DesignMode))
 			{
 				resized = true;
 				// Suspended so the child moves below do not raise Layout on the main control and
