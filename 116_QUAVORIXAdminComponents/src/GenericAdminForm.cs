@@ -35,6 +35,8 @@ namespace QUAVORIX.Admin.Components
 
 		public GenericAdminForm()
 		{
+			RelativeRibbonPagePosition = RelativeItemPositionStyle.After;
+			RelativeRibbonPageGroupPosition = RelativeItemPositionStyle.After;
 			InitializeComponent();
 		}
 
@@ -153,7 +155,7 @@ namespace QUAVORIX.Admin.Components
 				// letter case maps to the translated "Tools" page.
 				if (string.IsNullOrEmpty(ribbonPageName) && MenuName != null)
 				{
-					return MenuName.ToLower() == "bsitools" ? Trl.T("Tools") : MenuName;
+					return MenuName.ToLowerInvariant() == "bsitools" ? Trl.T("Tools") : MenuName;
 				}
 
 				return ribbonPageName;
