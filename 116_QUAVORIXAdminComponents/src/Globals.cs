@@ -167,7 +167,7 @@ namespace QUAVORIX.Admin.Components {
     /// <param name="getID">Whether the ID should be retrieved after the insert</param>
     public static void InsertRecord(ref DbDataRecord record, bool getID = true) {
       int operatorID = (Operator != null) ? Operator.ID : 0;
-      server.InsertRecord(DbAlias, operatorID, Environment.MachineName, ref record, getID, AuthenticatedUserUsername);
+      Server.InsertRecord(DbAlias, operatorID, Environment.MachineName, ref record, getID, AuthenticatedUserUsername);
     }
 
     /// <summary>
@@ -262,7 +262,7 @@ namespace QUAVORIX.Admin.Components {
       List<DbDataTable> orginalTables = new List<DbDataTable>();
       try {
         orginalTables = record.DetachOriginalChildTables();
-        server.UpdateRecord(DbAlias, operatorID, Environment.MachineName, ref record, AuthenticatedUserUsername);
+        Server.UpdateRecord(DbAlias, operatorID, Environment.MachineName, ref record, AuthenticatedUserUsername);
       } catch (Exception ex) {
         record.AttachOriginalChildTables(orginalTables);
         throw;
@@ -296,7 +296,7 @@ namespace QUAVORIX.Admin.Components {
     /// <returns>The number of confirmed deletions (0 or 1)</returns>
     public static int DeleteRecord(DbDataRecord record) {
       int operatorID = Operator == null ? 0 : Operator.ID;
-      return server.DeleteRecord(DbAlias, operatorID, Environment.MachineName, record, AuthenticatedUserUsername);
+      return Server.DeleteRecord(DbAlias, operatorID, Environment.MachineName, record, AuthenticatedUserUsername);
     }
 
     // mulitple ---------------------------------------------------------
@@ -377,17 +377,18 @@ namespace QUAVORIX.Admin.Components {
           string host;
           bool ssl;
           int port;
-          UriHelper.NomalizeConnectionString(newConnectionParameters.ConnectionString, out dbAlias, out host, out ssl, out port);
+          string normalizedDbAlias;
+          UriHelper.NomalizeConnectionString(newConnectionParameters.ConnectionString, out normalizedDbAlias, out host, out ssl, out port);
 
           IAdminDbAccess newAdminDbAccess;
           ServerConnectionTypes ConnectionType;
           string newDbAlias;
           AdminConnectionHelper.CreateAdminServerObject(newConnectionParameters, out newAdminDbAccess, out ConnectionType, out newDbAlias);
-          newAdminDbAccess.Ping(dbAlias); // To interupt the connection has to be established
+          newAdminDbAccess.Ping(normalizedDbAlias); // To interupt the connection has to be established
 
 
           if (ReplaceIniFileConnection(connectionParameters.ConnectionString, assembledConnection)) {
-            newAdminDbAccess.ExecuteSql(DbAlias, sqlDeleteNotExecutedChanged);
+            newAdminDbAccess.ExecuteSql(normalizedDbAlias, sqlDeleteNotExecutedChanged);
             ConnectionParameter = newConnectionParameters;
             newAdminDbAccess.Ping(DbAlias); // To interupt the connection has to be established
             return true;
@@ -1049,9 +1050,11 @@ namespace QUAVORIX.Admin.Components {
         string[] versionComponents =
           SafeConvert.ToString(tillVersion["version"]).Split('.');
         if (versionComponents.Length >= 3
-            && SafeConvert.ToInt32(versionComponents[0]) <= 4
-            && SafeConvert.ToInt32(versionComponents[1]) <= 5
-            && SafeConvert.ToInt32(versionComponents[2]) < 19) {
+            && (SafeConvert.ToInt32(versionComponents[0]) < 4
+                || SafeConvert.ToInt32(versionComponents[0]) == 4
+                   && (SafeConvert.ToInt32(versionComponents[1]) < 5
+                       || SafeConvert.ToInt32(versionComponents[1]) == 5
+                          && SafeConvert.ToInt32(versionComponents[2]) < 19))) {
           return true;
         }
       }
