@@ -789,7 +789,10 @@ namespace QUAVORIX.Admin.Components
 					//do the backcolor
 					e.Graphics.FillRectangle(backBrush, e.Bounds);
 					//print the text
-					e.Graphics.DrawString(e.Item.ToString(), e.Appearance.Font, new System.Drawing.SolidBrush(e.Appearance.ForeColor), e.Bounds);
+					using (System.Drawing.Brush foreBrush = new System.Drawing.SolidBrush(e.Appearance.ForeColor))
+					{
+						e.Graphics.DrawString(e.Item.ToString(), e.Appearance.Font, foreBrush, e.Bounds);
+					}
 					//mark as handled so that the default drawing is skipped
 					e.Handled = true;
 					backBrush.Dispose();
@@ -1125,7 +1128,7 @@ namespace QUAVORIX.Admin.Components
 			if (e.EditValue != null)
 			{
 				DataRow dataRow = GetDataRow();
-				if (dataRow != null)
+				if (dataRow != null && dataRow[Name].ToString() == e.EditValue.ToString())
 				{
 					// first try to show already known description  
 					e.DisplayText = dataRow[Name + "_LOOKUP"].ToString();
