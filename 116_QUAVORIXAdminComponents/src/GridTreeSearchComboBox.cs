@@ -139,7 +139,7 @@ namespace QUAVORIX.Admin.Components
 		public string GetItemDescription(object fieldValue)
 		{
 			string nullDescription, comboString;
-			PopupControl.GetCodeDescription(fieldValue, out nullDescription, out comboString);
+			GetCodeDescription(fieldValue, out nullDescription, out comboString);
 			return nullDescription + " " + comboString;
 		}
 
@@ -188,11 +188,11 @@ namespace QUAVORIX.Admin.Components
 				e.DisplayText = NullDescription;
 				return;
 			}
-			// With a focused row, the stored "_LOOKUP" text wins over a popup lookup.
+			// With a focused row holding this id, the stored "_LOOKUP" text wins over a popup lookup.
 			if (e.EditValue != null)
 			{
 				DataRow row = GetDataRow();
-				if (row != null)
+				if (row != null && Convert.ToString(row[this.Name]) == Convert.ToString(e.EditValue))
 				{
 					e.DisplayText = row[this.Name + "_LOOKUP"].ToString();
 					return;
