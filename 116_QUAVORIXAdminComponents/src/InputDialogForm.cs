@@ -59,6 +59,7 @@ namespace QUAVORIX.Admin.Components
             answer = "";
             DialogResult dr = dlg.ShowDialog();
             if (dr == DialogResult.OK) answer = dlg.edtAnswer.Text;
+            dlg.Dispose();
             return dr;
         }
 
