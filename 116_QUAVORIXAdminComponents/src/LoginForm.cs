@@ -79,6 +79,7 @@ namespace QUAVORIX.Admin.Components
         public LoginForm()
         {
             InitializeComponent();
+            btnCancel.DialogResult = DialogResult.None;
         }
 
         protected override void Dispose(bool disposing)
@@ -239,6 +240,7 @@ namespace QUAVORIX.Admin.Components
                         AuthenticatedUser = frm.loginData
                     };
                 }
+                frm.Dispose();
             }
             return result;
         }
