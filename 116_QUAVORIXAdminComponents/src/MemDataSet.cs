@@ -139,11 +139,13 @@ namespace QUAVORIX.Admin.Components
             {
                 if (null != this.GetForeignKey)
                 {
-                    // With no GetForeignKey handler the field stays DBNull, and Convert.ToInt32
-                    // below then throws.
+                    // With no GetForeignKey handler the field stays DBNull, and the record is
+                    // then not stored.
                     record[structure.ForeignKeyField] = this.GetForeignKey();
                 }
                 row[structure.ForeignKeyField] = record[structure.ForeignKeyField];
+                if (record[structure.ForeignKeyField] is System.DBNull)
+                    return;
             }
             // The master key must be an int ID held in the master DbDataTable; if no such master
             // exists the record is silently not stored.
