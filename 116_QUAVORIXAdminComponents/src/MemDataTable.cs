@@ -71,8 +71,10 @@ namespace QUAVORIX.Admin.Components
                 j += data.Substring(j - 1, i - j + 1).LastIndexOf(',');
                 // Type.GetType returns null for a name it cannot resolve; the column then keeps
                 // DataColumn's default string type and is not parsed.
-                dc.DataType = Type.GetType(data.Substring(j, i - j));
-                if (dc.DataType == null)
+                var type = Type.GetType(data.Substring(j, i - j));
+                if (type != null)
+                    dc.DataType = type;
+                if (type == null)
                 {
                     decimalField.Add(false);
                     dateField.Add(false);
@@ -265,7 +267,7 @@ namespace QUAVORIX.Admin.Components
             get
             {
                 foreach (DataRow row in this.Rows)
-                    if (SafeConvert.ToInt32(row[0], -1) == 0)
+                    if (row.RowState != DataRowState.Deleted && SafeConvert.ToInt32(row[0], -1) == 0)
                         return true;
                 return false;
             }
@@ -346,6 +348,7 @@ namespace QUAVORIX.Admin.Components
             {
                 // Without an owner table nothing is deleted, whatever this name holds.
                 primaryKeyFieldName = "ID";
+                return;
             }
 
             // A row whose key was never set has no record to delete.
