@@ -717,7 +717,7 @@ namespace QUAVORIX.Admin.Components
                     return Trl.T("&Center");
 
                 case (ReportStringId)362:
-                    return Trl.T("&Rights");
+                    return Trl.T("&Right");
 
                 case (ReportStringId)363:
                     return Trl.T("&Justify");
