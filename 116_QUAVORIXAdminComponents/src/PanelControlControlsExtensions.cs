@@ -48,9 +48,8 @@ namespace QUAVORIX.Admin.Components
         public static Control GetTheLowestControlByOrdinate(this List<Control> controls)
         {
             if (controls.Count == 0) return null;
-            // Starts from a new control at Y 0, so if no control has Y above 0 the result is that
-            // new control, not one from the list.
-            Control cntrl = new Control();
+            // Starts from the first control in the list and keeps the one with the greatest Y.
+            Control cntrl = controls[0];
             foreach (Control control in controls)
             {
                 if (control.Location.Y > cntrl.Location.Y)
