@@ -303,6 +303,7 @@ namespace QUAVORIX.Admin.Components
                 menu.MenuItems.Add(insertImage);
                 menu.MenuItems.Add(deleteImage);
 
+                (sender as PictureEdit).ContextMenu?.Dispose();
                 (sender as PictureEdit).ContextMenu = menu;
                 menu.Show(MainView.GridControl, MainView.GridControl.PointToClient(Cursor.Position));
             }
@@ -348,7 +349,9 @@ namespace QUAVORIX.Admin.Components
                 float ratio = minSize / Math.Max(newImage.Width, newImage.Height);
                 // Built while the stream is still open, because an Image read from a stream needs
                 // that stream until it is copied.
-                newImage = new Bitmap(newImage, (int)(newImage.Width * ratio), (int)(newImage.Height * ratio));
+                Image original = newImage;
+                newImage = new Bitmap(original, (int)(original.Width * ratio), (int)(original.Height * ratio));
+                original.Dispose();
             }
         }
 
