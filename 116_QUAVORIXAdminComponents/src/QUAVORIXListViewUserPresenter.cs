@@ -64,7 +64,7 @@ namespace QUAVORIX.Admin.Components
             DataFactory = dataFactory;
             UserControlFactory = userControlFactory;
             _dbController = dbController;
-            // Handlers are attached here and never detached, so calling Initialize twice
+            // Handlers are attached here and detached in Dispose, so calling Initialize twice
             // subscribes them twice.
             _dbController.ClearExtraControls += this.ClearExtraControls;
             _dbController.LoadExtraRecordData += this.LoadExtraRecordData;
@@ -148,9 +148,9 @@ namespace QUAVORIX.Admin.Components
                     try
                     {
                         IListableItemModel model = this.CreateModel(DataTable, ParentRecord);
-                        // Unlike the other calls, this one invokes OnNotifyEvent without a null
+                        // Like the other calls, this one invokes OnNotifyEvent with a null
                         // check.
-                        model.OnNotifyEvent += (s, e) => OnNotifyEvent.Invoke(this, e);
+                        model.OnNotifyEvent += (s, e) => OnNotifyEvent?.Invoke(this, e);
                         model.SaveExtraRecordData(record);
                     }
                     catch (Exception ex)
@@ -330,6 +330,14 @@ namespace QUAVORIX.Admin.Components
 
         public void Dispose()
         {
+            if (_dbController != null)
+            {
+                _dbController.ClearExtraControls -= this.ClearExtraControls;
+                _dbController.LoadExtraRecordData -= this.LoadExtraRecordData;
+                _dbController.SaveExtraRecordData -= this.SaveExtraRecordData;
+                _dbController.BeforeDelete -= this.BeforeDelete;
+                _dbController.CheckUserInput -= this.CheckUserInput;
+            }
             this.ClearExtraControls();
         }
     }
