@@ -22,16 +22,18 @@ namespace QUAVORIX.Admin.Components
         /// </summary>
         public static bool EditText(ref string text)
         {
-            SimpleTextEditorForm form = new SimpleTextEditorForm();
-            form.edText.Text = text;
-            if (form.ShowDialog() == DialogResult.OK)
+            using (SimpleTextEditorForm form = new SimpleTextEditorForm())
             {
-                // A RichTextBox separates lines with a bare line feed, so each one is widened to
-                // the CR LF pair Windows expects.
-                text = form.edText.Text.Replace("\n", "\r\n");
-                return true;
+                form.edText.Text = text;
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    // A RichTextBox separates lines with a bare line feed, so each one is widened to
+                    // the CR LF pair Windows expects.
+                    text = form.edText.Text.Replace("\n", "\r\n");
+                    return true;
+                }
+                return false;
             }
-            return false;
         }
 
         protected override void Dispose(bool disposing)
