@@ -26,7 +26,10 @@ namespace QUAVORIX.Admin.Server.Authentication
 
         public static T RunAndDispose<T>(this Func<HttpClient> clientFactory, Func<HttpClient, T> operation)
         {
-            return operation(clientFactory());
+            using (var client = clientFactory())
+            {
+                return operation(client);
+            }
         }
 		public static bool IsProtected(this string method)
         {
