@@ -42,6 +42,7 @@ namespace QUAVORIX.Admin.Server
             catch (Exception ex)
             {
                 Trace.LogException(ex, "Error while generating a new barcode");
+                randBarCode = null;
             }
             finally
             {
