@@ -190,7 +190,7 @@ namespace QUAVORIX.Admin.Server
                         }
                         else if (type == typeof(bool))
                         {
-                            newValue = byte.Parse(value);
+                            newValue = byte.Parse(value) != 0;
                         }
                         else if (type == typeof(DateTime))
                         {
