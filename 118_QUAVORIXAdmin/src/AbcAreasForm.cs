@@ -31,15 +31,15 @@ namespace QUAVORIX.Admin
         private void DeleteButton_Click(object sender, EventArgs e)
         {
             // Clears the stored colour to NULL; setting the picker to Transparent raises
-            // ColorChanged and may write a value again, so order matters.
+            // ColorChanged, which stores NULL for a transparent colour.
             dbBackground.DbValue = DBNull.Value;
             cpeBackground.Color = System.Drawing.Color.Transparent;
         }
         private void CpeBackground_ColorChanged(object sender, EventArgs e)
         {
             // Keeps only the low 24 bits, so the stored value is RGB with alpha dropped; e.g.
-            // opaque red 0xFFFF0000 is saved as 0xFF0000.
-            dbBackground.DbValue = cpeBackground.Color.ToArgb() & 0xffffff;
+            // opaque red 0xFFFF0000 is saved as 0xFF0000. Transparent and Empty are saved as NULL.
+            dbBackground.DbValue = cpeBackground.Color.A == 0 ? DBNull.Value : (object)(cpeBackground.Color.ToArgb() & 0xffffff);
         }
 
         private void dbController_ClearExtraControls()
@@ -56,9 +56,9 @@ namespace QUAVORIX.Admin
                 return;
             }
 
-            // The stored value has no alpha byte, so FromArgb yields alpha 0 and the editor shows
-            // a transparent colour.
-            cpeBackground.Color = System.Drawing.Color.FromArgb(Convert.ToInt32(dbBackground.DbValue));
+            // The stored value has no alpha byte, so the colour is made opaque before the editor
+            // shows it.
+            cpeBackground.Color = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(Convert.ToInt32(dbBackground.DbValue)));
         }
 
         private void dbBackground_OnFieldChanged(string fieldName, object fieldValue)
