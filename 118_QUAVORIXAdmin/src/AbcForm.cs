@@ -23,6 +23,7 @@ namespace QUAVORIX.Admin
     public partial class AbcForm: FormBase
     {
         private Dictionary<int, List<int>> visibilityCriteriaCache = new Dictionary<int, List<int>>();
+        private readonly Dictionary<int, GridSearchComboBox> groupCombos = new Dictionary<int, GridSearchComboBox>();
         private int itemID = Int32.MinValue ;
 
         #region "Form Events"
@@ -425,7 +426,9 @@ namespace QUAVORIX.Admin
         private GridSearchComboBox GetGroupSearchComboBox(int functionNum, int value = 0)
         {
             // For now, warengruppen is the only group type. It might change in the future
-            if (comboGroups == null)
+            if (groupCombos.TryGetValue(functionNum, out var cachedGroups))
+                comboGroups = cachedGroups;
+            else
             {
                 var sql = new SqlParser(SharedLogic.GroupsHelper.SqlGetAssociatedGroupsForTable(GetTableNameFromFunctionNum(functionNum)));
                 comboGroups = new GridSearchComboBox(grdAbcItems, vwAbcItems.Name)
@@ -439,6 +442,7 @@ namespace QUAVORIX.Admin
                 comboGroups.PopupControl.Initialize(sql, true, value);
                 comboGroups.LoadPopupData();
                 comboGroups.EditValueChanged += (sender, e) => vwAbcItems.CloseEditor();
+                groupCombos[functionNum] = comboGroups;
             }
             return comboGroups;
         }
@@ -672,7 +676,7 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void ModifyKeyProperties(ref DbDataRecord keyProperties)
         {
-            var form = new KeyPropertiesForm();
+            using var form = new KeyPropertiesForm();
             form.InitializeForm(keyProperties);
             if (form.ShowDialog(this) != DialogResult.OK)
                 return;
@@ -878,6 +882,7 @@ namespace QUAVORIX.Admin
             comboVouchers = null;
             comboCustomers = null;
             comboGroups = null;
+            groupCombos.Clear();
 
             SqlParser.RemoveMacro("AbcAreasVisibilityFilter");
             // Only the child filter is used for the macro. The table filter and the third output
