@@ -423,7 +423,6 @@ namespace QUAVORIX.Admin{
                 AddTillPermission("OtherOperatorCount", Trl.T("Drawer Count for other operators"), false);
                 AddTillPermission("SetPrintoutType", Trl.T("Set printout type"), false);
                 AddTillPermission("TillReport", Trl.T("Execute till reports"), false);
-                AddTillPermission("ChangePrice", Trl.T("Change article price"), false);
                 AddTillPermission("TransferBalance", Trl.T("Transfer prepayment balance"), false);
                 AddTillPermission("FiscalManagement", Trl.T("Fiscal Management"), false);
                 AddTillPermission("CloseTill", Trl.T("Close primary shift"), false);
