@@ -337,6 +337,12 @@ namespace QUAVORIX.Admin
             {
                 var assembly = Assembly.LoadFile(file);
 
+                if (!Globals.AV.VerifyAssemblySignature(assembly, out var signatureErrorMessage, SystemParameters?.Country ?? default(DbSystemParameters.CountryCodes), (DbSystemParameters.SignatureCheckTypes)(SystemParameters?.CheckSignaturePlugin ?? 0)))
+                {
+                    Trace.Trc(signatureErrorMessage);
+                    continue;
+                }
+
                 foreach (Type type in assembly.GetTypes())
                 {
                     if (typeof(IAdminBatch).IsAssignableFrom(type))
