@@ -828,6 +828,12 @@ namespace QUAVORIX.Admin
 				param.ValueOf("InitialPollInterval", "15");
 			}
 
+			if (appUpdater == null)
+			{
+				Trace.Log("Cannot start updater, entry assembly location not available");
+				return;
+			}
+
 			appUpdater.PollInterval = Convert.ToInt32(param.ValueOf("PollInterval", "120"));
 			appUpdater.ProgramIdentification = !IsStockStandAlone ? "QUAVORIX_Admin" : "QUAVORIX_Stock_Standalone";
 
@@ -854,9 +860,11 @@ namespace QUAVORIX.Admin
 				appUpdater.ClientIdentification = $"{shopCode}";
 			}
 
-			// Handlers are added on every call. Each repeated call adds another subscription to
-			// the same updater.
+			// Handlers are removed before being added, so repeated calls keep one subscription
+			// on the same updater.
+			appUpdater.TraceMessage -= appUpdater_TraceMessage;
 			appUpdater.TraceMessage += appUpdater_TraceMessage;
+			appUpdater.DownloadComplete -= appUpdater_DownloadComplete;
 			appUpdater.DownloadComplete += appUpdater_DownloadComplete;
 		}
 
