@@ -133,6 +133,7 @@ namespace QUAVORIX.Admin
 								Trace.Trc($"The manual registration with OTP on Identity Service is {(otpForm.Result ? "completed" : "failed")}.");
 								break;
 						}
+						otpForm.Dispose();
 						break;
 					case (int)MessageService.IdentityStatus.OK:
 						break;
@@ -206,7 +207,7 @@ namespace QUAVORIX.Admin
 				}
 				// Reached only after an exception in the try block, since every other path returns
 				// earlier.
-				return (true, "Registration completed");
+				return (false, "Unable to complete the registration request.");
 			}
 		}
 
