@@ -52,7 +52,7 @@ namespace Plugin.Renranix.Admin
                         // DarkRed marks an end date already past, compared against the local clock
                         // with its time of day, so a voucher ending today turns red as soon as
                         // that moment passes.
-                        e.Graphics.FillRectangle(Brushes.DarkRed, e.Bounds);
+                        e.Appearance.BackColor = Color.DarkRed;
                     }
                 }
 
@@ -64,7 +64,7 @@ namespace Plugin.Renranix.Admin
                         )
                     {
                         // DarkOrange marks a start date still in the future.
-                        e.Graphics.FillRectangle(Brushes.DarkOrange, e.Bounds);
+                        e.Appearance.BackColor = Color.DarkOrange;
                     }
                 }
             }
