@@ -144,6 +144,36 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AWebServiceProfileKeepsItsParametersWhenAKeyRepeats()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM zws_settings_profiles WHERE code = 'PF9'");
+			var problems = WithPlugins(mainForm =>
+			{
+				var profiles = (FormBase)Activator.CreateInstance(Type.GetType("Plugin.ZWebServiceSettingsProfiles.Admin.Forms.ZWebServiceProfilesForm, Plugin.ZWebServiceSettingsProfiles.Admin"));
+				profiles.MdiParent = mainForm;
+				profiles.Show();
+				Application.DoEvents();
+				profiles.ActionInsert();
+				Set(profiles, "CODE", "PF9");
+				Set(profiles, "DESCRIPTION", "Plugin forms profile");
+				var view = (ColumnView)Find<GridControl>(profiles, "quavorixGridControlAdditionalParameters").MainView;
+				foreach (string[] row in new[] { new[] { "a", "1" }, new[] { "b", "2" }, new[] { "a", "3" } })
+				{
+					view.AddNewRow();
+					view.SetRowCellValue(view.FocusedRowHandle, "Key", row[0]);
+					view.SetRowCellValue(view.FocusedRowHandle, "Value", row[1]);
+					Assert.True(view.UpdateCurrentRow());
+				}
+				Assert.True(profiles.ActionUpdate());
+			}, "Plugin.ZWebServiceSettingsProfiles.Admin.dll");
+			object stored = AdminTestHost.Scalar("SELECT additional_info FROM zws_settings_profiles WHERE code = 'PF9'");
+			AdminTestHost.Execute("DELETE FROM zws_settings_profiles WHERE code = 'PF9'");
+			Assert.Empty(problems);
+			Assert.Equal("{\"a\":\"3\",\"b\":\"2\"}", Convert.ToString(stored));
+		}
+
+		[Fact]
 		public void ANewShopGetsItsSelfCheckoutStatusesAndAShowsItsTokens()
 		{
 			int statuses = 0;
