@@ -140,7 +140,7 @@ namespace Plugin.Renranix.Admin
         {
             // Lists shops that have credentials on the shop itself or on any of its tills. The
             // same credential filters are repeated in both sync queries.
-            DataTable shops = Globals.SelectDataTable("SELECT DISTINCT id, code, description FROM shops WHERE id IN (SELECT DISTINCT id FROM shops WHERE (websocket_auth_username IS NOT NULL OR websocket_auth_username <> '') AND (websocket_auth_password IS NOT NULL OR websocket_auth_password <> '')  UNION SELECT DISTINCT s.id FROM tills t LEFT JOIN shops s on s.id = t.shop_id WHERE (t.websocket_auth_username IS NOT NULL OR t.websocket_auth_username <> '') AND (t.websocket_auth_password IS NOT NULL OR t.websocket_auth_password <> '') ) ORDER by code ");
+            DataTable shops = Globals.SelectDataTable("SELECT DISTINCT id, code, description FROM shops WHERE id IN (SELECT DISTINCT id FROM shops WHERE (websocket_auth_username IS NOT NULL AND websocket_auth_username <> '') AND (websocket_auth_password IS NOT NULL AND websocket_auth_password <> '')  UNION SELECT DISTINCT s.id FROM tills t LEFT JOIN shops s on s.id = t.shop_id WHERE (t.websocket_auth_username IS NOT NULL AND t.websocket_auth_username <> '') AND (t.websocket_auth_password IS NOT NULL AND t.websocket_auth_password <> '') ) ORDER by code ");
             cbComboEditShopsToSync.Properties.Items.Clear();
             // Set this before any items are added, because SyncUpdate_Click casts EditValue
             // straight to List<object>.
@@ -217,7 +217,7 @@ namespace Plugin.Renranix.Admin
                 // so each credential pair logs in and syncs once even when several tills share it.
                 // The shop ids pass through SafeConvert.ToInt32, so only integers reach the IN
                 // list.
-                string sql = $"SELECT r.id, r.codedesc, r.shop_id, r.websocket_auth_username, r.websocket_auth_password, r.row_number_w FROM (SELECT t.id, CONCAT(t.code, CONCAT(' ', t.description)) codedesc, t.shop_id, t.websocket_auth_username, t.websocket_auth_password, ROW_NUMBER() OVER(PARTITION BY t.websocket_auth_username, t.websocket_auth_password  ORDER BY t.websocket_auth_username, t.websocket_auth_password) AS row_number_w FROM tills t WHERE (t.websocket_auth_username IS NOT NULL OR t.websocket_auth_username <> '') AND (t.websocket_auth_password IS NOT NULL OR t.websocket_auth_password <> '') AND shop_id IN ({string.Join(",", ((List<object>)cbComboEditShopsToSync.EditValue).Select(v => SafeConvert.ToInt32(v)))}) ) r WHERE r.row_number_w = 1 ORDER BY r.codedesc";
+                string sql = $"SELECT r.id, r.codedesc, r.shop_id, r.websocket_auth_username, r.websocket_auth_password, r.row_number_w FROM (SELECT t.id, CONCAT(t.code, CONCAT(' ', t.description)) codedesc, t.shop_id, t.websocket_auth_username, t.websocket_auth_password, ROW_NUMBER() OVER(PARTITION BY t.websocket_auth_username, t.websocket_auth_password  ORDER BY t.websocket_auth_username, t.websocket_auth_password) AS row_number_w FROM tills t WHERE (t.websocket_auth_username IS NOT NULL AND t.websocket_auth_username <> '') AND (t.websocket_auth_password IS NOT NULL AND t.websocket_auth_password <> '') AND shop_id IN ({string.Join(",", ((List<object>)cbComboEditShopsToSync.EditValue).Select(v => SafeConvert.ToInt32(v)))}) ) r WHERE r.row_number_w = 1 ORDER BY r.codedesc";
                 DataTable foundTable = null;
                 foundTable = Globals.SelectDataTable(sql);
                 if (foundTable.Rows.Count > 0)
@@ -287,7 +287,7 @@ namespace Plugin.Renranix.Admin
                     this.tbResults.AppendText($"NO TILL CONFIGURED TO SYNC{Environment.NewLine}");
                 }
 
-                sql = $"SELECT id, code, description, websocket_auth_username, websocket_auth_password FROM shops WHERE (websocket_auth_username IS NOT NULL OR websocket_auth_username <> '') AND (websocket_auth_password IS NOT NULL OR websocket_auth_password <> '')  AND id IN ({string.Join(",", ((List<object>)cbComboEditShopsToSync.EditValue).Select(v => SafeConvert.ToInt32(v)))}) ORDER by code";
+                sql = $"SELECT id, code, description, websocket_auth_username, websocket_auth_password FROM shops WHERE (websocket_auth_username IS NOT NULL AND websocket_auth_username <> '') AND (websocket_auth_password IS NOT NULL AND websocket_auth_password <> '')  AND id IN ({string.Join(",", ((List<object>)cbComboEditShopsToSync.EditValue).Select(v => SafeConvert.ToInt32(v)))}) ORDER by code";
                 foundTable = null;
                 foundTable = Globals.SelectDataTable(sql);
                 if (foundTable.Rows.Count > 0)
