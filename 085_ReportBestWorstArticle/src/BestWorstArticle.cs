@@ -1459,7 +1459,7 @@ namespace Report.BestWorstArticle
 				// Otherwise the window wraps past midnight and is an OR of two ranges. For
 				// example, from 1320 to 120 keeps 22:00 to 23:59 and 00:00 to 02:00. When start
 				// equals end, both ranges together match every minute of the day.
-				if(timeFrom >= 0)query += "AND (DATE_MINUTES(t.trans_date) >= " + timeFrom.ToString();
+				if(timeFrom >= 0)query += "AND (DATE_MINUTES(t.trans_date) >= " + timeFrom.ToString() + " ";
 				if(timeTo <= 1439)query += "OR DATE_MINUTES(t.trans_date) <= " + timeTo.ToString() + ") ";
 			}
 
@@ -1599,7 +1599,7 @@ namespace Report.BestWorstArticle
 					}
 					else
 					{
-						if(timeFrom >= 0)query += "AND (DATE_MINUTES(t.trans_date)>=" + timeFrom.ToString();
+						if(timeFrom >= 0)query += "AND (DATE_MINUTES(t.trans_date)>=" + timeFrom.ToString() + " ";
 						if(timeTo <= 1439)query += "OR DATE_MINUTES(t.trans_date)<=" + timeTo.ToString() + ")";
 					}
 
