@@ -158,7 +158,7 @@ namespace Report.TransactionTime
                 // The parenthesis opened here is closed by the OR clause below, so these two
                 // appends must stay paired.
                 if (timeFrom >= 0)
-                    daySql += string.Format(@"AND (DATE_MINUTES({1}) >= {0}", timeFrom, transDate);
+                    daySql += string.Format(@"AND (DATE_MINUTES({1}) >= {0} ", timeFrom, transDate);
 
                 if (timeTo <= 1439)
                     daySql += string.Format(@"OR DATE_MINUTES({1}) <= {0})", timeTo, transDate);
@@ -237,7 +237,7 @@ namespace Report.TransactionTime
             else
             {
                 if (timeFrom >= 0)
-                    daySql += string.Format(@"AND (DATE_MINUTES({1})>={0}", timeFrom, transDate);
+                    daySql += string.Format(@"AND (DATE_MINUTES({1})>={0} ", timeFrom, transDate);
 
                 if (timeTo <= 1439)
                     daySql += string.Format(@"OR DATE_MINUTES({1})<={0})", timeTo, transDate);
