@@ -871,7 +871,7 @@ namespace Report.BestWorstCustomer {
 				// so both conditions must hold together or the generated SQL has unbalanced
 				// brackets.
 				if(timeFrom >= 0) {
-					query = query + "AND (DATE_MINUTES(t.trans_date)>=" + timeFrom.ToString();
+					query = query + "AND (DATE_MINUTES(t.trans_date)>=" + timeFrom.ToString() + " ";
 				}
 				if(timeTo <= 24 * 60 - 1) {
 					query = query + "OR DATE_MINUTES(t.trans_date)<=" + timeTo.ToString() + ")";
