@@ -214,7 +214,7 @@ namespace Report.GroupAnalisys.ProfitCenter
 				// minute passes.
 				if (timeFrom >= 0)
 				{
-					filterString += "AND (DATE_MINUTES(t.trans_date)>=" + timeFrom.ToString();
+					filterString += "AND (DATE_MINUTES(t.trans_date)>=" + timeFrom.ToString() + " ";
 				}
 				if (timeTo <= 1439) //23:59
 				{
