@@ -186,7 +186,7 @@ namespace Report.Tables
 				// only in the next branch, so both conditions must keep holding together.
 				if (dtFrom >= 0)
 				{
-					sql += "AND (DATE_MINUTES(t.trans_date)>=" + dtFrom.ToString();
+					sql += "AND (DATE_MINUTES(t.trans_date)>=" + dtFrom.ToString() + " ";
 				}
 				if (dtTo <= 60 * 24 - 1)
 				{
@@ -242,7 +242,7 @@ namespace Report.Tables
 			{
 				if (dtFrom >= 0)
 				{
-					sql += "AND (DATE_MINUTES(t.trans_date)>=" + dtFrom.ToString();
+					sql += "AND (DATE_MINUTES(t.trans_date)>=" + dtFrom.ToString() + " ";
 				}
 				if (dtTo <= 60 * 24 - 1)
 				{
