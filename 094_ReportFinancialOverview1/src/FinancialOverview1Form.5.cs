@@ -199,7 +199,7 @@ namespace Report.FinancialOverview1
 			UpdateGroupsCalculatedFields(groupsData);
 
 			// Update calculated fields in tables
-			if (!VatToResume)
+			if (CustomersForm.UsePrepayMode || !VatToResume)
 			{
 				if (vatDetailed)
 					UpdateVatsCalculatedFields(vatsData.vats_data_bydate);
