@@ -828,7 +828,7 @@ namespace Report.FinancialOverview1.ProfitCenter
                 "INNER JOIN shops ON shops.id = w.shop_id " +
                 "INNER JOIN tills tl ON tl.id = w.till_id " +
                 "WHERE " +
-                " w.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
+                " w.delete_operator_id IS NULL AND w.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
                 SqlHelper.GetIdListSqlFilter("w.shop_id", new StringCollection[1] { clbShops.GetSelectedItemsIDs() }) +
                 SqlHelper.GetIdListSqlFilter("w.till_id", new StringCollection[1] { clbTills.GetSelectedItemsIDs() }) +
                 SqlHelper.GetIdListSqlFilter("w.operator_id", new StringCollection[1] { clbOperators.GetSelectedItemsIDs() }) + "!!ShopsFilter )";
@@ -912,7 +912,7 @@ namespace Report.FinancialOverview1.ProfitCenter
                 " INNER JOIN shops ON shops.id = w.shop_id " +
                 " INNER JOIN tills tl ON tl.id = w.till_id " +
                 " WHERE " +
-                "w.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
+                "w.delete_operator_id IS NULL AND w.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DbValue) + " AND " + SqlHelper.ToChar(edDateTo.DbValue) +
                 SqlHelper.GetIdListSqlFilter("w.shop_id", new StringCollection[1] { clbShops.GetSelectedItemsIDs() }) +
                 SqlHelper.GetIdListSqlFilter("w.till_id", new StringCollection[1] { clbTills.GetSelectedItemsIDs() }) +
                 SqlHelper.GetIdListSqlFilter("w.operator_id", new StringCollection[1] { clbOperators.GetSelectedItemsIDs() }) + "!!ShopsFilter )";
