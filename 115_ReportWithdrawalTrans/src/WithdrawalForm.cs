@@ -611,8 +611,8 @@ namespace Report.WithdrawalTrans
         /// </summary>
         private string CreateWithdrawalQuery()
         {
-            var withdrawalStr = TranslateReport("Withdrawals");
-            var depositStr = TranslateReport("Deposits");
+            var withdrawalStr = TranslateReport("Withdrawals").Replace("'", "''");
+            var depositStr = TranslateReport("Deposits").Replace("'", "''");
             var query = string.Format("select " +
                 "wdt.id wdt_trans_id, " +
                 "wdt.withdrawal_date date_wdt, " +
