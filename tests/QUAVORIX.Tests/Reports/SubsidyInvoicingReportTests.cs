@@ -99,6 +99,19 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void NewPageAfterCompanyGivesEachCompanyItsPage()
+        {
+            using (var report = new SubsidyInvoicingReport())
+            {
+                report.ShowNotConsumedDetails = false;
+                report.NewPageAfterCompany = true;
+                report.DataSource = Data();
+                report.CreateDocument();
+                Assert.Equal(2, report.PageCount);
+            }
+        }
+
+        [Fact]
         public void NotConsumedColumnsAndPeriodLegend()
         {
             using (var report = new SubsidyInvoicingReport())
