@@ -758,6 +758,25 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// 110 runs beside a server service whose configuration was stored empty (it adds no rows).
+		/// </summary>
+		[Fact]
+		public void SystemConfigurationRunsBesideAnEmptyConfiguration()
+		{
+			TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString),
+				"INSERT INTO ad_service_configurations (id, configuration_data, last_update_timestamp, server_name) VALUES (-9, '', LOCALTIMESTAMP, 'Empty')");
+			try
+			{
+				string failure = _admin.Admin.Preview("Report.SystemConfiguration.SystemConfigurationForm");
+				Assert.True(failure == null, failure);
+			}
+			finally
+			{
+				TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString), "DELETE FROM ad_service_configurations WHERE id = -9");
+			}
+		}
+
+		/// <summary>
 		/// A report's layout box drops down the layouts saved for the report (its + and - buttons
 		/// stand beside its drop-down button, they did not replace it).
 		/// </summary>
