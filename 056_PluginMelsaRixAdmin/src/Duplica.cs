@@ -138,7 +138,7 @@ namespace Plugin.MelsaRix.Admin
         {
 
                     ////recupero id nuova lista destinazione
-                        string query2 = string.Format("SELECT ID FROM pricelevels WHERE code = '" + SqlText(codelistinodestinazione) + "'");
+                        string query2 = "SELECT ID FROM pricelevels WHERE code = '" + SqlText(codelistinodestinazione) + "'";
                         DataTable datalist = Globals.SelectDataTable(query2);
                         if (datalist.Rows.Count == 0) return false;
                         string new_listino_id = datalist.Rows[0]["ID"].ToString();
@@ -146,7 +146,7 @@ namespace Plugin.MelsaRix.Admin
 
                         {
             
-                            query2 = string.Format("SELECT * FROM prices WHERE pricelevel_id = (select ID from pricelevels where code ='"+SqlText(codelistinoorigine)+"')");
+                            query2 = "SELECT * FROM prices WHERE pricelevel_id = (select ID from pricelevels where code ='"+SqlText(codelistinoorigine)+"')";
                             DataTable datalistino = Globals.SelectDataTable(query2);
 
                             if (datalistino.Rows.Count > 0)
