@@ -638,6 +638,7 @@ class Plugin : IPlugin {
             };
             tab.Controls.Add(lCopiaPrezziDa);
 
+            tCoopiaPrezziDa = new DevExpress.XtraEditors.TextEdit();
             tCoopiaPrezziDa.Name = "tCoopiaPrezziDa";
             tCoopiaPrezziDa.Location = new System.Drawing.Point(130, 50);
             tCoopiaPrezziDa.Size = new System.Drawing.Size(60, 40);
