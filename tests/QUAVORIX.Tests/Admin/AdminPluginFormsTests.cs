@@ -223,6 +223,24 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ObrolixSettingsStoreFiveMinutesForAnEmptyTimer()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM obrolix_settings");
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "ObrolixSettingsForm").PerformClick();
+				Application.DoEvents();
+				var settings = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "ObrolixSettingsForm");
+				settings.ActionInsert();
+				Find<Control>(settings, "txtServiceUnavailable").Text = "";
+				Assert.True(settings.ActionUpdate());
+			}, "Plugin.Obrolix.Admin.dll", "Plugin.Obrolix.SharedClasses.dll", "Plugin.OrderAndDelivery.SharedClasses.dll", "Plugin.ProfitCenters.dll");
+			Assert.Empty(problems);
+			Assert.Equal(300, Convert.ToInt32(AdminTestHost.Scalar("SELECT restore_connection_period FROM obrolix_settings")));
+		}
+
+		[Fact]
 		public void AShopPricelevelSchedulingRowIsSaved()
 		{
 			AdminTestHost.Connect();
