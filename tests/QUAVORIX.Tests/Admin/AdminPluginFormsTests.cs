@@ -241,6 +241,23 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void MeldaniaInvoiceBoxesFollowTheCardInATransactionsFormOpenedAgain()
+		{
+			var problems = WithPlugins(mainForm =>
+			{
+				AdminTestHost.Open<TransactionsForm>(mainForm).Close();
+				Application.DoEvents();
+				var form = AdminTestHost.Open<TransactionsForm>(mainForm);
+				Find<Control>(form, "codeInvoice").Text = "1";
+				Find<Control>(form, "cardnumInvoice").Text = "100";
+				Assert.Equal("Customer 1", Find<Control>(form, "intestazioneFatturaRiga1").Text);
+				Find<Control>(form, "cardnumInvoice").Text = "999";
+				Assert.Equal("", Find<Control>(form, "intestazioneFatturaRiga1").Text);
+			}, "Plugin.MELDANIA.Admin.dll");
+			Assert.Empty(problems);
+		}
+
+		[Fact]
 		public void AShopPricelevelSchedulingRowIsSaved()
 		{
 			AdminTestHost.Connect();
