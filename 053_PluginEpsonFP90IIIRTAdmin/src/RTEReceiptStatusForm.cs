@@ -81,7 +81,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            using var saveFileDialog = new SaveFileDialog();
             saveFileDialog.OverwritePrompt = true;
             saveFileDialog.Filter = "File xls|*.xls";
 
