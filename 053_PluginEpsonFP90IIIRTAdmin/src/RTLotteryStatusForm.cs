@@ -98,7 +98,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            var folderBrowserDialog = new SaveFileDialog();
+            using var folderBrowserDialog = new SaveFileDialog();
 
             folderBrowserDialog.OverwritePrompt = true;
             folderBrowserDialog.Filter = "File xls|*.xls";
