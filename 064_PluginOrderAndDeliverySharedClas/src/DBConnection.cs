@@ -2488,8 +2488,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
             string sql = $"UPDATE customer_subsidies SET priority = {subsidy.Priority} WHERE id = {subsidy.ID}";
 
-            // In relay mode this overload does nothing and reports success.
-            return ExecuteNonQuery(sql, out var _, out errorMessage);
+            // In relay mode the update is sent through the concentrator.
+            return ExecuteNonQuery(sql, false, out var _, out errorMessage);
         }
 
         public bool InsertCustomerSubsidy(DbOndCustomerSubsidy subsidy, out string errorMessage)
