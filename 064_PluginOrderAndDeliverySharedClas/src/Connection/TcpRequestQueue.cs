@@ -61,7 +61,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses.Connection
 
         internal bool IsExpired(ulong identifier, int invalidateTimeoutMessages)
         {
-            return _waitingQueue.ContainsKey(identifier) && _waitingQueue[identifier].IsExpired(invalidateTimeoutMessages);
+            return _waitingQueue.TryGetValue(identifier, out TcpMessage message) && message.IsExpired(invalidateTimeoutMessages);
         }
 
         /// <summary>
