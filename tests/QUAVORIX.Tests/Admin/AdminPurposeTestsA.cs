@@ -227,7 +227,6 @@ namespace QUAVORIX.Tests
 				AddRow(shops, "grdShopTypes", "SHOP_TYPE_ID", shopType);
 				AddRow(shops, "grdShopOwners", "SHOP_OWNER_ID", shopOwner);
 				int shop = Save(shops, "CODE", "PA1", "DESCRIPTION", Marker + " shop").ID;
-				shown.RemoveAll(m => m.Contains("Use Local Shop service")); // 063 asks when its flag is set, also a new shop's 0
 				Assert.Equal(shopType, Convert.ToInt32(Scalar("SELECT shop_type_id FROM shops_shop_types WHERE shop_id = " + shop)));
 				TillsForm tills = Open<TillsForm>(mainForm);
 				// The printout drop-down of the payments' printouts: each value once, under its name.
@@ -261,7 +260,6 @@ namespace QUAVORIX.Tests
 				AddRow(shops, "grdShopTypes", "SHOP_TYPE_ID", shopType);
 				AddRow(shops, "grdShopOwners", "SHOP_OWNER_ID", shopOwner);
 				Save(shops, "CODE", "PA2", "IS_ENABLED_FOR_EXPORT", 1, "IS_VOICE_ORDER_ACTIVE", 1);
-				shown.RemoveAll(m => m.Contains("Use Local Shop service"));
 			}, "DELETE FROM shops_shop_types WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')",
 				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners");
 		}
