@@ -45,9 +45,8 @@ namespace QUAVORIX.FrontEnd.Terminal
 					captionIconWidth = Icon.Width;
 			}
 			SolidBrush b = new SolidBrush(ForeColor);
-			// The text rectangle starts after the icon but keeps the full width, so it extends
-			// past the right edge by the icon width.
-			RectangleF rect = new RectangleF(captionIconWidth, 0, Bounds.Width, Bounds.Height);
+			// The text rectangle starts after the icon and ends at the right edge.
+			RectangleF rect = new RectangleF(captionIconWidth, 0, Bounds.Width - captionIconWidth, Bounds.Height);
             label.DrawString(Text, Font, b, rect, Format);
 			b.Dispose();
 			label.Dispose();
