@@ -500,6 +500,8 @@ namespace QUAVORIX.FrontEnd.Terminal {
                         int deltaAdjust = slack / (numVisible - i);
                         cellsTop[i + 1] = cellsTop[i] + cellsHeight[TopIndex + i] + deltaAdjust;
                         slack -= deltaAdjust;
+                    } else {
+                        cellsTop[i + 1] = cellsTop[i];
                     }
                 }
             }
@@ -590,6 +592,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                 moreHeight = 0;
             }
             g.Dispose();
+            if (fnt != item.Font && fnt != Font) { fnt.Dispose(); }
             return (int)(fontHeight + moreHeight);
         }
 
@@ -814,7 +817,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                 // through the middle.
                 if (item.Strikeout) {
                     int top;
-                    if (this[index].Description.IndexOf("\n") >= 0) {
+                    if (item.Description.IndexOf("\n") >= 0) {
                         top = bounds.Height * 70 / 100;
                     } else {
                         top = bounds.Height / 2;
@@ -896,6 +899,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
             }
             foreBrush.Dispose();
             backBrush.Dispose();
+            if (fnt != item.Font && fnt != Font) { fnt.Dispose(); }
         }
 
         protected override void OnMouseDown(int x, int y) {
@@ -928,7 +932,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     // Converts x to a percent of the list width to find the clicked cell. For
                     // example, x 130 of 261 is 49 percent. With cells of 30, 40 and 30, cell 1 is
                     // chosen because 30 + 40 >= 49.
-                    int percWidth = 100 * x / (Width - this.scrollButtonsWidth - 4);
+                    int percWidth = 100 * (x - (ButtonsOnLeft ? this.scrollButtonsWidth : 0)) / (Width - this.scrollButtonsWidth - 4);
                     int startPerc = 0;
                     for (int j = 0; j < item.ItemCells.Count; j++) {
                         PosListBoxItemCell itemCell = item.ItemCells[j];
