@@ -572,6 +572,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                 if (item.DrawVATPercent) {
                     Font fnt2 = new Font(fnt.FontFamily, 6f * FontFactor, fnt.Style);
                     statusLeft += Convert.ToInt32(g.MeasureString(String.Format(VATPercentFormat, item.VATPercent), fnt2).Width);
+                    fnt2.Dispose();
                 }
                 fontHeight = g.MeasureString(item.Description, fnt, Width - freeWidth - statusLeft).Height;
             } else {
@@ -784,6 +785,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     fr.Alignment = StringAlignment.Near;
                     using (Pen pinkPen = new Pen(Color.Pink, 1f)) { g.DrawRectangle(pinkPen, rct.X, rct.Y, txtWidth, rct.Height - 1f); }
                     g.DrawString(txt, fnt2, foreBrush, rct, fr);
+                    fnt2.Dispose();
                     statusLeft += txtWidth;
                 }
                 if (item.DrawTopLine) {
