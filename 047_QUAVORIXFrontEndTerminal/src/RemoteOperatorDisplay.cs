@@ -44,12 +44,15 @@ namespace QUAVORIX.FrontEnd.Terminal
                 // when the control is narrow.
                 font = new Font("Lucida Console", fontSizeF, FontStyle.Bold);
                 size = g0.MeasureString("0123456789ABCDEFGHIJ", font);
+                font.Dispose();
                 fontSizeF += 0.1f;
             } while (size.Width < Width - 6);
             g0.Dispose();
             // The loop stops after the step that made the twenty-character sample reach Width - 6,
             // so this is that last measured size.
+            Font oldFont = textFont;
             textFont = new Font("Lucida Console", fontSizeF - 0.1f, FontStyle.Bold);
+            oldFont.Dispose();
         }
 
         public override void Paint()
