@@ -34,7 +34,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 				Rectangle framerect = new Rectangle(0, 0, Width - 1, Height - 1); ;
 				using (Pen framePen = new Pen(ForeColor))
 					g.DrawRectangle(framePen, framerect);
-				int progelemwidth = (Bounds.Width * Value) / (Maximum - Minimum + 1);
+				int progelemwidth = (Bounds.Width * (Value - Minimum + 1)) / (Maximum - Minimum + 1);
 				Rectangle drawrect = new Rectangle(1, 1, progelemwidth, Bounds.Height - 2);
 				using (SolidBrush foreBrush = new SolidBrush(ForeColor))
 					g.FillRectangle(foreBrush, drawrect);
