@@ -214,11 +214,12 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                     return;
                 }
 
-                // Zero rows changed covers both a failed update (the exception is traced inside
-                // UpdateTill) and an id that no longer exists; in either case nothing is logged
-                // and no retroactive dialog is offered.
+                // Zero rows changed covers both a failed update (the exception is traced and
+                // reported inside UpdateTill) and an id that no longer exists; in either case the
+                // grid is reloaded, nothing is logged and no retroactive dialog is offered.
                 if (this.UpdateTill(dashboardData) == 0)
                 {
+                    this.RefreshGrid();
                     return;
                 }
 
@@ -401,6 +402,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             // dialog is built from these values.
             retroactiveTransactionsForm.SetupForm();
             retroactiveTransactionsForm.ShowDialog();
+            retroactiveTransactionsForm.Dispose();
         }
 
         private void SelectConceptStores()
@@ -585,6 +587,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             catch (Exception ex)
             {
                 Trace.TrcException(methodName, ex);
+                QUAVORIXMessageBox.Show(this, Trl.T(ex.ToString()), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return rowsChanged;
