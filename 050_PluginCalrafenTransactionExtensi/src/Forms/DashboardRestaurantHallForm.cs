@@ -194,8 +194,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
                 // as unsaved.
                 if (restaurantHallId == 0) { return; }
                 // The ID check repeats the one above. Any empty selector column stops here with no
-                // prompt and no save. The grid keeps the edited value, but the database is left
-                // unchanged.
+                // prompt and no save; ValidateRow has already put the stored values back.
                 if (dataRowView.Row["ID"] == DBNull.Value || dataRowView.Row["CONCEPT_STORE_ID"] == DBNull.Value || dataRowView.Row["PROFIT_CENTER_ID"] == DBNull.Value || dataRowView.Row["BUSINESS_CHANNEL"] == DBNull.Value) { return; }
                 DashBoardData dashboardData = GetDashboardData(restaurantHallId, dataRowView.Row);
                 // Stop when concept store, profit center and business channel all equal the stored
@@ -714,6 +713,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             this.vwDashboard.OptionsView.ShowGroupExpandCollapseButtons = false;
             this.vwDashboard.OptionsView.ShowGroupPanel = false;
             this.vwDashboard.RowUpdated += new DevExpress.XtraGrid.Views.Base.RowObjectEventHandler(this.vwDashboard_RowUpdated);
+            this.vwDashboard.ValidateRow += new DevExpress.XtraGrid.Views.Base.ValidateRowEventHandler(this.vwDashboard_ValidateRow);
             // 
             // DashboardRestaurantHallForm
             // 
