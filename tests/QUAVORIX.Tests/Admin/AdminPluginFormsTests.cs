@@ -664,6 +664,28 @@ namespace QUAVORIX.Tests
 			Assert.Empty(problems);
 			Assert.Equal(3, Convert.ToInt32(channel));
 		}
+
+		[Fact]
+		public void TheTillDashboardAsksNothingForARowCommittedUnchanged()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("UPDATE tills SET concept_store_id = 1, default_profit_center_id = 1, business_channel = 1 WHERE id = 1");
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "DashboardTillForm").PerformClick();
+				Application.DoEvents();
+				var dashboard = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "DashboardTillForm");
+				dashboard.ActionSearch();
+				var view = (ColumnView)Find<GridControl>(dashboard, "grdDashboard").MainView;
+				view.FocusedRowHandle = view.LocateByValue("ID", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "BUSINESS_CHANNEL", 1); // the stored channel again
+				Assert.True(view.UpdateCurrentRow());
+				dashboard.Close();
+				Application.DoEvents();
+			}, "Plugin.Calrafen.TransactionExtension.Admin.dll");
+			AdminTestHost.Execute("UPDATE tills SET concept_store_id = NULL, default_profit_center_id = NULL, business_channel = NULL WHERE id = 1");
+			Assert.Empty(problems); // no question to save the till
+		}
 	}
 }
 #endif
