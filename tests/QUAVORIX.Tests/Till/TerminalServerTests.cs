@@ -131,6 +131,34 @@ namespace QUAVORIX.Tests.Till
             }
         }
 
+        /// <summary>
+        /// A terminal port that another program holds: the failed start is reported through the
+        /// Exception event, and the program goes on.
+        /// </summary>
+        [Fact]
+        public void ABusyPortIsReportedAndTheProgramGoesOn()
+        {
+            var busy = new TcpListener(IPAddress.Loopback, 0);
+            busy.Start();
+            string failed = null;
+            TerminalManager.ExceptionEvent report = (e, procedure) => failed = procedure;
+            TerminalManager.Exception += report;
+            try
+            {
+                TerminalManager.SetupTerminalManager(240, 320, "127.0.0.1", ((IPEndPoint)busy.LocalEndpoint).Port, false, "png", 30);
+                Assert.True(SpinWait.SpinUntil(() => failed != null, 5000));
+                Thread.Sleep(1000);
+                Assert.Equal("TcpListeningProcedureStart", failed);
+            }
+            finally
+            {
+                TerminalManager.Exception -= report;
+                TerminalManager.Close();
+                TerminalManager.ClientForm.Dispose();
+                busy.Stop();
+            }
+        }
+
         private static string ReadShared(string file)
         {
             using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
