@@ -37,7 +37,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         private PosButton2 btnInvoice;
 
         #region properties
-        Color buttonsBackColor = Color.LimeGreen;
+        Color buttonsBackColor = Color.Green;
 
         /// <summary>
         /// posbutton2 backcolor. Default is greenish.
@@ -165,6 +165,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 else
                 {
                     btnBill.Enabled = true;
+                    btnBill.Visible = billButtonVisible;
                     receiptButtonVisible = value;
                     btnReceipt.Visible = value; 
                     SetCorners();
@@ -188,6 +189,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 else
                 {
                     btnBill.Enabled = true;
+                    btnBill.Visible = billButtonVisible;
                     invoiceButtonVisible = value;
                     btnInvoice.Visible = value; 
                     SetCorners();
