@@ -49,9 +49,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     switch (FldName.ToUpper())
                     {
                         case FldNameInfo:
-                            // Splits on each character separately, so "a\r\nb" gives three lines:
-                            // "a", "", "b".
-                            panel.InfoText = Text.Split('\r', '\n');
+                            panel.InfoText = Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                             break;
                         case FldNameTitle:
                             panel.Title = Text;
