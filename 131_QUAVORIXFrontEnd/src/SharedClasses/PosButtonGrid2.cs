@@ -874,10 +874,9 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       panel.ForeColor = ColorsHelper.GetColor(data.FGColor);
       panel.BackColor = ColorsHelper.GetColor(data.BGColor);
       panel.BorderColor = ColorsHelper.GetColor(data.BorderColor);
-      // Free text is only used for panels with function 0. It is split on CR and LF separately, so
-      // "\r\n" gives an empty line in between.
+      // Free text is only used for panels with function 0.
       if (data.Text != null && data.FunctionNum == 0)
-        panel.InfoText = data.Text.Split(new char[] { '\r', '\n' });
+        panel.InfoText = data.Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
       switch (data.BorderStyle)
       {
         case DbTillInfoText.PanelBorderStyles.None: panel.PanelBorderStyle = PosInfoPanel.PanelBorderStyles.None; break;
