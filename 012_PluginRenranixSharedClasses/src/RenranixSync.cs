@@ -46,9 +46,8 @@ namespace Plugin.Renranix.SharedClasses
             _initializeSecurityProtocol();
 
             this._webOrderProviders = new Dictionary<string, IWebOrderProviderConsumer>();
-            // Provider codes are dictionary keys, so two providers with the same Code make Add
-            // throw and the constructor fails.
-            _parameters.Providers.ForEach(p => this._webOrderProviders.Add(p.Code, new WebOrderProviderConsumerBase(p)));
+            // If two providers share the same code, the last one read is kept.
+            _parameters.Providers.ForEach(p => this._webOrderProviders[p.Code] = new WebOrderProviderConsumerBase(p));
         }
 
         /// <summary>
@@ -228,7 +227,7 @@ namespace Plugin.Renranix.SharedClasses
             providersToken = new Dictionary<string, string>();
             
             _webOrderProviders = new Dictionary<string, IWebOrderProviderConsumer>();
-            _parameters.Providers.ForEach(p => _webOrderProviders.Add(p.Code, new WebOrderProviderConsumerBase(p)));
+            _parameters.Providers.ForEach(p => _webOrderProviders[p.Code] = new WebOrderProviderConsumerBase(p));
 
             foreach (var key in _webOrderProviders.Keys)
             {
