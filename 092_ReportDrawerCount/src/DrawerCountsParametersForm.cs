@@ -236,7 +236,7 @@ namespace Report.DrawerCount
 
             if (this.edDateTo.DbValue != DBNull.Value &&
                 this.rbSolarDate.Checked)
-                query += "AND dc.timestamp <= " + SqlHelper.TO_DATE(this.edDateTo.DateTime.AddDays(1), false) + " ";
+                query += "AND dc.timestamp < " + SqlHelper.TO_DATE(this.edDateTo.DateTime.AddDays(1), false) + " ";
             else if (this.edDateTo.DbValue != DBNull.Value &&
                      this.rbBookkeepingDate.Checked)
                 query += "AND c.bookkeeping_date <= " + SqlHelper.TO_DATE(this.edDateTo.DateTime, false) + " ";
