@@ -63,7 +63,7 @@ namespace QUAVORIX.Admin
                 // keeps the plain lower bound.
                 if (tillFrom == tillFrom.Date && tillTo.Year == 1)
                 {
-                    sql.AdditionalConditions += string.Format("AND t.withdrawal_date <= {0} ", SqlHelper.TO_DATE(tillFrom.AddDays(1), false));
+                    sql.AdditionalConditions += string.Format("AND t.withdrawal_date < {0} ", SqlHelper.TO_DATE(tillFrom.AddDays(1), false));
                 }
             }
         }
