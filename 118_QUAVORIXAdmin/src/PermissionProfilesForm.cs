@@ -253,7 +253,7 @@ namespace QUAVORIX.Admin
 
       if (vw != null)
       {
-        DataRow selectedRow = vw.GetDataRow(e.ListSourceRowIndex);
+        DataRow selectedRow = vw.GetDataRow(vw.GetRowHandle(e.ListSourceRowIndex));
         if (selectedRow == null) return;
         // The control combo is reloaded for this row's form before lookup, because each row may
         // belong to a different form. Values are compared case-insensitively.
