@@ -507,7 +507,7 @@ namespace Plugin.PointsManagement.FrontEnd
 				TransArticle article = item as TransArticle;
 				int? usedPoints = SafeConvert.ToNullableInt32(item.GetCustomField(UsedPointsField));
 				int? previousQuantity = SafeConvert.ToNullableInt32(item.GetCustomField(PreviousPrizeQuantity));
-				if (usedPoints.HasValue && previousQuantity.HasValue)
+				if (usedPoints.HasValue && previousQuantity > 0)
 				{
 					int quantity = (int)article.GetSafeQuantity(BL);
 					// Used points scale with the new quantity. For example, 30 points at 3 units
