@@ -557,6 +557,27 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void PaymentWithImmediateAuthorizationIsSavedWhileSatispayIsUnset()
+		{
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var payments = Open<PaymentsForm>(mainForm);
+					payments.dbController.LoadRecords(new[] { 2 });
+					AdminPurposeTestsB.Set(payments, "AUTHORIZATION_IMMEDIATE", 1);
+					Assert.True(payments.ActionUpdate(), string.Join(" | ", h.Messages));
+				});
+				Assert.Empty(host.Messages);
+				Assert.Equal(1, Convert.ToInt32(Scalar("SELECT authorization_immediate FROM payments WHERE id = 2")));
+			}
+			finally
+			{
+				AdminTestHost.Run(h => AdminTestHost.Execute("UPDATE payments SET authorization_immediate = NULL WHERE id = 2"));
+			}
+		}
+
+		[Fact]
 		public void SelfCheckoutParametersAreStored()
 		{
 			try
