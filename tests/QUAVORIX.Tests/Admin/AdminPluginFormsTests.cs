@@ -290,6 +290,27 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ADeletedShopPricelevelSchedulingRowIsDeleted()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM shop_pricelevel_schedules");
+			AdminTestHost.Execute("INSERT INTO shop_pricelevel_schedules (id, shop_id, pricelevel_id, is_deploy_enabled) VALUES (1, 1, 1, 1)");
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.dll")); // 068's references, as in AShopPricelevelSchedulingRowIsSaved
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.OOXML.dll"));
+			var problems = WithPlugins(mainForm =>
+			{
+				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "ShopSchedulesForm").PerformClick();
+				Application.DoEvents();
+				var scheduling = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "ShopSchedulesForm");
+				var view = (ColumnView)Find<GridControl>(scheduling, "grdShopsPricelevelScheduling").MainView;
+				view.DeleteRow(view.GetRowHandle(0));
+				Assert.True(scheduling.ActionUpdate());
+			}, "Plugin.PricelevelsDeployer.Admin.dll", "Plugin.PricelevelsDeployer.SharedClasses.dll");
+			Assert.Empty(problems);
+			Assert.Equal(0L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM shop_pricelevel_schedules")));
+		}
+
+		[Fact]
 		public void ATimeSlotsStartIsStored()
 		{
 			AdminTestHost.Connect();
