@@ -1065,15 +1065,19 @@ namespace QUAVORIX.Admin
                 if (SafeConvert.ToBoolean(row["USE_SKIN_FONT"]) && currentSkinData != null &&
                     !string.IsNullOrEmpty(SafeConvert.ToString(currentSkinData["SELLINGLIST_FONT_NAME"])))
                 {
-                    dfont = new Font(Convert.ToString(currentSkinData["SELLINGLIST_FONT_NAME"]), dfont.Size, dfont.Style);
+                    Font rowFont = dfont;
+                    dfont = new Font(Convert.ToString(currentSkinData["SELLINGLIST_FONT_NAME"]), rowFont.Size, rowFont.Style);
+                    rowFont.Dispose();
                 }
                 int item_code = Convert.ToInt32(row["ITEM_CODE"]);
                 if (this.itemDescriptions[item_code] != null)
                 {
                     string text = itemDescriptions[item_code].ToString();
-                    e.Graphics.DrawString(text, dfont, new SolidBrush(dcolor), e.Bounds);
+                    using (SolidBrush brush = new SolidBrush(dcolor))
+                        e.Graphics.DrawString(text, dfont, brush, e.Bounds);
                     e.Handled = true;
                 }
+                dfont.Dispose();
             }
         }
 
