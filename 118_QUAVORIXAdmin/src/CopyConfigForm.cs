@@ -394,6 +394,7 @@ namespace QUAVORIX.Admin
             frm.mnuInsertItem.MenuItems.Add(itmInsertTill);
 
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         public static void CopyPopupConfiguration(int currentPopupId)
@@ -433,6 +434,7 @@ namespace QUAVORIX.Admin
             frm.ckCopyPrinterBitmaps.Visible = false;
 
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         public static void CopyMacroConfiguration(int currentMacroId)
@@ -466,6 +468,7 @@ namespace QUAVORIX.Admin
             frm.mnuInsertItem.MenuItems.Add(itmInsertMacro);
 
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         public static void CopyTillTemplateConfiguration(int currentTemplateId)
@@ -497,6 +500,7 @@ namespace QUAVORIX.Admin
             frm.ckCopyPrinterBitmaps.Visible = false;
 
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         #endregion
