@@ -313,6 +313,20 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void DeletedAbcAreaColourIsSavedEmpty()
+		{
+			WithAdmin(mainForm =>
+			{
+				var areas = Open<AbcAreasForm>(mainForm);
+				Fill(areas, "CODE", "PA3", "DESCRIPTION", Marker + " colour");
+				var colour = Field<ColorPickEdit>(areas, "cpeBackground");
+				colour.Color = Color.Red;
+				colour.PerformClick(colour.Properties.Buttons.Cast<EditorButton>().Last());
+				Assert.Equal(DBNull.Value, Save(areas)["background_color"]);
+			}, "abc_areas");
+		}
+
+		[Fact]
 		public void KeyboardAndScreenDesignsAreAdded()
 		{
 			WithAdmin(mainForm =>
