@@ -165,6 +165,16 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void TruthOfAQueryReadsAsBool()
+        {
+            using (var db = new AdminDatabase("comments"))
+            {
+                db.Execute("INSERT INTO comments (id, code, description) VALUES (1, 10, 'Ten')");
+                Assert.Equal(true, Globals.SelectRecord("SELECT id, code = 10 AS ten FROM comments")["ten"]);
+            }
+        }
+
+        [Fact]
         public void AdminIntroducesItself()
         {
             using (var db = new AdminDatabase("ad_admins"))
