@@ -451,6 +451,9 @@ namespace QUAVORIX.FrontEnd
             appUpdater.CopySatelliteFiles = true;
             appUpdater.KeepOriginalFileCreationDate = true;
 
+            appUpdater.TraceMessage -= appUpdater_TraceMessage;
+            appUpdater.DownloadComplete -= appUpdater_DownloadComplete;
+            appUpdater.NotifyPackageInformation -= appUpdater_UpdateAvailable;
             appUpdater.TraceMessage += new Updater.TraceMessageEvent(appUpdater_TraceMessage);
             appUpdater.DownloadComplete += new Updater.DownloadCompleteEvent(appUpdater_DownloadComplete);
             appUpdater.NotifyPackageInformation += new NotifyPackageInformationEvent(appUpdater_UpdateAvailable);
