@@ -47,8 +47,10 @@ namespace QUAVORIX.FrontEnd.Server.Authentication
 
         public static T RunAndDispose<T>(this Func<HttpClient> clientFactory, Func<HttpClient, T> operation)
         {
-            var client = clientFactory();
-            return operation(client);
+            using (var client = clientFactory())
+            {
+                return operation(client);
+            }
         }
 
         public static bool IsProtected(this string method) => !AuthenticationConstants.UnprotectedMethods.Contains(method);
