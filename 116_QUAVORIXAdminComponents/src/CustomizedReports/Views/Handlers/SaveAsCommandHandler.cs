@@ -23,20 +23,22 @@ namespace QUAVORIX.Admin.Components.CustomizedReports.Views.Handlers
             {
                 _form.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 List<DevExpress.XtraReports.UI.XtraReport> reports = new List<DevExpress.XtraReports.UI.XtraReport>();
+                List<XRDesignPanel> panels = new List<XRDesignPanel>();
                 // Gathers the report of every open designer tab, not just the active one.
                 // Documents that are not design panels are skipped.
                 foreach (DevExpress.XtraBars.Docking2010.Views.BaseDocument doc in _form.DesignMdiController.XtraTabbedMdiManager.View.Documents)
                 {
                     if (doc.Form is DevExpress.XtraReports.UserDesigner.Native.XRDesignPanelForm)
                     {
-                        // Each panel is marked saved so the designer does not flag it as having
-                        // unsaved changes.
+                        // Each panel is marked saved once the save succeeds, so the designer does
+                        // not flag it as having unsaved changes.
                         reports.Add((doc.Form as DevExpress.XtraReports.UserDesigner.Native.XRDesignPanelForm).DesignPanel.Report);
-                        (doc.Form as DevExpress.XtraReports.UserDesigner.Native.XRDesignPanelForm).DesignPanel.ReportState =
-                            DevExpress.XtraReports.UserDesigner.ReportState.Saved;
+                        panels.Add((doc.Form as DevExpress.XtraReports.UserDesigner.Native.XRDesignPanelForm).DesignPanel);
                     }
                 }
                 _form.ViewModel.Save(reports, true);
+                foreach (XRDesignPanel panel in panels)
+                    panel.ReportState = DevExpress.XtraReports.UserDesigner.ReportState.Saved;
                 // The title uses the selected report's description as it stands after saving.
                 _form.Text = string.Format(
                     "Report Designer - {0}",
