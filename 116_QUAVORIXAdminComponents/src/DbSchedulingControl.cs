@@ -250,9 +250,9 @@ namespace QUAVORIX.Admin.Components
                 SelectedDayRecurrencesInMonth,
                 SelectedDaysOfMonth,
                 SelectedMonths,
-                new TimeSpan(SafeConvert.ToInt32(tmEdtStartTime.DbValue)),
+                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStartTime.DbValue), 0),
                 chkRepeatExecution.Checked,
-                new TimeSpan(SafeConvert.ToInt32(tmEdtStopTime.DbValue)),
+                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStopTime.DbValue), 0),
                 SafeConvert.ToInt32(edRepeatPeriodMinutes.DbValue));
         }
         #endregion
