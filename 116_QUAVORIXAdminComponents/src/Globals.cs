@@ -275,7 +275,7 @@ namespace QUAVORIX.Admin.Components {
     /// <param name="table">The table to be sotored</param>
     public static void UpdateTable(byte[] table) {
       int operatorID = Operator == null ? 0 : Operator.ID;
-      server.UpdateCompressedTable(dbAlias, operatorID, Environment.MachineName, table, AuthenticatedUserUsername);
+      Server.UpdateCompressedTable(dbAlias, operatorID, Environment.MachineName, table, AuthenticatedUserUsername);
     }
 
     /// <summary>
@@ -284,7 +284,7 @@ namespace QUAVORIX.Admin.Components {
     /// <param name="table">The table to be sotored</param>
     public static void UpdateTable(DbDataTable table) {
       int operatorID = Operator == null ? 0 : Operator.ID;
-      server.UpdateTable(DbAlias, operatorID, Environment.MachineName, table, AuthenticatedUserUsername);
+      Server.UpdateTable(DbAlias, operatorID, Environment.MachineName, table, AuthenticatedUserUsername);
     }
 
     // delete  ----------------------------------------------------------
