@@ -128,6 +128,7 @@ namespace QUAVORIX.Admin.Components.CustomizedReports.ViewModels
             frm.WindowState = FormWindowState.Maximized;
             frm.Text = string.Format("Report Designer - {0}", SelectedCustomizedReport.Description);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
