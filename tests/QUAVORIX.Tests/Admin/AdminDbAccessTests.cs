@@ -186,6 +186,16 @@ namespace QUAVORIX.Tests
             }
         }
 
+        [Fact]
+        public void AnEnabledTillOlderThan4519IsFoundWhateverItsMinorVersion()
+        {
+            using (var db = new AdminDatabase("tills", "ad_versions"))
+            {
+                db.Execute("INSERT INTO tills (id, code, description, enabled) VALUES (1, 1, 'Old', 1)", "INSERT INTO ad_versions (till_id, version) VALUES (1, '4.4.25')");
+                Assert.True(Globals.TillsPrevToSha256Present()); // so passwords stay hashed as that till reads them
+            }
+        }
+
         /// <summary>The Admin's row keyed by its text id: the database update's closing sync_sequences() passes it over.</summary>
         [Fact]
         public void SequencesSyncAfterAdminIntroducesItself()
