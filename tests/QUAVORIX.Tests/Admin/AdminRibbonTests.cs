@@ -43,6 +43,21 @@ namespace QUAVORIX.Tests
 			Assert.Contains(Admin.Admin.AdminPermissionList, p => p.FunctionName == "VatsForm" && !p.Boolean);
 		}
 
+		/// <summary>A group placed by the name of another, with no position set, comes after it.</summary>
+		[Fact]
+		public void AGroupPlacedRelativeToAnotherComesAfterIt()
+		{
+			var groups = AdminTestHost.Run(host =>
+			{
+				host.Admin.AddForm(typeof(QUAVORIX.Admin.StandardForms.Scheduler.SchedulerJobSets), true); // group "Jobs"
+				host.Admin.AddForm(typeof(QUAVORIX.Admin.StandardForms.Scheduler.SchedulerParametersSet), true); // "Settings", by "Jobs"
+				var page = host.MainForm.rcMain.Pages.Cast<RibbonPage>().Single(p => p.Name == "Scheduler");
+				return page.Groups.Cast<RibbonPageGroup>().Select(g => g.Name).ToList();
+			});
+
+			Assert.Equal(new[] { "Jobs", "Settings" }, groups);
+		}
+
 		/// <summary>
 		/// The reports the Admin loads stand on the Reports page, in the groups they name (a button
 		/// group of a report, such as "Other Reports", inside its group).
