@@ -683,7 +683,7 @@ namespace QUAVORIX.Admin
 
         private void btnDeletePricelevel_Click(object sender, EventArgs e)
         {
-            foreach (int i in gvwPLChain.GetSelectedRows())
+            foreach (int i in gvwPLChain.GetSelectedRows().OrderByDescending(h => h))
             {
                 gvwPLChain.DeleteRow(i);
             }
