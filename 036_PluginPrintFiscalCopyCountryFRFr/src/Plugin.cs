@@ -101,13 +101,6 @@ namespace Plugin.PrintFiscalCopy_CountryFR.FrontEnd
 
         private void CheckForPrintDuplicateRequests(string sql)
         {
-            // Timer polls and peer messages both come here. While one batch is running, any
-            // further call returns without doing anything.
-            if (this.checkingForPrintDuplicateRequests)
-            {
-                return;
-            }
-
             try
             {
                 if (!this.BL.DB.Online)
@@ -115,8 +108,9 @@ namespace Plugin.PrintFiscalCopy_CountryFR.FrontEnd
                     return;
                 }
 
-                // The flag is set only after the online check, so returning early while offline
-                // never leaves it set.
+                // Timer polls and peer messages both come here. While one batch is running, any
+                // further call returns without doing anything. The flag is set only after the
+                // online check, so returning early while offline never leaves it set.
                 lock (this.checkLock)
                 {
                     if (this.checkingForPrintDuplicateRequests)

@@ -136,7 +136,6 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 			try
 			{
-				reloadingCounters = true;
 				DateTime currentBookkeepingDate = BL.BookkeepingDate;
 
 				Trace.Trc("CollectiviteFrance Plugin - Loading till counters for transactions " +
