@@ -7,6 +7,8 @@ namespace CreditCardConcert
     /// </summary>
     public class ConcertSerialPort : IDisposable
     {
+        private static readonly System.Text.Encoding _encoder = System.Text.Encoding.GetEncoding(1252);
+
         /// <summary>
         /// QUAVORIX serial port implementation
         /// </summary>
@@ -45,7 +47,7 @@ namespace CreditCardConcert
             for (int i = 0; i < command.Length; i++)
             {
                 // Each character is sent as its code page 1252 byte.
-                frame[i + 1] = System.Text.Encoding.GetEncoding(1252).GetBytes(new[] { command[i] })[0];
+                frame[i + 1] = _encoder.GetBytes(new[] { command[i] })[0];
                 lrc ^= frame[i + 1];
             }
             frame[frame.Length - 2] = 0x03;

@@ -493,7 +493,7 @@ namespace Plugin.SyneTra.Frontend
                         writer.WriteEndElement();//issuer-code
                     }
                     writer.WriteStartElement("issuer-code");
-                    writer.WriteElement("code", row["issuer_code"] is DBNull ? (object)string.Empty : SafeConvert.ToInt32(SafeConvert.ToString(row["issuer_code"]).Substring(0, 1)));
+                    writer.WriteElement("code", row["issuer_code"] is DBNull ? (object)string.Empty : intVoucherClass);
                     intCurVoucherClass = intVoucherClass;
                     curVoucherAmount = decimal.MinValue;
                     totalClassCount = 0;
