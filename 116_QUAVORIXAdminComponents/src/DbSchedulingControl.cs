@@ -232,9 +232,9 @@ namespace QUAVORIX.Admin.Components
                 SelectedDayRecurrencesInMonth,
                 SelectedDaysOfMonth,
                 SelectedMonths,
-                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStartTime.DbValue), 0),
+                StartTime,
                 chkRepeatExecution.Checked,
-                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStopTime.DbValue), 0),
+                StopTime,
                 SafeConvert.ToInt32(edRepeatPeriodMinutes.DbValue),
                 edLastExecution.DbValue == DBNull.Value ? DateTime.MinValue : (DateTime)edLastExecution.DbValue);
         }
@@ -250,9 +250,9 @@ namespace QUAVORIX.Admin.Components
                 SelectedDayRecurrencesInMonth,
                 SelectedDaysOfMonth,
                 SelectedMonths,
-                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStartTime.DbValue), 0),
+                StartTime,
                 chkRepeatExecution.Checked,
-                new TimeSpan(0, SafeConvert.ToInt32(tmEdtStopTime.DbValue), 0),
+                StopTime,
                 SafeConvert.ToInt32(edRepeatPeriodMinutes.DbValue));
         }
         #endregion

@@ -72,8 +72,6 @@ namespace QUAVORIX.Admin.Components
                 // Type.GetType returns null for a name it cannot resolve; the column then keeps
                 // DataColumn's default string type and is not parsed.
                 var type = Type.GetType(data.Substring(j, i - j));
-                if (type != null)
-                    dc.DataType = type;
                 if (type == null)
                 {
                     decimalField.Add(false);
@@ -81,6 +79,7 @@ namespace QUAVORIX.Admin.Components
                 }
                 else
                 {
+                    dc.DataType = type;
                     decimalField.Add(dc.DataType.Name == "Decimal");
                     dateField.Add(dc.DataType.Name == "DateTime");
                 }

@@ -392,13 +392,10 @@ namespace QUAVORIX.Core.DataClasses
         {
           if (field.DoSaveOnDb)
           {
-            // A custom field with a null value gets a null type and is skipped, as SerializeField
-            // would write nothing for a null value.
-            Type t = null;
+            // A custom field with a null value is skipped, as SerializeField would write nothing
+            // for it.
             if (field.Value != null)
-              t = field.Value.GetType();
-            if (t != null)
-              SerializeField(writer, field.Name, t, field.Value); 
+              SerializeField(writer, field.Name, field.Value.GetType(), field.Value); 
           }
         }
       }
