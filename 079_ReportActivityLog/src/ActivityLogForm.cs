@@ -167,29 +167,29 @@ namespace Report.ActivityLog
             // WHEN here and a new translated string above.
             return
                 " SELECT  CASE" +
-                "    WHEN AL.ACTIVITY_TYPE=0 THEN '" + STR_FRONTEND_STARTUP.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=1 THEN '" + STR_FRONTEND_SHUTDOWN.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=2 THEN '" + STR_FRONTEND_DELETEART.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=3 THEN '" + STR_FRONTEND_DELETETRANS.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=4 THEN '" + STR_FRONTEND_LOGINOPERATOR.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=5 THEN '" + STR_FRONTEND_LOGOUTOPERATOR.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=6 THEN '" + STR_FRONTEND_FUNCTIONKEY.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=7 THEN '" + STR_FRONTEND_DELETEMENU.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=8 THEN '" + STR_FRONTEND_INVALIDSHUTDOWN.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=9 THEN '" + STR_FRONTEND_LOCALDBREFRESHED.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=10 THEN '" + STR_FRONTEND_CHANGEOPERATOR.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=11 THEN '" + STR_FRONTEND_TERMINALMODEEX.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=12 THEN '" + STR_FRONTEND_OPENDRAWERABORTED.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=13 THEN '" + STR_FRONTEND_PLUGINOPERATION.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=14 THEN '" + STR_FRONTEND_TRAININGTRANS.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=15 THEN '" + STR_FRONTEND_PRICEINFO.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=16 THEN '" + STR_FRONTEND_PAUSESTART.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=17 THEN '" + STR_FRONTEND_PAUSEEND.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=18 THEN '" + STR_FRONTEND_CLOSING_STEP.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=19 THEN '" + STR_ADMIN_POLICY_CHANGED.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=20 THEN '" + STR_ADMIN_RESCAN_LOCAL_DBS.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=21 THEN '" + STR_GDPR_OPERATION.Replace("'", "''") + "'" +
-                "    WHEN AL.ACTIVITY_TYPE=22 THEN '" + STR_ADMIN_PRINT_INVOICE.Replace("'", "''") + "'" +
+                "    WHEN AL.ACTIVITY_TYPE=0 THEN " + SqlHelper.Quote(STR_FRONTEND_STARTUP) +
+                "    WHEN AL.ACTIVITY_TYPE=1 THEN " + SqlHelper.Quote(STR_FRONTEND_SHUTDOWN) +
+                "    WHEN AL.ACTIVITY_TYPE=2 THEN " + SqlHelper.Quote(STR_FRONTEND_DELETEART) +
+                "    WHEN AL.ACTIVITY_TYPE=3 THEN " + SqlHelper.Quote(STR_FRONTEND_DELETETRANS) +
+                "    WHEN AL.ACTIVITY_TYPE=4 THEN " + SqlHelper.Quote(STR_FRONTEND_LOGINOPERATOR) +
+                "    WHEN AL.ACTIVITY_TYPE=5 THEN " + SqlHelper.Quote(STR_FRONTEND_LOGOUTOPERATOR) +
+                "    WHEN AL.ACTIVITY_TYPE=6 THEN " + SqlHelper.Quote(STR_FRONTEND_FUNCTIONKEY) +
+                "    WHEN AL.ACTIVITY_TYPE=7 THEN " + SqlHelper.Quote(STR_FRONTEND_DELETEMENU) +
+                "    WHEN AL.ACTIVITY_TYPE=8 THEN " + SqlHelper.Quote(STR_FRONTEND_INVALIDSHUTDOWN) +
+                "    WHEN AL.ACTIVITY_TYPE=9 THEN " + SqlHelper.Quote(STR_FRONTEND_LOCALDBREFRESHED) +
+                "    WHEN AL.ACTIVITY_TYPE=10 THEN " + SqlHelper.Quote(STR_FRONTEND_CHANGEOPERATOR) +
+                "    WHEN AL.ACTIVITY_TYPE=11 THEN " + SqlHelper.Quote(STR_FRONTEND_TERMINALMODEEX) +
+                "    WHEN AL.ACTIVITY_TYPE=12 THEN " + SqlHelper.Quote(STR_FRONTEND_OPENDRAWERABORTED) +
+                "    WHEN AL.ACTIVITY_TYPE=13 THEN " + SqlHelper.Quote(STR_FRONTEND_PLUGINOPERATION) +
+                "    WHEN AL.ACTIVITY_TYPE=14 THEN " + SqlHelper.Quote(STR_FRONTEND_TRAININGTRANS) +
+                "    WHEN AL.ACTIVITY_TYPE=15 THEN " + SqlHelper.Quote(STR_FRONTEND_PRICEINFO) +
+                "    WHEN AL.ACTIVITY_TYPE=16 THEN " + SqlHelper.Quote(STR_FRONTEND_PAUSESTART) +
+                "    WHEN AL.ACTIVITY_TYPE=17 THEN " + SqlHelper.Quote(STR_FRONTEND_PAUSEEND) +
+                "    WHEN AL.ACTIVITY_TYPE=18 THEN " + SqlHelper.Quote(STR_FRONTEND_CLOSING_STEP) +
+                "    WHEN AL.ACTIVITY_TYPE=19 THEN " + SqlHelper.Quote(STR_ADMIN_POLICY_CHANGED) +
+                "    WHEN AL.ACTIVITY_TYPE=20 THEN " + SqlHelper.Quote(STR_ADMIN_RESCAN_LOCAL_DBS) +
+                "    WHEN AL.ACTIVITY_TYPE=21 THEN " + SqlHelper.Quote(STR_GDPR_OPERATION) +
+                "    WHEN AL.ACTIVITY_TYPE=22 THEN " + SqlHelper.Quote(STR_ADMIN_PRINT_INVOICE) +
                 "    ELSE ' '" +
                 "  END AS ACTIVITY_TYPE," +
                 "  AL.ACTIVITY_TIMESTAMP," +

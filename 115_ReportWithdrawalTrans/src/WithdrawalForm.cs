@@ -611,8 +611,8 @@ namespace Report.WithdrawalTrans
         /// </summary>
         private string CreateWithdrawalQuery()
         {
-            var withdrawalStr = TranslateReport("Withdrawals").Replace("'", "''");
-            var depositStr = TranslateReport("Deposits").Replace("'", "''");
+            var withdrawalStr = SqlHelper.Quote(TranslateReport("Withdrawals"));
+            var depositStr = SqlHelper.Quote(TranslateReport("Deposits"));
             var query = string.Format("select " +
                 "wdt.id wdt_trans_id, " +
                 "wdt.withdrawal_date date_wdt, " +
@@ -626,7 +626,7 @@ namespace Report.WithdrawalTrans
                 "wd.code code_wd, " +
                 "wd.description description_wd, " +
                 "€[wdt.amount] amount_wdt, " +
-                "CASE WHEN wdt.withdrawal_type = 1 THEN '{0}' ELSE '{1}' END type_wdt, " +
+                "CASE WHEN wdt.withdrawal_type = 1 THEN {0} ELSE {1} END type_wdt, " +
                 "wdt.comment_text comment_wdt " +
                 "FROM withdrawal_transactions wdt " +
                 "LEFT JOIN operators o ON o.id = wdt.operator_id, " +

@@ -133,7 +133,7 @@ namespace Report.OrderAndDelivery.Drivers
                 {
                     groupDesc += (" || '; '");
                 }
-                groupDesc += (" || '" + Trl.TL("Shop", ReportLanguage).Replace("'", "''") + ": ' || CAST(sh.code AS VARCHAR(30)) || ' ' || sh.description");
+                groupDesc += (" || " + SqlHelper.Quote(Trl.TL("Shop", ReportLanguage) + ": ") + " || CAST(sh.code AS VARCHAR(30)) || ' ' || sh.description");
             }
 
             if (chkGroupByPayments.Checked)
@@ -143,7 +143,7 @@ namespace Report.OrderAndDelivery.Drivers
                 {
                     groupDesc += (" || '; '");
                 }
-                groupDesc += (" || '" + Trl.TL("Payment", ReportLanguage).Replace("'", "''") + ": '" +
+                groupDesc += (" || " + SqlHelper.Quote(Trl.TL("Payment", ReportLanguage) + ": ") +
                               " || COALESCE(" +
                                     " (SELECT lan_payments.description FROM lan_payments WHERE (lan_payments.parent_id = p.id) AND (lan_payments.field_name = 'DESCRIPTION') AND (lan_payments.language_id = " + Trl.CurrentLanguageID.ToString() + "))," +
                                     " (SELECT lan_payments.description FROM lan_payments WHERE (lan_payments.parent_id = p.id) AND (lan_payments.field_name = 'DESCRIPTION') AND (lan_payments.language_id = " + Globals.MainMultilanguageLanguageID.ToString() + "))," +
