@@ -306,6 +306,18 @@ namespace QUAVORIX.Admin
         }
 
         /// <summary>
+        /// False, after tracing why, for an assembly that fails the plug-in signature check. When
+        /// SystemParameters is not loaded yet, the default country and check type 0 are used.
+        /// </summary>
+        private static bool VerifyPluginSignature(Assembly assembly)
+        {
+            if (Globals.AV.VerifyAssemblySignature(assembly, out var signatureErrorMessage, SystemParameters?.Country ?? default(DbSystemParameters.CountryCodes), (DbSystemParameters.SignatureCheckTypes)(SystemParameters?.CheckSignaturePlugin ?? 0)))
+                return true;
+            Trace.Trc(signatureErrorMessage);
+            return false;
+        }
+
+        /// <summary>
         /// Looks for the batch plugins in the defined paths
         /// </summary>
         /// <param name="paths"></param>
@@ -337,9 +349,8 @@ namespace QUAVORIX.Admin
             {
                 var assembly = Assembly.LoadFile(file);
 
-                if (!Globals.AV.VerifyAssemblySignature(assembly, out var signatureErrorMessage, SystemParameters?.Country ?? default(DbSystemParameters.CountryCodes), (DbSystemParameters.SignatureCheckTypes)(SystemParameters?.CheckSignaturePlugin ?? 0)))
+                if (!VerifyPluginSignature(assembly))
                 {
-                    Trace.Trc(signatureErrorMessage);
                     continue;
                 }
 
@@ -453,11 +464,9 @@ could not be loaded, some references dll are missing, check it again!", notLoade
                 FileVersionInfo dllInfo = FileVersionInfo.GetVersionInfo(s);
 
                 // An assembly that fails the signature check is skipped entirely, with no forms,
-                // reports or event catchers. When SystemParameters is not loaded yet, the default
-                // country and check type 0 are used.
-                if (!Globals.AV.VerifyAssemblySignature(assembly, out var signatureErrorMessage, SystemParameters?.Country ?? default(DbSystemParameters.CountryCodes), (DbSystemParameters.SignatureCheckTypes)(SystemParameters?.CheckSignaturePlugin ?? 0)))
+                // reports or event catchers.
+                if (!VerifyPluginSignature(assembly))
                 {
-                    Trace.Trc(signatureErrorMessage);
                     continue;
                 }
 
