@@ -382,7 +382,7 @@ namespace QUAVORIX.DbHelper
 		/// <returns>True if the operation succeded</returns>
 		public static bool UpdateRecord(IDataAccess dataAccess, LocalDBClassBase record, bool updateNonStandardFields)
 		{
-			ClearCache(record.GetTableName().ToUpper());
+			ClearCache(record.GetTableName());
 
 			bool closeConn = false;
 			try
@@ -1157,7 +1157,7 @@ namespace QUAVORIX.DbHelper
 
 		protected static void ClearCache(string tableName)
 		{
-			fetchedIds.Remove(tableName);
+			fetchedIds.Remove(tableName.ToUpper()); // keyed as GetRecordIdByField stores them
 		}
 		protected static void ClearCache()
 		{

@@ -360,7 +360,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
 
         protected static void ClearCache(string tableName)
         {
-            fetchedIds.Remove(tableName);
+            fetchedIds.Remove(tableName.ToUpper()); // keyed as GetRecordIdByField stores them
         }
         protected static void ClearCache()
         {
@@ -374,7 +374,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
         /// <param name="updateNonStandardFields"></param>
         public static bool UpdateRecord(IDataAccess dataAccess, LocalDBClassBase record, bool updateNonStandardFields)
         {
-            ClearCache(record.GetTableName().ToUpper());
+            ClearCache(record.GetTableName());
             bool openConnection = false;
             if (!dataAccess.IsOpenConnection())
             {
