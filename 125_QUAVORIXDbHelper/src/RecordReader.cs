@@ -110,17 +110,7 @@ namespace QUAVORIX.DbHelper
                     }
                     catch
                     {
-                        if (this.dataReader != null)
-                        {
-                            this.dataReader.Close();
-                            this.dataReader.Dispose();
-                        }
-                        if (this.dbCommand != null)
-                        {
-                            this.dbCommand.Dispose();
-                        }
-                        this.dbConnection.Close();
-                        this.dbConnection.Dispose();
+                        ReleaseConnection();
                         throw;
                     }
                 }
@@ -242,12 +232,23 @@ namespace QUAVORIX.DbHelper
         {
             if (this.dataReader != null)
             {
+                ReleaseConnection();
+            }
+        }
+
+        /// <summary>
+        /// Releases the live-reader path's reader, command and connection, whichever exist.
+        /// </summary>
+        private void ReleaseConnection()
+        {
+            if (this.dataReader != null)
+            {
                 this.dataReader.Close();
                 this.dataReader.Dispose();
-                this.dbCommand.Dispose();
-                this.dbConnection.Close();
-                this.dbConnection.Dispose();
             }
+            this.dbCommand?.Dispose();
+            this.dbConnection.Close();
+            this.dbConnection.Dispose();
         }
     }
 }

@@ -127,15 +127,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                     }
                     catch
                     {
-                        if (dataReader != null)
-                        {
-                            dataReader.Close();
-                            dataReader.Dispose();
-                        }
-                        if (dbCommand != null)
-                            dbCommand.Dispose();
-                        dbConnection.Close();
-                        dbConnection.Dispose();
+                        ReleaseConnection();
                         throw;
                     }
                 }
@@ -255,12 +247,23 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
         {
             if (dataReader != null)
             {
+                ReleaseConnection();
+            }
+        }
+
+        /// <summary>
+        /// Releases the live-reader path's reader, command and connection, whichever exist.
+        /// </summary>
+        private void ReleaseConnection()
+        {
+            if (dataReader != null)
+            {
                 dataReader.Close();
                 dataReader.Dispose();
-                dbCommand.Dispose();
-                dbConnection.Close();
-                dbConnection.Dispose();
             }
+            dbCommand?.Dispose();
+            dbConnection.Close();
+            dbConnection.Dispose();
         }
     }
 }
