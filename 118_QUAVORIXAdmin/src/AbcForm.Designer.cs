@@ -507,7 +507,6 @@ namespace QUAVORIX.Admin
         protected QUAVORIX.Admin.Components.GridSearchComboBox comboDiscounts;
         protected QUAVORIX.Admin.Components.GridSearchComboBox comboVouchers;
         protected QUAVORIX.Admin.Components.GridSearchComboBox comboCustomers;
-        protected QUAVORIX.Admin.Components.GridSearchComboBox comboGroups;
 
         private DevExpress.XtraTab.XtraTabControl tabControl;
         private DevExpress.XtraTab.XtraTabPage tabMain;

@@ -426,9 +426,7 @@ namespace QUAVORIX.Admin
         private GridSearchComboBox GetGroupSearchComboBox(int functionNum, int value = 0)
         {
             // For now, warengruppen is the only group type. It might change in the future
-            if (groupCombos.TryGetValue(functionNum, out var cachedGroups))
-                comboGroups = cachedGroups;
-            else
+            if (!groupCombos.TryGetValue(functionNum, out var comboGroups))
             {
                 var sql = new SqlParser(SharedLogic.GroupsHelper.SqlGetAssociatedGroupsForTable(GetTableNameFromFunctionNum(functionNum)));
                 comboGroups = new GridSearchComboBox(grdAbcItems, vwAbcItems.Name)
@@ -881,7 +879,6 @@ namespace QUAVORIX.Admin
             comboDiscounts = null;
             comboVouchers = null;
             comboCustomers = null;
-            comboGroups = null;
             groupCombos.Clear();
 
             SqlParser.RemoveMacro("AbcAreasVisibilityFilter");
