@@ -546,17 +546,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             Graphics gg = System.Drawing.Graphics.FromImage(capturedImage);
 
             // Any earlier overlay is closed first so only one wait form ever exists.
-            if (this.waitForm != null)
-            {
-                Image previousBackground = this.waitForm.BackgroundImage;
-                this.waitForm.Close();
-                this.waitForm.Dispose();
-                if (previousBackground != null)
-                {
-                    previousBackground.Dispose();
-                }
-                this.waitForm = null;
-            }
+            HideWaitWindow();
             this.waitForm = new Form();
             this.waitForm.FormBorderStyle = FormBorderStyle.None;
             this.waitForm.ShowInTaskbar = false;
