@@ -239,10 +239,6 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
 
             if (param.DrawerCount.IsInitDrawerCount && param.AlwaysCheckTolerances)
             {
-                // GetLastFinalDrawerCount only assigns these statics when it finds a match, so
-                // they are cleared first. This stops values from an earlier call from leaking in.
-                lastShift = null;
-                lastFinalDrawerCount = null;
                 GetLastFinalDrawerCount(param.Training, shift);
 
                 if (lastShift != null && lastFinalDrawerCount != null)
@@ -323,12 +319,15 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
         }
 
         /// <summary>
-        /// Sets the statics lastShift and lastFinalDrawerCount from the first matching non-primary
-        /// shift in BL.MSP.GetAllShifts order. The first match is taken even when it has no final
-        /// count, and in that case only lastShift is set.
+        /// Clears, then sets the statics lastShift and lastFinalDrawerCount from the first matching
+        /// non-primary shift in BL.MSP.GetAllShifts order, so values from an earlier call never
+        /// remain. The first match is taken even when it has no final count, and in that case only
+        /// lastShift is set.
         /// </summary>
         private void GetLastFinalDrawerCount(bool isTraining, DbShift shift)
         {
+            lastShift = null;
+            lastFinalDrawerCount = null;
             DbShift[] shifts = BL.MSP.GetAllShifts();
             if (shifts.Length != 0)
             {
@@ -1056,11 +1055,7 @@ namespace Plugin.TreasuryManagement.MS.FrontEnd
             }
             if (initialDrawerCount)
             {
-                // GetLastFinalDrawerCount sets lastShift and lastFinalDrawerCount only when a match
-                // is found, so they are cleared first.
                 // The balances below compare against that shift's final count.
-                lastShift = null;
-                lastFinalDrawerCount = null;
                 GetLastFinalDrawerCount(currentShift.Training, currentShift);
                 foreach (DbDrawerCountItem item in currentShift.InitialDrawerCountItems)
                 {
