@@ -157,7 +157,7 @@ namespace QUAVORIX.FrontEnd
                 // e.g. 30 gives an interval of 30000.
                 if (p.AutoCloseTimeout != 0 && p.AutoCloseTimeout < int.MaxValue)
                 {
-                    timerClose.Interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                    timerClose.Interval = UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
                     timerClose.Enabled = true;
                 }
                 else

@@ -94,7 +94,7 @@ namespace QUAVORIX.FrontEnd
             if (p.AutoCloseTimeout < int.MaxValue)
             {
                 // The timeout is in seconds and Interval in milliseconds, so 30 becomes 30000.
-                timerClose.Interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                timerClose.Interval = UserInterface.UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
                 timerClose.Enabled = true;
             }
             else

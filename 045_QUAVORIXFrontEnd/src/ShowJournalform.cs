@@ -147,7 +147,7 @@ namespace QUAVORIX.FrontEnd
             // Int32.MaxValue means no auto close. A value of 30 fires once after 30000 ms.
             p.AutoCloseTimeout = Math.Min(p.AutoCloseTimeout, ChoiceListParameters.MaximumOpenTime);
             if ((p.AutoCloseTimeout != 0) && (p.AutoCloseTimeout < Int32.MaxValue))
-				timerClose = new System.Threading.Timer(new TimerCallback(TimerClose), null, (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue), Timeout.Infinite);
+				timerClose = new System.Threading.Timer(new TimerCallback(TimerClose), null, UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout), Timeout.Infinite);
 		}
 
 		private void lbList_ListClick(PosListBoxItem item)

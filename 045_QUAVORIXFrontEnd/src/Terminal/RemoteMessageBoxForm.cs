@@ -149,7 +149,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             // Start auto close timer
             if (p.AutoCloseTimeout < int.MaxValue)
             {
-                int interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                int interval = UserInterface.UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
                 timerClose.Change(interval, interval);
                 autoCloseButton = p.AutoCloseButton;
             }

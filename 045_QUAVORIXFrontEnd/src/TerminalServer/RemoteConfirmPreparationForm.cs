@@ -161,7 +161,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             // fires after 30000 ms and then repeats every 30000 ms until the tick stops it.
             if (p.AutoCloseTimeout != int.MaxValue)
             {
-                int interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                int interval = UserInterface.UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
                 timerClose.Change(interval, interval);
             }
         }

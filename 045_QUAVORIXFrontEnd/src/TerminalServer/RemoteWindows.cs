@@ -451,7 +451,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
                 // The seconds are turned into milliseconds, and the same value is used as the
                 // period. int.MaxValue means no auto close. Values from about 2147484 seconds
                 // upward are held to the longest timer interval.
-                int interval = (int)System.Math.Min((long)p.AutoCloseTimeout*1000, int.MaxValue);
+                int interval = UserInterface.UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
                 this.timerClose.Change(interval, interval);
             }
         }

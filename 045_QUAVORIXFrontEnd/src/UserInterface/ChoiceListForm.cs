@@ -231,7 +231,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 // Period -1 makes the timer fire once, after AutoCloseTimeout seconds; e.g. 30
                 // gives a due time of 30000 ms. The callback runs on a thread-pool thread, not the
                 // UI thread.
-                timerClose = new System.Threading.Timer(new System.Threading.TimerCallback(timerClose_Tick), null, (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue), -1);
+                timerClose = new System.Threading.Timer(new System.Threading.TimerCallback(timerClose_Tick), null, UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout), -1);
                 System.Threading.Timer createdTimer = timerClose;
                 this.FormClosed += delegate { createdTimer.Dispose(); };
             }

@@ -203,7 +203,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             p.AutoCloseTimeout = Math.Min(p.AutoCloseTimeout, MessageBoxParameters.MaximumOpenTime);
             if ((p.AutoCloseTimeout != 0) && (p.AutoCloseTimeout < int.MaxValue))
             {
-                timerClose.Interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                timerClose.Interval = UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
                 // Index of the button reported on timeout. timerClose_Tick also uses it to index
                 // buttons.
                 autoCloseButton = p.AutoCloseButton;

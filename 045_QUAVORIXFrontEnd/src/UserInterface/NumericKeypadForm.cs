@@ -257,7 +257,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             // Int32.MaxValue means no timeout. The value is in seconds; very large values below
             // that limit are held to the longest timer interval.
             if (p.AutoCloseTimeout < Int32.MaxValue) {
-                timerClose.Interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+                timerClose.Interval = UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
                 timerClose.Enabled = true;
             } else {
                 timerClose.Enabled = false;

@@ -28,7 +28,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 			p.AutoCloseTimeout = Math.Min(p.AutoCloseTimeout, ChoiceListParameters.MaximumOpenTime);
 			if (p.AutoCloseTimeout < int.MaxValue)
 			{
-				timerClose.Interval = (int)Math.Min((long)p.AutoCloseTimeout * 1000, int.MaxValue);
+				timerClose.Interval = UserInterfaceHelper.SecondsToTimerInterval(p.AutoCloseTimeout);
 				timerClose.Enabled = true;
 			}
 			else

@@ -21,6 +21,15 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
         private static bool? forcedPortraitMode = null;
 
+        /// <summary>
+        /// An auto-close time in seconds as a timer interval in milliseconds, held to int.MaxValue
+        /// so that a large value does not overflow.
+        /// </summary>
+        public static int SecondsToTimerInterval(int seconds)
+        {
+            return (int)Math.Min((long)seconds * 1000, int.MaxValue);
+        }
+
         public static bool ShowFormBorders;
         public static bool Minimized;
 
