@@ -130,14 +130,10 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
 		bool progressBarActive = false;
 
-		bool? mainOnline;
-
 		public bool Online
 		{
 			set
 			{
-				mainOnline = value;
-
 				for(int i = 0; i < NumLayers; i++)
 				{
 					layers[i].Online = value;
@@ -154,11 +150,8 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 			{
 				for (int i = 0; i < NumLayers; i++)
 				{
-					// The layer Online property follows the main connection state only; the
-					// peer-to-peer state is shown through its own list-box icon.
-					if (mainOnline.HasValue)
-						layers[i].Online = mainOnline.Value;
-
+					// The layer Online property follows the main connection state only (Online);
+					// the peer-to-peer state is shown through its own list-box icon.
 					if (layers[i].GridListBox != null)
 						layers[i].GridListBox.ShowP2POfflineIcon = !value;
 				}
