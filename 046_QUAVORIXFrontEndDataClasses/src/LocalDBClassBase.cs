@@ -291,14 +291,10 @@ namespace QUAVORIX.FrontEnd.DataClasses
 
       if (includeCustomFields) {
         foreach (NonStandardField f in OtherFields) {
-          if (f.DoSaveOnDb) {
-            Type ft = null;
-            // The type comes from the runtime value, so a boxed nullable arrives as its underlying
-            // type.
-            if(f.Value != null) ft = f.Value.GetType();
-            if (ft != null)
-              SerializeField(writer, f.Name, ft, f.Value);
-          }
+          // The type comes from the runtime value, so a boxed nullable arrives as its underlying
+          // type; a null value is not written.
+          if (f.DoSaveOnDb && f.Value != null)
+            SerializeField(writer, f.Name, f.Value.GetType(), f.Value);
         }
       }
 
