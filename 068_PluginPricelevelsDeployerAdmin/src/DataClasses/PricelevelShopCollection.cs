@@ -26,7 +26,7 @@ namespace Plugin.PricelevelsDeployer.Admin.DataClasses
             if (item == null) return null;
             if (item.DbTableName.ToUpper() != "PRICELEVELS") return null;
             PricelevelShop toAdd = new PricelevelShop(item.ID, item.Code(), item.Description());
-            if (!Exists(x => !x.ParentID.HasValue && x.DataSourceID == toAdd.DataSourceID))
+            if (!ContainsPricelevelOrShop(toAdd))
             {
                 Add(toAdd);
             }
@@ -34,7 +34,7 @@ namespace Plugin.PricelevelsDeployer.Admin.DataClasses
             {
                 // ParentID is null for a price level, so the match is on DataSourceID among price
                 // levels only and the stored entry is returned.
-                return this.FirstOrDefault(x => !x.ParentID.HasValue && x.DataSourceID == toAdd.DataSourceID);
+                return FindPricelevelOrShop(toAdd);
             }
             return toAdd;
         }
@@ -52,7 +52,7 @@ namespace Plugin.PricelevelsDeployer.Admin.DataClasses
             {
                 // Returns the entry already assigned to this price level, so a shop added twice
                 // yields the same object.
-                return this.FirstOrDefault(x => x.DataSourceID == toAdd.DataSourceID && (!toAdd.ParentID.HasValue || (x.ParentID.HasValue && x.ParentID.Value == toAdd.ParentID.Value)));
+                return FindPricelevelOrShop(toAdd);
             }
             return toAdd;
         }
@@ -80,12 +80,15 @@ namespace Plugin.PricelevelsDeployer.Admin.DataClasses
         }
         public bool ContainsPricelevelOrShop(PricelevelShop item)
         {
-            return Exists(delegate (PricelevelShop x)
-            {
-                // A price level matches any entry with the same DataSourceID; a shop also needs
-                // the same ParentID.
-                return x.DataSourceID == item.DataSourceID && (!item.ParentID.HasValue || (x.ParentID.HasValue && x.ParentID.Value == item.ParentID.Value));
-            });
+            return FindPricelevelOrShop(item) != null;
+        }
+        /// <summary>
+        /// A price level matches only a stored price level with the same DataSourceID (both
+        /// ParentIDs null); a shop matches only the same shop under the same price level.
+        /// </summary>
+        private PricelevelShop FindPricelevelOrShop(PricelevelShop item)
+        {
+            return this.FirstOrDefault(x => x.DataSourceID == item.DataSourceID && x.ParentID == item.ParentID);
         }
     }
 }
