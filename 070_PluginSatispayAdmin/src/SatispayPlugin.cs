@@ -12,7 +12,6 @@ namespace Plugin.Satispay.Admin
 {
     public class SatispayPlugin : IPlugin
     {
-        private PaymentsForm _paymentsForm;
         public bool Register(PluginManager PM, MainForm mainForm)
         {
 
@@ -48,19 +47,17 @@ namespace Plugin.Satispay.Admin
                 return;
             }
 
-            // Each payments form gets its own handler, which points this field at that form before
-            // the check runs.
+            // Each payments form gets its own handler, which checks that form.
             PaymentsForm pf = form as PaymentsForm;
             if (pf != null)
             {
-                _paymentsForm = pf;
-                pf.dbController.BeforeUpdate += new CheckUserInputEvent(() => { _paymentsForm = pf; return PaymentsFormBeforeUpdate(); });
+                pf.dbController.BeforeUpdate += new CheckUserInputEvent(() => PaymentsFormBeforeUpdate(pf));
             }
         }
 
-        private bool PaymentsFormBeforeUpdate()
+        private bool PaymentsFormBeforeUpdate(PaymentsForm paymentsForm)
         {
-            QUAVORIX.SharedData.DbData.DbDataRecord record = _paymentsForm.dbController.SelectedRecords.GetRecord(0);
+            QUAVORIX.SharedData.DbData.DbDataRecord record = paymentsForm.dbController.SelectedRecords.GetRecord(0);
             int id = record.ID;
             // Only the row with id 0 of sp_setup is read, so the check assumes a single setup row
             // keyed 0.
@@ -77,7 +74,7 @@ namespace Plugin.Satispay.Admin
             {
                  QUAVORIX.Admin.Components.QUAVORIXMessageBox.Show(QUAVORIX.Translation.Trl.T("This payment is part of Satispay settings.\nChange the immediate authorization is not permitted."), "Satispay ::: Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 record["authorization_immediate"] = 0;
-                _paymentsForm.Refresh();
+                paymentsForm.Refresh();
             }
             // Returning false rejects the save after the flag has been reset in the record, so the
             // user sees the cleared value and must save again.
