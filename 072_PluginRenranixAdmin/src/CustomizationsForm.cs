@@ -104,13 +104,13 @@ namespace Plugin.Renranix.Admin
             this.gridViewArticleAssortment.Columns["ID"].Visible = false;
             // Only the ISVALID cell can be edited; editors for every other column are cancelled. The
             // handler stays attached only once, however often this method runs.
-            this.gridViewArticleAssortment.ShowingEditor -= this.GridViewArticleAssortment_ShowingEditor;
-            this.gridViewArticleAssortment.ShowingEditor += this.GridViewArticleAssortment_ShowingEditor;
+            this.gridViewArticleAssortment.ShowingEditor -= this.IsValidColumnOnly_ShowingEditor;
+            this.gridViewArticleAssortment.ShowingEditor += this.IsValidColumnOnly_ShowingEditor;
         }
 
-        private void GridViewArticleAssortment_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
+        private void IsValidColumnOnly_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            e.Cancel = !string.Equals(this.gridViewArticleAssortment.FocusedColumn.FieldName, "ISVALID", StringComparison.OrdinalIgnoreCase);
+            e.Cancel = !string.Equals(((ColumnView)sender).FocusedColumn.FieldName, "ISVALID", StringComparison.OrdinalIgnoreCase);
         }
 
         internal void ArticleTabFormForm_SelectionChanged()
@@ -231,13 +231,8 @@ namespace Plugin.Renranix.Admin
             }
 
             this.gridViewAssortments.Columns["ID"].Visible = false;
-            this.gridViewAssortments.ShowingEditor -= this.GridViewAssortments_ShowingEditor;
-            this.gridViewAssortments.ShowingEditor += this.GridViewAssortments_ShowingEditor;
-        }
-
-        private void GridViewAssortments_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
-        {
-            e.Cancel = !string.Equals(this.gridViewAssortments.FocusedColumn.FieldName, "ISVALID", StringComparison.OrdinalIgnoreCase);
+            this.gridViewAssortments.ShowingEditor -= this.IsValidColumnOnly_ShowingEditor;
+            this.gridViewAssortments.ShowingEditor += this.IsValidColumnOnly_ShowingEditor;
         }
 
         internal void dbController_AfterUpdateShop(DbDataRecord record)
