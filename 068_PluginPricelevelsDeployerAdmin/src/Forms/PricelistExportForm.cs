@@ -98,7 +98,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
             }
         }
 
-        private String _getDestinationFolder()
+        internal static String _getDestinationFolder()
         {
             // The key under HKCU\Software is named after the executing assembly and is created if
             // it is missing. The value is stored for each Windows user.

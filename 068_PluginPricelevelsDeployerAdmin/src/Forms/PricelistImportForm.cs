@@ -33,7 +33,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
         /// Read from the registry on every access, not cached, so the dialog always starts in the
         /// currently saved folder.
         /// </summary>
-        public string DestinationFolder { get { return _getDestinationFolder(); } }
+        public string DestinationFolder { get { return PricelistExportForm._getDestinationFolder(); } }
         public PricelistImportForm()
         {
             InitializeComponent();
@@ -44,21 +44,6 @@ namespace Plugin.PricelevelsDeployer.Admin.Forms
         {
             base.OnLoad(e);
             txtDestinationFolder.Text = DestinationFolder; 
-        }
-
-        private string _getDestinationFolder()
-        {
-            // CreateSubKey opens or creates the per-assembly key under HKCU\Software, so reading
-            // never fails on a missing key. A missing value comes back null and falls through to
-            // the startup folder. The key name follows the executing assembly's name, so renaming
-            // the assembly moves the setting.
-            object folder;
-            using (var softwareKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
-            using (var assemblyKey = softwareKey.CreateSubKey(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name))
-                folder = assemblyKey.GetValue("DestinationFolder");
-            if (!folder.IsNullOrDbNull())
-                return folder.ToString().Trim();
-            return System.Windows.Forms.Application.StartupPath; 
         }
 
         private void btnFilesSelect_Click(object sender, EventArgs e)
