@@ -272,7 +272,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
                 if (item.IndexOf('=') > 0)
                 {
                     string key = item.Substring(0, item.IndexOf('=')).TrimStart('&');
-                    string value = item.Substring(item.IndexOf('=') + 1).Replace("\n", string.Empty).Replace("\r", string.Empty);
+                    string value = item.Substring(item.IndexOf('=') + 1).Replace("\r", string.Empty);
 
                     pairs.Add(new KeyValuePair<string, string>(key, value));
                 }
