@@ -349,9 +349,10 @@ namespace Plugin.Assortments.FrontEnd
 						else
 						{
 							bool priceOnPricelevel = false;
+							int? currentPricelevelID = BL.DB.GetPricelevel(BL.CurrentTransaction)?.ID;
 							foreach (DbPrice price in prices)
 							{
-								if (price.PricelevelID == (BL.CurrentTransaction.Pricelevel ?? BL.DB.DefaultPricelevel)?.ID)
+								if (price.PricelevelID == currentPricelevelID)
 									priceOnPricelevel = true;
 							}
 
@@ -444,9 +445,10 @@ namespace Plugin.Assortments.FrontEnd
 						else
 						{
 							bool priceOnPricelevel = false;
+							int? currentPricelevelID = BL.DB.GetPricelevel(BL.CurrentTransaction)?.ID;
 							foreach (DbMenuPrice price in prices)
 							{
-								if (price.PricelevelID == (BL.CurrentTransaction.Pricelevel ?? BL.DB.DefaultPricelevel)?.ID)
+								if (price.PricelevelID == currentPricelevelID)
 									priceOnPricelevel = true;
 							}
 
