@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 
 using QUAVORIX.Utilities;
@@ -61,11 +60,10 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             // the current culture. If parsing fails, Anniversary keeps its default value and no
             // error is raised here.
             DateTime anniversary;
-            if (DateTime.TryParseExact(String.Format("{0}-{1}-{2}",
+            if (CustomerModificationForm.TryParseAnniversary(String.Format("{0}-{1}-{2}",
                                     frm.txtAnniversaryDay.Text,
                                     frm.txtAnniversaryMonth.Text,
                                     frm.txtAnniversaryYear.Text),
-                                new[] { "d-M-yyyy", "d-M-y" }, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces,
                                 out anniversary))
             {
                 result2.Anniversary = anniversary;
@@ -395,11 +393,10 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             // This catches impossible calendar dates. For example, 31-2-2020 fails to parse and
             // 29-2-2020 passes. The check reads day, month, year whatever the current culture, the
             // same order InputCustomer uses.
-            if (DateTime.TryParseExact(String.Format("{0}-{1}-{2}",
+            if (CustomerModificationForm.TryParseAnniversary(String.Format("{0}-{1}-{2}",
                                     day,
                                     month,
                                     year),
-                                new[] { "d-M-yyyy", "d-M-y" }, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces,
                                 out anniversary))
             {
                 return true;

@@ -233,7 +233,10 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             return false;
         }
 
-        private static bool TryParseAnniversary(string text, out DateTime date)
+        /// <summary>
+        /// Reads an anniversary typed as day-month-year, whatever the current culture.
+        /// </summary>
+        internal static bool TryParseAnniversary(string text, out DateTime date)
         {
             return DateTime.TryParseExact(text, new[] { "d-M-yyyy", "d-M-y" }, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out date);
         }
