@@ -253,10 +253,10 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
 
                 // Uses the list from the last count, not a fresh query. Changes made since that
                 // count are not seen here.
-                // The ids are sent in IN lists of at most 1000 entries each, joined with OR.
-                string idLists = string.Join(") OR TRANSACTION_ID in (", TransactionIdCommaSeparatedList.Split(new[] { ", " }, StringSplitOptions.None)
-                    .Select((id, index) => new { id, index }).GroupBy(x => x.index / 1000).Select(g => string.Join(", ", g.Select(x => x.id))));
-                string sql = $"UPDATE trans_calrafen_transactions SET CONCEPT_STORE_ID {conceptStore}, PROFIT_CENTER_ID {profitCenter}, BUSINESS_CHANNEL {businessChannel} WHERE (TRANSACTION_ID in ({idLists}))";
+                // GetFilterList sends the ids in IN lists of at most 1000 entries each, joined with OR.
+                var transactionIds = new System.Collections.Specialized.StringCollection();
+                transactionIds.AddRange(TransactionIdCommaSeparatedList.Split(new[] { ", " }, StringSplitOptions.None));
+                string sql = $"UPDATE trans_calrafen_transactions SET CONCEPT_STORE_ID {conceptStore}, PROFIT_CENTER_ID {profitCenter}, BUSINESS_CHANNEL {businessChannel} WHERE {SqlHelper.GetFilterList(transactionIds, "TRANSACTION_ID", false, false)}";
 
                 retval = Globals.Server.ExecuteSql(Globals.DbAlias, sql);
 
