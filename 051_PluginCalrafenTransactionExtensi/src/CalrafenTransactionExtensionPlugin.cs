@@ -142,22 +142,21 @@ namespace Plugin.Calrafen.TransactionExtension.FrontEnd
                 throw new NullReferenceException("unable to find a valid value for concept store. Verify if order " + transOrder?.ID + " has a valid value, if hall " + dbHall?.Description + " and till " + dbTill?.Description + " have a valid fallback value.");
             }
 
-            bool canBeModified = false;
-            if (transOrder != null)
-            {
-                canBeModified = transOrder.CanBeModified;
-                transOrder.CanBeModified = true;
-            }
-                
-
             // Transaction value, then hall, then till, then shop default; zero counts as missing
             // at every level.
             int? currentProfitCenter = _getCurrentProfitCenter(transaction, dbHall, dbTill, bl);
             if (currentProfitCenter == null)
             {
-                if (transOrder != null)
-                    transOrder.CanBeModified = canBeModified;
                 throw new Exception("unable to retrieve a valid value for profit center. Verify hall " + dbHall?.Description + ", till " + dbTill?.Description + " and shop " + bl.DB.Shop.Description + " configuration");
+            }
+
+            // Forced only after the profit-centre check, which does not need it, so a failed check
+            // leaves the flag untouched.
+            bool canBeModified = false;
+            if (transOrder != null)
+            {
+                canBeModified = transOrder.CanBeModified;
+                transOrder.CanBeModified = true;
             }
 
             int businessChannel;
