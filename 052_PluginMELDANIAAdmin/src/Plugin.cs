@@ -441,6 +441,17 @@ namespace Plugin.MELDANIA.Admin
             }
         }
 
+        private void ClearIntestazioneFattura()
+        {
+            intestazioneFatturaRiga1.Text = string.Empty;
+            intestazioneFatturaRiga2.Text = string.Empty;
+            intestazioneFatturaRiga3.Text = string.Empty;
+            intestazioneFatturaRiga4.Text = string.Empty;
+            intestazioneFatturaRiga5.Text = string.Empty;
+            intestazioneFatturaRiga6.Text = string.Empty;
+            intestazioneFatturaRiga7.Text = string.Empty;
+        }
+
         /// <summary>
         /// Keeps the seven read-only boxes in step with the invoice card number. An empty card
         /// number clears them all. Otherwise the customer is looked up by both invoice code and
@@ -450,13 +461,7 @@ namespace Plugin.MELDANIA.Admin
         {
             if (String.IsNullOrEmpty(cardnumInvoice.Text))
             {
-                intestazioneFatturaRiga1.Text = string.Empty;
-                intestazioneFatturaRiga2.Text = string.Empty;
-                intestazioneFatturaRiga3.Text = string.Empty;
-                intestazioneFatturaRiga4.Text = string.Empty;
-                intestazioneFatturaRiga5.Text = string.Empty;
-                intestazioneFatturaRiga6.Text = string.Empty;
-                intestazioneFatturaRiga7.Text = string.Empty;
+                ClearIntestazioneFattura();
                 return;
             }
             // codeInvoice.Text may be null, so it falls back to an empty string. Single quotes are
@@ -470,13 +475,7 @@ namespace Plugin.MELDANIA.Admin
 
             if (returnQuery.Rows.Count == 0)
             {
-                intestazioneFatturaRiga1.Text = string.Empty;
-                intestazioneFatturaRiga2.Text = string.Empty;
-                intestazioneFatturaRiga3.Text = string.Empty;
-                intestazioneFatturaRiga4.Text = string.Empty;
-                intestazioneFatturaRiga5.Text = string.Empty;
-                intestazioneFatturaRiga6.Text = string.Empty;
-                intestazioneFatturaRiga7.Text = string.Empty;
+                ClearIntestazioneFattura();
             }
 
             // Only the first returned row is used. The return inside the loop stops after one row,
