@@ -594,7 +594,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                 {
                     if (buttons[i] != null && !buttons[i].Visible)
                     {
-                        RemoteControls.Remove(buttons[i]);
+                        RemoveControl(buttons[i]);
                         buttons[i] = null;
                     }
                 }

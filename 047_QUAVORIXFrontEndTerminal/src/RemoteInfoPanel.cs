@@ -40,7 +40,6 @@ namespace QUAVORIX.FrontEnd.Terminal
         private RectangleF imageRect = new RectangleF(0, 0, 0, 0);
         private RectangleF textRect = new RectangleF(0, 0, 0, 0);
         private Rectangle contentsRectangle = new Rectangle(0, 0, 0, 0);
-        private Boolean lockBufferImage = false;
         private readonly object bufferLock = new object();
         private Boolean insideTimer = false;
         private System.Threading.Timer tmrDateTime;
@@ -317,7 +316,6 @@ namespace QUAVORIX.FrontEnd.Terminal
             // shared buffer at the same time; the finally block always releases it, even when
             // drawing throws.
             Monitor.Enter(bufferLock);
-            lockBufferImage = true;
             Graphics g = null;
             try
             {
@@ -530,7 +528,6 @@ namespace QUAVORIX.FrontEnd.Terminal
             {
                 if (g != null)
                     g.Dispose();
-                lockBufferImage = false;
                 Monitor.Exit(bufferLock);
             }
         }

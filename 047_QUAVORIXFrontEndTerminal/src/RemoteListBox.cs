@@ -783,16 +783,16 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width, (float)bounds.Height);
                     int txtWidth = Convert.ToInt32(g.MeasureString(txt, fnt2).Width);
                     fr.Alignment = StringAlignment.Near;
-                    using (Pen pinkPen = new Pen(Color.Pink, 1f)) { g.DrawRectangle(pinkPen, rct.X, rct.Y, txtWidth, rct.Height - 1f); }
+                    g.DrawRectangle(Pens.Pink, rct.X, rct.Y, txtWidth, rct.Height - 1f);
                     g.DrawString(txt, fnt2, foreBrush, rct, fr);
                     fnt2.Dispose();
                     statusLeft += txtWidth;
                 }
                 if (item.DrawTopLine) {
-                    using (Pen linePen = new Pen(Color.BlueViolet, 1f)) { g.DrawLine(linePen, new Point(bounds.Left, bounds.Top), new Point(bounds.Right, bounds.Top)); }
+                    g.DrawLine(Pens.BlueViolet, new Point(bounds.Left, bounds.Top), new Point(bounds.Right, bounds.Top));
                 }
                 if (item.DrawBottomLine) {
-                    using (Pen linePen = new Pen(Color.BlueViolet, 1f)) { g.DrawLine(linePen, new Point(bounds.Left, bounds.Bottom), new Point(bounds.Right, bounds.Bottom)); }
+                    g.DrawLine(Pens.BlueViolet, new Point(bounds.Left, bounds.Bottom), new Point(bounds.Right, bounds.Bottom));
                 }
                 rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width - width - (float)lft - (float)statusLeft, (float)bounds.Height);
                 fr.Alignment = StringAlignment.Near;
