@@ -582,8 +582,8 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             }
             catch (Exception ex)
             {
-                // Failures here show the exception to the user, unlike the other handlers, which
-                // only trace. The restaurant hall update has already been committed at this point.
+                // Failures are shown to the user as well as traced, because the restaurant hall
+                // update has already been committed by this point.
                 Trace.Trc(trcProc, "Error inserting admin_modification_log " + ex.ToString());
                 QUAVORIXMessageBox.Show(this, Trl.T(ex.ToString()), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
