@@ -595,7 +595,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                             {
                                 // set text or blank
                                 if (detail.Text != null)
-                                    ctrlPanel.InfoText = detail.Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                                    ctrlPanel.InfoText = PosInfoPanel.SplitInfoText(detail.Text);
                                 else
                                     ctrlPanel.InfoText = null;
 
@@ -1133,7 +1133,7 @@ namespace QUAVORIX.FrontEnd.Terminal
             // Static text is taken only for panels with no function. Function panels get their
             // text from UpdateInformation and InformationEvent.
             if (data.Text != null && data.FunctionNum == 0)
-                panel.InfoText = data.Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                panel.InfoText = PosInfoPanel.SplitInfoText(data.Text);
 
             // panel title
             if (data.TitleText != null && data.TitlePosition != DbTillInfoText.TitlePositions.None)

@@ -19,9 +19,7 @@ namespace QUAVORIX.FrontEnd.Terminal
                 switch (FldName.ToUpper())
                 {
                     case "TEXT":
-                        // Splitting on CRLF, CR or LF treats each line break as a single break
-                        // between the lines.
-                        panel.InfoText = Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                        panel.InfoText = QUAVORIX.FrontEnd.UserInterface.Controls.PosInfoPanel.SplitInfoText(Text);
                         break;
                     case "TITLE_TEXT":
                         panel.Title = Text;

@@ -53,7 +53,7 @@ namespace QUAVORIX.Admin
 				panel.ForeColor = ColorsHelper.GetColor(record["fg_color"]);
 				panel.BackColor = ColorsHelper.GetColor(record["bg_color"]);
 				panel.BorderColor = ColorsHelper.GetColor(record["border_color"]);
-				panel.InfoText = (record["text"] != DBNull.Value) ? GetLanguageTxtValue(record, InfoPanelsTranslationsTableName, "text").Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None) : null;
+				panel.InfoText = (record["text"] != DBNull.Value) ? PosInfoPanel.SplitInfoText(GetLanguageTxtValue(record, InfoPanelsTranslationsTableName, "text")) : null;
 				panel.PanelBorderStyle = (PosInfoPanel.PanelBorderStyles)Enum.Parse(typeof(PosInfoPanel.PanelBorderStyles), record["border_style"].ToString());
 				panel.TitlePosition = (InfoPanelTitlePositions)Enum.Parse(typeof(InfoPanelTitlePositions), record["title_position"].ToString());
 				// A title is only applied when it has text and a visible position; title colors

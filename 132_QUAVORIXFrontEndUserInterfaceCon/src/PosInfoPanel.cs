@@ -49,7 +49,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     switch (FldName.ToUpper())
                     {
                         case FldNameInfo:
-                            panel.InfoText = Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                            panel.InfoText = SplitInfoText(Text);
                             break;
                         case FldNameTitle:
                             panel.Title = Text;
@@ -444,6 +444,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         #endregion
 
         #region Text properties
+        /// <summary>
+        /// Stored text as InfoText lines: CRLF, CR and LF each count as one line break.
+        /// </summary>
+        public static string[] SplitInfoText(string text)
+        {
+            return text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+        }
+
         [Category("Text"), DefaultValue(null)]
         /// <summary>
         /// Items from the array cannot be null

@@ -876,7 +876,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       panel.BorderColor = ColorsHelper.GetColor(data.BorderColor);
       // Free text is only used for panels with function 0.
       if (data.Text != null && data.FunctionNum == 0)
-        panel.InfoText = data.Text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+        panel.InfoText = PosInfoPanel.SplitInfoText(data.Text);
       switch (data.BorderStyle)
       {
         case DbTillInfoText.PanelBorderStyles.None: panel.PanelBorderStyle = PosInfoPanel.PanelBorderStyles.None; break;
