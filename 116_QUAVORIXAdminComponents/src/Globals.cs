@@ -1049,13 +1049,13 @@ namespace QUAVORIX.Admin.Components {
       foreach (DataRow tillVersion in tillVersions.Rows) {
         string[] versionComponents =
           SafeConvert.ToString(tillVersion["version"]).Split('.');
-        if (versionComponents.Length >= 3
-            && (SafeConvert.ToInt32(versionComponents[0]) < 4
-                || SafeConvert.ToInt32(versionComponents[0]) == 4
-                   && (SafeConvert.ToInt32(versionComponents[1]) < 5
-                       || SafeConvert.ToInt32(versionComponents[1]) == 5
-                          && SafeConvert.ToInt32(versionComponents[2]) < 19))) {
-          return true;
+        if (versionComponents.Length >= 3) {
+          int major = SafeConvert.ToInt32(versionComponents[0]);
+          int minor = SafeConvert.ToInt32(versionComponents[1]);
+          int build = SafeConvert.ToInt32(versionComponents[2]);
+          if (major < 4 || (major == 4 && (minor < 5 || (minor == 5 && build < 19)))) {
+            return true;
+          }
         }
       }
 
