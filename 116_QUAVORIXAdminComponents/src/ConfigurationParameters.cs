@@ -305,10 +305,15 @@ namespace QUAVORIX.Admin.Components
             }
         }
 
-        private Config GetUserConfiguration()
+        private static DbDataRecord SelectUserParametersRecord()
         {
             // Operator ID is placed straight into the SQL text.
-            parameters = Globals.SelectRecord(string.Format("SELECT * FROM user_admin_parameters WHERE operator_id = {0}", Globals.Operator.ID));
+            return Globals.SelectRecord(string.Format("SELECT * FROM user_admin_parameters WHERE operator_id = {0}", Globals.Operator.ID));
+        }
+
+        private Config GetUserConfiguration()
+        {
+            parameters = SelectUserParametersRecord();
 
             if (parameters != null)
                 return Serializator.DeserializeString<Config>(parameters["parameters"].ToString()) ?? new Config();
@@ -336,7 +341,7 @@ namespace QUAVORIX.Admin.Components
                     Serializator XmlSer = new Serializator();
 
                     if (parameters == null)
-                        parameters = Globals.SelectRecord(string.Format("SELECT * FROM user_admin_parameters WHERE operator_id = {0}", Globals.Operator.ID));
+                        parameters = SelectUserParametersRecord();
 
                     if (parameters == null)
                     {
