@@ -43,6 +43,15 @@ namespace QUAVORIX.Core.DataClasses
     }
     
     /// <summary>
+    /// A card number for traces: only its last four characters stay visible, and null or four
+    /// characters or fewer give "****".
+    /// </summary>
+    public static string MaskCardNumber(string cardNumber)
+    {
+      return cardNumber == null || cardNumber.Length <= 4 ? "****" : new string('*', cardNumber.Length - 4) + cardNumber.Substring(cardNumber.Length - 4);
+    }
+
+    /// <summary>
     /// Name identifiers take precedence: when any are set and a name is given, number patterns are
     /// not tried at all. Name matching is a case-insensitive substring test per line, skipping
     /// blank lines.
@@ -78,7 +87,7 @@ namespace QUAVORIX.Core.DataClasses
       if (founded)
         Trace.Trc("Credit card found: (CardNameIdentifier = {0}; CardNumberIdentifier = {1}) contains searched identifiers (CardNameIdentifier = {2}; CardNumberIdentifier = {3})",
           CardNameIdentifier, CardNumberIdentifier, cardName,
-          cardNumber == null || cardNumber.Length <= 4 ? "****" : new string('*', cardNumber.Length - 4) + cardNumber.Substring(cardNumber.Length - 4));
+          MaskCardNumber(cardNumber));
 
       return founded;
     }

@@ -301,7 +301,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 			DbCreditCard issuer = null;
 
-            Trace.Trc("Assign Credit Card issuer for authorization:\nCard identifier : {0}\nCard number     : {1}\nCard type       : {2}\n", authorization.CardIdentifier, authorization.CardNumber == null || authorization.CardNumber.Length <= 4 ? "****" : new string('*', authorization.CardNumber.Length - 4) + authorization.CardNumber.Substring(authorization.CardNumber.Length - 4), authorization.CardType);
+            Trace.Trc("Assign Credit Card issuer for authorization:\nCard identifier : {0}\nCard number     : {1}\nCard type       : {2}\n", authorization.CardIdentifier, DbCreditCard.MaskCardNumber(authorization.CardNumber), authorization.CardType);
 
             foreach (DbCreditCard card in cards)
 			{
@@ -1331,7 +1331,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 Trace.Log("AskOptionWhenCreditCardAuthorizationFailed - One or more payments have been voided it is necessary to complete the void transaction");
                 while (!transactionClosed)
                 {
-                    Trace.Log("There was an error while reverting the payment with\ncredit card : {0} \n\nHow do you want to proceed ? ", originalAuthorization.CardNumber == null || originalAuthorization.CardNumber.Length <= 4 ? "****" : new string('*', originalAuthorization.CardNumber.Length - 4) + originalAuthorization.CardNumber.Substring(originalAuthorization.CardNumber.Length - 4));
+                    Trace.Log("There was an error while reverting the payment with\ncredit card : {0} \n\nHow do you want to proceed ? ", DbCreditCard.MaskCardNumber(originalAuthorization.CardNumber));
                     MessageBoxParameters authParameters = new MessageBoxParameters(Trl.T("There was an error while reverting the payment with\ncredit card : {0} \n\nHow do you want to proceed ? ", originalAuthorization.CardNumber), MessageBoxParameters.Icons.Error);
                     authParameters.ButtonsText.Clear();
                     authParameters.ButtonsText.Add(Trl.T("Try Again"));
