@@ -78,11 +78,12 @@ namespace QUAVORIX.Utilities
 			bool firstExecutionOfTheDay = true;
 			if (repeatExec && (repeatPeriodMinutes != 0) && (lastExecution.TimeOfDay >= timeStart))
 			{
-				firstExecutionOfTheDay = (lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes)).Date != lastExecution.Date || (lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes)).TimeOfDay > timeStop;
+				DateTime nextRepeat = lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes);
+				firstExecutionOfTheDay = nextRepeat.Date != lastExecution.Date || nextRepeat.TimeOfDay > timeStop;
 				if (!firstExecutionOfTheDay)
 				{
 					var dayStart = thisSchedule;
-					thisSchedule = lastExecution + TimeSpan.FromMinutes(repeatPeriodMinutes);
+					thisSchedule = nextRepeat;
 					while (thisSchedule < DateTime.Now && thisSchedule.AddMinutes(repeatPeriodMinutes).Date == thisSchedule.Date && thisSchedule.AddMinutes(repeatPeriodMinutes).TimeOfDay <= timeStop)
 					{
 						thisSchedule = thisSchedule.AddMinutes(repeatPeriodMinutes);

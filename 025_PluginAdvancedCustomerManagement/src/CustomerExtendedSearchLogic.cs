@@ -198,11 +198,10 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
         private DbCustomer InputCustomerSearchField(string message, ref string value)
         {
             DbCustomer customer = null;
-            string defaultValue = value;
             KeypadResult res;
             KeypadParameters p = new KeypadParameters(message, 40);
             p.CloseEventObjectTypes.AddType(typeof(QUAVORIX.FrontEnd.Devices.SharedInterfaces.CardInfo));
-            p.DefaultValue = defaultValue;
+            p.DefaultValue = value;
             if (BL.AlphaKeypad(p, out res))
             {
                 SelectedInfo = res.ObjectValue as CardInfo;
