@@ -166,6 +166,7 @@ namespace QUAVORIX.Admin
 			if (dataSet.Tables.Count > 0)
 			{
 				grdConfiguration.DataSource = dataSet.Tables[0];
+				vwConfiguration.PopulateColumns();
 
                 // Groups by whatever column comes first in the XML table. The named columns below
                 // must exist, or the caption lines throw.
@@ -231,7 +232,7 @@ namespace QUAVORIX.Admin
 			}
 			text += "\r\n";
 
-			for (int rowIndex = 0; rowIndex < vwConfiguration.RowCount; rowIndex++)
+			for (int rowIndex = 0; rowIndex < vwConfiguration.DataRowCount; rowIndex++)
 			{
 				for (int columnIndex = 0; columnIndex < vwConfiguration.Columns.Count; columnIndex++)
 				{
