@@ -202,7 +202,8 @@ namespace QUAVORIX.Admin
             // counts as unchanged. The whole cell is painted before default drawing and so sits
             // behind the text.
             if (sOld != sNew)
-                e.Graphics.FillRectangle(new SolidBrush(highlightColor), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(highlightColor))
+                    e.Graphics.FillRectangle(brush, e.Bounds);
         }
         #endregion
 
