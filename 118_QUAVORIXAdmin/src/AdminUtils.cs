@@ -86,7 +86,7 @@ namespace QUAVORIX.Admin
         }
 
         /// <summary>
-        /// Any exception is logged and returns false, which GetNewBarcode reads as "no clash".
+        /// Any exception is logged; one raised before the barcode is found returns false, which GetNewBarcode reads as "no clash".
         /// </summary>
         public static bool BarcodeAlreadyExists(string barcode, out string articleDuplicatedCodeDescription)
         {
@@ -97,6 +97,7 @@ namespace QUAVORIX.Admin
             {
                 if (bu.BarcodeAlreadyExists(barcode))
                 {
+                    barcodeIsDefined = true;
                     // Takes the first row only; if more than one article holds the barcode, the
                     // other rows are ignored.
                     int article_id = SafeConvert.ToInt32(Globals.SelectDataTable(string.Format("SELECT article_id FROM barcodes WHERE barcode = '{0}'", (barcode ?? "").Replace("'", "''"))).Rows[0]["article_id"]);
