@@ -376,7 +376,10 @@ namespace QUAVORIX.Admin
             // --- Do the drawing
             if (e.RowHandle == view.FocusedRowHandle)
             {
-                e.Graphics.FillRectangle(new SolidBrush(e.Appearance.BackColor), e.Bounds);
+                using (var backBrush = new SolidBrush(e.Appearance.BackColor))
+                {
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
+                }
             }
             else
             {
@@ -387,10 +390,18 @@ namespace QUAVORIX.Admin
                     fillColor = Color.LightSalmon;
                 }
 
-                e.Graphics.FillRectangle(new SolidBrush(fillColor), e.Bounds);
+                using (var fillBrush = new SolidBrush(fillColor))
+                {
+                    e.Graphics.FillRectangle(fillBrush, e.Bounds);
+                }
             }
 
-            e.Graphics.DrawString(priceStr, e.Appearance.Font, new SolidBrush(e.Appearance.ForeColor), e.Bounds, textAlign);
+            using (var textBrush = new SolidBrush(e.Appearance.ForeColor))
+            {
+                e.Graphics.DrawString(priceStr, e.Appearance.Font, textBrush, e.Bounds, textAlign);
+            }
+
+            textAlign.Dispose();
 
             // Handled stops the grid from drawing its default content over this painting.
             e.Handled = true;
