@@ -193,10 +193,25 @@ namespace QUAVORIX.Admin
             if (usagesTotal == 0)
             {
                 QUAVORIXMessageBox.Show(Trl.T("No article usage found"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                frm.Dispose();
                 return;
             }
             frm.Text = Trl.T("Article {0} {1} ({2} usages)", recArt["code"], recArt["description"], usagesTotal);
             frm.ShowDialog();
+            frm.Dispose();
+        }
+
+        /// <summary>
+        /// Disposes controls removed from the container, together with the fonts of the headings.
+        /// </summary>
+        private static void DisposeControls(List<Control> controls)
+        {
+            foreach (Control c in controls)
+            {
+                System.Drawing.Font f = c is QUAVORIXLabelControl ? c.Font : null;
+                c.Dispose();
+                if (f != null) f.Dispose();
+            }
         }
 
         /// <summary>
@@ -225,7 +240,14 @@ namespace QUAVORIX.Admin
                                "FROM macro_keys mk, macros m WHERE m.id = mk.macro_id AND mk.function_num = 2 AND mk.data_id = " + articleID.ToString() + " ORDER BY m.code";
             allTables.Add(Trl.T("Macros"), Globals.SelectTable("macro_keys", sqlMacros));
 
+            List<Control> oldControls = frm.scrContainer.Controls.Cast<Control>().ToList();
             frm.scrContainer.Controls.Clear();
+            // Disposal is posted so the clicked Configure button is not disposed inside its own
+            // click handling.
+            if (oldControls.Count > 0)
+            {
+                frm.BeginInvoke((MethodInvoker)delegate { DisposeControls(oldControls); });
+            }
             frm.scrContainer.Refresh();
 
             int rows = 0;
