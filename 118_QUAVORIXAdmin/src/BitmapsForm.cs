@@ -131,10 +131,15 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void frBitmap_OnFieldChanged(string fieldName, object fieldValue)
         {
+            System.Drawing.Image oldImage = this.peBitmap.Image;
             if (fieldValue == null || fieldValue is DBNull)
             {
                 // An empty field shows a 1x1 placeholder and stores checksum 0.
                 this.peBitmap.Image = new Bitmap(1, 1);
+                if (oldImage != null)
+                {
+                    oldImage.Dispose();
+                }
                 this.frFileCrc.DbValue = 0;
                 return;
             }
@@ -152,6 +157,10 @@ namespace QUAVORIX.Admin
                 bmp.MakeTransparent();
             }
             this.peBitmap.Image = bmp;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
             return;
         }
 
