@@ -139,6 +139,7 @@ namespace QUAVORIX.Admin
                 MakeVisible(row + 1, col + 1, true);
             }
 
+            System.Drawing.Image oldImage = button.Image;
             if (showGraphics && setGraphicalAttributes)
             {
                 button.ForeColor = ColorsHelper.GetColor(record["fg_color"]);
@@ -186,6 +187,8 @@ namespace QUAVORIX.Admin
                 button.Image = null;
                 button.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             }
+            if (oldImage != null && oldImage != button.Image)
+                oldImage.Dispose();
         }
 
         private void MakeVisible(int row, int column, bool visibility)
