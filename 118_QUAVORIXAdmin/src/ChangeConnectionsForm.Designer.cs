@@ -82,7 +82,7 @@ namespace QUAVORIX.Admin
             // 
             // xrtpClientConnections
             // 
-            this.xrtpClientConnections.AccessibleRole = System.Windows.Forms.AccessibleRole.Grip;
+            this.xrtpClientConnections.AccessibleRole = System.Windows.Forms.AccessibleRole.PageTab;
             this.xrtpClientConnections.Controls.Add(this.grdControlClients);
             this.xrtpClientConnections.Name = "xrtpClientConnections";
             this.xrtpClientConnections.Size = new System.Drawing.Size(878, 529);
