@@ -47,12 +47,15 @@ namespace QUAVORIX.Admin
             {
                 grpColor1.Enabled = true;
                 grpColor2.Enabled = false;
+                _color1 = cpeColor1.Color;
                 _color2 = Color.Transparent;
             }
             else
             {
                 grpColor1.Enabled = true;
                 grpColor2.Enabled = true;
+                _color1 = cpeColor1.Color;
+                _color2 = cpeColor2.Color;
             }
 
             if (OnBackgroundColorChanged != null && !skipEvents)
