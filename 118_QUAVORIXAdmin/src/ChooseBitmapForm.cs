@@ -354,6 +354,7 @@ namespace QUAVORIX.Admin
         // OK & Cancel button
         private void btnOK_Click(object sender, EventArgs e)
         {
+            RaiseEvent();
             this.DialogResult = DialogResult.OK;
         }
 
