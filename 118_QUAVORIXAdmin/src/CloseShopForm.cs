@@ -88,7 +88,9 @@ namespace QUAVORIX.Admin
               DbOperator currentOperator = Admin.LocalDB.SelectObject<DbOperator>(operatorID);
               lock (tillsTable)
               {
-                row["OPERATOR"] = String.Format("{0} {1}", currentOperator.Code, currentOperator.Description);
+                row["OPERATOR"] = currentOperator == null
+                  ? Trl.T("No description available") + " - ID " + operatorID
+                  : String.Format("{0} {1}", currentOperator.Code, currentOperator.Description);
               }
               // If one operator is reported on several tills, the till written last wins.
               parallelLoggedOperators[operatorID] = queue.TillID;
@@ -243,12 +245,16 @@ namespace QUAVORIX.Admin
       if (shift.OperatorID != 0)
       {
         DbOperator oper = Admin.LocalDB.SelectObject<DbOperator>(shift.OperatorID);
-        info += " " + Trl.T("for operator {0}", String.Format("{0} {1}", oper.Code, oper.Description));
+        info += " " + Trl.T("for operator {0}", oper == null
+          ? Trl.T("No description available") + " - ID " + shift.OperatorID
+          : String.Format("{0} {1}", oper.Code, oper.Description));
       }
       if (shift.TillID != 0)
       {
         DbTill till = Admin.LocalDB.SelectObject<DbTill>(shift.TillID);
-        info += " " + Trl.T("on till {0}", String.Format("{0} {1}", till.Code, till.Description));
+        info += " " + Trl.T("on till {0}", till == null
+          ? Trl.T("No description available") + " - ID " + shift.TillID
+          : String.Format("{0} {1}", till.Code, till.Description));
       }
 
       bsiStatus.Caption = info;
@@ -329,6 +335,7 @@ namespace QUAVORIX.Admin
         if (!hasSecondaryClosingError)
         {
           // close primary shifts if no error with secondary
+          openShifts.RemoveAll(s => s.Level == DbShift.ShiftLevel.Secondary);
           foreach (DbShift shift in openShifts)
           {
             if (shift.Level == DbShift.ShiftLevel.Primary)
