@@ -62,10 +62,11 @@ namespace QUAVORIX.Admin
 
         internal static void Show(DbDataTable archivedCodes)
         {
-            new CodesForm()
+            using (CodesForm form = new CodesForm()
             {
                 archivedCodes = archivedCodes
-            }.ShowDialog();
+            })
+                form.ShowDialog();
         }
 
         private void lbArchivedDT_SelectedIndexChanged(object sender, EventArgs e)
