@@ -134,6 +134,8 @@ namespace QUAVORIX.Admin
             }
 
             Cursor = Cursors.WaitCursor;
+            btnConvert.Enabled = false;
+            btnClose.Enabled = false;
             int convertedCount = 0;
             // Elapsed time is measured from after the confirmation, so the time spent in the
             // dialog is not counted.
@@ -170,6 +172,7 @@ namespace QUAVORIX.Admin
 
                 lbLog.Items.Add(Trl.T("Conversion started..."));
                 lbLog.Items.Add("");
+                progressBar.Value = 0;
                 progressBar.Maximum = totalCount;
 
                 foreach (TreeNode node in tvTillsToConvert.Nodes)
@@ -305,6 +308,8 @@ namespace QUAVORIX.Admin
                 // back checked.
                 ConvertTillsForm_Load(null, null);
                 Cursor = Cursors.Default;
+                btnConvert.Enabled = true;
+                btnClose.Enabled = true;
                 QUAVORIXMessageBox.Show(Trl.T("Conversion finished"), Trl.T("Information"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
