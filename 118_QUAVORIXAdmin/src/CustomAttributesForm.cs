@@ -155,6 +155,7 @@ namespace QUAVORIX.Admin
             // The dialog is modal, so the row is committed and saved below only after the values
             // have been edited.
             multiLanguageGridForm.ShowDialog(this);
+            multiLanguageGridForm.Dispose();
 
             // The row is committed and saved immediately so the list values edited in the dialog
             // are stored together with the attribute.
