@@ -62,7 +62,7 @@ namespace QUAVORIX.Admin
         {
             // Identifiers are upper-cased, for example "card_num" becomes "CARD_NUM", which is the
             // form saved as FIELD_IDENTIFIER.
-            Fields.Add(new AvailableField() { FieldIdentifier = identifier.ToUpper(), FieldDescription = description, FieldDescriptiralvoTor = descriptiralvoTor });
+            Fields.Add(new AvailableField() { FieldIdentifier = identifier.ToUpperInvariant(), FieldDescription = description, FieldDescriptiralvoTor = descriptiralvoTor });
         }
     }
 }
