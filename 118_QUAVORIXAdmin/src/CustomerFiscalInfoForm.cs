@@ -288,7 +288,7 @@ namespace QUAVORIX.Admin
             }
             else if (this.xtcFiscalInformations.SelectedTabPage == this.xrtNonResidentLegalEntity)
             {
-                // Every field in this list must be non-empty for a legal entity. Only the ten
+                // Every field in this list must be non-empty for a legal entity. Only the eleven
                 // fields named here are required.
                 if (new List<string>()
                     {
@@ -300,6 +300,7 @@ namespace QUAVORIX.Admin
                         edLCountry.Text,
                         edLTRCity.Text,
                         edLTRStreet.Text,
+                        edLTRDistrict.Text,
                         edLTRCountry.Text,
                         edLAsset.Text
                     }.Any(string.IsNullOrEmpty))
