@@ -24,6 +24,7 @@ namespace QUAVORIX.Admin
         /// ID is what marks a row for insert on save.
         /// </summary>
         private int newID = -1;
+        private bool restoringSearchMode;
         private DataTable memTable;
         #endregion
 
@@ -342,12 +343,12 @@ namespace QUAVORIX.Admin
         }
 
         /// <summary>
-        /// Fires on every selection change in the editor. Declining the prompt returns without
-        /// resetting the value, and accepting writes one trace entry and one activity log entry.
+        /// Fires on every selection change in the editor. Declining the prompt restores the value
+        /// the editor held before, and accepting writes one trace entry and one activity log entry.
         /// </summary>
         private void RiImageComboColumnSearchMode_SelectedValueChanged(object sender, EventArgs e)
         {
-            if (!(sender is DevExpress.XtraEditors.ImageComboBoxEdit item))
+            if (restoringSearchMode || !(sender is DevExpress.XtraEditors.ImageComboBoxEdit item))
                 return;
 
             // Compliant modes are the blank "0" and Exact "3"; Like "1" and Begin "2" prompt.
@@ -360,7 +361,13 @@ namespace QUAVORIX.Admin
             var messageBoxResult = QUAVORIXMessageBox.Show(Trl.T("The selected parameter is not GDPR compliant.\nDo you want to continue anyway?"), Trl.T("GDPR compliancy"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
 
             if (messageBoxResult == DialogResult.No)
+            {
+                // The restored value is not asked about again.
+                restoringSearchMode = true;
+                item.EditValue = item.OldEditValue;
+                restoringSearchMode = false;
                 return;
+            }
 
             //When the customer accept to use a non compliant function, a log must be inserted.
             var logText = $"GDPR Warning ignored: Operator with code {Globals.Operator["code"]} configured the customer search field form to use a function not compliant with the GDPR regulamentation";

@@ -605,6 +605,35 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ASearchModeWhoseGdprWarningIsDeclinedIsNotSaved()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM customer_show_fields");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var form = Open<CustomerSearchFieldsForm>(mainForm);
+					var view = Control<GridView>(form, "vwFieldsToShow");
+					view.FocusedRowHandle = Enumerable.Range(0, view.DataRowCount).First(i => Equals(view.GetDataRow(i)["FIELD_ID"], "CARD_NUM"));
+					view.FocusedColumn = view.Columns["SEARCH_FIELD"];
+					view.ShowEditor();
+					AdminTestHost.Claim = f => { f.DialogResult = DialogResult.No; return true; }; // the warning answered No
+					try { view.ActiveEditor.EditValue = "1"; } // Like
+					finally { AdminTestHost.Claim = null; }
+					view.CloseEditor();
+					Assert.True(form.ActionUpdate(), string.Join(" | ", h.Messages));
+					Assert.Equal(0, Convert.ToInt32(Scalar("SELECT search_field FROM customer_show_fields WHERE field_identifier = 'CARD_NUM'")));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM customer_show_fields");
+			}
+		}
+
+		[Fact]
 		public void CopyConfigurationConvertsAnOldTouchTillToEnhanced()
 		{
 			int tillID = 0;
