@@ -132,7 +132,7 @@ namespace QUAVORIX.Admin
                 string visId = cbVisibilityCriteria.DbValue?.ToString() ?? "0";
                 if (Convert.ToInt32(visId) > 0)
                 {
-                    for (int i = 0; i < grdSubsidies.MyGrid.MainView.RowCount - 1; i++)
+                    for (int i = 0; i < grdSubsidies.MyGrid.MainView.DataRowCount; i++)
                     {
                         DataRow row = grdSubsidies.MyGrid.MainView.GetDataRow(i);
                         DbDataRecord tmp = Globals.SelectRecord("SELECT visibility_criteria_id FROM subsidies WHERE id = " + row["subsidy_id"]);
@@ -218,7 +218,7 @@ namespace QUAVORIX.Admin
             if (!(vwHierarchy.DataSource is DataView hierarchy))
                 return true;
 
-            var results = hierarchy.Table.AsEnumerable().Select((x, i) =>
+            var results = hierarchy.Cast<DataRowView>().Select((x, i) =>
                 new { valid = SafeConvert.ToInt32(x["ancestor_id"]) != SafeConvert.ToInt32(dbController.SelectedRecords["id"]), rowHandle = i }).ToList();
 
             foreach (var r in results.Where(r => !r.valid))
@@ -306,7 +306,7 @@ namespace QUAVORIX.Admin
         /// <summary>
         /// Runs after a record loads. It decides whether balances are editable, fills the date
         /// fields and filters the cost-center combo. table may be null, so every access to it is
-        /// guarded, except inside FilterCustomerCostCenter.
+        /// guarded.
         /// </summary>
         private void dbController_AssignUnboundedControls(DbDataTable table)
         {
@@ -367,7 +367,8 @@ namespace QUAVORIX.Admin
 
             // set originalPrepayMode to the db value (to check later when saving)
             originalPrepayMode = (PrepayMode)SafeConvert.ToInt32(cbPrepayMode.DbValue);
-            FilterCustomerCostCenter(table);
+            if (table != null)
+                FilterCustomerCostCenter(table);
         }
 
         /// <summary>
