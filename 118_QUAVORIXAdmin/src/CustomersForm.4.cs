@@ -530,7 +530,7 @@ namespace QUAVORIX.Admin
 			edCreationDate.DbController = null;
 			edCreationDate.DbFieldName = "CREATION_DATE";
 			edCreationDate.EditValue = "";
-			edCreationDate.LabelControl = lblLastTransDate;
+			edCreationDate.LabelControl = lblCreationDate;
 			edCreationDate.Location = new Point(416, 167);
 			edCreationDate.Name = "edCreationDate";
 			edCreationDate.Properties.ReadOnly = true;
