@@ -297,7 +297,7 @@ namespace QUAVORIX.Admin.DeviceDashboard
 					}
 					else
 					{
-						bceChart.Path = bceChart.Path + "\\" + item.Name;
+						bceChart.Path = bceChart.Path + "\\" + item.Id;
 					}
 				}
 			}
