@@ -259,6 +259,7 @@ namespace QUAVORIX.Admin
                                     else
                                     {
                                         imageRecord["bitmap_file"] = bitmapBytes;
+                                        imageRecord["file_crc"] = CalculateImageCrc(bitmapBytes);
                                     }
                                 }
                                 else if (bitmapBytes.Length != 0)
@@ -337,7 +338,10 @@ namespace QUAVORIX.Admin
                 newImage = Image.FromStream(ms);
 
                 if (newImage.Width <= maxImageSizeForResized && newImage.Height <= maxImageSizeForResized)
+                {
+                    newImage = new Bitmap(newImage);
                     return false;
+                }
 
                 float ratio = maxImageSizeForResized / Math.Max(newImage.Width, newImage.Height);
                 newImage = new Bitmap(newImage, (int)(newImage.Width * ratio), (int)(newImage.Height * ratio));
@@ -424,7 +428,7 @@ namespace QUAVORIX.Admin
             {
                 for (int i = 0; i < dbController.SelectedRecords.RecordCount; i++)
                 {
-                    isDataModified = IsImageModified(dbController.SelectedRecords.GetRecord(i));
+                    isDataModified = isDataModified || IsImageModified(dbController.SelectedRecords.GetRecord(i));
                 }
             }
         }
