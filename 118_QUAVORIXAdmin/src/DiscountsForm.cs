@@ -138,9 +138,9 @@ namespace QUAVORIX.Admin
 				{
                     decimal enteredValue;
                     string discountType = cbDiscountType.DbValue.ToString();
-                    // Only the value types 2 and 4 are checked against the round factor; the grid
-                    // values of types 1 and 3 are never checked here.
-                    if (discountType == "2" || discountType == "4")
+                    // Only the value types 1 and 2 are checked against the round factor; the grid
+                    // values of types 3 and 4 are never checked here.
+                    if (discountType == "1" || discountType == "2")
 					{
 						enteredValue = Convert.ToDecimal(e.Value);
 	
