@@ -399,6 +399,7 @@ namespace QUAVORIX.Admin
                                                 continue;
                                             }
 
+                                            tillActive = false;
                                             if (tillRow["P2P_active"] != DBNull.Value)
                                             {
                                                 tillActive = Convert.ToBoolean(tillRow["P2P_active"]);
