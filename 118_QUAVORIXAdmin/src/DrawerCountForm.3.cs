@@ -142,7 +142,7 @@ namespace QUAVORIX.Admin
                 // stamped on it here.
                 if (currentType == DrawerCountType.PrintOnly)
                 {
-                    currentShift.OperatorID = Globals.Operator.ID;
+                    currentShift.OperatorID = (Globals.Operator != null) ? Globals.Operator.ID : 0;
                 }
                 // Only the count being printed gets its timestamp refreshed. Any type other than
                 // Initial writes FinalDrawerCount.
@@ -383,12 +383,14 @@ namespace QUAVORIX.Admin
         /// </summary>
         protected virtual DialogResult ShowToleranceForm(DrawerCountResults drawerResults)
         {
-            DrawerToleranceCheckForm drawerToleranceCheckForm = new DrawerToleranceCheckForm(drawerResults);
-            if (!drawerToleranceCheckForm.ToleranceEnabled)
+            using (DrawerToleranceCheckForm drawerToleranceCheckForm = new DrawerToleranceCheckForm(drawerResults))
             {
-                return DialogResult.None;
+                if (!drawerToleranceCheckForm.ToleranceEnabled)
+                {
+                    return DialogResult.None;
+                }
+                return drawerToleranceCheckForm.ShowDialog(this);
             }
-            return drawerToleranceCheckForm.ShowDialog(this);
         }
 
         private void tabControl_SelectedPageChanged(object sender, TabPageChangedEventArgs currentPage)
