@@ -206,7 +206,7 @@ namespace QUAVORIX.Admin
                     startOffset = pos + xmlSplitter.Length;
                 }
             }
-            while (pos > 0);
+            while (pos >= 0);
 
             return result;
         }
@@ -536,22 +536,23 @@ namespace QUAVORIX.Admin
             drawerCountDetails[currencyId] = dlg.Details;
 
             // The amount is written to the focused row before focus is moved.
-            this.vwCurrencies.GetDataRow(this.vwCurrencies.FocusedRowHandle)["AMOUNT"] = dlg.TotalAmount;
+            int editedRowHandle = this.vwCurrencies.FocusedRowHandle;
+            this.vwCurrencies.GetDataRow(editedRowHandle)["AMOUNT"] = dlg.TotalAmount;
             // Setting focus to int.MinValue moves it off the edited row. Every later GetDataRow
-            // call reads the row at that handle, not the row that was edited.
+            // call reads the row at the handle saved before the move.
             this.vwCurrencies.FocusedRowHandle = int.MinValue;
 
-            if (vwCurrencies.GetDataRow(vwCurrencies.FocusedRowHandle)["AMOUNT"] is decimal)
+            if (vwCurrencies.GetDataRow(editedRowHandle)["AMOUNT"] is decimal)
             {
-                decimal tot = Convert.ToDecimal(vwCurrencies.GetDataRow(vwCurrencies.FocusedRowHandle)["AMOUNT"]) *
-                    Convert.ToDecimal(vwCurrencies.GetDataRow(vwCurrencies.FocusedRowHandle)["CHANGE"]);
+                decimal tot = Convert.ToDecimal(vwCurrencies.GetDataRow(editedRowHandle)["AMOUNT"]) *
+                    Convert.ToDecimal(vwCurrencies.GetDataRow(editedRowHandle)["CHANGE"]);
                 // The total is the amount times the rate, rounded with the system rounding factor;
                 // for example 10 at 1.2345 gives 12.345 before rounding.
-                vwCurrencies.GetDataRow(vwCurrencies.FocusedRowHandle)["TOTAL"] = Util.Round(tot, Admin.SystemParameters.RoundFactor);
+                vwCurrencies.GetDataRow(editedRowHandle)["TOTAL"] = Util.Round(tot, Admin.SystemParameters.RoundFactor);
             }
             else
             {
-                vwCurrencies.GetDataRow(vwCurrencies.FocusedRowHandle)["TOTAL"] = DBNull.Value;
+                vwCurrencies.GetDataRow(editedRowHandle)["TOTAL"] = DBNull.Value;
             }
 
             // The tab total is summed from every TOTAL in the currencies view.

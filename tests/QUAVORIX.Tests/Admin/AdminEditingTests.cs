@@ -877,6 +877,15 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ADrawerCountReplyThatBeginsWithTheSplitterKeepsEveryPart()
+		{
+			var splitter = (string)typeof(DrawerCountForm).GetField("xmlSplitter", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			var parts = (System.Collections.Specialized.StringCollection)typeof(DrawerCountForm).GetMethod("SplitMessage", BindingFlags.Static | BindingFlags.NonPublic)
+				.Invoke(null, new object[] { splitter + "<a/>" + splitter + "<b/>" });
+			Assert.Equal(new[] { "", "<a/>", "<b/>" }, parts.Cast<string>());
+		}
+
+		[Fact]
 		public void APlannedPriceWithAUnitOfItsArticlesGroupIsStored()
 		{
 			string tag = "U" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
