@@ -596,10 +596,10 @@ namespace QUAVORIX.Admin
                 if (Admin.AdminShop != null && Admin.MS != null)
                 {
                     int interval = Admin.SystemParameters.AutoRefresh;
-                    // Only a non-negative interval sets the timer. The parameter is in seconds,
+                    // Only a positive interval sets the timer. The parameter is in seconds,
                     // and the timer takes milliseconds, so a value of 30 gives an interval of
                     // 30000.
-                    if (interval >= 0)
+                    if (interval > 0)
                     {
                         this.chkAutomaticRefresh.Text = QUAVORIX.Translation.Trl.T("Enable automatic refresh (every {0} seconds)", interval);
                         this.tmRefresh.Interval = interval * 1000;
