@@ -49,6 +49,8 @@ namespace QUAVORIX.Admin
             keyRecords.Clear();
             infoRecords.Clear();
             graphicRecords.Clear();
+            abcAreaRecords.Clear();
+            deviceAreaRecords.Clear();
         }
 
         public void AddItem(PosButton2 button)
