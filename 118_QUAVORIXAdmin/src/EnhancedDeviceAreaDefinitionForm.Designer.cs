@@ -283,7 +283,7 @@ namespace QUAVORIX.Admin
             // 
             this.riDeviceText.AutoHeight = false;
             this.riDeviceText.Name = "riDeviceText";
-            this.riShowText.EditValueChanged += new System.EventHandler(this.riText_EditValueChanged);
+            this.riDeviceText.EditValueChanged += new System.EventHandler(this.riText_EditValueChanged);
             // 
             // btnMoveUp
             // 
