@@ -198,13 +198,13 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void cpeBorderColor_ColorChanged(object sender, EventArgs e)
         {
-            grSample.BorderColor = cpeBorderColor.Color;
+            grSample.BorderColor = chkNoBorder.Checked ? Color.Transparent : cpeBorderColor.Color;
             lastBorderColor = cpeBorderColor.Color;
         }
 
         private void CpeFillColor_ColorChanged(object sender, EventArgs e)
         {
-            grSample.FillColor = cpeFillColor.Color;
+            grSample.FillColor = chkNoFill.Checked ? Color.Transparent : cpeFillColor.Color;
             lastFillColor = cpeFillColor.Color;
         }
 
