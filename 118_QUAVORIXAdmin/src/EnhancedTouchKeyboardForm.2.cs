@@ -825,7 +825,10 @@ namespace QUAVORIX.Admin
         {
             // The grid is drawn in white at GridSize pixel spacing over the whole image, matching
             // the step used when nudging controls.
-            ControlPaint.DrawGrid(Graphics.FromImage(img), new Rectangle(0, 0, img.Width, img.Height), new Size(EnhancedTouchRenderPanel.GridSize, EnhancedTouchRenderPanel.GridSize), Color.White);
+            using (var g = Graphics.FromImage(img))
+            {
+                ControlPaint.DrawGrid(g, new Rectangle(0, 0, img.Width, img.Height), new Size(EnhancedTouchRenderPanel.GridSize, EnhancedTouchRenderPanel.GridSize), Color.White);
+            }
         }
         #endregion
     }
