@@ -28,7 +28,7 @@ namespace QUAVORIX.Admin
         private void MergeGraphicControlsToBackground(Image img)
         {
             // Cache of the image in a graphic variable
-            Graphics graphic = Graphics.FromImage(img);
+            using (Graphics graphic = Graphics.FromImage(img))
 
             // Cycle around all items found in the panel 
             foreach (var item in this.pnlButtons.Controls)
@@ -41,7 +41,7 @@ namespace QUAVORIX.Admin
                     if (gctrl.ForcedVisible)
                     {
                         // Generate a background of the current color and copy the graphic control to it
-                        Image tmpImg = gctrl.GenerateImage(this.pnlButtons.BackColor, img, this.pnlButtons.ClientRectangle);
+                        using (Image tmpImg = gctrl.GenerateImage(this.pnlButtons.BackColor, img, this.pnlButtons.ClientRectangle))
                         // Each graphic control is painted into the background at its own location.
                         // Only controls with ForcedVisible set are merged.
                         graphic.DrawImage(tmpImg, gctrl.Location);
@@ -95,6 +95,7 @@ namespace QUAVORIX.Admin
             // Draw the bitmap on top of the background
             if (sourceImage == null && this.currentSourceImage == null)
             {
+                graphic.Dispose();
                 // Merge the graphic controls to the image and return the background
                 MergeGraphicControlsToBackground(result);
 
@@ -189,12 +190,14 @@ namespace QUAVORIX.Admin
                     // WrapMode.Tile, GDI+ repeats the image to fill it.
                     graphic.DrawImage(sourceImage, new Rectangle(0, 0, result.Width, result.Height), 0, 0, result.Width, result.Height,
                         GraphicsUnit.Pixel, imageAttributes);
+                    imageAttributes.Dispose();
                 }
                 else
                     graphic.DrawImage(sourceImage, new Rectangle(destPos, finalSize), new Rectangle(0, 0, sourceImage.Width, sourceImage.Height),
                         GraphicsUnit.Pixel);
 
                 // Merge the graphic controls to the image and return the background
+                graphic.Dispose();
                 MergeGraphicControlsToBackground(result);
 
                 if (this.biDrawGrid.Checked)
