@@ -76,6 +76,7 @@ namespace QUAVORIX.Admin
             bool is_multi_layer_file = false;
             List<int> edited_layers = new List<int>();
             Dictionary<int, int> imported_bitmap = new Dictionary<int, int>();
+            List<DbDataRecord> pending_bitmaps = new List<DbDataRecord>();
             bool new_imported_bitmap = false;
             using (FileStream input_file = new FileStream(dlgLoadTemplate.FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
@@ -162,41 +163,7 @@ namespace QUAVORIX.Admin
                         }
                         else if (type[0] == FileBitmapIdentifier[0])
                         {
-                            DbDataRecord new_bitmap = CopyRecordToNewTable((DbDataRecord)bf.Deserialize(input), "bitmaps");
-                            if (!imported_bitmap.ContainsKey(new_bitmap.ID))
-                            {
-                                DbDataRecord existing_bitmap = Globals.SelectRecord("SELECT MAX(ID) ID FROM bitmaps where file_crc = " + Convert.ToInt64(new_bitmap["file_crc"]));
-                                if (existing_bitmap?["ID"] != DBNull.Value)
-                                {
-                                    imported_bitmap.Add(new_bitmap.ID, existing_bitmap.ID);
-                                    Trace.Trc($"Import layers : Bitmap with ID {new_bitmap.ID} and CRC {new_bitmap["file_crc"]} already present into central DB", new object[0]);
-                                }
-                                else
-                                {
-                                    try
-                                    {
-                                        new_imported_bitmap = true;
-                                        var originalId = new_bitmap.ID;
-                                        DbDataRecord max_code_record = Globals.SelectRecord("SELECT MAX(code) code FROM bitmaps");
-                                        if (max_code_record?["code"] != DBNull.Value)
-                                        {
-                                            new_bitmap["code"] = Convert.ToInt32(max_code_record["code"]) + 1;
-                                        }
-                                        else
-                                        {
-                                            new_bitmap["code"] = 1;
-                                        }
-
-                                        Globals.InsertRecord(ref new_bitmap, true);
-                                        imported_bitmap.Add(originalId, new_bitmap.ID);
-                                        Trace.Trc($"Import layers : Bitmap with ID {new_bitmap.ID} and CRC {new_bitmap["file_crc"]} not fount into central DB. It is created with ID {new_bitmap.ID}", new object[0]);
-                                    }
-                                    catch (Exception e2)
-                                    {
-                                        Trace.LogException(e2, false);
-                                    }
-                                }
-                            }
+                            pending_bitmaps.Add(CopyRecordToNewTable((DbDataRecord)bf.Deserialize(input), "bitmaps"));
                         }
                     }
                 }
@@ -205,6 +172,46 @@ namespace QUAVORIX.Admin
             {
                 QUAVORIXMessageBox.Show(QUAVORIX.Translation.Trl.T("The file selected contains more tha one layer, it can not be used with the popup layers.\nOperation aborted!"), QUAVORIX.Translation.Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
+            }
+            foreach (DbDataRecord pending_bitmap in pending_bitmaps)
+            {
+                DbDataRecord new_bitmap = pending_bitmap;
+                if (!imported_bitmap.ContainsKey(new_bitmap.ID))
+                {
+                    DbDataRecord existing_bitmap = Globals.SelectRecord("SELECT MAX(ID) ID FROM bitmaps where file_crc = " + Convert.ToInt64(new_bitmap["file_crc"]));
+                    if (existing_bitmap?["ID"] != DBNull.Value)
+                    {
+                        imported_bitmap.Add(new_bitmap.ID, existing_bitmap.ID);
+                        Trace.Trc($"Import layers : Bitmap with ID {new_bitmap.ID} and CRC {new_bitmap["file_crc"]} already present into central DB", new object[0]);
+                    }
+                    else
+                    {
+                        try
+                        {
+                            new_imported_bitmap = true;
+                            var originalId = new_bitmap.ID;
+                            DbDataRecord max_code_record = Globals.SelectRecord("SELECT MAX(code) code FROM bitmaps");
+                            if (max_code_record?["code"] != DBNull.Value)
+                            {
+                                new_bitmap["code"] = Convert.ToInt32(max_code_record["code"]) + 1;
+                            }
+                            else
+                            {
+                                new_bitmap["code"] = 1;
+                            }
+
+                            Globals.InsertRecord(ref new_bitmap, true);
+                            imported_bitmap.Add(originalId, new_bitmap.ID);
+                            Trace.Trc($"Import layers : Bitmap with ID {new_bitmap.ID} and CRC {new_bitmap["file_crc"]} not fount into central DB. It is created with ID {new_bitmap.ID}", new object[0]);
+                        }
+                        catch (Exception e2)
+                        {
+                            Trace.LogException(e2, false);
+                            QUAVORIXMessageBox.Show(QUAVORIX.Translation.Trl.T("An error occurred while importing the bitmaps.\nOperation aborted!"), QUAVORIX.Translation.Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            return;
+                        }
+                    }
+                }
             }
             if (new_imported_bitmap)
             {
@@ -426,6 +433,18 @@ namespace QUAVORIX.Admin
                                     configurator.AbcAreas.AddRecord(new_abc_area);
                                 }
                             }
+                            else if (type[0] == FileDeviceAreaIdentifier[0] && configurator.DeviceAreas != null)
+                            {
+                                DbDataRecord new_device_area = CopyRecordToNewTable((DbDataRecord)bf.Deserialize(input), configurator.DeviceAreas.DbTableName);
+                                new_device_area.ID = configurator.GetNewRecordID(new_device_area.DbTableName);
+
+                                if (!is_multi_layer_file && new_device_area.FieldPresent("layer_num") && configurator.CurrentLayer > 0)
+                                {
+                                    new_device_area["layer_num"] = configurator.CurrentLayer;
+                                }
+
+                                configurator.DeviceAreas.AddRecord(new_device_area);
+                            }
                             else if (type[0] == FileLayerParamsIdentifier[0] && configurator.LayerParameters != null)
                             {
                                 DbDataRecord new_layer_params = CopyRecordToNewTable((DbDataRecord)bf.Deserialize(input), configurator.LayerParameters.DbTableName);
@@ -529,6 +548,12 @@ namespace QUAVORIX.Admin
 
                     using (FileStream output_file = new FileStream(dlgSaveTemplate.FileName, FileMode.CreateNew, FileAccess.Write, FileShare.Write))
                     {
+                        if (btSaveAllLayers.Checked)
+                        {
+                            DbDataRecord record = new DbDataRecord("MultyLayerIdentifier");
+                            AddDbRecordToStream(output_file, FileMultyLayerIdentifier, record);
+                        }
+
                         foreach (Control c in pnlButtons.Controls)
                         {
                             if (c is PosButton2)
@@ -567,12 +592,6 @@ namespace QUAVORIX.Admin
                             {
                                 DbDataRecord record = configurator.GetDeviceAreaRecord(((PosDeviceArea)c).PosDeviceAreaID);
                                 AddDbRecordToStream(output_file, FileDeviceAreaIdentifier, record);
-                            }
-
-                            if (btSaveAllLayers.Checked)
-                            {
-                                DbDataRecord record = new DbDataRecord("MultyLayerIdentifier");
-                                AddDbRecordToStream(output_file, FileMultyLayerIdentifier, record);
                             }
                         }
 
