@@ -445,6 +445,7 @@ namespace QUAVORIX.Admin
                         e.Graphics.DrawRectangle(penGreen, rectangle);
                         rectangle = new Rectangle(rect.Left - (GrabSize / 2), rect.Bottom - (GrabSize / 2), GrabSize, GrabSize);
                         e.Graphics.DrawRectangle(penGreen, rectangle);
+                        penGreen.Dispose();
                     }
                 }
                 else
@@ -501,7 +502,10 @@ namespace QUAVORIX.Admin
 
             this.Visible = false;
             this.parentForm.Refresh();
+            var oldBackground = this.BackgroundImage;
             this.BackgroundImage = ScreenCapture.CaptureWindow(this.ownerPanel.Handle);
+            if (oldBackground != null)
+                oldBackground.Dispose();
             this.Visible = true;
         }
         #region Private Methods
@@ -1011,9 +1015,8 @@ namespace QUAVORIX.Admin
                             }
                         }
 
-                        // When the clipboard returns null, exists stays false and newControl is
-                        // still dereferenced.
-                        if (!exists)
+                        // When the clipboard returns null, nothing is added.
+                        if (!exists && newControl != null)
                         {
                             newControl.Parent = this.ownerPanel;
                             this.ownerPanel.Controls.Add(newControl);
@@ -1499,7 +1502,7 @@ namespace QUAVORIX.Admin
                 return;
             }
 
-            if (this.CurrentMode == CurrentModes.Normal || this.CurrentMode == CurrentModes.ButtonCopy || this.CurrentMode == CurrentModes.InfoCopy || this.CurrentMode == CurrentModes.GraphicCopy || this.CurrentMode == CurrentModes.AbcAreaCopy)
+            if (this.CurrentMode == CurrentModes.Normal || this.CurrentMode == CurrentModes.ButtonCopy || this.CurrentMode == CurrentModes.InfoCopy || this.CurrentMode == CurrentModes.GraphicCopy || this.CurrentMode == CurrentModes.AbcAreaCopy || this.CurrentMode == CurrentModes.DeviceAreaCopy)
             {
                 // cursor changes
                 if (this.fakeControl == null && this.SelectedControls.Count == 1)
@@ -1562,7 +1565,7 @@ namespace QUAVORIX.Admin
                         newTop = newTop / GridSize * GridSize;
                         this.fakeControl.Control.Left = newLeft;
                         this.fakeControl.Control.Top = newTop;
-                        if (this.CurrentMode == CurrentModes.ButtonCopy || this.CurrentMode == CurrentModes.InfoCopy || this.CurrentMode == CurrentModes.GraphicCopy || this.CurrentMode == CurrentModes.AbcAreaCopy)
+                        if (this.CurrentMode == CurrentModes.ButtonCopy || this.CurrentMode == CurrentModes.InfoCopy || this.CurrentMode == CurrentModes.GraphicCopy || this.CurrentMode == CurrentModes.AbcAreaCopy || this.CurrentMode == CurrentModes.DeviceAreaCopy)
                         {
                             this.newControlRectangle = this.fakeControl.Control.Bounds;
                         }
@@ -1659,8 +1662,12 @@ namespace QUAVORIX.Admin
                 this.newControlRectangle.Height = maxHeight;
                 if (p.X < this.newControlStartCoords.X)
                     this.newControlRectangle.X = p.X;
+                else
+                    this.newControlRectangle.X = this.newControlStartCoords.X;
                 if (p.Y < this.newControlStartCoords.Y)
                     this.newControlRectangle.Y = p.Y;
+                else
+                    this.newControlRectangle.Y = this.newControlStartCoords.Y;
 
                 this.newControlRectangle = ConvertSnapped(this.newControlRectangle);
 
@@ -2315,11 +2322,11 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void DrawFocusRectangle(Graphics g, Rectangle r, Color outColor, Color inColor)
         {
-            var greenDash = new Pen(outColor, 3) { DashStyle = DashStyle.Dash };
-            g.DrawRectangle(greenDash, r);
+            using (var greenDash = new Pen(outColor, 3) { DashStyle = DashStyle.Dash })
+                g.DrawRectangle(greenDash, r);
             r.Inflate(-3, -3);
-            var grayDash = new Pen(inColor, 3) { DashStyle = DashStyle.Dash };
-            g.DrawRectangle(grayDash, r);
+            using (var grayDash = new Pen(inColor, 3) { DashStyle = DashStyle.Dash })
+                g.DrawRectangle(grayDash, r);
 
             if (inColor == Color.Blue && this.blueCheck != null)
             {
