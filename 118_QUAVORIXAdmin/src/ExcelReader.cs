@@ -228,7 +228,16 @@ namespace QUAVORIX.Admin
                     if (valueType == CellValues.Date)
                     {
                         // 30 Dec 1899 is the serial-date base, so 1.5 gives 31 Dec 1899 12:00.
-                        result = new DateTime(1899, 12, 30).AddDays(Convert.ToDouble(value.Text, System.Globalization.NumberFormatInfo.InvariantInfo));
+                        double serial;
+                        if (double.TryParse(value.Text, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out serial))
+                        {
+                            result = new DateTime(1899, 12, 30).AddDays(serial);
+                        }
+                        else
+                        {
+                            // Cells with an explicit date type hold ISO 8601 text instead of a serial.
+                            result = DateTime.Parse(value.Text, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind);
+                        }
                     }
                     else
                     {
