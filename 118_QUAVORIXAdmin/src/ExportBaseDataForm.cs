@@ -64,9 +64,9 @@ namespace QUAVORIX.Admin
         private void FillShopsList()
         {
 			string filterShop;
-			// Only indexes above 0 filter by till type. Index 0 (touch screen) and no selection
-			// both list every shop with an enabled till.
-			if (cbTillType.SelectedIndex > 0)
+			// Every selected index filters by till type. With no selection the list shows
+			// every shop with an enabled till.
+			if (cbTillType.SelectedIndex >= 0)
             {
 				string filterTillType = GetTillTypeFilter();
 				filterShop = string.Format("ti.till_type IN ({0}) AND ti.enabled = 1", filterTillType);
