@@ -82,10 +82,18 @@ namespace QUAVORIX.Admin
                         {
                             shopIdList += shopId + ",";
                         }
-                        // Drops the trailing comma, so ids "3" and "7" give "3,7". This branch
-                        // runs only when some shops are unchecked, so the list is never empty
-                        // here; if no shop is checked at all, the loop adds nothing and
-                        // Substring(0, -1) throws.
+                        // Drops the trailing comma, so ids "3" and "7" give "3,7". If no shop is
+                        // checked at all, the loop adds nothing and the user is asked to pick one.
+                        if (shopIdList.Length == 0)
+                        {
+                            Cursor = System.Windows.Forms.Cursors.Default;
+                            QUAVORIXMessageBox.Show(
+                                Trl.T("It is necessary to select at least one shop"),
+                                Trl.T("Warning"),
+                                System.Windows.Forms.MessageBoxButtons.OK,
+                                System.Windows.Forms.MessageBoxIcon.Warning);
+                            return;
+                        }
                         shopIdList = shopIdList.Substring(0, shopIdList.Length - 1);
                     }
                     retVal = Globals.Server.ExportDatabaseFilterDate(Globals.DbAlias, chkSendEmail.Checked,

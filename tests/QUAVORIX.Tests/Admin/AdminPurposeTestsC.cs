@@ -185,6 +185,35 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// The support export of transactions with every shop unchecked asks for a shop.
+		/// </summary>
+		[Fact]
+		public void SupportExportOfTransactionsForNoShopAsksForOne()
+		{
+			string folder = NewFolder();
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var support = Show<ExportSupportBaseDataForm>(mainForm);
+					Control<Control>(support, "edExportToFile").Text = Path.Combine(folder, "support.zip");
+					Control<DevExpress.XtraEditors.CheckEdit>(support, "chkExportTransactions").Checked = true;
+					Control<DevExpress.XtraEditors.DateEdit>(support, "edFromDate").DateTime = DateTime.Today;
+					Control<DevExpress.XtraEditors.DateEdit>(support, "edToDate").DateTime = DateTime.Today;
+					Control<DbCheckedListBox>(support, "chlShops").SelectAll(false);
+					Click(support, "btnExport");
+					support.Close();
+					Said(h, "It is necessary to select at least one shop");
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		/// <summary>
 		/// Export Base Data of a shop whose till shows a distribution set on its second display writes
 		/// the second display files' archive beside the snapshot (071 finds the display in it).
 		/// </summary>
