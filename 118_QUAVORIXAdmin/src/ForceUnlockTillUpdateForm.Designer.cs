@@ -163,7 +163,7 @@ namespace QUAVORIX.Admin
         public string Description;
         public override string ToString()
         {
-            return string.Format(Code + " " + Description);
+            return string.Format("{0} {1}", Code, Description);
         }
         public List<FutDbItem> Childs = new List<FutDbItem>();
     }
@@ -194,7 +194,7 @@ namespace QUAVORIX.Admin
             string rv = base.ToString();
             if (Version != null)
             {
-                rv = string.Format(rv + ",   ( " + Version.ToString() + " )");
+                rv = string.Format("{0},   ( {1} )", rv, Version.ToString());
             }
                 
 
