@@ -81,7 +81,7 @@ namespace QUAVORIX.Admin
                     {
                         // A real form instance is built so its control tree can be walked, which
                         // means the form's constructor runs.
-                        FormBase form = (FormBase)Activator.CreateInstance(type);
+                        using FormBase form = (FormBase)Activator.CreateInstance(type);
                         Globals.FormBaseInitialized(form);
                         List<string> ctrlNames = FormBase.GetNamesOfControls(form, null);
                         foreach (string ctrlName in ctrlNames)
