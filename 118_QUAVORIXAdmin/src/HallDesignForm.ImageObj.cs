@@ -38,9 +38,9 @@ namespace QUAVORIX.Admin
         // A pattern is tiled once into a bitmap of the stored width and height, and that bitmap is
         // then drawn like a plain image. Bitmap throws if either size is zero or negative.
         System.Drawing.Image imgTemp = new Bitmap(imageRect.Rect.Width, imageRect.Rect.Height);
-        TextureBrush texture = new TextureBrush(image, WrapMode.Tile);
-        Graphics graphics = Graphics.FromImage(imgTemp);
-        graphics.FillRectangle(texture, 0, 0, imageRect.Rect.Width, imageRect.Rect.Height);
+        using (TextureBrush texture = new TextureBrush(image, WrapMode.Tile))
+        using (Graphics graphics = Graphics.FromImage(imgTemp))
+          graphics.FillRectangle(texture, 0, 0, imageRect.Rect.Width, imageRect.Rect.Height);
 
         this.Image = imgTemp;
       }
