@@ -888,11 +888,12 @@ namespace QUAVORIX.Admin
 					if(drawingWallPattern != null && (selectionStartPoint.X > 0 && selectionStartPoint.Y > 0 &&
 						mousePos.X > 0 && mousePos.Y > 0)) {
 						Rectangle r = GetFocusRect(mousePos);
-						ControlPaint.DrawFocusRectangle(
-							Graphics.FromHwnd(pnlHallDesign.Handle),
-							r,
-							Color.Red,
-							Color.Yellow);
+						using(Graphics focusGraphics = Graphics.FromHwnd(pnlHallDesign.Handle))
+							ControlPaint.DrawFocusRectangle(
+								focusGraphics,
+								r,
+								Color.Red,
+								Color.Yellow);
 						if(RectangleOnOtherImages(r)) {
 							Pen p = new Pen(Color.Red, 3);
 							e.Graphics.DrawLine(p, r.Left, r.Top, r.Right, r.Bottom);
@@ -1561,6 +1562,8 @@ namespace QUAVORIX.Admin
 			UpdateTables();
 			// Both cached images are dropped because the floor and the snapshot both depend on the
 			// offset.
+			if(pnlHallDesignContainer.BackgroundImage != null)
+				pnlHallDesignContainer.BackgroundImage.Dispose();
 			pnlHallDesignContainer.BackgroundImage = null;
 			pnlHallDesign.BackgroundImage = null;
 			pnlHallDesign.Invalidate();
@@ -1569,6 +1572,8 @@ namespace QUAVORIX.Admin
 		private void vScrollBar_Scroll(object sender, ScrollEventArgs e) {
 			CY = (e.NewValue / 10) * 10;
 			UpdateTables();
+			if(pnlHallDesignContainer.BackgroundImage != null)
+				pnlHallDesignContainer.BackgroundImage.Dispose();
 			pnlHallDesignContainer.BackgroundImage = null;
 			pnlHallDesign.BackgroundImage = null;
 			pnlHallDesign.Invalidate();
@@ -1699,7 +1704,7 @@ namespace QUAVORIX.Admin
 								return;
 							Rectangle newRect = new Rectangle(lastImage.Bounds.Left + CX, lastImage.Bounds.Top + CY, selectedPBox.BaseImage.Width, selectedPBox.BaseImage.Height);
 							lastImage.SkipDraw = true;
-							if(!CheckOtherRectangles(newRect)) {
+							if(!CheckOtherRectangles(new Rectangle(lastImage.Bounds.Left, lastImage.Bounds.Top, newRect.Width, newRect.Height))) {
 								QUAVORIXMessageBox.Show(Trl.T("The new image is not in a valid position, operation aborted"),
 									Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								return;
@@ -1784,6 +1789,8 @@ namespace QUAVORIX.Admin
 		private void ClearFloorMenuClick(object sender, EventArgs e) {
 			_floorIconID = 0;
 			CurrentHall["floor_icon_id"] = DBNull.Value;
+			if(_floorBitmap != null)
+				_floorBitmap.Dispose();
 			_floorBitmap = null;
 			CurrentHall["floor_bitmap_id"] = DBNull.Value;
 			CurrentHall["floor_bitmap_zoom"] = 100;
@@ -1804,6 +1811,7 @@ namespace QUAVORIX.Admin
 						pnlFloorBitmapZoom.Visible = true;
 						tbFloorBitmapZoom.Value = 100;
 						DrawFloorWithBitmap();
+						pnlHallDesign.BackColor = Color.Transparent;
 					}
 				}
 			}
@@ -2141,6 +2149,7 @@ namespace QUAVORIX.Admin
 			pf.pnlPreview.Height = height;
 			pf.pnlPreview.Paint += new PaintEventHandler(pnlPreview_Paint);
 			pf.ShowDialog();
+			pf.Dispose();
 			//restore panel and parent form
 			CX = oldCX;
 			CY = oldCY;
@@ -2223,8 +2232,9 @@ namespace QUAVORIX.Admin
 						Image five = new Bitmap(scaledImage.Width, scaledImage.Height);
 						// The floor bitmap is clamped rather than tiled, so it appears once from
 						// the top-left corner.
-						TextureBrush br = new TextureBrush(GetZoomedFloorBitmap(), WrapMode.Clamp);
-						Graphics.FromImage(five).FillRectangle(br, 0, 0, scaledImage.Width, scaledImage.Height);
+						using(Bitmap zoomed = GetZoomedFloorBitmap())
+						using(TextureBrush br = new TextureBrush(zoomed, WrapMode.Clamp))
+							Graphics.FromImage(five).FillRectangle(br, 0, 0, scaledImage.Width, scaledImage.Height);
 						scaledG.DrawImage(five, 0, 0);
 					}
 					DrawBackground(scaledG, hall_rect, false, showGroups);
@@ -2242,8 +2252,9 @@ namespace QUAVORIX.Admin
 					}
 					else if(_floorBitmap != null) {
 						Image five = new Bitmap(pnlSource.Width, pnlSource.Height);
-						TextureBrush br = new TextureBrush(GetZoomedFloorBitmap(), WrapMode.Clamp);
-						Graphics.FromImage(five).FillRectangle(br, 0, 0, pnlSource.Width, pnlSource.Height);
+						using(Bitmap zoomed = GetZoomedFloorBitmap())
+						using(TextureBrush br = new TextureBrush(zoomed, WrapMode.Clamp))
+							Graphics.FromImage(five).FillRectangle(br, 0, 0, pnlSource.Width, pnlSource.Height);
 						g.DrawImage(five, 0, 0);
 					}
 					DrawBackground(g, pnlSource.Bounds, false, showGroups);
