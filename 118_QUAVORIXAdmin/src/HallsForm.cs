@@ -162,7 +162,7 @@ namespace QUAVORIX.Admin
         /// Checks every production-centre redirection of the selected halls against the hall's
         /// visibility criteria. Both the source and the target centre must pass
         /// VisibilityAnalyser.VisibilityCompatibilityCheck. A null centre ID is skipped. A hall
-        /// with no override rows is not checked. The first clash shows an error naming that centre
+        /// with no override rows or no visibility criteria is not checked. The first clash shows an error naming that centre
         /// and returns false, which blocks the save.
         /// </summary>
         private bool CheckProdCenterOverridesVisibility()
@@ -170,7 +170,7 @@ namespace QUAVORIX.Admin
             foreach (DbDataRecord hallData in this.dbController.SelectedRecords)
             {
                 var prodCenterOverridesData = hallData.GetTable("HALL_PRODCENTER_OVERRIDES");
-                if (prodCenterOverridesData.RecordCount > 0)
+                if (prodCenterOverridesData.RecordCount > 0 && hallData["VISIBILITY_CRITERIA_ID"] != DBNull.Value)
                 {
                     var visibilityCriteriaId = Convert.ToInt32(hallData["VISIBILITY_CRITERIA_ID"]);
 
