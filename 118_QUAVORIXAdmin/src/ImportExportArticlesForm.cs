@@ -378,7 +378,7 @@ namespace QUAVORIX.Admin
             if (e.Column.FieldName == "DEST_FIELD_NAME")
             {
                 // A row with no destination table yet is offered the articles columns.
-                string str = "ARTICLES";
+                string str = "articles";
                 if (!string.IsNullOrEmpty(SafeConvert.ToString(row["DEST_TABLE_NAME"])))
                 {
                     str = SafeConvert.ToString(row["DEST_TABLE_NAME"]);
@@ -403,6 +403,8 @@ namespace QUAVORIX.Admin
                 // Otherwise the cell keeps its default editor.
                 if (!string.IsNullOrEmpty(SafeConvert.ToString(row["REFERENCE_TABLE"])))
                 {
+                    comboReferenceFields.Items.Clear();
+                    comboReferenceFields.Items.Add(SafeConvert.ToString(row["REFERENCE_TABLE"]).ToLower() == "courses" ? "course_order" : "code");
                     e.RepositoryItem = comboReferenceFields;
                 }
                 return;
