@@ -166,7 +166,7 @@ namespace QUAVORIX.Admin
             // With no configuration selected, both buttons silently do nothing.
             if (File.Exists(edImportFile.Text))
             {
-                if (cbImpExpConfiguration.DbValue != null)
+                if (cbImpExpConfiguration.DbValue != null && !backgroundWorker1.IsBusy)
                 {
                     tvFilesStatus.Items.Clear();
                     Int32 configId = Utilities.SafeConvert.ToInt32(cbImpExpConfiguration.DbValue);
@@ -175,8 +175,7 @@ namespace QUAVORIX.Admin
                     // The wait cursor is reset only in RunWorkerCompleted.
                     this.Cursor = Cursors.WaitCursor;
                     // RunWorkerAsync throws if the worker is still busy. The buttons stay enabled
-                    // during a run, so a second click while a job is running will raise that
-                    // error.
+                    // during a run, so a second click while a job is running is ignored.
                     backgroundWorker1.RunWorkerAsync(data);
                 }
             }
@@ -191,7 +190,7 @@ namespace QUAVORIX.Admin
         {
             if (edExportFile.Text.Length > 0)
             {
-                if (cbImpExpConfiguration.DbValue != null)
+                if (cbImpExpConfiguration.DbValue != null && !backgroundWorker1.IsBusy)
                 {
                     tvFilesStatus.Items.Clear();
                     Int32 configId = Utilities.SafeConvert.ToInt32(cbImpExpConfiguration.DbValue);
@@ -265,6 +264,11 @@ namespace QUAVORIX.Admin
             foreach (string status in statusList)
             {
                 tvFilesStatus.Items.Add(status);
+            }
+            if (e.Error != null)
+            {
+                tvFilesStatus.Items.Add(e.Error.Message);
+                QUAVORIXMessageBox.Show(e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
