@@ -159,11 +159,13 @@ namespace QUAVORIX.Admin
 
 		private void btnImportSelected_Click(object sender, System.EventArgs e)
 		{
+			ResetCounters();
 			ImportFile(openFileDialog.FileName, true, tvFilesStatus.Nodes);
 		}
 
 		private void btnImport_Click(object sender, System.EventArgs e)
 		{
+			ResetCounters();
 			if (openFileDialog.FileNames.Length == 0)
 			{
 				QUAVORIXMessageBox.Show(this, Trl.T("No file selected"), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -177,9 +179,11 @@ namespace QUAVORIX.Admin
 				for (int i = 0; i < openFileDialog.FileNames.Length; i++)
 				{
 					string fileName = openFileDialog.FileNames[i];
-					// Node i is taken to be the folder node built for the i-th selected archive
-					// during browsing.
-					TreeNodeCollection treeNodes = tvFilesStatus.Nodes[i].Nodes;
+					// The folder node built for the i-th selected archive during browsing is found
+					// by its key. An empty archive has no node and is skipped.
+					TreeNode[] archiveNodes = tvFilesStatus.Nodes.Find(openFileDialog.SafeFileNames[i], false);
+					if (archiveNodes.Length == 0) continue;
+					TreeNodeCollection treeNodes = archiveNodes[0].Nodes;
 					ImportFile(fileName, false, treeNodes);
 				}
 			}
@@ -189,7 +193,7 @@ namespace QUAVORIX.Admin
 		{
 			if (!File.Exists(fileName))
 			{
-				QUAVORIXMessageBox.Show(this, Trl.T("File {0} does not exist", edImportFiles.Text), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				QUAVORIXMessageBox.Show(this, Trl.T("File {0} does not exist", fileName), Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
 			if (onlySelected && tvFilesStatus.SelectedNode == null)
@@ -208,12 +212,8 @@ namespace QUAVORIX.Admin
 			// Extract all files from .zip
 			FilesArray files = CompressionHelper.ZipFileToFilesArray(fileName);
 
-			// Tag holds the running count for each label. Counters restart for every archive, so
-			// after several archives the labels show only the last one.
-			lblSuccess.Tag = 0;
-			lblDuplicated.Tag = 0;
-			lblFailed.Tag = 0;
-			UpdateCounters();
+			// Tag holds the running count for each label. The import buttons reset the counters,
+			// so after several archives the labels show the totals.
 
 			Dictionary<string, byte[]> formattedFiles = new Dictionary<string, byte[]>();
 
@@ -413,7 +413,7 @@ namespace QUAVORIX.Admin
 
 			try
 			{
-				string fileIndex = item.Name;
+				string fileIndex = item.Tag as string ?? item.Name;
 				// A missing entry is counted as failed, but its node image stays unchanged.
 				if (!files.ContainsKey(fileIndex))
 				{
@@ -519,6 +519,14 @@ namespace QUAVORIX.Admin
 				return;
 			// Each call adds one to the count stored in Tag.
 			counter.Tag = SafeConvert.ToInt32(counter.Tag)+1;
+		}
+
+		private void ResetCounters()
+		{
+			lblSuccess.Tag = 0;
+			lblDuplicated.Tag = 0;
+			lblFailed.Tag = 0;
+			UpdateCounters();
 		}
 
 		private void UpdateCounters()

@@ -58,7 +58,7 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
-		/// Clicks the button that asks for a file and opens the file with the file dialog's own Open
+		/// Clicks the button that asks for a file and opens the file (or the files, each in quotes) with the file dialog's own Open
 		/// button, pressed as soon as the dialog's window shows, before the driver's tick can close it
 		/// (a message filter or timer of the test lost that race after other tests). When the driver
 		/// closed it all the same (Mono's dialog then gives Cancel): once more.
@@ -66,7 +66,7 @@ namespace QUAVORIX.Tests
 		private static void Choose(AdminTestHost host, Form form, string dialog, string file, string button)
 		{
 			Control<FileDialog>(form, dialog).FileName = file;
-			Control<FileDialog>(form, dialog).InitialDirectory = Path.GetDirectoryName(file); // a small folder: Mono's dialog lists it on a thread of its own
+			Control<FileDialog>(form, dialog).InitialDirectory = Path.GetDirectoryName(file.Split('"').First(f => f.Trim().Length > 0)); // the (first) file's folder, small: Mono's dialog lists it on a thread of its own
 			for (int attempt = 0; attempt < 5; attempt++)
 			{
 				for (DateTime until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
@@ -397,6 +397,46 @@ namespace QUAVORIX.Tests
 			{
 				Directory.Delete(folder, true);
 				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM transactions WHERE till_id = 1 AND trans_num = " + transNum));
+			}
+		}
+
+		/// <summary>
+		/// Three backups chosen at once, the first of them empty: Import all imports both others' transactions and counts them all.
+		/// </summary>
+		[Fact]
+		public void TransactionsOfSeveralBackupsAreImportedAndCounted()
+		{
+			int transNum = 900000 + new Random(Guid.NewGuid().GetHashCode()).Next(99000);
+			string folder = NewFolder();
+			try
+			{
+				DateTime date = DateTime.Now;
+				var zips = new List<string>();
+				for (int n = 0; n < 3; n++)
+				{
+					zips.Add(Path.Combine(folder, "backup" + n + ".zip"));
+					using (var archive = System.IO.Compression.ZipFile.Open(zips[n], System.IO.Compression.ZipArchiveMode.Create))
+						if (n > 0)
+							using (var writer = new StreamWriter(archive.CreateEntry(date.ToString("yyyy-MM-dd") + "/DbTrn " + date.ToString("yyyyMMddHHmmss") + " #" + (transNum + n) + ".xml").Open()))
+								writer.Write("<transaction><transactions><till_id type=\"int\">1</till_id><shop_id type=\"int\">1</shop_id><operator_id type=\"int\">1</operator_id>" +
+									"<trans_num type=\"int\">" + (transNum + n) + "</trans_num><trans_date type=\"date\">" + date.ToString("yyyyMMdd'T'HHmmss") + "</trans_date>" +
+									"<bookkeeping_date type=\"date\">" + date.ToString("yyyyMMdd") + "</bookkeeping_date><total_amount type=\"decimal\">7.5</total_amount></transactions></transaction>");
+				}
+				var host = Session((mainForm, h) =>
+				{
+					var import = Show<ImportTransactionsForm>(mainForm);
+					Choose(h, import, "openFileDialog", string.Join(" ", zips.Select(z => "\"" + z + "\"")), "btnBrowse");
+					Click(import, "btnImportAll");
+					Assert.Equal("Success: 2", Control<Control>(import, "lblSuccess").Text);
+					Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM transactions WHERE till_id = 1 AND trans_num IN (" + (transNum + 1) + ", " + (transNum + 2) + ")")));
+					import.Close();
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+				AdminTestHost.Run(h => AdminTestHost.Execute("DELETE FROM transactions WHERE till_id = 1 AND trans_num IN (" + (transNum + 1) + ", " + (transNum + 2) + ")"));
 			}
 		}
 
