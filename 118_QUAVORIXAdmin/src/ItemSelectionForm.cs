@@ -394,10 +394,10 @@ namespace QUAVORIX.Admin
   {
    string visString;
    // Get visibilities
-   if (forcedVisibilityID != 0)
+   if (forcedVisibilityID != 0 || !(cbVisibility.DbValue is DBNull))
    {
-    // Reads the visibility from cbVisibility, which Load has set to the forced ID and made
-    // read-only, so the result matches the forced visibility.
+    // Reads the visibility from cbVisibility, which holds the user's choice or, when forced, the
+    // forced ID that Load set and made read-only.
     visString = VisibilityAnalyser.GetCompatibleVisibilities(Convert.ToString(cbVisibility.DbValue));
     if (visString.IndexOf("VISIBILITY_CRITERIA_ID", StringComparison.CurrentCultureIgnoreCase) != -1)
     {
