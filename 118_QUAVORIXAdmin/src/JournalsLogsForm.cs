@@ -318,6 +318,7 @@ namespace QUAVORIX.Admin
   			{
   				e.HasMorePages = false;
   			}
+			printFont.Dispose();
 
 		}
 
