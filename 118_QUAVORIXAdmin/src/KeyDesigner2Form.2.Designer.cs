@@ -322,7 +322,7 @@ namespace QUAVORIX.Admin
 			// 
 			this.biFillSolid.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
 			this.biFillSolid.Caption = "Solid";
-			this.biFillSolid.GroupIndex = 2;
+			this.biFillSolid.GroupIndex = 4;
 			this.biFillSolid.Id = 79;
 			this.biFillSolid.Name = "biFillSolid";
 			this.biFillSolid.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.biFillSolid_ItemClick);
@@ -331,7 +331,7 @@ namespace QUAVORIX.Admin
 			// 
 			this.biFillLinear.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
 			this.biFillLinear.Caption = "Linear";
-			this.biFillLinear.GroupIndex = 2;
+			this.biFillLinear.GroupIndex = 4;
 			this.biFillLinear.Id = 12;
 			this.biFillLinear.Name = "biFillLinear";
 			this.biFillLinear.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.biFillLinear_ItemClick);
@@ -340,7 +340,7 @@ namespace QUAVORIX.Admin
 			// 
 			this.biFillAqua.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
 			this.biFillAqua.Caption = "Aqua";
-			this.biFillAqua.GroupIndex = 2;
+			this.biFillAqua.GroupIndex = 4;
 			this.biFillAqua.Id = 14;
 			this.biFillAqua.Name = "biFillAqua";
 			this.biFillAqua.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.biFillAqua_ItemClick);
@@ -350,7 +350,7 @@ namespace QUAVORIX.Admin
 			this.biFillRadial.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
 			this.biFillRadial.Caption = "Radial";
 			this.biFillRadial.Down = true;
-			this.biFillRadial.GroupIndex = 2;
+			this.biFillRadial.GroupIndex = 4;
 			this.biFillRadial.Id = 13;
 			this.biFillRadial.Name = "biFillRadial";
 			this.biFillRadial.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.biFillRadial_ItemClick);
@@ -704,7 +704,7 @@ namespace QUAVORIX.Admin
 			this.biImageTop.GroupIndex = 2;
 			this.biImageTop.Hint = "Align the image to the top of the button";
 			this.biImageTop.Id = 49;
-			this.biImageTop.ImageOptions.ImageIndex = 6;
+			this.biImageTop.ImageOptions.ImageIndex = 5;
 			this.biImageTop.Name = "biImageTop";
 			this.biImageTop.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithoutText;
 			this.biImageTop.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.biImageTop_ItemClick);
@@ -730,7 +730,7 @@ namespace QUAVORIX.Admin
 			this.biImageBottom.GroupIndex = 2;
 			this.biImageBottom.Hint = "Align the image to the bottom of the button";
 			this.biImageBottom.Id = 51;
-			this.biImageBottom.ImageOptions.ImageIndex = 5;
+			this.biImageBottom.ImageOptions.ImageIndex = 6;
 			this.biImageBottom.Name = "biImageBottom";
 			this.biImageBottom.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithoutText;
 			this.biImageBottom.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.biImageBottom_ItemClick);
