@@ -328,6 +328,7 @@ namespace QUAVORIX.Admin
        			GroupBox grp = c as GroupBox;
        			if (grp != null) {
        				pnlSchedulingDetails.Controls.Remove(grp);
+       				grp.Dispose();
        			}
        		}
        	}
@@ -381,7 +382,8 @@ namespace QUAVORIX.Admin
                     // plain text set just before.
                     if (record.TablesCount > 0)
                     {
-                        DbDataRecord translation = scheduling.GetTable(configurator.SchedulingTranslationsTableName).GetRecordByFieldValue("language_id", languageID);
+                        DbDataTable translationsTable = scheduling.GetTable(configurator.SchedulingTranslationsTableName);
+                        DbDataRecord translation = translationsTable == null ? null : translationsTable.GetRecordByFieldValue("language_id", languageID);
                         if (translation != null)
                             memo.EditValue = translation["key_text"];
                     }
