@@ -156,7 +156,7 @@ namespace QUAVORIX.Admin
                 InfoPanels = allData.GetDbDataTable(new SqlParser(selectPanelStatement).TableName);
                 InfoPanels.ForeignKeyField = panelForeignKeyFieldName;
             }
-            if (!string.IsNullOrEmpty(panelTranslationTableName))
+            if (!string.IsNullOrEmpty(selectPanelTranslationStatement) && !string.IsNullOrEmpty(panelTranslationTableName))
             {
                 this.MergeInfoPanelTranslation(allData.GetDbDataTable(panelTranslationTableName));
             }
