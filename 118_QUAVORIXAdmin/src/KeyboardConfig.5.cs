@@ -40,7 +40,9 @@ namespace QUAVORIX.Admin
                 {
                     // Removal runs from the last index down, so each RemoveAt leaves the indexes
                     // still to be visited unchanged.
+                    Control removedControl = buttonsPanel.Controls[i];
                     buttonsPanel.Controls.RemoveAt(i);
+                    removedControl.Dispose();
                 }
             }
 
