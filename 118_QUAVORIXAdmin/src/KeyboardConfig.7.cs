@@ -86,10 +86,11 @@ namespace QUAVORIX.Admin
 				}
 				else
 				{
-					Bitmap image = (Bitmap)Bitmaps.GetRecordByID(Convert.ToInt32(record["bitmap_id"]))["IMAGE"];
+					DbDataRecord bitmapRecord = Bitmaps.GetRecordByID(Convert.ToInt32(record["bitmap_id"]));
+					Bitmap image = (bitmapRecord != null) ? bitmapRecord["IMAGE"] as Bitmap : null;
 					// A copy of the bitmap is given to the panel so it owns its own image instead
 					// of sharing the cached one.
-					panel.Image = new Bitmap(image);
+					panel.Image = (image != null) ? new Bitmap(image) : null;
 					panel.ImagePosition = (InfoPanelImagePositions)Enum.Parse(typeof(InfoPanelImagePositions), record["bitmap_position"].ToString());
 				}
 				panel.FunctionCode = Convert.ToInt32(record["function_num"]);
@@ -501,6 +502,7 @@ namespace QUAVORIX.Admin
 			// the form rather than a half-drawn one.
 			form.Refresh();
 			Graphics graphics = form.CreateGraphics();
+			this.memoryImage?.Dispose();
 			this.memoryImage = new Bitmap(form.ClientSize.Width, form.ClientSize.Height, graphics);
 			Graphics graphics2 = Graphics.FromImage(this.memoryImage);
 			IntPtr hdc = graphics.GetHdc();
@@ -510,6 +512,8 @@ namespace QUAVORIX.Admin
 			KeyboardConfig.BitBlt(hdc2, 0, 0, form.ClientRectangle.Width, form.ClientRectangle.Height, hdc, 0, 0, 13369376);
 			graphics.ReleaseHdc(hdc);
 			graphics2.ReleaseHdc(hdc2);
+			graphics2.Dispose();
+			graphics.Dispose();
 		}
 
 		private void pd_PrintPage(object sender, PrintPageEventArgs e)
@@ -523,6 +527,7 @@ namespace QUAVORIX.Admin
 			// Half the title's text height is used as an extra gap between the title and the
 			// image.
 			int num2 = Convert.ToInt32(e.Graphics.MeasureString(this.keyboardDescription, font).Height * 0.5f);
+			font.Dispose();
 			pageBounds.X += num;
 			pageBounds.Width -= num * 2;
 			pageBounds.Y += num + num2;
@@ -557,7 +562,10 @@ namespace QUAVORIX.Admin
 				PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
 				printPreviewDialog.Document = printDocument;
 				printPreviewDialog.ShowDialog();
+				printPreviewDialog.Dispose();
 			}
+			printDocument.Dispose();
+			printDialog.Dispose();
 		}
 
 		public void InvalidateSearchCombos()
