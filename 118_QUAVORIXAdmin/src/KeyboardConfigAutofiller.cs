@@ -352,7 +352,8 @@ namespace QUAVORIX.Admin
             keyRec["height"] = 90;
           }
         }
-        else
+        else if ((c.KeyboardType == KeyboardConfig.KeyboardTypes.EnhancedTouch) ||
+                 (c.KeyboardType == KeyboardConfig.KeyboardTypes.EnhancedPopupLayer))
         {
           keyRec["location_x"] = 0;
           keyRec["location_y"] = 560;
@@ -383,7 +384,8 @@ namespace QUAVORIX.Admin
             keyRec["height"] = 90;
           }
         }
-        else
+        else if ((c.KeyboardType == KeyboardConfig.KeyboardTypes.EnhancedTouch) ||
+                 (c.KeyboardType == KeyboardConfig.KeyboardTypes.EnhancedPopupLayer))
         {
           keyRec["location_x"] = 270;
           keyRec["location_y"] = 560;
@@ -413,7 +415,8 @@ namespace QUAVORIX.Admin
             keyRec["height"] = 90;
           }
         }
-        else
+        else if ((c.KeyboardType == KeyboardConfig.KeyboardTypes.EnhancedTouch) ||
+                 (c.KeyboardType == KeyboardConfig.KeyboardTypes.EnhancedPopupLayer))
         {
           keyRec["location_x"] = 540;
           keyRec["location_y"] = 560;
