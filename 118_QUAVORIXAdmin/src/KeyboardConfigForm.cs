@@ -173,10 +173,9 @@ namespace QUAVORIX.Admin
             if (this.LanguageID != 0)
             {
                 DbDataTable tblTranslations;
-                // Unlike the plain key copy, this checks whether the record has any child table at
-                // all, not whether it has the translations table. If a key already has only the
-                // scheduling table, GetTable returns null here and the next call fails on it.
-                if (keyRecord.TablesCount == 0)
+                // The translations table is created when the record has no child table at all, or
+                // when it has other child tables but not the translations table.
+                if (keyRecord.TablesCount == 0 || keyRecord.GetTable(this.TranslationsTableName) == null)
                 {
                     tblTranslations = new DbDataTable(this.TranslationsTableName) { ForeignKeyField = "key_id" };
                     keyRecord.AddTable(tblTranslations);
