@@ -117,6 +117,7 @@ public class KeyboardLayoutsForm : FormBase
 			{
 				string keyValue = keys[position].ToString().Trim();
 				DataRow keyRow = null;
+				int keyRowHandle = vwKeys.FocusedRowHandle;
 				for (int k = 0; k < vwKeys.RowCount; k++)
 				{
 					DataRow row = vwKeys.GetDataRow(k);
@@ -131,6 +132,7 @@ public class KeyboardLayoutsForm : FormBase
 						else
 						{
 							keyRow = row;
+							keyRowHandle = k;
 							row["VALUE"] = keyValue;
 						}
 						break;
@@ -142,6 +144,7 @@ public class KeyboardLayoutsForm : FormBase
 					// blank row left by an earlier AddNewRow; any filled row forces a fresh
 					// AddNewRow so an existing key is never overwritten.
 					DataRow newRow = vwKeys.GetDataRow(vwKeys.RowCount - 1);
+					keyRowHandle = vwKeys.RowCount - 1;
 					if (newRow != null && newRow["POSITION"] != DBNull.Value)
 					{
 						newRow = null;
@@ -151,6 +154,7 @@ public class KeyboardLayoutsForm : FormBase
 						vwKeys.AddNewRow();
 						((BaseView)vwKeys).UpdateCurrentRow();
 						newRow = vwKeys.GetDataRow(vwKeys.FocusedRowHandle);
+						keyRowHandle = vwKeys.FocusedRowHandle;
 					}
 					newRow["ID"] = DBNull.Value;
 					// -1 stands for the layout ID while no layout record is selected.
@@ -167,8 +171,8 @@ public class KeyboardLayoutsForm : FormBase
 					continue;
 				}
 				char[] variants = diacriticsMap[keyValue[0]].ToCharArray();
-				((BaseView)vwKeys).SetMasterRowExpandedEx(vwKeys.FocusedRowHandle, 0, expanded: true);
-				GridView detailView = vwKeys.GetDetailView(vwKeys.FocusedRowHandle, 0) as GridView;
+				((BaseView)vwKeys).SetMasterRowExpandedEx(keyRowHandle, 0, expanded: true);
+				GridView detailView = vwKeys.GetDetailView(keyRowHandle, 0) as GridView;
 				foreach (char c in variants)
 				{
 					if (detailView != null)
@@ -404,7 +408,19 @@ public class KeyboardLayoutsForm : FormBase
 	{
 		if (e.Row is DataRowView dataRowView && dataRowView.Row["POSITION"] == DBNull.Value)
 		{
-			dataRowView.Row["POSITION"] = diacriticPosition++;
+			int nextPosition = 1;
+			if (sender is GridView view)
+			{
+				for (int i = 0; i < view.DataRowCount; i++)
+				{
+					DataRow row = view.GetDataRow(i);
+					if (row != null && row["POSITION"] != DBNull.Value)
+					{
+						nextPosition = Math.Max(nextPosition, Convert.ToInt32(row["POSITION"]) + 1);
+					}
+				}
+			}
+			dataRowView.Row["POSITION"] = nextPosition;
 		}
 	}
 
