@@ -51,7 +51,9 @@ namespace QUAVORIX.Admin
 
             form.PrepareControls();
 
-            return form.ShowDialog() == DialogResult.OK;
+            bool result = form.ShowDialog() == DialogResult.OK;
+            form.Dispose();
+            return result;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -126,7 +128,14 @@ namespace QUAVORIX.Admin
         {
             // Rebuilds every row from the table, so after an add or delete the panels and the
             // records always match one to one.
+            Control[] oldControls = new Control[scrFranchisingItems.Controls.Count];
+            scrFranchisingItems.Controls.CopyTo(oldControls, 0);
             scrFranchisingItems.Controls.Clear();
+            if (oldControls.Length > 0)
+            {
+                // Deferred so the button whose click triggered the rebuild finishes its handler first.
+                BeginInvoke(new MethodInvoker(delegate { foreach (Control c in oldControls) c.Dispose(); }));
+            }
             currentGroupY = 2;
 
             Panel panelToShow = null;
