@@ -491,7 +491,7 @@ namespace QUAVORIX.Admin
       }
       if (ribbonPageGroup == null)
       {
-        ribbonPageGroup = new RibbonPageGroup() { ShowCaptionButton = false, Name = pageGroupName, Text = Trl.T(pageGroupName), Glyph = adminForm.Icon.ToBitmap() };
+        ribbonPageGroup = new RibbonPageGroup() { ShowCaptionButton = false, Name = pageGroupName, Text = Trl.T(pageGroupName), Glyph = adminForm.Icon?.ToBitmap() };
 
         var index = ribbonPage.Groups.Count;
         if (!string.IsNullOrEmpty(adminForm.RelativeRibbonPageGroupName))
@@ -672,7 +672,9 @@ namespace QUAVORIX.Admin
       {
         if (formOverride.OverriddenFormName == currentType.Name)
         {
+          var overridden = currentType;
           currentType = (FormBase)Activator.CreateInstance(formOverride.OverrideType);
+          overridden.Dispose();
         }
       }
       return currentType;
@@ -732,8 +734,14 @@ namespace QUAVORIX.Admin
         string alias = form.dbController.SearchTableAlias();
         sqlParser.Conditions += $" AND {alias}.id = {recordId}";
         form.dbController.SearchStatement = sqlParser.ToString().Split('\n');
-        form.ActionSearch();
-        form.dbController.SearchStatement = sqlParser.OriginalSql.Split('\n');
+        try
+        {
+          form.ActionSearch();
+        }
+        finally
+        {
+          form.dbController.SearchStatement = sqlParser.OriginalSql.Split('\n');
+        }
         DevExpress.XtraGrid.Views.Grid.GridView gridView = form.GetSearchGridView();
         if (gridView.RowCount > 0)
           gridView.SelectRow(0);
@@ -822,7 +830,7 @@ namespace QUAVORIX.Admin
       var bEType1 = (Type)e.Item.Tag;
       try
       {
-        var form = (Form)Activator.CreateInstance(bEType1);
+        using var form = (Form)Activator.CreateInstance(bEType1);
         Globals.NonMDIFormInitialized(form);
         if (form is GenericAdminForm _)
         {
@@ -839,7 +847,8 @@ namespace QUAVORIX.Admin
     private static void openProgram_ItemClick(object sender, ItemClickEventArgs e)
     {
       var menuProgram = (MenuProgram)e.Item.Tag;
-      new Process { StartInfo = { FileName = menuProgram.ProgramName } }.Start();
+      using (var process = new Process { StartInfo = { FileName = menuProgram.ProgramName } })
+        process.Start();
     }
 
 
@@ -914,8 +923,8 @@ namespace QUAVORIX.Admin
         else
         {
           Form openforms = this;
-          while (openforms.OwnedForms.Length != 0 && openforms != OwnedForms[0])
-            openforms = OwnedForms[0];
+          while (openforms.OwnedForms.Length != 0 && openforms != openforms.OwnedForms[0])
+            openforms = openforms.OwnedForms[0];
           if (openforms == this)
             openforms = ActiveMdiChild;
 
