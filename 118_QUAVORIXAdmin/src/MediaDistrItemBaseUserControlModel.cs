@@ -85,9 +85,9 @@ namespace QUAVORIX.Admin
                 if ((DbDataRecord != null) && !string.IsNullOrEmpty(DbDataRecord.GetFieldValue<string>(DbFieldNameAssignedFilename)))
                 {
                     FileInfo fileInfo = new FileInfo(DbDataRecord.GetFieldValue<string>(DbFieldNameAssignedFilename));
-                    // The lists hold lower-case names without a dot, so "PHOTO.JPG" gives "JPG",
-                    // which no list contains, and the type stays None.
-                    var ext = fileInfo.Extension.Trim('.');
+                    // The lists hold lower-case names without a dot, so the extension is lowered
+                    // first, e.g. "PHOTO.JPG" gives "jpg".
+                    var ext = fileInfo.Extension.Trim('.').ToLowerInvariant();
                     if (FileExtensionsVideo.Contains(ext))
                     {
                         mediaType = DistributionMediaTypeEnum.Video;
