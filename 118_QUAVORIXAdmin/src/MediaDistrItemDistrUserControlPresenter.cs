@@ -21,15 +21,17 @@ namespace QUAVORIX.Admin
         {
             bool result = false;
 
-            OpenFileDialog ofd = new OpenFileDialog() { Multiselect = false };
-            string originalFileName = SafeConvert.ToString(_model.GetField(MediaDistrItemBaseUserControlModel.DbFieldNameOriginalFileName));
-            if (!string.IsNullOrEmpty(originalFileName))
+            using (OpenFileDialog ofd = new OpenFileDialog() { Multiselect = false })
             {
-                ofd.FileName = originalFileName;
-            }
-            if (ofd.ShowDialog() == DialogResult.OK)
-            {
-                result = LoadFile(ofd.FileName);
+                string originalFileName = SafeConvert.ToString(_model.GetField(MediaDistrItemBaseUserControlModel.DbFieldNameOriginalFileName));
+                if (!string.IsNullOrEmpty(originalFileName))
+                {
+                    ofd.FileName = originalFileName;
+                }
+                if (ofd.ShowDialog() == DialogResult.OK)
+                {
+                    result = LoadFile(ofd.FileName);
+                }
             }
             if (result)
             {
