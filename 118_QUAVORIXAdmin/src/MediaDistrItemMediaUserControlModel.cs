@@ -46,17 +46,17 @@ namespace QUAVORIX.Admin
 				var fieldMin = distrRecord.GetField("size_min");
 				var fieldMax = distrRecord.GetField("size_max");
 
-				// A null or DBNull limit skips its check. Both limits reject on equality: with
-				// size_min 1000, a 1000-byte file fails.
+				// A null or DBNull limit skips its check. Both limits accept on equality: with
+				// size_min 1000, a 1000-byte file passes.
 				if (string.IsNullOrEmpty(ErrorMessage) && fieldMin != null && fieldMin.OriginalValue != DBNull.Value
-					&& SafeConvert.ToInt64(fieldMin.OriginalValue) >= fileInfo.Length)
+					&& SafeConvert.ToInt64(fieldMin.OriginalValue) > fileInfo.Length)
 				{
 					ErrorMessage = Trl.T("File size {0} byte is smaller the minimun {1} byte configured in distribution group",
 						fileInfo.Length, fieldMin.OriginalValue);
 				}
 
 				if (string.IsNullOrEmpty(ErrorMessage) && fieldMax != null && fieldMax.OriginalValue != DBNull.Value
-					&& SafeConvert.ToInt64(fieldMax.OriginalValue) <= fileInfo.Length)
+					&& SafeConvert.ToInt64(fieldMax.OriginalValue) < fileInfo.Length)
 				{
 					ErrorMessage = Trl.T("File size {0} byte is greater the maximun {1} byte configured in distribution group",
 						fileInfo.Length, fieldMax.OriginalValue);
