@@ -140,10 +140,10 @@ namespace QUAVORIX.Admin
             {
                 return;
             }
-            var ofd = new OpenFileDialog()
+            using (var ofd = new OpenFileDialog()
             {
                 Multiselect = true
-            };
+            })
 
             if (ofd.ShowDialog() == DialogResult.OK)
             {
