@@ -171,11 +171,11 @@ namespace QUAVORIX.Admin
                 // never added to the list.
                 var tempModel = new MediaDistrItemMediaUserControlModel(DataTable, ParentRecord, FilePathPrefix);
 
-                var ofd = new OpenFileDialog()
+                using (var ofd = new OpenFileDialog()
                 {
                     Multiselect = true,
                     Filter = tempModel.GetFileExtension(distGrpId)
-                };
+                })
 
                 if (ofd.ShowDialog() == DialogResult.OK)
                 {
