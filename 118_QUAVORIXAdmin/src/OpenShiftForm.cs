@@ -331,8 +331,8 @@ namespace QUAVORIX.Admin
                 return false;
             }
 
-            // An executed reply without the shift document is treated as a failure.
-            if (executed && splittedMessage.Count < 2)
+            // A reply that was not executed, or has no shift document, is treated as a failure.
+            if (!executed || splittedMessage.Count < 2)
             {
                 return false;
             }
