@@ -149,8 +149,15 @@ namespace QUAVORIX.Admin
 					return;
 				}
 
-				// A null closing_type here throws, because Convert.ToInt32 does not accept DBNull;
-				// the focus handler does not exclude such rows.
+				// Convert.ToInt32 does not accept DBNull and the focus handler does not exclude
+				// rows with a null closing_type, so such rows are refused here.
+				if (currentRow["closing_type"] == System.DBNull.Value)
+				{
+					QUAVORIXMessageBox.Show(Trl.T("Cannot force the closing for this closing type"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+
+					return;
+				}
+
 				int closingType = Convert.ToInt32(currentRow["closing_type"]);
 
 				if (closingType == 0 || closingType == 3)

@@ -421,6 +421,26 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ForcingTheClosingOfAShiftWithoutClosingTypeIsRefused()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				// An open shift without closing type: the force button stays enabled for it.
+				int closingID = Insert("closings", "shop_id, till_id, operator_id, closing_type, closing_level, opening_date, bookkeeping_date", "1, 1, 1, NULL, 1, CURRENT_TIMESTAMP, CURRENT_DATE");
+				var opened = Open<OpenedTillsForm>(mainForm);
+				opened.ActionSearch();
+				GridView view = Control<DbGrid>(opened, "grdOpenedTills").MainView;
+				int row = Enumerable.Range(0, view.RowCount).Single(r => Convert.ToInt32(view.GetRowCellValue(r, "ID")) == closingID);
+				view.ClearSelection();
+				view.FocusedRowHandle = row;
+				view.SelectRow(row);
+				Control<DevExpress.XtraEditors.SimpleButton>(opened, "btnForceClosing").PerformClick();
+				Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ad_till_execfunction WHERE trans_num = " + closingID)));
+			});
+			Assert.Contains("Cannot force the closing", Assert.Single(host.Messages));
+		}
+
+		[Fact]
 		public void SchedulerTimetableActionsAndRecipientsAreSavedAndAJobSetNeedsAJob()
 		{
 			var host = Session((mainForm, h) =>
