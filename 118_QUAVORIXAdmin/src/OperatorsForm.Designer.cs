@@ -210,7 +210,7 @@ namespace QUAVORIX.Admin
                         dbController.SelectedRecords.GetRecord(0).ID);
 
                     var passwdField = record.GetField("PASSWD");
-                    passwdField.OriginalValue = passwdField.NewValue = record["PASSWD"];
+                    passwdField.OriginalValue = passwdField.NewValue = newRecord["PASSWD"];
 
                     if (record["PASSCODE_EXPIRY_DATE"] != newRecord["PASSCODE_EXPIRY_DATE"])
                     {

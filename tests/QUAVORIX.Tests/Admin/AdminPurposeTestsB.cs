@@ -125,6 +125,39 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AnOperatorsChangedPasswordIsTakenIntoItsShownRecord()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var operators = Open<OperatorsForm>(mainForm);
+				int operatorID = Add(operators, "CODE", NewCode(), "DESCRIPTION", "Test operator");
+				h.Messages.Clear(); // the new operator's password dialog
+				// The password dialog filled in and confirmed as the operator does.
+				AdminTestHost.Claim = f =>
+				{
+					if (!(f is ChangePasswordForm))
+						return false;
+					if (f.DialogResult != DialogResult.OK)
+					{
+						foreach (string field in new[] { "edNewPassword", "edNewPassword2" })
+							((Control)typeof(ChangePasswordForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = "4711";
+						((IButtonControl)f.AcceptButton).PerformClick();
+					}
+					return true;
+				};
+				try
+				{
+					Control<DevExpress.XtraEditors.SimpleButton>(operators, "btnChangePassword").PerformClick();
+				}
+				finally { AdminTestHost.Claim = null; }
+				object stored = Scalar("SELECT passwd FROM operators WHERE id = " + operatorID);
+				Assert.True(QUAVORIX.Utilities.Encryption.VerifyHash("4711", (string)stored, operatorID));
+				Assert.Equal(stored, operators.dbController.SelectedRecords.GetRecord(0)["PASSWD"]);
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
 		public void ANewProfilesMaxOccurrencesIsStoredAtItsFirstUpdate()
 		{
 			var host = Session((mainForm, h) =>
