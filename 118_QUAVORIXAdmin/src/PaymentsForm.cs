@@ -169,6 +169,10 @@ namespace QUAVORIX.Admin
                 cbAmountInput.DbValue = 2;
                 cbAmountInput.Enabled = true;
             }
+            else
+            {
+                cbAmountInput.Enabled = true;
+            }
         }
 
         /// <summary>
