@@ -184,7 +184,7 @@ namespace QUAVORIX.Admin
             {
                 dv.Row.SetColumnError("OWNER_TILL_ID", Trl.T("There is Application Path but no Owner Till is selected."));
             }
-            else if (string.IsNullOrWhiteSpace(SafeConvert.ToString(dv.Row["APPLICATION_PATH"])))
+            else if (!string.IsNullOrEmpty(SafeConvert.ToString(dv.Row["APPLICATION_PATH"])) && string.IsNullOrWhiteSpace(SafeConvert.ToString(dv.Row["APPLICATION_PATH"])))
             {
                 dv.Row.SetColumnError("APPLICATION_PATH", Trl.T("Application Path is not a valid Path."));
             }
