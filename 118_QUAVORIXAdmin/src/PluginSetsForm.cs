@@ -76,9 +76,10 @@ namespace QUAVORIX.Admin
 			_pluginSetDataSet.Relations.Add("MasterDetails", masterColumnID, detailsColumnMasterID);
 
 			// add view for details table
-			_detailsView = new GridView(vwPlugins.GridControl);
+			bool firstSetup = _detailsView == null;
+			if (firstSetup) _detailsView = new GridView(vwPlugins.GridControl);
 			_detailsView.ViewCaption = Trl.T("Plugin functions");
-			vwPlugins.GridControl.LevelTree.Nodes.Add("MasterDetails", _detailsView);
+			if (firstSetup) vwPlugins.GridControl.LevelTree.Nodes.Add("MasterDetails", _detailsView);
 
 			_detailsView.PopulateColumns(_detailsTable);
 			_detailsView.Name = "Details";
@@ -106,7 +107,7 @@ namespace QUAVORIX.Admin
 			_detailsView.OptionsCustomization.AllowFilter = false;
 			_detailsView.OptionsCustomization.AllowSort = false;
 
-			_detailsView.RowCellClick += detailsView_RowCellClick;
+			if (firstSetup) _detailsView.RowCellClick += detailsView_RowCellClick;
 
 			SetupTable();
 
@@ -453,9 +454,8 @@ namespace QUAVORIX.Admin
 								}
 							}
 
-							// A newly added plugin record gets no function child records in this
-							// pass. Only plugins that already have a stored record have their
-							// functions written.
+							// A newly added plugin record gets its function child records when it
+							// is created below.
 							break;
 						}
 
@@ -473,6 +473,20 @@ namespace QUAVORIX.Admin
 						record1["enabled"] = enabled ? 1 : 0;
 
 						tPlugins.AddRecord(record1);
+
+						var tNewFunctions = new SharedData.DbData.DbDataTable("pluginset_functions");
+						tNewFunctions.ForeignKeyField = "pluginset_plugin_id";
+						record1.AddTable(tNewFunctions);
+
+						foreach (DataRow rowFunction in rowPlugin.GetChildRows("MasterDetails"))
+						{
+							var newFunctionRecord = new SharedData.DbData.DbDataRecord("pluginset_functions");
+							newFunctionRecord.ID = -1;
+							newFunctionRecord["function_name"] = (String)rowFunction["function_name"];
+							newFunctionRecord["function_description"] = (String)rowFunction["function_description"];
+							newFunctionRecord["enabled"] = SafeConvert.ToBoolean(rowFunction["function_enabled"], true) ? 1 : 0;
+							tNewFunctions.AddRecord(newFunctionRecord);
+						}
 					}
 				}
 
@@ -583,16 +597,15 @@ namespace QUAVORIX.Admin
 		#endregion
 
 		/// <summary>
-		/// This refuses to save while any visible plugin row is still undecided (DBNull), which is
+		/// This refuses to save while any plugin row is still undecided (DBNull), which is
 		/// the state SetupTable gives to plugins that have no stored record.
 		/// </summary>
 		private bool dbController_CheckUserInput()
 		{
-			// DataRowCount counts only the rows that pass the current filter, so rows hidden by a
-			// column filter are not checked here.
-			for (var i = 0; i < vwPlugins.DataRowCount; i++)
+			// The master table is checked directly, so rows hidden by a column filter are
+			// checked too.
+			foreach (DataRow dataRow in _masterTable.Rows)
 			{
-				var dataRow = vwPlugins.GetDataRow(i);
 				if (dataRow != null && dataRow["enabled"] == DBNull.Value)
 				{
 					QUAVORIXMessageBox.Show(this, Trl.T("Some modules were recently added and have an indeterminate status.\n" +

@@ -296,6 +296,38 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AFunctionSwitchedOffInANewPluginSetIsStored()
+		{
+			QUAVORIX.Admin.Admin.AddDeactivablePlugin("TestSwitchPlugin", "Test switch plug-in");
+			QUAVORIX.Admin.Admin.AddDeactivablePluginFunction("TestSwitchPlugin", "Refund", "Refunds");
+			QUAVORIX.Admin.Admin.AddDeactivablePluginFunction("TestSwitchPlugin", "Discount", "Discounts");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var pluginSets = Open<PluginSetsForm>(mainForm);
+					pluginSets.ActionInsert();
+					// Each module enabled, then the test plug-in's Refund switched off, as the clicks on their cells leave them.
+					var modules = (System.Data.DataTable)typeof(PluginSetsForm).GetField("_masterTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pluginSets);
+					foreach (System.Data.DataRow module in modules.Rows)
+						module["enabled"] = true;
+					modules.Select("plugin_name = 'testswitchplugin'").Single().GetChildRows("MasterDetails").Single(f => (string)f["function_name"] == "Refund")["function_enabled"] = false;
+					int pluginSetID = Add(pluginSets, "CODE", NewCode().ToString(), "DESCRIPTION", "Test functions");
+					string functions = "SELECT string_agg(f.function_name || ' ' || CAST(f.enabled AS varchar), ', ' ORDER BY f.function_name) FROM pluginset_functions f JOIN pluginset_plugins p ON p.id = f.pluginset_plugin_id WHERE p.plugin_name = 'testswitchplugin' AND p.plugin_set_id = " + pluginSetID;
+					object stored = Scalar(functions);
+					AdminTestHost.Execute("DELETE FROM pluginset_functions WHERE pluginset_plugin_id IN (SELECT id FROM pluginset_plugins WHERE plugin_set_id = " + pluginSetID + ")");
+					AdminTestHost.Execute("DELETE FROM pluginset_plugins WHERE plugin_set_id = " + pluginSetID);
+					Assert.Equal("Discount 1, Refund 0", stored);
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				QUAVORIX.Admin.Admin.DeactivablePluginsList.Remove("testswitchplugin");
+			}
+		}
+
+		[Fact]
 		public void ReportSchedulingWithItsGroupRecipientsAndParametersIsSaved()
 		{
 			var host = Session((mainForm, h) =>
