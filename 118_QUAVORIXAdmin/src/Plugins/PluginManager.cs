@@ -66,7 +66,7 @@ namespace QUAVORIX.Admin.Plugins
 				// Get current MulticastDelegate
 				MulticastDelegate multiCastDelegate = (MulticastDelegate)fieldInfo.GetValue(this);
 				// Get current delegates list
-				Delegate[] delegatesList = multiCastDelegate.GetInvocationList();
+				Delegate[] delegatesList = multiCastDelegate?.GetInvocationList() ?? new Delegate[0];
 				// Remove the entries, thus the event, from multicast delegate
 				Delegate myMulticastDelegate = multiCastDelegate;
 				// This loop only changes the local variable, which ends up null. The field is
@@ -146,7 +146,7 @@ namespace QUAVORIX.Admin.Plugins
 				// Get current MulticastDelegate
 				var multiCastDelegate = (MulticastDelegate)fieldInfo.GetValue(this);
 				// Get current delegates list
-				Delegate[] delegatesList = multiCastDelegate.GetInvocationList();
+				Delegate[] delegatesList = multiCastDelegate?.GetInvocationList() ?? new Delegate[0];
 				// Clamping lets callers ask for "last" with any large value.
 				if (pos > delegatesList.Length)
 					pos = delegatesList.Length;
