@@ -131,9 +131,8 @@ namespace QUAVORIX.Admin
             if (showing)
             {
                 grpAlternateColor.Enabled = chkUseAlternateBackgroundColor.Checked;
-                // The alternate colour is reset on both check and uncheck. When checked, it
-                // returns only when the alternate picker next changes.
-                _posListBox.DefaultListAlternateBackColor = Color.Transparent;
+                // Unchecking clears the alternate colour; checking takes the picker's colour.
+                _posListBox.DefaultListAlternateBackColor = chkUseAlternateBackgroundColor.Checked ? cpeAlternateColor.Color : Color.Transparent;
                 _posListBox.Refresh();
             }
         }
