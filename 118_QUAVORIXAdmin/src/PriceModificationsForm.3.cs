@@ -172,8 +172,8 @@ namespace QUAVORIX.Admin
         /// Builds the sorted list of changes for one article from the grid, along with every date
         /// on which that article's set of prices in force can change. Those dates are each change's
         /// start and the day after each bounded end. Example: a change running from the 1st to the
-        /// 10th adds the 1st and the 11th. The Add call throws if two changes compare as equal
-        /// under the list's comparer.
+        /// 10th adds the 1st and the 11th. Of two changes that compare as equal under the list's
+        /// comparer, the later row is kept, as it is the one that wins when both are applied.
         /// </summary>
         private SortedList<ArticlePriceModification, ArticlePriceModification> GetArticlePriceModifications(int ArticleId, out List<DateTime> checkDates)
         {
@@ -185,7 +185,7 @@ namespace QUAVORIX.Admin
                 ArticlePriceModification apm = new ArticlePriceModification(this.vwArticlePriceModifications.GetDataRow(i));
                 if (apm.ArticleId == ArticleId)
                 {
-                    articlePriceModifications.Add(apm, apm);
+                    articlePriceModifications[apm] = apm;
 
                     if (!checkDates.Contains(apm.DtFrom))
                     {

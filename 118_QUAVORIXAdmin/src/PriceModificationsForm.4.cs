@@ -116,10 +116,9 @@ namespace QUAVORIX.Admin
                     if (PricelevelId != tt.PricelevelId)
                         return PricelevelId.CompareTo(tt.PricelevelId);
 
-                    // Unit ids are compared only when both records have one. If either lacks a
-                    // unit, or all fields tie, the method falls through to -1.
-                    if (UOMId.HasValue && tt.UOMId.HasValue)
-                        return UOMId.Value.CompareTo(tt.UOMId.Value);
+                    // A record without a unit sorts before one with a unit, and records that tie on
+                    // all fields compare equal.
+                    return Nullable.Compare(UOMId, tt.UOMId);
                 }
 
                 // The result is also -1 when obj is not an ArticlePriceModification.
