@@ -287,6 +287,8 @@ namespace QUAVORIX.Admin
           // both sides matches the case where no level is selected.
           if (record2["ARTICLE_ID"] != DBNull.Value && SafeConvert.ToInt32(record2["ARTICLE_ID"]) == int32 && SafeConvert.ToString(record2["pricelevel_id"]) == SafeConvert.ToString(record1["pricelevel_id"]))
           {
+            if (record2["modification_date"] == DBNull.Value)
+              break;
             DateTime date = Convert.ToDateTime(record2["modification_date"]);
             // Changes dated before the modification date carry forward into current_price, so
             // several earlier changes leave the value of the last one read. A change on the date
@@ -424,7 +426,7 @@ namespace QUAVORIX.Admin
       for (int index = 0; index < this.vwMenuPriceModifications.RowCount - 1; ++index)
       {
         DataRow dataRow = this.vwMenuPriceModifications.GetDataRow(index);
-        if (dataRow != null && !(dataRow["modification_date"] == DBNull.Value) && !(Convert.ToDateTime(dataRow["modification_date"]) != this.edModificationDate.DateTime) && Convert.ToInt32(dataRow["menu_id"]) == int32 && dataRow["pricelevel_id"].ToString() == idFromLookup)
+        if (dataRow != null && !(dataRow["modification_date"] == DBNull.Value) && !(Convert.ToDateTime(dataRow["modification_date"]) != this.edModificationDate.DateTime) && SafeConvert.ToInt32(dataRow["menu_id"]) == int32 && dataRow["pricelevel_id"].ToString() == idFromLookup)
         {
           // Clearing the wizard price removes the matching modification; otherwise only the price
           // and the end date are updated in place.
