@@ -257,7 +257,7 @@ namespace QUAVORIX.Admin
                     string sqlUpdateStringCustomers = $"UPDATE customers SET "
                         + $"street = {SqlHelper.Quote(f.TransactionCustomerFiscalInfo.ResidenceStreet)}, "
                         + $"zip_code = {SqlHelper.Quote(f.TransactionCustomerFiscalInfo.ResidenceZIP)}, "
-                        + $"city = {SqlHelper.Quote(f.TransactionCustomerFiscalInfo.BirthCity)}, "
+                        + $"city = {SqlHelper.Quote(f.TransactionCustomerFiscalInfo.ResidenceCity)}, "
                         + $"country = {SqlHelper.Quote(f.TransactionCustomerFiscalInfo.BirthDistrict)}, "
                         + $"nation = {SqlHelper.Quote(f.TransactionCustomerFiscalInfo.BirthCountry)}, "
                         + $"fiscal_code = {SqlHelper.Quote(f.TransactionCustomerFiscalInfo.FiscalCode)}, "
@@ -345,8 +345,8 @@ namespace QUAVORIX.Admin
                         + $"{SqlHelper.Quote(f.TransactionCustomerFiscalInfo.RegisteredOfficeDistrict)}, "
                         + $"{SqlHelper.Quote(f.TransactionCustomerFiscalInfo.TaxResidenceCountry)}"
                         + $")";
-                    // The flag is set only when the result converts to a number greater than 0.
-                    int i = SafeConvert.ToInt32(Globals.Server.ExecuteScalar(Globals.DbAlias, sqlUpdateString));
+                    // The flag is set only when the insert affects at least one row.
+                    int i = Globals.Server.ExecuteSql(Globals.DbAlias, sqlUpdateString);
                     if(i>0)
                         ToggleExistsFiscalData(true);
                 }
