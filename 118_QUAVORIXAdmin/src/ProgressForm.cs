@@ -102,7 +102,10 @@ namespace QUAVORIX.Admin
 		{
 			// With no operation set, the form closes at once with OK and a null result.
 			if(this.BackgroundOperation != null)
+			{
 				e.Result = this.BackgroundOperation(this);
+				e.Cancel = this.bwThread.CancellationPending;
+			}
 		}
 
 		private void bwThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -140,13 +143,13 @@ namespace QUAVORIX.Admin
 
 		private void bwThread_ProgressChanged(object sender, ProgressChangedEventArgs e)
 		{
+			// The reported value is added to the bar position rather than replacing it.
+			this.pbProgress.Increment(e.ProgressPercentage);
 			string s = e.UserState as string;
 			if(!string.IsNullOrEmpty(s))
 				this.lblMessage.Text = s;
 			else
-				this.lblMessage.Text = Trl.T("Item {0} of {1}", e.ProgressPercentage, this.pbProgress.Properties.Maximum);
-			// The reported value is added to the bar position rather than replacing it.
-			this.pbProgress.Increment(e.ProgressPercentage);
+				this.lblMessage.Text = Trl.T("Item {0} of {1}", this.pbProgress.Position, this.pbProgress.Properties.Maximum);
 		}
 	}
 }
