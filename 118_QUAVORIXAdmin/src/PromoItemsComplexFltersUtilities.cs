@@ -25,7 +25,7 @@ namespace QUAVORIX.Admin
             if (dt_attributes_by_case == null || dt_attributes_by_case.Rows.Count == 0)
             {
                 // Null means no case rows were found for the ids. When cases exist, a table is
-                // returned even if no article matched, and callers treat any non-null result as a
+                // returned even if no article matched, and callers treat a non-empty result as a
                 // match.
                 return null;
             }
@@ -267,7 +267,7 @@ namespace QUAVORIX.Admin
 
         /// <summary>
         /// Groups the case ids by promotion. A promotion is kept when GetAttributesResults returns
-        /// non-null for its cases, restricted to the article.
+        /// rows for its cases, restricted to the article.
         /// </summary>
         public static int[] ExtractPromotionsByComplexFilterTypeAsCustomAttributeCases(string sql, int articleId)
         {
@@ -313,7 +313,7 @@ namespace QUAVORIX.Admin
 
                 auxPromotions[promoKey].ForEach(y => sc.Add(y.ToString()));
 
-                if (GetAttributesResults(sc, articleId) != null)//everything else will return true by default becouse this functional needs this attributes and values all of it to mach
+                if (GetAttributesResults(sc, articleId)?.Rows.Count > 0)//everything else will return true by default becouse this functional needs this attributes and values all of it to mach
                 {
                     finalPromotions.Add(promoKey);
                 }
