@@ -116,6 +116,17 @@ namespace QUAVORIX.Admin
 						fs.Read(imageData, 0, imageData.Length);
 						fs.Close();
 
+						Bitmap b;
+						try
+						{
+							b = new Bitmap(new MemoryStream(imageData));
+						}
+						catch(ArgumentException)
+						{
+							QUAVORIXMessageBox.Show(Trl.T("Operation aborted: the selected file is not a valid image"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							return;
+						}
+
 						DataRow drCurrent;
 						
 						// With no detail rows yet, a row is added and committed so that a DataRow
@@ -142,8 +153,6 @@ namespace QUAVORIX.Admin
 						// 4,000,000,000 is stored as 4.
 						drCurrent["file_crc"] = crc32.Value % 999999999;
 						
-						Bitmap b = new Bitmap(new MemoryStream(imageData));
-						
 						pbImagePreview.Image = b;
 					}
 					break;
@@ -157,9 +166,10 @@ namespace QUAVORIX.Admin
 						QUAVORIXMessageBox.Show(Trl.T("This operation can be performed only on a single record"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					else
 					{
-						// Removes the detail row at index 0 and clears the preview.
-						if(vwPromotionImages.DataRowCount > 0)
-							vwPromotionImages.GetDataRow(0).Delete();
+						// Removes the focused detail row and clears the preview.
+						DataRow drFocused = vwPromotionImages.GetDataRow(vwPromotionImages.FocusedRowHandle);
+						if(drFocused != null)
+							drFocused.Delete();
 						pbImagePreview.Image = null;
 					}
 					break;
@@ -192,6 +202,7 @@ namespace QUAVORIX.Admin
 		private void SetImageFromRow(DataRow row)
 		{
 			// A missing row or an empty image column leaves the preview blank.
+			Image previous = pbImagePreview.Image;
 			if (row == null || row["bitmap_file"] == DBNull.Value)
 			{
 				pbImagePreview.Image = null;
@@ -201,6 +212,8 @@ namespace QUAVORIX.Admin
 				Bitmap b = new Bitmap(new MemoryStream((byte[])row["bitmap_file"]));
 				pbImagePreview.Image = b;
 			}
+			if (previous != null)
+				previous.Dispose();
 		}
 		
 		void dbController_AfterSetupControls()
