@@ -87,7 +87,6 @@ namespace QUAVORIX.Admin {
             this.lblMaxPromosPerMarker.Name = "lblMaxPromosPerMarker";
             this.lblMaxPromosPerMarker.Padding = new System.Windows.Forms.Padding(3, 0, 3, 0);
             this.lblMaxPromosPerMarker.Size = new System.Drawing.Size(152, 26);
-            this.lblMaxPromosPerMarker.Visible = false;
             this.lblMaxPromosPerMarker.TabIndex = 0;
             this.lblMaxPromosPerMarker.Text = "Max promos per marker";
             this.lblMaxPromosPerMarker.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -109,7 +108,6 @@ namespace QUAVORIX.Admin {
             superToolTip9.Items.Add(toolTipItem16);
             this.edMaxPromosPerTransaction.SuperTip = superToolTip9;
             this.edMaxPromosPerTransaction.Size = new System.Drawing.Size(120, 20);
-            this.edMaxPromosPerTransaction.Visible = false;
             this.edMaxPromosPerTransaction.TabIndex = 1;
             this.edMaxPromosPerTransaction.ToolTipController = this.toolTipController;
             //
