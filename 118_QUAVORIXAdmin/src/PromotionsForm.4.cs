@@ -54,9 +54,9 @@ namespace QUAVORIX.Admin
             new QUAVORIX.Admin.Components.GridColumnData("GROUP_ID", "Price level group", new string[] {
                                 "SELECT g.id,g.code,COALESCE(lol.description, lsl.description, g.description) ",
                                 "FROM groups g",
-                                "LEFT JOIN lan_groups lol ON (lol.field_name = \'DESCRIPTION\' AND lol.language_id = 1 AND" +
+                                "LEFT JOIN lan_groups lol ON (lol.field_name = \'DESCRIPTION\' AND lol.language_id = !!CurrentLanguageID AND" +
                                     " lol.parent_id = g.id)",
-                                "LEFT JOIN lan_groups lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.language_id = 1 AND" +
+                                "LEFT JOIN lan_groups lsl ON (lsl.field_name = \'DESCRIPTION\' AND lsl.language_id = !!MainLanguageID AND" +
                                     " lsl.parent_id = g.id)",
                                 "WHERE EXISTS (SELECT 1 FROM group_categories grp_ctg ",
                                 "  INNER JOIN grp_categories_item_types grp_ctg_itemtype on grp_ctg_itemtype.group" +
