@@ -195,6 +195,7 @@ namespace QUAVORIX.Admin
 
 				if (this.chkQuick.Checked)
 				{
+					this.recalcRunning = true;
 					ThreadPool.QueueUserWorkItem(
 						RecalcBackground,
 						new object[] { minDate, recalcTransactionTypes });
@@ -387,8 +388,8 @@ namespace QUAVORIX.Admin
 		/// </summary>
 		protected void RecalcBackground(object o)
 		{
-			// Set here, on the worker thread, not before queueing, so the UI polling loop may
-			// check recalcRunning before this line runs.
+			// Also set before queueing, so the UI polling loop sees it true from its first
+			// check even if this thread starts late.
 			this.recalcRunning = true;
 			try
 			{
@@ -400,6 +401,10 @@ namespace QUAVORIX.Admin
 					transType: (CalcBalanceTransactionTypes)arg[1],
 					visibilityCriteria: SqlParser.Macros["FullAccessVisibilityChildFilter"]);
 				Trace.Trc("Background reacalculation cards executed.");
+			}
+			catch (Exception ex)
+			{
+				Trace.Trc("Background recalculation cards failed: {0}", ex.Message);
 			}
 			finally
 			{
