@@ -106,8 +106,8 @@ namespace QUAVORIX.Admin
 							"<modify-invoice-num>\n" +
 							" <trans-num>{0}</trans-num>\n" +
 							" <invoice-num>{1}</invoice-num>\n" +
-							" <invoice-date>{2:yyyyMMddThhmmss}</invoice-date>\n" +
-							" <trans-date>{3:yyyyMMddThhmmss}</trans-date>\n" +
+							" <invoice-date>{2:yyyyMMddTHHmmss}</invoice-date>\n" +
+							" <trans-date>{3:yyyyMMddTHHmmss}</trans-date>\n" +
 							"</modify-invoice-num>",
 							transNum, invoiceNum, invoiceDate, transDate);
 						try
