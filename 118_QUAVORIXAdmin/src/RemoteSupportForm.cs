@@ -34,6 +34,16 @@ namespace QUAVORIX.Admin
 
         private DateTime? remoteSupportExpiration;
 
+        /// <summary>
+        /// Raises the <see cref="E:System.Windows.Forms.Form.FormClosed"/> event.
+        /// </summary>
+        /// <param name="e">A <see cref="T:System.Windows.Forms.FormClosedEventArgs"/> that contains the event data.</param>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            tmrRefresh.Stop();
+            base.OnFormClosed(e);
+        }
+
         private void RemoteSupportForm_Shown(object sender, EventArgs e)
         {
             // The expiration is read from the server only once, when the form is first shown; a
@@ -85,13 +95,13 @@ namespace QUAVORIX.Admin
             tmrRefresh.Stop();
             RefreshDisplayLabel();
 
-            // After revoking, remoteSupportExpiration keeps its value and the timer stays stopped,
-            // so the second refresh shows a negative remaining time and the button still offers
-            // Disable until the form is reopened.
+            // After revoking, remoteSupportExpiration is cleared and the timer stays stopped,
+            // so the UI shows access as disabled and the button offers Enable again.
             if (remoteSupportExpiration.HasValue && remoteSupportExpiration.Value < DateTime.Now)
             {
                 Globals.Server.DisableRemoteSupportAccess(Globals.DbAlias);
-                RefreshDisplayLabel();
+                remoteSupportExpiration = null;
+                RefreshUI();
             }
             else
             {
@@ -134,6 +144,10 @@ namespace QUAVORIX.Admin
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (tmrRefresh != null))
+            {
+                tmrRefresh.Dispose();
             }
 
             base.Dispose(disposing);
