@@ -264,7 +264,9 @@ namespace QUAVORIX.Admin
 					if (tasks.GetTaskNames(scheduledTaskName).Length != 0)
 					{
 						// Checks if there's already a task with this name
-						var usesPassword = (tasks.OpenTask(scheduledTaskName).Flags & TaskFlags.RunOnlyIfLoggedOn) == TaskFlags.RunOnlyIfLoggedOn;
+						var existingTask = tasks.OpenTask(scheduledTaskName);
+						var usesPassword = (existingTask.Flags & TaskFlags.RunOnlyIfLoggedOn) == TaskFlags.RunOnlyIfLoggedOn;
+						existingTask.Close();
 						if ((usesPassword && winPassword != null) || (!usesPassword && winPassword == null))
 							forceReCreate = true;
 
