@@ -114,12 +114,12 @@ namespace QUAVORIX.Admin
                         object value = row["REPORT_NAME"];
                         reportName = SafeConvert.ToString(value);
 
-                        // Derives REPORT_TYPE from the displayed REPORT_NAME each time the cell
-                        // editor is requested. This works because REPORT_TYPE is a read-only
-                        // column that the user never sets.
+                        // Derives REPORT_TYPE from the displayed REPORT_NAME when the cell
+                        // editor is requested and the stored value differs. This works because
+                        // REPORT_TYPE is a read-only column that the user never sets.
                         foreach (var kvp in Admin.SchedulableReports)
                         {
-                            if (Trl.T(Admin.SchedulableReports[kvp.Key]) == reportName)
+                            if (Trl.T(Admin.SchedulableReports[kvp.Key]) == reportName && SafeConvert.ToString(row["REPORT_TYPE"]) != kvp.Key)
                             {
                                 row["REPORT_TYPE"] = kvp.Key;
                             }
