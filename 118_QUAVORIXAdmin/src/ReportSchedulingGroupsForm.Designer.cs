@@ -231,6 +231,7 @@ namespace QUAVORIX.Admin
             // 
             this.edFromDate.DbController = this.dbController;
             this.edFromDate.DbFieldName = "TIME_LOWER_BOUND";
+            this.edFromDate.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
             this.edFromDate.LabelControl = this.lblFromDate;
             this.edFromDate.Location = new System.Drawing.Point(107, 31);
             this.edFromDate.Name = "edFromDate";
