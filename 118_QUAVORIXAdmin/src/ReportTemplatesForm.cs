@@ -110,12 +110,12 @@ string a = "<test></test>";
 		}
 
 		/// <summary>
-		/// Unchecking the till filter forces the shop filter on, and unchecking the shop filter
+		/// Checking the till filter forces the shop filter on, and unchecking the shop filter
 		/// clears the till filter.
 		/// </summary>
 		private void ckTillFilter_CheckedChanged(object sender, EventArgs e)
 		{
-			if(!ckTillFilter.Checked)
+			if(ckTillFilter.Checked)
 				ckShopFilter.Checked = true;
 		}
 
