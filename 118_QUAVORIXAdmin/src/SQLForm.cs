@@ -50,9 +50,9 @@ namespace QUAVORIX.Admin
 				datetimeEditor.Name = columnName;
 				grdData.RepositoryItems.Add(datetimeEditor);
 			}
-			// DataTable column names keep the case the database returned, so the upper-case and
-			// lower-case forms are both tried; mixed-case names get no date editor.
-			GridColumn gridColumn = vwData.Columns[columnName.ToUpper()];
+			// DataTable column names keep the case the database returned, so the exact name is
+			// tried first and the lower-case form after it.
+			GridColumn gridColumn = vwData.Columns[columnName];
 			if (gridColumn == null)
 			{
 				gridColumn = vwData.Columns[columnName.ToLower()];
