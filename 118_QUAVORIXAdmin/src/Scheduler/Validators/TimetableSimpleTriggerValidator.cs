@@ -47,7 +47,7 @@ namespace QUAVORIX.Admin.Scheduler.Validators
 
             if (!_simpleTriggerValues.ok)
             {
-                ErrorsResult.Add("", string.Format(_manadatoryFieldMsg, _simpleTriggerValues.message));
+                ErrorsResult.Add("", _simpleTriggerValues.message);
                 return ErrorsResult;
             }
 
@@ -60,10 +60,10 @@ namespace QUAVORIX.Admin.Scheduler.Validators
         private (bool ok, string message) ValidateSettings(DbComboBox dbTypeInterval, DbTextEdit edInterval, DbTextEdit edRepeat, DbComboBox cbMisfiredSimple)
         {
             if (dbTypeInterval.IsEmpty())
-                return (false, dbTypeInterval.LabelControl.Text);
+                return (false, string.Format(_manadatoryFieldMsg, dbTypeInterval.LabelControl.Text));
 
             if (string.IsNullOrEmpty(edInterval.Text))
-                return (false, edInterval.LabelControl.Text);
+                return (false, string.Format(_manadatoryFieldMsg, edInterval.LabelControl.Text));
 
             if (IntervalNotValid(dbTypeInterval, edInterval))
                 return (false, string.Format(_wrongValueMsg, edInterval.LabelControl.Text));
