@@ -306,8 +306,6 @@ namespace QUAVORIX.Admin
       ((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrepayArticleMode).Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] 
       {
         new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Article with VAT below or equal", 0, -1),
-        new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Article with VAT below or equal except special one", 1, -1),
-        new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Article with VAT below or equal", 0, -1),
         new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Article with VAT below or equal except special one", 1, -1)
       });
       ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBaseAutoSearchEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrepayArticleMode).Properties).PopupSizeable = true;
