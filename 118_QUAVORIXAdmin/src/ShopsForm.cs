@@ -311,7 +311,7 @@ namespace QUAVORIX.Admin
             // The end of day is stored as a fraction of a day, and afternoon times are shifted one
             // day back so they become negative. For example, 06:00 is 360/1440 = 0.25, and 18:00
             // is 1080/1440 = 0.75, which is then stored as -0.25.
-            DateTime time1970 = (DateTime)edEndOfDay.EditValue;
+            DateTime time1970 = edEndOfDay.EditValue is DateTime ? (DateTime)edEndOfDay.EditValue : DateTime.MinValue;
             //Calculate:    00:00 => 0.00 | 06:00 => 0.25 | 12:00 => 0.50 | 18:00 => 0.75
             double cashJournalTime = (((double)time1970.Hour * 60) + (double)time1970.Minute) / 1440;
             if (time1970.Hour >= 12)
@@ -495,7 +495,7 @@ namespace QUAVORIX.Admin
                 return false;
             }
 
-            if (grdShopOwners.DataSource.RecordCount == 0 && grdShopTypes.Enabled)
+            if (grdShopOwners.DataSource.RecordCount == 0 && grdShopOwners.Enabled)
             {
                 tabControl.SelectedTabPage = tabVisibility;
 
