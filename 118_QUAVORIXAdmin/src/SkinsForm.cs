@@ -301,7 +301,7 @@ namespace QUAVORIX.Admin
             ipSample.TitleFont = (rec["info_title_font_name"] != DBNull.Value) ? FontEx.Create(rec["info_title_font_name"].ToString(), 10.0f, FontStyle.Regular) : FontEx.Create("Tahoma", 10.0f, FontStyle.Regular);
             ipSample.TitleForeColor = ColorsHelper.GetSavedOrDefault(rec["info_title_fg_color"], SystemColors.ControlText);
             ipSample.TitleBackColor = ColorsHelper.GetSavedOrDefault(rec["info_title_bg_color"], Color.Transparent);
-            ipSample.Font = (rec["info_cont_font_name"] != DBNull.Value) ? FontEx.Create(rec["info_cont_font_name"].ToString(), 10.0f, FontStyle.Regular) : FontEx.Create("Tahoma", 12.0f, FontStyle.Regular);
+            ipSample.Font = (rec["info_cont_font_name"] != DBNull.Value) ? FontEx.Create(rec["info_cont_font_name"].ToString(), 12.0f, FontStyle.Regular) : FontEx.Create("Tahoma", 12.0f, FontStyle.Regular);
             ipSample.ForeColor = ColorsHelper.GetSavedOrDefault(rec["info_cont_fg_color"], SystemColors.ControlText);
             ipSample.BackColor = ColorsHelper.GetSavedOrDefault(rec["info_cont_bg_color"], SystemColors.Control);
             ipSample.BorderColor = ColorsHelper.GetSavedOrDefault(rec["info_cont_border_color"], Color.DimGray);
@@ -411,6 +411,7 @@ namespace QUAVORIX.Admin
                     g.FillRectangle(brush, 0, 0, pnlSample.Width, pnlSample.Height);
                 }
             }
+            g.Dispose();
             pnlSample.BackgroundImage = newImg;
             pnlSample.Invalidate();
             btnSampleButton.SetInvalidate();
@@ -434,6 +435,8 @@ namespace QUAVORIX.Admin
                     g.FillRectangle(brush, 0, 0, pnlSample.Width, pnlSample.Height);
                 }
             }
+            g.Dispose();
+            if (pnlSampleMessageBox.BackgroundImage != null) pnlSampleMessageBox.BackgroundImage.Dispose();
             pnlSampleMessageBox.BackgroundImage = newImg;
             pnlSampleMessageBox.Invalidate();
 
@@ -448,6 +451,8 @@ namespace QUAVORIX.Admin
             {
                 g.Clear(listboxButtonsColor);
             }
+            g.Dispose();
+            if (pnlSampleListbox.BackgroundImage != null) pnlSampleListbox.BackgroundImage.Dispose();
             pnlSampleListbox.BackgroundImage = newImg;
             pnlSampleListbox.Invalidate();
 
@@ -462,6 +467,8 @@ namespace QUAVORIX.Admin
             {
                 g.Clear(listboxButtonsColor);
             }
+            g.Dispose();
+            if (pnlSampleKeyboard.BackgroundImage != null) pnlSampleKeyboard.BackgroundImage.Dispose();
             pnlSampleKeyboard.BackgroundImage = newImg;
             pnlSampleKeyboard.Invalidate();
 
@@ -476,6 +483,8 @@ namespace QUAVORIX.Admin
             {
                 g.Clear(listboxButtonsColor);
             }
+            g.Dispose();
+            if (pnlSampleMultiSplitForm.BackgroundImage != null) pnlSampleMultiSplitForm.BackgroundImage.Dispose();
             pnlSampleMultiSplitForm.BackgroundImage = newImg;
             pnlSampleMultiSplitForm.Invalidate();
 
@@ -490,6 +499,8 @@ namespace QUAVORIX.Admin
             {
                 g.Clear(listboxButtonsColor);
             }
+            g.Dispose();
+            if (pnlSampleOnlineOfflineIcons.BackgroundImage != null) pnlSampleOnlineOfflineIcons.BackgroundImage.Dispose();
             pnlSampleOnlineOfflineIcons.BackgroundImage = newImg;
             pnlSampleOnlineOfflineIcons.Invalidate();
         }
@@ -810,19 +821,21 @@ namespace QUAVORIX.Admin
         {
             if (dbController.SelectedRecords == null || dbController.SelectedRecords.RecordCount != 1) return;
             DbDataRecord rec = dbController.SelectedRecords.GetRecord(0);
-            EnhancedInfoDefinition2Form frm = new EnhancedInfoDefinition2Form();
-            frm.SetSkinPanelParameters(rec, ipSample.Size, ipSample.Title, ipSample.InfoText, ipSample.TitleFont.Size, ipSample.Font.Size);
-            if (frm.ShowDialog(this) == DialogResult.OK)
+            using (EnhancedInfoDefinition2Form frm = new EnhancedInfoDefinition2Form())
             {
-                rec["info_title_font_name"] = frm.GetTitleFontName();
-                rec["info_cont_font_name"] = frm.GetBodyFontName();
-                rec["info_title_fg_color"] = frm.GetTitleForeColor() & 0x00ffffff;
-                rec["info_title_bg_color"] = frm.GetTitleBackColor() & 0x00ffffff;
-                rec["info_cont_fg_color"] = frm.GetBodyForeColor() & 0x00ffffff;
-                rec["info_cont_bg_color"] = frm.GetBodyBackColor() & 0x00ffffff;
-                rec["info_cont_border_color"] = frm.GetBorderColor() & 0x00ffffff;
-                rec["info_border_style"] = frm.GetBorderStyle();
-                SetupSampleComponents(rec);
+                frm.SetSkinPanelParameters(rec, ipSample.Size, ipSample.Title, ipSample.InfoText, ipSample.TitleFont.Size, ipSample.Font.Size);
+                if (frm.ShowDialog(this) == DialogResult.OK)
+                {
+                    rec["info_title_font_name"] = frm.GetTitleFontName();
+                    rec["info_cont_font_name"] = frm.GetBodyFontName();
+                    rec["info_title_fg_color"] = frm.GetTitleForeColor() & 0x00ffffff;
+                    rec["info_title_bg_color"] = frm.GetTitleBackColor() & 0x00ffffff;
+                    rec["info_cont_fg_color"] = frm.GetBodyForeColor() & 0x00ffffff;
+                    rec["info_cont_bg_color"] = frm.GetBodyBackColor() & 0x00ffffff;
+                    rec["info_cont_border_color"] = frm.GetBorderColor() & 0x00ffffff;
+                    rec["info_border_style"] = frm.GetBorderStyle();
+                    SetupSampleComponents(rec);
+                }
             }
         }
 
@@ -855,6 +868,7 @@ namespace QUAVORIX.Admin
                     return;
                 }
                 Bitmap newImage = new Bitmap(bmp, new Size(32, 32));
+                bmp.Dispose();
                 newImage.MakeTransparent();
                 PictureBox currentPicture = sender as PictureBox;
                 currentPicture.Image = newImage;
