@@ -390,7 +390,7 @@ namespace QUAVORIX.Admin
             // 
             this.edSMTPPasswordBackupConfirm.DbController = null;
             this.edSMTPPasswordBackupConfirm.DbFieldName = "";
-            this.edSMTPPasswordBackupConfirm.LabelControl = this.lblSMTPPasswordPrimary;
+            this.edSMTPPasswordBackupConfirm.LabelControl = this.lblSMTPPasswordBackupConfirm;
             this.edSMTPPasswordBackupConfirm.Location = new System.Drawing.Point(473, 82);
             this.edSMTPPasswordBackupConfirm.Margin = new System.Windows.Forms.Padding(2);
             this.edSMTPPasswordBackupConfirm.Name = "edSMTPPasswordBackupConfirm";
