@@ -15,6 +15,7 @@ namespace QUAVORIX.Admin {
 		static SplashForm splashForm = null;
 		static Thread splashThread = null;
 		static Rectangle formParentRect;
+		static ManualResetEvent splashReady = new ManualResetEvent(false);
 		
 		private static Bitmap GetBitmap(string bitmapName, bool makeTransparent ) {
 			System.IO.Stream myStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(bitmapName);
@@ -77,6 +78,8 @@ namespace QUAVORIX.Admin {
                
             }
 
+            splashForm.Shown += (s, e) => splashReady.Set();
+
             // This blocks the splash thread until the form closes.
             Application.Run(splashForm);
 		}
@@ -86,6 +89,7 @@ namespace QUAVORIX.Admin {
 			// Make sure it is only launched once.
 			if (splashThread != null) return;
 			formParentRect = parentRect;
+			splashReady.Reset();
 			splashThread = new Thread(new ThreadStart(Splasher.ShowThread));
 			splashThread.IsBackground = true;
 			splashThread.SetApartmentState(ApartmentState.STA);
@@ -94,6 +98,7 @@ namespace QUAVORIX.Admin {
 		
 		public static void Close() {
 			if (splashThread == null) return;
+			splashReady.WaitOne();
 			if (splashForm == null) return;
 
             try
