@@ -137,7 +137,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 			var jobId = vwJobSets.GetFocusedRowCellValue("DLL_ID");
 			if(JobIdNotSet(jobId))
 				return;
-			e.Cancel = !CanEditItemCell(vwJobSets.FocusedColumn.FieldName, vwJobSets.FocusedRowHandle, "");
+			e.Cancel = !CanEditItemCell(vwJobSets.FocusedColumn.FieldName, vwJobSets.FocusedRowHandle, vwJobSets.GetRowCellDisplayText(vwJobSets.FocusedRowHandle, vwJobSets.FocusedColumn));
 		}
 		
 		private void VwJobSets_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
@@ -150,7 +150,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 			{
 				// Cells the edit rule rejects are painted over. The same rule cancels the editor
 				// in VwJobSets_ShowingEditor, so painted cells and locked cells always match.
-				e.Graphics.FillRectangle(new SolidBrush(Color.DarkRed), e.Bounds);
+				e.Graphics.FillRectangle(Brushes.DarkRed, e.Bounds);
 			}
 		}
 
