@@ -55,7 +55,8 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             this.cbOperationFrom = new QUAVORIX.Admin.Components.DbComboBox();
             this.lblFromDate = new QUAVORIX.Admin.Components.QUAVORIXLabelControl();
             this.cbSelectTo = new QUAVORIX.Admin.Components.DbComboBox();
-            this.paramsToolTipController = new DevExpress.Utils.ToolTipController();
+            this.components = new System.ComponentModel.Container();
+            this.paramsToolTipController = new DevExpress.Utils.ToolTipController(this.components);
             this.cbSelectFrom = new QUAVORIX.Admin.Components.DbComboBox();
             this.edValueTo = new QUAVORIX.Admin.Components.DbTextEdit();
             this.edValueFrom = new QUAVORIX.Admin.Components.DbTextEdit();
