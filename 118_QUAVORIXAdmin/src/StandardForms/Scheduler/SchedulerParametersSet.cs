@@ -285,6 +285,11 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             {
                 return;
             }
+
+            if (dbController.SelectedRecords.RecordCount == 0 && string.IsNullOrEmpty(paramsSetId))
+            {
+                return;
+            }
             
             ClearParamsUsageView();
 
@@ -440,6 +445,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             vwParams.Columns["OPTIONAL"].ColumnEdit = checkBox;
             vwParams.Columns["OPTIONAL"].OptionsColumn.AllowEdit = true;
 
+            vwParams.CustomRowCellEdit -= VwParms_CustomRowCellEdit;
             vwParams.CustomRowCellEdit += VwParms_CustomRowCellEdit;
 
             // Empty values are filled from the parameter's default_value. This happens only when
@@ -560,7 +566,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
         {
             LoadJobsForScheduler();
             
-            var recordData = table.GetRecord(0);
+            var recordData = table.RecordCount > 0 ? table.GetRecord(0) : null;
 
             // Falls back to the selected scheduler and an empty dll id when the table has no
             // record.
@@ -568,7 +574,10 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             string dllId = recordData != null ? recordData["dll_id"].ToString() : "";
 
             SelectJob(schedulerId, dllId);
-            PopulateParamsInfo(recordData["ID"].ToString(), dllId);
+            if (recordData != null)
+            {
+                PopulateParamsInfo(recordData["ID"].ToString(), dllId);
+            }
         }
 
         /// <summary>
