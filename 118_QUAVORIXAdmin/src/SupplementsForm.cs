@@ -131,7 +131,8 @@ namespace QUAVORIX.Admin
 								tmp["PRICELEVEL_ID"].ToString() == rowView["PRICELEVEL_ID"].ToString())
 							{
 								string sMsg = Trl.T("Can define at most one supplement on a given menu/pricelevel/article\n");
-								view.SetColumnError(null, sMsg);
+								rowView.Row.SetColumnError("ARTICLE_ID", sMsg);
+								e.Valid = false;
 							}
 						}
 					}
@@ -174,13 +175,15 @@ namespace QUAVORIX.Admin
 		/// </summary>
 		private void btnWizard_Click(object sender, EventArgs e)
 		{
-			SupplementsWizardDefinitionsForm oForm = new SupplementsWizardDefinitionsForm();
-			if(oForm.ShowDialog() == DialogResult.OK)
+			using(SupplementsWizardDefinitionsForm oForm = new SupplementsWizardDefinitionsForm())
 			{
-				// After a successful wizard run the grid is fetched again so it shows the
-				// definitions the wizard created.
-				DbDataTable dtAfter = grdSupplements.SelectData();
-				grdSupplements.DataSource = dtAfter;
+				if(oForm.ShowDialog() == DialogResult.OK)
+				{
+					// After a successful wizard run the grid is fetched again so it shows the
+					// definitions the wizard created.
+					DbDataTable dtAfter = grdSupplements.SelectData();
+					grdSupplements.DataSource = dtAfter;
+				}
 			}
 
 		}
@@ -385,7 +388,10 @@ namespace QUAVORIX.Admin
 			{
 				color = Color.LightSalmon;
 			}
-			e.Graphics.FillRectangle(new SolidBrush(color), e.Bounds);
+			using(SolidBrush brush = new SolidBrush(color))
+			{
+				e.Graphics.FillRectangle(brush, e.Bounds);
+			}
 		}
 
 		private void vwSupplements_ShowingEditor(object sender, CancelEventArgs e)
