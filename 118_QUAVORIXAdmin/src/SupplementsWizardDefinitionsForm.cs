@@ -96,6 +96,7 @@ namespace QUAVORIX.Admin
                     QUAVORIXMessageBox.Show(Trl.T("Article values are non valid. Please specify a supplement article and its price"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
+                supplementId = SafeConvert.ToInt32(cmbArticleSupplement.DbValue);
             }
 
             if (chkDeleteRecords.Checked && ckListArticles.CLB.CheckedItems.Count == 0)
@@ -231,6 +232,12 @@ namespace QUAVORIX.Admin
             string validFrom = dedValidFrom.DateTime == DateTime.MinValue ? "null" : SqlHelper.TO_DATE(dedValidFrom.DateTime);
             string validTo = dedValidTo.DateTime == DateTime.MinValue ? "null" : SqlHelper.TO_DATE(dedValidTo.DateTime);
 
+            if (AnyExistingConfiguration(menus, validFrom, validTo))
+            {
+                QUAVORIXMessageBox.Show(Trl.T("This configuration can not saved because already exists"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
             foreach (var menu in menus)
             {
                 var menuId = menu.Key;
@@ -268,6 +275,33 @@ namespace QUAVORIX.Admin
             }
         }
 
+        private bool AnyExistingConfiguration(Dictionary<int, string> menus, string validFrom, string validTo)
+        {
+            foreach (var menu in menus)
+            {
+                foreach (var checkedItem in ckListArticles.CLB.CheckedItems)
+                {
+                    var articleId = ((DbCheckedListBox.ListboxItem)((DevExpress.XtraEditors.Controls.CheckedListBoxItem)checkedItem).Value).ID;
+
+                    if (ckListPriceLevels.CLB.CheckedItems.Count == 0)
+                    {
+                        if (CheckExistingConfiguration(articleId, menu.Key, validFrom, validTo))
+                            return true;
+                        continue;
+                    }
+
+                    foreach (var priceLevel in ckListPriceLevels.CLB.CheckedItems)
+                    {
+                        var priceLevelId = ((DbCheckedListBox.ListboxItem)((DevExpress.XtraEditors.Controls.CheckedListBoxItem)priceLevel).Value).ID;
+                        if (CheckExistingConfiguration(articleId, menu.Key, validFrom, validTo, priceLevelId))
+                            return true;
+                    }
+                }
+            }
+
+            return false;
+        }
+
         private int InsertNewRecord(int supplementId, decimal priceArticle, int supplement_Id, string sql, int menuId, int articleId, int? priceLevelId = null)
         {
             supplement_Id = Globals.Server.SelectNextval(Globals.DbAlias, "supplements");
@@ -293,7 +327,7 @@ namespace QUAVORIX.Admin
 
         private bool CheckExistingConfiguration(int articleId, int menuId, string validFrom, string validTo, int? priceLevelId = null)
         {
-            string menuSql = $"menu_id = {SqlHelper.TO_NUMBER(menuId)}";
+            string menuSql = menuId == 0 ? "menu_id is null" : $"menu_id = {SqlHelper.TO_NUMBER(menuId)}";
             string articleSql = $"AND article_id = {SqlHelper.TO_NUMBER(articleId)}";
             string priceLevelSql = $"AND pricelevel_id {(priceLevelId == null ? $" is null" : $"= {SqlHelper.TO_NUMBER(priceLevelId.Value)}")}";
             string validFromSql = $"AND valid_from {(validFrom == "null" ? "is null" : $" = {validFrom}")}";
