@@ -303,7 +303,7 @@ namespace QUAVORIX.Admin
             this.edFTPPort.DbController = null;
             this.edFTPPort.DbFieldName = "";
             this.edFTPPort.EditType = TextEditEditTypes.Float;
-            this.edFTPPort.LabelControl = this.lblFTPPassword;
+            this.edFTPPort.LabelControl = this.lblFTPPort;
             this.edFTPPort.Location = new System.Drawing.Point(534, 34);
             this.edFTPPort.Margin = new System.Windows.Forms.Padding(4);
             this.edFTPPort.Name = "edFTPPort";
