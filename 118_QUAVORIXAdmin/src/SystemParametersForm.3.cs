@@ -291,15 +291,13 @@ namespace QUAVORIX.Admin
       this.cbBarcodeType.DbFieldName = "BARCODE_TYPE";
       this.cbBarcodeType.DefaultValue = 1;
       this.cbBarcodeType.EditValue = 1;
-      this.cbBarcodeType.LabelControl = this.lblDateFormats;
+      this.cbBarcodeType.LabelControl = this.lblBarcodeType;
       this.cbBarcodeType.Location = new System.Drawing.Point(69, 30);
       this.cbBarcodeType.Name = "cbBarcodeType";
       this.cbBarcodeType.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
       this.cbBarcodeType.Properties.DropDownRows = 2;
       this.cbBarcodeType.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] {
-            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("EAN 13", 1, -1),
-            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("EAN 8", 2, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("EAN 13", 1, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("EAN 8", 2, -1)});
       this.cbBarcodeType.Properties.PopupSizeable = true;
