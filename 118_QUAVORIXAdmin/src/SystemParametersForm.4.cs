@@ -414,7 +414,7 @@ namespace QUAVORIX.Admin {
 			this.edCashflowInterval.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
 			this.edCashflowInterval.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			this.edCashflowInterval.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-			this.edCashflowInterval.Properties.MaxLength = 1;
+			this.edCashflowInterval.Properties.MaxLength = 0;
 			this.edCashflowInterval.Size = new System.Drawing.Size(69, 20);
 			this.edCashflowInterval.TabIndex = 20;
 			// 
@@ -706,7 +706,7 @@ namespace QUAVORIX.Admin {
 			this.edAheadDownloadDays.DbFieldName = "AHEAD_DOWNLOAD_DAYS";
 			this.edAheadDownloadDays.DefaultValue = "0";
 			this.edAheadDownloadDays.EditType = QUAVORIX.Admin.Components.TextEditEditTypes.Integer;
-			this.edAheadDownloadDays.LabelControl = this.lblClosedShiftsKeepDays;
+			this.edAheadDownloadDays.LabelControl = this.lblAheadDownloadDays;
 			this.edAheadDownloadDays.Location = new System.Drawing.Point(157, 120);
 			this.edAheadDownloadDays.Name = "edAheadDownloadDays";
 			this.edAheadDownloadDays.Properties.Appearance.Options.UseTextOptions = true;
