@@ -161,10 +161,14 @@ namespace QUAVORIX.Admin
             {
                 string culture = QUAVORIX.Translation.Trl.DescriptionToCode(e.CellValue.ToString());
                 e.DefaultDraw();
-                // When no flag exists for the culture, a 1x1 bitmap is drawn instead, so DrawImage
-                // always receives an image. The flag is drawn after the default text, 3 pixels
-                // below the cell top.
-                e.Cache.DrawImage(QUAVORIX.Admin.Components.Globals.FlagResourceManager.GetObject(culture) == null ? new System.Drawing.Bitmap(1, 1) : (System.Drawing.Image)QUAVORIX.Admin.Components.Globals.FlagResourceManager.GetObject(culture), e.Bounds.Width - e.Bounds.X, e.Bounds.Top + 3);
+                // When no flag exists for the culture, nothing is drawn. The flag is drawn after
+                // the default text, at the right edge of the cell, 3 pixels below the cell top.
+                object flagObject = QUAVORIX.Admin.Components.Globals.FlagResourceManager.GetObject(culture);
+                if (flagObject != null)
+                {
+                    System.Drawing.Image flag = (System.Drawing.Image)flagObject;
+                    e.Cache.DrawImage(flag, e.Bounds.Right - flag.Width, e.Bounds.Top + 3);
+                }
             }
         }
 
@@ -172,6 +176,8 @@ namespace QUAVORIX.Admin
         {
             DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)sender;
             DataRow row = view.GetDataRow(view.FocusedRowHandle);
+            if (row == null)
+                return;
             // A click toggles the focused checkbox cell directly.
             if (view.FocusedColumn == colEnabled)
             {
@@ -552,7 +558,10 @@ namespace QUAVORIX.Admin
             // Leaving multi-country mode clears the chosen time zone. The combo stays disabled
             // until multi-country is checked again.
             if (!cbMultiCountry.Checked)
+            {
+                edTimeZone.Text = "";
                 cbTimeZone.SelectedIndex = -1;
+            }
             ChoseTimeZones();
             cbTimeZone.Enabled = cbMultiCountry.Checked;
         }
