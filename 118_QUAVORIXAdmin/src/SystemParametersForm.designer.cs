@@ -185,7 +185,7 @@ namespace QUAVORIX.Admin
 		    this.edDeltaRetention.DbFieldName = "DDB_RETENTION_DAYS";
 		    this.edDeltaRetention.DbValue = 0;
 		    this.edDeltaRetention.EditValue = new System.DateTime(2004, 5, 29, 0, 0, 0, 0);
-		    this.edDeltaRetention.Location = new System.Drawing.Point(780, 24);
+		    this.edDeltaRetention.Location = new System.Drawing.Point(680, 24);
 		    this.edDeltaRetention.Name = "edDeltaRetention";
 		    this.edDeltaRetention.Size = new System.Drawing.Size(68, 20);
 		    this.edDeltaRetention.TabIndex = 6;
@@ -194,7 +194,7 @@ namespace QUAVORIX.Admin
 		    //
 		    this.lblDeltaRetention.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
 		    this.lblDeltaRetention.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-		    this.lblDeltaRetention.Location = new System.Drawing.Point(680, 21);
+		    this.lblDeltaRetention.Location = new System.Drawing.Point(580, 21);
 		    this.lblDeltaRetention.Name = "lblDeltaRetention";
 		    this.lblDeltaRetention.Size = new System.Drawing.Size(94, 26);
 		    this.lblDeltaRetention.TabIndex = 5;
@@ -275,10 +275,27 @@ namespace QUAVORIX.Admin
 			var shopsIdsList = this.dbclbShops.CLB.GetSelectedItemsIDs();
 			SqlParser.AddMacro("FilterCheckedShops", shopsIdsList != null && shopsIdsList.Count > 0 ? SqlHelper.GetFilterList(shopsIdsList, "shop_id") : "");
 			
+			// keep current (possibly unsaved) till check states
+			var pendingChecks = new Dictionary<int, CheckState>();
+			foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem clbi in this.dbclbTills.CLB.Items)
+			{
+				pendingChecks[((DbCheckedListBox.ListboxItem)clbi.Value).ID] = clbi.CheckState;
+			}
+
 			// refill tills list
 			this.dbclbTills.FillListBox();
 			// update checked tills
 			this.DbGetTillsChecks();
+
+			// restore check states of tills that were already listed
+			foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem clbi in this.dbclbTills.CLB.Items)
+			{
+				CheckState state;
+				if (pendingChecks.TryGetValue(((DbCheckedListBox.ListboxItem)clbi.Value).ID, out state))
+				{
+					clbi.CheckState = state;
+				}
+			}
 		}
 		
 		protected void DbGetTillsChecks()
