@@ -100,6 +100,16 @@ namespace QUAVORIX.Admin
     private System.Drawing.Point[] startMovePositions;
 
     /// <summary>
+    /// The table number position at the start of a move
+    /// </summary>
+    private System.Drawing.Point startTableNumberPosition;
+
+    /// <summary>
+    /// The text positions at the start of a move
+    /// </summary>
+    private Dictionary<TextTypes, System.Drawing.Point> startTextPositions = new Dictionary<TextTypes, System.Drawing.Point>();
+
+    /// <summary>
     /// The temporary table number
     /// </summary>
     private string tmpTableNumber;
@@ -668,6 +678,8 @@ namespace QUAVORIX.Admin
         this.startMovePositions[i].X = rect.X;
         this.startMovePositions[i].Y = rect.Y;
       }
+      this.startTableNumberPosition = this.tableNumberPosition;
+      this.startTextPositions = new Dictionary<TextTypes, System.Drawing.Point>(this.textPositions);
     }
 
     /// <summary>
@@ -678,6 +690,14 @@ namespace QUAVORIX.Admin
       for (int i = 0; i < this.imgObjList.Count; i++)
       {
         ((ImageObj)this.imgObjList[i]).SetImageRectXY(this.startMovePositions[i].X, this.startMovePositions[i].Y);
+      }
+      this.tableNumberPosition = this.startTableNumberPosition;
+      foreach (KeyValuePair<TextTypes, System.Drawing.Point> entry in this.startTextPositions)
+      {
+        if (this.textPositions.ContainsKey(entry.Key) && this.textPositions[entry.Key] != entry.Value)
+        {
+          this.SetTextPosition(entry.Key, entry.Value);
+        }
       }
       // The polygon is rebuilt because MoveTable shifted it independently of the images.
       this.UpdateTablePolygon();
@@ -713,9 +733,8 @@ namespace QUAVORIX.Admin
         if (this.GetTextVisible(type))
         {
           System.Drawing.Point pos = this.GetTextPosition(type);
-          // While the table number is manual, automatic texts also receive an explicit position
-          // here, so from then on they stay manual.
-          if (!this.GetTextAutomaticPosition(type) || !this.AutomaticTableNumberPosition)
+          // Automatic texts follow the table number, so only manual positions are shifted here.
+          if (!this.GetTextAutomaticPosition(type))
           {
             pos.X += deltaX;
             pos.Y += deltaY;
@@ -769,12 +788,13 @@ namespace QUAVORIX.Admin
         Image img = new Bitmap(srcImage.Image, srcImage.Image.Size);
         ImageObj imgObj = new ImageObj(srcImage.Owner, img, srcImage.ImageRect.AbsoluteRect, false);
         imgObj.ImageID = srcImage.ImageID;
-        // The first image always passes the adjacency check in an empty container. The rest keep
-        // their source layout, so they touch as they did in the source table.
-        target.AddImageObj(imgObj);
+        // The images keep their source layout, so they touch as they did in the source table; the
+        // polygon is built once all images are added.
+        target.AddImageObj(imgObj, false);
 
         imageList.Add(imgObj);
       }
+      target.UpdateTablePolygon();
 
       if (!this.automaticTableNumberPosition)
       {
@@ -866,7 +886,10 @@ namespace QUAVORIX.Admin
         // A table without images has no region, so callers must handle null.
         return null;
       }
-      return new Region(new GraphicsPath(this.TablePolygonPoints, this.PointTypes));
+      using (GraphicsPath path = new GraphicsPath(this.TablePolygonPoints, this.PointTypes))
+      {
+        return new Region(path);
+      }
     }
 
     /// <summary>
