@@ -37,7 +37,7 @@ namespace QUAVORIX.Admin
 				count = imageRectangles.Count;
 
 			// A zero or negative width means there is no new rectangle to add.
-			if(newRectangle.Width > 0)
+			if(movingImageRect == null && newRectangle.Width > 0)
 				count++;
 
 			for(int i = 0; i < count; i++)
@@ -45,8 +45,8 @@ namespace QUAVORIX.Admin
 				Rectangle
 					rect;
 
-				// The extra pass, only present when newRectangle has a width, handles the newly
-				// added rectangle.
+				// The extra pass, only present when newRectangle has a width and nothing is moving,
+				// handles the newly added rectangle.
 				if(i == imageRectangles.Count)
 					rect = newRectangle;
 				else
@@ -149,9 +149,9 @@ namespace QUAVORIX.Admin
 				WorkPoint
 					nextWorkPoint = GetNextWorkPoint(workPoints, currPoint, prevPoint, movingImageRect, newRectangle, imageRectangles);
 
-				// Point.Empty doubles as the "no next point" marker, so a real outline corner at
-				// (0,0) also reads as a failure here.
-				if(nextWorkPoint.Point == Point.Empty)
+				// A Count of zero marks "no next point"; real outline corners always have a count,
+				// so a corner at (0,0) is still accepted.
+				if(nextWorkPoint.Count == 0)
 				{
 					invalidPolygon = true;
 					// The partly filled array is still returned; entries after the last visited
