@@ -88,7 +88,7 @@ namespace QUAVORIX.Admin
 		private bool dbController_CheckUserInput()
 		{
 			bool l_CheckOK = true;
-			for( int i = 0; i < vwOverrideItems.RowCount - 1; i++ )
+			for( int i = 0; i < vwOverrideItems.DataRowCount; i++ )
 			{
 				DataRow l_RowData = vwOverrideItems.GetDataRow( i );
 
