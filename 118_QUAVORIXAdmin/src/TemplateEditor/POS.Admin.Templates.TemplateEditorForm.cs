@@ -685,9 +685,9 @@ namespace QUAVORIX.Admin.TemplateEditor
 
 		private void miBitmap_Click(object sender, System.EventArgs e)
 		{
-			string text = "<BARCODE x=\"\" width=\"\" code=\"\"></BARCODE>";
+			string text = "<BITMAP x=\"\" width=\"\" code=\"\"></BITMAP>";
 			this.edXslt.SelectedText = text;
-			this.edXslt.CursorPosition -= text.Length-17;
+			this.edXslt.CursorPosition -= text.Length-11;
 		}
 
 		/// <summary>
@@ -783,7 +783,7 @@ namespace QUAVORIX.Admin.TemplateEditor
 					wrt.WriteLine("END;");
 					wrt.WriteLine("/");
 					wrt.WriteLine();
-					wrt.WriteLine("UPDATE system_parameters set local_setup_examples = null;");
+					wrt.WriteLine("UPDATE system_parameters set local_setup_examples = empty_clob();");
 					wrt.WriteLine("COMMIT;");
 					wrt.WriteLine();
 					wrt.WriteLine("DECLARE");
@@ -870,7 +870,6 @@ namespace QUAVORIX.Admin.TemplateEditor
 				{
 					// Single quotes are doubled so the text stays inside one SQL string literal.
 					var text = this.edXml.Text.Replace("\n", "\r\n").Replace("'", "''");
-					wrt.WriteLine("SET IDENTITY_INSERT transactions ON");
 					wrt.WriteLine("\\encoding UTF8");
 					wrt.WriteLine("\\o import_log.txt");
 					wrt.WriteLine("SET statement_timeout = 0;");
@@ -892,6 +891,10 @@ namespace QUAVORIX.Admin.TemplateEditor
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && this.components != null)
+			{
+				this.components.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 
