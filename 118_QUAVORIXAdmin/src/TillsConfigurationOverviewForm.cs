@@ -76,6 +76,16 @@ namespace QUAVORIX.Admin
         private const int MaxTillsDataPerLoad = 100;
         private const int MaxSheetNameLength = 31;
 
+        /// <summary>
+        /// Built once and shared, because a serializer created with a root attribute is not cached
+        /// by the framework.
+        /// </summary>
+        private static readonly XmlSerializer DetailsSerializer = new XmlSerializer(typeof(List<Detail>), new XmlRootAttribute
+        {
+            ElementName = "TillConfiguration",
+            IsNullable = true
+        });
+
         public TillsConfigurationOverviewForm()
         {
             InitializeComponent();
@@ -354,10 +364,10 @@ namespace QUAVORIX.Admin
                     tillsConfigurationOverviewExportTask.ContinueWith(task => this.BeginInvoke(new MethodInvoker(() =>
                         QUAVORIXMessageBox.Show(
                             this,
-                            Trl.T("Tills configuration overview exported successfully!"),
-                            Trl.T("Information"),
+                            task.IsFaulted ? Trl.T("Tills configuration overview export failed!") : Trl.T("Tills configuration overview exported successfully!"),
+                            task.IsFaulted ? Trl.T("Error") : Trl.T("Information"),
                             MessageBoxButtons.OK,
-                            MessageBoxIcon.Information))));
+                            task.IsFaulted ? MessageBoxIcon.Error : MessageBoxIcon.Information))));
 
                 }
             }
@@ -386,10 +396,10 @@ namespace QUAVORIX.Admin
                             this.BeginInvoke(new MethodInvoker(() =>
                                 QUAVORIXMessageBox.Show(
                                     this,
-                                    Trl.T("Tills configuration details exported successfully!"),
-                                    Trl.T("Information"),
+                                    task.IsFaulted ? Trl.T("Tills configuration details export failed!") : Trl.T("Tills configuration details exported successfully!"),
+                                    task.IsFaulted ? Trl.T("Error") : Trl.T("Information"),
                                     MessageBoxButtons.OK,
-                                    MessageBoxIcon.Information)));
+                                    task.IsFaulted ? MessageBoxIcon.Error : MessageBoxIcon.Information)));
 
                             EnableDisableButtons(true);
                         });
@@ -483,7 +493,7 @@ namespace QUAVORIX.Admin
                     ftpPasswd = Utilities.Encryption.DecryptString(ftpPasswdEncrypted, out Exception exception);
                     if (exception != null)
                     {
-                        QUAVORIXMessageBox.Show(
+                        QUAVORIXMessageBoxExt.Show(this,
                             Trl.T("Error during decrypting FTP password from the DB! Check the Support Parameters form, under the tab System"),
                             Trl.T("Error"),
                             MessageBoxButtons.OK,
@@ -495,7 +505,7 @@ namespace QUAVORIX.Admin
                 // both fields empty passes.
                 if (ftpPasswd != "" && ftpUsername == "")
                 {
-                    QUAVORIXMessageBox.Show(this,
+                    QUAVORIXMessageBoxExt.Show(this,
                         Trl.T("FTP username is missing! Check the Support Parameters form, under the tab System"),
                         Trl.T("Error"),
                         MessageBoxButtons.OK,
@@ -756,9 +766,9 @@ namespace QUAVORIX.Admin
         {
             if (sender is EditorButton eb && eb.Tag is ButtonData data)
             {
-                // Takes the first loaded till whose till and shop codes are contained in the codes
+                // Takes the first loaded till whose till and shop codes equal the codes
                 // stored on the clicked button. First throws if none matches.
-                IEnumerable<Detail> details = _tillsConfigurationData.Where(x => data.Till.Contains(x.TillCode) && data.Shop.Contains(x.ShopCode)).Select(x => x.Details).First();
+                IEnumerable<Detail> details = _tillsConfigurationData.Where(x => data.Till == x.TillCode && data.Shop == x.ShopCode).Select(x => x.Details).First();
                 var tillDetailDataTable = GetDetailsSourceDataTableFromConfigurationsData(details);
                 using (TillsConfigurationOverviewDetailsForm tillsConfigurationOverviewDetailsForm = new TillsConfigurationOverviewDetailsForm())
                 {
@@ -944,12 +954,7 @@ namespace QUAVORIX.Admin
                 };
 
                 var configuration = SafeConvert.ToString(row["configuration_data"]);
-                var root = new XmlRootAttribute
-                {
-                    ElementName = "TillConfiguration",
-                    IsNullable = true
-                };
-                var serializer = new XmlSerializer(typeof(List<Detail>), root);
+                var serializer = DetailsSerializer;
                 using (TextReader reader = new StringReader(configuration))
                 {
                     // Details are kept sorted by Grouping and then Type, the order used by the
@@ -1006,19 +1011,19 @@ namespace QUAVORIX.Admin
                     progressBarControlGridLoad.Invoke(new Action(() => progressBarControlGridLoad.Update()));
 
 
-                    // The first chunk's table becomes the shared table, and later chunks are
-                    // appended with ImportRow. The column set therefore comes from the first
-                    // chunk's schema.
+                    // The first chunk's table becomes the shared table. Later chunks are merged
+                    // into a copy of it, adding any new columns, and the copy replaces the shared
+                    // table.
                     if (i == 0)
                     {
                         DataTableTillsConfigurationData = lazyTillsConfiguration;
                     }
                     else
                     {
-                        foreach (var row in lazyTillsConfiguration.Rows.Cast<DataRow>())
-                        {
-                            DataTableTillsConfigurationData.ImportRow(row);
-                        }
+                        var mergedTable = DataTableTillsConfigurationData.Copy();
+                        mergedTable.Merge(lazyTillsConfiguration, false, MissingSchemaAction.Add);
+                        mergedTable.Columns["LAST_UPDATE"].SetOrdinal(mergedTable.Columns.Count - 1);
+                        DataTableTillsConfigurationData = mergedTable;
                     }
 
                     // The grid is refreshed after every chunk, so the user sees partial data while
@@ -1261,9 +1266,12 @@ namespace QUAVORIX.Admin
             // never shift the indices being read.
             for (int i = additionalColumns; i < dataTable.Columns.Count - 1; i++)
             {
+                // The System columns kept above are not dynamic and are left as they are.
+                if (IsSystemFixedColumn(dataTable.Columns[i].ColumnName))
+                    continue;
                 // A dynamic column survives only if its name begins with the decimal value of the
-                // selected option, e.g. "3" for Assemblies or "9" for Ini. Every other column in
-                // the middle range is dropped here.
+                // selected option, e.g. "3" for Assemblies or "9" for Ini. Every other dynamic
+                // column in the middle range is dropped here.
                 if (!dataTable.Columns[i].ColumnName.StartsWith(((int)options.SelectOption).ToString()))
                 {
                     newDataTable.Columns.Remove(dataTable.Columns[i].ColumnName);
@@ -1278,12 +1286,14 @@ namespace QUAVORIX.Admin
                 }
             }
 
-            // The remaining middle columns lose their 3-character grouping prefix and their
+            // The remaining dynamic middle columns lose their 3-character grouping prefix and their
             // 2-character "_n" suffix. For example, "AB_FILE_NAME_1" (length 14) becomes
             // Substring(3, 9), which is "FILE_NAME". The caption loses only the prefix, because
             // captions carry no suffix.
             for (int i = additionalColumns; i < newDataTable.Columns.Count - 1; i++)
             {
+                if (IsSystemFixedColumn(newDataTable.Columns[i].ColumnName))
+                    continue;
                 newDataTable.Columns[i].ColumnName = newDataTable.Columns[i].ColumnName.Substring(3, newDataTable.Columns[i].ColumnName.Length - 5);
                 newDataTable.Columns[i].Caption = newDataTable.Columns[i].Caption.Substring(3);
             }
@@ -1330,6 +1340,11 @@ namespace QUAVORIX.Admin
         private string GetStringToUpperUnderscoreSeparated(string str)
         {
             return str.ToUpper().Replace(' ', '_');
+        }
+
+        private static bool IsSystemFixedColumn(string columnName)
+        {
+            return columnName == "VERSION" || columnName == "P2P_STATIC_ADDRESS" || columnName == "TCP_CONNECTION_TIMEOUT";
         }
 
         /// <summary>
@@ -1673,7 +1688,7 @@ namespace QUAVORIX.Admin
 
             var overviewByteArray = GetTillsConfigurationOverviewExcelAsByteArray(exportParameters);
             // status starts as Failed, so an exception during upload reports failure. When details
-            // are also uploaded, status holds only the result of that second upload.
+            // are also uploaded, status reports failure if either upload failed.
             var status = global::FluentFTP.FtpStatus.Failed;
             try
             {
@@ -1681,7 +1696,9 @@ namespace QUAVORIX.Admin
                 if (exportParameters.SelectedRows.Count() > 0)
                 {
                     var detailsByteArray = GetTillsConfigurationDetailsExcelAsByteArray(exportParameters);
-                    status = client.Upload(detailsByteArray, TillsConfigurationDetailsExcelFileName);
+                    var detailsStatus = client.Upload(detailsByteArray, TillsConfigurationDetailsExcelFileName);
+                    if (status == global::FluentFTP.FtpStatus.Success)
+                        status = detailsStatus;
                 }
             }
             catch (Exception exception)
