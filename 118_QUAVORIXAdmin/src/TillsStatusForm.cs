@@ -69,7 +69,7 @@ CAST(t.code AS VARCHAR(30))||' '||t.description AS TILL,
 av.version || CASE WHEN av.terminal_version IS NULL THEN '' ELSE ' / ' END || COALESCE(av.terminal_version, '') AS LASTVERSION, 
 atus.last_package, CAST(atus.stop_update_active AS VARCHAR(1)) AS STOP_UPDATE_ACTIVE, atus.next_package, atus.next_package_complete, atus.next_package_active_date, CASE 
   WHEN DIFF_DAYS(GETDATE(), at.last_ping) * 1440 < 60 THEN 0 
-  WHEN DIFF_DAYS(GETDATE(), at.last_ping) * 1440 > 60 AND 
+  WHEN DIFF_DAYS(GETDATE(), at.last_ping) * 1440 >= 60 AND 
        DIFF_DAYS(GETDATE(), at.last_ping) * 1440 < 1440 THEN 1 
   ELSE 2 
 END AS ALIVESTATUS, 
@@ -296,7 +296,8 @@ ORDER BY shops.{0}, t.code";
                 // The text is drawn 2 pixels right of the icon. Handled stops the grid from
                 // drawing the cell again over the icon.
                 iconBound = new Rectangle(iconBound.Right + 2, e.Bounds.Y, e.Bounds.Width - iconBound.Width - 2, e.Bounds.Height);
-                e.Graphics.DrawString(e.DisplayText, e.Appearance.Font, new SolidBrush(e.Appearance.ForeColor), iconBound);
+                e.Graphics.DrawString(e.DisplayText, e.Appearance.Font, e.Cache.GetSolidBrush(e.Appearance.ForeColor), iconBound);
+                icon.Dispose();
                 e.Handled = true;
             } else if(e.Column.FieldName == "CURRBOOKKEEPING") {
                 DataRow row = ((GridView)sender).GetDataRow(e.RowHandle);
@@ -322,7 +323,8 @@ ORDER BY shops.{0}, t.code";
                 e.Graphics.DrawImage(icon, iconBound, 0, 0, icon.Width, icon.Height, GraphicsUnit.Pixel);
 
                 iconBound = new Rectangle(iconBound.Right + 2, e.Bounds.Y, e.Bounds.Width - iconBound.Width - 2, e.Bounds.Height);
-                e.Graphics.DrawString(e.DisplayText, e.Appearance.Font, new SolidBrush(e.Appearance.ForeColor), iconBound);
+                e.Graphics.DrawString(e.DisplayText, e.Appearance.Font, e.Cache.GetSolidBrush(e.Appearance.ForeColor), iconBound);
+                icon.Dispose();
                 e.Handled = true;
             }
         }
