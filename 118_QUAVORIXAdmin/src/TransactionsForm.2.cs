@@ -618,7 +618,7 @@ namespace QUAVORIX.Admin
                 }
             }
             //CP-31424 if print job data are not present I let the user "force" the re-printing from fiscal card
-            if (jobData == null)
+            if (String.IsNullOrEmpty(jobData))
             {
                 if (edTransNum.DbValue is System.DBNull)
                 {
@@ -699,9 +699,11 @@ namespace QUAVORIX.Admin
             }
 
             //stampa scontrino
-            PrintReceiptForm frm = new PrintReceiptForm { TransactionID = SafeConvert.ToInt32(transaction[DbFields.TRANSACTIONS_ID]) }; //CP-5101
-            frm.Setup(jobData, Admin.DefaultInvoiceCopies);
-            frm.ShowDialog(this);
+            using (PrintReceiptForm frm = new PrintReceiptForm { TransactionID = SafeConvert.ToInt32(transaction[DbFields.TRANSACTIONS_ID]) }) //CP-5101
+            {
+                frm.Setup(jobData, Admin.DefaultInvoiceCopies);
+                frm.ShowDialog(this);
+            }
             // The selection is cleared after the dialog closes, so the next reprint needs the
             // transaction selected again.
             dbController.Clear();
