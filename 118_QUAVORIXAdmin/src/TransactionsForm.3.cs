@@ -56,9 +56,10 @@ namespace QUAVORIX.Admin
             if ((transaction.FieldPresent("FISCAL_INVOICE") && SafeConvert.ToInt32(transaction["FISCAL_INVOICE"]) > 0) || nodeInvoice != null)
             {
                 if (QUAVORIXMessageBox.Show(Trl.T("An invoice number is already present in the transaction.\nDo you want to reprint the invoice?"), "QUAVORIX Admin", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No) return false;
-                // The stored FISCAL_INVOICE and INVOICE_DATE are written into the job, which means
-                // a reprint shows the original number and date.
-                ReceiptPrinter.modifyXmlForInvoice(transaction["FISCAL_INVOICE"].ToString(), string.Format(Trl.LocalFormat, "{0:d}", transaction["INVOICE_DATE"]), xmldocJob);
+                // When the database holds them, the stored FISCAL_INVOICE and INVOICE_DATE are
+                // written into the job, which means a reprint shows the original number and date.
+                if (transaction.FieldPresent("FISCAL_INVOICE") && SafeConvert.ToInt32(transaction["FISCAL_INVOICE"]) > 0)
+                    ReceiptPrinter.modifyXmlForInvoice(transaction["FISCAL_INVOICE"].ToString(), string.Format(Trl.LocalFormat, "{0:d}", transaction["INVOICE_DATE"]), xmldocJob);
                 ReceiptPrinter.modifyXmlForDateTimeInfo(xmldocJob);
             }
             else
@@ -95,12 +96,13 @@ namespace QUAVORIX.Admin
                     {
                         // The next number is the shared counter's LastValue + 1, so a LastValue of
                         // 41 gives "42". If the lookup throws, invoiceNum stays empty and the
-                        // whole assignment block below is skipped.
+                        // user is asked whether to continue without an invoice number.
                         invoiceNum = (Admin.FrontEndServer.GetSharedCounterByID(Components.Globals.DbAlias, invoiceCounter).LastValue + 1).ToString();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-
+                        Trace.LogException(ex);
+                        if (QUAVORIXMessageBox.Show(Trl.T("It was not possible to read the invoices counter.\nThe invoice number will not be assigned.\nDo you want to continue?"), "QUAVORIX Admin", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No) return false;
                     }
                 }
                 // The steps keep this order: job XML, database row, activity log, till
@@ -138,6 +140,11 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void PrintCheckTimer(object o)
         {
+            if (this.InvokeRequired)
+            {
+                Invoke(new Action<object>(this.PrintCheckTimer), new Object[] { o });
+                return;
+            }
             // Reentrancy guard: if a tick arrives while the previous one is still running (for
             // example, while the print dialog is open), it returns at once. The finally block
             // always clears the flag.
