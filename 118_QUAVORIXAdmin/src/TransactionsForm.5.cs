@@ -475,7 +475,7 @@ namespace QUAVORIX.Admin
 							  "LEFT JOIN lan_articles losart ON (losart.field_name = 'SHORT_DESCRIPTION'  AND losart.language_id = !!CurrentLanguageID AND losart.parent_id = a.id)", 
 							  "LEFT JOIN lan_articles lslart ON (lslart.field_name = 'DESCRIPTION'  AND lslart.language_id = !!MainLanguageID AND lslart.parent_id = a.id)",
 							  "LEFT JOIN lan_articles lssart ON (lssart.field_name = 'SHORT_DESCRIPTION'  AND lssart.language_id = !!MainLanguageID AND lssart.parent_id = a.id)",
-							"WHERE is_valid = 1", "ORDER BY a.code" },
+							"WHERE 1=1", "ORDER BY a.code" },
 						searchMode: DbSearchMode.Equal,
 						columnWidth: 10023,
 						color: System.Drawing.Color.Transparent,
