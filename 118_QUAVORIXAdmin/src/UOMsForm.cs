@@ -83,7 +83,7 @@ namespace QUAVORIX.Admin
 		}
 
 		/// <summary>
-		/// Save is refused when the group has no sizes or when any factor is zero or negative. Only
+		/// Save is refused when the group has no sizes or when any factor is empty, zero or negative. Only
 		/// the first bad factor gets a cell error and a message.
 		/// </summary>
 		private bool dbController_CheckUserInput()
@@ -96,7 +96,7 @@ namespace QUAVORIX.Admin
 			for (int i = 0; i < vwUOMUnits.DataRowCount; i++)
 			{
 				DataRow dataRow = vwUOMUnits.GetDataRow(i);
-				if (dataRow != null && Convert.ToDecimal(dataRow["FACTOR"]) <= 0)
+				if (dataRow != null && (Convert.IsDBNull(dataRow["FACTOR"]) || Convert.ToDecimal(dataRow["FACTOR"]) <= 0))
 				{
 					grdUOMUnits.SetCellError(i, "FACTOR", Trl.T("The UOM factor value must be more than zero"));
 					QUAVORIXMessageBox.Show(this, Trl.T("The UOM factor value must be more than zero"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
