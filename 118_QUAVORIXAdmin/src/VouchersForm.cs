@@ -180,7 +180,7 @@ namespace QUAVORIX.Admin {
           // string GetCompatibleVisibilities returns for the voucher visibility. An empty string
           // from that call counts as no restriction.
           if (System.Convert.ToInt32 (visId) > 0 && VisibilityAnalyser.GetCompatibleVisibilities (visId) != "" &&
-            !VisibilityAnalyser.GetCompatibleVisibilities (visId).Contains (drComp ["visibility_criteria_id"].ToString ())) {
+            !System.Text.RegularExpressions.Regex.IsMatch (VisibilityAnalyser.GetCompatibleVisibilities (visId), @"\b" + drComp ["visibility_criteria_id"].ToString () + @"\b")) {
             QUAVORIXMessageBox.Show (this, Trl.T ("The invoiced company is not compatible with the voucher visibility"), Trl.T ("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
           }
