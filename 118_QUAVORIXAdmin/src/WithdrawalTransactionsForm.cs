@@ -222,7 +222,16 @@ namespace QUAVORIX.Admin
                         // With the resolver set to null, the till's answer is parsed without
                         // fetching any external resources it names.
                         xml.XmlResolver = null;
-                        xml.LoadXml(answer);
+                        try
+                        {
+                            xml.LoadXml(answer);
+                        }
+                        catch (XmlException ex)
+                        {
+                            // Error in the message from the Station: manually delete the transaction afterwards
+                            Trace.LogException(ex, true);
+                            break;
+                        }
                         XmlNode parentNode = xml.DocumentElement;
                         if (parentNode == null)
                         { // Error in the message from the Station: manually delete the transaction afterwards
@@ -230,7 +239,8 @@ namespace QUAVORIX.Admin
                         }
 
                         XmlNode deletedNode = parentNode.SelectSingleNode("deleted");
-                        if (deletedNode == null || !Convert.ToBoolean(deletedNode.InnerText))
+                        bool deletedValue;
+                        if (deletedNode == null || !bool.TryParse(deletedNode.InnerText, out deletedValue) || !deletedValue)
                         { // The Station said the authorization was not deleted: manually delete the transaction afterwards
                             break;
                         }
