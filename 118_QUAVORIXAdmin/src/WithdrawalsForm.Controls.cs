@@ -88,9 +88,11 @@ namespace QUAVORIX.Admin
             // cell whose editor is refused.
             if (!CanEditItemCell(e.Column.FieldName, e.RowHandle))
             {
-                // A new brush is created on every cell paint.
-                var brush = new SolidBrush(Color.DarkRed);
-                e.Graphics.FillRectangle(brush, e.Bounds);
+                // A new brush is created and released on every cell paint.
+                using (var brush = new SolidBrush(Color.DarkRed))
+                {
+                    e.Graphics.FillRectangle(brush, e.Bounds);
+                }
             }
         }
         /// <summary>
@@ -281,10 +283,10 @@ namespace QUAVORIX.Admin
                 return;
             }
 
-            var selectedPosition = column.VisibleIndex;
+            var selectedPosition = column.AbsoluteIndex;
             // The voucher lookup is rebuilt on every focus change so that it lists only the
-            // vouchers of the row's own payment. The column is found by its visible index, so
-            // DbColumns order must match the on-screen column order.
+            // vouchers of the row's own payment. The column is found by its index in the view's
+            // column collection, so DbColumns order must match that collection order.
             this.grdWithdrawalItems.DbColumns[selectedPosition].LookupSql = new string[]{
                 "SELECT vouchers.ID, CAST(vouchers.code AS VARCHAR(30))||' '||vouchers.description" +
                 " FROM vouchers WHERE vouchers.payment_id = " + SafeConvert.ToInt32(currentRow["PAYMENT_ID"]) + // where payment selected
