@@ -339,6 +339,7 @@ namespace QUAVORIX.Admin
             ((System.ComponentModel.ISupportInitialize)(this.vwWithdrawalItems)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.tabControl)).EndInit();
             this.tabControl.ResumeLayout(false);
+            this.tabMainParameters.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
