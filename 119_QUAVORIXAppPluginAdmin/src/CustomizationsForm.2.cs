@@ -77,7 +77,10 @@ namespace QUAVORIX.App.Plugin.Admin
             {
                 var memoryStream = new System.IO.MemoryStream((byte[])(vwGroupImages.GetDataRow(0)["bitmap_file"]));
                 System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(memoryStream);
+                System.Drawing.Image oldImage = pbGroupImage.Image;
                 pbGroupImage.Image = bitmap;
+                if (oldImage != null)
+                    oldImage.Dispose();
             }
             else
             {
@@ -115,6 +118,19 @@ namespace QUAVORIX.App.Plugin.Admin
                 fileStream.Read(file, 0, file.Length);
                 fileStream.Close();
 
+                var memoryStream = new System.IO.MemoryStream(file);
+                System.Drawing.Bitmap bitmap;
+                try
+                {
+                    bitmap = new System.Drawing.Bitmap(memoryStream);
+                }
+                catch (ArgumentException)
+                {
+                    QUAVORIXMessageBox.Show(Trl.T("The selected file is not a valid image"),
+                        Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
                 DataRow dbRow = null;
                 // Only the first image row of the view is used, and image_number is always set to
                 // 1, so each group keeps a single image.
@@ -141,8 +157,6 @@ namespace QUAVORIX.App.Plugin.Admin
                 dbRow["file_crc"] = moduloCrc32;
                 dbRow["image_number"] = 1;
 
-                var memoryStream = new System.IO.MemoryStream(file);
-                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(memoryStream);
                 pbGroupImage.Image = bitmap;
             }
         }
