@@ -506,7 +506,16 @@ namespace QUAVORIX.App.Plugin.Admin
         private void shopsForm_PopulateMenuImages()
         {
             // Ripulisco il precedente contenuto del pannello
+            var oldPanels = pnlMenus.Controls.Cast<Control>().ToList();
             pnlMenus.Controls.Clear();
+            foreach (Control oldPanel in oldPanels)
+            {
+                foreach (PictureBox oldPb in oldPanel.Controls.OfType<PictureBox>())
+                {
+                    oldPb.Image?.Dispose();
+                }
+                oldPanel.Dispose();
+            }
             // The text box list is cleared together with the panels, so input checking sees only
             // the boxes for the current rows.
             imgCodeTextboxes.Clear();
