@@ -20,6 +20,10 @@ namespace QUAVORIX.App.Plugin.Admin
 	{
 		private IContainer components;
 
+		private Font italicFont;
+
+		private Font boldFont;
+
 		private XtraTabControl tabControl;
 
 		private XtraTabPage deliveryTabPage;
@@ -369,14 +373,22 @@ namespace QUAVORIX.App.Plugin.Admin
 			if (e.Node.ParentNode != null)
 			{
 				e.Appearance.BackColor = System.Drawing.Color.Azure;
-				e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Italic);
+				if (italicFont == null)
+				{
+					italicFont = new Font(e.Appearance.Font, FontStyle.Italic);
+				}
+				e.Appearance.Font = italicFont;
 			}
 			// ITEMS WITH SUB-ITEMS
 			if (e.Node.HasChildren == true)
 			{
 				// A bold font built from the current one replaces the italic, so an item that is
 				// both a child and a parent shows bold only.
-				e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+				if (boldFont == null)
+				{
+					boldFont = new Font(e.Appearance.Font, FontStyle.Bold);
+				}
+				e.Appearance.Font = boldFont;
 			}
 		}
 
@@ -398,6 +410,11 @@ namespace QUAVORIX.App.Plugin.Admin
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                italicFont?.Dispose();
+                boldFont?.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -1497,6 +1514,7 @@ namespace QUAVORIX.App.Plugin.Admin
             this.edDateTo.Properties.NullDate = "";
             this.edDateTo.Size = new System.Drawing.Size(118, 20);
             this.edDateTo.TabIndex = 67;
+            this.edDateTo.CloseUp += new DevExpress.XtraEditors.Controls.CloseUpEventHandler(this.edDateTo_CloseUp);
             // 
             // label2
             // 
