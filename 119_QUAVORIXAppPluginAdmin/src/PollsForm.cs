@@ -132,6 +132,11 @@ namespace QUAVORIX.App.Plugin.Admin
                 e.DrawDefault = true;
                 return;
             }
+            // A column with no width has no room for a bar.
+            if (e.Bounds.Width <= 0)
+            {
+                return;
+            }
             // The gradient spans the whole cell, so a longer bar reaches further into red.
             var brush = new LinearGradientBrush(e.Bounds, Color.Green, Color.Red, LinearGradientMode.Horizontal);
             try
