@@ -32,7 +32,9 @@ namespace QUAVORIX.App.Plugin.Admin
         }
         else {
           Bitmap bitmap = new Bitmap(new MemoryStream((byte[])recordPromoCat["bitmap_file"]));
+          Image oldImage = pbImage.Image;
           pbImage.Image = bitmap;
+          if (oldImage != null) oldImage.Dispose();
         }
       }
       else {
@@ -75,13 +77,13 @@ namespace QUAVORIX.App.Plugin.Admin
         byte[] bytes = new byte[stream.Length];
         stream.Read(bytes, 0, bytes.Length);
         stream.Close();
+        Bitmap bitmap = new Bitmap(new MemoryStream(bytes));
         recordCatalogue["bitmap_file"] = bytes;
         Crc32 crc32 = new Crc32();
         crc32.Update(bytes);
         // The modulo keeps the checksum between 0 and 999,999,998; for example, 4,000,000,000 is
         // stored as 4.
         recordCatalogue["file_crc"] = crc32.Value % 999999999;
-        Bitmap bitmap = new Bitmap(new MemoryStream(bytes));
         pbImage.Image = bitmap;
       }
     }
