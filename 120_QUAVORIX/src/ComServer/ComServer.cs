@@ -264,6 +264,7 @@ namespace QUAVORIX.ComServer
 				{
 					string realServerUrl = serverUri.Substring(0, serverUri.IndexOf(":", StringComparison.Ordinal));
 					channel = ChannelHelper.CreateClientChannel(realServerUrl, compressed, timeout);
+					factory = null;
 				}
 				else
 				{
@@ -285,6 +286,7 @@ namespace QUAVORIX.ComServer
 	{
 		private readonly IComServer server;
 		private readonly string dbAlias;
+		private readonly ChannelFactory<IComServer> factory;
 
 		public Session(string dbAlias, string serverUri, ChannelFactory<IComServer> factory)
 		{
@@ -295,6 +297,7 @@ namespace QUAVORIX.ComServer
 			}
 			else if (factory != null)
 			{
+				this.factory = factory;
 				server = factory.CreateChannel();
 			}
 			else
@@ -307,6 +310,17 @@ namespace QUAVORIX.ComServer
 
 		public void Disconnect()
 		{
+			ICommunicationObject channelObject = server as ICommunicationObject;
+			if (channelObject != null)
+			{
+				try { channelObject.Close(); }
+				catch (Exception) { channelObject.Abort(); }
+			}
+			if (factory != null)
+			{
+				try { factory.Close(); }
+				catch (Exception) { factory.Abort(); }
+			}
 		}
 
 		public int ExecuteNonQuery(string sql)
