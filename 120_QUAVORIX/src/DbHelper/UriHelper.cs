@@ -165,7 +165,7 @@ namespace QUAVORIX.DbHelper
         {
             var result = connectionString;
 
-            if (oldProtocol != newProtocol)
+            if (oldProtocol != newProtocol && !string.IsNullOrWhiteSpace(newProtocol))
             {
                 // Adding '@' first gives the insert below a point to attach the new scheme to.
                 if (!result.Contains("@"))
@@ -218,7 +218,7 @@ namespace QUAVORIX.DbHelper
 
         /// <summary>
         /// An empty oldPort means a port is added in front of the path; an empty newPort means
-        /// ":oldPort" is removed. Both forms do plain text replacement on the lowercased string.
+        /// ":oldPort" is removed by plain text replacement on the lowercased string.
         /// </summary>
         public static string ReplacePort(string connectionString, string oldPort, string newPort)
         {
@@ -237,7 +237,8 @@ namespace QUAVORIX.DbHelper
                     }
                     else
                     {
-                        result = result.ToLower().Replace(oldUrl, ":" + newPort + oldUrl);
+                        result = result.ToLower();
+                        result = result.Insert(result.IndexOf("/", result.IndexOf("://") + 3), ":" + newPort);
                     }
                 }
                 else if (string.IsNullOrWhiteSpace(newPort) && !string.IsNullOrWhiteSpace(oldPort))
@@ -330,14 +331,14 @@ namespace QUAVORIX.DbHelper
             if (oldUrl != newUrl)
             {
                 // When there was no path, a leading slash is added before appending. When the new
-                // path is empty, the last '/' is dropped before the old path is replaced with "".
+                // path is empty, the '/' before the path is dropped before the old path is replaced with "".
                 if (string.IsNullOrWhiteSpace(oldUrl))
                 {
                     newUrl = "/" + newUrl; 
                 }
                 else if (string.IsNullOrWhiteSpace(newUrl))
                 {
-                    result = result.Remove(connectionString.LastIndexOf("/"), 1);
+                    result = result.Remove(result.IndexOf("/", result.IndexOf("://") + 3), 1);
                 }
 
                 if (string.IsNullOrWhiteSpace(oldUrl))
@@ -346,7 +347,12 @@ namespace QUAVORIX.DbHelper
                 }
                 else
                 {
-                    result = result.ToLower().Replace(oldUrl.ToLower(), newUrl);
+                    result = result.ToLower();
+                    var posUrl = result.LastIndexOf(oldUrl.ToLower(), StringComparison.Ordinal);
+                    if (posUrl >= 0)
+                    {
+                        result = result.Remove(posUrl, oldUrl.Length).Insert(posUrl, newUrl);
+                    }
                 }
             }
             return result;
