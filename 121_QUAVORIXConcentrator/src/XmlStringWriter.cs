@@ -30,7 +30,7 @@ namespace  QUAVORIX.Concentrator
       {
         output = "";
       }
-      else if (o is double)
+      else if (o is double || o is float)
         output = Convert.ToDecimal(o).ToString("########0.00####", NumberFormatInfo.InvariantInfo);
       else if (o is decimal)
         output = ((decimal)o).ToString("########0.00####", NumberFormatInfo.InvariantInfo);
@@ -198,6 +198,10 @@ namespace  QUAVORIX.Concentrator
         this.WriteField(fieldName, Convert.ToDecimal(fieldValue));
       else if (fieldValue is DateTime)
         this.WriteField(fieldName, Convert.ToDateTime(fieldValue));
+      else if (fieldValue is bool)
+        this.WriteField(fieldName, (bool)fieldValue);
+      else if (fieldValue is byte[])
+        this.WriteField(fieldName, (byte[])fieldValue);
       else
         this.WriteField(fieldName, fieldValue.ToString());
     }
