@@ -14,12 +14,11 @@ namespace QUAVORIX.Core.Configuration.Ini.Internal
         }
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            // Any string other than YES or Y, case-insensitive, gives false; "true" also gives
-            // false here.
+            // YES, Y or TRUE, case-insensitive, gives true; any other string gives false.
             var str = (value as string)?.ToUpper();
             if (str != null)
             {
-                return str == "YES" || str == "Y";
+                return str == "YES" || str == "Y" || (bool.TryParse(str, out var parsed) && parsed);
             }
             return base.ConvertFrom(context, culture, value);
         }
