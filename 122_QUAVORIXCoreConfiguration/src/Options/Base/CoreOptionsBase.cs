@@ -195,7 +195,10 @@ namespace QUAVORIX.Core.Configuration.Options.Base
         {
             // Add throws on a duplicate key before any property is touched; the indexer setter
             // overwrites instead.
-            RawOptions.Add(key, value);
+            if (key != nameof(OptionDescription) && key != nameof(OptionIdentifier))
+            {
+                RawOptions.Add(key, value);
+            }
             SetPropertyValue(key, value);
         }
 
@@ -208,7 +211,10 @@ namespace QUAVORIX.Core.Configuration.Options.Base
 
         public void Add(KeyValuePair<string, string> item)
         {
-            RawOptions.Add(item.Key, item.Value);
+            if (item.Key != nameof(OptionDescription) && item.Key != nameof(OptionIdentifier))
+            {
+                RawOptions.Add(item.Key, item.Value);
+            }
             SetPropertyValue(item.Key, item.Value);
         }
 
