@@ -85,9 +85,9 @@ namespace QUAVORIX.Core.Configuration.Options.Base
         public static bool operator !=(Trackable<T> a, T b)
         {
             if (a is null)
-                return false;
+                return true;
 
-            return a.Value?.Equals(b) == false;
+            return a.Value?.Equals(b) != true;
         }
 
         public static implicit operator Trackable<T>(T val)
@@ -103,6 +103,6 @@ namespace QUAVORIX.Core.Configuration.Options.Base
             return val.Value;
         }
 
-        public override string ToString() => Value.ToString();
+        public override string ToString() => Value?.ToString() ?? string.Empty;
     }
 }
