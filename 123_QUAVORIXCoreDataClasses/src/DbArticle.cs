@@ -483,13 +483,13 @@ namespace QUAVORIX.Core.DataClasses
                             if (a_ca.Match(ca))
                             {
                                 custAttrMatched++;
+                                break;
                             }
                         }
                     }
                 }
-                // Counts every attribute pair that matches, so an attribute matched by several
-                // article attributes is counted more than once; with no attributes to check the
-                // result is true.
+                // Counts each filter attribute once when any article attribute matches it; with
+                // no attributes to check the result is true.
                 result = custAttrMatched == custAttrToCheck;
                 return result;
             }
@@ -534,6 +534,7 @@ namespace QUAVORIX.Core.DataClasses
                             if (a_ca.Match(ca))
                             {
                                 custAttrMatched++;
+                                break;
                             }
                         }
                     }
