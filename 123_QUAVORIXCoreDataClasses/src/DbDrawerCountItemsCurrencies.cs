@@ -50,11 +50,11 @@ namespace QUAVORIX.Core.DataClasses
         }
 
         /// <summary>
-        /// Uses ID, although Equals does not compare it, so equal rows can hash differently.
+        /// Uses the parent item and CountID, the same fields that Equals compares.
         /// </summary>
         public override int GetHashCode()
         {
-            return ID;
+            return unchecked(DrawerCountItemID * 397) ^ CountID;
         }
     }
 }
