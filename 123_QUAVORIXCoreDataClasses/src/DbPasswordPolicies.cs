@@ -474,9 +474,11 @@ namespace QUAVORIX.Core.DataClasses
                 pw = genPwBuilder.ToString();
                 if (pw.Length < this.PasswordLength)
                 {
-                    // Padding repeats one random digit until the length is reached. Example:
-                    // length 8 with 5 class characters adds 3 copies of the same digit.
-                    pw = pw.PadLeft(this.PasswordLength, CreateRandomString(1, NUMERIC_CHARSET).First());
+                    // Padding adds random letters and digits until the length is reached. Example:
+                    // length 8 with 5 class characters adds 3 random characters.
+                    pw += CreateRandomString(
+                        this.PasswordLength - pw.Length,
+                        NUMERIC_CHARSET + ALPHANUMERIC_CHARSET + UPPER_ALPHANUMERIC_CHARSET);
                 }
 
                 // Random reordering by ordering on fresh GUIDs, so the classes are not grouped in
