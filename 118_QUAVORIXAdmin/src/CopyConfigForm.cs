@@ -1036,7 +1036,7 @@ namespace QUAVORIX.Admin
             string schedulingTableName = null;
             string schedulingTranslationTableName = null;
 
-            if (Globals.Server.TableExists(Globals.DbAlias, "POPENH_KEYS_SCHEDULING"))
+            if ((popupType == 8 || popupType == 10) && Globals.Server.TableExists(Globals.DbAlias, "POPENH_KEYS_SCHEDULING"))
             {
                 schedulingTableName = "POPENH_KEYS_SCHEDULING";
                 schedulingTranslationTableName = "LAN_POPENH_KEYS_SCHED";
@@ -1161,8 +1161,8 @@ namespace QUAVORIX.Admin
 
                 // A filter is built only when some layers are unchecked. If all are checked, the
                 // condition stays empty and every layer is copied. If none are checked, the count
-                // is 0, which is below the item count. The loop then appends nothing, and trimming
-                // the last character removes the opening parenthesis, not a comma.
+                // is 0, which is below the item count. The loop then appends nothing, and the
+                // filter becomes IN (NULL), which matches no row.
                 if (sourceLayers.Count < this.clbLayers.Items.Count)
                 {
                     StringBuilder sbLayers = new StringBuilder(" AND LAYER_NUM IN (");
@@ -1176,10 +1176,18 @@ namespace QUAVORIX.Admin
                         sbLayers.Append(sourceLayers[i].ToString() + ",");
                         sbTransLayers.Append(sourceLayers[i].ToString() + ",");
                     }
-                    // Drops the trailing comma left by the loop above.
-                    sbLayers.Length = sbLayers.Length - 1;
+                    if (sourceLayers.Count > 0)
+                    {
+                        // Drops the trailing comma left by the loop above.
+                        sbLayers.Length = sbLayers.Length - 1;
+                        sbTransLayers.Length = sbTransLayers.Length - 1;
+                    }
+                    else
+                    {
+                        sbLayers.Append("NULL");
+                        sbTransLayers.Append("NULL");
+                    }
                     sbLayers.Append(") ");
-                    sbTransLayers.Length = sbTransLayers.Length - 1;
                     sbTransLayers.Append(") ");
 
                     layersConditionSql = sbLayers.ToString();
