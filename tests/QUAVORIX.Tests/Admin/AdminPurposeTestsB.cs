@@ -664,6 +664,30 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AConfigurationWithMoreColumnsShowsThemAfterAnother()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				string row = "<Grouping>Till</Grouping><Type>Printer</Type><Information1>COM1</Information1><Information2>9600</Information2>";
+				int first = Insert("admin_configuration_log", "terminal_name, last_update_timestamp, configuration_data", "'TESTPC1', CURRENT_TIMESTAMP, '<config><item>" + row + "</item></config>'");
+				int second = Insert("admin_configuration_log", "terminal_name, last_update_timestamp, configuration_data", "'TESTPC2', CURRENT_TIMESTAMP, '<config><item>" + row + "<Information3>Epson</Information3></item></config>'");
+				var form = Open<AdminConfigurationsForm>(mainForm);
+				List<int> listed = Search(form);
+				var search = Control<GridView>(form, "vwSearch");
+				var view = Control<GridView>(form, "vwConfiguration");
+				foreach (int id in new[] { first, second })
+				{
+					search.ClearSelection();
+					search.FocusedRowHandle = listed.IndexOf(id);
+					search.SelectRow(search.FocusedRowHandle);
+				}
+				Assert.Equal(second, form.dbController.SelectedRecords.GetRecord(0).ID);
+				Assert.Equal("Epson", view.GetRowCellDisplayText(0, view.Columns["Information3"]));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
 		public void SearchFieldsToShowKeepAShowChoice()
 		{
 			AdminTestHost.Execute("DELETE FROM customer_show_fields");
