@@ -489,6 +489,32 @@ namespace QUAVORIX.Tests
 			}, "bitmaps");
 		}
 
+		/// <summary>A bitmap the chooser's list is moved to (as the arrow keys do, without a click) and confirmed with OK is the one chosen.</summary>
+		[Fact]
+		public void TheBitmapMovedToAndConfirmedIsChosen()
+		{
+			WithAdmin(mainForm =>
+			{
+				var png = new System.IO.MemoryStream();
+				new Bitmap(8, 8).Save(png, System.Drawing.Imaging.ImageFormat.Png);
+				int id = Convert.ToInt32(Scalar("SELECT get_unique_key('BITMAPS') FROM dual"));
+				AdminTestHost.Execute("INSERT INTO bitmaps (id, code, description, bitmap_file, layer_image, button_image, transparent) VALUES (" + id + ", 'PA1', '" + Marker + " floor', decode('" + BitConverter.ToString(png.ToArray()).Replace("-", "") + "', 'hex'), 1, 0, 0)");
+				using (var chooser = new ChooseBitmapForm())
+				{
+					var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(chooser, "vwImages");
+					chooser.Shown += (sender, e) => chooser.BeginInvoke((Action)(() =>
+					{
+						view.FocusedRowHandle = Enumerable.Range(0, view.DataRowCount).Single(h => Equals(((DbDataRecord)view.GetDataRow(h)[0])["ID"], id));
+						Field<SimpleButton>(chooser, "btnOK").PerformClick();
+					}));
+					AdminTestHost.Claim = f => f == chooser;
+					try { Assert.Equal(DialogResult.OK, chooser.GetBitmap(new Point(10, 10), DBNull.Value, true, false, true, 0)); }
+					finally { AdminTestHost.Claim = null; }
+					Assert.Equal(id, chooser.SelectedImageID);
+				}
+			}, "bitmaps");
+		}
+
 		[Fact]
 		public void SupplementsGridLoadsTheSeedSupplement()
 		{
