@@ -406,7 +406,7 @@ namespace QUAVORIX.Admin
                     offset = index + xmlSplitter.Length;
                 }
             }
-            while (index > 0);
+            while (index >= 0);
 
             return toReturn;
         }
