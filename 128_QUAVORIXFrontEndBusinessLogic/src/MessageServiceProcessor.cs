@@ -458,7 +458,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     result.Add(message.Substring(posi, len - posi));
                     posi = len + xmlSplitter.Length;
                 }
-            } while (len > 0);
+            } while (len >= 0);
 
             return result;
         }
