@@ -87,9 +87,9 @@ namespace QUAVORIX.Admin
       //update ReadOnlyPermissionProfile macro
       string readOnlyVisibility = SqlParser.Macros["ReadOnlyVisibility"];
       string readOnlyPermissionProfile;
-      // With no level filter and no visibility macro, a constant '0' READONLY column keeps the
+      // With no visibility macro, a constant '0' READONLY column keeps the
       // search statement's column list the same.
-      if (string.IsNullOrEmpty(profilesLevel) && string.IsNullOrEmpty(readOnlyVisibility))
+      if (string.IsNullOrEmpty(readOnlyVisibility))
       {
         readOnlyPermissionProfile = " CAST('0' AS VARCHAR(1)) AS READONLY ";
       }
@@ -691,6 +691,8 @@ namespace QUAVORIX.Admin
         catch (Exception ex)
         {
           Trace.Trc("Error in copy field permissions: {0}", ex.Message);
+          QUAVORIXMessageBox.Show(this, Trl.T("Error in copy field permissions"), Trl.T("Copy field permissions"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          return false;
         }
       }
       return true;
