@@ -173,7 +173,7 @@ namespace QUAVORIX.Admin
                 {
                     DbDataRecord bitmap = bitmaps.GetRecordByID(Convert.ToInt32(record["bitmap_id"]));
                     // Copies the stored image into a new Bitmap for the button.
-                    button.Image = new Bitmap((System.Drawing.Image)(Bitmap)bitmap["IMAGE"]);
+                    button.Image = (bitmap?["IMAGE"] is Bitmap image) ? new Bitmap(image) : null;
                     button.ImagePosition = (ImgPosition)Enum.Parse(typeof(ImgPosition), record["bitmap_position"].ToString());
                 }
 
