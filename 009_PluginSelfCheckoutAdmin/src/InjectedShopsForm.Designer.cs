@@ -127,6 +127,17 @@ namespace Plugin.SelfCheckout.Admin
                         file.Read(buffer, 0, buffer.Length);
                         file.Close();
 
+                        System.Drawing.Bitmap image;
+                        try
+                        {
+                            image = new System.Drawing.Bitmap(new System.IO.MemoryStream(buffer));
+                        }
+                        catch (ArgumentException)
+                        {
+                            QUAVORIXMessageBox.Show(Trl.T("Operation aborted: the selected file is not a valid image"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
+                        }
+
                         DataRow row;
                         if (this.vwShopSCOImages.DataRowCount > 0)
                         {
@@ -149,7 +160,6 @@ namespace Plugin.SelfCheckout.Admin
 
                         row["FILE_CRC"] = (crc.Value % 999999999);
 
-                        System.Drawing.Bitmap image = new System.Drawing.Bitmap(new System.IO.MemoryStream(buffer));
                         this.pbshopSCOImage.Image = image;
                     }
                     break;
@@ -164,9 +174,10 @@ namespace Plugin.SelfCheckout.Admin
                         QUAVORIXMessageBox.Show(Trl.T("This operation can be performed only on a single record"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    if (this.vwShopSCOImages.DataRowCount > 0)
+                    DataRow focusedRow = this.vwShopSCOImages.GetDataRow(this.vwShopSCOImages.FocusedRowHandle);
+                    if (focusedRow != null)
                     {
-                        this.vwShopSCOImages.GetDataRow(0).Delete();
+                        focusedRow.Delete();
                     }
                     this.pbshopSCOImage.Image = null;
                     break;
@@ -183,14 +194,21 @@ namespace Plugin.SelfCheckout.Admin
 
         private void SetImageFromRow(DataRow row)
         {
+            System.Drawing.Image previous = this.pbshopSCOImage.Image;
             if (row == null || row["BITMAP_FILE"] == DBNull.Value)
             {
                 this.pbshopSCOImage.Image = null;
-                return;
             }
-            byte[] bitmapData = (byte[])row["BITMAP_FILE"];
-            System.Drawing.Bitmap image = new System.Drawing.Bitmap(new System.IO.MemoryStream(bitmapData));
-            this.pbshopSCOImage.Image = image;
+            else
+            {
+                byte[] bitmapData = (byte[])row["BITMAP_FILE"];
+                System.Drawing.Bitmap image = new System.Drawing.Bitmap(new System.IO.MemoryStream(bitmapData));
+                this.pbshopSCOImage.Image = image;
+            }
+            if (previous != null)
+            {
+                previous.Dispose();
+            }
         }
 
         private bool dbController_CheckUserInput()
