@@ -222,7 +222,7 @@ namespace Plugin.PointsManagement.Admin
             // Each action row is checked in turn. Every missing value is flagged on its own row
             // with SetColumnError, and msg keeps only the last message found. The save is refused
             // below if any message was set.
-            for (int i = 0; i < vwPromotionActions.RowCount-1; i++)
+            for (int i = 0; i < vwPromotionActions.DataRowCount; i++)
             {
                 DataRow r = vwPromotionActions.GetDataRow(i);
                 int ActivationAction = SafeConvert.ToInt32(r["ACTIVATION_ACTION"]);
@@ -351,7 +351,7 @@ namespace Plugin.PointsManagement.Admin
             // not an earn action gets the error, and the loop stops there.
             if (wasEarnPointsAction && wasUsePointsAction)
             {
-                for (int i = 0; i < vwPromotionActions.RowCount - 1; i++)
+                for (int i = 0; i < vwPromotionActions.DataRowCount; i++)
                 {
                     DataRow r = vwPromotionActions.GetDataRow(i);
                     int ActivationAction = SafeConvert.ToInt32(r["ACTIVATION_ACTION"]);
