@@ -207,10 +207,12 @@ namespace QUAVORIX.Admin
                 return;
             }
             int transactionId = SafeConvert.ToInt32(this.dbController.SelectedRecords.GetRecord(0)["id"]);
-            PrintReceiptForm printReceiptForm = new PrintReceiptForm();
-            printReceiptForm.TransactionID = transactionId;
-            printReceiptForm.Setup(job, Admin.DefaultInvoiceCopies);
-            printReceiptForm.ShowDialog(this);
+            using (PrintReceiptForm printReceiptForm = new PrintReceiptForm())
+            {
+                printReceiptForm.TransactionID = transactionId;
+                printReceiptForm.Setup(job, Admin.DefaultInvoiceCopies);
+                printReceiptForm.ShowDialog(this);
+            }
         }
 
         /// <summary>
