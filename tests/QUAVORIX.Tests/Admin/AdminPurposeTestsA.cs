@@ -439,6 +439,25 @@ namespace QUAVORIX.Tests
 			}, "report_ss_sched_groups");
 		}
 
+		/// <summary>
+		/// The outline of two table pieces laid side by side from the hall's origin, and of the same
+		/// pieces while the right one is dragged below the left: four corners each, none missing.
+		/// </summary>
+		[Fact]
+		public void ATablesOutlineFromTheOriginAndWhileAPieceMovesHasItsFourCorners()
+		{
+			var left = new ImageRectangle(new Rectangle(0, 0, 40, 40));
+			var right = new ImageRectangle(new Rectangle(40, 0, 40, 40));
+			var pieces = new List<ImageRectangle> { left, right };
+			bool invalid;
+			Point[] outline = TablePolygon.GetPolygon(out invalid, null, Rectangle.Empty, null, pieces);
+			Assert.False(invalid);
+			Assert.Equal(new[] { "0,0", "0,40", "80,0", "80,40" }, outline.Select(p => p.X + "," + p.Y).Distinct().OrderBy(p => p));
+			outline = TablePolygon.GetPolygon(out invalid, right, new Rectangle(0, 40, 40, 40), null, pieces);
+			Assert.False(invalid);
+			Assert.Equal(new[] { "0,0", "0,80", "40,0", "40,80" }, outline.Select(p => p.X + "," + p.Y).Distinct().OrderBy(p => p));
+		}
+
 		/// <summary>A simple table icon dragged onto the seed's hall is placed there as a new table and stored.</summary>
 		[Fact]
 		public void ADraggedTableIsPlaced()
