@@ -606,6 +606,45 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// A UOM size typed with its factor left empty: Update refuses it with the form's message and
+		/// stores nothing.
+		/// </summary>
+		[Fact]
+		public void AUnitWithAnEmptyFactorIsRefusedWithTheFormsMessage()
+		{
+			string tag = "U" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			AdminTestHost.Connect();
+			try
+			{
+				WithForm<UOMsForm>((host, mainForm, form) =>
+				{
+					Click(mainForm, "Insert");
+					Type(Editor<DbTextEdit>(form, "edCode"), tag);
+					Type(Editor<DbTextEdit>(form, "edDescription"), tag);
+					var grid = Editor<DbGrid>(form, "grdUOMUnits");
+					var view = (GridView)grid.MainView;
+					AdminTestHost.AllControls(grid).OfType<DataGridView>().Single().Focus();
+					foreach (string value in new[] { "Small", "Small" }) // description, printed description; the factor is left empty
+					{
+						SendKeys.SendWait("{F2}");
+						Application.DoEvents();
+						Type(view.ActiveEditor, value);
+						Tab(view);
+					}
+					Assert.Equal("FACTOR", view.FocusedColumn.FieldName);
+					Click(mainForm, "Update");
+					Assert.Equal(new[] { "The UOM factor value must be more than zero" }, host.Messages);
+				});
+				Assert.Equal(0L, Convert.ToInt64(AdminTestHost.Scalar("SELECT COUNT(*) FROM uom_groups WHERE code = '" + tag + "'")));
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM uom_units WHERE uom_group_id IN (SELECT id FROM uom_groups WHERE code = '" + tag + "')");
+				AdminTestHost.Execute("DELETE FROM uom_groups WHERE code = '" + tag + "'");
+			}
+		}
+
 		[Fact]
 		public void TheLastListedShopTypeDeletedLeavesTheOtherListedAndTheListClickable()
 		{
