@@ -364,6 +364,30 @@ namespace QUAVORIX.Tests
 			Assert.Empty(host.Messages);
 		}
 
+		/// <summary>Unchecking the multiple country system clears the stored time zone at the save.</summary>
+		[Fact]
+		public void LeavingTheMultipleCountrySystemClearsTheTimeZone()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("UPDATE system_parameters SET multi_country = 1, timezone = 'UTC' WHERE id = 0");
+			try
+			{
+				var host = Session((mainForm, h) =>
+				{
+					var parameters = Open<SystemParametersForm>(mainForm);
+					Control<DbCheckEdit>(parameters, "cbMultiCountry").Checked = false; // as a click on it
+					((DevExpress.XtraEditors.ComboBoxEdit)parameters.Controls.Find("cbSaleTypes", true).Single()).SelectedIndex = 0; // the RT printer plug-in's sale type, as a user picks it
+					Assert.True(parameters.ActionUpdate(), "SystemParametersForm did not save: " + string.Join(" | ", h.Messages));
+					Assert.Equal("", Convert.ToString(Scalar("SELECT timezone FROM system_parameters WHERE id = 0")));
+				});
+				Assert.Empty(host.Messages);
+			}
+			finally
+			{
+				AdminTestHost.Execute("UPDATE system_parameters SET multi_country = 0, timezone = NULL WHERE id = 0");
+			}
+		}
+
 		[Fact]
 		public void SystemParametersAndPersistenceParametersAreSaved()
 		{
