@@ -169,7 +169,7 @@ namespace QUAVORIX.DbHelper
         public static string ReplaceProtocol(string connectionString, string oldProtocol, string newProtocol)
         {
             var newConnectionString = connectionString;
-            if (oldProtocol != newProtocol)
+            if (oldProtocol != newProtocol && !string.IsNullOrWhiteSpace(newProtocol))
             {
                 if (!newConnectionString.Contains("@"))
                 {
@@ -232,7 +232,8 @@ namespace QUAVORIX.DbHelper
                     }
                     else
                     {
-                        newConnectionString = newConnectionString.ToLower().Replace(urlWithoutPort, ":" + newPort + urlWithoutPort);
+                        newConnectionString = newConnectionString.ToLower();
+                        newConnectionString = newConnectionString.Insert(newConnectionString.IndexOf("/", newConnectionString.IndexOf("://") + 3), ":" + newPort);
                     }
                 }
                 else if (string.IsNullOrWhiteSpace(newPort) && !string.IsNullOrWhiteSpace(oldPort))
@@ -321,9 +322,9 @@ namespace QUAVORIX.DbHelper
                 if (string.IsNullOrWhiteSpace(oldUrl)) newUrl = "/" + newUrl;
                 else if (string.IsNullOrWhiteSpace(newUrl))
                 {
-                    // When the path is cleared, the last '/' is removed here and the old path text
-                    // is removed by the Replace below.
-                    newConnectionString = newConnectionString.Remove(connectionString.LastIndexOf("/"), 1);
+                    // When the path is cleared, the '/' before the path is removed here and the old
+                    // path text is removed below.
+                    newConnectionString = newConnectionString.Remove(newConnectionString.IndexOf("/", newConnectionString.IndexOf("://") + 3), 1);
                 }
                 
                 if (string.IsNullOrWhiteSpace(oldUrl))
@@ -332,7 +333,12 @@ namespace QUAVORIX.DbHelper
                 }
                 else
                 {
-                    newConnectionString = newConnectionString.ToLower().Replace(oldUrl.ToLower(), newUrl);
+                    newConnectionString = newConnectionString.ToLower();
+                    var posUrl = newConnectionString.LastIndexOf(oldUrl.ToLower(), StringComparison.Ordinal);
+                    if (posUrl >= 0)
+                    {
+                        newConnectionString = newConnectionString.Remove(posUrl, oldUrl.Length).Insert(posUrl, newUrl);
+                    }
                 }
             }
 
