@@ -408,11 +408,11 @@ namespace QUAVORIX.FrontEnd.DataClasses
         }
 
         /// <summary>
-        /// The hash comes from the base class, not from the fields Equals compares.
+        /// Uses the parent item and CountID, the same fields that Equals compares.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked(this.DrawerCountItemID * 397) ^ this.CountID;
         }
     }
 
