@@ -83,7 +83,7 @@ namespace QUAVORIX.Admin
 				lblSiretNumber.Visible =
 				edSiretNumber.Visible =
 				lblNAFNumber.Visible =
-				edNAFNumber.Visible = grpCashFlows.Visible = true;
+				edNAFNumber.Visible = true;
 
                 lblDefaultVat.Enabled =
 				cbDefaultVat.Enabled =
@@ -164,7 +164,7 @@ namespace QUAVORIX.Admin
 		{
 			if(sender == edtCashFlowYearDay)
 			{
-				if(edtCashFlowYearDay.Text != "")
+				if(edtCashFlowYearDay.Text != "" && !(edtCashFlowYearDay.DateTime.Month == 2 && edtCashFlowYearDay.DateTime.Day == 29))
 				{
 					// Use year 1899 to avoid issues with February29
 					DateTime date = new DateTime(1899, edtCashFlowYearDay.DateTime.Month, edtCashFlowYearDay.DateTime.Day);
@@ -551,8 +551,12 @@ namespace QUAVORIX.Admin
                             // A purely numeric currency code is replaced by the description, since
                             // a number alone says little to the user.
                             e.DisplayText = (isNumber) ? currencyRow["description"].ToString() : currencyRow["code"].ToString();
-                            e.Graphics.FillRectangle(new SolidBrush(e.Appearance.BackColor), e.Bounds);
-                            e.Graphics.DrawString(e.DisplayText, e.Appearance.Font, new SolidBrush(e.Appearance.ForeColor), e.Bounds);
+                            using (SolidBrush backBrush = new SolidBrush(e.Appearance.BackColor))
+                            using (SolidBrush foreBrush = new SolidBrush(e.Appearance.ForeColor))
+                            {
+                                e.Graphics.FillRectangle(backBrush, e.Bounds);
+                                e.Graphics.DrawString(e.DisplayText, e.Appearance.Font, foreBrush, e.Bounds);
+                            }
                             e.Handled = true;
                             return;
                         }
