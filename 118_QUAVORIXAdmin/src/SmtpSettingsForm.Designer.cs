@@ -198,7 +198,7 @@ namespace QUAVORIX.Admin
             // 
             this.edSMTPPasswordPrimaryConfirm.DbController = null;
             this.edSMTPPasswordPrimaryConfirm.DbFieldName = "";
-            this.edSMTPPasswordPrimaryConfirm.LabelControl = this.lblSMTPPasswordPrimary;
+            this.edSMTPPasswordPrimaryConfirm.LabelControl = this.lblSMTPPasswordPrimaryConfirm;
             this.edSMTPPasswordPrimaryConfirm.Location = new System.Drawing.Point(473, 82);
             this.edSMTPPasswordPrimaryConfirm.Margin = new System.Windows.Forms.Padding(2);
             this.edSMTPPasswordPrimaryConfirm.Name = "edSMTPPasswordPrimaryConfirm";
