@@ -183,7 +183,7 @@ namespace QUAVORIX.Admin
             if (dr == null) return;
             if ((dr["newpset_id"] != null) && (dr["newpset_id"] != System.DBNull.Value))
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.Gold), e.Bounds);
+                e.Graphics.FillRectangle(Brushes.Gold, e.Bounds);
             }
         }
 
