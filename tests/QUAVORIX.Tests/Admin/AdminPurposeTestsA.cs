@@ -264,6 +264,25 @@ namespace QUAVORIX.Tests
 				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners");
 		}
 
+		/// <summary>A shop's end of day cleared in its editor counts as midnight; 29 February picked as its yearly cashflow date leaves the stored day.</summary>
+		[Fact]
+		public void AClearedEndOfDayIsMidnightAndFebruary29LeavesTheYearlyCashflowDay()
+		{
+			WithAdmin(mainForm =>
+			{
+				ShopsForm shops = Open<ShopsForm>(mainForm);
+				shops.ActionInsert();
+				var endOfDay = Field<DbTimeEdit>(shops, "edEndOfDay");
+				endOfDay.EditValue = new DateTime(2000, 1, 1, 6, 0, 0);
+				endOfDay.EditValue = null;
+				Assert.Equal(0.0, Convert.ToDouble(Field<DbFieldRepository>(shops, "frEndOfDay").DbValue));
+				var yearDay = Field<DbFieldRepository>(shops, "frCashFlowYearDay");
+				yearDay.DbValue = 59;
+				Field<DbDateEdit>(shops, "edtCashFlowYearDay").EditValue = new DateTime(2024, 2, 29);
+				Assert.Equal(59, Convert.ToInt32(yearDay.DbValue));
+			});
+		}
+
 		[Fact]
 		public void ConfigureKeyboardOpensTheEditorOfASeedTemplate()
 		{

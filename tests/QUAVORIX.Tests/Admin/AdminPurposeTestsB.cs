@@ -271,6 +271,24 @@ namespace QUAVORIX.Tests
 			Assert.Empty(host.Messages);
 		}
 
+		/// <summary>A report template's till filter checked takes the shop filter with it; the shop filter unchecked drops both.</summary>
+		[Fact]
+		public void AReportTemplatesTillFilterTakesItsShopFilter()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var reports = Open<ReportTemplatesForm>(mainForm);
+				reports.ActionInsert();
+				var shop = Control<DbCheckEdit>(reports, "ckShopFilter");
+				var till = Control<DbCheckEdit>(reports, "ckTillFilter");
+				till.Checked = true;
+				Assert.True(shop.Checked);
+				shop.Checked = false;
+				Assert.False(till.Checked || shop.Checked);
+			});
+			Assert.Empty(host.Messages);
+		}
+
 		[Fact]
 		public void DistributionSetAndPluginSetAreSaved()
 		{
