@@ -568,6 +568,45 @@ namespace QUAVORIX.Tests
 			});
 		}
 
+		/// <summary>The supplements wizard's delete mode, with a supplement article chosen and its price left at 0, deletes only that supplement's rows.</summary>
+		[Fact]
+		public void TheSupplementsWizardDeletesOnlyTheChosenSupplement()
+		{
+			WithAdmin(mainForm =>
+			{
+				// Water on menu 1 takes extra cheese (6) and, written directly, coffee (2).
+				int id = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(id), 0) FROM supplements"));
+				AdminTestHost.Execute("INSERT INTO supplements (id, menu_id, article_id, pricelevel_id, supplement_id, price) VALUES (" + (id + 1) + ", 1, 1, 1, 6, 0.5), (" + (id + 2) + ", 1, 1, 1, 2, 0.5)");
+				SupplementsForm supplements = Open<SupplementsForm>(mainForm);
+				bool started = false;
+				AdminTestHost.Claim = f =>
+				{
+					if (!(f is SupplementsWizardDefinitionsForm wizard))
+						return false;
+					if (!started)
+					{
+						started = true;
+						foreach (var list in new[] { "ckListMenu", "ckListArticles" })
+						{
+							var clb = Field<DbBoundCheckedListBox>(wizard, list).CLB;
+							clb.SetItemChecked(clb.Items.Cast<CheckedListBoxItem>().ToList().FindIndex(i => ((DbCheckedListBox.ListboxItem)i.Value).ID == 1), true);
+						}
+						Field<DbSearchComboBox>(wizard, "cmbArticleSupplement").DbValue = 6;
+						Field<CheckEdit>(wizard, "chkDeleteRecords").Checked = true;
+						wizard.BeginInvoke(new Action(() => Field<SimpleButton>(wizard, "btnSave").PerformClick())); // in the wizard's own loop, as a click
+					}
+					return true;
+				};
+				try
+				{
+					Field<SimpleButton>(supplements, "btnWizard").PerformClick();
+				}
+				finally { AdminTestHost.Claim = null; }
+				Assert.True(shown.RemoveAll(m => m.Contains("There are 1 records to be deleted")) == 1, string.Join(" | ", shown));
+				Assert.Equal("2", Convert.ToString(Scalar("SELECT string_agg(CAST(supplement_id AS varchar), ',') FROM supplements WHERE article_id = 1")));
+			}, "DELETE FROM supplements WHERE article_id = 1");
+		}
+
 		[Fact]
 		public void ANewCustomAttributeCategoryIsEnteredAndTheDietaryOnesStayLocked()
 		{
