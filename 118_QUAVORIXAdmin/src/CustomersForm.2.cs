@@ -84,7 +84,7 @@ namespace QUAVORIX.Admin
                     string visId = cbVisibilityCriteria.DbValue?.ToString() ?? "0";
                     if (Convert.ToInt32(visId) > 0
                         && VisibilityAnalyser.GetCompatibleVisibilities(visId) != ""
-                        && !System.Text.RegularExpressions.Regex.IsMatch(VisibilityAnalyser.GetCompatibleVisibilities(visId), @"\b" + tmp["visibility_criteria_id"].ToString() + @"\b"))
+                        && !VisibilityAnalyser.VisibilityCompatibilityCheck(Convert.ToInt32(tmp["visibility_criteria_id"]), Convert.ToInt32(visId)))
                     {
                         QUAVORIXMessageBox.Show(this, Trl.T("The customer company is not compatible with the customer visibility"),
                             Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -101,7 +101,7 @@ namespace QUAVORIX.Admin
                     string visId = cbVisibilityCriteria.DbValue?.ToString() ?? "0";
                     if (Convert.ToInt32(visId) > 0
                         && VisibilityAnalyser.GetCompatibleVisibilities(visId) != ""
-                        && !System.Text.RegularExpressions.Regex.IsMatch(VisibilityAnalyser.GetCompatibleVisibilities(visId), @"\b" + tmp["visibility_criteria_id"].ToString() + @"\b"))
+                        && !VisibilityAnalyser.VisibilityCompatibilityCheck(Convert.ToInt32(tmp["visibility_criteria_id"]), Convert.ToInt32(visId)))
                     {
                         QUAVORIXMessageBox.Show(this, Trl.T("The customer macro is not compatible with the customer visibility"),
                             Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -118,7 +118,7 @@ namespace QUAVORIX.Admin
                     string visId = cbVisibilityCriteria.DbValue?.ToString() ?? "0";
                     if (Convert.ToInt32(visId) > 0
                         && VisibilityAnalyser.GetCompatibleVisibilities(visId) != ""
-                        && !System.Text.RegularExpressions.Regex.IsMatch(VisibilityAnalyser.GetCompatibleVisibilities(visId), @"\b" + tmp["visibility_criteria_id"].ToString() + @"\b"))
+                        && !VisibilityAnalyser.VisibilityCompatibilityCheck(Convert.ToInt32(tmp["visibility_criteria_id"]), Convert.ToInt32(visId)))
                     {
                         QUAVORIXMessageBox.Show(this, Trl.T("The customer cost center is not compatible with the customer visibility"),
                             Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -138,7 +138,7 @@ namespace QUAVORIX.Admin
                         DbDataRecord tmp = Globals.SelectRecord("SELECT visibility_criteria_id FROM subsidies WHERE id = " + row["subsidy_id"]);
                         if (tmp != null && Convert.ToInt32(tmp["visibility_criteria_id"]) > 0
                             && VisibilityAnalyser.GetCompatibleVisibilities(visId) != ""
-                            && !System.Text.RegularExpressions.Regex.IsMatch(VisibilityAnalyser.GetCompatibleVisibilities(visId), @"\b" + tmp["visibility_criteria_id"].ToString() + @"\b"))
+                            && !VisibilityAnalyser.VisibilityCompatibilityCheck(Convert.ToInt32(tmp["visibility_criteria_id"]), Convert.ToInt32(visId)))
                         {
                             var errorMessage = Trl.T("The customer subsidy is not compatible with the customer visibility");
                             grdSubsidies.MyGrid.MainView.FocusedRowHandle = i;

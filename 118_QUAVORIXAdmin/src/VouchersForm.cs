@@ -176,11 +176,10 @@ namespace QUAVORIX.Admin {
         DbDataRecord drComp = Globals.SelectRecord ("SELECT visibility_criteria_id FROM companies WHERE id = " + System.Convert.ToInt64 (cbInvoiceCompany.DbValue).ToString ());
         if (drComp != null && System.Convert.ToInt32 (drComp ["visibility_criteria_id"]) > 0 && !(cbVisibilityCriteria.DbValue is DBNull)) {
           string visId = cbVisibilityCriteria.DbValue.ToString ();
-          // Compatibility is tested as text: the company's visibility id must appear inside the
-          // string GetCompatibleVisibilities returns for the voucher visibility. An empty string
-          // from that call counts as no restriction.
+          // The company's visibility must be one that the voucher visibility sees. An empty string
+          // from GetCompatibleVisibilities counts as no restriction.
           if (System.Convert.ToInt32 (visId) > 0 && VisibilityAnalyser.GetCompatibleVisibilities (visId) != "" &&
-            !System.Text.RegularExpressions.Regex.IsMatch (VisibilityAnalyser.GetCompatibleVisibilities (visId), @"\b" + drComp ["visibility_criteria_id"].ToString () + @"\b")) {
+            !VisibilityAnalyser.VisibilityCompatibilityCheck (System.Convert.ToInt32 (drComp ["visibility_criteria_id"]), System.Convert.ToInt32 (visId))) {
             QUAVORIXMessageBox.Show (this, Trl.T ("The invoiced company is not compatible with the voucher visibility"), Trl.T ("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
           }
