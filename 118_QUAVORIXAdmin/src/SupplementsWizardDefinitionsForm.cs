@@ -252,23 +252,11 @@ namespace QUAVORIX.Admin
                         {
                             var priceLevelId = ((DbCheckedListBox.ListboxItem)((DevExpress.XtraEditors.Controls.CheckedListBoxItem)priceLevel).Value).ID;
 
-                            if (CheckExistingConfiguration(articleId, menuId, validFrom, validTo, priceLevelId))
-                            {
-                                QUAVORIXMessageBox.Show(Trl.T("This configuration can not saved because already exists"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                return;
-                            }
-
                             cntRowsAFFECTED += InsertNewRecord(supplementId, priceArticle, supplement_Id, sql, menuId, articleId, priceLevelId);
                         }
                     }
                     else
                     {
-                        if (CheckExistingConfiguration(articleId, menuId, validFrom, validTo))
-                        {
-                            QUAVORIXMessageBox.Show(Trl.T("This configuration can not saved because already exists"), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            return;
-                        }
-
                         cntRowsAFFECTED += InsertNewRecord(supplementId, priceArticle, supplement_Id, sql, menuId, articleId);
                     }
                 }
