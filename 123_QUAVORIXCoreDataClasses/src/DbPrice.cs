@@ -163,9 +163,9 @@ namespace QUAVORIX.Core.DataClasses
                     decimal factor;
                     bool isPercent;
                     string plCode;
-                    // The return value is not checked. A formula that fails to parse runs with
-                    // factor 0 and no level code.
-                    ParsePriceFormula(price.Formula, out factor, out isPercent, out plCode);
+                    // A formula that fails to parse is not applied, and is logged as not
+                    // calculated.
+                    var parsed = ParsePriceFormula(price.Formula, out factor, out isPercent, out plCode);
                     bool set = false;
 
                     // Now find the correct pricelevel for that formula
@@ -174,7 +174,7 @@ namespace QUAVORIX.Core.DataClasses
                         // With no level code, the first price of the same unit on a different
                         // level is the base. With a code, the price on that level is the base. The
                         // base needs a nonzero Price or an OriginalPrice.
-                        if (checkPrice.UomUnitID == price.UomUnitID //Check if it is price for the same uow
+                        if (parsed && checkPrice.UomUnitID == price.UomUnitID //Check if it is price for the same uow
                             && (// Replacement: same plcode, Other !replacement (PL1 -> PL2): different plcode
                                 (plCode == null && checkPrice.pricelevelCode != price.pricelevelCode) || plCode == checkPrice.PricelevelCode)
                                 && (checkPrice.Price != 0 || checkPrice.OriginalPrice != null))
