@@ -434,6 +434,7 @@ namespace QUAVORIX.Core.DataClasses
                             // The accumulated shift is cut off at the next shift's opening, so the
                             // pair overlaps only at that instant and MergeShifts takes its
                             // intersection branch.
+                            var accumulatedClosingDate = accumulated.ClosingDate;
                             accumulated.ClosingDate = operatorGroup[i].OpeningDate;
                             DbShift mergedShiftUntilNow;
                             if (MergeShifts(operatorGroup.ToArray(), operatorGroup[i], ref accumulated, false, isEmptyDrawerCountDiscardable, out mergedShiftUntilNow) != MergeShiftResult.NotMerged)
@@ -449,6 +450,7 @@ namespace QUAVORIX.Core.DataClasses
                                 Trace.Log("Could not defragment shift: keeping original and proceeding on next");
                                 // On a failed merge the shift is listed separately and
                                 // accumulation continues, and the defragmented flag is still set.
+                                accumulated.ClosingDate = accumulatedClosingDate;
                                 defragmentedShiftList.Add(operatorGroup[i]);
                             }
                             defragmented = true; //We defragmented
@@ -829,7 +831,7 @@ namespace QUAVORIX.Core.DataClasses
             if (dbShift == null)
                 return -1;
 
-            // Open shifts sort first, then the newest opening date. Equal dates never return 0,
+            // Open shifts sort first, then the newest opening date. Equal dates return 0,
             // and a non-shift argument sorts after this one.
             if (this.Open && !dbShift.Open)
                 return -1;
@@ -839,6 +841,8 @@ namespace QUAVORIX.Core.DataClasses
 
             if (this.OpeningDate > dbShift.OpeningDate)
                 return -1;
+            else if (this.OpeningDate == dbShift.OpeningDate)
+                return 0;
             else
                 return 1;
         }
