@@ -18,14 +18,14 @@ namespace QUAVORIX.Core.DataClasses
 		/// </summary>
 		[DbField("withdrawal_id", IsReferenceField = true, IsUniqueKeyMember = true)]
 		public int WithdrawalID;
-		[DbField("payment_id")]
+		[DbField("payment_id", IsUniqueKeyMember = true)]
 		public int PaymentID;
 		/// <summary>
 		/// Zero stands for null in both optional references.
 		/// </summary>
-		[DbField("currency_id", Nullable = true, NullValue = 0)]
+		[DbField("currency_id", Nullable = true, NullValue = 0, IsUniqueKeyMember = true)]
 		public int CurrencyID;
-		[DbField("voucher_id", Nullable = true, NullValue = 0)]
+		[DbField("voucher_id", Nullable = true, NullValue = 0, IsUniqueKeyMember = true)]
 		public int VoucherID;
 		[DbField("insert_details")]
 		public bool InsertDetails;
