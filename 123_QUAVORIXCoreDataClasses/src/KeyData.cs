@@ -369,6 +369,7 @@ namespace QUAVORIX.Core.DataClasses
         public const int FuncForceDisconnectionFromP2P     = 915;
         public const int FuncConnectToP2P                  = 916;
         public const int ListDevicesInP2P                 = 917;
+        public const int FuncListDevicesInP2P             = ListDevicesInP2P;
 
         public const int FuncFiscalDeviceQuery        = 2001;
 
