@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Data;
 using System.Data.Common;
 
@@ -139,11 +140,13 @@ namespace QUAVORIX.DbHelper.DataExport {
 
             string SqlOracle= string.Format(@"
               SELECT uc.table_name AS source_table, 
-                (SELECT c.column_name FROM user_cons_columns c WHERE c.constraint_name = uc.constraint_name ) AS source_column, 
-                (SELECT c.TABLE_NAME FROM user_cons_columns c WHERE c.constraint_name = uc.r_constraint_name ) AS destination_table,
-                (SELECT c.column_name FROM user_cons_columns c WHERE c.constraint_name = uc.r_constraint_name ) AS destination_column, 
+                c.column_name AS source_column, 
+                r.TABLE_NAME AS destination_table,
+                r.column_name AS destination_column, 
                 uc.constraint_name as FK 
               FROM user_constraints uc
+                INNER JOIN user_cons_columns c ON c.constraint_name = uc.constraint_name
+                LEFT JOIN user_cons_columns r ON r.constraint_name = uc.r_constraint_name AND r.position = c.position
               WHERE uc.constraint_type = 'R' AND uc.table_name = UPPER('{0}')
               AND uc.constraint_name LIKE 'FK_%'", tablename);
             
@@ -499,7 +502,7 @@ namespace QUAVORIX.DbHelper.DataExport {
                     }
                 } catch(Exception) {
                     Trace.Trc("Error creating ColumnsSchema; ColumnName: {0}; ColumnSize: {1}; NumericPrecision: {2}; NumericScale: {3}; DataType: {4}; AllowDBNul: {5}",
-                        SafeConvert.ToString(ColumnName), ColumnName, SafeConvert.ToString(ColumnSize), SafeConvert.ToString(NumericPrecision), SafeConvert.ToString(NumericScale), SafeConvert.ToString(DataType), SafeConvert.ToString(AllowDBNul));
+                        SafeConvert.ToString(ColumnName), SafeConvert.ToString(ColumnSize), SafeConvert.ToString(NumericPrecision), SafeConvert.ToString(NumericScale), SafeConvert.ToString(DataType), SafeConvert.ToString(AllowDBNul));
                     throw;
                 }
             }
@@ -548,7 +551,7 @@ namespace QUAVORIX.DbHelper.DataExport {
                         retval = DBNull.Value;
                     } else if(IsString) {
                         string str = o.ToString();
-                        if(!IsClob && str.Length > StringSize) {
+                        if(!IsClob && ColumnSize.HasValue && str.Length > StringSize) {
                             str = str.Remove(StringSize);
                         }
                         retval = str;
@@ -570,13 +573,13 @@ namespace QUAVORIX.DbHelper.DataExport {
             if(!string.IsNullOrWhiteSpace(sql)) {
                 // find out if the selection clause has a where clause
                 if(sql.ToUpper().Contains("WHERE")) {
-                    // Only the all-lower and all-upper spellings are normalised; a mixed-case
-                    // "Where" passes the Contains check but gets no "1=2" condition.
-                    sql = sql.Replace("where", "WHERE");
+                    // Every spelling of "where" is normalised to upper case.
+                    sql = Regex.Replace(sql, "where", "WHERE", RegexOptions.IgnoreCase);
                     // Every WHERE gets "1=2 AND", so the query returns no rows and only its column
                     // structure, e.g. "SELECT a FROM t WHERE b=1" becomes "SELECT a FROM t WHERE
                     // 1=2 AND b=1".
                     retval = sql.Replace("WHERE", "WHERE 1=2 AND");
+                    retval = Regex.Replace(retval, @"\bOR\b", "OR 1=2 AND", RegexOptions.IgnoreCase);
 
                 } else if(sql.ToUpper().Contains("GROUP BY")) {
                     sql = sql.Replace("group by", "GROUP BY");
