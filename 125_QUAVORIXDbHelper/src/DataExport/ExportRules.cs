@@ -79,9 +79,14 @@ namespace QUAVORIX.DbHelper.DataExport {
             // Returns null when the name is blank, the file does not exist or its content is
             // blank.
             if(!string.IsNullOrWhiteSpace(filename) && File.Exists(filename)) {
-                string content = File.ReadAllText(filename);
-                if(!string.IsNullOrWhiteSpace(content)) {
-                    erules = content.FromStringXMLToObject<ExportRules>();
+                try {
+                    string content = File.ReadAllText(filename);
+                    if(!string.IsNullOrWhiteSpace(content)) {
+                        erules = content.FromStringXMLToObject<ExportRules>();
+                    }
+                } catch(Exception e) {
+                    erules = null;
+                    QUAVORIX.Core.Debug.Trace.LogException(e, "Error in ExportRules.Load() ");
                 }
             }
             return erules;
