@@ -47,7 +47,7 @@ namespace QUAVORIX.DbHelper.DataExport
             {
                 // The alias is prefixed to the condition text, so a rule's WhereClause must start
                 // with a column name of that table, e.g. "STATUS = 1" becomes "t1.STATUS = 1".
-                whereSql.AppendFormat("    {1}.{0}", originalWhereClauseToAdd.Trim(), tableAlias);
+                whereSql.AppendFormat("    ({1}.{0})", originalWhereClauseToAdd.Trim(), tableAlias);
             }
             if (!string.IsNullOrWhiteSpace(buildingWhereClause))
             {
@@ -146,8 +146,11 @@ namespace QUAVORIX.DbHelper.DataExport
                                     }
                                 }
 
-                                sql.AppendFormat("        ,{0} ", string.Join(", ", fkFields));
-                                sql.AppendLine();
+                                if (fkFields.Count > 0)
+                                {
+                                    sql.AppendFormat("        ,{0} ", string.Join(", ", fkFields));
+                                    sql.AppendLine();
+                                }
 
                                 // ADD THE JOIN ON SQL BUILDER
                                 sqlJoins.AppendFormat("   LEFT JOIN {0} fk{1} ON fk{1}.{2} = t1.{3} ", refernced.ReferencedTableName, iref, refernced.ReferencedFieldName, refernced.FieldName);
