@@ -193,6 +193,8 @@ namespace QUAVORIX.DbHelper.DataExport
                 if (copiedReference != null)
                 {
                     ReferencedTable = new TableRule(copiedReference.ReferencedTable);
+                    IsExcluded = copiedReference.IsExcluded;
+                    IsSimpleValue = copiedReference.IsSimpleValue;
 
                     if (copiedReference.Links != null)
                     {
