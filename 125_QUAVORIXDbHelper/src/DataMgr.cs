@@ -787,6 +787,7 @@ namespace QUAVORIX.DbHelper
 			var instance = new T();
 			string tableName = instance.GetTableName().ToLower();
 			RecordReader<T> recReader = GetRecordReader<T>("SELECT * FROM " + tableName, sourceDb);
+			bool transactionOpen = false;
 			try
 			{
 
@@ -870,6 +871,7 @@ namespace QUAVORIX.DbHelper
 
 
 				destinationDb.BeginTransaction();
+				transactionOpen = true;
 
 				int copiedRows = 0;
 				T rec;
@@ -884,11 +886,16 @@ namespace QUAVORIX.DbHelper
 
 				} while (rec != null);
 				destinationDb.Commit();
+				transactionOpen = false;
 				return copiedRows;
 
 			}
 			catch (Exception ex)
 			{
+				if (transactionOpen)
+				{
+					destinationDb.Rollback();
+				}
 				if (!disableTrace)
 				{
 					Trace.LogException(ex, false);
