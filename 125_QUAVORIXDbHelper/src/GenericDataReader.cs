@@ -177,7 +177,7 @@ namespace QUAVORIX.DbHelper
                     {
                         mt=typeof(int);
                     }
-                    else
+                    else if(SafeConvert.ToInt32(schema.Rows[i]["NumericPrecision"])<19)
                     {
                         mt=typeof(long);
                     }
