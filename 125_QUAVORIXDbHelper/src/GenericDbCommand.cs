@@ -165,10 +165,16 @@ namespace QUAVORIX.DbHelper
                     // TO_CHAR with a dd.mm.yyyy format becomes DBO.DATE_TOCHAR(expr,flag). The
                     // flag is 1 when the text between the comma and ')' exceeds 10 characters,
                     // else 0.
-                    while((ip=sql.IndexOf(@"TO_CHAR(", StringComparison.Ordinal))>0 && sql.IndexOf("dd.mm.yyyy", ip, StringComparison.Ordinal)>0)
+                    int tc = 0;
+                    while((ip=sql.IndexOf(@"TO_CHAR(", tc, StringComparison.Ordinal))>0 && sql.IndexOf("dd.mm.yyyy", ip, StringComparison.Ordinal)>0)
                     {
-                        int e = sql.IndexOf(@")", ip, StringComparison.Ordinal);
                         int c = sql.IndexOf(@",", ip, StringComparison.Ordinal);
+                        int e = sql.IndexOf(@")", c, StringComparison.Ordinal);
+                        if (sql.IndexOf("dd.mm.yyyy", ip, StringComparison.Ordinal) > e)
+                        {
+                            tc = ip + 8;
+                            continue;
+                        }
                         string s1 = sql.Substring(ip+8, c-(ip+8));
                         string s2 = sql.Substring(c+1, e-c-1);
                         if (s1.Length > 0 && s2.Length > 0)
@@ -258,9 +264,9 @@ namespace QUAVORIX.DbHelper
 					string str = sql.Substring(ptmp);
 					// When WHERE ROWNUM was removed but conditions follow, the first remaining AND
 					// is turned back into WHERE.
-					if(Regex.IsMatch(sql.Substring(r_index,r_length),"^( *)WHERE") && Regex.IsMatch(str,"^( *)AND"))
+					if(Regex.IsMatch(sql.Substring(r_index,r_length),"^( *)WHERE", RegexOptions.IgnoreCase) && Regex.IsMatch(str,"^( *)AND", RegexOptions.IgnoreCase))
 					{
-					    str=Regex.Replace(sql.Substring(ptmp), "(?<!AND.*)AND", "WHERE");
+					    str=Regex.Replace(sql.Substring(ptmp), "(?<!AND.*)AND", "WHERE", RegexOptions.IgnoreCase);
 					}
 					sql=sql.Substring(0,r_index)+str;
 					if(connection.Provider==ProviderType.SqlServer)
