@@ -80,8 +80,21 @@ namespace QUAVORIX.DbHelper
 		public int SelectNextval(string tableName)
 		{
 			var trans = BeginTransaction();
-			var result = SelectNextval(trans, tableName);
-			trans.Commit();
+			int result;
+			try
+			{
+				result = SelectNextval(trans, tableName);
+				trans.Commit();
+			}
+			catch
+			{
+				trans?.iTransaction?.Rollback();
+				throw;
+			}
+			finally
+			{
+				trans?.iTransaction?.Dispose();
+			}
 			return result;
 		}
 
@@ -125,7 +138,7 @@ namespace QUAVORIX.DbHelper
 								cmd.CommandText = ("SELECT currval FROM ad_sequences WHERE table_name=" + tableName);
 								result = Convert.ToInt32(cmd.ExecuteScalar());
 							}
-							catch { result = 1; }
+							catch { throw; }
 							break;
 
 						default:
