@@ -21,8 +21,8 @@ namespace QUAVORIX.DbHelper
 
         /// <summary>
         /// Ordered root first, ending with the direct parent; for chain 1 &lt;- 2 &lt;- 3,
-        /// GetAncestors(3) is [1, 2]. A parent cycle makes this loop forever, because the walk has
-        /// no visited check.
+        /// GetAncestors(3) is [1, 2]. With a parent cycle, the walk stops at the first region
+        /// seen again.
         /// </summary>
         public List<int> GetAncestors(int regionId)
         {
@@ -31,9 +31,15 @@ namespace QUAVORIX.DbHelper
                 List<int> ancestors = new List<int>();
 
                 int id = regionId;
+                HashSet<int> visited = new HashSet<int>();
+                visited.Add(regionId);
                 while (_allFathers.ContainsKey(id))
                 {
                     id = _allFathers[id];
+                    if (!visited.Add(id))
+                    {
+                        break;
+                    }
                     ancestors.Insert(0, id);
                 }
 
