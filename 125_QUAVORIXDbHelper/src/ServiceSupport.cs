@@ -393,7 +393,9 @@ namespace QUAVORIX.DbHelper {
                             collection = new NameValueCollection();
                             XmlDocument doc = new XmlDocument();
                             doc.XmlResolver = null;
-                            doc.Load(new XmlTextReader(arg) { XmlResolver = null });
+                            using (XmlTextReader reader = new XmlTextReader(arg) { XmlResolver = null }) {
+                                doc.Load(reader);
+                            }
                             // forza definitivamente  configFile name
                             forcedConfigFileName = arg;
                             XmlNode root = doc.DocumentElement;
