@@ -317,7 +317,7 @@ namespace QUAVORIX.DbHelper
                 startSplit = i;
                 // If the remaining text fits, it becomes the final chunk and the loop ends.
                 i += maxSplitLenght;
-                if (i > paramValue.Length) {
+                if (i >= paramValue.Length - 1) {
                     i = paramValue.Length;
                     subString = "'";
                     subString += paramValue.Substring(startSplit, i - startSplit);
