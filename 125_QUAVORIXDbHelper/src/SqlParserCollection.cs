@@ -33,6 +33,7 @@ namespace QUAVORIX.DbHelper
         public SqlParserCollection(string sql)
             : this()
         {
+            OriginalSql = sql;
             // Newlines become spaces before the split, so a multi-line query still splits on the
             // keyword.
             sql = sql.Replace("\n", " ");
@@ -55,9 +56,9 @@ namespace QUAVORIX.DbHelper
             }
 
             result.Append("SELECT * FROM ( ");
-            // The seed is already Items[0], so the first branch appears twice: three branches give
-            // "a UNION a UNION b UNION c".
-            result.Append(Items.Aggregate(Items[0].ToString(),
+            // The seed is Items[0] and the fold adds the remaining branches: three branches give
+            // "a UNION b UNION c".
+            result.Append(Items.Skip(1).Aggregate(Items[0].ToString(),
                 (current, next) => current + " UNION " + next));
             result.Append(" )");
             return result.ToString();
