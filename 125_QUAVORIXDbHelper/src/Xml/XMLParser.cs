@@ -535,7 +535,7 @@ namespace QUAVORIX.DbHelper.Xml
                             "FOR EACH ROW\n" +
                             "WHEN (new.{1} IS NOT NULL)\n" +
                             "BEGIN\n" +
-                            "  IF EXISTS (SELECT id FROM {0} WHERE {2} != new.id AND {1}=new.{1}) THEN\n" +
+                            "  IF EXISTS (SELECT {2} FROM {0} WHERE {2} != new.{2} AND {1}=new.{1}) THEN\n" +
                             "    SIGNAL SQLSTATE '23505' SET MESSAGE_TEXT = '23505 Duplicated key';\n" +
                             "  END IF;\n" +
                             "END;\n" +
@@ -1176,7 +1176,7 @@ namespace QUAVORIX.DbHelper.Xml
                     // being removed.
                     for (int k = f.Length - 3; k >= 0; k--)
                     {
-                        if ("aeiou".Contains(f[k].ToString()))
+                        if ("aeiouAEIOU".Contains(f[k].ToString()))
                         {
                             f.Remove(k, 1);
                             break;
@@ -1349,14 +1349,14 @@ namespace QUAVORIX.DbHelper.Xml
 
         static private List<AlterTable> ParseAlterTable(XmlNode node, AlterTable.AlterTableTypes alterType)
         {
-            // A missing attribute list or a non-matching db-type returns null, which the caller's
-            // foreach would throw on.
+            // A missing attribute list returns null, which the caller's foreach would throw on; a
+            // non-matching db-type returns an empty list.
             if (node.Attributes == null)
                 return null;
 
             XmlAttribute attr = node.Attributes["db-type"];
             if (attr != null && attr.InnerText.ToLower() != dbType.ToString().ToLower()) {
-                return null;
+                return new List<AlterTable>();
             }
             List<AlterTable> alterTables = new List<AlterTable>();
             AlterTable alterTable = new AlterTable(alterType);
