@@ -101,8 +101,9 @@ namespace QUAVORIX.DbUpdate.Engine
                 {
                     // Once a package's dependencies are unmet, it and every package after it are
                     // reported as failed. A 5-package list failing at index 2 reports 3 packages.
-                    // The loop still visits the later ones, and any that then pass are run too.
+                    // The later ones are not run.
                     fails.AddRange(packages.GetRange(i, (packages.Count - i)).Select(p => new ComponentVersion(p.Name, new Version(p.Version))));
+                    break;
                 }
                 else
                 {
@@ -251,9 +252,19 @@ namespace QUAVORIX.DbUpdate.Engine
         }
         private bool TableExists(string tableName)
         {
-            // Queries Oracle's user_tables catalog with the name in upper case, whatever the
-            // provider.
-            _cmd.CommandText = $"SELECT COUNT(*) FROM user_tables WHERE table_name={SqlHelper.Quote(tableName.ToUpper())}";
+            // Queries the catalog of the current database type.
+            switch (_dbType)
+            {
+                case DbTypes.SqlServer:
+                    _cmd.CommandText = $"SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME={SqlHelper.Quote(tableName)}";
+                    break;
+                case DbTypes.Postgres:
+                    _cmd.CommandText = $"SELECT COUNT(*) FROM information_schema.tables WHERE table_schema=current_schema() AND table_name={SqlHelper.Quote(tableName.ToLower())}";
+                    break;
+                default:
+                    _cmd.CommandText = $"SELECT COUNT(*) FROM user_tables WHERE table_name={SqlHelper.Quote(tableName.ToUpper())}";
+                    break;
+            }
             return SafeConvert.ToInt32(_cmd.ExecuteScalar()) > 0;
         }
 
