@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace QUAVORIX.DbUpdate.Shared.Models
 {
@@ -50,9 +51,9 @@ namespace QUAVORIX.DbUpdate.Shared.Models
                 return false;
             }
 
-            // List.Equals compares references, so two instances with separately built lists are
-            // never equal.
-            if (!MissingDependencies.Equals(compare.MissingDependencies))
+            // The lists are compared element by element, so separately built lists with the same
+            // contents are equal.
+            if (!MissingDependencies.SequenceEqual(compare.MissingDependencies))
             {
                 return false;
             }
