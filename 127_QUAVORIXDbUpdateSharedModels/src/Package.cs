@@ -52,7 +52,7 @@ namespace QUAVORIX.DbUpdate.Shared.Models
 
             // Reference equality is used for the lists, so two separately deserialized packages
             // compare unequal even with the same content.
-            if (!Dependencies.Equals(compare.Dependencies))
+            if (!object.Equals(Dependencies, compare.Dependencies))
             {
                 return false;
             }
