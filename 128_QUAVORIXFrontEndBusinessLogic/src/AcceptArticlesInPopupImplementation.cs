@@ -179,11 +179,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public void ClearInstanceCache()
         {
-            // The set is emptied, not nulled, so it is not rebuilt afterwards and the popup then
-            // allows no articles until a new instance exists.
+            // The set is dropped, so it is rebuilt on the next access to AllowedArticleIds.
             if (_allowedArticlesIds != null)
             {
-                _allowedArticlesIds.Clear();
+                _allowedArticlesIds = null;
             }
         }
 
