@@ -416,8 +416,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             else if (interactive)
             {
-                // -1 marks an option that was not offered. Since the dialog result defaults to -1,
-                // an unconvertible result equals newCustomerOption when that option is hidden.
+                // -1 marks an option that was not offered. The dialog result also defaults to -1,
+                // so the new customer option is taken only when it was shown.
                 int onlyFiscalInfoOption = -1;
                 int newCustomerOption = -1;
                 bool showNewCustomerOption = MC.ShowNewCustomerOptionOnFiscalInfo;
@@ -444,7 +444,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         ret = true;
                     }
                 }                
-                else if (ret_dlg == newCustomerOption)
+                else if (showNewCustomerOption && ret_dlg == newCustomerOption)
                 {
                     InsertCustomer(0, transaction, transaction.Customer != null, CustomerInputResult.CardTypes.Identification);
                     if(transaction.Customer != null)
