@@ -464,10 +464,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                     $"  FROM coupons_white_list " +
                                     $" WHERE coupon_code = {SqlHelper.ToChar(activationBarcode.Barcode)} " +
                                     $" ORDER BY (CASE status WHEN 1 THEN 0 ELSE 1 END)";
-                            DataTable data = DB.CentralDbSelectDataTable(statement);
+                            DataTable data;
+                            try {
+                                data = DB.CentralDbSelectDataTable(statement);
+                            } catch (Exception ex) {
+                                DBM.GoOffline(this, ex);
+                                return;
+                            }
                             bool isValid = true;
                             string validationError = string.Empty;
-                            if (data.Rows.Count > 0) {
+                            if (data != null && data.Rows.Count > 0) {
                                 // Rows are ordered with status 1 first, so if the same coupon code
                                 // appears more than once, an unused entry is checked in preference
                                 // to a used one.
@@ -548,8 +554,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                     if (!result.IsSuccessful) Services.ResultManager.Manage(result);
                                 } while (result.IsInteractive && !result.IsSuccessful);
                                 // After a non-interactive failure, ResultObject may not hold a
-                                // discount. The next line reads it directly.
+                                // discount, and then the promotion is not added.
                                 TransDiscount transDiscount = result.ResultObject;
+                                if (transDiscount == null) return;
                                 Promo.AddVariableDiscount(action.ID, transDiscount.ManualDiscount, transDiscount.Data.Type);
                             }
                         }
