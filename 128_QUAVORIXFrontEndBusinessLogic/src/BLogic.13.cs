@@ -289,7 +289,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // info is only non-null after a swipe. When OverwriteDBBalanceOnCard is false,
                 // balanceOnCard comes from the database record, so info can still be null here
                 // after a typed number, and dereferencing it would throw.
-                if (balanceOnCard && customer != null)
+                if (balanceOnCard && customer != null && info != null)
                 {
                     customer.PrepayBalanceBonus   = info.BonusBalance;
                     customer.PrepayBalanceCash    = info.CashBalance;
