@@ -142,9 +142,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 TransCourseCaller tcc = transItem as TransCourseCaller;
                 if (tcc != null)
                 {
-                    // Caller items are matched on their own item ID here, not on the course data
-                    // ID used by the call course key.
-                    if (courseID == 0 || tcc.ID == courseID)
+                    // Caller items are matched on their course data ID, the same ID used by the
+                    // call course key.
+                    if (courseID == 0 || tcc.Data.ID == courseID)
                     {
                         tcc.ProductionCenterAnalized = true;
                     }
@@ -191,7 +191,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 JM.JournalTime(this, "  program arguments: " + prog.ProgramArguments);
             try
             {
-                var process = System.Diagnostics.Process.Start(startInfo);
+                using (var process = System.Diagnostics.Process.Start(startInfo))
+                {
                 Trace.Trc("Executed external program {0}", prog.ProgramPath);
                 if (prog.ProgramArguments != "")
                     Trace.Trc("  program arguments: {0}", prog.ProgramArguments);
@@ -207,6 +208,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                     CoordinEvent(BLogicEvents.SafeDoEvents, 20);
                     Trace.Trc("Program closed");
+                }
                 }
             }
             catch (Exception ex)
