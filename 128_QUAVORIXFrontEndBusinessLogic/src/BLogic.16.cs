@@ -266,11 +266,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             // A transaction resumed from a card keeps the shop scope it was suspended with,
             // overriding the caller's choice.
-            if (transaction.SuspendedCardNum != null)
+            if (transaction?.SuspendedCardNum != null)
             {
                 suspendCurrentShop = transaction.SuspendedCardShopID > 0;
             }
-            TransCustomer customer = transaction.Customer;
+            TransCustomer customer = transaction?.Customer;
             if (customer != null)
             {
                 string cardNum = customer.Data.CardNum;
