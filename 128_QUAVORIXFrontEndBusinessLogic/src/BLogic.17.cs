@@ -145,9 +145,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                     switch (MessageBox(mbpNoCustomerFound).ToString())
                     {
-                        // Temporary fiscal data not linked to any customer. The cancel result is
-                        // kept as needFiscalData and also ends this case without setting ok, so
-                        // the loop repeats.
+                        // Temporary fiscal data not linked to any customer. A cancel of the fiscal
+                        // dialog returns false to the caller.
                         case "0":
                             // Fiscal data will be temporary
                             var customerFiscalInfoParameters = new CustomerFiscalInfoParameters(null, null, transaction);
@@ -155,7 +154,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             needFiscalData = CustFiscInfoCallback(customerFiscalInfoParameters);
                             if (!needFiscalData)
                             {
-                                break;
+                                return needFiscalData;
                             }
                             transaction.AddItem(this, new TransCustomerFiscalData(customerFiscalInfoParameters));
                             ok = true;
@@ -882,11 +881,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 MSM.DivideIntoInProgress = true;
 
-                // Initialization failure only warns and does not stop, so the keypad still
-                // follows.
+                // Initialization failure warns and stops, and MSM is cleared in finally.
                 if (!MSM.InitializeSplitTransaction(transaction))
                 {
                     MsgWarning(Translation.Trl.T("There was a problem initializing the dividing process"));
+                    return;
                 }
 
                 var parameters = new KeypadParameters(Translation.Trl.T("Number of bills to divide into"));
