@@ -201,7 +201,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     /// <returns>TRUE on success, if false, the transaction is still valid but not closed (it was suspended)</returns>
     public bool ResumeCloseTransaction(Transaction transaction)
     {
-      return CloseTransaction(transaction, true, true);
+      return CloseTransaction(transaction, true, true, false);
     }
 
     /// <summary>
