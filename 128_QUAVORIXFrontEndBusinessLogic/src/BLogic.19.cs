@@ -122,7 +122,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						if (transCustomer.ContainCreditCardPrepayment() && transCustomer.BalanceOnCard && !Training)
 						{
 							string authorizeMsg2;
-							var result = CCM.AuthorizeCreditCardPayments(CurrentTransaction, null, false, out authorizeMsg2);
+							var result = CCM.AuthorizeCreditCardPayments(transaction, null, false, out authorizeMsg2);
 							if (result != CreditCardAuthorization.AuthorizationResult.Ok)
 								return CloseTransactionStatus.CommitOperationFailed;
 						}
