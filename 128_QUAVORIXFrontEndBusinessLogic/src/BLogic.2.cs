@@ -786,9 +786,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				return new Result.ErrorResult<bool>("VoidAllArticles error: quavorixOperator must be assigned");
 			}
 
-			// The audit message reads CurrentTransaction, not the transaction passed in; the two
-			// can differ.
-			string message = $"Transaction total: {CurrentTransaction?.Total}";
+			// The audit message reads the total of the transaction passed in.
+			string message = $"Transaction total: {transaction.Total}";
 			AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.VoidAllTransactionItems, message, CurrentOperator?.ID, GetProductVersion());
 
 			// A void-all after a pre-print gets a second audit entry holding the last pre-print
