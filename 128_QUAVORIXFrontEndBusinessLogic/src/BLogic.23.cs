@@ -294,7 +294,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // Reprint invoice, the PrintImage of the print signature must to contain the current reprint
                                 if ((docType == ReprintTransDocType.Receipt ||
                                     (docType == ReprintTransDocType.Invoice && !isFirstInvoiceTransactionNumber)) &&
-                                    oTrans.RePrintSignatures != null)
+                                    oTrans.RePrintSignatures != null && oTrans.RePrintSignatures.Count > 0)
                                 {
                                     RePrintData data = oTrans.RePrintSignatures.Last();
                                     data.PrintImage = printerData.Data;
