@@ -105,8 +105,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					DateTime deleteTs = wt.DeleteTimestamp.HasValue ? wt.DeleteTimestamp.Value : DateTime.Today;
 					DbOperator delOper = DB.GetOperatorByID(wt.DeleteOperatorID.Value);
-					// Assumes the deleting operator still exists; a null operator here would
-					// throw.
+					if (delOper == null)
+						delOper = new DbOperator();
 					MsgWarning(Trl.T("This withdrawal was already deleted\nby {0}-{1} on {2}", delOper.Code, delOper.Description, deleteTs.ToString("g", Trl.LocalFormat)), int.MaxValue);
 				}
 				return wt;
@@ -223,6 +223,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				DateTime deleteTs = wt.DeleteTimestamp.HasValue ? wt.DeleteTimestamp.Value : DateTime.Today;
 				DbOperator delOper = DB.GetOperatorByID(wt.DeleteOperatorID.Value);
+				if (delOper == null)
+					delOper = new DbOperator();
 				MsgWarning(Trl.T("This transaction was already deleted\nby {0}-{1} on {2}", delOper.Code, delOper.Description, deleteTs.ToString("g", Trl.LocalFormat)), int.MaxValue);
 				return;
 			}
