@@ -291,6 +291,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private bool TransactionContainItemsNotDeletedOrPrepayments(Transaction transaction)
         {
             // Only articles not deleted count, while any prepayment, deleted or not, counts.
+            if (transaction == null)
+                return false;
             bool containDrinks = transaction.GetTransactionItems<TransArticle>(true).Where(item => !item.Deleted).ToList().Any();
             bool containPrepayment = transaction.GetTransactionItems<TransPrepayment>(true).Count > 0;
             return containDrinks | containPrepayment;
