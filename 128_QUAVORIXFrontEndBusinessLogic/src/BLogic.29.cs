@@ -133,7 +133,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             PM.ValidatePasswordChange(operatorToCheck.ID, newPasswordString, ref psPolicyCheck, ref forcedNewExpirationDate);
 
-            if (passwordPolicies != null && psPolicyCheck)
+            if (psPolicyCheck)
             {
               string qPwHistory = string.Format("SELECT * FROM password_histories WHERE operator_id = {0} ORDER BY password_change_date desc", operatorToCheck.ID);
               List<DbPasswordHistories> historicalPasswords = new List<DbPasswordHistories>();
@@ -156,7 +156,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
               {
                 historicalPasswords.AddRange(DB.SelectObjectArray<DbPasswordHistories>(qPwHistory));
               }
-              if (!passwordPolicies.PasswordCheck(operatorToCheck, newPasswordString, historicalPasswords, false, out _, out string failedPasswordPolicyCheckMessage))
+              string failedPasswordPolicyCheckMessage = null;
+              if (passwordPolicies != null && !passwordPolicies.PasswordCheck(operatorToCheck, newPasswordString, historicalPasswords, false, out _, out failedPasswordPolicyCheckMessage))
               {
                 MsgWarning(failedPasswordPolicyCheckMessage);
               }
