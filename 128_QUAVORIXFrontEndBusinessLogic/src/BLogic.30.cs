@@ -533,9 +533,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 KeypadResult res;
                 if (!NumericKeypad(par, out res))
                     return;
-                // Keypad entry takes the integer value, so a tare typed on the keypad has no
-                // decimals, unlike one taken from the buffer.
-                CurrentTransaction.TareBuffer = res.IntValue;
+                // Keypad entry keeps its decimals, like a tare taken from the buffer.
+                CurrentTransaction.TareBuffer = res.DecimalValue;
             }
 
             UpdateDisplays((display) =>
