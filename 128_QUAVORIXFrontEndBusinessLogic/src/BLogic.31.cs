@@ -56,6 +56,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if(item.IsFrozen())
 				{
 					MsgError(Translation.Trl.T("Master transaction contains a frozen item. Operation aborted"), int.MaxValue);
+					DBM.Suspensions.UnlockSuspendedTable(transaMaster.Table,true);
+					DBM.Suspensions.LastTableUnlockedGUID = "";
 					return;
 				}
 			}
@@ -72,6 +74,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if(item.IsFrozen())
 				{
 					MsgError(Translation.Trl.T("Joined transaction contains a frozen item. Operation aborted"),int.MaxValue);
+					DBM.Suspensions.UnlockSuspendedTable(transaMaster.Table,true);
+					DBM.Suspensions.UnlockSuspendedTable(transaJoined.Table,true);
+					DBM.Suspensions.LastTableUnlockedGUID = "";
 					return;
 				}
 			}
