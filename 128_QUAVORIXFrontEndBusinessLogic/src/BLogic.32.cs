@@ -451,9 +451,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public void ProcessDeleteMessage(XmlDocument doc)
         {
-            // The element name "has-code" must match what the sender writes. It is distinct from
-            // the "hash-code" element written in MarkMessageRead.
-            XmlNode root = doc.DocumentElement.SelectSingleNode("has-code");
+            // The element name "hash-code" must match what the sender writes in
+            // MarkMessageRead.
+            XmlNode root = doc.DocumentElement.SelectSingleNode("hash-code");
             DB.DeleteMessage(root.InnerText);
             // Update Message Indicator
             InterfaceInformation info = new InterfaceInformation(InformationIdentifiers.ui_generic_info);
