@@ -65,10 +65,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 string message;
 
                 // The chooser's message is ignored. If ChooseMenu returns null because nothing was
-                // chosen, the .ID on the next line throws.
+                // chosen, the menu itself is returned.
                 var chosenMenu = ChooseMenu(menuData.SwappingSet.ToArray(), out message);
 
-                return chosenMenu.ID;
+                return chosenMenu?.ID ?? menuId;
             }
         }
 
@@ -88,11 +88,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return articleCode;
                 }
 
-                // If the operator cancels and ChooseArticle returns null, reading .Code throws on
-                // the next line.
+                // If the operator cancels and ChooseArticle returns null, the article itself is
+                // returned.
                 articleData = GetSelectedArticle(articleData.SwappingSet());
 
-                return articleData.Code;
+                return articleData?.Code ?? articleCode;
             }
         }
 
@@ -192,15 +192,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         swapSet = swapSet.Where(m => swappingSubset.Contains(m.ID));
                     }
 
-                    // Unlike the article branch, a null result is not checked, so the dereference
-                    // on the next line throws.
+                    // As in the article branch, a null result leaves selectedID at 0.
                     DbMenu menuResult = ChooseMenu(swapSet.ToArray(), out string message);
 
-                    // Loads the chosen menu's own swap set so that it is already filled if that
-                    // menu is swapped again.
-                    menuResult.SwappingSet = DB.LoadMenuSwaps(menuResult.ID);
+                    if (menuResult != null)
+                    {
+                        // Loads the chosen menu's own swap set so that it is already filled if that
+                        // menu is swapped again.
+                        menuResult.SwappingSet = DB.LoadMenuSwaps(menuResult.ID);
 
-                    selectedID = menuResult.ID;
+                        selectedID = menuResult.ID;
+                    }
                 }
             }
 
