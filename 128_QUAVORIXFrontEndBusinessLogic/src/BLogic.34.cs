@@ -490,7 +490,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // Interactive drawer count and messages stay on. The before-close
                             // plugin hook is skipped because it already ran above for the current
                             // shift.
-                            if (!CloseShiftAndPrint(ref secondaryOnly, reportTemplateID, false, false, false, true, false))
+                            if (!CloseShiftAndPrint(ref secondaryOnly, reportTemplateID, false, false, false, false, true))
                                 return false;
                             break;
                         #endregion
