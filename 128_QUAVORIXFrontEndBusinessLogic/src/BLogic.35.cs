@@ -65,7 +65,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // level cannot be compared.
                         if (shiftOperator == null)
                             continue;
-                        int shiftOperatorAccessLevel = this.DB.GetPermissionProfileByID(shiftOperator.PermissionProfileID).AccessLevel;
+                        DbPermissionProfile shiftOperatorProfile = this.DB.GetPermissionProfileByID(shiftOperator.PermissionProfileID);
+                        int shiftOperatorAccessLevel = shiftOperatorProfile == null ? int.MaxValue : shiftOperatorProfile.AccessLevel;
                         if (currentAccessLevel < shiftOperatorAccessLevel)
                             continue;
                     }
@@ -408,6 +409,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         OperatorLogin(wk.KeyNum, true);
                         return;
                     }
+                    return;
                 }
                 else if (r.ObjectValue is CardInfo)
                 {
