@@ -174,10 +174,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					case DbPayment.PaymentType.Cheque:
 						param.DrawerCount.PrepayChequesAmount += Convert.ToDecimal(dr["sum_amounts"]);
 						param.DrawerCount.PrepayChequesAmountPreCollected += Convert.ToDecimal(dr["sum_amounts_precollected"]);
-						// Prepaid cheque codes are added without a duplicate check, unlike the
-						// payment loop below, so the same code can appear in UsedCheques more than
-						// once.
-						param.DrawerCount.UsedCheques.Add(Convert.ToString(dr["payment_code"]));
+						// Prepaid cheque codes are added only once, as in the payment loop below.
+						if (!param.DrawerCount.UsedCheques.Contains(SafeConvert.ToString(dr["payment_code"])))
+						{
+							param.DrawerCount.UsedCheques.Add(Convert.ToString(dr["payment_code"]));
+						}
 						break;
 				}
 			}
