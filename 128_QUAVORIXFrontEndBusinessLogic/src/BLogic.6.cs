@@ -48,7 +48,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // The message poll timer starts only when the shop has a till of type 6. It first fires
         // after 30 s, then every 30 s.
         if (SafeConvert.ToInt32(this.DB.ExecuteScalar("SELECT COUNT(*) FROM tills WHERE till_type = " + 6.ToString() + " AND shop_id = " + this.DB.Shop.ID.ToString())) > 0)
+        {
+          this.checkMessagesTimer?.Dispose();
           this.checkMessagesTimer = new Timer(new TimerCallback(this.CheckMessagesTick), (object) null, 30000, 30000);
+        }
         if (this.DB.TablesDefined && this.CurrentHall == null)
         {
           // The first hall is the fallback. A hall marked as Default for this till overrides it.
@@ -160,7 +163,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // minutes (10/1440 of a day). The claim stamps update_bitmaps = 2 and a shared timestamp,
         // so only one till sends at a time. A zero row count means another till holds the claim,
         // or nothing is pending.
-        if (this.DB.CentralDbExecuteNonQuery("UPDATE shared_printers \r\n            SET update_bitmaps = 2,\r\n            update_timestamp = " + str + "\r\n            WHERE id IN (" + idList + ")\r\n            AND update_bitmaps != 0\r\n            AND (update_timestamp IS NULL OR ADD_DAYS(update_timestamp, CAST((10 / 1440) AS FLOAT)) < GETDATE())") != 0)
+        if (this.DB.CentralDbExecuteNonQuery("UPDATE shared_printers \r\n            SET update_bitmaps = 2,\r\n            update_timestamp = " + str + "\r\n            WHERE id IN (" + idList + ")\r\n            AND update_bitmaps != 0\r\n            AND (update_timestamp IS NULL OR ADD_DAYS(update_timestamp, CAST(10 AS FLOAT) / 1440) < GETDATE())") != 0)
         {
           this.WarningInformation(Trl.T("Sending shared printer bitmaps"));
           foreach (DbSharedPrinter extraPrinter in this.DB.ExtraPrinters)
