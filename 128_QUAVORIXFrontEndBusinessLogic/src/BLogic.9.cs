@@ -344,9 +344,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
             if (item == null) { 
                 // In persistent mode, the first press turns both flags on. A later press clears
-                // only NegativeQuantity and keeps PersistentNegativeQuantity set.
+                // both flags.
                 if (persistent) {
                     if (CurrentTransaction.PersistentNegativeQuantity) {
+                        CurrentTransaction.PersistentNegativeQuantity = false;
                         CurrentTransaction.NegativeQuantity = false;
                     } else {
                         CurrentTransaction.PersistentNegativeQuantity = true;
