@@ -522,14 +522,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 transconflictsContainer.Conflicts.Add(conflict);
                             else
                             {
-                                message = Trl.T("The original transaction has been deleted.") + "/n" + Trl.T("Merge not possible.");
+                                message = Trl.T("The original transaction has been deleted.") + "\n" + Trl.T("Merge not possible.");
                                 return false;
                             }
                         }
                     }
                     else if (typeof(T) == typeof(QUAVORIX.Persist.Base.Interfaces.ITransactionDocument))
                     {
-                        message = Trl.T("The original transaction has been deleted.") + "/n" + Trl.T("Merge not possible.");
+                        message = Trl.T("The original transaction has been deleted.") + "\n" + Trl.T("Merge not possible.");
                         return false;
                     }
                       
@@ -617,7 +617,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             continue;
                         }
 
-                        message = Trl.T("The original transaction has been deleted.") + "/n" + Trl.T("Merge not possible.");
+                        message = Trl.T("The original transaction has been deleted.") + "\n" + Trl.T("Merge not possible.");
                         return false;
                     }
 
