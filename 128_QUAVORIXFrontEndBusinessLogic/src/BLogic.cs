@@ -513,7 +513,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         UpdateDisplays(display => display.Customer(currentCustomer));
                                         // Example: a balance of 50.00 on the sale and 30.00 found
                                         // now gives the warning "changed from 50.00 to 30.00".
-                                        this.Services.ResultManager.AddAdditionalMessage<TransCustomer>(result, MessageTypes.Warning, Trl.T("Warning: the balance of the card was changed from {0:N} to {1:N} somewhere else!", previousBalance, currentCustomer.Data.PrepayBalance));
+                                        result = this.Services.ResultManager.AddAdditionalMessage<TransCustomer>(result, MessageTypes.Warning, Trl.T("Warning: the balance of the card was changed from {0:N} to {1:N} somewhere else!", previousBalance, currentCustomer.Data.PrepayBalance));
                                     }
                                 }
                             }
@@ -561,7 +561,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // result.
                                 if (subsidyAndMacro && suspendedData != null && mergeSuspended)
                                 {
-                                    bool keepPricelevel = true;
+                                    bool keepPricelevel = false;
                                     if (transaction.Pricelevel != null && DB.Till.DefaultPricelevelID != 0 && transaction.Pricelevel.ID != DB.Till.DefaultPricelevelID)
                                     {
                                         keepPricelevel = true;
