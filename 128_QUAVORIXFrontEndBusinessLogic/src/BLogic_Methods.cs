@@ -676,7 +676,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             trDest.ExpNoteSignatures.AddRange(tr.ExpNoteSignatures);
                         }
                         //Moving the Print image
-                        if (trDest.PrintImage != null)
+                        if (tr.PrintImage != null)
                         {
                             trDest.PrintImage = tr.PrintImage;
                         }
