@@ -1321,7 +1321,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             // With only one card payment, there is nothing else to keep, and the failure is left
             // to the caller.
-            if (transaction.GetPayments(BL).Where(x => x.IsCreditCard).Count() == 1)
+            if (originalAuthorization == null || transaction.GetPayments(BL).Where(x => x.IsCreditCard).Count() == 1)
             {
                 return false;
             }
