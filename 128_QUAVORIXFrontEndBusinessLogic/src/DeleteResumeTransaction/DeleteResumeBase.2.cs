@@ -78,17 +78,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
         }
 
         /// <summary>
-        /// Returns null when the handler throws. The last argument is always passed as false, so no
-        /// caller can request a single-shop search through this method.
+        /// Returns null when the handler throws. The forceSingleShop flag is passed through to the
+        /// handler, so callers can request a single-shop search through this method.
         /// </summary>
         public static Transaction DeleteTransaction(BLogic bl, DateTime searchSolarDate, int transNum, int deleteOperatorId, DateTime deleteTimeStamp, DateTime transDate, TransactionResumeData.DeleteTypes deleteType, bool interactive, bool externalRequest, int splitNum, int tillID, string shopCode, int numSearchDays, bool forceSingleShop)
         {
             try
             {
                 if (_deleteTypeDictionary.ContainsKey(deleteType))
-                    return _deleteTypeDictionary[deleteType](bl).DeleteTransaction(searchSolarDate, transNum, deleteOperatorId, deleteTimeStamp, transDate, interactive, externalRequest, splitNum, tillID, shopCode, numSearchDays, false);
+                    return _deleteTypeDictionary[deleteType](bl).DeleteTransaction(searchSolarDate, transNum, deleteOperatorId, deleteTimeStamp, transDate, interactive, externalRequest, splitNum, tillID, shopCode, numSearchDays, forceSingleShop);
 
-                return new DeleteResumeBase(bl, deleteType).DeleteTransaction(searchSolarDate, transNum, deleteOperatorId, deleteTimeStamp, transDate, interactive, externalRequest, splitNum, tillID, shopCode, numSearchDays, false);
+                return new DeleteResumeBase(bl, deleteType).DeleteTransaction(searchSolarDate, transNum, deleteOperatorId, deleteTimeStamp, transDate, interactive, externalRequest, splitNum, tillID, shopCode, numSearchDays, forceSingleShop);
             }
             catch (Exception ex)
             {
