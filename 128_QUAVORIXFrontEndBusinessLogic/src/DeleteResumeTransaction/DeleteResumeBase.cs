@@ -464,7 +464,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.DeleteResumeTransaction
       {
         if (interactive)
         {
-          DbOperator op = _bl.DB.GetOperatorByID(transaction.DeleteCashierID);
+          DbOperator op = _bl.DB.GetOperatorByID(transaction.DeleteCashierID) ?? new DbOperator();
           _bl.MsgWarning(Trl.T("This transaction was already deleted\nby {0}-{1} on {2}", op.Code, op.Description, transaction.TransDeleteTimestamp.ToString("g", Trl.LocalFormat)), Int32.MaxValue);
           return null;
         }
