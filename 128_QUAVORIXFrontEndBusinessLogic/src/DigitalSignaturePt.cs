@@ -52,9 +52,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             catch (Exception e)
             {
-                // On failure, the exception is only logged and the transaction keeps whatever
-                // Signature it already had.
+                // On failure, the exception is logged and passed on to the caller.
                 Trace.LogException(e, "Hash generation fails");
+                throw;
             }
         }
         /// <summary>
