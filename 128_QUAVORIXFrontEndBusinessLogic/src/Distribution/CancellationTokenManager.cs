@@ -9,7 +9,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution {
         public CancellationTokenManager(CancellationTokenSource cts) {
             _cts = cts;
         }
-        public CancellationToken Token { get { return _cts.Token; } }
+        public CancellationToken Token { get { return _cts != null ? _cts.Token : CancellationToken.None; } }
         /// <summary>
         /// A null token source counts as not cancelled, and Cancel then does nothing.
         /// </summary>
