@@ -28,7 +28,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution
         /// </summary>
         protected bool Download(ICancellationTokenManager ctm) {
             TaskResult taskResult;
-            bool result = true;
+            bool result = false;
             try {
                 Trace.Trc("## Distribution group, starting download");
                 if (Repository == null) { throw new Exception("Download group repository is null during download"); }
@@ -37,12 +37,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution
                 QUAVORIX.Core.DataClasses.DbSystemParameters sp = Repository.GetSystemParameters();
                 if (string.IsNullOrEmpty(sp.DistributionGroupFilePrefix)) { throw new Exception("Distribution group file prefix not defined"); }
                 DistributionGroupItemDsGr.DownloadParams itemDb = new DistributionGroupItemDsGr.DownloadParams(ctm, sp.DistributionGroupFilePrefix);
-                result &=_distributionGrpItemDsGr.TryDownload(itemDb);
+                result = _distributionGrpItemDsGr.TryDownload(itemDb);
 
                 Trace.Trc("## Distribution group, download completed");
             } finally {
-                // If an exception escapes, result is still true here, so the event reports Success
-                // or Cancel while the exception travels on to TryExecute, which returns false.
+                // If an exception escapes, result is still false here, so the event reports Fail
+                // while the exception travels on to TryExecute, which returns false.
                 taskResult = TaskResult.Fail;
                 if (!result) {
                     taskResult = TaskResult.Fail;
