@@ -51,10 +51,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Distribution
                     ((CancellationTokenManager)x).Cancel();
                 }
 
-                // WaitAny returns when any one task ends or the timeout passes, so other tasks may
-                // still be running afterwards. The lock is held for the whole wait, so completing
-                // tasks cannot remove themselves until it returns.
-                Task.WaitAny(_runningTasks.Select(x => x.Task).ToArray(), millisecondsTimeout);
+                // The wait returns when all tasks have ended, in any state, or the timeout passes.
+                // The lock is held for the whole wait, so completing tasks cannot remove themselves
+                // until it returns.
+                Task.WhenAll(_runningTasks.Select(x => x.Task).ToArray())
+                    .ContinueWith(_ => { }, TaskScheduler.Default)
+                    .Wait(millisecondsTimeout);
             }
         }
 
