@@ -38,12 +38,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public int? TransactionNumber;
 
         /// <summary>
-        /// Two instances are equal only when all three members match; a null argument gives None
-        /// mismatches, so it also counts as equal.
+        /// Two instances are equal only when all three members match; a null argument is never
+        /// equal.
         /// </summary>
         public bool Equals(DocumentNumbers other)
         {
-            return this.GetMismatchingMembers(other) == DocumentNumbers.Members.None;
+            return other != null && this.GetMismatchingMembers(other) == DocumentNumbers.Members.None;
         }
 
         public Members GetMismatchingMembers(DocumentNumbers other)
