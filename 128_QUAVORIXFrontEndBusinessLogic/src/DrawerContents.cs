@@ -326,7 +326,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     DbCurrency currency = BL.DB.GetCurrencyByID((BL.DB.GetCurrencyIdByCode(w["curr_code"].ToString())));
                     if (currency != null)
                     {
-                        IncreaseDrawerContents(DrawerContentTypes.Currency, currency.ID, -SafeConvert.ToDecimal(w["curr_amount"]), SafeConvert.ToDecimal(w["sum_amounts"]));
+                        IncreaseDrawerContents(DrawerContentTypes.Currency, currency.ID, -SafeConvert.ToDecimal(w["curr_amount"]), -SafeConvert.ToDecimal(w["sum_amounts"]));
                     }
                 }
                 if (paymentType == DbWithdrawalTransItem.PaymentTypes.Currencies && !isWithdrawal)
@@ -620,10 +620,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 else
                     localCurrencyAmount = currencyId != 0 ? -item.TotalAmount : 0;
 
-                // Deleting a withdrawal reverses the sign of the counter amount.
+                // Deleting a withdrawal reverses the sign of both amounts.
                 if (deleteWithdrawal)
                 {
                     amount = -1 * amount;
+                    localCurrencyAmount = -1 * localCurrencyAmount;
                 }
                 if (isPayment)
                 {
@@ -766,6 +767,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             }
             var shopDrawerContent = GetShopOperatorDrawerContent();
+            if (shopDrawerContent == null)
+            {
+                Trace.TrcFull("no shopDrawerContent");
+                return false;
+            }
 
             decimal cashAmount = 0;
             decimal voucherAmount = 0;
@@ -860,8 +866,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             XmlStringWriter writer = new XmlStringWriter();
             ShopDrawerContent content;
-            if (!drawerContent.TryGetValue(operatorId, out content))
-                return false;
+            lock (drawerContent)
+            {
+                if (!drawerContent.TryGetValue(operatorId, out content))
+                    return false;
+            }
             writer.WriteStartElement("shop-drawer-content-operator");
             writer.WriteElement("operator-id", operatorId);
             // Locked on the dictionary, the same object UpdateRemoteDrawerContent locks, so a
