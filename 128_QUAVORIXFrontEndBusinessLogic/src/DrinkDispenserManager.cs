@@ -494,7 +494,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 // When the debit went to the table already open in this till, the table is
                 // reloaded into the current transaction and the caller is told it changed.
-                if (currentTransaction?.Table != null && debit.TableID != 0 && debit.TableID == currentTransaction.Table.Table.ID)
+                if (opCanWorkOnTable && currentTransaction?.Table != null && debit.TableID != 0 && debit.TableID == currentTransaction.Table.Table.ID)
                 {
                     BL.DBM.Suspensions.RetrieveTable(ref currentTransaction, debit.TableID, debit.BillNum, operatorId: debit.OperatorID);
                     return (true, currentTransaction);
