@@ -346,7 +346,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			if (xmlNode3 != null)
 			{
 				System.Xml.XmlNode newChild = xmlDocument.CreateNode(System.Xml.XmlNodeType.Element, "original-total", "");
-				newChild.InnerText = transaction.Total.ToString(CultureInfo.InvariantCulture);
+				newChild.InnerText = (originalTransaction != null ? originalTransaction.Total : transaction.Total).ToString(CultureInfo.InvariantCulture);
 				// With a null reference node, InsertAfter places the element first among the
 				// children of transaction.
 				xmlNode3.InsertAfter(newChild, xmlNode);
