@@ -103,7 +103,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Extensions
 
             // Only function 7 with parameter 0 goes on to the generic function prompt. That prompt
             // can overwrite key.FunctionParameter.
-            return key.FunctionCode != 7 || key.FunctionParameter != 0 || key.IsAllowedFunctionForGenericFunction(bl, out errorMessage);
+            if (key.FunctionCode != 7 || key.FunctionParameter != 0)
+            {
+                return true;
+            }
+
+            if (!key.IsAllowedFunctionForGenericFunction(bl, out errorMessage))
+            {
+                return false;
+            }
+
+            // An entered parameter goes through the same checks as a key pressed with that parameter.
+            return key.FunctionParameter == 0 || key.IsAllowed(bl, transaction, out errorMessage);
         }
 
         /// <summary>
