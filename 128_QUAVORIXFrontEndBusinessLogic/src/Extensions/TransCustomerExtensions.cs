@@ -67,8 +67,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Extensions
                 availablePrepayBalance = 0;
             }
 
-            // Math.Abs returns a non-negative result even when the minimum comes out negative.
-            payableAmount = Math.Abs(Math.Min(remainingPayableAmount + prepaidVoucherPayableAmount, availablePrepayBalance + prepaymentCash + prepaymentVoucher + prepaymentBonus));
+            // The result is floored at zero when the minimum comes out negative.
+            payableAmount = Math.Max(0, Math.Min(remainingPayableAmount + prepaidVoucherPayableAmount, availablePrepayBalance + prepaymentCash + prepaymentVoucher + prepaymentBonus));
             return payableAmount;
         }
     }
