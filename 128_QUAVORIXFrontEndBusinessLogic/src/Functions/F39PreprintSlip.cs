@@ -4,7 +4,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
     {
         #region Constructor
 
-        internal F39PreprintSlip(BLogic bl, int templateId) : base(bl, 38, templateId) { }
+        internal F39PreprintSlip(BLogic bl, int templateId) : base(bl, 39, templateId) { }
 
         #endregion Constructor
 
