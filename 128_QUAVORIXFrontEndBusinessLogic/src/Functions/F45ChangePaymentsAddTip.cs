@@ -59,8 +59,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
             // of 2.00 and 3.00 give tipSum 5.00.
             decimal tipSum = transaction.GetTransactionItems<TransArticle>().Where(a=>a.Entered == TransItem.EnterMode.Tip).Select(a => a.CalculateItemTotal(_bl)).Sum();
 
-            // The loop repeats until tip plus existing tip is above zero; a cancelled input leaves
-            // tip at its last value.
+            // The loop repeats until tip plus existing tip is above zero; a cancelled input ends
+            // the loop without a tip being entered.
             do {
                 string currTipMessage = Trl.T("Enter tip amount.\nTransaction amount: {0}{1}", destTransaction.Total, (tipSum == 0M) ? "" : Trl.T("\nCurrent tip: {0}", tipSum));
                 if (_bl.AmountInput(currTipMessage, out tip))
@@ -75,6 +75,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                     {
                         isTipEntered = true;
                     }
+                }
+                else
+                {
+                    break;
                 }
             } while (tipSum + tip <= Decimal.Zero);
 
