@@ -57,6 +57,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Functions
                 _bl.MsgError(Trl.T("Credit card payment not present in this transaction."), Int32.MaxValue);
                 return false;
             }
+            if (TransactionHasTip(transactionToVoid))
+            {
+                _bl.MsgError(Trl.T("Tip already added to this transaction."), Int32.MaxValue);
+                return false;
+            }
             if (_bl.PM.BeforeTipOnCreditCard(transactionToVoid))
             {
                 return false;
