@@ -50,12 +50,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 case (int)QUAVORIX.FrontEnd.DataClasses.KeyTypes.GroupDef:
                     // Only PLU and group keys can be disabled; every other key type is always
                     // reported as enabled.
-                    if (DisabledKeys == null)
+                    lock (this)
+                    {
+                        if (DisabledKeys == null)
+                            return false;
+                        List<int> l;
+                        if (DisabledKeys.TryGetValue(keyType, out l))
+                            return l.Contains(id);
                         return false;
-                    List<int> l;
-                    if (DisabledKeys.TryGetValue(keyType, out l))
-                        return l.Contains(id);
-                    return false;
+                    }
                 default:
                     return false;
             }
@@ -89,7 +92,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // Pressing the mode key again ends selection, which logs and broadcasts
                         // the new list, then saves it.
                         SetEnableDisableKeysMode(0);
-                        SaveDisabledKeysStatus();
+                        lock (this)
+                        {
+                            SaveDisabledKeysStatus();
+                        }
                     }
                     return true;
 
