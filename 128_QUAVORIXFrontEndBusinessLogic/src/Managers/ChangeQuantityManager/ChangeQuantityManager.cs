@@ -266,8 +266,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.ChangeQuantityManager
                                 weight = wi.NetWeight;
                             }
                             // Any positive weight reverses the full original quantity, and
-                            // contained containers are set to -1. A zero weight undoes the
-                            // reversal and sets containers to 0.
+                            // contained containers are set to -1. A zero or negative weight undoes
+                            // the reversal and sets containers to 0.
                             if (weight > 0 && articleItem.OriginalQuantity != 0) //Storno storno of a  non counted article
                             {
                                 articleItem.SetNotCountedQty(bl, -Math.Abs(articleItem.OriginalQuantity));
@@ -279,7 +279,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.ChangeQuantityManager
                                     }
                                 }
                             }
-                            else if (weight == 0 && articleItem.GetNotCountedQty(bl) != 0) //Storno storno of a  non counted article
+                            else if (weight <= 0 && articleItem.GetNotCountedQty(bl) != 0) //Storno storno of a  non counted article
                             {
                                 articleItem.SetNotCountedQty(bl, 0M);
                                 foreach (TransArticle subItem in articleItem.GetItems(typeof(TransArticle), true)) //update the container quantity
@@ -813,7 +813,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.ChangeQuantityManager
                     }
                     if (articleItem.OwnerMenu != null)
                     {
-                        if (articleItem.OwnerMenuItem.GetItemsQuantity(bl) + 1 > articleItem.OwnerMenu.GetQuantity(bl))
+                        if (isIncrement && articleItem.OwnerMenuItem.GetItemsQuantity(bl) + 1 > articleItem.OwnerMenu.GetQuantity(bl))
                         {
                             return new ChangeQuantityResult(false, Trl.T("The inserted quantity is greater of current menu quantity.\nOperation aborted."), MessageTypes.Info);
                         }
