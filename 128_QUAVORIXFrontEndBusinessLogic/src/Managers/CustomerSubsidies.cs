@@ -835,6 +835,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 		private bool SelectBestSubsidy(TransSubsidy transSubsidy, int numPassages, out string errorMessage, decimal cardAmountUsed = decimal.MaxValue)
 		{
 			errorMessage = null;
+			this._bestSubsidy = null;
 			this._transSubsidy = transSubsidy;
 			var valids = this.GetValidSubsidies(MyOwnerTransaction?.BookkeepingDate ?? _bl.BookkeepingDate);
 
