@@ -63,9 +63,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             {
                 Thread.Sleep(10);
             }
-            // If the lock is not taken within one second the list is still changed, only the exit
-            // is skipped.
-            bool lockTaken = Monitor.TryEnter(instanceLocker, 1000);
+            // Waits for the lock before the list is changed.
+            bool lockTaken = false;
+            Monitor.Enter(instanceLocker, ref lockTaken);
             try
             {
                 if (foreground)
@@ -95,14 +95,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 ? foregroundDbConnections
                 : backgroundDbConnections;
 
-            // Runs without taking the lock.
-            foreach (Connection connection in dbConnections)
+            // Runs under the lock.
+            lock (instanceLocker)
             {
-                if (!connection.Used)
+                foreach (Connection connection in dbConnections)
                 {
-                    connection.Used = true;
-                    dbConnection = connection.DbConnection;
-                    break;
+                    if (!connection.Used)
+                    {
+                        connection.Used = true;
+                        dbConnection = connection.DbConnection;
+                        break;
+                    }
                 }
             }
             return dbConnection;
@@ -110,7 +113,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
 
         public void ReleaseConnection(GenericDbConnection connection)
         {
-            bool lockTaken = Monitor.TryEnter(instanceLocker, 1000);
+            bool lockTaken = false;
+            Monitor.Enter(instanceLocker, ref lockTaken);
             try
             {
                 foreach (Connection foregroundConnection in foregroundDbConnections)
