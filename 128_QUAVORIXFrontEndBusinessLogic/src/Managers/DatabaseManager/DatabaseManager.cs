@@ -520,10 +520,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
 
                 OnLicenseInvalidated(new EventArgs());
 
-                while (AccessToLocalDBInProgress)
+                while (!TryBeginLocalDbAccess())
                     Thread.Sleep(5000);
 
-                AccessToLocalDBInProgress = true;
                 Trace.Log("DownloadSnapshot - Accessing to local DB");
                 try
                 {
@@ -579,7 +578,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
 
                     Trace.Trc("DownloadSnapshot - Database snapshot downloaded in {0:G2} seconds",
                         sw.ElapsedMilliseconds / 1000.0f);
-                    WriteLocalDBFile(snapshot);
+                    if (!WriteLocalDBFile(snapshot))
+                    {
+                        PendingSnapshotTimestamp = DateTime.Now;
+                        RefreshingLocalDB = false;
+                        return false;
+                    }
                     bl.PM?.DownloadExtraDatabases();
                     DatabaseSnapshotAvailable = true;
                     PendingSnapshotTimestamp = DateTime.MaxValue;
@@ -626,7 +630,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                             }
 
                             Trace.Log("Database snapshot refreshed: compressed size={0}k", localDbBytes.Length / 1024);
-                            WriteLocalDBFile(localDbBytes);
+                            if (!WriteLocalDBFile(localDbBytes))
+                                continue;
                             var result = IsLocalDbValid(bl, TmpSqliteFileName, out var dbVersion, out var dbMessage);
                             if (result != LocalDbStatus.FileOk && result != LocalDbStatus.InvalidVersion &&
                                 result != LocalDbStatus.InvalidServerServiceVersion)
@@ -648,7 +653,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             }
             catch (Exception ex)
             {
-                Boolean handled = true;
+                Boolean handled = false;
                 RefreshingLocalDB = false;
 
                 if (ex is ArgumentException)
@@ -667,7 +672,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                         handled = true;
                     }
                 }
-                GoOffline(bl, ex.InnerException, !handled);
+                GoOffline(bl, ex.InnerException ?? ex, !handled);
                 return false;
             }
             finally
@@ -1166,10 +1171,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
         {
             try
             {
-                var tss = new System.ServiceProcess.ServiceController("W32time");
-                if (tss.Status != System.ServiceProcess.ServiceControllerStatus.Running)
+                using (var tss = new System.ServiceProcess.ServiceController("W32time"))
                 {
-                    return false;
+                    if (tss.Status != System.ServiceProcess.ServiceControllerStatus.Running)
+                    {
+                        return false;
+                    }
                 }
 
                 var regValue = Microsoft.Win32.Registry.GetValue(
@@ -1721,9 +1728,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                         {
                             Trace.Trc("ReplaceLocalDb: Ongoing sale transaction; cannot replace local db now");
                         }
+                        else if (!TryBeginLocalDbAccess())
+                        {
+                            Trace.Trc("ReplaceLocalDb: AccesToLocalDBInProgress; cannot replace local db now");
+                        }
                         else
                         {
-                            AccessToLocalDBInProgress = true;
                             Trace.Log("ReplaceLocalDb: Access to local DB");
                             try
                             {
@@ -1876,6 +1886,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
             }
         }
 
+        private bool TryBeginLocalDbAccess()
+        {
+            lock (instanceLocker)
+            {
+                if (AccessToLocalDBInProgress)
+                    return false;
+                AccessToLocalDBInProgress = true;
+                return true;
+            }
+        }
+
         public void CheckLocalDBAccess()
         {
             DateTime start = DateTime.Now;
@@ -1953,14 +1974,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 {
                     GenericDbConnection bitmapsConnection = CreateDirectConnection(sqliteBitmapsFileName);
                     GenericDbCommand cmdBitmaps = bitmapsConnection.CreateCommand();
-                    foreach (string table in imageTables)
+                    try
                     {
-                        cmdBitmaps.CommandText = "SELECT sql FROM sqlite_master WHERE lower(tbl_name)='" + table + "' ORDER BY type DESC";
-                        foreach (DataRow row in cmdBitmaps.ExecuteDataTable().Rows)
+                        foreach (string table in imageTables)
                         {
-                            cmd.CommandText = row[0].ToString();
-                            cmd.ExecuteNonQuery();
+                            cmdBitmaps.CommandText = "SELECT sql FROM sqlite_master WHERE lower(tbl_name)='" + table + "' ORDER BY type DESC";
+                            foreach (DataRow row in cmdBitmaps.ExecuteDataTable().Rows)
+                            {
+                                cmd.CommandText = row[0].ToString();
+                                cmd.ExecuteNonQuery();
+                            }
                         }
+                    }
+                    catch
+                    {
+                        bitmapsConnection.Close();
+                        throw;
                     }
 
                     try
@@ -2291,7 +2320,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                             if (updateChanges != null && updateChanges.Count() > 0)
                             {
                                 changed.Rows.AddRange(updateChanges);
-                                changedTables.Add(changed);
+                                if (!changedTables.Contains(changed))
+                                    changedTables.Add(changed);
                             }
                         }
                     }
@@ -2741,7 +2771,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 Trace.LogException(ex, "Cannot write downloaded extra sqlite file", false);
             }
         }
-        private void WriteLocalDBFile(byte[] localDbBytes)
+        private bool WriteLocalDBFile(byte[] localDbBytes)
         {
             Trace.Log("Database snapshot downloaded: compressed size={0} KB", localDbBytes.Length / 1024);
             // Write to temp file
@@ -2753,10 +2783,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 lockStr = lockStr.Replace("\0", "");  // Remove null chars at end.
                 FileHelper.WriteLockFile(TmpLockFileName, lockStr);
                 CompressionHelper.GZipArrayToFile(localDbBytes, localDbBytes.Length - 512, TmpSqliteFileName, false);
+                return true;
             }
             catch (IOException)
             {
                 Trace.Log("Download aborted because LocalDB.sqlite.tmp is being used by another process.");
+                return false;
             }
         }
 
