@@ -551,9 +551,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DisableElementsManager
 
             var disabledKeysNodeList = MainNode.SelectNodes("disabled-keys");
 
-            // More than one disabled-keys node marks the older XML message format. A single such
-            // node falls through to the json-content branch.
-            if (disabledKeysNodeList != null && disabledKeysNodeList.Count > 1)
+            // Any disabled-keys node marks the older XML message format. Without such nodes the
+            // message falls through to the json-content branch.
+            if (disabledKeysNodeList != null && disabledKeysNodeList.Count > 0)
             {
                 ProcessOldSetSituationMessages(disabledKeysNodeList);
             }
