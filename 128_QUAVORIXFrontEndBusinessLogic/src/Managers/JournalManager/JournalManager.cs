@@ -140,8 +140,8 @@ public class JournalManager : IJournalManager
             }
             catch
             {
-                // not a journal
-                File.Delete(journalPath);
+                // not a journal, or its deletion failed; a failure here must not stop the loop
+                try { File.Delete(journalPath); } catch { }
             }
         }
     }
