@@ -87,6 +87,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager
             }
             tillTransmittingP2P = sourceTillID;
             lastTransmitP2P = DateTime.Now;
+            bool result = true;
             try
             {
                 // Remove partial file if it is from a previous transmission session
@@ -122,6 +123,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager
                             }
                         }
                     }
+                    else
+                    {
+                        File.Delete(bl.DBM.TmpLockFileName);
+                        result = false;
+                    }
 
                     tillTransmittingP2P = 0;
                 }
@@ -131,12 +137,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.P2PManager
                 Trace.LogException(ex, "Cannot write downloaded sqlite file");
                 Thread.Sleep(1000);
                 tillTransmittingP2P = 0;
+                result = false;
             }
             
             if (bl.NodeType == MSPNodeType.Server) 
                 bl.MSP.SendRegistrationMessageImmediate(); //Notify once about possible fallback of clients to database.sqlite
 
-            return true;
+            return result;
         }
         
         public void ConnectToP2P(bool skipMessages)
