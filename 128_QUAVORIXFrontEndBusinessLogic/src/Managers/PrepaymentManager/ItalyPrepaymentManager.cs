@@ -325,7 +325,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             }
                             BL.RefreshTransactionItems(false);
                         }
-                        result = AddPrepaymentResult.Added;
+                        if (result != AddPrepaymentResult.ErrorMissingPrecollectArticle)
+                            result = AddPrepaymentResult.Added;
                     }
                     else
                     {
@@ -673,6 +674,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                     {
                         if (IsSuspendedOperationOnCard(customer.CardNum))
                         {
+                            destinationInfo = null;
+                            destinationCustomer = null;
                             continue;
                         }
 
