@@ -281,7 +281,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PriceManager
                                         if (!bl.AmountInput(Trl.T("Enter cash given\namount"), out cashAmount, price, false))
                                         {
                                             price = 0;
-                                            break;
+                                            return new ErrorResult<bool>(MessageTypes.Error);
                                         }
                                     } while (cashAmount < price);
                                     paymentItem.CashAmount = cashAmount;
