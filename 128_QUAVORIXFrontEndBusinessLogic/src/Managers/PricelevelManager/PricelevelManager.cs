@@ -82,14 +82,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                 return canChangePricelevelstatus;
             }
             QUAVORIX.FrontEnd.BusinessLogic.Result.SuccessResult<bool> result = new QUAVORIX.FrontEnd.BusinessLogic.Result.SuccessResult<bool>(true);
-            // A pending change-VAT-with-recalculation is undone: the original VAT index is forced
-            // back and the success result carries a warning.
+            // A pending change-VAT-with-recalculation is undone once the change goes ahead: the
+            // original VAT index is forced back and the success result carries a warning.
             if (transaction.RecalcOriginalVATIndex != 0)
             {
                 result.MessageType = QUAVORIX.FrontEnd.BusinessLogic.Result.MessageTypes.Warning;
                 result.ResultMessage = QUAVORIX.Translation.Trl.T("Changing the pricelevel will force the change VAT with recalculation to be resetted.");
-                transaction.ForceVATIndex = transaction.RecalcOriginalVATIndex;
-                transaction.RecalcOriginalVATIndex = 0;
             }
             if (item == null)
             {
@@ -101,6 +99,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                         return new QUAVORIX.FrontEnd.BusinessLogic.Result.ErrorResult<bool>(QUAVORIX.FrontEnd.BusinessLogic.Result.MessageTypes.Error);
                     }
                 }
+                ResetRecalcVAT(transaction);
                 // This may remove items that don't comply with the new level; on failure the VAT
                 // warning is merged into the returned status.
                 QUAVORIX.FrontEnd.BusinessLogic.Result.IResult<bool> status = transaction.InternalSetPricelevelRemovingNotCompliantItems(bl, pricelevel);
@@ -138,9 +137,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                 TransArticle art2 = item as TransArticle;
                 TransMenu menu = item as TransMenu;
                 ITransSaleItem saleItem = item as ITransSaleItem;
-                // Any item that is neither article nor menu makes menu null here; the later casts
-                // assume one of the two.
-                int ppId = ((art2 == null) ? menu.GetPricelevelID(bl) : art2.GetPricelevelID(bl));
+                // An item that is neither article nor menu gets level 0 here and is skipped by the
+                // check below.
+                int ppId = ((art2 != null) ? art2.GetPricelevelID(bl) : ((menu != null) ? menu.GetPricelevelID(bl) : 0));
                 if ((art2 != null) || (menu != null))
                 {
                     if (showConfirmationMessage)
@@ -162,6 +161,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                             return new QUAVORIX.FrontEnd.BusinessLogic.Result.ErrorResult<bool>(msg, true).Merge(result);
                         }
                     }
+                    ResetRecalcVAT(transaction);
                     saleItem.SetForcedPricelevelID(bl, (ppId != pricelevel.ID) ? pricelevel.ID : 0);
                     if (showConfirmationMessage)
                     {
@@ -179,6 +179,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                 bl.RefreshTransactionItems(false);
             }
             return result;
+        }
+
+        private static void ResetRecalcVAT(Transaction transaction)
+        {
+            if (transaction.RecalcOriginalVATIndex != 0)
+            {
+                transaction.ForceVATIndex = transaction.RecalcOriginalVATIndex;
+                transaction.RecalcOriginalVATIndex = 0;
+            }
         }
     }
 }
