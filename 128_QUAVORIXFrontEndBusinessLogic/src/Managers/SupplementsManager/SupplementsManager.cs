@@ -209,16 +209,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
 
         /// <summary>
         /// Each discount keeps its per-unit amount. With an amount of 3.00 at quantity 2 and a new
-        /// quantity of 5, the result is 1.50 × 5 = 7.50, rounded by CentFactor. The quantity is set
-        /// first, so the per-unit value is divided by the new quantity, not the old one. A zero
+        /// quantity of 5, the result is 1.50 × 5 = 7.50, rounded by CentFactor. The per-unit value
+        /// is divided by the quantity held before the change. A zero
         /// quantity would make the division throw.
         /// </summary>
         private void UpdateSupplementQuantityAndAmount(TransArticle supplement, decimal changedQuantity)
         {
+            var previousQuantity = supplement.GetQuantity(_bl);
             supplement.SetQuantity(_bl, changedQuantity);
             supplement.DiscountValues.ForEach(discountValue =>
             {
-                var unitDiscountValue = discountValue.Amount / supplement.GetQuantity(_bl);
+                var unitDiscountValue = discountValue.Amount / previousQuantity;
                 discountValue.Quantity = changedQuantity;
                 discountValue.Amount = Round(unitDiscountValue * changedQuantity, _bl.CentFactor);
             });
@@ -1078,7 +1079,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
 
         public static decimal TransArticleUnitPriceGetWithSupplements(BLogic bl, TransItem transItem, decimal unitPrice)
         {
-            return TransArticleCalculatePriceWithSupplements(bl, transItem, unitPrice);
+            var supplementsTotalPrice = TransArticleCalculatePriceWithSupplements(bl, transItem, 0);
+            var quantity = ((TransArticle)transItem).GetQuantity(bl);
+            return quantity != 0 ? unitPrice + supplementsTotalPrice / quantity : unitPrice + supplementsTotalPrice;
         }
 
         /// <summary>
@@ -1589,9 +1592,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
             }
 
             var regularArticlesTotalPrice = transMenu.GetRegularArticlesFullPrice(_bl);
-            // This condition reads ManualPrice after it was forced to false above, so the
-            // adjustment never runs here.
-            if (regularArticlesTotalPrice < menuPrice && transMenu.Data.PriceType != Prices.PricePerMeasure && transMenu.ArticleCausal == null && transMenu.ManualPrice)
+            // This condition reads the saved manual mode, because ManualPrice was forced to false
+            // above.
+            if (regularArticlesTotalPrice < menuPrice && transMenu.Data.PriceType != Prices.PricePerMeasure && transMenu.ArticleCausal == null && manualMode)
             {
                 transMenu.SetMenuPrice(regularArticlesTotalPrice / transMenu.GetQuantity(_bl));
             }
@@ -1664,8 +1667,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
         }
 
         /// <summary>
-        /// Only the last article's result is kept, so the delete-operator sync runs only if the
-        /// final article got supplements. The sync passes the menu's current value as both the old
+        /// The delete-operator sync runs if any article got supplements. The sync passes the
+        /// menu's current value as both the old
         /// and the new value.
         /// </summary>
         internal void ReactivateSupplementsOnVoidedItem(TransItem transItem)
@@ -1679,7 +1682,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.SupplementsManager
                 {
                     foreach (var transArticle in transArticles)
                     {
-                        isSupplementProcessed = TryAddArticleSupplements(transArticle);
+                        isSupplementProcessed |= TryAddArticleSupplements(transArticle);
                     }
 
                     if (isSupplementProcessed)
