@@ -57,9 +57,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.WeightManager
                 else
                 {
                     // Repeats until the user aborts or the quantity is at least 0.001 in absolute
-                    // value, so a zero weight asks again.
+                    // value, so a zero weight asks again; when no new input can be requested, a
+                    // zero weight ends with no article.
                     do
                     {
+                        bool inputRequested = false;
                         // Without manual input allowed, and with a scale present, the user must
                         // weigh the item; closing the box on a WeightInfo event yields the
                         // reading, and Cancel returns a non-WeightInfo result, which aborts.
@@ -71,6 +73,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.WeightManager
                             weightParam.ButtonsText.Add(QUAVORIX.Translation.Trl.T("Cancel"));
                             weightParam.CloseEventObjectTypes.AddType(typeof(QUAVORIX.FrontEnd.Devices.SharedInterfaces.WeightInfo));
                             QUAVORIX.FrontEnd.Devices.SharedInterfaces.WeightInfo scaleEvent = bl.MessageBox(weightParam) as QUAVORIX.FrontEnd.Devices.SharedInterfaces.WeightInfo;
+                            inputRequested = true;
                             if (scaleEvent != null)
                             {
                                 if (scaleEvent.State == QUAVORIX.FrontEnd.Devices.SharedInterfaces.WeightInfo.ScaleState.Ok)
@@ -123,6 +126,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.WeightManager
                             try
                             {
                                 abortOperation = !bl.NumericKeypad(keypadParam, out result);
+                                inputRequested = true;
                             }
                             finally
                             {
@@ -176,6 +180,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.WeightManager
                             {
                                 art = bl.Services.ResultManager.Manage(managerStatus).ResultObject;
                             }
+                        }
+                        if (!inputRequested && art != null && System.Math.Abs(art.GetNotCountedQty(bl)) < 0.001m)
+                        {
+                            art = null;
                         }
                     }
                     while (art != null && (System.Math.Abs(art.GetNotCountedQty(bl)) < 0.001m));
