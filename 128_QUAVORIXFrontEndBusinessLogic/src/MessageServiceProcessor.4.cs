@@ -589,9 +589,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         answer = "true";
                         Trace.Trc("Send extra local DB name {0} to IP: {1}", dbName, destinationIpAddress);
                         timeOut = DateTime.Now;
-                        MS.SendSynchronousMessage(message, out answer, destinationIpAddress, 2 * 60 * 1000, MSPNodeType.MasterOrClient);     // Le aumento a 120 segundos (2 minutos)
+                        var sent = MS.SendSynchronousMessage(message, out answer, destinationIpAddress, 2 * 60 * 1000, MSPNodeType.MasterOrClient);     // Le aumento a 120 segundos (2 minutos)
                         GC.Collect();
-                        if (answer == "false")
+                        if (!sent || answer == "false")
                         {
                             break;
                         }
@@ -608,10 +608,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     Trace.Trc("Send local DB to IP: {0}", destinationIpAddress);
                     timeOut = DateTime.Now;
                     Trace.Trc("Entering SendLocalDb on thread {0}", Thread.CurrentThread.ManagedThreadId);
-                    MS.SendSynchronousMessage(lMessage, out answer, destinationIpAddress, 2 * 60 * 1000, MSPNodeType.MasterOrClient); // Le aumento a 120 segundos (2 minutos)
+                    var lSent = MS.SendSynchronousMessage(lMessage, out answer, destinationIpAddress, 2 * 60 * 1000, MSPNodeType.MasterOrClient); // Le aumento a 120 segundos (2 minutos)
                     GC.Collect();
                     Trace.Trc("Exiting SendLocalDb on thread {0}", Thread.CurrentThread.ManagedThreadId);
-                    if (answer == "false")
+                    if (!lSent || answer == "false")
                     {
                         break;
                     }
