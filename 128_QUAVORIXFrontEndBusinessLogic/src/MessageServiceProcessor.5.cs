@@ -95,13 +95,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             var message = xmlWriter.ToString();
 
             // The list of shops sharing this location is loaded once and cached for later calls.
-            // If it is filled before the query ends, a concurrent first call could see it partly
-            // built.
+            // It is assigned only after the query finishes, so a concurrent first call never sees
+            // it partly built.
             if (_shopsInSameLocation == null)
             {
-                _shopsInSameLocation = new List<int> { };
+                var shops = new List<int> { };
                 BL.DB.ExecuteDataTable(string.Format("SELECT id FROM shops WHERE location_id = {0}", BL.DB.Shop.LocationID))
-                    .AsEnumerable().ToList().ForEach(r => _shopsInSameLocation.Add(Convert.ToInt32(r["id"])));
+                    .AsEnumerable().ToList().ForEach(r => shops.Add(Convert.ToInt32(r["id"])));
+                _shopsInSameLocation = shops;
             }
 
             // Each matching till is queried concurrently, so results land in a ConcurrentBag and
