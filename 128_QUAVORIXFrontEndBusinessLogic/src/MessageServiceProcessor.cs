@@ -346,8 +346,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     MS.StaticAddresses = staticAdresses;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Trace.LogException(ex);
             }
             finally
             {
@@ -727,7 +728,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         Guid = guid
                     };
 
-                    creditsList.Add(log);
+                    lock (creditsList)
+                    {
+                        creditsList.Add(log);
+                    }
                 }
             }
             if (credit.ErrorMessage == null)
