@@ -1906,8 +1906,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 destinationDiscount.ManualDiscount = Math.Abs(calculatedTotal);
                                 sourceDiscount.ManualDiscount -= destinationDiscount.ManualDiscount;
 
-                                totalArticlesPrice -= Math.Abs(calculatedTotal);
-                                amountToMove -= Math.Abs(totalDiscountToMove);
+                                amountToMove -= Math.Abs(calculatedTotal);
+                                totalArticlesPrice -= Math.Abs(totalDiscountToMove);
                             }
                         }
                     }
@@ -2452,7 +2452,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// Saves every split transaction with sale items as a suspended bill on the table. Empty
         /// ones are cleared, and their guests are passed to the next transaction with items, or
         /// back to Main. Bill numbers already used in this save get the next free database number.
-        /// Exceptions are logged, and the plugin result decides the return value.
+        /// Exceptions are logged and make the method return false; otherwise the plugin result
+        /// decides the return value.
         /// </summary>
         public bool SaveTransactions(int multiSplitMode)
         {
@@ -2461,6 +2462,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             }
             
+            bool saveFailed = false;
             try
             {
                 if (_toRemoveSuspendTransactions.Count >= 1)
@@ -2607,12 +2609,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             catch (Exception e)
             {
                 Trace.LogException(e);
+                saveFailed = true;
             }
 
             bool error = false;
             List<Transaction> transactions = new List<Transaction>(Transactions.Values.ToList());
             _bl.PM.AfterSplitTransaction(transactions, ref error);
-            return !error;
+            return !error && !saveFailed;
         }
 
         /// <summary>
