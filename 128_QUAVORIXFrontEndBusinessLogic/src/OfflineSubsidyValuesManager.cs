@@ -53,7 +53,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 		/// being successfully added to an order etc!
 		/// </summary>
 		public void ClearSubsidies() {
-			dailySubsidies.Clear();
+			lock(SyncDailySubsidies) {
+				dailySubsidies.Clear();
+			}
 		}
 		/// <summary>
 		/// removes all elements from the DaySubsidies object for a given bookkeeping day. 
@@ -61,8 +63,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 		/// being successfully added to an order etc!
 		/// </summary>
 		public void ClearSubsidies(DateTime bookkeepingDate) {
-			if(dailySubsidies.ContainsKey(bookkeepingDate)) {
-				dailySubsidies[bookkeepingDate].Clear();
+			lock(SyncDailySubsidies) {
+				if(dailySubsidies.ContainsKey(bookkeepingDate)) {
+					dailySubsidies[bookkeepingDate].Clear();
+				}
 			}
 		}
 		private SubsidiesList GetSubsidies(DateTime bookkeepingDate) {
