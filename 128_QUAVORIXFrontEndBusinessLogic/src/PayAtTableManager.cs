@@ -125,7 +125,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
             string selectedTableSuspensionGuid = (string)null;
             if (this.BL.DBM.Suspensions.GetSuspendedTables(false, out DbSuspendedTable[] allSuspendedTables))
-                selectedTableSuspensionGuid = ((IEnumerable<string>)((IEnumerable<DbSuspendedTable>)allSuspendedTables).Where<DbSuspendedTable>((Func<DbSuspendedTable, bool>)(t => t.TableID == table.ID)).Select<DbSuspendedTable, string>((Func<DbSuspendedTable, string>)(t => t.GUID))).FirstOrDefault<string>();
+                selectedTableSuspensionGuid = ((IEnumerable<string>)((IEnumerable<DbSuspendedTable>)allSuspendedTables).Where<DbSuspendedTable>((Func<DbSuspendedTable, bool>)(t => table != null && t.TableID == table.ID)).Select<DbSuspendedTable, string>((Func<DbSuspendedTable, string>)(t => t.GUID))).FirstOrDefault<string>();
             string transactionLockId = PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID);
             this.BL.DBM.Suspensions.UnlockAllTables(transactionLockId, selectedTableSuspensionGuid);
             if (payAtTableResult != PayAtTableResult.OK)
@@ -664,7 +664,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             while (!this.BL.MC.SendTransactionToFiscalUnit(this.BL, transaction, FiscalUnitTransactionData.TransactionTypes.Transaction))
         ;
             Trace.Trc("CloseTransaction from PayAtTable: before SaveTransaction");
-            this.BL.DB.SaveTransaction(transaction, true, false);
+            this.BL.DB.SaveTransaction(transaction, true, this.BL.Training);
             Trace.Trc("CloseTransaction from PayAtTable: after SaveTransaction");
             this.BL.PM.AfterCloseTransaction(transaction);
             this.BL.SupplementsManager.CleanTransactionMenusCache(transaction);
