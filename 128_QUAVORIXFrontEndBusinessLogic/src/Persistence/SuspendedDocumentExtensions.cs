@@ -35,7 +35,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
                 {
                     try
                     {
-                        displayValue = SafeConvert.ToString(db.ExecuteScalar($"SELECT {id} FROM {tableName} WHERE id = {numericValue.ToString(CultureInfo.InvariantCulture)}"));
+                        var lookedUp = db.ExecuteScalar($"SELECT {id} FROM {tableName} WHERE id = {numericValue.ToString(CultureInfo.InvariantCulture)}");
+                        if (lookedUp != null && !(lookedUp is System.DBNull))
+                            displayValue = SafeConvert.ToString(lookedUp);
                     }
                     catch (System.Exception exception)
                     {
