@@ -524,10 +524,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
                         if (billNums.TryGetValue(tableDoc.TableId, out var bills))
                         {
                             var oldBillNum = tableDoc.BillNum;
-                            // The new bill number is this document's position among the clashing
-                            // documents, not a value taken from the bill list. For example, if it
-                            // is second of two, it gets bill 1.
-                            tableDoc.BillNum = lastGuidOnBillNum;
+                            // The new bill number is the highest number in the bill list plus one.
+                            // For example, with bills {1, 2, 4} it gets bill 5.
+                            tableDoc.BillNum = bills.Max() + 1;
                             // The serialized transaction repeats the bill number as an XML
                             // attribute, so it is rewritten too. Otherwise the document's BillNum
                             // and its stored transaction would disagree.
