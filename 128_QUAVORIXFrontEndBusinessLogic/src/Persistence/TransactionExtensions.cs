@@ -108,9 +108,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
         }
 
         /// <summary>
-        /// Returns true only when a non-empty HashSet&lt;int&gt; is stored and, for a positive
-        /// currentTillId, that till is in it. A value of any other type yields tills == null and
-        /// false.
+        /// Returns true only when a non-empty HashSet&lt;int&gt; or other integer collection is
+        /// stored and, for a positive currentTillId, that till is in it. A value of any other type
+        /// yields tills == null and false.
         /// </summary>
         public static bool HasPersistenceIssuesTills(this Transaction transaction, out HashSet<int> tills, int currentTillId = 0)
         {
@@ -121,7 +121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
             if (cFieldValue == null)
                 return (tills != null && tills.Count > 0);
             
-            tills = cFieldValue as HashSet<int>;
+            tills = cFieldValue as HashSet<int> ?? (cFieldValue is IEnumerable<int> ints ? new HashSet<int>(ints) : null);
             if (currentTillId > 0 && tills != null)
             {
                 shouldWarnThisTill = tills.Contains(currentTillId);
@@ -130,8 +130,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Persistence
         }
 
         /// <summary>
-        /// This stores a List&lt;int&gt;, while HasPersistenceIssuesTills reads the field as
-        /// HashSet&lt;int&gt;, so a value written here is read back there as null.
+        /// This stores a List&lt;int&gt;, which HasPersistenceIssuesTills reads back as a
+        /// HashSet&lt;int&gt;.
         /// </summary>
         public static void SetPersistenceIssuesTills(this Transaction transaction, List<int> tills)
         {
