@@ -44,9 +44,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Plugins
         {
             var fromConfiguration = pluginSources.AssemblyFullNames.Select(PluginManager.LoadAssemblyFromAssemblyName);
             var fromPath = pluginSources.Paths.SelectMany(AssemblyNamesFromPath).Select(PluginManager.LoadAssemblyFromFileName);
-            // Union removes duplicate entries, so the same assembly reached both by name and by
+            // Entries are grouped by their assembly, so the same assembly reached both by name and by
             // path is kept only once.
-            return fromConfiguration.Union(fromPath).Where(a => a.SuccessfullyLoaded);
+            return fromConfiguration.Union(fromPath).Where(a => a.SuccessfullyLoaded).GroupBy(a => a.Assembly).Select(g => g.First());
         }
 
         private static IOrderedEnumerable<string> AssemblyNamesFromPath(string relativePath)
