@@ -16,8 +16,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     public class PopupItemsRetriever
     {
         /// <summary>
-        /// Filled on first read and never reset on the instance; ClearCaches drops whole instances
-        /// instead.
+        /// Refilled on each read so that nestings stored since an earlier read are picked up.
         /// </summary>
         private SortedSet<int> _cachedReachablePopups = null; // cache field
 
@@ -151,7 +150,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         /// <summary>
         /// Breadth-first walk from this popup, storing key data for every popup reached. Once a
-        /// popup is parsed, its child popups are neither queued nor nested again.
+        /// popup is parsed, its child popups are queued and nested again only from keys stored unflattened.
         /// </summary>
         private void ParseToCache(bool flattenPopupLayerValues = true)
         {
@@ -196,8 +195,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                             if (!processedPopups.Contains(key.DataID))
                                             {
                                                 popupQueue.Enqueue(key.DataID);
-                                                StorePopupNesting(popupId, key.DataID);
                                             }
+                                            StorePopupNesting(popupId, key.DataID);
                                         }
                                         else
                                         {
@@ -225,6 +224,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                         }
                     }
+                    else if (flattenPopupLayerValues && allItemIdsByKeyFunctionCodeByPopupId.ContainsKey(30) && allItemIdsByKeyFunctionCodeByPopupId[30].ContainsKey(popupId))
+                    {
+                        foreach (int childPopupId in allItemIdsByKeyFunctionCodeByPopupId[30][popupId])
+                        {
+                            if (!processedPopups.Contains(childPopupId))
+                            {
+                                popupQueue.Enqueue(childPopupId);
+                            }
+                            StorePopupNesting(popupId, childPopupId);
+                        }
+                    }
                 }
             }
         }
@@ -237,17 +247,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             Dictionary<int, SortedSet<int>> result = new Dictionary<int, SortedSet<int>>();
 
-            foreach (int keyFunctionCode in keyFunctionCodes)
+            lock (allItemIdsByKeyFunctionCodeByPopupId)
             {
-                result[keyFunctionCode] = new SortedSet<int>();
+                // The reachable set is recomputed on each read, so popups nested since an earlier
+                // read are picked up.
+                this._cachedReachablePopups = null;
 
-                // The reachable set is computed only once per instance. Popups nested after that
-                // first read are not picked up.
-                foreach (int reachablePopupId in CachedReachablePopups)
+                foreach (int keyFunctionCode in keyFunctionCodes)
                 {
-                    if (allItemIdsByKeyFunctionCodeByPopupId.ContainsKey(keyFunctionCode) && allItemIdsByKeyFunctionCodeByPopupId[keyFunctionCode].ContainsKey(reachablePopupId))
+                    result[keyFunctionCode] = new SortedSet<int>();
+
+                    foreach (int reachablePopupId in CachedReachablePopups)
                     {
-                        result[keyFunctionCode].UnionWith(allItemIdsByKeyFunctionCodeByPopupId[keyFunctionCode][reachablePopupId]);
+                        if (allItemIdsByKeyFunctionCodeByPopupId.ContainsKey(keyFunctionCode) && allItemIdsByKeyFunctionCodeByPopupId[keyFunctionCode].ContainsKey(reachablePopupId))
+                        {
+                            result[keyFunctionCode].UnionWith(allItemIdsByKeyFunctionCodeByPopupId[keyFunctionCode][reachablePopupId]);
+                        }
                     }
                 }
             }
