@@ -658,7 +658,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			string amount = tax.GetTotalPrice(BL).ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
 			string line2 = PosDisplay.AlignLeftRight(tax.GetQuantityDescription(BL), amount);
 
-			Display(tax.GetQuantityDescription(BL), line2);
+			Display(tax.GetDescription(BL), line2);
 		}
 
 		public virtual void ArticlePrice(TransArticle article)
