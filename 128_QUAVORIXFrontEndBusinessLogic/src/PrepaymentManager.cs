@@ -76,7 +76,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return 0;
                 }
                 DbVat vat = BL.DB.GetVatByID(BL.DB.VoucherInvoiceVatId, BL.BookkeepingDate);
-                return vat.Percent;
+                return (vat != null) ? vat.Percent : 0;
             }
         }
 
@@ -817,8 +817,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // back only when the mapping changes it.
                     if (ConvertPrepayVATPercent(ref vat))
                     {
+                        Trace.Trc(Trl.T("The card was charged with VAT {0}% will be changed in VAT {1}%.", customer.Data.PrepayRechargeVat, vat));
                         customer.Data.PrepayRechargeVat = vat;
-                        Trace.Trc(Trl.T("The card was charged with VAT {0}% will be changed in VAT {1}%.", vat, customer.Data.PrepayRechargeVat));
                     }
                 }
 
@@ -886,13 +886,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         continue;
 
                     // An article is fully exempt only when the remaining prepaid cash covers its
-                    // discounted amount. The amount taken off also includes service, so
-                    // prepaidCashAmount can drop below zero.
+                    // discounted amount. The amount taken off also includes service, and the
+                    // remaining prepaidCashAmount stops at zero.
                     if (Math.Abs(prepaidCashAmount) >= Math.Abs(article.DiscountedAmount))
                     {
                         article.TaxableAmount = 0;
                         article.ForceVatID(BL.DB.Shop.ExemptedArticleVatID);
-                        prepaidCashAmount -= article.DiscountedAmount + getServiceAmount(article);
+                        decimal remainingCash = prepaidCashAmount - (article.DiscountedAmount + getServiceAmount(article));
+                        prepaidCashAmount = prepaidCashAmount >= 0 ? Math.Max(0M, remainingCash) : Math.Min(0M, remainingCash);
                         continue;
                     }
                     // A line only partly covered keeps the uncovered rest as taxable amount, and
@@ -1555,6 +1556,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         if (IsSuspendedOperationOnCard(destinationDb.CardNum))
                         {
+                            destinationInfo = null;
+                            destinationCustomer = null;
                             continue;
                         }
 
@@ -1617,6 +1620,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 BL.MsgError(descriptionError);
                                 BL.CurrentTransaction.RemoveCustomer(true);
                                 BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems);
+                                destinationInfo = null;
+                                destinationCustomer = null;
                                 continue;
                             }
                         }
@@ -1628,6 +1633,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             BL.MsgError(Trl.T("The balance limits of the card are incompatible with this operation.\nChange the destination card with another one."));
                             BL.CurrentTransaction.RemoveCustomer(true);
                             BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems);
+                            destinationInfo = null;
+                            destinationCustomer = null;
                             continue;
                         }
 
