@@ -89,10 +89,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     if (bl.DB.Till.FiscalBillTemplateID != 0)
                     {
-                        // Training, a negative prepayment, or BALANCE_TRANSFER found past the
-                        // first character of OtherInfos prints a plain bill instead of a fiscal
+                        // Training, a negative prepayment, or BALANCE_TRANSFER found anywhere
+                        // in OtherInfos prints a plain bill instead of a fiscal
                         // one.
-                        if (bl.Training || (transaction.Customer != null && (transaction.Customer.GetPrepaymentCash(bl) < 0 || transaction.Customer.Data.OtherInfos != null && transaction.Customer.Data.OtherInfos.LastIndexOf("BALANCE_TRANSFER") > 0)))
+                        if (bl.Training || (transaction.Customer != null && (transaction.Customer.GetPrepaymentCash(bl) < 0 || transaction.Customer.Data.OtherInfos != null && transaction.Customer.Data.OtherInfos.LastIndexOf("BALANCE_TRANSFER") >= 0)))
                         {
                             printBill = true;
                         }
