@@ -141,13 +141,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             catch (Exception)
                             {
-                                // Streams are closed only when an exception occurs; a failing
-                                // resource is skipped and the rest still load.
-                                if (stream != null)
-                                    stream.Close();
+                                // Streams are closed in the finally block; a failing resource is
+                                // skipped and the rest still load.
+                                Trace.Trc("EXCEPTION reading template {0} from plugin {1}", rn, pd.FriendlyName);
+                            }
+                            finally
+                            {
                                 if (sreader != null)
                                     sreader.Close();
-                                Trace.Trc("EXCEPTION reading template {0} from plugin {1}", rn, pd.FriendlyName);
+                                if (stream != null)
+                                    stream.Close();
                             }
                         }
                     }
