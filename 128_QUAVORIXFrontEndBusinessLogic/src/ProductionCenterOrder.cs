@@ -21,9 +21,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public int CompareTo(ProductionCenterOrder other)
         {
-            // Throws if this OrderNum or other is null, since string.CompareTo is called on this
-            // instance's value.
-            int result = OrderNum.CompareTo(other.OrderNum);
+            // A null other sorts first; a null OrderNum sorts before any non-null value.
+            if (ReferenceEquals(other, null))
+            {
+                return 1;
+            }
+            int result = string.Compare(OrderNum, other.OrderNum);
             if (result != 0)
             {
                 return result;
@@ -38,11 +41,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         /// <summary>
         /// Equality follows CompareTo, so two orders differing only in their flags are equal.
-        /// GetHashCode is not overridden to match.
+        /// GetHashCode is overridden to match.
         /// </summary>
         public bool Equals(ProductionCenterOrder other)
         {
             return this.CompareTo(other) == 0;
+        }
+
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = OrderNum == null ? 0 : StringComparer.CurrentCulture.GetHashCode(OrderNum);
+                hash = hash * 31 + ProductionCenterID;
+                hash = hash * 31 + ProductionCenterNotifyID;
+                return hash;
+            }
         }
         public ProductionCenterOrder(int prodCenterID, string orderNum, bool unused, bool printed, bool sharedBetwenAllCDP, int productionCenterNotifyID)
         {
