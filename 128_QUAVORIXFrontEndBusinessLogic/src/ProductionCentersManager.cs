@@ -73,14 +73,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					if (isCalled && !notifiedArticlesCalled.Contains(article))
 						notifiedArticlesCalled.Add(article);
-					else if (!notifiedArticlesEntered.Contains(article))
+					else if (!isCalled && !notifiedArticlesEntered.Contains(article))
 						notifiedArticlesEntered.Add(article);
 				}
 				else
 				{
 					if (isCalled && !selfArticlesCalled.Contains(article))
 						selfArticlesCalled.Add(article);
-					else if (!selfArticlesEntered.Contains(article))
+					else if (!isCalled && !selfArticlesEntered.Contains(article))
 						selfArticlesEntered.Add(article);
 				}
 			}
@@ -1023,6 +1023,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			}
 
 			bool retValue = true;
+			bool allPrinted = true;
 
 			var transactionsToBePrinted = new List<List<Transaction>>();
 
@@ -1129,6 +1130,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 									errorMessage += errorMessageP1 + "\n";
 							}
 						}
+						if (!retValue)
+							allPrinted = false;
 					}
 				}
 			}
@@ -1164,7 +1167,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 								}
 							}
 
-			return retValue;
+			return allPrinted;
 		}
 
 		private string PrintJobName(Transaction transaction)
