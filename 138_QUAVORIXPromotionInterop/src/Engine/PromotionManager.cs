@@ -468,7 +468,7 @@ namespace QUAVORIX.Promotion
                                 {
                                     dbPromo.MaxPromotions = Int32.MaxValue;
                                 }
-                                else
+                                else if (dbPromo.MaxPromotions != Int32.MaxValue)
                                 {
                                     dbPromo.MaxPromotions += actManual.Data.MaxPromotions;
                                 }
@@ -2253,8 +2253,8 @@ namespace QUAVORIX.Promotion
                                                     for (int aIdx = 0; aIdx < compareAction.FreeItems.Count; aIdx++)
                                                     {
                                                         compareAction.FreeItems[aIdx].FreeQuantity += promoAction.FreeItems[aIdx].FreeQuantity;
-                                                        compareAction.PromotionAmount += promoAction.PromotionAmount;
                                                     }
+                                                    compareAction.PromotionAmount += promoAction.PromotionAmount;
                                                     actionIsMerged = true;
                                                     _notifier.JoiningPromotionActions(promo, compare, promoAction, compareAction);
                                                 }
