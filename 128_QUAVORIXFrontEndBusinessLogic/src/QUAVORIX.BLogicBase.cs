@@ -317,9 +317,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             customers.Sort(delegate(Transaction t1, Transaction t2)
             {
-                // The sort dereferences Customer.Data without a null check, while the loop below
-                // skips null Data. A null entry would throw here before that skip could happen.
-                return String.Compare(t1.Customer.Data.Description, t2.Customer.Data.Description, StringComparison.Ordinal);
+                // A null Customer.Data sorts first here; the loop below skips such entries.
+                return String.Compare(t1.Customer.Data?.Description, t2.Customer.Data?.Description, StringComparison.Ordinal);
             });
    
             ChoiceListParameters p = new ChoiceListParameters(Trl.T("Suspended Customers"), true, "ProcessSuspendedTransactionsByCustomer")
