@@ -1486,6 +1486,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 
 				TransItem owner = selected.Owner;
+				if (owner == null)
+					return false;
 				for (int i = 0; i < owner.SubItemsCount; i++)
 				{
 					if (owner[i] == selected)
