@@ -479,7 +479,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     {
                         // The signature covers the whole OuterXml, so any change to a counter,
                         // attribute or reuse node invalidates it until the next save.
-                        string toBeSigned = doc.OuterXml; // because doc is a reference type OuterXml is fresh
+                        string toBeSigned;
+                        lock (_syncCounterDoc) toBeSigned = doc.OuterXml; // because doc is a reference type OuterXml is fresh
                         sigFileWriter.Write(signatureAlgorithm.GetDigitalSignature(toBeSigned));
                     }
                 }
@@ -500,8 +501,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             // multiple of 100, so after a crash the stored value can be up to 99 behind the last
             // issued ID.
             int transItemIDRes = GetNextNodeValue(transItemID, false);
-            // This Save runs outside the counter lock, but Save takes its own lock.
-            if (transItemIDRes % 100 == 0) Save();
+            // This Save runs under the counter lock, so the document does not change while it is written.
+            if (transItemIDRes % 100 == 0) lock (_syncCounterDoc) Save();
             return transItemIDRes;
         }
 
@@ -1291,26 +1292,29 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         {
             int result = 0;
             DateTime date = DateTime.Now.Date;
-            string[] parts = variableBarcodeNum.InnerText?.Split(';');
-            // The stored text is "counter;ddMMyyyy", for example "41;05032024". On the same day
-            // the counter advances modulo 1000, so 999 is followed by 0. On a new day, or with
-            // unreadable text, it restarts at 0.
-            if (parts?.Length == 2)
+            lock (_syncCounterDoc)
             {
-                _ = int.TryParse(parts[0], out result);
-                // If the date fails to parse, date becomes DateTime.MinValue, which never equals
-                // today, so the counter resets.
-                _ = DateTime.TryParseExact(parts[1], "ddMMyyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
-                if (date == DateTime.Now.Date)
-                    result = (result + 1) % 1000;
-                else
+                string[] parts = variableBarcodeNum.InnerText?.Split(';');
+                // The stored text is "counter;ddMMyyyy", for example "41;05032024". On the same day
+                // the counter advances modulo 1000, so 999 is followed by 0. On a new day, or with
+                // unreadable text, it restarts at 0.
+                if (parts?.Length == 2)
                 {
-                    result = 0;
-                    date = DateTime.Now.Date;
+                    _ = int.TryParse(parts[0], out result);
+                    // If the date fails to parse, date becomes DateTime.MinValue, which never equals
+                    // today, so the counter resets.
+                    _ = DateTime.TryParseExact(parts[1], "ddMMyyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
+                    if (date == DateTime.Now.Date)
+                        result = (result + 1) % 1000;
+                    else
+                    {
+                        result = 0;
+                        date = DateTime.Now.Date;
+                    }
                 }
+                variableBarcodeNum.InnerText = $"{result};{date:ddMMyyyy}";
+                Save();
             }
-            variableBarcodeNum.InnerText = $"{result};{date:ddMMyyyy}";
-            Save();
             return result;
         }
 
