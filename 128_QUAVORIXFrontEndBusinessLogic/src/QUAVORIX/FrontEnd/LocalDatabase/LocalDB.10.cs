@@ -669,8 +669,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         public void RemovePriceArticleByCache(int articleID, int pricelevelID, int shopID)
         {
-            // The key is built with Shop.ID, not the shopID argument.
-            string cacheKey = GeneratePriceArticleIDCacheKey(articleID, pricelevelID, Shop.ID);
+            string cacheKey = GeneratePriceArticleIDCacheKey(articleID, pricelevelID, shopID);
             DbPrice[] results;
             this.DbCache.CacheArticlePrices.TryRemove(cacheKey, out results);
         }
