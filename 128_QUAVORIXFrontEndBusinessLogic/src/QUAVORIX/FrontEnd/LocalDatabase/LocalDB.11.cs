@@ -47,7 +47,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     "AND DATE(modification_date) <= DATE('{1}') AND DATE(COALESCE(modification_date_to, '{3}')) >=  DATE('{1}') " +
                     "ORDER BY {5}modification_date, COALESCE(modification_date_to, DATE('{2}')), pm.pricelevel_id, uom_unit_id", 
                     articleID,
-                    BL.BookkeepingDate.ToString("yyyy-MM-dd"),
+                    bookkeepingDate.ToString("yyyy-MM-dd"),
                     new DateTime(2010, 1, 1).ToString("yyyy-MM-dd"), 
                     bookkeepingDate.AddDays(1).ToString("yyyy-MM-dd"),
                     GetSqlStatSelectFallbacks(pricelevelID, shopID),
@@ -367,10 +367,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                  digitsForVariablePart - 3 <= 16 && barcode.StartsWith("*") && barcode.EndsWith("*"))
                         {
                             // A whitelist code wrapped in '*' on both ends loses the two
-                            // asterisks, so the surplus drops by 2 to match the trimmed barcode.
+                            // asterisks, so the surplus drops by 2 to match the trimmed barcode,
+                            // and by 1 more for the whitelist fixed part.
                             barcodeType = DbPromotion.VariableBarcodeType.WHITELIST;
                             barcode = barcode.Trim('*');
-                            digitsForVariablePart -= 2;
+                            digitsForVariablePart -= 3;
                         }
 
                         // When the surplus fits none of the type ranges, the type stays STANDARD
