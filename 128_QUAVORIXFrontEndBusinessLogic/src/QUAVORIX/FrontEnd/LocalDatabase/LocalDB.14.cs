@@ -450,7 +450,10 @@ menu_price_modifications mpm
                 if (customer.Type == DbCustomer.Types.Credit || customer.Type == DbCustomer.Types.Prepayment || customer.Type == DbCustomer.Types.Prepayment)
                 {
                     var tmpCardNum = string.IsNullOrWhiteSpace(customer.AdditionalCardNumber) ? cardNum : customer.AdditionalCardNumber;
-                    SelectCustomerTimeout(tmpCardNum, out customer, out onlineSuspendedTransaction, out suspensionShopID, deleteSuspendedTransaction);
+                    DbCustomer onlineCustomer;
+                    SelectCustomerTimeout(tmpCardNum, out onlineCustomer, out onlineSuspendedTransaction, out suspensionShopID, deleteSuspendedTransaction);
+                    if (onlineCustomer != null || _dbm.Online)
+                        customer = onlineCustomer;
                 }
 
             // Which parked sale is returned depends only on the online/offline mode, not on where
