@@ -49,12 +49,12 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             // The three search fields share one pattern. The text is turned into a LIKE pattern,
             // and its first character is dropped to give the prefix form. The Like mode keeps the
             // full pattern. Any other mode matches from the start of the value. A pattern equal to
-            // "%%" adds no condition at all.
+            // "%%", or "%" in the prefix form, adds no condition at all.
             string fiscalClause = ConvertSearchByDescIntoLike(fiscalCode);
             fiscalCode = fiscalClause.Substring(1); // rimovo il primo %
             if (searchMode != StringMatchingMode.Like) // dovrebbe essere SrartWith
                 fiscalClause = fiscalCode; // ho già rimosso il primo %
-            if (fiscalClause != "%%")
+            if (fiscalClause != "%%" && fiscalClause != "%")
                 fiscalClause = " AND UPPER(fiscal_code) LIKE " + SqlHelper.Quote(fiscalClause) + " ";
             else
                 fiscalClause = "";
@@ -63,7 +63,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             vatNumber = vatClause.Substring(1); // rimovo il primo %
             if (searchMode != StringMatchingMode.Like) // dovrebbe essere SrartWith
                 vatClause = vatNumber; // ho già rimosso il primo %
-            if (vatClause != "%%")
+            if (vatClause != "%%" && vatClause != "%")
                 vatClause = " AND UPPER(fiscal_vat_number) LIKE " + SqlHelper.Quote(vatClause) + " ";
             else
                 vatClause = "";
@@ -72,7 +72,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             customerName = descrClause.Substring(1); // rimovo il primo %
             if (searchMode != StringMatchingMode.Like) // dovrebbe essere SrartWith
                 descrClause = customerName; // ho già rimosso il primo %
-            if (descrClause != "%%")
+            if (descrClause != "%%" && descrClause != "%")
                 descrClause = " AND UPPER(description) LIKE " + SqlHelper.Quote(descrClause) + " ";
             else
                 descrClause = "";
@@ -697,10 +697,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 {
                     GetSubsidyPassagesAsyncData data = new GetSubsidyPassagesAsyncData(subsidyID, cardNum, startDate, endDate, startSeconds, endSeconds);
                     ThreadPool.QueueUserWorkItem(GetSubsidyPassagesAsync, data);
-                    // The check runs every 100 ms until the timeout. A result the worker writes
-                    // after the timeout is ignored, because gotValue is already false.
+                    // The check runs every 100 ms until the timeout, or until a failed call has
+                    // taken the till offline. A result the worker writes after the timeout is
+                    // ignored, because gotValue is already false.
                     DateTime timeout = DateTime.Now.AddSeconds(10);
-                    while (!data.Executed && DateTime.Now < timeout)
+                    while (!data.Executed && _dbm.Online && DateTime.Now < timeout)
                     {
                         Thread.Sleep(100);
                     }
@@ -712,7 +713,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         numPassages = data.NumPassages;
                         amountUsed = data.AmountUsed;
                     }
-                    else
+                    else if (_dbm.Online)
                     {
                         _dbm.GoOffline(BL, new Exception("Timeout error waiting executing GetSubsidyPassagesSpent"), true);
                     }
@@ -745,14 +746,14 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             {
                 _dbm.Server.GetSubsidyPassagesSpentInTimeSlot2(_dbm.DbAlias, data.SubsidyID, data.CardNum,
                                 data.StartDate, data.EndDate, data.StartTimeSeconds, data.EndTimeSeconds, ref data.NumPassages, ref data.AmountUsed);
+                // Executed is set only when the call succeeded, so a failure leaves the waiting
+                // loop without a value.
+                data.Executed = true;
             }
             catch (Exception ex)
             {
                 _dbm.GoOffline(BL, ex, true);
             }
-            // Executed is set even when the call failed, so the waiting loop stops early. The ref
-            // values then keep whatever the call left in them.
-            data.Executed = true;
         }
 
         #endregion
@@ -784,7 +785,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             {
                 Trace.Trc("Is used the template with ID {0}", templateID);
                 string sql = string.Format(@"SELECT template FROM printout_templates WHERE id={0}", templateID);
-                template = (string)ExecuteScalar(sql);
+                template = ExecuteScalar(sql) as string;
             }
             if (template == null) template = "";
             return template;
