@@ -70,6 +70,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         {
             string sql = string.Format("SELECT * FROM price_modification_causals WHERE id={0}", articlePriceModificationCausalID);
             DbPriceModificatioinCausal priceMod = SelectObject<DbPriceModificatioinCausal>(sql, false);
+            if (priceMod == null)
+                return null;
             priceMod.SetTableName("price_mod_causals");
             CheckItemMultiLanguage(priceMod);
             priceMod.SetTableName(null);
