@@ -231,7 +231,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                             Path.GetFileName(fileFullName),
                                             Path.GetDirectoryName(fileFullName));
                                     File.Delete(fileFullName);
-                                    continue;
+                                    hasBeenRecorded = true;
+                                    break;
                                 }
                             }
                             hasBeenRecorded = true;
@@ -310,7 +311,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
         /// <summary>
         /// Uploads one log file for a date when the server has none, or a smaller copy. Returns
-        /// whether the till is still online, which callers use as the success flag.
+        /// whether the till is still online, which callers use as the success flag; a file that
+        /// cannot be read returns false.
         /// </summary>
         private Boolean SendSingleFileToDB(String tableName, string fileName, DateTime fileDate)
         {
@@ -342,9 +344,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 }
                 catch
                 {
-                    // A file that cannot be read or compressed is silently skipped. The method
-                    // then still reports success if online.
-                    file = null;
+                    // A file that cannot be read or compressed is skipped and reported as not
+                    // sent.
+                    return false;
                 }
                 if (file != null)
                 {
