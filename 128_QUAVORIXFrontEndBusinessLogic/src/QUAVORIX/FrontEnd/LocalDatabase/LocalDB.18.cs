@@ -205,17 +205,19 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     Directory.CreateDirectory(archiveDir);
 
                 #region Tick generation
+                long auditTick;
                 lock (_lockTickGeneration)
                 {
                     while (DateTime.Now.Ticks == lastAuditTick)
                         Thread.Sleep(offlineFilesSearchInterval);
 
                     lastAuditTick = DateTime.Now.Ticks;
+                    auditTick = lastAuditTick;
                 }
                 #endregion // Tick generation
 
-                string archiveFile = lastAuditTick.ToString() + ".xml";
-                string tempFile = string.Format(baseDir + lastAuditTick.ToString() + ".tmp");
+                string archiveFile = auditTick.ToString() + ".xml";
+                string tempFile = string.Format(baseDir + auditTick.ToString() + ".tmp");
                 string dataFile = string.Format(baseDir + archiveFile);
 
                 XmlStringWriter writer = new XmlStringWriter();
@@ -619,7 +621,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 catch (Exception ex)
                 {
                     _dbm.GoOffline(BL, ex);
-                    saveOffline = false;
+                    saveOffline = true;
                 }
             }
 
