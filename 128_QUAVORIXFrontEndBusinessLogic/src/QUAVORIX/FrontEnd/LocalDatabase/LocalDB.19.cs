@@ -626,19 +626,23 @@ public partial class LocalDB
         ThreadPool.QueueUserWorkItem(DespoolJobs, forced);
     }
 
+    private readonly object despoolJobsStartLock = new object();
+
     /// <summary>
     /// trying to despooling printing jobs of desactivated printers by puter
     /// </summary>
     internal void DespoolJobs(object forced)
     {
-        // The in-progress flag is checked without a lock, so two threads can still both pass this
+        // The in-progress flag is checked and set under a lock, so only one thread can pass this
         // check.
-        if (DespoolJobsInProgress || BL.InitializeApplicationInProgress)
-            return;
+        lock (despoolJobsStartLock)
+        {
+            if (DespoolJobsInProgress || BL.InitializeApplicationInProgress)
+                return;
+            DespoolJobsInProgress = true;
+        }
         try
         {
-            DespoolJobsInProgress = true;
-
             if (printJobs == null)
             {
                 try
