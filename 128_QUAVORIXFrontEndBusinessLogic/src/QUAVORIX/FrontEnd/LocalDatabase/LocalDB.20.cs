@@ -371,7 +371,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     Payments = transaction.GetPayments(bl).Cast<TransPayment>().Where(tp => tp != null && tp.Data != null).Select(tp => (DbPayment)tp.Data.GetACopy()).ToArray();
                     
                     // A TillID of 0 leaves Till null.
-                    if (transaction.TillID != 0)
+                    if (transaction.TillID != 0 && bl.DB != null)
                     {
                         Till = bl.DB.GetTillByID(transaction.TillID);
                     }
