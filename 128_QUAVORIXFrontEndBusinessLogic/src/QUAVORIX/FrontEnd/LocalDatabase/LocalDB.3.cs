@@ -892,8 +892,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             // Overwrite the filepattern in the case that we want to completely override the file
             BL.PM.OverwriteTransactionFilePattern(ref filepattern);
 
-            // This throws if the offline base folder does not exist, because it is not checked
-            // beforehand.
+            // A missing offline base folder means nothing is pending.
+            if (!Directory.Exists(_dbm.OfflineTransactionsBaseDir))
+            {
+                return false;
+            }
             foreach (string dateDir in Directory.GetDirectories(_dbm.OfflineTransactionsBaseDir, "????-??-??"))
             {
                 string[] xmlTransFiles = Directory.GetFiles(dateDir, filepattern);
