@@ -252,7 +252,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 					// With no database snapshot, the OnUpdate delete-local-shifts action is
 					// excluded from the query; with a snapshot it is loaded and its till ids
 					// collected below.
-					string sqlGetTillActions = string.Format("SELECT * FROM till_actions WHERE till_id={0}" + (!_dbm.DatabaseSnapshotAvailable ? " AND till_action <> {1} AND action_function <> {2}" : "") + " ORDER BY till_action, action_function", Till.ID, (int)DbEventDrivenTillTask.TillEvent.OnUpdate, (int)DbEventDrivenTillTask.ActionFunction.TillCommand_UpdateConfiguration_DeleteLocalShifts);
+					string sqlGetTillActions = string.Format("SELECT * FROM till_actions WHERE till_id={0}" + (!_dbm.DatabaseSnapshotAvailable ? " AND NOT (till_action = {1} AND action_function = {2})" : "") + " ORDER BY till_action, action_function", Till.ID, (int)DbEventDrivenTillTask.TillEvent.OnUpdate, (int)DbEventDrivenTillTask.ActionFunction.TillCommand_UpdateConfiguration_DeleteLocalShifts);
 					EventDrivenTasks = SelectObjectArray<DbEventDrivenTillTask>(sqlGetTillActions);
 					if (_dbm.DatabaseSnapshotAvailable)
 					{
@@ -537,8 +537,8 @@ ORDER BY
 					c.NumberFormat.CurrencySymbol = SystemParameters.CurrencySymbol;
 					// Symbol after the amount uses "n $" and "-n $"; otherwise the layout is "$ n"
 					// and "($ n)" or "$ -n". Example: AFTER with symbol € shows 1,50 as "1,50 €".
-					c.NumberFormat.CurrencyPositivePattern = (SystemParameters.DisplayCurrency == DisplayCurrencyMode.AFTER) ? 2 : 3;
-					c.NumberFormat.CurrencyNegativePattern = (SystemParameters.DisplayCurrency == DisplayCurrencyMode.AFTER) ? 12 : 8;
+					c.NumberFormat.CurrencyPositivePattern = (SystemParameters.DisplayCurrency == DisplayCurrencyMode.AFTER) ? 3 : 2;
+					c.NumberFormat.CurrencyNegativePattern = (SystemParameters.DisplayCurrency == DisplayCurrencyMode.AFTER) ? 8 : 12;
 				}
 				c.NumberFormat.NumberDecimalSeparator = SystemParameters.DecimalSeparator;
 				c.NumberFormat.NumberGroupSeparator = SystemParameters.ThousandSeparator;
