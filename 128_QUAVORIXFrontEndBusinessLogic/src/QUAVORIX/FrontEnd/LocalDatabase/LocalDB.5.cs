@@ -233,9 +233,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 				return false;
 			}
 
-			// Returns early when the shop is already active and no till was requested. This
-			// assumes Till is not null whenever Shop is set.
-			if (Shop != null && shopId == Shop.ID && string.IsNullOrEmpty(tillCode) && Till.Code == null)  //se shop già specificato ed ush not needed
+			// Returns early when the shop is already active and no till was requested.
+			if (Shop != null && shopId == Shop.ID && string.IsNullOrEmpty(tillCode))  //se shop già specificato ed ush not needed
 			{
 				return true;
 			}
