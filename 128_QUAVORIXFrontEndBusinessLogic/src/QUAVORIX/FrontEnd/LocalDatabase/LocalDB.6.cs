@@ -311,8 +311,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 // Get all the regional payment parameters of the given type
                 // * note that they may not all be overridden
                 var paramsOfCurrentType = regionPaymentParameters.Where(o => paymentIDs.Contains(o.PaymentID)).ToList();
-                // If there is only one, override it
-                if (paramsOfCurrentType.Count == 1)
+                // If there is only one and its region is in the tree, override it
+                if (paramsOfCurrentType.Count == 1 && regions.Any(rg => rg.ID == paramsOfCurrentType[0].RegionID))
                 {
                     paymentsToOverride.Add(paramsOfCurrentType[0]);
                 }
