@@ -350,8 +350,8 @@ string.Format(@"AND EXISTS(SELECT * FROM menu_prices WHERE menu_id = menus.id) {
                                 foundAllergen = true;
                                 return;
                             }
-                            //Se non ho ancora trovato una proprieta ed ho già trovato un allergene e l'attributo è una property
-                            if (!foundProperty && foundAllergen && DbCache.CacheDietaryAttributes[itemType][itemID][currentAttribute.Key.ID].CategoryID == SystemParameters.DietaryPropertiesId)
+                            //Se non ho ancora trovato una proprieta e l'attributo è una property
+                            if (!foundProperty && DbCache.CacheDietaryAttributes[itemType][itemID][currentAttribute.Key.ID].CategoryID == SystemParameters.DietaryPropertiesId)
                             {
                                 foundProperty = true;
                             }
@@ -373,8 +373,8 @@ string.Format(@"AND EXISTS(SELECT * FROM menu_prices WHERE menu_id = menus.id) {
                             foundAllergen = true;
                             return;
                         }
-                        //Se non ho ancora trovato una proprieta ed ho già trovato un allergene e l'attributo è una property
-                        if (!foundProperty && foundAllergen && itemCustomAttributes[currentAttribute.Key.ID].CategoryID == SystemParameters.DietaryPropertiesId)
+                        //Se non ho ancora trovato una proprieta e l'attributo è una property
+                        if (!foundProperty && itemCustomAttributes[currentAttribute.Key.ID].CategoryID == SystemParameters.DietaryPropertiesId)
                         {
                             foundProperty = true;
                         }
@@ -543,7 +543,7 @@ string.Format(@"AND EXISTS(SELECT * FROM menu_prices WHERE menu_id = menus.id) {
                         // A no-mix group in the copy keeps exactly one item, the one for this
                         // combination. This happens only when the original group had items.
                         newPromo.ItemGroups[grpCount].ValidItems.Clear();
-                        if (combinations[i].Length > 0 && originalPromo.ItemGroups[grpCount].ValidItems.Count > 0)
+                        if (currentIndex < combinations[i].Length && originalPromo.ItemGroups[grpCount].ValidItems.Count > 0)
                         {
                             newPromo.ItemGroups[grpCount].ValidItems.Add(combinations[i][currentIndex]);
                         }
