@@ -633,7 +633,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 catch (Exception ex) { _dbm.GoOffline(BL, ex); }
             }
 
-            if (!_dbm.Online || Till.LocalDbArt)
+            if (!_dbm.Online || Till.LocalDbArt || Shop.PartialLocalDBArticles)
             {
                 articleInsideDatabase = SelectObject<DbArticle>("SELECT * FROM articles WHERE id=" + id.ToString());
 
