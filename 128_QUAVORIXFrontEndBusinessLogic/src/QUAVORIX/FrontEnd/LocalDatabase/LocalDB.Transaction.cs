@@ -312,7 +312,16 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     });
                     // On timeout the task is not cancelled and may still finish later. The till
                     // goes offline, so the data is also written to the offline file below.
-                    if (saveTask.Wait(15000) == false)
+                    bool saved;
+                    try
+                    {
+                        saved = saveTask.Wait(15000);
+                    }
+                    catch (AggregateException aggEx)
+                    {
+                        throw aggEx.InnerException;
+                    }
+                    if (saved == false)
                     {
                         BL.MsgError(Trl.T("Timeout during transaction insert in database.\nTill goes in offline mode to avoid other delays."));
                         _dbm.GoOffline(BL, null, true);
@@ -353,7 +362,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// </summary>
         private void ShowErrorOnTransSignatureProblem(InsertSignatureError signatureError, string trnIdentifier)
         {
-            bool showMessage = false;
+            bool showMessage = (trnIdentifier == null);
 
             if (trnIdentifier != null)
             {
