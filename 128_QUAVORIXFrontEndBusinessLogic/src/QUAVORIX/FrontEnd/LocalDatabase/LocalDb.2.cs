@@ -822,8 +822,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 
 		public void EnableExtraPrinters()
 		{
-			extraPrinters.ToList().ForEach(x => x.IsEnabled = true);
-			extraFiscalPrinters.ToList().ForEach(x => x.IsEnabled = true);
+			extraPrinters?.ToList().ForEach(x => x.IsEnabled = true);
+			extraFiscalPrinters?.ToList().ForEach(x => x.IsEnabled = true);
 		}
 
 
