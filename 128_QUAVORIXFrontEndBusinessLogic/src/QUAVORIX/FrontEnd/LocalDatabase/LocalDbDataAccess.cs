@@ -38,7 +38,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 {
                     // The lock makes the lookup and the replacement one step, so two threads can't
                     // both see a stale entry and race to replace it.
-                    if (!_commandsByThreadId.TryGetValue(Thread.CurrentThread.ManagedThreadId, out GenericDbCommand retVal) || retVal.Connection.State != ConnectionState.Open)
+                    if (!_commandsByThreadId.TryGetValue(Thread.CurrentThread.ManagedThreadId, out GenericDbCommand retVal) || retVal == null || retVal.Connection.State != ConnectionState.Open)
                     {
                         // With no DB this stores and returns null, and the caller gets no command.
                         retVal = DB?.CreateCommand();
