@@ -567,7 +567,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase {
                 + " LEFT JOIN currencies c ON (c.id = tp.currency_id)"
                 + " LEFT JOIN vouchers v ON (v.id = tp.voucher_id)"
                 + " LEFT JOIN credit_cards cc ON (cc.id = tp.credit_card_id)"
-                + " LEFT JOIN lan_vouchers lv ON (lv.parent_id=v.id AND lv.field_name='DESCRIPTION' AND lv.language_id=-1)"
+                + " LEFT JOIN lan_vouchers lv ON (lv.parent_id=v.id AND lv.field_name='DESCRIPTION' AND lv.language_id={0})"
                 + " LEFT JOIN lan_payments lp ON (lp.parent_id=p.id AND lp.field_name='DESCRIPTION' AND lp.language_id={0}) ",
                     operatorLanguageID
                 );
