@@ -902,8 +902,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             writer.WriteElement("with_dep_drawer_openings", Convert.ToInt32(row["with_drawer_openings"]));
             writer.WriteElement("receipt-count", Convert.ToInt32(row["receipt_count"]));
             writer.WriteElement("reprint-receipt-count", Convert.ToInt32(row["reprint_receipt_count"]));
-            // The reprint amount is converted to Int32, so any fractional part is rounded away.
-            writer.WriteElement("reprint-receipt-amount", Convert.ToInt32(row["reprint_receipt_amount"]));
+            // The reprint amount is converted to decimal, so its fractional part is kept.
+            writer.WriteElement("reprint-receipt-amount", Convert.ToDecimal(row["reprint_receipt_amount"]));
             writer.WriteElement("receipt-amount", Convert.ToDecimal(row["receipt_amount"]));
             writer.WriteElement("training-receipt-count", Convert.ToInt32(row["training_receipt_count"]));
             writer.WriteElement("training-receipt-amount", Convert.ToDecimal(row["training_receipt_amount"]));
