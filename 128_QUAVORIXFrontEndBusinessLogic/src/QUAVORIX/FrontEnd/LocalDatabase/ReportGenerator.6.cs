@@ -298,8 +298,15 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             Trace.Trc("DETACHING trans_db at the end of FillDataset");
             if (_cmd != null)
             {
-              _cmd.CommandText = "DETACH DATABASE trans_db";
-              _cmd.ExecuteNonQuery();
+              try
+              {
+                _cmd.CommandText = "DETACH DATABASE trans_db";
+                _cmd.ExecuteNonQuery();
+              }
+              catch (Exception ex)
+              {
+                Trace.LogException(ex, false);
+              }
               _cmd.Dispose();
             }
             this.BL.DB.CloseConnection(conn);
@@ -369,10 +376,12 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
           }
           ++fileIndex;
         }
+        GenericDbConnection genericDbConnection = (GenericDbConnection) null;
+        GenericDbCommand genericDbCommand = (GenericDbCommand) null;
         try
         {
-          GenericDbConnection genericDbConnection = this.BL.DBM.CreateDirectConnection(databaseFile, true, true);
-          GenericDbCommand genericDbCommand = genericDbConnection.CreateCommand();
+          genericDbConnection = this.BL.DBM.CreateDirectConnection(databaseFile, true, true);
+          genericDbCommand = genericDbConnection.CreateCommand();
           DataTable dt = this.BL.DB.ExecuteDataTable("SELECT DISTINCT table_name FROM transaction_tables_fields");
           if (dt.Rows.Count == 0)
             Trace.Trc("WARNING - No table information loaded from transaction_tables_fields");
@@ -466,6 +475,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         catch (Exception ex)
         {
           Trace.LogException(ex);
+          if (genericDbCommand != null)
+            genericDbCommand.Dispose();
+          if (genericDbConnection != null)
+            genericDbConnection.Close();
         }
         return (string) null;
       }
