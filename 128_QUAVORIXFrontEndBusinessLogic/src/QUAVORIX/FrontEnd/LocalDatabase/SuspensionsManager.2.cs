@@ -43,6 +43,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 foreach (var item in transaction.GetItems(typeof(TransItem), true))
                     ((TransItem)item).DeleteCustomField("ORIGINAL-INDEX");
                 long originalCrc = -1;
+                if (transaction.Table == null)
+                {
+                    Trace.Trc("****** Error!!! The table transaction was lost!!! ******");
+                    return false;
+                }
                 var originalTransactionCrc = transaction.Table.Data.DataCrc;
                 string[] suspendedTables = null;
                 bool cannotUpdate;
@@ -507,6 +512,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                         BL.MsgError(QUAVORIX.Translation.Trl.T("A customer was already associated to the table.\nSuspending two customers on the same table not possible"));
                     else
                         Trace.Trc("RetrieveTable: A customer was already associated to the table.\nSuspending two customers on the same table not possible");
+                    // Only the lock ChecksAndLockTable took (interactive, LockTable) is released.
+                    if (interactive && newt.LockTable)
+                        BL.DBM.Suspensions.UnlockSuspendedTable(suspendedTransaction.Table, true);
                     return false;
                 }
                 // A table marked for confirmed closing is never reopened. It is either closed here
@@ -514,7 +522,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 if (suspendedTransaction.Table.Data.ConfirmClosing && interactive)
                 {
                     if (!BL.CanManagePaymentsAndCloseTransactions(false, false))
+                    {
+                        BL.DBM.Suspensions.UnlockSuspendedTable(suspendedTransaction.Table, true);
                         return false;
+                    }
 
                     if (BL.MsgQuestion(QUAVORIX.Translation.Trl.T("Do you want to close this table ({0})?", suspendedTransaction.Total)))
                     {
@@ -734,8 +745,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     else
                     {
                         // With no file found, the default is to fall through and create a new
-                        // table. Callers needing an existing bill pass true to stop here instead.
-                        if (failOnNoSuspendedTransaction)   // if suspended transaction is not found the caller can stop the process if this flag passed as true (RetrieveCopyBill, for example)
+                        // table. Callers needing an existing bill pass true to stop here instead;
+                        // several copies of the bill, met non-interactively, stop here too.
+                        if (failOnNoSuspendedTransaction || suspendedTables.Length > 1)   // if suspended transaction is not found the caller can stop the process if this flag passed as true (RetrieveCopyBill, for example)
                         {
                             return false;
                         }
