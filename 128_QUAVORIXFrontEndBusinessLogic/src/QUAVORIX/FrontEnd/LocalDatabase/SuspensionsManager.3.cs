@@ -163,7 +163,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 				return null;
 
 			if (!ChecksAndLockTable(secondTransaction.Table.Table.ID, secondTransaction.Table.Data.BillNum, true, operatorID, secondTable, secondTransaction, BL.CurrentOperator.ID, secondTransaction.Table.Table))
+			{
+				if (firstTransaction.Table.Table.LockTable)
+					BL.DBM.Suspensions.UnlockSuspendedTable(firstTransaction.Table, true);
 				return null;
+			}
 
 			Trace.Trc("Warning!!!\n" +
 				"Detected an abnormal situation.\n" +
@@ -564,7 +568,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
 					if (showMessages)
 					{
 						var bookedOperator = BL.DB.GetOperatorByID(suspendedTransaction.CreationOperatorID);
-						BL.MsgWarning(Trl.T("The bill is owned by operator {0} - {1}\nYou are not allowed to operate on this bill", bookedOperator.Code, bookedOperator.Description), int.MaxValue);
+						BL.MsgWarning(Trl.T("The bill is owned by operator {0} - {1}\nYou are not allowed to operate on this bill", bookedOperator?.Code, bookedOperator?.Description), int.MaxValue);
 					}
 					return false;
 				}
