@@ -429,7 +429,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             var localTables = new ConcurrentDictionary<string, DbSuspendedTable>();
                             foreach (var localFile in Directory.GetFiles(tablesDeletedRoot, TablesFilePattern("*")))
                             {
-                                var localTable = BL.DBM.Suspensions.ConvertFileNameToSuspendedTable(localFile);
+                                var localTable = ConvertFileNameOrNull(localFile);
                                 if (localTable != null && !string.IsNullOrEmpty(localTable.GUID))
                                 {
                                     localTables.TryAdd(localTable.GUID, localTable);
@@ -552,7 +552,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             localTables = new ConcurrentDictionary<string, DbSuspendedTable>();
                             foreach (var localFile in BL.DBM.Suspensions.GetSuspensionFiles(tablesRoot, TablesFilePattern("*")))
                             {
-                                var localTable = BL.DBM.Suspensions.ConvertFileNameToSuspendedTable(localFile);
+                                var localTable = ConvertFileNameOrNull(localFile);
+                                if (localTable == null)
+                                {
+                                    continue;
+                                }
 
                                 currentGUIDAnalysed.TryAdd(localTable.GUID, "");
                                 try
@@ -571,8 +575,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                         // oldFileName stays empty and ReadFile gets an empty path.
                                         foreach (var file in BL.DBM.Suspensions.GetSuspensionFiles(tablesRoot, TablesFilePattern("*")))
                                         {
-                                            var table = BL.DBM.Suspensions.ConvertFileNameToSuspendedTable(file);
-                                            if (table.GUID == oldLocalTable.GUID
+                                            var table = ConvertFileNameOrNull(file);
+                                            if (table != null && table.GUID == oldLocalTable.GUID
                                                 && table.OfflineCrc == oldLocalTable.OfflineCrc
                                                 && table.OnlineCrc == oldLocalTable.OnlineCrc)
                                             {
@@ -823,6 +827,22 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             Thread.CurrentThread.Priority = priority;
 
             Trace.Trc("*** Sync total: {0}", totalTime.ElapsedMilliseconds);
+        }
+
+        /// <summary>
+        /// The table a suspension file name describes, or null when the name cannot be parsed (the
+        /// parser has traced it), so one bad file does not stop the synchronization.
+        /// </summary>
+        private DbSuspendedTable ConvertFileNameOrNull(string fileName)
+        {
+            try
+            {
+                return BL.DBM.Suspensions.ConvertFileNameToSuspendedTable(fileName);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         #region Suspension / Save (for last-minute suspensions)
