@@ -253,11 +253,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             // Plugins may set message to cancel the merge. In that case current stays as the
             // plugins left it.
             BL.PM.BeforeMergeTransaction(ref current, suspended, keepCustomerSuspendedPricelevel, ref message);
-            BL.SupplementsManager.RemoveSupplementArticles(ref current, suspended);
             if (message)
             {
                 return;
             }
+            BL.SupplementsManager.RemoveSupplementArticles(ref current, suspended);
             // Snapshot taken before any change, restored if AfterMergeTransaction asks to abort.
             var transactionCopyForPlugins = (Transaction)current.GetACopy(BL, true, false, true);
             if (suspended == null)
@@ -529,7 +529,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     {
                         transaction.RePrintSignatures = new List<RePrintData>();
                     }
-                    transaction.RePrintSignatures.AddRange(transaction2.RePrintSignatures);
+                    transaction.RePrintSignatures.AddRange(transaction2.RePrintSignatures.Where(s => !transaction.RePrintSignatures.Contains(s)).ToList());
                 }
                 // Merging can bring in two course callers for the same course. Only the first one
                 // for each CourseOrder is kept.
