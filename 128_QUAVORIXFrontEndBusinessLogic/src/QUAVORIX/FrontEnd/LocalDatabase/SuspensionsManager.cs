@@ -335,9 +335,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 return;
             if (!Monitor.TryEnter(_lockDeleteEmptyTable))
                 return;
+            bool found = false;
             try
             {
-                bool found = false;
                 foreach (var hall in DB.GetHalls())
                 {
                     // A hall is skipped when its CleanEmptyTables flag is set or when its minute
@@ -371,23 +371,32 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                     {
                                         foreach (var filename in fileNames)
                                         {
-                                            var bb = BL.DBM.Suspensions.ReadFile(filename);
-                                            var trans = new Serializator().DeserializeFromString<Transaction>(
-                                                System.Text.Encoding.UTF8.GetString(bb, 0, bb.Length), out var _);
-                                            if (trans != null)
+                                            try
                                             {
-
-                                                var tableReservation = trans.Table.GetFirstItemOf<TransTableReservation>();
-
-                                                // A bill counts as empty only when it has an
-                                                // explicit reservation and exactly one sub-item.
-                                                if (tableReservation != null && tableReservation.ExplicitReservation && trans.SubItemsCount == 1)
+                                                var bb = BL.DBM.Suspensions.ReadFile(filename);
+                                                if (bb == null)
+                                                    continue;
+                                                var trans = new Serializator().DeserializeFromString<Transaction>(
+                                                    System.Text.Encoding.UTF8.GetString(bb, 0, bb.Length), out var _);
+                                                if (trans != null)
                                                 {
-                                                    found = true;
-                                                    var dbSuspendedTable = BL.DBM.Suspensions.ConvertFileNameToSuspendedTable(filename);
-                                                    BL.DBM.Suspensions.ClearSuspendTable(dbSuspendedTable, false, "CleanEmptyTables");
-                                                }
 
+                                                    var tableReservation = trans.Table.GetFirstItemOf<TransTableReservation>();
+
+                                                    // A bill counts as empty only when it has an
+                                                    // explicit reservation and exactly one sub-item.
+                                                    if (tableReservation != null && tableReservation.ExplicitReservation && trans.SubItemsCount == 1)
+                                                    {
+                                                        var dbSuspendedTable = BL.DBM.Suspensions.ConvertFileNameToSuspendedTable(filename);
+                                                        BL.DBM.Suspensions.ClearSuspendTable(dbSuspendedTable, false, "CleanEmptyTables");
+                                                        found = true;
+                                                    }
+
+                                                }
+                                            }
+                                            catch (Exception ex)
+                                            {
+                                                Trace.LogException(ex, filename, false);
                                             }
                                         }
                                     }
@@ -401,9 +410,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 if (found)
                     BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, true, null);
             }
-            catch
+            catch (Exception ex)
             {
-
+                Trace.LogException(ex);
+                if (found)
+                    BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, true, null);
             }
             finally
             {
