@@ -30,9 +30,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 string decimals = ExtractFromTags('[', barCodePrefix, ']');
                 if (!String.IsNullOrEmpty(decimals))
                 {
-                    // Text in brackets that doesn't parse gives 2 decimals, even for the weight
-                    // config whose default is 3.
-                    Decimals = SafeConvert.ToInt32(decimals, 2);
+                    // Text in brackets that doesn't parse keeps the default decimals of the
+                    // config type.
+                    Decimals = SafeConvert.ToInt32(decimals, Decimals);
                 }
                 var exchangeRate = ExtractFromTags('{', barCodePrefix, '}');
                 if (!String.IsNullOrEmpty(exchangeRate))
