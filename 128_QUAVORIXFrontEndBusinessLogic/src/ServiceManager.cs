@@ -34,7 +34,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     decimal servicePercent=ta.GetServicePercent(bl);
                     // A service percent of -1 means the article has no service rate, so it gets no
                     // bucket.
-                    if(servicePercent==-1) continue;
+                    if(servicePercent==-1)
+                    {
+                        ServiceManager.CalculateServiceDetails(bl,item[i],details);
+                        continue;
+                    }
                     decimal vatPercent=ta.GetVatPercent(bl);
                     // A missing VAT rate (-1) is bucketed as 0% VAT rather than skipped, so its
                     // amount still counts toward service.
@@ -364,6 +368,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return decimal.Zero;
             }
 
+            // The quantity is set before discounts and promotions are summed, so those totals
+            // reflect the current guest count.
+            cover.SetQuantity(bl, transaction.GuestsNum);
+
             decimal totalAmount = 0;
             //Note: this code tries to recalculate also discounts and promotion linked to the cover
             foreach (TransItem item in cover.GetTransactionItems<TransItem>(true))
@@ -386,10 +394,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
 
-            // The quantity is set after discounts and promotions are summed, so those totals
-            // reflect the quantity from before this call. With 4 guests at 2.50 each,
-            // GetTotalPrice adds 10.00.
-            cover.SetQuantity(bl, transaction.GuestsNum);
+            // With 4 guests at 2.50 each, GetTotalPrice adds 10.00.
             totalAmount += cover.GetTotalPrice(bl);
 
             return totalAmount;
