@@ -210,7 +210,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
 
-            TransArticle ownerArticle = (TransArticle)Owner;
+            TransArticle ownerArticle = Owner as TransArticle;
             if (ownerArticle != null)
             {
                 writer.WriteElement("article-hash-code", ownerArticle.GetHashCode());
