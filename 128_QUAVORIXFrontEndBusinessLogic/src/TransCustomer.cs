@@ -578,7 +578,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // Balance on card: checked against both the reader limits (Info) and the database limits.
         // The order is total low, total high, cash high, voucher high, bonus high, cash low,
         // voucher low, bonus low.
-        if (BalanceOnCard)
+        if (BalanceOnCard && Info != null)
         {
           if (cashPlusVoucherPlusBonusBalance < Info.MinCashBalance)
           {
@@ -777,7 +777,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         newBonusBalanceAfterDelete += GetAmountBonus(bl);
       }
       // Update TCard message for the user
-      if (BalanceOnCard)
+      if (BalanceOnCard && Info != null)
       {
         // A card without a voucher balance cannot hold negative voucher, so a shortfall is moved
         // into cash before the values go to the reader. Example: cash 20 and voucher -5 becomes
