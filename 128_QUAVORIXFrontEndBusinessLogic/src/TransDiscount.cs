@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     && Entered != EnterMode.Promotion)
                 {
                     // Add OwnerPromotionId to all discounted item's discountvalues
-                    foreach (TransItem i in GetCurrentDiscountedArticles())
+                    foreach (TransItem i in GetCurrentDiscountedArticles() ?? new List<TransItem>())
                         if (i.ItemType == ItemTypes.TransArticle)
                             foreach (DiscountValue dv in ((TransArticle)i).DiscountValues)
                                 dv.TransPromotionItemID = Owner.ID;
@@ -972,9 +972,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 unitDiscount = bl.Round(unitDiscount);
 
-                // The total is capped at maxDiscount, which defaults to decimal.MaxValue.
+                // The total is capped at maxDiscount, which defaults to decimal.MaxValue. The unit
+                // share is rounded down, so the total stays within the cap.
                 if (Math.Abs(unitDiscount * Quantity) > maxDiscount)
-                    unitDiscount = maxDiscount * Math.Sign(unitDiscount);
+                    unitDiscount = Util.Round(maxDiscount / Math.Abs(Quantity), bl.DB.SystemParameters.RoundFactor, Util.RoundingMethod.Down) * Math.Sign(unitDiscount);
 
                 if (Data.IsDiscount && subitemtotalLimit != null && Math.Abs((decimal)subitemtotalLimit) < Math.Abs(unitDiscount))
                 {
