@@ -43,6 +43,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if(bl.PM.BeforeChangeTransItemQuantity(this,value)) return;
 
                 this.totalPrice = -1;
+                this.totalPriceSet = false;
             }
             quantity=value;
         }
@@ -51,15 +52,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         #region TotalPrice
         
         /// <summary>
-        /// -1 means no total was set; a total set to any negative value, such as a negated one, is
-        /// therefore ignored and recomputed.
+        /// -1 means no total was set; whether a total was set explicitly is tracked separately, so a
+        /// negative total, such as a negated one, is kept.
         /// </summary>
         private decimal totalPrice = -1;
+        private bool totalPriceSet = false;
 
         public decimal GetTotalPrice(BLogic bl)
         {
             // Deleted lines return 0 only when no explicit total was set.
-            if(totalPrice > -1) return totalPrice;
+            if(totalPriceSet) return totalPrice;
             if (Deleted) return 0;
             return Util.Round(Quantity * this.Data.Amount, bl.CentFactor);
         }
@@ -67,6 +69,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         public void SetTotalPrice(decimal value)
         {
             this.totalPrice = value;
+            this.totalPriceSet = true;
         }
 
         #endregion
