@@ -316,7 +316,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         OwnerTransaction.NextArticleUOM = null;
                     }
                     // If the article is rejected, secondary items are not processed for it.
-                    if (article != null && !AddArticleLaterItem(bl, article, onlyFixed, interactive))
+                    if (article == null || !AddArticleLaterItem(bl, article, onlyFixed, interactive))
                     {
                         return returnValue;
                     }
@@ -564,12 +564,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     TransArticle article = OwnerTransaction.CreateTransArticle(bl, this, pk.FunctionParameter);
                     if (article == null)
                     {
+                        if (Data.UomUnitID != 0) bl.ProcessUOMKey(0);
                         return -1;
                     }
                     if (article.Data.IsAddition && article.Owner.SubItemsCount == 0)
                     {
                         var errorMessage = Trl.T("The item selected is not an article.\nSelect an article before select an addition.");
                         bl.MsgWarning(errorMessage, !interactive);
+                        if (Data.UomUnitID != 0) bl.ProcessUOMKey(0);
                         return -1;
                     }
                     // On a negative menu the chosen dish is given the negative sign too, unless
@@ -592,6 +594,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // otherwise 4 is returned and the popup ends.
                     if (article.GetSafeQuantity(bl) > 0 && bl.IsCurrentTransaction_NotNull() && !bl.IsCurrentTransactionCustomerAgeValid(article.Data))
                     {
+                        if (Data.UomUnitID != 0) bl.ProcessUOMKey(0);
                         foreach (DbEnhancedKey key in bl.DB.GetEnhancedPopupLayerKeys(popupID))
                         {
                             if (key.FunctionNum == Constants.FKeyCloseItem || key.FunctionNum == Constants.FKeyCloseAll)
@@ -603,6 +606,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                     if (!AddArticlePopup(bl, article))
                     {
+                        if (Data.UomUnitID != 0) bl.ProcessUOMKey(0);
                         return returnValue;
                     }
                     bl.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
@@ -650,6 +654,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     bl.ClearStatusVariables(OwnerTransaction);
                     var errorMessage = Trl.T("The inserted quantity is greater of not specify quantity.\nPlease insert a valid quantity.");
                     bl.MsgWarning(errorMessage, !interactive);
+                    if (Data.UomUnitID != 0) bl.ProcessUOMKey(0);
                     returnValue = -1;
                 }
             }
@@ -1132,7 +1137,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 for (int i = 0; i < otherMenuItem.SubItemsCount; i++)
                 {
                     AddItemNoCheck(bl, otherMenuItem[i]);
-                    otherMenuItem.DeleteItemAt(bl, i, false);
+                    if (otherMenuItem.DeleteItemAt(bl, i, false)) i--;
                 }
                 return;
             }
