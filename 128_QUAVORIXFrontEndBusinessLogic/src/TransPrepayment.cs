@@ -49,11 +49,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     noPaymentVoucherAmount = VoucherAmount;
                     noPaymentBonusAmount = GetBonusAmount(bl);
 
-                    TransItem ti = GetFirstItemOf(typeof(TransPayment));
-                    // Owner is cleared before deletion so the payment is detached from this
-                    // prepayment when DeleteItem runs.
-                    ti.Owner = null;
-                    DeleteItem(bl, ti, true);
+                    var payments = new List<TransItem>();
+                    foreach (TransItem ti in GetItems(typeof(TransPayment)))
+                    {
+                        payments.Add(ti);
+                    }
+                    foreach (TransItem ti in payments)
+                    {
+                        // Owner is cleared before deletion so the payment is detached from this
+                        // prepayment when DeleteItem runs.
+                        ti.Owner = null;
+                        DeleteItem(bl, ti, true);
+                    }
 
                     bl.RefreshTransactionItems(false);
                 }
@@ -70,8 +77,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public bool CashedButNotWritten;
         /// <summary>
-        /// Sums every non-voucher payment, so digital vouchers also count here while VoucherAmount
-        /// counts them as well.
+        /// Sums every payment that is neither a voucher nor a digital voucher; those count in
+        /// VoucherAmount.
         /// </summary>
         public decimal CashAmount
         {
@@ -86,7 +93,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     foreach (TransPayment payment in GetItems(typeof(TransPayment)))
                     {
-                        if (payment.Data.Type != DbPayment.PaymentType.Voucher)
+                        if (payment.Data.Type != DbPayment.PaymentType.Voucher && !payment.IsDigitalVoucher)
                         {
                             result += payment.Amount;
                         }
@@ -138,7 +145,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return forcedBonusAmount;
             }
             decimal result = 0;
-            if(!CashedButNotWritten)
+            if (WrittenButNotCashed)
+            {
+                result = noPaymentBonusAmount;
+            }
+            else if(!CashedButNotWritten)
             {
                 // Payments are grouped by payment ID so the bonus is computed once per payment
                 // type on the summed amount; two cash payments of 30 and 20 give one bonus on 50,
@@ -247,6 +258,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (revaluationDiscountID != 0)
                 {
                     DbDiscount discount = bl.DB.GetDiscountByID(revaluationDiscountID);
+                    if (discount == null) return;
                     // The discount object from the DB is changed in place before the TransDiscount
                     // is built from it.
                     discount.AppliedOn = DbDiscount.ApplicationType.Prepayment;
@@ -436,6 +448,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         DbVoucher v;
                         amount = 0;
+                        decimal paidBefore = GetPaymentsTotal();
                         if (itemID == 0)
                         {
                             // Keeps asking for vouchers until the grid returns null; each pick is
@@ -443,7 +456,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             while ((v = bl.GetVoucherFromGrid(Trl.T("Vouchers"), true, paymentData.ID)) != null)
                             {
                                 // amount is passed by value, so it stays 0 here; the voucher
-                                // branch adds its payments directly and does not rely on it.
+                                // branch totals its added payments once they are all in.
                                 AddPaymentToPrepaymentItem(bl, paymentData, forcedAmount, quantity, v, amount);
                             }
                         }
@@ -457,6 +470,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             AddPaymentToPrepaymentItem(bl, paymentData, forcedAmount, quantity, v, amount);
                         }
+                        amount = GetPaymentsTotal() - paidBefore;
                     }
                     break;
                 case DbPayment.PaymentType.Deposit:
@@ -649,8 +663,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         DefaultValue = "1"
                     };
-                    // If the quantity keypad is cancelled, voucherQuantity stays 0 and a payment
-                    // of zero amount is still added.
+                    // If the quantity keypad is cancelled, no payment is added.
                     if (bl.NumericKeypad(prms, out var res))
                     {
                         if (res.IntValue > 0)
@@ -661,6 +674,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             return false;
                         }
+                    }
+                    else
+                    {
+                        return false;
                     }
                 }
 
@@ -677,6 +694,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return true;
             }
             return false;
+        }
+
+        private decimal GetPaymentsTotal()
+        {
+            decimal total = 0;
+            foreach (TransPayment payment in GetItems(typeof(TransPayment)))
+            {
+                total += payment.Amount;
+            }
+            return total;
         }
 
         public override void ChangeSign(BLogic bl)
