@@ -770,6 +770,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
       public override void SerializeToPrinter(BLogic bl, XmlStringWriter writer)
       {
+        bool voucherElementOpen = false;
         try
         {
           if (string.IsNullOrEmpty(Barcode))
@@ -789,6 +790,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           int languageId = customerLanguage.HasValue ? customerLanguage.GetValueOrDefault() : Trl.LanguageCodeToHash(Trl.GetSystemLanguage());
 
           writer.WriteStartElement("promotion-voucher");
+          voucherElementOpen = true;
           writer.WriteElement("code", promotion.Code);
           Owner.WriteFieldAndTranslations(writer, promotion, promotion.Description, "", "description", "description");
           writer.WriteStartElement("barcode");
@@ -820,11 +822,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           }
           bl.PM.SerializeToPrinterAdditionalTransItemInElement(writer, this);
           AdditionalPictureData(writer, languageId, PictureID, bl);
+          voucherElementOpen = false;
           writer.WriteEndElement();
         }
         catch (Exception ex)
         {
           Trace.Log("VoucherPromotionData.SerializeToPrinter ", ex.Message);
+          if (voucherElementOpen)
+            writer.WriteEndElement();
         }
       }
     }
