@@ -82,9 +82,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 if (result==0)
                 {
-                    // Final tie-break on hash codes gives a stable order; the subtraction can
-                    // overflow and give the wrong sign for far-apart hash codes.
-                    result = itemX.GetHashCode() - itemY.GetHashCode();
+                    // Final tie-break on hash codes gives a stable order; the comparison keeps
+                    // the right sign even for far-apart hash codes.
+                    result = itemX.GetHashCode().CompareTo(itemY.GetHashCode());
                 }
 
                 return result;
