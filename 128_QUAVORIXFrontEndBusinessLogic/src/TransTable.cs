@@ -108,9 +108,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             writer.WriteElement("opening_time", Data.CreationTimestamp);
 
             writer.AddOperatorInfo(bl.DB, Data.CreationOperatorID, "owner");
-            // The owner operator block is written twice with the same ID, so the printer data
-            // holds two owner entries.
-            writer.AddOperatorInfo(bl.DB, Data.CreationOperatorID, "owner");
             writer.AddOperatorInfo(bl.DB, Data.LastOperationOperatorID, "last-operation-operator");
 
             // Present only when the bill came from another table; it repeats the same fields as
