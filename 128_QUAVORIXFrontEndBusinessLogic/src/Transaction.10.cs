@@ -99,12 +99,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         writer.WriteElement("receipt-date", ReceiptDate.ToString("d", Trl.LocalFormat), DateTime.MinValue.ToString("d", Trl.LocalFormat));
       writer.WriteElement("invoice-num", InvoiceNum, 0);
       writer.WriteElement(FldNameInvoiceIsDirect.Replace("_", "-"), GetInvoiceIsDirect(bl));
-      // In this branch InvoiceDate is DateTime.MinValue, so the invoice date and time are written
-      // from MinValue itself. The receipt branch above uses the transaction date instead.
+      // In this branch InvoiceDate is DateTime.MinValue, so the invoice date and time fall back
+      // to the transaction date, as the receipt branch above does.
       if (InvoiceNum > 0 && InvoiceDate == DateTime.MinValue)
       {
-        writer.WriteElement("invoice-date", InvoiceDate.ToString("d", Trl.LocalFormat));
-        writer.WriteElement("invoice-time", InvoiceDate.ToString("G", Trl.LocalFormat));
+        writer.WriteElement("invoice-date", GetTransDate(bl).ToString("d", Trl.LocalFormat));
+        writer.WriteElement("invoice-time", GetTransDate(bl).ToString("G", Trl.LocalFormat));
       }
       else
       {
@@ -310,8 +310,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // element names begin with "-".
         writer.WriteElement(causalType + "-operator-id", ArticleCausal.OperatorID);
         var dbop = bl.DB.GetOperatorByID(ArticleCausal.OperatorID);
-        writer.WriteElement(causalType + "-operator-code", dbop.Code);
-        writer.WriteElement(causalType + "-operator-description", dbop.Description);
+        if (dbop != null)
+        {
+          writer.WriteElement(causalType + "-operator-code", dbop.Code);
+          writer.WriteElement(causalType + "-operator-description", dbop.Description);
+        }
       }
       writer.WriteElement("offered-amount", (GetHideAmountInPrint(bl) ? 0.0m : GetOfferedAmount(bl)));
       if (this.TransactionTaxes != null)
