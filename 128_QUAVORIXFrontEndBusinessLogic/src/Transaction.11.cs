@@ -118,9 +118,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return new ErrorResult<TransPayment>(MessageTypes.Error);
                 }
             }
-            // A food-only voucher needs a positive food amount still open. Here voucher is not
-            // null, because a voucher type with no matching item data has already returned.
-            if (paymentType == DbPayment.PaymentType.Voucher && !voucher.PayNonFoodArticles && this.FoodToPay(bl) <= 0)
+            // A food-only voucher needs a positive food amount still open. The check applies only
+            // when a voucher record was supplied as item data.
+            if (paymentType == DbPayment.PaymentType.Voucher && voucher != null && !voucher.PayNonFoodArticles && this.FoodToPay(bl) <= 0)
             {
                 return new ErrorResult<TransPayment>(Trl.T("The remaining amount of the transaction\ncannot be paid with a voucher."), true);
             }
@@ -470,7 +470,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // This keeps the proposal at least one round factor in size while keeping the
                     // sign of the open amount. A tiny remainder that rounds to zero still proposes
                     // one factor, for example 0.50.
-                    currencyAmount = Math.Sign(currencyAmount) * Math.Max(Math.Abs(currencyAmount), currencyData.RoundFactor);
+                    currencyAmount = Math.Sign(notPaid) * Math.Max(Math.Abs(currencyAmount), currencyData.RoundFactor);
 
                     var inputParameter = new QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager.Parameters.InputNumericParameters<decimal>
                     {
