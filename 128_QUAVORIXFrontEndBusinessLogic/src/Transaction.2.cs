@@ -795,7 +795,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             else
                             {
                                 Trace.TrcFull(msg);
-                                return new ErrorResult<TransDiscount>(msg, true);
+                                return new ErrorResult<TransDiscount>(MessageTypes.Error);
                             }
                         }
 
