@@ -116,7 +116,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         pars.Push(par);
                                         opened = true;
                                         DbPopupLayer newLayer = bl.DB.GetPopupLayerByID(key.FunctionParameter);
-                                        autocloseLayer = newLayer.AutoClose;
+                                        autocloseLayer = newLayer != null && newLayer.AutoClose;
                                     }
                                     else if (key.FunctionCode == (int)BLogic.KeyCodes.CloseAfterThisKey)
                                     {
