@@ -85,12 +85,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
           }
 
           //change the transdiscount manual amount
-          TransDiscount transDiscount = (TransDiscount)roundingItem;
-          // The manual discount has the opposite sign of the rounding amount, while the unit
-          // discounts keep its sign.
-          transDiscount.ManualDiscount = -roundingAmount;
-          transDiscount.UnitDiscount = roundingAmount;
-          transDiscount.ForcedUnitDiscount = roundingAmount;
+          if (roundingItem != null) {
+            TransDiscount transDiscount = (TransDiscount)roundingItem;
+            // The manual discount has the opposite sign of the rounding amount, while the unit
+            // discounts keep its sign.
+            transDiscount.ManualDiscount = -roundingAmount;
+            transDiscount.UnitDiscount = roundingAmount;
+            transDiscount.ForcedUnitDiscount = roundingAmount;
+          }
         }
         // Success depends on a rounding item existing, so a failed discount creation ends up as an
         // error result.
@@ -180,7 +182,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
           bl.MsgInfo(
             Trl.T(
               "Some transaction articles cannot be paid using the Vouchers.\nFor these articles choose a different way of payment\nAmount not paid: {0}",
-              preCollectedAmountTaxable), int.MaxValue);
+              preCollectedAmountTaxable - postCollectedAmountTaxable), int.MaxValue);
         }
 
         // Balances are recalculated after the voucher is handled.
