@@ -109,8 +109,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					return null;
 				}
 
-				// ValidFrom can be waived through ignoreValidFromValidTo, but the ValidTo check
-				// below is not covered by that flag.
+				// ValidFrom and ValidTo can both be waived through ignoreValidFromValidTo.
 				if ((!ignoreValidFromValidTo) && (menuData.ValidFrom > bl.BookkeepingDate))
 				{
 					string message = Trl.T("This menu will be valid starting from {0:d}!", menuData.ValidFrom);
@@ -127,7 +126,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					return null;
 				}
 
-				if (menuData.ValidTo < bl.BookkeepingDate)
+				if ((!ignoreValidFromValidTo) && (menuData.ValidTo < bl.BookkeepingDate))
 				{
 					string message = Trl.T("This menu could be sold until {0:d}!", menuData.ValidTo);
 
@@ -908,6 +907,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				if (bl.MC.IsMenuAllowed(bl, newMenu.Data) == false)
 				{
+					num -= Math.Sign(num);
 					continue;
 				}
 
@@ -916,6 +916,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if (bl.PM.BeforeAddMenu(newMenu.Data, null, ref allowSubstituteInactiveMenu,
 										ref ignoreValidFromValidTo, this) == false)
 				{
+					num -= Math.Sign(num);
 					continue;
 				}
 
@@ -924,10 +925,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				if (bl.PM.AfterAddMenu(newMenu) == false)
 				{
 					DeleteItem(bl, newMenu, false);
-					// num is decreased only for clones refused by AfterAddMenu, not for those
-					// skipped by IsMenuAllowed or BeforeAddMenu, so the journal count can be too
-					// high.
-					num--;
+					// num moves one toward zero for every clone that is refused or skipped, so
+					// the journal count matches the copies added, for a negative count too.
+					num -= Math.Sign(num);
 				}
 				else
 				{
