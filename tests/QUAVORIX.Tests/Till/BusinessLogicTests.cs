@@ -274,6 +274,15 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void TareTypedOnTheKeypadKeepsItsDecimals()
+		{
+			_till.UI.KeypadAnswers.Enqueue("0.5");
+			Key(KeyData.KeyManualTare);
+			Assert.Equal(0.5m, BL.CurrentTransaction.TareBuffer);
+			BL.CurrentTransaction.TareBuffer = decimal.MaxValue;
+		}
+
+		[Fact]
 		public void TablesOverviewKeyAsksForTheOverview()
 		{
 			// The logo form's Tables overview button: no operator, no transaction.
