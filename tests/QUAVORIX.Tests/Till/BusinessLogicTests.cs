@@ -283,6 +283,17 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void PasswordChangedWithoutAPasswordPolicy()
+		{
+			// Operator 1's profile has no password policy: the old password, the new one and the new one
+			// again (1234 still, which the other cases log in with).
+			foreach (string answer in new[] { "1234", "1234", "1234" })
+				_till.UI.KeypadAnswers.Enqueue(answer);
+			BL.ProcessKey(new KeyData(KeyData.KeyFunction, KeyData.FuncChangePassword));
+			Assert.Contains("The password was succesfully changed.", _till.UI.Messages);
+		}
+
+		[Fact]
 		public void TablesOverviewKeyAsksForTheOverview()
 		{
 			// The logo form's Tables overview button: no operator, no transaction.
