@@ -1188,7 +1188,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         }
 
 
-                        if(DestinationTransaction.PrintImage != null) {
+                        if(SourceTransaction.PrintImage != null) {
                             DestinationTransaction.PrintImage = SourceTransaction.PrintImage;
                         }
 
