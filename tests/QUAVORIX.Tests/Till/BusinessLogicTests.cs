@@ -294,6 +294,27 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void KeyRemovedAtThePasswordPromptLogsNobodyIn()
+		{
+			BL.OperatorLogout();
+			var mode = BL.DB.Till.LoginMode;
+			var alpha = BL.AlphaKeypadCallback;
+			var numeric = BL.NumericKeypadCallback;
+			// The waiter key lock reports a removed key (empty number) instead of a password.
+			KeypadCallback keyRemoved = (KeypadParameters p, out KeypadResult r) => { r = new KeypadResult { ObjectValue = new WaiterKeyInfo("") }; return true; };
+			BL.DB.Till.LoginMode = DbTill.LoginModes.FastLoginAndPassword;
+			BL.AlphaKeypadCallback = BL.NumericKeypadCallback = keyRemoved;
+			try { BL.OperatorLogin(BL.DB.GetOperatorByCode("1").ID); }
+			finally
+			{
+				BL.DB.Till.LoginMode = mode;
+				BL.AlphaKeypadCallback = alpha;
+				BL.NumericKeypadCallback = numeric;
+			}
+			Assert.Null(BL.CurrentOperator);
+		}
+
+		[Fact]
 		public void TablesOverviewKeyAsksForTheOverview()
 		{
 			// The logo form's Tables overview button: no operator, no transaction.
