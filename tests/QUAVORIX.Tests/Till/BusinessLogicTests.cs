@@ -315,6 +315,20 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void PersistentNegativeKeyPressedTwiceSwitchesTheModeOff()
+		{
+			try
+			{
+				Key(KeyData.KeyNegativeArticle, 1);
+				Assert.True(BL.CurrentTransaction.PersistentNegativeQuantity);
+				Key(KeyData.KeyNegativeArticle, 1);
+				Assert.False(BL.CurrentTransaction.PersistentNegativeQuantity);
+				Assert.False(BL.CurrentTransaction.NegativeQuantity);
+			}
+			finally { BL.CurrentTransaction.PersistentNegativeQuantity = BL.CurrentTransaction.NegativeQuantity = false; }
+		}
+
+		[Fact]
 		public void TablesOverviewKeyAsksForTheOverview()
 		{
 			// The logo form's Tables overview button: no operator, no transaction.
