@@ -1278,9 +1278,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                         // verify that the card has not got bufferized operations (suspended transactions related to it)
                         if (this.IsSuspendedOperationOnCard(dbCustomerDest.CardNum))
                         {
-                            // Unlike the other failure paths, destinationCustomer is not cleared
-                            // here, so a preset destination with suspended operations is offered
-                            // again on the next pass.
+                            destinationInfo = null;
+                            destinationCustomer = null;
                             continue;
                         }
 
