@@ -263,6 +263,14 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void PrepaidCardBelowItsLowLimitPaysNothing()
+		{
+			// A prepaid card 50.00 in debit with a low limit of 0 cannot pay any of a 10.00 sale.
+			var card = new TransCustomer { Data = new DbCustomer { PrepayBalanceCash = -50m, PrepayLimitLow = 0m } };
+			Assert.Equal(0m, QUAVORIX.FrontEnd.BusinessLogic.Extensions.TransCustomerExtensions.GetPrepayPayableAmount(card, BL, 10m, 0m));
+		}
+
+		[Fact]
 		public void LoginRefusedWithWrongCode()
 		{
 			BL.OperatorLogout();
