@@ -173,7 +173,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                     return 0.00m;
                 }
 
-                return this.BL.DB.GetVatByID(SafeConvert.ToInt32(this.BL.DB.VoucherInvoiceVatId), this.BL.BookkeepingDate).Percent;
+                return this.BL.DB.GetVatByID(SafeConvert.ToInt32(this.BL.DB.VoucherInvoiceVatId), this.BL.BookkeepingDate)?.Percent ?? 0.00m;
             }
         }
 
@@ -1331,6 +1331,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
                             transaction.RemoveCustomer(this.BL, true);
                             this.BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
+                            destinationInfo = null;
+                            destinationCustomer = null;
                             continue;
                         }
 
