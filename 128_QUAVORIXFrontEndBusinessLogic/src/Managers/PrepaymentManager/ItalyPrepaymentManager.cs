@@ -766,6 +766,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             BL.MsgError(errMsg, int.MaxValue);
                             transaction.RemoveCustomer(BL, true);
                             BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
+                            destinationInfo = null;
+                            destinationCustomer = null;
                             continue;
                         }
                         // The destination must accept the new balances within its limits.
@@ -774,6 +776,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             BL.MsgError(Trl.T("The balance limits of the card are incompatible with this operation.\nChange the destination card with another one."), int.MaxValue);
                             transaction.RemoveCustomer(BL, true);
                             BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
+                            destinationInfo = null;
+                            destinationCustomer = null;
                             continue;
                         }
 
