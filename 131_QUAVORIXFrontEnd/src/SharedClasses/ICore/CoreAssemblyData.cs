@@ -33,9 +33,9 @@ namespace QUAVORIX.FrontEnd.SharedClasses.ICore
             // Both sequences are lazy, so assemblies load only when the result is enumerated.
             var fromAssemblyNames = coreSources.AssemblyFullNames.Select(CoreManager.LoadAssemblyFromAssemblyName);
             var fromPath = coreSources.Paths.SelectMany(AssemblyNamesFromPath).Select(CoreManager.LoadAssemblyFromAssemblyName);
-            // Union compares entries by reference, so the same file reached both ways is not
-            // merged.
-            return fromAssemblyNames.Union(fromPath).Where(a => a.SuccessfullyLoaded);
+            // Entries are grouped by their assembly, so the same file reached both ways is kept
+            // only once.
+            return fromAssemblyNames.Union(fromPath).Where(a => a.SuccessfullyLoaded).GroupBy(a => a.Assembly).Select(g => g.First());
         }
 
         private static IOrderedEnumerable<string> AssemblyNamesFromPath(string relativePath)
