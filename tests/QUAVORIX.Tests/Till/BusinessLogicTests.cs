@@ -399,5 +399,28 @@ namespace QUAVORIX.Tests.Till
 			BL.DB.ExecuteNonQuery("DELETE FROM tilltpl_enhanced_keys WHERE id IN (901, 902)");
 			BL.DB.ExecuteNonQuery("DELETE FROM enhanced_popup_keys WHERE id = 903");
 		}
+
+		[Fact]
+		public void WeighedArticleAddedWithoutTheOperatorReturns()
+		{
+			// Water in kilograms, added without the operator (as an automatic line is) and without a scale: no weight
+			// can be asked, so the add ends without a line instead of asking again and again.
+			BL.DB.ExecuteNonQuery("INSERT INTO measure_units (id, code, description, input_description, input_factor, is_valid, max_value, " +
+				"measure_unit_type, num_decimals, short_description, use_decimal_separator) VALUES (902, 'kg', 'Kilogram', 'kg', 1, 1, 999, 2, 3, 'kg', 1)");
+			DbArticle water = BL.DB.GetArticleByID(1);
+			int pieces = water.MeasureUnitID;
+			water.MeasureUnitID = 902;
+			try
+			{
+				var added = System.Threading.Tasks.Task.Run(() => BL.CurrentTransaction.AddArticle(BL, null, water, null, null, TransItem.EnterMode.Automatic, false));
+				Assert.True(added.Wait(TimeSpan.FromSeconds(30)), "the add returns");
+				Assert.Empty(Articles);
+			}
+			finally
+			{
+				water.MeasureUnitID = pieces;
+				BL.DB.ExecuteNonQuery("DELETE FROM measure_units WHERE id = 902");
+			}
+		}
 	}
 }
