@@ -422,5 +422,24 @@ namespace QUAVORIX.Tests.Till
 				BL.DB.ExecuteNonQuery("DELETE FROM measure_units WHERE id = 902");
 			}
 		}
+
+		[Fact]
+		public void PopupItemsTakeTheNestedPopupsItemsAfterAnUnflattenedRead()
+		{
+			// Popup 910 opens popup 911 (function 30), which sells the coffee (function 2); read unflattened first, then flattened.
+			BL.DB.ExecuteNonQuery("INSERT INTO popup_layers (id, code, description, auto_closing) VALUES (910, 910, 'Outer', 1), (911, 911, 'Inner', 1)");
+			BL.DB.ExecuteNonQuery("INSERT INTO enhanced_popup_keys (id, popup_layer_id, function_num, data_id) VALUES (910, 910, 30, 911), (911, 911, 2, 2)");
+			try
+			{
+				PopupItemsRetriever retriever = PopupItemsRetriever.GetInstance(BL, 910);
+				Assert.Equal(new[] { 911 }, retriever.GetItems(new[] { 30 }, false)[30]);
+				Assert.Equal(new[] { 2 }, retriever.GetItems(new[] { 2 })[2]);
+			}
+			finally
+			{
+				BL.DB.ExecuteNonQuery("DELETE FROM enhanced_popup_keys WHERE id IN (910, 911)");
+				BL.DB.ExecuteNonQuery("DELETE FROM popup_layers WHERE id IN (910, 911)");
+			}
+		}
 	}
 }
