@@ -126,6 +126,14 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void CustomerWithoutFiscalCodeFoundByName()
+		{
+			// Customer 1 has no fiscal code or VAT number; the search form leaves both empty.
+			DbCustomer[] found = BL.DB.GetCustomerDetailsByFiscalInfo("", "", "Customer 1", false, StringMatchingMode.BeginsWith);
+			Assert.Equal("Customer 1", found.Single().Description);
+		}
+
+		[Fact]
 		public void CashPaymentWithChangeClosesTransaction()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
