@@ -394,6 +394,16 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void ArticleFoundByIDWithPartialLocalArticles()
+		{
+			// A shop that keeps part of its articles in the local database, on an online till not flagged for local articles.
+			int days = BL.DB.Shop.PartialLocalDBArticleDays;
+			BL.DB.Shop.PartialLocalDBArticleDays = 7;
+			try { Assert.Equal("Water", BL.DB.GetArticleByID(1)?.Description); }
+			finally { BL.DB.Shop.PartialLocalDBArticleDays = days; }
+		}
+
+		[Fact]
 		public void KeyOfTheTemplateAndOfItsPopupDefined()
 		{
 			// Till 1's template 1 holds a tables overview key and a key opening popup layer 900, whose table key (75) selects table area 2.
