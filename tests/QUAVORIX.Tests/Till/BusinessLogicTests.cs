@@ -404,6 +404,13 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void CurrencySymbolLeadsTheAmount()
+		{
+			// The seed's system parameters show the symbol leading (the default), as the till formats its amounts.
+			Assert.Equal("€ 1.50", 1.5m.ToString("C", QUAVORIX.Translation.Trl.LocalFormat));
+		}
+
+		[Fact]
 		public void KeyOfTheTemplateAndOfItsPopupDefined()
 		{
 			// Till 1's template 1 holds a tables overview key and a key opening popup layer 900, whose table key (75) selects table area 2.
