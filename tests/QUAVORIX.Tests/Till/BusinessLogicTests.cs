@@ -118,6 +118,20 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void DiscountForTwoUnitsStaysWithinItsMaximum()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyArticle, 3, "3");
+			// 10% of 6.00 for two units, capped at 0.50 in all, as a promotion's budget caps it.
+			TransDiscount discount = BL.CurrentTransaction.CreateTransDiscount(BL, 1);
+			discount.SetQuantity(BL, 2);
+			discount.MaxDiscount = 0.50m;
+			discount.ForcedDiscountableAmount = 6.00m;
+			discount.CalculateDiscount(BL, false);
+			Assert.Equal(0.50m, Math.Abs(discount.TotalDiscount));
+		}
+
+		[Fact]
 		public void UnknownCustomerCardSaysNotFound()
 		{
 			Type("999");
