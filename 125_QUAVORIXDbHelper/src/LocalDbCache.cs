@@ -155,7 +155,7 @@ namespace QUAVORIX.DbHelper
         public IEnumerable<T> GetItems<T>() where T : LocalDBClassBase, new()
         {
             IEnumerable<T> items = null;
-            string tableName = DataMgr.GetTableName<T>();
+            string tableName = DataMgr.GetTableName<T>().ToUpper();
 
             if (this.allItemsByTableField.ContainsKey(tableName))
             {
