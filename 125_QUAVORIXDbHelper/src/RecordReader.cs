@@ -88,9 +88,11 @@ namespace QUAVORIX.DbHelper
                     {
                         foreach (DataRow dRow in dataReader.GetSchemaTable().Rows)
                         {
-                            // The first schema column holds the column name. Two result columns
-                            // whose names differ only in case make SortedList.Add throw.
+                            // The first schema column holds the column name. Repeated names, in
+                            // any case, are recorded once.
                             string fieldName = SafeConvert.ToString(dRow[0]).ToUpper();
+                            if (allDataReaderColumnNames.ContainsKey(fieldName))
+                                continue;
                             allDataReaderColumnNames.Add(fieldName, fieldName);
                             bool isNonTargetField = true;
                             foreach (var dbFieldAttribute in targetDbFieldAttributes)
