@@ -824,6 +824,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
             T sample = new T();
             string tableName = sample.GetTableName ().ToLower ();
             RecordReader<T> reader = GetRecordReader<T>("SELECT * FROM " + tableName, sourceDb);
+            bool transactionOpen = false;
             try
             {
                 StringBuilder sb = new StringBuilder();
@@ -884,6 +885,7 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                 sb.Append("\n)");
                 ExecuteSql(destinationDb, sb.ToString());
                 destinationDb.BeginTransaction();
+                transactionOpen = true;
                 int count = 0;
                 T t;
                 do
@@ -897,10 +899,13 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                 }
                 while (t != null);
                 destinationDb.Commit();
+                transactionOpen = false;
                 return count;
             }
             catch (Exception ec)
             {
+                if (transactionOpen)
+                    destinationDb.Rollback();
                 if (!disableTrace) Trace.LogException(ec, false);
                 throw;
             }
