@@ -106,8 +106,10 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                         foreach (DataRow fldinfo in ((DataTable)dataReader.GetSchemaTable()).Rows)
                         {
                             // Column names are uppercased, so matching against DbField names is
-                            // case-insensitive; two columns differing only in case make Add throw.
+                            // case-insensitive; a repeated name, in any case, is recorded once.
                             string fldname = SafeConvert.ToString(fldinfo[0]).ToUpper();
+                            if (allDataReaderColumnNames.ContainsKey(fldname))
+                                continue;
                             allDataReaderColumnNames.Add(fldname, fldname);
                             bool isTargetFieldInfo = true;
                             foreach (DbFieldAttribute fi in targetDbFieldAttributes)
