@@ -53,6 +53,25 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void SqliteKeyFailureIsNotKeyOne()
+		{
+			string file = TestDatabases.NewSqliteFile();
+			try
+			{
+				// No ad_sequences table: the key cannot be read, and no key is handed out.
+				using (var connection = new GenericDbConnection(ProviderType.SQLite, "Data Source=" + file + ";Synchronous=Off;Create=true"))
+				{
+					connection.Open();
+					Assert.Throws<ApplicationException>(() => connection.SelectNextval("test_items"));
+				}
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
 		/// <summary>
 		/// Keys from SelectNextval, an insert and a select with parameters, and an insert rolled back.
 		/// </summary>
