@@ -72,6 +72,48 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void RecordReaderReadsAJoinThatRepeatsAColumnName()
+		{
+			string file = TestDatabases.NewSqliteFile();
+			try
+			{
+				using (var connection = new GenericDbConnection(ProviderType.SQLite, "Data Source=" + file + ";Synchronous=Off;Create=true"))
+				{
+					connection.Open();
+					using (var cmd = connection.CreateCommand())
+					{
+						cmd.CommandText = "CREATE TABLE shops (id INTEGER, name VARCHAR(40))";
+						cmd.ExecuteNonQuery();
+						cmd.CommandText = "CREATE TABLE tills (id INTEGER, shop_id INTEGER)";
+						cmd.ExecuteNonQuery();
+						cmd.CommandText = "INSERT INTO shops VALUES (1, 'Main street')";
+						cmd.ExecuteNonQuery();
+						cmd.CommandText = "INSERT INTO tills VALUES (7, 1)";
+						cmd.ExecuteNonQuery();
+						// Both tables' id, as a join selects them.
+						using (var reader = new RecordReader<ShopRow>("SELECT s.id, s.name, t.id FROM shops s JOIN tills t ON t.shop_id = s.id", new DbDataAccess(cmd)))
+						{
+							Assert.Equal("Main street", reader.GetNext().Name);
+							Assert.Null(reader.GetNext());
+						}
+					}
+				}
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		public class ShopRow
+		{
+			[QUAVORIX.Core.DataClasses.DbField("id")]
+			public int ID;
+			[QUAVORIX.Core.DataClasses.DbField("name")]
+			public string Name;
+		}
+
 		/// <summary>
 		/// Keys from SelectNextval, an insert and a select with parameters, and an insert rolled back.
 		/// </summary>
