@@ -332,9 +332,9 @@ namespace QUAVORIX.Admin
         }
 
         /// <summary>
-        /// An empty formula leaves the row unchanged. "!" takes the fallback price without a
-        /// markup. Any other formula applies a fixed or percent amount to a base price. Returns
-        /// true only on the markup path.
+        /// An empty formula, or one that fails to parse, leaves the row unchanged. "!" takes the
+        /// fallback price without a markup. Any other formula applies a fixed or percent amount to
+        /// a base price. Returns true only on the markup path.
         /// </summary>
         public bool RecalculatePriceFormula(DataRow row, GridView view)
         {
@@ -351,7 +351,8 @@ namespace QUAVORIX.Admin
                     string otherPricelevelCode;
                     decimal addAmount;
                     bool addAmountPercent;
-                    DbPrice.ParsePriceFormula(formula, out addAmount, out addAmountPercent, out otherPricelevelCode);
+                    if (!DbPrice.ParsePriceFormula(formula, out addAmount, out addAmountPercent, out otherPricelevelCode))
+                        return recalculated;
                     decimal? mainPrice = null;
                     // The base price is read only from the named level's own row in its fallback
                     // chain.
