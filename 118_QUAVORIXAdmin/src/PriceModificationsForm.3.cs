@@ -332,7 +332,7 @@ namespace QUAVORIX.Admin
                         decimal formulaPrice;
                         bool formulaGross;
                         string formulaPricelevelCode;
-                        QUAVORIX.Core.DataClasses.DbPrice.ParsePriceFormula(formula, out formulaPrice, out formulaGross, out formulaPricelevelCode);
+                        if (!QUAVORIX.Core.DataClasses.DbPrice.ParsePriceFormula(formula, out formulaPrice, out formulaGross, out formulaPricelevelCode)) continue;
 
                         foreach (DataRow pricesRow in prices.Rows)
                         {
