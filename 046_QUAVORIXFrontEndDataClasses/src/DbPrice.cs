@@ -159,7 +159,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
           Decimal factor;
           int? plCode;
           bool isPercent;
-          DbPrice.ParsePriceFormula(currentPrice.Formula, out factor, out isPercent, out plCode);
+          bool parsed = DbPrice.ParsePriceFormula(currentPrice.Formula, out factor, out isPercent, out plCode);
 
           bool priceOk = false;
 
@@ -167,7 +167,7 @@ namespace QUAVORIX.FrontEnd.DataClasses
           {
             // A base price of zero counts only if OriginalPrice holds a value, which is then used
             // instead.
-            if (tprice.UomUnitID == currentPrice.UomUnitID && ((!plCode.HasValue && tprice.pricelevelCode != currentPrice.pricelevelCode) || plCode == tprice.PricelevelCode) &&
+            if (parsed && tprice.UomUnitID == currentPrice.UomUnitID && ((!plCode.HasValue && tprice.pricelevelCode != currentPrice.pricelevelCode) || plCode == tprice.PricelevelCode) &&
               (tprice.Price != Decimal.Zero || tprice.OriginalPrice != null))
             {
               try
