@@ -123,22 +123,18 @@ namespace QUAVORIX.DbHelper
 							// The name is upper-cased so that "Orders" and "ORDERS" share one row
 							// in ad_sequences.
 							tableName = SqlHelper.Quote(tableName.ToUpper());
-							try
+							cmd.CommandText = ("UPDATE ad_sequences SET currval=currval+1 WHERE table_name=" + tableName);
+							// Zero rows updated means the table has no sequence row yet, so
+							// one is inserted starting at 1. The first call returns 1 and the
+							// next returns 2.
+							if (cmd.ExecuteNonQuery() == 0)
 							{
-								cmd.CommandText = ("UPDATE ad_sequences SET currval=currval+1 WHERE table_name=" + tableName);
-								// Zero rows updated means the table has no sequence row yet, so
-								// one is inserted starting at 1. The first call returns 1 and the
-								// next returns 2.
-								if (cmd.ExecuteNonQuery() == 0)
-								{
-									cmd.CommandText =
-										$"INSERT INTO ad_sequences(table_name, currval) VALUES ({tableName},1)";
-									cmd.ExecuteNonQuery();
-								}
-								cmd.CommandText = ("SELECT currval FROM ad_sequences WHERE table_name=" + tableName);
-								result = Convert.ToInt32(cmd.ExecuteScalar());
+								cmd.CommandText =
+									$"INSERT INTO ad_sequences(table_name, currval) VALUES ({tableName},1)";
+								cmd.ExecuteNonQuery();
 							}
-							catch { throw; }
+							cmd.CommandText = ("SELECT currval FROM ad_sequences WHERE table_name=" + tableName);
+							result = Convert.ToInt32(cmd.ExecuteScalar());
 							break;
 
 						default:
