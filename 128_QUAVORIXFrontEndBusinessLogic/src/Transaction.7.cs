@@ -115,9 +115,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 else
                 {
-                    // This loop walks the items of the new article, which has only just been
-                    // created, rather than those of the old article.
-                    foreach (TransItem subItem in newArticle.GetItems(typeof(TransItem), false))
+                    // This loop walks the items of the old article, so that its comment sub-items
+                    // are copied to the new article.
+                    foreach (TransItem subItem in oldArticle.GetItems(typeof(TransItem), false))
                     {
                         TransArticleComment newSubCommToFill = null;
                         TransArticle newSubArtToFill = null;
@@ -147,6 +147,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 newComment.SetQuantity(bl, oldComment.Quantity);
                 newComment.Init(bl.DB.Counters.GetNextTransItemID(), bl.DB.Till.ID, bl.CurrentOperator, bl.DB.Till.ID);
                 newArticle = null;
+            }
+            else
+            {
+                newArticle = null;
+                newComment = null;
             }
         }
 
