@@ -110,6 +110,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     sr.Close();
                                 Trace.Trc("EXCEPTION reading template {0} from plugin {1}", resourceName, plugin.FriendlyName);
                             }
+                            finally
+                            {
+                                if (sr != null)
+                                    sr.Close();
+                                if (stream != null)
+                                    stream.Close();
+                            }
                         }
                     }
             }
