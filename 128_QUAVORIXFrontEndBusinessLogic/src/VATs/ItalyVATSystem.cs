@@ -127,6 +127,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.VATs
                 decimal exemptedAmount = 0;
                 Dictionary<int, decimal> exemptedVatAmounts = new Dictionary<int, decimal>();
                 int articlesCnt = 0;
+                int eligibleCnt = articles.Count(x => !this.IsArticleNotValidForExemption(bl, x, useConfiguredMode));
                 foreach (TransArticle a in articles)
                 {
                     if (!this.IsArticleNotValidForExemption(bl, a, useConfiguredMode))
@@ -135,7 +136,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.VATs
                         // and then 12.
                         decimal amount = QUAVORIX.Utilities.Util.Round(paymentAmount / totalPaymentAmount * (a.GetTotalDiscountedPrice(bl) + this.getServiceAmount(a)), roundFactor, (QUAVORIX.Utilities.Util.RoundingMethod)roundingMethod);
                         // maybe rudimental fix for proportional distribution
-                        if (articlesCnt == articles.Count() - 1)
+                        if (articlesCnt == eligibleCnt - 1)
                         {
                             amount = paymentAmount - exemptedAmount;
                         }
