@@ -52,9 +52,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public VatDetail(DbVat data, decimal centFactor) : this()
         {
-            // A null DbVat becomes a default one with Percent 100, so Data is not null after this
+            // A null DbVat becomes a default one with Percent 0, so Data is not null after this
             // constructor.
-            Data = data ?? new DbVat() { Percent = 100 };
+            Data = data ?? new DbVat() { Percent = 0 };
             this.CentFactor = centFactor;
         }
 
