@@ -43,7 +43,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (o == null)
         s = "";
       else if (o is double)
-        s = Convert.ToDecimal(o).ToString("########0.00####", (IFormatProvider) NumberFormatInfo.InvariantInfo);
+        s = Math.Abs((double) o) < (double) Decimal.MaxValue ? Convert.ToDecimal(o).ToString("########0.00####", (IFormatProvider) NumberFormatInfo.InvariantInfo) : ((double) o).ToString("########0.00####", (IFormatProvider) NumberFormatInfo.InvariantInfo);
       else if (o is Decimal)
         s = ((Decimal) o).ToString("########0.00####", (IFormatProvider) NumberFormatInfo.InvariantInfo);
       else if (o is bool)
