@@ -77,9 +77,9 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 		/// </summary>
 		public void Enable()
 		{
-            // Port is parsed by position: digit at index 3 is the COM number, four characters from
-            // index 5 are the baud, e.g. "COM1:9600".
-            Int32 ret = MS804_Open(Convert.ToInt32(port.Substring(3, 1)), Convert.ToInt32(port.Substring(5, 4)));
+            // Port is parsed as "COMn:baud": digits from index 3 are the COM number, digits after
+            // the colon are the baud, e.g. "COM1:9600".
+            Int32 ret = MS804_Open(ParseDigits(port, 3), ParseDigits(port, port.IndexOf(':') + 1));
             Trace.TrcFull("MS804_Open: {0}", ret);
 
             ret = MS804_EnableScanner();
@@ -102,6 +102,17 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
             ret = MS804_Close();
             Trace.TrcFull("MS804_Close: {0}", ret);
         }
+
+		/// <summary>
+		/// Read the run of digits starting at the given index
+		/// </summary>
+		private static Int32 ParseDigits(String s, int start)
+		{
+			int end = start;
+			while (end < s.Length && Char.IsDigit(s[end]))
+				end++;
+			return Convert.ToInt32(s.Substring(start, end - start));
+		}
 
 		/// <summary>
 		/// Check for buffered input - called from the timer callback
