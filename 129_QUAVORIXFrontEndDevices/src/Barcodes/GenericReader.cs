@@ -162,6 +162,9 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 				timer.Dispose();
 			if (port != null)
 				port.Close();
+			if (trailerTimeoutTimer != null)
+				lock (keybLock)
+					trailerTimeoutTimer.Dispose();
 			// Called even in serial mode, so it must tolerate a filter that was never added.
 			Application.RemoveMessageFilter(this);
 			timer = null;
@@ -220,6 +223,8 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 				}
 				// DateTime ticks are 100 ns, so 0x00989680 (10,000,000) is one second; a longer
 				// gap drops any partial scan.
+				lock (keybLock)
+				{
 				if (DateTime.Now.Ticks - lastKeyTimestamp > 0x00989680) // one second
 					keybState = KeybStatus.Idle;
 				lastKeyTimestamp = DateTime.Now.Ticks;
@@ -296,6 +301,7 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 					Trace.LogException(ex, "Error while reading from keyboard device, resetting status.", false);
 					keybState = KeybStatus.Idle;
 				}
+				}
 			}
 			else if (m.Msg == WM_KEYUP || m.Msg == WM_SYSKEYUP)
 			{
@@ -311,12 +317,22 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 
 		void timeoutTimer_Callback(object state)
 		{
-			// One-shot: stop the timer so a stale callback does not fire again on the same buffer.
-			trailerTimeoutTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
-			if (keybState == KeybStatus.ReadingData && keysBuffer != "")
+			lock (keybLock)
 			{
-				Trace.Trc("Barcode read timeout, using current buffer.");
-				GenerateEvent(keysBuffer);
+				// One-shot: stop the timer so a stale callback does not fire again on the same buffer.
+				try
+				{
+					trailerTimeoutTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
+				}
+				catch (ObjectDisposedException)
+				{
+					return;
+				}
+				if (keybState == KeybStatus.ReadingData && keysBuffer != "")
+				{
+					Trace.Trc("Barcode read timeout, using current buffer.");
+					GenerateEvent(keysBuffer);
+				}
 			}
 		}
 
@@ -398,6 +414,8 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 			{ 
 				if (!port.Read(out b, 100))
 				{
+					if (trailerTimeout > 0 && trailerBytes == null && buffer != "")
+						break;
 					Trace.Trc("Generic reader: Incomplete message '{0}' read", buffer);
 					SendNAKResponse();
 					return;
@@ -585,6 +603,7 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 		private int _errorCounter;
 
 		private string keysBuffer = "";			// buffer to store temporary chars
+		private readonly object keybLock = new object();	// guards keyboard scan state
 
 		private int index = 0;
 		public int Index
