@@ -35,7 +35,9 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 																				  
 		#region Interface CardReader
 		public void Close()
-		{}
+		{
+			Application.RemoveMessageFilter(this);
+		}
 
 		public void Enable()
 		{}
@@ -279,9 +281,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					{	state=State.EXP_CTRLUP1;
 						return Action.BadTransfer;
 					}
-					// The LRC comes as two hex digits, and the code adds them together, not
-					// shifting the high one. A non-hex character makes int.Parse throw.
-					lrcHi = int.Parse(chIn.ToString(), System.Globalization.NumberStyles.HexNumber);
+					// The LRC comes as two hex digits, high one first. A non-hex character
+					// leads to recovery.
+					if (!int.TryParse(chIn.ToString(), System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out lrcHi))
+					{	state = State.EXP_RECOVER;
+						return Action.KeyProcessed;
+					}
 					state = State.EXP_LRCLOW;
 					return Action.KeyProcessed;
  
@@ -290,13 +295,16 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					{	state=State.EXP_CTRLUP1;
 						return Action.BadTransfer;
 					}
-					lrcLo=int.Parse(chIn.ToString(),System.Globalization.NumberStyles.HexNumber);
+					if (!int.TryParse(chIn.ToString(), System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out lrcLo))
+					{	state = State.EXP_RECOVER;
+						return Action.KeyProcessed;
+					}
 					// Once the check passes, the state goes back to waiting for the next track
 					// marker. A CR there then reports the read.
-					if (lrcHi+lrcLo==trackLrc)	// Check LRC-Value
+					if (lrcHi*16+lrcLo==trackLrc)	// Check LRC-Value
 						state = State.EXP_TRACK;
 					else
-					{	Trace.Log("Beetle MSR checksum error: got={0:X2}, expected={1:X2}",lrcHi+lrcLo,trackLrc);
+					{	Trace.Log("Beetle MSR checksum error: got={0:X2}, expected={1:X2}",lrcHi*16+lrcLo,trackLrc);
 						state = State.EXP_RECOVER;
 					}
 					return Action.KeyProcessed;
