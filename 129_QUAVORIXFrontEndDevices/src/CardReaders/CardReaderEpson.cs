@@ -56,6 +56,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         public void Close()
         {
             // Paranoid actions here. Trust the garbage collector!
+            Application.RemoveMessageFilter(this);
         }
 
         // Enable reader
@@ -96,6 +97,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 {
                     shiftState = false;
                     activeTrack = 0;
+                    processing = false;
                     tracks[1] = "";
                     tracks[2] = "";
                     tracks[3] = "";
@@ -133,7 +135,6 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                                 if (tracks[2] != "")
                                 {
                                     activeTrack = 0;
-                                    processing = false;
                                     CardInfo info = new CardInfo(index, false);
                                     info.Tracks[2] = tracks[2];
                                     // This throws if no handler has subscribed to CardEvent.
