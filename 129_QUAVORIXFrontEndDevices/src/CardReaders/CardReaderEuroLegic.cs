@@ -360,7 +360,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 }
 
                 // Verify and extracts the received frame, read datalength
-                byte fLength = byte.Parse(response.Substring(2, 2), NumberStyles.HexNumber);
+                byte fLength;
+                if (!byte.TryParse(response.Substring(2, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out fLength))
+                {
+                    Trace.Trc("EuroLegic: conversion error in frame header: '{0}'", response);
+                    return (false);
+                }
 
                 // If there are more data request this data else
                 if (fLength != 0)
