@@ -642,6 +642,7 @@ public class CardReaderEvis : ICardReader
                             // In UniqueNumber mode cardNr stays 0, so it is only used here as a
                             // "card present" marker that differs from NoCard.
                             this.lastCardNumber = cardNr;
+                            this._forceReload = false;
                             Trace.Log("EVIS: Card read");
 
                             #region call back from card read
