@@ -249,7 +249,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                             "*** IDSector.IDHead**\n" +
                             " iCardType={0}\n" +
                             " iCardID={1}\n" +
-                            " iProjectID={2}n" +
+                            " iProjectID={2}\n" +
                             " byVersion={3}\n" +
                             "** IDSector.IDBlock**\n" +
                             " iCounter={4}\n" +
