@@ -100,6 +100,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         /// </summary>
         private SerialPort port;
         private PollTimer timer;
+        // True between Enable and Disable; CardWrite restarts polling only when this is set.
+        private bool enabled;
         /// <summary>
         /// Stored in each CardInfo so the caller can tell which reader raised the event.
         /// </summary>
@@ -181,7 +183,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 Frame ans;
                 Frame cmd = new Frame(CmdSetCurrentAID, len);
                 cmd.SetInt(0, nAid, len);
-                SendCommand(cmd, out ans);
+                if (!SendCommand(cmd, out ans))
+                    throw new InvalidOperationException("Could not set AID " + aid);
             }
 
             // The timer is created but not started; Enable starts polling.
@@ -213,12 +216,14 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void Enable()
         {
+            enabled = true;
             if (timer != null)
                 timer.Start();
         }
 
         public void Disable()
         {
+            enabled = false;
             if (timer != null)
                 timer.Stop();
         }
@@ -497,8 +502,9 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                // Polling resumes even after a failure or exception.
-                timer.Start();
+                // Polling resumes, if enabled, even after a failure or exception.
+                if (enabled)
+                    timer.Start();
             }
         }
 
@@ -878,8 +884,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 info.CashBalance = ((decimal)curBalance) / 100;
                 if (infoStructureType == InfoStructure.DesfirePlus)
                 {
-                    // Integer division: 0x7fff / 100 is 327, not 327.67.
-                    info.MaxCashBalance = 0x7fff / 100;
+                    // Decimal division: 0x7fff / 100 is 327.67.
+                    info.MaxCashBalance = 0x7fff / 100m;
                 }
                 else
                 {
@@ -899,9 +905,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     return;
                 int dt = (int)resp.GetInt(6, 2);
                 // Reverses the date packing used in WriteSubsidyData. An unset block of zeros
-                // gives month 0, and the DateTime constructor throws.
-                DateTime subsidyDate = new DateTime((dt >> 9) + 2000, (dt >> 5) & 0xF, dt & 0x1F);
-                info["subsidy_date"] = subsidyDate;
+                // leaves no subsidy date.
+                if (dt != 0)
+                {
+                    DateTime subsidyDate = new DateTime((dt >> 9) + 2000, (dt >> 5) & 0xF, dt & 0x1F);
+                    info["subsidy_date"] = subsidyDate;
+                }
                 cmd = new Frame(CmdReadBlockAbsolute, 1);
                 cmd.SetInt(0, subsidyBaseBlock + 1, 1);
                 if (!SendCommand(cmd, out resp))
