@@ -60,7 +60,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 		}
 
 		private PollTimer timer;
-		private int handle;
+		private int handle = -1;
 		private string currentCardNumber;
 
 		private readonly byte[] buffer = new byte[100];
