@@ -302,8 +302,8 @@ public class CardReaderMicrotronic : ICardReader
         readOnly = param.ValueOf("ReadOnly", "").ToUpper() == "YES";
         blockNumber = uint.Parse(param.ValueOf("BlockNumber", "1"));
 
-        // Exactly eight comma-separated values are required; each must parse as a decimal byte, so
-        // hex tokens such as 0xC8 from the example fail in byte.Parse.
+        // Exactly eight comma-separated values are required; each must parse as a decimal byte, or
+        // as a hex byte when prefixed with 0x, such as 0xC8 from the example.
         String[] tokens = param.ValueOf("AccessCode", "").Split(',');
         if (tokens.Length != 8)
             throw new ArgumentException(Trl.T("Invalid Access Code lenght: 8 arguments expected, {0} specified!", tokens.Length));
@@ -311,7 +311,7 @@ public class CardReaderMicrotronic : ICardReader
         byte[] accessCode = new byte[8];
 
         for (int i = 0; i < 8; ++i)
-            accessCode[i] = byte.Parse(tokens[i]);
+            accessCode[i] = tokens[i].Trim().StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Convert.ToByte(tokens[i].Trim(), 16) : byte.Parse(tokens[i]);
 
         companyConversions = [];
 
