@@ -270,7 +270,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         {
                             // The card is read again so the balance shown while ejecting is
                             // current.
-                            lastCardRead = ReadChipcardData();
+                            lastCardRead = ReadChipcardData() ?? lastCardRead;
                         }
 
                         if (lastCardRead != null)
@@ -515,6 +515,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 {
                     return null;
                 }
+                SendFrame(@"BN" + @"000000" + string.Format("{0:X4}", 0x8F));
             }
         }
 
