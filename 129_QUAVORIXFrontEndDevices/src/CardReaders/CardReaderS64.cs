@@ -24,6 +24,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void Close()
         {
+            System.Windows.Forms.Application.RemoveMessageFilter(this);
         }
 
         public void Enable()
@@ -91,6 +92,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     if (t.TotalMilliseconds > 3000)
                     {
                         shiftDown = false;
+                        captureKeys = false;
                         activeTrack = 0;
                         tracks[1] = "";
                         tracks[2] = "";
@@ -159,8 +161,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     }
                     else
                     {
-                        // Enter's key-up ends the swipe; the tracks stay stored until the next
-                        // start sentinel or the 3 s timeout clears them.
+                        // Enter's key-up ends the swipe; the stored tracks are cleared once
+                        // they have been reported.
                         if (keyUp.MessageChar == endMessage)
                         {
 
@@ -181,6 +183,9 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                                     info.Tracks[3] = tracks[3];
                                 }
                                 CardEvent(info);
+                                tracks[1] = "";
+                                tracks[2] = "";
+                                tracks[3] = "";
                             }
 
                                 captureKeys = false;
