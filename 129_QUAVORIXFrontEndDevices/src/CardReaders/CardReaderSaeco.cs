@@ -277,15 +277,21 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                             scaleFactor = 100;
                             break;
                     }
-                    // Packs the version as high*100000 + low*100 + sub, so 1.8.1 becomes 108001;
+                    // Packs the version as high*100000 + low*1000 + sub, so 1.8.1 becomes 108001;
                     // anything below that is refused after the reader is already connected.
-                    if (apiInfo.VersionHigh*100000 + apiInfo.VersionLow*100 + apiInfo.VersionSub < 108001)
+                    if (apiInfo.VersionHigh*100000 + apiInfo.VersionLow*1000 + apiInfo.VersionSub < 108001)
+                    {
+                        PCTAPI_Disconnect();
                         throw new ApplicationException(String.Format("Saeco reader initialization error!\n"+
                             "PCTAPI32.DLL version present:{0}.{1}.{2}\nRequired: 1.8.1",
                             apiInfo.VersionHigh, apiInfo.VersionLow, apiInfo.VersionSub));
+                    }
                 }
                 else
+                {
+                    PCTAPI_Disconnect();
                     throw new ApplicationException(ErrorCodeText(rc));
+                }
                 // The timer has to exist before Eject, because Display reads timer.Active.
                 timer = new PollTimer(new TimerCallback(PollReader), this, "Card Reader Saeco", 1000, 100);
                 Eject();
@@ -477,6 +483,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 return;
             }
 
+            Boolean wasActive = timer.Active;
             try
             {
                 // Abort is the default, so every path that does not set another result tells the
@@ -500,7 +507,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     else
                     {
                         // Converting to UInt32 throws on a negative or too-large balance; the
-                        // finally block still restarts the timer.
+                        // finally block still restarts the timer if it was running.
                         UInt32 newCredit = Decimal.ToUInt32(info.NewBalance * scaleFactor);
                         Display(Trl.TC("Please wait!"), Trl.TC("New balance: {0:N}", (Decimal)newCredit / scaleFactor));
                         rc = PCTAPI_WriteCredit(cardID, newCredit);
@@ -539,7 +546,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
