@@ -229,13 +229,17 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                     scaleFactor = 100;
                 }
                 else
+                {
+                    PCTAPI2_Disconnect();
                     throw new ApplicationException( ErrorCodeText(err) );
+                }
                    
                 // Packs the API version into one number so it can be compared against 1.03. For
                 // example, 1.03 with sub 0 gives 1*100000 + 3*100 + 0 = 100300. VersionSub adds in
                 // directly, and VersionLow is scaled by 100.
                 if( apiInfo.VersionHigh*100000 + apiInfo.VersionLow*100 + apiInfo.VersionSub < 100300 )
                 {
+                    PCTAPI2_Disconnect();
                     throw new ApplicationException( string.Format("Saeco reader initialization error!\nPCTAPI32.DLL version present:{0}.{1:00}{2}\nRequired: 1.03",apiInfo.VersionHigh,apiInfo.VersionLow,apiInfo.VersionSub) );
                 }
                 // Polling starts before Eject(). Display() then sees an active timer and queues
