@@ -529,9 +529,9 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				{
 					ExtractIsoTracks(answer, out int lastbyte);
 					// 0xA2 right after the tracks is taken as the chip-present marker;
-					// lastCardRead == null makes a card raise one event per insertion. With no
-					// separators found, lastbyte equals answer.Length and this index throws.
-					if ((answer[lastbyte] == 0xA2) && (lastCardRead == null))
+					// lastCardRead == null makes a card raise one event per insertion. lastbyte
+					// may equal answer.Length, so it is checked against the length first.
+					if ((lastbyte < answer.Length) && (answer[lastbyte] == 0xA2) && (lastCardRead == null))
 					{
 						Chipcard data = ReadChipcardData();
 						if (data != null)
