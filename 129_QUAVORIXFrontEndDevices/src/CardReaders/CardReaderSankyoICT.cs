@@ -95,12 +95,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 			{
 				get
 				{
-					// Status bytes below 9 are turned into ASCII digits so the trace shows them as
+					// Status bytes up to 9 are turned into ASCII digits so the trace shows them as
 					// characters; for example, 3 becomes '3'. The getter changes the fields of the
 					// copy it is called on.
-					if (status1 < 9)
+					if (status1 <= 9)
 						status1 += 0x30;
-					if (status0 < 9)
+					if (status0 <= 9)
 						status0 += 0x30;
 					return ((char)status1).ToString() + ((char)status0).ToString();
 				}
@@ -351,6 +351,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					if (waitForRemoval == true)
 					{
 						waitForRemoval = false;
+						cardPresent = false;
 						Trace.Trc("SANKYO: Card removed (in polling)");
 						CardEvent(null);
 					}
