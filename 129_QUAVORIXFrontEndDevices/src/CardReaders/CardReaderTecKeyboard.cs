@@ -14,7 +14,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 	public class CardReaderTecKeyboard : ICardReader, IMessageFilter
     {
 		private long lastKeyTimestamp;
-		private string cardBuffer;
+		private string cardBuffer = "";
         private int index = 0;
 
 		public event CardReaderEvent CardEvent;
