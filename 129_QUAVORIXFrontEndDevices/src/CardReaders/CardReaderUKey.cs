@@ -140,15 +140,15 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             // A single value picks a preset code; eight values give the code bytes directly.
             if (countargs == 1)
             {
-                accessCode = (SelectAccessCode(int.Parse(args[0])));
+                accessCode = (SelectAccessCode(args[0].Length == 0 ? 0 : int.Parse(args[0])));
             }
             else if (countargs == 8)
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    // Each byte must be below 0x41. The first seven are bit positions in the
-                    // 8-byte init data, so they fall in 0 to 63; the last one is a round count.
-                    if (byte.Parse(args[i]) < (byte)0x41)
+                    // The first seven bytes are bit positions in the 8-byte init data, so they
+                    // must fall in 0 to 63; the last one is a round count and must be below 0x41.
+                    if (byte.Parse(args[i]) < (i < 7 ? (byte)0x40 : (byte)0x41))
                     {
                         accessCode[i] = byte.Parse(args[i]);
                     }
