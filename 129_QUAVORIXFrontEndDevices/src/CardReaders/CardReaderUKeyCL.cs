@@ -156,7 +156,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
             accessCode = new byte[8];
             // Either a single number from 1 to 8 selects a preset code, or 8 comma-separated bytes
-            // are given, each no greater than 64. Any other count throws.
+            // are given, the first seven no greater than 63 and the last no greater than 64. Any
+            // other count throws.
             string[] cc = param.ValueOf("AccessCode", "1").Split(',');
             switch (cc.Length)
             {
@@ -166,13 +167,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 case 8:
                     for (int i = 0; i < 8; i++)
                     {
-                        if (Byte.Parse(cc[i]) < 65)
+                        if (Byte.Parse(cc[i]) < (i < 7 ? 64 : 65))
                         {
                             accessCode[i] = Byte.Parse(cc[i]);
                         }
                         else
                         {
-                            throw new ArgumentException(string.Format("Invalid Access Code value: arguments {0} was incorrect {1}, it must not be over 64!", i, Byte.Parse(cc[i])));
+                            throw new ArgumentException(string.Format("Invalid Access Code value: arguments {0} was incorrect {1}, it must not be over {2}!", i, Byte.Parse(cc[i]), i < 7 ? 63 : 64));
                         }
                     }
                     break;
