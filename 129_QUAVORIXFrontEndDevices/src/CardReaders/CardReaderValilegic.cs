@@ -297,7 +297,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 return true;
             try
             {
-                timer.Stop();
+                if (!timer.Stop(true))
+                    return false;
                 bool removed = false;
                 Frame request = new Frame(Commands.GET_STATUS);
                 Frame answer;
