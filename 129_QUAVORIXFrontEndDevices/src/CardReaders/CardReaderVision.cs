@@ -228,6 +228,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 					// This recursive send also does the drain and the pacing wait, so nested
 					// unexpected frames are acknowledged one at a time.
 					SendFrame(rf);
+					while(DateTime.Now.Ticks - lastCommandTick < 1000000)
+						Thread.Sleep(5);
 				}
 			}
 
