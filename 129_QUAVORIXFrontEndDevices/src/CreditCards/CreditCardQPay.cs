@@ -440,7 +440,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             }
 
             // Only approved transactions update the amount that a later void must match.
-            this.counters.LastTransactionAmount = authData.Amount;
+            this.counters.LastTransactionAmount = voidTransaction ? -1 : authData.Amount;
 
             return AuthorizationResult.Ok;
         }
@@ -472,7 +472,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                 {
                     if (!answer.OK)
                     {
-                        this.owner.MsgError(answer.ErrorMsg);
+                        this.owner.MsgError(answer.ResultDescription);
                     }
                 }
                 else
@@ -523,7 +523,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     this.owner.WarningClose();
                 }
 
-                if (sendResult)
+                if (sendResult && answer.OK)
                 {
                     this.owner.PrintTextFile(answer.ReceiptLines, true);
                     // After a successful close, message numbering restarts at 1 and voids are
@@ -533,7 +533,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     return;
                 }
 
-                this.owner.MsgError(answer.ErrorMsg);
+                this.owner.MsgError(sendResult ? answer.ResultDescription : answer.ErrorMsg);
             }
         }
 
