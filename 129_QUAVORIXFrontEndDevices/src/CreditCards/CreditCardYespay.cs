@@ -544,6 +544,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
                     }
                     catch
                     {
+                        lines.Clear();
                         Thread.Sleep(attempt * 500);
                     }
                 }
