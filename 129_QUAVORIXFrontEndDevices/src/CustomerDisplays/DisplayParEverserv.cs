@@ -35,16 +35,17 @@ namespace QUAVORIX.FrontEnd.Devices.CustomerDisplays
                 case 1250: cmd = 0x49; break;
             };
 
-            // Codepage 437 sends no command and keeps the port's encoder. Any other value also
+            // Codepage 437 sends no command and keeps the port's encoder. Any other listed value also
             // switches the encoder, so the text bytes match the display table. Unlisted codepages
-            // send 0x30.
+            // send 0x30 and keep the port's encoder.
             if (codepage != 437)
             {
                 //Set Codepage Command
                 port.SendBytes(new byte[] { 0x02, 0x05, 0x53, cmd, 0x03 });
 
                 //Configure target codepage on Windows
-                port.TextEncoder = System.Text.Encoding.GetEncoding(codepage);
+                if (cmd != 0x30)
+                    port.TextEncoder = System.Text.Encoding.GetEncoding(codepage);
             }
 
             Trace.Log("{0} created on {1} with codepage {2}",new object[] { port.DeviceName, port.PortParameters, codepage });
