@@ -243,9 +243,14 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                 switch (c)
                 {
                     case Ascii.STX:
-                        // Any valid frame is parsed with no length check; with length 3 the fields
+                        // A valid frame is parsed when it holds all fields; with length 3 the fields
                         // are operator 0-2, table 3-7, article 8-12 and quantity 13-17. A shorter
-                        // frame makes Substring throw before the ACK is sent.
+                        // frame is acknowledged without a debit.
+                        if (answer.Length < _operatorCodeLength + 15)
+                        {
+                            SendAck();
+                            break;
+                        }
                         debit = new DrinkDispenserDebit
                         {
                             OperatorCode = Convert.ToInt32(answer.Substring(0, _operatorCodeLength)),
