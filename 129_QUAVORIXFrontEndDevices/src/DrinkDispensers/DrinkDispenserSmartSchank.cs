@@ -414,9 +414,9 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                 httpWebRequest.Method = method;
                 httpWebRequest.ContentType = contentType;
                 httpWebRequest.Timeout = timeoutMillisec;
-                // -1 means no read/write timeout on the streams. Only the 2000 ms connect/response
-                // Timeout applies.
-                httpWebRequest.ReadWriteTimeout = -1;
+                // Reads and writes on the streams use the same limit as the connect/response
+                // Timeout.
+                httpWebRequest.ReadWriteTimeout = timeoutMillisec;
 
                 //writing (sending) the request
                 if (request != null)
@@ -452,6 +452,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                     // A WebException without an HTTP response, such as a timeout or refused
                     // connection, is reported as 404. So ReadDebit does not see it as 503/offline.
                     ans.Status = ((e.Response as HttpWebResponse)?.StatusCode ?? HttpStatusCode.NotFound);
+                    e.Response?.Close();
                 }
                 catch (Exception e)
                 {
