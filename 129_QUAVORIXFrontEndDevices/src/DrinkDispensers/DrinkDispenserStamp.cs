@@ -26,7 +26,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
         {
             port = new SerialPort(param.ValueOf("Port", null), "Drink dispenser Stamp", Tpar.None);
             string codeString = param.ValueOf("Code", "");
-            string[] strings = codeString.Split(',');
+            string[] strings = codeString.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             codes = new int[strings.Length];
             if (codes.Length == 0)
             {
