@@ -148,9 +148,9 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
             {
                 vend = true;
                 long msgLen;
-                // A non-numeric reply counts as no contact. With a check digit the whole reply,
-                // that digit included, must still parse as a number.
-                if (!Int64.TryParse(answer, out msgLen))
+                // A non-numeric reply counts as no contact. With a check digit only the characters
+                // before it must parse as a number.
+                if (!Int64.TryParse(answer.Substring(0, answer.Length - this.useLrc), out msgLen))
                     return false;
                 // An all-zero reply means nothing was poured and is acknowledged with "R".
                 if (msgLen != 0)
@@ -267,13 +267,13 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                     command = string.Format("K{0:0000}{1:0000}", credit.Quantity, credit.DrinkDispenserArticleCode);
                 }
             }
-            // Without a check digit lrc stays 0, yet a NUL character is still appended to the
-            // command.
+            // Without a check digit nothing is appended to the command.
             int lrc = 0;
             if (this.useLrc == 1)
                 foreach (char c in command)
                     lrc ^= c;
-            command += ((char)lrc).ToString();
+            if (this.useLrc == 1)
+                command += ((char)lrc).ToString();
             int retryCounter = 0;
             char answer;
             do
