@@ -37,9 +37,9 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
         public static bool operator >(FirmwareVersion obj1, FirmwareVersion obj2)
         {
-            if (obj1 == null && obj2 == null)
+            if ((object)obj1 == null || (object)obj2 == null)
             {
-                return false;
+                return (object)obj1 != null;
             }
             for (int i = 0; i < Math.Max(obj1.digits.Count, obj2.digits.Count); i++)
             {
