@@ -560,8 +560,8 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
               }
               else 
               { 
-                error_to_check = ReturnErrorNumber(answer);
-                errorText = GetErrorDescription(ReturnErrorNumber(answer));
+                error_to_check = ReturnErrorNumber(answer.Substring(answer.IndexOf("\\")+2));
+                errorText = GetErrorDescription(error_to_check);
                 Trace.Trc("POSNET->" + caller + " Error code n°{0}: {1}" , error_to_check, errorText);
               }  
             }
@@ -612,7 +612,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         } 
         else if (error_to_check != 0) //application error
         {
-          errorText = GetErrorDescription(ReturnErrorNumber(answer));
+          errorText = GetErrorDescription(error_to_check);
           Trace.Trc("POSNET->" + caller + " Error code n°{0}: {1}" , error_to_check, errorText);
           Owner.MsgInfo(Translation.Trl.T("Problem in the transaction, this transaction not allowed!"));
           throw new UnrecoverableFiscalException();
@@ -1107,7 +1107,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         return false;
       }
       string grossToSend = gross.ToString(System.Globalization.NumberFormatInfo.InvariantInfo);
-      if (priceToSend.Length > 10)
+      if (grossToSend.Length > 10)
       {
         Trace.Trc("POSNET-> LBTRSLN number of digit of gross is too long, max 10 digits, the value was :{0}", grossToSend);
         return false;
@@ -1134,15 +1134,15 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
       }
       else if (msgKind == 2)
       {
-        return SendAndCheckAnswer(out answer, lineNumber + ";" + discountType.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "$l" + name + "\r" + quantity + "\r" + vatCode + "/" + priceToSend + "/" + grossToSend +"/" + discount +"/" , true, answTimeout, false, "LBTRSLN", true);
+        return SendAndCheckAnswer(out answer, lineNumber + ";" + discountType.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "$l" + name + "\r" + quantity + "\r" + vatCode + "/" + priceToSend + "/" + grossToSend +"/" + discount.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) +"/" , true, answTimeout, false, "LBTRSLN", true);
       }
       else if (msgKind == 3)
       {
-        return SendAndCheckAnswer(out answer, lineNumber + ";" + discountType.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + ";" + discountDescriptionCode.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "$l" + name + "\r" + quantity + "\r" + vatCode + "/" + priceToSend + "/" + grossToSend +"/" + discount +"/" , true, answTimeout, false, "LBTRSLN", true);
+        return SendAndCheckAnswer(out answer, lineNumber + ";" + discountType.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + ";" + discountDescriptionCode.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "$l" + name + "\r" + quantity + "\r" + vatCode + "/" + priceToSend + "/" + grossToSend +"/" + discount.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) +"/" , true, answTimeout, false, "LBTRSLN", true);
       }
       else
       {
-        return SendAndCheckAnswer(out answer, lineNumber + ";" + discountType.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + ";" + discountDescriptionCode.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "$l" + name + "\r" + quantity + "\r" + vatCode + "/" + priceToSend + "/" + grossToSend +"/" + discount +"/" + discountDescription + "\r", true, answTimeout, false, "LBTRSLN", true);
+        return SendAndCheckAnswer(out answer, lineNumber + ";" + discountType.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + ";" + discountDescriptionCode.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "$l" + name + "\r" + quantity + "\r" + vatCode + "/" + priceToSend + "/" + grossToSend +"/" + discount.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) +"/" + discountDescription + "\r", true, answTimeout, false, "LBTRSLN", true);
       }
     }
 
@@ -1811,7 +1811,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
       // Return for articles will be in the description as "-1"
       if (description.StartsWith("-1"))
       {
-        description = description.Replace("-1","1");
+        description = "1" + description.Substring(2);
       }
 
       if (discountAmount > 0.0M)
@@ -2268,7 +2268,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             object obj = mazoviaConversion[command[i]];
             if (obj != null)
             {
-              resultByte[i] = (byte)obj;
+              resultByte[i] = (byte)(int)obj;
             }
           }
         }
