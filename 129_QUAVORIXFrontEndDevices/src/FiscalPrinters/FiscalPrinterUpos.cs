@@ -32,7 +32,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             get
             {
                 CheckPrinterStatus(out PrinterFisicalStatus _status);
-                return _status.PaperNearEnd;
+                return _status != null && _status.PaperNearEnd;
             }
         }
 
@@ -232,12 +232,12 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
             decimal totalqt = weight != 0 ? weight : quantity;
 
-            // For a return, the whole-quantity case sends qty * line total rather than the unit
-            // price. The amount field "c" carries the negated total.
+            // For a return, the whole-quantity case sends qty * unit price. The amount field "c"
+            // carries the negated total.
             string unitquantity = "\0" + (-1).ToString() + " * " + absoluteTotalPrice.ToString();
             if (totalqt - Convert.ToInt32(totalqt) == 0)
             {
-                unitquantity = "\0" + totalqt.ToString() + " * " + absoluteTotalPrice.ToString();
+                unitquantity = "\0" + totalqt.ToString() + " * " + unitAmount.ToString();
             }
             if (quantityDescription != "")
             {
@@ -279,6 +279,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             {
                 ShowErrorAndTraceTheMessage("Print Discount");
             }
+            TotalAmount -= totalPrice;
         }
 
         protected override void PrintSupplement(XmlNode node, string description, decimal totalPrice)
@@ -293,6 +294,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             {
                 ShowErrorAndTraceTheMessage("Print Supplement");
             }
+            TotalAmount += totalPrice;
         }
 
         protected override void PrintPayment(XmlNode node, string paymentType, string description, decimal amount)
@@ -420,10 +422,13 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         public override bool OpenFiscalDay(DbOperator currentOperator)
         {
             CheckPrinterStatus(out PrinterFisicalStatus _status);
+            if (_status == null)
+            {
+                return false;
+            }
             string billHeader = Owner.TillData.BillHeader ?? "";
             if (printerTillHeader != billHeader && !_status.SalesPeriodOpen)
             {
-                printerTillHeader = billHeader;
                 // The header may have at most 6 lines. With more, nothing is sent and true is
                 // still returned. The first line carries the "h" command letter.
                 string[] lines = LineToPrint(6, billHeader);
@@ -435,6 +440,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                         LogError(Trl.T("Unable to change printer header"));
                         return false;
                     }
+                    printerTillHeader = billHeader;
                 }
             }
 
@@ -585,9 +591,9 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         /// </summary>
         private string[] LineToPrint(int numberLine, string txt)
         {
-            // Splitting on both CR and LF turns a CRLF pair into an extra empty line, which counts
-            // toward the limit but is skipped when sent.
-            string[] lines = txt.Split(ReturnLine);
+            // A CRLF pair counts as a single line break. An empty line counts toward the limit
+            // but is skipped when sent.
+            string[] lines = txt.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
             if (lines.Length > numberLine)
             {
                 LogError("Too many line for the header, only {0} line allowed", numberLine);
@@ -720,7 +726,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             }
 
             //Change the vat value in the printer if it's necessary
-            return !vatValueMustBeChanged || SendAndGetAck(command);
+            return !vatValueMustBeChanged || (SendAndGetAck(command) && GetVatRates());
         }
 
         public static string showBytes(byte[] data)
@@ -961,9 +967,8 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         }
 
         /// <summary>
-        /// Parses the sign at index 1 and the amount from index 2 using the pl-PL culture. The
-        /// result of Insert is discarded, so no separator is added and the digits are parsed as
-        /// they were received.
+        /// Parses the sign at index 1 and the amount from index 2 using the pl-PL culture. A
+        /// decimal separator is inserted before the last three digits before parsing.
         /// </summary>
         private decimal GetDayDiscountTotal()
         {
@@ -973,7 +978,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             string cashDiscountArtData = GetAccumulatorOrCounter(AccumulatorCounterOperation.DayDiscountArticle);
             string strCashPlus_Minus = cashDiscountArtData.Substring(1, 1);
             string strCashDiscountArt = cashDiscountArtData.Substring(2, cashDiscountArtData.Length - 2);
-            strCashDiscountArt.Insert(strCashDiscountArt.Length - 3, ".");
+            strCashDiscountArt = strCashDiscountArt.Insert(strCashDiscountArt.Length - 3, ci.NumberFormat.NumberDecimalSeparator);
             decimal cashDiscountArt = Convert.ToDecimal(strCashDiscountArt, ci);
             if (strCashPlus_Minus == "-")
             {
@@ -995,7 +1000,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             string cashRefoundArtData = GetAccumulatorOrCounter(AccumulatorCounterOperation.DayRefoundArticle);
             string strCashPlus_Minus = cashRefoundArtData.Substring(1, 1);
             string strCashRefoundArt = cashRefoundArtData.Substring(2, cashRefoundArtData.Length - 2);
-            strCashRefoundArt.Insert(strCashRefoundArt.Length - 3, ".");
+            strCashRefoundArt = strCashRefoundArt.Insert(strCashRefoundArt.Length - 3, ci.NumberFormat.NumberDecimalSeparator);
             decimal cashRefoundArt = Convert.ToDecimal(strCashRefoundArt, ci);
             if (strCashPlus_Minus == "-")
             {
@@ -1138,11 +1143,10 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                 MFB
             };
 
-            foreach (char c in data1CharArray)
+            foreach (byte b in Port.TextEncoder.GetBytes(data1))
             {
-                // Each char is cast straight to a byte, so only the low 8 bits of the UTF-16 code
-                // unit go out and the port's code page 852 encoder plays no part here.
-                commandData1.Add((byte)c);
+                // The text is encoded with the port's code page 852 encoder.
+                commandData1.Add(b);
             }
 
             if (data2 != "")
