@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using QUAVORIX.Core.Debug;
 using QUAVORIX.FrontEnd.IO.Ports;
 using QUAVORIX.Utilities.Win;
@@ -245,12 +246,12 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
     }
 
     /// <summary>
-    /// Formats with the current culture's N format, turns '.' into ',' and drops apostrophes, then
-    /// appends '@'. Example: 1234.5 becomes "1,234,50@" under an en-US culture.
+    /// Formats with two decimals and no grouping, turns '.' into ',' and drops apostrophes, then
+    /// appends '@'. Example: 1234.5 becomes "1234,50@".
     /// </summary>
     private string AmountStr(decimal amount)
     {
-      return string.Format("{0:N}@", amount).Replace(".", ",").Replace("'", "");
+      return string.Format(CultureInfo.InvariantCulture, "{0:F2}@", amount).Replace(".", ",").Replace("'", "");
     }
 
     /// <summary>
@@ -364,9 +365,11 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
               // the message and UnrecoverableFiscalException ends the loop.
               case 0x18:   /* CAN */
                 Trace.Trc("ER400->CAN");
-                // GetHello returns null when the device gives no frame, and the bit tests below
-                // then throw NullReferenceException.
+                // GetHello returns null when the device gives no frame; an empty Hello then
+                // stands in, with no status bits set.
                 Hello stato = GetHello();
+                if (stato == null)
+                  stato = new Hello();
                 string s = "ER400: errore di protocollo\n";
 
                 if ((stato.Stato1 & 2) > 0)
