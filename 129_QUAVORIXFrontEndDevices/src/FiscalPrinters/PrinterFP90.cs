@@ -218,7 +218,12 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                 string original = answ;
 
                 // Extract checksum from data
-                int ctrl = int.Parse( answ.Substring( answ.Length - 2, 2 ) );
+                int ctrl;
+                if( answ.Length < 5 || !int.TryParse( answ.Substring( answ.Length - 2, 2 ), NumberStyles.None, CultureInfo.InvariantCulture, out ctrl ) )
+                {
+                    Trace.Trc( "{0}->ChecksumError: Unreadable checksum '{1}{2}{3}'", Name, STX, original, ETX );
+                    return false;
+                }
                 answ = answ.Substring( 0, answ.Length - 2 );
 
                 // Calculate checksum
@@ -724,9 +729,6 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             for( int i = 0; i < bitmaps.Length; i++ )
             {
                 Bitmap original = bitmaps[ i ];
-                // The size is computed from the original dimensions before any resize, so when
-                // padding happens the buffer is allocated too small and then grows.
-                size += original.Width * original.Height / 8;
                 if( original.Width % 8 != 0 || original.Height % 8 != 0 || original.Width > 512 )
                 {
                     // Pads each side to the next multiple of 8 and caps it at 512. For 100x50 this
@@ -737,11 +739,14 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                     using( Graphics g = Graphics.FromImage( res ) )
                     {
                         g.FillRectangle( Brushes.White, 0, 0, res.Width, res.Height );
-                        g.DrawImageUnscaled( original, ( original.Width - res.Width ) / 2,
-                            ( original.Width - res.Width ) / 2 );
+                        g.DrawImageUnscaled( original, ( res.Width - original.Width ) / 2,
+                            ( res.Height - original.Height ) / 2 );
                     }
                     bitmaps[ i ] = res;
                 }
+                // The size is computed from the final dimensions after any resize, so the
+                // buffer is allocated to exactly what is written.
+                size += bitmaps[ i ].Width * bitmaps[ i ].Height / 8;
             }
 
             MemoryStream buffer = new MemoryStream( 8 + bitmaps.Length * 4 + size );
@@ -806,7 +811,6 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             for( int i = 0; i < bitmaps.Length; i++ )
             {
                 Bitmap original = bitmaps[ i ];
-                size += original.Width * original.Height / 8;
                 if( original.Width % 8 != 0 || original.Height % 8 != 0 || original.Width > 512 )
                 {
                     int w = Math.Min( 512, original.Width + 8 - original.Width % 8 );
@@ -815,11 +819,12 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                     using( Graphics g = Graphics.FromImage( res ) )
                     {
                         g.FillRectangle( Brushes.White, 0, 0, res.Width, res.Height );
-                        g.DrawImageUnscaled( original, ( original.Width - res.Width ) / 2,
-                            ( original.Width - res.Width ) / 2 );
+                        g.DrawImageUnscaled( original, ( res.Width - original.Width ) / 2,
+                            ( res.Height - original.Height ) / 2 );
                     }
                     bitmaps[ i ] = res;
                 }
+                size += bitmaps[ i ].Width * bitmaps[ i ].Height / 8;
             }
 
             MemoryStream buffer = new(
@@ -1197,14 +1202,17 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             Trace.Trc( "{0}: PrintReturnedArticle, {1} - {2:N}", Name, description, absoluteTotalPrice );
 
             string command = "108101" +
-                             FormatString( ConvertString( quantityDescription, true ), 32 ) +
+                             FormatString( ConvertString( description, true ), 32 ) +
                              "0001000" +
                              String.Format( "{0:000000000}", absoluteTotalPrice * 100 ) +
                              "011";
 
             SendFrame( command );
 
-            PrintText( description );
+            if( quantityDescription != "" )
+            {
+                PrintText( quantityDescription );
+            }
 
             // The tracked subtotal and last price drive the discount type chosen in PrintDiscount
             // and PrintSupplement.
