@@ -449,7 +449,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                #endregion
                // Near-end conditions are warned about only once per document, and the message is
                // then cleared so the command counts as successful and is not retried.
-               if (isLowPaper && s!="")
+               if (isLowPaper && !isFatal && answer.RC <= RC_OUT_OF_SEQUENCE && s!="")
                {
                   if(!skipMultipleWarnings)
                      Owner.MsgWarning(s);
