@@ -683,6 +683,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 						currentBitmap = new Bitmap(currentBitmap, 608, (int)((decimal)currentBitmap.Height / ratio));
 					}
 					byte[] fileByte = ImageToByte(currentBitmap);
+					if (currentBitmap != bitmaps[logoIndex]) currentBitmap.Dispose();
 					SendFrameNoCheck($"9100{logoIndex + 1:00}{fileByte.Length:000000}", out answ, answTimeout, maxRetrySendCommand);
 
 					string logoString = "";
@@ -1180,7 +1181,14 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 			XmlDocument xd = new XmlDocument();
 			if (line.StartsWith("<") && line.EndsWith(">"))
 			{
-				xd.LoadXml(line);
+				try
+				{
+					xd.LoadXml(line);
+				}
+				catch (XmlException)
+				{
+					xd = new XmlDocument();
+				}
 			}
 			XmlElement root = xd.DocumentElement;
 			if (root is not null)
@@ -1924,7 +1932,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
 		/// <summary>
 		/// True only for VKP80II firmware at least 1.44. An unknown version part does not block it.
-		/// Checking the minor number alone also rejects versions like 2.10.
+		/// A major version above 1 is accepted whatever the minor number.
 		/// </summary>
 		private bool UseVKPAdvancedCommands
 		{
@@ -1935,6 +1943,9 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
 				if (firmwareVersionMajor.HasValue && firmwareVersionMajor.Value < 1)
 					return false;
+
+				if (firmwareVersionMajor.HasValue && firmwareVersionMajor.Value > 1)
+					return true;
 
 				if (firmwareVersionMinor.HasValue && firmwareVersionMinor.Value < 44)
 					return false;
