@@ -397,10 +397,10 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
 			marsContext.iPollInterval = 200;
 			marsContext.iListenInterval = 50;
 			marsContext.iInterruptMode = (int)MARS_ENABLE_INTERRUPTS;
-			// Only the fourth character of the configured port name is parsed, so "COM3" gives
-			// port 3; a two-digit port such as "COM12" yields 1, and a name shorter than four
+			// Everything after the first three characters of the configured port name is parsed,
+			// so "COM3" gives port 3 and "COM12" gives port 12; a name shorter than four
 			// characters throws.
-			marsContext.iSerialPort = Int32.Parse(port.Substring(3, 1));
+			marsContext.iSerialPort = Int32.Parse(port.Substring(3));
 			marsContext.iDenominations = (int)(MARS_ACCEPT_1 |MARS_ACCEPT_2 |MARS_ACCEPT_5 |
 				MARS_ACCEPT_10 | MARS_ACCEPT_20 | MARS_ACCEPT_50 | MARS_ACCEPT_100);
 			marsContext.iSecurity = 0;
@@ -436,13 +436,17 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
 			// The timer is created and then stopped straight away; Enable starts it. Every call to
 			// Open creates a fresh timer, so with DisableOnIdle each Enable replaces the previous
 			// one.
+			if (this.timer != null)
+			{
+				this.timer.Dispose();
+			}
 			this.timer = new PollTimer(new System.Threading.TimerCallback(this.PollReader), this, "Note acceptor MEI", 1000, 300);
 			timer.Stop();
 			int ret = 3;
 
 			ret = MarsOpen(ref marsContext, marsCallback);	
-			// MarsOpen returns 0 on success. Only codes 1 and 2 throw here; any other non-zero
-			// code falls through and Open continues as though the port were open.
+			// MarsOpen returns 0 on success. Codes 1 and 2 throw with their own message; any
+			// other non-zero code also throws, so Open does not continue.
 			if (ret != 0)
 			{	
 				if (ret == 1)
@@ -454,6 +458,10 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
 					if (ret == 2)
 					{
 						throw new System.ApplicationException(Trl.T("Invalid argument"));
+					}
+					else
+					{
+						throw new System.ApplicationException(Trl.T("Serial port open failed"));
 					}
 				}
 			}
@@ -481,10 +489,10 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
 			Trace.Log("MEI : Boot version: {0} Application version: {1} Variant name: {2} Variant version: {3}", 
 							bootVersion, applicationVersion, variantName, variantVersion);
 
-			// Loop bounds run from index 1 up to but not including 50, so element 0 and elements
-			// 50 and above keep their prior values. Each slot receives the value of
+			// Loop bounds run from index 1 up to and including 50, so element 0 keeps its prior
+			// value. Each slot receives the value of
 			// MARS_INHIBIT_NOTE_INDEX1, which is 1.
-			for (int bills = (int)NoteAcceptorMEI.ExtendedInhibit.MARS_INHIBIT_NOTE_INDEX1; bills < 
+			for (int bills = (int)NoteAcceptorMEI.ExtendedInhibit.MARS_INHIBIT_NOTE_INDEX1; bills <= 
 				(int)NoteAcceptorMEI.ExtendedInhibit.MARS_INHIBIT_NOTE_INDEX50; bills++) 
 			{
 				// The array must already be allocated with MARS_NUM_EXTENDED_INHIBITS elements; as
