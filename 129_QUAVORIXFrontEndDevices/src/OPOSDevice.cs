@@ -209,7 +209,7 @@ public class OPOSDevice
     /// </summary>
     protected string ConvertStringCharset(string str)
     {
-        if (BinaryConversion)
+        if (BinaryConversion && (CharacterSet < 997 || CharacterSet > 999))
         {
             byte[] byteData2 =
                 Encoding.GetEncoding(CharacterSet).GetBytes(str);
@@ -233,8 +233,7 @@ public class OPOSDevice
     }
 
     /// <summary>
-    /// Never throws; any failure is logged and reported as OPOS_E_NOEXIST, which also stops
-    /// ReleaseAndClose from calling Close.
+    /// Never throws; any failure is logged and reported as OPOS_E_NOEXIST.
     /// </summary>
     public int ReleaseDevice()
     {
@@ -319,12 +318,13 @@ public class OPOSDevice
     }
 
     /// <summary>
-    /// Close is skipped when release fails, so a device that was never claimed or released stays
-    /// open.
+    /// Close is called even when release fails, so a device that was never claimed is still
+    /// closed.
     /// </summary>
     public void ReleaseAndClose()
     {
-        if (ReleaseDevice() == OPOS_SUCCESS) Close();
+        ReleaseDevice();
+        Close();
     }
 
     /// <summary>
