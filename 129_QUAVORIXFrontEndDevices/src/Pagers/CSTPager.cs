@@ -24,7 +24,7 @@ namespace QUAVORIX.FrontEnd.Devices.Pagers {
 
 		public CSTPager(DevManager owner, IniValue param) {
 			#region 3. Initialise pager paramenters
-			string portParam = param.ValueOf("Port", null);
+			string portParam = param.ValueOf("Port", "");
 
 			// Only COM ports are accepted. The port name is compared case-insensitively, and TCP
 			// is refused explicitly.
