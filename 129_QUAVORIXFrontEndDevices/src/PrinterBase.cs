@@ -479,7 +479,7 @@ namespace QUAVORIX.FrontEnd.Devices
 								xpos = FontAWidth * GetAttributeInt(attList, "col", CharsPerLine);
 								// Columns beyond the line width are clamped to the right edge; the
 								// rounding avoids float noise in the comparison.
-								if (Math.Round(xpos,1) > Math.Round(CharsPerLine * FontAWidth * WidthFactor,1))
+								if (Math.Round(xpos,1) > Math.Round(CharsPerLine * FontAWidth,1))
 									xpos = PixelsPerLine;
 								xpos -= GetCharsWidth(s);
 								SetPosition(xpos);
