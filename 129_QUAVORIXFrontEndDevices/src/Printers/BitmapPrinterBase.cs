@@ -247,11 +247,13 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             do
             {
                 fontASize += 0.1f;
+                f.Dispose();
                 f = new Font(fontAName, fontASize, GraphicsUnit.Pixel);
                 size = g.MeasureString(testString, f);
             }
             while (size.Width < width);
 
+            f.Dispose();
             fontASize -= 0.1f;
 
             // Keeps the size positive, since Font rejects zero.
@@ -308,6 +310,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 fontSize *= 0.97f;
             }
 
+            currentFont?.Dispose();
             currentFont = new Font(fontName, fontSize, style, GraphicsUnit.Pixel);
         }
 
@@ -820,7 +823,17 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             {
                 Decode(data);
 
-                ThreadPool.QueueUserWorkItem(new WaitCallback(SendBuffer), null);
+                var pages = new List<MemoryStream>(pagesBuffer);
+
+                ThreadPool.QueueUserWorkItem(new WaitCallback(state =>
+                {
+                    lock (_instanceLocker)
+                    {
+                        pagesBuffer.Clear();
+                        pagesBuffer.AddRange(pages);
+                        SendBuffer(null);
+                    }
+                }), null);
             }
         }
 
