@@ -249,7 +249,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                         ContextualForm prevForm;
                         if (contextualConversions.TryGetValue(rotated[i - 1], out prevForm))
                         {
-                            previous = prevForm.HasInitial;
+                            previous = form.HasInitial && rotated[i - 1] != '\u0621';
                         }
                     }
                     ContextualForm ligForm;
@@ -260,11 +260,12 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                     {
                         form = ligForm;
                         i++;
+                        next = i < rotated.Count - 1 && contextualConversions.TryGetValue(rotated[i + 1], out ligForm) && ligForm.HasInitial;
                     }
                     // Neighbours are read in reversed order: "next" is the letter logically before
                     // this one and "previous" the one logically after. A letter only joins to a
-                    // neighbour that itself has an initial form, so a neighbour like Alef or Dal
-                    // leaves this letter unjoined on that side.
+                    // logically preceding neighbour that itself has an initial form, so a preceding
+                    // Alef or Dal leaves this letter unjoined on that side.
                     if ((!previous) && (!next))
                     {
                         candidate = form.Isolated;
