@@ -42,6 +42,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
         protected override void CutReceipt()
         {
             outputBuffer.Append(new string('-', 40) + "\n");
+            CursorPosition = 0;
         }
 
         protected override void StartDocument()
