@@ -645,6 +645,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                     }
                     else if (this.usbPort != null)
                     {
+                        timeout = true;
                         for (int i = 0; i < 2; i++)
                         {
                             if (!this.usbPort.IsOpen)
@@ -673,6 +674,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                     }
                     else if (this.bluetoothPort != null)
                     {
+                        timeout = true;
                         for (int i = 0; i < 3; i++)
                         {
                             try
@@ -783,16 +785,16 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                         // if port is missing, try again until we get it!
                         try
                         {
-                            Owner.WarningInformation("Please wait");
+                            Owner?.WarningInformation("Please wait");
                             lock (portLock)
                             {
                                 this.serialPort = new SerialPort(this.portName, "Printer " + this.Name, SerialPort.Handshaking.Hardware);
                             }
-                            Owner.WarningClose();
+                            Owner?.WarningClose();
                         }
                         catch (Exception ex)
                         {
-                            Owner.WarningClose();
+                            Owner?.WarningClose();
                             string portError = ex.Message;
                             // Win32 error 121 is shown as a Bluetooth not-connected message.
                             if (ex is CommPortException &&
@@ -825,7 +827,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 // check if printing is possible
                 bool timeout;
                 okSend = this.WaitForPrinterReady(2000);
-                if (okSend && onlineTest)
+                if (okSend && onlineTest && this.parallelPort == null)
                 {
                     okSend = this.PrinterOnline(out timeout);
                 }
@@ -1159,6 +1161,10 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                                             this.Owner.MsgInfo(Trl.T("Printer will be enabled again at next login"));
                                             this.Enabled = false;
                                         }
+                                        else
+                                        {
+                                            throw new ApplicationException(msg);
+                                        }
                                     }
                                     else if (this.canAbort && this.Owner != null)
                                     {
@@ -1198,9 +1204,9 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             // waits on.
             if (string.IsNullOrEmpty(data)) { return; }
 
-            // The counter is changed without a lock, although PrintInternal decrements it from
+            // The counter is changed atomically, because PrintInternal decrements it from
             // thread pool threads.
-            this.printoutsInQueue += 1;
+            Interlocked.Increment(ref this.printoutsInQueue);
             Trace.Trc("LinePrinters.Print (Async) incremented printout counter: {0}. Thread ID {1}", this.printoutsInQueue, Thread.CurrentThread.ManagedThreadId);
 
             // asynchronous print to avoid blocking
@@ -1226,7 +1232,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
         public virtual void PrintSyncronous(string data)
         {
             if (string.IsNullOrEmpty(data)) { return; }
-            this.printoutsInQueue += 1;
+            Interlocked.Increment(ref this.printoutsInQueue);
             this.PrintInternal(data);
         }
 
@@ -1249,7 +1255,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 {
                     // The decrement runs even when the send throws, so Close does not wait for
                     // jobs that failed.
-                    this.printoutsInQueue -= 1;
+                    Interlocked.Decrement(ref this.printoutsInQueue);
                     Trace.Trc("LinePrinters.PrintInternal (4) DECREMENTED printout counter: {0}. Thread ID {1}", this.printoutsInQueue, Thread.CurrentThread.ManagedThreadId);
                 }
             }
