@@ -1142,8 +1142,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             normalSizeSlip = new byte[] { 27, 33, 0 };
             reverseOnSlip = new byte[] { 0x1D, 0x42, 0x01 };
             reverseOffSlip = new byte[] { 0x1D, 0x42, 0x00 };
-            printBlackSlip = reverseOff;
-            printRedSlip = reverseOn;
+            printBlackSlip = reverseOffSlip;
+            printRedSlip = reverseOnSlip;
             paperEndStatus.cmdSequence = new byte[] { 16, 4, 5 };
             paperEndStatus.cmdBytesAnswer = 1;
             paperEndStatus.cmdStatusIndex = 0;
@@ -1378,16 +1378,16 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                     varM6 = 0;
 
                 int barcodeLen = barcode.Length;
-                // For example, 20 characters give pL 20 and pH 0, so the header length byte is 23.
-                byte pL = (byte)(barcodeLen % 256);
-                byte pH = (byte)(barcodeLen / 256);
+                // For example, 20 characters give pL 23 and pH 0, so the header length byte is 23.
+                byte pL = (byte)((barcodeLen + 3) % 256);
+                byte pH = (byte)((barcodeLen + 3) / 256);
 
                 byte[] instruction = new byte[] { 0x1B, 0x61, 1 };
                 WriteCommand(instruction);
 
                 // The data is stored before the symbol parameters are sent. The print command at
                 // the end uses all of them.
-                var header = new List<byte>(new byte[] { 0x1D, 0x28, 0x6B, (byte)(pL + 3), pH, 48, 80, 48 });
+                var header = new List<byte>(new byte[] { 0x1D, 0x28, 0x6B, pL, pH, 48, 80, 48 });
                 header.AddRange(GetBytes(barcode));
                 WriteCommand(header.ToArray());
 
