@@ -22,6 +22,12 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 			Exception invokeException = null;
 
 			var ev = new System.Threading.AutoResetEvent(false);
+			int owners = 2;
+			Action release = () =>
+			{
+				if (System.Threading.Interlocked.Decrement(ref owners) == 0)
+					ev.Dispose();
+			};
 
 			Action invokeMember = () =>
 			{
@@ -41,9 +47,16 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
 			// The completion callback sets the event a second time. This has no effect, because
 			// the lambda's finally already signalled it.
-			invokeMember.BeginInvoke((ar) => ev.Set(), null);
+			invokeMember.BeginInvoke((ar) =>
+			{
+				ev.Set();
+				invokeMember.EndInvoke(ar);
+				release();
+			}, null);
 
-			if (!ev.WaitOne(2000))
+			bool signalled = ev.WaitOne(2000);
+			release();
+			if (!signalled)
 			{
 				throw new Exception($"OPOS.InvokeMethod Async: Method {className}.{name} timeout expired!");
 			}
