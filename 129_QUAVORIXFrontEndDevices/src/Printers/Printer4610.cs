@@ -106,8 +106,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 					// Rounds up to the next multiple of 8 and centres the image on white, e.g.
 					// 100x30 becomes 104x32 with 2 pixels of margin left and right and 1 above and
 					// below.
-					int xw = bitmap.Width + 8 - bitmap.Width % 8;
-					int yw = bitmap.Height + 8 - bitmap.Height % 8;
+					int xw = (bitmap.Width + 7) / 8 * 8;
+					int yw = (bitmap.Height + 7) / 8 * 8;
 					Bitmap newBitmap = new Bitmap(xw, yw);
 					using (Graphics g = Graphics.FromImage(newBitmap))
 					{
