@@ -29,6 +29,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
         private readonly string _className;
         private readonly string _deviceName;
         private readonly object renderLock = new object();
+        private readonly object printerLock = new object();
         private bool emphasizedOn;
 
         private List<StringBuilder> pagesBuffer;
@@ -100,9 +101,9 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             var stopWatch = Stopwatch.StartNew();
             try
             {
-                // Locking the printer object keeps logo uploads from interleaving with page sends
+                // Locking printerLock keeps logo uploads from interleaving with page sends
                 // in SendBuffer.
-                lock (printer)
+                lock (printerLock)
                 {
                     for (int i = 0; i < bitmaps.Length; i++)
                     {
@@ -120,7 +121,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 Trace.LogException(exc);
                 return false;
             }
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -508,7 +509,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             var pb = (List<StringBuilder>)state;
             if (Enabled)
             {
-                lock (printer)
+                lock (printerLock)
                 {
                     foreach (StringBuilder pageBuf in pb)
                     {
@@ -538,8 +539,10 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                                 // printed order matches the markup order.
                                 foreach (string s in buf.Split('\n'))
                                 {
-                                    if (Regex.IsMatch(s, @"/^\x1b|\d{1,4}[R][s]\d{1,10}[h]\d{1,10}[w]\d{1,10}[a]"))
+                                    Match bcMatch = Regex.Match(s, @"\x1b\|\*?\d{1,4}R[s]\d{1,10}[h]\d{1,10}[w]\d{1,10}[a]");
+                                    if (bcMatch.Success)
                                     {
+                                        sb.Append(s.Substring(0, bcMatch.Index));
                                         //print the accumulated text, then the barcode
                                         if (sb.Length > 0)
                                         {
@@ -550,7 +553,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                                         {
                                             string bc, para;
                                             NameValueCollection opossprops;
-                                            para = ParseBarcode(s, out opossprops, out bc);
+                                            para = ParseBarcode(s.Substring(bcMatch.Index), out opossprops, out bc);
                                             ok = printer.PrintBarcode(opossprops, bc);
                                             if (para.Length > 0)
                                             {
@@ -562,14 +565,13 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                                         // cashier answers.
                                         if (!ok)
                                         {
-                                            CheckError(true);
                                             break;
                                         }
                                         continue;
                                     }
                                     sb.Append(s + "\r\n");
                                 }
-                                if (sb.Length > 0) ok = printer.Print(sb.ToString());
+                                if (ok && sb.Length > 0) ok = printer.Print(sb.ToString());
                             }
                             if (!ok) CheckError(true);
                         } while (!ok && Enabled);
@@ -683,6 +685,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             {
                 Trace.Log("PRINTER OPOS ERROR: DeviceEnabled is false. printer.ReleaseAndClose");
                 printer.ReleaseAndClose();
+                printer = null;
                 Trace.Log("PRINTER OPOS ERROR: DeviceEnabled is false. printer.InitPrinter");
                 InitPrinter();
             }
