@@ -206,11 +206,11 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 // Select Center justification
                 byte[] cmd = new byte[] { 27, 97, 1 };
                 WriteCommand(cmd);
-                int bcLen = barcode.Length;
+                int bcLen = barcode.Length + 3;
                 byte p1 = (byte)(bcLen % 256);
                 byte p2 = (byte)(bcLen / 256);
-                // The length byte is p1 + 3 as a byte, so it wraps once p1 reaches 253.
-                List<byte> cmds = new List<byte>(new byte[] { 29, 40, 107, (byte)(p1 + 3), p2, 48, 80, 48 });
+                // The length bytes count the data plus the three function bytes.
+                List<byte> cmds = new List<byte>(new byte[] { 29, 40, 107, p1, p2, 48, 80, 48 });
                 cmds.AddRange(GetBytes(barcode));
                 WriteCommand(cmds.ToArray());
                 cmd = new byte[] { 29, 40, 107, 3, 0, 48, 65, cols };
@@ -226,6 +226,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 cmd = new byte[] { 29, 40, 107, 3, 0, 48, 70, barcodeType };
                 WriteCommand(cmd);
                 cmd = new byte[] { 29, 40, 107, 3, 0, 48, 81, 48 };
+                WriteCommand(cmd);
+                cmd = new byte[] { 27, 97, 0 };
                 WriteCommand(cmd);
             }
             else
