@@ -106,9 +106,12 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
         protected override void PageSetup(NameValueCollection attributes)
         {
-            // A missing or invalid attribute sets the delay to 0 rather than keeping the
-            // configured value.
-            int.TryParse(attributes["SleepBeforeEject"], out sleepBeforeEject);
+            // A missing or invalid attribute keeps the current delay.
+            int pageSleep;
+            if (int.TryParse(attributes["SleepBeforeEject"], out pageSleep))
+            {
+                sleepBeforeEject = pageSleep;
+            }
         }
 
 
