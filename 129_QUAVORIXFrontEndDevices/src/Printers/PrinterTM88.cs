@@ -209,7 +209,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                     using (Graphics g = Graphics.FromImage(nb))
                     {
                         g.FillRectangle(Brushes.White, 0, 0, nb.Width, nb.Height);
-                        g.DrawImageUnscaled(b, (b.Width - nb.Width) / 2, (b.Width - nb.Width) / 2);
+                        g.DrawImageUnscaled(b, (nb.Width - b.Width) / 2, (nb.Height - b.Height) / 2);
                     }
                     bitmaps[n] = nb;
                 }
@@ -394,15 +394,15 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                         barcodeType = 0;
 
                 int bcLen = barcode.Length;
-                // The length counts characters, not encoded bytes. The p1 + 3 below wraps in a
-                // byte once p1 reaches 253 and does not carry into p2.
+                // The length counts characters, not encoded bytes. The stored length adds three
+                // fixed bytes and is sent low byte first.
                 byte p1 = (byte)(bcLen % 256);
                 byte p2 = (byte)(bcLen / 256);
 
                 // Select Center justification
                 byte[] cmd = new byte[] { 27, 97, 1 };
                 WriteCommand(cmd);
-                List<byte> cmds = new List<byte>(new byte[] { 29, 40, 107, (byte)(p1 + 3), p2, 48, 80, 48 });
+                List<byte> cmds = new List<byte>(new byte[] { 29, 40, 107, (byte)((bcLen + 3) % 256), (byte)((bcLen + 3) / 256), 48, 80, 48 });
                 cmds.AddRange(GetBytes(barcode));
                 WriteCommand(cmds.ToArray());
                 cmd = new byte[] { 29, 40, 107, 3, 0, 48, 65, cols };
@@ -491,7 +491,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 else if (type.ToUpper() == "CODE128")
                 {
                     // Print Barcode CODE128B 
-                    cmd = new byte[] { 29, 107, 73, (byte)(barcode.Length + 2), 123, 65 };
+                    cmd = new byte[] { 29, 107, 73, (byte)(barcode.Length + 2), 123, 66 };
                     WriteCommand(cmd);
                     byte[] ba = GetBytes(barcode);
                     WriteCommand(ba);
