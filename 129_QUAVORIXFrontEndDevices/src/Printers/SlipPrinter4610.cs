@@ -66,11 +66,12 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
 
         /// <summary>
-        /// Unlike the constructor, this does not check that serialPort is non-null.
+        /// Like the constructor, this checks that serialPort is non-null.
         /// </summary>
         public override void Reset()
         {
-            serialPort.Send(new byte[] { 0x1B, 0x66, 0x04, 0x00 });
+            if (serialPort != null)
+                serialPort.Send(new byte[] { 0x1B, 0x66, 0x04, 0x00 });
             base.Reset();
         }
 
