@@ -132,10 +132,9 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                             continue;
                         }
 
-                        // && binds tighter than ||, so a missing paper keeps this loop running
-                        // even after the printer has been disabled; it ends only when
-                        // IsPaperPresent returns true.
-                        while (Enabled && !IsReady || !IsPaperPresent())
+                        // Waits until the printer is ready and has paper, or until it has been
+                        // disabled.
+                        while (Enabled && (!IsReady || !IsPaperPresent()))
                         {
                             Owner.MsgInfo(Translation.Trl.T("Printer {0} is not ready.\nCheck paper, cover and cables.", Name), null);
 
@@ -157,15 +156,9 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                             SendCommand(formFeed);
                         }
 
-                        for (int i = 0; i < pageLines.Count; i++)
-                        {
-                            SendCommand(pageLines[i]);
-                        }
-
-                        // The first cutterLines parts are sent again here after the whole page has
-                        // been sent. A cutterLines value larger than the part count throws when
-                        // indexing.
-                        for (int i = 0; i < cutterLines; i++)
+                        // The first cutterLines parts are sent before the cut, limited to the
+                        // number of parts in the page.
+                        for (int i = 0; i < Math.Min(cutterLines, pageLines.Count); i++)
                         {
                             SendCommand(pageLines[i]);
                         }
