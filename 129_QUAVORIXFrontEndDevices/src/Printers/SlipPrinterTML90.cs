@@ -40,8 +40,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             fontBWidthSlip = 7;
             charsPerLineSlip = 32;
             doubleWidthSlip = new byte[] { 0x1D, 0x21, 0x10 };
-            doubleHeightSlip = new byte[] { 0x1D, 0x21, 0x00 };
-            quadrupleSizeSlip = new byte[] { 0x1D, 0x21, 0x10 };
+            doubleHeightSlip = new byte[] { 0x1D, 0x21, 0x01 };
+            quadrupleSizeSlip = new byte[] { 0x1D, 0x21, 0x11 };
             normalSizeSlip = new byte[] { 0x1D, 0x21, 0x00 };
             reverseOnSlip = new byte[] { 0x1D, 0x42, 0x01 };
             reverseOffSlip = new byte[] { 0x1D, 0x42, 0x00 };
@@ -84,10 +84,16 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
         protected override void PageSetup(NameValueCollection attributes)
         {
-            // TryParse writes 0 into the field when the attribute is missing or invalid, so a page
-            // without these attributes sets both values to zero instead of keeping the defaults.
-            int.TryParse(attributes["LinesPerPage"], out linesPerPage);
-            int.TryParse(attributes["CutterLines"], out cutterLines);
+            // A missing or invalid attribute keeps the current value.
+            int value;
+            if (int.TryParse(attributes["LinesPerPage"], out value))
+            {
+                linesPerPage = value;
+            }
+            if (int.TryParse(attributes["CutterLines"], out value))
+            {
+                cutterLines = value;
+            }
         }
 
         protected override bool SendBuffer()
@@ -109,8 +115,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                             SendCommand(bufParts[i]);
                         }
 
-                        // If cutterLines is larger than the number of parts, the loop below throws
-                        // when indexing.
+                        // SplitBuffer pads the list to at least cutterLines parts, so the loop
+                        // below stays within it.
                         bufParts = SplitBuffer(ms, cutterLines, linesPerPage - 1);
 
                         for (int i = 0; i < cutterLines; i++)
