@@ -36,6 +36,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
         protected bool canDisable;
         private string dataBuffer;
         private int bufferPosition;
+        private Bitmap fileBackground;
         /// <summary>
         /// The font, width, cursor and line properties pass straight to the current GDIPrinter.
         /// They throw if used while no page is being drawn, because the printer field is null then.
@@ -220,7 +221,13 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                     // BackgroundImage is taken as a file path if such a file exists. Otherwise it
                     // is looked up as a named bitmap through the owner.
                     if (File.Exists(s))
-                        printer.BackgroundImage = new Bitmap(s);
+                    {
+                        Bitmap old = fileBackground;
+                        using (Bitmap b = new Bitmap(s))
+                            printer.BackgroundImage = fileBackground = new Bitmap(b);
+                        if (old != null)
+                            old.Dispose();
+                    }
                     else 
                         printer.BackgroundImage = Owner.GetBitmap(s);
                 }
