@@ -32,6 +32,7 @@ namespace QUAVORIX.FrontEnd.DeviceManager.Printers
         private int _pageHeight;
         private string _dataBuffer;
         private int _bufferPosition;
+        private Bitmap _fileBackground;
         protected readonly object _lock;
         public BytesPrinter(int pageWidth, int pageHeight) : base(new DevManager())
         {
@@ -166,7 +167,14 @@ namespace QUAVORIX.FrontEnd.DeviceManager.Printers
                     // Clearing the printer at the end of the buffer makes the next Print call
                     // start with default settings again.
                     if (_bufferPosition >= _dataBuffer.Length)
+                    {
                         printer = null;
+                        if (_fileBackground != null)
+                        {
+                            _fileBackground.Dispose();
+                            _fileBackground = null;
+                        }
+                    }
 
                     g.Save();
 
@@ -247,7 +255,16 @@ namespace QUAVORIX.FrontEnd.DeviceManager.Printers
                     // A value naming an existing file is loaded from disk; any other value is
                     // treated as a resource name for Owner to resolve.
                     if (File.Exists(s))
-                        printer.BackgroundImage = new Bitmap(s);
+                    {
+                        using (var loaded = new Bitmap(s))
+                        {
+                            var copy = new Bitmap(loaded);
+                            printer.BackgroundImage = copy;
+                            if (_fileBackground != null)
+                                _fileBackground.Dispose();
+                            _fileBackground = copy;
+                        }
+                    }
                     else
                         printer.BackgroundImage = Owner.GetBitmap(s);
                 }
