@@ -170,8 +170,8 @@ namespace QUAVORIX.FrontEnd.IO.Ports
 
         /// <summary>
         /// Polls until the job leaves the queue or is marked printed. The timeout measures time
-        /// without a change in queue position, not total time, so a job that keeps moving forward
-        /// never times out.
+        /// without a change in queue position while the job is not printing, not total time, so a
+        /// job that keeps moving forward or is printing never times out.
         /// </summary>
         private void WaitForJobPrinted(uint jobID)
         {
@@ -182,7 +182,7 @@ namespace QUAVORIX.FrontEnd.IO.Ports
             bool jobPrinting;
             while (IsJobInQueue(jobID, out uint jobPosition, out jobPrinting))
             {
-                if (jobPosition != prevJobPosition)
+                if (jobPosition != prevJobPosition || jobPrinting)
                 {
                     prevJobPosition = jobPosition;
                     prevJobPositionTime = DateTime.Now;
