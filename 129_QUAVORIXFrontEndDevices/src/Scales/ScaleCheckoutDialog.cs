@@ -24,6 +24,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
         private bool sendTarePrice;
         private bool weightSent;
         private bool resetInProgress;
+        private volatile int tarePriceChanges;
         private readonly uint[] cscv;
         private readonly bool isCountryAU;
         #region IScale Members
@@ -42,6 +43,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                 // the same.
                 this.sendTarePrice = true;
                 this.kgPrice = value;
+                this.tarePriceChanges++;
             }
         }
 
@@ -51,6 +53,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
             {
                 this.sendTarePrice = true;
                 this.tare = value;
+                this.tarePriceChanges++;
             }
         }
 
@@ -318,8 +321,10 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
         {
             int[] answer;
             string s;
+            int changes = this.tarePriceChanges;
+            bool sentTarePrice = sendTarePrice && this.kgPrice != decimal.MinValue;
 
-            if (sendTarePrice)
+            if (sentTarePrice)
             {
                 if (tareValid)
                 {
@@ -360,12 +365,13 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                 Trace.Trc("CKDIALOG<-EOT ENQ");
             }
             Answer status = ReceiveAnswer(out answer, 1000);
+            if (status != Answer.Timeout) this.commErrors = 0;
             switch (status)
             {
                 case Answer.ACK:
                     // sendTarePrice is cleared only on ACK, so a NAK or timeout makes the next
                     // poll resend the same command.
-                    if (sendTarePrice)
+                    if (sentTarePrice && changes == this.tarePriceChanges)
                     {
                         sendTarePrice = false;
                         Trace.Trc("CKDIALOG: Tare/Price accepted");
