@@ -99,6 +99,7 @@ namespace QUAVORIX.FrontEnd.Devices.Scales
                 Trace.Log("Cannot stop the timer of device SCALE Ohaus");
             }
             this.tare = decimal.MaxValue;
+            this.sendTare = false;
             this.kgPrice = decimal.MinValue;
             this.lastSavedWeight = this.lastWeight;
         }
