@@ -118,6 +118,7 @@ public class WaiterKeyADS : IWaiterKeyReader
                 var bcd = "";
                 for (var i = 12; i > 0; i -= 2)
                     bcd += number.Substring(i, 2).ToUpper();
+                noKeyCount = 0;
                 keyNumber = bcd;
                 if (lastKeyRead != keyNumber)
                 {
