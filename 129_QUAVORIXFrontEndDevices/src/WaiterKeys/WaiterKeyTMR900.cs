@@ -59,16 +59,21 @@ public class WaiterKeyTMR900 : IWaiterKeyReader
 
     private bool GetFrame(out string data)
     {
-        // A null result means no STX was waiting, so an empty frame can be told apart from no
-        // frame.
+        // A null result means no STX was waiting or the frame was cut short, so an empty frame
+        // can be told apart from no frame.
         data = null;
         if (port.WaitFor(out char b, 0, '\u0002'))
         {
             data = "";
             do
             {
-                // Timeouts are skipped, so the loop runs until ETX arrives.
-                if (port.Read(out b, 100) && b != 3)
+                // A timeout drops the partial frame; otherwise the loop runs until ETX arrives.
+                if (!port.Read(out b, 100))
+                {
+                    data = null;
+                    break;
+                }
+                if (b != 3)
                     data += b.ToString();
             } while (b != 3);
         }
