@@ -82,8 +82,8 @@ public class WaiterKeyWMFSes : IWaiterKeyReader
         // An empty or all-zero reply counts as no key and reports removal once.
         if (IsValid(data))
         {
-            // A valid reply shorter than six characters makes Substring throw.
-            data = data.Substring(0, 6);
+            // Only the first six characters of the reply are used.
+            data = data.Length > 6 ? data.Substring(0, 6) : data;
             // E.g. "00012A" becomes 298.
             var value = int.Parse(data, NumberStyles.AllowHexSpecifier);
             data = value.ToString();
