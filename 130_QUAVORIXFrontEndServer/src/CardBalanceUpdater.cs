@@ -456,15 +456,15 @@ namespace QUAVORIX.FrontEnd.Server
         UpdateCustomer(DB, dbAlias, customer, transType, creditBalance, prepayBalanceCash, prepayBalanceVoucher, prepayBalanceBonus);
       }
 
-      // With no rows the new balances mirror the old ones, which keeps the report consistent with
-      // what was (not) written.
+      // With no rows the new balances mirror the old ones, except the credit of a credit-only run,
+      // which keeps the report consistent with what was (not) written.
       if (first)
       {
         customer.NewPrepayBalanceCash = customer.OldPrepayBalanceCash;
         customer.NewPrepayBalanceVoucher = customer.OldPrepayBalanceVoucher;
         customer.NewPrepayBalanceBonus = customer.OldPrepayBalanceBonus;
 
-        customer.NewCreditBalance = customer.OldCreditBalance;
+        customer.NewCreditBalance = (transType == CalcBalanceTransactionTypes.Credit ? creditBalance : customer.OldCreditBalance);
       }
       else
       {
@@ -522,9 +522,11 @@ namespace QUAVORIX.FrontEnd.Server
                   transactionHole.NextTransShopCode = SafeConvert.ToString(row["shopCode"]);
                 }
               }
-              // The list is recreated for each gap, so only the last gap found remains on the
-              // customer.
-              customer.TransactionsHole = new List<RecalcCustomer.TransactionHole>();
+              // The list is created at the first gap, and every gap found is added to it.
+              if (customer.TransactionsHole == null)
+              {
+                customer.TransactionsHole = new List<RecalcCustomer.TransactionHole>();
+              }
               customer.TransactionsHole.Add(transactionHole);
             }
             finally
