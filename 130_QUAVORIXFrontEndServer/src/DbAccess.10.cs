@@ -235,7 +235,7 @@ namespace QUAVORIX.FrontEnd.Server
                 if (transactionId != null && transactionId.ToString() != "")
                 {
                     var defaultValue = new DbTransPrintJobs() { IsAutomaticInsert = false, BookkeepingDate = bookkeepingDate };
-                    var myPrintJob = GetPrintJob(cmd, (int)transactionId, defaultValue);
+                    var myPrintJob = GetPrintJob(cmd, Convert.ToInt32(transactionId), defaultValue);
                     var compressedValue = CompressionHelper.GZipStringToArray(xmlData);
                     UpdateTransPrintJobValue(cmd, myPrintJob, compressedValue);
                 }
@@ -314,6 +314,7 @@ namespace QUAVORIX.FrontEnd.Server
             bool wasAmountSpecified = false;
             string cardType = "0";
             string hashCode = "0";
+            cmd.ClearParameters();
             foreach (XmlNode child in node.SelectNodes("*"))
             {
                 string columnName = child.Name;
@@ -334,17 +335,28 @@ namespace QUAVORIX.FrontEnd.Server
                     default:
                         continue;
                 }
-                query.AppendFormat("{0}={1},", columnName, child.InnerText);
+                query.AppendFormat("{0}={1},", columnName, cmd.MakeParamName(columnName));
+                AddValueParameter(cmd, columnName, Convert.ToDecimal(child.InnerText, CultureInfo.InvariantCulture));
                 wasAmountSpecified = true;
             }
             if (wasAmountSpecified)
             {
                 query.Length--;
-                query.AppendFormat(" WHERE transaction_id={0} AND hash_code={1} AND card_type={2}", transactionID, hashCode, cardType);
-                cmd.ClearParameters();
+                query.AppendFormat(" WHERE transaction_id={0} AND hash_code={1} AND card_type={2}", transactionID, cmd.MakeParamName("hashCode"), cmd.MakeParamName("cardType"));
+                AddValueParameter(cmd, "hashCode", hashCode);
+                AddValueParameter(cmd, "cardType", Convert.ToInt32(cardType, CultureInfo.InvariantCulture));
                 cmd.CommandText = query.ToString();
                 cmd.ExecuteNonQuery();
             }
+            cmd.ClearParameters();
+        }
+
+        private void AddValueParameter(GenericDbCommand cmd, string name, object value)
+        {
+            GenericDbDataParameter param = cmd.CreateParameter();
+            param.ParameterName = cmd.MakeParamName(name);
+            param.Value = value;
+            cmd.AddParameter(param);
         }
 
         [Obsolete("use public InsertResult SaveTransaction2(string dbAlias, byte[] data, bool isOffline, out InsertSignatureError signatureError)")]
@@ -704,6 +716,11 @@ namespace QUAVORIX.FrontEnd.Server
 
                     if (allowExecution && masterID > 0)
                     {
+                        if (!_enableExecuteStatements)
+                        {
+                            throw new SecurityException("The usage of this method was disabled for security reasons");
+                        }
+
                         cmd.ClearParameters();
 
                         string statement = node.InnerText;
@@ -832,6 +849,11 @@ namespace QUAVORIX.FrontEnd.Server
 
                         if (execute && primaryKeyReturned != 0)
                         {
+                            if (!_enableExecuteStatements)
+                            {
+                                throw new SecurityException("The usage of this method was disabled for security reasons");
+                            }
+
                             cmd.ClearParameters();
 
                             string statement = child.InnerText;
