@@ -282,11 +282,14 @@ namespace QUAVORIX.FrontEnd.Server
                         {
                             cmd.UpdateRecord(shift, true, true);
                         }
-                        else
+                        else if (shift != null)
                         {
                             cmd.InsertRecord(shift, true, true);
                         }
-                        UpdateDrawerCountData(cmd, shift);
+                        if (shift != null)
+                        {
+                            UpdateDrawerCountData(cmd, shift);
+                        }
                     }
                 }
                 else
@@ -352,6 +355,10 @@ namespace QUAVORIX.FrontEnd.Server
                 InsertShift(dbAlias, ref shift, out openingDateUpdated);
                 Trace.TrcFull("Insert shift {0} ms", sw.ElapsedMilliseconds);
                 sw.Restart();
+                if (shift == null || shift.ID == 0)
+                {
+                    return;
+                }
             }
             else
             {
