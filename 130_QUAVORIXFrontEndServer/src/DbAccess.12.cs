@@ -201,6 +201,8 @@ namespace QUAVORIX.FrontEnd.Server
             return customer;
         }
 
+        private readonly object recalcLock = new object();
+
         public virtual void CalculateCardsBalance(string dbAlias, 
                                                   DateTime startDate,
                                                   CalcBalanceTransactionTypes transType,
@@ -221,6 +223,7 @@ namespace QUAVORIX.FrontEnd.Server
                 while (runningThreads >= 4)
                     Thread.Sleep(100);
                 // Launch new thread
+                lock (recalcLock) ++runningThreads;
                 ThreadPool.QueueUserWorkItem(new WaitCallback(this.CalculateCardBalanceThread), new object[] { dbAlias, startDate, transType, list });
                 Thread.Sleep(500);
             }
@@ -247,7 +250,6 @@ namespace QUAVORIX.FrontEnd.Server
             List<RecalcCustomer> list = (List<RecalcCustomer>)arg[3];
             try
             {
-                ++runningThreads;
                 // Attempt to server instance in for fail-over
                 IFrontEndDbAccess balancedServer = balancer.GetBalancedServer(10);
                 if (balancedServer != null)
@@ -256,7 +258,7 @@ namespace QUAVORIX.FrontEnd.Server
                     try
                     {
                         balancedServer.CalculateCustomersCardsBalance(dbAlias, startDate, transType, list);
-                        recalcCustomersDone += (uint)list.Count;
+                        lock (recalcLock) recalcCustomersDone += (uint)list.Count;
                         return;
                     }
                     catch (ApplicationException)
@@ -269,7 +271,7 @@ namespace QUAVORIX.FrontEnd.Server
             }
             finally
             {
-                --runningThreads;
+                lock (recalcLock) --runningThreads;
             }
         }
 
@@ -287,7 +289,7 @@ namespace QUAVORIX.FrontEnd.Server
             for (int i = 0; i < customers.Count; ++i)
             {
                 cardBalanceUpdater.CalculateCardBalance(this, dbAlias, startDate, transType, customers[i], false);
-                ++recalcCustomersDone;
+                lock (recalcLock) ++recalcCustomersDone;
             }
         }
 
@@ -349,7 +351,7 @@ namespace QUAVORIX.FrontEnd.Server
                 XmlElement root = xml.DocumentElement;
                 XmlNodeList ip = root?.SelectNodes("Detail[Type='IP Address' or Type='IPv6 Address']/Information1");
                 XmlNodeList p2pIP = root?.SelectNodes("Detail[Type='P2P IP address']/Information1");
-                if (p2pIP != null) ip = p2pIP;
+                if (p2pIP != null && p2pIP.Count > 0) ip = p2pIP;
                 XmlNode port = root?.SelectSingleNode("Detail[Type='P2P Port number']/Information1");
                 if (ip != null)
                 {
@@ -645,11 +647,15 @@ namespace QUAVORIX.FrontEnd.Server
             return SelectDataTableWithPaging(dbAlias, sql, 0, int.MaxValue);
         }
 
+        private readonly Dictionary<string, string> _dbServerVersions = new Dictionary<string, string>();
+
         private string GetDbServerVersion(string dbAlias, ProviderType dbProviderType)
         {
             string dbVersion = string.Empty;
-            if (_dbServerVersion == null)
+            lock (_dbServerVersions)
+            if (!_dbServerVersions.TryGetValue(dbAlias, out dbVersion))
             {
+                dbVersion = string.Empty;
                 switch (dbProviderType)
                 {
                     case ProviderType.Postgres:
@@ -663,8 +669,9 @@ namespace QUAVORIX.FrontEnd.Server
                         break;
                 }
                 _dbServerVersion = dbVersion;
+                _dbServerVersions[dbAlias] = dbVersion;
             }
-            return _dbServerVersion;
+            return dbVersion;
         }
 
         public DataTable SelectDataTableWithPaging(string dbAlias, string sql, int pageInitialRow, int queryPageSize)
