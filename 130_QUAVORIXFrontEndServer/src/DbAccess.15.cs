@@ -554,7 +554,7 @@ namespace QUAVORIX.FrontEnd.Server
 
         /// <summary>
         /// Checks that a shop given by location, owners and types falls inside a visibility.
-        /// Locations are not compared directly, only the location's parent regions.
+        /// The location is compared directly, as well as the location's parent regions.
         /// </summary>
         public bool ShopVisibilityCompatibilityCheck(string dbAlias, int locationID, StringCollection shopOwnerIDs, StringCollection shopTypeIDs, int visibilityToCheckID)
         {
@@ -587,6 +587,7 @@ namespace QUAVORIX.FrontEnd.Server
 
                 // Check if the entities passed as parameters are contained in the ones of the checked visibility
                 if (!VisibilityRetriever.IsListContained(regions, visibilityRegions)) return false;
+                if (!VisibilityRetriever.IsListContained(locations, visibilityLocations)) return false;
                 if (!VisibilityRetriever.IsListContained(shopTypeIDs, visibilityShopTypes)) return false;
                 if (!VisibilityRetriever.IsListContained(shopOwnerIDs, visibilityShopOwners)) return false;
             }
