@@ -335,7 +335,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
                     {
                         connectionString = connectionString.Substring(7);
                     }
-                    AdditionalServerVersion item = new AdditionalServerVersion(xmlNodeList[i].SelectSingleNode("version").InnerText, connectionString, null);
+                    AdditionalServerVersion item = new AdditionalServerVersion(xmlNodeList[i].SelectSingleNode("version")?.InnerText, connectionString, null);
                     list.Add(item);
                 }
             }
@@ -652,9 +652,9 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
             cmd = CreateCommand(dbAlias);
             cmd.Transaction = cmd.Connection.BeginTransaction();
             ExecutePreStatements(record, cmd);
-            try
+            for (int i = 0; i < record.Records.Count; i++)
             {
-                for (int i = 0; i < record.Records.Count; i++)
+                try
                 {
                     cmd.UpdateRecord(record.Records[i], nonStandardFields, true);
                     if (record.Records[i].GetType().GetField("ID") != null)
@@ -662,16 +662,16 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
                         array[i] = record.Records[i].GetID();
                     }
                 }
-            }
-            catch (DbException ex)
-            {
-                if (record.IgnoredExceptions.Contains(ex.ErrorType))
+                catch (DbException ex)
                 {
-                    Trace.Trc("DbException of type {0} caught and suppressed in InsertComplexRecord", ex.ErrorType);
-                }
-                else
-                {
-                    throw;
+                    if (record.IgnoredExceptions.Contains(ex.ErrorType))
+                    {
+                        Trace.Trc("DbException of type {0} caught and suppressed in InsertComplexRecord", ex.ErrorType);
+                    }
+                    else
+                    {
+                        throw;
+                    }
                 }
             }
             ExecutePostStatements(record, cmd);
