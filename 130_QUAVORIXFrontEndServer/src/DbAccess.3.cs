@@ -449,7 +449,7 @@ namespace QUAVORIX.FrontEnd.Server
                   sleep++;
                }
 
-               if (ex.Message.IndexOf("malformed", StringComparison.OrdinalIgnoreCase) >= 0)
+               else if (ex.Message.IndexOf("malformed", StringComparison.OrdinalIgnoreCase) >= 0)
                {
                   sleep++;
                }
