@@ -308,6 +308,10 @@ namespace QUAVORIX.FrontEnd.Server
                             shopIDs += reader[0] + @",";
                         }
                     }
+                    if (shopIDs == "")
+                    {
+                        throw new ArgumentException(@"No shops with enabled tills found in database " + dbAlias + @"!");
+                    }
                     shopIDs = shopIDs.Substring(0, shopIDs.Length - 1);
                 }
                 else
