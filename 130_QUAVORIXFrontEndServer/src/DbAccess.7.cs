@@ -495,7 +495,7 @@ namespace QUAVORIX.FrontEnd.Server
 
 				Dictionary<int, decimal> oldPrice = new Dictionary<int, decimal>();
 				foreach (DbPrice dbP in prices)
-					oldPrice[dbP.PricelevelID] = dbP.Price;
+					oldPrice[dbP.ID] = dbP.Price;
 
 				cmd.CommandText = "SELECT round_factor FROM system_parameters";
 				decimal roundFactor = Convert.ToDecimal(cmd.ExecuteScalar());
@@ -505,9 +505,8 @@ namespace QUAVORIX.FrontEnd.Server
 				foreach (DbPrice dbP in prices)
 				{
 					// Only prices changed by the recalculation are written back. The lookup is by
-					// price level, so if several units share a level, the last one read is the one
-					// compared.
-					if (oldPrice[dbP.PricelevelID] != dbP.Price)
+					// price id, so each price is compared with its own previous value.
+					if (oldPrice[dbP.ID] != dbP.Price)
 					{
 						cmd.CommandText = $"UPDATE prices SET price={SqlHelper.TO_NUMBER(dbP.Price)} WHERE id={dbP.ID}";
 						cmd.ExecuteNonQuery();
@@ -594,6 +593,8 @@ namespace QUAVORIX.FrontEnd.Server
 				{
 					cmd.CommandText = $"SELECT * FROM regions WHERE id = {regionID}";
 					DbRegion tmpResult = cmd.SelectRecord<DbRegion>();
+					if (tmpResult == null)
+						break;
 
 					//Aggiungo una verifica che si bloccherebbe in loop infinito
 					bool found = false;
