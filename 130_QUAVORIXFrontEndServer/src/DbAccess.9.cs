@@ -73,7 +73,7 @@ namespace QUAVORIX.FrontEnd.Server
                             endTimeSeconds > 0 ? 
                                 startTimeSeconds <= endTimeSeconds ? 
                                     string.Format(" AND {0} <= {1}", function, endTimeSeconds) :
-                                    string.Format(" OR {0} >= {1}", function, endTimeSeconds) :
+                                    string.Format(" OR {0} <= {1}", function, endTimeSeconds) :
                                 "");
                     }
                 }
@@ -903,12 +903,14 @@ namespace QUAVORIX.FrontEnd.Server
         {
             try
             {
-                GenericDbCommand cmd2 = cmd.Connection.CreateCommand();
-                cmd2.Transaction = cmd.Transaction;
-                DateTime dateVal = (DateTime)((IDbDataParameter)cmd.Parameters[cmd.MakeParamName("withdrawal_date")]).Value;
-                int tillID = (int)((IDbDataParameter)cmd.Parameters[cmd.MakeParamName("till_id")]).Value;
-                cmd2.CommandText = String.Format("SELECT id FROM withdrawal_transactions WHERE withdrawal_date={0} AND till_id={1}", SqlHelper.TO_DATE(dateVal), tillID);
-                return Convert.ToInt64(cmd2.ExecuteScalar());
+                using (GenericDbCommand cmd2 = cmd.Connection.CreateCommand())
+                {
+                    cmd2.Transaction = cmd.Transaction;
+                    DateTime dateVal = (DateTime)((IDbDataParameter)cmd.Parameters[cmd.MakeParamName("withdrawal_date")]).Value;
+                    int tillID = (int)((IDbDataParameter)cmd.Parameters[cmd.MakeParamName("till_id")]).Value;
+                    cmd2.CommandText = String.Format("SELECT id FROM withdrawal_transactions WHERE withdrawal_date={0} AND till_id={1}", SqlHelper.TO_DATE(dateVal), tillID);
+                    return Convert.ToInt64(cmd2.ExecuteScalar());
+                }
             }
             catch (Exception e)
             {
@@ -922,10 +924,12 @@ namespace QUAVORIX.FrontEnd.Server
             if (cmd.Parameters.Contains(cmd.MakeParamName(fieldName)))
             {
                 object value = ((IDbDataParameter)cmd.Parameters[cmd.MakeParamName(fieldName)]).Value;
-                GenericDbCommand cmd2 = cmd.Connection.CreateCommand();
-                cmd2.Transaction = cmd.Transaction;
-                cmd2.CommandText = string.Format("UPDATE transactions SET {0}={1} WHERE id={2}", fieldName, SqlHelper.ToChar(value), transactionID);
-                cmd2.ExecuteNonQuery();
+                using (GenericDbCommand cmd2 = cmd.Connection.CreateCommand())
+                {
+                    cmd2.Transaction = cmd.Transaction;
+                    cmd2.CommandText = string.Format("UPDATE transactions SET {0}={1} WHERE id={2}", fieldName, SqlHelper.ToChar(value), transactionID);
+                    cmd2.ExecuteNonQuery();
+                }
             }
         }
     }
