@@ -113,14 +113,15 @@ namespace QUAVORIX.FrontEnd.Server
                     {
                         if (string.IsNullOrEmpty(aDbAlias) == false)
                         {
-                            // The alias is tried in both upper and lower case, so either spelling
-                            // is removed. A key stored in mixed case matches neither form.
+                            // The alias is tried in upper case, lower case and as given, so any
+                            // of those spellings is removed.
                             if (this._securityParametersPerDbAlias?.ContainsKey(aDbAlias?.ToUpper()) == true ||
                                 this._securityParametersPerDbAlias?.ContainsKey(aDbAlias?.ToLower()) == true)
                             {
                                 this._securityParametersPerDbAlias?.Remove(aDbAlias?.ToUpper());
                                 this._securityParametersPerDbAlias?.Remove(aDbAlias?.ToLower());
                             }
+                            this._securityParametersPerDbAlias?.Remove(aDbAlias);
 
                         }
 
@@ -221,7 +222,7 @@ namespace QUAVORIX.FrontEnd.Server
 
             lock (_clientPublicKeys)
             {
-                var clientInfoCacheRecord = _clientPublicKeys.FirstOrDefault(x => x.Key.EndsWith(clientInfoId.ToString()));
+                var clientInfoCacheRecord = _clientPublicKeys.FirstOrDefault(x => x.Key.EndsWith("-" + clientInfoId.ToString()));
                 if (clientInfoCacheRecord.Key != null)
                 {
                     _clientPublicKeys.Remove(clientInfoCacheRecord.Key);
@@ -244,7 +245,7 @@ WHERE function_code = {AutoRegistrationFunctionCode}
 
         private void CheckRegistrationValidity(string dbAlias, DbSSClient clientInfo, string clientIdentifier, string publicKey)
         {
-            if (clientInfo == null)
+            if (clientInfo == null || clientInfo.ID == 0)
             {
                 throw new Exception("Client with id " + clientIdentifier + " has not pending registration requests");
             }
@@ -705,7 +706,9 @@ ORDER BY issue_date DESC";
 
             // TrimEnd removes a trailing slash so that the relative discovery path does not end up
             // with a double slash.
-            var baseUrlIdentityServer = SecurityServiceWebApiUrl(dbAlias).TrimEnd('/');
+            var baseUrlIdentityServer = SecurityServiceWebApiUrl(dbAlias)?.TrimEnd('/');
+            if (string.IsNullOrEmpty(baseUrlIdentityServer))
+                return JwtValidationResult.Exception;
 
             Func<HttpClient> clientFactory = () => baseUrlIdentityServer.CreateClient();
 
