@@ -201,7 +201,7 @@ namespace QUAVORIX.FrontEnd.Server
                 return GetFileResults.ChunkTooHigh;
 
             // Chunk numbers start at 1, so chunk 3 begins at 131072.
-            long offSet = ChunkSizeBytes * (chunkNumber - 1);
+            long offSet = (long)ChunkSizeBytes * (chunkNumber - 1);
 
 
             var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
@@ -209,7 +209,7 @@ namespace QUAVORIX.FrontEnd.Server
             try
             {
 
-                reader.ReadBytes((int)offSet);
+                stream.Seek(offSet, SeekOrigin.Begin);
 
                 // The last chunk returns fewer bytes than ChunkSizeBytes; the buffer always has
                 // the full size.
