@@ -139,7 +139,7 @@ namespace QUAVORIX.FrontEnd.Server.FileDistributionManager
                 isValid = false;
             }
 
-            if (isValid)
+            if (isValid && FileCRCOK(localFileName, fileCRC))
             {
                 File.Move(localFileName, localFileNameIn);
                 return GetFileResults.OK;
