@@ -177,6 +177,8 @@ namespace QUAVORIX.FrontEnd.Server.FileDistributionManager
                     return PutFileResults.ChunkTooHigh;
                 }
             }
+            else if (chunkNumber > 1)
+                return PutFileResults.ChunkTooHigh;
 
             storageAccess.AppendChunk(partFileName, chunkData, chunkSize);
 
