@@ -106,6 +106,7 @@ namespace QUAVORIX.FrontEnd.Server.FileDistributionManager
                     catch (Exception e)
                     {
                         Trace.Trc("WebStorageAccess, Exception WriteTextFile " + fileName + " : " + e.Message);
+                        throw;
                     }
                 }
             }).Wait();
