@@ -74,12 +74,18 @@ namespace QUAVORIX.FrontEnd.Server
 
         public string GetPublicKey()
         {
-            return GetRsaCryptoServiceProvider().ExportParameters(false).ToStringXML();
+            using (var rsa = GetRsaCryptoServiceProvider())
+            {
+                return rsa.ExportParameters(false).ToStringXML();
+            }
         }
 
         public string GetPrivateKey()
         {
-            return GetRsaCryptoServiceProvider().ExportParameters(true).ToStringXML();
+            using (var rsa = GetRsaCryptoServiceProvider())
+            {
+                return rsa.ExportParameters(true).ToStringXML();
+            }
         }
 
         /// <summary>
