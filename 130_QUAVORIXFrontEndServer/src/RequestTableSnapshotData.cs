@@ -75,10 +75,12 @@ namespace QUAVORIX.FrontEnd.Server
                                             newClause = " 1=1 " + SqlHelper.GetFilterList(list, newClause);
                                             snapshotConfiguration.SQLSelectStatement = snapshotConfiguration.SQLSelectStatement.Remove(posTillClause, posClosingBracket + 1 - posTillClause);
                                             snapshotConfiguration.SQLSelectStatement = snapshotConfiguration.SQLSelectStatement.Insert(posTillClause, newClause);
+                                            continue;
                                     }
                                 }
                             }
                         }
+                        snapshotConfiguration.SQLSelectStatement = snapshotConfiguration.SQLSelectStatement.Replace(":TillID", tillId);
                     }
                 }
                 else
