@@ -553,8 +553,8 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 								long.Parse(v);
 							i += j + ext;
 							// Skips one more separator directly after a value that filled its full
-							// maximum length, unless it is the last character of the barcode.
-							if (i < barcode.Length - 1 && "\u001D#".IndexOf(barcode[i]) >= 0)
+							// maximum length, including one that is the last character of the barcode.
+							if (i < barcode.Length && "\u001D#".IndexOf(barcode[i]) >= 0)
 								i += 1;
 						}
 						var val = vFixed + v;
