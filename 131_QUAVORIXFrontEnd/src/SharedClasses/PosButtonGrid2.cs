@@ -104,6 +104,15 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       }
       if (disposing)
       {
+        foreach (var t in timers.Values)
+        {
+          t.Dispose();
+        }
+        timers.Clear();
+        lock (blinkingButtons)
+        {
+          blinkingButtons.Clear();
+        }
         foreach (Control c in this.Controls)
         {
           c.Dispose();
@@ -457,6 +466,10 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             c.Dispose();
           }
         }
+        lock (blinkingButtons)
+        {
+          blinkingButtons.Clear();
+        }
         graphicControls.Clear();
         // store parameters for background setup on later iteration
         storedLayerParameters = layerParams;
@@ -541,7 +554,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             var abcArea = new PosAbcArea
             {
               Name = "abcArea" + a.ID.ToString(),
-              AccessibleName = Name,
+              AccessibleName = "abcArea" + a.ID.ToString(),
               Parent = this
             };
 
@@ -561,7 +574,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             var devicesArea = new PosDeviceArea
             {
               Name = "devicesArea" + d.ID.ToString(),
-              AccessibleName = Name,
+              AccessibleName = "devicesArea" + d.ID.ToString(),
               Parent = this
             };
 
@@ -1174,10 +1187,10 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       deviceArea.PosDeviceImageSize = (int)(data.ImageSize * resizeY);
 
       // Opacity is a percentage turned into alpha. 100, the default, gives 255 and 50 gives 127.
-      deviceArea.PosDeviceOkColor = Color.FromArgb((int)(2.55 * data.OkColorOpacity.GetValueOrDefault(100)), data.OkColor.GetSavedOrDefault(Color.Transparent));
-      deviceArea.PosDeviceWarningColor = Color.FromArgb((int)(2.55 * data.WarningColorOpacity.GetValueOrDefault(100)), data.WarningColor.GetSavedOrDefault(Color.Transparent));
-      deviceArea.PosDeviceErrorColor = Color.FromArgb((int)(2.55 * data.ErrorColorOpacity.GetValueOrDefault(100)), data.ErrorColor.GetSavedOrDefault(Color.Transparent));
-      deviceArea.PosDeviceDisabledColor = Color.FromArgb((int)(2.55 * data.DisabledColorOpacity.GetValueOrDefault(100)), data.DisabledColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceOkColor = Color.FromArgb((int)(255 * data.OkColorOpacity.GetValueOrDefault(100) / 100), data.OkColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceWarningColor = Color.FromArgb((int)(255 * data.WarningColorOpacity.GetValueOrDefault(100) / 100), data.WarningColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceErrorColor = Color.FromArgb((int)(255 * data.ErrorColorOpacity.GetValueOrDefault(100) / 100), data.ErrorColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceDisabledColor = Color.FromArgb((int)(255 * data.DisabledColorOpacity.GetValueOrDefault(100) / 100), data.DisabledColor.GetSavedOrDefault(Color.Transparent));
 
       // dispose old images
       deviceArea.DeviceTypes?.ForEach(i => i.Icon?.Dispose());
@@ -1860,7 +1873,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
               // only changes its period, so timers never pile up for the same key.
               if (!timers.ContainsKey(key))
               {
-                timers.Add(key, new System.Threading.Timer(BlinkTimer, null, timerMilliseconds, timerMilliseconds));
+                timers.Add(key, new System.Threading.Timer(BlinkTimer, Tuple.Create(function, param), timerMilliseconds, timerMilliseconds));
               }
               else
               {
@@ -1921,7 +1934,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
             else if (ip.Tag != null)
             {
               ip.DisposeImage();
-              ip.Image = (Bitmap)ip.Tag;
+              ip.Image = new Bitmap((Bitmap)ip.Tag);
             }
             else
             {
@@ -2058,8 +2071,8 @@ namespace QUAVORIX.FrontEnd.SharedClasses
     }
 
     /// <summary>
-    /// Flips the colours of every button in the blinking set, so one tick per period makes the
-    /// buttons alternate between normal and inverted.
+    /// Flips the colours of the buttons in the blinking set that match this timer's function and
+    /// parameter, so one tick per period makes them alternate between normal and inverted.
     /// </summary>
     private void BlinkTimer(object state)
     {
@@ -2069,9 +2082,14 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       {
         try
         {
+          var filter = state as Tuple<int, int>;
           foreach (PosButton2 button in blinkingButtons)
           {
-            button.InvertedColors = !button.InvertedColors;
+            if (filter == null || (button.FunctionCode == filter.Item1 &&
+              (filter.Item2 == Int32.MinValue || button.FunctionParameter == filter.Item2)))
+            {
+              button.InvertedColors = !button.InvertedColors;
+            }
           }
         }
         finally
@@ -2127,7 +2145,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
               else if(pip.Tag != null)
               {
                 pip.DisposeImage();
-                pip.Image = (Bitmap)pip.Tag;
+                pip.Image = new Bitmap((Bitmap)pip.Tag);
               }
               else
               {
@@ -2236,7 +2254,7 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       if (checkPosAbcAreas)
       {
         Controls.OfType<PosAbcArea>()?.ToList().ForEach(x =>
-          buttons.AddRange(x.Buttons?.Where(y => onlyEnabled ? y.Enabled : onlyVisible ? y.Visible : true).ToList())
+          buttons.AddRange(x.Buttons?.Where(y => onlyEnabled ? y.Enabled : onlyVisible ? y.Visible : true).ToList() ?? new List<PosButton2>())
         );
       }
       return buttons;
