@@ -219,10 +219,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                     }
                 }
 
-                // The split uses the last space of the trimmed text but cuts the untrimmed string,
-                // so leading spaces stay in Name and trailing spaces shift the cut. Example: "Anna
+                // The text is trimmed first, and the split uses its last space. Example: "Anna
                 // Maria Rossi" gives Name "Anna Maria" and Surname "Rossi".
-                int i = nameSurname.Trim().LastIndexOf(' ');
+                nameSurname = nameSurname.Trim();
+                int i = nameSurname.LastIndexOf(' ');
                 // i is 0 or -1 when there is no inner space; then the whole trimmed text becomes
                 // the surname and the name is left empty.
                 if (i > 0)
