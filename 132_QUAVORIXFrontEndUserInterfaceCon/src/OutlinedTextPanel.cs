@@ -97,6 +97,7 @@ public class OutlinedTextPanel: Panel
 
                     g2.Dispose();
                     e.Graphics.DrawImage(parentBackgroundImage, new Point(0, 0));
+                    parentBackgroundImage.Dispose();
                 }
             }
         }
@@ -147,10 +148,11 @@ public class OutlinedTextPanel: Panel
             e.Graphics.FillPath(brush, path);
 
             family.Dispose();
+            format.Dispose();
             path.Dispose();
             brush.Dispose();
 
-            e.Graphics.Dispose();
+            e.Graphics.ResetTransform();
         }
 
         private const Int32 WM_NCHITTEST = 0x0084;
