@@ -21,6 +21,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         private string sampleLine1;
         private string sampleLine2;
         SizeF textRectangle;
+        private Font _fittedFont;
 
         private bool _drawInvalid;
         private bool _displayCheckbox;
@@ -71,7 +72,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
         #region Design Time Properties
         [Category("Appearance")]
-        [DefaultValue(typeof(Color), "Color.Black")]
+        [DefaultValue(typeof(Color), "Black")]
         public override Color BackColor
         {
             get
@@ -85,7 +86,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         }
 
         [Category("Appearance")]
-        [DefaultValue(typeof(Color), "Color.LightGreen")]
+        [DefaultValue(typeof(Color), "LightGreen")]
         public override Color ForeColor
         {
             get
@@ -129,18 +130,22 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 float fontSize = 8.0f;
                 do
                 {
-                    Font fnt = new Font("Lucida Console", fontSize, FontStyle.Bold);
-                    stringSize = FontEx.MeasureString(g, "0123456789ABCDEFGHIJ", fnt);
+                    using (Font fnt = new Font("Lucida Console", fontSize, FontStyle.Bold))
+                        stringSize = FontEx.MeasureString(g, "0123456789ABCDEFGHIJ", fnt);
                     fontSize += 0.1f;
                 } while (stringSize.Width < this.Width - 6 && stringSize.Height < this.Height/2f-6);
-                // Each loop pass creates a Font that is never disposed. Only this final font is
+                // Each loop pass disposes its Font. Only this final font is
                 // kept as the control's Font.
-                this.Font = new Font("Lucida Console", fontSize-0.1f, FontStyle.Bold);
+                Font oldFont = _fittedFont;
+                _fittedFont = new Font("Lucida Console", Math.Max(8.0f, fontSize-0.2f), FontStyle.Bold);
+                this.Font = _fittedFont;
+                oldFont?.Dispose();
                 // The measured size of the reference string is cached here. OnPaint uses its width
                 // to centre the text, so this must run before painting at a new size.
                 textRectangle = FontEx.MeasureString(g, "0123456789ABCDEFGHIJ", Font);
             }
 			_adapter?.Resize();
+			base.OnResize(e);
 		}
 
 
@@ -183,10 +188,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 {
                     using (Pen recPen = new Pen(Color.Red, 2))
                     {
-                        // The cross spans the clip rectangle, not the whole control, so a partial
-                        // repaint draws it only across the invalidated region.
-                        e.Graphics.DrawLine(recPen, e.ClipRectangle.Left, e.ClipRectangle.Top, e.ClipRectangle.Right, e.ClipRectangle.Bottom);
-                        e.Graphics.DrawLine(recPen, e.ClipRectangle.Right, e.ClipRectangle.Top, e.ClipRectangle.Left, e.ClipRectangle.Bottom);
+                        // The cross spans the whole control, so a partial repaint stays
+                        // aligned with the rest of the cross.
+                        e.Graphics.DrawLine(recPen, ClientRectangle.Left, ClientRectangle.Top, ClientRectangle.Right, ClientRectangle.Bottom);
+                        e.Graphics.DrawLine(recPen, ClientRectangle.Right, ClientRectangle.Top, ClientRectangle.Left, ClientRectangle.Bottom);
                     }
                 }
 
