@@ -123,6 +123,19 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             // Setup can run more than once; clearing first removes the previous scroll buttons and
             // panel.
             Controls.Clear();
+            if (ButtonsPanel != null)
+            {
+                // The buttons belong to the caller, so they are taken out before the panel goes.
+                ButtonsPanel.Controls.Clear();
+                ButtonsPanel.Dispose();
+                ButtonsPanel = null;
+            }
+            btnPrevPage?.Dispose();
+            btnPrevPage = null;
+            btnPageNum?.Dispose();
+            btnPageNum = null;
+            btnNextPage?.Dispose();
+            btnNextPage = null;
 
             // Reset page
             currentPage = 1;
@@ -370,7 +383,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     for (var col = 0; col < Columns; col++)
                     {
                         // End of items to be placed
-                        if (currentIndex >= Buttons.Length)
+                        if (currentIndex >= (Buttons?.Length ?? 0))
                         {
                             // A short last page leaves its remaining cells empty.
                             return;
@@ -439,7 +452,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         {
             var contentBackColor = (contentBackColorField != null && contentBackColorField != DBNull.Value)
                 ? ColorsHelper.GetColor(contentBackColorField)
-                : ColorsHelper.GetColor(SkinHelper.CurrentSkinData.KeyBGColor.Value);
+                : SkinHelper.CurrentSkinData.KeyBGColor != null
+                    ? ColorsHelper.GetColor(SkinHelper.CurrentSkinData.KeyBGColor.Value)
+                    : SystemColors.ControlLight;
 
             if (SkinHelper.CurrentSkinData.KeyBGColor != null
                 || (contentBackColorField != null && contentBackColorField != DBNull.Value))
