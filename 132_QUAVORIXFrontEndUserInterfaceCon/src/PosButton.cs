@@ -211,6 +211,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 			}
 
 			Region = new Region(Path);
+			Path.Dispose();
 		}
 
 		#endregion
@@ -235,8 +236,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 			else if (DrawInvalid)
 			{
 				e.Graphics.Clear(Color.WhiteSmoke);
-				e.Graphics.DrawLine(new Pen(Color.Red, 2), 0, 0, Width, Height);
-				e.Graphics.DrawLine(new Pen(Color.Red, 2), Width, 0, 0, Height);
+				using (Pen redPen = new Pen(Color.Red, 2))
+				{
+					e.Graphics.DrawLine(redPen, 0, 0, Width, Height);
+					e.Graphics.DrawLine(redPen, Width, 0, 0, Height);
+				}
 				DrawTextImage(e.Graphics, IsPushed);
 			}
 			else if (Style == PosButtonStyle.Bitmap)
@@ -565,6 +569,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 						break;
 				}
 
+				LightPen.Dispose();
+				DarkPen.Dispose();
+
 				// Nächste, innere Ebene mit tiefer Farbe
 				rec.Inflate(-1, -1);
 				Diameter -= 2;
@@ -772,6 +779,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 					g.DrawImage(Image, SizeImage,
 							0, 0, Image.Width, Image.Height,
 							GraphicsUnit.Pixel, Att);
+					Att.Dispose();
 				}
 			}
 
@@ -784,6 +792,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 				LineAlignment = StringAlignment.Center
 			};
 			g.DrawString(Text, font, brush, SizeText, format);
+			brush.Dispose();
+			format.Dispose();
 
 			// Disabled-Hatch
 			if (!Enabled)
@@ -792,6 +802,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 				// over text and image.
 				brush = new HatchBrush(HatchStyle.Percent30, Color.FromArgb(196, 32, 0, 0), Color.Transparent);
 				g.FillRectangle(brush, 0, 0, Width, Height);
+				brush.Dispose();
 			}
 		}
 		#endregion
