@@ -342,7 +342,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
         }
 
-        [Category("Appearance"), DefaultValue(true)]
+        [Category("Appearance"), DefaultValue(false)]
         public bool DrawShadow
         {
             get
@@ -776,20 +776,20 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                                 bufferGraphics.DrawImage(image, new Rectangle(0, 0, imageBuffer.Width, imageBuffer.Height), buttonRectangle, GraphicsUnit.Pixel);
                             else // Must redraw the image on a virtual form
                             {
-                                // The virtual bitmap is sized from GetParent(), even when the
-                                // image was found further up the chain.
-                                using (var vImageForm = new Bitmap(GetParent().ClientRectangle.Width, GetParent().ClientRectangle.Height))
+                                // The virtual bitmap is sized from GetParent(), widened to cover
+                                // the button rectangle when the image was found further up the chain.
+                                using (var vImageForm = new Bitmap(Math.Max(GetParent().ClientRectangle.Width, buttonRectangle.Right), Math.Max(GetParent().ClientRectangle.Height, buttonRectangle.Bottom)))
                                 using (Graphics vGraphics = Graphics.FromImage(vImageForm))
                                 {
                                     int x = 0, y = 0;
                                     // Tiles are laid out left to right. A new row starts once x
-                                    // passes the width, so the last tile in a row may be clipped
+                                    // reaches the width, so the last tile in a row may be clipped
                                     // at the edge.
                                     while (x < vImageForm.Width && y < vImageForm.Height)
                                     {
                                         vGraphics.DrawImage(image, new Point(x, y));
                                         x += image.Width;
-                                        if (x > vImageForm.Width)
+                                        if (x >= vImageForm.Width)
                                         {
                                             x = 0;
                                             y += image.Height;
@@ -1103,22 +1103,22 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     // Each side is a separate open path, so corners are never joined.
                     if (DrawLeftBorder)
                     {
-                        borderPath = CalculateButtonPath(rect, Border3DSide.Left);
+                        using (borderPath = CalculateButtonPath(rect, Border3DSide.Left))
                         g.DrawPath(borderPen, borderPath);
                     }
                     if (DrawTopBorder)
                     {
-                        borderPath = CalculateButtonPath(rect, Border3DSide.Top);
+                        using (borderPath = CalculateButtonPath(rect, Border3DSide.Top))
                         g.DrawPath(borderPen, borderPath);
                     }
                     if (DrawRightBorder)
                     {
-                        borderPath = CalculateButtonPath(rect, Border3DSide.Right);
+                        using (borderPath = CalculateButtonPath(rect, Border3DSide.Right))
                         g.DrawPath(borderPen, borderPath);
                     }
                     if (DrawBottomBorder)
                     {
-                        borderPath = CalculateButtonPath(rect, Border3DSide.Bottom);
+                        using (borderPath = CalculateButtonPath(rect, Border3DSide.Bottom))
                         g.DrawPath(borderPen, borderPath);
                     }
                 }
@@ -1195,7 +1195,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
             //Calc the path
             //Top line
-            bool cornerRounded = ButtonFillMode != FillModes.Flat && ButtonFillMode != FillModes.ImageOnly;
+            bool cornerRounded = SkinnedButtonFillMode != FillModes.Flat && SkinnedButtonFillMode != FillModes.ImageOnly;
             float deflSX = 0;
             if (cornerRounded && SkinnedCornerRoundedTopLeft)
                 deflSX = radius;
@@ -1403,9 +1403,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             }
             // The path is changed in place. The same object that was passed in is returned,
             // already moved.
-            Matrix transform = new Matrix();
-            transform.Translate(-ShadowBorderDepth, -ShadowBorderDepth);
-            path.Transform(transform);
+            using (Matrix transform = new Matrix())
+            {
+                transform.Translate(-ShadowBorderDepth, -ShadowBorderDepth);
+                path.Transform(transform);
+            }
 
             return path;
         }
@@ -1709,7 +1711,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             g.ResetClip();
             using (Brush brush = new SolidBrush(foreColor))
             {
-                StringFormat stringFormat = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+                using (StringFormat stringFormat = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
                 g.DrawString(Text, SkinnedFont, brush, TextArea, stringFormat);
             }
         }
@@ -2231,6 +2233,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             if (disposing)
             {
                 DisposeImage();
+                ReleaseBitmaps();
             }
             if (disposing && components != null)
             {
