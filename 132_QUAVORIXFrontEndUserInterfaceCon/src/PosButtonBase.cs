@@ -48,7 +48,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 		protected override void OnDoubleClick(EventArgs e)
 		{
 			if (DoubleClickToClick)
-				base.OnClick(e);
+				OnClick(e);
 			else
 				base.OnDoubleClick(e);
 		}
