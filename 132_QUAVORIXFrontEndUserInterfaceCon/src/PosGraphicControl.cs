@@ -187,10 +187,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             Color parentBackgroundColor = SystemColors.Control;            
             Rectangle rect = new Rectangle(this.Location, this.Size);
             Rectangle parentRect = new Rectangle(0, 0, 0, 0);
+            Image parentBackgroundImage = null;
             if (Parent != null)
             {
                 parentBackgroundColor = Parent.BackColor;
-                var parentBackgroundImage = Parent.BackgroundImage;
+                parentBackgroundImage = Parent.BackgroundImage;
                 parentRect = Parent.ClientRectangle;
             }
 
@@ -201,7 +202,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             // Rebuilt on every background paint, even when SkipBackgroundPaint is set, because
             // OnPaint reads the contentsRectangle this call fills in. A zero rectangle there makes
             // OnPaint draw nothing.
-            bufferedBackground = GenerateImage(Parent.BackColor, Parent.BackgroundImage, Parent.ClientRectangle,out contentsRectangle);          
+            bufferedBackground = GenerateImage(parentBackgroundColor, parentBackgroundImage, parentRect,out contentsRectangle);          
             
             if (SkipBackgroundPaint)
             {
@@ -338,14 +339,14 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                                     {
                                         int x = 0;
                                         int y = 0;
-                                        // Tiles the image row by row. x wraps only after it passes
+                                        // Tiles the image row by row. x wraps once it reaches
                                         // the buffer width, so the last tile in a row may be
                                         // clipped. The loop ends once y reaches the buffer height.
                                         while (x < imageBuffer.Width && y < imageBuffer.Height)
                                         {
                                             g.DrawImage(parentBackgroundImage, new Point(x, y));
                                             x = x + parentBackgroundImage.Width;
-                                            if (x > imageBuffer.Width)
+                                            if (x >= imageBuffer.Width)
                                             {
                                                 x = 0;
                                                 y += parentBackgroundImage.Height;
@@ -458,9 +459,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     if (ArrowShape == ArrowDirection.Left)
                     {
                         //rotate left arrow shape 
-                        Matrix matrix = new Matrix();
-                        matrix.RotateAt(180, new PointF(rectWithNoBorder.X + rectWithNoBorder.Width / 2, rectWithNoBorder.Y + rectWithNoBorder.Height / 2));
-                        path.Transform(matrix);
+                        using (Matrix matrix = new Matrix())
+                        {
+                            matrix.RotateAt(180, new PointF(rectWithNoBorder.X + rectWithNoBorder.Width / 2, rectWithNoBorder.Y + rectWithNoBorder.Height / 2));
+                            path.Transform(matrix);
+                        }
 
                     }
                 }
@@ -484,9 +487,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     if (ArrowShape == ArrowDirection.Up)
                     {
                         //rotate up arrow shape 
-                        Matrix matrix = new Matrix();
-                        matrix.RotateAt(180, new PointF(rectWithNoBorder.X + rectWithNoBorder.Width / 2, rectWithNoBorder.Y + rectWithNoBorder.Height / 2));
-                        path.Transform(matrix);
+                        using (Matrix matrix = new Matrix())
+                        {
+                            matrix.RotateAt(180, new PointF(rectWithNoBorder.X + rectWithNoBorder.Width / 2, rectWithNoBorder.Y + rectWithNoBorder.Height / 2));
+                            path.Transform(matrix);
+                        }
                     }
 
                 }
