@@ -194,6 +194,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             public PanelBorderStyles? BorderStyle;
         }
         private SkinData skin = null;
+        private Font skinnedTitleFont = null;
+        private string skinnedTitleFontKey = null;
+        private Font skinnedContentFont = null;
+        private string skinnedContentFontKey = null;
 
         public enum SkinElements
         {
@@ -1164,7 +1168,6 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     // Otherwise the whole text is drawn with no timer.
                     if (DisplayText != null && _numLinesDisplayable < DisplayText.Length)
                     {
-                        if (lastLineIndex != currentLineIndex)
                         {
                             text = "";
                             for (int index = currentLineIndex; index < DisplayText.Length && index - currentLineIndex < _numLinesDisplayable; index++)
@@ -1258,10 +1261,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                             bufferedImage.MakeTransparent(GetSkinnedBackColor());
                         }
 
-                        // Scrolling starts only when the text is taller than the whole control,
-                        // not just the body area. The first step comes after 2 seconds, then one
+                        // Scrolling starts only when the text is taller than the body area. The
+                        // first step comes after 2 seconds, then one
                         // every 200 ms. At 5 pixels per tick that is 25 pixels per second.
-                        if (size.Height > contenetsPanelRect.Height)
+                        if (size.Height > _bodyTextRect.Height)
                         {
                             _refreshTimer = new System.Threading.Timer(OnTimer, null, 2000, 200);
                             StartTimer();
@@ -1308,6 +1311,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                         }
                     }
                 }
+                format.Dispose();
             }
         }
 
@@ -1470,6 +1474,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     {
                         e.Graphics.DrawString(Title, GetSkinnedTitleFont(), brush, _titleRect, format);
                     }
+                    format.Dispose();
                 }
             }
         }
@@ -1514,7 +1519,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     // Steps one page forward and wraps to the first line. Example: 14 lines at 6
                     // per page give pages starting at 0, 6 and 12, then 18 wraps to 0.
                     currentLineIndex += _numLinesDisplayable;
-                    if (currentLineIndex >= DisplayText.Length)
+                    if (DisplayText == null || currentLineIndex >= DisplayText.Length)
                     {
                         currentLineIndex = 0;
                     }
@@ -1584,7 +1589,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                                     {
                                         tileGraphics.DrawImage(Parent.BackgroundImage, new Point(x, y));
                                         x += Parent.BackgroundImage.Width;
-                                        if (x > tile.Width)
+                                        if (x >= tile.Width)
                                         {
                                             x = 0;
                                             y += Parent.BackgroundImage.Height;
@@ -1707,6 +1712,16 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 }
 
                 DestroyPlayer();
+
+                if (tmrDateTime != null)
+                {
+                    tmrDateTime.Dispose();
+                    tmrDateTime = null;
+                }
+                skinnedTitleFont?.Dispose();
+                skinnedTitleFont = null;
+                skinnedContentFont?.Dispose();
+                skinnedContentFont = null;
             }
             disposed = true;
             base.Dispose(disposing);
@@ -2049,9 +2064,16 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             {
                 return TitleFont;
             }
-            // A new font is created on each call. It keeps the title font's size and style and
-            // takes only the family from the skin.
-            return FontEx.Create(skin.TitleFontName, TitleFont.Size, TitleFont.Style);
+            // The font is created once per family, size and style and reused. It keeps the title
+            // font's size and style and takes only the family from the skin.
+            string key = skin.TitleFontName + "|" + TitleFont.Size + "|" + TitleFont.Style;
+            if (skinnedTitleFont == null || skinnedTitleFontKey != key)
+            {
+                skinnedTitleFont?.Dispose();
+                skinnedTitleFont = FontEx.Create(skin.TitleFontName, TitleFont.Size, TitleFont.Style);
+                skinnedTitleFontKey = key;
+            }
+            return skinnedTitleFont;
         }
 
         private Color GetSkinnedTitleBackColor()
@@ -2078,9 +2100,16 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             {
                 return base.Font;
             }
-            // Same as the title font: a new font on each call, with only the family taken from the
+            // Same as the title font: created once and reused, with only the family taken from the
             // skin.
-            return FontEx.Create(skin.ContentFontName, base.Font.Size, base.Font.Style); 
+            string key = skin.ContentFontName + "|" + base.Font.Size + "|" + base.Font.Style;
+            if (skinnedContentFont == null || skinnedContentFontKey != key)
+            {
+                skinnedContentFont?.Dispose();
+                skinnedContentFont = FontEx.Create(skin.ContentFontName, base.Font.Size, base.Font.Style);
+                skinnedContentFontKey = key;
+            }
+            return skinnedContentFont;
         }
 
         private Color GetSkinnedBackColor()
