@@ -330,7 +330,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
             // Positions are swapped pairwise from both ends. The middle element of an odd count
             // swaps with itself.
-            for (int i = 0; i <= lastCharPos / 2; i++)
+            for (int i = 0; lastCharPos >= 0 && i <= lastCharPos / 2; i++)
             {
                 int tmp = diacriticButtons[i].Top;
                 diacriticButtons[i].Top = diacriticButtons[lastCharPos - i].Top;
@@ -1049,24 +1049,24 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 {
                     // The layout type is inferred from the letters at positions 12 to 17 of layer
                     // 1, not from the constructor argument. A map loaded from tables reports
-                    // Qwertz whenever these letters match neither pattern. GetKey returning null
-                    // for positions beyond a short layer would throw here.
-                    if ((KeyMap.GetKey(1, 12).Value.ToUpper() == "Q") &&
-                     (KeyMap.GetKey(1, 13).Value.ToUpper() == "W") &&
-                     (KeyMap.GetKey(1, 14).Value.ToUpper() == "E") &&
-                     (KeyMap.GetKey(1, 15).Value.ToUpper() == "R") &&
-                     (KeyMap.GetKey(1, 16).Value.ToUpper() == "T"))
+                    // Qwertz whenever these letters match neither pattern. A missing key or value
+                    // counts as a non-matching letter.
+                    if ((KeyMap.GetKey(1, 12)?.Value?.ToUpper() == "Q") &&
+                     (KeyMap.GetKey(1, 13)?.Value?.ToUpper() == "W") &&
+                     (KeyMap.GetKey(1, 14)?.Value?.ToUpper() == "E") &&
+                     (KeyMap.GetKey(1, 15)?.Value?.ToUpper() == "R") &&
+                     (KeyMap.GetKey(1, 16)?.Value?.ToUpper() == "T"))
                     {
-                        keybType = KeyMap.GetKey(1, 17).Value.ToUpper() == "Z"
+                        keybType = KeyMap.GetKey(1, 17)?.Value?.ToUpper() == "Z"
                             ? KeyboardType.Qwertz
                             : KeyboardType.Qwerty;
                     }
-                    else if ((KeyMap.GetKey(1, 12).Value.ToUpper() == "A") &&
-                        (KeyMap.GetKey(1, 13).Value.ToUpper() == "Z") &&
-                        (KeyMap.GetKey(1, 14).Value.ToUpper() == "E") &&
-                        (KeyMap.GetKey(1, 15).Value.ToUpper() == "R") &&
-                        (KeyMap.GetKey(1, 16).Value.ToUpper() == "T") &&
-                        (KeyMap.GetKey(1, 17).Value.ToUpper() == "Y"))
+                    else if ((KeyMap.GetKey(1, 12)?.Value?.ToUpper() == "A") &&
+                        (KeyMap.GetKey(1, 13)?.Value?.ToUpper() == "Z") &&
+                        (KeyMap.GetKey(1, 14)?.Value?.ToUpper() == "E") &&
+                        (KeyMap.GetKey(1, 15)?.Value?.ToUpper() == "R") &&
+                        (KeyMap.GetKey(1, 16)?.Value?.ToUpper() == "T") &&
+                        (KeyMap.GetKey(1, 17)?.Value?.ToUpper() == "Y"))
                     {
                         keybType = KeyboardType.Azerty;
                     }
@@ -1712,8 +1712,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     #region INSERIMENTO
 
                     //Insert character into selection position.
-                    newText = newText.Insert(selectionPosition, key);
-                    selectionPosition += key.Length;
+                    newText = newText.Insert(selectionPosition, key ?? "");
+                    selectionPosition += key?.Length ?? 0;
                     currentEdit.Text = newText;
                 }
                 // Select runs even when nothing was inserted, so the caret always ends at
