@@ -73,13 +73,15 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 			if(_fadeTimer != null) 
 			{
 				// Set before stopping the old timer so a tick already queued returns at once
-				// instead of reading the list being replaced; it is cleared again at the end of
-				// the next tick that runs.
+				// instead of reading the list being replaced; it is cleared again once the new
+				// list is in place.
 				_insideTimer=true;
 				_fadeTimer.Change(Timeout.Infinite, Timeout.Infinite);
 				_fadeTimer.Dispose();
 				_fadeTimer = null;
 			}
+			if(_displayItems!=null)
+				foreach(ShowItem oldItem in _displayItems) if(oldItem.Image!=null) oldItem.Image.Dispose();
 			_displayItems=new List<ShowItem>();
 			videoDisabled=_videoDisabled;
 			videoDisabledReason=_videoDisabledReason;
@@ -100,10 +102,12 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 					//ignore
 				}
 			}
+			_insideTimer=false;
 			// With an empty list no timer is started and the panel paints only its background.
 			if(_displayItems.Count>0)
 			{
 				_currIndex=0;
+				_nextIndex=0;
 				_displayTimestamp = DateTime.Now;
 				_fadeTimer = new System.Threading.Timer( new TimerCallback(fadeTimer_Tick), null, 100, 100);
 			}
@@ -236,10 +240,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 							{
 								filledBitmapGraphics.DrawImage(parentImage, new Point(x, y));
 								x+=parentImage.Width;
-								// Moves to the next row once a tile passes the right edge; a tile
-								// that ends exactly on the edge still gets one more tile placed
-								// beside it.
-								if(x>filledBitmap.Width) 
+								// Moves to the next row once a tile reaches or passes the right
+								// edge.
+								if(x>=filledBitmap.Width) 
 								{
 									x=0;
 									y+=parentImage.Height;
@@ -247,6 +250,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 							}
 						}
 						g.DrawImage(filledBitmap, new Rectangle(0, 0, backgroundMainImage.Width, backgroundMainImage.Height), sourceRectangle, GraphicsUnit.Pixel);
+						filledBitmap.Dispose();
 					}
 				}
 			}
@@ -438,6 +442,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 		{
 			base.OnResize(eventargs);
 			// Drops the cached background so the next paint rebuilds it at the new size.
+			backgroundMainImage?.Dispose();
 			backgroundMainImage=null;
 			Invalidate();
 		}
@@ -508,9 +513,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 					// stack subscriptions on the shared player.
 					_owner.VideoPlayer.VideoFinished += Video_Finished;
 				}
-				catch(Exception)
+				catch(Exception ex)
 				{
-					//ignore
+					QUAVORIX.Core.Debug.Trace.LogException(ex);
+					VideoFinished=true;
 				}
 			}
 
@@ -544,6 +550,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 					foreach(ShowItem item in _displayItems)
 					{
 						if(item.VideoPlaying) StopVideo(item);
+						if(item.Image!=null) item.Image.Dispose();
 					}
 				}
 			}
@@ -552,7 +559,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 		}
 		~PosPlayer() 
 		{
-			Dispose();
+			Dispose(false);
 		}
 	}
 }
