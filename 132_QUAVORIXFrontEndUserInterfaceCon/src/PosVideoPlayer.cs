@@ -114,7 +114,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 		void PosVideoPlayer_Resize(object sender, EventArgs e) 
 		{
 			SetProperty("Location", new Point(0,0));
-			SetProperty("Size", this.Size);
+			SetProperty("Size", base.Size);
 		}
 
 		#region Reflection Methods
