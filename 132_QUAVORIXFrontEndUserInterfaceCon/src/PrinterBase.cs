@@ -109,10 +109,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 		}
 
         /// <summary>
-        /// Starts at 0, so GetCharsWidth returns 0 and CENTER, RIGHT and RTAB measure text as zero
-        /// wide until a size tag sets this to 1 or 2.
+        /// Starts at 1 (normal size); a size tag sets this to 1 or 2.
         /// </summary>
-        private int widthFactor = 0;
+        private int widthFactor = 1;
         protected virtual int WidthFactor
         {
             get { return widthFactor; }
