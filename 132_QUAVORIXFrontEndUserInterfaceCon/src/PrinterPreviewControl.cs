@@ -312,10 +312,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
         private void btnPageDown_Click(object sender, EventArgs e)
         {
-            // Scrolls only while content lies beyond 90 percent of the view. Height / 100 is
-            // computed first, so a 250 px control uses 200 and 180 here.
-            if (printedAreaHeight > yOffset + (this.Height / 100) * 90)
-                yOffset += (this.Height / 100) * 80;
+            // Scrolls only while content lies beyond 90 percent of the view. Height is
+            // multiplied first, so a 250 px control uses 225 and 200 here.
+            if (printedAreaHeight > yOffset + (this.Height * 90 / 100))
+                yOffset += (this.Height * 80 / 100);
             this.Invalidate();
         }
 
