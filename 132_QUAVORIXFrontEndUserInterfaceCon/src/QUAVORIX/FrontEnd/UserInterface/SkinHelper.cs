@@ -800,18 +800,23 @@ namespace QUAVORIX.FrontEnd.UserInterface
         /// </summary>
         private static int GetNewFontSize(Control ctrl, string sampleText, string newFontName)
         {
-            Graphics g = ctrl.CreateGraphics();
-            SizeF actualTitleSize = g.MeasureString(sampleText, ctrl.Font);
             int size = 8;
-            Font newFont = GraphicsHelper.FontEx.Create(newFontName, size, ctrl.Font.Style);
-            SizeF startTitleSize = g.MeasureString(sampleText, newFont);
-
-            // Both dimensions must still be smaller to keep growing, so whichever dimension
-            // reaches the old size first caps the result.
-            while (startTitleSize.Width < actualTitleSize.Width && startTitleSize.Height < actualTitleSize.Height)
+            using (Graphics g = ctrl.CreateGraphics())
             {
-                newFont = GraphicsHelper.FontEx.Create(newFont.Name, ++size, newFont.Style);
-                startTitleSize = g.MeasureString(sampleText, newFont);
+                SizeF actualTitleSize = g.MeasureString(sampleText, ctrl.Font);
+                Font newFont = GraphicsHelper.FontEx.Create(newFontName, size, ctrl.Font.Style);
+                SizeF startTitleSize = g.MeasureString(sampleText, newFont);
+
+                // Both dimensions must still be smaller to keep growing, so whichever dimension
+                // reaches the old size first caps the result.
+                while (startTitleSize.Width < actualTitleSize.Width && startTitleSize.Height < actualTitleSize.Height)
+                {
+                    Font oldFont = newFont;
+                    newFont = GraphicsHelper.FontEx.Create(oldFont.Name, ++size, oldFont.Style);
+                    oldFont.Dispose();
+                    startTitleSize = g.MeasureString(sampleText, newFont);
+                }
+                newFont.Dispose();
             }
             // The loop exits on the first size that no longer fits, so one step back gives the
             // last size that did.
@@ -850,6 +855,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             if (formToTransform.Tag != null) { return; }
 
             BackgroundProperties bp = new BackgroundProperties();
+            bool transformed = false;
             try
             {
                 formToTransform.Tag = bp;
@@ -888,10 +894,11 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
                 formToTransform.BackgroundImage?.Dispose();
                 formToTransform.BackgroundImage = SkinHelper.GetNewBackgroundImage(formToTransform, bp);
+                transformed = true;
             }
             finally
             {
-                if (bp != null)
+                if (bp != null && !transformed)
                 {
                     bp.BackgroundImage?.Dispose();
                 }
@@ -915,21 +922,23 @@ namespace QUAVORIX.FrontEnd.UserInterface
                     g.FillRectangle(sb, new Rectangle(Point.Empty, formToTransform.Size));
                 }
                 //draw non-transparent rectangle
+                Rectangle dialogRectangle = bp.BackgroundRectangle;
+                dialogRectangle.Offset(-formToTransform.Left, -formToTransform.Top);
 
                 if (bp.BackgroundImage != null)
                 {
-                    g.DrawImage(bp.BackgroundImage, bp.BackgroundRectangle.Location);
+                    g.DrawImage(bp.BackgroundImage, dialogRectangle.Location);
                 }
                 else
                 {
                     using (SolidBrush sb = new SolidBrush(formToTransform.BackColor))
                     {
-                        g.FillRectangle(sb, bp.BackgroundRectangle);
+                        g.FillRectangle(sb, dialogRectangle);
                     }
                 }
 
                 //draw gray border around rectangle to simulate non-transparency
-                Rectangle r = Rectangle.Inflate(bp.BackgroundRectangle, 2, 2);
+                Rectangle r = Rectangle.Inflate(dialogRectangle, 2, 2);
                 using (Pen p = new Pen(Color.Gray, 4))
                 {
                     g.DrawRectangle(p, r);
@@ -962,7 +971,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 
             if (bp.BackgroundImage != null)
             {
-                e.Graphics.DrawImage(bp.BackgroundImage, bp.BackgroundRectangle.Location);
+                e.Graphics.DrawImage(bp.BackgroundImage, physBackgroundRectangle.Location);
             }
             else
             {
