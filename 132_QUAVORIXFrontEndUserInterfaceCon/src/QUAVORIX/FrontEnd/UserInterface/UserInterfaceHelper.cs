@@ -237,9 +237,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
                             int mtop = Math.Abs(ApplicationArea.Top + ApplicationArea.Height / 2 - SellingListArea.Top);
                             if (Math.Abs(ApplicationArea.Top + ApplicationArea.Height / 2 - SellingListArea.Bottom) > mtop)
                             {
-                                // This branch puts the form against the bottom of the application
-                                // area rather than directly above the list.
-                                newTop = ApplicationArea.Top + ApplicationArea.Height - form.Height;
+                                //try to appear right above the SellingListArea bound rectangle
+                                newTop = ApplicationArea.Top + SellingListArea.Top - form.Height;
                                 if (newTop < ApplicationArea.Top) newTop = ApplicationArea.Top;
                             }
                             else
@@ -380,7 +379,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 foreach (Form visibleForm in VisibleForms)
                 {
                     if (visibleForm.InvokeRequired)
-                        visibleForm.Invoke(new RefreshDelegate(visibleForm.Refresh));
+                        visibleForm.BeginInvoke(new RefreshDelegate(visibleForm.Refresh));
                     else
                         visibleForm.Refresh();
                 }
@@ -685,10 +684,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
             float maximumWidth = referenceControl.ClientSize.Width - referenceControl.Margin.Left - referenceControl.Margin.Right;
             float maximumHeight = referenceControl.ClientSize.Height - referenceControl.Margin.Top - referenceControl.Margin.Bottom;
 
-            while (true)
+            while (!string.IsNullOrEmpty(text))
             {
                 // A new font is created for each step while the loop runs.
-                SizeF size = g.MeasureString(text, FontEx.Create(currentFont.FontFamily.Name, fontSize, currentFont.Style));
+                SizeF size;
+                using (Font stepFont = FontEx.Create(currentFont.FontFamily.Name, fontSize, currentFont.Style))
+                    size = g.MeasureString(text, stepFont);
                 if (size.Width < maximumWidth && size.Height < maximumHeight)
                 {
                     //the font size is valid
@@ -698,6 +699,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 }
                 break;
             }
+            g.Dispose();
             return prevFontSize;
         }
 
