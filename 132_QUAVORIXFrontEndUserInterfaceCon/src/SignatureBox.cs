@@ -101,6 +101,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 }
                 graphics.DrawImage(bmScreen, new Rectangle(((int)width - actualWidth) / 2, ((int)height - actualHeight) / 2, actualWidth, actualHeight));
             }
+            bmScreen.Dispose();
 
             return bitmap;
         }
@@ -110,7 +111,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             byte[] buffer = null;
             var bitmap = GetSignature(width, height);
             // An empty signature yields an empty array, not a blank PNG; the bitmap is still
-            // rendered and not disposed.
+            // rendered.
             if (IsEmpty)
                 buffer = new byte[0];
             else
@@ -124,15 +125,16 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     buffer = stream.ToArray();
                 }
             }
+            bitmap.Dispose();
             return buffer;
         }
 
         public void Clear()
         {
             _signature?.Dispose();
-            // A fresh path is set, yet nothing here invalidates, so the old strokes stay on screen
-            // until the next repaint.
+            // A fresh path is set and the control is invalidated so the old strokes disappear.
             _signature = new System.Drawing.Drawing2D.GraphicsPath();
+            Invalidate();
         }
     }
 }
