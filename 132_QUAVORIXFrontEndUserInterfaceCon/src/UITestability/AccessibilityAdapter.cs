@@ -82,7 +82,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls.UITestability
         {
             var member = _members[index];
             if(member is PropertyInfo propertyInfo)
-                return (propertyInfo.Name, propertyInfo.GetValue(AdaptedObject)?.ToString());
+                return (propertyInfo.Name, propertyInfo.GetIndexParameters().Length == 0 ? propertyInfo.GetValue(AdaptedObject)?.ToString() : null);
             if (member is FieldInfo fieldInfo)
                 return (fieldInfo.Name, fieldInfo.GetValue(AdaptedObject)?.ToString());
 
