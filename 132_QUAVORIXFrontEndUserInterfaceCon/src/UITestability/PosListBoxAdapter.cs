@@ -67,14 +67,16 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls.UITestability
         {
             // Items are matched by reference. The remaining item adapters are then renamed without
             // gaps: removing item 1 of 0, 1, 2 renames the old item 2 to PosListBoxItemAdapter_1.
-            this.Controls.OfType<AccessibilityAdapter>().Where(i => i.AdaptedObject == item).ToList().ForEach(i => this.Controls.Remove(i));
+            this.Controls.OfType<AccessibilityAdapter>().Where(i => i.AdaptedObject == item).ToList().ForEach(i => { this.Controls.Remove(i); i.Dispose(); });
 
             int idx = 0;
             this.Controls.OfType<AccessibilityAdapter>().ToList().ForEach(i => i.SetName(string.Format("PosListBoxItemAdapter_{0}", idx++)));
         }
         public void Clear()
         {
+            var removedControls = this.Controls.Cast<Control>().ToList();
             this.Controls.Clear();
+            removedControls.ForEach(c => c.Dispose());
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -136,12 +138,13 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls.UITestability
                     }
                 }
                 // Amount CELL
-                if (cellIndex == itemControl.Controls.Count -2 && cell != null )
+                int amountIndex = itemControl.Controls.Count - 1 - itemControl.Controls.Cast<Control>().Count(c => (c.Tag as string) == "SeatNumberCol");
+                if (cellIndex == amountIndex - 1 && cell != null )
                 {
-                    // The last child stretches from this cell's right edge to the item's right
+                    // The amount child stretches from this cell's right edge to the item's right
                     // edge at full item height. For example, a cell ending at 180 in a 250-wide
                     // item gives a width of 70.
-                    itemControl.Controls[itemControl.Controls.Count-1].Bounds = new Rectangle(cell.Location.X + cell.Width, cell.Location.Y, itemControl.Width - (cell.Location.X + cell.Width), itemControl.Height);
+                    itemControl.Controls[amountIndex].Bounds = new Rectangle(cell.Location.X + cell.Width, cell.Location.Y, itemControl.Width - (cell.Location.X + cell.Width), itemControl.Height);
                 }
             }
         }
