@@ -163,7 +163,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces {
 				return false;
 			} else if(this.Font != null && i2.Font != null) {
 				// Sizes within 0.01 points count as equal, so 10.0 and 10.005 match.
-				if (Font.FontFamily != i2.Font.FontFamily
+				if (Font.FontFamily.Name != i2.Font.FontFamily.Name
 					|| Math.Abs(Font.Size-i2.Font.Size)>0.01
 					|| Font.Style != i2.Font.Style
 				) {
