@@ -155,7 +155,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
                 // The last page break is dropped when less than one line of text follows it. The
                 // document then ends at that break's top instead of showing an empty trailing
                 // page.
-                if (endPageTop - verticalPosition < fontAHeight)
+                if (verticalPosition - endPageTop < fontAHeight)
                 {
                     canvas.Children.Remove(lastEndPage);
                     verticalPosition = endPageTop;
