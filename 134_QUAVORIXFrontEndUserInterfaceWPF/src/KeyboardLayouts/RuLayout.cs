@@ -41,11 +41,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls.KeyboardLayouts
     }
 
     /// <summary>
-    /// Reuses every RuLayout key. This LayoutCode does not override the base member, so Layout
-    /// still reads "ru".
+    /// Reuses every RuLayout key; only Layout reads "pyc".
     /// </summary>
     public class PycLayout : RuLayout, IKeyboardLayout
     {
-        public string LayoutCode => "pyc";
+        protected override string LayoutCode => "pyc";
     }
 }
