@@ -68,7 +68,9 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls.MVVM.Behaviors
 
         protected override void OnDetaching()
         {
-            // Only the Loaded and Unloaded handlers are removed here; the timer is not stopped.
+            // The Loaded and Unloaded handlers are removed here and the timer is stopped.
+            _timer.Stop();
+            _timer.Tick -= _timer_Tick;
             base.OnDetaching();
             AssociatedObject.Loaded -= AssociatedObject_Loaded;
             AssociatedObject.Unloaded -= AssociatedObject_Unloaded;
