@@ -91,7 +91,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls.MVVM.Behaviors
                     // offset 180, step 40 and width 200, the target is 220, which is 200 or more,
                     // so the view jumps to the left end.
                     if ((viewer.AssociatedObject.ContentHorizontalOffset + stepValue).CompareTo(viewer.AssociatedObject.ScrollableWidth) >= 0) viewer.AssociatedObject.ScrollToLeftEnd();
-                    else if (viewer.AssociatedObject.ScrollableWidth - (viewer.AssociatedObject.ContentHorizontalOffset + stepValue) < viewer.AssociatedObject.ContentHorizontalOffset && increase) viewer.AssociatedObject.ScrollToRightEnd();
+                    else if (viewer.AssociatedObject.ScrollableWidth - (viewer.AssociatedObject.ContentHorizontalOffset + stepValue) < stepValue && increase) viewer.AssociatedObject.ScrollToRightEnd();
                 }
             }
         }
