@@ -27,7 +27,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
         public static readonly DependencyProperty HighlightProperty =
         DependencyProperty.Register("Highlight", typeof(bool), typeof(OutlinedText), new FrameworkPropertyMetadata(false, affects, new PropertyChangedCallback(OnOutlineTextInvalidated)));
         public static readonly DependencyProperty BackgroundProperty =
-            DependencyProperty.Register("BackgroundBrush", typeof(Brush), typeof(OutlinedText), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, new PropertyChangedCallback(OnOutlineTextInvalidated)));
+            DependencyProperty.Register("Background", typeof(Brush), typeof(OutlinedText), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, new PropertyChangedCallback(OnOutlineTextInvalidated)));
         public static readonly DependencyProperty FillBrushProperty =
             DependencyProperty.Register("FillBrush", typeof(Brush), typeof(OutlinedText), new FrameworkPropertyMetadata(new SolidColorBrush(Colors.LightSteelBlue), FrameworkPropertyMetadataOptions.AffectsRender, new PropertyChangedCallback(OnOutlineTextInvalidated)));
         public static readonly DependencyProperty StrokeBrushProperty =
