@@ -46,7 +46,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
 
     protected override void Dispose(bool disposing)
     {
-      keyboard.Dispose();
+      keyboard?.Dispose();
       keyboard = null;
       host = null;
       base.Dispose(disposing);
