@@ -328,6 +328,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
       border.Stroke = new SolidColorBrush(Colors.Blue);
       border.StrokeThickness = borderTickness;
       border.Fill = new SolidColorBrush(Color.FromArgb(80, 0x00, 0x00, 0xFF));
+      borderStroke = border.Stroke;
+      borderFill = border.Fill;
       // The offset is negated before the call, so a positive borderOffset moves the outline to the
       // opposite side from the normal that GenerateBorderGeometry uses.
       border.Data = GenerateBorderGeometry(bounds, -borderOffset);
@@ -527,7 +529,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
 
     private void SetMouseUpColor()
     {
-      // This restores the brushes last given through the properties.
+      // This restores the brushes last given through the properties, or the default ones.
       border.Stroke = borderStroke;
       border.Fill = borderFill;
       mouseDown = false;
