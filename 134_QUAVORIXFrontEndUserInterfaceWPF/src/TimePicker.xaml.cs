@@ -188,13 +188,13 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
             }
         }
         /// <summary>
-        /// Unlike hours, minutes are clamped rather than wrapped: 75 becomes 60 and -5 becomes 0.
+        /// Unlike hours, minutes are clamped rather than wrapped: 75 becomes 59 and -5 becomes 0.
         /// </summary>
         private static object CoerceMinuteValue(DependencyObject sender, object value)
         {
             int v = (int)value;
-            if (v > 60)
-                v = 60;
+            if (v > 59)
+                v = 59;
             if (v < 0) v = 0;
             return v;
         }
@@ -319,6 +319,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
             apStatus.SelectedItem = itemsSourceStatus.Cast<TimePickerData>().FirstOrDefault(x => x.Value == (int)Status);
 
             /// Arrow button pressed
+            apMinutes.rpUp.IsMouseCapturedChanged -= RpUp_IsMouseCapturedChanged;
+            apMinutes.rpDown.IsMouseCapturedChanged -= RpDown_IsMouseCapturedChanged;
             apMinutes.rpUp.IsMouseCapturedChanged += RpUp_IsMouseCapturedChanged;
             apMinutes.rpDown.IsMouseCapturedChanged += RpDown_IsMouseCapturedChanged;
         }
@@ -334,7 +336,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
             if ((bool)e.NewValue == true)
             {
                 int steps = apMinutes.Items.Count * StepMinute;
-                if (((TimePickerData)apMinutes.SelectedItem).Value == steps - StepMinute)
+                if (apMinutes.SelectedItem is TimePickerData td && td.Value == steps - StepMinute)
                     Hour++;
             }
         }
@@ -344,7 +346,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls
             if ((bool)e.NewValue == true)
             {
                 int steps = apMinutes.Items.Count * StepMinute;
-                if (((TimePickerData)apMinutes.SelectedItem).Value == steps - StepMinute)
+                if (apMinutes.SelectedItem is TimePickerData td && td.Value == 0)
                     Hour--;
             }
         }
