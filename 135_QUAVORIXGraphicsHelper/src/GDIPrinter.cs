@@ -35,6 +35,7 @@ namespace QUAVORIX.GraphicsHelper
 
         Font currentFont;
         Brush currentBrush;
+        bool ownsBrush = false;
         bool boldOn = false, underlineOn = false, fontBOn = false, reverseOn = false;
 
         int heightFactor;
@@ -111,7 +112,9 @@ namespace QUAVORIX.GraphicsHelper
             // Bold Lucida Console is shrunk 3% to keep its column width equal to the regular face.
             if (name == "Lucida Console" && boldOn)
                 size *= 0.97f; // Due to an Error in the .net design, the spaces are shorter when font is bold
+            var oldFont = currentFont;
             currentFont = new Font(name, size, fontStyle, GraphicsUnit.Pixel);
+            oldFont?.Dispose();
         }
 
         public void EndDocument()
@@ -132,7 +135,7 @@ namespace QUAVORIX.GraphicsHelper
             CursorPosition = 0;
             WidthFactor = 1;
             heightFactor = 1;
-            currentBrush = Brushes.Black;
+            ReplaceBrush(Brushes.Black, false);
             boldOn = false;
             underlineOn = false;
             fontBOn = false;
@@ -171,9 +174,11 @@ namespace QUAVORIX.GraphicsHelper
             do
             {
                 fontASize += 0.1f;
+                font.Dispose();
                 font = new Font(FontAName, fontASize, GraphicsUnit.Pixel);
                 msize = g.MeasureString(testString, font);
             } while (msize.Width < size);
+            font.Dispose();
             fontASize -= 0.1f; // must be smaller, avoid cases like 41.48 -> its more than the available size and will not fit in -> so go back to 41.38
             if (fontASize <= 0.1)
                 fontASize = 0.1f; // Never be 0 or less.
@@ -257,12 +262,20 @@ namespace QUAVORIX.GraphicsHelper
         public void ReverseOn() { reverseOn = true; }
         public void ReverseOff() { reverseOn = false; }
 
-        public void PrintRed() { currentBrush = Brushes.Red; }
-        public void PrintBlack() { currentBrush = Brushes.Black; }
+        public void PrintRed() { ReplaceBrush(Brushes.Red, false); }
+        public void PrintBlack() { ReplaceBrush(Brushes.Black, false); }
         /// <summary>
-        /// Creates a new brush on each call; the previous one is not disposed.
+        /// Creates a new brush on each call; the previous one is disposed if it was created here.
         /// </summary>
-        public void SetTextColor(Color color) { currentBrush = new SolidBrush(color); }
+        public void SetTextColor(Color color) { ReplaceBrush(new SolidBrush(color), true); }
+
+        private void ReplaceBrush(Brush brush, bool owned)
+        {
+            if (ownsBrush && currentBrush != null)
+                currentBrush.Dispose();
+            currentBrush = brush;
+            ownsBrush = owned;
+        }
 
         public void FontA() { fontBOn = false; SetCurrentFont(); }
         public void FontB() { fontBOn = true; SetCurrentFont(); }
@@ -368,6 +381,7 @@ namespace QUAVORIX.GraphicsHelper
             PointF location = new PointF(cursorPos, verticalPos);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             g.DrawImage(image, new RectangleF(location, size));
+            image.Dispose();
         }
 
         /// <summary>
