@@ -155,22 +155,24 @@ namespace QUAVORIX.GraphicsHelper
                         break;
                 }
             }
-            // This Font is not disposed; each text command allocates a new GDI font.
-            var font = new Font(fontData[0], fontSize, fontStyle);
-            var text = cmd.InnerText;
-            var textSize = g.MeasureString(text, font).ToSize();
-            // Alignment moves the anchor x: centre subtracts half the measured width, right
-            // subtracts the full width, so x is the centre or right edge of the text.
-            switch (alignment)
+            // The Font is disposed once the text has been drawn.
+            using (var font = new Font(fontData[0], fontSize, fontStyle))
             {
-                case Alignment.Center: 
-                    x -= textSize.Width / 2; 
-                    break;
-                case Alignment.Right:
-                    x -= textSize.Width;
-                    break;
+                var text = cmd.InnerText;
+                var textSize = g.MeasureString(text, font).ToSize();
+                // Alignment moves the anchor x: centre subtracts half the measured width, right
+                // subtracts the full width, so x is the centre or right edge of the text.
+                switch (alignment)
+                {
+                    case Alignment.Center: 
+                        x -= textSize.Width / 2; 
+                        break;
+                    case Alignment.Right:
+                        x -= textSize.Width;
+                        break;
+                }
+                g.DrawString(text, font, Brushes.Black, x, y);
             }
-            g.DrawString(text, font, Brushes.Black, x, y);
         }
 
         private void ProcessBarcodeCommand(XmlNode cmd, Graphics g)
