@@ -31,7 +31,7 @@ namespace QUAVORIX.GraphicsHelper
             // gives 1000 / 72 = 13.
             float fSize = 100 * fontSize / 72;
             var finalOrigin = origin;
-            path.AddString(text, new FontFamily("Verdana"), (int)FontStyle.Regular, fSize, origin, new StringFormat());
+            path.AddString(text, new FontFamily("Arial Black"), (int)FontStyle.Regular, fSize, origin, new StringFormat());
             //bounds not zero based aber rauspickelt, deshalb adjust
             var bounds = path.GetBounds();
             // The path is rebuilt at a shifted origin so its real glyph bounds start at the
@@ -79,6 +79,7 @@ namespace QUAVORIX.GraphicsHelper
                     Color.Yellow,
                     LinearGradientMode.Vertical);
                 g.FillPath(bgBrush, path);
+                bgBrush.Dispose();
                 using (var p = new Pen(Color.Black, 1f))
                 {
                     g.DrawPath(p, path);
@@ -92,7 +93,7 @@ namespace QUAVORIX.GraphicsHelper
             if (text == "")
                 return Rectangle.Empty;
             Font font = new Font("Verdana", fontSize, FontStyle.Bold);
-            SizeF sizeF = g.MeasureString(text, font);
+            SizeF sizeF = MeasureWith(g, text, font);
             var rect = new Rectangle(origin.X, origin.Y, (int)sizeF.Width, (int)sizeF.Height);
             if (g != null)
             {
@@ -108,6 +109,7 @@ namespace QUAVORIX.GraphicsHelper
                     g.DrawString(text, font, brush, origin);
                 }
             }
+            font.Dispose();
             return rect;
         }
 
@@ -118,7 +120,19 @@ namespace QUAVORIX.GraphicsHelper
             Font font = new Font("Verdana", fontSize, FontStyle.Bold);
             SizeF sizeF = g.MeasureString(text, font);
             var rect = new Rectangle(origin.X, origin.Y, (int)sizeF.Width, (int)sizeF.Height);
+            font.Dispose();
             return rect;
+        }
+
+        private static SizeF MeasureWith(Graphics g, string text, Font font)
+        {
+            if (g != null)
+                return g.MeasureString(text, font);
+            using (var bmp = new Bitmap(1, 1))
+            using (var mg = Graphics.FromImage(bmp))
+            {
+                return mg.MeasureString(text, font);
+            }
         }
 
         /// <summary>
@@ -142,7 +156,7 @@ namespace QUAVORIX.GraphicsHelper
             if (text == null || text == "")
                 return Rectangle.Empty;
             Font font = new Font("Verdana", fontSize, FontStyle.Bold);
-            SizeF sizeF = g.MeasureString(text, font);
+            SizeF sizeF = MeasureWith(g, text, font);
             var rect = new Rectangle(origin.X, origin.Y, (int)sizeF.Width, (int)sizeF.Height);
             var foreColor = Color.White;
             var borderColor = Color.Black;
@@ -204,6 +218,7 @@ namespace QUAVORIX.GraphicsHelper
                     g.DrawImage(bmp, rect, 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel);
                 }
             }
+            font.Dispose();
             return rect;
         }
 
