@@ -123,7 +123,15 @@ public class TcpSocket
         }
         else
         {
-            socket.Connect(remoteAddress, remotePort);
+            try
+            {
+                socket.Connect(remoteAddress, remotePort);
+            }
+            catch
+            {
+                socket.Close();
+                throw;
+            }
         }
 
         stream = socket.GetStream();
