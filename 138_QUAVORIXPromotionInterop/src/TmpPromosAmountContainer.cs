@@ -83,6 +83,10 @@ namespace QUAVORIX.Promotion.Interop
                                 else
                                 {
                                         this.items[itemToUseIndex].QuantityUsed += itemAvailableQuantity;
+                                        if (this.items[itemToUseIndex].QuantityUsed > 1)
+                                        {
+                                                this.items[itemToUseIndex].QuantityUsed = 1; //Force current item quantity to 1
+                                        }
 
                                         // The share is proportional to the units placed and uses
                                         // the unrounded quantityToUse.
