@@ -540,7 +540,7 @@ namespace QUAVORIX.Promotion.Interop
                         {
                                 if (PromotedItems[i].IsArticle && tmpPromo.PromotedItems[i].IsArticle)
                                 {
-                                        if (PromotedItems[i].GetArticle().GetPricelevelID(this) != tmpPromo.PromotedItems[i].GetArticle().GetPricelevelID(this))
+                                        if (PromotedItems[i].GetArticle().GetPricelevelID(_adapter.GetBLObj()) != tmpPromo.PromotedItems[i].GetArticle().GetPricelevelID(_adapter.GetBLObj()))
                                         {
                                                 comparison = false;
                                                 break;
@@ -548,7 +548,7 @@ namespace QUAVORIX.Promotion.Interop
                                 }
                                 else
                                 {
-                                        if (PromotedItems[i].GetMenu().GetPricelevelID(_adapter.GetBLObj()) != tmpPromo.PromotedItems[i].GetMenu().GetPricelevelID(_adapter.GetBLObj()))
+                                        if (PromotedItems[i].IsArticle || tmpPromo.PromotedItems[i].IsArticle || PromotedItems[i].GetMenu().GetPricelevelID(_adapter.GetBLObj()) != tmpPromo.PromotedItems[i].GetMenu().GetPricelevelID(_adapter.GetBLObj()))
                                         {
                                                 comparison = false;
                                                 break;
