@@ -39,9 +39,9 @@ namespace QUAVORIX.Concentrator
             else if (o is double)
             {
                 // The double goes through decimal so the same format applies, e.g. 3.1 gives
-                // "3.10" and 1.234567 gives "1.234567". This throws OverflowException for values
-                // outside the decimal range, and for NaN or infinity.
-                s = Convert.ToDecimal(o).ToString("########0.00####", NumberFormatInfo.InvariantInfo);
+                // "3.10" and 1.234567 gives "1.234567". Values outside the decimal range, NaN and
+                // infinity are formatted as doubles.
+                s = Math.Abs((double)o) < (double)decimal.MaxValue ? Convert.ToDecimal(o).ToString("########0.00####", NumberFormatInfo.InvariantInfo) : ((double)o).ToString("########0.00####", NumberFormatInfo.InvariantInfo);
             }
             else if (o is decimal)
             {
