@@ -37,9 +37,10 @@ namespace QUAVORIX.Serialization.XMLs
             {
                 // A double goes through decimal, which keeps at least two and at most six
                 // decimals. For example, 3.1 gives "3.10" and 1.23456789 gives "1.234568". A
-                // double outside the decimal range throws OverflowException.
-                decimal value = Convert.ToDecimal(o);
-                res = value.ToString("########0.00####", NumberFormatInfo.InvariantInfo);
+                // double outside the decimal range, NaN or infinity is formatted as a double.
+                res = Math.Abs((double)o) < (double)decimal.MaxValue
+                    ? Convert.ToDecimal(o).ToString("########0.00####", NumberFormatInfo.InvariantInfo)
+                    : ((double)o).ToString("########0.00####", NumberFormatInfo.InvariantInfo);
             }
             else if (o is decimal)
             {
