@@ -661,6 +661,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
 
             // Stop polling
+            bool wasActive = timer.Active;
             if (!timer.Stop())
             {
                 info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
@@ -705,7 +706,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
     }
