@@ -332,10 +332,11 @@ public class CardReaderEvis : ICardReader
     {
         // The default is Stop. Only specific failures below change it to Cancel or TryAgain.
         info.WriteContinueResult = CardInfo.WriteContinue.Abort;
+        bool wasActive = this.timer.Active;
         try
         {
             // Polling is paused so that poll frames cannot interleave with the write sequence. The
-            // finally block restarts it on every exit path.
+            // finally block restarts it, if it was running, on every exit path.
             if (!this.timer.Stop())
             {
                 // polling timer stop timeout!
@@ -517,7 +518,7 @@ public class CardReaderEvis : ICardReader
         }
         finally
         {
-            this.timer.Start();
+            if (wasActive) this.timer.Start();
         }
     }
 
