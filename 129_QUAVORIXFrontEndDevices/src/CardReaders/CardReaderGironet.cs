@@ -119,12 +119,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                 return;
             }
+            bool wasActive = timer.Active;
             try
             {
                 info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
                 // Polling is stopped before the card is touched so PollReader cannot read or raise
                 // events in the middle of the write; if the timer cannot be stopped the write is
-                // not attempted. The finally block restarts it on every path.
+                // not attempted. The finally block restarts it, if it was running, on every path.
                 if (!timer.Stop())
                 {
                     info.WriteCardResult = CardInfo.WriteResult.NoOperation;
@@ -209,7 +210,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
