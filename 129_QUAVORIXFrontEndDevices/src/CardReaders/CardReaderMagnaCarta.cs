@@ -292,10 +292,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 			}
 
 			info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+			bool wasActive = timer.Active;
 			try
 			{
 				// Polling stops for the whole write so no status poll can interleave with this
-				// exchange. The finally block restarts it on every path.
+				// exchange. The finally block restarts it, if it was running, on every path.
 				if (!timer.Stop())
 				{
 					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
@@ -461,7 +462,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 			}
 			finally
 			{
-				timer.Start();
+				if (wasActive) timer.Start();
 				owner.WarningClose();
 			}
 		}
