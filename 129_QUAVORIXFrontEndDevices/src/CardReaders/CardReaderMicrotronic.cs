@@ -482,8 +482,9 @@ public class CardReaderMicrotronic : ICardReader
         }
 
         // Polling is stopped for the write so the card cannot be reported or rewritten by
-        // PollReader meanwhile; the finally block restarts it on every path, including the early
-        // returns.
+        // PollReader meanwhile; the finally block restarts it, if it was running, on every path,
+        // including the early returns.
+        bool wasActive = timer.Active;
         try
         {
             info.WriteContinueResult = CardInfo.WriteContinue.Abort;
@@ -547,7 +548,7 @@ public class CardReaderMicrotronic : ICardReader
         }
         finally
         {
-            timer.Start();
+            if (wasActive) timer.Start();
         }
     }
 
