@@ -498,13 +498,14 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 return;
             }
 
+            bool wasActive = timer.Active;
             try 
             {
                 info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
             
                 // Polling must be halted so the poll thread does not talk to the reader during the
                 // write. If it cannot be stopped, the write is refused. The finally block restarts
-                // the timer in every case, including this early return.
+                // the timer, if it was running, in every case, including this early return.
                 if ( ! timer.Stop() )
                 {
                     info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
@@ -575,7 +576,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally 
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
