@@ -320,12 +320,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         /// <summary>
         /// Sequence: stop polling, reread the card, check its ID, present the PIN (0x02), write
         /// Data[78..142] (0x03), then reread and compare those bytes. The polling timer is
-        /// restarted in every case.
+        /// restarted in every case if it was running.
         /// </summary>
         public void CardWrite(CardInfo info)
         {
             info.WriteContinueResult = CardInfo.WriteContinue.Choose;
 
+            bool wasActive = timer.Active;
             try
             {
                 // If the poller cannot be stopped the write is refused as Busy rather than sharing
@@ -475,7 +476,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
