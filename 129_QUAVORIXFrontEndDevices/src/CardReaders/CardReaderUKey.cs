@@ -529,6 +529,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void CardWrite(SharedInterfaces.CardInfo info)
         {
+            bool wasActive = timer.Active;
             try
             {
                 if (!timer.Stop()) 
@@ -597,7 +598,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
