@@ -654,6 +654,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 info.WriteCardResult = CardInfo.WriteResult.CardIsDifferent;
                 return;
             }
+            bool wasActive = timer.Active;
             try
             {
                 if (!timer.Stop())
@@ -758,7 +759,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
