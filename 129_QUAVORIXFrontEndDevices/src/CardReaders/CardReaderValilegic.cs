@@ -352,6 +352,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             // cash balance has been written and the bonus write starts.
             info.WriteContinueResult = CardInfo.WriteContinue.Choose;
 
+            bool wasActive = timer.Active;
             try
             {
                 // If the poll timer cannot be stopped, nothing is sent.
@@ -383,7 +384,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
