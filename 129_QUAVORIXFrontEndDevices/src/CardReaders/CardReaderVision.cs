@@ -370,9 +370,10 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 
 			info.WriteContinueResult = CardInfo.WriteContinue.Choose;
 
+			bool wasActive = timer.Active;
 			try {
 				// The poll timer is stopped so that PollReader does not interleave frames on the
-				// port. The finally block always restarts it.
+				// port. The finally block restarts it if it was running.
 				if(!timer.Stop()) {
 					info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
 					return;
@@ -512,7 +513,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders {
 					info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
 				}
 			} finally {
-				timer.Start();
+				if (wasActive) timer.Start();
 			}
 		}
 		bool ReadCardData(Frame frame) {
