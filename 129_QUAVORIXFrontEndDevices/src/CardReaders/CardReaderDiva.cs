@@ -151,6 +151,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void CardWrite(CardInfo info)
         {
+            bool wasActive = timer.Active;
             try
             {
                 info.WriteContinueResult = CardInfo.WriteContinue.Choose;
@@ -206,7 +207,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
