@@ -236,6 +236,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 		public void CardWrite(CardInfo info)
 		{
 			info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+			bool wasActive = timer.Active;
 			try
 			{
 				if (!timer.Stop())
@@ -362,7 +363,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 			}
 			finally
 			{
-				timer.Start();
+				if (wasActive) timer.Start();
 			}
 		}
 
