@@ -117,10 +117,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				return;
 			}
 
+			bool wasActive = timer.Active;
 			try
 			{	info.WriteContinueResult=CardInfo.WriteContinue.MustContinue;
 				// The poll timer is stopped so PollReader cannot use the DLL during the write. The
-				// finally block restarts it on every path, including the early returns.
+				// finally block restarts it, if it was running, on every path, including the early
+				// returns.
 				if (!timer.Stop())
 				{	info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
 					return;
@@ -160,7 +162,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
 			}
 			finally
-			{	timer.Start();
+			{	if (wasActive) timer.Start();
 			}
 		} 
 		#endregion
