@@ -411,9 +411,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         public void CardWrite(CardInfo info)
         {
             info.WriteContinueResult = CardInfo.WriteContinue.MustContinue;
+            bool wasActive = timer.Active;
             try
             {
-                // The timer is restarted in the finally block even on this early return.
+                // The timer is restarted in the finally block, if it was running, even on this early
+                // return.
                 if (!timer.Stop())
                 {
                     info.WriteCardResult = CardInfo.WriteResult.NoAnswer;
@@ -557,7 +559,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
