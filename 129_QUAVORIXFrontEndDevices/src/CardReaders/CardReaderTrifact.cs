@@ -202,10 +202,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             info.WriteContinueResult = SharedInterfaces.CardInfo.WriteContinue.Abort;
             if (lastCardNumber == "") { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardNotPresent; return; }
             if (lastCardNumber != info.CardID) { info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.CardIsDifferent; return; }
+            bool wasActive = timer.Active;
             try
             {
                 // Polling is stopped so its frames cannot interleave with the write exchange; it
-                // is restarted in the finally block.
+                // is restarted in the finally block if it was running.
                 if (!timer.Stop()) 
                 {
                     info.WriteCardResult = SharedInterfaces.CardInfo.WriteResult.GenericWriteError;
@@ -264,7 +265,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                timer.Start();
+                if (wasActive) timer.Start();
             }
         }
 
