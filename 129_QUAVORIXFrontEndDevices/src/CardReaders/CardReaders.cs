@@ -677,10 +677,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
     public void CardWrite(CardInfo info)
     {
       info.WriteContinueResult=CardInfo.WriteContinue.MustContinue;
+      bool wasActive=timer.Active;
       try
       {
         // Stop returning false is treated as the poll being busy. The finally block still restarts
-        // the timer.
+        // the timer if it was running.
         if(!timer.Stop())
         {
           info.WriteCardResult=CardInfo.WriteResult.GenericWriteError;
@@ -741,7 +742,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
       }
       finally
       {
-        timer.Start();
+        if(wasActive) timer.Start();
       }
     }
 
