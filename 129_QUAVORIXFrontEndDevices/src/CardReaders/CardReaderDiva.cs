@@ -136,7 +136,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 lastCardNumber = null;
                 try
                 {
-                    if (!timer.Stop())
+                    if (!timer.Stop(true))
                         return true;
 
                     Action("2", out _);
