@@ -195,7 +195,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				{
 					// If the timer cannot be stopped, a poll may be using the port, so Eject
 					// reports success instead of blocking.
-					if (!timer.Stop())
+					if (!timer.Stop(true))
 						// Timer not stopped, we cannot eject. Try again later!
 						return true;
 					// The card counts as removed only when a fresh read gets no chip card back.
