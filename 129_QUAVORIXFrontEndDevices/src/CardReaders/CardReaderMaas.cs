@@ -378,7 +378,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             {
                 // Sends commands only if the poll timer could be stopped; otherwise only the local
                 // state is reset.
-                if (timer.Stop())
+                if (timer.Stop(true))
                 {
                     try
                     {
