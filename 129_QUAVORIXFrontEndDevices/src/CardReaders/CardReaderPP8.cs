@@ -264,7 +264,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 {
                     // Serial access only happens once polling is stopped; if Stop fails, false is
                     // returned and nothing is sent.
-                    if (timer.Stop())
+                    if (timer.Stop(true))
                     {
                         if (lastCardRead != null)
                         {
