@@ -375,7 +375,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 			{
 				// The timer is stopped so the poll cannot send commands to the device during
 				// ejection.
-				timer.Stop();
+				timer.Stop(true);
 				EjectCard();
 
 				// Remove the DevicePrompt at the next removal
