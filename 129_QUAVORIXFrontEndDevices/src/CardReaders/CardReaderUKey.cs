@@ -504,7 +504,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         public bool Eject()
         {
             // If polling cannot be stopped, true is returned without touching the reader.
-            if (!timer.Stop()) return true;
+            if (!timer.Stop(true)) return true;
             try
             {
                 if (lastCardNumber == NoCard)
