@@ -564,7 +564,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             // If the timer cannot be stopped, true is returned without touching the reader, so
             // that no command runs at the same time as a poll.
-            if (!timer.Stop())
+            if (!timer.Stop(true))
                 return true;
             try
             {
