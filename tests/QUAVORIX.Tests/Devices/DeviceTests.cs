@@ -11,6 +11,7 @@ using ConcertTerminal;
 #endif
 using QUAVORIX.FrontEnd.Devices;
 using QUAVORIX.FrontEnd.Devices.Barcodes;
+using QUAVORIX.FrontEnd.Devices.CardReaders;
 using QUAVORIX.FrontEnd.Devices.SharedInterfaces;
 using QUAVORIX.Utilities;
 using Xunit;
@@ -114,6 +115,72 @@ namespace QUAVORIX.Tests
             reader.Close();
 
             Assert.Equal("8001234567897", barcode);
+        }
+
+
+        // A key as Mono hands it to a keyboard-wedge reader: the X key code (scan code plus 8) in
+        // bits 16 to 23 of lParam, the virtual key in wParam. Returns whether the reader kept it.
+        private static bool Key(IMessageFilter reader, bool down, int scancode, int virtualKey = 0)
+        {
+            Message m = Message.Create(IntPtr.Zero, down ? 0x0100 : 0x0101, new IntPtr(virtualKey),
+                new IntPtr((long)(scancode + 8) << 16 | (down ? 1L : 0xC0000001L)));
+            return reader.PreFilterMessage(ref m);
+        }
+
+        [Fact]
+        public void EpsonCardReaderKeepsASwipeFromTheTillAndFreesTheKeyboardAfterABrokenOne()
+        {
+            var reader = new CardReaderEpson(new IniValue("CARDREADER Type=EPSON"));
+            string track = null;
+            reader.CardEvent += info => track = info.Tracks[2];
+            try
+            {
+                // "}1234<": Shift and ] start track 2, Shift and , (the end marker) ends it.
+                Key(reader, true, 42); Key(reader, true, 27); Key(reader, false, 27); Key(reader, false, 42);
+                foreach (int digit in new[] { 2, 3, 4, 5 })
+                {
+                    Key(reader, true, digit); Key(reader, false, digit);
+                }
+                Key(reader, true, 42);
+                Assert.True(Key(reader, true, 51));
+                Key(reader, false, 51); Key(reader, false, 42);
+                Assert.Equal("1234", track);
+
+                // A swipe that breaks off after one digit: three seconds later the keys are the
+                // cashier's again.
+                Key(reader, true, 42); Key(reader, true, 27); Key(reader, false, 27); Key(reader, false, 42);
+                Key(reader, true, 2); Key(reader, false, 2);
+                Thread.Sleep(3100);
+                Assert.False(Key(reader, true, 30));
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
+        [Fact]
+        public void S64CardReaderReportsASwipeOnceWhenTheCashierPressesEnterAfterIt()
+        {
+            var reader = new CardReaderS64(new IniValue("CARDREADER Type=S64"));
+            var tracks = new List<string>();
+            reader.CardEvent += info => tracks.Add(info.Tracks[2]);
+            try
+            {
+                // ";1234?" and the reader's Enter, then the cashier's Enter.
+                foreach (int scancode in new[] { 39, 2, 3, 4, 5 })
+                {
+                    Key(reader, true, scancode); Key(reader, false, scancode);
+                }
+                Key(reader, true, 42); Key(reader, true, 53); Key(reader, false, 53); Key(reader, false, 42);
+                Key(reader, true, 28, 13); Key(reader, false, 28, 13);
+                Key(reader, true, 28, 13); Key(reader, false, 28, 13);
+                Assert.Equal(new[] { "1234" }, tracks);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
 #if DEVICE_TESTS
