@@ -1215,9 +1215,9 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             {
                 if(msg[i] != "")
                 {
-                    foreach (char c in msg[i].ToCharArray())
+                    foreach (byte b in Port.TextEncoder.GetBytes(msg[i]))
                     {
-                        commandData1.Add((byte)c);
+                        commandData1.Add(b);
                     }
                     commandData1.Add((byte)0x0a);
                 }
