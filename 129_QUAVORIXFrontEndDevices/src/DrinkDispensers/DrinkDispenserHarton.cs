@@ -51,11 +51,11 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
             }
             creditOperatorCode = Convert.ToInt32(param.ValueOf("CreditOperator", "-1"));
             string codeString = param.ValueOf("Code", "");
-            // Split always returns at least one element, so the length check below never fires; an
-            // empty Code fails in Convert.ToInt32 instead.
+            // Split always returns at least one element, so an empty Code is caught by its own
+            // check below.
             string[] numString = codeString.Split(',');
             codes = new int[numString.Length];
-            if (codes.Length == 0)
+            if (codes.Length == 0 || codeString.Trim().Length == 0)
             {
                 throw new ApplicationException(T("The Drink dispenser code is not defined"));
             }
