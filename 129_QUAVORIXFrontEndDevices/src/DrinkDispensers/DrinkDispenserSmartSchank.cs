@@ -179,11 +179,11 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
             public static int[] GetCodes(IniValue param)
             {
                 string codeString = param.ValueOf("Code", "");
-                // Split always returns at least one element, so the length check below never
-                // fires. An empty or non-numeric Code fails in Convert.ToInt32 instead.
+                // Split always returns at least one element, so an empty Code is caught by its
+                // own check below. A non-numeric Code fails in Convert.ToInt32.
                 string[] strings = codeString.Split(',');
                 int[] codes = new int[strings.Length];
-                if (codes.Length == 0)
+                if (codes.Length == 0 || codeString.Trim().Length == 0)
                 {
                     throw new ApplicationException(Trl.T("The Drink dispenser Code is not defined"));
                 }
