@@ -62,11 +62,11 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
             }
             sendOperatorCredit = param.ValueOf("OperatorCredit", "NO").ToUpper() == "YES";
             string codeString = param.ValueOf("Code", "");
-            // Split always returns at least one element, so an empty Code fails in Convert.ToInt32
-            // rather than at the length check.
+            // Split always returns at least one element, so an empty Code is caught by its own
+            // check.
             string[] numString = codeString.Split(',');
             codes = new int[numString.Length];
-            if (codes.Length == 0)
+            if (codes.Length == 0 || codeString.Trim().Length == 0)
             {
                 throw new ApplicationException(T("The Drink dispenser code is not defined"));
             }
