@@ -35,7 +35,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers // WMF/KEEN Systems DrinkBox
             string codeString = param.ValueOf("Code", "");
             string[] strings = codeString.Split(',');
             codes = new int[strings.Length];
-            if (codes.Length == 0)
+            if (codes.Length == 0 || codeString.Trim().Length == 0)
             {
                 throw new ApplicationException(Translation.Trl.T("The Drink dispenser code is not defined"));
             }
