@@ -876,10 +876,10 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         return false;
       }
       
-      // Rates are joined as "r1/r2/.../" using the current culture's decimal format.
+      // Rates are joined as "r1/r2/.../" in the invariant format, with '.' as the decimal point.
       for (int i = 0; i < numRates; i ++)
       {
-        headvat = headvat + vat_rates[i].ToString() + "/";
+        headvat = headvat + vat_rates[i].ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "/";
       }
 
       return SendAndCheckAnswer (out answer, numRates + bodyvat + "$p" + headvat + freeDescription, true, answTimeoutPrinting, false, "LBSETVAT", false);
@@ -1896,11 +1896,11 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
           break;
       }
       // Names and values are added only for positive amounts, so paymentNumber counts positive
-      // payments only. The value uses the current culture's number format.
+      // payments only. The value uses the invariant format, with '.' as the decimal point.
       if (amount > 0.0M)
       {
         paymentName = paymentName + description + "\r";
-        paymentValue = paymentValue + amount.ToString() + "/";
+        paymentValue = paymentValue + amount.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + "/";
         paymentNumber ++;
       }
     }
