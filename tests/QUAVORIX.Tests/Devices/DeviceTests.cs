@@ -4,7 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 #if DEVICE_TESTS
 using ConcertTerminal;
@@ -180,6 +184,76 @@ namespace QUAVORIX.Tests
             finally
             {
                 reader.Close();
+            }
+        }
+
+        [Fact]
+        public void SmartSchankCreditReturnsWhenTheDispenserStallsInItsAnswer()
+        {
+            // The dispenser answers the credit's POST with its headers and the start of the body,
+            // then sends nothing more.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var clients = new List<TcpClient>();
+            var dispenser = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = listener.AcceptTcpClient();
+                        lock (clients)
+                        {
+                            clients.Add(client);
+                        }
+                        NetworkStream stream = client.GetStream();
+                        string request = "";
+                        while (!request.Contains("\r\n\r\n"))
+                        {
+                            int b = stream.ReadByte();
+                            if (b < 0)
+                            {
+                                throw new IOException("The till closed the connection");
+                            }
+                            request += (char)b;
+                        }
+                        int bodyLength = request.Split('\n').Where(l => l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                            .Select(l => int.Parse(l.Substring(15).Trim())).FirstOrDefault();
+                        for (int i = 0; i < bodyLength; i++)
+                        {
+                            stream.ReadByte();
+                        }
+                        byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 201 Created\r\nLocation: http://127.0.0.1:" + port +
+                            "/cash/1.0/credits/1\r\nContent-Type: application/json\r\nContent-Length: 100\r\n\r\n{");
+                        stream.Write(answer, 0, answer.Length);
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener was stopped.
+                }
+            }) { IsBackground = true };
+            dispenser.Start();
+            try
+            {
+                DevManager devManager = NewDevManager();
+                var param = new IniValue(string.Format("DRINKDISPENSER Type=SMARTSCHANK Code=1 Url=http://127.0.0.1:{0}", port));
+                Assert.True(devManager.AddDrinkDispenser(ref param), param.ErrorDescription);
+                var credit = new DrinkDispenserCredit { DrinkDispenserCode = 1, DrinkDispenserArticleCode = 5, Quantity = 1 };
+
+                Task send = Task.Run(() => devManager.SendDrinkDispenserCredit(credit));
+
+                Assert.True(send.Wait(20000), "The credit was still waiting for the dispenser after 20 seconds");
+                Assert.NotNull(credit.ErrorMessage);
+            }
+            finally
+            {
+                listener.Stop();
+                lock (clients)
+                {
+                    clients.ForEach(c => c.Close());
+                }
             }
         }
 
