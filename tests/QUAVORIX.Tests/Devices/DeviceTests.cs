@@ -257,6 +257,65 @@ namespace QUAVORIX.Tests
             }
         }
 
+        [Fact]
+        public void QPayDayEndRefusedByTheServerIsShownAndTriedAgain()
+        {
+            // The QPay server reads each length-prefixed request and refuses the close.
+            string refusal = "<XML_01><ESITO>FALSE</ESITO><DESCRIZIONE_ESITO>CHIUSURA RIFIUTATA</DESCRIZIONE_ESITO></XML_01>";
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            int requests = 0;
+            var server = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (TcpClient client = listener.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            var length = new byte[4];
+                            for (int read = 0; read < 4; read += stream.Read(length, read, 4 - read)) { }
+                            int remaining = int.Parse(Encoding.ASCII.GetString(length)) - 4;
+                            var body = new byte[remaining];
+                            for (int read = 0; read < remaining; read += stream.Read(body, read, remaining - read)) { }
+                            Interlocked.Increment(ref requests);
+                            byte[] answer = Encoding.ASCII.GetBytes(string.Format("{0:0000}{1}", refusal.Length + 4, refusal));
+                            stream.Write(answer, 0, answer.Length);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener was stopped.
+                }
+            }) { IsBackground = true };
+            server.Start();
+            // The terminal keeps its counters in DeviceData below the working directory.
+            string workingDirectory = Environment.CurrentDirectory;
+            string counters = Path.Combine(Path.GetTempPath(), "qpay" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(counters);
+            try
+            {
+                Environment.CurrentDirectory = counters;
+                DevManager devManager = NewDevManager();
+                var param = new IniValue(string.Format("CREDITCARD_AUTHORIZATION Type=QPAY Server=127.0.0.1 Port={0} TerminalID=T1 Timeout=5", port));
+                Assert.True(devManager.AddCreditCard(ref param), param.ErrorDescription);
+
+                devManager.EFTEndOfDay();
+
+                Assert.Equal(3, requests);
+                Assert.Contains(messages, m => m.Contains("CHIUSURA RIFIUTATA"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingDirectory;
+                listener.Stop();
+                Directory.Delete(counters, true);
+            }
+        }
+
 #if DEVICE_TESTS
         [Fact]
         public void ConcertTerminalAuthorisesAnAmountAndRefusesOneEndingIn99()
