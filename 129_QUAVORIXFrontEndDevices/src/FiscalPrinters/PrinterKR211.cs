@@ -261,9 +261,9 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 			{
 				int receivedChecksum;
 
-				// The last two characters before ETX are the decimal checksum. A frame shorter
-				// than two characters would make Substring throw here.
-				if (!int.TryParse(answ.Substring(answ.Length - 2, 2), out receivedChecksum))
+				// The last two characters before ETX are the decimal checksum. A frame too short
+				// for the frame number, flag and checksum is refused like one without checksum.
+				if (answ.Length < 5 || !int.TryParse(answ.Substring(answ.Length - 2, 2), out receivedChecksum))
 				{
 					Trace.Trc("{0}->Unexpected answer without checksum '{1}'", fiscalPrinterName, answ);
 					return false;
