@@ -2218,6 +2218,11 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
       // is checked against 0xFF XORed with every byte before them.
       if(control) // if there control
       {
+        if (answ.Length < 2)
+        {
+          Trace.Trc("{0}->Answer without control bytes '{1}'", fiscalPrinterName, answ);
+          return false;
+        }
         byte control1 = 0xFF;
         string controlCommand="";
         string controlPrinter="";
