@@ -322,7 +322,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
         private void btnDown_Click(object sender, EventArgs e)
         {
-            if (printedAreaHeight > yOffset + (this.Height / 100) * 90)
+            if (printedAreaHeight > yOffset + (this.Height * 90 / 100))
                 yOffset += (this.Height * lineScrollPercent / (100));
             this.Invalidate();
         }
