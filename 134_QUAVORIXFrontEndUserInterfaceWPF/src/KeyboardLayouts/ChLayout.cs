@@ -1,11 +1,10 @@
 namespace QUAVORIX.FrontEnd.UserInterface.WPF.Controls.KeyboardLayouts
 {
     /// <summary>
-    /// Keeps every UsLayout key. This LayoutCode does not override the base member, so Layout still
-    /// reads "us".
+    /// Keeps every UsLayout key; only Layout reads "ch".
     /// </summary>
     public class ChLayout : UsLayout, IKeyboardLayout
     {
-        public string LayoutCode => "ch";
+        protected override string LayoutCode => "ch";
     }
 }
