@@ -307,7 +307,7 @@ namespace QUAVORIX.FrontEnd.Server.FileDistributionManager
                 return GetFileResults.ChunkTooHigh;
 
             //Prendo la chunk n° chunkNumber
-            int dataPos = ChunkSizeBytes * (chunkNumber - 1);
+            long dataPos = (long)ChunkSizeBytes * (chunkNumber - 1);
             chunkSize = storageAccess.ReadChunk(fileName, dataPos, chunkData);
 
             return GetFileResults.OK;
