@@ -43,12 +43,18 @@ namespace QUAVORIX.Admin.Server
 
         public string GetPublicKey()
         {
-            return CryptoServiceProvider.ExportParameters(false).ToStringXML();
+            using (var rsa = CryptoServiceProvider)
+            {
+                return rsa.ExportParameters(false).ToStringXML();
+            }
         }
 
         public string GetPrivateKey()
         {
-            return CryptoServiceProvider.ExportParameters(true).ToStringXML();
+            using (var rsa = CryptoServiceProvider)
+            {
+                return rsa.ExportParameters(true).ToStringXML();
+            }
         }
 
         /// <summary>
