@@ -238,5 +238,61 @@ namespace QUAVORIX.Tests
 				Central("DELETE FROM shared_counters WHERE id = " + id + " RETURNING 1");
 			}
 		}
+	
+
+		/// <summary>
+		/// A till without a P2P address (no P2P network configured) logs only its IP addresses in
+		/// its configuration log; the server keeps them as the till's addresses.
+		/// </summary>
+		[Fact]
+		public void ConfigurationLogWithoutP2PAddressKeepsTheTillsIPAddresses()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			bool hadConfiguration = Central("SELECT till_id FROM ad_till_configurations WHERE till_id = 2").Count > 0;
+			var log = new QUAVORIX.Utilities.XmlConfigurationLog();
+			log.LogConfigurationLine("1.System", "IP Address", "192.0.2.17");
+			try
+			{
+				server.SaveConfigurationLog(dbAlias, 2, "1.0", log.CloseAndGetArray(), DateTime.Now);
+				Assert.Equal("192.0.2.17", Convert.ToString(Assert.Single(Central("SELECT ip_address FROM ad_till_ip_addresses WHERE till_id = 2"))[0]));
+			}
+			finally
+			{
+				Central("DELETE FROM ad_till_ip_addresses WHERE till_id = 2 RETURNING 1");
+				if (!hadConfiguration)
+					Central("DELETE FROM ad_till_configurations WHERE till_id = 2 RETURNING 1");
+			}
+		}
+
+		/// <summary>
+		/// A subsidy's time slot may run over midnight (22:00 to 06:00): a passage at noon is not
+		/// in it.
+		/// </summary>
+		[Fact]
+		public void SubsidyTimeSlotOverMidnightLeavesOutAPassageAtNoon()
+		{
+			IFrontEndDbAccess server = Connect(_server.RemotingConnection, out _, out string dbAlias);
+			int id = 900000 + new Random().Next(10000);
+			string cardNum = "SUB" + id;
+			DateTime day = DateTime.Today.AddDays(-1);
+			Central("INSERT INTO transactions (id, till_id, shop_id, operator_id, trans_num, trans_date, bookkeeping_date, card_num) VALUES (" + id + ", 1, 1, 1, " + id +
+				", '" + day.AddHours(12).ToString("yyyy-MM-dd HH:mm:ss") + "', '" + day.ToString("yyyy-MM-dd") + "', '" + cardNum + "') RETURNING 1");
+			Central("INSERT INTO trans_subsidies (transaction_id, subsidy_id, subsidy_amount, num_subsidies) VALUES (" + id + ", " + id + ", 2.5, 1) RETURNING 1");
+			try
+			{
+				int passages = 0;
+				decimal amount = 0;
+				server.GetSubsidyPassagesSpentInTimeSlot2(dbAlias, id, cardNum, day, day, 11 * 3600, 3600, ref passages, ref amount);
+				Assert.Equal(1, passages);
+				server.GetSubsidyPassagesSpentInTimeSlot2(dbAlias, id, cardNum, day, day, 22 * 3600, 6 * 3600, ref passages, ref amount);
+				Assert.Equal(0, passages);
+				Assert.Equal(0m, amount);
+			}
+			finally
+			{
+				Central("DELETE FROM trans_subsidies WHERE transaction_id = " + id + " RETURNING 1");
+				Central("DELETE FROM transactions WHERE id = " + id + " RETURNING 1");
+			}
+		}
 	}
 }
