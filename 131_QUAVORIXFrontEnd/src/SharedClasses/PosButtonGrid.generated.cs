@@ -211,6 +211,7 @@ public class PosButtonGrid : Panel, IPosButtonGrid
                 if (buttons[num5] != null && !buttons[num5].Visible)
                 {
                     this.Controls.Remove(buttons[num5]);
+                    buttons[num5].Dispose();
                     buttons[num5] = null;
                 }
             }
