@@ -16,7 +16,7 @@ namespace QUAVORIX.FrontEnd.Devices.Pagers {
 		SerialPort pagerSerialPort;
 
 		public DiscoverSystemsPager(DevManager owner, IniValue param) {
-			string portParam = param.ValueOf("Port", null);
+			string portParam = param.ValueOf("Port", "");
 
 			// Only COM ports are accepted, case-insensitively. Any other port string throws.
 			if(portParam.ToUpper().StartsWith("COM")) {
