@@ -18,7 +18,7 @@ namespace QUAVORIX.FrontEnd.Devices.Pagers {
 		SerialPort pagerSerialPort;
 
 		public LRSPager(DevManager owner, IniValue param) {
-			string portParam = param.ValueOf("Port", null);
+			string portParam = param.ValueOf("Port", "");
 
 			// Only COM ports are accepted, case-insensitively. Any other port string throws and no
 			// device is created.
