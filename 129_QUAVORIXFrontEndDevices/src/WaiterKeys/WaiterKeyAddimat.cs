@@ -73,9 +73,9 @@ public class WaiterKeyAddimat : IWaiterKeyReader
                 }
                 else
                 {
-                    // A timeout clears what was gathered so far but the loop keeps waiting for
-                    // ETX.
+                    // A timeout drops what was gathered so far and ends the frame.
                     data = "";
+                    break;
                 }
             } while (b != 3);
         return data.Length > 0;
