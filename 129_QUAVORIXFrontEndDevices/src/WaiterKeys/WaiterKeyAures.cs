@@ -84,9 +84,14 @@ namespace QUAVORIX.FrontEnd.Devices.WaiterKeys
 				data = "";
 				do
 				{
-					// A read that times out leaves chr unchanged, so the loop keeps waiting until
-					// a CR arrives.
-					if (port.Read(out chr, 100) && chr != '\r')
+					// A read that times out drops the frame; otherwise the loop runs until a CR
+					// arrives.
+					if (!port.Read(out chr, 100))
+					{
+						data = null;
+						return false;
+					}
+					if (chr != '\r')
 					{
 						data += chr;
 					}
