@@ -75,6 +75,7 @@ public class WaiterKeyWMF : IWaiterKeyReader
                 else
                 {
                     data = "";
+                    break;
                 }
             } while (b != 4);
         return data.Length > 0;
