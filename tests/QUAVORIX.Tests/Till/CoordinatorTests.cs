@@ -327,6 +327,20 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
+		/// A GS1 barcode whose serial number (AI 21) fills its 20 characters and ends with a separator
+		/// sells the article of its GTIN.
+		/// </summary>
+		[Fact]
+		public void GS1BarcodeEndingInASeparatorSellsItsGTIN()
+		{
+			LogIn();
+			Assert.True(Till.Reconfigure(Article(904, "Salad", 2, 1, "NULL", "4.50", "08001234567941")));
+			Till.Scan("0108001234567941" + "21" + "SN000000000000000001" + "#");
+			_fixture.WaitFor(() => Till.SaleStarted() && Till.Lines.Contains("1 Salad") ? "" : null, "Salad scanned");
+			PayCash();
+		}
+
+		/// <summary>
 		/// Pays the sale in cash; its number once the till is free again (after a sale it may say that
 		/// the licence is not valid and block for a while).
 		/// </summary>
