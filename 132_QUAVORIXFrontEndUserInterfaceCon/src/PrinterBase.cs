@@ -553,7 +553,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                             x = FontAWidth * GetAttributeInt(attributes, "col", CharsPerLine);
                             // A column past the line's right edge, rounded to one decimal, is
                             // clamped to the full line width.
-                            if (Math.Round(x, 1) > Math.Round(CharsPerLine * FontAWidth * WidthFactor, 1)) x = PixelsPerLine;
+                            if (Math.Round(x, 1) > Math.Round(CharsPerLine * FontAWidth, 1)) x = PixelsPerLine;
 
                             x -= GetCharsWidth(text);
                             SetPosition(x);
