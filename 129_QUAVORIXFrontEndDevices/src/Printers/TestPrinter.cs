@@ -56,6 +56,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 		protected override void CutReceipt()
 		{
 			outputBuffer.Append("\n---->8---->8--- Cut Here --->8---->8----\n\n");
+			CursorPosition = 0;
 		}
 
 		protected override void StartDocument()
