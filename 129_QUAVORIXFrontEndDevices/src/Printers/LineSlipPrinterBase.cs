@@ -919,9 +919,12 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
         protected override void PageSetup(NameValueCollection attributes)
         {
-            // A missing or non-numeric attribute sets the value to 0, which replaces the
-            // configured default for later ejects.
-            Int32.TryParse(attributes["SleepBeforeEject"], out sleepBeforeEject);
+            // A missing or non-numeric attribute keeps the current delay.
+            int pageSleep;
+            if (Int32.TryParse(attributes["SleepBeforeEject"], out pageSleep))
+            {
+                sleepBeforeEject = pageSleep;
+            }
         }
 
         /// <summary>
@@ -1012,9 +1015,12 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
         protected override void PageSetup(NameValueCollection attributes)
         {
-            // A missing or non-numeric attribute sets the value to 0, which replaces the
-            // configured default for later ejects.
-            Int32.TryParse(attributes["SleepBeforeEject"], out sleepBeforeEject);
+            // A missing or non-numeric attribute keeps the current delay.
+            int pageSleep;
+            if (Int32.TryParse(attributes["SleepBeforeEject"], out pageSleep))
+            {
+                sleepBeforeEject = pageSleep;
+            }
         }
 
         /// <summary>
