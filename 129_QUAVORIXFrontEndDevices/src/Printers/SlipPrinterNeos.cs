@@ -50,10 +50,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             reverseOnSlip = new byte[] { 0x1D, 0x42, 0x01 };
             reverseOffSlip = new byte[] { 0x1D, 0x42, 0x00 };
 
-            // These read reverseOff and reverseOn as the base class holds them when this runs;
-            // this constructor never sets those two fields.
-            printBlackSlip = reverseOff;
-            printRedSlip = reverseOn;
+            printBlackSlip = reverseOffSlip;
+            printRedSlip = reverseOnSlip;
 
             paperEndStatus.cmdSequence = new byte[] { 0x1B, 0x76 };
             paperEndStatus.cmdBytesAnswer = 1;
