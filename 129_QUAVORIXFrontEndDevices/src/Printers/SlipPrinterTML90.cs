@@ -46,8 +46,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             reverseOnSlip = new byte[] { 0x1D, 0x42, 0x01 };
             reverseOffSlip = new byte[] { 0x1D, 0x42, 0x00 };
 
-            printBlackSlip = reverseOff;
-            printRedSlip = reverseOn;
+            printBlackSlip = reverseOffSlip;
+            printRedSlip = reverseOnSlip;
 
             paperEndStatus.cmdSequence = new byte[] { 0x10, 0x04, 0x05 };
             paperEndStatus.cmdBytesAnswer = 1;
