@@ -44,8 +44,8 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
             fontBWidthSlip = 11;
             charsPerLineSlip = 32;
             doubleWidthSlip = new byte[] { 0x1D, 0x21, 0x10 };
-            doubleHeightSlip = new byte[] { 0x1D, 0x21, 0x00 };
-            quadrupleSizeSlip = new byte[] { 0x1D, 0x21, 0x10 };
+            doubleHeightSlip = new byte[] { 0x1D, 0x21, 0x01 };
+            quadrupleSizeSlip = new byte[] { 0x1D, 0x21, 0x11 };
             normalSizeSlip = new byte[] { 0x1D, 0x21, 0x00 };
             reverseOnSlip = new byte[] { 0x1D, 0x42, 0x01 };
             reverseOffSlip = new byte[] { 0x1D, 0x42, 0x00 };
