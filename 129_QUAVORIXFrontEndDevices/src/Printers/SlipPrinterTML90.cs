@@ -106,18 +106,9 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 {
                     foreach (MemoryStream ms in pagesBuffer)
                     {
-                        // Every part is sent once here. The buffer is then split again with
-                        // different limits, and those parts are sent around the cut.
-                        List<byte[]> bufParts = SplitBuffer(ms, linesPerPage, linesPerPage);
-
-                        for (int i = 0; i < bufParts.Count; i++)
-                        {
-                            SendCommand(bufParts[i]);
-                        }
-
-                        // SplitBuffer pads the list to at least cutterLines parts, so the loop
-                        // below stays within it.
-                        bufParts = SplitBuffer(ms, cutterLines, linesPerPage - 1);
+                        // The parts are sent around the cut. SplitBuffer pads the list to at
+                        // least cutterLines parts, so the loop below stays within it.
+                        List<byte[]> bufParts = SplitBuffer(ms, cutterLines, linesPerPage - 1);
 
                         for (int i = 0; i < cutterLines; i++)
                         {
