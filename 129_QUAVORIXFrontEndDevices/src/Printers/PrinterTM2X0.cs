@@ -270,7 +270,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 else if (type.ToUpper() == "CODE128")
                 {
                     // Print Barcode CODE128B 
-                    cmd = new byte[] { 29, 107, 73, (byte)(barcode.Length + 2), 123, 65 };
+                    cmd = new byte[] { 29, 107, 73, (byte)(barcode.Length + 2), 123, 66 };
                     WriteCommand(cmd);
                     byte[] ba = GetBytes(barcode);
                     WriteCommand(ba);
