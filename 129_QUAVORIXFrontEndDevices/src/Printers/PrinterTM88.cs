@@ -202,9 +202,9 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 if ((b.Width % 8) != 0 || (b.Height % 8) != 0 || b.Width > 512)
                 {
                     // Rounds up to the next multiple of 8: a width of 203 becomes 208. An already
-                    // aligned side grows by 8, and the result is capped at 512.
-                    int nw = Math.Min(512, b.Width + 8 - (b.Width % 8));
-                    int nh = Math.Min(512, b.Height + 8 - (b.Height % 8));
+                    // aligned side keeps its size, and the result is capped at 512.
+                    int nw = Math.Min(512, (b.Width + 7) / 8 * 8);
+                    int nh = Math.Min(512, (b.Height + 7) / 8 * 8);
                     Bitmap nb = new Bitmap(nw, nh);
                     using (Graphics g = Graphics.FromImage(nb))
                     {
