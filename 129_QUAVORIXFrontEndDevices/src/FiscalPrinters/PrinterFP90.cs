@@ -733,8 +733,8 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                 {
                     // Pads each side to the next multiple of 8 and caps it at 512. For 100x50 this
                     // gives 104x56.
-                    int w = Math.Min( 512, original.Width + 8 - original.Width % 8 );
-                    int h = Math.Min( 512, original.Height + 8 - original.Height % 8 );
+                    int w = Math.Min( 512, ( original.Width + 7 ) / 8 * 8 );
+                    int h = Math.Min( 512, ( original.Height + 7 ) / 8 * 8 );
                     Bitmap res = new( w, h );
                     using( Graphics g = Graphics.FromImage( res ) )
                     {
@@ -813,8 +813,8 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                 Bitmap original = bitmaps[ i ];
                 if( original.Width % 8 != 0 || original.Height % 8 != 0 || original.Width > 512 )
                 {
-                    int w = Math.Min( 512, original.Width + 8 - original.Width % 8 );
-                    int h = Math.Min( 512, original.Height + 8 - original.Height % 8 );
+                    int w = Math.Min( 512, ( original.Width + 7 ) / 8 * 8 );
+                    int h = Math.Min( 512, ( original.Height + 7 ) / 8 * 8 );
                     Bitmap res = new( w, h );
                     using( Graphics g = Graphics.FromImage( res ) )
                     {
