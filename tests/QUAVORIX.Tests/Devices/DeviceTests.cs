@@ -81,6 +81,25 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void TestPrinterClampsAWideRightTabPastTheLineToTheRightEdge()
+        {
+            DevManager devManager = NewDevManager();
+            var param = new IniValue("PRINTER Type=TEST");
+            Assert.True(devManager.AddPrinter(ref param));
+            DateTime start = DateTime.Now.AddSeconds(-2);
+
+            // The TEST printer has 40 columns; a wide TOTAL is 10 columns, so it ends at column 40.
+            devManager.Printer.PrintSyncronous("<HTML><WIDE><RTAB col=\"50\">TOTAL</RTAB></WIDE><BR></HTML>");
+
+            FileInfo file = new DirectoryInfo(Path.GetTempPath()).GetFiles("posprinter*.txt")
+                .Where(f => f.LastWriteTime >= start).OrderByDescending(f => f.LastWriteTime).First();
+            string[] lines = File.ReadAllLines(file.FullName);
+            file.Delete();
+            string total = lines.First(l => l.Contains("TOTAL"));
+            Assert.Equal(30, total.IndexOf("TOTAL"));
+        }
+
+        [Fact]
         public void TestDrawerOpensAndReportsItsState()
         {
             DevManager devManager = NewDevManager();
