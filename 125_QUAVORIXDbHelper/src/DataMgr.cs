@@ -787,7 +787,6 @@ namespace QUAVORIX.DbHelper
 			var instance = new T();
 			string tableName = instance.GetTableName().ToLower();
 			RecordReader<T> recReader = GetRecordReader<T>("SELECT * FROM " + tableName, sourceDb);
-			bool transactionOpen = false;
 			try
 			{
 
@@ -871,7 +870,6 @@ namespace QUAVORIX.DbHelper
 
 
 				destinationDb.BeginTransaction();
-				transactionOpen = true;
 
 				int copiedRows = 0;
 				T rec;
@@ -886,13 +884,12 @@ namespace QUAVORIX.DbHelper
 
 				} while (rec != null);
 				destinationDb.Commit();
-				transactionOpen = false;
 				return copiedRows;
 
 			}
 			catch (Exception ex)
 			{
-				if (transactionOpen)
+				if (destinationDb.IsOpenTransaction())
 				{
 					destinationDb.Rollback();
 				}

@@ -165,12 +165,12 @@ namespace QUAVORIX.DbHelper
                     // TO_CHAR with a dd.mm.yyyy format becomes DBO.DATE_TOCHAR(expr,flag). The
                     // flag is 1 when the text between the comma and ')' exceeds 10 characters,
                     // else 0.
-                    int tc = 0;
-                    while((ip=sql.IndexOf(@"TO_CHAR(", tc, StringComparison.Ordinal))>0 && sql.IndexOf("dd.mm.yyyy", ip, StringComparison.Ordinal)>0)
+                    int tc = 0, fmt;
+                    while((ip=sql.IndexOf(@"TO_CHAR(", tc, StringComparison.Ordinal))>0 && (fmt=sql.IndexOf("dd.mm.yyyy", ip, StringComparison.Ordinal))>0)
                     {
                         int c = sql.IndexOf(@",", ip, StringComparison.Ordinal);
                         int e = sql.IndexOf(@")", c, StringComparison.Ordinal);
-                        if (sql.IndexOf("dd.mm.yyyy", ip, StringComparison.Ordinal) > e)
+                        if (fmt > e)
                         {
                             tc = ip + 8;
                             continue;

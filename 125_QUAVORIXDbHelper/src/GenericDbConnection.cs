@@ -79,23 +79,13 @@ namespace QUAVORIX.DbHelper
 		/// </summary>
 		public int SelectNextval(string tableName)
 		{
-			var trans = BeginTransaction();
-			int result;
-			try
+			// Dispose rolls back the transaction when the select fails.
+			using (var trans = BeginTransaction())
 			{
-				result = SelectNextval(trans, tableName);
+				int result = SelectNextval(trans, tableName);
 				trans.Commit();
+				return result;
 			}
-			catch
-			{
-				trans?.iTransaction?.Rollback();
-				throw;
-			}
-			finally
-			{
-				trans?.iTransaction?.Dispose();
-			}
-			return result;
 		}
 
 		/// <summary>

@@ -209,8 +209,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						transDate = new DateTime(2009, 1, 1).AddDays(days);
 						transNum = Convert.ToInt32(barcode.Substring(0, 5));
 						// For this till's own transactions, the stored file supplies the
-						// bookkeeping date and the exact transaction date. The method returns here
-						// without the list.
+						// bookkeeping date and the exact transaction date. The today check below
+						// follows, without the list.
 						if (tillId == DB.Till.ID)
 						{
 							string trsName = DB.FindTransaction(transNum, Training, 30, 0, transDate, true, DateTime.MinValue);
@@ -224,12 +224,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							// If the file cannot be deserialized, transDate keeps the value
 							// decoded from the barcode.
 							transDate = trs?.GetTransDate(this) ?? transDate;
-							if (!previousDaysList && systransDate.Date != this.BookkeepingDate.Date)
-							{
-								MsgError(Trl.T("You don't have the permission to resume this transaction:\nit was not made today"), Int32.MaxValue);
-								return false;
-							}
-							return true;
 						}
 						else if(getP2PTransactions)
 						{

@@ -866,17 +866,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return false;
             XmlStringWriter writer = new XmlStringWriter();
             ShopDrawerContent content;
-            lock (drawerContent)
-            {
-                if (!drawerContent.TryGetValue(operatorId, out content))
-                    return false;
-            }
             writer.WriteStartElement("shop-drawer-content-operator");
             writer.WriteElement("operator-id", operatorId);
             // Locked on the dictionary, the same object UpdateRemoteDrawerContent locks, so a
             // remote update does not interleave with the counters being read.
             lock (drawerContent)
             {
+                if (!drawerContent.TryGetValue(operatorId, out content))
+                    return false;
                 writer.WriteElement("global-cash-warning", content.WarningGlobalCash);
                 writer.WriteElement("cash-amount", content.CashCounter);
                 writer.WriteElement("cash-warning", content.WarningAmountCash);

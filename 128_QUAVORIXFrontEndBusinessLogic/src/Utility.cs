@@ -104,10 +104,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                             catch (System.Exception)
                             {
-                                if (stream != null)
-                                    stream.Close();
-                                if (sr != null)
-                                    sr.Close();
                                 Trace.Trc("EXCEPTION reading template {0} from plugin {1}", resourceName, plugin.FriendlyName);
                             }
                             finally

@@ -824,7 +824,6 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
             T sample = new T();
             string tableName = sample.GetTableName ().ToLower ();
             RecordReader<T> reader = GetRecordReader<T>("SELECT * FROM " + tableName, sourceDb);
-            bool transactionOpen = false;
             try
             {
                 StringBuilder sb = new StringBuilder();
@@ -885,7 +884,6 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                 sb.Append("\n)");
                 ExecuteSql(destinationDb, sb.ToString());
                 destinationDb.BeginTransaction();
-                transactionOpen = true;
                 int count = 0;
                 T t;
                 do
@@ -899,12 +897,11 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                 }
                 while (t != null);
                 destinationDb.Commit();
-                transactionOpen = false;
                 return count;
             }
             catch (Exception ec)
             {
-                if (transactionOpen)
+                if (destinationDb.IsOpenTransaction())
                     destinationDb.Rollback();
                 if (!disableTrace) Trace.LogException(ec, false);
                 throw;

@@ -396,13 +396,13 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 int bcLen = barcode.Length;
                 // The length counts characters, not encoded bytes. The stored length adds three
                 // fixed bytes and is sent low byte first.
-                byte p1 = (byte)(bcLen % 256);
-                byte p2 = (byte)(bcLen / 256);
+                byte p1 = (byte)((bcLen + 3) % 256);
+                byte p2 = (byte)((bcLen + 3) / 256);
 
                 // Select Center justification
                 byte[] cmd = new byte[] { 27, 97, 1 };
                 WriteCommand(cmd);
-                List<byte> cmds = new List<byte>(new byte[] { 29, 40, 107, (byte)((bcLen + 3) % 256), (byte)((bcLen + 3) / 256), 48, 80, 48 });
+                List<byte> cmds = new List<byte>(new byte[] { 29, 40, 107, p1, p2, 48, 80, 48 });
                 cmds.AddRange(GetBytes(barcode));
                 WriteCommand(cmds.ToArray());
                 cmd = new byte[] { 29, 40, 107, 3, 0, 48, 65, cols };
