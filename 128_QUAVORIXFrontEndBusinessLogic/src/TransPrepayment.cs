@@ -49,12 +49,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     noPaymentVoucherAmount = VoucherAmount;
                     noPaymentBonusAmount = GetBonusAmount(bl);
 
-                    var payments = new List<TransItem>();
+                    // GetItems returns a new list, so deleting from the prepayment does not disturb the loop.
                     foreach (TransItem ti in GetItems(typeof(TransPayment)))
-                    {
-                        payments.Add(ti);
-                    }
-                    foreach (TransItem ti in payments)
                     {
                         // Owner is cleared before deletion so the payment is detached from this
                         // prepayment when DeleteItem runs.

@@ -278,16 +278,16 @@ namespace QUAVORIX.FrontEnd.Server
                         }
 
                         //Insert or update the result shift
-                        if (shift != null && shift.ID > 0)
-                        {
-                            cmd.UpdateRecord(shift, true, true);
-                        }
-                        else if (shift != null)
-                        {
-                            cmd.InsertRecord(shift, true, true);
-                        }
                         if (shift != null)
                         {
+                            if (shift.ID > 0)
+                            {
+                                cmd.UpdateRecord(shift, true, true);
+                            }
+                            else
+                            {
+                                cmd.InsertRecord(shift, true, true);
+                            }
                             UpdateDrawerCountData(cmd, shift);
                         }
                     }

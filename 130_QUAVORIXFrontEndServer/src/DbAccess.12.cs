@@ -668,7 +668,6 @@ namespace QUAVORIX.FrontEnd.Server
                         dbVersion = (string)ExecuteScalar(dbAlias, "SELECT version FROM product_component_version WHERE product LIKE 'Oracle Database%'");
                         break;
                 }
-                _dbServerVersion = dbVersion;
                 _dbServerVersions[dbAlias] = dbVersion;
             }
             return dbVersion;

@@ -64,7 +64,6 @@ namespace QUAVORIX.FrontEnd.Server
         protected int runningThreads;
 
         protected CardBalanceUpdater cardBalanceUpdater;
-        private string _dbServerVersion;
         private MailServerData mailServer;
         private FileSystemWatcher _userTablesWatcher;
         

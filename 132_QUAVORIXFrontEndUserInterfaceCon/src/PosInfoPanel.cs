@@ -161,10 +161,6 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         private Bitmap bufferedImage = null;
         private Bitmap bufferedImageBackground = null;
         private bool disposed = false;
-        /// <summary>
-        /// Starts at -1 so the first page is always composed.
-        /// </summary>
-        private int lastLineIndex = -1;
         private bool _drawInvalid = false;
         private bool _drawFocusRectangle = false;
 
@@ -1168,13 +1164,10 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     // Otherwise the whole text is drawn with no timer.
                     if (DisplayText != null && _numLinesDisplayable < DisplayText.Length)
                     {
+                        text = "";
+                        for (int index = currentLineIndex; index < DisplayText.Length && index - currentLineIndex < _numLinesDisplayable; index++)
                         {
-                            text = "";
-                            for (int index = currentLineIndex; index < DisplayText.Length && index - currentLineIndex < _numLinesDisplayable; index++)
-                            {
-                                text += DisplayText[index] + "\n";
-                            }
-                            lastLineIndex = currentLineIndex;
+                            text += DisplayText[index] + "\n";
                         }
 
                         if (_refreshTimer == null)
@@ -2064,16 +2057,23 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             {
                 return TitleFont;
             }
-            // The font is created once per family, size and style and reused. It keeps the title
-            // font's size and style and takes only the family from the skin.
-            string key = skin.TitleFontName + "|" + TitleFont.Size + "|" + TitleFont.Style;
-            if (skinnedTitleFont == null || skinnedTitleFontKey != key)
+            return GetCachedFont(ref skinnedTitleFont, ref skinnedTitleFontKey, skin.TitleFontName, TitleFont);
+        }
+
+        /// <summary>
+        /// The font is created once per family, size and style and reused. It keeps the given
+        /// font's size and style and takes only the family from the skin.
+        /// </summary>
+        private static Font GetCachedFont(ref Font cache, ref string cacheKey, string fontName, Font template)
+        {
+            string key = fontName + "|" + template.Size + "|" + template.Style;
+            if (cache == null || cacheKey != key)
             {
-                skinnedTitleFont?.Dispose();
-                skinnedTitleFont = FontEx.Create(skin.TitleFontName, TitleFont.Size, TitleFont.Style);
-                skinnedTitleFontKey = key;
+                cache?.Dispose();
+                cache = FontEx.Create(fontName, template.Size, template.Style);
+                cacheKey = key;
             }
-            return skinnedTitleFont;
+            return cache;
         }
 
         private Color GetSkinnedTitleBackColor()
@@ -2100,16 +2100,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             {
                 return base.Font;
             }
-            // Same as the title font: created once and reused, with only the family taken from the
-            // skin.
-            string key = skin.ContentFontName + "|" + base.Font.Size + "|" + base.Font.Style;
-            if (skinnedContentFont == null || skinnedContentFontKey != key)
-            {
-                skinnedContentFont?.Dispose();
-                skinnedContentFont = FontEx.Create(skin.ContentFontName, base.Font.Size, base.Font.Style);
-                skinnedContentFontKey = key;
-            }
-            return skinnedContentFont;
+            return GetCachedFont(ref skinnedContentFont, ref skinnedContentFontKey, skin.ContentFontName, base.Font);
         }
 
         private Color GetSkinnedBackColor()

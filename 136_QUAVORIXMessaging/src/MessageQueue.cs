@@ -77,10 +77,9 @@ namespace QUAVORIX.Messaging
                 // Sequence numbers follow the order of Enqueue calls and are assigned under the
                 // lock, so no two messages in this queue share one.
                 message.Sequence = SequenceCounter++;
-                // The message is appended and the list is sorted, so Dequeue returns the highest
+                // The message is inserted at its sorted place, so Dequeue returns the highest
                 // Priority first and, for equal Priority, messages in the order they were added.
-                queueElements.Add(message);
-                queueElements.Sort();
+                queueElements.Insert(~queueElements.BinarySearch(message), message);
             }
         }
 

@@ -230,9 +230,6 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                     Trace.Trc("Duplicated record while invoking server.InsertRecordCheckDuplicated. Deleting file {0} from {1}.",
                                             Path.GetFileName(fileFullName),
                                             Path.GetDirectoryName(fileFullName));
-                                    File.Delete(fileFullName);
-                                    hasBeenRecorded = true;
-                                    break;
                                 }
                             }
                             hasBeenRecorded = true;
