@@ -239,7 +239,7 @@ namespace QUAVORIX.Promotion.Interop
                 items.Sort((TmpPromoItem i1, TmpPromoItem i2) =>
                 {
                     decimal result = 0;
-                    if (Math.Abs(i1.QuantityAvailable) > 0)
+                    if (Math.Abs(i1.QuantityAvailable) > 0 && Math.Abs(i2.QuantityAvailable) > 0)
                     {
                         result = Math.Abs(i1.PreviousPromosAmount) - Math.Abs(i2.PreviousPromosAmount);
                     }
@@ -384,11 +384,15 @@ namespace QUAVORIX.Promotion.Interop
                 }
             }
 
-            // If the minimum is not reached, the whole list is cleared, including items added
-            // before this call.
+            // If the minimum is not reached, only the items added by this call are removed
+            // again.
             if (Math.Round(totalQuantity) < groupFromQuantity)
             {
-                promotedItems.Clear();
+                for (int k = initialPromotedItemsCount; k < promotedItems.Count; k++)
+                {
+                    promotedItems[k].PromotionQuantity = 0;
+                }
+                promotedItems.RemoveRange(initialPromotedItemsCount, promotedItems.Count - initialPromotedItemsCount);
                 totalQuantity = default(decimal);
             }
 
@@ -464,7 +468,7 @@ namespace QUAVORIX.Promotion.Interop
                         if (target.UseWeight)
                         {
                             // A weighted target is fully consumed against a unit-counted source.
-                            target.QuantityUsed += Util.Round(target.QuantityAvailable * target.ItemFactor, 0.001m);
+                            target.QuantityUsed += Util.Round(Math.Abs(target.QuantityAvailable), 0.001m);
 
                             break;
                         }
