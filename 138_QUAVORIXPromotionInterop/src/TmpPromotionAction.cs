@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using QUAVORIX.Core.DataClasses;
 using QUAVORIX.Core.Debug;
+using QUAVORIX.Utilities;
 
 namespace QUAVORIX.Promotion.Interop
 {
@@ -67,7 +68,7 @@ namespace QUAVORIX.Promotion.Interop
                         var unitDiscount = amount / (this.Discount.Quantity);
                         unitDiscount = _adapter.Round(unitDiscount);       // E' necessario arrotondare il valore di unitDiscount per evitare che dopo la moltiplicazione Discount+TotalPrice non corrisponda al CalculatedTotalPrice, creando una discrepanza tra il valore calcolato ed il valore del messaggio. This impact how the discount is calculated everywhere
                         if (Math.Abs(unitDiscount * this.Discount.Quantity) > this.Discount.MaxDiscount)
-                                unitDiscount = this.Discount.MaxDiscount * Math.Sign(unitDiscount);
+                                unitDiscount = Util.Round(this.Discount.MaxDiscount / Math.Abs(this.Discount.Quantity), _adapter.GetRoundFactor(), Util.RoundingMethod.Down) * Math.Sign(unitDiscount);
 
                         this.Discount.UnitDiscount = unitDiscount;
 
