@@ -124,7 +124,12 @@ namespace QUAVORIX.SharedData.DbData
 
         public void RemoveTable(DbDataTable table)
         {
-            childTables.Remove(table);
+            var index = childTables.IndexOf(table);
+            if (index < 0)
+                return;
+            childTables.RemoveAt(index);
+            if (index < originalChildTables.Count)
+                originalChildTables.RemoveAt(index);
         }
 
         public void AddOrReplaceTable(DbDataTable table)
@@ -133,9 +138,8 @@ namespace QUAVORIX.SharedData.DbData
                 if (childTables[i].DbTableName == table.DbTableName)
                 {
                     childTables[i] = table;
-                    // The original slot gets the same instance, not a copy, so later edits are
-                    // seen by both and Undo cannot revert them.
-                    originalChildTables[i] = table;
+                    // The original slot gets a snapshot copy, so Undo can revert later edits.
+                    originalChildTables[i] = table.Copy(true, false);
                     return;
                 }
             AddTable(table);
