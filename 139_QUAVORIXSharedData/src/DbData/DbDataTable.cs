@@ -78,7 +78,7 @@ namespace QUAVORIX.SharedData.DbData
             // this record's id. The key is "<TABLENAME>_<masterRecordId>", e.g. "ROWS_12".
             bool CanNotifyDataModified(int id)
             {
-                var key = $"{dbTableName.ToUpper()}_{(masterRecordId ?? 0)}";
+                var key = $"{dbTableName?.ToUpper()}_{(masterRecordId ?? 0)}";
                 return ignoreChildTableIds == null || masterRecordId == null ||
                        !ignoreChildTableIds.ContainsKey(key) || !ignoreChildTableIds[key].Contains(id);
             }
