@@ -44,7 +44,7 @@ namespace QUAVORIX.SqlScriptBuilder
                     if ((uline == "") || uline.StartsWith("SET") || uline.StartsWith("SHOW") || uline.StartsWith("SPOOL")) continue;
                     if (uline.StartsWith("/*"))
                     {   // MULTI LINE COMMENT
-                        string theComment = line;
+                        string theComment = line + "\n";
                         while (!line.Contains("*/"))
                         {
                             line = r.ReadLine();
@@ -628,7 +628,7 @@ namespace QUAVORIX.SqlScriptBuilder
         {
             var stmt = new List<string>();
 
-            var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var words = line.ToUpper().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             // procedure, function and triggers are multiline and ends with "/"
             bool multiline = Array.IndexOf(words, "PROCEDURE") > 0 || Array.IndexOf(words, "FUNCTION") > 0 ||
                           Array.IndexOf(words, "TRIGGER") > 0 || Array.IndexOf(words, "DECLARE") == 0;
@@ -666,8 +666,10 @@ namespace QUAVORIX.SqlScriptBuilder
         /// </summary>
         public void CreateXmlFile(string fileName)
         {
-            // The writer is closed only on success. An exception leaves the file open.
+            // The writer is closed both on success and when an exception occurs.
             var w = new XmlTextWriter(fileName, Encoding.GetEncoding(1252));
+            try
+            {
             w.Formatting = Formatting.Indented;
             w.Indentation = 2;
             w.WriteStartElement("database");
@@ -830,7 +832,7 @@ namespace QUAVORIX.SqlScriptBuilder
                                 {
                                     // Written both as an XML comment and as a comment element, so
                                     // it can be read and also parsed.
-                                    w.WriteComment(cl.Comment);
+                                    w.WriteComment(Regex.Replace(cl.Comment, "-(?=-|$)", "- "));
                                     w.WriteStartElement("comment");
                                     w.WriteString(cl.Comment);
                                     w.WriteEndElement();
@@ -841,7 +843,11 @@ namespace QUAVORIX.SqlScriptBuilder
                 }
             }
             w.WriteEndElement();
-            w.Close();
+            }
+            finally
+            {
+                w.Close();
+            }
         }
 
         private void WriteFieldDefinition(XmlTextWriter w, QUAVORIX.SqlScriptBuilder.XmlDataClasses.Field field)
