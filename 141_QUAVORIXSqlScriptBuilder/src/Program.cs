@@ -30,7 +30,7 @@ namespace QUAVORIX.SqlScriptBuilder
                     converter.CreateXmlFile(Path.ChangeExtension(fileName, ".xml"));
                     continue;
                 }
-                // A creator stores the output name it derives, so each database type gets its own.
+                // Each database type gets its own output file.
                 new SqlScriptCreator(fileName, null).ClearOutputFiles(dbTypes);
                 foreach (var dbType in dbTypes)
                     ok &= new SqlScriptCreator(fileName, null).CreateFile(dbType, ref disableLengthChecks);

@@ -25,14 +25,12 @@ namespace QUAVORIX.SqlScriptBuilder
             {
                 // A file counts as an update script when "update" appears anywhere in its path.
                 bool isUpdate = _xmlFileName.ToLower().Contains("update");
-                var sql = ReadAndConvert(currentType, disableLengthChecks, isUpdate);
+                var sql = ReadAndConvert(currentType, ref disableLengthChecks, isUpdate);
 
-                // With no output name given, the derived name is stored, so later calls reuse it
-                // even for another database type.
-                if (_forcedSqlFileName == null)
-                    _forcedSqlFileName = GetSqlFileName(currentType);
+                // With no output name given, the name is derived from each database type.
+                var sqlFileName = _forcedSqlFileName ?? GetSqlFileName(currentType);
                 // Written as UTF-8 without a byte order mark.
-                File.WriteAllText(_forcedSqlFileName, sql, new UTF8Encoding(false));
+                File.WriteAllText(sqlFileName, sql, new UTF8Encoding(false));
             }
             catch (XmlParserException ex)
             {
@@ -47,7 +45,7 @@ namespace QUAVORIX.SqlScriptBuilder
             return true;
         }
 
-        public string ReadAndConvert(DbTypes currentType, bool disableLengthChecks, bool isUpdate)
+        public string ReadAndConvert(DbTypes currentType, ref bool disableLengthChecks, bool isUpdate)
         {
             var xmlText = File.ReadAllText(_xmlFileName);
 
