@@ -40,10 +40,10 @@ BEGIN
   END IF;
 END";
 			// A batch file needs the terminating semicolon and slash to run the block; when
-			// commands run one by one, every semicolon is stripped instead.
+			// commands run one by one, only the closing semicolon is added.
 			if (isBatchFile)
 				return sql + ";\r\n/\r\nSHOW ERRORS";
-			return sql.Replace(";", "");
+			return sql + ";";
 		}
 
 		/// <summary>
