@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 
 namespace QUAVORIX.SqlScriptBuilder.XmlDataClasses
@@ -52,8 +54,8 @@ namespace QUAVORIX.SqlScriptBuilder.XmlDataClasses
 							// Both COMMIT forms are removed; the one with the semicolon goes first
 							// so that no stray ';' is left behind.
 							originalCommand = originalCommand.Replace("SHOW ERRORS", "");  // remove SHOW ERRORS from statement
-							originalCommand = originalCommand.Replace("COMMIT;", "");  // remove COMMIT from statement
-							originalCommand = originalCommand.Replace("COMMIT", "");  // remove COMMIT from statement
+							originalCommand = Regex.Replace(originalCommand, @"\bCOMMIT;", "");  // remove COMMIT from statement
+							originalCommand = Regex.Replace(originalCommand, @"\bCOMMIT\b", "");  // remove COMMIT from statement
 							// Blocks are split on a slash followed by CRLF, so scripts that use
 							// LF-only line ends stay as one block.
 							var blocksM = originalCommand.Split(new[] { "/\r\n" }, StringSplitOptions.RemoveEmptyEntries);
@@ -103,9 +105,9 @@ namespace QUAVORIX.SqlScriptBuilder.XmlDataClasses
 							}
 							break;
 						case DbTypes.SqlServer:
-							// Splits on any occurrence of "GO", including inside identifiers or
+							// Splits on "GO" as a whole word, including inside
 							// strings.
-							arrayCommandsToExecute.AddRange(originalCommand.Split(new[] { "GO" }, StringSplitOptions.RemoveEmptyEntries));
+							arrayCommandsToExecute.AddRange(Regex.Split(originalCommand, @"\bGO\b").Where(c => c.Length > 0));
 							break;
 						case DbTypes.Postgres:
 							// Function bodies ending in "LANGUAGE sql;" are kept whole by
