@@ -219,11 +219,12 @@ END;
 				foreach (var field in Fields)
 				{
 					// Per-field unique triggers compare against "new.id", so they assume the new
-					// row has an id column. They are added to output only, not to result.
+					// row has an id column.
 					if (field.IsUnique && !field.NotNull)
 					{
-						string code = string.Format("CREATE INDEX unqidx_{0}_{1} ON {0}({1})", Name, field.Name);
-						output.Append(XmlParser.WriteStmt(code, isBatchFile));
+						string code = XmlParser.WriteStmt(string.Format("CREATE INDEX unqidx_{0}_{1} ON {0}({1})", Name, field.Name), isBatchFile);
+						result.Add(code);
+						output.Append(code);
 						code = string.Format(@"CREATE OR REPLACE TRIGGER trg_unq_{0}_{1}
 AFTER INSERT OR UPDATE ON {0}
 REFERENCING NEW AS new
@@ -237,14 +238,16 @@ END;
 /
 
 ", Name, field.Name, this.PrimaryKeyName);
+						result.Add(code);
 						output.Append(code);
 					}
 				}
 			}
-			// The DB2 unique triggers are also left out of result, so they only appear in the
-			// batch output.
+			// The DB2 unique index and triggers collected above are added to result as well as
+			// to the batch output.
 			if (uniquesAdded != "")
 			{
+				result.Add(uniquesAdded);
 				output.Append(uniquesAdded);
 			}
 
