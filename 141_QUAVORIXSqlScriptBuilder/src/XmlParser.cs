@@ -1101,14 +1101,16 @@ namespace QUAVORIX.SqlScriptBuilder
             fieldName = fieldName.Replace("_", "");
             string name;
             int i = 0;
+            int n = 0;
+            string previous = null;
             for (;;)
             {
                 StringBuilder tablePart = new StringBuilder(tableName);
                 StringBuilder fieldPart = new StringBuilder(fieldName);
                 for (int j = 0; j < i; j++)
                 {
-                    // If no vowel is left to remove, retries produce the same name, and the outer
-                    // loop keeps running until the cut-down name differs.
+                    // If no vowel is left to remove, a retry produces the same name, and a
+                    // numeric suffix is then appended to make it differ.
                     for (int k = fieldPart.Length - 3; k >= 0; k--)
                     {
                         if ("aeiou".Contains(fieldPart[k].ToString()))
@@ -1118,7 +1120,8 @@ namespace QUAVORIX.SqlScriptBuilder
                         }
                     }
                 }
-                name = prefix + tablePart + "_" + fieldPart;
+                string suffix = n > 0 ? n.ToString() : "";
+                name = prefix + tablePart + "_" + fieldPart + suffix;
                 while (name.Length > IdentifierLength)
                 {
                     // The table part shrinks first until it is down to half the limit. After that
@@ -1127,11 +1130,15 @@ namespace QUAVORIX.SqlScriptBuilder
                         tablePart.Length--;
                     else
                         fieldPart.Length--;
-                    name = prefix + tablePart + "_" + fieldPart;
+                    name = prefix + tablePart + "_" + fieldPart + suffix;
                 }
                 if (!_constraintNames.Contains(name))
                     break;
-                i++;
+                if (name == previous)
+                    n++;
+                else
+                    i++;
+                previous = name;
             }
             _constraintNames.Add(name);
             return name;
@@ -1211,9 +1218,8 @@ namespace QUAVORIX.SqlScriptBuilder
                     }
                     if (!isBatchFile)
                     {
-                        // Outside batch files every "GO" is removed, including one inside
-                        // identifiers or text.
-                        sql = sql.Replace("GO", "");
+                        // Outside batch files every "GO" word is removed, including one in text.
+                        sql = Regex.Replace(sql, @"\bGO\b", "");
                     }
                     break;
 
