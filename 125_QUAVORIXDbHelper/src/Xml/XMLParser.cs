@@ -1166,6 +1166,8 @@ namespace QUAVORIX.DbHelper.Xml
             fieldName = fieldName.Replace("_", "");
             string name;
             int rewrite = 0;
+            int suffix = 0;
+            string previous = null;
             while (true)
             {
                 StringBuilder t = new StringBuilder(tableName);
@@ -1184,7 +1186,7 @@ namespace QUAVORIX.DbHelper.Xml
                     }
                 }
                 
-                name = prefix + t + "_" + f;
+                name = prefix + t + "_" + f + (suffix > 0 ? suffix.ToString() : "");
                 while (name.Length > identifierLength)
                 {
                     // With Oracle's 30-character limit the table part keeps at least 15 characters
@@ -1197,11 +1199,16 @@ namespace QUAVORIX.DbHelper.Xml
                     {
                         f.Length--;
                     }
-                    name = prefix + t + "_" + f;
+                    name = prefix + t + "_" + f + (suffix > 0 ? suffix.ToString() : "");
                 }
                 if (constraintNames.Contains(name))
                 {
-                    rewrite++;
+                    // When no vowel is left to remove, the name repeats, and a number makes it differ.
+                    if (name == previous)
+                        suffix++;
+                    else
+                        rewrite++;
+                    previous = name;
                 }
                 else
                 {
