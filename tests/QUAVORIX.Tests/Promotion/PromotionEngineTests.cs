@@ -118,5 +118,23 @@ namespace QUAVORIX.Tests
 
             Assert.Empty(transItems.OfType<IPromotion>());
         }
+
+        [Fact]
+        public void DiscountOverSeveralUnitsStaysWithinThePromotionsBudget()
+        {
+            var adapter = new Mock<IPromotionAdapter>();
+            adapter.Setup(a => a.Round(It.IsAny<decimal>())).Returns((decimal d) => Math.Round(d, 2));
+            adapter.Setup(a => a.GetRoundFactor()).Returns(0.01m);
+            var discount = new Mock<IDiscount>();
+            discount.SetupAllProperties();
+            discount.SetupGet(d => d.Quantity).Returns(3);
+            discount.Setup(d => d.CalculateDiscountAmount(It.IsAny<object>(), 9m, 3m, It.IsAny<Func<decimal, decimal>>())).Returns(0.90m);
+            discount.Object.MaxDiscount = 0.50m;
+
+            // 10% of three units at 3.00 is 0.90, and the budget left is 0.50 in all.
+            new TmpPromotionAction(adapter.Object, new DbPromotionAction(), null) { Discount = discount.Object }.CalculateDiscount(9m, 3m);
+
+            Assert.Equal(0.16m, discount.Object.UnitDiscount);
+        }
     }
 }
