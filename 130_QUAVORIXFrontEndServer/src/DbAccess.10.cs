@@ -75,10 +75,7 @@ namespace QUAVORIX.FrontEnd.Server
 
         private void AddOperationTypeParameter(GenericDbCommand cmd, string operationType)
         {
-            GenericDbDataParameter param = cmd.CreateParameter();
-            param.ParameterName = cmd.MakeParamName("operationType");
-            param.Value = operationType;
-            cmd.AddParameter(param);
+            AddValueParameter(cmd, "operationType", operationType);
         }
 
         /// <summary>

@@ -1166,7 +1166,7 @@ namespace QUAVORIX.DbHelper.Xml
             fieldName = fieldName.Replace("_", "");
             string name;
             int rewrite = 0;
-            int suffix = 0;
+            int n = 0;
             string previous = null;
             while (true)
             {
@@ -1186,7 +1186,8 @@ namespace QUAVORIX.DbHelper.Xml
                     }
                 }
                 
-                name = prefix + t + "_" + f + (suffix > 0 ? suffix.ToString() : "");
+                string suffix = n > 0 ? n.ToString() : "";
+                name = prefix + t + "_" + f + suffix;
                 while (name.Length > identifierLength)
                 {
                     // With Oracle's 30-character limit the table part keeps at least 15 characters
@@ -1199,13 +1200,13 @@ namespace QUAVORIX.DbHelper.Xml
                     {
                         f.Length--;
                     }
-                    name = prefix + t + "_" + f + (suffix > 0 ? suffix.ToString() : "");
+                    name = prefix + t + "_" + f + suffix;
                 }
                 if (constraintNames.Contains(name))
                 {
                     // When no vowel is left to remove, the name repeats, and a number makes it differ.
                     if (name == previous)
-                        suffix++;
+                        n++;
                     else
                         rewrite++;
                     previous = name;

@@ -100,8 +100,6 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         /// </summary>
         private SerialPort port;
         private PollTimer timer;
-        // True between Enable and Disable; CardWrite restarts polling only when this is set.
-        private bool enabled;
         /// <summary>
         /// Stored in each CardInfo so the caller can tell which reader raised the event.
         /// </summary>
@@ -216,14 +214,12 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 
         public void Enable()
         {
-            enabled = true;
             if (timer != null)
                 timer.Start();
         }
 
         public void Disable()
         {
-            enabled = false;
             if (timer != null)
                 timer.Stop();
         }
@@ -478,6 +474,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 return;
             }
 
+            bool wasActive = timer.Active;
             try
             {
                 // Polling must stop first so that poll frames and write frames do not mix on the
@@ -502,9 +499,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             finally
             {
-                // Polling resumes, if enabled, even after a failure or exception.
-                if (enabled)
-                    timer.Start();
+                // Polling resumes, if it was running, even after a failure or exception.
+                if (wasActive) timer.Start();
             }
         }
 

@@ -270,10 +270,11 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
             // Without a check digit nothing is appended to the command.
             int lrc = 0;
             if (this.useLrc == 1)
+            {
                 foreach (char c in command)
                     lrc ^= c;
-            if (this.useLrc == 1)
                 command += ((char)lrc).ToString();
+            }
             int retryCounter = 0;
             char answer;
             do

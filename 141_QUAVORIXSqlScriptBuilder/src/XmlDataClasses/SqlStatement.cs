@@ -105,8 +105,7 @@ namespace QUAVORIX.SqlScriptBuilder.XmlDataClasses
 							}
 							break;
 						case DbTypes.SqlServer:
-							// Splits on "GO" as a whole word, including inside
-							// strings.
+							// Splits on "GO" as a whole word, including one inside strings.
 							arrayCommandsToExecute.AddRange(Regex.Split(originalCommand, @"\bGO\b").Where(c => c.Length > 0));
 							break;
 						case DbTypes.Postgres:
