@@ -33,9 +33,9 @@ namespace QUAVORIX.Tests
 		private static string FindAdminFolder()
 		{
 			var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!File.Exists(Path.Combine(dir.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+			while (!File.Exists(Path.Combine(dir.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
 				dir = dir.Parent;
-			return Path.Combine(dir.FullName, "002_QUAVORIXAdmin", "bin", "Debug");
+			return Path.Combine(dir.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug");
 		}
 
 		/// <summary>

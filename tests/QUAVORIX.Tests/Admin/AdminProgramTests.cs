@@ -64,9 +64,9 @@ namespace QUAVORIX.Tests
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "quavorix-adminexe-" + Guid.NewGuid().ToString("N"));
 			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+			while (!File.Exists(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
 				program = program.Parent;
-			CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug"), folder);
+			CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug"), folder);
 			File.WriteAllText(Path.Combine(folder, "dbaliases.config"), "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
 			// The program's folder is named through the ini: in a domain the program is not the process.
 			string ini = Path.Combine(folder, "QUAVORIX.Admin.Runner.ini");

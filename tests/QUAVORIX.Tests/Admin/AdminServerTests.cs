@@ -69,9 +69,9 @@ namespace QUAVORIX.Tests
 		private static string PlaceAdmin(string folder, string serverLine, string moreLines = "")
 		{
 			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+			while (!File.Exists(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
 				program = program.Parent;
-			CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug"), folder);
+			CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug"), folder);
 			File.WriteAllText(Path.Combine(folder, "dbaliases.config"), "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
 			string ini = Path.Combine(folder, "QUAVORIX.Admin.Runner.ini");
 			File.WriteAllText(ini, File.ReadAllText(ini).Replace("\nSERVER QUAVORIX", "\n" + serverLine) + moreLines

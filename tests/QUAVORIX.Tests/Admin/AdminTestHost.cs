@@ -184,9 +184,9 @@ namespace QUAVORIX.Tests
 			FieldInfo mainFormField = typeof(Admin.Admin).GetField("mainForm", Instance);
 			mainFormField.SetValue(Admin, null);
 			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+			while (!File.Exists(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
 				program = program.Parent;
-			string programFolder = Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug");
+			string programFolder = Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug");
 			// Plug-ins read the program's folder from the entry assembly (062): the test domain, which
 			// has none, gets one as a program's domain does, by running an empty program (of the
 			// program's version, which the Admin reads from it) in it.

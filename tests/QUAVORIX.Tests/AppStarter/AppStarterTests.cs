@@ -23,8 +23,8 @@ namespace QUAVORIX.Tests
 
         public AppStarterTests()
         {
-            // The AppStarter's own output folder: <repo>/010_QUAVORIXAppStarter/bin/<configuration>.
-            string starterBin = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", "..", "..", "010_QUAVORIXAppStarter", "bin", Path.GetFileName(BinFolder)));
+            // The AppStarter's own output folder: <repo>/QUAVORIX.AppStarter/bin/<configuration>.
+            string starterBin = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", "..", "..", "QUAVORIX.AppStarter", "bin", Path.GetFileName(BinFolder)));
             Directory.CreateDirectory(root);
             foreach (string file in Directory.GetFiles(starterBin).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".exe.config")))
                 File.Copy(file, Path.Combine(root, Path.GetFileName(file)));
@@ -210,10 +210,10 @@ namespace QUAVORIX.Tests
         [Fact]
         public void StartsTheTillWhichReadsTheIniBesideIt()
         {
-            string starterBin = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", "..", "..", "010_QUAVORIXAppStarter", "bin", Path.GetFileName(BinFolder)));
+            string starterBin = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", "..", "..", "QUAVORIX.AppStarter", "bin", Path.GetFileName(BinFolder)));
             File.Copy(Path.Combine(starterBin, "versioninfo.config"), At("versioninfo.config"));
             QUAVORIX.Tests.Till.CoordinatorFixture.CopyFolder(QUAVORIX.Tests.Till.CoordinatorFixture.FindTill(), At("Executables/Debug"));
-            File.Copy(Path.Combine(starterBin, "..", "..", "..", "045_QUAVORIXFrontEnd", "config", "QUAVORIX.FrontEnd.ini"), At("QUAVORIX.FrontEnd.ini"));
+            File.Copy(Path.Combine(starterBin, "..", "..", "..", "QUAVORIX.FrontEnd", "config", "QUAVORIX.FrontEnd.ini"), At("QUAVORIX.FrontEnd.ini"));
             Process starter = StartAppStarter();
             try
             {

@@ -88,9 +88,9 @@ namespace QUAVORIX.Tests
 					"UPDATE transactions SET guests_num = CASE WHEN id = (SELECT MAX(transaction_id) FROM trans_tables WHERE table_num = '99') THEN 3 ELSE 2 END WHERE id IN (SELECT transaction_id FROM trans_tables WHERE table_num = '99')");
 				string folder = Path.Combine(Path.GetTempPath(), "quavorix-reports-" + Guid.NewGuid().ToString("N"));
 				var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-				while (!File.Exists(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
+				while (!File.Exists(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug", "QUAVORIX.Admin.Runner.exe")))
 					program = program.Parent;
-				CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "002_QUAVORIXAdmin", "bin", "Debug"), folder);
+				CoordinatorFixture.CopyFolder(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug"), folder);
 				File.WriteAllText(Path.Combine(folder, "dbaliases.config"), "QUAVORIX = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);
 				string ini = Path.Combine(folder, "QUAVORIX.Admin.Runner.ini");
 				File.AppendAllText(ini, "\r\nPLUGINS Path=" + Path.Combine(folder, "Plugins") + "/\r\nREPORTS Path=" + Path.Combine(folder, "Reports") + "/\r\n");

@@ -12,7 +12,7 @@ namespace QUAVORIX.Tests
 {
     /// <summary>
     /// A report given a data set: its rows, group and grand totals, and the PDF it writes.
-    /// Compiled when the test project references 108_ReportSubsidyInvoicing and defines REPORT_TESTS.
+    /// Compiled when the test project references Report.SubsidyInvoicing and defines REPORT_TESTS.
     /// </summary>
     public class SubsidyInvoicingReportTests
     {

@@ -10,7 +10,7 @@ using System.Xml;
 namespace QUAVORIX.Tests
 {
 	/// <summary>
-	/// Runs the built front-end server program (130_QUAVORIXFrontEndServer/host) from a folder of its
+	/// Runs the built front-end server program (QUAVORIX.FrontEnd.Server/host) from a folder of its
 	/// own, on free loopback ports, against the central PostgreSQL of the QUAVORIX_DB_* variables,
 	/// as "QUAVORIX.ServerService.exe /console"; closing its standard input stops it.
 	/// </summary>
@@ -79,7 +79,7 @@ namespace QUAVORIX.Tests
 		{
 			for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
 			{
-				string candidate = Path.Combine(dir.FullName, "130_QUAVORIXFrontEndServer", "host", "bin", "Debug");
+				string candidate = Path.Combine(dir.FullName, "QUAVORIX.FrontEnd.Server", "host", "bin", "Debug");
 				if (File.Exists(Path.Combine(candidate, "QUAVORIX.ServerService.exe")))
 					return candidate;
 			}

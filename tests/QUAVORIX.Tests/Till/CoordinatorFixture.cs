@@ -72,7 +72,7 @@ namespace QUAVORIX.Tests.Till
 		{
 			for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
 			{
-				string candidate = Path.Combine(dir.FullName, "045_QUAVORIXFrontEnd", "bin", "Debug");
+				string candidate = Path.Combine(dir.FullName, "QUAVORIX.FrontEnd", "bin", "Debug");
 				if (File.Exists(Path.Combine(candidate, "QUAVORIX.FrontEnd.exe")))
 					return candidate;
 			}
