@@ -89,9 +89,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return PayAtTableResult.NoPermission;
             if (this.BL.DB.Shop.PrimaryShiftType != DbShift.ClosingType.ByTill24Hours)
             {
-                bool flag1 = false;
-                bool flag2 = false;
-                bool flag3 = false;
+                bool primaryShiftOpen = false;
+                bool secondaryShiftOpen = false;
+                bool operatorShiftOpen = false;
                 DbShift[] shifts;
                 DbShift shiftOut;
                 this.BL.DB.GetShifts(out shifts, out shiftOut);
@@ -100,20 +100,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (dbShift.Open)
                     {
                         if (dbShift.OperatorID == dbOperator.ID)
-                            flag3 = true;
+                            operatorShiftOpen = true;
                         if (dbShift.Level == DbShift.ShiftLevel.Primary)
-                            flag1 = true;
+                            primaryShiftOpen = true;
                         if (dbShift.Level == DbShift.ShiftLevel.Secondary)
-                            flag2 = true;
+                            secondaryShiftOpen = true;
                     }
                 }
                 bool shiftOpen;
                 if (this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByOperator || this.BL.DB.Shop.PrimaryShiftType == DbShift.ClosingType.ByTill || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByOperator || this.BL.DB.Shop.SecondaryShiftType == DbShift.ClosingType.ByTill)
-                    shiftOpen = flag3;
+                    shiftOpen = operatorShiftOpen;
                 else if (this.BL.DB.Shop.SecondaryShiftType != DbShift.ClosingType.ByTill24Hours)
-                    shiftOpen = flag2;
+                    shiftOpen = secondaryShiftOpen;
                 else
-                    shiftOpen = flag1;
+                    shiftOpen = primaryShiftOpen;
                 if (!shiftOpen)
                     return PayAtTableResult.ShiftNotOpen;
             }
@@ -136,22 +136,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
                 return (object)PayAtTableResult.InvalidTable;
             List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
-            bool flag1 = false;
-            bool flag2 = false;
+            bool noTablePermissions = false;
+            bool tableLocked = false;
             foreach (DbSuspendedTable suspendedTable1 in suspendedTables)
             {
                 if (suspendedTable1.TableID == table.ID)
                 {
                     if (!this.BL.DBM.Suspensions.CanOperatorWorkOnTable(table.ID, op.ID, suspendedTable1))
-                        flag1 = true;
+                        noTablePermissions = true;
                     else if (this.BL.DBM.Suspensions.IsTableLocked(suspendedTable1.GUID, transactionLockId, this.BL.DB.Till.ID, out SuspensionsManager.TableLockedInformation _))
-                        flag2 = true;
+                        tableLocked = true;
                     else
                         suspendedTableList.Add(suspendedTable1);
                 }
             }
             if (suspendedTableList.Count == 0)
-                return (object)(flag1 ? PayAtTableResult.NoTablePermissions : (flag2 ? PayAtTableResult.TableLocked : PayAtTableResult.InvalidTable));
+                return (object)(noTablePermissions ? PayAtTableResult.NoTablePermissions : (tableLocked ? PayAtTableResult.TableLocked : PayAtTableResult.InvalidTable));
             List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
             foreach (DbSuspendedTable suspendedTable2 in suspendedTableList)
             {
@@ -200,15 +200,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             continue;
                         }
                         transaction.SetCalculateAllPromotions(this.BL, true);
-                        bool flag3 = false;
+                        bool hasUnusablePayment = false;
                         foreach (TransPayment transPayment in transaction.GetPayments(this.BL))
                         {
                             if (transPayment.Data.CommentRequired)
-                                flag3 = true;
+                                hasUnusablePayment = true;
                             if (transPayment.IsCreditCard && transPayment.CreditCardAuthorization == null)
-                                flag3 = true;
+                                hasUnusablePayment = true;
                         }
-                        if (flag3)
+                        if (hasUnusablePayment)
                         {
                             Trace.TrcFull("A suspended transaction contains payments that require comments or not authorized credit card payments.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
@@ -222,59 +222,59 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         atTableTransaction1.HasTip = ((System.Collections.IEnumerable)transaction.GetTransactionItems<TransArticle>(true, (List<TransItem>)null)).Cast<TransArticle>().Where<TransArticle>((Func<TransArticle, bool>)(ta => ta.Entered == TransItem.EnterMode.Tip)).Any<TransArticle>();
                         foreach (TransItem transItem in transaction.GetItems(typeof(TransItem), true))
                         {
-                            string text1 = transItem.GetQuantityDescription(this.BL);
-                            if (text1 != "")
-                                text1 += "\n";
-                            string text2 = text1 + transItem.GetDescription(this.BL);
-                            string text3 = transItem.GetAmountDescription(this.BL);
+                            string quantityDescription = transItem.GetQuantityDescription(this.BL);
+                            if (quantityDescription != "")
+                                quantityDescription += "\n";
+                            string description = quantityDescription + transItem.GetDescription(this.BL);
+                            string amountDescription = transItem.GetAmountDescription(this.BL);
                             switch (transItem.ItemType)
                             {
                                 case TransItem.ItemTypes.TransArticle:
                                     TransArticle transArticle = (TransArticle)transItem;
                                     if (transArticle.Excluded)
                                     {
-                                        text3 = transArticle.Offered ? Trl.T("off.") : (transArticle.Discarded ? Trl.T("disc.") : text3);
+                                        amountDescription = transArticle.Offered ? Trl.T("off.") : (transArticle.Discarded ? Trl.T("disc.") : amountDescription);
                                         break;
                                     }
-                                    text3 = transArticle.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = transArticle.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransMenu:
                                     TransMenu transMenu = (TransMenu)transItem;
                                     if (transMenu.Excluded)
                                     {
-                                        text3 = transMenu.Offered ? Trl.T("off.") : (transMenu.Discarded ? Trl.T("disc.") : text3);
+                                        amountDescription = transMenu.Offered ? Trl.T("off.") : (transMenu.Discarded ? Trl.T("disc.") : amountDescription);
                                         break;
                                     }
-                                    text3 = transMenu.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = transMenu.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransTable:
-                                    text2 = "";
+                                    description = "";
                                     break;
                                 case TransItem.ItemTypes.TransDiscount:
-                                    text3 = ((TransDiscount)transItem).TotalDiscount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = ((TransDiscount)transItem).TotalDiscount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransPayment:
-                                    text3 = ((TransPayment)transItem).Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = ((TransPayment)transItem).Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransPromotion:
                                     TransPromotion transPromotion = (TransPromotion)transItem;
                                     if (transPromotion.Amount != 0M)
                                     {
-                                        text3 = transPromotion.Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                        amountDescription = transPromotion.Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
                                         break;
                                     }
                                     break;
                                 case TransItem.ItemTypes.TransServiceSupplement:
-                                    text3 = ((TransServiceSupplement)transItem).ServiceAmount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = ((TransServiceSupplement)transItem).ServiceAmount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
                                     break;
                             }
-                            bool flag4 = true;
+                            bool drawItem = true;
                             bool insertSeparator = true;
                             Font font = (Font)null;
                             Color color = Color.Black;
-                            this.BL.PM.OverrideListBoxParameters(transItem, ref flag4, ref text2, ref text3, ref font, ref color, ref insertSeparator);
-                            if (flag4 && text2 != "")
-                                atTableTransaction1.Items.Add(new PayAtTableTransaction.Item(text2, text3));
+                            this.BL.PM.OverrideListBoxParameters(transItem, ref drawItem, ref description, ref amountDescription, ref font, ref color, ref insertSeparator);
+                            if (drawItem && description != "")
+                                atTableTransaction1.Items.Add(new PayAtTableTransaction.Item(description, amountDescription));
                         }
                         atTableTransactionList.Add(atTableTransaction1);
                     }
