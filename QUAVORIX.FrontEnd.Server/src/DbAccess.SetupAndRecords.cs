@@ -63,7 +63,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
 
     public DbAccess()
     {
-        string text = ".\\Plugins\\";
+        string pluginsPath = ".\\Plugins\\";
         TemporaryDataDirectory = "";
         KeepTemporaryFiles = false;
         DbSnapshotInMemory = true;
@@ -79,72 +79,72 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         DistributionServer.DefaultStorageAccess = new LocalFileSystemStorageAccess(repositoryBaseDir);
         NameValueCollection appSettings = ConfigurationManager.AppSettings;
         TemporaryDataDirectory = appSettings["temporary-path"];
-        string text2 = appSettings["trace-level"];
+        string setting = appSettings["trace-level"];
         CoreDebugConfiguration configuration = Trace.Configuration;
-        if (text2 != null && text2.ToLower() == "full")
+        if (setting != null && setting.ToLower() == "full")
         {
             configuration.Level = Trace.TraceLevel.Full;
         }
-        text2 = appSettings["trace-days"];
-        if (!string.IsNullOrEmpty(text2))
+        setting = appSettings["trace-days"];
+        if (!string.IsNullOrEmpty(setting))
         {
-            int.TryParse(text2, out var result);
+            int.TryParse(setting, out var result);
             configuration.Days = result;
         }
-        text2 = appSettings["trace-max-chunk-size-mb"];
-        if (!string.IsNullOrEmpty(text2) && int.TryParse(text2, out var result2))
+        setting = appSettings["trace-max-chunk-size-mb"];
+        if (!string.IsNullOrEmpty(setting) && int.TryParse(setting, out var result2))
         {
             configuration.MaxChunkSizeMB = result2;
         }
         Trace.ApplyConfiguration(configuration);
-        text2 = appSettings["keep-temporary-files"];
-        if (text2 != null && text2.ToLower() == "true")
+        setting = appSettings["keep-temporary-files"];
+        if (setting != null && setting.ToLower() == "true")
         {
             KeepTemporaryFiles = true;
         }
-        text2 = appSettings["db-snapshot-in-memory"];
-        if (text2 != null && text2.ToLower() == "false")
+        setting = appSettings["db-snapshot-in-memory"];
+        if (setting != null && setting.ToLower() == "false")
         {
             DbSnapshotInMemory = false;
         }
-        text2 = appSettings["plugins-path"];
-        if (text2 != null)
+        setting = appSettings["plugins-path"];
+        if (setting != null)
         {
-            text = text2;
+            pluginsPath = setting;
         }
-        text2 = appSettings["create-indexes"];
-        if (text2 != null && text2.ToLower() == "true")
+        setting = appSettings["create-indexes"];
+        if (setting != null && setting.ToLower() == "true")
         {
             NoIndexInLocalDB = false;
         }
-        text2 = appSettings["max-concurrent-snapshots"];
-        if (text2 != null)
+        setting = appSettings["max-concurrent-snapshots"];
+        if (setting != null)
         {
-            int.TryParse(text2, out _maxConcurrentSnapshots);
+            int.TryParse(setting, out _maxConcurrentSnapshots);
         }
         if (_maxConcurrentSnapshots == 0)
         {
             _maxConcurrentSnapshots = Environment.ProcessorCount * 2;
         }
-        text2 = appSettings["repository-base"];
-        if (!string.IsNullOrEmpty(text2))
+        setting = appSettings["repository-base"];
+        if (!string.IsNullOrEmpty(setting))
         {
-            DistributionServer.RepositoryBaseDir = text2;
-            DistributionServer.DefaultStorageAccess = new LocalFileSystemStorageAccess(text2);
+            DistributionServer.RepositoryBaseDir = setting;
+            DistributionServer.DefaultStorageAccess = new LocalFileSystemStorageAccess(setting);
         }
-        text2 = appSettings["allow-execute-statements"];
-        _enableExecuteStatements = text2 == null || text2.ToLower() != "false";
-        text2 = appSettings["support-data-path"];
-        if (!string.IsNullOrEmpty(text2))
+        setting = appSettings["allow-execute-statements"];
+        _enableExecuteStatements = setting == null || setting.ToLower() != "false";
+        setting = appSettings["support-data-path"];
+        if (!string.IsNullOrEmpty(setting))
         {
-            SupportDataDirectory = text2;
+            SupportDataDirectory = setting;
         }
-        string text3 = assembly.Location + ".config";
+        string configFilePath = assembly.Location + ".config";
         XmlNode quavorixBaseNode = null;
-        if (File.Exists(text3))
+        if (File.Exists(configFilePath))
         {
             XmlDocument xmlDocument = new XmlDocument();
-            xmlDocument.Load(text3);
+            xmlDocument.Load(configFilePath);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
             {
@@ -166,7 +166,7 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         frontendServerVersion = versionInfo.ProductVersion;
         CheckMailProxy(quavorixBaseNode);
         PM = new FrontEndPluginManager(this);
-        PM.LoadPlugins(text);
+        PM.LoadPlugins(pluginsPath);
         cardBalanceUpdater = new CardBalanceUpdater();
         CreateUserTablesWatcher();
         CreateLocalDbSnapshotData();
@@ -190,13 +190,13 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
         List<string> list = new List<string>();
         list.Add("");
         string[] files = Directory.GetFiles(ParametersDirectory, "*UserTables*.xml");
-        foreach (string text in files)
+        foreach (string userTablesFile in files)
         {
-            string fileName = Path.GetFileName(text);
-            string text2 = fileName.Substring(0, fileName.IndexOf("usertables", StringComparison.OrdinalIgnoreCase));
-            if (text2 != "")
+            string fileName = Path.GetFileName(userTablesFile);
+            string dbAlias = fileName.Substring(0, fileName.IndexOf("usertables", StringComparison.OrdinalIgnoreCase));
+            if (dbAlias != "")
             {
-                list.Add(text2.ToLower());
+                list.Add(dbAlias.ToLower());
             }
         }
         foreach (string item in list)
