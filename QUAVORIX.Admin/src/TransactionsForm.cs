@@ -361,23 +361,23 @@ namespace QUAVORIX.Admin
       {
         // Decimal.MinValue means "no lower bound", so only the upper limit applies when the from
         // field is empty.
-        Decimal num1 = Decimal.MinValue;
+        Decimal amountFrom = Decimal.MinValue;
         if (this.edTotalAmountFrom.DbValue != DBNull.Value)
-          num1 = Convert.ToDecimal(this.edTotalAmountFrom.DbValue);
-        Decimal num2 = Convert.ToDecimal(this.edTotalAmountTo.DbValue);
+          amountFrom = Convert.ToDecimal(this.edTotalAmountFrom.DbValue);
+        Decimal amountTo = Convert.ToDecimal(this.edTotalAmountTo.DbValue);
         // When the upper amount is below the lower one, the upper field is cleared in the UI and
         // the search falls back to an exact match on the from amount. Example: from 50 and to 20
         // searches total_amount = 50.
-        if (num2 < num1)
+        if (amountTo < amountFrom)
         {
           this.edTotalAmountTo.DbValue = (object) null;
           sql.AdditionalConditions = sql.AdditionalConditions + " AND t.total_amount = " + SqlHelper.TO_NUMBER(Convert.ToDecimal(this.edTotalAmountFrom.DbValue)) + " ";
         }
         else
         {
-          sql.AdditionalConditions = sql.AdditionalConditions + " AND t.total_amount <= " + SqlHelper.TO_NUMBER(num2) + " ";
-          if (num1 > Decimal.MinValue)
-            sql.AdditionalConditions = sql.AdditionalConditions + " AND t.total_amount >= " + SqlHelper.TO_NUMBER(num1) + " ";
+          sql.AdditionalConditions = sql.AdditionalConditions + " AND t.total_amount <= " + SqlHelper.TO_NUMBER(amountTo) + " ";
+          if (amountFrom > Decimal.MinValue)
+            sql.AdditionalConditions = sql.AdditionalConditions + " AND t.total_amount >= " + SqlHelper.TO_NUMBER(amountFrom) + " ";
         }
       }
       else if (this.edTotalAmountFrom.DbValue != DBNull.Value)
@@ -462,30 +462,30 @@ namespace QUAVORIX.Admin
         }
       }
       Trace.Trc("Add 'sql.AdditionalConditions' for DISCOUNTED and/or PROMOTED transactions and transactions with NEGATIVE value payments");
-      bool flag1 = this.dbCheckEditTransDiscount.Enabled && this.dbCheckEditTransDiscount.Checked;
-      bool flag2 = this.dbCheckEditTransPromotion.Enabled && this.dbCheckEditTransPromotion.Checked;
-      bool flag3 = this.dbCheckEditTransNegativePayment.Enabled && this.dbCheckEditTransNegativePayment.Checked;
+      bool withDiscount = this.dbCheckEditTransDiscount.Enabled && this.dbCheckEditTransDiscount.Checked;
+      bool withPromotion = this.dbCheckEditTransPromotion.Enabled && this.dbCheckEditTransPromotion.Checked;
+      bool withNegativeTotal = this.dbCheckEditTransNegativePayment.Enabled && this.dbCheckEditTransNegativePayment.Checked;
       // Records whether a term is already in the group, so that " OR " goes only between terms.
-      bool flag4 = false;
+      bool groupHasTerm = false;
       // With no checkbox active, no group is added. This avoids an empty "AND ()" that would be
       // invalid SQL.
-      if (!(flag1 | flag2 | flag3))
+      if (!(withDiscount | withPromotion | withNegativeTotal))
         return;
       // The discount, promotion and negative-total options are ORed inside one bracketed group. A
       // transaction matches if any checked option applies.
       sql.AdditionalConditions += " AND (";
-      if (flag1)
+      if (withDiscount)
       {
         sql.AdditionalConditions += " EXISTS (SELECT NULL FROM trans_discounts WHERE transaction_id = t.id) ";
-        flag4 = true;
+        groupHasTerm = true;
       }
-      if (flag2)
+      if (withPromotion)
       {
-        sql.AdditionalConditions = sql.AdditionalConditions + (flag4 ? " OR " : "") + " EXISTS (SELECT NULL FROM trans_promotions WHERE transaction_id = t.id) ";
-        flag4 = true;
+        sql.AdditionalConditions = sql.AdditionalConditions + (groupHasTerm ? " OR " : "") + " EXISTS (SELECT NULL FROM trans_promotions WHERE transaction_id = t.id) ";
+        groupHasTerm = true;
       }
-      if (flag3)
-        sql.AdditionalConditions = sql.AdditionalConditions + (flag4 ? " OR " : "") + " t.total_amount < 0 ";
+      if (withNegativeTotal)
+        sql.AdditionalConditions = sql.AdditionalConditions + (groupHasTerm ? " OR " : "") + " t.total_amount < 0 ";
       sql.AdditionalConditions += " ) ";
     }
 
