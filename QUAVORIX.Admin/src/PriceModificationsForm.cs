@@ -126,20 +126,20 @@ namespace QUAVORIX.Admin
     private int GetArticleUomGroup(DataRow row)
     {
       // 0 means no group, and that makes the unit combo nullable.
-      object obj1 = row["ARTICLE_ID"];
-      if (obj1 is DBNull)
+      object articleIdValue = row["ARTICLE_ID"];
+      if (articleIdValue is DBNull)
         return 0;
-      int int32 = Convert.ToInt32(obj1);
-      object obj2 = this.UomCache[(object) int32];
-      if (obj2 == null)
+      int int32 = Convert.ToInt32(articleIdValue);
+      object uomGroupId = this.UomCache[(object) int32];
+      if (uomGroupId == null)
       {
         DbDataRecord dbDataRecord = Globals.SelectRecord("SELECT uom_group_id FROM articles WHERE id=" + int32.ToString());
         // Articles with no UOM group are cached as 0, so the database is queried only once for
         // each article.
-        obj2 = !(dbDataRecord["UOM_GROUP_ID"] is DBNull) ? (object) Convert.ToInt32(dbDataRecord["UOM_GROUP_ID"]) : (object) 0;
-        this.UomCache[(object) int32] = obj2;
+        uomGroupId = !(dbDataRecord["UOM_GROUP_ID"] is DBNull) ? (object) Convert.ToInt32(dbDataRecord["UOM_GROUP_ID"]) : (object) 0;
+        this.UomCache[(object) int32] = uomGroupId;
       }
-      return Convert.ToInt32(obj2);
+      return Convert.ToInt32(uomGroupId);
     }
 
     private void RefreshUomCombo(GridView view, GridColumn column)
@@ -227,11 +227,11 @@ namespace QUAVORIX.Admin
       string sql1 = "SELECT a.id, a.id article_id, a.code||' '||COALESCE(los.description, lol.description, lss.description, lsl.description, a.short_description, a.description) article_id_lookup, null price_mod_causal_id, '' price_mod_causal_id_lookup, ";
       // True when no price level is checked. The query then shows the article reference price,
       // with no level and no unit.
-      bool flag = string.IsNullOrEmpty(SafeConvert.ToString(this.clbPriceLevel.DbValue));
+      bool noPriceLevel = string.IsNullOrEmpty(SafeConvert.ToString(this.clbPriceLevel.DbValue));
       string lower = SqlParser.Macros["ReadOnlyVisibility"].ToLower();
       if (lower.Contains("visibility_criteria_id"))
         lower = lower.Replace("{0}visibility_criteria_id", "a.visibility_criteria_id");
-      if (flag)
+      if (noPriceLevel)
       {
         sql1 += "a.reference_price current_price, NULL uom_unit_id, ";
         sql1 += "NULL pricelevel_id,'' pricelevel_id_lookup, ";
@@ -241,35 +241,35 @@ namespace QUAVORIX.Admin
         sql1 += "p.price current_price, p.uom_unit_id uom_unit_id, ";
         sql1 += "pl.id pricelevel_id, CAST(pl.code AS VARCHAR(30)) || ' ' || pl.description pricelevel_id_lookup, ";
       }
-      string str1 = sql1 + "CAST(null AS NUMERIC(10,2)) new_price, '' new_formula, " + (flag ? lower : this.GetSQLExprColReadOnly("a")) + " ";
-      string str2 = str1 + "FROM articles a ";
-      if (!flag)
+      string sqlWithColumns = sql1 + "CAST(null AS NUMERIC(10,2)) new_price, '' new_formula, " + (noPriceLevel ? lower : this.GetSQLExprColReadOnly("a")) + " ";
+      string sqlWithJoins = sqlWithColumns + "FROM articles a ";
+      if (!noPriceLevel)
       {
         if (((CheckEdit) this.chkSelectOnlyWithPrice).Checked)
         {
-          str2 += "INNER JOIN prices p ON p.article_id = a.id ";
-          str2 += string.Format("INNER JOIN pricelevels pl ON {0} p.pricelevel_id = pl.id ", (object) string.Format("pl.id IN ({0}) AND", (object) this.clbPriceLevel.DbValue));
+          sqlWithJoins += "INNER JOIN prices p ON p.article_id = a.id ";
+          sqlWithJoins += string.Format("INNER JOIN pricelevels pl ON {0} p.pricelevel_id = pl.id ", (object) string.Format("pl.id IN ({0}) AND", (object) this.clbPriceLevel.DbValue));
         }
         else
         {
           // Without the priced-only filter, each article is cross-joined to every level so that
           // levels with no price still appear, with a null current_price.
-          str2 += "LEFT JOIN pricelevels pl ON 1=1 ";
-          str2 += "LEFT JOIN prices p ON p.article_id = a.id AND p.pricelevel_id = pl.id ";
+          sqlWithJoins += "LEFT JOIN pricelevels pl ON 1=1 ";
+          sqlWithJoins += "LEFT JOIN prices p ON p.article_id = a.id AND p.pricelevel_id = pl.id ";
         }
       }
-      string str3 = str2 + "LEFT JOIN lan_articles lol ON (lol.field_name = 'DESCRIPTION'  AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = a.id) " + "LEFT JOIN lan_articles los ON (los.field_name = 'SHORT_DESCRIPTION'  AND los.language_id = !!CurrentLanguageID AND los.parent_id = a.id) " + "LEFT JOIN lan_articles lsl ON (lsl.field_name = 'DESCRIPTION'  AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = a.id) " + "LEFT JOIN lan_articles lss ON (lss.field_name = 'SHORT_DESCRIPTION'  AND lss.language_id = !!MainLanguageID AND lss.parent_id = a.id) " + " WHERE ";
+      string sqlWithWhere = sqlWithJoins + "LEFT JOIN lan_articles lol ON (lol.field_name = 'DESCRIPTION'  AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = a.id) " + "LEFT JOIN lan_articles los ON (los.field_name = 'SHORT_DESCRIPTION'  AND los.language_id = !!CurrentLanguageID AND los.parent_id = a.id) " + "LEFT JOIN lan_articles lsl ON (lsl.field_name = 'DESCRIPTION'  AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = a.id) " + "LEFT JOIN lan_articles lss ON (lss.field_name = 'SHORT_DESCRIPTION'  AND lss.language_id = !!MainLanguageID AND lss.parent_id = a.id) " + " WHERE ";
       // Only articles without a UOM group are listed, because the wizard has no unit column for
       // grouped articles.
-      string str4 = flag ? (!((CheckEdit) this.chkSelectOnlyWithPrice).Checked ? str3 + "a.uom_group_id IS NULL " : str3 + "a.reference_price is not null AND a.uom_group_id IS NULL ") : str3 + string.Format("pl.id IN ({0}) AND a.uom_group_id IS NULL ", (object) this.clbPriceLevel.DbValue);
-      string str5 = str4 + "!!VisibilityChildFilter(a.) ";
+      string sqlWithUomFilter = noPriceLevel ? (!((CheckEdit) this.chkSelectOnlyWithPrice).Checked ? sqlWithWhere + "a.uom_group_id IS NULL " : sqlWithWhere + "a.reference_price is not null AND a.uom_group_id IS NULL ") : sqlWithWhere + string.Format("pl.id IN ({0}) AND a.uom_group_id IS NULL ", (object) this.clbPriceLevel.DbValue);
+      string sqlWithFilters = sqlWithUomFilter + "!!VisibilityChildFilter(a.) ";
       if (!(this.cbVisibilityCriteria.DbValue is DBNull))
-        str5 = str5 + " AND a.visibility_criteria_id=" + this.cbVisibilityCriteria.DbValue;
+        sqlWithFilters = sqlWithFilters + " AND a.visibility_criteria_id=" + this.cbVisibilityCriteria.DbValue;
       if (this.cbVAT.DbValue != DBNull.Value)
-        str5 += string.Format(" AND a.{0} = {1}", (object) this.VATFld, this.cbVAT.DbValue);
+        sqlWithFilters += string.Format(" AND a.{0} = {1}", (object) this.VATFld, this.cbVAT.DbValue);
       if (!(this.cbGroup.DbValue is DBNull))
-        str5 += string.Format(" AND a.group_{0}_id = {1} ", (object) this.cbGroupLetter.Text, this.cbGroup.DbValue);
-      string sql2 = str5 + "ORDER BY a.code" + (flag ? "" : ", pl.code");
+        sqlWithFilters += string.Format(" AND a.group_{0}_id = {1} ", (object) this.cbGroupLetter.Text, this.cbGroup.DbValue);
+      string sql2 = sqlWithFilters + "ORDER BY a.code" + (noPriceLevel ? "" : ", pl.code");
       DbDataTable dbDataTable = Globals.SelectTable(new SqlParser(sql2).ToString());
       // new_price comes from a NUMERIC cast of null, so its type is forced to Decimal to let users
       // edit it.
@@ -369,10 +369,10 @@ namespace QUAVORIX.Admin
     {
       int int32 = Convert.ToInt32(wizardRow["ARTICLE_ID"]);
       string pricelevelId = SafeConvert.ToString(wizardRow["pricelevel_id"]);
-      bool flag1 = true;
+      bool noMatchingRow = true;
       // When both price and formula are empty, the matching modification row is removed and
       // nothing is added.
-      bool flag2 = wizardRow["new_price"] is DBNull && wizardRow["new_formula"] is DBNull;
+      bool priceCleared = wizardRow["new_price"] is DBNull && wizardRow["new_formula"] is DBNull;
       DataRow row = (DataRow) null;
       // RowCount - 1 leaves out the new-item row at the bottom.
       for (int index = 0; index < this.vwArticlePriceModifications.RowCount - 1; ++index)
@@ -383,17 +383,17 @@ namespace QUAVORIX.Admin
         // are left alone.
         if (row != null && !(row["modification_date"] == DBNull.Value) && !(Convert.ToDateTime(row["modification_date"]) != this.edModificationDate.DateTime) && SafeConvert.ToInt32(row["article_id"]) == int32 && SafeConvert.ToString(row["pricelevel_id"]) == pricelevelId)
         {
-          if (flag2)
+          if (priceCleared)
             this.vwArticlePriceModifications.DeleteRow(index);
-          flag1 = false;
+          noMatchingRow = false;
           break;
         }
       }
-      if (flag2)
+      if (priceCleared)
         return;
       // With no matching row, a new row is added and committed, and the fields below are then
       // written into it.
-      if (flag1)
+      if (noMatchingRow)
       {
         this.vwArticlePriceModifications.AddNewRow();
         row = ((DataRowView) this.vwArticlePriceModifications.GetRow(GridControl.NewItemRowHandle))?.Row;
@@ -421,7 +421,7 @@ namespace QUAVORIX.Admin
     {
       int int32 = Convert.ToInt32(row["MENU_ID"]);
       string idFromLookup = SafeConvert.ToString(row["PRICELEVEL_ID"]);
-      bool flag1 = false;
+      bool matchingRowFound = false;
       // RowCount - 1 leaves out the new-item row here too, as in UpdateArticleGrid.
       for (int index = 0; index < this.vwMenuPriceModifications.RowCount - 1; ++index)
       {
@@ -439,11 +439,11 @@ namespace QUAVORIX.Admin
             dataRow["new_price"] = row["new_price"];
             dataRow["modification_date_to"] = this.edModificationDateTo.DbValue;
           }
-          flag1 = true;
+          matchingRowFound = true;
           break;
         }
       }
-      if (flag1)
+      if (matchingRowFound)
         return;
       this.vwMenuPriceModifications.AddNewRow();
       DataRow row1 = ((DataRowView) this.vwMenuPriceModifications.GetRow(GridControl.NewItemRowHandle)).Row;
