@@ -521,26 +521,26 @@ namespace QUAVORIX.Admin
 			Rectangle pageBounds = e.PageBounds;
 			// Margin is one thirtieth of the page width, e.g. 1100 wide gives 36; integer division
 			// truncates.
-			int num = pageBounds.Width / 30;
+			int pageMargin = pageBounds.Width / 30;
 			Font font = new Font("Arial", 12f);
-			e.Graphics.DrawString(this.keyboardDescription, font, Brushes.Black, (float)num, num / 2f);
+			e.Graphics.DrawString(this.keyboardDescription, font, Brushes.Black, (float)pageMargin, pageMargin / 2f);
 			// Half the title's text height is used as an extra gap between the title and the
 			// image.
-			int num2 = Convert.ToInt32(e.Graphics.MeasureString(this.keyboardDescription, font).Height * 0.5f);
+			int titleGap = Convert.ToInt32(e.Graphics.MeasureString(this.keyboardDescription, font).Height * 0.5f);
 			font.Dispose();
-			pageBounds.X += num;
-			pageBounds.Width -= num * 2;
-			pageBounds.Y += num + num2;
+			pageBounds.X += pageMargin;
+			pageBounds.Width -= pageMargin * 2;
+			pageBounds.Y += pageMargin + titleGap;
 			// Height follows the captured image's aspect ratio scaled to the printable width, less
-			// the title gap. Example: width 1000, image 800x400, num2 10 gives 1000*400/800-10 =
+			// the title gap. Example: width 1000, image 800x400, titleGap 10 gives 1000*400/800-10 =
 			// 490.
-			pageBounds.Height = pageBounds.Width * this.memoryImage.Height / this.memoryImage.Width - num2;
+			pageBounds.Height = pageBounds.Width * this.memoryImage.Height / this.memoryImage.Width - titleGap;
 			// If the scaled image would run into the bottom margin, shrink the height so its
 			// bottom stops one margin above the page edge; the width is not reduced, so the image
 			// is squeezed vertically.
-			if (pageBounds.Bottom > e.PageBounds.Bottom - num)
+			if (pageBounds.Bottom > e.PageBounds.Bottom - pageMargin)
 			{
-				pageBounds.Height -= pageBounds.Bottom - e.PageBounds.Bottom + num;
+				pageBounds.Height -= pageBounds.Bottom - e.PageBounds.Bottom + pageMargin;
 			}
 			e.Graphics.DrawImage(this.memoryImage, pageBounds);
 		}

@@ -50,21 +50,21 @@ namespace QUAVORIX.Admin
             // there is no macro id to look up.
             if (KeyboardType != KeyboardTypes.Macro && keyRecord["data_id"].ToString() != "")
             {
-               int num = Convert.ToInt32(keyRecord["data_id"]);
+               int macroId = Convert.ToInt32(keyRecord["data_id"]);
                // Only function 56 keys point at a macro; each of that macro's function 30 keys
                // names a popup layer in its data_id, and every such layer must be a popup layer of
                // this keyboard's PopupType.
                if (Convert.ToInt32(keyRecord["function_num"]) == 56)
                {
                   // The macro id is placed straight into the SQL text, with no space before "AND".
-                  DbDataTable dbDataTable = Globals.SelectTable("SELECT data_id FROM macro_keys WHERE macro_id = " + num + "AND function_num = 30");
+                  DbDataTable dbDataTable = Globals.SelectTable("SELECT data_id FROM macro_keys WHERE macro_id = " + macroId + "AND function_num = 30");
                   DbDataTable dbDataTable2 = Globals.SelectTable("SELECT id FROM popup_layers WHERE popup_type = " + (int)PopupType);
                   foreach (DbDataRecord item in dbDataTable)
                   {
-                     int num2 = Convert.ToInt32(item["data_id"]);
+                     int popupLayerId = Convert.ToInt32(item["data_id"]);
                      // The first popup layer that fails the check clears the key and returns, so
                      // the grid is not refreshed and nothing is copied to other layers.
-                     if (dbDataTable2.GetRecordByFieldValue("ID", num2) == null)
+                     if (dbDataTable2.GetRecordByFieldValue("ID", popupLayerId) == null)
                      {
                         QUAVORIXMessageBox.Show(Trl.T("The macro contains a Popuplayer not valid for this till/popup type."), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         CleanKeyParameters(keyRecord);
