@@ -88,25 +88,25 @@ namespace QUAVORIX.Admin
         {
             try
             {
-                string str = this.cbGroupA.DbValue.ToString();
-                string str2 = this.cbGroupB.DbValue.ToString();
-                string str3 = this.cbGroupC.DbValue.ToString();
-                string str4 = this.cbGroupD.DbValue.ToString();
+                string groupAId = this.cbGroupA.DbValue.ToString();
+                string groupBId = this.cbGroupB.DbValue.ToString();
+                string groupCId = this.cbGroupC.DbValue.ToString();
+                string groupDId = this.cbGroupD.DbValue.ToString();
                 if (this.dbController.SelectedRecords.RecordCount > 0)
                 {
                     DbDataRecord record = this.dbController.SelectedRecords.GetRecord(0);
                     // Once a record is selected, the group IDs come from that record rather than
                     // the combo boxes. The group check therefore tests what the selected record
                     // holds, not what is currently typed on screen.
-                    str = record["GROUP_A_ID"].ToString();
-                    str2 = record["GROUP_B_ID"].ToString();
-                    str3 = record["GROUP_C_ID"].ToString();
-                    str4 = record["GROUP_D_ID"].ToString();
+                    groupAId = record["GROUP_A_ID"].ToString();
+                    groupBId = record["GROUP_B_ID"].ToString();
+                    groupCId = record["GROUP_C_ID"].ToString();
+                    groupDId = record["GROUP_D_ID"].ToString();
                 }
                 // Type 1 (Groups) needs at least one of the four group IDs to be non-empty. A
                 // DBNull value turns into an empty string through ToString, so an unset combo
                 // counts as empty.
-                if ((((str == "") && (str2 == "")) && ((str3 == "") && (str4 == ""))) && (SafeConvert.ToInt32(this.cbPromoItemComplexFilterType.DbValue) == 1))
+                if ((((groupAId == "") && (groupBId == "")) && ((groupCId == "") && (groupDId == ""))) && (SafeConvert.ToInt32(this.cbPromoItemComplexFilterType.DbValue) == 1))
                 {
                     QUAVORIXMessageBox.Show(Trl.T("Warning!\nPlease, select at least one group."), "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
