@@ -174,9 +174,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             }
             // A missing price level counts as ID 0. A level that was forced on the recent side
             // replaces an unforced one even when the IDs match.
-            int num = ((transaction2.Pricelevel == null) ? 0 : transaction2.Pricelevel.ID);
-            int num2 = ((transaction.Pricelevel == null) ? 0 : transaction.Pricelevel.ID);
-            if (num != num2 || (transaction.IsPricelevelForced && !transaction2.IsPricelevelForced))
+            int olderId = ((transaction2.Pricelevel == null) ? 0 : transaction2.Pricelevel.ID);
+            int newerId = ((transaction.Pricelevel == null) ? 0 : transaction.Pricelevel.ID);
+            if (olderId != newerId || (transaction.IsPricelevelForced && !transaction2.IsPricelevelForced))
             {
                 // The caller can ask to keep the price level already on the kept transaction.
                 if (!keepSuspendedPricelevel)
@@ -186,9 +186,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             }
             // A missing causal counts as ID 0, so the causal is reset only when the IDs really
             // differ.
-            num = ((transaction2.ArticleCausal == null) ? 0 : transaction2.ArticleCausal.Causal.ID);
-            num2 = ((transaction.ArticleCausal == null) ? 0 : transaction.ArticleCausal.Causal.ID);
-            if (num != num2)
+            olderId = ((transaction2.ArticleCausal == null) ? 0 : transaction2.ArticleCausal.Causal.ID);
+            newerId = ((transaction.ArticleCausal == null) ? 0 : transaction.ArticleCausal.Causal.ID);
+            if (olderId != newerId)
             {
                 transaction2.SetArticleCausal(bl, transaction.ArticleCausal);
             }
@@ -426,7 +426,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 // was printed, so it is not sent to the kitchen twice.
                 foreach (ProductionCenterOrder productionCenterOrder in transaction2.ProductionCenterOrders)
                 {
-                    bool flag = false;
+                    bool orderFound = false;
                     foreach (ProductionCenterOrder productionCenterOrder2 in transaction.ProductionCenterOrders)
                     {
                         if (productionCenterOrder2.Equals(productionCenterOrder))
@@ -435,18 +435,18 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             {
                                 productionCenterOrder2.Printed = true;
                             }
-                            flag = true;
+                            orderFound = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!orderFound)
                     {
                         transaction.ProductionCenterOrders.Add(productionCenterOrder);
                     }
                 }
                 foreach (ProductionCenterOrder notifiedProductionCenterOrder in transaction2.NotifiedProductionCenterOrders)
                 {
-                    bool flag2 = false;
+                    bool notifiedOrderFound = false;
                     foreach (ProductionCenterOrder notifiedProductionCenterOrder2 in transaction.NotifiedProductionCenterOrders)
                     {
                         if (notifiedProductionCenterOrder2.Equals(notifiedProductionCenterOrder))
@@ -455,11 +455,11 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                             {
                                 notifiedProductionCenterOrder2.Printed = true;
                             }
-                            flag2 = true;
+                            notifiedOrderFound = true;
                             break;
                         }
                     }
-                    if (!flag2)
+                    if (!notifiedOrderFound)
                     {
                         transaction.NotifiedProductionCenterOrders.Add(notifiedProductionCenterOrder);
                     }
