@@ -294,33 +294,33 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 return;
 
             Trace.Trc("Clearing the tables older then {0} days!", numberOfDaysTablesMaintained);
-            foreach (var str1 in Directory.GetFiles(tablesDeletedRoot))
+            foreach (var filePath in Directory.GetFiles(tablesDeletedRoot))
             {
                 DateTime dateTime;
                 // Files in the Deleted folder are aged by their Deleted date when the name has
                 // one; otherwise their last write date is used.
-                string dt = ExtractFieldFromFilename(str1, "Deleted");
+                string dt = ExtractFieldFromFilename(filePath, "Deleted");
                 if (dt != "")
                 {
                     dateTime = DateTime.ParseExact(dt, "yyyy-MM-dd", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    var fileInfo = new FileInfo(str1);
+                    var fileInfo = new FileInfo(filePath);
                     dateTime = fileInfo.LastWriteTime.Date;
                 }
                 if ((DateTime.Today - dateTime).TotalDays > numberOfDaysTablesMaintained)
-                    FileHelper.DeleteWithRetry(BL.MSG, str1, "ClearOldTables 1");
+                    FileHelper.DeleteWithRetry(BL.MSG, filePath, "ClearOldTables 1");
             }
 
             // Live table files are always aged by their last write date, even when the name
             // contains a Deleted field.
-            foreach (var str1 in BL.DBM.Suspensions.GetSuspensionFiles(tablesRoot))
+            foreach (var filePath in BL.DBM.Suspensions.GetSuspensionFiles(tablesRoot))
             {
-                var fileInfo = new FileInfo(str1);
+                var fileInfo = new FileInfo(filePath);
                 DateTime dateTime = fileInfo.LastWriteTime.Date;
                 if ((DateTime.Today - dateTime).TotalDays > numberOfDaysTablesMaintained)
-                    FileHelper.DeleteWithRetry(BL.MSG, str1, "ClearOldTables 2");
+                    FileHelper.DeleteWithRetry(BL.MSG, filePath, "ClearOldTables 2");
             }
         }
         private readonly object _lockDeleteEmptyTable = new object();
