@@ -251,30 +251,30 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		{
 			// Per-guest share rounded to the configured factor; the last guest receives the rest
 			// so the notes add up exactly, e.g. 100 for 3 guests gives 33.33, 33.33, 33.34.
-			decimal num = Util.Round(amount / guests, this.BL.DB.SystemParameters.RoundFactor);
-			decimal num2 = transaction.Total;
-			decimal uStAmount = num / num2;
-			decimal num3 = amount;
+			decimal guestAmount = Util.Round(amount / guests, this.BL.DB.SystemParameters.RoundFactor);
+			decimal transactionTotal = transaction.Total;
+			decimal uStAmount = guestAmount / transactionTotal;
+			decimal remainingAmount = amount;
 			for (int i = 0; i < guests; i++)
 			{
 				if (i == guests - 1)
 				{
-					num = num3;
+					guestAmount = remainingAmount;
 				}
 				transaction.RemoveTransItemType(this.BL, TransItem.ItemTypes.TransArticle, TransItem.EnterMode.Automatic);
 				DbPrice[] bprices = (from p in new List<DbPrice>
 				{
-					new DbPrice(article.ID, num, "", 0, 0, 0.0m, false, null, false, 0.0m)
+					new DbPrice(article.ID, guestAmount, "", 0, 0, 0.0m, false, null, false, 0.0m)
 				}
 				select p).ToArray<DbPrice>();
 				transaction.AddArticle(this.BL, article, bprices, null, TransItem.EnterMode.Automatic);
 				originalTransaction.AccountPrintOperation(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.ExpenseNote, originalTransaction), 1);
 				if (this.BL.DSM != null)
 				{
-					this.BL.DSM.CalculateExpenseNoteSignature(originalTransaction, num);
+					this.BL.DSM.CalculateExpenseNoteSignature(originalTransaction, guestAmount);
 				}
 				// Each note is printed for one guest, since the amount is already split.
-				string printJob = this.PreparePrintJob(transaction, num, 1, uStAmount, originalTransaction);
+				string printJob = this.PreparePrintJob(transaction, guestAmount, 1, uStAmount, originalTransaction);
 				Trace.Trc("\n\n******************************************************************\n");
 				Trace.Trc(printJob);
 				Trace.Trc("\n\n******************************************************************\n");
@@ -285,9 +285,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					string processed = this.BL.TemplateHelper.ProcessPrint("", printJob, false, true, false);
 					this.BL.JM.Journal(this.BL, (string)this.BL.CoordinEvent(BLogic.BLogicEvents.PrintJournal, processed, null));
 					this.BL.JM.JournalTime(this.BL, "<-----------");
-					bool flag;
+					bool printed;
 					bool cancel;
-					this.BL.PM.BeforePrintPhysically(transaction, BLogic.PrintTypeEnum.PrintExpenseNote, out flag, out cancel);
+					this.BL.PM.BeforePrintPhysically(transaction, BLogic.PrintTypeEnum.PrintExpenseNote, out printed, out cancel);
 					if (!cancel)
 					{
 						if (templateType == 4)
@@ -310,7 +310,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 				// Decreases even when the print job is empty, so the last note still gets the true
 				// remainder.
-				num3 -= num;
+				remainingAmount -= guestAmount;
 			}
 		}
 		private System.Xml.XmlElement AddXmlValue(System.Xml.XmlDocument doc, string elementName, object value)
