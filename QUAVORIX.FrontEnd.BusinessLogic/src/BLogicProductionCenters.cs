@@ -289,15 +289,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         if (cm1.Quantity != 1)
                         {
                             int len1 = cm1.GetDescription(this).Length;
-                            int num1 = (cm1.Quantity.ToString() + " X ").Length;
-                            cm1Description = cm1.GetDescription(this).Substring(num1, len1 - num1);
+                            int prefixLen1 = (cm1.Quantity.ToString() + " X ").Length;
+                            cm1Description = cm1.GetDescription(this).Substring(prefixLen1, len1 - prefixLen1);
                         }
 
                         if (cm2.Quantity != 1)
                         {
                             int len2 = cm2.GetDescription(this).Length;
-                            int num2 = (cm2.Quantity.ToString() + " X ").Length;
-                            cm2Description = cm2.GetDescription(this).Substring(num2, len2 - num2);
+                            int prefixLen2 = (cm2.Quantity.ToString() + " X ").Length;
+                            cm2Description = cm2.GetDescription(this).Substring(prefixLen2, len2 - prefixLen2);
                         }
 
                         if (cm1Description != cm2Description)
