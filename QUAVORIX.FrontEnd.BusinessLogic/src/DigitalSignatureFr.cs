@@ -414,13 +414,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		{
 			// The rate is written in hundredths, padded to four digits: 5.5 gives 0550, 20 gives
 			// 2000.
-			long num = (long)Math.Truncate(detail.Data.Percent * 100m);
-			string text = string.Format(CultureInfo.InvariantCulture, "{0:0}", num).Replace(".", "").PadLeft(4, '0');
-			long num2 = (long)Math.Truncate(detail.GrossAmount * 100m);
+			long rateHundredths = (long)Math.Truncate(detail.Data.Percent * 100m);
+			string rateToken = string.Format(CultureInfo.InvariantCulture, "{0:0}", rateHundredths).Replace(".", "").PadLeft(4, '0');
+			long grossCents = (long)Math.Truncate(detail.GrossAmount * 100m);
 			// The factor is applied after truncating to cents, and "{0:0}" rounds the result: 1001
 			// cents times 0.25 gives 250.25, written as 250.
-			string arg = string.Format(CultureInfo.InvariantCulture, "{0:0}", (decimal)num2 * vatAmountFactor).Replace(".", "");
-			return text + ":" + arg;
+			string amountToken = string.Format(CultureInfo.InvariantCulture, "{0:0}", (decimal)grossCents * vatAmountFactor).Replace(".", "");
+			return rateToken + ":" + amountToken;
 		}
 
 		private string ConcatTokens(IEnumerable<string> tokens)
