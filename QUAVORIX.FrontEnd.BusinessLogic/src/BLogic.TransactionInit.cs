@@ -97,13 +97,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         this.CoordinEvent(BLogic.BLogicEvents.RefreshStatusbar, (object) null, (object[]) null);
         if (this.DB != null && this.DB.Till != null && (this.DB.TillPrinterBitmaps != null && this.DB.TillPrinterBitmaps.Length != 0) && Convert.ToBoolean(this.CoordinEvent(BLogic.BLogicEvents.IsPrinterPresent, (object) null, (object[]) null)))
         {
-          string str1 = "";
-          string str2 = "";
+          string bitmapIdList = "";
+          string bitmapCrcList = "";
           foreach (DbTillPrinterBitmap printerBitmap in this.DB.TillPrinterBitmaps)
           {
-            str1 = str1 + printerBitmap.BitmapID.ToString() + ";";
+            bitmapIdList = bitmapIdList + printerBitmap.BitmapID.ToString() + ";";
             int bitmapCrc = this.getBitmapCRC(printerBitmap.BitmapID);
-            str2 = str2 + "(" + printerBitmap.BitmapID.ToString() + "," + bitmapCrc.ToString() + ");";
+            bitmapCrcList = bitmapCrcList + "(" + printerBitmap.BitmapID.ToString() + "," + bitmapCrc.ToString() + ");";
           }
           // The stored list has two formats: "(id,crc);" pairs, or bare "id;" entries. When the
           // stored value matches the pair pattern, the comparison is against the CRC form, so a
@@ -111,10 +111,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           // compared. For example, bitmaps 3 and 7 with CRCs 111 and 222 give "(3,111);(7,222);".
           if (new Regex("^(\\(\\d+,\\d+\\);)+$").IsMatch(this.DB.Counters.PrinterBitmapsList))
           {
-            if (this.DB.Counters.PrinterBitmapsList != str2)
+            if (this.DB.Counters.PrinterBitmapsList != bitmapCrcList)
               this.SendPrinterBitmaps();
           }
-          else if (this.DB.Counters.PrinterBitmapsList != str1)
+          else if (this.DB.Counters.PrinterBitmapsList != bitmapIdList)
             this.SendPrinterBitmaps();
         }
         if (this.DB != null && this.DBM.Online)
@@ -205,13 +205,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       this.WarningInformation(Trl.T("Sending printer bitmaps"));
       List<Bitmap> bitmapList = new List<Bitmap>();
-      string str1 = "";
-      string str2 = "";
+      string bitmapIdList = "";
+      string bitmapCrcList = "";
       foreach (DbTillPrinterBitmap printerBitmap in this.DB.TillPrinterBitmaps)
       {
-        str1 = str1 + printerBitmap.BitmapID.ToString() + ";";
+        bitmapIdList = bitmapIdList + printerBitmap.BitmapID.ToString() + ";";
         int bitmapCrc = this.getBitmapCRC(printerBitmap.BitmapID);
-        str2 = str2 + "(" + printerBitmap.BitmapID.ToString() + "," + bitmapCrc.ToString() + ");";
+        bitmapCrcList = bitmapCrcList + "(" + printerBitmap.BitmapID.ToString() + "," + bitmapCrc.ToString() + ");";
         string sqlQuerry = string.Format("SELECT bitmap_file FROM bitmaps WHERE id = {0}", (object) printerBitmap.BitmapID);
         if (this.DB.ExecuteScalar(sqlQuerry) is byte[] numArray)
           bitmapList.Add(new Bitmap((Stream) new MemoryStream(numArray)));
@@ -224,10 +224,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // The ID-only form is stored only when the CRC string is blank, which happens when no
         // bitmaps are assigned. The next comparison in DataAvailable then uses the matching
         // format.
-        if (string.IsNullOrWhiteSpace(str2))
-          this.DB.Counters.PrinterBitmapsList = str1;
+        if (string.IsNullOrWhiteSpace(bitmapCrcList))
+          this.DB.Counters.PrinterBitmapsList = bitmapIdList;
         else
-          this.DB.Counters.PrinterBitmapsList = str2;
+          this.DB.Counters.PrinterBitmapsList = bitmapCrcList;
       }
       this.WarningClose(false);
     }
@@ -361,7 +361,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         if (login || cancel)
           this.EjectCard();
-        bool flag1 = false;
+        bool dumpRestored = false;
         // At login, an interrupted split takes priority over a dumped single transaction. Setting
         // login to false after a resume stops the suspended-operator restore below from replacing
         // it.
@@ -392,9 +392,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
               this.SetCustomerLanguage(Trl.GetSystemLanguage(), this.CurrentTransaction);
               IResult<Transaction> result = this.RestoreDumpTransaction();
-              // flag1 stops the restored transaction from being nulled in the branch further
+              // dumpRestored stops the restored transaction from being nulled in the branch further
               // below.
-              flag1 = result.IsSuccessful;
+              dumpRestored = result.IsSuccessful;
               this.CurrentTransaction = !result.IsSuccessful ? this.CurrentTransaction : result.ResultObject;
               if (result.IsSuccessful && this.CurrentTransaction != null)
               {
@@ -461,7 +461,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           if (!this.ClosingTransaction || this.ClosingTransaction && !this.MSM.Transactions.Values.Any<Transaction>((Func<Transaction, bool>) (t => t.GetHasSaleItemsDefined(this))))
             customerDisplaySetFree = this.ProcessNextMultiSplitTransaction(cancel, ref refreshSplitInfoCalled, ref this.CurrentTransaction);
         }
-        else if (!flag1)
+        else if (!dumpRestored)
           this.CurrentTransaction = (Transaction) null;
         if (this.CurrentTransaction == null)
           this.CurrentTransaction = new Transaction(this.DB.Counters.GetNextTransItemID(), this.DB.Till.ID, this.CurrentOperator, this.DB.Till.ID, this);
