@@ -179,7 +179,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         private static extern Int32 PCTAPI_ReadMoreCardData(UInt32 CardID, out PCTAPI_MoreCardData moreCardData);
 
         [DllImport("pctapi32.dll", CharSet = CharSet.Ansi)]
-        private static extern Int32 PCTAPI_SetDisplay(String text1, String text2);
+        private static extern Int32 PCTAPI_SetDisplay(String line1, String line2);
 
         [DllImport("pctapi32.dll")]
         private static extern Int32 PCTAPI_WriteCredit(UInt32 cardID, UInt32 newCredit);

@@ -316,7 +316,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         private static extern int PCTAPI2_WriteCredit( UInt32 cardID, Int32 newCredit, out UInt16 transactionNumber );
 
         [DllImport("pctapi2.dll")]
-        private static extern int PCTAPI2_SetDisplay( [ MarshalAs( UnmanagedType.LPStr ) ] string text1, [ MarshalAs( UnmanagedType.LPStr ) ] string text2 );
+        private static extern int PCTAPI2_SetDisplay( [ MarshalAs( UnmanagedType.LPStr ) ] string line1, [ MarshalAs( UnmanagedType.LPStr ) ] string line2 );
 
         [DllImport("pctapi2.dll")]
         private static extern int PCTAPI2_SetBuzzer( byte command );
