@@ -338,12 +338,12 @@ namespace Plugin.PointsManagement.FrontEnd
             // transferType 1 and 3 mean points are being moved and get the points prompt. Transfer
             // types 2 and 3 mark the source card invalid. Any other value uses the plain transfer
             // prompt and leaves the card valid.
-            bool flag = transferType == 1 || transferType == 3;
-            bool flag2 = transferType == 2 || transferType == 3;
+            bool transfersPoints = transferType == 1 || transferType == 3;
+            bool invalidateSourceCard = transferType == 2 || transferType == 3;
             // A pure card-number change keeps the same customer row, so it must not be
             // invalidated. When the caller invalidates the card itself, it is skipped here too.
             if (onlyChangeCardNum || skipOriginalCardLock)
-                flag2 = false;
+                invalidateSourceCard = false;
             infoFrom = null;
             infoTo = null;
             dbCustomerFrom = null;
@@ -362,7 +362,7 @@ namespace Plugin.PointsManagement.FrontEnd
                     BL.MsgError(Trl.T("In is not possible to use this function with an outstanding transaction"));
                     return false;
                 }
-                if (flag)
+                if (transfersPoints)
                 {
                     if (!ShowCustomerSelector(Trl.T("Read the card that contains the points or enter the customer name"), ref infoFrom, ref dbCustomerFrom))
                         return false;
@@ -407,8 +407,8 @@ namespace Plugin.PointsManagement.FrontEnd
                     // the history from the old number to the new one.
                     dbCustomerTo = dbCustomerFrom;
 
-                    string text = $"UPDATE customers SET card_num={SqlHelper.Quote(infoTo.CardNum)} WHERE card_num={SqlHelper.Quote(dbCustomerFrom.CardNum)}";
-                    BL.DB.CentralDbExecuteNonQuery(text);
+                    string sql = $"UPDATE customers SET card_num={SqlHelper.Quote(infoTo.CardNum)} WHERE card_num={SqlHelper.Quote(dbCustomerFrom.CardNum)}";
+                    BL.DB.CentralDbExecuteNonQuery(sql);
                     dbCustomerTo.CardNum = infoTo.CardNum;
                 }
                 else if (dbCustomerTo == null)
@@ -431,18 +431,18 @@ namespace Plugin.PointsManagement.FrontEnd
                     // The log rows are inserted before the transactions are re-pointed. The log's
                     // SELECT still finds the rows under the old card number, and after the UPDATE
                     // it would find none. The same timestamp is written to every logged row.
-                    string text = $"INSERT INTO trans_card_transfers(transaction_id,card_num_from,card_num_to,transfer_timestamp,operator_id,till_id)SELECT id, {SqlHelper.Quote(cardNumFrom)}, {SqlHelper.Quote(dbCustomerTo.CardNum)}, {SqlHelper.TO_DATE(DateTime.Now, false)}, {BL.CurrentOperator.ID}, {BL.DB.Till.ID} FROM transactions WHERE card_num={SqlHelper.Quote(cardNumFrom)}";
-                    BL.DB.CentralDbExecuteNonQuery(text);
+                    string sql = $"INSERT INTO trans_card_transfers(transaction_id,card_num_from,card_num_to,transfer_timestamp,operator_id,till_id)SELECT id, {SqlHelper.Quote(cardNumFrom)}, {SqlHelper.Quote(dbCustomerTo.CardNum)}, {SqlHelper.TO_DATE(DateTime.Now, false)}, {BL.CurrentOperator.ID}, {BL.DB.Till.ID} FROM transactions WHERE card_num={SqlHelper.Quote(cardNumFrom)}";
+                    BL.DB.CentralDbExecuteNonQuery(sql);
 
-                    text = $"UPDATE transactions SET card_num={SqlHelper.Quote(dbCustomerTo.CardNum)} WHERE card_num={SqlHelper.Quote(cardNumFrom)}";
-                    // num is the number of transactions moved and is shown to the operator. It is
+                    sql = $"UPDATE transactions SET card_num={SqlHelper.Quote(dbCustomerTo.CardNum)} WHERE card_num={SqlHelper.Quote(cardNumFrom)}";
+                    // movedCount is the number of transactions moved and is shown to the operator. It is
                     // 0 when the source card had no transactions.
-                    int num = BL.DB.CentralDbExecuteNonQuery(text);
+                    int movedCount = BL.DB.CentralDbExecuteNonQuery(sql);
 
-                    if (flag2)
+                    if (invalidateSourceCard)
                     {
-                        text = "UPDATE customers SET is_valid=0 WHERE card_num=" + SqlHelper.Quote(dbCustomerFrom.CardNum);
-                        BL.DB.CentralDbExecuteNonQuery(text);
+                        sql = "UPDATE customers SET is_valid=0 WHERE card_num=" + SqlHelper.Quote(dbCustomerFrom.CardNum);
+                        BL.DB.CentralDbExecuteNonQuery(sql);
                     }
 
                     // Both balances are read again from the central database after the move and
@@ -451,7 +451,7 @@ namespace Plugin.PointsManagement.FrontEnd
                     UpdateBalanceOnLocalDB(dbCustomerFrom);
                     dbCustomerTo = SelectCardBalances(dbCustomerTo.CardNum, dbCustomerTo.Wildcard, null, null);
                     UpdateBalanceOnLocalDB(dbCustomerTo);
-                    BL.MsgInfo(Trl.T("{0} transactions have just been moved from card {1} to card {2}\nNew total points balance is {3}, remaining discount is {4:N}", num, dbCustomerFrom.CardNum, dbCustomerTo.CardNum, GetPointSum(dbCustomerTo), GetDiscountSum(dbCustomerTo)));
+                    BL.MsgInfo(Trl.T("{0} transactions have just been moved from card {1} to card {2}\nNew total points balance is {3}, remaining discount is {4:N}", movedCount, dbCustomerFrom.CardNum, dbCustomerTo.CardNum, GetPointSum(dbCustomerTo), GetDiscountSum(dbCustomerTo)));
 
                     return true;
                 }
