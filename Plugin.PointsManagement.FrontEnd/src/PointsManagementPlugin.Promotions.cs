@@ -72,9 +72,9 @@ namespace Plugin.PointsManagement.FrontEnd
 
                         for (int i=0;i< promo.Actions.Length-1;i++)
                         {
-                            var tmp1 = promo.Actions[i].Action;
-                            var tmp2 = (int)promo.Actions[i+1].Action;
-                            if (tmp1 != (DbPromotionAction.ActivationActions)actionDeductPoints && tmp2 == actionDeductPoints)
+                            var currentAction = promo.Actions[i].Action;
+                            var nextAction = (int)promo.Actions[i+1].Action;
+                            if (currentAction != (DbPromotionAction.ActivationActions)actionDeductPoints && nextAction == actionDeductPoints)
                             {
                                 var tmp = promo.Actions[i];
                                 promo.Actions[i] = promo.Actions[i + 1];
