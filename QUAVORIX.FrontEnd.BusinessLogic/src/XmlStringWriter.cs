@@ -89,27 +89,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (elementValue == null || !(elementValue.ToString() != ""))
         return this;
       this.writer.WriteStartElement(elementName);
-      string str1 = this.ConvertObject(elementValue);
-      for (int index = 0; index < str1.Length; ++index)
+      string valueText = this.ConvertObject(elementValue);
+      for (int index = 0; index < valueText.Length; ++index)
       {
         // Control characters other than CR and LF are replaced with '*', since XML 1.0 cannot hold
         // them. The copy is made only once the first such character is found, and the loop then
         // stops.
-        if ((int) str1[index] < 32 && (int) str1[index] != 13 && (int) str1[index] != 10)
+        if ((int) valueText[index] < 32 && (int) valueText[index] != 13 && (int) valueText[index] != 10)
         {
-          char[] chArray = new char[str1.Length];
-          for (int startIndex = 0; startIndex < str1.Length; ++startIndex)
+          char[] chArray = new char[valueText.Length];
+          for (int startIndex = 0; startIndex < valueText.Length; ++startIndex)
           {
-            if ((int) str1[startIndex] < 32 && (int) str1[startIndex] != 13 && (int) str1[startIndex] != 10)
+            if ((int) valueText[startIndex] < 32 && (int) valueText[startIndex] != 13 && (int) valueText[startIndex] != 10)
               chArray[startIndex] = '*';
             else
-              chArray[startIndex] = str1[startIndex];
+              chArray[startIndex] = valueText[startIndex];
           }
-          str1 = new string(chArray);
+          valueText = new string(chArray);
           break;
         }
       }
-      this.writer.WriteString(str1);
+      this.writer.WriteString(valueText);
       this.writer.WriteEndElement();
       return this;
     }
