@@ -100,20 +100,20 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                                 // Non-standard fields from the modification overwrite same-named
                                 // fields and append new ones. The list is then sorted to keep a
                                 // stable field order.
-                                foreach (NonStandardField field in priceMod.OtherFields)
+                                foreach (NonStandardField modField in priceMod.OtherFields)
                                 {
                                     bool fieldFound = false;
-                                    foreach (NonStandardField field2 in price.OtherFields)
+                                    foreach (NonStandardField priceField in price.OtherFields)
                                     {
-                                        if (field2.Name == field.Name)
+                                        if (priceField.Name == modField.Name)
                                         {
                                             fieldFound = true;
-                                            field2.Value = field.Value;
+                                            priceField.Value = modField.Value;
                                             break;
                                         }
                                     }
                                     if (!fieldFound)
-                                        price.OtherFields.Add(field);
+                                        price.OtherFields.Add(modField);
                                 }
                                 price.OtherFields.Sort();
                                 break;
