@@ -225,15 +225,15 @@ namespace QUAVORIX.FrontEnd
 		/// </summary>
 		public static string ToLicense(this string str, char sep, int maxTrunkLength)
 		{
-			var str1 = str;
+			var remaining = str;
 			var chunks = new System.Collections.Generic.List<string>();
 			do
 			{
 				// The Math.Min calls let the last, shorter chunk be taken without Substring
 				// throwing.
-				chunks.Add(str1.Substring(0, Math.Min(str1.Length, maxTrunkLength)));
-				str1 = str1.Substring(Math.Min(str1.Length, maxTrunkLength));
-			} while (str1.Length > 0);
+				chunks.Add(remaining.Substring(0, Math.Min(remaining.Length, maxTrunkLength)));
+				remaining = remaining.Substring(Math.Min(remaining.Length, maxTrunkLength));
+			} while (remaining.Length > 0);
 			var sb = new System.Text.StringBuilder();
 			foreach (var s in chunks)
 			{
