@@ -250,28 +250,28 @@ namespace QUAVORIX.DbHelper {
         /// arguments fall through the same way.
         /// </summary>
         public static int InitService(string[] args, Type serviceType) {
-            string arg1 = "";
-            string arg2 = null;
+            string runMode = "";
+            string nameArgument = null;
 
             if (args.Length == 1) {
                 // /application, /console, /install, /uninstall
-                arg1 = args[0].ToLower();
+                runMode = args[0].ToLower();
             }
             else if (args.Length == 2) {
                 // /install  /name:xxx
-                arg1 = args[0].ToLower();
-                arg2 = args[1];
+                runMode = args[0].ToLower();
+                nameArgument = args[1];
             }
             else if (System.Environment.UserInteractive) {
                 // With no arguments and a user session, running under the service control manager
                 // is impossible, so console mode is chosen.
-                arg1 = "/application";
+                runMode = "/application";
             }
 
             //Set working directory to the assemblies folder
             Directory.SetCurrentDirectory(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location));
 
-            switch (arg1) {
+            switch (runMode) {
                 case "/application":
                 case "/console":
                     //sembra un programma da console, esegue come applicazione
@@ -295,8 +295,8 @@ namespace QUAVORIX.DbHelper {
                     }
                     break;
                 case "/install":
-                    // arg2 is passed only for install; uninstall always clears the saved name.
-                    return ProcessInstall(true, arg2);
+                    // nameArgument is passed only for install; uninstall always clears the saved name.
+                    return ProcessInstall(true, nameArgument);
                 case "/uninstall":
                     return ProcessInstall(false, null);
                 case "":
