@@ -268,7 +268,7 @@ INSERT INTO rt_setup (id, rt_financial_report_on_closing, rt_enable_double_invoi
 
 SELECT sync_sequences();
 
--- Reports (issue 26): what the reports read besides the till's sales, in the plainest form.
+-- Reports: what the reports read besides the till's sales, in the plainest form.
 -- The system parameters' country (0: Other, as no country reads), which the article analysis reads as a number.
 UPDATE system_parameters SET country = 0 WHERE id = 0;
 -- Till 1's setup QR code, as the tills form stores it (the setup QR code report lists the tills that have one).
