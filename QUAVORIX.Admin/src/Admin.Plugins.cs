@@ -646,7 +646,7 @@ could not be loaded, some references dll are missing, check it again!", notLoade
             }
         }
 
-        public static void AddAdminPermission(string formName, string formTitle, bool boolean)
+        public static void AddAdminPermission(string formName, string formTitle, bool isYesNo)
         {
             // Permissions are unique by function name. A later call with the same name is ignored,
             // including its title and flag.
@@ -657,7 +657,7 @@ could not be loaded, some references dll are missing, check it again!", notLoade
                     return;
                 }
             }
-            AdminPermissionList.Add(new Permission(formName, formTitle, boolean, false));
+            AdminPermissionList.Add(new Permission(formName, formTitle, isYesNo, false));
         }
 
         /// <summary>
