@@ -159,7 +159,7 @@ namespace QUAVORIX.Admin
 					{
 						// The timestamp is built once and reused for date_registration and
 						// date_update, so both columns get the same value.
-						var dateTimeString = hp(DateTime.Now, Globals.DbProviderType);
+						var dateTimeString = FormatDateForDatabase(DateTime.Now, Globals.DbProviderType);
 						// soft_id is compared upper-cased, which assumes ad_admins stores it in
 						// upper case.
 						Globals.Server.ExecuteScalar(Globals.DbAlias
@@ -175,7 +175,7 @@ namespace QUAVORIX.Admin
 						// returned.
 						if (registerResult is QUAVORIX.Admin.Server.Authentication.Registration.AccountAlreadyExistsError)
 						{
-							var dateTimeString = hp(DateTime.Now, Globals.DbProviderType);
+							var dateTimeString = FormatDateForDatabase(DateTime.Now, Globals.DbProviderType);
 							Globals.Server.ExecuteScalar(Globals.DbAlias
 													, "UPDATE ad_admins    SET         status = " + SqlHelper.Quote(status)
 													+ "       , date_registration = " + dateTimeString
@@ -479,7 +479,7 @@ namespace QUAVORIX.Admin
 		/// </summary>
 		/// <param name="value">The value to format.</param>
 		/// <returns>A formatted date string</returns>
-		internal static string hp(System.DateTime value, QUAVORIX.DbHelper.ProviderType providerType)
+		internal static string FormatDateForDatabase(System.DateTime value, QUAVORIX.DbHelper.ProviderType providerType)
 		{
 			switch (providerType)
 			{
