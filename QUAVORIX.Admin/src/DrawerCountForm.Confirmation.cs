@@ -65,13 +65,13 @@ namespace QUAVORIX.Admin
         void UpdateSeparatedNoteAndCoins()
         {
             bool hasCoins = false;
-            decimal total1 = 0.0m;
-            decimal total2 = 0.0m;
-            CalculateNoteAndCoins(out total1, out total2, out hasCoins);
+            decimal notesTotal = 0.0m;
+            decimal coinsTotal = 0.0m;
+            CalculateNoteAndCoins(out notesTotal, out coinsTotal, out hasCoins);
             if (hasCoins)
             {
-                edOnlyCoins.Text = total2.ToString(amountNumbersFormat);
-                edOnlyNotes.Text = total1.ToString(amountNumbersFormat);
+                edOnlyCoins.Text = coinsTotal.ToString(amountNumbersFormat);
+                edOnlyNotes.Text = notesTotal.ToString(amountNumbersFormat);
             }
         }
 
