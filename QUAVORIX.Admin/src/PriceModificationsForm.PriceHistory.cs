@@ -375,13 +375,13 @@ namespace QUAVORIX.Admin
                 // With at least one change there is at least one check date, so prices is never
                 // null here.
                 DataTable prices = this.GetPricesByArticleID(articlePriceModifications, checkModificationDate);
-                var prices1 = new List<ArticlesForm.ArticlePrice>();
+                var articlePrices = new List<ArticlesForm.ArticlePrice>();
                 foreach (DataRow r in prices.Rows)
                 {
-                    prices1.Add(new ArticlesForm.ArticlePrice(r));
+                    articlePrices.Add(new ArticlesForm.ArticlePrice(r));
                 }
 
-                if (!ArticlesForm.CheckFormulasCircularity(prices1, out errDesc))
+                if (!ArticlesForm.CheckFormulasCircularity(articlePrices, out errDesc))
                 {
                     errDesc = String.Format("This configuration would lead to mutual reference issues in formulas on date {0}: {1}", checkModificationDate.ToShortDateString(), errDesc);
                     areFormulasWellDefined = false;
