@@ -306,8 +306,8 @@ WHERE
             // itself.
             if (item["PRICELEVEL_ID"] != DBNull.Value)
             {
-                int id2 = Convert.ToInt32(item["PRICELEVEL_ID"]);
-                record = Components.Globals.SelectRecord(new DbHelper.SqlParser(string.Format("SELECT id FROM pricelevels WHERE id = {0} !!FullAccessVisibilityChildFilter", id2)).ToString());
+                int pricelevelId = Convert.ToInt32(item["PRICELEVEL_ID"]);
+                record = Components.Globals.SelectRecord(new DbHelper.SqlParser(string.Format("SELECT id FROM pricelevels WHERE id = {0} !!FullAccessVisibilityChildFilter", pricelevelId)).ToString());
                 if (record != null)
                 {
                     return true;
