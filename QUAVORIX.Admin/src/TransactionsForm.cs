@@ -340,22 +340,22 @@ namespace QUAVORIX.Admin
     /// </summary>
     private void dbController_CustomizeSearch(SqlParser sql)
     {
-      DateTime dateTime1 = this.edDateTo.DateTime;
-      DateTime dateTime2 = this.edDateFrom.DateTime;
+      DateTime dateTo = this.edDateTo.DateTime;
+      DateTime dateFrom = this.edDateFrom.DateTime;
       if ((object) this.cbShop.DbValue == (object) DBNull.Value)
         sql.AdditionalConditions += " !!ShopsFilter ";
       // Year 1 means DateTime.MinValue, which is what an empty date editor gives. Only a real date
       // adds a bound.
-      if (dateTime1.Year > 1)
-        sql.AdditionalConditions = sql.AdditionalConditions + " AND t.trans_date <= " + SqlHelper.TO_DATE(dateTime1, false) + " ";
-      if (dateTime2.Year > 1)
+      if (dateTo.Year > 1)
+        sql.AdditionalConditions = sql.AdditionalConditions + " AND t.trans_date <= " + SqlHelper.TO_DATE(dateTo, false) + " ";
+      if (dateFrom.Year > 1)
       {
-        sql.AdditionalConditions = sql.AdditionalConditions + " AND t.trans_date >= " + SqlHelper.TO_DATE(dateTime2, false) + " ";
+        sql.AdditionalConditions = sql.AdditionalConditions + " AND t.trans_date >= " + SqlHelper.TO_DATE(dateFrom, false) + " ";
         // Only a date is set here, with no time and no upper bound, so the search covers that one
         // day. Example: from 2020-05-03 00:00 adds trans_date <= 2020-05-04 00:00. Set an upper
         // bound or a time of day and this extra limit is dropped.
-        if (dateTime2 == dateTime2.Date && dateTime1.Year == 1)
-          sql.AdditionalConditions = sql.AdditionalConditions + " AND t.trans_date <= " + SqlHelper.TO_DATE(dateTime2.AddDays(1.0), false) + " ";
+        if (dateFrom == dateFrom.Date && dateTo.Year == 1)
+          sql.AdditionalConditions = sql.AdditionalConditions + " AND t.trans_date <= " + SqlHelper.TO_DATE(dateFrom.AddDays(1.0), false) + " ";
       }
       if (this.edTotalAmountTo.DbValue != DBNull.Value)
       {
