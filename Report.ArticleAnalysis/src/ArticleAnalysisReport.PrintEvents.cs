@@ -21,9 +21,9 @@ namespace Report.ArticleAnalysis
       // The causal type is read from the current row's hidden cell, and its integer part selects
       // the denominator: 1 is offered, 2 is discarded, and any other value is a line without a
       // causal.
-      decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+      decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
       decimal denominator;
-      switch ((int)rowTotalAmount)
+      switch ((int)causalType)
       {
         case 1:
           // Offered
@@ -109,27 +109,27 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         // Offered and discarded lines (causal 1 or 2) show no discount, so the cell is blanked and
         // no average is computed.
-        if ((int)rowTotalAmount != 0)
+        if ((int)causalType != 0)
         {
           // Only for non cancel lines
           xrcAverageDiscountGroup.Text = "";
           return;
         }
 
-        decimal grossAmount = ReportParameterForm.ObjectToDecimal(this.xrcGroupTotalDiscount.Summary.GetResult());
+        decimal totalDiscount = ReportParameterForm.ObjectToDecimal(this.xrcGroupTotalDiscount.Summary.GetResult());
         decimal quantity = ReportParameterForm.ObjectToDecimal(this.xrcPiecesGroupTotal.Summary.GetResult());
-        decimal averagePrice = 0;
+        decimal averageDiscount = 0;
 
         if (quantity != 0)
         {
-          averagePrice = grossAmount / quantity;
+          averageDiscount = totalDiscount / quantity;
         }
 
-        string averagePriceString = averagePrice.ToString("N", Thread.CurrentThread.CurrentCulture.NumberFormat);
-        label.Text = averagePriceString;
+        string averageDiscountString = averageDiscount.ToString("N", Thread.CurrentThread.CurrentCulture.NumberFormat);
+        label.Text = averageDiscountString;
       }
     }
    
@@ -138,25 +138,25 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-        if ((int)rowTotalAmount != 0)
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        if ((int)causalType != 0)
         {
           // Only for non cancel lines
           xrcAverageDiscountGrand.Text = "";
           return;
         }
 
-        decimal grossAmount = ReportParameterForm.ObjectToDecimal(this.xrcGrandTotalDiscont.Summary.GetResult());
+        decimal totalDiscount = ReportParameterForm.ObjectToDecimal(this.xrcGrandTotalDiscont.Summary.GetResult());
         decimal quantity = ReportParameterForm.ObjectToDecimal(this.xrcPiecesGrandTotal.Summary.GetResult());
-        decimal averagePrice = 0;
+        decimal averageDiscount = 0;
 
         if (quantity != 0)
         {
-          averagePrice = grossAmount / quantity;
+          averageDiscount = totalDiscount / quantity;
         }
 
-        string averagePriceString = averagePrice.ToString("N", Thread.CurrentThread.CurrentCulture.NumberFormat);
-        label.Text = averagePriceString;
+        string averageDiscountString = averageDiscount.ToString("N", Thread.CurrentThread.CurrentCulture.NumberFormat);
+        label.Text = averageDiscountString;
       }
     }
 
@@ -165,10 +165,10 @@ namespace Report.ArticleAnalysis
       XRTable label = sender as XRTable;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
         // The whole table is printed only for offered or discarded rows. For any other causal
         // value the table is cancelled and not printed.
-        switch ((int)rowTotalAmount)
+        switch ((int)causalType)
         {
           case 1:
             xrCausalDescription.Text = QUAVORIX.Translation.Trl.TL("Offered", this.ReportLanguage);
@@ -192,8 +192,8 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-        if ((int)rowTotalAmount != 0)
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        if ((int)causalType != 0)
         {
           xrTableCell47.Text = "";
         }
@@ -208,8 +208,8 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-        if ((int)rowTotalAmount != 0)
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        if ((int)causalType != 0)
         {
           xrTableCell35.Text = "";
         }
@@ -224,8 +224,8 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-        if ((int)rowTotalAmount != 0)
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        if ((int)causalType != 0)
         {
           xrTableCell48.Text = "";
         }
@@ -240,8 +240,8 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-        if ((int)rowTotalAmount != 0)
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        if ((int)causalType != 0)
         {
           xrTableCell36.Text = "";
         }
@@ -253,8 +253,8 @@ namespace Report.ArticleAnalysis
     /// </summary>
     private void xrcGrandTotalDiscont_SummaryCalculated(object sender, TextFormatEventArgs e)
     {
-      decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-      if ((int)rowTotalAmount != 0)
+      decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+      if ((int)causalType != 0)
       {
         // Clearing the formatted text hides the summary, but the summary value itself is still
         // calculated.
@@ -267,8 +267,8 @@ namespace Report.ArticleAnalysis
     /// </summary>
     private void xrcGroupTotalDiscount_SummaryCalculated(object sender, TextFormatEventArgs e)
     {
-      decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-      if ((int)rowTotalAmount != 0)
+      decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+      if ((int)causalType != 0)
       {
         e.Text = "";
       }
@@ -279,8 +279,8 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal rowTotalAmount = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
-        switch ((int)rowTotalAmount)
+        decimal causalType = ReportParameterForm.ObjectToDecimal(xrCausalType.Text);
+        switch ((int)causalType)
         {
           case 1:
             xrTableCell15.Text = QUAVORIX.Translation.Trl.TL("Offered Total", this.ReportLanguage);
