@@ -516,15 +516,15 @@ namespace QUAVORIX.Promotion.Interop
 
                 public override string ToString()
                 {
-                        string appoo = "No promotion";
+                        string description = "No promotion";
 
                         if (this.Promotion != null)
-                                appoo = $"ID={Promotion.ID},Code={Promotion.Code},Order={Promotion.ActivationOrder}:{Promotion.Description}";
+                                description = $"ID={Promotion.ID},Code={Promotion.Code},Order={Promotion.ActivationOrder}:{Promotion.Description}";
 
                         if (this.Actions != null)
-                                appoo += $",Actions={Actions.Count}";
+                                description += $",Actions={Actions.Count}";
 
-                        return appoo;
+                        return description;
                 }
 
                 /// <summary>
