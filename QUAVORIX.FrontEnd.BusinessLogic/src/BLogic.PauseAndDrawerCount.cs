@@ -133,11 +133,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     this.UpdateDisplays((display) => display.TillClosed(this.DB.Till));
 
-                    object op2 = PauseForm(CurrentOperator.Code, CurrentOperator.Description);
+                    object pauseResult = PauseForm(CurrentOperator.Code, CurrentOperator.Description);
                     // A null result means the form closed without a card, key, barcode or
                     // operator, so the code falls back to a manual or key login for the current
                     // operator code.
-                    if (op2 == null)
+                    if (pauseResult == null)
                     {
                         // The operator may have been cleared while the form was open; the till
                         // then unpauses with no operator and nothing to check.
@@ -201,9 +201,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                         }
                     }
-                    else if (op2 is CardInfo)
+                    else if (pauseResult is CardInfo)
                     {
-                        CardInfo ci = (CardInfo)op2;
+                        CardInfo ci = (CardInfo)pauseResult;
                         if (DecodeBadge(ci))
                         {
                             op = DB.GetOperatorByCardNum(ci.CardNum);
@@ -218,9 +218,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                         }
                     }
-                    else if (op2 is WaiterKeyInfo)
+                    else if (pauseResult is WaiterKeyInfo)
                     {
-                        WaiterKeyInfo wki = (WaiterKeyInfo)op2;
+                        WaiterKeyInfo wki = (WaiterKeyInfo)pauseResult;
                         // An empty key number gives no lookup, so op keeps any value from an
                         // earlier pass.
                         if (wki.KeyNum != "")
@@ -236,9 +236,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                         }
                     }
-                    else if (op2 is BarcodeInfo)
+                    else if (pauseResult is BarcodeInfo)
                     {
-                        BarcodeInfo bi = (BarcodeInfo)op2;
+                        BarcodeInfo bi = (BarcodeInfo)pauseResult;
                         if (!String.IsNullOrEmpty(bi.Barcode))
                         {
                             op = DB.GetOperatorByCardNum(bi.Barcode);
@@ -252,9 +252,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             }
                         }
                     }
-                    else if (op2 is DbOperator)
+                    else if (pauseResult is DbOperator)
                     {
-                        DbOperator dbop = (DbOperator)op2;
+                        DbOperator dbop = (DbOperator)pauseResult;
                         JM.JournalTime(this, Trl.TS("Till unpaused by automatic logout. Operator: {0} ({1})", dbop.Code, dbop.Description));
                         Trace.Trc("Till unpaused by automatic logout. Operator: {0} ({1})", dbop.Code, dbop.Description);
                         tillPaused = false;
