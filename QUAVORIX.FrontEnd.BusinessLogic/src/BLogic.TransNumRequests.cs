@@ -337,12 +337,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// The default range covers TransactionDays back when previous days are
 					// allowed, otherwise only the bookkeeping day. A date from a scanned code
 					// narrows the range to that single day.
-					DateTime date1 = previousDaysList ? this.BookkeepingDate.AddDays((double)-this.DB.SystemParameters.TransactionDays) : this.BookkeepingDate;
-					DateTime date2 = this.BookkeepingDate;
+					DateTime fromDate = previousDaysList ? this.BookkeepingDate.AddDays((double)-this.DB.SystemParameters.TransactionDays) : this.BookkeepingDate;
+					DateTime toDate = this.BookkeepingDate;
 					if (systransDate != DateTime.MinValue)
 					{
-						date1 = systransDate;
-						date2 = systransDate;
+						fromDate = systransDate;
+						toDate = systransDate;
 					}
 					// P2P lookup is turned off when the target is this till, so only local
 					// transactions are listed.
@@ -350,7 +350,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						getP2PTransactions = false;
 					// With a number filter, the list covers the date range. Without one, it covers
 					// the single chosen transDate.
-					List<TransactionListElement> trans = transNum > 0 ? this.DB.GetTransactionsList(date1, date2, this.Training, operatorId, hideDivideInto, 0, transNum, getStornoTransactions, false, getP2PTransactions) : this.DB.GetTransactionsList(transDate, this.Training, operatorId, hideDivideInto, 0, 0, getStornoTransactions, true, getP2PTransactions);
+					List<TransactionListElement> trans = transNum > 0 ? this.DB.GetTransactionsList(fromDate, toDate, this.Training, operatorId, hideDivideInto, 0, transNum, getStornoTransactions, false, getP2PTransactions) : this.DB.GetTransactionsList(transDate, this.Training, operatorId, hideDivideInto, 0, 0, getStornoTransactions, true, getP2PTransactions);
 					// Each element gets the template override, so printing from the list uses it.
 					// Zero keeps the till default (see TransactionListPrint).
 					trans.ForEach(t => t.PrintTemplateID = printTemplateId);
