@@ -647,15 +647,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object) true, (object[]) null);
         return false;
       }
-      Transaction destinationTransaction1 = this.MSM.GetNextDestinationTransaction();
-      if (destinationTransaction1 != null)
+      Transaction nextDestinationTransaction = this.MSM.GetNextDestinationTransaction();
+      if (nextDestinationTransaction != null)
       {
         // The first customer's subsidy is applied again to the new split part, because its totals
         // differ from the original.
-        if (destinationTransaction1.GetTransactionItems<TransCustomer>(true, (List<TransItem>) null).Count > 0)
-          destinationTransaction1.GetTransactionItems<TransCustomer>(true, (List<TransItem>) null).First<TransCustomer>().ApplySubsidy(this, 1, false, null);
-        SupplementsManager.AddArticleSupplementsToParentArticles(ref destinationTransaction1);
-        transaction = destinationTransaction1;
+        if (nextDestinationTransaction.GetTransactionItems<TransCustomer>(true, (List<TransItem>) null).Count > 0)
+          nextDestinationTransaction.GetTransactionItems<TransCustomer>(true, (List<TransItem>) null).First<TransCustomer>().ApplySubsidy(this, 1, false, null);
+        SupplementsManager.AddArticleSupplementsToParentArticles(ref nextDestinationTransaction);
+        transaction = nextDestinationTransaction;
         if (!transaction.CalculateAllPromotions)
         {
           transaction.SetCalculateAllPromotions(this, true);
@@ -683,29 +683,29 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // The deadline is the day after the bookkeeping date plus the shop's end-of-day offset.
         // Warnings start Alert minutes before it, and the closing is forced Force minutes after
         // it. Example: bookkeeping on day 1 with a 0.25 offset gives a deadline of 06:00 on day 2.
-        DateTime dateTime1 = this.BookkeepingDate.AddDays(1.0 + this.DB.Shop.EndOfDayOffset);
-        DateTime dateTime2 = dateTime1.AddMinutes((double) -this.DB.Shop.Alert24HoursClosing);
-        DateTime dateTime3 = dateTime1.AddMinutes((double) this.DB.Shop.Force24HoursClosing);
+        DateTime closingDeadline = this.BookkeepingDate.AddDays(1.0 + this.DB.Shop.EndOfDayOffset);
+        DateTime alertTime = closingDeadline.AddMinutes((double) -this.DB.Shop.Alert24HoursClosing);
+        DateTime forcedClosingTime = closingDeadline.AddMinutes((double) this.DB.Shop.Force24HoursClosing);
         // Closing is not forced while background card authorizations are still open.
-        if (this.SystemTime > dateTime3 && !this.CCM.BackgroundAuthorizationsPresent)
+        if (this.SystemTime > forcedClosingTime && !this.CCM.BackgroundAuthorizationsPresent)
         {
           forceNoShowTables = true;
           this.EnqueueTillClosing();
           flag = true;
         }
-        else if (this.SystemTime > dateTime1)
+        else if (this.SystemTime > closingDeadline)
         {
           this.MsgWarning(Trl.T("This cash register must be closed as soon as possible!"), 60);
         }
         else
         {
-          if (!(this.SystemTime > dateTime2))
+          if (!(this.SystemTime > alertTime))
             return flag;
           // The early warning is shown once every third check.
           --this.shiftCloseMessageCounter;
           if (this.shiftCloseMessageCounter > 0)
             return flag;
-          this.MsgWarning(Trl.T("This cash register must be closed within {0} hour", (object) dateTime1.ToString("t", (IFormatProvider) Trl.LocalFormat)), 60);
+          this.MsgWarning(Trl.T("This cash register must be closed within {0} hour", (object) closingDeadline.ToString("t", (IFormatProvider) Trl.LocalFormat)), 60);
           this.shiftCloseMessageCounter = 3;
         }
       }
