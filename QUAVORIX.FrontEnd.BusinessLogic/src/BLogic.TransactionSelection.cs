@@ -119,20 +119,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     ChoiceListLine line = new ChoiceListLine(tle, true);
 
-                    string num;
+                    string transNumText;
                     // A signature number, when present, is shown in brackets after the sale
                     // number, for example "125 (48)". A split is then appended after a slash,
                     // giving "125 (48)/2".
                     if (tle.SignatureTransNum > 0)
                     {
-                        num = string.Format("{0} ({1})", tle.TransNum, tle.SignatureTransNum);
+                        transNumText = string.Format("{0} ({1})", tle.TransNum, tle.SignatureTransNum);
                     }
                     else
                     {
-                        num = tle.TransNum.ToString();
+                        transNumText = tle.TransNum.ToString();
                     }
 
-                    if (tle.SplitNum > 0) { num += "/" + tle.SplitNum.ToString(); }
+                    if (tle.SplitNum > 0) { transNumText += "/" + tle.SplitNum.ToString(); }
                     string Ftext = Trl.T("Date: {0} \r\nTill: {1}\r\nOperator: {2}\r\nPayment: {3}", tle.TransDate.ToString("G", Trl.LocalFormat), tle.TillText, tle.OperatorText, tle.PaymentText);
                     if (!string.IsNullOrEmpty(tle.CustomerText))
                     {
@@ -141,7 +141,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     line.AddCell(walkInWidth, Ftext, ChoiceListLineCellGrid.Top);
                     if (DB.TablesDefined)
                         line.AddCell(customerWidth, tle.Table == null ? "" : tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
-                    line.AddCell(numWidth, num, num, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                    line.AddCell(numWidth, transNumText, transNumText, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                     line.AddCell(amountWidth, tle.Amount.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight);
 
                     choiceListParameters.CellLines.Add(line);
@@ -182,23 +182,23 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     ChoiceListLine line = new ChoiceListLine(tle, true);
 
-                    string num;
+                    string transNumText;
                     if (tle.SignatureTransNum > 0)
                     {
-                        num = string.Format("{0} ({1})", tle.TransNum, tle.SignatureTransNum);
+                        transNumText = string.Format("{0} ({1})", tle.TransNum, tle.SignatureTransNum);
                     }
                     else
                     {
-                        num = tle.TransNum.ToString();
+                        transNumText = tle.TransNum.ToString();
                     }
 
-                    if (tle.SplitNum > 0) { num += "/" + tle.SplitNum.ToString(); }
+                    if (tle.SplitNum > 0) { transNumText += "/" + tle.SplitNum.ToString(); }
 
                     // Date and amount cells are given the raw value as well as the text,
                     // presumably so the list can sort by the value rather than the text.
                     line.AddCell(walkInWidth, tle.TransDate, tle.TransDate.ToString("G", Trl.LocalFormat), ChoiceListLineCellGrid.Top);
                     line.AddCell(tableWidth, tle.TillText, tle.TillText, ChoiceListLineCellGrid.Top);
-                    line.AddCell(numWidth, num, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
+                    line.AddCell(numWidth, transNumText, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                     line.AddCell(amountWidth, tle.Amount, tle.Amount.ToString(Trl.CurrencyFormatString, Trl.LocalFormat), ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
                     if (DB.TablesDefined)
                         line.AddCell(customerWidth, tle.Table == null ? "" : tle.Table.Code, ContentAlignment.TopRight, ChoiceListLineCellGrid.Top);
