@@ -583,9 +583,9 @@ ORDER BY
 					DeleteOldTransactions(_dbm.BackupPath + OfflineTransactionsDir, SystemParameters.TransactionDays, false); //< (O86-1) delete old transactions from backup folder
 				}
 
-				Core.Debug.CoreDebugConfiguration c1 = Core.Debug.Trace.Configuration;
-				c1.Days=SystemParameters.TraceDays;
-				QUAVORIX.Core.Debug.Trace.ApplyConfiguration(c1);
+				Core.Debug.CoreDebugConfiguration traceConfiguration = Core.Debug.Trace.Configuration;
+				traceConfiguration.Days=SystemParameters.TraceDays;
+				QUAVORIX.Core.Debug.Trace.ApplyConfiguration(traceConfiguration);
 
 				// The subsidy manager is created only once, when valid subsidies exist; existing
 				// files are then loaded on a thread-pool thread.
