@@ -133,20 +133,20 @@ articles.code as article_code FROM macro_keys LEFT JOIN articles ON macro_keys.d
             else
                 sql += "WHERE withdrawal_type IN (1,3)";
 
-            DbWithdrawal[] withdrawals2 = SelectObjectArray<DbWithdrawal>(sql);
+            DbWithdrawal[] dbWithdrawals = SelectObjectArray<DbWithdrawal>(sql);
 
-            foreach (var ww in withdrawals2)
+            foreach (var withdrawal in dbWithdrawals)
             {
-                sql = string.Format("SELECT * FROM withdrawal_items WHERE withdrawal_id = {0}", ww.ID);
-                ww.Items = SelectObjectArray<DbWithdrawalItem>(sql);
+                sql = string.Format("SELECT * FROM withdrawal_items WHERE withdrawal_id = {0}", withdrawal.ID);
+                withdrawal.Items = SelectObjectArray<DbWithdrawalItem>(sql);
             }
             
-            foreach (DbWithdrawal item in withdrawals2)
+            foreach (DbWithdrawal item in dbWithdrawals)
             {
                 CheckItemMultiLanguage(item, true);
             }
             
-            return withdrawals2;
+            return dbWithdrawals;
         }
 
         /// <summary>
