@@ -727,10 +727,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             writer.WriteStartElement("taxes");
 
             //General statistics
-            DataRow row1 = dataset.Tables["StatNumBills"].Rows[0];
-            writer.WriteElement("taxable-sales", Convert.ToDecimal(row1["amount_taxable_sales"]));
-            writer.WriteElement("non-taxable-sales", Convert.ToDecimal(row1["amount_non_taxable_sales"]));
-            writer.WriteElement("taxes", Convert.ToDecimal(row1["amount_taxes"]));
+            DataRow billTotalsRow = dataset.Tables["StatNumBills"].Rows[0];
+            writer.WriteElement("taxable-sales", Convert.ToDecimal(billTotalsRow["amount_taxable_sales"]));
+            writer.WriteElement("non-taxable-sales", Convert.ToDecimal(billTotalsRow["amount_non_taxable_sales"]));
+            writer.WriteElement("taxes", Convert.ToDecimal(billTotalsRow["amount_taxes"]));
             //Tax statistics
             foreach (DataRow row in taxesTable.Rows)
             {
