@@ -22,195 +22,195 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         /// </summary>
         private static void MergeTransactionHeaders(BLogic bl, Transaction trans1, Transaction trans2, bool keepSuspendedPricelevel)
         {
-            Transaction transaction;
-            Transaction transaction2;
+            Transaction newerTransaction;
+            Transaction olderTransaction;
             // When the modification timestamps are equal, trans2 counts as the more recent one and
             // trans1 receives its values.
             if (trans1.ModificationTimestamp > trans2.ModificationTimestamp)
             {
-                transaction = trans1;
-                transaction2 = trans2;
+                newerTransaction = trans1;
+                olderTransaction = trans2;
             }
             else
             {
-                transaction = trans2;
-                transaction2 = trans1;
+                newerTransaction = trans2;
+                olderTransaction = trans1;
             }
             // The date only moves forward. Moving the bookkeeping date with it keeps the two dates
             // consistent.
-            if (transaction.GetTransDate(bl) > transaction2.GetTransDate(bl))
+            if (newerTransaction.GetTransDate(bl) > olderTransaction.GetTransDate(bl))
             {
-                transaction2.SetTransDate(transaction.GetTransDate(bl));
-                transaction2.BookkeepingDate = transaction.BookkeepingDate;
+                olderTransaction.SetTransDate(newerTransaction.GetTransDate(bl));
+                olderTransaction.BookkeepingDate = newerTransaction.BookkeepingDate;
             }
-            if (transaction.CashierID != 0)
+            if (newerTransaction.CashierID != 0)
             {
-                transaction2.CashierID = transaction.CashierID;
+                olderTransaction.CashierID = newerTransaction.CashierID;
             }
-            if (transaction.SupervisorID != 0)
+            if (newerTransaction.SupervisorID != 0)
             {
-                transaction2.SupervisorID = transaction.SupervisorID;
+                olderTransaction.SupervisorID = newerTransaction.SupervisorID;
             }
-            if (transaction.ResumedTransactionTillID != 0)
+            if (newerTransaction.ResumedTransactionTillID != 0)
             {
-                transaction2.ResumedTransactionTillID = transaction.ResumedTransactionTillID;
+                olderTransaction.ResumedTransactionTillID = newerTransaction.ResumedTransactionTillID;
             }
             // Fiscal and document numbers take the larger of the two, so a number already used on
             // one side is not handed out again.
-            if (transaction.TransNum > transaction2.TransNum)
+            if (newerTransaction.TransNum > olderTransaction.TransNum)
             {
-                transaction2.TransNum = transaction.TransNum;
+                olderTransaction.TransNum = newerTransaction.TransNum;
             }
-            transaction?.MergePrintCounters(bl, transaction2);
+            newerTransaction?.MergePrintCounters(bl, olderTransaction);
             // Preprint data follows whichever side has printed more often. The signature list is
             // appended rather than replaced so earlier preprint signatures stay attached.
-            if (transaction.PreprintCount > transaction2.PreprintCount)
+            if (newerTransaction.PreprintCount > olderTransaction.PreprintCount)
             {
-                transaction2.SetPreprintCount(bl, transaction.PreprintCount);
-                transaction2.LastPreprintOperatorID = transaction.LastPreprintOperatorID;
-                transaction2.LastPreprintDate = transaction.LastPreprintDate;
-                if (transaction.PrePrintSignatures != null)
+                olderTransaction.SetPreprintCount(bl, newerTransaction.PreprintCount);
+                olderTransaction.LastPreprintOperatorID = newerTransaction.LastPreprintOperatorID;
+                olderTransaction.LastPreprintDate = newerTransaction.LastPreprintDate;
+                if (newerTransaction.PrePrintSignatures != null)
                 {
-                    if (transaction2.PrePrintSignatures == null)
+                    if (olderTransaction.PrePrintSignatures == null)
                     {
-                        transaction2.PrePrintSignatures = new List<PrePrintData>();
+                        olderTransaction.PrePrintSignatures = new List<PrePrintData>();
                     }
-                    transaction2.PrePrintSignatures.AddRange(transaction.PrePrintSignatures);
+                    olderTransaction.PrePrintSignatures.AddRange(newerTransaction.PrePrintSignatures);
                 }
             }
-            if (transaction.RePrintSignatures != null)
+            if (newerTransaction.RePrintSignatures != null)
             {
-                if (transaction2.RePrintSignatures == null)
+                if (olderTransaction.RePrintSignatures == null)
                 {
-                    transaction2.RePrintSignatures = new List<RePrintData>();
+                    olderTransaction.RePrintSignatures = new List<RePrintData>();
                 }
-                transaction2.RePrintSignatures.AddRange(transaction.RePrintSignatures);
+                olderTransaction.RePrintSignatures.AddRange(newerTransaction.RePrintSignatures);
             }
             // Signature chains are copied as a set. The signature, the previous signature and the
             // signed string have to come from the same transaction to stay consistent.
-            transaction2.Signature = transaction.Signature;
-            transaction2.PreviousSignature = transaction.PreviousSignature;
-            transaction2.SignatureTransNum = transaction.SignatureTransNum;
-            transaction2.TransSignedString = transaction.TransSignedString;
-            if (transaction.ExpNoteSignatures != null)
+            olderTransaction.Signature = newerTransaction.Signature;
+            olderTransaction.PreviousSignature = newerTransaction.PreviousSignature;
+            olderTransaction.SignatureTransNum = newerTransaction.SignatureTransNum;
+            olderTransaction.TransSignedString = newerTransaction.TransSignedString;
+            if (newerTransaction.ExpNoteSignatures != null)
             {
-                if (transaction2.ExpNoteSignatures == null)
+                if (olderTransaction.ExpNoteSignatures == null)
                 {
-                    transaction2.ExpNoteSignatures = new List<ExpNoteData>();
+                    olderTransaction.ExpNoteSignatures = new List<ExpNoteData>();
                 }
-                transaction2.ExpNoteSignatures.AddRange(transaction.ExpNoteSignatures);
+                olderTransaction.ExpNoteSignatures.AddRange(newerTransaction.ExpNoteSignatures);
             }
-            if (transaction.PrintImage != null)
+            if (newerTransaction.PrintImage != null)
             {
-                transaction2.PrintImage = transaction.PrintImage;
+                olderTransaction.PrintImage = newerTransaction.PrintImage;
             }
-            transaction2.TotalSignature = transaction.TotalSignature;
-            transaction2.PreviousTotalSignature = transaction.PreviousTotalSignature;
-            transaction2.TotalSignedString = transaction.TotalSignedString;
-            transaction2.IsDrinkDispenserTransaction = transaction.IsDrinkDispenserTransaction;
-            if (transaction.ManualPrintoutSelected != 0)
+            olderTransaction.TotalSignature = newerTransaction.TotalSignature;
+            olderTransaction.PreviousTotalSignature = newerTransaction.PreviousTotalSignature;
+            olderTransaction.TotalSignedString = newerTransaction.TotalSignedString;
+            olderTransaction.IsDrinkDispenserTransaction = newerTransaction.IsDrinkDispenserTransaction;
+            if (newerTransaction.ManualPrintoutSelected != 0)
             {
-                transaction2.ManualPrintoutSelected = transaction.ManualPrintoutSelected;
+                olderTransaction.ManualPrintoutSelected = newerTransaction.ManualPrintoutSelected;
             }
-            if (transaction.DishToBeServed && !transaction2.DishToBeServed)
+            if (newerTransaction.DishToBeServed && !olderTransaction.DishToBeServed)
             {
-                transaction2.DishToBeServed = true;
+                olderTransaction.DishToBeServed = true;
             }
-            if (transaction.FiscalBillNum > transaction2.FiscalBillNum)
+            if (newerTransaction.FiscalBillNum > olderTransaction.FiscalBillNum)
             {
-                transaction2.FiscalBillNum = transaction.FiscalBillNum;
+                olderTransaction.FiscalBillNum = newerTransaction.FiscalBillNum;
             }
-            if (transaction.ReceiptNum > transaction2.ReceiptNum)
+            if (newerTransaction.ReceiptNum > olderTransaction.ReceiptNum)
             {
-                transaction2.ReceiptNum = transaction.ReceiptNum;
+                olderTransaction.ReceiptNum = newerTransaction.ReceiptNum;
             }
-            if (transaction.InvoiceNum > transaction2.InvoiceNum)
+            if (newerTransaction.InvoiceNum > olderTransaction.InvoiceNum)
             {
-                transaction2.InvoiceNum = transaction.InvoiceNum;
+                olderTransaction.InvoiceNum = newerTransaction.InvoiceNum;
             }
-            if (transaction.DestinationSplitNum > transaction2.DestinationSplitNum)
+            if (newerTransaction.DestinationSplitNum > olderTransaction.DestinationSplitNum)
             {
-                transaction2.DestinationSplitNum = transaction.DestinationSplitNum;
+                olderTransaction.DestinationSplitNum = newerTransaction.DestinationSplitNum;
             }
-            if (transaction.Training)
+            if (newerTransaction.Training)
             {
-                transaction2.Training = true;
+                olderTransaction.Training = true;
             }
-            if (transaction.Comment != "")
+            if (newerTransaction.Comment != "")
             {
-                transaction2.Comment = transaction.Comment;
+                olderTransaction.Comment = newerTransaction.Comment;
             }
-            if (transaction.ForceVATIndex > transaction2.ForceVATIndex)
+            if (newerTransaction.ForceVATIndex > olderTransaction.ForceVATIndex)
             {
-                transaction2.ForceVATIndex = transaction.ForceVATIndex;
+                olderTransaction.ForceVATIndex = newerTransaction.ForceVATIndex;
             }
-            if (transaction.NewArticlesForcedVATIndex > transaction2.NewArticlesForcedVATIndex)
+            if (newerTransaction.NewArticlesForcedVATIndex > olderTransaction.NewArticlesForcedVATIndex)
             {
-                transaction2.NewArticlesForcedVATIndex = transaction.NewArticlesForcedVATIndex;
+                olderTransaction.NewArticlesForcedVATIndex = newerTransaction.NewArticlesForcedVATIndex;
             }
-            if (transaction.RecalcOriginalVATIndex > transaction2.RecalcOriginalVATIndex)
+            if (newerTransaction.RecalcOriginalVATIndex > olderTransaction.RecalcOriginalVATIndex)
             {
-                transaction2.RecalcOriginalVATIndex = transaction.RecalcOriginalVATIndex;
+                olderTransaction.RecalcOriginalVATIndex = newerTransaction.RecalcOriginalVATIndex;
             }
-            if (transaction.ForcedVATID > transaction2.ForcedVATID)
+            if (newerTransaction.ForcedVATID > olderTransaction.ForcedVATID)
             {
-                transaction2.ForcedVATID = transaction.ForcedVATID;
+                olderTransaction.ForcedVATID = newerTransaction.ForcedVATID;
             }
-            if (transaction.NewArticlesRecalcOriginalVATIndex > transaction2.NewArticlesRecalcOriginalVATIndex)
+            if (newerTransaction.NewArticlesRecalcOriginalVATIndex > olderTransaction.NewArticlesRecalcOriginalVATIndex)
             {
-                transaction2.NewArticlesRecalcOriginalVATIndex = transaction.NewArticlesRecalcOriginalVATIndex;
+                olderTransaction.NewArticlesRecalcOriginalVATIndex = newerTransaction.NewArticlesRecalcOriginalVATIndex;
             }
-            if (transaction.NewArticlesForcedVATID > transaction2.NewArticlesForcedVATID)
+            if (newerTransaction.NewArticlesForcedVATID > olderTransaction.NewArticlesForcedVATID)
             {
-                transaction2.NewArticlesForcedVATID = transaction.NewArticlesForcedVATID;
+                olderTransaction.NewArticlesForcedVATID = newerTransaction.NewArticlesForcedVATID;
             }
-            if (transaction.FiscalVATCode != "")
+            if (newerTransaction.FiscalVATCode != "")
             {
-                transaction2.FiscalVATCode = transaction.FiscalVATCode;
+                olderTransaction.FiscalVATCode = newerTransaction.FiscalVATCode;
             }
-            if (transaction.CannotCancel)
+            if (newerTransaction.CannotCancel)
             {
-                transaction2.CannotCancel = true;
+                olderTransaction.CannotCancel = true;
             }
             // A missing price level counts as ID 0. A level that was forced on the recent side
             // replaces an unforced one even when the IDs match.
-            int olderId = ((transaction2.Pricelevel == null) ? 0 : transaction2.Pricelevel.ID);
-            int newerId = ((transaction.Pricelevel == null) ? 0 : transaction.Pricelevel.ID);
-            if (olderId != newerId || (transaction.IsPricelevelForced && !transaction2.IsPricelevelForced))
+            int olderId = ((olderTransaction.Pricelevel == null) ? 0 : olderTransaction.Pricelevel.ID);
+            int newerId = ((newerTransaction.Pricelevel == null) ? 0 : newerTransaction.Pricelevel.ID);
+            if (olderId != newerId || (newerTransaction.IsPricelevelForced && !olderTransaction.IsPricelevelForced))
             {
                 // The caller can ask to keep the price level already on the kept transaction.
                 if (!keepSuspendedPricelevel)
                 {
-                    transaction2.SetPricelevel(bl, transaction.Pricelevel);
+                    olderTransaction.SetPricelevel(bl, newerTransaction.Pricelevel);
                 }
             }
             // A missing causal counts as ID 0, so the causal is reset only when the IDs really
             // differ.
-            olderId = ((transaction2.ArticleCausal == null) ? 0 : transaction2.ArticleCausal.Causal.ID);
-            newerId = ((transaction.ArticleCausal == null) ? 0 : transaction.ArticleCausal.Causal.ID);
+            olderId = ((olderTransaction.ArticleCausal == null) ? 0 : olderTransaction.ArticleCausal.Causal.ID);
+            newerId = ((newerTransaction.ArticleCausal == null) ? 0 : newerTransaction.ArticleCausal.Causal.ID);
             if (olderId != newerId)
             {
-                transaction2.SetArticleCausal(bl, transaction.ArticleCausal);
+                olderTransaction.SetArticleCausal(bl, newerTransaction.ArticleCausal);
             }
-            if (transaction.GuestsNum != transaction2.GuestsNum)
+            if (newerTransaction.GuestsNum != olderTransaction.GuestsNum)
             {
-                transaction2.SetGuestsNum(bl, transaction.GuestsNum);
+                olderTransaction.SetGuestsNum(bl, newerTransaction.GuestsNum);
             }
-            transaction2.CurrentCourse = transaction.CurrentCourse;
-            transaction2.DinamicCourseEnabled = transaction.DinamicCourseEnabled;
-            if (transaction.DietaryAttributesToFilter != transaction2.DietaryAttributesToFilter)
+            olderTransaction.CurrentCourse = newerTransaction.CurrentCourse;
+            olderTransaction.DinamicCourseEnabled = newerTransaction.DinamicCourseEnabled;
+            if (newerTransaction.DietaryAttributesToFilter != olderTransaction.DietaryAttributesToFilter)
             {
-                transaction2.DietaryAttributesToFilter = transaction.DietaryAttributesToFilter;
+                olderTransaction.DietaryAttributesToFilter = newerTransaction.DietaryAttributesToFilter;
             }
-            transaction2.DietaryFiltersSetManually = transaction.DietaryFiltersSetManually;
-            if (!object.Equals(transaction.SoftwareVersion, transaction2.SoftwareVersion))
+            olderTransaction.DietaryFiltersSetManually = newerTransaction.DietaryFiltersSetManually;
+            if (!object.Equals(newerTransaction.SoftwareVersion, olderTransaction.SoftwareVersion))
             {
-                transaction2.SoftwareVersion = transaction.SoftwareVersion;
+                olderTransaction.SoftwareVersion = newerTransaction.SoftwareVersion;
             }
-            transaction2.ProgressiveAmount = transaction.ProgressiveAmount;
-            if (!object.Equals(transaction.FiscalInfoPacked, transaction2.FiscalInfoPacked))
+            olderTransaction.ProgressiveAmount = newerTransaction.ProgressiveAmount;
+            if (!object.Equals(newerTransaction.FiscalInfoPacked, olderTransaction.FiscalInfoPacked))
             {
-                transaction2.FiscalInfoPacked = transaction.FiscalInfoPacked;
+                olderTransaction.FiscalInfoPacked = newerTransaction.FiscalInfoPacked;
             }
         }
 
