@@ -136,15 +136,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     TransPayment p = (TransPayment)ti;
                     if (p.Data.Type == includeOnlyPaymentType)
                     {
-                        bool p1 = true;
+                        bool isIncluded = true;
                         if (p.Data.Type == DbPayment.PaymentType.Voucher)
                         {
                             if(NonFoodVoucher != null)
                             {
-                                p1 = p.VoucherData.PayNonFoodArticles == (bool)NonFoodVoucher;
+                                isIncluded = p.VoucherData.PayNonFoodArticles == (bool)NonFoodVoucher;
                             }
                         }
-                        if (p1)
+                        if (isIncluded)
                         {
                            a += p.Amount;
                         }
@@ -273,10 +273,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 ta.AfterDeserialization(bl, ta.Owner);
             }
 
-            List<TransMenu> messageList2 = this.GetTransactionItems<TransMenu>(true);
-            for (int i = 0; i < messageList2.Count; i++)
+            List<TransMenu> menuList = this.GetTransactionItems<TransMenu>(true);
+            for (int i = 0; i < menuList.Count; i++)
             {
-                TransMenu tm = messageList2[i];
+                TransMenu tm = menuList[i];
                 tm.AfterDeserialization(bl, (TransItem)(tm.Owner));
             }
 
