@@ -106,10 +106,10 @@ namespace QUAVORIX.FrontEnd.Server
                     }
                 }
 
-                var recs2 = cmd.SelectRecordArray<DbDrawerCountItemsCurrencies>("SELECT * FROM drawer_count_items_curr WHERE 1=1 " + SqlHelper.GetFilterList(dciIDs, "drawer_count_items_id"));
-                if (recs2 != null)
+                var itemCurrencies = cmd.SelectRecordArray<DbDrawerCountItemsCurrencies>("SELECT * FROM drawer_count_items_curr WHERE 1=1 " + SqlHelper.GetFilterList(dciIDs, "drawer_count_items_id"));
+                if (itemCurrencies != null)
                 {
-                    foreach (DbDrawerCountItemsCurrencies curr in recs2)
+                    foreach (DbDrawerCountItemsCurrencies curr in itemCurrencies)
                     {
                         if (!drawerCountItemsCurr.ContainsKey(curr.DrawerCountItemID))
                         {
