@@ -248,13 +248,13 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess {
 
 		// If card number is not found on customers.card_num, try to see if this is an additional card number
 		if (customer == null) {
-			SqlParser parser2 = new SqlParser(baseSql);
-			parser2.Conditions = "";
+			SqlParser additionalCardParser = new SqlParser(baseSql);
+			additionalCardParser.Conditions = "";
 
-			string condition2 = parser2.GetTableAlias("customers") + ".id = (SELECT customer_id FROM customer_additional_cards WHERE card_num=" + SqlHelper.Quote(cardNum) + ") ";
-			parser2.AdditionalConditions = condition2 + " " + visibilityConditions + " ";
+			string condition2 = additionalCardParser.GetTableAlias("customers") + ".id = (SELECT customer_id FROM customer_additional_cards WHERE card_num=" + SqlHelper.Quote(cardNum) + ") ";
+			additionalCardParser.AdditionalConditions = condition2 + " " + visibilityConditions + " ";
 
-			cmd.CommandText = parser2.ToString();
+			cmd.CommandText = additionalCardParser.ToString();
 			customer = DbExtensions.SelectRecord<DbCustomer>(cmd);
 			if (customer != null) {
 				customer.AdditionalCardNumber = cardNum;
