@@ -702,10 +702,10 @@ namespace QUAVORIX.FrontEnd.Server
 
             sbValues.Append("(" + cmd.MakeParamName("id"));
 
-            var p1 = cmd.CreateParameter();
-            p1.ParameterName = cmd.MakeParamName("id");
-            p1.Value = insertID;
-            cmd.AddParameter(p1);
+            var idParam = cmd.CreateParameter();
+            idParam.ParameterName = cmd.MakeParamName("id");
+            idParam.Value = insertID;
+            cmd.AddParameter(idParam);
 
             //
             // When reference_field is set then use for this column the master id
@@ -878,15 +878,15 @@ namespace QUAVORIX.FrontEnd.Server
 
         private long GetTransactionID(GenericDbCommand cmd, int tillID, DateTime transDate, int transNum)
         {
-            GenericDbCommand cmd2 = null;
+            GenericDbCommand lookupCmd = null;
 
             try
             {
-                cmd2 = cmd.Connection.CreateCommand();
-                cmd2.Transaction = cmd.Transaction;
-                cmd2.CommandText = string.Format("SELECT id FROM transactions WHERE trans_date={0} AND till_id={1} AND trans_num={2}",
+                lookupCmd = cmd.Connection.CreateCommand();
+                lookupCmd.Transaction = cmd.Transaction;
+                lookupCmd.CommandText = string.Format("SELECT id FROM transactions WHERE trans_date={0} AND till_id={1} AND trans_num={2}",
                     SqlHelper.TO_DATE(transDate), tillID, transNum);
-                return SafeConvert.ToInt64(cmd2.ExecuteScalar());
+                return SafeConvert.ToInt64(lookupCmd.ExecuteScalar());
             }
             catch (Exception e)
             {
@@ -895,7 +895,7 @@ namespace QUAVORIX.FrontEnd.Server
             }
             finally
             {
-                cmd2?.Dispose();
+                lookupCmd?.Dispose();
             }
         }
 
