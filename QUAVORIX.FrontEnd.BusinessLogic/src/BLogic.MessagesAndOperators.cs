@@ -411,9 +411,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 var readMessageDlg = new UserInterface.Interfaces.ConfirmPreparationParameters(string.Format("To: {0} - {1}", (operatorID > 0) ? operatorCode : Trl.T("Till"), localDateTime.ToString("dd.MM.yyyy HH:mm:ss")));
 
                 readMessageDlg.CellLines = new List<ChoiceListLine>();
-                ChoiceListLine line2 = new ChoiceListLine(null, false);
-                line2.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.None);
-                readMessageDlg.CellLines.Add(line2);
+                ChoiceListLine messageLine = new ChoiceListLine(null, false);
+                messageLine.AddCell(100, keyString, ContentAlignment.TopLeft, ChoiceListLineCellGrid.None);
+                readMessageDlg.CellLines.Add(messageLine);
 
                 // An empty text is shown in no dialog and is not marked as read.
                 if (string.IsNullOrEmpty(keyString))
