@@ -95,12 +95,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           if (!ChooseOperatorFromList(
               Trl.T("Choose the operator whose password you want to change"),
               DB.GetOperatorsWithCompatibleAccessLevel(DB.GetPermissionProfileByID(CurrentOperator.PermissionProfileID).AccessLevel, true),
-              out DbOperator dbOp2))
+              out DbOperator chosenOperator))
           {
             return false;
           }
 
-          operatorToCheck = dbOp2;
+          operatorToCheck = chosenOperator;
         }
 
         DbPasswordPolicies passwordPolicies = DB.GetPasswordPolicyByOperator(operatorToCheck);
