@@ -817,9 +817,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 if (OpenSplitMealForm() && multiSplitManager.DestinationTransaction.GetHasSaleItemsDefined(this))
                 {
                     var parameters = new KeypadParameters(Translation.Trl.T("Number of meal referred in receipt:"));
-                    if (NumericKeypadCallback(parameters, out KeypadResult result2) && result2.IntValue > 0)
+                    if (NumericKeypadCallback(parameters, out KeypadResult mealsNumberResult) && mealsNumberResult.IntValue > 0)
                     {
-                        mealsNumber = result2.IntValue;
+                        mealsNumber = mealsNumberResult.IntValue;
                         result = true;
                     }
                 }
