@@ -121,8 +121,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						// Before authorizing the payment, save the balance on the customer card.
 						if (transCustomer.ContainCreditCardPrepayment() && transCustomer.BalanceOnCard && !Training)
 						{
-							string authorizeMsg2;
-							var result = CCM.AuthorizeCreditCardPayments(transaction, null, false, out authorizeMsg2);
+							string authorizeMessage;
+							var result = CCM.AuthorizeCreditCardPayments(transaction, null, false, out authorizeMessage);
 							if (result != CreditCardAuthorization.AuthorizationResult.Ok)
 								return CloseTransactionStatus.CommitOperationFailed;
 						}
