@@ -758,12 +758,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         // source, what left the destination, then the new destination.
                         ProductionCentersManager pcm = new ProductionCentersManager(this, tr);
                         pcm.Print();
-                        ProductionCentersManager pcm1 = new ProductionCentersManager(this, originalSource);
-                        pcm1.Print();
-                        ProductionCentersManager pcm2 = new ProductionCentersManager(this, originalDest);
-                        pcm2.Print();
-                        ProductionCentersManager pcm3 = new ProductionCentersManager(this, trDest);
-                        pcm3.Print();
+                        ProductionCentersManager originalSourcePcm = new ProductionCentersManager(this, originalSource);
+                        originalSourcePcm.Print();
+                        ProductionCentersManager originalDestPcm = new ProductionCentersManager(this, originalDest);
+                        originalDestPcm.Print();
+                        ProductionCentersManager destPcm = new ProductionCentersManager(this, trDest);
+                        destPcm.Print();
                     }
 
                     PM.AfterMoveTableBill(tr, trDest);
