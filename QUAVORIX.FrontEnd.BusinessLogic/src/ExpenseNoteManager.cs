@@ -73,12 +73,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					throw new Exception(Trl.T("No more amount available for expense notes"));
 				}
-				string description2 = Trl.T("Amount needed, maximum of {0:C}", new object[]
+				string amountPrompt = Trl.T("Amount needed, maximum of {0:C}", new object[]
 				{
 					expenseNoteMaximumAmount
 				});
 				decimal amount;
-				if (!this.BL.AmountInput(description2, out amount, expenseNoteMaximumAmount))
+				if (!this.BL.AmountInput(amountPrompt, out amount, expenseNoteMaximumAmount))
 				{
 					return false;
 				}
@@ -342,38 +342,38 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				xmlNode.InnerText = amount.ToString(CultureInfo.InvariantCulture);
 			}
 
-			System.Xml.XmlNode xmlNode3 = xmlDocument.DocumentElement.SelectSingleNode("/transaction");
-			if (xmlNode3 != null)
+			System.Xml.XmlNode transactionNode = xmlDocument.DocumentElement.SelectSingleNode("/transaction");
+			if (transactionNode != null)
 			{
 				System.Xml.XmlNode newChild = xmlDocument.CreateNode(System.Xml.XmlNodeType.Element, "original-total", "");
 				newChild.InnerText = (originalTransaction != null ? originalTransaction.Total : transaction.Total).ToString(CultureInfo.InvariantCulture);
 				// With a null reference node, InsertAfter places the element first among the
 				// children of transaction.
-				xmlNode3.InsertAfter(newChild, xmlNode);
+				transactionNode.InsertAfter(newChild, xmlNode);
 				if (originalTransaction != null && originalTransaction.ExpNoteSignatures != null && originalTransaction.ExpNoteSignatures.Count > 0)
 				{
 					ExpNoteData expNoteData = originalTransaction.ExpNoteSignatures[originalTransaction.ExpNoteSignatures.Count - 1];
-					System.Xml.XmlNode xmlNode4 = xmlDocument.CreateElement("expnote");
-					xmlNode4.AppendChild(this.AddXmlValue(xmlDocument, "expnote-num", expNoteData.ExpNoteNumber));
-					xmlNode4.AppendChild(this.AddXmlValue(xmlDocument, "expnote-date", expNoteData.ExpNoteDate.ToString("G", Trl.LocalFormat)));
-					xmlNode4.AppendChild(this.AddXmlValue(xmlDocument, "expnote-amount", expNoteData.TotalAmount));
-					xmlNode4.AppendChild(this.AddXmlValue(xmlDocument, "expnote-signature", expNoteData.Signature));
-					xmlNode4.AppendChild(this.AddXmlValue(xmlDocument, "expnote-signature-digits", this.BL.DSM.GetSignatureExtract(expNoteData.Signature)));
+					System.Xml.XmlNode expNoteNode = xmlDocument.CreateElement("expnote");
+					expNoteNode.AppendChild(this.AddXmlValue(xmlDocument, "expnote-num", expNoteData.ExpNoteNumber));
+					expNoteNode.AppendChild(this.AddXmlValue(xmlDocument, "expnote-date", expNoteData.ExpNoteDate.ToString("G", Trl.LocalFormat)));
+					expNoteNode.AppendChild(this.AddXmlValue(xmlDocument, "expnote-amount", expNoteData.TotalAmount));
+					expNoteNode.AppendChild(this.AddXmlValue(xmlDocument, "expnote-signature", expNoteData.Signature));
+					expNoteNode.AppendChild(this.AddXmlValue(xmlDocument, "expnote-signature-digits", this.BL.DSM.GetSignatureExtract(expNoteData.Signature)));
 					if (!string.IsNullOrEmpty(RSADigitalSignatureFr.FrenchCertificationNumber) && !transaction.Training)
 					{
 						if (RSADigitalSignatureFr.CertificatedVersion)
 						{
 							// Prints the certification number followed by the signature digits;
 							// training transactions never get this code.
-							xmlNode4.AppendChild(this.AddXmlValue(xmlDocument, "expnote-nf525-code", string.Format("B{1} ({0})", this.BL.DSM.GetSignatureExtract(expNoteData.Signature), RSADigitalSignatureFr.FrenchCertificationNumber)));
+							expNoteNode.AppendChild(this.AddXmlValue(xmlDocument, "expnote-nf525-code", string.Format("B{1} ({0})", this.BL.DSM.GetSignatureExtract(expNoteData.Signature), RSADigitalSignatureFr.FrenchCertificationNumber)));
 						}
 						else
 						{
-							xmlNode4.AppendChild(this.AddXmlValue(xmlDocument, "expnote-nf525-code", string.Format("({0})", this.BL.DSM.GetSignatureExtract(expNoteData.Signature))));
+							expNoteNode.AppendChild(this.AddXmlValue(xmlDocument, "expnote-nf525-code", string.Format("({0})", this.BL.DSM.GetSignatureExtract(expNoteData.Signature))));
 						}
 					}
 					// Inserted after total as well, so it appears before original-total.
-					xmlNode3.InsertAfter(xmlNode4, xmlNode);
+					transactionNode.InsertAfter(expNoteNode, xmlNode);
 				}
 			}
 			string result;
@@ -437,8 +437,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				return;
 			}
-			decimal value2 = Util.Round(value, this.BL.DB.SystemParameters.RoundFactor);
-			xmlNode.InnerText = value2.ToString(CultureInfo.InvariantCulture);
+			decimal roundedValue = Util.Round(value, this.BL.DB.SystemParameters.RoundFactor);
+			xmlNode.InnerText = roundedValue.ToString(CultureInfo.InvariantCulture);
 		}
 	}
 }
