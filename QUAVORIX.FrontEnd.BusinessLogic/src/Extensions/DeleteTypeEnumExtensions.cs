@@ -23,9 +23,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Extensions
         /// </summary>
         private static void GetFields(this TransactionResumeData.DeleteTypes value, out DeleteResumeTransaction.PropertiesAttribute.ResumeTrsType resumeTrsType, out DeleteResumeTransaction.PropertiesAttribute.ModifyTrsType modifyTrsType, out DeleteResumeTransaction.PropertiesAttribute.StornoTrsType stornoTrsType)
         {
-            if (!DeleteTypeEnumExtensions.Mapping.TryGetValue(value, out var value2))
+            if (!DeleteTypeEnumExtensions.Mapping.TryGetValue(value, out var properties))
             {
-                value2 = new DeleteResumeTransaction.PropertiesAttribute(DeleteResumeTransaction.PropertiesAttribute.ResumeTrsType.None, DeleteResumeTransaction.PropertiesAttribute.ModifyTrsType.None, DeleteResumeTransaction.PropertiesAttribute.StornoTrsType.None);
+                properties = new DeleteResumeTransaction.PropertiesAttribute(DeleteResumeTransaction.PropertiesAttribute.ResumeTrsType.None, DeleteResumeTransaction.PropertiesAttribute.ModifyTrsType.None, DeleteResumeTransaction.PropertiesAttribute.StornoTrsType.None);
                 // A combined or undeclared enum value gives a ToString with no matching field, so
                 // GetField returns null.
                 FieldInfo field = value.GetType().GetField(value.ToString());
@@ -34,16 +34,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Extensions
                     DeleteResumeTransaction.PropertiesAttribute propertiesAttribute = Attribute.GetCustomAttribute(field, typeof(DeleteResumeTransaction.PropertiesAttribute)) as DeleteResumeTransaction.PropertiesAttribute;
                     if (propertiesAttribute != null)
                     {
-                        value2 = propertiesAttribute;
+                        properties = propertiesAttribute;
                     }
                 }
                 // Concurrent first calls may both reflect; TryAdd keeps whichever result comes
                 // first, and both are the same.
-                DeleteTypeEnumExtensions.Mapping.TryAdd(value, value2);
+                DeleteTypeEnumExtensions.Mapping.TryAdd(value, properties);
             }
-            resumeTrsType = value2.ResumeType;
-            modifyTrsType = value2.ModifyType;
-            stornoTrsType = value2.StornoType;
+            resumeTrsType = properties.ResumeType;
+            modifyTrsType = properties.ModifyType;
+            stornoTrsType = properties.StornoType;
         }
 
         public static bool IsStorno(this TransactionResumeData.DeleteTypes value)
