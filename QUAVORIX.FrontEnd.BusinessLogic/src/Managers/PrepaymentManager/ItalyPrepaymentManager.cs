@@ -607,35 +607,35 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 decimal voucher = myCustomer.Data.PrepayBalanceVoucher;
                 decimal bonus = myCustomer.Data.PrepayBalanceBonus;
 
-                TransPrepayment prepayment1 = new TransPrepayment(
+                TransPrepayment sourcePrepayment = new TransPrepayment(
                    BL.DB.Counters.GetNextTransItemID(),
                    BL.DB.Till.ID,
                    BL.CurrentOperator,
                    BL.DB.Till.ID,
                    myCustomer);
-                myCustomer.AddItem(BL, prepayment1);
+                myCustomer.AddItem(BL, sourcePrepayment);
 
-                TransPayment payment1 = new TransPayment(
+                TransPayment sourcePayment = new TransPayment(
                     BL.DB.Counters.GetNextTransItemID(),
                     BL.DB.Till.ID,
                     BL.CurrentOperator,
                     BL.DB.Till.ID,
-                    prepayment1,
+                    sourcePrepayment,
                     BL.DB.GetPaymentByID(BL.DB.SystemParameters.CashbackPaymentID));
 
                 // The source card is emptied with negative cash, voucher and bonus amounts. The
                 // destination below is credited with the same positive amounts.
-                payment1.Amount = -amount;
+                sourcePayment.Amount = -amount;
 
-                payment1.CashAmount = -amount;
+                sourcePayment.CashAmount = -amount;
 
-                payment1.Data.AskSignature = false;
-                payment1.Data.CausalRequired = false;
-                payment1.Data.CommentRequired = false;
+                sourcePayment.Data.AskSignature = false;
+                sourcePayment.Data.CausalRequired = false;
+                sourcePayment.Data.CommentRequired = false;
 
-                prepayment1.ForceVoucherBonusAmount(-voucher, -bonus);
+                sourcePrepayment.ForceVoucherBonusAmount(-voucher, -bonus);
 
-                prepayment1.AddItem(BL, payment1);
+                sourcePrepayment.AddItem(BL, sourcePayment);
 
                 BL.CoordinEvent(BLogic.BLogicEvents.SelectPrinter, null, null);
                 BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
@@ -704,33 +704,33 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                             continue;
                         }
 
-                        TransPrepayment prepayment2 = new TransPrepayment(
+                        TransPrepayment destinationPrepayment = new TransPrepayment(
                            BL.DB.Counters.GetNextTransItemID(),
                            BL.DB.Till.ID,
                            BL.CurrentOperator,
                            BL.DB.Till.ID,
                            destinationTransCustomer);
 
-                        destinationTransCustomer.AddItem(BL, prepayment2);
+                        destinationTransCustomer.AddItem(BL, destinationPrepayment);
 
-                        TransPayment payment2 = new TransPayment(
+                        TransPayment destinationPayment = new TransPayment(
                             BL.DB.Counters.GetNextTransItemID(),
                             BL.DB.Till.ID,
                             BL.CurrentOperator,
                             BL.DB.Till.ID,
-                            prepayment2,
+                            destinationPrepayment,
                             BL.DB.GetPaymentByID(BL.DB.SystemParameters.CashbackPaymentID));
 
-                        payment2.Amount = amount;
-                        payment2.CashAmount = amount;
+                        destinationPayment.Amount = amount;
+                        destinationPayment.CashAmount = amount;
 
-                        payment2.Data.AskSignature = false;
-                        payment2.Data.CausalRequired = false;
-                        payment2.Data.CommentRequired = false;
+                        destinationPayment.Data.AskSignature = false;
+                        destinationPayment.Data.CausalRequired = false;
+                        destinationPayment.Data.CommentRequired = false;
 
-                        prepayment2.ForceVoucherBonusAmount(voucher, bonus);
+                        destinationPrepayment.ForceVoucherBonusAmount(voucher, bonus);
 
-                        prepayment2.AddItem(BL, payment2);
+                        destinationPrepayment.AddItem(BL, destinationPayment);
 
                         BL.CoordinEvent(BLogic.BLogicEvents.SelectPrinter, null, null);
                         BL.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
