@@ -93,8 +93,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
             {
                 if (showConfirmationMessage)
                 {
-                    string pmDesc2 = (transaction.Pricelevel != null) ? transaction.Pricelevel.Description : QUAVORIX.Translation.Trl.T("None");
-                    if (!bl.MsgQuestion(QUAVORIX.Translation.Trl.T("Do you want to change the transaction pricelevel\nfrom {0} to {1}?", new object[] { pmDesc2, pricelevel.Description }), int.MaxValue))
+                    string currentPricelevelDescription = (transaction.Pricelevel != null) ? transaction.Pricelevel.Description : QUAVORIX.Translation.Trl.T("None");
+                    if (!bl.MsgQuestion(QUAVORIX.Translation.Trl.T("Do you want to change the transaction pricelevel\nfrom {0} to {1}?", new object[] { currentPricelevelDescription, pricelevel.Description }), int.MaxValue))
                     {
                         return new QUAVORIX.FrontEnd.BusinessLogic.Result.ErrorResult<bool>(QUAVORIX.FrontEnd.BusinessLogic.Result.MessageTypes.Error);
                     }
@@ -134,13 +134,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                 {
                     return new QUAVORIX.FrontEnd.BusinessLogic.Result.ErrorResult<bool>(QUAVORIX.FrontEnd.BusinessLogic.Result.MessageTypes.Error);
                 }
-                TransArticle art2 = item as TransArticle;
+                TransArticle article = item as TransArticle;
                 TransMenu menu = item as TransMenu;
                 ITransSaleItem saleItem = item as ITransSaleItem;
                 // An item that is neither article nor menu gets level 0 here and is skipped by the
                 // check below.
-                int ppId = ((art2 != null) ? art2.GetPricelevelID(bl) : ((menu != null) ? menu.GetPricelevelID(bl) : 0));
-                if ((art2 != null) || (menu != null))
+                int ppId = ((article != null) ? article.GetPricelevelID(bl) : ((menu != null) ? menu.GetPricelevelID(bl) : 0));
+                if ((article != null) || (menu != null))
                 {
                     if (showConfirmationMessage)
                     {
@@ -165,9 +165,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PricelevelManager
                     saleItem.SetForcedPricelevelID(bl, (ppId != pricelevel.ID) ? pricelevel.ID : 0);
                     if (showConfirmationMessage)
                     {
-                        if (art2 != null)
+                        if (article != null)
                         {
-                            bl.UpdateDisplays((PosDisplay display) => display.ArticlePrice(art2));
+                            bl.UpdateDisplays((PosDisplay display) => display.ArticlePrice(article));
                         }
                         else if (menu != null)
                         {
