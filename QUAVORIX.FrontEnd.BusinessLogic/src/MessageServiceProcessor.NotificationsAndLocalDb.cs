@@ -631,18 +631,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         private string GetDBMessage(string dbName, long startPosition, int chunkSize)
         {
-            var sb1 = new XmlStringWriter();
-            sb1.WriteStartElement("set-local-db-data");
-            sb1.WriteElement("db-name", dbName);
-            sb1.WriteElement("shop-code", BL.DB.Shop.Code);
-            sb1.WriteElement("program-version", BL.GetVersion(2, true));
+            var messageWriter = new XmlStringWriter();
+            messageWriter.WriteStartElement("set-local-db-data");
+            messageWriter.WriteElement("db-name", dbName);
+            messageWriter.WriteElement("shop-code", BL.DB.Shop.Code);
+            messageWriter.WriteElement("program-version", BL.GetVersion(2, true));
             // fix --> para que no se baje dos veces la LocalDB cuando ya viene
             var t = BL.DBM.LocalDBTimestamp;
             if (dbName != "LocalDB")
             {
                 t = StringExtension.GetFileTimestamp(BL.DBM.LocalDbDirectory + dbName + ".sqlite");
             }
-            sb1.WriteElement("db-timestamp", t);
+            messageWriter.WriteElement("db-timestamp", t);
             string data;
             string odbcCustomerDBConnectionString;
             long fileLength;
@@ -680,22 +680,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 numParts = numParts + 1;
             }
 
-            sb1.WriteElement("chunk-start-position", startPosition);
-            sb1.WriteElement("file-crc", locDBCRC);
-            sb1.WriteElement("part-num", partNum);
-            sb1.WriteElement("num-parts", numParts);
-            sb1.WriteElement("source-till-id", BL.DB.Till.ID);
-            sb1.WriteEndElement();
+            messageWriter.WriteElement("chunk-start-position", startPosition);
+            messageWriter.WriteElement("file-crc", locDBCRC);
+            messageWriter.WriteElement("part-num", partNum);
+            messageWriter.WriteElement("num-parts", numParts);
+            messageWriter.WriteElement("source-till-id", BL.DB.Till.ID);
+            messageWriter.WriteEndElement();
             string databaseInformation;
             // The encrypted connection string is added as a third part only when one exists. The
             // receiver checks for more than two parts before reading it.
             if (string.IsNullOrWhiteSpace(odbcCustomerDBConnectionString))
             {
-                databaseInformation = sb1 + xmlSplitter + data;
+                databaseInformation = messageWriter + xmlSplitter + data;
             }
             else
             {
-                databaseInformation = sb1 + xmlSplitter + data + xmlSplitter + Encryption.EncryptString(odbcCustomerDBConnectionString, null);
+                databaseInformation = messageWriter + xmlSplitter + data + xmlSplitter + Encryption.EncryptString(odbcCustomerDBConnectionString, null);
             }
             return databaseInformation;
         }
@@ -705,13 +705,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // With no active queues, the Base64 encoding is not done at all.
             if (ActiveQueues.Length == 0) return;
 
-            var sb1 = new XmlStringWriter();
-            sb1.WriteStartElement("set-delta-local-db-data");
-            sb1.WriteElement("shop-code", BL.DB.Shop.Code);
-            sb1.WriteElement("program-version", BL.GetVersion(2, true));
-            sb1.WriteElement("last-sequence", deltaDbLastSequence);
-            sb1.WriteEndElement();
-            string message = sb1 + xmlSplitter + Convert.ToBase64String(deltaDB);
+            var messageWriter = new XmlStringWriter();
+            messageWriter.WriteStartElement("set-delta-local-db-data");
+            messageWriter.WriteElement("shop-code", BL.DB.Shop.Code);
+            messageWriter.WriteElement("program-version", BL.GetVersion(2, true));
+            messageWriter.WriteElement("last-sequence", deltaDbLastSequence);
+            messageWriter.WriteEndElement();
+            string message = messageWriter + xmlSplitter + Convert.ToBase64String(deltaDB);
             foreach (var queue in ActiveQueues)
             {
                 // The timeout grows with the delta size at 10 ms per byte; for example, a
