@@ -372,37 +372,37 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry {
 		}
 
 		protected void DisplayArticleLinesCountedArticle(BLogic bl, PosDisplay posDisplay, TransArticle article) {
-			var strTotal1 = "";
+			var totalText = "";
 			if (article.GetIsPriceValid(bl)) {
 				// A manual weight entry shows a plain number; other entries show the currency
 				// format.
 				if (article.WeightInput != TransArticle.WeightInputMode.Manual) {
-					strTotal1 = article.GetTotalPrice(bl).ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
+					totalText = article.GetTotalPrice(bl).ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
 				} else {
-					strTotal1 = article.GetTotalPrice(bl).ToString("N", Trl.LocalFormat);
+					totalText = article.GetTotalPrice(bl).ToString("N", Trl.LocalFormat);
 				}
 			}
-			string strDescr1;
+			string quantityDescription;
 			if (!article.GetIsCountedArticle(bl)) { // non conteggiati
 				if (article.GetIsPriceValid(bl)) {
 					// Builds the quantity format from the unit's decimal count. For example, 2
 					// decimals gives "{0:0.00}", so 1.5 shows as "1.50".
-					strDescr1 = Trl.TC("{0} {2}*{1:N}", Trl.TC(String.Format("{{0:0.{0}}}", new String('0', article.GetMeasureUnit(bl).NumberOfDecimals)), article.GetNotCountedQty(bl)), article.GetUnitPrice(bl), Trl.T(article.GetMeasureUnit(bl).ShortDescription));
+					quantityDescription = Trl.TC("{0} {2}*{1:N}", Trl.TC(String.Format("{{0:0.{0}}}", new String('0', article.GetMeasureUnit(bl).NumberOfDecimals)), article.GetNotCountedQty(bl)), article.GetUnitPrice(bl), Trl.T(article.GetMeasureUnit(bl).ShortDescription));
 				} else {
-					strDescr1 = Trl.TC("{0} {1}", Trl.TC(String.Format("{{0:0.{0}}}", new String('0', article.GetMeasureUnit(bl).NumberOfDecimals)), article.GetNotCountedQty(bl)), Trl.T(article.GetMeasureUnit(bl).ShortDescription));
+					quantityDescription = Trl.TC("{0} {1}", Trl.TC(String.Format("{{0:0.{0}}}", new String('0', article.GetMeasureUnit(bl).NumberOfDecimals)), article.GetNotCountedQty(bl)), Trl.T(article.GetMeasureUnit(bl).ShortDescription));
 				}
 			} else {
-				strDescr1 = article.GetQuantityDescription(bl);
+				quantityDescription = article.GetQuantityDescription(bl);
 			}
-			string strDescr2 = PosDisplay.AlignLeftRight(strDescr1, strTotal1);
+			string displayLine = PosDisplay.AlignLeftRight(quantityDescription, totalText);
 			// DisplayPromotionResults
 			if (article.PromotionValues != null && article.PromotionValues.Count == 1 && article.PromotionValues[0].UseSimpleActions) {
-				strTotal1 = article.GetTotalDiscountedPrice(bl).ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
-				strDescr2 = PosDisplay.AlignLeftRight(Trl.T("Qty: ") + article.GetQuantityDescriptionNoUnitPrice(bl), strTotal1);
+				totalText = article.GetTotalDiscountedPrice(bl).ToString(Trl.CurrencyFormatString, Trl.LocalFormat);
+				displayLine = PosDisplay.AlignLeftRight(Trl.T("Qty: ") + article.GetQuantityDescriptionNoUnitPrice(bl), totalText);
 			}
 			// Drink dispenser articles update nothing on the customer display.
 			if (article.Entered != TransItem.EnterMode.DrinkDispenser)
-				posDisplay.Display(article.ShortDescription, strDescr2);
+				posDisplay.Display(article.ShortDescription, displayLine);
 		}
 		protected void DisplayArticleLinesNotCountedArticle(BLogic bl, PosDisplay posDisplay, TransArticle article, string netString) {
 			string strTotal = "";
