@@ -138,31 +138,31 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
             bool noTablePermissions = false;
             bool tableLocked = false;
-            foreach (DbSuspendedTable suspendedTable1 in suspendedTables)
+            foreach (DbSuspendedTable suspendedTable in suspendedTables)
             {
-                if (suspendedTable1.TableID == table.ID)
+                if (suspendedTable.TableID == table.ID)
                 {
-                    if (!this.BL.DBM.Suspensions.CanOperatorWorkOnTable(table.ID, op.ID, suspendedTable1))
+                    if (!this.BL.DBM.Suspensions.CanOperatorWorkOnTable(table.ID, op.ID, suspendedTable))
                         noTablePermissions = true;
-                    else if (this.BL.DBM.Suspensions.IsTableLocked(suspendedTable1.GUID, transactionLockId, this.BL.DB.Till.ID, out SuspensionsManager.TableLockedInformation _))
+                    else if (this.BL.DBM.Suspensions.IsTableLocked(suspendedTable.GUID, transactionLockId, this.BL.DB.Till.ID, out SuspensionsManager.TableLockedInformation _))
                         tableLocked = true;
                     else
-                        suspendedTableList.Add(suspendedTable1);
+                        suspendedTableList.Add(suspendedTable);
                 }
             }
             if (suspendedTableList.Count == 0)
                 return (object)(noTablePermissions ? PayAtTableResult.NoTablePermissions : (tableLocked ? PayAtTableResult.TableLocked : PayAtTableResult.InvalidTable));
             List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
-            foreach (DbSuspendedTable suspendedTable2 in suspendedTableList)
+            foreach (DbSuspendedTable availableTable in suspendedTableList)
             {
                 Transaction transaction = new Transaction(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, this.BL);
-                if (this.BL.DBM.Suspensions.RetrieveTable(ref transaction, suspendedTable2.TableID, suspendedTable2.BillNum, false, false, true, op.ID))
+                if (this.BL.DBM.Suspensions.RetrieveTable(ref transaction, availableTable.TableID, availableTable.BillNum, false, false, true, op.ID))
                 {
-                    if (suspendedTable2.ConfirmClosing)
+                    if (availableTable.ConfirmClosing)
                     {
                         Trace.TrcFull("A suspended transaction is already closed.\nThe transaction is not valid for the PayAtTable management.");
                     }
-                    else if (!this.IsTableOpen(trans, suspendedTable2))
+                    else if (!this.IsTableOpen(trans, availableTable))
                     {
                         if (transaction.Pricelevel == null)
                         {
@@ -213,13 +213,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             Trace.TrcFull("A suspended transaction contains payments that require comments or not authorized credit card payments.\nThe transaction is not valid for the PayAtTable management.");
                             continue;
                         }
-                        PayAtTableTransaction atTableTransaction1 = new PayAtTableTransaction();
-                        atTableTransaction1.TotalAmount = transaction.Total;
-                        atTableTransaction1.AmountToPay = transaction.AmountToPay();
-                        atTableTransaction1.TableNum = tableCode;
-                        atTableTransaction1.BillNum = suspendedTable2.BillNum;
-                        atTableTransaction1.Guests = suspendedTable2.GuestsNum;
-                        atTableTransaction1.HasTip = ((System.Collections.IEnumerable)transaction.GetTransactionItems<TransArticle>(true, (List<TransItem>)null)).Cast<TransArticle>().Where<TransArticle>((Func<TransArticle, bool>)(ta => ta.Entered == TransItem.EnterMode.Tip)).Any<TransArticle>();
+                        PayAtTableTransaction payAtTableTransaction = new PayAtTableTransaction();
+                        payAtTableTransaction.TotalAmount = transaction.Total;
+                        payAtTableTransaction.AmountToPay = transaction.AmountToPay();
+                        payAtTableTransaction.TableNum = tableCode;
+                        payAtTableTransaction.BillNum = availableTable.BillNum;
+                        payAtTableTransaction.Guests = availableTable.GuestsNum;
+                        payAtTableTransaction.HasTip = ((System.Collections.IEnumerable)transaction.GetTransactionItems<TransArticle>(true, (List<TransItem>)null)).Cast<TransArticle>().Where<TransArticle>((Func<TransArticle, bool>)(ta => ta.Entered == TransItem.EnterMode.Tip)).Any<TransArticle>();
                         foreach (TransItem transItem in transaction.GetItems(typeof(TransItem), true))
                         {
                             string quantityDescription = transItem.GetQuantityDescription(this.BL);
@@ -274,9 +274,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             Color color = Color.Black;
                             this.BL.PM.OverrideListBoxParameters(transItem, ref drawItem, ref description, ref amountDescription, ref font, ref color, ref insertSeparator);
                             if (drawItem && description != "")
-                                atTableTransaction1.Items.Add(new PayAtTableTransaction.Item(description, amountDescription));
+                                payAtTableTransaction.Items.Add(new PayAtTableTransaction.Item(description, amountDescription));
                         }
-                        atTableTransactionList.Add(atTableTransaction1);
+                        atTableTransactionList.Add(payAtTableTransaction);
                     }
                 }
             }
@@ -486,9 +486,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             decimal num = transaction.AmountToPay();
             if (num < 0M)
             {
-                TransPayment transPayment1 = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
-                transPayment1.Amount = num;
-                transaction.AddItem(this.BL, (TransItem)transPayment1);
+                TransPayment changePayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
+                changePayment.Amount = num;
+                transaction.AddItem(this.BL, (TransItem)changePayment);
                 num = 0M;
             }
             if (num == 0M)
