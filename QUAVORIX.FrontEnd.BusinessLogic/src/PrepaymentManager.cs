@@ -1257,10 +1257,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             try
             {
                 Transaction ws = BL.CurrentTransaction;
-                KeypadParameters param2 = null;
+                KeypadParameters cardNumberParams = null;
 
-                param2 = new KeypadParameters(Trl.T("Prepayment reset\nEnter card number"), /*edit style*/ 30);
-                param2.CloseEventObjectTypes.AddType(typeof(CardInfo));
+                cardNumberParams = new KeypadParameters(Trl.T("Prepayment reset\nEnter card number"), /*edit style*/ 30);
+                cardNumberParams.CloseEventObjectTypes.AddType(typeof(CardInfo));
                 KeypadResult result;
                 CardInfo ci = null;
                 String userInput = null;
@@ -1268,12 +1268,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     if (showAlphanumericKeypad)
                     {
-                        if (!BL.AlphaKeypad(param2, out result))
+                        if (!BL.AlphaKeypad(cardNumberParams, out result))
                         {
                             return;
                         }
                     }
-                    else if (!BL.NumericKeypad(param2, out result))
+                    else if (!BL.NumericKeypad(cardNumberParams, out result))
                     {
                         return;
                     }
