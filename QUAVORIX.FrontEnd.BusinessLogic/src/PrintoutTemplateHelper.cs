@@ -426,14 +426,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         }
                         else
                         {
-                            String tempstr1 = "<line>NON VALABLE POUR ENCAISSEMENT</line>";
+                            String disclaimerLine = "<line>NON VALABLE POUR ENCAISSEMENT</line>";
                             String searchstr = "<line>";
                             int lineIndex = printJob.IndexOf(searchstr);
                             // The index must be above 0, so a job that begins with <line> gets no
                             // top disclaimer.
                             if (lineIndex > 0)
                             {
-                                printJob = printJob.Insert(lineIndex, tempstr1);
+                                printJob = printJob.Insert(lineIndex, disclaimerLine);
                             }
                             else
                             {
@@ -453,14 +453,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                     else
                     {
-                        String tempstr1 = "<line/><line>NON VALABLE POUR ENCAISSEMENT</line>";
+                        String disclaimerLine = "<line/><line>NON VALABLE POUR ENCAISSEMENT</line>";
                         String searchstr = "</line>";
                         int index = printJob.LastIndexOf(searchstr);
                         if (index > 0)
                         {
                             // The disclaimer goes after the last </line>, with an empty line
                             // before it.
-                            printJob = printJob.Insert(index + searchstr.Length, tempstr1);
+                            printJob = printJob.Insert(index + searchstr.Length, disclaimerLine);
                         }
                         else
                         {
