@@ -1655,8 +1655,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			itemIndex = -1;
 			for (int i = 0; i < itemsList.Count; i++)
 			{
-				TransItem item2 = itemsList[i];
-				if (item2 != null && (item2.ID == item.ID) && item2.ItemType == item.ItemType)
+				TransItem listItem = itemsList[i];
+				if (listItem != null && (listItem.ID == item.ID) && listItem.ItemType == item.ItemType)
 				{
 					itemIndex = i;
 					return true;
