@@ -657,9 +657,9 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     DbRegion region = SelectObject<DbRegion>(string.Format("SELECT * FROM regions WHERE id = " + regionID), false);
                     if (region == null) break;
                     bool isSaved = false;
-                    foreach (DbRegion region2 in regions)
+                    foreach (DbRegion savedRegion in regions)
                     {
-                        if (region2.ID == region.ID)
+                        if (savedRegion.ID == region.ID)
                         {
                             isSaved = true;
                             break;
