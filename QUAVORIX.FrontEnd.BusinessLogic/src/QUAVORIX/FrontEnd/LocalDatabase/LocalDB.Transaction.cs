@@ -100,14 +100,14 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     }
                 }
 
-                // firstSave2 must be read before BookkeepingDate is filled below. After that it
+                // additionalFirstSave must be read before BookkeepingDate is filled below. After that it
                 // would always be false.
-                bool firstSave2;
+                bool additionalFirstSave;
                 // Only a transaction of this till is saved through the full local path. It is
                 // saved recursively with the same training and divide flags.
                 if (transaction.AdditionalTransaction.TillID == Till.ID)
                 {
-                    firstSave2 = (transaction.AdditionalTransaction.BookkeepingDate == DateTime.MinValue);
+                    additionalFirstSave = (transaction.AdditionalTransaction.BookkeepingDate == DateTime.MinValue);
                     if (transaction.AdditionalTransaction.GetTransDate(BL) == DateTime.MinValue)
                     {
                         transaction.AdditionalTransaction.SetTransDate(BL.GetTransactionTimestamp());
@@ -116,7 +116,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     {
                         transaction.AdditionalTransaction.BookkeepingDate = BL.BookkeepingDate;
                     }
-                    SaveTransaction(transaction.AdditionalTransaction, firstSave2, training, divideIntoBaseTransaction);
+                    SaveTransaction(transaction.AdditionalTransaction, additionalFirstSave, training, divideIntoBaseTransaction);
                 }
                 else if (SafeConvert.ToInt32(ExecuteScalar(string.Format("SELECT shop_id FROM tills WHERE id = {0}", transaction.AdditionalTransaction.TillID))) == Shop.ID) // Check the tills belong to the same shop: in this case only local transactions are supported.
                 {
