@@ -149,9 +149,9 @@ public partial class ReportGenerator
     public string ExecuteReport(DbReportTemplate template, ReportInputParameters param, DbShift shift, DbShift lastPrimaryTillClosing, bool training)
     {
         // The shift is copied so that the ref overload cannot change the caller's variable.
-        DbShift shift2 = shift;
+        DbShift shiftCopy = shift;
 
-        return ExecuteReport(template, param, ref shift2, lastPrimaryTillClosing, training);
+        return ExecuteReport(template, param, ref shiftCopy, lastPrimaryTillClosing, training);
     }
 
     public string ExecuteReport(DbReportTemplate template, ReportInputParameters param, ref DbShift shift, DbShift lastPrimaryTillClosing, bool training)
