@@ -631,49 +631,49 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             }
             for (i = 0; i < newer.SubItemsCount; i++)
             {
-                TransItem transItem2 = newer[i];
-                TransItem item = older.GetItem(transItem2);
+                TransItem newerItem = newer[i];
+                TransItem item = older.GetItem(newerItem);
                 if (item == null)
                 {
                     // An item that is missing on the older side because it was deleted there is
                     // not brought back.
-                    if (!older.WasDeleted(transItem2))
+                    if (!older.WasDeleted(newerItem))
                     {
-                        log.AppendFormat((IFormatProvider)null, "Item {0}, ID {1}, {2} added to older transaction\n", transItem2.GetType().Name, transItem2.ID, transItem2.GetDescription(BL));
+                        log.AppendFormat((IFormatProvider)null, "Item {0}, ID {1}, {2} added to older transaction\n", newerItem.GetType().Name, newerItem.ID, newerItem.GetDescription(BL));
                         // GuestsNum is read before AddItem, because adding the item can change its
                         // owner. A value of -1 means no guest count, and nothing is copied then.
-                        int guestsNum = transItem2.OwnerTransaction.GuestsNum;
-                        older.AddItem(BL, transItem2);
+                        int guestsNum = newerItem.OwnerTransaction.GuestsNum;
+                        older.AddItem(BL, newerItem);
                         Transaction transaction = older as Transaction;
-                        if (transaction != null && transItem2 is TransTable && guestsNum > -1)
+                        if (transaction != null && newerItem is TransTable && guestsNum > -1)
                         {
                             transaction.GuestsNum = guestsNum;
                         }
                     }
                     continue;
                 }
-                MergeItemSpecialStatuses(log, item, transItem2);
+                MergeItemSpecialStatuses(log, item, newerItem);
                 // A nonzero macro ID wins over zero. When both are nonzero and differ, the newer
                 // one wins.
-                if ((transItem2.CreatorMacroVirtualID != 0 && item.CreatorMacroVirtualID == 0) || (item.CreatorMacroVirtualID != 0 && transItem2.CreatorMacroVirtualID != 0 && item.CreatorMacroVirtualID != transItem2.CreatorMacroVirtualID))
+                if ((newerItem.CreatorMacroVirtualID != 0 && item.CreatorMacroVirtualID == 0) || (item.CreatorMacroVirtualID != 0 && newerItem.CreatorMacroVirtualID != 0 && item.CreatorMacroVirtualID != newerItem.CreatorMacroVirtualID))
                 {
-                    item.CreatorMacroVirtualID = transItem2.CreatorMacroVirtualID;
+                    item.CreatorMacroVirtualID = newerItem.CreatorMacroVirtualID;
                 }
-                else if (item.CreatorMacroVirtualID != 0 && transItem2.CreatorMacroVirtualID == 0)
+                else if (item.CreatorMacroVirtualID != 0 && newerItem.CreatorMacroVirtualID == 0)
                 {
-                    transItem2.CreatorMacroVirtualID = item.CreatorMacroVirtualID;
+                    newerItem.CreatorMacroVirtualID = item.CreatorMacroVirtualID;
                 }
                 // Whichever copy was modified later replaces the other one. Nothing is replaced on
                 // equal timestamps. Children are still merged afterwards.
-                if (item.ModificationTimestamp > transItem2.ModificationTimestamp)
+                if (item.ModificationTimestamp > newerItem.ModificationTimestamp)
                 {
                     newer.ReplaceItem(BL, item, "newer", log);
                 }
-                else if (item.ModificationTimestamp < transItem2.ModificationTimestamp)
+                else if (item.ModificationTimestamp < newerItem.ModificationTimestamp)
                 {
-                    older.ReplaceItem(BL, transItem2, "older", log);
+                    older.ReplaceItem(BL, newerItem, "older", log);
                 }
-                MergeItems(log, item, transItem2);
+                MergeItems(log, item, newerItem);
             }
         }
 
