@@ -43,21 +43,21 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // A missing VAT rate (-1) is bucketed as 0% VAT rather than skipped, so its
                     // amount still counts toward service.
                     if(vatPercent==-1) vatPercent=0;
-                    ServiceDetail details2=null;
+                    ServiceDetail matchingDetail=null;
                     foreach(ServiceDetail detail in details)
                     {
                         if(detail.ServicePercent==servicePercent && detail.VatPercent==vatPercent)
                         {
-                            details2=detail;
+                            matchingDetail=detail;
                             break;
                         }
                     }
-                    if(details2==null)
+                    if(matchingDetail==null)
                     {
-                        details2=new ServiceDetail(bl,servicePercent,vatPercent);
-                        details.Add(details2);
+                        matchingDetail=new ServiceDetail(bl,servicePercent,vatPercent);
+                        details.Add(matchingDetail);
                     }
-                    details2.GrossAmount+=ta.GetTotalDiscountedPrice(bl);
+                    matchingDetail.GrossAmount+=ta.GetTotalDiscountedPrice(bl);
                 }
                 // The recursion runs for every sub-item, not only articles, so articles nested
                 // under menus or other containers are still found.
@@ -78,11 +78,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             foreach(ServiceDetail detail in details)
             {
                 ServiceReportDetail reportDetail=null;
-                foreach(ServiceReportDetail detail2 in reportDetails)
+                foreach(ServiceReportDetail existingReportDetail in reportDetails)
                 {
-                    if(detail2.ServicePercent==detail.ServicePercent)
+                    if(existingReportDetail.ServicePercent==detail.ServicePercent)
                     {
-                        reportDetail=detail2;
+                        reportDetail=existingReportDetail;
                         break;
                     }
                 }
