@@ -1422,9 +1422,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                 if(BL.OpenSplitMealForm.Invoke() && DestinationTransaction.HasSaleItemsDefined) {
                     KeypadParameters paramsMealsNumber = new KeypadParameters(Trl.T("Number of meal referred in receipt:"));
-                    KeypadResult result2;
-                    if(BL.NumericKeypadCallback(paramsMealsNumber, out result2) && result2.IntValue > 0) {
-                        mealsNumber = result2.IntValue;
+                    KeypadResult mealsNumberResult;
+                    if(BL.NumericKeypadCallback(paramsMealsNumber, out mealsNumberResult) && mealsNumberResult.IntValue > 0) {
+                        mealsNumber = mealsNumberResult.IntValue;
                         result = true;
                     }
                 }
