@@ -1163,7 +1163,7 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
         }
       }
       DbDiscount discountData;
-      TransDiscount transDiscount2;
+      TransDiscount bonusDiscount;
       if (bl.DB.Shop.PrepayCashRevaluationDiscountID > 0)
       {
         discountData = bl.DB.GetDiscountByID(bl.DB.Shop.PrepayCashRevaluationDiscountID)!;
@@ -1186,23 +1186,23 @@ public bool CalculateBalances(BLogic bl, bool showMessages, bool addBonusDiscoun
       discountData.discountSubsidized = DbDiscount.SubsidizedType.Subsidized;
       discountData.UseGrossAmount = true;
       discountData.IsVariable = false;
-      transDiscount2 = OwnerTransaction.CreateTransDiscount(bl, discountData, null);
-      if (transDiscount2 == null)
+      bonusDiscount = OwnerTransaction.CreateTransDiscount(bl, discountData, null);
+      if (bonusDiscount == null)
       {
         return false;
       }
       // It is created as non-variable so it passes CreateTransDiscount, then switched to variable
       // to take the manual amount. It is placed last in the sale.
-      transDiscount2.ManualDiscount = amount;
-      transDiscount2.Data.IsVariable = true;
-      transDiscount2.Entered = TransItem.EnterMode.DiscountBonus;
-      transDiscount2.Positioning = TransItem.ItemPositioning.BottomBottom;
-      transDiscount2.SecondaryPositioning = 9001; // Discount at last
-      OwnerTransaction.AddItem(bl, transDiscount2);
+      bonusDiscount.ManualDiscount = amount;
+      bonusDiscount.Data.IsVariable = true;
+      bonusDiscount.Entered = TransItem.EnterMode.DiscountBonus;
+      bonusDiscount.Positioning = TransItem.ItemPositioning.BottomBottom;
+      bonusDiscount.SecondaryPositioning = 9001; // Discount at last
+      OwnerTransaction.AddItem(bl, bonusDiscount);
       OwnerTransaction.CalculateTransTotal(bl);
       // amount is passed back as the discount actually applied after the totals are worked out,
       // which can differ from the amount asked for.
-      amount = Math.Abs(transDiscount2.TotalDiscount);
+      amount = Math.Abs(bonusDiscount.TotalDiscount);
 
       bl.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null, null);
 
