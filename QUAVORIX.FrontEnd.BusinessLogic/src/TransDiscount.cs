@@ -578,10 +578,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         AddArticleToDiscountedList(bl, (TransArticle)item[i], list);
                         // If it has dangling additions we have to discount them too
-                        foreach (TransArticle ta2 in item[i].GetItems(ItemTypes.TransArticle, false))
+                        foreach (TransArticle subArticle in item[i].GetItems(ItemTypes.TransArticle, false))
                         {
-                            if (!ta2.Data.IsAddition && !ta2.Data.IsContainer)
-                                AddArticleToDiscountedList(bl, ta2, list);
+                            if (!subArticle.Data.IsAddition && !subArticle.Data.IsContainer)
+                                AddArticleToDiscountedList(bl, subArticle, list);
                         }
                     }
                     else if (item[i] is TransMenu)
@@ -846,11 +846,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 decimal totalMenuAmount = tm.GetRegularArticlesFullPrice(bl) != 0M ? tm.GetRegularArticlesFullPrice(bl) : 1M;
                                 decimal articleShare = Util.Round(discountAmount * ta.GetTotalPrice(bl) / totalMenuAmount, bl.CentFactor);
 
-                                foreach (DiscountValue value2 in ta.DiscountValues)
+                                foreach (DiscountValue discountValue in ta.DiscountValues)
                                 {
-                                    if (value2.TransDiscountItemID == ID)
+                                    if (discountValue.TransDiscountItemID == ID)
                                     {
-                                        value2.Amount += articleShare;
+                                        discountValue.Amount += articleShare;
                                         break;
                                     }
                                 }
@@ -1329,7 +1329,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (Data.ThresholdType == ThresholdType.Amount)
                     {
                         currentDiscount = 0;
-                        decimal totalApplied2 = 0;
+                        decimal previousThreshold = 0;
                         decimal value = 0;
                         do
                         {
@@ -1339,16 +1339,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // The last slice stops at the real amount rather than at the
                             // threshold, so the slices always add up to the discountable amount.
                             if (discountableAmount > value)
-                                amount = value - totalApplied2;
+                                amount = value - previousThreshold;
                             else
-                                amount = discountableAmount - totalApplied2;
+                                amount = discountableAmount - previousThreshold;
 
                             decimal discount = PartialDiscount(amount, discounts[valueIndexStart].Discount);
                             AppliedThresholds.Add(new AppliedThresholdItem(Data, amount, discounts[valueIndexStart].Discount, discount * sign, null));
 
                             currentDiscount += discount;
 
-                            totalApplied2 = value;
+                            previousThreshold = value;
 
                             valueIndexStart++;
                             // Stops after the last row even when the amount is above it, so
@@ -1360,7 +1360,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     else
                     {
                         currentDiscount = 0;
-                        decimal totalApplied2 = 0;
+                        decimal previousThreshold = 0;
                         decimal value = 0;
                         // This is the average unit value, used to turn each quantity slice back
                         // into an amount. A zero quantity gives zero, which avoids dividing by
@@ -1374,13 +1374,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             decimal quantity;
 
                             if (discountableQuantity > value)
-                                quantity = value - totalApplied2;
+                                quantity = value - previousThreshold;
                             else
-                                quantity = discountableQuantity - totalApplied2;
+                                quantity = discountableQuantity - previousThreshold;
 
                             //The total amount thats to be discounted is correct. Is still has to be calculated for the next Thresholds
 
-                            decimal discountableAmount1 = quantity * currentArticleUnityAmount;
+                            decimal sliceAmount = quantity * currentArticleUnityAmount;
 
                             decimal discountValue = discounts[valueIndexStart].Discount;
 
@@ -1388,13 +1388,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 if (Data.Type == DiscountType.AmountDiscount || Data.Type == DiscountType.AmountSupplement)
                                     discountValue *= Math.Abs(quantity);
 
-                            decimal discount = PartialDiscount(discountableAmount1, discountValue);
+                            decimal discount = PartialDiscount(sliceAmount, discountValue);
 
                             AppliedThresholds.Add(
-                                new AppliedThresholdItem(Data, discountableAmount1, discountValue, discount * sign, quantity));
+                                new AppliedThresholdItem(Data, sliceAmount, discountValue, discount * sign, quantity));
 
                             currentDiscount += discount;
-                            totalApplied2 = value;
+                            previousThreshold = value;
                             valueIndexStart++;
                             if (valueIndexStart > valueIndexEnd)
                                 break;
