@@ -94,20 +94,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             IResult<TransArticle> result = this.InternalCreateTransArticle(bl, owner, article, prices, decimal.MinValue, info, interactive, out resultMessage);
             if (!result.IsSuccessful || result.ResultObject == null)
                 return result;
-            TransArticle transArticle1 = result.ResultObject;
-            transArticle1.Entered = enterMode;
+            TransArticle createdArticle = result.ResultObject;
+            createdArticle.Entered = enterMode;
             // An addition on a counted main article whose quantity is not 1 follows that quantity:
             // a counted addition copies it, a non counted addition only takes its sign.
             if (article.IsAddition && mainArticle != null && (mainArticle.GetIsCountedArticle(bl) && mainArticle.GetQuantity(bl) != 1M))
             {
-                if (!transArticle1.GetIsCountedArticle(bl))
-                    transArticle1.SetNotCountedQty(bl, transArticle1.GetNotCountedQty(bl) * Math.Sign(mainArticle.GetQuantity(bl)));
+                if (!createdArticle.GetIsCountedArticle(bl))
+                    createdArticle.SetNotCountedQty(bl, createdArticle.GetNotCountedQty(bl) * Math.Sign(mainArticle.GetQuantity(bl)));
                 else
-                    transArticle1.SetQuantity(bl, mainArticle.GetQuantity(bl));
+                    createdArticle.SetQuantity(bl, mainArticle.GetQuantity(bl));
             }
             // When price, notes or attributes are to be shown, the helper returns null and the
             // article is not added at all.
-            TransArticle art = this.HandleShowArticleInformation(bl, interactive, manualEnter, transArticle1);
+            TransArticle art = this.HandleShowArticleInformation(bl, interactive, manualEnter, createdArticle);
             if (art == null)
                 return new ErrorResult<TransArticle>();
             // Age is checked only for manual interactive entry of a positive quantity; the current
@@ -169,11 +169,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             foreach (DbPrice price in art.Prices)
                             {
-                                foreach (DbNewPriceApproval newPriceApproval1 in newPriceApprovals)
+                                foreach (DbNewPriceApproval priceApproval in newPriceApprovals)
                                 {
-                                    if (price.PricelevelID == newPriceApproval1.PricelevelID)
+                                    if (price.PricelevelID == priceApproval.PricelevelID)
                                     {
-                                        price.Price = newPriceApproval1.OldPrice;
+                                        price.Price = priceApproval.OldPrice;
                                         price.OriginalPrice = new decimal?();
                                         break;
                                     }
@@ -215,9 +215,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 try
                 {
                     bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Reset);
-                    decimal result1;
-                    if (bl.AmountInput(Trl.T("{0}\nUnit price", (object)art.Data.Description), out result1, art.GetUnitPrice(bl), false))
-                        art.SetUnitPrice(result1);
+                    decimal unitPrice;
+                    if (bl.AmountInput(Trl.T("{0}\nUnit price", (object)art.Data.Description), out unitPrice, art.GetUnitPrice(bl), false))
+                        art.SetUnitPrice(unitPrice);
                     else
                         return new ErrorResult<TransArticle>();
                 }
@@ -284,10 +284,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             this.InhibitAllPromotions = true;
             try
             {
-                foreach (TransArticle transArticle2 in transArticleList)
+                foreach (TransArticle articleToAdd in transArticleList)
                 {
-                    owner.AddItem(bl, transArticle2);
-                    art = transArticle2;
+                    owner.AddItem(bl, articleToAdd);
+                    art = articleToAdd;
                 }
                 if (!art.Data.IsAddition && !art.IsCoverArticle)
                     this.LastArticleEntered = (TransItem)art;
@@ -302,16 +302,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             TransArticle latestArticle = null;
             // Each added line gets its own AfterAddArticle veto; a rejected line is deleted and,
             // if it was the last article entered, that mark moves back to the last accepted line.
-            foreach (TransArticle mSelectedItem2 in transArticleList)
+            foreach (TransArticle addedArticle in transArticleList)
             {
-                if (!bl.PM.AfterAddArticle(mSelectedItem2, info))
+                if (!bl.PM.AfterAddArticle(addedArticle, info))
                 {
-                    owner.DeleteItem(bl, mSelectedItem2);
-                    if ((this.LastArticleEntered == mSelectedItem2) && latestArticle != null)
+                    owner.DeleteItem(bl, addedArticle);
+                    if ((this.LastArticleEntered == addedArticle) && latestArticle != null)
                         this.LastArticleEntered = latestArticle;
                 }
                 else
-                    latestArticle = mSelectedItem2;
+                    latestArticle = addedArticle;
             }
             // Only the last accepted line is returned; if every line was vetoed, art is null,
             // promotions and displays are skipped, yet the total is still recalculated and a
@@ -325,8 +325,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 else
                 {
-                    foreach (TransArticle article1 in transArticleList)
-                        bl.PRM.CalculateArticlePromotion(article1);
+                    foreach (TransArticle addedArticle in transArticleList)
+                        bl.PRM.CalculateArticlePromotion(addedArticle);
                 }
                 if (!art.GetIsCountedArticle(bl))
                 {
@@ -334,9 +334,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 else
                 {
-                    foreach (TransArticle article1 in transArticleList)
-                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", (object)article1.Data.Description, (object)article1.Data.Code,
-                            (object)article1.GetSafeQuantity(bl));
+                    foreach (TransArticle addedArticle in transArticleList)
+                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", (object)addedArticle.Data.Description, (object)addedArticle.Data.Code,
+                            (object)addedArticle.GetSafeQuantity(bl));
                 }
                 bl.UpdateDisplays(display => display.Article(art));
             }
