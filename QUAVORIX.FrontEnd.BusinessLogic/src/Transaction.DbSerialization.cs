@@ -540,11 +540,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				{
 					try
 					{
-						DataTable dataTable2 = bl.DB.CentralDbSelectDataTable(string.Format("select code, description from shops where ID={0}", shopID));
-						if (dataTable2.Rows.Count > 0)
+						DataTable shopTable = bl.DB.CentralDbSelectDataTable(string.Format("select code, description from shops where ID={0}", shopID));
+						if (shopTable.Rows.Count > 0)
 						{
-							shopCode = SafeConvert.ToString(dataTable2.Rows[0]["code"]);
-							shopDescription = SafeConvert.ToString(dataTable2.Rows[0]["description"]);
+							shopCode = SafeConvert.ToString(shopTable.Rows[0]["code"]);
+							shopDescription = SafeConvert.ToString(shopTable.Rows[0]["description"]);
 						}
 					}
 					catch (Exception Exc)
