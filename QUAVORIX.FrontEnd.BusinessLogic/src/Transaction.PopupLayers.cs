@@ -260,17 +260,17 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                                     if (key == null)
                                     {
-                                        DbPopupLayer layer2 = bl.DB.GetPopupLayerByID(layPop.PopupLayerID);
+                                        DbPopupLayer popupLayer = bl.DB.GetPopupLayerByID(layPop.PopupLayerID);
                                         if (interactive && a.OwnerTransaction == transaction)
                                         {
                                             bl.MsgWarning(
                                                 Trl.T(
                                                     "The article '{0}' opened a popup layer '{1}' with no relevant key inside.",
-                                                    a.GetDescription(bl), layer2?.Description ?? ""), Int32.MaxValue);
+                                                    a.GetDescription(bl), popupLayer?.Description ?? ""), Int32.MaxValue);
                                         }
                                         else
                                         {
-                                            Trace.Trc("The article '" + a.GetDescription(bl) + "' opened a popup layer ('" + (layer2 == null ? "" : layer2.Description) + "') with no relevant key inside.");
+                                            Trace.Trc("The article '" + a.GetDescription(bl) + "' opened a popup layer ('" + (popupLayer == null ? "" : popupLayer.Description) + "') with no relevant key inside.");
                                         }
 
                                         break;
