@@ -161,8 +161,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         int length = fieldValue.Length;
         // Cuts the value to maxLength characters only when a limit is given and the value is
         // longer.
-        string fieldValue1 = !(nullable.GetValueOrDefault() < length & nullable.HasValue) ? fieldValue : fieldValue.Substring(0, maxLength.Value);
-        this.WriteFieldData("string", fieldName, fieldValue1);
+        string truncatedValue = !(nullable.GetValueOrDefault() < length & nullable.HasValue) ? fieldValue : fieldValue.Substring(0, maxLength.Value);
+        this.WriteFieldData("string", fieldName, truncatedValue);
       }
     }
 
