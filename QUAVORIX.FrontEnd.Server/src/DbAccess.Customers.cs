@@ -251,8 +251,8 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess {
 			SqlParser additionalCardParser = new SqlParser(baseSql);
 			additionalCardParser.Conditions = "";
 
-			string condition2 = additionalCardParser.GetTableAlias("customers") + ".id = (SELECT customer_id FROM customer_additional_cards WHERE card_num=" + SqlHelper.Quote(cardNum) + ") ";
-			additionalCardParser.AdditionalConditions = condition2 + " " + visibilityConditions + " ";
+			string additionalCardCondition = additionalCardParser.GetTableAlias("customers") + ".id = (SELECT customer_id FROM customer_additional_cards WHERE card_num=" + SqlHelper.Quote(cardNum) + ") ";
+			additionalCardParser.AdditionalConditions = additionalCardCondition + " " + visibilityConditions + " ";
 
 			cmd.CommandText = additionalCardParser.ToString();
 			customer = DbExtensions.SelectRecord<DbCustomer>(cmd);
