@@ -92,9 +92,9 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
             configuration.Days = result;
         }
         setting = appSettings["trace-max-chunk-size-mb"];
-        if (!string.IsNullOrEmpty(setting) && int.TryParse(setting, out var result2))
+        if (!string.IsNullOrEmpty(setting) && int.TryParse(setting, out var maxChunkSizeMB))
         {
-            configuration.MaxChunkSizeMB = result2;
+            configuration.MaxChunkSizeMB = maxChunkSizeMB;
         }
         Trace.ApplyConfiguration(configuration);
         setting = appSettings["keep-temporary-files"];
@@ -235,40 +235,40 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
             return;
         }
         mailServer = new MailServerData();
-        XmlNode xmlNode2 = xmlNode.SelectSingleNode("mail-server");
-        if (xmlNode2 != null && !string.IsNullOrEmpty(xmlNode2.InnerText))
+        XmlNode settingNode = xmlNode.SelectSingleNode("mail-server");
+        if (settingNode != null && !string.IsNullOrEmpty(settingNode.InnerText))
         {
-            mailServer.SMTPServer = xmlNode2.InnerText;
+            mailServer.SMTPServer = settingNode.InnerText;
         }
-        xmlNode2 = xmlNode.SelectSingleNode("port");
-        if (xmlNode2 != null && !string.IsNullOrEmpty(xmlNode2.InnerText))
+        settingNode = xmlNode.SelectSingleNode("port");
+        if (settingNode != null && !string.IsNullOrEmpty(settingNode.InnerText))
         {
-            mailServer.SMTPPort = SafeConvert.ToInt32(xmlNode2.InnerText);
+            mailServer.SMTPPort = SafeConvert.ToInt32(settingNode.InnerText);
         }
-        xmlNode2 = xmlNode.SelectSingleNode("smtp-user-name");
-        if (xmlNode2 != null && !string.IsNullOrEmpty(xmlNode2.InnerText))
+        settingNode = xmlNode.SelectSingleNode("smtp-user-name");
+        if (settingNode != null && !string.IsNullOrEmpty(settingNode.InnerText))
         {
-            mailServer.SMTPUserName = xmlNode2.InnerText;
+            mailServer.SMTPUserName = settingNode.InnerText;
         }
-        xmlNode2 = xmlNode.SelectSingleNode("smtp-password");
-        if (xmlNode2 != null && !string.IsNullOrEmpty(xmlNode2.InnerText))
+        settingNode = xmlNode.SelectSingleNode("smtp-password");
+        if (settingNode != null && !string.IsNullOrEmpty(settingNode.InnerText))
         {
-            mailServer.SMTPPassword = xmlNode2.InnerText;
+            mailServer.SMTPPassword = settingNode.InnerText;
         }
-        xmlNode2 = xmlNode.SelectSingleNode("enable-ssl");
-        if (xmlNode2 != null && !string.IsNullOrEmpty(xmlNode2.InnerText))
+        settingNode = xmlNode.SelectSingleNode("enable-ssl");
+        if (settingNode != null && !string.IsNullOrEmpty(settingNode.InnerText))
         {
-            mailServer.EnableSSL = SafeConvert.ToBoolean(xmlNode2.InnerText);
+            mailServer.EnableSSL = SafeConvert.ToBoolean(settingNode.InnerText);
         }
-        xmlNode2 = xmlNode.SelectSingleNode("sender-address");
-        if (xmlNode2 != null && !string.IsNullOrEmpty(xmlNode2.InnerText))
+        settingNode = xmlNode.SelectSingleNode("sender-address");
+        if (settingNode != null && !string.IsNullOrEmpty(settingNode.InnerText))
         {
-            mailServer.SenderAddress = xmlNode2.InnerText;
+            mailServer.SenderAddress = settingNode.InnerText;
         }
-        xmlNode2 = xmlNode.SelectSingleNode("sender-description");
-        if (xmlNode2 != null && !string.IsNullOrEmpty(xmlNode2.InnerText))
+        settingNode = xmlNode.SelectSingleNode("sender-description");
+        if (settingNode != null && !string.IsNullOrEmpty(settingNode.InnerText))
         {
-            mailServer.SenderName = xmlNode2.InnerText;
+            mailServer.SenderName = settingNode.InnerText;
         }
     }
 
@@ -385,9 +385,9 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
             AssemblyName[] referencedAssemblies = assembly.GetReferencedAssemblies();
             foreach (AssemblyName assemblyName in referencedAssemblies)
             {
-                Assembly assembly2 = Assembly.Load(assemblyName);
-                FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(assembly2.Location);
-                DateTime assemblyBuildDate = Util.GetAssemblyBuildDate(assembly2.Location);
+                Assembly referencedAssembly = Assembly.Load(assemblyName);
+                FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(referencedAssembly.Location);
+                DateTime assemblyBuildDate = Util.GetAssemblyBuildDate(referencedAssembly.Location);
                 xmlConfigurationLog.LogConfigurationLine("3.Dependant assemblies", assemblyName.Name, versionInfo.ProductVersion, assemblyBuildDate.ToString(CultureInfo.InvariantCulture));
             }
         }
