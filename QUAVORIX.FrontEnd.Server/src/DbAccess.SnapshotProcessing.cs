@@ -705,9 +705,9 @@ namespace QUAVORIX.FrontEnd.Server
 
                 Trace.Trc("Snapshot completed. Alias={0}, Shop={1}, Till={2}", dbAlias, shopCode, tillCode);
                 Trace.Trc("Expanded size={0}k, Compressed size={1}k", fileLength / 1024, result.Length / 1024);
-                var duration2 = DateTime.Now - createDbStartTime;
-                Trace.Trc("Created in {0:##0.0} seconds", duration2.TotalSeconds);
-                Telemetry.TrackRequest("ProcessSnapshot", createDbStartTime, duration2, result.Length.ToString(), true);
+                var creationDuration = DateTime.Now - createDbStartTime;
+                Trace.Trc("Created in {0:##0.0} seconds", creationDuration.TotalSeconds);
+                Telemetry.TrackRequest("ProcessSnapshot", createDbStartTime, creationDuration, result.Length.ToString(), true);
 
                 return result;
             }
