@@ -903,13 +903,13 @@ namespace QUAVORIX.FrontEnd.Server
         {
             try
             {
-                using (GenericDbCommand cmd2 = cmd.Connection.CreateCommand())
+                using (GenericDbCommand selectCmd = cmd.Connection.CreateCommand())
                 {
-                    cmd2.Transaction = cmd.Transaction;
+                    selectCmd.Transaction = cmd.Transaction;
                     DateTime dateVal = (DateTime)((IDbDataParameter)cmd.Parameters[cmd.MakeParamName("withdrawal_date")]).Value;
                     int tillID = (int)((IDbDataParameter)cmd.Parameters[cmd.MakeParamName("till_id")]).Value;
-                    cmd2.CommandText = String.Format("SELECT id FROM withdrawal_transactions WHERE withdrawal_date={0} AND till_id={1}", SqlHelper.TO_DATE(dateVal), tillID);
-                    return Convert.ToInt64(cmd2.ExecuteScalar());
+                    selectCmd.CommandText = String.Format("SELECT id FROM withdrawal_transactions WHERE withdrawal_date={0} AND till_id={1}", SqlHelper.TO_DATE(dateVal), tillID);
+                    return Convert.ToInt64(selectCmd.ExecuteScalar());
                 }
             }
             catch (Exception e)
@@ -924,11 +924,11 @@ namespace QUAVORIX.FrontEnd.Server
             if (cmd.Parameters.Contains(cmd.MakeParamName(fieldName)))
             {
                 object value = ((IDbDataParameter)cmd.Parameters[cmd.MakeParamName(fieldName)]).Value;
-                using (GenericDbCommand cmd2 = cmd.Connection.CreateCommand())
+                using (GenericDbCommand updateCmd = cmd.Connection.CreateCommand())
                 {
-                    cmd2.Transaction = cmd.Transaction;
-                    cmd2.CommandText = string.Format("UPDATE transactions SET {0}={1} WHERE id={2}", fieldName, SqlHelper.ToChar(value), transactionID);
-                    cmd2.ExecuteNonQuery();
+                    updateCmd.Transaction = cmd.Transaction;
+                    updateCmd.CommandText = string.Format("UPDATE transactions SET {0}={1} WHERE id={2}", fieldName, SqlHelper.ToChar(value), transactionID);
+                    updateCmd.ExecuteNonQuery();
                 }
             }
         }
