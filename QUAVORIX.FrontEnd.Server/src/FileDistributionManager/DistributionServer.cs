@@ -394,11 +394,11 @@ namespace QUAVORIX.FrontEnd.Server.FileDistributionManager
 
             // add new directory info
             XmlNode parentNode = configDoc.SelectSingleNode("configuration/directories");
-            XmlNode directoryNode2 = configDoc.CreateElement("directory");
-            parentNode.AppendChild(directoryNode2);
-            XmlNode codeNode2 = configDoc.CreateElement("code");
-            codeNode2.InnerText = directoryCode.ToString();
-            directoryNode2.AppendChild(codeNode2);
+            XmlNode newDirectoryNode = configDoc.CreateElement("directory");
+            parentNode.AppendChild(newDirectoryNode);
+            XmlNode newCodeNode = configDoc.CreateElement("code");
+            newCodeNode.InnerText = directoryCode.ToString();
+            newDirectoryNode.AppendChild(newCodeNode);
 
             //Convert the updated configuration file to string for saving
             StringWriter sr = new StringWriter();
