@@ -149,10 +149,10 @@ namespace QUAVORIX.FrontEnd.Server
                     string msg = string.Format("Bad request from {0}, UserAgent={1}", remoteIp, request.UserAgent);
                     Debug.Trace.Trc(msg);
 
-                    byte[] data2 = Encoding.ASCII.GetBytes(msg);
+                    byte[] responseBytes = Encoding.ASCII.GetBytes(msg);
                     response.StatusCode = 400;
-                    response.ContentLength64 = data2.Length;
-                    response.OutputStream.Write(data2, 0, data2.Length);
+                    response.ContentLength64 = responseBytes.Length;
+                    response.OutputStream.Write(responseBytes, 0, responseBytes.Length);
                     return;
                 }
 
@@ -204,23 +204,23 @@ namespace QUAVORIX.FrontEnd.Server
 
                     Debug.Trace.TrcFull("JsonAnswer to {0}: {1}", clientId, resultString);
 
-                    byte[] data2 = Encoding.UTF8.GetBytes(resultString);
+                    byte[] responseBytes = Encoding.UTF8.GetBytes(resultString);
                     if (useEncryption)
                     {
                         response.ContentType = "application/x-json";
 
-                        Stream instream = new MemoryStream(data2);
+                        Stream instream = new MemoryStream(responseBytes);
                         Stream outstream = encryptor.Encrypt(instream);
 
                         byte[] encryptedData = new byte[outstream.Length];
                         outstream.Read(encryptedData, 0, encryptedData.Length);
-                        data2 = encryptedData;
+                        responseBytes = encryptedData;
                     }
                     else
                         response.ContentType = "application/json";
 
-                    response.ContentLength64 = data2.Length;
-                    response.OutputStream.Write(data2, 0, data2.Length);
+                    response.ContentLength64 = responseBytes.Length;
+                    response.OutputStream.Write(responseBytes, 0, responseBytes.Length);
                 }
             }
             catch (Exception ex)
