@@ -730,10 +730,10 @@ namespace QUAVORIX.FrontEnd.Server
 					sqliteCommand.ExecuteNonQuery();
 					foreach (string shopId in shopIDs.Split(','))
 					{
-						string vIds2 = VisibilityRetriever.GetVisibilityString(dbCommand, shopId);
+						string shopVisibilityIds = VisibilityRetriever.GetVisibilityString(dbCommand, shopId);
 						sqliteCommand.CommandText =
 						string.Format("INSERT INTO AD_VISIBILITY_FILTER (SHOP_ID, FILTER, FULL_VISIBILITY_ID) " +
-						"VALUES ({0}, {1}, {2})", SqlHelper.Quote(shopId), SqlHelper.Quote(vIds2), fullVisibilityId);
+						"VALUES ({0}, {1}, {2})", SqlHelper.Quote(shopId), SqlHelper.Quote(shopVisibilityIds), fullVisibilityId);
 						sqliteCommand.ExecuteNonQuery();
 					}
 				}
