@@ -549,10 +549,10 @@ public class CardReaderEvis : ICardReader
 
                     bool goOn = false;
 
-                    Frame frame1 = new Frame(CmdGetSerialNum, 0x1);
-                    frame1.Data[0] = (byte)this.iniParameterIdentifyByValue;
+                    Frame serialNumRequest = new Frame(CmdGetSerialNum, 0x1);
+                    serialNumRequest.Data[0] = (byte)this.iniParameterIdentifyByValue;
 
-                    if (this.SendCommand(frame1, out frame))
+                    if (this.SendCommand(serialNumRequest, out frame))
                     {
                         var extendedTrackStr = "";
                         uint cardNr = 0;
@@ -586,17 +586,17 @@ public class CardReaderEvis : ICardReader
                         // unless a flag, never set in this class, selects the configured mode.
                         if (this.extendedTrack) // reads the extend data of the Card @200EVis
                         {
-                            frame1 = new Frame(CmdGetSerialNum, 0x1);
+                            serialNumRequest = new Frame(CmdGetSerialNum, 0x1);
                             if (this.isPresentIniParameterIdentifyBy)
                             {
-                                frame1.Data[0] = (byte)this.iniParameterIdentifyByValue;
+                                serialNumRequest.Data[0] = (byte)this.iniParameterIdentifyByValue;
                             }
                             else
                             {
-                                frame1.Data[0] = 3;
+                                serialNumRequest.Data[0] = 3;
                             }
 
-                            if (this.SendCommand(frame1, out frame))
+                            if (this.SendCommand(serialNumRequest, out frame))
                             {
                                 // Bytes 1..4, zero-padded to ten digits. For example, 42 gives
                                 // "0000000042.".
