@@ -382,13 +382,13 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 {
                     // Write command: 0x03, then a two-byte offset 0/78, then the 65 bytes
                     // Data[78..142].
-                    byte[] command2 = new byte[68];
-                    command2[0] = 3;
-                    command2[1] = 0;
-                    command2[2] = 78;
-                    for (int j = 0; j < command2.Length - 3; j++)
-                        command2[j + 3] = cardRead.Data[78 + j];
-                    SendFrame(command2);
+                    byte[] writeCommand = new byte[68];
+                    writeCommand[0] = 3;
+                    writeCommand[1] = 0;
+                    writeCommand[2] = 78;
+                    for (int j = 0; j < writeCommand.Length - 3; j++)
+                        writeCommand[j + 3] = cardRead.Data[78 + j];
+                    SendFrame(writeCommand);
                     if (ReadFrame(out answer, out status, 5000) && (status == "00"))
                     {
                         // Readback verification: a failed reread gives "KO2", any differing byte
