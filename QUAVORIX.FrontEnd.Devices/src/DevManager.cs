@@ -3726,7 +3726,7 @@ namespace QUAVORIX.FrontEnd.Devices
                     currentParam = param.GetACopy();
                     // A second, separate copy goes to CanInstantiate, so it judges the settings as
                     // configured, not as the constructor left them.
-                    IniValue currentParam2 = param.GetACopy();
+                    IniValue canInstantiateParam = param.GetACopy();
                     try
                     {
                         Trace.Log("Device Plugin {0} loaded (version {1}), Class {2} instantiated", assemblyFileName, deviceAssembly.GetName().Version, type.FullName);
@@ -3750,7 +3750,7 @@ namespace QUAVORIX.FrontEnd.Devices
                     // A failed construction leaves retObj null, and null is not IMultiDevice, so
                     // this test passes and the loop stops at the first failing class. The null
                     // result then reaches the ArgumentException below.
-                    if ((retObj is IMultiDevice) == false || ((IMultiDevice)retObj).CanInstantiate(currentParam2))
+                    if ((retObj is IMultiDevice) == false || ((IMultiDevice)retObj).CanInstantiate(canInstantiateParam))
                     {
                         break;
                     }
