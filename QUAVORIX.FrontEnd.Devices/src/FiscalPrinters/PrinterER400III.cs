@@ -543,15 +543,15 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
     /// </summary>
     protected override void PreprocessFiscalNode(XmlNode node)
     {
-      XmlNode node1 = node.SelectSingleNode("fiscal-vat-code");
-      if (node1 != null)
+      XmlNode vatCodeNode = node.SelectSingleNode("fiscal-vat-code");
+      if (vatCodeNode != null)
       {
-        node.RemoveChild(node1);
+        node.RemoveChild(vatCodeNode);
         XmlNodeList l = node.SelectNodes("payment");
         if (l.Count > 0)
-          node.InsertBefore(node1, l[0]);
+          node.InsertBefore(vatCodeNode, l[0]);
         else
-          node.AppendChild(node1);
+          node.AppendChild(vatCodeNode);
       }
     }
 
