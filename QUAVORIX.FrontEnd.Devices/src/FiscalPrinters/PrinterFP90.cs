@@ -654,13 +654,13 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             // Header and footer are plain printed text framing the logo bytes, and their lengths
             // are part of the declared total sent with command 109901.
             byte[] header = temp.GetBytes("AGGIORNAMENTO IMMAGINI....\n\r");
-            MemoryStream m1 = new( header.Length );
-            m1.Write( header, 0, header.Length );
+            MemoryStream headerStream = new( header.Length );
+            headerStream.Write( header, 0, header.Length );
 
             // Send Footer
             byte[] footer = temp.GetBytes("AGGIORNAMENTO IMMAGINI TERMINATO\n\r");
-            MemoryStream m2 = new( footer.Length );
-            m2.Write( footer, 0, footer.Length );
+            MemoryStream footerStream = new( footer.Length );
+            footerStream.Write( footer, 0, footer.Length );
 
             MemoryStream ms;
             // FP81 takes a column-format logo. Every other model takes the raster format.
@@ -674,7 +674,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             }
 
             var x = System.Diagnostics.Stopwatch.StartNew();
-            if( !SendESCCommands( m1, ms, m2 ) )
+            if( !SendESCCommands( headerStream, ms, footerStream ) )
             {
                 return false;
             }
