@@ -429,9 +429,9 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
 			}
 			else if ((status & 0x400) > 0 || (status & 0x800) > 0)
 			{
-				NoteInfo noteInfo2 = new NoteInfo(Index);
-				noteInfo2.HardwareProblems = true;
-				NoteEvent(noteInfo2);
+				NoteInfo hardwareProblemInfo = new NoteInfo(Index);
+				hardwareProblemInfo.HardwareProblems = true;
+				NoteEvent(hardwareProblemInfo);
 			}
 		}
 	}
