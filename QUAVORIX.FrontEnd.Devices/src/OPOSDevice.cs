@@ -211,9 +211,9 @@ public class OPOSDevice
     {
         if (BinaryConversion && (CharacterSet < 997 || CharacterSet > 999))
         {
-            byte[] byteData2 =
+            byte[] encodedBytes =
                 Encoding.GetEncoding(CharacterSet).GetBytes(str);
-            str = Encoding.GetEncoding("windows-1252").GetString(byteData2);
+            str = Encoding.GetEncoding("windows-1252").GetString(encodedBytes);
         }
 
         return str;
