@@ -184,17 +184,17 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 RegistryKey key = Registry.LocalMachine.OpenSubKey(@"HARDWARE\DEVICEMAP\SERIALCOMM", false);
                 if (key != null)
                 {
-                    foreach (string name1 in key.GetValueNames())
+                    foreach (string devicePath in key.GetValueNames())
                     {
-                        string name2 = key.GetValue(name1).ToString().ToUpper();
+                        string registryPort = key.GetValue(devicePath).ToString().ToUpper();
                         // Trailing non-digit characters are stripped from the registry value
                         // before comparing it with the port name. A value with no digits at all
                         // would run down to an empty string and fail.
-                        while (!char.IsDigit(name2[name2.Length - 1]))
-                            name2 = name2.Substring(0, name2.Length - 1);
-                        if (name2 == port)
+                        while (!char.IsDigit(registryPort[registryPort.Length - 1]))
+                            registryPort = registryPort.Substring(0, registryPort.Length - 1);
+                        if (registryPort == port)
                         {
-                            string[] names = name1.ToUpper().Split('\\');
+                            string[] names = devicePath.ToUpper().Split('\\');
                             if (names.Length >= 3)
                             {
                                 // Serial ports whose device path points to a Bluetooth modem or
