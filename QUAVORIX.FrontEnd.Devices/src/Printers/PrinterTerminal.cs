@@ -33,12 +33,12 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
     public void Print(string data)
       {
       StringWriter w = new StringWriter();
-      XmlTextWriter data2 = new XmlTextWriter(w);
-      data2.WriteStartElement("print-job");
+      XmlTextWriter xmlWriter = new XmlTextWriter(w);
+      xmlWriter.WriteStartElement("print-job");
       // CDATA keeps receipt text with markup characters from breaking the message.
-      data2.WriteCData(data);
-      data2.WriteEndElement();
-      data2.Flush();
+      xmlWriter.WriteCData(data);
+      xmlWriter.WriteEndElement();
+      xmlWriter.Flush();
       this.Owner.ActionEvent(DevManager.ActionRequests.SendToTerminal, w.ToString());
       }
 
