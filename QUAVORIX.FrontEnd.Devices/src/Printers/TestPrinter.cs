@@ -82,11 +82,11 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 			Decode(data);
 			CutReceipt();
 			string ss = "{0}posprinter{1}.txt";
-			string ss2 = Path.GetTempPath();
+			string tempPath = Path.GetTempPath();
 			DateTime now = DateTime.Now;
 			// The file name uses the tick count modulo 1000000, so two prints can end up with the
 			// same name and overwrite each other.
-			using (var sw = new StreamWriter(string.Format(ss, ss2, (now.Ticks % 1000000))))
+			using (var sw = new StreamWriter(string.Format(ss, tempPath, (now.Ticks % 1000000))))
 				sw.Write(outputBuffer.ToString());
 		}
 
