@@ -339,8 +339,8 @@ namespace QUAVORIX.FrontEnd.Terminal
                     {
                         // Measuring a sample with tall letters and descenders sets a minimum title
                         // height, so a short title such as "ace" still gets a full line height.
-                        SizeF titleSize1 = g.MeasureString("IOql", TitleFont);
-                        float titleHeight = titleSize1.Height;
+                        SizeF sampleTitleSize = g.MeasureString("IOql", TitleFont);
+                        float titleHeight = sampleTitleSize.Height;
                         SizeF titleSize = g.MeasureString(Title, TitleFont);
                         if (titleSize.Height > titleHeight)
                             titleHeight = titleSize.Height;
