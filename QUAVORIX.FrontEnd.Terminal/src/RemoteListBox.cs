@@ -570,9 +570,9 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     statusLeft += Convert.ToInt32(g.MeasureString(String.Format(PricelevelFormat, item.PricelevelCode), fnt).Width);
                 }
                 if (item.DrawVATPercent) {
-                    Font fnt2 = new Font(fnt.FontFamily, 6f * FontFactor, fnt.Style);
-                    statusLeft += Convert.ToInt32(g.MeasureString(String.Format(VATPercentFormat, item.VATPercent), fnt2).Width);
-                    fnt2.Dispose();
+                    Font vatFont = new Font(fnt.FontFamily, 6f * FontFactor, fnt.Style);
+                    statusLeft += Convert.ToInt32(g.MeasureString(String.Format(VATPercentFormat, item.VATPercent), vatFont).Width);
+                    vatFont.Dispose();
                 }
                 fontHeight = g.MeasureString(item.Description, fnt, Width - freeWidth - statusLeft).Height;
             } else {
@@ -779,13 +779,13 @@ namespace QUAVORIX.FrontEnd.Terminal {
                 // pink box as wide as the text.
                 if (item.DrawVATPercent) {
                     string txt = String.Format(VATPercentFormat, item.VATPercent);
-                    Font fnt2 = new Font(fnt.FontFamily, 6f * FontFactor, fnt.Style);
+                    Font vatFont = new Font(fnt.FontFamily, 6f * FontFactor, fnt.Style);
                     rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width, (float)bounds.Height);
-                    int txtWidth = Convert.ToInt32(g.MeasureString(txt, fnt2).Width);
+                    int txtWidth = Convert.ToInt32(g.MeasureString(txt, vatFont).Width);
                     fr.Alignment = StringAlignment.Near;
                     g.DrawRectangle(Pens.Pink, rct.X, rct.Y, txtWidth, rct.Height - 1f);
-                    g.DrawString(txt, fnt2, foreBrush, rct, fr);
-                    fnt2.Dispose();
+                    g.DrawString(txt, vatFont, foreBrush, rct, fr);
+                    vatFont.Dispose();
                     statusLeft += txtWidth;
                 }
                 if (item.DrawTopLine) {
