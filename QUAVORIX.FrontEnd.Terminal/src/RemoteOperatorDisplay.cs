@@ -34,7 +34,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 
         protected override void OnResize()
         {
-            Graphics g0 = G;
+            Graphics measureGraphics = G;
             Font font;
             SizeF size;
             float fontSizeF = 8f;
@@ -43,11 +43,11 @@ namespace QUAVORIX.FrontEnd.Terminal
                 // The font grows in 0.1-point steps from 8, so it is never smaller than 8 even
                 // when the control is narrow.
                 font = new Font("Lucida Console", fontSizeF, FontStyle.Bold);
-                size = g0.MeasureString("0123456789ABCDEFGHIJ", font);
+                size = measureGraphics.MeasureString("0123456789ABCDEFGHIJ", font);
                 font.Dispose();
                 fontSizeF += 0.1f;
             } while (size.Width < Width - 6);
-            g0.Dispose();
+            measureGraphics.Dispose();
             // The loop stops after the step that made the twenty-character sample reach Width - 6,
             // so this is that last measured size.
             Font oldFont = textFont;
@@ -59,20 +59,20 @@ namespace QUAVORIX.FrontEnd.Terminal
         {
             if (!VisibleInForm) return;
             SolidBrush brushText = new SolidBrush(ForeColor);
-            SolidBrush brushText2 = new SolidBrush(BackColor);
+            SolidBrush brushBack = new SolidBrush(BackColor);
             // The 3-pixel border takes the outer edge, so the text areas start 3 pixels in.
             Graphics g = G;
             using (Pen borderPen = new Pen(ForeColor, 3f))
                 g.DrawRectangle(borderPen, 1, 1, Width - 3, Height - 3);
             // Each half is cleared before its line is drawn, so shorter new text leaves no old
             // characters behind.
-            g.FillRectangle(brushText2, 3, 3, Width - 6, Height / 2 - 2);
+            g.FillRectangle(brushBack, 3, 3, Width - 6, Height / 2 - 2);
             g.DrawString(line1, textFont, brushText, 2, 4);
-            g.FillRectangle(brushText2, 3, Height / 2, Width - 6, Height - (Height / 2 + 3));
+            g.FillRectangle(brushBack, 3, Height / 2, Width - 6, Height - (Height / 2 + 3));
             g.DrawString(line2, textFont, brushText, 2, Height / 2 + 2);
             g.Dispose();
             brushText.Dispose();
-            brushText2.Dispose();
+            brushBack.Dispose();
             Owner.PaintControl(Bounds.Location, FrameBuffer);
         }
     }
