@@ -341,11 +341,11 @@ namespace QUAVORIX.FrontEnd.Terminal
 									DateTime fileDay = DateTime.Parse(fileNameNoExt);
 									if (fileDay.AddDays(tracingDays) > DateTime.Today)
 									{
-										XmlElement elem2 = xmlReply.CreateElement("file");
-										elem2.SetAttribute("date", fileNameNoExt);
+										XmlElement fileElement = xmlReply.CreateElement("file");
+										fileElement.SetAttribute("date", fileNameNoExt);
 										System.IO.FileInfo fileInfo = new System.IO.FileInfo(filePath);
-										elem2.InnerText = fileInfo.Length.ToString();
-										elemReply.AppendChild(elem2);
+										fileElement.InnerText = fileInfo.Length.ToString();
+										elemReply.AppendChild(fileElement);
 									}
 									else
 									{
