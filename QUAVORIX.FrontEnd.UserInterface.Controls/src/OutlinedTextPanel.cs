@@ -51,7 +51,7 @@ public class OutlinedTextPanel: Panel
                 else
                 {
                     parentBackgroundImage = new Bitmap(rect.Width, rect.Height);
-                    var g2 = Graphics.FromImage(parentBackgroundImage);
+                    var backgroundGraphics = Graphics.FromImage(parentBackgroundImage);
                     // The panel's bounds in parent coordinates select the part of the parent image
                     // that lies behind it.
                     var parentCoordinatesRectangle = new Rectangle(Left, Top, Width, Height);
@@ -60,7 +60,7 @@ public class OutlinedTextPanel: Panel
                     if (parentCoordinatesRectangle.Right <= Parent.BackgroundImage.Width
                         && parentCoordinatesRectangle.Bottom <= Parent.BackgroundImage.Height)
                     {
-                        g2.DrawImage(Parent.BackgroundImage,
+                        backgroundGraphics.DrawImage(Parent.BackgroundImage,
                             new Rectangle(0, 0, parentBackgroundImage.Width, parentBackgroundImage.Height),
                             parentCoordinatesRectangle, GraphicsUnit.Pixel);
                     }
@@ -83,7 +83,7 @@ public class OutlinedTextPanel: Panel
                                 }
                             }
                         }
-                        g2.DrawImage(bgParentImage,
+                        backgroundGraphics.DrawImage(bgParentImage,
                             new Rectangle(0, 0, parentBackgroundImage.Width, parentBackgroundImage.Height),
                             parentCoordinatesRectangle, GraphicsUnit.Pixel);
                             bgParentImage.Dispose();
@@ -92,10 +92,10 @@ public class OutlinedTextPanel: Panel
                     {
                         // A parent with an empty client area gives nothing to copy, so plain gray
                         // is used.
-                        g2.Clear(Color.Gray);
+                        backgroundGraphics.Clear(Color.Gray);
                     }
 
-                    g2.Dispose();
+                    backgroundGraphics.Dispose();
                     e.Graphics.DrawImage(parentBackgroundImage, new Point(0, 0));
                     parentBackgroundImage.Dispose();
                 }
