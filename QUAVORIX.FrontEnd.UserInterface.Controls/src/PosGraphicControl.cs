@@ -318,7 +318,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 {
                     using (background = new Bitmap(rect.Width, rect.Height))
                     {
-                        using (Graphics bufferGraphic2 = Graphics.FromImage(background))
+                        using (Graphics backgroundGraphic = Graphics.FromImage(background))
                         {
                             // The control's position in parent coordinates picks which part of the
                             // parent background sits behind it, so the control blends in.
@@ -329,7 +329,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                             // tiled across the parent client area first.
                             if (toDraw.Right < parentBackgroundImage.Width && toDraw.Bottom < parentBackgroundImage.Height)
                             {
-                                bufferGraphic2.DrawImage(parentBackgroundImage, new Rectangle(0, 0, background.Width, background.Height), toDraw, GraphicsUnit.Pixel);
+                                backgroundGraphic.DrawImage(parentBackgroundImage, new Rectangle(0, 0, background.Width, background.Height), toDraw, GraphicsUnit.Pixel);
                             }
                             else
                             {
@@ -353,7 +353,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                                             }
                                         }
                                     }
-                                    bufferGraphic2.DrawImage(imageBuffer, new Rectangle(0, 0, background.Width, background.Height), toDraw, GraphicsUnit.Pixel);
+                                    backgroundGraphic.DrawImage(imageBuffer, new Rectangle(0, 0, background.Width, background.Height), toDraw, GraphicsUnit.Pixel);
                                 }
 
                             }
