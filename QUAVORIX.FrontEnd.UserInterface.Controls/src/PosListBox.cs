@@ -789,8 +789,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             if (item.DrawPricelevel) width += (int)g.MeasureString(string.Format(PricelevelFormat, item.PricelevelCode), fnt).Width;
             if (item.DrawVATPercent)
             {
-                using (Font fnt2 = new Font(fnt.FontFamily, 6f * fontFactor, fnt.Style))
-                    width += (int)g.MeasureString(string.Format(VATPercentFormat, item.VATPercent), fnt2).Width;
+                using (Font vatFont = new Font(fnt.FontFamily, 6f * fontFactor, fnt.Style))
+                    width += (int)g.MeasureString(string.Format(VATPercentFormat, item.VATPercent), vatFont).Width;
             }
             return width;
         }
@@ -1080,12 +1080,12 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                 if (item.DrawVATPercent)
                 {
                     string txt = string.Format(VATPercentFormat, item.VATPercent);
-                    using (Font fnt2 = new Font(fnt.FontFamily, 6f * fontFactor, fnt.Style))
+                    using (Font vatFont = new Font(fnt.FontFamily, 6f * fontFactor, fnt.Style))
                     using (Pen pink = new Pen(Color.Pink, 1f))
                     {
-                        int txtWidth = (int)g.MeasureString(txt, fnt2).Width;
+                        int txtWidth = (int)g.MeasureString(txt, vatFont).Width;
                         g.DrawRectangle(pink, lft, bounds.Top, txtWidth, bounds.Height - 1);
-                        g.DrawString(txt, fnt2, foreBrush, new RectangleF(lft, bounds.Top, txtWidth, bounds.Height), fr);
+                        g.DrawString(txt, vatFont, foreBrush, new RectangleF(lft, bounds.Top, txtWidth, bounds.Height), fr);
                         lft += txtWidth;
                     }
                 }
