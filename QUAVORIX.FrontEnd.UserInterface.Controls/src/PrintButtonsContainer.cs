@@ -361,11 +361,11 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
 
             // If the invoice button is hidden, the remainder is dropped, so bill and receipt can
             // fall up to c-1 pixels short of the right edge.
-            int w2 = Width - drawed;
+            int remainingWidth = Width - drawed;
             if (invoiceButtonVisible)
             {
                 btnInvoice.Location = new Point(drawed, 0);
-                btnInvoice.Size = new Size(w2, Height);
+                btnInvoice.Size = new Size(remainingWidth, Height);
             }
 
             if (fontAutoResize)
