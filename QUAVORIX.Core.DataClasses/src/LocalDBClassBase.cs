@@ -360,8 +360,8 @@ namespace QUAVORIX.Core.DataClasses
       {
         if (field.IsDefined(typeof(DbFieldAttribute), true))
         {
-          object[] attributes2 = field.GetCustomAttributes(typeof(DbFieldAttribute), true);
-          DbFieldAttribute dbField = attributes2.Length > 0 ? (DbFieldAttribute)attributes2[0] : null;
+          object[] fieldAttributes = field.GetCustomAttributes(typeof(DbFieldAttribute), true);
+          DbFieldAttribute dbField = fieldAttributes.Length > 0 ? (DbFieldAttribute)fieldAttributes[0] : null;
           if (dbField != null)
           {
             string fieldName = dbField.FieldName;
