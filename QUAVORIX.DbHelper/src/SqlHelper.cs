@@ -380,8 +380,8 @@ namespace QUAVORIX.DbHelper
                         return;
                     // The expression begins after the later of the last space or the last '('
                     // before it, so both "t.Id IN" and "(Id IN" are handled.
-                    int posstart3 = Math.Max(posStartMaybeKeyWord, posStartTableName) + 1;
-                    beforeString = beforeString.Substring(posstart3);
+                    int expressionStart = Math.Max(posStartMaybeKeyWord, posStartTableName) + 1;
+                    beforeString = beforeString.Substring(expressionStart);
                     StringCollection list = new StringCollection();
                     // The substitution list is split on commas without trimming, so the values are
                     // inserted exactly as given.
@@ -390,7 +390,7 @@ namespace QUAVORIX.DbHelper
                     string listString = GetFilterList(list, beforeString, false, false);
                     // The whole "field IN (:list)" text is replaced by the grouped filter, which
                     // allows more than 1000 values.
-                    string newSql = sql.Substring(0, posstart3) + listString;
+                    string newSql = sql.Substring(0, expressionStart) + listString;
                     if (posstartindex >= 0)
                         newSql += sql.Substring(posstartindex);
 
