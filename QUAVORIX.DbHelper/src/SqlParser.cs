@@ -56,10 +56,10 @@ namespace QUAVORIX.DbHelper
                 // The last space-separated word of Tables is taken, and anything from its last dot
                 // onward is removed.
                 string[] t = Tables.Split(' ');
-                string t2 = t[t.Length - 1];
-                if (t2.LastIndexOf(".", StringComparison.Ordinal) > 0)
-                    t2 = t2.Substring(0, t2.LastIndexOf(".", StringComparison.Ordinal));
-                return t2;
+                string lastTable = t[t.Length - 1];
+                if (lastTable.LastIndexOf(".", StringComparison.Ordinal) > 0)
+                    lastTable = lastTable.Substring(0, lastTable.LastIndexOf(".", StringComparison.Ordinal));
+                return lastTable;
             }
         }
 
