@@ -622,8 +622,8 @@ namespace QUAVORIX.Serialization
                     foreach (FieldInfo fieldInfo in current.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
                         if (!fieldInfo.IsNotSerialized) {
                             bool exists = false;
-                            foreach (FieldInfo res1 in res) {
-                                if (res1.Name == fieldInfo.Name) {
+                            foreach (FieldInfo existingField in res) {
+                                if (existingField.Name == fieldInfo.Name) {
                                     exists = true;
                                     break;
                                 }
