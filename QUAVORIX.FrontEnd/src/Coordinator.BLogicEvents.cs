@@ -734,10 +734,10 @@ namespace QUAVORIX.FrontEnd
 
 				case BLogic.BLogicEvents.RefreshListBoxRequested:
 					PosListBox posListBox = param1 as PosListBox;
-					Transaction tr1 = param2 as Transaction;
+					Transaction listTransaction = param2 as Transaction;
 
-					if (posListBox != null && tr1 != null)
-						RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, tr1, posListBox);
+					if (posListBox != null && listTransaction != null)
+						RefreshListBox(ListboxItemsCreator.ListScrollMode.NoScroll, listTransaction, posListBox);
 
 					retVal = null;
 					break;
