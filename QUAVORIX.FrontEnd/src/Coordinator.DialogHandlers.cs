@@ -590,41 +590,41 @@ namespace QUAVORIX.FrontEnd
             }
             else
             {
-                UI.WarningForm f2 = null;
+                UI.WarningForm warningForm = null;
                 bool refreshVisibleForms = false;
                 if (!modalForm)
                 {
-                    foreach (T.IWindow w2 in VisibleWindows)
+                    foreach (T.IWindow window in VisibleWindows)
                     {
-                        if (w2.Name == "WarningForm")
+                        if (window.Name == "WarningForm")
                         {
-                            f2 = (((WindowWrapper)w2).Form as UI.WarningForm);
+                            warningForm = (((WindowWrapper)window).Form as UI.WarningForm);
                             break;
                         }
                     }
                 }
                 if (param != null)
                 {
-                    if (f2 == null)
+                    if (warningForm == null)
                     {
-                        f2 = new UI.WarningForm();
+                        warningForm = new UI.WarningForm();
                     }
-                    f2.SetupForm(param);
+                    warningForm.SetupForm(param);
                     if (param.ModalForm)
                     {
-                        f2.ShowDialog(OwnerForm);
-                        result = f2.ObjectResult;
-                        f2.Close();
+                        warningForm.ShowDialog(OwnerForm);
+                        result = warningForm.ObjectResult;
+                        warningForm.Close();
                     }
                     else
                     {
-                        f2.Show();
+                        warningForm.Show();
                     }
                     refreshVisibleForms = true;
                 }
-                else if (f2 != null)
+                else if (warningForm != null)
                 {
-                    f2.Close();
+                    warningForm.Close();
                     refreshVisibleForms = true;
                 }
                 if (refreshVisibleForms)
