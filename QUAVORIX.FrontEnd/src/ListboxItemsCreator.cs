@@ -904,14 +904,14 @@ namespace QUAVORIX.FrontEnd
                         Transaction trans = transItem.Owner as Transaction;
                         if (trans != null)
                         {
-                            PosListBoxItem listItem2 = new PosListBoxItem(0, 0, level, false);
-                            listItem2.Selectable = false;
-                            listItem2.Description = Translation.Trl.T("Subtotal\nTax");
-                            listItem2.Font = taxSubtotalFont;
-                            listItem2.ForeColor = taxSubtotalColor;
+                            PosListBoxItem taxSubtotalItem = new PosListBoxItem(0, 0, level, false);
+                            taxSubtotalItem.Selectable = false;
+                            taxSubtotalItem.Description = Translation.Trl.T("Subtotal\nTax");
+                            taxSubtotalItem.Font = taxSubtotalFont;
+                            taxSubtotalItem.ForeColor = taxSubtotalColor;
                             decimal taxTotal = trans.TaxTotal ?? decimal.Zero;
-                            listItem2.Amount = Translation.Trl.T(BL.DB.ShowCurrencyOnSellingList ? "{0:C}\n{1:C}" : "{0:N}\n{1:N}", trans.Total - taxTotal, taxTotal);
-                            items.Add(listItem2);
+                            taxSubtotalItem.Amount = Translation.Trl.T(BL.DB.ShowCurrencyOnSellingList ? "{0:C}\n{1:C}" : "{0:N}\n{1:N}", trans.Total - taxTotal, taxTotal);
+                            items.Add(taxSubtotalItem);
                             // lineNum counts every line added, including this synthetic one, so
                             // the check after the tree walk sees that content exists.
                             lineNum++;
