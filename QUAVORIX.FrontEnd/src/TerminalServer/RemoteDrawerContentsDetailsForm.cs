@@ -85,30 +85,30 @@ namespace QUAVORIX.FrontEnd.TerminalServer
             lblTotal.Bounds = ScaledRectangle(122, 256, 115, 24);
             this.AddControl(lblTotal);
 
-            RemoteButton btn1;
-            btn1 = new RemoteButton();
-            btn1.Font = new Font("Tahoma", 9 * FontFactor);
-            btn1.BackColor = Color.Lime;
-            btn1.Bounds = ScaledRectangle(1, 284, 59, 35);
-            btn1.Text = "Save";
-            btn1.Click += new EventHandler(btnSavePrint_Click);
-            this.AddControl(btn1);
+            RemoteButton btnSave;
+            btnSave = new RemoteButton();
+            btnSave.Font = new Font("Tahoma", 9 * FontFactor);
+            btnSave.BackColor = Color.Lime;
+            btnSave.Bounds = ScaledRectangle(1, 284, 59, 35);
+            btnSave.Text = "Save";
+            btnSave.Click += new EventHandler(btnSavePrint_Click);
+            this.AddControl(btnSave);
 
             btnClose = new RemoteButton();
-            btnClose.Font = btn1.Font;
+            btnClose.Font = btnSave.Font;
             btnClose.BackColor = Color.Yellow;
             btnClose.Bounds = ScaledRectangle(61, 284, 59, 35);
             btnClose.Text = "Close";
             btnClose.Click += new EventHandler(btnClose_Click);
             this.AddControl(btnClose);
 
-            RemoteButton btn4 = new RemoteButton();
-            btn4.Font = btn1.Font;
-            btn4.BackColor = Color.Red;
-            btn4.Bounds = ScaledRectangle(121, 284, 59, 35);
-            btn4.Text = "Reset page";
-            btn4.Click += new EventHandler(btnResetPage_Click);
-            this.AddControl(btn4);
+            RemoteButton btnResetPage = new RemoteButton();
+            btnResetPage.Font = btnSave.Font;
+            btnResetPage.BackColor = Color.Red;
+            btnResetPage.Bounds = ScaledRectangle(121, 284, 59, 35);
+            btnResetPage.Text = "Reset page";
+            btnResetPage.Click += new EventHandler(btnResetPage_Click);
+            this.AddControl(btnResetPage);
         }
 
         public decimal Total
