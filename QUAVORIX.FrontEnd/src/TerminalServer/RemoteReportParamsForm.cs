@@ -52,13 +52,13 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
       this.AddControl(dateFrom);
 
-      RemoteLabel l2;
-      l2 = new RemoteLabel();
+      RemoteLabel lblDateTo;
+      lblDateTo = new RemoteLabel();
       // Shares the first caption's Font instance.
-      l2.Font = l.Font;
-      l2.Bounds = ScaledRectangle(5, 160, 232, 20);
-      l2.Text = "Date to";
-      AddControl(l2);
+      lblDateTo.Font = l.Font;
+      lblDateTo.Bounds = ScaledRectangle(5, 160, 232, 20);
+      lblDateTo.Text = "Date to";
+      AddControl(lblDateTo);
 
       this.dateTo = new RemoteDateTimePicker();
       this.dateTo.LabelFont = new Font("Tahoma", 15f * FontFactor, FontStyle.Bold);
