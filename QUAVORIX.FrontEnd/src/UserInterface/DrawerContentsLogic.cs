@@ -1771,14 +1771,14 @@ public class DrawerContentsLogic
                                 param.DrawerCount.NewCashAmount += param.DrawerCount.CountedCreditCardsAmount;
 
                                 // Aggiungo il conteggio carta di credito.
-                                DbDrawerCountItem item2 = new DbDrawerCountItem();
-                                item2.CreditCardID = cards[0].ID;
-                                item2.NewQuantity = 1;
-                                item2.NewValue = param.DrawerCount.CountedCreditCardsAmount;
-                                item2.Description = @"Uncounted item";
-                                item2.Type = DbDrawerCountItem.CountType.DrawerCountCreditCard;
-                                item2.DrawerCountID = param.DrawerCount.ID;
-                                param.DrawerCountItems.Add(item2);
+                                DbDrawerCountItem creditCardItem = new DbDrawerCountItem();
+                                creditCardItem.CreditCardID = cards[0].ID;
+                                creditCardItem.NewQuantity = 1;
+                                creditCardItem.NewValue = param.DrawerCount.CountedCreditCardsAmount;
+                                creditCardItem.Description = @"Uncounted item";
+                                creditCardItem.Type = DbDrawerCountItem.CountType.DrawerCountCreditCard;
+                                creditCardItem.DrawerCountID = param.DrawerCount.ID;
+                                param.DrawerCountItems.Add(creditCardItem);
 
                                 // Debug
                                 Trace.Trc(@"Credit card Drawer count value computed automatically: counted {0}, sold {1}, prepay {2}",
@@ -1801,14 +1801,14 @@ public class DrawerContentsLogic
                             param.DrawerCount.NewCashAmount += param.DrawerCount.CountedChequesAmount;
 
                             //Aggiungo il conteggio assegni, sottraendo al conteggio effettivo le elargizioni fatte in precedenza.
-                            DbDrawerCountItem item2 = new DbDrawerCountItem();
-                            item2.CountID = cheques[0].ID;
-                            item2.NewQuantity = 1;
-                            item2.NewValue = param.DrawerCount.CountedChequesAmount;
-                            item2.Description = @"Uncounted item";
-                            item2.Type = DbDrawerCountItem.CountType.DrawerCountCheque;
-                            item2.DrawerCountID = param.DrawerCount.ID;
-                            param.DrawerCountItems.Add(item2);
+                            DbDrawerCountItem chequeItem = new DbDrawerCountItem();
+                            chequeItem.CountID = cheques[0].ID;
+                            chequeItem.NewQuantity = 1;
+                            chequeItem.NewValue = param.DrawerCount.CountedChequesAmount;
+                            chequeItem.Description = @"Uncounted item";
+                            chequeItem.Type = DbDrawerCountItem.CountType.DrawerCountCheque;
+                            chequeItem.DrawerCountID = param.DrawerCount.ID;
+                            param.DrawerCountItems.Add(chequeItem);
 
                             // Debug
                             Trace.Trc(@"Cheques Drawer count value computed automatically: counted {0}, sold {1}, prepay {2}",
