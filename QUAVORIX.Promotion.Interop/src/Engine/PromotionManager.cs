@@ -3505,12 +3505,12 @@ namespace QUAVORIX.Promotion
                 {
                     foreach (List<TmpPromotion> permutationSubNext in permutedSubsets[keys[index + 1]])
                     {
-                        TmpPromotion[] defensiveCopy0 = new TmpPromotion[permutation.Count];
-                        permutation.CopyTo(defensiveCopy0);
-                        TmpPromotion[] defensiveCopy1 = new TmpPromotion[permutationSubNext.Count];
-                        permutationSubNext.CopyTo(defensiveCopy1);
-                        List<TmpPromotion> newPermutation = new List<TmpPromotion>(defensiveCopy0);
-                        newPermutation.AddRange(defensiveCopy1);
+                        TmpPromotion[] permutationCopy = new TmpPromotion[permutation.Count];
+                        permutation.CopyTo(permutationCopy);
+                        TmpPromotion[] subNextCopy = new TmpPromotion[permutationSubNext.Count];
+                        permutationSubNext.CopyTo(subNextCopy);
+                        List<TmpPromotion> newPermutation = new List<TmpPromotion>(permutationCopy);
+                        newPermutation.AddRange(subNextCopy);
                         newPermutations.Add(newPermutation);
                     }
                 }
