@@ -367,12 +367,12 @@ namespace QUAVORIX.SqlScriptBuilder
 
             while (tokens.Count > 0 && tokens[0].ToUpper() == "CONSTRAINT")
             {
-                int i2 = 0;
+                int consumedCount = 0;
 
-                var constraint = ExtractConstraint(null, field, tokens, ref i2);
+                var constraint = ExtractConstraint(null, field, tokens, ref consumedCount);
                 field.Constraints.Add(constraint);
 
-                tokens.RemoveRange(0, i2);
+                tokens.RemoveRange(0, consumedCount);
             }
 
             // DATE is turned into DATETIME here. It comes after the type mapping and before the
