@@ -112,7 +112,7 @@ namespace QUAVORIX.SqlScriptBuilder.XmlDataClasses
 							// Function bodies ending in "LANGUAGE sql;" are kept whole by
 							// splitting on "sql;" and then adding the text back.
 							var temporaryCommandList = originalCommand.Split(new[] {"sql;"}, StringSplitOptions.RemoveEmptyEntries);
-							var temporaryCommandList2 = new List<string>();
+							var splitCommands = new List<string>();
 							foreach (var temporaryCommand in temporaryCommandList)
 							{
 								var item = temporaryCommand.TrimStart();
@@ -127,12 +127,12 @@ namespace QUAVORIX.SqlScriptBuilder.XmlDataClasses
 									var comandos = item.Split(new[] { ';' });
 									foreach (string comando in comandos)
 									{
-										temporaryCommandList2.Add(comando.Trim());
+										splitCommands.Add(comando.Trim());
 									}
 								}
 							}
 
-							foreach (var item in temporaryCommandList2)
+							foreach (var item in splitCommands)
 							{
 								if (item.StartsWith("EXEC "))
 								{
