@@ -1394,9 +1394,9 @@ namespace Plugin.Additions.FrontEnd
                                 break;
                         }
 
-                        foreach (TransArticle article2 in articles)
+                        foreach (TransArticle affectedArticle in articles)
                         {
-                            CheckArticleSupplements(article2);
+                            CheckArticleSupplements(affectedArticle);
                         }
 
                         /// do not remove supplements again, since voiding changes structures such as list indexes ... which changes matches
