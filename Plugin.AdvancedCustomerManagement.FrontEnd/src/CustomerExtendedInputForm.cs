@@ -48,13 +48,13 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
             // or false, so the caller must check the return value before using them.
             bool bResult = InputCustomer(BL, param, frm, ref result);
 
-            CustomerExtendedInputResults result2 = result as CustomerExtendedInputResults;
-            result2.Email = frm.tbEmail.Text;
+            CustomerExtendedInputResults extendedResult = result as CustomerExtendedInputResults;
+            extendedResult.Email = frm.tbEmail.Text;
 
-            result2.Title = frm.tbTitle.Text;
-            result2.C_o = frm.tbC_O.Text;
-            result2.Phone = frm.tbPhone.Text;
-            result2.Fax = frm.tbFax.Text;
+            extendedResult.Title = frm.tbTitle.Text;
+            extendedResult.C_o = frm.tbC_O.Text;
+            extendedResult.Phone = frm.tbPhone.Text;
+            extendedResult.Fax = frm.tbFax.Text;
 
             // The date is built as day-month-year text and always read in that order, whatever
             // the current culture. If parsing fails, Anniversary keeps its default value and no
@@ -66,7 +66,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                                     frm.txtAnniversaryYear.Text),
                                 out anniversary))
             {
-                result2.Anniversary = anniversary;
+                extendedResult.Anniversary = anniversary;
             }
             frm.Dispose();
 
