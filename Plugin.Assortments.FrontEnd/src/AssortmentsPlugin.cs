@@ -189,7 +189,7 @@ namespace Plugin.Assortments.FrontEnd
 							clp.CellLines.Add(ref_cl);
 						}
 
-						string previousCode1 = "";
+						string previousCode = "";
 
 						for (int i = 0; i < articles.Length; i++)
 						{
@@ -204,10 +204,10 @@ namespace Plugin.Assortments.FrontEnd
 							// The duplicate check only compares with the previous accepted code,
 							// so it catches adjacent repeats only. Articles off the assortment are
 							// filtered silently.
-							if (articles[i].Code != previousCode1 && NotOnArticleAssortment(articles[i], false) == false)
+							if (articles[i].Code != previousCode && NotOnArticleAssortment(articles[i], false) == false)
 							{
 								//prevent duplicate articles
-								previousCode1 = articles[i].Code;
+								previousCode = articles[i].Code;
 
 								if (showArticlePrice == 1)
 								{
