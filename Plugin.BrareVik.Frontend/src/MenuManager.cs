@@ -148,13 +148,13 @@ namespace Plugin.BrareVik.Frontend
 
                 // Popup layers used by menu items also carry ABC area keys, and only their
                 // function 2 keys become associations.
-                foreach (DataRow dr1 in this.BL.DB.ExecuteDataTable(popupQuery).Rows)
+                foreach (DataRow menuPopupRow in this.BL.DB.ExecuteDataTable(popupQuery).Rows)
                 {
-                    foreach (DbAbcEnhancedKey key in GetAbcPopupKeys(SafeConvert.ToInt32(dr1["popup_layer_id"])))
+                    foreach (DbAbcEnhancedKey key in GetAbcPopupKeys(SafeConvert.ToInt32(menuPopupRow["popup_layer_id"])))
                     {
                         if (key.FunctionNum == 2)
                         {
-                            AddArticleMenuAssociation(key.DataID, SafeConvert.ToInt32(dr1["menu_id"]));
+                            AddArticleMenuAssociation(key.DataID, SafeConvert.ToInt32(menuPopupRow["menu_id"]));
                         }
                     }
                 }
