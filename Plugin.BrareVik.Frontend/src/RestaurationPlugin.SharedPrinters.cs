@@ -249,12 +249,12 @@ namespace Plugin.BrareVik.Frontend
                 rfSharedPrinter.ProdCenterPrinter2List.Clear();
                 DataTable prodCenters = _bl.DB.ExecuteDataTable(string.Format("select id, printer1_id, printer2_id from production_centers where printer1_id={0} or printer2_id={0}", sourcePrinterID));
 
-                foreach (DataRow row2 in prodCenters.Rows)
+                foreach (DataRow prodCenterRow in prodCenters.Rows)
                 {
-                    int pcid = Convert.ToInt32(row2["ID"]);
+                    int pcid = Convert.ToInt32(prodCenterRow["ID"]);
                     // A center that uses this printer in both slots is only recorded in the
                     // printer1 list.
-                    if (SafeConvert.ToInt32(row2["printer1_id"]) == sourcePrinterID)
+                    if (SafeConvert.ToInt32(prodCenterRow["printer1_id"]) == sourcePrinterID)
                         rfSharedPrinter.ProdCenterPrinter1List.Add(pcid);
                     else
                         rfSharedPrinter.ProdCenterPrinter2List.Add(pcid);
