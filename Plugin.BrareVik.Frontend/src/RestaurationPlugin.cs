@@ -614,10 +614,10 @@ namespace Plugin.BrareVik.Frontend
             }
 
 
-            var tt2 = item as TransPromotion;
-            if (tt2 != null && tt2.ActivationBarcodeRecord != null && tt2.ActivationBarcodeRecord["_identifier"] != null)
+            var promotion = item as TransPromotion;
+            if (promotion != null && promotion.ActivationBarcodeRecord != null && promotion.ActivationBarcodeRecord["_identifier"] != null)
             {
-                writer.WriteField("barcode_idstring", tt2.ActivationBarcodeRecord["_identifier"].ToString());
+                writer.WriteField("barcode_idstring", promotion.ActivationBarcodeRecord["_identifier"].ToString());
             } 
             
             if (item is QUAVORIX.FrontEnd.BusinessLogic.TransArticle)
