@@ -282,10 +282,10 @@ namespace Plugin.BrareVik.Frontend
                         }
                         if (tillNotInList.Count > 0 || tillNotReached.Count > 0)
                         {
-                            // bld is the text of the question shown to the user. bld1 holds the
+                            // bld is the text of the question shown to the user. tillListLog holds the
                             // bare till list that goes into the activity log.
                             StringBuilder bld = new StringBuilder();
-                            StringBuilder bld1 = new StringBuilder();
+                            StringBuilder tillListLog = new StringBuilder();
                             bld.AppendLine(Trl.T("One or more tills will not be present in the report of the closing"));
                             bld.AppendLine(Trl.T("Would you like to continue?"));
 
@@ -296,8 +296,8 @@ namespace Plugin.BrareVik.Frontend
                                 {
                                     bld.AppendFormat("  {0} - {1}", till.Code, till.Description);
                                     bld.AppendLine();
-                                    bld1.AppendFormat("{0} - {1}", till.Code, till.Description);
-                                    bld1.AppendLine();
+                                    tillListLog.AppendFormat("{0} - {1}", till.Code, till.Description);
+                                    tillListLog.AppendLine();
                                 }
                             }
                             if (tillNotReached.Count > 0)
@@ -307,8 +307,8 @@ namespace Plugin.BrareVik.Frontend
                                 {
                                     bld.AppendFormat("  {0} - {1}", till.Code, till.Description);
                                     bld.AppendLine();
-                                    bld1.AppendFormat("{0} - {1}", till.Code, till.Description);
-                                    bld1.AppendLine();
+                                    tillListLog.AppendFormat("{0} - {1}", till.Code, till.Description);
+                                    tillListLog.AppendLine();
                                 }
                             }
                             // The log entry is written on both answers. It records either the
@@ -325,7 +325,7 @@ namespace Plugin.BrareVik.Frontend
                             else
                             {
                                 log.Notes1 = Trl.T("Closing with not reachable or started till executed.");
-                                string note2 = bld1.ToString();
+                                string note2 = tillListLog.ToString();
                                 // Notes2 is cut to its first 1000 characters before the log is
                                 // inserted.
                                 if (note2.Length > 1000)
@@ -1383,150 +1383,150 @@ namespace Plugin.BrareVik.Frontend
             dataset.Tables.Add(tblPayments.Copy());
 
 
-            StringBuilder sql1 = new StringBuilder();
-            sql1.Append("SELECT   ");
-            sql1.Append("  o.code operator_code,   ");
-            sql1.Append("  o.description operator_description,   ");
-            sql1.Append("  tt.table_num,   ");
-            sql1.Append("  tt.bill_num,   ");
-            sql1.Append("  t.trans_date trans_date,   ");
-            sql1.Append("  p.code payment_code,   ");
-            sql1.Append("  p.description payment_description,   ");
-            sql1.Append("  tp.amount amount ");
-            sql1.Append("FROM   transactions t   ");
-            sql1.Append("  INNER JOIN operators o ON t.operator_id = o.id   ");
-            sql1.Append("  INNER JOIN trans_tables tt ON t.id = tt.transaction_id   ");
-            sql1.Append("  INNER JOIN trans_payments tp ON t.id = tp.transaction_id   ");
-            sql1.Append("  INNER JOIN payments p ON tp.payment_id = p.id ");
-            sql1.Append("WHERE   ");
-            sql1.Append("  t.delete_operator_id IS NULL ");
-            sql1.AppendFormat(reportParameters.UseBookkeepingDate ? "AND t.bookkeeping_date BETWEEN {0} AND {1} " : "AND t.trans_date BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(reportParameters.StartDate), SqlHelper.TO_DATE(reportParameters.EndDate));
+            StringBuilder paymentsByDateSql = new StringBuilder();
+            paymentsByDateSql.Append("SELECT   ");
+            paymentsByDateSql.Append("  o.code operator_code,   ");
+            paymentsByDateSql.Append("  o.description operator_description,   ");
+            paymentsByDateSql.Append("  tt.table_num,   ");
+            paymentsByDateSql.Append("  tt.bill_num,   ");
+            paymentsByDateSql.Append("  t.trans_date trans_date,   ");
+            paymentsByDateSql.Append("  p.code payment_code,   ");
+            paymentsByDateSql.Append("  p.description payment_description,   ");
+            paymentsByDateSql.Append("  tp.amount amount ");
+            paymentsByDateSql.Append("FROM   transactions t   ");
+            paymentsByDateSql.Append("  INNER JOIN operators o ON t.operator_id = o.id   ");
+            paymentsByDateSql.Append("  INNER JOIN trans_tables tt ON t.id = tt.transaction_id   ");
+            paymentsByDateSql.Append("  INNER JOIN trans_payments tp ON t.id = tp.transaction_id   ");
+            paymentsByDateSql.Append("  INNER JOIN payments p ON tp.payment_id = p.id ");
+            paymentsByDateSql.Append("WHERE   ");
+            paymentsByDateSql.Append("  t.delete_operator_id IS NULL ");
+            paymentsByDateSql.AppendFormat(reportParameters.UseBookkeepingDate ? "AND t.bookkeeping_date BETWEEN {0} AND {1} " : "AND t.trans_date BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(reportParameters.StartDate), SqlHelper.TO_DATE(reportParameters.EndDate));
             if (reportParameters.TillID != 0)
             {
-                sql1.AppendFormat("AND t.till_id = {0} ", reportParameters.TillID);
+                paymentsByDateSql.AppendFormat("AND t.till_id = {0} ", reportParameters.TillID);
             }
             if (reportParameters.ShopID != 0)
             {
-                sql1.AppendFormat("AND t.shop_id = {0} ", reportParameters.ShopID);
+                paymentsByDateSql.AppendFormat("AND t.shop_id = {0} ", reportParameters.ShopID);
             }
             if (reportParameters.OperatorID != 0)
             {
-                sql1.AppendFormat("AND t.operator_id = {0} ", reportParameters.OperatorID);
+                paymentsByDateSql.AppendFormat("AND t.operator_id = {0} ", reportParameters.OperatorID);
             }
             // Ordered by time first. The date-based section therefore comes out in chronological
             // order rather than grouped by operator.
-            sql1.Append("ORDER BY t.trans_date, o.code, o.description, tt.table_num, tt.bill_num ");
+            paymentsByDateSql.Append("ORDER BY t.trans_date, o.code, o.description, tt.table_num, tt.bill_num ");
 
             DataTable tblPaymentsByDate;
 
             if (reportParameters.UseLocalDB)
             {
-                cmd.CommandText = sql1.ToString();
+                cmd.CommandText = paymentsByDateSql.ToString();
                 tblPaymentsByDate = cmd.ExecuteDataTable();
             }
             else
             {
-                tblPaymentsByDate = _bl.DB.CentralDbSelectDataTable(sql1.ToString());
+                tblPaymentsByDate = _bl.DB.CentralDbSelectDataTable(paymentsByDateSql.ToString());
             }
 
             tblPaymentsByDate.TableName = "BrareVikStatTablePaymentsByDate";
             dataset.Tables.Add(tblPaymentsByDate.Copy());
 
             // Sezione per il report RiepilogoArticoli
-            StringBuilder sql2 = new StringBuilder();
-            sql2.Append("SELECT   ");
-            sql2.Append("  o.code operator_code,   ");
-            sql2.Append("  o.description operator_description,   ");
-            sql2.Append("  tt.table_num,   ");
-            sql2.Append("  tt.bill_num,   ");
-            sql2.Append("  t.trans_date trans_date,   ");
-            sql2.Append("  a.code article_code,");
-            sql2.Append("  a.description article_description,   ");
-            sql2.Append("  ta.price amount ");
-            sql2.Append("FROM   transactions t   ");
-            sql2.Append("  INNER JOIN operators o ON t.operator_id = o.id   ");
-            sql2.Append("  INNER JOIN trans_tables tt ON t.id = tt.transaction_id   ");
-            sql2.Append("  INNER JOIN trans_articles ta ON t.id = ta.transaction_id");
-            sql2.Append(" INNER JOIN articles a ON ta.article_id = a.id");
-            sql2.Append(" WHERE   ");
-            sql2.Append("  t.delete_operator_id IS NULL and ta.delete_operator_id IS NULL ");
-            sql2.AppendFormat(reportParameters.UseBookkeepingDate ? "AND t.bookkeeping_date BETWEEN {0} AND {1} " : "AND t.trans_date BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(reportParameters.StartDate), SqlHelper.TO_DATE(reportParameters.EndDate));
+            StringBuilder articlesSql = new StringBuilder();
+            articlesSql.Append("SELECT   ");
+            articlesSql.Append("  o.code operator_code,   ");
+            articlesSql.Append("  o.description operator_description,   ");
+            articlesSql.Append("  tt.table_num,   ");
+            articlesSql.Append("  tt.bill_num,   ");
+            articlesSql.Append("  t.trans_date trans_date,   ");
+            articlesSql.Append("  a.code article_code,");
+            articlesSql.Append("  a.description article_description,   ");
+            articlesSql.Append("  ta.price amount ");
+            articlesSql.Append("FROM   transactions t   ");
+            articlesSql.Append("  INNER JOIN operators o ON t.operator_id = o.id   ");
+            articlesSql.Append("  INNER JOIN trans_tables tt ON t.id = tt.transaction_id   ");
+            articlesSql.Append("  INNER JOIN trans_articles ta ON t.id = ta.transaction_id");
+            articlesSql.Append(" INNER JOIN articles a ON ta.article_id = a.id");
+            articlesSql.Append(" WHERE   ");
+            articlesSql.Append("  t.delete_operator_id IS NULL and ta.delete_operator_id IS NULL ");
+            articlesSql.AppendFormat(reportParameters.UseBookkeepingDate ? "AND t.bookkeeping_date BETWEEN {0} AND {1} " : "AND t.trans_date BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(reportParameters.StartDate), SqlHelper.TO_DATE(reportParameters.EndDate));
             if (reportParameters.TillID != 0)
             {
-                sql2.AppendFormat("AND t.till_id = {0} ", reportParameters.TillID);
+                articlesSql.AppendFormat("AND t.till_id = {0} ", reportParameters.TillID);
             }
             if (reportParameters.ShopID != 0)
             {
-                sql2.AppendFormat("AND t.shop_id = {0} ", reportParameters.ShopID);
+                articlesSql.AppendFormat("AND t.shop_id = {0} ", reportParameters.ShopID);
             }
             if (reportParameters.OperatorID != 0)
             {
-                sql2.AppendFormat("AND t.operator_id = {0} ", reportParameters.OperatorID);
+                articlesSql.AppendFormat("AND t.operator_id = {0} ", reportParameters.OperatorID);
             }
             // The optional articles filter is inserted as-is into an IN list of article ids.
             if (_parameters != null
               && !String.IsNullOrEmpty(_parameters.TillReportArticlesFilter))
             {
-                sql2.AppendFormat("AND a.id IN ({0}) ", _parameters.TillReportArticlesFilter);
+                articlesSql.AppendFormat("AND a.id IN ({0}) ", _parameters.TillReportArticlesFilter);
             }
-            sql2.Append("ORDER BY t.trans_date, o.code, o.description, tt.table_num, tt.bill_num, a.code,  a.description ");
+            articlesSql.Append("ORDER BY t.trans_date, o.code, o.description, tt.table_num, tt.bill_num, a.code,  a.description ");
 
             DataTable tblArticles;
 
             if (reportParameters.UseLocalDB)
             {
-                cmd.CommandText = sql2.ToString();
+                cmd.CommandText = articlesSql.ToString();
                 tblArticles = cmd.ExecuteDataTable();
             }
             else
             {
-                tblArticles = _bl.DB.CentralDbSelectDataTable(sql2.ToString());
+                tblArticles = _bl.DB.CentralDbSelectDataTable(articlesSql.ToString());
             }
 
             tblArticles.TableName = "BrareVikStatTableArticles";
             dataset.Tables.Add(tblArticles.Copy());
 
             // Sezione per il report degli articoli sostituiti
-            StringBuilder sql3 = new StringBuilder();
+            StringBuilder substitutedArticlesSql = new StringBuilder();
             // qty and totalArticles are the same count. One is shown per article, and the other is
             // summed per day by the serializer.
-            sql3.Append(" SELECT t.bookkeeping_date bDate, count(ta.hash_code) qty, a.description substitutedArticle, count(ta.hash_code) totalArticles, ta.article_id articleId" );
-            sql3.Append(" FROM trans_articles ta");
-            sql3.Append(" INNER JOIN articles a on a.id = ta.article_id");
-            sql3.Append(" INNER JOIN articles a1 on a1.id = ta.rf_substituted_article_id");
-            sql3.Append(" INNER JOIN transactions t on t.id = ta.transaction_id LEFT JOIN shops s on t.shop_id = s.id WHERE 1=1 ");
-            sql3.AppendFormat(reportParameters.UseBookkeepingDate ? "AND t.bookkeeping_date BETWEEN {0} AND {1} " : "AND t.trans_date BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(reportParameters.StartDate), SqlHelper.TO_DATE(reportParameters.EndDate));
+            substitutedArticlesSql.Append(" SELECT t.bookkeeping_date bDate, count(ta.hash_code) qty, a.description substitutedArticle, count(ta.hash_code) totalArticles, ta.article_id articleId" );
+            substitutedArticlesSql.Append(" FROM trans_articles ta");
+            substitutedArticlesSql.Append(" INNER JOIN articles a on a.id = ta.article_id");
+            substitutedArticlesSql.Append(" INNER JOIN articles a1 on a1.id = ta.rf_substituted_article_id");
+            substitutedArticlesSql.Append(" INNER JOIN transactions t on t.id = ta.transaction_id LEFT JOIN shops s on t.shop_id = s.id WHERE 1=1 ");
+            substitutedArticlesSql.AppendFormat(reportParameters.UseBookkeepingDate ? "AND t.bookkeeping_date BETWEEN {0} AND {1} " : "AND t.trans_date BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(reportParameters.StartDate), SqlHelper.TO_DATE(reportParameters.EndDate));
             if (reportParameters.TillID != 0)
             {
-                sql3.AppendFormat("AND t.till_id = {0} ", reportParameters.TillID);
+                substitutedArticlesSql.AppendFormat("AND t.till_id = {0} ", reportParameters.TillID);
             }
             if (reportParameters.ShopID != 0)
             {
-                sql3.AppendFormat("AND t.shop_id = {0} ", reportParameters.ShopID);
+                substitutedArticlesSql.AppendFormat("AND t.shop_id = {0} ", reportParameters.ShopID);
             }
             if (reportParameters.OperatorID != 0)
             {
-                sql3.AppendFormat("AND t.operator_id = {0} ", reportParameters.OperatorID);
+                substitutedArticlesSql.AppendFormat("AND t.operator_id = {0} ", reportParameters.OperatorID);
             }
             if (_parameters != null
               && !String.IsNullOrEmpty(_parameters.TillReportArticlesFilter))
             {
-                sql3.AppendFormat("AND a.id IN ({0}) ", _parameters.TillReportArticlesFilter);
+                substitutedArticlesSql.AppendFormat("AND a.id IN ({0}) ", _parameters.TillReportArticlesFilter);
             }
             // Ordering by bookkeeping_date keeps each day's rows adjacent, which the per-date
             // grouping in the serializer depends on.
-            sql3.Append(" group by t.bookkeeping_date, a.description, ta.article_id order by t.bookkeeping_date ");
+            substitutedArticlesSql.Append(" group by t.bookkeeping_date, a.description, ta.article_id order by t.bookkeeping_date ");
            
             DataTable substitutedArticlesTable;
 
             if (reportParameters.UseLocalDB)
             {
-                cmd.CommandText = sql3.ToString();
+                cmd.CommandText = substitutedArticlesSql.ToString();
                 substitutedArticlesTable = cmd.ExecuteDataTable();
             }
             else
             {
-                substitutedArticlesTable = _bl.DB.CentralDbSelectDataTable(sql3.ToString());
+                substitutedArticlesTable = _bl.DB.CentralDbSelectDataTable(substitutedArticlesSql.ToString());
             }
 
             substitutedArticlesTable.TableName = "BrareVikSubstitutedArticlesTable";
