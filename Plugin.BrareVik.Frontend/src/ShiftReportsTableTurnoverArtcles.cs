@@ -225,9 +225,9 @@ namespace Plugin.BrareVik.Frontend
                 output = new List<ReportData>();
 
                 //Aggiunge le nuove chiavi degli ID (group_id unite) tra le due tabelle correnti.
-                var groupIDs1 = tbDataSourceVat.AsDataRowList().Select(row => SafeConvert.ToInt32(row["GROUP_ID"])).Distinct();
-                var groupIDs2 = tbDataSourceArt.AsDataRowList().Select(row => SafeConvert.ToInt32(row["GROUP_ID"])).Distinct();
-                foreach (var groupID in groupIDs1.Concat(groupIDs2).Distinct())
+                var vatGroupIDs = tbDataSourceVat.AsDataRowList().Select(row => SafeConvert.ToInt32(row["GROUP_ID"])).Distinct();
+                var articleGroupIDs = tbDataSourceArt.AsDataRowList().Select(row => SafeConvert.ToInt32(row["GROUP_ID"])).Distinct();
+                foreach (var groupID in vatGroupIDs.Concat(articleGroupIDs).Distinct())
                 {
                     ReportData reportdata = new ReportData(
                         groups.Where(g => g.ID == groupID).FirstOrDefault());
