@@ -1170,9 +1170,9 @@ namespace Plugin.BrareVik.Frontend
                 leftPos -= deltaWidth;
                 PosButton2 pb = GetButton(item, leftPos);
                 bool found = false;
-                foreach (var item2 in form.Controls)
+                foreach (var control in form.Controls)
                 {
-                    if (item2 == pb)
+                    if (control == pb)
                         found = true;
                 }
                 if (!found)
