@@ -61,23 +61,23 @@ namespace Plugin.CollectiviteFrance.Frontend
             {
                 List<ArtAndMenus> amList = new List<ArtAndMenus>();
 
-                foreach (TransArticle t1 in t.GetItems<TransArticle>())
+                foreach (TransArticle article in t.GetItems<TransArticle>())
                 {
                     amList.Add(new ArtAndMenus
                     {
                         ItemType = typeof(TransArticle),
-                        Code = t1.Code,
-                        Quantity = t1.GetQuantity(BL)
+                        Code = article.Code,
+                        Quantity = article.GetQuantity(BL)
                     });
                 }
 
-                foreach (TransMenu t2 in t.GetItems<TransMenu>())
+                foreach (TransMenu menu in t.GetItems<TransMenu>())
                 {
                     amList.Add(new ArtAndMenus
                     {
                         ItemType = typeof(TransMenu),
-                        Code = t2.Code,
-                        Quantity = t2.GetQuantity(BL)
+                        Code = menu.Code,
+                        Quantity = menu.GetQuantity(BL)
                     });
                 }
 
@@ -2164,7 +2164,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 					{
 						// load from the current till all the user passages spent (with card number and subsidy id), 
 						// and passage spent on the subsidy with a card num
-						string queryCondition1 = 
+						string queryConditionFormat = 
 							"WHERE     t.bookkeeping_date >= {0} " +
 							"    AND t.delete_operator_id IS NULL " +
 							"    AND NOT EXISTS (SELECT NULL FROM transaction_links WHERE transaction_id = t.id) " +
@@ -2177,12 +2177,12 @@ namespace Plugin.CollectiviteFrance.Frontend
                         // subsidies are covered; the daily filter is applied inside the SUM
                         // expressions.
                         string queryCondition =
-							String.Format(queryCondition1, 
+							String.Format(queryConditionFormat, 
 								SqlHelper.TO_DATE(new DateTime(BL.BookkeepingDate.Year, BL.BookkeepingDate.Month, 1)), // TO PERMIT DAY VALIDITY DAY OR MONTH
 								BL.DB.Till.ID, BL.DB.Shop.ID) +
 							"GROUP BY " +
 							"     ts.subsidy_id, t.card_num, s.validity_period";
-						                        string sql1 =
+						                        string passagesSql =
 							String.Format("SELECT \r\n" +
 							              "     ts.subsidy_id subsidy_id,\r\n" +
 							              "     t.card_num card_num,\r\n" +
@@ -2206,11 +2206,11 @@ namespace Plugin.CollectiviteFrance.Frontend
 								(queryCondition), SqlHelper.TO_DATE(BL.BookkeepingDate));
 
 						TillSubsidyValuesDataSet t = new TillSubsidyValuesDataSet();
-						CopyDataTable(BL.DB.CentralDbSelectDataTable(sql1), t.PassagesData);
+						CopyDataTable(BL.DB.CentralDbSelectDataTable(passagesSql), t.PassagesData);
 
 						Trace.Trc("Collectivité France Plugin - Passages data retrieved from Central DB");
 
-						string sql2 =
+						string amountsSql =
 							String.Format(
 							@"SELECT 
 								ts.subsidy_id subsidy_id, 
@@ -2226,7 +2226,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 								SqlExprPassages(BL.BookkeepingDate, false), SqlExprPassages(BL.BookkeepingDate, true),
 								queryCondition);
 
-						CopyDataTable(BL.DB.CentralDbSelectDataTable(sql2), t.AllData);
+						CopyDataTable(BL.DB.CentralDbSelectDataTable(amountsSql), t.AllData);
 
 						Trace.Trc("Collectivité France Plugin - Subsidies amount data retrieved from Central DB");
 
