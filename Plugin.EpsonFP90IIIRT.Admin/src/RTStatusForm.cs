@@ -266,29 +266,29 @@ namespace Plugin.EpsonFP90IIIRT.Admin
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.SaveFileDialog saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
+            System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
             // The dialog has already asked the user to confirm replacing an existing file, so the
             // delete below does not ask again.
-            saveFileDialog1.OverwritePrompt = true;
-            saveFileDialog1.Filter = "File xls|*.xls";
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            saveFileDialog.OverwritePrompt = true;
+            saveFileDialog.Filter = "File xls|*.xls";
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                if (File.Exists(saveFileDialog1.FileName))
+                if (File.Exists(saveFileDialog.FileName))
                 {
                     try
                     {
                         // An existing file is removed before ExportToXls writes the new one.
-                        File.Delete(saveFileDialog1.FileName);
+                        File.Delete(saveFileDialog.FileName);
                     }
                     catch (Exception ex)
                     {
-                        System.Windows.Forms.MessageBox.Show(string.Format(Trl.T("Could not delete file {0}\r\n{1}"), saveFileDialog1.FileName, ex.Message));
+                        System.Windows.Forms.MessageBox.Show(string.Format(Trl.T("Could not delete file {0}\r\n{1}"), saveFileDialog.FileName, ex.Message));
                         // If the old file cannot be deleted, the export is abandoned and no file
                         // is written.
                         return;
                     }
                 }
-                dbGrid1.ExportToXls(saveFileDialog1.FileName);
+                dbGrid1.ExportToXls(saveFileDialog.FileName);
             }
         }
 
