@@ -138,16 +138,16 @@ namespace Plugin.MelsaRix.Admin
         {
 
                     ////recupero id nuova lista destinazione
-                        string query2 = "SELECT ID FROM pricelevels WHERE code = '" + SqlText(codelistinodestinazione) + "'";
-                        DataTable datalist = Globals.SelectDataTable(query2);
+                        string query = "SELECT ID FROM pricelevels WHERE code = '" + SqlText(codelistinodestinazione) + "'";
+                        DataTable datalist = Globals.SelectDataTable(query);
                         if (datalist.Rows.Count == 0) return false;
                         string new_listino_id = datalist.Rows[0]["ID"].ToString();
 
 
                         {
             
-                            query2 = "SELECT * FROM prices WHERE pricelevel_id = (select ID from pricelevels where code ='"+SqlText(codelistinoorigine)+"')";
-                            DataTable datalistino = Globals.SelectDataTable(query2);
+                            query = "SELECT * FROM prices WHERE pricelevel_id = (select ID from pricelevels where code ='"+SqlText(codelistinoorigine)+"')";
+                            DataTable datalistino = Globals.SelectDataTable(query);
 
                             if (datalistino.Rows.Count > 0)
                             {
@@ -156,18 +156,18 @@ namespace Plugin.MelsaRix.Admin
 
                                 foreach (DataRow row in datalistino.Rows)
                                 {
-                                         query2 = "delete from prices where pricelevel_id='";
-                                         query2 = query2 + new_listino_id+ "' and article_id= '";
-                                         query2 = query2 + row["ARTICLE_ID"] + "'";
-                                         Globals.Server.ExecuteSql(Globals.DbAlias, string.Format(query2));
+                                         query = "delete from prices where pricelevel_id='";
+                                         query = query + new_listino_id+ "' and article_id= '";
+                                         query = query + row["ARTICLE_ID"] + "'";
+                                         Globals.Server.ExecuteSql(Globals.DbAlias, string.Format(query));
 
 
 
-                                    query2 = "insert into PRICES(ID, ARTICLE_ID, PRICELEVEL_ID, PRICE) values(seq_PRICES.nextval,'";
-                                    query2 = query2 + row["ARTICLE_ID"] + "' , '";
-                                    query2 = query2 + new_listino_id + "' , '";
-                                    query2 = query2 + row["PRICE"] + "')";
-                                    Globals.Server.ExecuteSql(Globals.DbAlias, string.Format(query2));
+                                    query = "insert into PRICES(ID, ARTICLE_ID, PRICELEVEL_ID, PRICE) values(seq_PRICES.nextval,'";
+                                    query = query + row["ARTICLE_ID"] + "' , '";
+                                    query = query + new_listino_id + "' , '";
+                                    query = query + row["PRICE"] + "')";
+                                    Globals.Server.ExecuteSql(Globals.DbAlias, string.Format(query));
                                 }
                             MessageBox.Show("Copiato " + datalistino.Rows.Count.ToString()+" prezzi");
 
