@@ -525,8 +525,8 @@ class Plugin : IPlugin {
             bDuplicaSala.Click += BDuplicaSala_Click;
 
             // The second tab holds only the QSR destination, stored in QSRA_DESTINATION_ID.
-            XtraTabPage tab2 = new XtraTabPage() { Text = Translation.Trl.T("Gestione QSRA") };
-            tabControl.TabPages.Add(tab2);
+            XtraTabPage qsraTab = new XtraTabPage() { Text = Translation.Trl.T("Gestione QSRA") };
+            tabControl.TabPages.Add(qsraTab);
 
             // destination
             Label ldestQSRsala = new Label
@@ -537,7 +537,7 @@ class Plugin : IPlugin {
                 Size = new System.Drawing.Size(120, 22),
                 Text = "Destinazione QSR: ",
             };
-            tab2.Controls.Add(ldestQSRsala);
+            qsraTab.Controls.Add(ldestQSRsala);
             DbSearchComboBox dbsrcDestQSRsala = new DbSearchComboBox
             {
                 ComboFillSql = new string[] { "select id, code, description from QSRA_DESTINATIONS order by code" },
@@ -553,7 +553,7 @@ class Plugin : IPlugin {
                 SearchColumnNames = new string[] {"Code", "Description"}
             };
             dbsrcDestQSRsala.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
-            tab2.Controls.Add(dbsrcDestQSRsala);
+            qsraTab.Controls.Add(dbsrcDestQSRsala);
             dbsrcDestQSRsala.BringToFront();
         }
     }
@@ -602,8 +602,8 @@ class Plugin : IPlugin {
 
         // The hall must be created before its tables, since DuplicaTavoli receives the new hall
         // code. A failure here stops the procedure before any tables are copied.
-        bool checkip3 = Duplica.DuplicaSala(record, tCodiceDuplicaSala.Text);
-        if (!checkip3) {
+        bool hallDuplicated = Duplica.DuplicaSala(record, tCodiceDuplicaSala.Text);
+        if (!hallDuplicated) {
             MessageBox.Show("Errore duplicazione sala" + "\n" + "Ducplicazione annullata", "Attenzione!!!");
             return;
         }
@@ -698,8 +698,8 @@ class Plugin : IPlugin {
 
         // The argument order is source code first, then target code, the loaded list. Swapping
         // them would overwrite the source list instead.
-        bool checkip3 = Duplica.DuplicaPrezzi(tCoopiaPrezziDa.Text, datilistino["code"].ToString());
-        if (!checkip3) {
+        bool pricesCopied = Duplica.DuplicaPrezzi(tCoopiaPrezziDa.Text, datilistino["code"].ToString());
+        if (!pricesCopied) {
             MessageBox.Show("Errore copia prezzi" + "\n" + "Copia annullata", "Attenzione!!!");
             return;
         }
