@@ -212,9 +212,9 @@ namespace Plugin.OrderAndDelivery.Admin
             var table = record.GetTable("ond_change_status_effects");
             if (table != null)
                 OrderStatusEntryAdmin.BuildOrderStatusList(table);
-            var table1 = record.GetTable("ond_excl_status_tslotmgr");
-            if (table1 != null)
-                OrderStatusEntryAdmin.BuildExcludeStatusList(table1);
+            var excludeStatusTable = record.GetTable("ond_excl_status_tslotmgr");
+            if (excludeStatusTable != null)
+                OrderStatusEntryAdmin.BuildExcludeStatusList(excludeStatusTable);
         }
 
         /// <summary>
