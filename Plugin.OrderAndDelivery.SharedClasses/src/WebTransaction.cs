@@ -868,10 +868,10 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                                 }
                             }
 
-                            foreach (TransManualPromotion item2 in transaction.GetItems(
+                            foreach (TransManualPromotion presentPromotion in transaction.GetItems(
                                 TransItem.ItemTypes.TransManualPromotion))
                             {
-                                if (item2.ActivationVariableBarcode == variablePostfix)
+                                if (presentPromotion.ActivationVariableBarcode == variablePostfix)
                                 {
                                     errorCode.Set(WebErrorCodes.ApiErrorCodes.PromotionAlreadyPresent);
                                     return false;
