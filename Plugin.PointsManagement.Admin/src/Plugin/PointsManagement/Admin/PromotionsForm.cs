@@ -101,16 +101,16 @@ namespace Plugin.PointsManagement.Admin
                 {
                     return;
                 }
-                GridHitInfo info2 = view.CalcHitInfo(e.ControlMousePosition);
-                if (info2.InRowCell)
+                GridHitInfo hitInfo = view.CalcHitInfo(e.ControlMousePosition);
+                if (hitInfo.InRowCell)
                 {
                     string toolTipMessage;
                     if (control == this.grdPromotionActions)
                     {
                         // Field names are compared in lower case, so the column's database casing
                         // does not matter.
-                        string fieldName = info2.Column.FieldName.ToLower();
-                        DataRow row = view.GetDataRow(info2.RowHandle);
+                        string fieldName = hitInfo.Column.FieldName.ToLower();
+                        DataRow row = view.GetDataRow(hitInfo.RowHandle);
                         if (row == null)
                         {
                             return;
@@ -148,10 +148,10 @@ namespace Plugin.PointsManagement.Admin
                     }
                     // The same text is used for the plain tip and the super tip, with the column
                     // caption as the title.
-                    info = new ToolTipControlInfo(new CellToolTipInfo(info2.RowHandle, info2.Column, "cell"), toolTipMessage, info2.Column.Caption);
+                    info = new ToolTipControlInfo(new CellToolTipInfo(hitInfo.RowHandle, hitInfo.Column, "cell"), toolTipMessage, hitInfo.Column.Caption);
                     info.SuperTip = new SuperToolTip();
                     SuperToolTipSetupArgs args = new SuperToolTipSetupArgs();
-                    args.Title.Text = info2.Column.Caption;
+                    args.Title.Text = hitInfo.Column.Caption;
                     args.Contents.Text = toolTipMessage;
                     info.SuperTip.Setup(args);
                     info.ToolTipType = ToolTipType.SuperTip;
