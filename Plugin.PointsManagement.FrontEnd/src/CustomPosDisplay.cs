@@ -25,7 +25,7 @@ namespace Plugin.PointsManagement.FrontEnd
 
       var infoR = "";
 
-      var txt2 = "";
+      var customerDescription = "";
 
       switch (customer.CardType)
       {
@@ -80,10 +80,10 @@ namespace Plugin.PointsManagement.FrontEnd
 
       if (isOperatorDisplay || BL.DB.SystemParameters.ShowCustomerName)
       {
-        txt2 = customer.Data.Description;
+        customerDescription = customer.Data.Description;
       }
 
-      Display(txt2, AlignLeftRight(info, infoR));
+      Display(customerDescription, AlignLeftRight(info, infoR));
     }
   }
 }
