@@ -597,9 +597,9 @@ namespace Plugin.PointsManagement.FrontEnd
                     tc.Data[pointsBalanceCampaignField + i.Campaign.ID.ToString()] = GetPointCampaign(tc.Data, i.Campaign.ID, transaction) + balanceChange;
                     tc.Data.GetOtherFieldByname(pointsBalanceCampaignField + i.Campaign.ID.ToString()).DoSaveOnDb = false; // prevent overwriting on local DB, since we set it manually above
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    Trace.LogException(ex1);
+                    Trace.LogException(ex);
                 }
             }
 
