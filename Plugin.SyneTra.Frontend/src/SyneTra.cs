@@ -389,14 +389,14 @@ namespace Plugin.SyneTra.Frontend
             }
             if (!hasUpdated)
             {
-                DbDrawerCountItem item1 = new DbDrawerCountItem();
-                item1.Type = DbDrawerCountItem.CountType.Voucher;
-                item1.VoucherID = voucherID;
-                item1.NewValue = amount;
-                item1.NewQuantity = quantity;
-                item1.OldValue = amount;
-                item1.OldQuantity = quantity;
-                param.DrawerCountItems.Add(item1);
+                DbDrawerCountItem newItem = new DbDrawerCountItem();
+                newItem.Type = DbDrawerCountItem.CountType.Voucher;
+                newItem.VoucherID = voucherID;
+                newItem.NewValue = amount;
+                newItem.NewQuantity = quantity;
+                newItem.OldValue = amount;
+                newItem.OldQuantity = quantity;
+                param.DrawerCountItems.Add(newItem);
             }
             DCL.CreateVouchersList();
         }
