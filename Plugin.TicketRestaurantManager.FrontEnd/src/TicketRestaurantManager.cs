@@ -572,13 +572,13 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                    
 
                 // verifico valore locale
-                DataTable dt1 = this.BL.DB.ExecuteDataTable(sql);
+                DataTable localDt = this.BL.DB.ExecuteDataTable(sql);
                 if (
                     dt == null
                     || dt.Rows.Count == 0
-                    || (dt1.Rows.Count > 0 && dt1.Rows[0]["usage_date"] != DBNull.Value)
+                    || (localDt.Rows.Count > 0 && localDt.Rows[0]["usage_date"] != DBNull.Value)
                 ) {
-                    dt = dt1;
+                    dt = localDt;
                 }
             }
 
