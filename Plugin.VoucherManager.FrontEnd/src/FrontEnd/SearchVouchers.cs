@@ -275,8 +275,8 @@ namespace Plugin.VoucherManager.FrontEnd
                 sql += string.Format(" LEFT JOIN shops s ON (t.shop_id = s.id)\n");
                 sql += string.Format(" WHERE (tr.voucher_barcode = {0})\n", sqlBarcode);
 
-                DataTable dt2 = this.BL.DB.CentralDbSelectDataTable(sql);
-                foreach (DataRow d in dt2.Rows)
+                DataTable usesTable = this.BL.DB.CentralDbSelectDataTable(sql);
+                foreach (DataRow d in usesTable.Rows)
                 {
                     DateTime bookkeeping_date = SafeConvert.ToDate(d["bookkeeping_date"]);
                     string shop_description = SafeConvert.ToString(d["shop_description"]);
