@@ -784,10 +784,10 @@ namespace Plugin.VoucherManager.FrontEnd
                         {
                             KeypadParameters quantityPars = new KeypadParameters(Trl.T("Specify quantity"));
                             quantityPars.DefaultValue = "1";
-                            KeypadResult kr1;
-                            if (BL.NumericKeypad(quantityPars, out kr1))
+                            KeypadResult quantityResult;
+                            if (BL.NumericKeypad(quantityPars, out quantityResult))
                             {
-                                quantity = kr1.IntValue;
+                                quantity = quantityResult.IntValue;
                             }
                             else
                             {
@@ -1010,9 +1010,9 @@ namespace Plugin.VoucherManager.FrontEnd
 					{
 						// Move discounts of the original article to the sold voucher articles
 						List<TransArticle> soldVoucherArticles = new List<TransArticle>();
-						foreach (TransArticle transArticle2 in BL.CurrentTransaction.GetItems(typeof(TransArticle), false))
-							if (!originalArticles.Contains(transArticle2))
-								soldVoucherArticles.Add(transArticle2);
+						foreach (TransArticle currentArticle in BL.CurrentTransaction.GetItems(typeof(TransArticle), false))
+							if (!originalArticles.Contains(currentArticle))
+								soldVoucherArticles.Add(currentArticle);
 
 						foreach (TransDiscount transDiscount in transArticle.GetItems(typeof(TransDiscount), false))
 						{
@@ -1355,18 +1355,18 @@ namespace Plugin.VoucherManager.FrontEnd
 		
 		void CalculateVouchersValues(Transaction transaction, bool askAddRefoundVoucher)
 		{
-            decimal? voucherValue2  = 0;
+            decimal? voucherValue  = 0;
 
 			if (!askAddRefoundVoucher && IsGiftVoucherPresent(transaction))
 			{
-				voucherValue2 += CalculateVoucherDiscountsValue(transaction);
-				voucherValue2 += CalculateVoucherPaymentsValue(transaction);
+				voucherValue += CalculateVoucherDiscountsValue(transaction);
+				voucherValue += CalculateVoucherPaymentsValue(transaction);
 				transaction.CalculateTransTotal();
 			}
 			else if (askAddRefoundVoucher)
 			{
-				voucherValue2 = this.GetVoucherDifferenceValue(transaction);
-				if (voucherValue2 > 0 && SafeConvert.ToDecimal(transaction.GetCustomField("refund_auto_voucher_ask"), null) == 0)
+				voucherValue = this.GetVoucherDifferenceValue(transaction);
+				if (voucherValue > 0 && SafeConvert.ToDecimal(transaction.GetCustomField("refund_auto_voucher_ask"), null) == 0)
 				{
 					int autoVoucherID = SafeConvert.ToInt32(BL.DB.Shop["refund_auto_voucher_id"]);
 					DbVoucherManagerVoucher refundVoucher = DbVoucherManagerVoucher.GetVoucherByID(BL, autoVoucherID);
@@ -1379,22 +1379,22 @@ namespace Plugin.VoucherManager.FrontEnd
 							
 							if (SafeConvert.ToBoolean(BL.DB.Shop["refund_auto_voucher_ask"]))
 							{
-								accept = BL.MsgQuestion(Trl.T("Do you want to generate a refund voucher of amount {0:N}?", voucherValue2), int.MaxValue);
+								accept = BL.MsgQuestion(Trl.T("Do you want to generate a refund voucher of amount {0:N}?", voucherValue), int.MaxValue);
 							}
 							else
 							{
-								BL.MsgInfo(Trl.T("A refund voucher of amount {0:N}\nwill be generated.", voucherValue2), int.MaxValue);
+								BL.MsgInfo(Trl.T("A refund voucher of amount {0:N}\nwill be generated.", voucherValue), int.MaxValue);
 							}
 							
 							if (accept)
 							{
-								SellVoucher(refundVoucher, TransVoucherSale.VoucherSaleTypes.Refund, barcode, ref voucherValue2, DbArticle.DiscountsSupplementsBehaviour.ApplyImmediately, null);
+								SellVoucher(refundVoucher, TransVoucherSale.VoucherSaleTypes.Refund, barcode, ref voucherValue, DbArticle.DiscountsSupplementsBehaviour.ApplyImmediately, null);
 								transaction.CalculateTransTotal();
 								BL.RefreshTransactionItems();
 							}
 							else
 							{
-								transaction.SetCustomField("refund_auto_voucher_ask", voucherValue2);
+								transaction.SetCustomField("refund_auto_voucher_ask", voucherValue);
 							}
 						}
 					}
@@ -1776,16 +1776,16 @@ namespace Plugin.VoucherManager.FrontEnd
 					return;
 				}
 
-				KeypadResult kr1;
-				KeypadParameters pars1 = new KeypadParameters(Trl.T("Enter the voucher barcode to be recharged"), 20);
-				pars1.CloseEventObjectTypes.AddType(typeof(BarcodeInfo));
-				if (!BL.NumericKeypad(pars1, out kr1))
+				KeypadResult barcodeResult;
+				KeypadParameters barcodePars = new KeypadParameters(Trl.T("Enter the voucher barcode to be recharged"), 20);
+				barcodePars.CloseEventObjectTypes.AddType(typeof(BarcodeInfo));
+				if (!BL.NumericKeypad(barcodePars, out barcodeResult))
 					return;
 
-				if (kr1.ObjectValue is BarcodeInfo)
-					barcode = (kr1.ObjectValue as BarcodeInfo).Barcode;
+				if (barcodeResult.ObjectValue is BarcodeInfo)
+					barcode = (barcodeResult.ObjectValue as BarcodeInfo).Barcode;
 				else
-					barcode = kr1.StringValue;
+					barcode = barcodeResult.StringValue;
 			}
 
 			if (string.IsNullOrEmpty(barcode))
