@@ -113,13 +113,13 @@ namespace Plugin.WebOrderAndDelivery.Admin
                             break;
                     }
                 }
-                foreach (DataRow dataRow2 in abcAreaItems.Rows)
+                foreach (DataRow abcAreaRow in abcAreaItems.Rows)
                 {
-                    DbDataRecord dbDataRecord2 = new DbDataRecord("ZENSARO_POPUP_ITEMS");
-                    dbDataRecord2["LINE_NUM"] = lineNumber++;
-                    dbDataRecord2["POPUP_LAYER_ID"] = popupLayerID;
-                    dbDataRecord2["ABC_AREA_ID"] = SafeConvert.ToInt32(dataRow2["abc_area_id"]);
-                    Globals.InsertRecord(ref dbDataRecord2, true);
+                    DbDataRecord abcAreaRecord = new DbDataRecord("ZENSARO_POPUP_ITEMS");
+                    abcAreaRecord["LINE_NUM"] = lineNumber++;
+                    abcAreaRecord["POPUP_LAYER_ID"] = popupLayerID;
+                    abcAreaRecord["ABC_AREA_ID"] = SafeConvert.ToInt32(abcAreaRow["abc_area_id"]);
+                    Globals.InsertRecord(ref abcAreaRecord, true);
                 }
                 // Reloads the grid so the inserted rows appear; they were written directly, not
                 // through the grid.
