@@ -61,7 +61,7 @@ ORDER BY articles.code";
         {
             get
             {
-                string query1 = $@"SELECT 
+                string query = $@"SELECT 
 pl.id,
 pl.code, 
 COALESCE(lol.description, lsl.description, pl.description) AS description
@@ -70,7 +70,7 @@ LEFT JOIN lan_popup_layers lol ON (lol.field_name = 'DESCRIPTION'  AND lol.langu
 LEFT JOIN lan_popup_layers lsl ON (lsl.field_name = 'DESCRIPTION'  AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = pl.id)
 ORDER BY pl.code";
 
-                return query1;
+                return query;
             }
         }
         /// <summary>
