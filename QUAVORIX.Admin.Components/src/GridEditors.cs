@@ -969,8 +969,8 @@ namespace QUAVORIX.Admin.Components
 			this.PageSize = int.MaxValue;
 			this.SearchColumnNames = new string[] { Trl.T("Code"), Trl.T("Description") };
 			Buttons.Clear();
-			EditorButton button2 = new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Close);
-			Buttons.Add(button2);
+			EditorButton closeButton = new EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Close);
+			Buttons.Add(closeButton);
 			this.ownerViewName = ownerViewName;
 			this.ownerGrid = ownerGrid;
 			base.PopupControl = new SearchPopup(this);
