@@ -192,8 +192,8 @@ namespace QUAVORIX.Admin
                 // its location, belongs to the country.
                 if (AdminShop != null && !Globals.Offline)
                 {
-                    var result1 = Globals.SelectRecord(String.Format("select count(r.country) count_country from shops s, locations l, regions r where s.id = {0} and l.id = s.location_id and r.id = l.region_id and r.country = {1}", SqlHelper.Quote(AdminShop.ID.ToString()), SafeConvert.ToInt32(countryCode)));
-                    if (SafeConvert.ToInt32(result1["count_country"]) > 0)
+                    var countRecord = Globals.SelectRecord(String.Format("select count(r.country) count_country from shops s, locations l, regions r where s.id = {0} and l.id = s.location_id and r.id = l.region_id and r.country = {1}", SqlHelper.Quote(AdminShop.ID.ToString()), SafeConvert.ToInt32(countryCode)));
+                    if (SafeConvert.ToInt32(countRecord["count_country"]) > 0)
                     {
                         return true;
                     }
@@ -203,8 +203,8 @@ namespace QUAVORIX.Admin
                 // shop context that did not match falls through to false.
                 if (AdminShop == null && SystemParameters.MultiCountry)
                 {
-                    var result1 = Globals.SelectRecord(String.Format("select count(*) count_country from regions where country = {0}", SafeConvert.ToInt32(countryCode)));
-                    return (SafeConvert.ToInt32(result1["count_country"]) > 0);
+                    var countRecord = Globals.SelectRecord(String.Format("select count(*) count_country from regions where country = {0}", SafeConvert.ToInt32(countryCode)));
+                    return (SafeConvert.ToInt32(countRecord["count_country"]) > 0);
                 }
             }
             catch (Exception ex)
