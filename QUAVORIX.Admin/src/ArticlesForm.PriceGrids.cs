@@ -203,11 +203,11 @@ namespace QUAVORIX.Admin
             foreach (DbDataRecord r in dbController.SelectedRecords)
             {
                 int v = Convert.ToInt32(r["VISIBILITY_CRITERIA_ID"]);
-                foreach (DbDataRecord r2 in grdArticleProductionCenters.DataSource)
+                foreach (DbDataRecord productionCenterRecord in grdArticleProductionCenters.DataSource)
                 {
                     // Each production center's visibility must be compatible with every selected
                     // article's. The first conflict stops the check with a warning.
-                    var pcr = Globals.SelectRecord("SELECT * FROM production_centers WHERE id = " + SafeConvert.ToInt32(r2["PRODUCTION_CENTER_ID"]));
+                    var pcr = Globals.SelectRecord("SELECT * FROM production_centers WHERE id = " + SafeConvert.ToInt32(productionCenterRecord["PRODUCTION_CENTER_ID"]));
                     if (pcr != null)
                     {
                         int pcv = Convert.ToInt32(pcr["VISIBILITY_CRITERIA_ID"]);
