@@ -308,11 +308,11 @@ namespace QUAVORIX.Admin
                     rec = Trl.T("{0} {1}", dbr["code"], dbr["description"]);
                 }
 
-                QUAVORIXLabelControl lbl1 = new QUAVORIXLabelControl();
-                lbl1.Text = rec;
-                lbl1.Location = new System.Drawing.Point(2, 2);
-                lbl1.Size = new System.Drawing.Size(pnl.ClientSize.Width - 100, 20);
-                pnl.Controls.Add(lbl1);
+                QUAVORIXLabelControl codeLabel = new QUAVORIXLabelControl();
+                codeLabel.Text = rec;
+                codeLabel.Location = new System.Drawing.Point(2, 2);
+                codeLabel.Size = new System.Drawing.Size(pnl.ClientSize.Width - 100, 20);
+                pnl.Controls.Add(codeLabel);
 
                 if (table.FieldPresent("layernum"))
                 {
@@ -323,11 +323,11 @@ namespace QUAVORIX.Admin
                     rec = Trl.T("Text: {0}", dbr["keytext"]);
                 }
 
-                QUAVORIXLabelControl lbl2 = new QUAVORIXLabelControl();
-                lbl2.Text = rec;
-                lbl2.Location = new System.Drawing.Point(2, lbl1.Bottom + 2);
-                lbl2.Size = new System.Drawing.Size(pnl.ClientSize.Width - 100, 20);
-                pnl.Controls.Add(lbl2);
+                QUAVORIXLabelControl keyTextLabel = new QUAVORIXLabelControl();
+                keyTextLabel.Text = rec;
+                keyTextLabel.Location = new System.Drawing.Point(2, codeLabel.Bottom + 2);
+                keyTextLabel.Size = new System.Drawing.Size(pnl.ClientSize.Width - 100, 20);
+                pnl.Controls.Add(keyTextLabel);
 
                 DevExpress.XtraEditors.SimpleButton btn = new DevExpress.XtraEditors.SimpleButton();
                 btn.Text = Trl.T("Configure");
