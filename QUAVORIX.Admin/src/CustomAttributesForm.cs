@@ -320,9 +320,9 @@ namespace QUAVORIX.Admin
                     foreach (var item in GetRecords(tmpListValuesHolder).GroupBy(i => SafeConvert.ToInt32(i["CUSTOM_ATTRIBUTE_ID"])))
                     {
                         var tmp = new DbDataTable(tmpListValuesHolder.DbTableName);
-                        foreach (var record2 in item)
+                        foreach (var listValue in item)
                         {
-                            tmp.AddRecord(record2);
+                            tmp.AddRecord(listValue);
                         }
                         this.customAttrListValues.Add(item.Key, tmp);
 
