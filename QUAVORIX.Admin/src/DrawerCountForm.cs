@@ -400,7 +400,7 @@ namespace QUAVORIX.Admin
 
             DataTable dt = new DataTable();
 
-            DataColumn dataColumn1 = dt.Columns.Add("ID", typeof(System.Int32));
+            DataColumn idColumn = dt.Columns.Add("ID", typeof(System.Int32));
 
             dt.Columns.Add("QUANTITY", typeof(System.Int32));
             if (showDetails == GridDetailsType.Partial)
@@ -413,7 +413,7 @@ namespace QUAVORIX.Admin
 
             // ID is the primary key, so each item can appear only once in the master table; a
             // duplicate ID from the loaded data would make adding the row fail.
-            dt.PrimaryKey = new DataColumn[] { dataColumn1 };
+            dt.PrimaryKey = new DataColumn[] { idColumn };
 
             LoadGridData(dt, tableData, usedDataID, showDetails, detailsDiscriminator);
 
@@ -470,7 +470,7 @@ namespace QUAVORIX.Admin
                 masterView.OptionsSelection.EnableAppearanceFocusedCell = false;
                 masterView.Click += GridView_Click;
 
-                SetDetailView(tablesSet, masterView, dataColumn1);
+                SetDetailView(tablesSet, masterView, idColumn);
             }
             else
             {
@@ -489,7 +489,7 @@ namespace QUAVORIX.Admin
         {
             DataTable dt = new DataTable();
 
-            DataColumn dataColumn1 = dt.Columns.Add("ID", typeof(System.Int32));
+            DataColumn idColumn = dt.Columns.Add("ID", typeof(System.Int32));
 
             dt.Columns.Add("QUANTITY", typeof(System.Int32));
             dt.Columns.Add("AMOUNT", typeof(System.Decimal));
@@ -500,7 +500,7 @@ namespace QUAVORIX.Admin
 
             // The relation requires every detail ID to exist as a master ID; detail rows whose ID
             // has no master row cannot be added.
-            tablesSet.Relations.Add("MasterDetails", masterKeyColumn, dataColumn1);
+            tablesSet.Relations.Add("MasterDetails", masterKeyColumn, idColumn);
 
             GridView dtlView = new GridView(masterView.GridControl);
             masterView.GridControl.LevelTree.Nodes.Add("MasterDetails", dtlView);
