@@ -204,9 +204,9 @@ namespace QUAVORIX.Admin
                             imported_bitmap.Add(originalId, new_bitmap.ID);
                             Trace.Trc($"Import layers : Bitmap with ID {new_bitmap.ID} and CRC {new_bitmap["file_crc"]} not fount into central DB. It is created with ID {new_bitmap.ID}", new object[0]);
                         }
-                        catch (Exception e2)
+                        catch (Exception ex)
                         {
-                            Trace.LogException(e2, false);
+                            Trace.LogException(ex, false);
                             QUAVORIXMessageBox.Show(QUAVORIX.Translation.Trl.T("An error occurred while importing the bitmaps.\nOperation aborted!"), QUAVORIX.Translation.Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             return;
                         }
@@ -228,27 +228,27 @@ namespace QUAVORIX.Admin
                 
                 ShowWaitForm(Owner, string.Empty);
 
-                foreach (Control c2 in pnlButtons.Controls)
+                foreach (Control control in pnlButtons.Controls)
                 {
-                    if (c2 is PosButton2)
+                    if (control is PosButton2)
                     {
-                        configurator.ClearInternalStructure(configurator.Keys, ((PosButton2)c2).KeyID);
+                        configurator.ClearInternalStructure(configurator.Keys, ((PosButton2)control).KeyID);
                     }
-                    else if (c2 is PosInfoPanel)
+                    else if (control is PosInfoPanel)
                     {
-                        configurator.ClearInternalStructure(configurator.InfoPanels, ((PosInfoPanel)c2).PanelID);
+                        configurator.ClearInternalStructure(configurator.InfoPanels, ((PosInfoPanel)control).PanelID);
                     }
-                    else if (c2 is PosGraphicControl)
+                    else if (control is PosGraphicControl)
                     {
-                        configurator.ClearInternalStructure(configurator.GraphicControls, ((PosGraphicControl)c2).GraphicID);
+                        configurator.ClearInternalStructure(configurator.GraphicControls, ((PosGraphicControl)control).GraphicID);
                     }
-                    else if (c2 is PosAbcArea)
+                    else if (control is PosAbcArea)
                     {
-                        configurator.ClearInternalStructure(configurator.AbcAreas, ((PosAbcArea)c2).PosAbcAreaID);
+                        configurator.ClearInternalStructure(configurator.AbcAreas, ((PosAbcArea)control).PosAbcAreaID);
                     }
-                    else if (c2 is PosDeviceArea)
+                    else if (control is PosDeviceArea)
                     {
-                        configurator.ClearInternalStructure(configurator.DeviceAreas, ((PosDeviceArea)c2).PosDeviceAreaID);
+                        configurator.ClearInternalStructure(configurator.DeviceAreas, ((PosDeviceArea)control).PosDeviceAreaID);
                     }
                 }
             }
