@@ -135,14 +135,14 @@ namespace QUAVORIX.Admin {
 
             #region 1. NumberingFormats - Default 0 = General formatting.
 
-            var stylesheet1 = this.workbookStylesPart.Stylesheet;
+            var stylesheet = this.workbookStylesPart.Stylesheet;
             // The InsertAt positions 0 to 5 keep the stylesheet children in the order the schema
             // requires: numFmts, fonts, fills, borders, cellStyleXfs, cellXfs.
-            stylesheet1.InsertAt(new NumberingFormats(), 0);
+            stylesheet.InsertAt(new NumberingFormats(), 0);
             // Ids below 164 are reserved for built-in formats, so the custom currency format uses
             // 164. The symbol comes from the current UI culture when this runs and is then fixed
             // in the file.
-            stylesheet1.GetFirstChild<NumberingFormats>().InsertAt(new NumberingFormat() {
+            stylesheet.GetFirstChild<NumberingFormats>().InsertAt(new NumberingFormat() {
                 NumberFormatId = 164,
                 FormatCode = "#,##0.00\\ \"" + System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.CurrencySymbol + "\""
 
@@ -152,8 +152,8 @@ namespace QUAVORIX.Admin {
 
             #region 2. Fonts - Default 0 = Font 0.
 
-            stylesheet1.InsertAt(new Fonts(), 1);
-            stylesheet1.GetFirstChild<Fonts>().InsertAt(new Font {
+            stylesheet.InsertAt(new Fonts(), 1);
+            stylesheet.GetFirstChild<Fonts>().InsertAt(new Font {
                         FontSize = new FontSize() {
                             Val = 11
                         },
@@ -167,8 +167,8 @@ namespace QUAVORIX.Admin {
 
             #region 3. Fills - Default 0 = Pattern None.
 
-            stylesheet1.InsertAt(new Fills(), 2);
-            stylesheet1.GetFirstChild<Fills>().InsertAt(new Fill() {
+            stylesheet.InsertAt(new Fills(), 2);
+            stylesheet.GetFirstChild<Fills>().InsertAt(new Fill() {
                         PatternFill = new PatternFill() {
                             PatternType = new EnumValue<PatternValues>() {
                                         // None
@@ -182,8 +182,8 @@ namespace QUAVORIX.Admin {
 
             #region 4. Borders - Default 0 = No borders.
 
-            stylesheet1.InsertAt(new Borders(), 3);
-            stylesheet1.GetFirstChild<Borders>().InsertAt(new Border() {
+            stylesheet.InsertAt(new Borders(), 3);
+            stylesheet.GetFirstChild<Borders>().InsertAt(new Border() {
                         LeftBorder = new LeftBorder(),
                         RightBorder = new RightBorder(),
                         TopBorder = new TopBorder(),
@@ -197,8 +197,8 @@ namespace QUAVORIX.Admin {
             #region 5. Cell Styles - Use the name attribute if you like styling the cell reference manuall.
 
             // Entry 0 is the base style that every CellFormat below refers to through FormatId 0.
-            stylesheet1.InsertAt(new CellStyleFormats(), 4);
-            stylesheet1.GetFirstChild<CellStyleFormats>().InsertAt(new CellFormat() {
+            stylesheet.InsertAt(new CellStyleFormats(), 4);
+            stylesheet.GetFirstChild<CellStyleFormats>().InsertAt(new CellFormat() {
                         NumberFormatId = 0,
                         FontId = 0,
                         FillId = 0,
@@ -213,15 +213,15 @@ namespace QUAVORIX.Admin {
             // The position of each CellFormat here is the style index callers pass to
             // SetCellValue: 0 general, 1 date and time, 2 currency, 3 percentage. Inserting or
             // reordering entries shifts those indexes.
-            stylesheet1.InsertAt(new CellFormats(), 5);
-            stylesheet1.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
+            stylesheet.InsertAt(new CellFormats(), 5);
+            stylesheet.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
                         FormatId = 0,
                         NumberFormatId = 0
                     },
                     0);
 
             // Date Time Format - Format Id 22 = date and time
-            stylesheet1.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
+            stylesheet.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
                         ApplyNumberFormat = true,
                         FormatId = 0,
                         NumberFormatId = 22,
@@ -232,7 +232,7 @@ namespace QUAVORIX.Admin {
                     1);
 
             // Decimal Format - Format Id 164 = #,##0.00 with currency symbol
-            stylesheet1.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
+            stylesheet.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
                         ApplyNumberFormat = true,
                         FormatId = 0,
                         NumberFormatId = 164,
@@ -243,7 +243,7 @@ namespace QUAVORIX.Admin {
                     2);
 
             // Percentage Format - Format Id 10 = 0.00%
-            stylesheet1.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
+            stylesheet.GetFirstChild<CellFormats>().InsertAt(new CellFormat {
                         ApplyNumberFormat = true,
                         FormatId = 0,
                         NumberFormatId = 10,
@@ -256,7 +256,7 @@ namespace QUAVORIX.Admin {
             #endregion
 
             // Save StyleSheet
-            stylesheet1.Save();
+            stylesheet.Save();
 
             return true;
         }
