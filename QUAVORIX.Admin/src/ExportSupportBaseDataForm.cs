@@ -53,7 +53,7 @@ namespace QUAVORIX.Admin
             String result;
             Boolean retVal;
             int numExpTables;
-            DateTime t0 = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             try
             {
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
@@ -118,7 +118,7 @@ namespace QUAVORIX.Admin
             // Assigning here replaces any earlier details; the elapsed time and, on failure, the
             // server message are appended after it.
             meDetails.Text = Trl.T("Tables exported: {0}\r\n", numExpTables);
-            TimeSpan deltaT = DateTime.Now - t0;
+            TimeSpan deltaT = DateTime.Now - startTime;
             meDetails.Text += Trl.T(" in {0:##0.0} seconds\r\n",deltaT.TotalSeconds);
             if (retVal == true)
             {
