@@ -468,8 +468,8 @@ namespace QUAVORIX.Admin
             // negative result, this returns false so the parent is kept.
             for (int i = 0; i < dbController.SelectedRecords.RecordCount; i++)
             {
-                DbDataRecord record1 = dbController.SelectedRecords.GetRecord(i);
-                var sqlForMapFields = string.Format("delete from articles_impexp_map_fields where articles_mapping_id={0}", record1.ID);
+                DbDataRecord mappingRecord = dbController.SelectedRecords.GetRecord(i);
+                var sqlForMapFields = string.Format("delete from articles_impexp_map_fields where articles_mapping_id={0}", mappingRecord.ID);
                 if (Globals.Server.ExecuteSql(Globals.DbAlias, sqlForMapFields) < 0)
                 {
                     QUAVORIXMessageBox.Show(
