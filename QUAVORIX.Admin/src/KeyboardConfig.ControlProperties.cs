@@ -199,14 +199,14 @@ namespace QUAVORIX.Admin
 			if (dbDataTable != null)
 			{
 				List<PosDeviceItemType> list = new List<PosDeviceItemType>();
-				foreach (DbDataRecord record2 in dbDataTable.GetRecords())
+				foreach (DbDataRecord deviceTypeRecord in dbDataTable.GetRecords())
 				{
 					PosDeviceItemType posDeviceItemType = new PosDeviceItemType();
-					posDeviceItemType.DeviceType = SafeConvert.ToInt32(record2["device_type"]);
-					posDeviceItemType.Order = SafeConvert.ToInt32(record2["order_num"]);
-					posDeviceItemType.ShowText = SafeConvert.ToBoolean(record2["show_text"]);
-					posDeviceItemType.DeviceText = SafeConvert.ToString(record2["device_text"]);
-					int? customIconId = SafeConvert.ToNullableInt32(record2["custom_bitmap_id"]);
+					posDeviceItemType.DeviceType = SafeConvert.ToInt32(deviceTypeRecord["device_type"]);
+					posDeviceItemType.Order = SafeConvert.ToInt32(deviceTypeRecord["order_num"]);
+					posDeviceItemType.ShowText = SafeConvert.ToBoolean(deviceTypeRecord["show_text"]);
+					posDeviceItemType.DeviceText = SafeConvert.ToString(deviceTypeRecord["device_text"]);
+					int? customIconId = SafeConvert.ToNullableInt32(deviceTypeRecord["custom_bitmap_id"]);
 					if (customIconId != null)
 					{
 						DbDataRecord recordByID = Bitmaps.GetRecordByID(customIconId.Value);
@@ -376,12 +376,12 @@ namespace QUAVORIX.Admin
 							}
 							// Deleting is done from a separate list because removing records while
 							// enumerating Keys would invalidate its enumerator.
-							using (List<DbDataRecord>.Enumerator enumerator2 = list.GetEnumerator())
+							using (List<DbDataRecord>.Enumerator deleteEnumerator = list.GetEnumerator())
 							{
-								while (enumerator2.MoveNext())
+								while (deleteEnumerator.MoveNext())
 								{
-									DbDataRecord current2 = enumerator2.Current;
-									Keys.DeleteRecord(current2);
+									DbDataRecord recordToDelete = deleteEnumerator.Current;
+									Keys.DeleteRecord(recordToDelete);
 								}
 								// This break leaves the switch; it sits inside the using block so
 								// the list enumerator is still disposed.
@@ -504,15 +504,15 @@ namespace QUAVORIX.Admin
 			Graphics graphics = form.CreateGraphics();
 			this.memoryImage?.Dispose();
 			this.memoryImage = new Bitmap(form.ClientSize.Width, form.ClientSize.Height, graphics);
-			Graphics graphics2 = Graphics.FromImage(this.memoryImage);
+			Graphics imageGraphics = Graphics.FromImage(this.memoryImage);
 			IntPtr hdc = graphics.GetHdc();
-			IntPtr hdc2 = graphics2.GetHdc();
+			IntPtr imageHdc = imageGraphics.GetHdc();
 			// The raster operation constant is SRCCOPY, a plain copy of the source pixels onto the
 			// destination without blending.
-			KeyboardConfig.BitBlt(hdc2, 0, 0, form.ClientRectangle.Width, form.ClientRectangle.Height, hdc, 0, 0, 13369376);
+			KeyboardConfig.BitBlt(imageHdc, 0, 0, form.ClientRectangle.Width, form.ClientRectangle.Height, hdc, 0, 0, 13369376);
 			graphics.ReleaseHdc(hdc);
-			graphics2.ReleaseHdc(hdc2);
-			graphics2.Dispose();
+			imageGraphics.ReleaseHdc(imageHdc);
+			imageGraphics.Dispose();
 			graphics.Dispose();
 		}
 
