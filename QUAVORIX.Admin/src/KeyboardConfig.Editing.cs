@@ -58,13 +58,13 @@ namespace QUAVORIX.Admin
                {
                   // The macro id is placed straight into the SQL text, with no space before "AND".
                   DbDataTable dbDataTable = Globals.SelectTable("SELECT data_id FROM macro_keys WHERE macro_id = " + macroId + "AND function_num = 30");
-                  DbDataTable dbDataTable2 = Globals.SelectTable("SELECT id FROM popup_layers WHERE popup_type = " + (int)PopupType);
+                  DbDataTable popupLayers = Globals.SelectTable("SELECT id FROM popup_layers WHERE popup_type = " + (int)PopupType);
                   foreach (DbDataRecord item in dbDataTable)
                   {
                      int popupLayerId = Convert.ToInt32(item["data_id"]);
                      // The first popup layer that fails the check clears the key and returns, so
                      // the grid is not refreshed and nothing is copied to other layers.
-                     if (dbDataTable2.GetRecordByFieldValue("ID", popupLayerId) == null)
+                     if (popupLayers.GetRecordByFieldValue("ID", popupLayerId) == null)
                      {
                         QUAVORIXMessageBox.Show(Trl.T("The macro contains a Popuplayer not valid for this till/popup type."), Trl.T("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         CleanKeyParameters(keyRecord);
@@ -324,43 +324,43 @@ namespace QUAVORIX.Admin
          }
          // The destination layer is cleared before copying, so copying a layer onto itself empties
          // it.
-         foreach (DbDataRecord key2 in Keys)
+         foreach (DbDataRecord keyRecord in Keys)
          {
-            if (Convert.ToInt32(key2["layer_num"]) == sourceLayer)
+            if (Convert.ToInt32(keyRecord["layer_num"]) == sourceLayer)
             {
                // Each copy gets a fresh ID and the destination layer number. New records are added
                // to the same table the loop is enumerating.
-               DbDataRecord dbDataRecord = key2.Copy();
+               DbDataRecord dbDataRecord = keyRecord.Copy();
                dbDataRecord["layer_num"] = destLayer;
                dbDataRecord["ID"] = GetNewRecordID(Keys.DbTableName);
                Keys.AddRecord(dbDataRecord);
             }
          }
-         foreach (DbDataRecord infoPanel2 in InfoPanels)
+         foreach (DbDataRecord infoPanelRecord in InfoPanels)
          {
-            if (Convert.ToInt32(infoPanel2["layer_num"]) == sourceLayer)
+            if (Convert.ToInt32(infoPanelRecord["layer_num"]) == sourceLayer)
             {
-               DbDataRecord dbDataRecord = infoPanel2.Copy();
+               DbDataRecord dbDataRecord = infoPanelRecord.Copy();
                dbDataRecord["layer_num"] = destLayer;
                dbDataRecord["ID"] = GetNewRecordID(InfoPanels.DbTableName);
                InfoPanels.AddRecord(dbDataRecord);
             }
          }
-         foreach (DbDataRecord graphicControl2 in GraphicControls)
+         foreach (DbDataRecord graphicControlRecord in GraphicControls)
          {
-            if (Convert.ToInt32(graphicControl2["layer_num"]) == sourceLayer)
+            if (Convert.ToInt32(graphicControlRecord["layer_num"]) == sourceLayer)
             {
-               DbDataRecord dbDataRecord = graphicControl2.Copy();
+               DbDataRecord dbDataRecord = graphicControlRecord.Copy();
                dbDataRecord["layer_num"] = destLayer;
                dbDataRecord["ID"] = GetNewRecordID(GraphicControls.DbTableName);
                GraphicControls.AddRecord(dbDataRecord);
             }
          }
-         foreach (DbDataRecord abcArea2 in AbcAreas)
+         foreach (DbDataRecord abcAreaRecord in AbcAreas)
          {
-            if (Convert.ToInt32(abcArea2["layer_num"]) == sourceLayer)
+            if (Convert.ToInt32(abcAreaRecord["layer_num"]) == sourceLayer)
             {
-               DbDataRecord dbDataRecord = abcArea2.Copy();
+               DbDataRecord dbDataRecord = abcAreaRecord.Copy();
                dbDataRecord["layer_num"] = destLayer;
                dbDataRecord["ID"] = GetNewRecordID(AbcAreas.DbTableName);
                AbcAreas.AddRecord(dbDataRecord);
