@@ -567,16 +567,16 @@ namespace QUAVORIX.Admin
             ++_subMenuCount;
         }
       }
-      var index1 = ribbonPageGroup.ItemLinks.Count - _subMenuCount;
+      var insertIndex = ribbonPageGroup.ItemLinks.Count - _subMenuCount;
       if (!string.IsNullOrEmpty(adminForm.RelativeItemTypeName))
       {
         foreach (BarItemLink barItemLink in ribbonPageGroup.ItemLinks)
         {
           if (barItemLink.Item.Name == adminForm.RelativeItemTypeName)
           {
-            index1 = ribbonPageGroup.ItemLinks.IndexOf(barItemLink);
+            insertIndex = ribbonPageGroup.ItemLinks.IndexOf(barItemLink);
             if (adminForm.RelativeItemPosition == RelativeItemPositionStyle.After)
-              index1++;
+              insertIndex++;
             else if (adminForm.RelativeItemPosition == RelativeItemPositionStyle.Instead)
               ribbonPageGroup.ItemLinks.Remove(barItemLink);
             break;
@@ -594,7 +594,7 @@ namespace QUAVORIX.Admin
         ribbonButtonGroup.AddItem(ribbonButton);
       }
       else
-        ribbonPageGroup.ItemLinks.Insert(index1, ribbonButton);
+        ribbonPageGroup.ItemLinks.Insert(insertIndex, ribbonButton);
 
       return adminForm;
     }
@@ -827,10 +827,10 @@ namespace QUAVORIX.Admin
 
     private void openNonMDIForm_ItemClick(object sender, ItemClickEventArgs e)
     {
-      var bEType1 = (Type)e.Item.Tag;
+      var formType = (Type)e.Item.Tag;
       try
       {
-        using var form = (Form)Activator.CreateInstance(bEType1);
+        using var form = (Form)Activator.CreateInstance(formType);
         Globals.NonMDIFormInitialized(form);
         if (form is GenericAdminForm _)
         {
