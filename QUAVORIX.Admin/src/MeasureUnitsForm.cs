@@ -93,11 +93,11 @@ namespace QUAVORIX.Admin
 				CheckMeasureUnitType();
 				return;
 			}
-			foreach (Control control2 in pnlControls.Controls)
+			foreach (Control control in pnlControls.Controls)
 			{
 				// A standard unit keeps only validity and the three descriptions editable; code,
 				// type, decimals, factor, maximum and the separator flag stay locked.
-				control2.Enabled = control2.Name.Equals(chkIsValid.Name) || control2.Name.Equals(medShortDescription.Name) || control2.Name.Equals(medDescription.Name) || control2.Name.Equals(medInputDescription.Name);
+				control.Enabled = control.Name.Equals(chkIsValid.Name) || control.Name.Equals(medShortDescription.Name) || control.Name.Equals(medDescription.Name) || control.Name.Equals(medInputDescription.Name);
 			}
 		}
 
