@@ -151,13 +151,13 @@ namespace QUAVORIX.Admin
             
             Admin.PM.PluginSetWizardSelectData(dt, ref sql);
 
-            System.Data.DataTable dt2 = Globals.SelectDataTable(sql);
-            foreach (System.Data.DataRow dtrow2 in dt2.Rows)
+            System.Data.DataTable tillsTable = Globals.SelectDataTable(sql);
+            foreach (System.Data.DataRow tillRow in tillsTable.Rows)
             {
                 System.Data.DataRow dtrow = dt.NewRow();
-                foreach (System.Data.DataColumn dtcol in dt2.Columns)
+                foreach (System.Data.DataColumn dtcol in tillsTable.Columns)
                 {
-                    dtrow[dtcol.ColumnName] = dtrow2[dtcol.ColumnName];
+                    dtrow[dtcol.ColumnName] = tillRow[dtcol.ColumnName];
                 }
                 dt.Rows.Add(dtrow);
             }
