@@ -138,11 +138,11 @@ namespace QUAVORIX.Admin
 			row["function_enabled"] = isEnabled;
 
 			// there is no column exposure in the master tabel, but we have to set the state on it
-			DataRow row1 = row.GetParentRow("MasterDetails");
+			DataRow masterRow = row.GetParentRow("MasterDetails");
 			// GetParentRow is never null here, because every detail row is created with the ID of
 			// an existing master row.
-			bool any = row1.GetChildRows("MasterDetails").Select(pf => SafeConvert.ToBoolean(pf["function_enabled"])).Any(en => en);
-			row1["enabled"] = any;
+			bool any = masterRow.GetChildRows("MasterDetails").Select(pf => SafeConvert.ToBoolean(pf["function_enabled"])).Any(en => en);
+			masterRow["enabled"] = any;
 		}
 
 		/// <summary>
@@ -230,17 +230,17 @@ namespace QUAVORIX.Admin
 
 			for (Int32 iPlugin = 0; iPlugin < tPlugins.RecordCount; iPlugin++)
 			{
-				SharedData.DbData.DbDataRecord record1 = tPlugins.GetRecord(iPlugin);
-				SharedData.DbData.DbDataTable tFunctions = record1.GetTable("pluginset_functions");
+				SharedData.DbData.DbDataRecord pluginRecord = tPlugins.GetRecord(iPlugin);
+				SharedData.DbData.DbDataTable tFunctions = pluginRecord.GetTable("pluginset_functions");
 
 				if (tFunctions == null)
 				{
-					record1.AddOrReplaceTable(Globals.SelectTable(String.Format("SELECT * FROM pluginset_functions WHERE pluginset_plugin_id={0}", record1.ID)));
+					pluginRecord.AddOrReplaceTable(Globals.SelectTable(String.Format("SELECT * FROM pluginset_functions WHERE pluginset_plugin_id={0}", pluginRecord.ID)));
 
-					tFunctions = record1.GetTable("pluginset_functions");
+					tFunctions = pluginRecord.GetTable("pluginset_functions");
 				}
 
-				String plugin_name = (String)record1["plugin_name"];
+				String plugin_name = (String)pluginRecord["plugin_name"];
 				Boolean pluginFound = false;
 
 				foreach (DataRow pluginRow in _masterTable.Rows)
@@ -249,8 +249,8 @@ namespace QUAVORIX.Admin
 					// they match, the stored ID and state replace the temporary ones.
 					if ((String)pluginRow["plugin_name"] == plugin_name)
 					{
-						pluginRow["ID"] = SafeConvert.ToInt32(record1["id"]);
-						pluginRow["enabled"] = SafeConvert.ToBoolean(record1["enabled"], true);
+						pluginRow["ID"] = SafeConvert.ToInt32(pluginRecord["id"]);
+						pluginRow["enabled"] = SafeConvert.ToBoolean(pluginRecord["enabled"], true);
 
 						pluginFound = true;
 
@@ -282,7 +282,7 @@ namespace QUAVORIX.Admin
 							{
 								DataRow NewFunctionRow = _detailsTable.NewRow();
 								NewFunctionRow["ID"] = functionRecord.ID;
-								NewFunctionRow["pluginset_plugin_id"] = SafeConvert.ToInt32(record1["id"]);
+								NewFunctionRow["pluginset_plugin_id"] = SafeConvert.ToInt32(pluginRecord["id"]);
 								NewFunctionRow["function_name"] = function_name;
 								NewFunctionRow["function_description"] = (String)functionRecord["function_description"];
 								NewFunctionRow["function_enabled"] = SafeConvert.ToBoolean(functionRecord["enabled"], true);
@@ -299,10 +299,10 @@ namespace QUAVORIX.Admin
 				if (!pluginFound)
 				{
 					DataRow rowPlugin = _masterTable.NewRow();
-					rowPlugin["ID"] = record1.ID;
+					rowPlugin["ID"] = pluginRecord.ID;
 					rowPlugin["plugin_name"] = plugin_name;
-					rowPlugin["plugin_description"] = (String)record1["plugin_description"];
-					rowPlugin["enabled"] = SafeConvert.ToBoolean(record1["enabled"], true);
+					rowPlugin["plugin_description"] = (String)pluginRecord["plugin_description"];
+					rowPlugin["enabled"] = SafeConvert.ToBoolean(pluginRecord["enabled"], true);
 
 					_masterTable.Rows.Add(rowPlugin);
 
