@@ -224,7 +224,7 @@ namespace QUAVORIX.Admin
 
     private void FillArticleWizardGrid()
     {
-      string sql1 = "SELECT a.id, a.id article_id, a.code||' '||COALESCE(los.description, lol.description, lss.description, lsl.description, a.short_description, a.description) article_id_lookup, null price_mod_causal_id, '' price_mod_causal_id_lookup, ";
+      string sqlSelect = "SELECT a.id, a.id article_id, a.code||' '||COALESCE(los.description, lol.description, lss.description, lsl.description, a.short_description, a.description) article_id_lookup, null price_mod_causal_id, '' price_mod_causal_id_lookup, ";
       // True when no price level is checked. The query then shows the article reference price,
       // with no level and no unit.
       bool noPriceLevel = string.IsNullOrEmpty(SafeConvert.ToString(this.clbPriceLevel.DbValue));
@@ -233,15 +233,15 @@ namespace QUAVORIX.Admin
         lower = lower.Replace("{0}visibility_criteria_id", "a.visibility_criteria_id");
       if (noPriceLevel)
       {
-        sql1 += "a.reference_price current_price, NULL uom_unit_id, ";
-        sql1 += "NULL pricelevel_id,'' pricelevel_id_lookup, ";
+        sqlSelect += "a.reference_price current_price, NULL uom_unit_id, ";
+        sqlSelect += "NULL pricelevel_id,'' pricelevel_id_lookup, ";
       }
       else
       {
-        sql1 += "p.price current_price, p.uom_unit_id uom_unit_id, ";
-        sql1 += "pl.id pricelevel_id, CAST(pl.code AS VARCHAR(30)) || ' ' || pl.description pricelevel_id_lookup, ";
+        sqlSelect += "p.price current_price, p.uom_unit_id uom_unit_id, ";
+        sqlSelect += "pl.id pricelevel_id, CAST(pl.code AS VARCHAR(30)) || ' ' || pl.description pricelevel_id_lookup, ";
       }
-      string sqlWithColumns = sql1 + "CAST(null AS NUMERIC(10,2)) new_price, '' new_formula, " + (noPriceLevel ? lower : this.GetSQLExprColReadOnly("a")) + " ";
+      string sqlWithColumns = sqlSelect + "CAST(null AS NUMERIC(10,2)) new_price, '' new_formula, " + (noPriceLevel ? lower : this.GetSQLExprColReadOnly("a")) + " ";
       string sqlWithJoins = sqlWithColumns + "FROM articles a ";
       if (!noPriceLevel)
       {
@@ -269,34 +269,34 @@ namespace QUAVORIX.Admin
         sqlWithFilters += string.Format(" AND a.{0} = {1}", (object) this.VATFld, this.cbVAT.DbValue);
       if (!(this.cbGroup.DbValue is DBNull))
         sqlWithFilters += string.Format(" AND a.group_{0}_id = {1} ", (object) this.cbGroupLetter.Text, this.cbGroup.DbValue);
-      string sql2 = sqlWithFilters + "ORDER BY a.code" + (noPriceLevel ? "" : ", pl.code");
-      DbDataTable dbDataTable = Globals.SelectTable(new SqlParser(sql2).ToString());
+      string sqlWithOrder = sqlWithFilters + "ORDER BY a.code" + (noPriceLevel ? "" : ", pl.code");
+      DbDataTable dbDataTable = Globals.SelectTable(new SqlParser(sqlWithOrder).ToString());
       // new_price comes from a NUMERIC cast of null, so its type is forced to Decimal to let users
       // edit it.
       dbDataTable.OverwriteFieldType("new_price", typeof (Decimal));
       DateTime dateTime = this.edModificationDate.DateTime;
       for (int index1 = 0; index1 < dbDataTable.RecordCount; ++index1)
       {
-        DbDataRecord record1 = dbDataTable.GetRecord(index1);
-        int int32 = Convert.ToInt32(record1["ARTICLE_ID"]);
+        DbDataRecord wizardRecord = dbDataTable.GetRecord(index1);
+        int int32 = Convert.ToInt32(wizardRecord["ARTICLE_ID"]);
         DbDataTable dataSource = this.grdArticlePriceModifications.DataSource;
         for (int index2 = 0; index2 < dataSource.RecordCount; ++index2)
         {
-          DbDataRecord record2 = dataSource.GetRecord(index2);
+          DbDataRecord modificationRecord = dataSource.GetRecord(index2);
           // Articles are matched on id and on the price level as a string, so an empty level on
           // both sides matches the case where no level is selected.
-          if (record2["ARTICLE_ID"] != DBNull.Value && SafeConvert.ToInt32(record2["ARTICLE_ID"]) == int32 && SafeConvert.ToString(record2["pricelevel_id"]) == SafeConvert.ToString(record1["pricelevel_id"]))
+          if (modificationRecord["ARTICLE_ID"] != DBNull.Value && SafeConvert.ToInt32(modificationRecord["ARTICLE_ID"]) == int32 && SafeConvert.ToString(modificationRecord["pricelevel_id"]) == SafeConvert.ToString(wizardRecord["pricelevel_id"]))
           {
-            if (record2["modification_date"] == DBNull.Value)
+            if (modificationRecord["modification_date"] == DBNull.Value)
               break;
-            DateTime date = Convert.ToDateTime(record2["modification_date"]);
+            DateTime date = Convert.ToDateTime(modificationRecord["modification_date"]);
             // Changes dated before the modification date carry forward into current_price, so
             // several earlier changes leave the value of the last one read. A change on the date
             // itself fills new_price and new_formula, and a later one ends the scan.
             if (date < dateTime)
             {
-              if (record2["new_price"] != DBNull.Value)
-                record1["current_price"] = record2["new_price"];
+              if (modificationRecord["new_price"] != DBNull.Value)
+                wizardRecord["current_price"] = modificationRecord["new_price"];
             }
             else
             {
@@ -304,9 +304,9 @@ namespace QUAVORIX.Admin
               // are out of order, earlier changes listed after a later one are skipped.
               if (!(date == dateTime))
                 break;
-              if (record2["new_price"] != DBNull.Value)
-                record1["new_price"] = (object) Convert.ToDecimal(record2["new_price"]);
-              record1["new_formula"] = record2["new_formula"];
+              if (modificationRecord["new_price"] != DBNull.Value)
+                wizardRecord["new_price"] = (object) Convert.ToDecimal(modificationRecord["new_price"]);
+              wizardRecord["new_formula"] = modificationRecord["new_formula"];
             }
           }
         }
@@ -327,29 +327,29 @@ namespace QUAVORIX.Admin
       DateTime dateTime = this.edModificationDate.DateTime;
       for (int index1 = 0; index1 < dbDataTable.RecordCount; ++index1)
       {
-        DbDataRecord record1 = dbDataTable.GetRecord(index1);
-        int int32 = Convert.ToInt32(record1["MENU_ID"]);
+        DbDataRecord wizardRecord = dbDataTable.GetRecord(index1);
+        int int32 = Convert.ToInt32(wizardRecord["MENU_ID"]);
         DbDataTable dataSource = this.grdMenuPriceModifications.DataSource;
         for (int index2 = 0; index2 < dataSource.RecordCount; ++index2)
         {
-          DbDataRecord record2 = dataSource.GetRecord(index2);
-          if (SafeConvert.ToInt32(record2["menu_id"]) == int32 && SafeConvert.ToInt32(record2["pricelevel_id"]) == SafeConvert.ToInt32(record1["pricelevel_id"]))
+          DbDataRecord modificationRecord = dataSource.GetRecord(index2);
+          if (SafeConvert.ToInt32(modificationRecord["menu_id"]) == int32 && SafeConvert.ToInt32(modificationRecord["pricelevel_id"]) == SafeConvert.ToInt32(wizardRecord["pricelevel_id"]))
           {
             // A menu row with no modification date ends the scan for that menu.
-            if (record2["modification_date"] != DBNull.Value)
+            if (modificationRecord["modification_date"] != DBNull.Value)
             {
-              DateTime date = Convert.ToDateTime(record2["modification_date"]);
+              DateTime date = Convert.ToDateTime(modificationRecord["modification_date"]);
               if (date < dateTime)
               {
-                if (record2["new_price"] != DBNull.Value)
-                  record1["current_price"] = record2["new_price"];
+                if (modificationRecord["new_price"] != DBNull.Value)
+                  wizardRecord["current_price"] = modificationRecord["new_price"];
               }
               else
               {
                 if (!(date == dateTime))
                   break;
-                if (record2["new_price"] != DBNull.Value)
-                  record1["new_price"] = (object) Convert.ToDecimal(record2["new_price"]);
+                if (modificationRecord["new_price"] != DBNull.Value)
+                  wizardRecord["new_price"] = (object) Convert.ToDecimal(modificationRecord["new_price"]);
               }
             }
             else
@@ -446,15 +446,15 @@ namespace QUAVORIX.Admin
       if (matchingRowFound)
         return;
       this.vwMenuPriceModifications.AddNewRow();
-      DataRow row1 = ((DataRowView) this.vwMenuPriceModifications.GetRow(GridControl.NewItemRowHandle)).Row;
+      DataRow newRow = ((DataRowView) this.vwMenuPriceModifications.GetRow(GridControl.NewItemRowHandle)).Row;
       this.vwMenuPriceModifications.UpdateCurrentRow();
-      row1["menu_id"] = (object) int32;
-      row1["pricelevel_id"] = (object) idFromLookup;
-      row1["modification_date"] = this.edModificationDate.DbValue;
-      row1["modification_date_to"] = this.edModificationDateTo.DbValue;
-      row1["menu_id_lookup"] = row["menu_id_lookup"];
-      row1["pricelevel_id_lookup"] = row["pricelevel_id_lookup"];
-      row1["new_price"] = row["new_price"];
+      newRow["menu_id"] = (object) int32;
+      newRow["pricelevel_id"] = (object) idFromLookup;
+      newRow["modification_date"] = this.edModificationDate.DbValue;
+      newRow["modification_date_to"] = this.edModificationDateTo.DbValue;
+      newRow["menu_id_lookup"] = row["menu_id_lookup"];
+      newRow["pricelevel_id_lookup"] = row["pricelevel_id_lookup"];
+      newRow["new_price"] = row["new_price"];
     }
   }
 }
