@@ -232,8 +232,8 @@ namespace QUAVORIX.Admin
                     }
                     case 3:
                     {
-                        DbDataTable table2 = record.GetTable("PROMO_COMPLEX_FILTER_ABC");
-                        this.ShowFilterResults(filterType, table2);
+                        DbDataTable abcTable = record.GetTable("PROMO_COMPLEX_FILTER_ABC");
+                        this.ShowFilterResults(filterType, abcTable);
                         break;
                     }
                 }
