@@ -304,8 +304,8 @@ namespace QUAVORIX.Admin {
           // and lower slot whatever the current order is, so repeated calls never drift. The X
           // position of the marker editor is used for both editors.
           int X = edMaxPromosPerMarker.Location.X;
-          int loc1 = Math.Min(edMaxPromosPerMarker.Location.Y, edMaxPromosPerTransaction.Location.Y);
-          int loc2 = Math.Max(edMaxPromosPerMarker.Location.Y, edMaxPromosPerTransaction.Location.Y);
+          int upperY = Math.Min(edMaxPromosPerMarker.Location.Y, edMaxPromosPerTransaction.Location.Y);
+          int lowerY = Math.Max(edMaxPromosPerMarker.Location.Y, edMaxPromosPerTransaction.Location.Y);
 
           // Collapsed layout: only the per-marker editor stays visible, moved to the upper slot
           // and captioned with the per-transaction label. The per-marker label and the
@@ -314,8 +314,8 @@ namespace QUAVORIX.Admin {
           edMaxPromosPerMarker.LabelControl = lblMaxPromosPerTransaction;
           lblMaxPromosPerMarker.Visible = false;
           edMaxPromosPerTransaction.Visible = false;
-          edMaxPromosPerMarker.Location = new Point(X, loc1);
-          edMaxPromosPerTransaction.Location = new Point(X, loc2);
+          edMaxPromosPerMarker.Location = new Point(X, upperY);
+          edMaxPromosPerTransaction.Location = new Point(X, lowerY);
 
           // Both limits are shown only when exactly one record is selected and its pending
           // ACTIVATION_MODE is not automatic. A multi-record selection, or an automatic promotion,
@@ -328,8 +328,8 @@ namespace QUAVORIX.Admin {
               edMaxPromosPerMarker.LabelControl = lblMaxPromosPerMarker;
               lblMaxPromosPerMarker.Visible = true;
               edMaxPromosPerTransaction.Visible = true;
-              edMaxPromosPerTransaction.Location = new Point(X, loc1);
-              edMaxPromosPerMarker.Location = new Point(X, loc2);
+              edMaxPromosPerTransaction.Location = new Point(X, upperY);
+              edMaxPromosPerMarker.Location = new Point(X, lowerY);
           }
       }
 
