@@ -84,8 +84,8 @@ namespace QUAVORIX.FrontEnd.Templates
       string res = removeOtherSections(xslTemplate, section);
       res = removeDelimiters(res, section);
       //trasfomra l'xm e conta il numero di righe della sezione interessata
-      string res2 = TransformXml(xmlData, res, false, true);
-      sectionLength = countLines(res2);
+      string transformed = TransformXml(xmlData, res, false, true);
+      sectionLength = countLines(transformed);
       return res;
     }
 
@@ -371,41 +371,41 @@ namespace QUAVORIX.FrontEnd.Templates
     public string AddScripts(string xslTemplate)
     {
       //replace some tags
-      string xsl2 = changeCase(xslTemplate);
+      string xsl = changeCase(xslTemplate);
 
-      if (xsl2.ToUpper().IndexOf("XMLNS:POS") < 0)
+      if (xsl.ToUpper().IndexOf("XMLNS:POS") < 0)
       {
-        int tagStart = xsl2.ToUpper().IndexOf("<XSL:STYLESHEET");
+        int tagStart = xsl.ToUpper().IndexOf("<XSL:STYLESHEET");
         if (tagStart > -1)
         {
-          int tagEnd = xsl2.IndexOf(">", tagStart + 1);
-          xsl2 = xsl2.Insert(tagEnd, " xmlns:pos=\"quavorix\"");
+          int tagEnd = xsl.IndexOf(">", tagStart + 1);
+          xsl = xsl.Insert(tagEnd, " xmlns:pos=\"quavorix\"");
         }
       }
 
       //find vtab tags
-      int pos = xsl2.IndexOf("<VTAB");
+      int pos = xsl.IndexOf("<VTAB");
       while (pos > -1)
       {
         //read position attrib
-        int endPos = xsl2.IndexOf(">", pos + 1);
+        int endPos = xsl.IndexOf(">", pos + 1);
         if (endPos > pos)
         {
           int trail = 1;
-          if (xsl2[endPos - 1] == '/') trail++;
-          string TAG = xsl2.Substring(pos + 1, endPos - pos - trail);
+          if (xsl[endPos - 1] == '/') trail++;
+          string TAG = xsl.Substring(pos + 1, endPos - pos - trail);
           var TAGparam = TAG.Split(' ');
           Int32 targetLine = GetAttributeInt(TAGparam, "line", 1);
-          xsl2 = xsl2.Remove(pos, endPos - pos + 1);
-          xsl2 = xsl2.Insert(pos, "<xsl:value-of select=\"pos:vTab(" + targetLine + ")\"/>");
+          xsl = xsl.Remove(pos, endPos - pos + 1);
+          xsl = xsl.Insert(pos, "<xsl:value-of select=\"pos:vTab(" + targetLine + ")\"/>");
           //riprendi sotto
-          pos = xsl2.IndexOf("<VTAB", endPos + 1);
+          pos = xsl.IndexOf("<VTAB", endPos + 1);
         }
         else
           pos = -1;        
       }
       
-      StringBuilder xslSB = new StringBuilder(xsl2);
+      StringBuilder xslSB = new StringBuilder(xsl);
 
       //delete </VTAB>
       xslSB.Replace("</VTAB>", "");
