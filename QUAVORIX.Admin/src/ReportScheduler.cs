@@ -566,19 +566,19 @@ namespace QUAVORIX.Admin
 				return true;
 
 			credentials = Encryption.DecryptString(credentials, out _, typeName);
-			var owner1 = credentials.IndexOf("[[", StringComparison.Ordinal);
-			var owner2 = credentials.IndexOf("]]", StringComparison.Ordinal);
+			var ownerStart = credentials.IndexOf("[[", StringComparison.Ordinal);
+			var ownerEnd = credentials.IndexOf("]]", StringComparison.Ordinal);
 
-			if (owner1 == -1 || owner2 == -1 || owner2 < owner1)
+			if (ownerStart == -1 || ownerEnd == -1 || ownerEnd < ownerStart)
 				return false;
 
-			if (credentials.Length < owner2 + 2 + typeName.Length)
+			if (credentials.Length < ownerEnd + 2 + typeName.Length)
 				return false;
 
-			if (credentials.Substring(owner2 + 2, typeName.Length) != typeName)
+			if (credentials.Substring(ownerEnd + 2, typeName.Length) != typeName)
 				return false;
 
-			var split = credentials.Substring(owner1 + 2, owner2 - owner1 - 2).Split(',');
+			var split = credentials.Substring(ownerStart + 2, ownerEnd - ownerStart - 2).Split(',');
 			if (split.Length != 3)
 				return false;
 
