@@ -73,17 +73,17 @@ namespace QUAVORIX.Admin
 				btnWizard.Enabled = false;
 			}
 
-			GridSearchComboBox item1 = (GridSearchComboBox)grdSupplements.RepositoryItems["PRICELEVEL_ID"];
-			GridSearchComboBox item2 = (GridSearchComboBox)grdSupplements.RepositoryItems["MENU_ID"];
+			GridSearchComboBox priceLevelCombo = (GridSearchComboBox)grdSupplements.RepositoryItems["PRICELEVEL_ID"];
+			GridSearchComboBox menuCombo = (GridSearchComboBox)grdSupplements.RepositoryItems["MENU_ID"];
 			// The price level query passes an empty alias while the menu query passes "m1",
 			// matching the table alias each combo's fill SQL uses.
-			SupplementsWizardDefinitionsForm.GetReadOnlyFilteredData(item1.ComboFillSql.ToString(), "", out DbDataTable table1);
-			SupplementsWizardDefinitionsForm.GetReadOnlyFilteredData(item2.ComboFillSql.ToString(), "m1", out DbDataTable table2);
+			SupplementsWizardDefinitionsForm.GetReadOnlyFilteredData(priceLevelCombo.ComboFillSql.ToString(), "", out DbDataTable priceLevelsTable);
+			SupplementsWizardDefinitionsForm.GetReadOnlyFilteredData(menuCombo.ComboFillSql.ToString(), "m1", out DbDataTable menusTable);
 
 			// These lists feed ReadOnlyAllowEdit, which runs from ValidateRow, ShowingEditor,
 			// CustomDrawCell and BeforeDeleteRow; they stay null until Shown has run.
-			_priceLevels = table1.GetRecords().Where(x => x["READONLY"].ToBoolean()).Select(x => x.ID).ToList();
-			_menus = table2.GetRecords().Where(x => x["READONLY"].ToBoolean()).Select(x => x.ID).ToList();
+			_priceLevels = priceLevelsTable.GetRecords().Where(x => x["READONLY"].ToBoolean()).Select(x => x.ID).ToList();
+			_menus = menusTable.GetRecords().Where(x => x["READONLY"].ToBoolean()).Select(x => x.ID).ToList();
 		}
 
 		private void vwSupplements_ValidateRow(object sender, ValidateRowEventArgs e)
