@@ -943,47 +943,47 @@ namespace QUAVORIX.Admin
       // Each corner may lie in a different image. Rectangle.Contains excludes the right and bottom
       // edges, so the Right and Bottom corners must fall inside an image's area, not on its last
       // pixel edge.
-      bool p1 = false;
-      bool p2 = false;
-      bool p3 = false;
-      bool p4 = false;
+      bool topLeftCovered = false;
+      bool topRightCovered = false;
+      bool bottomLeftCovered = false;
+      bool bottomRightCovered = false;
 
       for (int i = 0; i < this.imgObjList.Count; i++)
       {
         ImageObj imgObj = (ImageObj)this.imgObjList[i];
-        if (!p1)
+        if (!topLeftCovered)
         {
           if (imgObj.Bounds.Contains(new System.Drawing.Point(rect.Left, rect.Top)))
           {
-            p1 = true;
+            topLeftCovered = true;
           }
         }
 
-        if (!p2)
+        if (!topRightCovered)
         {
           if (imgObj.Bounds.Contains(new System.Drawing.Point(rect.Right, rect.Top)))
           {
-            p2 = true;
+            topRightCovered = true;
           }
         }
 
-        if (!p3)
+        if (!bottomLeftCovered)
         {
           if (imgObj.Bounds.Contains(new System.Drawing.Point(rect.Left, rect.Bottom)))
           {
-            p3 = true;
+            bottomLeftCovered = true;
           }
         }
 
-        if (!p4)
+        if (!bottomRightCovered)
         {
           if (imgObj.Bounds.Contains(new System.Drawing.Point(rect.Right, rect.Bottom)))
           {
-            p4 = true;
+            bottomRightCovered = true;
           }
         }
 
-        if (p1 & p2 & p3 & p4)
+        if (topLeftCovered & topRightCovered & bottomLeftCovered & bottomRightCovered)
         {
           return true;
         }
