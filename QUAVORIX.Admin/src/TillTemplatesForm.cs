@@ -62,9 +62,9 @@ namespace QUAVORIX.Admin
 			}
 
 
-            DbDataRecord record1 = Globals.SelectRecord(tmpStatement);
+            DbDataRecord codeCountRecord = Globals.SelectRecord(tmpStatement);
 
-            if (record1 != null && SafeConvert.ToInt32(record1["c"]) > 0)
+            if (codeCountRecord != null && SafeConvert.ToInt32(codeCountRecord["c"]) > 0)
             {
                 QUAVORIXMessageBox.Show(Trl.T("Template code {0} already present in the database, operation aborted", edCode.DbValue),
                     Trl.T("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
