@@ -223,15 +223,15 @@ namespace Report.DailyTurnover
 				{
 					foreach (String key in keys)
 					{
-						DailyTurnoverDataSet.TransactionsRow row1 = dataSet.Transactions.NewTransactionsRow();
-						row1.ShopCode = key;
-						row1.ShopDescription = shops[key];
-						row1.BookkeepingDate = dateFrom;
-						row1.WeekDay = GetDayName(dateFrom.DayOfWeek);
-						row1.TransactionCount = 0;
-						row1.TotalAmount = 0.0M;
-						row1.AverageAmount = 0.0M;
-						dataSet.Transactions.Rows.InsertAt(row1, i);
+						DailyTurnoverDataSet.TransactionsRow emptyRow = dataSet.Transactions.NewTransactionsRow();
+						emptyRow.ShopCode = key;
+						emptyRow.ShopDescription = shops[key];
+						emptyRow.BookkeepingDate = dateFrom;
+						emptyRow.WeekDay = GetDayName(dateFrom.DayOfWeek);
+						emptyRow.TransactionCount = 0;
+						emptyRow.TotalAmount = 0.0M;
+						emptyRow.AverageAmount = 0.0M;
+						dataSet.Transactions.Rows.InsertAt(emptyRow, i);
 					}
 
 					// Together with the loop increment this moves i to the original row, now at
