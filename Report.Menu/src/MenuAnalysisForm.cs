@@ -507,8 +507,8 @@ namespace Report.Menu
                     {
                         for (int j = lastStartRow; j < i; j++)
                         {
-                            DataRow row2 = table.Rows[j];
-                            row2["menu_percent"] = ReportParameterForm.ObjectToDecimal(row2["reference_price"]) * 100 / menuByPercentValueTotal;
+                            DataRow groupRow = table.Rows[j];
+                            groupRow["menu_percent"] = ReportParameterForm.ObjectToDecimal(groupRow["reference_price"]) * 100 / menuByPercentValueTotal;
                         }
                         report.ReportReferenceTotal += menuByPercentValueTotal;
                     }
