@@ -84,7 +84,7 @@ namespace Report.OperatorControl
 		private string CreateOperatorTransactionsQuery()
 		{
 			// 操作員単位の取引金額、注文商品数、取引数などの統計
-			string qb1 =
+			string query =
 				"select " +
 				"  o.id as operator_id, " + // 操作員 ID
 				"  o.code as operator_code, " + // 操作員コード
@@ -189,11 +189,11 @@ namespace Report.OperatorControl
 			// The time window is applied to every day in the date range, not to the span from the
 			// first date to the last. For example, 09:00 to 12:00 over three days keeps only the
 			// mornings.
-			qb1 += string.Format("AND (DATE_MINUTES(t.trans_date) >={0} AND DATE_MINUTES(t.trans_date) <={1}) ", fromTime, toTime);
+			query += string.Format("AND (DATE_MINUTES(t.trans_date) >={0} AND DATE_MINUTES(t.trans_date) <={1}) ", fromTime, toTime);
 			// The !!ShopsFilter macro, together with the macro chosen for the visibility
 			// criterion, limits rows to the shops that criterion allows. Empty selections in the
 			// lists add no ID filter.
-			qb1 += "!!ShopsFilter " + VisibilityAnalyser.GetShopIDMacroFromVisibility(GetVisibilityCriteriaId().ToString()) +
+			query += "!!ShopsFilter " + VisibilityAnalyser.GetShopIDMacroFromVisibility(GetVisibilityCriteriaId().ToString()) +
 					SqlHelper.GetIdListSqlFilter("t.shop_id", clbShops.GetSelectedItemsIDs()) +
 					SqlHelper.GetIdListSqlFilter("t.till_id", clbTills.GetSelectedItemsIDs()) +
 					SqlHelper.GetIdListSqlFilter("t.operator_id", clbOperators.GetSelectedItemsIDs()) +
@@ -202,9 +202,9 @@ namespace Report.OperatorControl
 
 			// This must run after the query text is complete, because it rewrites the €[...]
 			// amount markers using the "t" alias.
-			qb1 = ApplyChangeRatio(qb1, "t");
+			query = ApplyChangeRatio(query, "t");
 
-			return qb1;
+			return query;
 		}
 
 		/// <summary>
@@ -215,7 +215,7 @@ namespace Report.OperatorControl
 		private string CreateOperatorActivitiesQuery()
 		{
 			// オペレータ単位の活動統計（ドロワーを開くなど）
-			string qb2 =
+			string query =
 				"select " +
 				"  a.operator_id as operator_id, " + // 操作員 ID
 				"  sum(case when activity_type = 3 " + // 取引の取り消し
@@ -235,19 +235,19 @@ namespace Report.OperatorControl
 			int fromTime = Convert.ToInt32(edTimeFrom.DbValue);
 			int toTime = Convert.ToInt32(edTimeTo.DbValue);
 
-			qb2 += string.Format("AND (DATE_MINUTES(a.activity_timestamp) >={0} AND DATE_MINUTES(a.activity_timestamp) <={1}) ", fromTime, toTime);
+			query += string.Format("AND (DATE_MINUTES(a.activity_timestamp) >={0} AND DATE_MINUTES(a.activity_timestamp) <={1}) ", fromTime, toTime);
 
 			// The activity log has no bookkeeping date, so the day range runs from the start of
 			// the From day to 23:59:59 on the To day. For example, 1 to 3 March becomes 1 March
 			// 00:00:00 to 3 March 23:59:59.
-			qb2 += "!!ShopsFilter " + VisibilityAnalyser.GetShopIDMacroFromVisibility(GetVisibilityCriteriaId().ToString()) +
+			query += "!!ShopsFilter " + VisibilityAnalyser.GetShopIDMacroFromVisibility(GetVisibilityCriteriaId().ToString()) +
 					SqlHelper.GetIdListSqlFilter("shops.id", clbShops.GetSelectedItemsIDs()) +
 					SqlHelper.GetIdListSqlFilter("tills.id", clbTills.GetSelectedItemsIDs()) +
 					SqlHelper.GetIdListSqlFilter("a.operator_id", clbOperators.GetSelectedItemsIDs()) +
 					"AND a.activity_timestamp BETWEEN " + SqlHelper.TO_DATE(edDateFrom.DateTime.Date, false) + " AND " + SqlHelper.TO_DATE(edDateTo.DateTime.Date.AddDays(1).AddSeconds(-1), false) +
 					" group by a.operator_id ";
 
-			return qb2;
+			return query;
 		}
 
 		/// <summary>
@@ -304,8 +304,8 @@ namespace Report.OperatorControl
 
 			// This one is the logged-in operator's own criterion, which may differ from the chosen
 			// one.
-			var vc2 = Globals.SelectRecord("select code, description from visibility_criteria where id = " + Globals.Operator["visibility_criteria_id"]);
-			report.xrlVisibility.Text = TranslateReport("Visibility: {0} {1}", vc2["code"], vc2["description"]);
+			var operatorCriterion = Globals.SelectRecord("select code, description from visibility_criteria where id = " + Globals.Operator["visibility_criteria_id"]);
+			report.xrlVisibility.Text = TranslateReport("Visibility: {0} {1}", operatorCriterion["code"], operatorCriterion["description"]);
 
 			report.xrlTimeFrame.Text = string.Format("{0} - {1}", edTimeFrom.Time.ToString("t"), edTimeTo.Time.ToString("t"));
 			
