@@ -262,7 +262,7 @@ namespace Report.Tables
 		/// </summary>
 		public static string AddZerosToNum(string s, int nZeros)
 		{
-			string s1 = "";
+			string padded = "";
 			int z = 0;
 			// The string is walked right to left, and z counts the digits still missing in the
 			// current run. Padding is inserted when a non-digit or the start of the string closes
@@ -279,14 +279,14 @@ namespace Report.Tables
 				else
 				{
 					if (z > 0)
-						s1 = "00000000000000000000000000".Substring(0, z) + s1;
+						padded = "00000000000000000000000000".Substring(0, z) + padded;
 					z = 0;
 				}
-				s1 = s[i] + s1;
+				padded = s[i] + padded;
 			}
 			if (z > 0)
-				s1 = "00000000000000000000000000".Substring(0, z) + s1;
-			return s1;
+				padded = "00000000000000000000000000".Substring(0, z) + padded;
+			return padded;
 		}
 
 		/// <summary>
