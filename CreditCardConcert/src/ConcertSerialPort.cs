@@ -42,7 +42,7 @@ namespace CreditCardConcert
             // Frame layout is STX, one byte per character, ETX, LRC, so a command of n characters
             // gives n + 3 bytes; an empty command gives STX, ETX, LRC.
             byte[] frame = new byte[command.Length + 3];
-            frame[0] = (byte)0x02;
+            frame[0] = 0x02;
             byte lrc = 0;
             for (int i = 0; i < command.Length; i++)
             {
@@ -57,10 +57,10 @@ namespace CreditCardConcert
 
             // Send data on serial port
             QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert<-ENQ");
-            _serialPort.Send((byte)0x05);
+            _serialPort.Send(0x05);
             // The frame is sent only after the terminal accepts the enquiry; any bytes other than
             // ACK are skipped until the timeout.
-            if (!_serialPort.WaitFor(out byteRead, _readTimeOut, (byte)0x06))
+            if (!_serialPort.WaitFor(out byteRead, _readTimeOut, 0x06))
             {
                 QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert: Timeout waiting for ACK after ENQ");
                 return false;
@@ -72,7 +72,7 @@ namespace CreditCardConcert
                 QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert<-'{0}'", command);
                 _serialPort.Send(frame);
 
-                if (!_serialPort.WaitFor(out byteRead, _readTimeOut, (byte)0x06, (byte)0x15))
+                if (!_serialPort.WaitFor(out byteRead, _readTimeOut, 0x06, 0x15))
                 {
                     QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert: Timeout waiting for ACK after ETX");
                     return false;
@@ -94,7 +94,7 @@ namespace CreditCardConcert
                 QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert<-EOT");
                 // EOT is sent only after an ACK, which ends the exchange; after three NAKs no EOT
                 // is sent and false is returned.
-                _serialPort.Send((byte)0x04);
+                _serialPort.Send(0x04);
                 return true;
             }
             return false;
@@ -121,13 +121,13 @@ namespace CreditCardConcert
             }
 
             QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert->ENQ");
-            _serialPort.Send((byte)0x06);
+            _serialPort.Send(0x06);
             QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert<-ACK");
             int error = 0;
             do 
             {
                 // Read STX
-                if (!_serialPort.WaitFor(out byteRead, _readTimeOut, (byte)0x02))
+                if (!_serialPort.WaitFor(out byteRead, _readTimeOut, 0x02))
                 {
                     QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert: Timeout waiting for STX");
                     return false;
@@ -166,7 +166,7 @@ namespace CreditCardConcert
                 // Check if frame is correct
                 if (lrcCalc == byteRead)
                 {
-                    _serialPort.Send((byte)0x06);
+                    _serialPort.Send(0x06);
                     QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert<-ACK");
                     // Zero marks success for the check after the loop; three bad LRCs leave it at
                     // 3.
@@ -176,7 +176,7 @@ namespace CreditCardConcert
                 }
                 else
                 {
-                    _serialPort.Send((byte)0x15);
+                    _serialPort.Send(0x15);
                     QUAVORIX.Debug.Trace.TrcFull("CreditCardConcert<-NAK");
                 }
                 error++;
@@ -185,7 +185,7 @@ namespace CreditCardConcert
             if (error == 0)
             {
                 // Read EOT
-                _serialPort.WaitFor(out byteRead, _readTimeOut, (byte)0x04);
+                _serialPort.WaitFor(out byteRead, _readTimeOut, 0x04);
                 return true;
             }
 

@@ -50,7 +50,7 @@ namespace CreditCardConcert
             // Same layout as the serial version: STX, code page 1252 byte of each character, ETX, then an LRC
             // that XORs the content and ETX. For "AB" it is 0x00.
             byte[] frame = new byte[command.Length + 3];
-            frame[0] = (byte)0x02;
+            frame[0] = 0x02;
             byte lrc = 0;
             for (int i = 0; i < command.Length; i++)
             {
