@@ -38,7 +38,7 @@ namespace Plugin.Additions.FrontEnd {
             }
             // The cast picks the TransItem description, not a member a TransMenu may declare
             // itself.
-            base.Display(((TransItem)menu).GetDescription(BL), s);
+            base.Display(menu.GetDescription(BL), s);
         }
     }
 }
