@@ -84,7 +84,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                 {
                     CustExtSearchField searchFieldGroup = null;
                     var lblSearchFieldName = new Label();
-                    lblSearchFieldName.Font = new Font("Arial", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                    lblSearchFieldName.Font = new Font("Arial", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
                     lblSearchFieldName.TextAlign = ContentAlignment.MiddleLeft;
                     // The label sits 8 pixels above the row line and the text box and button 3
                     // pixels above, so their centres roughly line up.
@@ -97,7 +97,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     lblSearchFieldName.Text = searchField.SearchFieldName;
 
                     var edSearchField = new TextBox();
-                    edSearchField.Font = new Font("Arial", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                    edSearchField.Font = new Font("Arial", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
                     edSearchField.Location = new Point(205, currentY - 3);
                     edSearchField.Name = "edCustomerName_" + searchField.SearchFieldName.ToString();
                     edSearchField.Size = new Size(560, 29);
@@ -111,7 +111,7 @@ namespace Plugin.AdvancedCustomerManagement.FrontEnd
                     btnSearch.DrawInvalid = false;
                     btnSearch.DrawPushed = false;
                     btnSearch.DrawShadow = false;
-                    btnSearch.Font = new Font("Arial", 21.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                    btnSearch.Font = new Font("Arial", 21.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
                     btnSearch.ForcedParent = null;
                     btnSearch.Image = null;
                     btnSearch.InvertedColors = false;

@@ -108,14 +108,14 @@ namespace Plugin.AdvancedCustomerManagement.Frontend.RemoteForms
                 {
                     CustExtSearchField customerNameSearch = null;
                     RemoteLabel lblCustomerName = new RemoteLabel();
-                    lblCustomerName.Font = new Font( "Arial", 14.25f, FontStyle.Regular, GraphicsUnit.Point, ( ( byte )( 0 ) ) );
+                    lblCustomerName.Font = new Font( "Arial", 14.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
                     lblCustomerName.Format = stringFormat;
                     lblCustomerName.Bounds = ScaledRectangle( 5, initial_Y_coord, 80, 40 );
                     lblCustomerName.Name = "lblFieldName_" + newCustExtSearchField.SearchFieldName.ToString();
                     lblCustomerName.Text = newCustExtSearchField.SearchFieldName;
 
                     RemoteTextEdit edCustomerName = new RemoteTextEdit();
-                    edCustomerName.Font = new Font( "Arial", 14.25f, FontStyle.Regular, GraphicsUnit.Point, ( ( byte )( 0 ) ) );
+                    edCustomerName.Font = new Font( "Arial", 14.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
                     edCustomerName.Format = stringFormat;
                     edCustomerName.Bounds = ScaledRectangle( 87,initial_Y_coord, 113, 29 );
                     edCustomerName.Name = "edCustomerName_" + newCustExtSearchField.SearchFieldName.ToString();
@@ -124,7 +124,7 @@ namespace Plugin.AdvancedCustomerManagement.Frontend.RemoteForms
 
                     RemoteButton btnCustomerNameSearch = new RemoteButton();
                     btnCustomerNameSearch.BackColor = SystemColors.Control;
-                    btnCustomerNameSearch.Font = new Font( "Arial", 21.75f, FontStyle.Bold, GraphicsUnit.Point, ( ( byte )( 0 ) ) );
+                    btnCustomerNameSearch.Font = new Font( "Arial", 21.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
                     btnCustomerNameSearch.Bounds = ScaledRectangle( 202, initial_Y_coord, 30, 30 );
                     btnCustomerNameSearch.Name = "btnCustomerName_" + newCustExtSearchField.SearchFieldName.ToString();
                     btnCustomerNameSearch.Text = "...";
@@ -175,7 +175,7 @@ namespace Plugin.AdvancedCustomerManagement.Frontend.RemoteForms
         {
             // The object cast forces a reference null check, bypassing any equality operator
             // DbCustomer defines.
-            get { return (object)formLogic.SelectedCustomer != null; }
+            get { return formLogic.SelectedCustomer != null; }
         }            
 
         DbCustomer ICustomerExtendedSearchForm.Customer
