@@ -637,7 +637,7 @@ namespace Plugin.BrareVik.Frontend
                     }
 
                     BL.CoordinEvent(BLogic.BLogicEvents.SendInformationToUI, ii);
-                    BL.CoordinEvent(BLogic.BLogicEvents.BlinkStart, (object)null);
+                    BL.CoordinEvent(BLogic.BLogicEvents.BlinkStart, null);
                 }
 
                 BL.CoordinEvent(BLogic.BLogicEvents.Refresh); // refresh button colors

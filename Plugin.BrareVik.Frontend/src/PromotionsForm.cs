@@ -16,9 +16,9 @@ namespace Plugin.BrareVik.Frontend
         public void SetupForm()
         {
             this.Bounds = UserInterfaceHelper.ApplicationArea;            
-            SkinHelper.ApplySkinToForm((Form) this);
-            UserInterfaceHelper.TranslateForm((Control) this);
-            UserInterfaceHelper.CenterWindow((Form) this);
+            SkinHelper.ApplySkinToForm(this);
+            UserInterfaceHelper.TranslateForm(this);
+            UserInterfaceHelper.CenterWindow(this);
             // This is derived from Bounds.Width, so Bounds must be set first. For a width of 784:
             // buttonsX = 392 - 74 = 318. The inactive list then starts at 318 + 148 = 466 and is
             // 784 - 466 = 318 wide.

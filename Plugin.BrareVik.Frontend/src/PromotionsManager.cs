@@ -209,7 +209,7 @@ namespace Plugin.BrareVik.Frontend
 				listBox.AddItem(posItem);
 			}
 			listBox.ShowLastItem();
-			((Control)listBox).Invalidate();
+            listBox.Invalidate();
 		}
 
 		/// <summary>

@@ -46,7 +46,7 @@ namespace Plugin.BrareVik.Frontend {
 
       void PM_OnAfterCloseTransaction(Transaction transaction) {
          if (transaction.Table != null && _logTableStatistics) {
-            string tableName = (transaction.Table as TransTable).GetDescription(_bl);
+            string tableName = transaction.Table.GetDescription(_bl);
 
             // During an article split the split bill gets its own log name, e.g. "T12-" followed
             // by the split GUID, so its closing is not mixed up with the original table.
@@ -88,7 +88,7 @@ namespace Plugin.BrareVik.Frontend {
                            && transArticle.GetSafeQuantity(_bl) >= 0) {
 
                      bool articleIsBlocked = _articlesMgr.IsArticleBlocked(
-                           transArticle.Data.ID, (transArticle.OwnerTransaction as Transaction).Pricelevel.ID);
+                           transArticle.Data.ID, transArticle.OwnerTransaction.Pricelevel.ID);
 
                      // Blocked articles and articles produced by a menu deconstruction are
                      // counted; if the counter would drop below zero the item is taken back out of
@@ -105,7 +105,7 @@ namespace Plugin.BrareVik.Frontend {
                         // lack of stock.
                         if (articleIsBlocked) {
                            _bl.MsgInfo(
-                              Trl.T("Article {0} is Blocked for pricelevel {1} ", transArticle.Data.ShortDescription, (transArticle.OwnerTransaction as Transaction).Pricelevel.Description),
+                              Trl.T("Article {0} is Blocked for pricelevel {1} ", transArticle.Data.ShortDescription, transArticle.OwnerTransaction.Pricelevel.Description),
                               int.MaxValue);
                         }
                      }
@@ -147,8 +147,8 @@ namespace Plugin.BrareVik.Frontend {
                         _bl.CurrentTransaction.Table.Data.TableID.ToString("N0"),
                         _bl.CurrentTransaction.Table.GetDescription(_bl));
                      activityLog.OperationTimestamp = DateTime.Now;
-                     activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
-                     activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
+                     activityLog.TableNum = _bl.CurrentTransaction.Table.Table.Code;
+                     activityLog.HallNum = _bl.CurrentTransaction.Table.Hall.Code;
                      activityLog.FunctionCode = CoursesLogOpenTable;
                      _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
                   } else  {
@@ -166,8 +166,8 @@ namespace Plugin.BrareVik.Frontend {
                            _bl.CurrentTransaction.Table.Data.TableID.ToString("N0"),
                            _bl.CurrentTransaction.Table.GetDescription(_bl));
                         activityLog.OperationTimestamp = DateTime.Now;
-                        activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
-                        activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
+                        activityLog.TableNum = _bl.CurrentTransaction.Table.Table.Code;
+                        activityLog.HallNum = _bl.CurrentTransaction.Table.Hall.Code;
                         activityLog.FunctionCode = CoursesLogModifyTable;
                         _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
                      }
@@ -216,7 +216,7 @@ namespace Plugin.BrareVik.Frontend {
          // supervisor becomes the current operator, so the manager branch below is checked against
          // the supervisor's rights.
          if (_bl.PermissionsSupervisor != null && suspendedTable != null
-               && _bl.CurrentOperator.ID != (int)suspendedTable.CreationOperatorID) {
+               && _bl.CurrentOperator.ID != suspendedTable.CreationOperatorID) {
             _bl.CurrentOperator = _bl.PermissionsSupervisor;
             _bl.ResetPermissions();
          }
@@ -384,8 +384,8 @@ namespace Plugin.BrareVik.Frontend {
                newCourse.CourseOrder.ToString("N0"),
                newCourse.IndicatorText);
             activityLog.OperationTimestamp = DateTime.Now;
-            activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
-            activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
+            activityLog.TableNum = _bl.CurrentTransaction.Table.Table.Code;
+            activityLog.HallNum = _bl.CurrentTransaction.Table.Hall.Code;
             activityLog.FunctionCode = CoursesLogCallCourse;
             _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
          }
@@ -414,8 +414,8 @@ namespace Plugin.BrareVik.Frontend {
                    newCourse.CourseOrder.ToString("N0"),
                    newCourse.IndicatorText);
                 activityLog.OperationTimestamp = DateTime.Now;
-                activityLog.TableNum = (_bl.CurrentTransaction.Table as TransTable).Table.Code;
-                activityLog.HallNum = (_bl.CurrentTransaction.Table as TransTable).Hall.Code;
+                activityLog.TableNum = _bl.CurrentTransaction.Table.Table.Code;
+                activityLog.HallNum = _bl.CurrentTransaction.Table.Hall.Code;
                 activityLog.FunctionCode = CoursesLogCallCourse;
                 _bl.DB.InsertActivityLog(_bl.GetCurrentTransactionGUID(), activityLog);
             }
@@ -423,7 +423,7 @@ namespace Plugin.BrareVik.Frontend {
 
       void PM_OnAfterCustomerAdded(TransCustomer customer, ref bool removeCustomer) {
          if (customer != null) {
-            Transaction transaction = customer.OwnerTransaction as Transaction;
+            Transaction transaction = customer.OwnerTransaction;
             if (transaction != null && transaction.Suspended) {
                ProcessResumeTransaction(customer.OwnerTransaction, transaction.Suspended);
             }
@@ -581,7 +581,7 @@ namespace Plugin.BrareVik.Frontend {
                      _bl.CurrentOperator.Description,
                      originalOperator.Code,
                      originalOperator.Description),
-                     _bl.CurrentOperator == null?null:(int?)_bl.CurrentOperator.ID,
+                     _bl.CurrentOperator == null?null: _bl.CurrentOperator.ID,
                      _bl.GetProductVersion());
             _bl.CurrentOperator = originalOperator;
             _bl.CoordinEvent(BLogic.BLogicEvents.RefreshTransaction);

@@ -62,7 +62,7 @@ namespace Plugin.BrareVik.Frontend
 				case (int)BLogic.PosFunctionCode.PRC:
 					// The RestFRSplitted flag is set by the multisplit below, so a transaction
 					// produced by a real multisplit cannot use this function afterwards.
-					if (_bl.CurrentTransaction != null && SafeConvert.ToBoolean(((TransItem)_bl.CurrentTransaction).GetCustomField("RestFRSplitted"))) {
+					if (_bl.CurrentTransaction != null && SafeConvert.ToBoolean(_bl.CurrentTransaction.GetCustomField("RestFRSplitted"))) {
 						_bl.MessageBox(new MessageBoxParameters(Trl.T("You cannot use this funciotn as a multi split have already been performed on this transaction."), MessageBoxParameters.Icons.INFORMATION));
 						processed = true;
 						_bl.AbortMacro = true;
@@ -130,7 +130,7 @@ namespace Plugin.BrareVik.Frontend
 							if (lstCountTransactions > 1) {
 								foreach (KeyValuePair<int, Transaction> kvTransaction in transactions) {
 									if (kvTransaction.Value != null) {
-										((TransItem)kvTransaction.Value).SetCustomField("RestFRSplitted", true);
+                                        kvTransaction.Value.SetCustomField("RestFRSplitted", true);
 									}
 								}
 							}
@@ -268,7 +268,7 @@ namespace Plugin.BrareVik.Frontend
 
 					UpsideManager upsideManger = new UpsideManager(_bl);
 					// With no selected line the whole transaction is passed for conversion.
-					TransItem curtransitem = ((TransItem)_bl.CurrentTransaction).GetSelected();
+					TransItem curtransitem = _bl.CurrentTransaction.GetSelected();
 					if (curtransitem == null) {
 						curtransitem = _bl.CurrentTransaction;
 					}
@@ -785,7 +785,7 @@ namespace Plugin.BrareVik.Frontend
 			}
 
 			// The cast gives null when the selected line is not a menu or nothing is selected.
-			TransMenu curTransMenu = ((TransItem)_bl.CurrentTransaction).GetSelected() as TransMenu;
+			TransMenu curTransMenu = _bl.CurrentTransaction.GetSelected() as TransMenu;
 			if (curTransMenu != null) {
 				return curTransMenu;
 			}

@@ -463,7 +463,7 @@ namespace Plugin.BrareVik.Frontend
 				posButton2.DrawInvalid = false;
 				posButton2.DrawPushed = false;
 				posButton2.DrawShadow = false;
-				posButton2.Font = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+				posButton2.Font = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
 				posButton2.ForcedParent = null;
 				posButton2.Image = null;
 				posButton2.InvertedColors = false;
@@ -506,7 +506,7 @@ namespace Plugin.BrareVik.Frontend
 				printButton.DrawInvalid = false;
 				printButton.DrawPushed = false;
 				printButton.DrawShadow = false;
-				printButton.Font = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+				printButton.Font = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
 				printButton.ForcedParent = null;
 				printButton.Image = null;
 				printButton.InvertedColors = false;

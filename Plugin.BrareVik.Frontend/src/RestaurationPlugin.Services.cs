@@ -799,7 +799,7 @@ namespace Plugin.BrareVik.Frontend
                     XmlNode opNode = xRoot.SelectSingleNode("operator-id");
                     int operatorID;
                     // An operator-id that is missing or not a number is passed on as null.
-                    operatorId = (opNode != null && int.TryParse(opNode.InnerText, out operatorID)) ? (int?)operatorID : null;
+                    operatorId = (opNode != null && int.TryParse(opNode.InnerText, out operatorID)) ? operatorID : null;
 
                     otl = _shiftReport.GetOwnedSuspendedTables(operatorId);
                 }

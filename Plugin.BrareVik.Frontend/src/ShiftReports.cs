@@ -369,7 +369,7 @@ namespace Plugin.BrareVik.Frontend
                     // With multiple logins allowed, the close is blocked if the shift's operator
                     // is reported as logged in on any till in the queues. A value of 0 or less
                     // means no operator is logged in.
-                    if (((DbShop)_bl.DB.Shop).OperatorMultipleLogin)
+                    if (_bl.DB.Shop.OperatorMultipleLogin)
                     {
                         foreach (MessageQueueManager queue in _bl.MSP.ActiveQueues)
                         {

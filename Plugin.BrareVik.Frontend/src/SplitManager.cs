@@ -634,7 +634,7 @@ namespace Plugin.BrareVik.Frontend
                 // Example: numerator 3, denominator 4 gives fraction 0.75, so an article of
                 // quantity 2 moves 1.5. Integer division is avoided by casting both sides to
                 // decimal first.
-                if (denominator != 0) fraction = (decimal) numerator / (decimal) denominator;
+                if (denominator != 0) fraction = numerator / (decimal) denominator;
 
                 if (itemsList.Count > 0)
                 {
@@ -800,7 +800,7 @@ namespace Plugin.BrareVik.Frontend
                             if (fraction != decimal.Zero)
                                 quantity = ((TransArticle)sourceItem).GetQuantity(BL) * fraction; //solve fractional move on articles with whole quantity bigger than 1 (acros = 2 -> fraction move of 1.5 which is x = 2 * 3/4)
                             else
-                                quantity=(decimal)numerator;
+                                quantity= numerator;
 
                             
                         }
@@ -968,7 +968,7 @@ namespace Plugin.BrareVik.Frontend
                 {
                     foreach (TransDiscount o in item.GetItems<TransDiscount>())
                     {
-                        ((TransDiscount) o).DeleteCustomField("SOURCE-DISCOUNT");
+                        o.DeleteCustomField("SOURCE-DISCOUNT");
                     }
                 }
                 return true;
@@ -1045,7 +1045,7 @@ namespace Plugin.BrareVik.Frontend
             {
                 pb = new PosButton2();
                 pb.DrawPushed = false;
-                pb.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));                 
+                pb.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, 0);                 
                 pb.Location = new Point(leftPos, 4);
                 pb.Name = "btnBill" + billNumber.ToString();
                 pb.Size = new Size(60, 32);
