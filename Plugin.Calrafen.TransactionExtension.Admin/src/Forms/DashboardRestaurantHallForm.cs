@@ -524,7 +524,7 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             // reference it.
             int adminModificationLogId = Globals.Server.SelectNextval(Globals.DbAlias, "admin_modification_log");
             // An operator id of 0 is stored as NULL instead of 0.
-            string terminalOperatorId = Globals.Operator.ID == 0 ? "NULL" : (string)Globals.Operator.ID.ToString();
+            string terminalOperatorId = Globals.Operator.ID == 0 ? "NULL" : Globals.Operator.ID.ToString();
             // The machine name is embedded in a quoted SQL literal, so single quotes are doubled.
             string terminalName = (System.Environment.MachineName ?? string.Empty).Replace("'", "''");
             // DateTime.Now is read once, so all date parts come from the same instant.

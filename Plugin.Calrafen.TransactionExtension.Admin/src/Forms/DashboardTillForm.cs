@@ -105,26 +105,26 @@ namespace Plugin.Calrafen.TransactionExtension.Admin.Forms
             var methodName = "ApplyGridStyles";
             try
             {
-                ((ColumnView)this.grdDashboard.MainView).Columns["SHOP_ID"].OptionsColumn.ReadOnly = true;
-                ((ColumnView)this.grdDashboard.MainView).Columns["TILL"].OptionsColumn.ReadOnly = true;
+                grdDashboard.MainView.Columns["SHOP_ID"].OptionsColumn.ReadOnly = true;
+                grdDashboard.MainView.Columns["TILL"].OptionsColumn.ReadOnly = true;
 
-                ((ColumnView)this.grdDashboard.MainView).Columns["SHOP_ID"].AppearanceCell.BackColor = Color.FromArgb(255, 242, 204);
-                ((ColumnView)this.grdDashboard.MainView).Columns["SHOP_ID"].AppearanceCell.ForeColor = Color.FromArgb(166, 166, 166);
+                grdDashboard.MainView.Columns["SHOP_ID"].AppearanceCell.BackColor = Color.FromArgb(255, 242, 204);
+                grdDashboard.MainView.Columns["SHOP_ID"].AppearanceCell.ForeColor = Color.FromArgb(166, 166, 166);
 
-                ((ColumnView)this.grdDashboard.MainView).Columns["TILL"].AppearanceCell.BackColor = Color.FromArgb(255, 242, 204);
-                ((ColumnView)this.grdDashboard.MainView).Columns["TILL"].AppearanceCell.ForeColor = Color.FromArgb(166, 166, 166);
+                grdDashboard.MainView.Columns["TILL"].AppearanceCell.BackColor = Color.FromArgb(255, 242, 204);
+                grdDashboard.MainView.Columns["TILL"].AppearanceCell.ForeColor = Color.FromArgb(166, 166, 166);
 
                 // Fields for update disabled based on permission
                 if (this.dashboardUpdatePermissions == false)
                 {
-                    ((ColumnView)this.grdDashboard.MainView).Columns["CONCEPT_STORE_ID"].OptionsColumn.ReadOnly = true;
-                    ((ColumnView)this.grdDashboard.MainView).Columns["CONCEPT_STORE_ID"].AppearanceCell.BackColor = Color.FromArgb(200, 200, 200);
+                    grdDashboard.MainView.Columns["CONCEPT_STORE_ID"].OptionsColumn.ReadOnly = true;
+                    grdDashboard.MainView.Columns["CONCEPT_STORE_ID"].AppearanceCell.BackColor = Color.FromArgb(200, 200, 200);
 
-                    ((ColumnView)this.grdDashboard.MainView).Columns["DEFAULT_PROFIT_CENTER_ID"].OptionsColumn.ReadOnly = true;
-                    ((ColumnView)this.grdDashboard.MainView).Columns["DEFAULT_PROFIT_CENTER_ID"].AppearanceCell.BackColor = Color.FromArgb(200, 200, 200);
+                    grdDashboard.MainView.Columns["DEFAULT_PROFIT_CENTER_ID"].OptionsColumn.ReadOnly = true;
+                    grdDashboard.MainView.Columns["DEFAULT_PROFIT_CENTER_ID"].AppearanceCell.BackColor = Color.FromArgb(200, 200, 200);
 
-                    ((ColumnView)this.grdDashboard.MainView).Columns["BUSINESS_CHANNEL"].OptionsColumn.ReadOnly = true;
-                    ((ColumnView)this.grdDashboard.MainView).Columns["BUSINESS_CHANNEL"].AppearanceCell.BackColor = Color.FromArgb(200, 200, 200);
+                    grdDashboard.MainView.Columns["BUSINESS_CHANNEL"].OptionsColumn.ReadOnly = true;
+                    grdDashboard.MainView.Columns["BUSINESS_CHANNEL"].AppearanceCell.BackColor = Color.FromArgb(200, 200, 200);
                 }
             }
             catch (Exception ex)
