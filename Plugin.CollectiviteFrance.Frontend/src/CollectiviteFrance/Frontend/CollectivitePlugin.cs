@@ -2088,7 +2088,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 				// A deleted (cancelled) transaction is subtracted with the same amounts, which
 				// undoes an earlier addition.
 				int multiplicator = (transaction.DeleteCashierID == 0 ? 1 : -1);
-				decimal subsidyAmount = (decimal)transaction.Subsidy.Amount;
+				decimal subsidyAmount = transaction.Subsidy.Amount;
 
 				// include equalization payments to the amount subject to subsidization limit
 				foreach (TransPayment tpmnt in transaction.GetItems(typeof(TransPayment), true))
@@ -2099,11 +2099,11 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 				if (Convert.ToBoolean(transaction.Subsidy.GetCustomField(FldIsFollowingPassage)) == false)
 				{
-					FirstPassagesAmountUsed += (decimal)multiplicator * subsidyAmount;
+					FirstPassagesAmountUsed += multiplicator * subsidyAmount;
 				}
 				else
 				{
-					FollowingPassagesAmountUsed += (decimal)multiplicator * subsidyAmount;
+					FollowingPassagesAmountUsed += multiplicator * subsidyAmount;
 				}
 
 				if (Convert.ToBoolean(transaction.Subsidy.GetCustomField(FldIsSupplement)) == false)
@@ -3239,7 +3239,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 
 				foreach (TransArticle item in involvedItems)
 				{
-					TransArticle executor = item as TransArticle;
+					TransArticle executor = item;
 
 					if (executor == null)
 					{
