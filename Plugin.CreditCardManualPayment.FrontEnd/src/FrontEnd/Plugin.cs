@@ -174,7 +174,7 @@ namespace Plugin.CreditCardManualPayment.FrontEnd
 
                 // A barcode or card read can also complete the input; CheckPaymentResult decides
                 // whether such a result is accepted.
-                object result = BL.AmountInput(input, out paymentAmount, limitValue == decimal.MaxValue ? (decimal?)null : limitValue, false
+                object result = BL.AmountInput(input, out paymentAmount, limitValue == decimal.MaxValue ? null : limitValue, false
                     , new Type[] { typeof(BarcodeInfo), typeof(CardInfo) }, false);
                 if (!BL.CurrentTransaction.CheckPaymentResult(BL, result)) return null;
                 // Zero entered is treated as a cancel.
