@@ -1491,7 +1491,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
             rtVoidOuterTill.Checked = SafeConvert.ToBoolean(rVatSetup["rt_void_outer_till_trans"]);
 
             string rtILotDate = null;
-            rtILotDate = ((object)rVatSetup["rt_ilottery_start_date"]).ToString();
+            rtILotDate = rVatSetup["rt_ilottery_start_date"].ToString();
 
             if (!string.IsNullOrEmpty(rtILotDate))
             {

@@ -279,7 +279,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
             this.lblRTNearEndReceipt.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             this.lblRTNearEndReceipt.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
             this.lblRTNearEndReceipt.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-            this.lblRTNearEndReceipt.Appearance.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblRTNearEndReceipt.Appearance.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblRTNearEndReceipt.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal;
             this.lblRTNearEndReceipt.Location = new System.Drawing.Point(30, 23);
             this.lblRTNearEndReceipt.Name = "lblRTNearEndReceipt";

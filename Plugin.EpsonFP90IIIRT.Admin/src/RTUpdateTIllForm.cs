@@ -125,7 +125,7 @@ ORDER BY s.code, t.code ");
                 drow["rtu_start"] = new TimeSpan(0, SafeConvert.ToInt32(dbUpdStart.DbValue), 0);
                 drow["rtu_end"] = new TimeSpan(0, SafeConvert.ToInt32(dbUpdEnd.DbValue), 0);
                 drow["rtu_new_ver"] = string.IsNullOrEmpty(cbUpdNewVersion.Text) ? (object)null : cbUpdNewVersion.Text;
-                drow["rtu_new_build"] = string.IsNullOrEmpty(cbUpdNewBuild.Text) ? (object)0 : SafeConvert.ToInt32(cbUpdNewBuild.Text);
+                drow["rtu_new_build"] = string.IsNullOrEmpty(cbUpdNewBuild.Text) ? 0 : SafeConvert.ToInt32(cbUpdNewBuild.Text);
             }
         }
 
