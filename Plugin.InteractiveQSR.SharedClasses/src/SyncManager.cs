@@ -339,7 +339,7 @@ namespace Plugin.InteractiveQSR.SharedClasses
                 info.OrderNum = SafeConvert.ToInt32(orderNumNode.InnerText);
                 if (orderBookkeepingDateNode == null)
                     orderBookkeepingDateNode = BL.DB.Counters.GetNode(elementIqsrOrderDate);
-                info.BookkeepingDate = SafeConvert.ToNullableDate(orderBookkeepingDateNode.InnerText, (IFormatProvider)null);
+                info.BookkeepingDate = SafeConvert.ToNullableDate(orderBookkeepingDateNode.InnerText, null);
                 return info;
             }
         }
@@ -358,7 +358,7 @@ namespace Plugin.InteractiveQSR.SharedClasses
 
                 if (orderBookkeepingDateNode == null)
                     orderBookkeepingDateNode = BL.DB.Counters.GetNode(elementIqsrOrderDate);
-                DateTime lastBookkeepingDate = SafeConvert.ToDate(orderBookkeepingDateNode.InnerText, BL.DB.Counters.LastBookkeepingDate.Date, (IFormatProvider)null);
+                DateTime lastBookkeepingDate = SafeConvert.ToDate(orderBookkeepingDateNode.InnerText, BL.DB.Counters.LastBookkeepingDate.Date, null);
                 DateTime parsed;
                 // A missing or malformed date node is rewritten with the parsed fallback, so later
                 // calls compare against a real date.
