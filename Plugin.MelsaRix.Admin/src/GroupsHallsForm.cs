@@ -154,7 +154,7 @@ namespace Plugin.MelsaRix.Admin
             this.RibbonPageGroupName = "Table service";
             this.RibbonPageName = "Shops";
             this.Text = "Gruppi sale";
-            this.Controls.SetChildIndex((Control)this.pnlControls, 0);
+            this.Controls.SetChildIndex(pnlControls, 0);
             ((ISupportInitialize)this.pnlControls).EndInit();
             this.pnlControls.ResumeLayout(false);
             this.pnlControls.PerformLayout();
