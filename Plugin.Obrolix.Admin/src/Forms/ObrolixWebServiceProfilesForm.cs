@@ -332,7 +332,7 @@ namespace Plugin.Obrolix.Admin.Forms
       this.grpObrolixTrainingMode.Controls.Add(this.lblObrolixTrainingUrl);
       this.grpObrolixTrainingMode.Controls.Add(this.txtObrolixTrainingUrl);
       this.grpObrolixTrainingMode.Dock = System.Windows.Forms.DockStyle.Bottom;
-      this.grpObrolixTrainingMode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.grpObrolixTrainingMode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
       this.grpObrolixTrainingMode.Location = new System.Drawing.Point(2, 339);
       this.grpObrolixTrainingMode.Name = "grpObrolixTrainingMode";
       this.grpObrolixTrainingMode.Size = new System.Drawing.Size(678, 220);
