@@ -161,7 +161,7 @@ namespace Plugin.Obrolix.FrontEnd
         /// </summary>
         internal static void RemoveTransEvent(this TransObrolixStatus toRemove)
         {
-            var transItem = toRemove.Owner ?? (TransItem) toRemove.OwnerTransaction;
+            var transItem = toRemove.Owner ?? toRemove.OwnerTransaction;
             transItem?.RemoveItem(toRemove);
         }
 
@@ -192,7 +192,7 @@ namespace Plugin.Obrolix.FrontEnd
 
         private static void RemoveCoupon(TransObrolixCoupon coupon)
         {
-            var transItemOwner = coupon.Owner ?? (TransItem) coupon.OwnerTransaction;
+            var transItemOwner = coupon.Owner ?? coupon.OwnerTransaction;
             transItemOwner?.RemoveItem(coupon);
         }
 
@@ -208,12 +208,12 @@ namespace Plugin.Obrolix.FrontEnd
 
         internal static void RemoveCartReponse(this Transaction transaction)
         {
-            ((TransItem) transaction).DeleteCustomField(_customFieldCart);
+            transaction.DeleteCustomField(_customFieldCart);
         }
 
         internal static void CartResponse(this Transaction transaction, WsCartResponse cartResponse)
         {
-            ((TransItem) transaction).SetCustomField(_customFieldCart, Utils.GetDataFromObject(cartResponse));
+            transaction.SetCustomField(_customFieldCart, Utils.GetDataFromObject(cartResponse));
         }
 
         /// <summary>
@@ -222,12 +222,12 @@ namespace Plugin.Obrolix.FrontEnd
         /// </summary>
         internal static WsCartResponse CartResponse(this Transaction transaction)
         {
-            if (((TransItem) transaction).GetCustomField(_customFieldCart) == null)
+            if (transaction.GetCustomField(_customFieldCart) == null)
                 return null;
             try
             {
                 return Utils.GetObjectFromData<WsCartResponse>(
-                    SafeConvert.ToString(((TransItem) transaction).GetCustomField(_customFieldCart)));
+                    SafeConvert.ToString(transaction.GetCustomField(_customFieldCart)));
             }
             catch (Exception)
             {
@@ -239,17 +239,17 @@ namespace Plugin.Obrolix.FrontEnd
 
         internal static void CartCounter(this Transaction transaction, int value)
         {
-            ((TransItem) transaction).SetCustomField(_customFieldCartCounter, value);
+            transaction.SetCustomField(_customFieldCartCounter, value);
         }
 
         internal static int CartCounter(this Transaction transaction)
         {
-            return SafeConvert.ToInt32(((TransItem) transaction).GetCustomField(_customFieldCartCounter));
+            return SafeConvert.ToInt32(transaction.GetCustomField(_customFieldCartCounter));
         }
 
         internal static void RemoveCartCounter(this Transaction transaction)
         {
-            ((TransItem) transaction).DeleteCustomField(_customFieldCartCounter);
+            transaction.DeleteCustomField(_customFieldCartCounter);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace Plugin.Obrolix.FrontEnd
 
         private static void RemoveGift(TransArticle article)
         {
-            var transItemOwner = article.Owner ?? (TransItem) article.OwnerTransaction;
+            var transItemOwner = article.Owner ?? article.OwnerTransaction;
             transItemOwner?.RemoveItem(article);
         }
 
@@ -405,7 +405,7 @@ namespace Plugin.Obrolix.FrontEnd
         /// </summary>
         private static void RestoreOriginalArticle(this TransArticle article, BLogic bl, int giftArticleCausalId)
         {
-            var transItemOwner = article.Owner ?? (TransItem) article.OwnerTransaction;
+            var transItemOwner = article.Owner ?? article.OwnerTransaction;
             if (transItemOwner == null)
                 return;
 

@@ -100,7 +100,7 @@ namespace Plugin.Obrolix.FrontEnd.Forms
         private void itemsList_Click(PosListBoxItem item)
         {
             confirmButton.Enabled = false;
-            PosListBoxItem listItem = item as PosListBoxItem;
+            PosListBoxItem listItem = item;
             // The header row has no ItemObject. Clicking it returns here and leaves Confirm
             // disabled from the line above.
             if (listItem.ItemObject == null) return;

@@ -210,12 +210,12 @@ namespace Plugin.Obrolix.FrontEnd.Handler
                     return eventResult;
                 }
 
-                bool hasCustomer = ((TransItem)Library.BL.CurrentTransaction).GetTransactionItems<TransCustomer>().Any();
-                bool hasCoupon = ((TransItem)Library.BL.CurrentTransaction).GetTransactionItems<TransObrolixCoupon>().Any();
-                bool hasGift = ((TransItem)Library.BL.CurrentTransaction).GetTransactionItems<TransArticle>().Any(item => item.ObrolixBonusItem());
+                bool hasCustomer = Library.BL.CurrentTransaction.GetTransactionItems<TransCustomer>().Any();
+                bool hasCoupon = Library.BL.CurrentTransaction.GetTransactionItems<TransObrolixCoupon>().Any();
+                bool hasGift = Library.BL.CurrentTransaction.GetTransactionItems<TransArticle>().Any(item => item.ObrolixBonusItem());
                 // Only discounts that carry a promotion code from the loyalty service count. Other
                 // discounts stay on the sale.
-                bool hasDiscount = ((TransItem)Library.BL.CurrentTransaction).GetTransactionItems<TransDiscount>().Any(item => !string.IsNullOrEmpty(item.ObrolixPromotionCode()));
+                bool hasDiscount = Library.BL.CurrentTransaction.GetTransactionItems<TransDiscount>().Any(item => !string.IsNullOrEmpty(item.ObrolixPromotionCode()));
 
                 if (hasCustomer || hasCoupon || hasDiscount || hasGift)
                 {
