@@ -693,7 +693,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // 
             this.grpPriceLevelsOrderTypes.Appearance.BackColor = Color.Transparent;
             this.grpPriceLevelsOrderTypes.Appearance.Options.UseBackColor = true;
-            this.grpPriceLevelsOrderTypes.Controls.Add((Control)this.grdPriceLevelsOrderType);
+            this.grpPriceLevelsOrderTypes.Controls.Add(grdPriceLevelsOrderType);
             this.grpPriceLevelsOrderTypes.Location = new Point(541, 78);
             this.grpPriceLevelsOrderTypes.Name = "grpPriceLevelsOrderTypes";
             this.grpPriceLevelsOrderTypes.Size = new Size(388, 236);
@@ -741,7 +741,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdPriceLevelsOrderType.UseEmbeddedNavigator = true;
             this.grdPriceLevelsOrderType.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1]
             {
-        (DevExpress.XtraGrid.Views.Base.BaseView) this.vwPriceLevelOrderTypes
+         vwPriceLevelOrderTypes
             });
             // 
             // vwPriceLevelOrderTypes
@@ -1082,7 +1082,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // 
             // tpOrderStatus
             // 
-            this.tpOrderStatus.Controls.Add((Control)this.grdOrderStatus);
+            this.tpOrderStatus.Controls.Add(grdOrderStatus);
             this.tpOrderStatus.Name = "tpOrderStatus";
             this.tpOrderStatus.Size = new Size(968, 572);
             this.tpOrderStatus.Text = "Order Status";
@@ -1124,7 +1124,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdOrderStatus.UseEmbeddedNavigator = true;
             this.grdOrderStatus.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1]
             {
-        (DevExpress.XtraGrid.Views.Base.BaseView) this.vwOrderStatus
+         vwOrderStatus
             });
             // 
             // vwOrderStatus
@@ -1142,7 +1142,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // 
             // tpExcludeStatus
             // 
-            this.tpExcludeStatus.Controls.Add((Control)this.grdExcludeStatus);
+            this.tpExcludeStatus.Controls.Add(grdExcludeStatus);
             this.tpExcludeStatus.Name = "tpExcludeStatus";
             this.tpExcludeStatus.Size = new Size(968, 572);
             this.tpExcludeStatus.Text = "Exclude status TimeSlot Manager";
@@ -1177,7 +1177,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grdExcludeStatus.UseEmbeddedNavigator = true;
             this.grdExcludeStatus.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1]
             {
-        (DevExpress.XtraGrid.Views.Base.BaseView) this.vwExcludeStatus
+         vwExcludeStatus
             });
             // 
             // vwExcludeStatus
@@ -1195,7 +1195,7 @@ namespace Plugin.OrderAndDelivery.Admin
             // 
             // tpDeposit
             // 
-            this.tpDeposit.Controls.Add((Control)this.grcDeposit);
+            this.tpDeposit.Controls.Add(grcDeposit);
             this.tpDeposit.Name = "tpDeposit";
             this.tpDeposit.Size = new Size(968, 572);
             this.tpDeposit.Text = "Deposit Parameters";
@@ -1205,8 +1205,8 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grcDeposit.Appearance.BackColor = Color.Transparent;
             this.grcDeposit.Appearance.Options.UseBackColor = true;
             this.grcDeposit.BorderStyle = BorderStyles.Flat;
-            this.grcDeposit.Controls.Add((Control)this.ckDepositEnabled);
-            this.grcDeposit.Controls.Add((Control)this.grcDepositParameters);
+            this.grcDeposit.Controls.Add(ckDepositEnabled);
+            this.grcDeposit.Controls.Add(grcDepositParameters);
             this.grcDeposit.Dock = DockStyle.Fill;
             this.grcDeposit.Location = new Point(0, 0);
             this.grcDeposit.Name = "grcDeposit";
@@ -1232,19 +1232,19 @@ namespace Plugin.OrderAndDelivery.Admin
             this.grcDepositParameters.Appearance.BackColor = Color.Transparent;
             this.grcDepositParameters.Appearance.Options.UseBackColor = true;
             this.grcDepositParameters.BorderStyle = BorderStyles.Flat;
-            this.grcDepositParameters.Controls.Add((Control)this.cbDepositDeleteOrder);
-            this.grcDepositParameters.Controls.Add((Control)this.lblDepositDeleteOrder);
-            this.grcDepositParameters.Controls.Add((Control)this.lblDepositShopsOverride);
-            this.grcDepositParameters.Controls.Add((Control)this.gdDepositShops);
-            this.grcDepositParameters.Controls.Add((Control)this.cbDepositPayment);
-            this.grcDepositParameters.Controls.Add((Control)this.lblDepositPayment);
-            this.grcDepositParameters.Controls.Add((Control)this.cbDepositArticle);
-            this.grcDepositParameters.Controls.Add((Control)this.lblDepositArticle);
-            this.grcDepositParameters.Controls.Add((Control)this.edDepositPercent);
-            this.grcDepositParameters.Controls.Add((Control)this.lblDepositPercent);
-            this.grcDepositParameters.Controls.Add((Control)this.chkDepositAllowSubsidies);
-            this.grcDepositParameters.Controls.Add((Control)this.ckDepositModifiable);
-            this.grcDepositParameters.Controls.Add((Control)this.ckDepositMandatory);
+            this.grcDepositParameters.Controls.Add(cbDepositDeleteOrder);
+            this.grcDepositParameters.Controls.Add(lblDepositDeleteOrder);
+            this.grcDepositParameters.Controls.Add(lblDepositShopsOverride);
+            this.grcDepositParameters.Controls.Add(gdDepositShops);
+            this.grcDepositParameters.Controls.Add(cbDepositPayment);
+            this.grcDepositParameters.Controls.Add(lblDepositPayment);
+            this.grcDepositParameters.Controls.Add(cbDepositArticle);
+            this.grcDepositParameters.Controls.Add(lblDepositArticle);
+            this.grcDepositParameters.Controls.Add(edDepositPercent);
+            this.grcDepositParameters.Controls.Add(lblDepositPercent);
+            this.grcDepositParameters.Controls.Add(chkDepositAllowSubsidies);
+            this.grcDepositParameters.Controls.Add(ckDepositModifiable);
+            this.grcDepositParameters.Controls.Add(ckDepositMandatory);
             this.grcDepositParameters.Location = new Point(9, 66);
             this.grcDepositParameters.Name = "grcDepositParameters";
             this.grcDepositParameters.Padding = new Padding(3, 3, 3, 3);
@@ -1363,7 +1363,7 @@ namespace Plugin.OrderAndDelivery.Admin
             this.gdDepositShops.UseEmbeddedNavigator = true;
             this.gdDepositShops.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1]
             {
-            (DevExpress.XtraGrid.Views.Base.BaseView) this.vwDepositShops
+             vwDepositShops
             });
             // 
             // vwDepositShops

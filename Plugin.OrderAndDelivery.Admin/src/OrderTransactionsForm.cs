@@ -264,7 +264,7 @@ namespace Plugin.OrderAndDelivery.Admin
             Transaction transaction = null;
             if (transactionRecord == null)
             {
-                transaction = OnDUtils.DeserializeData((BLogic)null, table["transaction_data"].ToString(), false);
+                transaction = OnDUtils.DeserializeData(null, table["transaction_data"].ToString(), false);
             }
 
             AssignTransactionDetails(orderGuid, transaction, transactionRecord);
