@@ -1039,11 +1039,11 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                     }
 
                     //Add custom fields to the ond_transactions
-                    foreach (string k in ((TransItem)transaction).GetCustomFieldNames().OfType<String>().Where(
+                    foreach (string k in transaction.GetCustomFieldNames().OfType<String>().Where(
                         k => k.StartsWith("WONDORDER_")))
                     {
                         string fieldName = k.Substring("WONDORDER_".Length);
-                        record2store[fieldName] = ((TransItem)transaction).GetCustomField(k);
+                        record2store[fieldName] = transaction.GetCustomField(k);
                     }
 
                     ondTransactionId = InsertRecord(record2store, out errorMessage, true);
@@ -1060,7 +1060,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
 
                     sql = "INSERT INTO ond_transactions (id, guid, code, operator_id, customer_id, order_datetime, order_kitchen_datetime, total_amount, barcode, transaction_data, status, creation_timestamp, last_update_timestamp, preparation_weight, can_be_modified, trans_comment, shop_id, concept_store_id, kitchen_printed, order_type, order_type_enum, delivery_pickup_timestamp, auto_invoiced_timestamp, auto_billed_timestamp, auto_invoiced, auto_billed, deliver_operator_id, subsidy_id, subsidy_amount, num_subsidies";
                     //Add custom fields to the ond_transactions
-                    foreach (string k in ((TransItem)transaction).GetCustomFieldNames().OfType<String>().Where(
+                    foreach (string k in transaction.GetCustomFieldNames().OfType<String>().Where(
                         k => k.StartsWith("WONDORDER_")))
                     {
                         // Column names and values are added in one enumeration order. Both loops
@@ -1120,10 +1120,10 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                           + ((OnDUtils.ShouldStoreSubsidies(subsidy, transOrder.OrderStatus)) ? subsidy.NumPassages.ToString() : "NULL")
                           + " ";
 
-                    foreach (string am in ((TransItem)transaction).GetCustomFieldNames().OfType<String>().Where(
+                    foreach (string am in transaction.GetCustomFieldNames().OfType<String>().Where(
                         k => k.StartsWith("WONDORDER_")))
                     {
-                        sql += ", " + ToSqlLiteral(((TransItem)transaction).GetCustomField(am));
+                        sql += ", " + ToSqlLiteral(transaction.GetCustomField(am));
                     }
 
                     sql += " )";
@@ -2532,7 +2532,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
             // The central id is copied to the record so the local copy keeps the same id.
             data.SetID(insertResult);
 
-            using (GenericDbCommand command = BL.DB.CreateCommand((string)null))
+            using (GenericDbCommand command = BL.DB.CreateCommand(null))
             {
                 try
                 {

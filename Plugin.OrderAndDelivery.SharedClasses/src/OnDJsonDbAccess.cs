@@ -16,7 +16,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
         /// which owns the connection to serverUrl.
         /// </summary>
         public OnDJsonDbAccess(string serverUrl)
-            : base(serverUrl, 30, (string)null) { }
+            : base(serverUrl, 30, null) { }
 
         #region IOnDDbAccess Members
 

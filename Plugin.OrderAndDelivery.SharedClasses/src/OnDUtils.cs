@@ -134,8 +134,8 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 SubsidyAmount = storeSubsidy ? subsidy.Amount : 0,
                 SubsidyPassages = storeSubsidy ? subsidy.NumPassages : 0
             };
-            foreach (string k in ((TransItem)transaction).GetCustomFieldNames().OfType<string>().Where(k => k.StartsWith(WebOrderAndDelivderyConst.CustomFieldOrderPrefix)))
-                record[k.Substring(WebOrderAndDelivderyConst.CustomFieldOrderPrefix.Length)] = ((TransItem)transaction).GetCustomField(k);
+            foreach (string k in transaction.GetCustomFieldNames().OfType<string>().Where(k => k.StartsWith(WebOrderAndDelivderyConst.CustomFieldOrderPrefix)))
+                record[k.Substring(WebOrderAndDelivderyConst.CustomFieldOrderPrefix.Length)] = transaction.GetCustomField(k);
             return record;
         }
 

@@ -712,7 +712,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                             errorCode.Set(WebErrorCodes.ApiErrorCodes.ErrorInvalidField).Params("amount");
                             return false;
                         }
-                        _forcedResetPrepayAmount = amount >= 0 ? amount : (decimal?) null;
+                        _forcedResetPrepayAmount = amount >= 0 ? amount : null;
                     }
 
                     if (jData.ContainsField("payment"))
@@ -1318,7 +1318,7 @@ namespace Plugin.OrderAndDelivery.SharedClasses
                 return false;
             }
 
-            var prices = BL.DB.GetMenuPricesByMenuID(realOwner as Transaction,
+            var prices = BL.DB.GetMenuPricesByMenuID(realOwner,
                 addParams.MenuId, BL.BookkeepingDate);
             if ((prices == null) || (prices.Length == 0))
             {
