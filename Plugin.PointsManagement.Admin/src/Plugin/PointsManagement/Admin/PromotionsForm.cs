@@ -585,7 +585,7 @@ namespace Plugin.PointsManagement.Admin
             this.lblValidFrom.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.lblValidFrom.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
             this.lblValidFrom.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
-            this.edValidFrom.EditValue = new System.DateTime(((long)(0)));
+            this.edValidFrom.EditValue = new System.DateTime(0);
             this.edValidFrom.Properties.CalendarTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(),
             new DevExpress.XtraEditors.Controls.EditorButton(),
@@ -751,7 +751,7 @@ namespace Plugin.PointsManagement.Admin
             this.lblPrintoutNotes.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.lblPrintoutNotes.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Top;
             this.lblPrintoutNotes.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
-            this.edPrintoutNotes.Properties.Appearance.Font = new System.Drawing.Font("Courier New", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.edPrintoutNotes.Properties.Appearance.Font = new System.Drawing.Font("Courier New", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.edPrintoutNotes.Properties.Appearance.Options.UseFont = true;
             // 
             // lblSuggestedSaleRemainingArt
@@ -849,7 +849,7 @@ namespace Plugin.PointsManagement.Admin
             // quavorixLabelControl6
             // 
             this.quavorixLabelControl6.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.quavorixLabelControl6.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.quavorixLabelControl6.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.quavorixLabelControl6.Appearance.Options.UseBackColor = true;
             this.quavorixLabelControl6.Appearance.Options.UseFont = true;
             this.quavorixLabelControl6.Appearance.Options.UseTextOptions = true;
@@ -860,7 +860,7 @@ namespace Plugin.PointsManagement.Admin
             // quavorixLabelControl5
             // 
             this.quavorixLabelControl5.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.quavorixLabelControl5.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.quavorixLabelControl5.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.quavorixLabelControl5.Appearance.Options.UseBackColor = true;
             this.quavorixLabelControl5.Appearance.Options.UseFont = true;
             this.quavorixLabelControl5.Appearance.Options.UseTextOptions = true;
@@ -871,7 +871,7 @@ namespace Plugin.PointsManagement.Admin
             // quavorixLabelControl4
             // 
             this.quavorixLabelControl4.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.quavorixLabelControl4.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.quavorixLabelControl4.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.quavorixLabelControl4.Appearance.Options.UseBackColor = true;
             this.quavorixLabelControl4.Appearance.Options.UseFont = true;
             this.quavorixLabelControl4.Appearance.Options.UseTextOptions = true;
@@ -882,7 +882,7 @@ namespace Plugin.PointsManagement.Admin
             // quavorixLabelControl3
             // 
             this.quavorixLabelControl3.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.quavorixLabelControl3.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.quavorixLabelControl3.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.quavorixLabelControl3.Appearance.Options.UseBackColor = true;
             this.quavorixLabelControl3.Appearance.Options.UseFont = true;
             this.quavorixLabelControl3.Appearance.Options.UseTextOptions = true;
@@ -893,7 +893,7 @@ namespace Plugin.PointsManagement.Admin
             // quavorixLabelControl2
             // 
             this.quavorixLabelControl2.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.quavorixLabelControl2.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.quavorixLabelControl2.Appearance.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.quavorixLabelControl2.Appearance.Options.UseBackColor = true;
             this.quavorixLabelControl2.Appearance.Options.UseFont = true;
             this.quavorixLabelControl2.Appearance.Options.UseTextOptions = true;
@@ -936,7 +936,7 @@ namespace Plugin.PointsManagement.Admin
             this.lblBarcodeExpirationDate.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.lblBarcodeExpirationDate.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
             this.lblBarcodeExpirationDate.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
-            this.edBarcodeExpirationDate.EditValue = new System.DateTime(((long)(0)));
+            this.edBarcodeExpirationDate.EditValue = new System.DateTime(0);
             this.edBarcodeExpirationDate.Properties.Mask.BeepOnError = true;
             this.edBarcodeExpirationDate.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             // 
@@ -986,7 +986,7 @@ namespace Plugin.PointsManagement.Admin
             this.lblBarcodeStartingDate.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.lblBarcodeStartingDate.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
             this.lblBarcodeStartingDate.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
-            this.edBarcodeStartingDate.EditValue = new System.DateTime(((long)(0)));
+            this.edBarcodeStartingDate.EditValue = new System.DateTime(0);
             this.edBarcodeStartingDate.Properties.Mask.BeepOnError = true;
             this.edBarcodeStartingDate.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
             // 
