@@ -69,7 +69,7 @@ namespace Plugin.PointsManagement.FrontEnd
 
       // The cast assumes every TransCustomer is a TransItem. The transaction is passed so that
       // points from the open sale can be counted.
-      var campPoints = PointsManagementPlugin.GetPointSum(customer.Data, ((TransItem)customer).OwnerTransaction);
+      var campPoints = PointsManagementPlugin.GetPointSum(customer.Data, customer.OwnerTransaction);
 
       // A zero total is not shown. Otherwise the points appear in brackets before any balance, and
       // Trim removes the trailing space when there is no balance.

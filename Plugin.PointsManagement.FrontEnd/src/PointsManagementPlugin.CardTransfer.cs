@@ -105,20 +105,20 @@ namespace Plugin.PointsManagement.FrontEnd
                 return;
             // Flipping the sign of an item also flips its gained and used points, so the points
             // are reversed together with the amount.
-            int? amountPointsGained = SafeConvert.ToNullableInt32((object)item.GetCustomField(amountPointsGainedField));
+            int? amountPointsGained = SafeConvert.ToNullableInt32(item.GetCustomField(amountPointsGainedField));
             if (amountPointsGained.HasValue)
-                item.SetCustomField(amountPointsGainedField, (object)-amountPointsGained);
-            int? articlePointsGained = SafeConvert.ToNullableInt32((object)item.GetCustomField(articlePointsGainedField));
+                item.SetCustomField(amountPointsGainedField, -amountPointsGained);
+            int? articlePointsGained = SafeConvert.ToNullableInt32(item.GetCustomField(articlePointsGainedField));
             if (articlePointsGained.HasValue)
-                item.SetCustomField(articlePointsGainedField, (object)-articlePointsGained);
-            int? usedPoints = SafeConvert.ToNullableInt32((object)item.GetCustomField(UsedPointsField));
+                item.SetCustomField(articlePointsGainedField, -articlePointsGained);
+            int? usedPoints = SafeConvert.ToNullableInt32(item.GetCustomField(UsedPointsField));
             if (usedPoints.HasValue)
-                item.SetCustomField(UsedPointsField, (object)-usedPoints);
-            if (!SafeConvert.ToNullableDecimal((object)item.GetCustomField(unusedPointDiscountField)).HasValue || !(item is TransPromotion transPromotion))
+                item.SetCustomField(UsedPointsField, -usedPoints);
+            if (!SafeConvert.ToNullableDecimal(item.GetCustomField(unusedPointDiscountField)).HasValue || !(item is TransPromotion transPromotion))
                 return;
             // For a promotion, the unused discount is reset to the promotion's current signed
             // amount.
-            item.SetCustomField(unusedPointDiscountField, (object)((TransPromotion)transPromotion).Amount);
+            item.SetCustomField(unusedPointDiscountField, transPromotion.Amount);
         }
 
         private void ClearManualPromoFromTransaction(Transaction transaction, TransManualPromotion promo)
@@ -138,7 +138,7 @@ namespace Plugin.PointsManagement.FrontEnd
                     // The points set aside for the campaign are reset to 0 before
                     // ManageDiscountFromSpecifiedPoints asks again. Promotions are then
                     // recalculated without them.
-                    transaction.Customer.SetCustomField(pointsSpecifiedPointsCampaignField + useCampaign.ID.ToString(), (object)0);
+                    transaction.Customer.SetCustomField(pointsSpecifiedPointsCampaignField + useCampaign.ID.ToString(), 0);
                 }
                 BL.PRM.CalculatePromotions(transaction);
             }
@@ -147,8 +147,8 @@ namespace Plugin.PointsManagement.FrontEnd
         private bool ManageDiscountFromSpecifiedPoints(TransManualPromotion promo, TransCustomer customer)
         {
             PointPromotionTypes promotionTypes = PointPromotionTypes.NoPoints;
-            DbPromotionAction promotionAction = (DbPromotionAction)null;
-            DbPromotionAction[] promotionActions = (DbPromotionAction[])null;
+            DbPromotionAction promotionAction = null;
+            DbPromotionAction[] promotionActions = null;
             if (promo.Data.Actions == null)
             {
                 DbPromotion promotionByID = BL.DB.GetPromotionByID(promo.Data.ID);
@@ -175,19 +175,19 @@ namespace Plugin.PointsManagement.FrontEnd
                 decimal sum = 0.0M;
                 // The key for the remaining discount is built per promotion ID. A missing value
                 // converts to 0, which means no discount is left.
-                decimal remainingDiscount = SafeConvert.ToDecimal((object)customer.Data[remainingDiscountPromoIDField + promo.Data.ID.ToString()]);
+                decimal remainingDiscount = SafeConvert.ToDecimal(customer.Data[remainingDiscountPromoIDField + promo.Data.ID.ToString()]);
                 if (customer.OwnerTransaction != null)
                 {
                     customer.OwnerTransaction.SetCalculateAllPromotions(BL, true);
                     if (remainingDiscount > 0.0M)
                     {
-                        string usedPromoIDs = (string)(object)customer.OwnerTransaction.GetCustomField(pointUsePromoIDField);
+                        string usedPromoIDs = (string)customer.OwnerTransaction.GetCustomField(pointUsePromoIDField);
                         if (usedPromoIDs != null)
                         {
                             foreach (string promoID in usedPromoIDs.Split(','))
                             {
                                 TransPromotion transPromotion = (TransPromotion)customer.OwnerTransaction.GetItem(long.Parse(promoID));
-                                sum += SafeConvert.ToDecimal((object)transPromotion.GetCustomField(unusedPointDiscountField));
+                                sum += SafeConvert.ToDecimal(transPromotion.GetCustomField(unusedPointDiscountField));
                             }
                         }
                     }
@@ -198,13 +198,13 @@ namespace Plugin.PointsManagement.FrontEnd
                 // used first and pointsToUse stays 0.
                 if (sum == 0.0M)
                 {
-                    int specifiedPoints = SafeConvert.ToInt32((object)customer.GetCustomField(pointsSpecifiedPointsCampaignField + useCampaign.ID.ToString()));
+                    int specifiedPoints = SafeConvert.ToInt32(customer.GetCustomField(pointsSpecifiedPointsCampaignField + useCampaign.ID.ToString()));
                     int pointCampaign = GetPointCampaign(customer.Data, useCampaign.ID, customer.OwnerTransaction);
                     // The customer can go on with no points left as long as a remaining discount
                     // exists.
                     if (pointCampaign <= 0 && remainingDiscount == 0.0M)
                     {
-                        BL.MsgInfo(Trl.T("The customer '{0}' has not enough points to activate the promo.", (object)customer.GetDescription(BL)));
+                        BL.MsgInfo(Trl.T("The customer '{0}' has not enough points to activate the promo.", customer.GetDescription(BL)));
                         return false;
                     }
                     // Points already set aside for this campaign in the transaction are
@@ -222,7 +222,7 @@ namespace Plugin.PointsManagement.FrontEnd
                 }
                 // The chosen amount is stored per campaign on the customer, and the promotion
                 // calculation reads it from there.
-                customer.SetCustomField(pointsSpecifiedPointsCampaignField + useCampaign.ID.ToString(), (object)pointsToUse);
+                customer.SetCustomField(pointsSpecifiedPointsCampaignField + useCampaign.ID.ToString(), pointsToUse);
             }
             return true;
         }
@@ -276,9 +276,9 @@ namespace Plugin.PointsManagement.FrontEnd
                 if (!(item is TransManualPromotion))
                     return;
                 TransManualPromotion transManualPromotion = item as TransManualPromotion;
-                if (transManualPromotion.Data.Actions == null || (!((IEnumerable<DbPromotionAction>)transManualPromotion.Data.Actions).Any(a => a.Action == (DbPromotionAction.ActivationActions)actionGiveAmountFromPoints)))
+                if (transManualPromotion.Data.Actions == null || (!transManualPromotion.Data.Actions.Any(a => a.Action == (DbPromotionAction.ActivationActions)actionGiveAmountFromPoints)))
                     return;
-                Transaction ownerTransaction = ((TransItem)transManualPromotion).OwnerTransaction;
+                Transaction ownerTransaction = transManualPromotion.OwnerTransaction;
                 if (ownerTransaction == null)
                     return;
                 // The point-discount promotion is deleted again if the points could not be
@@ -286,7 +286,7 @@ namespace Plugin.PointsManagement.FrontEnd
                 ClearManualPromoFromTransaction(ownerTransaction, transManualPromotion);
                 if (ManageDiscountFromSpecifiedPoints(transManualPromotion, ownerTransaction.Customer))
                     return;
-                ((TransItem)ownerTransaction).DeleteItem(BL, (TransItem)transManualPromotion);
+                ownerTransaction.DeleteItem(BL, transManualPromotion);
             }
         }
 

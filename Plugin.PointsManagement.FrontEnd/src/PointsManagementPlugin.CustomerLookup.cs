@@ -195,7 +195,7 @@ namespace Plugin.PointsManagement.FrontEnd
 						if (tmp != null)
 						{
 							unusedPointDiscount = SafeConvert.ToDecimal(tmp);
-							discountApplied = (decimal)promo.Amount;
+							discountApplied = promo.Amount;
 							// On these cancel and delete types, points used by unused-discount
 							// promotions count as zero.
 							if (transaction.DeleteType == TransactionResumeData.DeleteTypes.CancelChangeCustomer ||

@@ -223,11 +223,11 @@ namespace Plugin.PointsManagement.FrontEnd
 						string usePromoField = (string)trans.GetCustomField(pointUsePromoIDField);
 						if (usePromoField == null)
 						{
-							usePromoField = ((TransItem)transPromo).ID.ToString();
+							usePromoField = transPromo.ID.ToString();
 						}
 						else
 						{
-							usePromoField = usePromoField + "," + ((TransItem)transPromo).ID.ToString();
+							usePromoField = usePromoField + "," + transPromo.ID.ToString();
 						}
 						trans.SetCustomField(pointUsePromoIDField, usePromoField);
 						break;
@@ -307,7 +307,7 @@ namespace Plugin.PointsManagement.FrontEnd
 				{
 					foreach (PromotionValue pv in article.PromotionValues)
 					{
-						if (pv.TransPromotionItemID == ((TransItem)discount).ID)
+						if (pv.TransPromotionItemID == discount.ID)
 						{
 							alteredArticles.Add(article);
 							// The old share is zeroed before the price is read, so the weight
@@ -322,7 +322,7 @@ namespace Plugin.PointsManagement.FrontEnd
 				{
 					foreach (PromotionValue pv in menu.PromotionValues)
 					{
-						if (pv.TransPromotionItemID == ((TransItem)discount).ID)
+						if (pv.TransPromotionItemID == discount.ID)
 						{
 							alteredMenus.Add(menu);
 							pv.Amount = 0;
@@ -345,7 +345,7 @@ namespace Plugin.PointsManagement.FrontEnd
 					// Adjust points value
 					foreach (PromotionValue pv in article.PromotionValues)
 					{
-						if (pv.TransPromotionItemID == ((TransItem)discount).ID)
+						if (pv.TransPromotionItemID == discount.ID)
 						{
 							pv.Amount = tospandifference;
 							break;
@@ -365,7 +365,7 @@ namespace Plugin.PointsManagement.FrontEnd
 					// Adjust points value
 					foreach (PromotionValue pv in menu.PromotionValues)
 					{
-						if (pv.TransPromotionItemID == ((TransItem)discount).ID)
+						if (pv.TransPromotionItemID == discount.ID)
 						{
 							pv.Amount = tospandifference;
 							break;

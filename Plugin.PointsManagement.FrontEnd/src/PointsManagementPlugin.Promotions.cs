@@ -489,7 +489,7 @@ namespace Plugin.PointsManagement.FrontEnd
 
                             if (action.Action.Action == (DbPromotionAction.ActivationActions)actionGiveAmountFromPoints)
                             {
-                                decimal availablePointsVal = (decimal)SafeConvert.ToInt32(action.Action[assignedPoints]);
+                                decimal availablePointsVal = action.Action[assignedPoints].ToInt32();
                                 int pointsSpecified = SafeConvert.ToInt32(customer.GetCustomField(pointsSpecifiedPointsCampaignField + pUseCmp.ID.ToString()));
 
                                 if (pointsSpecified > 0 && availablePointsVal != 0)
@@ -511,7 +511,7 @@ namespace Plugin.PointsManagement.FrontEnd
                                         // round(20/5)=4, times 100 gives 400 points and a 20
                                         // discount.
                                         int maxDonatedPoints = (int)(Util.Round(((totalAmount - remainingDiscountAndPoints) / action.Action.PromotedAmount), BL.DB.SystemParameters.RoundFactor) * availablePointsVal);
-                                        promAmountByPoints = Util.Round((decimal)action.Action.PromotedAmount * (maxDonatedPoints / availablePointsVal), BL.DB.SystemParameters.RoundFactor);
+                                        promAmountByPoints = Util.Round(action.Action.PromotedAmount * (maxDonatedPoints / availablePointsVal), BL.DB.SystemParameters.RoundFactor);
                                         pointsSpecified = maxDonatedPoints;
                                     }
 
@@ -542,7 +542,7 @@ namespace Plugin.PointsManagement.FrontEnd
                                 // Scales the promoted amount by the share of the base points the
                                 // customer donated. Example: 250 donated of 100 base points with
                                 // amount 5 gives 12.5 before rounding.
-                                promAmt = Util.Round((decimal)action.Action.PromotedAmount * (availablePointsVal / origAvailablePointsVal), BL.DB.SystemParameters.RoundFactor);
+                                promAmt = Util.Round(action.Action.PromotedAmount * (availablePointsVal / origAvailablePointsVal), BL.DB.SystemParameters.RoundFactor);
 
                                 decimal totalAmount = transaction.Total;
                                 if (SafeConvert.ToBoolean(promo.Promotion["PTS_USE_PROMOTED_TRANSACTION"]))
@@ -574,7 +574,7 @@ namespace Plugin.PointsManagement.FrontEnd
                                     int newpoints = (int) (Util.Round((totalAmount / action.Action.PromotedAmount), BL.DB.SystemParameters.RoundFactor) * origAvailablePointsVal);
 
                                     customer.SetCustomField(pointsSpecifiedPointsCampaignField + pUseCmp.ID.ToString(), newpoints);
-                                    promAmt = Util.Round((decimal)action.Action.PromotedAmount * (newpoints / origAvailablePointsVal), BL.DB.SystemParameters.RoundFactor);
+                                    promAmt = Util.Round(action.Action.PromotedAmount * (newpoints / origAvailablePointsVal), BL.DB.SystemParameters.RoundFactor);
                                     availablePointsVal = newpoints;
                                 }
                             }
@@ -662,7 +662,7 @@ namespace Plugin.PointsManagement.FrontEnd
                                     int diffMultipleOffers = (maxProm < int.MaxValue ? Convert.ToInt32(maxProm) : 100000000);
 
                                     action.PluginValues[UsedPointsField] = availablePointsVal * diffMultipleOffers;
-                                    action.PluginAmount = -action.Action.PromotedAmount * (decimal)diffMultipleOffers;
+                                    action.PluginAmount = -action.Action.PromotedAmount * diffMultipleOffers;
                                 }
                                 else
                                 {
