@@ -408,7 +408,7 @@ namespace Plugin.Renranix.Admin
             // Index 0 is treated as no selection, so the credit-card fields are hidden.
             if (cbClosePayment.SelectedItem != null && cbClosePayment.SelectedIndex > 0)
             {
-                ImageComboBoxItem selectedPayment = cbClosePayment.SelectedItem as ImageComboBoxItem;
+                ImageComboBoxItem selectedPayment = cbClosePayment.SelectedItem;
                 if (selectedPayment.Value != null && selectedPayment.Value != DBNull.Value)
                 {
                     // The credit-card picker is shown only when the chosen payment's stored type
@@ -917,7 +917,7 @@ namespace Plugin.Renranix.Admin
             // 
             // label3
             // 
-            this.label3.Appearance.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label3.Appearance.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.label3.Appearance.Options.UseFont = true;
             this.label3.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
             this.label3.Location = new System.Drawing.Point(8, 211);
@@ -960,7 +960,7 @@ namespace Plugin.Renranix.Admin
             // 
             // SyncUpdate
             // 
-            this.SyncUpdate.Font = new System.Drawing.Font("Microsoft Sans Serif", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.SyncUpdate.Font = new System.Drawing.Font("Microsoft Sans Serif", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.SyncUpdate.Location = new System.Drawing.Point(9, 59);
             this.SyncUpdate.Name = "SyncUpdate";
             this.SyncUpdate.Size = new System.Drawing.Size(250, 69);
