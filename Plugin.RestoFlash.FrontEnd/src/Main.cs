@@ -154,7 +154,7 @@ namespace Plugin.RestoFlash.FrontEnd
         public static DateTime ConvertDate(Int64 dateMilliseconds)
         {            
             DateTime startTime = DateTime.SpecifyKind(new DateTime(1970, 1, 1), DateTimeKind.Utc);
-            return startTime.AddMilliseconds((double)dateMilliseconds + (DateTime.Now - DateTime.UtcNow).TotalMilliseconds);
+            return startTime.AddMilliseconds(dateMilliseconds + (DateTime.Now - DateTime.UtcNow).TotalMilliseconds);
         }
 
         /// <summary>
@@ -378,7 +378,7 @@ namespace Plugin.RestoFlash.FrontEnd
                             writer.WriteField("payment_hash_code", Owner.GetHashCode());
                             writer.WriteField("sponsorship_key", CheckoutItem.sponsorshipKey);
                             writer.WriteField("amount", tr.val);
-                            writer.WriteField("rf_id", (decimal)tr.id);
+                            writer.WriteField("rf_id", tr.id);
                             writer.WriteField("transtimems", tr.scan.ToString());
                             writer.WriteField("rf_transdate", tr.TransactionDate);
                             writer.WriteField("rf_type", tr.type);
