@@ -627,13 +627,13 @@ namespace Plugin.SelfCheckout.Admin
             grdSCOLedColors.CanMerge = true;
             grdSCOLedColors.ChildGrids = new DbGrid[0];
             grdSCOLedColors.DbColumns.AddRange(new GridColumnData[] {
-                new GridColumnData("SCO_STATUS", "SCO status", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)0),
-                new GridColumnData("RED", "R (0-255)", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)0),
-                new GridColumnData("GREEN", "G (0-255)", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)0),
-                new GridColumnData("BLUE", "B (0-255)", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)0),
-                new GridColumnData("BLINK", "Blinking", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)3, false, (DbSortMode)0),
-                new GridColumnData("BLINK_TIME_ON", "Blink time on (ms)", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)0),
-                new GridColumnData("BLINK_TIME_OFF", "Blink time off (ms)", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)0)});
+                new GridColumnData("SCO_STATUS", "SCO status", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, 0),
+                new GridColumnData("RED", "R (0-255)", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, 0),
+                new GridColumnData("GREEN", "G (0-255)", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, 0),
+                new GridColumnData("BLUE", "B (0-255)", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, 0),
+                new GridColumnData("BLINK", "Blinking", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)3, false, 0),
+                new GridColumnData("BLINK_TIME_ON", "Blink time on (ms)", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, 0),
+                new GridColumnData("BLINK_TIME_OFF", "Blink time off (ms)", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, 0)});
             grdSCOLedColors.DbController = dbController;
             grdSCOLedColors.DbTableName = "SCO_TILLS_LED_COLORS";
             grdSCOLedColors.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -717,9 +717,9 @@ namespace Plugin.SelfCheckout.Admin
             grdStatusConfiguration.CanMerge = true;
             grdStatusConfiguration.ChildGrids = new DbGrid[0];
             grdStatusConfiguration.DbColumns.AddRange(new GridColumnData[] {
-                new GridColumnData("SCO_STATUS", "SCO status", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)0),
-                new GridColumnData("ENABLED", "Enabled", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)3, false, (DbSortMode)0),
-                new GridColumnData("ALERT", "Alert", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)3, false, (DbSortMode)0)});
+                new GridColumnData("SCO_STATUS", "SCO status", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, 0),
+                new GridColumnData("ENABLED", "Enabled", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)3, false, 0),
+                new GridColumnData("ALERT", "Alert", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)3, false, 0)});
             grdStatusConfiguration.DbController = dbController;
             grdStatusConfiguration.DbTableName = "SCO_TILLS_STATUS";
             grdStatusConfiguration.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -902,7 +902,7 @@ namespace Plugin.SelfCheckout.Admin
                     "LEFT JOIN lan_pricelevels klsl ON (klsl.field_name = 'DESCRIPTION' AND klsl.language_id = !!MainLanguageID AND klsl.parent_id = kpl.id)",
                     "WHERE 1=1",
                     "!!TillKeysFilter",
-                    "ORDER BY kpl.code"}, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Transparent, (GridColumnFieldTypes)0, false, (DbSortMode)0)});
+                    "ORDER BY kpl.code"}, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Transparent, 0, false, 0)});
             grdSCOPricelevels.DbController = dbController;
             grdSCOPricelevels.DbTableName = "TILL_SCO_PRICELEVELS";
             grdSCOPricelevels.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -938,8 +938,8 @@ namespace Plugin.SelfCheckout.Admin
             grdSCOItemDisplay.CanMerge = true;
             grdSCOItemDisplay.ChildGrids = new DbGrid[0];
             grdSCOItemDisplay.DbColumns.AddRange(new GridColumnData[] {
-                new GridColumnData("ITEM_CODE", "Display item", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Transparent, (GridColumnFieldTypes)0, false, (DbSortMode)0),
-                new GridColumnData("HIDE_LINE", "Hide line", (string[])null, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)0, false, (DbSortMode)0)});
+                new GridColumnData("ITEM_CODE", "Display item", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Transparent, 0, false, 0),
+                new GridColumnData("HIDE_LINE", "Hide line", null, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, 0, false, 0)});
             grdSCOItemDisplay.DbController = dbController;
             grdSCOItemDisplay.DbTableName = "SCO_ITEM_DISPLAY";
             grdSCOItemDisplay.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -1029,7 +1029,7 @@ namespace Plugin.SelfCheckout.Admin
                 new GridColumnData("SCO_TILL_ID", "Self-Checkout tills", new string[] {
                     "select id, cast(code as varchar(20))  || ' ' || description",
                     "from tills",
-                    "where till_type = 13"}, (DbSearchMode)0, (ComboItem[])null, "", (string[])null, false, int.MaxValue, (ColumnModes)0, (string[])null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)1)});
+                    "where till_type = 13"}, 0, null, "", null, false, int.MaxValue, 0, null, System.Drawing.Color.Red, (GridColumnFieldTypes)1, false, (DbSortMode)1)});
             grdSCOTabletTills.DbController = dbController;
             grdSCOTabletTills.DbTableName = "SCO_TABLET_TILLS";
             grdSCOTabletTills.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -124,7 +124,7 @@ namespace Plugin.SelfCheckout.Admin
     /// <summary>
     /// Valid only once the grid is bound to a DataView; before that the cast fails.
     /// </summary>
-    private DataTable dtblExposedFields { get { return (DataTable)((DataView)gvwExposedFields.DataSource).Table; } }
+    private DataTable dtblExposedFields { get { return ((DataView)gvwExposedFields.DataSource).Table; } }
 
     private void IniExposedFieldsHiddenColumn()
     {
