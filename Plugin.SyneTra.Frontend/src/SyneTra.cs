@@ -137,7 +137,7 @@ namespace Plugin.SyneTra.Frontend
                     btn.DrawInvalid = false;
                     btn.DrawPushed = false;
                     btn.DrawShadow = false;
-                    btn.Font = new Font("Arial", 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                    btn.Font = new Font("Arial", 10F, FontStyle.Regular, GraphicsUnit.Point, 0);
                     btn.ForcedParent = null;
                     btn.Image = null;
                     btn.InvertedColors = false;
@@ -493,7 +493,7 @@ namespace Plugin.SyneTra.Frontend
                         writer.WriteEndElement();//issuer-code
                     }
                     writer.WriteStartElement("issuer-code");
-                    writer.WriteElement("code", row["issuer_code"] is DBNull ? (object)string.Empty : intVoucherClass);
+                    writer.WriteElement("code", row["issuer_code"] is DBNull ? string.Empty : intVoucherClass);
                     intCurVoucherClass = intVoucherClass;
                     curVoucherAmount = decimal.MinValue;
                     totalClassCount = 0;
