@@ -529,7 +529,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
             // verifico corrispondenza nella transazione in corso
             if (checkInCurrentTransaction) {
                 //find customised field in transposition
-                foreach (TransPayment p in ((TransItem)this.BL.CurrentTransaction).GetItems(typeof(TransPayment))) {
+                foreach (TransPayment p in BL.CurrentTransaction.GetItems(typeof(TransPayment))) {
                     if (p.GetCustomField(refund_voucher_barcode) != null &&
                         p.GetCustomField(refund_voucher_barcode).ToString() == barcode) {
 
@@ -798,7 +798,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                                 TransPrepayment transPrepayment = new TransPrepayment();
 
                                 transPrepayment.SetCustomField(TicketRestaurantManager.ticket_is_recharge, 1);
-                                ((TransItem)this.BL.CurrentTransaction.Customer).AddItem(BL, transPrepayment);
+                                BL.CurrentTransaction.Customer.AddItem(BL, transPrepayment);
 
                                 TransPayment transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, transPrepayment, payment);
 
@@ -881,7 +881,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                 // verifico corrispondenza nella transazione in corso
                 if (checkInCurrentTransaction) {
                     //find customised field in any transPayment
-                    foreach (TransPayment tp in ((TransItem)this.BL.CurrentTransaction).GetItems(typeof(TransPayment))) {
+                    foreach (TransPayment tp in BL.CurrentTransaction.GetItems(typeof(TransPayment))) {
                         if (tp.GetCustomField(ticket_serial_num) != null) {
                             String ts = tp.GetCustomField(ticket_serial_num).ToString();
                             Int32 ti = Convert.ToInt32(tp.GetCustomField(ticket_issuer_code));
@@ -895,7 +895,7 @@ namespace Plugin.TicketRestaurantManager.FrontEnd {
                     // Cerchiamo anche nelle prepayment
                     if (!used) {
                         //find customised field in any TransPrepayment
-                        foreach (TransPrepayment tp in ((TransItem)this.BL.CurrentTransaction).GetItems(typeof(TransPrepayment))) {
+                        foreach (TransPrepayment tp in BL.CurrentTransaction.GetItems(typeof(TransPrepayment))) {
                             if (tp.GetCustomField(ticket_serial_num) != null) {
                                 String ts = tp.GetCustomField(ticket_serial_num).ToString();
                                 Int32 ti = Convert.ToInt32(tp.GetCustomField(ticket_issuer_code));
