@@ -498,7 +498,7 @@ namespace Plugin.VoucherManager.FrontEnd
             {
                 lblMessages[i] = new Label();
                 lblMessages[i].BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-                lblMessages[i].Font = new System.Drawing.Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                lblMessages[i].Font = new System.Drawing.Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 lblMessages[i].Name = "lblMessages" + i;
                 lblMessages[i].TabIndex = 1;
                 lblMessages[i].TextAlign = ContentAlignment.MiddleCenter;

@@ -230,7 +230,7 @@ namespace Plugin.VoucherManager.FrontEnd
 				}
 			}
 
-			transArticle.SetTotalPrice((decimal)price.Price);
+			transArticle.SetTotalPrice(price.Price);
 			transArticle.SetCustomField(DbVoucherManagerVoucher.VoucherArticleFldConstant, true);
 			
 			TransVoucherSale vou = new TransVoucherSale(barcode, voucher, voucherSaleType);
@@ -1019,7 +1019,7 @@ namespace Plugin.VoucherManager.FrontEnd
 							if (transDiscount.Data.Type == DbDiscount.DiscountType.Amount)
 							{
 								// Split absolute discount
-								decimal discPerArticle = Util.Round(transDiscount.ManualDiscount / (decimal) soldVoucherArticles.Count, 2);
+								decimal discPerArticle = Util.Round(transDiscount.ManualDiscount / soldVoucherArticles.Count, 2);
 								decimal remainingDiscPerArticle = transDiscount.ManualDiscount - (discPerArticle * soldVoucherArticles.Count);
 
 								foreach (TransArticle voucherArticle in soldVoucherArticles)
@@ -1035,7 +1035,7 @@ namespace Plugin.VoucherManager.FrontEnd
 								// Recreate as absolute discount
 
 								decimal fullDiscount = decimal.MinusOne * transDiscount.CalculateDiscountAmount(BL, transArticle.GetTotalDiscountedPrice(BL), 1, BL.Round);
-								decimal discPerArticle = Util.Round(fullDiscount / (decimal) soldVoucherArticles.Count, 2);
+								decimal discPerArticle = Util.Round(fullDiscount / soldVoucherArticles.Count, 2);
 								decimal remainingDiscPerArticle = fullDiscount - (discPerArticle * soldVoucherArticles.Count);
 								
 								foreach (TransArticle voucherArticle in soldVoucherArticles)
@@ -1112,7 +1112,7 @@ namespace Plugin.VoucherManager.FrontEnd
 			{
 				if (payment.Entered == TransItem.EnterMode.VoucherDifference)
 				{
-					retVal -= (decimal)payment.Amount;
+					retVal -= payment.Amount;
 				}
 			}
 			
@@ -1160,8 +1160,8 @@ namespace Plugin.VoucherManager.FrontEnd
 					{
 						if (usage.Data.VoucherData.PartialUsageMode == DbVoucherManagerVoucher.PartialUsageModes.PrintAnotherVoucher)
 						{
-							minRefundAmount = (decimal) usage.Data.VoucherData.MinRefundAmount;
-							maxRefundAmount = (decimal) usage.Data.VoucherData.MaxRefundAmount;
+							minRefundAmount = usage.Data.VoucherData.MinRefundAmount;
+							maxRefundAmount = usage.Data.VoucherData.MaxRefundAmount;
 						}
 						else if (usage.Data.VoucherData.PartialUsageMode == DbVoucherManagerVoucher.PartialUsageModes.UpdateVoucherValue)
 						{
