@@ -53,7 +53,7 @@ namespace Plugin.WebOrderAndDelivery.Admin
             // Reads the single parameter record with key 0, replaces only the hash field, then
             // writes the record back.
             var wondpData = Globals.SelectRecord("zensaro_parameters", 0);
-            wondpData["superuser_password"] = Encryption.ComputeHash(newPassword, (object)0, 
+            wondpData["superuser_password"] = Encryption.ComputeHash(newPassword, 0, 
                 Algorithm.Default);
             Globals.UpdateRecord(ref wondpData);
             QUAVORIXMessageBox.Show(this, Trl.T("The password was updated successfully"), Trl.T("Information"),
