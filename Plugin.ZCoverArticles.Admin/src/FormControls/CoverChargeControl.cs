@@ -231,12 +231,12 @@ ORDER BY pl.code";
             if (record?[DbFieldNameZCoverArticleId] != null && record?[DbFieldNameZCoverArticleId] != DBNull.Value)
             {
                 rbArticle.Checked = true;
-                cbZCoverArticle.Enabled = (bool)rbArticle.Checked;
+                cbZCoverArticle.Enabled = rbArticle.Checked;
             }
             else if (record?[DbFieldNameZCoverPopupId] != null && record?[DbFieldNameZCoverPopupId] != DBNull.Value)
             {
                 rbPopup.Checked = true;
-                cbZCoverPopup.Enabled = (bool)rbPopup.Checked;
+                cbZCoverPopup.Enabled = rbPopup.Checked;
             }
             else
             {
