@@ -39,7 +39,7 @@ namespace QUAVORIX.Admin
         {
             // Keeps only the low 24 bits, so the stored value is RGB with alpha dropped; e.g.
             // opaque red 0xFFFF0000 is saved as 0xFF0000. Transparent and Empty are saved as NULL.
-            dbBackground.DbValue = cpeBackground.Color.A == 0 ? DBNull.Value : (object)(cpeBackground.Color.ToArgb() & 0xffffff);
+            dbBackground.DbValue = cpeBackground.Color.A == 0 ? DBNull.Value : cpeBackground.Color.ToArgb() & 0xffffff;
         }
 
         private void dbController_ClearExtraControls()

@@ -395,7 +395,7 @@ namespace QUAVORIX.Admin
 
                     this.ModifyKeyProperties(ref keyProperties);
                     if (keyProperties is not null)
-                        vwAbcItems.SetFocusedRowCellValue("KEY_PROPERTIES_ID", keyProperties.ID == 0 ? DBNull.Value : (object) keyProperties.ID);
+                        vwAbcItems.SetFocusedRowCellValue("KEY_PROPERTIES_ID", keyProperties.ID == 0 ? DBNull.Value : keyProperties.ID);
                     break;
                 case "RESET":
                     vwAbcItems.SetFocusedRowCellValue("KEY_PROPERTIES_ID", DBNull.Value);

@@ -156,7 +156,7 @@ namespace QUAVORIX.Admin
 						result = LoginForm.RequestLogin(new LoginForm.RequestLoginParameters
 						{
 							Owner = this.mainForm,
-							OnChangeRemoteSupportPassword = reLogin ? (ChangeRemoteSupportPasswordDelegate)LoginForm_onChangeRemoteSupportPassword : null,
+							OnChangeRemoteSupportPassword = reLogin ? LoginForm_onChangeRemoteSupportPassword : null,
 							UsingAlphanumericOperatorCodes = UsingAlphanumericOperatorCodes()
 						});
 
@@ -307,7 +307,7 @@ namespace QUAVORIX.Admin
 						// remote-support logins, which are authenticated by the server above, skip
 						// the hash. The operator ID is passed as the hash salt input, so a hash
 						// copied to another operator row will not verify.
-						if (newOperator != null && result.CardNumber == null && result.AuthenticatedUser == null && !Encryption.VerifyHash(result.OperatorPassword, newOperator["passwd"].ToString(), (object)newOperator.ID, Algorithm.PBKDF2WithHmacSHA256_610000))
+						if (newOperator != null && result.CardNumber == null && result.AuthenticatedUser == null && !Encryption.VerifyHash(result.OperatorPassword, newOperator["passwd"].ToString(), newOperator.ID, Algorithm.PBKDF2WithHmacSHA256_610000))
 						{
 							// The failure counter is only advanced when a policy with a positive
 							// attempt limit applies. Otherwise a wrong password just rejects the

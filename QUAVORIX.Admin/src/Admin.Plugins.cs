@@ -311,7 +311,7 @@ namespace QUAVORIX.Admin
         /// </summary>
         private static bool VerifyPluginSignature(Assembly assembly)
         {
-            if (Globals.AV.VerifyAssemblySignature(assembly, out var signatureErrorMessage, SystemParameters?.Country ?? default(DbSystemParameters.CountryCodes), (DbSystemParameters.SignatureCheckTypes)(SystemParameters?.CheckSignaturePlugin ?? 0)))
+            if (Globals.AV.VerifyAssemblySignature(assembly, out var signatureErrorMessage, SystemParameters?.Country ?? default(DbSystemParameters.CountryCodes), SystemParameters?.CheckSignaturePlugin ?? 0))
                 return true;
             Trace.Trc(signatureErrorMessage);
             return false;

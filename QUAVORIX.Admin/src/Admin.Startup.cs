@@ -39,7 +39,7 @@ namespace QUAVORIX.Admin
 		/// </summary>
 		public enum CountryIDs
 		{
-			Hungary = (int)DbSystemParameters.CountryCodes.HU
+			Hungary = DbSystemParameters.CountryCodes.HU
 		}
 
 		private bool generateReport;
@@ -458,7 +458,7 @@ namespace QUAVORIX.Admin
 			IAdminForm adminForm;
 			try
 			{
-				adminForm = mainForm.CreateRibbonButton(formType, isMDIChild ? (bool?)null : false);
+				adminForm = mainForm.CreateRibbonButton(formType, isMDIChild ? null : false);
 			}
 			catch (TypeLoadException ex)
 			{

@@ -47,25 +47,25 @@ namespace QUAVORIX.Admin
 					case 124:
 						e.RepositoryItem = this.comboStateCA;
 						if (vwVatOverrides.GetDataRow(e.RowHandle)["state"] == System.DBNull.Value)
-							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = ((DevExpress.XtraEditors.Controls.ComboBoxItem)this.comboStateCA.Items[0]).Value;
+							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = this.comboStateCA.Items[0].Value;
 						break;
 					// France
 					case 250:
 						e.RepositoryItem = this.comboStateFR;
 						if (vwVatOverrides.GetDataRow(e.RowHandle)["state"] == System.DBNull.Value)
-							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = ((DevExpress.XtraEditors.Controls.ComboBoxItem)this.comboStateFR.Items[0]).Value;
+							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = this.comboStateFR.Items[0].Value;
 						break;
 					// United States
 					case 840:
 						e.RepositoryItem = this.comboStateUS;
 						if (vwVatOverrides.GetDataRow(e.RowHandle)["state"] == System.DBNull.Value)
-							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = ((DevExpress.XtraEditors.Controls.ComboBoxItem)this.comboStateUS.Items[0]).Value;
+							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = this.comboStateUS.Items[0].Value;
 						break;
 					// Brazil
 					case 076:
 						e.RepositoryItem = this.comboStateBR;
 						if (vwVatOverrides.GetDataRow(e.RowHandle)["state"]  == System.DBNull.Value)
-							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = ((DevExpress.XtraEditors.Controls.ComboBoxItem)this.comboStateBR.Items[0]).Value;
+							vwVatOverrides.GetDataRow(e.RowHandle)["state"] = this.comboStateBR.Items[0].Value;
 						break;
 					default:
 						e.RepositoryItem = this.comboStateEmpty;
@@ -226,8 +226,8 @@ namespace QUAVORIX.Admin
 					this.chkPostCollectedPrepay.CheckState != System.Windows.Forms.CheckState.Indeterminate)
 				{
 					sqlConditionFilterPrepayMode = DbCustomer.SQLFilterPrepayMode("PREPAY_MODE",
-						this.chkPreCollectedPrepay.CheckState != System.Windows.Forms.CheckState.Indeterminate ? this.chkPreCollectedPrepay.Checked : (bool?)null,
-						this.chkPostCollectedPrepay.CheckState != System.Windows.Forms.CheckState.Indeterminate ? this.chkPostCollectedPrepay.Checked : (bool?)null);
+						this.chkPreCollectedPrepay.CheckState != System.Windows.Forms.CheckState.Indeterminate ? this.chkPreCollectedPrepay.Checked : null,
+						this.chkPostCollectedPrepay.CheckState != System.Windows.Forms.CheckState.Indeterminate ? this.chkPostCollectedPrepay.Checked : null);
 				}
 				return sqlConditionFilterPrepayMode;
 			}

@@ -479,7 +479,7 @@ namespace QUAVORIX.Admin
         /// <param name="record">The DbDataRecord</param>
         protected void dbController_SaveExtraRecordData(DbData.DbDataRecord record)
 		{
-			ImageComboBoxItem comboSelectedItem = cbArticleBehavior.SelectedItem as ImageComboBoxItem;
+			ImageComboBoxItem comboSelectedItem = cbArticleBehavior.SelectedItem;
 			if (comboSelectedItem != null)
 			{
 				ArticleBehaviors behaviourAfter = (ArticleBehaviors)comboSelectedItem.Value;

@@ -456,8 +456,8 @@ namespace QUAVORIX.Admin
       // 
       // pnlTrackID
       // 
-      this.pnlTrackID.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+      this.pnlTrackID.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
       this.pnlTrackID.Controls.Add(this.gbID3);
       this.pnlTrackID.Controls.Add(this.gbID2);
       this.pnlTrackID.Controls.Add(this.gbID1);
@@ -473,7 +473,7 @@ namespace QUAVORIX.Admin
       // 
       // gbID3
       // 
-      this.gbID3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+      this.gbID3.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
       this.gbID3.Controls.Add(this.lblID3String);
       this.gbID3.Controls.Add(this.edID3String);
       this.gbID3.Controls.Add(this.lblID3Start);
@@ -720,8 +720,8 @@ namespace QUAVORIX.Admin
       // 
       // pnlTrackSegments
       // 
-      this.pnlTrackSegments.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+      this.pnlTrackSegments.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
       this.pnlTrackSegments.Controls.Add(this.gbSegment3);
       this.pnlTrackSegments.Controls.Add(this.gbSegment1);
       this.pnlTrackSegments.Controls.Add(this.gbSegment2);
@@ -733,7 +733,7 @@ namespace QUAVORIX.Admin
       // 
       // gbSegment3
       // 
-      this.gbSegment3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+      this.gbSegment3.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
       this.gbSegment3.Controls.Add(this.lblSeg3Len);
       this.gbSegment3.Controls.Add(this.edSeg3Len);
       this.gbSegment3.Controls.Add(this.lblSeg3Start);

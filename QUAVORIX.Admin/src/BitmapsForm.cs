@@ -92,7 +92,7 @@ namespace QUAVORIX.Admin
                         string strName = Path.GetFileNameWithoutExtension(fileName);
                         // The file name is cut to the editor's MaxLength so the description fits
                         // the field.
-                        this.edDescription.DbValue = strName.Length > (this.edDescription.Properties as DevExpress.XtraEditors.Repository.RepositoryItemTextEdit).MaxLength ? strName.Substring(0, (this.edDescription.Properties as DevExpress.XtraEditors.Repository.RepositoryItemTextEdit).MaxLength) : strName;
+                        this.edDescription.DbValue = strName.Length > edDescription.Properties.MaxLength ? strName.Substring(0, edDescription.Properties.MaxLength) : strName;
 
                         this.chkTransparent.Checked = Transparent;
                         this.chkForceTransmission.Checked = ForceTransmission;
@@ -117,7 +117,7 @@ namespace QUAVORIX.Admin
 
 
                     string strName = Path.GetFileNameWithoutExtension(this.openFileDialog.FileName);
-                    this.edDescription.DbValue = strName.Length > (this.edDescription.Properties as DevExpress.XtraEditors.Repository.RepositoryItemTextEdit).MaxLength ? strName.Substring(0, (this.edDescription.Properties as DevExpress.XtraEditors.Repository.RepositoryItemTextEdit).MaxLength) : strName;
+                    this.edDescription.DbValue = strName.Length > edDescription.Properties.MaxLength ? strName.Substring(0, edDescription.Properties.MaxLength) : strName;
 
 
                 }

@@ -524,7 +524,7 @@ namespace QUAVORIX.Admin
       if (rowHandle >= 0)
       {
         // The permission is read as an int, and any nonzero value allows closing primary shifts.
-        bool canCloseShiftL1 = (int)Admin.GetPermission("admin_permissions", "AllowPrimaryShiftClosing") != 0;
+        bool canCloseShiftL1 = Admin.GetPermission("admin_permissions", "AllowPrimaryShiftClosing") != 0;
 
         DbShift shift = vwOpenShifts.GetRowCellValue(rowHandle, "SHIFT") as DbShift;
         if (shift != null)
@@ -893,7 +893,7 @@ namespace QUAVORIX.Admin
       // 
       // grdOpenShifts
       // 
-      this.grdOpenShifts.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+      this.grdOpenShifts.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
       this.grdOpenShifts.Location = new System.Drawing.Point(12, 228);
       this.grdOpenShifts.MainView = this.vwOpenShifts;
       this.grdOpenShifts.Name = "grdOpenShifts";
@@ -991,7 +991,7 @@ namespace QUAVORIX.Admin
       // 
       // btnClosePrimary
       // 
-      this.btnClosePrimary.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+      this.btnClosePrimary.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
       this.btnClosePrimary.Appearance.Options.UseTextOptions = true;
       this.btnClosePrimary.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
       this.btnClosePrimary.Location = new System.Drawing.Point(12, 448);
@@ -1003,7 +1003,7 @@ namespace QUAVORIX.Admin
       // 
       // btnCloseSecondary
       // 
-      this.btnCloseSecondary.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+      this.btnCloseSecondary.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
       this.btnCloseSecondary.Appearance.Options.UseTextOptions = true;
       this.btnCloseSecondary.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
       this.btnCloseSecondary.Location = new System.Drawing.Point(129, 448);

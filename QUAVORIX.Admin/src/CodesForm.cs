@@ -46,12 +46,12 @@ namespace QUAVORIX.Admin
             // GetRecord with the selected index.
             for (int i = 0; i < archivedCodes.RecordCount; i++)
                 this.lbArchivedDT.Items.Add(
-                    Convert.ToDateTime((object)this.archivedCodes.GetRecord(i)["archived_timestamp"]).ToString("G"));
+                    Convert.ToDateTime(this.archivedCodes.GetRecord(i)["archived_timestamp"]).ToString("G"));
             // Selecting the first entry fills the editors through the selection handler.
             if (this.lbArchivedDT.Items.Count > 0)
                 this.lbArchivedDT.SelectedIndex = 0;
 
-            Globals.TranslateForm((Object)this);
+            Globals.TranslateForm(this);
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -1502,13 +1502,13 @@ namespace QUAVORIX.Admin
                 // empty or start with " AND ...". The layer filter built in
                 // CopyTillTemplateConfiguration has that shape, for example " AND LAYER_NUM IN
                 // (0,2) ".
-                DbDataTable SourceTable = (DbDataTable)Globals.SelectTable("SELECT * FROM " + tableName +
+                DbDataTable SourceTable = Globals.SelectTable("SELECT * FROM " + tableName +
                                                                                 " WHERE " + lookupFieldName + " = " + sourceItemId.ToString() +
                                                                                 " " + additionalCondition);
                 // The destination is read with the same condition as the source. Only rows inside
                 // the filtered slice (for example the chosen layers) can then be updated or
                 // deleted; rows outside it are never touched.
-                DbDataTable DestTable = (DbDataTable)Globals.SelectTable("SELECT * FROM " + tableName +
+                DbDataTable DestTable = Globals.SelectTable("SELECT * FROM " + tableName +
                                                                                " WHERE " + lookupFieldName + " = " + destinationItemId.ToString() +
                                                                                " " + additionalCondition);
                 // Translations are loaded before the copy loop and hung as child tables under each

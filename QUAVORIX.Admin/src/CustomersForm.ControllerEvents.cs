@@ -461,7 +461,7 @@ namespace QUAVORIX.Admin
             cbLanguage.Properties.Items.Clear();
             // Value 0 stands for the system language. Other entries use the hash of the language
             // code as their value.
-            cbLanguage.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(Trl.T("System language"), (int)0, -1));
+            cbLanguage.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(Trl.T("System language"), 0, -1));
             StringDictionary dic = Trl.GetAvailableLanguages();
             foreach (string s in dic.Keys)
             {

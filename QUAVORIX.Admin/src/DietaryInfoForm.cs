@@ -524,7 +524,7 @@ namespace QUAVORIX.Admin
 
                                     if (imageRecord != null)
                                     {
-                                        if ((object)imageRecord["bitmap_file"] == bitmapBytes)
+                                        if (imageRecord["bitmap_file"] == bitmapBytes)
                                             continue;
                                         else
                                         {

@@ -47,7 +47,7 @@ namespace QUAVORIX.Admin
             // Only a quantity typed as Int32 gives a total. A cleared cell, or any other type,
             // sets TOTAL to DBNull, so it stays out of the sums. Example: 3 × 20.00 = 60.00.
             if (dr["QUANTITY"] is Int32)
-                dr["TOTAL"] = (decimal)Convert.ToInt32(dr["QUANTITY"]) * Convert.ToDecimal(dr["AMOUNT"]);
+                dr["TOTAL"] = Convert.ToInt32(dr["QUANTITY"]) * Convert.ToDecimal(dr["AMOUNT"]);
             else
                 dr["TOTAL"] = DBNull.Value;
 
@@ -842,7 +842,7 @@ namespace QUAVORIX.Admin
                         DbDrawerCountItem item = new DbDrawerCountItem();
                         item.Type = DbDrawerCountItem.CountType.Note;
                         item.CountID = Convert.ToInt32(dr["NOTE_ID"]);
-                        item.NewQuantity = (decimal)Convert.ToInt32(dr["QUANTITY"]);
+                        item.NewQuantity = Convert.ToInt32(dr["QUANTITY"]);
                         item.NewValue = Convert.ToDecimal(dr["VALUE"]);
                         if (item.NewQuantity != decimal.Zero)
                         {

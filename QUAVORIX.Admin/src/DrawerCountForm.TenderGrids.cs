@@ -254,7 +254,7 @@ namespace QUAVORIX.Admin
                     return;
                 }
                 // Example: a quantity of 3 at 2.50 gives a TOTAL of 7.50.
-                total = (decimal)Convert.ToInt32(detailsRow["QUANTITY"]) * Convert.ToDecimal(detailsRow["AMOUNT"]);
+                total = Convert.ToInt32(detailsRow["QUANTITY"]) * Convert.ToDecimal(detailsRow["AMOUNT"]);
                 detailsRow["TOTAL"] = total;
             }
             int count = 0;

@@ -631,7 +631,7 @@ namespace QUAVORIX.Admin
                 // This issues one query per currency. A currency with at least one denomination
                 // row is marked as having details, and one with no rows is marked as not having
                 // them.
-                DbDataTable dtDetails = SelectTable(string.Format("select * from currency_denominations where currency_id={0}", SqlHelper.TO_NUMBER((decimal)SafeConvert.ToInt32(dr["ID"]))));
+                DbDataTable dtDetails = SelectTable(string.Format("select * from currency_denominations where currency_id={0}", SqlHelper.TO_NUMBER(dr["ID"].ToInt32())));
                 // Dictionary.Add throws if the same currency ID is added twice, for example if
                 // this method runs a second time without clearing the dictionary first.
                 if(dtDetails != null && dtDetails.RecordCount > 0)

@@ -110,7 +110,7 @@ namespace QUAVORIX.Admin
                     int deviceType = selectedItem["device_type"].ToInt32();
                     // The saved device_type is matched by the enum's integer value. A saved type
                     // with no matching item is ignored.
-                    DeviceTypeItem item = allItems.FirstOrDefault(i => ((DevExpress.XtraEditors.Controls.ImageComboBoxItem)i.Item).Value.ToInt32() == deviceType);
+                    DeviceTypeItem item = allItems.FirstOrDefault(i => i.Item.Value.ToInt32() == deviceType);
                     if (item != null)
                     {
                         item.OrderNum = selectedItem["order_num"].ToInt32();
@@ -138,7 +138,7 @@ namespace QUAVORIX.Admin
         /// A transparent background is reported as null. Otherwise the alpha byte is masked off and
         /// only RGB is kept, e.g. 0xFF336699 gives 0x336699.
         /// </summary>
-        public int? DeviceAreaBackgroundColor => devAreaPreview.PosDeviceAreaBackground == Color.Transparent ? (int?)null : devAreaPreview.PosDeviceAreaBackground.ToArgb() & 0xffffff;
+        public int? DeviceAreaBackgroundColor => devAreaPreview.PosDeviceAreaBackground == Color.Transparent ? null : devAreaPreview.PosDeviceAreaBackground.ToArgb() & 0xffffff;
         public int? DeviceAreaForegroundColor => devAreaPreview.PosDeviceAreaForeground.ToArgb() & 0xffffff;
         public int DeviceAreaImageSize => devAreaPreview.PosDeviceImageSize;
         public int DeviceAreaOkColor => devAreaPreview.PosDeviceOkColor.ToArgb() & 0xffffff;

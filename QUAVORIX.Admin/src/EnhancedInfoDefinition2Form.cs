@@ -125,7 +125,7 @@ namespace QUAVORIX.Admin
         {
             cbFunction.EditValue = SafeConvert.ToInt32(record["function_num"]);
             FillParameters();
-            cbParameter.EditValue = record["data_id"] == DBNull.Value ? (object)DBNull.Value : SafeConvert.ToInt32(record["data_id"]);
+            cbParameter.EditValue = record["data_id"] == DBNull.Value ? DBNull.Value : SafeConvert.ToInt32(record["data_id"]);
             meText.Text = SafeConvert.ToString(record["text"]);
             cbBorderStyle.EditValue = SafeConvert.ToInt32(record["border_style"]);
             cbTitlePosition.EditValue = SafeConvert.ToInt32(record["title_position"]);
@@ -137,7 +137,7 @@ namespace QUAVORIX.Admin
             cpeBodyBack.Color = ColorOf(record["bg_color"], Color.White);
             cpeBorder.Color = ColorOf(record["border_color"], Color.Black);
             SetFont(edBodyFont, edBodyFontSize, chkBodyBold, chkBodyItalic, record["font_name"], record["font_size"], record["font_attributes"]);
-            cbBitmap.EditValue = record["bitmap_id"] == DBNull.Value ? (object)DBNull.Value : SafeConvert.ToInt32(record["bitmap_id"]);
+            cbBitmap.EditValue = record["bitmap_id"] == DBNull.Value ? DBNull.Value : SafeConvert.ToInt32(record["bitmap_id"]);
             cbImagePosition.EditValue = SafeConvert.ToInt32(record["bitmap_position"]);
             chkApplySkin.Visible = skinRecord != null;
             chkApplySkin.Checked = record.FieldPresent("apply_skin") && SafeConvert.ToBoolean(record["apply_skin"]);

@@ -349,7 +349,7 @@ namespace QUAVORIX.Admin
                 {
                     // Cancelling here saves nothing to the record and restores nothing on the
                     // control.
-                    if (frm.GetPrintButtonsProperties(((Control)printContainer).Location, printContainer) == DialogResult.OK)
+                    if (frm.GetPrintButtonsProperties(printContainer.Location, printContainer) == DialogResult.OK)
                     {
                         // Black foreground and lime background are the defaults and are stored as
                         // null. Any other colour is stored as RGB without alpha.
@@ -763,10 +763,10 @@ namespace QUAVORIX.Admin
                 return;
             }
             var currentLayerRecord = GetLayerRecord();
-            currentLayerRecord["print_buttons_x"] = ((Control)printContainer).Location.X;
-            currentLayerRecord["print_buttons_y"] = ((Control)printContainer).Location.Y;
-            currentLayerRecord["print_buttons_width"] = ((Control)printContainer).Size.Width;
-            currentLayerRecord["print_buttons_height"] = ((Control)printContainer).Size.Height;
+            currentLayerRecord["print_buttons_x"] = printContainer.Location.X;
+            currentLayerRecord["print_buttons_y"] = printContainer.Location.Y;
+            currentLayerRecord["print_buttons_width"] = printContainer.Size.Width;
+            currentLayerRecord["print_buttons_height"] = printContainer.Size.Height;
             biAddPrintButtons.Enabled = false;
         }
         /// <summary>

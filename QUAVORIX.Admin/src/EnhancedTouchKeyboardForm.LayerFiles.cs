@@ -657,9 +657,9 @@ namespace QUAVORIX.Admin
                 Color color2 = ColorsHelper.GetSavedOrDefault(record["background_color_2"], Color.Transparent);
                 if (dlg.GetBackgroundColors(position, color, color2) == DialogResult.OK)
                 {
-                    record["background_color_1"] = (currentBackgroundColor1 != Color.Transparent) ? ((object)(currentBackgroundColor1.ToArgb() & 0xFFFFFF)) : DBNull.Value;
-                    record["background_color_2"] = (currentBackgroundColor2 != Color.Transparent) ? ((object)(currentBackgroundColor2.ToArgb() & 0xFFFFFF)) : DBNull.Value;
-                    pnlButtons.BackgroundImage = (Image)GenerateBackgroundImage(currentSourceImage, currentImagePosition, pnlButtons.Size, currentBackgroundColor1, currentBackgroundColor2, false);
+                    record["background_color_1"] = (currentBackgroundColor1 != Color.Transparent) ? currentBackgroundColor1.ToArgb() & 0xFFFFFF : DBNull.Value;
+                    record["background_color_2"] = (currentBackgroundColor2 != Color.Transparent) ? currentBackgroundColor2.ToArgb() & 0xFFFFFF : DBNull.Value;
+                    pnlButtons.BackgroundImage = GenerateBackgroundImage(currentSourceImage, currentImagePosition, pnlButtons.Size, currentBackgroundColor1, currentBackgroundColor2, false);
                 }
                 else
                 {

@@ -113,7 +113,7 @@ namespace QUAVORIX.Admin
             for (int i = 0; Char.IsLetter(reference, i); i++)
             {
                 // 64 is one less than 'A', so 'A' maps to 1 and 'Z' to 26.
-                index = index * 26 + ((int)reference[i]) - 64;
+                index = index * 26 + reference[i] - 64;
             }
             return index -= 1;
         }

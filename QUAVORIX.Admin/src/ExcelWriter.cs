@@ -761,7 +761,7 @@ namespace QUAVORIX.Admin {
         static Row BuildHeaderRow(DbDataTable table, System.Collections.Specialized.StringCollection headers) {
             // Supplied headers replace the field names outright; their count is not matched to the
             // number of fields.
-            OpenXmlElement[] cells = GetHeaderCells(headers != null ? (IEnumerable<string>)headers.Cast<string>() : table.GetFieldNameColumns()).ToArray();
+            OpenXmlElement[] cells = GetHeaderCells(headers != null ? headers.Cast<string>() : table.GetFieldNameColumns()).ToArray();
             return new Row(cells);
         }
         static List<Cell> GetHeaderCells(IEnumerable<string> headers) {

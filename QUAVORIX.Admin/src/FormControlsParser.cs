@@ -133,10 +133,10 @@ namespace QUAVORIX.Admin
                 {
                     ctrlLabel = string.Format("{0}{1} - {2}", (string.IsNullOrEmpty(tabLabel) ? "" : tabLabel + " - "), ctrl.Text.T(), ctrl.Name);
                 } else if (dbCtrl.LabelControl != null) {
-                    QUAVORIXLabelControl label = form.GetControlByName(((Control)dbCtrl.LabelControl).Name) as QUAVORIXLabelControl;
+                    QUAVORIXLabelControl label = form.GetControlByName(dbCtrl.LabelControl.Name) as QUAVORIXLabelControl;
                     if(label != null)
                     {
-                        ctrlLabel = string.Format("{0}{1} - {2}", (string.IsNullOrEmpty(tabLabel) ? "" : tabLabel + " - "), ((Control)label).Text.T(), ctrl.Name);
+                        ctrlLabel = string.Format("{0}{1} - {2}", (string.IsNullOrEmpty(tabLabel) ? "" : tabLabel + " - "), label.Text.T(), ctrl.Name);
                     }
                 } else if(dbCtrl.Label != null) {
                     System.Windows.Forms.Label label = form.GetControlByName((dbCtrl.Label).Name) as System.Windows.Forms.Label;

@@ -138,10 +138,10 @@ namespace QUAVORIX.Admin
       this.lblParentTransDate.TabIndex = 0;
       this.lblParentTransDate.Text = "Trans. date";
       this.lblParentTransDate.TextAlign = ContentAlignment.MiddleLeft;
-      this.edParentTransDate.DbController = (DbController) null;
+      this.edParentTransDate.DbController = null;
       this.edParentTransDate.DbFieldName = "PARENT_TRANS_DATE";
       this.edParentTransDate.DbValue = componentResourceManager.GetObject("edParentTransDate.DbValue");
-      this.edParentTransDate.EditValue = (object) null;
+      this.edParentTransDate.EditValue = null;
       this.edParentTransDate.LabelControl = this.lblParentTransDate;
       this.edParentTransDate.Location = new Point(109, 30);
       this.edParentTransDate.Name = "edParentTransDate";
@@ -160,25 +160,25 @@ namespace QUAVORIX.Admin
       this.edParentTransDate.Properties.Mask.BeepOnError = true;
       this.edParentTransDate.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
       this.edParentTransDate.Properties.MinValue = new DateTime(1753, 1, 1, 0, 0, 0, 0);
-      this.edParentTransDate.Properties.NullDate = (object) "";
+      this.edParentTransDate.Properties.NullDate = "";
       this.edParentTransDate.Size = new Size(186, 20);
       this.edParentTransDate.TabIndex = 1;
-      this.pnlTransVoid.Controls.Add((Control) this.grdStornoChildren);
-      this.pnlTransVoid.Controls.Add((Control) this.pbChildHint);
-      this.pnlTransVoid.Controls.Add((Control) this.lblChildStornoInfo);
+      this.pnlTransVoid.Controls.Add(grdStornoChildren);
+      this.pnlTransVoid.Controls.Add(pbChildHint);
+      this.pnlTransVoid.Controls.Add(lblChildStornoInfo);
       this.pnlTransVoid.Location = new Point(10, 120);
       this.pnlTransVoid.Name = "pnlTransVoid";
       this.pnlTransVoid.Size = new Size(676, 209);
       this.pnlTransVoid.TabIndex = 2;
       this.pnlTransVoid.Text = "Reversal transaction/s";
       this.grdStornoChildren.Location = new Point(5, 20);
-      this.grdStornoChildren.MainView = (BaseView) this.vwStornoChildren;
+      this.grdStornoChildren.MainView = vwStornoChildren;
       this.grdStornoChildren.Name = "grdStornoChildren";
       this.grdStornoChildren.Size = new Size(666, 139);
       this.grdStornoChildren.TabIndex = 0;
       this.grdStornoChildren.ViewCollection.AddRange(new BaseView[1]
       {
-        (BaseView) this.vwStornoChildren
+         vwStornoChildren
       });
       this.vwStornoChildren.GridControl = this.grdStornoChildren;
       this.vwStornoChildren.Name = "vwStornoChildren";
@@ -243,9 +243,9 @@ namespace QUAVORIX.Admin
       this.treeTransactionElements.OptionsView.ShowIndicator = false;
       this.treeTransactionElements.OptionsView.ShowVertLines = false;
       this.treeTransactionElements.OptionsView.TreeLineStyle = LineStyle.None;
-      this.treeTransactionElements.SelectImageList = (object) this.imcTreeList;
+      this.treeTransactionElements.SelectImageList = imcTreeList;
       this.treeTransactionElements.Size = new Size(263, 436);
-      this.treeTransactionElements.StateImageList = (object) this.imcTreeList;
+      this.treeTransactionElements.StateImageList = imcTreeList;
       this.treeTransactionElements.TabIndex = 0;
       this.treeTransactionElements.AfterFocusNode += new NodeEventHandler(this.treeList1_AfterFocusNode);
       this.imcTreeList.ImageStream = (DevExpress.Utils.ImageCollectionStreamer) componentResourceManager.GetObject("imcTreeList.ImageStream");
@@ -261,9 +261,9 @@ namespace QUAVORIX.Admin
       this.splitContainerControl1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
       this.splitContainerControl1.Location = new Point(2, 2);
       this.splitContainerControl1.Name = "splitContainerControl1";
-      this.splitContainerControl1.Panel1.Controls.Add((Control) this.treeTransactionElements);
+      this.splitContainerControl1.Panel1.Controls.Add(treeTransactionElements);
       this.splitContainerControl1.Panel1.Text = "Panel1";
-      this.splitContainerControl1.Panel2.Controls.Add((Control) this.tabControl);
+      this.splitContainerControl1.Panel2.Controls.Add(tabControl);
       this.splitContainerControl1.Panel2.Text = "Panel2";
       this.splitContainerControl1.Size = new Size(1057, 436);
       this.splitContainerControl1.SplitterPosition = 263;
@@ -276,8 +276,8 @@ namespace QUAVORIX.Admin
       this.imlPrintAvailable.Images.SetKeyName(1, "Printer32x32_delete.png");
       this.imlPrintAvailable.Images.SetKeyName(2, "Printer32x32_gearwheel.png");
       this.imlPrintAvailable.Images.SetKeyName(3, "Printer32x32_gearwheel2.png");
-      this.dbDataRecordBindingSource.DataSource = (object) typeof (DbDataRecord);
-      this.dbDataTableBindingSource.DataSource = (object) typeof (DbDataTable);
+      this.dbDataRecordBindingSource.DataSource = typeof(DbDataRecord);
+      this.dbDataTableBindingSource.DataSource = typeof(DbDataTable);
       this.statusBar.Dock = DockStyle.Top;
       this.statusBar.Location = new Point(0, 140);
       this.statusBar.Name = "statusBar";
@@ -286,7 +286,7 @@ namespace QUAVORIX.Admin
       this.statusBar.TabIndex = 1;
       this.AutoScaleDimensions = new SizeF(96f, 96f);
       this.ClientSize = new Size(1064, 601);
-      this.Controls.Add((Control) this.statusBar);
+      this.Controls.Add(statusBar);
       this.EnableToolbarInsert = false;
       this.EnableToolbarUpdate = false;
       this.HorizontalSearchGrid = true;
@@ -304,8 +304,8 @@ namespace QUAVORIX.Admin
       this.CustomizeSearchGridRowCellStyle += new FormBase.CustomizeSearchGridRowCellStyleEvent(this.TransactionsForm_CustomizeSearchGridRowCellStyle);
       this.BeforeLeaveRow += new FormBase.BeforeLeaveRowEvent(this.TransactionsForm_BeforeLeaveRow);
       this.Load += new EventHandler(this.TransactionsForm_Load);
-      this.Controls.SetChildIndex((Control) this.statusBar, 0);
-      this.Controls.SetChildIndex((Control) this.pnlControls, 0);
+      this.Controls.SetChildIndex(statusBar, 0);
+      this.Controls.SetChildIndex(pnlControls, 0);
       ((ISupportInitialize) this.pnlControls).EndInit();
       this.pnlControls.ResumeLayout(false);
       ((ISupportInitialize) this.tabControl).EndInit();

@@ -281,7 +281,7 @@ namespace QUAVORIX.Admin
 				if(tabIdx == 3 || tabIdx == 4) {
 					pbox.Image = new Bitmap(pbox.Width, pbox.Height);
 					TextureBrush br = new TextureBrush(b, WrapMode.Tile);
-					Graphics.FromImage((Image)(pbox.Image)).FillRectangle(br, 0, 0, pbox.Image.Width, pbox.Image.Height);
+					Graphics.FromImage(pbox.Image).FillRectangle(br, 0, 0, pbox.Image.Width, pbox.Image.Height);
 					if(tabIdx == 3)
 						pbox.IsWallPattern = true;
 					else pbox.IsFloorPattern = true;
@@ -309,7 +309,7 @@ namespace QUAVORIX.Admin
 		/// on the item of the hall still loaded.
 		/// </summary>
 		private void cbCurrentHall_SelectedIndexChanged(object sender, EventArgs e) {
-			DevExpress.XtraEditors.Controls.ImageComboBoxItem currHall = cbCurrentHall.SelectedItem as DevExpress.XtraEditors.Controls.ImageComboBoxItem;
+			DevExpress.XtraEditors.Controls.ImageComboBoxItem currHall = cbCurrentHall.SelectedItem;
 			if(currHall != null && currHall.Value != null && hallsTable != null) {
 				int hallID = (int)currHall.Value;
 				DbDataRecord hallRecord = hallsTable.GetRecordByID(hallID);
@@ -594,7 +594,7 @@ namespace QUAVORIX.Admin
 
 			Image finalImage = new Bitmap(newRectangle.Width, newRectangle.Height);
 			TextureBrush br = new TextureBrush(drawingWallPattern.Picture, WrapMode.Tile);
-			Graphics.FromImage((Image)(finalImage)).FillRectangle(br, 0, 0, newRectangle.Width, newRectangle.Height);
+			Graphics.FromImage(finalImage).FillRectangle(br, 0, 0, newRectangle.Width, newRectangle.Height);
 			ImageObj resultingImage = new ImageObj(this, finalImage, newRectangle, true);
 			resultingImage.ImageID = drawingWallPattern.ImageID;
 			images.Add(resultingImage);
@@ -632,7 +632,7 @@ namespace QUAVORIX.Admin
 				if(!obj.SkipDraw) {
 					Rectangle rectImage = obj.Bounds;
 					if(drawBounds.IntersectsWith(rectImage)) {
-						g.DrawImage((Image)(obj.Image), rectImage, 0, 0, rectImage.Width, rectImage.Height, GraphicsUnit.Pixel);
+						g.DrawImage(obj.Image, rectImage, 0, 0, rectImage.Width, rectImage.Height, GraphicsUnit.Pixel);
 						if(obj.IsMouseDown)
 							g.FillRectangle(new SolidBrush(Color.FromArgb(100, Color.Azure)), rectImage);
 					}
@@ -822,7 +822,7 @@ namespace QUAVORIX.Admin
 		/// Setting BackgroundImage to null anywhere forces a full redraw.
 		/// </summary>
 		private void pnlHallDesign_Paint(object sender, PaintEventArgs e) {
-			Panel sourcePanel = (Panel)pnlHallDesign;
+			Panel sourcePanel = pnlHallDesign;
 			if(sourcePanel.BackgroundImage == null) {
 				// The container background holds the floor. It is rebuilt only when it was
 				// cleared, and the design panel turns transparent so the floor shows through.
@@ -1486,7 +1486,7 @@ namespace QUAVORIX.Admin
 				Rectangle rectImage = obj.Bounds;
 				if(!rectAll.IntersectsWith(rectImage))
 					return;
-				g.DrawImage((Image)(obj.Image), rectImage, 0, 0, rectImage.Width, rectImage.Height, GraphicsUnit.Pixel);
+				g.DrawImage(obj.Image, rectImage, 0, 0, rectImage.Width, rectImage.Height, GraphicsUnit.Pixel);
 				if(obj.IsMouseDown)
 					g.FillRectangle(new SolidBrush(Color.FromArgb(100, Color.Azure)), rectImage);
 			}
@@ -2211,9 +2211,9 @@ namespace QUAVORIX.Admin
 					// and never above 1. For example, a 704x513 panel and a 1000x600 hall give
 					// 513/610 = 0.84 by height. The width ratio 704/1000 = 0.70 is smaller, so the
 					// result is 704/1010 = 0.697.
-					zoom = (double)pnlSource.Height / (double)(hall_rect.Height + 10);
-					if((double)pnlSource.Width / (double)hall_rect.Width < zoom)
-						zoom = (double)pnlSource.Width / (double)(hall_rect.Width + 10);
+					zoom = pnlSource.Height / (double)(hall_rect.Height + 10);
+					if(pnlSource.Width / (double)hall_rect.Width < zoom)
+						zoom = pnlSource.Width / (double)(hall_rect.Width + 10);
 					if(zoom > 1)
 						zoom = 1;
 				}
@@ -2238,7 +2238,7 @@ namespace QUAVORIX.Admin
 						scaledG.DrawImage(five, 0, 0);
 					}
 					DrawBackground(scaledG, hall_rect, false, showGroups);
-					pnlSource.BackgroundImage = new Bitmap((Image)scaledImage, pnlSource.Size);
+					pnlSource.BackgroundImage = new Bitmap(scaledImage, pnlSource.Size);
 					pnlSource.Invalidate();
 				}
 				else {
@@ -2573,7 +2573,7 @@ namespace QUAVORIX.Admin
 			this.cbCurrentHall.Location = new System.Drawing.Point(173, 7);
 			this.cbCurrentHall.Margin = new System.Windows.Forms.Padding(2);
 			this.cbCurrentHall.Name = "cbCurrentHall";
-			this.cbCurrentHall.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.cbCurrentHall.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.cbCurrentHall.Properties.Appearance.Options.UseFont = true;
 			this.cbCurrentHall.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
 				new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
@@ -2585,7 +2585,7 @@ namespace QUAVORIX.Admin
 			// 
 			// lblCurrentHall
 			// 
-			this.lblCurrentHall.Appearance.Font = new System.Drawing.Font("Tahoma", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblCurrentHall.Appearance.Font = new System.Drawing.Font("Tahoma", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblCurrentHall.Appearance.Options.UseFont = true;
 			this.lblCurrentHall.Appearance.Options.UseTextOptions = true;
 			this.lblCurrentHall.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
@@ -2603,7 +2603,7 @@ namespace QUAVORIX.Admin
 			// 
 			// tcComponents
 			// 
-			this.tcComponents.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left)));
+			this.tcComponents.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left);
 			this.tcComponents.Appearance = System.Windows.Forms.TabAppearance.FlatButtons;
 			this.tcComponents.Controls.Add(this.tabSimpleTables);
 			this.tcComponents.Controls.Add(this.tabComplexTables);
@@ -2865,7 +2865,7 @@ namespace QUAVORIX.Admin
 			// pnlHallDesign
 			// 
 			this.pnlHallDesign.AllowDrop = true;
-			this.pnlHallDesign.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.pnlHallDesign.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.pnlHallDesign.BackColor = System.Drawing.SystemColors.Control;
 			this.pnlHallDesign.ContextMenu = this.mnuPopup;
 			this.pnlHallDesign.Controls.Add(this.vScrollBar);
@@ -2890,7 +2890,7 @@ namespace QUAVORIX.Admin
 			// 
 			// vScrollBar
 			// 
-			this.vScrollBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Right)));
+			this.vScrollBar.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Right);
 			this.vScrollBar.LargeChange = 100;
 			this.vScrollBar.Location = new System.Drawing.Point(794, 0);
 			this.vScrollBar.Maximum = 1000;
@@ -2902,7 +2902,7 @@ namespace QUAVORIX.Admin
 			// 
 			// hScrollBar
 			// 
-			this.hScrollBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.hScrollBar.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.hScrollBar.LargeChange = 100;
 			this.hScrollBar.Location = new System.Drawing.Point(0, 466);
 			this.hScrollBar.Maximum = 1000;
@@ -2914,7 +2914,7 @@ namespace QUAVORIX.Admin
 			// 
 			// pnlHallDesignContainer
 			// 
-			this.pnlHallDesignContainer.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.pnlHallDesignContainer.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.pnlHallDesignContainer.BackColor = System.Drawing.SystemColors.Control;
 			this.pnlHallDesignContainer.Controls.Add(this.pnlHallDesign);
 			this.pnlHallDesignContainer.Location = new System.Drawing.Point(174, 74);
@@ -2925,7 +2925,7 @@ namespace QUAVORIX.Admin
 			// 
 			// btnPreview800
 			// 
-			this.btnPreview800.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.btnPreview800.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.btnPreview800.Location = new System.Drawing.Point(0, 527);
 			this.btnPreview800.Margin = new System.Windows.Forms.Padding(2);
 			this.btnPreview800.Name = "btnPreview800";
@@ -2936,7 +2936,7 @@ namespace QUAVORIX.Admin
 			// 
 			// btnPreview1024
 			// 
-			this.btnPreview1024.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.btnPreview1024.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.btnPreview1024.Location = new System.Drawing.Point(86, 527);
 			this.btnPreview1024.Margin = new System.Windows.Forms.Padding(2);
 			this.btnPreview1024.Name = "btnPreview1024";

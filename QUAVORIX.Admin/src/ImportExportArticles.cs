@@ -33,7 +33,7 @@ namespace QUAVORIX.Admin
             foreach (DbDataRecord r in Globals.SelectTable("SELECT * FROM articles_impexp_map_fields WHERE articles_mapping_id = " + configurationId))
                 fields.Add(new MapField
                 {
-                    Column = r["src_column"] == DBNull.Value ? (int?)null : SafeConvert.ToInt32(r["src_column"]),
+                    Column = r["src_column"] == DBNull.Value ? null : SafeConvert.ToInt32(r["src_column"]),
                     Table = SafeConvert.ToString(r["dest_table_name"]).ToLower(),
                     Field = SafeConvert.ToString(r["dest_field_name"]).ToLower(),
                     ReferenceTable = SafeConvert.ToString(r["reference_table"]).ToLower(),

@@ -324,25 +324,25 @@ namespace QUAVORIX.Admin
 
 		private void meJournalLog_Properties_BeforeShowMenu(object sender, BeforeShowMenuEventArgs e)
 		{
-			((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Clear();
-			((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(Trl.T("Search... (CTRL-F)"),
+            e.Menu.Items.Clear();
+            e.Menu.Items.Add(new DXMenuItem(Trl.T("Search... (CTRL-F)"),
 				new System.EventHandler(SearchText)));
-			((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Add(new DXMenuItem(Trl.T("Search again (F3)"),
+            e.Menu.Items.Add(new DXMenuItem(Trl.T("Search again (F3)"),
 				new System.EventHandler(SearchAgain)));
 			DXMenuItem itemCopyToClipboard = new DXMenuItem(Trl.T("Copy to clipboard"),
 				new System.EventHandler(CopyToClipboard));
 			// Items that need a selection or text are disabled rather than hidden, so the menu
 			// layout stays the same.
 			itemCopyToClipboard.Enabled = meJournalLog.SelectionLength > 0;
-			((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Add(itemCopyToClipboard);
+            e.Menu.Items.Add(itemCopyToClipboard);
 			DXMenuItem itemPrintDocument = new DXMenuItem(Trl.T("Print document"),
 				new System.EventHandler(PrintDocument));
 			itemPrintDocument.Enabled = meJournalLog.Text.Length > 0;
-			((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Add(itemPrintDocument);
+            e.Menu.Items.Add(itemPrintDocument);
 			DXMenuItem itemPrintSelection = new DXMenuItem(Trl.T("Print selection"),
 				new System.EventHandler(PrintSelection));
 			itemPrintSelection.Enabled = meJournalLog.SelectionLength > 0;
-			((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Add(itemPrintSelection);
+            e.Menu.Items.Add(itemPrintSelection);
 		}
 
 		#region Windows Form Designer generated code

@@ -276,7 +276,7 @@ namespace QUAVORIX.Admin
         public string GetButtonText() => meKeyText.Text;
         public int GetFunction() => SafeConvert.ToInt32(cbCurrentFunction.EditValue);
         public object GetParameter2() => cbParameter2.Enabled ? cbParameter2.DbValue ?? DBNull.Value : DBNull.Value;
-        public object GetAccessLevel() => string.IsNullOrWhiteSpace(edAccessLevel.Text) ? DBNull.Value : (object)SafeConvert.ToInt32(edAccessLevel.Text);
+        public object GetAccessLevel() => string.IsNullOrWhiteSpace(edAccessLevel.Text) ? DBNull.Value : edAccessLevel.Text.ToInt32();
         public int GetForeColor() => cpeForeground.Color.ToArgb() & 0xFFFFFF;
         public int GetBackColor() => cpeBackground.Color.ToArgb() & 0xFFFFFF;
         public int GetBorderColor() => cpeBorder.Color.ToArgb() & 0xFFFFFF;
@@ -457,7 +457,7 @@ namespace QUAVORIX.Admin
         private void SetParameter(object value)
         {
             if (cbCurrentParameter.Enabled)
-                cbCurrentParameter.EditValue = value == DBNull.Value ? null : (object)SafeConvert.ToInt32(value);
+                cbCurrentParameter.EditValue = value == DBNull.Value ? null : value.ToInt32();
             else
             {
                 IDbControl combo = searchCombos.Find(c => c.Control.Enabled);

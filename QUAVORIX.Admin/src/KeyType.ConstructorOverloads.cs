@@ -14,7 +14,7 @@ namespace QUAVORIX.Admin
         /// A key without category whose code is chosen from the rows of comboFillSql.
         /// </summary>
         public KeyType(int functionNum, string functionDescription, string comboFillSql, string nullDescription)
-            : this("", functionNum, functionDescription, comboFillSql, nullDescription, (CodeDescriptionList)null)
+            : this("", functionNum, functionDescription, comboFillSql, nullDescription, null)
         {
         }
 
@@ -22,7 +22,7 @@ namespace QUAVORIX.Admin
         /// A key of the given category, optionally with its code chosen from the rows of comboFillSql.
         /// </summary>
         public KeyType(string functionCategory, int functionNum, string functionDescription, string comboFillSql = null, string nullDescription = null)
-            : this(functionCategory, functionNum, functionDescription, comboFillSql, nullDescription, (CodeDescriptionList)null)
+            : this(functionCategory, functionNum, functionDescription, comboFillSql, nullDescription, null)
         {
         }
     }

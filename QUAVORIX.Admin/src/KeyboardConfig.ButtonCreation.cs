@@ -693,7 +693,7 @@ namespace QUAVORIX.Admin
             graphicRecord["fill_color"] = (Color.Yellow.ToArgb() & 0x00FFFFFF);
             graphicRecord["radius"] = 10;
             // arrow_shape is given the value of bitEnhancedTouch cast to int.
-            graphicRecord["arrow_shape"] = (int)bitEnhancedTouch;
+            graphicRecord["arrow_shape"] = bitEnhancedTouch;
             graphicRecord["line_direction"] = 0;
             graphicRecord["border_width"] = 1;
             graphicRecord["location_x"] = 0;

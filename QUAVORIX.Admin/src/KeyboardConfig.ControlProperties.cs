@@ -523,7 +523,7 @@ namespace QUAVORIX.Admin
 			// truncates.
 			int pageMargin = pageBounds.Width / 30;
 			Font font = new Font("Arial", 12f);
-			e.Graphics.DrawString(this.keyboardDescription, font, Brushes.Black, (float)pageMargin, pageMargin / 2f);
+			e.Graphics.DrawString(this.keyboardDescription, font, Brushes.Black, pageMargin, pageMargin / 2f);
 			// Half the title's text height is used as an extra gap between the title and the
 			// image.
 			int titleGap = Convert.ToInt32(e.Graphics.MeasureString(this.keyboardDescription, font).Height * 0.5f);

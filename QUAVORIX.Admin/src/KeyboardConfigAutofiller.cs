@@ -191,7 +191,7 @@ namespace QUAVORIX.Admin
           // Splits the running index into row and column, filling row by row. With 7 columns,
           // index 9 gives row 1 and column 2, so the key sits at (160, 70). The decimal cast and
           // Truncate give the same result as integer division for these non-negative values.
-          int divRow = (int)Math.Truncate((decimal)keyIdx / (decimal)numCols);
+          int divRow = (int)Math.Truncate(keyIdx / (decimal)numCols);
           int divCol = keyIdx - divRow * numCols;
           int keyX = 80 * divCol;
           int keyY = 70 * divRow;
@@ -547,7 +547,7 @@ namespace QUAVORIX.Admin
           keysPerRow = 8;
         }
         for (int keyIdx = 0; keyIdx < numKeys; keyIdx++) {
-          int divRow = (int)Math.Truncate((decimal)keyIdx / (decimal)keysPerRow);
+          int divRow = (int)Math.Truncate(keyIdx / (decimal)keysPerRow);
           int divCol = keyIdx - divRow * keysPerRow;
           int keyX = 90 * divCol;
           int keyY = 360 + 80 * divRow;

@@ -547,7 +547,7 @@ namespace QUAVORIX.Admin
                 {
                     // Each designer entry is matched to its stored row by device type, taken from
                     // the combo item's value.
-                    DbDataRecord currRec = devicesTable.GetRecords().FirstOrDefault(i => SafeConvert.ToInt32(i["device_type"]) == SafeConvert.ToInt32(((DevExpress.XtraEditors.Controls.ComboBoxItem)item.Item).Value));
+                    DbDataRecord currRec = devicesTable.GetRecords().FirstOrDefault(i => SafeConvert.ToInt32(i["device_type"]) == SafeConvert.ToInt32(item.Item.Value));
                     if (item.Selected)
                     {
                         if (currRec == null)
@@ -559,7 +559,7 @@ namespace QUAVORIX.Admin
                             currRec[devicesTable.ForeignKeyField] = record.ID;
                             devicesTable.AddRecord(currRec);
                         }
-                        currRec["device_type"] = SafeConvert.ToInt32(((DevExpress.XtraEditors.Controls.ComboBoxItem)item.Item).Value);
+                        currRec["device_type"] = SafeConvert.ToInt32(item.Item.Value);
                         currRec["order_num"] = item.OrderNum;
                         currRec["show_text"] = item.ShowText;
                         if (item.DeviceText == null)

@@ -152,13 +152,13 @@ public class KeyboardLayoutsForm : FormBase
 					if (newRow == null)
 					{
 						vwKeys.AddNewRow();
-						((BaseView)vwKeys).UpdateCurrentRow();
+                        vwKeys.UpdateCurrentRow();
 						newRow = vwKeys.GetDataRow(vwKeys.FocusedRowHandle);
 						keyRowHandle = vwKeys.FocusedRowHandle;
 					}
 					newRow["ID"] = DBNull.Value;
 					// -1 stands for the layout ID while no layout record is selected.
-					newRow["KEYBOARD_LAYOUT_ID"] = ((dbController.SelectedRecords.RecordCount > 0) ? dbController.SelectedRecords["ID"] : ((object)(-1)));
+					newRow["KEYBOARD_LAYOUT_ID"] = ((dbController.SelectedRecords.RecordCount > 0) ? dbController.SelectedRecords["ID"] : -1);
 					newRow["LAYER"] = layerNumber;
 					newRow["POSITION"] = position;
 					newRow["VALUE"] = keyValue;
@@ -171,7 +171,7 @@ public class KeyboardLayoutsForm : FormBase
 					continue;
 				}
 				char[] variants = diacriticsMap[keyValue[0]].ToCharArray();
-				((BaseView)vwKeys).SetMasterRowExpandedEx(keyRowHandle, 0, expanded: true);
+                vwKeys.SetMasterRowExpandedEx(keyRowHandle, 0, expanded: true);
 				GridView detailView = vwKeys.GetDetailView(keyRowHandle, 0) as GridView;
 				foreach (char c in variants)
 				{
@@ -185,7 +185,7 @@ public class KeyboardLayoutsForm : FormBase
 						if (diacriticRow == null)
 						{
 							detailView.AddNewRow();
-							((BaseView)detailView).UpdateCurrentRow();
+                            detailView.UpdateCurrentRow();
 							diacriticRow = detailView.GetDataRow(detailView.FocusedRowHandle);
 						}
 						// diacriticPosition is a form-wide counter that is never reset, so variant
@@ -306,11 +306,11 @@ public class KeyboardLayoutsForm : FormBase
 		{
 			DataRow dataRow = vwKeys.GetDataRow(e.RowHandle);
 			dataRow["ID"] = DBNull.Value;
-			dataRow["KEYBOARD_LAYOUT_ID"] = ((dbController.SelectedRecords.RecordCount > 0) ? dbController.SelectedRecords["ID"] : ((object)(-1)));
+			dataRow["KEYBOARD_LAYOUT_ID"] = ((dbController.SelectedRecords.RecordCount > 0) ? dbController.SelectedRecords["ID"] : -1);
 			SetKeyRowData(e.RowHandle);
 			// Ends the edit on both the DataRow and its view so the values written here are
 			// committed before the grid moves on.
-			if (((BaseView)vwKeys).GetRow(e.RowHandle) is DataRowView dataRowView)
+			if (vwKeys.GetRow(e.RowHandle) is DataRowView dataRowView)
 			{
 				dataRowView.Row.EndEdit();
 				dataRowView.EndEdit();
@@ -351,20 +351,20 @@ public class KeyboardLayoutsForm : FormBase
 		// clicks on layers 2 and 3 are ignored.
 		if (eventArgs.LayerNumber <= 1 || eventArgs.KeyColumnNumber < 9)
 		{
-			((BaseView)vwKeys).CloseEditor();
-			((BaseView)vwKeys).UpdateCurrentRow();
+            vwKeys.CloseEditor();
+            vwKeys.UpdateCurrentRow();
 			keyClickArgs = eventArgs;
-			for (int i = 0; i < ((BaseView)vwKeys).RowCount; i++)
+			for (int i = 0; i < vwKeys.RowCount; i++)
 			{
 				DataRow dataRow = vwKeys.GetDataRow(i);
 				if (dataRow != null && (int)dataRow["LAYER"] == eventArgs.LayerNumber && (int)dataRow["POSITION"] == eventArgs.ConvertedPosition)
 				{
 					SetKeyRowData(i);
-					((BaseView)vwKeys).FocusedRowHandle = i;
+                    vwKeys.FocusedRowHandle = i;
 					return;
 				}
 			}
-			((BaseView)vwKeys).AddNewRow();
+            vwKeys.AddNewRow();
 		}
 	}
 
@@ -385,7 +385,7 @@ public class KeyboardLayoutsForm : FormBase
 			// A blank key face " " is stored as an empty VALUE, which CleanupEmptyRecords later
 			// deletes.
 			dataRow["VALUE"] = ((keyClickArgs.Key.Text == " ") ? "" : keyClickArgs.Key.Text);
-			((BaseView)vwKeys).FocusedColumn = ((BaseView)vwKeys).Columns["VALUE"];
+            vwKeys.FocusedColumn = vwKeys.Columns["VALUE"];
 			// While the flag is set, gridViewDiacritics_RowCountChanged does not push the focused
 			// key to the preview, because expanding the master row changes the detail row count.
 			_isExpandingMasterRow = true;
@@ -397,7 +397,7 @@ public class KeyboardLayoutsForm : FormBase
 			{
 				_isExpandingMasterRow = false;
 			}
-			((BaseView)vwKeys).ShowEditor();
+            vwKeys.ShowEditor();
 			// Clearing the click here makes the InitNewRow path fill a row only once per keyboard
 			// click.
 			keyClickArgs = null;
@@ -428,19 +428,19 @@ public class KeyboardLayoutsForm : FormBase
 	{
 		if (!_isExpandingMasterRow)
 		{
-			gridViewKeys_RowUpdated(vwKeys, new RowObjectEventArgs(vwKeys.FocusedRowHandle, ((BaseView)vwKeys).GetRow(vwKeys.FocusedRowHandle)));
+			gridViewKeys_RowUpdated(vwKeys, new RowObjectEventArgs(vwKeys.FocusedRowHandle, vwKeys.GetRow(vwKeys.FocusedRowHandle)));
 		}
 	}
 
 	private void gridViewDiacritics_CellValueChanged(object sender, CellValueChangedEventArgs e)
 	{
-		gridViewDiacritics_ValidateRow(sender, new ValidateRowEventArgs(e.RowHandle, ((BaseView)(GridView)sender).GetRow(e.RowHandle)));
-		if (((BaseView)(GridView)sender).GetRow(e.RowHandle) is DataRowView dataRowView)
+		gridViewDiacritics_ValidateRow(sender, new ValidateRowEventArgs(e.RowHandle, ((GridView)sender).GetRow(e.RowHandle)));
+		if (((GridView)sender).GetRow(e.RowHandle) is DataRowView dataRowView)
 		{
 			dataRowView.Row.EndEdit();
 			dataRowView.EndEdit();
 		}
-		gridViewKeys_RowUpdated(vwKeys, new RowObjectEventArgs(vwKeys.FocusedRowHandle, ((BaseView)vwKeys).GetRow(vwKeys.FocusedRowHandle)));
+		gridViewKeys_RowUpdated(vwKeys, new RowObjectEventArgs(vwKeys.FocusedRowHandle, vwKeys.GetRow(vwKeys.FocusedRowHandle)));
 	}
 
 	protected override void Dispose(bool disposing)

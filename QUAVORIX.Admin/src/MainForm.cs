@@ -236,9 +236,9 @@ namespace QUAVORIX.Admin
 
       if (icbLanguage.SelectedItem is null)
       {
-        icbLanguage.SelectedItem = icbLanguage.Properties.Items.SingleOrDefault(k => ((ComboBoxItem)k).Value.ToString() == Trl.GetOperatorLocalLanguage()) ??
-                                   icbLanguage.Properties.Items.SingleOrDefault(k => ((ComboBoxItem)k).Value.ToString() == Trl.HashToLanguageCode(Trl.CurrentLocalLanguageID)) ??
-                                   icbLanguage.Properties.Items.SingleOrDefault(k => ((ComboBoxItem)k).Value.ToString() == "en");
+        icbLanguage.SelectedItem = icbLanguage.Properties.Items.SingleOrDefault(k => k.Value.ToString() == Trl.GetOperatorLocalLanguage()) ??
+                                   icbLanguage.Properties.Items.SingleOrDefault(k => k.Value.ToString() == Trl.HashToLanguageCode(Trl.CurrentLocalLanguageID)) ??
+                                   icbLanguage.Properties.Items.SingleOrDefault(k => k.Value.ToString() == "en");
       }
     }
 
@@ -885,7 +885,7 @@ namespace QUAVORIX.Admin
       if (!form.AutomaticColumnWidths)
         Admin.ConfigParameters.SaveWindowProperties(form.GetType(), new WindowProperties(form.ColumnWidths, form.ListSize));
       else
-        Admin.ConfigParameters.SaveWindowProperties(form.GetType(), new WindowProperties((int[])null, form.ListSize));
+        Admin.ConfigParameters.SaveWindowProperties(form.GetType(), new WindowProperties(null, form.ListSize));
     }
 
     public bool PreFilterMessage(ref Message m)
@@ -2329,7 +2329,7 @@ namespace QUAVORIX.Admin
       this.Controls.Add(this.ribbonStatusBar);
       this.Controls.Add(this.backstageViewControl);
       this.Controls.Add(this.rcMain);
-      this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.IconOptions.Icon = ((System.Drawing.Icon)(resources.GetObject("MainForm.IconOptions.Icon")));
       this.IsMdiContainer = true;
       this.MinimumSize = new System.Drawing.Size(900, 690);

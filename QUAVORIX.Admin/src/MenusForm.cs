@@ -865,7 +865,7 @@ namespace QUAVORIX.Admin
             //
             // btnCreateNewBarcode
             //
-            btnCreateNewBarcode.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
+            btnCreateNewBarcode.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             btnCreateNewBarcode.Location = new System.Drawing.Point(444, 37);
             btnCreateNewBarcode.Name = "btnCreateNewBarcode";
             btnCreateNewBarcode.Size = new System.Drawing.Size(150, 23);
@@ -1363,7 +1363,7 @@ namespace QUAVORIX.Admin
             // cbReferenceShop
             //
             cbReferenceShop.AlphanumericSort = true;
-            cbReferenceShop.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+            cbReferenceShop.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right);
             cbReferenceShop.ComboFillSql = new string[] {
             "SELECT ",
             "\tid, code , description ",
@@ -1392,7 +1392,7 @@ namespace QUAVORIX.Admin
             //
             // edPromptPrice
             //
-            edPromptPrice.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+            edPromptPrice.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right);
             edPromptPrice.DbController = dbController;
             edPromptPrice.DbFieldName = "PROMPT_PRICE";
             edPromptPrice.Location = new System.Drawing.Point(269, 60);
@@ -1408,7 +1408,7 @@ namespace QUAVORIX.Admin
             //
             // grdPrices
             //
-            grdPrices.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+            grdPrices.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right);
             grdPrices.CanMerge = true;
             grdPrices.ChildGrids = new DbGrid[0];
             grdPrices.DbColumns.AddRange(new GridColumnData[] {
@@ -1468,7 +1468,7 @@ namespace QUAVORIX.Admin
             //
             // edVat
             //
-            edVat.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+            edVat.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right);
             edVat.ComboFillSql = new string[] {
             "SELECT ",
             "v.id,",
@@ -1644,7 +1644,7 @@ namespace QUAVORIX.Admin
             //
             // lblMenuGenerationOrder
             //
-            lblMenuGenerationOrder.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
+            lblMenuGenerationOrder.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             lblMenuGenerationOrder.Appearance.BackColor = System.Drawing.Color.Transparent;
             lblMenuGenerationOrder.Appearance.Options.UseBackColor = true;
             lblMenuGenerationOrder.Appearance.Options.UseTextOptions = true;
@@ -1663,7 +1663,7 @@ namespace QUAVORIX.Admin
             //
             // edMenuGenerationOrder
             //
-            edMenuGenerationOrder.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
+            edMenuGenerationOrder.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             edMenuGenerationOrder.DbController = dbController;
             edMenuGenerationOrder.DbFieldName = "MENU_GENERATION_ORDER";
             edMenuGenerationOrder.Location = new System.Drawing.Point(486, 13);
@@ -1847,7 +1847,7 @@ namespace QUAVORIX.Admin
             //
             // grdImages
             //
-            grdImages.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+            grdImages.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right);
             grdImages.DbController = dbController;
             grdImages.DbImagesTableName = "MENU_IMAGES";
             grdImages.EmbeddedNavigator.Buttons.Append.Visible = false;

@@ -76,7 +76,7 @@ namespace QUAVORIX.Admin
         {
             // A value of 0 means no till was chosen, which happens when the till combo is disabled
             // by the shop's closing type.
-            ImageComboBoxItem selectedItem = cbTills.SelectedItem as ImageComboBoxItem;
+            ImageComboBoxItem selectedItem = cbTills.SelectedItem;
 
             if (selectedItem == null)
             {
@@ -87,7 +87,7 @@ namespace QUAVORIX.Admin
                 tillID = Convert.ToInt32(selectedItem.Value);
             }
 
-            selectedItem = cbOperators.SelectedItem as ImageComboBoxItem;
+            selectedItem = cbOperators.SelectedItem;
 
             if (selectedItem == null)
             {

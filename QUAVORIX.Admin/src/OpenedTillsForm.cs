@@ -349,7 +349,7 @@ namespace QUAVORIX.Admin
 			// 
 			// chkAutomaticRefresh
 			// 
-			this.chkAutomaticRefresh.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.chkAutomaticRefresh.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.chkAutomaticRefresh.DbController = null;
 			this.chkAutomaticRefresh.DbFieldName = null;
 			this.chkAutomaticRefresh.Location = new System.Drawing.Point(557, 574);
@@ -362,7 +362,7 @@ namespace QUAVORIX.Admin
 			// 
 			// btnForceClosing
 			// 
-			this.btnForceClosing.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.btnForceClosing.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.btnForceClosing.Enabled = false;
 			this.btnForceClosing.Location = new System.Drawing.Point(6, 571);
 			this.btnForceClosing.Margin = new System.Windows.Forms.Padding(4);

@@ -261,7 +261,7 @@ namespace QUAVORIX.Admin
         {
           var formName = SafeConvert.ToString(selectedRow["form_name"]);
           FormControlsParser.Instance.InitCombo(comboControlsName, formName, DetailType.Name);
-          e.DisplayText = ((RepositoryItemImageComboBox)comboControlsName).Items.Cast<ImageComboBoxItem>()
+          e.DisplayText = comboControlsName.Items.Cast<ImageComboBoxItem>()
             .FirstOrDefault(ici => string.Equals(SafeConvert.ToString(ici.Value), SafeConvert.ToString(e.Value), StringComparison.InvariantCultureIgnoreCase))
             ?.Description;
         }
@@ -1112,8 +1112,8 @@ namespace QUAVORIX.Admin
       this.grdFieldPermissions.CanMerge = false;
       this.grdFieldPermissions.ChildGrids = new DbGrid[0];
       this.grdFieldPermissions.DbColumns.AddRange(new GridColumnData[] {
-        new GridColumnData("FORM_NAME", "Form name", (string[])null, default(DbSearchMode), (ComboItem[])null, "", (string[])null, false, int.MaxValue, default(ColumnModes), (string[])null, System.Drawing.Color.Red, default(GridColumnFieldTypes), false, default(DbSortMode)),
-        new GridColumnData("CONTROL_NAME", "Control name", (string[])null, default(DbSearchMode), (ComboItem[])null, "", (string[])null, false, int.MaxValue, default(ColumnModes), (string[])null, System.Drawing.Color.Red, default(GridColumnFieldTypes), false, default(DbSortMode))});
+        new GridColumnData("FORM_NAME", "Form name", null, default(DbSearchMode), null, "", null, false, int.MaxValue, default(ColumnModes), null, System.Drawing.Color.Red, default(GridColumnFieldTypes), false, default(DbSortMode)),
+        new GridColumnData("CONTROL_NAME", "Control name", null, default(DbSearchMode), null, "", null, false, int.MaxValue, default(ColumnModes), null, System.Drawing.Color.Red, default(GridColumnFieldTypes), false, default(DbSortMode))});
       this.grdFieldPermissions.DbController = this.dbController;
       this.grdFieldPermissions.DbTableName = "FIELD_PERMISSIONS";
       this.grdFieldPermissions.Dock = System.Windows.Forms.DockStyle.Fill;

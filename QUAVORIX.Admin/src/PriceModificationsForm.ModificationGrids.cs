@@ -392,7 +392,7 @@ WHERE
                 table = grdMenuPriceModifications.DataSource;
                 for (int i = 0; i < table.RecordCount; i++)
                 {
-                    DbDataRecord record = (DbDataRecord)table.GetRecord(i);
+                    DbDataRecord record = table.GetRecord(i);
                     if (record.IsDataModified(null))
                     {
                         allowed = CheckVisibility(grdMenuPriceModifications, record, true);
@@ -545,7 +545,7 @@ WHERE
             bool found = false;
             int articleId = SafeConvert.ToInt32(article["ARTICLE_ID"]);
             int pricelevelId = SafeConvert.ToInt32(article["PRICELEVEL_ID"]);
-            int? UOMId = (article["UOM_UNIT_ID"] == DBNull.Value) ? null : (int?)SafeConvert.ToInt32(article["UOM_UNIT_ID"]);
+            int? UOMId = (article["UOM_UNIT_ID"] == DBNull.Value) ? null : article["UOM_UNIT_ID"].ToInt32();
             // Zero from SafeConvert marks an unset article or price level; the current price is
             // then cleared rather than looked up.
             if (articleId > 0 && pricelevelId > 0)

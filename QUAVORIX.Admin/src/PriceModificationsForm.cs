@@ -74,8 +74,8 @@ namespace QUAVORIX.Admin
 
     private void PriceModificationsForm_Load(object sender, EventArgs e)
     {
-      this.edModificationDate.DbValue = (object) DateTime.Now.Date;
-      this.edModificationDateTo.DbValue = (object) null;
+      this.edModificationDate.DbValue = DateTime.Now.Date;
+      this.edModificationDateTo.DbValue = null;
       this.clbPriceLevel.FillListBox();
       this.cbVisibilityCriteria.Nullable = true;
       this.cbVisibilityCriteria.FillComboBox();
@@ -90,7 +90,7 @@ namespace QUAVORIX.Admin
       this.cbGroup.FillComboBox();
       this.cbVAT.Nullable = true;
       this.cbVAT.FillComboBox();
-      this.edRoundFactor.DbValue = (object) Admin.RoundFactor;
+      this.edRoundFactor.DbValue = Admin.RoundFactor;
       this.pnlReloadWarning.Visible = false;
       // Checking a price level calls the same handler as the other filters, which can show the
       // reload warning.
@@ -130,14 +130,14 @@ namespace QUAVORIX.Admin
       if (articleIdValue is DBNull)
         return 0;
       int int32 = Convert.ToInt32(articleIdValue);
-      object uomGroupId = this.UomCache[(object) int32];
+      object uomGroupId = this.UomCache[int32];
       if (uomGroupId == null)
       {
         DbDataRecord dbDataRecord = Globals.SelectRecord("SELECT uom_group_id FROM articles WHERE id=" + int32.ToString());
         // Articles with no UOM group are cached as 0, so the database is queried only once for
         // each article.
-        uomGroupId = !(dbDataRecord["UOM_GROUP_ID"] is DBNull) ? (object) Convert.ToInt32(dbDataRecord["UOM_GROUP_ID"]) : (object) 0;
-        this.UomCache[(object) int32] = uomGroupId;
+        uomGroupId = !(dbDataRecord["UOM_GROUP_ID"] is DBNull) ? Convert.ToInt32(dbDataRecord["UOM_GROUP_ID"]) : 0;
+        this.UomCache[int32] = uomGroupId;
       }
       return Convert.ToInt32(uomGroupId);
     }
@@ -202,7 +202,7 @@ namespace QUAVORIX.Admin
         lower = lower.Replace("{0}visibility_criteria_id", tableAlias + ".visibility_criteria_id");
       // Levels that pass the full-access filter get READONLY 0 and all other levels get 1. If no
       // level qualifies, the visibility macro expression is returned unchanged.
-      DataTable dataTable = Globals.SelectDataTable(new SqlParser(string.Format("SELECT id FROM pricelevels WHERE {0} !!FullAccessVisibilityChildFilter", string.IsNullOrEmpty(SafeConvert.ToString(this.clbPriceLevel.DbValue)) ? (object) "" : (object) string.Format("id IN ({0})", this.clbPriceLevel.DbValue))).ToString());
+      DataTable dataTable = Globals.SelectDataTable(new SqlParser(string.Format("SELECT id FROM pricelevels WHERE {0} !!FullAccessVisibilityChildFilter", string.IsNullOrEmpty(SafeConvert.ToString(this.clbPriceLevel.DbValue)) ? "" : string.Format("id IN ({0})", this.clbPriceLevel.DbValue))).ToString());
       if (dataTable != null && dataTable.Rows.Count > 0)
       {
         StringBuilder stringBuilder = new StringBuilder();
@@ -220,7 +220,7 @@ namespace QUAVORIX.Admin
     /// Uses the VAT position chosen in the combo, or 1 if none is chosen. For example, position 2
     /// gives Vat2_id.
     /// </summary>
-    private string VATFld => string.Format("Vat{0}_id", this.cbVATPos.DbValue != DBNull.Value ? this.cbVATPos.DbValue : (object) 1);
+    private string VATFld => string.Format("Vat{0}_id", this.cbVATPos.DbValue != DBNull.Value ? this.cbVATPos.DbValue : 1);
 
     private void FillArticleWizardGrid()
     {
@@ -245,10 +245,10 @@ namespace QUAVORIX.Admin
       string sqlWithJoins = sqlWithColumns + "FROM articles a ";
       if (!noPriceLevel)
       {
-        if (((CheckEdit) this.chkSelectOnlyWithPrice).Checked)
+        if (chkSelectOnlyWithPrice.Checked)
         {
           sqlWithJoins += "INNER JOIN prices p ON p.article_id = a.id ";
-          sqlWithJoins += string.Format("INNER JOIN pricelevels pl ON {0} p.pricelevel_id = pl.id ", (object) string.Format("pl.id IN ({0}) AND", (object) this.clbPriceLevel.DbValue));
+          sqlWithJoins += string.Format("INNER JOIN pricelevels pl ON {0} p.pricelevel_id = pl.id ", string.Format("pl.id IN ({0}) AND", clbPriceLevel.DbValue));
         }
         else
         {
@@ -261,14 +261,14 @@ namespace QUAVORIX.Admin
       string sqlWithWhere = sqlWithJoins + "LEFT JOIN lan_articles lol ON (lol.field_name = 'DESCRIPTION'  AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = a.id) " + "LEFT JOIN lan_articles los ON (los.field_name = 'SHORT_DESCRIPTION'  AND los.language_id = !!CurrentLanguageID AND los.parent_id = a.id) " + "LEFT JOIN lan_articles lsl ON (lsl.field_name = 'DESCRIPTION'  AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = a.id) " + "LEFT JOIN lan_articles lss ON (lss.field_name = 'SHORT_DESCRIPTION'  AND lss.language_id = !!MainLanguageID AND lss.parent_id = a.id) " + " WHERE ";
       // Only articles without a UOM group are listed, because the wizard has no unit column for
       // grouped articles.
-      string sqlWithUomFilter = noPriceLevel ? (!((CheckEdit) this.chkSelectOnlyWithPrice).Checked ? sqlWithWhere + "a.uom_group_id IS NULL " : sqlWithWhere + "a.reference_price is not null AND a.uom_group_id IS NULL ") : sqlWithWhere + string.Format("pl.id IN ({0}) AND a.uom_group_id IS NULL ", (object) this.clbPriceLevel.DbValue);
+      string sqlWithUomFilter = noPriceLevel ? (!chkSelectOnlyWithPrice.Checked ? sqlWithWhere + "a.uom_group_id IS NULL " : sqlWithWhere + "a.reference_price is not null AND a.uom_group_id IS NULL ") : sqlWithWhere + string.Format("pl.id IN ({0}) AND a.uom_group_id IS NULL ", clbPriceLevel.DbValue);
       string sqlWithFilters = sqlWithUomFilter + "!!VisibilityChildFilter(a.) ";
       if (!(this.cbVisibilityCriteria.DbValue is DBNull))
         sqlWithFilters = sqlWithFilters + " AND a.visibility_criteria_id=" + this.cbVisibilityCriteria.DbValue;
       if (this.cbVAT.DbValue != DBNull.Value)
-        sqlWithFilters += string.Format(" AND a.{0} = {1}", (object) this.VATFld, this.cbVAT.DbValue);
+        sqlWithFilters += string.Format(" AND a.{0} = {1}", VATFld, this.cbVAT.DbValue);
       if (!(this.cbGroup.DbValue is DBNull))
-        sqlWithFilters += string.Format(" AND a.group_{0}_id = {1} ", (object) this.cbGroupLetter.Text, this.cbGroup.DbValue);
+        sqlWithFilters += string.Format(" AND a.group_{0}_id = {1} ", cbGroupLetter.Text, this.cbGroup.DbValue);
       string sqlWithOrder = sqlWithFilters + "ORDER BY a.code" + (noPriceLevel ? "" : ", pl.code");
       DbDataTable dbDataTable = Globals.SelectTable(new SqlParser(sqlWithOrder).ToString());
       // new_price comes from a NUMERIC cast of null, so its type is forced to Decimal to let users
@@ -305,7 +305,7 @@ namespace QUAVORIX.Admin
               if (!(date == dateTime))
                 break;
               if (modificationRecord["new_price"] != DBNull.Value)
-                wizardRecord["new_price"] = (object) Convert.ToDecimal(modificationRecord["new_price"]);
+                wizardRecord["new_price"] = Convert.ToDecimal(modificationRecord["new_price"]);
               wizardRecord["new_formula"] = modificationRecord["new_formula"];
             }
           }
@@ -321,7 +321,7 @@ namespace QUAVORIX.Admin
       string lower = SqlParser.Macros["ReadOnlyVisibility"].ToLower();
       if (lower.Contains("visibility_criteria_id"))
         lower = lower.Replace("{0}visibility_criteria_id", "m.visibility_criteria_id");
-      string sql = "SELECT m.id, m.id menu_id, CAST(m.code as VARCHAR(20)) || ' ' || COALESCE(lol.description, lsl.description, m.description) menu_id_lookup, p.price current_price, CAST(NULL as NUMERIC(10,2)) new_price, " + (flag ? lower : this.GetSQLExprColReadOnly("m")) + ", pl.id pricelevel_id, CAST(pl.code AS VARCHAR(30)) || ' ' || pl.description pricelevel_id_lookup " + "FROM MENUS m " + (!((CheckEdit) this.chkSelectOnlyWithPrice).Checked ? "LEFT OUTER JOIN pricelevels pl ON 1=1 " + "LEFT OUTER JOIN menu_prices p ON p.menu_id = m.id AND p.pricelevel_id = pl.id " : "JOIN menu_prices p ON (p.menu_id = m.id) " + "JOIN pricelevels pl ON pl.id = p.pricelevel_id ") + "LEFT JOIN lan_menus lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = m.id) " + "LEFT JOIN lan_menus lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = m.id) " + "WHERE m.menu_type in (1,3) AND m.is_valid=1 !!VisibilityChildFilter(m.) " + (!string.IsNullOrEmpty(SafeConvert.ToString(this.clbPriceLevel.DbValue)) ? (object) string.Format("AND pl.id IN ({0})", this.clbPriceLevel.DbValue) : (object) "") + (!(this.cbVisibilityCriteria.DbValue is DBNull) ? (object) ("AND m.visibility_criteria_id = " + this.cbVisibilityCriteria.DbValue) : (object) "") + (!(this.cbGroup.DbValue is DBNull) ? (object) string.Format(" AND m.group_{0}_id = {1} ", (object) this.cbGroupLetter.Text, this.cbGroup.DbValue) : (object) "") + " ORDER BY m.code, pl.code";
+      string sql = "SELECT m.id, m.id menu_id, CAST(m.code as VARCHAR(20)) || ' ' || COALESCE(lol.description, lsl.description, m.description) menu_id_lookup, p.price current_price, CAST(NULL as NUMERIC(10,2)) new_price, " + (flag ? lower : this.GetSQLExprColReadOnly("m")) + ", pl.id pricelevel_id, CAST(pl.code AS VARCHAR(30)) || ' ' || pl.description pricelevel_id_lookup " + "FROM MENUS m " + (!chkSelectOnlyWithPrice.Checked ? "LEFT OUTER JOIN pricelevels pl ON 1=1 " + "LEFT OUTER JOIN menu_prices p ON p.menu_id = m.id AND p.pricelevel_id = pl.id " : "JOIN menu_prices p ON (p.menu_id = m.id) " + "JOIN pricelevels pl ON pl.id = p.pricelevel_id ") + "LEFT JOIN lan_menus lol ON (lol.field_name = 'DESCRIPTION' AND lol.language_id = !!CurrentLanguageID AND lol.parent_id = m.id) " + "LEFT JOIN lan_menus lsl ON (lsl.field_name = 'DESCRIPTION' AND lsl.language_id = !!MainLanguageID AND lsl.parent_id = m.id) " + "WHERE m.menu_type in (1,3) AND m.is_valid=1 !!VisibilityChildFilter(m.) " + (!string.IsNullOrEmpty(SafeConvert.ToString(this.clbPriceLevel.DbValue)) ? string.Format("AND pl.id IN ({0})", this.clbPriceLevel.DbValue) : (object) "") + (!(this.cbVisibilityCriteria.DbValue is DBNull) ? "AND m.visibility_criteria_id = " + this.cbVisibilityCriteria.DbValue : (object) "") + (!(this.cbGroup.DbValue is DBNull) ? string.Format(" AND m.group_{0}_id = {1} ", cbGroupLetter.Text, this.cbGroup.DbValue) : (object) "") + " ORDER BY m.code, pl.code";
       DbDataTable dbDataTable = Globals.SelectTable(new SqlParser(sql).ToString());
       dbDataTable.OverwriteFieldType("new_price", typeof (Decimal));
       DateTime dateTime = this.edModificationDate.DateTime;
@@ -349,7 +349,7 @@ namespace QUAVORIX.Admin
                 if (!(date == dateTime))
                   break;
                 if (modificationRecord["new_price"] != DBNull.Value)
-                  wizardRecord["new_price"] = (object) Convert.ToDecimal(modificationRecord["new_price"]);
+                  wizardRecord["new_price"] = Convert.ToDecimal(modificationRecord["new_price"]);
               }
             }
             else
@@ -361,9 +361,9 @@ namespace QUAVORIX.Admin
       this.grdMenuPriceWizard.MainView.Columns.ColumnByFieldName("MENU_ID").Width = 180;
     }
 
-    private void vwPriceWizard_CellValueChanged(object sender, CellValueChangedEventArgs e) => this.UpdateArticleGrid(((GridView) this.vwArticlePriceWizard).GetDataRow(this.vwArticlePriceWizard.FocusedRowHandle));
+    private void vwPriceWizard_CellValueChanged(object sender, CellValueChangedEventArgs e) => this.UpdateArticleGrid(vwArticlePriceWizard.GetDataRow(this.vwArticlePriceWizard.FocusedRowHandle));
 
-    private void vwMenuPriceWizard_CellValueChanged(object sender, CellValueChangedEventArgs e) => this.UpdateMenuGrid(((GridView) this.vwMenuPriceWizard).GetDataRow(this.vwMenuPriceWizard.FocusedRowHandle));
+    private void vwMenuPriceWizard_CellValueChanged(object sender, CellValueChangedEventArgs e) => this.UpdateMenuGrid(vwMenuPriceWizard.GetDataRow(this.vwMenuPriceWizard.FocusedRowHandle));
 
     private void UpdateArticleGrid(DataRow wizardRow)
     {
@@ -373,7 +373,7 @@ namespace QUAVORIX.Admin
       // When both price and formula are empty, the matching modification row is removed and
       // nothing is added.
       bool priceCleared = wizardRow["new_price"] is DBNull && wizardRow["new_formula"] is DBNull;
-      DataRow row = (DataRow) null;
+      DataRow row = null;
       // RowCount - 1 leaves out the new-item row at the bottom.
       for (int index = 0; index < this.vwArticlePriceModifications.RowCount - 1; ++index)
       {
@@ -405,11 +405,11 @@ namespace QUAVORIX.Admin
       row["article_id_lookup"] = wizardRow["article_id_lookup"];
       // An empty price level is stored as DBNull, not as an empty string, because no level was
       // selected when the wizard rows were built.
-      row["pricelevel_id"] = string.IsNullOrEmpty(pricelevelId) ? (object) DBNull.Value : (object) pricelevelId;
+      row["pricelevel_id"] = string.IsNullOrEmpty(pricelevelId) ? DBNull.Value : pricelevelId;
       row["pricelevel_id_lookup"] = wizardRow["pricelevel_id_lookup"];
       int int32_1 = SafeConvert.ToInt32(wizardRow["price_mod_causal_id"]);
       // A causal id of zero or below is treated as unset and stored as DBNull.
-      row["price_mod_causal_id"] = int32_1 > 0 ? (object) int32_1 : (object) DBNull.Value;
+      row["price_mod_causal_id"] = int32_1 > 0 ? int32_1 : DBNull.Value;
       row["price_mod_causal_id_lookup"] = wizardRow["price_mod_causal_id_lookup"];
       row["modification_date"] = this.edModificationDate.DbValue;
       row["modification_date_to"] = this.edModificationDateTo.DbValue;
@@ -448,8 +448,8 @@ namespace QUAVORIX.Admin
       this.vwMenuPriceModifications.AddNewRow();
       DataRow newRow = ((DataRowView) this.vwMenuPriceModifications.GetRow(GridControl.NewItemRowHandle)).Row;
       this.vwMenuPriceModifications.UpdateCurrentRow();
-      newRow["menu_id"] = (object) int32;
-      newRow["pricelevel_id"] = (object) idFromLookup;
+      newRow["menu_id"] = int32;
+      newRow["pricelevel_id"] = idFromLookup;
       newRow["modification_date"] = this.edModificationDate.DbValue;
       newRow["modification_date_to"] = this.edModificationDateTo.DbValue;
       newRow["menu_id_lookup"] = row["menu_id_lookup"];

@@ -469,7 +469,7 @@ namespace QUAVORIX.Admin
 		{
 			if (sender != null && ((DbComboBox)sender).SelectedItem != null)
 			{
-				int discountType = (int)(((DbComboBox)sender).SelectedItem as ImageComboBoxItem).Value;
+				int discountType = (int)((DbComboBox)sender).SelectedItem.Value;
 				// The threshold panel is shown only for the discount type that the save check
 				// requires a threshold for.
 				this.pnlThreshold.Visible = (discountType == (int)QUAVORIX.Core.DataClasses.DbPromotion.BarcodeDiscountTypes.TresholdAmount);

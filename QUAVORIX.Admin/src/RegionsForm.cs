@@ -118,8 +118,8 @@ namespace QUAVORIX.Admin
 		private void cbTimeZone_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// The combo and edTimeZone stay in sync in both directions; this writes the Id back.
-			if (cbTimeZone.SelectedItem != null && edTimeZone.Text != ((ImageComboBoxItem)cbTimeZone.SelectedItem).Value.ToString())
-				edTimeZone.Text = ((ImageComboBoxItem)cbTimeZone.SelectedItem).Value.ToString();
+			if (cbTimeZone.SelectedItem != null && edTimeZone.Text != cbTimeZone.SelectedItem.Value.ToString())
+				edTimeZone.Text = cbTimeZone.SelectedItem.Value.ToString();
 		}
 
 		private void cbPaymentDifferenceArticle_EditValueChanged(object sender, EventArgs e)
@@ -155,8 +155,8 @@ namespace QUAVORIX.Admin
 			// The combos show the stored values of one region; with several regions they show the defaults.
 			cbState.EditValue = record == null || record["STATE"] == DBNull.Value ? -1 : SafeConvert.ToInt32(record["STATE"]);
 			FillStates();
-			cbDateFormats.EditValue = record == null || SafeConvert.ToInt32(record["DATE_FORMAT"]) <= 0 ? null : (object)SafeConvert.ToInt32(record["DATE_FORMAT"]);
-			cbTimeFormats.EditValue = record == null || SafeConvert.ToInt32(record["TIME_FORMAT"]) <= 0 ? null : (object)SafeConvert.ToInt32(record["TIME_FORMAT"]);
+			cbDateFormats.EditValue = record == null || SafeConvert.ToInt32(record["DATE_FORMAT"]) <= 0 ? null : record["DATE_FORMAT"].ToInt32();
+			cbTimeFormats.EditValue = record == null || SafeConvert.ToInt32(record["TIME_FORMAT"]) <= 0 ? null : record["TIME_FORMAT"].ToInt32();
 			cbState.IsModified = cbDateFormats.IsModified = cbTimeFormats.IsModified = false;
 
 			ChoseTimeZone();
@@ -182,9 +182,9 @@ namespace QUAVORIX.Admin
 			if (cbState.IsModified)
 				record["STATE"] = SafeConvert.ToInt32(cbState.EditValue) > 0 ? SafeConvert.ToInt32(cbState.EditValue) : -1;
 			if (cbDateFormats.IsModified)
-				record["DATE_FORMAT"] = cbDateFormats.EditValue == null ? (object)DBNull.Value : SafeConvert.ToInt32(cbDateFormats.EditValue);
+				record["DATE_FORMAT"] = cbDateFormats.EditValue == null ? DBNull.Value : SafeConvert.ToInt32(cbDateFormats.EditValue);
 			if (cbTimeFormats.IsModified)
-				record["TIME_FORMAT"] = cbTimeFormats.EditValue == null ? (object)DBNull.Value : SafeConvert.ToInt32(cbTimeFormats.EditValue);
+				record["TIME_FORMAT"] = cbTimeFormats.EditValue == null ? DBNull.Value : SafeConvert.ToInt32(cbTimeFormats.EditValue);
 		}
 
 		private void RegionsForm_BeforeLeaveRow(ref bool isDataModified)

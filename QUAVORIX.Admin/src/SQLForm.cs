@@ -319,7 +319,7 @@ namespace QUAVORIX.Admin
             // 
             // btnClipboard
             // 
-            this.btnClipboard.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnClipboard.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnClipboard.Appearance.Options.UseTextOptions = true;
             this.btnClipboard.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
             this.btnClipboard.Enabled = false;
@@ -333,9 +333,9 @@ namespace QUAVORIX.Admin
             // 
             // sccSQL
             // 
-            this.sccSQL.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.sccSQL.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.sccSQL.Horizontal = false;
             this.sccSQL.Location = new System.Drawing.Point(5, 5);
             this.sccSQL.Name = "sccSQL";

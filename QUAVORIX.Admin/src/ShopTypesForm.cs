@@ -52,14 +52,14 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void ShopTypesFormFillingSearchGrid(DevExpress.XtraGrid.GridControl grdSearch, DevExpress.XtraGrid.Views.Grid.GridView vwSearch)
         {
-            DevExpress.XtraGrid.Views.Grid.GridView vw = (DevExpress.XtraGrid.Views.Grid.GridView)GetSearchGridView();
+            DevExpress.XtraGrid.Views.Grid.GridView vw = GetSearchGridView();
             if ((vw != null) && (vw.Columns["CODE"] != null))
             {
                 // Custom sort mode is needed for the grid to raise CustomColumnSort for this
                 // column.
                 vw.Columns["CODE"].SortMode = DevExpress.XtraGrid.ColumnSortMode.Custom;
                 vw.Columns["CODE"].SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
-                ((DevExpress.XtraGrid.Views.Grid.GridView)GetSearchGridView()).CustomColumnSort += new CustomColumnSortEventHandler(CustomColumnSort);
+                GetSearchGridView().CustomColumnSort += new CustomColumnSortEventHandler(CustomColumnSort);
             }
         }
         /// <summary>

@@ -417,7 +417,7 @@ LEFT JOIN discounts d on i.function_num = 55 AND i.data_id = d.id ");
 
 								// Without LicenseDataForm permission the licensed-modules tab is
 								// removed and no license data is fetched.
-								if ((Permissions)Admin.GetPermission("admin_permissions", nameof(LicenseDataForm)) == Permissions.NoAccess)
+								if (Admin.GetPermission("admin_permissions", nameof(LicenseDataForm)) == Permissions.NoAccess)
 								{
 										tabControl.TabPages.Remove(tabLicensedModules);
 								}

@@ -55,63 +55,63 @@ namespace QUAVORIX.Admin
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
-      ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBaseAutoSearchEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbVoucherPrepayBalanceVat).Properties).PopupSizeable = true;
-      ((System.Windows.Forms.Control)cbVoucherPrepayBalanceVat).Size = new System.Drawing.Size(212, 20);
-      ((System.Windows.Forms.Control)cbVoucherPrepayBalanceVat).TabIndex = 25;
-      ((DevExpress.XtraEditors.BaseControl)cbVoucherPrepayBalanceVat).ToolTip = "The vat used when the payments is made with a voucher balance of a prepaied card";
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayBalanceVat).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayBalanceVat).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayBalanceVat).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayBalanceVat).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayBalanceVat).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblVoucherPrepayBalanceVat).Location = new System.Drawing.Point(7, 361);
-      ((System.Windows.Forms.Control)lblVoucherPrepayBalanceVat).Name = "lblVoucherPrepayBalanceVat";
-      ((System.Windows.Forms.Control)lblVoucherPrepayBalanceVat).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblVoucherPrepayBalanceVat).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblVoucherPrepayBalanceVat).TabIndex = 26;
-      ((System.Windows.Forms.Control)lblVoucherPrepayBalanceVat).Text = "Prepayment voucher balance VAT";
+            cbVoucherPrepayBalanceVat.Properties.PopupSizeable = true;
+            cbVoucherPrepayBalanceVat.Size = new System.Drawing.Size(212, 20);
+            cbVoucherPrepayBalanceVat.TabIndex = 25;
+            cbVoucherPrepayBalanceVat.ToolTip = "The vat used when the payments is made with a voucher balance of a prepaied card";
+            lblVoucherPrepayBalanceVat.Appearance.Options.UseTextOptions = true;
+            lblVoucherPrepayBalanceVat.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblVoucherPrepayBalanceVat.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblVoucherPrepayBalanceVat.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblVoucherPrepayBalanceVat.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblVoucherPrepayBalanceVat.Location = new System.Drawing.Point(7, 361);
+            lblVoucherPrepayBalanceVat.Name = "lblVoucherPrepayBalanceVat";
+            lblVoucherPrepayBalanceVat.Padding = new Padding(3, 0, 3, 0);
+            lblVoucherPrepayBalanceVat.Size = new System.Drawing.Size(188, 26);
+            lblVoucherPrepayBalanceVat.TabIndex = 26;
+            lblVoucherPrepayBalanceVat.Text = "Prepayment voucher balance VAT";
       lblVoucherPrepayBalanceVat.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lVATExemptionPriority).Appearance).BackColor = System.Drawing.Color.Transparent;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lVATExemptionPriority).Appearance.Options).UseBackColor = true;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lVATExemptionPriority).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lVATExemptionPriority).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lVATExemptionPriority).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lVATExemptionPriority).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lVATExemptionPriority).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lVATExemptionPriority).Location = new System.Drawing.Point(7, 326);
-      ((System.Windows.Forms.Control)lVATExemptionPriority).Name = "lVATExemptionPriority";
-      ((System.Windows.Forms.Control)lVATExemptionPriority).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lVATExemptionPriority).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lVATExemptionPriority).TabIndex = 23;
-      ((System.Windows.Forms.Control)lVATExemptionPriority).Text = "VAT exemption priority";
+            lVATExemptionPriority.Appearance.BackColor = System.Drawing.Color.Transparent;
+            lVATExemptionPriority.Appearance.Options.UseBackColor = true;
+            lVATExemptionPriority.Appearance.Options.UseTextOptions = true;
+            lVATExemptionPriority.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lVATExemptionPriority.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lVATExemptionPriority.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lVATExemptionPriority.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lVATExemptionPriority.Location = new System.Drawing.Point(7, 326);
+            lVATExemptionPriority.Name = "lVATExemptionPriority";
+            lVATExemptionPriority.Padding = new Padding(3, 0, 3, 0);
+            lVATExemptionPriority.Size = new System.Drawing.Size(188, 26);
+            lVATExemptionPriority.TabIndex = 23;
+            lVATExemptionPriority.Text = "VAT exemption priority";
       lVATExemptionPriority.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
       cbVATExemptionPriority.ComboFillSql = null;
       cbVATExemptionPriority.DbController = dbController;
       cbVATExemptionPriority.DbFieldName = "VAT_EXEMPTION_PRIORITY";
       cbVATExemptionPriority.LabelControl = lVATExemptionPriority;
-      ((System.Windows.Forms.Control)cbVATExemptionPriority).Location = new System.Drawing.Point(201, 329);
-      ((System.Windows.Forms.Control)cbVATExemptionPriority).Name = "cbVATExemptionPriority";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbVATExemptionPriority).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbVATExemptionPriority.Location = new System.Drawing.Point(201, 329);
+            cbVATExemptionPriority.Name = "cbVATExemptionPriority";
+            cbVATExemptionPriority.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
-      ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBaseAutoSearchEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbVATExemptionPriority).Properties).PopupSizeable = true;
-      ((System.Windows.Forms.Control)cbVATExemptionPriority).Size = new System.Drawing.Size(212, 20);
-      ((System.Windows.Forms.Control)cbVATExemptionPriority).TabIndex = 24;
+            cbVATExemptionPriority.Properties.PopupSizeable = true;
+            cbVATExemptionPriority.Size = new System.Drawing.Size(212, 20);
+            cbVATExemptionPriority.TabIndex = 24;
       chkDenyModification.DbController = dbController;
       chkDenyModification.DbFieldName = "DENY_MODIFICATION_TEMPLATE";
-      ((System.Windows.Forms.Control)chkDenyModification).Location = new System.Drawing.Point(448, 151);
-      ((System.Windows.Forms.Control)chkDenyModification).Name = "chkDenyModification";
-      ((DevExpress.XtraEditors.Repository.BaseRepositoryItemCheckEdit)((DevExpress.XtraEditors.CheckEdit)chkDenyModification).Properties).Caption = "Deny modification of the template customer";
-      ((System.Windows.Forms.Control)chkDenyModification).Size = new System.Drawing.Size(300, 20);
-      ((System.Windows.Forms.Control)chkDenyModification).TabIndex = 20;
+            chkDenyModification.Location = new System.Drawing.Point(448, 151);
+            chkDenyModification.Name = "chkDenyModification";
+            chkDenyModification.Properties.Caption = "Deny modification of the template customer";
+            chkDenyModification.Size = new System.Drawing.Size(300, 20);
+            chkDenyModification.TabIndex = 20;
       chkAdvancedGeneration.DbController = dbController;
       chkAdvancedGeneration.DbFieldName = "CARD_ADVANCED_GENERATION";
-      ((System.Windows.Forms.Control)chkAdvancedGeneration).Location = new System.Drawing.Point(448, 181);
-      ((System.Windows.Forms.Control)chkAdvancedGeneration).Name = "chkAdvancedGeneration";
-      ((DevExpress.XtraEditors.Repository.BaseRepositoryItemCheckEdit)((DevExpress.XtraEditors.CheckEdit)chkAdvancedGeneration).Properties).Caption = "Use advanced card number generation";
-      ((System.Windows.Forms.Control)chkAdvancedGeneration).Size = new System.Drawing.Size(300, 20);
-      ((System.Windows.Forms.Control)chkAdvancedGeneration).TabIndex = 19;
+            chkAdvancedGeneration.Location = new System.Drawing.Point(448, 181);
+            chkAdvancedGeneration.Name = "chkAdvancedGeneration";
+            chkAdvancedGeneration.Properties.Caption = "Use advanced card number generation";
+            chkAdvancedGeneration.Size = new System.Drawing.Size(300, 20);
+            chkAdvancedGeneration.TabIndex = 19;
       cbPrepayPrecollectVATArticle.ComboFillSql = new string[] 
       {
         "SELECT a.id,",
@@ -128,9 +128,9 @@ namespace QUAVORIX.Admin
       cbPrepayPrecollectVATArticle.DbFieldName = "PREPAY_VATCOLL_ARTICLE_ID";
       cbPrepayPrecollectVATArticle.EditWidth = 80;
       cbPrepayPrecollectVATArticle.LabelControl = lblPrepayPrecollectVATArticle;
-      ((System.Windows.Forms.Control)cbPrepayPrecollectVATArticle).Location = new System.Drawing.Point(201, 158);
-      ((System.Windows.Forms.Control)cbPrepayPrecollectVATArticle).Name = "cbPrepayPrecollectVATArticle";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.PopupContainerEdit)cbPrepayPrecollectVATArticle).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbPrepayPrecollectVATArticle.Location = new System.Drawing.Point(201, 158);
+            cbPrepayPrecollectVATArticle.Name = "cbPrepayPrecollectVATArticle";
+            cbPrepayPrecollectVATArticle.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
@@ -139,22 +139,22 @@ namespace QUAVORIX.Admin
         "Code",
         "Description"
       };
-      ((System.Windows.Forms.Control)cbPrepayPrecollectVATArticle).Size = new System.Drawing.Size(212, 20);
+            cbPrepayPrecollectVATArticle.Size = new System.Drawing.Size(212, 20);
       toolTipTitleItem9.Text = "VAT Precollection article:";
       toolTipItem9.LeftIndent = 6;
       toolTipItem9.Text = "It is a technical article used by the system\r\nto perform the collection of VAT applied to\r\nprepayment recharge operations on \r\nprecollected cards (mainly for country IT)";
       superToolTip5.Items.Add(toolTipTitleItem9);
       superToolTip5.Items.Add(toolTipItem9);
-      ((DevExpress.XtraEditors.BaseControl)cbPrepayPrecollectVATArticle).SuperTip = superToolTip5;
-      ((System.Windows.Forms.Control)cbPrepayPrecollectVATArticle).TabIndex = 4;
+            cbPrepayPrecollectVATArticle.SuperTip = superToolTip5;
+            cbPrepayPrecollectVATArticle.TabIndex = 4;
       cbPrepayPrecollectVATArticle.ToOpenFormName = "ArticlesForm";
-      ((DevExpress.XtraEditors.LabelControl)lblPrepayPrecollectVATArticle).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblPrepayPrecollectVATArticle).Location = new System.Drawing.Point(7, 155);
-      ((System.Windows.Forms.Control)lblPrepayPrecollectVATArticle).Name = "lblPrepayPrecollectVATArticle";
-      ((System.Windows.Forms.Control)lblPrepayPrecollectVATArticle).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblPrepayPrecollectVATArticle).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblPrepayPrecollectVATArticle).TabIndex = 18;
-      ((System.Windows.Forms.Control)lblPrepayPrecollectVATArticle).Text = "Prepay VAT precollection article";
+            lblPrepayPrecollectVATArticle.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblPrepayPrecollectVATArticle.Location = new System.Drawing.Point(7, 155);
+            lblPrepayPrecollectVATArticle.Name = "lblPrepayPrecollectVATArticle";
+            lblPrepayPrecollectVATArticle.Padding = new Padding(3, 0, 3, 0);
+            lblPrepayPrecollectVATArticle.Size = new System.Drawing.Size(188, 26);
+            lblPrepayPrecollectVATArticle.TabIndex = 18;
+            lblPrepayPrecollectVATArticle.Text = "Prepay VAT precollection article";
       lblPrepayPrecollectVATArticle.TextAlign = System.Drawing.ContentAlignment.TopLeft;
       cbVoucherInvoiceVat.ComboFillSql = new string[] 
       {
@@ -166,28 +166,28 @@ namespace QUAVORIX.Admin
       };
       cbVoucherInvoiceVat.DbController = dbController;
       cbVoucherInvoiceVat.DbFieldName = "VOUCHER_INVOICE_VAT_ID";
-      ((DevExpress.XtraEditors.BaseEdit)cbVoucherInvoiceVat).EditValue = "dbComboBox1";
+            cbVoucherInvoiceVat.EditValue = "dbComboBox1";
       cbVoucherInvoiceVat.LabelControl = lblVoucherInvoiceVAT;
-      ((System.Windows.Forms.Control)cbVoucherInvoiceVat).Location = new System.Drawing.Point(201, 295);
-      ((System.Windows.Forms.Control)cbVoucherInvoiceVat).Name = "cbVoucherInvoiceVat";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbVoucherInvoiceVat).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbVoucherInvoiceVat.Location = new System.Drawing.Point(201, 295);
+            cbVoucherInvoiceVat.Name = "cbVoucherInvoiceVat";
+            cbVoucherInvoiceVat.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
-      ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBaseAutoSearchEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbVoucherInvoiceVat).Properties).PopupSizeable = true;
-      ((System.Windows.Forms.Control)cbVoucherInvoiceVat).Size = new System.Drawing.Size(212, 20);
-      ((System.Windows.Forms.Control)cbVoucherInvoiceVat).TabIndex = 8;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblVoucherInvoiceVAT).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherInvoiceVAT).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherInvoiceVAT).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherInvoiceVAT).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblVoucherInvoiceVAT).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblVoucherInvoiceVAT).Location = new System.Drawing.Point(7, 292);
-      ((System.Windows.Forms.Control)lblVoucherInvoiceVAT).Name = "lblVoucherInvoiceVAT";
-      ((System.Windows.Forms.Control)lblVoucherInvoiceVAT).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblVoucherInvoiceVAT).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblVoucherInvoiceVAT).TabIndex = 14;
-      ((System.Windows.Forms.Control)lblVoucherInvoiceVAT).Text = "Voucher invoice VAT";
+            cbVoucherInvoiceVat.Properties.PopupSizeable = true;
+            cbVoucherInvoiceVat.Size = new System.Drawing.Size(212, 20);
+            cbVoucherInvoiceVat.TabIndex = 8;
+            lblVoucherInvoiceVAT.Appearance.Options.UseTextOptions = true;
+            lblVoucherInvoiceVAT.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblVoucherInvoiceVAT.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblVoucherInvoiceVAT.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblVoucherInvoiceVAT.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblVoucherInvoiceVAT.Location = new System.Drawing.Point(7, 292);
+            lblVoucherInvoiceVAT.Name = "lblVoucherInvoiceVAT";
+            lblVoucherInvoiceVAT.Padding = new Padding(3, 0, 3, 0);
+            lblVoucherInvoiceVAT.Size = new System.Drawing.Size(188, 26);
+            lblVoucherInvoiceVAT.TabIndex = 14;
+            lblVoucherInvoiceVAT.Text = "Voucher invoice VAT";
       lblVoucherInvoiceVAT.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
       cbPrepayArticleVAT.AlphanumericSort = true;
       cbPrepayArticleVAT.ComboFillSql = new string[] 
@@ -210,9 +210,9 @@ namespace QUAVORIX.Admin
       cbPrepayArticleVAT.DbFieldName = "PREPAY_ARTICLE_VAT_ID";
       cbPrepayArticleVAT.EditWidth = 80;
       cbPrepayArticleVAT.LabelControl = lblPrepayArticleVAT;
-      ((System.Windows.Forms.Control)cbPrepayArticleVAT).Location = new System.Drawing.Point(201, 228);
-      ((System.Windows.Forms.Control)cbPrepayArticleVAT).Name = "cbPrepayArticleVAT";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.PopupContainerEdit)cbPrepayArticleVAT).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbPrepayArticleVAT.Location = new System.Drawing.Point(201, 228);
+            cbPrepayArticleVAT.Name = "cbPrepayArticleVAT";
+            cbPrepayArticleVAT.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
@@ -221,26 +221,26 @@ namespace QUAVORIX.Admin
         "Code",
         "Description"
       };
-      ((System.Windows.Forms.Control)cbPrepayArticleVAT).Size = new System.Drawing.Size(212, 20);
+            cbPrepayArticleVAT.Size = new System.Drawing.Size(212, 20);
       toolTipTitleItem10.Text = "Exemption VAT:";
       toolTipItem10.LeftIndent = 6;
       toolTipItem10.Text = "Is the VAT used in country IT to record the articles paid with prepay or vouchers, or in other countries to record the pay with vouchers, subsidies or debtors.\r\nIt must have a value 0%";
       superToolTip6.Items.Add(toolTipTitleItem10);
       superToolTip6.Items.Add(toolTipItem10);
-      ((DevExpress.XtraEditors.BaseControl)cbPrepayArticleVAT).SuperTip = superToolTip6;
-      ((System.Windows.Forms.Control)cbPrepayArticleVAT).TabIndex = 6;
+            cbPrepayArticleVAT.SuperTip = superToolTip6;
+            cbPrepayArticleVAT.TabIndex = 6;
       cbPrepayArticleVAT.ToOpenFormName = "VatsForm";
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleVAT).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleVAT).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleVAT).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleVAT).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblPrepayArticleVAT).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblPrepayArticleVAT).Location = new System.Drawing.Point(7, 225);
-      ((System.Windows.Forms.Control)lblPrepayArticleVAT).Name = "lblPrepayArticleVAT";
-      ((System.Windows.Forms.Control)lblPrepayArticleVAT).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblPrepayArticleVAT).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblPrepayArticleVAT).TabIndex = 10;
-      ((System.Windows.Forms.Control)lblPrepayArticleVAT).Text = "VAT exemption";
+            lblPrepayArticleVAT.Appearance.Options.UseTextOptions = true;
+            lblPrepayArticleVAT.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblPrepayArticleVAT.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblPrepayArticleVAT.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblPrepayArticleVAT.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblPrepayArticleVAT.Location = new System.Drawing.Point(7, 225);
+            lblPrepayArticleVAT.Name = "lblPrepayArticleVAT";
+            lblPrepayArticleVAT.Padding = new Padding(3, 0, 3, 0);
+            lblPrepayArticleVAT.Size = new System.Drawing.Size(188, 26);
+            lblPrepayArticleVAT.TabIndex = 10;
+            lblPrepayArticleVAT.Text = "VAT exemption";
       lblPrepayArticleVAT.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
       cbPrepayRechargeVAT.AlphanumericSort = true;
       cbPrepayRechargeVAT.ComboFillSql = new string[] 
@@ -261,9 +261,9 @@ namespace QUAVORIX.Admin
       cbPrepayRechargeVAT.DbFieldName = "PREPAY_RECHARGE_VAT_ID";
       cbPrepayRechargeVAT.EditWidth = 80;
       cbPrepayRechargeVAT.LabelControl = lblPrepayRechargeVAT;
-      ((System.Windows.Forms.Control)cbPrepayRechargeVAT).Location = new System.Drawing.Point(201, 194);
-      ((System.Windows.Forms.Control)cbPrepayRechargeVAT).Name = "cbPrepayRechargeVAT";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.PopupContainerEdit)cbPrepayRechargeVAT).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbPrepayRechargeVAT.Location = new System.Drawing.Point(201, 194);
+            cbPrepayRechargeVAT.Name = "cbPrepayRechargeVAT";
+            cbPrepayRechargeVAT.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
@@ -272,70 +272,70 @@ namespace QUAVORIX.Admin
         "Code",
         "Description"
       };
-      ((System.Windows.Forms.Control)cbPrepayRechargeVAT).Size = new System.Drawing.Size(212, 20);
+            cbPrepayRechargeVAT.Size = new System.Drawing.Size(212, 20);
       toolTipTitleItem11.Text = "Prepay recharge VAT";
       toolTipItem11.LeftIndent = 6;
       toolTipItem11.Text = "Is the VAT used in country IT to recording and invoicing the prepayment recharges.";
       superToolTip7.Items.Add(toolTipTitleItem11);
       superToolTip7.Items.Add(toolTipItem11);
-      ((DevExpress.XtraEditors.BaseControl)cbPrepayRechargeVAT).SuperTip = superToolTip7;
-      ((System.Windows.Forms.Control)cbPrepayRechargeVAT).TabIndex = 5;
+            cbPrepayRechargeVAT.SuperTip = superToolTip7;
+            cbPrepayRechargeVAT.TabIndex = 5;
       cbPrepayRechargeVAT.ToOpenFormName = "VatsForm";
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblPrepayRechargeVAT).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayRechargeVAT).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayRechargeVAT).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayRechargeVAT).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblPrepayRechargeVAT).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblPrepayRechargeVAT).Location = new System.Drawing.Point(7, 191);
-      ((System.Windows.Forms.Control)lblPrepayRechargeVAT).Name = "lblPrepayRechargeVAT";
-      ((System.Windows.Forms.Control)lblPrepayRechargeVAT).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblPrepayRechargeVAT).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblPrepayRechargeVAT).TabIndex = 8;
-      ((System.Windows.Forms.Control)lblPrepayRechargeVAT).Text = "Prepay recharge VAT";
+            lblPrepayRechargeVAT.Appearance.Options.UseTextOptions = true;
+            lblPrepayRechargeVAT.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblPrepayRechargeVAT.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblPrepayRechargeVAT.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblPrepayRechargeVAT.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblPrepayRechargeVAT.Location = new System.Drawing.Point(7, 191);
+            lblPrepayRechargeVAT.Name = "lblPrepayRechargeVAT";
+            lblPrepayRechargeVAT.Padding = new Padding(3, 0, 3, 0);
+            lblPrepayRechargeVAT.Size = new System.Drawing.Size(188, 26);
+            lblPrepayRechargeVAT.TabIndex = 8;
+            lblPrepayRechargeVAT.Text = "Prepay recharge VAT";
       lblPrepayRechargeVAT.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
       cbPrepayArticleMode.ComboFillSql = null;
       cbPrepayArticleMode.DbController = dbController;
       cbPrepayArticleMode.DbFieldName = "PREPAY_ARTICLE_MODE";
       cbPrepayArticleMode.LabelControl = lblPrepayArticleMode;
-      ((System.Windows.Forms.Control)cbPrepayArticleMode).Location = new System.Drawing.Point(201, 262);
-      ((System.Windows.Forms.Control)cbPrepayArticleMode).Name = "cbPrepayArticleMode";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrepayArticleMode).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbPrepayArticleMode.Location = new System.Drawing.Point(201, 262);
+            cbPrepayArticleMode.Name = "cbPrepayArticleMode";
+            cbPrepayArticleMode.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
-      ((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrepayArticleMode).Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] 
+            cbPrepayArticleMode.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.ImageComboBoxItem[] 
       {
         new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Article with VAT below or equal", 0, -1),
         new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Article with VAT below or equal except special one", 1, -1)
       });
-      ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBaseAutoSearchEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrepayArticleMode).Properties).PopupSizeable = true;
-      ((System.Windows.Forms.Control)cbPrepayArticleMode).Size = new System.Drawing.Size(212, 20);
-      ((System.Windows.Forms.Control)cbPrepayArticleMode).TabIndex = 7;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleMode).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleMode).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleMode).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepayArticleMode).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblPrepayArticleMode).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblPrepayArticleMode).Location = new System.Drawing.Point(7, 259);
-      ((System.Windows.Forms.Control)lblPrepayArticleMode).Name = "lblPrepayArticleMode";
-      ((System.Windows.Forms.Control)lblPrepayArticleMode).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblPrepayArticleMode).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblPrepayArticleMode).TabIndex = 12;
-      ((System.Windows.Forms.Control)lblPrepayArticleMode).Text = "Prepay article mode";
+            cbPrepayArticleMode.Properties.PopupSizeable = true;
+            cbPrepayArticleMode.Size = new System.Drawing.Size(212, 20);
+            cbPrepayArticleMode.TabIndex = 7;
+            lblPrepayArticleMode.Appearance.Options.UseTextOptions = true;
+            lblPrepayArticleMode.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblPrepayArticleMode.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblPrepayArticleMode.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblPrepayArticleMode.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblPrepayArticleMode.Location = new System.Drawing.Point(7, 259);
+            lblPrepayArticleMode.Name = "lblPrepayArticleMode";
+            lblPrepayArticleMode.Padding = new Padding(3, 0, 3, 0);
+            lblPrepayArticleMode.Size = new System.Drawing.Size(188, 26);
+            lblPrepayArticleMode.TabIndex = 12;
+            lblPrepayArticleMode.Text = "Prepay article mode";
       lblPrepayArticleMode.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepaymentVat).Appearance).BackColor = System.Drawing.Color.Transparent;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblPrepaymentVat).Appearance.Options).UseBackColor = true;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblPrepaymentVat).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepaymentVat).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepaymentVat).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblPrepaymentVat).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblPrepaymentVat).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblPrepaymentVat).Location = new System.Drawing.Point(7, 123);
-      ((System.Windows.Forms.Control)lblPrepaymentVat).Name = "lblPrepaymentVat";
-      ((System.Windows.Forms.Control)lblPrepaymentVat).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblPrepaymentVat).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblPrepaymentVat).TabIndex = 6;
-      ((System.Windows.Forms.Control)lblPrepaymentVat).Text = "Prepayment VAT";
+            lblPrepaymentVat.Appearance.BackColor = System.Drawing.Color.Transparent;
+            lblPrepaymentVat.Appearance.Options.UseBackColor = true;
+            lblPrepaymentVat.Appearance.Options.UseTextOptions = true;
+            lblPrepaymentVat.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblPrepaymentVat.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblPrepaymentVat.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblPrepaymentVat.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblPrepaymentVat.Location = new System.Drawing.Point(7, 123);
+            lblPrepaymentVat.Name = "lblPrepaymentVat";
+            lblPrepaymentVat.Padding = new Padding(3, 0, 3, 0);
+            lblPrepaymentVat.Size = new System.Drawing.Size(188, 26);
+            lblPrepaymentVat.TabIndex = 6;
+            lblPrepaymentVat.Text = "Prepayment VAT";
       lblPrepaymentVat.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
       cbPrepaymentVat.ComboFillSql = new string[] 
       {
@@ -348,15 +348,15 @@ namespace QUAVORIX.Admin
       cbPrepaymentVat.DbController = dbController;
       cbPrepaymentVat.DbFieldName = "PREPAY_VAT_ID";
       cbPrepaymentVat.LabelControl = lblPrepaymentVat;
-      ((System.Windows.Forms.Control)cbPrepaymentVat).Location = new System.Drawing.Point(201, 126);
-      ((System.Windows.Forms.Control)cbPrepaymentVat).Name = "cbPrepaymentVat";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrepaymentVat).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbPrepaymentVat.Location = new System.Drawing.Point(201, 126);
+            cbPrepaymentVat.Name = "cbPrepaymentVat";
+            cbPrepaymentVat.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
-      ((DevExpress.XtraEditors.Repository.RepositoryItemPopupBaseAutoSearchEdit)((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrepaymentVat).Properties).PopupSizeable = true;
-      ((System.Windows.Forms.Control)cbPrepaymentVat).Size = new System.Drawing.Size(212, 20);
-      ((System.Windows.Forms.Control)cbPrepaymentVat).TabIndex = 3;
+            cbPrepaymentVat.Properties.PopupSizeable = true;
+            cbPrepaymentVat.Size = new System.Drawing.Size(212, 20);
+            cbPrepaymentVat.TabIndex = 3;
       cbVoucherPrepayRevaluation.AlphanumericSort = true;
       cbVoucherPrepayRevaluation.ComboFillSql = new string[] 
       {
@@ -375,9 +375,9 @@ namespace QUAVORIX.Admin
       cbVoucherPrepayRevaluation.DbFieldName = "PREPAY_VOUCHER_REVAL_ID";
       cbVoucherPrepayRevaluation.EditWidth = 80;
       cbVoucherPrepayRevaluation.LabelControl = lblVoucherPrepayRevaluation;
-      ((System.Windows.Forms.Control)cbVoucherPrepayRevaluation).Location = new System.Drawing.Point(201, 92);
-      ((System.Windows.Forms.Control)cbVoucherPrepayRevaluation).Name = "cbVoucherPrepayRevaluation";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.PopupContainerEdit)cbVoucherPrepayRevaluation).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbVoucherPrepayRevaluation.Location = new System.Drawing.Point(201, 92);
+            cbVoucherPrepayRevaluation.Name = "cbVoucherPrepayRevaluation";
+            cbVoucherPrepayRevaluation.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
@@ -386,22 +386,22 @@ namespace QUAVORIX.Admin
         "Code",
         "Description"
       };
-      ((System.Windows.Forms.Control)cbVoucherPrepayRevaluation).Size = new System.Drawing.Size(329, 20);
-      ((System.Windows.Forms.Control)cbVoucherPrepayRevaluation).TabIndex = 2;
+            cbVoucherPrepayRevaluation.Size = new System.Drawing.Size(329, 20);
+            cbVoucherPrepayRevaluation.TabIndex = 2;
       cbVoucherPrepayRevaluation.ToOpenFormName = "DiscountsForm";
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayRevaluation).Appearance).BackColor = System.Drawing.Color.Transparent;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayRevaluation).Appearance.Options).UseBackColor = true;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayRevaluation).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayRevaluation).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayRevaluation).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayRevaluation).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblVoucherPrepayRevaluation).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblVoucherPrepayRevaluation).Location = new System.Drawing.Point(7, 89);
-      ((System.Windows.Forms.Control)lblVoucherPrepayRevaluation).Name = "lblVoucherPrepayRevaluation";
-      ((System.Windows.Forms.Control)lblVoucherPrepayRevaluation).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblVoucherPrepayRevaluation).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblVoucherPrepayRevaluation).TabIndex = 4;
-      ((System.Windows.Forms.Control)lblVoucherPrepayRevaluation).Text = "Voucher prepayment revaluation";
+            lblVoucherPrepayRevaluation.Appearance.BackColor = System.Drawing.Color.Transparent;
+            lblVoucherPrepayRevaluation.Appearance.Options.UseBackColor = true;
+            lblVoucherPrepayRevaluation.Appearance.Options.UseTextOptions = true;
+            lblVoucherPrepayRevaluation.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblVoucherPrepayRevaluation.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblVoucherPrepayRevaluation.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblVoucherPrepayRevaluation.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblVoucherPrepayRevaluation.Location = new System.Drawing.Point(7, 89);
+            lblVoucherPrepayRevaluation.Name = "lblVoucherPrepayRevaluation";
+            lblVoucherPrepayRevaluation.Padding = new Padding(3, 0, 3, 0);
+            lblVoucherPrepayRevaluation.Size = new System.Drawing.Size(188, 26);
+            lblVoucherPrepayRevaluation.TabIndex = 4;
+            lblVoucherPrepayRevaluation.Text = "Voucher prepayment revaluation";
       lblVoucherPrepayRevaluation.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
       cbCreditCardPrepayRevaluantion.AlphanumericSort = true;
       cbCreditCardPrepayRevaluantion.ComboFillSql = new string[] 
@@ -421,9 +421,9 @@ namespace QUAVORIX.Admin
       cbCreditCardPrepayRevaluantion.DbFieldName = "PREPAY_CREDIT_CARD_REVAL_ID";
       cbCreditCardPrepayRevaluantion.EditWidth = 80;
       cbCreditCardPrepayRevaluantion.LabelControl = lblCreditCardPrepalRevaluation;
-      ((System.Windows.Forms.Control)cbCreditCardPrepayRevaluantion).Location = new System.Drawing.Point(201, 58);
-      ((System.Windows.Forms.Control)cbCreditCardPrepayRevaluantion).Name = "cbCreditCardPrepayRevaluantion";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.PopupContainerEdit)cbCreditCardPrepayRevaluantion).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbCreditCardPrepayRevaluantion.Location = new System.Drawing.Point(201, 58);
+            cbCreditCardPrepayRevaluantion.Name = "cbCreditCardPrepayRevaluantion";
+            cbCreditCardPrepayRevaluantion.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
@@ -432,22 +432,22 @@ namespace QUAVORIX.Admin
         "Code",
         "Description"
       };
-      ((System.Windows.Forms.Control)cbCreditCardPrepayRevaluantion).Size = new System.Drawing.Size(329, 20);
-      ((System.Windows.Forms.Control)cbCreditCardPrepayRevaluantion).TabIndex = 1;
+            cbCreditCardPrepayRevaluantion.Size = new System.Drawing.Size(329, 20);
+            cbCreditCardPrepayRevaluantion.TabIndex = 1;
       cbCreditCardPrepayRevaluantion.ToOpenFormName = "DiscountsForm";
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCreditCardPrepalRevaluation).Appearance).BackColor = System.Drawing.Color.Transparent;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblCreditCardPrepalRevaluation).Appearance.Options).UseBackColor = true;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblCreditCardPrepalRevaluation).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCreditCardPrepalRevaluation).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCreditCardPrepalRevaluation).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCreditCardPrepalRevaluation).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblCreditCardPrepalRevaluation).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblCreditCardPrepalRevaluation).Location = new System.Drawing.Point(7, 55);
-      ((System.Windows.Forms.Control)lblCreditCardPrepalRevaluation).Name = "lblCreditCardPrepalRevaluation";
-      ((System.Windows.Forms.Control)lblCreditCardPrepalRevaluation).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblCreditCardPrepalRevaluation).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblCreditCardPrepalRevaluation).TabIndex = 2;
-      ((System.Windows.Forms.Control)lblCreditCardPrepalRevaluation).Text = "Credit card prepayment revaluation";
+            lblCreditCardPrepalRevaluation.Appearance.BackColor = System.Drawing.Color.Transparent;
+            lblCreditCardPrepalRevaluation.Appearance.Options.UseBackColor = true;
+            lblCreditCardPrepalRevaluation.Appearance.Options.UseTextOptions = true;
+            lblCreditCardPrepalRevaluation.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblCreditCardPrepalRevaluation.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblCreditCardPrepalRevaluation.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblCreditCardPrepalRevaluation.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblCreditCardPrepalRevaluation.Location = new System.Drawing.Point(7, 55);
+            lblCreditCardPrepalRevaluation.Name = "lblCreditCardPrepalRevaluation";
+            lblCreditCardPrepalRevaluation.Padding = new Padding(3, 0, 3, 0);
+            lblCreditCardPrepalRevaluation.Size = new System.Drawing.Size(188, 26);
+            lblCreditCardPrepalRevaluation.TabIndex = 2;
+            lblCreditCardPrepalRevaluation.Text = "Credit card prepayment revaluation";
       lblCreditCardPrepalRevaluation.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
       cbCashPrepayRevaluation.AlphanumericSort = true;
       cbCashPrepayRevaluation.ComboFillSql = new string[] 
@@ -467,9 +467,9 @@ namespace QUAVORIX.Admin
       cbCashPrepayRevaluation.DbFieldName = "PREPAY_CASH_REVAL_ID";
       cbCashPrepayRevaluation.EditWidth = 80;
       cbCashPrepayRevaluation.LabelControl = lblCashPrepayRevaluation;
-      ((System.Windows.Forms.Control)cbCashPrepayRevaluation).Location = new System.Drawing.Point(201, 24);
-      ((System.Windows.Forms.Control)cbCashPrepayRevaluation).Name = "cbCashPrepayRevaluation";
-      ((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)((DevExpress.XtraEditors.PopupContainerEdit)cbCashPrepayRevaluation).Properties).Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
+            cbCashPrepayRevaluation.Location = new System.Drawing.Point(201, 24);
+            cbCashPrepayRevaluation.Name = "cbCashPrepayRevaluation";
+            cbCashPrepayRevaluation.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] 
       {
         new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)
       });
@@ -478,118 +478,118 @@ namespace QUAVORIX.Admin
         "Code",
         "Description"
       };
-      ((System.Windows.Forms.Control)cbCashPrepayRevaluation).Size = new System.Drawing.Size(329, 20);
-      ((System.Windows.Forms.Control)cbCashPrepayRevaluation).TabIndex = 0;
+            cbCashPrepayRevaluation.Size = new System.Drawing.Size(329, 20);
+            cbCashPrepayRevaluation.TabIndex = 0;
       cbCashPrepayRevaluation.ToOpenFormName = "DiscountsForm";
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCashPrepayRevaluation).Appearance).BackColor = System.Drawing.Color.Transparent;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblCashPrepayRevaluation).Appearance.Options).UseBackColor = true;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblCashPrepayRevaluation).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCashPrepayRevaluation).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCashPrepayRevaluation).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblCashPrepayRevaluation).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblCashPrepayRevaluation).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblCashPrepayRevaluation).Location = new System.Drawing.Point(7, 21);
-      ((System.Windows.Forms.Control)lblCashPrepayRevaluation).Name = "lblCashPrepayRevaluation";
-      ((System.Windows.Forms.Control)lblCashPrepayRevaluation).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblCashPrepayRevaluation).Size = new System.Drawing.Size(188, 26);
-      ((System.Windows.Forms.Control)lblCashPrepayRevaluation).TabIndex = 0;
-      ((System.Windows.Forms.Control)lblCashPrepayRevaluation).Text = "Cash prepayment revaluation";
+            lblCashPrepayRevaluation.Appearance.BackColor = System.Drawing.Color.Transparent;
+            lblCashPrepayRevaluation.Appearance.Options.UseBackColor = true;
+            lblCashPrepayRevaluation.Appearance.Options.UseTextOptions = true;
+            lblCashPrepayRevaluation.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblCashPrepayRevaluation.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            lblCashPrepayRevaluation.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblCashPrepayRevaluation.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblCashPrepayRevaluation.Location = new System.Drawing.Point(7, 21);
+            lblCashPrepayRevaluation.Name = "lblCashPrepayRevaluation";
+            lblCashPrepayRevaluation.Padding = new Padding(3, 0, 3, 0);
+            lblCashPrepayRevaluation.Size = new System.Drawing.Size(188, 26);
+            lblCashPrepayRevaluation.TabIndex = 0;
+            lblCashPrepayRevaluation.Text = "Cash prepayment revaluation";
       lblCashPrepayRevaluation.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-      ((System.Windows.Forms.Control)tabImage).Controls.Add((System.Windows.Forms.Control)grdImages);
-      ((System.Windows.Forms.Control)tabImage).Name = "tabImage";
+            tabImage.Controls.Add(grdImages);
+            tabImage.Name = "tabImage";
       tabImage.Size = new System.Drawing.Size(676, 418);
       tabImage.Text = "Image";
-      ((System.Windows.Forms.Control)grdImages).Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            grdImages.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       grdImages.DbController = dbController;
       grdImages.DbImagesTableName = "SHOP_IMAGES";
-      ((DevExpress.XtraEditors.NavigatorButtonBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator.Buttons.Append).Visible = false;
-      ((DevExpress.XtraEditors.NavigatorButtonBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator.Buttons.CancelEdit).Visible = false;
-      ((DevExpress.XtraEditors.NavigatorButtonBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator.Buttons.Edit).Visible = false;
-      ((DevExpress.XtraEditors.NavigatorButtonBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator.Buttons.EndEdit).Visible = false;
-      ((DevExpress.XtraEditors.NavigatorButtonBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator.Buttons.Next).Visible = false;
-      ((DevExpress.XtraEditors.NavigatorButtonBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator.Buttons.Prev).Visible = false;
-      ((DevExpress.XtraEditors.NavigatorButtonBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator.Buttons.Remove).Visible = false;
-      ((DevExpress.XtraEditors.NavigatorBase)((DevExpress.XtraGrid.GridControl)grdImages).EmbeddedNavigator).CustomButtons.AddRange(new DevExpress.XtraEditors.NavigatorCustomButton[] 
+            grdImages.EmbeddedNavigator.Buttons.Append.Visible = false;
+            grdImages.EmbeddedNavigator.Buttons.CancelEdit.Visible = false;
+            grdImages.EmbeddedNavigator.Buttons.Edit.Visible = false;
+            grdImages.EmbeddedNavigator.Buttons.EndEdit.Visible = false;
+            grdImages.EmbeddedNavigator.Buttons.Next.Visible = false;
+            grdImages.EmbeddedNavigator.Buttons.Prev.Visible = false;
+            grdImages.EmbeddedNavigator.Buttons.Remove.Visible = false;
+            grdImages.EmbeddedNavigator.CustomButtons.AddRange(new DevExpress.XtraEditors.NavigatorCustomButton[] 
       {
         new DevExpress.XtraEditors.NavigatorCustomButton(-1, 12, true, true, "Export grid data", "export")
       });
       grdImages.ForeignKeyImageField = "SHOP_ID";
-      ((System.Windows.Forms.Control)grdImages).Location = new System.Drawing.Point(3, 3);
+            grdImages.Location = new System.Drawing.Point(3, 3);
       grdImages.MainView = gvImages;
-      ((System.Windows.Forms.Control)grdImages).Name = "grdImages";
+            grdImages.Name = "grdImages";
       grdImages.NullDescription = "No image data";
-      ((System.Windows.Forms.Control)grdImages).Size = new System.Drawing.Size(671, 144);
-      ((System.Windows.Forms.Control)grdImages).TabIndex = 14;
-      ((DevExpress.XtraGrid.GridControl)grdImages).ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] 
+            grdImages.Size = new System.Drawing.Size(671, 144);
+            grdImages.TabIndex = 14;
+            grdImages.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] 
       {
         gvImages
       });
       gvImages.BestFitEnabled = true;
-      ((DevExpress.XtraGrid.Views.Base.BaseView)gvImages).GridControl = (DevExpress.XtraGrid.GridControl)grdImages;
-      ((DevExpress.XtraGrid.Views.Base.BaseView)gvImages).Name = "gvImages";
-      ((DevExpress.XtraGrid.Views.Base.ColumnViewOptionsBehavior)((DevExpress.XtraGrid.Views.Grid.GridView)gvImages).OptionsBehavior).AllowAddRows = DevExpress.Utils.DefaultBoolean.False;
-      ((DevExpress.XtraGrid.Views.Grid.GridView)gvImages).OptionsCustomization.AllowFilter = false;
-      ((DevExpress.XtraGrid.Views.Grid.GridView)gvImages).OptionsCustomization.AllowGroup = false;
-      ((DevExpress.XtraGrid.Views.Grid.GridView)gvImages).OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-      ((DevExpress.XtraGrid.Views.Grid.GridView)gvImages).OptionsView.ShowGroupPanel = false;
-      ((DevExpress.XtraGrid.Views.Grid.GridView)gvImages).RowHeight = 124;
-      ((System.Windows.Forms.Control)tabLicensedModules).Controls.Add((System.Windows.Forms.Control)lmgTills);
-      ((System.Windows.Forms.Control)tabLicensedModules).Controls.Add((System.Windows.Forms.Control)lblModulesPerTills);
-      ((System.Windows.Forms.Control)tabLicensedModules).Controls.Add((System.Windows.Forms.Control)lblModulesPerShop);
-      ((System.Windows.Forms.Control)tabLicensedModules).Controls.Add((System.Windows.Forms.Control)lmgShop);
-      ((System.Windows.Forms.Control)tabLicensedModules).Name = "tabLicensedModules";
+            gvImages.GridControl = grdImages;
+            gvImages.Name = "gvImages";
+            gvImages.OptionsBehavior.AllowAddRows = DevExpress.Utils.DefaultBoolean.False;
+            gvImages.OptionsCustomization.AllowFilter = false;
+            gvImages.OptionsCustomization.AllowGroup = false;
+            gvImages.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
+            gvImages.OptionsView.ShowGroupPanel = false;
+            gvImages.RowHeight = 124;
+            tabLicensedModules.Controls.Add(lmgTills);
+            tabLicensedModules.Controls.Add(lblModulesPerTills);
+            tabLicensedModules.Controls.Add(lblModulesPerShop);
+            tabLicensedModules.Controls.Add(lmgShop);
+            tabLicensedModules.Name = "tabLicensedModules";
       tabLicensedModules.Size = new System.Drawing.Size(676, 418);
       tabLicensedModules.Text = "Licensed modules";
       lmgTills.DbController = dbController;
-      ((System.Windows.Forms.Control)lmgTills).Location = new System.Drawing.Point(292, 28);
-      ((DevExpress.XtraGrid.GridControl)lmgTills).MainView = gvLmgTills;
+            lmgTills.Location = new System.Drawing.Point(292, 28);
+            lmgTills.MainView = gvLmgTills;
       lmgTills.Mode = LicensedModulesGrid.AssociationMode.Till;
-      ((System.Windows.Forms.Control)lmgTills).Name = "lmgTills";
-      ((System.Windows.Forms.Control)lmgTills).Size = new System.Drawing.Size(256, 374);
-      ((System.Windows.Forms.Control)lmgTills).TabIndex = 4;
-      ((DevExpress.XtraGrid.GridControl)lmgTills).ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] 
+            lmgTills.Name = "lmgTills";
+            lmgTills.Size = new System.Drawing.Size(256, 374);
+            lmgTills.TabIndex = 4;
+            lmgTills.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] 
       {
         gvLmgTills
       });
-      ((DevExpress.XtraGrid.Views.Base.BaseView)gvLmgTills).GridControl = (DevExpress.XtraGrid.GridControl)lmgTills;
-      ((DevExpress.XtraGrid.Views.Base.BaseView)gvLmgTills).Name = "gvLmgTills";
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblModulesPerTills).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblModulesPerTills).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblModulesPerTills).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Bottom;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblModulesPerTills).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblModulesPerTills).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblModulesPerTills).Location = new System.Drawing.Point(292, 2);
-      ((System.Windows.Forms.Control)lblModulesPerTills).Name = "lblModulesPerTills";
-      ((System.Windows.Forms.Control)lblModulesPerTills).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblModulesPerTills).Size = new System.Drawing.Size(256, 21);
-      ((System.Windows.Forms.Control)lblModulesPerTills).TabIndex = 3;
-      ((System.Windows.Forms.Control)lblModulesPerTills).Text = "Select licensed modules per shop tills";
+            gvLmgTills.GridControl = lmgTills;
+            gvLmgTills.Name = "gvLmgTills";
+            lblModulesPerTills.Appearance.Options.UseTextOptions = true;
+            lblModulesPerTills.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblModulesPerTills.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Bottom;
+            lblModulesPerTills.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblModulesPerTills.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblModulesPerTills.Location = new System.Drawing.Point(292, 2);
+            lblModulesPerTills.Name = "lblModulesPerTills";
+            lblModulesPerTills.Padding = new Padding(3, 0, 3, 0);
+            lblModulesPerTills.Size = new System.Drawing.Size(256, 21);
+            lblModulesPerTills.TabIndex = 3;
+            lblModulesPerTills.Text = "Select licensed modules per shop tills";
       lblModulesPerTills.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
-      ((DevExpress.Utils.AppearanceOptions)((DevExpress.XtraEditors.LabelControl)lblModulesPerShop).Appearance.Options).UseTextOptions = true;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblModulesPerShop).Appearance).TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblModulesPerShop).Appearance).TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Bottom;
-      ((DevExpress.Utils.AppearanceObject)((DevExpress.XtraEditors.LabelControl)lblModulesPerShop).Appearance).TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
-      ((DevExpress.XtraEditors.LabelControl)lblModulesPerShop).AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
-      ((System.Windows.Forms.Control)lblModulesPerShop).Location = new System.Drawing.Point(4, 2);
-      ((System.Windows.Forms.Control)lblModulesPerShop).Name = "lblModulesPerShop";
-      ((System.Windows.Forms.Control)lblModulesPerShop).Padding = new Padding(3, 0, 3, 0);
-      ((System.Windows.Forms.Control)lblModulesPerShop).Size = new System.Drawing.Size(256, 21);
-      ((System.Windows.Forms.Control)lblModulesPerShop).TabIndex = 2;
-      ((System.Windows.Forms.Control)lblModulesPerShop).Text = "Select licensed modules per shop";
+            lblModulesPerShop.Appearance.Options.UseTextOptions = true;
+            lblModulesPerShop.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+            lblModulesPerShop.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Bottom;
+            lblModulesPerShop.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+            lblModulesPerShop.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            lblModulesPerShop.Location = new System.Drawing.Point(4, 2);
+            lblModulesPerShop.Name = "lblModulesPerShop";
+            lblModulesPerShop.Padding = new Padding(3, 0, 3, 0);
+            lblModulesPerShop.Size = new System.Drawing.Size(256, 21);
+            lblModulesPerShop.TabIndex = 2;
+            lblModulesPerShop.Text = "Select licensed modules per shop";
       lblModulesPerShop.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
       lmgShop.DbController = dbController;
-      ((System.Windows.Forms.Control)lmgShop).Location = new System.Drawing.Point(4, 28);
-      ((DevExpress.XtraGrid.GridControl)lmgShop).MainView = gvLmgShop;
+            lmgShop.Location = new System.Drawing.Point(4, 28);
+            lmgShop.MainView = gvLmgShop;
       lmgShop.Mode = LicensedModulesGrid.AssociationMode.Shop;
-      ((System.Windows.Forms.Control)lmgShop).Name = "lmgShop";
-      ((System.Windows.Forms.Control)lmgShop).Size = new System.Drawing.Size(256, 374);
-      ((System.Windows.Forms.Control)lmgShop).TabIndex = 0;
-      ((DevExpress.XtraGrid.GridControl)lmgShop).ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] 
+            lmgShop.Name = "lmgShop";
+            lmgShop.Size = new System.Drawing.Size(256, 374);
+            lmgShop.TabIndex = 0;
+            lmgShop.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] 
       {
         gvLmgShop
       });
-      ((DevExpress.XtraGrid.Views.Base.BaseView)gvLmgShop).GridControl = (DevExpress.XtraGrid.GridControl)lmgShop;
-      ((DevExpress.XtraGrid.Views.Base.BaseView)gvLmgShop).Name = "gvLmgShop";
+            gvLmgShop.GridControl = lmgShop;
+            gvLmgShop.Name = "gvLmgShop";
       base.AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
       base.ClientSize = new System.Drawing.Size(932, 470);
       base.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
@@ -607,10 +607,10 @@ namespace QUAVORIX.Admin
       base.FillingSearchGrid += new FillSearchGridEvent(ShopsForm_FillingSearchGrid);
       this.Load += new System.EventHandler(ShopsForm_Load);
       ((System.ComponentModel.ISupportInitialize)pnlControls).EndInit();
-      ((System.Windows.Forms.Control)pnlControls).ResumeLayout(false);
+            pnlControls.ResumeLayout(false);
       ((System.ComponentModel.ISupportInitialize)tabControl).EndInit();
-      ((System.Windows.Forms.Control)tabControl).ResumeLayout(false);
-      ((System.Windows.Forms.Control)tabMainDefinitions).ResumeLayout(false);
+            tabControl.ResumeLayout(false);
+            tabMainDefinitions.ResumeLayout(false);
       tableLayoutPanel2.ResumeLayout(false);
       tableLayoutPanel2.PerformLayout();
       ((System.ComponentModel.ISupportInitialize)((DevExpress.XtraEditors.ImageComboBoxEdit)cbPrimaryClosing).Properties).EndInit();

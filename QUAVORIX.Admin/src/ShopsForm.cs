@@ -313,7 +313,7 @@ namespace QUAVORIX.Admin
             // is 1080/1440 = 0.75, which is then stored as -0.25.
             DateTime time1970 = edEndOfDay.EditValue is DateTime ? (DateTime)edEndOfDay.EditValue : DateTime.MinValue;
             //Calculate:    00:00 => 0.00 | 06:00 => 0.25 | 12:00 => 0.50 | 18:00 => 0.75
-            double cashJournalTime = (((double)time1970.Hour * 60) + (double)time1970.Minute) / 1440;
+            double cashJournalTime = (((double)time1970.Hour * 60) + time1970.Minute) / 1440;
             if (time1970.Hour >= 12)
                 cashJournalTime--;
             frEndOfDay.DbValue = cashJournalTime;

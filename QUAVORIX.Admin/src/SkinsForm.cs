@@ -617,8 +617,8 @@ namespace QUAVORIX.Admin
                     lblSampleLabel.BackColor = frm.ChosenBackColor;
                     // Update record data
                     rec["font_name"] = frm.FontName;
-                    rec["text_fg_color"] = (frm.ChosenForeColor == Color.Transparent) ? DBNull.Value : (object)(frm.ChosenForeColor.ToArgb() & 0x00ffffff);
-                    rec["text_bg_color"] = (frm.ChosenBackColor == Color.Transparent) ? DBNull.Value : (object)(frm.ChosenBackColor.ToArgb() & 0x00ffffff);
+                    rec["text_fg_color"] = (frm.ChosenForeColor == Color.Transparent) ? DBNull.Value : frm.ChosenForeColor.ToArgb() & 0x00ffffff;
+                    rec["text_bg_color"] = (frm.ChosenBackColor == Color.Transparent) ? DBNull.Value : frm.ChosenBackColor.ToArgb() & 0x00ffffff;
                 }
             }
         }
@@ -634,8 +634,8 @@ namespace QUAVORIX.Admin
                 Point locationPoint = odSampleDisplay.PointToScreen(new Point(-frm.Width, 0));
                 if (frm.GetDisplayProperties(locationPoint, odSampleDisplay, null) == DialogResult.OK)
                 {
-                    rec["op_display_fgcolor"] = (odSampleDisplay.ForeColor == Color.LightGreen) ? DBNull.Value : (object)(odSampleDisplay.ForeColor.ToArgb() & 0x00ffffff);
-                    rec["op_display_bgcolor"] = (odSampleDisplay.BackColor == Color.Black) ? DBNull.Value : (object)(odSampleDisplay.BackColor.ToArgb() & 0x00ffffff);
+                    rec["op_display_fgcolor"] = (odSampleDisplay.ForeColor == Color.LightGreen) ? DBNull.Value : odSampleDisplay.ForeColor.ToArgb() & 0x00ffffff;
+                    rec["op_display_bgcolor"] = (odSampleDisplay.BackColor == Color.Black) ? DBNull.Value : odSampleDisplay.BackColor.ToArgb() & 0x00ffffff;
                 }
             }
         }
@@ -682,8 +682,8 @@ namespace QUAVORIX.Admin
                 if (frm.GetListboxProperties(locationPoint, lbSampleListbox, rec) == DialogResult.OK)
                 {
                     rec["sellinglist_font_name"] = lbSampleListbox.Font.Name;
-                    rec["selling_list_backcolor"] = (lbSampleListbox.DefaultListBackColor == Color.Transparent || lbSampleListbox.DefaultListBackColor == Color.White) ? DBNull.Value : (object)(lbSampleListbox.DefaultListBackColor.ToArgb() & 0x00ffffff);
-                    rec["selling_list_altcolor"] = (lbSampleListbox.DefaultListAlternateBackColor == Color.Transparent || lbSampleListbox.DefaultListAlternateBackColor == Color.White) ? DBNull.Value : (object)(lbSampleListbox.DefaultListAlternateBackColor.ToArgb() & 0x00ffffff);
+                    rec["selling_list_backcolor"] = (lbSampleListbox.DefaultListBackColor == Color.Transparent || lbSampleListbox.DefaultListBackColor == Color.White) ? DBNull.Value : lbSampleListbox.DefaultListBackColor.ToArgb() & 0x00ffffff;
+                    rec["selling_list_altcolor"] = (lbSampleListbox.DefaultListAlternateBackColor == Color.Transparent || lbSampleListbox.DefaultListAlternateBackColor == Color.White) ? DBNull.Value : lbSampleListbox.DefaultListAlternateBackColor.ToArgb() & 0x00ffffff;
                 }
             }
         }
@@ -808,8 +808,8 @@ namespace QUAVORIX.Admin
                     lblSampleInputBox.BackColor = frm.ChosenBackColor;
                     // Update record data
                     rec["input_font_name"] = frm.FontName;
-                    rec["input_fg_color"] = (frm.ChosenForeColor == Color.Transparent) ? DBNull.Value : (object)(frm.ChosenForeColor.ToArgb() & 0x00ffffff);
-                    rec["input_bg_color"] = (frm.ChosenBackColor == Color.Transparent) ? DBNull.Value : (object)(frm.ChosenBackColor.ToArgb() & 0x00ffffff);
+                    rec["input_fg_color"] = (frm.ChosenForeColor == Color.Transparent) ? DBNull.Value : frm.ChosenForeColor.ToArgb() & 0x00ffffff;
+                    rec["input_bg_color"] = (frm.ChosenBackColor == Color.Transparent) ? DBNull.Value : frm.ChosenBackColor.ToArgb() & 0x00ffffff;
                 }
             }
         }

@@ -49,7 +49,7 @@ namespace QUAVORIX.Admin
             {
                 // The combo and edTimeZone stay in sync in both directions. This handler writes
                 // the Id back as text.
-                edTimeZone.Text = ((DevExpress.XtraEditors.Controls.ImageComboBoxItem)cbTimeZone.SelectedItem).Value.ToString();
+                edTimeZone.Text = cbTimeZone.SelectedItem.Value.ToString();
             }
         }
 

@@ -864,10 +864,10 @@ namespace QUAVORIX.Admin
       this._pointTypes = new byte[this._tablePolygon.Length];
       if (this._pointTypes.Length != 0)
       {
-        this._pointTypes[0] = (byte)0;
+        this._pointTypes[0] = 0;
         for (int i = 1; i < this._pointTypes.Length; i++)
         {
-          this._pointTypes[i] = (byte)1;
+          this._pointTypes[i] = 1;
         }
       }
 

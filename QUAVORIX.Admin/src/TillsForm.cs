@@ -39,7 +39,7 @@ namespace QUAVORIX.Admin
             // This is null when cbTillType is DBNull. That value is only used below when
             // the type is set, or in the hall check, where a DBNull type is not among the excluded
             // types.
-            KeyboardConfig.KeyboardTypes? keyboardType = cbTillType.DbValue == DBNull.Value ? (KeyboardConfig.KeyboardTypes?)null : (KeyboardConfig.KeyboardTypes)Enum.ToObject(typeof(KeyboardConfig.KeyboardTypes), cbTillType.DbValue);
+            KeyboardConfig.KeyboardTypes? keyboardType = cbTillType.DbValue == DBNull.Value ? null : (KeyboardConfig.KeyboardTypes)Enum.ToObject(typeof(KeyboardConfig.KeyboardTypes), cbTillType.DbValue);
             // The template checks run only when a single till is being edited, because a
             // multi-record edit has no single template value to check.
             if (cbTillType.DbValue != DBNull.Value && dbController.SelectedRecords.RecordCount <= 1)

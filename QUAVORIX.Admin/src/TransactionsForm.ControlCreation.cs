@@ -618,7 +618,7 @@ namespace QUAVORIX.Admin
             // lblTotalAmountFrom
             // 
             this.lblTotalAmountFrom.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.lblTotalAmountFrom.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblTotalAmountFrom.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblTotalAmountFrom.Appearance.Options.UseBackColor = true;
             this.lblTotalAmountFrom.Appearance.Options.UseFont = true;
             this.lblTotalAmountFrom.Appearance.Options.UseTextOptions = true;
@@ -714,7 +714,7 @@ namespace QUAVORIX.Admin
             // 
             // lblCurrency
             // 
-            this.lblCurrency.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblCurrency.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             this.lblCurrency.Appearance.ForeColor = System.Drawing.Color.DarkGreen;
             this.lblCurrency.Appearance.Options.UseFont = true;
             this.lblCurrency.Appearance.Options.UseForeColor = true;

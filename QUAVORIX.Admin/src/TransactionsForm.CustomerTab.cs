@@ -244,7 +244,7 @@ namespace QUAVORIX.Admin
             edVoucherBalance.EditValue = "";
             edVoucherBalance.Location = new System.Drawing.Point(263, 107);
             edVoucherBalance.Name = "edVoucherBalance";
-            edVoucherBalance.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            edVoucherBalance.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             edVoucherBalance.Properties.Appearance.Options.UseFont = true;
             edVoucherBalance.Properties.Appearance.Options.UseTextOptions = true;
             edVoucherBalance.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
@@ -561,8 +561,8 @@ namespace QUAVORIX.Admin
             lblTableOwnerOperator.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             
             scbTableOwnerOperator.AlphanumericSort = true;
-            scbTableOwnerOperator.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            scbTableOwnerOperator.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             scbTableOwnerOperator.ComboFillSql = new string[] {
             "SELECT id, code, description ",
             "FROM operators",

@@ -129,7 +129,7 @@ namespace QUAVORIX.Admin
 
             // For French shops the invoice box and print-status icon are disabled before the print
             // status is read; every other country gets them enabled.
-            if ((DbSystemParameters.CountryCodes)PricelevelsForm.GetCountryByShopID((SafeConvert.ToInt32(table["shop_id"]))) == DbSystemParameters.CountryCodes.FR)
+            if (PricelevelsForm.GetCountryByShopID((SafeConvert.ToInt32(table["shop_id"]))) == DbSystemParameters.CountryCodes.FR)
             {
                 edInvoice.Enabled = false;
                 pbPrintAvailable.Enabled = false;
@@ -392,7 +392,7 @@ namespace QUAVORIX.Admin
                 // Without the print-invoice permission the print buttons are taken off the invoice
                 // box.
                 printInvoicePermission =
-                    ((int)Admin.GetPermission(DbTableNames.AdminPermissions, "AllowPrintInvoice") != 0);
+                    (Admin.GetPermission(DbTableNames.AdminPermissions, "AllowPrintInvoice") != 0);
                 if (!printInvoicePermission)
                 {
                     edInvoice.Properties.Buttons.Clear();

@@ -650,7 +650,7 @@ namespace QUAVORIX.Admin
 			//
 			// edService
 			//
-			this.edService.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.edService.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.edService.DbController = null;
 			this.edService.DbFieldName = null;
 			this.edService.DefaultValue = "0";
@@ -661,12 +661,12 @@ namespace QUAVORIX.Admin
 			//
 			// lblService
 			//
-			this.lblService.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.lblService.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.lblService.Appearance.Options.UseTextOptions = true;
-			this.lblService.Appearance.TextOptions.HAlignment = ((DevExpress.Utils.HorzAlignment)(DevExpress.Utils.HorzAlignment.Far));
-			this.lblService.Appearance.TextOptions.VAlignment = ((DevExpress.Utils.VertAlignment)(DevExpress.Utils.VertAlignment.Center));
-			this.lblService.Appearance.TextOptions.WordWrap = ((DevExpress.Utils.WordWrap)(DevExpress.Utils.WordWrap.Wrap));
-			this.lblService.AutoSizeMode = ((DevExpress.XtraEditors.LabelAutoSizeMode)(DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal));
+			this.lblService.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
+			this.lblService.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+			this.lblService.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+			this.lblService.AutoSizeMode = LabelAutoSizeMode.Horizontal;
 			this.lblService.Location = new System.Drawing.Point(504, 203);
 			this.lblService.Name = "lblService";
 			this.lblService.Padding = new System.Windows.Forms.Padding(3, 0, 3, 0);
@@ -718,10 +718,10 @@ namespace QUAVORIX.Admin
 			this.lblSubsidy.Appearance.BackColor = System.Drawing.Color.Transparent;
 			this.lblSubsidy.Appearance.Options.UseBackColor = true;
 			this.lblSubsidy.Appearance.Options.UseTextOptions = true;
-			this.lblSubsidy.Appearance.TextOptions.HAlignment = ((DevExpress.Utils.HorzAlignment)(DevExpress.Utils.HorzAlignment.Near));
-			this.lblSubsidy.Appearance.TextOptions.VAlignment = ((DevExpress.Utils.VertAlignment)(DevExpress.Utils.VertAlignment.Center));
-			this.lblSubsidy.Appearance.TextOptions.WordWrap = ((DevExpress.Utils.WordWrap)(DevExpress.Utils.WordWrap.Wrap));
-			this.lblSubsidy.AutoSizeMode = ((DevExpress.XtraEditors.LabelAutoSizeMode)(DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal));
+			this.lblSubsidy.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+			this.lblSubsidy.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+			this.lblSubsidy.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+			this.lblSubsidy.AutoSizeMode = LabelAutoSizeMode.Horizontal;
 			this.lblSubsidy.Location = new System.Drawing.Point(15, 27);
 			this.lblSubsidy.Name = "lblSubsidy";
 			this.lblSubsidy.Padding = new System.Windows.Forms.Padding(3, 0, 3, 0);
@@ -739,9 +739,9 @@ namespace QUAVORIX.Admin
 			this.edNumSubsidies.Location = new System.Drawing.Point(125, 60);
 			this.edNumSubsidies.Name = "edNumSubsidies";
 			this.edNumSubsidies.Properties.Appearance.Options.UseTextOptions = true;
-			this.edNumSubsidies.Properties.Appearance.TextOptions.HAlignment = ((DevExpress.Utils.HorzAlignment)(DevExpress.Utils.HorzAlignment.Far));
-			this.edNumSubsidies.Properties.DisplayFormat.FormatType = ((DevExpress.Utils.FormatType)(DevExpress.Utils.FormatType.Numeric));
-			this.edNumSubsidies.Properties.EditFormat.FormatType = ((DevExpress.Utils.FormatType)(DevExpress.Utils.FormatType.Numeric));
+			this.edNumSubsidies.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
+			this.edNumSubsidies.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+			this.edNumSubsidies.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			this.edNumSubsidies.Size = new System.Drawing.Size(115, 20);
 			this.edNumSubsidies.TabIndex = 3;
 			//
@@ -750,10 +750,10 @@ namespace QUAVORIX.Admin
 			this.lblNumSubsidies.Appearance.BackColor = System.Drawing.Color.Transparent;
 			this.lblNumSubsidies.Appearance.Options.UseBackColor = true;
 			this.lblNumSubsidies.Appearance.Options.UseTextOptions = true;
-			this.lblNumSubsidies.Appearance.TextOptions.HAlignment = ((DevExpress.Utils.HorzAlignment)(DevExpress.Utils.HorzAlignment.Near));
-			this.lblNumSubsidies.Appearance.TextOptions.VAlignment = ((DevExpress.Utils.VertAlignment)(DevExpress.Utils.VertAlignment.Center));
-			this.lblNumSubsidies.Appearance.TextOptions.WordWrap = ((DevExpress.Utils.WordWrap)(DevExpress.Utils.WordWrap.Wrap));
-			this.lblNumSubsidies.AutoSizeMode = ((DevExpress.XtraEditors.LabelAutoSizeMode)(DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal));
+			this.lblNumSubsidies.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+			this.lblNumSubsidies.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+			this.lblNumSubsidies.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+			this.lblNumSubsidies.AutoSizeMode = LabelAutoSizeMode.Horizontal;
 			this.lblNumSubsidies.Location = new System.Drawing.Point(15, 57);
 			this.lblNumSubsidies.Name = "lblNumSubsidies";
 			this.lblNumSubsidies.Padding = new System.Windows.Forms.Padding(3, 0, 3, 0);
@@ -789,10 +789,10 @@ namespace QUAVORIX.Admin
 			this.edSubsidyAmount.Location = new System.Drawing.Point(125, 90);
 			this.edSubsidyAmount.Name = "edSubsidyAmount";
 			this.edSubsidyAmount.Properties.Appearance.Options.UseTextOptions = true;
-			this.edSubsidyAmount.Properties.Appearance.TextOptions.HAlignment = ((DevExpress.Utils.HorzAlignment)(DevExpress.Utils.HorzAlignment.Far));
+			this.edSubsidyAmount.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
 			this.edSubsidyAmount.Properties.DisplayFormat.FormatString = "N";
-			this.edSubsidyAmount.Properties.DisplayFormat.FormatType = ((DevExpress.Utils.FormatType)(DevExpress.Utils.FormatType.Numeric));
-			this.edSubsidyAmount.Properties.EditFormat.FormatType = ((DevExpress.Utils.FormatType)(DevExpress.Utils.FormatType.Numeric));
+			this.edSubsidyAmount.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+			this.edSubsidyAmount.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			this.edSubsidyAmount.Size = new System.Drawing.Size(115, 20);
 			this.edSubsidyAmount.TabIndex = 5;
 			//
@@ -801,10 +801,10 @@ namespace QUAVORIX.Admin
 			this.lblSubsidyAmount.Appearance.BackColor = System.Drawing.Color.Transparent;
 			this.lblSubsidyAmount.Appearance.Options.UseBackColor = true;
 			this.lblSubsidyAmount.Appearance.Options.UseTextOptions = true;
-			this.lblSubsidyAmount.Appearance.TextOptions.HAlignment = ((DevExpress.Utils.HorzAlignment)(DevExpress.Utils.HorzAlignment.Near));
-			this.lblSubsidyAmount.Appearance.TextOptions.VAlignment = ((DevExpress.Utils.VertAlignment)(DevExpress.Utils.VertAlignment.Center));
-			this.lblSubsidyAmount.Appearance.TextOptions.WordWrap = ((DevExpress.Utils.WordWrap)(DevExpress.Utils.WordWrap.Wrap));
-			this.lblSubsidyAmount.AutoSizeMode = ((DevExpress.XtraEditors.LabelAutoSizeMode)(DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal));
+			this.lblSubsidyAmount.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+			this.lblSubsidyAmount.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+			this.lblSubsidyAmount.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
+			this.lblSubsidyAmount.AutoSizeMode = LabelAutoSizeMode.Horizontal;
 			this.lblSubsidyAmount.Location = new System.Drawing.Point(15, 87);
 			this.lblSubsidyAmount.Name = "lblSubsidyAmount";
 			this.lblSubsidyAmount.Padding = new System.Windows.Forms.Padding(3, 0, 3, 0);
@@ -823,10 +823,10 @@ namespace QUAVORIX.Admin
 			this.edFixedShare.Location = new System.Drawing.Point(125, 120);
 			this.edFixedShare.Name = "edFixedShare";
 			this.edFixedShare.Properties.Appearance.Options.UseTextOptions = true;
-			this.edFixedShare.Properties.Appearance.TextOptions.HAlignment = ((DevExpress.Utils.HorzAlignment)(DevExpress.Utils.HorzAlignment.Far));
+			this.edFixedShare.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
 			this.edFixedShare.Properties.DisplayFormat.FormatString = "N";
-			this.edFixedShare.Properties.DisplayFormat.FormatType = ((DevExpress.Utils.FormatType)(DevExpress.Utils.FormatType.Numeric));
-			this.edFixedShare.Properties.EditFormat.FormatType = ((DevExpress.Utils.FormatType)(DevExpress.Utils.FormatType.Numeric));
+			this.edFixedShare.Properties.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+			this.edFixedShare.Properties.EditFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
 			this.edFixedShare.Size = new System.Drawing.Size(115, 20);
 			this.edFixedShare.TabIndex = 7;
 			//

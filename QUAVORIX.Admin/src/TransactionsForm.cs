@@ -286,27 +286,27 @@ namespace QUAVORIX.Admin
     private void dbController_ClearExtraControls()
     {
       this.lblCurrency.Text = "";
-      this.dbController.ClearUnboundedControls((Control) this.tabCustomer);
-      this.edDateTo.DbValue = (object) null;
-      this.edDateFrom.DbValue = (object) DateTime.Now.Date;
-      this.cbCustomer.DbValue = (object) null;
-      this.cbSubsidy.DbValue = (object) null;
-      this.cbCostCenter.DbValue = (object) null;
-      this.cbHallNum.DbValue = (object) null;
-      this.edTableNum.DbValue = (object) null;
-      this.edBillNum.DbValue = (object) null;
-      this.edGuestsNum.DbValue = (object) null;
+      this.dbController.ClearUnboundedControls(tabCustomer);
+      this.edDateTo.DbValue = null;
+      this.edDateFrom.DbValue = DateTime.Now.Date;
+      this.cbCustomer.DbValue = null;
+      this.cbSubsidy.DbValue = null;
+      this.cbCostCenter.DbValue = null;
+      this.cbHallNum.DbValue = null;
+      this.edTableNum.DbValue = null;
+      this.edBillNum.DbValue = null;
+      this.edGuestsNum.DbValue = null;
       // The table fields are cleared with DBNull.Value, while most other controls here use null.
       this.scbTableOperator.DbValue = DBNull.Value;
       this.edTableOpening.DbValue = DBNull.Value;
       this.scbTableOwnerOperator.DbValue = DBNull.Value;
-      this.edParentTransDate.DbValue = (object) null;
-      this.cbParentTillID.DbValue = (object) null;
-      this.edTotalAmountTo.DbValue = (object) null;
-      this.edNumSubsidies.DbValue = (object) null;
-      this.edSubsidyAmount.DbValue = (object) null;
-      this.edFixedShare.DbValue = (object) null;
-      this.edBookkeepingDate.DbValue = (object) null;
+      this.edParentTransDate.DbValue = null;
+      this.cbParentTillID.DbValue = null;
+      this.edTotalAmountTo.DbValue = null;
+      this.edNumSubsidies.DbValue = null;
+      this.edSubsidyAmount.DbValue = null;
+      this.edFixedShare.DbValue = null;
+      this.edBookkeepingDate.DbValue = null;
       this.pbParentHint.Visible = false;
       this.pbChildHint.Visible = false;
       this.lblParentStornoInfo.Visible = false;
@@ -314,7 +314,7 @@ namespace QUAVORIX.Admin
       this.pbStornoEnqueued.Visible = false;
       this.lblStornoEnqueued.Visible = false;
       this.printInvoicePermission = false;
-      this.pbPrintAvailable.Image = (Image) null;
+      this.pbPrintAvailable.Image = null;
       // Filter combos are re-enabled and set to their first entry. In CustomizeSearch, value 1 is
       // the first filter case, so none of the filter cases apply after this reset.
       this.cbFilterDeleted.Enabled = true;
@@ -327,11 +327,11 @@ namespace QUAVORIX.Admin
       this.dbCheckEditTransDiscount.Checked = false;
       this.dbCheckEditTransPromotion.Checked = false;
       this.dbCheckEditTransNegativePayment.Checked = false;
-      this.edService.DbValue = (object) null;
-      this.grdStornoChildren.DataSource = (object) null;
+      this.edService.DbValue = null;
+      this.grdStornoChildren.DataSource = null;
       this.treeTransactionElements.ClearNodes();
       // Re-enables everything on the tab control.
-      EnableControls((Control) this.tabControl, true);
+      EnableControls(tabControl, true);
     }
 
     /// <summary>
@@ -342,7 +342,7 @@ namespace QUAVORIX.Admin
     {
       DateTime dateTo = this.edDateTo.DateTime;
       DateTime dateFrom = this.edDateFrom.DateTime;
-      if ((object) this.cbShop.DbValue == (object) DBNull.Value)
+      if (cbShop.DbValue == DBNull.Value)
         sql.AdditionalConditions += " !!ShopsFilter ";
       // Year 1 means DateTime.MinValue, which is what an empty date editor gives. Only a real date
       // adds a bound.
@@ -370,7 +370,7 @@ namespace QUAVORIX.Admin
         // searches total_amount = 50.
         if (amountTo < amountFrom)
         {
-          this.edTotalAmountTo.DbValue = (object) null;
+          this.edTotalAmountTo.DbValue = null;
           sql.AdditionalConditions = sql.AdditionalConditions + " AND t.total_amount = " + SqlHelper.TO_NUMBER(Convert.ToDecimal(this.edTotalAmountFrom.DbValue)) + " ";
         }
         else

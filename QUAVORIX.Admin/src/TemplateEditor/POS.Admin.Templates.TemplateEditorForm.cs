@@ -1424,7 +1424,7 @@ namespace QUAVORIX.Admin.TemplateEditor
 			this.btnFind.Caption = "&Find";
 			this.btnFind.CategoryGuid = new System.Guid("6982fa34-c1c6-423c-8fcc-79dff4972b14");
 			this.btnFind.Id = 6;
-			this.btnFind.ItemShortcut = new DevExpress.XtraBars.BarShortcut(((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.F | System.Windows.Forms.Keys.Control)))));
+			this.btnFind.ItemShortcut = new DevExpress.XtraBars.BarShortcut(((System.Windows.Forms.Keys.F | System.Windows.Forms.Keys.Control)));
 			this.btnFind.Name = "btnFind";
 			this.btnFind.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnFind_ItemClick);
 			// 
@@ -1442,7 +1442,7 @@ namespace QUAVORIX.Admin.TemplateEditor
 			this.btnGotoline.Caption = "Goto line";
 			this.btnGotoline.CategoryGuid = new System.Guid("6982fa34-c1c6-423c-8fcc-79dff4972b14");
 			this.btnGotoline.Id = 8;
-			this.btnGotoline.ItemShortcut = new DevExpress.XtraBars.BarShortcut(((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.G | System.Windows.Forms.Keys.Control)))));
+			this.btnGotoline.ItemShortcut = new DevExpress.XtraBars.BarShortcut(((System.Windows.Forms.Keys.G | System.Windows.Forms.Keys.Control)));
 			this.btnGotoline.Name = "btnGotoline";
 			this.btnGotoline.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnGotoline_ItemClick);
 			// 

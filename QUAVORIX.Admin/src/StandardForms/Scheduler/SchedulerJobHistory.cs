@@ -40,7 +40,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             var columns = vwHistory.Columns;
             for (var i = 0; i < columns.Count; i++)
             {
-                var col = (GridColumn)columns[i];
+                var col = columns[i];
 
                 col.OptionsColumn.ReadOnly = true;
                 col.OptionsColumn.AllowEdit = false;

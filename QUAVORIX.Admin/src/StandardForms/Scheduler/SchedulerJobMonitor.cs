@@ -185,7 +185,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             var cols = vwJobsStatus.Columns;
             for (var i = 0; i < cols.Count; i++)
             {
-                var col = (GridColumn)cols[i];
+                var col = cols[i];
                 col.OptionsColumn.ReadOnly = true;
                 col.OptionsColumn.AllowEdit = false;
             }
@@ -265,7 +265,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             var cols = vwRegisteredContent.Columns;
             for (var i = 0; i < cols.Count; i++)
             {
-                var col = (GridColumn)cols[i];
+                var col = cols[i];
                 col.OptionsColumn.ReadOnly = true;
                 col.OptionsColumn.AllowEdit = false;
             }         
@@ -394,7 +394,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             var cols = vwJobDetails.Columns;
             for (var i = 0; i < cols.Count; i++)
             {
-                var col = (GridColumn)cols[i];
+                var col = cols[i];
                 col.OptionsColumn.ReadOnly = true;
                 col.OptionsColumn.AllowEdit = false;
             }

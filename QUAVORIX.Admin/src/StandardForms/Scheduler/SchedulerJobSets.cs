@@ -502,7 +502,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 			this.ckActive.Location = new System.Drawing.Point(339, 19);
 			this.ckActive.Name = "ckActive";
 			this.ckActive.Properties.Appearance.BackColor = System.Drawing.Color.Transparent;
-			this.ckActive.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ckActive.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.ckActive.Properties.Appearance.Options.UseBackColor = true;
 			this.ckActive.Properties.Appearance.Options.UseFont = true;
 			this.ckActive.Properties.Caption = "Active";

@@ -335,7 +335,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 
             for (int i = 0; i < vwParamsUsage.Columns.Count; i++)
             {
-                var column = (GridColumn)vwParamsUsage.Columns[i];
+                var column = vwParamsUsage.Columns[i];
                 column.OptionsColumn.ReadOnly = true;
                 column.OptionsColumn.AllowEdit = false;
             }
@@ -416,7 +416,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
 
             for (int i = 0; i < vwParams.Columns.Count; i++)
             {
-                var column = (GridColumn)vwParams.Columns[i];
+                var column = vwParams.Columns[i];
                 column.OptionsColumn.ReadOnly = true;
                 column.OptionsColumn.AllowEdit = false;
             }
@@ -1137,7 +1137,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
         {
             ClearPendingParameters(JobType.Report, record);
             
-            var arrayTable = (DbDataTable)record.GetTable("scheduler_report_params");
+            var arrayTable = record.GetTable("scheduler_report_params");
 
             var paramSetReport = arrayTable == null || arrayTable.RecordCount == 0
                 ? new DbDataRecord("scheduler_report_params")
