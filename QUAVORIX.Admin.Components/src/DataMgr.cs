@@ -112,7 +112,7 @@ namespace QUAVORIX.Admin.Components
                             object val = fld.GetValue(localDbClassBase);
                             // Fields the attribute treats as null are stored as DBNull; the rest
                             // keep the field value.
-                            dbDataRecord[fieldName] = IsDbNullValueForField(dbField, val) ? (object)DBNull.Value : fld.GetValue(localDbClassBase);
+                            dbDataRecord[fieldName] = IsDbNullValueForField(dbField, val) ? DBNull.Value : fld.GetValue(localDbClassBase);
                         }
                     }
                     catch (Exception exc)

@@ -55,7 +55,7 @@ namespace QUAVORIX.Admin.Components
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object DbValue
         {
-            get { return CheckState == CheckState.Indeterminate ? (object)DBNull.Value : Checked ? 1 : 0; }
+            get { return CheckState == CheckState.Indeterminate ? DBNull.Value : Checked ? 1 : 0; }
             set
             {
                 if (value == null || value is DBNull)

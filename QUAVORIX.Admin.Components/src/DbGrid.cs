@@ -225,7 +225,7 @@ namespace QUAVORIX.Admin.Components
         public void LoadRecordTable(DbDataRecord master)
         {
             object id = master.FieldPresent(master.CurrentPrimaryKeyFieldName) ? master[master.CurrentPrimaryKeyFieldName] : DBNull.Value;
-            master.AddOrReplaceTable(ReadRows(id is DBNull ? (object)0 : id));
+            master.AddOrReplaceTable(ReadRows(id is DBNull ? 0 : id));
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace QUAVORIX.Admin.Components
         public bool Nullable { get; set; }
 
         [Browsable(false)]
-        public object DbDefaultValue => EditType == EditTypes.Minutes ? (object)DefaultValue : DateTime.Today.AddMinutes(DefaultValue);
+        public object DbDefaultValue => EditType == EditTypes.Minutes ? DefaultValue : DateTime.Today.AddMinutes(DefaultValue);
 
         [Browsable(false)]
         public string SearchValue => DbValue is DBNull ? null : Convert.ToString(DbValue, System.Globalization.CultureInfo.InvariantCulture);

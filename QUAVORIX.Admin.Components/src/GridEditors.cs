@@ -239,7 +239,7 @@ namespace QUAVORIX.Admin.Components
 		/// </summary>
 		private void OpenEditForm()
 		{
-			GridView g = OwnerGrid.MainView as GridView;
+			GridView g = OwnerGrid.MainView;
 			if (multi == null)
 			{
 				((TextEdit)(g.ActiveEditor)).Text = DbMultiLanguageMemoForm.EditLanguageValues(multi, g.FocusedColumn.Caption, (TextEdit)g.ActiveEditor);
@@ -586,7 +586,7 @@ namespace QUAVORIX.Admin.Components
 		/// The description of null value. Used when ComboFillSql is defined
 		/// </summary>
 		[System.ComponentModel.Category("QUAVORIX Admin")]
-		[System.ComponentModel.DefaultValue((string)null)]
+		[System.ComponentModel.DefaultValue(null)]
 		[System.ComponentModel.DescriptionAttribute("The description of null value. Used when ComboFillSql is defined")]
 		public string NullDescription { get; set; }
 
@@ -854,7 +854,7 @@ namespace QUAVORIX.Admin.Components
 			DevExpress.XtraEditors.ImageComboBoxEdit combo = sender as DevExpress.XtraEditors.ImageComboBoxEdit;
 			if (combo != null && combo.SelectedItem is ImageComboBoxItem)
 			{
-				ImageComboBoxItem selectedItem = combo.SelectedItem as ImageComboBoxItem;
+				ImageComboBoxItem selectedItem = combo.SelectedItem;
 				if (selectedItem != null && selectedItem.Value is DbComboBoxValue)
 				{					
 					currentItem = (DbComboBoxValue)selectedItem.Value;					

@@ -39,9 +39,9 @@ namespace QUAVORIX.Admin.Components
         internal static void BtnShowPasswordCheckedChanged(ref DevExpress.XtraEditors.CheckButton btnShowPassword,
             ref DbTextEdit edPassword)
         {
-            ((DevExpress.XtraEditors.Repository.RepositoryItemTextEdit)edPassword.Properties).PasswordChar =
+            edPassword.Properties.PasswordChar =
                 btnShowPassword.Checked ? '\0' : '*';
-            ((DevExpress.Utils.ImageOptions)((DevExpress.XtraEditors.SimpleButton)btnShowPassword).ImageOptions).SvgImage =
+            btnShowPassword.ImageOptions.SvgImage =
                 btnShowPassword.Checked ? ImageShowPassword : ImageHidePassword;
         }
     }

@@ -90,7 +90,7 @@ namespace QUAVORIX.Admin.Components
         public new GridView MainView
         {
             get { return (GridView)base.MainView; }
-            set { base.MainView = (BaseView)value; }
+            set { base.MainView = value; }
         }
 
         [Category("QUAVORIX Admin")]
@@ -382,7 +382,7 @@ namespace QUAVORIX.Admin.Components
 
         private void UpdateRecord(DbDataRecord record)
         {
-            var table = (DbDataTable)record.GetTable(DbImagesTableName);
+            var table = record.GetTable(DbImagesTableName);
             if (table == null)
             {
                 table = new DbDataTable(_dbImagesTableName);

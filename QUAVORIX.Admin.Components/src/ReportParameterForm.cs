@@ -392,7 +392,7 @@ namespace QUAVORIX.Admin.Components
                             newRow = target.NewRow();
                         foreach (var m in map.Where(m => added || !(row[m.Source] is DBNull)))
                             newRow[m.Target] = row[m.Source] is DBNull || m.Target.DataType.IsInstanceOfType(row[m.Source]) ? row[m.Source]
-                                : m.Target.DataType == typeof(bool) ? (object)(Convert.ToDecimal(row[m.Source]) != 0) : Convert.ChangeType(row[m.Source], m.Target.DataType, CultureInfo.InvariantCulture);
+                                : m.Target.DataType == typeof(bool) ? Convert.ToDecimal(row[m.Source]) != 0 : Convert.ChangeType(row[m.Source], m.Target.DataType, CultureInfo.InvariantCulture);
                         if (added)
                             target.Rows.Add(newRow);
                     }

@@ -211,12 +211,12 @@ namespace QUAVORIX.Admin.Components
         public object GetRecordIDByCode(string code)
         {
             DataRow row = data?.Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals(Convert.ToString(r[CodeColumn]), code, StringComparison.OrdinalIgnoreCase));
-            return row == null ? (object)DBNull.Value : SafeConvert.ToInt32(row[0]);
+            return row == null ? DBNull.Value : SafeConvert.ToInt32(row[0]);
         }
 
         public object GetRecordID(int index)
         {
-            return index >= 0 && index < RecordCount ? (object)SafeConvert.ToInt32(rows[index][0]) : DBNull.Value;
+            return index >= 0 && index < RecordCount ? rows[index][0].ToInt32() : DBNull.Value;
         }
 
         /// <summary>

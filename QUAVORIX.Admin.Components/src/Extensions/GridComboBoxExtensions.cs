@@ -8,7 +8,7 @@ namespace QUAVORIX.Admin.Components.Extensions
         {
             // Matches the first space-separated word of each item description against code. No
             // match or more than one match throws.
-            return ((DevExpress.XtraEditors.Controls.ComboBoxItem)cb.Items.Single(x => x.Description.Split(' ')[0] == code)).Value;
+            return cb.Items.Single(x => x.Description.Split(' ')[0] == code).Value;
         }
     }
 }

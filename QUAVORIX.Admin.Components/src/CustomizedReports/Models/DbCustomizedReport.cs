@@ -10,7 +10,7 @@ namespace QUAVORIX.Admin.Components.CustomizedReports.Models
         public int? ID
         {
             // A null id maps to a null ID, which marks the Default entry.
-            get => Record["id"] != null ? (int?)System.Convert.ToInt32(Record["id"]) : null;
+            get => Record["id"] != null ? System.Convert.ToInt32(Record["id"]) : null;
             set => Record["id"] = value;
         }
 
