@@ -187,7 +187,7 @@ namespace QUAVORIX.Admin.Server
             if (value == null || value is DBNull)
                 return DBNull.Value;
             if (type == null || type == typeof(byte[]) || type.IsInstanceOfType(value) && !(value is bool && type != typeof(bool)))
-                return value is bool && type != typeof(bool) && type != null ? (object)((bool)value ? 1 : 0) : value;
+                return value is bool && type != typeof(bool) && type != null ? (bool)value ? 1 : 0 : value;
             if (value is Enum || value is bool)
                 value = Convert.ToInt32(value);
             if (type == typeof(string))
@@ -443,7 +443,7 @@ namespace QUAVORIX.Admin.Server
                     {
                         int id = connection.SelectNextval("admin_modification_log");
                         Execute(connection, null, "INSERT INTO admin_modification_log (id, table_name, operation, operator_id, terminal_name, authenticated_user, operation_timestamp) VALUES ({0},{1},{2},{3},{4},{5},{6})",
-                            id, entry.TableName, entry.Operation, operatorID == 0 ? (object)DBNull.Value : operatorID, terminalName, authenticatedUser, DateTime.Now);
+                            id, entry.TableName, entry.Operation, operatorID == 0 ? DBNull.Value : operatorID, terminalName, authenticatedUser, DateTime.Now);
                         var fieldColumns = Columns(connection, null, "admin_modification_fields");
                         foreach (string[] field in entry.Fields)
                             Execute(connection, null, "INSERT INTO admin_modification_fields (admin_modification_log_id, field_name, old_value, new_value) VALUES ({0},{1},{2},{3})",
