@@ -1404,8 +1404,8 @@ namespace QUAVORIX.App.Plugin.Admin
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("In preparation", 2, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Ready to be delivered", 3, -1),
             new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Delivered", 4, -1),
-            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("To Confirm", (object)5, -1),
-            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Canceled", (object)6, -1)});
+            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("To Confirm", 5, -1),
+            new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Canceled", 6, -1)});
             this.cbOrderState.Properties.PopupSizeable = true;
             this.cbOrderState.Size = new System.Drawing.Size(410, 20);
             this.cbOrderState.TabIndex = 75;
