@@ -13,11 +13,11 @@ namespace QUAVORIX.Core.DataClasses
     {
       /// <summary>No card type chosen (an empty card type combo reads as 0).</summary>
       None = 0,
-      DEBIT = (int)DbCustomer.Types.Credit,
-      CASH = (int)DbCustomer.Types.Prepayment,
-      COMB_CASH_DB = (int)DbCustomer.Types.PrepaymentAndCredit,
-      IDENT = (int)DbCustomer.Types.Identification,
-      COMB_CASH_CRE = (int)DbCustomer.Types.CreditAndPrepayment
+      DEBIT = DbCustomer.Types.Credit,
+      CASH = DbCustomer.Types.Prepayment,
+      COMB_CASH_DB = DbCustomer.Types.PrepaymentAndCredit,
+      IDENT = DbCustomer.Types.Identification,
+      COMB_CASH_CRE = DbCustomer.Types.CreditAndPrepayment
     }
   }
 }

@@ -54,7 +54,7 @@ namespace QUAVORIX.Core.DataClasses
         /// </summary>
         public enum ActionFunction
         {
-            TillCommand_UpdateConfiguration_DeleteLocalShifts = (int)TaskType.DeleteLocalShifts
+            TillCommand_UpdateConfiguration_DeleteLocalShifts = TaskType.DeleteLocalShifts
         }
 
         [SerializationMap("DbEventDrivenTillTask+TillEvent-4c3000fb-1fa0-44e4-9cfc-0e8cb9c07e87")]

@@ -255,7 +255,7 @@ namespace QUAVORIX.Core.DataClasses
             // sees it, which still gives a consistent value.
             var hash = TillID + OperatorID + (int)Level;
             hash = Math.Min(Int32.MaxValue, hash);
-            return (int)hash;
+            return hash;
         }
 
         public override String ToString()

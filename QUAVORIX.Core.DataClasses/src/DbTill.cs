@@ -191,7 +191,7 @@ namespace QUAVORIX.Core.DataClasses
         /// Returns the default price level id only when ForcePricelevel is set; otherwise null,
         /// even when DefaultPricelevelID is non-zero.
         /// </summary>
-        public int?   ForcePricelevelID     { get { return ForcePricelevel ? DefaultPricelevelID : (int?)null; } }        
+        public int?   ForcePricelevelID     { get { return ForcePricelevel ? DefaultPricelevelID : null; } }        
 
         // *** ENUMERATORS ***
 

@@ -45,7 +45,7 @@ namespace QUAVORIX.Core.DataClasses
 		{
 			get
 			{
-				return (CountryID > -1) ? CountryID : (int?)null;
+				return (CountryID > -1) ? CountryID : null;
 			}
 			set
 			{
@@ -56,7 +56,7 @@ namespace QUAVORIX.Core.DataClasses
 		{
 			get
 			{
-				return (State > 0) ? State : (int?)null;
+				return (State > 0) ? State : null;
 			}
 			set
 			{
@@ -67,7 +67,7 @@ namespace QUAVORIX.Core.DataClasses
 		{
 			get
 			{
-				return (RegionID != -1) ? RegionID: (int?)null;
+				return (RegionID != -1) ? RegionID: null;
 			}
 			set
 			{

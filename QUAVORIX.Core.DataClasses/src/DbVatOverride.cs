@@ -38,7 +38,7 @@ namespace QUAVORIX.Core.DataClasses
 		{
 			get
 			{
-				return (CountryID > -1) ? CountryID : (int?)null;
+				return (CountryID > -1) ? CountryID : null;
 			}
 			set
 			{
@@ -49,7 +49,7 @@ namespace QUAVORIX.Core.DataClasses
 		{
 			get
 			{
-				return (State > -1) ? State : (int?)null;
+				return (State > -1) ? State : null;
 			}
 			set
 			{
@@ -60,7 +60,7 @@ namespace QUAVORIX.Core.DataClasses
 		{
 			get
 			{
-				return (RegionID != -1) ? RegionID: (int?)null;
+				return (RegionID != -1) ? RegionID: null;
 			}
 			set
 			{

@@ -730,7 +730,7 @@ namespace QUAVORIX.Core.DataClasses
 
       for (int j = 0; j < columns.Count; j++)
       {
-        LocalDBClassBase.AssignFieldValue((LocalDBClassBase)retVal, fields, attributes
+        LocalDBClassBase.AssignFieldValue(retVal, fields, attributes
                               , columns[j].ColumnName
                               , row[j]);
       }
@@ -756,7 +756,7 @@ namespace QUAVORIX.Core.DataClasses
         DataRow row = table.Rows[i];
         for (int j = 0; j < columns.Count; j++)
         {
-          LocalDBClassBase.AssignFieldValue((LocalDBClassBase)retVal[i], fields, attributes
+          LocalDBClassBase.AssignFieldValue(retVal[i], fields, attributes
                                 , columns[j].ColumnName
                                 , row[j]);
         }
