@@ -577,7 +577,7 @@ namespace QUAVORIX.DbHelper
 
         public static string GetModificationMessage(DbVatOverride source, IDataAccess myDataAccess)
         {
-            return DbExtensions.GetModificationLogMessage((VATModificationBase.IVATModification)source, myDataAccess);
+            return DbExtensions.GetModificationLogMessage(source, myDataAccess);
         }
         /// <summary>
         /// Gets the modification log message for vat change.

@@ -292,7 +292,7 @@ namespace QUAVORIX.DbHelper
                 return string.Empty;
 
             // remove all whitespace in the beginning
-            sql = sql.TrimStart((char[])null);
+            sql = sql.TrimStart(null);
 
             // I. Setup clause definitions
             // As we go through each token in the "sql", test it against 
@@ -339,16 +339,16 @@ namespace QUAVORIX.DbHelper
                 if ((clauseDef = clauseDefinitions.Find(t => Regex.IsMatch(token, t.Item2))) != null)
                 {
                     // IV. Match keywords after the token starts, also using regex
-                    if (string.IsNullOrEmpty(clauseDef.Item3) || Regex.IsMatch(sql.ToUpper().Substring(position).TrimStart((char[])null), clauseDef.Item3))
+                    if (string.IsNullOrEmpty(clauseDef.Item3) || Regex.IsMatch(sql.ToUpper().Substring(position).TrimStart(null), clauseDef.Item3))
                     {
                         // V. Check position before the token, also using regex
-                        if (string.IsNullOrEmpty(clauseDef.Item1) || Regex.IsMatch(sql.ToUpper().Substring(0, position - token.Length).TrimEnd((char[])null), clauseDef.Item1))
+                        if (string.IsNullOrEmpty(clauseDef.Item1) || Regex.IsMatch(sql.ToUpper().Substring(0, position - token.Length).TrimEnd(null), clauseDef.Item1))
                         {
                             // VI. Everything matched, get the clause and set the SQL to remaining part of the SQL
                             position -= token.Length;
 
                             // this is the definition of the current SQL clause
-                            clause = position > 0 ? sql.Substring(0, position).TrimEnd((char[])null) : "";
+                            clause = position > 0 ? sql.Substring(0, position).TrimEnd(null) : "";
 
                             // Only the comma separator is consumed. Keywords are left at the front
                             // of sql for the next step.
@@ -437,7 +437,7 @@ namespace QUAVORIX.DbHelper
             }
             else
             {
-                token = ((char)sql[position]).ToString();       // sql = ";SELECT..." => token = ";", sql = "SELECT"
+                token = sql[position].ToString();       // sql = ";SELECT..." => token = ";", sql = "SELECT"
                 position++;
             }
 
@@ -483,7 +483,7 @@ namespace QUAVORIX.DbHelper
                         if (!(sql[i] != ' ' && sql[i] != ',' && sql[i] != '\r' && sql[i] != '\n' && (brackNum != 0 || sql[i] != ')'))) break;
                         if (sql[i] == '(') brackNum++;
                         else if (sql[i] == ')') brackNum--;
-                        text += (char)sql[i];
+                        text += sql[i];
                     }
                     int bracketPos = text.IndexOf("(", StringComparison.Ordinal);
                     // A reference written as NAME(args) passes args to {0}, for example !!M(5)
@@ -529,11 +529,11 @@ namespace QUAVORIX.DbHelper
             sb.Length -= 2;
             sb.Append("\nFROM " + Tables);
 
-            string conditions = ReplaceMacros(Conditions).TrimStart((char[])null);
+            string conditions = ReplaceMacros(Conditions).TrimStart(null);
             if (conditions != "")
             {
                 sb.Append("\nWHERE ");
-                string cond = ReplaceMacros(Conditions).TrimStart((char[])null);
+                string cond = ReplaceMacros(Conditions).TrimStart(null);
                 // A leading AND left behind when a conditions macro starts with AND is removed so
                 // the WHERE stays valid.
                 if (cond.StartsWith("AND"))
@@ -553,10 +553,10 @@ namespace QUAVORIX.DbHelper
                 conditions = "";
             }
 
-            AdditionalConditions = AdditionalConditions.TrimStart((char[])null);
+            AdditionalConditions = AdditionalConditions.TrimStart(null);
             if (AdditionalConditions != "")
             {
-                string cond = ReplaceMacros(AdditionalConditions).TrimStart((char[])null);
+                string cond = ReplaceMacros(AdditionalConditions).TrimStart(null);
                 if (cond.ToUpper().StartsWith("AND "))
                     cond = cond.Substring(4);
                 sb.Append(cond.Trim() == "" ? "" : conditions != "" ? "\nAND " : "\nWHERE ");

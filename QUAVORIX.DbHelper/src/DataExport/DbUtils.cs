@@ -494,9 +494,9 @@ namespace QUAVORIX.DbHelper.DataExport {
                 try {
                     if(ColumnName != null) {
                         this.ColumnName = ((string)ColumnName).ToUpper();
-                        this.ColumnSize = ColumnSize == DBNull.Value ? (int?)null : SafeConvert.ToInt32(ColumnSize);
-                        this.NumericPrecision = NumericPrecision == DBNull.Value ? (int?)null : SafeConvert.ToInt32(NumericPrecision);
-                        this.NumericScale = NumericScale == DBNull.Value ? (int?)null : SafeConvert.ToInt32(NumericScale);
+                        this.ColumnSize = ColumnSize == DBNull.Value ? null : SafeConvert.ToInt32(ColumnSize);
+                        this.NumericPrecision = NumericPrecision == DBNull.Value ? null : SafeConvert.ToInt32(NumericPrecision);
+                        this.NumericScale = NumericScale == DBNull.Value ? null : SafeConvert.ToInt32(NumericScale);
                         this.DataType = (Type)DataType;
                         this.AllowDBNul = (bool)AllowDBNul;
                     }
