@@ -509,7 +509,7 @@ namespace QUAVORIX.FrontEnd
                         LogActivityType.FrontEnd,
                         LogActivity.SoftwareVersioning,
                         "Update Status:" + returnCode.ToString() + " \n Version " + lastDownloadedVersion,
-                        (BL.CurrentOperator != null ? (int?)BL.CurrentOperator.ID : null), BL.GetProductVersion());
+                        (BL.CurrentOperator != null ? BL.CurrentOperator.ID : null), BL.GetProductVersion());
                 }
 
                 // We don't wait till next clock to  restart

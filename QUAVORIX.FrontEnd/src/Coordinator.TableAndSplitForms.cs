@@ -603,7 +603,7 @@ namespace QUAVORIX.FrontEnd
                 QUAVORIX.Debug.Trace.Trc("Choice list '{0}' invoked by background thread", message);
                 // Runs the dialog synchronously on the UI thread and hands its result back to the
                 // calling thread.
-                return (object)Invoke(new ChoiceListCallback(ChoiceListHandler), new object[] { param });
+                return Invoke(new ChoiceListCallback(ChoiceListHandler), new object[] { param });
             }
             else if (terminalMode)
             {
@@ -771,7 +771,7 @@ namespace QUAVORIX.FrontEnd
                 if (param != null) message = param.Message;
 
                 QUAVORIX.Debug.Trace.Trc("Message box '{0}' invoked by background thread", message);
-                return (object)Invoke(new ChoiceListCallback(ShowJournalHandler), new object[] { param });
+                return Invoke(new ChoiceListCallback(ShowJournalHandler), new object[] { param });
             }
             else if (terminalMode)
             {

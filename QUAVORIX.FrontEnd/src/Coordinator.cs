@@ -404,8 +404,8 @@ namespace QUAVORIX.FrontEnd
         {
             if (BL.DB != null && BL.DB.Till != null)
             {
-                int? operatorId = BL.CurrentOperator == null ? (int?)null : BL.CurrentOperator.ID;
-                BL.AuditLogManager.Log((long?)null, (int?)null, (DateTime?)null, LogActivityType.FrontEnd, LogActivity.PrinterUnavailable,
+                int? operatorId = BL.CurrentOperator == null ? null : BL.CurrentOperator.ID;
+                BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.PrinterUnavailable,
                     string.Empty, operatorId, BL.GetProductVersion());
             }
         }

@@ -347,7 +347,7 @@ namespace QUAVORIX.FrontEnd
 
             if (scrollMode == ListScrollMode.ShowSelected)
             {
-                toShow = (TransItem)trans.GetVisibleItem() ?? (TransItem)trans.GetSelected();
+                toShow = trans.GetVisibleItem() ?? trans.GetSelected();
             }
             // The last item of the shown or selected item's group is scrolled to, so its trailing
             // lines also become visible.
@@ -654,14 +654,14 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)td).GetQuantityDescription(BL);
+                        String strQuantity = td.GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)td).GetDescription(BL);
+                            listItem.Description = td.GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)td).GetDescription(BL);
+                            listItem.Description = strQuantity + "\n" + td.GetDescription(BL);
                         }
                     }
                     if (td.GetIsDiscountValid(BL))
@@ -699,14 +699,14 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)tp).GetQuantityDescription(BL);
+                        String strQuantity = tp.GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)tp).GetDescription(BL);
+                            listItem.Description = tp.GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)tp).GetDescription(BL);
+                            listItem.Description = strQuantity + "\n" + tp.GetDescription(BL);
                         }
                     }
                     // A zero promotion amount leaves the amount column blank.
@@ -730,7 +730,7 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        listItem.Description = ((TransItem)ac).GetDescription(BL);
+                        listItem.Description = ac.GetDescription(BL);
                     }
 
                     if (showCoursesList)
@@ -775,14 +775,14 @@ namespace QUAVORIX.FrontEnd
                     }
                     else
                     {
-                        String strQuantity = ((TransItem)tm).GetQuantityDescription(BL);
+                        String strQuantity = tm.GetQuantityDescription(BL);
                         if (strQuantity == "")
                         {
-                            listItem.Description = ((TransItem)tm).GetDescription(BL);
+                            listItem.Description = tm.GetDescription(BL);
                         }
                         else
                         {
-                            listItem.Description = strQuantity + "\n" + ((TransItem)tm).GetDescription(BL);
+                            listItem.Description = strQuantity + "\n" + tm.GetDescription(BL);
                         }
                     }
                     if (tm.Excluded)
@@ -829,9 +829,9 @@ namespace QUAVORIX.FrontEnd
                         }
                     }
 
-                    if (BL.ShowSeatNumbers && !string.IsNullOrWhiteSpace(((TransItem)tm).SeatNumber))
+                    if (BL.ShowSeatNumbers && !string.IsNullOrWhiteSpace(tm.SeatNumber))
                     {
-                        listItem.SeatNumber = ((TransItem)tm).SeatNumber;
+                        listItem.SeatNumber = tm.SeatNumber;
                     }
 
                     // A menu is highlighted when it forces a price level that differs from the
@@ -854,7 +854,7 @@ namespace QUAVORIX.FrontEnd
                     else
                     {
                         //Make as empty
-                        listItem.Description = ((TransItem)tmi).GetDescription(BL);
+                        listItem.Description = tmi.GetDescription(BL);
                         listItem.Font = commentFont;
                         listItem.ForeColor = commentColor;
                         listItem.Selectable = false;
@@ -933,7 +933,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            String strQuantity = ((TransItem)tpa).GetQuantityDescription(BL);
+                            String strQuantity = tpa.GetQuantityDescription(BL);
                             if (strQuantity == "")
                             {
                                 listItem.Description = tpa.VoucherData.Description;
@@ -953,7 +953,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            listItem.Description = ((TransItem)tpa).GetQuantityDescription(BL) + "\n";
+                            listItem.Description = tpa.GetQuantityDescription(BL) + "\n";
                         }
                         // The currency name is always appended, after the column text or after the
                         // quantity line.
@@ -972,7 +972,7 @@ namespace QUAVORIX.FrontEnd
                         }
                         else
                         {
-                            String strQuantity = ((TransItem)tpa).GetQuantityDescription(BL);
+                            String strQuantity = tpa.GetQuantityDescription(BL);
                             if (strQuantity == "")
                             {
                                 if (tpa.CreditCardAuthorization != null && !string.IsNullOrEmpty(tpa.CreditCardAuthorization.CreditCardDescription))
@@ -987,12 +987,12 @@ namespace QUAVORIX.FrontEnd
                                 }
                                 else
                                 {
-                                    listItem.Description = ((TransItem)tpa).GetDescription(BL);
+                                    listItem.Description = tpa.GetDescription(BL);
                                 }
                             }
                             else
                             {
-                                listItem.Description = strQuantity + "\n" + ((TransItem)tpa).GetDescription(BL);
+                                listItem.Description = strQuantity + "\n" + tpa.GetDescription(BL);
                             }
                         }
                         if (tpa.IsCash)
@@ -1440,7 +1440,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)menu).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(menu.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1455,10 +1455,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)menu).GetQuantityDescription(BL) != "")
+                if (!showQuantity && menu.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)menu).GetQuantityDescription(BL) + "\n" + cell.Text;
+                    cell.Text = menu.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.TransArticleComment)
@@ -1475,7 +1475,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ac).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(ac.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //qty
@@ -1485,10 +1485,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)ac).GetQuantityDescription(BL) != "")
+                if (!showQuantity && ac.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)ac).GetQuantityDescription(BL) + "\n" + cell.Text;
+                    cell.Text = ac.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.TransPayment)
@@ -1506,7 +1506,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            String descr = ((TransItem)tp).GetDescription(BL);
+                            String descr = tp.GetDescription(BL);
                             // Currency change takes precedence. Otherwise cash shows either change
                             // given or the amount still to receive.
                             if (tp.IsCurrency && tp.CurrencyChange != decimal.Zero)
@@ -1526,7 +1526,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 3:
                             //qty
-                            listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tp).GetQuantityDescription(BL),
+                            listItem.AddItemCell(new PosListBoxItemCell(tp.GetQuantityDescription(BL),
                             ContentAlignment.MiddleRight, dbColumns[i].SizePercent));
                             showQuantity = true;
                             break;
@@ -1545,10 +1545,10 @@ namespace QUAVORIX.FrontEnd
                 }
                 // Payments put the missing quantity above the description cell rather than the
                 // first cell, because the description may not be first.
-                if (!showQuantity && ((TransItem)tp).GetQuantityDescription(BL) != "")
+                if (!showQuantity && tp.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.DescriptionColumnItemCell ?? listItem.ItemCells[descriptionIndex];
-                    cell.Text = ((TransItem)tp).GetQuantityDescription(BL) + "\n" + cell.Text;
+                    cell.Text = tp.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
             else if (item.ItemType == TransItem.ItemTypes.TransTransCausal)
@@ -1564,7 +1564,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)ttc).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(ttc.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                     }
                 }
@@ -1582,7 +1582,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tci).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(tci.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                         case 3:
                             //Call time
@@ -1604,7 +1604,7 @@ namespace QUAVORIX.FrontEnd
                             break;
                         case 2:
                             //description
-                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(((TransItem)tcc).GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
+                            listItem.DescriptionColumnItemCell = listItem.AddItemCell(new PosListBoxItemCell(tcc.GetDescription(BL), ContentAlignment.MiddleLeft, column.SizePercent));
                             break;
                     }
                 }
@@ -1669,10 +1669,10 @@ namespace QUAVORIX.FrontEnd
                             break;
                     }
                 }
-                if (!showQuantity && ((TransItem)tpr).GetQuantityDescription(BL) != "")
+                if (!showQuantity && tpr.GetQuantityDescription(BL) != "")
                 {
                     PosListBoxItemCell cell = listItem.ItemCells[0];
-                    cell.Text = ((TransItem)tpr).GetQuantityDescription(BL) + "\n" + cell.Text;
+                    cell.Text = tpr.GetQuantityDescription(BL) + "\n" + cell.Text;
                 }
             }
         }

@@ -119,10 +119,10 @@ namespace QUAVORIX.FrontEnd
 					// Selectables and Selected may be shorter than Lines. Missing entries count as
 					// false.
 					if (i < p.Selectables.Count)
-						item.Selectable = (bool) p.Selectables[i];
+						item.Selectable = p.Selectables[i];
 					else item.Selectable = false;
 					if (i < p.Selected.Count)
-						item.Selected = (bool) p.Selected[i];
+						item.Selected = p.Selected[i];
 					else item.Selected = false;
 					if ((item.Selected) && (firstselected == null)) firstselected = item;
 					lbList.AddItem(item);

@@ -366,7 +366,7 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 
             // The percentage goes through Convert.ToInt32, so a fractional value is rounded to a
             // whole percent before it is used as the item height.
-            lbList.ItemHeightPercent = (System.Single) System.Convert.ToInt32(p.HeightPercent);
+            lbList.ItemHeightPercent = System.Convert.ToInt32(p.HeightPercent);
             lblMessage.Text = p.Message;
             this.closeEventObjectTypes = p.CloseEventObjectTypes;
             // The list reaches down to the bottom of the terminal, keeping a bottom margin equal

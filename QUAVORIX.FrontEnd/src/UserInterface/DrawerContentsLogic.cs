@@ -1073,7 +1073,7 @@ public class DrawerContentsLogic
             // positive.
             if (currency.AmountValue1 > 0 && currency.AmountValue2 > 0 && currency.AmountValue3 > 0 && currency.AmountValue4 > 0)
             {
-                numericParam.Amounts = new decimal[] {(decimal) currency.AmountValue1, (decimal) currency.AmountValue2, (decimal) currency.AmountValue3, (decimal) currency.AmountValue4};
+                numericParam.Amounts = new decimal[] { currency.AmountValue1, currency.AmountValue2, currency.AmountValue3, currency.AmountValue4 };
             }
             if (EditValue(numericParam, ref count))
             {

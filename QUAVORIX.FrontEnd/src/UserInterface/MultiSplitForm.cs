@@ -1201,7 +1201,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 lblSeat.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                 lblSeat.BackColor = Color.Transparent;
                 lblSeat.BorderStyle = BorderStyle.None;
-                lblSeat.Font = new Font("Arial", 18F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                lblSeat.Font = new Font("Arial", 18F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 lblSeat.ForeColor = Color.Black;
                 lblSeat.Location = new Point(1, 15);
                 lblSeat.Name = "lblSeat" + transactionKey.ToString();
@@ -1242,7 +1242,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 btnAddGuests.SkipSkinElement(PosButton2.SkinElements.Text, true);
                 btnAddGuests.BackColor = Color.White;
                 btnAddGuests.SkipSkinElement(PosButton2.SkinElements.Image, true);
-                btnAddGuests.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                btnAddGuests.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 btnAddGuests.ForcedParent = null;
                 btnAddGuests.Image = null;
                 btnAddGuests.InvertedColors = false;
@@ -1278,7 +1278,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 btnRemoveGuests.SkipSkinElement(PosButton2.SkinElements.Text, true);
                 btnRemoveGuests.BackColor = Color.White;
                 btnRemoveGuests.SkipSkinElement(PosButton2.SkinElements.Image, true);
-                btnRemoveGuests.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                btnRemoveGuests.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 btnRemoveGuests.ForcedParent = null;
                 btnRemoveGuests.Image = null;
                 btnRemoveGuests.InvertedColors = false;
@@ -1301,7 +1301,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 lblGuests.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 lblGuests.BackColor = Color.White;
                 lblGuests.BorderStyle = BorderStyle.Fixed3D;
-                lblGuests.Font = new Font("Arial", 11F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                lblGuests.Font = new Font("Arial", 11F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 lblGuests.ForeColor = Color.Black;
                 lblGuests.Location = new Point(46, 15);
                 lblGuests.Name = "lblGuests" + transactionKey.ToString();
@@ -1314,7 +1314,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 lblTotal.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
                 lblTotal.BackColor = Color.White;
                 lblTotal.BorderStyle = BorderStyle.Fixed3D;
-                lblTotal.Font = new Font("Arial Black", 18F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                lblTotal.Font = new Font("Arial Black", 18F, FontStyle.Regular, GraphicsUnit.Point, 0);
                 lblTotal.ForeColor = Color.Black;
                 lblTotal.Location = new Point(90, container.Height - 42);
                 lblTotal.Name = "lblTotal" + transactionKey.ToString();
@@ -1340,7 +1340,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 btnSelectTransaction.SkipSkinElement(PosButton2.SkinElements.Text, true);
                 btnSelectTransaction.BackColor = Color.White;
                 btnSelectTransaction.SkipSkinElement(PosButton2.SkinElements.Image, true);
-                btnSelectTransaction.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                btnSelectTransaction.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 btnSelectTransaction.ForcedParent = null;
                 btnSelectTransaction.Image = ControlHelper.GetBitmap("MultiSplitFormImages.target.png",
                                                                                 Assembly.GetExecutingAssembly());
@@ -1373,7 +1373,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 btnSelectAll.SkipSkinElement(PosButton2.SkinElements.Text, true);
                 btnSelectAll.BackColor = Color.White;
                 btnSelectAll.SkipSkinElement(PosButton2.SkinElements.Image, true);
-                btnSelectAll.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                btnSelectAll.Font = new Font("Microsoft Sans Serif", 15F, FontStyle.Bold, GraphicsUnit.Point, 0);
                 btnSelectAll.ForcedParent = null;
                 btnSelectAll.Image = ControlHelper.GetBitmap("MultiSplitFormImages.checkbox.png",
                                                                                 Assembly.GetExecutingAssembly());

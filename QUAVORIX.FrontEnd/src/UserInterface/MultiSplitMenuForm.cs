@@ -477,7 +477,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             while (plbDestination.Count > 0)
             {
                 // Each MoveItem call rebuilds both lists, so row 0 is read again on every pass.
-                MoveItem(plbDestination, plbSource, plbDestination[0] as PosListBoxItem);
+                MoveItem(plbDestination, plbSource, plbDestination[0]);
             }
         }
 
@@ -485,7 +485,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
         {
             while (plbSource.Count > 0)
             {
-                MoveItem(plbSource, plbDestination, plbSource[0] as PosListBoxItem);
+                MoveItem(plbSource, plbDestination, plbSource[0]);
             }
         }
     }

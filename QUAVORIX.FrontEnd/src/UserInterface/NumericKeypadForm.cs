@@ -62,9 +62,9 @@ namespace QUAVORIX.FrontEnd.UserInterface
             InitializeComponent();
             this.Deactivate += (sender, e) => keyTyped = false;
 
-            btnBackspace.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Backspace, ControlHelper.GetIcon("Backspace.ico").ToBitmap());
-            btnEnter.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Enter, ControlHelper.GetIcon("Enter.ico").ToBitmap());
-            btnCancel.Image = (Image)SkinHelper.GetSkinImage(SkinIconIdentifiers.Esc, ControlHelper.GetIcon("Esc.ico").ToBitmap());
+            btnBackspace.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Backspace, ControlHelper.GetIcon("Backspace.ico").ToBitmap());
+            btnEnter.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Enter, ControlHelper.GetIcon("Enter.ico").ToBitmap());
+            btnCancel.Image = SkinHelper.GetSkinImage(SkinIconIdentifiers.Esc, ControlHelper.GetIcon("Esc.ico").ToBitmap());
 
         }
 

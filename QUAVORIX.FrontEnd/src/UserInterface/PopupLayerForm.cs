@@ -305,7 +305,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
 					{
 						DbPopupLayer lyr = p.Tag as DbPopupLayer;
 						// A grid whose Tag is not a DbPopupLayer passes a null aspect ratio.
-						p.ChangeAbcArea(lyr == null ? null : (lyr.AspectRatio == AspectRatios.Ratio16to9 ? (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Ratio16to9 : (UserInterfaceHelper.ScreenAspectRatios?)UserInterfaceHelper.ScreenAspectRatios.Ratio4to3), 
+						p.ChangeAbcArea(lyr == null ? null : (lyr.AspectRatio == AspectRatios.Ratio16to9 ? UserInterfaceHelper.ScreenAspectRatios.Ratio16to9 : UserInterfaceHelper.ScreenAspectRatios.Ratio4to3), 
 							p.Size, abc, abcAreaID);
 					}
 				}

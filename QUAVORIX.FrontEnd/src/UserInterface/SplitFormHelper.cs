@@ -75,7 +75,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 return 0;
             }
-            return (int)((maxHeight / height));
+            return (maxHeight / height);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 mod -= xMax;
                 height++;
             }
-            return (int)(maxWidth / (height + 1));
+            return maxWidth / (height + 1);
         }
     }
 }

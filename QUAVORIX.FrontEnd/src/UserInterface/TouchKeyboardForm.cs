@@ -652,7 +652,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
             {
                 if (this.layers[i].GridOperatorDisplay != null)
                 {
-                    ((Pos2LineDisplay)this.layers[i].GridOperatorDisplay).Display(line1, line2);
+                    layers[i].GridOperatorDisplay.Display(line1, line2);
                 }
             }
         }
