@@ -701,7 +701,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         s = this.DB.SelectObject<DbShop>(w, false);
                     }
 
-                    transactionLine.AddCell(datePercentage, (object)cur.GetTransDate(this), cur.GetTransDate(this).ToString("G", Trl.LocalFormat), ChoiceListLineCellGrid.Right);
+                    transactionLine.AddCell(datePercentage, cur.GetTransDate(this), cur.GetTransDate(this).ToString("G", Trl.LocalFormat), ChoiceListLineCellGrid.Right);
                     transactionLine.AddCell(shopPercentage, s != null ? string.Format("{0}-{1}", s.Code, s.Description) : "", ChoiceListLineCellGrid.Right);
                     transactionLine.AddCell(tillPercentage, t != null ? string.Format("{0}-{1}", t.Code, t.Description) : "", ChoiceListLineCellGrid.Right);
                     transactionLine.AddCell(numPercentage, transNumRelatedInStorno, ContentAlignment.TopRight , ChoiceListLineCellGrid.Right);

@@ -74,7 +74,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                     // shutdown below are skipped.
                     if (this.CoordinEvent(BLogicEvents.GetAutoUpdateComponent, null) is Updater updater && updater.SetNextVersion(updaterVersionInfo.Version.ToString(), updaterVersionInfo.FullPath, updaterVersionInfo.IsBackup, updaterVersionInfo.IsMostRecent)) {
                         updateResult = UpdateResult.RestartRequired;
-                        (new StopUpdateManager(this, updater) as IStopUpdateManager).Save();
+                        new StopUpdateManager(this, updater).Save();
                     }
                 }
 
@@ -588,7 +588,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                 }
 
                 menu.SupervisorID = PermissionGranterID("NegativeArticle");
-                CurrentTransaction.AddItem(this,menu as  TransItem);
+                CurrentTransaction.AddItem(this,menu);
                 bool articlesCancelled = false;
                 // If the promotion manager rejects any article in the menu, the whole negative
                 // menu is removed again.

@@ -475,7 +475,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (this.PM.OperatorLogin(info, out loginCustomer))
             {
                 if (loginCustomer)
-                    this.OperatorLogin((DbOperator)null, info);
+                    this.OperatorLogin(null, info);
             }
             else
                 this.OperatorLogin(info.CardNum, false);

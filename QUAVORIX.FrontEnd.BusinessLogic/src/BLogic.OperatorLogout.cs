@@ -644,7 +644,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     {
                         try
                         {
-                            AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalShutDown, string.Empty, CurrentOperator != null ? CurrentOperator.ID : (int?)null, GetProductVersion());
+                            AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalShutDown, string.Empty, CurrentOperator != null ? CurrentOperator.ID : null, GetProductVersion());
                         }
                         catch (Exception e)
                         {
@@ -654,7 +654,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 if (DB != null && DB.Till != null)
                 {
-                    AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalShutDown, terminateMode.ToString(), CurrentOperator != null ? CurrentOperator.ID : (int?)null, GetProductVersion());
+                    AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.TerminalShutDown, terminateMode.ToString(), CurrentOperator != null ? CurrentOperator.ID : null, GetProductVersion());
                 }
                 // Shutdown continues even if the logout fails. Each following step is wrapped
                 // separately so that one failure does not skip the others, and the terminate event

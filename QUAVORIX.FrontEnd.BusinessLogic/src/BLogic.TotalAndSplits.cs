@@ -624,7 +624,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // Suspend all the bills
                     if (MSM.MultiSplitMode != MultiSplitModes.Pay)
                         CoordinEvent(BLogicEvents.SuspendedTablesChanged, true);
-                    var customer = (transaction as Transaction)?.Customer;
+                    var customer = transaction?.Customer;
                     if (customer != null && customer.Data.PrepayRechargeAvailable.HasValue)
                         customer.Data.PrepayRechargeAvailable = null;
                     // The original transaction has been split into the MSM parts, so the till

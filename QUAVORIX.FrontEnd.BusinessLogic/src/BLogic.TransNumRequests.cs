@@ -299,7 +299,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// range the list would use, with no date prompt.
 					useList = true;
 					skipDate = true;
-					transDate = previousDaysList ? BookkeepingDate.AddDays((double)-DB.SystemParameters.TransactionDays) : BookkeepingDate;
+					transDate = previousDaysList ? BookkeepingDate.AddDays(-DB.SystemParameters.TransactionDays) : BookkeepingDate;
 				}
 			}
 			if (useList)
@@ -337,7 +337,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// The default range covers TransactionDays back when previous days are
 					// allowed, otherwise only the bookkeeping day. A date from a scanned code
 					// narrows the range to that single day.
-					DateTime fromDate = previousDaysList ? this.BookkeepingDate.AddDays((double)-this.DB.SystemParameters.TransactionDays) : this.BookkeepingDate;
+					DateTime fromDate = previousDaysList ? this.BookkeepingDate.AddDays(-this.DB.SystemParameters.TransactionDays) : this.BookkeepingDate;
 					DateTime toDate = this.BookkeepingDate;
 					if (systransDate != DateTime.MinValue)
 					{

@@ -27,11 +27,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       // Everything below touches UI-bound state, so a call from another thread is marshalled back
       // through the coordinator and re-enters this method with the same argument.
-      if ((bool) CoordinEvent(BLogic.BLogicEvents.IsInvokeRequired, (object) null, (object[]) null))
+      if ((bool) CoordinEvent(BLogic.BLogicEvents.IsInvokeRequired, null, null))
       {
-        CoordinEvent(BLogic.BLogicEvents.InvokeMethod, (object) new BLogic.BooleanDelegate(this.DataAvailable), (object[]) new object[1]
+        CoordinEvent(BLogic.BLogicEvents.InvokeMethod, new BLogic.BooleanDelegate(this.DataAvailable), new object[1]
         {
-          (object) fromCentralDB
+           fromCentralDB
         });
       }
       else
@@ -50,7 +50,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         if (SafeConvert.ToInt32(this.DB.ExecuteScalar("SELECT COUNT(*) FROM tills WHERE till_type = " + 6.ToString() + " AND shop_id = " + this.DB.Shop.ID.ToString())) > 0)
         {
           this.checkMessagesTimer?.Dispose();
-          this.checkMessagesTimer = new Timer(new TimerCallback(this.CheckMessagesTick), (object) null, 30000, 30000);
+          this.checkMessagesTimer = new Timer(new TimerCallback(this.CheckMessagesTick), null, 30000, 30000);
         }
         if (this.DB.TablesDefined && this.CurrentHall == null)
         {
@@ -72,9 +72,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         this.DDM.RegisterLocalDrinkDispensers();
         this.InitMessageServiceProcessor(false);
         this.DDM.BroadcastLocalDrinkDispensers();
-        this.CoordinEvent(BLogic.BLogicEvents.EnableDrinkDispensers, (object) null, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.EnableDrinkDispensers, null, null);
         this.GroupsToCheckAge = this.DB.GetGroupsCheckAge();
-        this.useAlphanumericPassword = this.DB.UsingAlphanumericPasswords((string) null);
+        this.useAlphanumericPassword = this.DB.UsingAlphanumericPasswords(null);
         this.useAlphanumericOperatorCode = this.DB.UsingAlphanumericOperatorCodes();
         this.DEM.LoadDisabledElementsFromFile();
         this.DEM.GetP2PDisabledKeysSituation();
@@ -82,7 +82,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         this.DBM.Suspensions.HallsCleanedList.Clear();
         this.DB.DbCache.ClearAdditionalData();
         this.PM.BeforeLoadUIConfiguration();
-        this.CoordinEvent(BLogic.BLogicEvents.DataAvailable, (object) null, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.DataAvailable, null, null);
         // A transaction with no data is rebuilt against the newly loaded configuration. One that
         // already has items, or is buffered, is kept as it is.
         if (this.CurrentTransaction != null && !this.CurrentTransaction.HasDataDefined && !this.IsDataBuffered)
@@ -91,11 +91,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         this.PM.DataAvailable();
         if (fromCentralDB && this.MSP != null)
           this.MSP.ProcessSendLocalDB("");
-        this.CoordinEvent(BLogic.BLogicEvents.DownloadDistributionSetsAsync, (object) null, (object[]) null);
-        this.CoordinEvent(BLogic.BLogicEvents.DownloadDistributionGroupAsync, (object) null, (object[]) null);
-        this.CoordinEvent(BLogic.BLogicEvents.CheckDevicesHealth, (object) null, (object[]) null);
-        this.CoordinEvent(BLogic.BLogicEvents.RefreshStatusbar, (object) null, (object[]) null);
-        if (this.DB != null && this.DB.Till != null && (this.DB.TillPrinterBitmaps != null && this.DB.TillPrinterBitmaps.Length != 0) && Convert.ToBoolean(this.CoordinEvent(BLogic.BLogicEvents.IsPrinterPresent, (object) null, (object[]) null)))
+        this.CoordinEvent(BLogic.BLogicEvents.DownloadDistributionSetsAsync, null, null);
+        this.CoordinEvent(BLogic.BLogicEvents.DownloadDistributionGroupAsync, null, null);
+        this.CoordinEvent(BLogic.BLogicEvents.CheckDevicesHealth, null, null);
+        this.CoordinEvent(BLogic.BLogicEvents.RefreshStatusbar, null, null);
+        if (this.DB != null && this.DB.Till != null && (this.DB.TillPrinterBitmaps != null && this.DB.TillPrinterBitmaps.Length != 0) && Convert.ToBoolean(this.CoordinEvent(BLogic.BLogicEvents.IsPrinterPresent, null, null)))
         {
           string bitmapIdList = "";
           string bitmapCrcList = "";
@@ -157,7 +157,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       try
       {
-        string idList = string.Join<int>(",", ((IEnumerable<DbSharedPrinter>) this.DB.ExtraPrinters).Select<DbSharedPrinter, int>((Func<DbSharedPrinter, int>) (e => e.ID)).ToArray<int>());
+        string idList = string.Join<int>(",", DB.ExtraPrinters.Select<DbSharedPrinter, int>(e => e.ID).ToArray<int>());
         string str = SqlHelper.TO_DATE(DateTime.Now, false);
         // The update only claims rows that still need bitmaps and were not claimed in the last 10
         // minutes (10/1440 of a day). The claim stamps update_bitmaps = 2 and a shared timestamp,
@@ -172,15 +172,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             // Rows are selected by the exact timestamp written by the claim above, so only
             // printers claimed in this call are read. ORDER BY bitmap_index keeps the slot order
             // the printer expects.
-            foreach (DataRow dataRow in (InternalDataCollectionBase) this.DB.CentralDbSelectDataTable(string.Format("SELECT bitmap_file \r\n              FROM shared_printers\r\n              JOIN shared_printer_bitmaps ON (shared_printers.id = shared_printer_bitmaps.shared_printer_id)\r\n              JOIN bitmaps ON (shared_printer_bitmaps.bitmap_id = bitmaps.id)\r\n              WHERE shared_printer_bitmaps.shared_printer_id = {0}\r\n              AND update_bitmaps = 2\r\n              AND update_timestamp = {1}\r\n              ORDER BY bitmap_index", (object) extraPrinter.ID, (object) str)).Rows)
+            foreach (DataRow dataRow in (InternalDataCollectionBase) this.DB.CentralDbSelectDataTable(string.Format("SELECT bitmap_file \r\n              FROM shared_printers\r\n              JOIN shared_printer_bitmaps ON (shared_printers.id = shared_printer_bitmaps.shared_printer_id)\r\n              JOIN bitmaps ON (shared_printer_bitmaps.bitmap_id = bitmaps.id)\r\n              WHERE shared_printer_bitmaps.shared_printer_id = {0}\r\n              AND update_bitmaps = 2\r\n              AND update_timestamp = {1}\r\n              ORDER BY bitmap_index", extraPrinter.ID, str)).Rows)
             {
               if (dataRow["bitmap_file"] is byte[] numArray)
-                bitmapList.Add(new Bitmap((Stream) new MemoryStream(numArray)));
+                bitmapList.Add(new Bitmap(new MemoryStream(numArray)));
             }
             // The flag is reset to 0 only after the printer accepts the bitmaps. A failure leaves
             // it at 2, so the row can be claimed again after the 10-minute window.
-            if (Convert.ToBoolean(this.CoordinEvent(BLogic.BLogicEvents.StoreSharedPrinterBitmaps, (object) extraPrinter, bitmapList.ToArray())))
-              this.DB.CentralDbExecuteNonQuery(string.Format("UPDATE shared_printers SET update_bitmaps = 0 WHERE id = {0}", (object) extraPrinter.ID));
+            if (Convert.ToBoolean(this.CoordinEvent(BLogic.BLogicEvents.StoreSharedPrinterBitmaps, extraPrinter, bitmapList.ToArray())))
+              this.DB.CentralDbExecuteNonQuery(string.Format("UPDATE shared_printers SET update_bitmaps = 0 WHERE id = {0}", extraPrinter.ID));
           }
         }
       }
@@ -198,7 +198,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
     private int getBitmapCRC(int bitmapID)
     {
-      return SafeConvert.ToInt32(this.DB.ExecuteScalar(string.Format("SELECT file_crc FROM bitmaps WHERE id = {0}", (object) bitmapID)));
+      return SafeConvert.ToInt32(this.DB.ExecuteScalar(string.Format("SELECT file_crc FROM bitmaps WHERE id = {0}", bitmapID)));
     }
 
     public void SendPrinterBitmaps()
@@ -212,14 +212,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         bitmapIdList = bitmapIdList + printerBitmap.BitmapID.ToString() + ";";
         int bitmapCrc = this.getBitmapCRC(printerBitmap.BitmapID);
         bitmapCrcList = bitmapCrcList + "(" + printerBitmap.BitmapID.ToString() + "," + bitmapCrc.ToString() + ");";
-        string sqlQuerry = string.Format("SELECT bitmap_file FROM bitmaps WHERE id = {0}", (object) printerBitmap.BitmapID);
+        string sqlQuerry = string.Format("SELECT bitmap_file FROM bitmaps WHERE id = {0}", printerBitmap.BitmapID);
         if (this.DB.ExecuteScalar(sqlQuerry) is byte[] numArray)
-          bitmapList.Add(new Bitmap((Stream) new MemoryStream(numArray)));
+          bitmapList.Add(new Bitmap(new MemoryStream(numArray)));
       }
       Bitmap[] array = bitmapList.ToArray();
       // The stored list changes only when the printer reports success, so a failed store is
       // retried the next time data becomes available.
-      if (Convert.ToBoolean(this.CoordinEvent(BLogic.BLogicEvents.StorePrinterBitmaps, (object) array, (object[]) null)))
+      if (Convert.ToBoolean(this.CoordinEvent(BLogic.BLogicEvents.StorePrinterBitmaps, array, null)))
       {
         // The ID-only form is stored only when the CRC string is blank, which happens when no
         // bitmaps are assigned. The next comparison in DataAvailable then uses the matching
@@ -309,7 +309,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         case DbSSClient.SecurityStatuses.Registration:
           if (dbSsClient.SecurityRegistrationLimit.HasValue && dbSsClient.SecurityRegistrationLimit.Value <= this.SystemTime.Date)
           {
-            this.MsgWarning(Trl.T("Transaction signing is required, and the registration procedure has to be performed on this till.\r\nTransactions still will be accepted until {0:d}", (object) dbSsClient.SecurityRegistrationLimit.Value));
+            this.MsgWarning(Trl.T("Transaction signing is required, and the registration procedure has to be performed on this till.\r\nTransactions still will be accepted until {0:d}", dbSsClient.SecurityRegistrationLimit.Value));
             break;
           }
           this.MsgError(Trl.T("Transaction signing is required, and the registration procedure has to be performed on this till.\r\nTransactions will not enter into database."));
@@ -334,7 +334,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           methodCaller = "Method caller not specified";
         this.keyPressedAfterTransInit = false;
         Trace.Trc("\n____________________________________________________________\n");
-        Trace.Trc("InitTransaction({0},{1},{2},{3}) called by '{4}'", (object) login, (object) cancel, (object) makeDailyClosingCheck, (object) forceNoShowTables, (object) methodCaller);
+        Trace.Trc("InitTransaction({0},{1},{2},{3}) called by '{4}'", login, cancel, makeDailyClosingCheck, forceNoShowTables, methodCaller);
         this.forcedBillTemplateID = 0;
         this.forcedReceiptTemplateID = 0;
         this.showCoursesState = BLogic.ShowIndicatorsStates.Default;
@@ -351,7 +351,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // Only a plain new sale discards the old one here. Login and cancel reach this point with
         // nothing to discard, or having handled it already.
         if (!login && !cancel)
-          this.CoordinEvent(BLogic.BLogicEvents.DiscardingOldTransaction, (object) null, (object[]) null);
+          this.CoordinEvent(BLogic.BLogicEvents.DiscardingOldTransaction, null, null);
         this.ClearStatusVariables(this.CurrentTransaction, true);
         if (this.MSP != null)
         {
@@ -398,7 +398,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
               this.CurrentTransaction = !result.IsSuccessful ? this.CurrentTransaction : result.ResultObject;
               if (result.IsSuccessful && this.CurrentTransaction != null)
               {
-                this.UpdateDisplays((Action<PosDisplay>) (display => display.Total(this.CurrentTransaction)));
+                this.UpdateDisplays(display => display.Total(this.CurrentTransaction));
                 login = false;
               }
             }
@@ -433,13 +433,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             this.CurrentTransaction = this.DBM.Suspensions.RetrieveOperator(this.CurrentOperator.ID, false);
             if (this.CurrentTransaction != null)
             {
-              this.PRM.CalculatePromotions((ITransaction) this.CurrentTransaction);
+              this.PRM.CalculatePromotions(CurrentTransaction);
               // A sale suspended in training mode is dropped, not resumed, so training data never
               // mixes with real sales.
               if (this.CurrentTransaction.Training)
               {
                 this.MsgWarning(Trl.T("You cannot retrieve a transaction suspended in training mode\n if you are not in training mode\nSuspended transaction will be deleted"));
-                this.CurrentTransaction = (Transaction) null;
+                this.CurrentTransaction = null;
               }
             }
             if (this.DB.Till.DumpTransaction)
@@ -451,27 +451,27 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           catch (Exception ex)
           {
             Trace.LogException(ex);
-            this.CurrentTransaction = (Transaction) null;
+            this.CurrentTransaction = null;
           }
         }
         else if (this.MSM != null && this.MSM.Transactions.Count > 0 || this.MSM != null && this.MSM.Transactions.Count == 0 && (methodCaller == "ProcessSuspendTable 2" || methodCaller == "CancelTransaction"))
         {
           // While a sale is being closed, the next split part is loaded only if no remaining part
           // still holds sale items.
-          if (!this.ClosingTransaction || this.ClosingTransaction && !this.MSM.Transactions.Values.Any<Transaction>((Func<Transaction, bool>) (t => t.GetHasSaleItemsDefined(this))))
+          if (!this.ClosingTransaction || this.ClosingTransaction && !this.MSM.Transactions.Values.Any<Transaction>(t => t.GetHasSaleItemsDefined(this)))
             customerDisplaySetFree = this.ProcessNextMultiSplitTransaction(cancel, ref refreshSplitInfoCalled, ref this.CurrentTransaction);
         }
         else if (!dumpRestored)
-          this.CurrentTransaction = (Transaction) null;
+          this.CurrentTransaction = null;
         if (this.CurrentTransaction == null)
           this.CurrentTransaction = new Transaction(this.DB.Counters.GetNextTransItemID(), this.DB.Till.ID, this.CurrentOperator, this.DB.Till.ID, this);
         this.SetCustomerLanguage(Trl.GetSystemLanguage(), this.CurrentTransaction);
         if (!refreshSplitInfoCalled)
-          this.CoordinEvent(BLogic.BLogicEvents.RefreshSplitDivideInfo, (object) null, (object[]) null);
+          this.CoordinEvent(BLogic.BLogicEvents.RefreshSplitDivideInfo, null, null);
         int convertedLayerNumber = this.DB.GetConvertedLayerNumber();
         if (customerDisplaySetFree)
         {
-          this.UpdateDisplays((Action<PosDisplay>) (display => display.Total(this.CurrentTransaction)));
+          this.UpdateDisplays(display => display.Total(this.CurrentTransaction));
           this.ProcessLayerKey(0, false);
         }
         else if (convertedLayerNumber != 0 && this.DB.Till.DefaultLayerReturn == DbTill.DefaultLayerReturnModes.ToWeekday)
@@ -495,10 +495,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           this.layerHistory.Clear();
         }
         if (this.DB.Till.DefaultLayerReturn == DbTill.DefaultLayerReturnModes.ToWeekday)
-          this.CoordinEvent(BLogic.BLogicEvents.ResetAbcAreas, (object) null, (object[]) null);
+          this.CoordinEvent(BLogic.BLogicEvents.ResetAbcAreas, null, null);
         this.RefreshTransactionItems(false);
         if (show && (login || cancel))
-          this.UpdateDisplays((Action<PosDisplay>) (display => display.TillOpened(this.DB.Till)));
+          this.UpdateDisplays(display => display.TillOpened(this.DB.Till));
         if (this.DBM.LocalDbToRefresh)
         {
           this.DB.LoadConfiguration(ref this.CurrentTransaction);
@@ -507,7 +507,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           if (this.CurrentTransaction == null || !this.CurrentTransaction.HasDataDefined)
             return;
         }
-        this.CoordinEvent(BLogic.BLogicEvents.NewTransactionInitialized, (object) null, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.NewTransactionInitialized, null, null);
         if (makeDailyClosingCheck)
           this.CheckForcedTillClosing(ref forceNoShowTables);
         // Pending forced closings run only outside a login with no split active, and each is then
@@ -558,7 +558,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         if (login || cancel)
           this.DiscardedBarcodes.Clear();
-        this.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, (object) BarcodeReaderCommand.Enable, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable, null);
         Trace.Trc("End InitTransaction");
         Trace.Trc("\n____________________________________________________________\n");
         this.Services.PluginEventManager.ClearInvokeDelegateCalled();
@@ -567,7 +567,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       {
         this._isInitTransactionInProgress = false;
         if (!this.ClosingTransaction)
-          this.CoordinEvent(BLogic.BLogicEvents.RefreshWindows, (object) null, (object[]) null);
+          this.CoordinEvent(BLogic.BLogicEvents.RefreshWindows, null, null);
         // Runs even on the early returns above, so the tables screen still appears when the till
         // settings ask for it.
         this.SelectTableAfterInitTransaction(login, forceNoShowTables);
@@ -607,10 +607,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           }
           else
           {
-            this.PRM.CheckPromotionsToRecalculate((ITransaction) transaction, false);
+            this.PRM.CheckPromotionsToRecalculate(transaction, false);
             transaction.CalculateTransTotal(this);
           }
-          this.MSM = (MultiSplitManager) null;
+          this.MSM = null;
           return false;
         }
         if (this.MSM.Transactions.Count <= 0)
@@ -622,10 +622,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         else
         {
-          this.PRM.CheckPromotionsToRecalculate((ITransaction) transaction, false);
+          this.PRM.CheckPromotionsToRecalculate(transaction, false);
           transaction.CalculateTransTotal(this);
         }
-        this.CoordinEvent(BLogic.BLogicEvents.RefreshSplitDivideInfo, (object) null, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.RefreshSplitDivideInfo, null, null);
         refreshSplitInfoCalled = true;
         return true;
       }
@@ -638,13 +638,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           Transaction destinationTransaction;
           while ((destinationTransaction = this.MSM.GetNextDestinationTransaction()) != null)
             this.DBM.Suspensions.MergeTransactions(ref transaction, destinationTransaction, false);
-          this.MSM = (MultiSplitManager) null;
+          this.MSM = null;
           this.RefreshTransactionItems(false);
           return false;
         }
-        this.MSM = (MultiSplitManager) null;
+        this.MSM = null;
         this.ProcessSuspendTable(false, false);
-        this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object) true, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, true, null);
         return false;
       }
       Transaction nextDestinationTransaction = this.MSM.GetNextDestinationTransaction();
@@ -652,8 +652,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       {
         // The first customer's subsidy is applied again to the new split part, because its totals
         // differ from the original.
-        if (nextDestinationTransaction.GetTransactionItems<TransCustomer>(true, (List<TransItem>) null).Count > 0)
-          nextDestinationTransaction.GetTransactionItems<TransCustomer>(true, (List<TransItem>) null).First<TransCustomer>().ApplySubsidy(this, 1, false, null);
+        if (nextDestinationTransaction.GetTransactionItems<TransCustomer>(true, null).Count > 0)
+          nextDestinationTransaction.GetTransactionItems<TransCustomer>(true, null).First<TransCustomer>().ApplySubsidy(this, 1, false, null);
         SupplementsManager.AddArticleSupplementsToParentArticles(ref nextDestinationTransaction);
         transaction = nextDestinationTransaction;
         if (!transaction.CalculateAllPromotions)
@@ -662,14 +662,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         else
         {
-          this.PRM.CheckPromotionsToRecalculate((ITransaction) transaction, false);
+          this.PRM.CheckPromotionsToRecalculate(transaction, false);
           transaction.CalculateTransTotal(this);
         }
-        this.CoordinEvent(BLogic.BLogicEvents.RefreshSplitDivideInfo, (object) null, (object[]) null);
+        this.CoordinEvent(BLogic.BLogicEvents.RefreshSplitDivideInfo, null, null);
         return true;
       }
-      this.MSM = (MultiSplitManager) null;
-      transaction = (Transaction) null;
+      this.MSM = null;
+      transaction = null;
       return false;
     }
 
@@ -684,8 +684,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // Warnings start Alert minutes before it, and the closing is forced Force minutes after
         // it. Example: bookkeeping on day 1 with a 0.25 offset gives a deadline of 06:00 on day 2.
         DateTime closingDeadline = this.BookkeepingDate.AddDays(1.0 + this.DB.Shop.EndOfDayOffset);
-        DateTime alertTime = closingDeadline.AddMinutes((double) -this.DB.Shop.Alert24HoursClosing);
-        DateTime forcedClosingTime = closingDeadline.AddMinutes((double) this.DB.Shop.Force24HoursClosing);
+        DateTime alertTime = closingDeadline.AddMinutes(-this.DB.Shop.Alert24HoursClosing);
+        DateTime forcedClosingTime = closingDeadline.AddMinutes(DB.Shop.Force24HoursClosing);
         // Closing is not forced while background card authorizations are still open.
         if (this.SystemTime > forcedClosingTime && !this.CCM.BackgroundAuthorizationsPresent)
         {
@@ -705,7 +705,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           --this.shiftCloseMessageCounter;
           if (this.shiftCloseMessageCounter > 0)
             return flag;
-          this.MsgWarning(Trl.T("This cash register must be closed within {0} hour", (object) closingDeadline.ToString("t", (IFormatProvider) Trl.LocalFormat)), 60);
+          this.MsgWarning(Trl.T("This cash register must be closed within {0} hour", closingDeadline.ToString("t", Trl.LocalFormat)), 60);
           this.shiftCloseMessageCounter = 3;
         }
       }
@@ -719,13 +719,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         return;
       if (this.permissionsSupervisor != null)
       {
-        this.permissionsSupervisor = (DbOperator) null;
-        this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object) true, (object[]) null);
+        this.permissionsSupervisor = null;
+        this.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, true, null);
       }
       this.operatorLevelOverride = 0;
       this.mergeOperatorPermissions = false;
       this.resetPermissionType = BLogic.ResetPermissionTypes.NextTransaction;
-      this.CoordinEvent(BLogic.BLogicEvents.RefreshWindows, (object) null, (object[]) null);
+      this.CoordinEvent(BLogic.BLogicEvents.RefreshWindows, null, null);
     }
 
     private void EnqueueTillClosing()
@@ -745,6 +745,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     /// The closing is queued on the thread pool, then marshalled back through the coordinator to
     /// run synchronously on the UI side.
     /// </summary>
-    private void CloseTillNow(object state) => this.CoordinEvent(BLogic.BLogicEvents.InvokeMethod, (object) (BLogic.SimpleMethodDelegate) (() => this.CloseTillNowSync(ref this.CurrentTransaction)), (object[]) new object[0]);
+    private void CloseTillNow(object state) => this.CoordinEvent(BLogic.BLogicEvents.InvokeMethod, (BLogic.SimpleMethodDelegate)(() => this.CloseTillNowSync(ref this.CurrentTransaction)), new object[0]);
   }
 }

@@ -847,7 +847,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         public InputResult<decimal> InputAmount(string message, decimal? defaultValue, bool prepayment, bool forceOptionalDecimals = false)
         {
-            return this.Services.AmountManager.ReadAmount(message, defaultValue, prepayment, (Type[])null, forceOptionalDecimals);
+            return this.Services.AmountManager.ReadAmount(message, defaultValue, prepayment, null, forceOptionalDecimals);
         }
 
         public InputResult<decimal> InputAmount(string message, decimal? defaultValue, bool prepayment, Type[] closeTypes, bool forceOptionalDecimals = false)

@@ -69,7 +69,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             // True when neither article belongs to a menu or they belong to different menus; lines
             // inside the same menu instance skip the sign and unit-price checks below.
-            bool isNotRelatedToMenu = (((object)art1.OwnerMenu == null) && (art2.OwnerMenu == null) || ((object)art1.OwnerMenu != (object)art2.OwnerMenu));
+            bool isNotRelatedToMenu = ((art1.OwnerMenu == null) && (art2.OwnerMenu == null) || (art1.OwnerMenu != art2.OwnerMenu));
 
             // A sale and a return (positive and negative quantity) are kept apart unless both sit
             // in the same menu.
@@ -501,7 +501,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     JoinSingleItemSubitems(pivotItem, idSubstitutions, screenJoin, productionCenterJoin, joinComments);
 
                     // Uncounted articles are never used as a pivot for top-level joins.
-                    if (pivotItem.ItemType == TransItem.ItemTypes.TransArticle && !((TransArticle)pivotItem as TransArticle).GetIsCountedArticle(this))
+                    if (pivotItem.ItemType == TransItem.ItemTypes.TransArticle && !((TransArticle)pivotItem).GetIsCountedArticle(this))
                     {
                         i++;
                         continue;

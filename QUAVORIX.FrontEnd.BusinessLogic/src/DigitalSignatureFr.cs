@@ -419,7 +419,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			long grossCents = (long)Math.Truncate(detail.GrossAmount * 100m);
 			// The factor is applied after truncating to cents, and "{0:0}" rounds the result: 1001
 			// cents times 0.25 gives 250.25, written as 250.
-			string amountToken = string.Format(CultureInfo.InvariantCulture, "{0:0}", (decimal)grossCents * vatAmountFactor).Replace(".", "");
+			string amountToken = string.Format(CultureInfo.InvariantCulture, "{0:0}", grossCents * vatAmountFactor).Replace(".", "");
 			return rateToken + ":" + amountToken;
 		}
 

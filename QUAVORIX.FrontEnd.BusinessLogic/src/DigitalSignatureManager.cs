@@ -28,7 +28,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             // Falls back to France when the logic object, its database or the country parameter is
             // null, so the built-in signer is then chosen.
-            Init((DbSystemParameters.CountryCodes)(BL?.DB?.SystemParameters?.Country ?? DbSystemParameters.CountryCodes.FR));
+            Init(BL?.DB?.SystemParameters?.Country ?? DbSystemParameters.CountryCodes.FR);
         }
 
         public void Init(DbSystemParameters.CountryCodes countryCode)

@@ -474,7 +474,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         [Obsolete("This implementation is not well-defined, because different types of delete operations should be accounted differently: please use overloaded version with deleteType parameter")]
         public void AnalizeTransactionUpdateDrawerContent(Transaction transaction, bool deleteTransaction)
         {           
-            AnalizeTransactionUpdateDrawerContent(transaction, deleteTransaction ? TransactionResumeData.DeleteTypes.ModifyTransaction as TransactionResumeData.DeleteTypes? : null);
+            AnalizeTransactionUpdateDrawerContent(transaction, deleteTransaction ? TransactionResumeData.DeleteTypes.ModifyTransaction : null);
         }
 
         public void AnalizeTransactionUpdateDrawerContent(Transaction transaction, TransactionResumeData.DeleteTypes? deleteType = null)

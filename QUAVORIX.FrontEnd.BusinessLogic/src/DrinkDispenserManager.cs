@@ -728,7 +728,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // Debit quantities are scaled by the conversion factor, e.g. 2 dispenser units
                     // with factor 0.5 become quantity 1 of the converted article. Only the first
                     // matching conversion is used.
-                    debit.Quantity = debit.Quantity * (decimal)dda.Factor;
+                    debit.Quantity = debit.Quantity * dda.Factor;
                     break;
                 }
             }

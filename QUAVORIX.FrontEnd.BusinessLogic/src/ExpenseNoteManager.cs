@@ -130,7 +130,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					origGuests
 				});
 			}
-			if (this.BL.DB.Till.AskGuestNumber != (DbTill.AskGuestNumberTypes)0)
+			if (this.BL.DB.Till.AskGuestNumber != 0)
 			{
 				KeypadParameters para = new KeypadParameters(text, 2)
 				{

@@ -2305,7 +2305,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             if (SourceTransaction.Customer == null)
             {
-                return (Transaction)Transactions["Main"];
+                return Transactions["Main"];
             }
 
             foreach (KeyValuePair<string, Transaction> entry in Transactions.Where(x => x.Key != "Main"))
@@ -2507,7 +2507,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 List<int> surelyAssignedNumbers = new List<int>();
                 if (_bl.PersistenceManager.IsLoaded())
                 {
-                    ((ITableOperations)_bl.PersistenceManager.Persist).GetSuspendedTablesBillNumbers(_bl.DB.Shop.ID,
+                    _bl.PersistenceManager.Persist.GetSuspendedTablesBillNumbers(_bl.DB.Shop.ID,
                         out List<ITableDocument> _, out Dictionary<int, List<int>> openTablesBillNumbers, OriginalTransaction.Table.Table.ID);
                     openTablesBillNumbers.TryGetValue(OriginalTransaction.Table.Table.ID, out databaseBillNumbers);
                 }

@@ -118,7 +118,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 			if(transaction.Training)
 				return;
 			AddSubsidy(c.Data.CardNum, s.GetData(this.BL).ID, transaction.BookkeepingDate,
-				transaction.GetTransDate(this.BL), s.NumPassages * sign, s.Amount * (decimal)sign);
+				transaction.GetTransDate(this.BL), s.NumPassages * sign, s.Amount * sign);
 		}
 
 		private void GetNumPassagesLocal(int subsidyID, string cardNum, DateTime startDate, DateTime endDate, double startTimeSeconds, double endTimeSeconds, out int passages, out decimal amountSpent) {

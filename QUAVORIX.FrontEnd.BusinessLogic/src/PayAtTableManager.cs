@@ -48,7 +48,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 case PayAtTableCommands.VoidTransaction:
                     return this.VoidTransaction(terminalID, operatorCode);
                 default:
-                    return (object)null;
+                    return null;
             }
         }
 
@@ -64,7 +64,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
         private PayAtTableResult CheckOperatorTable(string operatorCode, string tableCode, out DbOperator op, out DbTable table)
         {
-            table = (DbTable)null;
+            table = null;
             op = this.BL.DB.GetOperatorByCode(operatorCode);
             if (op == null)
                 return PayAtTableResult.InvalidOperator;
@@ -123,18 +123,18 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         private object GetTableData(Transaction trans, string terminalID, string operatorCode, string tableCode)
         {
             PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
-            string selectedTableSuspensionGuid = (string)null;
+            string selectedTableSuspensionGuid = null;
             if (this.BL.DBM.Suspensions.GetSuspendedTables(false, out DbSuspendedTable[] allSuspendedTables))
-                selectedTableSuspensionGuid = ((IEnumerable<string>)((IEnumerable<DbSuspendedTable>)allSuspendedTables).Where<DbSuspendedTable>((Func<DbSuspendedTable, bool>)(t => table != null && t.TableID == table.ID)).Select<DbSuspendedTable, string>((Func<DbSuspendedTable, string>)(t => t.GUID))).FirstOrDefault<string>();
+                selectedTableSuspensionGuid = allSuspendedTables.Where<DbSuspendedTable>(t => table != null && t.TableID == table.ID).Select<DbSuspendedTable, string>(t => t.GUID).FirstOrDefault<string>();
             string transactionLockId = PayAtTableManager.GetLockAdditionalKeyFromTerminalId(terminalID);
             this.BL.DBM.Suspensions.UnlockAllTables(transactionLockId, selectedTableSuspensionGuid);
             if (payAtTableResult != PayAtTableResult.OK)
             {
                 Trace.TrcFull("The operator is not valid or can not work at the specified table");
-                return (object)payAtTableResult;
+                return payAtTableResult;
             }
             if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
-                return (object)PayAtTableResult.InvalidTable;
+                return PayAtTableResult.InvalidTable;
             List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
             bool noTablePermissions = false;
             bool tableLocked = false;
@@ -151,7 +151,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
             }
             if (suspendedTableList.Count == 0)
-                return (object)(noTablePermissions ? PayAtTableResult.NoTablePermissions : (tableLocked ? PayAtTableResult.TableLocked : PayAtTableResult.InvalidTable));
+                return noTablePermissions ? PayAtTableResult.NoTablePermissions : (tableLocked ? PayAtTableResult.TableLocked : PayAtTableResult.InvalidTable);
             List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
             foreach (DbSuspendedTable availableTable in suspendedTableList)
             {
@@ -219,7 +219,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         payAtTableTransaction.TableNum = tableCode;
                         payAtTableTransaction.BillNum = availableTable.BillNum;
                         payAtTableTransaction.Guests = availableTable.GuestsNum;
-                        payAtTableTransaction.HasTip = ((System.Collections.IEnumerable)transaction.GetTransactionItems<TransArticle>(true, (List<TransItem>)null)).Cast<TransArticle>().Where<TransArticle>((Func<TransArticle, bool>)(ta => ta.Entered == TransItem.EnterMode.Tip)).Any<TransArticle>();
+                        payAtTableTransaction.HasTip = transaction.GetTransactionItems<TransArticle>(true, null).Cast<TransArticle>().Where<TransArticle>(ta => ta.Entered == TransItem.EnterMode.Tip).Any<TransArticle>();
                         foreach (TransItem transItem in transaction.GetItems(typeof(TransItem), true))
                         {
                             string quantityDescription = transItem.GetQuantityDescription(this.BL);
@@ -236,7 +236,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         amountDescription = transArticle.Offered ? Trl.T("off.") : (transArticle.Discarded ? Trl.T("disc.") : amountDescription);
                                         break;
                                     }
-                                    amountDescription = transArticle.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = transArticle.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransMenu:
                                     TransMenu transMenu = (TransMenu)transItem;
@@ -245,32 +245,32 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                         amountDescription = transMenu.Offered ? Trl.T("off.") : (transMenu.Discarded ? Trl.T("disc.") : amountDescription);
                                         break;
                                     }
-                                    amountDescription = transMenu.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = transMenu.GetTotalPrice(this.BL).ToString(Trl.AmountFormatString, Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransTable:
                                     description = "";
                                     break;
                                 case TransItem.ItemTypes.TransDiscount:
-                                    amountDescription = ((TransDiscount)transItem).TotalDiscount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = ((TransDiscount)transItem).TotalDiscount.ToString(Trl.AmountFormatString, Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransPayment:
-                                    amountDescription = ((TransPayment)transItem).Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = ((TransPayment)transItem).Amount.ToString(Trl.AmountFormatString, Trl.LocalFormat);
                                     break;
                                 case TransItem.ItemTypes.TransPromotion:
                                     TransPromotion transPromotion = (TransPromotion)transItem;
                                     if (transPromotion.Amount != 0M)
                                     {
-                                        amountDescription = transPromotion.Amount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                        amountDescription = transPromotion.Amount.ToString(Trl.AmountFormatString, Trl.LocalFormat);
                                         break;
                                     }
                                     break;
                                 case TransItem.ItemTypes.TransServiceSupplement:
-                                    amountDescription = ((TransServiceSupplement)transItem).ServiceAmount.ToString(Trl.AmountFormatString, (IFormatProvider)Trl.LocalFormat);
+                                    amountDescription = ((TransServiceSupplement)transItem).ServiceAmount.ToString(Trl.AmountFormatString, Trl.LocalFormat);
                                     break;
                             }
                             bool drawItem = true;
                             bool insertSeparator = true;
-                            Font font = (Font)null;
+                            Font font = null;
                             Color color = Color.Black;
                             this.BL.PM.OverrideListBoxParameters(transItem, ref drawItem, ref description, ref amountDescription, ref font, ref color, ref insertSeparator);
                             if (drawItem && description != "")
@@ -280,7 +280,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
             }
-            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.OnlyInvalidTransactionsPresent;
+            return atTableTransactionList.Count != 0 ? atTableTransactionList : PayAtTableResult.OnlyInvalidTransactionsPresent;
         }
 
         private object GetTableList(Transaction trans, string terminalID, string operatorCode)
@@ -289,9 +289,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             this.BL.DBM.Suspensions.UnlockAllTables(transactionLockId);
             DbOperator operatorByCode = this.BL.DB.GetOperatorByCode(operatorCode);
             if (operatorByCode == null)
-                return (object)PayAtTableResult.InvalidOperator;
+                return PayAtTableResult.InvalidOperator;
             if (!this.BL.DBM.Suspensions.GetSuspendedTables(true, out DbSuspendedTable[] suspendedTables))
-                return (object)PayAtTableResult.InvalidTable;
+                return PayAtTableResult.InvalidTable;
             List<DbSuspendedTable> suspendedTableList = new List<DbSuspendedTable>();
             foreach (DbSuspendedTable suspendedTable in suspendedTables)
             {
@@ -299,7 +299,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     suspendedTableList.Add(suspendedTable);
             }
             if (suspendedTableList.Count == 0)
-                return (object)PayAtTableResult.InvalidTable;
+                return PayAtTableResult.InvalidTable;
             List<PayAtTableTransaction> atTableTransactionList = new List<PayAtTableTransaction>();
             foreach (DbSuspendedTable suspendedTable in suspendedTableList)
             {
@@ -369,7 +369,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                 }
             }
-            return atTableTransactionList.Count != 0 ? (object)atTableTransactionList : (object)PayAtTableResult.OnlyInvalidTransactionsPresent;
+            return atTableTransactionList.Count != 0 ? atTableTransactionList : PayAtTableResult.OnlyInvalidTransactionsPresent;
         }
 
         private bool IsTableOpen(Transaction transaction, DbSuspendedTable suspendedTable)
@@ -421,22 +421,22 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
             if (payAtTableResult != PayAtTableResult.OK)
-                return (object)payAtTableResult;
+                return payAtTableResult;
             if (!this.BL.DB.GetPermissionByProfileFunction(op.PermissionProfileID, "PreprintTransaction"))
-                return (object)PayAtTableResult.NoPermission;
-            PayAtTableResult suspendedTable = this.CheckSuspendedTable(table.ID, 0, (string)null);
+                return PayAtTableResult.NoPermission;
+            PayAtTableResult suspendedTable = this.CheckSuspendedTable(table.ID, 0, null);
             if (suspendedTable != PayAtTableResult.OK)
-                return (object)suspendedTable;
+                return suspendedTable;
             Transaction transaction = new Transaction();
             transaction.Init(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID);
             if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
-                return (object)PayAtTableResult.InvalidTable;
+                return PayAtTableResult.InvalidTable;
             string xmlData = this.BL.SerializeToPrinter(transaction);
             string templateByIdOrFile = this.BL.DB.GetTemplateByIDOrFile(this.BL.DB.PayAtTablePreprintTemplateID, "");
             string data = "";
             if (templateByIdOrFile != "")
                 data = this.BL.TransformXmlData(xmlData, templateByIdOrFile);
-            return (object)data;
+            return data;
         }
 
         private object PayTransaction(
@@ -451,44 +451,44 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             PayAtTableResult payAtTableResult = this.CheckOperatorTable(operatorCode, tableCode, out DbOperator op, out DbTable table);
             if (payAtTableResult != PayAtTableResult.OK)
-                return (object)payAtTableResult;
+                return payAtTableResult;
             PayAtTableResult suspendedTable = this.CheckSuspendedTable(table.ID, op.ID, terminalID);
             if (suspendedTable != PayAtTableResult.OK)
-                return (object)suspendedTable;
+                return suspendedTable;
             Transaction transaction = new Transaction(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, this.BL);
             if (!this.BL.DBM.Suspensions.RetrieveTable(ref transaction, table.ID, billNum, false, false, true, op.ID))
-                return (object)PayAtTableResult.InvalidTable;
+                return PayAtTableResult.InvalidTable;
             transaction.SetCalculateAllPromotions(this.BL, true);
             if (tipAmount != 0M)
             {
                 transaction.AddArticle(this.BL, this.BL.SelectArticleByCode(this.BL.DB.GetArticleCodeByID(this.BL.DB.CreditCardTipArticleID), transaction.Pricelevel?.ID, true), new DbPrice[1]
                 {
           new DbPrice() { Price = tipAmount }
-                }, (BarcodeInfo)null, TransItem.EnterMode.Tip).OperatorID = op.ID;
+                }, null, TransItem.EnterMode.Tip).OperatorID = op.ID;
                 transaction.CalculateTransTotal(this.BL);
             }
             TransPayment transPayment;
             if (creditCardData == null)
             {
-                transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
+                transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
                 transPayment.Amount = paymentAmount + tipAmount;
-                transaction.AddItem(this.BL, (TransItem)transPayment);
+                transaction.AddItem(this.BL, transPayment);
             }
             else
             {
-                transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCreditCardPaymentID));
+                transPayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCreditCardPaymentID));
                 this.BL.CCM.AssignCreditCardIssuer(creditCardData);
                 transPayment.CreditCardAuthorization = creditCardData;
                 transPayment.Amount = paymentAmount + tipAmount;
                 transPayment.PayAtTableTerminalID = terminalID;
-                transaction.AddItem(this.BL, (TransItem)transPayment);
+                transaction.AddItem(this.BL, transPayment);
             }
             decimal num = transaction.AmountToPay();
             if (num < 0M)
             {
-                TransPayment changePayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, (TransItem)transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
+                TransPayment changePayment = new TransPayment(this.BL.DB.Counters.GetNextTransItemID(), this.BL.DB.Till.ID, this.BL.CurrentOperator, this.BL.DB.Till.ID, transaction, this.BL.DB.GetPaymentByID(this.BL.DB.PayAtTableCashPaymentID));
                 changePayment.Amount = num;
-                transaction.AddItem(this.BL, (TransItem)changePayment);
+                transaction.AddItem(this.BL, changePayment);
                 num = 0M;
             }
             if (num == 0M)
@@ -499,7 +499,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 transaction.SetTransDate(this.BL.GetTransactionTimestamp());
                 transaction.BookkeepingDate = this.BL.BookkeepingDate;
                 if (countAlreadyPrintedReceipts > 0)
-                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Receipt, (Transaction)transaction), countAlreadyPrintedReceipts);
+                    transaction.SetPrintCounter(this.BL, this.BL.TemplateHelper.PrintDocTypeHelper.GetPrintDocType(PrintDocType.Receipt, transaction), countAlreadyPrintedReceipts);
                 if (this.CloseTransaction(transaction))
                 {
                     string xml = this.BL.SerializeToPrinter(transaction);
@@ -515,12 +515,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     }
                     string templateByIdOrFile = this.BL.DB.GetTemplateByIDOrFile(this.BL.DB.PayAtTableBillTemplateID, "");
                     transaction.PrintImage = string.IsNullOrEmpty(templateByIdOrFile) ? "" : this.BL.TransformXmlData(xml, templateByIdOrFile);
-                    return (object)transaction.PrintImage;
+                    return transaction.PrintImage;
                 }
             }
-            this.BL.DBM.Suspensions.SuspendTable((Transaction)transaction, false);
-            this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object)true);
-            return (object)num;
+            this.BL.DBM.Suspensions.SuspendTable(transaction, false);
+            this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, true);
+            return num;
         }
 
         private object VoidTransaction(string terminalID, string operatorCode)
@@ -548,9 +548,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 string templateByIdOrFile = this.BL.DB.GetTemplateByIDOrFile(this.BL.DB.PayAtTableBillTemplateID, "");
                 transaction.PrintImage = string.IsNullOrEmpty(templateByIdOrFile) ? "" : this.BL.TransformXmlData(xml, templateByIdOrFile);
                 this.BL.DB.SaveTransaction(transaction, true, this.BL.Training);
-                return (object)transaction.PrintImage;
+                return transaction.PrintImage;
             }
-            return (object)"";
+            return "";
         }
 
         private object PrepareVoidTransaction(
@@ -561,16 +561,16 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             Trace.Log("Deleting transaction via PayAtTableManager. Authorization number:{0}, reference number:{1}", new object[2]
             {
-        (object) authorizationNumber,
-        (object) referenceNumber
+         authorizationNumber,
+         referenceNumber
             });
             DbOperator operatorByCode = this.BL.DB.GetOperatorByCode(operatorCode);
             int num = 0;
             if (operatorByCode != null)
                 num = operatorByCode.ID;
             if (num > 0 && !this.BL.CheckPermission(num, 40.ToString()))
-                return (object)false;
-            this.toVoidTransaction = (Transaction)null;
+                return false;
+            this.toVoidTransaction = null;
             string path = this.BL.DB.TransactionsBaseDir + this.BL.BookkeepingDate.ToString("yyyy-MM-dd");
             if (Directory.Exists(path))
             {
@@ -593,11 +593,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (this.toVoidTransaction == null)
             {
                 Trace.Log("Transaction to delete via pay at table manager not found");
-                return (object)false;
+                return false;
             }
             if (this.toVoidTransaction.Deleted)
-                return (object)false;
-            return (object)true;
+                return false;
+            return true;
         }
 
         private PayAtTableResult CheckSuspendedTable(
@@ -659,7 +659,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     this.BL.DBM.Suspensions.ClearSuspendTable(m.Table.Data, false, "CloseTransaction1");
                 }
                 Trace.Trc("CloseTransaction from PayAtTable: before SuspendedTablesChanged event");
-                this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, (object)true);
+                this.BL.CoordinEvent(BLogic.BLogicEvents.SuspendedTablesChanged, true);
             }
             while (!this.BL.MC.SendTransactionToFiscalUnit(this.BL, transaction, FiscalUnitTransactionData.TransactionTypes.Transaction))
         ;

@@ -76,7 +76,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             bool ret = true;
             // At 25.00 € or more a printed document is required; below that the sale can always
             // close.
-            if (transaction.Total >= (decimal)(25))
+            if (transaction.Total >= 25)
             {
                 switch (printType)
                 {

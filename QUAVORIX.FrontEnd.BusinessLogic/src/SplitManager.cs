@@ -343,7 +343,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 newSourceQuantity = numerator;
                             }
                             else {
-                                newSourceQuantity = sourceArticle.GetQuantity(BL) * numerator / (decimal)denominator;
+                                newSourceQuantity = sourceArticle.GetQuantity(BL) * numerator / denominator;
                             }
                             newSourceQuantity = Util.Round(newSourceQuantity, 0.01m);
                             // The destination copy is priced from its new quantity first. The
@@ -1649,11 +1649,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
 
                         decimal artPartialQuantity = 0;
                         if(!transArticleOrig.GetIsCountedArticle(BL)) {
-                            artPartialQuantity = transArticleOrig.GetNotCountedQty(BL) / (decimal)divideNumber;
+                            artPartialQuantity = transArticleOrig.GetNotCountedQty(BL) / divideNumber;
                             artPartialQuantity = Util.Round(artPartialQuantity, 0.001m);
                         }
                         else {
-                            artPartialQuantity = transArticleOrig.GetQuantity(BL) / (decimal)divideNumber;
+                            artPartialQuantity = transArticleOrig.GetQuantity(BL) / divideNumber;
                             artPartialQuantity = Util.Round(artPartialQuantity, 0.01m);
                         }
 
@@ -1692,7 +1692,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                         TransMenu partialMenu = (TransMenu)tr.dest;
 
                         decimal menuPartialQuantity = 0;
-                        menuPartialQuantity = fullMenu.GetQuantity(BL) / (decimal)divideNumber;
+                        menuPartialQuantity = fullMenu.GetQuantity(BL) / divideNumber;
                         menuPartialQuantity = Util.Round(menuPartialQuantity, 0.01m);
 
                         if(menuPartialQuantity == 0) {

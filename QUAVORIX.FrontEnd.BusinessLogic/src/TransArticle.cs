@@ -349,7 +349,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 foreach (PromotionValue pv in part.promotionValues)
                 {
-                    pv.Amount = pv.Amount.HasValue ? bl.Round(pv.Amount.Value * share) : (decimal?)null;
+                    pv.Amount = pv.Amount.HasValue ? bl.Round(pv.Amount.Value * share) : null;
                 }
                 items.Add(i, part);
             }

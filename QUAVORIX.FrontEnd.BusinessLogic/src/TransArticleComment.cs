@@ -131,7 +131,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             {
                 // The pending quantity buffer becomes the comment's count; Convert.ToInt32 rounds
                 // a fractional buffer to the nearest even whole number, so 2.5 gives 2.
-                quantity = Convert.ToInt32(OwnerTransaction.GetQuantityBuffer(bl, true, (DbMeasureUnit)null, true));
+                quantity = Convert.ToInt32(OwnerTransaction.GetQuantityBuffer(bl, true, null, true));
             }
         }
 

@@ -95,7 +95,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             writer.WriteField("birth_date", BirthDate);
             // Gender is stored as its numeric value, so reordering the enum changes what existing
             // records mean.
-            writer.WriteField("gender", (int)Convert.ToInt16(Gender));
+            writer.WriteField("gender", Convert.ToInt16(Gender));
             writer.WriteField("birth_zip", BirthZIP);
             writer.WriteField("birth_city", BirthCity);
             writer.WriteField("birth_district", BirthDistrict);

@@ -1274,7 +1274,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     // When the customer's subsidy allows several passages and uses this discount,
                     // every threshold is multiplied by the number of passages.
                     if (tsCustomer.Subsidy.NumPassages > 1 && tsCustomer.Subsidy.GetData(bl).DiscountID == Data.ID)
-                        subsidyFactor = (int)OwnerTransaction.Customer.Subsidy.NumPassages;
+                        subsidyFactor = OwnerTransaction.Customer.Subsidy.NumPassages;
                 }
             }
             if (Data.IsVariable)

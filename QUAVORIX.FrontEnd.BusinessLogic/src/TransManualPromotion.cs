@@ -265,15 +265,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 					// Percentage and fixed discounts are labelled as discounts, and both increment
 					// kinds as supplements; any other type adds no value line but still goes
 					// through the "%" check below.
-					if ((DbDiscount.DiscountType)discount.DiscountType == DbDiscount.DiscountType.PercentDiscount || (DbDiscount.DiscountType)discount.DiscountType == DbDiscount.DiscountType.AmountDiscount)
+					if (discount.DiscountType == DbDiscount.DiscountType.PercentDiscount || discount.DiscountType == DbDiscount.DiscountType.AmountDiscount)
 						ret += Trl.T("\nDiscount value: {0:N}", discount.ManualDiscount);
-					else if ((DbDiscount.DiscountType)discount.DiscountType == DbDiscount.DiscountType.PercentSupplement || (DbDiscount.DiscountType)discount.DiscountType == DbDiscount.DiscountType.AmountSupplement)
+					else if (discount.DiscountType == DbDiscount.DiscountType.PercentSupplement || discount.DiscountType == DbDiscount.DiscountType.AmountSupplement)
 						ret += Trl.T("\nSupplement value: {0:N}", discount.ManualDiscount);
 
 					// The "%" suffix is appended right after the value, so a 10 percent discount
 					// reads "Discount value: 10.00%" while a fixed 10 discount reads "Discount
 					// value: 10.00".
-					if ((DbDiscount.DiscountType)discount.DiscountType == DbDiscount.DiscountType.PercentDiscount || (DbDiscount.DiscountType)discount.DiscountType == DbDiscount.DiscountType.PercentSupplement)
+					if (discount.DiscountType == DbDiscount.DiscountType.PercentDiscount || discount.DiscountType == DbDiscount.DiscountType.PercentSupplement)
 						ret += "%";
 				}
 			}

@@ -359,7 +359,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             break;
                         }
 
-                        if (GetItemsQuantity(bl) == OwnerMenu.GetQuantity(bl) * (decimal)Data.PopupMaxQuantity)
+                        if (GetItemsQuantity(bl) == OwnerMenu.GetQuantity(bl) * Data.PopupMaxQuantity)
                         {
                             break;
                         }
@@ -1054,7 +1054,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 article.ForceVatID(OwnerTransaction.NewArticlesForcedVATID);
             }
 
-            AddItem(bl, (TransItem)article);
+            AddItem(bl, article);
 
             OwnerTransaction.ProcessArticlePopupLayers(bl, article, OwnerTransaction);
 

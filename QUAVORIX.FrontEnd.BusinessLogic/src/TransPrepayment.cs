@@ -528,10 +528,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             prms.Decimals = currencyData.Decimals;
                             prms.Amounts = new decimal[] 
                             { 
-                                (decimal)currencyData.PrepayValue1, 
-                                (decimal)currencyData.PrepayValue2, 
-                                (decimal)currencyData.PrepayValue3,
-                                (decimal)currencyData.PrepayValue4
+                                currencyData.PrepayValue1,
+                                currencyData.PrepayValue2,
+                                currencyData.PrepayValue3,
+                                currencyData.PrepayValue4
                             };
                             // The culture is cloned so that setting the currency's decimal count
                             // does not change the shared local format.

@@ -468,7 +468,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
           decimal? value = voucherPromotions[key].Value.HasValue
             ? Math.Abs(voucherPromotions[key].Value.Value)
-            : (decimal?)null;
+            : null;
 
           if (promotion.IncludeBarcodeStartValidity)
           {

@@ -167,14 +167,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
 		public int GetRemainingPassages(BLogic bl)
 		{
-			return ((IScalablePeriodManagement)GetOwnerSubsidies(bl)).GetRemainingPassages(GetData(bl), scalingPeriodPassagesDone);
+			return GetOwnerSubsidies(bl).GetRemainingPassages(GetData(bl), scalingPeriodPassagesDone);
 		}
 
 		public void RefreshSubsidyScalingPeriodValues(BLogic bl)
 		{
 			if (OwnerCustomer != null)
 			{
-				((IScalablePeriodManagement)GetOwnerSubsidies(bl)).GetSubsidyScalingPeriodValues(OwnerCustomer.Data.CardNum, GetData(bl), out scalingPeriodPassagesDone, out scalingPeriodAmountUsed);
+                GetOwnerSubsidies(bl).GetSubsidyScalingPeriodValues(OwnerCustomer.Data.CardNum, GetData(bl), out scalingPeriodPassagesDone, out scalingPeriodAmountUsed);
 			}
 			// If no subsidy data is loaded, the plugin refresh is skipped and only logged.
 			if (_data != null)
@@ -188,7 +188,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		public bool UpdateNumPassages(BLogic bl, int numPassages, TransItem item, bool doPassagesCheck)
 		{
 			string unused;
-			return ((IScalablePeriodManagement)GetOwnerSubsidies(bl)).SetNumPassages(GetData(bl), ref NumPassages, numPassages, scalingPeriodPassagesDone, item, doPassagesCheck, out unused);
+			return GetOwnerSubsidies(bl).SetNumPassages(GetData(bl), ref NumPassages, numPassages, scalingPeriodPassagesDone, item, doPassagesCheck, out unused);
 		}
 
 		public int GetCheckedPassages(BLogic bl)

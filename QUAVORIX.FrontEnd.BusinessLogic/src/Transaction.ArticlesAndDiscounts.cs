@@ -69,7 +69,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             // The barcode's pack quantity is multiplied by the keyed quantity
                             // buffer. For example, a 6-pack barcode with 2 keyed in gives 12.
                             // Reading the buffer also clears it.
-                            ta.SetQuantity(bl, (decimal)barcodeData.Quantity.Value * GetQuantityBuffer(bl, true, ta.GetMeasureUnit(bl), true));
+                            ta.SetQuantity(bl, barcodeData.Quantity.Value * GetQuantityBuffer(bl, true, ta.GetMeasureUnit(bl), true));
                             quantityChanged = true;
                         }
                         // The stored barcode price is used only when no manual price was passed
@@ -84,8 +84,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 // by the quantity gives exactly the pack price under the current
                                 // rounding. Otherwise the mismatch is traced and the article's own
                                 // price stays.
-                                var unitPrice = bl.Round(barcodeData.Price.Value / (decimal)barcodeData.Quantity.Value);
-                                if (unitPrice * (decimal)barcodeData.Quantity.Value != barcodeData.Price.Value)
+                                var unitPrice = bl.Round(barcodeData.Price.Value / barcodeData.Quantity.Value);
+                                if (unitPrice * barcodeData.Quantity.Value != barcodeData.Price.Value)
                                 {
                                     Trace.Trc("The price ({0}) specified for barcode {1} cannot be divided by the quantity {2} using current rounding factor", barcodeData.Price.Value, barcodeData.Barcode, barcodeData.Quantity.Value);
                                 }
@@ -540,7 +540,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </remarks>
         public TransDiscount CreateTransDiscount(BLogic bl, int discountID)
         {
-            return CreateTransDiscount(bl, discountID, (DiscountedItem[])null);
+            return CreateTransDiscount(bl, discountID, null);
         }
 
         public TransDiscount CreateTransDiscount(BLogic bl, int discountID, decimal discountValue)

@@ -40,9 +40,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 return new ErrorResult<TransArticle>(beforeAddArticleArgs.FullMessage, false);
             // Validity is compared with the bookkeeping date, not the system clock.
             if (article.ValidFrom > this.BookkeepingDate)
-                return new ErrorResult<TransArticle>(Trl.T("This article will be valid starting from {0:d}!", (object)article.ValidFrom), interactive);
+                return new ErrorResult<TransArticle>(Trl.T("This article will be valid starting from {0:d}!", article.ValidFrom), interactive);
             if (article.ValidTo < this.BookkeepingDate)
-                return new ErrorResult<TransArticle>(Trl.T("This article could be sold until {0:d}!", (object)article.ValidTo), interactive);
+                return new ErrorResult<TransArticle>(Trl.T("This article could be sold until {0:d}!", article.ValidTo), interactive);
             // Automatic guest counting runs only on manual entry, and not when the article price
             // is only being shown.
             if (manualEnter && bl.ShowArticlePrice != BLogic.ShowArticlePriceStatus.ToShow)
@@ -138,20 +138,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         if (newPriceApproval.ApprovalTimestamp.HasValue || now == newPriceApproval.OldPrice)
                             break;
                         MessageBoxParameters parameters = new MessageBoxParameters(Trl.T(
-                            "The price of the article {0} is going to change\nChoose the price to apply to it.", (object)art.Data.Description),
+                            "The price of the article {0} is going to change\nChoose the price to apply to it.", art.Data.Description),
                             MessageBoxParameters.Icons.Question);
                         // Buttons are widened to 135% and heightened to 130% so the two-line price
                         // captions fit.
                         parameters.ButtonsWidth = parameters.ButtonsWidth * 135 / 100;
                         parameters.ButtonsHeight = parameters.ButtonsHeight * 130 / 100;
                         parameters.ButtonsText.Clear();
-                        parameters.ButtonsText.Add(Trl.T("Use the new price:\n{0:N}", (object)now));
-                        parameters.ButtonsText.Add(Trl.T("Use the OLD price:\n{0:N}", (object)newPriceApproval.OldPrice));
+                        parameters.ButtonsText.Add(Trl.T("Use the new price:\n{0:N}", now));
+                        parameters.ButtonsText.Add(Trl.T("Use the OLD price:\n{0:N}", newPriceApproval.OldPrice));
                         int key;
                         // The third button exists only with the ApproveNewPrice permission;
                         // without it key 2 cannot be returned.
                         if (bl.CheckPermission("ApproveNewPrice", true))
-                            parameters.ButtonsText.Add(Trl.T("Confirm the new price:\n{0:N}\nand don't ask again", (object)now));
+                            parameters.ButtonsText.Add(Trl.T("Confirm the new price:\n{0:N}\nand don't ask again", now));
                         // The barcode reader is reset while the dialog is open and always
                         // re-enabled in the finally, so a scan cannot slip in during the choice.
                         try
@@ -186,7 +186,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             string cmd = string.Format("UPDATE " + "price_change_approvals" + " SET " + "approval_timestamp" +
                                                        " = {0}" + "WHERE " + "approval_timestamp" + " IS NULL AND " + "shop_id" +
                                                        "={1} AND " + "article_id" + "={2} AND " + "pricelevel_id" + "={3}", SqlHelper.TO_DATE(bl.SystemTime),
-                                (object)bl.DB.Shop.ID, (object)art.Data.ID, (object)newPriceApproval.PricelevelID);
+                                bl.DB.Shop.ID, art.Data.ID, newPriceApproval.PricelevelID);
                             if (bl.DBM.Online)
                             {
                                 try
@@ -216,7 +216,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     bl.CoordinEvent(BLogic.BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Reset);
                     decimal unitPrice;
-                    if (bl.AmountInput(Trl.T("{0}\nUnit price", (object)art.Data.Description), out unitPrice, art.GetUnitPrice(bl), false))
+                    if (bl.AmountInput(Trl.T("{0}\nUnit price", art.Data.Description), out unitPrice, art.GetUnitPrice(bl), false))
                         art.SetUnitPrice(unitPrice);
                     else
                         return new ErrorResult<TransArticle>();
@@ -290,7 +290,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     art = articleToAdd;
                 }
                 if (!art.Data.IsAddition && !art.IsCoverArticle)
-                    this.LastArticleEntered = (TransItem)art;
+                    this.LastArticleEntered = art;
                 if (manualEnter & interactive)
                     this.ProcessArticlePopupLayers(bl, transArticleList, this, true);
             }
@@ -330,13 +330,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 }
                 if (!art.GetIsCountedArticle(bl))
                 {
-                    Trace.Trc("Added article: '{0}' with Code '{1}'. {2}", (object)art.GetDescription(bl), (object)art.Data.Code, (object)art.GetQuantityDescription(bl));
+                    Trace.Trc("Added article: '{0}' with Code '{1}'. {2}", art.GetDescription(bl), art.Data.Code, art.GetQuantityDescription(bl));
                 }
                 else
                 {
                     foreach (TransArticle addedArticle in transArticleList)
-                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", (object)addedArticle.Data.Description, (object)addedArticle.Data.Code,
-                            (object)addedArticle.GetSafeQuantity(bl));
+                        Trace.Trc("Added article: '{0}' with Code '{1}' and Quantity '{2}'", addedArticle.Data.Description, addedArticle.Data.Code,
+                            addedArticle.GetSafeQuantity(bl));
                 }
                 bl.UpdateDisplays(display => display.Article(art));
             }
@@ -388,7 +388,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (art.GetIsPriceValid(bl))
             {
                 bl.ShowArticlePrice = BLogic.ShowArticlePriceStatus.Shown;
-                this.AddItemNoCheck(bl, (TransItem)art);
+                this.AddItemNoCheck(bl, art);
                 bl.PRM.CalculateArticlePromotion(art);
                 bl.UpdateDisplays(display => display.ArticlePrice(art));
                 DbActivityLog log = new DbActivityLog(bl.DB.Till.ID, bl.CurrentOperator);
@@ -479,7 +479,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             string articleCodeById = bl.DB.GetArticleCodeByID(articleID);
             if (string.IsNullOrEmpty(articleCodeById))
-                return new ErrorResult<TransArticle>(Trl.T("Article with ID={0} not found", (object)articleID), true);
+                return new ErrorResult<TransArticle>(Trl.T("Article with ID={0} not found", articleID), true);
             return this.InternalCreateTransArticle(bl, owner, articleCodeById, manualPrice, showError, interactive);
         }
 
@@ -493,7 +493,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             DbPrice[] prices;
             // Prices are read for the bookkeeping date or the transaction's calendar date
             // depending on a system parameter; a null owner falls back to this transaction.
-            bool articleAndPricesByCode = bl.DB.GetArticleAndPricesByCode(articleCode, owner ?? (TransItem)this, out article, out prices
+            bool articleAndPricesByCode = bl.DB.GetArticleAndPricesByCode(articleCode, owner ?? this, out article, out prices
                 , bl.DB.SystemParameters.PriceChangeByBookkeepingDate ? this.BookkeepingDate : this.GetTransDate(bl).Date);
 
             if (articleAndPricesByCode)
@@ -513,7 +513,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     return resultx;
                 // Any creation failure is reported as the code not being found, losing the inner
                 // message.
-                return new ErrorResult<TransArticle>(Trl.T("Article with Code={0} not found", (object)articleCode), showError);
+                return new ErrorResult<TransArticle>(Trl.T("Article with Code={0} not found", articleCode), showError);
             }
             return new ErrorResult<TransArticle>();
         }

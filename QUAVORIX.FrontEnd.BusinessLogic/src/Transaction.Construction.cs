@@ -277,7 +277,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             for (int i = 0; i < menuList.Count; i++)
             {
                 TransMenu tm = menuList[i];
-                tm.AfterDeserialization(bl, (TransItem)(tm.Owner));
+                tm.AfterDeserialization(bl, tm.Owner);
             }
 
             // Dietary attributes are refreshed only when there are no suspensions or the sync

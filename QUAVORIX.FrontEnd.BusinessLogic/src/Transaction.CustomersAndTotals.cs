@@ -820,7 +820,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
             // A null cap stays null, so once capping is off it stays off for the remaining
             // discounts.
-            subitemtotalLimit = subitemtotalLimit != null ? subitemtotalLimit - thisDisc : (decimal?)null;
+            subitemtotalLimit = subitemtotalLimit != null ? subitemtotalLimit - thisDisc : null;
 
             TransPromotion promo = disc.Owner as TransPromotion;
             if (promo != null)

@@ -10,7 +10,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             return new DocumentNumbers
             {
-                TransactionNumber = TransNum != 0 ? TransNum : (int?)null,
+                TransactionNumber = TransNum != 0 ? TransNum : null,
                 NF525DocumentNumber = _NF525DocumentNumber
             };
         }

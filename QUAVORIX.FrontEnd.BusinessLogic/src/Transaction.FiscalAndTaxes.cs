@@ -497,7 +497,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             DbDiscount discount = bl.DB.GetDiscountByID(discountId);
             return discount == null
                 ? new ErrorResult<DbDiscount>(Trl.T("Discount id={0} not found!", discountId), true)
-                : (IResult<DbDiscount>)new SuccessResult<DbDiscount>(discount);
+                : new SuccessResult<DbDiscount>(discount);
         }
         #endregion
     }

@@ -230,7 +230,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 // The customer's own payment comes from the card type: the credit payment for
                 // credit cards and the prepay payment otherwise. Receipt-delivery customers are
                 // matched to the current payment, so the exclusive check never fires for them.
-                int typePaymentCustomer = (int)(transCustomer.CardType == DbCustomer.Types.Credit ? transCustomer.Data.CreditPaymentID : transCustomer.Data.PrepayPaymentID);
+                int typePaymentCustomer = transCustomer.CardType == DbCustomer.Types.Credit ? transCustomer.Data.CreditPaymentID : transCustomer.Data.PrepayPaymentID;
                 if (transCustomer.CardType == DbCustomer.Types.ReceiptDelivery)
                 {
                     typePaymentCustomer = paymentID;
@@ -492,11 +492,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (transPayment.IsPrepayment)
                     {
                         // set Amounts in Quickbuttons for prepayment
-                        inputParameter.Amounts = new decimal[] { (decimal)currencyData.PrepayValue1, (decimal)currencyData.PrepayValue2, (decimal)currencyData.PrepayValue3, (decimal)currencyData.PrepayValue4 };
+                        inputParameter.Amounts = new decimal[] { currencyData.PrepayValue1, currencyData.PrepayValue2, currencyData.PrepayValue3, currencyData.PrepayValue4 };
                     }
                     else
                     {
-                        inputParameter.Amounts = new decimal[] { (decimal)currencyData.AmountValue1, (decimal)currencyData.AmountValue2, (decimal)currencyData.AmountValue3, (decimal)currencyData.AmountValue4 };
+                        inputParameter.Amounts = new decimal[] { currencyData.AmountValue1, currencyData.AmountValue2, currencyData.AmountValue3, currencyData.AmountValue4 };
                     }
 
                     // With BlankDisplay the input field starts empty and the proposed amount

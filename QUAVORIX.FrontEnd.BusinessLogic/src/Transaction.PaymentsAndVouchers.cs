@@ -98,7 +98,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
         // error result.
         result = (roundingItem != null);
       }
-      return result ? (IResult<bool>)new SuccessResult<bool>(true) : new ErrorResult<bool>(MessageTypes.Error);
+      return result ? new SuccessResult<bool>(true) : new ErrorResult<bool>(MessageTypes.Error);
     }
 
     /// <inheritdoc />

@@ -221,13 +221,13 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 }
                                 else
                                 {
-                                    shownKeys.Add(new PopupLayerKeyFilter((int)BLogic.KeyCodes.SelectArticle, (object)1,
+                                    shownKeys.Add(new PopupLayerKeyFilter((int)BLogic.KeyCodes.SelectArticle, 1,
                                                                           bl.DB.CheckArticleAddition, PopupLayerKeyFilter.KeyRelevance.Optional));
                                 }
                             }
                             else
                             {
-                                shownKeys.Add(new PopupLayerKeyFilter((int)BLogic.KeyCodes.SelectArticle, (object)1,
+                                shownKeys.Add(new PopupLayerKeyFilter((int)BLogic.KeyCodes.SelectArticle, 1,
                                                                       bl.DB.CheckArticleAddition, PopupLayerKeyFilter.KeyRelevance.Optional));
                             }
 
@@ -305,7 +305,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                                     if (pendingQuantity != 0)
                                     {
-                                        _quantityBuffer = (decimal)pendingQuantity;
+                                        _quantityBuffer = pendingQuantity;
                                     }
 
                                     int finalQuantity = (int)_quantityBuffer;
@@ -468,11 +468,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                     {
                                         if (interactive && (a.OwnerTransaction == transaction))
                                         {
-                                            bl.MsgWarning(Trl.T("Minimal quantity of linked item to specify not reached yet.\r\nAt least {0} linked items have to be specified.\r\n{1} still missing", (decimal)layPop.MinQuantity * a.GetSafeQuantity(bl), minQuantityAll - quantity), Int32.MaxValue);
+                                            bl.MsgWarning(Trl.T("Minimal quantity of linked item to specify not reached yet.\r\nAt least {0} linked items have to be specified.\r\n{1} still missing", layPop.MinQuantity * a.GetSafeQuantity(bl), minQuantityAll - quantity), Int32.MaxValue);
                                         }
                                         else
                                         {
-                                            Trace.Trc("Minimal quantity of linked item to specify not reached yet.\r\nAt least {0} linked items have to be specified.\r\n{1} still missing", (decimal)layPop.MinQuantity * a.GetSafeQuantity(bl), minQuantityAll - quantity);
+                                            Trace.Trc("Minimal quantity of linked item to specify not reached yet.\r\nAt least {0} linked items have to be specified.\r\n{1} still missing", layPop.MinQuantity * a.GetSafeQuantity(bl), minQuantityAll - quantity);
                                         }
                                     }
                                     else

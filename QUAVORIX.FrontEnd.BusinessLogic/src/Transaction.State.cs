@@ -202,7 +202,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public decimal AmountToPay()
         {
-            return AmountToPay((TransPayment)null);
+            return AmountToPay(null);
         }
 
         /// <summary>

@@ -330,20 +330,20 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 								{
 									keypadParams.Amounts = new decimal[]
 									{
-										(decimal)transPayment.CurrencyData.PrepayValue1,
-										(decimal)transPayment.CurrencyData.PrepayValue2,
-										(decimal)transPayment.CurrencyData.PrepayValue3,
-										(decimal)transPayment.CurrencyData.PrepayValue4,
+                                        transPayment.CurrencyData.PrepayValue1,
+                                        transPayment.CurrencyData.PrepayValue2,
+                                        transPayment.CurrencyData.PrepayValue3,
+                                        transPayment.CurrencyData.PrepayValue4,
 									};
 								}
 								else
 								{
 									keypadParams.Amounts = new decimal[]
 									{
-										(decimal)transPayment.CurrencyData.AmountValue1,
-										(decimal)transPayment.CurrencyData.AmountValue2,
-										(decimal)transPayment.CurrencyData.AmountValue3,
-										(decimal)transPayment.CurrencyData.AmountValue4,
+                                        transPayment.CurrencyData.AmountValue1,
+                                        transPayment.CurrencyData.AmountValue2,
+                                        transPayment.CurrencyData.AmountValue3,
+                                        transPayment.CurrencyData.AmountValue4,
 									};
 								}
 
@@ -608,7 +608,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
             if (this.PriceBuffer != -1 && this.PriceBuffer != decimal.MaxValue)
             {
-                price = (decimal)this.PriceBuffer;
+                price = PriceBuffer;
                 this.PriceBuffer = -1;
                 return true;
             }

@@ -474,7 +474,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// </summary>
         public TransArticle AddArticle(BLogic bl, string code, BarcodeInfo info, EnterMode enterMode)
 		{
-			return AddArticle(bl, (TransItem)null, code, info, enterMode);
+			return AddArticle(bl, null, code, info, enterMode);
 		}
 
 		public TransArticle AddArticle(BLogic bl, TransItem forcedOwner, string code, BarcodeInfo info, EnterMode enterMode)
@@ -497,7 +497,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 		/// </summary>
 		public TransArticle AddArticle(BLogic bl, DbArticle article, DbPrice[] prices, BarcodeInfo info, EnterMode enterMode)
 		{
-			return AddArticle(bl, (TransItem)null, article, prices, info, enterMode);
+			return AddArticle(bl, null, article, prices, info, enterMode);
 		}
 
 		public TransArticle AddArticle(BLogic bl, TransItem forcedOwner, DbArticle article, DbPrice[] prices, BarcodeInfo info, EnterMode enterMode)

@@ -27,7 +27,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     public XmlStringWriter()
     {
       this.data = new StringBuilder();
-      this.writer = new XmlTextWriter((TextWriter) new StringWriter(this.data));
+      this.writer = new XmlTextWriter(new StringWriter(this.data));
       this.writer.Indentation = 2;
       this.writer.Formatting = Formatting.Indented;
     }
@@ -43,9 +43,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       if (o == null)
         s = "";
       else if (o is double)
-        s = Math.Abs((double) o) < (double) Decimal.MaxValue ? Convert.ToDecimal(o).ToString("########0.00####", (IFormatProvider) NumberFormatInfo.InvariantInfo) : ((double) o).ToString("########0.00####", (IFormatProvider) NumberFormatInfo.InvariantInfo);
+        s = Math.Abs((double) o) < (double) Decimal.MaxValue ? Convert.ToDecimal(o).ToString("########0.00####", NumberFormatInfo.InvariantInfo) : ((double) o).ToString("########0.00####", NumberFormatInfo.InvariantInfo);
       else if (o is Decimal)
-        s = ((Decimal) o).ToString("########0.00####", (IFormatProvider) NumberFormatInfo.InvariantInfo);
+        s = ((Decimal) o).ToString("########0.00####", NumberFormatInfo.InvariantInfo);
       else if (o is bool)
       {
         s = o.ToString().ToLower();
@@ -60,12 +60,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           // A DateTime with no time part is written as a date only, e.g. "20240105". Otherwise it
           // gets a T and the time, plus ".fff" only when milliseconds are non-zero.
           if (dateTime == dateTime.Date)
-            s = dateTime.ToString("yyyyMMdd", (IFormatProvider) CultureInfo.InvariantCulture);
+            s = dateTime.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
           else
-            s = dateTime.Millisecond == 0 ? dateTime.ToString("yyyyMMddTHHmmss", (IFormatProvider) CultureInfo.InvariantCulture) : dateTime.ToString("yyyyMMddTHHmmss.fff", (IFormatProvider) CultureInfo.InvariantCulture);
+            s = dateTime.Millisecond == 0 ? dateTime.ToString("yyyyMMddTHHmmss", CultureInfo.InvariantCulture) : dateTime.ToString("yyyyMMddTHHmmss.fff", CultureInfo.InvariantCulture);
         }
         else
-          s = Convert.ToString(o, (IFormatProvider) CultureInfo.InvariantCulture);
+          s = Convert.ToString(o, CultureInfo.InvariantCulture);
       }
       return s;
     }
@@ -95,12 +95,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         // Control characters other than CR and LF are replaced with '*', since XML 1.0 cannot hold
         // them. The copy is made only once the first such character is found, and the loop then
         // stops.
-        if ((int) valueText[index] < 32 && (int) valueText[index] != 13 && (int) valueText[index] != 10)
+        if (valueText[index] < 32 && valueText[index] != 13 && valueText[index] != 10)
         {
           char[] chArray = new char[valueText.Length];
           for (int startIndex = 0; startIndex < valueText.Length; ++startIndex)
           {
-            if ((int) valueText[startIndex] < 32 && (int) valueText[startIndex] != 13 && (int) valueText[startIndex] != 10)
+            if (valueText[startIndex] < 32 && valueText[startIndex] != 13 && valueText[startIndex] != 10)
               chArray[startIndex] = '*';
             else
               chArray[startIndex] = valueText[startIndex];
@@ -132,7 +132,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
     public XmlStringWriter WriteElement<T>(string elementName, T elementValue) => this.WriteElement(elementName, (object) elementValue);
 
-    public void WriteElement<T>(string elementName, T elementValue, T nullValue) => this.WriteElement(elementName, (object) elementValue, (object) nullValue);
+    public void WriteElement<T>(string elementName, T elementValue, T nullValue) => this.WriteElement(elementName, elementValue, (object) nullValue);
 
     public XmlStringWriter WriteAttribute(string attributeName, object attributeValue)
     {
@@ -180,7 +180,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       if (EqualityComparer<T>.Default.Equals(fieldValue, nullValue))
         return;
-      this.WriteField(fieldName, (object) fieldValue);
+      this.WriteField(fieldName, fieldValue);
     }
 
     public void WriteField(string fieldName, int fieldValue)
@@ -220,11 +220,11 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         return;
       string fieldValue;
       if (date == date.Date)
-        fieldValue = date.ToString("yyyyMMdd", (IFormatProvider) CultureInfo.InvariantCulture);
+        fieldValue = date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
       else if (date.Millisecond != 0)
-        fieldValue = date.ToString("yyyyMMddTHHmmss.fff", (IFormatProvider) CultureInfo.InvariantCulture);
+        fieldValue = date.ToString("yyyyMMddTHHmmss.fff", CultureInfo.InvariantCulture);
       else
-        fieldValue = date.ToString("yyyyMMddTHHmmss", (IFormatProvider) CultureInfo.InvariantCulture);
+        fieldValue = date.ToString("yyyyMMddTHHmmss", CultureInfo.InvariantCulture);
       this.WriteFieldData("date", fieldName, fieldValue);
     }
 
@@ -282,7 +282,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
     {
       try
       {
-        DbTill dbObject = db.SelectObject<DbTill>(string.Format("SELECT * FROM tills WHERE id = {0}", (object) tillId), false);
+        DbTill dbObject = db.SelectObject<DbTill>(string.Format("SELECT * FROM tills WHERE id = {0}", tillId), false);
         if (dbObject == null || db.Shop == null)
           return;
         this.WriteStartElement("shop");

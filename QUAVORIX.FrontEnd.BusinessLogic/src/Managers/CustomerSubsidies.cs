@@ -119,7 +119,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers
 		/// <inheritdoc cref="ISubsidyManagement.Customer"/>
 		public DbCustomer Customer
 		{
-			get { return this.DbCache.GetItemById<DbCustomer>(_customerId) ?? (DbCustomer)this.DbCache.GetItemById<DbJollyCustomer>(_customerId); }
+			get { return this.DbCache.GetItemById<DbCustomer>(_customerId) ?? this.DbCache.GetItemById<DbJollyCustomer>(_customerId); }
 		}
 
 		/// <inheritdoc cref="ISubsidyManagement.MyTransCustomer"/>

@@ -52,7 +52,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.MultiCountry
             // With no country code, a DefaultCountry is built with code 0. Codes that are not
             // listed also get a DefaultCountry that keeps its code.
             var result = !countryCode.HasValue
-                ? (AMultiCountry)new DefaultCountry((CountryCodes)0, new DefaultVATSystem())
+                ? new DefaultCountry(0, new DefaultVATSystem())
                 : VatFactories.GetOrDefault(countryCode.Value, () => new DefaultCountry(countryCode.Value, new DefaultVATSystem()))();
 
             // Only Italy has its own prepayment manager. Every other case gets the default one.

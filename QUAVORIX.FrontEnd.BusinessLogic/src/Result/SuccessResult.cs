@@ -11,7 +11,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Result
         public SuccessResult() : this(default(T), null)
         {
         }
-        public SuccessResult(T result) : this(result, (string) null)
+        public SuccessResult(T result) : this(result, null)
         {
         }
         public SuccessResult(T result, string message, bool interactive = true)

@@ -135,7 +135,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Transactions
                 // buffer untouched.
                 if (request.Quantity != null)
                 {
-                    transaction.QuantityBuffer = (decimal)request.Quantity.Value;
+                    transaction.QuantityBuffer = request.Quantity.Value;
                 }
                             
                 if (request.ManualPrice != null)

@@ -526,7 +526,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 					{
 						transaction.DeconstructMenu(bl, ownerMenu, DbMenu.DeconstructionContext.ArticleAdded);
 					}
-					bl.PRM.CheckPromotionsToRecalculate(transaction as ITransaction, article as IArticle);
+					bl.PRM.CheckPromotionsToRecalculate(transaction, article);
 				}
 			}
 			else if (item.ItemType == TransItem.ItemTypes.TransMenu)
@@ -596,7 +596,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 
 				if (!menuPromotionsToBeRecalculated)
 				{
-					bl.PRM.CheckPromotionsToRecalculate(transaction as ITransaction, menu as IMenu);
+					bl.PRM.CheckPromotionsToRecalculate(transaction, menu);
 				}
 			}
 

@@ -121,7 +121,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 {
                     // Compared by reference, so only the same connection object is released; an
                     // unknown connection is ignored.
-                    if ((object)foregroundConnection.DbConnection == connection)
+                    if (foregroundConnection.DbConnection == connection)
                     {
                         foregroundConnection.Used = false;
                         return;
@@ -129,7 +129,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DatabaseManager
                 }
                 foreach (Connection backgroundConnection in backgroundDbConnections)
                 {
-                    if ((object)backgroundConnection.DbConnection == connection)
+                    if (backgroundConnection.DbConnection == connection)
                     {
                         backgroundConnection.Used = false;
                         return;

@@ -336,7 +336,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.DisableElementsManager
             _coordinatorInterop.CoordinEvent(BLogic.BLogicEvents.MakeKeyBlink, blinkButton);
 
             // refresh the tzbuttons
-            _coordinatorInterop.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, (object)null);
+            _coordinatorInterop.CoordinEvent(BLogic.BLogicEvents.RefreshTransactionItems, null);
         }
 
         private static InterfaceInformation CreateBlinkButton(DisabledTypeElements.EnableDisableKeyFunctionParameter functionParameter)

@@ -135,7 +135,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.InputManager
                 }
 
                 // The cast needs ResultValue to hold a decimal.
-                decimal result = (decimal) ret.ResultValue;
+                decimal result = ret.ResultValue;
 
                 // The amount is accepted when Util.Round with the configured factor moves it by no
                 // more than 0.0001.

@@ -328,7 +328,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
 
             for (int i = 0; i < transaction.SubItemsCount; i++)
             {
-                var subItem = (TransItem)transaction[i];
+                var subItem = transaction[i];
 
                 if (subItem.ItemType == TransItem.ItemTypes.TransCustomer)
                 {
@@ -489,7 +489,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
                 customer.Data.Type == DbCustomer.Types.Credit)
             {
                 var PrepayTrans = customer.GetTransactionItems<TransPrepayment>(true).ToArray();
-                if (PrepayTrans.Any(tp => ((TransPrepayment)tp).HasBeenProcessed))
+                if (PrepayTrans.Any(tp => tp.HasBeenProcessed))
                 {
                     return AddPrepaymentResult.ErrorPrepaymentAlreadyInTransaction;
                 }
@@ -802,7 +802,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
             // Partition payments
             for (int i = 0; i < aPayments.Length; i++)
             {
-                var amount = (decimal)aPayments[i].Amount;
+                var amount = aPayments[i].Amount;
 
                 // Is a prepaid load
                 if (aPayments[i].IsPrepayment)
@@ -1403,7 +1403,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.PrepaymentManager
             {
                 // Counts only articles outside a customer transaction or belonging to a prepayment
                 // of the current customer.
-                if (article.OwnerTransaction?.Customer == null || article.OwnerTransaction.Customer.GetItem((TransItem)article.Owner as TransPrepayment) != null)
+                if (article.OwnerTransaction?.Customer == null || article.OwnerTransaction.Customer.GetItem(article.Owner as TransPrepayment) != null)
                 {
                     return SafeConvert.ToBoolean(article.Data["compliantWithVATPrecollection"]);
                 }

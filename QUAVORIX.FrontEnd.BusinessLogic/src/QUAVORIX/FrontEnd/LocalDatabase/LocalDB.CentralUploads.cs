@@ -393,7 +393,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 throw new ArgumentNullException("filePath");
 
             // Without an extractor, every file is dated today.
-            Func<FileInfo, DateTime> extractDate = extractDatePredicate ?? (Func<FileInfo, DateTime>)delegate (FileInfo f)
+            Func<FileInfo, DateTime> extractDate = extractDatePredicate ?? delegate (FileInfo f)
             {
                 return BL.SystemTime.Date;
             };
@@ -780,7 +780,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 // Log send event
                 BL.AuditLogManager.Log(null, null, null, LogActivityType.FrontEnd, LogActivity.DataExport,
                             "Sending journals",
-                            (BL.CurrentOperator != null ? BL.CurrentOperator.ID : (int?)null),
+                            (BL.CurrentOperator != null ? BL.CurrentOperator.ID : null),
                             BL.GetProductVersion());
             }
         }

@@ -434,7 +434,7 @@ UNION ALL
             // ItemPriority 0 beats 1, so a row bound directly to the item through data_id beats
             // one that came in through its group. For example, an article listed both by itself
             // and through its group keeps only the direct row.
-            keys = keys.OrderByDescending(i => i.FromDate).ThenBy(i => i.ItemPriority).GroupBy(i => i.AbcID.ToString() + " " + ((DbEnhancedKey)i).ID.ToString()).Select(i => i.First()).ToArray();
+            keys = keys.OrderByDescending(i => i.FromDate).ThenBy(i => i.ItemPriority).GroupBy(i => i.AbcID.ToString() + " " + i.ID.ToString()).Select(i => i.First()).ToArray();
             return keys;
         }
 

@@ -35,7 +35,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
       for (int columnIndex = 0; columnIndex < table.Columns.Count; ++columnIndex)
       {
         if (dataRow[columnIndex].ToString() == "")
-          dataRow[columnIndex] = (object) 0.0M;
+          dataRow[columnIndex] = 0.0M;
       }
       writer.WriteStartElement("fiscal-bills");
       writer.WriteElement("num-fiscal-bills", (object) Convert.ToInt32(dataRow["num_fiscal"]));
@@ -174,7 +174,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
           {
             DbOperator operatorById = this.BL.DB.GetOperatorByID(dbSuspendedTable.CreationOperatorID);
             if (operatorById != null)
-              creationOperator = string.Format("{0} - {1}", (object) operatorById.Code, (object) operatorById.Description);
+              creationOperator = string.Format("{0} - {1}", operatorById.Code, operatorById.Description);
           }
           int guests = 0;
           // Negative or zero guest counts are reported as 0.
@@ -235,7 +235,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
       out List<P2PTill> p2pTills,
       out List<P2PTill> nonIncludedTills)
     {
-      DataSet dataset = (DataSet) null;
+      DataSet dataset = null;
       p2pTills = new List<P2PTill>();
       nonIncludedTills = new List<P2PTill>();
       if (training)
@@ -247,15 +247,15 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         reportParameters.UseLocalDB = true;
       }
       this.BL.PM.BeforeFillReportDataSet(reportParameters, training);
-      Trace.Trc("ReportGenerator.FillDataset: enter (uselocaldb = {0})", (object) reportParameters.UseLocalDB);
+      Trace.Trc("ReportGenerator.FillDataset: enter (uselocaldb = {0})", reportParameters.UseLocalDB);
       // The loop runs at most twice. A central-database failure switches to the local database and
       // retries once. A local-database failure ends the loop, and dataset keeps its last assigned
       // value, which may be null.
       bool retry = true;
       while (retry)
       {
-        GenericDbConnection conn = (GenericDbConnection) null;
-        GenericDbCommand _cmd = (GenericDbCommand) null;
+        GenericDbConnection conn = null;
+        GenericDbCommand _cmd = null;
         try
         {
           retry = false;
@@ -280,10 +280,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
           if (reportParameters.UseLocalDB)
           {
             retry = false;
-            Trace.Log("FillDataset failed using LocalDB: {0}", (object) ex.Message);
+            Trace.Log("FillDataset failed using LocalDB: {0}", ex.Message);
             continue;
           }
-          Trace.Log("FillDataset failed: {0}", (object) ex.Message);
+          Trace.Log("FillDataset failed: {0}", ex.Message);
           retry = true;
           reportParameters.UseLocalDB = true;
           Trace.Log("FillDataset retry using LocalDB");
@@ -333,7 +333,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         }
       };
       DataRow row = reportParameterDataTable.NewRow();
-      row[columnName] = (object) reportParameters.UseLocalDB;
+      row[columnName] = reportParameters.UseLocalDB;
       reportParameterDataTable.Rows.Add(row);
       return reportParameterDataTable;
     }
@@ -362,13 +362,13 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             Trace.LogException(ex, false);
           }
         }
-        string databaseFile = (string) null;
+        string databaseFile = null;
         // The first unused index wins. If Transactions_1 and Transactions_2 exist,
         // Transactions_3.sqlite is created.
         int fileIndex = 1;
         while (true)
         {
-          string candidate = string.Format("{0}Transactions_{1}.sqlite", (object) this.BL.DBM.LocalDbDirectory, (object) fileIndex);
+          string candidate = string.Format("{0}Transactions_{1}.sqlite", BL.DBM.LocalDbDirectory, fileIndex);
           if (!File.Exists(candidate))
           {
             databaseFile = candidate;
@@ -376,8 +376,8 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
           }
           ++fileIndex;
         }
-        GenericDbConnection genericDbConnection = (GenericDbConnection) null;
-        GenericDbCommand genericDbCommand = (GenericDbCommand) null;
+        GenericDbConnection genericDbConnection = null;
+        GenericDbCommand genericDbCommand = null;
         try
         {
           genericDbConnection = this.BL.DBM.CreateDirectConnection(databaseFile, true, true);
@@ -389,7 +389,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
           {
             // Single quotes are doubled because the table name is placed inside a SQL string
             // literal.
-            DataTable dataTable = this.BL.DB.ExecuteDataTable(string.Format("SELECT * FROM transaction_tables_fields WHERE table_name='{0}' ORDER BY column_id", (object) row["table_name"].ToString().Replace("'", "''")));
+            DataTable dataTable = this.BL.DB.ExecuteDataTable(string.Format("SELECT * FROM transaction_tables_fields WHERE table_name='{0}' ORDER BY column_id", row["table_name"].ToString().Replace("'", "''")));
             string tableName = row["table_name"].ToString();
             string createSql = "CREATE TABLE " + tableName + "(\n";
             foreach (DataRow dataRow in (InternalDataCollectionBase) dataTable.Rows)
@@ -449,7 +449,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 default:
                   // An unknown type is only traced, and its source type name is used unchanged in
                   // the CREATE statement.
-                  Trace.Trc("Unknown field type {0} {1} {2}", (object) tableName, (object) name, (object) columnType);
+                  Trace.Trc("Unknown field type {0} {1} {2}", tableName, name, columnType);
                   break;
               }
               createSql = createSql + name + " " + columnType + ",\n";
@@ -480,7 +480,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
           if (genericDbConnection != null)
             genericDbConnection.Close();
         }
-        return (string) null;
+        return null;
       }
     }
 
@@ -497,12 +497,12 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
       out List<P2PTill> p2pTills,
       out List<P2PTill> nonIncludedTills)
     {
-      string reportDatabase = (string) null;
+      string reportDatabase = null;
       List<P2PTill> tmpP2pTills = new List<P2PTill>();
       nonIncludedTills = new List<P2PTill>();
       Trace.Log("Access to local DB by FillDataset");
-      GenericDbConnection genericDbConnection = (GenericDbConnection) null;
-      GenericDbCommand genericDbCommand = (GenericDbCommand) null;
+      GenericDbConnection genericDbConnection = null;
+      GenericDbCommand genericDbCommand = null;
       try
       {
         reportDatabase = this.CreateTransactionsDatabaseFile();
@@ -521,7 +521,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         // one. Order-taking-only tills are never asked.
         if (reportParameters.TillID == 0 || this.BL.DB.Till.ID != reportParameters.TillID)
         {
-          Parallel.ForEach<MessageQueueManager>(Enumerable.Where<MessageQueueManager>(this.BL.MSP.ActiveQueues, (Func<MessageQueueManager, bool>) (q => !q.TillIsOrderTakingOnly)), (Action<MessageQueueManager>) (queue =>
+          Parallel.ForEach<MessageQueueManager>(Enumerable.Where<MessageQueueManager>(this.BL.MSP.ActiveQueues, q => !q.TillIsOrderTakingOnly), queue =>
           {
             // The shop and till filters are applied here; a zero ID means no filter on that field.
             if (reportParameters.ShopID != 0 && queue.ShopID != reportParameters.ShopID || reportParameters.TillID != 0 && queue.TillID != reportParameters.TillID)
@@ -552,7 +552,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             {
               Trace.LogException(ex, false);
             }
-          }));
+          });
           DataTable dataTable = this.BL.DB.ExecuteDataTable("SELECT tills.id as tillID, tills.code as tillCode, tills.description as tillDescription, shops.code as shopCode, shops.description as shopDescription FROM tills JOIN shops ON (tills.shop_id = shops.id) WHERE tills.enabled = 1 ");
           if (dataTable != null)
           {
@@ -598,7 +598,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
           }
         }
         genericDbCommand.Transaction.Commit();
-        genericDbCommand.Transaction = (GenericDbTransaction) null;
+        genericDbCommand.Transaction = null;
         // Indexes are built after the commit so the bulk insert does not maintain them row by row.
         foreach (DataRow row in (InternalDataCollectionBase) this.BL.DB.ExecuteDataTable("SELECT table_name FROM transaction_tables_fields WHERE UPPER(column_name)='TRANSACTION_ID'").Rows)
         {
@@ -638,28 +638,28 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
       // they are left untouched while offline.
       if (this.BL.DBM.Online)
       {
-        string sql = string.Format("SELECT SUM(totals.cash_drawer_openings) cash_drawer_openings, SUM(totals.with_drawer_openings) with_drawer_openings, SUM(totals.incomplete_transactions) incomplete_transactions FROM ( SELECT SUM(CASE WHEN (activity_type = 12 OR (activity_type = 6 and function_code in (1,2))) THEN 1 ELSE 0 END) cash_drawer_openings, 0 with_drawer_openings, SUM(CASE WHEN (activity_type = 3) THEN 1 ELSE 0 END) incomplete_transactions FROM activity_log where activity_timestamp BETWEEN {0} AND {1} ", (object) SqlHelper.TO_DATE(dateTimeFrom, false), (object) SqlHelper.TO_DATE(dateTimeTo, false));
+        string sql = string.Format("SELECT SUM(totals.cash_drawer_openings) cash_drawer_openings, SUM(totals.with_drawer_openings) with_drawer_openings, SUM(totals.incomplete_transactions) incomplete_transactions FROM ( SELECT SUM(CASE WHEN (activity_type = 12 OR (activity_type = 6 and function_code in (1,2))) THEN 1 ELSE 0 END) cash_drawer_openings, 0 with_drawer_openings, SUM(CASE WHEN (activity_type = 3) THEN 1 ELSE 0 END) incomplete_transactions FROM activity_log where activity_timestamp BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(dateTimeFrom, false), SqlHelper.TO_DATE(dateTimeTo, false));
         if (tillID != 0)
-          sql += string.Format(" AND till_id={0} ", (object) tillID);
+          sql += string.Format(" AND till_id={0} ", tillID);
         if (shopID != 0)
-          sql += string.Format(" AND till_id in (select id from tills where shop_id = {0}) ", (object) shopID);
+          sql += string.Format(" AND till_id in (select id from tills where shop_id = {0}) ", shopID);
         if (operatorID != 0)
-          sql += string.Format(" AND operator_id={0} ", (object) operatorID);
+          sql += string.Format(" AND operator_id={0} ", operatorID);
         // The UNION places the activity-log counts and the withdrawal count in separate rows. The
         // outer SUM collapses them into the single row checked below.
-        sql = sql + string.Format(" UNION SELECT 0 cash_drawer_openings, COUNT(wt.id) with_drawer_openings, 0 incomplete_transactions FROM withdrawal_transactions wt", new object[0]) + string.Format(" WHERE wt.withdrawal_date BETWEEN {0} AND {1} ", (object) SqlHelper.TO_DATE(dateTimeFrom, false), (object) SqlHelper.TO_DATE(dateTimeTo, false));
+        sql = sql + string.Format(" UNION SELECT 0 cash_drawer_openings, COUNT(wt.id) with_drawer_openings, 0 incomplete_transactions FROM withdrawal_transactions wt", new object[0]) + string.Format(" WHERE wt.withdrawal_date BETWEEN {0} AND {1} ", SqlHelper.TO_DATE(dateTimeFrom, false), SqlHelper.TO_DATE(dateTimeTo, false));
         if (tillID != 0)
-          sql += string.Format(" AND wt.till_id={0} ", (object) tillID);
+          sql += string.Format(" AND wt.till_id={0} ", tillID);
         if (shopID != 0)
-          sql += string.Format(" AND wt.shop_id={0} ", (object) shopID);
+          sql += string.Format(" AND wt.shop_id={0} ", shopID);
         // Withdrawals that have a delete operator are not counted.
         sql = sql + "AND wt.delete_operator_id is null " + ") totals";
         DataTable dataTable = this.BL.DB.CentralDbSelectDataTable(sql);
         if (dataTable != null && dataTable.Rows.Count == 1)
         {
-          dataset.Tables["StatAdditionaInfo"].Rows[0]["cash_drawer_openings"] = (object) SafeConvert.ToInt32(dataTable.Rows[0]["cash_drawer_openings"]);
-          dataset.Tables["StatAdditionaInfo"].Rows[0]["with_drawer_openings"] = (object) SafeConvert.ToInt32(dataTable.Rows[0]["with_drawer_openings"]);
-          dataset.Tables["StatAdditionaInfo"].Rows[0]["incomplete_transactions"] = (object) SafeConvert.ToInt32(dataTable.Rows[0]["incomplete_transactions"]);
+          dataset.Tables["StatAdditionaInfo"].Rows[0]["cash_drawer_openings"] = dataTable.Rows[0]["cash_drawer_openings"].ToInt32();
+          dataset.Tables["StatAdditionaInfo"].Rows[0]["with_drawer_openings"] = dataTable.Rows[0]["with_drawer_openings"].ToInt32();
+          dataset.Tables["StatAdditionaInfo"].Rows[0]["incomplete_transactions"] = dataTable.Rows[0]["incomplete_transactions"].ToInt32();
         }
       }
       DateTime day = dateTimeFrom.Date;

@@ -424,10 +424,10 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
             if (newTable != null)
             {
                 var tt = new TransTable(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID,
-                                                        (DbOperator)BL.CurrentOperator, BL.DB.Till.ID, BL, current, newTable);
+                                                        BL.CurrentOperator, BL.DB.Till.ID, BL, current, newTable);
                 if (tt.Table == null)
                     return false;
-                var reservation = new TransTableReservation(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, (DbOperator)BL.CurrentOperator, BL.DB.Till.ID, tt, "");
+                var reservation = new TransTableReservation(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, tt, "");
                 if (!tt.Hall.CleanEmptyTables)
                     reservation.ExplicitReservation = true;
                 tt.AddItem(BL, reservation);
@@ -441,7 +441,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 {
                     // The lock attempt here only reports a lock held elsewhere, or a table deleted
                     // elsewhere. The new table is still suspended afterwards.
-                    var lockedInformation = BL.DBM.Suspensions.LockSuspendedTable(current.Table.Data.GUID, string.Empty, (DbOperator)BL.CurrentOperator, current.Table.Hall.ID);
+                    var lockedInformation = BL.DBM.Suspensions.LockSuspendedTable(current.Table.Data.GUID, string.Empty, BL.CurrentOperator, current.Table.Hall.ID);
                     if (lockedInformation.IsLocked)
                     {
                         if (lockedInformation.WasDeleted)

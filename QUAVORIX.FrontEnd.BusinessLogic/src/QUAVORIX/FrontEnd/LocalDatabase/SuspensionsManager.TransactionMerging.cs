@@ -611,7 +611,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                 TransItem transItem = older[i];
                 if (newer.WasDeleted(transItem) && older.DeleteItem(BL, transItem, true))
                 {
-                    log.AppendFormat((IFormatProvider)null, "Item {0}, ID {1}, {2} deleted from older transaction\n", transItem.GetType().Name, transItem.ID, transItem.GetDescription(BL));
+                    log.AppendFormat(null, "Item {0}, ID {1}, {2} deleted from older transaction\n", transItem.GetType().Name, transItem.ID, transItem.GetDescription(BL));
                     // A deletion shifts the indices, so the scan starts over from 0. The loop ends
                     // only after a full pass in which nothing is deleted.
                     i = 0;
@@ -639,7 +639,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     // not brought back.
                     if (!older.WasDeleted(newerItem))
                     {
-                        log.AppendFormat((IFormatProvider)null, "Item {0}, ID {1}, {2} added to older transaction\n", newerItem.GetType().Name, newerItem.ID, newerItem.GetDescription(BL));
+                        log.AppendFormat(null, "Item {0}, ID {1}, {2} added to older transaction\n", newerItem.GetType().Name, newerItem.ID, newerItem.GetDescription(BL));
                         // GuestsNum is read before AddItem, because adding the item can change its
                         // owner. A value of -1 means no guest count, and nothing is copied then.
                         int guestsNum = newerItem.OwnerTransaction.GuestsNum;
@@ -701,7 +701,7 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
                     }
                     transArticle.PreparationStatus = articlePreparationStatuses;
                     transArticle2.PreparationStatus = articlePreparationStatuses;
-                    log.AppendFormat((IFormatProvider)null, "Item {0}, ID {1}, {2} preparation status forced to {3} in both transactions\n", new object[4]
+                    log.AppendFormat(null, "Item {0}, ID {1}, {2} preparation status forced to {3} in both transactions\n", new object[4]
                     {
                     newerItem.GetType().Name,
                     newerItem.ID,
