@@ -559,7 +559,7 @@ namespace QUAVORIX.FrontEnd.Devices.Barcodes
 				crc += data[i];
 			// Two's complement of the byte sum, so sum plus checksum is 0 modulo 65536; e.g.
 			// 4+208+4+0 = 216 gives 0xFF28.
-			crc = (ushort)(0x010000 - (int)(crc));
+			crc = (ushort)(0x010000 - crc);
 			return crc;
 		}
 

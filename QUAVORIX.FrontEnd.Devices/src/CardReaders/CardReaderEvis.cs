@@ -530,7 +530,7 @@ public class CardReaderEvis : ICardReader
             return;
         }
 
-        this.SendFrame(new Frame((byte)(CmdGetStatus)), true);
+        this.SendFrame(new Frame(CmdGetStatus), true);
         Frame frame;
         if (this.GetFrame(out frame, 300, true))
         {

@@ -95,7 +95,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 			// Stale input is discarded so the next ReadFrame sees only the reply to this command.
 			port.ClearBuffers();
 			port.Send(command);
-			port.Send((byte)0x0D);		// CR=13D
+			port.Send(0x0D);		// CR=13D
 			StringBuilder trace = new StringBuilder();
 			trace.AppendFormat("KT10<-{0}", command);
 			if (data != null && data.Length > 0)

@@ -198,9 +198,9 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 							{	var cinfo=new CardInfo(index, true);
 								cinfo.Tracks[0]=String.Format("LINK{0:0000000000}", lastSerialNum);
 								cinfo.CardID=lastSerialNum.ToString();
-								cinfo.CashBalance=(decimal)cashBalance/(decimal)100.0;
-								cinfo.VoucherBalance=(decimal)(voucherBonus>>16)/(decimal)100.0;
-								cinfo.BonusBalance=(decimal)(voucherBonus&0xFFFF)/(decimal)100.0;
+								cinfo.CashBalance= cashBalance / (decimal)100.0;
+								cinfo.VoucherBalance= (voucherBonus >> 16) / (decimal)100.0;
+								cinfo.BonusBalance= (voucherBonus & 0xFFFF) / (decimal)100.0;
 								// 320 stays below the 655.35 that one 16-bit cent field can hold.
 								cinfo.MaxBonusBalance=new Decimal(320);
 								cinfo.MaxVoucherBalance=new Decimal(320);

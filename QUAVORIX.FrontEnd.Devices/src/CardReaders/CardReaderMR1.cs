@@ -359,7 +359,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             byte b;
             // Bytes before SOH are skipped. The long timeout applies only to this wait; each later
             // byte must come within 300 ms.
-            if (!port.WaitFor(out b, timeout, (byte)0x01))
+            if (!port.WaitFor(out b, timeout, 0x01))
             {
                 Trace.Trc("MR1->Timeout");
                 readerErrors++;

@@ -244,7 +244,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				return false;
 			// The card number is 4 bytes big-endian and the balance 3 bytes big-endian in cents.
 			// For example, 00 01 86 A0 gives 100000 cents, which is 1000.00.
-			cardNumber = (UInt64)(uint)((answer[1] << 24) | (answer[2] << 16) | (answer[3] << 8) | answer[4]);
+			cardNumber = (uint)((answer[1] << 24) | (answer[2] << 16) | (answer[3] << 8) | answer[4]);
 			balance  = (answer[5] << 16) | (answer[6] << 8) | answer[7];
 			// When the card number is 0 or 0xFFFFFFFF, the card is identified by its 16-hex-digit
 			// chip serial, with the card number reported as 0. Otherwise chipID stays as 16 zeros.

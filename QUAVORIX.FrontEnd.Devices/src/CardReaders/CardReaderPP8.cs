@@ -97,7 +97,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             port.Send(@"AT");
             port.Send(frame);
             port.Send(lrc);
-            port.Send((byte)0x0D);
+            port.Send(0x0D);
             Trace.Trc("PP8<-'AT {0}'", frame);
         }
 
@@ -148,8 +148,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             // A three-character reply, such as "ZC0", carries no LRC and is accepted unchecked.
             if (frame.Length == 3)
             {
-                recvLrc = (byte) 0;
-                calcLrc = (byte) 0;
+                recvLrc = 0;
+                calcLrc = 0;
             }
             else
             {

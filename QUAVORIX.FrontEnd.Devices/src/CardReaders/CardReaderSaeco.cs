@@ -439,7 +439,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             }
             // Returns false while a card is on the reader and shows that card's last known
             // balance.
-            Display(Trl.TC("Remove the card"), Trl.TC("Balance: {0:N}", (Decimal)lastCardData.Credit / scaleFactor));
+            Display(Trl.TC("Remove the card"), Trl.TC("Balance: {0:N}", lastCardData.Credit / scaleFactor));
             return false;
         }
 
@@ -509,7 +509,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         // Converting to UInt32 throws on a negative or too-large balance; the
                         // finally block still restarts the timer if it was running.
                         UInt32 newCredit = Decimal.ToUInt32(info.NewBalance * scaleFactor);
-                        Display(Trl.TC("Please wait!"), Trl.TC("New balance: {0:N}", (Decimal)newCredit / scaleFactor));
+                        Display(Trl.TC("Please wait!"), Trl.TC("New balance: {0:N}", newCredit / scaleFactor));
                         rc = PCTAPI_WriteCredit(cardID, newCredit);
                         // On failure the buzzer sounds twice here; on success the OK case sounds
                         // it once.
@@ -614,11 +614,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         {
                             Tracks = {[0] = $"SAECO{cardData.UserCode:0000000000}"},
                             CardID = cardID.ToString(),
-                            CashBalance = (Decimal) cardData.Credit/scaleFactor,
+                            CashBalance = cardData.Credit / scaleFactor,
                             VoucherBalance = 0,
                             BonusBalance = 0,
-                            CardPricelevelCode = (int) moreCardData.CostLevel,
-                            MaxCashBalance = (Decimal) pctInfo.MaxCardCredit/scaleFactor,
+                            CardPricelevelCode = moreCardData.CostLevel,
+                            MaxCashBalance = pctInfo.MaxCardCredit / scaleFactor,
                             MaxBonusBalance = 0,
                             MaxVoucherBalance = 0
                         };

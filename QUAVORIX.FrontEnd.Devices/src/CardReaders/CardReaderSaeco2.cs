@@ -451,7 +451,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 if ( readOnly )
                     Display( Trl.TC("Remove the card"), "" );
                 else
-                    Display( Trl.TC("Remove the card"), Trl.TC("Balance: {0:N}", (decimal)lastCardData.Credit/scaleFactor) );
+                    Display( Trl.TC("Remove the card"), Trl.TC("Balance: {0:N}", lastCardData.Credit / scaleFactor) );
             }
             return false;
         }
@@ -532,7 +532,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                 // truncates toward zero and throws OverflowException if the value is outside the
                 // Int32 range.
                 Int32 newCredit = decimal.ToInt32(info.NewBalance * scaleFactor );
-                Display( Trl.TC("Please wait!"), Trl.TC("New balance: {0:N}", (decimal)newCredit/scaleFactor) );
+                Display( Trl.TC("Please wait!"), Trl.TC("New balance: {0:N}", newCredit / scaleFactor) );
       
                 ushort transactionNumber;
                 int d2 = PCTAPI2_WriteCredit( cardData.CardID, newCredit, out transactionNumber );
@@ -722,7 +722,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         {
                             info.CardID = cardData.CardID.ToString();
                             
-                            info.CashBalance = (decimal)cardData.Credit/scaleFactor;
+                            info.CashBalance = cardData.Credit / scaleFactor;
                             info.VoucherBalance = 0;
                             info.BonusBalance = 0;
 
@@ -746,7 +746,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                             }
                             // The reader's maximum credit is used as a positive limit regardless
                             // of its stored sign.
-                            info.MaxCashBalance = (decimal)Math.Abs(pctInfo.MaxCardCredit)/scaleFactor;
+                            info.MaxCashBalance = Math.Abs(pctInfo.MaxCardCredit) / scaleFactor;
                             info.MaxBonusBalance = 0;
                             info.MaxVoucherBalance = 0;
 

@@ -241,7 +241,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 				{
 					// frame is ok
 					status = ((char)answer[1]).ToString() + ((char)answer[2]).ToString();
-					port.Send((byte)ACK);
+					port.Send(ACK);
 
 					string hexDump = hex_dump.ToString();
 					// The idle "no card" reply is logged only at full trace level.
@@ -258,7 +258,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
 					Trace.Trc("ML30: lrc error: received = {0}, expected = {1}", rxbyte, lrc);
 				}
 
-				port.Send((byte)NAK);
+				port.Send(NAK);
 			}
 
 			return false;

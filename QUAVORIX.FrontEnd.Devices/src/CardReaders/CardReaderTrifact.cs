@@ -113,8 +113,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             command = "";
             data = "";
             // Either FF or STX may start a reply; an FF must then be followed by STX.
-            if (!port.WaitFor(out byte ch, timeout, (byte)0xff, (byte)0x02)) { Trace.Trc("triCard: SYN/STX timeout"); return false; }
-            if (ch == 0xFF && !port.WaitFor(out ch, timeout, (byte)0x02)) { Trace.Trc("triCard: STX timeout"); return false; }
+            if (!port.WaitFor(out byte ch, timeout, 0xff, 0x02)) { Trace.Trc("triCard: SYN/STX timeout"); return false; }
+            if (ch == 0xFF && !port.WaitFor(out ch, timeout, 0x02)) { Trace.Trc("triCard: STX timeout"); return false; }
             if (!port.Read(out byte id, 500)) { Trace.Trc("triCard: frame ID timeout"); return false; }
             if (!port.Read(out byte frameLen, 500)) { Trace.Trc("triCard: frame Len timeout"); return false; }
             string frame = "";

@@ -412,7 +412,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                         {
                             info.WriteCardResult = CardInfo.WriteResult.GenericWriteError;
                             info.WriteContinueResult = CardInfo.WriteContinue.Choose;
-                            info.WriteErrorMessage = Trl.T("The new balance ({0:N}) is not the expected one ({1:N})", (decimal)nb / balanceDivisor, credit);
+                            info.WriteErrorMessage = Trl.T("The new balance ({0:N}) is not the expected one ({1:N})", nb / balanceDivisor, credit);
                             approved = false;
                             lastCardNumber = null;
                             break;
@@ -594,9 +594,9 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                                     if (!readOnly)
                                     {
                                         info.CardID = cardNr.ToString();
-                                        info.CashBalance = (decimal)cardBalance / balanceDivisor;
+                                        info.CashBalance = cardBalance / balanceDivisor;
                                         // With divisor 100 this caps the balance at 655.00.
-                                        info.MaxCashBalance = (decimal)65500 / balanceDivisor;
+                                        info.MaxCashBalance = 65500 / balanceDivisor;
                                         info.CardPricelevelCode = answer.Data[7];
                                         if (bonusBalance)
                                         {
@@ -607,8 +607,8 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
                                             {
                                                 if (answer.Command == Commands.SECOND_CREDIT_READ)
                                                 {
-                                                    info.BonusBalance = (decimal)((answer.Data[0] << 8) + answer.Data[1]) / balanceDivisor;
-                                                    info.MaxBonusBalance = (decimal)65500 / balanceDivisor;
+                                                    info.BonusBalance = ((answer.Data[0] << 8) + answer.Data[1]) / balanceDivisor;
+                                                    info.MaxBonusBalance = 65500 / balanceDivisor;
                                                 }
                                                 else return;
                                             }

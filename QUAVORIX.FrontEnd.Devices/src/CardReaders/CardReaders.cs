@@ -193,11 +193,11 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
       {
         if(isAsk)
         {
-          port.Send((byte)21);  // NAK
+          port.Send(21);  // NAK
         }
         else
         {
-          port.SendBytes(new byte[]{ (byte)64, (byte)64, (byte)64, (byte)64, (byte)5 });
+          port.SendBytes(new byte[]{ 64, 64, 64, 64, 5 });
         }
         if(status==Response.ErrNoDef)
         {
@@ -224,7 +224,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
               count++;
               if(count==MAX_RETRIES)
               {
-                port.Send((byte)4);   // EOT
+                port.Send(4);   // EOT
                 status=Response.ErrTimeout;
               }
               break;
@@ -254,7 +254,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         // starts from a clean state.
         if(r!=RecType.EOT)
         {
-          port.Send((byte)4);   // EOT
+          port.Send(4);   // EOT
         }
       }
       return status;
@@ -319,7 +319,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
               status=Response.ErrCtrl;
               break;
             case RecType.WACK:
-              port.Send((byte)5);  // ENQ
+              port.Send(5);  // ENQ
               break;
             case RecType.NAK:
               count++;
@@ -343,7 +343,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
               }
               else
               {
-                port.Send((byte)5);  // ENQ
+                port.Send(5);  // ENQ
                 r=RecType.NODEF;
               }
               break;
@@ -352,7 +352,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         while(status==Response.Ack0 && (r==RecType.WACK || r==RecType.NODEF));
       }
       // EOT is sent on every exit, success or failure, so the line is always released.
-      port.Send((byte)4);  // EOT
+      port.Send(4);  // EOT
       return status;
     }
     private void PollReader(object state)
@@ -556,7 +556,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
             break;
           case 0x02:
             ret = CommandResult.DATA;
-            buffer[0] = (byte) b;
+            buffer[0] = b;
             for (int i = 1; i < 5; i++)
             {
               if (!port.Read(out buffer[i], 100))

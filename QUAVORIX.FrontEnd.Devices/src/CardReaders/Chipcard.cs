@@ -40,9 +40,9 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         private decimal GetAmount(int start)
         {
             int i =       (Data[0 + start]) ;
-            i += ((int) (Data[1 + start]) << 8);
-            i += ((int) (Data[2 + start]) << 16);
-            i += ((int) (Data[3 + start]) << 24);
+            i += (Data[1 + start] << 8);
+            i += (Data[2 + start] << 16);
+            i += (Data[3 + start] << 24);
             return ((decimal) i)/100;
         }
 
@@ -187,7 +187,7 @@ namespace QUAVORIX.FrontEnd.Devices.CardReaders
         {
             // 16-bit little-endian counter at 0x89/0x8A; the setter stores only the low 16 bits of
             // value.
-            get { return (((int) (Data[0x8A])) << 8) + ((int) Data[0x89]); }
+            get { return (Data[0x8A] << 8) + Data[0x89]; }
 
             set
             {

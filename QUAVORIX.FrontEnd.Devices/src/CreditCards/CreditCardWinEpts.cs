@@ -715,7 +715,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 						l = new NcrClOptionList(pOut.extra, pOut.length);
 						clp = new ChoiceListParameters(Trl.T(optionsTitle), true);
 						listIndex = 1;
-						for (i=0; (uint)l.count > i; i++)
+						for (i=0; l.count > i; i++)
 						{
 							if (l.items[i].fMayBeSelected)
 							{

@@ -61,9 +61,9 @@ namespace QUAVORIX.FrontEnd.Devices.CustomerDisplays
             if (!_codePageMap.ContainsKey(codepage))
                 return;
 
-            port.Send((byte)0x00);
-            port.Send((byte)0x01);
-            port.Send((byte)0x02);
+            port.Send(0x00);
+            port.Send(0x01);
+            port.Send(0x02);
 
             port.Send(_codePageMap[codepage]);
         }
@@ -87,13 +87,13 @@ namespace QUAVORIX.FrontEnd.Devices.CustomerDisplays
             // After Close this does nothing.
             if (port != null)
             {
-                port.Send((byte)0x14); // clear screen
-                port.Send((byte)0x11); // clear screen
-                port.Send((byte)0x10); // Select LCD
-                port.Send((byte)0x00); // First line
+                port.Send(0x14); // clear screen
+                port.Send(0x11); // clear screen
+                port.Send(0x10); // Select LCD
+                port.Send(0x00); // First line
                 Sendstring(line1);
-                port.Send((byte)0x10); // Select LCD
-                port.Send((byte)0x14); // Second line
+                port.Send(0x10); // Select LCD
+                port.Send(0x14); // Second line
                 Sendstring(line2);
             }
 
@@ -110,7 +110,7 @@ namespace QUAVORIX.FrontEnd.Devices.CustomerDisplays
 
 			bool isOpen = false;
 
-			port.Send((byte)0x06);
+			port.Send(0x06);
 
 			// No reply within the timeout reads as closed. Either bit in 0x60 reads as open, so
 			// one open drawer is enough.
@@ -133,11 +133,11 @@ namespace QUAVORIX.FrontEnd.Devices.CustomerDisplays
 
 			// in case there are more drawers in a SurePOS, additional connectors are used
 			if (drawerNum == 0)
-				port.Send((byte)0x07);
+				port.Send(0x07);
 			else
 			{
-				port.Send((byte)0x1b);
-				port.Send((byte)0x07);
+				port.Send(0x1b);
+				port.Send(0x07);
 			}
 
         }

@@ -38,7 +38,7 @@ namespace QUAVORIX.FrontEnd.Devices.Drawers
         public void Open(int drawerNum)
         {
             Trace.Log("{0} {1} opened", port.DeviceName, drawerNum);
-            port.Send((byte)0x07);
+            port.Send(0x07);
         }
 
         public void Close()

@@ -29,14 +29,14 @@ namespace QUAVORIX.FrontEnd.Devices.Drawers
 
         public bool IsOpen()
         {
-            port.Send((byte)0x06);
+            port.Send(0x06);
             return port.Read(out byte status, 100) && (status & 0x60) != 0;
         }
 
         public void Open(int drawerNum)
         {
             if (drawerNum == 0)
-                port.Send((byte)0x07);
+                port.Send(0x07);
             else
                 port.SendBytes(0x1b, 0x07);
         }

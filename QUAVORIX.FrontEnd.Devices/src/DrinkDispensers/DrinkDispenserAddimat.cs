@@ -122,7 +122,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
             else
                 Trc("Addimat<-{0}", command);
             // LRC is the XOR of the command characters and ETX; STX is not included.
-            byte lrc = (byte)Ascii.ETX;
+            byte lrc = Ascii.ETX;
             for (int i = 0; i < command.Length; i++)
                 lrc ^= (byte)command[i];
             port.Send(Ascii.STX);
@@ -167,7 +167,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                             // The check covers the payload and ETX but not STX, matching
                             // SendFrame.
                             port.Read(out byte ServerLrc, 500);
-                            byte lrc = (byte)Ascii.ETX;
+                            byte lrc = Ascii.ETX;
                             for (int i = 0; i < answer.Length; i++)
                                 lrc ^= (byte)answer[i];
                             if (lrc == ServerLrc)

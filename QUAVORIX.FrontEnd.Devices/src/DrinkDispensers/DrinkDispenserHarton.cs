@@ -119,7 +119,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                 Trc("Harton<-{0}", command);
             // LRC is the XOR of the command characters and ETX. For "L" (0x4C) that is 0x4C ^ 0x03
             // = 0x4F, sent after ETX.
-            byte lrc = (byte)Ascii.ETX;
+            byte lrc = Ascii.ETX;
             for (int i = 0; i < command.Length; i++)
                 lrc ^= (byte)command[i];
             port.Send(Ascii.STX);
@@ -168,7 +168,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                             port.Read(out byte ServerLrc, 500);
                             // The check covers the payload and ETX but not STX, matching
                             // SendFrame.
-                            byte lrc = (byte)Ascii.ETX;
+                            byte lrc = Ascii.ETX;
                             for (int i = 0; i < answer.Length; i++)
                                 lrc ^= (byte)answer[i];
                             if (lrc == ServerLrc)

@@ -83,7 +83,7 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
         bool SendFrame(string command)
         {
             port.ClearBuffers();
-            port.Send((byte)5); // ENQ
+            port.Send(5); // ENQ
             Trace.Trc("Haxbox<-ENQ");
             byte answer;
             if (!port.WaitFor(out answer, commTimeout, 0x06)) // ACK
@@ -95,9 +95,9 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
             byte lrc = 0x03;
             for (int i = 0; i < command.Length; i++)
                 lrc ^= (byte)command[i];
-            port.Send((byte)2); // STX
+            port.Send(2); // STX
             port.Send(command);
-            port.Send((byte)3); // ETX
+            port.Send(3); // ETX
             port.Send(lrc);
             return true;
         }

@@ -81,10 +81,10 @@ namespace QUAVORIX.FrontEnd.Devices.DrinkDispensers
                 {
                     howMany = 0;
                 }
-                port.Send((byte)2);
+                port.Send(2);
                 // Adding 48 turns 0–9 into the ASCII digits '0'–'9'.
                 port.Send((byte)(num+48));
-                port.Send((byte)3);
+                port.Send(3);
                 Trace.Trc("DrinkDispenser Stamp: credit of {0} stamps sent", num);
                 byte answer;
                 if (port.WaitFor(out answer, 1000, 0x06 /*ACK*/, 0x15 /*NAK*/))

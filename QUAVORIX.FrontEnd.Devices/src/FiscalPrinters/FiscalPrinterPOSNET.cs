@@ -1010,11 +1010,11 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
     // function which print the bodylines when the price is not 0
     private bool LBTRSLN(out string answer, int msgKind, int lineNumber, string name, string quantity, char vatCode, decimal price, decimal gross, decimal vatValue)
     {
-      return LBTRSLN(out answer, 1, lineNumber, 0, 1, name, quantity, (char)vatCode, price, gross, 0.0M, "", vatValue);
+      return LBTRSLN(out answer, 1, lineNumber, 0, 1, name, quantity, vatCode, price, gross, 0.0M, "", vatValue);
     }
     private bool LBTRSLN(out string answer, int msgKind, int lineNumber, int discountType, string name, string quantity, char vatCode, decimal price, decimal gross, decimal discount, decimal vatValue)
     {
-      return LBTRSLN(out answer, 2, lineNumber, discountType, 1, name, quantity, (char)vatCode, price, gross, discount, "", vatValue);
+      return LBTRSLN(out answer, 2, lineNumber, discountType, 1, name, quantity, vatCode, price, gross, discount, "", vatValue);
     }
     private bool LBTRSLN(out string answer, int msgKind, int lineNumber, int discountType, int discountDescriptionCode, string name, string quantity, char vatCode, decimal price, decimal gross, decimal discount, decimal vatValue)
     {
@@ -1024,7 +1024,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         Trace.Trc("POSNET-> LBTRSLN Wrong number of discount description, must be between 1 and 15, not:{0}", discountDescriptionCode);
         return false;
       }
-      return LBTRSLN(out answer, 3, lineNumber, discountType, discountDescriptionCode, name, quantity, (char)vatCode, price, gross, discount, "", vatValue);      
+      return LBTRSLN(out answer, 3, lineNumber, discountType, discountDescriptionCode, name, quantity, vatCode, price, gross, discount, "", vatValue);      
     }
     private bool LBTRSLN(out string answer, int msgKind, int lineNumber, int discountType, int discountDescriptionCode, string name, string quantity, char vatCode, decimal price, decimal gross, decimal discount, string discountDescription, decimal vatValue)
     {

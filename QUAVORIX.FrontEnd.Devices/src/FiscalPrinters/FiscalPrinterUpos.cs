@@ -20,10 +20,10 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         private SerialPort Port;
         private readonly int NumberDrawers;
 
-        private const byte MFB = (byte)128;
-        private const byte MFE = (byte)131;
-        private const byte MFB1 = (byte)129;
-        private const byte MFB2 = (byte)130;
+        private const byte MFB = 128;
+        private const byte MFE = 131;
+        private const byte MFB1 = 129;
+        private const byte MFB2 = 130;
 
         private decimal TotalAmount;
 
@@ -715,8 +715,8 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             {
                 commandVatRate.Add((byte)c);
             }
-            commandVatRate.Add((byte)0x1B);
-            commandVatRate.Add((byte)MFE);
+            commandVatRate.Add(0x1B);
+            commandVatRate.Add(MFE);
             byte[] command = commandVatRate.ToArray();
 
             // Check for truncated vat
@@ -933,8 +933,8 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             {
                 commandGetAccumulatorOrCounter.Add((byte)c);
             }
-            commandGetAccumulatorOrCounter.Add((byte)0x1B);
-            commandGetAccumulatorOrCounter.Add((byte)MFE);
+            commandGetAccumulatorOrCounter.Add(0x1B);
+            commandGetAccumulatorOrCounter.Add(MFE);
             command = commandGetAccumulatorOrCounter.ToArray();
             while (!SendAndGet(command, out answ))
             {
@@ -1162,7 +1162,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
             if (data3 != "")
             {
-                commandData1.Add((byte)0x1B);
+                commandData1.Add(0x1B);
                 commandData1.Add(MFB2);
                 char[] data3CharArray = data3.ToCharArray();
                 foreach (char c in data3CharArray)
@@ -1170,8 +1170,8 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                     commandData1.Add((byte)c);
                 }
             }
-            commandData1.Add((byte)0x1B);
-            commandData1.Add((byte)MFE);
+            commandData1.Add(0x1B);
+            commandData1.Add(MFE);
             byte[] command = commandData1.ToArray();
 
             // Success means the printer answered ACK within 6 seconds; NAK or silence both give
@@ -1219,11 +1219,11 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                     {
                         commandData1.Add(b);
                     }
-                    commandData1.Add((byte)0x0a);
+                    commandData1.Add(0x0a);
                 }
             }
-            commandData1.Add((byte)0x1B);
-            commandData1.Add((byte)MFE);
+            commandData1.Add(0x1B);
+            commandData1.Add(MFE);
             byte[] command = commandData1.ToArray();
 
             return SendAndGetAck(command);

@@ -64,7 +64,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             byte mode = (byte)(((attributes & FontAttributes.Bold) != 0 ? 0x08 : 0) | ((attributes & FontAttributes.High) != 0 ? 0x10 : 0) | ((attributes & FontAttributes.Wide) != 0 ? 0x20 : 0));
             port.SendBytes(0x1B, 0x21, mode);
             port.Send(text.Length > maxTextLength ? text.Substring(0, maxTextLength) : text);
-            port.Send((byte)0x0A);
+            port.Send(0x0A);
             if (billOpen)
             {
                 journal.Add(text);

@@ -142,7 +142,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
       int len = b - 40;
       byte[] data = new byte[len];
       data[0] = (byte)'\x04';
-      data[1] = (byte)b;
+      data[1] = b;
       for (int i = 2; i < len; i++)
       {
         if (!port.Read(out data[i], timeout))
@@ -164,7 +164,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
       }
       // The device's frame number is stored and echoed in the next frame sent, keeping the record
       // sequence in step.
-      frameNum = (byte)data[2];
+      frameNum = data[2];
 
       for (int i = 4; i < len - 3; i++) answ += (char)data[i];
       Trace.Trc("ER400->{0}", answ);
@@ -172,7 +172,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
       // Every frame except one starting with "A01:" is acknowledged with ACK.
       if (!answ.StartsWith("A01:"))
       {
-        port.Send((byte)6);
+        port.Send(6);
         Trace.Trc("ER400<-ACK");
       }
 
@@ -206,13 +206,13 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
     {
       Hello hello = null;
 
-      port.Send((byte)16);
+      port.Send(16);
       Trace.Trc("ER400<-DLE");
 
       byte b;
       if (port.Read(out b, 1000))
       {
-        if (b == (byte)4)
+        if (b == 4)
         {
           Trace.Trc("ER400->EOT");
           string answ = "";

@@ -276,7 +276,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 				int calculatedChecksum = 0;
 				for (int i = 0; i < answ.Length; i++)
 				{
-					calculatedChecksum += (int)answ[i];
+					calculatedChecksum += answ[i];
 				}
 				calculatedChecksum %= 100;
 
@@ -316,7 +316,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 				int checkSum = 0;
 				for (int i = 1; i < toSend.Length; i++)
 				{
-					checkSum += (int)toSend[i];
+					checkSum += toSend[i];
 				}
 				checkSum %= 100;
 				toSend += string.Format("{0:00}", checkSum) + ETX;
@@ -680,7 +680,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 					{
 						// Keeps the aspect ratio, e.g. a 1216x400 image becomes 608x200.
 						decimal ratio = (decimal)currentBitmap.Width / 608;
-						currentBitmap = new Bitmap(currentBitmap, 608, (int)((decimal)currentBitmap.Height / ratio));
+						currentBitmap = new Bitmap(currentBitmap, 608, (int)(currentBitmap.Height / ratio));
 					}
 					byte[] fileByte = ImageToByte(currentBitmap);
 					if (currentBitmap != bitmaps[logoIndex]) currentBitmap.Dispose();
@@ -1162,7 +1162,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 				node.RemoveChild(vatCodeNode);
 				if (payments.Count > 0)
 				{
-					node.InsertBefore(vatCodeNode, (XmlNode)payments[0]);
+					node.InsertBefore(vatCodeNode, payments[0]);
 				}
 				else
 				{

@@ -556,7 +556,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                     {
                         LogError("Carta scontrino terminata");
 
-                        if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
+                        if (Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                             throw new UnrecoverableFiscalException();
                     }
                     else
@@ -566,7 +566,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                 }
                 else
                 {
-                    if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
+                    if (Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                         throw new UnrecoverableFiscalException();
 
                     if (!outOfPaper)
@@ -1443,7 +1443,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             if (!CheckErrorState())
                 throw new UnrecoverableFiscalException();
             if (fiscalBarcodes.Count == 0)
-                if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
+                if (Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                     SendFiscalCommand("bb", "ff2");
                 else
                     SendFiscalCommand("E");
@@ -1567,7 +1567,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
             if (th230)
             {
-                if ((DbTill.Types)Owner.TillData.TillType == DbTill.Types.SelfOrdering)
+                if (Owner.TillData.TillType == DbTill.Types.SelfOrdering)
                 {
                     port.SendBytes(new byte[] { 0x1B, (byte)'m' });
                 }
@@ -1816,7 +1816,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                         value <<= 1;
                         //	tiene un bit a 1, se è un punto nero
                         if (c.R * 0.3 + c.G * 0.59 + c.B * 0.11 < 127)
-                            value |= (byte)1;
+                            value |= 1;
                     }
                     payStream.WriteByte(value);
                 }
@@ -1832,23 +1832,23 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
 
             // Store logo in RAM command
             MemoryStream commandPayload = new MemoryStream();
-            commandPayload.WriteByte((byte)0x1d);
-            commandPayload.WriteByte((byte)0x28);
-            commandPayload.WriteByte((byte)0x4c);
+            commandPayload.WriteByte(0x1d);
+            commandPayload.WriteByte(0x28);
+            commandPayload.WriteByte(0x4c);
             commandPayload.WriteByte((byte)((sizeLogo + 11) % 256));
             commandPayload.WriteByte((byte)((sizeLogo + 11) / 256));
-            commandPayload.WriteByte((byte)0x30);
-            commandPayload.WriteByte((byte)0x43);
-            commandPayload.WriteByte((byte)0x30);
+            commandPayload.WriteByte(0x30);
+            commandPayload.WriteByte(0x43);
+            commandPayload.WriteByte(0x30);
             commandPayload.WriteByte(kc1);
             commandPayload.WriteByte(kc2);
-            commandPayload.WriteByte((byte)0x01);
+            commandPayload.WriteByte(0x01);
 
             commandPayload.WriteByte((byte)(w2 % 256));
             commandPayload.WriteByte((byte)(w2 / 256));
             commandPayload.WriteByte((byte)(h2 % 256));
             commandPayload.WriteByte((byte)(h2 / 256));
-            commandPayload.WriteByte((byte)0x31);
+            commandPayload.WriteByte(0x31);
 
             commandPayload.Write(payStream.ToArray(), 0, sizeLogo);
 
@@ -1974,7 +1974,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
         public bool IsOpen()
         {
             byte[] q = { 0x10, 0x04, 0x01 };
-            byte[] data = { (byte)0x00 };
+            byte[] data = { 0x00 };
             bool isOpen = false;
             if (Enabled && port != null && port.Opened)
             {

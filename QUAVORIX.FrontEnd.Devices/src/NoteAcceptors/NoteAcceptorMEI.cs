@@ -48,12 +48,12 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
 			// (OUTPUT ONLY)
 			public int		iPowerUpC;					// Powerup/reset options C
 			public int		iTimerType;					// Controls timer resolution
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst=(int)4)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst= 4)]
 			public int[]	dwUserData;					// User data. Not modified by driver library. For 
 			// users convenience.
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst=(int)4)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst= 4)]
 			public int[]	dwReserved;
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)128)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 128)]
 			public String	cExpInfo;					// -- Expanded information for various requests.
 
 			//	-- Read Extended Note Information -
@@ -91,24 +91,24 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
 		private struct MarsExtendedNote
 		{
 			public int		iNoteIndex;					// ExtendedInhibits array location of last bill used.
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)4)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 4)]
 			public String	caIsoCurrencyCode;			// Currency Code - see CURRENCY CODE CHART.
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)4)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 4)]
 			public String	caBaseValue;				// Base Value - see BASE VALUE CHART.
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)2)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 2)]
 			public String	caExponentSign;				// Exponent Sign - can be enabled to use if a bill's value is positive or not.
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)3)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 3)]
 			public String	caExponent;					// Exponent Value - see EXPONENT VALUE.
 			public int		iOrientation;				// Orientation of bill: 0=Unknown, 1=Face, 2=Back
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)2)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 2)]
 			public String	caNoteType;					// Type of Note: Choices 1-9, A-Z: O<0x30>=Old Value;1<0x31>=New Value
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)2)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 2)]
 			public String	caSeries ;					// Series Value - see SERIES VALUE CHART
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)2)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 2)]
 			public String	caCompatibility ;			// Compatibility - see COMPATIBILITY VALUE CHART
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)2)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 2)]
 			public String	caVersion;					// Version - see VERSION VALUE CHART
-			[MarshalAs(UnmanagedType.ByValTStr, SizeConst=(int)3)]
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst= 3)]
 			public String	caSpare;					// Spare, not used
 		}
 
@@ -249,13 +249,13 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
         private const int MARS_BILLVALUE                = ((0x0007) << 11);
 
         // Denomination codes
-        private const uint MARS_ACCEPT_1                = (uint)(0x0001 << 0); // Enables $1 denomination bill
-        private const uint MARS_ACCEPT_2                = (uint)(0x0001 << 1); // Enables $2 denomination bill
-        private const uint MARS_ACCEPT_5                = (uint)(0x0001 << 2); // Enables $5 denomination bill
-        private const uint MARS_ACCEPT_10               = (uint)(0x0001 << 3); // Enables $10 denomination bill
-        private const uint MARS_ACCEPT_20               = (uint)(0x0001 << 4); // Enables $20 denomination bill
-        private const uint MARS_ACCEPT_50               = (uint)(0x0001 << 5); // Enables $50 denomination bill
-        private const uint MARS_ACCEPT_100              = (uint)(0x0001 << 6); // Enables $100 denomination bill
+        private const uint MARS_ACCEPT_1                = 0x0001 << 0; // Enables $1 denomination bill
+        private const uint MARS_ACCEPT_2                = 0x0001 << 1; // Enables $2 denomination bill
+        private const uint MARS_ACCEPT_5                = 0x0001 << 2; // Enables $5 denomination bill
+        private const uint MARS_ACCEPT_10               = 0x0001 << 3; // Enables $10 denomination bill
+        private const uint MARS_ACCEPT_20               = 0x0001 << 4; // Enables $20 denomination bill
+        private const uint MARS_ACCEPT_50               = 0x0001 << 5; // Enables $50 denomination bill
+        private const uint MARS_ACCEPT_100              = 0x0001 << 6; // Enables $100 denomination bill
 
         // Orientation 
         private const uint MARS_ORIENTATION_1_WAY       = 0;                              // One-way note orientation
@@ -263,11 +263,11 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
         private const uint MARS_ORIENTATION_4_WAY       = 3;                              // Four-way note orientation
 
         // Interrupt mode codes
-        private const uint MARS_ENABLE_INTERRUPTS       = (uint)(0x0001 << 0); // Interrupt mode enabled
-        private const uint MARS_DISABLE_SECURITY        = (uint)(0x0001 << 1); // Security mode disabled.  (Do not change from this value)
+        private const uint MARS_ENABLE_INTERRUPTS       = 0x0001 << 0; // Interrupt mode enabled
+        private const uint MARS_DISABLE_SECURITY        = 0x0001 << 1; // Security mode disabled.  (Do not change from this value)
 
         // Escrow code
-        private const uint MARS_ENABLE_ESCROW           = (uint)(0x0001 << 0); // Enables escrow capability
+        private const uint MARS_ENABLE_ESCROW           = 0x0001 << 0; // Enables escrow capability
 
         // Bill value codes
         private const uint MARS_1_DOLLAR                = 1;
@@ -279,7 +279,7 @@ namespace QUAVORIX.FrontEnd.Devices.NoteAcceptors
         private const uint MARS_100_DOLLARS             = 7;
 
         // Powerup options
-        private const uint MARS_POWERUPC_ENABLED        = (uint)(0x0001 << 2); // Powerup into enabled state
+        private const uint MARS_POWERUPC_ENABLED        = 0x0001 << 2; // Powerup into enabled state
 
         private const int BAD_CRC             =  0x10000;   // Bad CRC bit
         private const int BAD_REQUEST         = -1;         // Request failed due to bad format

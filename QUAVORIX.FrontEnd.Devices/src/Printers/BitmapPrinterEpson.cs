@@ -72,7 +72,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                     {
                         // 24-dot image command for lastNonZero columns, low byte first. Blank
                         // columns on the right are cut off.
-                        WriteCommand([0x1b, 0x2a, (byte)33, (byte)(lastNonZero & 0xff), (byte)(lastNonZero >> 8)]);
+                        WriteCommand([0x1b, 0x2a, 33, (byte)(lastNonZero & 0xff), (byte)(lastNonZero >> 8)]);
                         WriteCommand(lineBuffer, lastNonZero * 3);
                     }
 

@@ -294,7 +294,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 else
                 {
                     // Too bad, ? char
-                    candidate = (byte)0x3f;
+                    candidate = 0x3f;
                 }
                 bytes.Add(candidate);
             }

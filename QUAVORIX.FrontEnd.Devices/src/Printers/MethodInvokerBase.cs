@@ -33,7 +33,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 				Core.Debug.Trace.Trc($"OPOS.InvokeMemberCollection: Method {className}.{str} method start");
 				try
 				{
-                    object _result = this.InvokeMember(str, BindingFlags.IgnoreCase | BindingFlags.InvokeMethod, (Binder) null, oposDevice, args);
+                    object _result = this.InvokeMember(str, BindingFlags.IgnoreCase | BindingFlags.InvokeMethod, null, oposDevice, args);
 					Core.Debug.Trace.Trc($"OPOS.InvokeMemberCollection: Method {className}.{str} method executed");
 					// A null result converts to 0.
 					return Convert.ToInt32(_result);

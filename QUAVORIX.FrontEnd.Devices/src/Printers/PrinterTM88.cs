@@ -303,7 +303,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
                 LineFeed();
 
             // Prints the stored logo with this number in normal mode, the trailing 0.
-            WriteCommand(new byte[] { 0x1C, (byte)0x70, (byte)logoNumber, 0 });
+            WriteCommand(new byte[] { 0x1C, 0x70, (byte)logoNumber, 0 });
         }
         protected override void PrintBarcode(NameValueCollection attributes, string barcode)
         {
@@ -532,7 +532,7 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
             // Each band is kept to about 12288 bytes and rounded to whole 8-pixel rows: a width of
             // 512 gives bands 192 pixels high.
-            int maxImgHeight = (int)((4096 * 3) / wdim) * 8;
+            int maxImgHeight = (4096 * 3) / wdim * 8;
             do
             {
                 MemoryStream mb = new MemoryStream(wdim * maxImgHeight / 8 + 10);

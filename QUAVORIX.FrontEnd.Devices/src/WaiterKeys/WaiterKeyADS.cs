@@ -27,7 +27,7 @@ public class WaiterKeyADS : IWaiterKeyReader
     // ---------------------------------------------------------------------------------------------
     public WaiterKeyADS(IniValue param)
     {
-        port = new SerialPort(param.ValueOf("Port", (string) null), "Waiter key ADS",
+        port = new SerialPort(param.ValueOf("Port", null), "Waiter key ADS",
             SerialPort.Handshaking.None);
         keyNumber = "";
         timer = new PollTimer(PollReader, this, port.DeviceName, 10, 100);

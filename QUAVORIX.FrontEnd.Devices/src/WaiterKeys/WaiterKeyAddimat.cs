@@ -26,7 +26,7 @@ public class WaiterKeyAddimat : IWaiterKeyReader
     // ---------------------------------------------------------------------------------------------
     public WaiterKeyAddimat(IniValue param)
     {
-        port = new SerialPort(param.ValueOf("Port", (string) null), "Waiter key Addimat",
+        port = new SerialPort(param.ValueOf("Port", null), "Waiter key Addimat",
             SerialPort.Handshaking.None);
         keyNumber = "";
         timer = new PollTimer(PollReader, this, port.DeviceName, 10, 100);

@@ -26,7 +26,7 @@ public class WaiterKeyHabimat : IWaiterKeyReader
     // ---------------------------------------------------------------------------------------------
     public WaiterKeyHabimat(IniValue param)
     {
-        port = new SerialPort(param.ValueOf("Port", (string) null), "Waiter key Habimat",
+        port = new SerialPort(param.ValueOf("Port", null), "Waiter key Habimat",
             SerialPort.Handshaking.None);
         keyNumber = "";
         timer = new PollTimer(PollReader, this, port.DeviceName, 10, 100);

@@ -26,7 +26,7 @@ public class WaiterKeyTMR900 : IWaiterKeyReader
     // ---------------------------------------------------------------------------------------------
     public WaiterKeyTMR900(IniValue param)
     {
-        port = new SerialPort(param.ValueOf("Port", (string) null), "Waiter key TMR900",
+        port = new SerialPort(param.ValueOf("Port", null), "Waiter key TMR900",
             SerialPort.Handshaking.None);
         keyNumber = "";
         timer = new PollTimer(PollReader, this, port.DeviceName, 10, 100);

@@ -26,7 +26,7 @@ public class WaiterKeyWMF : IWaiterKeyReader
     // ---------------------------------------------------------------------------------------------
     public WaiterKeyWMF(IniValue param)
     {
-        port = new SerialPort(param.ValueOf("Port", (string) null), "Waiter key WMF",
+        port = new SerialPort(param.ValueOf("Port", null), "Waiter key WMF",
             SerialPort.Handshaking.None);
         keyNumber = "";
         timer = new PollTimer(PollReader, this, port.DeviceName, 10, 100);

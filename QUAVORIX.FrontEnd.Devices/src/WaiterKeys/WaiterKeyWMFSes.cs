@@ -27,7 +27,7 @@ public class WaiterKeyWMFSes : IWaiterKeyReader
     // ---------------------------------------------------------------------------------------------
     public WaiterKeyWMFSes(IniValue param)
     {
-        port = new SerialPort(param.ValueOf("Port", (string) null), "Waiter key WMF SES",
+        port = new SerialPort(param.ValueOf("Port", null), "Waiter key WMF SES",
             SerialPort.Handshaking.None);
         keyNumber = "";
         timer = new PollTimer(PollReader, this, port.DeviceName, 10, 100);
