@@ -442,7 +442,7 @@ namespace QUAVORIX.FrontEnd.Server
 
 			// Priority falls back to int.MinValue, so levels without a fallback priority sort last
 			// in descending order.
-			selectClause += string.Format("ORDER BY COALESCE(plf.priority, {0}) DESC, pl.global_pricelevel DESC, pl.code, u.is_default DESC, u.factor DESC", SqlHelper.TO_NUMBER((decimal)int.MinValue));
+			selectClause += string.Format("ORDER BY COALESCE(plf.priority, {0}) DESC, pl.global_pricelevel DESC, pl.code, u.is_default DESC, u.factor DESC", SqlHelper.TO_NUMBER(int.MinValue));
 
 			cmd.CommandText = new SqlParser(selectClause).ToString();
 			return cmd.SelectRecordArray<DbPrice>();

@@ -501,7 +501,7 @@ namespace QUAVORIX.FrontEnd.Server
                 }
 
                 // Transmit the change range to the client
-                Microsoft.Data.Sqlite.SqliteCommand sqliteCmd = (Microsoft.Data.Sqlite.SqliteCommand)sqliteCon.CreateCommand();
+                Microsoft.Data.Sqlite.SqliteCommand sqliteCmd = sqliteCon.CreateCommand();
                 // This table in the SQLite file carries the sequence range of the delta to the
                 // till, for example 120 and 180; it shares its name with the central log table but
                 // has a different layout.

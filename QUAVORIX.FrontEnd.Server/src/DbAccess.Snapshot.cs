@@ -71,7 +71,7 @@ namespace QUAVORIX.FrontEnd.Server
       public float GetCPUUsage(out int availableSnapshotSlotsCount)
       {
          availableSnapshotSlotsCount = _maxConcurrentSnapshots - _concurrentSnapshotRequestsCount;
-         float snapshotCPUUsage = _maxConcurrentSnapshots != 0 ? ((float)_concurrentSnapshotRequestsCount / (float)_maxConcurrentSnapshots) * 30.0f : 0;
+         float snapshotCPUUsage = _maxConcurrentSnapshots != 0 ? (_concurrentSnapshotRequestsCount / (float)_maxConcurrentSnapshots) * 30.0f : 0;
          return balancer.GetCPUUsage() * 70.0f / 100.0f + snapshotCPUUsage;
       }
 
@@ -185,8 +185,8 @@ namespace QUAVORIX.FrontEnd.Server
             if (schemaTable == null)
                throw new NullReferenceException("Schema is null for table " + data.TableName);
 
-            sqlCreateTable = (Microsoft.Data.Sqlite.SqliteCommand)localDb.CreateCommand();
-            sqlInsert = (Microsoft.Data.Sqlite.SqliteCommand)localDb.CreateCommand();
+            sqlCreateTable = localDb.CreateCommand();
+            sqlInsert = localDb.CreateCommand();
 
             // create table...
             StringBuilder create = new StringBuilder();
@@ -211,7 +211,7 @@ namespace QUAVORIX.FrontEnd.Server
                create.Append(colNm + " ");
                insert.Append(colNm + ",");
                insertvalues.Append(paramName + ",");
-               Microsoft.Data.Sqlite.SqliteParameter newParam = (Microsoft.Data.Sqlite.SqliteParameter)sqlInsert.CreateParameter();
+               Microsoft.Data.Sqlite.SqliteParameter newParam = sqlInsert.CreateParameter();
                newParam.ParameterName = paramName;
                switch (dr["DataType"].ToString())
                {
@@ -330,7 +330,7 @@ namespace QUAVORIX.FrontEnd.Server
 
             // insert data
             sqlInsert.CommandText = insert.ToString();
-            sqlInsert.Transaction = (Microsoft.Data.Sqlite.SqliteTransaction)localDb.BeginTransaction();
+            sqlInsert.Transaction = localDb.BeginTransaction();
             int recordedInserted = 0;
             object[] values = new object[dataReader.FieldCount];
             while (dataReader.Read())

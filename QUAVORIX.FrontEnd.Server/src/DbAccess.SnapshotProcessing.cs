@@ -462,7 +462,7 @@ namespace QUAVORIX.FrontEnd.Server
                     }
                     cndest.Open();
                 }
-                cdest = (Microsoft.Data.Sqlite.SqliteCommand)cndest.CreateCommand();
+                cdest = cndest.CreateCommand();
                 cdest.CommandText = "PRAGMA page_size=1024";
                 cdest.ExecuteNonQuery();
                 cdest.CommandText = "PRAGMA journal_mode=OFF";

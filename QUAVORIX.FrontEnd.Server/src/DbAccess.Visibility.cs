@@ -667,7 +667,7 @@ namespace QUAVORIX.FrontEnd.Server
             bool success = false;
             if (sqliteDb != null)
             {
-                SqliteCommand cmd = (SqliteCommand)sqliteDb.CreateCommand();
+                SqliteCommand cmd = sqliteDb.CreateCommand();
                 if (cmd != null)
                 {
                     using (cmd)

@@ -542,7 +542,7 @@ namespace QUAVORIX.FrontEnd.Server
                 {
                     CalcBalanceTransactionTypes transType = (CalcBalanceTransactionTypes)Enum.Parse(typeof(CalcBalanceTransactionTypes), p.GetString("transType"), true);
                     RecalcCustomer customer = this.service.CalculateCardBalance(dbAlias, p.GetDateTime("startDate"), transType, p.GetObject<RecalcCustomer>("customer"), p.GetBool("emulateOnly"));
-                    jsonAnswer.WriteObjectPairs("result", "customer", Serialize((object)customer));
+                    jsonAnswer.WriteObjectPairs("result", "customer", Serialize(customer));
                     break;
                 }
             case "CalculateCardsBalance":
@@ -913,7 +913,7 @@ namespace QUAVORIX.FrontEnd.Server
             case "AddRegistrationRequest":
                 {
                     DateTime gracePeriod = p.GetDateTime("gracePeriod");
-                    bool result = this.service.AddRegistrationRequest(dbAlias, p.GetInt("tillId"), p.GetInt("registrationStatus"), gracePeriod == DateTime.MinValue ? (DateTime?)null : gracePeriod);
+                    bool result = this.service.AddRegistrationRequest(dbAlias, p.GetInt("tillId"), p.GetInt("registrationStatus"), gracePeriod == DateTime.MinValue ? null : gracePeriod);
                     jsonAnswer.WriteObjectPairs("result", "addRegistrationResult", result);
                     break;
                 }
