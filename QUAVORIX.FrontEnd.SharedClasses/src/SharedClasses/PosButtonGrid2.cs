@@ -1187,10 +1187,10 @@ namespace QUAVORIX.FrontEnd.SharedClasses
       deviceArea.PosDeviceImageSize = (int)(data.ImageSize * resizeY);
 
       // Opacity is a percentage turned into alpha. 100, the default, gives 255 and 50 gives 127.
-      deviceArea.PosDeviceOkColor = Color.FromArgb((int)(255 * data.OkColorOpacity.GetValueOrDefault(100) / 100), data.OkColor.GetSavedOrDefault(Color.Transparent));
-      deviceArea.PosDeviceWarningColor = Color.FromArgb((int)(255 * data.WarningColorOpacity.GetValueOrDefault(100) / 100), data.WarningColor.GetSavedOrDefault(Color.Transparent));
-      deviceArea.PosDeviceErrorColor = Color.FromArgb((int)(255 * data.ErrorColorOpacity.GetValueOrDefault(100) / 100), data.ErrorColor.GetSavedOrDefault(Color.Transparent));
-      deviceArea.PosDeviceDisabledColor = Color.FromArgb((int)(255 * data.DisabledColorOpacity.GetValueOrDefault(100) / 100), data.DisabledColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceOkColor = Color.FromArgb(255 * data.OkColorOpacity.GetValueOrDefault(100) / 100, data.OkColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceWarningColor = Color.FromArgb(255 * data.WarningColorOpacity.GetValueOrDefault(100) / 100, data.WarningColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceErrorColor = Color.FromArgb(255 * data.ErrorColorOpacity.GetValueOrDefault(100) / 100, data.ErrorColor.GetSavedOrDefault(Color.Transparent));
+      deviceArea.PosDeviceDisabledColor = Color.FromArgb(255 * data.DisabledColorOpacity.GetValueOrDefault(100) / 100, data.DisabledColor.GetSavedOrDefault(Color.Transparent));
 
       // dispose old images
       deviceArea.DeviceTypes?.ForEach(i => i.Icon?.Dispose());
