@@ -446,8 +446,8 @@ namespace QUAVORIX.FrontEnd.Terminal
                         }
 
                         //calculate Image size
-                        float scaleFactor = (float)workingImageRect.Width / (float)Image.Width;
-                        scaleFactor = Math.Min(scaleFactor, (float)workingImageRect.Height / (float)Image.Height);
+                        float scaleFactor = (float)workingImageRect.Width / Image.Width;
+                        scaleFactor = Math.Min(scaleFactor, (float)workingImageRect.Height / Image.Height);
                         imageRect = new RectangleF(workingImageRect.X, workingImageRect.Y, workingImageRect.Width, workingImageRect.Height);
                         if (Image.Width * scaleFactor < workingImageRect.Width)
                         {

@@ -746,7 +746,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     width = 0f;
                 } else {
                     width = g.MeasureString(item.Amount, fnt).Width;
-                    rct = new RectangleF((float)bounds.Left + (float)bounds.Width - width, (float)bounds.Top, width, (float)bounds.Height);
+                    rct = new RectangleF(bounds.Left + (float)bounds.Width - width, bounds.Top, width, bounds.Height);
                     fr.Alignment = StringAlignment.Far;
                     g.DrawString(item.Amount, fnt, foreBrush, rct, fr);
                 }
@@ -763,14 +763,14 @@ namespace QUAVORIX.FrontEnd.Terminal {
                 }
                 if (item.DrawCourse) {
                     string txt = String.Format(CourseOrderFormat, item.CourseOrder);
-                    rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width, (float)bounds.Height);
+                    rct = new RectangleF(bounds.Left + (float)lft + statusLeft, bounds.Top, bounds.Width, bounds.Height);
                     fr.Alignment = StringAlignment.Near;
                     g.DrawString(txt, fnt, foreBrush, rct, fr);
                     statusLeft += Convert.ToInt32(g.MeasureString(txt, fnt).Width);
                 }
                 if (item.DrawPricelevel) {
                     string txt = String.Format(PricelevelFormat, item.PricelevelCode);
-                    rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width, (float)bounds.Height);
+                    rct = new RectangleF(bounds.Left + (float)lft + statusLeft, bounds.Top, bounds.Width, bounds.Height);
                     fr.Alignment = StringAlignment.Near;
                     g.DrawString(txt, fnt, foreBrush, rct, fr);
                     statusLeft += Convert.ToInt32(g.MeasureString(txt, fnt).Width);
@@ -780,7 +780,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                 if (item.DrawVATPercent) {
                     string txt = String.Format(VATPercentFormat, item.VATPercent);
                     Font vatFont = new Font(fnt.FontFamily, 6f * FontFactor, fnt.Style);
-                    rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width, (float)bounds.Height);
+                    rct = new RectangleF(bounds.Left + (float)lft + statusLeft, bounds.Top, bounds.Width, bounds.Height);
                     int txtWidth = Convert.ToInt32(g.MeasureString(txt, vatFont).Width);
                     fr.Alignment = StringAlignment.Near;
                     g.DrawRectangle(Pens.Pink, rct.X, rct.Y, txtWidth, rct.Height - 1f);
@@ -794,7 +794,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                 if (item.DrawBottomLine) {
                     g.DrawLine(Pens.BlueViolet, new Point(bounds.Left, bounds.Bottom), new Point(bounds.Right, bounds.Bottom));
                 }
-                rct = new RectangleF((float)bounds.Left + (float)lft + (float)statusLeft, (float)bounds.Top, (float)bounds.Width - width - (float)lft - (float)statusLeft, (float)bounds.Height);
+                rct = new RectangleF(bounds.Left + (float)lft + statusLeft, bounds.Top, bounds.Width - width - lft - statusLeft, bounds.Height);
                 fr.Alignment = StringAlignment.Near;
                 g.DrawString(item.Description, fnt, foreBrush, rct, fr);
                 
@@ -837,7 +837,7 @@ namespace QUAVORIX.FrontEnd.Terminal {
                     // Cell widths are integer percentages of the row width, placed from left to
                     // right. Percentages adding up to more than 100 run past the row.
                     int wid = bounds.Width * cell.WidthPercent / 100;
-                    rct = new RectangleF((float)lft, (float)bounds.Top, (float)wid, (float)(bounds.Bottom - bounds.Top));
+                    rct = new RectangleF(lft, bounds.Top, wid, bounds.Bottom - bounds.Top);
                     lft += wid;
                     // ContentAlignment is split in two: the column decides horizontal alignment
                     // and the row decides vertical alignment.
