@@ -22,8 +22,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
         {
             // An image with zero width or height gives an infinite ratio, and Convert.ToInt32 then
             // throws.
-            var ratiox = ((double)canvasSize.Width / (double)imageSize.Width);
-            var ratioy = ((double)canvasSize.Height / (double)imageSize.Height);
+            var ratiox = (canvasSize.Width / (double)imageSize.Width);
+            var ratioy = (canvasSize.Height / (double)imageSize.Height);
 
             // The smaller ratio lets both sides fit: 200x100 into 100x100 uses 0.5 and gives
             // 100x50. Small images are scaled up as well.

@@ -202,7 +202,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             btnPageNum = new PosButton2
             {
                 Text = $"{currentPage}/{MaxPages}",
-                Font = new Font("Arial", 12.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))), // If not defined a Tahoma 8.25 is used.
+                Font = new Font("Arial", 12.25F, FontStyle.Regular, GraphicsUnit.Point, 0), // If not defined a Tahoma 8.25 is used.
                 ButtonFillMode = PosButton2.FillModes.Flat,
                 BackColor = SystemColors.ControlLight,
                 Clickable = false,

@@ -158,7 +158,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             if (colCount * (keyWidth + KeyDistance) > Width)
             {
                 colCount = (int)Math.Truncate((double)(Width - 2 * diacriticsDecorationBorder) / (keyWidth + KeyDistance));
-                rowCount = (int)Math.Ceiling((double)(key.Diacritics.Length) / (double)colCount);
+                rowCount = (int)Math.Ceiling(key.Diacritics.Length / (double)colCount);
             }
 
             //Le dimensioni del pannello che ospiterà i pulsanti di selezione dei caratteri diacritici
@@ -1537,7 +1537,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
             {
                 // In indented mode each row is shifted a further quarter key to the right.
                 // Example: keyWidth 48 gives 12 px on row 0 and 48 px on row 3.
-                x += (int)((keyWidth * (row + 1)) / 4);
+                x += (keyWidth * (row + 1)) / 4;
             }
             else if (row == 3)
                 x += delta; // Contar solo una desde la segunda columna hasta la décima si se incluye la x original

@@ -580,37 +580,37 @@ namespace QUAVORIX.FrontEnd.UserInterface
         /// </summary>
         private static void ApplySkinToPosLabel(Interfaces.PosLabel lbl)
         {
-            if (((Control)lbl).BackColor == Color.White)
+            if (lbl.BackColor == Color.White)
             {
                 if (currentSkinData.InputBGColor.HasValue)
                 {
-                    ((Control)lbl).BackColor = Controls.AttributeHelper.GetColor(currentSkinData.InputBGColor.Value);
+                    lbl.BackColor = Controls.AttributeHelper.GetColor(currentSkinData.InputBGColor.Value);
                 }
                 if (currentSkinData.InputFGColor.HasValue)
                 {
-                    ((Control)lbl).ForeColor = Controls.AttributeHelper.GetColor(currentSkinData.InputFGColor.Value);
+                    lbl.ForeColor = Controls.AttributeHelper.GetColor(currentSkinData.InputFGColor.Value);
                 }
                 if (!string.IsNullOrEmpty(currentSkinData.InputFontName))
                 {
-                    ((Control)lbl).Font = GraphicsHelper.FontEx.Create(currentSkinData.InputFontName, ((Control)lbl).Font.Size, ((Control)lbl).Font.Style);
+                    lbl.Font = GraphicsHelper.FontEx.Create(currentSkinData.InputFontName, lbl.Font.Size, lbl.Font.Style);
                 }
             }
             else
             {
                 if (currentSkinData.LayerBackgroundColor1.HasValue)
                 {
-                    ((Control)lbl).BackColor = Color.Transparent;
+                    lbl.BackColor = Color.Transparent;
                 }
                 if (currentSkinData.TextFGColor.HasValue)
                 {
-                    ((Control)lbl).ForeColor = Controls.AttributeHelper.GetColor(currentSkinData.TextFGColor.Value);
+                    lbl.ForeColor = Controls.AttributeHelper.GetColor(currentSkinData.TextFGColor.Value);
                 }
                 if (!string.IsNullOrEmpty(currentSkinData.FontName))
                 {
-                    ((Control)lbl).Font = GraphicsHelper.FontEx.Create(currentSkinData.FontName, ((Control)lbl).Font.Size, ((Control)lbl).Font.Style);
+                    lbl.Font = GraphicsHelper.FontEx.Create(currentSkinData.FontName, lbl.Font.Size, lbl.Font.Style);
                 }
             }
-            ((Control)lbl).Invalidate();
+            lbl.Invalidate();
         }
 
         private static void ApplySkinToGroupBox(GroupBox grp)

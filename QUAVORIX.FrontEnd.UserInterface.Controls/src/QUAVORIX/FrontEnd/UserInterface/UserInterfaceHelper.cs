@@ -476,8 +476,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 }
                 if (applicationAreaSize.Width != currentWidth || applicationAreaSize.Height != currentHeight)
                 {
-                    resizeX = (float)applicationAreaSize.Width / (float)currentWidth;
-                    resizeY = (float)applicationAreaSize.Height / (float)currentHeight;
+                    resizeX = applicationAreaSize.Width / (float)currentWidth;
+                    resizeY = applicationAreaSize.Height / (float)currentHeight;
                 }
             }
             else
@@ -496,8 +496,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 }
                 if (applicationAreaSize.Width != currentWidth || applicationAreaSize.Height != currentHeight)
                 {
-                    resizeX = (float)applicationAreaSize.Width / (float)currentWidth;
-                    resizeY = (float)applicationAreaSize.Height / (float)currentHeight;
+                    resizeX = applicationAreaSize.Width / (float)currentWidth;
+                    resizeY = applicationAreaSize.Height / (float)currentHeight;
                 }
             }
         }
@@ -553,8 +553,8 @@ namespace QUAVORIX.FrontEnd.UserInterface
             Rectangle frmOriginalBounds = frm.Bounds;
             // Factors are clamped to 1 or more, so ScaleForm never shrinks a form. A request for a
             // smaller size changes nothing, not even the location.
-            float fx = Math.Max((float)newBounds.Width / (float)frmOriginalBounds.Width, 1);
-            float fy = Math.Max((float)newBounds.Height / (float)frmOriginalBounds.Height, 1);
+            float fx = Math.Max(newBounds.Width / (float)frmOriginalBounds.Width, 1);
+            float fy = Math.Max(newBounds.Height / (float)frmOriginalBounds.Height, 1);
             if (fx > 1 || fy > 1)
             {
                 frm.Bounds = newBounds;
@@ -660,7 +660,7 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 {
                     baseWidth = 900;
                 }
-                float calcGetAdditionalFontFactor = (float)x / baseWidth;
+                float calcGetAdditionalFontFactor = x / baseWidth;
                 return Math.Max(calcGetAdditionalFontFactor, 1);
             }
         }
