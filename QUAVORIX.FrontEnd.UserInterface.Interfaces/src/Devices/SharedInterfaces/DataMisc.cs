@@ -994,7 +994,7 @@ namespace QUAVORIX.FrontEnd.Devices.SharedInterfaces
 			get
 			{
 				// MaxValue stands for "no expiry" and maps to null both ways.
-				return Expiration.CompareTo(DateTime.MaxValue) == 0 ? (DateTime?)null : Expiration;
+				return Expiration.CompareTo(DateTime.MaxValue) == 0 ? null : Expiration;
 			}
 			set { Expiration = !value.HasValue ? DateTime.MaxValue : value.Value; }
 		}
