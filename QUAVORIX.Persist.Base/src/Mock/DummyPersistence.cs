@@ -117,7 +117,7 @@ namespace QUAVORIX.Persist.Base.Mock
         Task<IResponse> IPersistenceBaseOperations.DeleteRecordAsync<T>(string guid, string rev)
         {
             ErrorMessage();
-            return Task.FromResult(DummyResponse.Default as IResponse);
+            return Task.FromResult(DummyResponse.Default);
         }
 
         IResponse ITransactionOperations.DeleteTransaction(ITransactionDocument transactionDocument)
@@ -135,7 +135,7 @@ namespace QUAVORIX.Persist.Base.Mock
         Task<IResponse> ITransactionOperations.DeleteDocumentAsync<T>(string guid, string rev)
         {
             ErrorMessage();
-            return Task.FromResult(DummyResponse.Default as IResponse);
+            return Task.FromResult(DummyResponse.Default);
         }
 
         IResponse IPersistenceBaseOperations.GetAvailableDatabases(out List<string> databases)
@@ -154,7 +154,7 @@ namespace QUAVORIX.Persist.Base.Mock
         Task<IConflictContainer> IPersistenceBaseOperations.GetConflictsAsync<T>(string guid)
         {
             ErrorMessage();
-            return Task.FromResult(DummyConflict.Default as IConflictContainer);
+            return Task.FromResult(DummyConflict.Default);
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace QUAVORIX.Persist.Base.Mock
             byte[] attachment)
         {
             ErrorMessage();
-            return Task.FromResult(DummyResponse.Default as IResponse);
+            return Task.FromResult(DummyResponse.Default);
         }
 
         IResponse ITransactionOperations.SuspendTransaction(ITransactionDocument transactionDocument)
