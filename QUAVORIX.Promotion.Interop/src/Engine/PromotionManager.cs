@@ -1585,11 +1585,11 @@ namespace QUAVORIX.Promotion
 
             if (action.Action.Action == DbPromotionAction.ActivationActions.OfferCheapest)
             {
-                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, true, (int)action.Action.FreeArticles);
+                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, true, action.Action.FreeArticles);
             }
             else
             {
-                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, false, (int)action.Action.FreeArticles);
+                TmpPromoItem.SortItemsByPrice(_adapter, tempPromotedItems, false, action.Action.FreeArticles);
             }
 
             foreach (TmpPromoItem item in tempPromotedItems)
