@@ -53,7 +53,7 @@ namespace QUAVORIX.Serialization.JSONs
                     return null;
                 case JTokenType.Integer:
                     object integer = ((JValue)token).Value;
-                    return integer is long ? integer : (object)(decimal)token;
+                    return integer is long ? integer : (decimal)token;
                 case JTokenType.Float:
                 case JTokenType.Boolean:
                 case JTokenType.String:
