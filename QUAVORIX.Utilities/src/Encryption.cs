@@ -85,7 +85,7 @@ namespace QUAVORIX.Utilities
             }
             else
             {
-                using (HashAlgorithm hashAlgorithm = algorithm == Algorithm.SHA1 ? SHA1.Create() : algorithm == Algorithm.SHA256 ? (HashAlgorithm)SHA256.Create() : SHA512.Create())
+                using (HashAlgorithm hashAlgorithm = algorithm == Algorithm.SHA1 ? SHA1.Create() : algorithm == Algorithm.SHA256 ? SHA256.Create() : SHA512.Create())
                 {
                     hash = hashAlgorithm.ComputeHash(text.Concat(saltBytes).ToArray());
                 }

@@ -48,7 +48,7 @@ namespace QUAVORIX.Utilities
             if (value is string text && !bool.TryParse(text.Trim(), out _))
             {
                 decimal? number = ToNullableDecimal(text, CultureInfo.InvariantCulture);
-                return number.HasValue ? number.Value != 0m : (bool?)null;
+                return number.HasValue ? number.Value != 0m : null;
             }
             return TryConvert(value, v => System.Convert.ToBoolean(v, CultureInfo.InvariantCulture));
         }
