@@ -25,7 +25,7 @@ namespace QUAVORIX.Utilities.Win.Soap
                 transport.MaxReceivedMessageSize = int.MaxValue;
                 transport.MaxBufferSize = int.MaxValue;
                 var text = new TextMessageEncodingBindingElement(MessageVersion.Soap11, Encoding.UTF8) { ReaderQuotas = XmlDictionaryReaderQuotas.Max };
-                MessageEncodingBindingElement encoding = compressed || encrypted ? new GZipMessageEncodingBindingElement(text, encrypted) : (MessageEncodingBindingElement)text;
+                MessageEncodingBindingElement encoding = compressed || encrypted ? new GZipMessageEncodingBindingElement(text, encrypted) : text;
                 binding = new CustomBinding(encoding, transport);
             }
             return new ChannelFactory<T>(binding, new EndpointAddress(url));
