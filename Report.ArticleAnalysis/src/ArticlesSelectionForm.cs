@@ -8,7 +8,7 @@ namespace Report.ArticleAnalysis
 {
   public class ArticlesSelectionForm : GenericAdminForm
   {
-    private System.ComponentModel.IContainer components = (System.ComponentModel.IContainer) null;
+    private System.ComponentModel.IContainer components = null;
     private DevExpress.XtraEditors.GroupControl gbArticles;
     private DbCheckedListBox clbArticles;
     private QUAVORIXLabelControl lblArticleSelection;
