@@ -1115,9 +1115,9 @@ namespace Report.ArticleCausals
             // clbGroups
             // 
             clbGroups.AlphanumericSort = true;
-            clbGroups.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            clbGroups.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             clbGroups.CheckOnClick = true;
             clbGroups.ListFillSql = new string[] {
         "SELECT g.id,CAST(g.code AS VARCHAR(30))||' '||COALESCE(lol.description, lsl.description, g.description) ",
