@@ -336,7 +336,7 @@ namespace Report.BestWorstArticle
 			// 
 			// lblTitle
 			// 
-			this.lblTitle.Appearance.Font = new System.Drawing.Font("Tahoma", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblTitle.Appearance.Font = new System.Drawing.Font("Tahoma", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblTitle.Appearance.ForeColor = System.Drawing.Color.Firebrick;
 			this.lblTitle.Appearance.Options.UseFont = true;
 			this.lblTitle.Appearance.Options.UseForeColor = true;
@@ -667,7 +667,7 @@ namespace Report.BestWorstArticle
 			// 
 			// txtBestAmount.Properties
 			// 
-			this.txtBestAmount.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.txtBestAmount.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.txtBestAmount.Properties.Appearance.Options.UseFont = true;
 			this.txtBestAmount.Properties.Appearance.Options.UseTextOptions = true;
 			this.txtBestAmount.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
@@ -688,7 +688,7 @@ namespace Report.BestWorstArticle
 			// 
 			// txtWorstQuantity.Properties
 			// 
-			this.txtWorstQuantity.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.txtWorstQuantity.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.txtWorstQuantity.Properties.Appearance.Options.UseFont = true;
 			this.txtWorstQuantity.Properties.Appearance.Options.UseTextOptions = true;
 			this.txtWorstQuantity.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
@@ -709,7 +709,7 @@ namespace Report.BestWorstArticle
 			// 
 			// txtBestQuantity.Properties
 			// 
-			this.txtBestQuantity.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.txtBestQuantity.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.txtBestQuantity.Properties.Appearance.Options.UseFont = true;
 			this.txtBestQuantity.Properties.Appearance.Options.UseTextOptions = true;
 			this.txtBestQuantity.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
@@ -790,7 +790,7 @@ namespace Report.BestWorstArticle
 			// 
 			// txtWorstAmount.Properties
 			// 
-			this.txtWorstAmount.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.txtWorstAmount.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.txtWorstAmount.Properties.Appearance.Options.UseFont = true;
 			this.txtWorstAmount.Properties.Appearance.Options.UseTextOptions = true;
 			this.txtWorstAmount.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
@@ -1196,7 +1196,7 @@ namespace Report.BestWorstArticle
             // 
             // btnClear
             // 
-            this.btnClear.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
+            this.btnClear.Anchor = (System.Windows.Forms.AnchorStyles.Bottom);
             this.btnClear.Enabled = false;
             this.btnClear.Location = new System.Drawing.Point(118, 622);
             this.btnClear.Name = "btnClear";
