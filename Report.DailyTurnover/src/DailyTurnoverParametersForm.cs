@@ -428,7 +428,7 @@ namespace Report.DailyTurnover
 			// 
 			// lblTitle
 			// 
-			this.lblTitle.Appearance.Font = new System.Drawing.Font("Tahoma", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblTitle.Appearance.Font = new System.Drawing.Font("Tahoma", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblTitle.Appearance.ForeColor = System.Drawing.Color.Firebrick;
 			this.lblTitle.Appearance.Options.UseFont = true;
 			this.lblTitle.Appearance.Options.UseForeColor = true;
