@@ -172,7 +172,7 @@ namespace Report.DrinkDispenser
                 {
                     if (item.CheckState == CheckState.Checked)
                     {
-                        operators += $"{(item as ListBoxItem).Value},";
+                        operators += $"{item.Value},";
                     }
                 }
                 operators = operators.TrimEnd(',');
