@@ -1038,7 +1038,7 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			this.ProfitCenter.BackColor = System.Drawing.Color.PeachPuff;
 			this.ProfitCenter.BorderColor = System.Drawing.SystemColors.ControlText;
-			this.ProfitCenter.Borders = ((DevExpress.XtraPrinting.BorderSide)((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)));
+			this.ProfitCenter.Borders = (DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom);
 			this.ProfitCenter.BorderWidth = 1F;
 			this.ProfitCenter.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Bold);
 			this.ProfitCenter.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -1380,8 +1380,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell1
 			// 
-			this.xrTableCell1.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell1.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell1.Dpi = 254F;
 			this.xrTableCell1.Name = "xrTableCell1";
 			this.xrTableCell1.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
@@ -1392,8 +1392,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell2
 			// 
-			this.xrTableCell2.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell2.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell2.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "ArticlesData.SoldAmount")});
 			this.xrTableCell2.Dpi = 254F;
@@ -1408,8 +1408,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell3
 			// 
-			this.xrTableCell3.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell3.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell3.Dpi = 254F;
 			this.xrTableCell3.Name = "xrTableCell3";
 			this.xrTableCell3.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
@@ -1419,8 +1419,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell4
 			// 
-			this.xrTableCell4.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell4.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell4.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "ArticlesData.SoldPieces")});
 			this.xrTableCell4.Dpi = 254F;
@@ -1445,8 +1445,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell6
 			// 
-			this.xrTableCell6.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell6.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell6.Dpi = 254F;
 			this.xrTableCell6.Name = "xrTableCell6";
 			this.xrTableCell6.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
@@ -1458,8 +1458,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell7
 			// 
-			this.xrTableCell7.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell7.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell7.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "ArticlesData.TotalAmountPercent")});
 			this.xrTableCell7.Dpi = 254F;
@@ -1474,8 +1474,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell8
 			// 
-			this.xrTableCell8.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell8.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell8.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "ArticlesData.DiffTotalAmountPercent")});
 			this.xrTableCell8.Dpi = 254F;
@@ -1490,8 +1490,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			// xrTableCell9
 			// 
-			this.xrTableCell9.Borders = ((DevExpress.XtraPrinting.BorderSide)(((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom) 
-            | DevExpress.XtraPrinting.BorderSide.Right)));
+			this.xrTableCell9.Borders = ((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)
+            | DevExpress.XtraPrinting.BorderSide.Right);
 			this.xrTableCell9.DataBindings.AddRange(new DevExpress.XtraReports.UI.XRBinding[] {
             new DevExpress.XtraReports.UI.XRBinding("Text", null, "ArticlesData.DiscountedAmount")});
 			this.xrTableCell9.Dpi = 254F;
@@ -1732,7 +1732,7 @@ namespace Report.GroupAnalisys.ProfitCenter
 			// 
 			this.ProfitActivity.BackColor = System.Drawing.Color.LightSalmon;
 			this.ProfitActivity.BorderColor = System.Drawing.SystemColors.ControlText;
-			this.ProfitActivity.Borders = ((DevExpress.XtraPrinting.BorderSide)((DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom)));
+			this.ProfitActivity.Borders = (DevExpress.XtraPrinting.BorderSide.Top | DevExpress.XtraPrinting.BorderSide.Bottom);
 			this.ProfitActivity.BorderWidth = 1F;
 			this.ProfitActivity.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Bold);
 			this.ProfitActivity.ForeColor = System.Drawing.SystemColors.ControlText;
