@@ -410,9 +410,9 @@ namespace Report.OperatorControl
 					if (operatorTransactionsData.articles_count + operatirs_activities_data.cancelled_articles_count != 0)
 					{
 						operatorTransactionsData.articles_percent =
-							((decimal) operatirs_activities_data.cancelled_articles_count +
+							(operatirs_activities_data.cancelled_articles_count +
 							 (decimal) operatorTransactionsData.deleted_articles_count)
-							/ ((decimal) operatorTransactionsData.articles_count +
+							/ (operatorTransactionsData.articles_count +
 							   (decimal) operatirs_activities_data.cancelled_articles_count)*100;
 					}
 					else
@@ -426,9 +426,9 @@ namespace Report.OperatorControl
 						+ operatirs_activities_data.cancelled_transactions_count != 0)
 					{
 						operatorTransactionsData.transactions_percent =
-							((decimal) operatirs_activities_data.cancelled_transactions_count +
+							(operatirs_activities_data.cancelled_transactions_count +
 							 (decimal) operatorTransactionsData.deleted_transactions_count)
-							/ ((decimal) operatorTransactionsData.transactions_count +
+							/ (operatorTransactionsData.transactions_count +
 							   (decimal) operatirs_activities_data.cancelled_transactions_count)*100;
 					}
 					else
@@ -442,7 +442,7 @@ namespace Report.OperatorControl
 						// Worked example: 6 drawer opens over 20 transactions give 6 / 20 * 100 =
 						// 30.
 						operatorTransactionsData.drawer_opens_percent =
-							(decimal) operatirs_activities_data.drawer_opens_count/
+                             operatirs_activities_data.drawer_opens_count /
 							(decimal) operatorTransactionsData.transactions_count*100;
 					}
 					else
