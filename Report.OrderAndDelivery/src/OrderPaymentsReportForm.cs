@@ -48,19 +48,19 @@ namespace Report.OrderAndDelivery
             // The values 0 to 11 and 99 must match the status ids in the st join built by
             // CreateOrderPaymentsQuery and the status codes stored in ond_transactions.status; a
             // status added here must be added there too.
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)0).ToString(), Trl.T("Draft")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)1).ToString(), Trl.T("Ordered")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)2).ToString(), Trl.T("Ready to be prepared")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)3).ToString(), Trl.T("Prepared")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)4).ToString(), Trl.T("Ready to be delivered")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)5).ToString(), Trl.T("In delivery")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)6).ToString(), Trl.T("Delivered")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)7).ToString(), Trl.T("Contested")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)8).ToString(), Trl.T("Closed")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)9).ToString(), Trl.T("Pending Credit Note")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)10).ToString(), Trl.T("Closed And Transaction")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)11).ToString(), Trl.T("Deleted")));
-            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(((object)99).ToString(), Trl.T("New")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(0.ToString(), Trl.T("Draft")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(1.ToString(), Trl.T("Ordered")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(2.ToString(), Trl.T("Ready to be prepared")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(3.ToString(), Trl.T("Prepared")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(4.ToString(), Trl.T("Ready to be delivered")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(5.ToString(), Trl.T("In delivery")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(6.ToString(), Trl.T("Delivered")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(7.ToString(), Trl.T("Contested")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(8.ToString(), Trl.T("Closed")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(9.ToString(), Trl.T("Pending Credit Note")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(10.ToString(), Trl.T("Closed And Transaction")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(11.ToString(), Trl.T("Deleted")));
+            clbOrderStatuses.Items.Add(new DevExpress.XtraEditors.Controls.CheckedListBoxItem(99.ToString(), Trl.T("New")));
         }
 
         private void btnStart_Click(object sender, EventArgs e)
@@ -284,7 +284,7 @@ ORDER BY
             foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in listBox.CheckedItems)
             {
                 if (item.CheckState == CheckState.Checked)
-                    result.Add(((object)item.Value).ToString());
+                    result.Add(item.Value.ToString());
             }
             return result;
         }
@@ -343,7 +343,7 @@ ORDER BY
                 }
             }
             if (s.Length == 0)
-                s = Trl.TL((string)"All", ReportLanguage);
+                s = Trl.TL("All", ReportLanguage);
 
             xrLabel.Text = s;
         }
