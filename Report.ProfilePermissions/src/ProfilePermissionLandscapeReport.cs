@@ -37,7 +37,7 @@ namespace Report.ProfilePermissions
         /// <summary>The columns of the profiles beyond numberOfProfilesToPrint are left out.</summary>
         private void ProfileColumns_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-            XRTableRow row = (XRTableRow)((XRTable)sender).Rows[0];
+            XRTableRow row = ((XRTable)sender).Rows[0];
             int profiles = System.Convert.ToInt32(numberOfProfilesToPrint.Value);
             for (int i = 3 + profiles; i < row.Cells.Count; i++)
             {
