@@ -200,8 +200,8 @@ namespace Report.TransactionList
             // gross minus VAT, e.g. gross 119.00 with a VAT amount of 19.00 gives net 100.00.
             foreach (DataRow x in table.Rows)
             {
-                var grossAmount = (decimal)ObjectToDecimal(x["GrossAmount"]);
-                var percent = (decimal)ObjectToDecimal(x["VatPercent"]);
+                var grossAmount = ObjectToDecimal(x["GrossAmount"]);
+                var percent = ObjectToDecimal(x["VatPercent"]);
                 var vatAmount = vatCalculator.Calculate((int)Admin.GetSystemParameters().Country, grossAmount, percent, CentFactor);
                 var netAmount = grossAmount - vatAmount;
                 x["VatAmount"] = vatAmount;
