@@ -586,7 +586,7 @@ namespace Report.Turnover
             edDateTo.DbValue = DateTime.Now.Date;
             // Registers the shop, till and visibility controls with the currency filter. This runs
             // during Load, before Shown sets the visibility criteria.
-            RegisterCurrencyFilterControls((DbCheckedListBox)this.clbShops,(DbCheckedListBox)this.clbTills,(DbSearchComboBox)this.cbVisibilityCriteria);
+            RegisterCurrencyFilterControls(clbShops, clbTills, cbVisibilityCriteria);
         }
 
 
