@@ -145,7 +145,7 @@ namespace DevExpress.XtraBars
         /// <summary>Makes the tool strip item that shows one link of this item.</summary>
         internal virtual ToolStripItem CreateView(BarItemLink link, bool inMenu, bool large)
         {
-            ToolStripItem t = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+            ToolStripItem t = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
             t.Click += (s, e) => PerformClick(link);
             if (!inMenu && large) t.TextImageRelation = TextImageRelation.ImageAboveText;
             if (ItemShortcut != null && t is ToolStripMenuItem mi)
@@ -370,7 +370,7 @@ namespace DevExpress.XtraBars
 
         internal override ToolStripItem CreateView(BarItemLink link, bool inMenu, bool large)
         {
-            ToolStripDropDownItem t = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+            ToolStripDropDownItem t = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
             if (!inMenu && large) t.TextImageRelation = TextImageRelation.ImageAboveText;
             t.DropDownOpening += (s, e) => { Fill(t.DropDownItems); PerformClick(link); };
             t.DropDownItems.Add(new ToolStripMenuItem(" "));

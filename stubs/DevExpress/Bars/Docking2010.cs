@@ -121,7 +121,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
             foreach (Form f in children.Where(f => Documents.All(d => d.Form != f)))
             {
                 Documents.List.Add(new BaseDocument(f));
-                f.FormClosed += (s, e) => { if (!parent.IsDisposed) parent.BeginInvoke((Action)Synchronize); };
+                f.FormClosed += (s, e) => { if (!parent.IsDisposed) parent.BeginInvoke(Synchronize); };
                 f.TextChanged += (s, e) => Update();
             }
             Update();

@@ -184,7 +184,7 @@ namespace DevExpress.XtraBars.Ribbon
             if (initializing || rebuildPending) return;
             if (!IsHandleCreated) return;
             rebuildPending = true;
-            BeginInvoke((Action)Rebuild);
+            BeginInvoke(Rebuild);
         }
 
         protected override void OnHandleCreated(EventArgs e)
@@ -331,7 +331,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             if (pending || !IsHandleCreated) return;
             pending = true;
-            BeginInvoke((Action)Rebuild);
+            BeginInvoke(Rebuild);
         }
 
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Rebuild(); }

@@ -67,8 +67,8 @@ namespace DevExpress.XtraEditors.Mask
                 if (numericType == typeof(double)) return (double)d;
                 return d;
             }
-            if (IsDate) return TryParseDate(text, out DateTime dt) ? dt : (object)null;
-            if (MaskType == MaskType.TimeSpan) return TimeSpan.TryParse(text, Cult, out TimeSpan ts) ? ts : (object)null;
+            if (IsDate) return TryParseDate(text, out DateTime dt) ? dt : null;
+            if (MaskType == MaskType.TimeSpan) return TimeSpan.TryParse(text, Cult, out TimeSpan ts) ? ts : null;
             return text;
         }
 

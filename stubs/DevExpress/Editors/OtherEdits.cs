@@ -183,7 +183,7 @@ namespace DevExpress.XtraEditors
         public Image Image
         {
             get => EditValue as Image ?? (EditValue is byte[] b && b.Length > 0 ? ImageFromBytes(b) : null);
-            set => EditValue = value != null && (Properties.PictureStoreMode == PictureStoreMode.ByteArray || Properties.PictureStoreMode == PictureStoreMode.Default && !(EditValue is Image)) ? ToBytes(value) : (object)value;
+            set => EditValue = value != null && (Properties.PictureStoreMode == PictureStoreMode.ByteArray || Properties.PictureStoreMode == PictureStoreMode.Default && !(EditValue is Image)) ? ToBytes(value) : value;
         }
 
         static Image ImageFromBytes(byte[] b) { try { return Image.FromStream(new MemoryStream(b)); } catch (ArgumentException) { return null; } }
@@ -247,7 +247,7 @@ namespace DevExpress.XtraEditors
             get
             {
                 int range = Math.Max(1, Properties.Maximum - Properties.Minimum);
-                object v = Properties.PercentView ? (object)((Position - Properties.Minimum) * 100 / range + "%") : Position;
+                object v = Properties.PercentView ? (Position - Properties.Minimum) * 100 / range + "%" : Position;
                 return Properties.GetDisplayText(v);
             }
         }
@@ -288,7 +288,7 @@ namespace DevExpress.XtraEditors
         public event EventHandler ValueChanged;
         public int Value { get => EditValue == null || EditValue is DBNull ? Properties.Minimum : Convert.ToInt32(EditValue); set => EditValue = value; }
         /// <summary>The text is the value: the text it shows, set again (the Admin's translation of a form), changes nothing.</summary>
-        public override string Text { get => base.Text; set => EditValue = int.TryParse(value, out int v) ? v : (object)value; }
+        public override string Text { get => base.Text; set => EditValue = int.TryParse(value, out int v) ? v : value; }
         protected override void OnEditValueChanged() { base.OnEditValueChanged(); ValueChanged?.Invoke(this, EventArgs.Empty); }
         protected override void UpdateDisplay()
         {

@@ -88,10 +88,10 @@ namespace DevExpress.XtraEditors
             // Mono keeps a shown drop-down as its keyboard capture until a click dismisses it, and its run
             // loop fails on a disposed one: the capture is let go first (KeyboardActive is Mono's alone).
             typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(dd, false);
-            BeginInvoke((Action)dd.Dispose);
+            BeginInvoke(dd.Dispose);
             // A host left to the finalizer disposes its control on the finalizer thread, where Mono's X11 ends the process: the host
             // goes here on the UI thread, with the control made for this drop-down; a container edit's own control stays for the next one.
-            if (this is PopupContainerEdit) GC.SuppressFinalize(host); else BeginInvoke((Action)host.Dispose);
+            if (this is PopupContainerEdit) GC.SuppressFinalize(host); else BeginInvoke(host.Dispose);
             var e = new CloseUpEventArgs(value, accept);
             Properties.RaiseCloseUp(this, e);
             if (e.AcceptValue && accept) { EditValue = e.Value; ShowText(false); }
@@ -393,7 +393,7 @@ namespace DevExpress.XtraEditors
         public Color Color
         {
             get => EditValue is Color c ? c : EditValue is int i ? Color.FromArgb(i) : Color.Empty;
-            set => EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value;
+            set => EditValue = Properties.StoreColorAsInteger ? value.ToArgb() : value;
         }
 
         protected override void OnEditValueChanged()
@@ -413,7 +413,7 @@ namespace DevExpress.XtraEditors
             {
                 Properties.RaisePopup(this);
                 bool ok = dlg.ShowDialog(FindForm()) == DialogResult.OK;
-                var e = new CloseUpEventArgs(ok ? dlg.Color : (object)Color, ok);
+                var e = new CloseUpEventArgs(ok ? dlg.Color : Color, ok);
                 Properties.RaiseCloseUp(this, e);
                 if (ok && e.AcceptValue) { if (this is ColorPickEdit cp) cp.AddRecentColor(dlg.Color); Color = e.Value is Color c ? c : dlg.Color; ShowText(false); }
                 Properties.RaiseClosed(this);

@@ -359,7 +359,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (!(text is string s)) return text;
             if (s.Trim().Length == 0) return null;
-            return Mask.TryParseDate(s, out DateTime d) ? d : (object)null;
+            return Mask.TryParseDate(s, out DateTime d) ? d : null;
         }
 
         public override string GetEditText(object editValue)
@@ -388,7 +388,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (!(text is string s)) return text;
             if (s.Trim().Length == 0) return null;
-            return DateTime.TryParseExact(s, Mask.DateFormat, CultureInfo.CurrentCulture, DateTimeStyles.NoCurrentDateDefault, out DateTime t) || DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.NoCurrentDateDefault, out t) ? t : (object)null;
+            return DateTime.TryParseExact(s, Mask.DateFormat, CultureInfo.CurrentCulture, DateTimeStyles.NoCurrentDateDefault, out DateTime t) || DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.NoCurrentDateDefault, out t) ? t : null;
         }
         public override string GetEditText(object editValue) => editValue is DateTime d ? d.ToString(Mask.DateFormat, CultureInfo.CurrentCulture) : base.GetEditText(editValue);
     }
@@ -398,7 +398,7 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemTimeSpanEdit() { Mask.MaskType = MaskType.TimeSpan; Mask.EditMask = ""; DisplayFormat.FormatType = FormatType.None; DisplayFormat.FormatString = ""; }
         public override string EditorTypeName => "TimeSpanEdit";
         protected internal override object ParseValue(object text)
-            => text is string s ? (s.Trim().Length == 0 ? null : TimeSpan.TryParse(s, CultureInfo.CurrentCulture, out TimeSpan t) ? t : (object)null) : text;
+            => text is string s ? (s.Trim().Length == 0 ? null : TimeSpan.TryParse(s, CultureInfo.CurrentCulture, out TimeSpan t) ? t : null) : text;
         public override string GetEditText(object editValue) => editValue is TimeSpan ? Mask.Format(editValue) : base.GetEditText(editValue);
         public override string GetDisplayText(FormatInfo format, object editValue)
             => editValue is TimeSpan ts && (format == null || format.IsEmpty) ? base.GetDisplayText(format, Mask.Format(ts)) : base.GetDisplayText(format, editValue);
@@ -423,7 +423,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (!(text is string s)) return text;
             if (s.Trim().Length == 0) return null;
-            return decimal.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out decimal d) ? Fit(d) : (object)null;
+            return decimal.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out decimal d) ? Fit(d) : null;
         }
         public override string GetEditText(object editValue) => editValue == null || editValue is DBNull ? "" : EditFormat.IsEmpty ? Convert.ToString(editValue) : EditFormat.GetDisplayText(editValue);
     }
@@ -491,7 +491,7 @@ namespace DevExpress.XtraEditors.Repository
             }
             if (s.StartsWith("#")) try { return ColorTranslator.FromHtml(s); } catch (Exception) { return null; }
             var c = Color.FromName(s);
-            return c.IsKnownColor ? c : (object)null;
+            return c.IsKnownColor ? c : null;
         }
         public override string GetDisplayText(FormatInfo format, object editValue)
         {

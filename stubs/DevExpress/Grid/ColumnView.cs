@@ -229,7 +229,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (c == null || !c.IsHandleCreated) { RefreshData(); return; }
             if (refreshScheduled) return;
             refreshScheduled = true;
-            c.BeginInvoke((Action)(() => { refreshScheduled = false; RefreshData(); }));
+            c.BeginInvoke(() => { refreshScheduled = false; RefreshData(); });
         }
 
         /// <summary>Adds a visible column for every field of the data source.</summary>

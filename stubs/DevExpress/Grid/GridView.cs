@@ -79,7 +79,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             protected override bool ProcessDialogKey(Keys keyData) => (keyData == Keys.Tab && Focused && TabPastNewRow()) || ((keyData & ~Keys.Shift) != Keys.Tab || !ContainsFocus || Focused) && base.ProcessDialogKey(keyData); // Tab in the last cell of the row being added adds it (also in OnGridKeyDown, where Mono's grid takes Tab as an input key); Tab in an open editor goes on to the editor, whose KeyDown moves to the next cell once its value is taken (Mono's grid moved its current cell itself, or the focus out of the grid, and left a refused editor behind)
             protected override void WndProc(ref Message m) { if (m.Msg == 0x201 && Refuses(new Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)))) return; base.WndProc(ref m); } // a left press the open editor refuses (its value is invalid) is not taken: the editor keeps the focus and its text, as DevExpress keeps an invalid editor
             protected override void OnPaint(PaintEventArgs e) { if (Stale()) e.Graphics.Clear(BackgroundColor); else base.OnPaint(e); } // columns changed between BeginUpdate and EndUpdate: nothing is shown till EndUpdate lays them out, as the commercial grid paints nothing while it is locked
-            protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); if (HorizontalScrollBar.Value > 0 && IsHandleCreated && Columns.Cast<DataGridViewColumn>().All(c => c.AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill)) BeginInvoke((Action)(() => { HorizontalScrollBar.Value = 0; OnResize(EventArgs.Empty); })); } // columns that fill the grid (ColumnAutoWidth) are not scrolled: Mono rounds their widths a pixel or two past the grid, then scrolls a whole column away to show the last one whole (the first column vanished once the focus went back to the last column); its scroll takes the first column back at a resize
+            protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); if (HorizontalScrollBar.Value > 0 && IsHandleCreated && Columns.Cast<DataGridViewColumn>().All(c => c.AutoSizeMode == DataGridViewAutoSizeColumnMode.Fill)) BeginInvoke(() => { HorizontalScrollBar.Value = 0; OnResize(EventArgs.Empty); }); } // columns that fill the grid (ColumnAutoWidth) are not scrolled: Mono rounds their widths a pixel or two past the grid, then scrolls a whole column away to show the last one whole (the first column vanished once the focus went back to the last column); its scroll takes the first column back at a resize
         }
 
         protected internal override Control ViewControl => dgv;
@@ -182,7 +182,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (expandedDetail != null && (expandedRow == null || !rows.Select(GetRow).Contains(expandedRow))) CollapseAllDetails();
             else if (expandedDetail != null) { expandedHandle = rows.FindIndex(i => ReferenceEquals(DataSource is IList l ? l[i] : null, expandedRow)); expandedDetail.SourceRowHandle = expandedHandle; }
-            if (dgvEventDepth > 0 && dgv.IsHandleCreated) { int fh = focusedHandle; dgv.BeginInvoke((Action)(() => RestoreFocus(focusedHandle == fh ? focusedRow : GetRow(focusedHandle)))); return; } // a row focused meanwhile (the row an edited row was left for) stays focused
+            if (dgvEventDepth > 0 && dgv.IsHandleCreated) { int fh = focusedHandle; dgv.BeginInvoke(() => RestoreFocus(focusedHandle == fh ? focusedRow : GetRow(focusedHandle))); return; } // a row focused meanwhile (the row an edited row was left for) stays focused
             RestoreFocus(focusedRow);
         }
 
@@ -287,7 +287,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (cell == null && dgv.RowCount > 0) return;
             int h = cell == null ? GridControl.InvalidRowHandle : RowToHandle(cell.RowIndex);
             var col = cell == null ? focusedColumn : ColumnAt(cell.ColumnIndex);
-            if (editor != null && (h != editorHandle || col != editorColumn) && !CloseEditor()) { if (dgv.IsHandleCreated) dgv.BeginInvoke((Action)KeepEditorCell); return; } // a refused editor keeps its cell (Mono's grid moved its current cell itself, on a key the editor did not take), as DevExpress keeps an invalid editor open
+            if (editor != null && (h != editorHandle || col != editorColumn) && !CloseEditor()) { if (dgv.IsHandleCreated) dgv.BeginInvoke(KeepEditorCell); return; } // a refused editor keeps its cell (Mono's grid moved its current cell itself, on a key the editor did not take), as DevExpress keeps an invalid editor open
             if (h != focusedHandle) SetFocus(h);
             if (col != focusedColumn) { var prev = focusedColumn; focusedColumn = col; RaiseFocusedColumnChanged(prev, col); }
         }
@@ -617,7 +617,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (dgv.CurrentCell?.ColumnIndex != dgv.Columns.Count - 1 || !AddPendingRow()) return false;
             var first = ColumnAt(0);
-            dgv.BeginInvoke((Action)(() => { if (focusedHandle == GridControl.NewItemRowHandle) FocusedColumn = first; })); // after the refresh that shows the added row
+            dgv.BeginInvoke(() => { if (focusedHandle == GridControl.NewItemRowHandle) FocusedColumn = first; }); // after the refresh that shows the added row
             return true;
         }
 
@@ -643,10 +643,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!dgv.IsHandleCreated) { CloseEditor(); return; }
             Control active = FocusedControl();
             if (active != dgv && !dgv.Contains(active)) PostEditor(); // the focus goes to another control of the form (a button that reads the grid): the value is in the row before it acts, as DevExpress posts it on leaving the grid
-            dgv.BeginInvoke((Action)(() =>
+            dgv.BeginInvoke(() =>
             {
                 if (editor == sender && !editor.ContainsFocus && !(editor is PopupBaseEdit p && p.IsPopupOpen) && !(editor is ColorEdit)) CloseEditor();
-            }));
+            });
         }
 
         Control FocusedControl() { Control active = dgv.FindForm(); while (active is ContainerControl c && c.ActiveControl != null) active = c.ActiveControl; return active; }

@@ -244,8 +244,8 @@ namespace DevExpress.XtraCharts
                 foreach (object item in Items(ds, dataMember)) points.Add(MakePoint(s, item));
             if (s.SeriesPointsSorting != SortingMode.None)
             {
-                Func<SeriesPoint, IComparable> key = p => s.SeriesPointsSortingKey == SeriesPointKey.Argument ? (IComparable)p.Argument
-                    : (IComparable)((int)s.SeriesPointsSortingKey - 1 < p.Values.Length ? p.Values[(int)s.SeriesPointsSortingKey - 1] : 0d);
+                Func<SeriesPoint, IComparable> key = p => s.SeriesPointsSortingKey == SeriesPointKey.Argument ? p.Argument
+                    : (int)s.SeriesPointsSortingKey - 1 < p.Values.Length ? p.Values[(int)s.SeriesPointsSortingKey - 1] : 0d;
                 points = s.SeriesPointsSorting == SortingMode.Ascending ? points.OrderBy(key).ToList() : points.OrderByDescending(key).ToList();
             }
             return points;

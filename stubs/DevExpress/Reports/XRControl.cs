@@ -310,8 +310,8 @@ namespace DevExpress.XtraReports.UI
                 case SummaryFunc.DSum: { decimal s = 0; foreach (object o in distinct) { decimal d; if (DataHelper.TryDecimal(o, out d)) s += d; } return s; }
                 case SummaryFunc.Avg: { if (nums.Count == 0) return 0m; decimal s = 0; foreach (decimal d in nums) s += d; return s / nums.Count; }
                 case SummaryFunc.DAvg: { decimal s = 0; int n = 0; foreach (object o in distinct) { decimal d; if (DataHelper.TryDecimal(o, out d)) { s += d; n++; } } return n == 0 ? 0m : s / n; }
-                case SummaryFunc.Max: return nums.Count == 0 ? null : (object)System.Linq.Enumerable.Max(nums);
-                case SummaryFunc.Min: return nums.Count == 0 ? null : (object)System.Linq.Enumerable.Min(nums);
+                case SummaryFunc.Max: return nums.Count == 0 ? null : System.Linq.Enumerable.Max(nums);
+                case SummaryFunc.Min: return nums.Count == 0 ? null : System.Linq.Enumerable.Min(nums);
                 case SummaryFunc.Median:
                     {
                         if (nums.Count == 0) return null;

@@ -87,7 +87,7 @@ namespace DevExpress.Utils.Menu
             OnBeforePopup();
             var cms = new ContextMenuStrip();
             FillItems(cms.Items);
-            cms.Closed += (s, e) => cms.BeginInvoke((Action)cms.Dispose);
+            cms.Closed += (s, e) => cms.BeginInvoke(cms.Dispose);
             return cms;
         }
         public void Show(Control control, Point pos) => CreateContextMenu().Show(control, pos);
