@@ -516,7 +516,7 @@ namespace QUAVORIX.Tests
 				{
 					((SimpleButton)form.GetControlByName("btnLoadGrid")).PerformClick();
 					var grid = Editor<DbGrid>(form, "grdSupplements");
-					var view = (GridView)grid.MainView;
+					var view = grid.MainView;
 					view.FocusedRowHandle = DevExpress.XtraGrid.GridControl.NewItemRowHandle;
 					view.FocusedColumn = view.Columns["MENU_ID"];
 					// Menu 1, Water, Standard, as picked in the cells' popups, and coffee's code typed as its supplement.
@@ -573,7 +573,7 @@ namespace QUAVORIX.Tests
 					Type(Editor<DbTextEdit>(form, "edCode"), tag);
 					Type(Editor<DbTextEdit>(form, "edDescription"), tag);
 					var grid = Editor<DbGrid>(form, "grdUOMUnits");
-					var view = (GridView)grid.MainView;
+					var view = grid.MainView;
 					AdminTestHost.AllControls(grid).OfType<DataGridView>().Single().Focus(); // the new row's first cell, as a click gives it
 					foreach (string[] unit in new[] { new[] { "Small", "1" }, new[] { "Large", "6" } })
 					{
@@ -623,7 +623,7 @@ namespace QUAVORIX.Tests
 					Type(Editor<DbTextEdit>(form, "edCode"), tag);
 					Type(Editor<DbTextEdit>(form, "edDescription"), tag);
 					var grid = Editor<DbGrid>(form, "grdUOMUnits");
-					var view = (GridView)grid.MainView;
+					var view = grid.MainView;
 					AdminTestHost.AllControls(grid).OfType<DataGridView>().Single().Focus();
 					foreach (string value in new[] { "Small", "Small" }) // description, printed description; the factor is left empty
 					{

@@ -324,7 +324,7 @@ namespace QUAVORIX.Tests
 				slots.ActionInsert();
 				Set(slots, "CODE", "PF7");
 				Set(slots, "DESCRIPTION", "Plugin forms slots");
-				var view = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DbGrid>(slots, "grdTimeSlots").MainView;
+				var view = Find<DbGrid>(slots, "grdTimeSlots").MainView;
 				view.AddNewRow();
 				view.SetRowCellValue(view.FocusedRowHandle, "DAY_OF_WEEK", 1);
 				view.SetRowCellValue(view.FocusedRowHandle, "VALUE", 10); // the production capacity the form's check reads
@@ -358,7 +358,7 @@ namespace QUAVORIX.Tests
 				mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "ActivitySchedulingForm").PerformClick();
 				Application.DoEvents();
 				var scheduling = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "ActivitySchedulingForm");
-				var view = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DbGrid>(scheduling, "GrdScheduling").MainView;
+				var view = Find<DbGrid>(scheduling, "GrdScheduling").MainView;
 				Action<int, int> addSlot = (activity, from) =>
 				{
 					view.AddNewRow();

@@ -116,9 +116,9 @@ namespace QUAVORIX.Tests
 						continue;
 					try
 					{
-						forms[0].Invoke((Action)(() => AdminTestHost.Answer(mainForm, logins, messages)));
+						forms[0].Invoke(() => AdminTestHost.Answer(mainForm, logins, messages));
 						// The work runs on the main window's thread: the splash, while still open, has its own.
-						mainForm?.Invoke((Action)(() =>
+						mainForm?.Invoke(() =>
 						{
 							if (mainForm != null && mainForm.Visible && QUAVORIX.Admin.Components.Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible) && Work(mainForm))
 							{
@@ -126,7 +126,7 @@ namespace QUAVORIX.Tests
 								Deactivable = QUAVORIX.Admin.Admin.DeactivablePluginsList.Keys.ToArray();
 								mainForm.Close();
 							}
-						}));
+                        });
 					}
 					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
 					{
@@ -167,7 +167,7 @@ namespace QUAVORIX.Tests
 					abc.ActionInsert();
 					foreach (var value in new Dictionary<string, object> { { "CODE", "SPL1" }, { "DESCRIPTION", "Splash abc" }, { "BUTTONS_GRID_X", 4 }, { "BUTTONS_GRID_Y", 3 }, { "VISIBILITY_CRITERIA_ID", 1 } })
 						abc.dbController.GetDbControls().First(c => c.DbFieldName == value.Key).DbValue = value.Value;
-					abc.BeginInvoke((Action)(() => AdminTestHost.Control<SimpleButton>(abc, "btnSelectArticles").PerformClick()));
+					abc.BeginInvoke(() => AdminTestHost.Control<SimpleButton>(abc, "btnSelectArticles").PerformClick());
 					return false;
 				}
 				var items = AdminTestHost.Control<QUAVORIX.Admin.Components.DbGrid>(abc, "grdAbcItems").DataSource;

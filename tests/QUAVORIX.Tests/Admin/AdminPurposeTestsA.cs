@@ -311,7 +311,7 @@ namespace QUAVORIX.Tests
 						AdminTestHost.Control<BarButtonItem>(f, "biNewButton").PerformClick();
 						AdminSecondDisplayPluginTests.Mouse(draw, "OnMouseDown", 400, 300);
 						AdminSecondDisplayPluginTests.Mouse(draw, "OnMouseMove", 500, 360);
-						f.BeginInvoke((Action)(() => { AdminSecondDisplayPluginTests.Mouse(draw, "OnMouseUp", 500, 360); AdminTestHost.Control<BarButtonItem>(f, "biSave").PerformClick(); }));
+						f.BeginInvoke(() => { AdminSecondDisplayPluginTests.Mouse(draw, "OnMouseUp", 500, 360); AdminTestHost.Control<BarButtonItem>(f, "biSave").PerformClick(); });
 					}
 					else
 					{
@@ -540,11 +540,11 @@ namespace QUAVORIX.Tests
 				using (var chooser = new ChooseBitmapForm())
 				{
 					var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(chooser, "vwImages");
-					chooser.Shown += (sender, e) => chooser.BeginInvoke((Action)(() =>
+					chooser.Shown += (sender, e) => chooser.BeginInvoke(() =>
 					{
 						view.FocusedRowHandle = Enumerable.Range(0, view.DataRowCount).Single(h => Equals(((DbDataRecord)view.GetDataRow(h)[0])["ID"], id));
 						Field<SimpleButton>(chooser, "btnOK").PerformClick();
-					}));
+                    });
 					AdminTestHost.Claim = f => f == chooser;
 					try { Assert.Equal(DialogResult.OK, chooser.GetBitmap(new Point(10, 10), DBNull.Value, true, false, true, 0)); }
 					finally { AdminTestHost.Claim = null; }
@@ -715,7 +715,7 @@ namespace QUAVORIX.Tests
 				var rows = AdminTestHost.AllControls(Field<DbGrid>(articles, "grdPopuplayers")).OfType<DataGridView>().Single();
 				Rectangle cell = rows.GetCellDisplayRectangle(rows.ColumnCount - 1, 1, false);
 				var chosen = new List<string>();
-				using (new System.Threading.Timer(state => articles.BeginInvoke((Action)(() =>
+				using (new System.Threading.Timer(state => articles.BeginInvoke(() =>
 				{
 					object tracker = typeof(Control).GetProperty("ActiveTracker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(articles);
 					if (tracker == null || chosen.Count > 0)
@@ -724,7 +724,7 @@ namespace QUAVORIX.Tests
 					MenuItem moveUp = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Move Up");
 					chosen.Add(moveUp.Text + (moveUp.Enabled ? "" : " (disabled)"));
 					tracker.GetType().GetMethod("ExecFocusedItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, new object[] { menu, moveUp });
-				})), null, 200, 200))
+                }), null, 200, 200))
 					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 3, cell.Y + 3, 0) });
 				Assert.Equal(new[] { "Move Up" }, chosen);
 				Assert.True(articles.ActionUpdate(), "articles saved nothing: " + string.Join(" | ", shown));

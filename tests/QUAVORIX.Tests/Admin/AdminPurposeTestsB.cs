@@ -141,7 +141,7 @@ namespace QUAVORIX.Tests
 					{
 						foreach (string field in new[] { "edNewPassword", "edNewPassword2" })
 							((Control)typeof(ChangePasswordForm).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = "4711";
-						((IButtonControl)f.AcceptButton).PerformClick();
+                        f.AcceptButton.PerformClick();
 					}
 					return true;
 				};
@@ -896,7 +896,7 @@ namespace QUAVORIX.Tests
 				Insert("ond_change_status_effects", "change_status, shop_id", "3, 1"); // 3: Prepared
 				var shops = Open<ShopsForm>(mainForm);
 				Assert.Contains(1, Search(shops));
-				GridView view = (GridView)AllControls(shops).OfType<DbGrid>().Single(g => g.Name == "grdOrderStatus").MainView; // 063's page
+				GridView view = AllControls(shops).OfType<DbGrid>().Single(g => g.Name == "grdOrderStatus").MainView; // 063's page
 				Assert.Equal("Prepared", view.GetRowCellDisplayText(0, "CHANGE_STATUS"));
 			});
 			Assert.Empty(host.Messages);

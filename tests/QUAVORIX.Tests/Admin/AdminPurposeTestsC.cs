@@ -122,7 +122,7 @@ namespace QUAVORIX.Tests
 					articles.ActionClear();
 					articles.dbController.GetDbControls().First(c => c.DbFieldName == "CODE").DbValue = "1";
 					articles.ActionSearch(); // the water, with no additions
-					var view = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DbGrid>(articles, "grdAutomaticAdditions").MainView;
+					var view = Control<DbGrid>(articles, "grdAutomaticAdditions").MainView;
 					view.AddNewRow();
 					view.SetRowCellValue(view.FocusedRowHandle, "ADDITION_ARTICLE_ID", "6");
 					view.SetRowCellValue(view.FocusedRowHandle, "QTY_WEIGHT", "1");
@@ -257,7 +257,7 @@ namespace QUAVORIX.Tests
 							Control<BarButtonItem>(f, "biNewInfo").PerformClick();
 							AdminSecondDisplayPluginTests.Mouse(Control<Control>(f, "renderPanel"), "OnMouseDown", 60, 60);
 							AdminSecondDisplayPluginTests.Mouse(Control<Control>(f, "renderPanel"), "OnMouseMove", 210, 160);
-							f.BeginInvoke((Action)(() => { AdminSecondDisplayPluginTests.Mouse(Control<Control>(f, "renderPanel"), "OnMouseUp", 210, 160); Control<BarButtonItem>(f, "biSave").PerformClick(); }));
+							f.BeginInvoke(() => { AdminSecondDisplayPluginTests.Mouse(Control<Control>(f, "renderPanel"), "OnMouseUp", 210, 160); Control<BarButtonItem>(f, "biSave").PerformClick(); });
 						}
 						return f is EnhancedTouchKeyboardForm || f is EnhancedInfoDefinition2Form;
 					};
@@ -918,7 +918,7 @@ namespace QUAVORIX.Tests
 					var promotions = AdminTestHost.Open<PromotionsForm>(mainForm);
 					promotions.ActionInsert();
 					AdminPurposeTestsB.Set(promotions, "CODE", "PCSA", "DESCRIPTION", "Purpose C simple action", "USE_SIMPLE_ACTIONS", 1);
-					var view = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DbGrid>(promotions, "grdPromotionSimpleActions").MainView;
+					var view = Control<DbGrid>(promotions, "grdPromotionSimpleActions").MainView;
 					view.AddNewRow();
 					view.SetRowCellValue(view.FocusedRowHandle, "ARTICLE_ID", 1);
 					view.SetRowCellValue(view.FocusedRowHandle, "ACTIVATION_ACTION", 3); // "Percent discount" of the column's list
@@ -954,7 +954,7 @@ namespace QUAVORIX.Tests
 					promotions.ActionSearch(); // nothing found
 					promotions.ActionInsert();
 					AdminPurposeTestsB.Set(promotions, "CODE", "PCFS", "DESCRIPTION", "Purpose C first save", "USE_SIMPLE_ACTIONS", 1);
-					var view = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DbGrid>(promotions, "grdPromotionSimpleActions").MainView;
+					var view = Control<DbGrid>(promotions, "grdPromotionSimpleActions").MainView;
 					for (int article = 1; article <= 2; article++)
 					{
 						view.AddNewRow();

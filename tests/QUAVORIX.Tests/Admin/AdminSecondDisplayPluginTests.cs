@@ -65,7 +65,7 @@ namespace QUAVORIX.Tests
 							Mouse(draw, "OnMouseDown", 60, 60);
 							Mouse(draw, "OnMouseMove", 210, 160);
 							// released from the editor's own loop: the properties dialog it opens is answered by the driver's next tick
-							f.BeginInvoke((Action)(() => { Mouse(draw, "OnMouseUp", 210, 160); AdminTestHost.Control<BarButtonItem>(f, "biSave").PerformClick(); }));
+							f.BeginInvoke(() => { Mouse(draw, "OnMouseUp", 210, 160); AdminTestHost.Control<BarButtonItem>(f, "biSave").PerformClick(); });
 						}
 						else
 						{
@@ -142,7 +142,7 @@ namespace QUAVORIX.Tests
 					AdminTestHost.Execute("INSERT INTO secdisp_item_fonts (id, font_attributes, font_color, font_name, font_size, hide_line, item_code, second_display_id) " +
 						"SELECT 98762, 1, 0, 'DejaVu Sans', 10, 0, '1', id FROM second_displays WHERE code = 98762");
 					var grid = AdminTestHost.Control<DbGrid>(displays, "grdItemFonts");
-					var view = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+					var view = grid.MainView;
 					Action chooseFont = () =>
 					{
 						displays.ActionClear();

@@ -163,7 +163,7 @@ namespace QUAVORIX.Tests
 						continue;
 					try
 					{
-						forms[0].Invoke((Action)(() =>
+						forms[0].Invoke(() =>
 						{
 							// Only from the main loop: a window closed inside a dialog's loop does not end Application.Run.
 							bool inDialog = Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible);
@@ -175,7 +175,7 @@ namespace QUAVORIX.Tests
 								else if ((result = messages.FirstOrDefault(m => m.Contains("new version has been downloaded"))) != null)
 									mainForm.Close();
 							}
-						}));
+                        });
 					}
 					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
 					{

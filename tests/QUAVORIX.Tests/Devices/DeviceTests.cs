@@ -46,7 +46,7 @@ namespace QUAVORIX.Tests
             devManager.WarningForm = (p, flush) => null;
             devManager.WarningFormCurrMessage = () => "";
             devManager.ActionEvent = (request, parameter) =>
-                request == DevManager.ActionRequests.SystemCurrency ? "EUR" : (object)"QUAVORIX test";
+                request == DevManager.ActionRequests.SystemCurrency ? "EUR" : "QUAVORIX test";
             devManager.CreateWaitForAuthorizationForm = (message, background, abort, backgroundClicked, abortClicked) =>
             {
                 var form = new Form { Text = message, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterScreen };

@@ -432,12 +432,12 @@ namespace QUAVORIX.Tests
 					MainForm mainForm = forms.OfType<MainForm>().FirstOrDefault();
 					try
 					{
-						forms[0].Invoke((Action)(() =>
+						forms[0].Invoke(() =>
 						{
 							AdminTestHost.Answer(mainForm, _logins, _messages);
 							if (mainForm != null && mainForm.Visible && QUAVORIX.Admin.Components.Globals.Operator != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible))
 								_mainForm = mainForm;
-						}));
+                        });
 					}
 					catch (Exception ex) when (ex is InvalidOperationException || ex is ObjectDisposedException)
 					{
@@ -456,17 +456,17 @@ namespace QUAVORIX.Tests
 				string result = null;
 				bool done = false;
 				_messages.Clear();
-				_mainForm.BeginInvoke((Action)(() =>
+				_mainForm.BeginInvoke(() =>
 				{
 					try { result = PreviewOnUiThread(formName, ticked); }
 					catch (Exception ex) { result = ex.ToString(); }
 					done = true;
-				}));
+                });
 				for (DateTime end = DateTime.Now.AddMinutes(3); !done; Thread.Sleep(250))
 				{
 					if (DateTime.Now > end)
 						return "no answer in time: " + string.Join(" | ", _messages);
-					_mainForm.Invoke((Action)(() => AdminTestHost.Answer(_mainForm, _logins, _messages)));
+					_mainForm.Invoke(() => AdminTestHost.Answer(_mainForm, _logins, _messages));
 				}
 				return result == null ? null : result + (_messages.Count == 0 ? "" : "\nmessages: " + string.Join(" | ", _messages));
 			}
@@ -587,7 +587,7 @@ namespace QUAVORIX.Tests
 			public string[] LayoutChoices(string formName)
 			{
 				string[] result = null;
-				_mainForm.Invoke((Action)(() =>
+				_mainForm.Invoke(() =>
 				{
 					_mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.FullName == formName).PerformClick();
 					Application.DoEvents();
@@ -600,12 +600,12 @@ namespace QUAVORIX.Tests
 					result = combo.IsPopupOpen ? combo.Properties.Items.Cast<object>().Select(i => i.ToString()).ToArray() : new string[0];
 					form.Close();
 					Application.DoEvents();
-				}));
+                });
 				return result;
 			}
 
 			/// <summary>Prints the last preview's report as the Admin prints one (ReportParameterForm.ExecuteReport).</summary>
-			public void Print(string printer) => _mainForm.Invoke((Action)(() => _report.Print(printer)));
+			public void Print(string printer) => _mainForm.Invoke(() => _report.Print(printer));
 
 			public int Pages => _report.PageCount;
 
@@ -709,7 +709,7 @@ namespace QUAVORIX.Tests
 
 			public void Stop()
 			{
-				_mainForm.Invoke((Action)(() => _mainForm.Close()));
+				_mainForm.Invoke(() => _mainForm.Close());
 				_main.Join(TimeSpan.FromMinutes(1));
 			}
 		}

@@ -383,7 +383,7 @@ namespace QUAVORIX.Tests.Till
 			{
 				if (button == null)
 					return false;
-				((Control)button).BeginInvoke((Action)button.PerformClick);
+				((Control)button).BeginInvoke(button.PerformClick);
 				return true;
 			}
 

@@ -227,7 +227,7 @@ namespace QUAVORIX.Tests.Till
 			string sale = " FROM transactions t JOIN trans_payments p ON p.transaction_id = t.id WHERE t.id > " + lastTransaction + " AND t.till_id = 1 AND t.trans_num = " + transNum;
 			_fixture.WaitFor(() => Scalar("SELECT t.id" + sale), "transaction at the server");
 			// 1.20 + 6.00 + 2 x 1.50, less 10%, paid by card 1.
-			Assert.Equal("9.18 2 1", string.Join(" ", ((object[])ScalarRow("SELECT t.total_amount, p.payment_id, p.credit_card_id" + sale)).Select(v => Convert.ToDecimal(v).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture))));
+			Assert.Equal("9.18 2 1", string.Join(" ", ScalarRow("SELECT t.total_amount, p.payment_id, p.credit_card_id" + sale).Select(v => Convert.ToDecimal(v).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture))));
 			// The bill leaves out the voided Sandwich.
 			string bill = _fixture.WaitFor(() => Directory.GetFiles(Path.GetTempPath(), "posprinter*.txt").Where(f => File.GetLastWriteTime(f) >= start.AddSeconds(-1))
 				.FirstOrDefault(f => File.ReadAllText(f).Contains("Bill " + transNum + " ")), "bill printed");

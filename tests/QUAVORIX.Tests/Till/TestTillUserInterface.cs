@@ -46,7 +46,7 @@ namespace QUAVORIX.Tests.Till
 				return 0;
 			if (e == BLogic.BLogicEvents.FiscalPrinterManagesDeleteMode || e == BLogic.BLogicEvents.FiscalPrinterManagesFunction)
 				return true;
-			return e == BLogic.BLogicEvents.GetLayer ? (object)(-1) : null;
+			return e == BLogic.BLogicEvents.GetLayer ? -1 : null;
 		}
 
 		private bool Keypad(KeypadParameters p, out KeypadResult result)
