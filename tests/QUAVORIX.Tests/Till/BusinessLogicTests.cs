@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
@@ -480,5 +481,30 @@ namespace QUAVORIX.Tests.Till
 				BL.DB.ExecuteNonQuery("DELETE FROM popup_layers WHERE id IN (910, 911)");
 			}
 		}
+
+		[Fact]
+		public void CollectivitePassagesReloadedLeaveOutMonthlySupplements()
+		{
+			// Card 10522 took a supplement on monthly subsidy 922 this month: the central reload counts no passage for it.
+			Central("INSERT INTO subsidies (id, code, description, is_valid, subsidy_type, validity_period, payment_id) VALUES (922, 922, 'Monthly', 1, 5, 2, 2)");
+			Central("INSERT INTO transactions (id, till_id, shop_id, trans_num, trans_date, bookkeeping_date, card_num) VALUES (922, {0}, {1}, 922, {2}, {2}, '10522')", BL.DB.Till.ID, BL.DB.Shop.ID, BL.BookkeepingDate);
+			Central("INSERT INTO trans_subsidies (transaction_id, subsidy_id, num_subsidies, is_supplement, is_following_passage, subsidy_amount) VALUES (922, 922, 1, 1, 0, 5)");
+			Central("INSERT INTO trans_payments (transaction_id, payment_id, amount, is_equalization) VALUES (922, 2, 5, 0)");
+			try
+			{
+				var plugin = new Plugin.CollectiviteFrance.Frontend.CollectivitePlugin();
+				Field(plugin, "BL").SetValue(plugin, BL);
+				plugin.GetType().GetMethod("ReloadTillSubsidyValuesAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(plugin, new object[] { null });
+				object usage = ((System.Collections.IDictionary)Field(plugin, "tillCardsUsageData").GetValue(plugin))["10522"];
+				object subsidy = ((System.Collections.IList)Field(usage, "Subsidies").GetValue(usage))[0];
+				Assert.Equal(0, Field(subsidy, "NumPassages").GetValue(subsidy));
+			}
+			finally
+			{
+				Central("DELETE FROM trans_payments WHERE transaction_id = 922; DELETE FROM trans_subsidies WHERE transaction_id = 922; DELETE FROM transactions WHERE id = 922; DELETE FROM subsidies WHERE id = 922");
+			}
+		}
+
+		private static FieldInfo Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 	}
 }

@@ -2190,7 +2190,7 @@ namespace Plugin.CollectiviteFrance.Frontend
 							              "         SUM (\r\n" +
 							              "             CASE WHEN\r\n" +
 							              "                 COALESCE (ts.is_supplement, 0) = 0 \r\n" +
-							              "                 AND (s.validity_period = 1 AND t.bookkeeping_date = {1}) OR (s.validity_period = 2)\r\n" +
+							              "                 AND ((s.validity_period = 1 AND t.bookkeeping_date = {1}) OR (s.validity_period = 2))\r\n" +
 							              "             THEN\r\n" +
 							              "                     ts.num_subsidies\r\n" +
 							              "             ELSE\r\n" +
