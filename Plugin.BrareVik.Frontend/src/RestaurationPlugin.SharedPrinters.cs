@@ -585,7 +585,7 @@ namespace Plugin.BrareVik.Frontend
             if (_bl.MSM == null)
             {
                 // This runs only when _bl.MSM is null.
-                this._bl.CoordinEvent(BLogic.BLogicEvents.OnExit, this._bl.DB.Till.DefaultLayer, true);
+                this._bl.CoordinEvent(BLogic.BLogicEvents.ChangeKeyboardLayer, this._bl.DB.Till.DefaultLayer, true);
             }
         }
 
