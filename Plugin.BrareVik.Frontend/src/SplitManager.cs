@@ -34,6 +34,7 @@ namespace Plugin.BrareVik.Frontend
         Transaction destinationTransaction;
         Dictionary<int, Transaction> transactions = null;
         Dictionary<int, PosButton2> buttons = new Dictionary<int, PosButton2>();
+        List<DbSuspendedTable> emptiedSuspendedBills = new List<DbSuspendedTable>();
 
         public SplitManager(BLogic BL, RestaurationPlugin RP, SplitType splitType)
         {
@@ -1403,8 +1404,9 @@ namespace Plugin.BrareVik.Frontend
 
         /// <summary>
         /// Selecting a bill also removes every other non-source bill that became empty, and for
-        /// context bills clears the suspended copy of that table. Index 0 of the keys is the source
-        /// and is never removed, which relies on the source being added first.
+        /// context bills has the suspended copy of that table cleared when the split is saved.
+        /// Index 0 of the keys is the source and is never removed, which relies on the source
+        /// being added first.
         /// </summary>
         void SelectBill(int billNum)
         {
@@ -1446,8 +1448,8 @@ namespace Plugin.BrareVik.Frontend
                                 if (transaction.Suspended &&
                                     transaction.Table != null)
                                 {
-                                    /* Delete the table from the suspend area */
-                                    BL.DB.Suspensions.ClearSuspendTable(transaction.Table.Data, false);
+                                    /* Delete the table from the suspend area when the split is saved */
+                                    emptiedSuspendedBills.Add(transaction.Table.Data);
                                 }
                             }
                         }
@@ -1588,6 +1590,10 @@ namespace Plugin.BrareVik.Frontend
 
                 BL.ChoiceList.Invoke(prms);
             }
+
+            /* Bills emptied while splitting leave the suspend area now */
+            foreach (DbSuspendedTable table in emptiedSuspendedBills)
+                BL.DB.Suspensions.ClearSuspendTable(table, false);
 
             /* Save transactions */
             foreach (int key in transactions.Keys)
