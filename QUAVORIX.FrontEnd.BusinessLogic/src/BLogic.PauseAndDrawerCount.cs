@@ -215,6 +215,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 CoordinEvent(BLogicEvents.EnableCardReaders);
                                 CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
                                 EjectCard();
+                                op = null;
                             }
                         }
                     }
@@ -233,6 +234,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 MsgError(Trl.T("Invalid waiter key\n'{0}'", wki.KeyNum));
                                 CoordinEvent(BLogicEvents.EnableCardReaders);
                                 CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
+                                op = null;
                             }
                         }
                     }
@@ -249,6 +251,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                                 MsgError(Trl.T("Invalid waiter key\n'{0}'", bi.Barcode));
                                 CoordinEvent(BLogicEvents.EnableCardReaders);
                                 CoordinEvent(BLogicEvents.BarcodeReaderCommand, BarcodeReaderCommand.Enable);
+                                op = null;
                             }
                         }
                     }

@@ -324,6 +324,36 @@ namespace QUAVORIX.Tests.Till
 			Assert.Contains("The password was succesfully changed.", _till.UI.Messages);
 		}
 
+		/// <summary>
+		/// The paused till's own operator, no longer active, shows its card, key or barcode on the
+		/// pause form: refused, the form comes back until an active operator unlocks the till.
+		/// </summary>
+		[Fact]
+		public void InactiveOperatorCannotUnlockThePausedTill()
+		{
+			PauseFormCallback form = BL.PauseForm;
+			QUAVORIX.FrontEnd.BusinessLogic.Plugins.PluginManager.DecodeBadge decode = info => true;
+			BL.PM.OnCustomDecodeBadge += decode;
+			BL.DB.ExecuteNonQuery("UPDATE operators SET card_num = 'PAUSE1', enabled = 0 WHERE id = " + BL.CurrentOperator.ID);
+			try
+			{
+				foreach (object shown in new object[] { new CardInfo(0, false) { CardNum = "PAUSE1" }, new WaiterKeyInfo("PAUSE1"), new BarcodeInfo("PAUSE1") })
+				{
+					// After the refusal the form returns the operator, as an automatic logout does.
+					var results = new Queue<object>(new[] { shown, BL.CurrentOperator });
+					BL.PauseForm = (code, description) => results.Count > 0 ? results.Dequeue() : BL.CurrentOperator;
+					BL.OperatorPause();
+					Assert.Empty(results);
+				}
+			}
+			finally
+			{
+				BL.DB.ExecuteNonQuery("UPDATE operators SET card_num = NULL, enabled = 1 WHERE id = " + BL.CurrentOperator.ID);
+				BL.PM.OnCustomDecodeBadge -= decode;
+				BL.PauseForm = form;
+			}
+		}
+
 		[Fact]
 		public void KeyRemovedAtThePasswordPromptLogsNobodyIn()
 		{
