@@ -785,6 +785,8 @@ namespace QUAVORIX.FrontEnd.Server
 
         public int ExecuteParametrizedNonQuery(string dbAlias, string sql, Dictionary<string, object> parameters)
         {
+            if (!_enableExecuteStatements)
+                throw new SecurityException("The usage of this method was disabled for security reasons");
             GenericDbCommand cmd = null;
             try
             {

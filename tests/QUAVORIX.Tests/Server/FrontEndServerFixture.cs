@@ -26,7 +26,14 @@ namespace QUAVORIX.Tests
 		public string JsonConnection => Alias + "@jhttp://127.0.0.1:" + JsonPort;
 		public string RemotingConnection => Alias + "@tcp://127.0.0.1:" + RemotingPort;
 
-		public FrontEndServerFixture()
+		public FrontEndServerFixture() : this(new string[0])
+		{
+		}
+
+		/// <summary>
+		/// The server with settings of its config file changed: key, value, key, value...
+		/// </summary>
+		internal FrontEndServerFixture(params string[] settings)
 		{
 			string built = FindHostFolder();
 			Folder = Path.Combine(Path.GetTempPath(), "quavorix-server-" + Guid.NewGuid().ToString("N"));
@@ -40,6 +47,8 @@ namespace QUAVORIX.Tests
 			SetSetting(config, "jsonrpc-port", JsonPort.ToString());
 			SetSetting(config, "remoting-port", RemotingPort.ToString());
 			SetSetting(config, "services-dbalias", Alias);
+			for (int i = 0; i + 1 < settings.Length; i += 2)
+				SetSetting(config, settings[i], settings[i + 1]);
 			config.Save(configFile);
 			File.WriteAllText(Path.Combine(Folder, "dbaliases.config"),
 				Alias + " = Provider=Postgres;" + TestDatabases.PostgresConnectionString + Environment.NewLine);

@@ -218,6 +218,22 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// A server whose allow-execute-statements is false refuses a till's statement, with
+		/// parameters as without.
+		/// </summary>
+		[Fact]
+		public void StatementsRefusedWhenTheServerDisallowsThem()
+		{
+			using (var locked = new FrontEndServerFixture("allow-execute-statements", "false"))
+			{
+				IFrontEndDbAccess server = Connect(locked.JsonConnection, out _, out string dbAlias);
+				string sql = "UPDATE tills SET code = code WHERE id = 1";
+				Assert.Contains("disabled for security reasons", Assert.ThrowsAny<Exception>(() => server.ExecuteNonQuery(dbAlias, sql)).Message);
+				Assert.Contains("disabled for security reasons", Assert.ThrowsAny<Exception>(() => server.ExecuteParametrizedNonQuery(dbAlias, sql, new Dictionary<string, object>())).Message);
+			}
+		}
+
 		[Fact]
 		public void SharedCounterOverJsonRpc()
 		{
