@@ -111,8 +111,11 @@ namespace QUAVORIX.SharedLogic
 					if (!string.IsNullOrEmpty(region.SystemCurrency))
 						regionInfos.SystemCurrency = region.SystemCurrency;
 
-					// State is never read from the region itself, only from its ancestors.
-					if (region.Country == DbSystemParameters.CountryCodes.Default || string.IsNullOrEmpty(region.SystemCurrency))
+					if (region.State != 0)
+						regionInfos.State = region.State;
+
+					// Ancestors are walked for whatever the region itself leaves unset.
+					if (region.Country == DbSystemParameters.CountryCodes.Default || string.IsNullOrEmpty(region.SystemCurrency) || region.State == 0)
 					{
 						var regions = myRegionTree.GetAncestors(regionId);
 						// Walks ancestors from the last entry back; each field keeps the first

@@ -196,6 +196,23 @@ namespace QUAVORIX.Tests
             }
         }
 
+        /// <summary>
+        /// A region's state is its own, else its nearest ancestor's, also when the region has a
+        /// country and a currency of its own.
+        /// </summary>
+        [Fact]
+        public void RegionWithItsOwnCountryAndCurrencyKeepsItsState()
+        {
+            using (var db = new AdminDatabase("regions"))
+            {
+                db.Execute("INSERT INTO regions (id, code, description, owner_region_id, country, local_currency_description, state) VALUES " +
+                    "(1, '1', 'Country', NULL, 250, 'EUR', 5), (2, '2', 'Town', 1, 250, 'EUR', 0), (3, '3', 'Other state', 1, 250, 'EUR', 7)");
+                var regions = new QUAVORIX.SharedLogic.RegionsHelper(new QUAVORIX.Admin.Components.DataMgr(new RemoteDataAccess(Globals.ConnectionParameter)));
+                Assert.Equal(5, regions.GetState(2));
+                Assert.Equal(7, regions.GetState(3));
+            }
+        }
+
         /// <summary>The Admin's row keyed by its text id: the database update's closing sync_sequences() passes it over.</summary>
         [Fact]
         public void SequencesSyncAfterAdminIntroducesItself()
