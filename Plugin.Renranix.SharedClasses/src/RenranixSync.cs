@@ -449,8 +449,8 @@ namespace Plugin.Renranix.SharedClasses
 
                 string sqlPrice = string.Empty;
                 Trace.TrcFull(dbProviderType.ToString());
-                // Both sides of this test are Oracle, so any provider other than Oracle or Sql
-                // leaves sqlPrice empty and the price query becomes invalid.
+                // Both sides of this test are Oracle, so any provider other than Oracle, Sql or
+                // Postgres leaves sqlPrice empty and the price query becomes invalid.
                 if (dbProviderType == ProviderType.Oracle || dbProviderType == ProviderType.Oracle)
                 {
                     // A current price modification for the article and price level overrides the
@@ -474,6 +474,18 @@ namespace Plugin.Renranix.SharedClasses
                                " OR pm.modification_date_to IS NULL ) " +
                                " AND pm.article_id = {0} " +
                                " AND pm.pricelevel_id = soa.pricelevel_id)," +
+                               " p.price) AS price ";
+                }
+                else if (dbProviderType == ProviderType.Postgres)
+                {
+                    sqlPrice = " COALESCE(  ( SELECT new_price" +
+                               "  FROM price_modifications pm" +
+                               "  WHERE pm.modification_date <= " + SqlHelper.TO_DATE(DateTime.Now.Date, false) +
+                               " AND ( pm.modification_date_to >= " + SqlHelper.TO_DATE(DateTime.Now.Date, false) +
+                               " OR pm.modification_date_to IS NULL ) " +
+                               " AND pm.article_id = {0} " +
+                               " AND pm.pricelevel_id = soa.pricelevel_id" +
+                               " LIMIT 1)," +
                                " p.price) AS price ";
                 }
                 Trace.TrcFull("Renranix - Price query: " + sqlPrice);

@@ -3163,7 +3163,7 @@ CREATE TABLE price_modifications (
   current_price numeric(15,3),
   currprice varchar(255),
   modification_date timestamp,
-  modification_date_to varchar(255),
+  modification_date_to timestamp,
   new_formula varchar(255),
   new_price numeric(15,3),
   price_mod_causal_id integer,

@@ -144,6 +144,52 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void RenranixSendsAShopsProductWithItsModifiedPrice()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("INSERT INTO shop_online_assortment (id, article_id, is_valid, pricelevel_id, shop_id) VALUES (9301, 1, 1, 1, 1)");
+			AdminTestHost.Execute("INSERT INTO price_modifications (id, article_id, pricelevel_id, modification_date, new_price) VALUES (9301, 1, 1, CURRENT_DATE - 1, 7.25)");
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+			probe.Stop();
+			try
+			{
+				using (var listener = new HttpListener())
+				{
+					listener.Prefixes.Add(url);
+					listener.Start();
+					Task<string> sent = Task.Run(() =>
+					{
+						HttpListenerContext context = listener.GetContext();
+						string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+						byte[] answer = System.Text.Encoding.UTF8.GetBytes("{}");
+						context.Response.OutputStream.Write(answer, 0, answer.Length);
+						context.Response.Close();
+						return body;
+					});
+					Assembly shared = Assembly.LoadFrom(Path.Combine(AdminFolder, "Plugins", "Plugin.Renranix.SharedClasses.dll"));
+					object parameters = Activator.CreateInstance(shared.GetType("Plugin.Renranix.SharedClasses.DataClasses.STParameters"));
+					object provider = Activator.CreateInstance(shared.GetType("Plugin.Renranix.SharedClasses.DataClasses.RenranixSetupProvider"));
+					provider.GetType().GetProperty("Code").SetValue(provider, "P");
+					provider.GetType().GetProperty("Url").SetValue(provider, url);
+					((System.Collections.IList)parameters.GetType().GetProperty("Providers").GetValue(parameters)).Add(provider);
+					object sync = Activator.CreateInstance(shared.GetType("Plugin.Renranix.SharedClasses.RenranixSync"), Globals.DbAlias, Globals.Server, null, parameters);
+					object consumer = ((System.Collections.IDictionary)sync.GetType().GetField("_webOrderProviders", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sync))["P"];
+					consumer.GetType().GetProperty("_token").SetValue(consumer, "token"); // as the provider's login leaves it
+					object response = sync.GetType().GetMethod("SyncProducts").Invoke(sync, new object[] { 1 });
+					Assert.Null(response.GetType().GetProperty("Error").GetValue(response));
+					Assert.Contains("\"prezzo\":7.25", sent.Result); // the modification's price, not the price level's 1.5
+				}
+			}
+			finally
+			{
+				AdminTestHost.Execute("DELETE FROM shop_online_assortment WHERE id = 9301");
+				AdminTestHost.Execute("DELETE FROM price_modifications WHERE id = 9301");
+			}
+		}
+
+		[Fact]
 		public void AWebServiceProfileKeepsItsParametersWhenAKeyRepeats()
 		{
 			AdminTestHost.Connect();
