@@ -235,6 +235,25 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AShopKeepsTheGatewayAddressesTypedOnItsQsrAutomationsPage()
+		{
+			var stored = new List<object>();
+			var problems = WithPlugins(mainForm =>
+			{
+				var shops = AdminTestHost.Open<ShopsForm>(mainForm);
+				shops.dbController.LoadRecords(new[] { 1 });
+				foreach (string[] typed in new[] { new[] { "edQSRAGatewayAddress", "192.168.1.20" }, new[] { "edQSRAGatewayAddress2", "kitchen-gw" } })
+				{
+					var editor = Find<DbTextEdit>(shops, typed[0]);
+					editor.Text = typed[1];
+					stored.Add(editor.DbValue); // what the update writes into the shop's varchar column
+				}
+			}, "Plugin.QSRAutomations.Admin.dll");
+			Assert.Empty(problems);
+			Assert.Equal(new object[] { "192.168.1.20", "kitchen-gw" }, stored);
+		}
+
+		[Fact]
 		public void TheTillsFormOpensWithThePaymentsPlugin()
 		{
 			string lookup = null;

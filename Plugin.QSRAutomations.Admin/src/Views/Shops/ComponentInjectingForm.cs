@@ -475,7 +475,7 @@ namespace Plugin.QSRAutomations.Admin.Views.Shops
             // 
             this.edQSRAGatewayAddress2.DbController = this.dbController;
             this.edQSRAGatewayAddress2.DbFieldName = "QSRA_GATEWAY_ADDRESS2";
-            this.edQSRAGatewayAddress2.EditType = TextEditEditTypes.Integer;
+            this.edQSRAGatewayAddress2.EditType = TextEditEditTypes.String;
             this.edQSRAGatewayAddress2.LabelControl = this.lblQSRAGatewayAddress2;
             this.edQSRAGatewayAddress2.Location = new System.Drawing.Point(217, 31);
             this.edQSRAGatewayAddress2.Name = "edQSRAGatewayAddress2";
@@ -515,7 +515,7 @@ namespace Plugin.QSRAutomations.Admin.Views.Shops
             // 
             this.edQSRAGatewayAddress.DbController = this.dbController;
             this.edQSRAGatewayAddress.DbFieldName = "QSRA_GATEWAY_ADDRESS";
-            this.edQSRAGatewayAddress.EditType = TextEditEditTypes.Integer;
+            this.edQSRAGatewayAddress.EditType = TextEditEditTypes.String;
             this.edQSRAGatewayAddress.LabelControl = this.lblQSRAGatewayAddress;
             this.edQSRAGatewayAddress.Location = new System.Drawing.Point(217, 35);
             this.edQSRAGatewayAddress.Name = "edQSRAGatewayAddress";
