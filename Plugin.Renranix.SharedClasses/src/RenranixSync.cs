@@ -245,8 +245,8 @@ namespace Plugin.Renranix.SharedClasses
         }
 
         /// <summary>
-        /// Sends the shop's on-line price levels to every provider; a null provider response stops
-        /// at once and returns an error, dropping counts from earlier providers.
+        /// Sends the shop's on-line price levels to every provider; a null or failed provider
+        /// response stops at once and returns an error, dropping counts from earlier providers.
         /// </summary>
         public STMRespContent SyncPricelevels(int shopId)
         {
@@ -279,7 +279,7 @@ namespace Plugin.Renranix.SharedClasses
                 foreach (var key in _webOrderProviders.Keys)
                 {
                     var responseProvider = _webOrderProviders[key].SyncPricelevels(pricelevels);
-                    if (responseProvider == null)
+                    if (responseProvider == null || !string.IsNullOrEmpty(responseProvider.Error))
                     {
                         response = new STMRespContent(key + " - Sync pricelevels: HTTP ERROR.");
                         return response;
@@ -353,7 +353,7 @@ namespace Plugin.Renranix.SharedClasses
                 foreach (var key in _webOrderProviders.Keys)
                 {
                     var responseProvider = _webOrderProviders[key].SyncTables(tables);
-                    if (responseProvider == null)
+                    if (responseProvider == null || !string.IsNullOrEmpty(responseProvider.Error))
                     {
                         response = new STMRespContent(key + " - Sync tables: HTTP ERROR.");
                         return response;
@@ -399,7 +399,7 @@ namespace Plugin.Renranix.SharedClasses
                 foreach (var key in _webOrderProviders.Keys)
                 {
                     STMRespContent responseProvider = _webOrderProviders[key].SyncCategories(categories);
-                    if (responseProvider == null)
+                    if (responseProvider == null || !string.IsNullOrEmpty(responseProvider.Error))
                     {
                         response = new STMRespContent(key + " - Sync Categories: HTTP ERROR.");
                         return response;
@@ -591,7 +591,7 @@ namespace Plugin.Renranix.SharedClasses
                 foreach (var key in _webOrderProviders.Keys)
                 {
                     STMRespContent responseProvider = _webOrderProviders[key].SyncProducts(products);
-                    if (responseProvider == null)
+                    if (responseProvider == null || !string.IsNullOrEmpty(responseProvider.Error))
                     {
                         response = new STMRespContent(key + " - Sync products: HTTP ERROR.");
                         return response;

@@ -144,7 +144,7 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
-		public void RenranixSendsAShopsProductWithItsModifiedPrice()
+		public void RenranixTellsARefusedProductSyncAndSendsAProductWithItsModifiedPrice()
 		{
 			AdminTestHost.Connect();
 			AdminTestHost.Execute("INSERT INTO shop_online_assortment (id, article_id, is_valid, pricelevel_id, shop_id) VALUES (9301, 1, 1, 1, 1)");
@@ -161,11 +161,16 @@ namespace QUAVORIX.Tests
 					listener.Start();
 					Task<string> sent = Task.Run(() =>
 					{
-						HttpListenerContext context = listener.GetContext();
-						string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-						byte[] answer = System.Text.Encoding.UTF8.GetBytes("{}");
-						context.Response.OutputStream.Write(answer, 0, answer.Length);
-						context.Response.Close();
+						string body = null;
+						foreach (int status in new[] { 500, 200 }) // the provider refuses the first sync
+						{
+							HttpListenerContext context = listener.GetContext();
+							body = new StreamReader(context.Request.InputStream).ReadToEnd();
+							byte[] answer = System.Text.Encoding.UTF8.GetBytes("{}");
+							context.Response.StatusCode = status;
+							context.Response.OutputStream.Write(answer, 0, answer.Length);
+							context.Response.Close();
+						}
 						return body;
 					});
 					Assembly shared = Assembly.LoadFrom(Path.Combine(AdminFolder, "Plugins", "Plugin.Renranix.SharedClasses.dll"));
@@ -177,8 +182,13 @@ namespace QUAVORIX.Tests
 					object sync = Activator.CreateInstance(shared.GetType("Plugin.Renranix.SharedClasses.RenranixSync"), Globals.DbAlias, Globals.Server, null, parameters);
 					object consumer = ((System.Collections.IDictionary)sync.GetType().GetField("_webOrderProviders", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sync))["P"];
 					consumer.GetType().GetProperty("_token").SetValue(consumer, "token"); // as the provider's login leaves it
-					object response = sync.GetType().GetMethod("SyncProducts").Invoke(sync, new object[] { 1 });
-					Assert.Null(response.GetType().GetProperty("Error").GetValue(response));
+					Func<object> error = () =>
+					{
+						object response = sync.GetType().GetMethod("SyncProducts").Invoke(sync, new object[] { 1 });
+						return response.GetType().GetProperty("Error").GetValue(response);
+					};
+					Assert.NotNull(error());
+					Assert.Null(error());
 					Assert.Contains("\"prezzo\":7.25", sent.Result); // the modification's price, not the price level's 1.5
 				}
 			}
