@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace QUAVORIX.Serialization
@@ -20,6 +21,23 @@ namespace QUAVORIX.Serialization
         {
             public Type Type { get; set; }
             public Exception Exception { get; set; }
+        }
+
+        /// <summary>
+        /// Lets through only the wrapper, exceptions and what mscorlib writes for them (their Type and Data).
+        /// </summary>
+        private sealed class WrapperBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == typeof(Wrapper) || typeof(Exception).IsAssignableFrom(type) || type != null && type.Assembly == typeof(object).Assembly &&
+                    (type.FullName == "System.UnitySerializationHolder" || type.FullName.StartsWith("System.Collections.ListDictionaryInternal", StringComparison.Ordinal)))
+                {
+                    return type;
+                }
+                throw new SerializationException("Type not allowed in a serialized exception: " + typeName);
+            }
         }
 
         public static string SerializeException(Exception ex)
@@ -61,7 +79,7 @@ namespace QUAVORIX.Serialization
             {
                 using (var stream = new MemoryStream(arr))
                 {
-                    var deserializer = new BinaryFormatter();
+                    var deserializer = new BinaryFormatter { Binder = new WrapperBinder() };
                     if (deserializer.Deserialize(stream) is Wrapper wrapper)
                     {
                         //depends on the overall deserialization process if it is indeed the exception we marshalled

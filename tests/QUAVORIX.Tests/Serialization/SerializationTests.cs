@@ -111,6 +111,24 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void SerializedExceptionComesBackAndOtherObjectsAreRefused()
+        {
+            var ex = new InvalidOperationException("outer", new ArgumentException("inner", "p"));
+            ex.Data["till"] = 5;
+            var back = Assert.IsType<InvalidOperationException>(ExceptionSerializer.DeserializeException(ExceptionSerializer.SerializeException(ex)));
+            Assert.Equal("outer", back.Message);
+            Assert.Equal("p", Assert.IsType<ArgumentException>(back.InnerException).ParamName);
+            Assert.Equal(5, back.Data["till"]);
+
+            using (var stream = new System.IO.MemoryStream())
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new List<string> { "no exception" });
+                string other = Convert.ToBase64String(stream.ToArray());
+                Assert.Throws<System.Runtime.Serialization.SerializationException>(() => ExceptionSerializer.DeserializeException(other));
+            }
+        }
+
+        [Fact]
         public void JsonRoundTrip()
         {
             var inner = new JsonObject();
