@@ -62,7 +62,34 @@ namespace QUAVORIX.Serialization.XMLs
         private Type SafeGetType(string typeName)
         {
             Type type;
-            return _cache.TryGetValue(typeName, out type) ? type : Type.GetType(typeName, true);
+            if (!_cache.TryGetValue(typeName, out type))
+            {
+                type = Type.GetType(typeName, true);
+            }
+            if (!IsAllowedType(type))
+            {
+                throw new InvalidOperationException("Type not allowed for deserialization: " + typeName);
+            }
+            return type;
+        }
+
+        /// <summary>
+        /// Types a document may name: the application's own, and from the framework (mscorlib and the GAC)
+        /// only value types, string, object, DBNull and the collections this serializer writes.
+        /// </summary>
+        private static bool IsAllowedType(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsAllowedType(type.GetElementType());
+            }
+            if (type.IsGenericType && !type.IsGenericTypeDefinition)
+            {
+                return IsAllowedType(type.GetGenericTypeDefinition()) && Array.TrueForAll(type.GetGenericArguments(), IsAllowedType);
+            }
+            return type.IsValueType || type == typeof(string) || type == typeof(object) || type == typeof(DBNull) || type == typeof(ArrayList) || type == typeof(StringCollection) ||
+                   type == typeof(List<>) || type == typeof(Dictionary<,>) || type == typeof(SortedList<,>) ||
+                   type.Assembly != typeof(object).Assembly && !type.Assembly.GlobalAssemblyCache;
         }
 
         protected string GetXMLValueFromGenericTypeObject(object o, Type fieldType, TypeCode typeCode, string name)

@@ -129,6 +129,18 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void XmlNamingAFrameworkClassIsRefusedAndFrameworkValuesStillComeBack()
+        {
+            DeserializationResult info;
+            Assert.Null(Serializator.DeserializeString<object>("<System.Text.StringBuilder objectType=\"System.Text.StringBuilder\" />", out info));
+            Assert.Equal(DeserializationResult.Failed, info);
+
+            var back = Serializator.DeserializeString<List<Guid>>(Serializator.SerializeString(new List<Guid> { Guid.Empty }), out info);
+            Assert.Equal(DeserializationResult.OK, info);
+            Assert.Equal(new[] { Guid.Empty }, back);
+        }
+
+        [Fact]
         public void JsonRoundTrip()
         {
             var inner = new JsonObject();
