@@ -706,7 +706,7 @@ namespace QUAVORIX.Admin
                 try
                 {
                     // Read data from file
-                    BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new DbDataRecordBinder() };
                     DbDataRecord importedRec = null;
                     using (FileStream fs = new FileStream(dlgImport.FileName, FileMode.Open, FileAccess.Read))
                     {

@@ -6,6 +6,8 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using QUAVORIX.Admin;
@@ -1102,6 +1104,48 @@ namespace QUAVORIX.Tests
 			{
 				AdminTestHost.Run(h => Execute("DELETE FROM wonds_virtual_tills WHERE virtual_till_id IN (98011, 98012)") + Execute("DELETE FROM wonds_definitions WHERE code = 'PCW1'") + Execute("DELETE FROM tills WHERE id IN (98011, 98012)"));
 			}
+		}
+
+		/// <summary>
+		/// A skin file is imported into the skin in the editor; a file holding anything else is refused
+		/// before what it names is built.
+		/// </summary>
+		[Fact]
+		public void ASkinFileIsImportedAndOtherContentIsNotBuilt()
+		{
+			string folder = NewFolder();
+			var host = Session((mainForm, h) =>
+			{
+				var skins = Open<SkinsForm>(mainForm);
+				skins.ActionInsert();
+				string skin = Path.Combine(folder, "skin.bin"), other = Path.Combine(folder, "other.bin");
+				using (var file = File.Create(skin))
+					new BinaryFormatter().Serialize(file, skins.dbController.SelectedRecords.GetRecord(0).Copy());
+				using (var file = File.Create(other))
+					new BinaryFormatter().Serialize(file, new DeserializationProbe());
+				Choose(h, skins, "dlgImport", skin, "btnImport");
+				Said(h);
+				Choose(h, skins, "dlgImport", other, "btnImport");
+				Assert.StartsWith("Exception while retrieving skin from file", Assert.Single(h.Messages));
+				h.Messages.Clear();
+				Assert.Equal(0, DeserializationProbe.Built);
+			});
+			Assert.Empty(host.Messages);
+		}
+	}
+
+	/// <summary>
+	/// A serializable object that counts how often a deserializer built it.
+	/// </summary>
+	[Serializable]
+	public class DeserializationProbe
+	{
+		public static int Built;
+
+		[OnDeserialized]
+		private void Count(StreamingContext context)
+		{
+			Built++;
 		}
 	}
 }
