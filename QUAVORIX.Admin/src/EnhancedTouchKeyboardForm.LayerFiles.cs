@@ -100,7 +100,7 @@ namespace QUAVORIX.Admin
 
                     using (MemoryStream input = new MemoryStream(s))
                     {
-                        BinaryFormatter bf = new BinaryFormatter();
+                        BinaryFormatter bf = new BinaryFormatter { Binder = new DbDataRecordBinder() };
                         if (!_isPopupLayer)
                         {
                             if (type[0] == FileButtonIdentifier[0] && configurator.Keys != null)
@@ -302,7 +302,7 @@ namespace QUAVORIX.Admin
 
                         using (MemoryStream input = new MemoryStream(s))
                         {
-                            BinaryFormatter bf = new BinaryFormatter();
+                            BinaryFormatter bf = new BinaryFormatter { Binder = new DbDataRecordBinder() };
                             if (type[0] == FileButtonIdentifier[0] && configurator.Keys != null)
                             {
                                 DbDataRecord new_key = CopyRecordToNewTable((DbDataRecord)bf.Deserialize(input), configurator.Keys.DbTableName);

@@ -46,7 +46,10 @@ namespace QUAVORIX.Tests
 
 		private static void Click(Form form, string button)
 		{
-			Control<DevExpress.XtraEditors.SimpleButton>(form, button).PerformClick();
+			if (Control<object>(form, button) is BarButtonItem item)
+				item.PerformClick();
+			else
+				Control<DevExpress.XtraEditors.SimpleButton>(form, button).PerformClick();
 			Application.DoEvents();
 		}
 
@@ -1130,6 +1133,32 @@ namespace QUAVORIX.Tests
 				h.Messages.Clear();
 				Assert.Equal(0, DeserializationProbe.Built);
 			});
+			Assert.Empty(host.Messages);
+		}
+
+		/// <summary>
+		/// A layer file of the touch keyboard's editor holding anything but records is refused before
+		/// what it names is built.
+		/// </summary>
+		[Fact]
+		public void ALayerFileOfOtherContentIsNotBuilt()
+		{
+			string file = Path.Combine(NewFolder(), "layer.bin");
+			using (var payload = new MemoryStream())
+			using (var output = File.Create(file))
+			{
+				new BinaryFormatter().Serialize(payload, new DeserializationProbe());
+				output.WriteByte(192); // a bitmap's entry, as biSaveLayer writes it: identifier, length, data
+				output.Write(BitConverter.GetBytes((int)payload.Length), 0, 4);
+				payload.WriteTo(output);
+			}
+			int built = DeserializationProbe.Built;
+			var host = Session((mainForm, h) =>
+			{
+				using (var editor = new EnhancedTouchKeyboardForm())
+					Assert.Throws<SerializationException>(() => Choose(h, editor, "dlgLoadTemplate", file, "biLoadLayer"));
+			});
+			Assert.Equal(built, DeserializationProbe.Built);
 			Assert.Empty(host.Messages);
 		}
 	}
