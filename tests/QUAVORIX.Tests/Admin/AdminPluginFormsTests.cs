@@ -149,10 +149,7 @@ namespace QUAVORIX.Tests
 			AdminTestHost.Connect();
 			AdminTestHost.Execute("INSERT INTO shop_online_assortment (id, article_id, is_valid, pricelevel_id, shop_id) VALUES (9301, 1, 1, 1, 1)");
 			AdminTestHost.Execute("INSERT INTO price_modifications (id, article_id, pricelevel_id, modification_date, new_price) VALUES (9301, 1, 1, CURRENT_DATE - 1, 7.25)");
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-			probe.Stop();
+			string url = "http://127.0.0.1:" + FrontEndServerFixture.FreePort() + "/";
 			try
 			{
 				using (var listener = new HttpListener())

@@ -108,7 +108,7 @@ namespace QUAVORIX.Tests
 			}
 		}
 
-		private static int FreePort()
+		internal static int FreePort()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
