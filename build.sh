@@ -13,13 +13,20 @@ rm -f tests/results/results.xml
 # Admin's forms left in it, and in one CI run libgdiplus aborted in GdipDeleteFont there (a corrupt heap),
 # before the results were written, and Mono's crash reporter hung till CI's timeout.
 MONO_NO_UNLOAD=1 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1400x1000x24" mono "$runner" tests/QUAVORIX.Tests/bin/Debug/QUAVORIX.Tests.dll \
-    -noshadow -parallel none -xml tests/results/results.xml &
+    -noshadow -parallel none -xml tests/results/results.xml > >(tee tests/results/run.log) 2>&1 &
 runner_pid=$!
 # The runner writes its results as its last act; a process still there two minutes later was kept
 # alive by a thread a test left running: it is a failure, named here, not a wait for CI's timeout.
 while kill -0 $runner_pid 2>/dev/null; do
     if [ -f tests/results/results.xml ] && [ -n "$(find tests/results/results.xml -mmin +2)" ]; then
         echo "the test process did not end after its tests: killed"
+        pkill -KILL -f "^mono $runner" || true
+        wait $runner_pid; code=1; break
+    fi
+    # After a native crash Mono's crash reporter can hang (it did in CI, till CI's timeout): the crash is
+    # the failure, so the process is given a minute to print its report and then killed.
+    if grep -q "Native Crash Reporting" tests/results/run.log && sleep 60 && kill -0 $runner_pid 2>/dev/null; then
+        echo "the test process crashed in Mono and did not end: killed"
         pkill -KILL -f "^mono $runner" || true
         wait $runner_pid; code=1; break
     fi
