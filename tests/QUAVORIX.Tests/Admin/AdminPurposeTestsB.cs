@@ -637,6 +637,8 @@ namespace QUAVORIX.Tests
 						for (int i = 0; i < 200 && h.Messages.Count == 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
 						Assert.Equal("Configuration reload finished!", h.Messages.Single());
 						h.Messages.Clear();
+						// A change of state may be answered after the reload: none is left open when the form and the stand-in close.
+						for (int i = 0; i < 220 && (service.Requests.Count < 5 || i < 20); i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
 					}
 					finally
 					{
