@@ -21,14 +21,14 @@ while kill -0 $runner_pid 2>/dev/null; do
     if [ -f tests/results/results.xml ] && [ -n "$(find tests/results/results.xml -mmin +2)" ]; then
         echo "the test process did not end after its tests: killed"
         pkill -KILL -f "^mono $runner" || true
-        wait $runner_pid; code=1; break
+        wait $runner_pid; code=1; killed=1; break
     fi
     # After a native crash Mono's crash reporter can hang (it did in CI, till CI's timeout): the crash is
     # the failure, so the process is given a minute to print its report and then killed.
     if grep -q "Native Crash Reporting" tests/results/run.log && sleep 60 && kill -0 $runner_pid 2>/dev/null; then
         echo "the test process crashed in Mono and did not end: killed"
         pkill -KILL -f "^mono $runner" || true
-        wait $runner_pid; code=1; break
+        wait $runner_pid; code=1; killed=1; break
     fi
     sleep 5
 done
@@ -39,5 +39,12 @@ import xml.etree.ElementTree as ET
 a = ET.parse("tests/results/results.xml").getroot().find("assembly")
 total, failed = int(a.get("total")), int(a.get("failed")) + int(a.get("errors", 0))
 print(f"{total - failed - int(a.get('skipped'))} passed, {failed} failed, {a.get('skipped')} skipped")
+exit(1 if failed else 0)
 PY
+# With every test passed, a code from the process's end alone is Mono's: at exit it aborts its timer thread,
+# and twice that thread was in a sort, which turned the abort into an unhandled exception (code 1).
+if [ $code -ne 0 ] && [ -z "${killed:-}" ]; then
+    echo "the test process ended with code $code after its results were written"
+    code=0
+fi
 exit $code
