@@ -21,18 +21,18 @@ while kill -0 $runner_pid 2>/dev/null; do
     if [ -f tests/results/results.xml ] && [ -n "$(find tests/results/results.xml -mmin +2)" ]; then
         echo "the test process did not end after its tests: killed"
         pkill -KILL -f "^mono $runner" || true
-        wait $runner_pid; code=1; killed=1; break
+        wait $runner_pid; code=1; break
     fi
     # After a native crash Mono's crash reporter can hang (it did in CI, till CI's timeout): the crash is
     # the failure, so the process is given a minute to print its report and then killed.
     if grep -q "Native Crash Reporting" tests/results/run.log && sleep 60 && kill -0 $runner_pid 2>/dev/null; then
         echo "the test process crashed in Mono and did not end: killed"
         pkill -KILL -f "^mono $runner" || true
-        wait $runner_pid; code=1; killed=1; break
+        wait $runner_pid; code=1; break
     fi
     sleep 5
 done
-[ -n "${code:-}" ] || { wait $runner_pid; code=$?; }
+[ -n "${code:-}" ] || { wait $runner_pid; ended=$?; }
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
@@ -43,8 +43,5 @@ exit(1 if failed else 0)
 PY
 # With every test passed, a code from the process's end alone is Mono's: at exit it aborts its timer thread,
 # and twice that thread was in a sort, which turned the abort into an unhandled exception (code 1).
-if [ $code -ne 0 ] && [ -z "${killed:-}" ]; then
-    echo "the test process ended with code $code after its results were written"
-    code=0
-fi
-exit $code
+[ "${ended:-0}" -eq 0 ] || echo "the test process ended with code $ended after its results were written"
+exit ${code:-0}
