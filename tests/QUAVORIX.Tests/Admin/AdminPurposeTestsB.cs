@@ -595,10 +595,7 @@ namespace QUAVORIX.Tests
 		[Fact]
 		public void JobMonitorListsAJobSetWithItsStatusAndExpandsItToItsJobs()
 		{
-			var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
+			int port = FrontEndServerFixture.FreePort();
 			using (var service = new QUAVORIX.Stubs.SchedulerService.SchedulerService(port))
 			{
 				service.Start();
