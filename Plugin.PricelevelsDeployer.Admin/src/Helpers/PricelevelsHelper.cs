@@ -1027,8 +1027,8 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
         }
 
         /// <summary>
-        /// The price is read as a numeric cell, so a string price that passed validation makes
-        /// NumericCellValue throw outside the inner try. The SQL number is formatted invariantly:
+        /// The price is read from a numeric cell or parsed from a string cell, as _isPriceValid
+        /// accepts it. The SQL number is formatted invariantly:
         /// 12.5 becomes "12.5" rather than "12,5", which keeps the decimal separator from breaking
         /// the statement.
         /// </summary>
@@ -1040,7 +1040,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
             {
                 string strSql = "UPDATE prices SET price = {0} WHERE id = {1}";
 
-                double priceToUpdate = row.GetCell(14).NumericCellValue;
+                double priceToUpdate = row.GetCell(14).CellType == CellType.Numeric ? row.GetCell(14).NumericCellValue : double.Parse(row.GetCell(14).StringCellValue);
                 double articleCode = row.GetCell(1).NumericCellValue;
                 string articleDescription = row.GetCell(2).IsNullOrDbNull() ? "<unknown>" : row.GetCell(2).StringCellValue;
                 int val = 0;
@@ -1075,7 +1075,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
             Trace.TrcStartMethod(methodName);
             try
             {
-                double newPrice = row.GetCell(14).NumericCellValue;
+                double newPrice = row.GetCell(14).CellType == CellType.Numeric ? row.GetCell(14).NumericCellValue : double.Parse(row.GetCell(14).StringCellValue);
                 int articleCode = (int)row.GetCell(1).NumericCellValue;
                 DbDataRecord rec = _dbAccess.SelectRecord(_dbAlias, string.Format("SELECT * FROM articles WHERE code = {0}", SqlHelper.Quote(articleCode.ToString())));
                 if (rec != null)

@@ -511,6 +511,65 @@ namespace QUAVORIX.Tests
 			Assert.Single(Directory.GetFiles(folder, "PRICELEVEL_CODE-*.xlsx"));
 		}
 
+		/// <summary>
+		/// An exported price list whose first article's new price is typed as text imports: the
+		/// price is stored and the annotated _IMPORT copy is written.
+		/// </summary>
+		[Fact]
+		public void APriceTypedAsTextIsImported()
+		{
+			AdminTestHost.Connect();
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.dll")); // 068's references, as in AShopPricelevelSchedulingRowIsSaved
+			Assembly npoi = Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.OOXML.dll"));
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pricelist-import-" + Guid.NewGuid().ToString("N"))).FullName;
+			string file = null;
+			int priceId = 0;
+			decimal price;
+			List<string> problems;
+			try
+			{
+				problems = WithPlugins(mainForm =>
+				{
+					Func<string, FormBase> open = name =>
+					{
+						mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == name).PerformClick();
+						Application.DoEvents();
+						return (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == name);
+					};
+					var export = open("PricelistExportForm"); // exported as in ThePricelistExportListsItsShops
+					export.ActionSearch();
+					export.GetType().GetProperty("DestinationFolder").SetValue(export, folder);
+					Find<DevExpress.XtraTreeList.TreeList>(export, "twPricelevelsShops").Nodes.Single(n => Equals(n.GetValue("Description"), "Standard")).Checked = true;
+					Find<DevExpress.XtraEditors.SimpleButton>(export, "btnExport").PerformClick();
+					Application.DoEvents();
+					file = Directory.GetFiles(folder, "PRICELEVEL_CODE-*.xlsx").Single();
+					dynamic workbook;
+					using (var read = File.OpenRead(file))
+						workbook = Activator.CreateInstance(npoi.GetType("NPOI.XSSF.UserModel.XSSFWorkbook"), read);
+					dynamic row = workbook.GetSheet("Pricelevel Articles").GetRow(1);
+					priceId = (int)row.GetCell(0).NumericCellValue;
+					row.CreateCell(14).SetCellValue(2.75.ToString()); // the new price typed in
+					using (var write = File.Create(file))
+						workbook.Write(write);
+					var import = open("PricelistImportForm");
+					import.GetType().GetField("_filesSelected", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(import, new List<string> { file });
+					Find<DevExpress.XtraEditors.SimpleButton>(import, "btnImportFiles").PerformClick();
+				}, "Plugin.PricelevelsDeployer.Admin.dll", "Plugin.PricelevelsDeployer.SharedClasses.dll");
+				price = Convert.ToDecimal(AdminTestHost.Scalar("SELECT price FROM prices WHERE id = " + priceId));
+			}
+			finally
+			{
+				int next = Convert.ToInt32(AdminTestHost.Scalar("SELECT COALESCE(MAX(next_pricelevel_id), 0) FROM pricelevels WHERE id = 1"));
+				AdminTestHost.Execute("UPDATE pricelevels SET next_pricelevel_id = NULL WHERE id = 1");
+				AdminTestHost.Execute("DELETE FROM shop_pricelevel_schedules WHERE pricelevel_id IN (1, " + next + ")");
+				AdminTestHost.Execute("DELETE FROM prices WHERE pricelevel_id = " + next);
+				AdminTestHost.Execute("DELETE FROM pricelevels WHERE id = " + next);
+			}
+			Assert.Empty(problems);
+			Assert.Equal(2.75m, price);
+			Assert.True(File.Exists(string.Format(@"{0}\{1}{2}", Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file) + "_IMPORT", Path.GetExtension(file))));
+		}
+
 		[Fact]
 		public void AMeasureUnitWithoutDescriptionIsRefused()
 		{
