@@ -74,9 +74,8 @@ namespace Report.FinancialOverview1
         {
             foreach (DataRow row in artData.Tables["op_artcausals_data"].Rows)
             {
-                row["gross_amount"] = Util.Round(ObjectToDecimal(row["gross_amount"]), CentFactor, roundUp);
-                row["tip_amount"] = Util.Round(ObjectToDecimal(row["tip_amount"]), CentFactor, roundUp);
-                row["discount_amount"] = Util.Round(ObjectToDecimal(row["discount_amount"]), CentFactor, roundUp);
+                row["offer_amount"] = Util.Round(ObjectToDecimal(row["offer_amount"]), CentFactor, roundUp);
+                row["discard_amount"] = Util.Round(ObjectToDecimal(row["discard_amount"]), CentFactor, roundUp);
             }
         }
 

@@ -151,7 +151,10 @@ namespace Report.FinancialOverview1
 					ConvertVatsData(vatsData, vatDetailed);
 				
 				if (chkArticleCausalsReport.Checked)
+				{
 					ConvertArtcausalTillData(artTillData);
+					ConvertArtcausalOperatorData(artOpData);
+				}
 				
 				if (chkFiscalInfoReport.Checked)
 					ConvertFiscalInfoData(fiscalData);

@@ -628,6 +628,13 @@ namespace QUAVORIX.Tests
 					.SelectMany(c => ((DataSet)c.DataSource).Tables[c.DataMember].Rows.Cast<DataRow>()).Select(r => Convert.ToDouble(r[field])).ToList();
 			}
 
+			/// <summary>A field of the rows of a table the last preview's parts print.</summary>
+			public List<decimal> Values(string table, string field)
+			{
+				return _report.Bands.Cast<Band>().SelectMany(b => b.AllControls<XRSubreport>()).Select(s => s.ReportSource.DataSource).OfType<DataSet>().Where(d => d.Tables.Contains(table))
+					.SelectMany(d => d.Tables[table].Rows.Cast<DataRow>()).Select(r => Convert.ToDecimal(r[field])).ToList();
+			}
+
 			/// <summary>The heights of the runs of columns of a colour (bars, then legend marks) in the pictures of the last preview, left to right.</summary>
 			public List<int> BarHeights(System.Drawing.Color colour)
 			{
@@ -726,6 +733,28 @@ namespace QUAVORIX.Tests
 			Assert.True(failure == null, failure);
 			Assert.Matches(@"(?m)^Offered and discarded articles by till,+\r?\n.*\r?\n1,+1,+Till 1,+[1-9]\d*,+\d+\.\d\d", _admin.Admin.Text);
 			Assert.Matches(@"(?m)^Offered and discarded articles by operator,+\r?\n.*\r?\n1,+1,+Administrator,+[1-9]\d*,+\d+\.\d\d", _admin.Admin.Text);
+		}
+
+		/// <summary>
+		/// Its offered articles in local currency are rounded by operator as by till: a half kilo
+		/// weighed at 2.51 offered beside the Coffee gives both the same amount.
+		/// </summary>
+		[Fact]
+		public void FinancialOverviewRoundsOfferedArticlesByOperatorAsByTill()
+		{
+			TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString),
+				"INSERT INTO trans_articles (transaction_id, article_id, causal_id, causal_operator_id, hash_code, qty_weight, price, pricelevel_id, vat_id, vat_percent) " +
+				"SELECT transaction_id, article_id, causal_id, causal_operator_id, 'WEIGHED', 0.5, 1.255, pricelevel_id, vat_id, vat_percent FROM trans_articles WHERE causal_id IS NOT NULL LIMIT 1");
+			try
+			{
+				string failure = _admin.Admin.Preview("Report.FinancialOverview1.FinancialOverview1Form", "chkArticleCausalsReport", "chkTillsReport", "chkOperatorReport");
+				Assert.True(failure == null, failure);
+				Assert.Equal(_admin.Admin.Values("till_artcausals_data", "offer_amount"), _admin.Admin.Values("op_artcausals_data", "offer_amount"));
+			}
+			finally
+			{
+				TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString), "DELETE FROM trans_articles WHERE hash_code = 'WEIGHED'");
+			}
 		}
 
 		/// <summary>
