@@ -166,7 +166,7 @@ namespace Report.OrderAndDelivery.Drivers
                 , ", ot.last_update_timestamp closing_time"
                 , ", COALESCE((SELECT lan_payments.description FROM lan_payments WHERE (lan_payments.parent_id = p.id) AND (lan_payments.field_name = 'DESCRIPTION') AND (lan_payments.language_id = " + Trl.CurrentLanguageID.ToString() + "))," +
                     " (SELECT lan_payments.description FROM lan_payments WHERE (lan_payments.parent_id = p.id) AND (lan_payments.field_name = 'DESCRIPTION') AND (lan_payments.language_id = " + Globals.MainMultilanguageLanguageID.ToString() + ")), p.description) payment_type_desc "
-                , ", t.total_amount total"
+                , ", tp.amount total"
             };
 
             if (chkShowArticles.Checked)
@@ -183,8 +183,8 @@ namespace Report.OrderAndDelivery.Drivers
             sql.Add(" FROM transactions t ");
             sql.Add(" JOIN ond_transactions ot ON (t.ond_guid = ot.guid) ");
             // The join to trans_payments yields one row per payment of a transaction. A
-            // transaction split across two payments therefore appears twice, each row with the
-            // full t.total_amount.
+            // transaction split across two payments therefore appears twice, each row with its
+            // own payment's amount.
             sql.Add(" JOIN trans_payments tp ON (t.id = tp.transaction_id)");
             sql.Add(" JOIN payments p ON (tp.payment_id = p.id)");
             sql.Add(" JOIN operators dr ON (dr.id = ot.deliver_operator_id)");

@@ -787,6 +787,28 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// The drivers report grouped by payment gives the delivered order paid 1.50 in cash and 2.00
+		/// by card each payment's amount, in its row and its group's total, and the report's total
+		/// the order's 3.50.
+		/// </summary>
+		[Fact]
+		public void DriversReportGivesEachPaymentItsAmount()
+		{
+			TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString), "UPDATE trans_payments SET amount = 1.50 WHERE transaction_id = 1 AND hash_code = 'P1'",
+				"INSERT INTO trans_payments (transaction_id, payment_id, hash_code, amount, currency_ratio, operator_id, payment_timestamp) SELECT transaction_id, 2, 'P2', 2.00, 1, 1, payment_timestamp FROM trans_payments WHERE transaction_id = 1 AND hash_code = 'P1'");
+			try
+			{
+				string failure = _admin.Admin.Preview("Report.OrderAndDelivery.Drivers.DriversReportForm", "chkGroupByPayments");
+				Assert.True(failure == null, failure);
+				Assert.Equal(new[] { 1.50m, 1.50m, 2.00m, 2.00m, 3.50m }, Regex.Matches(_admin.Admin.Text, @"(?m)^.*9001.*,(\d+\.\d\d)\r?$|^,+(\d+\.\d\d)\r?$").Cast<Match>().Select(m => decimal.Parse(m.Groups[1].Value + m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+			}
+			finally
+			{
+				TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString), "DELETE FROM trans_payments WHERE transaction_id = 1 AND hash_code = 'P2'", "UPDATE trans_payments SET amount = 3.50 WHERE transaction_id = 1 AND hash_code = 'P1'");
+			}
+		}
+
+		/// <summary>
 		/// 110 runs beside a server service whose configuration was stored empty (it adds no rows).
 		/// </summary>
 		[Fact]
