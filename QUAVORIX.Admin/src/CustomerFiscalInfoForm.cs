@@ -313,7 +313,7 @@ namespace QUAVORIX.Admin
         private CustomerFiscalInfoParameters CreateCustomerFiscalInfoParam()
         {
             DbCompany company = (this.TransactionCustomer != null)
-                ? Globals.Server.ExecuteScalar(Globals.DbAlias, $"SELECT * FROM companies WHERE id = {this.TransactionCustomer.CompanyID}") as DbCompany
+                ? LocalDatabase.GetRecord<DbCompany>(Globals.SelectRecord("companies", this.TransactionCustomer.CompanyID))
                 : null;
 
             CustomerFiscalInfoParameters customerFiscalInfoParam = new CustomerFiscalInfoParameters(this.TransactionCustomer, company);

@@ -472,6 +472,22 @@ namespace QUAVORIX.Tests
 			Assert.Empty(host.Messages);
 		}
 
+		/// <summary>The fiscal data confirmed for a receipt's customer take the company of the customer.</summary>
+		[Fact]
+		public void ReceiptFiscalDataTakeTheCustomersCompany()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				int companyID = Insert("companies", "code, description", "'" + NewCode() + "', 'Test company'");
+				int customerID = Insert("customers", "code, description, card_num, card_type, is_valid, visibility_criteria_id, fiscal_code, company_id", "'" + NewCode() + "', 'Test customer', '" + NewCode() + "', 4, 1, 1, 'RSSMRA80A01H501U', " + companyID);
+				var form = new CustomerFiscalInfoForm(QUAVORIX.Admin.Admin.FrontEndServer.GetCustomerByID(Globals.DbAlias, customerID), QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.IT);
+				typeof(CustomerFiscalInfoForm).GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty }); // OK pressed
+				Assert.Equal("Test company", form.TransactionCustomerFiscalInfo.Company);
+				form.Dispose();
+			});
+			Assert.Empty(host.Messages);
+		}
+
 		[Fact]
 		public void SqlFormListsASelectAndRunsNoChangeUnconfirmed()
 		{
