@@ -39,12 +39,9 @@ namespace QUAVORIX.Admin
                     if (quantityFactor < 1)
                     {
                         grdDrinkDispenserArticles.SetCellError(i, "QUANTITY_FACTOR", Trl.T("Factor must be at least 1"));
-                        // A Yes answer blocks the save; No accepts the factor as entered, so a
-                        // value below 1 can still be stored.
-                        if (QUAVORIXMessageBox.Show(this, Trl.T("Factor must be at least 1"), Trl.T("Error"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Error) == System.Windows.Forms.DialogResult.Yes)
-                        {
-                            result = false;
-                        }
+                        // The error blocks the save; a factor below 1 is never stored.
+                        QUAVORIXMessageBox.Show(this, Trl.T("Factor must be at least 1"), Trl.T("Error"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        result = false;
                     }
                 }
             }

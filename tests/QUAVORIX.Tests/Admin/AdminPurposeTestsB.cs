@@ -271,6 +271,34 @@ namespace QUAVORIX.Tests
 			Assert.Empty(host.Messages);
 		}
 
+		/// <summary>A drink dispenser with an article factor below 1 is not saved once the error was shown.</summary>
+		[Fact]
+		public void ADrinkDispenserWithAFactorBelowOneIsNotSaved()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var dispensers = Open<DrinkDispensersForm>(mainForm);
+				dispensers.ActionInsert();
+				Set(dispensers, "CODE", NewCode().ToString(), "DESCRIPTION", "Test dispenser");
+				var view = Control<GridView>(dispensers, "vwDrinkDispenserArticles");
+				view.AddNewRow();
+				view.SetRowCellValue(view.FocusedRowHandle, "DISPENSER_ARTICLE_CODE", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "ARTICLE_ID", 1);
+				view.SetRowCellValue(view.FocusedRowHandle, "QUANTITY_FACTOR", 0);
+				Assert.True(view.UpdateCurrentRow());
+				bool saved = dispensers.ActionUpdate(); // the driver closes the error without a Yes
+				int id = dispensers.dbController.SelectedRecords.GetRecord(0).ID;
+				if (id > 0)
+				{
+					AdminTestHost.Execute("DELETE FROM drink_dispenser_articles WHERE drink_dispenser_id = " + id);
+					added.Add(Tuple.Create("drink_dispensers", id));
+				}
+				Assert.False(saved, "a factor of 0 was saved");
+				dispensers.Close();
+			});
+			Assert.Contains(host.Messages, m => m.Contains("Factor must be at least 1"));
+		}
+
 		/// <summary>A report template's till filter checked takes the shop filter with it; the shop filter unchecked drops both.</summary>
 		[Fact]
 		public void AReportTemplatesTillFilterTakesItsShopFilter()
