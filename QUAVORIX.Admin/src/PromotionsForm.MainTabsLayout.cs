@@ -402,7 +402,7 @@ namespace QUAVORIX.Admin
 			this.grdPromotionShopTimeVals.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdPromotionShopTimeVals.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
             new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Day of week", null, QUAVORIX.Admin.Components.DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
-                new QUAVORIX.Admin.Components.ComboItem(0, "Everyday"),
+                new QUAVORIX.Admin.Components.ComboItem(10, "Everyday"),
                 new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
                 new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
                 new QUAVORIX.Admin.Components.ComboItem(3, "Wednesday"),
@@ -456,7 +456,7 @@ namespace QUAVORIX.Admin
 			this.grdPromotionDayValidities.ChildGrids = new QUAVORIX.Admin.Components.DbGrid[0];
 			this.grdPromotionDayValidities.DbColumns.AddRange(new QUAVORIX.Admin.Components.GridColumnData[] {
             new QUAVORIX.Admin.Components.GridColumnData("DAY_OF_WEEK", "Validity day", null, QUAVORIX.Admin.Components.DbSearchMode.None, new QUAVORIX.Admin.Components.ComboItem[] {
-                new QUAVORIX.Admin.Components.ComboItem(0, "Everyday"),
+                new QUAVORIX.Admin.Components.ComboItem(10, "Everyday"),
                 new QUAVORIX.Admin.Components.ComboItem(1, "Monday"),
                 new QUAVORIX.Admin.Components.ComboItem(2, "Tuesday"),
                 new QUAVORIX.Admin.Components.ComboItem(3, "Wednesday"),

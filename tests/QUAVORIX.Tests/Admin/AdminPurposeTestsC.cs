@@ -944,6 +944,22 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// "Everyday" chosen as a promotion's validity day is stored as the day the till reads as every
+		/// day (10, which a new validity row also starts with).
+		/// </summary>
+		[Fact]
+		public void PromotionValidityDayEverydayIsTheTillsEveryday()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				var promotions = AdminTestHost.Open<PromotionsForm>(mainForm);
+				foreach (string grid in new[] { "grdPromotionDayValidities", "grdPromotionShopTimeVals" })
+					Assert.Equal(QUAVORIX.Core.DataClasses.Days.Everyday, (QUAVORIX.Core.DataClasses.Days)Control<DbGrid>(promotions, grid).DbColumns["DAY_OF_WEEK"].ComboItems.GetValues().Single(i => i.Description == "Everyday").ID);
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		/// <summary>
 		/// The first promotion saved from a search that found nothing stays shown with its simple
 		/// actions once the list took its row, and a next change of its description is stored.
 		/// </summary>
