@@ -54,12 +54,12 @@ namespace QUAVORIX.Admin
         /// </summary>
         private void ResetVisibilityCombos()
         {
-            // The search combo is reset to DBNull and refilled before it is cleared, so the next
-            // fill starts from an empty criterion rather than the old selection.
+            // The search combo is reset to DBNull, cleared and refilled, so it lists the criteria
+            // of the current visibility rather than the old selection.
             cbVisibilityCriteriaSearch.DbValue = DBNull.Value;
-            cbVisibilityCriteriaSearch.FillComboBox();
-
             cbVisibilityCriteriaSearch.Clear();
+
+            cbVisibilityCriteriaSearch.FillComboBox();
 
             // Reload the pricelevel comboxes
             cbMainPricelevel.Clear();

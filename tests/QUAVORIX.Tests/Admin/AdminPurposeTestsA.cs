@@ -264,6 +264,18 @@ namespace QUAVORIX.Tests
 				"DELETE FROM shops_shop_owners WHERE shop_id IN (SELECT id FROM shops WHERE description LIKE 'PurposeA%')", "shops", "shop_types", "shop_owners");
 		}
 
+		/// <summary>The shops' visibility search combo, reset by Clear, keeps the criteria listed.</summary>
+		[Fact]
+		public void ClearKeepsTheShopsVisibilitySearchCriteriaListed()
+		{
+			WithAdmin(mainForm =>
+			{
+				ShopsForm shops = Open<ShopsForm>(mainForm);
+				shops.ActionClear();
+				Assert.True(Field<DbSearchComboBox>(shops, "cbVisibilityCriteriaSearch").RecordCount > 0);
+			});
+		}
+
 		/// <summary>A shop's end of day cleared in its editor counts as midnight; 29 February picked as its yearly cashflow date leaves the stored day.</summary>
 		[Fact]
 		public void AClearedEndOfDayIsMidnightAndFebruary29LeavesTheYearlyCashflowDay()
