@@ -262,6 +262,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           var propertiesArticles = new List<int>();
           if (propertiesSelected.Count > 0)
           {
+            filters = "";
             foreach (var propertyId in propertiesSelected)
             {
               filters += propertyId.ToString() + ",";

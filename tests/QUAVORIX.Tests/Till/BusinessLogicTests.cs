@@ -133,6 +133,27 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void DietaryFilterWithAnAllergenAndAPropertyListsTheArticlesWithTheProperty()
+		{
+			// Allergen 91, properties 92 and 9192 (yes/no attributes, as the dietary form keeps them): Water is 92, Coffee 9192.
+			string[] rows = { "INSERT INTO custom_attributes (id, attribute_name, attribute_type, category_id) VALUES (91, 'Nuts', 3, 1), (92, 'Vegan', 3, 2), (9192, 'Organic', 3, 2)",
+				"INSERT INTO custom_attr_data (id, article_id, custom_attribute_id, custom_attribute_value) VALUES (91, 1, 92, '1'), (92, 2, 9192, '1')" };
+			foreach (string row in rows) { Central(row); BL.DB.ExecuteNonQuery(row); }
+			BL.DB.DbCache.CacheArticlesCustomAttributes.Clear();
+			try
+			{
+				var list = new ChoiceListParameters("Items found", false, "GenerateItemInfoListItemsFound");
+				typeof(BLogic).GetMethod("FillItemsByDietaryList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(BL, new object[] { list, new List<int> { 91 }, new List<int> { 92 } });
+				Assert.Equal(new[] { "Water" }, list.IDs.OfType<DbArticle>().Select(a => a.Description));
+			}
+			finally
+			{
+				foreach (string sql in new[] { "DELETE FROM custom_attr_data WHERE id IN (91, 92)", "DELETE FROM custom_attributes WHERE id IN (91, 92, 9192)" }) { Central(sql); BL.DB.ExecuteNonQuery(sql); }
+				BL.DB.DbCache.CacheArticlesCustomAttributes.Clear();
+			}
+		}
+
+		[Fact]
 		public void UnknownCustomerCardSaysNotFound()
 		{
 			Type("999");
