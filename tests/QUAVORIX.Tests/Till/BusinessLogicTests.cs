@@ -273,6 +273,29 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void TransactionNumberAskedWithItemPrintingEvaluatedHandsTheFlagOn()
+		{
+			// The keypad's "..." opens the list of the bookkeeping date, the date form confirms it;
+			// a plug-in answers the request and sees the flags.
+			var evaluated = new List<bool>();
+			BLogic.BLogicEvent confirm = (e, p, p2) => e == BLogic.BLogicEvents.PromptDate ? (object)true : null;
+			QUAVORIX.FrontEnd.BusinessLogic.Plugins.PluginManager.OnRequestTransNumEvent plugin = (ref int num, ref int split, ref DateTime date, ref int till, bool op, bool hide, bool evaluate, bool storno) => { evaluated.Add(evaluate); return true; };
+			BL.Event += confirm;
+			BL.PM.OnRequestTransNum += plugin;
+			try
+			{
+				_till.UI.KeypadAnswers.Enqueue("...");
+				Assert.True(BL.RequestTransNum(true, out _, out _));
+			}
+			finally
+			{
+				BL.Event -= confirm;
+				BL.PM.OnRequestTransNum -= plugin;
+			}
+			Assert.Equal(new[] { true }, evaluated);
+		}
+
+		[Fact]
 		public void WithdrawalKeyRecordsAWithdrawal()
 		{
 			// The drawer contents form's answer: 7.50 in cash typed, saved.
