@@ -182,8 +182,6 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				}
 				else
 				{
-					LogItemOperationToJournal(item, LogItemOperationType.VoidItem, quavorixOperator, transaction);
-
 					TransArticle newlyAddedArticle = null;
 
 					// A partial void is offered only for counted articles with more than one unit,
@@ -282,6 +280,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 							}
 						}
 					}
+
+					LogItemOperationToJournal(item, LogItemOperationType.VoidItem, quavorixOperator, transaction);
 
 					//set delete operator ID to current operator ID
 					article.SetDeleteOperatorID(this, quavorixOperator.ID);

@@ -95,6 +95,22 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void PartialVoidCancelledOnTheKeypadWritesNoVoidToTheJournal()
+		{
+			Key(KeyData.KeyArticle, 2, "2");
+			BL.CurrentTransaction.Select(BL, Articles.Single());
+			Type("3");
+			Key(KeyData.KeyQuantity);
+			string journal = BL.JM.GetJournalFileNameByDate(BL, BL.BookkeepingDate);
+			Func<int> voids = () => File.Exists(journal) ? Regex.Matches(File.ReadAllText(journal), "Article void: 2 Coffee").Count : 0;
+			int before = voids();
+			// The line stays selected; the quantity to void is asked for its three coffees and the operator cancels it.
+			Key(KeyData.KeyVoidArticle);
+			Assert.Equal(3m, Articles.Single().GetSafeQuantity(BL));
+			Assert.Equal(before, voids());
+		}
+
+		[Fact]
 		public void DiscountOnTransaction()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
