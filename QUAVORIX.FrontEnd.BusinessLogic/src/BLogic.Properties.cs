@@ -177,13 +177,15 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           var promotion = t.GetItem<TransPromotion>(dv.TransPromotionItemID);
           if (promotion != null) {
             if (promotion.LegendChar != null) {
-              legend += promotion.LegendChar;
+              if (!legend.Contains(promotion.LegendChar)) {
+                legend += promotion.LegendChar;
+              }
             } else {
               // Avoids duplicate ids when several discounts point to the same promotion.
               if (!parentPromotionIds.Contains(promotion.ID)) {
                 parentPromotionIds.Add(promotion.ID);
+                promotion.SerializeToPrinter(bl, writer);
               }
-              promotion.SerializeToPrinter(bl, writer);
             }
           }
         }

@@ -120,6 +120,38 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void PromotionOfTwoDiscountsOnALinePrintedOnce()
+		{
+			// Two promotions, the second with a legend char, each giving the water two discounts.
+			Key(KeyData.KeyArticle, 1, "1");
+			TransArticle water = Articles.Single();
+			var promotions = new[] { null, "a" }.Select(legend => new TransPromotion(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID,
+				BL.CurrentTransaction, new DbPromotion { Code = "1", Description = "Happy hour" }) { LegendChar = legend }).ToArray();
+			try
+			{
+				foreach (TransPromotion promotion in promotions)
+				{
+					BL.CurrentTransaction.AddItem(BL, promotion);
+					foreach (decimal amount in new[] { -0.20m, -0.10m })
+						water.DiscountValues.Add(new DiscountValue { TransPromotionItemID = promotion.ID, Amount = amount });
+				}
+				var writer = new XmlStringWriter();
+				writer.WriteStartElement("trans-item");
+				typeof(BLogic).GetMethod("AddPrinterPromoLegend", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { BL, water, writer, null, null });
+				writer.WriteEndElement();
+				XElement line = XElement.Parse(writer.ToString());
+				Assert.Single(line.Elements("trans-item"));
+				Assert.Equal("a", (string)line.Element("promotions-legend"));
+			}
+			finally
+			{
+				water.DiscountValues.Clear();
+				foreach (TransPromotion promotion in promotions)
+					BL.CurrentTransaction.DeleteItem(BL, promotion, false);
+			}
+		}
+
+		[Fact]
 		public void DiscountedSaleVatRowsAddUpToItsTotal()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
