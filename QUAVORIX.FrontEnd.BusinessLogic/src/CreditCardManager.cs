@@ -961,7 +961,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
         }
 
-        public bool ProcessBackgroundAuthorization(Transaction transaction, CreditCardAuthorization authData, string errorMessage, int retry)
+        public bool ProcessBackgroundAuthorization(ref Transaction transaction, CreditCardAuthorization authData, string errorMessage, int retry)
         {
             TransPayment errorPayment = null;
 
@@ -1025,8 +1025,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                             bt = null;
                         }
                         // If the till is idle (no current transaction data), the finished
-                        // transaction is taken straight to the foreground. The assignment only
-                        // changes the local parameter.
+                        // transaction is taken straight to the foreground.
                         if (bt != null && !transaction.HasDataDefined)
                         {
                             this.BL.UserDisplay.DisplayCenter(Trl.T("Transaction #{0}\nresumed", bt.Transaction.TransNum));

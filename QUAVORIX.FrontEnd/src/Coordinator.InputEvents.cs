@@ -573,7 +573,7 @@ namespace QUAVORIX.FrontEnd
             {
                 // When processing reports failure a one-shot timer fires after 1000 ms with the
                 // retry count raised by one; there is no upper limit on retries.
-                if (!this.BL.CCM.ProcessBackgroundAuthorization(this.BL.CurrentTransaction, authData, errorMessage, retry))
+                if (!this.BL.CCM.ProcessBackgroundAuthorization(ref this.BL.CurrentTransaction, authData, errorMessage, retry))
                 {
                     retry++;
                     Trace.Trc("Executing again, retry={0}", retry);

@@ -238,6 +238,32 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void BackgroundAuthorizationDoneOnAnIdleTillBringsItsSaleBack()
+		{
+			Key(KeyData.KeyArticle, 3, "3");
+			Key(KeyData.KeyTotal);
+			Type("1");
+			Key(KeyData.KeyPayment, 1);
+			Transaction sale = BL.CurrentTransaction;
+			TransPayment payment = sale.GetTransactionItems<TransPayment>().Single();
+			// The terminal authorizes in the background while the till stands idle on a new sale.
+			MethodInfo add = typeof(CreditCardManager).GetMethod("AddBackgroundAuthorization", BindingFlags.Instance | BindingFlags.NonPublic);
+			add.Invoke(BL.CCM, new[] { sale, Enum.Parse(add.GetParameters()[1].ParameterType, "InProgress"), -1 });
+			BL.CurrentTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
+			var authorization = new CreditCardAuthorization { TransPaymentID = payment.ID, Amount = payment.Amount, CardNumber = "", CardIdentifier = "" };
+			try
+			{
+				Assert.True(BL.CCM.ProcessBackgroundAuthorization(ref BL.CurrentTransaction, authorization, null, 0));
+				Assert.Same(sale, BL.CurrentTransaction);
+				Assert.False(BL.CCM.BackgroundAuthorizationsPresent);
+			}
+			finally
+			{
+				sale.DeleteItem(BL, payment, true);
+			}
+		}
+
+		[Fact]
 		public void TransactionSuspendedAndResumed()
 		{
 			Key(KeyData.KeyArticle, 3, "3");
