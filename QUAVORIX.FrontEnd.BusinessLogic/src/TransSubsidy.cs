@@ -269,7 +269,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 			{
 				switch (OwnerCustomer.CardType)
 				{
-					case DbCustomer.Types.Prepayment:
+					case DbCustomer.Types.Credit:
 						if (OwnerCustomer.Data.CreditPricelevelID != 0)
 						{
 							this.OwnerTransaction.SetPricelevel(bl, bl.DB.GetPricelevelByID(OwnerCustomer.Data.CreditPricelevelID));

@@ -264,6 +264,33 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void SubsidyWithItsOwnLevelDeletedGivesEachCardItsOwnLevel()
+		{
+			DbPricelevel[] levels = { new DbPricelevel { ID = 902, Code = "902" }, new DbPricelevel { ID = 903, Code = "903" }, new DbPricelevel { ID = 904, Code = "904" } };
+			BL.DB.Pricelevels = BL.DB.Pricelevels.Concat(levels).ToArray();
+			try
+			{
+				foreach (var (card, level) in new[] { (DbCustomer.Types.Prepayment, 902), (DbCustomer.Types.Credit, 903) })
+				{
+					var sale = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
+					var data = new DbCustomer { CardNum = "200", Type = card, PrepayPricelevelID = 902, CreditPricelevelID = 903 };
+					var customer = new TransCustomer(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, sale, data, null);
+					sale.AddItem(BL, customer);
+					var subsidy = new TransSubsidy(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, customer);
+					subsidy.SetData(new DbSubsidy { PricelevelID = 904 });
+					customer.AddItem(BL, subsidy);
+					sale.SetPricelevel(BL, levels[2]);
+					customer.DeleteItem(BL, subsidy);
+					Assert.Equal(level, sale.Pricelevel.ID);
+				}
+			}
+			finally
+			{
+				BL.DB.Pricelevels = null;
+			}
+		}
+
+		[Fact]
 		public void TransactionSuspendedAndResumed()
 		{
 			Key(KeyData.KeyArticle, 3, "3");
