@@ -65,7 +65,7 @@ namespace QUAVORIX.Admin.Server
             if (doc.Conditions == "") doc.AdditionalConditions = "AND 1=1 ";
             doc.AdditionalConditions += "AND ROWNUM <= 1 ";
             doc.OrderBy = "";
-            AddDataDefined(doc.TableName, sql);
+            AddDataDefined(doc.TableName, doc.ToString());
         }
 
         public void AddDataDefined(string tableName, string sql)

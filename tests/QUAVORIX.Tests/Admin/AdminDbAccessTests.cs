@@ -175,6 +175,22 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void DataDefinedProbeReadsOneUnorderedRow()
+        {
+            using (var db = new AdminDatabase("comments"))
+            {
+                db.Execute("INSERT INTO comments (id, code, description) VALUES (1, 10, 'Ten'), (2, 20, 'Twenty')");
+                var queries = new QueryCollection();
+                queries.AddDataDefined("SELECT id FROM comments ORDER BY code");
+                string xml = queries.GetXml();
+                string probe = System.Xml.Linq.XElement.Parse(xml).Element("data-defined").Attribute("query").Value;
+                Assert.Contains("ROWNUM <= 1", probe);
+                Assert.DoesNotContain("ORDER BY", probe);
+                Assert.True(new CompactDataset(Globals.Server.SelectCompactDataset(db.Alias, xml)).DataDefined("comments"));
+            }
+        }
+
+        [Fact]
         public void AdminIntroducesItself()
         {
             using (var db = new AdminDatabase("ad_admins"))
