@@ -998,11 +998,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 partialDiscount.ManualDiscount = Math.Abs(discountPartialAmount);
                                 fullDiscount.ManualDiscount -= partialDiscount.ManualDiscount;
 
-                                absoluteTotal -= Math.Abs(discountPartialAmount);
-                                // The amount goes down by the whole discount while the base goes
-                                // down only by the moved share. This is the reverse of the article
-                                // and menu branches.
-                                amountToMove -= Math.Abs(discountAbsoluteAmount);
+                                absoluteTotal -= Math.Abs(discountAbsoluteAmount);
+                                // As in the article and menu branches, the amount goes down by
+                                // the moved share and the base by the whole discount.
+                                amountToMove -= Math.Abs(discountPartialAmount);
                             }
                         }
                     }

@@ -167,6 +167,22 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void AmountMovedPastADiscountTakesTheSameShareOfEachArticle()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyDiscount, 1);
+			Key(KeyData.KeyArticle, 3, "3");
+			Key(KeyData.KeyArticle, 2, "2");
+			// 3.00 of 7.05 (1.50 less 0.15, 4.50, 1.20) is 43% of every line.
+			var split = new SplitManager(BL) { SourceTransaction = BL.CurrentTransaction, DestinationTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL) };
+			_till.UI.KeypadAnswers.Enqueue("3");
+			split.ButtonMoveAmountRightClick(null, null);
+			TransArticle[] moved = split.DestinationTransaction.GetTransactionItems<TransArticle>(false).ToArray();
+			Assert.Equal(new[] { "Water", "Sandwich" }, moved.Take(2).Select(a => a.Data.Description));
+			Assert.Equal(new[] { 0.43m, 0.43m }, moved.Take(2).Select(a => a.GetQuantity(BL)));
+		}
+
+		[Fact]
 		public void DiscountForTwoUnitsStaysWithinItsMaximum()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
