@@ -363,9 +363,11 @@ namespace QUAVORIX.FrontEnd.Terminal
 					catch { }
 					for (int i = 0; i < tx.Length; i++)
 						newNumber *= new decimal(10);
-					// A non-digit from the keyboard throws here, because the parse is outside the
-					// try.
-					newNumber += decimal.Parse(tx, this.cultureInfo) / amountDivisor;
+					// A non-digit from the keyboard is ignored.
+					decimal digits;
+					if (!decimal.TryParse(tx, System.Globalization.NumberStyles.None, this.cultureInfo, out digits))
+						return;
+					newNumber += digits / amountDivisor;
 
 					if (negativeValue)
 						newNumber = -newNumber;

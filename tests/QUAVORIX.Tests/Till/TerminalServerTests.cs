@@ -66,6 +66,43 @@ namespace QUAVORIX.Tests.Till
         }
 
         /// <summary>
+        /// The handheld's amount keypad of the till (two decimals): a separator typed among the
+        /// digits on the handheld's keys is left out, the amount goes on.
+        /// </summary>
+        [Fact]
+        public void AmountKeypadLeavesOutATypedSeparator()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            TerminalManager.SetupTerminalManager(240, 320, "127.0.0.1", port, false, "png", 30);
+            try
+            {
+                Type keypadType = TillType("QUAVORIX.FrontEnd.Terminal.RemoteNumericKeypadForm");
+                object keypad = Activator.CreateInstance(keypadType, true);
+                keypadType.GetMethod("SetupForm").Invoke(keypad, new object[] { new QUAVORIX.FrontEnd.UserInterface.Interfaces.KeypadParameters("Amount")
+                    { ShowAmounts = true, Decimals = 2 } });
+                foreach (string chars in new[] { "1", ",", "5" })
+                    keypadType.GetMethod("ManageKeyboardKey").Invoke(keypad, new object[] { new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyChar) { Chars = chars } });
+                Assert.Equal("0.15", ((string)keypadType.GetProperty("StringResult").GetValue(keypad)).Replace(',', '.'));
+            }
+            finally
+            {
+                TerminalManager.Close();
+                TerminalManager.ClientForm.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// A type of the built till program (its remote forms are its own).
+        /// </summary>
+        private static Type TillType(string name)
+        {
+            return System.Reflection.Assembly.LoadFrom(Path.Combine(CoordinatorFixture.FindTill(), "QUAVORIX.FrontEnd.exe")).GetType(name, true);
+        }
+
+        /// <summary>
         /// The till program with a TERMINALSERVER line for the seed's handheld (till 2), run as its
         /// user runs it: the handheld stand-in gets its screens (its message boxes with their
         /// icons), taps the logo, logs in as operator 1 on the keypad, closes the initial drawer
