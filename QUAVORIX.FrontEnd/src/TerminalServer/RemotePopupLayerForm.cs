@@ -263,11 +263,11 @@ namespace QUAVORIX.FrontEnd.TerminalServer
 					
 					// adding layer to stack
 					openedLayers.Push(param);
-					// The parameters have already been pushed, so a layer with no visible buttons
-					// still counts as open even though it is never shown.
+					// A layer with no visible buttons is never shown, so it is closed again at once.
 					if (panel.VisibleButtonsCount() == 0)
 					{
 						// no visible buttons => do not show modal layers
+						CloseCurrentLayer();
 						return null;
 					}
 					

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -86,6 +87,44 @@ namespace QUAVORIX.Tests.Till
                 foreach (string chars in new[] { "1", ",", "5" })
                     keypadType.GetMethod("ManageKeyboardKey").Invoke(keypad, new object[] { new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyChar) { Chars = chars } });
                 Assert.Equal("0.15", ((string)keypadType.GetProperty("StringResult").GetValue(keypad)).Replace(',', '.'));
+            }
+            finally
+            {
+                TerminalManager.Close();
+                TerminalManager.ClientForm.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The handheld's popup layer shown with only keys it does not hold (as an article's
+        /// additions layer none of whose keys is an addition): it is not left open, and the sales
+        /// screen is not left modal.
+        /// </summary>
+        [Fact]
+        public void PopupLayerWithNoKeyShownIsNotLeftOpen()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            TerminalManager.SetupTerminalManager(240, 320, "127.0.0.1", port, false, "png", 30);
+            try
+            {
+                Type popupType = TillType("QUAVORIX.FrontEnd.TerminalServer.RemotePopupLayerForm");
+                object popup = Activator.CreateInstance(popupType, true);
+                var modal = new List<object>();
+                popupType.GetEvent("Event").AddEventHandler(popup, (QUAVORIX.FrontEnd.UserInterface.PopupUserEvent)((e, o, o2) =>
+                {
+                    if (e == QUAVORIX.FrontEnd.UserInterface.PopupUserEvents.SetModal)
+                        modal.Add(o);
+                }));
+                popupType.GetMethod("SetupLayer").Invoke(popup, new object[] { new QUAVORIX.Core.DataClasses.DbPopupLayer { ID = 900, FullScreen = true }, null,
+                    new[] { new QUAVORIX.Core.DataClasses.DbEnhancedKey { FunctionNum = 2, DataID = 1, KeyText = "Water", Width = 100, Height = 50, FontName = "Tahoma", FontSize = 10 } }, null, new QUAVORIX.Core.DataClasses.DbInfoTextDetail[0], 0 });
+                var shown = new QUAVORIX.FrontEnd.UserInterface.Interfaces.PopupLayerParameters(900)
+                    { Modal = true, ShownKeys = new[] { new QUAVORIX.FrontEnd.UserInterface.Interfaces.PopupLayerKeyFilter(30) } };
+                Assert.Null(popupType.GetMethod("ShowLayer").Invoke(popup, new object[] { shown, false }));
+                Assert.False((bool)popupType.GetMethod("IsLayerOpen").Invoke(popup, new object[] { 900 }));
+                Assert.Equal(false, modal.Last());
             }
             finally
             {
