@@ -93,7 +93,7 @@ public class CardReaderNedap : ICardReader
     public void CardWrite(CardInfo info)
     {
         // Writing is never possible on this reader.
-        info.WriteContinueResult = CardInfo.WriteContinue.Choose;
+        info.WriteContinueResult = CardInfo.WriteContinue.Abort;
         info.WriteCardResult = CardInfo.WriteResult.ReadOnly;
     }
 

@@ -206,6 +206,20 @@ namespace QUAVORIX.Tests
             }
         }
 
+        /// <summary>
+        /// The Nedap reader only reads: a card write on it is refused as read-only and given up, not
+        /// offered again (the reader is made without its serial port, which the write does not use).
+        /// </summary>
+        [Fact]
+        public void NedapCardReaderGivesUpAWrite()
+        {
+            var reader = (CardReaderNedap)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(CardReaderNedap));
+            var info = new CardInfo(0, false);
+            reader.CardWrite(info);
+            Assert.Equal(CardInfo.WriteResult.ReadOnly, info.WriteCardResult);
+            Assert.Equal(CardInfo.WriteContinue.Abort, info.WriteContinueResult);
+        }
+
         [Fact]
         public void SmartSchankCreditReturnsWhenTheDispenserStallsInItsAnswer()
         {
