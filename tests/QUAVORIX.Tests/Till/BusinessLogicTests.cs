@@ -253,6 +253,19 @@ namespace QUAVORIX.Tests.Till
 			Assert.True(SpinWait.SpinUntil(() => File.Exists(journal) && entry.IsMatch(File.ReadAllText(journal)), 15000), "the sale is not in the journal");
 		}
 
+		/// <summary>
+		/// A receipt's input context disposed after a payment amount was given (as the transactions
+		/// service disposes it after each request): the next payment input starts without an amount.
+		/// </summary>
+		[Fact]
+		public void NextPaymentInputStartsWithoutThePreviousAmount()
+		{
+			var context = new QUAVORIX.FrontEnd.BusinessLogic.Transactions.TransactionInputContext();
+			context.Payment.Amount = 5m;
+			context.Dispose();
+			Assert.Null(context.Payment.Amount);
+		}
+
 		[Fact]
 		public void BackgroundAuthorizationDoneOnAnIdleTillBringsItsSaleBack()
 		{

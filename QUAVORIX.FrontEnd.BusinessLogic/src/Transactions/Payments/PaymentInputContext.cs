@@ -4,7 +4,7 @@ using System;
 namespace QUAVORIX.FrontEnd.BusinessLogic.Transactions.Payments
 {
     /// <summary>
-    /// Dispose clears only the card fields, so Amount is left as it was.
+    /// Dispose clears the amount and the card fields so the next payment input starts empty.
     /// </summary>
     public class PaymentInputContext : InputContextBase, System.IDisposable
     {
@@ -15,6 +15,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Transactions.Payments
 
         public void Dispose()
         {
+            Amount = null;
             CreditCardCode = null;
             CardNumber = null;
         }
