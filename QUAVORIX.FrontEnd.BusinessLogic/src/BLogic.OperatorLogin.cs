@@ -692,7 +692,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             if (CurrentOperator != null)
                 DB.LoginOperator(CurrentOperator.ID);
             CCM.EFTLogin(CurrentOperator);
-            DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterLogin, CurrentTransaction);
+            DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterLogin, ref CurrentTransaction);
             PM.AfterLogin();
             if (op != null)
                 CoordinEvent(BLogicEvents.InitializeOperatorDrawerCounter, op.ID, null);

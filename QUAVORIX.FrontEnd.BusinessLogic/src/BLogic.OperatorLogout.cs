@@ -551,7 +551,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 CoordinEvent(BLogicEvents.CloseTableForm, null, null);
                 originalOperator = null;
 
-                DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterLogout, CurrentTransaction);
+                DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterLogout, ref CurrentTransaction);
 
                 string msg = string.Empty;
 
@@ -664,7 +664,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                 {
                     if (DB != null)
                     {
-                        DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.BeforeShutdown, CurrentTransaction);                        
+                        DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.BeforeShutdown, ref CurrentTransaction);                        
                     }
                 }
                 catch (Exception e)

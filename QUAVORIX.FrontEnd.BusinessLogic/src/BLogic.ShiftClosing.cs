@@ -765,9 +765,9 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
                 #region Event Driven Tasks
                 if (shift.Level == DbShift.ShiftLevel.Primary)
-                    DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterPrimaryShiftClosing, CurrentTransaction);
+                    DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterPrimaryShiftClosing, ref CurrentTransaction);
                 else
-                    DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterSecondaryShiftClosing, CurrentTransaction);
+                    DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.AfterSecondaryShiftClosing, ref CurrentTransaction);
                 #endregion Event Driven Tasks
 
                 PM.AfterShiftClosing(shift, tillClosingSkipMessages);

@@ -266,7 +266,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       // calls from retrying.
       if (this.MSP.Started || this.DB.MSPStopped || this.P2PM.ForceP2POffline)
         return;
-      this.DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.BeforeActivatingP2P, this.CurrentTransaction);
+      this.DB.ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent.BeforeActivatingP2P, ref this.CurrentTransaction);
       this.DB.MSPStopped = !this.MSP.Start(synchronizeAllTables);
     }
 

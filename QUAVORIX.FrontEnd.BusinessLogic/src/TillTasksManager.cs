@@ -83,7 +83,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         /// Event-driven counterpart of ManageScheduledTask. Some tasks are skipped during startup
         /// events.
         /// </summary>
-        public void ManageEventDrivenTask(DbEventDrivenTillTask.TillEvent currentEvent,DbEventDrivenTillTask tillTask,Transaction transaction)
+        public void ManageEventDrivenTask(DbEventDrivenTillTask.TillEvent currentEvent,DbEventDrivenTillTask tillTask,ref Transaction transaction)
         {
             if (tillTask.TaskID >= 50)
             {

@@ -209,13 +209,13 @@ namespace QUAVORIX.FrontEnd.LocalDatabase
         #region Event driven till tasks
 
         /// <summary>Runs the till's tasks configured for that event.</summary>
-        public void ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent tillEvent, Transaction transaction)
+        public void ExecuteEventDrivenTillTasks(DbEventDrivenTillTask.TillEvent tillEvent, ref Transaction transaction)
         {
             foreach (DbEventDrivenTillTask task in (EventDrivenTasks ?? new DbEventDrivenTillTask[0]).Where(t => t.Event == tillEvent))
             {
                 try
                 {
-                    TasksManager.ManageEventDrivenTask(tillEvent, task, transaction);
+                    TasksManager.ManageEventDrivenTask(tillEvent, task, ref transaction);
                 }
                 catch (Exception ex)
                 {
