@@ -377,9 +377,12 @@ namespace QUAVORIX.FrontEnd.UserInterface
             panel.HideButtonsWithFunction(new PopupLayerKeyFilter[0]);
           this.Event(PopupUserEvents.PopupForm_ShowFinished, layer.ModalWindow || param.Modal);
           this.openLayers.Push(param);
-          // The layer stays pushed even though nothing is shown when it has no visible buttons.
+          // A layer with no visible buttons is never shown, so it is closed again at once.
           if (panel.VisibleButtonsCount() == 0)
+          {
+            this.CloseCurrentLayer();
             return null;
+          }
           // macroLevel counts nested modal layers opened by a running macro. While it is above
           // zero, modal key presses are forwarded and do not close automatically.
           if (param.Modal)

@@ -308,6 +308,18 @@ namespace QUAVORIX.Tests.Till
 			public bool PressKey(int functionCode) => OnUi(() => { BL.ProcessKey(new QUAVORIX.Core.DataClasses.KeyData(functionCode)); return true; });
 
 			/// <summary>
+			/// Opens the popup layer on the till's thread as the business logic does, with only the keys
+			/// of this function shown; whether the layer then counts as open.
+			/// </summary>
+			public bool PopupLayerOpenAfterShowing(int layerID, int shownFunction) => OnUi(() =>
+			{
+				BLogic bl = BL;
+				bl.CoordinEvent(BLogic.BLogicEvents.OpenPopupLayer, new QUAVORIX.FrontEnd.UserInterface.Interfaces.PopupLayerParameters(layerID)
+					{ ShownKeys = new[] { new QUAVORIX.FrontEnd.UserInterface.Interfaces.PopupLayerKeyFilter(shownFunction) } });
+				return (bool)bl.CoordinEvent(BLogic.BLogicEvents.IsPopupLayerOpen, layerID);
+			});
+
+			/// <summary>
 			/// The open keypad form's hash, 0 when none is open.
 			/// </summary>
 			public int Keypad => OpenForm("NumericKeypadForm", true)?.GetHashCode() ?? 0;

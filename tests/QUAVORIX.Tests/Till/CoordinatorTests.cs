@@ -134,6 +134,25 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		/// <summary>
+		/// A popup layer shown with only keys it does not hold (as an article's additions layer none
+		/// of whose keys is an addition) is not left open.
+		/// </summary>
+		[Fact]
+		public void PopupLayerWithNoKeyShownIsNotLeftOpen()
+		{
+			Assert.True(Till.Reconfigure("INSERT INTO popup_layers (id, code, description, auto_closing) VALUES (920, 920, 'Additions', 1); " +
+				"INSERT INTO enhanced_popup_keys (id, popup_layer_id, function_num, data_id) VALUES (920, 920, 2, 1)"));
+			try
+			{
+				Assert.False(Till.PopupLayerOpenAfterShowing(920, 30));
+			}
+			finally
+			{
+				Till.Reconfigure("DELETE FROM enhanced_popup_keys WHERE id = 920; DELETE FROM popup_layers WHERE id = 920");
+			}
+		}
+
+		/// <summary>
 		/// Operator 1 logs in at the till (Login, then code and password tapped on the keypad, each
 		/// tap adding its digit) unless logged in.
 		/// </summary>
