@@ -362,9 +362,8 @@ namespace Plugin.EpsonFP90IIIRT.Admin
         /// </summary>
         private bool checkDuplicatedRow(int saleTypes, string atecoCode, decimal vatPercent)
         {
-            // The percent is formatted with the current culture here, unlike the inserts, which
-            // swap in a dot.
-            string sql = string.Format("select count(*) from rt_vats where VAT_Percent = {0}  and rt_sale_types = {1} and {2}", vatPercent, saleTypes , atecoCode);
+            // The percent literal has any comma swapped for a dot, as in the inserts.
+            string sql = string.Format("select count(*) from rt_vats where VAT_Percent = {0}  and rt_sale_types = {1} and {2}", vatPercent.ToString().Replace(",", "."), saleTypes , atecoCode);
 
             int num = Globals.Server.ExecuteScalar(Globals.DbAlias, sql).ToInt32();
             if (num == 0)
@@ -383,7 +382,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
         private int getRTVatID(int saleTypes, string atecoCode, decimal vatPercent)
         {
             string sql = string.Format(@"SELECT min(id) FROM rt_vats WHERE VAT_Percent = {0} and rt_sale_types = {1} and {2}",
-                vatPercent, saleTypes, atecoCode);
+                vatPercent.ToString().Replace(",", "."), saleTypes, atecoCode);
             
             object res = Globals.Server.ExecuteScalar(Globals.DbAlias, sql);
 
@@ -515,7 +514,7 @@ namespace Plugin.EpsonFP90IIIRT.Admin
                     else
                     {
                         sql = string.Format("update rt_vats set rt_sale_types = {0}, rt_ateco_code = {1}, rt_snd_vat = {2} where VAT_Percent = {3} and rt_sale_types = {4} and {5}",
-                        saleType.DbValue.ToInt32(), string.IsNullOrEmpty(atecoCode.Text) ? "null" : SqlHelper.Quote(SafeConvert.ToString(atecoCode.Text)), sndType.Checked.ToInt32(), vatPercent, saleType.DbValue.ToInt32(), string.IsNullOrEmpty(atecoCode.Text) ? " rt_ateco_code is NULL " : " rt_ateco_code = " + SqlHelper.Quote(SafeConvert.ToString(atecoCode.Text)));
+                        saleType.DbValue.ToInt32(), string.IsNullOrEmpty(atecoCode.Text) ? "null" : SqlHelper.Quote(SafeConvert.ToString(atecoCode.Text)), sndType.Checked.ToInt32(), vatPercent.ToString().Replace(",", "."), saleType.DbValue.ToInt32(), string.IsNullOrEmpty(atecoCode.Text) ? " rt_ateco_code is NULL " : " rt_ateco_code = " + SqlHelper.Quote(SafeConvert.ToString(atecoCode.Text)));
                     }
 
                     Globals.Server.ExecuteSql(Globals.DbAlias, sql);

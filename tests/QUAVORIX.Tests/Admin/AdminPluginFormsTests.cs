@@ -710,6 +710,37 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void AVatSavedUnderACommaDecimalCultureIsLinkedToTheRTVatOfItsPercent()
+		{
+			AdminTestHost.Connect();
+			AdminTestHost.Execute("DELETE FROM rt_vats WHERE id = 98905");
+			AdminTestHost.Execute("DELETE FROM vats WHERE id = 98905");
+			AdminTestHost.Execute("INSERT INTO rt_vats (id, dep, rt_sale_types, vat_description, vat_percent) VALUES (98905, '9', '1', '22.5%', 22.5)");
+			AdminTestHost.Execute("INSERT INTO vats (id, code, description, vat_percent, visibility_criteria_id) VALUES (98905, 'PF5', 'Plugin forms VAT', 22.5, 1)");
+			var problems = WithPlugins(mainForm =>
+			{
+				var culture = Thread.CurrentThread.CurrentCulture;
+				Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT"); // 22,5
+				try
+				{
+					var vats = AdminTestHost.Open<VatsForm>(mainForm);
+					vats.dbController.LoadRecords(new[] { 98905 }); // not linked to an RT VAT yet
+					Find<DbComboBox>(vats, "cbSaleType").DbValue = 1;
+					Assert.True(vats.ActionUpdate());
+				}
+				finally
+				{
+					Thread.CurrentThread.CurrentCulture = culture;
+				}
+			}, "Plugin.EpsonFP90IIIRT.Admin.dll");
+			object linked = AdminTestHost.Scalar("SELECT rt_vat_id FROM vats WHERE id = 98905");
+			AdminTestHost.Execute("DELETE FROM vats WHERE id = 98905");
+			AdminTestHost.Execute("DELETE FROM rt_vats WHERE id = 98905");
+			Assert.Empty(problems);
+			Assert.Equal(98905, Convert.ToInt32(linked));
+		}
+
+		[Fact]
 		public void PromotionsFirstSearchListsASavedPromotion()
 		{
 			AdminTestHost.Connect();
