@@ -691,6 +691,39 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		[Fact]
+		public void ADeletedSchedulerTakesItsOwnJobSetsAndModulesAlong()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				string name = "Deleted scheduler " + NewCode();
+				int schedulerID = Insert("schedulers", "name, ip, port", "'" + name + "', '127.0.0.1', 8090");
+				int dllID = Insert("scheduler_dlls", "title, scheduler_id, status", "'Test job', " + schedulerID + ", 1");
+				int jobSetID = Insert("scheduler_jobsets", "code, description, scheduler_id, status", "'JS1', 'Test job set', " + schedulerID + ", 1");
+				int jobID = Insert("scheduler_jobset_details", "dll_id, jobset_id", dllID + ", " + jobSetID);
+				AdminTestHost.Execute("INSERT INTO scheduler_job_history (execution, job_id, jobset_id, result) VALUES ('2999-01-01 00:00:00', " + jobID + ", " + jobSetID + ", '1')");
+				var monitor = Open<SchedulerJobMonitor>(mainForm);
+				Set(monitor, "NAME", name);
+				Assert.Equal(new[] { schedulerID }, Search(monitor));
+				// The scheduler service holds the job's history row while the delete is confirmed (Yes to both questions).
+				using (var service = new Npgsql.NpgsqlConnection(TestDatabases.PostgresConnectionString))
+				{
+					service.Open();
+					var writing = service.BeginTransaction();
+					new Npgsql.NpgsqlCommand("SELECT * FROM scheduler_job_history WHERE job_id = " + jobID + " FOR UPDATE", service, writing).ExecuteNonQuery();
+					AdminTestHost.Claim = f => { f.DialogResult = DialogResult.Yes; return true; };
+					monitor.ActionDelete();
+					AdminTestHost.Claim = null;
+					writing.Commit();
+				}
+				string left = "SELECT (SELECT COUNT(*) FROM scheduler_jobsets WHERE scheduler_id = " + schedulerID + ") + (SELECT COUNT(*) FROM scheduler_dlls WHERE scheduler_id = " + schedulerID + ")";
+				for (int i = 0; i < 100 && Convert.ToInt32(Scalar(left)) > 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+				Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM schedulers WHERE id = " + schedulerID)));
+				Assert.Equal(0, Convert.ToInt32(Scalar(left)));
+			});
+			Assert.Empty(host.Messages);
+		}
+
 		/// <summary>
 		/// A row as the front-end server or the Admin writes it (values for the columns after id), deleted at the end.
 		/// </summary>

@@ -730,21 +730,21 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             {
                 return false;
             };
+            object schedulerId = dbController.SelectedRecords.GetRecord(0)["id"];
             // Removes the parameter sets first, each one together with the jobset details that
             // refer to it.
-            DeleteSchedulerParameters();
+            DeleteSchedulerParameters(schedulerId);
             // The history, the job sets and then the modules are removed in this order, each
             // continuation running after the previous task, so that history rows go before the
             // jobsets they belong to.
             Task.Factory.StartNew(() => 
             {
-                    DeleteSchedulerHistory();
-            }).ContinueWith(j => { DeleteSchedulerJobs(); }).ContinueWith(d => { DeleteSchedulerDlls(); }).ConfigureAwait(true);
+                    DeleteSchedulerHistory(schedulerId);
+            }).ContinueWith(j => { DeleteSchedulerJobs(schedulerId); }).ContinueWith(d => { DeleteSchedulerDlls(schedulerId); }).ConfigureAwait(true);
             return true;
         }
-        async Task DeleteSchedulerParameters()
+        async Task DeleteSchedulerParameters(object schedulerId)
         {
-            object schedulerId = dbController.SelectedRecords.GetRecord(0)["id"];
             DbDataTable paramSetsData = SelectTable($"SELECT * FROM  scheduler_paramset WHERE scheduler_id={ToSqlId(schedulerId)}");
             for (int i = 0; i < paramSetsData.RecordCount; i++)
             {
@@ -758,21 +758,19 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             }
         }
         /// <summary>
-        /// Every delete helper reads the id from the current selection when it runs, so the
-        /// selection must still point to the scheduler being deleted.
+        /// Every delete helper takes the id of the scheduler being deleted, read from the selection
+        /// before the delete, so the background helpers do not depend on the selection when they run.
         /// </summary>
-        void DeleteSchedulerJobs()
+        void DeleteSchedulerJobs(object schedulerId)
         {
-            object schedulerId = dbController.SelectedRecords.GetRecord(0)["id"];
             DbDataTable jobsetsData = SelectTable($"SELECT * FROM  scheduler_jobsets WHERE scheduler_id={ToSqlId(schedulerId)}");
             for (int i = 0; i < jobsetsData.RecordCount; i++)
             {
                 DeleteRecord(jobsetsData.GetRecord(i));
             }
         }
-        void DeleteSchedulerDlls()
+        void DeleteSchedulerDlls(object schedulerId)
         {
-            object schedulerId = dbController.SelectedRecords.GetRecord(0)["id"];
             DbDataTable dllsData = SelectTable($"SELECT * FROM  scheduler_dlls WHERE scheduler_id={ToSqlId(schedulerId)}");
             for (int i = 0; i < dllsData.RecordCount; i++)
             {
@@ -783,9 +781,8 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
         /// Deletes the history one job at a time, using the ids of the jobset details reached
         /// through this scheduler's job sets.
         /// </summary>
-        void DeleteSchedulerHistory()
+        void DeleteSchedulerHistory(object schedulerId)
         {
-            object schedulerId = dbController.SelectedRecords.GetRecord(0)["id"];
             DataTable jobsetDetailsData = SelectDataTable("SELECT sjd.id FROM scheduler_jobsets sj INNER JOIN scheduler_jobset_details sjd ON sj.id = sjd.jobset_id " +
                 $"WHERE scheduler_id = {ToSqlId(schedulerId)}");
             for (int i = 0; i < jobsetDetailsData.Rows.Count; i++)
