@@ -724,6 +724,28 @@ namespace QUAVORIX.Tests
 			Assert.Empty(host.Messages);
 		}
 
+		[Fact]
+		public void ASchedulerWhoseDeleteIsRefusedKeepsItsJobSetsAndModules()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				string name = "Kept scheduler " + NewCode();
+				int schedulerID = Insert("schedulers", "name, ip, port", "'" + name + "', '127.0.0.1', 8090");
+				Insert("scheduler_dlls", "title, scheduler_id, status", "'Test job', " + schedulerID + ", 1");
+				Insert("scheduler_jobsets", "code, description, scheduler_id, status", "'JS1', 'Test job set', " + schedulerID + ", 1");
+				var monitor = Open<SchedulerJobMonitor>(mainForm);
+				Set(monitor, "NAME", name);
+				Assert.Equal(new[] { schedulerID }, Search(monitor));
+				// Yes to the warning that the scheduler's data goes with it, No to deleting the record.
+				AdminTestHost.Claim = f => { f.DialogResult = Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f)).Contains("all its data") ? DialogResult.Yes : DialogResult.No; return true; };
+				monitor.ActionDelete();
+				AdminTestHost.Claim = null;
+				for (int i = 0; i < 40; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); } // the deletes run in the background
+				Assert.Equal(3, Convert.ToInt32(Scalar("SELECT (SELECT COUNT(*) FROM schedulers WHERE id = " + schedulerID + ") + (SELECT COUNT(*) FROM scheduler_jobsets WHERE scheduler_id = " + schedulerID + ") + (SELECT COUNT(*) FROM scheduler_dlls WHERE scheduler_id = " + schedulerID + ")")));
+			});
+			Assert.Empty(host.Messages);
+		}
+
 		/// <summary>
 		/// A row as the front-end server or the Admin writes it (values for the columns after id), deleted at the end.
 		/// </summary>

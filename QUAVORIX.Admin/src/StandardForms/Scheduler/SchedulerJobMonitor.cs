@@ -1160,7 +1160,7 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
             Text = "Monitor";
             BeforeActionSearch += FormSchedulerJobMonitor_BeforeActionSearch;
             SelectionChanged += SchedulerJobMonitor_SelectionChanged;
-            BeforeActionDelete += SchedulerJobMonitor_BeforeActionDelete;
+            dbController.BeforeDelete += SchedulerJobMonitor_BeforeActionDelete;
             ((System.ComponentModel.ISupportInitialize)pnlControls).EndInit();
             pnlControls.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)grdJobsStatus).EndInit();
