@@ -986,12 +986,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                                 decimal discountPartialAmount = discountAbsoluteAmount * amountToMove / absoluteTotal;
                                 discountPartialAmount = BL.Round(discountPartialAmount);
 
-                                if(!fullDiscount.Data.IsVariable) {
+                                if(!fullDiscount.Data.IsVariable || fullDiscount.Data.Type == DbDiscount.DiscountType.PercentDiscount) {
                                     fullDiscount.Data.IsVariable = true;
+                                    fullDiscount.Data.Type = DbDiscount.DiscountType.AmountDiscount;
                                     fullDiscount.ManualDiscount = Math.Abs(fullDiscount.TotalDiscount);
                                 }
 
                                 partialDiscount.Data.IsVariable = true;
+                                partialDiscount.Data.Type = DbDiscount.DiscountType.AmountDiscount;
                                 partialDiscount.UnitDiscount = discountPartialAmount;
                                 fullDiscount.UnitDiscount -= partialDiscount.UnitDiscount;
 
@@ -1745,12 +1747,14 @@ namespace QUAVORIX.FrontEnd.BusinessLogic {
                             decimal discountPartialAmount = discountAbsoluteAmount * partialAmount / originalTransactionTotal;
                             discountPartialAmount = BL.Round(discountPartialAmount);
 
-                            if(!fullDiscountSrc.Data.IsVariable) {
+                            if(!fullDiscountSrc.Data.IsVariable || fullDiscountSrc.Data.Type == DbDiscount.DiscountType.PercentDiscount) {
                                 fullDiscountSrc.Data.IsVariable = true;
+                                fullDiscountSrc.Data.Type = DbDiscount.DiscountType.AmountDiscount;
                                 fullDiscountSrc.ManualDiscount = Math.Abs(fullDiscountSrc.TotalDiscount);
                             }
 
                             partialDiscount.Data.IsVariable = true;
+                            partialDiscount.Data.Type = DbDiscount.DiscountType.AmountDiscount;
                             partialDiscount.UnitDiscount = discountPartialAmount;
                             fullDiscountSrc.UnitDiscount -= partialDiscount.UnitDiscount;
 

@@ -183,6 +183,32 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void AmountMovedPastAPercentDiscountKeepsTheTotal()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyDiscount, 1);
+			Key(KeyData.KeyArticle, 3, "3");
+			Key(KeyData.KeyArticle, 2, "2");
+			// 3.00 of 7.05 moved: the 10% discount is shared, so the bills still come to 7.05.
+			var split = new SplitManager(BL) { SourceTransaction = BL.CurrentTransaction, DestinationTransaction = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL) };
+			_till.UI.KeypadAnswers.Enqueue("3");
+			split.ButtonMoveAmountRightClick(null, null);
+			Assert.Equal(new[] { 4.05m, 3.00m }, new[] { split.SourceTransaction.Total, split.DestinationTransaction.Total });
+		}
+
+		[Fact]
+		public void BillWithAPercentDiscountDividedInTwoKeepsTheTotal()
+		{
+			Key(KeyData.KeyArticle, 1, "1");
+			Key(KeyData.KeyDiscount, 1);
+			Key(KeyData.KeyArticle, 3, "3");
+			Key(KeyData.KeyArticle, 2, "2");
+			var split = new SplitManager(BL);
+			Assert.True(split.DivideCurrentTransaction(2));
+			Assert.Equal(7.05m, split.SourceTransaction.Total + split.DivideIntoTransactions[0].Total);
+		}
+
+		[Fact]
 		public void DiscountForTwoUnitsStaysWithinItsMaximum()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
