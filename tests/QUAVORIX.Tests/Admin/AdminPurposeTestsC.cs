@@ -1175,6 +1175,7 @@ namespace QUAVORIX.Tests
 					Assert.Throws<SerializationException>(() => Choose(h, editor, "dlgLoadTemplate", file, "biLoadLayer"));
 			});
 			Assert.Equal(built, DeserializationProbe.Built);
+			host.Messages.RemoveAll(m => m.Contains("Files of type")); // the driver may have seen the file dialog, as in Choose, whose check the throw skips
 			Assert.Empty(host.Messages);
 		}
 	}
