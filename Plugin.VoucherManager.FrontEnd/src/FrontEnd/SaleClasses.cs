@@ -82,7 +82,7 @@ namespace Plugin.VoucherManager.FrontEnd
             writer.WriteElement("issue-shop-only", Data.IssueShopOnly);
             writer.WriteElement("partial-usage-mode", Data.PartialUsageMode);
             writer.WriteElement("barcode", Barcode);
-            writer.WriteElement("expiration-date", bl.BookkeepingDate.AddDays(Data.ValidityDays).ToString("d", Trl.LocalFormat));
+            writer.WriteElement("expiration-date", (IssuedVoucher != null ? IssuedVoucher.ExpirationDate : bl.BookkeepingDate.AddDays(Data.ValidityDays)).ToString("d", Trl.LocalFormat));
             // Uses the same value rule as the database row so the printed value matches the stored
             // one.
             writer.WriteElement("value", (decimal?)a.GetCustomField("current_value") ?? (a.GetUnitPrice(bl) + PreviousValue));
