@@ -141,9 +141,9 @@ namespace QUAVORIX.Admin
 
             #region Turn form into read only mode if required plugins not loaded
 
-            // Only Portugal is checked for a fiscal plugin; any other country leaves ReadOnly
-            // unchanged. Nothing in this method sets ReadOnly back to false, so it stays true
-            // after selecting a shop in another country.
+            // Only Portugal is checked for a fiscal plugin. The read only mode turned on for a shop
+            // without it is turned off again for a shop that does not need it; a read only mode the
+            // form had already (no permission to write) stays.
             if (country == QUAVORIX.Core.DataClasses.DbSystemParameters.CountryCodes.PT && !Admin.PM.IsFiscalPluginVerified(country))
             {
                 // Inform the user about the missing plugin
@@ -154,7 +154,12 @@ namespace QUAVORIX.Admin
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 
                 // Turn form into read only mode
+                fiscalReadOnly |= !ReadOnly;
                 ReadOnly = true;
+            }
+            else if (fiscalReadOnly)
+            {
+                ReadOnly = fiscalReadOnly = false;
             }
 
             #endregion

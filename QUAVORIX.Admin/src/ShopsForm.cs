@@ -31,6 +31,11 @@ namespace QUAVORIX.Admin
         private const Int32 priorityStep = 111;
         private int numNewRows;
 
+        /// <summary>
+        /// True while the form is read only because the selected shop's country lacks its fiscal plugin.
+        /// </summary>
+        private bool fiscalReadOnly;
+
         const String FldNamePriority = "PRIORITY";
         const String FldNameId = "ID";
         const String FldNamePricelevelId = "PRICELEVEL_ID";

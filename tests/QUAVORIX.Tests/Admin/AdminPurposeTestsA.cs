@@ -276,6 +276,23 @@ namespace QUAVORIX.Tests
 			});
 		}
 
+		/// <summary>A shop in Portugal, whose fiscal plugin is not loaded, is read only; the seed shop found next may be saved again.</summary>
+		[Fact]
+		public void AShopFoundAfterAPortugalShopWithoutItsFiscalPluginMayBeSaved()
+		{
+			WithAdmin(mainForm =>
+			{
+				AdminTestHost.Execute("INSERT INTO regions (id, code, description, country) VALUES (9701, 9701, '" + Marker + " Portugal', 620)");
+				AdminTestHost.Execute("INSERT INTO locations (id, code, description, region_id) VALUES (9701, 9701, '" + Marker + " Lisbon', 9701)");
+				AdminTestHost.Execute("INSERT INTO shops (id, code, description, location_id, end_of_day_offset) VALUES (9701, 9701, '" + Marker + " Lisbon', 9701, 0)");
+				ShopsForm shops = Open<ShopsForm>(mainForm);
+				Listed(shops, "CODE", 9701, 9701);
+				Assert.True(shown.RemoveAll(m => m.Contains("fiscal certification")) > 0 && !shops.EnableToolbarUpdate);
+				Listed(shops, "CODE", 1, 1);
+				Assert.True(shops.EnableToolbarUpdate);
+			}, "shops", "locations", "regions");
+		}
+
 		/// <summary>A shop's end of day cleared in its editor counts as midnight; 29 February picked as its yearly cashflow date leaves the stored day.</summary>
 		[Fact]
 		public void AClearedEndOfDayIsMidnightAndFebruary29LeavesTheYearlyCashflowDay()
