@@ -725,6 +725,29 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void ADeletedSchedulerTakesTheHistoryOfAJobWithItsParameterSetAlong()
+		{
+			var host = Session((mainForm, h) =>
+			{
+				string name = "Deleted scheduler " + NewCode();
+				int schedulerID = Insert("schedulers", "name, ip, port", "'" + name + "', '127.0.0.1', 8090");
+				int jobSetID = Insert("scheduler_jobsets", "code, description, scheduler_id, status", "'JS1', 'Test job set', " + schedulerID + ", 1");
+				int paramsID = Insert("scheduler_paramset", "code, description, scheduler_id, status", "'PS1', 'Test parameters', " + schedulerID + ", 1");
+				int jobID = Insert("scheduler_jobset_details", "jobset_id, params_id", jobSetID + ", " + paramsID);
+				AdminTestHost.Execute("INSERT INTO scheduler_job_history (execution, job_id, jobset_id, result) VALUES ('2999-01-01 00:00:00', " + jobID + ", " + jobSetID + ", '1')");
+				var monitor = Open<SchedulerJobMonitor>(mainForm);
+				Set(monitor, "NAME", name);
+				Assert.Equal(new[] { schedulerID }, Search(monitor));
+				AdminTestHost.Claim = f => { f.DialogResult = DialogResult.Yes; return true; };
+				monitor.ActionDelete();
+				AdminTestHost.Claim = null;
+				for (int i = 0; i < 100 && Convert.ToInt32(Scalar("SELECT COUNT(*) FROM scheduler_jobsets WHERE id = " + jobSetID)) > 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+				Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM scheduler_job_history WHERE job_id = " + jobID)));
+			});
+			Assert.Empty(host.Messages);
+		}
+
+		[Fact]
 		public void ASchedulerWhoseDeleteIsRefusedKeepsItsJobSetsAndModules()
 		{
 			var host = Session((mainForm, h) =>

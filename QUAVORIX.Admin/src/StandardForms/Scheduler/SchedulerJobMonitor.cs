@@ -731,16 +731,14 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
                 return false;
             };
             object schedulerId = dbController.SelectedRecords.GetRecord(0)["id"];
-            // Removes the parameter sets first, each one together with the jobset details that
-            // refer to it.
-            DeleteSchedulerParameters(schedulerId);
-            // The history, the job sets and then the modules are removed in this order, each
+            // The history, the parameter sets (each one together with the jobset details that
+            // refer to it), the job sets and then the modules are removed in this order, each
             // continuation running after the previous task, so that history rows go before the
-            // jobsets they belong to.
+            // jobset details and jobsets they belong to.
             Task.Factory.StartNew(() => 
             {
                     DeleteSchedulerHistory(schedulerId);
-            }).ContinueWith(j => { DeleteSchedulerJobs(schedulerId); }).ContinueWith(d => { DeleteSchedulerDlls(schedulerId); }).ConfigureAwait(true);
+            }).ContinueWith(p => { DeleteSchedulerParameters(schedulerId); }).ContinueWith(j => { DeleteSchedulerJobs(schedulerId); }).ContinueWith(d => { DeleteSchedulerDlls(schedulerId); }).ConfigureAwait(true);
             return true;
         }
         async Task DeleteSchedulerParameters(object schedulerId)
