@@ -702,7 +702,9 @@ namespace QUAVORIX.DbHelper
                 {
                     return fn;
                 }
-                if (IsValidFieldName(fn))
+                // A name after an operator, or the END of a CASE, ends the expression itself and
+                // is no alias.
+                if (IsValidFieldName(fn) && !fn.Equals("END", StringComparison.OrdinalIgnoreCase) && "+-*/%|=<>".IndexOf(fSplit[n][fSplit[n].Length - 1]) < 0)
                 {
                     var legth = f.LastIndexOf(fn);
                     if (legth >= 0)

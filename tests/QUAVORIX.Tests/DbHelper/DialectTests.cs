@@ -75,5 +75,13 @@ namespace QUAVORIX.Tests
 				Assert.Equal(1L, System.Convert.ToInt64(cmd.ExecuteScalar()));
 			}
 		}
+
+		/// <summary>A page of a query for SQL Server before 2012 (wrapped around ROW_NUMBER) names a product of two columns and a CASE, not their last words.</summary>
+		[Fact]
+		public void PagedQueryNamesExpressionsEndingInAWord()
+		{
+			string paged = new SqlParser("SELECT price * qty, CASE WHEN qty > 1 THEN 1 ELSE 0 END FROM articles ORDER BY code").ConvertQueryToPaged(ProviderType.SqlServer, "10.50.1600", 0, 10);
+			Assert.StartsWith("SELECT COLUMN_0,COLUMN_1", paged);
+		}
 	}
 }
