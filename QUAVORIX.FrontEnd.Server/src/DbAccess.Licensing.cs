@@ -257,9 +257,9 @@ namespace QUAVORIX.FrontEnd.Server
                     {
                         ScalingPeriod acp = (ScalingPeriod)SafeConvert.ToInt32(row["operator_closings_period"]);
                         decimal eod = SafeConvert.ToDecimal(row["end_of_day_offset"]);
-                        // A DAY row takes its own offset as the current one before the comparison
-                        // below, so it never causes a flush by itself.
-                        if (acp == ScalingPeriod.Day)
+                        // The first row of a group takes its own settings as the current ones
+                        // before the comparison below, so it never causes a flush by itself.
+                        if (shopsToDefrag.Count == 0)
                         {
                             currentACP = acp;
                             currentEOD = eod;

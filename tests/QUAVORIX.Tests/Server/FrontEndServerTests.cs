@@ -234,6 +234,32 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// Each shop's operator shifts are merged by its own closing period: a shop that merges
+		/// none (period 0) keeps its two shifts of today when a shop merging by day follows it.
+		/// </summary>
+		[Fact]
+		public void DefragmentationKeepsTheShiftsOfAShopWithoutClosingPeriod()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			int id = 900000 + new Random().Next(10000);
+			Central("INSERT INTO shops (id, code, description, operator_closings_period, end_of_day_offset) VALUES (" + id + ", '" + id + "', 'none', 0, 0), (" +
+				(id + 1) + ", '" + (id + 1) + "', 'day', 1, 0) RETURNING 1");
+			for (int i = 0; i < 2; i++)
+				Central("INSERT INTO closings (id, closing_type, closing_level, shop_id, operator_id, opening_date, closing_date) VALUES (" + (id + i) + ", 3, 6, " + id + ", 1, '" +
+					DateTime.Today.AddMinutes(10 + 20 * i).ToString("yyyy-MM-dd HH:mm:ss") + "', '" + DateTime.Today.AddMinutes(20 + 20 * i).ToString("yyyy-MM-dd HH:mm:ss") + "') RETURNING 1");
+			try
+			{
+				server.DefragmentOperatorShifts(dbAlias);
+				Assert.Equal(2, Central("SELECT id FROM closings WHERE shop_id = " + id).Count);
+			}
+			finally
+			{
+				Central("DELETE FROM closings WHERE shop_id = " + id + " RETURNING 1");
+				Central("DELETE FROM shops WHERE id IN (" + id + ", " + (id + 1) + ") RETURNING 1");
+			}
+		}
+
 		[Fact]
 		public void SharedCounterOverJsonRpc()
 		{
