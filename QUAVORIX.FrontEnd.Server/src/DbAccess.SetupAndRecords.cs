@@ -602,9 +602,9 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
             cmd = CreateCommand(dbAlias);
             cmd.Transaction = cmd.Connection.BeginTransaction();
             ExecutePreStatements(record, cmd);
-            try
+            for (int i = 0; i < record.Records.Count; i++)
             {
-                for (int i = 0; i < record.Records.Count; i++)
+                try
                 {
                     cmd.InsertRecord(record.Records[i], nonStandardFields, true);
                     if (record.Records[i].GetType().GetField("ID") != null)
@@ -612,16 +612,19 @@ public partial class DbAccess : MarshalByRefObject, IFrontEndDbAccess
                         array[i] = record.Records[i].GetID();
                     }
                 }
-            }
-            catch (DbException ex)
-            {
-                if (record.IgnoredExceptions.Contains(ex.ErrorType))
+                catch (DbException ex)
                 {
-                    Trace.Trc("DbException of type {0} caught and suppressed in InsertComplexRecord", ex.ErrorType);
-                }
-                else
-                {
-                    throw;
+                    if (record.IgnoredExceptions.Contains(ex.ErrorType))
+                    {
+                        // The failed insert leaves its parameters on the command; the next record
+                        // adds its own.
+                        cmd.ClearParameters();
+                        Trace.Trc("DbException of type {0} caught and suppressed in InsertComplexRecord", ex.ErrorType);
+                    }
+                    else
+                    {
+                        throw;
+                    }
                 }
             }
             ExecutePostStatements(record, cmd);

@@ -260,6 +260,34 @@ namespace QUAVORIX.Tests
 			}
 		}
 
+		/// <summary>
+		/// A record of a complex record whose duplicate key is ignored does not keep the records
+		/// after it from being inserted.
+		/// </summary>
+		[Fact]
+		public void ComplexRecordInsertsTheRecordsAfterAnIgnoredDuplicate()
+		{
+			IFrontEndDbAccess server = Connect(_server.JsonConnection, out _, out string dbAlias);
+			int num = 900000 + new Random().Next(10000);
+			DateTime date = DateTime.Today.AddYears(-1);
+			DbWithdrawalTransaction Withdrawal(int withdrawalNum) => new DbWithdrawalTransaction { TillID = 1, ShopID = 1, OperatorID = 1, WithdrawalNum = withdrawalNum, WithdrawalID = 1,
+				WithdrawalDate = date, BookkeepingDate = date, WithdrawalType = DbWithdrawalTransaction.Types.Withdrawal, Amount = 5m };
+			var record = new DbComplexRecord();
+			record.IgnoredExceptions.Add(DbException.ErrorTypes.DuplicateKey);
+			record.Records.Add(Withdrawal(num));
+			record.Records.Add(Withdrawal(num + 1));
+			Central("INSERT INTO withdrawal_transactions (id, till_id, withdrawal_num, withdrawal_date) VALUES (" + num + ", 1, " + num + ", '" + date.ToString("yyyy-MM-dd") + "') RETURNING 1");
+			try
+			{
+				server.InsertComplexRecord(dbAlias, record, true);
+				Assert.Single(Central("SELECT id FROM withdrawal_transactions WHERE till_id = 1 AND withdrawal_num = " + (num + 1)));
+			}
+			finally
+			{
+				Central("DELETE FROM withdrawal_transactions WHERE till_id = 1 AND withdrawal_num IN (" + num + ", " + (num + 1) + ") RETURNING 1");
+			}
+		}
+
 		[Fact]
 		public void SharedCounterOverJsonRpc()
 		{
