@@ -43,7 +43,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
         /// <summary>
         /// Finds the smallest numeric code, above 1, whose successor code is free, and returns that
         /// successor. For example, codes 1, 2, 3, 5 give 4. Non-numeric codes are ignored by the
-        /// regexp filter.
+        /// regexp filter, and the joined codes are compared as text, so none is read as a number.
         /// </summary>
         internal int GetNextCode(string tableName)
         {
@@ -55,7 +55,7 @@ namespace Plugin.PricelevelsDeployer.Admin.Helpers
         (
           SELECT CAST(TO_NUMBER(mainTable.code) + 1 AS VARCHAR(20)) AS new_code
           FROM {0} mainTable
-          LEFT JOIN {0} mainTable1 ON TO_NUMBER(mainTable.code) + 1 = TO_NUMBER(mainTable1.code)
+          LEFT JOIN {0} mainTable1 ON CAST(TO_NUMBER(mainTable.code) + 1 AS VARCHAR(20)) = mainTable1.code
           WHERE
             regexp_like(mainTable.code, '^[[:digit:]]*$') AND
             TO_NUMBER(mainTable.code) > 1 AND mainTable1.code IS NULL

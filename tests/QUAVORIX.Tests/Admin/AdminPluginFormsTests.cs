@@ -512,6 +512,44 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// Beside price lists coded 7 and with letters, the Standard list checked and exported gets
+		/// the next free code, 8, in its file's name (the letters were read as a number, so no code was found).
+		/// </summary>
+		[Fact]
+		public void ThePricelistExportBesideALetterCodeTakesTheNextFreeCode()
+		{
+			AdminTestHost.Connect();
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.dll")); // 068's references, as in AShopPricelevelSchedulingRowIsSaved
+			Assembly.LoadFrom(Path.Combine(AdminFolder, "NPOI.OOXML.dll"));
+			AdminTestHost.Execute("INSERT INTO pricelevels (id, code, description) VALUES (98906, 'WEB', 'Plugin forms price list'), (98907, '7', 'Plugin forms price list 7')");
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pricelist-export-" + Guid.NewGuid().ToString("N"))).FullName;
+			List<string> problems;
+			try
+			{
+				problems = WithPlugins(mainForm =>
+				{
+					mainForm.rcMain.Items.OfType<BarButtonItem>().First(b => (b.Tag as Type)?.Name == "PricelistExportForm").PerformClick();
+					Application.DoEvents();
+					var export = (FormBase)mainForm.MdiChildren.First(f => f.GetType().Name == "PricelistExportForm");
+					export.ActionSearch();
+					export.GetType().GetProperty("DestinationFolder").SetValue(export, folder);
+					Find<DevExpress.XtraTreeList.TreeList>(export, "twPricelevelsShops").Nodes.Single(n => Equals(n.GetValue("Description"), "Standard")).Checked = true;
+					Find<DevExpress.XtraEditors.SimpleButton>(export, "btnExport").PerformClick();
+					Application.DoEvents();
+				}, "Plugin.PricelevelsDeployer.Admin.dll", "Plugin.PricelevelsDeployer.SharedClasses.dll");
+			}
+			finally
+			{
+				int next = Convert.ToInt32(AdminTestHost.Scalar("SELECT COALESCE(MAX(next_pricelevel_id), 0) FROM pricelevels WHERE id = 1"));
+				AdminTestHost.Execute("UPDATE pricelevels SET next_pricelevel_id = NULL WHERE id = 1");
+				AdminTestHost.Execute("DELETE FROM prices WHERE pricelevel_id = " + next);
+				AdminTestHost.Execute("DELETE FROM pricelevels WHERE id IN (98906, 98907, " + next + ")");
+			}
+			Assert.Empty(problems);
+			Assert.Single(Directory.GetFiles(folder, "PRICELEVEL_CODE-8_*.xlsx"));
+		}
+
+		/// <summary>
 		/// An exported price list whose first article's new price is typed as text imports: the
 		/// price is stored and the annotated _IMPORT copy is written.
 		/// </summary>
