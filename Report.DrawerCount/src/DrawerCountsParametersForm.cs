@@ -1104,9 +1104,9 @@ namespace Report.DrawerCount
 
             // (TICKETS_HOURS)
             QUAVORIX.SharedData.DbData.DbDataRecord shopData;
-            // The associated shop's data is used when there is one. Otherwise the shop of the
-            // selected row is read.
-            if (Admin.Admin.GetAssociatedShop() != null)
+            // The associated shop's data is used when the count is of that shop. Otherwise (no
+            // associated shop, or another shop sharing its safe) the shop of the selected row is read.
+            if (Admin.Admin.GetAssociatedShop() != null && Admin.Admin.GetAssociatedShop().ID == SafeConvert.ToInt32(itemRow["shop_id"]))
                 shopData = Admin.Admin.GetAssociatedShop();
             else
                 shopData = Globals.SelectRecord("SELECT * FROM shops WHERE id = " + itemRow["shop_id"]);
