@@ -401,9 +401,14 @@ namespace Report.GroupAnalisys.ProfitCenter
 			else { query += "d_id"; }
 
 			query += GetFilter();
+			// With only the selected period shown, no previous-year amount is read.
 			if (!chkShowOnlyDataSelectedPeriod.Checked)
 			{
 				query += "AND t.bookkeeping_date BETWEEN " + SqlHelper.ToChar(edDateFrom.DateTime.AddYears(-1)) + " AND " + SqlHelper.ToChar(edDateTo.DateTime.AddYears(-1));
+			}
+			else
+			{
+				query += "AND 1 = 0 ";
 			}
             query +=
 					" GROUP BY " + UniqueKey;

@@ -253,6 +253,22 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// 096 with only the selected period shown reads no previous-year amount (it read all the
+		/// history, today's sales too): each article's difference to the previous year is minus its share.
+		/// </summary>
+		[Fact]
+		public void GroupAnalysisOfTheSelectedPeriodOnlyReadsNoPreviousYear()
+		{
+			string failure = _admin.Admin.Preview("Report.GroupAnalisys.ProfitCenter.GroupAnalisysForm", "chkShowOnlyDataSelectedPeriod");
+			Assert.True(failure == null, failure);
+			// An article's code, description, amount, pieces, share of its group and difference.
+			MatchCollection rows = Regex.Matches(_admin.Admin.Text, @"(?m)^\d+,+[A-Z][^,\r\n]*,+-?\d+\.\d\d,+-?[\d.]+,+(-?\d+\.\d\d),+(-?\d+\.\d\d),");
+			Assert.True(rows.Count > 0, _admin.Admin.Text);
+			foreach (Match row in rows)
+				Assert.Equal(-decimal.Parse(row.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), decimal.Parse(row.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
 		/// Each title stands as its column's values do (a title aligned left over figures aligned
 		/// right read as the column left of it), and nothing runs past the page's right margin;
 		/// the financial overviews with their VAT and payments parts ticked.
