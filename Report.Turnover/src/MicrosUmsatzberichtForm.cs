@@ -1294,6 +1294,7 @@ namespace Report.Turnover
             // other type keep the value of the row that stays. Input is expected sorted with the
             // largest rows first, as the ORDER BY clauses produce it, so the kept rows are the top
             // ones.
+            bool folded = table.Rows.Count > size;
             while (table.Rows.Count > size)
             {
                 foreach (DataColumn col in table.Columns)
@@ -1314,13 +1315,11 @@ namespace Report.Turnover
                 // size.
                 table.Rows.RemoveAt(size);
             }
-            // The last kept row is relabelled only when the first column is text and the table is
-            // exactly full. A table that was already shorter than size keeps its real last
+            // The last kept row is relabelled only when the first column is text and rows were
+            // folded into it. A table that had size rows or fewer keeps its real last
             // description.
-            if ((table.Columns[0].DataType == typeof(string)) && (table.Rows.Count == size))
+            if ((table.Columns[0].DataType == typeof(string)) && folded)
             {
-                // The row is relabelled even when nothing was folded into it, so a table with
-                // exactly size rows also ends in the "others" label.
                 table.Rows[size - 1][0] = othersDescription;
             }
         }

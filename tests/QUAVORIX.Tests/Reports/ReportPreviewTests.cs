@@ -235,6 +235,30 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// 114's currencies part, with as many currencies paid as it shows (4), lists each under its
+		/// own description: the last is not named as the others folded into it.
+		/// </summary>
+		[Fact]
+		public void TurnoverListsAFullCurrenciesPartUnderTheirOwnNames()
+		{
+			TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString),
+				"INSERT INTO currencies (id, code, description) SELECT n, 'C' || n, 'Currency ' || n FROM generate_series(98901, 98904) n",
+				"INSERT INTO trans_payments (transaction_id, payment_id, hash_code, amount, currency_id, currency_amount, currency_ratio, operator_id, payment_timestamp) " +
+				"SELECT transaction_id, payment_id, 'CURRENCY', 98905 - n, n, 98905 - n, 1, operator_id, payment_timestamp FROM trans_payments, generate_series(98901, 98904) n WHERE transaction_id = 1 AND hash_code = 'P1'");
+			try
+			{
+				string failure = _admin.Admin.Preview("Report.Turnover.MicrosUmsatzberichtForm");
+				Assert.True(failure == null, failure);
+				Assert.Contains("Currency 98904", _admin.Admin.Text);
+				Assert.DoesNotContain("Other currencies", _admin.Admin.Text);
+			}
+			finally
+			{
+				TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString), "DELETE FROM trans_payments WHERE hash_code = 'CURRENCY'", "DELETE FROM currencies WHERE id BETWEEN 98901 AND 98904");
+			}
+		}
+
+		/// <summary>
 		/// 096's group, profit centre and grand totals give their Discount % as its rows do: the
 		/// discounted amount in percent of the gross amount (the first sale has the 10% discount).
 		/// </summary>
