@@ -494,6 +494,15 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void CardsNotCountedAutomaticallyWhenTheirAutomaticCountIsOff()
+		{
+			// Cards sold for 20.00, their automatic count off: the counted amount stays as it was.
+			var drawer = new DrawerContentsParameters { DrawerCount = new DbDrawerCount { SoldCreditCardsAmount = 20m } };
+			drawer.AutomaticallyCount(new[] { new DbCreditCard { ID = 1 } }, false, new DbPayment[0], false);
+			Assert.Equal(0m, drawer.DrawerCount.CountedCreditCardsAmount);
+		}
+
+		[Fact]
 		public void LoginRefusedWithWrongCode()
 		{
 			BL.OperatorLogout();

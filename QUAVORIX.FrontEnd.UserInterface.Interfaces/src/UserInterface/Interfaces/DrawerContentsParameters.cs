@@ -393,8 +393,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
             if (dbCreditCards.Length > 0)
             {
                 //when creating credit cards automatic count, check first if there is already a credit card item in the list, would mean it was counted manually and shouldn't be reset.
-                if (doCreditCardsCount && DrawerCount.CountedCreditCardsAmount == 0 || !DrawerCountItems.OfType<DbDrawerCountItem>().Any(item => 
-                        item.CreditCardID == dbCreditCards[0].ID && item.NewQuantity == 1 && item.Type == DbDrawerCountItem.CountType.CreditCards && !item.IsManual))
+                if (doCreditCardsCount && (DrawerCount.CountedCreditCardsAmount == 0 || !DrawerCountItems.OfType<DbDrawerCountItem>().Any(item => 
+                        item.CreditCardID == dbCreditCards[0].ID && item.NewQuantity == 1 && item.Type == DbDrawerCountItem.CountType.CreditCards && !item.IsManual)))
                 {
                     if (DrawerCount.SoldCreditCardsAmount != 0 || DrawerCount.PrepayCreditcardsAmount != 0)
                     {
