@@ -834,18 +834,19 @@ namespace QUAVORIX.FrontEnd.UserInterface.Controls
                     {
                         case 0: Value = Value.AddDays(direction); return;
                         case 1: Value = Value.AddMonths(direction); return;
-                        case 2: Value = Value.AddYears(direction); return;
-                        case 3:
+                        case 2: Value = Value.AddYears(10 * direction); return;
+                        case 3: Value = Value.AddYears(direction); return;
+                        case 4:
                             if (!ShowTime)
                                 return;
                             Value = Value.AddHours(direction);
                             return;
-                        case 4:
+                        case 5:
                             if (!ShowTime)
                                 return;
                             Value = Value.AddMinutes(direction);
                             return;
-                        case 5:
+                        case 6:
                             if (!ShowTime)
                                 return;
                             Value = Value.AddSeconds(direction);

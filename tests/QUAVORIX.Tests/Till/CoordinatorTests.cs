@@ -601,6 +601,23 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		/// <summary>
+		/// The till's date picker (of its date prompt) showing 04.01.2004 10:20:30: a tap on the top
+		/// third of its label over the year's last digit steps the year, not the hour.
+		/// </summary>
+		[Fact]
+		public void DatePickerTapOverTheYearStepsTheYear()
+		{
+			using (var picker = new QUAVORIX.FrontEnd.UserInterface.Controls.PosDateTimePicker { Width = 400, Height = 100 })
+			{
+				picker.Value = new DateTime(2004, 1, 4, 10, 20, 30);
+				Func<string, object> field = name => picker.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(picker);
+				float x = ((float[])field("buttonsLeft"))[3] + ((float[])field("buttonsWidth"))[3] / 2;
+				typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(field("dateLabel"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)x, 1, 0) });
+				Assert.Equal(new DateTime(2005, 1, 4, 10, 20, 30), picker.Value);
+			}
+		}
+
 		private static object[] ScalarRow(string sql)
 		{
 			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
