@@ -240,11 +240,10 @@ namespace QUAVORIX.FrontEnd.UserInterface
                 buttonPressed = Convert.ToInt32(buttonsValue[(int)clickButton.Tag]);
             }
             Trace.Trc("MessageBox: button pressed={0}-'{1}'", buttonPressed, clickButton.Text);
-            // The timer is disabled and dropped so it cannot close the dialog a second time.
+            // The timer is disabled so it cannot close the dialog a second time.
             if (timerClose != null && timerClose.Enabled)
             {
                 timerClose.Enabled = false;
-                timerClose = null;
             }
             DialogResult = DialogResult.OK;
         }
@@ -311,7 +310,6 @@ namespace QUAVORIX.FrontEnd.UserInterface
             if (timerClose != null && timerClose.Enabled)
             {
                 timerClose.Enabled = false;
-                timerClose = null;
             }
             DialogResult = DialogResult.OK;          
         }

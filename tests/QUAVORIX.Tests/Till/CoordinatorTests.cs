@@ -618,6 +618,26 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		/// <summary>
+		/// The till's question box with a timeout, answered Yes before it ran out, then set up again
+		/// for a question whose timeout answers No: the timeout answers it.
+		/// </summary>
+		[Fact]
+		public void MessageBoxAnsweredBeforeItsTimeoutIsSetUpAgain()
+		{
+			Type boxType = Assembly.LoadFrom(Path.Combine(CoordinatorFixture.FindTill(), "QUAVORIX.FrontEnd.exe")).GetType("QUAVORIX.FrontEnd.UserInterface.MessageBoxForm", true);
+			using (var box = (Form)Activator.CreateInstance(boxType))
+			{
+				var question = QUAVORIX.FrontEnd.UserInterface.Interfaces.MessageBoxParameters.Icons.Question;
+				boxType.GetMethod("SetupForm").Invoke(box, new object[] { new QUAVORIX.FrontEnd.UserInterface.Interfaces.MessageBoxParameters("First", question) { AutoCloseTimeout = 30 } });
+				boxType.GetMethod("ProcessKey").Invoke(box, new object[] { new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyEnter) });
+				boxType.GetMethod("SetupForm").Invoke(box, new object[] { new QUAVORIX.FrontEnd.UserInterface.Interfaces.MessageBoxParameters("Second", question) { AutoCloseTimeout = 1, AutoCloseButton = 1 } });
+				for (DateTime end = DateTime.Now.AddSeconds(10); (int)boxType.GetProperty("ButtonPressed").GetValue(box) != 1 && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
+				Assert.Equal(1, boxType.GetProperty("ButtonPressed").GetValue(box));
+			}
+		}
+
 		private static object[] ScalarRow(string sql)
 		{
 			using (var connection = new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString))
