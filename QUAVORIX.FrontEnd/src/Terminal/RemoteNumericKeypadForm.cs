@@ -333,9 +333,11 @@ namespace QUAVORIX.FrontEnd.Terminal
 
 				if (bt == btn00 && doubleZeroKeyAutomaticClose)
 				{
-					// Closes with OK, but the "00" text below is still appended, so StringResult
-					// includes it.
+					// Closes with OK at once, returning the key's own text, whatever has been
+					// typed.
+					edNumber.Text = tx;
 					DialogResult = DialogResult.OK;
+					return;
 				}
 			}
 

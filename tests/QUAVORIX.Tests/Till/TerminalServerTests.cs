@@ -96,6 +96,37 @@ namespace QUAVORIX.Tests.Till
         }
 
         /// <summary>
+        /// The handheld's transaction number keypad, whose double-zero key is the "..." key that
+        /// closes it: digits typed, then "..." pressed, the keypad returns "...".
+        /// </summary>
+        [Fact]
+        public void DoubleZeroKeyClosingTheKeypadReturnsItsText()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            TerminalManager.SetupTerminalManager(240, 320, "127.0.0.1", port, false, "png", 30);
+            try
+            {
+                Type keypadType = TillType("QUAVORIX.FrontEnd.Terminal.RemoteNumericKeypadForm");
+                object keypad = Activator.CreateInstance(keypadType, true);
+                keypadType.GetMethod("SetupForm").Invoke(keypad, new object[] { new QUAVORIX.FrontEnd.UserInterface.Interfaces.KeypadParameters("Transaction", 13)
+                    { DoubleZeroString = "...", DoubleZeroAutomaticClose = true } });
+                keypadType.GetMethod("ManageKeyboardKey").Invoke(keypad, new object[] { new QUAVORIX.Core.DataClasses.KeyData(QUAVORIX.Core.DataClasses.KeyData.KeyChar) { Chars = "12" } });
+                object key = keypadType.GetField("btn00", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(keypad);
+                keypadType.GetMethod("btnNumber_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(keypad, new object[] { key, EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, ((RemoteForm)keypad).DialogResult);
+                Assert.Equal("...", keypadType.GetProperty("StringResult").GetValue(keypad));
+            }
+            finally
+            {
+                TerminalManager.Close();
+                TerminalManager.ClientForm.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The handheld's popup layer shown with only keys it does not hold (as an article's
         /// additions layer none of whose keys is an addition): it is not left open, and the sales
         /// screen is not left modal.
