@@ -682,7 +682,7 @@ namespace QUAVORIX.FrontEnd.Terminal
 
 		public XmlDocument SendSyncronousCommmand(string command, string expectedAnswer, int timeout)
 		{
-			this.SendXmlCommand(command, true);
+			this.SendXmlCommand(command, false);
 
 			DateTime dt = DateTime.Now.AddSeconds(timeout);
 			this.waitForMessage = expectedAnswer;

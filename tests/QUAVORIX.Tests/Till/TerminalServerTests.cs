@@ -127,6 +127,31 @@ namespace QUAVORIX.Tests.Till
         }
 
         /// <summary>
+        /// A synchronous command (as the handheld's printer sends) while no handheld is connected:
+        /// it ends after its timeout without an answer.
+        /// </summary>
+        [Fact]
+        public void SynchronousCommandWithNoHandheldEndsAfterItsTimeout()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            TerminalManager.SetupTerminalManager(240, 320, "127.0.0.1", port, false, "png", 30);
+            try
+            {
+                Task<System.Xml.XmlDocument> command = Task.Run(() => TerminalManager.SendMessageSync("<print-job-sync><![CDATA[Hello]]></print-job-sync>", "print-job-sync", 1));
+                Assert.True(command.Wait(15000), "the command did not end");
+                Assert.Null(command.Result);
+            }
+            finally
+            {
+                TerminalManager.Close();
+                TerminalManager.ClientForm.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The handheld's popup layer shown with only keys it does not hold (as an article's
         /// additions layer none of whose keys is an addition): it is not left open, and the sales
         /// screen is not left modal.
