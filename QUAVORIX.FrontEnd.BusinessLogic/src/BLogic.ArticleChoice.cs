@@ -300,7 +300,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
           }
           // With no allergen filter, the property matches alone drive the list. If both lists are
           // empty, nothing is added for this type.
-          if (allergenArticles.Count == 0)
+          if (allergensSelected.Count == 0)
           {
             allergenArticles = propertiesArticles;
           }

@@ -244,6 +244,28 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void DietaryFilterWithAnAllergenInEveryArticleListsNone()
+		{
+			// Allergen 91 in every article, property 92 (yes/no attributes, as the dietary form keeps them) in Water.
+			string[] rows = { "INSERT INTO custom_attributes (id, attribute_name, attribute_type, category_id) VALUES (91, 'Nuts', 3, 1), (92, 'Vegan', 3, 2)",
+				"INSERT INTO custom_attr_data (id, article_id, custom_attribute_id, custom_attribute_value) SELECT 900 + id, id, 91, '1' FROM articles",
+				"INSERT INTO custom_attr_data (id, article_id, custom_attribute_id, custom_attribute_value) VALUES (92, 1, 92, '1')" };
+			foreach (string row in rows) { Central(row); BL.DB.ExecuteNonQuery(row); }
+			BL.DB.DbCache.CacheArticlesCustomAttributes.Clear();
+			try
+			{
+				var list = new ChoiceListParameters("Items found", false, "GenerateItemInfoListItemsFound");
+				typeof(BLogic).GetMethod("FillItemsByDietaryList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(BL, new object[] { list, new List<int> { 91 }, new List<int> { 92 } });
+				Assert.Empty(list.IDs.OfType<DbArticle>());
+			}
+			finally
+			{
+				foreach (string sql in new[] { "DELETE FROM custom_attr_data WHERE custom_attribute_id IN (91, 92)", "DELETE FROM custom_attributes WHERE id IN (91, 92)" }) { Central(sql); BL.DB.ExecuteNonQuery(sql); }
+				BL.DB.DbCache.CacheArticlesCustomAttributes.Clear();
+			}
+		}
+
+		[Fact]
 		public void UnknownCustomerCardSaysNotFound()
 		{
 			Type("999");
