@@ -1264,9 +1264,12 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 				OwnerTransaction.DeleteItem(bl, discount, true);
 			}
 
-			discount = OwnerTransaction.CreateTransDiscount(
+			var data = bl.DB.DbCache.GetItemById<DbDiscount>(GetData(bl).SettleDiscountId);
+			// A settle discount that is not found or not created adds no item; Settle then
+			// reports failure.
+			discount = data == null ? null : OwnerTransaction.CreateTransDiscount(
 				bl: bl,
-				data: bl.DB.DbCache.GetItemById<DbDiscount>(GetData(bl).SettleDiscountId),
+				data: data,
 				articles: null,
 				fromPromotions: false,
 				manualDiscount: null,
@@ -1278,6 +1281,10 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 						Threshold = 999999999,
 				}
 				});
+			if (discount == null)
+			{
+				return null;
+			}
 			this.ConfigureAsSubsidySettlement(discount);
 			discount.ForcedUnitDiscount = -this.OwnerTransaction.SubsidizedAmount;
 			OwnerTransaction.AddItem(bl, discount);

@@ -368,6 +368,19 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void SubsidySettledByADiscountNotFoundAborts()
+		{
+			// A subsidy of 5.00 settled by discount 999, which the till does not have.
+			var sale = new Transaction(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, BL);
+			var customer = new TransCustomer(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, sale, new DbCustomer { CardNum = "200" }, null);
+			sale.AddItem(BL, customer);
+			var subsidy = new TransSubsidy(BL.DB.Counters.GetNextTransItemID(), BL.DB.Till.ID, BL.CurrentOperator, BL.DB.Till.ID, customer);
+			subsidy.SetData(new DbSubsidy { DiscountID = 999 });
+			subsidy.ForceSubsidyAmount(5m);
+			Assert.Equal(TransSubsidy.CheckSubsidyResult.Abort, subsidy.CheckSubsidyAmounts(BL));
+		}
+
+		[Fact]
 		public void TransactionSuspendedAndResumed()
 		{
 			Key(KeyData.KeyArticle, 3, "3");
