@@ -301,7 +301,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                         {
                             a.SecondaryOperatorID = op.ID;
 
-                            if (CurrentTransaction.SubItemsCount > 0)
+                            if (CurrentTransaction != null && CurrentTransaction.SubItemsCount > 0)
                             {
                                 string s = Trl.T("Void Pause unlock: op {0}-{1}", op.Code,op.Description);
                                 // The transaction comment holds at most 40 characters, so a long

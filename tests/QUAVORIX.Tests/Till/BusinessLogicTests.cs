@@ -598,6 +598,31 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		/// <summary>
+		/// A supervisor shows its barcode on the pause form of a till that holds no transaction: the
+		/// till is unpaused and the paused operator logged out.
+		/// </summary>
+		[Fact]
+		public void SupervisorUnlockingAPausedTillWithoutATransactionLogsTheOperatorOut()
+		{
+			PauseFormCallback form = BL.PauseForm;
+			BL.DB.ExecuteNonQuery("INSERT INTO operators (id, code, description, card_num, permission_profile_id, enabled, language, visibility_criteria_id) VALUES (902, 902, 'Supervisor', 'SUPER902', 1, 1, 0, 1)");
+			BL.CurrentTransaction = null;
+			BL.PauseForm = (code, description) => new BarcodeInfo("SUPER902");
+			try
+			{
+				BL.OperatorPause();
+				Assert.Null(BL.CurrentOperator);
+			}
+			finally
+			{
+				BL.PauseForm = form;
+				BL.DB.ExecuteNonQuery("DELETE FROM operators WHERE id = 902");
+				if (BL.CurrentOperator != null)
+					BL.OperatorLogout();
+			}
+		}
+
 		[Fact]
 		public void KeyRemovedAtThePasswordPromptLogsNobodyIn()
 		{
