@@ -1102,7 +1102,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             DateTime cardExpir = DateTime.MinValue;
             string cardNum = null;                
 
-            if (authData.Type == QUAVORIX.FrontEnd.Devices.SharedInterfaces.CreditCardAuthorization.AuthorizationType.Refund)
+            if (authData.Type == QUAVORIX.FrontEnd.Devices.SharedInterfaces.CreditCardAuthorization.AuthorizationType.Purchase)
             {
                 if (voidTransaction)
                 {
