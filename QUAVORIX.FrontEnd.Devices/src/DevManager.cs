@@ -341,8 +341,8 @@ namespace QUAVORIX.FrontEnd.Devices
 
         public void PrintJob(string printerIni, string job, bool slipPrinterOnly = false)
         {
-            // When a print server is set, the job is sent there first. On success the method still
-            // goes on to print locally with the same printerIni below.
+            // When a print server is set, the job is sent there. Once the handler has sent it, the
+            // job is not printed locally as well.
             if (PrinterServerAddress != null)
             {
                 // The remote route is attempted only if the last IP check passed; otherwise
@@ -354,10 +354,15 @@ namespace QUAVORIX.FrontEnd.Devices
                         string errorMessage;
                         // A false result from the handler becomes an ArgumentException, so its
                         // message goes through the marker-stripping below. With no handler
-                        // attached nothing is sent and no error is raised.
+                        // attached nothing is sent, no error is raised and the job is printed
+                        // locally below.
                         if (PrintEvent != null && !PrintEvent(job, printerIni, PrinterServerAddress, out errorMessage))
                         {
                             throw new ArgumentException(errorMessage);
+                        }
+                        if (PrintEvent != null)
+                        {
+                            return;
                         }
                     }
                     catch (WebException)

@@ -118,6 +118,66 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void JobSentToThePrintServerIsNotPrintedOnTheTillAsWell()
+        {
+            // The job's printer: an Epson on a raw TCP port, answering its status queries (DLE EOT n)
+            // as online with paper.
+            var printer = new TcpListener(IPAddress.Loopback, 0);
+            printer.Start();
+            bool printedLocally = false;
+            new Thread(() =>
+            {
+                try
+                {
+                    using (TcpClient client = printer.AcceptTcpClient())
+                    {
+                        printedLocally = true;
+                        NetworkStream stream = client.GetStream();
+                        var received = new List<int>();
+                        for (int b = stream.ReadByte(); b >= 0; b = stream.ReadByte())
+                        {
+                            received.Add(b);
+                            int n = received.Count;
+                            if (n >= 3 && received[n - 3] == 0x10 && received[n - 2] == 0x04)
+                            {
+                                stream.WriteByte(0x12);
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener was stopped.
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                DevManager devManager = NewDevManager();
+                devManager.PrinterServerAddress = "127.0.0.1";
+                var sent = new List<string>();
+                devManager.PrintEvent += (string job, string printerIni, string address, out string answer) =>
+                {
+                    sent.Add(job);
+                    answer = "";
+                    return true;
+                };
+                // The network check runs every two seconds from the first use of IPAddressUtils.
+                IPAddressUtils.Initialize();
+                SpinWait.SpinUntil(() => IPAddressUtils.LastCheckIpAddressWasValid, 5000);
+
+                devManager.PrintJob(string.Format("PRINTER Type=TM-T88 Port=RAW://127.0.0.1:{0}",
+                    ((IPEndPoint)printer.LocalEndpoint).Port), "<HTML>1 x Espresso 1.80<BR></HTML>");
+
+                Assert.Single(sent);
+                Assert.False(printedLocally, "The job was printed on the till's printer as well");
+            }
+            finally
+            {
+                printer.Stop();
+            }
+        }
+
+        [Fact]
         public void KeyboardReaderReadsAScanFromMonosKeyMessages()
         {
             var reader = new GenericReader(new IniValue("BARCODE Type=GENERIC Port=KEYBOARD Trailer=13"));
