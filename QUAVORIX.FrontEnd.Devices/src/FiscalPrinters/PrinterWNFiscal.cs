@@ -1048,7 +1048,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
                     if (status.Blockade)
                     {
                         LogError("La stampante è in blocco. Contattare l'assistenza!");
-                        ok = false;
+                        return false;
                     }
                     else
                     {
