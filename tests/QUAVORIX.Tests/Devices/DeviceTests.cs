@@ -161,8 +161,9 @@ namespace QUAVORIX.Tests
                     answer = "";
                     return true;
                 };
-                // The network check runs every two seconds from the first use of IPAddressUtils.
-                IPAddressUtils.Initialize();
+                // The network check runs every two seconds from the first use of IPAddressUtils; the
+                // machine's first IPv4 address is its static one, so the check passes on any machine.
+                IPAddressUtils.StaticIpAddress = Dns.GetHostEntry(Dns.GetHostName()).AddressList.First(a => a.AddressFamily == AddressFamily.InterNetwork).ToString();
                 SpinWait.SpinUntil(() => IPAddressUtils.LastCheckIpAddressWasValid, 5000);
 
                 devManager.PrintJob(string.Format("PRINTER Type=TM-T88 Port=RAW://127.0.0.1:{0}",
@@ -173,6 +174,7 @@ namespace QUAVORIX.Tests
             }
             finally
             {
+                IPAddressUtils.StaticIpAddress = null;
                 printer.Stop();
             }
         }
