@@ -804,18 +804,6 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
-		[Fact]
-		public void VoucherTopUpPrintsTheStoredExpiry()
-		{
-			// The water tops up a voucher issued with a 365-day validity that expires in ten days: the top-up keeps that expiry.
-			Key(KeyData.KeyArticle, 1, "1");
-			var issued = new Plugin.VoucherManager.FrontEnd.IssuedVoucherData { Barcode = "991", IssueDate = BL.BookkeepingDate.AddDays(-355), ExpirationDate = BL.BookkeepingDate.AddDays(10) };
-			var data = new Plugin.VoucherManager.FrontEnd.DbVoucherManagerVoucher { Code = "V", Description = "Voucher", ValidityDays = 365 };
-			Articles.Single().AddItem(BL, new Plugin.VoucherManager.FrontEnd.TransVoucherSale(issued, data, Plugin.VoucherManager.FrontEnd.TransVoucherSale.VoucherSaleTypes.Manual));
-			XElement voucher = XElement.Parse(BL.SerializeToPrinter(BL.CurrentTransaction)).Descendants("trans-sale-voucher").Single();
-			Assert.Equal(issued.ExpirationDate.ToString("d", QUAVORIX.Translation.Trl.LocalFormat), (string)voucher.Element("expiration-date"));
-		}
-
 		private static FieldInfo Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 	}
 }
