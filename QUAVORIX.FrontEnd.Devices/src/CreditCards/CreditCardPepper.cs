@@ -890,7 +890,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             StringBuilder zTerminalID = new StringBuilder(30);	//terminal identifier, optional parameter, maximum 15 characters
             StringBuilder zBookPeriod = new StringBuilder(4);	//	bookkeeping period, optional parameter, maximum 4 characters
             StringBuilder szContractNbr = new StringBuilder(20);	//	contract number, optional parameter, maximum 4 characters
-            StringBuilder szReferralText = new StringBuilder(20);	//	referral text, optional parameter, maximum 500 characters
+            StringBuilder szReferralText = new StringBuilder(501);	//	referral text, optional parameter, maximum 500 characters
             StringBuilder zJournalLevel = new StringBuilder(4);	//	level of journals, optional parameter string type, value "0"= no journal required ,"1"= journal EPSYS( compatible version) with terminals pay, "2"= journal CASH ,"3"= journal Oki FuturePay type without terminal logotypes , "4"= journal Oki FuturePay type with terminal logotypes ( default),"5"= journal APK type, maximum 2 characters
             StringBuilder zAmount = new StringBuilder(15);		//	amount must be given in string format character, mandatory parameter, maximum 11 characters
             string zCurrency = owner.GetSystemCurrency().ToUpper();	//	currency type, mandatory parameter, maximum 3 characters
