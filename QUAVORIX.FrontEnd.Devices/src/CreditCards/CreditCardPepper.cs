@@ -928,7 +928,7 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
             else
             {
                 // Transaction amount
-                zAmount.Append((data.Amount * 100).ToString());
+                zAmount.Append(Convert.ToInt32(data.Amount * 100).ToString());
 
                 // invoke the pepper driver
                 result.RC = eftTrx(zDisplayText, szCardType, szCardName, szCardNbr, szCardExpDate, szTrxRefNbrOut, szTrxDate, zTrxTime, zAuthNbr, zTerminalID, zBookPeriod, szContractNbr, out result.ReceiptSignature, szReferralText, zJournalLevel, (uint)data.TrxType, zAmount, zCurrency, zCardPresence, data.ManualCardNumber, data.TrxRefNbr, "", szDataXMLParam);
