@@ -678,7 +678,8 @@ namespace QUAVORIX.FrontEnd.Devices.CreditCards
 		#region
 		private bool ConfirmTransaction(CreditCardAuthorization authData)
 		{
-			NCRCLResponse(clientHandle, false);
+			if (!NCRCLResponse(clientHandle, false))
+				return false;
 			authData.Committed = true;
 
 			return true;
