@@ -538,6 +538,20 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void CardAndVoucherCountedNetOfWithdrawalsShowNoItemDifference()
+		{
+			// Card 1 and voucher 1 sold for 50.00 each, 20.00 of each withdrawn, 30.00 of each counted: both balance.
+			var count = new DbDrawerCount { SoldCreditCardsAmount = 50m, WithdrawalsCreditCards = 20m, CountedCreditCardsAmount = 30m };
+			count.SoldCreditCards[1] = count.SoldVouchers[1] = 50m;
+			count.WithdrawalCreditCards[1] = count.WithdrawalVouchers[1] = 20m;
+			count.CountedCreditCards[1] = count.CountedVouchers[1] = 30m;
+			new DrawerContentsParameters { DrawerCount = count }.ComputeDrawerCountDifferences();
+			Assert.Equal(0m, count.DifferenceCreditCardsAmount);
+			Assert.Equal(0m, count.DifferenceCreditCards[1]);
+			Assert.Equal(0m, count.DifferenceVouchers[1]);
+		}
+
+		[Fact]
 		public void LoginRefusedWithWrongCode()
 		{
 			BL.OperatorLogout();

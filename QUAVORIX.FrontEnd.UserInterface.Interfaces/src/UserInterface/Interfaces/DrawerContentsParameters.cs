@@ -298,9 +298,8 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                         DrawerCount.PrepayCreditCards.TryGetValue(itemID, out prepays);
                         DrawerCount.WithdrawalCreditCards.TryGetValue(itemID, out withdrawals);
                         DrawerCount.SoldCreditCards.TryGetValue(itemID, out sold);
-                        // Withdrawals are subtracted here, but in the card and voucher totals
-                        // above they are added.
-                        difference = counted - withdrawals - prepays - sold;
+                        // Withdrawals are added, as in the card and voucher totals above.
+                        difference = counted + withdrawals - prepays - sold;
                         DrawerCount.DifferenceCreditCards[itemID] = difference;
                         break;
                     case DbDrawerCountItem.CountType.Vouchers:
@@ -308,7 +307,7 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                         DrawerCount.PrepayVouchers.TryGetValue(itemID, out prepays);
                         DrawerCount.WithdrawalVouchers.TryGetValue(itemID, out withdrawals);
                         DrawerCount.SoldVouchers.TryGetValue(itemID, out sold);
-                        difference = counted - withdrawals - prepays - sold;
+                        difference = counted + withdrawals - prepays - sold;
                         DrawerCount.DifferenceVouchers[itemID] = difference;
                         break;
                     case DbDrawerCountItem.CountType.Currencies:
