@@ -552,6 +552,18 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void HiddenChequesCountedAutomaticallyTwiceAreCountedOnce()
+		{
+			// Cheques sold for 30.00 and hidden from the count, counted automatically twice: 30.00 in one item.
+			var drawer = new DrawerContentsParameters { DrawerChequesShow = false, DrawerCount = new DbDrawerCount { SoldChequesAmount = 30m } };
+			var cheques = new[] { new DbPayment { ID = 4 } };
+			drawer.AutomaticallyCount(new DbCreditCard[0], false, cheques, true);
+			drawer.AutomaticallyCount(new DbCreditCard[0], false, cheques, true);
+			Assert.Equal(30m, drawer.DrawerCount.NewCashAmount);
+			Assert.Single(drawer.DrawerCountItems);
+		}
+
+		[Fact]
 		public void LoginRefusedWithWrongCode()
 		{
 			BL.OperatorLogout();

@@ -432,18 +432,23 @@ namespace QUAVORIX.FrontEnd.UserInterface.Interfaces
                     // count.
                     if (!this.DrawerChequesShow)
                     {
+                        decimal oldCounted = DrawerCount.CountedChequesAmount;
                         DrawerCount.CountedChequesAmount = DrawerCount.SoldChequesAmount + this.DrawerCount.PrepayChequesAmount - DrawerCount.WithdrawalsCheques;
-                        // Adds the full counted amount and always appends a new item, so a second
-                        // call counts cheques twice.
-                        DrawerCount.NewCashAmount += this.DrawerCount.CountedChequesAmount;
-                        DbDrawerCountItem item = new DbDrawerCountItem();
+                        // Adds only the change in the counted amount and reuses the existing
+                        // automatic item, so running this again does not count cheques twice.
+                        DrawerCount.NewCashAmount += this.DrawerCount.CountedChequesAmount - oldCounted;
+                        DbDrawerCountItem item = DrawerCountItems.OfType<DbDrawerCountItem>().Where(i => i.CountID == dbChequePayments[0].ID && i.NewQuantity == 1 && i.Type == DbDrawerCountItem.CountType.Cheques && !i.IsManual).FirstOrDefault();
+                        if (item == null)
+                        {
+                            item = new DbDrawerCountItem();
+                            DrawerCountItems.Add(item);
+                        }
                         item.CountID = dbChequePayments[0].ID;
                         item.NewQuantity = 1;
                         item.NewValue = DrawerCount.CountedChequesAmount;
                         item.Description = "Uncounted item";
                         item.Type = DbDrawerCountItem.CountType.Cheques;
                         item.DrawerCountID = DrawerCount.ID;
-                        DrawerCountItems.Add(item);
                         Trace.Trc("Cheques Drawer count value computed automatically: counted {0}, sold {1}, prepay {2}", DrawerCount.CountedChequesAmount, DrawerCount.SoldChequesAmount, DrawerCount.PrepayChequesAmount);
                     }
                 }
