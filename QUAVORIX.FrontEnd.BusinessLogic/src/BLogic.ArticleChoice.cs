@@ -406,8 +406,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         {
           try
           {
-            // Above 15 articles the price column is dropped. This shrinks the grid to two columns,
-            // which also switches the list to plain text mode.
+            // Above 15 articles the price column is dropped. Without visibility this shrinks the
+            // grid to two columns, which also switches the list to plain text mode.
             if (DEM.IsEnabled == false && showArticlePrice == true && articles.Length > 15)
             {
               if (DEM.IsEnabled == false)
@@ -478,7 +478,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
 
           if (showArticleVisibility)
           {
-            line.AddCell(columnPercentages[3], descriptions.VisibilityDescription, ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
+            line.AddCell(columnPercentages[columnPercentages.Count - 1], descriptions.VisibilityDescription, ContentAlignment.TopLeft, ChoiceListLineCellGrid.All);
           }
 
           list.CellLines.Add(line);
@@ -503,8 +503,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
       ChoiceListLine line;
       var columnPercentages = CreateColumns(showArticlePrice, showArticleVisibility);
 
-      // The graphic grid layout is used only when a third column (price) exists. With just code
-      // and description, the plain text list built by AddItem is used instead.
+      // The graphic grid layout is used only when a third column (price or visibility) exists.
+      // With just code and description, the plain text list built by AddItem is used instead.
       useGraphic = (columnPercentages.Count > 2);
 
       if (useGraphic)
@@ -524,7 +524,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         }
         if (showArticleVisibility)
         {
-          line.AddCell(columnPercentages[3], Trl.T("Visibility"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.TopLeft);
+          line.AddCell(columnPercentages[columnPercentages.Count - 1], Trl.T("Visibility"), ContentAlignment.TopLeft, ChoiceListLineCellGrid.TopLeft);
         }
         listParams.CellLines.Add(line);
       }

@@ -111,6 +111,25 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void SixteenDuplicateArticlesListedWithVisibilityButNoPrice()
+		{
+			// Sixteen articles of one code, prices and visibility asked: prices are dropped, the list keeps code, description and visibility.
+			ChoiceListParameters shown = null;
+			var choiceList = BL.ChoiceList;
+			BL.ChoiceList = p => { shown = p; return null; };
+			try
+			{
+				var water = BL.DB.GetArticlesByCode("1").Single();
+				Assert.Null(BL.ChooseArticle(Enumerable.Repeat(water, 16).ToArray(), true, true, out _));
+				Assert.Equal(17, shown.CellLines.Count);
+			}
+			finally
+			{
+				BL.ChoiceList = choiceList;
+			}
+		}
+
+		[Fact]
 		public void DiscountOnTransaction()
 		{
 			Key(KeyData.KeyArticle, 1, "1");
