@@ -111,6 +111,23 @@ namespace QUAVORIX.Tests.Till
 		}
 
 		[Fact]
+		public void CausalRemovedFromAnOfferedLineOfThreeCoffees()
+		{
+			// Three coffees offered with causal 1 (all three on the keypad), then the causal removed (ID 0): sold again at 3.60.
+			Key(KeyData.KeyArticle, 2, "2");
+			BL.CurrentTransaction.Select(BL, Articles.Single());
+			Type("3");
+			Key(KeyData.KeyQuantity);
+			_till.UI.KeypadAnswers.Enqueue("3");
+			Assert.True(BL.SetTransactionItemCausal(BL.CurrentTransaction, Articles.Single(), BL.DB.GetArticleCausalByID(1)).IsSuccessful);
+			Assert.True(Articles.Single().Excluded);
+			_till.UI.KeypadAnswers.Enqueue("3");
+			Assert.True(BL.RemoveTransactionItemCausal(BL.CurrentTransaction, Articles.Single(), 0, DbArticleCausal.Types.Offer).IsSuccessful);
+			Assert.False(Articles.Single().Excluded);
+			Assert.Equal(3.60m, BL.CurrentTransaction.CalculateTransTotal(BL));
+		}
+
+		[Fact]
 		public void SixteenDuplicateArticlesListedWithVisibilityButNoPrice()
 		{
 			// Sixteen articles of one code, prices and visibility asked: prices are dropped, the list keeps code, description and visibility.

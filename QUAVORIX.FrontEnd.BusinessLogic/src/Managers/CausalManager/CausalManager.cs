@@ -363,7 +363,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 				}
 				if (article.Entered != TransItem.EnterMode.Manually && article.Entered != TransItem.EnterMode.DrinkDispenser)
 				{
-					return new ErrorResult<bool>((causal.CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Only articles manually entered can be offered") : Trl.T("Only articles manually entered can be discarded"), MessageTypes.Error, true);
+					return new ErrorResult<bool>(((causal ?? article.ArticleCausal.Causal).CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Only articles manually entered can be offered") : Trl.T("Only articles manually entered can be discarded"), MessageTypes.Error, true);
 				}
 
 				bool articleWasUpdated = false;
@@ -381,7 +381,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic.Managers.CausalManager
 				if (article.GetIsCountedArticle(bl) && Math.Abs(article.GetQuantity(bl)) > 1 && !article.BelongsToMenu)
 				{
 					var questionValue = article.GetQuantity(bl);
-					var parms = new KeypadParameters((causal.CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Quantity to offer") : Trl.T("Quantity to discard"), 20)
+					var parms = new KeypadParameters(((causal ?? article.ArticleCausal.Causal).CausalType == DbArticleCausal.Types.Offer) ? Trl.T("Quantity to offer") : Trl.T("Quantity to discard"), 20)
 					{
 						Decimals = 0,
 						DefaultValue = questionValue.ToString()
