@@ -692,6 +692,33 @@ namespace QUAVORIX.Tests
 		}
 
 		[Fact]
+		public void OnResumesASuspendedSchedulerRatherThanStoppingIt()
+		{
+			int port = FrontEndServerFixture.FreePort();
+			using (var service = new QUAVORIX.Stubs.SchedulerService.SchedulerService(port))
+			{
+				service.Start();
+				string resume = null;
+				var host = Session((mainForm, h) =>
+				{
+					resume = "POST changeState/" + QUAVORIX.Admin.Components.Globals.DbAlias + "/1";
+					new System.Net.WebClient().UploadString("http://127.0.0.1:" + port + "/changeState/" + QUAVORIX.Admin.Components.Globals.DbAlias + "/2", ""); // suspended
+					Insert("schedulers", "name, ip, port", "'Suspended scheduler', '127.0.0.1', " + port);
+					var monitor = Open<SchedulerJobMonitor>(mainForm);
+					Search(monitor);
+					Assert.Equal(port.ToString(), Control<Control>(monitor, "edPort").Text);
+					var onOff = Control<DevExpress.XtraEditors.SimpleButton>(monitor, "btnOnOff");
+					for (int i = 0; i < 200 && (onOff.Text != "On" || Control<Control>(monitor, "progressPanelStatus").Visible); i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+					Assert.Equal("On", onOff.Text); // the state the scheduler answered
+					onOff.PerformClick();
+					for (int i = 0; i < 100 && !service.Requests.Contains(resume) && h.Messages.Count == 0; i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+				});
+				Assert.Empty(host.Messages); // no "cannot be started again" question
+				Assert.Contains(resume, service.Requests);
+			}
+		}
+
+		[Fact]
 		public void ADeletedSchedulerTakesItsOwnJobSetsAndModulesAlong()
 		{
 			var host = Session((mainForm, h) =>

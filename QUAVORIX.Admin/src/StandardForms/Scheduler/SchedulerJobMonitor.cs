@@ -526,10 +526,10 @@ namespace QUAVORIX.Admin.StandardForms.Scheduler
                         // The whole reply text is read as one integer. A reply that is not numeric
                         // throws a FormatException, and this catch does not handle it.
                         status = Convert.ToInt32(xmlDoc.InnerText);
-                        UpdateButtonsForStatus(status);
-                        // Runs after UpdateButtonsForStatus, so it overrides the Suspended or
-                        // NotConnected state that call sets for replies 2 and 3.
+                        // Runs before UpdateButtonsForStatus, so the Suspended or NotConnected
+                        // state that call sets for replies 2 and 3 stands.
                         _connected = SchedulerStatus.Connected;
+                        UpdateButtonsForStatus(status);
                     }
                 }
             }
