@@ -2248,7 +2248,6 @@ namespace QUAVORIX.FrontEnd.Devices
                 if (deviceNameUpper.EndsWith(".DLL"))
                 {
                     deviceNameAssemblyPlugIn = InitializeDevicePlugin(deviceName, typeof(IPrinter), ref param) as IPrinter;
-                    AddPrinter(deviceNameAssemblyPlugIn);
                     return deviceNameAssemblyPlugIn;
                 }
 

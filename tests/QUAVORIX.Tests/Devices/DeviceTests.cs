@@ -180,6 +180,21 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void PlugInPrinterMadeForASharedPrinterLeavesTheTillsPrinter()
+        {
+            DevManager devManager = NewDevManager();
+            var param = new IniValue("PRINTER Type=TEST");
+            Assert.True(devManager.AddPrinter(ref param));
+            var tillPrinter = devManager.Printer;
+
+            // The shared printer's type is a plug-in assembly, as when the till stores its bitmaps.
+            var shared = devManager.CreatePrinter(string.Format("PRINTER Type=\"{0}\"", typeof(DeviceTests).Assembly.Location));
+
+            Assert.IsType<PlugInTestPrinter>(shared);
+            Assert.Same(tillPrinter, devManager.Printer);
+        }
+
+        [Fact]
         public void KeyboardReaderReadsAScanFromMonosKeyMessages()
         {
             var reader = new GenericReader(new IniValue("BARCODE Type=GENERIC Port=KEYBOARD Trailer=13"));
@@ -438,5 +453,15 @@ namespace QUAVORIX.Tests
             }
         }
 #endif
+    }
+
+    /// <summary>
+    /// The TEST printer as a device plug-in: DevManager loads it from this assembly.
+    /// </summary>
+    public class PlugInTestPrinter : QUAVORIX.FrontEnd.Devices.Printers.TestPrinter
+    {
+        public PlugInTestPrinter(DevManager owner, IniValue param) : base(owner, param)
+        {
+        }
     }
 }
