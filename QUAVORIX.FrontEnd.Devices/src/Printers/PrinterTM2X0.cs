@@ -104,14 +104,14 @@ namespace QUAVORIX.FrontEnd.Devices.Printers
 
         protected override void FontA()
         {
-            // Setting bit 0 is treated here as font A and clearing it as font B.
-            printModeCmd[2] |= 1;
+            // Clearing bit 0 selects font A and setting it selects font B.
+            printModeCmd[2] &= 0xFE;
             WriteCommand(printModeCmd);
         }
 
         protected override void FontB()
         {
-            printModeCmd[2] &= 0xFE;
+            printModeCmd[2] |= 1;
             WriteCommand(printModeCmd);
         }
 

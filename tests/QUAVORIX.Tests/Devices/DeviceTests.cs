@@ -195,6 +195,59 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void TMU220SelectsFontAForTheLayoutsFontA()
+        {
+            // The printer on a raw TCP port, answering its status queries (DLE EOT n) as online
+            // with paper.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var received = new List<byte>();
+            var printer = new Thread(() =>
+            {
+                try
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        for (int b = stream.ReadByte(); b >= 0; b = stream.ReadByte())
+                        {
+                            received.Add((byte)b);
+                            int n = received.Count;
+                            if (n >= 3 && received[n - 3] == 0x10 && received[n - 2] == 0x04)
+                            {
+                                stream.WriteByte(0x12);
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener was stopped.
+                }
+            }) { IsBackground = true };
+            printer.Start();
+            try
+            {
+                DevManager devManager = NewDevManager();
+                var param = new IniValue(string.Format("PRINTER Type=TM-U220 Port=RAW://127.0.0.1:{0}", ((IPEndPoint)listener.LocalEndpoint).Port));
+                Assert.True(devManager.AddPrinter(ref param), param.ErrorDescription);
+
+                devManager.Printer.PrintSyncronous("<HTML>Espresso<FONTB>Tea</FONTB><BR></HTML>");
+                devManager.Printer.Close();
+
+                Assert.True(printer.Join(5000), "The printer's connection stayed open");
+                string sent = Encoding.GetEncoding(1252).GetString(received.ToArray());
+                // ESC ! n: bit 0 of n clear selects font A, set selects font B.
+                Assert.Equal(0, sent[sent.LastIndexOf("\x1b!", sent.IndexOf("Espresso")) + 2] & 1);
+                Assert.Equal(1, sent[sent.LastIndexOf("\x1b!", sent.IndexOf("Tea")) + 2] & 1);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void KeyboardReaderReadsAScanFromMonosKeyMessages()
         {
             var reader = new GenericReader(new IniValue("BARCODE Type=GENERIC Port=KEYBOARD Trailer=13"));
