@@ -629,7 +629,7 @@ namespace QUAVORIX.FrontEnd.Devices.FiscalPrinters
             byte answer;
             if (checkRealTimeStatus)
             {
-                while (!SendAndGet("", out answer))
+                while (!SendAndGet("\x10\x04\x04", out answer))
                 {
                     tries++;
                     System.Threading.Thread.Sleep(200);
