@@ -829,9 +829,10 @@ namespace QUAVORIX.AppStarter
 
         /// <summary>
         /// This returns the target paths actually written. Files identical to the target are
-        /// skipped, and a file that fails to copy is logged and left out of the result.
+        /// skipped, and a file that fails to copy is logged, left out of the result and added to
+        /// failedFiles when given.
         /// </summary>
-        private List<string> CopyDirectory(string srcDirectory, string trgDirectory, bool recursive, string searchPattern, List<string> excludedExtensions)
+        private List<string> CopyDirectory(string srcDirectory, string trgDirectory, bool recursive, string searchPattern, List<string> excludedExtensions, List<string> failedFiles = null)
         {
             Trace.Trc("Bku CopyFiles from " + srcDirectory + " to " + trgDirectory);
             System.Collections.Generic.List<string> fileCopied = new System.Collections.Generic.List<string>();
@@ -862,6 +863,7 @@ namespace QUAVORIX.AppStarter
                     catch (Exception xx)
                     {
                         Trace.LogException(xx, "error copying file " + f + " to " + trgFileFullName, false);
+                        failedFiles?.Add(f);
                     }
                 }
             }
@@ -871,7 +873,7 @@ namespace QUAVORIX.AppStarter
                 foreach (var dir in Directory.EnumerateDirectories(srcDirectory).ToList())
                 {
                     string trgSubDirectory = System.IO.Path.Combine(trgDirectory, System.IO.Path.GetFileName(dir));
-                    fileCopied.AddRange(CopyDirectory(dir, trgSubDirectory, recursive, searchPattern, excludedExtensions));
+                    fileCopied.AddRange(CopyDirectory(dir, trgSubDirectory, recursive, searchPattern, excludedExtensions, failedFiles));
                 }
             }
             return fileCopied;
@@ -1119,7 +1121,11 @@ namespace QUAVORIX.AppStarter
                         AddExtension(subDir, AppStarter.TobdelExtention, true);
 
                     List<string> excludedExtensions = new List<string>() { UpdateExtension, BackupExtension };
-                    restoreFiles.AddRange(CopyDirectory(backupFolder, directory, true, "*", excludedExtensions));
+                    List<string> failedFiles = new List<string>();
+                    restoreFiles.AddRange(CopyDirectory(backupFolder, directory, true, "*", excludedExtensions, failedFiles));
+                    // A file that could not be restored keeps the backup for another restore.
+                    if (failedFiles.Count > 0)
+                        throw new Exception(String.Format("{0} file(s) could not be restored", failedFiles.Count));
                     // The backup is consumed by the restore and cannot be restored twice.
                     DeleteDirectory(backupFolder);
 

@@ -166,6 +166,29 @@ namespace QUAVORIX.Tests
         }
 
         [Fact]
+        public void ARestoreThatCannotCopyAFileKeepsTheBackup()
+        {
+            WriteConfig(At("versioninfo.config"), "Debug", $"exit=5 out={At("failed.txt")}");
+            PlaceProbe(At("Executables/Debug/AppStarterProbe.exe"));
+            WriteConfig(At("UpdateCache/backup/1.0.0/versioninfo.config"), "1.0.0", $"exit=0 out={At("restored.txt")}");
+            PlaceProbe(At("UpdateCache/backup/1.0.0/Executables/1.0.0/AppStarterProbe.exe"));
+            // A folder stands where the current settings.ini is to be set aside, so it cannot be restored.
+            File.WriteAllText(At("UpdateCache/backup/1.0.0/settings.ini"), "old");
+            File.WriteAllText(At("settings.ini"), "new");
+            Directory.CreateDirectory(At("settings.ini.tpv4_bku"));
+
+            using (Process starter = StartAppStarter())
+            {
+                WaitForFile(At("failed.txt"));
+                // The failed restore is shown in a message box, which waits for the operator.
+                if (!starter.WaitForExit(5000))
+                    starter.Kill();
+            }
+
+            Assert.True(File.Exists(At("UpdateCache/backup/1.0.0/Executables/1.0.0/AppStarterProbe.exe")), "the backup was deleted");
+        }
+
+        [Fact]
         public void FetchesAnUpdateFromTheUpdateServerAndHandsOverOnExitCodeTwo()
         {
             string dist = At("dist");
