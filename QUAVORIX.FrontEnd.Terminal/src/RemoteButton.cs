@@ -273,7 +273,9 @@ namespace QUAVORIX.FrontEnd.Terminal
                         totalSize = textSize;
                         break;
                 }
-                if (totalSize.Width <= buttonRect.Width && totalSize.Height <= buttonRect.Height)
+                // An image that fills the key leaves the caption no room at any size, so the
+                // shrinking also stops before the size falls below 0.1 pt.
+                if ((totalSize.Width <= buttonRect.Width && totalSize.Height <= buttonRect.Height) || font.Size < 0.2f)
                     break;
                 var smaller = new Font(font.Name, font.Size - 0.1f, font.Style);
                 if (font != Font)

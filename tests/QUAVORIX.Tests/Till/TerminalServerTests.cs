@@ -66,6 +66,20 @@ namespace QUAVORIX.Tests.Till
             }
         }
 
+        [Fact]
+        public void KeyWithAnImageFillingItAboveItsCaptionIsLaidOut()
+        {
+            // A 60x40 key whose image, as tall as the key, stands above its caption.
+            var button = new RemoteButton { Bounds = new Rectangle(0, 0, 60, 40), Font = new Font("Arial", 10), Text = "Cola", Image = new Bitmap(100, 100), ImagePosition = ImgPosition.Top };
+            using (var frame = new Bitmap(60, 40))
+            using (Graphics g = Graphics.FromImage(frame))
+            {
+                var args = new object[] { g, false, null, null, null };
+                typeof(RemoteButton).GetMethod("GetItemsRectangles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(button, args);
+                Assert.Equal(34, ((Rectangle)args[2]).Height);
+            }
+        }
+
         /// <summary>
         /// The handheld's amount keypad of the till (two decimals): a separator typed among the
         /// digits on the handheld's keys is left out, the amount goes on.
