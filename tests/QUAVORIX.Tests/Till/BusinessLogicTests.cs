@@ -866,6 +866,30 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		[Fact]
+		public void CollectiviteTotalWaitsForTheWorkerFillingTheShares()
+		{
+			// A worker recalculating fixed articles holds the lock while it fills the shares; the till's total meanwhile clears them only after it.
+			Key(KeyData.KeyArticle, 1, "1");
+			var plugin = new Plugin.CollectiviteFrance.Frontend.CollectivitePlugin();
+			Field(plugin, "BL").SetValue(plugin, BL);
+			Type mgrType = plugin.GetType().GetNestedType("FixedArticleSharesMgr", BindingFlags.NonPublic);
+			object mgr = Activator.CreateInstance(mgrType, BL);
+			Field(plugin, "faqmgr").SetValue(plugin, mgr);
+			var shares = (System.Collections.IDictionary)Field(mgr, "ItemsWithShares").GetValue(mgr);
+			MethodInfo total = plugin.GetType().GetMethod("OnBeforeCalculateTransTotal", BindingFlags.Instance | BindingFlags.NonPublic);
+			System.Threading.Tasks.Task calculation;
+			lock (Field(plugin, "RecalculateFixedArticlesLock").GetValue(plugin))
+			{
+				mgrType.GetMethod("DistributeArticleShares").Invoke(mgr, new object[] { 5, 1m, Articles.ToList() });
+				calculation = System.Threading.Tasks.Task.Run(() => total.Invoke(plugin, new object[] { BL.CurrentTransaction, 0m, false }));
+				Thread.Sleep(500);
+				Assert.Equal(1, shares.Count);
+			}
+			Assert.True(calculation.Wait(TimeSpan.FromSeconds(10)));
+			Assert.Equal(0, shares.Count);
+		}
+
 		private static FieldInfo Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 	}
 }

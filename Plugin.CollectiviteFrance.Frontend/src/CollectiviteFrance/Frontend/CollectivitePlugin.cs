@@ -214,7 +214,9 @@ namespace Plugin.CollectiviteFrance.Frontend
 
         private void OnBeforeCalculateTransTotal(Transaction transaction, ref decimal subtotal, ref bool processed)
         {
-            faqmgr.Clear();
+            // A worker may be filling the shares of a scheduled recalculation.
+            lock (RecalculateFixedArticlesLock)
+                faqmgr.Clear();
             RecalculateFixedArticles(transaction);
         }
 
@@ -296,7 +298,8 @@ namespace Plugin.CollectiviteFrance.Frontend
 
         void OnAfterInitTransaction()
 		{
-			faqmgr.Clear();
+			lock (RecalculateFixedArticlesLock)
+				faqmgr.Clear();
 		}
 
 		void OnBeforeCustomerAdded(DbCustomer customer, CardInfo info, ref bool discardCustomer, ref bool mergeSuspended)
