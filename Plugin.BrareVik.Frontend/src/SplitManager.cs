@@ -723,6 +723,12 @@ namespace Plugin.BrareVik.Frontend
                                 transDiscount.Data.Type == DbDiscount.DiscountType.AMOUNT)
                             {
                                 TransDiscount sourceDiscount = (TransDiscount)transDiscount.GetCustomField("SOURCE-DISCOUNT");
+                                // The source bill's discount links only to the last created bill's, so a
+                                // move back to it takes the share from the discount of the bill the
+                                // item leaves, which links to it.
+                                foreach (TransDiscount linkedDiscount in sourceTransaction.GetItems<TransDiscount>())
+                                    if (linkedDiscount.GetCustomField("SOURCE-DISCOUNT") == transDiscount)
+                                        sourceDiscount = linkedDiscount;
                                 if (sourceDiscount == null)
                                 {
                                     continue;
