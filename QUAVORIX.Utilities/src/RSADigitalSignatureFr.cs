@@ -26,6 +26,11 @@ namespace QUAVORIX.Utilities
 			}
 			return signature;
 		}
+
+		public new bool VerifyDigitalSignature(string dataToVerify, string digitalSignature)
+		{
+			return base.VerifyDigitalSignature(dataToVerify, digitalSignature?.Replace('-', '+').Replace('_', '/'));
+		}
 		#endregion VirtualMethods
 
 		#region Interface Impementations
