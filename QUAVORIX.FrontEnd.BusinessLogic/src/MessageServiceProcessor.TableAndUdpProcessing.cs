@@ -296,6 +296,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
         void ProcessAllShiftsData(string msgHeader, string serializedData, string sourceIPAddress)
         {
             var deleteLocalShiftsData = false;
+            var ignored = false;
             try
             {
                 int tillId;
@@ -304,6 +305,7 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
                     if (BL?.DB?.DeleteLocalShiftsTillIds != null && BL.DB.DeleteLocalShiftsTillIds.Contains(tillId))
                     {
                         Trace.Trc($"Shifts from till {sourceIPAddress} ignored because they are still flagged to be deleted");
+                        ignored = true;
                         return;
                     }
                 }
@@ -327,7 +329,8 @@ namespace QUAVORIX.FrontEnd.BusinessLogic
             }
             finally
             {
-                ThreadPool.QueueUserWorkItem(AsyncSyncShifts, new object[] { serializedData, deleteLocalShiftsData });
+                if (!ignored)
+                    ThreadPool.QueueUserWorkItem(AsyncSyncShifts, new object[] { serializedData, deleteLocalShiftsData });
             }
         }
 

@@ -890,6 +890,32 @@ namespace QUAVORIX.Tests.Till
 			Assert.Equal(0, shares.Count);
 		}
 
+		[Fact]
+		public void ShiftsFromATillStillFlaggedForDeletionAreNotStored()
+		{
+			// Handheld 1 (till 2) sends its shifts while this till still has it flagged for the deletion of its shifts.
+			object ms = Field(BL.MSP, "MS").GetValue(BL.MSP);
+			var queues = (Dictionary<string, QUAVORIX.Messaging.MessageQueueManager>)Field(ms, "queues").GetValue(ms);
+			lock (queues)
+				queues["127.0.0.92"] = new QUAVORIX.Messaging.MessageQueueManager("127.0.0.92", QUAVORIX.Messaging.MSPNodeType.Slave, 2, "2", "Handheld 1", BL.DB.Shop.ID, BL.DB.Shop.Code, "", false, new int[0], new int[0]);
+			BL.DB.DeleteLocalShiftsTillIds.Add(2);
+			var opening = new DateTime(2024, 3, 9, 9, 2, 0);
+			try
+			{
+				string shifts = new global::QUAVORIX.Serialization.Serializator().SerializeToString(new List<DbShift> { new DbShift { TillID = 2, ShopID = BL.DB.Shop.ID, OpeningDate = opening } });
+				BL.MSP.GetType().GetMethod("ProcessAllShiftsData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(BL.MSP, new object[] { "<all-shifts-data />", shifts, "127.0.0.92" });
+				Thread.Sleep(3000);
+				Assert.DoesNotContain(BL.DB.LoadShiftFile(false).Shifts, s => s.TillID == 2 && s.OpeningDate == opening);
+			}
+			finally
+			{
+				lock (queues)
+					queues.Remove("127.0.0.92");
+				BL.DB.DeleteLocalShiftsTillIds.Remove(2);
+				BL.DB.RemoveTillShiftsFromFile(2);
+			}
+		}
+
 		private static FieldInfo Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 	}
 }
