@@ -1187,6 +1187,10 @@ namespace QUAVORIX.DbHelper
 				var val = (DateTime)value;
 				return SqlHelper.TO_DATE(val, false);
 			}
+			else if (value is byte[])
+			{
+				return "X'" + BitConverter.ToString((byte[])value).Replace("-", "") + "'";
+			}
 			else
 			{
 				return SqlHelper.TO_NUMBER(Convert.ToDecimal(value));

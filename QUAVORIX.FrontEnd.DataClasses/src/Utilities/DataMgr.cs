@@ -763,6 +763,8 @@ namespace QUAVORIX.FrontEnd.DataClasses.Utilities
                 return SqlHelper.Quote(Convert.ToString(value));
             if (value.GetType() == typeof(DateTime))
                 return SqlHelper.TO_DATE((DateTime)value);
+            if (value.GetType() == typeof(byte[]))
+                return "X'" + BitConverter.ToString((byte[])value).Replace("-", "") + "'";
             return SqlHelper.TO_NUMBER(Convert.ToDecimal(value));
         }
 

@@ -916,6 +916,19 @@ namespace QUAVORIX.Tests.Till
 			}
 		}
 
+		[Fact]
+		public void TableIconWithItsBitmapWrittenToTheLocalDatabase()
+		{
+			// A table icon with its picture, written as the local database's data manager and its table copy write it.
+			byte[] bitmap = { 0x42, 0x4D, 0, 255 };
+			try
+			{
+				QUAVORIX.DbHelper.DataMgr.InsertRecord(BL.DB.LocalDBAccess, new DbTableIcon { ID = 930, Code = 930, Description = "Round", IconType = DbTableIcon.IconTypes.SimpleTable, BitmapFile = bitmap }, false);
+				Assert.Equal(bitmap, (byte[])BL.DB.ExecuteScalar("SELECT bitmap_file FROM table_icons WHERE id = 930"));
+			}
+			finally { BL.DB.ExecuteNonQuery("DELETE FROM table_icons WHERE id = 930"); }
+		}
+
 		private static FieldInfo Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 	}
 }
