@@ -163,8 +163,8 @@ namespace QUAVORIX.DbHelper
 						sql = sql.Replace(hint, nohint);
 					}
                     // TO_CHAR with a dd.mm.yyyy format becomes DBO.DATE_TOCHAR(expr,flag). The
-                    // flag is 1 when the text between the comma and ')' exceeds 10 characters,
-                    // else 0.
+                    // flag is 1 when the quoted format between the comma and ')' exceeds 12
+                    // characters (the date and its quotes), so it holds a time too, else 0.
                     int tc = 0, fmt;
                     while((ip=sql.IndexOf(@"TO_CHAR(", tc, StringComparison.Ordinal))>0 && (fmt=sql.IndexOf("dd.mm.yyyy", ip, StringComparison.Ordinal))>0)
                     {
@@ -180,7 +180,7 @@ namespace QUAVORIX.DbHelper
                         if (s1.Length > 0 && s2.Length > 0)
                         {
                             string ins = sql.Substring(0, ip) + "DBO.DATE_TOCHAR(" + s1 + ",";
-                            if (s2.Length > 10)
+                            if (s2.Trim().Length > 12)
                                 ins += "1)";
                             else
                                 ins += "0)";

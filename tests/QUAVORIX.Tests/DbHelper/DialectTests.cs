@@ -83,5 +83,19 @@ namespace QUAVORIX.Tests
 			string paged = new SqlParser("SELECT price * qty, CASE WHEN qty > 1 THEN 1 ELSE 0 END FROM articles ORDER BY code").ConvertQueryToPaged(ProviderType.SqlServer, "10.50.1600", 0, 10);
 			Assert.StartsWith("SELECT COLUMN_0,COLUMN_1", paged);
 		}
+
+		/// <summary>On SQL Server a TO_CHAR with the date-only format dd.mm.yyyy gives the date alone, and one with a time the date and time.</summary>
+		[Fact]
+		public void SqlServerToCharOfADateOnlyFormatGivesTheDate()
+		{
+			using (var connection = new GenericDbConnection(ProviderType.SqlServer, "Server=127.0.0.1;Database=quavorix;User Id=quavorix;Password=quavorix"))
+			using (var cmd = connection.CreateCommand())
+			{
+				cmd.CommandText = "SELECT TO_CHAR(t.bookkeeping_date,'dd.mm.yyyy') FROM transactions t";
+				Assert.Equal("SELECT DBO.DATE_TOCHAR(t.bookkeeping_date,0) FROM transactions t", cmd.CommandText);
+				cmd.CommandText = "SELECT TO_CHAR(t.bookkeeping_date,'dd.mm.yyyy hh24:mi:ss') FROM transactions t";
+				Assert.Equal("SELECT DBO.DATE_TOCHAR(t.bookkeeping_date,1) FROM transactions t", cmd.CommandText);
+			}
+		}
 	}
 }
