@@ -94,9 +94,8 @@ namespace Report.ArticleAnalysis
 
         if (quantity != 0)
         {
-          // Unlike the group average, the grand average divides the net amount by the pieces. The
-          // gross grand total is read but is not used in the result.
-          averagePrice = netAmount / quantity;
+          // As the group average, the grand average divides the gross amount by the pieces.
+          averagePrice = grossAmountg / quantity;
         }
 
         string averagePriceString = averagePrice.ToString("N", Thread.CurrentThread.CurrentCulture.NumberFormat);

@@ -277,6 +277,26 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// 080's grand total gives its average price as its group totals do, the gross amount over
+		/// the pieces: 30.00 gross (27.00 net) over 3 pieces gives 10.00. Its preview does not run
+		/// under Mono (see above): its grand total cell is printed over such totals.
+		/// </summary>
+		[Fact]
+		public void ArticleAnalysisGrandAveragePriceIsTheGrossOverThePieces()
+		{
+			var program = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!File.Exists(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug", "Reports", "Report.ArticleAnalysis.dll")))
+				program = program.Parent;
+			Type type = Assembly.LoadFrom(Path.Combine(program.FullName, "QUAVORIX.Admin.Runner", "bin", "Debug", "Reports", "Report.ArticleAnalysis.dll")).GetType("Report.ArticleAnalysis.ArticleAnalysisReport");
+			var report = (XtraReport)Activator.CreateInstance(type);
+			XRLabel Cell(string name) => (XRLabel)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report);
+			foreach (var (cell, total) in new[] { ("xrcGrossAmountGrandTotal", 30m), ("xrcNetAmountGrandTotal", 27m), ("xrcPiecesGrandTotal", 3m) })
+				typeof(XRSummary).GetProperty("Result", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Cell(cell).Summary, total);
+			type.GetMethod("xrcAveragePriceGrand_BeforePrint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(report, new object[] { Cell("xrcAveragePriceGrand"), new System.Drawing.Printing.PrintEventArgs() });
+			Assert.Equal(10m.ToString("N"), Cell("xrcAveragePriceGrand").Text);
+		}
+
+		/// <summary>
 		/// 096 with only the selected period shown reads no previous-year amount (it read all the
 		/// history, today's sales too): each article's difference to the previous year is minus its share.
 		/// </summary>
