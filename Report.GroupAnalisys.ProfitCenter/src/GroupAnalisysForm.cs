@@ -136,8 +136,8 @@ namespace Report.GroupAnalisys.ProfitCenter
 			get
 			{
                 return
-                    (chkGroupByProfitCenter.Checked ? "CAST(COALESCE(t.profit_center_id, 0) AS VARCHAR(30)) ||'_'|| " : "") +
-                    (chkGroupByProfitActivity.Checked ? "CAST(COALESCE(t.profit_center_activity_id, 0) AS VARCHAR(30)) ||'_'|| " : "") +
+                    (chkGroupByProfitCenter.Checked ? "CAST(COALESCE(ta.profit_center_id, t.profit_center_id, 0) AS VARCHAR(30)) ||'_'|| " : "") +
+                    (chkGroupByProfitActivity.Checked ? "CAST(COALESCE(ta.profit_center_activity_id, t.profit_center_activity_id, 0) AS VARCHAR(30)) ||'_'|| " : "") +
                     "CAST(COALESCE(g.id, 0) AS VARCHAR(30)) ||'_'|| CAST(a.id AS VARCHAR(30)) ||'_'|| " +
                         "CAST(COALESCE(uom.id, 0) AS VARCHAR(30))";
             }
@@ -374,7 +374,7 @@ namespace Report.GroupAnalisys.ProfitCenter
         string CreateArticlesPrevQuery()
         {
             // Returns only the key and the previous-year amount. This is why the key's profit
-            // center and activity parts read from t, and not from the pc or pa joins.
+            // center and activity parts read from ta and t, and not from the pc or pa joins.
             string query =
 				"SELECT " + 
 					UniqueKey + " UniqueKey, " +

@@ -297,6 +297,31 @@ namespace QUAVORIX.Tests
 		}
 
 		/// <summary>
+		/// 096 grouped by profit center (as it opens), with the menu's Coffee of 1.20 booked to a
+		/// profit center of its own (its transaction's none), lists that Coffee alone under it: its
+		/// row is not filed under the key of the other Coffees, all of them then shown under it.
+		/// </summary>
+		[Fact]
+		public void GroupAnalysisByProfitCenterKeepsALineOfItsOwnCenter()
+		{
+			TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString),
+				"INSERT INTO profit_centers (id, code, description) VALUES (98901, 98901, 'Terrace')",
+				"UPDATE trans_articles SET profit_center_id = 98901 WHERE transaction_id = 1 AND hash_code = 'A1'");
+			try
+			{
+				string failure = _admin.Admin.Preview("Report.GroupAnalisys.ProfitCenter.GroupAnalisysForm");
+				Assert.True(failure == null, failure);
+				// The centre's heading, its group's, the titles, then its one article.
+				Assert.Matches(@"(?m)^Profit center,+98901,+Terrace,.*\n.*\n.*\n2,Coffee,+1\.20,", _admin.Admin.Text);
+			}
+			finally
+			{
+				TestDatabases.Execute(new GenericDbConnection(ProviderType.Postgres, TestDatabases.PostgresConnectionString),
+					"UPDATE trans_articles SET profit_center_id = NULL WHERE transaction_id = 1 AND hash_code = 'A1'", "DELETE FROM profit_centers WHERE id = 98901");
+			}
+		}
+
+		/// <summary>
 		/// 096 with only the selected period shown reads no previous-year amount (it read all the
 		/// history, today's sales too): each article's difference to the previous year is minus its share.
 		/// </summary>
