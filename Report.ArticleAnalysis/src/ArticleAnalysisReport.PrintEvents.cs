@@ -87,7 +87,6 @@ namespace Report.ArticleAnalysis
       XRLabel label = sender as XRLabel;
       if (label != null)
       {
-        decimal netAmount = ReportParameterForm.ObjectToDecimal(this.xrcNetAmountGrandTotal.Summary.GetResult());
         decimal grossAmountg = ReportParameterForm.ObjectToDecimal(this.xrcGrossAmountGrandTotal.Summary.GetResult());
         decimal quantity = ReportParameterForm.ObjectToDecimal(this.xrcPiecesGrandTotal.Summary.GetResult());
         decimal averagePrice = 0;
